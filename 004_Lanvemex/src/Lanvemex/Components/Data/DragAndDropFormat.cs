@@ -1,0 +1,21 @@
+namespace Lanvemex.Components.Data
+{
+  /// <summary>
+  /// Enumeration of drag and drop format options.
+  /// <remarks>Too much effort and risk to fix, because too many clients implemented.</remarks>
+  /// </summary>
+  public enum DragAndDropFormat : byte
+  {                 // that values cannot be changed because of implemented clients
+    /// <summary>
+    /// Values are implicit, counted from 0 in declaration order, so only append new members at the
+    /// end.
+    /// </summary>
+    Unknown,
+    KnittingElementData,
+    KnittingElementDBItem,
+    KnittingElementDBFolder,
+    KnittingElementDBLink,
+    KnittingElementDbNeedleAction,
+    KnittingElementDbSubstitute
+  }
+}

@@ -1,0 +1,17 @@
+namespace Lanvemex.Components.Infrastructure
+{
+  /// <summary>
+  /// Enumeration of change kinds
+  /// </summary>
+  public enum ChangeKind
+  {
+    /// <summary>
+    /// Process supposed to create a sintral
+    /// </summary>
+    CreateSintral,
+    /// <summary>
+    /// Current sintral is out of date
+    /// </summary>
+    SintralOutOfDate
+  }
+}

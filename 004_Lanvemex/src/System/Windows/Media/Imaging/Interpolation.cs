@@ -1,0 +1,11 @@
+namespace System.Windows.Media.Imaging
+{
+  /// <summary />
+  public enum  Interpolation
+  {
+    /// <summary />
+    NearestNeighbor,
+    /// <summary />
+    Bilinear
+  }
+}

@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+using Lanvemex.Components.Business;
+using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
+using Lanvemex.ImageLibrary;
+
+namespace Lanvemex.Components.UI.BasicControls.Controls
+{
+   #region ---  delegate  -------------------------------------------------------------
+
+   /// <summary>
+   /// Represents the method that will handle an ApplyPropertiesEventHandler event.
+   /// </summary>
+   /// <param name="sender">The event source.</param>
+   /// <param name="e">The event data.</param>
+   public delegate void ApplyPropertiesEventHandler(object sender, ApplyPropertiesEventArgs e);
+
+   #endregion
+}

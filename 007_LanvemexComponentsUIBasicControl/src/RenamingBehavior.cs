@@ -1,0 +1,96 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using Lanvemex.Components.UI.CommonResources.Helpers;
+
+namespace Lanvemex.Components.UI.BasicControls.Controls
+{
+    public static class RenamingBehavior
+    {
+        /// <summary>
+        /// Finds the rename box inside the element and switches it to edit mode; returns null when
+        /// there is none.
+        /// </summary>
+        public static RenamingTextBlock EnterEditMode(UIElement element)
+        {
+            var renamingTextBlock = FindRenamingTextBlock(element);
+            if (renamingTextBlock != null) renamingTextBlock.IsEditMode = true;
+            return renamingTextBlock;
+        }
+
+        /// <summary>
+        /// The changed callback only ever attaches the key handler; setting the property back to
+        /// false leaves the handler in place, and setting true again adds a second one.
+        /// </summary>
+        public static readonly DependencyProperty IsEnabledProperty =
+            DependencyProperty.RegisterAttached("IsEnabled", typeof(bool), typeof(RenamingBehavior),
+                                                new UIPropertyMetadata(false, OnIsEnabledChanged));
+
+        public static bool GetIsEnabled(DependencyObject obj)
+        {
+            // Both accessors read and write UIElement.IsEnabledProperty, not the attached
+            // IsEnabledProperty registered above.
+            return obj != null && (bool) obj.GetValue(UIElement.IsEnabledProperty);
+        }
+
+        public static void SetIsEnabled(DependencyObject obj, bool value)
+        {
+            if (obj != null) obj.SetValue(UIElement.IsEnabledProperty, value);
+        }
+
+        private static void OnIsEnabledChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            if ((bool) e.NewValue)
+            {
+                var element = d as UIElement;
+                if (element != null) element.KeyDown += UiElementKeyDown;
+            }
+        }
+
+        private static void UiElementKeyDown(object sender, KeyEventArgs e)
+        {
+            // Keys only act when the sender is itself a RenamingTextBlock, so the behaviour does
+            // nothing on other elements.
+            var textBlock = sender as RenamingTextBlock;
+            if (textBlock != null)
+            {
+                if (e.Key == Key.F2)
+                {
+                    EnterEditMode(textBlock);
+                }
+                else if (e.Key == Key.Return)
+                {
+                    ExitEditMode(textBlock);
+                }
+                else if (e.Key == Key.Escape)
+                {
+                    CancelEditMode(textBlock);
+                }
+            }
+        }
+
+        private static void ExitEditMode(UIElement element)
+        {
+            var renamingTextBlock = FindRenamingTextBlock(element);
+            if (renamingTextBlock != null) renamingTextBlock.IsEditMode = false;
+        }
+
+        private static void CancelEditMode(UIElement element)
+        {
+            var renamingTextBlock = FindRenamingTextBlock(element);
+            if (renamingTextBlock != null) renamingTextBlock.CancelEditing();
+        }
+
+        private static RenamingTextBlock FindRenamingTextBlock(UIElement parent)
+        {
+            // A search by name with an empty name is tried first, and the nearest child is the
+            // fallback.
+            var child = VisualHelperClass.FindChild<RenamingTextBlock>(parent, "");
+            var nearestChild = VisualHelperClass.FindNearestChild<RenamingTextBlock>(parent);
+
+            if (child == null) child = nearestChild;
+
+            return child;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using ACR = Lanvemex.Components.UI.ComponentControls.Resources;
+using System.Windows.Controls;
+using Lanvemex.Components.Infrastructure.Data.Validation;
+
+namespace Lanvemex.Components.UI.UserControls
+{
+    /// <summary>
+    /// ShapeLineAttributeControl interaction logic
+    /// </summary>
+    public partial class ShapeLineAttributeControl : TabControl
+    {
+        public ShapeLineAttributeControl()
+        {
+            // Loads the tabs declared in the XAML; the control adds no behaviour beyond
+            // TabControl.
+            InitializeComponent();
+        }
+    }
+}

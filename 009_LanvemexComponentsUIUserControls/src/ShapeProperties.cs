@@ -1,0 +1,45 @@
+using Lanvemex.Components.Data.PatternData.ModificationHistory;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.UI.Contracts;
+using Lanvemex.Components.UI.Resources;
+using Lanvemex.Components.UI.Resources.Localization;
+using Lanvemex.Components.UI.Services;
+using System.Windows;
+
+namespace Lanvemex.Components.UI.UserControls
+{
+    public partial class ShapeProperties : IShapeProperties
+    {
+        public ShapePropertiesViewModel ViewModel
+        {
+            // Throws if DataContext is not a ShapePropertiesViewModel.
+            get { return (ShapePropertiesViewModel)DataContext; }
+        }
+
+        public ShapeProperties()
+        {
+            InitializeComponent();
+        }
+
+        public IShapeData ShapeData
+        {
+            get { return ViewModel.ShapeData; }
+            set
+            {
+                // The value must not be null. The view model receives the data before each history
+                // entry is added to ModificationControl.
+                ViewModel.ShapeData = value;
+
+                foreach (var historyItem in value.MetaData.ModificationHistory)
+                {
+                    ModificationControl.AddHistory<IShapeModificationHistoryItem>(historyItem);
+                }
+            }
+        }
+
+        public void Update()
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using ActiproSoftware.Windows.Controls.Ribbon.Controls;
+
+using System.Windows;
+
+// Constants and Variables
+using Properties = Lanvemex.Components.UI.MainWindow.Resources.Constants;
+
+
+namespace Lanvemex.Components.UI.MainWindow
+{
+    public partial class MenuControlKnittingElement: Menu
+    {
+        public MenuControlKnittingElement()
+        {
+            InitializeComponent();
+
+            // The file report button is always hidden in this menu, whatever the user's rights.
+            ribbonButtonShowFileReport.Visibility = Visibility.Collapsed;
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using ActiproSoftware.Windows.Controls.Ribbon.Controls;
+
+using Lanvemex.Components.Infrastructure;
+
+using System.Windows;
+
+// Constants and Variables
+using Properties = Lanvemex.Components.UI.MainWindow.Resources.Constants;
+
+
+namespace Lanvemex.Components.UI.MainWindow
+{
+    public partial class MenuControlPattern : Menu
+    {
+        public MenuControlPattern()
+        {
+            InitializeComponent();
+            // The file report button is always hidden here, independent of the rights check below.
+            ribbonButtonShowFileReport.Visibility = Visibility.Collapsed;
+
+            // Init
+            Init();
+        }
+
+
+        private void Init()
+        {
+            // Users without the global status right never see the visualizer in this menu.
+            if (!AccessSecurity.IsRightGranted(SecurityRights.GlobalStatusVisualizer))
+            {
+                globalStatusVisualizer.Visibility = Visibility.Collapsed;
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using ActiproSoftware.Windows.Controls.Ribbon.Controls;
+
+using Lanvemex.Components.Infrastructure;
+
+using System.Windows;
+
+// Constants and Variables
+using Properties = Lanvemex.Components.UI.MainWindow.Resources.Constants;
+
+
+namespace Lanvemex.Components.UI.MainWindow
+{
+    public partial class MenuControlShapeGrading: Menu
+    {
+        public MenuControlShapeGrading()
+        {
+            InitializeComponent();
+
+            // Init
+            Init();
+        }
+
+
+        private void Init()
+        {
+            // Users without the global status right never see the visualizer; it is only hidden,
+            // never removed.
+            if (!AccessSecurity.IsRightGranted(SecurityRights.GlobalStatusVisualizer))
+            {
+                globalStatusVisualizer.Visibility = Visibility.Collapsed;
+            }
+        }
+    }
+}

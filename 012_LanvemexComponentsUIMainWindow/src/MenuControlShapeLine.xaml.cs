@@ -1,0 +1,30 @@
+using ActiproSoftware.Windows.Controls.Ribbon.Controls;
+using Lanvemex.Components.Infrastructure;
+
+using System.Windows;
+
+using Properties = Lanvemex.Components.UI.MainWindow.Resources.Constants;
+
+
+namespace Lanvemex.Components.UI.MainWindow
+{
+    public partial class MenuControlShapeLine: Menu
+    {
+        public MenuControlShapeLine()
+        {
+            InitializeComponent();
+
+            // Init
+            Init();
+        }
+
+        private void Init()
+        {
+            // Users without the global status right never see the visualizer in this menu.
+            if (!AccessSecurity.IsRightGranted(SecurityRights.GlobalStatusVisualizer))
+            {
+                globalStatusVisualizer.Visibility = Visibility.Collapsed;
+            }
+        }
+    }
+}

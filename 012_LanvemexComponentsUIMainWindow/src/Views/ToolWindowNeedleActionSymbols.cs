@@ -1,0 +1,12 @@
+using Lanvemex.Components.UI.UserControls;
+
+namespace Lanvemex.Components.UI.MainWindow.Views
+{
+   /// <summary>
+   /// The symbol list content comes lazily from the delay host.
+   /// </summary>
+   public class ToolWindowNeedleActionSymbols : ToolWindowBase<INeedleActionSymbolsControl>, IToolWindowNeedleActionSymbols
+   {
+      public ToolWindowNeedleActionSymbols(IToolWindowHost toolWindowHost) : base(toolWindowHost) { }
+   }
+}

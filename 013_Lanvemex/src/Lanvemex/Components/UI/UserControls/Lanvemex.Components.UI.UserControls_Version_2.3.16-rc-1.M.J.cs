@@ -1,0 +1,58 @@
+using A;
+using Lanvemex.Components.Infrastructure;
+using System;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Lanvemex.Components.UI.UserControls;
+
+public class PrintPropertiesController : IPrintProperties, ICleanup, IDisposable
+{
+	private UserControl _view;
+
+	private SDC _viewModel;
+
+	public FrameworkElement View => _view;
+
+	public void Cleanup()
+	{
+		HAA.WH(_viewModel);
+	}
+
+	public void Dispose()
+	{
+		MDA.J(this);
+	}
+
+	public void InitViewModel(PrintMode mode, Window parent)
+	{
+		// Any other mode leaves _view unchanged, so the next steps get the earlier view, or null
+		// on a first call.
+		switch (mode)
+		{
+		case PrintMode.DesignerPrintMode:
+			_view = new PrintSettingsView();
+			break;
+		case PrintMode.AppToolbarPrintMode:
+			_view = KDA.J();
+			break;
+		}
+		_viewModel = new SDC(mode, parent);
+		VBC.J(_view, _viewModel);
+		// BA runs only after the view model has been handed to the view.
+		_viewModel.BA();
+	}
+
+	public void Unload()
+	{
+		// The view is detached from the view model before the view model is cleaned up.
+		VBC.J(_view, null);
+		HAA.WH(_viewModel);
+	}
+
+	public void OnClosing(CancelEventArgs cancelEventArgs)
+	{
+		_viewModel.ZA(cancelEventArgs);
+	}
+}

@@ -1,0 +1,26 @@
+using Lanvemex.Components.UI.CommonResources.ViewModels;
+using Lanvemex.Components.Data.PatternData.HTMLFormatting;
+using Lanvemex.Components.Data.TracedData;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace Lanvemex.Components.UI.Tables
+{
+    /// <summary>
+    /// Represents a default table data item.
+    /// </summary>
+    public class TableDataDefaultItemVM : TableDataBaseItemVM
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="TableDataDefaultItemVM"/> class.
+        /// </summary>
+        /// <param name="item">The reference to the associacted item.</param>
+        public TableDataDefaultItemVM(ITableItemBase item)
+            : base(item) { }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="TableDataDefaultItemVM"/> class.
+        /// </summary>
+        public TableDataDefaultItemVM()
+            : base() { }
+    }
+}

@@ -1,0 +1,46 @@
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.UI;
+
+namespace Lanvemex.Components.ViewModelFactory
+{
+    /// <summary>
+    /// Static repository for <see cref="Clamp"/>
+    /// </summary>
+    public class ClampingViewModel : StaticRepository<IClampingItemViewModel, Clamp>, IClampingViewModel
+    {
+        #region Constuct
+        /// <summary>
+        /// The order here is the order shown in the list, so it can differ from the enum's
+        /// declaration order. Any new Clamp member must be added here to appear.
+        /// </summary>
+        public ClampingViewModel()
+        {
+            InternalItems = new AsyncObservableCollection<IClampingItemViewModel>();
+
+            InternalItems.Add(CreateNewItem(Clamp.ClampAfterUse));
+            InternalItems.Add(CreateNewItem(Clamp.ClampImmediately));
+            InternalItems.Add(CreateNewItem(Clamp.ClampInXRows));
+            InternalItems.Add(CreateNewItem(Clamp.ClampInXTechnicRows));
+            InternalItems.Add(CreateNewItem(Clamp.ClampAtPatternEnd));
+            InternalItems.Add(CreateNewItem(Clamp.ClampOnStartEnd));
+            InternalItems.Add(CreateNewItem(Clamp.DoNotClamp));
+        }
+        #endregion
+
+        /// <summary>
+        /// Each repository builds its own item type. The Clamp list fixes its order by hand.
+        /// </summary>
+        internal sealed override IClampingItemViewModel CreateNewItem(Clamp value)
+        {
+            return new ClampingItemViewModel(value);
+        }
+
+        /// <summary>
+        /// This list sets no base information.
+        /// </summary>
+        protected override void SetBaseInformation()
+        {
+            // Empty by intend
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using Lanvemex.ComponentInfrastructure;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.UI;
+using Lanvemex.Translation;
+
+namespace Lanvemex.Components.ViewModelFactory
+{
+    /// <summary>
+    /// Offers AllNeedles then OneToOne. CreateNewItem needs a non-null value.
+    /// </summary>
+    public class KnittingTechnologyViewModel : StaticRepository<IKnittingTechnologyItemViewModel, KnittingTechnology?>, IKnittingTechnologyViewModel
+    {
+        public KnittingTechnologyViewModel()
+        {
+            InternalItems = new AsyncObservableCollection<IKnittingTechnologyItemViewModel>();
+
+            InternalItems.Add(CreateNewItem(KnittingTechnology.AllNeedles));
+            InternalItems.Add(CreateNewItem(KnittingTechnology.OneToOne));
+        }
+
+        internal sealed override IKnittingTechnologyItemViewModel CreateNewItem(KnittingTechnology? value)
+        {
+            return new KnittingTechnologyItemViewModel(value.Value);
+        }
+
+        protected override void SetBaseInformation()
+        {
+        }
+    }
+}

@@ -1,0 +1,220 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Infrastructure.ViewModelFactory;
+using Lanvemex.Components.UI;
+using Lanvemex.Extensions;
+
+namespace Lanvemex.Components.ViewModelFactory
+{
+    /// <summary>
+    /// Non-generic base. It lets code that doesn't know the item types reach the items through the
+    /// untyped internalItems collection.
+    /// </summary>
+    public abstract class TableRefBaseViewModel : RepositoryBase, ITableRefBaseViewModel
+    {
+        public abstract TableKind TableKind { get; }
+        protected ICollection internalItems;
+
+        protected IEnumerable<ITableItemRefBaseViewModel> MyItems
+        {
+            get
+            {
+                // OfType silently drops elements that are not TableItemRefBaseViewModel, so only
+                // such items can be found by AddItem and OnItemRemoved.
+                return internalItems.OfType<TableItemRefBaseViewModel>();
+            }
+        }
+    }
+
+    public abstract partial class TableRefBaseViewModel<TDataTable, TDataTableItem, TItemViewModel>
+        : TableRefBaseViewModel,
+          ITableRefBaseViewModel<TDataTable, TDataTableItem, TItemViewModel>
+        where TItemViewModel : ITableItemRefBaseViewModel<TDataTableItem>
+        where TDataTable : ITableRefBase<TDataTableItem>
+        where TDataTableItem : ITableItemRefBase
+    {
+        protected abstract TItemViewModel OnItemAdded(TDataTableItem item);
+
+        #region Factory
+
+        public TDataTable DataTable
+        {
+            get;
+        }
+
+        public ReadOnlyObservableCollection<TItemViewModel> Items
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// The getter casts the untyped field. It throws if internalItems was assigned some other
+        /// ICollection.
+        /// </summary>
+        internal AsyncObservableCollection<TItemViewModel> InternalItems
+        {
+            get
+            {
+                return (AsyncObservableCollection<TItemViewModel>) internalItems;
+            }
+            set
+            {
+                // Assigning the same collection again keeps the existing read-only wrapper, so
+                // bindings to Items stay attached.
+                if (InternalItems != value)
+                {
+                    internalItems = value;
+                    Items = new ReadOnlyObservableCollection<TItemViewModel>(value);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The new item gets a key but is not added to the table. Call AddItem to insert it as an
+        /// undoable change.
+        /// </summary>
+        public virtual TDataTableItem CreateItem()
+        {
+            TDataTableItem result = DataTable.CreateItem();
+            result.Key = CreateNewKey();
+            return result;
+        }
+
+        public TItemViewModel AddItem(TDataTableItem newItem)
+        {
+            TransactionManagerHelper.UseTransaction(TransactionId.AddItem, () => DataTable.Add(newItem));
+            // The table's Added event is expected to create the view-model during DataTable.Add.
+            // If it does not, null is returned.
+            return (TItemViewModel) MyItems.FirstOrDefault(itm => itm.DataItem.Equals(newItem));
+        }
+
+        public override void OnLanguageChanged()
+        {
+            foreach (TItemViewModel i in InternalItems)
+            {
+                i.OnLanguageChanged();
+            }
+            // Children are notified before the base handler runs.
+            base.OnLanguageChanged();
+        }
+        #endregion
+
+        #region Private Methods
+        /// <summary>
+        /// The table raises a general Enum plus an item. This handler assumes the Enum is a
+        /// TableChangeType and the item is a TDataTableItem, and it throws otherwise.
+        /// </summary>
+        private void OnTableCollectionChanged(object sender, EventArgs<System.Enum, ITableItemRefBase> e)
+        {
+            TableChangeType flag = (TableChangeType)e.FirstArgument;
+            TDataTableItem secondArg = (TDataTableItem)e.SecondArgument;
+            switch (flag)
+            {
+                case TableChangeType.Added:
+                    OnItemAdded(secondArg);
+                    break;
+
+                case TableChangeType.Removed:
+                    OnItemRemoved(secondArg);
+                    break;
+            }
+        }
+
+        protected virtual void OnItemRemoved(ITableItemRefBase item)
+        {
+            TItemViewModel foundViewModel = (TItemViewModel)MyItems.FirstOrDefault(itm => itm.DataItem == item);
+            if (foundViewModel != null)
+            {
+                // Removal goes through RemoveSyncToUiThread because table events may come from a
+                // non-UI thread. Cleanup runs after the view-model has left the bound list.
+                InternalItems.RemoveSyncToUiThread(foundViewModel);
+                TableItemRefBaseViewModel tivm = (TableItemRefBaseViewModel)foundViewModel;
+                tivm.Cleanup();
+            }
+        }
+
+        /// <summary>
+        /// Each table kind defines its own free-key rule. A kind not listed here gets Key16.Empty.
+        /// The null-forgiving casts assume DataTable implements the interface that matches
+        /// TableKind.
+        /// </summary>
+        private Key16 CreateNewKey()
+        {
+            Key16 nextFreeKey = Key16.Empty;
+            switch (this.TableKind)
+            {
+                case TableKind.YciTable:
+                    nextFreeKey = (this.DataTable as ITableYci)!.GetNextFreeMainKey();
+                    break;
+                case TableKind.YdiTable:
+                    nextFreeKey = (this.DataTable as ITableYdi)!.GetNextFreeMainKey();
+                    break;
+                case TableKind.ShapeRefLineTable:
+                    nextFreeKey = (this.DataTable as ITableRefShapeLine)!.GetFreeMainKey();
+                    break;
+                case TableKind.ShapeRefMarkTable:
+                    nextFreeKey = (this.DataTable as ITableRefShapeMark)!.GetNextFreeKey();
+                    break;
+                case TableKind.AssignAttributeTable:
+                    // Keys here are max + 1, starting at 1 for an empty table. For existing keys
+                    // 1, 4 and 7 the next key is 8, and gaps are not reused.
+                    nextFreeKey = new Key16(1);
+                    if (DataTable.Any())
+                        nextFreeKey = (Key16)(DataTable.Max(itm => itm.Key.Key) + 1); 
+                    break;
+                case TableKind.RowRangeMarkTable:
+                    nextFreeKey = (this.DataTable as ITableRefRowRangeMark)!.GetNextFreeMainKey();
+                    break;
+                case TableKind.RangeAttributeTable:
+                    nextFreeKey = (this.DataTable as ITableRefRangeAttribute)!.GetNextFreeMainKey();
+                    break;
+                case TableKind.FabricPiece:
+                    nextFreeKey = (this.DataTable as ITableRefFabricPiece)!.GetNextFreeMainKey();
+                    break;
+                case TableKind.GradingPoint:
+                    nextFreeKey = (this.DataTable as ITableRefGradingPoint)!.GetNextFreeMainKey();
+                    break;
+                case TableKind.ControlDimensioning:
+                    nextFreeKey = (this.DataTable as ITableRefControlDimensioning)!.GetNextFreeMainKey();
+                    break;
+                case TableKind.Dimensioning:
+                    nextFreeKey = (this.DataTable as ITableRefDimensioning)!.GetNextFreeMainKey();
+                    break;
+                case TableKind.KnittingRanges:
+                    nextFreeKey = (this.DataTable as ITableRefKnittingRange)!.GetNextFreeMainKey();
+                    break;
+                case TableKind.Yarns:
+                    nextFreeKey = (this.DataTable as ITableRefYarn)!.GetNextFreeKey();
+                    break;
+                case TableKind.JacquardTable:
+                    nextFreeKey = (this.DataTable as ITableJacquard)!.GetNextFreeMainKey();
+                    break;
+                case TableKind.OrderTable:
+                    nextFreeKey = (this.DataTable as ITableOrder)!.GetNextFreeMainKey();
+                    break;
+                case TableKind.MeasurementTable:
+                    nextFreeKey = (this.DataTable as ITableRefMeasurement)!.GetNextFreeMainKey();
+                    break;
+                case TableKind.FormulaTable:
+                    nextFreeKey = (this.DataTable as ITableRefFormula)!.GetNextFreeMainKey();
+                    break;
+                case TableKind.GlobalSintralFunctionCallTable:
+                    nextFreeKey = (this.DataTable as ITableRefGlobalSintralFunctionCall)!.GetNextFreeMainKey();
+                    break;
+                case TableKind.RowSintralFunctionCallTable:
+                    nextFreeKey = (this.DataTable as ITableRefRowSintralFunctionCall)!.GetNextFreeKey();
+                    break;
+                case TableKind.StitchDensityTable:
+                    nextFreeKey = (this.DataTable as ITableRefStitchDensity)!.GetNextFreeMainKey();
+                    break;
+            }
+            return nextFreeKey;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,85 @@
+namespace Lanvemex.Components.ViewModelFactory
+{
+    using System.Collections.Generic;
+
+    using Lanvemex.Components.Data;
+    using Lanvemex.Components.Data.PatternData.State;
+    using Lanvemex.Components.Infrastructure;
+
+    using Lanvemex;
+
+    /// <summary>
+    /// Repository of yarn-carrier presets, built as a fixed list instead of from an enum.
+    /// </summary>
+    public class YcPresetViewModel : ControlDataRepository<IYcPresetItemViewModel, IControlDataYcPresetRw>,
+                                     IYcPresetViewModel
+    {
+        public override IYcPresetItemViewModel CreateNewItem(IControlDataYcPresetRw cdItem)
+        {
+            return new YcPresetItemViewModel(cdItem);
+        }
+
+        /// <summary>
+        /// Each preset gets its own instance with exactly one setting, so CanSetUiDescription
+        /// accepts every item.
+        /// </summary>
+        public override IEnumerable<IYcPresetItemViewModel> GetEditAbleItems()
+        {
+            var ccdSwingOn = DependencyInjectionFactory.GetInstance<IControlDataYcPresetRw>();
+            var ccdSwingOff = DependencyInjectionFactory.GetInstance<IControlDataYcPresetRw>();
+            var ccdClampAtOnce = DependencyInjectionFactory.GetInstance<IControlDataYcPresetRw>();
+            var ccdClampOnStartEnd = DependencyInjectionFactory.GetInstance<IControlDataYcPresetRw>();
+            var ccdClampAfterHeader = DependencyInjectionFactory.GetInstance<IControlDataYcPresetRw>();
+            var ccdClampAfterTechnicRows = DependencyInjectionFactory.GetInstance<IControlDataYcPresetRw>();
+            var ccdClampAtEnd = DependencyInjectionFactory.GetInstance<IControlDataYcPresetRw>();
+            var ccdClampNot = DependencyInjectionFactory.GetInstance<IControlDataYcPresetRw>();
+            var ccdClampOpenAfterHeader = DependencyInjectionFactory.GetInstance<IControlDataYcPresetRw>();
+            var ccdClampOpenAtOnce = DependencyInjectionFactory.GetInstance<IControlDataYcPresetRw>();
+            var ccdClampOpenNot = DependencyInjectionFactory.GetInstance<IControlDataYcPresetRw>();
+            var ccdYcBorderPosSenBorder = DependencyInjectionFactory.GetInstance<IControlDataYcPresetRw>();
+            var ccdYcBorderPosYcWait = DependencyInjectionFactory.GetInstance<IControlDataYcPresetRw>();
+
+            ccdSwingOn.IsSwing = true;
+            ccdSwingOff.IsSwing = false;
+            ccdClampAtOnce.ClampInstruction = IControlDataEnums.Clamp.AtOnce;
+            ccdClampOnStartEnd.ClampInstruction = IControlDataEnums.Clamp.AtStartAndEnd;
+            ccdClampAfterHeader.ClampInstruction = IControlDataEnums.Clamp.AfterHeader;
+            ccdClampAfterTechnicRows.ClampInstruction = IControlDataEnums.Clamp.AfterTechnicRows;
+            ccdClampAtEnd.ClampInstruction = IControlDataEnums.Clamp.AtEnd;
+            ccdClampNot.ClampInstruction = IControlDataEnums.Clamp.Not;
+            ccdClampOpenAfterHeader.ClampOpenInstruction = IControlDataEnums.Clamp.OpenAfterHeader;
+            ccdClampOpenAtOnce.ClampOpenInstruction = IControlDataEnums.Clamp.OpenAtOnce;
+            ccdClampOpenNot.ClampOpenInstruction = IControlDataEnums.Clamp.OpenNot;
+            ccdYcBorderPosSenBorder.YcBorderPos = IControlDataEnums.YCBorderPos.SenBorder;
+            ccdYcBorderPosYcWait.YcBorderPos = IControlDataEnums.YCBorderPos.YCWait;
+            // List order is display order: swing, clamp, clamp-open, then border position.
+            // Open-at-once is placed before open-after-header, which is not the order the
+            // instances were set up in.
+            var value = new List<IYcPresetItemViewModel>
+                            {
+                                this.CreateNewItem(ccdSwingOn),
+                                this.CreateNewItem(ccdSwingOff),
+                                this.CreateNewItem(ccdClampAtOnce),
+                                this.CreateNewItem(ccdClampOnStartEnd),
+                                this.CreateNewItem(ccdClampAfterHeader),
+                                this.CreateNewItem(ccdClampAfterTechnicRows),
+                                this.CreateNewItem(ccdClampAtEnd),
+                                this.CreateNewItem(ccdClampNot),
+                                this.CreateNewItem(ccdClampOpenAtOnce),
+                                this.CreateNewItem(ccdClampOpenAfterHeader),
+                                this.CreateNewItem(ccdClampOpenNot),
+                                this.CreateNewItem(ccdYcBorderPosSenBorder),
+                                this.CreateNewItem(ccdYcBorderPosYcWait)
+                            };
+            return value;
+        }
+
+        protected override void SetBaseInformation()
+        {
+            // The whole list uses the yarn-carrier colour group and one icon.
+            this.DisplayName = this.Translation["ViewModelFactory_ControlDataYcPreset_RepositoryItemDisplayName"].ToString();
+            this.BackgroundColor = ApplicationSettings.DefaultColors.ColorGroupYarnCarrier;
+            this.IconResource = "YarnCarrierPresetting16";
+        }
+    }
+}

@@ -1,0 +1,150 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.Vectors;
+using Lanvemex.Components.Patterns.Geometric;
+using Lanvemex.Components.Data.PatternData;
+
+namespace A
+{
+   sealed partial class IUV : IKnitVectorCollection
+   {
+      public IUV()
+      {
+         #region Creation
+         lock(beh)
+         {
+            // The set is loaded once. Later instances reuse what is already there.
+            if (beh.Count == 0)
+            {
+               if (File.Exists(StockFile))
+               {
+                  Stream fs = new FileStream(StockFile, FileMode.Open, FileAccess.Read, FileShare.Read);
+                  do
+                  {
+
+                     // The key is two bytes, low byte first, matching the order Save writes. Key
+                     // 0x0102 is stored as 0x02, then 0x01.
+                     ushort kvkey = (ushort)((ushort)fs.ReadByte() | (ushort)fs.ReadByte() << 8);
+                     KUV kv = new KUV();
+                     kv.ReadStream(fs);
+                     beh.Add((SymbolId)kvkey, kv);
+                  } while (fs.Position != fs.Length);
+                  fs.Close();
+               }
+               else
+               {
+                  J();
+               }
+            }
+         }
+         #endregion
+      }
+      public IUV(bool cr)
+      {
+         #region Create Read Only Trident KnitVectorSet
+         // With false, the shared set is left as it is.
+         if (cr)
+         {
+            if (beh.Count == 0)
+            {
+               Stream fs = new FileStream(StockFile, FileMode.Open, FileAccess.Read, FileShare.Read);
+               do
+               {
+                  ushort kvkey = (ushort)((ushort)fs.ReadByte() | (ushort)fs.ReadByte() << 8);
+                  KUV kv = new KUV();
+                  kv.ReadStream(fs);
+                  beh.Add((SymbolId)kvkey, kv);
+               } while (fs.Position != fs.Length);
+               fs.Close();
+            }
+         }
+         #endregion
+      }
+      #region Members
+      /// <summary>
+      /// This is static, so every instance shares one set. The constructors fill it only while it
+      /// is empty.
+      /// </summary>
+      private static readonly Dictionary<SymbolId, KUV> beh = new Dictionary<SymbolId, KUV>();
+
+      public void Save(string file)
+      {
+         J();
+         Stream fs = new FileStream(file, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Write);
+         foreach (KeyValuePair<SymbolId,KUV> kvp in beh)
+         {
+            // Low byte first, then high byte, so the constructors can rebuild the same SymbolId.
+            fs.WriteByte((byte)((ushort)kvp.Key & 0x00FF));
+            fs.WriteByte((byte)(((ushort)kvp.Key & 0xFF00) >> 8));
+            kvp.Value.WriteStream(fs);
+         }
+         fs.Close();
+      }
+
+      #endregion
+      public IVectorItem[] All
+      {
+         get
+         {
+            // This returns a copy of the current values, so later additions do not appear in it.
+            return beh.Values.ToArray();
+         }
+      }
+      public IVectorItem GetSymbol(SymbolId ix)
+      {
+         if (!beh.ContainsKey(ix))
+         {
+            lock(beh)
+            {
+               // Symbols missing from the set are created here with a width chosen by their id.
+               // The ids in the last group, and any unlisted id, keep KUV's own default width.
+               switch (ix)
+               {
+                  case SymbolId.FFlatStep:
+                  case SymbolId.FInrontOrFlatCableLeft:
+                  case SymbolId.FKnitCableLeft:
+                  case SymbolId.FFlatInterloopStep:
+                  {
+                     beh.Add(ix, new KUV(ix) { Width = 26 });
+                     break;
+                  }
+                  case SymbolId.FInrontOrFlatCableMiddle:
+                  case SymbolId.FKnitCableMiddle:
+                  case SymbolId.FInrontOrFlatCommentLeft:
+                  case SymbolId.FKnitCommentLeft:
+                  {
+                     beh.Add(ix, new KUV(ix) { Width = 20 });
+                     break;
+                  }
+                  case SymbolId.FInrontOrFlatCableRight:
+                  case SymbolId.FKnitCableRight:
+                  case SymbolId.FInrontOrFlatCommentMiddle:
+                  case SymbolId.FKnitCommentMiddle:
+                  {
+                     beh.Add(ix, new KUV(ix) { Width = 10 });
+                     break;
+                  }
+                  case SymbolId.FFlatStop:
+                  case SymbolId.FFlatTubular:
+                  case SymbolId.FFlatWaste:
+                  case SymbolId.FSlaveMedian:
+                  case SymbolId.FInrontOrFlatCommentRight:
+                  case SymbolId.FInrontOrFlatCommentSpacerMiddle:
+                  case SymbolId.FKnitCommentRight:
+                  case SymbolId.FKnitCommentSpacerMiddle:
+                  default:
+                  {
+                     beh.Add(ix, new KUV(ix));
+                     break;
+                  }
+               }
+            }
+         }
+         // At this point the entry exists, either loaded before or added above.
+         return beh[ix];
+      }
+   }
+}

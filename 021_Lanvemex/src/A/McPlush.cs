@@ -1,0 +1,291 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.FileReport;
+using Lanvemex.Components.Data.PatternData.Machine;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Infrastructure.Errors;
+using Lanvemex.Components.Native;
+using Lanvemex.Components.Native.HostApplicationInstances;
+using Dalranix.Cps.Logging;
+
+namespace A
+{
+    /// <summary>
+    /// Plush settings for one machine model. Only the IsEnabled switch can change; it is undoable
+    /// and saved to pattern XML.
+    /// </summary>
+    internal sealed class McPlush : IMcAttribPlush
+    {
+        private bool isModified;
+
+        internal sealed class StateData
+        {
+            public bool isEnabled;
+        }
+
+        internal sealed class PlushData
+        {
+            public bool isAvailable;
+
+            public IControlDataEnums.KnittingSystem plushSystem1;
+
+            public IControlDataEnums.KnittingSystem plushSystem2;
+
+            public IControlDataEnums.KnittingSystem plushTandemSystem1;
+
+            public IControlDataEnums.KnittingSystem plushTandemSystem2;
+        }
+
+        private enum StorageAttribute
+        {
+            a0,
+            v
+        }
+
+        private readonly PlushData plushData = new PlushData();
+
+        private readonly StateData stateData = new StateData();
+
+        private readonly WeakEvent dataChanged = new WeakEvent();
+        public McPlush()
+        {
+        }
+
+        /// <summary>
+        /// Needs exactly one plush row: zero or several rows throw ArgumentException.
+        /// </summary>
+        public McPlush(MachineDataBase mDB, int ID)
+        {
+            plushData = new PlushData();
+            stateData = new StateData();
+            dataChanged = new WeakEvent();
+            string query = $"SELECT * FROM plush WHERE machineModelID = {ID}";
+            IEnumerable<DatabaseRecord> machinePlush = mDB.GetMachineData(query);
+
+            if (!machinePlush.Any())
+            {
+                throw new ArgumentException($"machine memory configuration with ID {ID} is not available");
+            }
+
+            if (machinePlush.Count() > 1)
+            {
+                throw new ArgumentException($"machine memory configuration with ID {ID} has more that one entries");
+            }
+            plushData.isAvailable = machinePlush.First().GetBool("availability");
+            // Enabled by default, whether or not plush is available.
+            stateData.isEnabled = true;
+
+            int needleBedConditionForStandardSystemFxedPlushIndex = machinePlush.First().GetInt32("needleBedConditionForStandardSystemFxedPlushIndex");
+            int needleBedConditionForTandemSystemFxedPlushIndex = machinePlush.First().GetInt32("needleBedConditionForTandemSystemFxedPlushIndex");
+
+            // Reads the knitting systems for the standard configuration. When no row matches,
+            // System1 and System2 keep the default enum value (0).
+            string query1 = "SELECT * FROM knittingSystemPlushesAvailability WHERE " + $"needleBedConditionDeviceConditionIndex = {needleBedConditionForStandardSystemFxedPlushIndex}";
+            IEnumerable<DatabaseRecord> KSPlush1 = mDB.GetMachineData(query1);
+            if (KSPlush1.Any())
+            {
+                plushData.plushSystem1 = (IControlDataEnums.KnittingSystem)KSPlush1.First().GetInt32("knittingSystemIndex1");
+                plushData.plushSystem2 = (IControlDataEnums.KnittingSystem)KSPlush1.First().GetInt32("knittingSystemIndex2");
+            }
+
+            // The same lookup for the tandem systems, with the same default when no row matches.
+            string query2 = "SELECT * FROM knittingSystemPlushesAvailability WHERE " + $"needleBedConditionDeviceConditionIndex = {needleBedConditionForTandemSystemFxedPlushIndex}";
+            IEnumerable<DatabaseRecord> KSPlush2 = mDB.GetMachineData(query2);
+            if (KSPlush2.Any())
+            {
+                plushData.plushTandemSystem1 = (IControlDataEnums.KnittingSystem)KSPlush2.First().GetInt32("knittingSystemIndex1");
+                plushData.plushTandemSystem2 = (IControlDataEnums.KnittingSystem)KSPlush2.First().GetInt32("knittingSystemIndex2");
+            }
+        }
+
+        public event EventHandler<EventArgs<PlushProperties>> DataChanged { add { dataChanged.Add(value); } remove { dataChanged.Remove(value); } }
+
+
+
+        public bool IsEnabled
+        {
+            get
+            {
+                return stateData.isEnabled;
+            }
+            set
+            {
+                // When plush is not available, assignments are silently ignored, including values
+                // from undo and from Load.
+                if (plushData.isAvailable)
+                {
+                    // Before the first change, assigning the current value still records a step
+                    // and marks the object modified.
+                    if (!IsModified || stateData.isEnabled != value)
+                    {
+                        this.AddDataTask(stateData.isEnabled, value, PlushProperties.IsEnabled);
+                        dataChanged.Invoke(this, new EventArgs<PlushProperties>(PlushProperties.IsEnabled));
+                        stateData.isEnabled = value;
+                        IsModified = true;
+                    }
+                }
+            }
+        }
+
+        #region IMcAttribPlush
+
+
+        private bool IsModified
+        {
+            get
+            {
+                return isModified;
+            }
+            set
+            {
+                if (isModified != value)
+                {
+                    // Like McMemoryUpgrade, the key is AuxTakeDownProperties.IsAvailable, while
+                    // Process matches PlushProperties.
+                    this.AddDataTask(isModified, value, AuxTakeDownProperties.IsAvailable);
+                    dataChanged.Invoke(this, new EventArgs<AuxTakeDownProperties>(AuxTakeDownProperties.IsAvailable));
+                    isModified = value;
+                }
+            }
+        }
+        public bool IsAvailable => plushData.isAvailable;
+
+        public IControlDataEnums.KnittingSystem System1 => plushData.plushSystem1;
+
+        public IControlDataEnums.KnittingSystem System2 => plushData.plushSystem2;
+
+        public IControlDataEnums.KnittingSystem TandemSystem1 => plushData.plushTandemSystem1;
+
+        public IControlDataEnums.KnittingSystem TandemSystem2 => plushData.plushTandemSystem2;
+
+
+
+        /// <summary>
+        /// Replays through the setters, so an undo of IsEnabled is ignored when plush is not
+        /// available.
+        /// </summary>
+        public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
+        {
+            PlushProperties? property = dataTaskRef.DataTaskValue as PlushProperties?;
+            if (property.HasValue)
+            {
+                switch (property.Value)
+                {
+                    case PlushProperties.IsAvailable:
+                        IsModified = processType == ProcessType.Undo
+                            ? ((IDataTaskRef<bool>)dataTaskRef).UndoDataTaskValue
+                            : ((IDataTaskRef<bool>)dataTaskRef).RedoDataTaskValue;
+                        return;
+                    case PlushProperties.IsEnabled:
+                        IsEnabled = processType == ProcessType.Undo
+                            ? ((IDataTaskRef<bool>)dataTaskRef).UndoDataTaskValue
+                            : ((IDataTaskRef<bool>)dataTaskRef).RedoDataTaskValue;
+                        return;
+                    default:
+                        throw PYX.J();
+                }
+            }
+        }
+
+        #endregion
+
+
+        protected void AddDataTask<T>(T oldValue, T newValue, Enum property)
+        {
+            FOV.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
+        }
+
+        #region IDataContract
+        /// <summary>
+        /// Same schema version rules as McMemoryUpgrade.Save: 0 writes nothing, 1 writes
+        /// attributes, any other value throws.
+        /// </summary>
+        public XElement Save(IStorageSchema schema, XElement targetNode)
+        {
+            int num = schema.SchemaVersion(AuxTakeDownProperties.IsAvailable);
+            if (num != 0)
+            {
+                if (num != 1)
+                {
+                    throw new InvalidOperationException($"{GetType().Name}.Save(): storage schema version is invalid: {num}");
+                }
+
+                if (isModified)
+                {
+                    targetNode.SetAttributeValue(StorageAttribute.v.ToString(), num);
+                    // a0 is written only when plush is enabled. A disabled but modified state
+                    // saves just v, and Load then keeps the enabled default.
+                    if (stateData.isEnabled)
+                    {
+                        targetNode.SetAttributeValue(StorageAttribute.a0.ToString(), stateData.isEnabled);
+                    }
+                }
+
+                if (!targetNode.HasElements)
+                {
+                    if (!targetNode.HasAttributes)
+                    {
+                        return null;
+                    }
+                }
+
+                return targetNode;
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Always returns true; a missing v attribute leaves the state unchanged.
+        /// </summary>
+        public bool Load(XElement node)
+        {
+            int? num = node.AttributeAsInt32(StorageAttribute.v.ToString());
+            if (num.HasValue)
+            {
+                if (num == 1)
+                {
+                    foreach (XAttribute item in node.AttributesList())
+                    {
+                        if (!Enum.TryParse<StorageAttribute>(item.NameAsString(), out var result))
+                        {
+                            IErrorReportExtensions.AddWarning(node.SourceLocation().FileName, item.NameAsString(), WarningType.XmlElement);
+                            continue;
+                        }
+
+                        switch (result)
+                        {
+                            default:
+                                IErrorReportExtensions.AddWarning(node.SourceLocation().FileName, item.NameAsString(), WarningType.XmlElement);
+                                continue;
+                            case StorageAttribute.v:
+                                continue;
+                            case StorageAttribute.a0:
+                                {
+                                    if (!item.ValueAsBoolean(out var value))
+                                    {
+                                        IErrorReportExtensions.AddError(node.SourceLocation().FileName, result.ToString(), ErrorType.InvalidValue, describeError: false);
+                                        continue;
+                                    }
+                                    IsEnabled = value;
+                                    continue;
+                                }
+                        }
+                    }
+                }
+                else
+                {
+                    IErrorReportExtensions.AddError(node.SourceLocation().FileName, HUJ.J(305), ErrorType.XmlSchemaVersion, describeError: false);
+                }
+            }
+
+            return true;
+        }
+        #endregion
+    }
+}

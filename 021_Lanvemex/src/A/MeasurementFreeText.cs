@@ -1,0 +1,290 @@
+namespace A
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Linq;
+	using System.Xml.Linq;
+	using Lanvemex.Components.Data;
+	using Lanvemex.Components.Data.PatternData;
+	using Lanvemex.Components.Data.PatternData.FileReport;
+	using Lanvemex.Components.Data.PatternData.Shape;
+	using Lanvemex.Components.Infrastructure;
+
+	/// <summary>
+	/// An ordered list of free-text measurement items with undo, change notification and XML
+	/// storage; owner may be null.
+	/// </summary>
+	internal sealed class MeasurementFreeText : 
+		IMeasurementFreeText, 
+		IDataContractRef, 
+		IDataContract, 
+		IModifyEnqueue
+	{
+		private readonly UCD owner;
+		private readonly WeakEvent collectionChanged;
+		private readonly List<JCD> items;
+
+		public MeasurementFreeText(UCD a)
+		{
+			this.collectionChanged = new WeakEvent();
+			this.items = new List<JCD>();
+			this.owner = a;
+		}
+
+		public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
+		{
+			// Tasks whose value is not a MeasurementFreeTextChangeType are ignored.
+			Nullable<MeasurementFreeTextChangeType> nullable = dataTaskRef.Value as Nullable<MeasurementFreeTextChangeType>;
+			if (nullable.HasValue)
+			{
+				switch (nullable.Value)
+				{
+					case MeasurementFreeTextChangeType.Remove:
+					{
+						JCD oldValue = ((IDataTaskRef<JCD>)dataTaskRef).OldValue;
+						if (oldValue == null)
+						{
+							break;
+						}
+						if (processType == ProcessType.Redo)
+						{
+							this.Remove(oldValue);
+							return;
+						}
+						else
+						{
+							this.Add(oldValue);
+							return;
+						}
+					}
+					case MeasurementFreeTextChangeType.Add:
+					{
+						JCD newValue = ((IDataTaskRef<JCD>)dataTaskRef).NewValue;
+						if (newValue == null)
+						{
+							break;
+						}
+						if (processType == ProcessType.Redo)
+						{
+							this.Add(newValue);
+							return;
+						}
+						else
+						{
+							this.Remove(newValue);
+							return;
+						}
+					}
+					default:
+					{
+						throw new ArgumentOutOfRangeException();
+					}
+				}
+			}
+		}
+
+		private void RegisterChange<T>(T a, T b, Enum c)
+		{
+			ITransactionManager transactionManager = FOV.Instance;
+			if (transactionManager == null)
+			{
+				return;
+			}
+			transactionManager.AddDataTaskElementIfTransactionIsOpen<T>(this, a, b, c);
+		}
+
+		public XElement Save(IStorageSchema schema, XElement targetNode)
+		{
+			int num = schema.GetVersion(UOV.MeasurementFreeText);
+			// Version 0 means this collection is not stored at all, and null is returned instead
+			// of the node.
+			if (num == 0)
+			{
+				return null;
+			}
+			targetNode.SetAttribute(NodeName.Version, num);
+			if (num == 1)
+			{
+				List<JCD>.Enumerator enumerator = this.items.GetEnumerator();
+				try
+				{
+					while (enumerator.MoveNext())
+					{
+						targetNode.Add((enumerator.Current).Save(schema, new XElement(NodeName.Item.ToString())));
+					}
+				}
+				finally
+				{
+					enumerator.Dispose();
+				}
+				return targetNode;
+			}
+			throw new NotImplementedException(string.Concat(this.GetType().Name, ": This storage type is not supported: ", num));
+		}
+
+		public bool Load(XElement node)
+		{
+			Nullable<int> nullable = node.GetAttributeAsNullable<int>(NodeName.Version);
+			if (!nullable.HasValue)
+			{
+				return true;
+			}
+			int num = nullable.GetValueOrDefault();
+			if (num != 1)
+			{
+				string localizedHelpMessage = StringHelpers.GetLocalizedHelpMessage(305);
+				node.Name.ToString().ReportError(localizedHelpMessage, ErrorType.MissingAttribute, false);
+			}
+			else
+			{
+				// Items are added straight to the list, so loading records no undo steps and
+				// raises no events.
+				IEnumerator<XElement> enumerator = node.Elements().GetEnumerator();
+				try
+				{
+					while (enumerator.MoveNext())
+					{
+						XElement xElement = enumerator.Current;
+						NodeName nodeName;
+						if (!Enum.TryParse(xElement.Name.ToString(), out nodeName))
+						{
+							node.Name.ToString().ReportWarning(xElement.Name.ToString(), WarningType.InvalidAttribute);
+						}
+						else if (nodeName == NodeName.Item)
+						{
+							JCD jCD = new JCD(this);
+							// One item that fails to load stops the whole load with false, keeping
+							// the items read before it.
+							if (jCD.Load(xElement))
+							{
+								this.items.Add(jCD);
+							}
+							else
+							{
+								return false;
+							}
+						}
+						else
+						{
+							node.Name.ToString().ReportWarning(nodeName.ToString(), WarningType.UnsupportedAttribute);
+						}
+					}
+				}
+				finally
+				{
+					if (enumerator != null)
+					{
+						enumerator.Dispose();
+					}
+				}
+			}
+			return true;
+		}
+
+		public event EventHandler<EventArgs<MeasurementFreeTextChangeType, IMeasurementFreeTextItem>> ItemsCollectionChanged
+		{
+			add
+			{
+				this.collectionChanged.Add(value);
+			}
+			remove
+			{
+				this.collectionChanged.Remove(value);
+			}
+		}
+
+		public IEnumerable<IMeasurementFreeTextItem> Items
+		{
+			get
+			{
+				return Enumerable.AsEnumerable<IMeasurementFreeTextItem>(this.items);
+			}
+		}
+
+		/// <summary>
+		/// The new item has no parent; Add attaches it through MC.
+		/// </summary>
+		public IMeasurementFreeTextItem CreateItem()
+		{
+			return new JCD(null);
+		}
+
+		public void Add(IMeasurementFreeTextItem item)
+		{
+			// Only items of the concrete JCD type are accepted; other implementations throw
+			// InvalidCastException.
+			JCD jCD = (JCD)item;
+			jCD.MC(this);
+			this.RegisterChange<JCD>(null, jCD, MeasurementFreeTextChangeType.Add);
+			// Adding the same item twice puts it in the list twice.
+			this.items.Add(jCD);
+			if (this.owner != null)
+			{
+				this.owner.MC();
+			}
+			this.RaiseItemsCollectionChanged(MeasurementFreeTextChangeType.Add, jCD);
+		}
+
+		public void Remove(IMeasurementFreeTextItem item)
+		{
+			JCD jCD = (JCD)item;
+			if (Enumerable.Contains<IMeasurementFreeTextItem>(this.items, item))
+			{
+				// The change is recorded before the item is detached so undo re-adds the same
+				// instance.
+				this.RegisterChange<JCD>(jCD, null, MeasurementFreeTextChangeType.Remove);
+				jCD.MC(null);
+				bool flag = this.items.Remove(jCD);
+				if (this.owner != null)
+				{
+					this.owner.MC();
+				}
+				this.RaiseItemsCollectionChanged(MeasurementFreeTextChangeType.Remove, jCD);
+			}
+		}
+
+		/// <summary>
+		/// Each item is copied into a fresh instance, so the two collections share no items; on the
+		/// target this goes through Add and may be recorded.
+		/// </summary>
+		public void CopyTo(IMeasurementFreeText target)
+		{
+			List<JCD>.Enumerator enumerator = this.items.GetEnumerator();
+			try
+			{
+				while (enumerator.MoveNext())
+				{
+					JCD current = enumerator.Current;
+					JCD jCD = new JCD(null);
+					current.CopyTo(jCD);
+					target.Add(jCD);
+				}
+			}
+			finally
+			{
+				enumerator.Dispose();
+			}
+		}
+
+		public void SetModified()
+		{
+			if (this.owner != null)
+			{
+				this.owner.MC();
+			}
+		}
+
+		private void RaiseItemsCollectionChanged(MeasurementFreeTextChangeType a, IMeasurementFreeTextItem b)
+		{
+			WeakEvent weakEvent = this.collectionChanged;
+			object[] objArray = new object[] { this, new EventArgs<MeasurementFreeTextChangeType, IMeasurementFreeTextItem>(a, b) };
+			weakEvent.Raise(objArray);
+		}
+
+		private enum NodeName
+		{
+			Item = 0,
+			Version = 1
+		}
+	}
+}

@@ -1,0 +1,854 @@
+#region Using Directives
+
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Text;
+using Lanvemex;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.State;
+
+#endregion
+
+namespace A
+{
+	/// <summary>
+	/// Fixed-length per-needle row of one value type. Every write path must clear occurrences and
+	/// set daj, so the cached value set is rebuilt and the change is seen.
+	/// </summary>
+	[DebuggerDisplay("Array({NameOfData}) = {DataAsString}")]
+	internal abstract class NeedleDataArray<T> : CWJ, INeedleDataBase<T>, IEnumerable<T>, IEnumerable, ILanvemexCloneable<INeedleDataBase<T>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<T>, INeedleDataBaseRw<T>, ILanvemexCloneable<INeedleDataBaseRw<T>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw> where T : struct
+	{
+		protected T[] data;
+
+		protected int length;
+
+		protected T emptyValue;
+
+		protected T defaultValue;
+
+		protected sbyte rackingOffset;
+
+		protected HashSet<T> occurrences;
+
+		public abstract override bool IsEmptyAt(int position);
+
+		public abstract override bool IsDefault
+		{
+			get;
+		}
+
+		/// <summary>
+		/// When fill equals default(T), the loop is skipped because a new array already holds
+		/// default(T). The value set starts as just the fill value, which matches a uniform row.
+		/// </summary>
+		protected NeedleDataArray(int length, T fill, T emptyValue)
+		{
+			data = new T[length];
+			this.length = length;
+			this.emptyValue = emptyValue;
+			if (!EqualityComparer<T>.Default.Equals(fill, default(T)))
+			{
+				for (int i = 0; i < length; i++)
+				{
+					data[i] = fill;
+				}
+			}
+			occurrences = new HashSet<T>
+			{
+				fill
+			};
+		}
+
+		/// <summary>
+		/// Uses the caller's array as the live buffer rather than a copy, and builds the value set
+		/// from its current contents.
+		/// </summary>
+		protected NeedleDataArray(T[] data, T emptyValue)
+		{
+			this.data = data;
+			length = data.Length;
+			this.emptyValue = emptyValue;
+			BuildOccurrences();
+		}
+
+		/// <summary>
+		/// Picks the typed subclass for the given kind. The casts go through object because T is
+		/// only known at run time. T must match the element type the kind expects, or the cast
+		/// fails. Unknown kinds return null. Selection is built without the empty value.
+		/// </summary>
+		public static NeedleDataArray<T> Create(NeedleDataKind kind, T[] values, T empty)
+		{
+			switch (kind)
+			{
+			case NeedleDataKind.ExpandFlags:
+				return (object)new YWJ((object)values as ExpandFlags[], (ExpandFlags)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.AuxillaryNeedleDataKind:
+				return (object)new AWJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.HeatMapMask:
+				return (object)new VWJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.AmericanCount:
+				return (object)new ZWJ((object)values as byte[], (byte)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.CW:
+				return (object)new TWJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.SequenceCount:
+				return (object)new XWJ((object)values as ushort[], (ushort)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.NeedleRepetitionCount:
+				return (object)new NWJ((object)values as ushort[], (ushort)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.NeedleSequenceId:
+				return (object)new EWJ((object)values as NeedleActionId[], (NeedleActionId)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.NeedleRepetitionId:
+				return (object)new FWJ((object)values as NeedleActionId[], (NeedleActionId)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.TransferlineOffset:
+				return (object)new SWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.CF:
+				return (object)new IWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.Transferline:
+				return (object)new LWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.CW2:
+				return (object)new QWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.QA:
+				return (object)new OWJ((object)values as SelectionKind[], (SelectionKind)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.ContrastMap:
+				return (object)new HHJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.TranslationMap:
+				return (object)new CHJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.PlanningFlagsDisplay:
+				return (object)new BWJ((object)values as ShapeFlags[], (ShapeFlags)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.AK:
+				return (object)new WHJ((object)values as ShapeFlags[], (ShapeFlags)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.PF:
+				return (object)new RHJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.BorderPointsVector:
+				return (object)new THJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.TransientDisplayMap:
+				return (object)new XHJ((object)values as StitchLengthSecondKind[], (StitchLengthSecondKind)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.CC:
+				return (object)new NHJ((object)values as StitchLengthSecondKind[], (StitchLengthSecondKind)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.FixPoint:
+				return (object)new ZHJ((object)values as SymbolId[], (SymbolId)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.Selection:
+				return (object)new QHJ((object)values as SymbolId[]) as NeedleDataArray<T>;
+			case NeedleDataKind.MZ:
+				return (object)new EHJ((object)values as byte[], (byte)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.WH:
+				return (object)new FHJ((object)values as byte[], (byte)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.BN:
+				return (object)new JHJ((object)values as Key32[], (Key32)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.PA:
+				return (object)new YHJ((object)values as ushort[], (ushort)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.Transparency:
+				return (object)new SHJ((object)values as NeedleTransparency[], (NeedleTransparency)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.ACSInformation:
+				return (object)new PHJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.TransferlineFlags:
+				return (object)new AHJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.AcsHints:
+				return (object)new VHJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.NeedleColorEx:
+				return (object)new DHJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.JacquardCycle:
+				return (object)new LHJ((object)values as ushort[], (ushort)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.CN:
+				return (object)new IHJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.NeedleRangeMark:
+				return (object)new KWJ((object)values as NeedleRangeMark[], (NeedleRangeMark)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.CK:
+				return (object)new JWJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.CY:
+				return (object)new GWJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.CZ:
+				return (object)new UWJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.EA:
+				return (object)new MWJ((object)values as byte[], (byte)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.DB:
+				return (object)new DWJ((object)values as byte[], (byte)(object)empty) as NeedleDataArray<T>;
+			case NeedleDataKind.BZ:
+				return (object)new RWJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleDataArray<T>;
+			default:
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// Built lazily after any write cleared it. The lock is taken on the current buffer, so the
+		/// rebuild and the read happen under one lock.
+		/// </summary>
+		public IEnumerable<T> Occurrences
+		{
+			get
+			{
+				lock (data)
+				{
+					if (occurrences == null)
+					{
+						BuildOccurrences();
+					}
+					return occurrences;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Copies the buffer so the clone can be written on its own. The value set can be shared
+		/// because it is never changed in place: writes replace it with null or a new set.
+		/// </summary>
+		public override INeedleDataBaseRw LanvemexClone()
+		{
+			NeedleDataArray<T> clone = (NeedleDataArray<T>)MemberwiseClone();
+			clone.data = (T[])data.Clone();
+			clone.length = length;
+			clone.occurrences = occurrences;
+			clone.daj = daj;
+			return clone;
+		}
+
+		public bool Contains(T value)
+		{
+			return Occurrences.Contains(value);
+		}
+
+		public T[] CopyToArray()
+		{
+			return (T[])data.Clone();
+		}
+
+		public Span<int> GetNextRange(T value, int startPos = 0)
+		{
+			Span<int> range = new Span<int>(0, 0);
+			for (int i = startPos; i < length; i++)
+			{
+				if (data[i].Equals(value))
+				{
+					if (range.Start == 0)
+					{
+						range.Start = i;
+					}
+					else
+					{
+						range.Count++;
+					}
+				}
+				else if (range.Start > 0)
+				{
+					break;
+				}
+			}
+			return range;
+		}
+
+		public Span<int> GetNextRange(IEnumerable<T> value, int startPos = 0)
+		{
+			Span<int> range = new Span<int>(0, 0);
+			T[] array = value as T[];
+			if (!(value is T[]))
+			{
+				array = value.ToArray();
+			}
+			IEnumerable<T> values = array;
+			for (int i = startPos; i < length; i++)
+			{
+				if (values.Contains(data[i]))
+				{
+					if (range.Start == 0)
+					{
+						range.Start = i;
+					}
+					else
+					{
+						range.Count++;
+					}
+				}
+				else if (range.Start > 0)
+				{
+					break;
+				}
+			}
+			return range;
+		}
+
+		public override void CopyTo(Array array, int index)
+		{
+			data.CopyTo(array, index);
+		}
+
+		public override void CopyTo(Array array, int index, int length)
+		{
+			Array.Copy(data, 0, array, index, length);
+		}
+
+		/// <summary>
+		/// Returns false, copying nothing, when the source is a different element type or would run
+		/// past the end of this row.
+		/// </summary>
+		public override bool CopyFrom(int index, INeedleDataBase sourceData)
+		{
+			NeedleDataArray<T> source = (object)sourceData as NeedleDataArray<T>;
+			if (source == null || source.data.Length + index > data.Length)
+			{
+				return false;
+			}
+			source.data.CopyTo(data, index);
+			occurrences = null;
+			daj = true;
+			return true;
+		}
+
+		public override bool CopyFrom(int index, INeedleDataBase sourceData, int fromIndex, int length)
+		{
+			NeedleDataArray<T> source = (object)sourceData as NeedleDataArray<T>;
+			if (source == null || length + index > data.Length)
+			{
+				return false;
+			}
+			Array.Copy(source.data, fromIndex, data, index, length);
+			occurrences = null;
+			daj = true;
+			return true;
+		}
+
+		/// <summary>
+		/// With isRacking the position is shifted by the racking offset. For example, offset 2 and
+		/// pos 5 read index 3. Out of range returns defaultValue, unlike the indexer, which returns
+		/// emptyValue.
+		/// </summary>
+		public virtual T GetAt(int pos, bool isRacking = false)
+		{
+			int num = (isRacking ? (pos - rackingOffset) : pos);
+			if (num < 0 || num >= length)
+			{
+				return defaultValue;
+			}
+			return data[num];
+		}
+
+		/// <summary>
+		/// Unlike the single-value read, a range that does not fit throws instead of returning a
+		/// default.
+		/// </summary>
+		public virtual T[] GetAt(int pos, int length, bool isRacking = false)
+		{
+			int num = (isRacking ? (pos - rackingOffset) : pos);
+			if (num < 0 || num + length > this.length)
+			{
+				throw new ArgumentOutOfRangeException("pos");
+			}
+			T[] array = new T[length];
+			Array.Copy(data, num, array, 0, length);
+			return array;
+		}
+
+		/// <summary>
+		/// The row is only marked changed when the stored value actually differs. Out-of-range
+		/// positions are ignored.
+		/// </summary>
+		public virtual void SetAt(int pos, T value, bool isRacking = false)
+		{
+			int num = (isRacking ? (pos - rackingOffset) : pos);
+			if (num >= 0 && num < length && !data[num].Equals(value))
+			{
+				data[num] = value;
+				occurrences = null;
+				daj = true;
+			}
+		}
+
+		/// <summary>
+		/// Out-of-range reads return emptyValue and out-of-range writes are ignored, so callers can
+		/// probe past either end.
+		/// </summary>
+		public virtual T this[int index]
+		{
+			get
+			{
+				if (index < 0 || index >= length)
+				{
+					return emptyValue;
+				}
+				return data[index];
+			}
+			set
+			{
+				if (index >= 0 && index < length && !EqualityComparer<T>.Default.Equals(data[index], value))
+				{
+					data[index] = value;
+					occurrences = null;
+					daj = true;
+				}
+			}
+		}
+
+		public virtual T GetAtIndex(int index)
+		{
+			return this[index];
+		}
+
+		/// <summary>
+		/// While WA is set, callers get a separate clone to write to. Otherwise they get this same
+		/// instance.
+		/// </summary>
+		public INeedleDataBaseRw<T> GetWritable()
+		{
+			if (!WA)
+			{
+				return this;
+			}
+			return LanvemexClone() as INeedleDataBaseRw<T>;
+		}
+
+		/// <summary>
+		/// Returns the live buffer itself. After writing to it, callers must call
+		/// CloseDirectData(true), or the value set and the changed flag stay out of date.
+		/// </summary>
+		public T[] OpenDirectData()
+		{
+			return data;
+		}
+
+		public void CloseDirectData(bool wasModified)
+		{
+			if (wasModified)
+			{
+				occurrences = null;
+				daj = true;
+			}
+		}
+
+		public override void SetEmptyAt(int position)
+		{
+			this[position] = emptyValue;
+			occurrences = null;
+			daj = true;
+		}
+
+		public override void Reverse()
+		{
+			Array.Reverse(data);
+			occurrences = null;
+			daj = true;
+		}
+
+		public override void Reverse(int index, int length)
+		{
+			Array.Reverse(data, index, length);
+			occurrences = null;
+			daj = true;
+		}
+
+		public sbyte RackingOffset
+		{
+			get
+			{
+				return rackingOffset;
+			}
+			set
+			{
+				rackingOffset = value;
+			}
+		}
+
+		public int IndexOf(T value)
+		{
+			for (int i = 0; i < length; i++)
+			{
+				if (data[i].Equals(value))
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		public int IndexOf(Func<T, bool> predicate)
+		{
+			for (int i = 0; i < length; i++)
+			{
+				if (predicate(data[i]))
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		public int IndexOf(IEnumerable<T> value)
+		{
+			HashSet<T> hashSet = new HashSet<T>(value);
+			for (int i = 0; i < length; i++)
+			{
+				if (hashSet.Contains(data[i]))
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		/// <summary>
+		/// Grows the row. For example, length 5 with Insert(2, 3, v) gives length 8: v at 2..4, and
+		/// the old 2..4 moved to 5..7.
+		/// </summary>
+		public void Insert(int position, int count, T value)
+		{
+			T[] array = new T[length + count];
+			Array.Copy(data, 0, array, 0, position);
+			for (int i = position; i < position + count; i++)
+			{
+				array[i] = value;
+			}
+			if (position < length)
+			{
+				Array.Copy(data, position, array, position + count, length - position);
+			}
+			data = array;
+			length = array.Length;
+			occurrences = null;
+			daj = true;
+		}
+
+		public int LastIndexOf(T value)
+		{
+			for (int num = length - 1; num >= 0; num--)
+			{
+				if (data[num].Equals(value))
+				{
+					return num;
+				}
+			}
+			return -1;
+		}
+
+		public int LastIndexOf(Func<T, bool> predicate)
+		{
+			for (int num = length - 1; num >= 0; num--)
+			{
+				if (predicate(data[num]))
+				{
+					return num;
+				}
+			}
+			return -1;
+		}
+
+		public int LastIndexOf(IEnumerable<T> value)
+		{
+			T[] array = value as T[];
+			if (!(value is T[]))
+			{
+				array = value.ToArray();
+			}
+			IEnumerable<T> values = array;
+			for (int num = length - 1; num >= 0; num--)
+			{
+				if (values.Contains(data[num]))
+				{
+					return num;
+				}
+			}
+			return -1;
+		}
+
+		public override int Length
+		{
+			get
+			{
+				return length;
+			}
+		}
+
+		/// <summary>
+		/// Taken over the distinct values, not the whole row.
+		/// </summary>
+		public T Max()
+		{
+			return Occurrences.Max();
+		}
+
+		public T Min()
+		{
+			return Occurrences.Min();
+		}
+
+		/// <summary>
+		/// Removes b values starting at a and shrinks the row. For example, length 10 with a=3, b=2
+		/// gives length 8: old 5..9 land at 3..7.
+		/// </summary>
+		public override void YA(int a, int b)
+		{
+			T[] array = new T[length - b];
+			if (a > 0)
+			{
+				Array.Copy(data, 0, array, 0, a);
+			}
+			Array.Copy(data, a + b, array, a, length - (a + b));
+			data = array;
+			length = array.Length;
+			occurrences = null;
+			daj = true;
+		}
+
+		/// <summary>
+		/// Does not shrink the row. It overwrites the span with emptyValue, so the length and the
+		/// positions after it stay the same.
+		/// </summary>
+		public override void Delete(int pos, int count)
+		{
+			Fill(pos, count, emptyValue);
+		}
+
+		public void Move(int from, int to, int count)
+		{
+			if (count <= 0)
+			{
+				return;
+			}
+			T[] array = new T[count + Math.Abs(from - to)];
+			if (from < to)
+			{
+				Array.Copy(data, from, array, Math.Abs(from - to), count);
+				Array.Copy(array, 0, data, from, count + Math.Abs(from - to));
+			}
+			else
+			{
+				Array.Copy(data, from, array, 0, count);
+				Array.Copy(array, 0, data, to, count + Math.Abs(from - to));
+			}
+			occurrences = null;
+			daj = true;
+		}
+
+		public void Replace(T value, T changeValue)
+		{
+			bool flag = false;
+			for (int i = 0; i < length; i++)
+			{
+				if (data[i].Equals(value))
+				{
+					data[i] = changeValue;
+					flag = true;
+				}
+			}
+			if (flag)
+			{
+				occurrences = null;
+				daj = true;
+			}
+		}
+
+		/// <summary>
+		/// The new data must have exactly this row's length. It is copied into the existing buffer,
+		/// so the buffer's identity is kept.
+		/// </summary>
+		public override void Set(Array newData)
+		{
+			if (length != newData.Length)
+			{
+				throw new ArgumentOutOfRangeException("newData");
+			}
+			Array.Copy(newData, data, newData.Length);
+			occurrences = null;
+			daj = true;
+		}
+
+		public IEnumerator<T> GetEnumerator()
+		{
+			return ((IEnumerable<T>)data).GetEnumerator();
+		}
+
+		public bool TryGetInternalBuffer(out T[] buffer)
+		{
+			buffer = data;
+			return true;
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return data.GetEnumerator();
+		}
+
+		/// <summary>
+		/// Splits the row into runs of equal value. Leading and trailing empty values are trimmed
+		/// first, and runs of the empty value are left out. For example, [e,1,1,e,2] with empty e
+		/// gives (1,2)=1 and (4,1)=2.
+		/// </summary>
+		public IEnumerable<RowRange<T>> GetRanges()
+		{
+			List<RowRange<T>> list = new List<RowRange<T>>();
+			Span<int> span = default(Span<int>);
+			RowRange<T> range;
+			T current = data[0];
+			int first = 0;
+			int last = length - 1;
+			span.Start = 0;
+			T empty = emptyValue;
+			// For NeedleActionId, runs are measured against the id built from byte 0 rather than
+			// against emptyValue.
+			if ((object)empty is NeedleActionId)
+			{
+				empty = (T)(object)(NeedleActionId)(byte)0;
+			}
+			for (int i = 0; i < length; i++)
+			{
+				if (!data[i].Equals(empty))
+				{
+					current = data[i];
+					span.Start = i;
+					first = i;
+					break;
+				}
+			}
+			for (int num = length - 1; num >= 0; num--)
+			{
+				if (!data[num].Equals(empty))
+				{
+					last = num;
+					break;
+				}
+			}
+			for (int j = first; j <= last; j++)
+			{
+				if (!data[j].Equals(current))
+				{
+					span.Count = j - span.Start;
+					if (!current.Equals(empty))
+					{
+						range = new RowRange<T>
+						{
+							Span = span,
+							Value = current
+						};
+						list.Add(range);
+					}
+					span.Start = j;
+					current = data[j];
+				}
+			}
+			// Closes the last open run, which ends at the last non-empty position.
+			span.Count = last - span.Start + 1;
+			if (!current.Equals(empty))
+			{
+				range = new RowRange<T>
+				{
+					Span = span,
+					Value = current
+				};
+				list.Add(range);
+			}
+			return list;
+		}
+
+		INeedleDataBase<T> ILanvemexCloneable<INeedleDataBase<T>>.LanvemexClone()
+		{
+			return (INeedleDataBase<T>)(object)LanvemexClone();
+		}
+
+		INeedleDataBaseRw<T> ILanvemexCloneable<INeedleDataBaseRw<T>>.LanvemexClone()
+		{
+			return (INeedleDataBaseRw<T>)(object)LanvemexClone();
+		}
+
+		public override string ToString()
+		{
+			return $"{NameOfData}[{DataAsString}]";
+		}
+
+		public void Fill(int pos, int count, T value)
+		{
+			for (int i = pos; i < pos + count; i++)
+			{
+				data[i] = value;
+			}
+			occurrences = null;
+			daj = true;
+		}
+
+		/// <summary>
+		/// After a whole-row fill the value set is known without a scan: it is just this value.
+		/// </summary>
+		public void Fill(T value)
+		{
+			for (int i = 0; i < length; i++)
+			{
+				data[i] = value;
+			}
+			// Replaces the value set with a new one instead of clearing it, because clones may
+			// share the old set.
+			occurrences = new HashSet<T>
+			{
+				value
+			};
+			daj = true;
+		}
+
+		internal T[] GetRange(int position, int count)
+		{
+			T[] array = new T[count];
+			Array.Copy(data, position, array, 0, count);
+			return array;
+		}
+
+		/// <summary>
+		/// Replaces the value treated as empty. The object passed in must be a T.
+		/// </summary>
+		internal override void TA(object a)
+		{
+			emptyValue = (T)a;
+		}
+
+		/// <summary>
+		/// Records a value only when it differs from the one before it. This saves adds across
+		/// runs, and the set still ends up with every distinct value.
+		/// </summary>
+		protected void BuildOccurrences()
+		{
+			occurrences = new HashSet<T>();
+			T previous = data[0];
+			occurrences.Add(previous);
+			T[] array = data;
+			foreach (T value in array)
+			{
+				if (!EqualityComparer<T>.Default.Equals(value, previous))
+				{
+					occurrences.Add(value);
+					previous = value;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Shows at most 31 values followed by " ...", to keep debugger and ToString output short.
+		/// </summary>
+		private string DataAsString
+		{
+			get
+			{
+				StringBuilder stringBuilder = new StringBuilder();
+				int count = 0;
+				T[] array = data;
+				foreach (T value in array)
+				{
+					stringBuilder.Append(value.ToString());
+					stringBuilder.Append(",");
+					if (++count > 30)
+					{
+						stringBuilder.Append(" ...");
+						break;
+					}
+				}
+				stringBuilder.Remove(stringBuilder.Length - 1, 1);
+				return stringBuilder.ToString();
+			}
+		}
+
+		private string NameOfData
+		{
+			get
+			{
+				return typeof(T).Name;
+			}
+		}
+	}
+}

@@ -1,0 +1,49 @@
+using System;
+using Lanvemex.Components.Data.PatternData.State;
+
+namespace A
+{
+    internal sealed partial class NeedleDataRangeMarks :
+        PWJ<NeedleRangeMark>,
+        INeedleDataRangeMarks,
+        INeedleDataRangeMarksRw
+    {
+        /// <summary>
+        /// The constructors for this partial class are declared outside this file; this file relies
+        /// on a (NeedleRangeMark[], NeedleRangeMark) constructor.
+        /// </summary>
+        public static NeedleDataRangeMarks FromBuffer(
+            byte[] buffer,
+            bool file_v12_7_fixup,
+            NeedleRangeMark init)
+        {
+            return new NeedleDataRangeMarks(
+                PWJ<NeedleRangeMark>.ZA(buffer, file_v12_7_fixup),
+                init);
+        }
+
+        public override Type JA
+        {
+            get
+            {
+                return FOJ.J(typeof(NeedleRangeMark).TypeHandle);
+            }
+        }
+
+        /// <summary>
+        /// Hides the base GetWriteable with a narrower return type. When WA is false, writes go
+        /// straight to this instance.
+        /// </summary>
+        new public INeedleDataRangeMarksRw GetWriteable()
+        {
+            if (WA)
+            {
+                // "as" returns null if the YBB.J result is of a different type.
+                return
+                    YBB.J(this)
+                    as INeedleDataRangeMarksRw;
+            }
+            return this;
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using Lanvemex.Components.Business;
+using Lanvemex.Components.Data.PatternData.KnittingElement;
+using Lanvemex.Components.Data.PatternData.PatternElement;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Infrastructure;
+using Lanvemex.ExtensionMethods;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Windows;
+
+namespace A
+{
+    /// <summary>
+    /// Shared working state for turning one pattern shape into a form; one instance carries the
+    /// shape, target, size limits, technique flags and messages across the conversion steps.
+    /// </summary>
+    sealed class OVV
+    {
+        public BooleanSwitch TraceSwitch { get; } = new BooleanSwitch("KnitCadEngangTrace", string.Empty);
+
+        public RasterizeSingleShape CurrentRasterizeSingleShape { get; set; }
+        public ISingleShape CurrentSingleShape { get; set; }
+        public DiAndRiCounterTable CurrentKeAndNaTable { get; set; }
+        public IPatternElementData CurrentTargetPatternElement { get; set; }
+        public IFloatingFormInfoCenter floatFormInfo
+        {
+            // Casts CurrentForm to Data on every read, so this throws if CurrentForm is null or is
+            // not a Data instance.
+            get { return ((Data)CurrentForm).floatInfo; }
+        }
+        public Form CurrentForm { get; set; }
+        private readonly Dictionary<string, Stopwatch> stopwatches = new Dictionary<string, Stopwatch>();
+        private List<EvidenceMessage> _evidenceMessages = new List<EvidenceMessage>();
+        public List<EvidenceMessage> EvidenceMessages
+        {
+            get { return _evidenceMessages; }
+        }
+
+        public int TargetWidth { get; set; }
+        public int TargetHeight { get; set; }
+
+        public int HighestWrittenColumn { get; set; }
+
+        public bool IsLocalizeKnittingElementKeys { get; set; }
+
+        public void MergeEvidenceMessages()
+        {
+            // Keeps one message per hash code, so two messages with equal GetHashCode collapse
+            // into one even if they differ otherwise; the list is replaced, not edited in place.
+            _evidenceMessages = _evidenceMessages.ToHashSet(x => x.GetHashCode()).ToList();
+        }
+
+        public FormCreationWorkingMode CurrentWorkingMode { get; set; }
+        public IKnittingElementsDataPresenter CurrentKePePresenter { get; set; }
+        public bool Is1x1Technic { get; set; }
+        public bool IsNarrowingInLineOfShape { get; set; }
+        public bool IsBindOffInLineOfShape { get; set; }
+        public bool IsWideningInLineOfShape { get; set; }
+        public bool IsImitatedNeckProcessing { get; set; }
+        public bool IsGoreInLineOfShape { get; set; }
+        public bool IsRangeAttributeInLineOfShape { get; set; }
+
+        public void StartStopWatch(string id)
+        {
+            // Dictionary.Add throws if the id is already timing, so each id can be started only
+            // once per instance.
+            stopwatches.Add(id, Stopwatch.StartNew());
+            stopwatches[id].Start();
+        }
+        public void StopLastMeasurement(string id)
+        {
+            // Throws KeyNotFoundException unless StartStopWatch was called with the same id first.
+            stopwatches[id].Stop();
+            Debug.WriteLine(id + " END: " + stopwatches[id].ElapsedMilliseconds);
+        }
+    }
+}

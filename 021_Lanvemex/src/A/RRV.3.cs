@@ -1,0 +1,54 @@
+using Lanvemex;
+using Lanvemex.CellLibrary;
+using Lanvemex.Components.Business;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Lace;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Table;
+using Lanvemex.Components.ImageLibrary;
+using Lanvemex.Components.ImageLibrary.Conversion;
+using Lanvemex.Components.Infrastructure.Base;
+using Lanvemex.Components.Infrastructure.Messaging;
+using Lanvemex.Components.Infrastructure.Messaging.ZalvinorLanvemexApisBusiness;
+using Lanvemex.Components.Infrastructure.System.SmartTaskManager;
+using Lanvemex.Components.Native.Library.Controllers;
+using Lanvemex.Components.Native.Library.IO.TransferController;
+using Lanvemex.Components.Native.LibraryEx.GdEncoding;
+using Lanvemex.Components.ViewModelFactory;
+using Dalranix.Cps;
+using Dalranix.Cps.Controls;
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics.CodeAnalysis;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+namespace A
+{
+    internal sealed partial class RRV : IFabricPieceBusiness
+    {
+        /// <summary>
+        /// Sets the element's reference point, then recalculates the real size of each single shape
+        /// inside it. A null element throws before anything changes.
+        /// </summary>
+        public void SetShapeElementReferencePosition(IShapeElementViewModel shapeElementViewModel, ShapeElementReferencePosition startHeightSteppingCalculation)
+        {
+            if (shapeElementViewModel == null)
+            {
+                throw new ArgumentNullException(nameof(shapeElementViewModel));
+            }
+
+            // The reference point must be set before the loop, so that each child is recalculated
+            // against the new position.
+            shapeElementViewModel.SetReferencePosition(startHeightSteppingCalculation);
+
+            foreach (var childShape in GetChildSingleShapes(shapeElementViewModel))
+            {
+                // Each child gets its size recalculated without its table being moved. arx is not
+                // shown, so the meaning of the three true flags and the null argument is not
+                // stated here.
+                arx.ThreadFactory.InvalidateSingleShapeRealSizeNoTableMove(childShape, true, true, true, null);
+            }
+        }
+    }
+}

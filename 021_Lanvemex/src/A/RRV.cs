@@ -1,0 +1,223 @@
+#nullable disable
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Lanvemex;
+using Lanvemex.Components.Business;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A;
+
+internal sealed partial class RRV(FNV patternBusiness) : IFabricPieceBusiness
+{
+  private readonly IShapeLines shapeLines = DependencyInjectionFactory.GetInstance<IShapeLines>();
+
+  public ITableItemFabricPieceViewModel Duplicate(ITableItemFabricPieceViewModel sourceFabricPieceViewModel)
+  {
+    // Model ignoring stays on while tables are filled, then switches to Binding before the shapes
+    // are updated.
+    patternBusiness.SetIgnore(Ignore.Model);
+    string description = string.Concat(sourceFabricPieceViewModel.Description, RuntimeStrings.Get(178), (object) Resources.ResourceManager.GetString(RuntimeStrings.Get(72263)));
+    // Counts existing pieces whose description starts with the base copy description; that count
+    // becomes the suffix, e.g. two earlier copies give base + separator + 2.
+    List<ITableItemFabricPieceViewModel> list = sourceFabricPieceViewModel.Table.Items.Where(item => item.Description.StartsWith(description)).ToList();
+    if (list.Any())
+      description = string.Concat(description, RuntimeStrings.Get(178), (object) list.Count);
+    // Filled by the shape copy with old grading point key to new key; every later remapping of
+    // groupings, the reference point and dependencies reads only this map.
+    Dictionary<Key16, Key16> oldNewKeyPairs = new Dictionary<Key16, Key16>();
+    ITableItemFabricPieceViewModel newFabricPiece = CreateFabricPieceCopy(sourceFabricPieceViewModel, description, oldNewKeyPairs);
+    J(sourceFabricPieceViewModel, newFabricPiece, oldNewKeyPairs);
+    J(newFabricPiece, (HJV) RuntimeConstants.Get(67460));
+    J(sourceFabricPieceViewModel.Pattern);
+    patternBusiness.SetIgnore(Ignore.Binding);
+    foreach (ISingleShapeViewModel shape in newFabricPiece.Shapes)
+      patternBusiness.ShapeBusiness.Update(shape, RuntimeConstants.Get(67468) != 0, RuntimeConstants.Get(67472) != 0, RuntimeConstants.Get(67476) != 0, (ITableItemGradingPointViewModel) null);
+    // New grading points, the piece and its dimensionings are given an empty Guid so that none of
+    // them carries an identifier of the source.
+    foreach (ITableItemGradingPointViewModel pointViewModel in newFabricPiece.GradingPoints)
+    {
+      if (pointViewModel.Guid != Guid.Empty)
+        pointViewModel.Guid = Guid.Empty;
+    }
+    if (newFabricPiece.Guid != Guid.Empty)
+      newFabricPiece.Guid = Guid.Empty;
+    // Selects dimensionings by the new piece's key, so only those belonging to the copy are reset
+    // and the source keeps its own Guids.
+    foreach (ITableItemRefDimensioning dimensioning in sourceFabricPieceViewModel.Pattern.Tables.RefDimensionings.Items.Where(item => item.FabricPieceKey.Equals(newFabricPiece.Key)))
+      dimensioning.Guid = Guid.Empty;
+    return newFabricPiece;
+  }
+
+  public IList<ITableItemFabricPieceViewModel> DivideFabricPiece(
+    ITableItemFabricPieceViewModel fabricPieceViewModelToDivide)
+  {
+    ISingleShapeViewModel singleShape = fabricPieceViewModelToDivide.GetSingleShape(fabricPieceViewModelToDivide.Pattern.Tables.Shapes);
+    // Returns null, and changes nothing, when the outline has too few division lines or too few
+    // other lines to split.
+    if (singleShape.Shape.Lines.Count(line => line.IsDivisionLine) < RuntimeConstants.Get(67480) || singleShape.Shape.Lines.Count(line => !line.IsDivisionLine) < RuntimeConstants.Get(67484))
+      return (IList<ITableItemFabricPieceViewModel>) null;
+    // Set before both halves are built; switched to Binding only once both exist, so shapes update
+    // after the split is complete.
+    patternBusiness.SetIgnore(Ignore.SelectionToBinding);
+    List<ITableItemFabricPieceViewModel> list = new List<ITableItemFabricPieceViewModel>
+    {
+      J(fabricPieceViewModelToDivide, RuntimeConstants.Get(67492) != 0),
+      J(fabricPieceViewModelToDivide, RuntimeConstants.Get(67496) != 0)
+    };
+    patternBusiness.SetIgnore(Ignore.Binding);
+    foreach (ITableItemFabricPieceViewModel fabricPiece in list)
+    {
+      foreach (ISingleShapeViewModel shape in fabricPiece.Shapes)
+        patternBusiness.ShapeBusiness.Update(shape, RuntimeConstants.Get(67504) != 0, RuntimeConstants.Get(67508) != 0, RuntimeConstants.Get(67512) != 0, (ITableItemGradingPointViewModel) null);
+    }
+    return (IList<ITableItemFabricPieceViewModel>) list;
+  }
+
+  private ITableItemFabricPieceViewModel CreateFabricPieceCopy(ITableItemFabricPieceViewModel sourceFabricPieceViewModel, string descr, Dictionary<Key16, Key16> oldNewKeyPairs)
+  {
+    ITableFabricPieceViewModel fabricPieceTable = sourceFabricPieceViewModel.Pattern.Tables.FabricPieces;
+    ITableItemRefFabricPiece referenceFabricPiece = fabricPieceTable.CreateItem();
+    // The copied reference gets a new key and description next, so the copy never shares the
+    // source's key.
+    sourceFabricPieceViewModel.Reference.CopyTo(referenceFabricPiece, RuntimeConstants.Get(67520) != 0);
+    referenceFabricPiece.Key = sourceFabricPieceViewModel.Pattern.Tables.FabricPieces.Reference.GetNextKey();
+    referenceFabricPiece.Description = descr;
+    ITableItemFabricPieceViewModel newFabricPiece = fabricPieceTable.Add(referenceFabricPiece);
+    Position<double> position = default;
+    foreach (ISingleShapeViewModel singleShapeViewModel in sourceFabricPieceViewModel.Shapes)
+    {
+      ISingleShapeViewModel copiedShape = patternBusiness.ShapeBusiness.Copy(referenceFabricPiece, singleShapeViewModel, oldNewKeyPairs);
+      if (copiedShape != null)
+      {
+        Position<double> startPosition = copiedShape.StartPoint.Position;
+        // Each copied shape's start point is offset from the copied position so the copy can be
+        // told apart from the source.
+        position = new Position<double>(startPosition.X + RuntimeConstants.GetDouble(67524), startPosition.Y + RuntimeConstants.GetDouble(67532));
+        copiedShape.StartPoint.Position = position;
+      }
+    }
+    ITableGradingPointGroupingViewModel gradingPointGroupingTable = sourceFabricPieceViewModel.Pattern.Tables.GradingPointGroupings;
+    // Materialized with ToList because Add below extends the same table that this query reads.
+    foreach (ITableItemGradingPointGroupingViewModel pointGroupingViewModel in gradingPointGroupingTable.Items.Where(grouping => grouping.GradingPoints.Any(point => oldNewKeyPairs.ContainsKey(point.Key))).ToList())
+    {
+      ITableItemRefGradingPointGrouping newGradingPointGrouping = gradingPointGroupingTable.CreateItem();
+      newGradingPointGrouping.Key = gradingPointGroupingTable.Reference.GetNextKey();
+      List<Key16> key16List = new List<Key16>();
+      foreach (ITableItemGradingPointViewModel current in pointGroupingViewModel.GradingPoints)
+      {
+        // A grouping that spans several pieces is copied with only its points from this piece, so
+        // the new grouping can hold fewer keys than the source.
+        if (oldNewKeyPairs.ContainsKey(current.Key))
+          key16List.Add(oldNewKeyPairs[current.Key]);
+      }
+      newGradingPointGrouping.GradingPointKeys = key16List.ToArray();
+      gradingPointGroupingTable.Add(newGradingPointGrouping);
+    }
+    // Reset only when the reference point was among the copied points; otherwise the copied
+    // reference keeps the value taken from the source.
+    if (sourceFabricPieceViewModel.ReferenceGradingPoint != null && oldNewKeyPairs.ContainsKey(sourceFabricPieceViewModel.ReferenceGradingPointKey))
+    {
+      Key16 key = oldNewKeyPairs[sourceFabricPieceViewModel.ReferenceGradingPointKey];
+      referenceFabricPiece.ReferenceGradingPointKey = key;
+    }
+    ITableGradingPointViewModel gradingPointTable = sourceFabricPieceViewModel.Pattern.Tables.GradingPoints;
+    // Runs after every shape is copied, because a mirrored pair can only be linked once both new
+    // points exist.
+    foreach (Key16 oldKey in oldNewKeyPairs.Keys)
+    {
+      // First throws if a mapped old key is no longer in the grading point table; every key in
+      // oldNewKeyPairs must still exist when this loop runs.
+      ITableItemGradingPointViewModel oldGradingPoint = gradingPointTable.Items.First(point => point.Key.Equals(oldKey));
+      if (oldGradingPoint.IsMirrored)
+      {
+        ITableItemGradingPointViewModel newGradingPoint = gradingPointTable.Items.First(point => point.Key.Equals(oldNewKeyPairs[oldKey]));
+        ITableItemGradingPointViewModel mirroredGp = patternBusiness.GradingPointBusiness.GetMirroredGradingPoint(oldGradingPoint);
+        // Requires the mirrored partner to have been copied along with the point; if it was not,
+        // the indexer throws.
+        ITableItemGradingPointViewModel newMirroredGp = gradingPointTable.Items.First(point => point.Key.Equals(oldNewKeyPairs[mirroredGp.Key]));
+        patternBusiness.GradingPointBusiness.AddDependency(newGradingPoint, newMirroredGp, RuntimeConstants.Get(67540) != 0, GradingPointDependencyOrientation.Both, (ITableItemGradingPointViewModel) null);
+      }
+    }
+    CopyGradingPointDependencies(sourceFabricPieceViewModel, oldNewKeyPairs, RuntimeConstants.Get(67548) != 0);
+    return newFabricPiece;
+  }
+
+  private void CopyGradingPointDependencies(ITableItemFabricPieceViewModel fabricPieceViewModel, Dictionary<Key16, Key16> oldNewKeyPairs, bool includingPointGroupings = true)
+  {
+    ITableGradingPointViewModel gradingPointTable = fabricPieceViewModel.Pattern.Tables.GradingPoints;
+    foreach (KeyValuePair<Key16, Key16> item in oldNewKeyPairs)
+    {
+      ITableItemGradingPointViewModel pointViewModel1 = gradingPointTable.Items.FirstOrDefault(point => point.Key.Equals(item.Key));
+      ITableItemGradingPointViewModel pointViewModel2 = gradingPointTable.Items.FirstOrDefault(point => point.Key.Equals(item.Value));
+      if (pointViewModel1 != null && pointViewModel2 != null)
+      {
+        foreach (IGradingPointDependencyViewModel dependencyViewModel in pointViewModel1.Dependencies.Where(dependency => dependency.IsMirrorDependency))
+        {
+          if (!dependencyViewModel.IsInherited)
+          {
+            Key16? gradingPointKey = dependencyViewModel.TargetGradingPointKey;
+            if (gradingPointKey.HasValue)
+            {
+              // Every non-inherited mirror dependency with a target must name a point that was
+              // copied; the indexer throws KeyNotFoundException if the target is outside the
+              // copied piece.
+              Key16 mirroredTargetGpKey = oldNewKeyPairs[gradingPointKey.Value];
+              ITableItemGradingPointViewModel mirroredTargetGp = gradingPointTable.Items.FirstOrDefault(point => point.Key.Equals(mirroredTargetGpKey));
+              // Falls back to the original target when no copied point exists under the mapped
+              // key, so the copy then depends on a point of the source piece.
+              if (mirroredTargetGp == null)
+                mirroredTargetGp = dependencyViewModel.TargetGradingPoint;
+              if (mirroredTargetGp != null)
+              {
+                ITableItemGradingPointViewModel gradingPointViewModel = (ITableItemGradingPointViewModel) null;
+                gradingPointKey = dependencyViewModel.AxisGradingPointKey;
+                // An axis point is used only when its key is set and not the empty key; otherwise
+                // the dependency is added without an axis.
+                if (gradingPointKey.HasValue && gradingPointKey.Value.Key != Key16.Empty.Key)
+                {
+                  Key16 axisGpKey = Key16.Empty;
+                  // An axis outside the copied points keeps an empty key, which finds no point, so
+                  // the original axis point is used.
+                  if (oldNewKeyPairs.ContainsKey(gradingPointKey.Value))
+                    axisGpKey = oldNewKeyPairs[gradingPointKey.Value];
+                  gradingPointViewModel = gradingPointTable.Items.FirstOrDefault(point => point.Key.Equals(axisGpKey));
+                  if (gradingPointViewModel == null)
+                    gradingPointViewModel = dependencyViewModel.AxisGradingPoint;
+                }
+                // Skips the add when the copy already has a dependency on this target, such as one
+                // added by the mirror pass in CreateFabricPieceCopy, so no duplicate dependency is
+                // created.
+                if (!pointViewModel2.Dependencies.Any(dependency => dependency.TargetGradingPointKey.Equals(mirroredTargetGpKey)))
+                  patternBusiness.GradingPointBusiness.AddDependency(pointViewModel2, mirroredTargetGp, RuntimeConstants.Get(67552) != 0, dependencyViewModel.Orientation, gradingPointViewModel);
+              }
+            }
+          }
+        }
+        foreach (IGradingPointDependencyViewModel dependencyViewModel in pointViewModel1.Dependencies.Where(dependency => !dependency.IsMirrorDependency))
+        {
+          ITableItemGradingPointViewModel positionTargetGp = (ITableItemGradingPointViewModel) null;
+          Key16? gradingPointKey = dependencyViewModel.PositionGradingPointKey;
+          // Position dependencies whose point was not copied are dropped instead of being pointed
+          // back at the source piece.
+          if (gradingPointKey.HasValue && oldNewKeyPairs.ContainsKey(gradingPointKey.Value))
+          {
+            Key16 positionTargetGpKey = oldNewKeyPairs[gradingPointKey.Value];
+            positionTargetGp = gradingPointTable.Items.FirstOrDefault(point => point.Key.Equals(positionTargetGpKey));
+          }
+          if (positionTargetGp != null)
+          {
+            // Both and NotSet go through one call and Horizontal and Vertical through another; an
+            // orientation outside these four adds nothing.
+            if (dependencyViewModel.Orientation == GradingPointDependencyOrientation.Both || dependencyViewModel.Orientation == GradingPointDependencyOrientation.NotSet)
+              patternBusiness.GradingPointBusiness.AddPositionDependency(pointViewModel2, positionTargetGp, RuntimeConstants.Get(67560) != 0, includingPointGroupings);
+            if (dependencyViewModel.Orientation == GradingPointDependencyOrientation.Horizontal || dependencyViewModel.Orientation == GradingPointDependencyOrientation.Vertical)
+              patternBusiness.GradingPointBusiness.AddPositionDependency(pointViewModel2, positionTargetGp, RuntimeConstants.Get(67572) != 0, includingPointGroupings);
+          }
+        }
+      }
+    }
+  }
+}

@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Linq;
+using Lanvemex;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.FileReport;
+using Lanvemex.Components.Data.PatternData.State;
+
+namespace A
+{
+	/// <summary>
+	/// Control record holding the additional rear racking value, together with a racking relation
+	/// and a racking maximum.
+	/// </summary>
+	internal sealed class RackingAdditionalRearValueControlData : TGD, IControlDataRackingAdditionalRearValue, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataRackingAdditionalRearValueRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+	{
+		private sbyte rackingValue;
+
+		private IControlDataEnums.RackingRelation rackingRelation;
+
+		private IControlDataEnums.RackingMax rackingMax;
+
+		public override ControlDataKind Kind
+		{
+			get
+			{
+				return ControlDataKind.RackingAdditionalRearValue;
+			}
+		}
+
+		public sbyte Value
+		{
+			get
+			{
+				return rackingValue;
+			}
+			set
+			{
+				rackingValue = value;
+				// Each of the three setters ends with this call, so every change made through a
+				// property is reported.
+				ZJB.WH(this, true);
+			}
+		}
+
+		public IControlDataEnums.RackingMax RackingMax
+		{
+			get
+			{
+				return rackingMax;
+			}
+			set
+			{
+				rackingMax = value;
+				ZJB.WH(this, true);
+			}
+		}
+
+		public IControlDataEnums.RackingRelation RackingRelation
+		{
+			get
+			{
+				return rackingRelation;
+			}
+			set
+			{
+				rackingRelation = value;
+				ZJB.WH(this, true);
+			}
+		}
+
+		public RackingAdditionalRearValueControlData()
+		{
+		}
+
+		/// <summary>
+		/// Only the value is set here. The relation and the maximum keep their default enum values.
+		/// </summary>
+		public RackingAdditionalRearValueControlData(sbyte rackingValue)
+			: base(true)
+		{
+			this.rackingValue = rackingValue;
+		}
+
+		public static bool operator ==(RackingAdditionalRearValueControlData a, RackingAdditionalRearValueControlData b)
+		{
+			if ((object)a == (object)b)
+			{
+				return true;
+			}
+			if ((object)a == null || (object)b == null)
+			{
+				return false;
+			}
+			// Equal only when both the value and the TJB.J result match.
+			if (a.rackingValue == b.rackingValue)
+			{
+				return TJB.J(a) == TJB.J(b);
+			}
+			return false;
+		}
+
+		public static bool operator !=(RackingAdditionalRearValueControlData a, RackingAdditionalRearValueControlData b)
+		{
+			return !(a == b);
+		}
+
+		public IControlDataRackingAdditionalRearValueRw GetWriteable()
+		{
+			if (WA)
+			{
+				return (IControlDataRackingAdditionalRearValueRw)MDB.J(this);
+			}
+			return this;
+		}
+
+		/// <summary>
+		/// A schema version of 0 means nothing is saved and null is returned. Any version other
+		/// than 2 throws. A node rejected by CZL.J also returns null.
+		/// </summary>
+		public override XElement Save(IStorageSchema schema, XElement targetNode)
+		{
+			int noVersion = 0;
+			int version = ZZQ.J(schema, UOV.RackingAdditionalRearValue);
+			if (version == noVersion)
+			{
+				return null;
+			}
+			switch (version)
+			{
+			default:
+				throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), version));
+			case 2:
+				if (!TJB.J(this))
+				{
+					base.ZA(version, targetNode);
+					DCY.J(targetNode, JCY.J("PresserFootInstruction"), rackingValue);
+				}
+				break;
+			}
+			if (!CZL.J(targetNode))
+			{
+				return null;
+			}
+			return targetNode;
+		}
+
+		public override bool Load(XElement node)
+		{
+			// A missing version makes Load return false. An unsupported version is reported, and
+			// Load still returns true.
+			int? version = EIA.J(node, (Enum)null);
+			if (!NMY.J(ref version))
+			{
+				return false;
+			}
+			switch (CKY.J(ref version))
+			{
+			case 2:
+				HC(XMY.J(ref version), node);
+				if (TJB.J(this))
+				{
+					break;
+				}
+				using (IEnumerator<XAttribute> enumerator = NVY.J(node).GetEnumerator())
+				{
+					while (enumerator.MoveNext())
+					{
+						XAttribute current = enumerator.Current;
+						switch (XCY.J(RVY.J(current)))
+						{
+						default:
+							EZQ.J(XCY.J(NCY.J(node)), XCY.J(RVY.J(current)), WarningType.Warn_XmlAttributeName);
+							break;
+						case "PresserFootInstruction":
+							// A value that fails to parse is reported, and reading continues with
+							// the remaining attributes.
+							if (!SDL.J(ECY.J(current), ref rackingValue))
+							{
+								TCY.J(XCY.J(NCY.J(node)), XCY.J(RVY.J(current)), ErrorType.Value_XmlAttributeValue, false);
+							}
+							break;
+						// These header attributes are accepted without a warning.
+						case "cj":
+						case "Version":
+						case "Endianess":
+							break;
+						}
+					}
+				}
+				break;
+			default:
+				TCY.J(XCY.J(NCY.J(node)), HUJ.J(305), ErrorType.Version_XmlStorageSchemaVersion, false);
+				break;
+			}
+			return true;
+		}
+
+		public override bool Parse(string text)
+		{
+			return SDL.J(text, ref rackingValue);
+		}
+
+		public override bool Equals(object obj)
+		{
+			RackingAdditionalRearValueControlData other = obj as RackingAdditionalRearValueControlData;
+			if (other == null)
+			{
+				int? number = obj as int?;
+				if (NMY.J(ref number))
+				{
+					return GP(XMY.J(ref number));
+				}
+				return false;
+			}
+			return this == other;
+		}
+
+		public override bool GP(int a)
+		{
+			// The int is compared to the sign-extended value.
+			return a == rackingValue;
+		}
+
+		public override int GetHashCode()
+		{
+			if (TJB.J(this))
+			{
+				return 0;
+			}
+			// Packs the three fields into one int: the value in the upper bits, the relation in
+			// bits 8..15 and the maximum in bits 0..7. For example, value 1, relation 2 and max 3
+			// give 0x010203, which is 66051. A negative value sign-extends, so every bit from 16
+			// upward is set.
+			return rackingValue << 16 | (byte)rackingRelation << 8 | (byte)rackingMax;
+		}
+	}
+}

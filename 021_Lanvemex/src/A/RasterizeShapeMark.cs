@@ -1,0 +1,826 @@
+using Lanvemex.Components.Business;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Grading;
+using Lanvemex.Components.Data.PatternData.KnittingElement;
+using Lanvemex.Components.Data.PatternData.PatternElement;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Infrastructure;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace A
+{
+	/// <summary>
+	/// A ShapeMark that has changes to be able to render in a FloatingForm
+	/// </summary>
+	internal sealed class RasterizeShapeMark : IRasterizeShapeMark
+	{
+		private readonly FloatingFormContext floatingForm;
+		private readonly ITableItemRefShapeMark shapeMark;
+		private ShapeFormItem shapeForm;
+
+		// optional changed position of the proxy
+		private Position<int>? proxyPosition = null;
+
+		public RasterizeShapeMark(FloatingFormContext floatingForm, ITableItemRefShapeMark shapeMark, ShapeFormItem shapeForm)
+		{
+			this.floatingForm = floatingForm;
+			this.shapeMark = shapeMark;
+			this.shapeForm = shapeForm;
+		}
+
+		public RasterizeShapeMark(FloatingFormContext floatingForm, ITableItemRefShapeMark shapeMark)
+		{
+			this.floatingForm = floatingForm;
+			this.shapeMark = shapeMark;
+		}
+
+		public RasterizeShapeMark(RasterizeShapeMark other)
+		{
+			this.shapeMark = other.shapeMark;
+			this.floatingForm = other.floatingForm;
+		}
+
+		public ISingleShape SingleShape
+		{
+			get
+			{
+				return this.floatingForm.SingleShape;
+			}
+		}
+
+		/// <summary>
+		/// Priority is the shape's XHeight, raised to at least 4; a shape with XHeight 2 still
+		/// rasterizes with priority 4.
+		/// </summary>
+		public int Priority
+		{
+			get
+			{
+				int xHeight = this.SingleShape.XHeight;
+				if (xHeight < 4)
+				{
+					xHeight = 4;
+				}
+				return xHeight;
+			}
+		}
+
+		public Position<int> LinePosition
+		{
+			get
+			{
+				if (this.proxyPosition != null)
+				{
+					return this.proxyPosition.Value;
+				}
+				if (this.shapeForm == null)
+				{
+					// Without a shape form there is no reference point, so the default position is
+					// returned.
+					return default(Position<int>);
+				}
+				// Builds the grid position of the mark from the form's side start plus the mark
+				// offset; a proxy position set through the setter overrides all of this.
+				Position<int> position = new Position<int>(0, 0);
+				int num;
+				if (!this.floatingForm.IsLinkedView)
+				{
+					num = this.shapeMark.Position.X;
+				}
+				else
+				{
+					// In linked view the grid has two columns per stitch, so the mark's X offset
+					// is doubled.
+					num = this.shapeMark.Position.X * 2;
+				}
+				int x = num;
+				int y = this.shapeMark.Position.Y;
+				Position<int>? start;
+				if (this.shapeMark.Side == ShapeSide.Right)
+				{
+					start = this.shapeForm.RightStart;
+					if (start.HasValue)
+					{
+						position.Y = start.Value.Y + y;
+						position.X = start.Value.X + x;
+					}
+					else
+					{
+						position.Y = this.shapeForm.Start.Y + y;
+						position.X = this.shapeForm.Start.X + x;
+						// Centre anchors without an explicit right start shift one column left; on
+						// the left side the shift is two columns.
+						if (this.ShapeLine.SideAnchor == ShapeSideAnchor.CenterBottom || this.ShapeLine.SideAnchor == ShapeSideAnchor.CenterTop)
+						{
+							position.X = position.X - 1;
+						}
+					}
+				}
+				else
+				{
+					start = this.shapeForm.LeftStart;
+					if (start.HasValue)
+					{
+						position.Y = start.Value.Y + y;
+						position.X = start.Value.X + x;
+					}
+					else
+					{
+						position.Y = this.shapeForm.LeftEnd.Y + y;
+						position.X = this.shapeForm.LeftEnd.X + x;
+						if (this.ShapeLine.SideAnchor == ShapeSideAnchor.CenterBottom || this.ShapeLine.SideAnchor == ShapeSideAnchor.CenterTop)
+						{
+							position.X = position.X - 2;
+						}
+					}
+				}
+				// Drawer elements are placed one shape height lower.
+				if (this.floatingForm.ElementType == PatternElementType.Drawer)
+				{
+					position.Y = position.Y + this.SingleShape.YHeight;
+				}
+				if (this.shapeForm.IsInGrading)
+				{
+					IShapeData shapeData = this.SingleShape.ShapeData;
+					IGradingData grading;
+					if (shapeData == null)
+					{
+						grading = null;
+					}
+					else
+					{
+						grading = shapeData.Grading;
+					}
+					if (grading != null)
+					{
+						position.Y = position.Y + this.floatingForm.Shape.GradingOffsetY;
+					}
+				}
+				// In linked view the result is forced onto an odd column; an even X is moved one
+				// column left.
+				if (this.floatingForm.IsLinkedView && position.X % 2 == 0)
+				{
+					position.X = position.X - 1;
+				}
+				return position;
+			}
+			// Only proxy marks may be repositioned; any other type throws.
+			set
+			{
+				if (this.shapeMark.Type == ShapeMarkType.Proxy)
+				{
+					this.proxyPosition = new Position<int>?(value);
+					return;
+				}
+				else
+				{
+					String message = Strings.Get(70834);
+					throw new InvalidOperationException(message);
+				}
+			}
+		}
+
+		public ShapeSide KnittingElementAlignment
+		{
+			get
+			{
+				return this.shapeMark.ShapeSideAlignment;
+			}
+		}
+
+		public int NumberOfKnittingElements
+		{
+			get
+			{
+				return this.shapeMark.Range;
+			}
+		}
+
+		public UnionKeyOrId KnittingElement
+		{
+			get
+			{
+				return this.shapeMark.ReferencedElement;
+			}
+		}
+
+		public ITableItemRefShapeMark ShapeMark
+		{
+			get
+			{
+				return this.shapeMark;
+			}
+		}
+
+		public ITableItemRefShapeLine ShapeLine
+		{
+			get
+			{
+				ShapeFormItem shapeFormItem = this.shapeForm;
+				if (shapeFormItem == null)
+				{
+					return null;
+				}
+				return shapeFormItem.ShapeLine;
+			}
+		}
+
+		public ShapeFormItem ShapeForm
+		{
+			get
+			{
+				return this.shapeForm;
+			}
+			set
+			{
+				this.shapeForm = value;
+			}
+		}
+
+		/// <summary>
+		/// In case of a Knitting Element, Rasterize places the element at the position of the shape mark.
+		/// </summary>
+		public void Rasterize()
+		{
+			UnionKeyOrId referencedElement;
+			if (this.shapeMark.Type == ShapeMarkType.KnittingElement)
+			{
+				referencedElement = this.shapeMark.ReferencedElement;
+				if (referencedElement.IsEmpty)
+				{
+					return;
+				}
+				ElementCatalog catalog = this.floatingForm.ElementCatalog;
+				if (catalog.ContainsRegionizedElement(this.shapeMark.ReferencedElement))
+				{
+					this.RasterizeRegionizedElement(this.shapeMark.ReferencedElement);
+					// With GoOn enabled and an Id reference, the regionized element's key is
+					// stored on the mark for later continuation.
+					if (this.floatingForm.IsWithGoOn)
+					{
+						referencedElement = this.shapeMark.ReferencedElement;
+						if (referencedElement.IsId)
+						{
+							FKey16 goOnElement = this.floatingForm.ElementCatalog.GetRegionizedElement(this.shapeMark.ReferencedElement).ElementData.Key;
+							this.shapeMark.GoOnElementNumber = goOnElement;
+							return;
+						}
+					}
+				}
+				else if (catalog.ContainsNeedleAction(this.shapeMark.ReferencedElement))
+				{
+					this.RasterizeNeedleAction(this.shapeMark.ReferencedElement);
+					return;
+				}
+				else
+				{
+					// An unknown element is reported only when the shape has no grading data; with
+					// grading the mark is silently ignored.
+					IShapeData shapeData = this.SingleShape.ShapeData;
+					IGradingData grading;
+					if (shapeData == null)
+					{
+						grading = null;
+					}
+					else
+					{
+						grading = shapeData.Grading;
+					}
+					if (grading == null)
+					{
+						if (this.ShapeForm != null)
+						{
+							List<EvidenceMessage> messages = this.floatingForm.Messages;
+							ushort formNumber = this.ShapeForm.Field.Number;
+							ushort lineKey = this.ShapeForm.Id.Key;
+							ushort markKey = this.ShapeMark.ShapeId.Key;
+							referencedElement = this.ShapeMark.ReferencedElement;
+							// The message carries the form number and line key when a form exists,
+							// otherwise both are 0.
+							messages.Add(new UnknownKnittingElementMessage(formNumber, lineKey, markKey, referencedElement.ToString()));
+							return;
+						}
+						List<EvidenceMessage> messageList = this.floatingForm.Messages;
+						ushort shapeMarkKey = this.ShapeMark.ShapeId.Key;
+						referencedElement = this.ShapeMark.ReferencedElement;
+						messageList.Add(new UnknownKnittingElementMessage(0, 0, shapeMarkKey, referencedElement.ToString()));
+						return;
+					}
+				}
+			}
+			else
+			{
+				referencedElement = this.shapeMark.KnittingElement;
+				if (referencedElement.IsEmpty)
+				{
+					return;
+				}
+				referencedElement = this.shapeMark.KnittingElement;
+				// Pattern-element marks must reference by Id; a Key reference throws.
+				if (referencedElement.IsKey)
+				{
+					throw new RasterizeApplicationException(Strings.Get(70957));
+				}
+				this.RasterizePatternElement();
+			}
+		}
+
+		private void RasterizeRegionizedElement(UnionKeyOrId element)
+		{
+			if (element.IsEmpty)
+			{
+				return;
+			}
+			RegionizedElementEntry entry = this.floatingForm.ElementCatalog.GetRegionizedElement(element);
+			IRegionizedKnittingElementData regionizedData;
+			UnionKeyOrId referencedElement;
+			ushort formNumber;
+			ushort lineKey;
+			// An entry that is missing or not generated as Regionized is reported instead of
+			// rasterized.
+			if (entry == null || entry.ElementData.GeneratorType != GeneratorType.Regionized)
+			{
+				formNumber = 0;
+				lineKey = 0;
+				if (this.shapeForm != null)
+				{
+					formNumber = this.ShapeForm.Field.Number;
+					lineKey = this.ShapeForm.Id.Key;
+				}
+				referencedElement = this.ShapeMark.ReferencedElement;
+				this.floatingForm.Messages.Add(new InvalidRegionizedElementMessage(formNumber, lineKey, this.ShapeMark.ShapeId.Key, referencedElement.ToString()));
+				return;
+			}
+			if (this.shapeForm != null)
+			{
+				regionizedData = entry.GetRegionizedData(element, this.floatingForm.IsLinkedView, this.shapeForm.IsInner);
+				if (regionizedData == null)
+				{
+					formNumber = 0;
+					lineKey = 0;
+					if (this.shapeForm != null)
+					{
+						formNumber = this.ShapeForm.Field.Number;
+						lineKey = this.ShapeForm.Id.Key;
+					}
+					referencedElement = this.ShapeMark.ReferencedElement;
+					this.floatingForm.Messages.Add(new InvalidRegionizedElementMessage(formNumber, lineKey, this.ShapeMark.ShapeId.Key, referencedElement.ToString()));
+					return;
+				}
+			}
+			else
+			{
+				// Without a form the side is chosen by comparing the mark with the first form's
+				// start: a mark to the right of it uses the right-hand data.
+				Position<int> linePosition = this.LinePosition;
+				Position<int> firstStart = this.floatingForm.Shape.GetShapeForms().First<ShapeFormItem>().Start;
+				bool isRight = linePosition.X > firstStart.X;
+				regionizedData = entry.GetRegionizedData(element, this.floatingForm.IsLinkedView, isRight);
+				if (regionizedData == null)
+				{
+					formNumber = 0;
+					lineKey = 0;
+					if (this.shapeForm != null)
+					{
+						formNumber = this.ShapeForm.Field.Number;
+						lineKey = this.ShapeForm.Id.Key;
+					}
+					referencedElement = this.ShapeMark.ReferencedElement;
+					this.floatingForm.Messages.Add(new InvalidRegionizedElementMessage(formNumber, lineKey, this.ShapeMark.ShapeId.Key, referencedElement.ToString()));
+					return;
+				}
+			}
+			RasterBuffer raster = this.floatingForm.Raster;
+			Position<int> position = this.LinePosition;
+			// Marks outside the grid are reported and dropped, so the loops below start on a valid
+			// row and needle.
+			if (position.Y < 0 || position.Y >= raster.RowCount)
+			{
+				this.floatingForm.Messages.Add(new RowOutOfRangeMessage(this.shapeMark.ShapeId.Key, position.Y));
+				return;
+			}
+			if (position.X < 0 || position.X >= raster.NeedleCount)
+			{
+				this.floatingForm.Messages.Add(new ColumnOutOfRangeMessage(this.shapeMark.ShapeId.Key, position.X));
+				return;
+			}
+			int priority = this.Priority;
+			bool alignLeft = this.KnittingElementAlignment == ShapeSide.Left;
+			// The element is repeated NumberOfKnittingElements times side by side; a 3-wide
+			// element with range 4 covers 12 needles.
+			int width = regionizedData.ActualShape.Width * this.NumberOfKnittingElements;
+			// An element with no rows cannot be placed and is reported as invalid.
+			if (regionizedData.ActualShape.RowCount < 1)
+			{
+				formNumber = 0;
+				lineKey = 0;
+				if (this.shapeForm != null)
+				{
+					formNumber = this.ShapeForm.Field.Number;
+					lineKey = this.ShapeForm.Id.Key;
+				}
+				referencedElement = this.ShapeMark.ReferencedElement;
+				this.floatingForm.Messages.Add(new InvalidRegionizedElementMessage(formNumber, lineKey, this.ShapeMark.ShapeId.Key, referencedElement.ToString()));
+				return;
+			}
+			IRowData[] rows = regionizedData.ActualShape.Rows.ToArray<IRowData>();
+			int startX = position.X;
+			// Left alignment makes the mark the rightmost covered needle. Example: X 20, width 12
+			// gives startX 9.
+			if (alignLeft)
+			{
+				startX = startX - (width - 1);
+			}
+			DEBUG_COORDINATES.WriteLine(string.Concat(new object[] { Strings.Get(71020), this.LinePosition, Strings.Get(11733), this.ShapeMark.GetType().Name }));
+			ushort rowIndex = 0;
+			ushort column = 0;
+			SymbolId[] symbols = null;
+			Key16[] colorsFront = null;
+			Key16[] colorsRear = null;
+			for (int y = position.Y; y < position.Y + rows.Length; y++)
+			{
+				if (y >= 0 && y < this.floatingForm.TotalRows)
+				{
+					NeedleActionId[] actionsFront = raster.GetActionFrontRow(y);
+					NeedleActionId[] actionsRear = raster.GetActionRearRow(y);
+					SymbolId[] symbolRow = raster.GetSymbolRow(y);
+					FKey16[] elementKeys = raster.GetElementKeyRow(y);
+					ushort[] offsetsX = raster.GetElementOffsetXRow(y);
+					ushort[] offsetsY = raster.GetElementOffsetYRow(y);
+					int[] symbolPriorities = raster.GetSymbolPriorityRow(y);
+					Key16[] colorFrontRow = raster.GetColorFrontRow(y);
+					Key16[] colorRearRow = raster.GetColorRearRow(y);
+					int[] colorPriorities = raster.GetColorPriorityRow(y);
+					if (rowIndex < rows.Length)
+					{
+						ISimpleRowData rowData = (ISimpleRowData)rows[rowIndex];
+						rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).TryGetValues(ref symbols);
+						rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).TryGetValues(ref colorsFront);
+						rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).TryGetValues(ref colorsRear);
+						// Columns beyond the grid width are not checked here, so the mark position
+						// and width must keep startX..startX+width inside the row.
+						for (int x = startX; x < startX + width; x++)
+						{
+							if (symbolPriorities[x] <= priority)
+							{
+								symbolRow[x] = symbols[column];
+								actionsFront[x] = NeedleActionId.Knit;
+								actionsRear[x] = NeedleActionId.None;
+								symbolPriorities[x] = priority;
+								FKey16 elementKey = regionizedData.Key;
+								elementKeys[x] = elementKey;
+								offsetsX[x] = column;
+								offsetsY[x] = rowIndex;
+								ITableItemRefShapeLine shapeLine = this.ShapeLine;
+								Key16 lineId;
+								if (shapeLine == null)
+								{
+									lineId = default(Key16);
+								}
+								else
+								{
+									lineId = shapeLine.ShapeId;
+								}
+								this.floatingForm.InfoCenter.AddSymbolInfo(y, x, lineId, FloatingFormInfoItemSectionKind.Symbol, this.ShapeMark.ShapeId);
+							}
+							// Colour is copied when either side has a non-zero key, so a zero on
+							// one side clears that side of the grid.
+							if (colorsFront[column].Key != 0 || colorsRear[column].Key != 0)
+							{
+								if (colorPriorities[x] <= priority)
+								{
+									colorFrontRow[x] = colorsFront[column];
+									colorRearRow[x] = colorsRear[column];
+									colorPriorities[x] = priority;
+									ITableItemRefShapeLine colorShapeLine = this.ShapeLine;
+									Key16 colorLineId;
+									if (colorShapeLine == null)
+									{
+										colorLineId = default(Key16);
+									}
+									else
+									{
+										colorLineId = colorShapeLine.ShapeId;
+									}
+									this.floatingForm.InfoCenter.AddColorInfo(y, x, colorLineId, FloatingFormInfoItemSectionKind.Color, this.ShapeMark.ShapeId);
+								}
+							}
+							column++;
+							// column wraps at the element width so each repetition restarts at the
+							// element's first column.
+							if (column >= regionizedData.ActualShape.Width)
+							{
+								column = 0;
+							}
+						}
+					}
+				}
+				// rowIndex counts element rows, so rows skipped at the grid edge still consume
+				// element data.
+				rowIndex++;
+			}
+		}
+
+		private void RasterizeNeedleAction(UnionKeyOrId element)
+		{
+			NeedleActionEntry needleAction = this.floatingForm.ElementCatalog.GetNeedleAction(element.ToString());
+			RasterBuffer raster = this.floatingForm.Raster;
+			Position<int> position = this.LinePosition;
+			if (position.Y < 0 || position.Y >= raster.RowCount)
+			{
+				this.floatingForm.Messages.Add(new RowOutOfRangeMessage(this.shapeMark.ShapeId.Key, position.Y));
+				return;
+			}
+			if (position.X < 0 || position.X >= raster.NeedleCount)
+			{
+				this.floatingForm.Messages.Add(new ColumnOutOfRangeMessage(this.shapeMark.ShapeId.Key, position.X));
+				return;
+			}
+			int priority = this.Priority;
+			bool alignLeft = this.KnittingElementAlignment == ShapeSide.Left;
+			int count = this.NumberOfKnittingElements;
+			int startX = position.X;
+			// Left alignment here shifts by count, not count - 1, unlike the regionized case.
+			if (alignLeft)
+			{
+				startX = startX - count;
+			}
+			NeedleActionId[] actionsFront = raster.GetActionFrontRow(position.Y);
+			NeedleActionId[] actionsRear = raster.GetActionRearRow(position.Y);
+			SymbolId[] symbols = raster.GetSymbolRow(position.Y);
+			FKey16[] elementKeys = raster.GetElementKeyRow(position.Y);
+			ushort[] offsetsX = raster.GetElementOffsetXRow(position.Y);
+			ushort[] offsetsY = raster.GetElementOffsetYRow(position.Y);
+			int[] priorities = raster.GetSymbolPriorityRow(position.Y);
+			for (int x = startX; x < startX + count; x++)
+			{
+				if (priorities[x] <= priority)
+				{
+					// A needle action replaces the cell's symbol and clears any element key and
+					// offsets so the cell no longer refers to a knitting element.
+					symbols[x] = SymbolId.None;
+					actionsFront[x] = needleAction.FrontAction;
+					actionsRear[x] = needleAction.RearAction;
+					priorities[x] = priority;
+					ITableItemRefShapeLine shapeLine = this.ShapeLine;
+					Key16 lineId;
+					if (shapeLine == null)
+					{
+						lineId = default(Key16);
+					}
+					else
+					{
+						lineId = shapeLine.ShapeId;
+					}
+					this.floatingForm.InfoCenter.AddSymbolInfo(position.Y, x, lineId, FloatingFormInfoItemSectionKind.Symbol, this.ShapeMark.ShapeId);
+					elementKeys[x] = default(FKey16);
+					offsetsX[x] = 0;
+					offsetsY[x] = 0;
+				}
+			}
+		}
+
+		private void RasterizePatternElement()
+		{
+			SymbolId[] symbols = null;
+			NeedleActionId[] actionsFront = null;
+			NeedleActionId[] actionsRear = null;
+			FKey16[] keKeys = null;
+			ushort[] keOffsetsX = null;
+			ushort[] keOffsetsY = null;
+			Key16[] colorsFront = null;
+			Key16[] colorsRear = null;
+			Key16[] stitchLengthsFront = null;
+			Key16[] stitchLengthsRear = null;
+			NeedleTransparency[] transparencies = null;
+			// A missing pattern element is ignored without a message.
+			PatternElementEntry entry = this.floatingForm.ElementCatalog.GetPatternElement(this.ShapeMark.KnittingElement);
+			if (entry == null)
+			{
+				return;
+			}
+			IPatternElementData value = entry.PatternElement;
+			Int32 width = value.ActualShape.Width;
+			Int32 height = value.ActualShape.Height;
+			Boolean flag = this.shapeMark.PermitOFlag;
+			RasterBuffer raster = this.floatingForm.Raster;
+			Position<int> linePosition = this.LinePosition;
+			int priority = this.Priority;
+			Int32 x = linePosition.X;
+			Int32 y = linePosition.Y;
+			Int32 elementOffset = 0;
+			// Converts the mark position into the element's top-left cell according to the anchor.
+			// Centre anchors shift by width/2 - 1, so a width of 6 moves x left by 2; vertical
+			// centre and top anchors add 1 back after subtracting.
+			switch (this.shapeMark.SideAnchor)
+			{
+				case ShapeSideAnchor.CenterBottom:
+				{
+					x = x - (width / 2 - 1);
+					break;
+				}
+				case ShapeSideAnchor.CenterCenter:
+				{
+					x = x - (width / 2 - 1);
+					y = y - height / 2;
+					y = y + 1;
+					break;
+				}
+				case ShapeSideAnchor.CenterTop:
+				{
+					x = x - (width / 2 - 1);
+					y = y - height;
+					y = y + 1;
+					break;
+				}
+				case ShapeSideAnchor.LeftCenter:
+				{
+					y = y - height / 2;
+					y = y + 1;
+					break;
+				}
+				case ShapeSideAnchor.LeftTop:
+				{
+					y = y - height;
+					y = y + 1;
+					break;
+				}
+				case ShapeSideAnchor.LeftBottom:
+				{
+					break;
+				}
+				case ShapeSideAnchor.RightBottom:
+				{
+					x = x - width;
+					break;
+				}
+				case ShapeSideAnchor.RightCenter:
+				{
+					x = x - width;
+					y = y - height / 2;
+					y = y + 1;
+					break;
+				}
+				case ShapeSideAnchor.RightTop:
+				{
+					x = x - width;
+					y = y - height;
+					y = y + 1;
+					break;
+				}
+				// An anchor outside the nine listed cases aborts rasterizing with an exception
+				// instead of placing the element.
+				default:
+				{
+					throw new RasterizeApplicationException(Strings.Get(71053));
+				}
+			}
+			// Clipping on the left: columns cut off before needle 0 are skipped in the element by
+			// advancing elementOffset. Example: x = -3, width 10 gives elementOffset 3, width 7, x
+			// 0.
+			if (x < 0)
+			{
+				elementOffset = elementOffset + Math.Abs(x);
+				width = width - Math.Abs(x);
+				x = 0;
+			}
+			// Clipping on the right against the form width. Example: x 95, width 10, Width 100
+			// gives endX 105, width 5, endX 100.
+			Int32 endX = x + width;
+			if (endX >= this.floatingForm.Width)
+			{
+				width = width - (endX - this.floatingForm.Width);
+				endX = x + width;
+			}
+			Int32 rowIndex = y;
+			IEnumerator<IRowData> enumerator = value.ActualShape.RowData.GetEnumerator();
+			try
+			{
+				while (enumerator.MoveNext())
+				{
+					IRowData rowDatum = enumerator.Current;
+					// Element rows above or below the grid are skipped, but rowIndex still
+					// advances so later rows stay aligned.
+					if (rowIndex >= 0 && rowIndex < this.floatingForm.TotalRows)
+					{
+						NeedleActionId[] actAFormat = raster.GetActionFrontRow(rowIndex);
+						NeedleActionId[] actBFormat = raster.GetActionRearRow(rowIndex);
+						SymbolId[] actNoFormat = raster.GetSymbolRow(rowIndex);
+						FKey16[] elementIdFormat = raster.GetElementKeyRow(rowIndex);
+						UInt16[] elementOffsetXFormat = raster.GetElementOffsetXRow(rowIndex);
+						UInt16[] elementOffsetYFormat = raster.GetElementOffsetYRow(rowIndex);
+						Int32[] sourceFormat = raster.GetSymbolPriorityRow(rowIndex);
+						Key16[] colorFrontFormat = raster.GetColorFrontRow(rowIndex);
+						Key16[] colorRearFormat = raster.GetColorRearRow(rowIndex);
+						Int32[] colorSourceFormat = raster.GetColorPriorityRow(rowIndex);
+						Key16[] stitchLengthFrontFormat = raster.GetStitchLengthFrontRow(rowIndex);
+						Int32[] stitchLengthFrontSource = raster.GetStitchLengthFrontPriorityRow(rowIndex);
+						Key16[] stitchLengthRearFormat = raster.GetStitchLengthRearRow(rowIndex);
+						Int32[] stitchLengthRearSource = raster.GetStitchLengthRearPriorityRow(rowIndex);
+						FKey16[] oFormat = (flag ? raster.GetOFormatRow(rowIndex) : null);
+						ISimpleRowData simpleRow = (ISimpleRowData)rowDatum;
+						simpleRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).TryGetValues(ref symbols);
+						simpleRow.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront).TryGetValues(ref actionsFront);
+						simpleRow.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear).TryGetValues(ref actionsRear);
+						simpleRow.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey).TryGetValues(ref keKeys);
+						// Per-row buffers are reused across rows; TryGetValues refills them by
+						// reference, so each row's values replace the previous row's.
+						simpleRow.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX).TryGetValues(ref keOffsetsX);
+						simpleRow.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetY).TryGetValues(ref keOffsetsY);
+						simpleRow.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).TryGetValues(ref colorsFront);
+						simpleRow.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).TryGetValues(ref colorsRear);
+						simpleRow.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexFront).TryGetValues(ref stitchLengthsFront);
+						simpleRow.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexRear).TryGetValues(ref stitchLengthsRear);
+						simpleRow.GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).TryGetValues(ref transparencies);
+						Int32 column = x;
+						Int32 elementColumn = elementOffset;
+						while (column < endX)
+						{
+							// Only fully opaque element cells are written; a cell whose front
+							// action is Transparent still leaves the symbol layer untouched but
+							// may set colour and stitch length.
+							if (transparencies[elementColumn] == NeedleTransparency.None)
+							{
+								// A cell is overwritten only when its stored priority is at most
+								// this mark's priority, so equal priority lets a later mark win.
+								if (sourceFormat[column] <= priority && actionsFront[elementColumn] != NeedleActionId.Transparent)
+								{
+									actNoFormat[column] = symbols[elementColumn];
+									actAFormat[column] = actionsFront[elementColumn];
+									actBFormat[column] = actionsRear[elementColumn];
+									sourceFormat[column] = priority;
+									elementIdFormat[column] = keKeys[elementColumn];
+									elementOffsetXFormat[column] = keOffsetsX[elementColumn];
+									elementOffsetYFormat[column] = keOffsetsY[elementColumn];
+									ITableItemRefShapeLine shapeLine = this.ShapeLine;
+									Key16 lineId;
+									if (shapeLine == null)
+									{
+										lineId = default(Key16);
+									}
+									else
+									{
+										lineId = shapeLine.ShapeId;
+									}
+									this.floatingForm.InfoCenter.AddSymbolInfo(rowIndex, column, lineId, FloatingFormInfoItemSectionKind.Symbol, this.ShapeMark.ShapeId);
+								}
+								// A colour key of 0 means "no colour" and never overwrites the
+								// grid; the O-format key is written only with the colour, and only
+								// when PermitOFlag is set.
+								if (colorSourceFormat[column] <= priority && colorsFront[elementColumn].Key != 0)
+								{
+									colorFrontFormat[column] = colorsFront[elementColumn];
+									colorRearFormat[column] = colorsRear[elementColumn];
+									colorSourceFormat[column] = priority;
+									if (flag)
+									{
+										Key16 elementKey = value.Parameter.Key;
+										oFormat[column] = elementKey.ToFKey16();
+									}
+									ITableItemRefShapeLine colorShapeLine = this.ShapeLine;
+									Key16 colorLineId;
+									if (colorShapeLine == null)
+									{
+										colorLineId = default(Key16);
+									}
+									else
+									{
+										colorLineId = colorShapeLine.ShapeId;
+									}
+									this.floatingForm.InfoCenter.AddColorInfo(rowIndex, column, colorLineId, FloatingFormInfoItemSectionKind.Color, this.ShapeMark.ShapeId);
+								}
+								// Stitch lengths are tracked with their own priority rows,
+								// independent of the symbol and colour priorities.
+								if (stitchLengthFrontSource[column] <= priority && stitchLengthsFront[elementColumn].Key != 0)
+								{
+									stitchLengthFrontFormat[column] = stitchLengthsFront[elementColumn];
+									stitchLengthFrontSource[column] = priority;
+								}
+								if (stitchLengthRearSource[column] <= priority && stitchLengthsRear[elementColumn].Key != 0)
+								{
+									stitchLengthRearFormat[column] = stitchLengthsRear[elementColumn];
+									stitchLengthRearSource[column] = priority;
+								}
+							}
+							column = column + 1;
+							elementColumn = elementColumn + 1;
+						}
+					}
+					rowIndex = rowIndex + 1;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+		}
+	}
+}

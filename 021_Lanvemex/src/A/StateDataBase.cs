@@ -1,0 +1,42 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.State;
+
+namespace A
+{
+    internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+    {
+        /// <summary>
+        /// The numeric values identify sub-node kinds. Reordering or renumbering them changes any
+        /// value that depends on these numbers.
+        /// </summary>
+        internal enum SubNodeKind
+        {
+            Regions = 0,
+            AssociatedEndRow = 1,
+            AssociatedStartRow = 2,
+            Rows = 3,
+            Columns = 4,
+            Range = 5,
+            Order = 6,
+        }
+
+        private enum Dimension
+        {
+            w = 0,
+            h = 1,
+            v = 2,
+        }
+
+        private enum NodeLevel
+        {
+            Level0 = 0,
+            Level1 = 1,
+            Level2 = 2,
+            Level3 = 3,
+            Level4 = 4,
+            Level5 = 5,
+            Level6 = 6,
+        }
+    }
+}

@@ -1,0 +1,289 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.FileReport;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Vision.PatternSaveFormatVersion;
+
+namespace A
+{
+    /// <summary>
+    /// Describes a Yarn carrier table, with colour and plating indices.
+    /// </summary>
+    internal sealed class TableItemPlatingColor
+        :
+            ITD,
+            ITableItemPlatingColor
+    {
+        /// <summary>
+        /// Array of values for each YC index, the 0 index is dummy.
+        /// </summary>
+        private PlatingYcData[] _d = new PlatingYcData[MaxYcListInternalConvertedIndex * 2 + RuntimeParametersData.MAX_NUM_YCS_PLATING];
+
+        public TableItemPlatingColor()
+        {
+
+        }
+
+        public override TableKind Kind
+        {
+            get { return TableKind.Plating; }
+        }
+
+        public override ITableItemBaseRw LanvemexClone()
+        {
+            TableItemPlatingColor ret = (TableItemPlatingColor)this.MemberwiseClone();
+            // Copies the array so the clone does not share entries with this item.
+            ret._d = (PlatingYcData[])_d.Clone();
+            return ret;
+        }
+
+        public Key16 GetYcColor(int index)
+        {
+            return _d[index].ColorKey;
+        }
+
+        public Key16 GetYpiKey(int index)
+        {
+            return _d[index].YpiKey;
+        }
+
+        public void GetYcColorAndYpiKey(int index, out Key16 colorKey, out Key16 ypiKey)
+        {
+            colorKey = _d[index].ColorKey;
+            ypiKey = _d[index].YpiKey;
+        }
+
+        public IEnumerable<Key16> GetYcColors
+        {
+            get
+            {
+                // Entries with a colour key of 0 or less are skipped, so the sequence positions
+                // are not carrier indices.
+                return
+                    from x in _d
+                    where x.ColorKey.Key > 0
+                    select x.ColorKey;
+            }
+        }
+
+        public IEnumerable<Tuple<Key16, Key16>> GetYcColorsAndYpiKeys
+        {
+            get
+            {
+                return
+                    from x in _d
+                    where x.ColorKey.Key > 0
+                    select Tuple.Create(x.ColorKey, x.YpiKey);
+            }
+        }
+
+        #region Methods
+
+        public void Reset(int index)
+        {
+            _d[index] = new PlatingYcData();
+
+            SetDirty();
+        }
+
+        public void SetYcColor(int index, Key16 colorKey)
+        {
+            // The existing plating key is kept and only the colour changes.
+            _d[index] = new PlatingYcData(colorKey, _d[index].YpiKey);
+            SetDirty();
+        }
+
+        public void SetYpiKey(int index, Key16 ypiKey)
+        {
+            _d[index] = new PlatingYcData(_d[index].ColorKey, ypiKey);
+            SetDirty();
+        }
+
+        public void SetYcColorAndYpiKey(int index, Key16 colorKey, Key16 ypiKey)
+        {
+            _d[index] = new PlatingYcData(colorKey, ypiKey);
+            SetDirty();
+        }
+
+        public ITableItemPlatingColorRw GetWriteable()
+        {
+            return (ITableItemPlatingColorRw)this.LanvemexClone();
+        }
+
+        public override void CopyTo(ITableItemBaseRw item)
+        {
+            TableItemPlatingColor s = item as TableItemPlatingColor;
+            if (s != null)
+            {
+                // copy base item data
+                BaseCopyTo(this, item);
+
+                // item data of this table item
+                s._d = (PlatingYcData[])_d.Clone();
+            }
+            else throw new ArgumentException("TableItemMultiYarnCarrier.CopyTo(ITableItemBase)");
+        }
+
+        /// <summary>
+        /// Each short alias comes directly before its long name (t0 with ycColorKeys, t1 with
+        /// ypiKeys). Load accepts either spelling.
+        /// </summary>
+        private enum XmlNames
+        {
+            t0 = 0,
+            ycColorKeys = 1,
+            t1 = 2,
+            ypiKeys = 3,
+            b = 4,
+            v = 5,
+        }
+
+        public override XElement Save(IStorageSchema schema, XElement targetNode)
+        {
+            // Save the last used version. Consider Storage Schema.
+            var v = schema.GetVersion(TableSaveFormatKnownVersion.Plating);
+            if (v == TableSaveFormatKnownVersion.Unknown)
+            {
+                // This storage schema does not support this item.
+                return null;
+            }
+            else
+            {
+                // Save version.
+                targetNode.SetOptAttributeValue(XmlNames.v, v);
+
+                if (v == TableSaveFormatKnownVersion.Plating)
+                {
+                    // Save data, if the schema requested it.
+                    for (int currYc = GroupIterator; currYc < MaxYcListInternalConvertedIndex + MaxYcListInternalConvertedIndex; currYc += GroupIterator)
+                    {
+                        targetNode.SetOptAttributeValue(XmlNames.ycColorKeys.ToString() + currYc, _d[currYc].ColorKey);
+                        targetNode.SetOptAttributeValue(XmlNames.ypiKeys.ToString() + currYc, _d[currYc].YpiKey);
+                    }
+                }
+                else
+                {
+                    throw new DataContractException(GetType().Name + ".DataContractSave(): Requested Version " + v);
+                }
+
+                // tableItemBase
+                targetNode.Add(BaseDataContractGetXElements(schema, new XElement(XmlNames.b.ToString())));
+
+
+                return targetNode;
+            }
+        }
+
+        public override bool Load(XElement node)
+        {
+            int? intVersion = node.GetOptAttributeValueInt32(XmlNames.v);
+            if (intVersion.HasValue)
+            {
+                int version = intVersion.Value;
+
+                if (version == TableSaveFormatKnownVersion.Plating)
+                {
+                    // Starts at the same index and step that Save uses.
+                    int currYc = GroupIterator;
+
+                    XAttribute currColor, currJacq;
+
+                    do
+                    {
+                        // The plating key defaults to ZeroKey when its attribute is absent or
+                        // unreadable. A colour that fails to parse leaves TryParse's out value,
+                        // which is stored.
+                        Key16 colour,
+                              jacquardKey = Key16.ZeroKey;
+
+                        currJacq = null;
+
+                        if ((currColor = node.Attribute(XmlNames.ycColorKeys.ToString() + currYc) ??
+                                         node.Attribute(XmlNames.t0.ToString() + currYc)) != null)
+                        {
+                            if (!Key16.TryParse(currColor.Value, out colour))
+                            {
+                                RecordMessage(node.Name.ToString(), currColor.Name.ToString(), ErrorType.Error, true);
+                            }
+
+                            // When this attribute is missing, currJacq stays null and the loop
+                            // stops after storing this entry. A colour with no plating key
+                            // therefore ends the read.
+                            if ((currJacq = node.Attribute(XmlNames.ypiKeys.ToString() + currYc) ??
+                                node.Attribute(XmlNames.t1.ToString() + currYc)) != null)
+                            {
+                                if (!Key16.TryParse(currJacq.Value, out jacquardKey))
+                                {
+                                    RecordMessage(node.Name.ToString(), currJacq.Name.ToString(), ErrorType.Error, true);
+                                }
+                            }
+
+                            _d[currYc] = new PlatingYcData(colour, jacquardKey);
+                        }
+
+                        currYc += GroupIterator;
+                    }
+                        while (currColor != null && currJacq != null);
+
+
+                    foreach (XElement e in node.Elements())
+                    {
+                        XmlNames en;
+
+                        if (Enum.TryParse(e.Name.ToString(), out en) == false)
+                        {
+                            RecordMessage(node.Name.ToString(), e.Name.ToString(), WarningType.Unknown);
+                            continue;
+                        }
+
+                        switch (en)
+                        {
+                            case XmlNames.b:
+                                // A failed base load aborts with false; other unknown elements are
+                                // only warned about.
+                                if (BaseDataContractLoad(e) == false) return false;
+                                break;
+                            default:
+                                RecordMessage(node.Name.ToString(), en.ToString(), WarningType.Unknown);
+                                break;
+                        }
+                    }
+                    return true;
+                }
+                else
+                {
+                    RecordMessage(node.Name.ToString(), "version", ErrorType.Error, true);
+                    // A wrong version is recorded as an error, but true is returned and the
+                    // current data is kept.
+                    return true;
+                }
+            }
+            else
+            {
+                RecordMessage(node.Name.ToString(), node.Name.LocalName, ErrorType.Error, true);
+                return false;
+            }
+        }
+
+        #endregion
+
+        #region Helpers
+
+        private struct PlatingYcData
+        {
+            public Key16 ColorKey, YpiKey;
+
+            public PlatingYcData(Key16 cColour, Key16 cJacKey)
+            {
+                ColorKey = cColour;
+                YpiKey = cJacKey;
+            }
+        }
+        #endregion
+    } 
+}

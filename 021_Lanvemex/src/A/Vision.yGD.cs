@@ -1,0 +1,578 @@
+namespace A
+{
+	using Lanvemex.Components.Data;
+	using Lanvemex.Components.Data.PatternData;
+	using Lanvemex.Components.Data.PatternData.Pattern;
+	using Lanvemex.Components.Data.PatternData.PatternElement;
+	using Lanvemex.Components.Data.PatternData.State;
+	using System;
+	using System.Collections.Generic;
+	using System.Linq;
+	using System.Windows;
+
+	internal abstract partial class YGD
+		: IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+	{
+		public bool RemoveRange(StateDirection direction, Dictionary<int, List<Span<int>>> range)
+		{
+			var transaction = FOV.Instance.GetCurrentTransaction();
+			ITaskItemDataObject partTaskItemDataObject = null;
+			if (transaction != null)
+			{
+				if (transaction.CanWrite())
+				{
+					partTaskItemDataObject = transaction.CreatePartTaskItem(this);
+					partTaskItemDataObject.taskModification = Lanvemex.Components.Data.TransactionModification.RemoveRange;
+					partTaskItemDataObject.client = this;
+					partTaskItemDataObject.undoOperations.Add(NKD.RemoveRange);
+					partTaskItemDataObject.undoOperations.Add(direction);
+					partTaskItemDataObject.undoOperations.Add(range);
+				}
+			}
+
+			var changed = false;
+
+			// Get enclosing rectangle defined by range. 
+			Rect boundingRectangle;
+			Dictionary<int, Span<int>> columnStartStop;
+			Dictionary<int, Span<int>> rowStartStop;
+			// The per-row spans come back as columnStartStop and the per-column spans as
+			// rowStartStop. The rectangle's Right and Bottom are exclusive, one past the last
+			// column and row.
+			GetBoundariesOfArea(range, out boundingRectangle, out columnStartStop, out rowStartStop);
+
+			var rangeStart = (int)boundingRectangle.Top;
+			var rangeEnd = (int)boundingRectangle.Bottom;
+
+			var needlePattern = new KHJ(this);
+			needlePattern.FA();
+
+			if (direction == StateDirection.Left || direction == StateDirection.LeftParallel)
+			{
+				// Bottom is one past the last row, so the final pass looks up a row that is not in
+				// range, and TryGetValue skips it.
+				for (var hastIndex = rangeStart; hastIndex <= rangeEnd; hastIndex++)
+				{
+					// Row in range?
+					List<Span<int>> needleRanges;
+					if (range.TryGetValue(hastIndex, out needleRanges))
+					{
+						var dropAreaRow = hastIndex;
+						var rangeStartIndex = columnStartStop[dropAreaRow].Start;
+						var rangeLen = columnStartStop[dropAreaRow].Count;
+
+						int srcSpaceStart;
+						int dstSpaceStart;
+						int spaceLen;
+						if (direction == StateDirection.LeftParallel)
+						{
+							srcSpaceStart = 0;
+							// Columns left of the removed span move right by its length, then the
+							// first rangeLen columns are cleared. For example, start 3 and length
+							// 2 copy columns 0–2 to 2–4 and clear 0–1.
+							dstSpaceStart = rangeLen;
+							spaceLen = rangeStartIndex;
+						}
+						else
+						{
+							// Columns right of the removed span move left onto its start, then the
+							// last rangeLen columns of the width WH are cleared.
+							srcSpaceStart = rangeStartIndex + rangeLen;
+							dstSpaceStart = rangeStartIndex;
+							spaceLen = ((IStreamSpace)this).WH - srcSpaceStart;
+						}
+
+						// Change Pattern.
+						this.ctm[dropAreaRow].NeedleArea.Copy(srcSpaceStart, dstSpaceStart, spaceLen);
+
+						if (direction == StateDirection.LeftParallel)
+						{
+							this.EA(0, 0, rangeLen, false, needlePattern, this.ctm[dropAreaRow], false);
+						}
+						else
+						{
+							this.EA(
+								((IStreamSpace)this).WH - rangeLen,
+								((IStreamSpace)this).WH - rangeLen,
+								rangeLen,
+								false,
+								needlePattern,
+								this.ctm[dropAreaRow],
+								false);
+						}
+					}
+				}
+				changed = true;
+			}
+			else if (direction == StateDirection.Right || direction == StateDirection.RightParallel)
+			{
+				var column = (int)boundingRectangle.Left;
+				// Right is exclusive, so this visits exactly the columns that have a span in
+				// rowStartStop.
+				while (column < (int)boundingRectangle.Right)
+				{
+					var rowStartStopToUse = rowStartStop[column];
+
+					var rangeStartIndex = rowStartStopToUse.Start;
+					var rangeLen = rowStartStopToUse.Count;
+
+					if (direction == StateDirection.Right)
+					{
+						// Rows below the removed span move up by rangeLen in this single column.
+						// Because the loop ascends, each source row is read before it is
+						// overwritten.
+						var tgtRow = rangeStartIndex + rangeLen;
+
+						while (tgtRow < this.Last)
+						{
+							var nextNeedle = this.ctm[tgtRow - rangeLen];
+							var curNeedle = this.ctm[tgtRow];
+
+							// The sixth argument is the row being written and the fifth is where
+							// the data comes from.
+							this.EA(column, column, 1, true, curNeedle, nextNeedle, false);
+
+							tgtRow++;
+						}
+						// This clears the last rangeLen rows of the column by copying from the
+						// freshly created row.
+						for (var clearRow = this.Last - 1; clearRow >= this.Last - rangeLen; clearRow--)
+						{
+							var curNeedle = this.ctm[clearRow];
+
+							this.EA(column, column, 1, true, needlePattern, curNeedle, false);
+						}
+					}
+					else
+					{
+						// Rows above the span move down by rangeLen. The loop descends so no
+						// source row is overwritten before it is read.
+						for (var tgtRow = rangeStartIndex - 1; tgtRow >= 0; tgtRow--)
+						{
+							var nextNeedle = this.ctm[tgtRow + rangeLen];
+							var curNeedle = this.ctm[tgtRow];
+
+							this.EA(column, column, 1, true, curNeedle, nextNeedle, false);
+						}
+						for (var tgtRow = 0; tgtRow < rangeLen; tgtRow++)
+						{
+							var curNeedle = this.ctm[tgtRow];
+
+							this.EA(column, column, 1, true, needlePattern, curNeedle, false);
+						}
+					}
+					column++;
+				}
+				changed = true;
+			}
+
+			// The undo record is enqueued only after the pattern has changed, and only if one was
+			// created above.
+			if (transaction != null)
+			{
+				if (transaction.CanWrite() && partTaskItemDataObject != null)
+				{
+					transaction.EnqueuPartTaskItem(partTaskItemDataObject);
+				}
+			}
+			return changed;
+		}
+
+		public bool RemoveRangeOnSelection(StateDirection direction)
+		{
+			var range = this.acxi();
+			return RemoveRange(direction, range);
+		}
+
+		public void RemoveNeedles(IEnumerable<IColumnData> deleteNeedles)
+		{
+			var deleteCols = deleteNeedles.ToList();
+			var indexes = deleteCols.Select(this.IndexOfColumn).ToList();
+
+			var transaction = FOV.Instance.GetCurrentTransaction();
+			ITaskItemDataObject partTaskItemDataObject = null;
+			if (this.IsTransactionEnabled)
+			{
+				if (transaction != null)
+				{
+					if (transaction.CanWrite())
+					{
+						partTaskItemDataObject = transaction.CreatePartTaskItem(this);
+						partTaskItemDataObject.taskModification = Lanvemex.Components.Data.TransactionModification.RemoveNeedles;
+						partTaskItemDataObject.client = this;
+						partTaskItemDataObject.undoOperations.Add(NKD.DropNeedle);
+						partTaskItemDataObject.undoOperations.Add(indexes);
+						partTaskItemDataObject.undoOperations.Add(deleteCols);
+						partTaskItemDataObject.undoOperations.Add(true);
+
+						// This needs at least one index. The snapshot runs from the first to the
+						// last entry inclusive, gaps included; indexes 2 and 5 give a length of 4.
+						var fromIndex = indexes.ElementAt(0);
+						var len = indexes.ElementAt(indexes.Count - 1) - indexes.ElementAt(0) + 1;
+
+						// The columns are captured before they are removed so that undo can
+						// restore their contents.
+						var needlesData = this.ZA(fromIndex, len, false);
+						partTaskItemDataObject.undoOperations.Add(needlesData);
+					}
+				}
+			}
+			foreach (var col in deleteCols)
+			{
+				var res = this.ctn.Remove((CKD)col);
+			}
+			// WH shrinks by the number of columns removed, and the row data is trimmed to match
+			// below.
+			this.WH = this.WH - deleteCols.Count();
+
+			this.ctv.ZA(this.WH);
+
+			foreach (var row in this.ctm)
+			{
+				row.ZA(indexes, false);
+			}
+
+			this.FA(indexes.ElementAt(0));
+
+			if (partTaskItemDataObject != null)
+			{
+				transaction.EnqueuPartTaskItem(partTaskItemDataObject);
+			}
+
+			this.OnDataStateChanged();
+			this.QP();
+		}
+
+		public void RemoveNeedles(IEnumerable<int> indexes, bool considerRacking = false)
+		{
+			var remIndices = indexes.ToList();
+			remIndices.Sort();
+
+			var remColumns = new List<IColumnData>();
+			// Columns are collected from the highest index down.
+			for (var counter = remIndices.Count - 1; counter >= 0; counter--)
+			{
+				remColumns.Add(this.ctn[remIndices[counter]]);
+			}
+
+			this.RemoveNeedles(remColumns);
+
+			this.OnDataStateChanged();
+		}
+
+		public bool RemoveRow(IRowData rowData)
+		{
+			var rdind = this.IndexOf(rowData);
+
+			if (rdind >= 0)
+			{
+				this.RemoveRows(rdind, 1);
+
+				this.OnDataStateChanged();
+
+				return true;
+			}
+
+			return false;
+		}
+
+		public virtual void RemoveRows(int rowIndex, int count)
+		{
+			var rows = new List<IRowData>();
+			for (var counter = 0; counter < count; counter++)
+			{
+				// Positions that are negative or past the end are skipped. If none remain, the
+				// list is empty and the overload returns without changes.
+				if (rowIndex >= 0)
+				{
+					if (rowIndex + counter < this.ctm.Count)
+					{
+						rows.Add(this.ctm[rowIndex + counter]);
+					}
+				}
+			}
+
+			this.RemoveRows(rows);
+
+			this.OnDataStateChanged();
+		}
+
+		public virtual void RemoveRows(IEnumerable<IRowData> deleteRows)
+		{
+			if (deleteRows == null)
+			{
+				return;
+			}
+
+			var rows = deleteRows.ToList();
+
+			// Indexes are taken before anything is removed, because removal shifts the positions
+			// of later rows.
+			var rowsIndexes = rows.Select(d => this.IndexOf(d)).ToList();
+
+			if (rowsIndexes.Count() == 0)
+			{
+				return;
+			}
+
+			var removedRegions = new List<IRegionDataBase>();
+			var transaction = FOV.Instance.GetCurrentTransaction();
+			ITaskItemDataObject partTaskItemDataObject = null;
+			if (transaction != null)
+			{
+				if (transaction.CanWrite())
+				{
+					partTaskItemDataObject = transaction.CreatePartTaskItem(this);
+					partTaskItemDataObject.taskModification = Lanvemex.Components.Data.TransactionModification.RemoveRows;
+					partTaskItemDataObject.client = this;
+					partTaskItemDataObject.undoOperations.Add(NKD.RemoveRows);
+					partTaskItemDataObject.undoOperations.Add(rowsIndexes);
+					partTaskItemDataObject.undoOperations.Add(rows);
+				}
+			}
+
+			// Region bounds are adjusted while the rows still exist, so IndexOf and RowToIndex
+			// resolve against the old positions.
+			foreach (var row in rowsIndexes)
+			{
+				var r = this.GetRegionByRowIndex(row);
+				if (r != null)
+				{
+					var startRow = this.IndexOf(this.IndexToRow(r.Sector.SectorStart));
+					var endRow = this.IndexOf(this.IndexToRow(r.Sector.SectorEnd));
+
+					// A region that consists only of this row is removed entirely.
+					if (startRow == row && endRow == row)
+					{
+						removedRegions.Add(r);
+						this.cua.Remove(r);
+						this.ChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.Regions;
+					}
+					else if (startRow == row)
+					{
+						// The walk skips forward past rows that are also being deleted, and the
+						// region starts at the first surviving row. For a region over rows 4–8
+						// with 4 and 5 deleted, the new start is row 6's key. If every row up to
+						// the end is deleted, the region goes with them.
+						var nextRowIndex = startRow + 1;
+						while (this.Rows.Count() > nextRowIndex)
+						{
+							if (rowsIndexes.Contains(nextRowIndex))
+							{
+								// Is this the last row of a region and both to be deleted?
+								if (endRow == nextRowIndex)
+								{
+									removedRegions.Add(r);
+									this.cua.Remove(r);
+									this.ChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.Regions;
+									break;
+								}
+								else
+								{
+									nextRowIndex = nextRowIndex + 1;
+									continue;
+								}
+							}
+							else
+							{
+								r.SetStart(this.RowToIndex(nextRowIndex).Key);
+								this.ChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.Regions;
+								break;
+							}
+						}
+					}
+					else if (endRow == row)
+					{
+						// This mirrors the start case, walking back to the last surviving row
+						// before the deleted end.
+						var prevRowIndex = row - 1;
+						while (prevRowIndex >= 0)
+						{
+							if (rowsIndexes.Contains(prevRowIndex))
+							{
+								prevRowIndex = prevRowIndex - 1;
+								continue;
+							}
+							else
+							{
+								r.SetEnd(this.RowToIndex(prevRowIndex).Key);
+								this.ChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.Regions;
+								break;
+							}
+						}
+					}
+				}
+			}
+
+			foreach (var rowckd in rows.ToList())
+			{
+				var res = this.ctm.Remove((KHJ)rowckd);
+				var resvis = this.cto.Remove(rowckd.Key);
+			}
+
+			// The index is clamped to the new row count for when the deleted rows were at the end.
+			var minRow = Math.Min(rowsIndexes.ElementAt(0), this.ctm.Count);
+			this.SA(minRow);
+
+			if (removedRegions.Any())
+			{
+				this.acxh();
+			}
+
+			if (transaction != null)
+			{
+				if (transaction.CanWrite())
+				{
+					// Undo data for row removal is enqueued only in Hand or Search mode. In other
+					// modes the created record is not enqueued.
+					if (this.PatternMode == PatternMode.Hand || this.PatternMode == PatternMode.Search)
+					{
+						// The remaining regions are recorded after their bounds were changed
+						// above.
+						var removedRegionsToUnsecond = this.cua.Select(r => r as IRegionDataBase).ToList();
+
+						if (partTaskItemDataObject != null)
+						{
+							partTaskItemDataObject.undoOperations.Add(removedRegions);
+							partTaskItemDataObject.undoOperations.Add(removedRegionsToUnsecond);
+							transaction.EnqueuPartTaskItem(partTaskItemDataObject);
+						}
+					}
+				}
+			}
+
+			this.QP();
+			this.OnDataStateChanged();
+		}
+
+		public virtual void RemoveRows(IEnumerable<int> indexes)
+		{
+			var remIndices = indexes.ToList();
+			remIndices.Sort();
+
+			var remRows = new List<IRowData>();
+			for (var counter = remIndices.Count - 1; counter >= 0; counter--)
+			{
+				remRows.Add(this.ctm[remIndices[counter]]);
+			}
+
+			this.RemoveRows(remRows);
+
+			this.OnDataStateChanged();
+		}
+
+		/// <summary>
+		/// Spans are (Start, Count). Column indexes are expected below 4096, the starting minimum.
+		/// Returns false with an empty rectangle and empty maps when the area is null or empty.
+		/// </summary>
+		public bool GetBoundariesOfArea(Dictionary<int, List<Span<int>>> area, out Rect boundingRect, out Dictionary<int, Span<int>> widthOfRows, out Dictionary<int, Span<int>> heightOfColumns)
+		{
+			var minRow = 4096;
+			var maxRow = 0;
+			var minCol = 4096;
+			var maxCol = 0;
+
+			heightOfColumns = new Dictionary<int, Span<int>>();
+			widthOfRows = new Dictionary<int, Span<int>>();
+
+			if (area == null || area.Count == 0)
+			{
+				boundingRect = new Rect();
+				return false;
+			}
+
+			foreach (var row in area.Keys)
+			{
+				minRow = Math.Min(row, minRow);
+				maxRow = Math.Max(row, maxRow);
+
+				var minInThisRow = 4096;
+				var maxInThisRow = 0;
+
+				foreach (var area1inRow in area[row])
+				{
+					minCol = Math.Min(area1inRow.Start, minCol);
+					// The last covered column is Start + Count - 1. For example, span (3,2) ends
+					// at column 4.
+					maxCol = Math.Max((area1inRow.Start + area1inRow.Count) - 1, maxCol);
+
+					minInThisRow = Math.Min(area1inRow.Start, minInThisRow);
+					maxInThisRow = Math.Max((area1inRow.Start + area1inRow.Count) - 1, maxInThisRow);
+
+					for (var col = area1inRow.Start; col < area1inRow.Start + area1inRow.Count; col++)
+					{
+						if (!heightOfColumns.ContainsKey(col))
+						{
+							heightOfColumns.Add(col, new Span<int>(row, 1));
+						}
+						else
+						{
+							// A column's span grows to cover its lowest and highest row, including
+							// any rows in between that are not in the area.
+							var min = Math.Min(heightOfColumns[col].Start, row);
+							var max = Math.Max((heightOfColumns[col].Count + heightOfColumns[col].Start) - 1, row);
+							heightOfColumns[col] = new Span<int>(min, max - min + 1);
+						}
+					}
+				}
+				if (!widthOfRows.ContainsKey(row))
+				{
+					// A row's width runs from its leftmost to its rightmost span, including gaps.
+					// Spans (3,2) and (7,1) give (3,5).
+					widthOfRows.Add(row, new Span<int>(minInThisRow, maxInThisRow - minInThisRow + 1));
+				}
+			}
+
+			// One is added to the maxima so the rectangle's far edges are exclusive.
+			boundingRect = new Rect(new Point(minCol, minRow), new Point(maxCol + 1, maxRow + 1));
+
+			return true;
+		}
+
+		public IPatternElementData ZA(
+			int columnIndex,
+			int count,
+			bool considerRacking)
+		{
+			var needlesData = new VQD();
+			// The snapshot holds one entry per row, each count columns wide from columnIndex.
+			needlesData.ZA(count, this.Last);
+
+			int counter;
+			for (counter = 0; counter < this.Last; counter++)
+			{
+				var row = this.ctm[counter];
+				var needlRef = needlesData.WH[counter] as KHJ;
+				this.ZA(columnIndex, count, considerRacking, row, ref needlRef);
+			}
+
+			return needlesData;
+		}
+
+		public void ZA(IPatternElementData needleData, int rowIndex, bool considerRacking)
+		{
+			var countColumns = needleData.rows.Columns;
+			// Data can only be pasted back when it holds exactly one entry per current row.
+			if (needleData.rows.Count != this.Last)
+			{
+				throw new Exception("Need to clear exactly all the needles from the start until the point where another data begins.");
+			}
+
+			for (var row = 0; row < this.Last; row++)
+			{
+				// Is there anything to paste into this row?
+				var needlDataInRow = needleData.rows[row] as KHJ;
+
+				if (needlDataInRow == null)
+				{
+					continue;
+				}
+				var needlThisRow = this.ctm[row];
+
+				// Columns are copied from position 0 of the stored data, and rowIndex is passed as
+				// the target start position.
+				this.EA(0, rowIndex, countColumns, considerRacking, needlDataInRow, needlThisRow, false);
+			}
+		}
+	}
+}

@@ -1,0 +1,479 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.PatternElement;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.KnittingElement;
+
+namespace A {
+	internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient {
+		#region IDataContract
+
+		/// <summary>
+		/// Builds a paste fragment covering the bounding box of the selection: from the first to
+		/// the last affected row, and from the lowest to the highest selected needle or control
+		/// row. Returns null when there is no data or when any referenced state key cannot be
+		/// resolved; a partly built fragment is never returned.
+		/// </summary>
+		public IDataContract CopySelection(IRowData[] affectedRows, ControlDataKind[] cdInclude) {
+			if (HasData == false) {
+				return null;
+			}
+
+			// A value of -1 in sn_min means no row has been found yet. The needle bounds start
+			// inverted so the first Math.Min and Math.Max calls take the first real index.
+			int
+				_cdMin = int.MaxValue, _cdMax = -1,
+				sn_min = -1, sn_max = -1;
+			bool blnAuxiliaryNeeded = false;
+
+			//get update range from input
+			for (int sn = 0; sn < affectedRows.Length; sn++) {
+				INeedleData affectedStitch = (INeedleData)affectedRows[sn];
+				if (affectedStitch is IPatternElementRow) {
+					if (sn_min == -1) {
+						sn_min = sn;
+					}
+					sn_max = sn;
+					// A course row always spans the full needle width, whatever else is selected.
+					_cdMin = 0;
+					_cdMax = NeedleCount - 1;
+				} else if (affectedStitch.ContainsKey(NeedleDataKind.Selection)) {
+					INeedleDataSelection selectionRange = affectedStitch.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
+					if (selectionRange.Any(s => s != SelectionKind.None)) {
+						if (sn_min == -1) {
+							sn_min = sn;
+						}
+						sn_max = sn;
+						// IndexOf on the first non-None value gives the index of the first
+						// selected needle, because no earlier element can hold that value.
+						// LastIndexOf mirrors this for the last selected needle.
+						_cdMin = Math.Min(_cdMin, selectionRange.IndexOf(selectionRange.FirstOrDefault(s => s != SelectionKind.None)));
+						_cdMax = Math.Max(_cdMax, selectionRange.LastIndexOf(selectionRange.LastOrDefault(s => s != SelectionKind.None)));
+					}
+				} else if (affectedStitch.ControlDataSelection.KindsOf(SelectionKind.Primary).Any()) {
+					if (sn_min == -1) {
+						sn_min = sn;
+					}
+					sn_max = sn;
+				}
+			}
+
+			//calculated update range
+			#region Get "real" update range by adding selected control rows
+			for (int cdn = 0; cdn < ctn.RowCount; cdn++) {
+				if (ctn[cdn].IsSelected) {
+					// Any selected control row widens the copy to every input row. The needle
+					// range is widened to include that control row index, and every row takes the
+					// auxiliary branch below.
+					sn_min = 0;
+					sn_max = affectedRows.Length - 1;
+					_cdMin = Math.Min(_cdMin, cdn);
+					_cdMax = Math.Max(_cdMax, cdn);
+					blnAuxiliaryNeeded = true;
+				}
+			}
+			#endregion
+
+			SNewDataFragments sNewDataFragments = new SNewDataFragments();
+			// Width is _cdMax - _cdMin + 1 and height is sn_max - sn_min + 1. For example, needles
+			// 3..7 selected on rows 2 and 5 give a fragment 5 needles wide and 4 rows high.
+			sNewDataFragments.Create(_cdMax - _cdMin + 1, sn_max - sn_min + 1);
+
+			/////add data
+			sNewDataFragments.Rows.ControlTable.Assign(ctv, false);
+			sNewDataFragments.p_new_data_fragment.DataSource = PatternElementSource.Internal;
+			sNewDataFragments.p_new_data_fragment.SetCourse(_Source);
+
+			IKnittingElementsDataPresenter knittingElementsDataPresenter = UP as IKnittingElementsDataPresenter;
+			//special handling for first course of course parts
+			if (_Source == PatternStateSource.EditCoursePart) {
+				knittingElementsDataPresenter = ConverterTools.RowConverter(UP as IPatternElementData) as IKnittingElementsDataPresenter;
+			}
+
+			// Rows between sn_min and sn_max are visited even when they hold no selection. Such
+			// rows fall into the final else branch and are made fully invisible.
+			for (int sn = sn_min; sn <= sn_max; sn++) {
+				INeedleData affectedStitch = (INeedleData)affectedRows[sn];
+				INeedleData newDataFragment = (sNewDataFragments.Rows[sn - sn_min] as INeedleData);
+
+				if (newDataFragment != null) {
+					if (affectedStitch is IPatternElementRow) {
+						NeedleDataKind[] affectedNeedleDataKinds = affectedStitch.NeedleDataKinds.ToArray();
+						foreach (NeedleDataKind needleDataKind in affectedNeedleDataKinds) {
+
+							#region State key changes mapping
+
+							// External state keys with a nonzero Key are mapped to their knitting
+							// elements and registered in the fragment. One unresolved key aborts
+							// the whole copy.
+							if (needleDataKind == NeedleDataKind.StateKey) {
+								if (knittingElementsDataPresenter != null) {					//import, converter
+									INeedleDataKeKey keInternal = affectedStitch.GetOrDefault<INeedleDataKeKey>(needleDataKind);
+									foreach (FKey16 kpredecessorExternal in keInternal.Keys) {
+										if (kpredecessorExternal.Key != 0) {
+											IKnittingElementData kpredecessor = knittingElementsDataPresenter.StateKeyExternalOf(kpredecessorExternal).KnittingElement;
+											if (kpredecessor != null) {
+												sNewDataFragments.AddOrUpdateReferencedStateKey(kpredecessor);
+											} else {
+												Log.E("Target StateKey not found");
+												return null;
+											}
+										}
+									}
+								}
+							} else if (needleDataKind == NeedleDataKind.Selection || needleDataKind == NeedleDataKind.SelectionKe) {
+								// Selection kinds describe the source view. They are not carried
+								// into the pasted data.
+								continue;
+							}
+							#endregion
+
+							//copy data
+							INeedleDataBaseRw newCoursePartDataNeedle = affectedStitch.GetOrDefault(needleDataKind).Copy();
+							newDataFragment.SetOrDefault(needleDataKind, newCoursePartDataNeedle);
+						}
+					} else if (affectedStitch.ContainsKey(NeedleDataKind.Selection) | blnAuxiliaryNeeded) {
+						INeedleDataSelection selection;
+						if (blnAuxiliaryNeeded) {
+							//mark needles of selected control rows as selected
+							INeedleDataSelectionRw neSelectionKe = affectedStitch.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).ToWritable();
+							for (int cdn = 0; cdn < ctn.RowCount; cdn++) {
+								if (((IControlDataRowNumber)ctn[cdn, ControlDataKind.AccessPlatesControlActiveVisual]).IsZero == false) {
+									neSelectionKe[cdn] |= SelectionKind.Primary;         //set primary selection
+								}
+							}
+							selection = (INeedleDataSelection)neSelectionKe;
+						} else {
+							selection = affectedStitch.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
+						}
+
+						NeedleDataKind[] affectedNeedleDataKinds = affectedStitch.NeedleDataKinds.ToArray();
+						foreach (NeedleDataKind needleDataKind in affectedNeedleDataKinds) {
+							switch (needleDataKind) {
+								case NeedleDataKind.Selection:
+								case NeedleDataKind.SelectionKe:
+								case NeedleDataKind.SelectionStitchLengthSecondFront:
+								case NeedleDataKind.SelectionStitchLengthSecondRear:
+								case NeedleDataKind.SelectionTransfer:
+								case NeedleDataKind.SelectionColor:
+									break;
+
+								case NeedleDataKind.Flags:
+								case NeedleDataKind.FlagsFront:
+								case NeedleDataKind.FlagsRear:
+								case NeedleDataKind.Change:
+									// Each case cuts the _cdMin.._cdMax window out of the needle
+									// data using the selection. The control table's default value
+									// for the kind is used as the fill.
+									byte[] byteValues = ExtractSelection<byte>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<byte>, _cdMin, _cdMax);
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<byte>.Create(needleDataKind, byteValues, (byte)ctv.DefaultValueOf(needleDataKind)));
+									break;
+
+								case NeedleDataKind.ShapeFront:
+								case NeedleDataKind.ShapeRear:
+									ShapeFlags[] shapeValues = ExtractSelection<ShapeFlags>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<ShapeFlags>, _cdMin, _cdMax);
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<ShapeFlags>.Create(needleDataKind, shapeValues, (ShapeFlags)ctv.DefaultValueOf(needleDataKind)));
+									break;
+
+								case NeedleDataKind.StitchLengthSecondFront:
+								case NeedleDataKind.StitchLengthSecondRear:
+									StitchLengthSecondKind[] stitchLengthSecondValues = ExtractSelection<StitchLengthSecondKind>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<StitchLengthSecondKind>, _cdMin, _cdMax);
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<StitchLengthSecondKind>.Create(needleDataKind, stitchLengthSecondValues, (StitchLengthSecondKind)ctv.DefaultValueOf(needleDataKind)));
+									break;
+
+								case NeedleDataKind.Transparency:
+									NeedleTransparency[] transparencyValues = ExtractSelection<NeedleTransparency>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleTransparency>, _cdMin, _cdMax);
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleTransparency>.Create(needleDataKind, transparencyValues, (NeedleTransparency)ctv.DefaultValueOf(needleDataKind)));
+									break;
+
+								case NeedleDataKind.AllocationFront:
+								case NeedleDataKind.AllocationRear:
+								case NeedleDataKind.AllocationFrontAux:
+								case NeedleDataKind.AllocationRearAux:
+									NeedleAllocationId[] allocationValues = ExtractSelection<NeedleAllocationId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleAllocationId>, _cdMin, _cdMax);
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleAllocationId>.Create(needleDataKind, allocationValues, (NeedleAllocationId)ctv.DefaultValueOf(needleDataKind)));
+									break;
+
+								#region State key changes mapping
+								case NeedleDataKind.StateKey:
+									FKey16[] stateKeys = ExtractSelection<FKey16>(selection, (NeedleData<FKey16>)(affectedStitch.GetOrDefault(needleDataKind) as NeedleDataBase), _cdMin, _cdMax);
+									if (knittingElementsDataPresenter != null) {					//import, converter
+										// The HashSet resolves each distinct key only once,
+										// however many needles carry it.
+										foreach (FKey16 kpredecessorExternal in new HashSet<FKey16>(stateKeys)) {
+											if (kpredecessorExternal.Key != 0) {
+												IKnittingElementHost kpredecessorHost = knittingElementsDataPresenter.StateKeyExternalOf(kpredecessorExternal);
+												if (kpredecessorHost != null && kpredecessorHost.KnittingElement != null) {
+													sNewDataFragments.AddOrUpdateReferencedStateKey(kpredecessorHost.KnittingElement);
+													continue;
+												}
+												Log.E("Target StateKey not found");
+												return null;
+											}
+										}
+									}
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, stateKeys, (FKey16)ctv.DefaultValueOf(needleDataKind)));
+									break;
+								#endregion
+
+								case NeedleDataKind.YarnFront:
+								case NeedleDataKind.YarnRear:
+								case NeedleDataKind.Yarn:
+									Key16[] yarnKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, yarnKeys, (Key16)ctv.DefaultValueOf(needleDataKind)));
+									CopyTableItems(TableKind.Yarn, yarnKeys, sNewDataFragments);
+									break;
+
+								case NeedleDataKind.Jacquard:
+									FKey16[] jacquardKeys = ExtractSelection<FKey16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<FKey16>, _cdMin, _cdMax);
+									// Jacquard needle values are FKey16, but the jacquard table is
+									// keyed by Key16.
+									Key16[] jacquardTableKeys = jacquardKeys.Select(k => k.ToKey16()).ToArray();
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, jacquardKeys, (FKey16)ctv.DefaultValueOf(needleDataKind)));
+									CopyTableItems(TableKind.Jacquard, jacquardTableKeys, sNewDataFragments);
+									ITableJacquard tableJacquard = sNewDataFragments.Tables.TableOf<ITableJacquard>(TableKind.Jacquard);
+									Key16[] tableJacquardKeys = tableJacquard.Keys;
+									// Clears IsReferenced on every nonzero item in the fragment's
+									// jacquard table. This includes items copied by earlier rows.
+									foreach (Key16 jacquardKey in tableJacquardKeys) {
+										if (jacquardKey.Key != 0) {
+											ITableItemJacquardRw jacquardItem = tableJacquard.ItemOf(jacquardKey).ToWritable();
+											jacquardItem.IsReferenced = false;
+											tableJacquard.Update(jacquardItem);
+										}
+									}
+									break;
+
+								case NeedleDataKind.StructureFront:
+								case NeedleDataKind.StructureRear:
+									Key16[] structureKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, structureKeys, (Key16)ctv.DefaultValueOf(needleDataKind)));
+									AddTableItems(TableKind.Structure, structureKeys, sNewDataFragments);
+									break;
+
+								case NeedleDataKind.CarrierFront:
+								case NeedleDataKind.CarrierRear:
+								case NeedleDataKind.Carrier:
+								case NeedleDataKind.CarrierAux:
+									Key16[] carrierKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, carrierKeys, (Key16)ctv.DefaultValueOf(needleDataKind)));
+									CopyTableItems(TableKind.Carrier, carrierKeys, sNewDataFragments);
+									break;
+
+								case NeedleDataKind.ElementFront:
+								case NeedleDataKind.ElementRear:
+									FKey16[] elementKeys = ExtractSelection<FKey16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<FKey16>, _cdMin, _cdMax);
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, elementKeys, (FKey16)ctv.DefaultValueOf(needleDataKind)));
+									break;
+
+								case NeedleDataKind.DepthFront:
+								case NeedleDataKind.DepthRear:
+								case NeedleDataKind.Depth:
+								case NeedleDataKind.Counter:
+									ushort[] ushortValues = ExtractSelection<ushort>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<ushort>, _cdMin, _cdMax);
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<ushort>.Create(needleDataKind, ushortValues, (ushort)ctv.DefaultValueOf(needleDataKind)));
+									break;
+
+								case NeedleDataKind.Module:
+									Key32[] moduleKeys = ExtractSelection<Key32>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key32>, _cdMin, _cdMax);
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key32>.Create(needleDataKind, moduleKeys, (Key32)ctv.DefaultValueOf(needleDataKind)));
+									break;
+
+								case NeedleDataKind.RangeMark:
+									NeedleRangeMark[] rangeMarks = ExtractSelection<NeedleRangeMark>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleRangeMark>, _cdMin, _cdMax);
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleRangeMark>.Create(needleDataKind, rangeMarks, (NeedleRangeMark)ctv.DefaultValueOf(needleDataKind)));
+									break;
+
+								case NeedleDataKind.Sequence:
+									Key16[] sequenceKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, sequenceKeys, (Key16)ctv.DefaultValueOf(needleDataKind)));
+									break;
+
+								case NeedleDataKind.ActionFront:
+								case NeedleDataKind.ActionRear:
+									NeedleActionId[] actionValues = ExtractSelection<NeedleActionId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleActionId>, _cdMin, _cdMax);
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleActionId>.Create(needleDataKind, actionValues, (NeedleActionId)ctv.DefaultValueOf(needleDataKind)));
+									break;
+
+								case NeedleDataKind.Symbol:
+									SymbolId[] symbolValues = ExtractSelection<SymbolId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<SymbolId>, _cdMin, _cdMax);
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<SymbolId>.Create(needleDataKind, symbolValues, (SymbolId)ctv.DefaultValueOf(needleDataKind)));
+									break;
+
+								// Every NeedleDataKind a row can carry needs a case here. An
+								// unlisted kind makes the whole copy throw.
+								default:
+									throw new NotSupportedException();
+							}
+						}
+
+						// This runs after the switch, so it overrides any copied Transparency
+						// values. Target index is i - _cdMin: with _cdMin = 3, needle 5 lands at
+						// index 2.
+						INeedleDataTransparencyRw neTransparency = newDataFragment.GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).ToWritable();
+						for (int i = _cdMin; i <= _cdMax; i++) {
+							if (selection[i] == SelectionKind.None) {   //if needle is not selected, hide it
+								neTransparency[i - _cdMin] = NeedleTransparency.NoView;
+							}
+						}
+						newDataFragment.SetOrDefault(NeedleDataKind.Transparency, neTransparency);
+					} else {        //source has no selected data
+									//handle transparencies; by default set "no view" for missing rows
+						INeedleDataTransparencyRw neTransparency = newDataFragment.GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).ToWritable();
+						// Rows with no selection are kept as placeholders so the row count stays
+						// intact. All their needles are hidden.
+						for (int i = 0; i < neTransparency.RowCount; i++) {
+							neTransparency[i] = NeedleTransparency.NoView;
+						}
+						newDataFragment.SetOrDefault(NeedleDataKind.Transparency, neTransparency);
+					}
+
+					#region Get ControlDataKind support of auxiliary designer
+					if (affectedStitch is IPatternElementRow) {
+						IControlDataRowNumberVisualRw controlDataRowNumberVisual = (IControlDataRowNumberVisualRw)newDataFragment.GetOrDefault(ControlDataKind.RowNumberVisual).Copy();
+						// The visual row number comes from the course row itself, not from its
+						// control data.
+						controlDataRowNumberVisual.RowNumberVisual = ((IPatternElementRow)affectedStitch).RowNumberVisual;
+						newDataFragment.SetOrDefault(ControlDataKind.RowNumberVisual, controlDataRowNumberVisual);
+					}
+
+					HashSet<ControlDataKind> sels = affectedStitch.ControlDataSelection.KindsOf(SelectionKind.Primary);
+					List<ControlDataKind> cdcopy = cdInclude.ToList();
+					// When HoldOff is present, the second stitch length control data is forced
+					// into the copy even if cdInclude omits it. The cdInclude array itself stays
+					// unchanged, because cdcopy is a separate list.
+					if (affectedStitch.GetOrDefault<INeedleDataStitchLengthSecondFront>(NeedleDataKind.StitchLengthSecondFront).Values.Contains(StitchLengthSecondKind.HoldOff)) {
+						cdcopy.Add(ControlDataKind.StitchLengthSecondFront);
+						sels.Add(ControlDataKind.StitchLengthSecondFront);
+					}
+					if (affectedStitch.GetOrDefault<INeedleDataStitchLengthSecondRear>(NeedleDataKind.StitchLengthSecondRear).Values.Contains(StitchLengthSecondKind.HoldOff)) {
+						cdcopy.Add(ControlDataKind.StitchLengthSecondRear);
+						sels.Add(ControlDataKind.StitchLengthSecondRear);
+					}
+					//only operate with control data kinds contained in needle selection
+					if ((affectedStitch is IPatternElementRow) == false && sels.Any() == false) {
+						continue;
+					}
+
+					foreach (ControlDataKind sourceCdk in affectedStitch.Cdk) {
+						// Course rows copy every kind listed in cdcopy. Other rows copy only kinds
+						// that are both listed and selected.
+						if ((cdcopy.Contains(sourceCdk) && affectedStitch is IPatternElementRow) ||           //if source is a course, copy control data only if: CdCopy (from KE) contains source Cdk
+							(cdcopy.Contains(sourceCdk) && sels.Contains(sourceCdk))) {  //copy state control assignments only if source has selection for respective ControlDataKinds
+							switch (sourceCdk) {
+
+								#region Control data copy assignment
+								case ControlDataKind.CarriageSpeed:
+									AddTableItems(TableKind.CarriageSpeed, ((IControlDataCarriageSpeed)affectedStitch.GetOrDefault(sourceCdk)).CarriageSpeed, sNewDataFragments);
+									break;
+
+								case ControlDataKind.Cycles:
+									AddTableItems(TableKind.Cycles, ((IControlDataCycles)affectedStitch.GetOrDefault(sourceCdk)).CyclesValue, sNewDataFragments);
+									break;
+
+								case ControlDataKind.NeedleSystem:
+									AddTableItems(TableKind.NeedleSystem, ((IControlDataRackingCorrection)affectedStitch.GetOrDefault(sourceCdk)).RackingCorrection, sNewDataFragments);
+									break;
+
+								case ControlDataKind.ReclaimingFront:
+									AddTableItems(TableKind.ReclaimingFront, ((IControlDataReclaimingFront)affectedStitch.GetOrDefault(sourceCdk)).ReclaimingFront, sNewDataFragments);
+									break;
+
+								case ControlDataKind.ReclaimingRear:
+									AddTableItems(TableKind.ReclaimingRear, ((IControlDataReclaimingRear)affectedStitch.GetOrDefault(sourceCdk)).ReclaimingRear, sNewDataFragments);
+									break;
+
+								case ControlDataKind.RowRangeMarks:
+									AddTableItems(TableKind.RowRangeMarks, ((IControlDataRowRangeMarks)affectedStitch.GetOrDefault(sourceCdk)).RowRangeMarks, sNewDataFragments);
+									break;
+
+								case ControlDataKind.SintralFunction:
+									AddTableItems(TableKind.SintralFunction, ((IControlDataSintralFunction)affectedStitch.GetOrDefault(sourceCdk)).SintralFunction, sNewDataFragments);
+									break;
+
+								case ControlDataKind.SintralPrint:
+									AddTableItems(TableKind.SintralPrint, ((IControlDataSintralPrint)affectedStitch.GetOrDefault(sourceCdk)).SintralPrint, sNewDataFragments);
+									break;
+
+								case ControlDataKind.StitchLengthFront:
+									AddTableItems(TableKind.StitchLengthFront, ((IControlDataStitchLengthFront)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
+									break;
+
+								case ControlDataKind.StitchLengthRear:
+									AddTableItems(TableKind.StitchLengthRear, ((IControlDataStitchLengthRear)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
+									break;
+
+								case ControlDataKind.StitchLengthSecondFront:
+									// The second stitch length shares the StitchLengthFront table.
+									// The rear case below likewise shares StitchLengthRear.
+									AddTableItems(TableKind.StitchLengthFront, ((IControlDataStitchLengthSecondFront)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
+									break;
+
+								case ControlDataKind.StitchLengthSecondRear:
+									AddTableItems(TableKind.StitchLengthRear, ((IControlDataStitchLengthSecondRear)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
+									break;
+
+								case ControlDataKind.TakeDownAuxiliary:
+									AddTableItems(TableKind.TakeDownAuxiliary, ((IControlDataTakeDownAuxiliary)affectedStitch.GetOrDefault(sourceCdk)).TakeDownAuxiliary, sNewDataFragments);
+									break;
+
+								case ControlDataKind.TakeDownMain:
+									AddTableItems(TableKind.TakeDownMain, ((IControlDataTakeDownMain)affectedStitch.GetOrDefault(sourceCdk)).TakeDownMain, sNewDataFragments);
+									break;
+
+								case ControlDataKind.Ydi:
+									CopyTableItems(TableKind.Ydi, ((IControlDataYdi)affectedStitch.GetOrDefault(sourceCdk)).Ydi.ToArray(), sNewDataFragments);
+									break;
+
+								case ControlDataKind.Yci:
+									CopyTableItems(TableKind.Yci, ((IControlDataYci)affectedStitch.GetOrDefault(sourceCdk)).Yci.ToArray(), sNewDataFragments);
+									break;
+
+								case ControlDataKind.Ypi:
+									AddTableItems(TableKind.Ypi, ((IControlDataYpi)affectedStitch.GetOrDefault(sourceCdk)).Ypi, sNewDataFragments);
+									break;
+
+								case ControlDataKind.Ca1:
+								case ControlDataKind.Ma2:
+									IControlDataBase cdbOld = affectedStitch.GetOrDefault(sourceCdk);
+									// An Ma key is used only when MaCount is 0. Otherwise
+									// FKey16.Empty is chosen and nothing is registered.
+									FKey16 kImport = sourceCdk == ControlDataKind.Ca1 ? ((IControlDataCA)cdbOld).Ca : ((IControlDataMa)cdbOld).MaCount == 0 ? ((IControlDataMa)cdbOld).Ma : FKey16.Empty;
+									if (kImport.Key != 0) {
+										//we have a knitting element
+										IKnittingElementData p_ne = knittingElementsDataPresenter.StateKeyExternalOf(kImport).KnittingElement;
+										if (p_ne != null) {
+											sNewDataFragments.AddOrUpdateReferencedStateKey(p_ne);
+										} else {     //no knitting element found -> do not handle such a change, exit
+											Log.E("Target StateKey not found");
+											return null;
+										}
+									}
+									break;
+								#endregion
+							}
+
+							// RowNumberVisual is skipped because it was already set from the
+							// course row above. Copying it again would overwrite that value.
+							if (sourceCdk != ControlDataKind.RowNumberVisual) {
+								newDataFragment.SetOrDefault(sourceCdk, affectedStitch.GetOrDefault(sourceCdk).Copy());
+							}
+						}
+					}
+					#endregion
+				}
+			}
+			// Done is reached only on success. Every early return leaves the fragment unfinished
+			// and returns null instead.
+			sNewDataFragments.Done();
+			return sNewDataFragments;
+		}
+
+
+		#endregion
+	}
+}

@@ -1,0 +1,511 @@
+namespace A {
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.PatternElement;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Extensions;
+
+internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+{
+	private void ResetRow(IRowData rowData)
+	{
+		if (rowData.IsSelected)
+		{
+			foreach (ControlDataKind id in rowData.ControlDataIdList)
+			{
+				if (id == ControlDataKind.ErrorNavigation || id == ControlDataKind.SequenceNavigation || id == ControlDataKind.ColorIndexFilterState)
+				{
+					continue;
+				}
+				rowData.Set(id, null);
+			}
+			foreach (NeedleDataKind id in Enum.GetValues(typeof(NeedleDataKind)).Cast<NeedleDataKind>())
+			{
+				// Color and format kinds are only reset in place when the color bank holds a
+				// non-zero key or a non-default attribute; otherwise they fall through to the
+				// generic null reset below.
+				if (id == NeedleDataKind.ForegroundColor && ctv.ForegroundColor.Key != 0)
+				{
+					if (!(rowData.GetValueAs(id) is INeedleDataColorIndexRw requestColorIndex))
+					{
+						continue;
+					}
+					for (int i = 0; i < requestColorIndex.Count; i++)
+					{
+						requestColorIndex[i] = ColorFactory.NewColor;
+					}
+					rowData.Set(id, requestColorIndex);
+				}
+				else if (id == NeedleDataKind.BackgroundColor && ctv.BackgroundColor.Key != 0)
+				{
+					if (!(rowData.GetValueAs(id) is INeedleDataColorIndexRw requestColorIndex))
+					{
+						continue;
+					}
+					for (int i = 0; i < requestColorIndex.Count; i++)
+					{
+						requestColorIndex[i] = ColorFactory.NewColor;
+					}
+					rowData.Set(id, requestColorIndex);
+				}
+				else if (id == NeedleDataKind.FormatAttribute && ctv.Attribute != FormatAttributeKind.Default)
+				{
+					if (!(rowData.GetValueAs(id) is INeedleDataNeedleActionRw needleActionId))
+					{
+						continue;
+					}
+					for (int i = 0; i < needleActionId.Count; i++)
+					{
+						needleActionId[i] = NeedleActionId.None;
+					}
+					rowData.Set(id, needleActionId);
+				}
+				else if (id == NeedleDataKind.FormatAttributeEx && ctv.AttributeEx != FormatAttributeExKind.None)
+				{
+					if (!(rowData.GetValueAs(id) is INeedleDataNeedleActionRw needleActionId))
+					{
+						continue;
+					}
+					for (int i = 0; i < needleActionId.Count; i++)
+					{
+						needleActionId[i] = NeedleActionId.None;
+					}
+					rowData.Set(id, needleActionId);
+				}
+				else if (rowData.GetNeedleDataKindList().Contains(id))
+				{
+					rowData.Set(id, null);
+				}
+			}
+			// A fully selected row is done here; the cell-level and column-level passes below
+			// apply only to rows that are not selected as a whole.
+			return;
+		}
+		// Cell-level reset runs only when the row carries TrimData; the Selection kind gives the
+		// per-cell mask, and Selection and Checked themselves are never reset.
+		if (rowData.GetNeedleDataKindList().Contains(NeedleDataKind.TrimData))
+		{
+			// If the row has no selection, the loops below would dereference a null selection when
+			// a matching kind exists.
+			INeedleDataSelection selection = rowData.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
+			foreach (NeedleDataKind kind in Enum.GetValues(typeof(NeedleDataKind)).Cast<NeedleDataKind>())
+			{
+				if (kind == NeedleDataKind.Selection || kind == NeedleDataKind.Checked)
+				{
+					continue;
+				}
+				if (kind == NeedleDataKind.FormatAttribute || kind == NeedleDataKind.FormatAttributeEx)
+				{
+					if (!(rowData.GetValueAs(kind) is INeedleDataNeedleActionRw needleActionId))
+					{
+						continue;
+					}
+					// Only cells marked Selected change; unselected cells keep their values.
+					for (int i = 0; i < selection.Count; i++)
+					{
+						if (selection[i] == SelectionKind.Selected)
+						{
+							needleActionId[i] = NeedleActionId.None;
+						}
+					}
+					rowData.Set(kind, needleActionId);
+				}
+				else if (kind == NeedleDataKind.ForegroundColor || kind == NeedleDataKind.BackgroundColor)
+				{
+					if (!(rowData.GetValueAs(kind) is INeedleDataColorIndexRw requestColorIndex))
+					{
+						continue;
+					}
+					for (int i = 0; i < selection.Count; i++)
+					{
+						if (selection[i] == SelectionKind.Selected)
+						{
+							requestColorIndex[i] = ColorFactory.NewColor;
+						}
+					}
+					rowData.Set(kind, requestColorIndex);
+				}
+				else if (rowData.GetNeedleDataKindList().Contains(kind))
+				{
+					INeedleDataBaseRw values = rowData.GetValueAs(kind);
+					for (int i = 0; i < selection.Count; i++)
+					{
+						if (selection[i] == SelectionKind.Selected)
+						{
+							values.RestoreDefault(i);
+						}
+					}
+					rowData.Set(kind, values);
+				}
+			}
+		}
+		// Selected control entries are not cleared but made visible again, with the same three
+		// navigation/filter kinds excluded.
+		HashSet<ControlDataKind> selectedControlKinds = rowData.GetFilteredControlDataKinds(SelectionKind.Selected);
+		if (selectedControlKinds.Any())
+		{
+			foreach (ControlDataKind item in selectedControlKinds)
+			{
+				if (item == ControlDataKind.ErrorNavigation || item == ControlDataKind.SequenceNavigation || item == ControlDataKind.ColorIndexFilterState)
+				{
+					continue;
+				}
+				IControlDataBaseRw controlDataBase = rowData.GetOrDefault(item) as IControlDataBaseRw;
+				if (controlDataBase != null)
+				{
+					controlDataBase.ShouldShow = true;
+					rowData.Set(item, controlDataBase);
+				}
+			}
+		}
+		// Columns whose track condition is EmptyWhenAllMatch are cleared for every non-selected
+		// row, whatever the cell selection.
+		List<int> columnIndexes = new List<int>();
+		foreach (IColumnData column in Columns.Where((IColumnData c) => c.Get<ITrackSpecColumnData>(ColumnDataKind.TrackSpecColumn).TrackConditionKind == TrackConditionKind.EmptyWhenAllMatch))
+		{
+			foreach (ControlDataKind id in column.ControlDataIdList)
+			{
+				if (id != ControlDataKind.SequenceNavigation)
+				{
+					column.Set(id, null);
+				}
+			}
+			// RowNumber is 1-based; subtracting 1 gives the 0-based needle index, e.g. number 3
+			// resets index 2.
+			columnIndexes.Add(column.Get<IControlDataRowNumber>(ControlDataKind.RowNumber).Data - 1);
+		}
+		// With no such columns there is nothing further to reset.
+		if (columnIndexes.Count <= 0)
+		{
+			return;
+		}
+		foreach (NeedleDataKind kind in Enum.GetValues(typeof(NeedleDataKind)).Cast<NeedleDataKind>())
+		{
+			if (kind == NeedleDataKind.Selection || kind == NeedleDataKind.Checked)
+			{
+				continue;
+			}
+			if (kind == NeedleDataKind.FormatAttribute || kind == NeedleDataKind.FormatAttributeEx)
+			{
+				if (!(rowData.GetValueAs(kind) is INeedleDataNeedleActionRw needleActionId))
+				{
+					continue;
+				}
+				foreach (int index in columnIndexes)
+				{
+					needleActionId[index] = NeedleActionId.None;
+				}
+				rowData.Set(kind, needleActionId);
+				continue;
+			}
+			if (kind == NeedleDataKind.ForegroundColor || kind == NeedleDataKind.BackgroundColor)
+			{
+				if (!(rowData.GetValueAs(kind) is INeedleDataColorIndexRw requestColorIndex))
+				{
+					continue;
+				}
+				foreach (int index in columnIndexes)
+				{
+					requestColorIndex[index] = ColorFactory.NewColor;
+				}
+				rowData.Set(kind, requestColorIndex);
+				continue;
+			}
+			if (rowData.GetNeedleDataKindList().Contains(kind))
+			{
+				INeedleDataBaseRw values = rowData.GetValueAs(kind);
+				if (values != null)
+				{
+					foreach (int index in columnIndexes)
+					{
+						values.RestoreDefault(index);
+					}
+					rowData.Set(kind, values);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Applies ResetRow to every row, so each row takes the whole-row, cell or column path as its
+	/// own state requires.
+	/// </summary>
+	public void ResetSelectionData()
+	{
+		foreach (IRowData item in ctm)
+		{
+			ResetRow(item);
+		}
+	}
+
+	/// <summary>
+	/// Writes one element per row (key, checked flag and, when non-default, one attribute per
+	/// column selection state) and one per error check, then returns the XML in a memory stream
+	/// positioned at its end.
+	/// </summary>
+	public Stream SaveSelection()
+	{
+		XElement xElement = new XElement(JCY.J(HUJ.J(218215)));
+		foreach (KHJ item in ctm)
+		{
+			XElement xElement2 = new XElement(JCY.J(HUJ.J(218234)));
+			xElement2.SetAttributeValue(JCY.J(HUJ.J(218241)), item.Key.Key);
+			xElement2.SetAttributeValue(JCY.J(HUJ.J(218258)), item.IsChecked);
+			if (!item.IsDefault(NeedleDataKind.Selection))
+			{
+				INeedleDataSelectionRw selection = item.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).Duplicate();
+				for (int i = 0; i < selection.Count; i++)
+				{
+					// The attribute name is built from a prefix and the column index, so each
+					// column's state has its own attribute.
+					XAttribute xAttribute = new XAttribute(JCY.J(DOJ.J(HUJ.J(218283), i)), selection[i]);
+					xElement2.Add(xAttribute);
+				}
+			}
+			xElement.Add(xElement2);
+		}
+		// Error entries store a 0-based index (RowNumber - 1), matching GetErrorByRowIndex on
+		// restore.
+		foreach (CKD error in ctn)
+		{
+			XElement xElement3 = new XElement(JCY.J(HUJ.J(218304)));
+			xElement3.SetAttributeValue(JCY.J(HUJ.J(218317)), error.RowNumber - 1);
+			xElement3.SetAttributeValue(JCY.J(HUJ.J(218340)), error.IsChecked);
+			xElement.Add(xElement3);
+		}
+		new BOV().Execute();
+		MemoryStream memoryStream = new MemoryStream();
+		xElement.Save(memoryStream, SaveOptions.None);
+		return memoryStream;
+	}
+
+	public void RestoreSelection(Stream stream)
+	{
+		// The stream is rewound first because SaveSelection leaves it positioned at its end.
+		stream.Seek(0L, SeekOrigin.Begin);
+		foreach (XElement item in XElement.Load(stream).Elements())
+		{
+			if (item.Name == JCY.J(HUJ.J(218234)))
+			{
+				// Rows missing from the store are skipped; a missing key attribute would throw
+				// here.
+				IRowData r = this[item.Attribute(JCY.J(HUJ.J(218241))).Value.ToInt32()];
+				if (r != null)
+				{
+					XAttribute xAttribute = item.Attribute(JCY.J(HUJ.J(218258)));
+					if (xAttribute != null)
+					{
+						r.IsChecked = Convert.ToBoolean(xAttribute.Value);
+					}
+					INeedleDataSelectionRw selection = r.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).Duplicate();
+					// When no per-column attributes were saved the row had default selection, so
+					// every column is set back to Unselected instead.
+					if (item.Attributes(JCY.J(HUJ.J(218371))).Any())
+					{
+						for (int i = 0; i < ColumnCount; i++)
+						{
+							SelectionKind result;
+							// A failed parse leaves result at the enum default; the loop runs to
+							// the current ColumnCount, so a column count larger than when saved
+							// makes Attribute return null and throw.
+							Enum.TryParse<SelectionKind>(item.Attribute(JCY.J(DOJ.J(HUJ.J(218283), i))).Value, out result);
+							selection[i] = result;
+						}
+						r.Set(NeedleDataKind.Selection, selection);
+					}
+					else
+					{
+						for (int j = 0; j < ColumnCount; j++)
+						{
+							selection[j] = SelectionKind.Unselected;
+						}
+						r.Set(NeedleDataKind.Selection, selection);
+					}
+				}
+			}
+			else
+			{
+				if (!(item.Name == JCY.J(HUJ.J(218304))))
+				{
+					continue;
+				}
+				XAttribute xAttribute2 = item.Attribute(JCY.J(HUJ.J(218317)));
+				XAttribute xAttribute3 = item.Attribute(JCY.J(HUJ.J(218340)));
+				GetErrorByRowIndex(xAttribute2.Value.ToInt32()).IsChecked = Convert.ToBoolean(xAttribute3.Value);
+			}
+		}
+	}
+
+	private static T[] GetSelectedValues<T>(INeedleDataSelection selection, PWJ<T> values, int first, int last) where T : struct
+	{
+		// The result covers first..last inclusive; unselected positions stay at default(T).
+		T[] array = new T[last - first + 1];
+		for (int i = first; i <= last; i++)
+		{
+			if (selection[i] == SelectionKind.Selected)
+			{
+				array[i - first] = values[i];
+			}
+		}
+		return array;
+	}
+
+	private static void CopyValues<T>(PWJ<T> source, INeedleDataBaseRw<T> target, int sourceIndex, int targetIndex, int count) where T : struct
+	{
+		int reserve = ((PWJ<T>)target).ZA;
+		// Throws only when the write end exceeds both the current count and count plus the reserve
+		// ZA.
+		if (target.Count + reserve < targetIndex + count && target.Count < targetIndex + count)
+		{
+			throw new ArgumentOutOfRangeException(HUJ.J(218394));
+		}
+		if (source.Count < count)
+		{
+			throw new ArgumentOutOfRangeException(HUJ.J(218439));
+		}
+		for (int i = 0; i < count; i++)
+		{
+			// Values are read with copyFlag set before being written to the target.
+			T value = source.GetAt(i + sourceIndex, copyFlag: true);
+			target[i + targetIndex] = value;
+		}
+	}
+
+	private void CopyTableEntries(TableKind kind, Key16[] keys, IPatternElementData element)
+	{
+		// Returns early for an empty array or a single zero key; key 0 is never copied.
+		if (keys.Length <= 1 && (keys.Length != 1 || keys[0].Key == 0))
+		{
+			return;
+		}
+		ITableData sourceData = GetTableData(kind);
+		ITable targetTable = element.TableData.TableOf<ITable>(kind);
+		Key16[] array = keys;
+		for (int i = 0; i < array.Length; i++)
+		{
+			Key16 key = array[i];
+			// Only keys missing from the element and present in the source table are copied, so
+			// existing element entries are never overwritten.
+			if (key.Key != 0 && !targetTable.Contains(key) && sourceData.TableOf<ITable>(kind).Contains(key))
+			{
+				targetTable.Update(sourceData.TableOf<ITable>(kind).Find(key));
+			}
+		}
+	}
+
+	private void CopyTableEntry(TableKind kind, Key16 key, IPatternElementData element)
+	{
+		if (key.Key != 0)
+		{
+			ITableData sourceData = TableData;
+			ITable targetTable = element.TableData.TableOf<ITable>(kind);
+			if (!targetTable.Contains(key))
+			{
+				// Unlike the array form, this does not check that the source contains the key
+				// before calling Find.
+				targetTable.Update(sourceData.TableOf<ITable>(kind).Find(key));
+			}
+		}
+	}
+
+	private void CopyTableRefEntries(TableKind kind, Key16[] keys, IPatternElementData element)
+	{
+		if (keys.Length <= 1 && (keys.Length != 1 || keys[0].Key == 0))
+		{
+			return;
+		}
+		ITableData sourceData = GetTableData(kind);
+		ITableRefBase targetTable = element.TableData.TableOfRef<ITableRefBase>(kind);
+		Key16[] array = keys;
+		for (int i = 0; i < array.Length; i++)
+		{
+			Key16 key = array[i];
+			if (key.Key != 0 && !targetTable.Contains(key) && sourceData.TableOfRef<ITableRefBase>(kind).Contains(key))
+			{
+				// Reference entries are cloned so the element does not share instances with the
+				// source table.
+				targetTable.Add(sourceData.TableOfRef<ITableRefBase>(kind).Find(key).Clone());
+			}
+		}
+	}
+
+	private void CopyTableRefEntry(TableKind kind, Key16 key, IPatternElementData element)
+	{
+		if (key.Key != 0)
+		{
+			ITableData sourceData = TableData;
+			ITableRefBase targetTable = element.TableData.TableOfRef<ITableRefBase>(kind);
+			if (!targetTable.Contains(key) && sourceData.TableOfRef<ITableRefBase>(kind).Contains(key))
+			{
+				targetTable.Add(sourceData.TableOfRef<ITableRefBase>(kind).Find(key).Clone());
+			}
+		}
+	}
+
+	public virtual void SaveTemporary(IStorageSchema schema, string workingDirectory)
+	{
+		XDocument xDocument = new XDocument(new XDeclaration(HUJ.J(99198), HUJ.J(99205), HUJ.J(99216)));
+		xDocument.Add(new object[0]);
+		xDocument.Add(Save(schema, new XElement(JCY.J(HUJ.J(218484)))));
+		// Calculated state is written to CalculatedDataFilename in the working folder;
+		// LoadTemporary reads the same file back.
+		FileSi.Save(xDocument, Path.Combine(workingDirectory, CalculatedDataFilename));
+	}
+
+	public virtual bool LoadTemporary(string workingDirectory)
+	{
+		// A missing file reports false rather than throwing.
+		if (!FileSi.Exists(Path.Combine(workingDirectory, CalculatedDataFilename)))
+		{
+			return false;
+		}
+		return Load(DataSchema.LoadXml(Path.Combine(workingDirectory, CalculatedDataFilename)));
+	}
+
+	public virtual XElement Save(IStorageSchema schema, XElement targetNode)
+	{
+		int data = schema.GetData(ObjectDataKind.Version);
+		XElement xElement = targetNode;
+		// An empty store writes nothing and returns null, so callers adding the result add no
+		// content.
+		if (ColumnCount == 0 || Count == 0)
+		{
+			return null;
+		}
+		// Only schema version 4 is written; any other version returns the node without attributes
+		// or children.
+		if (data == 4)
+		{
+			xElement.SetAttributeValue(JCY.J(DataAttribute.Version.ToString()), data.ToString());
+			xElement.SetAttributeValue(JCY.J(DataAttribute.ColumnCount.ToString()), ColumnCount.ToString());
+			xElement.SetAttributeValue(JCY.J(DataAttribute.RowCount.ToString()), Count.ToString());
+			xElement.Add(ctr.Save(schema, new XElement(JCY.J(DataElement.TrackSpecColumn.ToString()))));
+			foreach (ICommentData comment in ctq)
+			{
+				xElement.Add(comment.Save(schema, new XElement(JCY.J(DataElement.Comment.ToString()))));
+			}
+			xElement.Add(ctw.Save(schema, new XElement(JCY.J(DataElement.SequenceSkipRowList.ToString()))));
+			xElement.Add(ctv.Save(schema, new XElement(JCY.J(DataElement.ColorBank.ToString()))));
+			foreach (KHJ item in ctm)
+			{
+				xElement.Add(item.Save(schema, new XElement(JCY.J(DataElement.Row.ToString()))));
+			}
+			foreach (CKD error in ctn)
+			{
+				xElement.Add(error.Save(schema, new XElement(JCY.J(DataElement.Error.ToString()))));
+			}
+			foreach (IRegionDataBase region in cua)
+			{
+				xElement.Add(region.Save(schema, new XElement(JCY.J(DataElement.Region.ToString()))));
+			}
+		}
+		return xElement;
+	}
+}
+}

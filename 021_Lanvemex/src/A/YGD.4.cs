@@ -1,0 +1,1176 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+
+using System.Xml.Linq;
+
+using System.Threading.Tasks;
+
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.Pattern;
+using Lanvemex.Components.Data.PatternData.FileReport;
+
+using Key32 = Lanvemex.Components.Data.Key32;
+
+namespace A
+{
+    internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+    {
+        #region Methoden
+
+        /// <summary>
+        /// Reads a version-2 pattern node: size attributes first, then child elements, many of them
+        /// loaded in parallel tasks. Any failed part makes the whole load return false.
+        /// </summary>
+        public virtual bool Load(XElement node)
+        {
+            // The flag stays set while loading and is cleared only on the success path or after an
+            // unsupported version. Early returns for bad width, height, color table or comment
+            // leave it set.
+            cub = true;
+
+            // A missing version attribute returns false at once, with no parsing error reported on
+            // the node.
+            var version = node.ZH(TKD.v);
+            if (version == null)
+            {
+                return false;
+            }
+
+            switch (version)
+            {
+                // Version 2
+                case 2:
+                    {
+                        var width = 0;
+                        var height = 0;
+
+                        foreach (var item in node.Attributes())
+                        {
+                            // Attribute names are matched case-insensitively against TKD. A name
+                            // that parses but is neither v, w nor h falls through to the
+                            // unknown-content warning. A name that does not parse at all is
+                            // skipped without a warning.
+                            if (Enum.TryParse<TKD>(item.Name.LocalName, true, out var attribute))
+                            {
+                                switch (attribute)
+                                {
+                                    case TKD.v:
+                                        continue;
+                                    case TKD.w:
+                                        // A width that cannot be parsed as an int is a file error
+                                        // and stops the load. A missing width stays 0 and is
+                                        // rejected below.
+                                        if (!int.TryParse(item.Value, out width))
+                                        {
+                                            node.ProcessFileParsingError(A.j.kvv.N(32119), ErrorType.InvalidFileData);
+                                            return false;
+                                        }
+                                        continue;
+                                    case TKD.h:
+                                        if (!int.TryParse(item.Value, out height))
+                                        {
+                                            node.ProcessFileParsingError(A.j.kvv.N(32122), ErrorType.InvalidFileData);
+                                            return false;
+                                        }
+                                        continue;
+                                }
+
+                                node
+                                  .ProcessFileParsingWarning(A.j.kvv.CA(item.Name.LocalName, ':'), WarningType.UnknownContent);
+                            }
+                        }
+
+                        // Zero width or height rejects the load without reporting an error.
+                        // Negative values pass this check.
+                        if (width == 0)
+                        {
+                            return false;
+                        }
+                        if (height == 0)
+                        {
+                            return false;
+                        }
+
+                        // The size must be applied before the children are read, because the row
+                        // and needle loaders index into ctm and ctn by position. Those collections
+                        // must already hold width and height entries.
+                        this.ZA(width, height);
+
+                        // Regions are rebuilt from the file, so old regions must go. If the file
+                        // has none, a default region is created after loading.
+                        cua.Clear();
+
+                        // Rows, needles, the extension, premium colors and regions load in
+                        // parallel. The color table and comments load one after another on this
+                        // thread, and a failure there returns before the started tasks are
+                        // awaited.
+                        var loadTasks = new List<Task<bool>>();
+
+                        var rowIndex = 0;
+                        var needleIndex = 0;
+
+                        // Child elements are matched case-insensitively against XKD. Unknown
+                        // element names are ignored without a warning.
+                        foreach (var subnode in node.Elements())
+                        {
+                            if (Enum.TryParse<XKD>(subnode.Name.LocalName, true, out var element))
+                            {
+                                switch (element)
+                                {
+                                    case XKD.n4:
+                                        {
+                                            //Rows lesen
+                                            Func<XElement, bool> loadRow = ctm[rowIndex++].Load;
+                                            // The row is picked by the counter before the task
+                                            // starts, so each task gets its own row object. More
+                                            // row elements than the size set up would fail on the
+                                            // index before any task runs.
+                                            loadTasks.Add(Task.Factory.StartNew(() => { return loadRow(subnode); }));
+                                            break;
+                                        }
+                                    case XKD.n5:
+                                        {
+                                            //Needles lesen
+                                            Func<XElement, bool> loadNeedle = ctn[needleIndex++].Load;
+                                            loadTasks.Add(Task.Factory.StartNew(() => { return loadNeedle(subnode); }));
+                                            break;
+                                        }
+                                    case XKD.n2:
+                                        {
+                                            //NcExtension lesen
+                                            Func<XElement, bool> loadExtension = ctw.Load;
+                                            // The extension and the premium colors are single
+                                            // objects. A repeated element would start a second
+                                            // task loading into the same object at the same time.
+                                            loadTasks.Add(Task.Factory.StartNew(() => { return loadExtension(subnode); }));
+                                            break;
+                                        }
+                                    case XKD.n3:
+                                        {
+                                            //ColorTable lesen
+                                            if (!ctv.Load(subnode))
+                                            {
+                                                return false;
+                                            }
+                                            break;
+                                        }
+                                    case XKD.n1:
+                                        {
+                                            //Comment lesen
+                                            var comment = new AKD();
+                                            if (!comment.Load(subnode))
+                                            {
+                                                return false;
+                                            }
+                                            ctq.Add(comment);
+                                            break;
+                                        }
+                                    case XKD.n0:
+                                        {
+                                            //PremiumColorList lesen
+                                            Func<XElement, bool> loadColors = ctr.Load;
+                                            loadTasks.Add(Task.Factory.StartNew(() => { return loadColors(subnode); }));
+                                            break;
+                                        }
+                                    case XKD.n6:
+                                        {
+                                            // Design state data gets design regions (WMD); every
+                                            // other kind gets element regions (SMD). The region is
+                                            // added to cua on this thread, before its task fills
+                                            // it.
+                                            if (this is IDesignStateData)
+                                            {
+                                                //NeedleChanged lesen
+                                                var designRegion = new WMD((TMD)this);
+                                                cua.Add(designRegion);
+
+                                                Func<XElement, bool> loadRegion = designRegion.Load;
+                                                loadTasks.Add(Task.Factory.StartNew(() => { return loadRegion(subnode); }));
+                                            }
+                                            else
+                                            {
+                                                //NeedleChanged lesen
+                                                var elementRegion = new SMD(this);
+                                                cua.Add(elementRegion);
+
+                                                Func<XElement, bool> loadRegion = elementRegion.Load;
+                                                loadTasks.Add(Task.Factory.StartNew(() => { return loadRegion(subnode); }));
+                                            }
+                                            break;
+                                        }
+                                }
+                            }
+                        }
+
+                        // Every task must finish before any result is read. The row-key dictionary
+                        // and the regions depend on fully loaded rows.
+                        Task
+                          .WaitAll(loadTasks.Cast<Task>().ToArray());
+
+                        // Result is safe to read here because all tasks have finished. An
+                        // exception inside a task would already have surfaced from WaitAll.
+                        if (loadTasks.Any(loadTask => !loadTask.Result))
+                        {
+                            return false;
+                        }
+
+                        // The key lookup is built only after all rows are loaded. ToDictionary
+                        // throws on two rows with the same key.
+                        cto = ctm.ToDictionary
+                        (row => row.CH());
+
+                        {
+                            // A file without regions gets one default region covering the first
+                            // row to the last row. Only design and knitting-element state data get
+                            // one; other kinds stay without regions.
+                            if (cua.Count == 0)
+                            {
+                                if (this is IDesignStateData)
+                                {
+                                    var designRegion = new WMD((TMD)this);
+                                    {
+                                        designRegion.ZA(WOT.ZA(this.HH(0)));
+                                        designRegion.WH(WOT.ZA(this.HH(this.ctm.Count - 1)));
+                                    }
+                                    cua.Add(designRegion);
+                                }
+                                else
+                                    if (this is IKnittingElementStateData)
+                                    {
+                                        var elementRegion = new SMD(this);
+                                        {
+                                            elementRegion.ZA(WOT.ZA(this.HH(0)));
+                                            elementRegion.WH(WOT.ZA(this.HH(this.ctm.Count - 1)));
+                                        }
+                                        cua.Add(elementRegion);
+                                    }
+                            }
+                        }
+
+                        // The next free row key is one past the highest loaded key. For example,
+                        // rows keyed 3, 7 and 5 give 8. Max throws if there are no rows, but
+                        // height was checked to be nonzero.
+                        ctp =
+                        (
+                          from row
+                          in ctm
+                          select row.CH()
+                        )
+                        .Max();
+
+                        ctp =
+                          new Key32(ctp.Key + 1);
+
+                        acxh();
+
+                        this.QP();
+                        {
+                            cub = false;
+                        }
+                        return true;
+                    }
+            }
+
+            // Only version 2 is understood. Any other version is reported as an incompatible file
+            // format.
+            node
+              .ProcessFileParsingError
+              (
+                A.j.kvv.NA(113),
+                ErrorType.IncompatibleFileFormatVersions
+              );
+
+            cub = false;
+            return false;
+        }
+
+        /// <summary>
+        /// Renumbers the rows from fromRowIndex on. The start number is the row-number visual of
+        /// that row, and it goes up by one per control-data range.
+        /// </summary>
+        public virtual void UpdateVisualRowNumbers(int fromRowIndex)
+        {
+            var rowNumber = ctm[fromRowIndex].GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.q).RowNumber;
+
+            var startIndex = fromRowIndex;
+            // ToList takes a snapshot because the loop writes control data back into rows. Writing
+            // while enumerating the live range query could invalidate it.
+            foreach (var cdRange in this.ZA<IControlDataRowNumberVisual>(ControlDataKind.q, startIndex, XMS.ZH(this) - 1).ToList())
+            {
+                // Every row at or after the start of this range is renumbered. Later ranges
+                // overwrite the rows they cover with higher numbers, so each row ends with the
+                // number of the last range that starts at or before it.
+                foreach (var row in ctm.Where(candidate => candidate.XJj >= cdRange.cjR))
+                {
+                    // A copy is written back instead of the shared instance being edited. Visuals
+                    // inherited from other rows are left unchanged.
+                    var visual = row.GetOrCreateCopy<IControlDataRowNumberVisualRw>(ControlDataKind.q);
+
+                    visual.ZA(rowNumber);
+
+                    row.ZA(ControlDataKind.q, visual);
+                }
+
+                ++rowNumber;
+            }
+        }
+
+        public void EnableUpdateRowNumbers()
+        {
+            // Turning renumbering back on recounts from row 0 at once, so changes made while it
+            // was off are caught up.
+            CH = true;
+            this.SA(0);
+        }
+
+        public void DisableUpdateRowNumbers()
+        {
+            CH = false;
+        }
+
+        /// <summary>
+        /// Appends count needles on the right of every row. The color table and the rows are grown
+        /// before WH is raised, so both see the old width as the insert position.
+        /// </summary>
+        public void AddNeedles(int count)
+        {
+            ITransactionTask task =
+              TransactionManager.Instance.GetActiveTaskIfHistorized();
+
+            ITaskItemDataObject data = null;
+
+            if (task != null)
+            {
+                // Transaktionsbehandlung
+
+                if (task.HasManagementRights)
+                {
+                    data =
+                      task.AddItemData(this);
+
+                    data.ModificationType =
+                      TransactionModification.Properties;
+
+                    data.AddObject(this);
+                    // For undo, the record holds the operation tag and count in this order. Only
+                    // tasks with management rights record anything.
+                    data.MiscData.Add(YGD.NKD.NC);
+                    data.MiscData.Add(count);
+
+                    task.ItemDataObjects.Add(data);
+                }
+            }
+
+            // The color table is told the new width, WH + count, while WH still holds the old
+            // width.
+            ctv.ZA(WH + count);
+
+            foreach (var row in ctm)
+            {
+                row.ZA(WH, count, true, false, false);
+            }
+
+            WH += count;
+
+            this.UA();
+        }
+
+        /// <summary>
+        /// Appends a row at the end with a fresh key and row number ctm.Count + 1, one-based. For
+        /// example, with 4 rows it gets number 5.
+        /// </summary>
+        public virtual IRowData AddRow()
+        {
+            ITransactionTask task =
+              TransactionManager.Instance.GetActiveTaskIfHistorized();
+
+            ITaskItemDataObject data = null;
+
+            if (task != null)
+            {
+                // Transaktionsbehandlung
+
+                if (task.HasManagementRights)
+                {
+                    data =
+                      task.AddItemData(this);
+
+                    data.ModificationType =
+                      TransactionModification.Properties;
+
+                    data.AddObject(this);
+                    data.MiscData.Add(YGD.NKD.wW);
+                    data.MiscData.Add(nameof(ITransactionalData.Edited));
+                }
+            }
+
+            //Performance Pak.
+            KHJ row = new KHJ(this);
+
+            // A new key is taken for each row. Loading sets the next free key to one past the
+            // highest loaded key, so keys do not collide with loaded ones.
+            var rowKey = this.ZA();
+            
+            row
+              .ZA(ControlDataKind.u, new JOD(rowKey));
+            
+            row
+              .ZA(ControlDataKind.v, new HOD(ctm.Count + 1));
+            
+            ctm
+              .Add(row);
+            
+            // ctm and cto must stay in step. Every row in the list must also be reachable by its
+            // key.
+            cto
+              .Add(rowKey, row);
+
+            if (task != null)
+            {
+                if (task.HasManagementRights && data != null)
+                {
+                    // The new row is recorded only after it is created, so undo knows which
+                    // instance to remove.
+                    data.MiscData.Add(row);
+                    task.ItemDataObjects.Add(data);
+                }
+            }
+
+            this.UA();
+            QP();
+
+            return row;
+        }
+
+        public IRowData CreateUnattachedRow()
+        {
+            var row = new KHJ(this);
+            return row;
+        }
+
+        /// <summary>
+        /// Inserts count needles at startneedle, or after it when insertAfter is set. New needles
+        /// inherit data from the needle at startneedle. Every row is widened at the same place.
+        /// </summary>
+        public void InsertNeedles(int startneedle, int count, bool insertAfter, bool copyNeedleData, bool considerRacking = false)
+        {
+            ITransactionTask task =
+              TransactionManager.Instance.GetActiveTaskIfHistorized();
+
+            ITaskItemDataObject data =
+              null;
+
+            if (task != null)
+            {
+                // Transaktionsbehandlung
+
+                if (task.HasManagementRights)
+                {
+                    data =
+                      task.AddItemData(this);
+
+                    data.ModificationType =
+                      TransactionModification.Properties;
+
+                    data.AddObject(this);
+                    data.MiscData.Add(YGD.NKD.ND);
+                    data.MiscData.Add(startneedle);
+                    data.MiscData.Add(count);
+                    data.MiscData.Add(insertAfter);
+                    data.MiscData.Add(copyNeedleData);
+                    data.MiscData.Add(considerRacking);
+                }
+            }
+
+            // Unlike AddNeedles, WH is raised before the color table is told, so here the table
+            // gets the new width.
+            WH += count;
+
+            ctv.ZA(WH);
+
+            // Performance Pak.
+            var newNeedles = new CKD[count];
+
+            for (var i = 0; i < count; i += 1)
+            {
+                // Nadel erstellen
+
+                var needle = new CKD(this);
+                // Needle positions are zero-based and stored one-based. For example, inserting
+                // after needle 4 makes the first new needle index 5 with number 6.
+                var needleIndex = i + (insertAfter ? startneedle + 1 : startneedle);
+
+                needle
+                  .ZA(ControlDataKind.u, new HOD(needleIndex + 1));
+
+                // startneedle is read after earlier inserts. With insertAfter off, later
+                // iterations insert before it and push it right, so ctn[startneedle] is then a new
+                // needle, not the original.
+                needle
+                  .IA(ctn[startneedle].CH());
+
+                // Nadel an der Stelle "startneedle" einfügen
+                // Die bestehenden Nadeln werden verschoben
+
+                ctn[startneedle].ZA(needle);
+
+                ctn.Insert(needleIndex, needle);
+
+                newNeedles[i] = needle;
+            }
+
+            foreach (var row in ctm)
+            {
+                row.ZA(startneedle, count, insertAfter, copyNeedleData, considerRacking);
+            }
+
+            // Needle numbers from startneedle on have to be refreshed, because the inserts moved
+            // all later needles.
+            FA(startneedle);
+
+            if (task != null)
+            {
+                if (task.HasManagementRights && data != null)
+                {
+                    data.MiscData.Add(newNeedles);
+                    task.ItemDataObjects.Add(data);
+                }
+            }
+
+            UA();
+            QP();
+        }
+
+        /// <summary>
+        /// Inserts count rows next to rowIndex, after it when insertAbove is set. Each new row
+        /// inherits from the row at rowIndex. Binding regions that end at that row are extended to
+        /// cover the new rows.
+        /// </summary>
+        public virtual IRowData[] InsertRows(int rowIndex, int count, bool insertAbove, bool copyNeedleData, bool copyControlData)
+        {
+            ITransactionTask task =
+              TransactionManager.Instance.GetActiveTaskIfHistorized();
+            ITaskItemDataObject data =
+              null;
+
+            // The same QA check guards both recording the operation and adding the record at the
+            // end, so one is never done without the other.
+            if (QA(this))
+            {
+                if (task != null)
+                {
+                    if (task.HasManagementRights)
+                    {
+                        data =
+                          task.AddItemData(this);
+
+                        data.ModificationType =
+                          TransactionModification.Properties;
+
+                        data.AddObject(this);
+                        data.MiscData.Add(YGD.NKD.NX);
+                        data.MiscData.Add(rowIndex);
+                        data.MiscData.Add(count);
+                        data.MiscData.Add(insertAbove);
+                    }
+                }
+            }
+
+            // FirstBindingRegion, LastBindingRegion
+            var region = this.PA(rowIndex);
+            var extendsFirstRow = false;
+            var extendsLastRow = false;
+
+            if (region != null)
+            {
+                var firstIndex = this.IndexOfRowData(region.QA);
+                var lastIndex = this.IndexOfRowData(region.JA);
+
+                // If rowIndex is the first row of its region and the rows go before it, the
+                // region's first row moves to the first new row. In the same way, rows after a
+                // region's last row move its last row.
+                extendsFirstRow = firstIndex == rowIndex && !insertAbove;
+                extendsLastRow = lastIndex == rowIndex && insertAbove;
+            }
+
+            // Performance Pak.
+            IRowData[] newRows =
+              new IRowData[count];
+
+            for (var i = 0; i < count; i += 1)
+            {
+                var row = new KHJ(this);
+                var rowKey = this.ZA();
+                // Positions follow one another from the insert point. For example, rowIndex 3 with
+                // insertAbove gives positions 4, 5, 6 for count 3.
+                var position = i + (insertAbove ? rowIndex + 1 : rowIndex);
+                {
+                    row
+                      .ZA(ControlDataKind.v, new HOD(position + 1), false);
+                    
+                    row
+                      .ZA(ControlDataKind.u, new JOD(rowKey), false);
+                    
+                    // The source row is found through the key dictionary, so cto must already hold
+                    // it.
+                    row
+                      .IA(this.cto[ctm[rowIndex].CH()]);
+
+                    // Without copyControlData, only the row-number visual (kind q) is passed to
+                    // the new row.
+                    if (copyControlData)
+                    {
+                        ctm[rowIndex]
+                          .ZA(row);
+                    }
+                    else
+                    {
+                        ctm[rowIndex]
+                          .ZA(row, ControlDataKind.q);
+                    }
+
+                    // In MMD, a fully blank new row gets its own copy of the row-number visual
+                    // with the flag cleared. The marker then draws correctly instead of showing as
+                    // inherited.
+                    if (this is MMD)
+                    {
+                        // hack: if the row is inserted brand new,
+                        // inherited marker will not be visualized correctly.
+                        // So copy it.
+
+                        if (!copyControlData && !copyNeedleData)
+                        {
+                            var visual =
+                              row
+                                .GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.q)
+                                .ZJR();
+
+                            visual
+                              .Y(false);
+
+                            row
+                              .ZA(ControlDataKind.q, visual);
+                        }
+                    }
+
+                    // Without copyNeedleData, the new row is blanked first and then gets only what
+                    // SA takes from the source row.
+                    if (copyNeedleData)
+                    {
+                        ctm[rowIndex]
+                          .FA(row);
+                    }
+                    else
+                    {
+                        row
+                          .FA();
+
+                        ctm[rowIndex]
+                          .SA(row);
+                    }
+
+                    row
+                      .EA();
+
+                    newRows[i] = row;
+                }
+                // The row is inserted after it is fully set up, so readers of ctm never see a
+                // half-built row.
+                ctm.Insert(position, row);
+
+                cto.Add(rowKey, row);
+            }
+
+            // Rows from rowIndex on are renumbered, because every row after the insert point
+            // moved.
+            SA(rowIndex);
+
+            if (extendsFirstRow)
+            {
+                // The region's first-row field is set here from its JA value and its last-row
+                // field from DA, while the earlier lookup used QA and JA. Either change is
+                // reported to listeners through the changed message below.
+                region.JA = WOT.ZA(newRows[0]);
+            }
+
+            if (extendsLastRow)
+            {
+                region.DA = WOT.ZA(newRows[newRows.Length - 1]);
+            }
+
+            if (extendsLastRow || extendsFirstRow)
+            {
+                var changeMessage = this.GH();
+                {
+                    changeMessage.JA |= StateDataChangedMessage.ChangeKind.JA;
+                }
+            }
+
+            if (QA(this))
+            {
+                if (task != null)
+                {
+                    if (task.HasManagementRights)
+                    {
+                        if (data != null)
+                        {
+                            data.MiscData.Add(newRows);
+                        }
+                        
+                        task.ItemDataObjects.Add(data);
+                    }
+                }
+            }
+
+            this.UA();
+            QP();
+
+            return newRows;
+        }
+
+        /// <summary>
+        /// Inserts the selected cell range one selection-length past itself, in the given
+        /// direction. If the state is too small, needles or rows are added first. Returns the
+        /// inserted spans by row.
+        /// </summary>
+        public Dictionary<int, List<Span<int>>> InsertRange(StateDirection direction, Dictionary<int, List<Span<int>>> range)
+        {
+            ITransactionTask task =
+              TransactionManager.Instance.GetActiveTaskIfHistorized();
+
+            ITaskItemDataObject data =
+              null;
+
+            if (task != null)
+            {
+                // Transaktionsbehandlung
+
+                if (task.HasManagementRights)
+                {
+                    data =
+                      task.AddItemData(this);
+
+                    data.ModificationType =
+                      TransactionModification.Properties;
+
+                    data.AddObject(this);
+                    data.MiscData.Add(YGD.NKD.Z4);
+                    data.MiscData.Add(direction);
+                    data.MiscData.Add(range);
+                }
+            }
+
+            // Performance Pak.
+            var insertedRanges =
+              new Dictionary<int, List<Span<int>>>();
+
+            // The selection is reduced to one bounding box plus spans per row and per column. In
+            // the box, Left and Right are rows and Top and Bottom are columns.
+            var hasBounds =
+              TranslationDataHelper
+                .NoHoleBounds2Cols1Rows1ColsEx
+                (
+                  this, range,
+                  out var bounds, out var rowSpans,
+                  out var columnSpans
+                );
+
+            var firstRow =
+              (int)bounds.Left;
+
+            var lastRow =
+              (int)bounds.Right;
+
+            // An empty row is the fill source, so shifted-out cells become blank.
+            var emptyRow =
+              new KHJ(this);
+
+            emptyRow
+              .FA();
+
+            //->
+            if
+            (
+              (ushort)direction
+                == 0x0001
+              ||
+              (ushort)direction
+                == 0x0003
+            )
+            {
+                ushort missingNeedles = 0;
+
+                // For each row, the span length is counted down while the edge needles are
+                // occupied. The largest count left is how many needles must be added so every row
+                // has room.
+                foreach (var rowIndex in rowSpans.Keys)
+                {
+                    if (rowSpans.ContainsKey(rowIndex))
+                    {
+                        var span = rowSpans[rowIndex];
+
+                        var spanLength = span.Count;
+
+                        ushort remaining =
+                          (ushort)spanLength;
+
+                        for (var c = 0; c < spanLength; c += 1)
+                        {
+                            // Direction 1 scans from needle 0 up; direction 3 scans from the last
+                            // needle down.
+                            var needleIndex =
+                              (ushort)direction == 1
+                                ? c
+                                : XMS.YH(this) - c - 1;
+
+                            if (!ctm[rowIndex].ZA(needleIndex))
+                            {
+                                break;
+                            }
+
+                            remaining--;
+                        }
+
+                        missingNeedles =
+                          Math.Max(missingNeedles, remaining);
+                    }
+                }
+
+                if (task != null)
+                {
+                    if (task.HasManagementRights)
+                    {
+                        if (data != null)
+                        {
+                            // The missing count is recorded before InsertNeedles runs, because
+                            // that call records its own undo item.
+                            data.MiscData.Add(missingNeedles);
+                        }
+                    }
+                }
+
+                if (missingNeedles > 0)
+                {
+                    switch ((ushort)direction)
+                    {
+                        //RowData Left
+                        case 1:
+                            {
+                                this.InsertNeedles(0, missingNeedles, false, false, false);
+                                break;
+                            }
+                        //RowData Right
+                        case 3:
+                            {
+                                this.InsertNeedles(XMS.YH(this) - 1, missingNeedles, true, false, false);
+                                break;
+                            }
+                    }
+                }
+
+                //Bereich kopieren
+                for (var row = firstRow; row <= lastRow; row += 2)
+                {
+                    if
+                    (
+                        range
+                          .TryGetValue
+                        (
+                          row,
+                          out _
+                        )
+                    )
+                    {
+                        if (rowSpans.ContainsKey(row))
+                        {
+                            var start = rowSpans[row].Start;
+                            var end = rowSpans[row].Start + rowSpans[row].Count - 1;
+                            var length = rowSpans[row].Count;
+
+                            int offset;
+                            int boundary;
+                            int extent;
+
+                            if ((ushort)direction == 1)
+                            {
+                                offset = length;
+                                boundary = 0;
+                                // For direction 1, the target start moves left by the span length,
+                                // plus the needles added on the left. For example, start 10,
+                                // length 3 and 2 added needles give 9.
+                                extent = start - offset + missingNeedles;
+                            }
+                            else
+                            {
+                                offset = end + 1;
+                                boundary = offset + length;
+
+                                extent = (XMS.YH(this) - boundary);
+                            }
+
+                            ctm[row].VA(offset, boundary, extent);
+
+                            if ((ushort)direction == 1)
+                            {
+                                var newStart = rowSpans[row].Start - length + missingNeedles;
+                                var newLength = length;
+
+                                insertedRanges.Add(row, new List<Span<int>>() { new Span<int>(newStart, newLength) });
+
+                                var source = offset - boundary;
+                                var target = boundary + extent;
+
+                                this.EA(source, target, source, false, emptyRow, ctm[row], false);
+                            }
+                            else
+                            {
+                                var newStart = rowSpans[row].Start + length + missingNeedles;
+                                var newLength = length;
+
+                                insertedRanges.Add(row, new List<Span<int>>() { new Span<int>(newStart, newLength) });
+
+                                var position = offset;
+                                var shiftCount = boundary - offset;
+
+                                this.EA(position, position, shiftCount, false, emptyRow, ctm[row], false);
+                            }
+                        }
+                    }
+                }
+            }
+            //->
+            else if
+            (
+              (ushort)direction
+                == 0x0002
+              ||
+              (ushort)direction
+                == 0x0004
+            )
+            {
+                ushort missingRows = 0;
+
+                var column =
+                  (int)bounds.Top;
+
+                // Column spans use Top up to but not including Bottom, unlike the inclusive row
+                // loop above.
+                while (column < (int)bounds.Bottom)
+                {
+                    if (columnSpans.ContainsKey(column))
+                    {
+                        var spanLength = columnSpans[column].Count;
+
+                        ushort remaining =
+                          (ushort)spanLength;
+
+                        for (var y = 0; y < spanLength; y += 1)
+                        {
+                            var rowIndex =
+                              (ushort)direction == 4
+                                ? y
+                                : XMS.ZH(this) - y - 1;
+
+                            if (!ctm[rowIndex].ZA(column))
+                            {
+                                break;
+                            }
+
+                            remaining--;
+                        }
+
+                        missingRows =
+                          Math.Max(missingRows, remaining);
+                    }
+
+                    column += 1;
+                }
+
+                if (task != null)
+                {
+                    if (task.HasManagementRights)
+                    {
+                        if (data != null)
+                        {
+                            data.MiscData.Add(missingRows);
+                        }
+                    }
+                }
+
+                if (missingRows > 0)
+                {
+                    switch ((ushort)direction)
+                    {
+                        //Col Above
+                        case 2:
+                            {
+                                // Direction 2 adds the missing rows after the last row; direction
+                                // 4 adds them before row 0.
+                                this.InsertRows(XMS.ZH(this) - 1, missingRows, true, false, false);
+                                break;
+                            }
+                        //Col Below
+                        case 4:
+                            {
+                                this.InsertRows(0, missingRows, false, false, false);
+                                break;
+                            }
+                    }
+                }
+                {
+                    // Bereich kopieren
+                    for (var col = (int)bounds.Top;
+                      col < (int)bounds.Bottom;
+                      col += 2)
+                    {
+                        if (columnSpans.ContainsKey(col))
+                        {
+                            // bereich aufrücken lassen
+
+                            var start =
+                              columnSpans[col].Start;
+                            var end =
+                              columnSpans[col].Start + columnSpans[col].Count - 1;
+                            var length =
+                              columnSpans[col].Count;
+
+                            switch ((ushort)direction)
+                            {
+                                case 2:
+                                    {
+                                        // The rows below the span are moved down by length,
+                                        // starting from the far end, so no source is overwritten
+                                        // before it is copied.
+                                        for (var p =
+                                              ctm.Count - length - 1;
+                                          p > end;
+                                          p -=
+                                            2)
+                                        {
+                                            var target =
+                                              ctm[p + length];
+
+                                            var source =
+                                              ctm[p];
+
+                                            this.EA(col, col, 1, false, source, target, false);
+                                        }
+                                        //Bereich kopieren
+                                        for (var r =
+                                              end + length;
+                                          r > end;
+                                          r -=
+                                            2)
+                                        {
+                                            var target =
+                                              ctm[r];
+
+                                            this
+                                              .EA
+                                              (
+                                                col, col, 0, false,
+                                                emptyRow, target, false
+                                              );
+
+                                            if (insertedRanges.TryGetValue(r, out var spans))
+                                            {
+                                                // Rows already in the result get the column added to
+                                                // their spans instead of a second entry.
+                                                ZA(spans, col);
+                                            }
+                                            else
+                                            {
+                                                insertedRanges.Add(r, new List<Span<int>>() { new Span<int>(col, 1) });
+                                            }
+                                        }
+
+                                        break;
+                                    }
+
+                                case 4:
+                                    {
+                                        for (var r =
+                                              0;
+                                          r <
+                                            start
+                                              - length
+                                              + missingRows;
+                                          r +=
+                                            2)
+                                        {
+                                            var target =
+                                              ctm[r];
+
+                                            var source =
+                                              ctm[r + length];
+
+                                            this.EA(col, col, 1, false, source, target, false);
+                                        }
+
+                                        for (var r =
+                                              start
+                                                + missingRows
+                                                - length;
+                                          r <
+                                            start + missingRows;
+                                          r +=
+                                            2)
+                                        {
+                                            // The first target row can be negative when the range
+                                            // is close to row 0, so those rows are skipped.
+                                            if (r >= 0)
+                                            {
+                                                var target =
+                                                  ctm[r];
+
+                                                this.EA(col, col, 0, false, emptyRow, target, false);
+
+                                                if (insertedRanges.TryGetValue(r, out var spans))
+                                                {
+                                                    ZA(spans, col);
+                                                }
+                                                else
+                                                {
+                                                    insertedRanges.Add(r, new List<Span<int>>() { new Span<int>(col, 1) });
+                                                }
+                                            }
+                                        }
+
+                                        break;
+                                    }
+                            }
+                        }
+                    }
+                }
+            }
+
+            if (task != null)
+            {
+                if (task.HasManagementRights && data != null)
+                {
+                    task.ItemDataObjects.Add(data);
+                }
+            }
+
+            return insertedRanges;
+        }
+
+        /// <summary>
+        /// Inserts the current selection and reports whether anything was inserted.
+        /// </summary>
+        public bool InsertRangeOnSelection(StateDirection direction)
+        {
+            var selection = acxi();
+
+            var insertedRanges = this.InsertRange(direction, selection);
+
+            return insertedRanges.Count > 0;
+        }
+
+        #endregion
+    }
+}

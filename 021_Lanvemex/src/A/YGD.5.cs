@@ -1,0 +1,691 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.Core.SubChange;
+using Lanvemex.Components.Data.Logging;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Pattern;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.State.ParserArgsInOut;
+
+namespace A
+{
+    internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+    {
+        /// <summary>
+        /// 行データへ針データを書き込む
+        /// </summary>
+        /// <param name="rowId">対象の行Id</param>
+        /// <param name="insertPos">挿入位置の行位置</param>
+        /// <param name="count">挿入個数（2以上可）</param>
+        /// <param name="isColumn">true の場合、ラッキング量に合わせて位置をずらす</param>
+        /// <param name="targetRow">取得元の行データ</param>
+        /// <param name="refRow">書き込み先の行データ</param>
+        /// <param name="isKumikomi">
+        /// true の場合は通常の設定方法で、false の場合は別の設定方法で書き込む。
+        /// </param>
+        internal void filRowDataInternal(int rowId, int insertPos, int count, bool isColumn, KHJ targetRow, KHJ refRow, bool isKumikomi = true)
+        {
+            // pos starts as the unshifted insert position and only changes below when isColumn is
+            // true; insertPos itself is never altered.
+            var pos = insertPos;
+
+            if (isColumn)
+            {
+                // ラッキング量に合わせて位置をずらす場合
+                var re = (IControlDataRackingRearValue)refRow[ControlDataKind.RackingRear];
+                // With PairLeft the position moves right by the rear racking value, e.g. insertPos
+                // 10 and racking 3 give 13. Otherwise it moves left, 10 gives 7, but only if the
+                // result stays at zero or above. Insert position 2 with racking 3 stays at 2, with
+                // no clamping.
+                if (cts == RackingMode.PairLeft)
+                {  // 右寄せ
+                    pos = pos + re.Value;
+                }
+                else if (pos - re.Value >= 0)
+                {  // 左寄せ
+                    pos = pos - re.Value;
+                }
+            }
+
+            // Union yields each kind once even when both rows carry it, so no kind is filled
+            // twice. Kinds present only in refRow are still processed, using the target's
+            // GetOrDefault value.
+            foreach (var dataKind in targetRow.Select(n => n.Item1).Union(refRow.Select(n => n.Item1)))
+            {
+                // Most kinds are filled at insertPos. Only StitchLengthFw, Shape, ThreadColorFw,
+                // NeedleActionFw and NeedleAllocationFw use the racked pos. A new kind must be
+                // placed in the right group.
+                switch (dataKind)
+                {
+                    case NeedleDataKind.PressFoot1:
+                    case NeedleDataKind.PressFootPairing1:
+                    case NeedleDataKind.PressFootCutParameter1:
+                    case NeedleDataKind.PressFootNoPress1:
+                    case NeedleDataKind.PressFootChange12:
+                    case NeedleDataKind.PressFootPairing12:
+                    case NeedleDataKind.PressFootLimitDepth12:
+                        {
+                            // Each case takes a writable copy of the refRow data, fills it, then
+                            // writes it back with the setter chosen by isKumikomi. The generic
+                            // type must match the kind, or GetOrDefault is asked for the wrong
+                            // type.
+                            var fvm = refRow.GetOrDefault<NeedleData<byte>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<byte>>(dataKind),
+                                fvm,
+                                rowId, insertPos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, fvm);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, fvm);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.StitchLength2:
+                        {
+                            var stitchlenMade = refRow.GetOrDefault<NeedleData<StitchLengthSecondKind>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<StitchLengthSecondKind>>(dataKind),
+                                stitchlenMade,
+                                rowId, insertPos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, stitchlenMade);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, stitchlenMade);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.StitchLengthFw:
+                        {
+                            var stitchlenMade = refRow.GetOrDefault<NeedleData<StitchLengthSecondKind>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<StitchLengthSecondKind>>(dataKind),
+                                stitchlenMade,
+                                rowId, pos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, stitchlenMade);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, stitchlenMade);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.Shape:
+                        {
+                            var shapeMade = refRow.GetOrDefault<NeedleData<ShapeFlags>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<ShapeFlags>>(dataKind),
+                                shapeMade,
+                                rowId, pos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, shapeMade);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, shapeMade);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.ThreadColor2:
+                        {
+                            var tc2 = refRow.GetOrDefault<NeedleData<FKey16>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<FKey16>>(dataKind),
+                                tc2,
+                                rowId, insertPos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, tc2);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, tc2);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.ThreadColor1:
+                        {
+                            var threadColorMade = refRow.GetOrDefault<NeedleData<Key16>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<Key16>>(dataKind),
+                                threadColorMade,
+                                rowId, insertPos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, threadColorMade);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, threadColorMade);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.ThreadColorFw:
+                        {
+                            var fwMade = refRow.GetOrDefault<NeedleData<Key16>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<Key16>>(dataKind),
+                                fwMade,
+                                rowId, pos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, fwMade);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, fwMade);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.TimeId:
+                        {
+                            var timeIds = refRow.GetOrDefault<NeedleData<ushort>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<ushort>>(dataKind),
+                                timeIds,
+                                rowId, insertPos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, timeIds);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, timeIds);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.Machining:
+                        {
+                            var machining = refRow.GetOrDefault<NeedleData<Key32>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<Key32>>(dataKind),
+                                machining,
+                                rowId, insertPos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, machining);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, machining);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.NeedleAction:
+                        {
+                            var actions = refRow.GetOrDefault<NeedleData<NeedleActionId>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<NeedleActionId>>(dataKind),
+                                actions,
+                                rowId, insertPos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, actions);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, actions);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.NeedleActionFw:
+                        {
+                            var actionsFw = refRow.GetOrDefault<NeedleData<NeedleActionId>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<NeedleActionId>>(dataKind),
+                                actionsFw,
+                                rowId, pos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, actionsFw);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, actionsFw);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.NeedleAllocation:
+                        {
+                            var allocations = refRow.GetOrDefault<NeedleData<NeedleAllocationId>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<NeedleAllocationId>>(dataKind),
+                                allocations,
+                                rowId, insertPos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, allocations);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, allocations);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.NeedleAllocationFw:
+                        {
+                            var allocationsFw = refRow.GetOrDefault<NeedleData<NeedleAllocationId>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<NeedleAllocationId>>(dataKind),
+                                allocationsFw,
+                                rowId, pos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, allocationsFw);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, allocationsFw);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.NeedleShape:
+                        {
+                            var shapes = refRow.GetOrDefault<NeedleData<SymbolId>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<SymbolId>>(dataKind),
+                                shapes,
+                                rowId, insertPos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, shapes);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, shapes);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.NeedleSelection:
+                        {
+                            var selections = refRow.GetOrDefault<NeedleData<SelectionKind>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<SelectionKind>>(dataKind),
+                                selections,
+                                rowId, insertPos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, selections);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, selections);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.NeedleTransparency:
+                        {
+                            var transparencies = refRow.GetOrDefault<NeedleData<NeedleTransparency>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<NeedleTransparency>>(dataKind),
+                                transparencies,
+                                rowId, insertPos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, transparencies);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, transparencies);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.NeedleRangeMark:
+                        {
+                            var rangeMarks = refRow.GetOrDefault<NeedleData<NeedleRangeMark>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<NeedleRangeMark>>(dataKind),
+                                rangeMarks,
+                                rowId, insertPos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, rangeMarks);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, rangeMarks);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.NeedleStitchLengthFlags:
+                        {
+                            var expandFlags = refRow.GetOrDefault<NeedleData<ExpandFlags>>(dataKind).NeedleDataOneSetRw();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<ExpandFlags>>(dataKind),
+                                expandFlags,
+                                rowId, insertPos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, expandFlags);
+                            }
+                            else
+                            {
+                                refRow.SetNeedleDataAIAA2017(dataKind, expandFlags);
+                            }
+                            break;
+                        }
+                    // Any kind not listed aborts the whole call. Kinds handled earlier in this
+                    // loop have already been written to refRow, so the row is left partly updated.
+                    default: throw new KeyNotFoundException(dataKind.ToString());
+                }
+            }
+
+            // 取得元にNeedleSpacingUpが無い場合にのみ、Spacingのデータを挿入（追加）する。
+            if (!targetRow.Select(n => n.Item1).Contains(NeedleDataKind.NeedleSpacingUp))
+            {
+                var fvm = refRow.GetOrDefault<NeedleData<Key16>>(NeedleDataKind.NeedleSpacingUp);
+                // The value is checked at the unshifted insertPos, but the fill below uses the
+                // racked pos. The two differ whenever isColumn shifts the position.
+                var f16 = filNeedleDataGetValue(fvm, insertPos);
+                if (f16.Key != ((Key16)this.PF(NeedleDataKind.NeedleSpacingUp)).Key)
+                {
+                    var spUp = fvm.NeedleDataOneSetRw();
+                    filNeedleData(
+                        targetRow.GetOrDefault<NeedleData<Key16>>(NeedleDataKind.NeedleSpacingUp),
+                        spUp,
+                        rowId, pos, count);
+                    if (isKumikomi)
+                    {
+                        refRow.SetNeedleData(NeedleDataKind.NeedleSpacingUp, spUp);
+                    }
+                    else
+                    {
+                        refRow.SetNeedleDataAIAA2017(NeedleDataKind.NeedleSpacingUp, spUp);
+                    }
+                }
+            }
+
+            // 取得元にNeedleSpacingUpKeepが無い場合
+            if (!targetRow.Select(n => n.Item1).Contains(NeedleDataKind.NeedleSpacingUpKeep))
+            {
+                // Same rule as NeedleSpacingUp: the check is made at insertPos and the write is
+                // made at pos.
+                var fvm = refRow.GetOrDefault<NeedleData<Key16>>(NeedleDataKind.NeedleSpacingUpKeep);
+                var f16 = filNeedleDataGetValue(fvm, insertPos);
+                if (f16.Key != ((Key16)this.PF(NeedleDataKind.NeedleSpacingUpKeep)).Key)
+                {
+                    var spUpKeep = fvm.NeedleDataOneSetRw();
+                    filNeedleData(
+                        targetRow.GetOrDefault<NeedleData<Key16>>(NeedleDataKind.NeedleSpacingUpKeep),
+                        spUpKeep,
+                        rowId, pos, count);
+                    if (isKumikomi)
+                    {
+                        refRow.SetNeedleData(NeedleDataKind.NeedleSpacingUpKeep, spUpKeep);
+                    }
+                    else
+                    {
+                        refRow.SetNeedleDataAIAA2017(NeedleDataKind.NeedleSpacingUpKeep, spUpKeep);
+                    }
+                }
+            }
+
+            // 取得元にNeedleActionFixedが存在しない時はNeedleActionFixedを作成
+            if (!targetRow.Select(n => n.Item1).Contains(NeedleDataKind.NeedleActionFixed))
+            {
+                // Same pattern for NeedleActionFixed, comparing against its PF default.
+                var fvm = refRow.GetOrDefault<NeedleData<NeedleActionId>>(NeedleDataKind.NeedleActionFixed);
+                var actionid = fvm.NeedleDataGetValueWH(insertPos);
+                if (actionid != (NeedleActionId)this.PF(NeedleDataKind.NeedleActionFixed))
+                {
+                    var actionId = fvm.NeedleDataOneSetRw();
+                    filNeedleData(
+                        targetRow.GetOrDefault<NeedleData<NeedleActionId>>(NeedleDataKind.NeedleActionFixed),
+                        actionId,
+                        rowId, pos, count);
+                    if (isKumikomi)
+                    {
+                        refRow.SetNeedleData(NeedleDataKind.NeedleActionFixed, actionId);
+                    }
+                    else
+                    {
+                        refRow.SetNeedleDataAIAA2017(NeedleDataKind.NeedleActionFixed, actionId);
+                    }
+                }
+            }
+
+            // 取得元にNeedleActionが存在しない時はNeedleActionを作成
+            if (!targetRow.Select(n => n.Item1).Contains(NeedleDataKind.NeedleAction))
+            {
+                // When the source lacks NeedleAction but refRow has it, the loop above has already
+                // filled it at insertPos. This block can then fill it again at pos if the value
+                // differs from the default.
+                var fvm = refRow.GetOrDefault<NeedleData<NeedleActionId>>(NeedleDataKind.NeedleAction);
+                var actionid = fvm.NeedleDataGetValueWH(insertPos);
+                if (actionid != (NeedleActionId)this.PF(NeedleDataKind.NeedleAction))
+                {
+                    var actionId = fvm.NeedleDataOneSetRw();
+                    filNeedleData(
+                        targetRow.GetOrDefault<NeedleData<NeedleActionId>>(NeedleDataKind.NeedleAction),
+                        actionId,
+                        rowId, pos, count);
+                    if (isKumikomi)
+                    {
+                        refRow.SetNeedleData(NeedleDataKind.NeedleAction, actionId);
+                    }
+                    else
+                    {
+                        refRow.SetNeedleDataAIAA2017(NeedleDataKind.NeedleAction, actionId);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// データを追加する
+        /// </summary>
+        /// <param name="refRow">追加する行データ</param>
+        /// <returns>追加した行データ</returns>
+        internal IRowData filRowData(IRowData refRow)
+        {
+            // The cast throws InvalidCastException for any IRowData that is not a KHJ. The same
+            // object is modified and returned, not copied.
+            KHJ targetRow = (KHJ)refRow;
+
+            // 新しいKeyと行番号を設定する
+            var cKey32 = Key;
+            targetRow.SetControlData(ControlDataKind.Key, new ControlDataKey(cKey32), false);
+            // The row number is 1-based and taken before the Add below: with 5 rows the new row
+            // gets 6. Moving the Add above this line would make it 7.
+            targetRow.SetControlData(ControlDataKind.RowNumber, new ControlDataRowNumber(ctm.Count + 1), false);
+
+            var th = ApplicationComponent.Instance.GetTransactionTask();
+            // An undo step is recorded only inside a transaction in write mode. Outside one, the
+            // row is still added but cannot be undone.
+            if (th != null)
+            {
+                if(th.IsWriteMode)
+                {
+                    var ixm = th.CreateTaskItem(this);
+                    ixm.Modification = TransactionModification.Update;
+                    ixm.Target = this;
+                    // The order of Data items, an operation tag, then a selection id, then the
+                    // row, is what the transaction consumer reads back. Keep it in this order.
+                    ixm.Data.Add(NKD.AddRow);
+                    ixm.Data.Add(Ly.UndoRedoId_SelectedRowData);
+                    ixm.Data.Add(targetRow);
+                    th.AddTaskItem(ixm);
+                }
+            }
+            ctm.Add(targetRow);
+            // The indexer replaces any existing row under the same key without error, while ctm
+            // still gains a new entry.
+            cto[cKey32] = targetRow;
+            this.ZCH();
+            OnCollectionChanged();
+            return targetRow;
+        }
+
+        /// <summary>
+        /// 状態データ変化発生可能性通知
+        /// </summary>
+        internal virtual void OnCollectionChanged()
+        {
+            // This does nothing when no message is pending. Otherwise it adds the Rows flag with
+            // OR, so change kinds already set are kept.
+            if (ZRM != null)
+            {
+                StateDataChangedMessage message = ZRM;
+                message.Kind |= StateDataChangedMessage.ChangeKind.Rows;
+            }
+        }
+
+        private static void SetRowValue(int position, int value, bool valueChk, KHJ row, ref KHJ saveRow)
+        {
+            row.ZA(position, value, valueChk, ref saveRow);
+        }
+
+        #region 行挿入カウント管理
+
+        /// <summary>
+        /// 行挿入カウント管理リストに追加
+        /// </summary>
+        /// <param name="countList">行挿入カウント管理リスト</param>
+        /// <param name="rowId">行Id</param>
+        private static void AddInsertCount(List<Span<int>> countList, int rowId)
+        {
+            // Sorting by Start is required because every branch below compares against the
+            // neighbouring entries. Each span covers Start through Start+Count-1.
+            countList.Sort(CompareSpanStart);
+
+            // The first rowId starts a span of length 1.
+            if (countList.Count == 0)
+            {
+                Span<int> item = new Span<int>(rowId, 1);
+                countList.Add(item);
+            }
+            else
+            {
+                for (int i = 0; i < countList.Count; i++)
+                {
+                    Span<int> item1 = countList[i];
+                    // A rowId already inside a span leaves the list unchanged, so duplicates are
+                    // ignored.
+                    if (item1.Start <= rowId && item1.Start + item1.Count > rowId)
+                    {
+                        break;
+                    }
+                    else if (item1.Start - 1 == rowId)
+                    {
+                        item1.Count += 1;
+                        item1.Start -= 1;
+                        countList[i] = item1;
+
+                        if (i > 0)
+                        {
+                            var previous = countList[i - 1];
+                            if (previous.Start + previous.Count == item1.Start)
+                            {
+                                previous.Count += item1.Count;
+                                countList[i - 1] = previous;
+                                countList.Remove(item1);
+                                break;
+                            }
+                        }
+                        break;
+                    }
+                    else if (item1.Start + item1.Count == rowId)
+                    {
+                        item1.Count += 1;
+                        countList[i] = item1;
+                        if (i + 1 < countList.Count)
+                        {
+                            var next = countList[i + 1];
+                            if (item1.Start + item1.Count == next.Start)
+                            {
+                                item1.Count += next.Count;
+                                countList[i] = item1;
+                                countList.Remove(next);
+                                break;
+                            }
+                        }
+                        break;
+                    }
+                    else if (item1.Start - 1 > rowId)
+                    {
+                        Span<int> item = new Span<int>(rowId, 1);
+                        countList.Insert(i, item);
+                        break;
+                    }
+                    else if (i + 1 == countList.Count && item1.Start + item1.Count < rowId)
+                    {
+                        Span<int> item = new Span<int>(rowId, 1);
+                        countList.Insert(i + 1, item);
+                        break;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Orders by Start only. Spans are not expected to overlap, so Count needs no tie-break.
+        /// </summary>
+        private static int CompareSpanStart(Span<int> a, Span<int> b)
+        {
+            return a.Start.CompareTo(b.Start);
+        }
+
+        #endregion
+
+        #region 行数・Key管理
+
+        /// <summary>
+        /// 指定位置以降の行番号を振り直す
+        /// </summary>
+        private void RenumberRows(int rowNoPosition)
+        {
+            // Row numbers are 1-based: index i gets number i+1, e.g. from position 3 the rows get
+            // 4, 5, 6 and so on. A position at or past the end changes nothing.
+            int i = rowNoPosition;
+            while (i < ctn.Count)
+            {
+                // The copy returned by XLib is edited and written back through ODB rather than
+                // being changed in place.
+                var rowNoData = ctn[i].Get<IControlDataRowNumber>(ControlDataKind.RowNumber).XLib();
+                rowNoData.Missing(i + 1);
+                ctn[i].ODB(ControlDataKind.RowNumber, rowNoData);
+
+                i = i + 1;
+            }
+        }
+
+        private void RefreshRows(int rowId)
+        {
+            // Nothing is refreshed unless CH is set. The NeedlePattern step is also skipped for
+            // HCJ and EMD instances and when XLibrary returns true.
+            if (CH)
+            {
+                RefreshRowsFrom(rowId);
+                if (!(this is HCJ)&&!(this is EMD))
+                {
+                    if (this.XLibrary() == false)
+                    {
+                        this.NeedlePattern(rowId);
+                    }
+                }
+            }
+        }
+
+        private void RefreshRowsFrom(int rowId)
+        {
+            // This runs IA for each index from rowId to Count-1 on several threads in no set
+            // order. IA must not depend on other rows being done or share mutable state without
+            // locking. When rowId is at or past Count, nothing runs.
+            Parallel.For(rowId, ctm.Count, new Action<int>(IA));
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,635 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.PatternElement;
+using Lanvemex.Components.Data.PatternData.Pattern;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Infrastructure;
+
+namespace A
+{
+	internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+	{
+		/// <summary>
+		/// Builds, for each row in ctm, the runs of consecutive Selected needles as (start, length)
+		/// spans, keyed by the row key from YA. Rows without any selected needle get no entry, so
+		/// an empty result means nothing is selected.
+		/// </summary>
+		private Dictionary<int, List<Span<int>>> CollectSelectedSpans()
+		{
+			Dictionary<int, List<Span<int>>> result = new Dictionary<int, List<Span<int>>>();
+			using (List<KHJ>.Enumerator enumerator = this.ctm.GetEnumerator())
+			{
+				while (enumerator.MoveNext())
+				{
+					KHJ needleData = enumerator.Current;
+					int rowKey = this.YA(needleData);
+					PWJ<SelectionKind> selection = (PWJ<SelectionKind>)needleData.GetOrDefault(NeedleDataKind.Selection);
+					// The run state is seeded from needle 0 so that a row starting selected opens
+					// its span without a transition; the loop then re-reads needle 0 and counts it
+					// as the first element.
+					bool inSpan = (SelectionKind)selection[0] == SelectionKind.Selected;
+					int spanStart = 0;
+					int spanLength = 0;
+					for (int i = 0; i < this.WH; i++)
+					{
+						if (inSpan)
+						{
+							// A selected run ends at the first non-selected needle; the span is
+							// stored and its length reset, while spanStart is overwritten by the
+							// next run's start.
+							if (SelectionKind.Selected != (SelectionKind)selection[i])
+							{
+								if (!result.ContainsKey(rowKey))
+								{
+									result[rowKey] = new List<Span<int>>
+									{
+										new Span<int>(spanStart, spanLength)
+									};
+								}
+								else
+								{
+									result[rowKey].Add(new Span<int>(spanStart, spanLength));
+								}
+								spanLength = 0;
+							}
+							else
+							{
+								spanLength++;
+							}
+						}
+						else if (SelectionKind.Selected == (SelectionKind)selection[i])
+						{
+							// Entering a run: spanLength is zero here because every closed span
+							// resets it, so a row "0 1 1 0 1" gives spans (1,2) and (4,1).
+							spanStart = i;
+							spanLength++;
+						}
+						inSpan = (SelectionKind.Selected == (SelectionKind)selection[i]);
+					}
+					// A run that reaches the last column has no closing transition inside the
+					// loop, so it is stored here.
+					if (inSpan)
+					{
+						if (!result.ContainsKey(rowKey))
+						{
+							result[rowKey] = new List<Span<int>>
+							{
+								new Span<int>(spanStart, spanLength)
+							};
+						}
+						else
+						{
+							result[rowKey].Add(new Span<int>(spanStart, spanLength));
+						}
+					}
+				}
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Samples the whole pattern onto a thumbnail of the given size by nearest lower row and
+		/// column, so pattern and thumbnail sizes need not match. Returns null when the colour
+		/// table is missing or has at most one row.
+		/// </summary>
+		public unsafe BitmapSource CreateColorThumbnail(Dimension<int> thumbnailDimension)
+		{
+			WriteableBitmap bitmap = new WriteableBitmap(thumbnailDimension.Width, thumbnailDimension.Height, 96.0, 96.0, PixelFormats.Bgra32, null);
+			// Scale factors map a thumbnail pixel back to pattern coordinates, e.g. 400 rows into
+			// a 100-pixel-high thumbnail gives a step of 4.0, so pixel row 25 reads pattern row
+			// 100.
+			double rowStep = (double)this.KA / (double)thumbnailDimension.Height;
+			double columnStep = (double)this.WH / (double)thumbnailDimension.Width;
+			ITableColor tableColor = this.TableOf<ITableColor>(TableKind.Color);
+			if (tableColor == null || tableColor.RowCount() <= 1)
+			{
+				return null;
+			}
+			IRowData[] rows = this.Rows.ToArray<IRowData>();
+			bitmap.Lock();
+			IntPtr intPtr = bitmap.BackBuffer;
+			// The loop runs from the bottom thumbnail row upwards while the buffer pointer only
+			// moves forward, so the first stored line is the top of the bitmap and shows the last
+			// sampled pattern row; the pattern appears flipped vertically.
+			for (int i = thumbnailDimension.Height - 1; i >= 0; i--)
+			{
+				INeedleDataColorIndexFront colorIndex = rows[(int)((double)i * rowStep)].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndex);
+				for (int j = 0; j < thumbnailDimension.Width; j++)
+				{
+					Key16 key = colorIndex.rxu((int)((double)j * columnStep));
+					// Key 0 is replaced by the None colour key before the table lookup.
+					if (key.Key == 0)
+					{
+						key = ColorKeyDefinitions.None;
+					}
+					DataColor dataColor = tableColor[key].iMV();
+					// Four bytes are packed high to low as RA, kA, JA, PA; written as a
+					// little-endian int this lays them out in memory as PA, JA, kA, RA, which
+					// Bgra32 reads as blue, green, red, alpha.
+					int pixel = (int)dataColor.RA();
+					pixel = (pixel << 8 | (int)dataColor.kA());
+					pixel = (pixel << 8 | (int)dataColor.JA());
+					pixel = (pixel << 8 | (int)dataColor.PA());
+					*(int*)(void*)intPtr = pixel;
+					// Advancing four bytes per pixel with no per-line padding assumes the
+					// back-buffer stride equals Width * 4, which holds for Bgra32.
+					intPtr += 4;
+				}
+			}
+			// The whole bitmap is marked dirty before Unlock so WPF presents the new pixels.
+			bitmap.AddDirtyRect(new Int32Rect(0, 0, thumbnailDimension.Width, thumbnailDimension.Height));
+			bitmap.Unlock();
+			return bitmap;
+		}
+
+		/// <summary>
+		/// Draws one region's rows as a thumbnail. If the first or last row of the region cannot be
+		/// resolved, the blank bitmap is returned instead of null.
+		/// </summary>
+		public unsafe BitmapSource CreateColorThumbnail(IRegionDataBase region, Dimension<int> thumbnailDimension)
+		{
+			WriteableBitmap bitmap = new WriteableBitmap(thumbnailDimension.Width, thumbnailDimension.Height, 96.0, 96.0, PixelFormats.Bgra32, null);
+			IRowData firstRow = this.HA(region.hJA());
+			IRowData lastRow = this.HA(region.PKA());
+			if (firstRow == null || lastRow == null)
+			{
+				return bitmap;
+			}
+			int firstRowIndex = firstRow.QA();
+			// endRowIndex is exclusive for sampling but the form maps below also allocate it, so
+			// they cover one row past the region.
+			int endRowIndex = lastRow.QA() + 1;
+			double rowStep = (double)(endRowIndex - firstRowIndex) / (double)thumbnailDimension.Height;
+			double columnStep = (double)this.WH / (double)thumbnailDimension.Width;
+			ITableColor tableColor = (ITableColor)this.UP.TableOf(TableKind.Color);
+			IRowData[] rows = this.Rows.ToArray<IRowData>();
+			Dictionary<int, bool[]> coveredPixels = null;
+			Dictionary<int, DataColor[]> formColors = null;
+			IDesignRegionData designRegionData = region as IDesignRegionData;
+			// Only design regions carry floating forms. Once a region has forms, only needles
+			// covered by a form are drawn; all other pixels get the PU colour.
+			if (designRegionData != null)
+			{
+				foreach (IFloatingFormItem formItem in designRegionData.Yka)
+				{
+					IRowData[] formRows = formItem.hGA().Rows.ToArray<IRowData>();
+					if (coveredPixels == null)
+					{
+						coveredPixels = new Dictionary<int, bool[]>();
+						for (int i = firstRowIndex; i <= endRowIndex; i++)
+						{
+							coveredPixels[i] = new bool[this.WH];
+						}
+					}
+					if (formColors == null)
+					{
+						formColors = new Dictionary<int, DataColor[]>();
+						for (int j = firstRowIndex; j <= endRowIndex; j++)
+						{
+							formColors[j] = new DataColor[this.WH];
+						}
+					}
+					for (int k = 0; k < formRows.Length; k++)
+					{
+						// Form rows are placed at the form's Y offset; rows landing outside the
+						// region are skipped.
+						int targetRow = k + formItem.OA().Y;
+						if (coveredPixels.ContainsKey(targetRow))
+						{
+							NeedleActionId[] needleActions;
+							ExtentionMethods.cT(formRows[k].GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront), out needleActions);
+							Key16[] colorKeys;
+							ExtentionMethods.vT(formRows[k].GetOrDefault<INeedleDataColorIndex>(NeedleDataKind.ColorIndexData), out colorKeys);
+							bool[] covered = coveredPixels[k + formItem.OA().Y];
+							DataColor[] colors = formColors[k + formItem.OA().Y];
+							// Index 0 of the needle-action and colour-key arrays is skipped, and
+							// column 0 is never marked, so form data starts at column X but only
+							// columns from 1 up are drawn.
+							int actionIndex = 1;
+							int column = formItem.OA().X;
+							while (actionIndex < needleActions.Length && column < covered.Length)
+							{
+								// Empty needle actions leave the pixel uncovered, so those
+								// positions show PU.
+								if (column >= 1 && needleActions[actionIndex] != NeedleActionId.Empty)
+								{
+									covered[column] = true;
+									// A covered needle with key 0 stays covered but keeps a null
+									// form colour, so the pattern's own colour is shown there.
+									if (colorKeys[actionIndex].Key != 0)
+									{
+										ITableItemColor itemColor = tableColor[colorKeys[actionIndex]];
+										colors[column] = itemColor.iMV();
+									}
+								}
+								actionIndex++;
+								column++;
+							}
+						}
+					}
+				}
+			}
+			bitmap.Lock();
+			IntPtr intPtr = bitmap.BackBuffer;
+			for (int l = thumbnailDimension.Height - 1; l >= 0; l--)
+			{
+				INeedleDataColorIndexFront colorIndex = rows[firstRowIndex + (int)((double)l * rowStep)].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndex);
+				for (int m = 0; m < thumbnailDimension.Width; m++)
+				{
+					ITableItemColor cellColor = tableColor[colorIndex.rxu((int)((double)m * columnStep))];
+					// A key with no table entry falls back to the PU colour instead of failing.
+					DataColor color = (cellColor != null) ? cellColor.iMV() : DataColor.PU();
+					int sourceRow = firstRowIndex + (int)((double)l * rowStep);
+					int sourceColumn = (int)((double)m * columnStep);
+					if (coveredPixels != null)
+					{
+						// Any pixel not covered by a form is forced to PU; a covered pixel with a
+						// form colour takes that colour over the pattern colour.
+						if (!coveredPixels[sourceRow][sourceColumn])
+						{
+							color = DataColor.PU();
+						}
+						else if (null != formColors[firstRowIndex + (int)((double)l * rowStep)][(int)((double)m * columnStep)])
+						{
+							color = formColors[firstRowIndex + (int)((double)l * rowStep)][(int)((double)m * columnStep)];
+						}
+					}
+					int pixel = (int)color.RA();
+					pixel = (pixel << 8 | (int)color.kA());
+					pixel = (pixel << 8 | (int)color.JA());
+					pixel = (pixel << 8 | (int)color.PA());
+					*(int*)(void*)intPtr = pixel;
+					intPtr += 4;
+				}
+			}
+			bitmap.AddDirtyRect(new Int32Rect(0, 0, thumbnailDimension.Width, thumbnailDimension.Height));
+			bitmap.Unlock();
+			return bitmap;
+		}
+
+		/// <summary>
+		/// Publishes pending changes only when something changed, then starts a fresh message, so
+		/// one transaction sends at most one StateDataChangedMessage.
+		/// </summary>
+		public virtual void UpdateTransactionClient()
+		{
+			if (this.cuc.jp() != StateDataChangedMessage.ChangeKind.None)
+			{
+				this.FP();
+				if (ExtentionMethods.ARK())
+				{
+					EventAggregator.Publish<StateDataChangedMessage>(this.cuc, false, LogicKind.Three);
+				}
+				this.cuc = new StateDataChangedMessage(this);
+			}
+		}
+
+		public void ResetChanges()
+		{
+			this.cuc = new StateDataChangedMessage(this);
+		}
+
+		public StateDataChangedMessage PendingChanges
+		{
+			get
+			{
+				return this.cuc;
+			}
+		}
+
+		/// <summary>
+		/// Reverses one recorded task item. The payload layout read through NI depends on the kind
+		/// and on whether the source is the state, a row, a column or a control object. The row
+		/// lookup cto is rebuilt at the end in every case.
+		/// </summary>
+		public virtual void HandleUndoOperation(ITaskItemDataBase taskItemBase)
+		{
+			ITaskItemDataObject taskItemDataObject = taskItemBase as ITaskItemDataObject;
+			if (taskItemDataObject != null)
+			{
+				YGD stateData = taskItemDataObject.Source as YGD;
+				if (stateData != null)
+				{
+					switch (taskItemDataObject.Kind)
+					{
+					case TransactionModification.Added:
+						switch (taskItemDataObject.NI<YGD.NKD>(0))
+						{
+						case YGD.NKD.Regions:
+							stateData.ZA(stateData.Regions.Count<IRegionDataBase>() - 1);
+							break;
+						case YGD.NKD.Rows:
+							// Undoing an append removes the last row, which relies on undo running
+							// in reverse order of the edits.
+							this.ctm.RemoveAt(this.ctm.Count - 1);
+							break;
+						}
+						break;
+					case TransactionModification.Inserted:
+						switch (taskItemDataObject.NI<YGD.NKD>(0))
+						{
+						case YGD.NKD.Regions:
+						{
+							int idx = taskItemDataObject.NI<int>(1);
+							stateData.ZA(idx);
+							break;
+						}
+						case YGD.NKD.Rows:
+						{
+							int rowIndex = taskItemDataObject.NI<int>(1);
+							int rowCount = taskItemDataObject.NI<int>(2);
+							bool afterRow = taskItemDataObject.NI<bool>(3);
+							// Inserted rows began after rowIndex when afterRow is set; the same
+							// index is removed rowCount times because later rows shift down.
+							rowIndex += (afterRow ? 1 : 0);
+							for (int i = rowCount; i > 0; i--)
+							{
+								this.ctm.RemoveAt(rowIndex);
+							}
+							this.SA(rowIndex);
+							break;
+						}
+						case YGD.NKD.Columns:
+						{
+							int columnIndex = taskItemDataObject.NI<int>(1);
+							int columnCount = taskItemDataObject.NI<int>(2);
+							bool afterColumn = taskItemDataObject.NI<bool>(3);
+							bool columnFlag = taskItemDataObject.NI<bool>(4);
+							if (afterColumn)
+							{
+								columnIndex++;
+							}
+							for (int j = columnCount; j > 0; j--)
+							{
+								this.ctn.RemoveAt(columnIndex);
+							}
+							// Width is reduced before rows drop their cells so dependants see the
+							// new column count.
+							this.WH -= columnCount;
+							this.ctv.ZA(this.WH);
+							using (List<KHJ>.Enumerator enumerator = this.ctm.GetEnumerator())
+							{
+								while (enumerator.MoveNext())
+								{
+									KHJ row = enumerator.Current;
+									row.FA(columnIndex, columnCount, columnFlag);
+								}
+							}
+							this.FA(columnIndex);
+							break;
+						}
+						case YGD.NKD.Range:
+						{
+							StateDirection stateDirection = (StateDirection)taskItemDataObject.NI<object>(1);
+							Dictionary<int, List<Span<int>>> dictionary = (Dictionary<int, List<Span<int>>>)taskItemDataObject.NI<object>(2);
+							Rect destinationRectangle;
+							Dictionary<int, Span<int>> src;
+							Dictionary<int, Span<int>> dst;
+							bool dirty = this.cxi(dictionary, out destinationRectangle, out src, out dst);
+							int start = (int)destinationRectangle.Top;
+							int end = (int)destinationRectangle.Bottom;
+							if (stateDirection == StateDirection.Left || stateDirection == StateDirection.Right)
+							{
+								ushort shift = (ushort)taskItemDataObject.NI<object>(3);
+								KHJ limit = new KHJ(this);
+								limit.FA();
+								for (int k = start; k <= end; k++)
+								{
+									List<Span<int>> spans;
+									if (dictionary.TryGetValue(k, out spans))
+									{
+										int count = src[k].Count;
+										int offset = src[k].Start;
+										int resetStart;
+										int resetCount;
+										int remainingCount;
+										// A right shift resets the cells after the moved block and
+										// a left shift resets the leading cells; EA then restores
+										// the gap between reset and remaining cells against the
+										// limit row.
+										if (stateDirection != StateDirection.Left)
+										{
+											offset += count;
+											resetStart = offset + count;
+											resetCount = offset;
+											remainingCount = this.WH - resetStart;
+										}
+										else
+										{
+											offset += shift - count;
+											resetStart = 0;
+											resetCount = count;
+											remainingCount = offset;
+										}
+										this.ctm[k].rLE(resetStart, resetCount, remainingCount);
+										if (resetStart > resetCount)
+										{
+											int count2 = resetStart - resetCount;
+											int vouchStart = resetCount + remainingCount;
+											this.EA(vouchStart, vouchStart, count2, dirty, limit, this.ctm[k], (stateDirection == StateDirection.Right) ? true : false);
+										}
+										else
+										{
+											int vouchStart2 = resetStart;
+											int vouchCount = resetCount - resetStart;
+											this.EA(vouchStart2, vouchStart2, vouchCount, dirty, limit, this.ctm[k], (stateDirection == StateDirection.Left) ? true : false);
+										}
+									}
+								}
+							}
+							break;
+						}
+						}
+						break;
+					case TransactionModification.Removed:
+						switch (taskItemDataObject.NI<YGD.NKD>(0))
+						{
+						case YGD.NKD.Rows:
+						{
+							List<int> rowIndexes = (List<int>)taskItemDataObject.NI<object>(1);
+							List<IRowData> rData = (List<IRowData>)taskItemDataObject.NI<object>(2);
+							List<IRegionDataBase> list = (List<IRegionDataBase>)taskItemDataObject.NI<object>(3);
+							for (int l = 0; l < rowIndexes.Count; l++)
+							{
+								// Rows are reinserted at their recorded indexes in stored order,
+								// so those indexes must be ascending to land in place.
+								this.ctm.Insert(rowIndexes[l], (KHJ)rData[l]);
+							}
+							if (list.Any<IRegionDataBase>())
+							{
+								// Regions are reinserted in reverse of their removal order. The
+								// index is counted back from the end and kept at least 1, so slot
+								// 0 is never taken.
+								list.Reverse();
+								foreach (IRegionDataBase removedRegion in list)
+								{
+									int regionIdx = this.cua.Count - removedRegion.aTA();
+									regionIdx = regionIdx.Max(1);
+									this.cua.Insert(regionIdx, removedRegion);
+								}
+								this.acxh();
+								this.DA();
+								StateDataChangedMessage changes = this.PendingChanges;
+								changes.Ns(changes.jp() | StateDataChangedMessage.ChangeKind.Regions);
+							}
+							this.SA(rowIndexes[0]);
+							break;
+						}
+						case YGD.NKD.Columns:
+						{
+							List<int> columnIndexes = (List<int>)taskItemDataObject.NI<object>(1);
+							List<IColumnData> columns = (List<IColumnData>)taskItemDataObject.NI<object>(2);
+							bool afterColumnId = (bool)taskItemDataObject.NI<object>(3);
+							IPatternElementData pEData = (IPatternElementData)taskItemDataObject.NI<object>(4);
+							// Width grows before the columns and row cells are reinserted, the
+							// reverse of the removal path.
+							this.WH += columns.Count;
+							this.ctv.ZA(this.WH);
+							for (int i2 = 0; i2 < columnIndexes.Count; i2++)
+							{
+								this.ctn.Insert(columnIndexes[i2], (CKD)columns[i2]);
+							}
+							int columnId = columnIndexes[0];
+							using (List<KHJ>.Enumerator enumerator = this.ctm.GetEnumerator())
+							{
+								while (enumerator.MoveNext())
+								{
+									KHJ row = enumerator.Current;
+									row.EA(columnIndexes, afterColumnId);
+								}
+							}
+							bool isFfhEditor = this.cts == RackingMode.ffheditor;
+							// The front/back choice flips in the ffheditor racking mode.
+							bool revertFront = afterColumnId == isFfhEditor;
+							this.ZA(pEData, columnId, revertFront);
+							this.FA(columnId);
+							break;
+						}
+						}
+						break;
+					case TransactionModification.Modified:
+					{
+						YGD.AGD regionFilter = new YGD.AGD();
+						regionFilter.regionId = (Guid)taskItemDataObject.NI<object>(1);
+						// The region is looked up by its Guid; if it is gone, only the RegionData
+						// change flag is still raised.
+						IRegionDataBase regionDataBase = this.cua.FirstOrDefault(new Func<IRegionDataBase, bool>(regionFilter.J));
+						YGD.NKD changedKind = taskItemDataObject.NI<YGD.NKD>(0);
+						if (regionDataBase != null)
+						{
+							if (changedKind != YGD.NKD.Regions)
+							{
+								if (changedKind != YGD.NKD.Rows)
+								{
+									if (changedKind == YGD.NKD.Columns)
+									{
+										regionDataBase.SA((Key32)taskItemDataObject.NI<object>(2));
+									}
+								}
+								else
+								{
+									regionDataBase.LA((Key32)taskItemDataObject.NI<object>(2));
+								}
+							}
+							else
+							{
+								int regionIndex = taskItemDataObject.NI<int>(2);
+								this.sxu(regionDataBase, regionIndex);
+								this.FA();
+							}
+						}
+						StateDataChangedMessage regionChanges = this.PendingChanges;
+						regionChanges.Ns(regionChanges.jp() | StateDataChangedMessage.ChangeKind.RegionData);
+						break;
+					}
+					case TransactionModification.Replaced:
+					{
+						YGD.VGD regionIdFilter = new YGD.VGD();
+						Guid previousRegionId = (Guid)taskItemDataObject.NI<object>(0);
+						regionIdFilter.newRegionId = (Guid)taskItemDataObject.NI<object>(1);
+						IRegionDataBase regionDataBase2 = this.cua.FirstOrDefault(new Func<IRegionDataBase, bool>(regionIdFilter.J));
+						if (regionDataBase2 != null)
+						{
+							((IDesignRegionData)regionDataBase2).el(previousRegionId);
+						}
+						StateDataChangedMessage idChanges = this.PendingChanges;
+						idChanges.Ns(idChanges.jp() | StateDataChangedMessage.ChangeKind.RegionId);
+						break;
+					}
+					}
+					this.QP();
+				}
+				KHJ rowSource = taskItemDataObject.Source as KHJ;
+				if (rowSource != null && this.ctm.Contains(rowSource))
+				{
+					switch (taskItemDataObject.Kind)
+					{
+					case TransactionModification.Changed:
+						if (taskItemDataObject.NI<object>(0) is NeedleDataKind)
+						{
+							CWJ stateDataBase = (CWJ)taskItemDataObject.NI<object>(1);
+							NeedleDataKind needleDataKind = (NeedleDataKind)taskItemDataObject.NI<object>(0);
+							rowSource.VP(needleDataKind, stateDataBase);
+						}
+						else
+						{
+							rowSource.NP((ControlDataKind)taskItemDataObject.NI<object>(0), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+						}
+						break;
+					case TransactionModification.Removed:
+						if (taskItemDataObject.NI<object>(0) is ControlDataKind)
+						{
+							rowSource.NP((ControlDataKind)taskItemDataObject.NI<object>(0), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+						}
+						break;
+					case TransactionModification.Select:
+						if (taskItemDataObject.NI<object>(0) is ControlDataKind)
+						{
+							rowSource.TP((ControlDataKind)taskItemDataObject.NI<object>(0), SelectionKind.Selected);
+						}
+						break;
+					case TransactionModification.Deselect:
+						if (taskItemDataObject.NI<object>(0) is ControlDataKind)
+						{
+							rowSource.UP((ControlDataKind)taskItemDataObject.NI<object>(0), SelectionKind.Deselected);
+						}
+						break;
+					}
+				}
+				CKD columnSource = taskItemDataObject.Source as CKD;
+				if (columnSource != null && this.ctn.Contains(columnSource))
+				{
+					TransactionModification columnModification = taskItemDataObject.Kind;
+					if (columnModification == TransactionModification.Changed)
+					{
+						columnSource.NP((ControlDataKind)taskItemDataObject.NI<object>(0), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+					}
+					else if (columnModification == TransactionModification.Removed)
+					{
+						if (taskItemDataObject.NI<object>(0) is ControlDataKind)
+						{
+							columnSource.NP((ControlDataKind)taskItemDataObject.NI<object>(0), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+						}
+					}
+				}
+				BBD controlSource = taskItemDataObject.Source as BBD;
+				if (controlSource != null)
+				{
+					TransactionModification controlModification = taskItemDataObject.Kind;
+					if (controlModification == TransactionModification.Changed && taskItemDataObject.NI<object>(0) is ControlDataKind && taskItemDataObject.NI<object>(1) != null)
+					{
+						this.YP(this.ABE().VA(), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+					}
+				}
+			}
+			this.cto = this.ctm.ToDictionary((KHJ rd) => rd.PH());
+		}
+	}
+}

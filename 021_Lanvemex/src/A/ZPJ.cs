@@ -1,0 +1,22 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using Lanvemex.AnnotatedCode.CSharp;
+using Lanvemex.Compatibility;
+using Lanvemex.Data;
+using Lanvemex.Defaults;
+using Lanvemex.Named;
+using Lanvemex.Reporting;
+
+namespace A {
+	[Description("Technikregel: Optimieren von HL/HR und YD")]
+	[Guid("8AC7548F-A1BF-4FA6-814B-88999AD2DA0C")]
+	public interface ZPJ : RCJ, XCJ {
+		int UH {
+			get;
+		}
+		int OH {
+			get;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using Lanvemex.Components.Business;
+
+namespace Business.Shape
+{
+    internal sealed partial class KnittableShape : ISingleShapeBusiness
+    {
+    }
+}

@@ -1,0 +1,795 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Security;
+using System.Windows;
+
+using ExtendedJacquardSystem.Common.RoutedFatalErrorDispatching;
+using Lanvemex;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Pattern;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Infrastructure;
+
+namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
+{
+    /// <summary>
+    /// check https://docs.microsoft.com/de-de/dotnet/standard/threading/synchronizing-data-for-multithreading
+    /// </summary>
+    abstract internal partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+    {
+        
+        /// <summary>
+        /// Gets the max racking value. Used to recalculate the value from the data.
+        /// (may take more time than to get the cached one)
+        /// </summary>
+        /// <returns></returns>
+        public byte GetMaxRackingToLeftRear()
+        {
+            byte value = 0;
+
+            if (null != this.ctm)
+            {
+                // The running maximum starts at 0, so with no rows or no set racking values the
+                // result is 0. Each of the four racking kinds is folded into the same running
+                // maximum, so the result is the largest value over all of them.
+                value = this.ctm.Select(r => r.RackingRearValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
+                value = this.ctm.Select(r => r.RackingAdditionalLeftValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
+                value = this.ctm.Select(r => r.RackingAdditionalFrontValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
+                value = this.ctm.Select(r => r.RackingAdditionalRearValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
+            }
+
+            return value;
+        }
+
+
+
+        public ControlDataKind[] GetAllKindsOfControlData
+        {
+            get
+            {
+                // This returns null when there are no rows. Only kinds whose default value is set
+                // are listed.
+                if (null != this.ctm)
+                {
+                    return this.ctw.ControlDataCollection.Where(c => c.Value != null).Select(d => d.Kind).ToArray();
+                }
+
+                return null;
+            }
+        }
+        #region Properties
+
+        /// <summary>
+        /// The state data meta data.
+        /// </summary>
+        public IStateDataBaseMetaData MetaData
+        {
+            get
+            {
+                return (IStateDataBaseMetaData)this.ctr;
+            }
+        }
+
+        protected void SetMetaData(IStateDataBaseMetaData metaData)
+        {
+            this.ctr = (StateDataBaseMetaData)metaData;
+        }
+        /// <summary>
+        /// Ignores the renumberation of CD row numbers on import. Will be set true by loading variants.
+        /// Warn: the target pattern must not have cox header! (CR008155: Verbesserung der Cox-Header-Bearbeitung zur Meldung 9299 und 1023)
+        /// </summary>
+        public bool IsIgnoreRenumberCdRowNumberVisuals
+        {
+            get
+            {
+                return ctz;
+            }
+            set
+            {
+                ctz = value;
+            }
+        }
+
+        /// <summary>
+        /// Comments of the "CP-State".
+        /// </summary>
+        public ICommentData[] Comments
+        {
+            get
+            {
+                if (null != this.ctq)
+                {
+                    // An empty comment list returns null, not an empty array, so callers must
+                    // check for null.
+                    if (this.ctq.Count > 0)
+                    {
+                        return this.ctq.ToArray();
+                    }
+                }
+
+                return null;
+            }
+        }
+
+        public void AddComment(ICommentData comment)
+        {
+            this.ctq.Add(comment);
+        }
+
+        public void RemoveComment(ICommentData comment)
+        {
+            // Removing a comment that is not in the list is ignored.
+            bool succ = this.ctq.Remove(comment);
+        }
+
+
+        /// <summary>
+        /// Gets the needle data that represents the state of a new needle.
+        /// </summary>
+        public IDefaultNeedleData DefaultNeedleData
+        {
+            get
+            {
+                return this.ctv;
+            }
+        }
+
+        /// <summary>
+        /// Gets the control data that represents the state of a new row.
+        /// </summary>
+        public IDefaultControlDataOfState DefaultControlData
+        {
+            get
+            {
+                return this.ctw;
+            }
+        }
+        #endregion
+
+        #region Methods
+
+        #region Change Flags
+
+        public void ClearChangedFlags()
+        {
+            foreach (StateDataRowDataBase row in this.ctm)
+            {
+                // Passing NeedleDataKind.All resets the change flag of every needle data kind in
+                // each row.
+                row.SetChangeFlag(NeedleDataKind.All, null);
+            }
+        }
+
+        #endregion
+
+        #region Selection
+        public void ClearSelection(bool withTransactionHandling = true)
+        {
+            ITransactionManager tm = TransactionManager.Instance;
+            // Callers that already run inside a transaction pass false to skip opening a nested
+            // one.
+            if (withTransactionHandling)
+            {
+                bool m_tmResult = tm.StartTransaction(TransactionId.ClearSelection);
+                tm.AddTransactionData(null);
+            }
+
+            foreach (StateDataRowDataBase row in this.ctm)
+            {
+                row.IsSelected = false;
+                row.SelectionKind = SelectionKind.None;
+            }
+
+            foreach (StateDataColumnDataBase column in this.ctn)
+            {
+                column.IsSelected = false;
+            }
+            if (withTransactionHandling)
+            {
+                tm.EndTransaction();
+            }
+        }
+
+        public void SelectAll()
+        {
+            ITransactionManager tm = TransactionManager.Instance;
+            bool m_tmResult = tm.StartTransaction(TransactionId.SelectAll);
+            tm.AddTransactionData(null);
+
+            foreach (StateDataRowDataBase row in this.ctm)
+            {
+                row.IsSelected = true;
+            }
+
+            tm.EndTransaction();
+        }
+
+        public void InvertSelection()
+        {
+            ITransactionManager tm = TransactionManager.Instance;
+            bool m_tmResult = tm.StartTransaction(TransactionId.InvertSelection);
+            tm.AddTransactionData(null);
+
+            foreach (StateDataRowDataBase row in this.ctm)
+            {
+                INeedleDataSelectionRw sel = (INeedleDataSelectionRw)row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
+                for (int i = 0; i < sel.Length; i++)
+                {
+                    // Any selection value above None counts as selected and is cleared. Every
+                    // other value becomes a needle selection.
+                    if (sel[i] > 0)
+                    {
+                        sel[i] = SelectionKind.None;
+                    }
+                    else
+                    {
+                        sel[i] = SelectionKind.Needle;
+                    }
+                }
+                // The inverted selection is written back explicitly, so the row records the
+                // change.
+                row.Set(NeedleDataKind.Selection, sel);
+            }
+
+            tm.EndTransaction();
+        }
+
+        /// <summary>
+        /// A value indicating whether any row is selected.
+        /// </summary>
+        [ThreadSafe]
+        public bool IsSelected
+        {
+            get
+            {
+                // A selected column makes this true without checking the rows.
+                if (this.ctn == null || !this.ctn.Any(c => c.IsSelected))
+                {
+                    if (this.ctm != null)
+                    {
+                        return this.ctm.Any(r => r.IsSelected);
+                    }
+                    else
+                    {
+                        return false;
+                    }
+                }
+                else
+                {
+                    return true;
+                }
+            }
+        }
+
+        [ThreadSafe]
+        public bool IsNeedleColumnSelected
+        {
+            get
+            {
+                if (this.ctn != null)
+                {
+                    return this.ctn.Any(c => c.TechnicalNeedleColumnFromRight == 0);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+        }
+        [ThreadSafe]
+        public bool IsRowSelected
+        {
+            get
+            {
+                if (null != this.ctm)
+                {
+                    return this.ctm.Any(r => r.SelectionKind == SelectionKind.Row);
+                }
+                return false;
+            }
+        }
+
+        #endregion
+
+        #region Editor support
+
+        /// <summary>
+        /// Gets the ranges of the control data of the given <paramref name="kind"/>, starting at the <paramref name="fromRow"/> and ending
+        /// at the <paramref name="toRow"/> (both including).
+        /// </summary>
+        /// <param name="kind"></param>
+        /// <param name="fromRow"></param>
+        /// <param name="toRow"></param>
+        /// <returns></returns>
+        public IEnumerable<ControlDataRange> GetControlDataRanges(ControlDataKind kind, int fromRow, int toRow)
+        {
+            // The result holds one range per contiguous run. Rows where the control data is unset
+            // or empty add no range.
+            List<ControlDataRange> result = new List<ControlDataRange>();
+
+            // This tracks the position of the current row in this loop. It starts at fromRow and
+            // grows by one for every row enumerated, whether or not that row has data.
+            int t_currentRow = fromRow;
+
+            // Row range marks and cycles can hold several keyed values per row, so each key gets
+            // its own ranges instead of one value per row.
+            if ((kind == ControlDataKind.CdRowRangeMarks) || (kind == ControlDataKind.CdCycles))
+            {
+                // handle special cycle control data
+                foreach (var r in this.GetRowsOfRegion().Where(r => r.RowIndex.Between(fromRow, toRow)))
+                {
+                    var sd = r.GetOrDefault<IControlDataBase>(kind);
+                    if (!sd.IsNoSetOrEmpty())
+                    {
+                        var values = (kind == ControlDataKind.CdRowRangeMarks) ? ((IControlDataRowRangeMarks)r.GetOrDefault<IControlDataRowRangeMarks>(ControlDataKind.CdRowRangeMarks)).ToArray() : ((IControlDataCycles)r.GetOrDefault<IControlDataCycles>(ControlDataKind.CdCycles)).ToArray();
+
+                        for (int i = 0; i < values.Length; ++i)
+                        {
+                            var val = values[i];
+                            bool found = false;
+
+                            // A value extends an existing range only if that range has the same
+                            // key and ended on the previous row. Example: key A on rows 3 and 4,
+                            // missing on row 5, present again on row 6 gives two ranges, 3–4 and
+                            // 6–6.
+                            foreach (ControlDataRange range in result)
+                            {
+                                Key16 rval = range.ControlDataValue;
+                                if (rval.Key == val.Key)
+                                {
+                                    if (range.ToRow + 1 == t_currentRow)
+                                    {
+                                        range.ToRow = t_currentRow;
+                                        found = true;
+                                        break;
+                                    }
+                                }
+                            }
+
+                            if (!found)
+                            {
+                                result.Add(new ControlDataRange { ControlData = null, ControlDataValue = val, FromRow = t_currentRow, ToRow = t_currentRow });
+                            }
+                        }
+                    }
+                    t_currentRow += 1;
+                }
+            }
+            else
+            {
+                int t_currentStartRow = fromRow;
+
+                IRowData t_fristRowData = this.GetRow(fromRow);
+                // If the first row has no control data of this kind, nothing is scanned and the
+                // result is empty.
+                IControlDataBase t_lastControlData = t_fristRowData != null ? t_fristRowData.GetControlData(kind) : null;
+
+                if (t_lastControlData != null)
+                {
+                    foreach (IRowData r in this.GetRowsOfRegion().Where(r => r.RowIndex >= fromRow))
+                    {
+                        IControlDataBase currentControlData = r.GetControlData(kind);
+
+                        // A new run starts whenever the value differs from the previous row. The
+                        // run that just ended is kept only if it carried content.
+                        if (!currentControlData.Equals(t_lastControlData))
+                        {
+                            if (!t_lastControlData.IsNoSetOrEmpty())
+                            {
+                                // The range holds the control data itself. The key value stays
+                                // default, because only the cycle kinds are keyed.
+                                result.Add(new ControlDataRange { ControlData = t_lastControlData, ControlDataValue = new Key16(), FromRow = t_currentStartRow, ToRow = r.RowIndex - 1 });
+                            }
+
+                            t_currentStartRow = r.RowIndex;
+                            
+                            t_lastControlData = r.GetControlData(kind);
+                        }
+                    }
+                    // The last open run is closed at toRow, not at the index of the last row
+                    // enumerated.
+                    if (!t_lastControlData.IsNoSetOrEmpty())
+                    {
+                        result.Add(new ControlDataRange { ControlData = t_lastControlData, ControlDataValue = new Key16(), FromRow = t_currentStartRow, ToRow = toRow });
+                    }
+                }
+            }
+
+            return result;
+        }
+
+        #endregion
+        #endregion IStateDataBaseContract Members
+
+        #region IMetaDataPresenter Members
+
+        global::Lanvemex.Components.Data.PatternData.IMetaData IMetaDataPresenter.MetaData
+        {
+            get { return this.ctr; }
+        }
+
+        #endregion
+
+        #region Internal helpers
+
+
+
+        internal void SetColumn(int index, IColumnData metaData)
+        {
+            // A null column list, a negative index or an index past the end is ignored without
+            // error. The new column is bound to this state.
+            if (this.ctn != null)
+            {
+                if (index >= 0)
+                {
+                    if (index < this.ctn.Count)
+                    {
+                        this.ctn[index] = (StateDataColumnDataBase)metaData;
+                        this.ctn[index].SetStateData(this);
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        public bool IsDesignRow(IRowData row)
+        {
+            return row.RowKind == global::Lanvemex.Components.Data.Internal.RowKind.Design;
+        }
+
+        public bool IsTechnicalRow(IRowData row)
+        {
+            return row.RowKind == global::Lanvemex.Components.Data.Internal.RowKind.Technical;
+        }
+
+        public IRowData[] GetFilteredData(global::Lanvemex.Components.Data.PatternData.State.FilterCollection<IRowData> filtercollection)
+        {
+            
+                return filtercollection.ApplyFilters(this.GetRowsOfRegion().ToArray());
+        }
+
+        private void UpdateRegionRowIndexesAndRowRegionIndexes()
+        {
+            // Regions are numbered in reverse order of the collection, so the last region gets 0.
+            // Example: with three regions, the first gets 2, the second 1 and the third 0. This
+            // must run after every add or insert so the numbers match the current order.
+            var index = 0;
+            foreach (var region in this.Regions.OfType<StateDataRegionDataBase>().Reverse())
+            {
+                (region as StateDataRegionDataBase).RowIndex = index++;
+            }
+        }
+
+        public virtual StateDataRegionDataBase CreateRegion()
+        {
+            return new StateDataRegionData(this);
+        }
+
+        //(used by Undo/Redo)
+        public virtual IRegionDataBase AddRegion(Key32 startRowId, Key32 endRowId)
+        {
+            var region = this.CreateRegion();
+
+            if (region != null)
+            {
+                region.StartRowId = startRowId;
+                region.EndRowId = endRowId;
+
+                ITransactionTask task = TransactionManager.Instance.ActiveChangeState;
+                if (task != null)
+                {
+                    if (task.IsActive)
+                    {
+                        IRowData t_startRow = this.GetRow(startRowId);
+                        IRowData t_endRow = this.GetRow(endRowId);
+                        // Undo records store row indexes, not row ids. A row id that is not found
+                        // is recorded as index 0.
+                        int startRowIndex = t_startRow != null ? t_startRow.RowIndex : 0;
+                        int endRowIndex = t_endRow != null ? t_endRow.RowIndex : 0;
+
+                        ITaskItemDataObject taskData = task.AddTransactionData(this);
+                        taskData.TransactionModification = TransactionModification.AddingRegion;
+                        taskData.PatternData = this;
+                        taskData.TaskData.Add(AddRegionTaskArgs.Create);
+                        taskData.TaskData.Add(startRowIndex); // used for undo
+                        taskData.TaskData.Add(endRowIndex);   // used for undo
+                        taskData.TaskData.Add(region);
+                        // The undo record is closed before the region is added, so it stores the
+                        // state before the change.
+                        task.EndTransaction(taskData);
+                    }
+                }
+
+                // After the add, the region row indexes are renumbered, listeners are notified and
+                // the change kind is flagged. Callers rely on that order.
+                this.cua.Add(region);
+                this.UpdateRegionRowIndexesAndRowRegionIndexes();
+                this.SignalRegionChanged();
+                var state = this.MetaData as StateDataBaseMetaData;
+                if (state != null)
+                {
+                    state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+                }
+                return region;
+            }
+
+            return null;
+        }
+
+
+        //(used by Undo/Redo & Pattern Creation)
+        public virtual void AddRegion(IRegionDataBase region)
+        {
+            if (region != null)
+            {
+                this.cua.Add(region);
+                this.UpdateRegionRowIndexesAndRowRegionIndexes();
+                this.SignalRegionChanged();
+                var state = this.MetaData as StateDataBaseMetaData;
+                if (state != null)
+                {
+                    state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+                }
+            }
+        }
+
+        //(used by Undo/Redo & Pattern Creation)
+        public void RemoveRegionAt(int index)
+        {
+            this.cua.RemoveAt(index);
+            this.SignalRegionChanged();
+            var state = this.MetaData as StateDataBaseMetaData;
+            if (state != null)
+            {
+                state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+            }
+        }
+
+        //(used by Undo/Redo & Pattern Creation)
+        public void ClearRegions()
+        {
+            this.cua.Clear();
+            this.SignalRegionChanged();
+        }
+
+        public IEnumerable<IRowData> GetRowsOfRegion(IRegionDataBase region)
+        {
+            // A null region or a null start or end id stands for the whole pattern, from row 0 to
+            // the last row.
+            var start = (region == null || region.StartRowId == null) ? 0 : RowDataManager.GetRowIndex(region.StartRowId, this);
+            var end = (region == null || region.EndRowId == null) ? this.ctm.Count - 1 : RowDataManager.GetRowIndex(region.EndRowId, this);
+
+            for (int i = start; i <= end; i++)
+            {
+                // Indexes outside the row list yield null instead of throwing, so callers must
+                // expect null entries.
+                yield return (i < this.ctm.Count && i >= 0) ? GetRow(i) : null;
+            }
+        }
+
+        public IRegionDataBase CopyRegion(Guid regionId)
+        {
+            IRegionDataBase region = this.cua.FirstOrDefault(r => r.RegionId == regionId);
+            if (region != null)
+            {
+                return this.CopyRegion(region);
+            }
+            return null;
+        }
+
+        public IRegionDataBase CopyRegion(IRegionDataBase sourceRegion)
+        {
+            // A start or end id that is null falls back to a default key. If no row is found for
+            // it, nothing is copied and null is returned.
+            IRowData startRow = this.GetRow((sourceRegion.StartRowId as Key32?) ?? new Key32());
+            IRowData endRow = this.GetRow((sourceRegion.EndRowId as Key32?) ?? new Key32());
+
+            if (startRow != null && endRow != null)
+            {
+
+                var startRowIndex = startRow.RowIndex;
+                var endRowIndex = endRow.RowIndex;
+
+                ITransactionTask task = TransactionManager.Instance.ActiveChangeState;
+                ITaskItemDataObject taskData = null;
+                if (task != null)
+                {
+                    if (task.IsActive)
+                    {
+                        taskData = task.AddTransactionData(this);
+                        taskData.TransactionModification = TransactionModification.CopyingRegion;
+                        taskData.PatternData = this;
+                        taskData.TaskData.Add(AddRegionTaskArgs.Create);
+                        taskData.TaskData.Add(startRowIndex);
+                        taskData.TaskData.Add(endRowIndex);
+                    }
+                }
+
+                var region = this.CreateRegion();
+
+                // The copy spans the same rows as the source. Its ids are read from each row's
+                // CdRowUid data, so the first and last rows in the span must carry that data.
+                for (int i = startRowIndex; i <= endRowIndex; i++)
+                {
+                    Key32 rowid = this.GetRow(i).GetOrDefault<IControlDataRowUid>(ControlDataKind.CdRowUid).RowId;
+
+                    if (i == startRowIndex)
+                    {
+                        region.StartRowId = rowid;
+                    }
+                    if (i == endRowIndex)
+                    {
+                        region.EndRowId = rowid;
+                    }
+                }
+
+                if (task != null)
+                {
+                    if (task.IsActive && taskData != null)
+                    {
+                        // The undo record holds the row indexes both before and after the copy,
+                        // then the new region.
+                        int startRowIndex2 = this.IndexOfRow(this.GetRow((Key32)region.StartRowId));
+                        int endRowIndex2 = this.IndexOfRow(this.GetRow((Key32)region.EndRowId));
+                        taskData.TaskData.Add(startRowIndex2);
+                        taskData.TaskData.Add(endRowIndex2);
+                        taskData.TaskData.Add(region);
+                        task.EndTransaction(taskData);
+                    }
+                }
+
+                StateDataRegionDataBase newRegion = region as StateDataRegionDataBase;
+                if (newRegion != null)
+                {
+                    // The visual properties are copied only when the source has them. The comment,
+                    // design program key and name are copied as references.
+                    if (((sourceRegion as StateDataRegionDataBase).VisualPropertiesValue) != null)
+                    {
+                        (newRegion.VisualPropertiesValue).CopyFrom((sourceRegion as StateDataRegionDataBase).VisualPropertiesValue, null);
+                    }
+
+                    newRegion.CommentValue = (sourceRegion as StateDataRegionDataBase).CommentValue;
+                    newRegion.DesignProgramKeyValue = (sourceRegion as StateDataRegionDataBase).DesignProgramKeyValue;
+                    newRegion.NameValue = (sourceRegion as StateDataRegionDataBase).NameValue;
+                }
+
+                this.cua.Add(region);
+                this.UpdateRegionRowIndexesAndRowRegionIndexes();
+                // The current row moves to the first row of the new copy.
+                this.CurrentRowIndex = this.IndexOfRow(this.GetRow((Key32)region.StartRowId));
+                this.SignalRegionChanged();
+
+                var state = this.MetaData as StateDataBaseMetaData;
+                if (state != null)
+                {
+                    state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+                }
+
+                return region;
+            }
+
+          return null;
+        }
+
+        public virtual bool RemoveRegion(Guid regionId)
+        {
+            IRegionDataBase region = this.cua.FirstOrDefault(r => r.RegionId == regionId);
+            if (region == null)
+            {
+                return false;
+            }
+
+            IRowData startRow = this.GetRow(region.StartRowId);
+            IRowData endRow = this.GetRow(region.EndRowId);
+
+            if (startRow != null && endRow != null)
+            {
+                var startRowIndex = startRow.RowIndex;
+                var endRowIndex = endRow.RowIndex;
+                // The row count is inclusive. Example: start 4 and end 7 remove 4 rows.
+                RemoveRows(startRowIndex, endRowIndex - startRowIndex + 1);
+            }
+
+            // The method returns true once the region id is found, even if its rows could not be
+            // resolved and nothing was removed.
+            this.UpdateRegionRowIndexesAndRowRegionIndexes();
+            return true;
+        }
+
+        public IRegionDataBase GetRegionByRowIndex(int rowIndex)
+        {
+            foreach (IRegionDataBase region in this.cua)
+            {
+                IRowData startRow = GetRow(region.StartRowId);
+                IRowData endRow = this.GetRow(region.EndRowId);
+                // A start or end row that cannot be found counts as index 0. The first region
+                // whose span contains the index is returned.
+                var startRowIndex = startRow != null ? startRow.RowIndex : 0;
+                var endRowIndex = endRow != null ? endRow.RowIndex : 0;
+
+                if ((startRowIndex <= rowIndex) && (endRowIndex >= rowIndex))
+                {
+                    return region;
+                }
+            }
+            return null;
+        }
+
+        public int IndexOfRegion(IRegionDataBase region)
+        {
+            return this.cua.IndexOf(region);
+        }
+
+        //(used for Undo/Redo & Design Archive)
+        public IRegionDataBase InsertRegion(int index, Key32 startRowId, Key32 endRowId)
+        {
+            // An index equal to Count is allowed and appends the region at the end. Any other
+            // index out of range returns null without recording anything.
+            if (index >= 0 && index <= this.cua.Count)
+            {
+                var region = this.CreateRegion();
+                if (region != null)
+                {
+                    region.StartRowId = startRowId;
+                    region.EndRowId = endRowId;
+
+                    ITransactionTask task = TransactionManager.Instance.ActiveChangeState;
+                    if (task != null)
+                    {
+                        if (task.IsActive)
+                        {
+                            IRowData t_startRow = this.GetRow(startRowId);
+                            IRowData t_endRow = this.GetRow(endRowId);
+                            int startRowIndex = t_startRow != null ? t_startRow.RowIndex : 0;
+                            int endRowIndex = t_endRow != null ? t_endRow.RowIndex : 0;
+
+                            ITaskItemDataObject taskData = task.AddTransactionData(this);
+                            taskData.TransactionModification = TransactionModification.AddingRegion;
+                            taskData.PatternData = this;
+                            taskData.TaskData.Add(AddRegionTaskArgs.Insert);
+                            // The undo record for an insert also stores the position in the region
+                            // list, so undo can remove the region at that index.
+                            taskData.TaskData.Add(index); // used for undo
+                            taskData.TaskData.Add(startRowIndex); // used for undo
+                            taskData.TaskData.Add(endRowIndex);   // used for undo
+                            taskData.TaskData.Add(region);
+                            task.EndTransaction(taskData);
+                        }
+                    }
+
+                    this.cua.Insert(index, region);
+                    this.UpdateRegionRowIndexesAndRowRegionIndexes();
+                    this.SignalRegionChanged();
+                    var state = this.MetaData as StateDataBaseMetaData;
+                    if (state != null)
+                    {
+                        state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+                    }
+                    return region;
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Collection of the regions.
+        /// </summary>
+        public IEnumerable<IRegionDataBase> Regions
+        {
+            get { return this.cua; }
+        }
+
+        /// <summary>
+        /// Changes the current row index.
+        /// </summary>
+        /// <param name="newValue"></param>
+        public virtual void ChangeCurrentRowIndex(int region, int newValue)
+        {
+        }
+    }
+}

@@ -1,0 +1,1387 @@
+using Lanvemex.Components.Data.PatternData.KnittingElement;
+using Lanvemex.Components.Data.PatternData.PatternElement;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Business;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Technic.Interfaces.Extension;
+using Lanvemex.Components.Data.PatternData.Pattern;
+using Lanvemex.Components.Data.PatternData.Start;
+using Lanvemex.Components.Data.PatternData;
+using System.Collections.Generic;
+using Lanvemex.Components.Technic;
+using System.Linq;
+using System;
+using System.IO;
+
+namespace Dalranix.Cps.Patterns.Localization
+{
+	/// <summary>
+	/// Localizes pattern elements.
+	/// </summary>
+	/// <remarks>
+	/// Can also be used to localize child elements (e.g. tables and state data).
+	/// </remarks>
+	internal sealed partial class Localizer : ILocalizer
+	{
+		/// <inheritdoc/>
+		public IRegionizedKnittingElementData LocalizeKnittingElementWithRegion(IKnittingElementData knittingElement, IStateDataBase stateData, Guid regionGuid)
+		{
+			//-- Do not localize an element which does not contain the given region
+			if (knittingElement.AsStateData().GetRegions().FirstOrDefault(region => region.RegionGuid() == regionGuid) == null)
+			{
+				return null;
+			}
+
+			var localedElService = stateData.GetKnittingElementsDataPresenter();
+
+			bool addedElement = this.LocalizeKnittingElement(knittingElement,localedElService);
+
+			// The element is looked up by its key after localization, so a key that was changed
+			// while it was added is the one used here.
+			var regionizedElement = localedElService.GetKnittingElementHost(knittingElement.Key()).GetRegionizedElement(regionGuid);
+			return regionizedElement;
+		}
+
+		private static bool LocalizeKnittingElement(ref IKnittingElementData targetKnittingElement,  IKnittingElementData sourceKnittingElement)
+		{
+			bool elementGotCreated = false;
+			// Regions are mirrored only when both elements are V shapes. For any other pair the
+			// method does nothing and returns false.
+			if (sourceKnittingElement.Type != KnittingElementTypes.VShape || targetKnittingElement.Type != KnittingElementTypes.VShape)
+			{
+				return false;
+			}
+
+			var localedElementData = sourceKnittingElement.AsStateData();
+			var targetStateElement = targetKnittingElement.AsStateData();
+			// The enumerator is used by hand, and the finally block always disposes it, the same
+			// as a foreach would.
+			var sourceRegionsEnumerator = localedElementData.GetRegions().GetEnumerator();
+			try
+			{
+				while (sourceRegionsEnumerator.MoveNext())
+				{
+					var sourceRegion = sourceRegionsEnumerator.Current;
+					// Only regions missing from the target are mirrored. Running this again
+					// therefore adds nothing and returns false.
+					if (!targetStateElement.GetRegions().Any(region => region.RegionGuid() == sourceRegion.RegionGuid()))
+					{
+						Lanvemex.DependencyInjectionFactory.GetInstance<IKEMirroring>().MirrorKERegion(targetKnittingElement, sourceRegion.RegionGuid());
+						elementGotCreated = true;
+					}
+				}
+			}
+			finally
+			{
+				if (sourceRegionsEnumerator != null)
+				{
+					sourceRegionsEnumerator.Dispose();
+				}
+			}
+
+			return elementGotCreated;
+		}
+
+		/// <inheritdoc/>
+		public bool LocalizePatternElement(IPatternElementData patternElement, IPatternElementsDataPresenter presenter, bool addToPresenter = true)
+		{
+			// With addToPresenter false, the element is expected to be in the presenter already,
+			// so no duplicate check happens here.
+			if (addToPresenter)
+			{//-- Node may be already part of presenter at this point (e.g. during presenter creation). This case used for performance reasons
+				if (!presenter.AddPatternElement(patternElement))
+				{
+					//-- Already present, localization was already done (should normally not be the case)
+					return false;
+				}
+			}
+
+			List<Tuple<FKey16, FKey16>> knittingElementKeys = new List<Tuple<FKey16, FKey16>>();
+			foreach (var knittingElement in patternElement.KnittingElements)
+			{
+				var knittingElementKey = knittingElement.AsKnittingElementData().Key();
+				// Returning false here stops the method before any region, table or row update.
+				// Elements handled before this point stay localized.
+				if (!LocalizeKnittingElement(knittingElement.AsKnittingElementData(), presenter as IKnittingElementsDataPresenter))
+				{//-- Already present, localization was already done (should normally not be the case)
+					return false;
+				}
+
+				// Each pair holds the key before and after localization. Only pairs whose key
+				// changed lead to changes in UpdateSourceRegions.
+				knittingElementKeys.Add(Tuple.Create(knittingElementKey, knittingElement.AsKnittingElementData().Key()));
+			}
+
+			// Pairs are applied in descending order of their new key so that a key rewritten by
+			// one pair is not picked up again by a later pair. With the pairs 1→2 and 2→3, doing
+			// 2→3 first and then 1→2 leaves 2 and 3. Doing them in ascending order would turn both
+			// into 3.
+			var orderedElements = knittingElementKeys.OrderByDescending(key => key.Item2).ToArray();
+			//-- Update element keys in source regions
+			for (int i = 0; i < orderedElements.Length; i++)
+			{
+				var elementPair = orderedElements[i];
+				this.UpdateSourceRegions(patternElement, elementPair.Item1, elementPair.Item2);
+			}
+
+			if (presenter is IPatternData presenterAsPattern)
+			{
+				var presenterTables = presenter as ITableDataPresenter;
+				if (presenterTables != null)
+				{//-- only patterns can contain tables
+
+					//-- -- jacquard tables can contain references to v shape elements that are not known to new
+					//-- -- element -> therefore the references are corrected by another process after all v shape
+					//-- -- elements are created
+					var patternElementTables = patternElement.GetTables();
+					for (var i = 0; i < patternElementTables.Length; i++)
+					{
+						var patternElementTable = patternElementTables[i];
+						// Jacquard tables are left out here. Their V shape references are
+						// corrected by another process once all V shape elements exist.
+						if (patternElementTable.TableKind() != TableKind.TableJacquard)
+						{
+							this.LocalizeTable((ITableDataPresenter)patternElement, (IStateDataPresenter)patternElement, presenterTables.GetTable(patternElementTable.TableKind())); //-- Localized tables are updated by LocalizeTable
+						}
+					}
+				}
+			}
+
+			// Row regions are refreshed last, after keys and tables are settled, so the rows see
+			// the final element keys.
+			var knittingElementKeysForUpdate = patternElement.GetKnittingElements().ToList();
+			foreach (var knittingElementKeyForUpdate in knittingElementKeysForUpdate)
+			{
+				patternElement.UpdateRowRegion(knittingElementKeyForUpdate);
+			}
+
+			return true;
+		}
+
+		private void UpdateSourceRegions(IPatternElementData patternElement, FKey16 oldKey, FKey16 newKey)
+		{
+			// Nothing needs rewriting when the element kept its key. This also stops a key from
+			// being replaced by itself.
+			if (newKey.Key != oldKey.Key)
+			{
+				// SourceRegion.None and SourceRegion.All are left out because only the single
+				// region flags are combined with element keys.
+				var regions = Enum.GetValues(typeof(SourceRegion)).OfType<SourceRegion>().Where(SourceRegionValues => SourceRegionValues != SourceRegion.None && SourceRegionValues != SourceRegion.All).ToArray();
+				// The type is read from the element that now has the new key. When no element
+				// carries that key, the value stays null and the form-module and jacquard passes
+				// are skipped.
+				var patternElementKnittingElementAtlas = patternElement.KnittingElements.FirstOrDefault(elementhost => elementhost.AsKnittingElementData().Key().Key == newKey.Key)?.AsKnittingElementData()?.Type;
+				foreach (var row in patternElement.GetStateData().GetRows())
+				{
+					if (!row.IsEmpty(NeedleDataKind.KeKey))
+					{
+						var sourceRegionKeyOperator = row.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey);
+						foreach (var region in regions)
+						{
+							// A source-region key is the element key with one region flag OR-ed
+							// into its low bits. Every flag except None and All is tried, so each
+							// region-specific reference to the old element is found. For an
+							// element key of 0x0100 and a flag of 0x0002, the searched key is
+							// 0x0102 and it is replaced by the new element key with the same flag.
+							FKey16 oldSourceRegionKey = new FKey16((ushort)(oldKey.Key | (ushort)region));
+							if (sourceRegionKeyOperator.Contains(oldSourceRegionKey))
+							{
+								var sourceRegionKeyOperatorRw = sourceRegionKeyOperator.AsRw();
+								FKey16 newSourceRegionKey = new FKey16((ushort)(newKey.Key | (ushort)region));
+								sourceRegionKeyOperatorRw.ReplaceValue(oldSourceRegionKey, newSourceRegionKey);
+								// The writable copy has to be stored back into the row. Changing
+								// it alone does not update the row.
+								row.Set(NeedleDataKind.KeKey, sourceRegionKeyOperatorRw);
+							}
+						}
+					}
+				}
+
+				if (patternElementKnittingElementAtlas.HasValue)
+				{
+					var knittingElementType = patternElementKnittingElementAtlas.Value;
+					// Only these element types have form-module references. Any other type leaves
+					// the FormModuleKey data as it is.
+					switch (knittingElementType)
+					{ //-- update form module source regions
+						case KnittingElementTypes.Block:
+						case KnittingElementTypes.Ranges:
+						case KnittingElementTypes.Symbol:
+						case KnittingElementTypes.Pass:
+						case KnittingElementTypes.VShape:
+							{
+								foreach (var row in patternElement.GetStateData().GetRows())
+								{
+									if (!row.IsEmpty(NeedleDataKind.FormModuleKey))
+									{
+										var sourceRegionBlinkSoourc = row.GetOrDefault<INeedleDataFormModuleKey>(NeedleDataKind.FormModuleKey);
+										foreach (var region in regions)
+										{
+											FKey16 oldSourceRegionKey = new FKey16((ushort)(oldKey.Key | (ushort)region));
+											if (sourceRegionBlinkSoourc.Contains(oldSourceRegionKey))
+											{
+												var sourceRegionBlinkSoourRw = sourceRegionBlinkSoourc.AsRw();
+												FKey16 newSourceRegionKey = new FKey16((ushort)(newKey.Key | (ushort)region));
+												sourceRegionBlinkSoourRw.ReplaceValue(oldSourceRegionKey, newSourceRegionKey);
+												row.Set(NeedleDataKind.FormModuleKey, sourceRegionBlinkSoourRw);
+											}
+										}
+									}
+								}
+								break;
+							}
+					}
+				}
+
+				//-- jacquard tables can contain references to v shape elements that are not known to new
+				//-- element -> therefore the references are corrected by another process after all v shape
+				//-- elements are created
+				if (patternElementKnittingElementAtlas == KnittingElementTypes.VShape && patternElementKnittingElementAtlas.HasValue)
+				{
+					var jacquardTable = patternElement.TableOf<ITableJacquard>(TableKind.TableJacquard);
+					// The array is built first because the table is changed inside the loop that
+					// follows.
+					var jacquardForReRef = jacquardTable.Where(item => item.GetShape_Key() == (UnionKeyOrId)oldKey).ToArray();
+
+
+					for (int i = 0; i < jacquardForReRef.Length; i++)
+					{
+						var refItem = jacquardForReRef[i].AsRw();
+						refItem.SetShape_Key(newKey);
+						jacquardTable.Update(refItem);
+					}
+				}
+			}
+		}
+
+		/// <inheritdoc/>
+		public IDictionary<Key16, Key16> LocalizeShape(IShapeData shapesToLocalize, IShapeData targetShapes, Guid shapeSizeId = new Guid(), IList<Key16> singleShapeKeys = null)
+		{
+			Dictionary<FKey16, FKey16> keyUpdate = new Dictionary<FKey16, FKey16>();
+			Dictionary<Key16, Key16> singleShapeKeyUpdate = new Dictionary<Key16, Key16>();
+
+			//-- localize knitting elements
+			var targetKnittingElementsPresenter = (targetShapes.GetPattern() as IKnittingElementsDataPresenter) ?? targetShapes;
+			foreach (var knittingElementKey in shapesToLocalize.GetKnittingElements())
+			{
+				var knittingElementHost = shapesToLocalize.GetKnittingElementHost(knittingElementKey);
+				if (knittingElementHost != null)
+				{
+					var knittingElementToLocalize = knittingElementHost.AsKnittingElementData().GetLocalized();
+					var elementOldKey = knittingElementToLocalize.Key();
+					bool wasAdded = this.LocalizeKnittingElement(knittingElementToLocalize, targetKnittingElementsPresenter);
+					// Only keys that changed are recorded. References whose key is not in
+					// keyUpdate stay as they are in the loops below.
+					if (elementOldKey.Key != knittingElementToLocalize.Key().Key)
+					{
+						keyUpdate[elementOldKey] = knittingElementToLocalize.Key();
+					}
+				}
+			}
+
+			var patternElementToModify = targetShapes.GetPattern() as IPatternElementsDataPresenter ?? targetShapes;
+			foreach (var oldSingleShapeKey in shapesToLocalize.PatternElements())
+			{
+				var patternElement = shapesToLocalize.PatternElement(oldSingleShapeKey);
+				if (patternElement != null)
+				{
+
+					var patternElementToLocalize = patternElement.GetLocalized();
+					var patternElementOldKey = patternElementToLocalize.Key();
+					// Pattern elements are already part of the target presenter at this point, so
+					// they are not added again.
+					bool wasAdded = this.LocalizePatternElement(patternElement.GetLocalized(), patternElementToModify, addToPresenter: false);
+
+					if (patternElementOldKey.Key != patternElementToLocalize.Key().Key)
+					{
+						// Add throws if two pattern elements report the same old key.
+						singleShapeKeyUpdate.Add(patternElementOldKey, patternElementToLocalize.Key());
+					}
+				}
+			}
+
+			//-- loop over the elements in the from-shape and update there references
+			foreach (var shapeElement in shapesToLocalize.GetShapeElements())
+			{
+				//-- Ref to other s elements
+				{
+					var start = shapeElement.GetSingleShapeKey();
+					if (start.HasValue && keyUpdate.ContainsKey(start.Value))
+					{
+						shapeElement.SetSingleShapeKey(keyUpdate[start.Value]);
+					}
+				}
+
+				//-- Start of s element
+				{
+					if (shapeElement.GetStart().GetInstance().HasValue && keyUpdate.ContainsKey(shapeElement.GetStart().GetInstance().Value))
+					{
+						shapeElement.GetStart().SetInstance(keyUpdate[shapeElement.GetStart().GetInstance().Value]);
+					}
+				}
+
+				//-- Infeed of s element
+				{
+					if (shapeElement.GetStart().GetInfeed().HasValue && keyUpdate.ContainsKey(shapeElement.GetStart().GetInfeed().Value))
+					{
+						shapeElement.GetStart().SetInfeed(keyUpdate[shapeElement.GetStart().GetInfeed().Value]);
+					}
+				}
+
+				//-- Outfeed of s element
+				{
+					if (shapeElement.GetStart().GetOutfeed().HasValue && keyUpdate.ContainsKey(shapeElement.GetStart().GetOutfeed().Value))
+					{
+						shapeElement.GetStart().SetOutfeed(keyUpdate[shapeElement.GetStart().GetOutfeed().Value]);
+					}
+				}
+
+				//- Row shape line table entries
+				var shapeLineTableItemRefsForUpdate = shapeElement.TableOfRef<ITableRefShapeLine>(TableKind.TableRefShapeLine);
+				foreach (var shapeLinesForUpdate in shapeLineTableItemRefsForUpdate)
+				{
+					// The reference is a nullable inside a nullable. It is remapped only when both
+					// levels hold a value.
+					if (shapeLinesForUpdate.GetReferenceLineEdge().HasValue && shapeLinesForUpdate.GetReferenceLineEdge().Value.HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetReferenceLineEdge().Value.Value))
+						{
+							shapeLinesForUpdate.SetReferenceLineEdge(keyUpdate[shapeLinesForUpdate.GetReferenceLineEdge().Value.Value]);
+						}
+					}
+
+					if (shapeLinesForUpdate.GetFade().GetShapeKey().HasValue && shapeLinesForUpdate.GetFade().GetShapeKey().Value.HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetFade().GetShapeKey().Value.Value))
+						{
+							shapeLinesForUpdate.GetFade().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetFade().GetShapeKey().Value.Value]);
+						}
+					}
+
+					if (shapeLinesForUpdate.GetNarrows().GetShapeKey().HasValue && shapeLinesForUpdate.GetNarrows().GetShapeKey().Value.HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetNarrows().GetShapeKey().Value.Value))
+						{
+							shapeLinesForUpdate.GetNarrows().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetNarrows().GetShapeKey().Value.Value]);
+						}
+					}
+
+					if (shapeLinesForUpdate.GetWidens().GetShapeKey().HasValue && shapeLinesForUpdate.GetWidens().GetShapeKey().Value.HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetWidens().GetShapeKey().Value.Value))
+						{
+							shapeLinesForUpdate.GetWidens().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetWidens().GetShapeKey().Value.Value]);
+						}
+					}
+
+					if (shapeLinesForUpdate.GetMultiStepNarrow().GetShapeKey().HasValue && shapeLinesForUpdate.GetMultiStepNarrow().GetShapeKey().Value.HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetMultiStepNarrow().GetShapeKey().Value.Value))
+						{
+							shapeLinesForUpdate.GetMultiStepNarrow().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetMultiStepNarrow().GetShapeKey().Value.Value]);
+						}
+					}
+
+					if (shapeLinesForUpdate.GetMultiStepWiden().GetShapeKey().HasValue && shapeLinesForUpdate.GetMultiStepWiden().GetShapeKey().Value.HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetMultiStepWiden().GetShapeKey().Value.Value))
+						{
+							shapeLinesForUpdate.GetMultiStepWiden().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetMultiStepWiden().GetShapeKey().Value.Value]);
+						}
+					}
+				}
+
+				//- Row shape mark table entries
+				var shapeMarkTableItemRefs = shapeElement.TableOfRef<ITableRefShapeMark>(TableKind.TableRefShapeMark);
+				foreach (var shapeMarkForUpdate in shapeMarkTableItemRefs)
+				{
+					if (shapeMarkForUpdate.GetShapeKey_Key().HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeMarkForUpdate.GetShapeKey_Key().Value))
+						{
+							shapeMarkForUpdate.SetShapeKey_Key(keyUpdate[shapeMarkForUpdate.GetShapeKey_Key().Value]);
+						}
+					}
+
+					if (shapeMarkForUpdate.GetRefPoint1LineEdge().HasValue)
+					{
+						// This reference points to a single shape, so it is remapped with the
+						// pattern-element key map, not the knitting-element map.
+						var oldKey = shapeMarkForUpdate.GetRefPoint1LineEdge().Value.AsKey16();
+						if (singleShapeKeyUpdate.ContainsKey(oldKey))
+						{
+							shapeMarkForUpdate.SetRefPoint1LineEdge(singleShapeKeyUpdate[oldKey].AsFKey16());
+						}
+					}
+				}
+
+				//- Row range attribute tables
+				var shapeAttributTableItemRefs = shapeElement.TableOfRef<ITableRefRangeAttribute>(TableKind.TableRefRangeAttribute);
+				foreach (var shapeAttribute in shapeAttributTableItemRefs)
+				{
+					if (shapeAttribute.GetShapeKey_Key().HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeAttribute.GetShapeKey_Key().Value))
+						{
+							shapeAttribute.SetShapeKey_Key(keyUpdate[shapeAttribute.GetShapeKey_Key().Value]);
+						}
+					}
+				}
+
+				//- Default shape line values and fill options of the shape elements
+				foreach (var shapeElementLine in shapeElement.GetElements())
+				{
+					if (shapeElementLine.GetDefaultShapeLineValues().GetDefaultInfeedValues_Key().HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeElementLine.GetDefaultShapeLineValues().GetDefaultInfeedValues_Key().Value))
+						{
+							shapeElementLine.GetDefaultShapeLineValues().SetDefaultInfeedValues_Key(keyUpdate[shapeElementLine.GetDefaultShapeLineValues().GetDefaultInfeedValues_Key().Value]);
+						}
+					}
+
+					if (shapeElementLine.GetDefaultShapeLineValues().GetDefaultKnittingParameters_Key().HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeElementLine.GetDefaultShapeLineValues().GetDefaultKnittingParameters_Key().Value))
+						{
+							shapeElementLine.GetDefaultShapeLineValues().SetDefaultKnittingParameters_Key(keyUpdate[shapeElementLine.GetDefaultShapeLineValues().GetDefaultKnittingParameters_Key().Value]);
+						}
+					}
+
+					if (shapeElementLine.GetDefaultShapeLineValues().GetDefaultOutfeedValues_Key().HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeElementLine.GetDefaultShapeLineValues().GetDefaultOutfeedValues_Key().Value))
+						{
+							shapeElementLine.GetDefaultShapeLineValues().SetDefaultOutfeedValues_Key(keyUpdate[shapeElementLine.GetDefaultShapeLineValues().GetDefaultOutfeedValues_Key().Value]);
+						}
+					}
+
+					if (shapeElementLine.GetDefaultShapeLineValues().GetDefaultPatternEndPositions_Key().HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeElementLine.GetDefaultShapeLineValues().GetDefaultPatternEndPositions_Key().Value))
+						{
+							shapeElementLine.GetDefaultShapeLineValues().SetDefaultPatternEndPositions_Key(keyUpdate[shapeElementLine.GetDefaultShapeLineValues().GetDefaultPatternEndPositions_Key().Value]);
+						}
+					}
+
+					if (shapeElementLine.GetDefaultShapeLineValues().GetDefaultPatternStartPositions_Key().HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeElementLine.GetDefaultShapeLineValues().GetDefaultPatternStartPositions_Key().Value))
+						{
+							shapeElementLine.GetDefaultShapeLineValues().SetDefaultPatternStartPositions_Key(keyUpdate[shapeElementLine.GetDefaultShapeLineValues().GetDefaultPatternStartPositions_Key().Value]);
+						}
+					}
+
+					if (shapeElementLine.GetDefaultShapeLineValues().GetDefaultStitchBorderPositions_Key().HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeElementLine.GetDefaultShapeLineValues().GetDefaultStitchBorderPositions_Key().Value))
+						{
+							shapeElementLine.GetDefaultShapeLineValues().SetDefaultStitchBorderPositions_Key(keyUpdate[shapeElementLine.GetDefaultShapeLineValues().GetDefaultStitchBorderPositions_Key().Value]);
+						}
+					}
+
+					if (shapeElementLine.GetFillOptions().GetFillDefaultBorderOptions_Key().HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeElementLine.GetFillOptions().GetFillDefaultBorderOptions_Key().Value))
+						{
+							shapeElementLine.GetFillOptions().SetFillDefaultBorderOptions_Key(keyUpdate[shapeElementLine.GetFillOptions().GetFillDefaultBorderOptions_Key().Value]);
+						}
+					}
+
+					if (shapeElementLine.GetFillOptions().GetFillDefaultFillOptions_Key().HasValue)
+					{
+						if (keyUpdate.ContainsKey(shapeElementLine.GetFillOptions().GetFillDefaultFillOptions_Key().Value))
+						{
+							shapeElementLine.GetFillOptions().SetFillDefaultFillOptions_Key(keyUpdate[shapeElementLine.GetFillOptions().GetFillDefaultFillOptions_Key().Value]);
+						}
+					}
+				}
+			}
+
+
+			//-- localize table entries
+			var localizedTargetShape = targetShapes.GetPattern() as ITableDataPresenter ?? targetShapes;
+			var shapeTableDatas = shapesToLocalize.GetTables();
+			for (int i = 0; i < shapeTableDatas.Length; i++)
+			{
+				var table = shapeTableDatas[i];
+				// The target table of each kind is merged with the source shape's table. A missing
+				// target table leaves that kind untouched.
+				this.LocalizeTable(shapesToLocalize, localizedTargetShape.GetTable(table.TableKind()));
+			}
+
+
+			//-- Table ref shape lines. - NOTE tables has to be handled separately (special types of single shape parameters)
+			var shapeTableRefs = shapesToLocalize.GetTableRefs();
+			for (int i = 0; i < shapeTableRefs.Length; i++)
+			{
+				var tableRef = shapeTableRefs[i];
+				// Null is passed as the target state data, so only table-ref entries are merged
+				// here and rows are not touched.
+				this.LocalizeTableRef(localizedTargetShape.TableOfRef<ITableRefBase>(tableRef.TableRefKind()), tableRef, null);
+			}
+
+
+			var restoreKeyUpdate = new Dictionary<Key16, Key16>();
+
+			foreach (var sourceShapeSizes in shapesToLocalize.GetShapeSizes())
+			{
+				// The shape size is first looked up by the requested id. If there is none, it is
+				// looked up by the source size's id. Only when both fail is a new size created,
+				// copying the group, id and minimum length count.
+				var shapeSize = targetShapes.GetShapeSizes().FirstOrDefault(it => it.GetShapeSizeId() == shapeSizeId);
+				if (shapeSize == null)
+				{
+					if (targetShapes.GetShapeSizes().Any(it => it.GetShapeSizeId() == sourceShapeSizes.GetShapeSizeId()))
+					{//-- target shape already contains a shape size with the same id
+						shapeSize = targetShapes.GetShapeSizes().First(it => it.GetShapeSizeId() == sourceShapeSizes.GetShapeSizeId());
+					}
+				}
+				if (shapeSize == null)
+				{
+					shapeSize = targetShapes.AddShapeSize(sourceShapeSizes.GetShapeGroup());
+					shapeSize.SetShapeSizeId(sourceShapeSizes.GetShapeSizeId());
+					shapeSize.SetSingleShapeMinLengthCount(sourceShapeSizes.GetSingleShapeMinLengthCount());
+				}
+
+				foreach (var sourceElement in sourceShapeSizes.GetShapeElements())
+				{
+					// Without a key filter, or when the source has a parent shape, every element
+					// of the size is copied. Otherwise only the listed keys are copied.
+					if (singleShapeKeys == null || singleShapeKeys.Contains(sourceElement.GetKey()) || shapesToLocalize.ParentShape() != null)
+					{
+						var sourceElementForWrite = sourceElement.AsRw();
+						// A key already used in the target is replaced by a free one. The returned
+						// map lets callers re-point references from source keys to target keys.
+						if (targetShapes.GetSingleShape(sourceElement.GetKey()) != null)
+						{
+							sourceElementForWrite.SetKey(targetShapes.GetFreeSingleShapeKey());
+						}
+						else
+						{
+							sourceElementForWrite.SetKey(sourceElement.GetKey());
+						}
+
+						// Add throws if the same source key is seen twice across shape sizes.
+						restoreKeyUpdate.Add(sourceElement.GetKey(), sourceElementForWrite.GetKey());
+
+						shapeSize.SetShapeElement(sourceElementForWrite);
+					}
+				}
+
+				// The minimum single-shape length count is recomputed after each size, because
+				// elements were just added.
+				targetShapes.UpdateMinSingleLengthCount();
+				if (shapesToLocalize.ParentShape() != null)
+				{
+					targetShapes.SetParentShape(shapesToLocalize);
+				}
+			}
+
+			return restoreKeyUpdate;
+		}
+
+		#region --> TableRef Methodes
+
+		private void LocalizeTableRef(ITableRefBase targetTableRef, ITableRefBase sourceTableRef, IStateDataBase targetStateData)
+		{
+			var parameterUpdate = new Dictionary<Key16, Key16>();
+
+			foreach (ITableItemRefBase sourceItemTableRef in sourceTableRef)
+			{
+				var sourceItemParameterBase = sourceItemTableRef as ITableItemRefParameterBase;
+				if (sourceItemParameterBase != null)
+				{
+					//-- only default and special parameter entries are localized
+					if (!sourceItemParameterBase.IsDefaultEntry() && !sourceItemParameterBase.IsSpecialEntry()) continue;
+				}
+
+				// Special entries of any kind and the remaining parameter entries go through the
+				// match-or-copy steps below.
+				if (sourceItemTableRef.IsSpecialEntry() || sourceItemParameterBase != null)
+				{
+					if (sourceItemParameterBase != null && !sourceItemParameterBase.IsEmpty())
+					{
+						//-- Get corresponding entry in target table
+						switch (sourceItemParameterBase.TableItemKind())
+						{
+
+							case TableKind.TableRefCarriageSpeed:
+								{
+									var sourceItemCarriageSpeed = (ITableItemRefCarriageSpeed) sourceItemParameterBase;
+									var sourceItemSpeedNumber = sourceItemCarriageSpeed.GetSpeedNumber();
+									if (sourceItemSpeedNumber != null)
+									{
+										var targetItemCarriageSpeed =  ((ITableRefCarriageSpeed) targetTableRef).FirstOrDefault(targetItem =>
+											targetItem.GetSpeedNumber() == sourceItemCarriageSpeed.GetSpeedNumber());
+
+										if (targetItemCarriageSpeed != null)
+										{
+											if (targetItemCarriageSpeed.HasValue())
+											{
+												sourceItemCarriageSpeed.CopyValueToTableItem(targetItemCarriageSpeed, true);
+												if (sourceItemCarriageSpeed.GetKey().Key != targetItemCarriageSpeed.GetKey().Key)
+												{
+													parameterUpdate[sourceItemCarriageSpeed.GetKey()] = targetItemCarriageSpeed.GetKey();
+												}
+												// The continue skips the copy step below, because a
+												// matching entry was reused. A break here instead
+												// means no reusable entry was found, and the entry
+												// falls through to the copy step.
+												continue;
+											}
+										}
+									}
+									break;
+								}
+
+							case TableKind.TableRefCycle:
+								{
+									var sourceItemRefCycle = (ITableItemRefCycle) sourceItemParameterBase;
+									var sourceItemSpeedNumber = sourceItemRefCycle.GetCycleNumber();
+									if (sourceItemSpeedNumber != null)
+									{
+										var targetItemRefCycle = ((ITableRefCycle)targetTableRef).FirstOrDefault(targetItem =>
+											targetItem.GetCycleNumber() == sourceItemRefCycle.GetCycleNumber());
+
+										if (targetItemRefCycle != null)
+										{
+											if (targetItemRefCycle.HasValue())
+											{
+												sourceItemRefCycle.CopyValueToTableItem(targetItemRefCycle, true);
+												if (sourceItemRefCycle.GetKey().Key != targetItemRefCycle.GetKey().Key)
+												{
+													parameterUpdate[sourceItemRefCycle.GetKey()] = targetItemRefCycle.GetKey();
+												}
+												continue;
+											}
+										}
+									}
+									break;
+								}
+
+							case TableKind.TableRefTakeDownMain:
+								{
+									var sourceItemTakeDownMain = (ITableItemRefTakeDownMain) sourceItemParameterBase;
+									var sourceItemTakeDownNumber = sourceItemTakeDownMain.GetTakeDownIndex();
+									if (sourceItemTakeDownNumber != null)
+									{
+										var targetItemTakeDownMain = ((ITableRefTakeDownMain)targetTableRef).FirstOrDefault(targetItem =>
+											targetItem.GetTakeDownIndex() == sourceItemTakeDownMain.GetTakeDownIndex());
+
+										if (targetItemTakeDownMain != null)
+										{
+											if (targetItemTakeDownMain.HasValue())
+											{
+												sourceItemTakeDownMain.CopyValueToTableItem(targetItemTakeDownMain, true);
+												if (sourceItemTakeDownMain.GetKey().Key != targetItemTakeDownMain.GetKey().Key)
+												{
+													parameterUpdate[sourceItemTakeDownMain.GetKey()] = targetItemTakeDownMain.GetKey();
+												}
+												continue;
+											}
+										}
+									}
+									break;
+
+								}
+							case TableKind.TableRefTakeDownAuxiliary:
+								{
+									var sourceItemTakeDownAuxiliary = (ITableItemRefTakeDownAuxiliary) sourceItemParameterBase;
+									var sourceItemTakeDownNumber = sourceItemTakeDownAuxiliary.GetTakeDownIndex();
+									if (sourceItemTakeDownNumber != null)
+									{
+										var targetItemTakeDownAuxiliary = ((ITableRefTakeDownAuxiliary)targetTableRef).FirstOrDefault(targetItem =>
+											targetItem.GetTakeDownIndex() == sourceItemTakeDownAuxiliary.GetTakeDownIndex());
+
+										if (targetItemTakeDownAuxiliary != null)
+										{
+											if (targetItemTakeDownAuxiliary.HasValue())
+											{
+												sourceItemTakeDownAuxiliary.CopyValueToTableItem(targetItemTakeDownAuxiliary, true);
+												if (sourceItemTakeDownAuxiliary.GetKey().Key != targetItemTakeDownAuxiliary.GetKey().Key)
+												{
+													parameterUpdate[sourceItemTakeDownAuxiliary.GetKey()] = targetItemTakeDownAuxiliary.GetKey();
+												}
+												continue;
+											}
+										}
+									}
+									break;
+								}
+							case TableKind.TableRefStitchLength:
+								{
+									var sourceItemStitchLength = (ITableItemRefStitchLength) sourceItemParameterBase;
+									var sourceItemStitchLengthNumber = sourceItemStitchLength.GetStitchLengthIndex();
+									if (sourceItemStitchLengthNumber != null)
+									{
+										var targetItemStitchLength = ((ITableRefStitchLength)targetTableRef).FirstOrDefault(targetItem =>
+											targetItem.GetStitchLengthIndex() == sourceItemStitchLength.GetStitchLengthIndex());
+
+										if (targetItemStitchLength != null)
+										{
+											if (targetItemStitchLength.HasValue())
+											{
+												sourceItemStitchLength.CopyValueToTableItem(targetItemStitchLength, true);
+												if (sourceItemStitchLength.GetKey().Key != targetItemStitchLength.GetKey().Key)
+												{
+													parameterUpdate[sourceItemStitchLength.GetKey()] = targetItemStitchLength.GetKey();
+												}
+												continue;
+											}
+										}
+									}
+									break;
+								}
+
+							case TableKind.TableRefRackingCorrection:
+								{
+									var sourceItemRackingCorrection = (ITableItemRefRackingCorrection) sourceItemParameterBase;
+									var sourceItemRackingCorrectionNumber = sourceItemRackingCorrection.GetRackingCorrectionIndex();
+									if (sourceItemRackingCorrectionNumber != null)
+									{
+										var targetItemRackingCorrection = ((ITableRefRackingCorrection)targetTableRef).FirstOrDefault(targetItem =>
+											targetItem.GetRackingCorrectionIndex() == sourceItemRackingCorrection.GetRackingCorrectionIndex());
+
+										if (targetItemRackingCorrection != null)
+										{
+											if (targetItemRackingCorrection.HasValue())
+											{
+												sourceItemRackingCorrection.CopyValueToTableItem(targetItemRackingCorrection, true);
+												if (sourceItemRackingCorrection.GetKey().Key != targetItemRackingCorrection.GetKey().Key)
+												{
+													parameterUpdate[sourceItemRackingCorrection.GetKey()] = targetItemRackingCorrection.GetKey();
+												}
+												continue;
+											}
+										}
+									}
+									break;
+								}
+
+							case TableKind.TableRefStitchLengthSecond:
+								{
+									var sourceItemStitchLengthSecond = (ITableItemRefStitchLengthSecond) sourceItemParameterBase;
+									var sourceItemStitchLengthSecondNumber = sourceItemStitchLengthSecond.GetStitchLengthSecondIndex();
+									if (sourceItemStitchLengthSecondNumber != null)
+									{
+										var targetItemStitchLengthSecond = ((ITableRefStitchLengthSecond)targetTableRef).FirstOrDefault(targetItem =>
+											targetItem.GetStitchLengthSecondIndex() == sourceItemStitchLengthSecond.GetStitchLengthSecondIndex());
+
+										if (targetItemStitchLengthSecond != null)
+										{
+											if (targetItemStitchLengthSecond.HasValue())
+											{
+												sourceItemStitchLengthSecond.CopyValueToTableItem(targetItemStitchLengthSecond, true);
+												if (sourceItemStitchLengthSecond.GetKey().Key != targetItemStitchLengthSecond.GetKey().Key)
+												{
+													parameterUpdate[sourceItemStitchLengthSecond.GetKey()] = targetItemStitchLengthSecond.GetKey();
+												}
+												continue;
+											}
+										}
+									}
+									break;
+								}
+
+							case TableKind.TableRefReclaiming:
+								{
+									var sourceItemReclaiming = (ITableItemRefReclaiming) sourceItemParameterBase;
+									var sourceItemReclaimingNumber = sourceItemReclaiming.GetReclaimingIndex();
+									if (sourceItemReclaimingNumber != null)
+									{
+										var targetItemReclaiming = ((ITableRefReclaiming)targetTableRef).FirstOrDefault(targetItem =>
+											targetItem.GetReclaimingIndex() == sourceItemReclaiming.GetReclaimingIndex());
+
+										if (targetItemReclaiming != null)
+										{
+											if (targetItemReclaiming.HasValue())
+											{
+												sourceItemReclaiming.CopyValueToTableItem(targetItemReclaiming, true);
+												if (sourceItemReclaiming.GetKey().Key != targetItemReclaiming.GetKey().Key)
+												{
+													parameterUpdate[sourceItemReclaiming.GetKey()] = targetItemReclaiming.GetKey();
+												}
+												continue;
+											}
+										}
+									}
+									break;
+								}
+
+							case TableKind.TableRefYpi:
+								{
+									var sourceItemYpi = (ITableItemRefYpi) sourceItemParameterBase;
+									var sourceItemYpiNumber = sourceItemYpi.GetYpiIndex();
+									if (sourceItemYpiNumber != null)
+									{
+										var targetItemYpi = ((ITableRefYpi)targetTableRef).FirstOrDefault(targetItem =>
+											targetItem.GetYpiIndex() == sourceItemYpi.GetYpiIndex());
+
+										if (targetItemYpi != null)
+										{
+											if (targetItemYpi.HasValue())
+											{
+												sourceItemYpi.CopyValueToTableItem(targetItemYpi, true);
+												if (sourceItemYpi.GetKey().Key != targetItemYpi.GetKey().Key)
+												{
+													parameterUpdate[sourceItemYpi.GetKey()] = targetItemYpi.GetKey();
+												}
+												continue;
+											}
+										}
+									}
+									break;
+								}
+						}
+					}
+
+					// An entry is copied only when the target has no entry under the same key, or
+					// when the entry it has differs from the source.
+					var equalTargetItemRef = targetTableRef.IsKeyExisting(sourceItemTableRef.GetKey()) ? targetTableRef.GetTableItemRef(sourceItemTableRef.GetKey()) : null;
+					if (equalTargetItemRef == null || !equalTargetItemRef.IsEqual(sourceItemTableRef))
+					{
+						// There is no equal entry found
+						// Add a copy of the source entry and link it accordingly
+						switch (sourceItemTableRef.TableItemKind())
+						{
+							case TableKind.TableRefCarriageSpeed:
+							case TableKind.TableRefCycle:
+							case TableKind.TableRefRackingCorrection:
+							case TableKind.TableRefReclaiming:
+							case TableKind.TableRefStitchLength:
+							case TableKind.TableRefStitchLengthSecond:
+							case TableKind.TableRefTakeDownAuxiliary:
+							case TableKind.TableRefTakeDownMain:
+							case TableKind.TableRefYpi:
+								{
+									var targetParameterTableRef = (ITableRefParameterBase)targetTableRef;
+									var defaultRefItemValue = (ITableItemRefParameterBase)targetParameterTableRef.CreateEntry();
+									sourceItemTableRef.CopyValueToTableItem(defaultRefItemValue, true);
+									// A copied entry starts at index 0 and gets the next free key
+									// in the target table. This way it never takes over the key of
+									// an existing entry, and the old→new key pair is recorded for
+									// the rows.
+									defaultRefItemValue.SetIndex((ushort)0);
+									defaultRefItemValue.SetKey(targetParameterTableRef.GetNextFreeKey());
+									bool added = targetParameterTableRef.AddEntry(defaultRefItemValue);
+									parameterUpdate[sourceItemTableRef.GetKey()] = defaultRefItemValue.GetKey();
+									continue;
+								}
+
+							case TableKind.TableRefSintralPrint:
+								{
+									var targetSintralPrintTableRef = (ITableRefSintralPrint)targetTableRef;
+									var defaultRefItemValue = targetSintralPrintTableRef.CreateEntry();
+									sourceItemTableRef.CopyValueToTableItem(defaultRefItemValue, true);
+									defaultRefItemValue.SetIndex((ushort)0);
+									defaultRefItemValue.SetKey(targetSintralPrintTableRef.GetNextFreeKey());
+									bool added = targetSintralPrintTableRef.AddEntry(defaultRefItemValue);
+									parameterUpdate[sourceItemTableRef.GetKey()] = defaultRefItemValue.GetKey();
+									continue;
+								}
+
+							case TableKind.TableRefRowSintralFunction:
+								{
+									var targetSintralFunctionCallTableRef = (ITableRefRowSintralFunctionCall)targetTableRef;
+									var defaultRefItemValue = targetSintralFunctionCallTableRef.CreateEntry();
+									sourceItemTableRef.CopyValueToTableItem(defaultRefItemValue, true);
+									defaultRefItemValue.SetIndex((ushort)0);
+									defaultRefItemValue.SetKey(targetSintralFunctionCallTableRef.GetNextFreeKey());
+									bool added = targetSintralFunctionCallTableRef.AddEntry(defaultRefItemValue);
+									parameterUpdate[sourceItemTableRef.GetKey()] = defaultRefItemValue.GetKey();
+									continue;
+								}
+						}
+					}
+				}
+			}
+
+			// Rows are rewritten only when key changes were recorded and a target state data is
+			// given. With null, only the table itself is changed.
+			if (parameterUpdate.Count() > 0 && targetStateData != null)
+			{
+				UpdateTableRefsEntryKeysInStateData(sourceTableRef.TableRefKind(), parameterUpdate, targetStateData);
+			}
+		}
+
+		private static void UpdateTableRefsEntryKeysInStateData(TableKind tablekind, Dictionary<Key16, Key16> parameterUpdate, IStateDataBase targetStateData)
+		{
+			foreach (var row in targetStateData.GetRows())
+			{
+				switch (tablekind)
+				{
+					case TableKind.TableRefCarriageSpeed:
+						{
+							var controlDataValue = row.GetOrDefault<IControlDataCarriageSpeed>(ControlDataKind.CarriageSpeed).AsRw();
+							if (controlDataValue != null)
+							{
+								// A key of 0 is not remapped.
+								if (controlDataValue.GetKey().Key != 0)
+								{
+									// The first matching old key wins. Keys are compared by their
+									// raw Key value only.
+									foreach (var oldKey in parameterUpdate.Keys)
+									{
+										if (controlDataValue.GetKey().Key == oldKey.Key)
+										{
+											controlDataValue.SetKey(parameterUpdate[oldKey]);
+											break;
+										}
+									}
+								}
+							}
+							row.Set(ControlDataKind.CarriageSpeed, controlDataValue);
+							break;
+						}
+					
+					case TableKind.TableRefCycle:
+						{
+							var controlDataValue = row.GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles).AsRw();
+
+							// The new cycle keys are pushed onto the row value. The old keys it
+							// contained are not removed here.
+							var cycleRefsForUpdate = new List<Key16>();
+							foreach (var oldKey in parameterUpdate.Keys)
+							{
+								if (controlDataValue.Contains(oldKey))
+								{
+									cycleRefsForUpdate.Add(parameterUpdate[oldKey]);
+								}
+							}
+							foreach (var cycleRefKey in cycleRefsForUpdate)
+							{
+								controlDataValue.Push(cycleRefKey);
+							}
+							row.Set(ControlDataKind.Cycles, controlDataValue);
+							break;
+						}
+
+					case TableKind.TableRefRackingCorrection:
+						{
+							var controlDataValue = row.GetOrDefault<IControlDataRackingCorrection>(ControlDataKind.RackingCorrection).AsRw();
+							foreach (var oldKey in parameterUpdate.Keys)
+							{
+								if (controlDataValue.GetKey_WithoutType().Key == oldKey.Key)
+								{
+									controlDataValue.SetKey_WithoutType(parameterUpdate[oldKey]);
+									break;
+								}
+							}
+							row.Set(ControlDataKind.RackingCorrection, controlDataValue);
+							break;
+						}
+					case TableKind.TableRefReclaiming:
+						{
+							// Front and rear reclaiming keys are remapped separately, because a
+							// row can refer to two different entries.
+							var controlDataValueForKeyFront = row.GetOrDefault<IControlDataReclaimingFront>(ControlDataKind.ReclaimingFront).AsRw();
+							foreach (var oldKey in parameterUpdate.Keys)
+							{
+								if (controlDataValueForKeyFront.GetKey_WithoutType().Key == oldKey.Key)
+								{
+									controlDataValueForKeyFront.SetKey_WithoutType(parameterUpdate[oldKey]);
+									break;
+								}
+							}
+							row.Set(ControlDataKind.ReclaimingFront, controlDataValueForKeyFront);
+
+							var controlDataValueForKeyRear = row.GetOrDefault<IControlDataReclaimingRear>(ControlDataKind.ReclaimingRear).AsRw();
+							foreach (var oldKey in parameterUpdate.Keys)
+							{
+								if (controlDataValueForKeyRear.GetKey_WithoutType().Key == oldKey.Key)
+								{
+									controlDataValueForKeyRear.SetKey_WithoutType(parameterUpdate[oldKey]);
+									break;
+								}
+							}
+							row.Set(ControlDataKind.ReclaimingRear, controlDataValueForKeyRear);
+
+							break;
+						}
+
+					case TableKind.TableRefStitchLength:
+						{
+							var controlDataValueStitchLengthFront = row.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).AsRw();
+
+							if (controlDataValueStitchLengthFront != null)
+							{
+								foreach (var oldKey in parameterUpdate.Keys)
+								{
+									if (controlDataValueStitchLengthFront.GetKey_WithoutType().Key == oldKey.Key)
+									{
+										controlDataValueStitchLengthFront.SetKey_WithoutType(parameterUpdate[oldKey]);
+										break;
+									}
+								}
+							}
+
+
+							var controlDataValueStitchLengthRear = row.GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear).AsRw();
+							if (controlDataValueStitchLengthRear != null)
+							{
+								foreach (var oldKey in parameterUpdate.Keys)
+								{
+									if (controlDataValueStitchLengthRear.GetKey_WithoutType().Key == oldKey.Key)
+									{
+										controlDataValueStitchLengthRear.SetKey_WithoutType(parameterUpdate[oldKey]);
+										break;
+									}
+								}
+							}
+
+							var neeldeUpdateIndexFront = row.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexFront).AsRw();
+							if (!neeldeUpdateIndexFront.IsEmpty())
+							{
+								var neeldeUpdateIndexFrontKeys = neeldeUpdateIndexFront.ToArray();
+								for (int i = 0; i < neeldeUpdateIndexFront.Count(); i = i + 1)
+								{
+									foreach (var oldKey in parameterUpdate.Keys)
+									{
+										if (neeldeUpdateIndexFrontKeys[i].Key == oldKey.Key)
+										{
+											neeldeUpdateIndexFrontKeys[i] = parameterUpdate[oldKey];
+											break;
+										}
+									}
+								}
+								neeldeUpdateIndexFront.RemoveAll(false);
+							}
+
+							var neeldeUpdateIndexRear = row.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexRear).AsRw();
+							if (!neeldeUpdateIndexRear.IsEmpty())
+							{
+
+								var neeldeUpdateIndexRearKeys = neeldeUpdateIndexRear.ToArray();
+								for (int i = 0; i < neeldeUpdateIndexRear.Count(); i = i + 1)
+								{
+									foreach (var oldKey in parameterUpdate.Keys)
+									{
+										if (neeldeUpdateIndexRearKeys[i].Key == oldKey.Key)
+										{
+											neeldeUpdateIndexRearKeys[i] = parameterUpdate[oldKey];
+											break;
+										}
+									}
+								}
+								neeldeUpdateIndexRear.RemoveAll(false);
+							}
+
+							// The front and rear values are always written back, even when nothing
+							// in them changed.
+							row.Set(ControlDataKind.StitchLengthFront, controlDataValueStitchLengthFront);
+							row.Set(ControlDataKind.StitchLengthRear, controlDataValueStitchLengthRear);
+
+							row.Set(NeedleDataKind.StitchLengthIndexFront, neeldeUpdateIndexFront);
+							row.Set(NeedleDataKind.StitchLengthIndexRear, neeldeUpdateIndexRear);
+							break;
+						}
+					case TableKind.TableRefStitchLengthSecond:
+						{
+							var controlDataValueStitchLengthFrontSecond = row.GetOrDefault<IControlDataStitchLengthSecondFront>(ControlDataKind.StitchLengthSecondFront).AsRw();
+							foreach (var oldKey in parameterUpdate.Keys)
+							{
+								if (controlDataValueStitchLengthFrontSecond.GetKey_WithoutType().Key == oldKey.Key)
+								{
+									controlDataValueStitchLengthFrontSecond.SetKey_WithoutType(parameterUpdate[oldKey]);
+									break;
+								}
+							}
+							row.Set(ControlDataKind.StitchLengthSecondFront, controlDataValueStitchLengthFrontSecond);
+
+
+							var controlDataValueStitchLengthRearSecond = row.GetOrDefault<IControlDataStitchLengthSecondRear>(ControlDataKind.StitchLengthSecondRear).AsRw();
+							foreach (var oldKey in parameterUpdate.Keys)
+							{
+								if (controlDataValueStitchLengthRearSecond.GetKey_WithoutType().Key == oldKey.Key)
+								{
+									controlDataValueStitchLengthRearSecond.SetKey_WithoutType(parameterUpdate[oldKey]);
+									break;
+								}
+							}
+							row.Set(ControlDataKind.StitchLengthSecondRear, controlDataValueStitchLengthRearSecond);
+							break;
+						}
+					case TableKind.TableRefTakeDownAuxiliary:
+						{
+							var controlDataValueStitchLengthTakeDownAuxiliary = row.GetOrDefault<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownAuxiliary).AsRw();
+							foreach (var oldKey in parameterUpdate.Keys)
+							{
+								if (controlDataValueStitchLengthTakeDownAuxiliary.GetKey_WithoutType().Key == oldKey.Key)
+								{
+									controlDataValueStitchLengthTakeDownAuxiliary.SetKey_WithoutType(parameterUpdate[oldKey]);
+									break;
+								}
+							}
+							row.Set(ControlDataKind.TakeDownAuxiliary, controlDataValueStitchLengthTakeDownAuxiliary);
+							break;
+						}
+					case TableKind.TableRefTakeDownMain:
+						{
+							var controlDataValueStitchLengthTakeDownMain = row.GetOrDefault<IControlDataTakeDownMain>(ControlDataKind.TakeDownMain).AsRw();
+							foreach (var oldKey in parameterUpdate.Keys)
+							{
+								// The take-down key is matched and set as a raw value that
+								// includes the fill stitch part, not as a Key16.
+								if (controlDataValueStitchLengthTakeDownMain.GetKeyWithoutType_IncludingFillStitch() == oldKey.Key)
+								{
+									controlDataValueStitchLengthTakeDownMain.SetKeyWithoutType_IncludingFillStitch(parameterUpdate[oldKey].Key);
+									break;
+								}
+							}
+							row.Set(ControlDataKind.TakeDownMain, controlDataValueStitchLengthTakeDownMain);
+							break;
+						}
+					case TableKind.TableRefSintralPrint:
+						{
+							var sintralPrintControlDataValue = row.GetOrDefault<IControlDataSintralPrint>(ControlDataKind.SintralPrint).AsRw();
+
+
+							// New sintral print keys are added next to the keys already in the
+							// row.
+							var sintralPrintRefsForUpdate = new List<Key16>();
+							foreach (var oldKey in parameterUpdate.Keys)
+							{
+								if (sintralPrintControlDataValue.Contains(oldKey))
+								{
+									sintralPrintRefsForUpdate.Add(parameterUpdate[oldKey]);
+								}
+							}
+							foreach (var sintralPrintRefKey in sintralPrintRefsForUpdate)
+							{
+								sintralPrintControlDataValue.Add(sintralPrintRefKey);
+							}
+							row.Set(ControlDataKind.SintralPrint, sintralPrintControlDataValue);
+
+							break;
+						}
+
+
+					case TableKind.TableRefRowSintralFunction:
+						{
+							var sintralFunctionControlDataValue = row.GetOrDefault<IControlDataSintralFunction>(ControlDataKind.SintralFunction).AsRw();
+							foreach (var oldKey in parameterUpdate.Keys)
+							{
+								if (sintralFunctionControlDataValue.GetKey_WithoutType().Key == oldKey.Key)
+								{
+									sintralFunctionControlDataValue.SetKey_WithoutType(parameterUpdate[oldKey]);
+									break;
+								}
+							}
+							row.Set(ControlDataKind.SintralFunction, sintralFunctionControlDataValue);
+							break;
+						}
+				}
+			}
+		}
+		#endregion
+
+		#region --> Table Methodes
+
+
+		private void LocalizeTable(ITableDataPresenter patternElement, IStateDataPresenter targetStateData, ITable sourceTable)
+		{
+			var targetTable = patternElement.GetTable(sourceTable.TableKind());
+			if (targetTable != null)
+			{
+				var tableKind = targetTable.TableKind();
+				switch (tableKind)
+				{
+					case TableKind.TablePlatingColor:
+						{
+							var targetTableItemUpdate = new Dictionary<Key16, Key16>();
+							foreach (ITableItemPlatingColor tableItem in targetTable)
+							{
+								if (tableItem.IsDefaultEntry() || tableItem.IsSpecialEntry())
+								{ // iterate over all special items
+									var otherTableItem = (sourceTable.GetTableItem(tableItem.GetKey()) as ITableItemPlatingColor);
+									if (otherTableItem != null)
+									{
+										var otherTableitemColorFeedSequence = otherTableItem.GetColorFeedSequence().ToArray();
+										var tableitemPlatingColorFeedSequence = tableItem.GetColorFeedSequence().ToArray();
+										var equalColorFeedSequence = tableitemPlatingColorFeedSequence.SequenceEqual(otherTableitemColorFeedSequence);
+
+										if (otherTableItem.IsDefaultEntry() || equalColorFeedSequence)
+										{
+											// Mapping a key to itself marks a target entry as
+											// already matched, so the second pass does not give it
+											// a new key. The state-data rewrite also skips it
+											// because its old and new keys are equal.
+											targetTableItemUpdate[otherTableItem.GetKey()] = otherTableItem.GetKey();
+										}
+									}
+
+								}
+							}
+
+							foreach (ITableItemPlatingColor tableItem in targetTable)
+							{
+								if (!targetTableItemUpdate.Keys.Contains(tableItem.GetKey()))
+								{
+									if (tableItem.IsDefaultEntry() || tableItem.IsSpecialEntry())
+									{
+										var isAlreadyThere = false;
+
+										foreach (ITableItemPlatingColor sourceTableItem in sourceTable)
+										{
+											var otherTableitemColorFeedSequence = sourceTableItem.GetColorFeedSequence().ToArray();
+
+											var tableitemPlatingColorFeedSequence = tableItem.GetColorFeedSequence().ToArray();
+
+											var equalColorFeedSequence = tableitemPlatingColorFeedSequence.SequenceEqual(otherTableitemColorFeedSequence);
+
+											if (sourceTableItem.IsDefaultEntry() || equalColorFeedSequence)
+											{
+												// Each source entry may back at most one target
+												// entry. This keeps two different target colours
+												// from being merged onto the same source key.
+												if (!targetTableItemUpdate.ContainsValue(sourceTableItem.GetKey()))
+												{
+													targetTableItemUpdate[tableItem.GetKey()] = sourceTableItem.GetKey();
+													isAlreadyThere = true;
+													break;
+												}
+											}
+										}
+
+										// When no source entry matches, a new plating entry and a
+										// new colour entry are added to the source owner under one
+										// shared unique key. The plating and colour tables then
+										// stay paired by key.
+										if (!isAlreadyThere)
+										{
+											var tableColor = sourceTable.GetOwner().GetTable(TableKind.TableColor) as ITableColor;
+											var sourceTablePlatingColor = sourceTable as ITablePlatingColor;
+											if (tableColor != null && sourceTablePlatingColor != null)
+											{
+												var tableitem = sourceTablePlatingColor.AddEntry();
+												var newColorTableItem = tableColor.AddEntry();
+												// The new colour entry gets a key not yet used in
+												// the colour table. The plating entry then takes
+												// that same key.
+												newColorTableItem.SetKey(newColorTableItem.GetKey().GetUniqueKey(tableColor));
+												tableitem.SetKey(newColorTableItem.GetKey());
+
+												tableColor.Update(newColorTableItem);
+												sourceTablePlatingColor.Update(tableitem);
+												// Keys are normalised in both tables after the
+												// additions, so later lookups by key see the new
+												// entries.
+												tableColor.EnsureCorrectKeys();
+												sourceTablePlatingColor.EnsureCorrectKeys();
+												targetTableItemUpdate[tableItem.GetKey()] = tableitem.GetKey();
+											}
+										}
+									}
+								}
+							}
+
+							if (targetTableItemUpdate.Count() > 0)
+							{
+								foreach (var key in targetTableItemUpdate.Keys)
+								{
+									// Each remapped target entry is re-keyed before it is merged
+									// into the source table. The merge then finds it under its new
+									// key, and skipAddition keeps it from being added a second
+									// time.
+									var tableItemForWrite = targetTable.GetTableItem(key).AsRw();
+									tableItemForWrite.SetKey(targetTableItemUpdate[key]);
+									LocalizeTableItem(tableItemForWrite as ITableItemBase, sourceTable, skipAddition: true);
+								}
+
+								// Rows still hold the old colour keys. They are rewritten only
+								// after every mapping is known, so a partly built mapping is never
+								// applied.
+								UpdateTableEntryKeysInStateData(targetTableItemUpdate, targetStateData);
+							}
+
+							// The table of this kind in the target now refers to the merged source
+							// table. Keys are then normalised once more.
+							patternElement.SetTable(sourceTable.TableKind());
+							sourceTable.EnsureCorrectKeys();
+							break;
+						}
+					default:
+						{
+							// Only default and special entries are merged. Other entries in the
+							// target table are left out of the merge.
+							foreach (ITableItemBase tableItem in targetTable)
+							{
+								if (tableItem.IsDefaultEntry() || tableItem.IsSpecialEntry())
+								{ // iterate over all special items
+									LocalizeTableItem(tableItem, sourceTable, skipAddition: true);
+								}
+							}
+							patternElement.SetTable(sourceTable.TableKind());
+							sourceTable.EnsureCorrectKeys();
+							break;
+						}
+				}
+			}
+		}
+
+		private void LocalizeTable(IShapeData shapeElement, ITable sourceTable)
+		{
+			if (sourceTable != null)
+			{
+				var targetTable = shapeElement.GetTable(sourceTable.TableKind());
+				if (targetTable != null)
+				{
+					foreach (ITableItemBase tableItem in targetTable)
+					{
+						if (tableItem.IsDefaultEntry() || tableItem.IsSpecialEntry())
+						{ // iterate over all special items
+							LocalizeTableItem(tableItem, sourceTable, skipAddition: true);
+						}
+					}
+					shapeElement.SetTable(sourceTable.TableKind());
+				}
+			}
+		}
+
+
+		private static void UpdateKeyInTable(ITable targetTable, Key16 newKey)
+		{
+			// An existing key is never overwritten. A missing key is added as a default entry.
+			if (!targetTable.IsKeyExisting(newKey))
+			{
+				var newTableItem = targetTable.AddEntry();
+				newTableItem.SetKey(newKey);
+				newTableItem.IsDefaultEntrySet(true);
+				targetTable.UpdateKeys(newTableItem);
+			}
+		}
+
+		private static void UpdateTableEntryKeysInStateData(Dictionary<Key16, Key16> targetTableItemUpdate, IStateDataPresenter stateData)
+		{
+			var allStateDataRows = stateData.GetStateData().GetRows();
+
+			foreach (var row in allStateDataRows)
+			{
+				// Front and rear colour indexes are rewritten together and both stored back into
+				// the row.
+				var targetStateDataSource = row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).AsRw();
+				var targetStateDataRear = row.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).AsRw();
+
+				// Keys are replaced from the highest old key down, for the same reason as the
+				// element re-keying. A key that was just written must not match a later pair whose
+				// old key equals it. With 1→2 and 2→3, handling 2 first keeps the two colours
+				// distinct.
+				foreach (var key in targetTableItemUpdate.Keys.OrderByDescending(item => item.Key))
+				{
+					var newKey = targetTableItemUpdate[key];
+					if (key.Key != newKey.Key)
+					{
+						targetStateDataSource.ReplaceValue(key, newKey);
+						targetStateDataRear.ReplaceValue(key, newKey);
+						row.Set(NeedleDataKind.ColorIndexFront, targetStateDataSource);
+						row.Set(NeedleDataKind.ColorIndexRear, targetStateDataRear);
+					}
+				}
+			}
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,63 @@
+namespace Lanvemex.Components.Business
+{
+	using Lanvemex.Components.Data.UI.General;
+	using System;
+
+	/// <summary>
+	/// Class DenyIntegerRule.
+	/// </summary>
+	internal sealed class DenyIntegerRule
+	{
+		/// <summary>
+		/// Initializes a new instance of the <see cref="DenyIntegerRule"/> class.
+		/// </summary>
+		public DenyIntegerRule()
+		{
+		}
+
+		/// <summary>
+		/// Gets a value indicating whether [is numeric].
+		/// </summary>
+		/// <value>
+		///   <c>true</c> if [is numeric]; otherwise, <c>false</c>.
+		/// </value>
+		public bool IsNumeric
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// Validates the specified text.
+		/// </summary>
+		/// <param name="text">The text to Validate.</param>
+		/// <returns>Validation result</returns>
+		public ErrorState Validate(string text)
+		{
+			// Empty text fails, so this rule also requires a value.
+			if (string.IsNullOrEmpty(text))
+			{
+				return ErrorState.Error;
+			}
+
+			// Convert.ToDecimal throws on text that is not a number instead of failing. Only
+			// values equal to zero pass, such as "0" or "0.00".
+			if (Convert.ToDecimal(text.Trim()) != 0)
+			{
+				return ErrorState.Error;
+			}
+
+			return ErrorState.Passed;
+		}
+
+		/// <summary>
+		/// Validates the input.
+		/// </summary>
+		/// <param name="text">The text to Validate.</param>
+		/// <returns>Validation result</returns>
+		public bool ValidateInput(string text)
+		{
+			// Typing is accepted only for numeric text.
+			return ValidationHelper.IsNumericValue(text);
+		}
+	}
+}

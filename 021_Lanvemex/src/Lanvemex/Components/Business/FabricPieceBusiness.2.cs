@@ -1,0 +1,423 @@
+using Lanvemex.Components.Business.AuxiliaryWorker;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.IO.KnittingElements;
+using Lanvemex.Components.Data.PatternData.PatternElement;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.DataStore;
+using Lanvemex.Components.Technic;
+using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.TranslationMemory;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Lanvemex.Components.Business
+{
+    internal sealed partial class FabricPieceBusiness : IFabricPieceBusiness
+    {
+        #region Public Methods
+
+        /// <summary>
+        /// A null piece is ignored. Removal goes from dependants to owner: dimensionings, control
+        /// dimensionings, shape content, grading points, then the shape data.
+        /// </summary>
+        public void RemoveFabricPiece(ITableItemFabricPieceViewModel fabricPieceViewModel)
+        {
+            if (fabricPieceViewModel == null)
+            {
+                return;
+            }
+
+            //1. Remove all ITableItemDimensioningViewModel
+            foreach (ITableItemDimensioningViewModel controlDimensioning in fabricPieceViewModel.ITableControlDimensioningSelectiveAll.Where(tableItemDimensioningViewModel => tableItemDimensioningViewModel.LocalParentId == fabricPieceViewModel.Key).ToList())
+            {
+                // Items is copied first because removing a concrete dimensioning from view memory
+                // changes the collection being walked.
+                foreach (IConcreteDimensioningViewModel concreteDimensioningViewModel in controlDimensioning.Items.ToList())
+                {
+                    ViewMemory.AvailableViewMemory
+                              .RemoveViewModel(concreteDimensioningViewModel, true, true);
+                }
+            }
+
+            //2. Remove all ITableItemControlDimensioningViewModel
+            foreach (ITableItemControlDimensioningViewModel tableItemControlDimensioningViewModel in fabricPieceViewModel.ITableControlDimensioningSelective.Where(tableItemDimensioningViewModel => tableItemDimensioningViewModel.LocalParentId == fabricPieceViewModel.Key).ToList())
+            {
+                fabricPieceViewModel.ITableControlDimensioningSelective.Remove(tableItemControlDimensioningViewModel);
+            }
+
+            //3. Remove all ITableItemShapeViewModels
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.SingleShapeViewModels.ToList())
+            {
+                //3.1 Remove all ITableItemShapeLineViewModels
+                foreach (ITableItemRefShapeLine itableItemShapeLineViewModel in singleShapeViewModel.TableItemRefShapeLines)
+                {
+                    // Eyelet knitting ranges are cleared only on lines that are not seams; seam
+                    // lines are left as they are.
+                    if (!itableItemShapeLineViewModel.IsSeam)
+                    {
+                        if (itableItemShapeLineViewModel.EyeletKnittingRangePlacements.Any())
+                        {
+                            itableItemShapeLineViewModel.RemoveEyeletKnittingRanges();
+                        }
+                    }
+                }
+
+                //3.2 Remove all ITableItemBackgroundImageViewModels
+                foreach (ITableItemBackgroundImageViewModel itableItemBackgroundImageViewModel in singleShapeViewModel.ITableItemBackgroundImageViewModels.Where(tableItemBackgroundImageViewModel => tableItemBackgroundImageViewModel.LocalParentId == singleShapeViewModel.Key).ToList())
+                {
+                    // Only images owned by this shape, by LocalParentId, are removed; the filtered
+                    // list is materialized so removal does not change the source mid-loop.
+                    singleShapeViewModel.ITableItemBackgroundImageViewModels.Remove(itableItemBackgroundImageViewModel);
+                }
+
+                //3.3 Remove ShapePreviewGraphic
+                singleShapeViewModel.SetShapePreviewGraphic(null, false);
+            }
+
+            // The grading points are copied to a list before any removal, so the loop below and
+            // the grouping lookup work on a fixed set while the selective table shrinks.
+            List<ITableItemGradingPointViewModel> tableItemGradingPointViewModels = fabricPieceViewModel.GradingPoints.ToList();
+            // Only points with a grouping id take part; Distinct keeps a grouping shared by
+            // several points from being handed over more than once.
+            List<ITableItemGradingPointGroupingViewModel> groupedTableItemGradingpointViewModels = tableItemGradingPointViewModels
+                                                                                                   .Where(x => x.GradingPointGroupingId.HasValue)
+                                                                                                   .Select(x => x.GradingPointGroupingViewModel)
+                                                                                                   .Distinct()
+                                                                                                   .ToList();
+
+            // The grouping re-add runs under the FabricPieceRemoved mode, and the previous mode is
+            // put back right after, so later grading edits keep their mode.
+            var currentEditGradingMode = EditGradingMode;
+            EditGradingMode = EditGradingModes.FabricPieceRemoved;
+            PatternBuildFactoryGradingViewModel.AddITableItemGradingPointGroupingViewModels(groupedTableItemGradingpointViewModels);
+            EditGradingMode = currentEditGradingMode;
+
+            foreach (ITableItemGradingPointViewModel tableItemGradingPointViewModel in tableItemGradingPointViewModels)
+            {
+                bool y = fabricPieceViewModel.ITableGradingPointViewModelsSelective.Remove(tableItemGradingPointViewModel);
+            }
+
+            // Centralizing uses the first shape data in the chain, so this throws if
+            // ShapeDataViewModels is empty; it runs before the removal so the chain is still
+            // whole.
+            bool hasPatternChanged = ShapeDataViewModelLinkedListBusiness.Current.CentralizeShapeData(fabricPieceViewModel.ShapeDataViewModel.ShapeDataViewModels.First());
+            bool shouldPatternBeEvaluated = ShapeDataViewModelLinkedListBusiness.Current.RemoveShapeDataViewModel(fabricPieceViewModel.ShapeDataViewModel);
+
+            // The shape data view model is dropped from view memory last, after every table that
+            // points into it has been emptied.
+            ViewMemory.AvailableViewMemory
+                      .RemoveViewModel(fabricPieceViewModel.ShapeDataViewModel);
+        }
+
+        /// <summary>
+        /// Clears the shape line point data of every shape of the piece; a null piece does nothing.
+        /// </summary>
+        public void Mirror(ITableItemFabricPieceViewModel fabricPieceViewModel)
+        {
+            if (fabricPieceViewModel == null)
+            {
+                return;
+            }
+
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.SingleShapeViewModels)
+            {
+                PatternBuildLineBusiness.Current.RemoveShapeLinePointsData(singleShapeViewModel);
+            }
+        }
+
+        /// <summary>
+        /// Points with eyelet placement data are skipped. With forShapeMarks set, the mirroring is
+        /// applied only to points that already report static mirroring; without it, only to those
+        /// that do not.
+        /// </summary>
+        public void ResetGradingPointsSymmetry(ITableItemFabricPieceViewModel fabricPieceViewModel, bool forShapeMarks)
+        {
+            foreach (ITableItemGradingPointViewModel gradingPointViewModel in fabricPieceViewModel.GradingPoints.Where(x => !x.EyeletKnittingRangePlacementData.Any()))
+            {
+                if (KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel) && forShapeMarks)
+                {
+                    bool loc = KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel, true);
+                }
+
+                if (!KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel) && !forShapeMarks)
+                {
+                    bool loc = KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel, true);
+                }
+            }
+
+            // Shape line symmetry is applied afterwards on every shape, so the line points follow
+            // the grading points changed above.
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.SingleShapeViewModels)
+            {
+                PatternBuildLineBusiness.Current.ApplyShapeLinePointsSymmetry(singleShapeViewModel, true, true, true, null);
+            }
+        }
+
+        /// <summary>
+        /// The mode is set first so the mirroring calls below run as a symmetry edit; onLeftHalf is
+        /// not read here.
+        /// </summary>
+        public void SetShapePointsSymmetry(ITableItemFabricPieceViewModel fabricPieceViewModel, bool onLeftHalf)
+        {
+            this.EditGradingMode = EditGradingModes.GradingpointsSymmetry;
+
+            // 1. Step:
+            List<ITableItemGradingPointViewModel> gradingPoints = fabricPieceViewModel.GradingPoints.Where(x => !x.EyeletKnittingRangePlacementData.Any()).ToList();
+            foreach (ITableItemGradingPointViewModel gradingPointViewModel in gradingPoints)
+            {
+                bool f = KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel, true);
+            }
+
+            // 2. Step:
+            // Apply shape line symmetry
+            IShapeSizeItemViewModel focusedShapeSizeViewModel = fabricPieceViewModel.ITableShapesViewModel.FocusedShapeSizeViewModel;
+            // Throws if no shape size is focused. Without a shape that should be mirrored for that
+            // size, the method stops after step 1 and step 3 is never reached.
+            ISingleShapeViewModel singleShapeViewModel = fabricPieceViewModel.SingleShapeViewModels.FirstOrDefault(x => this.ShouldMirroringBeApplied(x, focusedShapeSizeViewModel.Name));
+            if (singleShapeViewModel == null)
+            {
+                return;
+            }
+
+            // Only lines snapped to the original shape count, in their Order; their grading points
+            // are filtered again so unmirrorable ones are left out.
+            gradingPoints = singleShapeViewModel.ITableShapeLinesViewModel.ITableItemShapeLinesViewModels.Where(x => x.IsSnappedToOriginalShape).OrderBy(x => x.Order)
+                                                .Select(x => this.FindGradingPointByShapeLine(fabricPieceViewModel, x)).ToList()
+                                                .Where(x => this.ShouldMirroringBeApplied(x)).ToList();
+            foreach (ITableItemGradingPointViewModel gradingPointViewModel in gradingPoints)
+            {
+                bool l = KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel, true);
+            }
+
+            // 3. Step
+            // Recalculate shape mark positions.
+            this.EditGradingMode = EditGradingModes.FabricPieceSymmetry;
+            foreach (ISingleShapeViewModel singleShapeViewModel2 in fabricPieceViewModel.SingleShapeViewModels)
+            {
+                PatternBuildLineBusiness.Current.ApplyShapeLinePointsSymmetry(singleShapeViewModel2, true, true, true, null);
+            }
+        }
+
+        /// <summary>
+        /// Returns false as soon as a relevant point lies on the half being mirrored onto, true
+        /// when none does or the piece has no grading points. Points without static mirroring, with
+        /// shape mark or right cable placement data, or, for marks, tool eyelet data, are not
+        /// checked.
+        /// </summary>
+        public bool CanSetGradingpointSymmetry(ITableItemFabricPieceViewModel fabricPieceViewModel, bool onLeftHalf, bool forShapeLines)
+        {
+            foreach (ITableItemGradingPointViewModel gradingPointViewModel in fabricPieceViewModel.GradingPoints)
+            {
+                if (forShapeLines)
+                {
+                    if (!KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel))
+                    {
+                        continue;
+                    }
+                }
+                else
+                {
+                    if (!KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel) || gradingPointViewModel.ToolEyeletKnittingRangePlacementData)
+                    {
+                        continue;
+                    }
+                }
+
+                if (gradingPointViewModel.ShapeMarkKnittingRangePlacementData.Any())
+                {
+                    continue;
+                }
+
+                if (gradingPointViewModel.RightCableKnittingRangePlacementData.Any())
+                {
+                    continue;
+                }
+
+                if (onLeftHalf)
+                {
+                    if (KnittingWorkspaceViewModel.GradingpointWorkspace.IsLeftHalfGradingpoint(gradingPointViewModel))
+                    {
+                        return false;
+                    }
+                }
+
+                if (!onLeftHalf)
+                {
+                    if (!KnittingWorkspaceViewModel.GradingpointWorkspace.IsLeftHalfGradingpoint(gradingPointViewModel))
+                    {
+                        return false;
+                    }
+                }
+            }
+
+            return true;
+        }
+
+        public ITableItemControlDimensioningViewModel SetControlDimensioning(ITableItemFabricPieceViewModel targetFabricPiece,
+                                                                             ITableItemGradingPointViewModel startGradingPoint,
+                                                                             ITableItemGradingPointViewModel endGradingPoint,
+                                                                             bool isHorizontal,
+                                                                             double offset = 0)
+        {
+            // An offset of exactly zero means none was given, so one is worked out from the
+            // mirrored shape of the focused size; if no such shape exists, zero is kept.
+            if (offset == default)
+            {
+                IShapeSizeItemViewModel shapeSizeViewModel = targetFabricPiece.ITableShapesViewModel.FocusedShapeSizeViewModel;
+                ISingleShapeViewModel singleShapeViewModel = targetFabricPiece.SingleShapeViewModels.FirstOrDefault(x => this.ShouldMirroringBeApplied(x, shapeSizeViewModel.Name));
+                if (singleShapeViewModel != null)
+                {
+                    offset = this.CalculateOffset(singleShapeViewModel, startGradingPoint, endGradingPoint, isHorizontal);
+                }
+            }
+
+            // 1. Generate a control dimensioning ...
+            ITableItemRefControlDimensioning tableItemControlDimensioning;
+            {
+                ITableControlDimensioningViewModel tableItemControlDimensioningViewModel = targetFabricPiece.ITableControlDimensioningSelective;
+                // The data model is built fully, with both end points, direction and offset,
+                // before it is added, so the table never holds a half-filled dimensioning.
+                tableItemControlDimensioning = tableItemControlDimensioningViewModel.CreateDataModel();
+                tableItemControlDimensioning.ITableItemRefPositionInfoForStartPointModel = startGradingPoint.CreateDataModel();
+                tableItemControlDimensioning.ITableItemRefPositionInfoForEndPointModel = endGradingPoint.CreateDataModel();
+                tableItemControlDimensioning.MeasureHorizontal = isHorizontal;
+                tableItemControlDimensioning.Offset = offset;
+            }
+
+            // 2. ... and add this to the collection
+            ITableItemControlDimensioningViewModel itableItemControlDimensioningViewModel = targetFabricPiece.ITableControlDimensioningSelective.AddItem(tableItemControlDimensioning);
+
+            // The shape is evaluated again after adding so the new dimensioning takes effect at
+            // once.
+            ReevaluateShape.Current.Evaluate(targetFabricPiece);
+
+            return itableItemControlDimensioningViewModel;
+        }
+
+        /// <summary>
+        /// Step one mirrors every point that should be mirrored; step two repositions the points on
+        /// the chosen side of the symmetry.
+        /// </summary>
+        public void SetMarkPointsSymmetry(ITableItemFabricPieceViewModel fabricPieceViewModel, bool onLeftHalf)
+        {
+            // First Step
+            foreach (ITableItemGradingPointViewModel gradingPointViewModel in fabricPieceViewModel.GradingPoints.Where(this.ShouldMirroringBeApplied).ToList())
+            {
+                bool mor = EditingSupportBusiness.Current.HasGradingpointStaticMirroring(gradingPointViewModel, true);
+            }
+
+            // Second Step
+            List<ITableItemGradingPointViewModel> gradingPoints = fabricPieceViewModel.GradingPoints.Where(x => OnCorrectSideOfSymmetry(x, onLeftHalf)).ToList();
+            HashSet<Key16> gradingPointsChanged = new HashSet<Key16>();
+            foreach (ITableItemGradingPointViewModel gradingPointViewModel in gradingPoints)
+            {
+                // The position info comes from the first shape only, so a piece without shapes
+                // throws here.
+                ITableItemRefPositionInfoBaseViewModel tableItemRefPositionInfoBaseViewModel = EditingSupportBusiness.Current.GetTableItemRefPositionInfoBaseViewModel(gradingPointViewModel, fabricPieceViewModel.SingleShapeViewModels.First());
+                if (tableItemRefPositionInfoBaseViewModel.IsSeam)
+                {
+                    // Seam positions are cast to shape marks, and marks with a fixed position are
+                    // left where they are.
+                    if (!((ITableItemShapeMarkViewModel)tableItemRefPositionInfoBaseViewModel).HasFixedPosition)
+                    {
+                        bool applied = PatternBuildLineBusiness.Current.ApplyGradingpointPosition(gradingPointViewModel, ref gradingPointsChanged);
+                    }
+                }
+                else
+                {
+                    bool fal = EditingSupportBusiness.Current.HasGradingpointStaticMirroring(gradingPointViewModel);
+                }
+            }
+
+            // Changed keys are gathered in a set so each point is reported once, and the shape
+            // data is touched only when something changed.
+            if (gradingPointsChanged.Any())
+            {
+                ShapeDataViewModelRepository.DataContext.ApplyShapeMarkPositionsChange(fabricPieceViewModel.ShapeDataViewModel, gradingPointsChanged);
+            }
+
+            // Third Step
+            // Recalculate shape mark positions
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.SingleShapeViewModels)
+            {
+                PatternBuildLineBusiness.Current.ApplyShapeLinePointsSymmetry(singleShapeViewModel, true, true, true, null);
+            }
+        }
+
+        /// <summary>
+        /// Every shape must resolve the point to a seam position, or this throws. The method
+        /// returns early at the first shape without a matching mark or with no mirrored data or
+        /// editing element, so later shapes stay unchanged.
+        /// </summary>
+        public void MirrorShapeMarkDesignElementContent(ITableItemGradingPointViewModel gradingPointViewModel, bool horizontal)
+        {
+            foreach (ISingleShapeViewModel singleShapeViewModel in gradingPointViewModel.FabricPiece.SingleShapeViewModels)
+            {
+                ITableItemRefPositionInfoBaseViewModel tableItemRefPositionInfoBaseViewModel = gradingPointViewModel.MapPositionInfo(singleShapeViewModel.ShapeDataViewModel);
+                if (tableItemRefPositionInfoBaseViewModel is null || !tableItemRefPositionInfoBaseViewModel.IsSeam)
+                {
+                    throw new InvalidOperationException(Resources.InvariantExceptionGradingPointBoundToEyelet);
+                }
+
+                ITableItemShapeMarkViewModel tableItemShapeMarkViewModel = singleShapeViewModel.GetShapeMarks().FirstOrDefault(x => x.AssociatedIRefPositionInfo != null && x.AssociatedIRefPositionInfo.ITableItemRefPositionInfoBase.IKey16 == gradingPointViewModel.IKey16);
+                if (tableItemShapeMarkViewModel == null)
+                {
+                    return;
+                }
+
+                IShapeData shapeData = singleShapeViewModel.GetShapeData();
+                IPatternElementData patternElementData = shapeData.GetPatternElementData(tableItemShapeMarkViewModel.ElementKey);
+                // Mirroring is horizontal or vertical according to the flag; the mark then points
+                // at the mirrored element's key.
+                IPatternElementData mirroredPatternElementData = Lanvemex.DependencyInjectionFactory.GetInstance<IPEMirroring>().FromData(patternElementData, horizontal, horizontal == true, true);
+                if (mirroredPatternElementData == null || singleShapeViewModel.EditingPatternElementViewModel == null)
+                {
+                    return;
+                }
+
+                bool wasSetPeColDeprecated = singleShapeViewModel.EditingPatternElementViewModel.IsPeColorIndependentOfColIndex(mirroredPatternElementData);
+                tableItemShapeMarkViewModel.PatternElementKey = mirroredPatternElementData.GetKeyReference().Id;
+            }
+        }
+
+        public ITableItemFabricPieceViewModel AddNewFabricPiece(IShapeDataViewModel shapeDataViewModel, bool withStart, Position<double> gradingViewPosition)
+        {
+            ITableItemFabricPieceViewModel result = this.AddFabricPieceToShapeDataViewModel(shapeDataViewModel, withStart, gradingViewPosition);
+
+            // A new piece starts with the default protection rows for a module with comb.
+            result.RefLocalInfoModel.TechnicalSettings.KnittingInfo.NrProtectionRows = IoConstants.DefaultProtectionRowsModuleWithComb;
+
+            // The piece is looked up again in the shape data's own list by shape data; null is
+            // returned if it is not there.
+            ITableItemFabricPieceViewModel fabricPieceViewModel = shapeDataViewModel.ITableItemFabricPieceViewModels.FirstOrDefault(x => x.ShapeData == result.ShapeData);
+            if (fabricPieceViewModel == null)
+            {
+                return null;
+            }
+
+            this.FixFabricPieceData(fabricPieceViewModel, withStart, gradingViewPosition);
+
+            List<ITableItemGradingPointViewModel> gradingPoints = fabricPieceViewModel.GradingPoints.ToList();
+            // The last grading point is positioned against the first; with a start, the second
+            // against the first too, so the piece needs at least two points.
+            PatternBuildLineBusiness.Current.ApplyGradingpointPosition(gradingPoints.Last(), gradingPoints.First(), true, true);
+            if (withStart)
+            {
+                PatternBuildLineBusiness.Current.ApplyGradingpointPosition(gradingPoints[1], gradingPoints[0], true, true);
+            }
+
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.SingleShapeViewModels)
+            {
+                PatternBuildLineBusiness.Current.ApplyShapeLinePointsSymmetry(singleShapeViewModel, true, true, true, null);
+            }
+
+            // Inner seam design elements are reset last, once the points and lines are in place.
+            this.ResetDesignElementsPatternData(fabricPieceViewModel, ResetDesignElementQualities.InnerSeamDesignElement);
+            return fabricPieceViewModel;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,535 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.FlowCutting;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.ViewModelFactory;
+using System.Collections.Generic;
+using System;
+using System.Text;
+using System.Windows;
+using System.Linq;
+using Lanvemex.Components.Infrastructure;
+
+namespace Lanvemex.Components.Business
+{
+    /// <summary>
+    /// Ermöglicht das Erstellen und Ändern von Zuschnitteilen bzw. Schnittmusterteilen.
+    /// </summary>
+    internal sealed partial class FabricPieceBusiness : IFabricPieceBusiness
+    {
+        #region CopyAndMirror
+
+        /// <summary>
+        /// Überträgt die Bemaßungen und Kontrollmaße eines Zuschnittteils auf das kopierte Zuschnittteil.
+        /// </summary>
+        /// <param name="pieceViewModel">Das ursprüngliche Zuschnittteil.</param>
+        /// <param name="newPieceViewModel">Das entstandene Zuschnittteil.</param>
+        /// <param name="oldNewKeyPairs">Die Zuordnung der alten zu den neuen Gradierungspunktschlüsseln.</param>
+        private void CopyDimensionings(
+            ITableItemFabricPieceViewModel pieceViewModel,
+            ITableItemFabricPieceViewModel newPieceViewModel,
+            Dictionary<Key16, Key16> oldNewKeyPairs)
+        {
+            var oldNewGradingPointViewModel = pieceViewModel.ShapeSize.TableEntire.TableGradingPoint;
+            var allNewDimensioningViewModels = new List<ITableItemDimensioningViewModel>();
+            // Only grading points present in the key map are considered. A dimensioning attached
+            // to several of these points is returned once per point, so it is de-duplicated below
+            // before being copied.
+            foreach (var gpViewModel in oldNewGradingPointViewModel.GradingPoints.Where(gp => oldNewKeyPairs.ContainsKey(gp.Key)))
+            {
+                var dimensioningViewModels = arx.Pieces.GetDimensioningViewModels(gpViewModel);
+                if (dimensioningViewModels.Any())
+                {
+                    allNewDimensioningViewModels.AddRange(dimensioningViewModels);
+                }
+            }
+            allNewDimensioningViewModels = allNewDimensioningViewModels.Distinct().ToList();
+            foreach (var newDimensioningViewModel in allNewDimensioningViewModels)
+            {
+                var firstTableDimension = newDimensioningViewModel.IsMeasurement
+                    ? newDimensioningViewModel.MeasurementReference
+                    : newDimensioningViewModel.FormulaReference;
+                ITableItemDimensioningViewModel firstDimension = null;
+                foreach (var dimension in newDimensioningViewModel.ConcreteDimensions)
+                {
+                    // The indexer throws KeyNotFoundException if a concrete dimension references a
+                    // point outside the key map, so every start and end point of a collected
+                    // dimensioning must have been copied.
+                    var startKey = oldNewKeyPairs[dimension.StartKey];
+                    var endKey = oldNewKeyPairs[dimension.EndKey];
+                    // The new points are looked up in the same grading point table as the source
+                    // piece, so the copies must already be in that table; FirstOrDefault yields
+                    // null if they are not.
+                    var startGradingPointViewModel = oldNewGradingPointViewModel.GradingPoints.FirstOrDefault(gp => gp.Key == startKey);
+                    var endGradingPointViewModel = oldNewGradingPointViewModel.GradingPoints.FirstOrDefault(gp => gp.Key == endKey);
+                    var sizeParameter = new NewDimensioningParameter
+                    {
+                        Reference = firstTableDimension,
+                        Start = startGradingPointViewModel,
+                        End = endGradingPointViewModel,
+                        IsHorizontal = newDimensioningViewModel.IsHorizontal,
+                        Measurement = dimension.Measurement,
+                        Offset = dimension.Offset
+                    };
+                    // After the loop this holds the dimensioning created in the last pass; it
+                    // stays null when there are no concrete dimensions, and that dimensioning is
+                    // then skipped.
+                    firstDimension = arx.DimensioningBusiness.CreateDimensioning(sizeParameter);
+                }
+                if (firstDimension == null)
+                {
+                    continue;
+                }
+                foreach (var sizeSpecificDimension in newDimensioningViewModel.SizeSpecificDimensions)
+                {
+                    var shapeSizeViewModel = sizeSpecificDimension.ShapeSize;
+                    // First throws if the created dimensioning has no entry for this shape size.
+                    var currentMeasurement = firstDimension.SizeSpecificDimensions.First(x => x.ShapeSize == shapeSizeViewModel).Measurement;
+                    // Only sizes whose measurement differs from the value set on creation are
+                    // written back.
+                    if (!currentMeasurement.Equals(sizeSpecificDimension.Measurement))
+                    {
+                        arx.DimensioningBusiness.ChangeConcreteDimension(firstDimension, shapeSizeViewModel,
+                            sizeSpecificDimension.Measurement);
+                    }
+                }
+            }
+            // ToList takes a snapshot because copying a control dimension can add to this same
+            // collection.
+            foreach (var controlDimensioningViewModel in
+                pieceViewModel.ShapeSize.TableEntire.TableControlDimensioning.ControlDimensionings.ToList())
+            {
+                // Only the start point is checked; a missing end point makes the indexer below
+                // throw.
+                if (!oldNewKeyPairs.Keys.Contains(controlDimensioningViewModel.ReferencePointStart))
+                {
+                    continue;
+                }
+                var startKey = oldNewKeyPairs[controlDimensioningViewModel.ReferencePointStart];
+                var endKey = oldNewKeyPairs[controlDimensioningViewModel.ReferencePointEnd];
+                var firstGradingPointViewModel = oldNewGradingPointViewModel.GradingPoints.FirstOrDefault(gp => gp.Key == startKey);
+                var secondGradingPointViewModel = oldNewGradingPointViewModel.GradingPoints.FirstOrDefault(gp => gp.Key == endKey);
+                CopyAndMirrorControlDimension(
+                    newPieceViewModel,
+                    firstGradingPointViewModel,
+                    secondGradingPointViewModel,
+                    controlDimensioningViewModel.Vertical,
+                    controlDimensioningViewModel.Type);
+            }
+        }
+
+        /// <summary>
+        /// Kopiert oder spiegelt ein Zuschnittteil.
+        /// (Erstellt ein neues Zuschnittteil.)
+        /// </summary>
+        /// <param name="pieceViewModel">Das Zuschnittteil, auf das Operation angewandt werden soll.</param>
+        /// <param name="mirror">Gibt an ob kopiert oder gespiegelt werden soll.</param>
+        /// <returns>Das entstandene Zuschnittteil.</returns>
+        private ITableItemFabricPieceViewModel CopyAndMirror(
+            ITableItemFabricPieceViewModel pieceViewModel,
+            bool mirror)
+        {
+            var tableFabricPieceViewModel = pieceViewModel.ShapeSize.TableEntire.TableFabricPiece;
+            var keyPairs = new Dictionary<Key16, Key16>();
+            var stringBuilder = new StringBuilder();
+
+            stringBuilder.Append(pieceViewModel.FabricPiece.Name);
+            stringBuilder.Append(" ");
+            ResourceString resourceString = mirror ? Resources.Strings.MIRROR : Resources.Strings.COPY;
+            stringBuilder.Append(resourceString);
+            var appendix = string.Empty;
+            // Name suffixes: if "Name Copy" exists, "Name Copy.1" is tried, then ".2", up to ".9";
+            // the first free one is appended.
+            for (ushort currentCount = 1; currentCount < 10; currentCount += 1)
+            {
+                // StringBuilder + string concatenates the builder's current text with the
+                // appendix.
+                if (tableFabricPieceViewModel.FabricPieces.Any(x => x.FabricPiece.Name == stringBuilder + appendix))
+                {
+                    appendix = "." + currentCount;
+                }
+                else
+                {
+                    stringBuilder.Append(appendix);
+                    break;
+                }
+            }
+
+            // CopyFabricPiece fills keyPairs with old to new grading point keys; CopyDimensionings
+            // relies on this map, so the order must stay.
+            var innerPieceViewModel = CopyFabricPiece(pieceViewModel, stringBuilder.ToString(), keyPairs);
+            // The copy starts with revision 0 regardless of the source's revision.
+            innerPieceViewModel.Revision = 0;
+            CopyDimensionings(pieceViewModel, innerPieceViewModel, keyPairs);
+            // The mirror flag is passed as removeLeftSide: mirroring removes the left side,
+            // copying the right side.
+            ChangeOperation(innerPieceViewModel, mirror, false);
+            UpdateFabricPiece(innerPieceViewModel, UpdateMode.All);
+            ResetBimWorkflowInformation(innerPieceViewModel.ShapeSize);
+            return innerPieceViewModel;
+        }
+
+        #endregion CopyAndMirror
+
+        #region ChangeOperation
+
+        /// <summary>
+        /// Ermöglicht das Ändern von Gradierungspunktreihen.
+        /// </summary>
+        /// <param name="pieceViewModel">Das Zuschnittteil, auf das Operation angewandt werden soll.</param>
+        /// <param name="removeLeftSide">Gibt an ob Punktreihen links oder rechts vom zu verändernden Gradierungspunkt betroffen sind.</param>
+        /// <param name="dontChangeGps">Gibt an ob die Undo-Funktion vorbereitet wird.</param>
+        private void ChangeOperation(
+            ITableItemFabricPieceViewModel pieceViewModel,
+            bool removeLeftSide,
+            bool dontChangeGps = false)
+        {
+            var shapeSizeItemViewModel = pieceViewModel.ShapeSize.TableEntire.ShapeSizeItem;
+
+            var shapeSizeViewModel = GetSingleShapeViewModel(pieceViewModel, shapeSizeItemViewModel);
+
+            if (shapeSizeViewModel == null)
+            {
+                return;
+            }
+
+            // Affected points are the outlines of shape lines on the removed side plus the piece's
+            // grading points on that side.
+            var commonGradingPoint = shapeSizeViewModel.Shape.ShapeLines.Where(
+                shapeLine => removeLeftSide ? shapeLine.IsAtLeftSide : !shapeLine.IsAtLeftSide).Select(shapeLine => shapeLine.OutLine).ToList();
+
+            commonGradingPoint.AddRange(pieceViewModel.GradingPoints.Where(
+                gradingPoint => arx.Pieces.IsAtLeftSide(gradingPoint) == removeLeftSide));
+
+            ChangeOperation(pieceViewModel, removeLeftSide, commonGradingPoint, dontChangeGps);
+        }
+
+        /// <summary>
+        /// Ermöglicht das Ändern von Gradierungspunktreihen.
+        /// </summary>
+        /// <param name="pieceViewModel">Das Zuschnittteil, auf das Operation angewandt werden soll.</param>
+        /// <param name="removeLeftSide">Gibt an ob Punktreihen links oder rechts vom zu verändernden Gradierungspunkt betroffen sind.</param>
+        /// <param name="commonGradingPoints">Betroffene Gradierungspunkte.</param>
+        /// <param name="dontChangeGps">Gibt an ob die Undo-Funktion vorbereitet wird.</param>
+        private void ChangeOperation(
+            ITableItemFabricPieceViewModel pieceViewModel,
+            bool removeLeftSide,
+            List<ITableItemGradingPointViewModel> commonGradingPoints,
+            bool dontChangeGps = false)
+        {
+            var defValue = arx.Ignore;
+            // arx.Ignore is switched to DoNotSetMeasure for the whole operation and must be
+            // restored to defValue on every exit; both the early return inside the dependency loop
+            // and the end of the method do this, so any new return has to restore it too.
+            arx.Ignore = Ignore.DoNotSetMeasure;
+            var shapeSizeItemViewModel = pieceViewModel.ShapeSize.TableEntire.ShapeSizeItem;
+            var shapeSizeViewModel = GetSingleShapeViewModel(pieceViewModel, shapeSizeItemViewModel);
+            // ToList is needed because elements are removed while iterating.
+            foreach (var shapeLineViewModel in shapeSizeViewModel.ShapeElements.ToList())
+            {
+                if (shapeLineViewModel.Type == ShapeElementType.None)
+                {
+                    continue;
+                }
+                var totalX = 0.0;
+                foreach (var shapeLineChildViewModel in shapeLineViewModel.ShapeLineChildren.Where(shapeLineChild => !shapeLineChild.Temporary))
+                {
+                    totalX = totalX + shapeLineChildViewModel.Vector.X;
+                }
+                // Elements whose non-temporary children sum to an X of at most 0.000001 (zero
+                // included) count as left-side; an element is removed only when that side equals
+                // removeLeftSide.
+                if ((totalX <= 0.000001) != removeLeftSide)
+                {
+                    continue;
+                }
+                RemoveShapeElementViewModel(shapeLineViewModel);
+            }
+            foreach (var gradingPointViewModel in commonGradingPoints)
+            {
+                ChangeGradingPointBasedOfLocation(gradingPointViewModel, removeLeftSide);
+                RefreshPositionInfo(gradingPointViewModel);
+            }
+            var firstPoint = pieceViewModel.FirstGradingPoint;
+            if (firstPoint != null)
+            {
+                if (commonGradingPoints.Contains(firstPoint))
+                {
+                    if (firstPoint.CutOn)
+                    {
+                        pieceViewModel.CoordinateSystem.SetFirstCoordinateViewModel(arx.Pieces.GetCutCoordinateViewModel(firstPoint).Key);
+                    }
+                    else
+                    {
+                        // Fallback for a first point that is not a cut point: the remaining valid
+                        // point with the smallest signed X difference is chosen, i.e. the leftmost
+                        // one, since negative differences win. With no candidate the default key
+                        // is set.
+                        const double maxValue = 100000;
+                        var referenceGp = default(Key16);
+                        var dist = maxValue;
+                        var position = firstPoint.GetReferencedPositionInfoViewModel(shapeSizeViewModel.ShapeSize).Position;
+                        foreach (var gp in pieceViewModel.GradingPoints)
+                        {
+                            var refPositionInfo = gp.GetReferencedPositionInfoViewModel(shapeSizeViewModel.ShapeSize);
+                            if (refPositionInfo.IsInvalid)
+                            {
+                                continue;
+                            }
+                            if (commonGradingPoints.Contains(gp))
+                            {
+                                continue;
+                            }
+                            var distX = (refPositionInfo.Position.X - position.X);
+                            // Written as !(distX < dist) so a NaN distance is skipped as well.
+                            if (!(distX < dist))
+                            {
+                                continue;
+                            }
+                            referenceGp = gp.Key;
+                            dist = distX;
+                        }
+                        pieceViewModel.CoordinateSystem.SetFirstCoordinateViewModel(referenceGp);
+                    }
+                }
+            }
+            if (!dontChangeGps)
+            {
+                // Skipped when dontChangeGps is set.
+                ChangeGradingPointBasedOfSize(pieceViewModel, removeLeftSide, shapeSizeViewModel);
+            }
+            foreach (var commonGradingPoint in commonGradingPoints)
+            {
+                if (commonGradingPoint.CutOn)
+                {
+                    // Only piece-type dependencies are re-referenced to the cut counterpart here;
+                    // other types are handled further down.
+                    var dependencies1 = commonGradingPoint.GradingPointDependencies.Where(gpDependency => gpDependency.ReferenceType == ReferenceTypeType.PieceType);
+                    foreach (var gPDependency in dependencies1)
+                    {
+                        var newGradingPointViewModel1 = gPDependency.NewGradingPoint1;
+                        if (newGradingPointViewModel1 == null)
+                        {
+                            arx.Ignore = defValue;
+                            return;
+                        }
+                        var gpViewModel = arx.Pieces.GetCutCoordinateViewModel(commonGradingPoint);
+                        var strategy = gPDependency.Strategy;
+                        var referenceHorizontal = strategy == ReferenceStrategy.Horizontal || strategy == ReferenceStrategy.HorizontalExtrapolated;
+                        var referenceVertical = strategy == ReferenceStrategy.Vertical || strategy == ReferenceStrategy.VerticalExtrapolated;
+                        // A dependency target on the removed side is used only through its own
+                        // table grading point, and only if that point is not removed too.
+                        if (commonGradingPoints.Contains(newGradingPointViewModel1))
+                        {
+                            if (newGradingPointViewModel1.CutOn)
+                            {
+                                var gradingPointViewModel = arx.Pieces.GetTableGradingPointViewModel(newGradingPointViewModel1);
+                                if (!commonGradingPoints.Contains(gradingPointViewModel))
+                                {
+                                    if (referenceHorizontal)
+                                    {
+                                        arx.Pieces.Reference(gpViewModel, gradingPointViewModel, true, false);
+                                    }
+                                    if (referenceVertical)
+                                    {
+                                        arx.Pieces.Reference(gpViewModel, gradingPointViewModel, false, true);
+                                    }
+                                }
+                            }
+                        }
+                        else
+                        {
+                            if (referenceHorizontal)
+                            {
+                                arx.Pieces.Reference(gpViewModel, newGradingPointViewModel1, true, false);
+                            }
+                            if (referenceVertical)
+                            {
+                                arx.Pieces.Reference(gpViewModel, newGradingPointViewModel1, false, true);
+                            }
+                        }
+                    }
+                }
+                // Cut points get their dimensionings moved to the cut counterpart; if control
+                // dimensions hang on the point, the counterpart is referenced to the origin in
+                // both directions.
+                if (commonGradingPoint.CutOn)
+                {
+                    var tableGradingPointViewModel = arx.Pieces.GetCutCoordinateViewModel(commonGradingPoint);
+                    arx.Pieces.ConnectDimensionings(commonGradingPoint, tableGradingPointViewModel, true);
+                    if (arx.Pieces.HasControlDimensionings(commonGradingPoint))
+                    {
+                        arx.Pieces.Reference(tableGradingPointViewModel, pieceViewModel.Origin, true, true);
+                    }
+                }
+                // ToList takes a snapshot because ConnectDimensionings can change the dependency
+                // collection.
+                foreach (var dependency in commonGradingPoint.GradingPointDependencies.Where(gpDependency => gpDependency.ReferenceType != ReferenceTypeType.PieceType).ToList())
+                {
+                    var referenceGradingPoint = dependency.ReferenceGradingPoint;
+                    var dependentGradingPoint = dependency.DependentGradingPoint;
+                    if (referenceGradingPoint != null && dependentGradingPoint != null)
+                    {
+                        // commonGradingPoint always comes from commonGradingPoints, so the third
+                        // condition always holds and every dependency with both points set is
+                        // reconnected.
+                        if (commonGradingPoints.Contains(dependentGradingPoint) ||
+                            commonGradingPoints.Contains(referenceGradingPoint) ||
+                            commonGradingPoints.Contains(commonGradingPoint))
+                        {
+                            arx.Pieces.ConnectDimensionings(commonGradingPoint, referenceGradingPoint, true);
+                        }
+                    }
+                }
+            }
+            // Positions are refreshed only after all references and dimensionings have been
+            // rewired.
+            foreach (var commonGradingPoint in commonGradingPoints.ToList())
+            {
+                arx.Pieces.RefreshPositionInfo(commonGradingPoint, true);
+            }
+            arx.Ignore = defValue;
+        }
+
+        /// <summary>
+        /// Passt die Bemaßungen eines Gradierungspunktes an, dessen Punktreihe entfernt wird.
+        /// </summary>
+        /// <param name="gradingPointViewModel">Der zu verändernde Gradierungspunkt.</param>
+        /// <param name="removeLeftSide">Gibt an ob Punktreihen links oder rechts vom zu verändernden Gradierungspunkt betroffen sind.</param>
+        private void ChangeGradingPointBasedOfLocation(ITableItemGradingPointViewModel gradingPointViewModel, bool removeLeftSide)
+        {
+            // Without an origin no dimension can be re-anchored, so nothing is changed.
+            var origin = gradingPointViewModel.FabricPieceViewModel.Origin;
+            if (origin == null)
+            {
+                return;
+            }
+            var dimensioningViewModels = gradingPointViewModel.ShapeSize.TableEntire.TableDimensioning.Dimensionings
+                .Where(dimensioning => dimensioning.ConcreteDimensions.Any(
+                    concrete => concrete.StartGradingPoint == gradingPointViewModel || concrete.EndGradingPoint == gradingPointViewModel))
+                .ToList();
+            foreach (var dimensioningViewModel in dimensioningViewModels)
+            {
+                // Keyed by shape size Id; ToDictionary throws if two size-specific entries share
+                // an Id.
+                var sizeSpecificMeasurements = dimensioningViewModel.SizeSpecificDimensions.ToDictionary(
+                    sizeSpecific => sizeSpecific.ShapeSize.Id,
+                    sizeSpecific => sizeSpecific.Measurement);
+                // ToList takes a snapshot because concrete dimensions are removed inside the loop.
+                foreach (var concreteDimension in dimensioningViewModel.ConcreteDimensions.ToList().Where(concrete => !concrete.Ignore))
+                {
+                    var start = concreteDimension.StartGradingPoint;
+                    var end = concreteDimension.EndGradingPoint;
+                    var parameter = default(NewDimensioningParameter);
+                    // Vertical dimensions keep their length: cut points are swapped for their
+                    // counterparts and the offset is negated, e.g. an offset of 5 becomes -5.
+                    if (!dimensioningViewModel.IsHorizontal)
+                    {
+                        var newStart = start.CutOn ? arx.Pieces.GetCutCoordinateViewModel(start) : start;
+                        var newEnd = end.CutOn ? arx.Pieces.GetCutCoordinateViewModel(end) : end;
+                        var offset = concreteDimension.Offset * -1;
+                        parameter.Start = newStart;
+                        parameter.End = newEnd;
+                        parameter.Offset = offset;
+                        parameter.IsCopy = true;
+                        parameter.Measurement = concreteDimension.Measurement;
+                        parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                    }
+                    else if (arx.Pieces.IsAtLeftSide(start) == removeLeftSide && arx.Pieces.IsAtLeftSide(end) == removeLeftSide)
+                    {
+                        var cutStart = arx.Pieces.GetCutCoordinateViewModel(start);
+                        var cutEnd = arx.Pieces.GetCutCoordinateViewModel(end);
+                        if (cutStart != null && cutEnd != null)
+                        {
+                            arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
+                            parameter.Start = cutStart;
+                            parameter.End = cutEnd;
+                            parameter.Offset = concreteDimension.Offset;
+                            parameter.IsCopy = true;
+                            parameter.Measurement = concreteDimension.Measurement;
+                            parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                        }
+                        else
+                        {
+                            arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
+                        }
+                    }
+                    else if (start.IsOrigin || end.IsOrigin)
+                    {
+                        // This compares with the piece's origin object, not with IsOrigin.
+                        var other = start == origin ? end : start;
+                        arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
+                        parameter.Start = other;
+                        parameter.End = origin;
+                        parameter.Offset = concreteDimension.Offset;
+                        parameter.IsCopy = true;
+                        parameter.Measurement = concreteDimension.Measurement;
+                        parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                    }
+                    else if (arx.Pieces.IsAtLeftSide(start) != arx.Pieces.IsAtLeftSide(end) &&
+                             IsValidMeasurement(concreteDimension.Measurement))
+                    {
+                        // Start and end are a cut pair: one dimension from the kept point to the
+                        // origin replaces it.
+                        if (arx.Pieces.GetCutCoordinateViewModel(start) == end)
+                        {
+                            var remaining = arx.Pieces.IsAtLeftSide(start) == removeLeftSide ? end : start;
+                            var halfMeasurement = concreteDimension.Measurement / 2;
+                            parameter.Start = remaining;
+                            parameter.End = origin;
+                            parameter.Offset = concreteDimension.Offset;
+                            parameter.IsCopy = true;
+                            parameter.Measurement = halfMeasurement;
+                            parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                        }
+                        else
+                        {
+                            var newStart = arx.Pieces.IsAtLeftSide(start) == removeLeftSide ? arx.Pieces.GetTableGradingPointViewModel(start) : start;
+                            var newEnd = arx.Pieces.IsAtLeftSide(end) == removeLeftSide ? arx.Pieces.GetTableGradingPointViewModel(end) : end;
+                            var halfMeasurement = concreteDimension.Measurement / 2;
+                            arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
+                            parameter.Start = origin;
+                            parameter.End = newStart;
+                            parameter.Offset = concreteDimension.Offset;
+                            parameter.IsCopy = true;
+                            parameter.Measurement = halfMeasurement;
+                            parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                            parameter.Reference = dimensioningViewModel.IsFormula
+                                ? dimensioningViewModel.FormulaReference
+                                : dimensioningViewModel.MeasurementReference;
+                            // For non-paired points the remaining halves are created separately
+                            // for the start and the end point.
+                            if (newStart != null)
+                            {
+                                CreateDimensioningWithSizes(parameter, sizeSpecificMeasurements);
+                            }
+                            if (newEnd != null)
+                            {
+                                parameter.End = newEnd;
+                                CreateDimensioningWithSizes(parameter, sizeSpecificMeasurements);
+                            }
+                            // This return leaves the whole method, not only the loop, so any
+                            // remaining concrete dimensions of this dimensioning and all further
+                            // dimensionings of this grading point are not processed after a
+                            // crossing dimension between two non-paired points.
+                            return;
+                        }
+                    }
+                    // The concrete dimension is removed in every branch that reaches here;
+                    // parameter.Start stays null when no branch filled it, and then nothing is
+                    // recreated.
+                    arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, true, false);
+                    if (parameter.Start != null)
+                    {
+                        parameter.Reference = dimensioningViewModel.IsFormula
+                            ? dimensioningViewModel.FormulaReference
+                            : dimensioningViewModel.MeasurementReference;
+                        CreateDimensioningWithSizes(parameter, sizeSpecificMeasurements);
+                    }
+                }
+            }
+        }
+
+        #endregion ChangeOperation
+    }
+}

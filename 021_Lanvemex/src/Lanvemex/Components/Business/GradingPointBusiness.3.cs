@@ -1,0 +1,420 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.ViewModelFactory;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+
+namespace Lanvemex.Components.Business
+{
+    internal sealed partial class GradingPointBusiness : IGradingPointBusiness
+    {
+        /// <summary>
+        /// Sets two given grading Points as pairs.
+        /// </summary>
+        internal void SetPairDependency(ITableItemGradingPointViewModel gradingPoint1, ITableItemGradingPointViewModel gradingPoint2, bool updateMarks = true, GradingPointDependencyOrientation orientation = GradingPointDependencyOrientation.OnVerticalAxis, ITableItemGradingPointViewModel tableItemGradingPointViewAngleGradig = null)
+        {
+            if (gradingPoint2 == null) throw new ArgumentNullException(nameof(gradingPoint2));
+
+            // An angle point that equals the grouping base of the first point is discarded, so no
+            // point is linked to itself on angle; the pair then falls back to a plain pair without
+            // an angle reference.
+            if (tableItemGradingPointViewAngleGradig != null && orientation == GradingPointDependencyOrientation.OnAngle)
+            {
+                var gp1Base = gradingPoint1.InGroupingBaseGradingPoint();
+                if(gp1Base != null && tableItemGradingPointViewAngleGradig.GetId().Key == gp1Base.GetId().Key)
+                {
+                    tableItemGradingPointViewAngleGradig = null;
+                }
+            }
+
+            // A point that is already mirrored is unlinked first, so it never carries two mirror
+            // links at once; this also clears the old partner's back reference.
+            if (gradingPoint1.IsGradingPointMirrored())
+            {
+                RemoveGradingPointDependency(gradingPoint1, true);
+            }
+
+            // The link is written in both directions: the first point records its partner as
+            // mirrored dependency, the second records the first as dependent of. Both sides carry
+            // the same orientation and angle point so either end can rebuild the pair.
+            var gp1Ref = gradingPoint1.CreateGradingPointDependencyRef(GradingPointDependendyKind.Mirrored_Dependency);
+            gp1Ref.SetDependencyGradingPoint(gradingPoint2.GetId());
+            if(tableItemGradingPointViewAngleGradig != null) gp1Ref.SetDependencyGradingPointOnAngle(tableItemGradingPointViewAngleGradig.GetId());
+            gp1Ref.SetOrientation(orientation);
+            gradingPoint1.SetGradingPointDependencyRef(gp1Ref);
+
+            var gp2Ref = gradingPoint2.CreateGradingPointDependencyRef(GradingPointDependendyKind.Dependent_of);
+            gp2Ref.SetDependencyGradingPoint(gradingPoint1.GetId());
+            if (tableItemGradingPointViewAngleGradig != null) gp2Ref.SetDependencyGradingPointOnAngle(tableItemGradingPointViewAngleGradig.GetId());
+            gp2Ref.SetOrientation(orientation);
+            gradingPoint2.SetGradingPointDependencyRef(gp2Ref);
+
+            if (tableItemGradingPointViewAngleGradig != null)
+            {
+                // The angle point stores both ends of the pair, first point as dependency and
+                // second as the angle partner, so it can be found from its own reference.
+                var gp3Ref = tableItemGradingPointViewAngleGradig.CreateGradingPointDependencyRef(GradingPointDependendyKind.OnAngle_Of);
+                gp3Ref.SetDependencyGradingPoint(gradingPoint1.GetId());
+                gp3Ref.SetDependencyGradingPointOnAngle(gradingPoint2.GetId());
+                gp3Ref.SetOrientation(orientation);
+                tableItemGradingPointViewAngleGradig.SetGradingPointDependencyRef(gp3Ref);
+            }
+
+            if (updateMarks)
+            {
+                // Marks are refreshed per part of the first point's shape data; callers that pair
+                // several points pass false and refresh once afterwards.
+                foreach (var shape in gradingPoint1.GetShapeDataViewModel().GetParts())
+                {
+                    this.asi.LayoutUpdate.UpdateMarks(shape, true, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Removes all references in the tableItemGradingPointViewModel link to any other grading point within the mirrored set.
+        /// Removes all references in any mirrored set to the tableItemGradingPointViewModel.
+        /// </summary>
+        /// <param name="gradingPoint">The table item grading point view model.</param>
+        /// <param name="updateMarks">Update when removed</param>
+        /// <returns>
+        /// false if tableItemGradingPointViewModel was not a mirrored grading point.
+        /// true if grading point could be updated to be a non mirrored point.
+        /// </returns>
+        internal bool RemoveGradingPointDependency(ITableItemGradingPointViewModel gradingPoint, bool updateMarks = true)
+        {
+            // Non mirrored points are left untouched and report false, so callers can use the
+            // result to tell whether anything changed.
+            if (!gradingPoint.IsGradingPointMirrored()) return false;
+
+            var mirroredGradingPointVieModel = SpecialRules.GetMirroredGradingPoint(this, gradingPoint);
+            ClearGradingPointDependency(this, gradingPoint, mirroredGradingPointVieModel, updateMarks);
+
+            foreach (var shape in gradingPoint.GetShapeDataViewModel().GetParts())
+            {
+                // Only shape lines whose grading list contains this point are touched, so lines of
+                // unrelated points keep their references.
+                var relatedShapeLines= shape.GetTableItemShapeLineViewModels().Where(f => f.GetShapeLinesRef().GetGradingRefList().Contains(gradingPoint));
+                foreach (var currentShapeLineViewModel in relatedShapeLines)
+                {
+                    // The opposite left/right part is dropped from the line and its cached line
+                    // features are invalidated, because they were computed with that part present.
+                    currentShapeLineViewModel.GetShapeLinesRef().GetGradingRefList().Remove(asi.GradingPointManager.GetOppositeLRPart(currentShapeLineViewModel.GetShapeLinesRef().GetPartMirrorType()));
+                    currentShapeLineViewModel.GetShapeLinesRef().GetLineFeatures().InvalidateCaches();
+
+                    var oppositeGradingPointId = ash.GetLROppositeGradingPointKey(currentShapeLineViewModel.GetShapeLinesRef().GetPartMirrorType(), currentShapeLineViewModel.GetShapeLinesRef().GetFirstPoint(), gradingPoint.GetId(), true);
+                    
+                    // The opposite point key is removed from the mark table only when present, so
+                    // repeated calls do not fail.
+                    if (currentShapeLineViewModel.GetParentShapeItemViewModel().GetTableShapeMarkViewModel().GetGradingPointKeys().Contains(oppositeGradingPointId))
+                    {
+                        currentShapeLineViewModel.GetParentShapeItemViewModel().GetTableShapeMarkViewModel().GetGradingPointKeys().Remove(oppositeGradingPointId);
+                    }
+                }
+
+                if (updateMarks)
+                {
+                    this.asi.LayoutUpdate.UpdateMarks(shape, true, true);
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Removes all references in the tableItemGradingPointViewModel link to any other grading point within any 
+        /// mirrored set.
+        /// Removes all references in any link in other mirrored grading point sets to the tableItemGradingPointViewModel.
+        /// </summary>
+        /// <param name="tableItemGradingPointViewModel">The table item grading point view model.</param>
+        /// <returns>
+        /// false if tableItemGradingPointViewModel was not a mirrored grading point.
+        /// true if grading point could be updated to be a non mirrored point.
+        /// </returns>
+        internal bool RemoveGradingPointFromAllMirroredSets(ITableItemGradingPointViewModel tableItemGradingPointViewModel, bool updateMarks = true)
+        {
+
+            if (!tableItemGradingPointViewModel.IsGradingPointMirrored()) return false;
+
+            var mirroredGradingPointVieModel = SpecialRules.GetMirroredGradingPoint(this, tableItemGradingPointViewModel);
+            ClearGradingPointDependency(this, tableItemGradingPointViewModel, mirroredGradingPointVieModel, updateMarks);
+
+            // Unlike RemoveGradingPointDependency, shape line references are not cleaned here, and
+            // marks are refreshed with false as second argument.
+            if (updateMarks)
+            {
+                foreach (var shape in tableItemGradingPointViewModel.GetShapeDataViewModel().GetParts())
+                {
+                    asi.LayoutUpdate.UpdateMarks(shape, false, true);
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Gets a sorted list of Grading Point Ids that are part of a mirrored set of grading points.
+        /// </summary>
+        /// <param name="tableItemGradingPointViewModel">The table item grading point view model.</param>
+        /// <param name="sortLeftFront">If true, the grading points of the left side lines are listed first, otherwise those of the right side lines.</param>
+        private IEnumerable<ITableItemGradingPointViewModel> mirroredGPSetSorted(ITableItemGradingPointViewModel tableItemGradingPointViewModel, bool sortLeftFront)
+        {
+            var tableItemFabricPieceViewModel = tableItemGradingPointViewModel.GetShapeDataViewModel();
+            var tableItemShapeViewModel = tableItemFabricPieceViewModel.GetParts().FirstOrDefault();
+            var gradingPoints = new List<Key16>();
+            // Value is read unconditionally, so this method assumes the point has a dependent-of
+            // point; calling it on a point without one throws.
+            gradingPoints.Add(tableItemGradingPointViewModel.GetGradingPointsRef().GetDependentOfGradingPoint().Value);
+            if (tableItemShapeViewModel != null)
+            {
+                if (sortLeftFront)
+                {
+                    gradingPoints.AddRange(tableItemShapeViewModel.GetTableItemShapeLineViewModels().Where(c => TableIndex.IsLeft(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().GetId()).Select(d => d.GetShapeLinesRef().GetFirstPoint()));
+                    // Right side lines are reversed after ordering so the right half is listed in
+                    // the opposite order to the left half, e.g. left L1,L2 then right R2,R1.
+                    gradingPoints.AddRange(tableItemShapeViewModel.GetTableItemShapeLineViewModels().Where(c => TableIndex.IsRight(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().GetId()).Reverse().Select(d => d.GetShapeLinesRef().GetFirstPoint()));
+                }
+                else
+                {
+                    gradingPoints.AddRange(tableItemShapeViewModel.GetTableItemShapeLineViewModels().Where(c => TableIndex.IsRight(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().GetId()).Select(d => d.GetShapeLinesRef().GetFirstPoint()));
+                    gradingPoints.AddRange(tableItemShapeViewModel.GetTableItemShapeLineViewModels().Where(c => TableIndex.IsLeft(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().GetId()).Reverse().Select(d => d.GetShapeLinesRef().GetFirstPoint()));
+                }
+            }
+
+            bool init = true;
+            // The loop runs two passes over the id list: the first removes the leading entry (the
+            // id this point depends on) plus, if present, the point's own id; a second pass is
+            // granted only when something was removed. Each removal decrements num, so num climbs
+            // by one per pass instead of two, and the break at num >= 1 stops the pass after the
+            // first removal that reaches it.
+            for (int num = 0, modNum = 0; num < 2 || (num < 4 && modNum > 0); num += 2)
+            {
+                foreach (var current in gradingPoints.ToList())
+                {
+                    // init is true only for the first element seen, so the first entry of the list
+                    // is always removed, regardless of its key.
+                    if (current.Key == tableItemGradingPointViewModel.GetId().Key || init)
+                    {
+                        init = false;
+                        modNum++;
+                        num--;
+                        gradingPoints.Remove(current);
+                    }
+
+                    if (num >= 1) break;
+                }
+            }
+
+            var allGradingPoints = tableItemFabricPieceViewModel.GetAllGradingPointViewModels();
+            // Entries with no matching view model in the fabric piece come back as null rather
+            // than being dropped, so callers must expect null items.
+            return gradingPoints.Select(gradingPointId => allGradingPoints.FirstOrDefault(gradingPointVm => gradingPointVm.GetId().Key == gradingPointId.Key));
+        }
+
+        /// <summary>
+        /// Returns a boolean that determines, whether moving the given grading point gives a valid result.
+        /// </summary>
+        /// <param name="tableItemGradingPointViewModel">the tableItemGradingPointViewModel.</param>
+        /// <returns>True, if valid, false otherwise.</returns>
+        private bool IsMoveGradingPointValid(ITableItemGradingPointViewModel tableItemGradingPointViewModel)
+        {
+            var lastShapeMarkViewModel = tableItemGradingPointViewModel.GetTableGradingPointViewModel().GetLastTableShapeMarkViewModel();
+            var shapeMarkViewModel = lastShapeMarkViewModel.GetFirstTableItemShapeMarkViewModelOrDefault();
+
+            // The cast assumes the last shape mark's parent is a shape line; any other parent kind
+            // throws here.
+            var currentShapeLineViewModel = ((ITableItemShapeLineViewModel)shapeMarkViewModel.GetParentRefPositionInfoViewModel());
+
+            // A point on a curve may always be moved, before the break line and seam checks are
+            // applied.
+            if (LineManager.IsPointOnCurve(currentShapeLineViewModel))
+            {
+                return true;
+            }
+
+            if (GradingPointManager.IsBreakLxRxMStLine(tableItemGradingPointViewModel) || GradingPointManager.IsSeamPoint(tableItemGradingPointViewModel))
+            {
+                return false;
+            }
+
+            ITableItemShapeLineViewModel tableItemGradingPointShapeLine = currentShapeLineViewModel;
+
+            // When the normal bounds check fails, the wider XL bounds decide.
+            if (!asi.VerificationHelper.Bounds(tableItemGradingPointShapeLine))
+            {
+                return asi.VerificationHelper.BoundsXL(tableItemGradingPointShapeLine);
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Creates a mirrored counterpart of the grading point and pairs both grading points.
+        /// </summary>
+        /// <param name="tableItemGradingPointViewModel">The table item grading point view model.</param>
+        /// <param name="updateMarks">if set to <c>true</c> [update marks].</param>
+        /// <returns>Always true.</returns>
+        private bool CreateMirroredGradingPoint(ITableItemGradingPointViewModel tableItemGradingPointViewModel, bool updateMarks = true)
+        {
+            var tableGradingPointViewModel = tableItemGradingPointViewModel.GetOwnerShapeDataViewModel().GetTablesViewModel().GetTableGradingPointViewModel();
+            // The new ref point takes over the grading rule of the source so both sides grade the
+            // same way.
+            var refGradingPoint = tableGradingPointViewModel.CreateTableItemRefGradingPoint();
+            refGradingPoint.SetGradingRule(tableItemGradingPointViewModel.GetGradingRule());
+            var mirroredGradingPoint = tableGradingPointViewModel.AddTableItemRefGradingPoint(refGradingPoint);
+            // Marks are not updated inside the pairing call; they are refreshed once at the end,
+            // after the mirrored shape marks exist.
+            SetPairDependency(tableItemGradingPointViewModel, mirroredGradingPoint, false, GradingPointDependencyOrientation.OnVerticalAxis);
+
+            foreach (var shape in tableItemGradingPointViewModel.GetShapeDataViewModel().GetParts())
+            {
+                var tableShapeMarkViewModel = shape.GetTableShapeMarkViewModel();
+                // First throws if a part has no mark for this point, so every part must carry a
+                // mark associated with it.
+                var shapeMark = tableShapeMarkViewModel.GetTableItemShapeMarkViewModels().First(f => f.GetHasAssociatedGradingPoint() && f.GetAssociatedGradingPointId().Key == tableItemGradingPointViewModel.GetId().Key);
+                var refShapeMark = tableShapeMarkViewModel.CreateTableItemRefShapeMark();
+                refShapeMark.SetRefReference(refGradingPoint.GetKey());
+                var position = shapeMark.GetPosition();
+                // The mark is mirrored on the vertical axis by negating X, e.g. (12.5, 40) becomes
+                // (-12.5, 40), matching the OnVerticalAxis orientation used for the pair.
+                refShapeMark.SetPosition(new Position<double>(-position.X, position.Y), false, true);
+                asi.LayoutUpdate.UpdateShapeMark(refShapeMark, shape, null);
+                refShapeMark.SetShapeMarkKind(shapeMark.GetShapeMarkKind());
+                refShapeMark.SetDirection(shapeMark.GetDirection());
+                tableShapeMarkViewModel.AddTableItemRefShapeMark(refShapeMark);
+            }
+
+            if (updateMarks)
+            {
+                foreach (var shape in tableItemGradingPointViewModel.GetShapeDataViewModel().GetParts())
+                {
+                    asi.LayoutUpdate.UpdateMarks(shape, true, true);
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Removes the selection and all dimensionings that refer to the grading point.
+        /// </summary>
+        /// <param name="tableItemGradingPointViewModel">The table item grading point view model.</param>
+        private void RemoveDimensioningsOfGradingPoint(ITableItemGradingPointViewModel tableItemGradingPointViewModel)
+        {
+            var tableItemFabricPieceViewModel = tableItemGradingPointViewModel.GetShapeDataViewModel();
+            // A selection pointing at the removed point is reset to Invalid so it cannot point at
+            // a missing point.
+            if (tableItemFabricPieceViewModel.GetSelectedGradingPointKey().Key == tableItemGradingPointViewModel.GetId().Key)
+            {
+                tableItemFabricPieceViewModel.GetSelectionViewModel().SetSelectedGradingPointKey(Key16.Invalid);
+            }
+
+            var shapeDataViewModel = tableItemGradingPointViewModel.GetOwnerShapeDataViewModel();
+            // ToList takes a copy first, because removing dimensionings changes the collection
+            // being enumerated.
+            foreach (var dimensioning in shapeDataViewModel.GetTablesViewModel().GetTableDimensioningViewModel().GetTableItemDimensioningViewModels().Where(f => f.ReferencesGradingPoint(tableItemGradingPointViewModel.GetId())).ToList())
+            {
+                foreach (var concreteDimensioning in dimensioning.GetConcreteDimensioningViewModels().Where(f => f.ReferencesGradingPoint(tableItemGradingPointViewModel.GetId())).ToList())
+                {
+                    asi.DimensioningManager.RemoveDimensioning(concreteDimensioning, false, true);
+                }
+            }
+
+            foreach (var controlDimensioning in shapeDataViewModel.GetTablesViewModel().GetTableControlDimensioningViewModel().GetTableItemControlDimensioningViewModels().Where(f => f.ReferencesGradingPoint(tableItemGradingPointViewModel.GetId())).ToList())
+            {
+                controlDimensioning.GetParentTableControlDimensioningViewModel().Remove(controlDimensioning);
+            }
+        }
+
+        /// <summary>
+        /// Removes the dimensionings of the grading point and its key from the grading point table.
+        /// </summary>
+        /// <param name="tableItemGradingPointViewModel">The table item grading point view model.</param>
+        private void RemoveGradingPointReferences(ITableItemGradingPointViewModel tableItemGradingPointViewModel)
+        {
+            RemoveDimensioningsOfGradingPoint(tableItemGradingPointViewModel);
+            // Dimensionings are removed before the key so their lookup by the point id still
+            // works.
+            tableItemGradingPointViewModel.GetShapeDataViewModel().GetShapeData().GetTablesViewModel().GetTableGradingPointViewModel().GetGradingPointKeys().Remove(tableItemGradingPointViewModel.GetId());
+        }
+
+        /// <summary>
+        /// Detaches the grading point and its mirrored grading point and removes their marks.
+        /// </summary>
+        /// <param name="tableItemGradingPoint">the tableItemGradingPoint</param>
+        /// <param name="updatedGps">Set where the affected grading points will be added to.</param>
+        /// <returns>Always true.</returns>
+        internal bool MoveGradingPoint(ITableItemGradingPointViewModel tableItemGradingPoint, ref HashSet<Key16> updatedGps)
+        {
+            var mirroredGradingPoint = SpecialRules.GetMirroredGradingPoint(this, tableItemGradingPoint);
+            if (tableItemGradingPoint.IsParalellOnPickedButtonLine())
+            {
+                var gp = tableItemGradingPoint.GetGradingPointGroupingRef();
+                if (gp != null)
+                {
+                    // Groupings with more than four points are treated as special groupings and
+                    // only this point is taken out; smaller ones are dissolved as a standard
+                    // grouping.
+                    if (gp.GetGradingPointKeys().Count > 4)
+                    {
+                        asi.BreakDownManager.RemoveGradingPointFormSpecialGrouping(new List<ITableItemGradingPointViewModel> { tableItemGradingPoint });
+                    }
+                    else
+                    {
+                        asi.BreakDownManager.RemoveGradingPointFromStandardGrouping(new List<ITableItemGradingPointGroupingViewModel>() { gp });
+                    }
+                }
+            }
+
+            if (mirroredGradingPoint != null)
+            {
+                // The mirrored partner is detached before the point itself, because its partner is
+                // looked up beforehand and the references are cleared afterwards.
+                mirroredGradingPoint.GetGradingPointsRef().RemoveDependencies();
+                RemoveGradingPointReferences(mirroredGradingPoint);
+            }
+
+            ResetGradingPointReferences(tableItemGradingPoint);
+            ResetGradingPointMarks(tableItemGradingPoint);
+            tableItemGradingPoint.GetGradingPointsRef().RemoveDependencies();
+            RemoveGradingPointReferences(tableItemGradingPoint);
+
+            foreach (var shape in tableItemGradingPoint.GetShapeDataViewModel().GetParts())
+            {
+                var gpmark = shape.GetTableShapeMarkViewModel().GetTableItemShapeMarkViewModels().FirstOrDefault(f => f.GetHasAssociatedGradingPoint() && f.GetAssociatedGradingPointId().Key == tableItemGradingPoint.GetId().Key);
+                if (gpmark != null)
+                {
+                    var refReference = gpmark.GetRefReference();
+                    // Only valid key references are reported as affected, so updatedGps never gets
+                    // Invalid or non key entries.
+                    if (refReference.IsKey && refReference.Key.Key != Key16.Invalid.Key)
+                    {
+                        updatedGps.Add(refReference.Key.ToKey16());
+                    }
+                    shape.GetTableShapeMarkViewModel().Remove(gpmark);
+                }
+
+                // Without a mirrored partner only the point's own mark is removed per part.
+                if (mirroredGradingPoint == null)
+                {
+                    continue;
+                }
+
+                gpmark = shape.GetTableShapeMarkViewModel().GetTableItemShapeMarkViewModels().FirstOrDefault(f => f.GetHasAssociatedGradingPoint() && f.GetAssociatedGradingPointId().Key == mirroredGradingPoint.GetId().Key);
+                if (gpmark != null)
+                {
+                    var refReference = gpmark.GetRefReference();
+                    if (refReference.IsKey && refReference.Key.Key != Key16.Invalid.Key)
+                    {
+                        updatedGps.Add(refReference.Key.ToKey16());
+                    }
+                    shape.GetTableShapeMarkViewModel().Remove(gpmark);
+                }
+            }
+            return true;
+        }
+    }
+}

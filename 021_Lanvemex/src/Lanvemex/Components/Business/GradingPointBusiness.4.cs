@@ -1,0 +1,308 @@
+using Lanvemex.Components.Business;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.Components.ViewModelFactory.Line;
+using Lanvemex.Unit;
+using Lanvemex.Unit.StringExtension;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.AccessControl;
+using Lanvemex.Components.Data;
+using Lanvemex.Foundation;
+
+namespace Lanvemex.Components.Business
+{
+    sealed partial class GradingPointBusiness : IGradingPointBusiness
+    {
+        /// <summary>
+        /// Collects every point that must move with the given point along one axis. The two
+        /// dictionaries are shared across calls: one caches grouping flags, the other records
+        /// grouping pairs already linked.
+        /// </summary>
+        private HashSet<ITableItemGradingPointViewModel> getRelevantGradingPointViewModels(
+    ITableItemGradingPointViewModel singleSourceGradingPoint,
+    bool isHorizontal,
+    Dictionary<ushort, bool> gradingPointGroupingIsFlaggedDictionary,
+    Dictionary<UInt16, List<UInt16>> relevantGradingPointGroupingsDictionary)
+        {
+            // A HashSet keeps each point once, however many links reach it. The source point is
+            // always part of the result.
+            var relevantGradingPointViewModelList = new HashSet<ITableItemGradingPointViewModel>();
+            relevantGradingPointViewModelList.Add(singleSourceGradingPoint);
+
+            var gradingPointGrouping = singleSourceGradingPoint.GetGradingPointGroupingViewModel();
+            List<ITableItemGradingPointViewModel> sourceGradingPoints;
+            // The whole grouping is used as the source only when it is flagged for this axis.
+            // Otherwise only the single point's own links are followed.
+            if (gradingPointGrouping != null && isLineGroupingFlagged(gradingPointGrouping, isHorizontal))
+            {
+                sourceGradingPoints = gradingPointGrouping.GetGradingPoints().ToList();
+            }
+            else
+            {
+                sourceGradingPoints = new List<ITableItemGradingPointViewModel>() { singleSourceGradingPoint };
+            }
+
+            foreach (var sourceGradingPoint in sourceGradingPoints)
+            {
+                var dimensionings = getLinkedDimensionings(sourceGradingPoint).Where(d => d.IsHorizontal() == isHorizontal);
+
+                foreach (var dimensioning in dimensionings)
+                {
+                    foreach (var concreteDimensioning in dimensioning.GetConcreteDimensionings())
+                    {
+                        // A dimensioning may hold concrete dimensionings that do not touch this
+                        // point. Those are skipped so that only the opposite end of a touching one
+                        // is taken.
+                        if (concreteDimensioning.GetStartGradingPointKey().Key != sourceGradingPoint.GetKey().Key
+                            && concreteDimensioning.GetEndGradingPointKey().Key != sourceGradingPoint.GetKey().Key)
+                        {
+                            continue;
+                        }
+
+                        var dependentGradingPoint = concreteDimensioning.GetStartGradingPointKey().Key == sourceGradingPoint.GetKey().Key
+                            ? concreteDimensioning.GetEndGradingPoint()
+                            : concreteDimensioning.GetStartGradingPoint();
+
+                        ITableItemGradingPointGroupingViewModel dependentGradingPointGrouping = null;
+                        if (dependentGradingPoint.GetGradingPointGroupingViewModel() != null)
+                        {
+                            dependentGradingPointGrouping = dependentGradingPoint.GetGradingPointGroupingViewModel();
+                        }
+
+                        // When both ends belong to groupings, the whole dependent grouping is
+                        // pulled in. Otherwise only the single linked point is added.
+                        if (gradingPointGrouping != null && dependentGradingPointGrouping != null)
+                        {
+                            // this is the loop detection -> avoid infinite loops
+                            if (relevantGradingPointGroupingsDictionary.ContainsKey(gradingPointGrouping.GetKey().Key) && relevantGradingPointGroupingsDictionary[gradingPointGrouping.GetKey().Key].Contains(dependentGradingPointGrouping.GetKey().Key))
+                            {
+                                continue;
+                            }
+
+                            // Records that the dependent grouping was reached from the current
+                            // one, so the reverse link is skipped later in this pass.
+                            if (relevantGradingPointGroupingsDictionary.ContainsKey(dependentGradingPointGrouping.GetKey().Key))
+                            {
+                                relevantGradingPointGroupingsDictionary[dependentGradingPointGrouping.GetKey().Key].Add(gradingPointGrouping.GetKey().Key);
+                            }
+                            else
+                            {
+                                relevantGradingPointGroupingsDictionary[dependentGradingPointGrouping.GetKey().Key] = new List<UInt16>() { gradingPointGrouping.GetKey().Key };
+                            }
+
+                            foreach (var p in dependentGradingPointGrouping.GetGradingPoints())
+                            {
+                                relevantGradingPointViewModelList.Add(p);
+                            }
+                        }
+                        else
+                        {
+                            relevantGradingPointViewModelList.Add(dependentGradingPoint);
+                        }
+                    }
+                }
+
+                foreach (var dependency in sourceGradingPoint.GetBeforedByDependency())
+                {
+                    if (dependency.GetDependencyType() != DependencyType.GradingPoint_GradingPoint)
+                    {
+                        continue;
+                    }
+
+                    // A displacement direction that is not Vertical counts as horizontal. Only
+                    // dependencies on the axis being moved are followed.
+                    if ((dependency.GetDisplacementDirection() != DisplacementDirection.Vertical) != isHorizontal)
+                    {
+                        continue;
+                    }
+
+                    var dependentGradingPoint = dependency.GetTargetGradingPoint();
+                    if (dependentGradingPoint == null)
+                    {
+                        continue;
+                    }
+
+                    ITableItemGradingPointGroupingViewModel dependentGradingPointGrouping = null;
+                    if (dependentGradingPoint.GetGradingPointGroupingViewModel() != null)
+                    {
+                        dependentGradingPointGrouping = dependentGradingPoint.GetGradingPointGroupingViewModel();
+                    }
+
+                    if (gradingPointGrouping != null && dependentGradingPointGrouping != null)
+                    {
+                        // this is the loop detection -> avoid infinite loops
+                        if (relevantGradingPointGroupingsDictionary.ContainsKey(gradingPointGrouping.GetKey().Key) && relevantGradingPointGroupingsDictionary[gradingPointGrouping.GetKey().Key].Contains(dependentGradingPointGrouping.GetKey().Key))
+                        {
+                            continue;
+                        }
+
+                        if (relevantGradingPointGroupingsDictionary.ContainsKey(dependentGradingPointGrouping.GetKey().Key))
+                        {
+                            relevantGradingPointGroupingsDictionary[dependentGradingPointGrouping.GetKey().Key].Add(gradingPointGrouping.GetKey().Key);
+                        }
+                        else
+                        {
+                            relevantGradingPointGroupingsDictionary[dependentGradingPointGrouping.GetKey().Key] = new List<UInt16>() { gradingPointGrouping.GetKey().Key };
+                        }
+
+                        foreach (var p in dependentGradingPointGrouping.GetGradingPoints())
+                        {
+                            relevantGradingPointViewModelList.Add(p);
+                        }
+                    }
+                    else
+                    {
+                        relevantGradingPointViewModelList.Add(dependentGradingPoint);
+                    }
+                }
+            }
+
+            foreach (var dependency in singleSourceGradingPoint.GetBeforedByDependency())
+            {
+                // Displacement dependencies are followed backwards: the point that displaces this
+                // one is added. This is done only for the single source point, not for the other
+                // points of its grouping.
+                if (dependency.GetDependencyType() == DependencyType.Displacement
+                    && (dependency.GetDisplacementDirection() == DisplacementDirection.Horizontal) == isHorizontal)
+                {
+                    relevantGradingPointViewModelList.Add(dependency.GetSourceGradingPoint());
+                }
+            }
+
+            // Fixed X or Y flags are read at the base size only, both for this point and for the
+            // shape's other points.
+            var baseSize = singleSourceGradingPoint.GetPatternTable().GetSizeTable().GetBaseSize();
+            if (isHorizontal)
+            {
+                if (singleSourceGradingPoint.GetSizeValue(baseSize).IsFixedX())
+                {
+                    foreach (var gp in singleSourceGradingPoint.GetTableItemShapeViewModel().GetGradingPoints().Where(p => p.GetSizeValue(baseSize).IsFixedX()))
+                    {
+                        relevantGradingPointViewModelList.Add(gp);
+                    }
+                }
+            }
+            else if (singleSourceGradingPoint.GetSizeValue(baseSize).IsFixedY())
+            {
+                foreach (var gp in singleSourceGradingPoint.GetTableItemShapeViewModel().GetGradingPoints().Where(p => p.GetSizeValue(baseSize).IsFixedY()))
+                {
+                    relevantGradingPointViewModelList.Add(gp);
+                }
+            }
+
+            //Add Fixed Direction
+            var fixedType = this.GetFixedDirectionType(singleSourceGradingPoint);
+            // Box ties every point of the shape. A point fixed in Y only moves horizontally as a
+            // column, and one fixed in X only moves vertically as a row. So each point of the
+            // shape with Box or the same single fixed direction is added.
+            if (fixedType == FixedDirectionType.Box //This is the case , all points in the table is related
+                || fixedType == (isHorizontal ? FixedDirectionType.Y : FixedDirectionType.X)) //Those Points which lies in single Direction plus the same direction is required; Then The whole column is requried ;
+            {
+                foreach (var gp in singleSourceGradingPoint.GetTableItemShapeViewModel().GetGradingPoints())
+                {
+                    var gpFixedType = this.GetFixedDirectionType(gp);
+                    if (gpFixedType == FixedDirectionType.Box //This is the case , all points in the table is related
+                        || gpFixedType == (isHorizontal ? FixedDirectionType.Y : FixedDirectionType.X)) //Those Points which lies in single Direction plus the same direction is required; Then The whole column is requried ;
+                    {
+                        relevantGradingPointViewModelList.Add(gp);
+                    }
+                }
+            }
+
+            // --- Avoid loops
+            if (gradingPointGrouping != null)
+            {
+                bool isGroupingFlagged;
+                // The flag per grouping is computed once and kept in the caller's dictionary.
+                // Recursive calls then reuse it instead of running isLineGroupingFlagged again.
+                if (gradingPointGroupingIsFlaggedDictionary.Keys.Contains(gradingPointGrouping.GetKey().Key))
+                {
+                    isGroupingFlagged = gradingPointGroupingIsFlaggedDictionary[gradingPointGrouping.GetKey().Key];
+                }
+                else
+                {
+                    isGroupingFlagged = isLineGroupingFlagged(singleSourceGradingPoint.GetGradingPointGroupingViewModel(),isHorizontal);
+                    gradingPointGroupingIsFlaggedDictionary[gradingPointGrouping.GetKey().Key] = isGroupingFlagged;
+                }
+
+                // A flagged grouping moves as a whole, so all of its points are added, even those
+                // not reached through a link.
+                if (isGroupingFlagged)
+                {
+                    foreach (var p in gradingPointGrouping.GetGradingPoints())
+                    {
+                        relevantGradingPointViewModelList.Add(p);
+                    }
+                }
+            }
+
+            // The set is copied with ToList because matching points are added to it inside the
+            // loop, and changing a HashSet while enumerating it throws.
+            foreach (ITableItemGradingPointViewModel gp in relevantGradingPointViewModelList.ToList().Where(temp => temp.GetGradingPointGroupingViewModel() != null))
+            {
+                if (gp.GetGradingPointGroupingViewModel() != null)
+                {
+                    foreach (var size in gp.GetPatternTable().GetShapeSizes())
+                    {
+                        double currentGradingPointDimension = isHorizontal ? gp.GetSizeValue(size).GetPosition().X : gp.GetSizeValue(size).GetPosition().Y;
+                        foreach (var q in gp.GetGradingPointGroupingViewModel().GetGradingPoints())
+                        {
+                            if (q != gp)
+                            {
+                                if (!relevantGradingPointViewModelList.Contains(q))
+                                {
+                                    double subjectGradingPointDimension = isHorizontal ? q.GetSizeValue(size).GetPosition().X : q.GetSizeValue(size).GetPosition().Y;
+                                    // Points in the same grouping whose X (or Y) position matches
+                                    // within 0.0001 in any shape size move together. For example,
+                                    // 12.30000 and 12.30004 match, but 12.3 and 12.3002 do not.
+                                    if (Math.Abs(currentGradingPointDimension - subjectGradingPointDimension) < 0.0001)
+                                    {
+                                        relevantGradingPointViewModelList.Add(q);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+
+            return relevantGradingPointViewModelList;
+        }
+
+        private bool isLineGroupingFlagged(ITableItemGradingPointGroupingViewModel gpGrouping, bool isHorizontal)
+        {
+            // Having no grouping counts as flagged.
+            if (gpGrouping == null) return true;
+
+            var flagged = false;
+
+            foreach (var a in gpGrouping.GetGradingPoints())
+            {
+                // Only points that are free, modified for balance or dimensioned can link back
+                // into their own grouping. The grouping is flagged as soon as one of their
+                // relevant points lies inside it.
+                if (a.IsFreeType() || a.IsFreeType() || a.IsModifyForBalance() || getLinkedDimensionings(a).Count() != 0)
+                {
+                    foreach (var p in this.getRelevantGradingPointViewModels(a, isHorizontal))
+                    {
+                        if (gpGrouping.GetGradingPoints().Contains(p))
+                        {
+                            flagged = true;
+                            break;
+                        }
+                    }
+
+                    if (flagged)
+                    {
+                        break;
+                    }
+                }
+            }
+
+            return flagged;
+        }
+    }
+}

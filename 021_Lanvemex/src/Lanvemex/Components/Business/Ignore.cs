@@ -1,0 +1,16 @@
+using System;
+
+namespace Lanvemex.Components.Business
+{
+    /// <summary>
+    /// Implicit values 0 to 3, so CalculationAndRasterize equals Calculation | Rasterize.
+    /// </summary>
+    [Flags]
+    public enum Ignore : byte
+    {
+        None,
+        Calculation,
+        Rasterize,
+        CalculationAndRasterize
+    }
+}

@@ -1,0 +1,129 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace Lanvemex.Components.Business
+{
+	/// <summary>
+	/// Settings for creating one dimensioning: the measurement or formula, the start and end
+	/// grading points, the direction and factor.
+	/// </summary>
+	public struct NewDimensioningParameter
+	{
+		private ITableItemRefMeasurementOrFormulaBaseViewModel tableItemMeasurementOrFormulaViewModel;
+
+		private ITableItemGradingPointViewModel startGradingPointViewModel;
+
+		private ITableItemGradingPointViewModel endGradingPointViewModel;
+
+		private bool isDimensioningHorizontal;
+
+		private double dimensioningFactor;
+
+		/// <summary>
+		/// Null means no stitch correction was given, which is different from 0.
+		/// </summary>
+		private short? dimensioningCorrectionInStitches;
+
+		private bool deleteExistingDimensioning;
+
+		/// <summary>
+		/// Null means no view offset was given.
+		/// </summary>
+		private double? dimensioningOffsetInView;
+
+		public ITableItemRefMeasurementOrFormulaBaseViewModel TableItemMeasurementOrFormulaViewModel
+		{
+			get
+			{
+				return tableItemMeasurementOrFormulaViewModel;
+			}
+			set
+			{
+				tableItemMeasurementOrFormulaViewModel = value;
+			}
+		}
+
+		public ITableItemGradingPointViewModel StartGradingPointViewModel
+		{
+			get
+			{
+				return startGradingPointViewModel;
+			}
+			set
+			{
+				startGradingPointViewModel = value;
+			}
+		}
+
+		public ITableItemGradingPointViewModel EndGradingPointViewModel
+		{
+			get
+			{
+				return endGradingPointViewModel;
+			}
+			set
+			{
+				endGradingPointViewModel = value;
+			}
+		}
+
+		public bool IsDimensioningHorizontal
+		{
+			get
+			{
+				return isDimensioningHorizontal;
+			}
+			set
+			{
+				isDimensioningHorizontal = value;
+			}
+		}
+
+		public double DimensioningFactor
+		{
+			get
+			{
+				return dimensioningFactor;
+			}
+			set
+			{
+				dimensioningFactor = value;
+			}
+		}
+
+		public short? DimensioningCorrectionInStitches
+		{
+			get
+			{
+				return dimensioningCorrectionInStitches;
+			}
+			set
+			{
+				dimensioningCorrectionInStitches = value;
+			}
+		}
+
+		public bool DeleteExistingDimensioning
+		{
+			get
+			{
+				return deleteExistingDimensioning;
+			}
+			set
+			{
+				deleteExistingDimensioning = value;
+			}
+		}
+
+		public double? DimensioningOffsetInView
+		{
+			get
+			{
+				return dimensioningOffsetInView;
+			}
+			set
+			{
+				dimensioningOffsetInView = value;
+			}
+		}
+	}
+}

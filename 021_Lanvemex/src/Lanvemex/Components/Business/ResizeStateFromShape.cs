@@ -1,0 +1,302 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using System.Windows;
+
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.KnittingElement;
+using Lanvemex.Components.Data.PatternData.Pattern;
+using Lanvemex.Components.Data.PatternData.PatternElement;
+using Lanvemex.Components.Data.PatternData.State;
+
+
+namespace Lanvemex.Components.Business {
+    /// <summary>
+    /// Grows a pattern so a pasted pattern element fits its design region, after asking the user,
+    /// then refills the new stitches and rebuilds the region's start and gauge elements.
+    /// </summary>
+    sealed class ResizeStateFromShape : IResizeStateFromShape {
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public ResizeStateFromShape() {
+        }
+
+        /// <summary>
+        /// IPatternElementdataとIDesignRegionDataから編目の状態を作成するデータを変更
+        /// </summary>
+        /// <param name="patternData">対象となるIPatternData</param>
+        /// <param name="regionData">対象となるIDesignRegionData</param>
+        /// <param name="patternElement">対象となるIPatternElementData</param>
+        /// <param name="anchorPosition">ペーストする左下の位置</param>
+        /// <returns></returns>
+        public bool Resize(IPatternData patternData, IDesignRegionData regionData, IPatternElementData patternElement, ref Position<int> anchorPosition) {
+            bool changed = false;
+            //エリアのy位置を計算(30針から始まる場合はline29)
+            int regionTop = patternData.StateData.GetRowData(regionData.GetRowTop()).Index;
+            //エリアのy位置を計算(3針から始まる場合はline2)
+            int regionBottom = patternData.StateData.GetRowData(regionData.GetRowBottom()).Index;
+            //ペーストして選択する領域を求める
+            int pasteCount = regionBottom - regionTop + 1;
+            int row = anchorPosition.X;
+            int nadyofsetX = -patternElement.GetMovePasteLeftBottom().X;
+            int _x = row + nadyofsetX;
+            int line = anchorPosition.Y;
+            int nadyofsety = -patternElement.GetMovePasteLeftBottom().Y;
+            int _y = line + nadyofsety;
+            // Positive when the pasted element's top, _y plus its line count, reaches past the
+            // region's last line; that many lines are inserted at the region bottom.
+            int addLine = _y + patternElement.StateData.LineCount - (regionTop + pasteCount);
+            // 32 -1 - (28 - 1 + 7)
+            int addRight = 0;
+            // A negative _y means the element starts below line 0, so that many lines go in at the
+            // bottom and the anchor moves up by the same amount.
+            if (_y < 0) {
+                addRight = Math.Abs(_y);
+            }
+            bool addRow = addLine > 0 || addRight > 0;
+            // Index of regionData among DesignRegions; if regionData is absent this equals the
+            // count and ElementAt throws.
+            int designRegionNumber = patternData.StateData.DesignRegions.TakeWhile(region => region != regionData).Count();
+            IDesignRegionData designRegionData = patternData.StateData.DesignRegions.ElementAt(designRegionNumber);
+            IReplaceStart replaceStartInterface = DependencyInjectionFactory.GetInstance<IReplaceStart>();
+            bool isSectorChanged = false;
+            bool change = designRegionData.RegionType == DesignRegionType.Sector;
+            ushort startKind = 0;
+            ushort startAttribution = 0;
+            UnionKeyOrId startSpecifiedKey = new UnionKeyOrId(Guid.Empty);
+            IEnumerable<Key16> gaugeKeys=null;
+            UnionKeyOrId gaugeSpecifiedId = new UnionKeyOrId();
+            bool reCreate = false;
+
+            // Start settings are captured only when a gauge is set, because the start element must
+            // be removed before resizing and rebuilt afterwards from these saved values.
+            if (!regionData.StartData.GaugeSpecifiedId.IsUnionIdEmpty()) {
+                isSectorChanged = regionData.StartData.HasUnitedJersey;
+                startKind = regionData.StartData.StartKind;
+                startAttribution = regionData.StartData.StartAttribution;
+                startSpecifiedKey = regionData.StartData.StartSpecifiedKey;
+                gaugeKeys = regionData.StartData.GaugeKeys;
+                gaugeSpecifiedId = regionData.StartData.GaugeSpecifiedId;
+                reCreate = true;
+            }
+            // For a Sector region the start attribution and kind are doubled.
+            int xchair = change ? startAttribution * 2 : startAttribution;
+            int ychair = change ? startKind * 2 : startKind;
+            // Positive when the element's right edge passes the last wale; e.g. _x 10, element 20
+            // wales, pattern 25 gives 5 wales to append.
+            int addxofsed = _x + patternElement.StateData.GetRowCount() - patternData.StateData.GetRowCount();
+
+            if (isSectorChanged) {
+                addxofsed += xchair;
+            }
+            int needInset = 0;
+            // With united jersey, wales left of ychair are reserved for the start, so the element
+            // must begin at ychair or beyond; otherwise it must begin at wale 1 or beyond.
+            if (isSectorChanged) {
+                if (_x < ychair) {
+                    needInset = Math.Abs(ychair - _x);
+                }
+            } else {
+                if (_x < 1) {
+                    needInset = Math.Abs(_x);
+                }
+            }
+            bool addColumn = addxofsed > 0 || needInset > 0;
+
+            // Cancel leaves the pattern untouched and returns false; when no growth is needed, no
+            // prompt is shown.
+            if (addRow || addColumn) {
+                if (CommonDialog.ShowMessageBox(Application.Current.FindResource("DLG_TITLE_CONNECTION").ToString(), Application.Current.FindResource("DLG_WRNG_TRANSMISSION_FUNCTION_WILL_STOP").ToString(), MessageBoxButton.OKCancel, MessageBoxImage.Information) == MessageBoxResult.Cancel) {
+                    return false;
+                }
+            }
+            // The start element is replaced before insertion, so region row indices change and are
+            // read again afterwards.
+            if (reCreate) {
+                replaceStartInterface.RemoveStringDesignElement(patternData.StateData);
+                if (!designRegionData.StartData.GaugeSpecifiedId.IsUnionIdEmpty()) {
+                    FKey16 gaugeKey = designRegionData.StartData.GaugeSpecifiedId.Key;
+                    // When the gauge is given by id, its key comes from the matching knitting
+                    // element; if none matches, the key stored in the id is kept.
+                    if (designRegionData.StartData.GaugeSpecifiedId.IsId) {
+                        IKnittingElementHost knittingElementHost = patternData.gKnittingElementList.FirstOrDefault(host => host.KnittingElement.GetKnittingElementId().Id == designRegionData.StartData.GaugeSpecifiedId.Id);
+                        if (knittingElementHost != null)
+                            gaugeKey = knittingElementHost.KnittingElement.GetKnittingElementId().Key;
+                    }
+                    bool createOk = replaceStartInterface.CreateStart(gaugeKey, StartKind.Gauge, designRegionNumber);
+                }
+                regionTop = patternData.StateData.GetRowData(regionData.GetRowTop()).Index;
+                regionBottom = patternData.StateData.GetRowData(regionData.GetRowBottom()).Index;
+            }
+
+            IRowData[] returnDatas = null;
+
+            if (addRow) {
+                if (addLine > 0) {
+                    // Only the last InsertLines result is kept in returnDatas; when both inserts
+                    // run, the rows from the bottom insert are the ones refilled.
+                    returnDatas = patternData.StateData.InsertLines(regionBottom, addLine, false, false, false);
+                }
+                if (addRight > 0) {
+                    returnDatas = patternData.StateData.InsertLines(0, addRight, false, false, false);
+                    // Rows added below shift everything up, so the paste anchor moves with them.
+                    anchorPosition.Y += addRight;
+                }
+                changed = true;
+            }
+            if (addColumn) {
+                if (needInset > 0) {
+                    patternData.StateData.AddWales(0, needInset, false, false, false);
+                    anchorPosition.X += needInset;
+                }
+                // Taken after the left insert so the right-hand wales go after the current last
+                // wale.
+                int insetIndex = patternData.StateData.GetRowCount() - 1;
+
+                if (addxofsed > 0) {
+                    patternData.StateData.AddWales(insetIndex, addxofsed, false, false, false);
+                }
+                // New wales on the left are set to Miss and those on the right to
+                // KnittingOrPosition, on front and rear beds of every row.
+                foreach (IRowData rowData in patternData.StateData.gRowList) {
+                    INeedleDataNeedleActionRw frontDataNeedleArray = (rowData as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront).ToRw();
+                    INeedleDataNeedleActionRw rearDataNeedleArray = (rowData as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear).ToRw();
+
+                    if (needInset > 0) {
+                        frontDataNeedleArray.Fill(0, needInset, NeedleActionId.Miss);
+                        rearDataNeedleArray.Fill(0, needInset, NeedleActionId.Miss);
+                    }
+                    if (addxofsed > 0) {
+                        frontDataNeedleArray.Fill(insetIndex + 1, addxofsed, NeedleActionId.KnittingOrPosition);
+                        rearDataNeedleArray.Fill(insetIndex + 1, addxofsed, NeedleActionId.KnittingOrPosition);
+                    }
+                    rowData.SetOrCreate(NeedleDataKind.NeedleActionFront, frontDataNeedleArray);
+                    rowData.SetOrCreate(NeedleDataKind.NeedleActionRear, rearDataNeedleArray);
+                }
+                changed = true;
+            }
+            if (changed) {
+                IRowData topRegionRow = patternData.StateData.GetRowDataFromNeedleIndex(regionTop);
+                NeedleActionId actionId;
+                NeedleActionId actionIdRear;
+                Key16 colorIndex;
+
+                // Only colorIndex is used from here; the two actions are read but not applied.
+                GetInfomationForDefault(patternData.StateData, topRegionRow, out actionId, out actionIdRear, out colorIndex);
+                // Every second row from regionTop is refilled; rows in between are left as they
+                // are.
+                for (int i = regionTop; i <= regionBottom; i += 2) {
+                    IRowData checkRow = patternData.StateData.GetRowDataFromNeedleIndex(i);
+
+                    FillAction(patternData.StateData, checkRow, colorIndex, false, regionData.RegionType == DesignRegionType.Sector);
+                }
+                if (returnDatas != null) {
+                    if (returnDatas.Any()) {
+                        foreach (var item in returnDatas) {
+                            FillAction(patternData.StateData, item, colorIndex, false, regionData.RegionType == DesignRegionType.Sector);
+                        }
+                    }
+                }
+            }
+            // The start element is removed again and rebuilt from the saved settings, so it spans
+            // the resized region.
+            if (reCreate) {
+                replaceStartInterface.RemoveStringDesignElement(patternData.StateData);
+                replaceStartInterface.GaugeSpecifiedId = gaugeSpecifiedId;
+                replaceStartInterface.GaugeKeys = gaugeKeys;
+                replaceStartInterface.Kind = StartKind.Gauge;
+                replaceStartInterface.DesignRegionNumber = designRegionNumber;
+                replaceStartInterface.IsReplace = false;
+                replaceStartInterface.HasUnitedJersey = isSectorChanged;
+                if (isSectorChanged) {
+                    replaceStartInterface.StartKind = startKind;
+                    replaceStartInterface.StartAttribution = startAttribution;
+                    replaceStartInterface.StartSpecifiedKey = startSpecifiedKey;
+                }
+                replaceStartInterface.CreateStartKeyElement();
+            }
+            patternData.StateData.OnPatternChanged();
+            // Returns true even when nothing had to grow; false means only that the user
+            // cancelled.
+            return true;
+        }
+
+        /// <summary>
+        /// Fills every second wale on both beds with the given colour. Only Miss needles are
+        /// overwritten unless isChange is set. Sector rows alternate Stitch and Transfer on the
+        /// front bed, and the rear is always Transfer.
+        /// </summary>
+        private void FillAction(IStateDataBase stateData, IRowData checkRow, Key16 colorIndex, bool isChange, bool isSector) {
+            INeedleDataColorIndexRw frontColorIndex = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).ToRw();
+            INeedleDataColorIndexRw rearColorIndex = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).ToRw();
+            INeedleDataNeedleActionRw frontDataNeedleArray = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront).ToRw();
+            INeedleDataNeedleActionRw rearDataNeedleArray = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear).ToRw();
+
+            if (isSector) {
+                int count2 = 0;
+
+                for (int j = 0; j < stateData.GetRowCount(); j = j + 2) {
+                    if (frontDataNeedleArray[j] == NeedleActionId.Miss || isChange) {
+                        if (count2 % 2 == 0) {
+                            frontDataNeedleArray[j] = NeedleActionId.Stitch;
+                        } else {
+                            frontDataNeedleArray[j] = NeedleActionId.Transfer;
+                        }
+                        frontColorIndex[j] = colorIndex;
+                    }
+                    if (rearDataNeedleArray[j] == NeedleActionId.Miss || isChange) {
+                        rearDataNeedleArray[j] = NeedleActionId.Transfer;
+                        rearColorIndex[j] = colorIndex;
+                    }
+                    count2 += 1;
+                }
+            } else {
+                for (int i = 0; i < stateData.GetRowCount(); i += 2) {
+                    if (frontDataNeedleArray[i] == NeedleActionId.Miss || isChange) {
+                        frontDataNeedleArray[i] = NeedleActionId.Transfer;
+                        frontColorIndex[i] = colorIndex;
+                    }
+                    if (rearDataNeedleArray[i] == NeedleActionId.Miss || isChange) {
+                        rearDataNeedleArray[i] = NeedleActionId.Transfer;
+                        rearColorIndex[i] = colorIndex;
+                    }
+                }
+            }
+            checkRow.SetOrCreate(NeedleDataKind.NeedleActionFront, frontDataNeedleArray);
+            checkRow.SetOrCreate(NeedleDataKind.NeedleActionRear, rearDataNeedleArray);
+            checkRow.SetOrCreate(NeedleDataKind.ColorIndexFront, frontColorIndex);
+            checkRow.SetOrCreate(NeedleDataKind.ColorIndexRear, rearColorIndex);
+        }
+
+        /// <summary>
+        /// Scans the rows after currentRow for the first wale whose colour key is non-zero and
+        /// where neither bed is Miss. If no such wale exists, both actions become Transfer and the
+        /// colour key 1.
+        /// </summary>
+        private void GetInfomationForDefault(IStateDataBase stateData, IRowData currentRow, out NeedleActionId frontAction, out NeedleActionId rearAction, out Key16 colorIndex) {
+            while (true) {
+                currentRow = stateData.GetNextRowData(currentRow);
+
+                if (currentRow == null) {
+                    break;
+                }
+                for (int i = 0; i < stateData.GetRowCount(); i++) {
+                    frontAction = (currentRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront).ToRw()[i];
+                    rearAction = (currentRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear).ToRw()[i];
+                    colorIndex = (currentRow as ISimpleRowData).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).ToRw()[i];
+                    if (colorIndex.Key != 0) {
+                        if (frontAction != NeedleActionId.Miss && rearAction != NeedleActionId.Miss) {
+                            return;
+                        }
+                    }
+                }
+            }
+            frontAction = NeedleActionId.Transfer;
+            rearAction = NeedleActionId.Transfer;
+            colorIndex.Key = 1;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Lanvemex.Components.Business
+{
+    /// <summary>
+    /// How knitting begins.
+    /// </summary>
+    public enum StartKind
+    {
+        Start,
+        PickingUp,
+    }
+}

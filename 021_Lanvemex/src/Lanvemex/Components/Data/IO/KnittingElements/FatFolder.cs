@@ -1,0 +1,1201 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using System.Xml.Linq;
+using Lanvemex.Components.Data.IO.CalibrationsDataIO;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.FileReport;
+using Lanvemex.Components.Data.PatternData.KnittingElement;
+using Lanvemex.Components.Business.Importers.M1Import;
+using Lanvemex.Properties;
+
+namespace Lanvemex.Components.Data.IO.KnittingElements
+{
+    internal sealed partial class FatFolder : FatElementBase, IFatFolder
+    {
+        #region Fields
+
+        private enum XTagNames
+        {
+            fabricType
+        }
+
+        private static readonly Dictionary<int, ImageSource> _imagesCache = new Dictionary<int, ImageSource>();
+        private static readonly Dictionary<int, ImageSource> _imagesEmptyCache = new Dictionary<int, ImageSource>();
+
+        private FabricType? _fabricType;
+        private bool _isEmpty;
+
+        private const int _defaultIndex = 0;
+        private int _imageIndex;
+        private int _emptyImageIndex;
+
+        private const int _wasHidden = 1;
+        private bool _isImageFromDalranix;
+        private bool _isEmptyImageFromDalranix;
+
+        private const int _hierarchyHidden = 2;
+
+        private readonly Dictionary<Guid, IFatElementBase> _cachedFatElements;
+
+        #endregion
+
+        #region Constructors
+
+        public FatFolder(KnittingElementAllocationTable letterAllocationTable, Guid guid)
+            : base(letterAllocationTable, guid)
+        {
+            _isEmpty = bool.Parse(Constants.GetDefaultValue(DefaultValueType.FolderEmptyOnCreation));
+            _cachedFatElements = new Dictionary<Guid, IFatElementBase>();
+            LetterAllocationTable.RegisterFatElement(this, LetterAllocationTable.GetFolderEntry(letterAllocationTable));
+            _imageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultImage));
+            _emptyImageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultEmptyImage));
+            _isEmptyImageFromDalranix = _isImageFromDalranix = UseDalranixLibrary;
+        }
+
+        public FatFolder(KnittingElementAllocationTable letterAllocationTable, XElement root)
+            : base(letterAllocationTable)
+        {
+            _isEmpty = bool.Parse(Constants.GetDefaultValue(DefaultValueType.FolderEmptyOnCreation));
+            _cachedFatElements = new Dictionary<Guid, IFatElementBase>();
+
+            var tagFound = LoadFromXTag(root);
+
+            _imageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultImage));
+            _emptyImageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultEmptyImage));
+            _isEmptyImageFromDalranix = _isImageFromDalranix = UseDalranixLibrary;
+        }
+
+        #endregion
+
+        #region Properties
+
+        public FabricType? FabricType
+        {
+            get { return _fabricType; }
+            set
+            {
+                _fabricType = value;
+                RaisePropertyHasChanged(nameof(FabricType));
+                OnPropertyChanged(nameof(FabricType));
+            }
+        }
+
+        public ReadOnlyCollection<IFatElementBase> Childrens
+        {
+            get
+            {
+                // The table-wide lock guards both the cache and the XML tree, which Add and Remove
+                // also change.
+                lock (LetterAllocationTable.Lock)
+                {
+                    ///
+                    /// Remove deleted childrens
+                    /// Clear the cache if needed
+                    /// UnRegister deleted childrens
+                    ///
+                    if (_cachedFatElements.Count > 0)
+                    {
+                        // Deleted ids are collected into an array first so entries can be removed
+                        // from the dictionary without modifying it while it is being enumerated.
+                        foreach (var fatElementId in _cachedFatElements.Select(item => item.Key).ToArray().Where(IsDeletedElement))
+                        {
+                            _cachedFatElements.Remove(fatElementId);
+                        }
+                    }
+
+                    ///
+                    /// Monodic mode; Add opened childrens ignored by previous pass
+                    ///
+                    if (KnittingElement != null)
+                    {
+                        // The XML is rescanned only when it holds more child tags than the cache
+                        // holds entries; a tag replaced one-for-one without changing the count is
+                        // not picked up here.
+                        if (KnittingElement.Elements().Count() > _cachedFatElements.Count)
+                        {
+                            // Only tags accepted by FatUtils.IsValidChildrenXml become children;
+                            // the other tags are the folder's own data and are copied as raw XML
+                            // by Save.
+                            foreach (var oddKE in KnittingElement.Elements().Where(FatUtils.IsValidChildrenXml))
+                            {
+                                var guidXAttribute = oddKE.Attribute(FatAttributeName.Guid);
+                                if (guidXAttribute != null)
+                                {
+                                    Guid fatElementId;
+                                    // Tags with a missing or unparsable guid attribute are
+                                    // skipped, so they never appear among the children.
+                                    if (Guid.TryParse(guidXAttribute.Value, out fatElementId))
+                                    {
+                                        // The guid check keeps an already-built child object in
+                                        // place, so repeated reads return the same instances
+                                        // instead of recreating them from XML.
+                                        if (!_cachedFatElements.ContainsKey(fatElementId))
+                                        {
+                                            _cachedFatElements.Add(fatElementId, LetterAllocationTable.GetElementFromXml(oddKE));
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+
+                    // The snapshot is a copy taken under the table lock, so callers can enumerate
+                    // it while other threads add or remove children.
+                    return new ReadOnlyCollection<IFatElementBase>(_cachedFatElements.Values.ToArray());
+                }
+            }
+        }
+
+        /// <summary>
+        /// Every call runs Childrens again and returns a new collection, so adding to the returned
+        /// collection does not add a folder here.
+        /// </summary>
+        public ObservableCollection<IFatFolder> Folders => new ObservableCollection<IFatFolder>(Childrens.Where(folder => folder is IFatFolder).Select(folder => folder as IFatFolder));
+
+        public ReadOnlyCollection<IFatKnittingElement> Items => new ReadOnlyCollection<IFatKnittingElement>(Childrens.Where(item => item is IFatKnittingElement).Select(item => item as IFatKnittingElement).ToList());
+
+        public ReadOnlyCollection<IFatNeedleAction> NeedleActions => new ReadOnlyCollection<IFatNeedleAction>(Childrens.Where(item => item is IFatNeedleAction).Select(item => item as IFatNeedleAction).ToList());
+
+        public ReadOnlyCollection<IFatSubstitute> Substitutes
+        {
+            get
+            {
+                var substitutes = new List<IFatSubstitute>();
+
+                foreach (var cell in Childrens)
+                {
+                    if (cell is IFatSubstitute)
+                    {
+                        substitutes.Add(cell as IFatSubstitute);
+                    }
+                }
+                return new ReadOnlyCollection<IFatSubstitute>(substitutes);
+            }
+        }
+
+        /// <summary>
+        /// A link appears in the typed lists only if its Source resolves; a link whose source is
+        /// missing is left out of every one of them.
+        /// </summary>
+        public ReadOnlyCollection<IFatLink> FolderLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).Source is IFatFolder).Select(e => e as IFatLink).ToList());
+
+        public ReadOnlyCollection<IFatLink> ItemLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).Source is IFatKnittingElement).Select(e => e as IFatLink).ToList());
+
+        public ReadOnlyCollection<IFatLink> NeedleActionLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).Source is IFatNeedleAction).Select(e => e as IFatLink).ToList());
+
+        /// <summary>
+        /// Links with a null Source are excluded, so this count can be lower than the number of
+        /// link children.
+        /// </summary>
+        public ReadOnlyCollection<IFatLink> Links => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).Source != null).Select(e => e as IFatLink).ToList());
+
+        public ReadOnlyCollection<IFatLink> SubstitutesLinks
+        {
+            get
+            {
+                var substitutes = new List<IFatLink>();
+
+                foreach (var cell in Childrens)
+                {
+                    if (cell is IFatLink)
+                    {
+                        if ((cell as IFatLink).Source != null && (cell as IFatLink).Source is IFatSubstitute)
+                        {
+                            substitutes.Add(cell as IFatLink);
+                        }
+                    }
+                }
+                return new ReadOnlyCollection<IFatLink>(substitutes);
+            }
+        }
+        #endregion
+
+        #region Public Methods
+
+
+        /// <summary>
+        /// Only files with the SPF extension are accepted, and the root folder refuses imports;
+        /// both checks happen before the importer runs, so FileReport is cleared only for attempts
+        /// that get that far.
+        /// </summary>
+        public bool ImportKnittingElementFromFile(string fileName, out DbImportError? importError, bool forceOverwrite)
+        {
+            if (!fileName.EndsWith(Common.Properties.Resources.FileExtensionSPF, StringComparison.OrdinalIgnoreCase))
+            {
+                importError = DbImportError.BadFileExtensionSPF;
+                return false;
+            }
+
+            if (Guid == LetterAllocationTable.RootFolder.Guid)
+            {
+                importError = DbImportError.ElementWithSameGuidAlreadyExist;
+                return false;
+            }
+
+            IImportSPF importer = DependencyInjectionFactory.GetInstance<IImportSPF>();
+            FileReport.Clear();
+            var result = importer.ImportKnittingElementFromSPF(fileName);
+
+            if (result.Error == tspError.tspe_NoError)
+            {
+                // Only the first element of the import result is used; any further elements are
+                // ignored.
+                IKnittingElementData importedKE = result.KnittingElementDataResult.First();
+                FileReport.WriteInfo(importedKE);
+
+                // Manage runs inside a single undo edit, so the declared guid, the created element
+                // and its insertion are undone together.
+                bool initialEditionValueToKeep = LetterAllocationTable.UndoManager.BeginEdit(nameof(ImportKnittingElementFromFile));
+                var ret = Manage(importedKE, out importError, forceOverwrite);
+                LetterAllocationTable.UndoManager.EndEdit();
+
+                return ret;
+            }
+
+            importError = DbImportError.InternalImportError;
+            return false;
+        }
+
+        /// <summary>
+        /// Same flow as the SPF import, but the file is read directly into a knitting element
+        /// instead of going through the importer.
+        /// </summary>
+        public bool LoadKnittingElementFromFile(string fileName, out DbImportError? importError, bool forceOverwrite)
+        {
+            if (!fileName.EndsWith(Common.Properties.Resources.FileExtensionKPF, StringComparison.OrdinalIgnoreCase))
+            {
+                importError = DbImportError.BadFileExtensionKPF;
+                return false;
+            }
+
+            if (Guid == LetterAllocationTable.RootFolder.Guid)
+            {
+                importError = DbImportError.ElementWithSameGuidAlreadyExist;
+                return false;
+            }
+
+            IKnittingElementData importedKE = DependencyInjectionFactory.GetInstance<IKnittingElementData>();
+            importedKE.LoadFromFile(fileName);
+
+            bool initialEditionValueToKeep = LetterAllocationTable.UndoManager.BeginEdit(nameof(LoadKnittingElementFromFile));
+            var ret = Manage(importedKE, out importError, forceOverwrite);
+            LetterAllocationTable.UndoManager.EndEdit();
+
+            return ret;
+        }
+
+        public IFatFolder CreateFolder(Guid guid)
+        {
+            FatFolder result = null;
+
+            // Calibration links cannot contain children; in that case nothing is created and null
+            // is returned.
+            if (!this.IsCalibrationLink())
+            {
+                bool initialEditionValueToKeep = LetterAllocationTable.UndoManager.BeginEdit(nameof(CreateFolder));
+                result = LetterAllocationTable.CreateFolder(guid);
+                this.Add(result);
+                LetterAllocationTable.UndoManager.EndEdit();
+            }
+
+            return result;
+        }
+
+        public IFatLink CreateLink(Guid sourceGuid)
+        {
+            return this.CreateLink(FatUtils.CreateGUID(), sourceGuid);
+        }
+
+        public IFatLink CreateLink(Guid guid, Guid sourceGuid)
+        {
+            FatLink result = null;
+
+            // A source guid is treated as existing only if it resolves to a knitting element; a
+            // folder or needle action source counts as missing for this check.
+            bool sourceExist = LetterAllocationTable.GetElementByGuid(sourceGuid) is IFatKnittingElement;
+
+            if (!this.IsCalibrationLink())
+            {
+                // The root folder may hold links only when the source is not an existing knitting
+                // element; every other folder accepts any link.
+                if (!sourceExist || Guid != LetterAllocationTable.RootFolder.Guid)
+                {
+                    bool initialEditionValueToKeep = LetterAllocationTable.UndoManager.BeginEdit(nameof(CreateLink));
+                    // The guid is declared in the table before the link is created, the same order
+                    // that Manage uses for imported elements.
+                    LetterAllocationTable.DeclareGuid(guid);
+                    var link = LetterAllocationTable.CreateLink(guid);
+                    link.SourceGuidId = sourceGuid;
+                    result = link;
+                    this.Add(result);
+                    LetterAllocationTable.UndoManager.EndEdit();
+                }
+            }
+
+            return result;
+        }
+
+        public IFatKnittingElement CreateItem(Guid itemGuid)
+        {
+            FatKnittingElement result = null;
+
+            // Items and needle actions are never created directly in the root folder.
+            if (!this.IsCalibrationLink() && Guid != LetterAllocationTable.RootFolder.Guid)
+            {
+                bool initialEditionValueToKeep = LetterAllocationTable.UndoManager.BeginEdit(nameof(CreateItem));
+                result = LetterAllocationTable.CreateKnittingElement(itemGuid);
+                this.Add(result);
+                LetterAllocationTable.UndoManager.EndEdit();
+            }
+
+            if (result != null)
+            {
+                // The value returned is the wrapped Element of the new knitting element, not the
+                // FatKnittingElement itself.
+                return result.Element as IFatKnittingElement;
+            }
+
+            return null;
+        }
+
+        public IFatNeedleAction CreateNeedleAction(Guid itemGuid)
+        {
+            FatNeedleAction result = null;
+
+            if (!this.IsCalibrationLink() && Guid != LetterAllocationTable.RootFolder.Guid)
+            {
+                bool initialEditionValueToKeep = LetterAllocationTable.UndoManager.BeginEdit(nameof(CreateNeedleAction));
+                result = LetterAllocationTable.CreateNeedleAction(itemGuid);
+                this.Add(result);
+                LetterAllocationTable.UndoManager.EndEdit();
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Returns false when the argument is not a FatSubstitute, when this folder is a
+        /// calibration link, or when it is the root folder.
+        /// </summary>
+        public bool AddSubstitute(IFatSubstitute substituteItem)
+        {
+            FatSubstitute item = substituteItem as FatSubstitute;
+            if (item != null)
+            {
+                if (!this.IsCalibrationLink())
+                {
+                    if (Guid != LetterAllocationTable.RootFolder.Guid)
+                    {
+                        bool initialEditionValueToKeep = LetterAllocationTable.UndoManager.BeginEdit(nameof(AddSubstitute));
+
+                        // A substitute not yet known to the table is registered before Add,
+                        // because Add declares its guid and links it into the XML tree.
+                        if (!item.IsRegisteredInLhg)
+                        {
+                            item.RegisterSubstitute(LetterAllocationTable);
+                        }
+
+                        Add(item);
+                        LetterAllocationTable.UndoManager.EndEdit();
+
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        public ReadOnlyCollection<IFatElementBase> GetFatElements(SearchDataTypes searchFor, SearchElementTypes searchOn, IEnumerable<string> values, SearchOptions options)
+        {
+            var regexLst = new List<Regex>();
+
+            // Wildcards are turned into a regex: "?" becomes a literal dot class and "*" becomes
+            // ".*". Other regex metacharacters pass through unescaped; for example, "cable*"
+            // becomes \bcable.*\b.
+            foreach (string rawVal in values)
+            {
+                var val = rawVal.Replace(@"?", "[.]");
+                val = val.Replace(@"*", @".*");
+                // The \b anchors require whole-word matches, so "rib" matches "rib stitch" but not
+                // "ribbed".
+                regexLst.Add(new Regex(@"\b" + val + @"\b", options.HasFlag(SearchOptions.CaseInsensitive) ? RegexOptions.IgnoreCase : RegexOptions.None));
+            }
+
+            List<IFatElementBase> foundResult;
+            var ret = InnerGetFatElements(searchFor, searchOn, regexLst, options.HasFlag(SearchOptions.IncludeSubFolders), out foundResult);
+            return new ReadOnlyCollection<IFatElementBase>(foundResult);
+        }
+
+        /// <summary>
+        /// The clone keeps the same Guid and parent and copies only the name; it does not copy any
+        /// children. WC makes a deep copy under a new guid.
+        /// </summary>
+        public override IFatElementBase LanvemexClone()
+        {
+            var clone = LetterAllocationTable.CreateFolder(Guid);
+            clone.Name = Name;
+            clone.ParentGuid = ParentGuid;
+            return clone;
+        }
+
+        /// <summary>
+        /// A folder is empty when it has no items, no resolved links and no needle actions, and all
+        /// of its subfolders are empty as well. Substitutes are not counted.
+        /// </summary>
+        public bool IsEmpty
+        {
+            get
+            {
+                // The result is cached in _isEmpty, but it is recomputed on every read.
+                if (Items.Count > 0 || Links.Count > 0 || NeedleActions.Count > 0)
+                {
+                    _isEmpty = false;
+                }
+                else if (Folders.Count == 0)
+                {
+                    _isEmpty = true;
+                }
+                else
+                {
+                    foreach (var folder in Folders)
+                    {
+                        if (!folder.IsEmpty)
+                        {
+                            _isEmpty = false;
+                            break;
+                        }
+                        // This assignment is reached only for empty subfolders; the loop stops at
+                        // the first non-empty one.
+                        _isEmpty = true;
+                    }
+                }
+
+                return _isEmpty;
+            }
+        }
+
+        #endregion
+
+        #region Overriden Properties
+
+        public override ImageSource Thumbnail
+        {
+            get
+            {
+                // The choice of cache depends on whether children are loaded into the cache, while
+                // the index depends on IsEmptyFolder; the two checks can disagree when the cache
+                // is still unloaded.
+                bool useDalranix = _cachedFatElements.Count > 0 ? IsImageFromDalranixDB : _isEmptyImageFromDalranix;
+                var index = IsEmptyFolder ? _emptyImageIndex : _imageIndex;
+
+                // The caches are static and keyed by image index only, so all folders share a
+                // thumbnail for the same index within one cache.
+                var cache = useDalranix ? _imagesCache : _imagesEmptyCache;
+                ImageSource retValue;
+                if (!cache.TryGetValue(index, out retValue))
+                {
+                    DbConnection connectionToUse = null;
+                    if (UseDalranixLibrary)
+                    {
+                        connectionToUse = LetterAllocationTable.DBAccess;
+                    }
+                    else
+                    {
+                        connectionToUse = LetterAllocationTable.UserConnection;
+                    }
+
+                    ///
+                    /// Save the disk access when we load/create atoe. use cache
+                    ///
+                    Dictionary<string, List<object>> dbResults = null;
+                    using (DbCommand command = connectionToUse.CreateCommand())
+                    {
+                        // The index is formatted into the gallery query taken from the defaults.
+                        command.CommandText = string.Format(Constants.GetDefaultValue(DefaultValueType.GalleryImageQueryByID), index);
+                        using (DbDataReader reader = command.ExecuteReader())
+                        {
+                            dbResults = DataAccess.DataReaderToColumnDictionary(reader);
+                        }
+                    }
+
+                    // When the query returns no row or an empty blob, nothing is cached, so the
+                    // database is queried again on the next read, and null is returned.
+                    if ((dbResults[DataAccess.ColImage]).Count() > 0)
+                    {
+                        byte[] img = (byte[])dbResults[DataAccess.ColImage][0];
+
+                        if (img.Count() > 0)
+                        {
+                            // The image is frozen before resizing so that the shared cached
+                            // instance can be used from any WPF thread.
+                            retValue = ImageUtility.Resize(ImageUtility.ToFrozenImage(ImageUtility.BytesToBitmapImage(new MemoryStream(img), BitmapCreateOptions.None, BitmapCacheOption.Default)), Constants.FolderThumbnailSize);
+                            cache.Add(index, retValue);
+                        }
+                    }
+                }
+
+                cache.TryGetValue(index, out retValue);
+                return retValue;
+            }
+
+        }
+
+        public override DragAndDropFormat ElementType => DragAndDropFormat.FolderFormat;
+
+        #endregion
+
+        #region Public specific
+
+        /// <summary>
+        /// The folder image changes only if LoadImage succeeds; otherwise the current indexes stay
+        /// as they are.
+        /// </summary>
+        public void LoadFolderImageFromFile(string imageFile, bool asEmptyFolder)
+        {
+            int imageId;
+            if (LoadImage(imageFile, UseDalranixLibrary, out imageId))
+            {
+                if (asEmptyFolder)
+                {
+                    EmptyImageIndex = imageId;
+                    IsEmptyImageFromDalranixDB = UseDalranixLibrary;
+                }
+                else
+                {
+                    ImageIndex = imageId;
+                    IsImageFromDalranixDB = UseDalranixLibrary;
+                }
+            }
+        }
+
+        #endregion
+
+        #region Internal specific
+
+        /// <summary>
+        /// The image index setters raise a Thumbnail change notification only when the value
+        /// actually differs, so UI refreshes happen only for real changes.
+        /// </summary>
+        internal int ImageIndex
+        {
+            get { return _imageIndex; }
+            set
+            {
+                if (_imageIndex != value)
+                {
+                    _imageIndex = value;
+                    OnPropertyChanged(nameof(Thumbnail));
+                }
+            }
+        }
+
+        internal int EmptyImageIndex
+        {
+            get { return _emptyImageIndex; }
+            set
+            {
+                if (_emptyImageIndex != value)
+                {
+                    _emptyImageIndex = value;
+                    OnPropertyChanged(nameof(Thumbnail));
+                }
+            }
+        }
+
+        internal bool IsImageFromDalranixDB
+        {
+            get { return _isImageFromDalranix; }
+            set
+            {
+                if (_isImageFromDalranix != value)
+                {
+                    _isImageFromDalranix = value;
+                    OnPropertyChanged(nameof(Thumbnail));
+                }
+            }
+        }
+
+        internal bool IsEmptyImageFromDalranixDB
+        {
+            get { return _isEmptyImageFromDalranix; }
+            set
+            {
+                if (_isEmptyImageFromDalranix != value)
+                {
+                    _isEmptyImageFromDalranix = value;
+                    OnPropertyChanged(nameof(Thumbnail));
+                }
+            }
+        }
+
+        /// <summary>
+        /// This always returns false with the gallery "no id" value, so LoadFolderImageFromFile
+        /// never changes the folder image.
+        /// </summary>
+        private bool LoadImage(string img, bool asEmptyFolder, out int idImage)
+        {
+            idImage = int.Parse(Constants.GetDefaultValue(DefaultValueType.GalleryImageNoId));
+            return false;
+        }
+
+        #endregion
+
+        #region Internal Methods
+
+        /// <summary>
+        /// The folder's own attributes and its non-child XML are copied first. Children are written
+        /// only for the Complete recipe schema, so other schemas store the folder without its
+        /// contents.
+        /// </summary>
+        public override XElement Save(IFatStorageSchema schema)
+        {
+            var rs = schema.RecipeSchema;
+            var pp = schema.ParentRsSchema;
+
+            var element = new XElement(XTagFatTypes.FolderFormat.ToString());
+
+            element.SetAttributeValue(Constants.FatRsRecipeSchema, rs);
+            element.SetAttributeValue(Constants.FatRsParentSchema, pp);
+
+            if (this.KnittingElement != null)
+            {
+                foreach (XAttribute atr in KnittingElement.Attributes())
+                {
+                    element.SetAttributeValue(atr.Name, atr.Value);
+                }
+
+                if (this.KnittingElement.HasElements)
+                {
+                    foreach (var xElt in KnittingElement.Elements().Where(tag => !FatUtils.IsValidChildrenXml(tag)).ToArray())
+                    {
+                        // Each tag is round-tripped through a string so the saved tree gets
+                        // detached copies and the live KnittingElement XML is left untouched.
+                        element.Add(XElement.Parse(xElt.ToString()));
+                    }
+                }
+            }
+
+            // Common parameters are written after the copied attributes, so they override any
+            // attribute with the same name.
+            SaveCommonParameters(pp, element);
+
+            if (rs == (int)RecipeFatSchemaType.Complete)  // complete language : i.e the same as the pp
+            {
+                element.SetAttributeValue(Constants.StorageXTagFabricType, _fabricType);
+
+                if (this.KnittingElement != null)
+                {
+                    if (this.KnittingElement.Attribute(FatAttributeName.EmptyFolder) != null)
+                    {
+                        element.SetAttributeValue(FatAttributeName.EmptyFolder, Constants.StorageXTagFolderEmptyToTrue);
+                    }
+                }
+                // Enumerating Childrens refreshes the cache, so children present only in the XML
+                // are saved as well.
+                foreach (IFatElementBase child in Childrens)
+                {
+                    element.Add(FatUtils.GetXElementFromFatObject(child, schema));
+                }
+            }
+            return element;
+        }
+
+        internal override bool LoadFromXTag(XElement rootFolder)
+        {
+            XAttribute att;
+            bool result = true;
+
+            // The schema is read from the fabricType attribute name and compared against
+            // FileRsSchemaType.Complete.
+            var recipeSchema = rootFolder.AttributeEnumValue(XTagNames.fabricType);
+            int parentSchema = FatUtils.ParentSchemaFromXML(rootFolder);  // Auto guess
+
+            int valueToCheck;
+            if (recipeSchema.HasValue)
+            {
+                valueToCheck = recipeSchema.Value;
+                if (valueToCheck == (int)FileRsSchemaType.Complete)
+                {
+                    // Only the Complete schema loads the common attributes and the fabric type;
+                    // any other value logs a warning, and a missing value is silently accepted.
+                    // The method always returns true.
+                    LoadCommonXTagAttributes(parentSchema, rootFolder);
+
+                    // The storage attribute takes precedence over the recipe attribute when both
+                    // are present.
+                    att = rootFolder.Attribute(Constants.StorageXTagFabricType) ?? rootFolder.Attribute(Constants.RecipeFabricType);
+                    if (att != null)
+                    {
+                        FabricType fabType;
+                        // An unparsable fabric type is reported to FileReport, and _fabricType
+                        // keeps its previous value.
+                        if (Enum.TryParse<FabricType>(att.Value, out fabType))
+                        {
+                            _fabricType = fabType;
+                        }
+                        else
+                        {
+                            FileReport.Write(XTagFatTypes.FolderFormat.ToString(), att.Name.LocalName, ErrorType.ERROR, false);
+                        }
+                    }
+
+                    return result;
+                }
+                FileReport.Write(XTagFatTypes.FolderFormat.ToString(), "FIXME soft msg : bad xml data for folder", ErrorType.WARNING, false);
+                return result;
+            }
+
+            return result;
+        }
+        #endregion
+
+        #region Protected and Internal Methods
+
+        /// <summary>
+        /// Folders with no backing XML ignore change notifications entirely: they are not marked
+        /// dirty and do not trigger a search rebuild.
+        /// </summary>
+        internal override void RaisePropertyHasChanged([CallerMemberName] string propName = "")
+        {
+            if (KnittingElement == null)
+            {
+                return;
+            }
+            var recipeSchema = LetterAllocationTable.StorageSchema.RecipeSchema;
+            base.RaisePropertyHasChanged(LetterAllocationTable.StorageSchema.ParentRsSchema, propName);
+
+            IsDirty = true;
+
+            if (recipeSchema == (int)RecipeFatSchemaType.Complete)  // complete language : i.e the same as the pp
+            {
+                if (propName == nameof(FabricType))
+                {
+                    // The fabric type is written under the storage attribute, and the recipe-named
+                    // attribute is removed so LoadFromXTag does not fall back to a stale value.
+                    KnittingElement.SetAttributeValue(Constants.StorageXTagFabricType, _fabricType);
+                    KnittingElement.SetAttributeValue(Constants.RecipeFabricType, null);
+                }
+                else
+                {
+                    // Only a FabricType change leaves the folder dirty; any other property change
+                    // clears IsDirty again.
+                    IsDirty = false;   // happenes only while registering
+                }
+            }
+            else
+            {
+                IsDirty = false;                            // Happenes only while registering
+            }
+            RebuildSearchEngine();
+        }
+
+        internal static void ClearCache()
+        {
+            FatUtils.ClearCache(_imagesCache);
+            FatUtils.ClearCache(_imagesEmptyCache);
+        }
+
+        internal void Add(FatElementBase child)
+        {
+            var transaction = LetterAllocationTable.UndoManager.CurrentTransaction;
+            // Undo entries are logged only while the current transaction reports IsInUndo.
+            var logUndo = (transaction == null) ? false : transaction.IsInUndo == true;
+            IFatTransactionElement transactionElement = null;
+
+            // The guid is declared and ParentGuid is set before the XML is attached, so the child
+            // is already resolvable when the cache and search engine see it.
+            LetterAllocationTable.DeclareGuid(child.Guid);
+            child.ParentGuid = Guid;
+
+            if (logUndo)
+            {
+                transactionElement = transaction.CreateFatTransactionElement();
+                transactionElement.ModificationType = FatTransactionModification.Addition;
+                transactionElement.FatOwner = LetterAllocationTable;
+                transactionElement.Add(Guid);
+                transactionElement.Add(child.Guid);
+            }
+
+            // The child's XML node is attached to this folder's tree; Save and the Childrens
+            // rescan both depend on that tree.
+            KnittingElement.Add(child.KnittingElement);
+            // Dictionary.Add throws if a child with the same guid is already cached; callers must
+            // not add the same child twice.
+            _cachedFatElements.Add(child.Guid, child);
+
+            if (logUndo)
+            {
+                lock (transaction)
+                {
+                    transaction.Add(transactionElement);
+                }
+            }
+
+            // Both the hierarchy path and the search index are refreshed for this folder after
+            // every insertion.
+            LetterAllocationTable.AddModifiedNodePath(LetterAllocationTable.Hierarchy.GetNodePath(Guid));
+            LetterAllocationTable.RebuildSearchEngine(Guid);
+
+            OnPropertyChanged(nameof(Thumbnail));
+            OnPropertyChanged(nameof(Name));
+            OnPropertyChanged(nameof(Comment));
+            OnPropertyChanged(nameof(IsEmpty));
+            // The dependent properties are raised because the thumbnail and emptiness both depend
+            // on the set of children.
+            OnPropertyChanged(nameof(IsEmptyImageFromDalranixDB));
+        }
+
+        internal bool Remove(FatElementBase child)
+        {
+            // The child is located in the XML by comparing its guid string, so an XML node that is
+            // missing does not stop the cache entry from being removed.
+            var element = KnittingElement.Elements().FirstOrDefault(xElement =>
+            {
+                var guidXAttribute = xElement.Attribute(FatAttributeName.Guid);
+                return guidXAttribute != null && guidXAttribute.Value == child.Guid.ToString();
+            });
+
+            if (element != null)
+            {
+                var transaction = LetterAllocationTable.UndoManager.CurrentTransaction;
+                var logUndo = (transaction == null) ? false : transaction.IsInUndo == true;
+                IFatTransactionElement transactionElement = null;
+
+                if (logUndo)
+                {
+                    transactionElement = transaction.CreateFatTransactionElement();
+                    transactionElement.ModificationType = FatTransactionModification.Deletion;
+                    transactionElement.FatOwner = LetterAllocationTable;
+                    transactionElement.Add(child.Guid);
+                }
+
+                // The child's path is recorded before its node is detached from the tree.
+                LetterAllocationTable.AddModifiedNodePath(child.GetNodePath());
+
+                element.Remove();
+
+                if (logUndo)
+                {
+                    lock (transaction)
+                    {
+                        transaction.Add(transactionElement);
+                    }
+                }
+
+                LetterAllocationTable.AddModifiedNodePath(LetterAllocationTable.Hierarchy.GetNodePath(Guid));
+                LetterAllocationTable.RebuildSearchEngine(Guid);
+            }
+
+            if (_cachedFatElements.ContainsKey(child.Guid))
+            {
+                var result = _cachedFatElements.Remove(child.Guid);
+                OnPropertyChanged(nameof(Thumbnail));
+                OnPropertyChanged(nameof(Name));
+                OnPropertyChanged(nameof(Comment));
+                OnPropertyChanged(nameof(IsEmpty));
+                // Returns false when the child was not cached, even if its XML node was removed.
+                return result;
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Produces a deep copy under a new guid; each child clone gets the new folder's guid as
+        /// its parent inside Add, which overwrites the ParentGuid set just before.
+        /// </summary>
+        internal override IFatElementBase WC()
+        {
+            var folder = LetterAllocationTable.CreateFolder(FatUtils.CreateGUID());
+            LetterAllocationTable.DeclareGuid(folder.Guid);
+            folder.Name = Name;
+
+            foreach (IFatElementBase child in Childrens)
+            {
+                var clone = (child as FatElementBase).WC() as FatElementBase;
+                if (clone != null)
+                {
+                    clone.ParentGuid = Guid;
+
+                    folder.Add(clone);
+                }
+            }
+
+            return folder;
+        }
+
+        internal IFatElementBase GetFatElementById(Guid guid)
+        {
+            if (_cachedFatElements.ContainsKey(guid))
+            {
+                return _cachedFatElements[guid];
+            }
+
+            // A guid missing from the cache is resolved from the XML, and the result is cached
+            // only if it is not null.
+            var element = KnittingElement.Elements().FirstOrDefault(xElement =>
+            {
+                var guidXAttribute = xElement.Attribute(FatAttributeName.Guid);
+                return guidXAttribute != null && guidXAttribute.Value == guid.ToString();
+            });
+            var fatobject = LetterAllocationTable.GetElementFromXml(element);
+
+            if (fatobject != null)
+            {
+                _cachedFatElements.Add(guid, fatobject);
+            }
+
+            return fatobject;
+        }
+
+        /// <summary>
+        /// The search covers only cached children; branches whose children were never loaded
+        /// through Childrens are not searched.
+        /// </summary>
+        internal FatElementBase GetNestedObjectById(Guid id)
+        {
+            if (_cachedFatElements.ContainsKey(id))
+            {
+                return _cachedFatElements[id] as FatElementBase;
+            }
+
+            foreach (var child in _cachedFatElements.Values)
+            {
+                var folder = child as FatFolder;
+                if (folder != null)
+                {
+                    var retValue = folder.GetNestedObjectById(id);
+                    if (retValue != null)
+                    {
+                        return retValue;
+                    }
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Finds links pointing at the id recursively, but only among already-cached children.
+        /// </summary>
+        internal IFatLink[] GetLinksToId(Guid id)
+        {
+            var retValue = new List<IFatLink>();
+
+            foreach (var item in _cachedFatElements.Values)
+            {
+                var link = item as FatLink;
+                if (link != null)
+                {
+                    if (link.SourceGuidId == id)
+                    {
+                        retValue.Add(link);
+                        continue;
+                    }
+                }
+
+                var folder = item as FatFolder;
+                if (folder != null)
+                {
+                    var folderLinks = folder.GetLinksToId(id);
+                    if (folderLinks.Count() > 0)
+                    {
+                        retValue.AddRange(folderLinks);
+                    }
+                }
+            }
+
+            return retValue.ToArray();
+        }
+
+        internal bool InnerGetFatElements(SearchDataTypes searchFor, SearchElementTypes searchOn, IEnumerable<Regex> regexList, bool recursive, out List<IFatElementBase> foundResult)
+        {
+            var results = foundResult = new List<IFatElementBase>();
+
+            // Try to match
+            var valuesToMatchWith = regexList.ToList();
+
+            // Only children that are already cached are iterated; the value computed here is not
+            // used in the loop.
+            IEnumerable<IFatElementBase> eltArray = searchOn.HasFlag(SearchElementTypes.FolderOnly) ? (IEnumerable<IFatElementBase>)Childrens : _cachedFatElements.Values;
+
+            foreach (IFatElementBase item in _cachedFatElements.Values)
+            {
+                if ((item is FatKnittingElement && searchOn.HasFlag(SearchElementTypes.KnittingElementOnly)) || (item is FatLink && searchOn.HasFlag(SearchElementTypes.LinkOnly)))
+                {
+                    if ((item as FatElementBase).Matches(searchFor, valuesToMatchWith))
+                    {
+                        results.Add(item);
+                    }
+                }
+                else if (item is FatFolder)
+                {
+                    FatFolder folder = item as FatFolder;
+
+                    if (searchOn.HasFlag(SearchElementTypes.FolderOnly))
+                    {
+                        if (folder.Matches(searchFor, valuesToMatchWith))
+                        {
+                            results.Add(folder);
+                        }
+                    }
+
+                    // Subfolders are searched whether or not the folder itself matched.
+                    if (recursive)
+                    {
+                        List<IFatElementBase> subResults;
+                        if (folder.InnerGetFatElements(searchFor, searchOn, valuesToMatchWith, true, out subResults))
+                        {
+                            results.AddRange(subResults);
+                        }
+                    }
+                }
+            }
+
+            if (results.Count > 0)
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// The folder matches when any pattern matches either the selected name or the author; the
+        /// first hit returns immediately.
+        /// </summary>
+        internal override bool Matches(SearchDataTypes searchFor, List<Regex> regexList)
+        {
+            var retValue = false;
+            foreach (Regex valueToMatch in regexList)
+            {
+                foreach (SearchDataTypes sType in Enum.GetValues(typeof(SearchDataTypes)))
+                {
+                    if (searchFor.HasFlag(sType))
+                    {
+                        switch (sType)
+                        {
+                            case SearchDataTypes.KnittingElementName:
+                                retValue = valueToMatch.IsMatch(Name);
+                                break;
+
+                            case SearchDataTypes.KnittingElementAuthor:
+                                retValue = valueToMatch.IsMatch(Author.ToString());
+                                break;
+
+                            default:
+                                break;
+                        }
+
+                        if (retValue)
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+
+            // Exit when all tests fail
+            return false;
+        }
+
+        internal void EmptyCache()
+        {
+            _cachedFatElements.Clear();
+        }
+
+        internal void UnRegisterGuid(Guid guid)
+        {
+            if (_cachedFatElements.ContainsKey(guid))
+            {
+                var wasDeleted = _cachedFatElements.Remove(guid);
+            }
+        }
+
+        #endregion
+
+        #region Internal Methods - MIGRATION zone !!!
+
+        /// <summary>
+        /// Returns false with ElementWithSameGuidAlreadyExist when the guid is already known and
+        /// overwriting is not allowed, and with ElementWithSameGuidAlreadyMatchingName when the
+        /// existing element lives in another folder. Otherwise the element is overwritten in place
+        /// or created here.
+        /// </summary>
+        private bool Manage(IKnittingElementData importedKE, out DbImportError? importError, bool forceOverwrite)
+        {
+            importError = default(DbImportError?);
+            // The header is declared before the guid lookup, so this runs even when the import is
+            // then rejected.
+            KnittingElementAllocationTable.DeclareHeader(importedKE.Header, LetterAllocationTable.Mother);
+            bool matchingguid = false;
+
+            IFatKnittingElement ke = LetterAllocationTable.GetElementByGuid(importedKE.Header.ID) as IFatKnittingElement;
+
+            if (ke != null)
+            {
+                if (!forceOverwrite)
+                {
+                    importError = DbImportError.ElementWithSameGuidAlreadyExist;
+                    return false;
+                }
+                ///
+                /// Potential issue :
+                /// In case of current name == imported name,
+                /// the GUID value should be the ref !!!
+                /// THEN, possible issue between current Folder and direct children KE
+                ///
+                foreach (var child in Childrens)
+                {
+                    if (child is IFatKnittingElement)
+                    {
+                        matchingguid = child.Guid == importedKE.Header.ID;
+                        if (matchingguid)
+                        {
+                            ke = child as IFatKnittingElement;
+                            break;
+                        }
+                    }
+                }
+
+                if (!matchingguid)
+                {
+                    importError = DbImportError.ElementWithSameGuidAlreadyMatchingName;
+                    return false;
+                }
+            }
+
+            if (matchingguid)
+            {
+                FatUtils.Overwrite(ke, importedKE);
+            }
+            else
+            {
+                // A new element keeps the imported header ID as its guid rather than receiving a
+                // fresh one.
+                LetterAllocationTable.DeclareGuid(importedKE.Header.ID);
+                var handKe = LetterAllocationTable.CreateKnittingElement(importedKE.Header.ID);
+                FatUtils.Overwrite(handKe, importedKE);
+                FatKnittingElement de = handKe;
+                Add(de);
+            }
+
+            return true;
+        }
+
+        private bool IsDeletedElement(Guid id)
+        {
+            return LetterAllocationTable.IsDeleted(id);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,860 @@
+using Lanvemex.Components.Data.IO.Serializers;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.KnittingElement;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Infrastructure.Diagnostic;
+using Lanvemex.Components.Technic;
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using System.Xml.Linq;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.FileReport;
+using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Data.Services;
+
+namespace Lanvemex.Components.Data.IO.KnittingElements
+{
+    internal sealed partial class FatKnittingElement : FatElementBase, IFatKnittingElement
+    {
+        private byte[] thumbnailAsBytes;
+        private ImageSource thumbnail;
+        private KnittingElementTypes type;
+        private KnittingElementSubTypes subType;
+        private FabricType? fabricType;
+        private int? width;
+        private int? visualRowHeight;
+        private int? technicRowHeight;
+        private List<KnittingElementRegionInfo> regions;
+        private XElement extraParams;
+        private string description = string.Empty;
+
+        #region Public Properties
+        public override ImageSource Thumbnail
+        {
+            get
+            {
+                // The thumbnail is loaded lazily from the database on first access. If no row
+                // exists, this returns null.
+                if (thumbnailAsBytes == null)
+                {
+                    LoadThumbnail();
+                }
+
+                if (thumbnailAsBytes != null && thumbnail == null)
+                {
+                    // BitmapCacheOption.OnLoad decodes the whole PNG immediately, so the image
+                    // does not depend on the MemoryStream later. The decoded frame is cached, so
+                    // decoding happens once.
+                    PngBitmapDecoder decoder = new PngBitmapDecoder(new MemoryStream(thumbnailAsBytes), BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.OnLoad);
+                    thumbnail = decoder.Frames[0];
+                }
+
+                return thumbnail;
+            }
+        }
+
+        public int? Width
+        {
+            get => width;
+            private set
+            {
+                width = value;
+                NotifyPropertyChanged(nameof(Width));
+            }
+        }
+
+        public int? VisualRowHeight
+        {
+            // The visual row height is only exposed for Background elements. For any other type
+            // this returns null even when a value is stored.
+            get => KnittingElementType == KnittingElementTypes.Background ? visualRowHeight : null;
+            private set
+            {
+                visualRowHeight = value;
+                NotifyPropertyChanged(nameof(VisualRowHeight));
+            }
+        }
+
+        public int? TechnicRowHeight
+        {
+            get => technicRowHeight;
+            private set
+            {
+                technicRowHeight = value;
+                NotifyPropertyChanged(nameof(TechnicRowHeight));
+            }
+        }
+
+        public KnittingElementTypes KnittingElementType
+        {
+            get => type;
+            private set
+            {
+                if (type != value)
+                {
+                    type = value;
+                    NotifyPropertyChanged(nameof(KnittingElementType));
+                }
+            }
+        }
+
+        public KnittingElementSubTypes KnittingElementSubType
+        {
+            get => subType;
+            private set
+            {
+                if (subType != value)
+                {
+                    subType = value;
+                    NotifyPropertyChanged(nameof(KnittingElementSubType));
+                }
+            }
+        }
+
+        public FabricType? FabricType
+        {
+            get => fabricType;
+            private set
+            {
+                if(fabricType != value)
+                {
+                    fabricType = value;
+                    NotifyPropertyChanged(nameof(FabricType));
+                }
+            }
+        }
+
+        public string Description
+        {
+            get => description;
+            set
+            {
+                // Writes are ignored on read-only elements. The ordinal comparison means only a
+                // real text change raises a notification.
+                if (!this.IsReadOnly && !string.Equals(description, value, StringComparison.Ordinal))
+                {
+                    description = value;
+                    NotifyPropertyChanged(nameof(Description));
+                }
+            }
+        }
+
+        public IEnumerable<KnittingElementRegionInfo> Regions
+        {
+            get => regions;
+            private set
+            {
+                if (regions != value)
+                {
+                    // A copy of the sequence is stored, so later changes to the caller's
+                    // collection do not affect this element.
+                    regions = value.ToList();
+                    NotifyPropertyChanged(nameof(Regions));
+                }
+            }
+        }
+
+        public XElement XTag
+        {
+            get => extraParams;
+            set
+            {
+                if (extraParams != value)
+                {
+                    extraParams = value;
+                    NotifyPropertyChanged(nameof(XTag));
+                }
+            }
+        }
+
+        public IKnittingElementData KnittingElementData
+        {
+            get => this.GetKnittingElementData();
+            set
+            {
+                if (!this.IsReadOnly && value != null)
+                {
+                    // The data is cloned unless the owner is imported for processing, in which
+                    // case the given instance itself is saved. The header's LastModified is set in
+                    // UTC on whichever object is saved.
+                    var newValue = !Owner.IsImportedForProcessing ? value.Clone() : value;
+
+                    newValue.Header.LastModified = DateTime.UtcNow;
+                    // If the owner has a face element for this ID, that element receives the save
+                    // instead of this one.
+                    if (Owner.GetKnittingElementFaceData(Id) is FatKnittingElement faceKE)
+                    {
+                        faceKE.SaveKED(newValue);
+                    }
+                    else
+                    {
+                        this.SaveKED(newValue);
+                    }
+                }
+            }
+        }
+
+        public override DragAndDropFormat ElementType => DragAndDropFormat.Knitting;
+        #endregion
+
+        #region Constructor
+        internal FatKnittingElement(KnittingElementAllocationTable owner, Guid id) : base(owner, id)
+        {
+            // Tag is built once at construction. Until it is assigned, NotifyPropertyChanged
+            // returns early, so setters run before that point do not touch any XML.
+            Tag = Save(owner.Schema);
+        }
+
+        internal FatKnittingElement(KnittingElementAllocationTable owner, XElement element) : base(owner)
+        {
+            // Read fills the backing fields directly and never goes through the setters, so
+            // loading raises no property-change notifications.
+            bool isValidKE = Read(element);
+        }
+        #endregion
+
+        #region Public Methods
+        public override IFatElementBase LanvemexClone()
+        {
+            FatKnittingElement newFat = Owner.CreateElement(Id);
+            // clone attributes
+            newFat.Description = Description;
+            newFat.CopyMode = CopyMode;
+            newFat.Significance = Significance;
+
+            // XTag is deep-copied, so edits on the clone do not change this element's XML.
+            newFat.XTag = XTag == null ? null : new XElement(XTag);
+
+            return newFat;
+        }
+
+        public override XElement Save(IFatStorageSchema schema)
+        {
+            // An existing Tag is returned as is. Later changes reach it through
+            // NotifyPropertyChanged, not by rebuilding it.
+            if (Tag != null) return Tag;
+
+            int minFileSemantic = schema.GetSemantic(SemanticKeys.MinKnittingElement);
+            int fileSemantic = schema.GetSemantic(SemanticKeys.KnittingElement);
+            XElement fatTag = new XElement(XTagFatTypes.KnittingElement.ToString());
+            fatTag.SetAttributeValue(TAG_MIN_SEMANTIC, minFileSemantic);
+            fatTag.SetAttributeValue(TAG_MAX_SEMANTIC, fileSemantic);
+            this.SaveExtended(fileSemantic, fatTag);
+
+            // The knitting-specific attributes are only written when the minimum semantic equals
+            // the subtype semantic. Otherwise only the base attributes from SaveExtended are
+            // present.
+            if (minFileSemantic == SEMANTIC_INTRODUCE_KNITTING_ELEMENT_SUBTYPE)
+            {
+                fatTag.SetAttributeValue(TAG_KNITTING_ELEMENT_TYPE, type.ToString());
+                fatTag.SetAttributeValue(TAG_KNITTING_ELEMENT_SUBTYPE, subType.ToString());
+                fatTag.SetAttributeValue(TAG_FABRIC_TYPE, fabricType);
+                fatTag.SetAttributeValue(TAG_WIDTH, width);
+                fatTag.SetAttributeValue(TAG_VISUAL_ROW_HEIGHT, visualRowHeight);
+                fatTag.SetAttributeValue(TAG_TECHNIC_ROW_HEIGHT, technicRowHeight);
+                // Null removes the attribute instead of writing description="".
+                fatTag.SetAttributeValue(TAG_DESCRIPTION, !string.IsNullOrEmpty(description) ? description : null);//to avoid creating empty descriptions
+
+                string headerKnittingElementCode = string.Empty;
+                if (regions != null && regions.Any())
+                {
+                    XElement regionsTag = new XElement(TAG_REGIONS);
+                    fatTag.Add(regionsTag);
+
+                    foreach (KnittingElementRegionInfo regionInfo in regions)
+                    {
+                        XElement regionTag = new XElement(TAG_REGION);
+                        regionTag.SetAttributeValue(TAG_REGION_ID, regionInfo.Id);
+                        regionTag.SetAttributeValue(TAG_KNITTING_CODE, regionInfo.HeaderKnittingElementCode.ToProgramNumber());
+                        regionsTag.Add(regionTag);
+                    }
+
+                    // The first region in list order supplies the document-level knitting code.
+                    // With no regions, the attribute is not written.
+                    KnittingElementRegionInfo baseRegionInfo = regions.First();
+                    headerKnittingElementCode = baseRegionInfo.HeaderKnittingElementCode.ToProgramNumber();
+                }
+
+                //the KECode of the first region is entered in the header as "DocumentKECode" 
+                if (!string.IsNullOrEmpty(headerKnittingElementCode))
+                {
+                    fatTag.SetAttributeValue(TAG_DOCUMENT_KNITTING_CODE, headerKnittingElementCode);
+                }
+
+                if (extraParams != null)
+                {
+                    XElement extraParamsTag = new XElement(TAG_EXTRA_PARAMS);
+                    // The extra parameters are copied into a wrapper element, so the stored tag
+                    // does not share nodes with extraParams.
+                    extraParamsTag.Add(new XElement(extraParams));
+                    fatTag.Add(extraParamsTag);
+                }
+            }
+            return fatTag;
+        }
+
+        internal override void NotifyPropertyChanged([CallerMemberName] string propertyName = "")
+        {
+            if (this.Tag is null)
+                return;
+
+            int currentFileSemantic = Owner.Schema.GetSemantic(SemanticKeys.MinKnittingElement);
+            NotifyPropertyChanged(Owner.Schema.GetSemantic(SemanticKeys.KnittingElement), propertyName);
+            // The flag is cleared first. It is set again only for properties without a dedicated
+            // attribute, or when the file's semantic is not the subtype semantic.
+            IsStlContentChanged = false;
+            if (currentFileSemantic == SEMANTIC_INTRODUCE_KNITTING_ELEMENT_SUBTYPE)
+            {
+                switch (propertyName)
+                {
+                    case nameof(KnittingElementType):
+                        Tag.SetAttributeValue(TAG_KNITTING_ELEMENT_TYPE, type.ToString());
+                        // Writing the current attribute name also removes its legacy counterpart,
+                        // so only one spelling stays in the tag. The same pattern is used for
+                        // every case below.
+                        Tag.SetAttributeValue(TAG_KNITTING_ELEMENT_TYPE_LEGACY, null);
+                        break;
+                    case nameof(KnittingElementSubType):
+                        Tag.SetAttributeValue(TAG_KNITTING_ELEMENT_SUBTYPE, subType.ToString());
+                        Tag.SetAttributeValue(TAG_KNITTING_ELEMENT_SUBTYPE_LEGACY, null);
+                        break;
+                    case nameof(FabricType):
+                        Tag.SetAttributeValue(TAG_FABRIC_TYPE, fabricType);
+                        Tag.SetAttributeValue(TAG_FABRIC_TYPE_LEGACY, null);
+                        break;
+                    case nameof(Width):
+                        Tag.SetAttributeValue(TAG_WIDTH, width);
+                        Tag.SetAttributeValue(TAG_WIDTH_LEGACY, null);
+                        break;
+                    case nameof(VisualRowHeight):
+                        Tag.SetAttributeValue(TAG_VISUAL_ROW_HEIGHT, visualRowHeight);
+                        Tag.SetAttributeValue(TAG_VISUAL_ROW_HEIGHT_LEGACY, null);
+                        break;
+                    case nameof(TechnicRowHeight):
+                        Tag.SetAttributeValue(TAG_TECHNIC_ROW_HEIGHT, technicRowHeight);
+                        Tag.SetAttributeValue(TAG_TECHNIC_ROW_HEIGHT_LEGACY, null);
+                        break;
+                    case nameof(Description):
+                        Tag.SetAttributeValue(TAG_DESCRIPTION, !string.IsNullOrEmpty(description) ? description : null); //to avoid creating empty descriptions
+                        Tag.SetAttributeValue(TAG_DESCRIPTION_LEGACY, null);
+                        break;
+                    case nameof(Regions):
+                        // When regions is null or empty, the existing regions tag is left as is.
+                        // Only the legacy regions tag is removed.
+                        if (regions != null && regions.Any())
+                        {
+                            var regionsTag = Tag.Element(TAG_REGIONS);
+                            if (regionsTag != null)
+                            {
+                                // RemoveAll clears the region children (and attributes) but keeps
+                                // the tag in its position.
+                                regionsTag.RemoveAll();
+                            }
+                            else
+                            {
+                                regionsTag = new XElement(TAG_REGIONS);
+                                Tag.Add(regionsTag);
+                            }
+
+                            foreach (KnittingElementRegionInfo regionInfo in regions)
+                            {
+                                XElement regionTag = new XElement(TAG_REGION);
+                                regionTag.SetAttributeValue(TAG_REGION_ID, regionInfo.Id);
+                                regionTag.SetAttributeValue(TAG_KNITTING_CODE, regionInfo.HeaderKnittingElementCode.ToProgramNumber());
+                                regionsTag.Add(regionTag);
+                            }
+                        }
+
+                        var legacyRegionsTag = Tag.Element(TAG_REGIONS_LEGACY);
+                        legacyRegionsTag?.Remove();
+                        break;
+                    case nameof(XTag):
+                        var extraParamsSettingTag = Tag.Element(TAG_EXTRA_PARAMS);
+                        extraParamsSettingTag?.Remove();
+                        //Add Extra Params
+                        if (extraParams != null)
+                        {
+                            XElement extraParamsTag = new XElement(TAG_EXTRA_PARAMS);
+                            extraParamsTag.Add(new XElement(extraParams));
+                            Tag.Add(extraParamsTag);
+                        }
+
+                        var legacyExtraParamsTag = Tag.Element(TAG_EXTRA_PARAMS_LEGACY);
+                        legacyExtraParamsTag?.Remove();
+                        break;
+                    default:
+                        IsStlContentChanged = true;
+                        break;
+                }
+            }
+            else
+            {
+                IsStlContentChanged = true;
+            }
+
+            OnTagChanged();
+        }
+
+        internal override IFatElementBase CloneKnittingElement()
+        {
+            IKnittingElementData kec = this.KnittingElementData;
+            // The cloned data gets a new ID before use, and that ID is registered with the owner
+            // before the element is created with it.
+            kec.InvalidateID(false);
+            Owner.AddPerforatedKnittingElement(kec.Header.Id);
+
+            FatKnittingElement newKnittingElementFat = Owner.CreateElement(kec.Header.Id);
+            newKnittingElementFat.XTag = XTag == null ? null : new XElement(XTag);
+
+            // Assigning the data runs the normal save path, including the background database
+            // write.
+            newKnittingElementFat.KnittingElementData = kec;
+
+            return newKnittingElementFat;
+        }
+
+        internal static IKnittingElementData ReadKnittingElementData(Stream stream)
+        {
+            if (stream != null)
+            {
+                // The stream is rewound because callers may pass it positioned at its end.
+                stream.Seek(0, SeekOrigin.Begin);
+                IKnittingElementData ked = Lanvemex.DependencyInjectionFactory.GetInstance<IKnittingElementData>();
+                if (ked.Load(XElement.Load(new StreamReader(stream))))
+                {
+                    ked.InvalidateLastID();
+                    return ked;
+                }
+            }
+
+            // Both a null stream and data that fails to load lead here. A warning is published,
+            // tagged as a possible database inconsistency, and null is returned.
+            var message = new MessageBoxMessage()
+            {
+                Header = ModuleData.GetInstance().GetString("MessageBoxRetrievingElementHeader").ToString(),
+                MessageText = ModuleData.GetInstance().GetString("MessageBoxRetrievingElementMessage").ToString(),
+                Image = MessageBoxMessageImage.Warning
+            };
+
+            Lanvemex.Components.Infrastructure.EventAggregator.Publish(message, true, LogTags.POSSIBLE_DB_INCONSICTENCY);
+            return null;
+        }
+
+        internal override bool Read(XElement element)
+        {
+            int? minSemantic = element.GetIntAttribute(XTagNames.MinSemantic);
+            int fileSemantic = FatUtils.GetSemantic(element);
+            // Without a minimum semantic the element is treated as unreadable.
+            if (!minSemantic.HasValue)
+            {
+                return false;
+            }
+
+            // An unsupported minimum semantic is reported but still counts as read. All knitting
+            // fields then stay at their defaults.
+            if (minSemantic.Value != SEMANTIC_INTRODUCE_KNITTING_ELEMENT_SUBTYPE)
+            {
+                FileReportManager.Report(XTagFatTypes.KnittingElement.ToString(), nameof(XTagNames.MinSemantic), ErrorType.UnsupportedSemantic, false);
+                return true;
+            }
+
+            Read(fileSemantic, element);
+
+            // The current attribute name takes precedence over the legacy one. Invalid values are
+            // reported, not thrown.
+            XAttribute attribute = element.Attribute(TAG_KNITTING_ELEMENT_TYPE) ?? element.Attribute(TAG_KNITTING_ELEMENT_TYPE_LEGACY);
+            // A failed Enum.TryParse leaves type at the enum's default value, and the same applies
+            // to subType below.
+            if (attribute != null && !Enum.TryParse(attribute.Value, out type))
+            {
+                ReportInvalidValue(attribute);
+            }
+
+            attribute = element.Attribute(TAG_KNITTING_ELEMENT_SUBTYPE) ?? element.Attribute(TAG_KNITTING_ELEMENT_SUBTYPE_LEGACY);
+            if (attribute != null && !Enum.TryParse(attribute.Value, out subType))
+            {
+                ReportInvalidValue(attribute);
+            }
+
+            attribute = element.Attribute(TAG_FABRIC_TYPE) ?? element.Attribute(TAG_FABRIC_TYPE_LEGACY);
+            if (attribute != null)
+            {
+                if (Enum.TryParse(attribute.Value, out FabricType parsedFabricType))
+                    fabricType = parsedFabricType;
+                else
+                    ReportInvalidValue(attribute);
+            }
+
+            attribute = element.Attribute(TAG_WIDTH) ?? element.Attribute(TAG_WIDTH_LEGACY);
+            if (attribute != null)
+            {
+                if (int.TryParse(attribute.Value, out int parsedWidth))
+                    width = parsedWidth;
+                else
+                    ReportInvalidValue(attribute);
+            }
+
+            attribute = element.Attribute(TAG_VISUAL_ROW_HEIGHT) ?? element.Attribute(TAG_VISUAL_ROW_HEIGHT_LEGACY);
+            if (attribute != null)
+            {
+                if (int.TryParse(attribute.Value, out int parsedVisualRowHeight))
+                    visualRowHeight = parsedVisualRowHeight;
+                else
+                    ReportInvalidValue(attribute);
+            }
+
+            attribute = element.Attribute(TAG_TECHNIC_ROW_HEIGHT) ?? element.Attribute(TAG_TECHNIC_ROW_HEIGHT_LEGACY);
+            if (attribute != null)
+            {
+                if (int.TryParse(attribute.Value, out int parsedTechnicRowHeight))
+                    technicRowHeight = parsedTechnicRowHeight;
+                else
+                    ReportInvalidValue(attribute);
+            }
+
+            attribute = element.Attribute(TAG_DESCRIPTION) ?? element.Attribute(TAG_DESCRIPTION_LEGACY);
+            if (attribute != null)
+            {
+                description = attribute.Value;
+            }
+
+            // regions stays null when no regions child exists. It becomes an empty list when the
+            // child is present but has no entries.
+            regions = null;
+            if (element.HasElements)
+            {
+                foreach (XElement child in element.Elements())
+                {
+                    // Child names are matched case-insensitively, and unknown children are
+                    // skipped.
+                    if (!Enum.TryParse(child.Name.LocalName, true, out KnittingElementTagNames childName))
+                        continue;
+
+                    switch (childName)
+                    {
+                        case KnittingElementTagNames.Regions:
+                        case KnittingElementTagNames.RegionsLegacy:
+                            regions = new List<KnittingElementRegionInfo>();
+                            if (!child.HasElements)
+                                break;
+
+                            foreach (XElement regionElement in child.Elements())
+                            {
+                                if (Enum.TryParse(regionElement.Name.LocalName, true, out KnittingElementTagNames regionName)
+                                    && (regionName == KnittingElementTagNames.Region || regionName == KnittingElementTagNames.RegionLegacy))
+                                {
+                                    // Fields that are absent or fail to parse keep their default
+                                    // values, and the region is still added.
+                                    KnittingElementRegionInfo regionInfo = default(KnittingElementRegionInfo);
+
+                                    // Unlike the attributes on the element itself, the legacy name
+                                    // is checked first here.
+                                    XAttribute idAttribute = regionElement.Attribute(TAG_REGION_ID_LEGACY) ?? regionElement.Attribute(TAG_REGION_ID);
+                                    if (idAttribute != null)
+                                    {
+                                        if (Guid.TryParse(idAttribute.Value, out Guid regionId))
+                                            regionInfo.Id = regionId;
+                                        else
+                                            ReportInvalidValue(idAttribute);
+                                    }
+
+                                    XAttribute codeAttribute = regionElement.Attribute(TAG_KNITTING_CODE_LEGACY) ?? regionElement.Attribute(TAG_KNITTING_CODE);
+                                    if (codeAttribute != null)
+                                    {
+                                        try
+                                        {
+                                            regionInfo.HeaderKnittingElementCode = KnittingElementCode.FromProgramNumber(codeAttribute.Value);
+                                        }
+                                        catch
+                                        {
+                                            ReportInvalidValue(codeAttribute);
+                                        }
+                                    }
+
+                                    regions.Add(regionInfo);
+                                }
+                            }
+                            break;
+                        case KnittingElementTagNames.ExtraParams:
+                        case KnittingElementTagNames.ExtraParamsLegacy:
+                            if (child.HasElements)
+                            {
+                                // Only the first child of the extra parameters tag is kept, and it
+                                // is stored as a copy.
+                                XElement firstParam = child.Elements().FirstOrDefault();
+                                if (firstParam != null)
+                                {
+                                    extraParams = new XElement(firstParam);
+                                }
+                            }
+                            break;
+                    }
+                }
+            }
+
+            return true;
+        }
+        #endregion
+
+        #region Private Members
+        private static void ReportInvalidValue(XAttribute attribute)
+        {
+            FileReportManager.Report(XTagFatTypes.KnittingElement.ToString(), attribute.Name.LocalName, ErrorType.InvalidValue, false);
+        }
+
+        private static void AddIdParameter(DbCommand command, Guid id)
+        {
+            DbParameter parameter = command.CreateParameter();
+            parameter.ParameterName = "@id";
+            parameter.Value = id;
+            command.Parameters.Add(parameter);
+        }
+
+        private void SaveKED(IKnittingElementData knittingElementDataToSave)
+        {
+            //avoid saving empty KE
+            if (!knittingElementDataToSave.Header.IsEmpty)
+            {
+                var check = Lanvemex.DependencyInjectionFactory.GetInstance<IKECheck>();
+                check.KECheckStitch(knittingElementDataToSave);
+                bool changed = check.KERepairStitch(false);
+            }
+
+            IStorageSchema dataSchema = Lanvemex.DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            // writeHistory depends only on whether the key store is supported.
+            bool writeHistory = dataSchema.IsKeystoreSupported;
+
+            List<KnittingElementRegionInfo> regions = new List<KnittingElementRegionInfo>();
+            foreach (var regionData in knittingElementDataToSave.Format.Regions)
+            {
+                regions.Add(new KnittingElementRegionInfo(regionData.KnittingElementCode, regionData.Id));
+            }
+            this.Regions = regions;
+
+            // Fixed-size elements always store an empty description, which removes the attribute
+            // from the tag.
+            this.Description = knittingElementDataToSave.Header.IsFixedSize ? string.Empty : knittingElementDataToSave.Header.Description;
+            this.KnittingElementType = knittingElementDataToSave.Type;
+            this.KnittingElementSubType = knittingElementDataToSave.SubType;
+            this.FabricType = knittingElementDataToSave.Header.FabricType;
+            // Width is only kept for Background elements and is null for all other types.
+            this.Width = knittingElementDataToSave.Type == KnittingElementTypes.Background ? (int?)knittingElementDataToSave.Format.Width : null;
+            this.VisualRowHeight = knittingElementDataToSave.Format.VisualRowHeight;
+            this.TechnicRowHeight = knittingElementDataToSave.Format.TechnicRowHeight;
+            this.Name = knittingElementDataToSave.Header.Name;
+            // These defaults apply when the history has no matching entries: the current local
+            // time and an empty user.
+            this.CreationDate = DateTime.Now;
+            this.ModificationDate = DateTime.Now;
+            this.ModifiedBy = string.Empty;
+
+            // The first Modified entry in list order sets the modification date and user.
+            foreach (IKnittingElementModificationHistoryItem item in knittingElementDataToSave.Header.History)
+            {
+                if (item.ModificationType == KnittingElementModificationType.Modified)
+                {
+                    this.ModificationDate = item.DateTime;
+                    this.ModifiedBy = item.User;
+                    break;
+                }
+            }
+
+            // The list is walked backwards, so the last Created or Imported entry in list order
+            // sets the creation date.
+            foreach (IKnittingElementModificationHistoryItem item in Enumerable.Reverse(knittingElementDataToSave.Header.History))
+            {
+                if (item.ModificationType == KnittingElementModificationType.Created || item.ModificationType == KnittingElementModificationType.Imported)
+                {
+                    this.CreationDate = item.DateTime;
+                    break;
+                }
+            }
+
+            this.thumbnailAsBytes = knittingElementDataToSave.Header.Thumbnail;
+
+            // The ID is invalidated before serializing, so the stored bytes reflect the state
+            // after invalidation.
+            knittingElementDataToSave.InvalidateLastID();
+
+            // The data is serialized to bytes on the calling thread, before the task starts. Later
+            // changes to the element data therefore do not reach the stored row.
+            byte[] buffer = KnittingElementUtils.StreamToBytes(knittingElementDataToSave, dataSchema);
+
+            // The database write runs on a background task, so the caller returns before the row
+            // exists. The lock is on the same ReadOnlyConnection object that LoadThumbnail locks,
+            // so a thumbnail read and this write never overlap.
+            Task.Factory.StartNew(() =>
+            {
+                lock (this.Owner.ReadOnlyConnection)
+                {
+                    DbConnection connection = this.Owner.Connection;
+                    Dictionary<string, List<object>> rows;
+                    using (DbCommand command = connection.CreateCommand())
+                    {
+                        command.CommandText = "SELECT ID FROM KnittingElements WHERE ID = @id";
+                        AddIdParameter(command, this.Id);
+                        using (DbDataReader reader = command.ExecuteReader())
+                        {
+                            rows = reader.ReadColumns();
+                        }
+                    }
+
+                    // ReadColumns returns lists keyed by column name. An empty "ID" list means no
+                    // row matched the ID.
+                    bool isMissing = rows["ID"].Count == 0;
+
+                    byte[] compressed;
+                    using (MemoryStream compressStream = new MemoryStream())
+                    {
+                        // leaveOpen is true so compressStream is still usable after the GZipStream
+                        // is disposed. The GZipStream must be disposed before ToArray, because
+                        // disposal writes the final gzip block.
+                        using (GZipStream gzipStream = new GZipStream(compressStream, CompressionMode.Compress, true))
+                        {
+                            gzipStream.Write(buffer, 0, buffer.Length);
+                        }
+                        compressed = compressStream.ToArray();
+                    }
+
+                    if (!isMissing)
+                    {
+                        using (DbCommand delete = connection.CreateCommand())
+                        {
+                            // The delete-then-insert below acts as a replace. It keeps one row per
+                            // element ID, so this existence check decides whether the old row must
+                            // go first.
+                            delete.CommandText = "DELETE FROM KnittingElements WHERE ID = @id";
+                            AddIdParameter(delete, knittingElementDataToSave.Header.Id);
+                            delete.ExecuteNonQuery();
+                        }
+                    }
+
+                    using (DbCommand insert = connection.CreateCommand())
+                    {
+                        string commandText = "INSERT INTO KnittingElements (ID, Thumbnail, KEData) VALUES (@id, ";
+                        // Each byte array is embedded as a hex literal. For example, bytes {0x0A,
+                        // 0x1F} become "0A-1F" from BitConverter, then "0A1F" once the dashes are
+                        // removed, giving 0x0A1F in the SQL.
+                        commandText = string.Concat(commandText, "0x", BitConverter.ToString(this.thumbnailAsBytes).Replace("-", string.Empty), ", ");
+                        commandText = string.Concat(commandText, "0x", BitConverter.ToString(compressed).Replace("-", string.Empty), ")");
+                        insert.CommandText = commandText;
+                        AddIdParameter(insert, knittingElementDataToSave.Header.Id);
+                        insert.ExecuteNonQuery();
+                    }
+                }
+            });
+        }
+
+        private IKnittingElementData GetKnittingElementData()
+        {
+            DbConnection connection = this.IsReadOnly ? Owner.ReadOnlyConnection : Owner.Connection;
+            IKnittingElementData kec = null;
+
+            using (DbCommand command = connection.CreateCommand())
+            {
+                command.CommandText = "SELECT KEData FROM KnittingElements WHERE ID = @id";
+                AddIdParameter(command, this.Id);
+                using (var reader = command.ExecuteReader())
+                {
+                    if (reader.Read())
+                    {
+                        byte[] bytes = (byte[])reader[0];
+                        if (bytes != null)
+                        {
+                            using (MemoryStream dataRaw = new MemoryStream())
+                            {
+                                using (MemoryStream data = new MemoryStream(bytes))
+                                using (GZipStream gzip = new GZipStream(data, CompressionMode.Decompress, false))
+                                {
+                                    byte[] buffer = new byte[4096];
+                                    int numRead;
+                                    // The loop copies in 4096-byte chunks until Read returns 0.
+                                    // The last pass writes zero bytes, which changes nothing.
+                                    do
+                                    {
+                                        numRead = gzip.Read(buffer, 0, buffer.Length);
+                                        dataRaw.Write(buffer, 0, numRead);
+                                    } while (numRead > 0);
+                                }
+
+                                // dataRaw is positioned at its end here. ReadKnittingElementData
+                                // seeks back to 0 itself before parsing.
+                                kec = ReadKnittingElementData(dataRaw);
+                            }
+                        }
+                    }
+                }
+            }
+
+            if (kec != null)
+            {
+                // IsTransactionActive is forced to true while the loaded header is patched from
+                // this element's fields. The previous value is put back afterwards.
+                bool activeTransaction = ModuleData.IsTransactionActive;
+                ModuleData.IsTransactionActive = true;
+                // The stored blob does not hold the current description, parent, thumbnail or
+                // name. These come from this element, so a freshly loaded copy matches what the
+                // pattern file shows.
+                kec.Header.Description = this.Description;
+                kec.Header.Parent = this.Parent;
+                if (thumbnailAsBytes == null)
+                {
+                    LoadThumbnail();
+                }
+                kec.Header.Thumbnail = thumbnailAsBytes;
+                kec.Header.Name = this.Name;
+                kec.InvalidateLastID();
+                // The header is marked unmodified because these assignments only restore stored
+                // state and are not user edits.
+                kec.Header.IsModified = false;
+                bool isNewTemplate = Lanvemex.DependencyInjectionFactory.GetInstance<ITemplateManager>().IsNew(kec.Id, Lanvemex.Components.Data.PatternData.Tables.TableKind.KnittingElement);
+                ModuleData.IsTransactionActive = activeTransaction;
+            }
+            return kec;
+        }
+
+        private void LoadThumbnail()
+        {
+            lock (Owner.ReadOnlyConnection)
+            {
+                // Editable elements read through the main connection and read-only ones through
+                // the read-only connection. The lock object is the same in both cases.
+                DbConnection connection = !this.IsReadOnly ? Owner.Connection : Owner.ReadOnlyConnection;
+                Dictionary<string, List<object>> rows;
+                using (DbCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = "SELECT ID, Thumbnail FROM KnittingElements WHERE ID = @id";
+                    AddIdParameter(command, this.Id);
+                    using (DbDataReader reader = command.ExecuteReader())
+                    {
+                        rows = reader.ReadColumns();
+                    }
+                }
+
+                // The bytes are only taken while no image has been decoded yet, so an already
+                // cached Thumbnail is never replaced here. If no row exists, thumbnailAsBytes
+                // stays null.
+                if (rows["ID"].Count > 0 && thumbnail == null)
+                {
+                    thumbnailAsBytes = (byte[])rows["Thumbnail"][0];
+                }
+            }
+        }
+
+        private enum XTagNames
+        {
+            MinSemantic = 0,
+        }
+        #endregion
+
+
+    }
+}

@@ -1,0 +1,391 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Media;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.Vectors;
+
+namespace Lanvemex.Components.Data.IO.KnittingElements
+{
+    using FatTagNames = XTagNames;
+
+    /// <summary>
+    /// Knitting element that pairs a front and a rear needle action, with a description and a
+    /// generated square preview.
+    /// </summary>
+    internal sealed class FatNeedleAction : FatElementBase, IFatNeedleAction
+    {
+        private enum XTagNames
+        {
+            FatElementKey,
+        }
+
+
+        private const int DefaultWidth = 64;
+
+        private string _description;
+        private NeedleActionId _frontNeedleAction;
+        private NeedleActionId _rearNeedleAction;
+        private IKnitVectorCache _vectorCache;
+        private ImageSource thumbnail;
+
+
+        public FatNeedleAction(KnittingElementAllocationTable newAllocationTable, Guid newGuid) : base(newAllocationTable, newGuid)
+        {
+            this.Description = this.GetDefaultDescription(newAllocationTable.DestinationSchema);
+        }
+
+        /// <summary>
+        /// Whether loading succeeded is not reported to the caller.
+        /// </summary>
+        public FatNeedleAction(KnittingElementAllocationTable newAllocationTable, System.Xml.Linq.XElement fatXmlElement) : base(newAllocationTable)
+        {
+            var success = this.ApplyLoadedXmlElement(fatXmlElement);
+        }
+
+ 
+
+        public string Description
+        {
+            get
+            {
+                return _description;
+            }
+
+            // Ignored on deleted elements, and nothing is notified when the value is unchanged.
+            set
+            {
+                if (!this.IsDeleted)
+                {
+                    if (value.DoesDiffer(_description))
+                    {
+                        _description = value;
+                        this.NotifyPropertyOnly(nameof(this.Description));
+                        this.InvalidateThumbnail(nameof(this.Description));
+                    }
+                }
+            }
+        }
+ 
+
+        public NeedleActionId FrontNeedleAction
+        {
+            get
+            {
+                return _frontNeedleAction;
+            }
+
+            set
+            {
+                _frontNeedleAction = value;
+                this.NotifyPropertyOnly(nameof(this.FrontNeedleAction));
+                this.InvalidateThumbnail(nameof(this.FrontNeedleAction));
+            }
+        }
+
+
+        public NeedleActionId RearNeedleAction
+        {
+            get
+            {
+                return _rearNeedleAction;
+            }
+
+            set
+            {
+                _rearNeedleAction = value;
+                this.NotifyPropertyOnly(nameof(this.RearNeedleAction));
+                this.InvalidateThumbnail(nameof(this.RearNeedleAction));
+            }
+        }
+
+
+        /// <summary>
+        /// Built lazily on the first read. Drawing objects are created on the application
+        /// dispatcher thread; other threads wait there synchronously.
+        /// </summary>
+        public override System.Windows.Media.ImageSource Thumbnail
+        {
+            get
+            {
+                if (this.thumbnail == null)
+                {
+                    if (System.Windows.Application.Current.Dispatcher.CheckAccess())
+                    {
+                        this.InvalidateThumbnail();
+                    }
+                    else
+                    {
+                        System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                        {
+                            this.InvalidateThumbnail();
+                        });
+                    }
+                }
+
+                return this.thumbnail;
+            }
+        }
+
+
+        public override DragAndDropFormat ElementType
+        {
+            get
+            {
+                return DragAndDropFormat.Substitution;
+            }
+        }
+
+        public override IFatElementBase LanvemexClone()
+        {
+            var newClone = new FatNeedleAction(this.AllocationTable, this.Guid);
+            newClone.Name = this.Name;
+            newClone.OrderIndex = this.OrderIndex;
+            newClone.ActionId = this.ActionId;
+            return newClone;
+        }
+
+        /// <summary>
+        /// A cached Xml element is returned unchanged, so the attributes below are written only for
+        /// elements without one.
+        /// </summary>
+        public override System.Xml.Linq.XElement Save(IFatStorageSchema schema)
+        {
+            if (this.Xml != null)
+            {
+                return this.Xml;
+            }
+
+            var fileTypeVersion = schema.GetVersionId(VersionTypes.FileType);
+            var fatFormatVersion = schema.GetVersionId(VersionTypes.FatFormat);
+
+            var newElement = new System.Xml.Linq.XElement("FatNeedleAction");
+
+            newElement.SetAttributeValue(FatTagNames.FileType.ToString(), fileTypeVersion.ToString());
+            // The row index attribute receives the format version number; GetFatTagRowIndex reads
+            // it back when loading.
+            newElement.SetAttributeValue(FatTagNames.RowIndex.ToString(), fatFormatVersion.ToString());
+
+            this.WriteXmlAttributes(fatFormatVersion, newElement);
+
+            // Needle actions and the description are written under their property names only for
+            // the FatData file type.
+            if (fileTypeVersion == (int)FileTypes.FatData)
+            {
+                newElement.SetAttributeValue(nameof(this.FrontNeedleAction), this.FrontNeedleAction.ToString());
+                newElement.SetAttributeValue(nameof(this.RearNeedleAction), this.RearNeedleAction.ToString());
+                // A null value leaves the attribute out, so an empty description is not stored.
+                newElement.SetAttributeValue(nameof(this.Description), !string.IsNullOrEmpty(this.Description) ? this.Description : null);
+            }
+
+            return newElement;
+        }
+
+
+        /// <summary>
+        /// The copy gets a fresh Guid and takes back the reference count the constructor's
+        /// allocation added; name and both needle actions are copied.
+        /// </summary>
+        internal override IFatElementBase CreateNewCopy()
+        {
+            var newTest = new FatNeedleAction(this.AllocationTable, Guid.NewGuid());
+            this.AllocationTable.DecreaseReferenceCounter(newTest.Guid);
+
+            newTest.Name = this.Name;
+            newTest.FrontNeedleAction = this.FrontNeedleAction;
+            newTest.RearNeedleAction = this.RearNeedleAction;
+            return (newTest);
+        }
+
+
+        /// <summary>
+        /// Does nothing without loaded Xml. For the pattern maker file type, the three known
+        /// members are written under the legacy attribute names and the new-name attribute is
+        /// removed, so only one form exists. Any other member or file type falls back to the base
+        /// write path.
+        /// </summary>
+        internal override void NotifyPropertyOnly([System.Runtime.CompilerServices.CallerMemberName] string member = "")
+        {
+            if (this.Xml == null)
+            {
+                return;
+            }
+
+            var fileTypeVersion = this.AllocationTable.DestinationSchema.GetVersionId(VersionTypes.FileType);
+
+            base.NotifyPropertyOnly(this.AllocationTable.DestinationSchema.GetVersionId(VersionTypes.FatFormat), member);
+
+            this.WriteOnPropertyChanged = false;
+
+            if (fileTypeVersion == (int)FileTypes.PatternMakerData)
+            {
+                switch (member)
+                {
+                    case nameof(this.FrontNeedleAction):
+                        {
+                            Xml.SetAttributeValue(FatTagNames.FatNeedleAction.ToString(), this.FrontNeedleAction.ToString());
+                            Xml.SetAttributeValue(nameof(this.FrontNeedleAction), null);
+                            break;
+                        }
+
+                    case nameof(this.RearNeedleAction):
+                        {
+                            Xml.SetAttributeValue(FatTagNames.FatNeedleAction_R.ToString(), this.RearNeedleAction.ToString());
+                            Xml.SetAttributeValue(nameof(this.RearNeedleAction), null);
+                            break;
+                        }
+
+                    case nameof(this.Description):
+                        {
+                            Xml.SetAttributeValue(FatTagNames.FatDescription.ToString(), !string.IsNullOrEmpty(this.Description) ? this.Description : null);
+                            Xml.SetAttributeValue(nameof(this.Description), null);
+                            break;
+                        }
+
+                    default:
+                        {
+                            this.WriteOnPropertyChanged = true;
+                            break;
+                        }
+                }
+            }
+            else
+            {
+                this.WriteOnPropertyChanged = true;
+            }
+
+            this.RecreateXml();
+        }
+
+        /// <summary>
+        /// Accepts both the property-name and the legacy attribute names, preferring the property
+        /// names. A missing key returns false; a key that is not true only logs and still returns
+        /// true. A value that does not parse is logged as data loss.
+        /// </summary>
+        internal override bool ApplyLoadedXmlElement(System.Xml.Linq.XElement fatXmlElement)
+        {
+            var fatElementKey = fatXmlElement.GetAttributeValue<int?>(XTagNames.FatElementKey);
+            var fatTag = FatUtils.GetFatTagRowIndex(fatXmlElement);
+            if (!fatElementKey.HasValue)
+            {
+                return (false);
+            }
+
+            if (fatElementKey.IsValueTrue())
+            {
+                this.ApplyLoadedXmlElement(fatTag, fatXmlElement);
+
+                var front = fatXmlElement.Attribute(nameof(this.FrontNeedleAction)) ?? fatXmlElement.Attribute(FatTagNames.FatNeedleAction.ToString());
+                if (front != null)
+                {
+                    if (!Enum.TryParse(front.Value, out _frontNeedleAction))
+                    {
+                        FatFileParser.LogFatElementError(XTagFatTypes.FatNeedleAction.ToString(), front.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatDataLoss);
+                    }
+                }
+
+                var rear = fatXmlElement.Attribute(nameof(this.RearNeedleAction)) ?? fatXmlElement.Attribute(FatTagNames.FatNeedleAction_R.ToString());
+                if (rear != null)
+                {
+                    if (!Enum.TryParse(rear.Value, out _rearNeedleAction))
+                    {
+                        FatFileParser.LogFatElementError(XTagFatTypes.FatNeedleAction.ToString(), rear.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatDataLoss);
+                    }
+                }
+
+                var description = fatXmlElement.Attribute(nameof(this.Description)) ?? fatXmlElement.Attribute(FatTagNames.FatDescription.ToString());
+                if (description != null)
+                {
+                    _description = description.Value;
+                }
+            }
+            else
+            {
+                FatFileParser.LogFatElementError(XTagFatTypes.FatNeedleAction.ToString(), Resources.Converter.ConverterResources.KeyFatNoProblem, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatNoProblem);
+            }
+
+            return (true);
+        }
+
+        /// <summary>
+        /// Returns true as soon as any expression matches any field chosen by the flags. The fields
+        /// tested are the name and the description.
+        /// </summary>
+        internal override bool PerformSearch(SearchDataTypes newType, List<System.Text.RegularExpressions.Regex> searchRegex)
+        {
+            bool found = false;
+            foreach (var regularExpression in searchRegex)
+            {
+                foreach (SearchDataTypes type in Enum.GetValues(typeof(SearchDataTypes)))
+                {
+                    if (newType.HasFlag(type))
+                    {
+                        switch(type)
+                        {
+                            case SearchDataTypes.NeedleActionStitchId:
+                                {
+                                    found = regularExpression.IsMatch(this.Name);
+                                    break;
+                                }
+
+                            case SearchDataTypes.NeedleActionDescriptionId:
+                                {
+                                    found = regularExpression.IsMatch(this.Description);
+                                    break;
+                                }
+                        }
+
+                        if (found)
+                        {
+                            return (true);
+                        }
+                    }
+                }
+            }
+
+            return (false);
+        }
+
+        /// <summary>
+        /// On first use, the cache is fetched and its table data is swapped for a fresh instance,
+        /// then restored after the brush is taken; later calls use the cache's current data
+        /// unchanged.
+        /// </summary>
+        private void InvalidateThumbnail()
+        {
+            ITableData tableData = null;
+            if (this._vectorCache == null)
+            {
+                this._vectorCache = Lanvemex.DependencyInjectionFactory.GetInstance<IKnitVectorCache>();
+                tableData = this._vectorCache.TableData;
+                this._vectorCache.TableData = Lanvemex.DependencyInjectionFactory.GetInstance<ITableData>();
+            }
+
+            // The symbol is composed from both actions, so changing either one changes the
+            // preview.
+            var symbolId = _frontNeedleAction.Compose(_rearNeedleAction);
+            var colorBrush = this._vectorCache.GetBrush(
+                symbolId,
+                ColorKeyDefinitions.RegularStitch.GetKeyColor(),
+                ColorKeyDefinitions.TuckStitch.GetKeyColor(),
+                ColorKeyDefinitions.MissStitch.GetKeyColor());
+
+  
+            var allStitches = new System.Windows.Media.GeometryDrawing();
+            allStitches.Brush = colorBrush;
+
+            var stitchRect = new System.Windows.Media.RectangleGeometry();
+            // Fills a square of DefaultWidth on each side, 64 by 64, with the brush.
+            stitchRect.Rect = new Rect(0, 0, DefaultWidth, DefaultWidth);
+            allStitches.Geometry = stitchRect;
+
+            if (tableData != null)
+            {
+                this._vectorCache.TableData = tableData;
+            }
+
+            this.thumbnail = new DrawingImage(allStitches);
+        }
+    }
+}

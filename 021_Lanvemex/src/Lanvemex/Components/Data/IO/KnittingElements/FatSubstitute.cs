@@ -1,0 +1,779 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Windows;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using System.Xml.Linq;
+using Common.ExtensionMethods;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.FileReport;
+using Lanvemex.Components.Infrastructure;
+using Lanvemex.Factories;
+
+namespace Lanvemex.Components.Data.IO.KnittingElements
+{
+    /// <summary>
+    /// Implementation of IFatSubstitute
+    /// </summary>
+    internal sealed class FatSubstitute : FatElementBase, IFatSubstitute, IFatKnittingElementSubstitute, IFatFolderSubstitute
+    {
+        #region Internal Enumerations
+        private enum XTagNames
+        {
+            Version,
+            MinKnittedVersion,
+            InvariantMode,
+            ReferenceId,
+            InvariantReferenceId,
+            Width,
+            InvariantWidth,
+            TechnicRowHeight,
+            InvariantTechnicRowHeight,
+            SubstituteType,
+            InvariantSubstituteType,
+            Thumbnail,
+            ParentId
+        }
+        #endregion Internal Enumerations
+
+        #region Private Members
+        private FatSubstituteType _substitueType;
+        private Guid _referenceId;
+        private int _width;
+        private int _technicRowHeight;
+        private byte[] _thumbnailStream;
+        private ImageSource _cachedImageSource;
+        #endregion Private Members
+
+        public FatSubstitute() : base(null, FatUtils.NewId())
+        {
+            _substitueType = FatSubstituteType.FatSubstituteFolder;
+        }
+
+        public FatSubstitute(KnittingElementAllocationTable table, Guid id, FatSubstituteType type)
+            : base(table, id)
+        {
+            InitializeType(type);
+            // The connection id can only be looked up once the table is known, so this runs after
+            // the base constructor.
+            ConnectionId(QueryConnectionId(table.Schema));
+        }
+
+        public FatSubstitute(KnittingElementAllocationTable table, XElement element)
+            : base(table)
+        {
+            LoadXml(element);
+        }
+
+        public IFatKnittingElementSubstitute KnittingElementInfo
+        {
+            get { return FatSubstituteType == FatSubstituteType.FatSubstituteElement ? this : null; }
+        }
+
+        public IFatFolderSubstitute FolderInfo
+        {
+            get { return FatSubstituteType == FatSubstituteType.FatSubstituteFolder ? this : null; }
+        }
+
+        public override Guid ParentId
+        {
+            get { return base.ParentId; }
+            internal set
+            {
+                // The thumbnail is stored under the new parent first. The WasChanged call that
+                // follows ends up in the default case and does not mark the XML out of sync.
+                if (base.ParentId != value)
+                {
+                    base.ParentId = value;
+                    StoreThumbnail();
+                    WasChanged();
+                }
+            }
+        }
+
+        public Guid ReferenceId
+        {
+            get { return _referenceId; }
+            set
+            {
+                if (_referenceId != value)
+                {
+                    _referenceId = value;
+
+                    WasChanged();
+                }
+            }
+        }
+
+        public FatSubstituteType FatSubstituteType
+        {
+            get { return _substitueType; }
+
+            set
+            {
+                if (_substitueType != value)
+                {
+                    _substitueType = value;
+
+                    WasChanged();
+                }
+            }
+        }
+
+        public int Width
+        {
+            get { return _width; }
+
+            set
+            {
+                _width = value;
+
+                WasChanged();
+            }
+        }
+
+        public int TechnicRowHeight
+        {
+            get { return _technicRowHeight; }
+
+            set
+            {
+                _technicRowHeight = value;
+
+                WasChanged();
+            }
+        }
+
+        public byte[] ThumbnailStream
+        {
+            get
+            {
+                // This is a lazy load from the database. LoadThumbnail fills the field itself, so
+                // its return value is not needed. With no parent or no stored row the getter
+                // returns null.
+                if (_thumbnailStream == null)
+                {
+                    var retVal = LoadThumbnail();
+                }
+
+                return _thumbnailStream;
+            }
+
+            set
+            {
+                // This compares array references, not contents, so setting an equal but separate
+                // array still decodes it again.
+                if (_thumbnailStream != value)
+                {
+                    _thumbnailStream = value;
+
+                    if (value != null)
+                    {
+                        var decoder = new PngBitmapDecoder(new MemoryStream(_thumbnailStream), BitmapCreateOptions.None, BitmapCacheOption.None);
+
+                        // The decoded image is cached so that Thumbnail does not decode the PNG on
+                        // every read.
+                        _cachedImageSource = decoder.Frames.First().GetScaledValue(5); // At Scale 5 image is 55 dots length - i.e. roughly 5cm.
+                    }
+                    else
+                    {
+                        _cachedImageSource = null;
+                    }
+                }
+
+            }
+        }
+
+        public override ImageSource Thumbnail
+        {
+            get
+            {
+                // A stream that was set directly already has a cached image. Only a stream loaded
+                // from the database has to be decoded here.
+                if (_thumbnailStream == null)
+                {
+                    if (LoadThumbnail())
+                    {
+                        var decoder = new PngBitmapDecoder(new MemoryStream(_thumbnailStream), BitmapCreateOptions.None, BitmapCacheOption.None);
+
+                        _cachedImageSource = decoder.Frames.First().GetScaledValue(5); // At Scale 5 image is 55 dots length - i.e. roughly 5cm.
+                    }
+                }
+
+                if (_cachedImageSource != null)
+                {
+                    return _cachedImageSource;
+                }
+
+                // With no thumbnail, a 32x32 icon is drawn with a 2-pixel margin (28x28 at 2,2),
+                // at 96 dpi. It is rendered again on every call.
+                var brush = ImageLibraryResourceHelper.GetImageResource(insv.const_48, true);
+                var retValIcon = new RenderTargetBitmap(32, 32, 96, 96, PixelFormats.Pbgra32);
+                
+                var drawingVisualIcon = new DrawingVisual();
+                using (var drawingContextVisualIcon = drawingVisualIcon.RenderOpen())
+                {
+                    drawingContextVisualIcon.DrawRectangle(brush, null, new Rect(2, 2, 28, 28));
+                }
+
+                retValIcon.Render(drawingVisualIcon);
+                return retValIcon;
+            }
+        }
+
+        public bool InitializeType(FatSubstituteType type)
+        {
+            if (FatSubstituteType == FatSubstituteType.FatSubstituteElement)
+                return false;
+
+            _substitueType = type;
+
+            return true;
+        }
+
+        /// <summary>
+        /// Save element
+        /// </summary>
+        public override XElement Save(IFatStorageSchema schema)
+        {
+            // Once XML has been loaded it is returned as is. WasChanged has already patched any
+            // edits into it, and attributes this class does not write are kept.
+            if (XmlContainer != null)
+            {
+                return XmlContainer;
+            }
+
+            var currentVersion = FatUtils.QueryCurrentVersion(schema);
+            var minVersion = FatUtils.QueryMinKnittedVersion(schema);
+
+            var xmlSubstitute = new XElement(XTagFatTypes.NtSubstitute.ToString());
+
+            xmlSubstitute.SetAttributeValue(XTagNames.Version.ToString(), currentVersion.ToString(CultureInfo.InvariantCulture));
+            xmlSubstitute.SetAttributeValue(XTagNames.MinKnittedVersion.ToString(), minVersion.ToString(CultureInfo.InvariantCulture));
+            SaveDataString(minVersion, xmlSubstitute);
+
+            // Attributes are only written for Version_8_0_0. Under any other version only the
+            // version and data string go out.
+            if (currentVersion == (int)FatFileVersions.Version_8_0_0)
+            {
+                xmlSubstitute.SetAttributeValue(XTagNames.ReferenceId.ToString(), _referenceId.ToString());
+                xmlSubstitute.SetAttributeValue(XTagNames.Width.ToString(), _width);
+                xmlSubstitute.SetAttributeValue(XTagNames.TechnicRowHeight.ToString(), _technicRowHeight);
+                xmlSubstitute.SetAttributeValue(XTagNames.SubstituteType.ToString(), _substitueType);
+            }
+
+            return xmlSubstitute;
+        }
+
+        /// <summary>
+        /// Save element for external usage - e.g. drag & drop
+        /// </summary>
+        public XElement SaveForExternalUsage()
+        {
+            // A fresh schema is used because an entry being dragged may belong to no table.
+            var schema = new FatStorageSchema();
+            var exportacy = schema.ExportStyleSheets;
+
+            var currentVersion = FatUtils.QueryCurrentVersion(schema);
+            var minVersion = FatUtils.QueryMinKnittedVersion(schema);
+
+            var xmlSubstitute = new XElement(XTagFatTypes.NtSubstitute.ToString());
+
+            xmlSubstitute.SetAttributeValue(XTagNames.Version.ToString(), currentVersion.ToString(CultureInfo.InvariantCulture));
+            xmlSubstitute.SetAttributeValue(XTagNames.MinKnittedVersion.ToString(), minVersion.ToString(CultureInfo.InvariantCulture));
+            SaveDataString(minVersion, xmlSubstitute);
+
+            if (currentVersion == (int)FatFileVersions.Version_8_0_0)
+            {
+                xmlSubstitute.SetAttributeValue(XTagNames.ReferenceId.ToString(), _referenceId.ToString());
+                xmlSubstitute.SetAttributeValue(XTagNames.Width.ToString(), _width);
+                xmlSubstitute.SetAttributeValue(XTagNames.TechnicRowHeight.ToString(), _technicRowHeight);
+                xmlSubstitute.SetAttributeValue(XTagNames.SubstituteType.ToString(), _substitueType);
+                
+                // The thumbnail and ParentId are written only for external use. File saves leave
+                // them out because the thumbnail is kept in the local database.
+                if (_thumbnailStream != null)
+                {
+                    xmlSubstitute.SetAttributeValue(XTagNames.Thumbnail.ToString(), Convert.ToBase64String(_thumbnailStream));
+                }
+
+                xmlSubstitute.SetAttributeValue(XTagNames.ParentId.ToString(), ParentId.ToString());
+            }
+
+            return xmlSubstitute;
+        }
+
+        public override DragAndDropFormat ElementType { get { return DragAndDropFormat.Substitute; } }
+
+        public override IFatElementBase LanvemexClone()
+        {
+            return CreateCopy(Id);
+        }
+
+        /// <summary>
+        /// CopyTo an target element
+        /// </summary>
+        public void CopyTo(IFatSubstitute targetSubstitute)
+        {
+            if (targetSubstitute is FatSubstitute fatSubstitute)
+            {
+                var substitueType = _substitueType;
+
+                switch (substitueType)
+                {
+                    case FatSubstituteType.FatSubstituteElement:
+                        fatSubstitute.ReferenceId = ReferenceId;
+                        fatSubstitute.Width = Width;
+                        fatSubstitute.TechnicRowHeight = TechnicRowHeight;
+                        fatSubstitute.ConnectionName = ConnectionName;
+                        fatSubstitute.ThumbnailStream = ThumbnailStream;
+                        break;
+                    case FatSubstituteType.FatSubstituteFolder:
+                        fatSubstitute.ReferenceId = ReferenceId;
+                        fatSubstitute.ConnectionName = ConnectionName;
+                        break;
+                }
+            }
+        }
+
+        public bool LoadExternalItem(XElement node, out Guid serializedParentId)
+        {
+            var versionValue = node.GetEnumAttributeValue<FatFileSerializer.FatXmlTags>(XTagNames.Version);
+            var invariantModeValue = node.GetAttributeValueInvariant(XTagNames.InvariantMode);
+            Guid parentId;
+            serializedParentId = Guid.Empty;
+
+            if (versionValue.HasValue)
+            {
+                switch (versionValue.Value)
+                {
+                    case (int)FatFileVersions.Version_8_0_0:
+                        LoadXml(invariantModeValue, node);
+
+                        // The plain attribute takes priority, and the Invariant-named one is the
+                        // fallback. The same rule applies to Width, TechnicRowHeight and
+                        // SubstituteType.
+                        var referenceIdAttribute = node.Attribute(XTagNames.ReferenceId.ToString()) ?? node.Attribute(XTagNames.InvariantReferenceId.ToString());
+                        var invariantReferenceIdValue = referenceIdAttribute?.Value;
+
+                        if (invariantReferenceIdValue != null)
+                        {
+                            // TryParse writes straight into the field, so a value that fails to
+                            // parse leaves Guid.Empty, not the earlier id. The error is reported
+                            // without being thrown.
+                            if (Guid.TryParse(invariantReferenceIdValue, out _referenceId) == false)
+                            {
+                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                    referenceIdAttribute.GetLineNumberAdapter(),
+                                    ErrorType.LoadingXmlAttributeError,
+                                    false);
+                            }
+                        }
+
+                        var widthAttribute = node.Attribute(XTagNames.Width.ToString()) ?? node.Attribute(XTagNames.InvariantWidth.ToString());
+                        var invariantWidthValue = widthAttribute?.Value;
+
+                        if (invariantWidthValue != null)
+                        {
+                            if (int.TryParse(invariantWidthValue, out var value))
+                            {
+                                _width = value;
+                            }
+                            else
+                            {
+                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                    widthAttribute.GetLineNumberAdapter(),
+                                    ErrorType.LoadingXmlAttributeError,
+                                    false);
+                            }
+                        }
+
+                        var technicRowHeightAttribute = node.Attribute(XTagNames.TechnicRowHeight.ToString()) ?? node.Attribute(XTagNames.InvariantTechnicRowHeight.ToString());
+                        var invariantTechnicRowHeightValue = technicRowHeightAttribute?.Value;
+
+                        if (invariantTechnicRowHeightValue != null)
+                        {
+                            if (int.TryParse(invariantTechnicRowHeightValue, out var valueTechnicRowHeight))
+                            {
+                                _technicRowHeight = valueTechnicRowHeight;
+                            }
+                            else
+                            {
+                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                    technicRowHeightAttribute.GetLineNumberAdapter(),
+                                    ErrorType.LoadingXmlAttributeError,
+                                    false);
+                            }
+                        }
+
+                        var invariantThumbnailValue = node.Attribute(XTagNames.Thumbnail.ToString())?.Value;
+                        if (invariantThumbnailValue != null)
+                        {
+                            // The thumbnail goes through the setter so that the cached image is
+                            // decoded at once. Invalid base64 throws a FormatException here.
+                            ThumbnailStream = Convert.FromBase64String(invariantThumbnailValue);
+                        }
+
+                        var parentIdAttribute = node.Attribute(XTagNames.ParentId.ToString());
+                        var invariantParentIdValue = parentIdAttribute?.Value;
+                        if (invariantParentIdValue != null)
+                        {
+                            if (Guid.TryParse(invariantParentIdValue, out parentId) == false)
+                            {
+                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                    parentIdAttribute.GetLineNumberAdapter(),
+                                    ErrorType.LoadingXmlAttributeError,
+                                    false);
+                            }
+                            else
+                            {
+                                serializedParentId = parentId;
+                            }
+                        }
+
+                        var substituteTypeAttribute = node.Attribute(XTagNames.SubstituteType.ToString()) ??
+                                       node.Attribute(XTagNames.InvariantSubstituteType.ToString());
+
+                        if (substituteTypeAttribute != null)
+                        {
+                            if (Enum.TryParse(substituteTypeAttribute.Value, out FatSubstituteType substituteType))
+                            {
+                                _substitueType = substituteType;
+                            }
+                            else
+                            {
+                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(), substituteTypeAttribute.GetLineNumberAdapter(), ErrorType.LoadingXmlAttributeError, false);
+                            }
+                        }
+                        else
+                        {
+                            _substitueType = FatSubstituteType.FatSubstituteFolder;
+                        }
+
+                        break;
+                    default:
+                        FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(), Resources.InvalidVersion, ErrorType.LoadingXmlAttributeError, false);
+                        break;
+                }
+            }
+            else
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        internal bool HasFat
+        {
+            get { return Table != null; }
+        }
+
+        internal bool AttachToTable(KnittingElementAllocationTable table)
+        {
+            if (Table != null)
+            {
+                return false;
+            }
+
+            Table = table;
+
+            ConnectionId(QueryConnectionId(table.Schema));
+
+            return true;
+        }
+
+        internal override void WasChanged([CallerMemberName] string propertyName = "")
+        {
+            if (XmlContainer == null)
+            {
+                return;
+            }
+
+            var currentVersion = FatUtils.QueryCurrentVersion(Table.Schema);
+            SaveDataString(FatUtils.QueryMinKnittedVersion(Table.Schema), propertyName);
+            IsOutOfSync = true;
+
+            if (currentVersion == (int)FatFileVersions.Version_8_0_0)
+            {
+                switch (propertyName)
+                {
+                    case nameof(ReferenceId):
+                        XmlContainer.SetAttributeValue(XTagNames.ReferenceId.ToString(), _referenceId.ToString());
+                        XmlContainer.SetAttributeValue(XTagNames.InvariantReferenceId.ToString(), null);
+                        break;
+                    case nameof(Width):
+                        XmlContainer.SetAttributeValue(XTagNames.Width.ToString(), _width);
+                        XmlContainer.SetAttributeValue(XTagNames.InvariantWidth.ToString(), null);
+                        break;
+                    case nameof(TechnicRowHeight):
+                        XmlContainer.SetAttributeValue(XTagNames.TechnicRowHeight.ToString(), _technicRowHeight);
+                        XmlContainer.SetAttributeValue(XTagNames.InvariantTechnicRowHeight.ToString(), null);
+                        break;
+                    case nameof(FatSubstituteType):
+                        XmlContainer.SetAttributeValue(XTagNames.SubstituteType.ToString(), _substitueType);
+                        XmlContainer.SetAttributeValue(XTagNames.InvariantSubstituteType.ToString(), null);
+                        break;
+                    default:
+                        // A property without its own attribute (for example ParentId) does not
+                        // mark the XML out of sync.
+                        IsOutOfSync = false;
+                        break;
+                }
+            }
+            else
+            {
+                // Under any other file version the attributes are not rewritten, so the container
+                // is not flagged as stale.
+                IsOutOfSync = false;
+            }
+
+            // This runs on every path that passed the container check, so the base class always
+            // gets the final flag value.
+            SetOutOfSyncToBaseClass();
+        }
+
+        internal override IFatElementBase CreateCopy()
+        {
+            return CreateCopy(NewId());
+        }
+
+        internal override bool LoadXml(XElement element)
+        {
+            var versionValue = element.GetEnumAttributeValue<FatFileSerializer.FatXmlTags>(XTagNames.Version);
+            var invariantModeValue = element.GetAttributeValueInvariant(XTagNames.InvariantMode);
+
+            if (versionValue.HasValue)
+            {
+                switch (versionValue.Value)
+                {
+                    case (int)FatFileVersions.Version_8_0_0:
+                        LoadXml(invariantModeValue, element);
+
+                        var referenceIdAttribute = element.Attribute(XTagNames.ReferenceId.ToString()) ?? element.Attribute(XTagNames.InvariantReferenceId.ToString());
+                        var invariantReferenceIdValue = referenceIdAttribute?.Value;
+
+                        if (invariantReferenceIdValue != null)
+                        {
+                            if (Guid.TryParse(invariantReferenceIdValue, out _referenceId) == false)
+                            {
+                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                    referenceIdAttribute.GetLineNumberAdapter(),
+                                    ErrorType.LoadingXmlAttributeError,
+                                    false);
+                            }
+                        }
+
+                        var widthAttribute = element.Attribute(XTagNames.Width.ToString()) ?? element.Attribute(XTagNames.InvariantWidth.ToString());
+                        var invariantWidthValue = widthAttribute?.Value;
+
+                        if (invariantWidthValue != null)
+                        {
+                            if (int.TryParse(invariantWidthValue, out var value))
+                            {
+                                _width = value;
+                            }
+                            else
+                            {
+                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                    widthAttribute.GetLineNumberAdapter(),
+                                    ErrorType.LoadingXmlAttributeError,
+                                    false);
+                            }
+                        }
+
+                        var technicRowHeightAttribute = element.Attribute(XTagNames.TechnicRowHeight.ToString()) ?? element.Attribute(XTagNames.InvariantTechnicRowHeight.ToString());
+                        var invariantTechnicRowHeightValue = technicRowHeightAttribute?.Value;
+
+                        if (invariantTechnicRowHeightValue != null)
+                        {
+                            if (int.TryParse(invariantTechnicRowHeightValue, out var valueTechnicRowHeight))
+                            {
+                                _technicRowHeight = valueTechnicRowHeight;
+                            }
+                            else
+                            {
+                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                    technicRowHeightAttribute.GetLineNumberAdapter(),
+                                    ErrorType.LoadingXmlAttributeError,
+                                    false);
+                            }
+                        }
+
+                        var substituteTypeAttribute = element.Attribute(XTagNames.SubstituteType.ToString()) ??
+                                       element.Attribute(XTagNames.InvariantSubstituteType.ToString());
+
+                        if (substituteTypeAttribute != null)
+                        {
+                            if (Enum.TryParse(substituteTypeAttribute.Value, out FatSubstituteType substituteType))
+                            {
+                                _substitueType = substituteType;
+                            }
+                            else
+                            {
+                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(), substituteTypeAttribute.GetLineNumberAdapter(), ErrorType.LoadingXmlAttributeError, false);
+                            }
+                        }
+                        else
+                        {
+                            _substitueType = FatSubstituteType.FatSubstituteFolder;
+                        }
+
+                        break;
+                    default:
+                        FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(), Resources.InvalidVersion, ErrorType.LoadingXmlAttributeError, false);
+                        break;
+                }
+            }
+            else
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        internal override bool MatchesSearch(SearchDataTypes expressionSearchType, List<Regex> expressions)
+        {
+            // This returns on the first expression and flag pair that matches. Flags with no case
+            // leave retVal as it was, which is false at that point.
+            var retVal = false;
+            foreach (var comparisonRegex in expressions)
+            {
+                foreach (SearchDataTypes searchDataType in Enum.GetValues(typeof(SearchDataTypes)))
+                {
+                    if (expressionSearchType.HasFlag(searchDataType))
+                    {
+                        switch (searchDataType)
+                        {
+                            case SearchDataTypes.FatSearchConnectionName: retVal = comparisonRegex.MatchesOfInterest(ConnectionName); break;
+                        }
+
+                        if (retVal)
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+
+            return false;
+        }
+
+        internal void StoreThumbnail()
+        {
+            // Only a thumbnail that is already in memory is stored, and an existing row is never
+            // overwritten. To replace a stored preview, its row must be deleted first.
+            if (_thumbnailStream != null)
+            {
+                // The shared table lock makes the existence check and the insert one step, so two
+                // calls cannot both insert.
+                lock (Table.DbConnectionLock)
+                {
+                    Dictionary<string, List<object>> resultSet;
+                    using (var command = Table.DbConnection.CreateCommand())
+                    {
+                        command.CommandText = $"Select {Resources.FatFile_Substitutes_Thumbnail} From {Resources.FatTable_Substitutes} Where {Resources.Id} = '{Id}'";
+                        using (var reader = command.ExecuteReader())
+                        {
+                            resultSet = reader.ReadResultSet();
+                        }
+                    }
+
+                    if (resultSet[Resources.FatFile_Substitutes_Thumbnail].Count <= 0)
+                    {
+                        var transaction = Table.DbConnection.BeginTransaction();
+                        try
+                        {
+                            using (var cmd = Table.DbConnection.CreateCommand())
+                            {
+                                var sqlString = $"Insert Into {Resources.FatTable_Substitutes} ({Resources.Id}, {Resources.FatFile_Substitutes_Thumbnail}) Values (";
+                                sqlString += $"'{Id}',";
+                                sqlString += FileUtils.L(_thumbnailStream, true, string.Empty);
+
+                                sqlString += ")";
+
+                                cmd.CommandText = sqlString;
+                                cmd.ExecuteNonQuery();
+                            }
+
+                            transaction.Commit();
+                        }
+                        catch (System.Data.Common.DbException)
+                        {
+                            transaction.Rollback();
+                        }
+                        finally
+                        {
+                            transaction.Dispose();
+                        }
+                    }
+                }
+
+            }
+        }
+
+        #region Private Members
+        /// <summary>
+        /// Copies the element with a specific Id
+        /// </summary>
+        private IFatElementBase CreateCopy(Guid newId)
+        {
+            // The copy is made through the table, so it is registered in the same table as this
+            // entry and takes the current substitute type.
+            var retVal = Table.CreateSubstitute(newId, _substitueType);
+            Table.FA(retVal.Id);
+
+            switch (_substitueType)
+            {
+                case FatSubstituteType.FatSubstituteElement:
+                    retVal.ReferenceId = ReferenceId;
+                    retVal.Width = Width;
+                    retVal.TechnicRowHeight = TechnicRowHeight;
+                    retVal.ConnectionName = ConnectionName;
+                    break;
+                case FatSubstituteType.FatSubstituteFolder:
+                    retVal.ReferenceId = ReferenceId;
+                    retVal.ConnectionName = ConnectionName;
+                    break;
+            }
+
+            return retVal;
+        }
+
+        private bool LoadThumbnail()
+        {
+            // With no parent set, the database is not queried and no thumbnail is loaded.
+            if (ParentId.Equals(Guid.Empty) == false)
+            {
+                lock (Table.DbConnectionLock)
+                {
+                    Dictionary<string, List<object>> resultSet;
+                    using (var command = Table.DbConnection.CreateCommand())
+                    {
+                        command.CommandText = $"Select {Resources.FatFile_Substitutes_Thumbnail} From {Resources.FatTable_Substitutes} Where {Resources.Id} = '{Id}' ";
+                        using (var reader = command.ExecuteReader())
+                        {
+                            resultSet = reader.ReadResultSet();
+                        }
+                    }
+
+                    // If the Id has more than one row, only the first row is used.
+                    if (resultSet[Resources.FatFile_Substitutes_Thumbnail].Any())
+                    {
+                        _thumbnailStream = (byte[])resultSet[Resources.FatFile_Substitutes_Thumbnail][0];
+                        return true;
+                    }
+                }
+            }
+
+            return false;
+        }
+        #endregion Private Members
+    }
+}

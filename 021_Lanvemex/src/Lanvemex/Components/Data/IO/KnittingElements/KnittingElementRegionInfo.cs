@@ -1,0 +1,47 @@
+using System;
+using System.Runtime.InteropServices;
+using Lanvemex.Components.Data.Vectors;
+
+namespace Lanvemex.Components.Data.IO.KnittingElements
+{
+  /// <summary>
+  /// A mutable value type. Copies do not share changes, so assigning Color or Id on a copy leaves
+  /// the original unchanged.
+  /// </summary>
+  public struct KnittingElementRegionInfo
+  {
+    private DataColor color;
+    private System.Guid id;
+    /// <summary>
+    /// Chaining to this() sets every field to its default before the properties are assigned.
+    /// </summary>
+    public KnittingElementRegionInfo(System.Guid id, DataColor color)
+      : this()
+    {
+      Id = id;
+      Color = color;
+    }
+    public DataColor Color
+    {
+      get
+      {
+        return color;
+      }
+      set
+      {
+        color = value;
+      }
+    }
+    public System.Guid Id
+    {
+      get
+      {
+        return id;
+      }
+      set
+      {
+        id = value;
+      }
+    }
+  }
+}

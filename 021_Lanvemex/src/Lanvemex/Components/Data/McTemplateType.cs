@@ -1,0 +1,16 @@
+namespace Lanvemex.Components.Data;
+
+/// <summary>
+/// Backed by byte, so only values 0 to 255 fit when stored.
+/// </summary>
+internal enum McTemplateType : byte
+{
+    /// <summary>
+    /// Zero is the default for an uninitialised value.
+    /// </summary>
+    unspecific = 0,
+    type_a = 1,
+    type_r = 2,
+    type_s = 3,
+    type_t = 4,
+}

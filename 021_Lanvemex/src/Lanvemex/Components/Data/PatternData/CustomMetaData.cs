@@ -1,0 +1,27 @@
+namespace Lanvemex.Components.Data.PatternData
+{
+  /// <summary>
+  /// Holds one custom metadata value with a flag for whether it is serialized.
+  /// </summary>
+  public class CustomMetaData : ILanvemexCloneable<CustomMetaData>
+  {
+    public CustomMetaData() { }
+
+    public object Value { get; set; }
+
+    public bool IsSerializeable { get; set; }
+
+    /// <summary>
+    /// Shallow copy: Value is a shared reference, so a mutable object inside it is common to the
+    /// original and the clone.
+    /// </summary>
+    public CustomMetaData LanvemexClone()
+    {
+      return new CustomMetaData
+      {
+        Value = Value,
+        IsSerializeable = IsSerializeable,
+      };
+    }
+  }
+}

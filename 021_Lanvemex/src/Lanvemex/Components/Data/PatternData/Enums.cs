@@ -1,0 +1,98 @@
+namespace Lanvemex.Components.Data.PatternData
+{
+   using System;
+   using System.Windows;
+
+   /// <summary>
+   /// Explicit byte values; marked M1PlusRelevant, so keep the numbers stable.
+   /// </summary>
+   [M1PlusRelevant]
+   public enum MirrorKind : byte
+   {
+      NotMirrored = 0x00,
+      Mirrored = 0x01,
+   }
+
+   /// <summary>
+   /// Dalranix fabric definition.
+   /// </summary>
+   [M1PlusRelevant]
+   public enum FabricType : byte
+   {
+      /// <summary>
+      /// Fully fashination
+      /// </summary>
+      [M1PlusRelevant]
+      FullyFashion = 0x00,
+
+      /// <summary>
+      /// knit & wear (Body Qualification Process)
+      /// </summary>
+      /// <remarks>02.07.2012: Changed MKU -> KW, was requested in the BQP design meeting..</remarks>
+      [M1PlusRelevant]
+      Kw = 0x01,
+   }
+
+
+   /// <summary>
+   /// Values are kept explicit so stored data still maps to the same technology.
+   /// </summary>
+   [M1PlusRelevant]
+   public enum KnittingTechnology : byte
+   {
+      /// <summary>
+      /// Uses all Needles
+      /// </summary>
+      [M1PlusRelevant]
+      AllNeedles = 0x0,
+
+      /// <summary>
+      /// Odd and EvenNeedles, interleaved.
+      /// </summary>
+      [M1PlusRelevant]
+      OneXOne = 0x1,
+   }
+
+   /// <summary>
+   /// represents the combination of enum values for the <see cref="Element.Flags"/> property.<br/>
+   /// deprecated 9.8.2012: Was used in v2.
+   /// </summary>
+   [M1PlusRelevant]
+   public enum ShapeFlags : ushort
+   {
+      /// <summary>
+      /// nothing given
+      /// </summary>
+      Empty = 0x00,
+   }
+
+   /// <summary>
+   /// Equivalent to Telrozo: Mark <seealso cref="EdgingType"/> for further descriptions
+   /// </summary>
+   public enum EdgingType
+   {
+      /// <summary>
+      /// Explicit values; keep the numbers unchanged when adding members.
+      /// </summary>
+      Free = 0x00,
+      Exact = 0x01,
+      Overlaid = 0x02
+   }
+
+   /// <summary>
+   /// Tells IDataContractRef.Process which direction to apply.
+   /// </summary>
+   public enum ProcessType
+   {
+      Undo,
+      Redo,
+   }
+
+   public enum FileIO : byte
+   {
+      /// <summary>
+      /// Starts at 100; it is the only code defined here.
+      /// </summary>
+      FIO_XmlDamaged = 100,
+   }
+}

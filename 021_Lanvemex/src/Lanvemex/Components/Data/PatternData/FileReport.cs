@@ -1,0 +1,315 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Lanvemex.Components.Data.PatternData
+{
+  /// <summary>
+  /// Static, process-wide collector: every importer adds to the same list, so call Init before a
+  /// new import or earlier entries will appear in the next report.
+  /// </summary>
+  public static class FileReport
+  {
+    #region Nested: WarningType
+
+    public enum WarningType
+    {
+      ValueIgnored,
+      Obsolete
+    }
+
+    #endregion
+
+    #region Nested: ErrorType
+
+    public enum ErrorType
+    {
+      ValueMissing,
+      InvalidValue,
+      NotImplemented,
+      WrongNode,
+      AttributeMissing,
+      CreateTableFailed,
+      InvalidTable,
+      VersionUnsupported,
+      ContainerFormat,
+      IncomatibleFileFormat,
+      OnlyForNewerRelease,
+      InternalError,
+    }
+
+    #endregion
+
+    #region Nested: InformationType
+
+    public enum InformationType
+    {
+      None,
+      ImportInfo,
+      ElementDimension,
+      TypeInfo
+    }
+
+    #endregion
+
+    #region Nested: ItemBase
+
+    public class ItemBase
+    {
+    }
+
+    #endregion
+
+    #region Nested: WarningItem
+
+    public class WarningItem : ItemBase
+    {
+      public WarningItem() { }
+
+      public WarningType TypeOfWarning { get; set; }
+
+      public string Item { get; set; }
+
+      public string Tag { get; set; }
+    }
+
+    #endregion
+
+    #region Nested: ErrorItem
+
+    public class ErrorItem : ItemBase
+    {
+      public ErrorItem() { }
+
+      public ErrorType TypeOfError { get; set; }
+
+      public bool IsFatal { get; set; }
+
+      public string Item { get; set; }
+
+      public string Tag { get; set; }
+
+      public string Text { get; set; }
+
+      public override string ToString()
+      {
+        var s = "TypeOfError:" + TypeOfError + ", IsFatal:" + IsFatal + ", Text:" + Text;
+
+        if (!string.IsNullOrWhiteSpace(Tag))
+        {
+          s += ", Tag=" + Tag;
+        }
+
+        return s;
+      }
+    }
+
+    #endregion
+
+    #region Nested: InformationItem
+
+    public class InformationItem : ItemBase
+    {
+      public InformationItem() { }
+
+      public InformationType TypeOfInformation { get; set; }
+
+      public string Item { get; set; }
+    }
+
+    #endregion
+
+    /// <summary>
+    /// Holds errors, warnings and information notes together in insertion order; the typed getters
+    /// filter this one list.
+    /// </summary>
+    private static readonly List<ItemBase> Items = new List<ItemBase>();
+
+    #region Init
+
+    public static void Init()
+    {
+      // Clears without taking the lock that the Add methods use, so it should not run while
+      // another thread is still adding entries.
+      Items.Clear();
+    }
+
+    #endregion
+
+    /// <summary>
+    /// The Add overloads lock the list so that imports running on several threads can report at the
+    /// same time.
+    /// </summary>
+    public static void AddError(string item, string tag, ErrorType type, bool isFatal = false)
+    {
+      lock (Items)
+      {
+        Items.Add(new ErrorItem { Item = item, Tag = tag, TypeOfError = type, IsFatal = isFatal });
+      }
+    }
+
+    /// <summary>
+    /// The enum overloads store the tag as text through ToEnumString, so a report shows the same
+    /// form as a string tag would.
+    /// </summary>
+    public static void AddError(string item, System.Enum tag, ErrorType type, bool isFatal = false)
+    {
+      lock (Items)
+      {
+        Items.Add(new ErrorItem { Item = item, Tag = tag.ToEnumString(), TypeOfError = type, IsFatal = isFatal });
+      }
+    }
+
+    public static void AddError(string item, string tag, ErrorType type, string text, bool isFatal = false)
+    {
+      lock (Items)
+      {
+        Items.Add(new ErrorItem { Item = item, Tag = tag, TypeOfError = type, Text = text, IsFatal = isFatal });
+      }
+    }
+
+    public static void AddError(string item, System.Enum tag, ErrorType type, string text, bool isFatal = false)
+    {
+      lock (Items)
+      {
+        Items.Add(new ErrorItem { Item = item, Tag = tag.ToEnumString(), TypeOfError = type, Text = text, IsFatal = isFatal });
+      }
+    }
+
+    public static void AddWarning(string item, string tag, WarningType type)
+    {
+      lock (Items)
+      {
+        Items.Add(new WarningItem { Item = item, Tag = tag, TypeOfWarning = type });
+      }
+    }
+
+    public static void AddWarning(string item, System.Enum tag, WarningType type)
+    {
+      lock (Items)
+      {
+        Items.Add(new WarningItem { Item = item, Tag = tag.ToEnumString(), TypeOfWarning = type });
+      }
+    }
+
+    public static void AddInformation(string item, InformationType type)
+    {
+      lock (Items)
+      {
+        Items.Add(new InformationItem { Item = item, TypeOfInformation = type });
+      }
+    }
+
+    public static IEnumerable<ErrorItem> Errors
+    {
+      get
+      {
+        lock (Items)
+        {
+          // The lock only covers building the query; enumeration runs later, outside the lock,
+          // against the live list, so a concurrent Add during enumeration makes List throw.
+          return Items.OfType<ErrorItem>().Select(a => a);
+        }
+      }
+    }
+
+    public static IEnumerable<WarningItem> Warnings
+    {
+      get
+      {
+        lock (Items)
+        {
+          return Items.OfType<WarningItem>().Select(a => a);
+        }
+      }
+    }
+
+    public static IEnumerable<InformationItem> Informations
+    {
+      get
+      {
+        lock (Items)
+        {
+          return Items.OfType<InformationItem>().Select(a => a);
+        }
+      }
+    }
+
+    /// <summary>
+    /// Returns false when at least one error exists, fatal or not; warnings and information notes
+    /// never change the result. The report is always produced, even with no entries, as header and
+    /// footer only.
+    /// </summary>
+    public static bool CreateErrorReport(out string report)
+    {
+      var sb = new System.Text.StringBuilder();
+
+      var result = true;
+
+      sb.Append("\r\n");
+      sb.Append("=====================================================\r\n");
+      sb.Append("== REPORT\r\n");
+      sb.Append("=====================================================\r\n");
+
+      // Each section is written only when it has entries, so an empty category leaves no heading
+      // behind.
+      if (Errors.Any())
+      {
+        sb.Append("\r\n");
+        sb.Append("===============\r\n");
+        sb.Append("== Errors\r\n");
+        sb.Append("===============\r\n");
+
+        foreach (ErrorItem i in Errors)
+        {
+          sb.Append("\r\n");
+          // Item and Tag do not appear here, unlike in the warning lines; a null Text prints as
+          // empty.
+          sb.AppendFormat("Error: (TypeOfError = {0}, IsFatal = {1}, Text= {2})\r\n", i.TypeOfError, i.IsFatal, i.Text);
+          sb.Append("\r\n");
+          sb.Append("-----------------------------------------------------\r\n");
+          // Set inside the loop, so any single error makes the whole report fail.
+          result = false;
+        }
+      }
+
+      if (Warnings.Any())
+      {
+        sb.Append("\r\n");
+        sb.Append("==================\r\n");
+        sb.Append("== Warnings\r\n");
+        sb.Append("==================\r\n");
+
+        foreach (WarningItem i in Warnings)
+        {
+          sb.Append("\r\n");
+          sb.AppendFormat("Warning: (TypeOfWarning = {0}, Item = {1}, Tag= {2})\r\n", i.TypeOfWarning, i.Item, i.Tag);
+          sb.Append("-----------------------------------------------------\r\n");
+        }
+      }
+
+      if (Informations.Any())
+      {
+        sb.Append("\r\n");
+        sb.Append("===================\r\n");
+        sb.Append("== Informations\r\n");
+        sb.Append("===================\r\n");
+
+        foreach (InformationItem i in Informations)
+        {
+          sb.Append("\r\n");
+          // Only Item is printed; TypeOfInformation does not appear in the report.
+          sb.AppendFormat("Information: ({0})\r\n", i.Item);
+          sb.Append("-----------------------------------------------------\r\n");
+        }
+      }
+
+      sb.Append("\r\n");
+      sb.Append("=====================================================\r\n");
+      sb.Append("\r\n");
+
+      report = sb.ToString();
+
+      return result;
+    }
+  }
+}

@@ -1,0 +1,95 @@
+using System;
+
+namespace Lanvemex.Components.Data.PatternData.KnittingElement
+{
+    /// <summary>
+    /// Flags enum: the form module values share bit 0x20, so test for any form module with HasFlag
+    /// on 0x20 rather than with equality.
+    /// </summary>
+    [Flags]
+    public enum KnittingElementTypes
+    {
+        Undefined               = 0x0,
+        DrawingModule           = 0x1,
+        TechnicModule           = 0x2,
+        ColorArrangement        = 0x4,
+        ModuleArrangement       = 0x8,
+        StartElement            = 0x10,
+        /// <summary>
+        /// 0x120 is 0x100 combined with the shared form module bit 0x20; the other form module
+        /// values follow the same pattern with higher bits.
+        /// </summary>
+        NarrowingFormModule     = 0x120,
+        MultiNarrowingFormModule= 0x220,
+        WideningFormModule      = 0x420,
+        MultiWideningFormModule = 0x820,
+        BindOffFormModule       = 0x1020,
+        /// <summary>
+        /// 0x40 is declared last but sits below the form module bits, so new values must not reuse
+        /// 0x20, 0x40 or the 0x100 to 0x1000 bits.
+        /// </summary>
+        JacquardElement         = 0x40,
+    }
+
+    /// <summary>
+    /// Not a flags enum; values are implicit and ordered, so inserting a member shifts every value
+    /// after it.
+    /// </summary>
+    public enum KnittingElementSubTypes
+    {
+        Undefined,
+        IntarsiaKnitIn,
+        IntarsiaNodeStart,
+        IntarsiaKnitOut,
+        IntarsiaNodeEnd,
+        IntarsiaBinding,
+        IntarsiaFeedIn,
+        ProtectionRowsWithComb,
+        ProtectionRowsWithoutComb,
+        YGHome,
+        MultiGaugeTransferCoarseToFine,
+        MultiGaugeTransferFineToCoarse,
+        Adjustment,
+        NetPickupIntarsiaJacquard,
+        NetPickupBlockJacquard,
+        NetEndBlockJacquard,
+        NetEndIntarsiaJacquard,
+        CombYarn1Piece,
+        CombYarn2Piece,
+        FloatAndLock1Piece,
+        FloatAndLock2Piece,
+        KnitInEmptyRoom2Piece,
+        JacquardEmpty,
+        JacquardNetFull,
+        JacquardNet1x1,
+        JacquardNet1x2,
+        JacquardNet1x3,
+        JacquardNet1x4,
+        JacquardStripeTwill,
+        MultiGauge,
+        Fixed,
+    }
+
+    public enum KnittingElementsCollectionChangeType
+    {
+        Added,
+        Removed,
+        Exchanged
+    }
+
+    /// <summary>
+    /// Mirrors the Jacquard entries of KnittingElementSubTypes; keep both lists aligned when adding
+    /// a kind.
+    /// </summary>
+    public enum JacquardTypes
+    {
+        Undefined,
+        Empty,
+        NetFull,
+        Net1x1,
+        Net1x2,
+        Net1x3,
+        Net1x4,
+        StripeTwill,
+    }
+}

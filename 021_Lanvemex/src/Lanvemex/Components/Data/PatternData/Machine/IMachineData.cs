@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace Lanvemex.Components.Data.PatternData.Machine
+{
+    /// <summary>
+    /// Fixed COM Guid; keep it unchanged.
+    /// </summary>
+    [Guid("A19D94BC-9E34-43EE-B3CB-86ED97FBAC56")]
+    public interface IMachineData : IDataContract
+    {
+        IMachineDataPresenter Presenter { get; set; }
+        IEnumerable<IMcListItem> PossibleDalranixMachines { get; }
+        /// <summary>
+        /// Loads the attributes for one machine, gauge and needle hook gauge; the single-argument
+        /// overload takes only the machine id.
+        /// </summary>
+        void Read(int machineId, byte gaugeId, int needleHookGaugeId);
+        void Read(int machineId);
+        void Init(int machineId, byte gaugeId, int needleHookGaugeId, SetupType setupType, bool tandemUsed, double tandemCouplingWidth, bool combUsed);
+        /// <summary>
+        /// Copies its state from another machine data instance.
+        /// </summary>
+        void Init(IMachineData data);
+        IMcAttrib Attrib { get; }
+    }
+}

@@ -1,0 +1,18 @@
+namespace Lanvemex.Components.Data.PatternData.Machine
+{
+    public interface IMcAttribBandTakeDown : IDataContractRef, IDataContract
+    {
+        /// <summary>
+        /// IsEnabled is only meaningful when IsAvailable is true.
+        /// </summary>
+        int TypeId { get; }
+        bool IsAvailable { get; }
+        bool IsEnabled { get; set; }
+    }
+
+    public enum BandTakeDownProperties
+    {
+        HasClientData,
+        IsEnabled
+    }
+}

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+
+namespace Lanvemex.Components.Data.PatternData.Machine
+{
+    /// <summary>
+    /// PossibleYcTypes is null when no carrier types are known for this machine.
+    /// </summary>
+    public interface IMcAttribSupportedYc : IDataContract, IDataContractRef
+    {
+        IntarsiaYarnCarrierDriveType IntarsiaYarnCarrierDriveType { get; set; }
+        IEnumerable<IMcAttribSupportedYcItem>? PossibleYcTypes { get; }
+        bool IsYcTypeAutarc { get; }
+        bool YcTypeOption(YcType x);
+    }
+
+    public enum SupportedYcProperties
+    {
+        HasClientData,
+        IntarsiaYarnCarrierDriveType
+    }
+
+    /// <summary>
+    /// Zero means the machine has no intarsia carrier drive.
+    /// </summary>
+    public enum IntarsiaYarnCarrierDriveType
+    {
+        NoIntarsiaYarnCarrierDrive = 0,
+        IntarsiaYarnCarrierDriveType1 = 1,
+        IntarsiaYarnCarrierDriveType2 = 2
+    } // Lenkung Träger intarsiafähig
+}

@@ -1,0 +1,26 @@
+namespace Lanvemex.Components.Data.PatternData.Machine
+{
+    /// <summary>
+    /// Take-down roller data; the needle bed limits bound where the take-down acts.
+    /// </summary>
+    public interface IMcAttribTakeDown : IDataContract
+    {
+        bool Check { get; }
+        int RollerTypeId { get; }
+        bool PressureOption { get; }
+        int Sensors { get; }
+        int WmfIndizes { get; }
+        double ValueMin { get; }
+        double ValueMax { get; }
+        double NeedleBedMin { get; }
+        double NeedleBedMax { get; }
+    }
+
+    public enum TakeDownRollerType
+    {
+        id0 = 0,
+        id1,
+        id2,
+        id3
+    }
+}

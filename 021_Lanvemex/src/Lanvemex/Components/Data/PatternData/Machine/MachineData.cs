@@ -1,0 +1,463 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Xml.Linq;
+using Lanvemex.Components.Data.PatternData.FileReport;
+using Lanvemex.Components.Infrastructure;
+using Lanvemex.Utility;
+using static Lanvemex.Components.Data.PatternData.Machine.MachineChangedMessage;
+
+namespace Lanvemex.Components.Data.PatternData.Machine
+{
+
+    /// <summary>
+    /// Shows the machine's full name in the debugger; it reads through mcAttrib, so it fails until
+    /// Read, Init or Load has run.
+    /// </summary>
+    [System.Diagnostics.DebuggerDisplay("{mcAttrib.BaseData.FullName}")]
+    internal sealed class MachineData : MachineDataBase, IMachineData, IDataContract
+    {
+        private const int InvalidIndex = -1;
+
+        /// <summary>
+        /// Null until Read, Init or Load has run; Attrib and Save dereference it without a check.
+        /// </summary>
+        private McDbMcAttrib mcAttrib;
+        private IMachineDataPresenter presenter;
+
+        public MachineData()
+        {
+        }
+
+        /// <summary>
+        /// Change notifications are published only while a presenter is set, so headless use stays
+        /// silent.
+        /// </summary>
+        public IMachineDataPresenter Presenter
+        {
+            get { return this.presenter; }
+            set { this.presenter = value; }
+        }
+
+        public IMcAttrib Attrib
+        {
+            get
+            {
+                return this.mcAttrib;
+            }
+        }
+
+        /// <summary>
+        /// Every access opens the database, runs the query and closes again, so cache the result
+        /// when it is read repeatedly.
+        /// </summary>
+        public IEnumerable<IMcListItem> PossibleDalranixMachines
+        {
+            get
+            {
+                var db = new MachineDataBase();
+                db.Open();
+                var mcList = new McDbMcList(db);
+                db.Close();
+                return mcList.PossibleDalranixMachines;
+            }
+        }
+
+        /// <summary>
+        /// Replaces the whole attribute set with the rows for this machine and gauge pair; earlier
+        /// edits to Attrib are lost.
+        /// </summary>
+        public void Read(int machineId, byte gaugeId, int needleHookGaugeId)
+        {
+            var db = new MachineDataBase();
+            db.Open();
+            this.mcAttrib = new McDbMcAttrib(db, machineId, gaugeId, needleHookGaugeId, this);
+            db.Close();
+        }
+
+        /// <summary>
+        /// Falls back to the application-wide default gauge and needle hook gauge.
+        /// </summary>
+        public void Read(int machineId)
+        {
+            var db = new MachineDataBase();
+            db.Open();
+            this.mcAttrib = new McDbMcAttrib(db, machineId, DefaultValues.Instance.Machine.GaugeId, DefaultValues.Instance.Machine.NeedleHookGaugeId, this);
+            db.Close();
+        }
+
+        /// <summary>
+        /// The coupling width is a length that is scaled by TandemCouplingWidthTrack_M and
+        /// truncated to an int track setting, so any fractional track is dropped.
+        /// </summary>
+        public void Init(int machineId, byte gaugeId, int needleHookGaugeId, SetupType setupType, bool tandemUsed, double tandemCouplingWidth, bool combUsed)
+        {
+            // The cast to byte keeps only the low 8 bits, so a needle hook gauge above 255 reads
+            // different rows from the ones stored below.
+            this.Read(machineId, gaugeId, (byte)needleHookGaugeId);
+            // The values are written back after Read, so the chosen ids are kept even where the
+            // database rows hold others.
+            this.mcAttrib.Gauge.Id = gaugeId;
+            this.mcAttrib.Gauge.NeedleHookGaugeId = needleHookGaugeId;
+            this.mcAttrib.Setup.Type = setupType;
+            this.mcAttrib.TandemMechanics.InUse = tandemUsed;
+            this.mcAttrib.TandemMechanics.Setting = (int)(GeometricalValues.TandemCouplingWidthTrack_M * tandemCouplingWidth);
+            this.mcAttrib.YarnFeedSystem.CombUsed = combUsed;
+
+            if (this.Presenter != null)
+            {
+                EventAggregator.Publish(new MachineChangedMessage(this, true, ChangeKind.MachineSpecificationChanged));
+            }
+        }
+
+        /// <summary>
+        /// Copies another machine: it rereads the database rows for the same ids and then copies
+        /// over the user-set values, options and yarn change amount.
+        /// </summary>
+        public void Init(IMachineData data)
+        {
+            this.Read(data.Attrib.BaseData.Id, data.Attrib.Gauge.Id, data.Attrib.Gauge.NeedleHookGaugeId);
+            this.mcAttrib.Gauge.Id = data.Attrib.Gauge.Id;
+            this.mcAttrib.Gauge.NeedleHookGaugeId = data.Attrib.Gauge.NeedleHookGaugeId;
+            this.mcAttrib.Setup.Type = data.Attrib.Setup.Type;
+            this.mcAttrib.TandemMechanics.InUse = data.Attrib.TandemMechanics.InUse;
+            this.mcAttrib.TandemMechanics.Setting = data.Attrib.TandemMechanics.Setting;
+            this.mcAttrib.YarnFeedSystem.CombUsed = data.Attrib.YarnFeedSystem.CombUsed;
+            data.Attrib.MachineOptions.AssignTo(this.mcAttrib.MachineOptions);
+            this.mcAttrib.Yarns.ChangeAmount = data.Attrib.Yarns.ChangeAmount;
+            if (this.Presenter != null)
+            {
+                EventAggregator.Publish(new MachineChangedMessage(this, true, ChangeKind.MachineSpecificationChanged));
+            }
+        }
+
+        /// <summary>
+        /// The names are the XML attribute names written to pattern files, so renaming a member
+        /// breaks files already saved.
+        /// </summary>
+        private enum NodeID
+        {
+            a0 = 0,
+
+            schema = 1,
+            mssv,
+            v
+        }
+
+        /// <summary>
+        /// The old schema is only ever read, so saving in it returns null; other unknown schemas
+        /// throw.
+        /// </summary>
+        public XElement Save(IStorageSchema schema, XElement targetNode)
+        {
+            switch (schema.NativeFormatId)
+            {
+                case LanvemexSchemaId.LanvemexSchemaV_0_0_0_0:
+                    return null;
+                case LanvemexSchemaId.LanvemexSchemaV_0_0_2_2:
+                    {
+                        targetNode.SetValue(NodeID.schema, (int)schema.NativeFormatId);
+                        targetNode.SetValue(NodeID.mssv, schema.MajorVersion);
+                        targetNode.SetValue(NodeID.v, schema.MinorVersion);
+                        // The machine id is written before the attributes so that Load can find it
+                        // first and reread the database before it applies them.
+                        targetNode.SetValue(NodeID.a0, this.mcAttrib.BaseData.Id.ToString());
+                        this.mcAttrib?.Save(schema, targetNode);
+                        break;
+                    }
+                default:
+                    throw new NotSupportedException(this.GetType().FullName + " not supported Schema version = " + (int)schema.NativeFormatId);
+            }
+            // Null means nothing was written, so the caller can leave out an empty node.
+            return targetNode.HasElements || targetNode.HasAttributes ? targetNode : null;
+        }
+
+        /// <summary>
+        /// The names are the element names of the old file format; the values are positions only
+        /// and are never stored.
+        /// </summary>
+        private enum MID
+        {
+            s3 = 0,
+            s4,
+            s5,
+            s6,
+            s7,
+            s8,
+            s9,
+            t0,
+            t1,
+            t2,
+            t4,
+            t5,
+            u0,
+            v,
+        }
+
+        public bool Load(XElement node)
+        {
+            // A schema value that is present but not numeric is reported as a schema error; a
+            // missing schema just returns false.
+            if (node.Element(NodeID.schema.ToString()) != null)
+            {
+                var n = node.Element(NodeID.schema.ToString()).Value;
+                if (!Utils.IsNumber(n))
+                {
+                    XmlStreamer.Instance.SchemaErrors.Add(node.Name.LocalName, NodeID.schema.ToString(), ErrorType.InvalidXmlValue, n, false);
+                    return false;
+                }
+            }
+            int? schema = node.GetNullableInt(NodeID.schema);
+            if (schema.HasValue)
+            {
+                switch (schema.Value)
+                {
+                    case (int)LanvemexSchemaId.LanvemexSchemaV_0_0_0_0:
+                        {
+                            return this.LoadVersion0(node);
+                        }
+
+                    case (int)LanvemexSchemaId.LanvemexSchemaV_0_0_2_2:
+                        {
+                            // Stays InvalidIndex if the a0 attribute is missing or cannot be
+                            // parsed, and the load is then refused.
+                            int machineID = InvalidIndex;
+                            foreach (var attribute in node.Attributes())
+                            {
+                                NodeID id;
+                                if (!Enum.TryParse(attribute.Name.LocalName, out id))
+                                {
+                                    XmlStreamer.Instance.SchemaErrors.Add(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+                                }
+                                else if (id == NodeID.a0)
+                                {
+                                    if (!int.TryParse(attribute.Value, out machineID))
+                                    {
+                                        XmlStreamer.Instance.SchemaErrors.Add(node.Name.LocalName, id.ToString(), ErrorType.InvalidXmlValue, false);
+                                        machineID = InvalidIndex;
+                                    }
+                                }
+                                else if (id < NodeID.schema || id > NodeID.v)
+                                {
+                                    XmlStreamer.Instance.SchemaErrors.Add(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+                                }
+                            }
+
+                            if (machineID == InvalidIndex)
+                            {
+                                return false;
+                            }
+
+                            // A first, throwaway load that only reads the gauge ids, which are
+                            // needed to pick the database rows before the real load.
+                            var storedAttrib = new McDbMcAttrib();
+                            storedAttrib.Load(node);
+                            byte gaugeId = storedAttrib.Gauge.Id;
+                            int needleHookGaugeId = storedAttrib.Gauge.NeedleHookGaugeId;
+
+                            var db = new MachineDataBase();
+                            db.Open();
+                            this.mcAttrib = new McDbMcAttrib(db, machineID, gaugeId, needleHookGaugeId, this);
+                            db.Close();
+                            // The node is applied a second time, onto the attributes read from the
+                            // database, so stored settings override the defaults.
+                            return this.mcAttrib.Load(node);
+                        }
+
+                    default:
+                        {
+                            XmlStreamer.Instance.SchemaErrors.Add(node.Name.LocalName, NodeID.schema.ToString(), ErrorType.UnexpectedValue, false);
+                            break;
+                        }
+                }
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Reads the old format. Only a version of exactly 11 is accepted, and ids of 0 count as
+        /// missing.
+        /// </summary>
+        private bool LoadVersion0(XElement node)
+        {
+            int? version = node.GetNullableInt(MID.v);
+            if (!version.HasValue || version.Value != 11)
+            {
+                return false;
+            }
+
+            int machineID = InvalidIndex;
+            byte gaugeId = 0;
+            byte needleHookGaugeId = 0;
+            // A first pass only collects the keys needed to query the database; the settings are
+            // applied in a second pass once mcAttrib exists.
+            foreach (var nodeElement in node.Elements())
+            {
+                MID id;
+                if (Enum.TryParse(nodeElement.Name.LocalName, out id))
+                {
+                    switch (id)
+                    {
+                        case MID.s3:
+                            {
+                                if (!int.TryParse(nodeElement.Value, out machineID))
+                                {
+                                    machineID = InvalidIndex;
+                                }
+
+                                break;
+                            }
+
+                        case MID.s5:
+                            {
+                                if (!byte.TryParse(nodeElement.Value, out gaugeId))
+                                {
+                                    gaugeId = 0;
+                                }
+
+                                break;
+                            }
+
+                        case MID.s6:
+                            {
+                                if (!byte.TryParse(nodeElement.Value, out needleHookGaugeId))
+                                {
+                                    needleHookGaugeId = 0;
+                                }
+
+                                break;
+                            }
+                    }
+                }
+            }
+
+            // A zero gauge or needle hook gauge, whether absent or failing to parse, rejects the
+            // whole file.
+            if (machineID == InvalidIndex || gaugeId == 0 || needleHookGaugeId == 0)
+            {
+                return false;
+            }
+
+            var db = new MachineDataBase();
+            db.Open();
+            this.mcAttrib = new McDbMcAttrib(db, machineID, gaugeId, needleHookGaugeId, this);
+            db.Close();
+
+            // Values that fail to parse are skipped and keep the database default rather than
+            // failing the load.
+            foreach (var nodeElement in node.Elements())
+            {
+                MID id;
+                if (Enum.TryParse(nodeElement.Name.LocalName, out id))
+                {
+                    switch (id)
+                    {
+                        case MID.t5:
+                            {
+                                this.Attrib.BaseData.CPU = nodeElement.Value;
+                                break;
+                            }
+
+                        case MID.s4:
+                            {
+                                if (Enum.TryParse(nodeElement.Value, out SetupType value))
+                                {
+                                    this.Attrib.Setup.Type = value;
+                                }
+
+                                break;
+                            }
+
+                        case MID.s7:
+                            {
+                                if (double.TryParse(nodeElement.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out double couplingWidth))
+                                {
+                                    this.Attrib.TandemMechanics.Setting = (int)(GeometricalValues.TandemCouplingWidthTrack_M * couplingWidth);
+                                }
+
+                                break;
+                            }
+
+                        case MID.s8:
+                            {
+                                if (bool.TryParse(nodeElement.Value, out bool tandemUsed))
+                                {
+                                    this.Attrib.TandemMechanics.InUse = tandemUsed;
+                                }
+
+                                break;
+                            }
+
+                        case MID.t4:
+                            {
+                                if (bool.TryParse(nodeElement.Value, out bool tandemCoupled))
+                                {
+                                    this.Attrib.TandemMechanics.Coupled = tandemCoupled;
+                                }
+
+                                break;
+                            }
+
+                        case MID.s9:
+                            {
+                                if (Enum.TryParse(nodeElement.Value, out YarnMeasuringMountingType mountingType))
+                                {
+                                    this.Attrib.YarnMeasuring.MountingType = mountingType;
+                                }
+
+                                break;
+                            }
+
+                        case MID.t0:
+                            {
+                                if (bool.TryParse(nodeElement.Value, out bool yarnBrakeUsed))
+                                {
+                                    this.Attrib.YarnBrake.InUse = yarnBrakeUsed;
+                                }
+
+                                break;
+                            }
+
+                        case MID.t1:
+                            {
+                                if (bool.TryParse(nodeElement.Value, out bool combUsed))
+                                {
+                                    this.Attrib.YarnFeedSystem.CombUsed = combUsed;
+                                }
+
+                                break;
+                            }
+
+                        case MID.t2:
+                            {
+                                if (bool.TryParse(nodeElement.Value, out bool takeDownUsed))
+                                {
+                                    this.Attrib.TakeDown.InUse = takeDownUsed;
+                                }
+
+                                break;
+                            }
+
+                        case MID.u0:
+                            {
+                                if (int.TryParse(nodeElement.Value, out int changeAmount))
+                                {
+                                    this.Attrib.Yarns.ChangeAmount = changeAmount;
+                                }
+
+                                break;
+                            }
+
+                        default:
+                            {
+                                break;
+                            }
+                    }
+                }
+            }
+
+            return true;
+        }
+    }
+}

@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using Lanvemex.Components.Data.PatternData.Pattern;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Infrastructure;
+
+namespace Lanvemex.Components.Data.PatternData.Pattern
+{
+    /// <summary>
+    /// Event-aggregator message describing changes to state data. Subscribers read the public sets
+    /// to find out which rows, needles and data kinds are affected.
+    /// </summary>
+    public sealed class StateDataChangedMessage : IEventAggregatorMessage
+    {
+        /// <summary>
+        /// These collections are filled by the sender after construction; an empty set adds no
+        /// information about that dimension.
+        /// </summary>
+        public readonly HashSet<ControlDataKind> ChangedControlData = new HashSet<ControlDataKind>();
+
+        public readonly HashSet<NeedleDataKind> ChangedNeedleData = new HashSet<NeedleDataKind>();
+
+        public readonly HashSet<int> ChangedRows = new HashSet<int>();
+
+        public readonly HashSet<int> ChangedNeedles = new HashSet<int>();
+
+        /// <summary>
+        /// Row data keyed by Key32, carried along with the message.
+        /// </summary>
+        public readonly Dictionary<Key32, ISimpleRowData> CopyDataRows = new Dictionary<Key32, ISimpleRowData>();
+        
+        internal StateDataChangedMessage(IStateDataBase stateData)
+        {
+            this.StateData = stateData;
+        }
+
+        /// <summary>
+        /// Only assemblies with internal access can set Kind; the default is 0, which matches no
+        /// flag.
+        /// </summary>
+        public StateDataChangedMessage.ChangeKind Kind
+        {
+            get
+            {
+                return this.kind;
+            }
+            internal set
+            {
+                this.kind = value;
+            }
+        }
+
+        public IStateDataBase StateData
+        {
+            get
+            {
+                return this.stateData;
+            }
+            private set
+            {
+                this.stateData = value;
+            }
+        }
+
+        private StateDataChangedMessage.ChangeKind kind;
+
+        private IStateDataBase stateData;
+
+        /// <summary>
+        /// A flags enum with power-of-two values, so one message can report several kinds at once,
+        /// e.g. 1 | 128 = 129 for a needle change together with a size change.
+        /// </summary>
+        [Flags]
+        public enum ChangeKind
+        {
+            NeedleDataChanged = 1,
+
+            ControlDataChanged = 2,
+
+            DefaultControlDataChanged = 4,
+
+            ControlDataSelectionChanged = 8,
+
+            ColumnControlDataChanged = 16,
+
+            RegionAdded = 32,
+
+            RegionRemoved = 64,
+
+            SizeChanged = 128,
+
+            RegionChanged = 256,
+
+            DefaultControlDataOfRegionChanged = 512
+        }
+    }
+}

@@ -1,0 +1,81 @@
+using System.Runtime.InteropServices;
+using Lanvemex.Components.Data.PatternData.KnittingElement;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Infrastructure;
+
+namespace Lanvemex.Components.Data.PatternData.PatternElement;
+
+/// <summary>
+/// Interface for pattern element.
+/// </summary>
+[Guid("BCADF701-35B0-4F61-8BB0-096A53019BA1")]
+public interface IPatternElementData : IDataContract, ILanvemexCloneable<IPatternElementData>, ITopLevelDataPresenter,
+ICleanup, IModifyEnqueue, ITableDataPresenter, IKnittingElementsDataPresenter, IStateDataPresenter, IMetaDataPresenter
+{
+    /// <summary>
+    /// Gets the state data block of this pattern element.
+    /// </summary>
+    IPatternElementStateData StateData { get; }
+
+    /// <summary>
+    /// Gets meta data. 
+    /// </summary>
+    IPatternElementMetaData MetaData { get; }
+
+    /// <summary>
+    /// Gets or sets the presenter.
+    /// </summary>
+    IPatternElementsDataPresenter Presenter { get; set; }
+
+    /// <summary>
+    /// Gets the FormInfoCenter.
+    /// </summary>
+    IFloatingFormInfoCenter FormInfoCenter { get; }
+
+    /// <summary>
+    /// Updates the thumbnail to the latest version.
+    /// </summary>
+    void UpdateThumbnail();
+
+    /// <summary>
+    /// Save temporary file.
+    /// </summary>
+    /// <param name="schema">Matching schema.</param>
+    /// <param name="workingDirectory">Working directory.</param>
+    void SaveTemporary(IStorageSchema schema, string workingDirectory);
+
+    /// <summary>
+    /// Load temporary file.
+    /// </summary>
+    /// <param name="fileName">File name.</param>
+    bool LoadTemporaryFile(string fileName);
+
+    /// <summary>
+    /// Loads a color-(re-)coloring structure from a temporary CSV file.
+    /// </summary>
+    /// <param name="fileName">File name.</param>
+    bool LoadTemporary(string fileName);
+
+    /// <summary>
+    /// Creates the pattern element with specific size.
+    /// </summary>
+    /// <param name="nrOfNeedles">Number of needles.</param>
+    /// <param name="nrOfRows">Number of rows.</param>
+    void CreatePatternElement(int nrOfNeedles, int nrOfRows);
+
+    #region Recolor Properties
+    /// <summary>
+    /// Gets or sets a value indicating whether all regions should be recolored.
+    /// </summary>
+    /// <value>
+    /// <c>true</c> if all regions should be recolored; otherwise, <c>false</c>.
+    /// </value>
+    bool IsRecolorAllRegions { get; set; }
+    #endregion
+
+    /// <summary>
+    /// Gets a value indicating whether this pattern element has content or is empty.
+    /// </summary>
+    bool IsChanged { get; }
+}

@@ -1,0 +1,32 @@
+namespace Lanvemex.Components.Data.PatternData.PatternElement;
+
+/// <summary>
+/// The source of the new pattern element.
+/// </summary>
+public enum PatternElementSource : byte
+{
+    /// <summary>
+    /// This pattern element is invalid or was not initialized.
+    /// </summary>
+    Invalid = 0,
+
+    /// <summary>
+    /// Copy operation.
+    /// </summary>
+    CopyOperation,
+
+    /// <summary>
+    /// Created from a shape.
+    /// </summary>
+    Form,
+
+    /// <summary>
+    /// Imported.
+    /// </summary>
+    ImageImport,
+
+    /// <summary>
+    /// Recolored.
+    /// </summary>
+    Recolor,
+}

@@ -1,0 +1,51 @@
+using System;
+
+namespace Lanvemex.Components.Data.PatternData.PrintData;
+
+/// <summary>
+/// This is the read-only view that every print item shares. Position is in millimetres and Rotation
+/// is in degrees. To edit an item, take its writable Rw instance and store it back with
+/// IPrintItems.Set, which matches items by Id.
+/// </summary>
+public interface IPrintItemBase : IDataContract
+{
+    /// <summary>
+    /// GUID of print item.
+    /// </summary>
+    Guid Id { get; }
+
+    /// <summary>
+    /// Gets a value indicating whether this instance is customized.
+    /// </summary>
+    bool IsCustomized { get; }
+
+    /// <summary>
+    /// Gets a value indicating whether print item shall be hidden.
+    /// </summary>
+    /// <value>
+    /// <c>true</c> if print item shall be hidden; otherwise, <c>false</c>.
+    /// </value>
+    bool IsHidden { get; }
+
+    /// <summary>
+    /// Gets the position in [mm].
+    /// </summary>
+    Position<double> Position { get; }
+
+    /// <summary>
+    /// Gets the scale factor.
+    /// </summary>
+    double Scaling { get; }
+
+    /// <summary>
+    /// Gets the rotation angle in [deg].
+    /// </summary>
+    double Rotation { get; }
+
+    /// <summary>
+    /// Scales the specified x scale.
+    /// </summary>
+    /// <param name="xScale">The x scale.</param>
+    /// <param name="yScale">The y scale.</param>
+    void Scale(double xScale, double yScale);
+}

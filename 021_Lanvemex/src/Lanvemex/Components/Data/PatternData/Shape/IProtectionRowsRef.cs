@@ -1,0 +1,30 @@
+using JetBrains.Annotations;
+
+namespace Lanvemex.Components.Data.PatternData.Shape;
+
+/// <summary>
+/// These are the protection row settings. They hold one knitting element or needle action for use
+/// with the comb and another for use without it.
+/// </summary>
+public interface IProtectionRowsRef : IDataContractRef
+{
+    /// <summary>
+    /// CopyTo requires a non-null target.
+    /// </summary>
+    void CopyTo([NotNull] IProtectionRowsRef target);
+
+    /// <summary>
+    /// Gets or sets the protection rows knitting element used with comb.
+    /// </summary>
+    UnionKeyOrId WithCombKnittingElementOrNeedleAction { get; set; }
+
+    /// <summary>
+    /// Gets or sets the protection rows knitting element used without comb.
+    /// </summary>
+    UnionKeyOrId WithoutCombKnittingElementOrNeedleAction { get; set; }
+
+    /// <summary>
+    /// Gets or sets a value indicating whether [exists one or more times].
+    /// </summary>
+    bool IsUsed { get; set; }
+}

@@ -1,0 +1,172 @@
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using Lanvemex.Components.Data.PatternData.Grading;
+using Lanvemex.Components.Data.PatternData.KnittingElement;
+using Lanvemex.Components.Data.PatternData.PatternElement;
+using Lanvemex.Components.Data.PatternData.PrintData;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Infrastructure;
+
+namespace Lanvemex.Components.Data.PatternData.Shape;
+
+/// <summary>
+/// Root access point for shape class.
+/// </summary>
+[Guid("9E839956-A943-4E7F-8269-114E6A3A3C5A")]
+public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, ITopLevelDataPresenter, ICleanup, IModifyEnqueue, IKnittingElementsDataPresenter,
+    IPatternElementsDataPresenter, ITableDataPresenter, IMetaDataRefPresenter
+{
+    /// <summary>
+    /// Gets or sets a presenter object.
+    /// </summary>
+    IShapeDataPresenter Presenter { get; set; }
+
+    /// <summary>
+    /// Gets the object storing grading information.
+    /// </summary>
+    IGradingData Grading { get; }
+
+    /// <summary>
+    /// Indicates whether these shape data are a TELROZO (nested trouser) graph. 
+    /// </summary>
+    bool IsTELROZO { get; }
+
+    /// <summary>
+    /// Gets meta data. 
+    /// </summary>
+    IShapeMetaData MetaData { get; }
+
+    /// <summary>
+    /// Creates an empty shape.
+    /// </summary>
+    void CreateShape();
+
+    /// <summary>
+    /// Create a Graded Shape with empty data.
+    /// </summary>
+    void CreateGradientShape();
+    
+    /// <summary>
+    /// Creates a Graded Shape based on the specified source shape data.
+    /// </summary>
+    /// <param name="sourceShapeData">The source shape data.</param>
+    void CreateGradientShapeFromSource(IShapeData sourceShapeData);
+
+    /// <summary>
+    /// Creates as shape created by import.
+    /// </summary>
+    void CreateImportShape();
+
+    /// <summary>
+    /// Gets a value indicationg whetehr this instance was created by import.
+    /// </summary>
+    bool IsImported { get; }
+
+    /// <summary>
+    /// Sets import complete. To be called by import after import finished.
+    /// </summary>
+    void SetImportComplete();
+
+    /// <summary>
+    /// Gets a value indicating whether the content of this instance is already localized.
+    /// </summary>
+    bool IsLocalized { get; }
+
+    /// <summary>
+    /// Creates a single shape and returns it.
+    /// </summary>
+    ISingleShape CreateSingleShape();
+
+    /// <summary>
+    /// Gets the the default print layouts of all shape sizes.
+    /// </summary>
+    IEnumerable<IDefaultLayout> PrintLayouts { get; }
+
+    /// <summary>
+    /// Reset the print layout with the specified paper.
+    /// </summary>
+    /// <param name="paperId">The paper id.</param>
+    void ResetPrintLayout(string paperId);
+
+    /// <summary>
+    /// Creates default print layout.
+    /// </summary>
+    IDefaultLayout CreatePrintLayout();
+
+    /// <summary>
+    /// This creates a single shape that belongs to the given shape size. The parameterless overload
+    /// creates one without a size.
+    /// </summary>
+    ISingleShape CreateSingleShape(IShapeSize size);
+
+    /// <summary>
+    /// The name is optional, and null is allowed.
+    /// </summary>
+    IShapeSize CreateShapeSize(string name = null);
+
+    /// <summary>
+    /// Remove a ShapeSize with its single shapes that are not used by a pattern element anymore.
+    /// </summary>
+    bool RemoveShapeSizeWithUnsedShapes(IShapeSize size);
+
+    /// <summary>
+    /// This looks up a single shape by its Key16.
+    /// </summary>
+    ISingleShape GetSingleShape(Key16 key);
+
+    /// <summary>
+    /// This lists single shapes across every group.
+    /// </summary>
+    IEnumerable<ISingleShape> GetSingleShapesOfAllGroups();
+
+    /// <summary>
+    /// This returns a Key16 that no existing single shape uses, for giving a new shape a key.
+    /// </summary>
+    Key16 GetUniqueSingleShapeKey();
+
+    /// <summary>
+    /// These are all the shape sizes; each size has its own default print layout.
+    /// </summary>
+    IEnumerable<IShapeSize> ShapeSizes { get; }
+
+    /// <summary>
+    /// This looks up a shape size by its Guid id.
+    /// </summary>
+    IShapeSize GetShapeSize(System.Guid id);
+
+    /// <summary>
+    /// Gets the measurement free text container.
+    /// </summary>
+    IMeasurementFreeText MeasurementFreeText { get; }
+
+    /// <summary>
+    /// Gets the image pool.
+    /// </summary>
+    IImagePool ImagePool { get; }
+
+    /// <summary>
+    /// This is the stitch length table reference, and it is never null.
+    /// </summary>
+    [NotNull]
+    ITableRefStitchLength TableStitchLength { get; }
+
+    /// <summary>
+    /// This is the yarn table reference, and it is never null.
+    /// </summary>
+    [NotNull]
+    ITableRefYarn TableYarn { get; }
+
+    /// <summary>
+    /// Save temporary file.
+    /// </summary>
+    /// <param name="schema">Matching schema.</param>
+    /// <param name="workingDirectory">Working directory.</param>
+    void SaveTemporary(IStorageSchema schema, string workingDirectory);
+
+    /// <summary>
+    /// Load temporary file.
+    /// </summary>
+    /// <param name="workingDirectory">Working directory.</param>
+    bool LoadTemporary(string workingDirectory);
+}

@@ -1,0 +1,237 @@
+using System;
+using System.Collections.Generic;
+using JetBrains.Annotations;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace Lanvemex.Components.Data.PatternData.Shape;
+
+/// <summary>
+/// IShapeElement interface.
+/// </summary>
+public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElement>, IModifyEnqueue
+{
+    /// <summary>
+    /// This is null when the element is not attached to a single shape.
+    /// </summary>
+    [CanBeNull]
+    ISingleShape SingleShape { get; }
+
+    /// <summary>
+    /// SaveFile writes the element to a file, and LoadFile reads one back, returning whether the
+    /// load succeeded.
+    /// </summary>
+    void SaveFile(string fileName);
+
+    /// <summary>
+    /// LoadFile reports whether the load succeeded.
+    /// </summary>
+    bool LoadFile(string fileName);
+    #region Properties needed for single shape
+
+    /// <summary>
+    /// This anchors the element to a base and is never null.
+    /// </summary>
+    [NotNull]
+    IShapeElementAnchorRef ElementAnchorRef { get; }
+
+    /// <summary>
+    /// CopyForDuplicate returns the copied element together with the shape line references it
+    /// needs, and the result is never null.
+    /// </summary>
+    [NotNull]
+    Tuple<IShapeElement, ITableItemRefShapeLine[]> CopyForDuplicate();
+
+    /// <summary>
+    /// These are the stepping text positions, never null.
+    /// </summary>
+    [NotNull]
+    ISteppingTextPositionsRef SteppingTextPositionsRef { get; }
+    #endregion
+
+    /// <summary>
+    /// Gets or sets the external defined key.
+    /// </summary>
+    Key16 Key { get; set; }
+
+    /// <summary>
+    /// Gets or sets the name of the shape element.
+    /// </summary>
+    [NotNull]
+    string Name { get; set; }
+
+    /// <summary>
+    /// Gets or sets the shape element type.
+    /// </summary>
+    ShapeElementType ShapeElementType { get; set; }
+
+    /// <summary>
+    /// Gets or sets the z index.
+    /// </summary>
+    int ZIndex { get; set; }
+
+    /// <summary>
+    /// Gets or sets the z index for the fade out.
+    /// ZIndex of the first fade out line to fadeout.
+    /// </summary>
+    int ZIndexFadeOut { get; set; }
+
+    /// <summary>
+    /// Defines if this shape line is rasteringEdges. This is can only be done by '.4' lines
+    /// The props should be: - 315 xLenth 2 rasterElement and '.4' yLength 6 -> 3
+    /// </summary>
+    bool IsRasteringEnabled { get; set; }
+
+    /// <summary>
+    /// Gets a value whether the shape element is initial visible.
+    /// </summary>     
+    bool IsVisible { get; set; }
+
+    /// <summary>
+    /// Gets a value whether the shape element is initial locked.
+    /// </summary>
+    bool IsLocked { get; set; }
+
+    /// <summary>
+    /// Gets an indicating which turning direction is used for left lines.
+    /// </summary>
+    bool IsIncreasing { get; }
+
+    /// <summary>
+    /// Gets or sets the flag clockwise turning for left lines
+    /// </summary>
+    bool IsClockwiseTurningForLeftLines { get; set; }
+
+    /// <summary>
+    /// Gets or sets the flag clockwise turning for right lines
+    /// </summary>
+    bool IsClockwiseTurningForRightLines { get; set; }
+
+    /// <summary>
+    /// Gets or sets the type of the direction mirroring.
+    /// </summary>
+    /// <value>The type of the direction mirrored.</value>
+    ShapeMirrorType MirrorType { get; set; }
+
+    /// <summary>
+    /// Gets or sets a value to identify if the shape contains a decrease neck.
+    /// </summary>
+    bool IsImitatedNeckProcessing { get; set; }
+
+    /// <summary>
+    /// This value gives more information about the use of rasteringEdges.
+    /// e.g. rasteringStitch, rasteringRow etc.
+    /// </summary>
+    ShapeElementRaster ShapeRasterType { get; }
+
+    /// <summary>
+    /// Gets a value indicating to steppingElements to be mirrored on X or Y Direction
+    /// </summary>
+    ShapeSteppingDirection LineMirrorDirection { get; set; }
+
+    /// <summary>
+    /// This holds the keys of the element's shape lines and must not be null; use an empty array
+    /// when the element has none.
+    /// </summary>
+    [NotNull]
+    Key16[] ShapeLineKeys { get; set; }
+
+    /// <summary>
+    /// These are the shape line table references, never null.
+    /// </summary>
+    [NotNull]
+    IEnumerable<ITableItemRefShapeLine> ShapeLinesRef { get; }
+
+    /// <summary>
+    /// These are the defaults applied to new shape lines, never null.
+    /// </summary>
+    [NotNull]
+    IDefaultShapeLineValues DefaultShapeLineValues { get; }
+    #region STEPPING PROPERTIES
+
+    /// <summary>
+    /// This is the stepping preset, never null.
+    /// </summary>
+    [NotNull]
+    ISteppingPresetRef SteppingPreset { get; }
+
+    /// <summary>
+    /// Gets or sets an indicating to which reference position the stepping starts its calculation.
+    /// </summary>
+    ShapeElementReferencePosition StartHeightSteppingCalculation { get; set; }
+
+    /// <summary>
+    /// Used Offset for depthRows e.g. 10 for every 10th row run an additional calculation
+    /// </summary>
+    ushort StartRowHeightFactor { get; set; }
+
+    /// <summary>
+    /// Used Offset for depthRows e.g. 10 for every 10th row run an additional calculation
+    /// </summary>
+    ushort StartRowHeightFactorOffset { get; set; }
+
+    /// <summary>
+    /// The step width for narrowing unit.
+    /// </summary>
+    int StepWidthNarrowing { get; set; }
+
+    /// <summary>
+    /// The step width for widening unit.
+    /// </summary>
+    int StepWidthWidening { get; set; }
+
+    /// <summary>
+    /// fits the steppingHeight also on an even row height (m synchron; other asynchron)
+    /// </summary>
+    bool IsStepHeightEvenNarrowing { get; set; }
+
+    /// <summary>
+    /// fits the steppingHeight also on an even row height (m synchron; other asynchron)
+    /// </summary>
+    bool IsStepHeightEvenWidening { get; set; }
+
+    /// <summary>
+    /// True if bindoff has an elegant form. Then for every 3 row bindoff it bind another row off
+    /// </summary>
+    bool IsCurveBindOffAllowed { get; set; }
+
+    /// <summary>
+    /// Gives a minimum space for bindoff in width count behind after narrowing.
+    /// </summary>
+    int MinStepHeightNarrowing { get; set; }
+
+    /// <summary>
+    /// Gives a minimum space for bindoff in width count behind after widening.
+    /// </summary>
+    int MinStepHeightWidening { get; set; }
+    #endregion
+
+    /// <summary>
+    /// Gets or sets a value for placing the row and the height.
+    /// </summary>
+    int RibWidth { get; set; }
+
+    /// <summary>
+    /// These are the fill and border options, never null.
+    /// </summary>
+    [NotNull]
+    IShapeElementFillOptionsRef FillOptionsRef {
+        // This is read-only; edit the object that it returns.
+        get;
+    }
+
+    /// <summary>
+    /// This is null when no thumbnail is set.
+    /// </summary>
+    [CanBeNull]
+    System.Windows.Media.Imaging.BitmapSource ThumbnailImage { get; }
+
+    /// <summary>
+    /// When this is true, the thumbnail was set as fixed (custom).
+    /// </summary>
+    bool IsThumbnailFixed { get; }
+
+    /// <summary>
+    /// The bytes must not be null. Set isFixed to true to mark the thumbnail as custom.
+    /// </summary>
+    void SetThumbnail([NotNull] byte[] newThumbnail, bool isFixed);
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using JetBrains.Annotations;
+using Lanvemex.Components.Data.PatternData.PrintData;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace Lanvemex.Components.Data.PatternData.Shape {
+	/// <summary>
+	/// Defines the shape size.
+	/// </summary>
+	public interface IShapeSize : IDataContractRef, ITableDataPresenter, IModifyEnqueue {
+		/// <summary>
+		/// The name of single shape size.
+		/// </summary>
+		[NotNull]
+		string Name { get; set; }
+
+		/// <summary>
+		/// True if this should be the base size; otherwise false.
+		/// </summary>
+		bool IsBase { get; set; }
+
+		/// <summary>
+		/// The description of single shape size.
+		/// </summary>
+		[NotNull]
+		string Description { get; set; }
+
+		/// <summary>
+		/// The unique identifier of the single shape size.
+		/// </summary>
+		Guid Id { get; set; }
+
+		/// <summary>
+		/// Order of shape sizes for combo box.
+		/// </summary>
+		int Index { get; set; }
+
+		/// <summary>
+		/// Yarn consumption interface.
+		/// </summary>
+		[NotNull]
+		IYarnConsumption YarnConsumption { get; }
+
+		/// <summary>
+		/// Gets a collection of single shapes.
+		/// </summary>
+		[NotNull]
+		IEnumerable<ISingleShape> SingleShapes { get; }
+
+		/// <summary>
+		/// Adds a single shape to data.
+		/// </summary>
+		/// <param name="singleShape"></param>
+		void AddSingleShape([NotNull] ISingleShape singleShape);
+
+		/// <summary>
+		/// Removes a single shape from data.
+		/// </summary>
+		/// <param name="singleShape"></param>
+		/// <returns></returns>
+		bool RemoveSingleShape([NotNull] ISingleShape singleShape);
+
+		/// <summary>
+		/// Gets the print layout.
+		/// </summary>
+		/// <returns>The print layout item.</returns>
+		[NotNull]
+		IEnumerable<IShapeSizeLayout> PrintLayouts { get; }
+
+		/// <summary>
+		/// Creates a shape size layout object and adds it to this <see cref="IShapeSize"/>, if addToData = true
+		/// </summary>
+		/// <param name="addToData"></param>
+		/// <returns></returns>
+		[NotNull]
+		IShapeSizeLayout CreatePrintLayout(bool addToData = true);
+
+		/// <summary>
+		/// Removes a shape size layout from this shape size
+		/// </summary>
+		/// <param name="layout"></param>
+		/// <returns></returns>
+		bool RemovePrintLayout([NotNull] IShapeSizeLayout layout);
+
+		/// <summary>
+		/// Copy all relevant data into the target object
+		/// </summary>
+		/// <param name="targetSize"></param>
+		void CopyTo(IShapeSize targetSize);
+
+		/// <summary>
+		/// access the data of tables.
+		/// </summary>
+		[Obsolete("Use direct table access")] ITableData Tables { get; }
+
+		/// <summary>
+		/// Access to background image (data and position)
+		/// </summary>
+		[NotNull]
+		ITableRefBackgroundImage TableBackgroundImage { get; }
+	} //interface IShapeSize
+} //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Generic;
+using JetBrains.Annotations;
+using Lanvemex.Components.Data.PatternData.PatternElement;
+using Lanvemex.Components.Data.PatternData.Start;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace Lanvemex.Components.Data.PatternData.Shape {
+	/// <summary>
+	/// This interface describes a single shape in a shape size. A single shape can contain
+	/// a base element ist additional elements. A single shape has a fixed dimension in stitches.
+	/// </summary>
+	[System.Runtime.InteropServices.Guid("0D142065-60A7-4F81-84A3-3A95E3D9F292")]
+	public interface ISingleShape : IDataContractRef, ILanvemexCloneable<ISingleShape>, IMetaDataRefPresenter, IModifyEnqueue, ITableDataPresenter {
+		/// <summary>
+		/// The global shape data object, contains the master size.
+		/// </summary>
+		[CanBeNull]
+		IShapeData ShapeData { get; }
+
+		/// <summary>
+		/// Finds the table data of the element
+		/// <remarks>
+		/// CAUTION: It´s not given that the triple knit version is returned, because it´s not always clear which version is the correct one to return!
+		/// </remarks>
+		/// </summary>
+		/// <returns></returns>
+		[CanBeNull]
+		ITableData FindTableData();
+
+		/// <summary>
+		/// Additional paramters for single shape.
+		/// </summary>
+		[NotNull]
+		ITableRefShapeLine TableShapeLine { get; }
+
+		/// <summary>
+		/// Stitch values of the shape lines.
+		/// </summary>
+		[NotNull]
+		ITableRefShapeMark TableShapeMark { get; }
+
+		/// <summary>
+		/// Assigns knitting area which will be filled with knitting pattern by specified range attribute. 
+		/// </summary>
+		[NotNull]
+		ITableRefRangeAttribute TableRangeAttribute { get; }
+
+		/// <summary>
+		/// material knitted from this shape.
+		/// </summary>
+		Key16 FabricPieceKey { get; set; }
+
+		/// <summary>
+		/// MetaData like Name, Id, Description,...
+		/// </summary>
+		[NotNull]
+		ISingleShapeMetaData MetaData { get; }
+
+		/// <summary>
+		/// True if this shape is used.
+		/// </summary>
+		bool IsUsed { get; set; }
+
+		/// <summary>
+		/// The width of the single shape in stitches.
+		/// </summary>
+		int Width { get; }
+
+		/// <summary>
+		/// The height of the single shape in stitches.
+		/// </summary>
+		int Height { get; }
+
+		/// <summary>
+		/// Order of shape sizes for combo box.
+		/// </summary>
+		int Index { get; set; }
+
+		/// <summary>
+		/// Changes the width and height of a shape.
+		/// </summary>
+		/// <param name="newWidth">The new width.</param>
+		/// <param name="newHeight">The new height.</param>
+		void SetDimension(int newWidth, int newHeight);
+
+		/// <summary>
+		/// Creates an empty base shape element and sets it to BaseShapeElement-Property
+		/// </summary>
+		/// <returns>The created element</returns>
+		[NotNull]
+		IShapeElement CreateBaseShapeElement();
+
+		/// <summary>
+		/// Element of type "base", also reference to <see cref="ShapeElementType.Base"/>
+		/// </summary>
+		IShapeElement BaseShapeElement { get; set; }
+
+		/// <summary>
+		/// Creates <see cref="IShapeElement"/> and adds it to <see cref="ISingleShape.AdditionalShapeElements"/>.
+		/// </summary>
+		/// <param name="shapeElementType">Subtype of computed data</param>
+		/// <returns>Created <see cref="IShapeElement"/></returns>
+		[NotNull]
+		IShapeElement CreateAdditionalShapeElement(ShapeElementType shapeElementType);
+
+		/// <summary>
+		/// Determines whether the single shape use the pattern element.
+		/// This not mean weather the pattern element is really needed.
+		/// </summary>
+		/// <param name="patternElement">Checked pattern element.</param>
+		bool IsUsing([NotNull] IPatternElementData patternElement);
+
+		/// <summary>
+		/// Paste in not existing structure
+		/// </summary>
+		/// <param name="shapeElementTuple"></param>
+		void PasteForDuplicate([NotNull] Tuple<IShapeElement, ITableItemRefShapeLine[]> shapeElementTuple);
+
+		/// <summary>
+		/// Contains all shape elements greater 0.
+		/// </summary>
+		[NotNull]
+		IEnumerable<IShapeElement> AdditionalShapeElements { get; }
+
+		/// <summary>
+		/// Contains all shape elements.
+		/// </summary>
+		[NotNull]
+		IEnumerable<IShapeElement> AllShapeElements { get; }
+
+		/// <summary>
+		/// Removes a shape element from the list of additional elements
+		/// </summary>
+		/// <param name="shapeElement">The element to remove.</param>
+		void RemoveAdditionalShapeElement([NotNull] IShapeElement shapeElement);
+
+		/// <summary>
+		/// Deletes an additional shape element by element key
+		/// </summary>
+		/// <param name="elementKey"></param>
+		void RemoveAdditionalShapeElement(Key16 elementKey);
+
+		/// <summary>
+		/// Converts a base sized value (distance left right, unevenNumberingStitchCount, ...) to its stitches value.
+		/// </summary>
+		/// <param name="value">Input value based size.</param>
+		/// <returns>The value in stitches.</returns>
+		int XValueToStitches(double value);
+
+		/// <summary>
+		/// Converts a base sized value (border height top, border height bottom, ...) to its stitches value.
+		/// </summary>
+		/// <param name="value">Input value based size.</param>
+		/// <returns>The value in stitches.</returns>
+		int YValueToStitches(double value);
+
+		/// <summary>
+		/// Offset of knitting start for a shape points grading view.
+		/// </summary>
+		/// <remarks>Setting property Width or Height (automatically calculated) or Start should delete this value to zero.</remarks>
+		int OffsetStitchesForStartInGradingView { get; set; }
+
+		/// <summary>
+		/// Define at which logical dimensions the single shape is based
+		/// </summary>
+		ShapeInputType ShapeInputType { get; set; }
+
+		/// <summary>
+		/// Define the physical unit (cm or inches) in which the single shape's geometry is calculated
+		/// </summary>
+		ShapeInputUnit ShapeInputUnit { get; set; }
+
+		/// <summary>
+		/// Determine the logic by which steps are calculated later in Regional Design
+		/// </summary>
+		SteppingLogic SteppingLogic { get; set; }
+
+		/// <summary>
+		/// The value for the horizontal stitch density in cm or Inch
+		/// </summary>
+		double StitchDensityX { get; set; }
+
+		/// <summary>
+		/// The value for the vertical stitch density in cm or Inch
+		/// </summary>
+		double StitchDensityY { get; set; }
+
+		/// <summary>
+		/// The Value for the horizontal stitch density in the selected distanceExistsUnit
+		/// </summary>
+		double StitchDensityTo { get; set; }
+
+		/// <summary>
+		/// The calculated stitch density in stitches per inch.
+		/// </summary>
+		double CalculatedStitchDensityToInch { get; set; }
+
+		/// <summary>
+		/// The uneven numbered width of shape in stitches.
+		/// </summary>
+		short UnevenNumberedWidth { get; set; }
+
+		/// <summary>
+		/// The distance between left and right fabric margin or sleeve and fabric margin in stitches.
+		/// </summary>
+		ushort DistanceLeftRight { get; set; }
+
+		/// <summary>
+		/// Data record with fabric start attributes.
+		/// </summary>
+		[NotNull]
+		IStartDataRef StartDataRef { get; }
+
+		/// <summary>
+		/// True - take data from Start properties; otherwise false.
+		/// </summary>
+		bool UseStart { get; set; }
+
+		/// <summary>
+		/// Global KnittingElementOrNeedleAction or Id (KnittingAction.ID) which represents fill filling of knitting structure 
+		/// </summary>
+		UnionKeyOrId FillKnittingElementOrNeedleAction { get; set; }
+
+		/// <summary>
+		/// Protection rows with combined knitting elements or needle actions
+		/// </summary>
+		[NotNull]
+		IProtectionRowsRef ProtectionRowsRef { get; }
+
+		/// <summary>
+		/// Global color key which represents filling of knitting structure 
+		/// </summary>
+		Key16 FillColorKey { get; set; }
+	} //interface ISingleShape
+} //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -1,0 +1,998 @@
+using JetBrains.Annotations;
+
+namespace Lanvemex.Components.Data.PatternData.Shape {
+	/// <summary>Values which represents images pool change.</summary>
+	public enum ImagePoolChangeType {
+		/// <summary>Image was added.</summary>
+		Added,
+
+		/// <summary>Image was deleted.</summary>
+		Removed,
+	} //enum ImagePoolChangeType
+
+	/// <summary>Specifies a change type of measurement free text collection.</summary>
+	public enum MeasurementFreeTextChangeType {
+		/// <summary>Free text was added.</summary>
+		Added,
+
+		/// <summary>Free text was deleted.</summary>
+		Removed,
+	} //enum MeasurementFreeTextChangeType
+
+	/// <summary>Defines properties of a measurement free text item.</summary>
+	public enum MeasurementFreeTextItemProperties {
+		/// <summary>Specifies the text.</summary>
+		Text,
+
+		/// <summary>Specifies the position.</summary>
+		Position,
+	} //enum MeasurementFreeTextItemProperties
+
+	/// <summary>Defines properties of protection rows.</summary>
+	public enum ProtectionRowsRefProperties {
+		/// <summary>Specifies the knitting element or needle action with comb.</summary>
+		WithCombKnittingElementOrNeedleAction,
+
+		/// <summary>Specifies the knitting element or needle action without comb.</summary>
+		WithoutCombKnittingElementOrNeedleAction,
+
+		/// <summary>Specifies whether protection rows are used.</summary>
+		IsUsed,
+	} //enum ProtectionRowsRefProperties
+
+	/// <summary>Specifies a change type of pattern element collection of a shape.</summary>
+	public enum ShapePatternElementChangeType {
+		/// <summary>Pattern element was added.</summary>
+		Added,
+
+		/// <summary>Pattern element was deleted.</summary>
+		Removed,
+	} //enum ShapePatternElementChangeType
+
+	/// <summary>
+	/// Defines properties of single shape.
+	/// </summary>
+	public enum SingleShapeProperties {
+		/// <summary>Specifies the <see cref="ISingleShape.Index"/> property.</summary>
+		Index,
+
+		/// <summary>Specifies the <see cref="ISingleShape.FabricPieceKey"/> property.</summary>
+		FabricPieceKey,
+
+		/// <summary>Specifies the <see cref="ISingleShape.ShapeInputType"/> property.</summary>
+		ShapeInputType,
+
+		/// <summary>Specifies the <see cref="ISingleShape.ShapeInputUnit"/> property.</summary>
+		ShapeInputUnit,
+
+		/// <summary>Specifies the <see cref="ISingleShape.SteppingLogic"/> property.</summary>
+		SteppingLogic,
+
+		/// <summary>Specifies the <see cref="ISingleShape.StitchDensityX"/> property.</summary>
+		StitchDensityX,
+
+		/// <summary>Specifies the <see cref="ISingleShape.StitchDensityY"/> property.</summary>
+		StitchDensityY,
+
+		/// <summary>Specifies the <see cref="ISingleShape.StitchDensityTo"/> property.</summary>
+		StitchDensityTo,
+
+		/// <summary>Specifies the <see cref="ISingleShape.UnevenNumberedWidth"/> property.</summary>
+		UnevenNumberedWidth,
+
+		/// <summary>Specifies the <see cref="ISingleShape.DistanceLeftRight"/> property.</summary>
+		DistanceLeftRight,
+
+		/// <summary>Specifies the <see cref="ISingleShape.UseStart"/> property.</summary>
+		UseStart,
+
+		/// <summary>Specifies the <see cref="ISingleShape.FillKnittingElementOrNeedleAction"/> property.</summary>
+		FillKnittingElementOrNeedleAction,
+
+		/// <summary>Specifies the <see cref="ISingleShape.FillColorKey"/> property.</summary>
+		FillColorKey,
+
+		/// <summary>Specifies the <see cref="ISingleShape.IsUsed"/> property.</summary>
+		IsUsed,
+
+		/// <summary>Specifies the <see cref="ISingleShape.Width"/> property.</summary>
+		Width,
+
+		/// <summary>Specifies the <see cref="ISingleShape.Height"/> property.</summary>
+		Height,
+
+		/// <summary>Specifies the <see cref="ISingleShape.OffsetStitchesForStartInGradingView"/> property.</summary>
+		OffsetStitchesForStartInGradingView,
+
+		/// <summary>Specifies the <see cref="ISingleShape.BaseShapeElement"/> property.</summary>
+		BaseShapeElement,
+	} //enum SingleShapeProperties
+
+	/// <summary>
+	/// Defines properties of single shape size.
+	/// </summary>
+	public enum ShapeSizeProperties {
+		/// <summary>Specifies the <see cref="IShapeSize.Name"/> property.</summary>
+		Name,
+
+		/// <summary>Specifies the <see cref="IShapeSize.IsBase"/> property.</summary>
+		IsBase,
+
+		/// <summary>Specifies the <see cref="IShapeSize.Description"/> property.</summary>
+		Description,
+
+		/// <summary>Specifies the <see cref="IShapeSize.Id"/> property.</summary>
+		Id,
+
+		/// <summary>Specifies the <see cref="IShapeSize.PrintLayouts"/> property.</summary>
+		PrintLayouts,
+
+		/// <summary>Specifies <see cref="IShapeSize.Index"/></summary>
+		Index,
+	} //enum ShapeSizeProperties
+
+	/// <summary>Specifies a change type of shape size collection.</summary>
+	public enum ShapeSizesChangeType {
+		/// <summary>Shape size was added.</summary>
+		Added,
+
+		/// <summary>Shape size was deleted.</summary>
+		Removed,
+	} //enum ShapeSizesChangeType
+
+	/// <summary>Specifies a change type of the single shape collection of a shape size.</summary>
+	public enum ShapeSizeSingleShapesChangeType {
+		/// <summary>Single shape was added.</summary>
+		Added,
+
+		/// <summary>Single shape was deleted.</summary>
+		Removed,
+	} //enum ShapeSizeSingleShapesChangeType
+
+	/// <summary>Specifies a change type of single shape collection.</summary>
+	public enum SingleShapeShapeElementsChangeType {
+		/// <summary>Shape element was added.</summary>
+		Added,
+
+		/// <summary>Shape element was deleted.</summary>
+		Removed,
+	} //enum SingleShapeShapeElementsChangeType
+
+	/// <summary>
+	/// Defines properties of single shape meta data.
+	/// </summary>
+	public enum SingleShapeMetaDataProperties {
+		/// <summary>Specifies the <see cref="ISingleShapeMetaData.Name"/> property.</summary>
+		Name,
+
+		/// <summary>Specifies the <see cref="ISingleShapeMetaData.Description"/> property.</summary>
+		Description,
+
+		/// <summary>Specifies <see cref="ISingleShapeMetaData.Key"/></summary>
+		Key,
+
+		/// <summary>Specifies the <see cref="ISingleShapeMetaData.Id"/> property.</summary>
+		Id,
+
+		/// <summary>Specifies the <see cref="ISingleShapeMetaData.IsChecked"/> property.</summary>
+		IsChecked,
+
+		/// <summary>Specifies the <see cref="ISingleShapeMetaData.IsValid"/> property.</summary>
+		IsValid,
+
+		/// <summary>Specifies the <see cref="ISingleShapeMetaData.ThumbnailImage"/> property.</summary>
+		Thumbnail,
+
+		/// <summary>Specifies <see cref="ISingleShapeMetaData.IsThumbnailFixed"/></summary>
+		IsThumbnailFixed,
+
+		/// <summary>Specifies the <see cref="ISingleShapeMetaData.GradingViewPosition"/> property.</summary>
+		GradingViewPosition,
+
+		/// <summary>Specifies the <see cref="ISingleShapeMetaData.KnittingTechnology"/> property.</summary>
+		KnittingTechnology
+	} //enum SingleShapeMetaDataProperties
+
+	/// <summary>
+	/// Defines properties of shape meta data values.
+	/// </summary>
+	public enum ShapeMetaDataValuesProperties {
+		/// <summary>Specifies the <see cref="IShapeMetaDataValues.Name"/> property</summary>
+		Name,
+
+		/// <summary>Specifies the <see cref="IShapeMetaDataValues.FilePath"/> property</summary>
+		FilePath,
+
+		/// <summary>Specifies the <see cref="IShapeMetaDataValues.LoadedSchemaVersion"/> property</summary>
+		LoadedSchemaVersion,
+
+		/// <summary>Specifies the <see cref="IShapeMetaDataValues.FabricType"/> property</summary>
+		FabricType,
+
+		/// <summary>Specifies the <see cref="IShapeMetaDataValues.Description"/> property</summary>
+		Description,
+
+		/// <summary>Specifies the <see cref="IShapeMetaDataValues.Thumbnail"/> property</summary>
+		Thumbnail,
+
+		/// <summary>Specifies the <see cref="IShapeMetaDataValues.GradingViewZoom"/> property</summary>
+		GradingViewZoom,
+
+		/// <summary>Specifies the <see cref="IShapeMetaDataValues.GradingViewScrollPosition"/> property</summary>
+		GradingViewScrollPosition,
+
+		/// <summary>Specifies the <see cref="IShapeMetaDataValues.LinkingViewZoom"/> property</summary>
+		LinkingViewZoom,
+
+		/// <summary>Specifies the <see cref="IShapeMetaDataValues.LinkingViewScrollPosition"/> property</summary>
+		LinkingViewScrollPosition,
+
+		/// <summary>Specifies the <see cref="IShapeMetaDataValues.ModificationHistory"/> property</summary>
+		ModificationHistory,
+
+		/// <summary>Specifies the document windows.</summary>
+		DocumentWindows,
+
+		/// <summary>Specifies the layout of the document windows.</summary>
+		DocumentWindowsLayout
+	} //enum ShapeMetaDataValuesProperties
+
+	/// <summary>
+	/// Defines properties of single shape element anchor ref.
+	/// </summary>
+	public enum ShapeElementAnchorRefProperties {
+		/// <summary>Specifies <see cref="IShapeElementAnchorRef.LineKeyBase"/></summary>
+		LineKeyBase,
+
+		/// <summary>Specifies <see cref="IShapeElementAnchorRef.LineKeyElement"/></summary>
+		LineKeyElement,
+
+		/// <summary>Specifies <see cref="IShapeElementAnchorRef.DockingTypeBase"/></summary>
+		DockingTypeBase,
+
+		/// <summary>Specifies <see cref="IShapeElementAnchorRef.DockingTypeElement"/></summary>
+		DockingTypeElement,
+
+		/// <summary>Specifies <see cref="IShapeElementAnchorRef.PositionElement"/></summary>
+		PositionElement,
+
+		/// <summary>Specifies <see cref="IShapeElementAnchorRef.PositionElementAbsolutStitches"/></summary>
+		PositionElementAbsolutStitches,
+	} //enum ShapeElementAnchorRefProperties
+
+	/// <summary>
+	/// Defines properties of single shape element fill options ref.
+	/// </summary>
+	public enum ShapeElementFillOptionsRefProperties {
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.BorderBehaviour"/></summary>
+		BorderBehaviour,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.BorderColorKey"/></summary>
+		BorderColorKey,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.BorderElement"/></summary>
+		BorderElement,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.BorderHeightBottom"/></summary>
+		BorderHeightBottom,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.BorderHeightTop"/></summary>
+		BorderHeightTop,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.BorderWidthLeft"/></summary>
+		BorderWidthLeft,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.BorderWidthRight"/></summary>
+		BorderWidthRight,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.FillColorKey"/></summary>
+		FillColorKey,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.FillDistanceStitchesX"/></summary>
+		FillDistanceStitchesX,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.FillDistanceStitchesY"/></summary>
+		FillDistanceStitchesY,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.FillPatternElement"/></summary>
+		FillPatternElement,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.FillEdgingType"/></summary>
+		FillEdgingType,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.FillElement"/></summary>
+		FillElement,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.FillKind"/></summary>
+		FillKind,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.FillReferenceStartPosition"/></summary>
+		FillReferenceStartPosition,
+
+		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.IsJacquard"/></summary>
+		IsJacquard,
+	} //enum ShapeElementFillOptionsRefProperties
+
+	/// <summary>
+	/// Defines properties of single shape element ref.
+	/// </summary>
+	public enum ShapeElementProperties {
+		/// <summary>Specifies <see cref="IShapeElement.ShapeLinesRef"/></summary>
+		ShapeLinesRef,
+
+		/// <summary>Specifies <see cref="IShapeElement.ShapeLineKeys"/></summary>
+		ShapeLineKeys,
+
+		/// <summary>Specifies <see cref="IShapeElement.Key"/></summary>
+		Key,
+
+		/// <summary>Specifies <see cref="IShapeElement.ShapeElementType"/></summary>
+		ShapeElementType,
+
+		/// <summary>Specifies <see cref="IShapeElement.IsClockwiseTurningForLeftLines"/></summary>
+		IsClockwiseTurningForLeftLines,
+
+		/// <summary>Specifies <see cref="IShapeElement.IsClockwiseTurningForRightLines"/></summary>
+		IsClockwiseTurningForRightLines,
+
+		/// <summary>Specifies <see cref="IShapeElement.MirrorType"/></summary>
+		MirrorType,
+
+		/// <summary>Specifies <see cref="IShapeElement.ShapeRasterType"/></summary>
+		ShapeRasterType,
+
+		/// <summary>Specifies <see cref="IShapeElement.LineMirrorDirection"/></summary>
+		LineMirrorDirection,
+
+		/// <summary>Specifies <see cref="IShapeElement.StepWidthNarrowing"/></summary>
+		StepWidthNarrowing,
+
+		/// <summary>Specifies <see cref="IShapeElement.StepWidthWidening"/></summary>
+		StepWidthWidening,
+
+		/// <summary>Specifies <see cref="IShapeElement.IsStepHeightEvenNarrowing"/></summary>
+		IsStepHeightEvenNarrowing,
+
+		/// <summary>Specifies <see cref="IShapeElement.IsStepHeightEvenWidening"/></summary>
+		IsStepHeightEvenWidening,
+
+		/// <summary>Specifies <see cref="IShapeElement.IsCurveBindOffAllowed"/></summary>
+		IsCurveBindOffAllowed,
+
+		/// <summary>Specifies <see cref="IShapeElement.MinStepHeightNarrowing"/></summary>
+		MinStepHeightNarrowing,
+
+		/// <summary>Specifies <see cref="IShapeElement.MinStepHeightWidening"/></summary>
+		MinStepHeightWidening,
+
+		/// <summary>Specifies <see cref="IShapeElement.RibWidth"/></summary>
+		RibWidth,
+
+		/// <summary>Specifies <see cref="IShapeElement.ZIndex"/></summary>
+		ZIndex,
+
+		/// <summary>Specifies <see cref="IShapeElement.ZIndexFadeOut"/></summary>
+		ZIndexFadeOut,
+
+		/// <summary>Specifies <see cref="IShapeElement.IsRasteringEnabled"/></summary>
+		IsRasteringEnabled,
+
+		/// <summary>Specifies <see cref="IShapeElement.StartHeightSteppingCalculation"/></summary>
+		StartHeightSteppingCalculation,
+
+		/// <summary>Specifies <see cref="IShapeElement.StartRowHeightFactor"/></summary>
+		StartRowHeightFactor,
+
+		/// <summary>Specifies <see cref="IShapeElement.StartRowHeightFactorOffset"/></summary>
+		StartRowHeightFactorOffset,
+
+		/// <summary>Specifies <see cref="IShapeElement.ThumbnailImage"/></summary>
+		ThumbnailImage,
+
+		/// <summary>Specifies <see cref="IShapeElement.IsThumbnailFixed"/></summary>
+		IsThumbnailFixed,
+
+		/// <summary>Specifies <see cref="IShapeElement.IsImitatedNeckProcessing"/></summary>
+		IsImitatedNeckProcessing,
+
+
+		/// <summary>Specifies <see cref="IShapeElement.IsVisible"/></summary>
+		IsVisible,
+
+		/// <summary>Specifies <see cref="IShapeElement.IsLocked"/></summary>
+		IsLocked,
+
+		/// <summary>Specifies <see cref="IShapeElement.Name"/></summary>
+		Name,
+	} //enum ShapeElementProperties
+
+	/// <summary>Represents synchro point mark position of <see cref="IShapeLine"/>.</summary>
+	[M1PlusRelevant]
+	public enum ShapeMarkLinePos : byte {
+		/// <summary>Associat synhro mark with start point of line.</summary>
+		AtStartPosition,
+
+		/// <summary>Associat synhro mark with end point of line.</summary>
+		AtEndPosition,
+	} //enum ShapeMarkLinePos
+
+	/// <summary>Specifies relative position of synchro point marks.</summary>
+	[M1PlusRelevant]
+	public enum ShapeMarkKind : byte {
+		/// <summary>Relative position of synchro stitch count is line dependend.</summary>
+		LineDependend,
+
+		/// <summary>Relative position of synchro stitch count is free.</summary>
+		Free,
+	} //enum ShapeMarkKind
+
+	#region local input values
+
+	/// <summary>Specifies the spike preference for shape multi step counting.</summary>
+	[M1PlusRelevant]
+	public enum ShapeMultiStepSpikeType : byte {
+		/// <summary>No spike at step height counting.</summary>
+		WithoutSpike,
+
+		/// <summary>V-shaped spike at step height counting.</summary>
+		VSpike,
+
+		/// <summary>Right spike at step height counting.</summary>
+		SpikeRight,
+
+		/// <summary>Left spike at step height counting.</summary>
+		SpikeLeft,
+
+		/// <summary>Pleat at step height counting.</summary>
+		Pleat,
+	} //enum ShapeMultiStepSpikeType
+
+	/// <summary>Defines the type of stepping for multi step narrowing/widening.</summary>
+	[M1PlusRelevant]
+	public enum ShapeMultiStepCountType : byte {
+		/// <summary>Counting steps.</summary>
+		CountSteps,
+
+		/// <summary>Counting step marks.</summary>
+		CountStepMarks,
+	} //enum ShapeMultiStepCountType
+
+	/// <summary>Specifies mirror direction of a line.</summary>
+	[M1PlusRelevant]
+	public enum ShapeMirrorType : byte {
+		/// <summary>Line and element is NOT mirrored.</summary>
+		NotMirrored,
+
+		/// <summary>Only line is mirrored.</summary>
+		LinesMirrored,
+
+		/// <summary> Only element is mirrored.</summary>
+		ElementMirrored,
+
+		/// <summary>Line and element are mirrored.</summary>
+		LinesAndElementMirrored,
+	} //enum ShapeMirrorDirection
+
+	/// <summary>Specifies the curve type of a shape.</summary>
+	[M1PlusRelevant]
+	public enum ShapeCurveType : byte {
+		/// <summary>There is no valid curve type.</summary>
+		Undefined,
+
+		/// <summary>A Line, other names for this kind of shape are gore, bind off, all or nothing.</summary>
+		Line,
+
+		/// <summary>A J curve.</summary>
+		JCurve,
+
+		/// <summary>A J curve, mirrored.</summary>
+		JCurveMirrored,
+
+		/// <summary>An S curve.</summary>
+		SCurve,
+
+		/// <summary>An inward curve.</summary>
+		QuadrantConcave,
+
+		/// <summary>An outward curve.</summary>
+		QuadrantConvex,
+
+		/// <summary>A Fair Isle curve.</summary>
+		FairIsle,
+
+		/// <summary>An angular curve towards the inside.</summary>
+		AngularInsideForm,
+
+		/// <summary>An angular curve towards the outside.</summary>
+		AngularOutsideForm,
+
+		/// <summary>Structure called preset stepping.</summary>
+		PresetStepping,
+
+		/// <summary>User defined curve.</summary>
+		UserDefined,
+
+		/// <summary>An S curve turned around its central point (by 180 degrees).</summary>
+		SCurveTurned,
+	} //enum ShapeCurveType
+
+	/// <summary>Specifies sides of a shape element or a shape line.</summary>
+	[M1PlusRelevant]
+	public enum ShapeSide : byte {
+		/// <summary>Left structure side.</summary>
+		Left,
+
+		/// <summary>Right structure side.</summary>
+		Right,
+	} //enum ShapeSide
+
+	/// <summary>Specifies the anchor point on the sides of a shape.</summary>
+	[M1PlusRelevant]
+	public enum ShapeSideAnchor : byte {
+		/// <summary>Top left corner.</summary>
+		LeftTop,
+
+		/// <summary>Top center.</summary>
+		CenterTop,
+
+		/// <summary>Top right corner.</summary>
+		RightTop,
+
+		/// <summary>Left center.</summary>
+		LeftCenter,
+
+		/// <summary>Center.</summary>
+		CenterCenter,
+
+		/// <summary>Right center.</summary>
+		RightCenter,
+
+		/// <summary>Bottom left corner.</summary>
+		LeftBottom,
+
+		/// <summary>Bottom center.</summary>
+		CenterBottom,
+
+		/// <summary>Bottom right corner.</summary>
+		RightBottom,
+	} //enum ShapeSideAnchor
+
+	/// <summary>Specifies where a line is located.</summary>
+	[M1PlusRelevant]
+	public enum LineLocation : byte {
+		/// <summary>Left half of the shape.</summary>
+		LeftHalf,
+
+		/// <summary>Right half of the shape.</summary>
+		RightHalf,
+
+		/// <summary>Left side of an element.</summary>
+		LeftElement,
+
+		/// <summary>Right side of an element.</summary>
+		RightElement,
+	} //enum LineLocation
+
+	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
+	[M1PlusRelevant]
+	public enum ShapeDocking : byte {
+		/// <summary>Undefined dockin. This is the initial state.</summary>
+		Undefined,
+
+		/// <summary>Attached to the holding line of the shape element.</summary>
+		CenterLine,
+
+		/// <summary>Attached to the left border line of the shape.</summary>
+		LeftBorder,
+
+		/// <summary>Attached to the right border line of the shape.</summary>
+		RightBorder,
+
+		/// <summary>Begin of gore line.</summary>
+		StartOfLine,
+
+		/// <summary>End of the gore line.</summary>
+		EndOfLine,
+
+		/// <summary>Attashed to the grasper line of the shape element</summary>
+		Grasper,
+	} //enum ShapeDocking
+
+	#endregion
+
+	/// <summary>Defines at which logical dimensions a single shape is based.</summary>
+	[M1PlusRelevant]
+	public enum ShapeInputType : byte {
+		/// <summary>Input in steps.</summary>
+		Steps,
+
+		/// <summary>Input in stitches.</summary>
+		Stitches,
+
+		/// <summary>Input in lines.</summary>
+		Lines,
+
+		/// <summary>Input for hand knitting.</summary>
+		HandKnitting,
+	} //enum ShapeInputType
+
+	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
+	[M1PlusRelevant]
+	public enum ShapeInputUnit : byte {
+		/// <summary>Centimeters.</summary>
+		cm,
+
+		/// <summary>Inches.</summary>
+		inch,
+	} //enum ShapeInputUnit
+
+	/// <summary>
+	/// Defines properties of input values for a shape element zone
+	/// </summary>
+	[M1PlusRelevant]
+	public enum ShapeNarrowingType : byte {
+		/// <summary>
+		/// Defines property with the narrowing type.
+		/// </summary>
+		Standard,
+
+		/// <summary>
+		/// A shape narrowing will be consists of more than one step.
+		/// </summary>
+		MultiStep
+	}
+
+	/// <summary>
+	/// Defines properties of input values for a shape element zone
+	/// </summary>
+	[M1PlusRelevant]
+	public enum ShapeNarrowingLook : byte {
+		/// <summary>
+		/// Defines property with Underlying.
+		/// </summary>
+		Underlying,
+
+		/// <summary>
+		/// Defines property with Overlying.
+		/// </summary>
+		Overlying
+	}
+
+	/// <summary>
+	/// Defines load and drop behavior of a shape narrowing.
+	/// </summary>
+	[M1PlusRelevant]
+	public enum ShapeOverlapWidthNarrowing : byte {
+		/// <summary>
+		/// Defines property with Automatic.
+		/// </summary>
+		Automatic,
+
+		/// <summary>
+		/// Defines property with first needle depth.
+		/// </summary>
+		One,
+
+		/// <summary>
+		/// Defines property with second needle depth.
+		/// </summary>
+		Two,
+
+		/// <summary>
+		/// Defines property with third needle depth.
+		/// </summary>
+		Three,
+
+		/// <summary>
+		/// Defines property with fourth needle depth.
+		/// </summary>
+		Four,
+
+		/// <summary>
+		/// Defines property with fifth needle depth.
+		/// </summary>
+		Five,
+
+		/// <summary>
+		/// Defines property with sixth needle depth.
+		/// </summary>
+		Six,
+	}
+
+	/// <summary>
+	/// Defines the type of a shape component.
+	/// </summary>
+	[M1PlusRelevant]
+	public enum ShapeElementType : byte {
+		/// <summary>
+		/// Base shape.
+		/// </summary>
+		Base,
+
+		/// <summary>
+		/// Defines property with "Neck"
+		/// </summary>
+		Neck,
+
+		/// <summary>
+		/// Defines property with "Gore"
+		/// </summary>
+		Gore,
+
+		/// <summary>
+		/// Defines property with "Hole"
+		/// </summary>
+		Hole,
+
+		/// <summary>
+		/// Defines property with "Dart"
+		/// </summary>
+		Dart,
+
+		/// <summary>
+		/// Defines property with "Inside"
+		/// </summary>
+		Inside,
+
+		/// <summary>
+		/// Defines property with "GoreInvers"
+		/// </summary>
+		GoreInvers
+	}
+
+	/// <summary>
+	/// Defines the rastering type of a shape element, only for M1+.
+	/// </summary>
+	[M1PlusRelevant]
+	public enum ShapeElementRaster : byte {
+		/// <summary>
+		/// Defines property with "InSideForm"
+		/// </summary>
+		InSideForm,
+
+		/// <summary>
+		/// Defines property with "OutSideForm"
+		/// </summary>
+		OutSideForm,
+	} //enum ShapeElementRaster
+
+	/// <summary>Specifies the logic for the calculation of width and height steppings.</summary>
+	[M1PlusRelevant]
+	public enum SteppingLogic : byte {
+		/// <summary>The width steppings are given first, the height steppings are calculated from it.</summary>
+		Horizontal,
+
+		/// <summary>The height steppings are given first, the width steppings are calculated from it.</summary>
+		Vertical,
+	} //enum SteppingLogic
+
+	/// <summary>Logic how to Width/Height-Steppings are to be calculated. Used in <see cref="ISteppingPresetRef"/></summary>
+	[M1PlusRelevant]
+	public enum SteppingHeight : byte {
+		/// <summary>
+		/// The members have no explicit numbers, so they take byte values by declaration order,
+		/// from Arbitrary = 0 up to OnLeftOddOnRightEvenNumberedRows = 4. Inserting or reordering a
+		/// member changes the value of every later member. Arbitrary is also the default of an
+		/// uninitialised field, so stepping without a row rule is what unset data gets.
+		/// </summary>
+		Arbitrary,
+
+		/// <summary>
+		/// Steps on both sides fall on even numbered rows only.
+		/// </summary>
+		OnEvenNumberedRows,
+
+		/// <summary>
+		/// Steps on both sides fall on odd numbered rows only.
+		/// </summary>
+		OnOddNumberedRows,
+
+		/// <summary>
+		/// The two sides use opposite row parity here, so left and right steps never share a row.
+		/// The left side steps on even rows and the right side on odd rows.
+		/// </summary>
+		OnLeftEvenOnRightOddNumberedRows,
+
+		/// <summary>
+		/// This is the mirror of the previous member: the left side steps on odd rows and the right
+		/// side on even rows.
+		/// </summary>
+		OnLeftOddOnRightEvenNumberedRows,
+	} //enum SteppingHeight
+
+	/// <summary>Define the widening logic for a shape.</summary>
+	[M1PlusRelevant]
+	public enum ShapeWideningType : byte {
+		/// <summary>Simple widening, gives linear progress.</summary>
+		Standard,
+
+		/// <summary>Multiple steps, gives also linear progress but in a jagged shape.</summary>
+		MultiStep,
+	} //enum ShapeWideningType
+
+	/// <summary>Define direction of the widening.</summary>
+	[M1PlusRelevant]
+	public enum ShapeSteppingDirection : byte {
+		/// <summary>Let the software decide.</summary>
+		Automatic,
+
+		/// <summary>Widen towards the left side.</summary>
+		ToLeft,
+
+		/// <summary>Widen towards the right side.</summary>
+		ToRight,
+	} //enum ShapeSteppingDirection
+
+	/// <summary>Specifies the needle depth of a widening.</summary>
+	[M1PlusRelevant]
+	public enum ShapeOverlapWidthWidening : byte {
+		/// <summary>Automatic setting of widening needle depth.</summary>
+		Automatic,
+
+		/// <summary>First needle depth.</summary>
+		One,
+
+		/// <summary>Second needle depth.</summary>
+		Two
+	} //enum ShapeOverlapWidthWidening
+
+	/// <summary>Specifies the behaviour of the rib on narrowing and widening.</summary>
+	[M1PlusRelevant]
+	public enum RibType : byte {
+		/// <summary>No rib.</summary>
+		RibNone,
+		/// <summary>2 x 1 rib.</summary>
+		Rib2x1,
+		/// <summary>1 x 2 rib.</summary>
+		Rib1x2,
+		/// <summary>2 x 2 or 1 x 1 rib.</summary>
+		Rib2x2,
+		/// <summary>3 x 1 rib.</summary>
+		Rib3x1,
+		/// <summary>1 x 3 rib.</summary>
+		Rib1x3,
+		/// <summary>3 x 2 rib.</summary>
+		Rib3x2,
+		/// <summary>2 x 3 rib.</summary>
+		Rib2x3,
+		/// <summary>3 x 3 rib.</summary>
+		Rib3x3,
+	} //enum RibType
+
+	/// <summary>
+	/// Defines the type of a shape component for ADC sites
+	/// </summary>
+	[M1PlusRelevant]
+	public enum KwShapePart : byte {
+		/// <summary>
+		/// Not found.
+		/// </summary>
+		Undefined,
+
+		/// <summary>
+		/// Front of knitwear.
+		/// </summary>
+		KwFront,
+
+		/// <summary>
+		/// Back of knitwear.
+		/// </summary>
+		KwRear,
+
+		/// <summary>
+		/// Sleeves of knitwear.
+		/// </summary>
+		KwSleeve,
+
+		/// <summary>
+		/// Collar of knitwear.
+		/// </summary>
+		KwCollar
+	} //enum KwShapePart
+
+	/// <summary>Enumerating keys of shape line.</summary>
+	[M1PlusRelevant]
+	public enum ShapeKeyRanges : ushort {
+		/// <summary>Undefined.</summary>
+		Undefined = 0,
+
+		/// <summary>
+		/// Each kind of shape line owns its own key range inside the ushort space, so the kind can
+		/// be read from the key alone. For example, 40005 lies in 40000..43999 and is a widening
+		/// key, and 46000 is a bind off key. Narrowings take 1..39999. LastNarrowingKey is tied to
+		/// FirstWideningKey, so moving FirstWideningKey also moves the top of the narrowing range.
+		/// Likewise LastFadeOutKey follows FirstMarksKey, so fades take 50000..54999.
+		/// </summary>
+		FirstNarrowingKey = 1,
+
+		/// <summary>The biggest possible key for narrowings.</summary>
+		LastNarrowingKey = FirstWideningKey - 1,
+
+		/// <summary>The first key for widenings.</summary>
+		FirstWideningKey = 40000,
+
+		/// <summary>The biggest possible key for widenings.</summary>
+		LastWideningKey = 43999,
+
+		/// <summary>The first key for bind offs.</summary>
+		FirstBindoffKey = 45000,
+
+		/// <summary>The biggest possible key for bind offs.</summary>
+		LastBindoffKey = 48999,
+
+		/// <summary>The first key for fades.</summary>
+		FirstFadeOutKey = 50000,
+
+		/// <summary>The biggest possible key for fades.</summary>
+		LastFadeOutKey = FirstMarksKey - 1,
+
+		/// <summary>The first key for marks.</summary>
+		FirstMarksKey = 55000,
+
+		/// <summary>The biggest possible key for marks.</summary>
+		LastMarksKey = 59999,
+
+		/// <summary>The key used for deleting shape attributes.</summary>
+		DeleteShapeAttribute = ushort.MaxValue,
+	} //enum ShapeKeyRanges
+
+	/// <summary>Specifies the reference for position of <see cref="ShapeElementAnchorRef.PositionElementAbsolutStitches"/>.</summary>
+	[M1PlusRelevant]
+	public enum ShapeElementReferencePosition : byte {
+		/// <summary>Reference of position are measured from element itself.</summary>
+		ShapeElement,
+
+		/// <summary>Reference of position are measured from <see cref="ShapeElementType.Base"/> element.</summary>
+		Base,
+	} //enum ShapeElementReferencePosition
+
+	/// <summary>Specifies parameter of the lines which are bot located at the beginning or 
+	/// at the end of <see cref="IShapeLine"/>. Depending in the reference type the values are related to the
+	/// beginning, center or end of the line, i.e. input values directly refers to <see cref="IShapeLine"/>
+	/// without its type (narrowing..).</summary>
+	[M1PlusRelevant]
+	public enum ShapeLineReference : byte {
+		/// <summary>Reference is line start.</summary>
+		StartOfLine,
+
+		/// <summary>Reference is line end.</summary>
+		EndOfLine,
+	} //enum ShapeLineReference
+
+	/// <summary>Specifies main type of a <see cref="IShapeLine"/>.</summary>
+	[M1PlusRelevant]
+	public enum ShapeMainLineType : byte {
+		/// <summary>Line has no type specification.</summary>
+		Undefined,
+
+		/// <summary>WithoutFunction.</summary>
+		WithoutFunction,
+
+		/// <summary>Narrowing.</summary>
+		Narrowing,
+
+		/// <summary>Widening.</summary>
+		Widening,
+
+		/// <summary>Multi step narrowing.</summary>
+		MultiStepNarrowing,
+
+		/// <summary>Multi step widening.</summary>
+		MultiStepWidening,
+
+		/// <summary>Bind off (without soul and with offset until height a is reached).</summary>
+		BindOff,
+
+		/// <summary>Bind off are one needleprogession between soul and line if possible (point of contact with the soul, this is the main difference from simple gore).</summary>
+		BindOffNarrowing,
+
+		/// <summary>Simple gore/all or nothing.</summary>
+		Gore,
+
+		/// <summary>Collar narrowing.</summary>
+		KwCollarNarrowing,
+
+		/// <summary>Remain narrowing.</summary>
+		KwRemainNarrowing
+	} //enum ShapeMainLineType
+} //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -1,0 +1,766 @@
+using Lanvemex.Components.Data.PatternData.State;
+
+namespace Lanvemex.Components.Data.PatternData.State
+{
+    // The values are bit flags, so both insertion kinds can be set together; 0x3 means inserted
+    // and additionally inserted by jac.
+    [System.FlagsAttribute]
+    #region public enum TechnicInsertionFlags : byte
+    public enum TechnicInsertionFlags : byte
+    {
+        Undefined = 0,
+        /// <summary>
+        /// Technic will be inserted
+        /// </summary>
+        TechnicInserted = 0x1,
+        /// <summary>
+        /// Additional technic will be inserted due to jac
+        /// </summary>
+        AdditionalInsertedByJac = 0x2,
+    }
+    #endregion
+
+    #region public enum TransferSymbolId : short
+    /// <summary>
+    /// The numbers are fixed identifiers and are not contiguous, so new members must not reuse a
+    /// gap without checking every place that stores these ids.
+    /// </summary>
+    public enum TransferSymbolId : short
+    {
+        NotDeliver = 13,
+        DeliverNot = 14,
+        DeliverAdditionalCrossNot = 19,
+        NotDeliverAdditionalCross = 20,
+        ReceiveAdditionalCrossNot = 21,
+        NotReceiveAdditionalCross = 22,
+        DeliverAutoNot = 31,
+        DeliverAutoAdditionalCrossNot = 32,
+        ReceiveAutoAdditionalCrossNot = 33,
+        NotDeliverAuto = 46,
+        NotDeliverAutoAdditionalCross = 47,
+        NotReceiveAutoAdditionalCross = 48,
+    }
+    #endregion
+
+    #region public enum YarnCarrierDataStatusQuo : int
+    /// <summary>
+    /// The values are ordered from least to most certain, so comparisons such as "at least
+    /// CalculatedButPossiblyIncorrect" depend on this order.
+    /// </summary>
+    public enum YarnCarrierDataStatusQuo
+    {
+        NotCalculated = 0,
+        CalculatedButPossiblyIncorrect = 1,
+        Calculated = 2,
+    }
+    #endregion
+}
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Pattern details, for example settings for leaving loops open or closed and what needles should be used for knitting.
+    /// </summary>
+    #region public enum FirstKnittingDirection : byte
+    public enum FirstKnittingDirection : byte
+    {
+        /// <summary>
+        /// Zero is the default of the byte, so an unset direction reads as Automatic.
+        /// </summary>
+        Automatic = 0,
+        ToLeft = 1,
+        ToRight = 2,
+    }
+    #endregion
+
+    /// <summary>
+    /// Pattern details, for example settings for leaving loops open or closed and what needles should be used for knitting.
+    /// </summary>
+    #region public enum DirectionBinding : byte
+    public enum DirectionBinding : byte
+    {
+        KnitIn = 0,
+        KnitOut = 1,
+    }
+    #endregion
+
+    /// <summary>
+    /// how the clamps are inserted (automatically or explicitly specified)
+    /// </summary>
+    ///
+    /// <remarks>
+    /// used on ClampTechnic, but also with RibDepth !!!
+    /// </remarks>
+    #region public enum Clamp : byte
+    public enum Clamp : byte
+    {
+        /// <summary>
+        /// let the code calculate whether a clamp is inserted based on the ribbing depth, the row types
+        /// (design/technic) and the settings in SW 466
+        /// </summary>
+        Automatic = 0,
+        /// <summary>
+        /// always insert a clamp at this position (signalling row)
+        /// </summary>
+        Clamp = 1,
+        /// <summary>
+        /// self defined: clamp after a row defined in option 193
+        /// </summary>
+        [System.Obsolete("Use ClampAfterDesignRows")]
+        ClampAfterRows = 2,
+        /// <summary>
+        /// never insert a clamp
+        /// </summary>
+        NotClamp = 3,
+        /// <summary>
+        /// only insert a clamp when a rib is specified at the end AND 193 is on
+        /// </summary>
+        ClampEndPattern = 4,
+        /// <summary>
+        /// only insert a clamp when the rowheight cycle is ended, AND there is technic ribbing
+        /// (support classic 992) AND 193 is on
+        /// </summary>
+        ClampOnStartEnd = 5,
+        /// <summary>
+        /// self defined: clamp after a row defined in option 193
+        /// </summary>
+        ClampAfterDesignRows = 6,
+        /// <summary>
+        /// Close the mesh at the indicated locations with the clamp row.
+        /// If clamps are immediately before the end or last row of the figure,
+        /// the clamp must be omitted.
+        /// </summary>
+        ClampAfterTechnicRows = 7,
+    }
+    #endregion
+
+    #region public enum ClampOpen : byte
+    /// <summary>
+    /// how the clamps are inserted (automatically or explicitly specified)
+    /// </summary>
+    ///
+    /// <remarks>
+    /// used on EndDataOpen (ClampStartOpen, ClampEndOpen) and on RibDepth
+    /// </remarks>
+    public enum ClampOpen : byte
+    {
+        /// <summary>
+        /// let the code calculate whether a clamp is inserted based on the ribbing depth, the row types
+        /// (design/technic) and the settings in SW 466
+        /// </summary>
+        Automatic = 0,
+        /// <summary>
+        /// always close when knitting unwanted loops
+        /// </summary>
+        ClampOpenAfterRows = 1,
+    }
+    #endregion
+
+    #region public enum CombineYc : byte
+    /// <summary>
+    /// Elements of the pattern can be combined. For example different inputs for fabric type and carrier designation are combined into one color.
+    /// </summary>
+    public enum CombineYc : byte
+    {
+        /// <summary>
+        /// Zero is the default, so an unset value means the carriers are combined.
+        /// </summary>
+        CombineYc = 0,
+        NotCombineYc = 1,
+        Before = 2,
+        Afterwards = 3
+    }
+    #endregion
+
+    /// <summary>
+    /// Pattern details, for example settings for leaving loops open or closed and what needles should be used for knitting.
+    /// </summary>
+    #region public enum BorderPos : byte
+    public enum BorderPos : byte
+    {
+        Automatic = 0,
+        NoAction = 1,
+        SenPos = 2,
+        WPos = 3,
+    }
+    #endregion
+
+    /// <summary>
+    /// Pattern details, for example settings for leaving loops open or closed and what needles should be used for knitting.
+    /// </summary>
+    #region public enum BindingType : byte
+    public enum BindingType : byte
+    {
+        Automatic = 0,
+        On = 1,
+        Off = 2,
+    }
+    #endregion
+
+    /// <summary>
+    /// Every key except Empty ends in 0xFF: each is 256 above the previous, e.g. 255, 511, 767, so
+    /// the next free key after LastAvailableColor is 8703.
+    /// </summary>
+    public enum ColorKeyDefinitions : ushort
+    {
+        Empty = 0,
+        SymbolViewBackgroundColor = 255,
+        SymbolViewDefaultYarnColor = 511,
+        SymbolViewDefaultVectorColor = 767,
+        SymbolViewCdDefaultColor = 1023,
+        NeedleAllocationStep1 = 1279,
+        NeedleAllocationStep2 = 1535,
+        NeedleAllocationStep3 = 1791,
+        /// <summary>
+        /// The fixed black entry keeps its own key so that it stays black whatever the editor
+        /// colors are set to.
+        /// </summary>
+        FixedBlack = 2047,
+        BaseRasterGridColor = 2303,
+        InsideRasterGridColor = 2559,
+        MainRasterGridColor = 2815,
+        /// <remarks>if this value is 0 nothing will be seen because black color is the standard color in the editor..</remarks>
+        SymbolViewCdEchoSelectionColor = 3071,
+        SymbolViewCdEchoSelectionColorRowNumber = 3327,
+        SymbolViewSelection = 3583,
+        /// <remarks>
+        ///  Color to mark the diagram cursor
+        /// </remarks>
+        SymbolViewCdEmptyValue = 3839,
+        SymbolViewCdGrid = 4095,
+        /// <remarks>
+        ///  Tooltip  color - must be black because tooltips are not colored we can always add colors with the
+        ///  CB_TOOLTIP sw.
+        /// </remarks>
+        SymbolViewTooltip = 4351,
+        SymbolViewSelectionAlternating = 4607,
+        SymbolViewCdCursorEchoColor = 4863,
+        SymbolViewMaskPosition = 5119,
+        SymbolViewRangeMarkStart = 5375,
+        SymbolViewRangeMarkRepeat1 = 5631,
+        SymbolViewRangeMarkRepeat2 = 5887,
+        SymbolViewRangeMarkEnd = 6143,
+        OccupancyGroup1 = 6399,
+        OccupancyGroup2 = 6655,
+        TransferSymbolHighlightColor = 6911,
+        ChangeNeedleActionColorStart = 7167,
+        ChangeNeedleActionColorEnd = 7423,
+        SymbolViewSelectionSearchResult = 7679,
+        SymbolViewSelectionSearchResultAlternating = 7935,
+        SymbolViewSelectionSearchHit = 8191,
+        SymbolViewSelectionSearchHitAlternating = 8447,
+        /// <summary>
+        /// This alias must be moved whenever a key is appended after
+        /// SymbolViewSelectionSearchHitAlternating.
+        /// </summary>
+        LastAvailableColor = SymbolViewSelectionSearchHitAlternating,
+        /// <summary>
+        /// These two keys sit apart at the top of the ushort range (0xFEFF and 0xFFFF), outside the
+        /// run that ends at LastAvailableColor.
+        /// </summary>
+        SymbolViewBackgroundColorForStitchlengthOrKe = 65279,
+        SymbolViewDefaultYarnColorForStitchlengthOrKe = 65535,
+    }
+
+    /// <summary>
+    /// The yarn color ranges are inclusive: 64 yarn colors (1 to 64), 64 carrier colors (65 to
+    /// 128), 40 magazine colors (129 to 168) and 16 technic colors (201 to 216); 169 to 200 lie in
+    /// no range.
+    /// </summary>
+    public static class ColorRanges
+    {
+        /// <summary>
+        /// enum to map YarnColorRanges
+        /// </summary>
+        public enum YarnColorRanges : ushort
+        {
+            /// <summary>
+            /// Value only for convenience....
+            /// </summary>
+            Undefined = 0,
+
+            /// <summary>
+            /// first descriped colour (black by default)
+            /// </summary>
+            FirstYarnColor = 1,
+
+            /// <summary>
+            /// last colour in yarn
+            /// </summary>
+            LastYarnColor = 64,
+
+            /// <summary>
+            /// first yarn carrier
+            /// </summary>
+            FirstYarnCarrierColor = 65,
+
+            /// <summary>
+            /// last yarn carrier number in colour list
+            /// </summary>
+            LastYarnCarrierColor = 128,
+
+            /// <summary>
+            /// first magazine number in colour list
+            /// </summary>
+            FirstMagazinColor = 129,
+
+            /// <summary>
+            /// last magazine number in colour list
+            /// </summary>
+            LastMagazinColor = 168,
+
+            /// <summary>
+            /// first index of technic colours
+            /// </summary>
+            FirstTechnicColor = 201,
+
+            /// <summary>
+            /// color for rib thread, JAC independent ribs
+            /// </summary>
+            TechnicColorRibThread1 = 201,
+
+            /// <summary>
+            /// color for rib thread, JAC dependent ribs
+            /// </summary>
+            TechnicColorRibThread2 = 202,
+
+            /// <summary>
+            /// color for rib thread, used during jacquard creation only
+            /// </summary>
+            TechnicColorRibThread3 = 203,
+
+            /// <summary>
+            /// color for rib thread, used during jacquard creation only
+            /// </summary>
+            TechnicColorRibThread4 = 204,
+
+            /// <summary>
+            /// color for secure thread, used during jacquard creation only
+            /// </summary>
+            TechnicColorProtectionThread1 = 205,
+
+            /// <summary>
+            /// color for secure thread, used during jacquard creation only
+            /// </summary>
+            TechnicColorProtectionThread2 = 206,
+
+            /// <summary>
+            /// color for draw thread, jacquard independent one yarn insertions for a draw
+            /// </summary>
+            TechnicColorDrawThread1 = 207,
+
+            /// <summary>
+            /// color for draw thread, used for the combthread yarn
+            /// </summary>
+            TechnicColorCombThread1 = 208,
+
+            /// <summary>
+            /// color for draw thread, used for the elastic yarn
+            /// </summary>
+            TechnicColorElasticThread1 = 209,
+
+            /// <summary>
+            /// color for draw thread, jacquard dependent
+            /// </summary>
+            TechnicColorDrawThread2 = 210,
+
+            /// <summary>
+            /// color for draw thread, used for the combthread yarn
+            /// </summary>
+            TechnicColorCombThread2 = 211,
+
+            /// <summary>
+            /// color for draw thread, used for the elastic yarn
+            /// </summary>
+            TechnicColorElasticThread2 = 212,
+
+            /// <summary>
+            /// color for additional insertions
+            /// </summary>
+            TechnicColorRibThread5 = 213,
+            /// <summary>
+            /// color for additional insertions
+            /// </summary>
+            TechnicColorRibThread6 = 214,
+            /// <summary>
+            /// color for additional insertions
+            /// </summary>
+            TechnicColorRibThread7 = 215,
+            /// <summary>
+            /// color for additional insertions
+            /// </summary>
+            TechnicColorRibThread8 = 216,
+
+            /// <summary>
+            /// last index of technic colours
+            /// </summary>
+            LastTechnicColor = 216,
+
+            /// <summary>
+            /// colors for switching plating yarn
+            /// </summary>
+            FirstPlatingColor = 217,
+            /// <summary>
+            /// 20 plating colors, 217 to 236 inclusive.
+            /// </summary>
+            LastPlatingColor = 236,
+
+            /// <summary>
+            /// color for plating related symbols in multisystem jacquard
+            /// </summary>
+            FirstMultiSystemColor = 237,
+            /// <summary>
+            /// 18 multisystem colors, 237 to 254 inclusive; 255 lies in no range.
+            /// </summary>
+            LastMultiSystemColor = 254,
+        }
+
+        /// <summary>
+        /// llist with special usage of  colour ranges for technic
+        /// </summary>
+        public enum TechnicColors : ushort
+        {
+            /// <summary>
+            /// Each member takes its value from YarnColorRanges, so both enums stay equal and a
+            /// ushort cast converts between them.
+            /// </summary>
+            TechnicColorRibThread1 = (ushort)YarnColorRanges.TechnicColorRibThread1,
+
+            /// <summary>
+            /// color for rib thread, JAC dependent ribs
+            /// </summary>
+            TechnicColorRibThread2 = (ushort)YarnColorRanges.TechnicColorRibThread2,
+
+            /// <summary>
+            /// color for rib thread, used during jacquard creation only
+            /// </summary>
+            TechnicColorRibThread3 = (ushort)YarnColorRanges.TechnicColorRibThread3,
+
+            /// <summary>
+            /// color for rib thread, used during jacquard creation only
+            /// </summary>
+            TechnicColorRibThread4 = (ushort)YarnColorRanges.TechnicColorRibThread4,
+
+            /// <summary>
+            /// color for secure thread, used during jacquard creation only
+            /// </summary>
+            TechnicColorProtectionThread1 = (ushort)YarnColorRanges.TechnicColorProtectionThread1,
+
+            /// <summary>
+            /// color for secure thread, used during jacquard creation only
+            /// </summary>
+            TechnicColorProtectionThread2 = (ushort)YarnColorRanges.TechnicColorProtectionThread2,
+
+            /// <summary>
+            /// color for draw thread, jacquard independent one yarn insertions for a draw
+            /// </summary>
+            TechnicColorDrawThread1 = (ushort)YarnColorRanges.TechnicColorDrawThread1,
+
+            /// <summary>
+            /// color for draw thread, used for the combthread yarn
+            /// </summary>
+            TechnicColorCombThread1 = (ushort)YarnColorRanges.TechnicColorCombThread1,
+
+            /// <summary>
+            /// color for draw thread, used for the elastic yarn
+            /// </summary>
+            TechnicColorElasticThread1 = (ushort)YarnColorRanges.TechnicColorElasticThread1,
+
+            /// <summary>
+            /// color for draw thread, jacquard dependent
+            /// </summary>
+            TechnicColorDrawThread2 = (ushort)YarnColorRanges.TechnicColorDrawThread2,
+
+            /// <summary>
+            /// color for draw thread, used for the combthread yarn
+            /// </summary>
+            TechnicColorCombThread2 = (ushort)YarnColorRanges.TechnicColorCombThread2,
+
+            /// <summary>
+            /// color for draw thread, used for the elastic yarn
+            /// </summary>
+            TechnicColorElasticThread2 = (ushort)YarnColorRanges.TechnicColorElasticThread2,
+
+            /// <summary>
+            /// color for additional insertions
+            /// </summary>
+            TechnicColorRibThread5 = (ushort)YarnColorRanges.TechnicColorRibThread5,
+            /// <summary>
+            /// color for additional insertions
+            /// </summary>
+            TechnicColorRibThread6 = (ushort)YarnColorRanges.TechnicColorRibThread6,
+            /// <summary>
+            /// color for additional insertions
+            /// </summary>
+            TechnicColorRibThread7 = (ushort)YarnColorRanges.TechnicColorRibThread7,
+            /// <summary>
+            /// color for additional insertions
+            /// </summary>
+            TechnicColorRibThread8 = (ushort)YarnColorRanges.TechnicColorRibThread8,
+        }
+    }
+
+    /// <summary>
+    /// Pattern details, for example settings for leaving loops open or closed and what needles should be used for knitting.
+    /// </summary>
+    #region public enum DirectionType : byte
+    [M1PlusRelevant]
+    public enum DirectionType : byte
+    {
+        /// <summary>
+        /// Left is 1 and Right is 2, so a zero value is neither direction and not Undefined either.
+        /// </summary>
+        Right = 2,
+        Left = 1,
+        Undefined = 3,
+    }
+    #endregion
+
+    /// <summary>
+    /// Pattern details, for example settings for leaving loops open or closed and what needles should be used for knitting.
+    /// </summary>
+    #region public enum CycleBehaviorType : byte
+    public enum CycleBehaviorType : byte
+    {
+        /// <summary>
+        /// Empty is zero so that an unset cycle reads as no cycle.
+        /// </summary>
+        Empty = 0,
+        RowHeightCycle = 1,
+        RowSwitchableCycle = 2,
+        RowIndividualSwitchableRow = 3,
+        RowAlternativleySwitchableRow = 4,
+        RowEndlessLoop = 5,
+    }
+    #endregion
+
+    /// <summary>
+    /// Pattern details, for example settings for leaving loops open or closed and what needles should be used for knitting.
+    /// </summary>
+    #region public enum HeightCalculationKind : byte
+    public enum HeightCalculationKind : byte
+    {
+        Arbitrary = 0,
+        LineEndRowToHeightFactor = 1,
+        LineHeightWithHeightFactor = 2,
+    }
+    #endregion
+
+    [M1PlusRelevant]
+    #region public enum FixedDalranixRowRangeMarkKeyValues : ushort
+    public enum FixedDalranixRowRangeMarkKeyValues : ushort
+    {
+        /// <summary>
+        /// The keys are grouped by hundreds and tens: the first entry of each group ends in 0 and
+        /// its entries follow it, e.g. 30100 for the right carrier group and 30101 to 30104 inside
+        /// it.
+        /// </summary>
+        GroupYarnCarrierRight = 30100,
+        FloatInAndLockInnerGroupRight = 30101,
+        FloatInAndLockOuterGroupRight = 30102,
+        FloatOutAndLockInnerGroupRight = 30103,
+        FloatOutAndLockOuterGroupRight = 30104,
+
+        /// <summary>
+        /// The left group mirrors the right one at an offset of 10, so 30101 pairs with 30111.
+        /// </summary>
+        GroupYarnCarrierLeft = 30110,
+        FloatInAndLockInnerGroupLeft = 30111,
+        FloatInAndLockOuterGroupLeft = 30112,
+        FloatOutAndLockInnerGroupLeft = 30113,
+        FloatOutAndLockOuterGroupLeft = 30114,
+
+        GroupFastBindingOff = 30200,
+        FollowUpRacking = 30201,
+        RepetitionUntilVlVrMax = 30202,
+        WidthAdaption = 30203,
+
+        GroupDoubling = 30300,
+        NotInsertTransferRows = 30301,
+
+        GroupLengthCompensation = 30310,
+        ResidualYarnRepeatingInsert = 30311,
+
+        GroupWaistbandHeight = 30320,
+        MinimumWaistbandHeight = 30321,
+    }
+    #endregion
+
+    #region public enum GlobalSintralGroupMainIndex : int
+    public enum GlobalSintralGroupMainIndex : int
+    {
+        BeforeStart = 1,
+        CombThread = 2,
+        CombThread2Pieces = 3,
+        Transfer = 4,
+    }
+    #endregion
+
+    #region public enum FadeOutRefProperties : int
+    public enum FadeOutRefProperties : int
+    {
+        /// <summary>
+        /// These members name properties of IFadeOutRef; keep them in step when a property is added
+        /// or renamed.
+        /// </summary>
+        Width = 0,
+        FillingUnionKeyOrId = 1,
+        KnittingElementOffsetX = 2,
+        UseKnittingElementColor = 3,
+        IsNoFadeOutInJacquards = 4,
+        IsNoOverwriteOfCaColor = 5,
+    }
+    #endregion
+
+    #region public enum DefaultShapeLineValuesProperties : int
+    public enum DefaultShapeLineValuesProperties : int
+    {
+        /// <summary>
+        /// These members name properties of IDefaultShapeLineValues; FadeOutHeight and
+        /// FadeOutWidthSteppingIncrease have no property there.
+        /// </summary>
+        BindOffKnittingElement = 0,
+        FadeOutWidth = 1,
+        FadeOutHeight = 2,
+        FadeOutWidthSteppingIncrease = 3,
+        FadeOutFillingUnionKeyOrId = 4,
+        NarrowingShapeNarrowingLook = 5,
+        NarrowingWidth = 6,
+        NarrowingIncrease = 7,
+        NarrowingFillingUnionKeyOrId = 8,
+        WideningShapeOverlapWidthWidening = 9,
+        WideningWidth = 10,
+        WideningIncrease = 11,
+        WideningFillingUnionKeyOrId = 12,
+        MultiStepNarrowingFillingUnionKeyOrId = 13,
+        MultiStepWideningFillingUnionKeyOrId = 14,
+        RangeAttributeTableItemKey = 15,
+        BindingOffFromStepWidth = 16,
+        RibType = 17,
+    }
+    #endregion
+
+    #region public enum GoreDataRefProperties : int
+    public enum GoreDataRefProperties : int
+    {
+        /// <summary>
+        /// These members name properties of IGoreDataRef.
+        /// </summary>
+        IsBindOff = 0,
+        IsAlignNumberOfRows = 1,
+        NumberOfRowsInGore = 2,
+        NumberOfRowsAdditional = 3,
+    }
+    #endregion
+
+    #region public enum CurveParameterRefProperties : int
+    public enum CurveParameterRefProperties : int
+    {
+        /// <summary>
+        /// These members name properties of ICurveParameterRef; the numbers do not follow the
+        /// property order, e.g. CountTypeFairIsle is 23.
+        /// </summary>
+        HeightCalculationKind = 0,
+        HeightFactor = 1,
+        HeightOffset = 2,
+        CountStepMarksFairIsle = 3,
+        CountStepsFairIsle = 4,
+        IsBindOffAndNarrowingInOneRow = 5,
+        IsCurveBindOffAllowed = 6,
+        MinStepHeightAtEnd = 7,
+        MinStepHeightNarrowing = 8,
+        MinStepHeightWidening = 9,
+        PercentualBindOffWidth = 10,
+        BindOffWidthInStitches = 11,
+        IsFixedBindOffWidthInStitches = 12,
+
+        PredefinedStepsBasePoints = 13,
+
+        RibType = 14,
+        RibWidth = 15,
+        StepWidthNarrowing = 16,
+        StepWidthNarrowingMax = 17,
+        StepWidthNarrowingUpperLimit = 18,
+        StepWidthWidening = 19,
+        StepWidthWideningMax = 20,
+        StepWidthWideningUpperLimit = 21,
+        SteppingHeightOption = 22,
+        CountTypeFairIsle = 23,
+    }
+    #endregion
+
+    #region public enum GradingPointDependendyKind : int
+    public enum GradingPointDependendyKind : int
+    {
+        /// <summary>
+        /// The kind selects which of the grading point keys in IGradingPointDependencyRef apply.
+        /// </summary>
+        Mirror = 0,
+        Axis = 1,
+        Position = 2,
+    }
+    #endregion
+
+    #region public enum GradingPointDependencyOrientation : int
+    public enum GradingPointDependencyOrientation : int
+    {
+        OnHorizontalAxis = 0,
+        OnVerticalAxis = 1,
+        OnBothAxis = 2,
+    }
+    #endregion
+
+    #region public enum GradingPointDependencyRefProperties : int
+    public enum GradingPointDependencyRefProperties : int
+    {
+        /// <summary>
+        /// These members name properties of IGradingPointDependencyRef.
+        /// </summary>
+        Kind = 0,
+        Orientation = 1,
+        KindMirrorGradingPointMirrored = 2,
+        KindMirrorGradingPointAxis = 3,
+        KindAxisGradingPoint1 = 4,
+        KindAxisGradingPoint2 = 5,
+        KindPositionGradingPoint = 6,
+    }
+    #endregion
+
+    #region public enum GradingPointDependenciesChangeType : int
+    public enum GradingPointDependenciesChangeType
+    {
+        Added = 0,
+        Removed = 1
+    }
+    #endregion
+
+    #region public enum ConcreteDimensioningDataChangeType : int
+    public enum ConcreteDimensioningDataChangeType : int
+    {
+        Added = 0,
+        Removed = 1
+    }
+    #endregion
+
+    #region public enum ConcreteDimensioningDataProperties : int
+    public enum ConcreteDimensioningDataProperties : int
+    {
+        /// <summary>
+        /// These members name properties of IConcreteDimensioningData.
+        /// </summary>
+        Factor = 0,
+        StartGradingPointKey = 1,
+        EndGradingPointKey = 2,
+        Offset = 3,
+        IsMasterDimension = 4,
+    }
+    #endregion
+
+    #region public enum ControlDataChangeType : int
+    public enum ControlDataChangeType : int
+    {
+        Added = 0,
+        Removed = 1
+    }
+    #endregion
+}

@@ -1,0 +1,46 @@
+namespace Lanvemex.Components.Data.PatternData.State
+{
+    #region Using Directives
+
+    using Lanvemex.Components.Data.Key;
+    using Lanvemex.Components.Data.Key.Collections;
+    using Lanvemex.Components.Data.PatternData.FileReport;
+
+    #endregion
+
+    /// <summary>
+    /// A control data that has racking information like direction enumeration
+    /// and also value and decimal placement and the 1/2 and short name
+    /// </summary>
+    public interface IControlDataRackingRearValue : IControlDataBase
+    {
+        /// <summary>
+        /// The maximum racking instruction that goes with the rear value; it is compared, hashed
+        /// and saved together with that value.
+        /// </summary>
+        IControlDataEnums.RackingMax RackingMaxInstruction { get; }
+
+        IControlDataEnums.RackingRelation RackingRelationInstruction { get; }
+
+        /// <summary>
+        /// Converts and adds this instance to READWRITE list
+        /// </summary>
+        /// <returns></returns>
+        new IControlDataRackingRearValueRw GetWriteable();
+    }
+
+    /// <summary>
+    /// A ReadWriteable Patter File Control Data Racking
+    /// </summary>
+    public interface IControlDataRackingRearValueRw : IControlDataBaseRw,
+                                                      IControlDataRackingRearValue
+    {
+        /// <summary>
+        /// The writeable interface redeclares the read-only properties with setters, so only Rw
+        /// holders can change them.
+        /// </summary>
+        new IControlDataEnums.RackingMax RackingMaxInstruction { get; set; }
+
+        new IControlDataEnums.RackingRelation RackingRelationInstruction { get; set; }
+    }
+}

@@ -1,0 +1,494 @@
+namespace Lanvemex.Components.Data.PatternData.State
+{
+  using System;
+
+  /// <summary>Needle action values according to 1001 Data Exchange Format (Pattern-, Needle definition) </summary>
+  public enum NeedleActionId : byte
+  {
+    /// <summary>Undefined, fatal</summary>
+    Undefined = 0x00,
+    /// <summary>
+    /// NeedleActionId has no Flags attribute, so these values are distinct ids, not bits; compare
+    /// them with equality.
+    /// </summary>
+    Not       = 0x01,   
+    DontCare  = 0x02,      
+    OutsideShape = 0x04,
+
+    /// <summary>
+    /// The high nibble groups the actions: 0x2_ for loop sinking and cast off, 0x4_ for deliver and
+    /// receive, 0x5_ for view variants, and 0x8_ for stitch-forming actions.
+    /// </summary>
+    LoopSinking = 0x20,
+    CastOff  = 0x21,
+    Deliver = 0x40,
+    DeliverAdditionalCross = 0x41,
+    ReceiveAdditionalCross = 0x42,
+    DeliverAuto = 0x43,
+    DeliverAutoAdditionalCross = 0x44,
+    ReceiveAutoAdditionalCross = 0x45,
+    OptionalCollectingTransfer = 0x46,
+    DeliverTechnic = 0x47,
+
+    /// <summary>
+    /// From 0x50 to 0x5D, every Left value is even and its Right partner is the next odd value, for
+    /// example 0x5C and 0x5D.
+    /// </summary>
+    ViewDeliverLeft    = 0x50,
+    ViewDeliverRight   = 0x51,
+    ViewReceiveLeft    = 0x52,
+    ViewReceiveRight   = 0x53,
+    ViewDeliverLeftAuto    = 0x54,
+    ViewDeliverRightAuto   = 0x55,
+    ViewReceiveLeftAuto    = 0x56,
+    ViewReceiveRightAuto   = 0x57,
+    ViewDeliverLeftAdditional    = 0x58,
+    ViewDeliverRightAdditional   = 0x59,
+    ViewReceiveLeftAdditional    = 0x5A,
+    ViewReceiveRightAdditional   = 0x5B,
+
+    ViewDeliverLeftFloat    = 0x5C,
+    ViewDeliverRightFloat   = 0x5D, 
+
+    Stitch  = 0x80,
+    Tuck    = 0x81,
+    SplitStitch = 0x82,
+    Float = 0x83,
+    StitchWithTransferToThisSide = 0x84,
+    TuckWithTransferToThisSide   = 0x85,
+    FloatWithTransferFront = 0x86,
+    FloatWithTransferRear = 0x87,
+
+    DeliverFloat = 0x88,
+    CastOffFloat = 0x89,
+    SplitStitchWithTransferToThisSide = 0x8A,
+    StitchWithTransferToOtherSide   = 0x8B,
+
+    /// <summary>
+    /// This is one past the highest action, 0x8B. An array indexed by action id needs 0x8C = 140
+    /// slots, and a new action above 0x8B must raise this value.
+    /// </summary>
+    NeedleActionIdEnumSize = 0x8C
+  }
+
+  /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
+  [Flags]
+  public enum NeedleAllocationId : byte
+  {
+    /// <summary>
+    /// Empty has no bits set, so HasFlag(Empty) is true for every value; test for it with equality.
+    /// </summary>
+    Empty = 0x00,
+
+    Stitch = 0x01,
+    Tuck = 0x02,
+    Split = 0x04,
+    DoubleStitch = 0x08,
+    TuckOnStich = 0x10,
+
+    /// <summary>
+    /// LayerL1 is a layer bit OR'd onto a base allocation: StitchL1 = Stitch | LayerL1 = 0x01 |
+    /// 0x20 = 0x21. Masking with ~LayerL1 gives the base kind back.
+    /// </summary>
+    LayerL1 = 0x20,
+
+    StitchL1 = 0x21,
+    TuckL1 = 0x22,
+    SplitL1 = 0x24,
+    DoubleStitchL1 = 0x28,
+    /// <summary>
+    /// TuckOnStich | LayerL1 = 0x10 | 0x20 = 0x30.
+    /// </summary>
+    TuckOnStichL1 = 0x30
+  }
+
+  /// <summary>
+  /// Enum with the specific kind of needle cell data or the complete needle data.
+  /// The flags can be or'ed together.
+  /// The order is especially not the order in the NeedleData instance!
+  /// </summary>
+  [Flags]
+  public enum NeedleDataKind : long
+  {
+    /// <summary>Symbol id cell data kind</summary>
+    SymbolId                 = 0x0000000000000001,
+    /// <summary>Needle color front cell data kind</summary>
+    ColorIndexesFront        = 0x0000000000000002,
+    /// <summary>Needle color rear cell data kind </summary>
+    ColorIndexesRear         = 0x0000000000000004,
+    /// <summary>Needle action front cell data kind </summary>
+    NeedleActionsFront       = 0x0000000000000008,
+    /// <summary>Needle action rear cell data kind </summary>
+    NeedleActionsRear        = 0x0000000000000010,
+    /// <summary>KE key cell data kind </summary>
+    KeKeys                   = 0x0000000000000020,
+    /// <summary>SLV front cell data kind </summary>
+    StitchLengthIndexesFront = 0x0000000000000040,
+    /// <summary>SLV rear cell data kind </summary>
+    StitchLengthIndexesRear  = 0x0000000000000080,
+    /// <summary>Needle color on second stitch cam -> front cell data kind  </summary>
+    StitchLengthSecondFront = 0x0000000000000100,
+    /// <summary>Needle color on second stitch cam -> rear cell data kind  </summary>
+    StitchLengthSecondRear  = 0x0000000000000200,
+    /// <summary>KE offset cell data kind </summary>
+    KeOffsetsX               = 0x0000000000000400,
+    /// <summary>KE offset Y cell data kind </summary>
+    KeOffsetsY               = 0x0000000000000800,
+    /// <summary> needle allocation front cell data kind</summary>
+    NeedleAllocationsFront   = 0x0000000000001000,
+    /// <summary>Form module key cell data kind</summary>
+    FormModuleKey            = 0x0000000000002000,
+    /// <summary>Form module key of L1 cell data kind</summary>
+    FormModuleKeyL1          = 0x0000000000004000,
+    /// <summary>Shape flags cell data kind</summary>
+    ShapeFlags               = 0x0000000000008000,
+    /// <summary>Shape flags of L1 cell data kind</summary>
+    ShapeFlagsL1             = 0x0000000000010000,
+    /// <summary>Transfer blocking cell data kind</summary>
+    TransferBlocking         = 0x0000000000020000,
+    /// <summary>Technic insertion cell data kind </summary>
+    TechnicInsertion         = 0x0000000000040000,
+    /// <summary>Modification flag cell data kind</summary>
+    ModificationFlag         = 0x0000000000080000,
+    /// <summary>
+    /// Each member is a single distinct bit, so kinds combine with |; for example,
+    /// ColorIndexesFront | ColorIndexesRear = 0x6.
+    /// </summary>
+    ExpandFlags              = 0x0000000000100000,
+    VisualSymbol             = 0x0000000000200000,
+    Selection                = 0x0000000000400000,
+    NeedleAllocationsRear    = 0x0000000000800000,
+    NeedleAllocationsAuxFront= 0x0000000001000000,
+    NeedleAllocationsAuxRear = 0x0000000002000000,
+    SourceRow                = 0x0000000004000000,
+    SourceNeedle             = 0x0000000008000000,
+    Transparency             = 0x0000000010000000,
+    ShapeLineKeyLeft         = 0x0000000020000000,
+    ShapeLineKeyRight        = 0x0000000040000000,
+    ShapeLineKeyTop          = 0x0000000080000000,
+    /// <summary>
+    /// From this bit, bit 32, upward the values need the 64-bit long base type. Narrowing a
+    /// combination to int drops ShapeLineKeyBottom and every later kind.
+    /// </summary>
+    ShapeLineKeyBottom       = 0x0000000100000000,
+    YarnArea                 = 0x0000000200000000,
+    YarnCarrierColor         = 0x0000000400000000,
+    NeedleRangeMarks         = 0x0000000800000000,
+    ColorAssignmentKeys      = 0x0000001000000000,
+    RasterReferenceKeys      = 0x0000002000000000,
+    ProtectionFlags          = 0x0000004000000000,
+    ChangedFlags             = 0x0000008000000000,
+    JacquardKey              = 0x0000010000000000,
+    SingleShapeKey           = 0x0000020000000000,
+  }
+
+  /// <summary>Marks every row within a range to avoid that the row will be expanded</summary>
+  public enum NeedleRangeMark : byte
+  {
+    /// <summary>No mark</summary>
+    Empty                     = 0x0,
+    /// <summary>first row of a range which contains more than 3 rows</summary>
+    StartRange                = 0x01,
+    /// <summary>second row of a range which contains more than 3 rows</summary>
+    RepeatRange1              = 0x02,
+    /// <summary>third row of a range which contains more than 3 rows</summary>
+    RepeatRange2              = 0x03,
+    /// <summary>last row of a range</summary>
+    EndRange                  = 0x04,
+    /// <summary>first row which contains the content for the first position of a selection</summary>
+    ChangeNeedleActionStart   = 0x05,
+    /// <summary>occupancy group 1</summary>
+    OccupancyGroup1           = 0x06,
+    /// <summary>occupancy group 2</summary>
+    OccupancyGroup2           = 0x07,
+    /// <summary>last row which contains the content for the final position of a selection</summary>
+    ChangeNeedleActionEnd     = 0x08
+  }
+
+  /// <summary>needle parts of the shape are transparent. (Can optionally be shown with an X.)</summary>
+  public enum NeedleTransparency : byte
+  {
+    /// <summary>Do not show the shape transparent</summary>
+    Off = 0,
+    /// <summary>show the shape transparent: do not show the part of an shape which is attached on needle where it has no cross</summary>
+    Fixed = 1,
+    /// <summary>show the shape transparent: eliminate the colors of the "unactive" parts of the shape</summary>
+    Dynamic = 2
+  }
+
+  /// <summary>Flags for NeedleData.ProtectionFlags.</summary>
+  [Flags]
+  public enum NetNeedle : ushort
+  {
+    /// <summary>no net needle</summary>
+    NoNetNeedle = 0x7fff,
+    /// <summary>net needle</summary>
+    NetNeedle = 0x8000
+  }
+
+  /// <summary>Names of the properties for journal</summary>
+  public enum NewRegionDataProperties
+  {
+    /// <summary>Color property</summary>
+    Color,
+    /// <summary>Content of nedle components combs and clamps in the region</summary>
+    CombAndClampDataRw,
+    /// <summary>Element for filling the region only for KE-Regions</summary>
+    FillingKnittingElement,
+    /// <summary>The height property</summary>
+    Height,
+    /// <summary>The width property</summary>
+    Width,
+    /// <summary>Technology used for knitting, i.e. structure or bundle yarns</summary>
+    KnittingTechnology
+  }
+
+  /// <summary>Specifies the side of a needle whose view layer is shown.</summary>
+  [Flags]
+  public enum PictureSide : byte
+  {
+    /// <summary>Invalid value</summary>
+    Undefined = 0x00,
+
+    /// <summary>Front side</summary>
+    FrontSide = 0x01,
+
+    /// <summary>Back side</summary>
+    BackSide = 0x02
+  }
+
+  /// <summary>
+  /// used to distinguish technic entities with and without racking
+  /// </summary>
+  public enum RackingMode
+  {
+    /// <summary>Default mode, ignores RackingControlData</summary>
+    NoRacking = 0,
+    /// <summary>take RackingControlData into account</summary>
+    WithRacking = 1
+  }
+
+  /// <summary>Contains all IRegionData property as enum values</summary>
+  public enum RegionDataBaseProperties
+  {
+    /// <summary>
+    /// Keep this order in step with KnittingElementRegionDataProperties, since the shared members
+    /// map to the same integers.
+    /// </summary>
+    Id,
+    AssociatedStartRowId,
+    AssociatedEndRowId,
+    Index
+  }
+
+  /// <summary>Describes the kind of selection a needle is assigned to.</summary>
+  [Flags]
+  public enum SelectionKind : byte
+  {
+    /// <summary>Not selected.</summary>
+    None = 0x00,
+
+    /// <summary>Selected by user.</summary>
+    Selection = 0x01,
+
+    /// <summary>Contained in the working area.</summary>
+    WorkingArea = 0x02,
+
+    /// <summary>Contained in a search result.</summary>
+    SearchResult = 0x04,
+
+    /// <summary>Contained in the current search hit.</summary>
+    SearchHit = 0x08
+  }
+
+  /// <summary>Describes the lines of a module from the cams</summary>
+  [Flags]
+  public enum ShapeLineInfo : byte
+  {
+    /// <summary>Undefined, between/out of shape</summary>
+    Empty = 0x00,
+    /// <summary>on shape frontier</summary>
+    Top = 0x01,
+    /// <summary>on shape frontier</summary>
+    Bottom = 0x02,
+    /// <summary>on shape frontier</summary>
+    Right = 0x04,
+    /// <summary>on shape frontier</summary>
+    Left = 0x08,
+    /// <summary>marks all corners of the shape</summary>
+    Anchor = 0x10
+  }
+
+  /// <summary>tells in which resource data a <see cref="ControlDataSintral"/> definition is searched within the state hierarchy.</summary>
+  public enum SintralScope
+  {
+    /// <summary>Looks in to <see cref="IDesignStateData" />, <see cref="IDesignRegionData" /> and <see cref="IExpandedState" /> stuff</summary>
+    Design,
+    /// <summary>Looks in the <see cref="IExpandedState" /> object for the <see cref="ITechnicStateData" /> object and consider technic stuff</summary>
+    Technic,
+    /// <summary>First try <see cref="Technic"/> and when doesn't find the <see cref="ControlDataSintral"/> it looks into <see cref="Design"/></summary>
+    TechnicOrDesign
+  }
+
+  /// <summary>Source data for a needle of a region. Encoding of SourceRegion-fields in NeedleData.SourceRow (0x000A0000)</summary>
+  [Flags]
+  public enum SourceRegion : ushort
+  {
+    /// <summary>
+    /// The region field sits in the top three bits (mask 0xE000). Bit 0x2000 selects Right over
+    /// Left, and bits 0x4000 and 0x8000 select the region kind. RegionStandardLeft is 0, so a flag
+    /// test for it is always true.
+    /// </summary>
+    RegionStandardLeft  = 0x0000,
+    RegionStandardRight = 0x2000,
+    Region1x1L1Left  = 0x4000,
+    Region1x1L1Right = 0x6000,
+    Region2x1Left  = 0x8000,
+    Region2x1Right = 0xA000,
+    RegionFreeLeft  = 0xc000,
+    RegionFreeRight = 0xe000,
+    /// <summary>
+    /// NoRegions masks the 13 low bits outside the region field. For example, 0xA005 &amp; 0xE000 =
+    /// 0xA000 (Region2x1Right), and 0xA005 &amp; 0x1fff = 0x0005.
+    /// </summary>
+    NoRegions = 0x1fff,
+    /// <summary>
+    /// AllRegions is the field mask and has the same value as RegionFreeRight, so 0xE000 matches
+    /// either name.
+    /// </summary>
+    AllRegions = 0xe000
+  }
+
+  /// <summary>Describes the direction in which a needle shall be inserted or removed.</summary>
+  public enum StateDirection : ushort
+  {
+    /// <summary>No direction.</summary>
+    None,
+    /// <summary>Left.</summary>
+    Left,
+    /// <summary>Right.</summary>
+    Right,
+    /// <summary>Up.</summary>
+    Up,
+    /// <summary>Down.</summary>
+    Down,
+  }
+
+  /// <summary>The kind of the state data object</summary>
+  public enum StateKind
+  {
+    /// <summary>design kind</summary>
+    Design,
+
+    /// <summary>technic kind</summary>
+    Technic,
+
+    /// <summary>expanded kind</summary>
+    Expanded,
+
+    /// <summary>knitting element kind</summary>
+    KnittingElement,
+
+    /// <summary>pattern element kind</summary>
+    PatternElement
+  }
+
+  /// <summary>Codes for StitchLengthSecond column for 2K loopforming</summary>
+  [Flags]
+  public enum StitchLengthSecondKind : byte
+  {
+    /// <summary>no special 2nd stich cam actions</summary>
+    Empty  = 0x00,
+    /// <summary>Stitch cams: 2nd stitch cam valid on this cel</summary>
+    Valid  = 0x01,
+    /// <summary>Stitch cams: Key for "Delete_last_stitch" on 2nd</summary>
+    Delete = 0x02
+  }
+
+  /// <summary>Names of the property Symbol Data</summary>
+  public enum SymbolAuxDefaults : short
+  {
+    /// <summary>Symbol used for the default image if not defined otherwise</summary>
+    DefaultSymbol = 1198,
+
+    /// <summary>Symbol used to query missing symbols to develop</summary>
+    MissingSymbolsToDevelop = 1199
+  }
+
+  /// <summary>Ranges of auxiliary symbols</summary>
+  public enum SymbolAuxRanges : short
+  {
+    /// <summary>
+    /// All First/Last pairs are inclusive bounds. 000 is decimal zero, because C# has no octal
+    /// literals.
+    /// </summary>
+    FirstNeedleActionSymbol       = 000,
+    LastNeedleActionSymbol        = 999,
+
+    /// <summary>
+    /// SymbolAuxDefaults 1198 and 1199 fall inside this vector range.
+    /// </summary>
+    FirstAuxSymbolVector          = 1000,
+                                  
+    LastAuxSymbolVector           = 1499,
+    FirstAuxSymbolFont            = 1500,
+    /// <summary>
+    /// This font range holds 1755 - 1500 + 1 = 256 ids; the special font range 2000 to 2255 holds
+    /// the same count.
+    /// </summary>
+    LastAuxSymbolFont             = 1755,
+    FirstAuxSymbolAutomatic       = 1800,
+    LastAuxSymbolAutomatic        = 1999,
+
+    FirstSpecialSymbolFont        = 2000,
+    LastSpecialSymbolFont         = 2255,
+    FirstSpecialSymbolVector      = 2300,
+    LastSpecialSymbolVector       = 2799,
+    /// <summary>
+    /// The repetition width numbers (2601 to 2699) and excess width numbers (2701 to 2799) lie
+    /// inside the special vector range 2300 to 2799. A check against the special vector range alone
+    /// therefore also accepts these ids.
+    /// </summary>
+    FirstRepetitionWidthNumber    = 2601,
+    LastRepetitionWidthNumber     = 2699,
+    FirstExcessWidthNumber        = 2701,
+    /// <summary>
+    /// This bound equals LastSpecialSymbolVector, so both ranges end on the same id.
+    /// </summary>
+    LastExcessWidthNumber         = 2799,
+
+    FirstSpecialSymbolNumbers     = 3000,
+    LastSpecialSymbolNumbers      = 3999,
+                                  
+    FirstShapeSymbolVector        = 4000,
+                                  
+    LastShapeSymbolVector         = 4099,
+                                  
+    FirstOverlaySymbolVector      = 4100,
+                                  
+    LastOverlaySymbolVector       = 4199,
+                                  
+    FirstReferenceNumberL0        = 5000,
+                                  
+    LastReferenceNumberL0         = 5999,
+                                  
+    FirstReferenceNumberL1        = 6000,
+                                  
+    LastReferenceNumberL1         = 6999,
+
+    FirstAdditionalNumber         = 7000,
+    LastAdditionalNumber          = 7999,
+
+    FirstAdditionalNumberL0       = 9000,
+    LastAdditionalNumberL0        = 9999,
+    FirstAdditionalNumberL1       = 10000,
+    LastAdditionalNumberL1        = 10999,
+    
+    /// <summary>
+    /// 20999 stays below short.MaxValue, 32767, which is the upper limit for any range added to
+    /// this short-based enum.
+    /// </summary>
+    FirstViewRackingSymbol        = 20000,
+    LastViewRackingSymbol         = 20999
+  }
+}

@@ -1,0 +1,2820 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Lanvemex.Components.Data.PatternData.Pattern;
+using Lanvemex.Components.Infrastructure;
+
+namespace Lanvemex.Components.Data.PatternData.State
+{
+    [DebuggerDisplay("RowNr = {RowNumber}, IsSelected={IsSelected}")]
+    internal sealed partial class RowData : IRowData, ISimpleRowData, IDataContract, ILanvemexCloneable<IRowData>, IMetaDataPresenter, IModifyEnqueue
+    {
+        #region Static members
+
+        private static readonly bool IsPlusEdition = SecurityService.IsRightAvailable(SecurityRights.PlusEdition);
+
+        /// <summary>
+        /// Gets the name of the control data collection.
+        /// </summary>
+        public static string GetWordControlData()
+        {
+            return ControlDataMap<IControlDataBase>.GetName();
+        }
+
+        #endregion
+
+        private readonly Dictionary<SelectionKind, HashSet<ControlDataKind>> m_selectionKindCds;
+        private readonly ControlDataMap<ControlDataBase> m_controlData;
+        private int m_rowNumber;
+        private Key32 m_rowId;
+        private StateData m_owner;
+        private RowMetaData m_metaData;
+        private Dictionary<NeedleDataKind, NeedleDataBase> m_needleData;
+        private bool m_searchRowDataDirty;
+        private HashSet<NeedleActionId> m_attributeRowSignsCache;
+        private byte m_needleActionFlags;
+
+        public RowData(StateData owner)
+        {
+            Dictionary<SelectionKind, HashSet<ControlDataKind>> selectionKindCds = new Dictionary<SelectionKind, HashSet<ControlDataKind>>();
+            selectionKindCds.Add(SelectionKind.None, new HashSet<ControlDataKind>());
+            selectionKindCds.Add(SelectionKind.Selection, new HashSet<ControlDataKind>());
+            selectionKindCds.Add(SelectionKind.CanbusEditing, new HashSet<ControlDataKind>());
+            m_selectionKindCds = selectionKindCds;
+
+            m_controlData = new ControlDataMap<ControlDataBase>();
+            m_rowNumber = -1;
+            m_rowId = Key32.Invalid;
+
+            m_metaData = new RowMetaData();
+            m_needleData = new Dictionary<NeedleDataKind, NeedleDataBase>();
+            m_searchRowDataDirty = true;
+
+            m_owner = owner;
+        }
+
+        private RowData()
+        {
+            Dictionary<SelectionKind, HashSet<ControlDataKind>> selectionKindCds = new Dictionary<SelectionKind, HashSet<ControlDataKind>>();
+            selectionKindCds.Add(SelectionKind.None, new HashSet<ControlDataKind>());
+            selectionKindCds.Add(SelectionKind.Selection, new HashSet<ControlDataKind>());
+            selectionKindCds.Add(SelectionKind.CanbusEditing, new HashSet<ControlDataKind>());
+            m_selectionKindCds = selectionKindCds;
+
+            m_controlData = new ControlDataMap<ControlDataBase>();
+            m_rowNumber = -1;
+            m_rowId = Key32.Invalid;
+
+            m_metaData = new RowMetaData();
+            m_needleData = new Dictionary<NeedleDataKind, NeedleDataBase>();
+            m_searchRowDataDirty = true;
+        }
+
+        private PatternStateData Pattern
+        {
+            get { return (PatternStateData)m_owner.PatternData; }
+        }
+
+        #region IRowData Members
+
+        public IControlDataBase GetOrDefault(ControlDataKind kind)
+        {
+            ControlDataBase row;
+            // Without a row-specific entry, the state default is returned. It is cloned unless the
+            // state copies on set, so callers cannot change the shared default through a returned
+            // reference.
+            if (!m_controlData.TryGetValue(kind, out row))
+            {
+                // Return a clone of the DefaultValue cases the client will update it and it will be a reference.
+                row = (ControlDataBase)m_owner.ControlData.GetDefault(kind);
+                if (row != null)
+                {
+                    if (!m_owner.CopyOnSet)
+                    {
+                        row = (ControlDataBase)row.LanvemexClone();
+                    }
+                }
+            }
+            return row;
+        }
+
+        public T GetOrDefault<T>(ControlDataKind kind) where T : IControlDataBase
+        {
+            ControlDataBase row;
+            if (!m_controlData.TryGetValue(kind, out row))
+            {
+                // Return a clone of the DefaultValue cases the client will update it and it will be a reference.
+                row = (ControlDataBase)m_owner.ControlData.GetDefault(kind);
+                if (row != null)
+                {
+                    if (!m_owner.CopyOnSet)
+                    {
+                        row = (ControlDataBase)row.LanvemexClone();
+                    }
+                }
+            }
+            return (T)(object)row;
+        }
+
+        /// <summary>
+        /// Setzt den Wert für den übergebenen Schlüssel.
+        /// </summary>
+        public void Set(ControlDataKind kind, IControlDataBaseRw dataArray, bool shouldClone = true)
+        {
+            // RowMap is never taken through Set. It is copied only by the clone path below.
+            if (kind == ControlDataKind.RowMap)
+            {
+                return;
+            }
+
+            if (dataArray != null)
+            {
+                if (shouldClone)
+                {
+                    m_controlData.Set(kind, (ControlDataBase)dataArray.LanvemexClone());
+                }
+                else
+                {
+                    m_controlData.Set(kind, (ControlDataBase)dataArray);
+                }
+
+                switch (kind)
+                {
+                    // The cached row number and uid must follow their control data, because
+                    // RowNumber and RowId read only the cache once it has been filled.
+                    case ControlDataKind.RowNumberRO:
+                        m_rowNumber = ((IControlDataRowNumber)dataArray).Value;
+                        break;
+                    case ControlDataKind.RowUidRO:
+                        m_rowId = ((IControlDataRowUid)dataArray).Value;
+                        break;
+                }
+            }
+
+            m_owner.SetModified();
+        }
+
+        public ControlDataKind[] UsedControlData => m_controlData.Keys.ToArray();
+
+        /// <summary>
+        /// Löscht den Wert für den übergebenen Schlüssel.
+        /// </summary>
+        public void Remove(ControlDataKind kind)
+        {
+            if (m_owner.ControlData.CanRemove(kind))
+            {
+                ITransactionTask transaction = TransactionManager.Instance.CurrentTask;
+                ITaskItemDataObject taskItem = null;
+                // Undo is recorded only while a transaction is recording. The old value is
+                // captured before removal so it can be restored.
+                if (transaction != null && transaction.IsRecording)
+                {
+                    taskItem = transaction.CreateTaskItem(m_owner);
+                    taskItem.Modification = TransactionModification.RemoveControlData;
+                    taskItem.DataObject = this;
+                    taskItem.Arguments.Add(kind);
+                    taskItem.Arguments.Add(m_controlData.ContainsKey(kind) ? m_controlData[kind] : null);
+                    taskItem.Arguments.Add(null);
+                }
+
+                m_controlData.Remove(kind);
+
+                if (taskItem != null)
+                {
+                    lock (transaction)
+                    {
+                        transaction.Add(taskItem);
+                    }
+                }
+
+                if (m_owner.StateChanged != null)
+                {
+                    StateDataChangedMessage x = m_owner.StateChanged;
+                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlData;
+                    m_owner.StateChanged.ChangedControlData.Add(kind);
+                    m_owner.StateChanged.ChangedRows.Add(RowIndex);
+                }
+
+                // After the row-specific racking is removed, the rear needle data takes the
+                // state's default racking value.
+                if (kind == ControlDataKind.RackingRearValue)
+                {
+                    sbyte newValue = m_owner.ControlData.Get<IControlDataRackingRearValue>(ControlDataKind.RackingRearValue).Value;
+
+                    UpdateNeedleDataRacking(newValue);
+                }
+
+                m_owner.SetModified();
+            }
+        }
+
+        public bool IsDefault(ControlDataKind kind)
+        {
+            return !m_controlData.ContainsKey(kind);
+        }
+
+        /// <summary>
+        /// Pushes the racking onto all five racked kinds, creating any that are missing from the
+        /// pattern defaults. The change is then reported on the state message.
+        /// </summary>
+        public void UpdateNeedleDataRacking(sbyte racking)
+        {
+            if (m_needleData.ContainsKey(NeedleDataKind.YarnIndex1RearRO))
+            {
+                GetOrDefault<ColorIndexRearNeedleData>(NeedleDataKind.YarnIndex1RearRO).Racking = racking;
+            }
+            else
+            {
+                ColorIndexRearNeedleData data = Create<ColorIndexRearNeedleData>(NeedleDataKind.YarnIndex1RearRO);
+                data.Racking = racking;
+                VP(NeedleDataKind.YarnIndex1RearRO, data);
+            }
+
+            if (m_needleData.ContainsKey(NeedleDataKind.NeedleActionRearRO))
+            {
+                GetOrDefault<NeedleActionRearNeedleData>(NeedleDataKind.NeedleActionRearRO).Racking = racking;
+            }
+            else
+            {
+                NeedleActionRearNeedleData data = Create<NeedleActionRearNeedleData>(NeedleDataKind.NeedleActionRearRO);
+                data.Racking = racking;
+                VP(NeedleDataKind.NeedleActionRearRO, data);
+            }
+
+            if (m_needleData.ContainsKey(NeedleDataKind.YarnIndex3RearRO))
+            {
+                GetOrDefault<YarnIndex3RearNeedleData>(NeedleDataKind.YarnIndex3RearRO).Racking = racking;
+            }
+            else
+            {
+                YarnIndex3RearNeedleData data = Create<YarnIndex3RearNeedleData>(NeedleDataKind.YarnIndex3RearRO);
+                data.Racking = racking;
+                VP(NeedleDataKind.YarnIndex3RearRO, data);
+            }
+
+            if (m_needleData.ContainsKey(NeedleDataKind.StitchLengthFirstOrSinkerROF))
+            {
+                GetOrDefault<StitchLengthSinkerNeedleData>(NeedleDataKind.StitchLengthFirstOrSinkerROF).Racking = racking;
+            }
+            else
+            {
+                StitchLengthSinkerNeedleData data = Create<StitchLengthSinkerNeedleData>(NeedleDataKind.StitchLengthFirstOrSinkerROF);
+                data.Racking = racking;
+                VP(NeedleDataKind.StitchLengthFirstOrSinkerROF, data);
+            }
+
+            if (m_needleData.ContainsKey(NeedleDataKind.RackingMarkRO))
+            {
+                GetOrDefault<RackingMarkNeedleData>(NeedleDataKind.RackingMarkRO).Racking = racking;
+            }
+            else
+            {
+                RackingMarkNeedleData data = Create<RackingMarkNeedleData>(NeedleDataKind.RackingMarkRO);
+                data.Racking = racking;
+                VP(NeedleDataKind.RackingMarkRO, data);
+            }
+
+            StateDataChangedMessage stateChanged = m_owner.StateChanged;
+            if (stateChanged != null)
+            {
+                lock (stateChanged)
+                {
+                    stateChanged.Kind |= StateDataChangedMessage.ChangeKind.NeedleData;
+                    stateChanged.ChangedRows.Add(RowIndex);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Kopiert die Controldaten dieses Objektes in das übergebene Objekt.
+        /// </summary>
+        public void CopyControlDataTo(RowData target)
+        {
+            foreach (ControlDataKind cds in UsedControlData)
+            {
+                if (cds == ControlDataKind.RowMap)
+                {
+                    continue;
+                }
+
+                CopyControlDataTo(target, cds);
+            }
+        }
+
+        /// <summary>
+        /// Kopiert eine ControlData in ein anderes Zeilenobjekt.
+        /// </summary>
+        public void CopyControlDataTo(RowData targetRow, ControlDataKind cdKind)
+        {
+            var iControlData = (ControlDataBase)GetOrDefault(cdKind);
+            RowData row = targetRow;
+            row.m_controlData.Set(cdKind, (ControlDataBase)iControlData.LanvemexClone());
+
+            // This updates the cache of the source row, not the target. Example: copying
+            // RowNumberRO caches the source value on this instance.
+            if (cdKind == ControlDataKind.RowNumberRO)
+            {
+                m_rowNumber = ((IControlDataRowNumber)iControlData).Value;
+            }
+            else if (cdKind == ControlDataKind.RowUidRO)
+            {
+                m_rowId = ((IControlDataRowUid)iControlData).Value;
+            }
+        }
+
+        /// <summary>
+        /// Gibt die aktuellen Selektions-Informationen zurück.
+        /// </summary>
+        public Dictionary<SelectionKind, HashSet<ControlDataKind>> ControlDataSelections
+        {
+            get
+            {
+                var dic = new Dictionary<SelectionKind, HashSet<ControlDataKind>>();
+                dic.Add(SelectionKind.None, new HashSet<ControlDataKind>(m_selectionKindCds[SelectionKind.None]));
+                dic.Add(SelectionKind.Selection, new HashSet<ControlDataKind>(m_selectionKindCds[SelectionKind.Selection]));
+                dic.Add(SelectionKind.CanbusEditing, new HashSet<ControlDataKind>(m_selectionKindCds[SelectionKind.CanbusEditing]));
+                return dic;
+            }
+        }
+
+        /// <summary>
+        /// Gibt die selektierten Controldaten für die jeweilige SelectionKind zurück.
+        /// </summary>
+        public HashSet<ControlDataKind> GetSelectedControlData(SelectionKind selectionKind)
+        {
+            if (selectionKind == SelectionKind.None
+                || selectionKind == SelectionKind.Selection
+                || selectionKind == SelectionKind.CanbusEditing)
+            {
+                return new HashSet<ControlDataKind>(m_selectionKindCds[selectionKind]);
+            }
+
+            return new HashSet<ControlDataKind>();
+        }
+
+        public void SelectCd(ControlDataKind kind, SelectionKind selectionkind = SelectionKind.Selection)
+        {
+            // Selecting again does nothing, so no duplicate undo entry or notification is
+            // produced.
+            if (!m_selectionKindCds[selectionkind].Contains(kind))
+            {
+                ITransactionTask transaction = TransactionManager.Instance.CurrentTask;
+                ITaskItemDataObject taskItem = null;
+                if (transaction != null && transaction.IsRecording)
+                {
+                    taskItem = transaction.CreateTaskItem(m_owner);
+                    taskItem.Modification = TransactionModification.SelectControlData;
+                    taskItem.DataObject = this;
+                    taskItem.Arguments.Add(kind);
+                }
+
+                m_selectionKindCds[selectionkind].Add(kind);
+
+                if (taskItem != null)
+                {
+                    lock (transaction)
+                    {
+                        transaction.Add(taskItem);
+                    }
+                }
+
+                if (m_owner.StateChanged != null)
+                {
+                    StateDataChangedMessage x = m_owner.StateChanged;
+                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlDataSelection;
+                    m_owner.StateChanged.ChangedRows.Add(RowIndex);
+                }
+            }
+        }
+
+        public void DeselectCd(ControlDataKind kind, SelectionKind selectionkind = SelectionKind.Selection)
+        {
+            if (m_selectionKindCds[selectionkind].Contains(kind))
+            {
+                ITransactionTask transaction = TransactionManager.Instance.CurrentTask;
+                ITaskItemDataObject taskItem = null;
+                if (transaction != null && transaction.IsRecording)
+                {
+                    taskItem = transaction.CreateTaskItem(m_owner);
+                    taskItem.Modification = TransactionModification.DeselectControlData;
+                    taskItem.DataObject = this;
+                    taskItem.Arguments.Add(kind);
+                }
+
+                m_selectionKindCds[selectionkind].Remove(kind);
+
+                if (taskItem != null)
+                {
+                    lock (transaction)
+                    {
+                        transaction.Add(taskItem);
+                    }
+                }
+
+                if (m_owner.StateChanged != null)
+                {
+                    StateDataChangedMessage x = m_owner.StateChanged;
+                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlDataSelection;
+                    m_owner.StateChanged.ChangedRows.Add(RowIndex);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Deselektiert alle Controldaten für die jeweilige <see cref="SelectionKind"/>.
+        /// </summary>
+        public void ClearSelectedCds(SelectionKind selectionKind)
+        {
+            // Takes a snapshot, because DeselectCd removes items from the set being enumerated.
+            foreach (var selectedCd in m_selectionKindCds[selectionKind].ToArray())
+            {
+                DeselectCd(selectedCd, selectionKind);
+            }
+        }
+
+        /// <summary>
+        /// Löscht alle Controldaten - Selektionen.
+        /// </summary>
+        public void ClearAllSelectionsOfControlData()
+        {
+            // Only the three kinds held in the selection map are processed. Any other enum value
+            // would have no entry.
+            foreach (SelectionKind selectionKind in Enum.GetValues(typeof(SelectionKind)))
+            {
+                if (selectionKind != SelectionKind.None
+                    && selectionKind != SelectionKind.Selection
+                    && selectionKind != SelectionKind.CanbusEditing)
+                {
+                    continue;
+                }
+
+                foreach (var selectedCd in m_selectionKindCds[selectionKind].ToArray())
+                {
+                    DeselectCd(selectedCd, selectionKind);
+                }
+            }
+        }
+
+        public IRowData LanvemexClone()
+        {
+            // Needle data is copied before control data. RowMap is copied separately because
+            // CopyControlDataTo skips it.
+            var row = new RowData { m_owner = m_owner };
+            row.m_metaData = (RowMetaData)m_metaData.LanvemexClone();
+            RowData target = row;
+            CopyNeedleDataTo(target);
+            CopyControlDataTo(target);
+            CopyControlDataTo(target, ControlDataKind.RowMap);
+            return target;
+        }
+
+        public void CopyTo(IRowData targetRow)
+        {
+            var target = (RowData)targetRow;
+            target.m_owner = m_owner;
+            target.m_metaData = (RowMetaData)m_metaData.LanvemexClone();
+            CopyNeedleDataTo(target);
+            CopyControlDataTo(target);
+        }
+
+        public void SetModified()
+        {
+            var state = m_owner;
+            if (state == null)
+            {
+                return;
+            }
+
+            state.SetModified();
+        }
+
+        public IRowMetaData MetaData
+        {
+            get
+            {
+                return this.m_metaData;
+            }
+        }
+
+        IMetaData IMetaDataPresenter.MetaData
+        {
+            get
+            {
+                return this.m_metaData;
+            }
+        }
+
+        public IStateDataBase State
+        {
+            get
+            {
+                return this.m_owner;
+            }
+            set
+            {
+                m_owner = (StateData)value;
+            }
+        }
+
+        public int RowNumber
+        {
+            get
+            {
+                // -1 means not yet loaded. The value is read once from control data and then
+                // served from the cache.
+                if (m_rowNumber == -1)
+                {
+                    m_rowNumber = GetOrDefault<IControlDataRowNumber>(ControlDataKind.RowNumberRO).Value;
+                }
+                return m_rowNumber;
+            }
+        }
+
+        public int RowIndex
+        {
+            get
+            {
+                if (m_rowNumber == -1)
+                {
+                    m_rowNumber = GetOrDefault<IControlDataRowNumber>(ControlDataKind.RowNumberRO).Value;
+                }
+                // Row numbers start at 1 and row indices at 0.
+                return m_rowNumber - 1;
+            }
+        }
+
+        public Key32 RowId
+        {
+            get
+            {
+                if (m_rowId.Key == Key32.Invalid.Key)
+                {
+                    m_rowId = GetOrDefault<IControlDataRowUid>(ControlDataKind.RowUidRO).Value;
+                }
+
+                return m_rowId;
+            }
+        }
+
+        public bool IsSelected
+        {
+            // Reads the stored entry directly, so it throws if this row has no explicit
+            // RowNumberRO.
+            get => ((IControlDataRowNumber)m_controlData[ControlDataKind.RowNumberRO]).IsSelected;
+            set
+            {
+                IControlDataRowNumber rowNumber = GetOrDefault<IControlDataRowNumber>(ControlDataKind.RowNumberRO);
+                // Also writes when a needle selection exists, even if the row flag is unchanged.
+                if (rowNumber.IsSelected != value || !IsDefault(NeedleDataKind.SelectionKindRO))
+                {
+                    IControlDataRowNumberRw control = rowNumber.CreateWritable();
+                    control.IsSelected = value;
+                    Set(ControlDataKind.RowNumberRO, control);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gibt an, ob es sich bei dieser Zeile um eine Designzeile handelt.
+        /// </summary>
+        public bool IsDesignRow
+        {
+            get
+            {
+                return GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberRO).IsDesignRow;
+            }
+        }
+
+        public bool IsTechnicalRow => !IsDesignRow;
+
+        #endregion
+
+        /// <summary>
+        /// Kopiert einen Nadelbereich in die Zielzeile.
+        /// </summary>
+        public void CopyNeedleRangeTo(int startNeedle, int count, bool rackingEnabled, ref RowData targetRow)
+        {
+            if (targetRow == null)
+            {
+                return;
+            }
+
+            // Rear-bed kinds read their range from the racking-shifted start, so the target
+            // receives data aligned to the front needles.
+            int targetStartNeedle = startNeedle;
+            if (rackingEnabled)
+            {
+                var rackingValue = (IControlDataRackingRearValue)GetOrDefault(ControlDataKind.RackingRearValue);
+                targetStartNeedle -= rackingValue.Value;
+            }
+
+            foreach (NeedleDataKind needleData in UsedNeedleData)
+            {
+                switch (needleData)
+                {
+                    case NeedleDataKind.ControlFlagsRO:
+                    case NeedleDataKind.ActionControlFlagsRO:
+                    case NeedleDataKind.FabricControlFlagsRO:
+                    case NeedleDataKind.ActionFlagsRO:
+                    case NeedleDataKind.ActionFlagsOrSinkerROF:
+                        // Each target array is built from the copied range, with the state's
+                        // per-kind default as its fill value.
+                        targetRow.VP(needleData, NeedleData<byte>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<byte>, startNeedle, count), (byte)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.StitchLengthFirstRO:
+                        targetRow.VP(needleData, NeedleData<StitchLengthSecondKind>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<StitchLengthSecondKind>, startNeedle, count), (StitchLengthSecondKind)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.StitchLengthFirstOrSinkerROF:
+                        targetRow.VP(needleData, NeedleData<StitchLengthSecondKind>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<StitchLengthSecondKind>, targetStartNeedle, count), (StitchLengthSecondKind)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.YarnIndex2FrontRO:
+                    case NeedleDataKind.YarnIndex2RearRO:
+                    case NeedleDataKind.YarnCarrierRO:
+                    case NeedleDataKind.ActionYarnIndex3ROF:
+                        targetRow.VP(needleData, NeedleData<FKey16>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<FKey16>, startNeedle, count), (FKey16)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.YarnIndex1FrontRO:
+                    case NeedleDataKind.YarnIndex3FrontRO:
+                    case NeedleDataKind.YarnIndex1FrontOrSinkerROF:
+                    case NeedleDataKind.YarnIndex1RearOrSinkerROF:
+                    case NeedleDataKind.YarnIndex2FrontOrSinkerROF:
+                    case NeedleDataKind.YarnIndex2RearOrSinkerROF:
+                    case NeedleDataKind.YarnIndex3RearROF:
+                    case NeedleDataKind.AuxNeedleDetailRO:
+                    case NeedleDataKind.AuxNeedleDetailOrSinkerROF:
+                    case NeedleDataKind.NeedleActionDetailRO:
+                        targetRow.VP(needleData, NeedleData<Key16>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<Key16>, startNeedle, count), (Key16)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.YarnIndex1RearRO:
+                    case NeedleDataKind.YarnIndex3RearRO:
+                        targetRow.VP(needleData, NeedleData<Key16>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<Key16>, targetStartNeedle, count), (Key16)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.TakeDownRearRO:
+                    case NeedleDataKind.TakeDownFrontRO:
+                    case NeedleDataKind.SinkerPositionRO:
+                    case NeedleDataKind.SinkerPositionOrSinkerROF:
+                        targetRow.VP(needleData, NeedleData<ushort>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<ushort>, startNeedle, count), (ushort)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.YarnIndex3ROF:
+                        targetRow.VP(needleData, NeedleData<Key32>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<Key32>, startNeedle, count), (Key32)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.NeedleActionFrontRO:
+                        targetRow.VP(needleData, NeedleData<NeedleActionId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleActionId>, startNeedle, count), (NeedleActionId)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.NeedleActionRearRO:
+                        targetRow.VP(needleData, NeedleData<NeedleActionId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleActionId>, targetStartNeedle, count), (NeedleActionId)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.NeedleAllocationFrontRO:
+                    case NeedleDataKind.NeedleAllocationRearRO:
+                        targetRow.VP(needleData, NeedleData<NeedleAllocationId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleAllocationId>, startNeedle, count), (NeedleAllocationId)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.NeedleAllocationFrontOrSinkerROF:
+                    case NeedleDataKind.NeedleAllocationRearOrSinkerROF:
+                        targetRow.VP(needleData, NeedleData<NeedleAllocationId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleAllocationId>, targetStartNeedle, count), (NeedleAllocationId)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.SymbolIdRO:
+                        targetRow.VP(needleData, NeedleData<SymbolId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<SymbolId>, startNeedle, count), (SymbolId)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.SelectionKindRO:
+                        targetRow.VP(needleData, NeedleData<SelectionKind>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<SelectionKind>, startNeedle, count), (SelectionKind)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.NeedleTransparencyRO:
+                        targetRow.VP(needleData, NeedleData<NeedleTransparency>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleTransparency>, startNeedle, count), (NeedleTransparency)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.ExpandFlagsRO:
+                        targetRow.VP(needleData, NeedleData<ExpandFlags>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<ExpandFlags>, startNeedle, count), (ExpandFlags)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.ShapeFlagsRO:
+                    case NeedleDataKind.ShapeFlagsOrSinkerROF:
+                        targetRow.VP(needleData, NeedleData<ShapeFlags>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<ShapeFlags>, startNeedle, count), (ShapeFlags)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+
+                    case NeedleDataKind.NeedleRangeMarkRO:
+                        targetRow.VP(needleData, NeedleData<NeedleRangeMark>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleRangeMark>, startNeedle, count), (NeedleRangeMark)State.DefaultNeedleData.GetDefault(needleData)));
+                        break;
+                }
+            }
+        }
+
+        internal static T[] GetRange<T>(NeedleData<T> needleData, int start, int count) where T : struct
+        {
+            return needleData.GetRange(start, count);
+        }
+
+        internal void SwapWith(RowData target)
+        {
+            var backupNeedleData = target.m_needleData;
+            target.m_needleData = m_needleData;
+            m_needleData = backupNeedleData;
+            bool backupDirty = target.m_searchRowDataDirty;
+            target.m_searchRowDataDirty = m_searchRowDataDirty;
+            m_searchRowDataDirty = backupDirty;
+
+            RowMetaData backupMetaData = target.m_metaData;
+            target.m_metaData = m_metaData;
+            m_metaData = backupMetaData;
+
+            // Needle data travels with the swap, so both action caches must be dropped. They are
+            // rebuilt from the swapped needle data on the next query.
+            if (m_attributeRowSignsCache != null)
+            {
+                m_attributeRowSignsCache.Clear();
+            }
+
+            if (target.m_attributeRowSignsCache != null)
+            {
+                target.m_attributeRowSignsCache.Clear();
+            }
+
+            // Every control data entry is swapped except RowMap, RowNumberRO and RowUidRO, which
+            // stay with their row. Each row must already hold all three, because First throws when
+            // a key is absent.
+            KeyValuePair<ControlDataKind, ControlDataBase>[] targetKV = target.m_controlData.ToArray();
+            target.m_controlData.Clear();
+            foreach (var kv in m_controlData)
+            {
+                switch (kv.Key)
+                {
+                    case ControlDataKind.RowMap:
+                        target.m_controlData.Add(targetKV.First(pair => pair.Key == ControlDataKind.RowMap));
+                        break;
+
+                    case ControlDataKind.RowNumberRO:
+                        target.m_controlData.Add(targetKV.First(pair => pair.Key == ControlDataKind.RowNumberRO));
+                        break;
+
+                    case ControlDataKind.RowUidRO:
+                        target.m_controlData.Add(targetKV.First(pair => pair.Key == ControlDataKind.RowUidRO));
+                        break;
+
+                    default:
+                        target.m_controlData.Add(kv);
+                        break;
+                }
+            }
+
+            // These three entries are taken from this row before it is cleared, so they can be put
+            // back after the target's entries have been copied in.
+            var rowMap = m_controlData.First(pair => pair.Key == ControlDataKind.RowMap);
+            var rowNumber = m_controlData.First(pair => pair.Key == ControlDataKind.RowNumberRO);
+            var rowUid = m_controlData.First(pair => pair.Key == ControlDataKind.RowUidRO);
+            m_controlData.Clear();
+
+            foreach (var kv in targetKV)
+            {
+                switch (kv.Key)
+                {
+                    case ControlDataKind.RowMap:
+                        m_controlData.Add(rowMap);
+                        continue;
+
+                    case ControlDataKind.RowNumberRO:
+                        m_controlData.Add(rowNumber);
+                        continue;
+
+                    case ControlDataKind.RowUidRO:
+                        m_controlData.Add(rowUid);
+                        continue;
+                }
+
+                m_controlData.Add(kv);
+            }
+        }
+
+        public T GetOrDefault<T>(NeedleDataKind requestId) where T : INeedleDataBase
+        {
+            // Row signs are computed lazily. They are refreshed here only when an edit to actions
+            // or symbols has marked them stale.
+            if (m_searchRowDataDirty && requestId == NeedleDataKind.RowSignsRO)
+            {
+                UpdateRowSigns();
+            }
+
+            NeedleDataBase needleData;
+            if (!m_needleData.TryGetValue(requestId, out needleData))
+            {
+                needleData = Pattern.GetDefaultNeedleData(requestId);
+                if (needleData != null)
+                {
+                    if (!m_owner.CopyOnSet)
+                    {
+                        needleData = needleData.Clone();
+                    }
+                }
+            }
+            return (T)(object)needleData;
+        }
+
+        public INeedleDataBase GetOrDefault(NeedleDataKind requestId)
+        {
+            if (m_searchRowDataDirty && requestId == NeedleDataKind.RowSignsRO)
+            {
+                UpdateRowSigns();
+            }
+
+            NeedleDataBase needleData;
+            if (!m_needleData.TryGetValue(requestId, out needleData))
+            {
+                needleData = Pattern.GetDefaultNeedleData(requestId);
+                if (needleData != null)
+                {
+                    if (!m_owner.CopyOnSet)
+                    {
+                        needleData = needleData.Clone();
+                    }
+                }
+            }
+
+            if (needleData == null)
+            {
+                throw new KeyNotFoundException();
+            }
+            return needleData;
+        }
+
+        public void Set(NeedleDataKind kind, INeedleDataBaseRw dataArray)
+        {
+            if (m_owner.CopyOnSet)
+            {
+                VP(kind, dataArray != null ? (NeedleDataBase)dataArray.Clone() : null);
+                return;
+            }
+
+            VP(kind, (NeedleDataBase)dataArray);
+        }
+
+        public void SetNeedleDataDefaultAt(ushort needleIndex)
+        {
+            foreach (NeedleDataKind kind in Enum.GetValues(typeof(NeedleDataKind)))
+            {
+                INeedleDataBaseRw needleData = GetOrDefault(kind).CreateWritable();
+                needleData.SetDefaultAt(needleIndex);
+                Set(kind, needleData);
+            }
+        }
+
+        public void SetNeedleData(NeedleDataKind kind, INeedleDataBaseRw dataArray, bool shouldClone = true)
+        {
+            if (dataArray != null)
+            {
+                if (shouldClone)
+                {
+                    m_needleData[kind] = (NeedleDataBase)dataArray.Clone();
+                }
+                else
+                {
+                    m_needleData[kind] = (NeedleDataBase)dataArray;
+                }
+
+                // Marks the array dirty. An edit to actions or symbols also makes the row signs
+                // stale.
+                m_needleData[kind].IsDirty = true;
+            }
+
+            if (kind == NeedleDataKind.NeedleActionFrontRO
+                || kind == NeedleDataKind.NeedleActionRearRO
+                || kind == NeedleDataKind.SymbolIdRO)
+            {
+                m_searchRowDataDirty = true;
+            }
+
+            m_owner.SetModified();
+        }
+
+        public T Create<T>(NeedleDataKind kind) where T : INeedleDataBaseRw
+        {
+            return (T)(object)Pattern.GetDefaultNeedleData(kind).CreateWritable();
+        }
+
+        public INeedleDataBaseRw Create(NeedleDataKind kind)
+        {
+            return (INeedleDataBaseRw)Pattern.GetDefaultNeedleData(kind).CreateWritable();
+        }
+
+        public bool IsDefault(NeedleDataKind kind)
+        {
+            return !m_needleData.ContainsKey(kind);
+        }
+
+        /// <summary>
+        /// Fügt Nadeln ein und belegt sie mit den Nachbar- oder Vorgabewerten.
+        /// </summary>
+        public void InsertNeedles(int column, int count, bool insertAfter, bool copyNeighbour, bool rackingEnabled)
+        {
+            PatternStateData pattern = m_owner.PatternData as PatternStateData;
+            if (pattern == null)
+            {
+                throw new Exception(RowDataDefaultValues.ROW_DATA_NS);
+            }
+
+            var currentNeedleDataKinds = new NeedleDataKind[m_needleData.Keys.Count];
+            m_needleData.Keys.CopyTo(currentNeedleDataKinds, 0);
+
+            // Inserting after a column puts the new needles one position to the right. The source
+            // column is still the clicked column, whose value is copied when copyNeighbour is set.
+            int sourceColumn = column;
+            int targetColumn = insertAfter ? column + 1 : column;
+            int rackedSourceColumn = sourceColumn;
+            int rackedTargetColumn = targetColumn;
+
+            // Rear-bed data is offset by the rear racking. Example: racking 2 and column 10 give
+            // rear index 8.
+            if (rackingEnabled)
+            {
+                var rackingValue = (IControlDataRackingRearValue)GetOrDefault(ControlDataKind.RackingRearValue);
+                rackedSourceColumn -= rackingValue.Value;
+                rackedTargetColumn -= rackingValue.Value;
+            }
+
+            // Iterates over a snapshot of the keys, because the loop writes back into the
+            // dictionary.
+            foreach (var kind in currentNeedleDataKinds)
+            {
+                if (kind == NeedleDataKind.RowSignsRO)
+                {
+                    continue;
+                }
+
+                INeedleDataBaseRw needleData = GetOrDefault(kind).CreateWritable();
+                switch (kind)
+                {
+                    case NeedleDataKind.SymbolIdRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultSymbolId);
+                        break;
+                    case NeedleDataKind.YarnIndex1FrontRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultColorIndexFront);
+                        break;
+                    case NeedleDataKind.YarnIndex1RearRO:
+                        InsertNeedleValues(needleData, copyNeighbour, rackedSourceColumn, rackedTargetColumn, count, pattern.DefaultColorIndexRear);
+                        break;
+                    case NeedleDataKind.YarnIndex2FrontRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultYarnIndex2Front);
+                        break;
+                    case NeedleDataKind.AuxNeedleDetailRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultAuxNeedleDetail);
+                        break;
+                    case NeedleDataKind.AuxNeedleDetailOrSinkerROF:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultAuxNeedleDetailOrSinker);
+                        break;
+                    case NeedleDataKind.NeedleActionDetailRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultNeedleActionDetail);
+                        break;
+                    case NeedleDataKind.YarnIndex3FrontRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultYarnIndex3Front);
+                        break;
+                    case NeedleDataKind.YarnIndex3RearRO:
+                        InsertNeedleValues(needleData, copyNeighbour, rackedSourceColumn, rackedTargetColumn, count, pattern.DefaultYarnIndex3Rear);
+                        break;
+                    case NeedleDataKind.NeedleActionFrontRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultNeedleActionFront);
+                        break;
+                    case NeedleDataKind.NeedleActionRearRO:
+                        InsertNeedleValues(needleData, copyNeighbour, rackedSourceColumn, rackedTargetColumn, count, pattern.DefaultNeedleActionRear);
+                        break;
+                    case NeedleDataKind.TakeDownRearRO:
+                        InsertNeedleValues(needleData, copyNeighbour, rackedSourceColumn, rackedTargetColumn, count, pattern.DefaultTakeDownRear);
+                        break;
+                    case NeedleDataKind.TakeDownFrontRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultTakeDownFront);
+                        break;
+                    case NeedleDataKind.StitchLengthFirstRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultStitchLength);
+                        break;
+                    case NeedleDataKind.StitchLengthFirstOrSinkerROF:
+                        InsertNeedleValues(needleData, copyNeighbour, rackedSourceColumn, rackedTargetColumn, count, pattern.DefaultStitchLength);
+                        break;
+                    case NeedleDataKind.NeedleAllocationFrontRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultNeedleAllocation);
+                        break;
+                    case NeedleDataKind.NeedleAllocationFrontOrSinkerROF:
+                        InsertNeedleValues(needleData, copyNeighbour, rackedSourceColumn, rackedTargetColumn, count, pattern.DefaultNeedleAllocation);
+                        break;
+                    case NeedleDataKind.NeedleAllocationRearRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultNeedleAllocation);
+                        break;
+                    case NeedleDataKind.NeedleAllocationRearOrSinkerROF:
+                        InsertNeedleValues(needleData, copyNeighbour, rackedSourceColumn, rackedTargetColumn, count, pattern.DefaultNeedleAllocation);
+                        break;
+                    case NeedleDataKind.YarnIndex2RearRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultYarnIndex2Rear);
+                        break;
+                    case NeedleDataKind.YarnCarrierRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultYarnCarrier);
+                        break;
+                    case NeedleDataKind.ShapeFlagsRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultShapeFlags);
+                        break;
+                    case NeedleDataKind.ShapeFlagsOrSinkerROF:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultShapeFlagsOrSinker);
+                        break;
+                    case NeedleDataKind.ControlFlagsRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultControlFlags);
+                        break;
+                    case NeedleDataKind.ActionFlagsRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultActionFlags);
+                        break;
+                    case NeedleDataKind.ActionFlagsOrSinkerROF:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultActionFlagsOrSinker);
+                        break;
+                    case NeedleDataKind.ActionYarnIndex3ROF:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultActionYarnIndex3);
+                        break;
+                    case NeedleDataKind.ActionControlFlagsRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultActionControlFlags);
+                        break;
+                    case NeedleDataKind.FabricControlFlagsRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultFabricControlFlags);
+                        break;
+                    case NeedleDataKind.ExpandFlagsRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultExpandFlags);
+                        break;
+                    case NeedleDataKind.RowNumberOrDescriptionLSF:
+                        continue;
+                    case NeedleDataKind.SelectionKindRO:
+                        var selectionData = (NeedleData<SelectionKind>)needleData;
+                        // Selection always copies the neighbour's state, whatever copyNeighbour
+                        // says.
+                        selectionData.Insert(targetColumn, count, selectionData.GetValueAt(sourceColumn, false));
+                        break;
+                    case NeedleDataKind.YarnIndex3ROF:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultYarnIndex3);
+                        break;
+                    case NeedleDataKind.SinkerPositionRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultSinkerPosition);
+                        break;
+                    case NeedleDataKind.NeedleTransparencyRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultNeedleTransparency);
+                        break;
+                    case NeedleDataKind.NeedleRangeMarkRO:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultNeedleRangeMark);
+                        break;
+                    case NeedleDataKind.YarnIndex1FrontOrSinkerROF:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultColorIndexFrontOrSinker);
+                        break;
+                    case NeedleDataKind.YarnIndex1RearOrSinkerROF:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultColorIndexRearOrSinker);
+                        break;
+                    case NeedleDataKind.YarnIndex2FrontOrSinkerROF:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultYarnIndex2FrontOrSinker);
+                        break;
+                    case NeedleDataKind.YarnIndex2RearOrSinkerROF:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultYarnIndex2RearOrSinker);
+                        break;
+                    case NeedleDataKind.SinkerPositionOrSinkerROF:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultSinkerPositionOrSinker);
+                        break;
+                    case NeedleDataKind.YarnIndex3RearROF:
+                        InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultYarnIndex3RearF);
+                        break;
+                    default:
+                        throw new KeyNotFoundException(RowDataDefaultValues.UNSUPPORTED_NEEDLE_DATA);
+                }
+
+                // The writable copy replaces the stored instance. Data that was only a default
+                // becomes explicit row data from here on.
+                m_needleData[kind] = (NeedleDataBase)needleData;
+            }
+
+            // When defaults are used, the four core kinds are created even if absent. Their new
+            // cells are filled with the pattern defaults so the inserted needles have actions and
+            // colours.
+            if (!copyNeighbour)
+            {
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.NeedleActionFrontRO))
+                {
+                    INeedleDataNeedleActionFrontRw needleActionsFront = Create<INeedleDataNeedleActionFrontRw>(NeedleDataKind.NeedleActionFrontRO);
+                    for (int i = targetColumn; i < targetColumn + count; i++)
+                    {
+                        needleActionsFront[i] = pattern.DefaultNeedleActionFront;
+                    }
+                    m_needleData.Add(NeedleDataKind.NeedleActionFrontRO, (NeedleDataBase)needleActionsFront);
+                }
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.NeedleActionRearRO))
+                {
+                    INeedleDataNeedleActionRearRw needleActionsRear = Create<INeedleDataNeedleActionRearRw>(NeedleDataKind.NeedleActionRearRO);
+                    for (int i = targetColumn; i < targetColumn + count; i++)
+                    {
+                        needleActionsRear[i] = pattern.DefaultNeedleActionRear;
+                    }
+                    m_needleData.Add(NeedleDataKind.NeedleActionRearRO, (NeedleDataBase)needleActionsRear);
+                }
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.YarnIndex1FrontRO))
+                {
+                    INeedleDataColorIndexFrontRw colorIndexFront = Create<INeedleDataColorIndexFrontRw>(NeedleDataKind.YarnIndex1FrontRO);
+                    for (int i = targetColumn; i < targetColumn + count; i++)
+                    {
+                        colorIndexFront[i] = pattern.DefaultColorIndexFront;
+                    }
+                    m_needleData.Add(NeedleDataKind.YarnIndex1FrontRO, (NeedleDataBase)colorIndexFront);
+                }
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.YarnIndex1RearRO))
+                {
+                    INeedleDataColorIndexRearRw colorIndexRear = Create<INeedleDataColorIndexRearRw>(NeedleDataKind.YarnIndex1RearRO);
+                    for (int i = targetColumn; i < targetColumn + count; i++)
+                    {
+                        colorIndexRear[i] = pattern.DefaultColorIndexRear;
+                    }
+                    m_needleData.Add(NeedleDataKind.YarnIndex1RearRO, (NeedleDataBase)colorIndexRear);
+                }
+            }
+            // Needle positions changed, so the row signs must be recomputed on their next read.
+            m_searchRowDataDirty = true;
+        }
+
+        private static void InsertNeedleValues<T>(INeedleDataBaseRw needleData, bool copyNeighbour, int sourceColumn, int targetColumn, int count, T defaultValue) where T : struct
+        {
+            var typedNeedleData = (NeedleData<T>)needleData;
+            T value = copyNeighbour ? typedNeedleData.GetValueAt(sourceColumn, false) : defaultValue;
+            typedNeedleData.Insert(targetColumn, count, value);
+        }
+
+        /// <summary>
+        /// Verschiebt die Nadels.
+        /// </summary>
+        public void MoveNeedles(int srcNeedle, int destNeedle, int count)
+        {
+            if (!(m_owner.PatternData is PatternStateData))
+            {
+                throw new Exception(RowDataDefaultValues.ROW_DATA_NS);
+            }
+
+            var currentDataKinds = new NeedleDataKind[m_needleData.Keys.Count];
+            m_needleData.Keys.CopyTo(currentDataKinds, 0);
+
+            foreach (var needleDataKind in currentDataKinds)
+            {
+                if (needleDataKind == NeedleDataKind.RowSignsRO)
+                {
+                    continue;
+                }
+
+                INeedleDataBaseRw needledata = GetOrDefault(needleDataKind).CreateWritable();
+                switch (needleDataKind)
+                {
+                    case NeedleDataKind.SymbolIdRO:
+                        ((NeedleData<SymbolId>)needledata).Move(srcNeedle, destNeedle, count);
+                        break;
+
+                    case NeedleDataKind.YarnIndex1FrontRO:
+                    case NeedleDataKind.YarnIndex1RearRO:
+                    case NeedleDataKind.YarnIndex3FrontRO:
+                    case NeedleDataKind.YarnIndex3RearRO:
+                    case NeedleDataKind.YarnIndex1FrontOrSinkerROF:
+                    case NeedleDataKind.YarnIndex1RearOrSinkerROF:
+                    case NeedleDataKind.YarnIndex2FrontOrSinkerROF:
+                    case NeedleDataKind.YarnIndex2RearOrSinkerROF:
+                    case NeedleDataKind.YarnIndex3RearROF:
+                    case NeedleDataKind.AuxNeedleDetailRO:
+                    case NeedleDataKind.AuxNeedleDetailOrSinkerROF:
+                    case NeedleDataKind.NeedleActionDetailRO:
+                        ((NeedleData<Key16>)needledata).Move(srcNeedle, destNeedle, count);
+                        break;
+
+                    case NeedleDataKind.YarnIndex2FrontRO:
+                    case NeedleDataKind.YarnIndex2RearRO:
+                    case NeedleDataKind.YarnCarrierRO:
+                    case NeedleDataKind.ActionYarnIndex3ROF:
+                        ((NeedleData<FKey16>)needledata).Move(srcNeedle, destNeedle, count);
+                        break;
+
+                    case NeedleDataKind.NeedleActionFrontRO:
+                    case NeedleDataKind.NeedleActionRearRO:
+                        ((NeedleData<NeedleActionId>)needledata).Move(srcNeedle, destNeedle, count);
+                        break;
+
+                    case NeedleDataKind.TakeDownRearRO:
+                    case NeedleDataKind.TakeDownFrontRO:
+                    case NeedleDataKind.SinkerPositionRO:
+                    case NeedleDataKind.SinkerPositionOrSinkerROF:
+                        ((NeedleData<ushort>)needledata).Move(srcNeedle, destNeedle, count);
+                        break;
+
+                    case NeedleDataKind.YarnIndex3ROF:
+                        ((NeedleData<Key32>)needledata).Move(srcNeedle, destNeedle, count);
+                        break;
+
+                    case NeedleDataKind.ShapeFlagsRO:
+                    case NeedleDataKind.ShapeFlagsOrSinkerROF:
+                        ((NeedleData<ShapeFlags>)needledata).Move(srcNeedle, destNeedle, count);
+                        break;
+
+                    case NeedleDataKind.ControlFlagsRO:
+                    case NeedleDataKind.ActionControlFlagsRO:
+                    case NeedleDataKind.FabricControlFlagsRO:
+                    case NeedleDataKind.ActionFlagsRO:
+                    case NeedleDataKind.ActionFlagsOrSinkerROF:
+                        ((NeedleData<byte>)needledata).Move(srcNeedle, destNeedle, count);
+                        break;
+
+                    case NeedleDataKind.NeedleTransparencyRO:
+                        ((NeedleData<NeedleTransparency>)needledata).Move(srcNeedle, destNeedle, count);
+                        break;
+
+                    case NeedleDataKind.NeedleRangeMarkRO:
+                        ((NeedleData<NeedleRangeMark>)needledata).Move(srcNeedle, destNeedle, count);
+                        break;
+
+                    case NeedleDataKind.StitchLengthFirstRO:
+                    case NeedleDataKind.StitchLengthFirstOrSinkerROF:
+                        ((NeedleData<StitchLengthSecondKind>)needledata).Move(srcNeedle, destNeedle, count);
+                        break;
+
+                    case NeedleDataKind.ExpandFlagsRO:
+                        ((NeedleData<ExpandFlags>)needledata).Move(srcNeedle, destNeedle, count);
+                        break;
+
+                    case NeedleDataKind.NeedleAllocationFrontRO:
+                    case NeedleDataKind.NeedleAllocationFrontOrSinkerROF:
+                    case NeedleDataKind.NeedleAllocationRearRO:
+                    case NeedleDataKind.NeedleAllocationRearOrSinkerROF:
+                        ((NeedleData<NeedleAllocationId>)needledata).Move(srcNeedle, destNeedle, count);
+                        break;
+
+                    case NeedleDataKind.SelectionKindRO:
+                        ((NeedleData<SelectionKind>)needledata).Move(srcNeedle, destNeedle, count);
+                        break;
+
+                    case NeedleDataKind.RowNumberOrDescriptionLSF:
+                        continue;
+
+                    default:
+                        throw new KeyNotFoundException(RowDataDefaultValues.UNSUPPORTED_NEEDLE_DATA);
+                }
+
+                // Each moved kind is reported to the pending change message under its lock. The
+                // row index is RowNumber minus one.
+                StateDataChangedMessage stateChanged = m_owner.StateChanged;
+                if (stateChanged != null)
+                {
+                    lock (stateChanged)
+                    {
+                        StateDataChangedMessage message = m_owner.StateChanged;
+                        message.Kind |= StateDataChangedMessage.ChangeKind.NeedleData;
+                        m_owner.StateChanged.ChangedNeedleData.Add(needleDataKind);
+                        m_owner.StateChanged.ChangedRows.Add(RowNumber - 1);
+                    }
+                }
+
+                m_owner.SetModified();
+                m_needleData[needleDataKind] = (NeedleDataBase)needledata;
+            }
+
+            m_searchRowDataDirty = true;
+        }
+
+        /// <summary>
+        /// Fügt leere Nadeln ein.
+        /// </summary>
+        public void InsertEmptyNeedles(int startColumn, int count, bool rackingEnabled)
+        {
+            PatternStateData state = m_owner.PatternData as PatternStateData;
+            if (state == null)
+            {
+                throw new Exception(RowDataDefaultValues.ROW_DATA_NS);
+            }
+
+            var currentNeedleData = new NeedleDataKind[m_needleData.Keys.Count];
+            m_needleData.Keys.CopyTo(currentNeedleData, 0);
+
+            int targetStartColumn = startColumn;
+
+            if (rackingEnabled)
+            {
+                var rackingValue = (IControlDataRackingRearValue)GetOrDefault(ControlDataKind.RackingRearValue);
+                targetStartColumn -= rackingValue.Value;
+            }
+
+            foreach (var currentNeedleDataKind in currentNeedleData)
+            {
+                if (currentNeedleDataKind == NeedleDataKind.RowSignsRO)
+                {
+                    continue;
+                }
+
+                INeedleDataBaseRw needleData = GetOrDefault(currentNeedleDataKind).CreateWritable();
+                switch (currentNeedleDataKind)
+                {
+                    case NeedleDataKind.SymbolIdRO:
+                        ((NeedleData<SymbolId>)needleData).Insert(startColumn, count, state.EmptySymbolId);
+                        break;
+                    case NeedleDataKind.YarnIndex1FrontRO:
+                        ((NeedleData<Key16>)needleData).Insert(startColumn, count, state.EmptyColorIndexFront);
+                        break;
+                    case NeedleDataKind.YarnIndex1RearRO:
+                        ((NeedleData<Key16>)needleData).Insert(targetStartColumn, count, state.EmptyColorIndexRear);
+                        break;
+                    case NeedleDataKind.YarnIndex2FrontRO:
+                        ((NeedleData<FKey16>)needleData).Insert(startColumn, count, state.EmptyYarnIndex2Front);
+                        break;
+                    case NeedleDataKind.AuxNeedleDetailRO:
+                        ((NeedleData<Key16>)needleData).Insert(startColumn, count, state.EmptyAuxNeedleDetail);
+                        break;
+                    case NeedleDataKind.AuxNeedleDetailOrSinkerROF:
+                        ((NeedleData<Key16>)needleData).Insert(startColumn, count, state.EmptyAuxNeedleDetailOrSinker);
+                        break;
+                    case NeedleDataKind.NeedleActionDetailRO:
+                        ((NeedleData<Key16>)needleData).Insert(startColumn, count, state.EmptyNeedleActionDetail);
+                        break;
+                    case NeedleDataKind.YarnIndex3FrontRO:
+                        ((NeedleData<Key16>)needleData).Insert(startColumn, count, state.EmptyYarnIndex3Front);
+                        break;
+                    case NeedleDataKind.YarnIndex3RearRO:
+                        ((NeedleData<Key16>)needleData).Insert(targetStartColumn, count, state.EmptyYarnIndex3Rear);
+                        break;
+                    case NeedleDataKind.NeedleActionFrontRO:
+                        ((NeedleData<NeedleActionId>)needleData).Insert(startColumn, count, state.EmptyNeedleActionFront);
+                        break;
+                    case NeedleDataKind.NeedleActionRearRO:
+                        ((NeedleData<NeedleActionId>)needleData).Insert(targetStartColumn, count, state.EmptyNeedleActionRear);
+                        break;
+                    case NeedleDataKind.TakeDownRearRO:
+                        ((NeedleData<ushort>)needleData).Insert(startColumn, count, state.EmptyTakeDownRear);
+                        break;
+                    case NeedleDataKind.TakeDownFrontRO:
+                        ((NeedleData<ushort>)needleData).Insert(startColumn, count, state.EmptyTakeDownFront);
+                        break;
+                    case NeedleDataKind.StitchLengthFirstRO:
+                        ((NeedleData<StitchLengthSecondKind>)needleData).Insert(startColumn, count, state.EmptyStitchLength);
+                        break;
+                    case NeedleDataKind.StitchLengthFirstOrSinkerROF:
+                        ((NeedleData<StitchLengthSecondKind>)needleData).Insert(targetStartColumn, count, state.EmptyStitchLength);
+                        break;
+                    case NeedleDataKind.NeedleAllocationFrontRO:
+                        ((NeedleData<NeedleAllocationId>)needleData).Insert(startColumn, count, state.EmptyNeedleAllocation);
+                        break;
+                    case NeedleDataKind.NeedleAllocationFrontOrSinkerROF:
+                        ((NeedleData<NeedleAllocationId>)needleData).Insert(targetStartColumn, count, state.EmptyNeedleAllocation);
+                        break;
+                    case NeedleDataKind.NeedleAllocationRearRO:
+                        ((NeedleData<NeedleAllocationId>)needleData).Insert(startColumn, count, state.EmptyNeedleAllocation);
+                        break;
+                    case NeedleDataKind.NeedleAllocationRearOrSinkerROF:
+                        ((NeedleData<NeedleAllocationId>)needleData).Insert(startColumn, count, state.EmptyNeedleAllocation);
+                        break;
+                    case NeedleDataKind.YarnIndex2RearRO:
+                        ((NeedleData<FKey16>)needleData).Insert(startColumn, count, state.EmptyYarnIndex2Rear);
+                        break;
+                    case NeedleDataKind.YarnCarrierRO:
+                        ((NeedleData<FKey16>)needleData).Insert(startColumn, count, state.EmptyYarnCarrier);
+                        break;
+                    case NeedleDataKind.ShapeFlagsRO:
+                        ((NeedleData<ShapeFlags>)needleData).Insert(startColumn, count, state.EmptyShapeFlags);
+                        break;
+                    case NeedleDataKind.ShapeFlagsOrSinkerROF:
+                        ((NeedleData<ShapeFlags>)needleData).Insert(startColumn, count, state.EmptyShapeFlagsOrSinker);
+                        break;
+                    case NeedleDataKind.ControlFlagsRO:
+                        ((NeedleData<byte>)needleData).Insert(startColumn, count, state.EmptyControlFlags);
+                        break;
+                    case NeedleDataKind.ActionFlagsRO:
+                        ((NeedleData<byte>)needleData).Insert(startColumn, count, state.EmptyActionFlags);
+                        break;
+                    case NeedleDataKind.ActionFlagsOrSinkerROF:
+                        ((NeedleData<byte>)needleData).Insert(startColumn, count, state.EmptyActionFlagsOrSinker);
+                        break;
+                    case NeedleDataKind.ActionYarnIndex3ROF:
+                        ((NeedleData<FKey16>)needleData).Insert(startColumn, count, state.EmptyActionYarnIndex3);
+                        break;
+                    case NeedleDataKind.ActionControlFlagsRO:
+                        ((NeedleData<byte>)needleData).Insert(startColumn, count, state.EmptyActionControlFlags);
+                        break;
+                    case NeedleDataKind.FabricControlFlagsRO:
+                        ((NeedleData<byte>)needleData).Insert(startColumn, count, state.EmptyFabricControlFlags);
+                        break;
+                    case NeedleDataKind.ExpandFlagsRO:
+                        ((NeedleData<ExpandFlags>)needleData).Insert(startColumn, count, state.EmptyExpandFlags);
+                        break;
+                    case NeedleDataKind.RowNumberOrDescriptionLSF:
+                        continue;
+                    case NeedleDataKind.SelectionKindRO:
+                        ((NeedleData<SelectionKind>)needleData).Insert(startColumn, count, SelectionKind.None);
+                        break;
+                    case NeedleDataKind.YarnIndex3ROF:
+                        ((NeedleData<Key32>)needleData).Insert(startColumn, count, state.EmptyYarnIndex3);
+                        break;
+                    case NeedleDataKind.SinkerPositionRO:
+                        ((NeedleData<ushort>)needleData).Insert(startColumn, count, state.EmptySinkerPosition);
+                        break;
+                    case NeedleDataKind.NeedleTransparencyRO:
+                        ((NeedleData<NeedleTransparency>)needleData).Insert(startColumn, count, state.EmptyNeedleTransparency);
+                        break;
+                    case NeedleDataKind.NeedleRangeMarkRO:
+                        ((NeedleData<NeedleRangeMark>)needleData).Insert(startColumn, count, state.EmptyNeedleRangeMark);
+                        break;
+                    case NeedleDataKind.YarnIndex1FrontOrSinkerROF:
+                        ((NeedleData<Key16>)needleData).Insert(startColumn, count, state.EmptyColorIndexFrontOrSinker);
+                        break;
+                    case NeedleDataKind.YarnIndex1RearOrSinkerROF:
+                        ((NeedleData<Key16>)needleData).Insert(startColumn, count, state.EmptyColorIndexRearOrSinker);
+                        break;
+                    case NeedleDataKind.YarnIndex2FrontOrSinkerROF:
+                        ((NeedleData<Key16>)needleData).Insert(startColumn, count, state.EmptyYarnIndex2FrontOrSinker);
+                        break;
+                    case NeedleDataKind.YarnIndex2RearOrSinkerROF:
+                        ((NeedleData<Key16>)needleData).Insert(startColumn, count, state.EmptyYarnIndex2RearOrSinker);
+                        break;
+                    case NeedleDataKind.SinkerPositionOrSinkerROF:
+                        ((NeedleData<ushort>)needleData).Insert(startColumn, count, state.EmptySinkerPositionOrSinker);
+                        break;
+                    case NeedleDataKind.YarnIndex3RearROF:
+                        ((NeedleData<Key16>)needleData).Insert(startColumn, count, state.EmptyYarnIndex3RearF);
+                        break;
+                    default:
+                        throw new KeyNotFoundException(RowDataDefaultValues.UNSUPPORTED_NEEDLE_DATA);
+                }
+
+                m_needleData[currentNeedleDataKind] = (NeedleDataBase)needleData;
+            }
+
+            m_searchRowDataDirty = true;
+        }
+
+        /// <summary>
+        /// Löscht einen Nadelsatz wieder.
+        /// </summary>
+        public void DeleteNeedles(int startColumn, int count, bool rackingEnabled)
+        {
+            var currentDataKinds = new NeedleDataKind[m_needleData.Keys.Count];
+            m_needleData.Keys.CopyTo(currentDataKinds, 0);
+
+            int targetStartColumn = startColumn;
+
+            if (rackingEnabled)
+            {
+                var rackingValue = (IControlDataRackingRearValue)GetOrDefault(ControlDataKind.RackingRearValue);
+                targetStartColumn -= rackingValue.Value;
+            }
+
+            foreach (var currentDataKind in currentDataKinds)
+            {
+                if (currentDataKind == NeedleDataKind.RowSignsRO)
+                {
+                    continue;
+                }
+
+                var dp = (NeedleDataBase)((NeedleDataBase)GetOrDefault(currentDataKind)).CreateWritable();
+                // Auto-racking data is stored in rear-bed coordinates, so its start column is
+                // shifted by the racking value. All other data uses the column unchanged.
+                dp.Delete(dp.IsAutoRacking ? targetStartColumn : startColumn, count);
+                m_needleData[currentDataKind] = dp;
+            }
+
+            m_searchRowDataDirty = true;
+        }
+
+        public void DeleteNeedles(List<int> columns, bool rackingEnabled)
+        {
+            var currentDataKinds = new NeedleDataKind[m_needleData.Keys.Count];
+            m_needleData.Keys.CopyTo(currentDataKinds, 0);
+
+            int contiguousColumnsStart = 0;
+            columns.Sort();
+            while (contiguousColumnsStart < columns.Count)
+            {
+                // Subtracts the number of columns already deleted, because each earlier deletion
+                // shifts later columns left. Example: columns 3,4,8 delete 2 at 3, then 1 at
+                // 8-2=6.
+                int startDeletingColumn = columns[contiguousColumnsStart] - contiguousColumnsStart;
+                int targetStartDeletingColumn = columns[contiguousColumnsStart] - contiguousColumnsStart;
+                int contiguousColumnsSize = 1;
+                while (contiguousColumnsStart + contiguousColumnsSize < columns.Count)
+                {
+                    // Groups consecutive column indices into one run so each run is deleted with a
+                    // single call per needle data kind.
+                    if (columns[contiguousColumnsStart + contiguousColumnsSize - 1] != columns[contiguousColumnsStart + contiguousColumnsSize] - 1)
+                    {
+                        break;
+                    }
+
+                    contiguousColumnsSize += 1;
+                }
+
+                if (rackingEnabled)
+                {
+                    var rackingValue = (IControlDataRackingRearValue)GetOrDefault(ControlDataKind.RackingRearValue);
+                    targetStartDeletingColumn -= rackingValue.Value;
+                }
+
+                foreach (var currentDataKind in currentDataKinds)
+                {
+                    if (currentDataKind == NeedleDataKind.RowSignsRO)
+                    {
+                        continue;
+                    }
+
+                    var dp = (NeedleDataBase)((NeedleDataBase)GetOrDefault(currentDataKind)).CreateWritable();
+                    dp.Delete(dp.IsAutoRacking ? targetStartDeletingColumn : startDeletingColumn, contiguousColumnsSize);
+                    m_needleData[currentDataKind] = dp;
+                }
+
+                contiguousColumnsStart += contiguousColumnsSize;
+            }
+
+            m_searchRowDataDirty = true;
+        }
+
+        public void InsertEmptyNeedles(List<int> columns, bool rackingEnabled)
+        {
+            var pattern = m_owner.PatternData as PatternStateData;
+            if (pattern == null)
+            {
+                throw new KeyNotFoundException(RowDataDefaultValues.ROW_DATA_NS);
+            }
+
+            var currentDataKinds = new NeedleDataKind[m_needleData.Keys.Count];
+            m_needleData.Keys.CopyTo(currentDataKinds, 0);
+
+            int contiguousColumnsStart = 0;
+            while (contiguousColumnsStart < columns.Count)
+            {
+                // Unlike deletion, no shift is applied for earlier runs, and the columns are not
+                // sorted here. Callers are expected to pass columns in the final layout order.
+                var startInsertColumn = columns[contiguousColumnsStart];
+                var targetStartInsertColumn = columns[contiguousColumnsStart];
+                var contiguousColumnsSize = 1;
+                while (contiguousColumnsStart + contiguousColumnsSize < columns.Count)
+                {
+                    if (columns[contiguousColumnsStart + contiguousColumnsSize - 1] != columns[contiguousColumnsStart + contiguousColumnsSize] - 1)
+                    {
+                        break;
+                    }
+
+                    contiguousColumnsSize += 1;
+                }
+
+                if (rackingEnabled)
+                {
+                    var rackingValue = (IControlDataRackingRearValue)GetOrDefault(ControlDataKind.RackingRearValue);
+                    targetStartInsertColumn -= rackingValue.Value;
+                }
+
+                foreach (var currentDataKind in currentDataKinds)
+                {
+                    if (currentDataKind == NeedleDataKind.RowSignsRO)
+                    {
+                        continue;
+                    }
+
+                    INeedleDataBaseRw needleData = GetOrDefault(currentDataKind).CreateWritable();
+                    switch (currentDataKind)
+                    {
+                        case NeedleDataKind.SymbolIdRO:
+                            ((NeedleData<SymbolId>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptySymbolId);
+                            break;
+                        case NeedleDataKind.YarnIndex1FrontRO:
+                            ((NeedleData<Key16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyColorIndexFront);
+                            break;
+                        case NeedleDataKind.YarnIndex1RearRO:
+                            ((NeedleData<Key16>)needleData).Insert(targetStartInsertColumn, contiguousColumnsSize, pattern.EmptyColorIndexRear);
+                            break;
+                        case NeedleDataKind.YarnIndex2FrontRO:
+                            ((NeedleData<FKey16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyYarnIndex2Front);
+                            break;
+                        case NeedleDataKind.AuxNeedleDetailRO:
+                            ((NeedleData<Key16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyAuxNeedleDetail);
+                            break;
+                        case NeedleDataKind.AuxNeedleDetailOrSinkerROF:
+                            ((NeedleData<Key16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyAuxNeedleDetailOrSinker);
+                            break;
+                        case NeedleDataKind.NeedleActionDetailRO:
+                            ((NeedleData<Key16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleActionDetail);
+                            break;
+                        case NeedleDataKind.YarnIndex3FrontRO:
+                            ((NeedleData<Key16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyYarnIndex3Front);
+                            break;
+                        case NeedleDataKind.YarnIndex3RearRO:
+                            ((NeedleData<Key16>)needleData).Insert(targetStartInsertColumn, contiguousColumnsSize, pattern.EmptyYarnIndex3Rear);
+                            break;
+                        case NeedleDataKind.NeedleActionFrontRO:
+                            ((NeedleData<NeedleActionId>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleActionFront);
+                            break;
+                        case NeedleDataKind.NeedleActionRearRO:
+                            ((NeedleData<NeedleActionId>)needleData).Insert(targetStartInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleActionRear);
+                            break;
+                        case NeedleDataKind.TakeDownRearRO:
+                            ((NeedleData<ushort>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyTakeDownRear);
+                            break;
+                        case NeedleDataKind.TakeDownFrontRO:
+                            ((NeedleData<ushort>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyTakeDownFront);
+                            break;
+                        case NeedleDataKind.StitchLengthFirstRO:
+                            ((NeedleData<StitchLengthSecondKind>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyStitchLength);
+                            break;
+                        case NeedleDataKind.StitchLengthFirstOrSinkerROF:
+                            ((NeedleData<StitchLengthSecondKind>)needleData).Insert(targetStartInsertColumn, contiguousColumnsSize, pattern.EmptyStitchLength);
+                            break;
+                        case NeedleDataKind.NeedleAllocationFrontRO:
+                            ((NeedleData<NeedleAllocationId>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleAllocation);
+                            break;
+                        case NeedleDataKind.NeedleAllocationFrontOrSinkerROF:
+                            ((NeedleData<NeedleAllocationId>)needleData).Insert(targetStartInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleAllocation);
+                            break;
+                        case NeedleDataKind.NeedleAllocationRearRO:
+                            ((NeedleData<NeedleAllocationId>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleAllocation);
+                            break;
+                        case NeedleDataKind.NeedleAllocationRearOrSinkerROF:
+                            ((NeedleData<NeedleAllocationId>)needleData).Insert(targetStartInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleAllocation);
+                            break;
+                        case NeedleDataKind.YarnIndex2RearRO:
+                            ((NeedleData<FKey16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyYarnIndex2Rear);
+                            break;
+                        case NeedleDataKind.YarnCarrierRO:
+                            ((NeedleData<FKey16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyYarnCarrier);
+                            break;
+                        case NeedleDataKind.ShapeFlagsRO:
+                            ((NeedleData<ShapeFlags>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyShapeFlags);
+                            break;
+                        case NeedleDataKind.ShapeFlagsOrSinkerROF:
+                            ((NeedleData<ShapeFlags>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyShapeFlagsOrSinker);
+                            break;
+                        case NeedleDataKind.ControlFlagsRO:
+                            ((NeedleData<byte>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyControlFlags);
+                            break;
+                        case NeedleDataKind.ActionFlagsRO:
+                            ((NeedleData<byte>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyActionFlags);
+                            break;
+                        case NeedleDataKind.ActionFlagsOrSinkerROF:
+                            ((NeedleData<byte>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyActionFlagsOrSinker);
+                            break;
+                        case NeedleDataKind.ActionYarnIndex3ROF:
+                            ((NeedleData<FKey16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyActionYarnIndex3);
+                            break;
+                        case NeedleDataKind.ActionControlFlagsRO:
+                            ((NeedleData<byte>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyActionControlFlags);
+                            break;
+                        case NeedleDataKind.FabricControlFlagsRO:
+                            ((NeedleData<byte>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyFabricControlFlags);
+                            break;
+                        case NeedleDataKind.ExpandFlagsRO:
+                            ((NeedleData<ExpandFlags>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyExpandFlags);
+                            break;
+                        case NeedleDataKind.RowNumberOrDescriptionLSF:
+                            continue;
+                        case NeedleDataKind.SelectionKindRO:
+                            ((NeedleData<SelectionKind>)needleData).Insert(startInsertColumn, contiguousColumnsSize, SelectionKind.None);
+                            break;
+                        case NeedleDataKind.YarnIndex3ROF:
+                            ((NeedleData<Key32>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyYarnIndex3);
+                            break;
+                        case NeedleDataKind.SinkerPositionRO:
+                            ((NeedleData<ushort>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptySinkerPosition);
+                            break;
+                        case NeedleDataKind.NeedleTransparencyRO:
+                            ((NeedleData<NeedleTransparency>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleTransparency);
+                            break;
+                        case NeedleDataKind.NeedleRangeMarkRO:
+                            ((NeedleData<NeedleRangeMark>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleRangeMark);
+                            break;
+                        case NeedleDataKind.YarnIndex1FrontOrSinkerROF:
+                            ((NeedleData<Key16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyColorIndexFrontOrSinker);
+                            break;
+                        case NeedleDataKind.YarnIndex1RearOrSinkerROF:
+                            ((NeedleData<Key16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyColorIndexRearOrSinker);
+                            break;
+                        case NeedleDataKind.YarnIndex2FrontOrSinkerROF:
+                            ((NeedleData<Key16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyYarnIndex2FrontOrSinker);
+                            break;
+                        case NeedleDataKind.YarnIndex2RearOrSinkerROF:
+                            ((NeedleData<Key16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyYarnIndex2RearOrSinker);
+                            break;
+                        case NeedleDataKind.SinkerPositionOrSinkerROF:
+                            ((NeedleData<ushort>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptySinkerPositionOrSinker);
+                            break;
+                        case NeedleDataKind.YarnIndex3RearROF:
+                            ((NeedleData<Key16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyYarnIndex3RearF);
+                            break;
+                        default:
+                            throw new KeyNotFoundException(RowDataDefaultValues.UNSUPPORTED_NEEDLE_DATA);
+                    }
+
+                    m_needleData[currentDataKind] = (NeedleDataBase)needleData;
+                }
+                contiguousColumnsStart += contiguousColumnsSize;
+            }
+
+            m_searchRowDataDirty = true;
+        }
+
+        public void UpdateRowSigns()
+        {
+            NeedleDataBase existingRowSigns;
+            SymbolId[] rowSigns;
+            bool updateExisting = false;
+            // Row signs hold two more entries than there are needles, one at each end. Needle n
+            // maps to sign index n+1.
+            int rowSignsLength = m_owner.NeedleCount + 2;
+            m_attributeRowSignsCache = null;
+            // The buffer is rebuilt when it is missing or when the needle count has changed.
+            // Otherwise the existing buffer is overwritten in place and then flagged dirty further
+            // down.
+            if (!m_needleData.TryGetValue(NeedleDataKind.RowSignsRO, out existingRowSigns) || existingRowSigns.Count != rowSignsLength)
+            {
+                rowSigns = new SymbolId[rowSignsLength];
+                m_needleData[NeedleDataKind.RowSignsRO] = new RowSignsNeedleData(rowSigns);
+            }
+            else
+            {
+                rowSigns = ((RowSignsNeedleData)existingRowSigns).Buffer;
+                updateExisting = true;
+            }
+
+            NeedleActionId[] needleActionsFront;
+            GetOrDefault<NeedleActionFrontNeedleData>(NeedleDataKind.NeedleActionFrontRO).DangerousTryGetInternalBuffer(out needleActionsFront);
+            NeedleActionId[] needleActionsRear;
+            GetOrDefault<NeedleActionRearNeedleData>(NeedleDataKind.NeedleActionRearRO).DangerousTryGetInternalBuffer(out needleActionsRear);
+            SymbolId[] symbolIds = null;
+            if (m_needleData.ContainsKey(NeedleDataKind.SymbolIdRO))
+            {
+                ((IDangerousTryGetInternalNeedleDataBuffer<SymbolId>)m_needleData[NeedleDataKind.SymbolIdRO]).DangerousTryGetInternalBuffer(out symbolIds);
+            }
+
+            for (int needle = 0; needle < needleActionsFront.Length; needle++)
+            {
+                int signIndex = needle + 1;
+                // An explicit symbol on a needle wins. Only needles whose symbol is None get a
+                // sign derived from their front and rear needle actions.
+                if (symbolIds != null && symbolIds[needle] != SymbolId.None)
+                {
+                    rowSigns[signIndex] = symbolIds[needle];
+                }
+                else
+                {
+                    rowSigns[signIndex] = SymbolIdHelper.FromNeedleActions(needleActionsFront[needle], needleActionsRear[needle]);
+                }
+            }
+
+            if (updateExisting)
+            {
+                ((RowSignsNeedleData)existingRowSigns).IsDirty = true;
+            }
+
+            // Clearing the flag here stops later RowSignsRO reads from rebuilding the signs until
+            // a needle action, a symbol or the needle layout changes again.
+            m_searchRowDataDirty = false;
+        }
+
+        public void RemoveNeedleSelection()
+        {
+            if (m_needleData.ContainsKey(NeedleDataKind.SelectionKindRO))
+            {
+                m_needleData.Remove(NeedleDataKind.SelectionKindRO);
+            }
+        }
+
+        public void CopyNeedleDataTo(RowData target)
+        {
+            foreach (var kind in UsedNeedleData)
+            {
+                // Needle selection is left out of copies. Use CopyNeedleSelectionTo to transfer
+                // it.
+                if (kind == NeedleDataKind.SelectionKindRO)
+                {
+                    continue;
+                }
+
+                var dp = (NeedleDataBase)GetOrDefault(kind);
+                target.m_needleData[kind] = dp.Clone();
+            }
+
+            // This marks the source, not the target, as having stale row signs.
+            m_searchRowDataDirty = true;
+        }
+
+        /// <summary>
+        /// Überträgt den Racking-Wert auf die betroffenen Nadeldaten.
+        /// </summary>
+        public void ApplyRacking()
+        {
+            var rackingValue = GetOrDefault<IControlDataRackingRearValue>(ControlDataKind.RackingRearValue);
+            foreach (var kind in UsedNeedleData)
+            {
+                var dp = (NeedleDataBase)GetOrDefault(kind);
+                if (!dp.IsAutoRacking)
+                {
+                    continue;
+                }
+
+                INeedleDataBaseRw needleData = dp.CreateWritable();
+
+                switch (kind)
+                {
+                    case NeedleDataKind.YarnIndex1RearRO:
+                    case NeedleDataKind.YarnIndex3RearRO:
+                        ((NeedleData<Key16>)needleData).Racking = rackingValue.Value;
+                        break;
+
+                    case NeedleDataKind.NeedleActionRearRO:
+                        ((NeedleData<NeedleActionId>)needleData).Racking = rackingValue.Value;
+                        break;
+
+                    case NeedleDataKind.StitchLengthFirstOrSinkerROF:
+                        ((NeedleData<StitchLengthSecondKind>)needleData).Racking = rackingValue.Value;
+                        break;
+
+                    case NeedleDataKind.NeedleAllocationRearOrSinkerROF:
+                        ((NeedleData<NeedleAllocationId>)needleData).Racking = rackingValue.Value;
+                        break;
+                }
+                m_needleData[kind] = (NeedleDataBase)needleData;
+            }
+        }
+
+        public void CreateDefaultNeedleData()
+        {
+            if (m_owner.PatternData is PatternStateData state)
+            {
+                var currentNeedleDataKinds = new NeedleDataKind[m_needleData.Keys.Count];
+                m_needleData.Keys.CopyTo(currentNeedleDataKinds, 0);
+
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.NeedleActionFrontRO))
+                {
+                    NeedleActionFrontNeedleData needleData = Create<NeedleActionFrontNeedleData>(NeedleDataKind.NeedleActionFrontRO);
+
+                    for (int i = 0; i < needleData.Count; ++i)
+                    {
+                        needleData[i] = state.DefaultNeedleActionFront;
+                    }
+
+                    needleData.IsDirty = true;
+                    m_needleData.Add(NeedleDataKind.NeedleActionFrontRO, needleData);
+                }
+
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.NeedleActionRearRO))
+                {
+                    NeedleActionRearNeedleData needleRearData = Create<NeedleActionRearNeedleData>(NeedleDataKind.NeedleActionRearRO);
+
+                    for (int i = 0; i < needleRearData.Count; ++i)
+                    {
+                        needleRearData[i] = state.DefaultNeedleActionRear;
+                    }
+
+                    needleRearData.IsDirty = true;
+                    m_needleData.Add(NeedleDataKind.NeedleActionRearRO, needleRearData);
+                }
+
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.YarnIndex1FrontRO))
+                {
+                    ColorIndexFrontNeedleData needleData = Create<ColorIndexFrontNeedleData>(NeedleDataKind.YarnIndex1FrontRO);
+
+                    for (int i = 0; i < needleData.Count; ++i)
+                    {
+                        needleData[i] = state.DefaultColorIndexFront;
+                    }
+
+                    needleData.IsDirty = true;
+                    m_needleData.Add(NeedleDataKind.YarnIndex1FrontRO, needleData);
+                }
+
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.YarnIndex1RearRO))
+                {
+                    ColorIndexRearNeedleData needleData = Create<ColorIndexRearNeedleData>(NeedleDataKind.YarnIndex1RearRO);
+
+                    for (int i = 0; i < needleData.Count; ++i)
+                    {
+                        needleData[i] = state.DefaultColorIndexRear;
+                    }
+
+                    needleData.IsDirty = true;
+                    m_needleData.Add(NeedleDataKind.YarnIndex1RearRO, needleData);
+                }
+
+                m_searchRowDataDirty = true;
+                return;
+            }
+
+            Logger.Error(ErrorMessageNames.CannotMirrowCPD);
+        }
+
+        public void CopyNeedleSelectionTo(RowData target)
+        {
+            foreach (var kind in UsedNeedleData)
+            {
+                if (kind == NeedleDataKind.SelectionKindRO)
+                {
+                    var dp = (NeedleDataBase)GetOrDefault(kind);
+                    target.m_needleData[kind] = dp.Clone();
+                }
+            }
+        }
+
+        public NeedleDataKind[] UsedNeedleData => m_needleData.Keys.ToArray();
+
+        public bool IsEmptyAtPosition(NeedleDataKind kind, int position)
+        {
+            return GetOrDefault(kind).IsEmptyAt(position);
+        }
+
+        public bool IsEmptyNeedleActionAtPosition(NeedleDataKind kind, int position, bool orNANot)
+        {
+            if (!orNANot)
+            {
+                return ((NeedleData<NeedleActionId>)GetOrDefault(kind))[position].IsEmpty();
+            }
+            return ((NeedleData<NeedleActionId>)GetOrDefault(kind))[position].IsEmptyOrNANot();
+        }
+
+        public bool IsNeedleEmpty(int needle)
+        {
+            bool bothActionsEmpty = false;
+            bool isEmpty = true;
+            // A needle is empty only when every data kind is empty there. Within that check, NANot
+            // actions and sinker position 0 also count as empty. A needle with None on both beds
+            // is empty regardless.
+            foreach (NeedleDataKind kind in Enum.GetValues(typeof(NeedleDataKind)))
+            {
+                if (kind == NeedleDataKind.RowSignsRO)
+                {
+                    continue;
+                }
+
+                if (isEmpty)
+                {
+                    isEmpty = IsEmptyAtPosition(kind, needle);
+                    if (kind == NeedleDataKind.NeedleActionFrontRO || kind == NeedleDataKind.NeedleActionRearRO)
+                    {
+                        if (((INeedleDataNeedleAction)GetOrDefault(kind))[needle] == NeedleActionId.NANot)
+                        {
+                            isEmpty = true;
+                        }
+                    }
+
+                    if (kind == NeedleDataKind.SinkerPositionRO || kind == NeedleDataKind.SinkerPositionOrSinkerROF)
+                    {
+                        if (((INeedleDataBase<ushort>)GetOrDefault(kind))[needle] == 0)
+                        {
+                            isEmpty = true;
+                        }
+                    }
+                }
+            }
+
+            if (((INeedleDataNeedleActionFront)GetOrDefault(NeedleDataKind.NeedleActionFrontRO))[needle] == NeedleActionId.None)
+            {
+                if (((INeedleDataNeedleActionRear)GetOrDefault(NeedleDataKind.NeedleActionRearRO))[needle] == NeedleActionId.None)
+                {
+                    bothActionsEmpty = true;
+                }
+            }
+
+            return isEmpty | bothActionsEmpty;
+        }
+
+        public bool IsSearchRow()
+        {
+            if (GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO).Contains(SymbolId.SearchRowBack))
+            {
+                return true;
+            }
+
+            if (GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO).Contains(SymbolId.SearchRowFront))
+            {
+                return true;
+            }
+
+            if (GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO).Contains(SymbolId.SearchRowBoth))
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+        public bool IsRepeatRow()
+        {
+            return GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO).Contains(SymbolId.RepeatStart);
+        }
+
+        public bool IsAttributeRow()
+        {
+            return GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO).Contains(SymbolId.AttributeRow);
+        }
+
+        public bool IsReferenceRow()
+        {
+            return GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO).Contains(SymbolId.ReferenceRow);
+        }
+
+        public bool IsAlternativeExcessWitdhRow()
+        {
+            return GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO).Contains(SymbolId.AlternativeExcessWidth);
+        }
+
+        /// <summary>
+        /// Returns all repeat segments of the row.
+        /// </summary>
+        public IEnumerable<Span<int>> GetRepeatRowSegments()
+        {
+            var list = new List<Span<int>>();
+            if (!IsRepeatRow())
+            {
+                return list;
+            }
+
+            SymbolIdNeedleData symbolIds = GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO);
+            int segmentStart = 0;
+            // A segment runs from the most recent RepeatStart to each RepeatEnd. An end with no
+            // start before it gives a segment starting at column 0.
+            for (int column = 0; column < symbolIds.Count; column++)
+            {
+                if (symbolIds[column] == SymbolId.RepeatStart)
+                {
+                    segmentStart = column;
+                }
+
+                if (symbolIds[column] == SymbolId.RepeatEnd)
+                {
+                    list.Add(new Span<int>
+                    {
+                        Start = segmentStart,
+                        Count = column - segmentStart + 1
+                    });
+                }
+            }
+
+            return list;
+        }
+
+        /// <summary>
+        /// Returns all search symbol's ranges of the passed segment.
+        /// </summary>
+        public IEnumerable<SearchRowRange> GetSearchRowSegmentRanges(Span<int> spanSegment)
+        {
+            List<SearchRowRange> ranges = new List<SearchRowRange>();
+            if (!IsSearchRow())
+            {
+                return ranges;
+            }
+
+            if (spanSegment.Start < 0)
+            {
+                return ranges;
+            }
+
+            SymbolIdNeedleData symbolIds = GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO);
+            ColorIndexFrontNeedleData key16s = GetOrDefault<ColorIndexFrontNeedleData>(NeedleDataKind.YarnIndex1FrontRO);
+            ColorIndexRearNeedleData key32s = GetOrDefault<ColorIndexRearNeedleData>(NeedleDataKind.YarnIndex1RearRO);
+            NeedleActionFrontNeedleData actionIds = GetOrDefault<NeedleActionFrontNeedleData>(NeedleDataKind.NeedleActionFrontRO);
+            if (spanSegment.Start + spanSegment.Count > symbolIds.Count)
+            {
+                return ranges;
+            }
+
+            if (symbolIds[spanSegment.Start] != SymbolId.SearchRowBack
+                && symbolIds[spanSegment.Start] != SymbolId.SearchRowFront
+                && symbolIds[spanSegment.Start] != SymbolId.SearchRowBoth)
+            {
+                return ranges;
+            }
+
+            int prevColumn = spanSegment.Start + 1;
+
+            // Skips leading columns whose front needle action is None, stopping at the first
+            // active one; the last column of the segment is not searched. If every searched column
+            // is None, the start stays at the column just after the segment start.
+            for (int column = prevColumn; column <= spanSegment.Start + spanSegment.Count - 2; column += 1)
+            {
+                if (actionIds[column] != NeedleActionId.None)
+                {
+                    prevColumn = column;
+                    break;
+                }
+            }
+
+            Key16 prevKey16 = key16s[prevColumn];
+            Key16 prevKey32 = key32s[prevColumn];
+            SymbolId prevSymbol = symbolIds[prevColumn];
+
+            Span<int> segment = default(Span<int>);
+            bool isSeperationRow;
+            SearchRowRange prevRange;
+            // Closes a range whenever the symbol, the front colour key or the rear colour key
+            // changes. The range that is still open at the end of the segment is never added.
+            // Example: symbols A,A,B,B from column 5 give one range {5,2}, and the B run is
+            // dropped.
+            for (int column = prevColumn; column <= spanSegment.Start + spanSegment.Count - 1; column += 1)
+            {
+                if (prevSymbol != symbolIds[column])
+                {
+                    segment.Start = prevColumn;
+                    segment.Count = column - prevColumn;
+                    isSeperationRow = prevSymbol == SymbolId.SeparationRow;
+                    prevRange = GetSearchRowRange(segment, prevKey16, prevKey32, isSeperationRow);
+                    segment.Start = prevColumn;
+                    segment.Count = column - prevColumn;
+                    ranges.Add(prevRange);
+                    prevSymbol = symbolIds[column];
+                    prevKey16 = key16s[column];
+                    prevKey32 = key32s[column];
+                    prevColumn = column;
+                }
+                else if (prevKey16.Key != key16s[column].Key)
+                {
+                    segment.Start = prevColumn;
+                    segment.Count = column - prevColumn;
+                    isSeperationRow = prevSymbol == SymbolId.SeparationRow;
+                    prevRange = GetSearchRowRange(segment, prevKey16, prevKey32, isSeperationRow);
+                    ranges.Add(prevRange);
+                    prevSymbol = symbolIds[column];
+                    prevKey16 = key16s[column];
+                    prevKey32 = key32s[column];
+                    prevColumn = column;
+                }
+                else if (prevKey32.Key != key32s[column].Key)
+                {
+                    segment.Start = prevColumn;
+                    segment.Count = column - prevColumn;
+                    isSeperationRow = prevSymbol == SymbolId.SeparationRow;
+                    prevRange = GetSearchRowRange(segment, prevKey16, prevKey32, isSeperationRow);
+                    ranges.Add(prevRange);
+                    prevSymbol = symbolIds[column];
+                    prevKey16 = key16s[column];
+                    prevKey32 = key32s[column];
+                    prevColumn = column;
+                }
+            }
+
+            return ranges;
+        }
+
+        /// <summary>
+        /// Returns all repeat symbol's ranges of the passed segment.
+        /// </summary>
+        public IEnumerable<RepeatRowRange> GetRepeatRowSegmentRanges(Span<int> spanSegment)
+        {
+            List<RepeatRowRange> ranges = new List<RepeatRowRange>();
+            if (!IsRepeatRow())
+            {
+                return ranges;
+            }
+
+            if (spanSegment.Start < 0)
+            {
+                return ranges;
+            }
+
+            SymbolIdNeedleData symbolIds = GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO);
+            NeedleActionFrontNeedleData actionIds = GetOrDefault<NeedleActionFrontNeedleData>(NeedleDataKind.NeedleActionFrontRO);
+            if (spanSegment.Start + spanSegment.Count > symbolIds.Count)
+            {
+                return ranges;
+            }
+
+            if (symbolIds[spanSegment.Start] != SymbolId.RepeatStart
+                || symbolIds[spanSegment.Start + spanSegment.Count - 1] != SymbolId.RepeatEnd)
+            {
+                return ranges;
+            }
+
+            int prevColumn = spanSegment.Start + 1;
+
+            for (int column = prevColumn; column <= spanSegment.Start + spanSegment.Count - 2; column += 1)
+            {
+                if (actionIds[column] != NeedleActionId.None)
+                {
+                    prevColumn = column;
+                    break;
+                }
+            }
+
+            SymbolId prevSymbol = symbolIds[prevColumn];
+            for (int column = prevColumn; column <= spanSegment.Start + spanSegment.Count - 1; column += 1)
+            {
+                // A new range starts only where the symbol changes on a needle with a front
+                // action. The trailing range is not added.
+                if (prevSymbol != symbolIds[column])
+                {
+                    if (actionIds[column] != NeedleActionId.None)
+                    {
+                        RepeatRowRange range = GetRepeatRowRange(
+                            new Span<int> { Start = prevColumn, Count = column - prevColumn },
+                            prevSymbol);
+                        ranges.Add(range);
+                        prevSymbol = symbolIds[column];
+                        prevColumn = column;
+                    }
+                }
+            }
+
+            return ranges;
+        }
+
+        public IEnumerable<Span<int>> GetInsideShapeSpans(bool bConsiderFilledShape = false)
+        {
+            var list = new List<Span<int>>();
+
+            INeedleDataNeedleActionFront needleActionsFront = GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFrontRO);
+            if (needleActionsFront.Values.All(action => action == NeedleActionId.None))
+            {
+                return list;
+            }
+
+            INeedleDataShapeFlags shapeFlags = GetOrDefault<INeedleDataShapeFlags>(NeedleDataKind.ShapeFlagsRO);
+            bool isShapeOpen = shapeFlags.Values.Any(flags => flags.IsShapeBegin());
+            bool isShapeFilled = false;
+            if (bConsiderFilledShape)
+            {
+                isShapeFilled = shapeFlags.Values.Any(flags => flags.IsShapeFilled());
+            }
+
+            // With actions on every needle and no shape begin (and no filled shape when
+            // requested), the whole row forms one span.
+            if (!needleActionsFront.Contains(NeedleActionId.None) && !isShapeOpen)
+            {
+                if (!bConsiderFilledShape || (bConsiderFilledShape && !isShapeFilled))
+                {
+                    list.Add(new Span<int>
+                    {
+                        Start = 0,
+                        Count = needleActionsFront.Count
+                    });
+                    return list;
+                }
+            }
+
+            int startSection = 0;
+            bool isOpen = false;
+            for (int iNeedle = 0; iNeedle < needleActionsFront.Count; ++iNeedle)
+            {
+                if (needleActionsFront[iNeedle] != NeedleActionId.None)
+                {
+                    if (!bConsiderFilledShape || (bConsiderFilledShape && !shapeFlags[iNeedle].IsShapeFilled()))
+                    {
+                        if (!isOpen)
+                        {
+                            isOpen = true;
+                            startSection = iNeedle;
+
+                            // A shape begin or end flag closes the span, including that needle. An
+                            // action-less needle closes the span without including it.
+                            if (shapeFlags[iNeedle].IsShapeBegin() || shapeFlags[iNeedle].IsShapeEnd())
+                            {
+                                isOpen = false;
+                                list.Add(new Span<int>
+                                {
+                                    Start = startSection,
+                                    Count = iNeedle - startSection + 1
+                                });
+                            }
+
+                            continue;
+                        }
+
+                        if (shapeFlags[iNeedle].IsShapeBegin() || shapeFlags[iNeedle].IsShapeEnd())
+                        {
+                            isOpen = false;
+                            list.Add(new Span<int>
+                            {
+                                Start = startSection,
+                                Count = iNeedle - startSection + 1
+                            });
+                        }
+
+                        continue;
+                    }
+                }
+
+                if (isOpen)
+                {
+                    isOpen = false;
+                    list.Add(new Span<int>
+                    {
+                        Start = startSection,
+                        Count = iNeedle - startSection
+                    });
+                }
+            }
+
+            if (isOpen)
+            {
+                list.Add(new Span<int>
+                {
+                    Start = startSection,
+                    Count = needleActionsFront.Count - startSection
+                });
+            }
+
+            return list;
+        }
+
+        /// <summary>
+        /// Returns all shape parts.
+        /// </summary>
+        public IEnumerable<Span<int>> GetShapePartSpans()
+        {
+            var list = new List<Span<int>>();
+            INeedleDataNeedleActionFront needleActionsFront = GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFrontRO);
+            if (needleActionsFront.Values.All(action => action == NeedleActionId.None))
+            {
+                return list;
+            }
+
+            INeedleDataShapeFlags shapeFlags = GetOrDefault<INeedleDataShapeFlags>(NeedleDataKind.ShapeFlagsRO);
+            int currentSection = 0;
+            int currentSectionEnd = 0;
+            bool isOpen = false;
+            for (int iNeedle = 0; iNeedle < needleActionsFront.Count; ++iNeedle)
+            {
+                if (needleActionsFront[iNeedle] != NeedleActionId.None)
+                {
+                    if (!isOpen)
+                    {
+                        isOpen = true;
+                        currentSection = iNeedle;
+                    }
+
+                    // A shape end on an active needle closes the span, including that needle. A
+                    // shape end on an empty needle ends the span at the last active needle.
+                    if (shapeFlags[iNeedle].IsShapeEnd())
+                    {
+                        isOpen = false;
+                        list.Add(new Span<int>
+                        {
+                            Start = currentSection,
+                            Count = iNeedle - currentSection + 1
+                        });
+                    }
+                    else
+                    {
+                        currentSectionEnd = iNeedle;
+                    }
+                }
+                else if (isOpen)
+                {
+                    if (shapeFlags[iNeedle].IsShapeEnd())
+                    {
+                        isOpen = false;
+                        list.Add(new Span<int>
+                        {
+                            Start = currentSection,
+                            Count = currentSectionEnd - currentSection + 1
+                        });
+                    }
+                }
+            }
+
+            if (isOpen)
+            {
+                list.Add(new Span<int>
+                {
+                    Start = currentSection,
+                    Count = currentSectionEnd - currentSection + 1
+                });
+            }
+
+            return list;
+        }
+
+        public bool IsTransferRow
+        {
+            get
+            {
+                if (m_attributeRowSignsCache == null)
+                {
+                    UpdateNeedleActionCache();
+                }
+                return (m_needleActionFlags & (byte)NeedleActionId.Transfer) == (byte)NeedleActionId.Transfer;
+            }
+        }
+
+        public bool IsKnitRow
+        {
+            get
+            {
+                if (m_attributeRowSignsCache == null)
+                {
+                    UpdateNeedleActionCache();
+                }
+                return (m_needleActionFlags & (byte)NeedleActionId.Knit) == (byte)NeedleActionId.Knit;
+            }
+        }
+
+        public bool IsCastOffLoopSinkRow
+        {
+            get
+            {
+                if (m_attributeRowSignsCache == null)
+                {
+                    UpdateNeedleActionCache();
+                }
+                return (m_needleActionFlags & (byte)NeedleActionId.CastOffLoopSink) == (byte)NeedleActionId.CastOffLoopSink;
+            }
+        }
+
+        public bool IsEmptyRow
+        {
+            get
+            {
+                if (m_attributeRowSignsCache == null)
+                {
+                    UpdateNeedleActionCache();
+                }
+                // The row is empty only when neither the knit bit nor the transfer bit is set in
+                // the aggregated flags. Other actions are ignored here.
+                if ((m_needleActionFlags & (byte)NeedleActionId.Knit) == 0)
+                {
+                    return (m_needleActionFlags & (byte)NeedleActionId.Transfer) == 0;
+                }
+                return false;
+            }
+        }
+
+        public bool IsEmptyOrNANotRow
+        {
+            get
+            {
+                if (m_attributeRowSignsCache == null)
+                {
+                    UpdateNeedleActionCache();
+                }
+                // Masks out the NANot bit. The row counts as empty when no action other than NANot
+                // appears on either bed.
+                return (m_needleActionFlags & (byte)~NeedleActionId.NANot) == 0;
+            }
+        }
+
+        /// <summary>
+        /// Gets information about given <see cref="NeedleActionId"/> whether it is included in the RowData or not.
+        /// </summary>
+        public bool IsNeedleActionInRow(NeedleActionId needleAction)
+        {
+            if (m_attributeRowSignsCache == null)
+            {
+                UpdateNeedleActionCache();
+            }
+
+            return m_attributeRowSignsCache.Contains(needleAction);
+        }
+
+        public bool IsAnyAuxNeedleActionInRow()
+        {
+            if (m_attributeRowSignsCache == null)
+            {
+                UpdateNeedleActionCache();
+            }
+
+            return m_attributeRowSignsCache.Contains(NeedleActionId.Pull) ||
+                m_attributeRowSignsCache.Contains(NeedleActionId.KickBack) ||
+                m_attributeRowSignsCache.Contains(NeedleActionId.Welt) ||
+                m_attributeRowSignsCache.Contains(NeedleActionId.DropStitch);
+        }
+
+        private void ResetNeedleActionCache()
+        {
+            m_attributeRowSignsCache = null;
+        }
+
+        private void UpdateNeedleActionCache()
+        {
+            // The cache holds every needle action that appears on either bed. The flags byte is
+            // the bitwise OR of all of them, so a single bit test answers whether any needle in
+            // the row uses that action.
+            m_attributeRowSignsCache = new HashSet<NeedleActionId>(
+                GetOrDefault<NeedleActionFrontNeedleData>(NeedleDataKind.NeedleActionFrontRO).Values
+                    .Union(GetOrDefault<NeedleActionRearNeedleData>(NeedleDataKind.NeedleActionRearRO).Values));
+            // With an empty set, Aggregate would throw, so the flags keep their previous value.
+            if (m_attributeRowSignsCache.Count > 0)
+            {
+                lock (m_attributeRowSignsCache)
+                {
+                    m_needleActionFlags = (byte)m_attributeRowSignsCache.Aggregate((a, b) => (NeedleActionId)((byte)a | (byte)b));
+                }
+            }
+        }
+
+        public XElement Save(IStorageSchema schema, XElement targetNode)
+        {
+            int version = schema.GetVersion(StorageItem.RowData);
+            if (version != 0)
+            {
+                targetNode.SetAttribute(RowDataTag.v, version);
+                if (version == 1)
+                {
+                    XElement controlDataNode = new XElement(RowDataTag.n0.ToString());
+                    foreach (var pair in m_controlData)
+                    {
+                        controlDataNode.Add(pair.Value.Save(schema, new XElement(pair.Key.ToString())));
+                    }
+                    targetNode.Add(controlDataNode);
+
+                    XElement needleDataNode = new XElement(RowDataTag.n1.ToString());
+                    foreach (var pair in m_needleData)
+                    {
+                        NeedleDataKind kind = pair.Key;
+                        // Allocation, selection and derived row signs are not saved. Row
+                        // descriptions are kept only for technical state. Empty arrays are
+                        // omitted.
+                        if (kind == NeedleDataKind.RowSignsRO
+                            || kind == NeedleDataKind.NeedleAllocationFrontRO
+                            || kind == NeedleDataKind.NeedleAllocationRearRO
+                            || kind == NeedleDataKind.NeedleAllocationFrontOrSinkerROF
+                            || kind == NeedleDataKind.NeedleAllocationRearOrSinkerROF
+                            || kind == NeedleDataKind.SelectionKindRO
+                            || (kind == NeedleDataKind.RowNumberOrDescriptionLSF && !(State is ITechnicStateData)))
+                        {
+                            continue;
+                        }
+
+                        XElement kindNode = new XElement(kind.ToString());
+                        if (!pair.Value.IsEmpty)
+                        {
+                            byte[] bytes = pair.Value.ToBytes(true);
+                            kindNode.Add(Convert.ToBase64String(bytes));
+                            needleDataNode.Add(kindNode);
+                        }
+                    }
+                    targetNode.Add(needleDataNode);
+
+                    targetNode.Add(m_metaData.Save(schema, new XElement(RowDataTag.n2.ToString())));
+                }
+                return targetNode;
+            }
+            return null;
+        }
+
+        public bool Load(XElement node)
+        {
+            sbyte racking = 0;
+            int? version = node.GetIntAttribute(RowDataTag.v);
+            if (!version.HasValue)
+            {
+                return false;
+            }
+
+            if (version.Value == 1)
+            {
+                IDefaultNeedleData defaultNeedleData = State.DefaultNeedleData;
+                foreach (XElement child in node.Elements())
+                {
+                    RowDataTag tag;
+                    if (!Enum.TryParse(child.Name.LocalName, out tag))
+                    {
+                        FileReport.AddWarning(node.Name.LocalName, child.Name.LocalName, FileReport.WarningType.UnknownElement);
+                        continue;
+                    }
+
+                    switch (tag)
+                    {
+                        case RowDataTag.v:
+                            continue;
+
+                        case RowDataTag.n0:
+                            foreach (XElement controlDataNode in child.Elements())
+                            {
+                                ControlDataKind kind;
+                                if (!EnumParser<ControlDataKind>.TryParse(controlDataNode.Name.LocalName, out kind))
+                                {
+                                    // Falls back to parsing the name without its first character.
+                                    if (!Enum.TryParse(controlDataNode.Name.LocalName.Substring(1), out kind))
+                                    {
+                                        FileReport.AddError(node.Name.LocalName, controlDataNode.Name.LocalName, FileReport.ErrorType.UnknownControlData, false);
+                                        continue;
+                                    }
+                                }
+
+                                ControlDataBase controlData = ControlDataFactory.Create(kind);
+                                if (!controlData.Load(controlDataNode))
+                                {
+                                    return false;
+                                }
+
+                                Set(controlData.Kind, (IControlDataBaseRw)controlData, false);
+                                if (controlData.Kind == ControlDataKind.RackingRearValue)
+                                {
+                                    // Racking is captured while control data is read, so rear
+                                    // needle data loaded afterwards can use it. This relies on n0
+                                    // coming before n1.
+                                    racking = ((ControlDataRackingRearValue)controlData).Value;
+                                }
+                            }
+                            continue;
+
+                        case RowDataTag.n1:
+                            foreach (XElement needleDataNode in child.Elements())
+                            {
+                                NeedleDataKind kind;
+                                if (!Enum.TryParse(needleDataNode.Name.LocalName, true, out kind))
+                                {
+                                    FileReport.AddError(node.Name.LocalName, needleDataNode.Name.LocalName, FileReport.ErrorType.UnknownNeedleData, false);
+                                    continue;
+                                }
+
+                                byte[] bytes = Convert.FromBase64String(needleDataNode.Value);
+                                switch (kind)
+                                {
+                                    case NeedleDataKind.NeedleActionFrontRO:
+                                        m_needleData[kind] = NeedleActionFrontNeedleData.FromBytes(bytes, true, (NeedleActionId)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.NeedleActionRearRO:
+                                        NeedleActionRearNeedleData needleActionsRear = NeedleActionRearNeedleData.FromBytes(bytes, true, (NeedleActionId)defaultNeedleData.GetDefault(kind));
+                                        needleActionsRear.Racking = racking;
+                                        m_needleData[kind] = needleActionsRear;
+                                        continue;
+                                    case NeedleDataKind.SymbolIdRO:
+                                        m_needleData[kind] = SymbolIdNeedleData.FromBytes(bytes, true, (SymbolId)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.YarnIndex2FrontRO:
+                                        m_needleData[kind] = YarnIndex2FrontNeedleData.FromBytes(bytes, true, (FKey16)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.TakeDownRearRO:
+                                        m_needleData[kind] = TakeDownRearNeedleData.FromBytes(bytes, true, (ushort)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.TakeDownFrontRO:
+                                        m_needleData[kind] = TakeDownFrontNeedleData.FromBytes(bytes, true, (ushort)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.YarnIndex1FrontRO:
+                                        m_needleData[kind] = ColorIndexFrontNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.YarnIndex1RearRO:
+                                        ColorIndexRearNeedleData colorIndexRear = ColorIndexRearNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        colorIndexRear.Racking = racking;
+                                        m_needleData[kind] = colorIndexRear;
+                                        continue;
+                                    case NeedleDataKind.YarnIndex3FrontRO:
+                                        m_needleData[kind] = YarnIndex3FrontNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.YarnIndex3RearRO:
+                                        YarnIndex3RearNeedleData yarnIndex3Rear = YarnIndex3RearNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        yarnIndex3Rear.Racking = racking;
+                                        m_needleData[kind] = yarnIndex3Rear;
+                                        continue;
+                                    case NeedleDataKind.NeedleRangeMarkRO:
+                                        m_needleData[kind] = NeedleRangeMarkNeedleData.FromBytes(bytes, true, (NeedleRangeMark)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.StitchLengthFirstRO:
+                                        m_needleData[kind] = StitchLengthNeedleData.FromBytes(bytes, true, (StitchLengthSecondKind)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.StitchLengthFirstOrSinkerROF:
+                                        StitchLengthSinkerNeedleData stitchLengthSinker = StitchLengthSinkerNeedleData.FromBytes(bytes, true, (StitchLengthSecondKind)defaultNeedleData.GetDefault(kind));
+                                        stitchLengthSinker.Racking = racking;
+                                        m_needleData[kind] = stitchLengthSinker;
+                                        continue;
+                                    case NeedleDataKind.YarnIndex2RearRO:
+                                        m_needleData[kind] = YarnIndex2RearNeedleData.FromBytes(bytes, true, (FKey16)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.YarnCarrierRO:
+                                        m_needleData[kind] = YarnCarrierNeedleData.FromBytes(bytes, true, (FKey16)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.ShapeFlagsRO:
+                                        m_needleData[kind] = ShapeFlagsNeedleData.FromBytes(bytes, true, (ShapeFlags)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.ShapeFlagsOrSinkerROF:
+                                        m_needleData[kind] = ShapeFlagsSinkerNeedleData.FromBytes(bytes, true, (ShapeFlags)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.ControlFlagsRO:
+                                        m_needleData[kind] = ControlFlagsNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.ActionFlagsRO:
+                                        m_needleData[kind] = ActionFlagsNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.ActionFlagsOrSinkerROF:
+                                        m_needleData[kind] = ActionFlagsSinkerNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.ActionYarnIndex3ROF:
+                                        m_needleData[kind] = ActionYarnIndex3NeedleData.FromBytes(bytes, true, (FKey16)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.ActionControlFlagsRO:
+                                        m_needleData[kind] = ActionControlFlagsNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.FabricControlFlagsRO:
+                                        m_needleData[kind] = FabricControlFlagsNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.ExpandFlagsRO:
+                                        m_needleData[kind] = ExpandFlagsNeedleData.FromBytes(bytes, true, (ExpandFlags)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.YarnIndex3ROF:
+                                        m_needleData[kind] = YarnIndex3NeedleData.FromBytes(bytes, true, (Key32)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.SinkerPositionRO:
+                                        m_needleData[kind] = SinkerPositionNeedleData.FromBytes(bytes, true, (ushort)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.NeedleTransparencyRO:
+                                        m_needleData[kind] = NeedleTransparencyNeedleData.FromBytes(bytes, true, (NeedleTransparency)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.YarnIndex1FrontOrSinkerROF:
+                                        m_needleData[kind] = ColorIndexFrontSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.YarnIndex1RearOrSinkerROF:
+                                        m_needleData[kind] = ColorIndexRearSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.YarnIndex2FrontOrSinkerROF:
+                                        m_needleData[kind] = YarnIndex2FrontSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.YarnIndex2RearOrSinkerROF:
+                                        m_needleData[kind] = YarnIndex2RearSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.SinkerPositionOrSinkerROF:
+                                        m_needleData[kind] = SinkerPositionSinkerNeedleData.FromBytes(bytes, true, (ushort)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.YarnIndex3RearROF:
+                                        m_needleData[kind] = YarnIndex3RearFNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.AuxNeedleDetailOrSinkerROF:
+                                        m_needleData[kind] = AuxNeedleDetailSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.NeedleActionDetailRO:
+                                        m_needleData[kind] = NeedleActionDetailNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.AuxNeedleDetailRO:
+                                        m_needleData[kind] = AuxNeedleDetailNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        continue;
+                                    case NeedleDataKind.NeedleAllocationFrontRO:
+                                    case NeedleDataKind.NeedleAllocationFrontOrSinkerROF:
+                                    case NeedleDataKind.NeedleAllocationRearRO:
+                                    case NeedleDataKind.NeedleAllocationRearOrSinkerROF:
+                                        continue;
+                                    default:
+                                        FileReport.AddError(node.Name.LocalName, kind.ToString(), FileReport.ErrorType.UnsupportedNeedleData, false);
+                                        continue;
+                                }
+                            }
+                            continue;
+
+                        case RowDataTag.n2:
+                            if (m_metaData.Load(child))
+                            {
+                                continue;
+                            }
+                            return false;
+                    }
+
+                    FileReport.AddWarning(node.Name.LocalName, tag.ToString(), FileReport.WarningType.UnhandledElement);
+                }
+            }
+            else
+            {
+                FileReport.AddError(node.Name.LocalName, RowDataDefaultValues.UNSUPPORTED_VERSION, FileReport.ErrorType.UnsupportedVersion, false);
+            }
+
+            // If neither rear kind was stored and racking is non-zero, rear data is created so it
+            // still carries the racking.
+            if (!m_needleData.ContainsKey(NeedleDataKind.NeedleActionRearRO))
+            {
+                if (!m_needleData.ContainsKey(NeedleDataKind.YarnIndex1RearRO) && racking != 0)
+                {
+                    UpdateNeedleDataRacking(racking);
+                }
+            }
+            return true;
+        }
+
+        public bool LoadFromNative(byte[] xmlArr)
+        {
+            try
+            {
+                MemoryStream stream = new MemoryStream(xmlArr);
+                stream.Position = 0;
+                foreach (XElement element in XElement.Load(stream).Elements())
+                {
+                    ControlDataKind kind;
+                    // Element names carry a one-character prefix before the enum name.
+                    if (Enum.TryParse(element.Name.LocalName.Substring(1), out kind))
+                    {
+                        var controlData = (ControlDataBase)GetOrDefault(kind).CreateWritable();
+                        if (!controlData.Load(element))
+                        {
+                            return false;
+                        }
+
+                        Set(controlData.Kind, controlData);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Short XML tag names: n0 for control data, n1 for needle data, n2 for meta data, and v
+        /// for the version.
+        /// </summary>
+        private enum RowDataTag
+        {
+            n0 = 0,
+            n1 = 1,
+            n2 = 2,
+            v = 3,
+        }
+    }
+}

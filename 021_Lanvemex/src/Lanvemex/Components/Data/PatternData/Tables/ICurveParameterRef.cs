@@ -1,0 +1,65 @@
+using JetBrains.Annotations;
+using Lanvemex.Components.Data.PatternData.Shape;
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    public interface ICurveParameterRef : IDataContractRef
+    {
+        void CopyTo([NotNull] ICurveParameterRef target);
+
+        HeightCalculationKind HeightCalculationKind { get; set; }
+
+        byte HeightFactor { get; set; }
+
+        byte HeightOffset { get; set; }
+
+        int CountStepMarksFairIsle { get; set; }
+
+        int CountStepsFairIsle { get; set; }
+
+        ShapeMultiStepCountType CountTypeFairIsle { get; set; }
+
+        bool IsBindOffAndNarrowingInOneRow { get; set; }
+
+        bool IsCurveBindOffAllowed { get; set; }
+
+        int MinStepHeightAtEnd { get; set; }
+
+        int MinStepHeightNarrowing { get; set; }
+
+        int MinStepHeightWidening { get; set; }
+
+        double PercentualBindOffWidth { get; set; }
+
+        int BindOffWidthInStitches { get; set; }
+
+        bool IsFixedBindOffWidthInStitches { get; set; }
+
+        /// <summary>
+        /// Never null; an empty array means no predefined base points.
+        /// </summary>
+        [NotNull]
+        Position<int>[] PredefinedStepsBasePoints { get; set; }
+
+        RibType RibType { get; set; }
+
+        /// <summary>
+        /// Read only here, unlike RibType.
+        /// </summary>
+        int RibWidth { get; }
+
+        int StepWidthNarrowing { get; set; }
+
+        int StepWidthNarrowingMax { get; set; }
+
+        int StepWidthNarrowingUpperLimit { get; set; }
+
+        int StepWidthWidening { get; set; }
+
+        int StepWidthWideningMax { get; set; }
+
+        int StepWidthWideningUpperLimit { get; set; }
+
+        SteppingHeight SteppingHeightOption { get; set; }
+    }
+}

@@ -1,0 +1,45 @@
+using JetBrains.Annotations;
+using Lanvemex.Components.Data.PatternData.Shape;
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    public interface IDefaultShapeLineValues : IDataContractRef
+    {
+        /// <summary>
+        /// Copies every default into the target, which must not be null.
+        /// </summary>
+        void CopyTo([NotNull] IDefaultShapeLineValues target);
+
+        UnionKeyOrId BindOffKnittingElement { get; set; }
+
+        ushort FadeOutWidth { get; set; }
+
+        UnionKeyOrId FadeOutFillingUnionKeyOrId { get; set; }
+
+        ShapeNarrowingLook NarrowingShapeNarrowingLook { get; set; }
+
+        ushort NarrowingWidth { get; set; }
+
+        int NarrowingIncrease { get; set; }
+
+        UnionKeyOrId NarrowingFillingUnionKeyOrId { get; set; }
+
+        ShapeOverlapWidthWidening WideningShapeOverlapWidthWidening { get; set; }
+
+        ushort WideningWidth { get; set; }
+
+        int WideningIncrease { get; set; }
+
+        UnionKeyOrId WideningFillingUnionKeyOrId { get; set; }
+
+        UnionKeyOrId MultiStepNarrowingFillingUnionKeyOrId { get; set; }
+
+        UnionKeyOrId MultiStepWideningFillingUnionKeyOrId { get; set; }
+
+        Key16 RangeAttributeTableItemKey { get; set; }
+
+        ushort BindingOffFromStepWidth { get; set; }
+
+        RibType RibType { get; set; }
+    }
+}

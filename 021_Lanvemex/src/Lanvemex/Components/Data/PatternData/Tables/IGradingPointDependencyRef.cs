@@ -1,0 +1,31 @@
+using JetBrains.Annotations;
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    public interface IGradingPointDependencyRef : IDataContractRef
+    {
+        void CopyTo([NotNull] IGradingPointDependencyRef target);
+
+        bool IsBare { get; }
+
+        /// <summary>
+        /// Read only: the kind follows from which grading point keys are set.
+        /// </summary>
+        GradingPointDependendyKind Kind { get; }
+
+        GradingPointDependencyOrientation Orientation { get; set; }
+
+        /// <summary>
+        /// Each key is null when it does not belong to the current kind.
+        /// </summary>
+        Key16? KindMirrorGradingPointMirrored { get; set; }
+
+        Key16? KindMirrorGradingPointAxis { get; set; }
+
+        Key16? KindAxisGradingPoint1 { get; set; }
+
+        Key16? KindAxisGradingPoint2 { get; set; }
+
+        Key16? KindPositionGradingPoint { get; set; }
+    }
+}

@@ -1,0 +1,114 @@
+using System.Collections.Generic;
+using JetBrains.Annotations;
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Interface for a used item in <see cref="ITable"/> in a shape.
+    /// </summary>
+    public interface ITableItemRefDimensioning : ITableItemRefBase
+    {
+        #region Functions
+
+        /// <summary>
+        /// Clone a new instance.
+        /// </summary>
+        /// <returns>The cloned instance.</returns>
+        [NotNull]
+        new ITableItemRefDimensioning LanvemexClone();
+
+        /// <summary>
+        /// Add a new <see cref="ISizeSpecificDimensioningData"/> to dimension.
+        /// </summary>
+        /// <param name="value">The value.</param>
+        void AddSizeSpecificDimensioningData([NotNull] ISizeSpecificDimensioningData value);
+
+        /// <summary>
+        /// Remove a <see cref="ISizeSpecificDimensioningData"/>.
+        /// </summary>
+        /// <param name="value">The value.</param>
+        bool RemoveSizeSpecificDimensioningData([NotNull] ISizeSpecificDimensioningData value);
+
+        /// <summary>
+        /// Clear all <see cref="ISizeSpecificDimensioningData"/>.
+        /// </summary>
+        void ClearAllSizeSpecificDimensioningData();
+
+        /// <summary>
+        /// Add a new <see cref="IConcreteDimensioningData"/> to dimension.
+        /// </summary>
+        /// <param name="value">The value.</param>
+        void AddConcreteDimensioningData([NotNull] IConcreteDimensioningData value);
+
+        /// <summary>
+        /// Remove a <see cref="IConcreteDimensioningData"/>.
+        /// </summary>
+        /// <param name="value">The value.</param>
+        bool RemoveConcreteDimensioningData([NotNull] IConcreteDimensioningData value);
+
+        /// <summary>
+        /// Clear all <see cref="IConcreteDimensioningData"/>.
+        /// </summary>
+        void ClearAllConcreteDimensioningData();
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// Gets or sets the fabric piece key.
+        /// </summary>
+        Key16 FabricPieceKey { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether horizontal dimension..
+        /// </summary>
+        /// <remarks>Its a horizontal dimension, refers to X and W part of position and size of templates.</remarks>
+        bool IsHorizontal { get; set; }
+
+        /// <summary>
+        /// Gets or sets the measurement key.
+        /// </summary>
+        Key16? MeasurementKey { get; set; }
+
+        /// <summary>
+        /// Gets or sets the formula key.
+        /// </summary>
+        Key16? FormulaKey { get; set; }
+
+        /// <summary>
+        /// Gets or sets the id of the shape.
+        /// </summary>
+        /// <remarks>
+        /// Id is a <see cref="ASingleShapeData"/>, <see cref="AConnectionShapeData"/> or a <see cref="AControlPointShapeData"/>.
+        /// Use ShapeFactory or ApplicationSettingsDictionary to Get the id.
+        /// </remarks>
+        System.Guid ShapeTypeControlId { get; set; }
+
+        /// <summary>
+        /// Gets the size specific dimension values.
+        /// </summary>
+        [NotNull]
+        IEnumerable<ISizeSpecificDimensioningData> SizeSpecificDimensioningDataCollection { get; }
+
+        /// <summary>
+        /// Creates an empty <see cref="ISizeSpecificDimensioningData"/>.
+        /// </summary>
+        [NotNull]
+        ISizeSpecificDimensioningData CreateSizeSpecificDimensioningData();
+
+        /// <summary>
+        /// Gets the concrete dimension values.
+        /// </summary>
+        [NotNull]
+        IEnumerable<IConcreteDimensioningData> ConcreteDimensioningDataCollection { get; }
+
+        /// <summary>
+        /// Creates an empty <see cref="IConcreteDimensioningData"/>.
+        /// </summary>
+        [NotNull]
+        IConcreteDimensioningData CreateConcreteDimensioningData();
+
+        #endregion
+    }
+}

@@ -1,0 +1,146 @@
+using JetBrains.Annotations;
+using Lanvemex.Components.Data.PatternData.Start;
+using Lanvemex.Components.Data.PatternData.Shape;
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Interface for a used item in <see cref="ITable"/> in a shape.
+    /// </summary>
+    /// <remarks>Its a part of a <see cref="IShapeData"/> in a fabric.</remarks>
+    public interface ITableItemRefFabricPiece : ITableItemRefBase, IModifyEnqueue
+    {
+        #region Functions
+
+        /// <summary>
+        /// Clone a new instance.
+        /// </summary>
+        /// <returns>The cloned instance.</returns>
+        [NotNull]
+        new ITableItemRefFabricPiece LanvemexClone();
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// Gets or sets the item color.
+        /// </summary>
+        [NotNull]
+        DataColor ItemColor { get; set; }
+
+        /// <summary>
+        /// Gets or sets the description.
+        /// </summary>
+        string Description { [NotNull] get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating which shape kind was used to create this item (important for linkline!).
+        /// </summary>
+        SingleShapeKind ShapeKind { get; set; }
+
+        /// <summary>
+        /// Gets or sets the fill element identifier.
+        /// </summary>
+        UnionKeyOrId FillElementId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the yarn pattern key.
+        /// </summary>
+        Key16 YarnPatternKey { get; set; }
+
+        /// <summary>
+        /// Gets or sets the stitch density pattern key.
+        /// </summary>
+        Key16 StitchDensityPatternKey { get; set; }
+
+        /// <summary>
+        /// Gets the start yarn and carriage key linking.
+        /// </summary>
+        [NotNull]
+        IStartDataRef StartDataRef { get; }
+
+        /// <summary>
+        /// Gets the protection rows.
+        /// </summary>
+        [NotNull]
+        IProtectionRowsRef ProtectionRowsRef { get; }
+
+        /// <summary>
+        /// Gets or sets the stitch density start key.
+        /// </summary>
+        Key16 StitchDensityStartKey { get; set; }
+
+        /// <summary>
+        /// Gets or sets the id of the shape.
+        /// </summary>
+        /// <remarks>
+        /// Id is a <see cref="ASingleShapeData"/>, <see cref="AConnectionShapeData"/> or a <see cref="AControlPointShapeData"/>.
+        /// Use ShapeFactory or ApplicationSettingsDictionary to Get the id.
+        /// </remarks>
+        System.Guid ShapeTypeControlId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the technology.
+        /// </summary>
+        KnittingTechnology KnittingTechnology { get; set; }
+
+        /// <summary>
+        /// Gets or sets the gauge identifier.
+        /// </summary>
+        byte GaugeId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the count of pieces to knit.
+        /// </summary>
+        ushort CountOfPiecesToKnit { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating the pieces will be knitted together or with a seperation.
+        /// </summary>
+        bool IsShapeWithSeparation { get; set; }
+
+        /// <summary>
+        /// Gets or sets the distance between left and right shape.
+        /// </summary>
+        /// <remarks>Only set if <see cref="IsShapeWithSeparation"/> is set to true.</remarks>
+        ushort DistanceLeftRight { get; set; }
+        
+        /// <summary>
+        /// Gets or sets a value indicating whether show and use (for calculation).
+        /// </summary>
+        bool IsShowAndUseShape { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether print.
+        /// </summary>
+        bool IsPrintShape { get; set; }
+
+        /// <summary>
+        /// Gets or sets the uneven numbered width.
+        /// </summary>
+        short UnevenNumberedWidth { get; set; }
+
+        /// <summary>
+        /// Gets or sets the key of the vertical reference <see cref="IGradingPointShapeData"/>.
+        /// </summary>
+        Key16 VerticalReferenceGradingPointKey { get; set; }
+
+        /// <summary>
+        /// Gets or sets the line of lineclamp (0 = Start row, 1 = end row, 255 = no shape linking).
+        /// </summary>
+        Key16 LinkingRowStitchLengthKey { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating the LINE-CLAMP-postion in the generated template.
+        /// </summary>
+        LinkingRowPositionKind LinkingRowPosition { get; set; }
+
+        /// <summary>
+        /// Gets or sets the rotation angle.
+        /// </summary>
+        int RotationAngle { get; set; }
+
+        #endregion
+    }
+}

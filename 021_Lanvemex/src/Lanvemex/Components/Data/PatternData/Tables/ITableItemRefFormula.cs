@@ -1,0 +1,43 @@
+using JetBrains.Annotations;
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Interface for a used item in <see cref="ITable"/> in a shape.
+    /// </summary>
+    public interface ITableItemRefFormula : ITableItemRefMeasurementOrFormulaBase
+    {
+        #region Functions
+
+        /// <summary>
+        /// Clone a new instance.
+        /// </summary>
+        /// <returns>The cloned instance.</returns>
+        [NotNull]
+        new ITableItemRefFormula LanvemexClone();
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// Gets or sets the formula expression.
+        /// </summary>
+        [NotNull]
+        string FormulaExpression { get; set; }
+
+        /// <summary>
+        /// Gets or sets the description with the user designed format.
+        /// </summary>
+        [NotNull]
+        string UserFormatFormulaExpression { get; set; }
+
+        /// <summary>
+        /// Gets the referenced measurements or formulas which are used in this formula.
+        /// </summary>
+        [CanBeNull]
+        UsedMeasurementOrFormulaReference[] UsedMeasurementOrFormula { get; set; }
+
+        #endregion
+    }
+}

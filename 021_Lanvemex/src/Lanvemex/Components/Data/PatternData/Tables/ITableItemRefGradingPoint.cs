@@ -1,0 +1,55 @@
+using JetBrains.Annotations;
+using System;
+using System.Collections.Generic;
+
+namespace Lanvemex.Components.Data.PatternData.Tables;
+
+/*
+ * Do not add or modify members of this interface
+ * Each incompatible change will break all objects implementing this interface outside of this application
+ * If you really need to add or modify a member you should create a new interface and extend this one
+ */
+
+public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneable<ITableItemRefBase>
+{
+	#pragma warning disable 1591
+
+	#region Methods
+
+	/// <summary>
+	/// Returns the clone typed as this interface rather than as ITableItemRefBase.
+	/// </summary>
+	[NotNull]
+	ITableItemRefGradingPoint LanvemexClone();
+	#endregion
+
+	#region Properties
+
+
+	Guid ShapeTypeControlId { get; set; }
+	bool IsOnSymmetryAxis { get; set; }
+	Key16 FabricPieceKey { get; set; }
+	bool IsOrigin { get; set; }
+	/// <summary>
+	/// Read-only sequence; change dependencies only through AddDependency, RemoveDependency and
+	/// RemoveAllDependencies.
+	/// </summary>
+	IEnumerable<IGradingPointDependencyRef> Dependencies { get; }
+
+	#endregion
+	#region Methods
+
+	/// <summary>
+	/// Creates a dependency of the given kind; the contract does not say it is added, so pass it to
+	/// AddDependency to put it in Dependencies.
+	/// </summary>
+	IGradingPointDependencyRef CreateDependency(GradingPointDependendyKind kind);
+	void AddDependency(IGradingPointDependencyRef dependency);
+	void RemoveDependency(IGradingPointDependencyRef dependency);
+	void RemoveAllDependencies();
+
+
+	#endregion
+
+	#pragma warning restore 1591
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using JetBrains.Annotations;
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+	/// <summary>
+	///     A measurement or formula definition table ref item instance.
+	/// </summary>
+	/// <remarks>
+	///     Do not add or modify members of this interface.
+	///     Each incompatible change will break all objects implementing this interface outside of this application.
+	///     If you really need to add or modify a member you should create a new interface and extend this one.
+	/// </remarks>
+	public interface ITableItemRefMeasurementOrFormulaBase : ITableItemRefBase, ILanvemexCloneable<ITableItemRefBase>
+	{
+		#pragma warning disable 1591
+		#region Properties
+		[NotNull]
+		string Description { get; set; }
+
+		[NotNull]
+		DataColor ItemColor { get; set; }
+
+		Guid ShapeTypeControlId { get; set; }
+
+		int Index { get; set; }
+
+		bool IsPrintOut { get; set; }
+
+		/// <summary>
+		/// Read-only sequence; callers add and remove entries only through the methods below.
+		/// </summary>
+		[NotNull]
+		IEnumerable<ISizeSpecificMeasurementOrFormulaData> SizeSpecificMeasurementOrFormulaDataCollection { get; }
+		#endregion
+
+		#region Methods
+
+		/// <summary>
+		///     Creates a size specific measurement or formula item.
+		/// </summary>
+		/// <returns>Returns a new size specific measurement or formula data item.</returns>
+		/// <remarks>
+		///     The value provided by property <code>SizeSpecificMeasurementOrFormulaDataCollection</code> must be updated afterwards with the help of method <code>AddSizeSpecificMeasurementOrFormulaData</code>.
+		/// </remarks>
+		[NotNull]
+		ISizeSpecificMeasurementOrFormulaData CreateSizeSpecificMeasurementOrFormulaData();
+
+		/// <summary>
+		/// Only adding through this method puts an item created by
+		/// CreateSizeSpecificMeasurementOrFormulaData into
+		/// SizeSpecificMeasurementOrFormulaDataCollection.
+		/// </summary>
+		void AddSizeSpecificMeasurementOrFormulaData([NotNull] ISizeSpecificMeasurementOrFormulaData value);
+
+		/// <summary>
+		/// Returns a bool, so callers can tell whether the item was in the collection.
+		/// </summary>
+		bool RemoveSizeSpecificMeasurementOrFormulaData([NotNull] ISizeSpecificMeasurementOrFormulaData value);
+
+		void ClearAllSizeSpecificMeasurementOrFormulaData();
+		#endregion
+
+		#pragma warning restore 1591
+	}
+}

@@ -1,0 +1,44 @@
+using JetBrains.Annotations;
+
+using System;
+using System.Xaml;
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+	/// <summary>
+	/// Table item node data contract definition for main take down item instances
+	/// </summary>
+	public interface ITableItemRefNodeTakeDownMain : ITableItemRefNodeBase
+	{
+		#pragma warning disable 1591
+		#region Methods
+
+		/// <summary>
+		/// CopyTo takes a target that must not be null and copies this node's values into that
+		/// existing node.
+		/// </summary>
+		void CopyTo([NotNull] ITableItemRefNodeTakeDownMain target);
+		#endregion
+
+		#region Properties
+
+ 		/// <summary>
+ 		/// All values are nullable. Min and max values and needle counts are ushort, so they range
+ 		/// from 0 to 65535.
+ 		/// </summary>
+ 		WMNType? Type { get; set; }
+ 		ushort? Value { get; set; }
+ 		ushort? MinValue { get; set; }
+ 		ushort? MaxValue { get; set; }
+ 		ushort? MinNeedles { get; set; }
+ 		ushort? MaxNeedles { get; set; }
+ 		byte? Impulse { get; set; }
+ 		ushort? TurnBack { get; set; }
+ 		byte? StopMotionControl { get; set; }
+ 		byte? BlockingControl { get; set; }
+ 		byte? CombControl { get; set; }
+		#endregion
+
+		#pragma warning restore 1591
+	}
+}

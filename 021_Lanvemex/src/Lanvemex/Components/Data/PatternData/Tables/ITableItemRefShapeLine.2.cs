@@ -1,0 +1,357 @@
+using System;
+using JetBrains.Annotations;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Native.LibraryEx;
+using Lanvemex.ILanvemexInfrastructure.Logging;
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Reference-side contract of a shape line; a line is keyed by a main and a sub index, and sub
+    /// lines carry the stepping, bind-off and density-transition flags.
+    /// </summary>
+    public interface ITableItemRefShapeLine : ITableItemRefPositionInfoLineBase, ILanvemexCloneable<ITableItemRefBase>
+    {
+        /// <summary>
+        /// Hides the base clone so callers get a shape line back without a cast; must never return
+        /// null.
+        /// </summary>
+        [NotNull]
+        new ITableItemRefShapeLine LanvemexClone();
+
+        /// <summary>
+        /// Main index part of line key.
+        /// </summary>
+        ushort MainIndex { get; }
+
+        /// <summary>
+        /// Sub index part of line key.
+        /// </summary>
+        ushort SubIndex { get; }
+
+        /// <summary>
+        /// Returns <c>true</c> if this instance is a sub line.
+        /// </summary>
+        bool IsSubItem { get; }
+
+        /// <summary>
+        /// Never null, so a line always has a color to draw with.
+        /// </summary>
+        [NotNull]
+        DataColor ItemColor { get; set; }
+
+        /// <summary>
+        /// If null, the wale of the first stitch in the related Bind-Off table item is used
+        /// Otherwise, the wale of the referenced element (stitch).
+        /// </summary>
+        UnionKeyOrId? BindOffKnittingElement { get; set; }
+
+        /// <summary>
+        /// Size X in stitches if hand knitting.
+        /// </summary>
+        double LineHandKnittingXInStitches { get;  set; }
+
+        /// <summary>
+        /// Size Y in courses if hand knitting.
+        /// </summary>
+        double LineHandKnittingYInCourses { get;  set; }
+
+        /// <summary>
+        /// Size X in cm.
+        /// </summary>
+        double LineSizeXInCm { get; set; }
+
+        /// <summary>
+        /// Size Y in cm.
+        /// </summary>
+        double LineSizeYInCm { get; set; }
+
+        /// <summary>
+        /// Stepping X in stitches.
+        /// </summary>
+        int LineSteppingXInStitches { get; set; }
+
+        /// <summary>
+        /// Stepping Y in courses.
+        /// </summary>
+        int LineSteppingYInStitches { get; set; }
+
+        /// <summary>
+        /// Size X in stitches.
+        /// </summary>
+        int LineSizeXInStitches { get; set; }
+
+        /// <summary>
+        /// Size Y in courses.
+        /// </summary>
+        int LineSizeYInStitches { get; set; }
+
+        /// <summary>
+        /// A Shape Curve Type for main line
+        /// </summary>
+        ShapeCurveType ShapeCurveTypeForMainLine { get; set; }
+
+        /// <summary>
+        /// Sub-line stepping definition.
+        /// </summary>
+        ushort SteppingFactor { get; set; }
+
+        /// <summary>
+        /// Applies to sub lines only; read together with SteppingFactor.
+        /// </summary>
+        bool IsSteppingFactorFixedForSubLine { get; set; }
+
+        /// <summary>
+        /// Hand knitting only: Stepping per row
+        /// </summary>
+        ushort SteppingFactorHandKnitting { get; set; }
+
+        /// <summary>
+        /// Read-only and never null; curve parameters are edited through the returned object, not
+        /// replaced.
+        /// </summary>
+        [NotNull]
+        ICurveParameterRef CurveParameterForMainLine { get; }
+
+        /// <summary>
+        /// Never null; rasterization settings are edited in place.
+        /// </summary>
+        [NotNull]
+        IRasterizeInformation RasterizeInformation { get; }
+
+        /// <summary>
+        /// This property does not concern reference tables.
+        /// </summary>
+        ushort GroupFactor { get; set; }
+        /// <summary>
+        /// Paired with GroupFactor; change both together so the factor and its id stay consistent.
+        /// </summary>
+        ushort GroupFactorId { get; set; }
+
+        /// <summary>
+        /// If value is 0, gore is processed on all (link) knitting needles
+        /// Otherwise, only on every gore and n-th knitting needle.
+        /// </summary>
+        [NotNull]
+        IGoreDataRef GoreDataForMainLine { get; }
+
+        /// <summary>
+        /// A main line is a gore knitting line.
+        /// </summary>
+        bool IsGoreKnitting { get; set; }
+
+        /// <summary>
+        /// Flags the line as a compensation row at the end; it has no unit or range of its own.
+        /// </summary>
+        bool IsEndRowCompensationRow { get; set; }
+
+        /// <summary>
+        /// Important for hand knitting.
+        /// If true, a sub line with size y > 0 may suppress the y basic move.
+        /// Therefore a sub line may abbreviate the 1. y movement within a sub element (line)
+        /// If false, the 1. y movement is always processed.
+        /// </summary>
+        bool IsHandKnittingSuppressFirstYForSubLine { get; set; }
+
+        /// <summary>
+        /// Indicates if the moves in main and sub line should be inverted
+        /// for the accumulation of the first row of the substituted sequence of lines.
+        /// </summary>
+        bool IsHandKnittingSubstitutionRowForSubLine { get; set; }
+
+        /// <summary>
+        /// If true, multilevel main line always to original location.
+        /// </summary>
+        bool IsHorizontalAlwaysToOriginForMainLine { get; set; }
+
+        /// <summary>
+        /// If true, the "imitated neck"-procedure overwrites part of main line.
+        /// </summary>
+        bool IsImitatedNeckProcessing { get; set; }
+
+        /// <summary>
+        /// Indicates that the taking back procedure is recalculated by "Bind off".
+        /// In this case a sub item is inserted.
+        /// Such a sub item are overwritable by the user.
+        /// If true, no additional sub element is generated.
+        /// </summary>
+        bool IsInsertedByBindOffForSubLine { get; set; }
+
+        /// <summary>
+        /// True if its main line function was clued to some controlling information by user.
+        /// Such a sub item cannot overwritten by the user.
+        /// </summary>
+        bool IsLineFunctionDefinedByUser { get; set; }
+
+        /// <summary>
+        /// If true, a main element is first one for a curve.
+        /// </summary>
+        bool IsStartForMainLine { get; set; }
+
+        /// <summary>
+        /// Knitting density might changed from main- to sub-line or vise versa (if true).
+        /// </summary>
+        bool IsStitchDensityTransitionForSubLine { get; set; }
+
+        /// <summary>
+        /// If true, multilevel main line vertical at start row.
+        /// </summary>
+        bool IsVerticalAlwaysToOriginForMainLine { get; set; }
+
+        /// <summary>
+        /// If main line curve steps down between two main steps, setup sub steps up.
+        /// If main line curve steps up between two main steps, setup sub steps down.
+        /// </summary>
+        LineLocation LineLocationForMainLine { get; set; }
+
+        /// <summary>
+        /// Overruled by KFF Rastereq-Inverted.
+        /// </summary>
+        ShapeMainLineType ShapeMainLineType { get; set; }
+
+        /// <summary>
+        /// Range attribute referece has to be of type <see cref="IGroupDataItem"/>.
+        /// It has to be a "Start" reference!
+        /// </summary>
+        Key16? RangeAttributeKey { get; set; }
+
+        /// <summary>
+        /// Remainder of the X stepping in stitches, kept beside LineSteppingXInStitches.
+        /// </summary>
+        int LineSteppingRemainingXInStitches { get; set; }
+        /// <summary>
+        /// Remainder of the Y stepping; the name says stitches although the Y stepping is counted
+        /// in courses.
+        /// </summary>
+        int LineSteppingRemainingYInStitches { get; set; }
+
+        /// <summary>
+        /// If this property is <see cref="Key16.NullKey"/> this line is never mirrored.
+        /// Otherwise, depending on mirror mode of target line, this line is renumbered.
+        /// To display correct line numbers for both, the original and the mirrored line
+        /// you have to emmit a knit settings command after PGM saved!
+        /// </summary>
+        Key16 ShapeLineMirroredKey { get; set; }
+
+        /// <summary>
+        /// A shape line might have more than one mark. The ordering is undefinded.
+        /// </summary>
+        [NotNull]
+        Key16[] ShapeMarkKeys { get; set; }
+
+        /// <summary>
+        /// May return null, so callers must check the result before adding its key to
+        /// ShapeMarkKeys.
+        /// </summary>
+        [CanBeNull]
+        ITableItemRefShapeMark CreateShapeMark();
+        /// <summary>
+        /// Adds a key to ShapeMarkKeys; because their order is undefined, never rely on where a key
+        /// ends up.
+        /// </summary>
+        void AddShapeMarkKey(Key16 key);
+        /// <summary>
+        /// Returns false when no mark with that key belongs to this line.
+        /// </summary>
+        bool RemoveShapeMark(Key16 markKey);
+
+        /// <summary>
+        /// Represents Uni DB "Id" of a stitch density table item or null key.
+        /// </summary>
+        Key16 StitchDensityKey { get; set; }
+
+        // BorderWidth: Lanvemex and MMS V9 treats as unsigned
+        ushort StitchLengthBorderWidthFront { get; set; }
+        /// <summary>
+        /// Rear counterpart of StitchLengthBorderWidthFront, also unsigned.
+        /// </summary>
+        ushort StitchLengthBorderWidthRear { get; set; }
+        /// <summary>
+        /// Key of the stitch length used in the front border; pairs with
+        /// StitchLengthBorderWidthFront.
+        /// </summary>
+        Key16 StitchLengthBorderKeyFront { get; set; }
+        /// <summary>
+        /// Key of the stitch length used in the rear border; pairs with
+        /// StitchLengthBorderWidthRear.
+        /// </summary>
+        Key16 StitchLengthBorderKeyRear { get; set; }
+
+        /// <summary>
+        /// The fade-out, narrowing, widening and stepping-preset members below are never null and
+        /// are edited in place.
+        /// </summary>
+        [NotNull]
+        IFadeOutRef FadeOut { get; }
+        /// <summary>
+        /// Read-only; check it before choosing between the single-step and multi-step narrowing or
+        /// widening objects.
+        /// </summary>
+        bool IsMultiStep { get; }
+        /// <summary>
+        /// Single-step narrowing settings; the multi-step variant follows.
+        /// </summary>
+        [NotNull]
+        INarrowingRef Narrowing { get; }
+        /// <summary>
+        /// Multi-step narrowing settings, relevant when IsMultiStep is true.
+        /// </summary>
+        [NotNull]
+        IMultiStepNarrowingRef MultiStepNarrowing { get; }
+        /// <summary>
+        /// Single-step widening settings; the multi-step variant follows.
+        /// </summary>
+        [NotNull]
+        IWideningRef Widening { get; }
+        /// <summary>
+        /// Multi-step widening settings, relevant when IsMultiStep is true.
+        /// </summary>
+        [NotNull]
+        IMultiStepWideningRef MultiStepWidening { get; }
+        [NotNull]
+        ISteppingPresetRef SteppingPreset { get; }
+
+        /// <summary>
+        /// Read-only here; IsStartForMainLine is the settable start flag of a main line.
+        /// </summary>
+        bool IsCurveStart { get; }
+
+        /// <summary>
+        /// Resets the line to defaults; copy values out first if they are still needed.
+        /// </summary>
+        void SetDefaultValues();
+
+        /// <summary>
+        /// Copy all attribute properties.
+        /// </summary>
+        void CopyAttributesTo([NotNull]ITableItemRefShapeLine targetItem);
+
+        /// <summary>
+        /// Copy with "old" semantic!
+        /// </summary>
+        void CopyBehaviourTo([NotNull]ITableItemRefShapeLine targetItem);
+
+        /// <summary>
+        /// Indicates if this instance is a main- or sub-line with defined behaviour.
+        /// </summary>
+        bool IsBehaviourDefined { get; }
+
+        /// <summary>
+        /// Copy with "old" semantic!
+        /// </summary>
+        void CopySteppingsTo([NotNull]ITableItemRefShapeLine targetItem);
+
+        /// <summary>
+        /// Copy with "old" semantic!
+        /// </summary>
+        void CopyCoordinatesTo([NotNull]ITableItemRefShapeLine targetItem);
+
+        // ----------------------------------------------- methods --------------------------------------------
+
+        /// <summary>
+        /// Load a XElement object
+        /// </summary>
+        [System.Diagnostics.Contracts.Pure]
+        bool Load([NotNull]System.Xml.Linq.XElement node, [CanBeNull]ITableDataPresenter presenter);
+    } // ITableItemRefShapeLine
+} // ns

@@ -1,0 +1,86 @@
+using JetBrains.Annotations;
+using Lanvemex.Components.Data.PatternData.Shape;
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Contract of a mark placed on a shape line; a line refers to its marks by key through
+    /// ShapeMarkKeys.
+    /// </summary>
+    public interface ITableItemRefShapeMark : ITableItemRefPositionInfoMarkBase
+    {
+        /// <summary>
+        /// Hides the base clone so callers get a mark back without a cast.
+        /// </summary>
+        [NotNull]
+        new ITableItemRefShapeMark LanvemexClone();
+        /// <summary>
+        /// Copies attribute values into another mark; the target must not be null.
+        /// </summary>
+        void CopyAttributesTo([NotNull]ITableItemRefShapeMark targetItem);
+
+        /// <summary>
+        /// The kind of mark; MarkContentKind below describes its content.
+        /// </summary>
+        ShapeMarkKind ShapeMarkKind { get; set; }
+
+        /// <summary>
+        /// Never null; use an empty string for no name.
+        /// </summary>
+        [NotNull]
+        string Name { get; set; }
+
+        /// <summary>
+        /// Where along the shape line the mark sits; the offsets below are measured from the line
+        /// start.
+        /// </summary>
+        ShapeMarkLinePos PositionAtShapeLine { get; set; }
+
+        /// <summary>
+        /// Tells whether the knitting element or the pattern element below carries the content.
+        /// </summary>
+        MarkContentKind MarkContentKind { get; set; }
+
+        /// <summary>
+        /// Knitting element the mark refers to, by key or id.
+        /// </summary>
+        UnionKeyOrId KnittingElement { get; set; }
+
+        /// <summary>
+        /// Which side of the knitting element the mark aligns to.
+        /// </summary>
+        ShapeSide KnittingElementAlignment { get; set; }
+
+        /// <summary>
+        /// Count of knitting elements covered, starting at KnittingElement.
+        /// </summary>
+        int NumberOfKnittingElements { get; set; }
+
+        /// <summary>
+        /// Pattern element the mark refers to, by key or id.
+        /// </summary>
+        UnionKeyOrId PatternElement { get; set; }
+
+        /// <summary>
+        /// Must not span!
+        /// </summary>
+        ShapeSideAnchor PatternElementAlignment { get; set; }
+
+        /// <summary>
+        /// The given offset is a relative offset relating on line starting point.
+        /// The unit of datum is defined by global "user setting ( ShapeOrigin.xxx )"
+        /// For more details see also IShapeKff.Origin and IShapeLine.Size.
+        /// </summary>
+        Position<double> OffsetInUnitAtShapeLine { get; set; }
+
+        /// <summary>
+        /// Same offset counted in stitches; keep it in step with OffsetInUnitAtShapeLine.
+        /// </summary>
+        Position<int> OffsetInStitchesAtShapeLine { get; set; }
+
+        /// <summary>
+        /// Indicates the preferred one!
+        /// </summary>
+        int ZIndex { get; set; }
+    }
+}

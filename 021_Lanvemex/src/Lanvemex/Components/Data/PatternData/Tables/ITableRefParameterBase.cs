@@ -1,0 +1,14 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Parameter table collection.
+    /// </summary>
+    public interface ITableRefParameterBase : ITableRefBase
+    {
+        /// <summary>
+        /// Returns the next free Key in the table.
+        /// </summary>
+        /// <returns>The next free Key in the table.</returns>
+        Key16 GetNextFreeKey();
+    }
+}

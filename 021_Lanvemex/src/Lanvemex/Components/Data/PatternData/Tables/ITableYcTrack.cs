@@ -1,0 +1,39 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary> Таблица динамики YC </summary>
+    public interface ITableYcTrack : ITable<ITableItemYcTrack, ITableItemYcTrackRw> { }
+
+    /// <summary> Строка таблицы динамики YC </summary>
+    public interface ITableItemYcTrack : ITableItemBase { }
+
+    /// <summary> Строка таблицы динамики YC для записи </summary>
+    public interface ITableItemYcTrackRw : ITableItemBase { }
+
+    /// <summary> Таблица </summary>
+    internal sealed class TableYcTrack : TableBase<ITableItemYcTrack, ITableItemYcTrackRw>, ITableYcTrack
+    {
+        public TableYcTrack(ITableDataPresenter dataPresenter) : base(dataPresenter) { }
+
+        /// <summary>
+        /// Placeholder row for a missing key. Constructions is empty here, not "Unknown" as in the
+        /// yarn-to-colour table.
+        /// </summary>
+        public override ITableItemBase CreateDefaultItem(Key16 key)
+        {
+            return new TableItemYcTrack { Constructions = string.Empty, Key = key };
+        }
+
+        public override TableKind Kind
+        {
+            get { return TableKind.YarnControlTrack; }
+        }
+
+        /// <summary>
+        /// Returns a bare row. The caller assigns the key and the rest of the fields.
+        /// </summary>
+        public override ITableItemYcTrackRw CreateItem()
+        {
+            return new TableItemYcTrack();
+        }
+    }
+}

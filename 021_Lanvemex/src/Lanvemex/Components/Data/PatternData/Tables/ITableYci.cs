@@ -1,0 +1,38 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary> Таблица YCI </summary>
+    public interface ITableYci : ITable<ITableItemYci, ITableItemYciRw> { }
+
+    /// <summary> Строка таблицы YCI </summary>
+    public interface ITableItemYci : ITableItemBase { }
+
+    /// <summary> Строка таблицы YCI для записи </summary>
+    public interface ITableItemYciRw : ITableItemBase { }
+
+    /// <summary> Таблица </summary>
+    internal sealed class TableYci : TableBase<ITableItemYci, ITableItemYciRw>, ITableYci
+    {
+        public TableYci(ITableDataPresenter dataPresenter) : base(dataPresenter) { }
+
+        /// <summary>
+        /// Placeholder row for a missing key, with an empty name and a Transparent colour.
+        /// </summary>
+        public override ITableItemBase CreateDefaultItem(Key16 key)
+        {
+            return new TableItemYci { Name = string.Empty, Color = System.Drawing.Color.Transparent, Key = key };
+        }
+
+        public override TableKind Kind
+        {
+            get { return TableKind.YarnControlItem; }
+        }
+
+        /// <summary>
+        /// Returns a bare row. The caller assigns the key and the rest of the fields.
+        /// </summary>
+        public override ITableItemYciRw CreateItem()
+        {
+            return new TableItemYci();
+        }
+    }
+}

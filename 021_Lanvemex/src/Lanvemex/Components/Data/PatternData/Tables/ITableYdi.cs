@@ -1,0 +1,38 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary> Таблица YDI </summary>
+    public interface ITableYdi : ITable<ITableItemYdi, ITableItemYdiRw> { }
+
+    /// <summary> Строка таблицы YDI </summary>
+    public interface ITableItemYdi : ITableItemBase { }
+
+    /// <summary> Строка таблицы YDI для записи </summary>
+    public interface ITableItemYdiRw : ITableItemBase { }
+
+    /// <summary> Таблица </summary>
+    internal sealed class TableYdi : TableBase<ITableItemYdi, ITableItemYdiRw>, ITableYdi
+    {
+        public TableYdi(ITableDataPresenter dataPresenter) : base(dataPresenter) { }
+
+        /// <summary>
+        /// Placeholder row for a missing key, with an empty name and a Transparent colour.
+        /// </summary>
+        public override ITableItemBase CreateDefaultItem(Key16 key)
+        {
+            return new TableItemYdi { Name = string.Empty, Color = System.Drawing.Color.Transparent, Key = key };
+        }
+
+        public override TableKind Kind
+        {
+            get { return TableKind.YarnDataItem; }
+        }
+
+        /// <summary>
+        /// Returns a bare row. The caller assigns the key and the rest of the fields.
+        /// </summary>
+        public override ITableItemYdiRw CreateItem()
+        {
+            return new TableItemYdi();
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using JetBrains.Annotations;
+using Lanvemex.Components.Data.PatternData.State;
+using System;
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Read-only assignment of a yarn, with its thread count, to a color; edit through
+    /// GetWriteable.
+    /// </summary>
+    public interface ITableItemYarnToColorAssignment : 
+        ITableItemBase,
+        IDataContract,
+        ILanvemexCloneable<ITableItemBase>, 
+        IComparable
+    {
+        /// <summary>
+        /// Key of the assigned yarn.
+        /// </summary>
+        Key16 YarnKey { get; }
+
+        /// <summary>
+        /// Count of threads used for the assignment.
+        /// </summary>
+        UInt16 ThreadCount { get; }
+
+        /// <summary>
+        /// Returns the editable form of this assignment.
+        /// </summary>
+        ITableItemYarnToColorAssignmentRw GetWriteable();
+    }
+
+    /// <summary>
+    /// Writable form of the yarn-to-color assignment.
+    /// </summary>
+    public interface ITableItemYarnToColorAssignmentRw : 
+        ITableItemBaseRw, 
+        IDataContract,
+        ILanvemexCloneable<ITableItemBaseRw>
+    {
+        /// <summary>
+        /// Key of the assigned yarn.
+        /// </summary>
+        Key16 YarnKey { get; set; }
+
+        /// <summary>
+        /// Count of threads used for the assignment.
+        /// </summary>
+        UInt16 ThreadCount { get; set; }
+    }
+} // ns

@@ -1,0 +1,70 @@
+using System;
+using Lanvemex.Components.Data.PatternData.State;
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Read-only yarn carrier track item; edit through GetWriteable.
+    /// </summary>
+    public interface ITableItemYcTrack : 
+        ITableItemBase,
+        IDataContract,
+        ILanvemexCloneable<ITableItemBase>,
+        IComparable
+    {
+        /// <summary>
+        /// Track number of this entry.
+        /// </summary>
+        byte Track { get; }
+        /// <summary>
+        /// Track to use in its place for the right side in tandem use.
+        /// </summary>
+        byte ChangedTrackForTandemRight { get; }
+        /// <summary>
+        /// Kind of track entry.
+        /// </summary>
+        YcTrackEntryType YcTrackEntryType { get; }
+        /// <summary>
+        /// Returns the editable form of this track item.
+        /// </summary>
+        ITableItemYcTrackRw GetWriteable();
+        /// <summary>
+        /// Null when the track has no split position in that SEN area.
+        /// </summary>
+        byte? TrackSplitPositionSen2 { get; }
+        byte? TrackSplitPositionSen3 { get; }
+        byte? TrackSplitPositionSen4 { get; }
+        /// <summary>
+        /// Nullable per side: null leaves the lock unset, as distinct from an explicit false.
+        /// </summary>
+        Boolean? LeftSideForAllocationLocked { get; }
+        Boolean? RightSideForAllocationLocked { get; }
+    }
+
+    /// <summary>
+    /// Writable form of the track item.
+    /// </summary>
+    public interface ITableItemYcTrackRw : 
+        ITableItemBaseRw,
+        IDataContract,
+        ILanvemexCloneable<ITableItemBaseRw>
+    {
+        /// <summary>
+        /// Track number of this entry.
+        /// </summary>
+        byte Track { get; set; }
+        byte ChangedTrackForTandemRight { get; set; }
+        YcTrackEntryType YcTrackEntryType { get; set; }
+        /// <summary>
+        /// Null when the track has no split position in that SEN area.
+        /// </summary>
+        byte? TrackSplitPositionSen2 { get; set; }
+        byte? TrackSplitPositionSen3 { get; set; }
+        byte? TrackSplitPositionSen4 { get; set; }
+        /// <summary>
+        /// Null leaves the allocation lock unset for that side.
+        /// </summary>
+        Boolean? LeftSideForAllocationLocked { get; set; }
+        Boolean? RightSideForAllocationLocked { get; set; }
+    }
+} // ns

@@ -1,0 +1,70 @@
+using JetBrains.Annotations;
+using Lanvemex.Checks;
+using Lanvemex.Components.Data.PatternData.Machine;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.ILanvemexInfrastructure.Logging;
+using System;
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Read-only yd index item; edit through GetWriteable.
+    /// </summary>
+    public interface ITableItemYdi : 
+        ITableItemBase,
+        IDataContract,
+        ILanvemexCloneable<ITableItemBase>,
+        IComparable
+    {
+        /// <summary>
+        /// Index number; read-only on both interfaces.
+        /// </summary>
+        UInt16 YDI { get; }
+        /// <summary>
+        /// Read-only on both interfaces.
+        /// </summary>
+        Boolean IsYD { get; }
+        /// <summary>
+        /// Display name of the item.
+        /// </summary>
+        string Name { get; }
+        /// <summary>
+        /// Track of the item; the writable interface has no Track member.
+        /// </summary>
+        byte Track { get; }
+        /// <summary>
+        /// Positions are null when not set.
+        /// </summary>
+        UInt16? PositionLeft { get; }
+        UInt16? PositionRight { get; }
+
+        /// <summary>
+        /// Returns the editable form of this item.
+        /// </summary>
+        ITableItemYdiRw GetWriteable();
+    }
+
+    /// <summary>
+    /// Writable yd index item; only the name and the positions can be set.
+    /// </summary>
+    public interface ITableItemYdiRw : 
+        ITableItemBaseRw,
+        IDataContract,
+        ILanvemexCloneable<ITableItemBaseRw>
+    {
+        /// <summary>
+        /// Read-only here as well.
+        /// </summary>
+        UInt16 YDI { get; }
+        Boolean IsYD { get; }
+        /// <summary>
+        /// Display name of the item.
+        /// </summary>
+        string Name { get; set; }
+        /// <summary>
+        /// Nullable; setting null clears the position.
+        /// </summary>
+        UInt16? PositionLeft { get; set; }
+        UInt16? PositionRight { get; set; }
+    }
+} // ns

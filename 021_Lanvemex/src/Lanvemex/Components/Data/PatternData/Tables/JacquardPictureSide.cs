@@ -1,0 +1,16 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Jacquard picture side.
+    /// </summary>
+    public enum JacquardPictureSide : byte
+    {
+        /// <summary>
+        /// Front is 0 and so is the default for an unset field. FrontAndBack is a separate value,
+        /// not a bit combination of Front and Back.
+        /// </summary>
+        Front = 0,
+        Back = 1,
+        FrontAndBack = 2,
+    }
+}

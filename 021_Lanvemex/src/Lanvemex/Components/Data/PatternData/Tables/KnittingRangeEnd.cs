@@ -1,0 +1,17 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Knitting range end.
+    /// </summary>
+    public enum KnittingRangeEnd
+    {
+        /// <summary>
+        /// CompleteRow is 0, so an unset knitting range end means CompleteRow rather than "none".
+        /// </summary>
+        CompleteRow = 0,
+        CompleteSubRow = 1,
+        Cut = 2,
+        RemoveRow = 3,
+        RemoveSubRow = 4,
+    }
+}

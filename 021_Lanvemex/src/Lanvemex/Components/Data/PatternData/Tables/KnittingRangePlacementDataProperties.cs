@@ -1,0 +1,26 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Properties of the knitting range placement data.
+    /// </summary>
+    public enum KnittingRangePlacementDataProperties
+    {
+        /// <summary>
+        /// These members identify individual properties of knitting range placement data for change
+        /// tracking. Each number must stay unique within the enum, or two properties could not be
+        /// told apart.
+        /// </summary>
+        Id = 0,
+        ShapeMarkKey = 1,
+        KnittingRangeTableItemKey = 2,
+        IsInside = 3,
+        IsRoundedOnTours = 4,
+        OffsetToReferencePoint = 5,
+        OffsetStitchesToReferencePoint = 6,
+        CalculatedOffsetInCm = 7,
+        ZIndex = 8,
+        Height = 9,
+        SubKnittingRangeTypeHeightsNew = 10,
+        IsHeightNegativeError = 11,
+    }
+}

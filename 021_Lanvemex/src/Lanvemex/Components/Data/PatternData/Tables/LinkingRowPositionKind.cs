@@ -1,0 +1,40 @@
+using System.ComponentModel;
+
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Position kind of the linking row.
+    /// </summary>
+    public enum LinkingRowPositionKind
+    {
+        /// <summary>
+        /// Each Description holds a lookup key string, not display text, and each key matches its
+        /// member name after the "SingleShapeTypeItemVM_" prefix. Renaming a member does not update
+        /// its key.
+        /// </summary>
+        [Description("SingleShapeTypeItemVM_None")]
+        None = 0,
+
+        [Description("SingleShapeTypeItemVM_Last")]
+        Last = 1,
+
+        [Description("SingleShapeTypeItemVM_Penultimate")]
+        Penultimate = 2,
+
+        [Description("SingleShapeTypeItemVM_Antepenultimate")]
+        Antepenultimate = 3,
+
+        /// <summary>
+        /// Values 4-6 describe pairs of rows counted from both ends. Values 1-3 describe a single
+        /// row counted from the end only.
+        /// </summary>
+        [Description("SingleShapeTypeItemVM_FirstAndLast")]
+        FirstAndLast = 4,
+
+        [Description("SingleShapeTypeItemVM_SecondAndPenultimate")]
+        SecondAndPenultimate = 5,
+
+        [Description("SingleShapeTypeItemVM_ThirdAndAntepenultimate")]
+        ThirdAndAntepenultimate = 6,
+    }
+}

@@ -1,0 +1,14 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Content kind of a mark.
+    /// </summary>
+    public enum MarkContentKind : byte
+    {
+        /// <summary>
+        /// KnittingElement is 0 and is the default content kind.
+        /// </summary>
+        KnittingElement = 0,
+        PatternElement = 1,
+    }
+}

@@ -1,0 +1,15 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Power tension settings mode.
+    /// </summary>
+    public enum PowerTensionSettingsMode : byte
+    {
+        /// <summary>
+        /// Variable is 0 and is the default mode.
+        /// </summary>
+        Variable = 0,
+        Fixed = 1,
+        SwingStroke = 2,
+    }
+}

@@ -1,0 +1,16 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Kind of a single shape.
+    /// </summary>
+    public enum SingleShapeKind
+    {
+        /// <summary>
+        /// None is 0 and is the default kind.
+        /// </summary>
+        None = 0,
+        Body = 1,
+        Sleeve = 2,
+        CollarAndBlend = 3,
+    }
+}

@@ -1,0 +1,17 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Position of a SINTRAL instruction.
+    /// </summary>
+    public enum SintralInstructionPosition : byte
+    {
+        /// <summary>
+        /// AtStart is 0 and is the default position. AtStartAndEnd is its own value, not a flag
+        /// combination.
+        /// </summary>
+        AtStart = 0,
+        AtEnd = 1,
+        AtStartAndEnd = 2,
+        Header = 3,
+    }
+}

@@ -1,0 +1,14 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Change type of the size specific control dimensioning.
+    /// </summary>
+    public enum SizeSpecificControlDimensioningChangeType
+    {
+        /// <summary>
+        /// Added is 0, so an uninitialised change type reads as Added.
+        /// </summary>
+        Added = 0,
+        Removed = 1,
+    }
+}

@@ -1,0 +1,23 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Types of color tables.
+    /// </summary>
+    public enum TableColorTypes
+    {
+        /// <summary>
+        /// None is 0. These are plain sequential values, not flags, so two color types cannot be
+        /// combined.
+        /// </summary>
+        None = 0,
+        YarnColor = 1,
+        YarnCarrierColor = 2,
+        MagazinColor = 3,
+        TechnicColor = 4,
+        PlatingColor = 5,
+        MultiSystemColor = 6,
+        SpecialColor = 7,
+        JacquardColor = 8,
+        DefinitionColor = 9,
+    }
+}

@@ -1,0 +1,36 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Properties of a fabric piece table item.
+    /// </summary>
+    public enum TableItemRefFabricPieceProperties
+    {
+        /// <summary>
+        /// This is the largest property set, numbered 0-22 with no gaps. The next new member takes
+        /// 23.
+        /// </summary>
+        Key = 0,
+        IsUsed = 1,
+        IsUsedForSave = 2,
+        ItemColor = 3,
+        Description = 4,
+        ShapeKind = 5,
+        FillElementId = 6,
+        YarnPatternKey = 7,
+        StitchDensityPatternKey = 8,
+        StitchDensityStartKey = 9,
+        ShapeTypeControlId = 10,
+        KnittingTechnology = 11,
+        GaugeId = 12,
+        CountOfPiecesToKnit = 13,
+        IsShapeWithSeparation = 14,
+        DistanceLeftRight = 15,
+        IsShowAndUseShape = 16,
+        IsPrintShape = 17,
+        UnevenNumberedWidth = 18,
+        VerticalReferenceGradingPointKey = 19,
+        LinkingRowStitchLengthKey = 20,
+        LinkingRowPosition = 21,
+        RotationAngle = 22,
+    }
+}

@@ -1,0 +1,13 @@
+namespace Lanvemex.Components.Data.PatternData.Tables {
+  /// <summary>
+  /// Property identifiers of a knitting range row; Key, IsUsed and IsUsedForSave lead as in the
+  /// other row property enums.
+  /// </summary>
+  public enum TableItemRefKnittingRangeProperties {
+    Key, IsUsed, IsUsedForSave,
+    Factor, FillId, HeightByMeasurementKey, HeightByFormulaKey, HeightInStitches, KnittingRangeEnd,
+    IsRoundedOnTours, LinearHeightInCm, StitchDensityKey, StitchLengthFrontKey, StitchLengthRearKey,
+    YarnColorKey, AdditionalYarnColor1Key, AdditionalYarnColor2Key, AdditionalYarnColor3Key, ControlData,
+    ItemColor, Index, Description
+  }
+}

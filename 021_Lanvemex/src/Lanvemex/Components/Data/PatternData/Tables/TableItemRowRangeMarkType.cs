@@ -1,0 +1,16 @@
+namespace Lanvemex.Components.Data.PatternData.Tables {
+  /// <summary>
+  /// Stored as a byte, so existing values must keep their order.
+  /// </summary>
+  public enum TableItemRowRangeMarkType : byte {
+    CustomerDefined,
+    SystemNumber,
+    ElasticYarn,
+    ProtectionYarn,
+    Transfer,
+    BeforeStartYarnCarrier,
+    BeforeStartYarnCarrierLeft,
+    FastBindOff,
+    Doubling,
+  }
+}

@@ -1,0 +1,70 @@
+using System.Xml.Serialization;
+
+namespace Lanvemex.Components.Data.PatternData.Tables {
+  /// <summary>
+  /// The numeric values are relied on outside this enum, so append new kinds only at the end;
+  /// inserting or reordering shifts every later value.
+  /// </summary>
+  [Lanvemex.M1PlusRelevantAttribute]
+  // Be sure only to add new tables at the and of the enumeration
+  // not only because of the codefiles in the Js call functions with their enum value
+  // but also because of the file project-2018-file
+  public enum TableKind
+  {
+    // Unwichtige Tabellen zuerst, hoch frequentierte Tabelle als letztes definieren
+    None,
+
+    /// <summary>
+    /// None stays at 0, so CarriageSpeed is 1 and each following kind counts up by one.
+    /// </summary>
+    CarriageSpeed,
+    Color,
+    ColorParameter,
+    Cycle,
+    PlatingColor,
+    RackingCorrection,
+    Reclaiming,
+    StitchLength,
+    StitchLengthSecond,
+    TakeDownAuxiliary,
+    TakeDownMain,
+    Yci,
+    Yc,
+    YcTrack,
+    Ydi,                                    // hier in dieser Software nicht bearbeitbar, zwecks Sintralgenerierung aus der DMAPIGE.dll übernommen
+    Ypi,
+    ShapeLine,                              // Projektverwaltung
+    ShapeMark,                              // Projektverwaltung
+    SintralPrint,
+    RowRangeMark,                           // Projektverwaltung
+    YarnCarrier,
+    MultiSystemColor,
+    RowSintralFunctionCall,
+    GlobalSintralFunctionCall,
+    RangeAttribute,                         // Projektverwaltung
+    /// <summary>
+    /// Kept although obsolete, because removing it would shift the values of every later kind.
+    /// </summary>
+    [System.Obsolete("Do not use anymore - Measurement2 is the new good kind")]
+    Measurement,
+    /// <summary>
+    /// The kind to use for measurements in place of Measurement.
+    /// </summary>
+    Measurement2,
+    Formula,
+    Dimensioning,
+    FabricPiece,
+    GradingPoint,
+    StitchDensity,
+    ControlDimensioning,
+    KnittingRangeType,
+    Yarn,
+    YarnToColorAssignment,
+    BackgroundImages,
+    Jacquard,
+    Order,
+    YarnMeasureWheel,
+    ColorAssignment,
+    GradingPointGrouping,
+  }
+}

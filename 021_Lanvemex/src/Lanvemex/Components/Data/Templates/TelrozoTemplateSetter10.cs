@@ -1,0 +1,106 @@
+namespace Lanvemex.Components.Data.Templates
+{
+    using Guid = System.Guid;
+
+    /// <summary>
+    /// Segment template that doubles both terms in its formula. The rest of its entries match the
+    /// other segment templates.
+    /// </summary>
+    [System.Runtime.InteropServices.Guid(@"89363914-5582-45E2-A170-0534C9687521")]
+    public sealed class TelrozoTemplateSetter10 : ITelrozoTemplateSetter
+    {
+        public TelrozoTemplateSetter10()
+        {
+        }
+
+        /// <summary>
+        /// This appends entries without clearing the tables first, so each call adds another set of
+        /// measurement, formula and dimensioning rows.
+        /// </summary>
+        public void SetTemplateData(Lanvemex.Components.Data.PatternData.Shape.IShapeData shapeData)
+        {
+            // The same GUID serves as the shape usage type and as every SizeGuid, so all rows
+            // refer to one size key.
+            shapeData.ShapeUsageType = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            
+            var measurementRef/* : ITableRefMeasurement */ = shapeData.TableRefMeasurement
+               /* : ITableRefMeasurement */;
+            
+            var tableItemRefMeasurement/* : ITableItemRefMeasurement */ = measurementRef.CreateTableItemRefMeasurement() /* : ITableItemRefMeasurement */;
+            tableItemRefMeasurement.IsActive = true;
+            tableItemRefMeasurement.UsageType = @"discretionary";
+            tableItemRefMeasurement.Kind = @"+";
+            tableItemRefMeasurement.Context = @"";
+            
+            var sizeSpecificMeasurementOrFormulaData/* : ISizeSpecificMeasurementOrFormulaData */ = tableItemRefMeasurement.CreateSizeSpecificMeasurementOrFormulaData() /* : ISizeSpecificMeasurementOrFormulaData */;
+            sizeSpecificMeasurementOrFormulaData.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            // The measurement reference is 5e-3 and the entry is active.
+            sizeSpecificMeasurementOrFormulaData.Reference = 5e-3;
+            tableItemRefMeasurement.SetSizeSpecificMeasurementOrFormula(sizeSpecificMeasurementOrFormulaData);
+            
+            measurementRef.AddMeasurement(tableItemRefMeasurement);
+            
+            var formulaRef/* : ITableRefFormula */ = shapeData.TableRefFormula
+               /* : ITableRefFormula */;
+            
+            var tableItemRefFormula/* : ITableItemRefFormula */ = formulaRef.CreateTableItemRefFormula() /* : ITableItemRefFormula */;
+            // NCalc applies multiplication before addition, so this equals 2 * (b_seg + s_seg).
+            // For example, b_seg = 4e-3 and s_seg = 1e-3 gives 10e-3.
+            tableItemRefFormula.Expression = @"2 * b_seg + 2 * s_seg";
+            // The used-measurement list here has a single entry, the glass thickness segment key.
+            tableItemRefFormula.UsedMeasurements = new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference[]
+            {
+                new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference(true, ToDo.KeyshapeGlassThicknessSegment16),
+            };
+            tableItemRefFormula.UsageType = @"discretionary";
+            tableItemRefFormula.Kind = @"+";
+            tableItemRefFormula.Context = @"";
+            
+            var sizeSpecificMeasurementOrFormulaData2/* : ISizeSpecificMeasurementOrFormulaData */ = tableItemRefFormula.CreateSizeSpecificMeasurementOrFormulaData() /* : ISizeSpecificMeasurementOrFormulaData */;
+            sizeSpecificMeasurementOrFormulaData2.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            // The formula's size-specific reference is set directly to 1.8e-3, independent of the
+            // expression.
+            sizeSpecificMeasurementOrFormulaData2.Reference = 1.8e-3;
+            tableItemRefFormula.SetSizeSpecificMeasurementOrFormula(sizeSpecificMeasurementOrFormulaData2);
+            
+            formulaRef.AddFormula(tableItemRefFormula);
+            
+            
+            var dimensioningRef/* : ITableRefDimensioning */ = shapeData.TableRefDimensioning
+               /* : ITableRefDimensioning */;
+            
+            var tableItemRefDimensioning/* : ITableItemRefDimensioning */ = dimensioningRef.CreateTableItemRefDimensioning() /* : ITableItemRefDimensioning */;
+            tableItemRefDimensioning.Context = @"";
+            tableItemRefDimensioning.Kind = @"U";
+            tableItemRefDimensioning.UsageType = @"discretionary";
+            // The base measurement matches MinRef of both ranges below.
+            tableItemRefDimensioning.BaseMeasurement = ToDo.KeyshapeGlassThicknessSegment16;
+            
+            var sizeSpecificDimensioningData/* : ISizeSpecificDimensioningData */ = tableItemRefDimensioning.CreateSizeSpecificDimensioningData() /* : ISizeSpecificDimensioningData */;
+            sizeSpecificDimensioningData.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            // The size row holds only the GUID. The limits come from the concrete ranges.
+            tableItemRefDimensioning.SetSizeSpecificDimensioningData(sizeSpecificDimensioningData);
+            
+            var concreteDimensioningData/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensions() /* : IConcreteDimensioningData */;
+            concreteDimensioningData.MinRef = ToDo.KeyshapeGlassThicknessSegment16;
+            concreteDimensioningData.MaxRef = ToDo.KeyshapeGlassRebateSegment16;
+            // The tolerance band runs from -4e-3 to +3e-3, which is 7e-3 wide, and it is the same
+            // for both ranges.
+            concreteDimensioningData.ToleranceMinus = -4e-3;
+            concreteDimensioningData.TolerancePlus = 3e-3;
+            tableItemRefDimensioning.AddConcreteDimensioning(concreteDimensioningData);
+            
+            // The second range keeps the first range's lower bound and tolerances and extends the
+            // upper bound to the max-rebate segment key.
+            var concreteDimensioningData2/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensions() /* : IConcreteDimensioningData */;
+            concreteDimensioningData2.MinRef = ToDo.KeyshapeGlassThicknessSegment16;
+            concreteDimensioningData2.MaxRef = ToDo.KeyshapeGlassMaxRebateSegment16;
+            concreteDimensioningData2.ToleranceMinus = -4e-3;
+            concreteDimensioningData2.TolerancePlus = 3e-3;
+            tableItemRefDimensioning.AddConcreteDimensioning(concreteDimensioningData2);
+            
+            // The item is added to the dimensioning table only after its two ranges are attached.
+            dimensioningRef.AddDimensioning(tableItemRefDimensioning);
+        }
+    }
+}

@@ -1,0 +1,108 @@
+namespace Lanvemex.Components.Data.Templates
+{
+    using Guid = System.Guid;
+
+    /// <summary>
+    /// Segment template whose formula halves the second term. Its tables otherwise match the other
+    /// segment templates.
+    /// </summary>
+    [System.Runtime.InteropServices.Guid(@"EEE045F4-37B7-48DD-9A25-3ED016680287")]
+    public sealed class TelrozoTemplateSetter11 : ITelrozoTemplateSetter
+    {
+        public TelrozoTemplateSetter11()
+        {
+        }
+
+        /// <summary>
+        /// Each call appends one measurement, one formula and one dimensioning item to the shape.
+        /// Nothing already present is removed or replaced.
+        /// </summary>
+        public void SetTemplateData(Lanvemex.Components.Data.PatternData.Shape.IShapeData shapeData)
+        {
+            // This GUID is reused as SizeGuid in every size-specific row, which links those rows
+            // to the shape's usage type.
+            shapeData.ShapeUsageType = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            
+            var measurementRef/* : ITableRefMeasurement */ = shapeData.TableRefMeasurement
+               /* : ITableRefMeasurement */;
+            
+            var tableItemRefMeasurement/* : ITableItemRefMeasurement */ = measurementRef.CreateTableItemRefMeasurement() /* : ITableItemRefMeasurement */;
+            tableItemRefMeasurement.IsActive = true;
+            tableItemRefMeasurement.UsageType = @"discretionary";
+            tableItemRefMeasurement.Kind = @"+";
+            tableItemRefMeasurement.Context = @"";
+            
+            var sizeSpecificMeasurementOrFormulaData/* : ISizeSpecificMeasurementOrFormulaData */ = tableItemRefMeasurement.CreateSizeSpecificMeasurementOrFormulaData() /* : ISizeSpecificMeasurementOrFormulaData */;
+            sizeSpecificMeasurementOrFormulaData.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            // The active measurement reference is 5e-3, on the same scale as the tolerances below.
+            sizeSpecificMeasurementOrFormulaData.Reference = 5e-3;
+            tableItemRefMeasurement.SetSizeSpecificMeasurementOrFormula(sizeSpecificMeasurementOrFormulaData);
+            
+            measurementRef.AddMeasurement(tableItemRefMeasurement);
+            
+            var formulaRef/* : ITableRefFormula */ = shapeData.TableRefFormula
+               /* : ITableRefFormula */;
+            
+            var tableItemRefFormula/* : ITableItemRefFormula */ = formulaRef.CreateTableItemRefFormula() /* : ITableItemRefFormula */;
+            // NCalc divides before adding, so only s_seg is halved. For example, b_seg = 4e-3 and
+            // s_seg = 2e-3 gives 5e-3.
+            tableItemRefFormula.Expression = @"b_seg + s_seg / 2";
+            // Three references are listed, with the glass thickness segment key appearing twice.
+            // All entries pass true to the constructor.
+            tableItemRefFormula.UsedMeasurements = new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference[]
+            {
+                new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference(true, ToDo.KeyshapeGlassThicknessSegment16),
+                new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference(true, ToDo.KeyshapeGlueThicknessSegment16),
+                new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference(true, ToDo.KeyshapeGlassThicknessSegment16),
+            };
+            tableItemRefFormula.UsageType = @"discretionary";
+            tableItemRefFormula.Kind = @"+";
+            tableItemRefFormula.Context = @"";
+            
+            var sizeSpecificMeasurementOrFormulaData2/* : ISizeSpecificMeasurementOrFormulaData */ = tableItemRefFormula.CreateSizeSpecificMeasurementOrFormulaData() /* : ISizeSpecificMeasurementOrFormulaData */;
+            sizeSpecificMeasurementOrFormulaData2.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            // The formula reference is a stored 1.8e-3, set independently of what the expression
+            // evaluates to.
+            sizeSpecificMeasurementOrFormulaData2.Reference = 1.8e-3;
+            tableItemRefFormula.SetSizeSpecificMeasurementOrFormula(sizeSpecificMeasurementOrFormulaData2);
+            
+            formulaRef.AddFormula(tableItemRefFormula);
+            
+            
+            var dimensioningRef/* : ITableRefDimensioning */ = shapeData.TableRefDimensioning
+               /* : ITableRefDimensioning */;
+            
+            var tableItemRefDimensioning/* : ITableItemRefDimensioning */ = dimensioningRef.CreateTableItemRefDimensioning() /* : ITableItemRefDimensioning */;
+            tableItemRefDimensioning.Context = @"";
+            tableItemRefDimensioning.Kind = @"U";
+            tableItemRefDimensioning.UsageType = @"discretionary";
+            // The base measurement is the same segment key as the lower bound of both ranges.
+            tableItemRefDimensioning.BaseMeasurement = ToDo.KeyshapeGlassThicknessSegment16;
+            
+            var sizeSpecificDimensioningData/* : ISizeSpecificDimensioningData */ = tableItemRefDimensioning.CreateSizeSpecificDimensioningData() /* : ISizeSpecificDimensioningData */;
+            sizeSpecificDimensioningData.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            // The size-specific dimensioning row carries only the size GUID and has no reference
+            // value.
+            tableItemRefDimensioning.SetSizeSpecificDimensioningData(sizeSpecificDimensioningData);
+            
+            var concreteDimensioningData/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensions() /* : IConcreteDimensioningData */;
+            concreteDimensioningData.MinRef = ToDo.KeyshapeGlassThicknessSegment16;
+            concreteDimensioningData.MaxRef = ToDo.KeyshapeGlassRebateSegment16;
+            // The tolerance allows 4e-3 below and 3e-3 above, identical in both ranges.
+            concreteDimensioningData.ToleranceMinus = -4e-3;
+            concreteDimensioningData.TolerancePlus = 3e-3;
+            tableItemRefDimensioning.AddConcreteDimensioning(concreteDimensioningData);
+            
+            // The second range changes only MaxRef, to the max-rebate segment key.
+            var concreteDimensioningData2/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensions() /* : IConcreteDimensioningData */;
+            concreteDimensioningData2.MinRef = ToDo.KeyshapeGlassThicknessSegment16;
+            concreteDimensioningData2.MaxRef = ToDo.KeyshapeGlassMaxRebateSegment16;
+            concreteDimensioningData2.ToleranceMinus = -4e-3;
+            concreteDimensioningData2.TolerancePlus = 3e-3;
+            tableItemRefDimensioning.AddConcreteDimensioning(concreteDimensioningData2);
+            
+            // The dimensioning item goes into the table once both ranges are attached to it.
+            dimensioningRef.AddDimensioning(tableItemRefDimensioning);
+        }
+    }
+}

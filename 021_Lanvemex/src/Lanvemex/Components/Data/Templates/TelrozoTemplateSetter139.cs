@@ -1,0 +1,2616 @@
+using Lanvemex.Common;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+using System;
+using System.Diagnostics;
+
+namespace Lanvemex.Components.Data.Templates
+{
+    /// <summary>
+    /// This Guid identifies the setter type itself. It is separate from the shape Guid that
+    /// SetTemplateData checks and writes into every entry.
+    /// </summary>
+    [System.Runtime.InteropServices.GuidAttribute("f2f19b2b-d95d-481f-855f-39f89406355c")]
+    public sealed class TelrozoTemplateSetter139 : ITelrozoTemplateSetter
+    {
+        /// <summary>
+        /// The class holds no fields, so all work happens in SetTemplateData and an instance
+        /// carries nothing between calls.
+        /// </summary>
+        public TelrozoTemplateSetter139()
+        {
+        }
+
+        /// <summary>
+        /// This method appends to the tables of shapeData in a fixed order: measurements, formulas,
+        /// more measurement references, dimensions, grading points, one shape element, lines, marks
+        /// and one size. shapeData must not be null, because its members are read at once.
+        /// </summary>
+        public void SetTemplateData(IShapeData shapeData)
+        {
+            // Debug.Assert is compiled only into debug builds, so a release build fills any shape
+            // data it is given. The same Guid literal is written into every SizeTable_Number and
+            // Guid below. A different template Guid means changing this check and all of those
+            // copies together.
+            Debug.Assert(shapeData.Guid.Equals(new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc")));
+
+            ITableRefMeasurement refMeasurement = shapeData.Measurements;
+
+
+            ITableItemRefMeasurement mnpM32 = refMeasurement.CreateItemRef();
+            mnpM32.Flag_Active = (true);
+            mnpM32.Description = ("Brustweite vorne");
+            mnpM32.CallShort = ("BU");
+            mnpM32.Comment = ("Viertel der Brust auf Brusthöhe vorne inklusive des hinteren Abnähers (der gemessene Brustabnäher wird aber nicht mit berücksichtigt)");
+            SizeSpecificMeasurementOrFormulaData mnpM32Data = mnpM32.CreateSSData();
+            mnpM32Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            mnpM32Data.InputValue = 188.0;
+            mnpM32.SetData(mnpM32Data);
+
+            refMeasurement.AddItemRef(mnpM32);
+
+            ITableRefFormula refFormula = shapeData.Formulas;
+
+
+            ITableItemRefFormula mnpF32 = refFormula.CreateItemRef();
+            mnpF32.Description = ("BrustvorneVollZuBrustvorneHalb");
+            mnpF32.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(32U)), new UsedMeasurementOrFormulaReference(true, new Key16(87U)) });
+            mnpF32.Flag_Active = (true);
+            mnpF32.Comment = ("Brustweite vorne vorher * 2 nun / 4");
+            SizeSpecificMeasurementOrFormulaData mnpF32Data = mnpF32.CreateSSData();
+            mnpF32Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            // (N32*2)/4 equals N32/2. With N32 = 188 it gives 376 / 4 = 94.
+            mnpF32Data.FormulaNCalc = ("(N32*2)/4");
+            mnpF32.SetData(mnpF32Data);
+
+            refFormula.AddItemRef(mnpF32);
+
+            ITableItemRefFormula mnpF33 = refFormula.CreateItemRef();
+            mnpF33.Description = ("BrustRuckenMittelteil");
+            mnpF33.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(32U)), new UsedMeasurementOrFormulaReference(true, new Key16(87U)), new UsedMeasurementOrFormulaReference(true, new Key16(89U)), new UsedMeasurementOrFormulaReference(true, new Key16(32U)) });
+            mnpF33.Flag_Active = (true);
+            mnpF33.Comment = ("Brustweite hinten = halbe Brustweite vorne + 45 mm + 1 Abnäher");
+            SizeSpecificMeasurementOrFormulaData mnpF33Data = mnpF33.CreateSSData();
+            mnpF33Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            // This is 2·N32 − N87 − N89. With N32 = 188, N87 = 10 and N89 = 20 it gives 376 − 30 =
+            // 346.
+            mnpF33Data.FormulaNCalc = ("N32-N87-N89+N32");
+            mnpF33.SetData(mnpF33Data);
+
+            refFormula.AddItemRef(mnpF33);
+
+            ITableItemRefFormula mnpF34 = refFormula.CreateItemRef();
+            mnpF34.Description = ("BrustseiteBreiternAbn");
+            mnpF34.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(32U)), new UsedMeasurementOrFormulaReference(true, new Key16(90U)) });
+            mnpF34.Flag_Active = (true);
+            mnpF34.Comment = ("Brustseitenähte breiter machen wegen Brustabnähern (hintere Teil wird abgenäht)");
+            SizeSpecificMeasurementOrFormulaData mnpF34Data = mnpF34.CreateSSData();
+            mnpF34Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            // With N32 = 188 and N90 = 10 this gives 178.
+            mnpF34Data.FormulaNCalc = ("N32-N90");
+            mnpF34.SetData(mnpF34Data);
+
+            refFormula.AddItemRef(mnpF34);
+
+            ITableItemRefFormula mnpF35 = refFormula.CreateItemRef();
+            mnpF35.Description = ("BrustRuckenMittelSeiteHinten");
+            mnpF35.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(33U)), new UsedMeasurementOrFormulaReference(true, new Key16(50U)) });
+            mnpF35.Flag_Active = (true);
+            mnpF35.Comment = ("Abzug Seitenteil hinten (Breite des Abnähers + Abzug einer halben Naht");
+            SizeSpecificMeasurementOrFormulaData mnpF35Data = mnpF35.CreateSSData();
+            mnpF35Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            // This subtracts N50 once, and the entry N33-N50-N50 below subtracts it twice. With
+            // N33 = 300 and N50 = 5 the two give 295 and 290, so they always differ by exactly one
+            // N50.
+            mnpF35Data.FormulaNCalc = ("N33-N50");
+            mnpF35.SetData(mnpF35Data);
+
+            refFormula.AddItemRef(mnpF35);
+
+            ITableItemRefFormula mnpF36 = refFormula.CreateItemRef();
+            mnpF36.Description = ("Var1");
+            mnpF36.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(34U)) });
+            mnpF36.Flag_Active = (true);
+            mnpF36.Comment = (" Variable für halben Seitenteil hinten");
+            SizeSpecificMeasurementOrFormulaData mnpF36Data = mnpF36.CreateSSData();
+            mnpF36Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            // With N34 = 178 this gives 89.
+            mnpF36Data.FormulaNCalc = ("N34/2");
+            mnpF36.SetData(mnpF36Data);
+
+            refFormula.AddItemRef(mnpF36);
+
+            ITableItemRefFormula mnpF37 = refFormula.CreateItemRef();
+            mnpF37.Description = ("Var2");
+            mnpF37.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(33U)), new UsedMeasurementOrFormulaReference(true, new Key16(50U)), new UsedMeasurementOrFormulaReference(true, new Key16(50U)) });
+            mnpF37.Flag_Active = (true);
+            mnpF37.Comment = ("Abzug ganzer Seitenteil hinten (Breite des Abnähers + Abzug einer halben Naht + nochmal ganze Naht für Formel unten - Var4 ganze Kimme hinten");
+            SizeSpecificMeasurementOrFormulaData mnpF37Data = mnpF37.CreateSSData();
+            mnpF37Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            mnpF37Data.FormulaNCalc = ("N33-N50-N50");
+            mnpF37.SetData(mnpF37Data);
+
+            refFormula.AddItemRef(mnpF37);
+
+            ITableItemRefFormula mnpF38 = refFormula.CreateItemRef();
+            mnpF38.Description = ("Var3");
+            mnpF38.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(35U)), new UsedMeasurementOrFormulaReference(true, new Key16(36U)) });
+            mnpF38.Flag_Active = (true);
+            mnpF38.Comment = ("Variable für Brustweite hinten (ruft Var1 und Var2 auf");
+            SizeSpecificMeasurementOrFormulaData mnpF38Data = mnpF38.CreateSSData();
+            mnpF38Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            // This is the plain sum of N35 and N36. For example, 295 + 89 = 384.
+            mnpF38Data.FormulaNCalc = ("N35+N36");
+            mnpF38.SetData(mnpF38Data);
+
+            refFormula.AddItemRef(mnpF38);
+
+            ITableItemRefFormula mnpF39 = refFormula.CreateItemRef();
+            mnpF39.Description = ("SeitenteilHinten");
+            mnpF39.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(52U)) });
+            mnpF39.Flag_Active = (true);
+            mnpF39.Comment = ("Rücken ist immer 4 cm breiter als Brust = 20 mm Abnäher für Wespentailenbund plus 2 * 10 mm dünne Nahtsausgaben");
+            SizeSpecificMeasurementOrFormulaData mnpF39Data = mnpF39.CreateSSData();
+            mnpF39Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            // The 40 is 20 plus 2 × 10, in the same unit as N52. N52 = 200 gives 240. Changing the
+            // dart or seam widths means changing this literal by hand.
+            mnpF39Data.FormulaNCalc = ("N52+40");
+            mnpF39.SetData(mnpF39Data);
+
+            refFormula.AddItemRef(mnpF39);
+
+            // These references are appended in exactly this order, with Global between GLocal20
+            // and GLocal21. GLocal22 is appended only after all dimensions, so it comes after
+            // GLocal21.
+            refMeasurement.AddItemRef(shapeData.GLocal1);
+            refMeasurement.AddItemRef(shapeData.GLocal2);
+            refMeasurement.AddItemRef(shapeData.GLocal3);
+            refMeasurement.AddItemRef(shapeData.GLocal4);
+            refMeasurement.AddItemRef(shapeData.GLocal5);
+            refMeasurement.AddItemRef(shapeData.GLocal6);
+            refMeasurement.AddItemRef(shapeData.GLocal7);
+            refMeasurement.AddItemRef(shapeData.GLocal8);
+            refMeasurement.AddItemRef(shapeData.GLocal9);
+            refMeasurement.AddItemRef(shapeData.GLocal10);
+            refMeasurement.AddItemRef(shapeData.GLocal11);
+            refMeasurement.AddItemRef(shapeData.GLocal12);
+            refMeasurement.AddItemRef(shapeData.GLocal13);
+            refMeasurement.AddItemRef(shapeData.GLocal14);
+            refMeasurement.AddItemRef(shapeData.GLocal15);
+            refMeasurement.AddItemRef(shapeData.GLocal16);
+            refMeasurement.AddItemRef(shapeData.GLocal17);
+            refMeasurement.AddItemRef(shapeData.GLocal18);
+            refMeasurement.AddItemRef(shapeData.GLocal19);
+            refMeasurement.AddItemRef(shapeData.GLocal20);
+            refMeasurement.AddItemRef(shapeData.Global);
+            refMeasurement.AddItemRef(shapeData.GLocal21);
+
+            ITableRefDimensioning dimensions = shapeData.Dimensions;
+
+
+            ITableItemRefDimensioning dim100 = dimensions.CreateItemRef();
+
+            dim100.Flag_Active = true;
+
+            dim100.Caption = "Abnäher";
+
+            dim100.TargetMarkIndex = 32;
+
+            dim100.Description = ("AbnaeherZuPunkt(3/4BrustschraegenG");
+
+            dim100.Comment = ("Abnäher muss die Spitze des Bruststück noch erreichen");
+
+            var dim100Data = dim100.CreateSSData();
+
+            dim100Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim100Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            // FormulaGuid is the hash of its own string literal, not of Description. Editing
+            // Description leaves the key unchanged, while editing this literal changes it. Equal
+            // literals give equal keys: dim102 and dim103 share one, so do dim118 and dim119, and
+            // so do dim128, dim129 and dim130.
+            dim100Data.FormulaGuid = ("AbnaeherZuPunkt(3/4BrustschraegenG").GetHashCode();
+
+            dim100Data.BetweenPointKind = BetweenPointKind.Fraction;
+
+            // Every point-based dimension stores its size-specific data twice: once alone here,
+            // and again below together with the concrete data. The angle dimensions further down
+            // skip this first call and store both in one SetData.
+            dim100.SetData(dim100Data);
+
+            var dim100cData = dim100.CreateConcreteData();
+
+            // With BetweenPointKind.Fraction the two fraction fields take 3 and 4, the same 3/4
+            // that Description names. dim100 to dim106 all use this pair.
+            dim100cData.StartPoint_1_Fraction = 3;
+
+            dim100cData.EndPoint_2_Fraction = 4;
+
+            dim100cData.FormulaNCalcSize_INetFormula = ("l82");
+
+            dim100cData.FormulaNCalcfinal_INetFormula = ("l83");
+
+            dim100.SetData(dim100Data, dim100cData);
+
+            dimensions.AddItemRef(dim100);
+
+            ITableItemRefDimensioning dim101 = dimensions.CreateItemRef();
+
+            dim101.Flag_Active = true;
+
+            dim101.Caption = "Abnäher";
+
+            dim101.TargetMarkIndex = 32;
+
+            dim101.Description = ("AbnaeherZuPunkt(3/4SchulternackenBrust");
+
+            dim101.Comment = ("Abnäher muss die Spitze des Bruststück noch erreichen");
+
+            var dim101Data = dim101.CreateSSData();
+
+            dim101Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim101Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim101Data.FormulaGuid = ("AbnaeherZuPunkt(3/4SchulternackenBrust").GetHashCode();
+
+            dim101Data.BetweenPointKind = BetweenPointKind.Fraction;
+
+            dim101.SetData(dim101Data);
+
+            var dim101cData = dim101.CreateConcreteData();
+
+            dim101cData.StartPoint_1_Fraction = 3;
+
+            dim101cData.EndPoint_2_Fraction = 4;
+
+            dim101cData.FormulaNCalcSize_INetFormula = ("l86");
+
+            dim101cData.FormulaNCalcfinal_INetFormula = ("l87");
+
+            dim101.SetData(dim101Data, dim101cData);
+
+            dimensions.AddItemRef(dim101);
+
+            ITableItemRefDimensioning dim102 = dimensions.CreateItemRef();
+
+            dim102.Flag_Active = true;
+
+            dim102.Caption = "Abnäher";
+
+            dim102.TargetMarkIndex = 32;
+
+            dim102.Description = ("UnterpunktBzwRauf);98.5(3/4SchulternackenBrust");
+
+            dim102.Comment = ("Abnäher kann länger sein als der schrägen Nackenlinie breit ist, muss aber die Spitze des Bruststück noch erreichen, ist aber kürzer als Bruststückländer");
+
+            var dim102Data = dim102.CreateSSData();
+
+            dim102Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim102Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            // This literal carries "90↑" where Description above does not, and it is character for
+            // character the literal of dim103. Both dimensions therefore end up with the same
+            // FormulaGuid.
+            dim102Data.FormulaGuid = ("UnterpunktBzwRauf90↑;98.5(3/4SchulternackenBrust").GetHashCode();
+
+            dim102Data.BetweenPointKind = BetweenPointKind.Fraction;
+
+            dim102.SetData(dim102Data);
+
+            var dim102cData = dim102.CreateConcreteData();
+
+            dim102cData.StartPoint_1_Fraction = 3;
+
+            dim102cData.EndPoint_2_Fraction = 4;
+
+            dim102cData.FormulaNCalcSize_INetFormula = ("l90");
+
+            dim102cData.FormulaNCalcfinal_INetFormula = ("l91");
+
+            dim102.SetData(dim102Data, dim102cData);
+
+            dimensions.AddItemRef(dim102);
+
+            ITableItemRefDimensioning dim103 = dimensions.CreateItemRef();
+
+            dim103.Flag_Active = true;
+
+            dim103.Caption = "Abnäher";
+
+            dim103.TargetMarkIndex = 32;
+
+            dim103.Description = ("UnterpunktBzwRauf90↑;98.5(3/4SchulternackenBrust");
+
+            dim103.Comment = ("Abnäher kann länger sein als der schragen Nackenlinie breit ist, muss aber die Spitze des Bruststück noch erreichen, aber nur bis zur Spitze des Bruststückes, bei kürzeren Größen länger und bei langen kürzer");
+
+            var dim103Data = dim103.CreateSSData();
+
+            dim103Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim103Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim103Data.FormulaGuid = ("UnterpunktBzwRauf90↑;98.5(3/4SchulternackenBrust").GetHashCode();
+
+            dim103Data.BetweenPointKind = BetweenPointKind.Fraction;
+
+            dim103.SetData(dim103Data);
+
+            var dim103cData = dim103.CreateConcreteData();
+
+            dim103cData.StartPoint_1_Fraction = 3;
+
+            dim103cData.EndPoint_2_Fraction = 4;
+
+            dim103cData.FormulaNCalcSize_INetFormula = ("l92");
+
+            dim103cData.FormulaNCalcfinal_INetFormula = ("l93");
+
+            dim103.SetData(dim103Data, dim103cData);
+
+            dimensions.AddItemRef(dim103);
+
+            ITableItemRefDimensioning dim104 = dimensions.CreateItemRef();
+
+            dim104.Flag_Active = true;
+
+            dim104.Caption = "Abnäher";
+
+            dim104.TargetMarkIndex = 32;
+
+            dim104.Description = ("UnterpunktBzwRauf90;(3/4BrustschraegenG");
+
+            dim104.Comment = ("Abnäher VORLINIE kann noch länger sein als der schrägen Nackenlinie breit ist, muss aber die Spitze des Bruststück noch erreichen");
+
+            var dim104Data = dim104.CreateSSData();
+
+            dim104Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim104Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim104Data.FormulaGuid = ("UnterpunktBzwRauf90↑;(3/4BrustschraegenG").GetHashCode();
+
+            dim104Data.BetweenPointKind = BetweenPointKind.Fraction;
+
+            dim104.SetData(dim104Data);
+
+            var dim104cData = dim104.CreateConcreteData();
+
+            dim104cData.StartPoint_1_Fraction = 3;
+
+            dim104cData.EndPoint_2_Fraction = 4;
+
+            dim104cData.FormulaNCalcSize_INetFormula = ("l94");
+
+            dim104cData.FormulaNCalcfinal_INetFormula = ("l95");
+
+            dim104.SetData(dim104Data, dim104cData);
+
+            dimensions.AddItemRef(dim104);
+
+            ITableItemRefDimensioning dim105 = dimensions.CreateItemRef();
+
+            dim105.Flag_Active = true;
+
+            dim105.Caption = "Abnäher";
+
+            dim105.TargetMarkIndex = 32;
+
+            dim105.Description = ("UnterpunktBzwRauf90;(3/4BrustschraegenG");
+
+            dim105.Comment = ("Abnäher HINTENLINIE kann noch länger sein als der schrägen Nackenlinie breit ist, muss aber die Spitze des Bruststück noch erreichen");
+
+            var dim105Data = dim105.CreateSSData();
+
+            dim105Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim105Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim105Data.FormulaGuid = ("UnterpunktBzwRauf270;(3/4BrustschraegenG").GetHashCode();
+
+            dim105Data.BetweenPointKind = BetweenPointKind.Fraction;
+
+            dim105.SetData(dim105Data);
+
+            var dim105cData = dim105.CreateConcreteData();
+
+            dim105cData.StartPoint_1_Fraction = 3;
+
+            dim105cData.EndPoint_2_Fraction = 4;
+
+            dim105cData.FormulaNCalcSize_INetFormula = ("l98");
+
+            // The final value subtracts 27 before doubling. N98 = 40 gives (40 − 27) × 2 = 26
+            // before INT is applied.
+            dim105cData.FormulaNCalcfinal_INetFormula = ("INT((N98-27)*2)");
+
+            dim105.SetData(dim105Data, dim105cData);
+
+            dimensions.AddItemRef(dim105);
+
+            ITableItemRefDimensioning dim106 = dimensions.CreateItemRef();
+
+            dim106.Flag_Active = true;
+
+            dim106.Caption = "Abnäher";
+
+            dim106.TargetMarkIndex = 32;
+
+            dim106.Description = ("UnterpunktBzwRauf90;(3/4WeitereRunde");
+
+            dim106.Comment = ("Vorderlinie mit Abnäher, muss aber die Spitze des Bruststück noch erreichen");
+
+            var dim106Data = dim106.CreateSSData();
+
+            dim106Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim106Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim106Data.FormulaGuid = ("UnterpunktBzwRauf90;(3/4WeitereRunde").GetHashCode();
+
+            dim106Data.BetweenPointKind = BetweenPointKind.Fraction;
+
+            dim106.SetData(dim106Data);
+
+            var dim106cData = dim106.CreateConcreteData();
+
+            dim106cData.StartPoint_1_Fraction = 3;
+
+            dim106cData.EndPoint_2_Fraction = 4;
+
+            dim106cData.FormulaNCalcSize_INetFormula = ("l100");
+
+            dim106cData.FormulaNCalcfinal_INetFormula = ("l101");
+
+            dim106.SetData(dim106Data, dim106cData);
+
+            dimensions.AddItemRef(dim106);
+
+            ITableItemRefDimensioning dim107 = dimensions.CreateItemRef();
+
+            dim107.Flag_Active = true;
+
+            dim107.Caption = "Abnäher";
+
+            dim107.TargetMarkIndex = 32;
+
+            dim107.Description = ("BrustSchraege");
+
+            dim107.Comment = ("Abnäher Schneider");
+
+            var dim107Data = dim107.CreateSSData();
+
+            dim107Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim107Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim107Data.FormulaGuid = ("AbnaeherZuPunkt(BrustschraegenG").GetHashCode();
+
+            dim107Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim107.SetData(dim107Data);
+
+            var dim107cData = dim107.CreateConcreteData();
+
+            // ShapeElements is indexed from [0] to [6] throughout the dimensions below. This
+            // method adds only one shape element, and only after all of these lookups. So the list
+            // must already hold at least seven elements when SetTemplateData runs.
+            dim107cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[2].From);
+
+            dim107cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].Middle);
+
+            // Size and final use the same formula, so the final value is the measured size
+            // unchanged. dim115 to dim119, dim124, dim125 and dim127 to dim129 do the same.
+            dim107cData.FormulaNCalcSize_INetFormula = ("l104");
+
+            dim107cData.FormulaNCalcfinal_INetFormula = ("l104");
+
+            dim107.SetData(dim107Data, dim107cData);
+
+            dimensions.AddItemRef(dim107);
+
+            ITableItemRefDimensioning dim108 = dimensions.CreateItemRef();
+
+            dim108.Flag_Active = true;
+
+            dim108.Caption = "Abnäher";
+
+            dim108.TargetMarkIndex = 32;
+
+            dim108.Description = ("BrustschraegenGPfeil(Brust);98.5");
+
+            dim108.Comment = ("Spitzenabnäher");
+
+            var dim108Data = dim108.CreateSSData();
+
+            dim108Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim108Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim108Data.FormulaGuid = ("BrustschraegenGPfeil(Brust);98.5").GetHashCode();
+
+            dim108Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim108.SetData(dim108Data);
+
+            var dim108cData = dim108.CreateConcreteData();
+
+            dim108cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[2].From);
+
+            dim108cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].To);
+
+            dim108cData.FormulaNCalcSize_INetFormula = ("l108");
+
+            // The size is read through an l name and the final value through a w name. dim110,
+            // dim120 and dim121 use the same split.
+            dim108cData.FormulaNCalcfinal_INetFormula = ("w143");
+
+            dim108.SetData(dim108Data, dim108cData);
+
+            dimensions.AddItemRef(dim108);
+
+            ITableItemRefDimensioning dim109 = dimensions.CreateItemRef();
+
+            dim109.Flag_Active = true;
+
+            dim109.Caption = "Abnäher";
+
+            dim109.TargetMarkIndex = 32;
+
+            dim109.Description = ("98.5Pfeil(BrustschraegenG");
+
+            dim109.Comment = ("Spitzenabnäher Ruecken");
+
+            var dim109Data = dim109.CreateSSData();
+
+            dim109Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim109Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim109Data.FormulaGuid = ("98.5Pfeil(BrustschraegenG").GetHashCode();
+
+            dim109Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim109.SetData(dim109Data);
+
+            var dim109cData = dim109.CreateConcreteData();
+
+            dim109cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[5].From);
+
+            dim109cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].Middle);
+
+            dim109cData.FormulaNCalcSize_INetFormula = ("l109");
+
+            dim109cData.FormulaNCalcfinal_INetFormula = ("l110");
+
+            dim109.SetData(dim109Data, dim109cData);
+
+            dimensions.AddItemRef(dim109);
+
+            ITableItemRefDimensioning dim110 = dimensions.CreateItemRef();
+
+            dim110.Flag_Active = true;
+
+            dim110.Caption = "Abnäher";
+
+            dim110.TargetMarkIndex = 32;
+
+            dim110.Description = ("98.5Pfeil90↓(BrustschraegenG");
+
+            dim110.Comment = ("Spitzenabnäher wird bis zur Spitze des Bruststückes gezeichnet");
+
+            var dim110Data = dim110.CreateSSData();
+
+            dim110Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim110Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim110Data.FormulaGuid = ("98.5Pfeil90↓(BrustschraegenG").GetHashCode();
+
+            dim110Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim110.SetData(dim110Data);
+
+            var dim110cData = dim110.CreateConcreteData();
+
+            dim110cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[5].From);
+
+            dim110cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].To);
+
+            dim110cData.FormulaNCalcSize_INetFormula = ("l112");
+
+            dim110cData.FormulaNCalcfinal_INetFormula = ("w145");
+
+            dim110.SetData(dim110Data, dim110cData);
+
+            dimensions.AddItemRef(dim110);
+
+            ITableItemRefDimensioning dim111 = dimensions.CreateItemRef();
+
+            dim111.Flag_Active = true;
+
+            dim111.Caption = "Betonung vorn";
+
+            dim111.TargetMarkIndex = 32;
+
+            dim111.Description = ("90;(3/4BrustschraegenG");
+
+            dim111.Comment = ("für die Verlämgerung der Vorderlinie plus Schnitt");
+
+            var dim111Data = dim111.CreateSSData();
+
+            dim111Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim111Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim111Data.FormulaGuid = ("90↑;(3/4BrustschraegenG").GetHashCode();
+
+            dim111Data.AngleKind = AngleKind.Degree;
+
+            dim111Data.AngleForShowing = 90;
+
+            var dim111cData = dim111.CreateConcreteData();
+
+            // Angle dimensions carry a reference line instead of two points and set no
+            // BetweenPointKind. AngleForShowing 90 repeats the 90 in Description, so the two must
+            // be changed together.
+            dim111cData.ReferenceLine_ParameterLine = (shapeData.ShapeElements[3]);
+
+            dim111.SetData(dim111Data, dim111cData);
+
+            dimensions.AddItemRef(dim111);
+
+            ITableItemRefDimensioning dim112 = dimensions.CreateItemRef();
+
+            dim112.Flag_Active = true;
+
+            dim112.Caption = "Betonung hinten";
+
+            dim112.TargetMarkIndex = 32;
+
+            dim112.Description = ("BetonungHintenLinie");
+
+            dim112.Comment = ("für die Verlämgerung der Vorderlinie plus Schnitt, nur für die Formel");
+
+            var dim112Data = dim112.CreateSSData();
+
+            dim112Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim112Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim112Data.FormulaGuid = ("BetonungHintenLinie").GetHashCode();
+
+            // Unlike dim111, dim113 and dim114, this angle uses AngleKind.NormalValue and sets no
+            // AngleForShowing.
+            dim112Data.AngleKind = AngleKind.NormalValue;
+
+            var dim112cData = dim112.CreateConcreteData();
+
+            dim112cData.ReferenceLine_ParameterLine = (shapeData.ShapeElements[5]);
+
+            dim112.SetData(dim112Data, dim112cData);
+
+            dimensions.AddItemRef(dim112);
+
+            ITableItemRefDimensioning dim113 = dimensions.CreateItemRef();
+
+            dim113.Flag_Active = true;
+
+            dim113.Caption = "Rechter Winkel";
+
+            dim113.TargetMarkIndex = 32;
+
+            dim113.Description = ("274;98.5");
+
+            dim113.Comment = ("ebenfalls nur für die Formel");
+
+            var dim113Data = dim113.CreateSSData();
+
+            dim113Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim113Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim113Data.FormulaGuid = ("274;98.5").GetHashCode();
+
+            dim113Data.AngleKind = AngleKind.Degree;
+
+            // 274 is the same angle that Description "274;98.5" names.
+            dim113Data.AngleForShowing = 274;
+
+            // EdgeLength, EdgeTransform and Restrict are set only on dim113 among all dimensions
+            // here.
+            dim113Data.EdgeLength = 100;
+
+            dim113Data.EdgeTransform = TransformLineAction.Size;
+
+            dim113Data.Restrict = LengthRestriction.Shorten;
+
+            var dim113cData = dim113.CreateConcreteData();
+
+            dim113cData.ReferenceLine_ParameterLine = (shapeData.ShapeElements[1]);
+
+            dim113.SetData(dim113Data, dim113cData);
+
+            dimensions.AddItemRef(dim113);
+
+            ITableItemRefDimensioning dim114 = dimensions.CreateItemRef();
+
+            dim114.Flag_Active = true;
+
+            dim114.Caption = "BetonungAuf90(Brust)";
+
+            dim114.TargetMarkIndex = 32;
+
+            dim114.Description = ("90;Brust");
+
+            dim114.Comment = ("für die Verlämgerung der Vorderlinie plus Schnitt");
+
+            var dim114Data = dim114.CreateSSData();
+
+            dim114Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim114Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim114Data.FormulaGuid = ("90↑;Brust").GetHashCode();
+
+            dim114Data.AngleKind = AngleKind.Degree;
+
+            dim114Data.AngleForShowing = 90;
+
+            var dim114cData = dim114.CreateConcreteData();
+
+            dim114cData.ReferenceLine_ParameterLine = (shapeData.ShapeElements[2]);
+
+            dim114.SetData(dim114Data, dim114cData);
+
+            dimensions.AddItemRef(dim114);
+
+            ITableItemRefDimensioning dim115 = dimensions.CreateItemRef();
+
+            dim115.Flag_Active = true;
+
+            dim115.Caption = "Viertelbrust";
+
+            dim115.TargetMarkIndex = 32;
+
+            dim115.Description = ("U32/4+Nahtzugabe");
+
+            dim115.Comment = ("Viertel der Brust auf Brusthöhe vorne inklusive des hinteren Abnähers");
+
+            var dim115Data = dim115.CreateSSData();
+
+            dim115Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim115Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim115Data.FormulaGuid = ("U32/4+Nahtzugabe").GetHashCode();
+
+            dim115Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim115.SetData(dim115Data);
+
+            var dim115cData = dim115.CreateConcreteData();
+
+            // dim115 and dim116 span the same two points, ShapeElements[0].To to [1].To. They
+            // differ only in formula: l114 for the variant described with Nahtzugabe, l115
+            // without.
+            dim115cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].To);
+
+            dim115cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[1].To);
+
+            dim115cData.FormulaNCalcSize_INetFormula = ("l114");
+
+            dim115cData.FormulaNCalcfinal_INetFormula = ("l114");
+
+            dim115.SetData(dim115Data, dim115cData);
+
+            dimensions.AddItemRef(dim115);
+
+            ITableItemRefDimensioning dim116 = dimensions.CreateItemRef();
+
+            dim116.Flag_Active = true;
+
+            dim116.Caption = "Viertelbrust";
+
+            dim116.TargetMarkIndex = 32;
+
+            dim116.Description = ("U32/4");
+
+            dim116.Comment = ("Viertel der Brust auf Brusthöhe vorne inklusive des hinteren Abnähers");
+
+            var dim116Data = dim116.CreateSSData();
+
+            dim116Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim116Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim116Data.FormulaGuid = ("U32/4").GetHashCode();
+
+            dim116Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim116.SetData(dim116Data);
+
+            var dim116cData = dim116.CreateConcreteData();
+
+            dim116cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].To);
+
+            dim116cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[1].To);
+
+            dim116cData.FormulaNCalcSize_INetFormula = ("l115");
+
+            dim116cData.FormulaNCalcfinal_INetFormula = ("l115");
+
+            dim116.SetData(dim116Data, dim116cData);
+
+            dimensions.AddItemRef(dim116);
+
+            ITableItemRefDimensioning dim117 = dimensions.CreateItemRef();
+
+            dim117.Flag_Active = true;
+
+            dim117.Caption = "Viertelrücken";
+
+            dim117.TargetMarkIndex = 32;
+
+            dim117.Description = ("U33/4+Nahtzugabe");
+
+            dim117.Comment = ("Viertel der Brust auf Brusthöhe vorne inklusive mittlerem Seitenteil und 2 * einfache Naht hinten");
+
+            var dim117Data = dim117.CreateSSData();
+
+            dim117Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim117Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim117Data.FormulaGuid = ("U33/4+Nahtzugabe").GetHashCode();
+
+            dim117Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim117.SetData(dim117Data);
+
+            var dim117cData = dim117.CreateConcreteData();
+
+            // dim117 and dim118 span the same points, ShapeElements[5].To to [6].Middle. They
+            // differ only in formula: l117 with Nahtzugabe, l116 without.
+            dim117cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[5].To);
+
+            dim117cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].Middle);
+
+            dim117cData.FormulaNCalcSize_INetFormula = ("l117");
+
+            dim117cData.FormulaNCalcfinal_INetFormula = ("l117");
+
+            dim117.SetData(dim117Data, dim117cData);
+
+            dimensions.AddItemRef(dim117);
+
+            ITableItemRefDimensioning dim118 = dimensions.CreateItemRef();
+
+            dim118.Flag_Active = true;
+
+            dim118.Caption = "Viertelrücken";
+
+            dim118.TargetMarkIndex = 32;
+
+            dim118.Description = ("U33/4");
+
+            dim118.Comment = ("Viertel der Brust auf Brusthöhe vorne inklusive mittlerem Seitenteil und 2 * einfache Naht im Seitenteil vorne ergeben auch 1 * hinten");
+
+            var dim118Data = dim118.CreateSSData();
+
+            dim118Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim118Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim118Data.FormulaGuid = ("U33/4").GetHashCode();
+
+            dim118Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim118.SetData(dim118Data);
+
+            var dim118cData = dim118.CreateConcreteData();
+
+            dim118cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[5].To);
+
+            dim118cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].Middle);
+
+            dim118cData.FormulaNCalcSize_INetFormula = ("l116");
+
+            dim118cData.FormulaNCalcfinal_INetFormula = ("l116");
+
+            dim118.SetData(dim118Data, dim118cData);
+
+            dimensions.AddItemRef(dim118);
+
+            ITableItemRefDimensioning dim119 = dimensions.CreateItemRef();
+
+            dim119.Flag_Active = true;
+
+            dim119.Caption = "Viertelrückenteil";
+
+            dim119.TargetMarkIndex = 32;
+
+            dim119.Description = ("U33/4");
+
+            dim119.Comment = ("Seitenteil vorne plus 2 * einfache Naht");
+
+            var dim119Data = dim119.CreateSSData();
+
+            dim119Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim119Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim119Data.FormulaGuid = ("U33/4").GetHashCode();
+
+            dim119Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim119.SetData(dim119Data);
+
+            var dim119cData = dim119.CreateConcreteData();
+
+            dim119cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[6].From);
+
+            dim119cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].Middle);
+
+            dim119cData.FormulaNCalcSize_INetFormula = ("l118");
+
+            dim119cData.FormulaNCalcfinal_INetFormula = ("l118");
+
+            dim119.SetData(dim119Data, dim119cData);
+
+            dimensions.AddItemRef(dim119);
+
+            ITableItemRefDimensioning dim120 = dimensions.CreateItemRef();
+
+            dim120.Flag_Active = true;
+
+            dim120.Caption = "5";
+
+            dim120.TargetMarkIndex = 32;
+
+            dim120.Description = ("33-26");
+
+            dim120.Comment = ("Halber Hinterkopfabstand ist der Abnähereinschub vom Nacken zum 1/4-Messpunkt, bzw. zum hinteren Abnäher (in Höhe dieses Messpunktes)");
+
+            var dim120Data = dim120.CreateSSData();
+
+            dim120Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim120Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim120Data.FormulaGuid = ("33-26").GetHashCode();
+
+            dim120Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim120.SetData(dim120Data);
+
+            var dim120cData = dim120.CreateConcreteData();
+
+            dim120cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[3].To);
+
+            dim120cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[5].To);
+
+            dim120cData.FormulaNCalcSize_INetFormula = ("l26");
+
+            dim120cData.FormulaNCalcfinal_INetFormula = ("w33");
+
+            dim120.SetData(dim120Data, dim120cData);
+
+            dimensions.AddItemRef(dim120);
+
+            ITableItemRefDimensioning dim121 = dimensions.CreateItemRef();
+
+            dim121.Flag_Active = true;
+
+            dim121.Caption = "1";
+
+            dim121.TargetMarkIndex = 32;
+
+            dim121.Description = ("46-29");
+
+            dim121.Comment = ("Ruckenhohe vom Hinterkopfpunkt bis Hinterpunkt mit halben Hkp-Abstand");
+
+            var dim121Data = dim121.CreateSSData();
+
+            dim121Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim121Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim121Data.FormulaGuid = ("46-29").GetHashCode();
+
+            dim121Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim121.SetData(dim121Data);
+
+            var dim121cData = dim121.CreateConcreteData();
+
+            dim121cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].Middle);
+
+            dim121cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[5].To);
+
+            dim121cData.FormulaNCalcSize_INetFormula = ("l29");
+
+            dim121cData.FormulaNCalcfinal_INetFormula = ("w46");
+
+            dim121.SetData(dim121Data, dim121cData);
+
+            dimensions.AddItemRef(dim121);
+
+            ITableItemRefDimensioning dim122 = dimensions.CreateItemRef();
+
+            dim122.Flag_Active = true;
+
+            dim122.Caption = "2";
+
+            dim122.TargetMarkIndex = 32;
+
+            dim122.Description = ("UnterpunktBzw90;((HR41-32)-(HR42-34)×1.125×0.75)");
+
+            dim122.Comment = ("Ruckenbreite - halben Kimmeilschnitt");
+
+            var dim122Data = dim122.CreateSSData();
+
+            dim122Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim122Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim122Data.FormulaGuid = ("UnterpunktBzw90;((HR41-32)-(HR42-34)×1.125×0.75)").GetHashCode();
+
+            dim122.SetData(dim122Data);
+
+            var dim122cData = dim122.CreateConcreteData();
+
+            dim122cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].To);
+
+            // The end point is given through EndPoint_2_Coordinates while the start is a
+            // ParameterPoint. dim126 mixes them the same way, and dim123 and dim134 use
+            // Coordinates for both ends.
+            dim122cData.EndPoint_2_Coordinates = (shapeData.ShapeElements[6].To);
+
+            // The size formula wraps l32 in ABS for the same reason, so a reversed point order
+            // does not give a negative length.
+            dim122cData.FormulaNCalcSize_INetFormula = ("ABS(l32)");
+
+            // ABS keeps the result non-negative whatever the order of the terms. With w41 = 300
+            // and w42 = 100: 100 − 34 = 66, 66 × 1.125 = 74.25, × 0.75 = 55.6875, and 300 −
+            // 55.6875 = 244.3125. The × signs in Description are written as * here because the
+            // evaluator takes *.
+            dim122cData.FormulaNCalcfinal_INetFormula = ("ABS(w41-(w42-34)*1.125*0.75)");
+
+            dim122.SetData(dim122Data, dim122cData);
+
+            dimensions.AddItemRef(dim122);
+
+            ITableItemRefDimensioning dim123 = dimensions.CreateItemRef();
+
+            dim123.Flag_Active = true;
+
+            dim123.Caption = "3";
+
+            dim123.TargetMarkIndex = 32;
+
+            dim123.Description = ("HR41-HR42+15");
+
+            dim123.Comment = ("Schulterlänge ist Schulterschrägendlänge(HR41) minus schulterschrägenanfang(HR42) + 15 für die absteigende Schulterlinie");
+
+            var dim123Data = dim123.CreateSSData();
+
+            dim123Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim123Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim123Data.FormulaGuid = ("HR41-HR42+15").GetHashCode();
+
+            dim123.SetData(dim123Data);
+
+            var dim123cData = dim123.CreateConcreteData();
+
+            dim123cData.StartPoint_1_Coordinates = (shapeData.ShapeElements[6].From);
+
+            // Start and end run from ShapeElements[6].From to [0].From, the reverse of most
+            // dimensions here. dim134 uses the same pair.
+            dim123cData.EndPoint_2_Coordinates = (shapeData.ShapeElements[0].From);
+
+            dim123cData.FormulaNCalcSize_INetFormula = ("l41-l42+15");
+
+            // The fixed 15 is added after the difference. With w41 = 300 and w42 = 100 this gives
+            // 300 − 100 + 15 = 215. The size formula above applies the same 15 to the l values.
+            dim123cData.FormulaNCalcfinal_INetFormula = ("w41-w42+15");
+
+            dim123.SetData(dim123Data, dim123cData);
+
+            dimensions.AddItemRef(dim123);
+
+            ITableItemRefDimensioning dim124 = dimensions.CreateItemRef();
+
+            dim124.Flag_Active = true;
+
+            dim124.Caption = "4";
+
+            dim124.TargetMarkIndex = 32;
+
+            dim124.Description = ("36");
+
+            dim124.Comment = ("Ruckenweite ist eine halbe Brust plus 45 mm, plus den 10 mm Abnaher und 2 * 10 mm Nahtausgaben");
+
+            var dim124Data = dim124.CreateSSData();
+
+            dim124Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim124Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim124Data.FormulaGuid = ("36").GetHashCode();
+
+            dim124Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim124.SetData(dim124Data);
+
+            var dim124cData = dim124.CreateConcreteData();
+
+            dim124cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[5].To);
+
+            dim124cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].To);
+
+            dim124cData.FormulaNCalcSize_INetFormula = ("l36");
+
+            dim124cData.FormulaNCalcfinal_INetFormula = ("l36");
+
+            dim124.SetData(dim124Data, dim124cData);
+
+            dimensions.AddItemRef(dim124);
+
+            ITableItemRefDimensioning dim125 = dimensions.CreateItemRef();
+
+            dim125.Flag_Active = true;
+
+            dim125.Caption = "5";
+
+            dim125.TargetMarkIndex = 32;
+
+            dim125.Description = ("4-40/3");
+
+            dim125.Comment = ("Ruckenweite ist eine halbe Brustbreite plus 45 mm, plus den 10 mm Abnaher und 2 * 10 mm Nahtausgaben");
+
+            var dim125Data = dim125.CreateSSData();
+
+            dim125Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim125Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim125Data.FormulaGuid = ("4-40/3").GetHashCode();
+
+            dim125.SetData(dim125Data);
+
+            var dim125cData = dim125.CreateConcreteData();
+
+            dim125cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[5].Middle);
+
+            dim125cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].Middle);
+
+            dim125cData.FormulaNCalcSize_INetFormula = ("l112");
+
+            dim125cData.FormulaNCalcfinal_INetFormula = ("l112");
+
+            dim125.SetData(dim125Data, dim125cData);
+
+            dimensions.AddItemRef(dim125);
+
+            ITableItemRefDimensioning dim126 = dimensions.CreateItemRef();
+
+            dim126.Flag_Active = true;
+
+            dim126.Caption = "6";
+
+            dim126.TargetMarkIndex = 32;
+
+            dim126.Description = ("97");
+
+            dim126.Comment = ("Schneidersschnittschulter ist schulterschrägendlänge(HR41) minus schulterschrägenanfang(HR42) + 15 für die absteigende Schulterlinie");
+
+            var dim126Data = dim126.CreateSSData();
+
+            dim126Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim126Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim126Data.FormulaGuid = ("97").GetHashCode();
+
+            dim126.SetData(dim126Data);
+
+            var dim126cData = dim126.CreateConcreteData();
+
+            dim126cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].To);
+
+            dim126cData.EndPoint_2_Coordinates = (shapeData.ShapeElements[6].To);
+
+            dim126cData.FormulaNCalcSize_INetFormula = ("l97");
+
+            dim126cData.FormulaNCalcfinal_INetFormula = ("l97");
+
+            dim126.SetData(dim126Data, dim126cData);
+
+            dimensions.AddItemRef(dim126);
+
+            ITableItemRefDimensioning dim127 = dimensions.CreateItemRef();
+
+            dim127.Flag_Active = true;
+
+            dim127.Caption = "6";
+
+            dim127.TargetMarkIndex = 32;
+
+            dim127.Description = ("98.5");
+
+            dim127.Comment = ("Schneidersschnittschulter ist schulterschrägendlänge(HR41) minus schulterschrägenanfang(HR42) + 15 für die absteigende Schulterlinie");
+
+            var dim127Data = dim127.CreateSSData();
+
+            dim127Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim127Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim127Data.FormulaGuid = ("98.5").GetHashCode();
+
+            dim127Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim127.SetData(dim127Data);
+
+            var dim127cData = dim127.CreateConcreteData();
+
+            dim127cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[2].From);
+
+            dim127cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].To);
+
+            dim127cData.FormulaNCalcSize_INetFormula = ("l98");
+
+            dim127cData.FormulaNCalcfinal_INetFormula = ("l98");
+
+            dim127.SetData(dim127Data, dim127cData);
+
+            dimensions.AddItemRef(dim127);
+
+            ITableItemRefDimensioning dim128 = dimensions.CreateItemRef();
+
+            dim128.Flag_Active = true;
+
+            dim128.Caption = "7";
+
+            dim128.TargetMarkIndex = 32;
+
+            dim128.Description = ("l97");
+
+            dim128.Comment = ("Ruckenschulterlänge");
+
+            var dim128Data = dim128.CreateSSData();
+
+            dim128Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim128Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim128Data.FormulaGuid = ("l97").GetHashCode();
+
+            dim128Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim128.SetData(dim128Data);
+
+            var dim128cData = dim128.CreateConcreteData();
+
+            dim128cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[6].From);
+
+            dim128cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].To);
+
+            dim128cData.FormulaNCalcSize_INetFormula = ("l97");
+
+            dim128cData.FormulaNCalcfinal_INetFormula = ("l97");
+
+            dim128.SetData(dim128Data, dim128cData);
+
+            dimensions.AddItemRef(dim128);
+
+            ITableItemRefDimensioning dim129 = dimensions.CreateItemRef();
+
+            dim129.Flag_Active = true;
+
+            dim129.Caption = "8";
+
+            dim129.TargetMarkIndex = 32;
+
+            dim129.Description = ("l97");
+
+            dim129.Comment = ("Brustschulterlänge");
+
+            var dim129Data = dim129.CreateSSData();
+
+            dim129Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim129Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim129Data.FormulaGuid = ("l97").GetHashCode();
+
+            dim129Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim129.SetData(dim129Data);
+
+            var dim129cData = dim129.CreateConcreteData();
+
+            dim129cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].To);
+
+            dim129cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[0].To);
+
+            dim129cData.FormulaNCalcSize_INetFormula = ("l97");
+
+            dim129cData.FormulaNCalcfinal_INetFormula = ("l97");
+
+            dim129.SetData(dim129Data, dim129cData);
+
+            dimensions.AddItemRef(dim129);
+
+            ITableItemRefDimensioning dim130 = dimensions.CreateItemRef();
+
+            dim130.Flag_Active = true;
+
+            dim130.Caption = "9";
+
+            dim130.TargetMarkIndex = 32;
+
+            dim130.Description = ("l97");
+
+            dim130.Comment = ("Schneiderschnittschulterlänge");
+
+            var dim130Data = dim130.CreateSSData();
+
+            dim130Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim130Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim130Data.FormulaGuid = ("l97").GetHashCode();
+
+            dimensions.AddItemRef(dim130);
+
+            ITableItemRefDimensioning dim131 = dimensions.CreateItemRef();
+
+            dim131.Flag_Active = true;
+
+            dim131.Caption = "10";
+
+            dim131.TargetMarkIndex = 32;
+
+            dim131.Description = ("Var2min5");
+
+            dim131.Comment = ("Halber Hinterkopfabstand ist der Abnähereinschub vom Nacken zum 1/4-Messpunkt, bzw. zum hinteren Abnäher (in Höhe dieses Messpunktes)");
+
+            var dim131Data = dim131.CreateSSData();
+
+            dim131Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim131Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim131Data.FormulaGuid = ("Var2min5").GetHashCode();
+
+            dim131Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim131.SetData(dim131Data);
+
+            var dim131cData = dim131.CreateConcreteData();
+
+            dim131cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[3].To);
+
+            dim131cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].Middle);
+
+            // Var2 is spelled like the Description of the formula entry "N33-N50-N50" above.
+            dim131cData.FormulaNCalcSize_INetFormula = ("Var2-l26");
+
+            // INT covers only Var2 − w33, and the division by 2 comes after it. If Var2 − w33 is
+            // 25.4, this gives INT(25.4)/2.
+            dim131cData.FormulaNCalcfinal_INetFormula = ("INT(Var2-w33)/2");
+
+            dim131.SetData(dim131Data, dim131cData);
+
+            dimensions.AddItemRef(dim131);
+
+            ITableItemRefDimensioning dim132 = dimensions.CreateItemRef();
+
+            dim132.Flag_Active = true;
+
+            dim132.Caption = "11";
+
+            dim132.TargetMarkIndex = 32;
+
+            dim132.Description = ("Var4min≥2");
+
+            dim132.Comment = ("Ruckenhohe vom Hinterkopfpunkt bis Hinterpunkt mit halben Hkp-Abstand");
+
+            var dim132Data = dim132.CreateSSData();
+
+            dim132Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim132Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim132Data.FormulaGuid = ("Var4min≥2").GetHashCode();
+
+            dim132Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim132.SetData(dim132Data);
+
+            var dim132cData = dim132.CreateConcreteData();
+
+            dim132cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].Middle);
+
+            dim132cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[5].To);
+
+            dim132cData.FormulaNCalcSize_INetFormula = ("Var4-l46");
+
+            dim132cData.FormulaNCalcfinal_INetFormula = ("w46-Var4");
+
+            dim132.SetData(dim132Data, dim132cData);
+
+            dimensions.AddItemRef(dim132);
+
+            ITableItemRefDimensioning dim133 = dimensions.CreateItemRef();
+
+            dim133.Flag_Active = true;
+
+            dim133.Caption = "12";
+
+            dim133.TargetMarkIndex = 32;
+
+            dim133.Description = ("Var6");
+
+            dim133.Comment = ("Ruckenweite - halben Kimmeilschnitt");
+
+            var dim133Data = dim133.CreateSSData();
+
+            dim133Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim133Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim133Data.FormulaGuid = ("Var6").GetHashCode();
+
+            dim133Data.BetweenPointKind = BetweenPointKind.NormalValue;
+
+            dim133.SetData(dim133Data);
+
+            var dim133cData = dim133.CreateConcreteData();
+
+            dim133cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].To);
+
+            dim133cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].To);
+
+            dim133cData.FormulaNCalcSize_INetFormula = ("Var6-l32");
+
+            dim133cData.FormulaNCalcfinal_INetFormula = ("Var6-w32");
+
+            dim133.SetData(dim133Data, dim133cData);
+
+            dimensions.AddItemRef(dim133);
+
+            ITableItemRefDimensioning dim134 = dimensions.CreateItemRef();
+
+            dim134.Flag_Active = true;
+
+            dim134.Caption = "13";
+
+            dim134.TargetMarkIndex = 32;
+
+            dim134.Description = ("Var7");
+
+            dim134.Comment = ("Schulterlänge ist Schulterschrägendlänge(HR41) minus schulterschrägenanfang(HR42) + 15 für die absteigende Schulterlinie + Nahtzugabe");
+
+            var dim134Data = dim134.CreateSSData();
+
+            dim134Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
+
+            dim134Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+
+            dim134Data.FormulaGuid = ("Var7").GetHashCode();
+
+            dim134.SetData(dim134Data);
+
+            var dim134cData = dim134.CreateConcreteData();
+
+            dim134cData.StartPoint_1_Coordinates = (shapeData.ShapeElements[6].From);
+
+            dim134cData.EndPoint_2_Coordinates = (shapeData.ShapeElements[0].From);
+
+            dim134cData.FormulaNCalcSize_INetFormula = ("Var7-l53");
+
+            dim134cData.FormulaNCalcfinal_INetFormula = ("Var7-w53");
+
+            dim134.SetData(dim134Data, dim134cData);
+
+            dimensions.AddItemRef(dim134);
+
+            // GLocal22 joins the measurement table here, after every dimension, and not together
+            // with GLocal1 to GLocal21 above.
+            refMeasurement.AddItemRef(shapeData.GLocal22);
+
+            ITableRefGradingPoint refGradingPoints = shapeData.GradingPoints;
+
+
+            // Each grading entry names a rule, the points it depends on and a NewComponentIndex.
+            // grd2 and grd3 form a pair in which each depends on the index the other produces
+            // (165523 and 166164). grd4/grd5, grd6/grd7, grd14/grd15, grd18/grd20, grd21/grd22,
+            // grd26/grd28 and grd29/grd30 repeat this pattern. Removing one entry of a pair leaves
+            // the other pointing at an index nothing produces.
+            ITableItemRefGradingPoint grd2 = refGradingPoints.CreateItemRef();
+            grd2.GradingRule = (135345);
+            var grd2_1 = grd2.CreateRef();
+
+            grd2_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd2_1.GradingPointIndex = 165523;
+            grd2.AddDependency(grd2_1);
+
+            grd2.RelevantRefInRule = 143297;
+
+            grd2.NewComponentIndex = 166164;
+            refGradingPoints.AddItemRef(grd2);
+
+
+
+            var grd3 = refGradingPoints.CreateItemRef();
+            grd3.GradingRule = 135345;
+            var grd3_1 = grd3.CreateRef();
+
+            grd3_1.GradingPointOrientation = GradingPointDependencyOrientation.Hundred;
+
+
+            grd3_1.GradingPointIndex = 166164;
+            grd3.AddDependency(grd3_1);
+
+            grd3.RelevantRefInRule = 143297;
+
+            grd3.NewComponentIndex = 165523;
+            refGradingPoints.AddItemRef(grd3);
+
+
+
+            var grd4 = refGradingPoints.CreateItemRef();
+            grd4.GradingRule = 135345;
+            var grd4_1 = grd4.CreateRef();
+
+            grd4_1.GradingPointOrientation = GradingPointDependencyOrientation.Vertical;
+
+
+            grd4_1.GradingPointIndex = 165514;
+            grd4.AddDependency(grd4_1);
+
+            grd4.RelevantRefInRule = 143297;
+
+            grd4.NewComponentIndex = 165505;
+            refGradingPoints.AddItemRef(grd4);
+
+
+
+            var grd5 = refGradingPoints.CreateItemRef();
+            grd5.GradingRule = 135345;
+            var grd5_1 = grd5.CreateRef();
+
+            grd5_1.GradingPointOrientation = GradingPointDependencyOrientation.Vertical;
+
+
+            grd5_1.GradingPointIndex = 165505;
+            grd5.AddDependency(grd5_1);
+
+            grd5.RelevantRefInRule = 143297;
+
+            grd5.NewComponentIndex = 165514;
+            refGradingPoints.AddItemRef(grd5);
+
+
+
+            var grd6 = refGradingPoints.CreateItemRef();
+            grd6.GradingRule = 135345;
+            var grd6_1 = grd6.CreateRef();
+
+            grd6_1.GradingPointOrientation = GradingPointDependencyOrientation.Hundred;
+
+
+            grd6_1.GradingPointIndex = 166316;
+            grd6.AddDependency(grd6_1);
+
+            grd6.RelevantRefInRule = 143297;
+
+            grd6.NewComponentIndex = 165928;
+            refGradingPoints.AddItemRef(grd6);
+
+
+
+            var grd7 = refGradingPoints.CreateItemRef();
+            grd7.GradingRule = 135345;
+            var grd7_1 = grd7.CreateRef();
+
+            grd7_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd7_1.GradingPointIndex = 165928;
+            grd7.AddDependency(grd7_1);
+
+            grd7.RelevantRefInRule = 143297;
+
+            grd7.NewComponentIndex = 166316;
+            refGradingPoints.AddItemRef(grd7);
+
+
+
+            // grd8, grd9 and grd10 form a loop. grd8 depends on 164327 and produces 164318. grd9
+            // depends on 164318 and 141619 and produces 164327. grd10 depends on 135585 and 164327
+            // and produces 141619.
+            var grd8 = refGradingPoints.CreateItemRef();
+            grd8.GradingRule = 74527;
+            var grd8_1 = grd8.CreateRef();
+
+            grd8_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd8_1.GradingPointIndex = 164327;
+            grd8.AddDependency(grd8_1);
+
+            grd8.RelevantRefInRule = 143297;
+
+            grd8.NewComponentIndex = 164318;
+            refGradingPoints.AddItemRef(grd8);
+
+
+
+            var grd9 = refGradingPoints.CreateItemRef();
+            grd9.GradingRule = 74527;
+            var grd9_1 = grd9.CreateRef();
+
+            grd9_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd9_1.GradingPointIndex = 164318;
+            grd9.AddDependency(grd9_1);
+
+            grd9.RelevantRefInRule = 143297;
+            var grd9_2 = grd9.CreateRef();
+
+
+            grd9_2.GradingPointIndex = 141619;
+            grd9.AddDependency(grd9_2);
+
+            grd9.NewComponentIndex = 164327;
+            refGradingPoints.AddItemRef(grd9);
+
+
+
+            var grd10 = refGradingPoints.CreateItemRef();
+            grd10.GradingRule = 74527;
+            // grd10 and grd13 use 126929 as RelevantRefInRule where every other grading entry uses
+            // 143297. UpperPunctuation is set only on grd10, grd16 and grd24.
+            grd10.RelevantRefInRule = 126929;
+
+            grd10.UpperPunctuation = true;
+            var grd10_1 = grd10.CreateRef();
+
+
+            grd10_1.GradingPointIndex = 135585;
+            grd10.AddDependency(grd10_1);
+            var grd10_2 = grd10.CreateRef();
+
+            grd10_2.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd10_2.GradingPointIndex = 164327;
+            grd10.AddDependency(grd10_2);
+
+            grd10.NewComponentIndex = 141619;
+            refGradingPoints.AddItemRef(grd10);
+
+
+
+            // grd11 to grd13 have the same three-way shape as grd8 to grd10. grd11 depends on
+            // 164356 and produces 164336. grd12 depends on 164336 and 135594 and produces 164356.
+            // grd13 depends on 164356 and 135585 and produces 135594.
+            var grd11 = refGradingPoints.CreateItemRef();
+            grd11.GradingRule = 74527;
+            var grd11_1 = grd11.CreateRef();
+
+            grd11_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd11_1.GradingPointIndex = 164356;
+            grd11.AddDependency(grd11_1);
+
+            grd11.RelevantRefInRule = 143297;
+
+            grd11.NewComponentIndex = 164336;
+            refGradingPoints.AddItemRef(grd11);
+
+
+
+            var grd12 = refGradingPoints.CreateItemRef();
+            grd12.GradingRule = 74527;
+            var grd12_1 = grd12.CreateRef();
+
+            grd12_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd12_1.GradingPointIndex = 164336;
+            grd12.AddDependency(grd12_1);
+
+            grd12.RelevantRefInRule = 143297;
+            var grd12_2 = grd12.CreateRef();
+
+
+            grd12_2.GradingPointIndex = 135594;
+            grd12.AddDependency(grd12_2);
+
+            grd12.NewComponentIndex = 164356;
+            refGradingPoints.AddItemRef(grd12);
+
+
+
+            var grd13 = refGradingPoints.CreateItemRef();
+            grd13.GradingRule = 74527;
+            grd13.RelevantRefInRule = 126929;
+            var grd13_1 = grd13.CreateRef();
+
+
+            grd13_1.GradingPointIndex = 164356;
+            grd13.AddDependency(grd13_1);
+            var grd13_2 = grd13.CreateRef();
+
+            grd13_2.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd13_2.GradingPointIndex = 135585;
+            grd13.AddDependency(grd13_2);
+
+            grd13.NewComponentIndex = 135594;
+            refGradingPoints.AddItemRef(grd13);
+
+
+
+            var grd14 = refGradingPoints.CreateItemRef();
+            grd14.GradingRule = 74527;
+            var grd14_1 = grd14.CreateRef();
+
+            grd14_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd14_1.GradingPointIndex = 166307;
+            grd14.AddDependency(grd14_1);
+
+            grd14.RelevantRefInRule = 143297;
+
+            grd14.NewComponentIndex = 165937;
+            refGradingPoints.AddItemRef(grd14);
+
+
+
+            var grd15 = refGradingPoints.CreateItemRef();
+            grd15.GradingRule = 74527;
+            var grd15_1 = grd15.CreateRef();
+
+            grd15_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd15_1.GradingPointIndex = 165937;
+            grd15.AddDependency(grd15_1);
+
+            grd15.RelevantRefInRule = 143297;
+
+            grd15.NewComponentIndex = 166307;
+            refGradingPoints.AddItemRef(grd15);
+
+
+
+            // grd16, grd17 and grd19 form a loop under rule 143017. grd16 depends on 143044 and
+            // produces 147408. grd17 depends on 143055 and 147408 and produces 143044. grd19
+            // depends on 143044 and produces 143055.
+            var grd16 = refGradingPoints.CreateItemRef();
+            grd16.GradingRule = 143017;
+            grd16.RelevantRefInRule = 143297;
+
+            grd16.UpperPunctuation = true;
+            var grd16_1 = grd16.CreateRef();
+
+
+            grd16_1.GradingPointIndex = 143044;
+            grd16.AddDependency(grd16_1);
+
+            grd16.NewComponentIndex = 147408;
+            refGradingPoints.AddItemRef(grd16);
+
+
+
+            var grd17 = refGradingPoints.CreateItemRef();
+            grd17.GradingRule = 143017;
+            var grd17_1 = grd17.CreateRef();
+
+            grd17_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd17_1.GradingPointIndex = 143055;
+            grd17.AddDependency(grd17_1);
+
+            grd17.RelevantRefInRule = 143297;
+            var grd17_2 = grd17.CreateRef();
+
+
+            grd17_2.GradingPointIndex = 147408;
+            grd17.AddDependency(grd17_2);
+
+            grd17.NewComponentIndex = 143044;
+            refGradingPoints.AddItemRef(grd17);
+
+
+
+            var grd18 = refGradingPoints.CreateItemRef();
+            grd18.GradingRule = 143017;
+            var grd18_1 = grd18.CreateRef();
+
+            grd18_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd18_1.GradingPointIndex = 143077;
+            grd18.AddDependency(grd18_1);
+
+            grd18.RelevantRefInRule = 143297;
+
+            grd18.NewComponentIndex = 143066;
+            refGradingPoints.AddItemRef(grd18);
+
+
+
+            var grd19 = refGradingPoints.CreateItemRef();
+            grd19.GradingRule = 143017;
+            var grd19_1 = grd19.CreateRef();
+
+            grd19_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd19_1.GradingPointIndex = 143044;
+            grd19.AddDependency(grd19_1);
+
+            grd19.RelevantRefInRule = 143297;
+
+            grd19.NewComponentIndex = 143055;
+            refGradingPoints.AddItemRef(grd19);
+
+
+
+            var grd20 = refGradingPoints.CreateItemRef();
+            grd20.GradingRule = 143017;
+            var grd20_1 = grd20.CreateRef();
+
+            grd20_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd20_1.GradingPointIndex = 143066;
+            grd20.AddDependency(grd20_1);
+
+            grd20.RelevantRefInRule = 143297;
+
+            grd20.NewComponentIndex = 143077;
+            refGradingPoints.AddItemRef(grd20);
+
+
+
+            var grd21 = refGradingPoints.CreateItemRef();
+            grd21.GradingRule = 143017;
+            var grd21_1 = grd21.CreateRef();
+
+            grd21_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd21_1.GradingPointIndex = 143099;
+            grd21.AddDependency(grd21_1);
+
+            grd21.RelevantRefInRule = 143297;
+
+            grd21.NewComponentIndex = 143088;
+            refGradingPoints.AddItemRef(grd21);
+
+
+
+            var grd22 = refGradingPoints.CreateItemRef();
+            grd22.GradingRule = 143017;
+            var grd22_1 = grd22.CreateRef();
+
+            grd22_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd22_1.GradingPointIndex = 143088;
+            grd22.AddDependency(grd22_1);
+
+            grd22.RelevantRefInRule = 143297;
+
+            grd22.NewComponentIndex = 143099;
+            refGradingPoints.AddItemRef(grd22);
+
+
+
+            var grd23 = refGradingPoints.CreateItemRef();
+            grd23.GradingRule = 143017;
+            var grd23_1 = grd23.CreateRef();
+
+            grd23_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd23_1.GradingPointIndex = 143132;
+            grd23.AddDependency(grd23_1);
+
+            grd23.RelevantRefInRule = 143297;
+
+            grd23.NewComponentIndex = 147419;
+            refGradingPoints.AddItemRef(grd23);
+
+
+
+            // grd24, grd25 and grd27 form the same loop under rule 66262. grd24 depends on 143154
+            // and produces 147430. grd25 depends on 143165 and 147430 and produces 143154. grd27
+            // depends on 143154 and produces 143165.
+            var grd24 = refGradingPoints.CreateItemRef();
+            grd24.GradingRule = 66262;
+            grd24.RelevantRefInRule = 143297;
+
+            grd24.UpperPunctuation = true;
+            var grd24_1 = grd24.CreateRef();
+
+
+            grd24_1.GradingPointIndex = 143154;
+            grd24.AddDependency(grd24_1);
+
+            grd24.NewComponentIndex = 147430;
+            refGradingPoints.AddItemRef(grd24);
+
+
+
+            var grd25 = refGradingPoints.CreateItemRef();
+            grd25.GradingRule = 66262;
+            var grd25_1 = grd25.CreateRef();
+
+            grd25_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd25_1.GradingPointIndex = 143165;
+            grd25.AddDependency(grd25_1);
+
+            grd25.RelevantRefInRule = 143297;
+            var grd25_2 = grd25.CreateRef();
+
+
+            grd25_2.GradingPointIndex = 147430;
+            grd25.AddDependency(grd25_2);
+
+            grd25.NewComponentIndex = 143154;
+            refGradingPoints.AddItemRef(grd25);
+
+
+
+            var grd26 = refGradingPoints.CreateItemRef();
+            grd26.GradingRule = 66262;
+            var grd26_1 = grd26.CreateRef();
+
+            grd26_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd26_1.GradingPointIndex = 143187;
+            grd26.AddDependency(grd26_1);
+
+            grd26.RelevantRefInRule = 143297;
+
+            grd26.NewComponentIndex = 143176;
+            refGradingPoints.AddItemRef(grd26);
+
+
+
+            var grd27 = refGradingPoints.CreateItemRef();
+            grd27.GradingRule = 66262;
+            var grd27_1 = grd27.CreateRef();
+
+            grd27_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd27_1.GradingPointIndex = 143154;
+            grd27.AddDependency(grd27_1);
+
+            grd27.RelevantRefInRule = 143297;
+
+            grd27.NewComponentIndex = 143165;
+            refGradingPoints.AddItemRef(grd27);
+
+
+
+            var grd28 = refGradingPoints.CreateItemRef();
+            grd28.GradingRule = 66262;
+            var grd28_1 = grd28.CreateRef();
+
+            grd28_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd28_1.GradingPointIndex = 143176;
+            grd28.AddDependency(grd28_1);
+
+            grd28.RelevantRefInRule = 143297;
+
+            grd28.NewComponentIndex = 143187;
+            refGradingPoints.AddItemRef(grd28);
+
+
+
+            var grd29 = refGradingPoints.CreateItemRef();
+            grd29.GradingRule = 66262;
+            var grd29_1 = grd29.CreateRef();
+
+            grd29_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd29_1.GradingPointIndex = 143209;
+            grd29.AddDependency(grd29_1);
+
+            grd29.RelevantRefInRule = 143297;
+
+            grd29.NewComponentIndex = 143198;
+            refGradingPoints.AddItemRef(grd29);
+
+
+
+            var grd30 = refGradingPoints.CreateItemRef();
+            grd30.GradingRule = 66262;
+            var grd30_1 = grd30.CreateRef();
+
+            grd30_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd30_1.GradingPointIndex = 143198;
+            grd30.AddDependency(grd30_1);
+
+            grd30.RelevantRefInRule = 143297;
+
+            grd30.NewComponentIndex = 143209;
+            refGradingPoints.AddItemRef(grd30);
+
+
+
+            var grd32 = refGradingPoints.CreateItemRef();
+            grd32.GradingRule = 66262;
+            // grd31 is the dependency object of grd32, not a grading entry of its own. grd32
+            // depends on 143220 and produces 143286. 143220 reappears as pts30's MainLine_Color.
+            var grd31 = grd32.CreateRef();
+
+            grd31.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+
+
+            grd31.GradingPointIndex = 143220;
+            grd32.AddDependency(grd31);
+
+            grd32.RelevantRefInRule = 143297;
+
+            grd32.NewComponentIndex = 143286;
+            refGradingPoints.AddItemRef(grd32);
+
+
+
+            // This element is added after every ShapeElements[...] lookup above, so those lookups
+            // see the list as it was passed in. Its RefMeasurement is 32, the same index the
+            // formulas call N32.
+            shapeData.AddShapeElement(new ShapeElement(true,new Key16(32U),new Key16(0U))
+            {
+
+                InputType = ShapeInputType.CoordinateInput,
+
+                Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc"),
+
+
+                SplitPoints = new SplitPoint[]{new SplitPoint(Key16.Empty,new Key16(80U),false)},
+
+
+                Key = new Key16(1U),
+
+
+                Previous = new Key16(1U),
+
+                Successor = new Key16(2U),
+
+
+                HalfSquareweight = new Position<double>(315.3002,1394.7069),
+
+
+                FromWeight = new Position<double>(493.1328,1285.0485),
+
+
+                Comment = "Brustschräge",
+
+
+                From = new Key16(3U),
+
+                To = new Key16(6U),
+
+
+                RefMeasurement = new Key16(32U),
+
+
+                RefLine = new Key16(5U),
+
+                RefPoint = new Key16(41U),
+
+
+                Mirror = ShapeMirrorType.Mirror_Vertical
+            });
+
+
+
+            // The values given to MainLine_Color, MainLine_Width, MinLengths_Both and
+            // SecondControlPoint_Placement here repeat the grading point indices set up above. For
+            // example, 165928 is grd6's NewComponentIndex and 166316 is grd7's. Renumbering a
+            // grading point does not carry over to these literals.
+            ITableItemRefShapeLine pts1 = shapeData.CreateLineShapeData();
+            pts1.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts1.MainLine_Color = (165928);
+            pts1.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts1);
+
+            ITableItemRefShapeLine pts2 = shapeData.CreateLineShapeData();
+            pts2.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts2.LineLocation = LineLocation.OppositeEdge;
+
+            pts2.MainLine_Color = (166316);
+            pts2.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts2);
+
+            ITableItemRefShapeLine pts3 = shapeData.CreateLineShapeData();
+            pts3.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts3.SecondControlPoint_Placement = 51;
+            pts3.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts3);
+
+            ITableItemRefShapeLine pts4 = shapeData.CreateLineShapeData();
+            pts4.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts4.LineLocation = LineLocation.OppositeEdge;
+
+            pts4.MainLine_Color = (165514);
+            pts4.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts4);
+
+            ITableItemRefShapeLine pts5 = shapeData.CreateLineShapeData();
+            pts5.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts5.MainLine_Color = (165937);
+            pts5.MainLine_Width = (166164);
+            pts5.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts5);
+
+            ITableItemRefShapeLine pts6 = shapeData.CreateLineShapeData();
+            pts6.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts6.LineLocation = LineLocation.OppositeEdge;
+
+            pts6.MainLine_Color = (166307);
+            pts6.MainLine_Width = (166337);
+            pts6.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts6);
+
+            ITableItemRefShapeLine pts7 = shapeData.CreateLineShapeData();
+            pts7.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts7.MainLine_Color = (143044);
+            pts7.MainLine_Width = (141905);
+            pts7.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts7);
+
+            ITableItemRefShapeLine pts8 = shapeData.CreateLineShapeData();
+            pts8.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts8.MainLine_Color = (143066);
+            pts8.VisibleLine_YesNo = (true);
+            pts8.MainLine_Width = (141965);
+            pts8.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts8);
+
+            ITableItemRefShapeLine pts9 = shapeData.CreateLineShapeData();
+            pts9.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts9.LineLocation = LineLocation.OppositeEdge;
+
+            pts9.MainLine_Color = (143055);
+            pts9.MainLine_Width = (141935);
+            pts9.SecondControlPoint_Placement = (141946);
+            pts9.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts9);
+
+            ITableItemRefShapeLine pts10 = shapeData.CreateLineShapeData();
+            pts10.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts10.LineLocation = LineLocation.OppositeEdge;
+
+            pts10.MainLine_Color = (143077);
+            pts10.VisibleLine_YesNo = (true);
+            pts10.MainLine_Width = (141935);
+            pts10.SecondControlPoint_Placement = (141946);
+            pts10.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts10);
+
+            ITableItemRefShapeLine pts11 = shapeData.CreateLineShapeData();
+            pts11.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts11.MainLine_Color = (143088);
+            pts11.MainLine_Width = (144173);
+            pts11.SecondControlPoint_Placement = (135659);
+            pts11.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts11);
+
+            ITableItemRefShapeLine pts12 = shapeData.CreateLineShapeData();
+            pts12.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts12.LineLocation = LineLocation.OppositeEdge;
+
+            pts12.MainLine_Color = (143099);
+            pts12.MainLine_Width = (144203);
+            pts12.SecondControlPoint_Placement = (135719);
+            pts12.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts12);
+
+            ITableItemRefShapeLine pts13 = shapeData.CreateLineShapeData();
+            pts13.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts13.MainLine_LineType = new UnionKeyOrId(143132);
+
+            pts13.SplitJoinPoint = (147419);
+
+            pts13.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts13);
+
+            ITableItemRefShapeLine pts14 = shapeData.CreateLineShapeData();
+            pts14.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts14.MainLine_Color = (147408);
+            pts14.MainLine_Width = (145664);
+            pts14.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts14);
+
+            ITableItemRefShapeLine pts15 = shapeData.CreateLineShapeData();
+            pts15.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts15.LineLocation = LineLocation.OppositeEdge;
+
+            pts15.MainLine_Color = (143165);
+            pts15.MinLengths_Both = (145686);
+
+            pts15.SecondControlPoint_Placement = (143055);
+            pts15.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts15);
+
+            ITableItemRefShapeLine pts16 = shapeData.CreateLineShapeData();
+            pts16.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts16.Guid = new Guid("7be6b89f-c72d-4c5c-841d-069c64d67fcd");
+
+            pts16.MainLine_Color = (143154);
+
+            // pts16 to pts19 share SecondControlPoint_Placement 135340. 147408 here is grd16's
+            // NewComponentIndex.
+            pts16.MinLengths_Both = (147408);
+
+            pts16.SecondControlPoint_Placement = (135340);
+
+            pts16.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts16);
+
+            ITableItemRefShapeLine pts17 = shapeData.CreateLineShapeData();
+            pts17.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts17.Guid = new Guid("0985e973-d879-443d-8ac9-f9957fad94f4");
+
+            pts17.LineLocation = LineLocation.OppositeEdge;
+
+            pts17.MainLine_Color = (143187);
+
+            pts17.SecondControlPoint_Placement = (135340);
+
+            pts17.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts17);
+
+            ITableItemRefShapeLine pts18 = shapeData.CreateLineShapeData();
+            pts18.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts18.Guid = new Guid("e9f72fa8-72d7-4985-87b8-2ca0cb53d959");
+
+            pts18.Thresholdlength = 1;
+
+            pts18.MainLine_Color = (143198);
+
+            pts18.SecondControlPoint_Placement = (135340);
+
+            pts18.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts18);
+
+            ITableItemRefShapeLine pts19 = shapeData.CreateLineShapeData();
+            pts19.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts19.LineLocation = LineLocation.OppositeEdge;
+
+            pts19.MainLine_Color = (143209);
+
+            pts19.SecondControlPoint_Placement = (135340);
+
+            pts19.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts19);
+
+            ITableItemRefShapeLine pts20 = shapeData.CreateLineShapeData();
+            pts20.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts20.MainLine_Color = (143154);
+
+            pts20.MinLengths_Both = (141619);
+
+            pts20.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts20);
+
+            ITableItemRefShapeLine pts21 = shapeData.CreateLineShapeData();
+            pts21.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts21.Guid = new Guid("14d55d50-b1b6-43ad-9e93-672fc93ecd10");
+
+            pts21.LineLocation = LineLocation.OppositeEdge;
+
+            pts21.MainLine_Color = (141619);
+
+            pts21.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts21);
+
+            ITableItemRefShapeLine pts22 = shapeData.CreateLineShapeData();
+            pts22.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts22.Guid = new Guid("46e00694-ab0c-490f-bc46-688b907c746c");
+
+            pts22.MinLengths_Both = (135585);
+
+            pts22.SecondControlPoint_Placement = (126929);
+
+            pts22.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts22);
+
+            ITableItemRefShapeLine pts23 = shapeData.CreateLineShapeData();
+            pts23.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts23.Guid = new Guid("c179fb07-ca90-46f1-89cf-806e01c075cc");
+
+            pts23.LineLocation = LineLocation.OppositeEdge;
+
+            pts23.MainLine_Color = (135585);
+
+            pts23.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts23);
+
+            ITableItemRefShapeLine pts24 = shapeData.CreateLineShapeData();
+            pts24.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts24.Guid = new Guid("3f2225be-fb66-4954-9e2c-b5ee8185e8f8");
+
+            pts24.MainLine_Color = (164356);
+
+            pts24.MinLengths_Both = (135594);
+
+            pts24.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts24);
+
+            ITableItemRefShapeLine pts25 = shapeData.CreateLineShapeData();
+            pts25.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts25.Guid = new Guid("05298f34-d3d9-43c1-921c-abe7aecc4869");
+
+            pts25.LineLocation = LineLocation.OppositeEdge;
+
+            pts25.MainLine_Color = (135594);
+
+            pts25.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts25);
+
+            ITableItemRefShapeLine pts26 = shapeData.CreateLineShapeData();
+            pts26.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts26.Guid = new Guid("4e159dad-5a6c-401e-8ceb-850d0d1d4dfa");
+
+            pts26.MainLine_Color = (135585);
+
+            pts26.MinLengths_Both = (164356);
+
+            pts26.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts26);
+
+            ITableItemRefShapeLine pts27 = shapeData.CreateLineShapeData();
+            pts27.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts27.Guid = new Guid("f45e84f7-9e56-4c12-b991-b6834ab40f55");
+
+            pts27.LineLocation = LineLocation.OppositeEdge;
+
+            pts27.MainLine_Color = (164356);
+
+            pts27.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts27);
+
+            ITableItemRefShapeLine pts28 = shapeData.CreateLineShapeData();
+            pts28.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts28.Guid = new Guid("ae478ed7-dafb-4baf-8426-d85e52194160");
+
+            pts28.MainLine_Color = (164336);
+
+            pts28.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts28);
+
+            ITableItemRefShapeLine pts29 = shapeData.CreateLineShapeData();
+            pts29.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+
+            pts29.Guid = new Guid("b53145f9-13ea-4124-965c-ecaf2270aff3");
+
+            pts29.LineLocation = LineLocation.OppositeEdge;
+
+            pts29.MainLine_Color = (164336);
+
+            pts29.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts29);
+
+            ITableItemRefShapeLine pts30 = shapeData.CreateLineShapeData();
+
+            pts30.CurveType = ShapeCurveType.AccordingToQuadrants;
+
+            pts30.Guid = new Guid("f6061f8e-828d-4cf7-ab75-d6c3f052e562");
+
+            pts30.MainLine_Color = (143220);
+
+            pts30.MinLengths_Both = (135601);
+
+            pts30.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts30);
+
+            ITableItemRefShapeLine pts31 = shapeData.CreateLineShapeData();
+
+            // pts31 is the only line with ShapeCurveType.ElasticConnection. Every other line uses
+            // AccordingToQuadrants, and all of them set CCWAngleCalc.
+            pts31.CurveType = ShapeCurveType.ElasticConnection;
+
+            pts31.Guid = new Guid("8e372ffb-096d-463a-9e5c-22b75097b0c4");
+
+            pts31.LineLocation = LineLocation.OppositeEdge;
+
+            pts31.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
+
+            shapeData.AddLine(pts31);
+
+            ITableItemRefShapeMark pts32 = shapeData.CreateMarkShapeData();
+
+            pts32.MarkSide = ShapeSide.OppositeEdge;
+
+            // Both marks set AngleControlPoint_Placement to −1.
+            pts32.AngleControlPoint_Placement = -1;
+
+            pts32.SecondControlPoint_Placement = (135618);
+
+            pts32.ContentKind = MarkContentKind.Font;
+
+            // TextsFromPool must hold at least one entry when this runs.
+            pts32.Text = (shapeData.TextsFromPool[0]);
+
+            // 165523 is grd3's NewComponentIndex, and 141619 below is grd10's. The marks are tied
+            // to those grading indices by value only.
+            pts32.FlitOperatorType = (165523);
+
+            pts32.BoundingRectangle_Placement = new Position<int>(70, -130);
+
+            pts32.ShapeMarkIndex = (141619);
+
+            shapeData.AddMark(pts32);
+
+            ITableItemRefShapeMark pts33 = shapeData.CreateMarkShapeData();
+
+            pts33.MarkSide = ShapeSide.OppositeEdge;
+
+            pts33.AngleControlPoint_Placement = -1;
+
+            pts33.ContentKind = MarkContentKind.DynamicLengthField;
+
+            pts33.ShapeMarkIndex = (164336);
+
+            // 145686 also appears as pts15's MinLengths_Both, and 164336 as the ShapeMarkIndex is
+            // grd11's NewComponentIndex.
+            pts33.ReferencedPart = new UnionKeyOrId(145686);
+
+            pts33.UniformMarkLineLength = 400;
+
+            pts33.SectsOrFuncFormU33 = new Position<double>(-14, 42);
+
+            pts33.FlitOperatorType = (165523);
+
+            pts33.ShapeMarkKind = ShapeMarkKind.Line;
+
+            pts33.ShapeMarkLinePos = ShapeMarkLinePos.LeaveDouble;
+
+            pts33.BBoxControlPoint_Placement = new Position<int>(68, 55);
+
+            shapeData.AddMark(pts33);
+
+            // Sizes[0] must exist. Of the RefGradingPoints, 126929, 135345 and 143017 are values
+            // used above as GradingRule or RelevantRefInRule. Rules 74527 and 66262 are not in the
+            // list. LeftDownPartner 143297 is the RelevantRefInRule shared by most grading
+            // entries.
+            shapeData.AddShapeSize(new ShapeSize(shapeData.Sizes[0])
+            {
+
+                RefGradingPoints = new Key16[]{new Key16(126929U),new Key16(135345U),new Key16(143017U),new Key16(143296U),new Key16(165342U)},
+
+                ReferencedPart1 = new Key16(143042U),
+
+                Part4Partner = new Key16(2U),
+                HalfQuarterSplitPoint = new Key16(136030U),
+
+                RightUpPartner = new Key16(6U),
+                LeftDownPartner = new Key16(143297U),
+                RightDownPartner = new Key16(2U),
+                LeftUpPartner = new Key16(6U)
+            });
+        }
+    }
+}

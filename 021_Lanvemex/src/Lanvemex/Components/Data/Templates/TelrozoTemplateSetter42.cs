@@ -1,0 +1,61 @@
+using System;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.Primitives;
+using System.Runtime.InteropServices;
+
+
+namespace Lanvemex.Components.Data.Templates
+{
+    /// <summary>
+    /// Template with the base measure and one formula item named "Berechnung Herzchen" that uses
+    /// six references.
+    /// </summary>
+    [Guid("b0211b6e-4fb1-4927-aa18-ad7e6c9c7093")]
+    public sealed class TelrozoTemplateSetter42 : ITelrozoTemplateSetter
+    {
+        public TelrozoTemplateSetter42()
+        {
+        }
+
+        /// <summary>
+        /// Each call appends a dimensioning item and a formula item to the tables of shapeData.
+        /// </summary>
+        public void SetTemplateData(IShapeData shapeData)
+        {
+            shapeData.SetShapeName("Loopcraft");
+            var dimensioningTable = shapeData.GetDimensioningTableRef();
+            var dimensioningTableItem = dimensioningTable.NewTableItemRef();
+            dimensioningTableItem.IsOrzSensitive = true;
+            dimensioningTableItem.SetName("Grundmaß");
+            dimensioningTableItem.UnitName = "NmbTot";
+            dimensioningTableItem.NmbSize = 13384;
+            var seundheitsSensitiveValueData = dimensioningTableItem.NewSizeSpecificMeasurementOrFormulaData();
+            seundheitsSensitiveValueData.SizeListKey = new System.Guid("00000000-0000-0000-0000-000000000000");
+            seundheitsSensitiveValueData.Value = 128;
+            dimensioningTableItem.AddSizeSpecificDimensioningData(seundheitsSensitiveValueData);
+            dimensioningTable.AddTableItem(dimensioningTableItem);
+            var packageDataTable = shapeData.GetFormulaTableRef();
+            var packageDataTableItem = packageDataTable.NewTableItemRef();
+            packageDataTableItem.SetName("Berechnung Herzchen");
+            // The references are passed in this order: 12, 15, 13384, 9, 13416, 10. Only 13384
+            // matches an NmbSize set in this template, and all six carry the flag true.
+            packageDataTableItem.SetUsedMeasurementOrFormulaReferences(
+                new UsedMeasurementOrFormulaReference(true, new Key16((ushort)12)), 
+                new UsedMeasurementOrFormulaReference(true, new Key16((ushort)15)), 
+                new UsedMeasurementOrFormulaReference(true, new Key16((ushort)13384)), 
+                new UsedMeasurementOrFormulaReference(true, new Key16((ushort)9)), 
+                new UsedMeasurementOrFormulaReference(true, new Key16((ushort)13416)), 
+                new UsedMeasurementOrFormulaReference(true, new Key16((ushort)10)));
+            packageDataTableItem.IsOrzSensitive = false;
+            packageDataTableItem.UnitName = "NmbTot";
+            // NmbSize 60746 is not used by any other item shown here.
+            packageDataTableItem.NmbSize = 60746;
+            var sizeSensitiveValue = packageDataTableItem.NewSizeSpecificMeasurementOrFormulaData();
+            sizeSensitiveValue.SizeListKey = new System.Guid("00000000-0000-0000-0000-000000000000");
+            sizeSensitiveValue.Value = 12;
+            packageDataTableItem.AddSizeSpecificDimensioningData(sizeSensitiveValue);
+            packageDataTable.AddTableItem(packageDataTableItem);
+        }
+    }
+}

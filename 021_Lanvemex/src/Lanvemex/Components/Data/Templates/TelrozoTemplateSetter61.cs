@@ -1,0 +1,108 @@
+using System;
+using System.Runtime.InteropServices;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace Lanvemex.Components.Data.Templates
+{
+    [Guid("4b7a4df5-5712-45aa-ae3e-c081199bf123")]
+    public sealed class TelrozoTemplateSetter61 : ITelrozoTemplateSetter
+    {
+        /// <summary>
+        /// Forced explicit default ctor
+        /// </summary>
+        public TelrozoTemplateSetter61()
+        {
+        }
+
+        /// <inheritdoc cref="ITelrozoTemplateSetter.SetTemplateData"/>
+        public void SetTemplateData(IShapeData shapeData)
+        {
+            // Check base shape
+            shapeData.Shape.CheckInputBaseShape(new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
+
+            // Formula for Länge des Innenbein vorne
+            ITableRefMeasurement formulasLaengeDesInnenbeinVorneRef = shapeData.Shape.TableRefMeasurement();
+
+            ITableItemRefMeasurement formulasLaengeDesInnenbeinVorneRecordDescriptionBegin = formulasLaengeDesInnenbeinVorneRef.AddTableItemRefMeasurement();
+            // The expression 1 == 0 is always false, so grading checks are off for this
+            // measurement.
+            formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.CheckGrading = 1 == 0;
+            formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.ExportMode = "2";
+            formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.Name = "Innenbein vorne";
+            formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.Description = "Innenbein vorne";
+
+            ISizeSpecificMeasurementOrFormulaData formulasLaengeDesInnenbeinVorneSSizeItem = formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.AddSizeSpecificFormula();
+            formulasLaengeDesInnenbeinVorneSSizeItem.SizeSystem = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
+            // The size-specific measurement value starts at 0.
+            formulasLaengeDesInnenbeinVorneSSizeItem.Value = 0;
+
+            ITableRefFormula formulasLaengeDesInnenbeinVorneRecordRecord = shapeData.Shape.TableRefFormula();
+            ITableItemRefFormula ttmpFormlaItem = formulasLaengeDesInnenbeinVorneRecordRecord.AddTableFormulaRefItem();
+            ttmpFormlaItem.Comment = "Länge des Innenbein vorne";
+            // The formula reads two items, keys 655 and 562. The first argument 1 == 2 is always
+            // false for both.
+            ttmpFormlaItem.UsedMeasurementsOrFormulas = new[]
+            {
+                new UsedMeasurementOrFormulaReference(1 == 2, new Key16(655)),
+                new UsedMeasurementOrFormulaReference(1 == 2, new Key16(562)),
+            };
+            ttmpFormlaItem.ExportMode = "2";
+            // The formula is referenced by this exact name string from both dimensionings below,
+            // so renaming it here means updating FormulaReference there too.
+            ttmpFormlaItem.Name = "Länge des Innenbein vorne";
+            ttmpFormlaItem.Description = "Länge des Innenbein vorne";
+
+            ISizeSpecificMeasurementOrFormulaData formulasLaengeDesInnenbeinVorneRecordSSizeItem = ttmpFormlaItem.AddSizeSpecificFormula();
+            formulasLaengeDesInnenbeinVorneRecordSSizeItem.SizeSystem = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
+            formulasLaengeDesInnenbeinVorneRecordSSizeItem.Value = 0;
+
+            // Dimensions for Inneneinbein vorne
+            ITableRefDimensioning dimensionsInneneinbeinVorneRef = shapeData.Shape.TableRefDimensioning();
+
+            ITableItemRefDimensioning dimensionsInneneinbeinVorneRecord = dimensionsInneneinbeinVorneRef.AddTableItemRefDimensioning();
+            // The dimensionings in this template set no CheckGrading and no function code. They
+            // take their value through FormulaReference instead.
+            dimensionsInneneinbeinVorneRecord.ExportMode = "2";
+            // The name "Inneneinbein" differs from "Innenbein" used elsewhere, and it must stay as
+            // written wherever this record is referenced by name.
+            dimensionsInneneinbeinVorneRecord.Comment = "Inneneinbein vorne";
+            dimensionsInneneinbeinVorneRecord.DimensioningName = "Inneneinbein vorne";
+            dimensionsInneneinbeinVorneRecord.FormulaReference = "Länge des Innenbein vorne";
+
+            ISizeSpecificDimensioningData dimensionsInneneinbeinVorneSSizeItem = dimensionsInneneinbeinVorneRecord.AddSizeSpecificDimensioningData();
+            dimensionsInneneinbeinVorneSSizeItem.SizeSystem = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
+            IConcreteDimensioningData dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond = dimensionsInneneinbeinVorneRecord.AddConcreteDimensioning();
+            dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond.LabelName = "Diamond";
+            dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond.WorldSheet = true;
+            dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond.ValueIsNegative = false;
+            // The Diamond value of 410 matches the Diamond value of the second record in template
+            // 60.
+            dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond.Value = 410;
+
+            // Dimensions for Laenge
+            ITableItemRefDimensioning dimensionsLaengeRecord = dimensionsInneneinbeinVorneRef.AddTableItemRefDimensioning();
+            dimensionsLaengeRecord.ExportMode = "2";
+            dimensionsLaengeRecord.Comment = "Laenge";
+            dimensionsLaengeRecord.DimensioningName = "Laenge";
+            dimensionsLaengeRecord.FormulaReference = "Länge des Innenbein vorne";
+
+            ISizeSpecificDimensioningData dimensionsLaengeSSizeItem = dimensionsLaengeRecord.AddSizeSpecificDimensioningData();
+            dimensionsLaengeSSizeItem.SizeSystem = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
+
+            IConcreteDimensioningData dimensionsLaengeCConcreteDimensionItem = dimensionsLaengeRecord.AddConcreteDimensioning();
+            dimensionsLaengeCConcreteDimensionItem.LabelName = "Diamond";
+            dimensionsLaengeCConcreteDimensionItem.WorldSheet = true;
+            dimensionsLaengeCConcreteDimensionItem.ValueIsNegative = true;
+            // "Laenge" has two concrete entries, both labelled "Diamond": 20 flagged negative and
+            // 40 flagged positive. A lookup by label alone cannot tell them apart.
+            dimensionsLaengeCConcreteDimensionItem.Value = 20;
+
+            IConcreteDimensioningData dimensionsLaengeCConcreteDimensionItem0 = dimensionsLaengeRecord.AddConcreteDimensioning();
+            dimensionsLaengeCConcreteDimensionItem0.LabelName = "Diamond";
+            dimensionsLaengeCConcreteDimensionItem0.WorldSheet = true;
+            dimensionsLaengeCConcreteDimensionItem0.ValueIsNegative = false;
+            dimensionsLaengeCConcreteDimensionItem0.Value = 40;
+        }
+    }
+}

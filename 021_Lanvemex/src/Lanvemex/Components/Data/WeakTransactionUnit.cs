@@ -1,0 +1,77 @@
+using System;
+
+namespace Lanvemex.Components.Data
+{
+    public class WeakTransactionUnit : IDisposable
+    {
+        private readonly IInternalTransactionManager transactionManager;
+        private bool performTransaction;
+        private bool openedCloseHandled = false;
+        private bool mergedTask = true;
+
+
+        public WeakTransactionUnit(TransactionId transactionid)
+        {
+            this.transactionManager = (IInternalTransactionManager)DependencyInjectionFactory.GetInstance<ITransactionManager>();
+
+            // Outside commit mode, this unit always tries to start a transaction and opens a new
+            // task. The result of AddTransaction decides whether it commits on close.
+            if (this.transactionManager.Mode != TransactionMode.Commit)
+            {
+                this.performTransaction = this.transactionManager.AddTransaction(transactionid);
+                this.transactionManager.AddTransactionTask();
+                return;
+            }
+            if (transactionManager.ActiveTransactionTask == null)
+            {
+                transactionManager.AddTransactionTask();
+            }
+            else if (!transactionManager.ActiveTransactionTask.IsCommited &&
+                     !transactionManager.ActiveTransactionTask.IsRolledBack)
+            {
+                transactionManager.MergeRecentTask = true;
+            }
+            else
+            {
+                // Once the active task is committed or rolled back, nothing merges into it. The
+                // closing CommitTask is therefore skipped.
+                mergedTask = false;
+            }
+        }
+
+        public void Dispose()
+        {
+            this.DisposeInternal(true);
+            GC.SuppressFinalize(this);
+        }
+
+        public void Close()
+        {
+            this.Dispose();
+        }
+
+        private void DisposeInternal(bool executeTransaction)
+        {
+            if (this.openedCloseHandled)
+                return;
+
+            // Nothing is committed while a transaction is still running at dispose time. That
+            // leaves the commit to whoever opened it.
+            if (executeTransaction && !transactionManager.InTransaction)
+            {
+                // A unit that started its own transaction commits it fully. Otherwise a merged or
+                // new task is committed with CommitTask.
+                if (this.performTransaction)
+                {
+                    this.transactionManager.Commit();
+                }
+                else if (this.mergedTask)
+                {
+                    this.transactionManager.CommitTask();
+                }
+            }
+
+            this.openedCloseHandled = true;
+        }
+    }
+}

@@ -1,0 +1,494 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Windows;
+using Lanvemex.Components.Business;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.Control.Util;
+
+namespace Lanvemex.Components.FabricPieces.Business
+{
+    internal sealed partial class FabricPieceActivity : IFabricPieceBusiness
+    {
+        private void AddGradingActivityGradingPoints(NewDimensioningParameter parameter,
+            Dictionary<Guid, double> maximumOfAllMarkdowns)
+        {
+            var tableItemDimensioningViewModel =
+                _patternViewModel.NewEditablePattern.GetDimensioningDataForInbetweenDimension(parameter);
+            // Nothing to add when the pattern has no dimensioning data for this in-between
+            // dimension.
+            if (tableItemDimensioningViewModel == null)
+            {
+                return;
+            }
+
+            foreach (ISizeSpecificDimensioningViewModel dimensioningData in tableItemDimensioningViewModel
+                         .SizeSpecificDimensioningViewModels)
+            {
+                IShapeSizeItemViewModel shapeSizeItemViewModel =
+                    dimensioningData.GetShapeSizeItemViewModelByA4DrawingsId();
+                // Indexing throws if the maximum markdown map lacks an entry for a shape's drawing
+                // id, so the map must cover every size.
+                _patternViewModel.NewEditablePattern.AddDimensionDataToSizes(tableItemDimensioningViewModel,
+                    shapeSizeItemViewModel,
+                    maximumOfAllMarkdowns[shapeSizeItemViewModel.GetA4DrawingsId()]);
+            }
+        }
+
+        private bool PreventGrowingTooBig(double value)
+        {
+            // True only for quarter steps up to one, compared with tolerance.
+            return value.IsEqualTo(0.25d) ||
+                   value.IsEqualTo(0.5d) ||
+                   value.IsEqualTo(0.75d) ||
+                   value.IsEqualTo(1);
+        }
+
+        private void AddPlacementsInValueRanges(ITableItemGradingPointViewModel gradingPoint)
+        {
+            // Only grading points with all placeholders carry placements to move.
+            if (gradingPoint.AllPlaceholders == false)
+            {
+                return;
+            }
+
+            foreach (ISingleShapeViewModel shape in gradingPoint.GetFabricPiece().Shapes)
+            {
+                // Copied with ToList because removing a dummy changes the collection being walked.
+                foreach (IKnittingRangePlacementDataViewModel placementData in gradingPoint.GetShapeMark(shape.RefShape)
+                             .KnittingRangePlacementDataEntries.ToList())
+                {
+                    // Each dummy is added to the opposite grading point before it is removed here,
+                    // so the section is never without a holder.
+                    _patternViewModel.ShapeLines.GetOppositeGradingPoint(gradingPoint).GetShapeMark(shape.RefShape)
+                        .KnittingRange.AddDummy(placementData.Section);
+                    gradingPoint.GetShapeMark(shape.RefShape).KnittingRange.RemoveDummy(placementData.Section);
+                }
+            }
+        }
+
+        private void FindShapeThenInsertNewGradingPoint(ITableItemFabricPieceViewModel tableItem, bool isLeft,
+            ISingleShapeViewModel shape)
+        {
+            ITableRefShapeLine tableRefShapeLines = shape.RefShape;
+            LineLocation lineLocation;
+            if (isLeft)
+            {
+                lineLocation = LineLocation.Left;
+            }
+            else
+            {
+                lineLocation = LineLocation.Right;
+            }
+
+            Position<double> insertLine =
+                _shapeLines.GetLinePositionsForInsertForTooltip(shape.Size, tableRefShapeLines, lineLocation);
+            ITableItemGradingPointViewModel gradingPoint =
+                tableItem.GradingPoints.FirstOrDefault(m => m.AllPlaceholders);
+            if (gradingPoint == null)
+            {
+                return;
+            }
+
+            // A non-positive height leaves nothing to insert, so the outline stays unchanged.
+            if (insertLine.Y <= 0.0d)
+            {
+                return;
+            }
+
+            ITableItemGradingPointViewModel insertNewGradingPoint =
+                _patternViewModel.NewEditablePattern.InsertGradingPoint(tableItem, gradingPoint, lineLocation);
+            ITableItemShapeLineViewModel shapeLineForGp = shape.GetShapeLines(shape.RefShape)
+                .FirstOrDefault(m => m.GetFirst == gradingPoint);
+            if (shapeLineForGp == null)
+            {
+                return;
+            }
+
+            ITableItemGradingPointViewModel insertStartPoint =
+                _patternViewModel.NewEditablePattern.InsertGradingPoint(tableItem, insertNewGradingPoint, lineLocation);
+            _patternViewModel.ShapeLines.AddMarksForRuby(insertNewGradingPoint, tableItem.FirstGradingPoint);
+            foreach (var singleShapeViewModel in tableItem.Shapes)
+            {
+                ITableItemShapeLineViewModel shapeLine = singleShapeViewModel.GetShapeLines(shape.RefShape)
+                    .FirstOrDefault(m => m.GetFirst == insertStartPoint);
+                // Stops at the first shape without a matching line, leaving later shapes
+                // unrecalculated.
+                if (shapeLine == null)
+                {
+                    return;
+                }
+
+                shapeLine.RecalculateAfterLinesChanged();
+            }
+
+            _patternViewModel.ShapeLines.AddMarksForRuby(shapeLineForGp.GetSecond, insertNewGradingPoint);
+        }
+
+        public ITableItemFabricPieceViewModel CombineFabricPieces(
+            ITableItemFabricPieceViewModel leftFabricPieceViewModel,
+            ITableItemFabricPieceViewModel rightFabricPieceViewModel, Point uiPosition)
+        {
+            // Returns null unless both pieces have a first grading point and a grading point with
+            // all placeholders, used as the end of each outline.
+            ITableItemGradingPointViewModel startLeftGp = leftFabricPieceViewModel.FirstGradingPoint;
+            ITableItemGradingPointViewModel endLeftGp =
+                leftFabricPieceViewModel.GradingPoints.FirstOrDefault(m => m.AllPlaceholders);
+            ITableItemGradingPointViewModel startRightGp = rightFabricPieceViewModel.FirstGradingPoint;
+            ITableItemGradingPointViewModel endRightGp =
+                rightFabricPieceViewModel.GradingPoints.FirstOrDefault(m => m.AllPlaceholders);
+
+            if (startLeftGp != null)
+            {
+                if (endLeftGp != null && startRightGp != null && endRightGp != null)
+                {
+                    return CombineFabricPieces(startLeftGp, endLeftGp, startRightGp, endRightGp, uiPosition);
+                }
+            }
+
+            return null;
+        }
+
+        public ITableItemFabricPieceViewModel CombineFabricPieces(ITableItemGradingPointViewModel startLeftGp,
+            ITableItemGradingPointViewModel endLeftGP, ITableItemGradingPointViewModel startRightGP,
+            ITableItemGradingPointViewModel endRightGP, Point uiPosition)
+        {
+            ITableItemFabricPieceViewModel tableItemFabricPieceViewModelLeft = startLeftGp.GetFabricPiece();
+            ITableItemFabricPieceViewModel tableItemFabricPieceViewModelRight = startRightGP.GetFabricPiece();
+            // Editing stays off while the piece is built and is switched back on before marks are
+            // placed per shape.
+            _patternViewModel.NewEditablePattern.IsEditable = false;
+
+            ITableRefFabricPiece tableRefFabricPiece =
+                tableItemFabricPieceViewModelLeft.DataRoot.Pattern.FabricPieces.GetTableRefFabricPiece();
+            var newFabricPiece = new TableItemRefFabricPiece(tableRefFabricPiece);
+            newFabricPiece.Key = tableRefFabricPiece.NextFreeKey;
+            var stringBuilder = new StringBuilder(string.Empty);
+            stringBuilder.Append(Strings.CombineFabricPieces);
+            string suffix = string.Empty;
+            // Tries the plain name first, then up to 19 suffixed names; if all are taken the loop
+            // ends without appending and the plain name is used even though it exists.
+            for (ushort indexSuffix = 1; indexSuffix < 20; indexSuffix++)
+            {
+                // The suffix already starts with the base text, so the second candidate for base
+                // "X" is "XX1", then "XX2".
+                if (tableRefFabricPiece.Any(m => m.Name == stringBuilder + suffix))
+                {
+                    suffix = Strings.CombineFabricPieces + indexSuffix;
+                    continue;
+                }
+
+                stringBuilder.Append(suffix);
+                break;
+            }
+
+            newFabricPiece.Name = stringBuilder.ToString();
+            tableItemFabricPieceViewModelLeft.UiOrientation.CopyTo(newFabricPiece.UiOrientation);
+            newFabricPiece.OriginalFurther = tableItemFabricPieceViewModelLeft.OriginalFurther;
+            newFabricPiece.OriginalNether = tableItemFabricPieceViewModelLeft.OriginalNether;
+            newFabricPiece.OriginalCenter = tableItemFabricPieceViewModelLeft.OriginalCenter;
+            newFabricPiece.OriginalNeck = tableItemFabricPieceViewModelLeft.OriginalNeck;
+            newFabricPiece.OriginalAftA = tableItemFabricPieceViewModelLeft.OriginalAftA;
+            newFabricPiece.OriginalFrontB = tableItemFabricPieceViewModelLeft.OriginalFrontB;
+            newFabricPiece.OriginalChestA = tableItemFabricPieceViewModelLeft.OriginalChestA;
+            newFabricPiece.OriginalChestC = tableItemFabricPieceViewModelLeft.OriginalChestC;
+            newFabricPiece.OriginalTightA = tableItemFabricPieceViewModelLeft.OriginalTightA;
+            newFabricPiece.OriginalKneeA = tableItemFabricPieceViewModelLeft.OriginalKneeA;
+            newFabricPiece.OriginalBottom = tableItemFabricPieceViewModelLeft.OriginalBottom;
+            newFabricPiece.OriginalHeight = tableItemFabricPieceViewModelLeft.OriginalHeight;
+            newFabricPiece.OriginalCn = tableItemFabricPieceViewModelLeft.OriginalCn;
+            newFabricPiece.OriginalCs = tableItemFabricPieceViewModelLeft.OriginalCs;
+            newFabricPiece.OriginalCb = tableItemFabricPieceViewModelLeft.OriginalCb;
+            newFabricPiece.OriginalCm = tableItemFabricPieceViewModelLeft.OriginalCm;
+            tableItemFabricPieceViewModelLeft.Attributes.CopyTo(newFabricPiece.Attributes);
+
+            // The new item is looked up again by key, because the view model list is what the rest
+            // of the method works on; null is returned if it does not appear.
+            bool addNewRef = tableRefFabricPiece.AddTableItemRef(newFabricPiece);
+
+            ITableItemFabricPieceViewModel newTableItemFabricPieceViewModel =
+                tableItemFabricPieceViewModelLeft.DataRoot.Pattern.FabricPieces.TableItems
+                    .FirstOrDefault(m => m.Key == newFabricPiece.Key);
+
+            if (newTableItemFabricPieceViewModel == null)
+            {
+                return null;
+            }
+
+            ITableRefGradingPoint tableRefGradingPoint =
+                newTableItemFabricPieceViewModel.DataRoot.Pattern.GradingPoints.GetTableRefGradingPoint();
+            var gradingPoint = new TableItemRefGradingPoint(tableRefGradingPoint);
+            // The key wraps within 16 bits so each new piece gets its own start grading point key
+            // counting down from the top; piece key 5 gives 0x10000 - 5 = 65531, and piece key 0
+            // wraps to 0.
+            gradingPoint.Key = new Key16((ushort) (0x10000 -
+                                                   newTableItemFabricPieceViewModel.Key.Key));
+            gradingPoint.RefFabricPiece = newTableItemFabricPieceViewModel.Key;
+            gradingPoint.Replaced = true;
+            gradingPoint.RefOriginGp = Guid.Empty;
+
+            bool addSizeRel = tableRefGradingPoint.AddTableItemRef(gradingPoint);
+
+            // The new piece's own start is inserted first, then the left piece along its right
+            // side and the right piece along its left side, so points follow the outline order.
+            this.InsertGp(newTableItemFabricPieceViewModel, false, default(Position<double>), false);
+            this.InsertGp(tableItemFabricPieceViewModelLeft, newTableItemFabricPieceViewModel, startLeftGp, endLeftGP,
+                LineLocation.Right);
+            this.InsertGp(tableItemFabricPieceViewModelRight, newTableItemFabricPieceViewModel, startRightGP, endRightGP,
+                LineLocation.Left);
+
+            // Value range placements are redistributed only once both halves are in place.
+            this.AddPlacementsInValueRanges(newTableItemFabricPieceViewModel, PlacementRange.All);
+            _patternViewModel.NewEditablePattern.IsEditable = true;
+
+            foreach (var singleShapeViewModel in newTableItemFabricPieceViewModel.Shapes)
+            {
+                _patternViewModel.NewEditablePattern.AddMarksForRuby(singleShapeViewModel, false, false, false, null);
+                // Every shape is placed at the same drop position, converted to table units.
+                singleShapeViewModel.SizeSpecificRuby.SetRubyPositionInCm(uiPosition.ToTableValue());
+            }
+
+            return newTableItemFabricPieceViewModel;
+        }
+
+        private void InsertGp(ITableItemFabricPieceViewModel tableItem, ITableItemFabricPieceViewModel newFabricPiece,
+            ITableItemGradingPointViewModel startGP, ITableItemGradingPointViewModel endGP,
+            LineLocation lineLocation)
+        {
+            IList<ITableItemGradingPointViewModel> gradingPointsInbetween =
+                GetGradingPointsInbetweenLineSections(startGP, endGP, lineLocation == LineLocation.Left);
+
+            Dictionary<Guid, Point> startPoints = new Dictionary<Guid, Point>();
+            Key16 keyStartGp = startGP.Key;
+            ushort keyStartGpKey = keyStartGp.Key;
+            Key16 keyFirst = tableItem.FirstGradingPoint.Key;
+            // Only when the start is the piece's first grading point are shape marks offset from
+            // the start; otherwise every shape starts at the origin.
+            bool secondStart = keyStartGpKey == keyFirst.Key;
+
+            foreach (ISingleShapeViewModel shape in tableItem.Shapes)
+            {
+                // The factor applies to edit positions of the start mark; the resulting points are
+                // keyed by the shape's drawing id for the inserts below.
+                var x = !secondStart
+                    ? 0
+                    : startGP.GetShapeMark(shape.RefShape).UiPositionForEditing.X * 2.58;
+                var y = !secondStart
+                    ? 0
+                    : startGP.GetShapeMark(shape.RefShape).UiPositionForEditing.Y * 2.58;
+
+                startPoints.Add(shape.RefShape.GetA4DrawingsId(), new Point(x, y));
+            }
+
+            var emptyKey = Key16.Empty;
+            var gradingPointAssignment = new Dictionary<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel>
+            {
+                {startGP, newFabricPiece.FirstGradingPoint}
+            };
+
+            ISingleShapeViewModel s0 = tableItem.GetShape(tableItem.DataRoot.Pattern.CurrentRefShape);
+            ISingleShapeViewModel s1 = newFabricPiece.GetShape(tableItem.DataRoot.Pattern.CurrentRefShape);
+            for (int index = 0; index < gradingPointsInbetween.Count; index++)
+            {
+                var gradingPointToAdd = gradingPointsInbetween[index];
+                // First throws if the current shape has no line starting at this point, so every
+                // collected point must start a line in that shape.
+                var firstShapeMurrow = s0.GetShapeLines(s0.RefShape.GetA4DrawingsId())
+                    .First(m => m.GetFirst == gradingPointToAdd);
+
+                // A last point that lies on the opposite side is the closing corner and is not
+                // copied.
+                if (firstShapeMurrow.LineLocation != lineLocation && gradingPointToAdd == gradingPointsInbetween.Last())
+                {
+                    break;
+                }
+
+                ITableItemGradingPointViewModel insertGradingPoint =
+                    _patternViewModel.NewEditablePattern.InsertGradingPoint(newFabricPiece, firstShapeMurrow,
+                        emptyKey, lineLocation, startPoints);
+                // A point from the opposite side maps either to the old first grading point or to
+                // the next point, depending on whether a point may follow it.
+                if (firstShapeMurrow.LineLocation != lineLocation)
+                {
+                    if (_patternViewModel.ShapeLines.CanInsertPointAfter(gradingPointToAdd))
+                    {
+                        gradingPointAssignment.Add(tableItem.FirstGradingPoint, insertGradingPoint);
+                    }
+                    else
+                    {
+                        gradingPointAssignment.Add(gradingPointsInbetween[index + 1], insertGradingPoint);
+                    }
+                }
+                else
+                {
+                    gradingPointAssignment.Add(gradingPointToAdd, insertGradingPoint);
+                }
+
+                // Each inserted point is chained after the previous one through its line's drawing
+                // id; First throws if the new piece lacks that line.
+                emptyKey = s1.GetShapeLines(s1.RefShape.GetA4DrawingsId()).First(m => m.GradingPointRef == gradingPointToAdd.Key).A4DrawingsId;
+            }
+
+            foreach (ITableItemGradingPointViewModel markStartItem0 in tableItem.GradingPoints.Where(m => m.AllPlaceholders).ToList())
+            {
+                Point startPoint = startGP.GetShapeMark(s0.RefShape).UiPositionForEditing;
+                Point endPoint = endGP.GetShapeMark(s0.RefShape).UiPositionForEditing;
+                Point gpShapeMark0 = markStartItem0.GetShapeMark(s0.RefShape).UiPositionForEditing;
+                // Cross product of start→end with start→mark; its sign tells which side of the
+                // joining line the mark lies on, and Convert.ToInt32 rounds so values within 0.5
+                // of zero count as zero.
+                int result = Convert.ToInt32((endPoint.X - startPoint.X) * (gpShapeMark0.Y - startPoint.Y) -
+                                             (endPoint.Y - startPoint.Y) * (gpShapeMark0.X - startPoint.X));
+                // Zero, meaning on the line or rounded to it, is taken for the left piece only, so
+                // a mark on the seam is copied once and not from both pieces.
+                if ((lineLocation == LineLocation.Left && result >= 0) ||
+                    (lineLocation == LineLocation.Right && result < 0))
+                {
+                    var newMark = _patternViewModel.NewEditablePattern.InsertMark(s1, markStartItem0, startPoints);
+                    if (newMark != null)
+                    {
+                        gradingPointAssignment.Add(markStartItem0, newMark);
+
+                        foreach (var singleShapeViewModel in tableItem.Shapes)
+                        {
+                            var markStartItem = singleShapeViewModel.ShapeMarks
+                                .FirstOrDefault(m => ReferenceEquals(m.RefShapeMark, markStartItem0.RefGradingPoint));
+                            var markEndItem = newFabricPiece.GetShape(singleShapeViewModel.RefShape).ShapeMarks
+                                .FirstOrDefault(m => ReferenceEquals(m.RefShapeMark, newMark.RefGradingPoint));
+                            if (markStartItem != null && markEndItem != null)
+                            {
+                                markStartItem.RefShapeMark.Secondymark = markEndItem.RefShapeMark;
+                            }
+                        }
+                    }
+                }
+            }
+
+            foreach (IShapeElementViewModel shapeElement1 in s0.ShapeElements.Where(m => m.IsRuby == false))
+            {
+                var keyPair = MapGps(shapeElement1, new Dictionary<Key16, Key16>(), newFabricPiece);
+                foreach (KeyValuePair<Key16, Key16> pair in keyPair)
+                {
+                    // First throws if no match exists, so the null checks below never skip
+                    // anything; Add throws on a grading point already assigned.
+                    ITableItemGradingPointViewModel first =
+                        tableItem.GradingPoints.First(m => m.GetRefGradingPointKey16() == pair.Key);
+                    ITableItemGradingPointViewModel second =
+                        newFabricPiece.GradingPoints.First(m => m.GetRefGradingPointKey16() == pair.Value);
+                    if (first != null && second != null)
+                    {
+                        gradingPointAssignment.Add(first, second);
+                        this.RecalculateRubiesForGp(newFabricPiece, second, startPoints);
+                    }
+                }
+            }
+
+            // Lines are connected before start and end are aligned, and alignment runs with
+            // editing switched off so it does not trigger updates in between.
+            AddAndConnectOppositeLines(gradingPointAssignment, secondStart);
+            _patternViewModel.NewEditablePattern.IsEditable = false;
+            AllignStartAndEnd(gradingPointAssignment);
+            _patternViewModel.NewEditablePattern.IsEditable = true;
+
+            // The end mark is taken from the first source piece that has one; a later piece never
+            // overwrites it.
+            if (newFabricPiece.GetEndMark() == null)
+            {
+                if (tableItem.GetEndMark() != null)
+                {
+                    if (gradingPointAssignment.TryGetValue(tableItem.GetEndMark(), out var newEndMarkGP))
+                    {
+                        newFabricPiece.SetGradingPointReferenceAsEndMark(newEndMarkGP.Key);
+                    }
+                }
+            }
+
+            // Runs last, after all assignments from points, marks and shape elements exist.
+            RecalculateFirstGradingPoints(gradingPointAssignment);
+        }
+
+        private IList<ITableItemGradingPointViewModel> GetGradingPointsInbetweenLineSections(
+            ITableItemGradingPointViewModel start, ITableItemGradingPointViewModel end, bool isLeft)
+        {
+            var targetLocation = LineLocation.Left;
+            if (isLeft)
+            {
+                targetLocation = LineLocation.Right;
+            }
+
+            var gradingPointsInbetween = new List<ITableItemGradingPointViewModel>();
+            ITableItemFabricPieceViewModel tableItem = start.GetFabricPiece();
+            ISingleShapeViewModel shape = tableItem.GetShape(tableItem.DataRoot.Pattern.CurrentRefShape);
+
+            // The flag is true once the start has been passed; when start is the first grading
+            // point, collecting begins with the first line.
+            bool notFound = start == tableItem.FirstGradingPoint;
+            var shapeLineViewModels = new List<ITableItemShapeLineViewModel>();
+            // Lines on one side ascend by order and the other side descends, giving one continuous
+            // walk around the outline whose direction depends on the side.
+            if (isLeft)
+            {
+                shapeLineViewModels.AddRange(shape.ShapeLines.Where(m => m.LineLocation == targetLocation)
+                    .OrderBy(m => m.Order).ToList());
+                shapeLineViewModels.AddRange(shape.ShapeLines.Where(m => m.LineLocation != targetLocation)
+                    .OrderByDescending(m => m.Order).ToList());
+            }
+            else
+            {
+                shapeLineViewModels.AddRange(shape.ShapeLines.Where(m => m.LineLocation != targetLocation)
+                    .OrderBy(m => m.Order).ToList());
+                shapeLineViewModels.AddRange(shape.ShapeLines.Where(m => m.LineLocation == targetLocation)
+                    .OrderByDescending(m => m.Order).ToList());
+            }
+
+            bool foundEnd = false;
+            // Two passes over the ordered lines let the walk wrap past the end of the outline once
+            // when the start lies after the end in line order.
+            for (int index = 0; index < 4; index += 2)
+            {
+                foreach (ITableItemShapeLineViewModel shapeLine in shapeLineViewModels)
+                {
+                    if (notFound == false)
+                    {
+                        if (shapeLine.GetFirst.Key.Key != start.Key.Key)
+                        {
+                            continue;
+                        }
+
+                        notFound = true;
+                        // The line leaving the start on the target side is skipped, so only points
+                        // from the other side onward are collected.
+                        if (shapeLine.LineLocation == targetLocation)
+                        {
+                            continue;
+                        }
+                    }
+
+                    // The point after the end is still added before stopping, so the result
+                    // includes the line's closing point.
+                    if (shapeLine.GetFirst.Key.Key == end.Key.Key)
+                    {
+                        foundEnd = true;
+                        gradingPointsInbetween.Add(shapeLine.GetSecond);
+                        break;
+                    }
+
+                    gradingPointsInbetween.Add(shapeLine.GetSecond);
+                }
+
+                // Stops after one pass when the end was found, or when the start never appeared,
+                // which returns an empty list.
+                if (foundEnd || !notFound)
+                {
+                    break;
+                }
+            }
+
+            return gradingPointsInbetween;
+        }
+    }
+}

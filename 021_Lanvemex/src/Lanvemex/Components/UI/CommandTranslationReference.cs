@@ -1,0 +1,28 @@
+using ActiproSoftware.Windows.Controls.Ribbon.Input;
+using Lanvemex.Translation;
+
+namespace Lanvemex.Components.UI
+{
+    /// <summary>
+    /// Links a ribbon command to the translation ids for its label, tooltip and tooltip header, and
+    /// to the keys of its large and small images.
+    /// </summary>
+    public class CommandTranslationReference
+    {
+        public CommandTranslationReference()
+        {
+        }
+
+        public TranslationCommandIds Label { get; set; }
+
+        public TranslationCommandIds ToolTip { get; set; }
+
+        public TranslationCommandIds ToolTipHeader { get; set; }
+
+        public string ImageSourceLargeKey { get; set; }
+
+        public string ImageSourceSmallKey { get; set; }
+
+        public RibbonCommand Command { get; set; }
+    }
+}

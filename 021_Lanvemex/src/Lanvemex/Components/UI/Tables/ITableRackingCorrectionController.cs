@@ -1,0 +1,21 @@
+namespace Lanvemex.Components.UI.Tables
+{
+    using Lanvemex.Components.Infrastructure;
+    using Lanvemex.Components.ViewModelFactory;
+    using System;
+    using System.Windows;
+
+    /// <summary>
+    /// Fixed identity for the racking-correction table contract; the Guid must stay unique among
+    /// the table controllers.
+    /// </summary>
+    [System.Runtime.InteropServices.Guid("11773FC0-816D-4009-99EC-E3FC283DE020")]
+    public interface ITableRackingCorrectionController : ICleanup
+    {
+        FrameworkElement View { get; }
+        /// <summary>
+        /// Supplies the racking-correction view model that backs View; call before showing it.
+        /// </summary>
+        void Init(ITableRackingCorrectionViewModel tableRackingCorrectionViewModel);
+    }
+}

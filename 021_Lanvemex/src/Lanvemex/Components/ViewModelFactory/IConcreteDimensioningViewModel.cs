@@ -1,0 +1,32 @@
+namespace Lanvemex.Components.ViewModelFactory
+{
+    using Lanvemex.Components.Data;
+    using Lanvemex.Components.Data.PatternData.Tables;
+    using System;
+    using System.ComponentModel;
+
+    /// <summary>
+    /// The dimension between two grading points is scaled by Factor and shifted by Offset.
+    /// </summary>
+    public interface IConcreteDimensioningViewModel : IRepositoryItem,
+        IRepositoryBindingBase,
+        INotifyPropertyChanged
+    {
+        IConcreteDimensioningData ConcreteDimensioningData { get; }
+        Key16 EndGradingPointKey { get; set; }
+        ITableItemGradingPointViewModel EndGradingPointViewModel { get; }
+        /// <summary>
+        /// For example, a measured 40 with Factor 0.5 and Offset 2 gives 22.
+        /// </summary>
+        double Factor { get; set; }
+        double Offset { get; set; }
+        Key16 StartGradingPointKey { get; set; }
+        ITableItemGradingPointViewModel StartGradingPointViewModel { get; }
+        bool IsMasterDimension { get; set; }
+
+        event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> ItemChanged;
+
+	    ITableItemDimensioningViewModel TableItemDimensioningViewModel { get; }
+    }
+
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace Lanvemex.Components.ViewModelFactory
+{
+    /// <summary>
+    /// Places one knitting range relative to a shape mark. The offset is given both in stitches and
+    /// as a distance, with CalculatedOffsetInCm derived from it.
+    /// </summary>
+    public interface IKnittingRangePlacementDataViewModel : IRepositoryItem, IRepositoryBindingBase, INotifyPropertyChanged
+    {
+        double CalculatedOffsetInCm { get; set; }
+        KnittingHeight Height { get; set; }
+        Guid Id { get; set; }
+        bool IsInside { get; set; }
+        bool IsRoundedOnTours { get; set; }
+        Key16 KnittingRangeTableItemKey { get; set; }
+        ITableItemKnittingRangeViewModel KnittingRangeViewModel { get; }
+        int OffsetStitchesToReferencePoint { get; set; }
+        double OffsetToReferencePoint { get; set; }
+        Key16 ShapeMarkKey { get; set; }
+        ITableItemShapeMarkViewModel ShapeMarkViewModel { get; }
+        /// <summary>
+        /// Heights of sub knitting-range types. Add and Remove return whether the set changed, for
+        /// example false when adding a duplicate height.
+        /// </summary>
+        IEnumerable<KnittingHeight> SubKnittingRangeTypeHeightsNew { get; }
+        int ZIndex { get; set; }
+        IKnittingRangePlacementData KnittingRangePlacementData { get; }
+        ITableItemRefPositionInfoBaseViewModel TableItemPositionInfoBaseViewModel { get; }
+        IKnittingRangePlacementRasterDataViewModel KnittingRangePlacementRasterDataViewModel { get; }
+
+        /// <summary>
+        /// Flags a negative height so the view can mark the input as invalid.
+        /// </summary>
+        bool IsHeightNegativeError { get; set; }
+        bool AddSubKnittingRangeTypeHeight(KnittingHeight knittingHeight);
+        bool RemoveSubKnittingRangeTypeHeight(KnittingHeight knittingHeight);
+
+        event EventHandler<EventArgs<KnittingRangePlacementDataProperties>> ItemChanged;
+    }
+}

@@ -1,0 +1,47 @@
+namespace Lanvemex.Components.ViewModelFactory {
+  using Lanvemex.Components.Data.PatternData.Pattern;
+  using Lanvemex.Components.Data.PatternData.Shape;
+  using Lanvemex.Components.Data.PatternData.Tables;
+
+  /// <summary>
+  /// The view model for the bindable shape data.
+  /// </summary>
+  public interface IShapeDataViewModel : IRepository<IShapeSizeItemViewModel>, ITablePresenterViewModel {
+    /// <summary>
+    /// Gets the grading data view model.
+    /// </summary>
+    IGradingDataViewModel GradingDataViewModel { get; }
+
+    /// <summary>
+    /// Gets the pattern element view model.
+    /// </summary>
+    IPatternElementContainerViewModel PatternElementViewModel { get; }
+
+    /// <summary>
+    /// Gets the shape data.
+    /// </summary>
+    IShapeData ShapeData { get; }
+
+    /// <summary>
+    /// Gets the shape meta data view model.
+    /// </summary>
+    IShapeMetaDataViewModel ShapeMetaDataViewModel { get; }
+
+    /// <summary>
+    /// Gets the color view model.
+    /// </summary>
+    IColorViewModel TableColorViewModel { get; }
+
+    /// <summary>
+    /// Gets the yarn to color assignment view model.
+    /// </summary>
+    IYarnToColorAssignmentViewModel TableYarnToColorAssignmentViewModel { get; }
+
+    /// <summary>
+    /// Gets the single shape view model.
+    /// </summary>
+    /// <param name="singleShape"> The single shape to get the ViewModel from.</param>
+    /// <returns>The requested single shape or null if is not available.</returns>
+    ISingleShapeViewModel GetSingleShapeViewModel(ISingleShape singleShape);
+  }
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using JetBrains.Annotations;
+using Lanvemex.Components.Business;
+
+namespace Lanvemex.Components.ViewModelFactory
+{
+	/// <summary>
+	/// One fabric piece with its shape, stitch densities, start data and grading points; comparable
+	/// for ordering.
+	/// </summary>
+	public interface ITableItemFabricPieceViewModel : ITableItemRefBaseViewModel<Data.PatternData.Tables.ITableItemRefFabricPiece>, INotifyPropertyChanged, IComparable
+	{
+		ushort CountOfPiecesToKnit { get; set; }
+
+		/// <summary>
+		/// The getter never returns null.
+		/// </summary>
+		string Description { [NotNull] get; set; }
+
+		ushort DistanceLeftRight { get; set; }
+
+		Data.PatternData.UnionKeyOrId FillElementId { get; set; }
+
+		byte GaugeId { get; set; }
+
+		bool IsPrintShape { get; set; }
+
+		bool IsShapeWithSeparation { get; set; }
+
+		bool IsShowAndUseShape { get; set; }
+
+		/// <summary>
+		/// Never null; the same holds for the protection rows and start data references.
+		/// </summary>
+		[NotNull]
+		Data.DataColor ItemColor { get; set; }
+
+		Data.PatternData.KnittingTechnology KnittingTechnology { get; set; }
+
+		Data.PatternData.Tables.LinkingRowPositionKind LinkingRowPosition { get; set; }
+
+		Data.Key16 LinkingRowStitchLengthKey { get; set; }
+
+		[NotNull]
+		Data.PatternData.Shape.IProtectionRowsRef ProtectionRowsRef { get; }
+
+		int RotationAngle { get; set; }
+
+		Data.PatternData.Tables.SingleShapeKind ShapeKind { get; set; }
+
+		Guid ShapeTypeControlId { get; set; }
+
+		[NotNull]
+		Data.PatternData.Start.IStartDataRef StartDataRef { get; }
+
+		Data.Key16 StitchDensityPatternKey { get; set; }
+
+		Data.Key16 StitchDensityStartKey { get; set; }
+
+		/// <summary>
+		/// Signed, unlike DistanceLeftRight, so this value may be negative.
+		/// </summary>
+		short UnevenNumberedWidth { get; set; }
+
+		Data.Key16 VerticalReferenceGradingPointKey { get; set; }
+
+		Data.Key16 YarnPatternKey { get; set; }
+
+		ITableItemStitchDensityViewModel StitchDensityPatternViewModel { get; }
+
+		ITableItemStitchDensityViewModel StitchDensityStartViewModel { get; }
+
+		IKnittingElementItemViewModel FillKnittingElementViewModel { get; }
+
+		IStartDataRefViewModel StartDataRefViewModel { get; }
+
+		IShapeDataViewModel ShapeDataViewModel { get; }
+
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefFabricPieceProperties>> ItemChanged;
+
+		/// <summary>
+		/// Returns the single shapes of this piece; GetSingleShapeViewModel picks the one for a
+		/// given shape size.
+		/// </summary>
+		IEnumerable<ISingleShapeViewModel> GetSingleShapeViewModels();
+
+		IEnumerable<ITableItemGradingPointViewModel> GetGradingPoints();
+
+		/// <summary>
+		/// Grading point view models resolved from this piece's keys.
+		/// </summary>
+		ITableItemGradingPointViewModel OriginGradingPointViewModel { get; }
+
+		ITableItemGradingPointViewModel VerticalReferenceGradingPointViewModel { get; }
+
+		IValidation DescriptionValidation { get; }
+
+		ITableFabricPieceViewModel TableFabricPieceViewModel { get; }
+
+		ISingleShapeViewModel GetSingleShapeViewModel(IShapeSizeItemViewModel shapeSizeItemViewModel);
+	}
+}

@@ -1,0 +1,59 @@
+using System;
+using System.ComponentModel;
+using JetBrains.Annotations;
+
+namespace Lanvemex.Components.ViewModelFactory
+{
+	/// <summary>
+	/// Grading point of a fabric piece with mirroring, axis and position dependencies.
+	/// </summary>
+	public interface ITableItemGradingPointViewModel : ITableItemRefBaseViewModel<Data.PatternData.Tables.ITableItemRefGradingPoint>, INotifyPropertyChanged, IComparable
+	{
+		bool IsMirroredOnVerticalOriginAxis { get; }
+
+		System.Collections.ObjectModel.ReadOnlyObservableCollection<IGradingPointDependencyViewModel> GradingPointDependenciesCollection { get; }
+
+		bool IsOnSymmetryAxis { get; set; }
+
+		Guid ShapeTypeControlId { get; set; }
+
+		IShapeDataViewModel ShapeDataViewModel { get; }
+
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefGradingPointProperties>> ItemChanged;
+
+		Data.Key16 FabricPieceKey { get; set; }
+
+		ITableItemFabricPieceViewModel FabricPieceViewModel { get; }
+
+		bool HasMirroringDependency { get; }
+
+		bool HasAxisDependency { get; }
+
+		bool HasPositionDependency { get; }
+
+		bool IsOrigin { get; set; }
+
+		ITableGradingPointViewModel TableGradingPointViewModel { get; }
+
+		/// <summary>
+		/// Creates a dependency of the given kind; it joins the collection only through
+		/// AddDependency.
+		/// </summary>
+		Data.PatternData.Tables.IGradingPointDependencyRef CreateDependency(Data.PatternData.Tables.GradingPointDependendyKind kind);
+
+		void AddDependency(Data.PatternData.Tables.IGradingPointDependencyRef dependency);
+		void RemoveDependency(Data.PatternData.Tables.IGradingPointDependencyRef dependency);
+
+		/// <summary>
+		/// Position information for this point at the given shape size.
+		/// </summary>
+		ITableItemRefPositionInfoBaseViewModel GetRefPositionInfoBaseVm(IShapeSizeItemViewModel shapeSizeItemViewModel);
+
+		bool IsGrouped { get; }
+
+		/// <summary>
+		/// Null when the point is not grouped; IsGrouped reports the same.
+		/// </summary>
+		[CanBeNull]ITableItemGradingPointGroupingViewModel GradingPointGroupingViewModel { get; }
+	}
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+using JetBrains.Annotations;
+
+namespace Lanvemex.Components.ViewModelFactory
+{
+	/// <summary>
+	/// Knitting range entry with main and sub items, colours, stitch settings and a height.
+	/// </summary>
+	public interface ITableItemKnittingRangeViewModel : ITableItemRefBaseViewModel<Data.PatternData.Tables.ITableItemRefKnittingRange>, INotifyPropertyChanged, IComparable
+	{
+		Data.Key16 AdditionalYarnColor1Key { get; set; }
+
+		IColorItemViewModel AdditionalYarnColor1ViewModel { get; }
+
+		Data.Key16 AdditionalYarnColor2Key { get; set; }
+
+		IColorItemViewModel AdditionalYarnColor2ViewModel { get; }
+
+		Data.Key16 AdditionalYarnColor3Key { get; set; }
+
+		IColorItemViewModel AdditionalYarnColor3ViewModel { get; }
+
+		/// <summary>
+		/// Excluded from XML serialization and never null.
+		/// </summary>
+		[NotNull]
+		[XmlIgnore]
+		Data.PatternData.State.IControlDataBaseRw[] ControlData { get; set; }
+
+		string Description { [NotNull] get; set; }
+
+		int Factor { get; set; }
+
+		Data.PatternData.UnionKeyOrId FillId { get; set; }
+
+		IKnittingElementItemViewModel FillKnittingElementItemViewModel { get; }
+
+		/// <summary>
+		/// The height may come from a formula key, a measurement key, a stitch count or a linear
+		/// length; all are nullable.
+		/// </summary>
+		Data.Key16? HeightByFormulaKey { get; set; }
+
+		ITableItemFormulaViewModel HeightByFormulaViewModel { get; }
+
+		Data.Key16? HeightByMeasurementKey { get; set; }
+
+		ITableItemMeasurementViewModel HeightByMeasurementViewModel { get; }
+
+		int? HeightInStitches { get; set; }
+
+		int Index { get; set; }
+
+		/// <summary>
+		/// IsMainItem and IsSubItem classify the entry; GetMainItem returns the main entry of this
+		/// one.
+		/// </summary>
+		bool IsMainItem { get; }
+
+		bool IsRoundedOnTours { get; set; }
+
+		bool IsSubItem { get; }
+
+		[NotNull]
+		Data.DataColor ItemColor { get; set; }
+
+		Data.PatternData.Tables.KnittingRangeEnd? KnittingRangeEnd { get; set; }
+
+		double? LinearHeightInCm { get; set; }
+
+		ushort MainIndex { get; }
+
+		IShapeDataViewModel ShapeDataViewModel { get; }
+
+		Data.Key16 StitchDensityKey { get; set; }
+
+		ITableItemStitchDensityViewModel StitchDensityViewModel { get; }
+
+		Data.Key16 StitchLengthFrontKey { get; set; }
+
+		ITableItemStitchLengthViewModel StitchLengthFrontViewModel { get; }
+
+		Data.Key16 StitchLengthRearKey { get; set; }
+
+		ITableItemStitchLengthViewModel StitchLengthRearViewModel { get; }
+
+		ushort SubIndex { get; }
+
+		System.Collections.ObjectModel.ReadOnlyObservableCollection<ITableItemKnittingRangeViewModel> SubTableItemKnittingRangeCollection { get; }
+
+		Data.Key16 YarnColorKey { get; set; }
+
+		IColorItemViewModel YarnColorViewModel { get; }
+
+		ITableKnittingRangeViewModel TableKnittingRangeViewModel { get; }
+
+		/// <summary>
+		/// Returns the places where this range is used as a list.
+		/// </summary>
+		IList<IKnittingRangePlacementDataViewModel> GetKnittingRangeUsages();
+
+		ITableItemKnittingRangeViewModel GetMainItem();
+
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefKnittingRangeProperties>> ItemChanged;
+	}
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Windows.Media;
+using JetBrains.Annotations;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace Lanvemex.Components.ViewModelFactory
+{
+    /// <summary> ViewModel der <see cref="ITableItemRefStitchDensity"/> Schicht. </summary>
+    public interface ITableItemStitchDensityViewModel : ITableItemRefBaseViewModel<ITableItemRefStitchDensity>
+    {
+        /// <summary> Strichstärken-Farbe. </summary>
+        Color Color { get; set; }
+        
+        /// <summary> Beschreibung. </summary>
+        string Description { [NotNull] get; set; }
+        
+        /// <summary> Farbe in Datenform. </summary>
+        [NotNull]
+        DataColor ItemColor { get; set; }
+        
+        /// <summary> Stichdichte - Nadeln. </summary>
+        double Needles { get; set; }
+        
+        /// <summary> Stichdichte - Nadeln nach dem Stricken zur Kontrolle. </summary>
+        double? NeedlesAfterKnitForChecking { get; set; }
+        
+        /// <summary> Stichdichte - Reihen. </summary>
+        double Rows { get; set; }
+        
+        /// <summary> Stichdichte - Reihen nach dem Stricken zur Kontrolle. </summary>
+        double? RowsAfterKnitForChecking { get; set; }
+        
+        /// <summary> Formdaten. </summary>
+        IShapeDataViewModel ShapeDataViewModel { get; }
+
+        /// <summary> Übergeordnete Stichdichten-Tabelle. </summary>
+        ITableStitchDensityViewModel TableStitchDensityViewModel { get; }
+
+        /// <summary> Haupttabellen Index. Tabellenbezug.  </summary>
+        int MainIndex { get; }
+
+        /// <summary> Event zur Änderung der Eigenschaften von TableItemRefStitchDensityProperties. </summary>
+        event EventHandler<EventArgs<TableItemRefStitchDensityProperties>> ItemChanged;
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Infrastructure.Localization;
+namespace Lanvemex.Components.ViewModelFactory 
+{
+  /// <summary>
+  /// Repository item for the open main take-down control value.
+  /// </summary>
+  public interface ITakeDownMainOpenItemViewModel : IControlDataRepositoryItem<IControlDataTakeDownMainOpenRw>
+  {
+    /// <summary>
+    /// Values offered for selection, each limited to the byte range.
+    /// </summary>
+    IEnumerable<byte> PossibleValues { get; }
+  }
+}

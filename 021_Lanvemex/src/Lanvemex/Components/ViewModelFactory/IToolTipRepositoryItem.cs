@@ -1,0 +1,16 @@
+using Lanvemex.Components.Infrastructure.Localization;
+using Lanvemex.Components.Data;
+using Lanvemex.Infrastructure.Mvvm.Interfaces;
+namespace Lanvemex.Components.ViewModelFactory
+{
+  /// <summary>
+  /// ToolTip repository item view model.
+  /// </summary>
+  public interface IToolTipRepositoryItem : IStaticRepositoryItem
+  {
+    /// <summary>
+    /// Short display text for the C interface.
+    /// </summary>
+    string ShortDisplayText { get; }
+  }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Infrastructure.Localization;
+namespace Lanvemex.Components.ViewModelFactory 
+{
+  /// <summary>
+  /// Repository item for surrounding transfer control data.
+  /// </summary>
+  public interface ITransferSurroundingItemViewModel : IControlDataRepositoryItem<IControlDataTransferSurroundingRw>
+  {
+    /// <summary>
+    /// Values offered for selection, each limited to the byte range.
+    /// </summary>
+    IEnumerable<byte> PossibleValues { get; }
+  }
+}

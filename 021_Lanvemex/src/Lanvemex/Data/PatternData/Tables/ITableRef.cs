@@ -1,0 +1,651 @@
+using System.Collections.Generic;
+using System.Linq;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.KnittingElement;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Infrastructure.System.Threading;
+
+namespace Lanvemex.Data.PatternData.Tables
+{
+	internal sealed class TableRefShapeLine : TableRefBase<ITableItemRefShapeLine>, ITableRefShapeLine, ITableRefBase<ITableItemRefShapeLine>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefShapeLine>
+	{
+		private const ushort tableId = 654;
+
+		private const ushort BaseId = 99;
+
+		public TableRefShapeLine(ITableDataPresenter parent)
+			: base(parent)
+		{
+		}
+
+		public override ITableItemRefShapeLine CreateItem()
+		{
+			return new TableItemRefShapeLine(null);
+		}
+
+		public override TableKind Kind
+		{
+			get
+			{
+				return TableKind.ShapeLineRefTable;
+			}
+		}
+
+		/// <summary>
+		/// True when another line sharing the item's MajorId is a sub line; an unknown key gives
+		/// false.
+		/// </summary>
+		public bool HasSubItems(Key16 key)
+		{
+			ITableItemRefShapeLine tableItemRefShapeLine = this[key];
+			if (tableItemRefShapeLine != null)
+			{
+				lock (clv)
+				{
+					ushort majorId = tableItemRefShapeLine.MajorId;
+					foreach (ITableItemRefShapeLine current in this)
+					{
+						if (current.MajorId != majorId)
+							continue;
+
+						if (current.IsSubLine)
+						{
+							return true;
+						}
+					}
+				}
+			}
+			return false;
+		}
+
+		public bool HasSubItems(ITableItemRefShapeLine item)
+		{
+			return HasSubItems(item.Key);
+		}
+
+		/// <summary>
+		/// A main line is returned as is; a sub line maps to the non-sub line with the same
+		/// MajorId, or null when the sub line is not in this table or no such main line exists.
+		/// </summary>
+		public ITableItemRefShapeLine GetMainLine(ITableItemRefShapeLine subLine)
+		{
+			if (subLine == null)
+			{
+				return null;
+			}
+			if (!subLine.IsSubLine)
+			{
+				return subLine;
+			}
+			if (ContainsKey(subLine.Key))
+			{
+				return Enumerable.FirstOrDefault((System.Collections.Generic.IEnumerable<ITableItemRefShapeLine>)this, delegate(ITableItemRefShapeLine line)
+				{
+					if (!line.IsSubLine)
+					{
+						return line.MajorId == subLine.MajorId;
+					}
+					return false;
+				});
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Main keys use MajorIds 99, 1099 … 7099 with minor 0, so at most 8 main lines;
+		/// default(Key16) means none is free.
+		/// </summary>
+		public Key16 GetFreeMainKey()
+		{
+			Key16 key = default(Key16);
+			for (ushort num = 99; num <= 7500; num = (ushort)(num + 1000))
+			{
+				key = new Key16(num, 0);
+				bool flag = base.clv.ContainsKey(key);
+				if (!flag)
+				{
+					return key;
+				}
+			}
+			return default(Key16);
+		}
+
+		/// <summary>
+		/// Finds the first two free main keys from the same eight slots as GetFreeMainKey (7099 is
+		/// the last, as 8099 exceeds 7600). When only one is free it is left in key1 and the result
+		/// is false.
+		/// </summary>
+		public bool GetFreeMainKeys(out Key16 key1, out Key16 key2)
+		{
+			Key16 key4 = default(Key16);
+			key1 = default(Key16);
+			key2 = default(Key16);
+			for (ushort num = 99; num <= 7600; num = (ushort)(num + 1000))
+			{
+				key4 = new Key16(num, 0);
+				bool flag = base.clv.ContainsKey(key4);
+				if (!flag)
+				{
+					// An empty key1 marks that the first free slot has not been found yet.
+					bool flag2 = key1.Key == default(Key16).Key;
+					if (flag2)
+					{
+						key1 = key4;
+					}
+					else
+					{
+						key2 = key4;
+						return true;
+					}
+				}
+			}
+			return false;
+		}
+		/// <summary>
+		/// Sub keys keep the main MajorId and use minor ids 64 and 320 only; default(Key16) when
+		/// both are taken.
+		/// </summary>
+		public Key16 GetFreeSubKey(Key16 mainKey)
+		{
+			Key16 key = default(Key16);
+			ushort majorId = mainKey.MajorId;
+			for (ushort num = 64; num <= 512; num = (ushort)(num + 256))
+			{
+				key = new Key16(majorId, num);
+				bool flag = clv.ContainsKey(key);
+				if (!flag)
+				{
+					return key;
+				}
+			}
+			return default(Key16);
+		}
+
+		/// <summary>
+		/// Like GetFreeSubKey but over minors 64, 320 and 576; returns false, possibly with key1
+		/// set, when fewer than two are free.
+		/// </summary>
+		public bool GetFreeSubKeys(Key16 mainKey, out Key16 key1, out Key16 key2)
+		{
+			Key16 key4 = default(Key16);
+			key1 = default(Key16);
+			key2 = default(Key16);
+			ushort majorId = mainKey.MajorId;
+			for (ushort num = 64; num <= 768; num = (ushort)(num + 256))
+			{
+				key4 = new Key16(majorId, num);
+				bool flag = base.clv.ContainsKey(key4);
+				if (!flag)
+				{
+					bool flag2 = key1.Key == default(Key16).Key;
+					if (flag2)
+					{
+						key1 = key4;
+					}
+					else
+					{
+						key2 = key4;
+						return true;
+					}
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Widening is resolved per field in the order sub line, main line, then defaults. Returns
+		/// false when the line is unknown, has no main line, no defaults exist, widening is not
+		/// proportional, or no usable knitting element region is found; the ref outputs are only
+		/// written once every check has passed.
+		/// </summary>
+		public bool FindWideningInformation(Key16 shapeLineKey, ref FKey16 wideningKey, ref ShapeFlags shapeFlags, ref ushort wideningWidth, ref bool isMultiStepWidening, out ITableItemRefShapeLine subShapeLine)
+		{
+			ITableItemRefShapeLine tableItemRefShapeLine = this[shapeLineKey];
+			if (tableItemRefShapeLine == null)
+			{
+				subShapeLine = null;
+				return false;
+			}
+			subShapeLine = tableItemRefShapeLine;
+			ITableItemRefShapeLine mainLine = GetMainLine(subShapeLine);
+			if (mainLine == null)
+			{
+				return false;
+			}
+			PatternDataPresenter patternData = base.TableDataPresenter as PatternDataPresenter;
+			IDefaultShapeLineValues defaultShapeLineValues = patternData != null ? patternData.ShapeLineData.DefaultValues : null;
+			if (defaultShapeLineValues == null)
+			{
+				return false;
+			}
+			// A sub line widens either by its own proportional setting or, when it has no
+			// widening, by inheriting a proportional setting from its main line; any other mode
+			// stops the lookup.
+			if (subShapeLine.WidthWideningPresenter != WidthWideningPresenter.ProportionalWidening)
+			{
+				if (subShapeLine.WidthWideningPresenter != WidthWideningPresenter.NoWidening)
+				{
+					return false;
+				}
+				if (mainLine.WidthWideningPresenter != WidthWideningPresenter.ProportionalWidening)
+				{
+					return false;
+				}
+			}
+			UnionKeyOrId value;
+			// An element that is present but empty counts as unset, so the lookup falls through to
+			// the next level.
+			if (subShapeLine.ShapeLineValues.WideningElement.HasValue && !subShapeLine.ShapeLineValues.WideningElement.Value.IsEmpty)
+			{
+				value = subShapeLine.ShapeLineValues.WideningElement.Value;
+			}
+			else if (mainLine.ShapeLineValues.WideningElement.HasValue && !mainLine.ShapeLineValues.WideningElement.Value.IsEmpty)
+			{
+				value = mainLine.ShapeLineValues.WideningElement.Value;
+			}
+			else
+			{
+				if (defaultShapeLineValues.WideningElement.IsEmpty)
+				{
+					return false;
+				}
+				value = defaultShapeLineValues.WideningElement;
+			}
+			IShapeData shapeData = patternData.ShapeData;
+			IShapeDataPresenter shapeDataPresenter = shapeData?.Presenter;
+			IKnittingElementsDataPresenter knittingElementsData;
+			if (shapeDataPresenter != null)
+			{
+				knittingElementsData = (IKnittingElementsDataPresenter)shapeDataPresenter;
+			}
+			else
+			{
+				knittingElementsData = (IKnittingElementsDataPresenter)shapeData;
+			}
+			IKnittingElementHost host = knittingElementsData?.GetRegion(value);
+			// Only valid elements built on the standard technology model can supply widening data.
+			if (host == null || !host.Data.Header.IsValid || host.Data.TechnologyModel != KnittingTechnologyModel.Standard)
+			{
+				return false;
+			}
+			// The half-sleeve flag picks the default technology and the line's right mirror picks
+			// the default side; both give way to values carried by the widening element itself.
+			IRegionizedKnittingElementData regionizedData = GetRegionizedData(host, value, patternData.ShapeInfo.ShapeDataId == ShapeDataId.HalfSleeve, subShapeLine.Mirror == MirrorKind.Right);
+			if (regionizedData == null)
+			{
+				return false;
+			}
+			// wideningKey is assigned before the flags and width, so all three are set together
+			// only on the true path.
+			wideningKey = regionizedData.Header.DataId;
+			if (subShapeLine.ShapeLineValues.ShapeOverlapWidthWidening.HasValue)
+			{
+				// The overlap flag is added to the caller's flags rather than replacing them.
+				shapeFlags = shapeFlags.Add(subShapeLine.ShapeLineValues.ShapeOverlapWidthWidening.Value);
+			}
+			else if (mainLine.ShapeLineValues.ShapeOverlapWidthWidening.HasValue)
+			{
+				shapeFlags = shapeFlags.Add(mainLine.ShapeLineValues.ShapeOverlapWidthWidening.Value);
+			}
+			else
+			{
+				shapeFlags = shapeFlags.Add(defaultShapeLineValues.ShapeOverlapWidthWidening);
+			}
+			ushort? wideningWidth2 = subShapeLine.ShapeLineValues.WideningWidth;
+			if (wideningWidth2.HasValue)
+			{
+				wideningWidth = (ushort)subShapeLine.ShapeLineValues.WideningWidth;
+			}
+			else
+			{
+				wideningWidth2 = mainLine.ShapeLineValues.WideningWidth;
+				if (wideningWidth2.HasValue)
+				{
+					wideningWidth = (ushort)mainLine.ShapeLineValues.WideningWidth;
+				}
+				else
+				{
+					wideningWidth = defaultShapeLineValues.WideningWidth;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Chooses the regionized data for the element. An explicit technology on the element must
+		/// have at least one matching source region, otherwise null; without one, the default
+		/// technology switches to the other technology when it has no region. The requested side is
+		/// used when present, else the opposite side.
+		/// </summary>
+		private IRegionizedKnittingElementData GetRegionizedData(IKnittingElementHost host, UnionKeyOrId elementId, bool isHalfSleeve, bool isMirrored)
+		{
+			KnittingTechnology technology = isHalfSleeve ? KnittingTechnology.OneByOneL1 : KnittingTechnology.Standard;
+			MirrorKind mirror = isMirrored ? MirrorKind.Right : MirrorKind.None;
+			if (elementId.Technology.HasValue)
+			{
+				switch (elementId.Technology.Value)
+				{
+					case KnittingTechnology.Standard:
+						if (!host.HasSourceRegion(SourceRegion.StandardLeft) && !host.HasSourceRegion(SourceRegion.StandardRight))
+						{
+							return null;
+						}
+						break;
+					case KnittingTechnology.OneByOneL1:
+						if (!host.HasSourceRegion(SourceRegion.OneByOneL1Left) && !host.HasSourceRegion(SourceRegion.OneByOneL1Right))
+						{
+							return null;
+						}
+						break;
+				}
+				technology = elementId.Technology.Value;
+			}
+			else if (technology == KnittingTechnology.Standard)
+			{
+				if (!host.HasSourceRegion(SourceRegion.StandardLeft) && !host.HasSourceRegion(SourceRegion.StandardRight))
+				{
+					technology = KnittingTechnology.OneByOneL1;
+				}
+			}
+			else if (technology == KnittingTechnology.OneByOneL1)
+			{
+				if (!host.HasSourceRegion(SourceRegion.OneByOneL1Left) && !host.HasSourceRegion(SourceRegion.OneByOneL1Right))
+				{
+					technology = KnittingTechnology.Standard;
+				}
+			}
+			if (elementId.Mirror.HasValue)
+			{
+				mirror = elementId.Mirror.Value;
+			}
+			// Unmirrored requests prefer the left region and mirrored requests prefer the right;
+			// each falls back to the other side.
+			switch (technology)
+			{
+				case KnittingTechnology.Standard:
+					if (mirror == MirrorKind.None)
+					{
+						if (host.HasSourceRegion(SourceRegion.StandardLeft))
+						{
+							return host.GetRegionizedData(KnittingElementRegions.RegionIdStandardLeft, false);
+						}
+						return host.GetRegionizedData(KnittingElementRegions.RegionIdStandardRight, false);
+					}
+					if (host.HasSourceRegion(SourceRegion.StandardRight))
+					{
+						return host.GetRegionizedData(KnittingElementRegions.RegionIdStandardRight, false);
+					}
+					return host.GetRegionizedData(KnittingElementRegions.RegionIdStandardLeft, false);
+				case KnittingTechnology.OneByOneL1:
+					if (mirror == MirrorKind.None)
+					{
+						if (host.HasSourceRegion(SourceRegion.OneByOneL1Left))
+						{
+							return host.GetRegionizedData(KnittingElementRegions.RegionId1x1L1Left, false);
+						}
+						return host.GetRegionizedData(KnittingElementRegions.RegionId1x1L1Right, false);
+					}
+					if (host.HasSourceRegion(SourceRegion.OneByOneL1Right))
+					{
+						return host.GetRegionizedData(KnittingElementRegions.RegionId1x1L1Right, false);
+					}
+					return host.GetRegionizedData(KnittingElementRegions.RegionId1x1L1Left, false);
+				default:
+					return null;
+			}
+		}
+	}
+	internal sealed class TableRefShapeMark : TableRefBase<ITableItemRefShapeMark>, ITableRefShapeMark, ITableRefBase<ITableItemRefShapeMark>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefShapeMark>
+	{
+		public TableRefShapeMark(ITableDataPresenter parent)
+			: base(parent)
+		{
+		}
+
+		public override ITableItemRefShapeMark CreateItem()
+		{
+			return new TableItemRefShapeMark(null);
+		}
+
+		public override TableKind Kind
+		{
+			get
+			{
+				return TableKind.ShapeMarkRefTable;
+			}
+		}
+	}
+	internal sealed class TableRefFabricPiece : TableRefBase<ITableItemRefFabricPiece>, ITableRefFabricPiece, ITableRefBase<ITableItemRefFabricPiece>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefFabricPiece>
+	{
+		public TableRefFabricPiece(ITableDataPresenter parent)
+			: base(parent)
+		{
+		}
+
+		public override ITableItemRefFabricPiece CreateItem()
+		{
+			return new TableItemRefFabricPiece(null);
+		}
+
+		public override TableKind Kind
+		{
+			get
+			{
+				return TableKind.FabricPieceRefTable;
+			}
+		}
+		/// <summary>
+		/// Fabric piece main keys are 9999, 19999 … 59999, six slots; 69999 would pass ushort range
+		/// but exceeds the loop limit.
+		/// </summary>
+		public Key16 GetNextFreeMainKey()
+		{
+			Key16 key = default(Key16);
+			for (ushort num = 9999; num <= 59999; num = (ushort)(num + 10000))
+			{
+				key = new Key16(num);
+				bool flag = ContainsKey(key);
+				if (!flag)
+				{
+					return key;
+				}
+			}
+			return default(Key16);
+		}
+	}
+
+	internal sealed class TableRefYarnMeasureWheel : TableRefBase<ITableItemRefYarnMeasureWheel>, ITableRefYarnMeasureWheel, ITableRefBase<ITableItemRefYarnMeasureWheel>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefYarnMeasureWheel>
+	{
+		public TableRefYarnMeasureWheel(ITableDataPresenter parent)
+			: base(parent)
+		{
+		}
+
+		public override ITableItemRefYarnMeasureWheel CreateItem()
+		{
+			return new TableItemRefYarnMeasureWheel(null);
+		}
+
+		public override TableKind Kind
+		{
+			get
+			{
+				return TableKind.YarnMeasureWheelRefTable;
+			}
+		}
+		/// <summary>
+		/// Keys step by 8 from 1 (1, 9, 17 …); when all are taken an exception is thrown instead of
+		/// returning an empty key.
+		/// </summary>
+		public Key16 GetNextFreeKey()
+		{
+			for (ushort num = 1; num < ushort.MaxValue; num = (ushort)(num + 8))
+			{
+				if (!clv.ContainsKey(new Key16(num)))
+				{
+					return new Key16(num);
+				}
+			}
+			throw new Lanvemex.Data.PatternData.DataException(Res.YarnsAreFullyUsedHint);
+		}
+	}
+
+	internal sealed class TableRefYarn : TableRefBase<ITableItemRefYarn>, ITableRefYarn, ITableRefBase<ITableItemRefYarn>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefYarn>
+	{
+		public TableRefYarn(ITableDataPresenter parent)
+			: base(parent)
+		{
+		}
+
+		public override ITableItemRefYarn CreateItem()
+		{
+			return new TableItemRefYarn(null);
+		}
+
+		public override TableKind Kind
+		{
+			get
+			{
+				return TableKind.YarnRefTable;
+			}
+		}
+		/// <summary>
+		/// Same key scheme as the measuring wheel table: 1, 9, 17 … up to 65529, throwing when
+		/// full.
+		/// </summary>
+		public Key16 GetNextFreeKey()
+		{
+			for (ushort num = 1; num < ushort.MaxValue; num = (ushort)(num + 8))
+			{
+				if (!clv.ContainsKey(new Key16(num)))
+				{
+					return new Key16(num);
+				}
+			}
+			throw new Lanvemex.Data.PatternData.DataException(Res.YarnsAreFullyUsedHint);
+		}
+	}
+
+	internal sealed class TableRefStitchDensity : TableRefBase<ITableItemRefStitchDensity>, ITableRefStitchDensity, ITableRefBase<ITableItemRefStitchDensity>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefStitchDensity>
+	{
+		public TableRefStitchDensity(ITableDataPresenter parent)
+			: base(parent)
+		{
+		}
+
+		public override ITableItemRefStitchDensity CreateItem()
+		{
+			return new TableItemRefStitchDensity(null);
+		}
+
+		public override TableKind Kind
+		{
+			get
+			{
+				return TableKind.StitchDensityRefTable;
+			}
+		}
+		/// <summary>
+		/// Stitch density main keys are 10, 110 … 910, ten slots; default(Key16) when all are used.
+		/// </summary>
+		public Key16 GetNextFreeMainKey()
+		{
+			Key16 key = default(Key16);
+			for (ushort num = 10; num <= 1000; num = (ushort)(num + 100))
+			{
+				key = new Key16(num);
+				bool flag = ContainsKey(key);
+				if (!flag)
+				{
+					return key;
+				}
+			}
+			return default(Key16);
+		}
+	}
+	internal sealed class TableRefYpi : TableRefParameterBase<ITableItemRefYpi>, ITableRefYpi, ITableRefParameterBase<ITableItemRefYpi>, ITableRefParameterBase, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, Lanvemex.Components.Data.PatternData.Tables.ITableRefBase<Lanvemex.Components.Data.PatternData.Tables.ITableItemRefYpi>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.Tables.ITableItemRefYpi>
+	{
+		private TableItemRefYpi ypiKmmw;
+
+		/// <summary>
+		/// Found once on first access and cached. First throws when no Kmmw item exists in the
+		/// table.
+		/// </summary>
+		public ITableItemRefYpi YpiKmmw => ypiKmmw ?? (ypiKmmw = Enumerable.First(Enumerable.Cast<TableItemRefYpi>((System.Collections.IEnumerable)base.clv), item => item.ItemType == TableItemYpiType.Kmmw));
+
+		public TableRefYpi(ITableDataPresenter parent)
+			: base(parent)
+		{
+		}
+
+		public override ITableItemRefYpi CreateItem()
+		{
+			return new TableItemRefYpi(null);
+		}
+
+		public override TableKind Kind
+		{
+			get
+			{
+				return TableKind.YpiRefBaseTable;
+			}
+		}
+		/// <summary>
+		/// Hidden indexes are multiples of 100 from 100 to 56100; returns the lowest one no
+		/// parameter item uses, 100 for an empty table, or null when all 561 are used.
+		/// </summary>
+		public ushort? GetNextFreeYpiIndex()
+		{
+			if (base.clv.Count == 0)
+			{
+				return 100;
+			}
+			for (ushort index = 100; index <= 56100; index += 100)
+			{
+				if (Enumerable.All(ParameterItems, delegate(ITableItemRefYpi item)
+				{
+					int? hiddenIndex = item.HiddenIndex;
+
+					ushort num3 = index;
+					return (hiddenIndex.GetValueOrDefault() != num3) || !hiddenIndex.HasValue;
+				}))
+				{
+					return index;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The type argument does not narrow the search: the next sort index is the highest
+		/// SortIndex of any parameter item plus 100, e.g. 300 after 100 and 200; 100 when there are
+		/// none. A maximum above 65435 wraps in the ushort cast.
+		/// </summary>
+		public ushort GetNextSortIndexByType(TableItemYpiType itemType)
+		{
+			if (base.clv.Count > 0)
+			{
+				List<ITableItemRefYpi> list = ParameterItems.ToList();
+				if (list.Count > 0)
+				{
+					return (ushort)(Enumerable.Max<ITableItemRefYpi, ushort>(list, item => item.SortIndex) + 100);
+				}
+			}
+			return 100;
+		}
+
+		public override bool Add(ITableItemRefYpi item)
+		{
+			// Zero means unassigned, so the item is placed after all existing ones before it is
+			// added.
+			if (item.SortIndex == 0)
+			{
+				item.SortIndex = GetNextSortIndexByType(item.ItemType);
+			}
+			return base.Add(item);
+		}
+	}
+}

@@ -1,0 +1,731 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Lanvemex.Nortarix.Vision.Data;
+using Lanvemex.Nortarix.Vision.Diagnostics;
+using Lanvemex.Nortarix.Vision.WPF.Commands.ShapeTables;
+using Lanvemex.Components.Business;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.Diagnostics;
+using Lanvemex.Components.Data.Extensions;
+using Lanvemex.Components.Data.Maths;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.FlowTables;
+using Lanvemex.Components.Data.PatternData.FlowTables.FlowTable;
+using Lanvemex.Components.Data.PatternData.KnittingElement;
+using Lanvemex.Components.Data.PatternData.PatternElement;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.Tables.Shape;
+using Lanvemex.Components.Infrastructure;
+
+namespace Lanvemex.Nortarix.Vision.Service.Vision
+{
+    /// <summary>
+    ///     The rasterize shape base.
+    /// </summary>
+    internal sealed partial class RasterizeShape : IRasterizeShapeElement
+    {
+        /// <summary>
+        /// Rasterizes this shape table matrix.
+        /// </summary>
+        public void Rasterize()
+        {
+            var tables = ams.Knitting;
+            int left = amj.X;
+            int right = amk.X;
+            ami = new InternalStates { defaultShapeLineValues = DefaultShapeLineValues(amt), };
+            ami.defaultFadeOutKeAssignment = DefaultKeAssignment(ami.defaultShapeLineValues);
+            ami.defaultFadeOutWidth = DefaultWidth(ami.defaultShapeLineValues);
+            // Rows are visited in steps of 16, so only every sixteenth row of the matrix is
+            // rasterized here.
+            for (int y = amw; y <= amx; y += 16) {
+                var jobMatrixElementQueue = new List<FlowLine>();
+                // Each row restarts the toggle so edge parity never carries over from the previous
+                // row.
+                bool flag = SteppingDirection == ShapeSteppingDirection.LeftToRight;
+                for (ushort column = (ushort)left; column <= right; ++column) {
+                    ushort keyA = amy[y, column].leftKey;
+                    ushort keyB = amy[y, column].rightKey;
+                    if (keyA != 0) {
+                        // The flag flips on every non-zero key in the row, so edges alternate
+                        // between left boundaries (fading backward) and right boundaries (fading
+                        // forward), starting from the stepping direction.
+                        flag = !flag;
+                        if (flag) {
+                            var flowLineA = new FlowLine(GetLineReference(amy[y, column].leftKey), Boundary.Left, column, DirectionType.Backward);
+                            if (IsFadeoutActive(flowLineA)) {
+                                jobMatrixElementQueue.Add(flowLineA);
+                            }
+                        } else {
+                            var flowLine = new FlowLine(GetLineReference(amy[y, column].leftKey), Boundary.Right, column, DirectionType.Forward);
+                            if (IsFadeoutActive(flowLine)) {
+                                jobMatrixElementQueue.Add(flowLine);
+                            }
+                        }
+                    }
+
+                    if (keyB != 0) {
+                        flag = !flag;
+                        if (flag) {
+                            var flowLineC = new FlowLine(GetLineReference(amy[y, column].rightKey), Boundary.Left, column, DirectionType.Backward);
+                            if (IsFadeoutActive(flowLineC)) {
+                                jobMatrixElementQueue.Add(flowLineC);
+                            }
+                        } else {
+                            var flowLineD = new FlowLine(GetLineReference(amy[y, column].rightKey), Boundary.Right, column, DirectionType.Forward);
+                            if (IsFadeoutActive(flowLineD)) {
+                                jobMatrixElementQueue.Add(flowLineD);
+                            }
+                        }
+                    }
+                }
+
+                if (jobMatrixElementQueue.Count != 0) {
+                    FlowLine boundaryLeft = null;
+                    FlowLine boundaryRight = null;
+                    // Lines are paired in queue order: a left line starts a new pair, and the next
+                    // right line completes it. A right line with no left before it stays unpaired
+                    // and keeps its full width.
+                    foreach (var flowLine in jobMatrixElementQueue) {
+                        if (flowLine.Horizontal == Boundary.Left) {
+                            boundaryLeft = flowLine;
+                            boundaryRight = null;
+                        } else if (flowLine.Horizontal == Boundary.Right) {
+                            boundaryRight = flowLine;
+                        }
+
+                        // The non-short-circuit & evaluates both sides; the result is the same as
+                        // && because both operands are plain null checks.
+                        if (boundaryLeft != null & boundaryRight != null) {
+                            // Widths are trimmed only when the left line's column lies past the
+                            // right line's column; otherwise the two fade regions are left as
+                            // computed.
+                            if (boundaryLeft.Column > boundaryRight.Column) {
+                                ushort distance = (ushort)(boundaryLeft.Column - boundaryRight.Column + 1);
+                                // Overlapping pair: the left line loses the rounded-up half of the
+                                // overlap and the right line the rounded-down half, e.g. columns
+                                // 20 and 15 give distance 6, so each loses 3; distance 5 makes the
+                                // left lose 3 and the right 2.
+                                boundaryLeft.FadeOutWidth = (ushort)(boundaryLeft.FadeOutWidth - ((ushort)((distance / 2) + (distance % 2))));
+                                boundaryRight.FadeOutWidth = (ushort)(boundaryRight.FadeOutWidth - ((ushort)(distance / 2)));
+
+                                // Prevent from out of matrix
+                                if (boundaryLeft.Column > GetEndColumn(boundaryRight)) {
+                                    // Second trim step, applied when the already shortened region
+                                    // would still reach past the partner's end column.
+                                    boundaryLeft.FadeOutWidth = (ushort)(boundaryLeft.FadeOutWidth - ((ushort)(boundaryLeft.Column - boundaryRight.Column)));
+                                }
+
+                                if (boundaryRight.Column < GetEndColumn(boundaryLeft)) {
+                                    boundaryRight.FadeOutWidth = (ushort)(boundaryRight.FadeOutWidth - ((ushort)(boundaryLeft.Column - boundaryRight.Column)));
+                                }
+                            }
+
+                            // The pair is reset after every check so each left line is matched
+                            // with at most one right line.
+                            boundaryLeft = null;
+                            boundaryRight = null;
+                        }
+                    }
+
+                    // Widths are settled for the whole row before any line is written, so the
+                    // trims above take effect in every write.
+                    foreach (var flowLine in jobMatrixElementQueue) {
+                        ApplyJobMatrixElement(y, flowLine);
+                    }
+
+                    // Clean up the needles which are marked for shortening.
+                    var tableShapeFlags = tables.GetShapeFlags(y);
+                    NeedleActionId[] needleActionsLeft = null;
+                    NeedleActionId[] needleActionsRight = null;
+                    SymbolId[] needleSymbol = null;
+                    Key16[] needleSource = null;
+                    // Only every third column is inspected for shortening flags.
+                    for (int index = 0; index < tableShapeFlags.Length; index += 3) {
+                        if (ShapeFlagsExt.IsShortenFlags(tableShapeFlags[index])) {
+                            // The row tables are fetched lazily, only once the first shortened
+                            // needle is found in the row.
+                            if (needleActionsLeft == null) {
+                                needleActionsLeft = tables.GetNeedleActionsLeft(y);
+                                needleActionsRight = tables.GetNeedleActionsRight(y);
+                                needleSymbol = tables.GetSymbols(y);
+                                needleSource = tables.GetSources(y);
+                            }
+
+                            needleActionsLeft[index] = needleActionsRight[index] = NeedleActionId.Heel;
+                            needleSymbol[index] = SymbolId.Heel;
+                            needleSource[index] = Key16.Empty;
+                            // Reports that no needle is assigned at this position, to match the
+                            // cleared source.
+                            ams.Output.NoNeedle(y, index);
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Determines whether a fade out is assigned to the flow line.
+        /// </summary>
+        /// <param name="flowLine">The job matrix element.</param>
+        /// <returns>Returns true if the line could be added, otherwise false.</returns>
+        private bool IsFadeoutActive(FlowLine flowLine)
+        {
+            UnionKeyOrId? keAssignment = null;
+            ushort? regionizationWidth = null;
+            ITableItemRefShapeLine lineValuesInShapeTable = flowLine.LineReference.GetLineInTables();
+            IFadeOutRef? flag = null;
+            if (lineValuesInShapeTable.IsValid()) {
+                var tableLine = ams.ShapeTable.Lines
+                                    .FindTableItem(lineValuesInShapeTable);
+                if (tableLine == null) {
+                    Key16 lineKey = Key16Ext.Compose(lineValuesInShapeTable.GetKey(), lineValuesInShapeTable.GetTableType(), (ushort)ShapeMarkingListingIds.ShapeLine);
+                    ams.Output.Add(new InvalidReferenceToLineMessage(lineKey.Key, SteppingDirection));
+                } else {
+                    keAssignment = tableLine.FadeOutRef.FadeOutKeAssignment;
+                    regionizationWidth = tableLine.FadeOutRef.RegionizationWidth;
+                    flag = tableLine.FadeOutRef;
+                }
+            }
+
+            // Width precedence: the default, then the shape table entry, then the value on the
+            // referenced line itself, with the last one present winning.
+            ushort fadeOutWidth = ami.defaultFadeOutWidth;
+            if (regionizationWidth.HasValue) {
+                fadeOutWidth = regionizationWidth.GetValueOrDefault();
+            }
+
+            ushort? fadeOutWidth2 = (lineValuesInShapeTable.FadeOutRef.RegionizationWidth);
+            if (fadeOutWidth2.HasValue) {
+                fadeOutWidth2 = (lineValuesInShapeTable.FadeOutRef.RegionizationWidth);
+                fadeOutWidth = fadeOutWidth2.GetValueOrDefault();
+            }
+
+            flowLine.FadeOutWidth = fadeOutWidth;
+            // A zero width disables the fade-out, so no knitting data or element is attached and
+            // the line is rejected.
+            if (fadeOutWidth > 0) {
+                UnionKeyOrId fadeOutKeAssignment = ami.defaultFadeOutKeAssignment;
+                if (keAssignment.HasValue) {
+                    fadeOutKeAssignment = keAssignment.GetValueOrDefault();
+                }
+
+                UnionKeyOrId? lineKeAssignment = lineValuesInShapeTable.FadeOutRef.FadeOutKeAssignment;
+                if (lineKeAssignment.HasValue) {
+                    lineKeAssignment = lineValuesInShapeTable.FadeOutRef.FadeOutKeAssignment;
+                    fadeOutKeAssignment = lineKeAssignment.GetValueOrDefault();
+                    // The line's own assignment wins and becomes the reference that later gets
+                    // rewritten with the resolved key.
+                    flag = lineValuesInShapeTable.FadeOutRef;
+                }
+
+                if (!fadeOutKeAssignment.IsEmpty) {
+                    if (ams.KnittingElementManager.ManufacturingElementIsCached(fadeOutKeAssignment)) {
+                        var m = ams.KnittingElementManager.FindByKey(fadeOutKeAssignment);
+                        if (m != null) {
+                            var iRegionizedKnittingElementData = m.RegionizeKnittingData(fadeOutKeAssignment, ams.WobbleControlEnabled, flowLine.Key);
+                            if (iRegionizedKnittingElementData == null) {
+                                // Each failing assignment is reported only once per rasterization,
+                                // tracked through failedKnittingElements.
+                                if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
+                                    ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.GetKey().Key, fadeOutKeAssignment));
+                                    ami.failedKnittingElements.Add(fadeOutKeAssignment);
+                                }
+                            } else if (iRegionizedKnittingElementData.ElementType != KnittingElementType.Needle) {
+                                if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
+                                    ams.Output.Add(new InvalidPatternMessage(lineValuesInShapeTable.GetKey().Key, fadeOutKeAssignment));
+                                    ami.failedKnittingElements.Add(fadeOutKeAssignment);
+                                }
+                            } else if (iRegionizedKnittingElementData.Pattern.GetPatternLength() > Constant.SupportedNeedleAssignmentLength) {
+                                if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
+                                    ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.GetKey().Key, fadeOutKeAssignment));
+                                    ami.failedKnittingElements.Add(fadeOutKeAssignment);
+                                }
+                            } else {
+                                flowLine.KnittingData = iRegionizedKnittingElementData;
+                                // When output is being collected, a key-based assignment is
+                                // replaced by the resolved element's key.
+                                if (flag != null && flag.FadeOutKeAssignment.HasValue) {
+                                    if (ams.IsCollectingOutput) {
+                                        UnionKeyOrId unionKeyOrId = flag.FadeOutKeAssignment.GetValueOrDefault();
+                                        if (unionKeyOrId.IsKey()) {
+                                            flag.FadeOutKeAssignment = UnionKeyOrId.FromKey(iRegionizedKnittingElementData.KnittingElement.Key);
+                                        }
+                                    }
+                                } else {
+                                    // With no explicit assignment, the resolved key is stored as
+                                    // the default for the shape.
+                                    SetDefaultKeAssignment(DefaultShapeLineValues(amt), UnionKeyOrId.FromKey(iRegionizedKnittingElementData.KnittingElement.Key));
+                                }
+                            }
+                        }
+                    } else if (ams.KnittingElementManager.Contains(fadeOutKeAssignment)) {
+                        flowLine.KnittingElement =
+                            ams.KnittingElementManager.FindByPatternPosition(fadeOutKeAssignment.Key);
+                        if (flowLine.KnittingElement == null) {
+                            if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
+                                ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.GetKey().Key, fadeOutKeAssignment));
+                                ami.failedKnittingElements.Add(fadeOutKeAssignment);
+                            }
+                        }
+                    }
+                }
+            }
+
+            // The line is queued only if it got either regionized data or a plain knitting
+            // element.
+            return flowLine.KnittingElement != null || flowLine.KnittingData != null;
+        }
+
+        /// <summary>
+        /// Applies the job matrix element.
+        /// </summary>
+        /// <param name="row">The row.</param>
+        /// <param name="flowLine">The job matrix element.</param>
+        private void ApplyJobMatrixElement(int row, FlowLine flowLine)
+        {
+            // Regionized data takes precedence; a line that has both is written only through the
+            // pattern map.
+            if (flowLine.KnittingData != null) {
+                WriteToKnittingMap(row, flowLine);
+                return;
+            }
+
+            if (flowLine.KnittingElement != null) {
+                WriteToKnittingTable(row, flowLine);
+            }
+        }
+
+        /// <summary>
+        /// Writes to the knitting grid.
+        /// </summary>
+        /// <param name="row">The row.</param>
+        /// <param name="flowLine">The job matrix element.</param>
+        private void WriteToKnittingMap(int row, FlowLine flowLine)
+        {
+            var knittingData = flowLine.KnittingData!;
+            var knittingTables = ams.Knitting;
+            var needleActionsLeft = knittingTables.GetNeedleActionsLeft(row);
+            var needleActionsRight = knittingTables.GetNeedleActionsRight(row);
+            var needleSymbol = knittingTables.GetSymbols(row);
+            var elementKeys = knittingTables.GetKnittingElementKeys(row);
+            var patternColumns = knittingTables.GetPatternColumns(row);
+            var patternRows = knittingTables.GetPatternRows(row);
+            var priorities = knittingTables.GetPriorities(row);
+            var source = knittingTables.GetSources(row);
+            Key16[]? colorsFront = null;
+            Key16[]? colorsRear = null;
+            int[]? colorPriorities = null;
+            Key16[]? colorIndicesFront = null;
+            Key16[]? colorIndicesRear = null;
+            var item = knittingData.Pattern.Rows.First();
+            SymbolId[]? symbolIds = null;
+            bool isWithSymbols = ((ISimpleRowData)item).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.NeedleSymbolId).TryGetValues(ref symbolIds);
+            if (flowLine.IsSetup) {
+                colorsFront = knittingTables.GetColorsFront(row);
+                colorsRear = knittingTables.GetColorsRear(row);
+                colorPriorities = knittingTables.GetColorPriorities(row);
+                bool isWithColorFront = ((ISimpleRowData)item).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).TryGetValues(ref colorIndicesFront);
+                bool isWithColorBack = ((ISimpleRowData)item).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).TryGetValues(ref colorIndicesRear);
+            }
+
+            ushort type = (ushort)item.RowIndex;
+            FKey16 source2 = knittingData.KnittingElement.Key;
+            int patternWidth = knittingData.Pattern.Width;
+            int colorIndexUseDefault = amt.Priority;
+            // A zero priority, or one below the base, falls back to the base priority, and never
+            // below 1.
+            if (colorIndexUseDefault == 0 || colorIndexUseDefault < amt.BasePriority) {
+                colorIndexUseDefault = Math.Max(1, amt.BasePriority);
+            }
+
+            // Left boundaries fade backward, so the span runs from the end column up to the line's
+            // column. Right boundaries run the other way.
+            ushort leftColum = flowLine.Horizontal == Boundary.Left ? GetEndColumn(flowLine) : flowLine.Column;
+            ushort rightColum = flowLine.Horizontal == Boundary.Left ? flowLine.Column : GetEndColumn(flowLine);
+
+            // Start shortening in a way that alternatingly rows are not considered.
+            if (ams.WobbleControlEnabled) {
+                if (flowLine.Horizontal == Boundary.Left) {
+                    // With wobble control the span is scaled by LimitedMinDistanceOfShapeFlags and
+                    // anchored at the left end for left lines and at the right end for right
+                    // lines.
+                    ushort offsetInPixel = (ushort)((rightColum - leftColum + 1) * LimitedMinDistanceOfShapeFlags);
+                    rightColum = (ushort)(leftColum + offsetInPixel - 1);
+                } else {
+                    ushort offsetInPixel = (ushort)((rightColum - leftColum + 1) * LimitedMinDistanceOfShapeFlags);
+                    leftColum = (ushort)(rightColum - offsetInPixel + 1);
+                }
+            }
+
+            var leftColumn = leftColum;
+            // The pattern column starts at 1 and wraps to 0 when it reaches the pattern width, so
+            // a 4-wide pattern is used as 1,2,3,0,1,...
+            ushort colorPosition = 1;
+            while (leftColumn <= rightColum) {
+                if (colorPosition == patternWidth) {
+                    colorPosition = 0;
+                }
+
+                // A needle is overwritten only when its stored priority is not higher than this
+                // shape's priority; equal priority also overwrites.
+                if (priorities[leftColumn] <= colorIndexUseDefault) {
+                    needleSymbol[leftColumn] = symbolIds![colorPosition];
+                    needleActionsLeft[leftColumn] = NeedleActionId.Heel;
+                    needleActionsRight[leftColumn] = NeedleActionId.Heel;
+                    priorities[leftColumn] = colorIndexUseDefault;
+                    elementKeys[leftColumn] = source2;
+                    patternColumns[leftColumn] = colorPosition;
+                    patternRows[leftColumn] = type;
+                    source[leftColumn] = flowLine.LineReference.Source;
+                    ams.Output.NeedleAssigned(row, leftColumn, flowLine.LineReference.Source,
+                        FloatingFormInfoItemSectionKind.KnittingElement, Key16.Empty);
+                }
+
+                // Colours have their own priority table and are written only for setup lines.
+                if (flowLine.IsSetup && colorPriorities != null && colorPriorities[leftColumn] <= colorIndexUseDefault) {
+                    colorsFront![leftColumn] = colorIndicesFront![colorPosition];
+                    colorsRear![leftColumn] = colorIndicesRear![colorPosition];
+                    colorPriorities[leftColumn] = colorIndexUseDefault;
+                }
+
+                leftColumn = (ushort)(leftColumn + 1);
+                colorPosition = (ushort)(colorPosition + 1);
+            }
+        }
+
+        /// <summary>
+        /// Writes to the knitting tables.
+        /// </summary>
+        /// <param name="row">The row.</param>
+        /// <param name="data">The data.</param>
+        private void WriteToKnittingTable(int row, FlowLine data)
+        {
+            var figure = data.KnittingElement!;
+            var rasterizationKnatting = ams.Knitting;
+
+            var needleActionsLeft = rasterizationKnatting.GetNeedleActionsLeft(row);
+            var needleActionsRight = rasterizationKnatting.GetNeedleActionsRight(row);
+            var priorities = rasterizationKnatting.GetPriorities(row);
+            var symbolIds1 = rasterizationKnatting.GetSymbols(row);
+            var mSrcValue1 = rasterizationKnatting.GetSources(row);
+            int colorIndexUseDefault = amt.Priority;
+            if (colorIndexUseDefault == 0 || colorIndexUseDefault < amt.BasePriority) {
+                colorIndexUseDefault = Math.Max(1, amt.BasePriority);
+            }
+
+            ushort left = data.Horizontal == Boundary.Left ? GetEndColumn(data) : data.Column;
+            ushort right = data.Horizontal == Boundary.Left ? data.Column : GetEndColumn(data);
+            if (ams.WobbleControlEnabled) {
+                if (data.Horizontal == Boundary.Left) {
+                    ushort offsetInPixel = (ushort)((right - left + 1) * LimitedMinDistanceOfShapeFlags);
+                    right = (ushort)(left + offsetInPixel - 1);
+                } else {
+                    ushort offsetInPixel = (ushort)((right - left + 1) * LimitedMinDistanceOfShapeFlags);
+                    left = (ushort)(right - offsetInPixel + 1);
+                }
+            }
+
+            // Apply the job matrix element from left to right
+            if (left <= right) {
+                // Starts at int.MinValue and grows by ExactWobbleNeedle per column, so the
+                // every-tenth check below depends on that step value.
+                int needleMarkDistance = int.MinValue;
+                // Writing also stops at the table's column count.
+                for (ushort column = left; column <= right && column < ams.ColumnCount; ++column) {
+                    if (priorities[column] <= colorIndexUseDefault) {
+                        needleActionsLeft[column] = figure.NeedleActionId;
+                        needleActionsRight[column] = figure.NeedleActionIdRight;
+                        // With wobble control, columns where the running distance is a multiple of
+                        // 10 are forced to plain knit.
+                        if (ams.WobbleControlEnabled && needleMarkDistance % 10 == 0) {
+                            needleActionsLeft[column] = NeedleActionId.Knit;
+                            needleActionsRight[column] = NeedleActionId.Knit;
+                        }
+
+                        symbolIds1[column] = SymbolId.NotSet;
+                        priorities[column] = colorIndexUseDefault;
+                        mSrcValue1[column] = data.LineReference.Source;
+                        ams.Output.NeedleAssigned(row, column, mSrcValue1[column], FloatingFormInfoItemSectionKind.KnittingElement, Key16.Empty);
+                    }
+
+                    needleMarkDistance += ExactWobbleNeedle;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Applies the shadow IE for no for partial setup.
+        /// </summary>
+        internal void ApplyShadowIeForNoForPartialSetup()
+        {
+            int[] bottom;
+            // Only non-inverted areas and the remaining element types continue; contours, markers,
+            // labels, lines and inverted areas are skipped.
+            switch (amt.ShapeElementType) {
+                case ShapeElementType.Contour:
+                case ShapeElementType.Marker:
+                case ShapeElementType.Label:
+                case ShapeElementType.Line:
+                    return;
+                case ShapeElementType.Area:
+                    if (amt.IsInverted) {
+                        return;
+                    }
+
+                    break;
+            }
+
+            bottom = new int[ams.RowCount];
+            var supplyKnittingTables = ams.Knitting;
+            int left = IsPreview ? ExactWobbleNeedle : amj.X;
+            // In preview the scan spans the whole bed minus margins; otherwise it spans the
+            // shape's extent less six columns.
+            int right = IsPreview ? ams.ColumnCount - 7 : amk.X - 6;
+            for (int row = amw; row <= amx; row += 16) {
+                var shapeFlagsTable = supplyKnittingTables.GetShapeFlags(row);
+                for (int column2 = left; column2 < right; ++column2) {
+                    // Looks for a right edge directly followed by a left edge in the next column,
+                    // where two shape parts meet.
+                    if (amy[row, column2].rightKey != 0) {
+                        if (amy[row, column2 + 1].leftKey == 0) {
+                            continue;
+                        }
+
+                        ShapeLineReference? fKey = GetLineReference(amy[row, column2].rightKey);
+                        ShapeLineReference? knittingAssignmentKey = GetLineReference(amy[row, column2 + 1].leftKey);
+                        if (fKey != null && fKey.Key.GetOrCreateTableItemKey().TableType ==
+                            TableType.ShapeLineDefinitionsTableType && fKey.Key.GetOrCreateTableItemKey().EntryKey.Key == 0
+                            && knittingAssignmentKey != null) {
+                            if (knittingAssignmentKey.Key.GetOrCreateTableItemKey().TableType ==
+                                TableType.ShapeLineDefinitionsTableType && knittingAssignmentKey.Key.GetOrCreateTableItemKey().EntryKey.Key == 0) {
+                                // When both lines are entry 0 of the line definitions table, the
+                                // row is left without a shortening mark.
+                                break;
+                            }
+                        }
+
+                        if (fKey != null) {
+                            ITableItemRefShapeLine tableLineValues = ams.ShapeTable.Lines.FindTableItem(fKey.GetLineInTables());
+                            if (tableLineValues == null) {
+                                Key16 lineKey = Key16Ext.Compose(fKey.GetLineInTables().GetKey(), fKey.GetLineInTables().GetTableType(), (ushort)ShapeMarkingListingIds.LeftShapeLine);
+                                ams.Output.Add(new InvalidReferenceToLineMessage(lineKey.Key, SteppingDirection));
+                                // Any break marks that the first meeting point decides the row;
+                                // later columns are not checked.
+                                break;
+                            }
+
+                            if (tableLineValues.FadeOutKeAssignment.HasValue) {
+                                break;
+                            }
+
+                            if (tableLineValues.OverCast) {
+                                break;
+                            }
+                        }
+
+                        if (knittingAssignmentKey != null) {
+                            ITableItemRefShapeLine tableLineValues2 = ams.ShapeTable.Lines.FindTableItem(knittingAssignmentKey.GetLineInTables());
+                            if (tableLineValues2 == null) {
+                                Key16 lineKey2 = Key16Ext.Compose(knittingAssignmentKey.GetLineInTables().GetKey(), knittingAssignmentKey.GetLineInTables().GetTableType(), (ushort)ShapeMarkingListingIds.RightShapeLine);
+                                ams.Output.Add(new InvalidReferenceToLineMessage(lineKey2.Key, SteppingDirection));
+                                break;
+                            }
+
+                            if (tableLineValues2.FadeOutKeAssignment.HasValue) {
+                                break;
+                            }
+
+                            if (tableLineValues2.OverCast) {
+                                break;
+                            }
+                        }
+
+                        if (!amt.IsCrossTest) {
+                            if (supplyKnittingTables.GetNeedleActionsLeft(row)[column2] == NeedleActionId.Half) {
+                                break;
+                            }
+                        }
+
+                        // Only the first qualifying meeting point in a row is marked, and its
+                        // column is kept for the next row.
+                        shapeFlagsTable[column2] = shapeFlagsTable[column2].AssignForShortening(alternating: true);
+                        bottom[row] = column2;
+                        break;
+                    }
+                }
+
+                // A row with no mark of its own takes the column of the row 16 above, but only if
+                // it already has shortening flags somewhere; column 0 counts as no mark.
+                if (row <= 16 || bottom[row] != 0) {
+                    continue;
+                }
+
+                int colorIndex = bottom[row - 16];
+                if (colorIndex == 0) {
+                    continue;
+                }
+
+                if (!shapeFlagsTable.Any(flags => ShapeFlagsExt.IsShortenFlags(flags))) {
+                    continue;
+                }
+
+                // Assign Shorten flags in alternation.
+                shapeFlagsTable[colorIndex] = shapeFlagsTable[colorIndex]
+                    .AssignForShortening(alternating: true);
+                bottom[row] = colorIndex;
+            }
+        }
+
+        /// <summary>
+        /// Applies the shadow region on both boundaries of needle beds.
+        /// </summary>
+        public void ApplyFadeOutRegionOnBoundaries()
+        {
+            // Mirror prints and a disabled boundary fade-out skip this pass entirely.
+            if (amt.ShapeElementType == ShapeElementType.MirrorPrint || ams.BoundaryFadeOutEnabled == false) {
+                return;
+            }
+
+            var knittingTables = ams.Knitting;
+            var upperEnd = amx;
+            if (IsPreview) {
+                upperEnd -= 7;
+            }
+
+            for (int row = amw; row < upperEnd; row += 16) {
+                // The bottom key is read from half a row step (8) further on.
+                int floorToUse = row + 8;
+                FKey16[]? keys = null;
+                ShapeFlags[]? shapeFlagsTable = null;
+                for (int column = amj.X; column < amk.X; ++column) {
+                    bool useFence = true;
+                    if (amy[row, column].leftKey != 0) {
+                        // Left edges too close to the start to look WobbleNeedleOffset columns
+                        // back are skipped.
+                        if (column <= WobbleNeedleOffset) {
+                            continue;
+                        }
+
+                        // Get left key
+                        ITableItemRefShapeLine? shapeLine;
+                        bool leftBottomOrTopIsNull =
+                            amy[floorToUse, column - WobbleNeedleOffset].bottomKey > WobbleNeedleOffset;
+                        if (!leftBottomOrTopIsNull) {
+                            leftBottomOrTopIsNull = amy[row, column].topKey > WobbleNeedleOffset;
+                            // The fence direction is used only when the top key, not the bottom
+                            // key, qualified the edge.
+                            useFence = !leftBottomOrTopIsNull;
+                        }
+
+                        if (!leftBottomOrTopIsNull) {
+                            continue;
+                        }
+
+                        ushort keyLeft = amy[row, column].leftKey;
+                        FKey16 keyAssignment = default;
+                        var shapeFlags = ShapeFlags.None;
+                        ushort offset = 0;
+                        bool fromBottomFence = false;
+                        // If the edge's own line gives no metrics, the bottom key below is tried
+                        // as a fallback.
+                        if (!TryGetFadeOutMetrics(keyLeft, ref keyAssignment, ref shapeFlags, ref offset, ref fromBottomFence, out shapeLine)) {
+                            keyLeft = amy[floorToUse, column - WobbleNeedleOffset].bottomKey;
+                            if (keyLeft == 0) {
+                                continue;
+                            }
+
+                            if (!TryGetFadeOutMetrics(keyLeft, ref keyAssignment, ref shapeFlags, ref offset, ref fromBottomFence, out shapeLine)) {
+                                continue;
+                            }
+                        }
+
+                        // A zero offset or a fade-out measured from the bottom fence writes
+                        // nothing.
+                        if (offset == 0 || fromBottomFence) {
+                            continue;
+                        }
+
+                        if (keys == null) {
+                            keys = knittingTables.GetFadeOutKeys(row);
+                            shapeFlagsTable = knittingTables.GetShapeFlags(row);
+                        }
+
+                        // With the fence the fade-out lands offset-1 columns right of the edge;
+                        // otherwise offset columns to its left.
+                        int index = useFence ? column + offset - 1 : column - offset;
+                        if (index < shapeFlagsTable!.Length) {
+                            // With wobble control the key is combined with Limit16 by a bitwise
+                            // OR.
+                            keys[index] = ams.WobbleControlEnabled ? new FKey16((ushort)(keyAssignment.Key | Limit16)) : keyAssignment;
+                            ams.Output.FadeOutAssigned(row, index, shapeLine!.GetKey(), FloatingFormInfoItemSectionKind.ShapeLine, Key16.Empty);
+                            shapeFlagsTable[index] = shapeFlags.AssignForFadeOut(ShapeSteppingDirection.LeftToRight);
+                        }
+                    }
+
+                    if (amy[row, column].rightKey == 0) {
+                        continue;
+                    }
+
+                    bool flag2 = false;
+                    // Right edges within WobbleNeedleOffset of the shape's right end are skipped.
+                    if (column >= amk.X - WobbleNeedleOffset) {
+                        continue;
+                    }
+
+                    // Get right key
+                    ITableItemRefShapeLine? shapeLine2;
+                    bool rightBottomOrTopIsNull =
+                        amy[floorToUse, column + WobbleNeedleOffset].bottomKey > WobbleNeedleOffset;
+                    if (!rightBottomOrTopIsNull) {
+                        rightBottomOrTopIsNull = amy[row, column].topKey > WobbleNeedleOffset;
+                        flag2 = !rightBottomOrTopIsNull;
+                    }
+
+                    if (!rightBottomOrTopIsNull) {
+                        continue;
+                    }
+
+                    ushort key2 = amy[row, column].rightKey;
+                    FKey16 keyAssignment2 = default;
+                    ushort num5 = 0;
+                    var flags2 = ShapeFlags.None;
+                    bool flag3 = false;
+                    if (!TryGetFadeOutMetrics(key2, ref keyAssignment2, ref flags2, ref num5, ref flag3, out shapeLine2)) {
+                        // The fallback bottom key is read on the side that matches the fence
+                        // choice.
+                        ushort bottomkey = amy[floorToUse, flag2 ? column + WobbleNeedleOffset : column - WobbleNeedleOffset].bottomKey;
+                        key2 = bottomkey;
+                        if (key2 == 0) {
+                            continue;
+                        }
+
+                        if (!TryGetFadeOutMetrics(key2, ref keyAssignment2, ref flags2, ref num5, ref flag3, out shapeLine2)) {
+                            continue;
+                        }
+                    }
+
+                    if (num5 == 0 || flag3) {
+                        continue;
+                    }
+
+                    if (keys == null) {
+                        keys = knittingTables.GetFadeOutKeys(row);
+                        shapeFlagsTable = knittingTables.GetShapeFlags(row);
+                    }
+
+                    // Mirror of the left case: without the fence the index is offset columns
+                    // right; with it, offset columns left, shifted back by WobbleNeedleOffset.
+                    int index2 = flag2 ? column - num5 + WobbleNeedleOffset : column + num5;
+                    if (index2 < keys.Length) {
+                        keys[index2] = ams.WobbleControlEnabled ? new FKey16((ushort)(keyAssignment2.Key | Limit16)) : keyAssignment2;
+                        ams.Output.FadeOutAssigned(row, index2, shapeLine2!.GetKey(), FloatingFormInfoItemSectionKind.ShapeLine, Key16.Empty);
+                        shapeFlagsTable![index2] = flags2.AssignForFadeOut(ShapeSteppingDirection.RightToLeft);
+                    }
+                }
+            }
+        }
+    }
+}

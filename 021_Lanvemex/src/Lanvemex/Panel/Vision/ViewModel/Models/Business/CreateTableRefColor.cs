@@ -1,0 +1,497 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Diagnostics.CodeAnalysis;
+using Lanvemex.Components.Business;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.AppResource;
+using Lanvemex.Components.Calculation.LocationMap;
+using Lanvemex.Components.Calculation.Primitives;
+using Lanvemex.Components.Calculation.SizeMap;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Shapes;
+using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Debug;
+using Lanvemex.Components.Document.Dialog;
+using Lanvemex.Components.Document.DialogViewModelFactory;
+using Lanvemex.Components.Native;
+using Lanvemex.Components.Resources;
+using Lanvemex.Components.Script;
+using Lanvemex.Components.Script.Debug;
+using Lanvemex.Components.Start;
+using Lanvemex.Components.Validation;
+using Lanvemex.Components.View.Brushes;
+using Lanvemex.Components.View.Controls;
+using Lanvemex.Components.View.Converts;
+using Lanvemex.Components.View.Models;
+using Lanvemex.Components.View.Models.DrawingObjects;
+using Lanvemex.Components.View.Primitives;
+using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.Components.ViewSercvices.Workbench;
+using Lanvemex.Dialog.Vision.PatternData;
+using Lanvemex.Dialog.Vision.ViewModel.Resources;
+using Lanvemex.Panel.Vision.ViewModel.Event;
+using Lanvemex.Panel.Vision.ViewModel.Message;
+using Lanvemex.Panel.Vision.ViewModel.Models.ViewServices;
+using Lanvemex.Dialog.Vision.ViewModel.Infrastructure;
+using Lanvemex.Components.Data.PatternData.Pattern;
+using Lanvemex.Dialog.Vision.ViewModel.Models.ViewModel;
+using Lanvemex.Components.Command;
+
+namespace Lanvemex.Panel.Vision.ViewModel.Models.Business
+{
+    internal sealed partial class CreateTableRefColor : ISingleShapeBusiness
+    {
+        /// <summary>
+        /// 目付れTableOfRefから選択色のレンジを取得.
+        /// </summary>
+        /// <returns>変更されたかどうか</returns>
+        [SuppressMessage("ReSharper", "InconsistentNaming")]
+        bool SetTableOfRefColor()
+        {
+            var tableItemsShowingLines = TableItemsSelectedFromViewModel(true, false, false);
+            var newColorRangeTable =
+                TableLocator.GetSingletonInstance(_singleShapeViewModel.ParentPatternViewModel)
+                    .TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttribute);
+            // Captured before any entries are removed, so the check at the end can compare the
+            // rebuilt table with what was there before.
+            var currentCoreRangelessTableOfRef = (ITableRefRangeAttribute)newColorRangeTable.Rw;
+
+            // Every existing range entry is dropped first, so the table is rebuilt from scratch
+            // and no entry from an earlier call is left behind.
+            foreach (var coreRangeItem in newColorRangeTable.TableItemsOfRefRange)
+                newColorRangeTable.Remove(coreRangeItem.Key);
+
+            var firstSelectedShape = TableItemSelectViewModelsBusiness.NearestLinesViewModel(_shapeLines,
+                    _singleShapeViewModel.ShapeElements.First().Position, ShapeLineTable);
+            ITableItemRefShapeLine currentRowShapeLine;
+            if (firstSelectedShape != null)
+            {
+                currentRowShapeLine = ShapeLineTable.TableItemOfShapeLine(firstSelectedShape.Key);
+            }
+            else
+            {
+                var firstSelectedShapeMark = TableItemSelectViewModelsBusiness.NearestShapeMarkViewModel(_shapeLines,
+                        _singleShapeViewModel.ShapeElements.First().Position, ShapeLineTable);
+                currentRowShapeLine = ShapeLineTable.TableItemOfShapeLine(firstSelectedShapeMark.Key);
+            }
+            if (currentRowShapeLine == null)
+                throw new InvalidOperationException(LocalResources.Message059); // 例外
+
+            // If no knitting-range line is shown and there is no usable linking row, the row's
+            // shape line loses its colour and no range entries are added. This path always reports
+            // "not changed", even when entries were just removed.
+            if (tableItemsShowingLines.Any() == false
+                && (_singleShapeViewModel.VisionData.LinkingRowPosition == LinkingRowPositionKind.None
+                    || _singleShapeViewModel.VisionData.LinkingStitchLengthKey.Key == Key16.Null.Key))
+            {
+                currentRowShapeLine.Color = Key16.Null;
+                return false;
+            }
+            // The base colour entry is added first. Every later range key comes from
+            // NextColorKeyOfRange on this colour, so it has to be in the table before they are
+            // taken.
+            var newColor = newColorRangeTable.FirstColorKeyOfRange();
+            var rangeAccessor = newColorRangeTable.NewItemOfRefRange();
+            rangeAccessor.ColorKey = newColor;
+            newColorRangeTable.AddItem(rangeAccessor);
+            currentRowShapeLine.Color = newColor;
+            var controlDataSource = DependencyInjectionFactory.GetInstance<IDefaultControlDataOfState>(); // ControlData
+            if (tableItemsShowingLines.Any())
+            {
+                var rangeItemsLocated = new Dictionary<Key16, Dictionary<Key16, ITableItemRefRangeAttribute>>();
+                foreach (var tableItem in tableItemsShowingLines)
+                {
+                    // A segment whose end row is zero or below has no rows to mark, so it is
+                    // skipped.
+                    if (tableItem.EndRow <= 0) continue;
+                    var knittingRange = tableItem.KnittingRange;
+                    // Entries are grouped first by knitting-range key, then by UserKey. Segments
+                    // that share both add their row spans to one range entry instead of creating
+                    // another.
+                    if (!rangeItemsLocated.Keys.Contains(tableItem.KnittingRange.Key)) { rangeItemsLocated.Add(tableItem.KnittingRange.Key, new Dictionary<Key16, ITableItemRefRangeAttribute>()); }
+                    var rangeItemLocateds = rangeItemsLocated[tableItem.KnittingRange.Key];
+                    // A start row of zero or below is clamped to the first row. For example, a
+                    // start of 0 and an end of 12 give the span 1..12.
+                    var rangeFrom = (ushort)(tableItem.StartRow <= 0 ? 1 : tableItem.StartRow);
+                    var rangeTo = (ushort)tableItem.EndRow;
+                    if (!rangeItemLocateds.Keys.Contains(knittingRange.UserKey))
+                    {
+                        var newRangeKey = newColorRangeTable.NextColorKeyOfRange(newColor); // 新規設定用の範囲キーを取得
+                        rangeAccessor = newColorRangeTable.NewItemOfRefRange();
+                        rangeAccessor.ColorKey = newRangeKey;
+                        rangeAccessor.TargetRowKind = TargetRowKind.KnittingRange;
+                        rangeAccessor.KnittingRangeKey = tableItem.KnittingRange.Key;
+                        // A key of 0 means no stitch length is set for that side, so no control
+                        // data is attached for it.
+                        if (knittingRange.StitchLengthFrontRwKey.Key != 0)
+                        {
+                            var controlDataStitchLengthFrontRw =
+                                (IControlDataStitchLengthFrontRw)
+                                controlDataSource.ControlDataOfStitchDensityRw(ControlDataKind.StitchLengthFrontRw).Clone();
+                            controlDataStitchLengthFrontRw.StitchLengthRwKey = knittingRange.StitchLengthFrontRwKey;
+                            rangeAccessor.AddControlData(controlDataStitchLengthFrontRw);
+                        }
+                        if (knittingRange.StitchLengthRearRwKey.Key != 0)
+                        {
+                            var controlDataStitchLengthRearRw =
+                                (IControlDataStitchLengthRearRw)
+                                controlDataSource.ControlDataOfStitchDensityRw(ControlDataKind.StitchLengthRearRw).Clone();
+                            controlDataStitchLengthRearRw.StitchLengthRearRwKey = knittingRange.StitchLengthRearRwKey;
+                            rangeAccessor.AddControlData(controlDataStitchLengthRearRw);
+                        }
+                        rangeAccessor.TorokuComment = knittingRange.TorokuComment;
+                        rangeAccessor.TargetRowNumber = knittingRange.TargetRowNumber;
+                        rangeAccessor.UserKey = knittingRange.UserKey;
+                        var rangeSequenceListOfShape = rangeAccessor.StitchesPositionAdvanceAndBack.ToList();
+                        rangeSequenceListOfShape.Add(new Range<ushort> { From = rangeFrom, To = rangeTo });
+                        rangeAccessor.StitchesPositionAdvanceAndBack = rangeSequenceListOfShape.ToRangeSequenceExpression();
+                        rangeItemLocateds.Add(knittingRange.UserKey, rangeAccessor);
+                        newColorRangeTable.AddItem(rangeAccessor);
+                    }
+                    else
+                    {
+                        // Same UserKey as an entry already built: the new span is appended to that
+                        // entry's row sequence, and no new key is taken.
+                        var alreadyRange = rangeItemLocateds[knittingRange.UserKey];
+                        var alreadyRnageList = alreadyRange.StitchesPositionAdvanceAndBack.ToList();
+                        alreadyRnageList.Add(new Range<ushort> { From = rangeFrom, To = rangeTo });
+                        alreadyRange.StitchesPositionAdvanceAndBack = alreadyRnageList.ToRangeSequenceExpression();
+                    }
+                }
+
+                // Every grouped entry must end up in the table exactly once. ContainsItem keeps
+                // this from adding an entry twice.
+                foreach (var rangeItem in rangeItemsLocated.SelectMany(pair => pair.Value))
+                {
+                    if (!newColorRangeTable.ContainsItem(rangeItem.Value.Key))
+                        newColorRangeTable.AddItem(rangeItem.Value);
+                }
+            }
+
+            // Linking rows need both a position kind and a stitch-length key. Without either, no
+            // linking entry is made.
+            if (_singleShapeViewModel.VisionData.LinkingRowPosition != LinkingRowPositionKind.None
+                && _singleShapeViewModel.VisionData.LinkingStitchLengthKey.Key != Key16.Null.Key)
+            {
+                var leftHeight = 0;
+                var rightHeight = 0;
+                var maxLeftHeight = 0;
+                var maxRightHeight = 0;
+                // Heights add up along each side in shape-line order. The highest running total on
+                // either side is taken as the shape height. For example, left lines of 10 and 20
+                // give 30 and a right line of 25 gives 25, so maxHeight is 30.
+                foreach (var shapeLine in _singleShapeViewModel.TableShapeLine.ShapeLines
+                    .Where(IsLinkingShapeLine).OrderBy(ShapeLineOrder))
+                {
+                    if (shapeLine.Side == ShapeLineSideKind.Left)
+                    {
+                        leftHeight += shapeLine.HeightInStitches;
+                        if (leftHeight > maxLeftHeight) { maxLeftHeight = leftHeight; }
+                    }
+                    if (shapeLine.Side == ShapeLineSideKind.Right)
+                    {
+                        rightHeight += shapeLine.HeightInStitches;
+                        if (rightHeight > maxRightHeight) { maxRightHeight = rightHeight; }
+                    }
+                }
+                // Row numbers count from the bottom. For example, with maxHeight 30, SecondLastRow
+                // marks row 29 and ThirdLastRow marks row 28.
+                var maxHeight = Math.Max(maxLeftHeight, maxRightHeight);
+                // -1 means no row. The First-and-… kinds also set the start row to 1.
+                var endRow = -1;
+                var startRow = -1;
+                switch (_singleShapeViewModel.VisionData.LinkingRowPosition)
+                {
+                    case LinkingRowPositionKind.LastRow:
+                        endRow = maxHeight;
+                        break;
+                    case LinkingRowPositionKind.SecondLastRow:
+                        endRow = maxHeight - 1;
+                        break;
+                    case LinkingRowPositionKind.ThirdLastRow:
+                        endRow = maxHeight - 2;
+                        break;
+                    case LinkingRowPositionKind.FirstAndLastRow:
+                        endRow = maxHeight;
+                        startRow = 1;
+                        break;
+                    case LinkingRowPositionKind.FirstAndSecondLastRow:
+                        endRow = maxHeight - 1;
+                        startRow = 1;
+                        break;
+                    case LinkingRowPositionKind.FirstAndThirdLastRow:
+                        endRow = maxHeight - 2;
+                        startRow = 1;
+                        break;
+                }
+
+                if (endRow != -1 || startRow != -1)
+                {
+                    // The linking entry takes its own key after all knitting-range keys, so its
+                    // key never collides with theirs.
+                    var newRangeKeyEnd = newColorRangeTable.NextColorKeyOfRange(newColor); // 新規設定用の範囲キーを取得
+                    rangeAccessor = newColorRangeTable.NewItemOfRefRange();
+                    rangeAccessor.ColorKey = newRangeKeyEnd;
+                    rangeAccessor.TargetRowKind = TargetRowKind.LinkingRow;
+                    // The linking stitch length is applied to both the front and the rear, unlike
+                    // knitting ranges, which set each side separately.
+                    if (_singleShapeViewModel.VisionData.LinkingStitchLengthKey.Key != 0)
+                    {
+                        var controlDataStitchLengthFrontRw =
+                            (IControlDataStitchLengthFrontRw)
+                            controlDataSource.ControlDataOfStitchDensityRw(ControlDataKind.StitchLengthFrontRw).Clone();
+                        controlDataStitchLengthFrontRw.StitchLengthRwKey = _singleShapeViewModel.VisionData.LinkingStitchLengthKey;
+                        rangeAccessor.AddControlData(controlDataStitchLengthFrontRw);
+                        var controlDataStitchLengthRearRw =
+                            (IControlDataStitchLengthRearRw)
+                            controlDataSource.ControlDataOfStitchDensityRw(ControlDataKind.StitchLengthRearRw).Clone();
+                        controlDataStitchLengthRearRw.StitchLengthRearRwKey = _singleShapeViewModel.VisionData.LinkingStitchLengthKey;
+                        rangeAccessor.AddControlData(controlDataStitchLengthRearRw);
+                    }
+                    // Only non-negative rows are added, because the value is cast to ushort. A
+                    // short shape with a last-row offset can make endRow negative.
+                    if (endRow != -1 && endRow >= 0)
+                    {
+                        var rangeSequenceListOfShapeEnd = rangeAccessor.StitchesPositionAdvanceAndBack.ToList();
+                        rangeSequenceListOfShapeEnd.Add(new Range<ushort> { From = (ushort)endRow, To = (ushort)endRow });
+                        rangeAccessor.StitchesPositionAdvanceAndBack = rangeSequenceListOfShapeEnd.ToRangeSequenceExpression();
+                    }
+                    // The start row is appended after the end row, so the sequence holds the end
+                    // row first.
+                    if (startRow != -1 && startRow >= 0)
+                    {
+                        var rangeSequenceListOfShapeStart = rangeAccessor.StitchesPositionAdvanceAndBack.ToList();
+                        rangeSequenceListOfShapeStart.Add(new Range<ushort> { From = (ushort)startRow, To = (ushort)startRow });
+                        rangeAccessor.StitchesPositionAdvanceAndBack = rangeSequenceListOfShapeStart.ToRangeSequenceExpression();
+                    }
+                    newColorRangeTable.AddItem(rangeAccessor);
+                }
+            }
+
+            // With no previous table, the result always counts as changed. Otherwise it counts as
+            // changed on any difference in entry count, in the key set, in colour key, or in the
+            // span list compared element by element in order.
+            if (currentCoreRangelessTableOfRef != null)
+            {
+                if (currentCoreRangelessTableOfRef.Count != newColorRangeTable.Count)
+                    return true;
+                foreach (var rangeItem in newColorRangeTable.TableItemsOfRefRange)
+                {
+                    if (!currentCoreRangelessTableOfRef.ContainsItem(rangeItem.Key))
+                        return true;
+                    var oldRangeItem = currentCoreRangelessTableOfRef.ItemOfRefRange(rangeItem.Key);
+                    if (rangeItem.ColorKey.Key != oldRangeItem.ColorKey.Key)
+                        return true;
+                    if (rangeItem.StitchesPositionAdvanceAndBack.Count() != oldRangeItem.StitchesPositionAdvanceAndBack.Count())
+                        return true;
+                    var rangeList = rangeItem.StitchesPositionAdvanceAndBack.ToList();
+                    var oldRangeList = oldRangeItem.StitchesPositionAdvanceAndBack.ToList();
+                    // The spans are compared in position. The same spans in a different order
+                    // count as a change.
+                    for (var index = 0; index < rangeItem.StitchesPositionAdvanceAndBack.Count(); index++)
+                    {
+                        if (rangeList[index].From != oldRangeList[index].From || rangeList[index].To != oldRangeList[index].To)
+                            return true;
+                    }
+                }
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 2つの目付が同じかどうか.
+        /// </summary>
+        private static bool IsSameStitchDensity(ITableItemStitchDensityViewModel first, ITableItemStitchDensityViewModel second)
+        {
+            // A missing density never matches, not even another missing one.
+            if (first == null || second == null)
+                return false;
+            if ((object)first == (object)second)
+                return true;
+            // Two densities match only when both the horizontal and the vertical densities are
+            // equal. The same instance matches at once.
+            var density = first.HorizontalDensity;
+            if (density.Equals(second.HorizontalDensity))
+            {
+                density = first.VerticalDensity;
+                if (density.Equals(second.VerticalDensity))
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 編み範囲の配置データから目付ごとのセグメントを作成する.
+        /// </summary>
+        private PlacementSegments CreateKnittingRangeSegments(bool resetPlacement, IKnittingRangePlacementDataViewModel placementData)
+        {
+            // Resetting makes the placement follow the shape again and clears any stored line or
+            // mark, so the anchor is worked out again below.
+            if (resetPlacement)
+            {
+                placementData.Placement.IsFollowingShape = true;
+                placementData.Placement.Position = 0.0;
+                placementData.Placement.ShapeLineIndex = -1;
+                placementData.Placement.ShapeLine = null;
+                placementData.Placement.ShapeMark = null;
+            }
+            var positionInfo = placementData.PositionInfo;
+            var knittingRange = placementData.KnittingRange;
+            var result = new PlacementSegments(knittingRange, placementData);
+            var segments = new List<KnittingRangeSegment>();
+            // An empty knitting-range key yields null instead of an empty segment set, so callers
+            // must handle null.
+            if (placementData.KnittingRangeKey.Key == Key16.Null.Key)
+                return null;
+
+            double top;
+            double bottom = 0.0;
+            // When following the shape, the anchor is the chosen shape mark, or else the mark
+            // position from the position info, or the base position if that is NaN. The offset is
+            // then added.
+            if (placementData.Placement.IsFollowingShape)
+            {
+                if (!placementData.IsReversed)
+                {
+                    if (placementData.ShapeMarkKey.Key == Key16.Null.Key)
+                    {
+                        top = !double.IsNaN(positionInfo.MarkPosition.Y)
+                            ? positionInfo.MarkPosition.Y + placementData.Offset
+                            : positionInfo.BasePosition.Y + placementData.Offset;
+                    }
+                    else
+                    {
+                        top = placementData.ShapeMark.Position.Y + placementData.Offset;
+                    }
+                }
+                else
+                {
+                    // When reversed, the anchor is the bottom edge, and the range hangs above it.
+                    // For example, anchor 100, offset 5 and height 40 give top 65 and bottom 105.
+                    if (placementData.ShapeMarkKey.Key == Key16.Null.Key)
+                    {
+                        top = !double.IsNaN(positionInfo.MarkPosition.Y)
+                            ? positionInfo.MarkPosition.Y + placementData.Offset - placementData.KnittingHeight.Height
+                            : positionInfo.BasePosition.Y + placementData.Offset - placementData.KnittingHeight.Height;
+                        bottom = top + placementData.KnittingHeight.Height;
+                    }
+                    else
+                    {
+                        var shapeMark = placementData.ShapeMark;
+                        top = shapeMark.Position.Y + placementData.Offset - placementData.KnittingHeight.Height;
+                        bottom = shapeMark.Position.Y + placementData.Offset;
+                    }
+                }
+            }
+            else
+            {
+                // When not following the shape, the stored position is the top edge.
+                top = placementData.Placement.Position;
+                bottom = top + placementData.KnittingHeight.Height;
+            }
+
+            if (!placementData.SubKnittingHeights.Any())
+            {
+                var stitchDensity = placementData.KnittingRange.StitchDensity;
+                // A range with no stitch height has nothing to draw, so it yields null.
+                if (placementData.KnittingHeight.HeightInStitches <= 0)
+                    return null;
+                // A range without its own density uses the shape's default density.
+                if (stitchDensity == null)
+                    stitchDensity = positionInfo.ShapeViewModel.VisionData.DefaultStitchDensity;
+                var singleSegment = new KnittingRangeSegment(top, top + placementData.KnittingHeight.Height,
+                    stitchDensity, placementData.Side, placementData);
+                singleSegment.HeightInStitches = placementData.KnittingHeight.HeightInStitches;
+                singleSegment.Color = knittingRange.Color;
+                singleSegment.PlacementKind = placementData.PlacementKind;
+                singleSegment.KnittingRange = placementData.KnittingRange;
+                segments.Add(singleSegment);
+                result.Segments.Add(new KeyValuePair<ITableItemKnittingRangeViewModel, KnittingRangeSegment>(knittingRange, singleSegment));
+                return result;
+            }
+
+            var subIndex = 0;
+            var isReversed = placementData.IsReversed;
+            var knittedStitches = 0;
+            var tableKnittingRange = _singleShapeViewModel.DocumentViewModel.Tables.KnittingRange;
+            var tableStitchDensity = _singleShapeViewModel.DocumentViewModel.Tables.StitchDensity;
+            var stitchDensityTable = tableStitchDensity.Table;
+            // The sub-heights repeat in cycles until the total stitch height is filled, and the
+            // last piece is cut to fit. For example, a total of 25 with sub-heights 10 and 8 gives
+            // 10, 8 and 7.
+            while (knittedStitches < placementData.KnittingHeight.HeightInStitches)
+            {
+                for (var index = 0; index < placementData.SubKnittingHeights.Count(); index++)
+                {
+                    // When reversed, the sub-heights are taken from last to first, stacked upward
+                    // from the bottom edge.
+                    var heightIndex = isReversed ? placementData.SubKnittingHeights.Count() - index - 1 : index;
+                    var subKey = placementData.SubKnittingHeights.ElementAt(heightIndex).Key;
+                    var subKnittingRangetypeHeight = placementData.SubKnittingHeights.First(height => height.Key.Equals(subKey));
+                    // Every sub-height must refer to an existing knitting range; otherwise this
+                    // throws.
+                    var subKnittingRange = tableKnittingRange.Items.FirstOrDefault(item => item.Key.Equals(subKnittingRangetypeHeight.Key));
+                    if (subKnittingRange == null)
+                        throw new InvalidOperationException();
+                    var stitchDensitiyKey = subKnittingRange.StitchDensityKey;
+                    var subStitchDensityKey = subKnittingRange.StitchDensityKey;
+                    // The vertical density falls back to the default key when the sub-range has
+                    // none. The density object set on the segment falls back separately, to the
+                    // default density.
+                    var densityKey = !subStitchDensityKey.Equals(Key16.Null)
+                        ? subKnittingRange.StitchDensityKey
+                        : _singleShapeViewModel.VisionData.DefaultStitchDensityKey;
+                    var verticalDensity = stitchDensityTable.ItemOfStitchDensity(densityKey).VerticalDensity;
+                    var unitLength = _singleShapeViewModel.DocumentViewModel.Tables.Setting.UnitLength;
+                    subIndex += 1;
+                    var heightInStitches = Math.Min(subKnittingRangetypeHeight.HeightInStitches,
+                        placementData.KnittingHeight.HeightInStitches - knittedStitches);
+                    // Stitches are converted to length with the unit length and the vertical
+                    // density. For example, 20 stitches with unit length 10 and density 5 give 40.
+                    var height = heightInStitches * unitLength / verticalDensity;
+                    var stitchDensity = tableStitchDensity.Items.FirstOrDefault(density => density.Key.Equals(stitchDensitiyKey))
+                        ?? positionInfo.ShapeViewModel.VisionData.DefaultStitchDensity;
+                    if (isReversed)
+                    {
+                        var subSegment = new KnittingRangeSegment(bottom - height, bottom, stitchDensity, placementData.Side, placementData);
+                        subSegment.HeightInStitches = heightInStitches;
+                        subSegment.Color = subKnittingRange.Color;
+                        subSegment.SubIndex = subIndex;
+                        subSegment.PlacementKind = placementData.PlacementKind;
+                        subSegment.KnittingRange = subKnittingRange;
+                        segments.Add(subSegment);
+                        bottom -= height;
+                    }
+                    else
+                    {
+                        var subSegment = new KnittingRangeSegment(top, top + height, stitchDensity, placementData.Side, placementData);
+                        subSegment.HeightInStitches = heightInStitches;
+                        subSegment.Color = subKnittingRange.Color;
+                        subSegment.SubIndex = subIndex;
+                        subSegment.PlacementKind = placementData.PlacementKind;
+                        subSegment.KnittingRange = subKnittingRange;
+                        segments.Add(subSegment);
+                        top += height;
+                    }
+                    knittedStitches += heightInStitches;
+                    // Stops partway through a cycle once the total is reached, so no extra segment
+                    // is added.
+                    if (knittedStitches >= placementData.KnittingHeight.HeightInStitches)
+                        break;
+                }
+            }
+
+            // Segments are sorted by Top, so the result runs from top to bottom whether the
+            // segments were built forward or reversed.
+            foreach (var orderedSegment in segments.OrderBy(item => item.Top).ToList())
+            {
+                result.Segments.Add(new KeyValuePair<ITableItemKnittingRangeViewModel, KnittingRangeSegment>(orderedSegment.KnittingRange, orderedSegment));
+            }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,444 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Linq;
+
+using Lanvemex.Components.Business;
+using Lanvemex.Ribbon;
+using Lanvemex.Infrastructure;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Header;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.Tables.Grading;
+using Lanvemex.Components.Data.PatternData.Workspaces;
+using Lanvemex.Components.Data.PatternData.Workspaces.GradedDataPreview;
+using Lanvemex.Components.Data.PatternData.Workspaces.GradedDataPreview.Types.PostFixRule;
+using Lanvemex.Components.Data.PatternData.PatternProperties;
+using Lanvemex.Components.Datastore;
+using Lanvemex.Components.Importer.Dxf;
+using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Infrastructure.Tables;
+using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace;
+using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace.Style2Cut;
+using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace.Shape;
+using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace.Grid;
+using Lanvemex.Components.Infrastructure.Workspace.GradedDataPreview;
+using Lanvemex.Components.Infrastructure.Workspace.StyleInformation;
+using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace.MarkerMaking;
+using Lanvemex.Components.Infrastructure.Command;
+using Lanvemex.Components.Infrastructure.Command.MariginSetting;
+
+namespace Lanvemex.Vision.Business
+{
+    #region CLASS
+    internal sealed partial class FabricPieceBusiness : IFabricPieceBusiness
+    {
+        public void CreateShpImportFabricPiece(IShapeData tempShapeData, ITableItemFabricPieceViewModel targetFabricPieceViewModel)
+        {
+            // Ignore stays on until the grading state is set, so the many table additions below
+            // are handled as one import. If any step throws, Ignore is never turned back off.
+            this.businessManager.SetIgnore(Ignore.Enable);
+            ITableRefGradingPoint objATableRefGradingPoint = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table;
+            ITableItemRefGradingPoint objATableItemRefGradingPoint = objATableRefGradingPoint.CreateItem();
+            // The base grading point takes its key from the top of the 16-bit range, counted down
+            // by the piece key, so it is kept apart from keys made by CreateNewKey. A piece key of
+            // 0 gives 65535. Convert.ToUInt16 throws if the piece key is above 65535.
+            objATableItemRefGradingPoint.Key = new Key16(Convert.ToUInt16(65535 - targetFabricPieceViewModel.Key.Key));
+
+            objATableItemRefGradingPoint.PieceKey = targetFabricPieceViewModel.Key;
+            objATableItemRefGradingPoint.UseCurve = Convert.ToBoolean(0);
+            //点ではドッキング相手を持たない
+            objATableItemRefGradingPoint.DockingGuid = Guid.Empty;
+            objATableRefGradingPoint.Add(objATableItemRefGradingPoint);
+
+            // The piece must be initialized before its single shapes are walked below. The grading
+            // point just added needs to exist before that.
+            this.InitializePiece(targetFabricPieceViewModel, false, new Position<double>(), true);
+
+            //Import時に図形は1つであることが確定しているので、First check is not performed
+            ISingleShape tempSingleShape = tempShapeData.SingleShapes.First();
+
+            double doubleImportRatio = targetFabricPieceViewModel.Pattern.Data.Header.ImportRatio;
+            double doublePiecePointTableWidth = targetFabricPieceViewModel.PiecePointTable.Width;
+            double doublePiecePointTableHeight = targetFabricPieceViewModel.PiecePointTable.Height;
+
+            Position<double> posStartedLine = new Position<double>() { X = 0, Y = 0 };
+            Position<int> posComparison = new Position<int>() { X = 0, Y = 0 };
+            Position<double> posDiffRendering = posStartedLine;
+
+            //先に、読みこんだ図形の始点を動かす。（図形の移動というよりかは、始点の移動）
+
+            //始点エレメント（後に移動する）
+            ITableRefShapeLine tableClipStartedLine = tempSingleShape.ShapeLineTable;
+
+            //始点をずらす図形エレメント（この中に始点エレメントもある）
+            foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.ShapeElement.Lines.Where(e => e.Location == LineLocation.ClipStart))
+            {
+                ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateItem();
+                objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateNewKey();
+                objATableItemRefGradingPoint2.PieceKey = targetFabricPieceViewModel.Key;
+                targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.Add(objATableItemRefGradingPoint2);
+
+                smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
+
+                // X is negated and Y kept, which puts the clip-start run on the left of the
+                // origin. Example: DeltaX 100, DeltaY 50, ImportRatio 0.1, table width 200 and
+                // height 100 give a step of (-0.05, 0.05).
+                double doubleTransRatioX = -smallShapeElements.DeltaX * doubleImportRatio / doublePiecePointTableWidth;
+                double doubleTransRationY = smallShapeElements.DeltaY * doubleImportRatio / doublePiecePointTableHeight;
+
+                //点の座標を「マイナス」する。「マイナス」する理由は左下を原点とできるようにするため。
+                posComparison.X = posComparison.X - smallShapeElements.DeltaX;
+                posComparison.Y = posComparison.Y + smallShapeElements.DeltaY;
+
+                posStartedLine.X = posStartedLine.X + doubleTransRatioX;
+                posStartedLine.Y = posStartedLine.Y + doubleTransRationY;
+
+                // This holds the position of the last clip-start line. If a gap is found, the
+                // extra closing line is placed here.
+                posDiffRendering = posStartedLine;
+
+                smallShapeElements.Position = posStartedLine;
+            }
+
+            // The remaining lines are walked from the origin again, this time adding deltas
+            // unsigned, so the clip-start run and the rest form two chains that both start at
+            // (0,0).
+            posStartedLine = new Position<double>() { X = 0, Y = 0 };
+            Position<int> posComparisonRest = new Position<int>() { X = 0, Y = 0 };
+
+            //始点を動かしたことによって出た「すき間」を埋める処理
+            foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.ShapeElement.Lines.Where(e => e.Location != LineLocation.ClipStart))
+            {
+                ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateItem();
+                objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateNewKey();
+                objATableItemRefGradingPoint2.PieceKey = targetFabricPieceViewModel.Key;
+                targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.Add(objATableItemRefGradingPoint2);
+
+                smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
+
+                double doubleTransRatioX = smallShapeElements.DeltaX * doubleImportRatio / doublePiecePointTableWidth;
+                double doubleTransRationY = smallShapeElements.DeltaY * doubleImportRatio / doublePiecePointTableHeight;
+
+                posComparisonRest.X = posComparisonRest.X + smallShapeElements.DeltaX;
+                posComparisonRest.Y = posComparisonRest.Y + smallShapeElements.DeltaY;
+
+                posStartedLine.X = posStartedLine.X + doubleTransRatioX;
+                posStartedLine.Y = posStartedLine.Y + doubleTransRationY;
+
+                smallShapeElements.Position = posStartedLine;
+            }
+
+            // The two integer sums are compared: the clip-start run summed X as negative deltas,
+            // the rest as positive. If the ends do not meet, a ClipStart line is added at the last
+            // clip-start position so the outline has a point where the two chains join. With no
+            // ClipStart lines, posDiffRendering stays at the origin.
+            if ((posComparison.X != posComparisonRest.X) || (posComparison.Y != posComparisonRest.Y))
+            {
+                ITableItemRefShapeLine newLine = tableClipStartedLine.CreateItem();
+                newLine.Key = tableClipStartedLine.CreateNewKey();
+                newLine.Location = LineLocation.ClipStart;
+                tableClipStartedLine.Add(newLine);
+                tempSingleShape.ShapeElement.AddLineKey(newLine.Key);
+                newLine.Position = posDiffRendering;
+
+                ITableItemRefGradingPoint objTableItemGradingPoint = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateItem();
+                objTableItemGradingPoint.Key = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateNewKey();
+                objTableItemGradingPoint.PieceKey = targetFabricPieceViewModel.Key;
+                targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.Add(objTableItemGradingPoint);
+
+                newLine.GradingPointKey = objTableItemGradingPoint.Key;
+            }
+
+            // Every size's single shape gets the same lines, in the same order, with the same
+            // grading point keys. Each size therefore starts with identical coordinates, and later
+            // grading moves them apart.
+            foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.SingleShapes)
+            {
+                IShapeElement shapeElement = sinShapeVM.SingleShape.ShapeElement;
+                shapeElement.MirrorType = ShapeMirrorType.AllMirror;
+                sinShapeVM.Pattern.Data.Header.ShapeElementKeys.Add(shapeElement.Key);
+                shapeElement.LayerIndex = 0;
+                shapeElement.DrawOrder = 0;
+
+                foreach (ITableItemRefShapeLine tmpShapeLine in tempSingleShape.ShapeElement.Lines)
+                {
+                    // The position comes from the temporary line. Control points and docking are
+                    // cleared, so nothing carries over from the imported data.
+                    Key16 newLineKey = this.shapeLineBusiness.AddLine(shapeElement, sinShapeVM.ShapeLines.Table, Key16.Empty, false, tmpShapeLine.Location, true);
+                    ITableItemRefShapeLine newLine = sinShapeVM.ShapeLines.Table.Find(newLineKey);
+                    newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
+                    newLine.ResetControlPoints();
+                    newLine.ResetDocking();
+                    newLine.PositionX = tmpShapeLine.Position.X;
+                    newLine.PositionY = tmpShapeLine.Position.Y;
+                    newLine.LineType = tmpShapeLine.LineType;
+                    // Linking the counterpart lets edits on the temporary line be tracked onto
+                    // each size's copy. If there are several sizes, the last one linked is the one
+                    // that counts.
+                    tmpShapeLine.SetCounterpart(newLine);
+
+                    Key16[] shapeMarkKeys = tmpShapeLine.ShapeMarkKeys;
+                    // Each mark on the line is copied as a new row with its own key. Its kind is
+                    // set before CopyTo, so CopyTo may overwrite it.
+                    for (int index = 0; index < shapeMarkKeys.Length; index++)
+                    {
+                        ITableItemRefShapeMark sourceShapeMark = tempSingleShape.ShapeMarkTable.Find(shapeMarkKeys[index]);
+                        ITableItemRefShapeMark newShapeMark = sinShapeVM.ShapeMarks.Table.CreateItem();
+                        newShapeMark.Key = sinShapeVM.ShapeMarks.Table.CreateNewKey();
+                        newShapeMark.Kind = ShapeMarkKind.AdditionalPoint;
+                        sinShapeVM.ShapeMarks.Table.Add(newShapeMark);
+                        sourceShapeMark.CopyTo(newShapeMark, true);
+                        newLine.AddShapeMarkKey(newShapeMark.Key);
+                    }
+                }
+            }
+
+            // Normal and clip lines are paired by index only. Nothing is paired unless both lists
+            // have the same count, so the import order of the two lists decides which points
+            // mirror each other.
+            if (tempSingleShape.ShapeElement.IllustratorMirror == IllustratorMirror.Open)
+            {
+                List<ITableItemShapeLineViewModel> first = ((IEnumerable<ITableItemShapeLineViewModel>)targetFabricPieceViewModel.FindSingleShape(targetFabricPieceViewModel.Pattern.Data.KeyBaseRefGradingPoint).LineTable.Lines).Where(element => PieceType.Normal.Equals(element.PieceType)).ToList();
+                List<ITableItemShapeLineViewModel> second = ((IEnumerable<ITableItemShapeLineViewModel>)targetFabricPieceViewModel.FindSingleShape(targetFabricPieceViewModel.Pattern.Data.KeyBaseRefGradingPoint).LineTable.Lines).Where(element => PieceType.Clip.Equals(element.PieceType)).ToList();
+
+                if (first.Count == second.Count)
+                {
+                    int i = 0;
+                    while (i < first.Count)
+                    {
+                        this.businessManager.MirrorBusiness.CreateMirrorPair(first[i].StartPoint, second[i].StartPoint);
+                        i += 1;
+                    }
+                }
+            }
+
+            Position<double> posElementStart = new Position<double>();
+
+            foreach (IShapeElement shapeElement in tempSingleShape.ShapeElements)
+            {
+                // This runs only for elements with lines and at least one grading point, and not
+                // for elements made only of ClipStart lines.
+                if (shapeElement.GradingPointKeys.Length >= 1)
+                {
+                    if (!shapeElement.Lines.All(line => line.Location == LineLocation.ClipStart))
+                    {
+                        // When the element has only one grading point, a closing line is added
+                        // whose delta is the negative sum of all deltas, so the outline returns to
+                        // its start. Example: deltas summing to (30, -10) give a closing delta of
+                        // (-30, 10).
+                        if (shapeElement.GradingPointKeys.Length == 1)
+                        {
+                            LineLocation closingLocation = shapeElement.Lines.First(line => line.Location != LineLocation.ClipStart).Location;
+                            Key16 lastGradingPointKey = shapeElement.GradingPointKeys.Last();
+                            int sumDeltaX = shapeElement.Lines.Sum(line => line.DeltaX);
+                            int sumDeltaY = shapeElement.Lines.Sum(line => line.DeltaY);
+
+                            ITableItemRefShapeLine closingLine = tableClipStartedLine.CreateItem();
+                            closingLine.Key = tableClipStartedLine.CreateNewKey();
+                            closingLine.Location = closingLocation;
+                            closingLine.DeltaX = -sumDeltaX;
+                            closingLine.DeltaY = -sumDeltaY;
+                            closingLine.BasePosition = closingLine.Position;
+                            tableClipStartedLine.Add(closingLine);
+                            shapeElement.InsertLineKey(closingLine.Key, lastGradingPointKey, true);
+                        }
+
+                        // The element's anchor offset is scaled by the same import ratio and table
+                        // size as the line deltas, so the element sits in piece coordinates.
+                        double doubleStartX = shapeElement.AnchorRef.Offset.X * doubleImportRatio / doublePiecePointTableWidth;
+                        posElementStart = new Position<double>(doubleStartX, shapeElement.AnchorRef.Offset.Y * doubleImportRatio / doublePiecePointTableHeight);
+                        posStartedLine = posElementStart;
+
+                        foreach (ITableItemRefShapeLine smallShapeElements in shapeElement.Lines.Where(e => e.Location == LineLocation.ClipStart))
+                        {
+                            ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateItem();
+                            objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateNewKey();
+                            objATableItemRefGradingPoint2.PieceKey = targetFabricPieceViewModel.Key;
+                            targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.Add(objATableItemRefGradingPoint2);
+
+                            smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
+
+                            double doubleTransRatioX = -smallShapeElements.DeltaX * doubleImportRatio / doublePiecePointTableWidth;
+                            double doubleTransRatioY = smallShapeElements.DeltaY * doubleImportRatio / doublePiecePointTableHeight;
+
+                            posStartedLine = new Position<double>(posStartedLine.X + doubleTransRatioX, posStartedLine.Y + doubleTransRatioY);
+                            smallShapeElements.Position = posStartedLine;
+                        }
+
+                        posStartedLine = posElementStart;
+
+                        foreach (ITableItemRefShapeLine smallShapeElements in shapeElement.Lines.Where(e => e.Location != LineLocation.ClipStart))
+                        {
+                            ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateItem();
+                            objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateNewKey();
+                            objATableItemRefGradingPoint2.PieceKey = targetFabricPieceViewModel.Key;
+                            targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.Add(objATableItemRefGradingPoint2);
+
+                            smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
+
+                            double doubleTransRatioX = smallShapeElements.DeltaX * doubleImportRatio / doublePiecePointTableWidth;
+                            double doubleTransRatioY = smallShapeElements.DeltaY * doubleImportRatio / doublePiecePointTableHeight;
+
+                            // The position is set before the step is added, so each line starts
+                            // where the previous one ended. The clip-start loop above does the
+                            // opposite: it steps first and then assigns.
+                            smallShapeElements.Position = posStartedLine;
+                            posStartedLine = new Position<double>(posStartedLine.X + doubleTransRatioX, posStartedLine.Y + doubleTransRatioY);
+                        }
+
+                        foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.SingleShapes)
+                        {
+                            // Copies are added per size. LayerIndex and DrawOrder take the next
+                            // number for this piece and element type, so they depend on how many
+                            // elements already exist.
+                            IShapeElement newShapeElement = sinShapeVM.SingleShape.AddShapeElement(shapeElement.ElementType);
+
+                            newShapeElement.Name = this.businessManager.ShapeBusiness.GetElementName(sinShapeVM.SingleShape, shapeElement.ElementType);
+                            sinShapeVM.Pattern.Data.Header.ShapeElementKeys.Add(newShapeElement.Key);
+                            int layerNumber = this.businessManager.NumberingBusiness.GetNextNumber(targetFabricPieceViewModel, newShapeElement.ElementType);
+                            newShapeElement.LayerIndex = layerNumber;
+                            newShapeElement.DrawOrder = layerNumber;
+                            newShapeElement.MirrorType = ShapeMirrorType.AllMirror;
+                            sinShapeVM.Pattern.Data.Header.ShapeElementKeys.Add(newShapeElement.Key);
+
+                            foreach (ITableItemRefShapeLine tmpShapeLine in shapeElement.Lines.Where(element => element.Location != LineLocation.ClipStart))
+                            {
+                                Key16 newLineKey = this.shapeLineBusiness.AddLine(newShapeElement, sinShapeVM.ShapeLines.Table, Key16.Empty, false, tmpShapeLine.Location, true);
+                                ITableItemRefShapeLine newLine = sinShapeVM.ShapeLines.Table.Find(newLineKey);
+                                newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
+                                newLine.ResetControlPoints();
+                                newLine.ResetDocking();
+                                newLine.PositionX = tmpShapeLine.Position.X;
+                                newLine.PositionY = tmpShapeLine.Position.Y;
+                                newLine.LineType = tmpShapeLine.LineType;
+                                tmpShapeLine.SetCounterpart(newLine);
+
+                                Key16[] shapeMarkKeys = tmpShapeLine.ShapeMarkKeys;
+                                for (int index = 0; index < shapeMarkKeys.Length; index++)
+                                {
+                                    ITableItemRefShapeMark sourceShapeMark = tempSingleShape.ShapeMarkTable.Find(shapeMarkKeys[index]);
+                                    ITableItemRefShapeMark newShapeMark = sinShapeVM.ShapeMarks.Table.CreateItem();
+                                    newShapeMark.Key = sinShapeVM.ShapeMarks.Table.CreateNewKey();
+                                    newShapeMark.Kind = ShapeMarkKind.AdditionalPoint;
+                                    sinShapeVM.ShapeMarks.Table.Add(newShapeMark);
+                                    sourceShapeMark.CopyTo(newShapeMark, true);
+                                    // Unlike the outline copy above, this adds the source mark's
+                                    // key rather than the new mark's key.
+                                    newLine.AddShapeMarkKey(sourceShapeMark.Key);
+                                }
+                            }
+
+                            // ClipStart lines are appended in reverse and added as Self, so they
+                            // follow on from the end of the other lines and walk back toward the
+                            // anchor.
+                            foreach (ITableItemRefShapeLine tmpShapeLine in shapeElement.Lines.Where(element => element.Location == LineLocation.ClipStart).Reverse())
+                            {
+                                Key16 newLineKey = this.shapeLineBusiness.AddLine(newShapeElement, sinShapeVM.ShapeLines.Table, Key16.Empty, false, LineLocation.Self, true);
+                                ITableItemRefShapeLine newLine = sinShapeVM.ShapeLines.Table.Find(newLineKey);
+                                newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
+                                newLine.ResetControlPoints();
+                                newLine.ResetDocking();
+                                newLine.PositionX = tmpShapeLine.Position.X;
+                                newLine.PositionY = tmpShapeLine.Position.Y;
+                                newLine.LineType = tmpShapeLine.LineType;
+                                tmpShapeLine.SetCounterpart(newLine);
+                            }
+
+                            IShapeElementAnchorRef tmpIShapeElementAnchorRef = newShapeElement.AnchorRef;
+
+                            if (this.shapeLineBusiness.FindLine(newShapeElement, sinShapeVM.ShapeLines.Table, LineLocation.ClipStart, true) == null)
+                            {
+                                this.shapeLineBusiness.FindLine(newShapeElement, sinShapeVM.ShapeLines.Table, LineLocation.ClipEnd, true);
+                            }
+
+                            // The element is docked from the size's first grading point to its own
+                            // first line, and anchored at the scaled start position.
+                            Key16 dockKey = sinShapeVM.LineTable.GradingPointKeys.First();
+                            tmpIShapeElementAnchorRef.DockKeyStart = Convert.ToInt32(dockKey.Key);
+                            dockKey = newShapeElement.Lines.First().Key;
+                            tmpIShapeElementAnchorRef.DockKeyEnd = Convert.ToInt32(dockKey.Key);
+                            tmpIShapeElementAnchorRef.StartDocking = ShapeDocking.Docked;
+                            tmpIShapeElementAnchorRef.EndDocking = ShapeDocking.Docked;
+                            tmpIShapeElementAnchorRef.Position = posElementStart;
+                            newShapeElement.MirrorType = ShapeMirrorType.Self;
+                        }
+                    }
+                }
+            }
+
+            // The marks get their grading points and scaled positions first, because the per-size
+            // copies below read GradingPointKey and Position from them.
+            foreach (ITableItemRefShapeMark shapeMark in ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.ShapeMarkTable).Where(mark => mark.Kind == ShapeMarkKind.AdditionalPoint))
+            {
+                ITableItemRefGradingPoint markGradingPoint = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateItem();
+                markGradingPoint.Key = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateNewKey();
+                markGradingPoint.PieceKey = targetFabricPieceViewModel.Key;
+                targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.Add(markGradingPoint);
+                shapeMark.GradingPointKey = markGradingPoint.Key;
+
+                double doubleMarkX = shapeMark.ImportedPosition.X * doubleImportRatio / doublePiecePointTableWidth;
+                shapeMark.Position = new Position<double>(doubleMarkX, shapeMark.ImportedPosition.Y * doubleImportRatio / doublePiecePointTableHeight);
+            }
+
+            foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.SingleShapes)
+            {
+                foreach (ITableItemRefShapeMark sourceShapeMark in ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.ShapeMarkTable).Where(mark => mark.Kind == ShapeMarkKind.AdditionalPoint))
+                {
+                    ITableItemRefShapeMark newShapeMark = sinShapeVM.ShapeMarks.Table.CreateItem();
+                    newShapeMark.Key = sinShapeVM.ShapeMarks.Table.CreateNewKey();
+                    sinShapeVM.ShapeMarks.CreateViewModel(newShapeMark);
+                    newShapeMark.Kind = ShapeMarkKind.AdditionalPoint;
+                    newShapeMark.GradingPointKey = sourceShapeMark.GradingPointKey;
+                    sourceShapeMark.SetCounterpart(newShapeMark);
+                    newShapeMark.PositionX = sourceShapeMark.Position.X;
+                    newShapeMark.PositionY = sourceShapeMark.Position.Y;
+                }
+            }
+
+            if (tempSingleShape.ShapeElement.IllustratorMirror == IllustratorMirror.Open)
+            {
+                List<Key16> gpKeysToMirror = ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.ShapeMarkTable).Where(mark => mark.Kind == ShapeMarkKind.AdditionalPoint).Select(mark => mark.GradingPointKey).ToList();
+
+                if (gpKeysToMirror.Count > 0)
+                {
+                    // Marks are mirrored only when their count is even. The first half is paired
+                    // with the second half by index: with 6 marks, 0–3, 1–4 and 2–5. Any pair with
+                    // a point that cannot be found is skipped.
+                    if (gpKeysToMirror.Count % 2 == 0)
+                    {
+                        int halfCount = gpKeysToMirror.Count / 2;
+                        int i = 0;
+                        while (i < halfCount)
+                        {
+                            ITableItemGradingPointViewModel firstPoint = ((IEnumerable<ITableItemGradingPointViewModel>)targetFabricPieceViewModel.Pattern.Data.GradingPoints.Items).FirstOrDefault(point => point.Key == gpKeysToMirror[i]);
+                            ITableItemGradingPointViewModel secondPoint = ((IEnumerable<ITableItemGradingPointViewModel>)targetFabricPieceViewModel.Pattern.Data.GradingPoints.Items).FirstOrDefault(point => point.Key == gpKeysToMirror[i + halfCount]);
+
+                            if (firstPoint != null && secondPoint != null)
+                            {
+                                this.businessManager.MirrorBusiness.CreateMirrorPair(firstPoint, secondPoint);
+                            }
+                            i = i + 1;
+                        }
+                    }
+                }
+            }
+
+            // The grading state is set while Ignore is still on. Rendering is recalculated only
+            // after Ignore is turned off, so the display sees the finished data.
+            this.SetGradingState(targetFabricPieceViewModel, GradingBusinessState.Calculated);
+            this.businessManager.SetIgnore(Ignore.Disable);
+
+            foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.SingleShapes)
+            {
+                // The rendering offset is reset to the origin before the recalculation, so the
+                // display is measured from the positions that start at (0,0).
+                sinShapeVM.Rendering.SetOffset(new Position<double>());
+                this.businessManager.ShapeBusiness.Recalculate(sinShapeVM, pCalculate: true, pRecreateRenderingExceptShapeData: true, pCreateNumberExceptShapeData: true, pGradingPointViewModel: null);
+            }
+        }
+    }
+    #endregion
+}

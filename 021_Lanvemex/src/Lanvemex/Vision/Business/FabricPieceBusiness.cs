@@ -1,0 +1,444 @@
+using Lanvemex.Components.Business;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.Batches;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Infrastructure.Resources;
+using Lanvemex.Components.Utilities.Extensions;
+using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.Document.Formula.Dimensioning;
+using Lanvemex.Vision.Library.Core.ShapeElementPositioning;
+using Lanvemex.Vision.Library.Core.Shell.Canvases;
+using Lanvemex.Vision.Library.Operation.CanvasData;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+
+namespace Lanvemex.Vision.Business
+{
+    internal sealed partial class FabricPieceBusiness : IFabricPieceBusiness
+    {
+        /// <inheritdoc />
+        public Dictionary<Key16, Key16> DuplicateShapeElement(IShapeElementViewModel sourceShapeElement,
+            Position<double> elementPosition,
+            ITableItemFabricPieceViewModel targetFabricPiece = null)
+        {
+            if (targetFabricPiece == null)
+            {
+                targetFabricPiece = sourceShapeElement.SingleShape.FabricPiece;
+            }
+
+            // The ignore flag is swapped for the whole copy and restored before positions are
+            // recalculated; an exception thrown inside the loop leaves the pin and grading point
+            // ignore flags set.
+            Ignore oldIgnore = _application.IgnoreFlag;
+            _application.SetIgnoreFlag(Ignore.PinIgnore | Ignore.GradingPointIgnore);
+            int nextNumberInTypeForShapeElement = _application.ShapeElementPositioner.GetNextNumberInTypeForShapeElement(targetFabricPiece, sourceShapeElement.PseType);
+            var existingNewGpPairs = new Dictionary<Key16, Key16>();
+            bool needsMirroredGradingPoints = true;
+            // Iterates the sizes of the source fabric piece, so every size there must also exist
+            // in the target piece, or the loop throws.
+            foreach (var singleShapeItem in sourceShapeElement.SingleShape.FabricPiece.SingleShapes)
+            {
+                var originalElement = singleShapeItem.ShapeElements.FirstOrDefault(e => e.ElementKey == sourceShapeElement.ElementKey);
+                if (originalElement == null)
+                {
+                    throw new Exception("Source Shape Element should not be null");
+                }
+
+                var newElement = targetFabricPiece.SingleShapes.FirstOrDefault(e => e.SizeKey == singleShapeItem.SizeKey);
+                if(newElement == null)
+                {
+                    throw new Exception("Corresponding size should not be null");
+                }
+
+                // Grading points, dimensionings and the mirrored shape part are created once, on
+                // the first size only; later sizes reuse the key map built here.
+                if (needsMirroredGradingPoints)
+                {
+                    var originalTable = sourceShapeElement.SingleShape.FabricPiece.GradingPointTable;
+                    // Only lines running along the single shape contribute grading points, taken
+                    // in sequence order so the new point names follow the outline order.
+                    var gradingPointTableLines = sourceShapeElement.ShapeLines.Where(x => x.PseType == PointShapeElementType.LineAlongSingleShape)
+                        .OrderBy(y => y.Sequence);
+                    foreach(var sourceShapeLine in gradingPointTableLines)
+                    {
+                        var gp = sourceShapeElement.SingleShape.FabricPiece.GradingPoints.FirstOrDefault(x => x.GradingPointKey == sourceShapeLine.StartPoint.GradingPointKey);
+                        if (gp != null)
+                        {
+                            // A start point shared by several lines is copied once; the dictionary
+                            // maps each source grading point key to its new key.
+                            if (!existingNewGpPairs.ContainsKey(gp.GradingPointKey))
+                            {
+                                // New grading points are created in the source piece's table but
+                                // assigned to the target fabric piece's key.
+                                var newGradingPoint = originalTable.CreateRefGradingPoint();
+                                newGradingPoint.Name = originalTable.GetNextGradingPointName();
+                                newGradingPoint.SetFabricPiece(targetFabricPiece.FabricPieceKey);
+                                originalTable.AddGradingPoint(newGradingPoint);
+                                existingNewGpPairs.Add(gp.GradingPointKey, newGradingPoint.Key);
+                            }
+                        }
+                    }
+
+                    // The formula table is copied to a list first because AddNewFormula adds to
+                    // this table while it is being walked.
+                    var originalDimensionings = sourceShapeElement.SingleShape.FabricPiece.DimensioningTable.FormulaTable.ToList();
+
+                    foreach(var originalDimensioning in originalDimensionings)
+                    {
+                        var reference = originalDimensioning.Reference;
+                        // A dimension line is copied only when both its ends were copied, so no
+                        // new dimensioning points at an original grading point.
+                        foreach(var item in originalDimensioning.DimensionLines.Where(
+                            x => existingNewGpPairs.ContainsKey(x.StartPointKey) &&
+                                 existingNewGpPairs.ContainsKey(x.EndPointKey)).ToList())
+                        {
+                            var startKey = existingNewGpPairs[item.StartPointKey];
+                            var endKey = existingNewGpPairs[item.EndPointKey];
+                            var newStartGradingPoint = originalTable.GradingPoints.FirstOrDefault(x => x.GradingPointKey == startKey);
+                            var newEndGradingPoint = originalTable.GradingPoints.FirstOrDefault(x => x.GradingPointKey == endKey);
+
+                            var dimensioningParameter = new NewDimensioningParameter()
+                            {
+                                RefTableItem = reference,
+                                StartGradingPoint = newStartGradingPoint,
+                                EndGradingPoint = newEndGradingPoint,
+                                Cutline = originalDimensioning.CutLineType,
+                                SizeKey = item.SizeKey,
+                                Value = item.Value
+                            };
+                            var newDimensioningViewModel = _application.DimensioningBusiness.AddNewFormula(dimensioningParameter);
+                            if (newDimensioningViewModel != null)
+                            {
+                                // The new formula starts from the values passed in; each size
+                                // whose value differs from the source is then overwritten, so all
+                                // sizes match the source.
+                                foreach (var size in originalDimensioning.SizeSpecificFormulas)
+                                {
+                                    var shapeSize = size.ShapeSize;
+                                    double existingValue = newDimensioningViewModel.SizeSpecificFormulas.First(x => x.ShapeSize == shapeSize).Value;
+                                    if (!existingValue.Equals(size.Value))
+                                    {
+                                        var newValue = size.Value;
+                                        _application.DimensioningBusiness.SetSizeSpecificValue(newDimensioningViewModel, shapeSize, newValue);
+                                    }
+                                }
+                            }
+                        }
+                    }
+
+                    // Runs after the grading points and dimensionings exist, because it is given
+                    // the completed key map.
+                    _application.FabricPieceBusiness.MirrorShapePartApartFromShapeElements(sourceShapeElement.SingleShape.FabricPiece, existingNewGpPairs, true);
+
+                    needsMirroredGradingPoints = false;
+                }
+
+                // Runs for every size, all with the same shape number taken before the loop, so
+                // the copy gets one number across all sizes.
+                _application.ShapeElementPositioner.MirrorShapeElementFromSameGradingPoints(originalElement, newElement, nextNumberInTypeForShapeElement, existingNewGpPairs, elementPosition);
+            }
+
+            var gpGroup = sourceShapeElement.SingleShape.FabricPiece.GradingPointTable;
+            var oldGPG = gpGroup.GradingPointGroupings;
+            var groupedTable = targetFabricPiece.GradingPointTable;
+
+            // Groupings are rebuilt from the source table; a copy is made only when at least two
+            // of a grouping's points were duplicated, since a single point makes no group.
+            foreach (var item in oldGPG.ToList())
+            {
+                var newLocalGPs =
+                    item.GradingPoints.Where(x => existingNewGpPairs.ContainsKey(x.GradingPointKey)).ToList();
+                if (newLocalGPs.Count > 1)
+                {
+                    ITableItemGradingPointGroupingItemViewModel newGroup = groupedTable.AddNewGradingPointGrouping();
+                    newGroup.GradingPointGroupingName = groupedTable.GetNextGpGroupingName();
+                    List<Key16> gpKeys = new List<Key16>();
+
+                    foreach(var gpp in newLocalGPs)
+                    {
+                        // The new grouping holds the duplicated keys, not the source keys, in the
+                        // source grouping's order.
+                        gpKeys.Add(existingNewGpPairs[gpp.GradingPointKey]);
+                    }
+                    newGroup.SetGradingPoints(gpKeys.ToArray());
+
+                    var newGroupFit = groupedTable.CreateNewGradingPointGrouping(newGroup);
+                    // When only some of a source grouping's points were copied, the new grouping
+                    // is selected.
+                    if (item.GradingPoints.Count != newLocalGPs.Count)
+                    {
+                        var newParentGrouping = groupedTable.GradingPointGroupings.First(x => x == newGroup);
+                        _application.ShapeElementSelection.ChangeSelection(newParentGrouping, false);
+                    }
+                }
+            }
+
+            // The old flag is restored before recalculation so that the pins and grading points
+            // take part in it.
+            _application.SetIgnoreFlag(oldIgnore);
+
+            foreach (var singleShape in targetFabricPiece.SingleShapes)
+            {
+                _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(singleShape);
+            }
+
+            var dimGroup = sourceShapeElement.SingleShape.FabricPiece.DimensioningTable;
+
+            // Control dimensionings are copied after positions are recalculated; like dimension
+            // lines, only those with both end points duplicated are copied.
+            foreach (var sourceControlDimensioning in dimGroup.ControlDimensionings.ToList())
+            {
+                var sourceGpGroup = sourceShapeElement.SingleShape.FabricPiece.GradingPointTable;
+
+                if (existingNewGpPairs.ContainsKey(sourceControlDimensioning.StartGradingPointKey))
+                {
+                    if (existingNewGpPairs.ContainsKey(sourceControlDimensioning.EndGradingPointKey))
+                    {
+                        // The new points are looked up in the source table because that is where
+                        // they were added, and the control dimensioning is added to the source
+                        // fabric piece.
+                        var newStartGp = sourceGpGroup.GradingPoints.FirstOrDefault(x => x.GradingPointKey == existingNewGpPairs[sourceControlDimensioning.StartGradingPointKey]);
+                        var newEndGp = sourceGpGroup.GradingPoints.FirstOrDefault(x => x.GradingPointKey == existingNewGpPairs[sourceControlDimensioning.EndGradingPointKey]);
+                        var controlDimensioning = AddControlDimensioning(sourceShapeElement.SingleShape.FabricPiece, newStartGp, newEndGp, sourceControlDimensioning.RefTableOptionsCutLine, sourceControlDimensioning.Value);
+                    }
+                }
+            }
+
+            // Returns source-to-new grading point keys; empty when the element had no along-shape
+            // lines with known start points.
+            return existingNewGpPairs;
+        }
+
+        /// <summary>
+        /// Mirroring is refused when the element has lines along the mirror axis, or size-dependent
+        /// lines whose grouping reaches grading points of another element.
+        /// </summary>
+        public bool CanMirrorShapeElement(IShapeElementViewModel shapeElementViewModel, bool onHorizontalAxis)
+        {
+            // A horizontal mirror checks lines along the single shape; a vertical mirror checks
+            // lines across it.
+            var alongLineShapeElements =
+                shapeElementViewModel.ShapeLines.Where(x => x.PseType ==
+                          (onHorizontalAxis ? PointShapeElementType.LineAlongSingleShape : PointShapeElementType.LineAcrossSingleShape));
+            if (alongLineShapeElements.Count() > 0)
+            {
+                return false;
+            }
+
+            var shapeSizeItemViewModel = shapeElementViewModel.SingleShape.SizeItem;
+            var sizeAlongLines = shapeElementViewModel.ShapeLines.Where(x =>
+                x.PseType == PointShapeElementType.LineAlongSize);
+            foreach (var sizeAlongLineItem in sizeAlongLines)
+            {
+                var grouping = sizeAlongLineItem.StartGradingPoint.GradingPointGrouping;
+                if (grouping != null)
+                {
+                    // Every point in the grouping must belong to a line of this same element in
+                    // this size; a point with no line also blocks mirroring.
+                    foreach (var grp in grouping.GradingPoints)
+                    {
+                        var lineShapeElement = grp.GetShapeElement(shapeSizeItemViewModel) as ITableItemShapeLineViewModel;
+                        if (lineShapeElement == null)
+                        {
+                            return false;
+                        }
+
+                        if (lineShapeElement.ShapeElement.ElementKey.Key != shapeElementViewModel.ElementKey.Key)
+                        {
+                            return false;
+                        }
+                    }
+                }
+            }
+
+            return true;
+        }
+
+        /// <inheritdoc />
+        public void MirrorShapeElementVertical(IShapeElementViewModel shapeElementViewModel)
+        {
+            MirrorShapeElement(shapeElementViewModel, true);
+        }
+
+        /// <inheritdoc />
+        public void MirrorShapeElementHorizontal(IShapeElementViewModel shapeElementViewModel)
+        {
+            MirrorShapeElement(shapeElementViewModel, false);
+        }
+
+        /// <inheritdoc />
+        public void RemoveShapeElement(IShapeElementViewModel shapeElementViewModel)
+        {
+            // Locked elements are refused before anything changes, so no size is partly edited.
+            if (shapeElementViewModel.IsLocked())
+            {
+                throw new InvalidOperationException(VisionResources.ShapeElementHasToBeUnlocked);
+            }
+
+            // The index is taken from the current size and used for every size, so elements must
+            // share one order across all sizes.
+            var sequenceOfRemove = shapeElementViewModel.SingleShape.GetDataEntity().ShapeElements.ToList()
+                .IndexOf(shapeElementViewModel.GetDataEntity());
+
+            // Collects grading points freed in any size, with no duplicates, so findings are
+            // updated once for all of them.
+            var associatedGradingPoints = new HashSet<Key16>();
+            foreach (var singleShape in shapeElementViewModel.SingleShape.FabricPiece.SingleShapes)
+            {
+                _application.ShapeElementPositioner.RemoveShapeElementFromSizePart(singleShape, sequenceOfRemove,
+                    ref associatedGradingPoints);
+            }
+
+            if (associatedGradingPoints.Any())
+            {
+                _application.DocumentModel.FindingBusiness.UpdateFindingAfterGradingPointsRemoved(
+                    shapeElementViewModel.SingleShape.FabricPiece.FabricPieceKey, associatedGradingPoints);
+            }
+
+            // Positions are recalculated only after the element is gone from every size.
+            foreach (var singleShape in shapeElementViewModel.SingleShape.FabricPiece.SingleShapes)
+            {
+                _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(singleShape);
+            }
+        }
+
+        /// <inheritdoc />
+        public void MoveShapeElement(IShapeElementViewModel shapeElement, Point offset)
+        {
+            // Recalculation covers only the element's own size, not the other sizes.
+            _application.ShapeElementPositioner.MoveShapeElement(shapeElement, offset, true);
+            _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(shapeElement.SingleShape);
+        }
+
+        internal void MoveAllShapeElementsOfFabricPiece(ITableItemFabricPieceViewModel fabricPiece, Position<double> offset, ShapeElementType shapeElementType, bool isMirroring = false)
+        {
+            // Grading point positions are captured before any element moves, so each size is
+            // compared against the same starting state.
+            var tableItemRefGradingPoints = GetListOfGradingPointsBeforeMovement(fabricPiece);
+
+            // One shape number is taken before the loop and shared by all sizes.
+            int nextNumberInTypeForShapeElement = _application.ShapeElementPositioner.GetNextNumberInTypeForShapeElement(fabricPiece, shapeElementType);
+
+            foreach (var singleShape in fabricPiece.SingleShapes)
+            {
+                _application.ShapeElementPositioner.MoveShapeElementsOfSingleShapeWhereGradingPointMovedTo(singleShape, shapeElementType, true, nextNumberInTypeForShapeElement, tableItemRefGradingPoints, offset, isMirroring);
+                _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(singleShape);
+            }
+        }
+
+        internal void CreateShapeParts(ITableItemFabricPieceViewModel fabricPiece, bool sizeDependent, Position<double> startpoint, bool NewShapeEntered = true)
+        {
+            IShapeDataViewModel shapeDataViewModel = fabricPiece.ShapeData;
+            foreach (IShapeSizeItemViewModel sizePart in shapeDataViewModel.SizeItemViewModels)
+            {
+                // One single shape is added per size item; each starts at the same start point,
+                // with manual input and element-by-element stepping.
+                ISingleShape singleShape = shapeDataViewModel.GetDataEntity().AddSingleShape(sizePart.GetDataEntity());
+                singleShape.ParentKey = fabricPiece.FabricPieceKey;
+                singleShape.StartGradingPoint.Position = startpoint;
+                singleShape.ShapeInputType = ShapeInputType.Manual;
+                singleShape.SteppingLogic = SteppingLogic.Se_by_Se;
+                ISingleShapeViewModel singleShapeViewModel = fabricPiece.GetSingleShapeViewModel(sizePart);
+                if (NewShapeEntered)
+                {
+                    IShapeElement shapeElementForShapeEntry = singleShape.GetShapeElementForShapeEntry();
+                    // For new shapes, the puzzle item gets shape number 1, with no grading point
+                    // list and a default offset.
+                    _application.ShapeElementPositioner.PositionItem(singleShapeViewModel, ShapeElementType.Puzzle, sizeDependent, 1, (List<ITableItemRefGradingPoint>)null, default(Position<double>), true);
+                }
+                else
+                    _application.ShapeElementPositioner.PositionItem(singleShapeViewModel, fabricPiece.PuzzleLine.Key, startpoint);
+
+            }
+        }
+
+        /// <summary>
+        /// Sets the type of the shape element in all sizes.
+        /// </summary>
+        /// <param name="shapeElementViewModel"></param>
+        /// <param name="shapeElementType"></param>
+        public void SetShapeElementTypeToAllSizes(IShapeElementViewModel shapeElementViewModel, ShapeElementType shapeElementType)
+        {
+            if (shapeElementViewModel == null)
+            {
+                throw new ArgumentNullException("Shape Element Viewmodel");
+            }
+
+            var fabricPiece = shapeElementViewModel.SingleShape.FabricPiece;
+            // The next number is taken once, so the element keeps the same number in every size.
+            int nextNumberInTypeForShapeElement = _application.ShapeElementPositioner.GetNextNumberInTypeForShapeElement(fabricPiece, shapeElementType);
+
+            foreach (var singleShapeItem in fabricPiece.SingleShapes)
+            {
+                foreach (var shapeElement in singleShapeItem.ShapeElements)
+                {
+                    // Elements are matched across sizes by element key, not by reference.
+                    if(shapeElement.ElementKey.Key == shapeElementViewModel.ElementKey.Key)
+                    {
+                        shapeElement.PseType = shapeElementType;
+                        shapeElement.ShapeNumber = nextNumberInTypeForShapeElement;
+
+                        // Turning an element into a puzzle line resets the step value of its
+                        // size-dependent groupings, and of their size-dependent child lines, to
+                        // the default multiplier.
+                        if (shapeElementType == ShapeElementType.PuzzleLine)
+                        {
+                            foreach (var shape in shapeElement.ShapeLines.Where(x => x.PseType == PointShapeElementType.LineAlongSize))
+                            {
+                                // Assumes every line along a size has a grouping; a null grouping
+                                // here throws.
+                                shape.GradingPointGrouping.StepValue = (ushort)SizeMultipliers.Default;
+                                foreach (var lineViewmodel in shape.ChildItems.Where(x => x.PseType == PointShapeElementType.LineAlongSize))
+                                {
+                                    lineViewmodel.GradingPointGrouping.StepValue = (ushort)SizeMultipliers.Default;
+                                }
+                            }
+                        }
+                    }
+                }
+                _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(singleShapeItem);
+            }
+        }
+
+        public void SetShapeElementPropertiesInOtherSizes(IShapeElementViewModel sourceShapeElementViewModel)
+        {
+            if (sourceShapeElementViewModel == null)
+            {
+                throw new ArgumentNullException("Shape Element Viewmodel");
+            }
+
+            var fabricPiece = sourceShapeElementViewModel.SingleShape.FabricPiece;
+
+            foreach (var singleShapeItem in fabricPiece.SingleShapes)
+            {
+                foreach (var shapeElement in singleShapeItem.ShapeElements)
+                {
+                    // Scanning a size stops at the source element itself, so only matching
+                    // elements listed before it in that size are updated, and the source's own
+                    // size is left unchanged.
+                    if (shapeElement == sourceShapeElementViewModel)
+                    {
+                        break;
+                    }
+
+                    if (shapeElement.ElementKey.Key == sourceShapeElementViewModel.ElementKey.Key)
+                    {
+                        var fillOptionsReference = shapeElement.GetDataEntity().FillOptionsReference;
+                        // Fill options are copied into the target's own fill options object, which
+                        // stays in place.
+                        sourceShapeElementViewModel.GetDataEntity().FillOptionsReference.CopyTo(fillOptionsReference);
+                        shapeElement.ShapeNumber = sourceShapeElementViewModel.ShapeNumber;
+                        shapeElement.PseType     = sourceShapeElementViewModel.PseType;
+                        shapeElement.Description = sourceShapeElementViewModel.Description;
+                    }
+                }
+
+                _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(singleShapeItem);
+            }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using Lanvemex.Components.Infrastructure;
+
+namespace Lanvemex.Vision.Components.Infrastructure.Messages {
+  /// <summary>
+  /// Non-critical line-verification message for a takedown index out of range on the given line.
+  /// </summary>
+  public sealed class TakedownIndexOutOfRangeMessage : EvidenceMessage {
+    private const string MessageFormat = "Line {0}: Takedown index out of range";
+    private ushort line;
+
+    public TakedownIndexOutOfRangeMessage(ushort line)
+      : base(Evidence.id_VerDir, LineEvidenceType.Verification, (IEvidenceMessageBase) null) {
+      object[] objArray = new object[1];
+      objArray[0] = (object) line;
+      this.SetArguments(objArray);
+      this.Line = line;
+      this.Text = nameof (TakedownIndexOutOfRangeMessage);
+      // Non-critical, like every line-parsing message shown here.
+      this.IsCritical = false;
+    }
+
+    public ushort Line {
+      get {
+        return this.line;
+      }
+      private set {
+        this.line = value;
+      }
+    }
+  }
+}

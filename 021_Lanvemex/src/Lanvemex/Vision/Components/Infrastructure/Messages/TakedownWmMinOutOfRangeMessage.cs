@@ -1,0 +1,31 @@
+using Lanvemex.Components.Infrastructure;
+
+namespace Lanvemex.Vision.Components.Infrastructure.Messages {
+  /// <summary>
+  /// Non-critical message for a takedown WMmin value out of range on the given line.
+  /// </summary>
+  public sealed class TakedownWmMinOutOfRangeMessage : EvidenceMessage {
+    private const string MessageFormat = "Line {0}: Takedown WMmin value out of range";
+    private ushort line;
+
+    public TakedownWmMinOutOfRangeMessage(ushort line)
+      : base(Evidence.id_VerDir, LineEvidenceType.Verification, (IEvidenceMessageBase) null) {
+      object[] objArray = new object[1];
+      objArray[0] = (object) line;
+      this.SetArguments(objArray);
+      this.Line = line;
+      this.Text = nameof (TakedownWmMinOutOfRangeMessage);
+      // Non-critical, like every line-parsing message shown here.
+      this.IsCritical = false;
+    }
+
+    public ushort Line {
+      get {
+        return this.line;
+      }
+      private set {
+        this.line = value;
+      }
+    }
+  }
+}

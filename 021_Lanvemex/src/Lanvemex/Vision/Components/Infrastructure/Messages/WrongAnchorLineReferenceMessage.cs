@@ -1,0 +1,32 @@
+using Lanvemex.Components.Infrastructure;
+
+namespace Lanvemex.Vision.Components.Infrastructure.Messages {
+  /// <summary>
+  /// Critical shape-verification message for a shape element whose anchor line reference does not
+  /// resolve.
+  /// </summary>
+  public sealed class WrongAnchorLineReferenceMessage : EvidenceMessage {
+    private const string MessageFormat = "Wrong anchor line reference for shape element #{0}";
+    private int elementKey;
+
+    public WrongAnchorLineReferenceMessage(int elementKey)
+      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, (IEvidenceMessageBase) null) {
+      // The only argument fills {0} with the element key.
+      object[] objArray = new object[1];
+      objArray[0] = (object) elementKey;
+      this.SetArguments(objArray);
+      this.ElementKey = elementKey;
+      this.Text = nameof (WrongAnchorLineReferenceMessage);
+      this.IsCritical = true;
+    }
+
+    public int ElementKey {
+      get {
+        return this.elementKey;
+      }
+      private set {
+        this.elementKey = value;
+      }
+    }
+  }
+}

@@ -1,0 +1,1746 @@
+using JetBrains.Annotations;
+
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.IO.KnittingElements;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.FileReport;
+using Lanvemex.Components.Data.PatternData.PatternElement;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Start;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision.Measures;
+using Lanvemex.Vision.PatternData.Shape;
+using Lanvemex.Vision.PatternData.Start;
+using Lanvemex.Vision.PatternData.Tables;
+using Lanvemex.Vision.Properties;
+
+namespace Lanvemex.Vision.PatternData.Shape
+{
+    /// <summary>
+    /// Represents the shape data of a single piece. Holds the dimensions of the piece,
+    /// the shape lines, the shape marks and the range attributes.
+    /// </summary>
+    [DebuggerDisplay("Name = {MetaData.Name}, Key = {MetaData.Key}, InstanceId = {id}")]
+    internal sealed class SingleShape : ISingleShape, IDataContractRef, IDataContract, ILanvemexCloneable<ISingleShape>, IMetaDataRefPresenter, IModifyEnqueue, ITableDataPresenter
+    {
+        #region - New/Open/Save/-
+
+        public SingleShape(IShapeData shapeData)
+        {
+            shapeDataRef = (ShapeData)shapeData;
+            startDataRef = new StartDataRef(this);
+            protectionRowsRef = new ProtectionRowsRef(this);
+            metaData = new SingleShapeMetaData();
+            metaData.Changed += OnChanged;
+            tables = new EditorOnlyTableRef(this);
+        }
+
+        /// <summary>
+        /// Replays an undo or redo task. Do applies the task's new value and Undo its old value,
+        /// both through the normal setters. This records a further task only if a transaction is
+        /// open.
+        /// </summary>
+        public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
+        {
+            if (dataTaskRef.GetChangedProperty<SingleShapeProperties?>() is SingleShapeProperties changedProperty)
+            {
+                switch (changedProperty)
+                {
+                    case SingleShapeProperties.Index:
+                        Index = processType == ProcessType.Do ? ((IDataTaskRef<int>)dataTaskRef).Value : ((IDataTaskRef<int>)dataTaskRef).OldValue;
+                        break;
+
+                    case SingleShapeProperties.FabricPieceKey:
+                        FabricPieceKey = processType == ProcessType.Do ? ((IDataTaskRef<Key16>)dataTaskRef).Value : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
+                        break;
+
+                    case SingleShapeProperties.ShapeInputType:
+                        ShapeInputType = processType == ProcessType.Do ? ((IDataTaskRef<ShapeInputType>)dataTaskRef).Value : ((IDataTaskRef<ShapeInputType>)dataTaskRef).OldValue;
+                        break;
+
+                    case SingleShapeProperties.ShapeInputUnit:
+                        ShapeInputUnit = processType == ProcessType.Do ? ((IDataTaskRef<ShapeInputUnit>)dataTaskRef).Value : ((IDataTaskRef<ShapeInputUnit>)dataTaskRef).OldValue;
+                        break;
+
+                    case SingleShapeProperties.SteppingLogic:
+                        SteppingLogic = processType == ProcessType.Do ? ((IDataTaskRef<SteppingLogic>)dataTaskRef).Value : ((IDataTaskRef<SteppingLogic>)dataTaskRef).OldValue;
+                        break;
+
+                    case SingleShapeProperties.StitchDensityX:
+                        StitchDensityX = processType == ProcessType.Do ? ((IDataTaskRef<double>)dataTaskRef).Value : ((IDataTaskRef<double>)dataTaskRef).OldValue;
+                        break;
+
+                    case SingleShapeProperties.StitchDensityY:
+                        StitchDensityY = processType == ProcessType.Do ? ((IDataTaskRef<double>)dataTaskRef).Value : ((IDataTaskRef<double>)dataTaskRef).OldValue;
+                        break;
+
+                    case SingleShapeProperties.StitchDensityTo:
+                        StitchDensityTo = processType == ProcessType.Do ? ((IDataTaskRef<double>)dataTaskRef).Value : ((IDataTaskRef<double>)dataTaskRef).OldValue;
+                        break;
+
+                    case SingleShapeProperties.UnevenNumberedWidth:
+                        UnevenNumberedWidth = processType == ProcessType.Do ? ((IDataTaskRef<short>)dataTaskRef).Value : ((IDataTaskRef<short>)dataTaskRef).OldValue;
+                        break;
+
+                    case SingleShapeProperties.DistanceLeftRight:
+                        DistanceLeftRight = processType == ProcessType.Do ? ((IDataTaskRef<ushort>)dataTaskRef).Value : ((IDataTaskRef<ushort>)dataTaskRef).OldValue;
+                        break;
+
+                    case SingleShapeProperties.UseStart:
+                        UseStart = processType == ProcessType.Do ? ((IDataTaskRef<bool>)dataTaskRef).Value : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+                        break;
+
+                    case SingleShapeProperties.FillKnittingElementOrNeedleAction:
+                        FillKnittingElementOrNeedleAction = processType == ProcessType.Do ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).Value : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue;
+                        break;
+
+                    case SingleShapeProperties.FillColorKey:
+                        FillColorKey = processType == ProcessType.Do ? ((IDataTaskRef<Key16>)dataTaskRef).Value : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
+                        break;
+
+                    case SingleShapeProperties.IsUsed:
+                        IsUsed = processType == ProcessType.Do ? ((IDataTaskRef<bool>)dataTaskRef).Value : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+                        break;
+
+                    // Width and height are always changed as a pair. Replaying one uses the
+                    // current value of the other, since SetDimension records both as separate
+                    // tasks.
+                    case SingleShapeProperties.Width:
+                        int doWidth = processType == ProcessType.Do ? ((IDataTaskRef<int>)dataTaskRef).Value : ((IDataTaskRef<int>)dataTaskRef).OldValue;
+                        SetDimension(doWidth, Height);
+                        break;
+
+                    case SingleShapeProperties.Height:
+                        int doHeight = processType == ProcessType.Do ? ((IDataTaskRef<int>)dataTaskRef).Value : ((IDataTaskRef<int>)dataTaskRef).OldValue;
+                        SetDimension(Width, doHeight);
+                        break;
+
+                    case SingleShapeProperties.OffsetStitchesForStartInGradingView:
+                        OffsetStitchesForStartInGradingView = processType == ProcessType.Do ? ((IDataTaskRef<int>)dataTaskRef).Value : ((IDataTaskRef<int>)dataTaskRef).OldValue;
+                        break;
+
+                    case SingleShapeProperties.BaseShapeElement:
+                        BaseShapeElement = processType == ProcessType.Do ? ((IDataTaskRef<IShapeElement>)dataTaskRef).Value : ((IDataTaskRef<IShapeElement>)dataTaskRef).OldValue;
+                        break;
+
+                    default:
+                        throw Error.Unexpected();
+                }
+
+                return;
+            }
+
+            // For collection tasks, undoing a removal re-adds the element with its existing key,
+            // and undoing an addition removes it again.
+            if (dataTaskRef.GetChangedProperty<SingleShapeShapeElementsChangeType?>() is SingleShapeShapeElementsChangeType shapeElementsChangeType)
+            {
+                switch (shapeElementsChangeType)
+                {
+                    case SingleShapeShapeElementsChangeType.Removed:
+                        var removedShapeElement = ((IDataTaskRef<IShapeElement>)dataTaskRef).OldValue;
+                        if (removedShapeElement != null)
+                        {
+                            if (processType == ProcessType.Do)
+                            {
+                                RemoveAdditionalShapeElement(removedShapeElement);
+                            }
+                            else
+                            {
+                                AddShapeElement(removedShapeElement, false);
+                            }
+                        }
+                        break;
+
+                    case SingleShapeShapeElementsChangeType.Added:
+                        var addedShapeElement = ((IDataTaskRef<IShapeElement>)dataTaskRef).Value;
+                        if (addedShapeElement != null)
+                        {
+                            if (processType == ProcessType.Do)
+                            {
+                                AddShapeElement(addedShapeElement, false);
+                            }
+                            else
+                            {
+                                RemoveAdditionalShapeElement(addedShapeElement);
+                            }
+                        }
+                        break;
+
+                    default:
+                        throw Error.Unexpected();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Records the change in the open transaction, if any. With no transaction manager
+        /// registered, or none open, the change is not undoable.
+        /// </summary>
+        private void OnTaskChanging<T>(T oldValue, T newValue, Enum taskType)
+        {
+            var transactionManager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
+            transactionManager?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, taskType);
+        }
+
+        /// <summary>
+        /// Clones by saving to XML and loading it into a new instance that shares the same parent
+        /// ShapeData. The clone context set here controls the saving mode that Save reads, and it
+        /// is reset afterwards with the clone.
+        /// </summary>
+        public ISingleShape LanvemexClone()
+        {
+            var context = new CloneContext();
+
+            bool isDefaultCell = CloneContext.SetClone(context);
+            var shapeElements = new XElement(Log.GetFileString(DebugFileNames.patternNamespace));
+            var xSingleShape = this.Save(context, shapeElements);
+            // isLoading is set so that creating shape elements during Load records no undo tasks
+            // and publishes no change messages for the clone.
+            var clone = new SingleShape(shapeDataRef) { isLoading = true };
+            clone.Load(shapeElements);
+            clone.isLoading = false;
+            CloneContext.ResetClone(clone);
+
+            return clone;
+        }
+        #endregion
+
+        #region - Properties (ISingleShape)-
+
+        public ISingleShapeMetaData MetaData => metaData;
+
+        IMetaDataRef IMetaDataRefPresenter.MetaData => metaData;
+
+        [XmlIgnore]
+        public IShapeData ShapeData
+        {
+            get { return shapeDataRef; }
+            set { shapeDataRef = (ShapeData)value; }
+        }
+
+
+        public ITableData FindTableData()
+        {
+            var shapeDataPresenter = shapeDataRef?.FindShapeDataPresenter();
+            // When the parent has a shape data presenter, table data is taken from the parent's
+            // parent. Otherwise the lookup starts from this piece.
+            var tableData = shapeDataPresenter == null ? this.FindTableDataPresenter() : shapeDataRef.FindParent() as ITableDataPresenter;
+            return tableData?.FindTableData();
+        }
+
+        public event EventHandler<EventArgs<SingleShapeProperties>> Changed
+        {
+            add { changedWeakEventSource.AddEvent(value); }
+            remove { changedWeakEventSource.RemoveEvent(value); }
+        }
+
+        public event EventHandler<EventArgs<SingleShapeShapeElementsChangeType, IShapeElement>> ShapeElementsCollectionChanged
+        {
+            add { shapeElementWeakEventSource.AddEvent(value); }
+            remove { shapeElementWeakEventSource.RemoveEvent(value); }
+        }
+
+        public int Index
+        {
+            get { return index; }
+            set
+            {
+                if (index != value)
+                {
+                    OnTaskChanging(index, value, SingleShapeProperties.Index);
+                    index = value;
+                    SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.Index);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Global key of the associated fabric piece.
+        /// </summary>
+        public Key16 FabricPieceKey
+        {
+            get { return fabricPieceKey; }
+            set
+            {
+                if (fabricPieceKey.Key != value.Key)
+                {
+                    OnTaskChanging(fabricPieceKey, value, SingleShapeProperties.FabricPieceKey);
+                    fabricPieceKey = value;
+                    SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.FabricPieceKey);
+                }
+            }
+        }
+
+        /// <inheritdoc />
+        public ITableData Tables { get { return tables; } }
+
+        public void SetModified()
+        {
+            var parent = shapeDataRef;
+            parent?.SetModified();
+        }
+
+        public bool CanCreateTable(TableKind kind)
+        {
+            if (kind == TableKind.ShapeLines || kind == TableKind.ShapeMarks || kind == TableKind.RangeAttributes)
+                return true;
+
+            return false;
+        }
+
+        public ITableRefShapeLine TableShapeLine => tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+
+        public ITableRefShapeMark TableShapeMark => tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMarks);
+
+        public ITableRefRangeAttribute TableRangeAttribute => tables.TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttributes);
+
+        public bool IsUsed
+        {
+            get { return isUsed; }
+            set
+            {
+                if (isUsed != value)
+                {
+                    OnTaskChanging(isUsed, value, SingleShapeProperties.IsUsed);
+                    isUsed = value;
+                    if (ApplicationMode.IsProphet)
+                        EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.IsUsedChanged, value));
+
+                    SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.IsUsed);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Records two separate tasks, width then height, and raises Changed for both. Unlike the
+        /// other setters, it does not mark the parent modified.
+        /// </summary>
+        public void SetDimension(int newWidth, int newHeight)
+        {
+            if (width != newWidth || height != newHeight)
+            {
+                OnTaskChanging(width, newWidth, SingleShapeProperties.Width);
+                OnTaskChanging(height, newHeight, SingleShapeProperties.Height);
+                width = newWidth;
+                height = newHeight;
+                if (ApplicationMode.IsProphet)
+                    EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.DimensionChanged, null));
+
+                RaisePropertyChanged(SingleShapeProperties.Width);
+                RaisePropertyChanged(SingleShapeProperties.Height);
+            }
+        }
+
+        /// <summary>
+        /// Checks whether a pattern element is referenced by a shape element's fill, a custom shape
+        /// mark, or any shape mark referenced by a shape line. A reference matches on either the
+        /// 32-bit key or the 16-bit key.
+        /// </summary>
+        public bool IsUsing(IPatternElementData patternElement)
+        {
+            foreach (var shapeElement in AllShapeElements.Cast<ShapeElement>())
+            {
+                if (IsPatternElement(shapeElement.Fill.PatternElement))
+                    return true;
+            }
+
+            var shapeMarkTable = Tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMarks);
+            foreach (var shapeMark in shapeMarkTable.Where(x => x.ShapeMarkType == ShapeMarkType.Custom))
+            {
+                if (shapeMark.ElementKind == ShapeMarkElementKind.PatternElement && IsPatternElement(shapeMark.PatternElement))
+                    return true;
+            }
+
+            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+            foreach (var shapeLine in shapeLineTable)
+            {
+                // A shape line whose mark key is missing from the mark table would make the lookup
+                // return null here.
+                foreach (var line in shapeLine.ShapeMarkKeys.Select(key => shapeMarkTable.TableItemOf(key)))
+                {
+                    if (line.ElementKind == ShapeMarkElementKind.PatternElement && IsPatternElement(line.PatternElement))
+                        return true;
+                }
+            }
+
+            return false;
+
+            bool IsPatternElement(UnionKeyOrId key)
+            {
+                if (key.IsEmpty)
+                    return false;
+
+                if (key.IsKey32 && key.Key32 == patternElement.MetaData.Key32)
+                    return true;
+
+                return key.IsKey16 && key.Key16.Key == patternElement.MetaData.Key.Key;
+            }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Calculates the X coordinate of the parameter in defined input unit into stitches.
+        /// </summary>
+        /// <param name="value">The ShapeLine coordinate in the current unit.</param>
+        /// <returns>The stitch counts per horizontal axis</returns>
+        public int XValueToStitches(double value)
+        {
+            if (ShapeInputUnit == ShapeInputUnit.Stitches)
+                return (int)Math.Round(value, MidpointRounding.AwayFromZero);
+
+            // Converts a length to stitches by scaling with density per reference length, rounding
+            // halves away from zero. For example, a value of 10 with X density 20 and reference 10
+            // gives 20 stitches, and 2.25 with the same densities gives 4.5, which rounds to 5.
+            return (int)Math.Round(value * (StitchDensityX / StitchDensityTo), MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>
+        /// Calculates the Y coordinate of the parameter in defined input unit into stitches.
+        /// </summary>
+        /// <param name="value">The ShapeLine coordinate in the current unit.</param>
+        /// <returns>The stitch counts per vertical axis</returns>
+        public int YValueToStitches(double value)
+        {
+            if (ShapeInputUnit == ShapeInputUnit.Stitches)
+                return (int)Math.Round(value, MidpointRounding.AwayFromZero);
+
+            return (int)Math.Round(value * (StitchDensityY / StitchDensityTo), MidpointRounding.AwayFromZero);
+        }
+
+        /// Gets and Sets the distance in stitches between the lower and the upper end of the piece.
+        /// When the stitches in the upper row (of one yarn)are directly above stitches in the lower row, the value of this member is 0 (zero).
+        public int OffsetStitchesForStartInGradingView
+        {
+            get { return offsetStitchesForStartInGradingView; }
+            set
+            {
+                if (offsetStitchesForStartInGradingView != value)
+                {
+                    OnTaskChanging(offsetStitchesForStartInGradingView, value,
+                        SingleShapeProperties.OffsetStitchesForStartInGradingView);
+                    offsetStitchesForStartInGradingView = value;
+                    shapeDataRef?.SetModified();
+                    RaisePropertyChanged(
+                        SingleShapeProperties.OffsetStitchesForStartInGradingView);
+                }
+            }
+        }
+
+        /// Gets the width of the piece.
+        public int Width => width;
+
+        /// Gets the height of the piece.
+        public int Height => height;
+
+        /// Gets and Sets the value that indicates how shape lines are given.
+        public ShapeInputType ShapeInputType
+        {
+            get { return shapeInputType; }
+            set
+            {
+                if (shapeInputType != value)
+                {
+                    OnTaskChanging(shapeInputType, value, SingleShapeProperties.ShapeInputType);
+                    shapeInputType = value;
+                    if (ApplicationMode.IsProphet)
+                        EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeInputTypeChanged, value));
+
+                    SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.ShapeInputType);
+                }
+            }
+        }
+
+        /// Gets and Sets the unit in which all coordinates used at the points of the shape lines are given.
+        public ShapeInputUnit ShapeInputUnit
+        {
+            get { return shapeInputUnit; }
+            set
+            {
+                if (shapeInputUnit != value)
+                {
+                    OnTaskChanging(shapeInputUnit, value, SingleShapeProperties.ShapeInputUnit);
+                    shapeInputUnit = value;
+                    if (ApplicationMode.IsProphet)
+                        EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeInputUnitChanged, value));
+
+                    SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.ShapeInputUnit);
+                }
+            }
+        }
+
+        /// Gets and Sets the value that determines the graded shape.
+        public SteppingLogic SteppingLogic
+        {
+            get { return steppingLogic; }
+            set
+            {
+                if (steppingLogic != value)
+                {
+                    OnTaskChanging(steppingLogic, value, SingleShapeProperties.SteppingLogic);
+                    steppingLogic = value;
+                    SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.SteppingLogic);
+                }
+            }
+        }
+
+        /// Gets and Sets the horizontal stitch count for this piece.
+        public double StitchDensityX
+        {
+            get { return stitchDensityX; }
+            set
+            {
+                if (!MathUtility.AreEqual(stitchDensityX, value))
+                {
+                    OnTaskChanging(stitchDensityX, value, SingleShapeProperties.StitchDensityX);
+                    stitchDensityX = value;
+                    SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.StitchDensityX);
+                }
+            }
+        }
+
+        /// Gets and Sets the vertical stitch count for this piece.
+        public double StitchDensityY
+        {
+            get { return stitchDensityY; }
+            set
+            {
+                if (!MathUtility.AreEqual(stitchDensityY, value))
+                {
+                    OnTaskChanging(stitchDensityY, value, SingleShapeProperties.StitchDensityY);
+                    stitchDensityY = value;
+                    SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.StitchDensityY);
+                }
+            }
+        }
+
+        /// Gets and Sets the stitch density for this piece.
+        public double StitchDensityTo
+        {
+            get { return stitchDensityTo; }
+            set
+            {
+                if (!MathUtility.AreEqual(stitchDensityTo, value))
+                {
+                    OnTaskChanging(stitchDensityTo, value, SingleShapeProperties.StitchDensityTo);
+                    stitchDensityTo = value;
+                    SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.StitchDensityTo);
+                }
+            }
+        }
+
+        /// Gets and Sets the stitch density for this piece per inch.
+        [XmlIgnore]
+        public double CalculatedStitchDensityToInch
+        {
+            get { return StitchDensityTo / Unit.INCH; }
+            set { StitchDensityTo = (value * Unit.INCH); }
+        }
+
+        /// Increases or decreases (if negative) the width of one side of an uneven numbered piece (segment) in stitches
+        public short UnevenNumberedWidth
+        {
+            get { return unevenNumberedWidth; }
+            set
+            {
+                if (unevenNumberedWidth != value)
+                {
+                    OnTaskChanging(unevenNumberedWidth, value, SingleShapeProperties.UnevenNumberedWidth);
+                    unevenNumberedWidth = value;
+                    SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.UnevenNumberedWidth);
+                }
+            }
+        }
+
+        /// Gets and Sets the number of stitches between left and right border of the piece.
+        public ushort DistanceLeftRight
+        {
+            get { return distanceLeftRight; }
+            set
+            {
+                if (distanceLeftRight != value)
+                {
+                    OnTaskChanging(distanceLeftRight, value, SingleShapeProperties.DistanceLeftRight);
+                    distanceLeftRight = value;
+                    if (ApplicationMode.IsProphet)
+                        EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.DistanceLeftRightChanged, value));
+
+                    SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.DistanceLeftRight);
+                }
+            }
+        }
+
+        /// <inheritdoc />
+        public IStartDataRef StartDataRef => startDataRef;
+
+        public bool UseStart
+        {
+            get { return isStartInPattern; }
+            set
+            {
+                if (isStartInPattern != value)
+                {
+                    OnTaskChanging(isStartInPattern, value, SingleShapeProperties.UseStart);
+                    isStartInPattern = value;
+                    if (ApplicationMode.IsProphet)
+                        EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.IsStartInPatternChanged, value));
+
+                    SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.UseStart);
+                }
+            }
+        }
+
+        public UnionKeyOrId FillKnittingElementOrNeedleAction
+        {
+            get { return fillKnittingElementOrNeedleAction; }
+            set
+            {
+                if (!Equals(fillKnittingElementOrNeedleAction, value))
+                {
+                    OnTaskChanging(fillKnittingElementOrNeedleAction, value, SingleShapeProperties.FillKnittingElementOrNeedleAction);
+                    fillKnittingElementOrNeedleAction = value;
+                    SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.FillKnittingElementOrNeedleAction);
+                }
+            }
+        }
+
+        public IProtectionRowsRef ProtectionRowsRef => protectionRowsRef;
+
+        public Key16 FillColorKey
+        {
+            get { return fillColorKey; }
+            set
+            {
+                if (fillColorKey.Key != value.Key)
+                {
+                    OnTaskChanging(fillColorKey, value, SingleShapeProperties.FillColorKey);
+                    fillColorKey = value;
+                    SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.FillColorKey);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Handles changes of the meta data.
+        /// </summary>
+        private void OnChanged(object sender, EventArgs<SingleShapeMetaDataProperties> e)
+        {
+            if (ApplicationMode.IsProphet)
+                EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.MetaDataChanged, e.Arg));
+
+            SetModified();
+        }
+
+        /// <summary>
+        /// Raises the <see cref="Changed"/> event.
+        /// </summary>
+        /// <param name="properties">The properties value which has changed.</param>
+        private void RaisePropertyChanged(SingleShapeProperties properties)
+        {
+            changedWeakEventSource.Invoke(this, new EventArgs<SingleShapeProperties>(properties));
+        }
+
+        /// <summary>
+        /// Raises the <see cref="ShapeElementsCollectionChanged"/> event.
+        /// </summary>
+        /// <param name="changeType"></param>
+        /// <param name="shapeElement">Shape element that changed</param>
+        private void RaisePropertyChanged(SingleShapeShapeElementsChangeType changeType, IShapeElement shapeElement)
+        {
+            shapeElementWeakEventSource.Invoke(this, new EventArgs<SingleShapeShapeElementsChangeType, IShapeElement>(changeType, shapeElement));
+        }
+
+        #region save
+
+        /// <summary>
+        /// Writes only values that differ from the field defaults, so Load must start from a fresh
+        /// instance for omitted attributes to mean their defaults. IgnoreContent returns null, and
+        /// any mode other than EditorApplication throws once v has been written.
+        /// </summary>
+        public XElement Save(IStorageSchema schema, XElement targetNode)
+        {
+            var savingMode = schema.GetValue<int>(CloneContext.ModelSavingMode);
+
+            if (savingMode == (int)SavingMode.IgnoreContent)
+                return null;
+
+            // v is written before the mode check, so an unsupported mode leaves the target node
+            // partly filled when the exception is raised.
+            targetNode.AddValue(StorageKey.v, savingMode);
+
+            if (savingMode != (int)SavingMode.EditorApplication)
+                throw new NotSupportedException(GetType().Name + Resources.SavingModeNotSupported + savingMode);
+
+            if (index != 0)
+                targetNode.AddValue(StorageKey.s1, index);
+
+            if (width != 0)
+                targetNode.AddValue(StorageKey.s4, width);
+
+            if (height != 0)
+                targetNode.AddValue(StorageKey.s5, height);
+
+            if (shapeInputType != default(ShapeInputType))
+                targetNode.AddValue(StorageKey.s7, shapeInputType);
+
+            if (shapeInputUnit != default(ShapeInputUnit))
+                targetNode.AddValue(StorageKey.s8, shapeInputUnit);
+
+            if (steppingLogic != SteppingLogic.NoGrading)
+                targetNode.AddValue(StorageKey.t1, steppingLogic);
+
+            if (!MathUtility.AreEqual(stitchDensityX, Unit.STANDARD_STITCH_DENSITY))
+                targetNode.AddValue(StorageKey.t2, stitchDensityX);
+
+            if (!MathUtility.AreEqual(stitchDensityY, Unit.STANDARD_STITCH_DENSITY))
+                targetNode.AddValue(StorageKey.t3, stitchDensityY);
+
+            if (!MathUtility.AreEqual(stitchDensityTo, Unit.STANDARD_STITCH_DENSITY))
+                targetNode.AddValue(StorageKey.t4, stitchDensityTo);
+
+            if (unevenNumberedWidth != 0)
+                targetNode.AddValue(StorageKey.t5, unevenNumberedWidth);
+
+            if (distanceLeftRight != 0)
+                targetNode.AddValue(StorageKey.t6, distanceLeftRight);
+
+            if (isUsed)
+                targetNode.AddValue(StorageKey.t7, isUsed);
+
+            if (fabricPieceKey.Key != 0)
+                targetNode.AddValue(StorageKey.t8, fabricPieceKey);
+
+            // When a fill element is set, the allocation table's secondary-key lookup is saved as
+            // u5. Only when that lookup fails is the loaded fallback u6 written back, so a
+            // fallback read from the file survives a save.
+            if (!Equals(fillKnittingElementOrNeedleAction, default(UnionKeyOrId)))
+            {
+                targetNode.AddValue(StorageKey.t9, fillKnittingElementOrNeedleAction);
+                var knittingElementAllocationTable = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
+                if (knittingElementAllocationTable != null)
+                {
+                    var key = knittingElementAllocationTable.GetBySecondaryKey(fillKnittingElementOrNeedleAction);
+                    if (key.HasValue)
+                    {
+                        targetNode.AddValue(StorageKey.u5, key.Value);
+                    }
+                    else
+                    if (!Equals(fillKnittingElementFallback, default(UnionKeyOrId)))
+                    {
+                        targetNode.AddValue(StorageKey.u6, fillKnittingElementFallback);
+                    }
+                }
+            }
+
+            if (fillColorKey.Key != 0)
+                targetNode.AddValue(StorageKey.u0, fillColorKey);
+
+            if (offsetStitchesForStartInGradingView != 0)
+                targetNode.AddValue(StorageKey.u1, offsetStitchesForStartInGradingView);
+
+            // isStartInPattern defaults to true, so only false is persisted.
+            if (!isStartInPattern)
+                targetNode.AddValue(StorageKey.u2, isStartInPattern);
+
+            // save shape elements
+            foreach (var shapeElement in AllShapeElements.Cast<ShapeElement>())
+            {
+                // A null entry is written as an n0 element holding NaN text, which Load recognises
+                // and skips.
+                targetNode.Add(shapeElement?.Save(schema, new XElement(StorageKey.n0.ToString())) ?? new XElement(StorageKey.n0.ToString(), double.NaN.ToString(CultureInfo.InvariantCulture)));
+            }
+
+            // save start
+            targetNode.Add(startDataRef.Save(schema, new XElement(StorageKey.n1.ToString())));
+
+            // save shape
+            targetNode.Add(tables.Save(schema, new XElement(StorageKey.n2.ToString())));
+
+            targetNode.Add(metaData.Save(schema, new XElement(StorageKey.n3.ToString())));
+
+            targetNode.Add(protectionRowsRef.Save(schema, new XElement(StorageKey.n4.ToString())));
+
+            return targetNode;
+        }
+
+        #endregion
+
+        #region load
+
+        /// <summary>
+        /// Reads one piece from either the EditorApplication or the LanvemexFramework layout, chosen
+        /// by the v attribute. It returns false when v is missing or a child element fails to load.
+        /// An unknown mode only logs an error and still returns true. isLoading suppresses undo
+        /// records and change messages from element creation while reading.
+        /// </summary>
+        public bool Load(XElement node)
+        {
+            var convertFromInches = false;
+            isLoading = true;
+
+            var savingMode = node.GetInt32Value(StorageKey.v);
+            if (!savingMode.HasValue)
+            {
+                isLoading = false;
+                return false;
+            }
+
+            switch (savingMode.Value)
+            {
+                case (int)SavingMode.EditorApplication:
+                    foreach (var attribute in node.Attributes())
+                    {
+                        if (!Enum.TryParse(attribute.Name.LocalName, out StorageKey property))
+                        {
+                            Log.Warning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+                            continue;
+                        }
+
+                        switch (property)
+                        {
+                            // u5, u9 and u10 are accepted and ignored when reading, although Save
+                            // writes u5. Only t9 and the fallback u6 restore the fill element.
+                            case StorageKey.u5:
+                            case StorageKey.u9:
+                            case StorageKey.u10:
+                            case StorageKey.v:
+                                break;
+
+                            case StorageKey.s2:
+                                metaData.Name = attribute.Value;
+                                break;
+
+                            case StorageKey.s3:
+                                metaData.Description = attribute.Value;
+                                break;
+
+                            case StorageKey.s4:
+                                if (attribute.Value.IsNaN())
+                                    width = 0;
+                                else
+                                {
+                                    if (!Int32.TryParse(attribute.Value, out var result))
+                                    {
+                                        Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                        break;
+                                    }
+
+                                    width = result;
+                                }
+
+                                break;
+
+                            case StorageKey.s5:
+                                if (attribute.Value.IsNaN())
+                                    height = 0;
+                                else
+                                {
+                                    if (!Int32.TryParse(attribute.Value, out var result))
+                                    {
+                                        Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                        break;
+                                    }
+
+                                    height = result;
+                                }
+
+                                break;
+
+                            case StorageKey.s6:
+                                try
+                                {
+                                    metaData.KindDefinition = (PatternElementKindDefinition)attribute.Value;
+                                }
+                                catch
+                                {
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                }
+
+                                break;
+
+                            case StorageKey.s7:
+                                if (Enum.TryParse(attribute.Value, out ShapeInputType shapeInputTypeShapeValue))
+                                    shapeInputType = shapeInputTypeShapeValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.s8:
+                                // The two legacy labels mean the coordinates were stored in
+                                // inches. The unit is forced to Stitches and a conversion is
+                                // flagged, which runs once after the whole node is read.
+                                if (attribute.Value.IsEqual(Labels.ShapeInputUnitInsideShape) || attribute.Value.IsEqual(Labels.ShapeInputUnit))
+                                {
+                                    shapeInputUnit = ShapeInputUnit.Stitches;
+                                    convertFromInches = true;
+                                }
+                                else if (Enum.TryParse(attribute.Value, out ShapeInputUnit shapeInputUnitEditValue))
+                                    shapeInputUnit = shapeInputUnitEditValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t1:
+                                if (Enum.TryParse(attribute.Value, out SteppingLogic steppingLogicValue))
+                                    steppingLogic = steppingLogicValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t2:
+                                // AllowDecimalPoint without AllowLeadingSign rejects negative or
+                                // exponent-formatted densities. These are logged as invalid and
+                                // keep their current value.
+                                if (Double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var stitchDensityXValue))
+                                    stitchDensityX = stitchDensityXValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t3:
+                                if (Double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var stitchDensityYValue))
+                                    stitchDensityY = stitchDensityYValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t4:
+                                if (Double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var stitchDensityToValue))
+                                    stitchDensityTo = stitchDensityToValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t5:
+                                if (Int16.TryParse(attribute.Value, out var unevenNumberedWidthValue))
+                                    unevenNumberedWidth = unevenNumberedWidthValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t6:
+                                if (UInt16.TryParse(attribute.Value, out var distanceLeftRightValue))
+                                    distanceLeftRight = distanceLeftRightValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            // IsUsed goes through the public setter during load, so it records an
+                            // undo task and may publish a change message. All other attributes
+                            // write the backing fields directly.
+                            case StorageKey.t7:
+                                if (Boolean.TryParse(attribute.Value, out var isUsedValue))
+                                    IsUsed = isUsedValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t8:
+                                if (Key16.TryParse(attribute.Value, out var fabricPieceKeyValue))
+                                    fabricPieceKey = fabricPieceKeyValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t9:
+                                // On a parse failure, TryParse has already overwritten the field
+                                // with the default value, so a bad t9 clears any earlier fill
+                                // value rather than keeping it.
+                                if (!UnionKeyOrId.TryParse(attribute.Value, out fillKnittingElementOrNeedleAction))
+                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.u0:
+                                if (!Key16.TryParse(attribute.Value, out var fillColorKeyValue))
+                                {
+                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    break;
+                                }
+
+                                fillColorKey = fillColorKeyValue;
+                                break;
+
+                            case StorageKey.u1:
+                                // A failed parse sets the offset to 0 through the out parameter,
+                                // as well as logging the error.
+                                if (!Int32.TryParse(attribute.Value, out offsetStitchesForStartInGradingView))
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.u2:
+                                if (Boolean.TryParse(attribute.Value, out var isStartInPatternValue))
+                                    isStartInPattern = isStartInPatternValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.u4:
+                                if (!UnionKeyOrId.TryParse(attribute.Value, out var firstShapeMarkElementUnionKeyOrId))
+                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                else
+                                    protectionRowsRef.SetFirstShapeMarkElementUnionKeyOrId(firstShapeMarkElementUnionKeyOrId);
+
+                                break;
+
+                            case StorageKey.u11:
+                                if (!UnionKeyOrId.TryParse(attribute.Value, out var lastShapeMarkElementUnionKeyOrId))
+                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                else
+                                    protectionRowsRef.SetLastShapeMarkElementUnionKeyOrId(lastShapeMarkElementUnionKeyOrId);
+
+                                break;
+
+                            case StorageKey.u6:
+                                if (!UnionKeyOrId.TryParse(attribute.Value, out fillKnittingElementFallback))
+                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.u7:
+                                if (!UnionKeyOrId.TryParse(attribute.Value, out var fillMarkElementUnionKeyOrId))
+                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                else
+                                    protectionRowsRef.FillShapeMarkElementUnionKeyOrId = fillMarkElementUnionKeyOrId;
+
+                                break;
+
+                            case StorageKey.u8:
+                                if (!UnionKeyOrId.TryParse(attribute.Value, out var shapeMarkElementUnionKeyOrId))
+                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                else
+                                    protectionRowsRef.RepeatedShapeMarkElementUnionKeyOrId = shapeMarkElementUnionKeyOrId;
+
+                                break;
+
+                            default:
+                                // dump property
+                                Log.Warning(node.Name.LocalName, property, WarningType.IgnoredAttribute);
+                                break;
+                        }
+                    }
+
+                    foreach (var element in node.Elements())
+                    {
+                        if (!Enum.TryParse(element.Name.LocalName, out StorageKey property))
+                        {
+                            Log.Warning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
+                            continue;
+                        }
+
+                        switch (property)
+                        {
+                            case StorageKey.n0:
+                                // The first n0 element becomes the base shape element and every
+                                // later one becomes a Seal element. Save writes the base first, so
+                                // it is rebuilt as the base here.
+                                if (baseShapeElement == null)
+                                {
+                                    // An n0 whose text equals NaN marks a null entry written by
+                                    // Save. It is skipped and leaves the base null, so the next n0
+                                    // is again taken as the base candidate.
+                                    if (element.Value != double.NaN.ToString(CultureInfo.InvariantCulture) && !((ShapeElement)CreateBaseShapeElement()).Load(element))
+                                    {
+                                        isLoading = false;
+                                        return false;
+                                    }
+                                }
+                                else
+                                {
+                                    var sealShapeElement = (ShapeElement)CreateAdditionalShapeElement(ShapeElementType.Seal);
+                                    if (!sealShapeElement.Load(element))
+                                    {
+                                        isLoading = false;
+                                        return false;
+                                    }
+
+                                    // Elements read without a key get a generated one, so each
+                                    // additional element can later be found and removed by key.
+                                    if (sealShapeElement.Key.Key == 0)
+                                        sealShapeElement.Key = sealShapeElement.GenerateKey();
+                                }
+
+                                break;
+
+                            // This failure path returns without resetting isLoading, unlike the n0
+                            // and n2 paths, so the flag stays set on this instance.
+                            case StorageKey.n3:
+                                if (!metaData.Load(element))
+                                    return false;
+
+                                // A loaded key that already belongs to a single shape in the
+                                // parent is replaced by a fresh unique key, so pasted or cloned
+                                // pieces never share a key.
+                                if (shapeDataRef.FindSingleShape(metaData.Key) != null)
+                                    metaData.Key = shapeDataRef.CreateUniqueKey();
+
+                                break;
+
+                            case StorageKey.n1:
+                                if (!startDataRef.Load(element))
+                                    return false;
+
+                                break;
+
+                            case StorageKey.n2:
+                                if (!tables.Load(element))
+                                {
+                                    isLoading = false;
+                                    return false;
+                                }
+                                break;
+
+                            case StorageKey.n4:
+                                if (!protectionRowsRef.Load(element))
+                                    return false;
+
+                                break;
+
+                            default:
+                                // dump property
+                                Log.Warning(node.Name.LocalName, property.ToString(), WarningType.IgnoredElement);
+                                break;
+                        }
+                    }
+
+                    // In this format the stored s1 index is not read. Instead the piece is indexed
+                    // by the current count of single shapes in the parent, so a piece loaded into
+                    // a collection of 3 gets index 3.
+                    index = shapeDataRef.SingleShapes.Count();
+                    break;
+
+                case (int)SavingMode.LanvemexFramework:
+                    foreach (var attribute in node.Attributes())
+                    {
+                        if (!Enum.TryParse(attribute.Name.LocalName, out StorageKey property))
+                        {
+                            Log.Warning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+                            continue;
+                        }
+
+                        switch (property)
+                        {
+                            case StorageKey.v:
+                                break;
+
+                            case StorageKey.s1:
+                                // Only the LanvemexFramework layout restores the stored index. The
+                                // editor layout recomputes it from the parent collection.
+                                if (!Int32.TryParse(attribute.Value, out index))
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.s2:
+                                metaData.Name = attribute.Value;
+                                break;
+
+                            case StorageKey.s3:
+                                metaData.Description = attribute.Value;
+                                break;
+
+                            case StorageKey.s4:
+                                if (attribute.Value.IsNaN())
+                                    width = 0;
+                                else
+                                {
+                                    if (!Int32.TryParse(attribute.Value, out var widthValue))
+                                    {
+                                        Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                        break;
+                                    }
+
+                                    width = widthValue;
+                                }
+
+                                break;
+
+                            case StorageKey.s5:
+                                if (attribute.Value.IsNaN())
+                                    height = 0;
+                                else
+                                {
+                                    if (!Int32.TryParse(attribute.Value, out var heightValue))
+                                    {
+                                        Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                        break;
+                                    }
+
+                                    height = heightValue;
+                                }
+
+                                break;
+
+                            case StorageKey.s6:
+                                try
+                                {
+                                    metaData.KindDefinition = (PatternElementKindDefinition)attribute.Value;
+                                }
+                                catch
+                                {
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                }
+
+                                break;
+
+                            case StorageKey.s7:
+                                if (!Enum.TryParse(attribute.Value, out shapeInputType))
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.s8:
+                                if (attribute.Value.IsEqual(Labels.ShapeInputUnitInsideShape) || attribute.Value.IsEqual(Labels.ShapeInputUnit))
+                                {
+                                    shapeInputUnit = ShapeInputUnit.Stitches;
+                                    convertFromInches = true;
+                                }
+                                else if (Enum.TryParse(attribute.Value, out ShapeInputUnit shapeInputUnitEditValue))
+                                    shapeInputUnit = shapeInputUnitEditValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t1:
+                                if (Enum.TryParse(attribute.Value, out SteppingLogic steppingLogicValue))
+                                    steppingLogic = steppingLogicValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t2:
+                                if (Double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var stitchDensityXValue))
+                                    stitchDensityX = stitchDensityXValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t3:
+                                if (Double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var stitchDensityYValue))
+                                    stitchDensityY = stitchDensityYValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t4:
+                                if (Double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var stitchDensityToValue))
+                                    stitchDensityTo = stitchDensityToValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t5:
+                                if (Int16.TryParse(attribute.Value, out var unevenNumberedWidthValue))
+                                    unevenNumberedWidth = unevenNumberedWidthValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t6:
+                                if (UInt16.TryParse(attribute.Value, out var distanceLeftRightValue))
+                                    distanceLeftRight = distanceLeftRightValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t7:
+                                if (Boolean.TryParse(attribute.Value, out var isUsedValue))
+                                    IsUsed = isUsedValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t8:
+                                if (Key16.TryParse(attribute.Value, out var fabricPieceKeyValue))
+                                    fabricPieceKey = fabricPieceKeyValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.t9:
+                                if (!UnionKeyOrId.TryParse(attribute.Value, out fillKnittingElementOrNeedleAction))
+                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.u0:
+                                if (!Key16.TryParse(attribute.Value, out var fillColorKeyValue))
+                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                else
+                                    fillColorKey = fillColorKeyValue;
+
+                                break;
+
+                            case StorageKey.u1:
+                                if (!Int32.TryParse(attribute.Value, out offsetStitchesForStartInGradingView))
+                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.u2:
+                                if (Boolean.TryParse(attribute.Value, out var isStartInPatternValue))
+                                    isStartInPattern = isStartInPatternValue;
+                                else
+                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+
+                                break;
+
+                            case StorageKey.u6:
+                                if (!UnionKeyOrId.TryParse(attribute.Value, out fillKnittingElementFallback))
+                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+
+                                break;
+
+                            default:
+                                // dump property
+                                Log.Warning(node.Name.LocalName, property, WarningType.IgnoredAttribute);
+                                break;
+                        }
+                    }
+
+                    foreach (var element in node.Elements())
+                    {
+                        if (!Enum.TryParse(element.Name.LocalName, out StorageKey property))
+                        {
+                            Log.Warning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
+                            continue;
+                        }
+
+                        switch (property)
+                        {
+                            case StorageKey.n0:
+                                if (baseShapeElement == null)
+                                {
+                                    if (element.Value != double.NaN.ToString(CultureInfo.InvariantCulture) && !((ShapeElement)CreateBaseShapeElement()).Load(element))
+                                    {
+                                        isLoading = false;
+                                        return false;
+                                    }
+                                }
+                                else
+                                {
+                                    var shapeElement = (ShapeElement)CreateAdditionalShapeElement(ShapeElementType.Seal);
+                                    if (!shapeElement.Load(element))
+                                    {
+                                        isLoading = false;
+                                        return false;
+                                    }
+
+                                    if (shapeElement.Key.Key == 0)
+                                        shapeElement.Key = shapeElement.GenerateKey();
+                                }
+
+                                break;
+
+                            case StorageKey.n3:
+                                if (!metaData.Load(element))
+                                    return false;
+
+                                if (shapeDataRef.FindSingleShape(metaData.Key) != null)
+                                    metaData.Key = shapeDataRef.CreateUniqueKey();
+
+                                break;
+
+                            case StorageKey.n1:
+                                if (!startDataRef.Load(element))
+                                    return false;
+
+                                break;
+
+                            case StorageKey.n2:
+                                if (!tables.Load(element))
+                                {
+                                    isLoading = false;
+                                    return false;
+                                }
+                                break;
+
+                            case StorageKey.n4:
+                                if (!protectionRowsRef.Load(element))
+                                    return false;
+
+                                break;
+
+                            default:
+                                // dump property
+                                Log.Warning(node.Name.LocalName, property.ToString(), WarningType.IgnoredElement);
+                                break;
+                        }
+                    }
+
+                    break;
+
+                default:
+                    Log.Error(node.Name.LocalName, StorageKey.v.ToString(), ErrorType.UnknownSavingMode);
+                    break;
+            }
+
+            // Legacy inch values are converted only after every attribute and child element is
+            // read, because the conversion walks the loaded shape elements and shape line table;
+            // running it earlier would find them empty or half filled.
+            if (convertFromInches)
+                ConvertFromInches();
+
+            isLoading = false;
+            return true;
+        }
+
+        #endregion
+
+        #region shapelines
+
+        /// <summary>
+        /// For each base element, points each shape line's Bottom at the line on the opposite side.
+        /// It is written only when it differs, so unchanged lines record no task.
+        /// </summary>
+        public void CorrectBottom()
+        {
+            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+
+            foreach (var shapeElement in AllShapeElements.Cast<ShapeElement>())
+            {
+                if (shapeElement.ShapeElementType != ShapeElementType.Base)
+                    continue;
+
+                foreach (var shapeLineItem in shapeElement.ShapeLineKeys.Select(i => shapeLineTable.TableItemOf(i)))
+                {
+                    // check bottom
+                    var lineKey = FindOppositeKey(shapeLineItem, shapeElement.ShapeLineKeys);
+                    var bottom = shapeLineItem.Bottom;
+                    if (bottom.Key != lineKey.Key)
+                        shapeLineItem.Bottom = lineKey;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Assumes the key array holds all left lines first, then the right ones in the same order.
+        /// With 6 keys, left key 1 maps to 3 + 1 = 4 and right key 4 maps to 4 - 3 = 1. An index
+        /// out of range, such as a key not in the array, gives Key16.Empty.
+        /// </summary>
+        private static Key16 FindOppositeKey(ITableItemRefShapeLine item, Key16[] keys)
+        {
+            int newIndex;
+            List<Key16> elementKeys = keys.ToList();
+            if (item.Side == ShapeLineSide.Left)
+            {
+                newIndex = keys.Length / 2 + elementKeys.IndexOf(item.Key);
+            }
+            else
+            {
+                newIndex = elementKeys.IndexOf(item.Key) - keys.Length / 2;
+            }
+            if (newIndex >= 0 && newIndex < elementKeys.Count)
+            {
+                return elementKeys[newIndex];
+            }
+            else
+            {
+                return Key16.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Runs once per load, only when the s8 attribute carried one of the two legacy unit
+        /// labels. At that point the unit is already switched to Stitches, and every length read
+        /// from the file is divided by Unit.INCH.
+        /// </summary>
+        private void ConvertFromInches()
+        {
+            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+            // adjust
+            stitchDensityTo /= Unit.INCH;
+
+            // set up shapeline stuff
+            foreach (var shapeElement in AllShapeElements.Cast<ShapeElement>())
+            {
+                // Anchor positions are converted only for absolute coordinates. With any other
+                // input type the anchor is left as it was read.
+                if (shapeInputType == ShapeInputType.AbsoluteCoordinates)
+                {
+                    var anchor = shapeElement.Anchor;
+                    var position = shapeElement.Anchor.Position;
+                    anchor.Position = new Components.Data.Position<double>(position.X / Unit.INCH, shapeElement.Anchor.Position.Y / Unit.INCH);
+                }
+
+                // process shape lines
+                foreach (var shapeLineItem in shapeElement.ShapeLineKeys.Select(i => shapeLineTable.TableItemOf(i)))
+                {
+                    // convert sizes into inches
+                    shapeLineItem.Width = shapeLineItem.Width / Unit.INCH;
+                    shapeLineItem.Depth = shapeLineItem.Depth / Unit.INCH;
+                }
+            }
+        }
+        #endregion
+
+        #region coresave
+
+        /// <summary>
+        /// Replaces any existing base element without recording an undo task. Outside loading it
+        /// also cores the element as Base and announces it; during Load, the element's own Load
+        /// supplies its state.
+        /// </summary>
+        public IShapeElement CreateBaseShapeElement()
+        {
+            baseShapeElement = new ShapeElement(this);
+            if (!isLoading)
+            {
+                baseShapeElement.MakeMeCored(ShapeElementType.Base);
+
+                if (ApplicationMode.IsProphet)
+                    EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeElementsCollectionChanged, baseShapeElement));
+
+                shapeDataRef?.SetModified();
+                RaisePropertyChanged(SingleShapeProperties.BaseShapeElement);
+            }
+            return baseShapeElement;
+        }
+
+        public IShapeElement BaseShapeElement
+        {
+            get { return baseShapeElement; }
+            set
+            {
+                if (baseShapeElement != value)
+                {
+                    OnTaskChanging(baseShapeElement, value, SingleShapeProperties.BaseShapeElement);
+                    baseShapeElement = (ShapeElement)value;
+                    if (!isLoading)
+                    {
+                        if (ApplicationMode.IsProphet)
+                            EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeElementsCollectionChanged, baseShapeElement));
+                    }
+
+                    shapeDataRef?.SetModified();
+                    RaisePropertyChanged(SingleShapeProperties.BaseShapeElement);
+                }
+            }
+        }
+
+        public IShapeElement CreateAdditionalShapeElement(ShapeElementType shapeElementType)
+        {
+            var shapeElement = new ShapeElement(this);
+            shapeElement.MakeMeCored(shapeElementType);
+            AddShapeElement(shapeElement, assignNewKey: false);
+            return shapeElement;
+        }
+
+        /// <summary>
+        /// Public adds always assign a fresh key, so a pasted element never keeps the key of its
+        /// source.
+        /// </summary>
+        public void AddShapeElement(IShapeElement shapeElement)
+        {
+            AddShapeElement(shapeElement, true);
+        }
+
+        public void PasteForDuplicate(Tuple<IShapeElement, ITableItemRefShapeLine[]> shapeElementTuple)
+        {
+            var shapeElement = (ShapeElement)shapeElementTuple.Item1;
+            shapeElement.SingleShape = this;
+            shapeElement.Paste(shapeElementTuple);
+        }
+
+        public IEnumerable<IShapeElement> AdditionalShapeElements => additionalShapeElements.AsEnumerable();
+
+        /// <summary>
+        /// The base element comes first, followed by additional elements in insertion order. Save
+        /// and Load depend on this order to tell the base from the Seal elements.
+        /// </summary>
+        public IEnumerable<IShapeElement> AllShapeElements
+        {
+            get
+            {
+                if (this.baseShapeElement != null)
+                    yield return baseShapeElement;
+
+                foreach (var additionalShapeElement in additionalShapeElements)
+                    yield return additionalShapeElement;
+            }
+        }
+
+        /// <summary>
+        /// The element's shape lines are deleted from the table before the removal task is
+        /// recorded. Undo re-adds the element but relies on the table's own tasks to restore the
+        /// lines. Elements not in the list, including the base, are ignored.
+        /// </summary>
+        public void RemoveAdditionalShapeElement(IShapeElement shapeElement)
+        {
+            if (additionalShapeElements.Contains(shapeElement))
+            {
+                var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+                foreach (var key in shapeElement.ShapeLineKeys.ToList())
+                    shapeLineTable.Delete(key);
+
+                OnTaskChanging(shapeElement, (IShapeElement)null, SingleShapeShapeElementsChangeType.Removed);
+
+                additionalShapeElements.Remove((ShapeElement)shapeElement);
+
+                if (ApplicationMode.IsProphet)
+                    EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeElementsCollectionChanged, shapeElement));
+
+                SetModified();
+                RaisePropertyChanged(SingleShapeShapeElementsChangeType.Removed, shapeElement);
+            }
+        }
+
+        public void RemoveAdditionalShapeElement(Key16 elementKey)
+        {
+            var element = additionalShapeElements.FirstOrDefault(x => x.Key.Key == elementKey.Key);
+            if (element != null)
+                RemoveAdditionalShapeElement(element);
+        }
+
+        /// <summary>
+        /// During loading, no task is recorded and no message is published, but
+        /// ShapeElementsCollectionChanged is still raised. A new key is assigned only on request,
+        /// which is false for undo replays and loading, so existing keys are kept.
+        /// </summary>
+        internal void AddShapeElement([NotNull] IShapeElement shapeElement, bool assignNewKey)
+        {
+            var cle = (ShapeElement)shapeElement;
+            cle.SingleShape = this;
+            if (assignNewKey)
+                cle.Key = cle.GenerateKey();
+
+            additionalShapeElements.Add(cle);
+
+            if (!isLoading)
+            {
+                OnTaskChanging((IShapeElement)null, (IShapeElement)cle, SingleShapeShapeElementsChangeType.Added);
+
+                if (ApplicationMode.IsProphet)
+                    EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeElementsCollectionChanged, cle));
+
+                SetModified();
+            }
+
+            RaisePropertyChanged(SingleShapeShapeElementsChangeType.Added, cle);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Represents the property meta data.
+        /// </summary>
+        private readonly SingleShapeMetaData metaData;
+
+        private ShapeData shapeDataRef;
+
+        /// Represents the start data.
+        private readonly StartDataRef startDataRef;
+
+        private readonly ProtectionRowsRef protectionRowsRef;
+
+        /// <summary>
+        /// Holds the range attribute and shape mark data.
+        /// </summary>
+        private readonly EditorOnlyTableRef tables;
+
+        /// <summary>
+        /// This event is fired every time a property has changed.
+        /// </summary>
+        private readonly WeakEvent changedWeakEventSource = new WeakEvent();
+        private readonly WeakEvent shapeElementWeakEventSource = new WeakEvent();
+
+        private bool isUsed;
+
+        private int index;
+
+        private Key16 fabricPieceKey;
+
+        private int width;
+
+        private int height;
+
+        private ShapeInputType shapeInputType;
+
+        private ShapeInputUnit shapeInputUnit;
+
+        private SteppingLogic steppingLogic = SteppingLogic.NoGrading;
+
+        private double stitchDensityX = Unit.STANDARD_STITCH_DENSITY;
+
+        private double stitchDensityY = Unit.STANDARD_STITCH_DENSITY;
+
+        private double stitchDensityTo = Unit.STANDARD_STITCH_DENSITY;
+
+        private short unevenNumberedWidth;
+
+        private ushort distanceLeftRight;
+
+        private bool isStartInPattern = true;
+
+        private int offsetStitchesForStartInGradingView;
+
+        private UnionKeyOrId fillKnittingElementOrNeedleAction;
+
+        private Key16 fillColorKey;
+
+        private bool isLoading;
+
+        private UnionKeyOrId fillKnittingElementFallback;
+
+        private readonly List<ShapeElement> additionalShapeElements = new List<ShapeElement>();
+
+        private ShapeElement baseShapeElement;
+
+        /// <summary>
+        /// The enum names are the XML attribute and element names, so renaming a member breaks
+        /// reading existing files.
+        /// </summary>
+        private enum StorageKey
+        {
+            s1, s2, s3, s4, s5, s6, s7, s8,
+            t1, t2, t3, t4, t5, t6, t7, t8, t9,
+            u0, u1, u2, u4, u5, u6, u7, u8, u9, u10, u11,
+            n0, n1, n2, n3, n4,
+            v
+        }
+    }
+}

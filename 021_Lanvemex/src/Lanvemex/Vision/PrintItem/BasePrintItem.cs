@@ -1,0 +1,317 @@
+using System;
+using System.Globalization;
+using System.Xml.Linq;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.FileReport;
+using Lanvemex.Components.Data.PatternData.PrintData;
+
+namespace Lanvemex.Vision.PrintItem
+{
+    /// <summary>
+    /// Base for every print item: holds identity, placement, scale, rotation and the hidden and
+    /// customised flags, and saves them as attributes of its own XML node.
+    /// </summary>
+    internal class BasePrintItem : IPrintItemBase, IDataContract, IPrintItemBaseRw, ILanvemexCloneable<BasePrintItem>
+    {
+        private Position<double> position;
+
+        private double scaling;
+
+        private double rotation;
+
+        private bool isCustomized;
+
+        private bool isHidden;
+
+        private TWD presenter;
+
+        private Guid id;
+
+        /// <summary>
+        /// A new Guid is created for each item, so it differs from every other item until Load or
+        /// Id replaces it.
+        /// </summary>
+        internal BasePrintItem(TWD presenter, bool isCustomized = false)
+        {
+            this.Presenter = presenter;
+            this.Id = Guid.NewGuid();
+            // Set through the field so that the presenter's FA is not called during construction.
+            this.isCustomized = isCustomized;
+        }
+
+        public BasePrintItem LanvemexClone()
+        {
+            // MemberwiseClone shares the presenter and Id, so the clone keeps the same identity as
+            // the source.
+            BasePrintItem clone = (BasePrintItem)this.MemberwiseClone();
+            // Each edited copy is marked customised; this calls the presenter's FA only when the
+            // flag was false before.
+            clone.IsCustomized = true;
+            return clone;
+        }
+
+        public TWD Presenter
+        {
+            protected get
+            {
+                return this.presenter;
+            }
+            set
+            {
+                this.presenter = value;
+            }
+        }
+
+        public Guid Id
+        {
+            get
+            {
+                return this.id;
+            }
+            protected set
+            {
+                this.id = value;
+            }
+        }
+
+        public bool IsCustomized
+        {
+            get
+            {
+                return this.isCustomized;
+            }
+            set
+            {
+                // Each setter calls the presenter's FA only when the value changes, so setting the
+                // same value again does nothing.
+                if (this.isCustomized != value)
+                {
+                    this.isCustomized = value;
+                    this.Presenter.FA();
+                }
+            }
+        }
+
+        public bool IsHidden
+        {
+            get
+            {
+                return this.isHidden;
+            }
+            set
+            {
+                if (this.isHidden != value)
+                {
+                    this.isHidden = value;
+                    this.Presenter.FA();
+                }
+            }
+        }
+
+        public Position<double> Position
+        {
+            get
+            {
+                return this.position;
+            }
+            set
+            {
+                if (this.position != value)
+                {
+                    this.position = value;
+                    this.Presenter.FA();
+                }
+            }
+        }
+
+        public double Rotation
+        {
+            get
+            {
+                return this.rotation;
+            }
+            set
+            {
+                if (!this.rotation.Equals(value))
+                {
+                    this.rotation = value;
+                    this.Presenter.FA();
+                }
+            }
+        }
+
+        public double Scaling
+        {
+            get
+            {
+                return this.scaling;
+            }
+            set
+            {
+                if (!this.scaling.Equals(value))
+                {
+                    this.scaling = value;
+                    this.Presenter.FA();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Writes only the values that differ from their defaults and returns null when nothing was
+        /// written, so the caller adds nothing to the parent node.
+        /// </summary>
+        public virtual XElement Save(IStorageSchema schema, XElement targetNode)
+        {
+            StorageSchemaVersion schemaVersion = schema.SchemaVersion;
+            // Version 1 files store no print items, so nothing is written for them.
+            if (schemaVersion == StorageSchemaVersion.v1)
+            {
+                return null;
+            }
+            if (schemaVersion != StorageSchemaVersion.v2)
+            {
+                throw new InvalidOperationException(this.GetType().Name + " unknown " + schemaVersion);
+            }
+            if (this.Id != Guid.Empty)
+            {
+                targetNode.SetAttributeValue("v2id", this.Id);
+            }
+            if (this.isCustomized)
+            {
+                targetNode.SetAttributeValue("customized", this.isCustomized);
+            }
+            if (this.position != Position<double>.Empty)
+            {
+                targetNode.SetAttributeValue("p", this.position);
+            }
+            // A scaling of 1.0 and a rotation of 0.0 are left out; when Load finds no attribute it
+            // keeps the value already in the field.
+            if (!this.scaling.Equals(1.0))
+            {
+                targetNode.SetAttributeValue("s", this.scaling);
+            }
+            if (!this.rotation.Equals(0.0))
+            {
+                targetNode.SetAttributeValue("r", this.rotation);
+            }
+            if (this.isHidden)
+            {
+                targetNode.SetAttributeValue("hidden", this.isHidden);
+            }
+            // "vers" is added only when some value was written, so an item with only default
+            // values leaves no node.
+            if (targetNode.HasAttributes)
+            {
+                targetNode.SetAttributeValue("vers", schemaVersion);
+            }
+            if (!targetNode.HasAttributes)
+            {
+                return null;
+            }
+            return targetNode;
+        }
+
+        /// <summary>
+        /// Returns false only when the version is missing or the Guid cannot be read; other bad
+        /// attributes are logged and skipped.
+        /// </summary>
+        public virtual bool Load(XElement node)
+        {
+            RelevantVersion? relevantVersion = node.GetVersion();
+            if (relevantVersion == null)
+            {
+                new ErrorAndWarningLog(node.Name.LocalName).AddError(ErrorType.E_02_Missing, node.Name.ToString(), true);
+                return false;
+            }
+            // Nodes from any version other than v2 are skipped with a warning and count as a
+            // successful load.
+            if (relevantVersion.Value != RelevantVersion.v2)
+            {
+                new ErrorAndWarningLog("PrintItemBase").AddWarning(WarningType.W_03_Version, true);
+                return true;
+            }
+            foreach (XAttribute attribute in node.Attributes())
+            {
+                switch (attribute.Name.LocalName)
+                {
+                    case "v2id":
+                        Guid loadedId;
+                        if (!attribute.Value.TryLoadGuidFromHexString(out loadedId))
+                        {
+                            new ErrorAndWarningLog(node.Name.LocalName)
+                            {
+                                AttributeName = attribute.Name.LocalName
+                            }.AddError(ErrorType.E_05_3_Format, false);
+                            return false;
+                        }
+                        this.Id = loadedId;
+                        break;
+                    case "customized":
+                        // These cases read straight into the fields, so no change notice goes to
+                        // the presenter while loading.
+                        if (!attribute.Value.TryGetBool(out this.isCustomized))
+                        {
+                            new ErrorAndWarningLog(node.Name.LocalName)
+                            {
+                                AttributeName = attribute.Name.LocalName
+                            }.AddError(ErrorType.E_05_3_Format, false);
+                        }
+                        break;
+                    case "p":
+                        if (!attribute.Value.Position(out this.position))
+                        {
+                            new ErrorAndWarningLog(node.Name.LocalName)
+                            {
+                                AttributeName = attribute.Name.LocalName
+                            }.AddError(ErrorType.E_05_3_Format, false);
+                        }
+                        break;
+                    case "s":
+                        if (!attribute.Value.TryGetDouble(NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out this.scaling))
+                        {
+                            new ErrorAndWarningLog(node.Name.LocalName)
+                            {
+                                AttributeName = attribute.Name.LocalName
+                            }.AddError(ErrorType.E_05_3_Format, false);
+                        }
+                        break;
+                    case "r":
+                        if (!attribute.Value.TryGetDouble(NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out this.rotation))
+                        {
+                            new ErrorAndWarningLog(node.Name.LocalName)
+                            {
+                                AttributeName = attribute.Name.LocalName
+                            }.AddError(ErrorType.E_05_3_Format, false);
+                        }
+                        break;
+                    case "hidden":
+                        if (!attribute.Value.TryGetBool(out this.isHidden))
+                        {
+                            new ErrorAndWarningLog(node.Name.LocalName)
+                            {
+                                AttributeName = attribute.Name.LocalName
+                            }.AddError(ErrorType.E_05_3_Format, false);
+                        }
+                        break;
+                    // "vers" is read by GetVersion before this loop, so it is skipped here.
+                    case "vers":
+                        break;
+                    default:
+                        new ErrorAndWarningLog(node.Name.LocalName).AddWarning(WarningType.W_04_Attribute, attribute.Name.LocalName);
+                        break;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Only the position is scaled; Scaling and Rotation stay as they are. For example, (10, 4)
+        /// with factors 2 and 0.5 becomes (20, 2).
+        /// </summary>
+        public virtual void Scale(double xScale, double yScale)
+        {
+            this.Position = new Position<double>(this.Position.X * xScale, this.Position.Y * yScale);
+        }
+    }
+}

@@ -1,0 +1,599 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+
+using Lanvemex.Components.Business;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.ViewModelFactory;
+
+namespace Lanvemex.Vision.ViewModel
+{
+   internal sealed partial class SingleShapeBusiness : ISingleShapeBusiness
+   {
+      /// <summary>
+      /// Copies a grading point onto every shape of the owning fabric piece, shifting each copied
+      /// mark by that shape's entry in fabricPieceItemsDiff. Returns null when the source has no
+      /// width or is flagged as no grading point; then nothing is created.
+      /// </summary>
+      public ITableItemGradingPointViewModel CreateCopy(ISingleShapeViewModel singleShape, ITableItemGradingPointViewModel sourcePoint, Dictionary<Guid, Point> fabricPieceItemsDiff)
+      {
+         // Both checks run before any key is reserved, so a rejected source leaves the grading
+         // point table and the marks untouched.
+         if (!aub.PropertyBusinessLogic.ExistsWidth(sourcePoint) || sourcePoint.IsNoGradingPoint)
+         {
+            return null;
+         }
+
+         var fabricPiece = singleShape.GetItemFabricPieceViewModel();
+         // The key is drawn from the pattern's grading point table, so it is unique across all
+         // fabric pieces of the pattern, not only this one.
+         Key16 newGradingPointKey = fabricPiece.FabricPieceViewModel.Pattern.GradingPoints.TableRefGradingPoint.NewKey();
+         // One insert point number is taken for the whole copy, so every new mark made in the loop
+         // below shares the same OrientationPointName.
+         int noInsertPoint = aub.MarkBusinessLogic.GetInsertPointNumber(fabricPiece);
+
+         // The new grading point is created once and shared by the marks of all shapes; Guid.Empty
+         // is passed as the defining shape, so no single shape owns it.
+         var newfirstGradingPoint = CreateFirstGradingPoint(singleShape.GetItemFabricPieceViewModel(), newGradingPointKey, Guid.Empty);
+
+         // copy marks
+         foreach (ISingleShapeViewModel tableShape in fabricPiece.ItemShapes)
+         {
+            // find the mark for the source grading point
+            ITableItemShapeMarkViewModel mark = sourcePoint.Owner.GetSingleShape(tableShape.FabricPieceItem).Marks.Items
+                                                           .FirstOrDefault(x => x.GradingPoint.Key == sourcePoint.GradingPoint.Key);
+            // Shapes without a mark on the source point get no copy, so the new point may be
+            // referenced by fewer shapes than the piece holds.
+            if (mark != null)
+            {
+               var newMark = tableShape.Marks.TableRefShapeMark.NewTableItemRefShapeMark();
+               newMark.Key = tableShape.Marks.TableRefShapeMark.NewKey();
+               // The mark references the new point by its item key, not by the key of the source
+               // point, so the copy stays independent of the original.
+               newMark.GradingPoint = newfirstGradingPoint.ItemKey;
+
+               newMark.Type = mark.Type;
+
+               // The shift is looked up by the shape's fabric piece item Guid; the same entry
+               // supplies both dx and dy. For example, a mark at (10, 4) with an entry of (2, -1)
+               // lands at (12, 3).
+               Point tmpPt = SharedSingleShapeBusiness.FindValue(fabricPieceItemsDiff, tableShape.FabricPieceItem.Guid);
+
+               var dx = tmpPt.X;
+
+               tmpPt = SharedSingleShapeBusiness.FindValue(fabricPieceItemsDiff, tableShape.FabricPieceItem.Guid);
+
+               var dy = tmpPt.Y;
+
+               newMark.SetValue(
+                                new Position<double>(mark.GetValue().X + dx, mark.GetValue().Y + dy),
+                                ConstantPool.Int32(76028) != 0,
+                                ConstantPool.Int32(76032) != 0);
+
+               // The offset is computed after SetValue, because it works from the position that
+               // was just set.
+               SetOffsetForMarkValue(newMark, singleShape, null);
+
+               newMark.DefaultValueType = mark.DefaultValueType;
+
+               newMark.ExtensionKind = mark.ExtensionKind;
+
+               // This overwrites any orientation taken from the source mark with the insert point
+               // number reserved above.
+               newMark.OrientationPointName = noInsertPoint;
+
+               newMark.TSizesKindUsage = mark.TSizesKindUsage;
+
+               // move result to principal shape
+               bool ok = tableShape.Marks.TableRefShapeMark.AddMark(newMark);
+            }
+         }
+
+         // The returned view model is the same object that all the new marks reference.
+         return(newfirstGradingPoint);
+      }
+      #region create mark
+
+      /// <summary>
+      /// Builds the fixed set of measurement lines on the last element of the shape and attaches
+      /// one grading point to each line in order. When allGradingPoints is null, the fabric piece's
+      /// own grading points are used and the mirror offsets apply.
+      /// </summary>
+      private void CreateMarkLines(
+                                   ISingleShapeViewModel singleShape,
+                                   bool withArrow,
+                                   IList<ITableItemRefGradingPoint> allGradingPoints)
+      {
+         // This is taken before the list is replaced, because the null argument alone marks the
+         // mirror case.
+         bool mirrorOnly = (allGradingPoints == null);
+         if (allGradingPoints == null)
+         {
+            allGradingPoints = singleShape.GetItemFabricPieceViewModel().GradingPoints
+                                          .Select(x => x.TableItemRefGradingPoint).ToList();
+         }
+
+         double foregroundOffset = mirrorOnly ? ConstantPool.Double(76044) : ConstantPool.Double(76036);
+         double backgroundOffset = mirrorOnly ? ConstantPool.Double(76060) : ConstantPool.Double(76052);
+
+         // Last() throws on a shape with no elements, so the shape must have at least one element.
+         IShapeElement element = singleShape.TableItemShape.Elements.Last();
+         ITableRefShapeMark marks = singleShape.Marks.TableRefShapeMark;
+
+         var newBackgroundMark = marks.NewTableItemRefShapeMark();
+         newBackgroundMark.Key = marks.NewKey();
+         newBackgroundMark.IsAttachedToShapeLine = ConstantPool.Int32(76068) != 0;
+         newBackgroundMark.GradingPoint = allGradingPoints[ConstantPool.Int32(76072)].Key;
+         newBackgroundMark.ExtensionKind = (ShapeMarkKind)ConstantPool.Int32(76076);
+         newBackgroundMark.SetValue(new Position<double>(
+                                                         ConstantPool.Double(76080),
+                                                         ConstantPool.Double(76088)));
+         bool added = marks.AddMark(newBackgroundMark);
+
+         // index walks through allGradingPoints in the order the lines are created, so the list
+         // must hold enough entries for every line, including the two arrow lines when withArrow
+         // is set.
+         int index = ConstantPool.Int32(76096);
+
+         Key16 lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76100) != 0, (LineLocation)ConstantPool.Int32(76104), ConstantPool.Int32(76108) != 0);
+         ITableItemRefShapeLine widthLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+         // The width and height lines use a fraction of the foreground offset, so their placement
+         // follows the choice between the mirror and normal offsets.
+         widthLine.Offset = foregroundOffset / ConstantPool.Double(76112);
+         widthLine.Length = ConstantPool.Double(76120);
+         int widthIndex = index;
+         index = widthIndex + ConstantPool.Int32(76128);
+         widthLine.GradingPoint = allGradingPoints[widthIndex].Key;
+
+         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76132) != 0, (LineLocation)ConstantPool.Int32(76136), ConstantPool.Int32(76140) != 0);
+         ITableItemRefShapeLine heightLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+         heightLine.Offset = foregroundOffset / ConstantPool.Double(76144);
+         heightLine.Length = ConstantPool.Double(76152);
+         int heightIndex = index;
+         index = heightIndex + ConstantPool.Int32(76160);
+         heightLine.GradingPoint = allGradingPoints[heightIndex].Key;
+
+         // Without arrows, index does not advance past the arrow lines, so the background lines
+         // take the next grading points in the list.
+         if (withArrow)
+         {
+            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76164) != 0, (LineLocation)ConstantPool.Int32(76168), ConstantPool.Int32(76172) != 0);
+            ITableItemRefShapeLine upperArrowLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+            upperArrowLine.Offset = ConstantPool.Double(76176);
+            upperArrowLine.Length = ConstantPool.Double(76184);
+            upperArrowLine.IsAuxiliary = ConstantPool.Int32(76192) != 0;
+            int upperArrowIndex = index;
+            index = upperArrowIndex + ConstantPool.Int32(76196);
+            upperArrowLine.GradingPoint = allGradingPoints[upperArrowIndex].Key;
+
+            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76200) != 0, (LineLocation)ConstantPool.Int32(76204), ConstantPool.Int32(76208) != 0);
+            ITableItemRefShapeLine lowerArrowLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+            lowerArrowLine.Offset = ConstantPool.Double(76212);
+            lowerArrowLine.Length = ConstantPool.Double(76220);
+            lowerArrowLine.IsAuxiliary = ConstantPool.Int32(76228) != 0;
+            int lowerArrowIndex = index;
+            index = lowerArrowIndex + ConstantPool.Int32(76232);
+            lowerArrowLine.GradingPoint = allGradingPoints[lowerArrowIndex].Key;
+         }
+
+         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76236) != 0, (LineLocation)ConstantPool.Int32(76240), ConstantPool.Int32(76244) != 0);
+         ITableItemRefShapeLine firstBackgroundLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+         firstBackgroundLine.Offset = ConstantPool.Double(76248);
+         // The background lines take their length from backgroundOffset, which depends on the
+         // mirror flag, while their offset is fixed.
+         firstBackgroundLine.Length = backgroundOffset;
+         int firstBackgroundIndex = index;
+         index = firstBackgroundIndex + ConstantPool.Int32(76256);
+         firstBackgroundLine.GradingPoint = allGradingPoints[firstBackgroundIndex].Key;
+
+         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76260) != 0, (LineLocation)ConstantPool.Int32(76264), ConstantPool.Int32(76268) != 0);
+         ITableItemRefShapeLine secondBackgroundLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+         secondBackgroundLine.Offset = ConstantPool.Double(76272);
+         secondBackgroundLine.Length = backgroundOffset;
+         int secondBackgroundIndex = index;
+         index = secondBackgroundIndex + ConstantPool.Int32(76280);
+         secondBackgroundLine.GradingPoint = allGradingPoints[secondBackgroundIndex].Key;
+
+         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76284) != 0, (LineLocation)ConstantPool.Int32(76288), ConstantPool.Int32(76292) != 0);
+         ITableItemRefShapeLine firstReverseLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+         // The reverse lines mirror the foreground offset by its negative sign, so they sit on the
+         // opposite side of the width and height lines.
+         firstReverseLine.Offset = -foregroundOffset / ConstantPool.Double(76296);
+         firstReverseLine.Length = ConstantPool.Double(76304);
+         int firstReverseIndex = index;
+         index = firstReverseIndex + ConstantPool.Int32(76312);
+         firstReverseLine.GradingPoint = allGradingPoints[firstReverseIndex].Key;
+
+         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76316) != 0, (LineLocation)ConstantPool.Int32(76320), ConstantPool.Int32(76324) != 0);
+         ITableItemRefShapeLine secondReverseLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+         secondReverseLine.Offset = -foregroundOffset / ConstantPool.Double(76328);
+         secondReverseLine.Length = ConstantPool.Double(76336);
+         // The last line reads index directly without advancing it, since no line follows.
+         secondReverseLine.GradingPoint = allGradingPoints[index].Key;
+      }
+      #endregion create mark
+
+      #region create linestoppers
+      /// <summary>
+      /// Adds three lines to the element, each bound to one entry of gradingPoints. With
+      /// withDependency set, it also makes the first point depend on the second, relative to the
+      /// third, so gradingPoints needs at least three entries.
+      /// </summary>
+      private void CreateStopperLines(
+                                      ISingleShapeViewModel singleShape,
+                                      IList<ITableItemRefGradingPoint> gradingPoints,
+                                      IShapeElement element,
+                                      bool withDependency,
+                                      Position<double> position)
+      {
+         // The row count is set only for knitted elements; for other elements the lines keep the
+         // default from AddShapeLine.
+         bool isKnitted = (byte)element.Kind == ConstantPool.Int32(76344);
+         if (withDependency)
+         {
+            Key16 lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76348) != 0, (LineLocation)ConstantPool.Int32(76352), ConstantPool.Int32(76356) != 0);
+            ITableItemRefShapeLine line = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+            line.Offset = ConstantPool.Double(76360);
+            line.Length = ConstantPool.Double(76368);
+            line.GradingPoint = gradingPoints[ConstantPool.Int32(76376)].Key;
+            if (isKnitted)
+            {
+               line.KnittingProperties.RowCount = (ushort)ConstantPool.Int32(76380);
+            }
+            // Each position follows from the previous line, so the order in which the lines are
+            // added decides where each one ends.
+            Position<double> nextPosition = MovePosition(position, element, line);
+
+            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76384) != 0, (LineLocation)ConstantPool.Int32(76388), ConstantPool.Int32(76392) != 0);
+            line = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+            line.Offset = ConstantPool.Double(76396);
+            line.Length = ConstantPool.Double(76404);
+            line.GradingPoint = gradingPoints[ConstantPool.Int32(76412)].Key;
+            if (isKnitted)
+            {
+               line.KnittingProperties.RowCount = (ushort)ConstantPool.Int32(76416);
+            }
+            nextPosition = MovePosition(nextPosition, element, line);
+
+            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76420) != 0, (LineLocation)ConstantPool.Int32(76424), ConstantPool.Int32(76428) != 0);
+            line = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+            line.Offset = ConstantPool.Double(76432);
+            line.Length = ConstantPool.Double(76440);
+            line.GradingPoint = gradingPoints[ConstantPool.Int32(76448)].Key;
+            if (isKnitted)
+            {
+               line.KnittingProperties.RowCount = (ushort)ConstantPool.Int32(76452);
+            }
+            Position<double> endPosition = MovePosition(nextPosition, element, line);
+
+            // The view models are matched by reference to the entries of gradingPoints, so passing
+            // copies of those entries finds nothing.
+            ITableItemGradingPointViewModel dependentPoint = singleShape.ShapeData.Pattern.GradingPoints.Items
+                                                                        .FirstOrDefault(x => x.TableItemRefGradingPoint == gradingPoints[0]);
+            ITableItemGradingPointViewModel sourcePoint = singleShape.ShapeData.Pattern.GradingPoints.Items
+                                                                     .FirstOrDefault(x => x.TableItemRefGradingPoint == gradingPoints[1]);
+            ITableItemGradingPointViewModel referencePoint = singleShape.ShapeData.Pattern.GradingPoints.Items
+                                                                        .FirstOrDefault(x => x.TableItemRefGradingPoint == gradingPoints[2]);
+            // An existing dependency is left as it is, so calling this again on the same point
+            // does not replace it.
+            if (dependentPoint != null)
+            {
+               // sourcePoint and referencePoint may still be null when dependentPoint is found;
+               // they are passed on without a check.
+               if (!dependentPoint.HasDependency)
+               {
+                  aub.PropertyBusinessLogic.AddDependency(
+                                                          dependentPoint,
+                                                          sourcePoint,
+                                                          ConstantPool.Int32(76456) != 0,
+                                                          (GradingPointDependencyOrientation)ConstantPool.Int32(76460),
+                                                          referencePoint);
+               }
+            }
+         }
+         else
+         {
+            Key16 lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76464) != 0, (LineLocation)ConstantPool.Int32(76468), ConstantPool.Int32(76472) != 0);
+            ITableItemRefShapeLine line = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+            line.Offset = ConstantPool.Double(76476);
+            line.Length = ConstantPool.Double(76484);
+            line.GradingPoint = gradingPoints[ConstantPool.Int32(76492)].Key;
+            if (isKnitted)
+            {
+               line.KnittingProperties.RowCount = (ushort)ConstantPool.Int32(76496);
+            }
+            Position<double> nextPosition = MovePosition(position, element, line);
+
+            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76500) != 0, (LineLocation)ConstantPool.Int32(76504), ConstantPool.Int32(76508) != 0);
+            line = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+            line.Offset = ConstantPool.Double(76512);
+            line.Length = ConstantPool.Double(76520);
+            line.GradingPoint = gradingPoints[ConstantPool.Int32(76528)].Key;
+            if (isKnitted)
+            {
+               line.KnittingProperties.RowCount = (ushort)ConstantPool.Int32(76532);
+            }
+            nextPosition = MovePosition(nextPosition, element, line);
+
+            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76536) != 0, (LineLocation)ConstantPool.Int32(76540), ConstantPool.Int32(76544) != 0);
+            line = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+            line.Offset = ConstantPool.Double(76548);
+            line.Length = ConstantPool.Double(76556);
+            line.GradingPoint = gradingPoints[ConstantPool.Int32(76564)].Key;
+            if (isKnitted)
+            {
+               line.KnittingProperties.RowCount = (ushort)ConstantPool.Int32(76568);
+            }
+            Position<double> endPosition = MovePosition(nextPosition, element, line);
+         }
+      }
+
+      /// <summary>
+      /// Creates one stepping line per step and derives each line's step count and width from how
+      /// its position relates to the previous line's end and to the next step: same height, same
+      /// column, or lower.
+      /// </summary>
+      private void CreateSteppingLines(
+                                       ISingleShapeViewModel singleShape,
+                                       List<Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight>> steps,
+                                       IShapeElement element,
+                                       LineLocation location)
+      {
+         bool isKnitted = (byte)element.Kind == ConstantPool.Int32(76572);
+         bool previousSameColumn = ConstantPool.Int32(76576) != 0;
+         bool previousSameHeight = ConstantPool.Int32(76580) != 0;
+         bool previousLower = ConstantPool.Int32(76584) != 0;
+         ITableItemRefShapeLine previousLine = null;
+
+         // The previous flags carry the state of the last line into the next pass, so the steps
+         // must be in outline order.
+         for (int k = ConstantPool.Int32(76588); k < steps.Count; k += ConstantPool.Int32(76740))
+         {
+            Key16 lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76592) != 0, location, ConstantPool.Int32(76596) != 0);
+            ITableItemRefShapeLine line = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
+            line.GradingPoint = steps[k].Item1.Key;
+            if (isKnitted)
+            {
+               line.KnittingProperties.RowCount = (ushort)ConstantPool.Int32(76600);
+            }
+            // The curve and offsets are reset before the stepping values are set, so nothing from
+            // AddShapeLine's defaults remains on a stepping line.
+            line.ResetCurve();
+            line.ResetOffsets();
+            line.CurveType = (ShapeCurveType)ConstantPool.Int32(76604);
+            line.Stepping.HeightCalculationKind = (HeightCalculationKind)ConstantPool.Int32(76608);
+            line.Stepping.StartRow = ConstantPool.Int32(76612);
+            line.Stepping.EndRow = ConstantPool.Int32(76616);
+            line.Stepping.SteppingHeight = steps[k].Item3;
+            line.X = steps[k].Item2.X;
+            line.Y = steps[k].Item2.Y;
+
+            bool sameHeight = ConstantPool.Int32(76620) != 0;
+            bool sameColumn = ConstantPool.Int32(76624) != 0;
+            bool lower = ConstantPool.Int32(76628) != 0;
+            bool nextSameHeight = ConstantPool.Int32(76632) != 0;
+            bool nextSameColumn = ConstantPool.Int32(76636) != 0;
+
+            // The last step has no next step, so the next flags keep their defaults there.
+            if (k < steps.Count - ConstantPool.Int32(76640))
+            {
+               // Exact floating point equality is used, so positions that differ only by rounding
+               // count as different.
+               nextSameHeight = steps[k].Item2.Y.Equals(steps[k + ConstantPool.Int32(76644)].Item2.Y);
+               nextSameColumn = steps[k].Item2.X.Equals(steps[k + ConstantPool.Int32(76648)].Item2.X);
+            }
+
+            // The first line has no previous line, so sameHeight, sameColumn and lower keep their
+            // defaults there.
+            if (previousLine != null)
+            {
+               sameHeight = steps[k].Item2.Y.Equals(previousLine.EndPosition.Y);
+               sameColumn = steps[k].Item2.X.Equals(previousLine.EndPosition.X);
+               lower = steps[k].Item2.Y < previousLine.EndPosition.Y;
+            }
+
+            if (nextSameHeight && !sameHeight && !sameColumn && !lower)
+            {
+               line.Stepping.StepCount = (byte)line.Stepping.Direction == 0 ? ConstantPool.Int32(76656) : ConstantPool.Int32(76652);
+            }
+
+            int afterSameHeight = (!previousSameHeight || sameHeight)
+                                     ? ConstantPool.Int32(76664)
+                                     : ((sameColumn ? 1 : 0) == ConstantPool.Int32(76660) ? 1 : 0);
+            if ((afterSameHeight & (lower ? 1 : 0)) != 0)
+            {
+               line.Stepping.StepCount = (byte)line.Stepping.Direction == 0 ? ConstantPool.Int32(76672) : ConstantPool.Int32(76668);
+            }
+
+            // previousSameColumn can only be set once a previous line exists, so previousLine is
+            // not null here.
+            if (previousSameColumn && !previousLower && !sameHeight && !sameColumn && !lower)
+            {
+               double width = Math.Abs(steps[k].Item2.X - previousLine.EndPosition.X);
+               // The base height is subtracted, so only the rise above it is split into steps.
+               double height = steps[k].Item2.Y - previousLine.EndPosition.Y - line.Stepping.BaseHeight;
+               int divisor = (byte)steps[k].Item3 == 0 ? ConstantPool.Int32(76680) : ConstantPool.Int32(76676);
+               // Adding a constant to the floored value keeps stepSize away from zero when the
+               // height is smaller than the divisor.
+               double stepSize = Math.Floor(height / divisor) + ConstantPool.Double(76684);
+               int stepCount = (int)Math.Round(width / stepSize);
+               if (stepCount == 0)
+               {
+                  // When rounding gives zero steps, the ratio of width to height is used instead;
+                  // a height of zero makes this division infinite and Convert.ToInt32 throws.
+                  stepCount = Convert.ToInt32(width / height);
+               }
+               line.Stepping.IsFixed = ConstantPool.Int32(76692) != 0;
+               line.Stepping.StepWidth = ConstantPool.Double(76696) / width * stepCount;
+            }
+
+            int beforeSameColumn = (!nextSameColumn || sameHeight)
+                                      ? ConstantPool.Int32(76708)
+                                      : ((sameColumn ? 1 : 0) == ConstantPool.Int32(76704) ? 1 : 0);
+            if ((beforeSameColumn & (lower ? 1 : 0)) != 0)
+            {
+               // Mirror of the rising case: here the line descends, so the height is measured from
+               // the previous end down to this step.
+               double width = Math.Abs(previousLine.EndPosition.X - steps[k].Item2.X);
+               double height = previousLine.EndPosition.Y - steps[k].Item2.Y - line.Stepping.BaseHeight;
+               int divisor = (byte)line.Stepping.Direction == 0 ? ConstantPool.Int32(76716) : ConstantPool.Int32(76712);
+               double stepSize = Math.Floor(height / divisor) + ConstantPool.Double(76720);
+               int stepCount = (int)Math.Round(width / stepSize);
+               if (stepCount == 0)
+               {
+                  stepCount = Convert.ToInt32(width / height);
+               }
+               line.Stepping.IsFixed = ConstantPool.Int32(76728) != 0;
+               line.Stepping.StepWidth = ConstantPool.Double(76732) / width * stepCount;
+            }
+
+            // The current flags are stored only after both step rules have read the previous ones.
+            previousSameHeight = sameHeight;
+            previousSameColumn = sameColumn;
+            previousLower = lower;
+            previousLine = line;
+         }
+      }
+
+      #endregion create linestoppers
+
+      #region create copyshape
+
+      /// <summary>
+      /// Clones a shape into the same fabric piece item, retargets the clone to targetFabricPiece,
+      /// and remaps its grading point keys through lookupGradingPoint. Keys added to the dictionary
+      /// stay there, so later copies that pass the same dictionary share the new points.
+      /// </summary>
+      internal ISingleShapeViewModel CreateCopyShape(ITableItemRefFabricPiece targetFabricPiece, ISingleShapeViewModel originalShape, Dictionary<Key16, Key16> lookupGradingPoint)
+      {
+         var shape = originalShape.ShapeData;
+
+         var newSingleShape = originalShape.TableItemShape.Clone();
+         // The mark kind comes from the original shape data, not from the clone, so a kind that
+         // was changed on the source is not carried over.
+         newSingleShape.Properties.ShapeMarkKind = shape.OriginalShapeData.ShapeMarkKind;
+         newSingleShape.TableItemRefFabricPiece = targetFabricPiece.Key;
+         newSingleShape.Properties.CorpusKind = targetFabricPiece.CorpusKind;
+
+         // add shape to the fabric piece item
+         originalShape.FabricPieceItem.Shapes.Add(newSingleShape);
+
+         // find the view model of the new shape
+         var newSingleShapeViewModel = originalShape.FabricPieceItem.SingleShapes
+                                                    .First(x => x.TableItemShape == newSingleShape);
+
+         // map the grading point keys of the copy
+         RemapKeys(newSingleShapeViewModel, lookupGradingPoint);
+
+         return newSingleShapeViewModel;
+      }
+      #endregion create copyshape
+
+      #region references
+
+      /// <summary>
+      /// Adds a new grading point to the pattern. When gradingPointKey equals IdFactory.AnyKey()
+      /// the key the table assigned is kept; otherwise it is replaced by gradingPointKey.
+      /// </summary>
+      private ITableItemGradingPointViewModel CreateFirstGradingPoint(ITableItemFabricPieceViewModel fabricPiece, Key16 gradingPointKey, Guid fabricPieceItemKey)
+      {
+         ITableItemRefGradingPoint refGradingPoint = fabricPiece.FabricPieceViewModel.Pattern.GradingPoints.NewTableItemRefGradingPoint();
+
+         if (!gradingPointKey.Equals(IdFactory.AnyKey()))
+         {
+            refGradingPoint.Key = gradingPointKey;
+         }
+         refGradingPoint.SetDefinitionShape(fabricPieceItemKey);
+         // The sort path ties the point to the fabric piece item, so it sorts with that piece.
+         refGradingPoint.SortItemPath = fabricPiece.ItemKey;
+
+         return fabricPiece.FabricPieceViewModel.Pattern.GradingPoints.AddGradingPoint(refGradingPoint);
+      }
+
+      /// <summary>
+      /// Gives the shape's reference line and shape lines new grading points through
+      /// lookupGradingPoint, creating a point only for keys not seen before. Keys already in the
+      /// dictionary reuse the point made earlier.
+      /// </summary>
+      private void VerifyGradingPoints(ISingleShapeViewModel singleShape, Dictionary<Key16, Key16> lookupGradingPoint)
+      {
+         Key16 fabricPieceItemKeydelta;
+
+         var allGradingPoints = singleShape.ShapeData.Pattern.GradingPoints;
+
+         if (singleShape.ReferenceLine != null)
+         {
+            if (singleShape.ReferenceLine != null)
+            {
+               if (!lookupGradingPoint.Keys.Contains(singleShape.ReferenceLine.GradingPoint))
+               {
+                  Key16 itemKey = singleShape.ItemKey;
+                  // The reference line key is derived from the shape item key instead of being
+                  // drawn from the table, so it repeats for shapes with the same item key; the
+                  // ushort cast wraps on overflow.
+                  fabricPieceItemKeydelta = new Key16((ushort)(ConstantPool.Int32(76744) - itemKey.Key));
+                  lookupGradingPoint[singleShape.ReferenceLine.GradingPoint] = fabricPieceItemKeydelta;
+
+                  var newGp = allGradingPoints.NewTableItemRefGradingPoint();
+
+                  // The new point copies the data of the line's current grading point, then has
+                  // its defining shape cleared, so it is not tied to the source shape.
+                  singleShape.ReferenceLine.ShapeLine.GradingPointData.CopyTo(newGp, ConstantPool.Int32(76748) != 0);
+                  newGp.ClearDefinitionShape();
+
+                  newGp.Key = lookupGradingPoint[singleShape.ReferenceLine.GradingPoint];
+                  newGp.SortItemPath = singleShape.ItemKey;
+                  allGradingPoints.AddGradingPoint(newGp);
+               }
+            }
+            // This runs even when the key was already mapped, so the reference line always points
+            // to the mapped key.
+            singleShape.ReferenceLine.GradingPoint = lookupGradingPoint[singleShape.ReferenceLine.GradingPoint];
+         }
+         foreach (ITableItemShapeLineViewModel shapeLine in singleShape.ItemShapeCore.ShapeLines)
+         {
+            var curKey = shapeLine.GradingPoint;
+            // A key of zero is taken to mean no grading point, and such lines keep their key
+            // unchanged.
+            if (curKey.Key != 0)
+            {
+               if (!lookupGradingPoint.Keys.Contains(shapeLine.GradingPoint))
+               {
+                  lookupGradingPoint[shapeLine.GradingPoint] = allGradingPoints.TableRefGradingPoint.NewKey();
+
+                  var newGp = allGradingPoints.NewTableItemRefGradingPoint();
+
+                  shapeLine.ShapeLine.GradingPointData.CopyTo(newGp, ConstantPool.Int32(76752) != 0);
+                  newGp.ClearDefinitionShape();
+
+                  newGp.Key = lookupGradingPoint[shapeLine.GradingPoint];
+
+                  newGp.SortItemPath = singleShape.ItemKey;
+
+                  allGradingPoints.AddGradingPoint(newGp);
+               }
+               shapeLine.GradingPoint = lookupGradingPoint[shapeLine.GradingPoint];
+               foreach (IKnittingRangePlacementDataViewModel placementRange in shapeLine.PlacementRanges)
+               {
+                  // Placement ranges refer to the old points, so they are reset to the invalid key
+                  // rather than carried onto the new ones.
+                  placementRange.RangeIDPlacementItem = IdFactory.InvalidKey();
+               }
+            }
+         }
+      }
+      /// <summary>
+      /// Shape lines are remapped first, then the marks, and the marks use the same dictionary, so
+      /// they resolve to the points just created.
+      /// </summary>
+      private void RemapKeys(ISingleShapeViewModel singleShape, Dictionary<Key16, Key16> lookupGradingPoint)
+      {
+         VerifyGradingPoints(singleShape, lookupGradingPoint);
+         MarkVerification(singleShape, lookupGradingPoint);
+      }
+      #endregion references
+   }
+}

@@ -1,0 +1,585 @@
+using System.Collections.Generic;
+using System.Linq;
+using Lanvemex.Components.Business;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.KnittingElement;
+using Lanvemex.Components.Data.PatternData.PatternElement;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Infrastructure;
+
+namespace LanvemexVisionTL.Intension
+{
+    internal sealed partial class EVV : IRasterizeShapeElement
+    {
+        /// <summary>
+        /// Traces each row from amw + 1 through amx against the row before it and writes narrowed
+        /// features into the previous row's shape keys, flags and floating-form records. Row amw
+        /// itself is never the current row, so the previous row is never below amw.
+        /// </summary>
+        public void Rasterize()
+        {
+            // End-point elements produce no narrowing, and once any intension error exists the
+            // trace is skipped entirely, so earlier errors are not compounded.
+            if (amt.ShapeElementType == ShapeElementType.EndPointShapeElement || !ams.HasNoIntensionErrors)
+            {
+                return;
+            }
+
+            var patternIntensionBuilder = ams.IntensionBuilderCollections;
+            for (int i = amw + 1; i <= amx; i++)
+            {
+                var rightLines = ColumnHasMultipleTopNeighbours(i).ToList();
+                var leftLines = ColumnHasMultipleBottomNeighbours(i).ToList();
+                int prevRow = i - 1;
+                var prevRightLines = ColumnHasMultipleTopNeighbours(prevRow).ToList();
+                var prevLeftLines = ColumnHasMultipleBottomNeighbours(prevRow).ToList();
+                var tracedCellRowStarts = new List<TracedEdgeCellRow>();
+
+                // Trims the current row's edge lists to the previous row's counts. Right lines
+                // lose entries from the end and left lines from the start, so only edges that can
+                // pair with a previous-row edge remain.
+                while (prevRightLines.Count < rightLines.Count)
+                {
+                    rightLines.Remove(rightLines.Last());
+                }
+                while (prevLeftLines.Count < leftLines.Count)
+                {
+                    leftLines.Remove(leftLines.First());
+                }
+
+                // Pairing needs at least one right and one left line on the previous row;
+                // otherwise nothing is recorded for this row.
+                if ((prevRightLines.Count != 0) && (prevLeftLines.Count != 0))
+                {
+                    foreach (int rightColumn in rightLines)
+                    {
+                        // rightColumn > 0 keeps rightColumn - 1 in range. The cell left of the
+                        // edge must carry a top key and no right key.
+                        if ((rightColumn > 0) && (amy[prevRow, rightColumn - 1].topKey != 0)
+                            && (amy[prevRow, rightColumn - 1].rightKey == 0))
+                        {
+                            FKey16 lastShapeKey = FKey16.Empty;
+                            bool lastOverlapNarrowing = false;
+                            ushort lastOverlapNarrowingOffset = 0;
+                            ShapeFlags lastShapeFlags = default(ShapeFlags);
+                            ITableItemRefShapeLine shapeLine;
+                            // Skipped when no narrowing shape resolves, the shape line is unset,
+                            // the offset is zero, or the shape is a horizontal multi-step overlap.
+                            // A zero offset never reaches the turnback arithmetic below.
+                            if (!ColumnContainsType(amy[prevRow, rightColumn - 1].topKey, ref lastShapeKey, ref lastOverlapNarrowingOffset, ref lastOverlapNarrowing, ref lastShapeFlags, out shapeLine)
+                                || shapeLine.IsNotSet || lastOverlapNarrowingOffset == 0 || lastOverlapNarrowing)
+                            {
+                                continue;
+                            }
+
+                            int correspondingLeftColumn = -1;
+                            int narrowingAmount;
+
+                            if ((byte)TableDirection == 0)
+                            {
+                                // Find the top left and right columns on the previous row
+                                if (prevRightLines.Any((int x) => x < rightColumn))
+                                {
+                                    // The nearest previous-row right line left of this edge. For
+                                    // example, with prevRightLines {2, 9} and rightColumn 12, this
+                                    // is 9.
+                                    correspondingLeftColumn = prevRightLines.Last((int x) => x < rightColumn);
+                                }
+                                if (prevLeftLines.Any((int x) => x > correspondingLeftColumn))
+                                {
+                                    // This is a column index, not a count: the first previous-row
+                                    // left line beyond correspondingLeftColumn. With prevLeftLines
+                                    // {5, 15} and 9, it is 15.
+                                    narrowingAmount = prevLeftLines.First((int x) => x > correspondingLeftColumn);
+                                }
+                                else
+                                {
+                                    narrowingAmount = 0;
+                                }
+                            }
+                            else
+                            {
+                                // Find the top left and right columns on the previous row
+                                if (prevRightLines.Any((int x) => x < rightColumn))
+                                {
+                                    correspondingLeftColumn = prevRightLines.Last((int x) => x < rightColumn);
+                                }
+                                if (prevLeftLines.Any((int x) => x > correspondingLeftColumn))
+                                {
+                                    narrowingAmount = prevLeftLines.First((int x) => x > correspondingLeftColumn);
+                                }
+                                else
+                                {
+                                    narrowingAmount = 0;
+                                }
+                            }
+
+                            // Break, not continue: a missing partner ends the scan of the
+                            // remaining right lines of this row.
+                            if (correspondingLeftColumn == -1)
+                            {
+                                break;
+                            }
+                            else if (narrowingAmount == 0)
+                            {
+                                break;
+                            }
+
+                            // A zero overlap width falls back to the span between the paired
+                            // columns, e.g. 12 - 9 = 3.
+                            int correspondingLeftColumnShapeWidth = (byte)ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags);
+                            if ((byte)ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags) == 0)
+                            {
+                                correspondingLeftColumnShapeWidth = rightColumn - correspondingLeftColumn;
+                            }
+
+                            if (WovenIntensionOptionsHelper.GetNarrowTrimEdgeOnTurnback(ams))
+                            {
+                                // In turnback mode the offset becomes 2n - 1, e.g. 3 becomes 5. It
+                                // is ushort, but n is at least 1 here, so the subtraction cannot
+                                // wrap.
+                                lastOverlapNarrowingOffset = (ushort)(lastOverlapNarrowingOffset * 2);
+                                lastOverlapNarrowingOffset -= 1;
+                            }
+
+                            // Walks left from the edge while the top key matches. It stops at the
+                            // first differing column or at -1 when the run reaches column 0.
+                            int scanColumn = rightColumn - 1;
+                            ushort scanType = amy[prevRow, scanColumn].topKey;
+                            while (scanColumn >= 0)
+                            {
+                                if (amy[prevRow, scanColumn].topKey != scanType)
+                                {
+                                    break;
+                                }
+                                scanColumn -= 1;
+                            }
+
+                            // Start of the trace, e.g. scanColumn 4 with offset 5 gives 9.
+                            int traceStartx = scanColumn + lastOverlapNarrowingOffset;
+                            bool isValidSplit = true;
+
+                            // With split trimming on, a start at or beyond narrowingAmount - width
+                            // is pulled back to that value, e.g. 15 - 2 = 13. The check is done
+                            // only when narrowingAmount > 0.
+                            if (IsSplitTableTrimValid && traceStartx >= narrowingAmount - correspondingLeftColumnShapeWidth && narrowingAmount > 0)
+                            {
+                                traceStartx = narrowingAmount - correspondingLeftColumnShapeWidth;
+                                // If the pulled-back start falls inside the left partner's shape
+                                // (at or before correspondingLeftColumn + width - 1), the split
+                                // would overlap outside the shape area. An error is recorded and
+                                // the feature is dropped.
+                                if (correspondingLeftColumn > 0 && traceStartx <= correspondingLeftColumn + correspondingLeftColumnShapeWidth - 1)
+                                {
+                                    this.ams.IntensionErrors.Add(new WovenNarrowedFeatureSplitOverlapOutsideShapeArea(traceStartx, prevRow + 1));
+                                    isValidSplit = false;
+                                }
+                            }
+                            if (isValidSplit)
+                            {
+                                // Recorded at table column rightColumn - 1, the cell whose top key
+                                // was resolved.
+                                TracedEdgeCellRow tracedEdgeCellRow = new TracedEdgeCellRow(traceStartx, lastShapeKey, rightColumn - 1, correspondingLeftColumnShapeWidth, lastShapeFlags, shapeLine.Key);
+                                tracedCellRowStarts.Add(tracedEdgeCellRow);
+                            }
+
+                        }
+                    }
+
+                    foreach (int leftColumn in leftLines)
+                    {
+                        // Mirror of the right-edge pass. The bound keeps leftColumn + 1 inside the
+                        // row, and the cell right of the edge must carry a top key and no left
+                        // key.
+                        if (leftColumn < ams.ColumnCount - 1
+                            && amy[prevRow, leftColumn + 1].topKey != 0
+                            && amy[prevRow, leftColumn + 1].leftKey == 0)
+                        {
+                            FKey16 lastShapeKey = FKey16.Empty;
+                            bool lastOverlapNarrowing = false;
+                            ushort lastOverlapNarrowingOffset = 0;
+                            ShapeFlags lastShapeFlags2 = default(ShapeFlags);
+                            ITableItemRefShapeLine shapeLine;
+                            // Same skip rules as for right edges.
+                            if (!ColumnContainsType(amy[prevRow, leftColumn + 1].topKey, ref lastShapeKey, ref lastOverlapNarrowingOffset, ref lastOverlapNarrowing, ref lastShapeFlags2, out shapeLine)
+                                || shapeLine.IsNotSet || lastOverlapNarrowingOffset == 0 || lastOverlapNarrowing)
+                            {
+                                continue;
+                            }
+
+                            int correspondingLeftColumn2 = -1;
+                            int narrowingAmount;
+
+                            if ((byte)TableDirection == 0)
+                            {
+                                if (prevRightLines.Any((int x) => x < leftColumn))
+                                {
+                                    correspondingLeftColumn2 = prevRightLines.Last((int x) => x < leftColumn);
+                                }
+                                if (prevLeftLines.Any((int x) => x > correspondingLeftColumn2))
+                                {
+                                    narrowingAmount = prevLeftLines.First((int x) => x > correspondingLeftColumn2);
+                                }
+                                else
+                                {
+                                    narrowingAmount = 0;
+                                }
+                            }
+                            else
+                            {
+                                if (prevRightLines.Any((int x) => x < leftColumn))
+                                {
+                                    correspondingLeftColumn2 = prevRightLines.Last((int x) => x < leftColumn);
+                                }
+                                if (prevLeftLines.Any((int x) => x > correspondingLeftColumn2))
+                                {
+                                    narrowingAmount = prevLeftLines.First((int x) => x > correspondingLeftColumn2);
+                                }
+                                else
+                                {
+                                    narrowingAmount = 0;
+                                }
+                            }
+
+                            // As above, a missing partner ends the left-line scan for this row.
+                            if (correspondingLeftColumn2 == -1)
+                            {
+                                break;
+                            }
+                            else if (narrowingAmount == 0)
+                            {
+                                break;
+                            }
+                            int correspondingLeftColumnShapeWidth2 = (byte)ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags2);
+                            if ((byte)ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags2) == 0)
+                            {
+                                // Zero width falls back to the distance from the edge to
+                                // narrowingAmount, e.g. 15 - 11 = 4.
+                                correspondingLeftColumnShapeWidth2 = narrowingAmount - leftColumn;
+                            }
+                            if (WovenIntensionOptionsHelper.GetNarrowTrimEdgeOnTurnback(ams))
+                            {
+                                // Unlike the right edge, turnback here only doubles the offset (3
+                                // becomes 6), with no subtraction.
+                                lastOverlapNarrowingOffset = (ushort)(lastOverlapNarrowingOffset * 2);
+                            }
+                            int scanColumn2 = leftColumn + 1;
+                            ushort scanType2 = amy[prevRow, scanColumn2].topKey;
+
+                            // Walks right while the top key matches. It stops at the first
+                            // differing column or at ColumnCount.
+                            while (scanColumn2 < ams.ColumnCount)
+                            {
+                                if (amy[prevRow, scanColumn2].topKey != scanType2)
+                                {
+                                    break;
+                                }
+                                scanColumn2 += 1;
+                            }
+                            // Counts back from the end of the run, e.g. scanColumn2 14 with offset
+                            // 6 gives 8. A large offset can make this negative.
+                            int traceStartx2 = scanColumn2 - lastOverlapNarrowingOffset;
+                            bool isValidSplit2 = true;
+
+                            // Clamps the start up to the end of the left partner's shape, e.g. 9 +
+                            // 2 = 11. This applies only when correspondingLeftColumn2 > 0.
+                            if (IsSplitTableTrimValid && traceStartx2 < correspondingLeftColumn2 + correspondingLeftColumnShapeWidth2 && correspondingLeftColumn2 > 0)
+                            {
+                                traceStartx2 = correspondingLeftColumn2 + correspondingLeftColumnShapeWidth2;
+                                // A start at or past narrowingAmount - width + 1 runs outside the
+                                // shape area, so an error is recorded and the feature is dropped.
+                                if (narrowingAmount > 0 && traceStartx2 >= narrowingAmount - correspondingLeftColumnShapeWidth2 + 1)
+                                {
+                                    this.ams.IntensionErrors.Add(new WovenNarrowedFeatureSplitOverlapOutsideShapeArea(traceStartx2, prevRow + 1));
+                                    isValidSplit2 = false;
+                                }
+                            }
+                            if (isValidSplit2)
+                            {
+                                TracedEdgeCellRow tracedEdgeCellRow = new TracedEdgeCellRow(traceStartx2, lastShapeKey, leftColumn + 1, correspondingLeftColumnShapeWidth2, lastShapeFlags2, shapeLine.Key);
+                                tracedCellRowStarts.Add(tracedEdgeCellRow);
+                            }
+                        }
+                    }
+                    // Results go into the previous row's key and flag arrays, not the current
+                    // row's.
+                    FKey16[] actColumns = patternIntensionBuilder.GetRowShapeKeys(prevRow);
+                    ShapeFlags[] actFlags = patternIntensionBuilder.GetRowShapeFlags(prevRow);
+
+                    // Only traced rows whose steppingDirection is Unspecified and whose stepping
+                    // is set are written.
+                    foreach (TracedEdgeCellRow tracedCellRowStart3 in tracedCellRowStarts.Where((TracedEdgeCellRow x) =>
+                        x.steppingDirection == ShapeSteppingDirection.Unspecified && x.stepping != ShapeSteppingDirection.Unspecified))
+                    {
+                        if (WovenIntensionOptionsHelper.GetNarrowTrimEdgeOnTurnback(ams))
+                        {
+                            // In turnback mode the feature key is written with its top bit set, so
+                            // turnback features stay distinct from plain ones in the key array.
+                            actColumns[tracedCellRowStart3.tableColumn] = new FKey16((ushort)(tracedCellRowStart3.featureKey.Key | 0x8000));
+                        }
+                        else
+                        {
+                            actColumns[tracedCellRowStart3.tableColumn] = tracedCellRowStart3.featureKey;
+                        }
+
+                        // Stepping direction is forced to Inward, while the narrowing look is
+                        // copied from the resolved shape flags.
+                        actFlags[tracedCellRowStart3.tableColumn] = ShapeFlagTableFunctions.SetSteppingDirection(actFlags[tracedCellRowStart3.tableColumn], ShapeSteppingDirection.Inward);
+                        actFlags[tracedCellRowStart3.tableColumn] = ShapeFlagTableFunctions.SetNarrowingLook(actFlags[tracedCellRowStart3.tableColumn], ShapeFlagTableFunctions.GetNarrowingLook(tracedCellRowStart3.shapeFlags));
+
+                        // i - 1 is prevRow, so the floating-form width is recorded on the same row
+                        // as the keys and flags.
+                        ams.FloatingFormIntensions.AddFloatingFormIntensionItem(i - 1, tracedCellRowStart3.tableColumn, tracedCellRowStart3.width, FloatingFormInfoItemSectionKind.ActualWidth, RecordKindEnum.NarrowedFeature);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Resolves the narrowing shape behind a top key. On success it fills the feature key,
+        /// offset, multi-step flag, flags and shape line. It returns false without an error when
+        /// the element type cannot narrow or no default reference exists. Missing or wrongly tagged
+        /// shapes return false and add an error.
+        /// </summary>
+        private bool ColumnContainsType(ushort searchedKey, ref FKey16 lastShapeKey, ref ushort lastOverlapNarrowingOffset, ref bool lastOverlapNarrowing, ref ShapeFlags lastShapeFlags, out ITableItemRefShapeLine lastShapeLine)
+        {
+            FVV lastShape = GetShapeAtRow(searchedKey);
+            if (lastShape == null)
+            {
+                lastShapeLine = null;
+                ams.IntensionErrors.Add(new MissingPatternShapeElementError(searchedKey, TableDirection));
+                return false;
+            }
+
+            lastShapeLine = lastShape.ShapeLine;
+            ITableItemRefShapeLine lastShapePatternGraphItem = ams.PatternGraph.ShapeLines.FindPatternGraphItemForShapeElement(lastShapeLine);
+            if (lastShapePatternGraphItem == null)
+            {
+                // When the pattern graph has no matching item, the error key is built from the
+                // shape line key, its shared sequence number and 11.
+                var errKey = Key16.Create(lastShapeLine.Key, lastShapeLine.SharedSequenceNr, (ushort)11);
+                ams.IntensionErrors.Add(new MissingPatternShapeElementError(errKey.Key, TableDirection));
+                return false;
+            }
+
+            var patternDefaults = DefaultsHandling.GetDefaultLines();
+            // Narrowing and horizontal multi-step lines are accepted directly. Line and curve
+            // lines are accepted only when their pattern graph item is a narrowing element.
+            if (lastShapeLine.ShapeElementType != ShapeElementType.NarrowingShapeElement
+                && lastShapeLine.ShapeElementType != ShapeElementType.HorizontalMultiStepShapeElement)
+            {
+                if (lastShapeLine.ShapeElementType != ShapeElementType.LineShapeElement
+                    && lastShapeLine.ShapeElementType != ShapeElementType.CurveShapeElement)
+                {
+                    return false;
+                }
+                if (lastShapePatternGraphItem.ShapeElementType != ShapeElementType.NarrowingShapeElement)
+                {
+                    return false;
+                }
+            }
+
+            lastOverlapNarrowing = lastShapeLine.ShapeElementType == ShapeElementType.HorizontalMultiStepShapeElement;
+            UnionKeyOrId? nullableUnion;
+            if (lastOverlapNarrowing)
+            {
+                IMultiStepNarrowingRef multiStepNarrowingRef = null;
+                UnionKeyOrId narrowingShapeRef;
+                nullableUnion = lastShapeLine.MultiStepNarrowingRef.NarrowingShapeRef;
+                // Reference precedence is the shape line, then the pattern graph item, then the
+                // pattern defaults. For multi-step, a reference whose key is 0 counts as unset.
+                if (nullableUnion.HasValue
+                    && !UnionKeyOrIdFunctions.GetUnionIsNotSet(nullableUnion.GetValueOrDefault())
+                    && UnionKeyOrIdFunctions.GetKey(nullableUnion.GetValueOrDefault()).Key != 0)
+                {
+                    narrowingShapeRef = nullableUnion.GetValueOrDefault();
+                    multiStepNarrowingRef = lastShapeLine.MultiStepNarrowingRef;
+                }
+                else
+                {
+                    nullableUnion = lastShapePatternGraphItem.MultiStepNarrowingRef.NarrowingShapeRef;
+                    if (nullableUnion.HasValue
+                        && !UnionKeyOrIdFunctions.GetUnionIsNotSet(nullableUnion.GetValueOrDefault())
+                        && UnionKeyOrIdFunctions.GetKey(nullableUnion.GetValueOrDefault()).Key != 0)
+                    {
+                        narrowingShapeRef = nullableUnion.GetValueOrDefault();
+                        multiStepNarrowingRef = lastShapePatternGraphItem.MultiStepNarrowingRef;
+                    }
+                    else if (UnionKeyOrIdFunctions.GetUnionIsNotSet(patternDefaults.MultiStepNarrowingShapeRef))
+                    {
+                        return false;
+                    }
+                    else
+                    {
+                        narrowingShapeRef = patternDefaults.MultiStepNarrowingShapeRef;
+                    }
+                }
+
+                // The multi-step reference must resolve to a set step shape tagged MultiStep.
+                StepShapeTableItemDataBase narrowingShape = ams.PatternElementAccess.FindStepShape(narrowingShapeRef);
+                if (narrowingShape == null)
+                {
+                    ams.IntensionErrors.Add(new ReferencedStepShapeRefError(lastShapeLine.Key.Key, narrowingShapeRef));
+                    return false;
+                }
+                if (narrowingShape.IsNotSet || narrowingShape.Tag != StepShapeTableItemTags.MultiStep)
+                {
+                    ams.IntensionErrors.Add(new ReferencedMultiStepShapeTagError(lastShapeLine.Key.Key, narrowingShapeRef));
+                    return false;
+                }
+                FVV stage = GetTableEdgeStage(lastShapeLine.Key);
+                if (stage == null)
+                {
+                    ams.IntensionErrors.Add(new MissingPatternShapeElementError(lastShapeLine.Key.Key, TableDirection));
+                    return false;
+                }
+                IRegionizedKnittingElementData regionizedKnittingElementData = narrowingShape.GetKnittingElementData(narrowingShapeRef, WovenIntensionOptionsHelper.GetNarrowTrimEdgeOnTurnback(ams), stage.MachineKind);
+                if (regionizedKnittingElementData == null)
+                {
+                    ams.IntensionErrors.Add(new WrongMultiStepKnittingElementDataError(lastShapeLine.Key.Key, narrowingShapeRef));
+                    return false;
+                }
+                lastShapeKey = KnittingElementDataFunctions.GetFeatureKey(regionizedKnittingElementData.KnittingElement);
+                // Write-back happens only for id references. The resolved feature key is stored as
+                // a key reference on whichever object supplied the reference, or on the defaults
+                // when neither did.
+                if (ams.WriteStepShapeBackValues)
+                {
+                    if (UnionKeyOrIdFunctions.GetUnionIsId(narrowingShapeRef))
+                    {
+                        if (multiStepNarrowingRef != null)
+                        {
+                            MultiStepNarrowingRefFunctions.SetMultiStepChangingNarrowingOffsetRef(multiStepNarrowingRef, new UnionKeyOrId?(UnionKeyOrIdFunctions.CreateUnionKeyRef(lastShapeKey)));
+                        }
+                        else
+                        {
+                            DefaultShapeLineValuesFunctions.SetMultiStepNarrowingShapeRef(patternDefaults, UnionKeyOrIdFunctions.CreateUnionKeyRef(lastShapeKey));
+                        }
+                    }
+                }
+            }
+            else
+            {
+                INarrowingRef narrowingStepRef = null;
+                UnionKeyOrId narrowingShapeRef;
+                // Here any set reference counts; a zero key is not rejected as it is for
+                // multi-step.
+                nullableUnion = lastShapeLine.NarrowingRef.NarrowingStepRef;
+                if (nullableUnion.HasValue && !UnionKeyOrIdFunctions.GetUnionIsNotSet(nullableUnion.GetValueOrDefault()))
+                {
+                    narrowingShapeRef = nullableUnion.GetValueOrDefault();
+                    narrowingStepRef = lastShapeLine.NarrowingRef;
+                }
+                else
+                {
+                    nullableUnion = lastShapePatternGraphItem.NarrowingRef.NarrowingStepRef;
+                    if (nullableUnion.HasValue && !UnionKeyOrIdFunctions.GetUnionIsNotSet(nullableUnion.GetValueOrDefault()))
+                    {
+                        narrowingShapeRef = nullableUnion.GetValueOrDefault();
+                        narrowingStepRef = lastShapePatternGraphItem.NarrowingRef;
+                    }
+                    else if (UnionKeyOrIdFunctions.GetUnionIsNotSet(patternDefaults.NarrowingStepShapeRef))
+                    {
+                        return false;
+                    }
+                    else
+                    {
+                        narrowingShapeRef = patternDefaults.NarrowingStepShapeRef;
+                    }
+                }
+
+                StepShapeTableItemDataBase narrowingStepShape = ams.PatternElementAccess.FindStepShape(narrowingShapeRef);
+                if (narrowingStepShape == null)
+                {
+                    ams.IntensionErrors.Add(new ReferencedStepShapeRefError(lastShapeLine.Key.Key, narrowingShapeRef));
+                    return false;
+                }
+                // A plain narrowing needs an Overlap or Step tag.
+                if (narrowingStepShape.IsNotSet ||
+                    (narrowingStepShape.Tag != StepShapeTableItemTags.Overlap
+                    && narrowingStepShape.Tag != StepShapeTableItemTags.Step))
+                {
+                    ams.IntensionErrors.Add(new ReferencedStepShapeTagError(lastShapeLine.Key.Key, narrowingShapeRef));
+                    return false;
+                }
+                FVV stage2 = GetTableEdgeStage(lastShapeLine.Key);
+                if (stage2 == null)
+                {
+                    ams.IntensionErrors.Add(new MissingPatternShapeElementError(lastShapeLine.Key.Key, TableDirection));
+                    return false;
+                }
+                IRegionizedKnittingElementData regionizedKnittingElementData2 = narrowingStepShape.GetKnittingElementData(narrowingShapeRef, WovenIntensionOptionsHelper.GetNarrowTrimEdgeOnTurnback(ams), stage2.MachineKind);
+                if (regionizedKnittingElementData2 == null)
+                {
+                    ams.IntensionErrors.Add(new WrongKnittingElementDataError(lastShapeLine.Key.Key, narrowingShapeRef));
+                    return false;
+                }
+                lastShapeKey = KnittingElementDataFunctions.GetFeatureKey(regionizedKnittingElementData2.KnittingElement);
+                if (ams.WriteStepShapeBackValues)
+                {
+                    if (UnionKeyOrIdFunctions.GetUnionIsId(narrowingShapeRef))
+                    {
+                        if (narrowingStepRef != null)
+                        {
+                            NarrowingStepRefFunctions.SetNarrowingChangingWidthRef(narrowingStepRef, new UnionKeyOrId?(UnionKeyOrIdFunctions.CreateUnionKeyRef(lastShapeKey)));
+                        }
+                        else
+                        {
+                            DefaultShapeLineValuesFunctions.SetNarrowingStepShapeRef(patternDefaults, UnionKeyOrIdFunctions.CreateUnionKeyRef(lastShapeKey));
+                        }
+                    }
+                }
+            }
+
+            // Narrowing look uses the same precedence: shape line, graph item, then defaults.
+            ShapeNarrowingLook? nullableNarrowingLook = lastShapeLine.NarrowingRef.NarrowingLook;
+            if (nullableNarrowingLook.HasValue)
+            {
+                lastShapeFlags = ShapeFlagTableFunctions.SetNarrowingLook(lastShapeFlags, nullableNarrowingLook.GetValueOrDefault());
+            }
+            else
+            {
+                nullableNarrowingLook = lastShapePatternGraphItem.NarrowingRef.NarrowingLook;
+                if (nullableNarrowingLook.HasValue)
+                {
+                    lastShapeFlags = ShapeFlagTableFunctions.SetNarrowingLook(lastShapeFlags, nullableNarrowingLook.GetValueOrDefault());
+                }
+                else
+                {
+                    lastShapeFlags = ShapeFlagTableFunctions.SetNarrowingLook(lastShapeFlags, patternDefaults.NarrowingLook);
+                }
+            }
+            // Overlap width is always set to Two here. This value feeds the width used by the
+            // caller.
+            lastShapeFlags = ShapeFlagTableFunctions.SetOverlapWidthNarrowing(lastShapeFlags, ShapeOverlapWidthNarrowing.Two);
+            bool flag = ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags) == ShapeOverlapWidthNarrowing.One && lastOverlapNarrowing;
+            if (flag)
+            {
+                lastShapeFlags = ShapeFlagTableFunctions.SetOverlapWidthNarrowing(lastShapeFlags, ShapeOverlapWidthNarrowing.Three);
+            }
+            // Offset precedence is the shape line, then the graph item, then the defaults. A
+            // resulting 0 makes the caller skip the edge.
+            ushort? nullableBaseStepsPerRepeat = lastShapeLine.NarrowingRef.BaseStepsPerRepeat;
+            if (nullableBaseStepsPerRepeat.HasValue)
+            {
+                lastOverlapNarrowingOffset = nullableBaseStepsPerRepeat.GetValueOrDefault();
+            }
+            else
+            {
+                nullableBaseStepsPerRepeat = lastShapePatternGraphItem.NarrowingRef.BaseStepsPerRepeat;
+                if (nullableBaseStepsPerRepeat.HasValue)
+                {
+                    lastOverlapNarrowingOffset = nullableBaseStepsPerRepeat.GetValueOrDefault();
+                }
+                else
+                {
+                    lastOverlapNarrowingOffset = patternDefaults.BaseStepsPerRepeat;
+                }
+            }
+            return true;
+        }
+    }
+
+}

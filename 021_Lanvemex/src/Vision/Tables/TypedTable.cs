@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.FileReport;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace Vision.Tables
+{
+	// keep all table implementation private as long as we work with customization specific
+	// versions of the table projects.
+	// We do this to avoid type safety issues when deproxifing the types.
+	internal abstract class TypedTable<TItem, TItemRw> : TableBase, ITable<TItem, TItemRw>
+		where TItem : ITableItemBase
+		where TItemRw : ITableItemBaseRw
+	{
+		/// <summary>
+		/// Each concrete table returns its own item type; CreateItemFromBase, LanvemexClone and
+		/// LoadItems all build entries through this.
+		/// </summary>
+		public abstract TItemRw CreateItem();
+		protected TypedTable(ITableDataPresenter presenter) : base(presenter)
+		{
+		}
+		/// <summary>
+		/// Performs a full copy of the instance and all data of the implementor class.
+		/// </summary>
+		public override ITable LanvemexClone()
+		{
+			// The clone is built by reflection, so every derived table needs a public constructor
+			// taking only an ITableDataPresenter, or this throws at run time. The presenter is
+			// shared, not copied.
+			var clone = (TypedTable<TItem, TItemRw>)Activator.CreateInstance(GetType(), new object[]
+			{
+				Presenter
+			});
+			// Copy the id counter first so that ids handed out by the clone do not collide with
+			// keys already copied.
+			clone.NextTableId = NextTableId;
+			foreach (TItem item in this)
+			{
+				// GetWriteable gives the clone its own item, so edits to the clone do not reach
+				// this table's entries.
+				clone.SetItemCore(item.GetWriteable());
+			}
+			return clone;
+		}
+
+		public override ITableItemBaseRw CreateItemFromBase()
+		{
+			return CreateItem();
+		}
+
+		public IEnumerator<TItem> GetEnumerator()
+		{
+			return Items.Cast<TItem>().GetEnumerator();
+		}
+
+		public TItem Get(Key16 key)
+		{
+			return (TItem)(object)GetItem(key);
+		}
+
+		public TItem this[Key16 key]
+		{
+			get
+			{
+				return (TItem)(object)GetItem(key);
+			}
+		}
+
+		public TItemRw GetCopy(Key16 key)
+		{
+			return (TItemRw)(object)GetItemCopy(key);
+		}
+
+		public void Set(TItemRw value)
+		{
+			SetItem(value);
+		}
+
+		public override bool Load(XElement node)
+		{
+			return LoadItems(node, false);
+		}
+
+		public override bool LoadItems(XElement node, bool replaceEntries)
+		{
+			var version = node.GetIntAttribute(XmlAttributeName.v);
+			// A missing version attribute is an error and the load fails, returning false.
+			if (version == null)
+			{
+				FileReportLog.AddEntry(node.GetPath(), node.GetPath(), ErrorType.Error, true);
+				return false;
+			}
+			// An unknown version is reported as an error, but true is still returned and no items
+			// are read, so the caller sees success with an empty load.
+			if (version.Value != 0)
+			{
+				FileReportLog.AddEntry(node.GetPath(), App.vision_FED_FED_EDS_TableXmlDataFileOpenOrSaveFailed60746, ErrorType.Error, true);
+				return true;
+			}
+			foreach (var element in node.Elements())
+			{
+				var item = CreateItem();
+				if (!item.Load(element))
+				{
+					// A single bad element stops the load; items added before it stay in the
+					// table.
+					return false;
+				}
+				var key = item.Key;
+				// Key zero is skipped for most tables; only jacquard and multi-system colour
+				// tables accept entries with key 0.
+				if (key.Key > 0 || Kind.Equals(TableKind.kJacquards) || Kind.Equals(TableKind.kMultiSystemColor))
+				{
+					// Without replaceEntries an entry already present wins over the file's entry;
+					// with it, the file's entry is added again under the same key.
+					if (replaceEntries || !ContainsKey(item.Key))
+					{
+						Add(item);
+					}
+				}
+			}
+			return true;
+		}
+
+		private enum XmlAttributeName
+		{
+			v = 0
+		}
+	}
+}

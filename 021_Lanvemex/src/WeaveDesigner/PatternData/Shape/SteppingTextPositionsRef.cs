@@ -1,0 +1,309 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Infrastructure;
+using System;
+using System.Xml.Linq;
+
+
+namespace WeaveDesigner.PatternData.Shape
+{
+    sealed class SteppingTextPositionsRef : ISteppingTextPositionsRef
+    {
+
+        readonly CPD parentShape;
+
+        public SteppingTextPositionsRef(CPD parentConverter)
+        {
+            parentShape = parentConverter;
+        }
+
+
+        #region ISteppingTextPositionsRef implementation.
+
+        private Position<int> startPosition;
+        private Position<int> geometryPosition;
+        private Position<int> endPosition;
+        private Position<int> shapeMarkPosition;
+        private Position<int> knittingRangePosition;
+
+        #region IDataContractRef members
+
+        public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
+        {
+            // The task data is read as a nullable enum; a task whose data is not a
+            // SteppingTextPositionsRefProperties gives null and is ignored here rather than
+            // rejected.
+            var properties = dataTaskRef.GetData() as SteppingTextPositionsRefProperties?;
+
+            if (properties.HasValue)
+            {
+
+                switch (properties)
+                {
+                    case (SteppingTextPositionsRefProperties.StartPosition):
+                        // Source applies the task's stored value and any other process type
+                        // applies its target value; assigning through the property records the
+                        // change again and raises the usual notifications.
+                        StartPosition = processType == ProcessType.Source ? ((IDataTaskRef<Position<int>>)dataTaskRef).GetData() : ((IDataTaskRef<Position<int>>)dataTaskRef).GetTargetData();
+                        break;
+
+                    case (SteppingTextPositionsRefProperties.GeometryPosition):
+                        GeometryPosition = processType == ProcessType.Source ? ((IDataTaskRef<Position<int>>)dataTaskRef).GetData() : ((IDataTaskRef<Position<int>>)dataTaskRef).GetTargetData();
+                        break;
+
+                    case (SteppingTextPositionsRefProperties.EndPosition):
+                        EndPosition = processType == ProcessType.Source ? ((IDataTaskRef<Position<int>>)dataTaskRef).GetData() : ((IDataTaskRef<Position<int>>)dataTaskRef).GetTargetData();
+                        break;
+
+                    case (SteppingTextPositionsRefProperties.ShapeMarkPosition):
+                        ShapeMarkPosition = processType == ProcessType.Source ? ((IDataTaskRef<Position<int>>)dataTaskRef).GetData() : ((IDataTaskRef<Position<int>>)dataTaskRef).GetTargetData();
+                        break;
+
+                    case (SteppingTextPositionsRefProperties.KnittingRangePosition):
+                        KnittingRangePosition = processType == ProcessType.Source ? ((IDataTaskRef<Position<int>>)dataTaskRef).GetData() : ((IDataTaskRef<Position<int>>)dataTaskRef).GetTargetData();
+                        break;
+
+                    // Reached only for an enum value with no matching case.
+                    default: throw new ArgumentOutOfRangeException();
+                }
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// Does nothing when no TransactionManager instance exists, so setters still work outside a
+        /// transaction context.
+        /// </summary>
+        private void AddDataTaskElementIfTransactionIsOpen<T>(T oldValue, T newValue, Enum property)
+        {
+            var transactionManager = TransactionManager.Instance;
+            if (transactionManager == null)
+                return;
+
+            transactionManager.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
+        }
+
+        #region ISteppingTextPositionsRef members
+
+        public Position<int> StartPosition {
+            get { return startPosition; }
+            set
+            {
+                // Equal values are ignored, so setting the same position twice records no undo
+                // step and raises no events.
+                if (startPosition != value)
+                {
+
+                    // The old value is recorded before the field changes, so undo can restore it;
+                    // moving this after the assignment would record the new value twice.
+                    AddDataTaskElementIfTransactionIsOpen(startPosition, value, SteppingTextPositionsRefProperties.StartPosition);
+
+                    startPosition = value;
+                    // The parent shape may be null, in which case only listeners of Changed are
+                    // told.
+                    parentShape?.FirePatternChanged();
+                    OnChanged(SteppingTextPositionsRefProperties.StartPosition);
+                }
+            }
+        }
+
+        public Position<int> GeometryPosition {
+
+            get { return geometryPosition; }
+            set {
+                if (geometryPosition != value)
+                {
+                    AddDataTaskElementIfTransactionIsOpen(geometryPosition, value, SteppingTextPositionsRefProperties.GeometryPosition);
+                    
+                    geometryPosition = value;
+                    parentShape?.FirePatternChanged();
+                    OnChanged(SteppingTextPositionsRefProperties.GeometryPosition);
+                }
+            }
+        }
+
+        public Position<int> EndPosition {
+
+            get {  return endPosition;  }
+            set {
+                if (endPosition != value)
+                {
+                    AddDataTaskElementIfTransactionIsOpen(endPosition, value, SteppingTextPositionsRefProperties.EndPosition);
+                    endPosition = value;
+                    parentShape?.FirePatternChanged();
+                    OnChanged(SteppingTextPositionsRefProperties.EndPosition);
+                }
+            }
+        }
+
+        public Position<int> ShapeMarkPosition {
+
+            get {  return shapeMarkPosition;  }
+            set {
+                if (shapeMarkPosition != value)
+                {
+                    AddDataTaskElementIfTransactionIsOpen(shapeMarkPosition, value, SteppingTextPositionsRefProperties.ShapeMarkPosition);
+                    shapeMarkPosition = value;
+                    parentShape?.FirePatternChanged();
+                    OnChanged(SteppingTextPositionsRefProperties.ShapeMarkPosition);
+                }
+            }
+        }
+
+        public Position<int> KnittingRangePosition {
+
+            get {  return knittingRangePosition;  }
+            set {
+                if (knittingRangePosition != value)
+                {
+                    AddDataTaskElementIfTransactionIsOpen(knittingRangePosition, value, SteppingTextPositionsRefProperties.KnittingRangePosition);
+                    knittingRangePosition = value;
+                    parentShape?.FirePatternChanged();
+                    OnChanged(SteppingTextPositionsRefProperties.KnittingRangePosition);
+                }
+            }
+
+        }
+
+        /// <summary>
+        /// Each assignment goes through the target's setters, so one undo entry and one set of
+        /// notifications may be produced per position that differs.
+        /// </summary>
+        public void CopyTo(ISteppingTextPositionsRef target)
+        {
+            target.StartPosition = startPosition;
+            target.GeometryPosition = geometryPosition;
+            target.EndPosition = endPosition;
+            target.ShapeMarkPosition = shapeMarkPosition;
+            target.KnittingRangePosition = knittingRangePosition;
+        }
+
+        private void OnChanged(SteppingTextPositionsRefProperties property)
+        {
+            // Listeners are held through WeakEvent, so a subscriber does not keep itself alive
+            // only by being attached here.
+            weakEvent.Raise(this, new EventArgs<SteppingTextPositionsRefProperties>(property));
+        }
+
+        public event EventHandler<EventArgs<SteppingTextPositionsRefProperties>> Changed { add { weakEvent.Add(value); } remove { weakEvent.Remove(value); } }
+
+        private readonly WeakEvent weakEvent = new WeakEvent();
+
+
+
+        #endregion
+
+
+        public XElement Save(IStorageSchema schema, XElement targetNode)
+        {
+            // None writes nothing and returns null; any storage type other than None or Native
+            // throws.
+            var storageType = schema.GetStorageType(SchemaType.PatternData);
+            if (storageType == StorageType.None)
+            {
+                return null;
+            }
+            else if (storageType == StorageType.Native)
+            {
+                // Null positions are skipped, so after loading they stay at whatever value the
+                // field already held.
+                if (startPosition != null)
+                {
+                    targetNode.SetAttributeOrElementValue(nameof(StartPosition), startPosition);
+                }
+                if (geometryPosition != null)
+                {
+                    targetNode.SetAttributeOrElementValue(nameof(GeometryPosition), geometryPosition);
+                }
+                if (endPosition != null)
+                {
+                    targetNode.SetAttributeOrElementValue(nameof(EndPosition), endPosition);
+                }
+                if (shapeMarkPosition != null)
+                {
+                    targetNode.SetAttributeOrElementValue(nameof(ShapeMarkPosition), shapeMarkPosition);
+                }
+                if (knittingRangePosition != null)
+                {
+                    targetNode.SetAttributeOrElementValue(nameof(KnittingRangePosition), knittingRangePosition);
+                }
+                // The storage type attribute is added only when at least one position was written,
+                // so an all-null set of positions leaves the node without attributes and Save
+                // returns null.
+                if (targetNode.HasAttributes)
+                    targetNode.SetAttributeOrElementValue(nameof(StorageType), storageType);
+                    
+            }
+            else
+                throw new NotImplementedException(GetType().Name + $".{nameof(Save)}.{nameof(storageType)} not implemented value " + storageType);
+           
+            // Returns null when nothing was written, so a node holding no positions is treated as
+            // absent rather than saved empty.
+            return targetNode.HasAttributes ? targetNode : null;
+
+        }
+
+        public bool Load(XElement node)
+        {
+            var type = node.GetStorageType();
+            // A node without a readable storage type is reported as not loaded; every other case
+            // returns true, even when errors were reported.
+            if (type is null)
+            {
+                return false;
+            }
+
+            if (type == StorageType.Native)
+            {
+                foreach (var attribute in node.Attributes())
+                {
+                    var qName = attribute.Name.LocalName;
+                    switch (qName)
+                    {
+                        case (nameof(StartPosition)):
+                            // TryGetData writes straight into the field, so loading bypasses the
+                            // setter: nothing is recorded for undo, the parent shape is not
+                            // notified and Changed is not raised.
+                            if (!attribute.Value.TryGetData(out startPosition))
+                                FileReport.AddXmlParseError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
+                            break;
+                        case (nameof(GeometryPosition)):
+                            if (!attribute.Value.TryGetData(out geometryPosition))
+                                FileReport.AddXmlParseError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
+                            break;
+                        case (nameof(EndPosition)):
+                            if (!attribute.Value.TryGetData(out endPosition))
+                                FileReport.AddXmlParseError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
+                            break;
+                        case (nameof(ShapeMarkPosition)):
+                            if (!attribute.Value.TryGetData(out shapeMarkPosition))
+                                FileReport.AddXmlParseError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
+                            break;
+                        case (nameof(KnittingRangePosition)):
+                            if (!attribute.Value.TryGetData(out knittingRangePosition))
+                                FileReport.AddXmlParseError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
+                            break;
+
+                        // The storage type attribute was already read above and is accepted
+                        // silently here.
+                        case (nameof(StorageType)):
+                            break;
+
+                        // Unknown attributes are reported as warnings and loading goes on.
+                        default:
+                            FileReport.AddXmlParseWarning(node.Name.LocalName, attribute.Name.LocalName, FileReport.WarningType.UnknownTag);
+                            break;
+                    }
+                }
+
+            }
+            else
+                FileReport.AddXmlParseError(node.Name.LocalName, nameof(type), FileReport.ErrorType.InvalidAttributeValue, true);
+
+            return true;
+        }
+
+#endregion
+    }
+}
