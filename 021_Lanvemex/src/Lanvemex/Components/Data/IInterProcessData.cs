@@ -752,14 +752,6 @@ namespace Lanvemex.Components.Data
         void SetKeDbDataChangedMessages(string value);
         #endregion
 
-        #region FeaturesDialogSize
-
-        /// <summary>
-        /// The features dialog stores position and size as one rectangle.
-        /// </summary>
-        Int32Rect GetFeaturesDialogSize();
-        void SetFeaturesDialogSize(Int32Rect value);
-        #endregion
         #region DialogSwitchToAndBackToPattern
 
         string GetShapeToPatternLastMachine();

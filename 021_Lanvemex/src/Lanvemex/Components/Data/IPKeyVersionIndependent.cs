@@ -1,4 +1,3 @@
-using Lanvemex.Components.Data.PatternData.KnittingElement.Serialization;
 
 namespace Lanvemex.Components.Data
 {
@@ -22,19 +21,19 @@ namespace Lanvemex.Components.Data
         /// <summary>
         /// Store information for Serialization purpose in <see cref="SerializationStoreConfiguration"/>.
         /// </summary>
-        KnittingElementDroppedTargetKey = 50003,
+        TargetIdForDrop = 50003,
         /// <summary>
         /// Store information for Serialization purpose in <see cref="SerializationStoreConfiguration"/>.
         /// </summary>
-        KnittingElementDroppedSourceKey = 50004,
+        SourceIdForDrop = 50004,
         /// <summary>
         /// Store information for Serialization purpose in <see cref="SerializationStoreConfiguration"/>.
         /// </summary>
-        KnittingElementUpdationCompleted = 50005,
+        KnittingElementUpdateFlag = 50005,
         /// <summary>
         /// Store information for Serialization purpose in <see cref="SerializationStoreConfiguration"/>.
         /// </summary>
-        KnittingElementNewId = 50006,
+        UpdatedIdForKnittingElement = 50006,
         /// <summary>
         /// Store information for keeping Symbols ToolTip Status in <see cref="SymbolView.xaml.cs"/>.
         /// </summary>
@@ -42,7 +41,7 @@ namespace Lanvemex.Components.Data
         /// <summary>
         /// Store information for keeping Ke selection in <see cref="ExplorerView.xaml.cs"/>.
         /// </summary>
-        ExplorerSelectedKe = 50008,
+        ExplorerSelectedKE = 50008,
 
         //******************
         //**  Drawing Options   **
@@ -101,7 +100,7 @@ namespace Lanvemex.Components.Data
         LastLayoutSettingsMainWindowRecolorPattern = 50044,
 
         CurveParameterFairIsle = 50045,
-        CurveParameterAngularInsideForm = 50046,
+        CurveParameterAngularInsideFrom = 50046,
         CurveParameterAngularOutsideForm = 50047,
         CurveParameterPresetStepping = 50048,
         /// <summary>
@@ -118,7 +117,7 @@ namespace Lanvemex.Components.Data
         /// 50056, 50058 and 50059 are skipped.
         /// </summary>
         PrintingLastSelectedSize = 50057,
-        PrintingLastTableKind = 50060,
+        PrintingLastSelectedTableKind = 50060,
 
         ShowSubLinesCarriageSpeed = 50061,
         ShowSubLinesColor = 50062,
@@ -198,7 +197,7 @@ namespace Lanvemex.Components.Data
         /// <summary>
         /// Store information for keeping Symbols ControlDataArea ToolTip Status in <see cref="PatternDataView.xaml.cs"/> 
         /// </summary>
-        LastSymbolViewControlDataAreaToolTipStatus = 50140,
+        LastSymbolViewControlAreaToolTipStatus = 50140,
 
         IsWorkingWithYarn = 50141,
         ControlDataSettings = 50142,
@@ -212,7 +211,7 @@ namespace Lanvemex.Components.Data
         DotToolTipConfiguration = 50148,
         MinusToolTipConfiguration = 50149,
         CommaToolTipConfiguration = 50150,
-        CurrentToolTipConfiguratioType = 50151,
+        GetCurrentToolTipConfiguratioType = 50151,
 
         /// <summary>
         /// Values jump from 50151 to 50196 and later skip more ranges; new members go above 50233.

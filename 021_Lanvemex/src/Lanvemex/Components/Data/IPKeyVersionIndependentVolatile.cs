@@ -1,4 +1,3 @@
-using Lanvemex.Components.Data.PatternData.KnittingElement.Serialization;
 
 namespace Lanvemex.Components.Data
 {
@@ -17,16 +16,16 @@ namespace Lanvemex.Components.Data
         /// <summary>
         /// Get a new number for the next saved knitting element
         /// </summary>
-        GetIncreasedNextKnittingElementNumber = 20001,
+        IncreasedNextKnittingElementNumber = 20001,
         /// <summary>
         /// Temporarily store a new number for patterns which is not yet assigend. Also store the rest number from old patterns which has been deleted and which could be used again.
         /// </summary>
         /// <remarks>Original name:
         /// PatternNumberRepository</remarks>
-        GetIncreasedNextPatternNumber = 20002,
+        IncreasedNextPatternNumber = 20002,
         /// <summary>
         /// Get a new number for the next saved shape
         /// </summary>
-        GetIncreasedNextShapeNumber = 20003,
+        IncreasedNextShapeNumber = 20003,
     }
 }

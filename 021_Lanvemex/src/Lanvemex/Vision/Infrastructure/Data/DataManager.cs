@@ -216,10 +216,10 @@ namespace Lanvemex.Vision.Infrastructure.Data
           throw new Exception("Class 'CmdManager' not found in '" + stPathName);
         }
       }
-      //  Referenz auf den String-Konstruktor der Instanz des VisionDatamanager
+      //  Referenz auf die String-Methode der Instanz des VisionDatamanager
       this._storeData = this._dataManagerRef.GetType().InvokeMember(
         "String",
-        System.Reflection.BindingFlags.CreateInstance | System.Reflection.BindingFlags.Public,
+        System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance,
         null,
         this._dataManagerRef,
         parameter);
@@ -1752,7 +1752,7 @@ namespace Lanvemex.Vision.Infrastructure.Data
       SendData(
         IPKeyVersionDependent.ColorHelpingGrid,
         PipeMessageType.TransferData,
-        value.ToHexString(),
+        value.ToHex(),
         false);
     }
 
@@ -1797,7 +1797,7 @@ namespace Lanvemex.Vision.Infrastructure.Data
       SendData(
         IPKeyVersionDependent.ColorIntermediateGrid,
         PipeMessageType.TransferData,
-        value.ToHexString(),
+        value.ToHex(),
         false);
     }
 
@@ -1842,7 +1842,7 @@ namespace Lanvemex.Vision.Infrastructure.Data
       SendData(
         IPKeyVersionDependent.ColorMainGrid,
         PipeMessageType.TransferData,
-        value.ToHexString(),
+        value.ToHex(),
         false);
     }
     public DataColor GetDefaultColorModuleFrontier()
@@ -1859,7 +1859,7 @@ namespace Lanvemex.Vision.Infrastructure.Data
       SendData(
         IPKeyVersionDependent.DefaultColorModuleFrontier,
         PipeMessageType.TransferData,
-        value.ToHexString(),
+        value.ToHex(),
         false);
     }
 
@@ -3003,13 +3003,13 @@ namespace Lanvemex.Vision.Infrastructure.Data
 
     public string GetKeDbDataChangedMessages()
     {
-      this.Data(IPKeyVersionIndependent.KEDBDataChangedMessages, out string messages);
+      this.Data(IPKeyVersionIndependent.KeDbDataChanged, out string messages);
       return messages;
     }
 
     public void SetKeDbDataChangedMessages(string value)
     {
-      this.SendData(IPKeyVersionIndependent.KEDBDataChangedMessages, PipeMessageType.TransferData, value, false);
+      this.SendData(IPKeyVersionIndependent.KeDbDataChanged, PipeMessageType.TransferData, value, false);
     }
 
     #endregion
