@@ -452,7 +452,7 @@ namespace Lanvemex.Components.UI.MainWindow
             // Floats the window at initSize only when the layout did not record it and it is not
             // already floating. Without this check, restored docked windows would pop out.
             if (!DeserializationToolWindowsDictionary.ContainsKey(toolWindow.Name)
-                && toolWindow.State != DockingWindowState.Float)
+                && toolWindow.State != DockingWindowState.Floating)
             {
                 toolWindow.Float(initSize);
             }

@@ -19,7 +19,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 	/// </summary>
 	[Guid("9E28488A-8AF1-4F6B-8A8E-57DE9DEBE389")]
 	[ClassInterface(ClassInterfaceType.None)]
-	[ThumbnailProvider("PatternElementThumbnailProvider", ".spef", DisableProcessIsolation = true, ThumbnailAdornment = ThumbnailAdornment.VideoSprocket)]
+	[ThumbnailProvider("PatternElementThumbnailProvider", ".spef", DisableProcessIsolation = true, ThumbnailAdornment = ThumbnailAdornment.VideoSprockets)]
 	[ProgId("Lanvemex.Components.Business.ExplorerExtensions")]
 	[ComVisible(true)]
 	public class PatternElementThumbnailProvider : ThumbnailProvider, IThumbnailFromFile

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Media.Imaging;
 using System.Xml.Linq;
+using GalaSoft.MvvmLight.Threading;
 using Ionic.Zip;
 using Lanvemex;
 using Lanvemex.Components.Data;

@@ -1,0 +1,145 @@
+// Stand-in for Actipro WPF Docking (ActiproSoftware.Windows.Controls.Docking): the dock site and its
+// tool and document windows.
+using System;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.Windows;
+
+namespace ActiproSoftware.Windows.Controls.Docking
+{
+	/// <summary>The state of a docking window.</summary>
+	public enum DockingWindowState
+	{
+		Docked,
+		Floating,
+		AutoHide,
+		Document
+	}
+
+	/// <summary>The base of the tool and document windows.</summary>
+	public abstract class DockingWindow : System.Windows.Controls.ContentControl
+	{
+		public static readonly DependencyProperty TitleProperty = DependencyProperty.Register("Title", typeof(string), typeof(DockingWindow));
+
+		public DockSite DockSite { get; internal set; }
+
+		public DockingWindowState State { get; private set; }
+
+		public bool IsOpen { get; private set; }
+
+		public Guid UniqueId { get; } = Guid.NewGuid();
+
+		public void Open()
+		{
+			IsOpen = true;
+		}
+
+		public void Close()
+		{
+			IsOpen = false;
+		}
+
+		/// <summary>Opens the window floating, at the given size.</summary>
+		public void Float(Size size)
+		{
+			Width = size.Width;
+			Height = size.Height;
+			SetState(DockingWindowState.Floating);
+			Open();
+		}
+
+		private void SetState(DockingWindowState state)
+		{
+			DockingWindowState oldValue = State;
+			State = state;
+			OnStateChanged(oldValue, state);
+		}
+
+		public void Activate()
+		{
+			Open();
+			Focus();
+		}
+
+		protected virtual void OnStateChanged(DockingWindowState oldValue, DockingWindowState newValue)
+		{
+		}
+	}
+
+	/// <summary>A tool window.</summary>
+	public class ToolWindow : DockingWindow
+	{
+	}
+
+	/// <summary>A document window.</summary>
+	public class DocumentWindow : DockingWindow
+	{
+	}
+
+	/// <summary>The event arguments naming a docking window.</summary>
+	public class DockingWindowEventArgs : RoutedEventArgs
+	{
+		public DockingWindow Window { get; set; }
+	}
+
+	/// <summary>The event arguments of the context menu of a docking window.</summary>
+	public class DockingWindowContextMenuEventArgs : DockingWindowEventArgs
+	{
+	}
+
+	/// <summary>The site where tool and document windows dock.</summary>
+	public class DockSite : System.Windows.Controls.Control
+	{
+		public DockSite()
+		{
+			DocumentWindows.CollectionChanged += OnWindowsChanged;
+			ToolWindows.CollectionChanged += OnWindowsChanged;
+		}
+
+		public ObservableCollection<DocumentWindow> DocumentWindows { get; } = new ObservableCollection<DocumentWindow>();
+
+		public ObservableCollection<ToolWindow> ToolWindows { get; } = new ObservableCollection<ToolWindow>();
+
+		private void OnWindowsChanged(object sender, NotifyCollectionChangedEventArgs e)
+		{
+			foreach (DockingWindow window in e.OldItems ?? new DockingWindow[0])
+			{
+				window.DockSite = null;
+			}
+			foreach (DockingWindow window in e.NewItems ?? new DockingWindow[0])
+			{
+				window.DockSite = this;
+			}
+		}
+
+		public event EventHandler<DockingWindowContextMenuEventArgs> WindowContextMenu;
+
+		public bool HasDocuments => DocumentWindows.Count > 0;
+
+		public bool CanDocumentWindowsClose { get; set; }
+
+		public bool CanDocumentWindowsRaft { get; set; }
+
+		public bool CanToolWindowsBecomeDocuments { get; set; }
+
+		public bool CanToolWindowsRestoreToAutoHideState { get; set; }
+
+		public bool AreRaftingWindowsMaximizedOnDoubleClick { get; set; }
+
+		public TimeSpan AutoHidePopupOpenDelay { get; set; }
+
+		public TimeSpan AutoHidePopupOpenAnimationDuration { get; set; }
+
+		public TimeSpan AutoHidePopupCloseDelay { get; set; }
+
+		public TimeSpan AutoHidePopupCloseAnimationDuration { get; set; }
+
+		public void ActivatePrimaryDocument()
+		{
+			if (HasDocuments)
+			{
+				DocumentWindows[0].Activate();
+			}
+		}
+	}
+}

@@ -1,0 +1,141 @@
+// Stand-in for Actipro WPF Ribbon (ActiproSoftware.Windows.Controls.Ribbon and .Ribbon.Controls): the
+// ribbon window and the ribbon controls, each derived from the WPF control it stands for.
+using System;
+using System.Windows;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using System.Windows.Media;
+using ActiproSoftware.Windows.Controls.Ribbon.Controls.Primitives;
+
+namespace ActiproSoftware.Windows.Controls.Ribbon
+{
+	/// <summary>The ribbon.</summary>
+	public class Ribbon : System.Windows.Controls.Control
+	{
+	}
+
+	/// <summary>A window that hosts a ribbon.</summary>
+	public class RibbonWindow : Window
+	{
+	}
+}
+
+namespace ActiproSoftware.Windows.Controls
+{
+	/// <summary>A button that opens a popup (the shared one, apart from the ribbon's).</summary>
+	public class PopupButton : System.Windows.Controls.ContentControl
+	{
+		public bool IsPopupOpen { get; set; }
+	}
+}
+
+namespace ActiproSoftware.Windows.Controls.Ribbon.Controls.Primitives
+{
+	/// <summary>The base of the ribbon's controls: a label, and the context the control is shown in.</summary>
+	public abstract class ControlBase : System.Windows.Controls.ContentControl
+	{
+		public string Label { get; set; }
+
+		public ControlContext Context { get; set; }
+	}
+}
+
+namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
+{
+	/// <summary>Where a ribbon control is shown.</summary>
+	public enum ControlContext
+	{
+		None = 0
+	}
+
+	/// <summary>The event arguments of a ribbon control's execution.</summary>
+	public class ExecuteRoutedEventArgs : RoutedEventArgs
+	{
+	}
+
+	/// <summary>A ribbon button: a click raises Click and Execute, then runs the command.</summary>
+	public class Button : ControlBase
+	{
+		public event EventHandler<ExecuteRoutedEventArgs> Click;
+
+		public event EventHandler<ExecuteRoutedEventArgs> Execute;
+
+		public ICommand Command { get; set; }
+
+		public bool? IsChecked { get; set; }
+
+		protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
+		{
+			base.OnMouseLeftButtonUp(e);
+			var args = new ExecuteRoutedEventArgs();
+			Click?.Invoke(this, args);
+			Execute?.Invoke(this, args);
+			if (Command != null && Command.CanExecute(null))
+			{
+				Command.Execute(null);
+			}
+		}
+	}
+
+	/// <summary>A ribbon button that opens a popup.</summary>
+	public class PopupButton : ControlBase
+	{
+		public object PopupContent { get; set; }
+
+		public bool StaysOpenOnClick { get; set; }
+
+		public bool IsPopupOpen { get; set; }
+
+		public ImageSource ImageSourceSmall { get; set; }
+	}
+
+	/// <summary>A ribbon button with a popup beside it.</summary>
+	public class SplitButton : PopupButton
+	{
+	}
+
+	/// <summary>A menu of ribbon controls.</summary>
+	public class Menu : System.Windows.Controls.ItemsControl
+	{
+	}
+
+	/// <summary>A context menu of ribbon controls.</summary>
+	public class ContextMenu : System.Windows.Controls.ContextMenu
+	{
+	}
+
+	/// <summary>A separator between ribbon controls.</summary>
+	public class Separator : ControlBase
+	{
+	}
+
+	/// <summary>A separator between the items of a ribbon menu.</summary>
+	public class MenuSeparator : System.Windows.Controls.Separator
+	{
+	}
+
+	/// <summary>A panel that lays ribbon controls out in rows.</summary>
+	public class RowPanel : System.Windows.Controls.WrapPanel
+	{
+	}
+
+	/// <summary>A panel of ribbon controls.</summary>
+	public class StackPanel : System.Windows.Controls.StackPanel
+	{
+	}
+
+	/// <summary>A tab of the ribbon.</summary>
+	public class Tab : System.Windows.Controls.ItemsControl
+	{
+	}
+
+	/// <summary>The mini tool bar shown over a selection.</summary>
+	public class MiniToolBar : System.Windows.Controls.ItemsControl
+	{
+	}
+
+	/// <summary>The tip shown for a ribbon control.</summary>
+	public class ScreenTip : System.Windows.Controls.ToolTip
+	{
+	}
+}

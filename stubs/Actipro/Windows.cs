@@ -1,0 +1,70 @@
+// Stand-in for Actipro WPF Shared (ActiproSoftware.Windows, .Media, .Input): resource locations,
+// visual tree look-ups and the gesture modifier keys.
+using System;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Media;
+
+namespace ActiproSoftware.Windows
+{
+	public static class ResourceHelper
+	{
+		/// <summary>The pack URI base of the resources in an assembly, ending with a slash.</summary>
+		public static string GetLocationUriStringBase(Assembly assembly)
+		{
+			return "pack://application:,,,/" + assembly.GetName().Name + ";component/";
+		}
+	}
+}
+
+namespace ActiproSoftware.Windows.Media
+{
+	public static class VisualTreeHelperExtended
+	{
+		/// <summary>The nearest visual ancestor of the given type, or null.</summary>
+		public static DependencyObject GetAncestor(DependencyObject obj, Type ancestorType)
+		{
+			DependencyObject parent = obj == null ? null : VisualTreeHelper.GetParent(obj);
+			while (parent != null && !ancestorType.IsInstanceOfType(parent))
+			{
+				parent = VisualTreeHelper.GetParent(parent);
+			}
+			return parent;
+		}
+
+		public static T GetAncestor<T>(DependencyObject obj) where T : DependencyObject
+		{
+			return (T)GetAncestor(obj, typeof(T));
+		}
+	}
+}
+
+namespace ActiproSoftware.Windows.Input
+{
+	/// <summary>The modifier keys of a key gesture.</summary>
+	[Flags]
+	public enum GestureModifierKeys
+	{
+		None = 0,
+		Alt = 1,
+		Control = 2,
+		Shift = 4
+	}
+}
+
+namespace ActiproSoftware.Windows.Extensions
+{
+	using System.Collections.Generic;
+
+	public static class CollectionExtensions
+	{
+		/// <summary>Adds the items to the collection, in order.</summary>
+		public static void AddRange<T>(this ICollection<T> collection, IEnumerable<T> items)
+		{
+			foreach (T item in items)
+			{
+				collection.Add(item);
+			}
+		}
+	}
+}
