@@ -5,7 +5,11 @@ using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
+using System.Windows.Markup;
 using ActiproSoftware.Windows.Controls.Ribbon.Controls.Primitives;
+
+// The XAML namespace of the ribbon controls.
+[assembly: XmlnsDefinition("http://schemas.actiprosoftware.com/winfx/xaml/ribbon", "ActiproSoftware.Windows.Controls.Ribbon.Controls")]
 
 namespace ActiproSoftware.Windows.Controls.Ribbon
 {
@@ -45,7 +49,6 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 	/// <summary>Where a ribbon control is shown.</summary>
 	public enum ControlContext
 	{
-		None = 0
 	}
 
 	/// <summary>The event arguments of a ribbon control's execution.</summary>

@@ -46,9 +46,7 @@ namespace ActiproSoftware.Windows.Input
 	public enum GestureModifierKeys
 	{
 		None = 0,
-		Alt = 1,
-		Control = 2,
-		Shift = 4
+		Control = 2
 	}
 }
 

@@ -10,15 +10,13 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 {
 	public enum CommonFileDialogResult
 	{
-		None = 0,
 		Ok = 1,
 		Cancel = 2
 	}
 
 	public enum FileDialogAddPlaceLocation
 	{
-		Bottom = 0,
-		Top = 1
+		Bottom = 0
 	}
 
 	/// <summary>A file type filter: a display name and a list of extensions separated by commas or semicolons.</summary>
@@ -92,11 +90,10 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 
 		private readonly System.Collections.Generic.List<Microsoft.Win32.FileDialogCustomPlace> places = new System.Collections.Generic.List<Microsoft.Win32.FileDialogCustomPlace>();
 
-		/// <summary>Adds a folder to the places the dialog lists.</summary>
+		/// <summary>Adds a folder to the end of the places the dialog lists.</summary>
 		public void AddPlace(ShellContainer place, FileDialogAddPlaceLocation location)
 		{
-			var customPlace = new Microsoft.Win32.FileDialogCustomPlace(place.ParsingName);
-			places.Insert(location == FileDialogAddPlaceLocation.Top ? 0 : places.Count, customPlace);
+			places.Add(new Microsoft.Win32.FileDialogCustomPlace(place.ParsingName));
 		}
 	}
 
@@ -124,22 +121,13 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 
 	public enum TaskDialogStandardIcon
 	{
-		None = 0,
-		Shield = 65532,
-		Information = 65533,
 		Error = 65534,
 		Warning = 65535
 	}
 
 	public enum TaskDialogResult
 	{
-		None = 0,
-		Ok = 1,
-		Yes = 2,
-		No = 4,
-		Cancel = 8,
-		Retry = 16,
-		Close = 32
+		Ok = 1
 	}
 
 	/// <summary>A task dialog: shown as a message box with an OK button.</summary>
@@ -158,7 +146,6 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 			string message = string.IsNullOrEmpty(Text) ? InstructionText : InstructionText + Environment.NewLine + Environment.NewLine + Text;
 			MessageBoxImage image = Icon == TaskDialogStandardIcon.Error ? MessageBoxImage.Error
 				: Icon == TaskDialogStandardIcon.Warning ? MessageBoxImage.Warning
-				: Icon == TaskDialogStandardIcon.Information ? MessageBoxImage.Information
 				: MessageBoxImage.None;
 			MessageBox.Show(message, Caption, MessageBoxButton.OK, image);
 			return TaskDialogResult.Ok;

@@ -9,10 +9,6 @@ namespace Microsoft.WindowsAPICodePack.ShellExtensions
 	/// <summary>The border Explorer draws around a thumbnail.</summary>
 	public enum ThumbnailAdornment
 	{
-		Default = -1,
-		None = 0,
-		DropShadow = 1,
-		PhotoBorder = 2,
 		VideoSprockets = 3
 	}
 

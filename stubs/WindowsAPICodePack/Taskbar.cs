@@ -6,11 +6,8 @@ namespace Microsoft.WindowsAPICodePack.Taskbar
 {
 	public enum TaskbarProgressBarState
 	{
-		NoProgress = 0,
 		Indeterminate = 1,
-		Normal = 2,
-		Error = 4,
-		Paused = 8
+		Normal = 2
 	}
 
 	/// <summary>The taskbar button of the application.</summary>
