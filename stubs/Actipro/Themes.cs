@@ -88,19 +88,24 @@ namespace ActiproSoftware.Windows.Themes
 	{
 		private static readonly List<KeyValuePair<string, ThemeCatalogBase>> catalogs = new List<KeyValuePair<string, ThemeCatalogBase>>();
 		private static readonly List<ResourceDictionary> applied = new List<ResourceDictionary>();
-		private static string currentTheme = ThemeName.NormalColor.ToString();
+		private static string currentTheme;
 
 		public static event EventHandler CurrentThemeChanged;
 
+		/// <summary>
+		/// Setting it applies the theme, also when it is the current one already, so that catalogs
+		/// registered since are applied; the change event is raised only when the name changes.
+		/// </summary>
 		public static string CurrentTheme
 		{
 			get { return currentTheme; }
 			set
 			{
-				if (currentTheme != value)
+				bool changed = currentTheme != value;
+				currentTheme = value;
+				ApplyTheme();
+				if (changed)
 				{
-					currentTheme = value;
-					ApplyTheme();
 					CurrentThemeChanged?.Invoke(null, EventArgs.Empty);
 				}
 			}

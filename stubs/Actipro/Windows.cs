@@ -1,5 +1,5 @@
-// Stand-in for Actipro WPF Shared (ActiproSoftware.Windows, .Media, .Input): resource locations,
-// visual tree look-ups and the gesture modifier keys.
+// Stand-in for Actipro WPF Shared (ActiproSoftware.Windows, .Media, .Input, .Extensions): resource locations,
+// visual tree look-ups, the gesture modifier keys and adding a range to a collection.
 using System;
 using System.Reflection;
 using System.Windows;
