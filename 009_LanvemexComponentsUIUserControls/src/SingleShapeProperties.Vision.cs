@@ -41,7 +41,7 @@ namespace Lanvemex.Components.UI.UserControls {
                 return;
             }
             _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/Lanvemex.Components.UI.ComponentControls;component/singleshapeproperties/singleshapepropert" +
+            System.Uri resourceLocater = new System.Uri("/Lanvemex;component/singleshapeproperties/singleshapepropert" +
                     "ies.vision.xaml", System.UriKind.Relative);
 
 #line 1 "..\SingleShapeProperties\SingleShapeProperties.Vision.xaml"

@@ -44,7 +44,7 @@ namespace Lanvemex.Components.UI.UserControls {
                 return;
             }
             _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/Lanvemex.Components.UI.ComponentControls;component/startconfigrefcontrol/startconfigrefcon" +
+            System.Uri resourceLocater = new System.Uri("/Lanvemex;component/startconfigrefcontrol/startconfigrefcon" +
                     "trol.vision.xaml", System.UriKind.Relative);
 
             #line 1 "..\StartConfigRefControl\StartConfigRefControl.xaml"

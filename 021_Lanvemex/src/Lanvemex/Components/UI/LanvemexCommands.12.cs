@@ -251,8 +251,8 @@ namespace Lanvemex.Components.UI {
                     // sets the label, the help text and the new-style icon paths.
                     item.SetHelpTextTranslationId(TranslationCommandIds.HelpForSetRegionCenter);
                     item.SetTranslationId(TranslationCommandIds.SetRegion);
-                    item.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
-                    item.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
+                    item.SetNewIconUri16("/Lanvemex;component/Images/showKeRegion.png");
+                    item.SetNewIconUri32("/Lanvemex;component/Images/showKeRegion.png");
                     CommandTranslationReference reference12 = item;
                     RibbonCommand command12 = new RibbonCommand("ShowRegionManagement", typeof(LanvemexCommands));
                     command12.SetHelpTextTranslationId(TranslationCommandIds.HelpForShowRegionManagement);
@@ -261,8 +261,8 @@ namespace Lanvemex.Components.UI {
                     // The command has two sets of icons. The pack-style paths are set through
                     // SetNewIconUri, and the bare file names are set through SetIconUri. Both sets
                     // are kept, and each setter receives the same file for 16 and 32.
-                    command12.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
-                    command12.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
+                    command12.SetNewIconUri16("/Lanvemex;component/Images/showKeRegion.png");
+                    command12.SetNewIconUri32("/Lanvemex;component/Images/showKeRegion.png");
                     command12.SetIconUri16("switch_region.png");
                     command12.SetIconUri32("switch_region.png");
                     command12.SetTertiaryTranslationId(TranslationCommandIds.TertiaryShowRegionManagement);
@@ -289,15 +289,15 @@ namespace Lanvemex.Components.UI {
                     item.SetSecondaryTranslationId(TranslationCommandIds.SecondarySetRegion);
                     // The reference gets the same new-style icon as the command below. This keeps
                     // the reference and its command showing one image.
-                    item.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
-                    item.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
+                    item.SetNewIconUri16("/Lanvemex;component/Images/showKeRegion.png");
+                    item.SetNewIconUri32("/Lanvemex;component/Images/showKeRegion.png");
                     CommandTranslationReference reference = item;
                     RibbonCommand command = new RibbonCommand("CalculateYarnColorArea", typeof(LanvemexCommands));
                     command.SetHelpTextTranslationId(TranslationCommandIds.HelpForCalculateYarnColorArea);
                     command.SetTranslationId(TranslationCommandIds.CalculateYarnColorArea);
                     command.SetSecondaryTranslationId(TranslationCommandIds.SecondaryCalculateYarnColorArea);
-                    command.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
-                    command.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
+                    command.SetNewIconUri16("/Lanvemex;component/Images/showKeRegion.png");
+                    command.SetNewIconUri32("/Lanvemex;component/Images/showKeRegion.png");
                     command.SetIconUri16("calculate_yarn_color_area.png");
                     command.SetIconUri32("calculate_yarn_color_area.png");
                     command.SetTertiaryTranslationId(TranslationCommandIds.TertiaryForCalculateYarnColorArea);
@@ -323,15 +323,15 @@ namespace Lanvemex.Components.UI {
                     item.SetHelpTextTranslationId(TranslationCommandIds.HelpForSetRegionCenter);
                     item.SetTranslationId(TranslationCommandIds.SetRegion);
                     item.SetSecondaryTranslationId(TranslationCommandIds.SecondarySetRegion);
-                    item.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
-                    item.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
+                    item.SetNewIconUri16("/Lanvemex;component/Images/showKeRegion.png");
+                    item.SetNewIconUri32("/Lanvemex;component/Images/showKeRegion.png");
                     CommandTranslationReference reference3 = item;
                     RibbonCommand command3 = new RibbonCommand("InitializeRecolorView", typeof(LanvemexCommands));
                     command3.SetHelpTextTranslationId(TranslationCommandIds.HelpForInitializeRecolorView);
                     command3.SetTranslationId(TranslationCommandIds.InitializeRecolorView);
                     command3.SetSecondaryTranslationId(TranslationCommandIds.SecondaryInitializeRecolorView);
-                    command3.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
-                    command3.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
+                    command3.SetNewIconUri16("/Lanvemex;component/Images/showKeRegion.png");
+                    command3.SetNewIconUri32("/Lanvemex;component/Images/showKeRegion.png");
                     command3.SetIconUri16("render_and_recolor.png");
                     command3.SetIconUri32("render_and_recolor.png");
                     command3.SetTertiaryTranslationId(TranslationCommandIds.TertiaryForInitializeRecolorView);
@@ -356,15 +356,15 @@ namespace Lanvemex.Components.UI {
                     item.SetHelpTextTranslationId(TranslationCommandIds.HelpForSetRegionCenter);
                     item.SetTranslationId(TranslationCommandIds.SetRegion);
                     item.SetSecondaryTranslationId(TranslationCommandIds.SecondarySetRegion);
-                    item.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
-                    item.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
+                    item.SetNewIconUri16("/Lanvemex;component/Images/showKeRegion.png");
+                    item.SetNewIconUri32("/Lanvemex;component/Images/showKeRegion.png");
                     CommandTranslationReference reference4 = item;
                     RibbonCommand command4 = new RibbonCommand("AllocateYcToTrack", typeof(LanvemexCommands));
                     command4.SetHelpTextTranslationId(TranslationCommandIds.HelpForAllocateYcToTrack);
                     command4.SetTranslationId(TranslationCommandIds.AllocateYcToTrack);
                     command4.SetSecondaryTranslationId(TranslationCommandIds.SecondaryAllocateYcToTrack);
-                    command4.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
-                    command4.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
+                    command4.SetNewIconUri16("/Lanvemex;component/Images/showKeRegion.png");
+                    command4.SetNewIconUri32("/Lanvemex;component/Images/showKeRegion.png");
                     command4.SetIconUri16("yams_allocation.png");
                     command4.SetIconUri32("yams_allocation.png");
                     command4.SetTertiaryTranslationId(TranslationCommandIds.TertiaryForAllocateYcToTrack);
@@ -390,15 +390,15 @@ namespace Lanvemex.Components.UI {
                     item.SetHelpTextTranslationId(TranslationCommandIds.HelpForSetRegionCenter);
                     item.SetTranslationId(TranslationCommandIds.SetRegion);
                     item.SetSecondaryTranslationId(TranslationCommandIds.SecondarySetRegion);
-                    item.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
-                    item.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
+                    item.SetNewIconUri16("/Lanvemex;component/Images/showKeRegion.png");
+                    item.SetNewIconUri32("/Lanvemex;component/Images/showKeRegion.png");
                     CommandTranslationReference reference5 = item;
                     RibbonCommand command5 = new RibbonCommand("CheckYcHomePosition", typeof(LanvemexCommands));
                     command5.SetHelpTextTranslationId(TranslationCommandIds.HelpForCheckYcHomePosition);
                     command5.SetTranslationId(TranslationCommandIds.CheckYcHomePosition);
                     command5.SetSecondaryTranslationId(TranslationCommandIds.SecondaryCheckYcHomePosition);
-                    command5.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
-                    command5.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
+                    command5.SetNewIconUri16("/Lanvemex;component/Images/showKeRegion.png");
+                    command5.SetNewIconUri32("/Lanvemex;component/Images/showKeRegion.png");
                     command5.SetIconUri16("yarncarrier_position.png");
                     command5.SetIconUri32("yarncarrier_position.png");
                     command5.SetTertiaryTranslationId(TranslationCommandIds.TertiaryForCheckYcHomePosition);
@@ -422,8 +422,8 @@ namespace Lanvemex.Components.UI {
                     CommandTranslationReference item = new CommandTranslationReference();
                     item.SetHelpTextTranslationId(TranslationCommandIds.HelpForSetRegionCenter);
                     item.SetTranslationId(TranslationCommandIds.SetRegion);
-                    item.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
-                    item.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
+                    item.SetNewIconUri16("/Lanvemex;component/Images/showKeRegion.png");
+                    item.SetNewIconUri32("/Lanvemex;component/Images/showKeRegion.png");
                     // This reference's secondary id is a Tertiary yarn colour mapping id, not
                     // SecondarySetRegion. It is set after the icons, where other entries set it
                     // before them.
@@ -432,8 +432,8 @@ namespace Lanvemex.Components.UI {
                     RibbonCommand command = new RibbonCommand("ShowYarnCarrierTrackRibbonCommand", typeof(LanvemexCommands));
                     command.SetHelpTextTranslationId(TranslationCommandIds.HelpForShowYarnCarrierTrackRibbonCommand);
                     command.SetTranslationId(TranslationCommandIds.ShowYarnCarrierTrackRibbonCommand);
-                    command.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
-                    command.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
+                    command.SetNewIconUri16("/Lanvemex;component/Images/showKeRegion.png");
+                    command.SetNewIconUri32("/Lanvemex;component/Images/showKeRegion.png");
                     // In this command the secondary id is set after the new icons, not right after
                     // the label. The setters are independent, so this order carries no meaning.
                     command.SetSecondaryTranslationId(TranslationCommandIds.SecondaryShowYarnCarrierTrackRibbonCommand);
@@ -462,15 +462,15 @@ namespace Lanvemex.Components.UI {
                     item.SetHelpTextTranslationId(TranslationCommandIds.HelpForSetRegionCenter);
                     item.SetTranslationId(TranslationCommandIds.SetRegion);
                     item.SetSecondaryTranslationId(TranslationCommandIds.SecondarySetRegion);
-                    item.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
-                    item.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
+                    item.SetNewIconUri16("/Lanvemex;component/Images/showKeRegion.png");
+                    item.SetNewIconUri32("/Lanvemex;component/Images/showKeRegion.png");
                     CommandTranslationReference reference = item;
                     RibbonCommand command = new RibbonCommand("RecolorYarnAreaToYcColor", typeof(LanvemexCommands));
                     command.SetHelpTextTranslationId(TranslationCommandIds.HelpForRecolorYarnAreaToYcColor);
                     command.SetTranslationId(TranslationCommandIds.RecolorYarnAreaToYcColor);
                     command.SetSecondaryTranslationId(TranslationCommandIds.SecondaryRecolorYarnAreaToYcColor);
-                    command.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
-                    command.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/showKeRegion.png");
+                    command.SetNewIconUri16("/Lanvemex;component/Images/showKeRegion.png");
+                    command.SetNewIconUri32("/Lanvemex;component/Images/showKeRegion.png");
                     command.SetIconUri16("re_color_area.png");
                     command.SetIconUri32("re_color_area.png");
                     command.SetTertiaryTranslationId(TranslationCommandIds.TertiaryForRecolorYarnAreaToYcColor);
@@ -539,15 +539,15 @@ namespace Lanvemex.Components.UI {
                     item.SetSecondaryTranslationId(TranslationCommandIds.SecondarySetRegion);
                     // The mirroring command uses its own mirroringLeftRight image, not the
                     // showKeRegion image shared by the region and yarn commands.
-                    item.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/mirroringLeftRight.png");
-                    item.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/mirroringLeftRight.png");
+                    item.SetNewIconUri16("/Lanvemex;component/Images/mirroringLeftRight.png");
+                    item.SetNewIconUri32("/Lanvemex;component/Images/mirroringLeftRight.png");
                     CommandTranslationReference reference3 = item;
                     RibbonCommand command3 = new RibbonCommand("ShowMirroringDialog", typeof(LanvemexCommands));
                     command3.SetHelpTextTranslationId(TranslationCommandIds.HelpForShowMirroringDialog);
                     command3.SetTranslationId(TranslationCommandIds.ShowMirroringDialog);
                     command3.SetSecondaryTranslationId(TranslationCommandIds.SecondaryShowMirroringDialog);
-                    command3.SetNewIconUri16("/Lanvemex.Components.UI;component/Images/mirroringLeftRight.png");
-                    command3.SetNewIconUri32("/Lanvemex.Components.UI;component/Images/mirroringLeftRight.png");
+                    command3.SetNewIconUri16("/Lanvemex;component/Images/mirroringLeftRight.png");
+                    command3.SetNewIconUri32("/Lanvemex;component/Images/mirroringLeftRight.png");
                     command3.SetIconUri16("mirroring_left_right.png");
                     command3.SetIconUri32("mirroring_left_right.png");
                     command3.SetTertiaryTranslationId(TranslationCommandIds.TertiaryForShowMirroringDialog);

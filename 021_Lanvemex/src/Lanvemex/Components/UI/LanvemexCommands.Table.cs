@@ -25,8 +25,8 @@ namespace Lanvemex.Components.UI
                     CommandTranslationReference result2 = new CommandTranslationReference();
                     result2.Symbol = TranslationCommandIds.Visio_Wissen;
                     result2.ShortHelpMessageId = TranslationCommandIds.Visio_WissenErklaerung;
-                    result2.IconPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark.png";
-                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark-Hot.png";
+                    result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
+                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     // The help entry and its ribbon command are linked through AddRelatedCommand
                     // below. The command is fetched by CommandIdentity, so the same command object
                     // can be reached from other code.
@@ -59,8 +59,8 @@ namespace Lanvemex.Components.UI
                     CommandTranslationReference result2 = new CommandTranslationReference();
                     result2.Symbol = TranslationCommandIds.Visio_Wissen;
                     result2.ShortHelpMessageId = TranslationCommandIds.Visio_WissenErklaerung;
-                    result2.IconPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark.png";
-                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark-Hot.png";
+                    result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
+                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand command = GetRegisteredCommand(new CommandIdentity(FormMain.CommandName.TableTemplateDelete), typeof(LanvemexCommands));
                     // The same guard as the other table commands: the null test must stay ahead of
                     // the EditorState read. Visibility depends on table-edit mode; enabling does
@@ -84,8 +84,8 @@ namespace Lanvemex.Components.UI
                     CommandTranslationReference result2 = new CommandTranslationReference();
                     result2.Symbol = TranslationCommandIds.Visio_Wissen;
                     result2.ShortHelpMessageId = TranslationCommandIds.Visio_WissenErklaerung;
-                    result2.IconPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark.png";
-                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark-Hot.png";
+                    result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
+                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand command = GetRegisteredCommand(new CommandIdentity(FormMain.CommandName.TableTemplatePack), typeof(LanvemexCommands));
                     // The same visibility and enable rules as the create and delete template
                     // commands. Change all three together if the conditions for template commands
@@ -138,8 +138,8 @@ namespace Lanvemex.Components.UI
                     // AdditionalSymbol adds a second translated topic, here the yarn carrier
                     // colour, beside the general help symbol.
                     result2.AdditionalSymbol = TranslationCommandIds.Visio_YarnCarrierColor;
-                    result2.IconPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark.png";
-                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark-Hot.png";
+                    result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
+                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand command = GetRegisteredCommand(new CommandIdentity(FormMain.CommandName.TableColorizeFill), typeof(LanvemexCommands));
                     // This uses the same null-guarded visibility test as the other table-edit
                     // commands.
@@ -211,8 +211,8 @@ namespace Lanvemex.Components.UI
                     CommandTranslationReference result2 = new CommandTranslationReference();
                     result2.Symbol = TranslationCommandIds.Visio_Wissen;
                     result2.ShortHelpMessageId = TranslationCommandIds.Visio_WissenErklaerung;
-                    result2.IconPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark.png";
-                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark-Hot.png";
+                    result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
+                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand command = GetRegisteredCommand(new CommandIdentity(FormMain.CommandName.TableYarnCarrierProperties), typeof(LanvemexCommands));
                     // The Instance null test must stay first; && then skips the EditorState read
                     // when no main form exists.
@@ -235,8 +235,8 @@ namespace Lanvemex.Components.UI
                     CommandTranslationReference result2 = new CommandTranslationReference();
                     result2.Symbol = TranslationCommandIds.Visio_Wissen;
                     result2.ShortHelpMessageId = TranslationCommandIds.Visio_WissenErklaerung;
-                    result2.IconPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark.png";
-                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark-Hot.png";
+                    result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
+                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     // AdditionalSymbol names the diagram topic. It is set after the icon paths,
                     // but nothing here depends on that order.
                     result2.AdditionalSymbol = TranslationCommandIds.Visio_TableEdit_Diagram;
@@ -309,8 +309,8 @@ namespace Lanvemex.Components.UI
                     // AdditionalSymbol uses CheckerboardMeasuring, while the command text uses
                     // CheckerboardMeasurement. These are two separate ids.
                     result2.AdditionalSymbol = TranslationCommandIds.CheckerboardMeasuring;
-                    result2.IconPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark.png";
-                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark-Hot.png";
+                    result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
+                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand command = GetRegisteredCommand(new CommandIdentity(FormMain.CommandName.TableStitchesInRectangleMeasurement), typeof(LanvemexCommands));
                     command.IsVisible = FormMain.Instance != null && FormMain.ShowStitchCalculatorVersion1 && FormMain.Instance.EditorState == EditorState.TableEdit;
                     command.IsEnabled = FormMain.Instance != null && FormMain.ShowStitchCalculatorVersion1;
@@ -334,8 +334,8 @@ namespace Lanvemex.Components.UI
                     result2.Symbol = TranslationCommandIds.Visio_Wissen;
                     result2.ShortHelpMessageId = TranslationCommandIds.Visio_WissenErklaerung;
                     result2.AdditionalSymbol = TranslationCommandIds.CheckerboardMeasurement_TypeOfStitch;
-                    result2.IconPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark.png";
-                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark-Hot.png";
+                    result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
+                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand command = GetRegisteredCommand(new CommandIdentity(FormMain.CommandName.TableStitchTypesMeasurement), typeof(LanvemexCommands));
                     // The same null-guarded, table-edit-only visibility as the other measurement
                     // commands.
@@ -360,8 +360,8 @@ namespace Lanvemex.Components.UI
                     result2.Symbol = TranslationCommandIds.Visio_Wissen;
                     result2.ShortHelpMessageId = TranslationCommandIds.Visio_WissenErklaerung;
                     result2.AdditionalSymbol = TranslationCommandIds.CheckerboardMeasurement_StitchDensity;
-                    result2.IconPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark.png";
-                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark-Hot.png";
+                    result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
+                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand command = GetRegisteredCommand(new CommandIdentity(FormMain.CommandName.TableStitchDensityMeasurement), typeof(LanvemexCommands));
                     command.IsVisible = FormMain.Instance != null && FormMain.ShowStitchCalculatorVersion1 && FormMain.Instance.EditorState == EditorState.TableEdit;
                     command.IsEnabled = FormMain.Instance != null && FormMain.ShowStitchCalculatorVersion1;
@@ -384,8 +384,8 @@ namespace Lanvemex.Components.UI
                     result2.Symbol = TranslationCommandIds.Visio_Wissen;
                     result2.ShortHelpMessageId = TranslationCommandIds.Visio_WissenErklaerung;
                     result2.AdditionalSymbol = TranslationCommandIds.CheckerboardMeasurement_Size;
-                    result2.IconPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark.png";
-                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark-Hot.png";
+                    result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
+                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand command = GetRegisteredCommand(new CommandIdentity(FormMain.CommandName.TableRectangleSizeMeasurement), typeof(LanvemexCommands));
                     // The same visibility rule as the other measurement tools. Keep the
                     // measurement entries consistent when changing it.
@@ -410,8 +410,8 @@ namespace Lanvemex.Components.UI
                     result2.Symbol = TranslationCommandIds.Visio_Wissen;
                     result2.ShortHelpMessageId = TranslationCommandIds.Visio_WissenErklaerung;
                     result2.AdditionalSymbol = TranslationCommandIds.CheckerboardMeasurement_YarnLength;
-                    result2.IconPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark.png";
-                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark-Hot.png";
+                    result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
+                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand command = GetRegisteredCommand(new CommandIdentity(FormMain.CommandName.TableStitchYarnMeasurement), typeof(LanvemexCommands));
                     command.IsVisible = FormMain.Instance != null && FormMain.ShowStitchCalculatorVersion1 && FormMain.Instance.EditorState == EditorState.TableEdit;
                     command.IsEnabled = FormMain.Instance != null && FormMain.ShowStitchCalculatorVersion1;
@@ -436,8 +436,8 @@ namespace Lanvemex.Components.UI
                     // AdditionalSymbol names the measurement wheel topic next to the general help
                     // symbol.
                     result2.AdditionalSymbol = TranslationCommandIds.Visio_TableEdit_MeasurementWheel;
-                    result2.IconPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark.png";
-                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex.Components.UI.Vision;component/Assets/QuestionMark-Hot.png";
+                    result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
+                    result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand command = GetRegisteredCommand(new CommandIdentity(FormMain.CommandName.TableMeasurementWheel), typeof(LanvemexCommands));
                     // The measurement wheel follows the same null-guarded, table-edit-only
                     // visibility. Its label and tooltip use separate text ids, unlike the
