@@ -10,6 +10,7 @@ namespace Lanvemex.Components.UI.Tables
 	using Lanvemex.Components.Data.PatternData.Tables;
 	using Lanvemex.Components.Infrastructure;
 	using Lanvemex.Components.ViewModelFactory;
+	using Lanvemex.Components.Data;
 
 	[DebuggerDisplay("JacquardItemVM Key = {Key}")]
 	public class JacquardItemVM : TableDataBaseItemVM, IJacquardItemVM

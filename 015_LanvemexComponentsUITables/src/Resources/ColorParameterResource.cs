@@ -5,6 +5,7 @@ namespace Lanvemex.Components.UI.Tables.Resources
 
     using Lanvemex.Components.UI.CommonResources;
     using Lanvemex.Components.UI.CommonResources.Helpers;
+    using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 
     /// <summary>
     /// ColorParameter resource wrapper.

@@ -1,6 +1,7 @@
 using Lanvemex.Components.UI.CommonResources;
 using Lanvemex.Components.UI.CommonResources.Helpers;
 using System.Runtime.CompilerServices;
+using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 
 namespace Lanvemex.Components.UI.Tables.Resources
 {

@@ -3,6 +3,7 @@ namespace Lanvemex.Components.UI.Tables.Resources
     using System.Runtime.CompilerServices;
 
     using Lanvemex.Components.UI.CommonResources;
+    using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 
     /// <summary>
     /// KnittingElement combo box selector resource wrapper.

@@ -4,6 +4,7 @@ namespace Lanvemex.Components.UI.Tables.Resources
     using System.Windows;
 
     using Lanvemex.Components.UI.CommonResources;
+    using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 
     /// <summary>
     /// PopupButton resource wrapper.

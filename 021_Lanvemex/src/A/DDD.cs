@@ -13,6 +13,7 @@ namespace A
     using System.Linq;
     using System.Xml.Linq;
     using System.Xml.Serialization;
+    using Lanvemex.Vision;
 
     internal sealed class DDD : FJD, ITableItemRefRangeAttribute, ITableItemRefBase, IDataContractRef, IDataContract, ILanvemexCloneable<ITableItemRefBase>, IComparable
     {

@@ -7,6 +7,7 @@ using Lanvemex.Components.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
+using Lanvemex.Vision;
 
 namespace A
 {

@@ -8,6 +8,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Linq;
+using System.Collections.ObjectModel;
 
 namespace A
 {

@@ -5,6 +5,7 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.State;
+using VisionApp.UserLibraries;
 
 namespace A
 {

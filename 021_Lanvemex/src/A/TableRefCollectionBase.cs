@@ -9,6 +9,7 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision;
 
 namespace A
 {

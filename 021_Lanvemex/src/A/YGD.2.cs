@@ -7,6 +7,7 @@ using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
+using VisionApp.UserLibraries;
 
 namespace A {
 	internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient {

@@ -21,6 +21,7 @@ namespace Lanvemex
     using System.Runtime.InteropServices;
     using System.Threading.Tasks;
     using System.Xml.Linq;
+    using Lanvemex.Infrastructure;
 
     /// <summary>
     /// Class handles DynamicBinding in Vision and provide functions to retrieve

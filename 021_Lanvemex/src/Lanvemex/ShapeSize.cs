@@ -19,6 +19,7 @@ using Lanvemex.Components.Data.PatternData.Tables.FreeTextFields;
 using Lanvemex.Components.Infrastructure.Logging;
 using Lanvemex.Components.Infrastructure.Logging.Messaging;
 using Lanvemex.Vision.Infrastructure.Util;
+using Lanvemex.Vision;
 
 namespace Lanvemex
 {

@@ -17,6 +17,7 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData.FileReport;
+using Lanvemex.IO.PatternData.Tables;
 
 namespace Lanvemex.Components
 {

@@ -4,8 +4,8 @@ using System.Reflection;
 namespace Lanvemex.Infrastructure
 {
     /// <summary>
-    /// Wraps one configured type. After TryCreateInstance succeeds, the held instance is returned
-    /// by the GetInstance methods instead of a new one.
+    /// Wraps one configured type. After ActivateSingleton succeeds, the held instance is returned
+    /// by the parameterless CreateInstance methods instead of a new one.
     /// </summary>
     internal sealed class InstanceActivator
     {
@@ -17,7 +17,7 @@ namespace Lanvemex.Infrastructure
             m_type = type;
         }
 
-        public bool TryCreateInstance()
+        public bool ActivateSingleton()
         {
             lock (this)
             {
@@ -39,7 +39,7 @@ namespace Lanvemex.Infrastructure
         /// failure is rethrown as InvalidProgramException, carrying the constructor's own
         /// exception.
         /// </summary>
-        public T GetInstance<T>()
+        public T CreateInstance<T>()
         {
             if (m_instance != null)
                 return (T)m_instance;
@@ -53,7 +53,7 @@ namespace Lanvemex.Infrastructure
             }
         }
 
-        public object GetInstance()
+        public object CreateInstance()
         {
             if (m_instance != null)
                 return m_instance;

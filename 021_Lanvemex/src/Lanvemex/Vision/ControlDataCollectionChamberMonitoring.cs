@@ -3,6 +3,7 @@ using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
+using A;
 
 namespace Lanvemex.Vision
 {

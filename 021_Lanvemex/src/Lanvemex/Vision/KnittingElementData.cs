@@ -20,6 +20,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.ExtensionMethods;
 using Key16 = Lanvemex.Components.Data.Key16;
+using Lanvemex.Vision.Stores.PatternStore;
 
 namespace Lanvemex.Vision
 {

@@ -6,6 +6,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Native;
 using Lanvemex.ExtensionMethods;
+using Dalranix.Cps.Vision.Components.PatternData;
 
 namespace Lanvemex.Vision
 {

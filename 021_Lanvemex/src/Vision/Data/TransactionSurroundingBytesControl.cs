@@ -4,6 +4,7 @@ using Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
 using System;
 using System.Xml.Linq;
+using A;
 
 namespace Vision.Data
 {

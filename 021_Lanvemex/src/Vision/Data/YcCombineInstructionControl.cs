@@ -5,6 +5,7 @@ using Lanvemex.Components.Data.PatternData.State;
 using System;
 using System.ComponentModel;
 using System.Xml.Linq;
+using A;
 
 namespace Vision.Data
 {

@@ -10,6 +10,7 @@ namespace Dalranix.Vision.Data
 	using Lanvemex.Components.Data.PatternData.Tables;
 	using Lanvemex.Components.Data.PatternData.State;
 	using Lanvemex.Components.Infrastructure;
+	using A;
 
 	/// <summary>Represents a Table Item TakeDown-Auxiliary.</summary>
 	internal sealed class TableItemRefTakeDownAuxiliary : SVD, ITableItemRefTakeDownAuxiliary

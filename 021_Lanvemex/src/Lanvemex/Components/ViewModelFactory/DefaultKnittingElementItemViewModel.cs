@@ -5,6 +5,7 @@ namespace Lanvemex.Components.ViewModelFactory
     using Lanvemex.Components.Data.PatternData;
     using Lanvemex.Components.Data.PatternData.KnittingElement;
     using Lanvemex.Components.UI;
+    using Lanvemex.Components.Data;
 
     /// <summary>
     /// This class is used to show the Model in the UI

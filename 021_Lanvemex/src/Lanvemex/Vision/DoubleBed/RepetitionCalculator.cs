@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Text;
+using Lanvemex.Vision.Data.PatternData;
 
 namespace Lanvemex.Vision.DoubleBed
 {

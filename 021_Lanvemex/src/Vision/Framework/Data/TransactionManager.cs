@@ -10,10 +10,11 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Infrastructure.System;
+using Vision.Framework.Data;
 
 #pragma warning disable 67
 
-namespace Vision.Framework.Data
+namespace Lanvemex.Components.Data
 {
     internal sealed class TransactionManager : ITransactionManager, IInternalTransactionManager
     {
@@ -46,6 +47,14 @@ namespace Vision.Framework.Data
 
 
         #region Public Members
+
+        /// <summary>
+        /// Gets the transaction manager linked to <see cref="ITransactionManager"/>, or null if none is linked.
+        /// </summary>
+        public static ITransactionManager Instance
+        {
+            get { return DependencyInjectionFactory.GetInstance<ITransactionManager>(); }
+        }
 
         [UsedImplicitly]
         public bool StartTransaction([NotNull] TransactionId transactionId)

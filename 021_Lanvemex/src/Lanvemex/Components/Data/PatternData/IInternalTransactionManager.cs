@@ -1,4 +1,4 @@
-namespace Lanvemex.Components.Data.PatternData
+namespace Lanvemex.Components.Data
 {
     /// <summary>
     /// Provides an interface to control the usage of merged transaction mechanism by an <see cref="ITransactionManager"/>. 

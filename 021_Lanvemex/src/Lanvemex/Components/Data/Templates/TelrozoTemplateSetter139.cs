@@ -4,6 +4,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using System;
 using System.Diagnostics;
+using Dalranix.Cps.Vision.Components.PatternData;
 
 namespace Lanvemex.Components.Data.Templates
 {

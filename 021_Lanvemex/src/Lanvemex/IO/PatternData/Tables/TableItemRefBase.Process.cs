@@ -3,6 +3,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.PatternMaker.Data.PatternData.Tables;
 
 namespace Lanvemex.IO.PatternData.Tables
 {

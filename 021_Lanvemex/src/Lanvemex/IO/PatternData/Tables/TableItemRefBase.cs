@@ -9,6 +9,7 @@ using Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.ExtensionMethods;
+using Lanvemex.PatternMaker.Data.PatternData.Tables;
 
 namespace Lanvemex.IO.PatternData.Tables
 {

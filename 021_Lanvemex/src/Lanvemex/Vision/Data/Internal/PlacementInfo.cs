@@ -5,6 +5,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
+using Lanvemex.PatternMaker.Data.PatternData.Tables;
 
 namespace Lanvemex.Vision.Data.Internal
 {

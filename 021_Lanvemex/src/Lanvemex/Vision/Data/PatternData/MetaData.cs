@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Infrastructure;
+using System.Collections.ObjectModel;
 
 
 namespace Lanvemex.Vision.Data.PatternData

@@ -18,6 +18,7 @@ using Ionic.Zip;
 using PatternMetaBlock = Lanvemex.Components.Data.PatternData.FileMetaBlock.PatternElementMetaBlock;
 using Pattern = Lanvemex.Components.Data.PatternData.Pattern.IPatternData;
 using Shape = Lanvemex.Components.Data.PatternData.Shape.IShapeData;
+using Lanvemex.Vision.Stores.PatternStore;
 
 namespace Lanvemex.Vision.Data.PatternData;
 

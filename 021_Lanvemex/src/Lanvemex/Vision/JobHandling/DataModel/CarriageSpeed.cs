@@ -11,6 +11,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 	using System.Globalization;
 	using System.Linq;
 	using System.Xml.Linq;
+	using Lanvemex.IO.PatternData.Tables;
 
 	internal sealed class CarriageSpeed : ParameterTableItemRefBase, ITableItemRefCarriageSpeed
 	{

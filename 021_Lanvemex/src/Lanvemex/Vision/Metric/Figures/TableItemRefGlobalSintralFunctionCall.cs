@@ -12,6 +12,7 @@ using Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision.TablesGridView;
 
 namespace Lanvemex.Vision.Metric.Figures
 {

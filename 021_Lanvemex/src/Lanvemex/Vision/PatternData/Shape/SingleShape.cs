@@ -22,6 +22,7 @@ using Lanvemex.Vision.PatternData.Shape;
 using Lanvemex.Vision.PatternData.Start;
 using Lanvemex.Vision.PatternData.Tables;
 using Lanvemex.Vision.Properties;
+using Dalranix.Cps.Vision.Components.PatternData;
 
 namespace Lanvemex.Vision.PatternData.Shape
 {

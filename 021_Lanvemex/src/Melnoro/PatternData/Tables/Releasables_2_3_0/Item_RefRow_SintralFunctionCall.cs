@@ -6,6 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Resources;
 using System.Xml.Linq;
+using Lanvemex.Vision.TablesGridView;
 
 namespace Melnoro.PatternData.Tables.Releasables_2_3_0
 {

@@ -15,6 +15,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Media.Imaging;
 using System.Xml.Linq;
+using Lanvemex.Vision.Stores.PatternStore;
 
 
 namespace Dalranix.Cps.Vision.Components.PatternData

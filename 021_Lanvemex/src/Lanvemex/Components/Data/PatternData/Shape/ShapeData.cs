@@ -24,6 +24,8 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 using System.Xml.Linq;
 using String = System.String;
+using Lanvemex.Vision.Stores.PatternStore;
+using Lanvemex.Vision;
 
 namespace Lanvemex.Components.Data.PatternData.Shape
 {

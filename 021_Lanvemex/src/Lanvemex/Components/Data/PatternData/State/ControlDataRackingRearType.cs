@@ -8,6 +8,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     using Lanvemex.Components.Data.Key.Collections;
     using Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.State;
+    using A;
 
     #endregion
 

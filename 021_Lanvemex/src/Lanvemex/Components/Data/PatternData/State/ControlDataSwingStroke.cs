@@ -1,5 +1,6 @@
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.FileReport;
+using A;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {

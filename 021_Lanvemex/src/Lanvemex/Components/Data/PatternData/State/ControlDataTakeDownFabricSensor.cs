@@ -1,6 +1,7 @@
 using System;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.FileReport;
+using A;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {

@@ -2,6 +2,7 @@ using System;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.FileReport;
 using static Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
+using A;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {

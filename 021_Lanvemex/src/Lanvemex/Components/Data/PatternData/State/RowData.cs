@@ -6,6 +6,8 @@ using System.Linq;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Infrastructure;
+using A;
+using VisionApp.UserLibraries;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {

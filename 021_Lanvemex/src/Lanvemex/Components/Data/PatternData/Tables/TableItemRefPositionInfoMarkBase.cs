@@ -3,6 +3,7 @@ using Lanvemex.Resources.Localization;
 using System;
 using System.ComponentModel;
 using System.Xml.Linq;
+using Lanvemex.IO.PatternData.Tables;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {

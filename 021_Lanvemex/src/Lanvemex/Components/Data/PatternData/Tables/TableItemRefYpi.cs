@@ -11,6 +11,7 @@ using Lanvemex.Components.Data.Images;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Data.PatternData.FileReport;
 using System.Xml.Serialization;
+using Lanvemex.IO.PatternData.Tables;
 
 
 namespace Lanvemex.Components.Data.PatternData.Tables

@@ -9,6 +9,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 	using Lanvemex.Components.Data.PatternData.State;
 
 	using System.Xml.Linq;
+	using A;
 
 	/// <summary>
 	/// Implements the design row identifier control data type in vision patterns.

@@ -8,6 +8,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 	using System;
 	using System.Linq;
 	using System.Xml.Linq;
+	using A;
 
 	internal sealed class ControlDataSintralFunction : VisionDataContract, IControlDataSintralFunction, IControlDataSintralFunctionRw
 	{

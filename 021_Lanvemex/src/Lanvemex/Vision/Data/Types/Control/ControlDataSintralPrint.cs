@@ -9,6 +9,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 	using Lanvemex.Components.Data.PatternData;
 	using Lanvemex.Components.Data.PatternData.FileReport;
 	using Lanvemex.Components.Data.PatternData.State;
+	using A;
 
 	/// <summary>
 	/// Holds a sorted, duplicate-free set of print keys as a handle into a shared static table, so

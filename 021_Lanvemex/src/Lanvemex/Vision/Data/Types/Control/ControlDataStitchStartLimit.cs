@@ -7,6 +7,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 
 	using System;
 	using System.Xml.Linq;
+	using A;
 	
 	/// <summary>
 	/// Implements a slowly increasing stitching length limitng position control data type in vision patterns.

@@ -4,6 +4,7 @@ using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.PrintData;
 using JetBrains.Annotations;
+using A;
 namespace Lanvemex.Vision.Views.Translations.DataAccess
 {
     internal sealed class PrintItemCollection : Lanvemex.Components.Data.PatternData.PrintData.IPrintItems, Lanvemex.Components.Data.PatternData.IDataContract

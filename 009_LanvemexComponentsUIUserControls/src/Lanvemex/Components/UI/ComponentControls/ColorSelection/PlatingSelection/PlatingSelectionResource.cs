@@ -4,6 +4,7 @@ namespace Lanvemex.Components.UI.ComponentControls.ColorSelection.PlatingSelecti
 
   using Lanvemex.Components.UI.ComponentControls;
   using Lanvemex.Components.UI.CommonResources;
+  using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 
   public class PlatingSelectionResource
   {

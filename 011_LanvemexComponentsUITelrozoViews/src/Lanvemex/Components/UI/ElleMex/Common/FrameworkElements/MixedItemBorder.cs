@@ -16,6 +16,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels;
 
 namespace Lanvemex.Components.UI.ElleMex.Common.FrameworkElements
 {

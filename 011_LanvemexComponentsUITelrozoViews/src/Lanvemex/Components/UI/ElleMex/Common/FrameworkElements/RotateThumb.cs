@@ -10,6 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
+using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels;
 
 namespace Lanvemex.Components.UI.ElleMex.Common.FrameworkElements
 {

@@ -7,6 +7,7 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.IO.PatternData.Tables;
 
 namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 {
