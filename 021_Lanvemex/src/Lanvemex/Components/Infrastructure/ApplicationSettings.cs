@@ -1,0 +1,159 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Windows;
+using System.Windows.Threading;
+
+namespace Lanvemex.Components.Infrastructure
+{
+    /// <summary>
+    /// Settings of the running application: its folders, the values kept in the registry of the
+    /// current user, the configuration shared by its screens and the machine sizes last read.
+    /// </summary>
+    public static class ApplicationSettings
+    {
+        /// <summary>
+        /// Gets the dispatcher of the user interface, or null when no WPF application runs (for
+        /// example under test).
+        /// </summary>
+        public static Dispatcher UIDispatcher
+        {
+            get { return Application.Current?.Dispatcher; }
+        }
+
+        /// <summary>
+        /// Gets or sets the number of pages of the machine data last loaded.
+        /// </summary>
+        public static int MachinePageCount { get; set; }
+
+        /// <summary>
+        /// Gets or sets the number of lines per page of the machine data last loaded.
+        /// </summary>
+        public static int MachineLineCount { get; set; }
+
+        /// <summary>
+        /// Gets or sets the stitches per centimetre of the machine data last loaded.
+        /// </summary>
+        public static int MachineStitchesPerCM { get; set; }
+
+        /// <summary>
+        /// Folders of the application. Every path ends with a separator, as callers append file
+        /// names directly.
+        /// </summary>
+        public static class Directories
+        {
+            private const string Company = "Dalranix";
+            private const string Product = "Lanvemex";
+            private const string Version = "2.3.16.0";
+
+            /// <summary>
+            /// Gets the folder the application was installed into.
+            /// </summary>
+            public static string ApplicationDirectory
+            {
+                get { return AppDomain.CurrentDomain.BaseDirectory; }
+            }
+
+            /// <summary>
+            /// Gets the folder of the data shared by all users (patch.dat and the like); the
+            /// uninstaller removes it.
+            /// </summary>
+            public static string DataDirectory
+            {
+                get { return Combine(Environment.SpecialFolder.CommonApplicationData, Version); }
+            }
+
+            /// <summary>
+            /// Gets the storage of the current user for this version; the uninstaller removes it.
+            /// </summary>
+            public static string LocalUserStorage
+            {
+                get { return Combine(Environment.SpecialFolder.LocalApplicationData, Version); }
+            }
+
+            /// <summary>
+            /// Gets the storage of the current user that every version shares.
+            /// </summary>
+            public static string LocalUserStorageIndepended
+            {
+                get { return Combine(Environment.SpecialFolder.LocalApplicationData, string.Empty); }
+            }
+
+            private static string Combine(Environment.SpecialFolder folder, string version)
+            {
+                string path = Path.Combine(Environment.GetFolderPath(folder), Company, Product, version);
+                return path.EndsWith(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal) ? path : path + Path.DirectorySeparatorChar;
+            }
+        }
+
+        /// <summary>
+        /// Values kept in the registry of the current user, under the key the other tools of the
+        /// suite use.
+        /// </summary>
+        public static class Registry
+        {
+            private const string KeyName = @"Software\Dalranix\Lanvemex";
+
+            /// <summary>
+            /// Gets or sets the language of the user interface; the language of the system while
+            /// none is stored.
+            /// </summary>
+            public static string CurrentLanguage
+            {
+                get { return GetValue(nameof(CurrentLanguage), CultureInfo.CurrentUICulture.Name); }
+                set { SetValue(nameof(CurrentLanguage), value); }
+            }
+
+            /// <summary>
+            /// Gets or sets whether the log is sent over UDP.
+            /// </summary>
+            public static bool IsLogTargetUpd
+            {
+                get { return bool.Parse(GetValue(nameof(IsLogTargetUpd), bool.FalseString)); }
+                set { SetValue(nameof(IsLogTargetUpd), value.ToString()); }
+            }
+
+            /// <summary>
+            /// Gets or sets whether the log is written to a file.
+            /// </summary>
+            public static bool IsLogTargetFile
+            {
+                get { return bool.Parse(GetValue(nameof(IsLogTargetFile), bool.FalseString)); }
+                set { SetValue(nameof(IsLogTargetFile), value.ToString()); }
+            }
+
+            private static string GetValue(string name, string defaultValue)
+            {
+                using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(KeyName))
+                {
+                    return key?.GetValue(name) as string ?? defaultValue;
+                }
+            }
+
+            private static void SetValue(string name, string value)
+            {
+                using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(KeyName))
+                {
+                    key.SetValue(name, value);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Configuration shared by the screens of the running application.
+        /// </summary>
+        public static class ApplicationConfiguration
+        {
+            /// <summary>
+            /// Gets or sets whether data objects raise their change events; callers switch it off
+            /// around bulk changes and restore the previous value afterwards.
+            /// </summary>
+            public static bool IsDataChangeEventEnabled { get; set; } = true;
+
+            /// <summary>
+            /// Gets or sets the coins left on the smart card; none until a card was read.
+            /// </summary>
+            public static int CurrentCoins { get; set; }
+        }
+    }
+}
