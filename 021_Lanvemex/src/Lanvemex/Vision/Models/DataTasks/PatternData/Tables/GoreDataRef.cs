@@ -2,6 +2,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 {
 	using System;
 	using System.Xml.Linq;
+	using global::A;
 	using global::Lanvemex.Components.Data;
 	using global::Lanvemex.Components.Data.PatternData;
 	using global::Lanvemex.Components.Data.PatternData.FileReport;
