@@ -7,6 +7,7 @@ using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Loom.Diagnostics;
 using Lanvemex.Loom.Data.PatternData.State;
 using Lanvemex.Serialize;
+using Lanvemex;
 
 namespace A;
 

@@ -14,6 +14,7 @@ using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.FileReport;
 
 using Key32 = Lanvemex.Components.Data.Key32;
+using Lanvemex.Components.AR.Pattern.State;
 
 namespace A
 {

@@ -1,6 +1,7 @@
 using System.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
+using A;
 
 namespace Vision.Tables
 {

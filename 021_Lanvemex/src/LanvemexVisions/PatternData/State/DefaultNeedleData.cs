@@ -5,6 +5,7 @@ using Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
 using System.Xml.Linq;
 using Lanvemex.Components.Data;
+using A;
 namespace LanvemexVisions.PatternData.State
 {
 	/// <summary>

@@ -4,6 +4,7 @@ using Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.PrintData;
 using System;
 using System.Xml.Linq;
+using Lanvemex.Components.Data.PatternData;
 
 namespace Lanvemex.Vision.Model.PrintData
 {

@@ -26,6 +26,7 @@ using System.Xml.Linq;
 using String = System.String;
 using Lanvemex.Vision.Stores.PatternStore;
 using Lanvemex.Vision;
+using A;
 
 namespace Lanvemex.Components.Data.PatternData.Shape
 {
