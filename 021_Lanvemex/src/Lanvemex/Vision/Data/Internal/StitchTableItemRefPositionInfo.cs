@@ -15,11 +15,11 @@ namespace Lanvemex.Vision.Data.Internal
     internal abstract class StitchTableItemRefPositionInfo : TableItemRefPositionInfoBase, ITableItemRefPositionInfoLineBase
     {
         private bool isStartGeometry;
-        private Components.Data.Position<int> deviationPositionInStitches;
+        private Lanvemex.Components.Data.Position<int> deviationPositionInStitches;
         private double effectiveCurveLengthInCm;
         private bool isMonitoringDistanceExceed;
         private ShapeLineErrorState errorState;
-        private Components.Data.Position<int> targetPositionInStitches;
+        private Lanvemex.Components.Data.Position<int> targetPositionInStitches;
 
         protected StitchTableItemRefPositionInfo(StitchLine line)
             : base(line)
@@ -52,7 +52,7 @@ namespace Lanvemex.Vision.Data.Internal
                         break;
 
                     case TableItemRefPositionInfoLineBaseProperties.DeviationPositionInStitches:
-                        DeviationPositionInStitches = (processType == ProcessType.Forward) ? ((IDataTaskRef<Components.Data.Position<int>>)dataTaskRef).ForwardValue : ((IDataTaskRef<Components.Data.Position<int>>)dataTaskRef).InverseValue;
+                        DeviationPositionInStitches = (processType == ProcessType.Forward) ? ((IDataTaskRef<Lanvemex.Components.Data.Position<int>>)dataTaskRef).ForwardValue : ((IDataTaskRef<Lanvemex.Components.Data.Position<int>>)dataTaskRef).InverseValue;
                         break;
 
                     case TableItemRefPositionInfoLineBaseProperties.EffectiveCurveLengthInCm:
@@ -68,7 +68,7 @@ namespace Lanvemex.Vision.Data.Internal
                         break;
 
                     case TableItemRefPositionInfoLineBaseProperties.TargetPositionInStitches:
-                        TargetPositionInStitches = (processType == ProcessType.Forward) ? ((IDataTaskRef<Components.Data.Position<int>>)dataTaskRef).ForwardValue : ((IDataTaskRef<Components.Data.Position<int>>)dataTaskRef).InverseValue;
+                        TargetPositionInStitches = (processType == ProcessType.Forward) ? ((IDataTaskRef<Lanvemex.Components.Data.Position<int>>)dataTaskRef).ForwardValue : ((IDataTaskRef<Lanvemex.Components.Data.Position<int>>)dataTaskRef).InverseValue;
                         break;
 
                     default:
@@ -106,7 +106,7 @@ namespace Lanvemex.Vision.Data.Internal
             }
         }
 
-        public Components.Data.Position<int> DeviationPositionInStitches
+        public Lanvemex.Components.Data.Position<int> DeviationPositionInStitches
         {
             get
             {
@@ -192,7 +192,7 @@ namespace Lanvemex.Vision.Data.Internal
             }
         }
 
-        public Components.Data.Position<int> TargetPositionInStitches
+        public Lanvemex.Components.Data.Position<int> TargetPositionInStitches
         {
             get { return targetPositionInStitches; }
             set
@@ -270,7 +270,7 @@ namespace Lanvemex.Vision.Data.Internal
                     targetNode.SetAttributeValue(StitchTableItemRefPositionInfoProperties.m0, IsStartGeometry);
                 }
 
-                if (DeviationPositionInStitches != new Components.Data.Position<int>())
+                if (DeviationPositionInStitches != new Lanvemex.Components.Data.Position<int>())
                 {
                     targetNode.SetAttributeValue(StitchTableItemRefPositionInfoProperties.m1, DeviationPositionInStitches);
                 }
@@ -290,7 +290,7 @@ namespace Lanvemex.Vision.Data.Internal
                     targetNode.SetAttributeValue(StitchTableItemRefPositionInfoProperties.m4, errorState);
                 }
 
-                if (targetPositionInStitches != new Components.Data.Position<int>())
+                if (targetPositionInStitches != new Lanvemex.Components.Data.Position<int>())
                 {
                     targetNode.SetAttributeValue(StitchTableItemRefPositionInfoProperties.m5, targetPositionInStitches);
                 }

@@ -1505,7 +1505,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 {
                     var anchor = shapeElement.Anchor;
                     var position = shapeElement.Anchor.Position;
-                    anchor.Position = new Components.Data.Position<double>(position.X / Unit.INCH, shapeElement.Anchor.Position.Y / Unit.INCH);
+                    anchor.Position = new Lanvemex.Components.Data.Position<double>(position.X / Unit.INCH, shapeElement.Anchor.Position.Y / Unit.INCH);
                 }
 
                 // process shape lines
