@@ -24,6 +24,9 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 using System.Xml.Linq;
 using String = System.String;
+using Lanvemex.Vision.Stores.PatternStore;
+using Lanvemex.Vision;
+using A;
 
 namespace Lanvemex.Components.Data.PatternData.Shape
 {
