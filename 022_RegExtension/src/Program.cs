@@ -169,7 +169,7 @@ namespace RegExtension
                 }
 
                 string updateIni = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
-                updateIni = updateIni + "\\Dalranix\\TELROZO\\" + version.Substring(0, version.LastIndexOf('.') - 1);
+                updateIni = updateIni + "\\Dalranix\\TELROZO\\" + version.Substring(0, version.LastIndexOf('.'));
                 updateIni += "\\update.ini";
                 if (File.Exists(updateIni))
                 {
