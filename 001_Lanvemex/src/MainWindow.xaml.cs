@@ -5,7 +5,7 @@ using Lanvemex.Components.UI.UserControls.CardLoader;
 using System;
 using System.Linq.Expressions;
 using System.Windows.Input;
-using Lanvemex.Components.Infrastructure.ApplicationSettings;
+using static Lanvemex.Components.Infrastructure.ApplicationSettings;
 
 namespace Lanvemex
 {

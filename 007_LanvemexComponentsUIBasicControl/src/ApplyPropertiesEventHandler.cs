@@ -1,7 +1,7 @@
 using System.Windows.Controls;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
-using Lanvemex.ImageLibrary;
+using static Lanvemex.ImageLibrary;
 
 namespace Lanvemex.Components.UI.BasicControls.Controls
 {

@@ -19,7 +19,7 @@ using Lanvemex.Components.KpCompatibilityTransformations;
 using Lanvemex.Components.Technic;
 using Lanvemex.Components.UI.Dialogs;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.ViewModel;
+using static Lanvemex.Components.ViewModelFactory.ViewModel;
 using Lanvemex.Messages.OpenFiles;
 using Lanvemex.Topics;
 using Lanvemex.Translation;

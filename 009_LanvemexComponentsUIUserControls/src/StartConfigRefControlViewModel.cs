@@ -16,7 +16,7 @@ using Lanvemex.Components.UI.Localization;
 using Lanvemex.Components.UI.Resources;
 using Lanvemex.Components.UI.Tables;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.ViewModel;
+using static Lanvemex.Components.ViewModelFactory.ViewModel;
 using Lanvemex.ExtensionMethods;
 using System;
 using System.Collections.Generic;

@@ -15,7 +15,7 @@ using Lanvemex.Components.Global;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.ViewModel;
+using static Lanvemex.Components.ViewModelFactory.ViewModel;
 using Lanvemex.ExtensionMethods;
 
 namespace Lanvemex.Components.UI.UserControls

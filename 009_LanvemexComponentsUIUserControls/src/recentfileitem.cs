@@ -5,7 +5,7 @@ namespace Lanvemex.Components.UI.UserControls
     using System.IO;
     using System.Windows.Media;
     using System.Windows.Media.Imaging;
-    using Data.PatternData.FileMetaBlock;
+    using static Data.PatternData.FileMetaBlock;
     using Ionic.Zip;
     using Lanvemex.Components.Infrastructure;
     using Lanvemex.Components.UI;

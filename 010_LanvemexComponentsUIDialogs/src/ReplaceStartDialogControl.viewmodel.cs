@@ -18,7 +18,7 @@ namespace Lanvemex.Components.UI.Dialogs
    using Lanvemex.Components.Infrastructure;
    using Lanvemex.Components.UI.UserControls;
    using Lanvemex.Components.ViewModelFactory;
-   using Lanvemex.Components.ViewModelFactory.ViewModel;
+   using static Lanvemex.Components.ViewModelFactory.ViewModel;
 
    using static Lanvemex.Components.Infrastructure.Property;
    using static Lanvemex.Components.UI.LanvemexMessageBox;

@@ -2,7 +2,7 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.UI;
 using Lanvemex.Components.UI.UserControls;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.ViewModel;
+using static Lanvemex.Components.ViewModelFactory.ViewModel;
 
 namespace Lanvemex.Components.UI.Dialogs
 {

@@ -5,11 +5,11 @@ using System.Windows;
 using Microsoft.Win32;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.ApplicationSettings;
+using static Lanvemex.Components.Infrastructure.ApplicationSettings;
 using Lanvemex.Components.Infrastructure.Maintenance;
 using Lanvemex.Components.UI;
 using Lanvemex.Components.UI.Theme;
-using Lanvemex.ResourceString;
+using static Lanvemex.ResourceString;
 using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI.Dialogs

@@ -1,7 +1,7 @@
 using System.Diagnostics;
 using System.Windows;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Infrastructure.ApplicationSettings;
+using static Lanvemex.Components.Infrastructure.ApplicationSettings;
 
 namespace Lanvemex.Components.UI.Dialogs
 {

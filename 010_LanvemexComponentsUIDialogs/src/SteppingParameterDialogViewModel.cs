@@ -1,6 +1,6 @@
 using System.Windows.Media.Imaging;
 using Lanvemex.Components.UI;
-using Lanvemex.ImageLibrary;
+using static Lanvemex.ImageLibrary;
 
 namespace Lanvemex.Components.UI.Dialogs
 {

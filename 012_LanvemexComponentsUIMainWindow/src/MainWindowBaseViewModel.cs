@@ -20,7 +20,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.ApplicationSettings;
+using static Lanvemex.Components.Infrastructure.ApplicationSettings;
 using Lanvemex.Components.UI.Dialogs;
 using Lanvemex.Components.UI.MainWindow.Ribbon;
 using Lanvemex.Components.UI.MainWindow.Views;

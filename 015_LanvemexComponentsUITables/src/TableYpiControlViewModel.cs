@@ -24,7 +24,7 @@ namespace Lanvemex.Components.UI.Tables
     using Lanvemex.Components.UI.Keyboard;
     using Lanvemex.Components.UI.Tables.Resources;
     using Lanvemex.Components.ViewModelFactory;
-    using Lanvemex.Components.ViewModelFactory.ViewModel;
+    using static Lanvemex.Components.ViewModelFactory.ViewModel;
 
     /// <summary>
     ///     Kapselt den ViewModel der Ypi-Tabelle.

@@ -17,7 +17,7 @@ namespace Lanvemex.Components.UI
     using Lanvemex.Components.Infrastructure;
     using Lanvemex.Components.UI.Dialogs;
     using Lanvemex.Components.ViewModelFactory;
-    using Lanvemex.Components.ViewModelFactory.ViewModel;
+    using static Lanvemex.Components.ViewModelFactory.ViewModel;
     using Lanvemex.ExtensionMethods;
 
     #endregion Using Directives

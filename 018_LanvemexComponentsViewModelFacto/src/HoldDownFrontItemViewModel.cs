@@ -1,7 +1,7 @@
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
 using System.Globalization;
-using Lanvemex.Components.Infrastructure.ApplicationSettings;
+using static Lanvemex.Components.Infrastructure.ApplicationSettings;
 
 namespace Lanvemex.Components.ViewModelFactory
 {

@@ -1,6 +1,6 @@
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Infrastructure.ApplicationSettings;
+using static Lanvemex.Components.Infrastructure.ApplicationSettings;
 using System.Resources;
 
 namespace Lanvemex.Components.ViewModelFactory

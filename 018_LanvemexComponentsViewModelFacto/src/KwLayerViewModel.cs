@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Infrastructure.ApplicationSettings;
+using static Lanvemex.Components.Infrastructure.ApplicationSettings;
 
 namespace Lanvemex.Components.ViewModelFactory
 {

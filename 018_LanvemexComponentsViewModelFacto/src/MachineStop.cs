@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Media;
 
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Infrastructure.ApplicationSettings;
+using static Lanvemex.Components.Infrastructure.ApplicationSettings;
 
 namespace Lanvemex.Components.ViewModelFactory
 {

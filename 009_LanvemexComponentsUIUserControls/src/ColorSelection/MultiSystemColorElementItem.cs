@@ -1,5 +1,5 @@
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
+using static Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 

@@ -6,7 +6,7 @@ using System.Windows.Media;
 using Lanvemex.Components.UI.TelrozoViews.Common.Extensions;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts;
 using Lanvemex.Extensions;
-using Lanvemex.ImageLibrary;
+using static Lanvemex.ImageLibrary;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
 {

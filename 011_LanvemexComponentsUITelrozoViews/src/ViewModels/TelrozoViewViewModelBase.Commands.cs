@@ -30,7 +30,7 @@ using Lanvemex.Components.UI.Panels.RulesPayroll.ViewModel;
 using Lanvemex.Components.UI.Views;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.ExtensionMethods;
-using Lanvemex.ImageLibrary;
+using static Lanvemex.ImageLibrary;
 using Lanvemex.Vision.PhotoAnalysis.Grading.Business;
 using WPC.Helpers;
 using WPC.ViewModels;

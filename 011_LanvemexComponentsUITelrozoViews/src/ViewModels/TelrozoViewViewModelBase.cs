@@ -36,7 +36,7 @@ using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.TableViewModels;
 using Lanvemex.Components.UI.TelrozoViews.Common.Visuals.Bandeaus;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.ImageLibrary;
+using static Lanvemex.ImageLibrary;
 using Lanvemex.Vision;
 using Lanvemex.Vision.Drawing;
 using Lanvemex.Vision.Drawing.CoreDrawing;

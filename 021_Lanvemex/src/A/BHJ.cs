@@ -3,7 +3,7 @@ using Lanvemex;
 using Lanvemex.Components;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
 using System;
 using System.Globalization;

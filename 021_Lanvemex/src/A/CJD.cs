@@ -7,7 +7,7 @@ namespace A
     using Lanvemex;
     using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.PatternData;
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.Components.Infrastructure;
 

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using Lanvemex;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
+using static Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
 
 namespace A
 {

@@ -2,7 +2,7 @@ using Lanvemex;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;

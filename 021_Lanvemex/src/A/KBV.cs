@@ -1,5 +1,5 @@
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.PrintData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using System;

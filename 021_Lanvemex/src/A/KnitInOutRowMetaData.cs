@@ -1,7 +1,7 @@
 using A;
 using Lanvemex;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
 using System;
 using System.Linq;

@@ -4,7 +4,7 @@ namespace A
     using System.Globalization;
     using System.Xml.Linq;
     using Lanvemex.Components.Data.PatternData;
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.PatternElement;
 
     /// <summary>

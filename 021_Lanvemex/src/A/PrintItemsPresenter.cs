@@ -2,7 +2,7 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.PrintData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using JetBrains.Annotations;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Light.Utılıty;
 using System.Collections.Generic;
 using System.Globalization;

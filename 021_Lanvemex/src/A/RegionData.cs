@@ -3,7 +3,7 @@ namespace A
     using System;
     using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.PatternData;
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.Tables;
     using System.Collections.Generic;
     using System.Diagnostics;

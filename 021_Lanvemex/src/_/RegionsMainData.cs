@@ -1,4 +1,4 @@
-namespace _
+namespace Lanvemex.Components.Data.PatternData.State
 {
     #region
 
@@ -14,7 +14,7 @@ namespace _
     using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.DataContract;
     using Lanvemex.Components.Data.PatternData;
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.Graphics.Thumbnail;
     using Lanvemex.Components.Data.PatternData.Machine;
     using Lanvemex.Components.Data.PatternData.Pattern;

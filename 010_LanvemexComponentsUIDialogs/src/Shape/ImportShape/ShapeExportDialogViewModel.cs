@@ -10,7 +10,7 @@ namespace Lanvemex.Components.UI.Dialogs.Shape.ImportShape
   using Lanvemex.Components.Infrastructure;
   using Lanvemex.Components.Infrastructure.Properties;
   using Lanvemex.Components.UI.BasicControls;
-  using Lanvemex.Components.ViewModelFactory.ViewModel;
+  using static Lanvemex.Components.ViewModelFactory.ViewModel;
   using Lanvemex.Translation;
   using Microsoft.WindowsAPICodePack.Dialogs;
   using System.IO;

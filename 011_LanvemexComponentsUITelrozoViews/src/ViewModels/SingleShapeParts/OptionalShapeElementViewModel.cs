@@ -12,7 +12,7 @@ using UICommands = Lanvemex.Components.UI.TelrozoViews.Common.UICommands;
 using Lanvemex.Components.Utilities;
 using Lanvemex.Components.Utilities.BundleHandling;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.ImageLibrary;
+using static Lanvemex.ImageLibrary;
 using System;
 using System.Collections.Generic;
 using Lanvemex.Components.UI.Services;

@@ -10,7 +10,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.Plm;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.DependencyInjectionFactory;
+using static Lanvemex.DependencyInjectionFactory;
 using System.Collections.Specialized;
 using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.ExtensionMethods;

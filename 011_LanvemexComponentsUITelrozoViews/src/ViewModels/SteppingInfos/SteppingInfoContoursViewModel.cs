@@ -4,7 +4,7 @@ using Lanvemex.Components.Business.SelectionService;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.DependencyInjectionFactory;
+using static Lanvemex.DependencyInjectionFactory;
 using Lanvemex.ExtensionMethods;
 using Lanvemex.Extensions;
 

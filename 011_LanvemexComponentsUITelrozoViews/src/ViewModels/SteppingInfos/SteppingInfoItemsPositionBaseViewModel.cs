@@ -1,5 +1,5 @@
 using Lanvemex.Components.Data;
-using Lanvemex.DependencyInjectionFactory;
+using static Lanvemex.DependencyInjectionFactory;
 using Lanvemex.Extensions;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos

@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Text;
-using Lanvemex.DependencyInjectionFactory;
+using static Lanvemex.DependencyInjectionFactory;
 using Lanvemex.Extensions;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos

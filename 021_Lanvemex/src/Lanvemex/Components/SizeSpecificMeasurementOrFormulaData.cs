@@ -14,7 +14,7 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using System.Xml.Linq;
 using System.Globalization;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace Lanvemex.Components
 {

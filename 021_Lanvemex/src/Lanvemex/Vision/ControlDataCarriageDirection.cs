@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
 
 namespace Lanvemex.Vision

@@ -2,7 +2,7 @@ using System;
 using Lanvemex.Components.Data.PatternData;
 using System.Xml.Linq;
 using System.Linq;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Exceptions;
 

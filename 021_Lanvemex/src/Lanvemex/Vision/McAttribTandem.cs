@@ -5,7 +5,7 @@ using Lanvemex.Components.Data.PatternData;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using System.Linq;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Exceptions;
 using Lanvemex.Components.Infrastructure;

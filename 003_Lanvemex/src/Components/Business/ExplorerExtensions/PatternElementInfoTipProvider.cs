@@ -6,7 +6,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Xml.Serialization;
-using Lanvemex.Components.Data.PatternData.FileMetaBlock;
+using static Lanvemex.Components.Data.PatternData.FileMetaBlock;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using Ionic.Zip;
 using Microsoft.WindowsAPICodePack.ShellExtensions;
-using Lanvemex.Components.Data.PatternData.FileMetaBlock;
+using static Lanvemex.Components.Data.PatternData.FileMetaBlock;
 using Lanvemex.Components.Data.PatternData.Data;
 using Lanvemex.Components.Infrastructure;
 using System.Diagnostics;

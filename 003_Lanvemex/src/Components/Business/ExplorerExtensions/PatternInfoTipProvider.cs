@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.Versioning;
 using System.Text;
-using Lanvemex.Components.Data.PatternData.FileMetaBlock;
+using static Lanvemex.Components.Data.PatternData.FileMetaBlock;
 using Ionic.Zip;
 
 namespace Lanvemex.Components.Business.ExplorerExtensions

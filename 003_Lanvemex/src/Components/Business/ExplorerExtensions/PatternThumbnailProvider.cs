@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Microsoft.WindowsAPICodePack.ShellExtensions;
-using Lanvemex.Components.Data.PatternData.FileMetaBlock;
+using static Lanvemex.Components.Data.PatternData.FileMetaBlock;
 
 namespace Lanvemex.Components.Business.ExplorerExtensions
 {

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using Lanvemex.Components.Business.ExplorerExtensions.Properties;
 using Lanvemex.Components.Data.PatternData.Data;
-using Lanvemex.Components.Data.PatternData.FileMetaBlock;
+using static Lanvemex.Components.Data.PatternData.FileMetaBlock;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Measure.Data.Classification;
 using Lanvemex.Measure.Data.PatternData.Data;

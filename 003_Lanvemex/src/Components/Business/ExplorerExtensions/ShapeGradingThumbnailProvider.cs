@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using Ionic.Zip;
 using Microsoft.WindowsAPICodePack.ShellExtensions;
 using Lanvemex.Components.Data.PatternData.Data;
-using Lanvemex.Components.Data.PatternData.FileMetaBlock;
+using static Lanvemex.Components.Data.PatternData.FileMetaBlock;
 
 namespace Lanvemex.Components.Business.ExplorerExtensions
 {

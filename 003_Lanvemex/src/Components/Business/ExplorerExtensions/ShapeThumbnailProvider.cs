@@ -4,7 +4,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
     using System.Diagnostics;
     using System.IO;
     using System.Linq;
-    using Data.PatternData.FileMetaBlock;
+    using static Data.PatternData.FileMetaBlock;
     using Microsoft.WindowsAPICodePack.ShellExtensions;
     using System.Runtime.InteropServices;
     using Ionic.Zip;

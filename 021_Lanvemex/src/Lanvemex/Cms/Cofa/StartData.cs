@@ -13,7 +13,7 @@ using System.Xml.Linq;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Samples;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.HelpersProvider;
 using Lanvemex.Components.Data.PatternData.Parameterization.ParameterCollections;

@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure.Messaging;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.ViewModelFactory.Application.Patterns;
-using Lanvemex.ImageLibrary;
+using static Lanvemex.ImageLibrary;
 using Lanvemex.Vision;
 
 namespace Lanvemex.Components.Business

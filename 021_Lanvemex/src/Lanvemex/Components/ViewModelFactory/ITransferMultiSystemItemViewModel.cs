@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using JetBrains.Annotations;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
+using static Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
 using Lanvemex.Components.Infrastructure.Localization;
 namespace Lanvemex.Components.ViewModelFactory 
 {

@@ -2,7 +2,7 @@ namespace Lanvemex.Vision.CommandData
 {
     using Lanvemex;
     using Lanvemex.Components.Data.PatternData;
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.State;
     using System;
     using System.Xml.Linq;

@@ -5,7 +5,7 @@ using System.Xml.Linq;
 using System;
 using System.Diagnostics;
 using Lanvemex.Components.Data.PatternData.General;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace Lanvemex.Vision.Controller
 {

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using System;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData.General;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace Lanvemex.Vision.Controller
 {

@@ -8,7 +8,7 @@ using CommonHelper;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Outstation;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Vision.Browser.Model;

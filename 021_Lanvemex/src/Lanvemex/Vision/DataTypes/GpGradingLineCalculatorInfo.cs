@@ -7,7 +7,7 @@ using System.Xml.Linq;
 using Lanvemex.Components.Core.Contracts;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 
 using JetBrains.Annotations;

@@ -2,7 +2,7 @@ namespace Lanvemex.Vision.Gauges
 {
     using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.PatternData;
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.Machine;
     using Lanvemex.Components.Infrastructure;
     using Lanvemex.Serialization;

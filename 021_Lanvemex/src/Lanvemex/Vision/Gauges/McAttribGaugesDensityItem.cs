@@ -1,6 +1,6 @@
 namespace Lanvemex.Vision.Gauges
 {
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.Machine;
     using Lanvemex.Serialization;
     using System.Collections.Generic;

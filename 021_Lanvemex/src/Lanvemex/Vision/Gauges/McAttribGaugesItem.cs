@@ -2,7 +2,7 @@ namespace Lanvemex.Vision.Gauges
 {
     using Lanvemex;
     using Lanvemex.Components.Data.PatternData;
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Serialization;
     using System.Collections.Generic;
     using System.Xml.Linq;

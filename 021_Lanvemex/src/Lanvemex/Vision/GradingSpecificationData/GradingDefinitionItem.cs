@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows.Media.Imaging;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Infrastructure.Utilities;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.Shape;
 using Lanvemex.Components.Infrastructure;

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Common;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
+using static Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
 using Lanvemex.Components.Technic;
 using PresserFootRanges = Lanvemex.Components.Technic.PresserFootRanges;
 

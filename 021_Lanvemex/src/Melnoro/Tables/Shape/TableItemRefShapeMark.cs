@@ -20,7 +20,7 @@ using Lanvemex.Components.Commands;
 using System.Windows;
 using Lanvemex.Components.Infrastructure.ExtensionMethods;
 using Lanvemex.Components.Wpf.DesignControls.Mark;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Design;
 using Lanvemex.Components.Data.Design.Controls.Cursors.Examination;
 using Lanvemex.Components.Data.PatternData.Tables.Port;

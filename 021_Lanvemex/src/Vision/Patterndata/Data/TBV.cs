@@ -4,7 +4,7 @@ using System.Xml.Linq;
 using System.Collections.Generic;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Start;

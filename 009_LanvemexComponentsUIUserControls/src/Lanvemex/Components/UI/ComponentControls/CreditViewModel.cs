@@ -3,7 +3,7 @@ namespace Lanvemex.Components.UI.ComponentControls
   using System.Windows.Media;
 
   using Lanvemex.Components.Infrastructure;
-  using Lanvemex.Components.Infrastructure.ApplicationSettings;
+  using static Lanvemex.Components.Infrastructure.ApplicationSettings;
 
   /// <summary>Credit view model</summary>
   public class CreditViewModel : ViewModelBase, IEventAggregatorConsumer<CoinChangedMessage>

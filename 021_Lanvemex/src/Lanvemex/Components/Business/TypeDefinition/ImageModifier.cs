@@ -1,5 +1,5 @@
 using Lanvemex.Components.Business.SequenceDesigner;
-using Lanvemex.ImageLibrary;
+using static Lanvemex.ImageLibrary;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Formatter;
 using Lanvemex.Components.Data.PatternData.Tables;
 using System;

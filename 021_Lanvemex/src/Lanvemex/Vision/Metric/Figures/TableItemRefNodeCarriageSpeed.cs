@@ -8,7 +8,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.DataTask;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Extensions;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;

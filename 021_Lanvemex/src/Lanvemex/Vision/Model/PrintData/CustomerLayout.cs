@@ -1,7 +1,7 @@
 using Lanvemex.Components.Core;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.PrintData;
 using System;
 using System.IO;

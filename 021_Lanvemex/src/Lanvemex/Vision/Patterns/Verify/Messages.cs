@@ -4,7 +4,7 @@ using System.Linq;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Native.LibraryEx;
-using Lanvemex.ImageLibrary;
+using static Lanvemex.ImageLibrary;
 
 namespace Lanvemex.Vision.Patterns.Verify
 {

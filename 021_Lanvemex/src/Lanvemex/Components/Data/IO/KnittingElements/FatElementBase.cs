@@ -1,6 +1,6 @@
 using Ionic.Zip;
 using Lanvemex.Components.Data.IO.ZIP;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.IO;
 using Lanvemex.Components.MessageWindows;
 using System;

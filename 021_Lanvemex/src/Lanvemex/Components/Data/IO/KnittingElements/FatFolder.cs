@@ -11,7 +11,7 @@ using System.Windows.Media.Imaging;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.IO.CalibrationsDataIO;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Business.Importers.M1Import;
 using Lanvemex.Properties;

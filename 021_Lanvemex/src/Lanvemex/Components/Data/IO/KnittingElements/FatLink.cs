@@ -6,7 +6,7 @@ using System.Xml.Linq;
 using System.Runtime.CompilerServices;
 using System.Linq;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace Lanvemex.Components.Data.IO.KnittingElements
 {

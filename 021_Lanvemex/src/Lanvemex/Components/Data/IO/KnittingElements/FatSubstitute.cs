@@ -11,7 +11,7 @@ using System.Windows.Media.Imaging;
 using System.Xml.Linq;
 using Common.ExtensionMethods;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Factories;
 

@@ -16,7 +16,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     using System.Threading.Tasks;
     using System.Xml.Linq;
     using Lanvemex.Components.Data.PatternData;
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.KnittingElement;
     using Lanvemex.Components.Infrastructure;
 

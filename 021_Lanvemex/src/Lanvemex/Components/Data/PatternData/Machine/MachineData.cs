@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Xml.Linq;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Utility;
 using static Lanvemex.Components.Data.PatternData.Machine.MachineChangedMessage;

@@ -1,5 +1,5 @@
 using System.Linq;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using System.Xml.Linq;
 using System;
 using WarningType = Lanvemex.Components.Data.PatternData.FileReport.WarningType;

@@ -1,8 +1,8 @@
 using Ionic.Zip;
 using Ionic.Zlib;
 using Lanvemex.Components.Data.IO.KnittingElements;
-using Lanvemex.Components.Data.PatternData.FileMetaBlock;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileMetaBlock;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.Pattern;

@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     using System.Xml.Linq;
     using Lanvemex.Components.Data.Key;
     using Lanvemex.Components.Data.Key.Collections;
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.State;
 
     #endregion

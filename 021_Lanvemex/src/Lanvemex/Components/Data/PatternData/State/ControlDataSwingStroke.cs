@@ -1,5 +1,5 @@
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {

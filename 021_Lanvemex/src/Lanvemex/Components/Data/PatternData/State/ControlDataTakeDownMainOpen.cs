@@ -1,6 +1,6 @@
 using System;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using static Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
 
 namespace Lanvemex.Components.Data.PatternData.State

@@ -2,7 +2,7 @@ using System;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
 using System.Xml.Linq;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Native;
 using Lanvemex.Components.Native.Algorism;

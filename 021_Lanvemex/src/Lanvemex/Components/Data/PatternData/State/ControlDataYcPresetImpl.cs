@@ -1,5 +1,5 @@
 using System.Xml.Linq;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {

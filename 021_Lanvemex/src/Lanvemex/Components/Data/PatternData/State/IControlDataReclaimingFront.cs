@@ -4,7 +4,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     using Lanvemex.Components.Data.Key;
     using Lanvemex.Components.Data.Key.Collections;
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
 
     #endregion
 

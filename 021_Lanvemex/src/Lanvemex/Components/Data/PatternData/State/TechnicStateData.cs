@@ -4,7 +4,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.PatternData;
     using Lanvemex.Components.Data.PatternData.Config;
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.KnittingElement;
     using Lanvemex.Components.Data.PatternData.Machine;
     using Lanvemex.Components.Data.PatternData.Pattern;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
+using static Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {

@@ -4,7 +4,7 @@ using System.Xml.Linq;
 using Cmd = Lanvemex.Components.Data.PatternData.Basic;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Infrastructure;

@@ -4,7 +4,7 @@ using LanvemexS=Lanvemex.Components.Native.Strings;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Infrastructure;
 using System.Xml.Linq;
 using Lanvemex.Visionware;

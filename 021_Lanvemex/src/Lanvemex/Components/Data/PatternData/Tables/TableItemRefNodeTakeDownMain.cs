@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 using System.Xml.Linq;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Infrastructure.Books;

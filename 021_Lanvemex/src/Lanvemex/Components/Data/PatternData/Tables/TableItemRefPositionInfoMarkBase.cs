@@ -1,4 +1,4 @@
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Resources.Localization;
 using System;
 using System.ComponentModel;

@@ -9,7 +9,7 @@ using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.Images;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using System.Xml.Serialization;
 
 

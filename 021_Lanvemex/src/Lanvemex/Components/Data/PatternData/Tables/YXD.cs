@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
   using System.Xml.Linq;
-  using Lanvemex.Components.Data.PatternData.FileReport;
+  using static Lanvemex.Components.Data.PatternData.FileReport;
   using System;
   using System.Collections.Generic;
 

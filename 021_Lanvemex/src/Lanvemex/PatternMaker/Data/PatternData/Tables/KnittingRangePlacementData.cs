@@ -7,7 +7,7 @@ using System.Xml.Linq;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace Lanvemex.PatternMaker.Data.PatternData.Tables
 {

@@ -1,7 +1,7 @@
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.FileIO;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Measurement;
 using Lanvemex.Components.Data.PatternData.Shape;

@@ -3,7 +3,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
     using Lanvemex;
     using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.PatternData;
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.IO;
     using System.Collections;

@@ -6,10 +6,10 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Pattern;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
 
-namespace Lanvemex.Vision.Source.Pattern.Tables
+namespace Lanvemex.Vision.Pattern.Tables
 {
 	/// <summary>
 	/// One entry of a second stitch-length table, tied to a design region by its key. Edits are

@@ -2,7 +2,7 @@ using System;
 using System.Xml.Linq;
 using Lanvemex;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Infrastructure.Misc.Extensions;
 

@@ -15,7 +15,7 @@ using System.Windows.Shapes;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.PrintData;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.ImageLibrary;
+using static Lanvemex.ImageLibrary;
 using Lanvemex.Vision.Utility;
 using Lanvemex.Components.UI.UserControls;
 using Image = System.Windows.Controls.Image;

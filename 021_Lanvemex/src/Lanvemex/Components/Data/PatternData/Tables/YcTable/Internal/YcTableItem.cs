@@ -8,7 +8,7 @@ using Lanvemex.Components.Data.Model;
 using Lanvemex.Components.Data.Pattern.Logic;
 using Lanvemex.Components.Data.PatternData.WorkingArea;
 using Lanvemex.Components.Data.PatternData.WorkingArea.Internal;
-using Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Integrity;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.FileStorage;

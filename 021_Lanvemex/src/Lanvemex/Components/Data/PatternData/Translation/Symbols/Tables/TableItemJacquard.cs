@@ -5,8 +5,8 @@ using System.Xml.Linq;
 
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FileReport;
-using Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
+using static Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.Tables;
 
