@@ -143,7 +143,7 @@ namespace A
       }
     }
 
-    public event EventHandler<Lanvemex.Components.Infrastructure.EventArgs<KnittingElementRegionDataProperties>> Changed
+    public event EventHandler<Lanvemex.EventArgs<KnittingElementRegionDataProperties>> Changed
     {
       add
       {

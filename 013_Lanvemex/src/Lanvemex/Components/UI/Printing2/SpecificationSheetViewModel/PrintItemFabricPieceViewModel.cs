@@ -816,42 +816,42 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
             {
                 if (sender.Equals(_startInteractionCanvas.Interaction))
                 {
-                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Start, e.Space, e.Vertical, e.Horizontal));
+                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Start, e.Value1, e.Value2, e.Value3));
                 }
             }
             if (_summaryInteractionCanvas != null)
             {
                 if (sender.Equals(_summaryInteractionCanvas.Interaction))
                 {
-                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Summary, e.Space, e.Vertical, e.Horizontal));
+                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Summary, e.Value1, e.Value2, e.Value3));
                 }
             }
             if (_marksInteractionCanvas != null)
             {
                 if (sender.Equals(_marksInteractionCanvas.Interaction))
                 {
-                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Marks, e.Space, e.Vertical, e.Horizontal));
+                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Marks, e.Value1, e.Value2, e.Value3));
                 }
             }
             if (_knittingBehaviorRangesInteractionCanvas != null)
             {
                 if (sender.Equals(_knittingBehaviorRangesInteractionCanvas.Interaction))
                 {
-                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.KnittingRanges, e.Space, e.Vertical, e.Horizontal));
+                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.KnittingRanges, e.Value1, e.Value2, e.Value3));
                 }
             }
             if (_vectorInteractionCanvas != null)
             {
                 if (sender.Equals(_vectorInteractionCanvas.Interaction))
                 {
-                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Vector, e.Space, e.Vertical, e.Horizontal));
+                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Vector, e.Value1, e.Value2, e.Value3));
                 }
             }
             if (_fSummaryCanvas != null)
             {
                 if (sender.Equals(_fSummaryCanvas))
                 {
-                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.BaseContour, e.Space, e.Vertical, e.Horizontal));
+                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.BaseContour, e.Value1, e.Value2, e.Value3));
                 }
             }
         }

@@ -1,0 +1,39 @@
+using System;
+using System.Linq.Expressions;
+using System.Reflection;
+
+namespace Lanvemex.Components.Infrastructure
+{
+    /// <summary>
+    /// Property names and binding paths taken from lambdas, so renaming a property also renames
+    /// its bindings, sort descriptions and change checks.
+    /// </summary>
+    public static class Property
+    {
+        /// <summary>
+        /// The property path of a lambda such as () =&gt; dummyItem.Item.Distance: the chain of
+        /// properties read from the last field or value it starts at, here "Item.Distance".
+        /// </summary>
+        public static string NameOf<T>(Expression<Func<T>> expression)
+        {
+            var member = (MemberExpression)expression.Body;
+            string path = member.Member.Name;
+            while (member.Expression is MemberExpression owner && owner.Member is PropertyInfo)
+            {
+                path = owner.Member.Name + "." + path;
+                member = owner;
+            }
+
+            return path;
+        }
+
+        /// <summary>
+        /// Whether a PropertyChanged notification for changedPropertyName concerns propertyName.
+        /// An empty or null name announces that all properties changed.
+        /// </summary>
+        public static bool ChangedValidation(this string changedPropertyName, string propertyName)
+        {
+            return string.IsNullOrEmpty(changedPropertyName) || changedPropertyName == propertyName;
+        }
+    }
+}
