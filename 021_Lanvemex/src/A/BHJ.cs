@@ -637,7 +637,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_StitchDensityNeedles", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_StitchDensityNeedles", ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.StitchDensityRows:
@@ -647,7 +647,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_StitchDensityRows", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_StitchDensityRows", ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.IsStitchDensityInInch:
@@ -657,7 +657,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_IsStitchDensityInInch", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_IsStitchDensityInInch", ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.IsHelpingGridVisible:
@@ -667,7 +667,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_IsHelpingGridVisible", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_IsHelpingGridVisible", ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.IsIntermediateGridVisible:
@@ -677,7 +677,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_IsIntermediateGridVisible", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_IsIntermediateGridVisible", ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.IsMainGridVisible:
@@ -687,7 +687,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_IsMainGridVisible", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_IsMainGridVisible", ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.IsGridVisible:
@@ -697,7 +697,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_IsGridVisible", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_IsGridVisible", ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.GridOffsetX:
@@ -707,7 +707,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_GridOffsetX", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_GridOffsetX", ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.GridOffsetY:
@@ -717,7 +717,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_GridOffsetY", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_GridOffsetY", ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.ColorHelpingGrid:
@@ -730,7 +730,7 @@ namespace A
 						}
 						catch
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_ColorHelpingGrid", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_ColorHelpingGrid", ErrorType.Schema, false);
 							break;
 						}
 					}
@@ -744,7 +744,7 @@ namespace A
 						}
 						catch
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_ColorIntermediateGrid", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_ColorIntermediateGrid", ErrorType.Schema, false);
 							break;
 						}
 					}
@@ -758,7 +758,7 @@ namespace A
 						}
 						catch
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_ColorMainGrid", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_ColorMainGrid", ErrorType.Schema, false);
 							break;
 						}
 					}
@@ -769,7 +769,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_StepHelpingGrid", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_StepHelpingGrid", ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.StepIntermediateGrid:
@@ -779,7 +779,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_StepIntermediateGrid", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_StepIntermediateGrid", ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.StepMainGrid:
@@ -789,7 +789,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_StepMainGrid", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "PatternDataStateCommon_MODIFY_StepMainGrid", ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.ColorModuleFrontiers:
@@ -802,7 +802,7 @@ namespace A
 						}
 						catch
 						{
-							FileReportLog.AddError(node.Name.LocalName, DataKey.ColorModuleFrontiers, ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, DataKey.ColorModuleFrontiers, ErrorType.Schema, false);
 							break;
 						}
 					}
@@ -813,7 +813,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, DataKey.IsShowModuleFrontiers, ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, DataKey.IsShowModuleFrontiers, ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.IsTwoPieces:
@@ -823,7 +823,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, "§ÖÁØÂ§ÿ¿ڷÞۯÊͿ", ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, "§ÖÁØÂ§ÿ¿ڷÞۯÊͿ", ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.m1:
@@ -833,7 +833,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, DataKey.m1, ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, DataKey.m1, ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.n3:
@@ -843,7 +843,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, DataKey.n3, ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, DataKey.n3, ErrorType.Schema, false);
 						}
 						break;
 					case DataKey.n2:
@@ -853,7 +853,7 @@ namespace A
 						}
 						else
 						{
-							FileReportLog.AddError(node.Name.LocalName, DataKey.n2, ErrorType.Schema, false);
+							FileReport.AddError(node.Name.LocalName, DataKey.n2, ErrorType.Schema, false);
 						}
 						break;
 					// Reading StartData creates and stores a JBV when none exists yet, so the
@@ -873,7 +873,7 @@ namespace A
 						}
 						break;
 					default:
-						FileReportLog.AddWarning(node.Name.LocalName, item.Name.LocalName, WarningType.UnknownElement);
+						FileReport.AddWarning(node.Name.LocalName, item.Name.LocalName, WarningType.UnknownElement);
 						break;
 					// These keys are accepted and discarded, so they raise no unknown-element
 					// warning and are never restored.
@@ -884,7 +884,7 @@ namespace A
 				}
 				break;
 			default:
-				FileReportLog.AddError(node.Name.LocalName, "մمհىéԴԤ", ErrorType.Schema, false);
+				FileReport.AddError(node.Name.LocalName, "մمհىéԴԤ", ErrorType.Schema, false);
 				break;
 			}
 			return true;

@@ -138,7 +138,7 @@ namespace A
                                         {
                                             break;
                                         }
-                                        FileReportLog.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Overwrite, false);
+                                        FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Overwrite, false);
                                         break;
                                     }
 
@@ -146,7 +146,7 @@ namespace A
                                 // reported only as a warning.
                                 default:
                                     {
-                                        FileReportLog.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.Unknown);
+                                        FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.Unknown);
                                         break;
                                     }
                             }
@@ -155,7 +155,7 @@ namespace A
                     default:
                         // A missing version attribute skips everything silently, but an unknown
                         // version is logged against SchemaType.
-                        FileReportLog.AddError(node.Name.LocalName, "SchemaType", ErrorType.Overwrite, false);
+                        FileReport.AddError(node.Name.LocalName, "SchemaType", ErrorType.Overwrite, false);
                         break;
                 }
             }

@@ -129,7 +129,7 @@ namespace A
                                         {
                                             break;
                                         }
-                                        FileReportLog.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Overwrite, false);
+                                        FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Overwrite, false);
                                         break;
                                     }
 
@@ -140,7 +140,7 @@ namespace A
 
                                     default:
                                     {
-                                        FileReportLog.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.Unknown);
+                                        FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.Unknown);
                                         break;
                                     }
                                 }
@@ -148,7 +148,7 @@ namespace A
                         }
                         break;
                     default:
-                        FileReportLog.AddError(node.Name.LocalName, "SchemaType", ErrorType.Overwrite, false);
+                        FileReport.AddError(node.Name.LocalName, "SchemaType", ErrorType.Overwrite, false);
                         break;
                 }
             }

@@ -130,7 +130,7 @@ namespace A
                                         {
                                             break;
                                         }
-                                        FileReportLog.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Overwrite, false);
+                                        FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Overwrite, false);
                                         break;
                                     }
 
@@ -138,14 +138,14 @@ namespace A
                                 // reported only as a warning.
                                 default:
                                     {
-                                        FileReportLog.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.Unknown);
+                                        FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.Unknown);
                                         break;
                                     }
                             }
                         }
                         break;
                     default:
-                        FileReportLog.AddError(node.Name.LocalName, "SchemaType", ErrorType.Overwrite, false);
+                        FileReport.AddError(node.Name.LocalName, "SchemaType", ErrorType.Overwrite, false);
                         break;
                 }
             }

@@ -835,7 +835,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
         // once.
         if (version == null)
         {
-            FileReportLog.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.CantParseVersion, ParseError);
+            FileReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.CantParseVersion, ParseError);
             return false;
         }
 
@@ -849,7 +849,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                 {
                     if (!ushort.TryParse(attr.Value, out ushort vresult))
                     {
-                        FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseUShortValue, ParseError);
+                        FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseUShortValue, ParseError);
                     }
                     else
                     {
@@ -860,7 +860,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                 {
                     if (!System.Enum.TryParse<Lanvemex.Components.Data.PatternData.Tables.WMNType>(attr.Value, out WMNType typedProductTye))
                     {
-                        FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseEnumValue, ParseError);
+                        FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseEnumValue, ParseError);
                     }
                     else
                     {
@@ -871,7 +871,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                 {
                     if (!ushort.TryParse(attr.Value, out ushort vresult))
                     {
-                        FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseUShortValue, ParseError);
+                        FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseUShortValue, ParseError);
                     }
                     else
                     {
@@ -882,7 +882,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                 {
                     if (!ushort.TryParse(attr.Value, out ushort vresult))
                     {
-                        FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseUShortValue, ParseError);
+                        FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseUShortValue, ParseError);
                     }
                     else
                     {
@@ -893,7 +893,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                 {
                     if (!ushort.TryParse(attr.Value, out ushort vresult))
                     {
-                        FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseUShortValue, ParseError);
+                        FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseUShortValue, ParseError);
                     }
                     else
                     {
@@ -904,7 +904,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                 {
                     if (!ushort.TryParse(attr.Value, out ushort vresult))
                     {
-                        FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseUShortValue, ParseError);
+                        FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseUShortValue, ParseError);
                     }
                     else
                     {
@@ -915,7 +915,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                 {
                     if (!byte.TryParse(attr.Value, out byte vresult))
                     {
-                        FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseByteValue, ParseError);
+                        FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseByteValue, ParseError);
                     }
                     else
                     {
@@ -926,7 +926,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                 {
                     if (!ushort.TryParse(attr.Value, out ushort vresult))
                     {
-                        FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseUShortValue, ParseError);
+                        FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseUShortValue, ParseError);
                     }
                     else
                     {
@@ -937,7 +937,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                 {
                     if (!byte.TryParse(attr.Value, out byte vresult))
                     {
-                        FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseByteValue, ParseError);
+                        FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseByteValue, ParseError);
                     }
                     else
                     {
@@ -948,7 +948,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                 {
                     if (!byte.TryParse(attr.Value, out byte vresult))
                     {
-                        FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseByteValue, ParseError);
+                        FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseByteValue, ParseError);
                     }
                     else
                     {
@@ -959,7 +959,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                 {
                     if (!byte.TryParse(attr.Value, out byte vresult))
                     {
-                        FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseByteValue, ParseError);
+                        FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseByteValue, ParseError);
                     }
                     else
                     {
@@ -968,7 +968,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                 }
                 else if (name != LegacyVersionAttributeName)
                 {
-                    FileReportLog.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.DataNotUsed);
+                    FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.DataNotUsed);
                 }
             }
 
@@ -987,7 +987,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                                 // A key that cannot be parsed, or an IsEnabled value that cannot
                                 // be parsed, stops the whole load. Errors in other attributes are
                                 // only logged, and loading goes on.
-                                FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseKeyValue, CriticalParseError);
+                                FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseKeyValue, CriticalParseError);
                                 return false;
                             }
 
@@ -1019,7 +1019,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                             }
                             catch (Exception ex)
                             {
-                                FileReportLog.AddError(
+                                FileReport.AddError(
                                     node.Name.LocalName,
                                     attr.Name.LocalName,
                                     ErrorType.CantParseColorValue,
@@ -1035,7 +1035,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                         {
                             if (!bool.TryParse(attr.Value, out bool flag))
                             {
-                                FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseBoolValue, CriticalParseError);
+                                FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseBoolValue, CriticalParseError);
                                 return false;
                             }
 
@@ -1045,7 +1045,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                         {
                             if (!bool.TryParse(attr.Value, out bool flag))
                             {
-                                FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseBoolValue, ParseError);
+                                FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseBoolValue, ParseError);
                                 continue;
                             }
 
@@ -1055,7 +1055,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                         {
                             if (!bool.TryParse(attr.Value, out bool flag))
                             {
-                                FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseBoolValue, ParseError);
+                                FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseBoolValue, ParseError);
                                 continue;
                             }
 
@@ -1065,7 +1065,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                         {
                             if (!bool.TryParse(attr.Value, out bool flag))
                             {
-                                FileReportLog.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseBoolValue, ParseError);
+                                FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.CantParseBoolValue, ParseError);
                             }
                             else
                             {
@@ -1077,7 +1077,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                     continue;
                 }
 
-                FileReportLog.AddWarning(node.Name.LocalName, childNode.Name.LocalName, WarningType.DataNotUsed);
+                FileReport.AddWarning(node.Name.LocalName, childNode.Name.LocalName, WarningType.DataNotUsed);
             }
 
             // Legacy files may leave the description out. It is set to empty so that IsEqual and
@@ -1088,7 +1088,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
             }
 
             // A legacy load reports success even when single attributes failed to parse. Those
-            // failures are recorded only in FileReportLog.
+            // failures are recorded only in FileReport.
             return true;
         }
 
@@ -1100,7 +1100,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                 // below are matched case-sensitively.
                 if (!System.Enum.TryParse<XmlFormat>(attr.Name.LocalName, true, out XmlFormat attributeType))
                 {
-                    FileReportLog.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.DataNotUsed);
+                    FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.DataNotUsed);
                     continue;
                 }
 
@@ -1112,7 +1112,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                         // before is lost.
                         if (!System.Enum.TryParse<Lanvemex.Components.Data.PatternData.Tables.TableItemTakeDownMainType>(attr.Value, out this.__part_type))
                         {
-                            FileReportLog.AddError(node.Name.LocalName, attributeType, ErrorType.CantParseEnumValue, ParseError);
+                            FileReport.AddError(node.Name.LocalName, attributeType, ErrorType.CantParseEnumValue, ParseError);
                         }
                         break;
 
@@ -1123,7 +1123,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                         {
                             if (!ushort.TryParse(attr.Value, out ushort vresult))
                             {
-                                FileReportLog.AddError(node.Name.LocalName, attributeType, ErrorType.CantParseUShortValue, ParseError);
+                                FileReport.AddError(node.Name.LocalName, attributeType, ErrorType.CantParseUShortValue, ParseError);
                             }
                             else
                             {
@@ -1140,7 +1140,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                         break;
 
                     default:
-                        FileReportLog.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.DataNotUsed);
+                        FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.DataNotUsed);
                         break;
                 }
             }
@@ -1149,7 +1149,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
             {
                 if (!System.Enum.TryParse<XmlFormat>(childNode.Name.LocalName, out XmlFormat elementType))
                 {
-                    FileReportLog.AddWarning(node.Name.LocalName, childNode.Name.LocalName, WarningType.DataNotUsed);
+                    FileReport.AddWarning(node.Name.LocalName, childNode.Name.LocalName, WarningType.DataNotUsed);
                     continue;
                 }
 
@@ -1191,7 +1191,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                         break;
 
                     default:
-                        FileReportLog.AddWarning(node.Name.LocalName, elementType.ToString(), WarningType.DataNotUsed);
+                        FileReport.AddWarning(node.Name.LocalName, elementType.ToString(), WarningType.DataNotUsed);
                         break;
                 }
             }
@@ -1200,7 +1200,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
         }
 
         // An unknown version is logged, yet the method still returns true with nothing loaded.
-        FileReportLog.AddError(node.Name.LocalName, StringPool.Get(305), ErrorType.UnknownVersion, ParseError);
+        FileReport.AddError(node.Name.LocalName, StringPool.Get(305), ErrorType.UnknownVersion, ParseError);
 
         return true;
     }

@@ -92,14 +92,14 @@ namespace Vision.Tables
 			// A missing version attribute is an error and the load fails, returning false.
 			if (version == null)
 			{
-				FileReportLog.AddEntry(node.GetPath(), node.GetPath(), ErrorType.Error, true);
+				FileReport.AddError(node.GetPath(), node.GetPath(), ErrorType.Error, true);
 				return false;
 			}
 			// An unknown version is reported as an error, but true is still returned and no items
 			// are read, so the caller sees success with an empty load.
 			if (version.Value != 0)
 			{
-				FileReportLog.AddEntry(node.GetPath(), App.vision_FED_FED_EDS_TableXmlDataFileOpenOrSaveFailed60746, ErrorType.Error, true);
+				FileReport.AddError(node.GetPath(), App.vision_FED_FED_EDS_TableXmlDataFileOpenOrSaveFailed60746, ErrorType.Error, true);
 				return true;
 			}
 			foreach (var element in node.Elements())

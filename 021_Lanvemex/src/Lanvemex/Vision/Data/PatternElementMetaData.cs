@@ -581,7 +581,7 @@ namespace Lanvemex.Vision.Data
                     // TryParse is called without ignoreCase.
                     if (!Enum.TryParse<MetaDataKey>(element.Name.LocalName, out key))
                     {
-                        FileReportLog.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
+                        FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
                         continue;
                     }
                     switch (key)
@@ -597,7 +597,7 @@ namespace Lanvemex.Vision.Data
                                     Source = source;
                                     continue;
                                 }
-                                FileReportLog.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
+                                FileReport.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
                                 continue;
                             }
                         case MetaDataKey.m4:
@@ -608,7 +608,7 @@ namespace Lanvemex.Vision.Data
                                 SourceRegionId = new Guid?(regionId);
                                 continue;
                             }
-                            FileReportLog.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
+                            FileReport.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
                             continue;
                         case MetaDataKey.m5:
                             {
@@ -618,7 +618,7 @@ namespace Lanvemex.Vision.Data
                                     FabricType = fabricType;
                                     continue;
                                 }
-                                FileReportLog.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
+                                FileReport.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
                                 continue;
                             }
                         case MetaDataKey.m6:
@@ -629,7 +629,7 @@ namespace Lanvemex.Vision.Data
                                     KnittingTechnology = technology;
                                     continue;
                                 }
-                                FileReportLog.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
+                                FileReport.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
                                 continue;
                             }
                         case MetaDataKey.n0:
@@ -638,7 +638,7 @@ namespace Lanvemex.Vision.Data
                                 IsFirmware = isFirmware;
                                 continue;
                             }
-                            FileReportLog.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
+                            FileReport.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
                             continue;
                         // Both FormatException from malformed base64 and any other failure are
                         // turned into an invalid-value report, so loading continues.
@@ -650,7 +650,7 @@ namespace Lanvemex.Vision.Data
                             }
                             catch
                             {
-                                FileReportLog.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
+                                FileReport.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
                                 continue;
                             }
                         case MetaDataKey.m9:
@@ -659,7 +659,7 @@ namespace Lanvemex.Vision.Data
                                 IsThumbnailFixed = isThumbnailFixed;
                                 continue;
                             }
-                            FileReportLog.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
+                            FileReport.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
                             continue;
                         // A history entry that cannot be loaded stops the whole load with false.
                         // Entries read before it stay in the history. Entries are appended to the
@@ -681,7 +681,7 @@ namespace Lanvemex.Vision.Data
                                 Id = id;
                                 continue;
                             }
-                            FileReportLog.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
+                            FileReport.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
                             continue;
                         case MetaDataKey.m7:
                             {
@@ -691,7 +691,7 @@ namespace Lanvemex.Vision.Data
                                     Key = elementKey;
                                     continue;
                                 }
-                                FileReportLog.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
+                                FileReport.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
                                 continue;
                             }
                         case MetaDataKey.n1:
@@ -712,7 +712,7 @@ namespace Lanvemex.Vision.Data
                                 IsUsed = isUsed;
                                 continue;
                             }
-                            FileReportLog.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
+                            FileReport.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
                             continue;
                         case MetaDataKey.n7:
                             try
@@ -722,7 +722,7 @@ namespace Lanvemex.Vision.Data
                             }
                             catch (Exception)
                             {
-                                FileReportLog.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
+                                FileReport.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
                                 continue;
                             }
                         case MetaDataKey.n9:
@@ -733,7 +733,7 @@ namespace Lanvemex.Vision.Data
                                     SourceStateKind = stateKind;
                                     continue;
                                 }
-                                FileReportLog.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
+                                FileReport.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
                                 continue;
                             }
                         case MetaDataKey.k0:
@@ -742,7 +742,7 @@ namespace Lanvemex.Vision.Data
                                 IsRepetition = isRepetition;
                                 continue;
                             }
-                            FileReportLog.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
+                            FileReport.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
                             continue;
                         case MetaDataKey.k1:
                             {
@@ -752,19 +752,19 @@ namespace Lanvemex.Vision.Data
                                     SingleShapeKey = shapeKey;
                                     continue;
                                 }
-                                FileReportLog.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
+                                FileReport.AddError(node.Name.LocalName, key.ToString(), ErrorType.InvalidValue, false);
                                 continue;
                             }
                     }
                     // Reached only by keys that have no case above, such as m1, m2 or v appearing
                     // as a child element. These are reported as unknown, just like names that
                     // match no key.
-                    FileReportLog.AddWarning(node.Name.LocalName, key.ToString(), WarningType.UnknownElement);
+                    FileReport.AddWarning(node.Name.LocalName, key.ToString(), WarningType.UnknownElement);
                 }
             }
             else
             {
-                FileReportLog.AddError(node.Name.LocalName, HUJ.J(305), ErrorType.UnsupportedVersion, false);
+                FileReport.AddError(node.Name.LocalName, HUJ.J(305), ErrorType.UnsupportedVersion, false);
             }
             return true;
         }

@@ -843,7 +843,7 @@ namespace Lanvemex.Vision.PatternModel
             // starting with a digit from 1 upward passes this check.
             if (versionAttribute == null || string.CompareOrdinal(versionAttribute.Value, "1") < 0)
             {
-                FileReportLog.ReportMissingAttribute(node.Name.LocalName, XmlNodeNames.v, ErrorType.MissingAttribute, false);
+                FileReport.AddError(node.Name.LocalName, XmlNodeNames.v, ErrorType.MissingAttribute, false);
                 return false;
             }
             XAttribute schemaAttribute = node.Attribute(XmlNodeNames.schema.ToString());
@@ -852,7 +852,7 @@ namespace Lanvemex.Vision.PatternModel
                 string schemaName = schemaAttribute.Value;
                 if (!StorageSchemaNames.IsSupported(schemaName))
                 {
-                    FileReportLog.ReportInvalidAttribute(node.Name.LocalName, XmlNodeNames.schema.ToString(), ErrorType.InvalidAttribute, schemaName, false);
+                    FileReport.AddError(node.Name.LocalName, XmlNodeNames.schema.ToString(), ErrorType.InvalidAttribute, schemaName, false);
                     return false;
                 }
             }
@@ -869,7 +869,7 @@ namespace Lanvemex.Vision.PatternModel
                     XmlNodeNames childName;
                     if (!Enum.TryParse(child.Name.LocalName, out childName))
                     {
-                        FileReportLog.ReportUnknownElement(node.Name.LocalName, child.Name.LocalName, WarningType.UnknownElement);
+                        FileReport.AddWarning(node.Name.LocalName, child.Name.LocalName, WarningType.UnknownElement);
                         continue;
                     }
                     switch (childName)
@@ -890,12 +890,12 @@ namespace Lanvemex.Vision.PatternModel
                                 return false;
                             continue;
                     }
-                    FileReportLog.ReportUnknownElement(node.Name.LocalName, childName.ToString(), WarningType.UnknownElement);
+                    FileReport.AddWarning(node.Name.LocalName, childName.ToString(), WarningType.UnknownElement);
                 }
             }
             else
             {
-                FileReportLog.ReportError(node.Name.LocalName, "Trying to read invalid fileversion", ErrorType.InvalidVersion, false);
+                FileReport.AddError(node.Name.LocalName, "Trying to read invalid fileversion", ErrorType.InvalidVersion, false);
             }
 
             return true;

@@ -248,12 +248,12 @@ namespace Lanvemex.Vision.TablesGridView
                             // known key is reported as unexpected but otherwise ignored.
                             if (result2 != XmlKey.v)
                             {
-                                FileReportLog.ReportWarning(node.Name.LocalName, item.Name.LocalName, WarningType.UnexpectedAttribute);
+                                FileReport.AddWarning(node.Name.LocalName, item.Name.LocalName, WarningType.UnexpectedAttribute);
                             }
                         }
                         else
                         {
-                            FileReportLog.ReportWarning(node.Name.LocalName, item.Name.LocalName, WarningType.UnknownAttribute);
+                            FileReport.AddWarning(node.Name.LocalName, item.Name.LocalName, WarningType.UnknownAttribute);
                         }
                     }
                     foreach (XElement item2 in node.Elements())
@@ -262,7 +262,7 @@ namespace Lanvemex.Vision.TablesGridView
                         // matched ignoring case.
                         if (!Enum.TryParse<XmlKey>(item2.Name.LocalName, out var result3))
                         {
-                            FileReportLog.ReportWarning(node.Name.LocalName, item2.Name.LocalName, WarningType.UnknownElement);
+                            FileReport.AddWarning(node.Name.LocalName, item2.Name.LocalName, WarningType.UnknownElement);
                         }
                         else if (result3 == XmlKey.n0)
                         {
@@ -276,7 +276,7 @@ namespace Lanvemex.Vision.TablesGridView
                                     case XmlKey.t0:
                                         if (!Enum.TryParse<TableKind>(item3.Value, out tableKind))
                                         {
-                                            FileReportLog.ReportError(node.Name.LocalName, result3, ErrorType.InvalidValue, false);
+                                            FileReport.AddError(node.Name.LocalName, result3, ErrorType.InvalidValue, false);
                                         }
                                         break;
                                     case XmlKey.t1:
@@ -292,7 +292,7 @@ namespace Lanvemex.Vision.TablesGridView
                                         // writes.
                                         if (!ArrayExtension.TryParse<Key16>(item3.Value, '|', ref keys))
                                         {
-                                            FileReportLog.ReportError(node.Name.LocalName, result3, ErrorType.InvalidValue, false);
+                                            FileReport.AddError(node.Name.LocalName, result3, ErrorType.InvalidValue, false);
                                         }
                                         else
                                         {
@@ -303,32 +303,32 @@ namespace Lanvemex.Vision.TablesGridView
                                         break;
                                     }
                                     default:
-                                        FileReportLog.ReportWarning(node.Name.LocalName, item3.Name.LocalName, WarningType.UnexpectedAttribute);
+                                        FileReport.AddWarning(node.Name.LocalName, item3.Name.LocalName, WarningType.UnexpectedAttribute);
                                         break;
                                     }
                                 }
                                 else
                                 {
-                                    FileReportLog.ReportWarning(node.Name.LocalName, item3.Name.LocalName, WarningType.UnknownAttribute);
+                                    FileReport.AddWarning(node.Name.LocalName, item3.Name.LocalName, WarningType.UnknownAttribute);
                                 }
                             }
                         }
                         else
                         {
-                            FileReportLog.ReportWarning(node.Name.LocalName, result3.ToString(), WarningType.UnexpectedElement);
+                            FileReport.AddWarning(node.Name.LocalName, result3.ToString(), WarningType.UnexpectedElement);
                         }
                     }
                     break;
                 }
                 // Unknown versions are reported and skipped, and the call still returns true.
                 default:
-                    FileReportLog.ReportError(node.Name.LocalName, nameof(XmlKey.v), ErrorType.UnsupportedVersion, false);
+                    FileReport.AddError(node.Name.LocalName, nameof(XmlKey.v), ErrorType.UnsupportedVersion, false);
                     break;
                 }
             }
             else
             {
-                FileReportLog.ReportError(node.Name.LocalName, node.Name.ToString(), ErrorType.MissingAttribute, false);
+                FileReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.MissingAttribute, false);
                 // A missing version is only reported. The method still returns true and loads
                 // nothing.
                 return true;

@@ -268,7 +268,7 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 			switch ((int)xAttribute)
 			{
 			default:
-				FileReportLog.AddError(node.Name.ToString(), "Version", ErrorType.UnsupportedVersion, true);
+				FileReport.AddError(node.Name.ToString(), "Version", ErrorType.UnsupportedVersion, true);
 				break;
 			case 2:
 				foreach (XAttribute item in node.Attributes())
@@ -280,14 +280,14 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 						switch (result)
 						{
 						default:
-							FileReportLog.AddWarning(node.Name.ToString(), item.Name.ToString(), WarningType.UnknownNode);
+							FileReport.AddWarning(node.Name.ToString(), item.Name.ToString(), WarningType.UnknownNode);
 							break;
 						case StorageKey.v:
 							break;
 						case StorageKey.a0:
 							if (!int.TryParse(item.Value, out var value))
 							{
-								FileReportLog.AddError(node.Name.ToString(), item.Name.ToString(), ErrorType.InvalidValue, true);
+								FileReport.AddError(node.Name.ToString(), item.Name.ToString(), ErrorType.InvalidValue, true);
 								// An unparsable id aborts the load and returns false; later
 								// attributes and elements are not read.
 								return false;
@@ -304,14 +304,14 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 				{
 					if (!Enum.TryParse<StorageKey>(item2.Name.ToString(), out var result2))
 					{
-						FileReportLog.AddWarning(node.Name.ToString(), item2.Name.ToString(), WarningType.UnknownNode);
+						FileReport.AddWarning(node.Name.ToString(), item2.Name.ToString(), WarningType.UnknownNode);
 					}
 					else
 					{
 						switch (result2)
 						{
 						default:
-							FileReportLog.AddWarning(node.Name.ToString(), result2.ToString(), WarningType.UnknownNode);
+							FileReport.AddWarning(node.Name.ToString(), result2.ToString(), WarningType.UnknownNode);
 							break;
 						case StorageKey.n0:
 							// The nested element is loaded into whichever item is selected at this

@@ -242,21 +242,21 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 			switch ((int)xAttribute)
 			{
 			default:
-				FileReportLog.AddError(node.Name.ToString(), "Version", ErrorType.UnsupportedVersion, true);
+				FileReport.AddError(node.Name.ToString(), "Version", ErrorType.UnsupportedVersion, true);
 				break;
 			case 2:
 				foreach (XAttribute item in node.Attributes())
 				{
 					if (!Enum.TryParse<StorageKey>(item.Name.ToString(), out var result))
 					{
-						FileReportLog.AddWarning(node.Name.ToString(), item.Name.ToString(), WarningType.UnknownAttribute);
+						FileReport.AddWarning(node.Name.ToString(), item.Name.ToString(), WarningType.UnknownAttribute);
 					}
 					else
 					{
 						switch (result)
 						{
 						default:
-							FileReportLog.AddWarning(node.Name.ToString(), item.Name.ToString(), WarningType.UnknownNode);
+							FileReport.AddWarning(node.Name.ToString(), item.Name.ToString(), WarningType.UnknownNode);
 							break;
 						case StorageKey.v:
 							break;
@@ -265,7 +265,7 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 							// the clamp, which aborts on a bad id.
 							if (!bool.TryParse(item.Value, out var value))
 							{
-								FileReportLog.AddError(node.Name.ToString(), result.ToString(), ErrorType.InvalidValue, true);
+								FileReport.AddError(node.Name.ToString(), result.ToString(), ErrorType.InvalidValue, true);
 							}
 							else
 							{

@@ -78,7 +78,7 @@ namespace Lanvemex.Vision.Pattern.Tables
          int? nodeType = node.GetNodeType(null);
          if (!nodeType.HasValue)
          {
-            FileReportLog.AddErrorLog(node.Name.LocalName, node.Name.ToString(), ErrorType.UnknownElement, false);
+            FileReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.UnknownElement, false);
             return false;
          }
 
@@ -98,37 +98,37 @@ namespace Lanvemex.Vision.Pattern.Tables
                      }
                      catch (Exception ex)
                      {
-                        FileReportLog.AddErrorLog(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError,
+                        FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError,
                            string.Concat(attribute.Value, " is not a valid ", typeof(DataColor).FullName, ": ", ex.Message), false);
                      }
                      break;
                   case "isUsedInSintralFunction":
                      if (!bool.TryParse(attribute.Value, out this.m_IsUsedInSintralFunction))
-                        FileReportLog.AddErrorLog(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError, false);
+                        FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError, false);
                      break;
                   case "isFavorite":
                      if (!bool.TryParse(attribute.Value, out this.m_IsFavorite))
-                        FileReportLog.AddErrorLog(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError, false);
+                        FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError, false);
                      break;
                   case "isOverwritable":
                      if (!bool.TryParse(attribute.Value, out this.m_IsOverwritable))
-                        FileReportLog.AddErrorLog(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError, false);
+                        FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError, false);
                      break;
                   // The id is skipped here and is read elsewhere.
                   case "id":
                      break;
                   case "isInSetup":
                      if (!bool.TryParse(attribute.Value, out this.m_IsInSetup))
-                        FileReportLog.AddErrorLog(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError, false);
+                        FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError, false);
                      break;
                   case "sortIndex":
                      if (!ushort.TryParse(attribute.Value, out this.m_SortIndex))
-                        FileReportLog.AddErrorLog(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError, false);
+                        FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError, false);
                      break;
                   case "nodeType":
                      break;
                   default:
-                     FileReportLog.AddWarningLog(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+                     FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
                      break;
                }
             }
@@ -143,11 +143,11 @@ namespace Lanvemex.Vision.Pattern.Tables
                      return false;
                }
                else
-                  FileReportLog.AddWarningLog(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownSubElement);
+                  FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownSubElement);
             }
          }
          else
-            FileReportLog.AddErrorLog(node.Name.LocalName, "nodeType", ErrorType.UnknownElement, false);
+            FileReport.AddError(node.Name.LocalName, "nodeType", ErrorType.UnknownElement, false);
 
          return true;
       }

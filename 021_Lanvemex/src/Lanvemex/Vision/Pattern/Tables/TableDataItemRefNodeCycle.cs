@@ -100,7 +100,7 @@ namespace Lanvemex.Vision.Pattern.Tables
                   if (ushort.TryParse(attribute.Value, out argument))
                      this.m_Value = new ushort?(argument);
                   else
-                     FileReportLog.AddErrorLog(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError, false);
+                     FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError, false);
                }
                else if (localName == "description"){
                   this.m_Description = attribute.Value;
@@ -109,15 +109,15 @@ namespace Lanvemex.Vision.Pattern.Tables
                   // On failure TryParse still writes its out argument, so the region key is reset
                   // to its default rather than kept.
                   if (!Key16.TryParse(attribute.Value, out this.m_RegionKey))
-                     FileReportLog.AddErrorLog(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError, false);
+                     FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.FormatError, false);
                }
                else if (localName != "nodeType"){
-                  FileReportLog.AddWarningLog(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+                  FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
                }
             }
             return true;
          }
-         FileReportLog.AddErrorLog(node.Name.LocalName, "nodeType", ErrorType.UnknownElement, false);
+         FileReport.AddError(node.Name.LocalName, "nodeType", ErrorType.UnknownElement, false);
          return false;
       }
 

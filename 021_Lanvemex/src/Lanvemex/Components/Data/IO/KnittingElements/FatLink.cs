@@ -322,12 +322,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 // that is present but does not parse as a Guid is reported.
                 if (attributeId != null && !Guid.TryParse(attributeId.Value, out this.sourceId))
                 {
-                    FileReportLog.Add(XTagFatTypes.Link.ToString(), attributeId.Name.ToString(), ErrorType.Critical, false);
+                    FileReport.AddError(XTagFatTypes.Link.ToString(), attributeId.Name.ToString(), ErrorType.Critical, false);
                 }
             }
             else
             {
-                FileReportLog.Add(XTagFatTypes.Link.ToString(), CX.GJ(305), ErrorType.Critical, false);
+                FileReport.AddError(XTagFatTypes.Link.ToString(), CX.GJ(305), ErrorType.Critical, false);
             }
             // Only a missing type attribute returns false; a wrong type or a bad source id is
             // logged as critical but the node is still accepted.

@@ -297,7 +297,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
             }
             if (!schemaArt.HasValue)
             {
-                FileReportLog.AddError(node.Name.ToString(), node.Name.NamespaceName, ErrorType.CouldNotDetectXmlNamespace, false);
+                FileReport.AddError(node.Name.ToString(), node.Name.NamespaceName, ErrorType.CouldNotDetectXmlNamespace, false);
                 return false;
             }
             // A schema kind with no case here reads nothing and still returns true.
@@ -318,7 +318,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                 // the first enum member, not to the initial 10 or Basic.
                                 if (!Enum.TryParse(attribut.GetStringValue(), out userEingabeEinheit))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case "var2":
@@ -326,19 +326,19 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                 // InvariantCulture, "1,5" parses as 15, not 1.5.
                                 if (!double.TryParse(attribut.GetStringValue(), NumberStyles.Any, CultureInfo.InvariantCulture, out stitchDensityNachher))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case "var3":
                                 if (!(bool.TryParse(attribut.GetStringValue(), out isMassregelnHand)))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case "var4":
                                 if (!(Enum.TryParse(attribut.GetStringValue(), out abweichungMassregelnUeberwachung)))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                     // A bad monitoring value is put back explicitly to Nothing
                                     // after the failed parse.
                                     this.abweichungMassregelnUeberwachung = DeviationMeasuringUnitMonitoring.Nothing;
@@ -347,19 +347,19 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                             case "var5":
                                 if (!double.TryParse(attribut.GetStringValue(), NumberStyles.Any, CultureInfo.InvariantCulture, out maximaleAbweichungLange))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case "var6":
                                 if (!double.TryParse(attribut.GetStringValue(), NumberStyles.Any, CultureInfo.InvariantCulture, out maximaleAbweichungBreite))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case "var7":
                                 if (!(Enum.TryParse(attribut.GetStringValue(), out steppingLogic)))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                 }
                                 break;
                         }
@@ -383,7 +383,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         UnionKeyOrId idCount;
                                         if (!(UnionKeyOrId.TryParse(attribut.GetStringValue(), out idCount)))
                                         {
-                                            FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                            FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
                                         else
                                         {
@@ -395,7 +395,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         ushort prop1;
                                         if (!(ushort.TryParse(attribut.GetStringValue(), out prop1)))
                                         {
-                                            FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                            FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
                                         else
                                         {
@@ -406,7 +406,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         ShapeNarrowingLook kind;
                                         if (!(Enum.TryParse(attribut.GetStringValue(), out kind)))
                                         {
-                                            FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                            FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
                                         else
                                         {
@@ -417,7 +417,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         UnionKeyOrId idArt;
                                         if (!(UnionKeyOrId.TryParse(attribut.GetStringValue(), out idArt)))
                                         {
-                                            FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                            FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
                                         else
                                         {
@@ -428,7 +428,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         UnionKeyOrId id;
                                         if (!(UnionKeyOrId.TryParse(attribut.GetStringValue(), out id)))
                                         {
-                                            FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                            FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
                                         else
                                         {
@@ -439,7 +439,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         ushort prop2;
                                         if (!(ushort.TryParse(attribut.GetStringValue(), out prop2)))
                                         {
-                                            FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                            FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
                                         else
                                         {
@@ -450,7 +450,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         UnionKeyOrId idEnd;
                                         if (!(UnionKeyOrId.TryParse(attribut.GetStringValue(), out idEnd)))
                                         {
-                                            FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                            FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
                                         else
                                         {
@@ -461,7 +461,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         ushort max;
                                         if (!(ushort.TryParse(attribut.GetStringValue(), out max)))
                                         {
-                                            FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                            FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
                                         else
                                         {
@@ -472,7 +472,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         RibType prop3;
                                         if (!(Enum.TryParse(attribut.GetStringValue(), out prop3)))
                                         {
-                                            FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                            FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
                                         else
                                         {
@@ -483,7 +483,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         ushort prop4;
                                         if (!(ushort.TryParse(attribut.GetStringValue(), out prop4)))
                                         {
-                                            FileReportLog.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
+                                            FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
                                         else
                                         {
@@ -496,7 +496,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                         else
                         {
                             // Unexpected elements only produce a warning. Loading continues.
-                            FileReportLog.AddWarning(node.Name.ToString(), element.Name.ToString(), WarningType.WasNotExpectedRightNow);
+                            FileReport.AddWarning(node.Name.ToString(), element.Name.ToString(), WarningType.WasNotExpectedRightNow);
                         }
                     }
 
@@ -510,7 +510,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                         // default branch.
                         if (!Enum.TryParse(attribut.Name.ToString(), out storageEigeschaft))
                         {
-                            FileReportLog.AddWarning(node.Name.ToString(), attribut.Name.ToString(), WarningType.WasNotExpectedRightNow);
+                            FileReport.AddWarning(node.Name.ToString(), attribut.Name.ToString(), WarningType.WasNotExpectedRightNow);
                             continue;
                         }
                         switch (storageEigeschaft)
@@ -521,48 +521,48 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                             case StorageKind.U:
                                 if (!Enum.TryParse(attribut.GetStringValue(), out userEingabeEinheit))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case StorageKind.S:
                                 if (!double.TryParse(attribut.GetStringValue(), NumberStyles.Any, CultureInfo.InvariantCulture, out stitchDensityNachher))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case StorageKind.H:
                                 if (!(bool.TryParse(attribut.GetStringValue(), out isMassregelnHand)))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case StorageKind.t1:
                                 if (!(Enum.TryParse(attribut.GetStringValue(), out steppingLogic)))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case StorageKind.M:
                                 if (!(Enum.TryParse(attribut.GetStringValue(), out abweichungMassregelnUeberwachung)))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                     this.abweichungMassregelnUeberwachung = DeviationMeasuringUnitMonitoring.Nothing;
                                 }
                                 break;
                             case StorageKind.L:
                                 if (!double.TryParse(attribut.GetStringValue(), NumberStyles.Any, CultureInfo.InvariantCulture, out maximaleAbweichungLange))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case StorageKind.W:
                                 if (!double.TryParse(attribut.GetStringValue(), NumberStyles.Any, CultureInfo.InvariantCulture, out maximaleAbweichungBreite))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             default:
-                                FileReportLog.AddWarning(node.Name.ToString(), storageEigeschaft.ToString(), WarningType.WasNotExpectedRightNow);
+                                FileReport.AddWarning(node.Name.ToString(), storageEigeschaft.ToString(), WarningType.WasNotExpectedRightNow);
                                 break;
                         }
                     }
@@ -573,7 +573,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                         StorageKind storageEigeschaft;
                         if (!Enum.TryParse(element.Name.ToString(), out storageEigeschaft))
                         {
-                            FileReportLog.AddWarning(node.Name.ToString(), element.Name.ToString(), WarningType.WasNotExpectedRightNow);
+                            FileReport.AddWarning(node.Name.ToString(), element.Name.ToString(), WarningType.WasNotExpectedRightNow);
                             continue;
                         }
                         switch (storageEigeschaft)
@@ -583,12 +583,12 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                 // earlier in this call stay applied.
                                 if (!(sheetLinie.Load(element)))
                                 {
-                                    FileReportLog.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
+                                    FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                     return false;
                                 }
                                 break;
                             default:
-                                FileReportLog.AddWarning(node.Name.ToString(), storageEigeschaft.ToString(), WarningType.WasNotExpectedRightNow);
+                                FileReport.AddWarning(node.Name.ToString(), storageEigeschaft.ToString(), WarningType.WasNotExpectedRightNow);
                                 continue;
                         }
                     }

@@ -1360,7 +1360,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             // "1.0" and is rejected.
             if (versionAttribute is null || String.CompareOrdinal(versionAttribute.Value, MinimumFileVersion) < 0)
             {
-                FileReportLog.AddError(node.Name.LocalName, AttributeNames.mssv, ErrorType.InvalidVersion, true);
+                FileReport.AddError(node.Name.LocalName, AttributeNames.mssv, ErrorType.InvalidVersion, true);
                 return false;
             }
 
@@ -1371,14 +1371,14 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 var schemaName = node.Attribute(AttributeNames.schema.ToString())?.Value;
                 if (!StorageSchema.IsValid(schemaName))
                 {
-                    FileReportLog.AddError(node.Name.LocalName, AttributeNames.schema.ToString(), ErrorType.InvalidSchema, schemaName, true);
+                    FileReport.AddError(node.Name.LocalName, AttributeNames.schema.ToString(), ErrorType.InvalidSchema, schemaName, true);
                     return false;
                 }
                 var currentSchema = new StorageSchema();
                 // A file written with a newer schema version than the current one is refused.
                 if (String.Compare(_metaData.FileVersion, currentSchema.Version, StringComparison.Ordinal) > 0)
                 {
-                    FileReportLog.AddError(node.Name.LocalName, AttributeNames.schema.ToString(), ErrorType.NewerVersion, schemaName, true);
+                    FileReport.AddError(node.Name.LocalName, AttributeNames.schema.ToString(), ErrorType.NewerVersion, schemaName, true);
                     return false;
                 }
             }
@@ -1398,7 +1398,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 {
                     if (!Enum.TryParse(subNode.Name.LocalName, out TagNames tag))
                     {
-                        FileReportLog.AddWarning(node.Name.LocalName, subNode.Name.LocalName, WarningType.UnknownNode);
+                        FileReport.AddWarning(node.Name.LocalName, subNode.Name.LocalName, WarningType.UnknownNode);
                         continue;
                     }
 
@@ -1564,12 +1564,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
                     // This is reached only by a known tag that has no case above, which is logged
                     // as unsupported and then skipped.
-                    FileReportLog.AddWarning(node.Name.LocalName, tag.ToString(), WarningType.UnsupportedNode);
+                    FileReport.AddWarning(node.Name.LocalName, tag.ToString(), WarningType.UnsupportedNode);
                 }
             }
             else
             {
-                FileReportLog.AddError(node.Name.LocalName, AttributeNames.v.ToString(), ErrorType.InvalidVersion, true);
+                FileReport.AddError(node.Name.LocalName, AttributeNames.v.ToString(), ErrorType.InvalidVersion, true);
             }
             _isLoading = wasLoading;
             return true;

@@ -120,7 +120,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 			int? version = node.GetInt(XmlNames.v);
 			if (!version.HasValue)
 			{
-				FileReportLog.Error(node.Name.LocalName, node.Name.ToString(), ErrorType.MissingVersion, true);
+				FileReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.MissingVersion, true);
 				return false;
 			}
 
@@ -134,7 +134,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 						{
 							if (!Enum.TryParse(attribute.Name.LocalName, out XmlNames key))
 							{
-								FileReportLog.Warning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+								FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
 								continue;
 							}
 
@@ -143,7 +143,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 								case XmlNames.t0:
 									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out var oldRowsAfterKnitForChecking))
 									{
-										FileReportLog.Error(node.Name.LocalName, key, ErrorType.UnableToRead, false);
+										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 										continue;
 									}
 									// Loading writes most fields directly, so those values record
@@ -154,7 +154,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 								case XmlNames.t1:
 									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out var oldNeedlesAfterKnitForChecking))
 									{
-										FileReportLog.Error(node.Name.LocalName, key, ErrorType.UnableToRead, false);
+										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 										continue;
 									}
 									needlesAfterKnitForChecking = oldNeedlesAfterKnitForChecking;
@@ -162,7 +162,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 								case XmlNames.R:
 									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out var oldRows))
 									{
-										FileReportLog.Error(node.Name.LocalName, key, ErrorType.UnableToRead, false);
+										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 										continue;
 									}
 									Rows = oldRows;
@@ -170,7 +170,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 								case XmlNames.Ne:
 									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out var oldNeedles))
 									{
-										FileReportLog.Error(node.Name.LocalName, key, ErrorType.UnableToRead, false);
+										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 										continue;
 									}
 									Needles = oldNeedles;
@@ -179,7 +179,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 								case XmlNames.V:
 									break;
 								default:
-									FileReportLog.Warning(node.Name.LocalName, key.ToString(), WarningType.UnknownAttribute);
+									FileReport.AddWarning(node.Name.LocalName, key.ToString(), WarningType.UnknownAttribute);
 									break;
 							}
 						}
@@ -188,13 +188,13 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 						{
 							if (!Enum.TryParse(element.Name.LocalName, out XmlNames key))
 							{
-								FileReportLog.Warning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
+								FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
 								continue;
 							}
 
 							if (key != XmlNames.b)
 							{
-								FileReportLog.Warning(node.Name.LocalName, key.ToString(), WarningType.UnknownElement);
+								FileReport.AddWarning(node.Name.LocalName, key.ToString(), WarningType.UnknownElement);
 								continue;
 							}
 
@@ -208,7 +208,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 											// An unreadable key ends the whole load with false. A
 											// bad colour or value below is only logged and
 											// skipped.
-											FileReportLog.Error(node.Name.LocalName, key, ErrorType.UnableToRead, true);
+											FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, true);
 											return false;
 										}
 										Key = itemKey;
@@ -220,7 +220,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 										}
 										catch (Exception e)
 										{
-											FileReportLog.Error(node.Name.LocalName, key, ErrorType.UnableToRead, attribute.Value + "”转换为类型“" + typeof(DataColor) + "”的值时出错。" + e.Message, false);
+											FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, attribute.Value + "”转换为类型“" + typeof(DataColor) + "”的值时出错。" + e.Message, false);
 										}
 										break;
 									case "Description":
@@ -238,7 +238,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 						{
 							if (!Enum.TryParse(attribute.Name.LocalName, out XmlNames key))
 							{
-								FileReportLog.Warning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+								FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
 								continue;
 							}
 
@@ -249,7 +249,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 								case XmlNames.t0:
 									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out var rowsAfterKnit))
 									{
-										FileReportLog.Error(node.Name.LocalName, key, ErrorType.UnableToRead, false);
+										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 										continue;
 									}
 									rowsAfterKnitForChecking = rowsAfterKnit;
@@ -257,7 +257,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 								case XmlNames.t1:
 									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out var needlesAfterKnit))
 									{
-										FileReportLog.Error(node.Name.LocalName, key, ErrorType.UnableToRead, false);
+										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 										continue;
 									}
 									needlesAfterKnitForChecking = needlesAfterKnit;
@@ -269,7 +269,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 									}
 									catch (Exception e)
 									{
-										FileReportLog.Error(node.Name.LocalName, key, ErrorType.UnableToRead, attribute.Value + "”转换为类型“" + typeof(DataColor) + "”的值时出错。" + e.Message, false);
+										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, attribute.Value + "”转换为类型“" + typeof(DataColor) + "”的值时出错。" + e.Message, false);
 										continue;
 									}
 									break;
@@ -278,14 +278,14 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 									break;
 								case XmlNames.t4:
 									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out rows))
-										FileReportLog.Error(node.Name.LocalName, key, ErrorType.UnableToRead, false);
+										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 									break;
 								case XmlNames.t5:
 									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out needles))
-										FileReportLog.Error(node.Name.LocalName, key, ErrorType.UnableToRead, false);
+										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 									break;
 								default:
-									FileReportLog.Warning(node.Name.LocalName, key.ToString(), WarningType.UnknownAttribute);
+									FileReport.AddWarning(node.Name.LocalName, key.ToString(), WarningType.UnknownAttribute);
 									break;
 							}
 						}
@@ -294,7 +294,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 						{
 							if (!Enum.TryParse(element.Name.LocalName, out XmlNames key))
 							{
-								FileReportLog.Warning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
+								FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
 								continue;
 							}
 
@@ -306,7 +306,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 										return false;
 									break;
 								default:
-									FileReportLog.Warning(node.Name.LocalName, key.ToString(), WarningType.UnknownElement);
+									FileReport.AddWarning(node.Name.LocalName, key.ToString(), WarningType.UnknownElement);
 									break;
 							}
 						}
@@ -316,7 +316,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 				// An unknown version is logged but still returns true, leaving the entry at
 				// whatever defaults it already had.
 				default:
-					FileReportLog.Error(node.Name.LocalName, "未知的数据版本。", ErrorType.UnknownVersion, false);
+					FileReport.AddError(node.Name.LocalName, "未知的数据版本。", ErrorType.UnknownVersion, false);
 					break;
 			}
 

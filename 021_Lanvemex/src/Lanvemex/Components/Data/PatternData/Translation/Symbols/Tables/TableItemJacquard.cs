@@ -480,7 +480,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       // Without a version attribute, nothing can be interpreted, so the load fails.
       if (version == null)
       {
-        FileReportLog.AddMessage(
+        FileReport.AddError(
           node.Name.LocalName, node.Name.ToString(), ErrorType.L108, true);
         return false;
       }
@@ -489,7 +489,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       // reports success and leaves every field at its current value.
       if (version != 0x11)
       {
-        FileReportLog.AddMessage(
+        FileReport.AddError(
           node.Name.LocalName, HelperHackText.KeyFileFormat, ErrorType.L108, true);
         return true;
       }
@@ -511,28 +511,28 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
             case Jacquard_File_Format.j1:
               if (!attribute.Value.TryConvert(out this.nIdJacquardKey))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddWarning(
                   node.Name.LocalName, attribute.Name.LocalName, WarningType.Notice52);
               }
               break;
             case Jacquard_File_Format.j2:
               if (!attribute.Value.TryConvert(out this.nIdNetBackNarrowerKey))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddWarning(
                   node.Name.LocalName, attribute.Name.LocalName, WarningType.Notice53);
               }
               break;
             case Jacquard_File_Format.j3:
               if (!attribute.Value.TryConvert(out this.nIdTransitionStartKey))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddWarning(
                   node.Name.LocalName, attribute.Name.LocalName, WarningType.Notice54);
               }
               break;
             case Jacquard_File_Format.j4:
               if (!attribute.Value.TryConvert(out this.nIdTransitionEndKey))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddWarning(
                   node.Name.LocalName, attribute.Name.LocalName, WarningType.Notice55);
               }
               break;
@@ -541,70 +541,70 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
                 !Enum.TryParse<JacquardUseOfStitchLength>(
                   attribute.Value, out this.nStitchLengthUsage))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddError(
                   node.Name.LocalName, attribute.Name.LocalName, ErrorType.L109, true);
               }
               break;
             case Jacquard_File_Format.j6:
               if (!Enum.TryParse<JacquardPictureSide>(attribute.Value, out this.nPictureSide))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddError(
                   node.Name.LocalName, attribute.Name.LocalName, ErrorType.L110, true);
               }
               break;
             case Jacquard_File_Format.j7:
               if (!Enum.TryParse<JacquardUseColors>(attribute.Value, out this.nColorUsage))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddError(
                   node.Name.LocalName, attribute.Name.LocalName, ErrorType.L111, true);
               }
               break;
             case Jacquard_File_Format.j8:
               if (!Enum.TryParse<KwLayer>(attribute.Value, out this.nKnittingLayer))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddError(
                   node.Name.LocalName, attribute.Name.LocalName, ErrorType.L112, true);
               }
               break;
             case Jacquard_File_Format.j9:
               if (!attribute.Value.TryConvert(ref this.nNetBackNarrowerWidth))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddError(
                   node.Name.LocalName, attribute.Name.LocalName, ErrorType.L113, true);
               }
               break;
             case Jacquard_File_Format.j10:
               if (!attribute.Value.TryConvert(ref this.nUseSecondColorSequence))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddError(
                   node.Name.LocalName, attribute.Name.LocalName, ErrorType.L114, true);
               }
               break;
             case Jacquard_File_Format.k0:
               if (!attribute.Value.TryConvert(ref this.nOffset))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddError(
                   node.Name.LocalName, attribute.Name.LocalName, ErrorType.L115, true);
               }
               break;
             case Jacquard_File_Format.k1:
               if (!attribute.Value.TryConvert(ref this.nOffsetTransitionStart))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddError(
                   node.Name.LocalName, attribute.Name.LocalName, ErrorType.L116, true);
               }
               break;
             case Jacquard_File_Format.k2:
               if (!Enum.TryParse<KnittingTechnology>(attribute.Value, out this.nKnittingTechnology))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddError(
                   node.Name.LocalName, attribute.Name.LocalName, ErrorType.L117, true);
               }
               break;
             case Jacquard_File_Format.n1:
               if (!attribute.Value.TryConvert(ref this.nIndexOfReliefColor))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddError(
                   node.Name.LocalName, attribute.Name.LocalName, ErrorType.L118, true);
               }
               break;
@@ -615,7 +615,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
                 JacquardTypes type;
                 if (!Enum.TryParse<JacquardTypes>(attribute.Value, out type))
                 {
-                  FileReportLog.AddMessage(
+                  FileReport.AddError(
                     node.Name.LocalName, attribute.Name.LocalName, ErrorType.L119, true);
                 }
                 else
@@ -627,7 +627,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
             case Jacquard_File_Format.n3:
               if (!Enum.TryParse<KnittingElementSubTypes>(attribute.Value, out this.nKnittingElementSubType))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddError(
                   node.Name.LocalName, attribute.Name.LocalName, ErrorType.L120, true);
               }
               break;
@@ -665,7 +665,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
         Jacquard_File_Format result;
         if (!Enum.TryParse<Jacquard_File_Format>(child.Name.LocalName, out result))
         {
-          FileReportLog.AddMessage(
+          FileReport.AddWarning(
             node.Name.LocalName, child.Name.LocalName, WarningType.Notice56);
         }
         else
@@ -679,7 +679,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
           }
           else
           {
-            FileReportLog.AddMessage(
+            FileReport.AddWarning(
               node.Name.LocalName, result.ToString(), WarningType.Notice57);
           }
         }
@@ -806,7 +806,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       {
         if (!id.Value.TryConvert(out colorIndex))
         {
-          FileReportLog.AddMessage(
+          FileReport.AddError(
               currentElement.Name.LocalName, id.Name.LocalName, ErrorType.L121, true);
           return false;
         }
@@ -815,7 +815,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
           id = currentElement.Attribute(keyStitchLengthFront);
           if (id == null)
           {
-            FileReportLog.AddMessage(
+            FileReport.AddError(
               currentElement.Name.LocalName, keyStitchLengthFront + currentElement.Name.LocalName, ErrorType.L122, true);
             return false;
           }
@@ -823,7 +823,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
           {
             if (!id.Value.TryConvert(out stitchLengthFront))
             {
-              FileReportLog.AddMessage(
+              FileReport.AddError(
                   currentElement.Name.LocalName, keyStitchLengthFront + currentElement.Name.LocalName, ErrorType.L122, true);
               return false;
             }
@@ -832,7 +832,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
           id = currentElement.Attribute(keyStitchLengthRear);
           if (id == null)
           {
-            FileReportLog.AddMessage(
+            FileReport.AddError(
               currentElement.Name.LocalName, keyStitchLengthRear + currentElement.Name.LocalName, ErrorType.L122, true);
             return false;
           }
@@ -840,7 +840,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
           {
             if (!id.Value.TryConvert(out stitchLengthRear))
             {
-              FileReportLog.AddMessage(
+              FileReport.AddError(
                   currentElement.Name.LocalName, keyStitchLengthRear + currentElement.Name.LocalName, ErrorType.L122, true);
               return false;
             }
@@ -856,7 +856,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
             {
               if (!id.Value.TryConvert(ref isUserAddedColor))
               {
-                FileReportLog.AddMessage(
+                FileReport.AddError(
                     currentElement.Name.LocalName, Jacquard_File_Format.k6.ToString() + index + currentElement.Name.LocalName, ErrorType.L124, true);
                 return false;
               }

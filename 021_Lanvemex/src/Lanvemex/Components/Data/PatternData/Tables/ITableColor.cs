@@ -1,0 +1,9 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Color table.
+    /// </summary>
+    public interface ITableColor : ITable<ITableItemColor, ITableItemColorRw>
+    {
+    }
+}

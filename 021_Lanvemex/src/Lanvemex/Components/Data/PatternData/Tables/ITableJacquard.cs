@@ -1,0 +1,9 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// Jacquard table.
+    /// </summary>
+    public interface ITableJacquard : ITable<ITableItemJacquard, ITableItemJacquardRw>
+    {
+    }
+}
