@@ -566,7 +566,7 @@ namespace Lanvemex.Components.UI.UserControls
         /// affects every bound limit, step and format, so all of them are raised. Any property not
         /// listed raises nothing.
         /// </summary>
-        private void OnGradingPropertiesDataViewModelChanged(object sender, Lanvemex.EventArgs<GradingPropertiesDataProperties> e)
+        private void OnGradingPropertiesDataViewModelChanged(object sender, System.EventArgs<GradingPropertiesDataProperties> e)
         {
             switch (e.Argument)
             {

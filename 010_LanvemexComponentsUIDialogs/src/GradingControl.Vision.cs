@@ -629,7 +629,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// <param name="e">The <see cref="System.EventArgs{GradingPropertiesDataProperties}"/> instance containing the event data.</param>
     private void OnGradingPropertiesDataViewModelChanged(
       object sender,
-      Lanvemex.EventArgs<GradingPropertiesDataProperties> e)
+      System.EventArgs<GradingPropertiesDataProperties> e)
     {
       switch (e.Argument)
       {

@@ -29,7 +29,7 @@ namespace Lanvemex.Components.UI.MainWindow
             globalStatus.CurrentEdgingTypeChanged += OnCurrentEdgingTypeChanged;
             // Syncs the flags with the current global value straight away, because the event fires
             // only on later changes.
-            OnCurrentEdgingTypeChanged(this, new Lanvemex.EventArgs<EdgingType>(globalStatus.CurrentEdgingType));
+            OnCurrentEdgingTypeChanged(this, new System.EventArgs<EdgingType>(globalStatus.CurrentEdgingType));
         }
 
         #endregion Constructors
@@ -115,7 +115,7 @@ namespace Lanvemex.Components.UI.MainWindow
         /// All three flags are cleared first, so an unknown enum value leaves every flag false. The
         /// bound buttons briefly see all three false before one is set.
         /// </summary>
-        private void OnCurrentEdgingTypeChanged(object sender, Lanvemex.EventArgs<EdgingType> e)
+        private void OnCurrentEdgingTypeChanged(object sender, System.EventArgs<EdgingType> e)
         {
             IsEdgingExact = false;
             IsEdgingFree = false;

@@ -126,7 +126,7 @@ namespace Lanvemex.Components.UI.Tables
     internal override void InitItemViewModel()
     {
       base.InitItemViewModel();
-      this.ItemViewModel.ItemChanged += new System.EventHandler<Lanvemex.EventArgs<TableItemRefTakeDownAuxiliaryProperties>>(this.OnItemChanged);
+      this.ItemViewModel.ItemChanged += new System.EventHandler<System.EventArgs<TableItemRefTakeDownAuxiliaryProperties>>(this.OnItemChanged);
     }
 
     protected override IEnumerable<TableItemBaseWrapperViewModel<ITableItemRefTakeDownAuxiliary, ITableItemTakeDownAuxiliaryViewModel, ITableItemRefNodeTakeDownAuxiliary, ITableItemNodeTakeDownAuxiliaryViewModel>> GetInternalItems()
@@ -157,7 +157,7 @@ namespace Lanvemex.Components.UI.Tables
     /// <summary>
     /// Only Color and SortIndex are forwarded; other item changes raise nothing here.
     /// </summary>
-    private void OnItemChanged(object sender, Lanvemex.EventArgs<TableItemRefTakeDownAuxiliaryProperties> e)
+    private void OnItemChanged(object sender, System.EventArgs<TableItemRefTakeDownAuxiliaryProperties> e)
     {
       switch (e.Argument)
       {

@@ -154,7 +154,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary>
         /// Event to indicate that a value has been changed.
         /// </summary>
-        public event System.EventHandler<Lanvemex.EventArgs<ConcreteDimensioningDataProperties>> ItemChanged
+        public event System.EventHandler<System.EventArgs<ConcreteDimensioningDataProperties>> ItemChanged
         {
             add { this.itemChangedUiWeakEvent.Add(value); }
             remove { this.itemChangedUiWeakEvent.Remove(value); }

@@ -323,7 +323,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="System.EventArgs{KnittingElementRegionDataProperties}"/> instance containing the event data.</param>
-        private void OnKnittingElementRegionDataChanged(object sender, Lanvemex.EventArgs<KnittingElementRegionDataProperties> e)
+        private void OnKnittingElementRegionDataChanged(object sender, System.EventArgs<KnittingElementRegionDataProperties> e)
         {
             // Only these five properties are forwarded to bindings; any other value is ignored.
             switch (e.Argument)

@@ -36,7 +36,7 @@ namespace Lanvemex.Components.ViewModelFactory
       this.CreateLocalFolders();
     }
 
-    private void OnKnittingElementsDataPresenterCollectionChanged(object sender, Lanvemex.EventArgs<KnittingElementsCollectionChangeType, IKnittingElementData> e)
+    private void OnKnittingElementsDataPresenterCollectionChanged(object sender, System.EventArgs<KnittingElementsCollectionChangeType, IKnittingElementData> e)
     {
       switch (e.FirstArgument)
       {
@@ -352,9 +352,9 @@ namespace Lanvemex.Components.ViewModelFactory
 
     public IKnittingElementAllocationTable KnittingElementAllocationTable { get; set; }
 
-    public event EventHandler<Lanvemex.EventArgs<IKnittingElementItemViewModel, MetaDataChangedEvent>> ItemChanged;
+    public event EventHandler<System.EventArgs<IKnittingElementItemViewModel, MetaDataChangedEvent>> ItemChanged;
 
-    private void OnItemChanged(Lanvemex.EventArgs<IKnittingElementItemViewModel, MetaDataChangedEvent> e)
+    private void OnItemChanged(System.EventArgs<IKnittingElementItemViewModel, MetaDataChangedEvent> e)
     {
       this.ItemChanged?.Invoke(this, e);
     }
@@ -364,7 +364,7 @@ namespace Lanvemex.Components.ViewModelFactory
     /// </summary>
     internal void MetaDataChanged(LocalKnittingElementItemViewModel changedItem, MetaDataChangedEvent changeMessage)
     {
-      this.OnItemChanged(new Lanvemex.EventArgs<IKnittingElementItemViewModel, MetaDataChangedEvent>(changedItem, changeMessage));
+      this.OnItemChanged(new System.EventArgs<IKnittingElementItemViewModel, MetaDataChangedEvent>(changedItem, changeMessage));
     }
 
     protected override void SetBaseInformation()

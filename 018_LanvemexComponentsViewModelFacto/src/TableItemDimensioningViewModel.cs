@@ -107,7 +107,7 @@ namespace Lanvemex.Components.ViewModelFactory {
 		/// Handlers are held by a UiWeakEvent, so subscribers are not kept alive by this view
 		/// model.
 		/// </summary>
-		public event EventHandler<Lanvemex.EventArgs<TableItemRefDimensioningProperties>> ItemChanged
+		public event EventHandler<System.EventArgs<TableItemRefDimensioningProperties>> ItemChanged
 		{
 			add { this.itemChangedUiWeakEvent.Add(value); }
 			remove { this.itemChangedUiWeakEvent.Remove(value); }
@@ -199,7 +199,7 @@ namespace Lanvemex.Components.ViewModelFactory {
 			}
 		}
 
-		private void OnConcreteDimensioningCollectionChanged(object sender, Lanvemex.EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData> e)
+		private void OnConcreteDimensioningCollectionChanged(object sender, System.EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData> e)
 		{
 			// Change types other than Add and Remove are ignored.
 			switch (e.FirstArgument)
@@ -224,7 +224,7 @@ namespace Lanvemex.Components.ViewModelFactory {
 			}
 		}
 
-		private void OnSizeSpecificDimensioningCollectionChanged(object sender, Lanvemex.EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData> e)
+		private void OnSizeSpecificDimensioningCollectionChanged(object sender, System.EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData> e)
 		{
 			switch (e.FirstArgument)
 			{
@@ -244,7 +244,7 @@ namespace Lanvemex.Components.ViewModelFactory {
 			}
 		}
 
-		private void OnTableItemChanged(object sender, Lanvemex.EventArgs<TableItemRefDimensioningProperties> eventArgs)
+		private void OnTableItemChanged(object sender, System.EventArgs<TableItemRefDimensioningProperties> eventArgs)
 		{
 			// Several keys also raise the view-model properties derived from them, so bindings to
 			// the resolved items refresh.
@@ -279,7 +279,7 @@ namespace Lanvemex.Components.ViewModelFactory {
 			}
 			// Fired for every change type, including ones not handled above, after the property
 			// notifications.
-			this.itemChangedUiWeakEvent.FireEvent(this, new Lanvemex.EventArgs<TableItemRefDimensioningProperties>(eventArgs.Argument));
+			this.itemChangedUiWeakEvent.FireEvent(this, new System.EventArgs<TableItemRefDimensioningProperties>(eventArgs.Argument));
 		}
 	}
 }

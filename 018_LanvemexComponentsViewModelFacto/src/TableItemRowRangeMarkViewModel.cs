@@ -209,7 +209,7 @@ namespace Lanvemex.Components.ViewModelFactory
 		}
 
 		/// <inheritdoc />
-		public event System.EventHandler<Lanvemex.EventArgs<TableItemRefRowRangeMarkProperties>> ItemChanged
+		public event System.EventHandler<System.EventArgs<TableItemRefRowRangeMarkProperties>> ItemChanged
 		{ 
 			add
 			{

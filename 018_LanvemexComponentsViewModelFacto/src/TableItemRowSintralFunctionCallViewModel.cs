@@ -177,7 +177,7 @@ namespace Lanvemex.Components.ViewModelFactory
 			return base.CompareTo(obj);
 		}
 
-		public event System.EventHandler<Lanvemex.EventArgs<TableItemRefRowSintralFunctionCallProperties>> ItemChanged
+		public event System.EventHandler<System.EventArgs<TableItemRefRowSintralFunctionCallProperties>> ItemChanged
 		{
 			add { this.itemChangedUiWeakEvent.Add(value); }
 			remove { this.itemChangedUiWeakEvent.Remove(value); }

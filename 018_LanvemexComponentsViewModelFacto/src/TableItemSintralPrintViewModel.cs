@@ -146,7 +146,7 @@ namespace Lanvemex.Components.ViewModelFactory
 			return base.CompareTo(obj);
 		}
 
-		public event System.EventHandler<Lanvemex.EventArgs<TableItemRefSintralPrintProperties>> ItemChanged
+		public event System.EventHandler<System.EventArgs<TableItemRefSintralPrintProperties>> ItemChanged
 		{
 			add { this.itemChangedUiWeakEvent.Add(value); }
 			remove { this.itemChangedUiWeakEvent.Remove(value); }

@@ -17,7 +17,7 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// Subscribers are held by UiWeakEvent, so a listener that never unsubscribes is not kept
 		/// alive by this table.
 		/// </summary>
-		public event System.EventHandler<Lanvemex.EventArgs<ITableItemRowSintralFunctionCallViewModel, TableItemRefRowSintralFunctionCallProperties>> ItemChanged
+		public event System.EventHandler<System.EventArgs<ITableItemRowSintralFunctionCallViewModel, TableItemRefRowSintralFunctionCallProperties>> ItemChanged
 		{
 			add { this.itemChangedUiWeakEvent.Add(value); }
 			remove { this.itemChangedUiWeakEvent.Remove(value); }
@@ -27,9 +27,9 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// Called by each row after it has raised its own ItemChanged; adds the row so listeners on
 		/// the table know which row changed.
 		/// </summary>
-		internal void FireItemChangeEvent(ITableItemRowSintralFunctionCallViewModel tableItemSintralPrintViewModel, Lanvemex.EventArgs<TableItemRefRowSintralFunctionCallProperties> e)
+		internal void FireItemChangeEvent(ITableItemRowSintralFunctionCallViewModel tableItemSintralPrintViewModel, System.EventArgs<TableItemRefRowSintralFunctionCallProperties> e)
 		{
-			this.itemChangedUiWeakEvent.FireEvent(this, new Lanvemex.EventArgs<ITableItemRowSintralFunctionCallViewModel, TableItemRefRowSintralFunctionCallProperties>(tableItemSintralPrintViewModel, e.Argument));
+			this.itemChangedUiWeakEvent.FireEvent(this, new System.EventArgs<ITableItemRowSintralFunctionCallViewModel, TableItemRefRowSintralFunctionCallProperties>(tableItemSintralPrintViewModel, e.Argument));
 		}
 
 		public TableRowSintralFunctionCallViewModel(TablePresenterViewModel parentViewModel, ITableRefRowSintralFunctionCall table) : base(table)

@@ -13,7 +13,7 @@ namespace Lanvemex.Components.ViewModelFactory
 	{
 		private readonly UiWeakEvent itemChangedUiWeakEvent = new UiWeakEvent();
 
-		public event System.EventHandler<Lanvemex.EventArgs<ITableItemSintralPrintViewModel, TableItemRefSintralPrintProperties>> ItemChanged
+		public event System.EventHandler<System.EventArgs<ITableItemSintralPrintViewModel, TableItemRefSintralPrintProperties>> ItemChanged
 		{
 			add { this.itemChangedUiWeakEvent.Add(value); }
 			remove { this.itemChangedUiWeakEvent.Remove(value); }
@@ -23,9 +23,9 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// Called by rows after their own event; adds the row so table listeners know which row
 		/// changed.
 		/// </summary>
-		internal void FireItemChangeEvent(ITableItemSintralPrintViewModel tableItemSintralPrintViewModel, Lanvemex.EventArgs<TableItemRefSintralPrintProperties> e)
+		internal void FireItemChangeEvent(ITableItemSintralPrintViewModel tableItemSintralPrintViewModel, System.EventArgs<TableItemRefSintralPrintProperties> e)
 		{
-			this.itemChangedUiWeakEvent.FireEvent(this, new Lanvemex.EventArgs<ITableItemSintralPrintViewModel, TableItemRefSintralPrintProperties>(tableItemSintralPrintViewModel, e.Argument));
+			this.itemChangedUiWeakEvent.FireEvent(this, new System.EventArgs<ITableItemSintralPrintViewModel, TableItemRefSintralPrintProperties>(tableItemSintralPrintViewModel, e.Argument));
 		}
 
 		public TableSintralPrintViewModel(TablePresenterViewModel parentViewModel, ITableRefSintralPrint table) : base(table)

@@ -39,7 +39,7 @@ namespace Lanvemex.Components.ViewModelFactory
             return tableItemRefTakeDownMain;
         }
 
-        public event EventHandler<Lanvemex.EventArgs<ITableItemTakeDownMainViewModel, TableItemRefTakeDownMainProperties>> ItemChanged
+        public event EventHandler<System.EventArgs<ITableItemTakeDownMainViewModel, TableItemRefTakeDownMainProperties>> ItemChanged
         {
             add { itemChangedUiWeakEvent.Add(value); }
             remove { itemChangedUiWeakEvent.Remove(value); }
@@ -49,9 +49,9 @@ namespace Lanvemex.Components.ViewModelFactory
         /// Passes an item's change on to table-level subscribers, tagged with the item that
         /// changed, so the screen can listen once per table instead of once per item.
         /// </summary>
-        internal void FireItemChangeEvent(TableItemTakeDownMainViewModel tableItemTakeDownMainViewModel, Lanvemex.EventArgs<TableItemRefTakeDownMainProperties> e)
+        internal void FireItemChangeEvent(TableItemTakeDownMainViewModel tableItemTakeDownMainViewModel, System.EventArgs<TableItemRefTakeDownMainProperties> e)
         {
-            itemChangedUiWeakEvent.FireEvent(this, new Lanvemex.EventArgs<ITableItemTakeDownMainViewModel, TableItemRefTakeDownMainProperties>(tableItemTakeDownMainViewModel, e.Argument));
+            itemChangedUiWeakEvent.FireEvent(this, new System.EventArgs<ITableItemTakeDownMainViewModel, TableItemRefTakeDownMainProperties>(tableItemTakeDownMainViewModel, e.Argument));
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace Lanvemex.Components.ViewModelFactory
             }
         }
 
-        public event EventHandler<Lanvemex.EventArgs<TableItemRefTakeDownMainProperties>> ItemChanged
+        public event EventHandler<System.EventArgs<TableItemRefTakeDownMainProperties>> ItemChanged
         {
             add { itemChangedUiWeakEvent.Add(value); }
             remove { itemChangedUiWeakEvent.Remove(value); }
@@ -194,7 +194,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// ItemColor and Color because both read the same data. After that, the change always goes
         /// to this item's subscribers and then to the parent table, in that order.
         /// </summary>
-        private void OnTableItemChanged(object sender, Lanvemex.EventArgs<TableItemRefTakeDownMainProperties> e)
+        private void OnTableItemChanged(object sender, System.EventArgs<TableItemRefTakeDownMainProperties> e)
         {
             switch (e.Argument)
             {
@@ -233,9 +233,9 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => IsInSetup);
                     break;
             }
-            itemChangedUiWeakEvent.FireEvent(this, new Lanvemex.EventArgs<TableItemRefTakeDownMainProperties>(e.Argument));
+            itemChangedUiWeakEvent.FireEvent(this, new System.EventArgs<TableItemRefTakeDownMainProperties>(e.Argument));
             // Goes to the table's ItemChanged so table-level listeners see every item edit.
-            ParentViewModel.FireItemChangeEvent(this, new Lanvemex.EventArgs<TableItemRefTakeDownMainProperties>(e.Argument));
+            ParentViewModel.FireItemChangeEvent(this, new System.EventArgs<TableItemRefTakeDownMainProperties>(e.Argument));
         }
     }
 
@@ -439,7 +439,7 @@ namespace Lanvemex.Components.ViewModelFactory
             }
         }
 
-        public event EventHandler<Lanvemex.EventArgs<TableItemRefNodeTakeDownMainProperties>> NodeChanged
+        public event EventHandler<System.EventArgs<TableItemRefNodeTakeDownMainProperties>> NodeChanged
         {
             add { itemChangedUiWeakEvent.Add(value); }
             remove { itemChangedUiWeakEvent.Remove(value); }
@@ -459,7 +459,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// passes the same argument on to this node's subscribers, including arguments that have no
         /// case here.
         /// </summary>
-        private void OnNodeChanged(object sender, Lanvemex.EventArgs<TableItemRefNodeTakeDownMainProperties> e)
+        private void OnNodeChanged(object sender, System.EventArgs<TableItemRefNodeTakeDownMainProperties> e)
         {
             switch (e.Argument)
             {
@@ -500,7 +500,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => CombControl);
                     break;
             }
-            itemChangedUiWeakEvent.FireEvent(this, new Lanvemex.EventArgs<TableItemRefNodeTakeDownMainProperties>(e.Argument));
+            itemChangedUiWeakEvent.FireEvent(this, new System.EventArgs<TableItemRefNodeTakeDownMainProperties>(e.Argument));
         }
     }
 }

@@ -27,7 +27,7 @@ namespace A {
         /// <summary>
         /// Raised with the affected QAJ as event data.
         /// </summary>
-        event System.EventHandler<Lanvemex.EventArgs<QAJ>> ProcessUnitChanged;
+        event System.EventHandler<System.EventArgs<QAJ>> ProcessUnitChanged;
 
         Lanvemex.Components.Data.PatternData.Pattern.IPatternData PatternData { get; set; }
 

@@ -75,7 +75,7 @@ namespace A
             this.InitCamFunctions();
         }
 
-        public event System.EventHandler<Lanvemex.EventArgs<Lanvemex.Components.Data.PatternData.Machine.GaugeProperties>> DataChanged
+        public event System.EventHandler<System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.GaugeProperties>> DataChanged
         {
             add
             {

@@ -244,7 +244,7 @@ namespace A
         /// <summary>
         /// Handlers are held by a WeakEvent, so subscribing alone does not keep a listener alive.
         /// </summary>
-        public event System.EventHandler<Lanvemex.EventArgs<Lanvemex.Components.Data.PatternData.Tables.NarrowingRefProperties>> Changed
+        public event System.EventHandler<System.EventArgs<Lanvemex.Components.Data.PatternData.Tables.NarrowingRefProperties>> Changed
         {
             add
             {

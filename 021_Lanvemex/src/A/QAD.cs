@@ -77,7 +77,7 @@ namespace A
 			return (ITableItemRefRackingCorrection)QC();
 		}
 
-		public event EventHandler<Lanvemex.EventArgs<TableItemRefRackingCorrectionProperties>> TableItemChanged
+		public event EventHandler<System.EventArgs<TableItemRefRackingCorrectionProperties>> TableItemChanged
 		{
 			add
 			{
@@ -89,7 +89,7 @@ namespace A
 			}
 		}
 
-		public event EventHandler<Lanvemex.EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeRackingCorrection>> NodesCollectionChanged
+		public event EventHandler<System.EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeRackingCorrection>> NodesCollectionChanged
 		{
 			add
 			{

@@ -143,7 +143,7 @@ namespace A
       }
     }
 
-    public event EventHandler<Lanvemex.EventArgs<KnittingElementRegionDataProperties>> Changed
+    public event EventHandler<EventArgs<KnittingElementRegionDataProperties>> Changed
     {
       add
       {

@@ -206,7 +206,7 @@ namespace A
         /// <summary>
         /// Handlers are kept weakly and do not keep subscribers alive.
         /// </summary>
-        public event System.EventHandler<Lanvemex.EventArgs<Lanvemex.Components.Data.PatternData.Tables.SteppingPresetRefProperties>> Changed
+        public event System.EventHandler<System.EventArgs<Lanvemex.Components.Data.PatternData.Tables.SteppingPresetRefProperties>> Changed
         {
             add
             {

@@ -36,7 +36,7 @@ namespace A
             startDataRef = new JBV(this);
         }
 
-        public event EventHandler<Lanvemex.EventArgs<NewRegionDataProperties>> Changed
+        public event EventHandler<EventArgs<NewRegionDataProperties>> Changed
         {
             add => TNR.J(changed, value);
             remove => XNR.J(changed, value);

@@ -108,7 +108,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     }
 
     /// <inheritdoc/>
-    public event System.EventHandler<Lanvemex.EventArgs<Lanvemex.Components.Data.PatternData.Tables.TableItemRefTakeDownMainProperties>> TableItemChanged
+    public event System.EventHandler<System.EventArgs<Lanvemex.Components.Data.PatternData.Tables.TableItemRefTakeDownMainProperties>> TableItemChanged
     {
         add
         {
@@ -122,7 +122,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     }
 
     /// <inheritdoc/>
-    public event System.EventHandler<Lanvemex.EventArgs<Lanvemex.Components.Data.PatternData.Tables.TableItemRefNodesChangeType, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefNodeTakeDownMain>> NodesCollectionChanged
+    public event System.EventHandler<System.EventArgs<Lanvemex.Components.Data.PatternData.Tables.TableItemRefNodesChangeType, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefNodeTakeDownMain>> NodesCollectionChanged
     {
         add
         {

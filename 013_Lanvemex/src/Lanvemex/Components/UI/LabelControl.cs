@@ -34,7 +34,7 @@ namespace Lanvemex.Components.UI
     {
         #region Events
 
-        public event EventHandler<Lanvemex.EventArgs<Operation, double, double>> Changed;
+        public event EventHandler<EventArgs<Operation, double, double>> Changed;
 
         public event EventHandler<EventArgs<bool>> VisibilityChanged;
         #endregion Events
@@ -270,7 +270,7 @@ namespace Lanvemex.Components.UI
             {
                 var x = this.X;
                 var y = this.Y;
-                this.Changed(this, new Lanvemex.EventArgs<Operation, double, double>(Operation.TL_Y, x, y));
+                this.Changed(this, new EventArgs<Operation, double, double>(Operation.TL_Y, x, y));
             }
         }
 
@@ -285,7 +285,7 @@ namespace Lanvemex.Components.UI
             {
                 var x = this.X;
                 var y = this.Y;
-                this.Changed(this, new Lanvemex.EventArgs<Operation, double, double>(Operation.TL_X, x, y));
+                this.Changed(this, new EventArgs<Operation, double, double>(Operation.TL_X, x, y));
             }
         }
 
@@ -648,13 +648,13 @@ namespace Lanvemex.Components.UI
                 case Operation.Size:
                     if (this.Changed != null)
                     {
-                        this.Changed(this, new Lanvemex.EventArgs<Operation, double, double>(Operation.Size, this.Scale, 0));
+                        this.Changed(this, new EventArgs<Operation, double, double>(Operation.Size, this.Scale, 0));
                     }
                     break;
                 case Operation.Rotate:
                     if (this.Changed != null)
                     {
-                        this.Changed(this, new Lanvemex.EventArgs<Operation, double, double>(Operation.Rotate, this.Rotation, 0));
+                        this.Changed(this, new EventArgs<Operation, double, double>(Operation.Rotate, this.Rotation, 0));
                     }
                     break;
                 // During the drag only Canvas.Left and Top were changed. Here that offset is
@@ -694,7 +694,7 @@ namespace Lanvemex.Components.UI
                     {
                         double x = this.X;
                         double y = this.Y;
-                        this.Changed(this, new Lanvemex.EventArgs<Operation, double, double>(Operation.TL_Move, x, y));
+                        this.Changed(this, new EventArgs<Operation, double, double>(Operation.TL_Move, x, y));
                     }
                     break;
 
@@ -703,7 +703,7 @@ namespace Lanvemex.Components.UI
                 case Operation.TL_X:
                     if (this.Changed != null)
                     {
-                        this.Changed(this, new Lanvemex.EventArgs<Operation, double, double>(this.currentManipulation, ((FrameworkElement)this.Parent).Width, 0));
+                        this.Changed(this, new EventArgs<Operation, double, double>(this.currentManipulation, ((FrameworkElement)this.Parent).Width, 0));
                     }
                     break;
                 case Operation.TL_XLess:
@@ -721,7 +721,7 @@ namespace Lanvemex.Components.UI
                     }
                     if (this.Changed != null)
                     {
-                        this.Changed(this, new Lanvemex.EventArgs<Operation, double, double>(this.currentManipulation, ((FrameworkElement)this.Parent).Width, this.X));
+                        this.Changed(this, new EventArgs<Operation, double, double>(this.currentManipulation, ((FrameworkElement)this.Parent).Width, this.X));
                     }
                     break;
             }
@@ -944,7 +944,7 @@ namespace Lanvemex.Components.UI
             this.Rotation = 0.0;
             if (this.Changed != null)
             {
-                this.Changed(this, new Lanvemex.EventArgs<Operation, double, double>(Operation.Rotate, this.Rotation, 0));
+                this.Changed(this, new EventArgs<Operation, double, double>(Operation.Rotate, this.Rotation, 0));
             }
         }
 
@@ -953,7 +953,7 @@ namespace Lanvemex.Components.UI
             this.Rotation = 90.0;
             if (this.Changed != null)
             {
-                this.Changed(this, new Lanvemex.EventArgs<Operation, double, double>(Operation.Rotate, this.Rotation, 0));
+                this.Changed(this, new EventArgs<Operation, double, double>(Operation.Rotate, this.Rotation, 0));
             }
         }
         void rotate180_Click(object o, ExecuteRoutedEventArgs args)
@@ -961,7 +961,7 @@ namespace Lanvemex.Components.UI
             this.Rotation = 180.0;
             if (this.Changed != null)
             {
-                this.Changed(this, new Lanvemex.EventArgs<Operation, double, double>(Operation.Rotate, this.Rotation, 0));
+                this.Changed(this, new EventArgs<Operation, double, double>(Operation.Rotate, this.Rotation, 0));
             }
         }
         void rotate270_Click(object o, ExecuteRoutedEventArgs args)
@@ -969,7 +969,7 @@ namespace Lanvemex.Components.UI
             this.Rotation = 270.0;
             if (this.Changed != null)
             {
-                this.Changed(this, new Lanvemex.EventArgs<Operation, double, double>(Operation.Rotate, this.Rotation, 0));
+                this.Changed(this, new EventArgs<Operation, double, double>(Operation.Rotate, this.Rotation, 0));
             }
         }
         #endregion Methods

@@ -6,7 +6,7 @@ namespace Lanvemex.Components.ViewModelFactory
 	/// </summary>
 	public interface ISteppingPresetRefViewModel : IRepositoryBindingBase, System.ComponentModel.INotifyPropertyChanged
 	{
-		event System.EventHandler<Lanvemex.EventArgs<Data.PatternData.Tables.SteppingPresetRefProperties>> ItemChanged;
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.SteppingPresetRefProperties>> ItemChanged;
 
 		int StepHeightNarrowing { get; set; }
 

@@ -6,6 +6,6 @@ namespace Lanvemex.Components.ViewModelFactory
 	/// </summary>
 	public interface ITableBackgroundImageViewModel : ITableRefBaseViewModel<Data.PatternData.Tables.ITableRefBackgroundImage, Data.PatternData.Tables.ITableItemRefBackgroundImage, ITableItemBackgroundImageViewModel>, System.ComponentModel.INotifyPropertyChanged
 	{
-		event System.EventHandler<Lanvemex.EventArgs<ITableItemBackgroundImageViewModel, Data.PatternData.Tables.TableItemRefBackgroundImageProperties>> ItemChanged;
+		event System.EventHandler<System.EventArgs<ITableItemBackgroundImageViewModel, Data.PatternData.Tables.TableItemRefBackgroundImageProperties>> ItemChanged;
 	}
 }

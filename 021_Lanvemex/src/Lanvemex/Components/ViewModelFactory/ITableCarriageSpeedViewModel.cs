@@ -8,6 +8,6 @@ namespace Lanvemex.Components.ViewModelFactory
     /// </summary>
     public interface ITableCarriageSpeedViewModel : ITableRefParameterBaseViewModel<Data.PatternData.Tables.ITableRefCarriageSpeed, Data.PatternData.Tables.ITableItemRefCarriageSpeed, ITableItemCarriageSpeedViewModel, Data.PatternData.Tables.ITableItemRefNodeCarriageSpeed, ITableItemNodeCarriageSpeedViewModel>, INotifyPropertyChanged
     {
-        event System.EventHandler<Lanvemex.EventArgs<ITableItemCarriageSpeedViewModel, Data.PatternData.Tables.TableItemRefCarriageSpeedProperties>> ItemChanged;
+        event System.EventHandler<System.EventArgs<ITableItemCarriageSpeedViewModel, Data.PatternData.Tables.TableItemRefCarriageSpeedProperties>> ItemChanged;
     }
 }

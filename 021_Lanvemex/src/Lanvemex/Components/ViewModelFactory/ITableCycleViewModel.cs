@@ -8,6 +8,6 @@ namespace Lanvemex.Components.ViewModelFactory
 	/// </summary>
 	public interface ITableCycleViewModel : ITableRefParameterBaseViewModel<Data.PatternData.Tables.ITableRefCycle, Data.PatternData.Tables.ITableItemRefCycle, ITableItemCycleViewModel, Data.PatternData.Tables.ITableItemRefNodeCycle, ITableItemNodeCycleViewModel>, INotifyPropertyChanged
 	{
-		event System.EventHandler<Lanvemex.EventArgs<ITableItemCycleViewModel, Data.PatternData.Tables.TableItemRefCycleProperties>> ItemChanged;
+		event System.EventHandler<System.EventArgs<ITableItemCycleViewModel, Data.PatternData.Tables.TableItemRefCycleProperties>> ItemChanged;
 	}
 }

@@ -7,7 +7,7 @@ namespace Lanvemex.Components.ViewModelFactory
 	/// </summary>
 	public interface ITableGlobalSintralFunctionCallViewModel : ITableRefBaseViewModel<Data.PatternData.Tables.ITableRefGlobalSintralFunctionCall, Data.PatternData.Tables.ITableItemRefGlobalSintralFunctionCall, ITableItemGlobalSintralFunctionCallViewModel>, INotifyPropertyChanged
 	{
-		event System.EventHandler<Lanvemex.EventArgs<ITableItemGlobalSintralFunctionCallViewModel, Data.PatternData.Tables.TableItemRefGlobalSintralFunctionCallProperties>> ItemChanged;
+		event System.EventHandler<System.EventArgs<ITableItemGlobalSintralFunctionCallViewModel, Data.PatternData.Tables.TableItemRefGlobalSintralFunctionCallProperties>> ItemChanged;
 
 		IPatternDataViewModel PatternDataViewModel { get; }
 	}

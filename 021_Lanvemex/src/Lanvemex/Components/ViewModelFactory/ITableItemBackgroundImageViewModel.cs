@@ -8,7 +8,7 @@ namespace Lanvemex.Components.ViewModelFactory
 	/// </summary>
 	public interface ITableItemBackgroundImageViewModel : ITableItemRefBaseViewModel<Data.PatternData.Tables.ITableItemRefBackgroundImage>, INotifyPropertyChanged, IComparable
 	{
-		event System.EventHandler<Lanvemex.EventArgs<Data.PatternData.Tables.TableItemRefBackgroundImageProperties>> ItemChanged;
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefBackgroundImageProperties>> ItemChanged;
 
 		Data.Key16 ImageKey { get; set; }
 

@@ -8,7 +8,7 @@ namespace Lanvemex.Components.ViewModelFactory
     /// </summary>
     public interface ITableItemCarriageSpeedViewModel : ITableItemRefParameterBaseViewModel<Data.PatternData.Tables.ITableItemRefCarriageSpeed, ITableItemNodeCarriageSpeedViewModel, Data.PatternData.Tables.ITableItemRefNodeCarriageSpeed>, INotifyPropertyChanged, IComparable
     {
-        event System.EventHandler<Lanvemex.EventArgs<Data.PatternData.Tables.TableItemRefCarriageSpeedProperties>> ItemChanged;
+        event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefCarriageSpeedProperties>> ItemChanged;
 
         Data.PatternData.Tables.TableItemCarriageSpeedType ItemType { get; set; }
 

@@ -46,6 +46,6 @@ namespace Lanvemex.Components.ViewModelFactory
         /// </summary>
         bool RemoveSizeSpecificControlDimensioningData([NotNull] Data.PatternData.Tables.ISizeSpecificControlDimensioningData value);
 
-        event System.EventHandler<Lanvemex.EventArgs<Data.PatternData.Tables.TableItemRefControlDimensioningProperties>> ItemChanged;
+        event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefControlDimensioningProperties>> ItemChanged;
     }
 }

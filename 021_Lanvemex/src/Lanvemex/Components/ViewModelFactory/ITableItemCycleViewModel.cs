@@ -34,6 +34,6 @@ namespace Lanvemex.Components.ViewModelFactory
 		[CanBeNull]
 		ushort? RSIndex { get; set; }
 
-		event System.EventHandler<Lanvemex.EventArgs<Data.PatternData.Tables.TableItemRefCycleProperties>> ItemChanged;
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefCycleProperties>> ItemChanged;
 	}
 }

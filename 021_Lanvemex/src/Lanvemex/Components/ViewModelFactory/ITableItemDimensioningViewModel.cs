@@ -82,6 +82,6 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		bool RemoveSizeSpecificDimensioningData([NotNull] Data.PatternData.Tables.ISizeSpecificDimensioningData value);
 
-		event System.EventHandler<Lanvemex.EventArgs<Data.PatternData.Tables.TableItemRefDimensioningProperties>> ItemChanged;
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefDimensioningProperties>> ItemChanged;
 	}
 }

@@ -78,7 +78,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		IShapeDataViewModel ShapeDataViewModel { get; }
 
-		event System.EventHandler<Lanvemex.EventArgs<Data.PatternData.Tables.TableItemRefFabricPieceProperties>> ItemChanged;
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefFabricPieceProperties>> ItemChanged;
 
 		/// <summary>
 		/// Returns the single shapes of this piece; GetSingleShapeViewModel picks the one for a

@@ -38,7 +38,7 @@ namespace Lanvemex.Components.ViewModelFactory
 		ITableFormulaViewModel TableFormulaViewModel { get; }
 
 		bool IsFormulaEditorOpen { get; set; }
-		event System.EventHandler<Lanvemex.EventArgs<Data.PatternData.Tables.TableItemRefFormulaProperties>> ItemChanged;
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefFormulaProperties>> ItemChanged;
 
 		string GetErrorMessage();
 	}

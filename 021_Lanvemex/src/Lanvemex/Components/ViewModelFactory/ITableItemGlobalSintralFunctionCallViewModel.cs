@@ -29,6 +29,6 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		ushort SubIndex { get; }
 
-		event System.EventHandler<Lanvemex.EventArgs<Data.PatternData.Tables.TableItemRefGlobalSintralFunctionCallProperties>> ItemChanged;
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefGlobalSintralFunctionCallProperties>> ItemChanged;
 	}
 }

@@ -8,7 +8,7 @@ namespace Lanvemex.Components.ViewModelFactory
 	/// </summary>
 	public interface ITableItemGradingPointGroupingViewModel : ITableItemRefBaseViewModel<Data.PatternData.Tables.ITableItemRefGradingPointGrouping>, INotifyPropertyChanged, IComparable
 	{
-		event System.EventHandler<Lanvemex.EventArgs<Data.PatternData.Tables.TableItemRefGradingPointGroupingProperties>> ItemChanged;
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefGradingPointGroupingProperties>> ItemChanged;
 
 		System.Collections.ObjectModel.ReadOnlyObservableCollection<ITableItemGradingPointViewModel> GradingPointCollection { get; }
 

@@ -19,7 +19,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		IShapeDataViewModel ShapeDataViewModel { get; }
 
-		event System.EventHandler<Lanvemex.EventArgs<Data.PatternData.Tables.TableItemRefGradingPointProperties>> ItemChanged;
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefGradingPointProperties>> ItemChanged;
 
 		Data.Key16 FabricPieceKey { get; set; }
 

@@ -104,6 +104,6 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		ITableItemKnittingRangeViewModel GetMainItem();
 
-		event System.EventHandler<Lanvemex.EventArgs<Data.PatternData.Tables.TableItemRefKnittingRangeProperties>> ItemChanged;
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefKnittingRangeProperties>> ItemChanged;
 	}
 }

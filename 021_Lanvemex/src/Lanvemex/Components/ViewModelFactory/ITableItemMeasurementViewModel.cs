@@ -8,7 +8,7 @@ namespace Lanvemex.Components.ViewModelFactory
 	/// </summary>
 	public interface ITableItemMeasurementViewModel : ITableItemRefMeasurementOrFormulaBaseViewModel<Data.PatternData.Tables.ITableItemRefMeasurement>, INotifyPropertyChanged, IComparable
 	{
-		event System.EventHandler<Lanvemex.EventArgs<Data.PatternData.Tables.TableItemRefMeasurementProperties>> ItemChanged;
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefMeasurementProperties>> ItemChanged;
 
 		double DifferenceToNextSizeInCm { get; set; }
 

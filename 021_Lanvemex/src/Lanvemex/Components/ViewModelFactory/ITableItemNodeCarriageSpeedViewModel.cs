@@ -7,6 +7,6 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// </summary>
 		double? Speed { get; set; }
 
-		event System.EventHandler<Lanvemex.EventArgs<Data.PatternData.Tables.TableItemRefNodeCarriageSpeedProperties>> NodeChanged;
+		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefNodeCarriageSpeedProperties>> NodeChanged;
 	}
 }

@@ -12,6 +12,6 @@ namespace Lanvemex.Components.ViewModelFactory
 		[CanBeNull]
 		ushort? Value { get; set; }
 
-		event EventHandler<Lanvemex.EventArgs<TableItemRefNodeCycleProperties>> NodeChanged;
+		event EventHandler<System.EventArgs<TableItemRefNodeCycleProperties>> NodeChanged;
 	}
 }

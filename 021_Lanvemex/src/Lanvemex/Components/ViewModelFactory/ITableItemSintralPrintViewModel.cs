@@ -39,6 +39,6 @@ namespace Lanvemex.Components.ViewModelFactory
         ushort SortIndex { get; set; }
 
         /// <summary> Event auf Änderung der Eigenschaften SintralPrint </summary>
-        event System.EventHandler<Lanvemex.EventArgs<TableItemRefSintralPrintProperties>> ItemChanged;
+        event System.EventHandler<System.EventArgs<TableItemRefSintralPrintProperties>> ItemChanged;
     }
 }

@@ -50,7 +50,7 @@ namespace Lanvemex.Vision.Machine
         /// </summary>
         private bool hasClientData;
 
-        public event System.EventHandler<Lanvemex.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>> DataChanged
+        public event System.EventHandler<System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>> DataChanged
         {
             add
             {
@@ -82,7 +82,7 @@ namespace Lanvemex.Vision.Machine
                 // DataChanged handler that reads YDF still sees the old value.
                 this.RecordChange(this.data.ydf, value, 
                     Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YDF);
-                this.dataChanged.Raise(this, new Lanvemex.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YDF));
+                this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YDF));
                 this.data.ydf = value;
                 this.HasClientData = true;
             }
@@ -104,7 +104,7 @@ namespace Lanvemex.Vision.Machine
                 }
                 this.RecordChange(this.hasClientData, value, 
                     Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.HasClientData);
-                this.dataChanged.Raise(this, new Lanvemex.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.HasClientData));
+                this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.HasClientData));
                 this.hasClientData = value;
             }
         }
@@ -176,7 +176,7 @@ namespace Lanvemex.Vision.Machine
             // is open.
             this.RecordChange(new System.Tuple<int, int, int>(track, left, right), new System.Tuple<int, int, int>(track, item.StaggerLeft, item.StaggerRight), 
                 Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger);
-            this.dataChanged.Raise(this, new Lanvemex.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger));
+            this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger));
             item.StaggerLeft = left;
             item.StaggerRight = right;
             this.HasClientData = true;
@@ -202,7 +202,7 @@ namespace Lanvemex.Vision.Machine
             YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
             this.RecordChange(new System.Tuple<int, int, int>(track, left, right), new System.Tuple<int, int, int>(track, item.ClampLeft, item.ClampRight), 
                 Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerClamp);
-            this.dataChanged.Raise(this, new Lanvemex.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerClamp));
+            this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerClamp));
             item.ClampLeft = left;
             item.ClampRight = right;
             this.HasClientData = true;
@@ -228,7 +228,7 @@ namespace Lanvemex.Vision.Machine
             YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
             this.RecordChange(new System.Tuple<int, int, int>(track, left, right), new System.Tuple<int, int, int>(track, item.KawLeft, item.KawRight), 
                 Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerKaw);
-            this.dataChanged.Raise(this, new Lanvemex.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerKaw));
+            this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerKaw));
             item.KawLeft = left;
             item.KawRight = right;
             this.HasClientData = true;

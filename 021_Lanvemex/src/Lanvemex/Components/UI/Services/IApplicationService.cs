@@ -476,6 +476,6 @@ namespace Lanvemex.Components.UI.Services
         /// <summary>
         /// The event arguments carry the view being closed as IViewBase.
         /// </summary>
-        event EventHandler<Lanvemex.EventArgs<IViewBase>> DocumentWindowClose;
+        event EventHandler<System.EventArgs<IViewBase>> DocumentWindowClose;
     }
 }

@@ -47,7 +47,7 @@ namespace Lanvemex.Components.UI.Tables
         /// </summary>
         int Position { get; set; }
 
-        event EventHandler<Lanvemex.EventArgs<bool>> PositionChanged;
+        event EventHandler<System.EventArgs<bool>> PositionChanged;
 
         ITableItemStitchLengthViewModel SelectedStitchLengthItemFront { get; set; }
 

@@ -24,6 +24,6 @@ namespace Lanvemex.Components.UI.Tables
         /// <summary>
         /// Raised with the newly selected line so dependent editors can follow the selection.
         /// </summary>
-        event System.EventHandler<Lanvemex.EventArgs<ITableItemShapeLineViewModel>> SelectedShapeLineChanged;
+        event System.EventHandler<System.EventArgs<ITableItemShapeLineViewModel>> SelectedShapeLineChanged;
     }
 }

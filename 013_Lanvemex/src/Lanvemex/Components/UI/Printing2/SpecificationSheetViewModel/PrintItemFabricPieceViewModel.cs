@@ -71,7 +71,7 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
 
         public bool IsPrintMeasurementKnitSpecifications { get; set; }
 
-        internal event EventHandler<Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>> Event;
+        internal event EventHandler<EventArgs<InteractionPoint, Sheet.SlideMode, double, double>> Event;
 
         public FabricPieceOutlineInteractionCanvas AssociatedCanvas => _fabricPieceOutlineInteractionCanvas;
         public Size GeometrySize { get; private set; }
@@ -810,48 +810,48 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
         /// Translates an event from a child canvas into an InteractionPoint by matching the sender
         /// against each canvas. Events from the outline's own canvas are reported as BaseContour.
         /// </summary>
-        private void AnyViewModel_Event(object sender, Lanvemex.EventArgs<Sheet.SlideMode, double, double> e)
+        private void AnyViewModel_Event(object sender, EventArgs<Sheet.SlideMode, double, double> e)
         {
             if (_startInteractionCanvas != null)
             {
                 if (sender.Equals(_startInteractionCanvas.Interaction))
                 {
-                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Start, e.Value1, e.Value2, e.Value3));
+                    Event?.Invoke(this, new EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Start, e.Value1, e.Value2, e.Value3));
                 }
             }
             if (_summaryInteractionCanvas != null)
             {
                 if (sender.Equals(_summaryInteractionCanvas.Interaction))
                 {
-                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Summary, e.Value1, e.Value2, e.Value3));
+                    Event?.Invoke(this, new EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Summary, e.Value1, e.Value2, e.Value3));
                 }
             }
             if (_marksInteractionCanvas != null)
             {
                 if (sender.Equals(_marksInteractionCanvas.Interaction))
                 {
-                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Marks, e.Value1, e.Value2, e.Value3));
+                    Event?.Invoke(this, new EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Marks, e.Value1, e.Value2, e.Value3));
                 }
             }
             if (_knittingBehaviorRangesInteractionCanvas != null)
             {
                 if (sender.Equals(_knittingBehaviorRangesInteractionCanvas.Interaction))
                 {
-                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.KnittingRanges, e.Value1, e.Value2, e.Value3));
+                    Event?.Invoke(this, new EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.KnittingRanges, e.Value1, e.Value2, e.Value3));
                 }
             }
             if (_vectorInteractionCanvas != null)
             {
                 if (sender.Equals(_vectorInteractionCanvas.Interaction))
                 {
-                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Vector, e.Value1, e.Value2, e.Value3));
+                    Event?.Invoke(this, new EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.Vector, e.Value1, e.Value2, e.Value3));
                 }
             }
             if (_fSummaryCanvas != null)
             {
                 if (sender.Equals(_fSummaryCanvas))
                 {
-                    Event?.Invoke(this, new Lanvemex.EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.BaseContour, e.Value1, e.Value2, e.Value3));
+                    Event?.Invoke(this, new EventArgs<InteractionPoint, Sheet.SlideMode, double, double>(InteractionPoint.BaseContour, e.Value1, e.Value2, e.Value3));
                 }
             }
         }

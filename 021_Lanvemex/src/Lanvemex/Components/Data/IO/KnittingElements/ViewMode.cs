@@ -30,7 +30,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             this.foreground = foreground;
             this.middleHorizontal = middleHorizontal;
         }
-        public event System.EventHandler<Lanvemex.EventArgs<Lanvemex.Components.Data.Vectors.ViewModeProperty>> Changed
+        public event System.EventHandler<System.EventArgs<Lanvemex.Components.Data.Vectors.ViewModeProperty>> Changed
         {
             add
             {

@@ -186,7 +186,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <summary>
         /// Data changed event.
         /// </summary>
-        public event EventHandler<Lanvemex.EventArgs<KnittingRangePlacementRasterDataProperties>> Changed
+        public event EventHandler<System.EventArgs<KnittingRangePlacementRasterDataProperties>> Changed
         {
             add
             {

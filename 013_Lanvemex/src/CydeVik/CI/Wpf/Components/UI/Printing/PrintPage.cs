@@ -1065,7 +1065,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         /// <summary>
         /// Writes one geometry change into the stored item and records it as its own undo step.
         /// </summary>
-        private void OnTransformInteractionChanged(object sender, Lanvemex.EventArgs<TransformKind, double, double> e)
+        private void OnTransformInteractionChanged(object sender, EventArgs<TransformKind, double, double> e)
         {
             var interaction = (ItemInteraction)sender;
             switch (interaction.Kind)
@@ -1172,7 +1172,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         /// caption. Value3 and Value4 hold the size or position, and the whole shape item is
         /// recorded.
         /// </summary>
-        private void OnTransformInternalInteractionChanged(object sender, Lanvemex.EventArgs<SingleShapeNotch.ShapePart, TransformKind, double, double> e)
+        private void OnTransformInternalInteractionChanged(object sender, EventArgs<SingleShapeNotch.ShapePart, TransformKind, double, double> e)
         {
             var notch = (SingleShapeNotch)sender;
             var interaction = notch.Interaction;
@@ -1710,7 +1710,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         /// small grids placed in the trailing row and column. Each grid's Tag holds the row or
         /// column index that the click handlers act on.
         /// </summary>
-        private void OnVisibilityInteractionChanged(object sender, Lanvemex.EventArgs<bool> eventArgs)
+        private void OnVisibilityInteractionChanged(object sender, EventArgs<bool> eventArgs)
         {
             var interaction = (ItemInteraction)sender;
             var tableGrid = (TableGrid)((Border)interaction.Item).Child;
@@ -1848,7 +1848,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         /// </summary>
         private void OnAddColumnButtonClicked(object gridWithAddButton, TableGrid tableGrid, ItemInteraction interaction, bool atEnd)
         {
-            OnVisibilityInteractionChanged(interaction, new Lanvemex.EventArgs<bool>(false));
+            OnVisibilityInteractionChanged(interaction, new EventArgs<bool>(false));
             if (atEnd)
             {
                 TableGridHelper.AddColumn(tableGrid, 25, PrintCustomValuesCaptions.NewColumnCellText);
@@ -1869,13 +1869,13 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
 
             items.Process(itemRW);
             AddUndoCommand(item, itemRW);
-            OnVisibilityInteractionChanged(interaction, new Lanvemex.EventArgs<bool>(true));
+            OnVisibilityInteractionChanged(interaction, new EventArgs<bool>(true));
         }
 
         private void OnRemoveColumnButtonClicked(object gridWithRemoveButton, TableGrid tableGrid, ItemInteraction interaction)
         {
             var atCol = (int)((Grid)gridWithRemoveButton).Tag;
-            OnVisibilityInteractionChanged(interaction, new Lanvemex.EventArgs<bool>(false));
+            OnVisibilityInteractionChanged(interaction, new EventArgs<bool>(false));
             TableGridHelper.RemoveColumn(tableGrid, atCol);
             var item = items.Tables.First(x => x.Key == interaction.Key);
             var itemRW = item.GetRW();
@@ -1886,7 +1886,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
 
             items.Process(itemRW);
             AddUndoCommand(item, itemRW);
-            OnVisibilityInteractionChanged(interaction, new Lanvemex.EventArgs<bool>(true));
+            OnVisibilityInteractionChanged(interaction, new EventArgs<bool>(true));
         }
 
         /// <summary>
@@ -1895,7 +1895,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         /// </summary>
         private void OnAddRowButtonClicked(object gridWithAddButton, TableGrid tableGrid, ItemInteraction interaction, bool atEnd)
         {
-            OnVisibilityInteractionChanged(interaction, new Lanvemex.EventArgs<bool>(false));
+            OnVisibilityInteractionChanged(interaction, new EventArgs<bool>(false));
             if (atEnd)
             {
                 TableGridHelper.AddRow(tableGrid, 25, PrintCustomValuesCaptions.NewRowCellText);
@@ -1914,12 +1914,12 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
 
             items.Process(itemRW);
             AddUndoCommand(item, itemRW);
-            OnVisibilityInteractionChanged(interaction, new Lanvemex.EventArgs<bool>(true));
+            OnVisibilityInteractionChanged(interaction, new EventArgs<bool>(true));
         }
 
         private void OnRemoveRowButtonClicked(object gridWithRemoveButton, TableGrid tableGrid, ItemInteraction interaction)
         {
-            OnVisibilityInteractionChanged(interaction, new Lanvemex.EventArgs<bool>(false));
+            OnVisibilityInteractionChanged(interaction, new EventArgs<bool>(false));
             var atRow = (int)((Grid)gridWithRemoveButton).Tag;
             TableGridHelper.RemoveRow(tableGrid, atRow);
             var item = items.Tables.First(x => x.Key == interaction.Key);
@@ -1931,7 +1931,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
 
             items.Process(itemRW);
             AddUndoCommand(item, itemRW);
-            OnVisibilityInteractionChanged(interaction, new Lanvemex.EventArgs<bool>(true));
+            OnVisibilityInteractionChanged(interaction, new EventArgs<bool>(true));
         }
 
         /// <summary>

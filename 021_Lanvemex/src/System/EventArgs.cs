@@ -1,9 +1,9 @@
-namespace Lanvemex
+namespace System
 {
     /// <summary>
     /// Event data carrying one value.
     /// </summary>
-    public class EventArgs<T> : System.EventArgs
+    public class EventArgs<T> : EventArgs
     {
         public EventArgs(T argument)
         {
@@ -16,7 +16,7 @@ namespace Lanvemex
     /// <summary>
     /// Event data carrying two values, mostly a change kind and the item it concerns.
     /// </summary>
-    public class EventArgs<T1, T2> : System.EventArgs
+    public class EventArgs<T1, T2> : EventArgs
     {
         public EventArgs(T1 firstArgument, T2 secondArgument)
         {
@@ -32,7 +32,7 @@ namespace Lanvemex
     /// <summary>
     /// Event data carrying three values.
     /// </summary>
-    public class EventArgs<T1, T2, T3> : System.EventArgs
+    public class EventArgs<T1, T2, T3> : EventArgs
     {
         public EventArgs(T1 value1, T2 value2, T3 value3)
         {
@@ -51,7 +51,7 @@ namespace Lanvemex
     /// <summary>
     /// Event data carrying four values.
     /// </summary>
-    public class EventArgs<T1, T2, T3, T4> : System.EventArgs
+    public class EventArgs<T1, T2, T3, T4> : EventArgs
     {
         public EventArgs(T1 value1, T2 value2, T3 value3, T4 value4)
         {
