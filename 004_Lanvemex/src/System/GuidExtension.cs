@@ -212,7 +212,7 @@ namespace System
         {
             // The same Guid always selects the same palette entry, so colours stay stable across
             // runs. The modulo wraps the index into the palette length.
-            return ColorsPalette[ToInt(guid) % ColorsPalette.Length];
+            return new DataColor(ColorsPalette[ToInt(guid) % ColorsPalette.Length]);
         }
     }
 }

@@ -75,7 +75,7 @@ namespace Lanvemex.Components.Infrastructure
 
         public static IEvidenceMessageBase CreateExceptionMessage(Exception e)
         {
-            EvidenceMessage msg = new EvidenceMessage(nameof(EvidenceMessageKind.GENERAL_EXCEPTION_EEV),
+            EvidenceMessage msg = new EvidenceMessage("GENERAL_EXCEPTION_EEV",
                                                       ExceptionMessageKind.GeneralProtection)
             {
                 DevelopmentMessage = $"{e.Message}{e.StackTrace}",
@@ -87,7 +87,7 @@ namespace Lanvemex.Components.Infrastructure
 
         public static IEvidenceMessageBase CreateFileIoMessage(string message, Enum kind)
         {
-            EvidenceMessage msg = new EvidenceMessage(nameof(EvidenceMessageKind.FILE_IO), kind) { DevelopmentMessage = message, IsCritical = false };
+            EvidenceMessage msg = new EvidenceMessage("FILE_IO", kind) { DevelopmentMessage = message, IsCritical = false };
             return msg;
         }
 

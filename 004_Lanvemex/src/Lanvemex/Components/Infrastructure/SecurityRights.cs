@@ -113,6 +113,11 @@ namespace Lanvemex.Components.Infrastructure
     /// <summary>
     /// Show row UID in calling object summary - grading row browser.
     /// </summary>
-    ShowRowUid                              // 22
+    ShowRowUid,                             // 22
+
+    /// <summary>
+    /// Invoke craft mode; granted by default (AccessSecurity).
+    /// </summary>
+    InvokeCraftMode                         // 23
   }
 }
