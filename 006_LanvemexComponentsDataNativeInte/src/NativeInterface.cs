@@ -5,15 +5,8 @@ using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Application.Services.NeedleData;
-using Lanvemex.Components.Application.Services.NeedleData.Impl;
-using Lanvemex.Components.Infrastructure.System;
 using Lanvemex.Components.Data.NativeInterface;
-using Lanvemex.Components.Application.Services.ApplicationData;
-using Lanvemex.Components.Infrastructure.Collections;
-using Lanvemex.Components.Application.Services.LicenseManager.Interface;
-using Lanvemex.Components.Application.Services.ManifestData;
-using _RTL_CRITICAL_SECTION = global::_RTL_CRITICAL_SECTION;
+using Lanvemex.Components.Native;
 
 namespace Lanvemex.Components.Data.NativeInterface
 {
