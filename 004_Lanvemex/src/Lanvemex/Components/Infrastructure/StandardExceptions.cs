@@ -1,9 +1,9 @@
-using Lanvemex.Components.Infrastructure.Properties;
-
 using System;
 
 namespace Lanvemex.Components.Infrastructure
 {
+    using Lanvemex.Components.Infrastructure.Properties;
+
     public static class StandardExceptions
     {
         #region Public Methods and Operators
