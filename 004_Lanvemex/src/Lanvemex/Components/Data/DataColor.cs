@@ -459,6 +459,11 @@ namespace Lanvemex.Components.Data
             // 9-character branch of FromHex.
             return $"#{alpha:X2}{red:X2}{green:X2}{blue:X2}";
         }
+
+        /// <summary>
+        /// Reads a hex string as ToHex writes it, through FromHex.
+        /// </summary>
+        public static DataColor Parse(string hex) => new DataColor(hex);
         #endregion
 
         #region Begin version 3.34.4-10004, Modified version 3.34.15-10001

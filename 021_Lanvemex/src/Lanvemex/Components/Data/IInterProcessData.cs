@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Windows;
 
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Factory;
 
 namespace Lanvemex.Components.Data
 {
