@@ -132,10 +132,10 @@ namespace Cps.Scripting
         {
             var shapeData = Lanvemex.DependencyInjectionFactory.GetInstance<Lanvemex.Components.Data.PatternData.Shape.IShapeData>();
             // A failed load returns null to the script and leaves the pool unchanged.
-            if (shapeData.Load(filename))
+            if (shapeData.LoadFile(filename))
             {
-                // The result of Expand is not checked; the shape is pooled either way.
-                var success = Lanvemex.DependencyInjectionFactory.GetInstance<Lanvemex.Components.Data.ITemplateManager>().Expand(shapeData);
+                // The result of LoadTemplates is not checked; the shape is pooled either way.
+                var success = Lanvemex.DependencyInjectionFactory.GetInstance<Lanvemex.Components.Data.ITemplateManager>().LoadTemplates(shapeData);
 
                 var shapeVM = VMFactory.GetShapeDataViewModel(shapeData);
                 var key = Guid.NewGuid();

@@ -36,12 +36,12 @@ namespace Cps.Scripting
         /// </summary>
         string IGradingShapeAutomation.Name
         {
-            get => this.ShapeDataViewModel?.Data.ShapeHeader.Name.Value;
+            get => this.ShapeDataViewModel?.ShapeData.MetaData.Name;
             set
             {
                 // Setting a value on a missing view model does nothing, with no error reported.
                 if (this.ShapeDataViewModel != null)
-                    this.ShapeDataViewModel.Data.ShapeHeader.Name.Value = value;
+                    this.ShapeDataViewModel.ShapeData.MetaData.Name = value;
             }
 
         }
@@ -51,11 +51,11 @@ namespace Cps.Scripting
         /// </summary>
         string IGradingShapeAutomation.Description
         {
-            get => this.ShapeDataViewModel?.Data.ShapeHeader.Description.Value;
+            get => this.ShapeDataViewModel?.ShapeData.MetaData.Description;
             set
             {
                 if (this.ShapeDataViewModel != null)
-                    this.ShapeDataViewModel.Data.ShapeHeader.Description.Value = value;
+                    this.ShapeDataViewModel.ShapeData.MetaData.Description = value;
             }
         }
 
@@ -69,7 +69,7 @@ namespace Cps.Scripting
                 return false;
             // Saves under the shape's header name, so renaming the shape through Name changes the
             // target of the next Save.
-            return this.ShapeDataViewModel.Data.Save(ShapeDataViewModel.Data.ShapeHeader.Name.Value);
+            return this.ShapeDataViewModel.ShapeData.SaveFile(ShapeDataViewModel.ShapeData.MetaData.Name);
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace Cps.Scripting
         {
             if (this.ShapeDataViewModel == null)
                 return false;
-            return this.ShapeDataViewModel.Data.Save(fileName);
+            return this.ShapeDataViewModel.ShapeData.SaveFile(fileName);
         }
 
         /// <summary>
@@ -175,7 +175,7 @@ namespace Cps.Scripting
             var patternElementData = imageToPatternElement.CreatedElementData;
             patternElementData.TurnAroundFlag = false;
             // The localization result is not checked; the marking is updated whatever it returns.
-            var result = Lanvemex.DependencyInjectionFactory.GetInstance<Lanvemex.Components.Business.ILocalizer>().LocalizeExternalElement(patternElementData, this.ShapeDataViewModel.Data, false);
+            var result = Lanvemex.DependencyInjectionFactory.GetInstance<Lanvemex.Components.Business.ILocalizer>().LocalizeExternalElement(patternElementData, this.ShapeDataViewModel.ShapeData, false);
             var mark = marking;
             {
                 var key = patternElementData.Key.K16;

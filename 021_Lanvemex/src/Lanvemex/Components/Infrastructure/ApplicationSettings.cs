@@ -154,6 +154,14 @@ namespace Lanvemex.Components.Infrastructure
             /// Gets or sets the coins left on the smart card; none until a card was read.
             /// </summary>
             public static int CurrentCoins { get; set; }
+
+            /// <summary>
+            /// Gets the oldest version (major, minor) of the tools that the licence lets run. No
+            /// licence is read here, so it names no version: none of the tools is new enough.
+            /// </summary>
+            public static int OldestRunableMajorVersion { get; } = int.MaxValue;
+
+            public static int OldestRunableMinorVersion { get; } = int.MaxValue;
         }
     }
 }

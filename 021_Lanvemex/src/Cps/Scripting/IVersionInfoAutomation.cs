@@ -1,0 +1,7 @@
+namespace Cps.Scripting
+{
+    public interface IVersionInfoAutomation : IAutomationBase
+    {
+        string Version { get; }
+    }
+}
