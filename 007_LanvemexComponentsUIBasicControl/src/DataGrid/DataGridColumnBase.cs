@@ -5,6 +5,7 @@ using System.Windows.Data;
 
 namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 {
+  using BindingBase = System.Windows.Data.BindingBase;
   /// <summary>
   ///   Base class for DataGridColumn controls.
   /// </summary>

@@ -5,6 +5,7 @@ using System.Windows.Media;
 
 namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 {
+	using BindingBase = System.Windows.Data.BindingBase;
 	/// <summary>
 	/// Image column whose cells show an OverlayImage, with the source and an optional overlay brush
 	/// bound from the row.

@@ -4,6 +4,7 @@ using System.Windows.Data;
 
 namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 {
+    using BindingBase = System.Windows.Data.BindingBase;
     /// <summary>
     /// text block used for the datagrid
     /// </summary>

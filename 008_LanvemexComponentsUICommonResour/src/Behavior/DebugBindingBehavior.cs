@@ -12,6 +12,7 @@ using System.Windows.Markup.Primitives;
 
 namespace Lanvemex.Components.UI.CommonResources.Behavior
 {
+    using BindingBase = System.Windows.Data.BindingBase;
     /// <summary>
     /// DebugBindingBehavior provides some simple methods to help developers find broken bindings.
     /// </summary>

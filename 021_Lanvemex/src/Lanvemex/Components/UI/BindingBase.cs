@@ -7,7 +7,7 @@ namespace Lanvemex.Components.UI
     using System.ComponentModel;
     using System.Threading;
     using System.Threading.Tasks;
-    using Lanvemex.TranslationMemory;
+    using Lanvemex.Translation;
 
     /// <summary>
     /// This class allows easy INotifyPropertyChanged implementation.
@@ -41,7 +41,7 @@ namespace Lanvemex.Components.UI
         /// </value>
         public TranslationDictionary Translation
         {
-            get { return Strings.Translation; }
+            get { return TranslationManager.Translation; }
         }
 
         #endregion Properties
