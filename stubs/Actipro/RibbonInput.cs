@@ -1,5 +1,6 @@
 // Stand-in for Actipro WPF Ribbon (ActiproSoftware.Windows.Controls.Ribbon.Input): the ribbon's routed
-// UI command with its label and images, and the parameter a checkable ribbon control passes to it.
+// UI command with its label and images, the interface a command hands a ribbon control its texts through,
+// and the parameter a checkable ribbon control passes to it.
 using System;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -32,6 +33,11 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		/// <summary>Data the application keeps with the command.</summary>
 		public object Tag { get; set; }
+	}
+
+	/// <summary>A command that gives a ribbon control its label, images and screen tip (the suite reads none of them through this interface).</summary>
+	public interface IRibbonCommandUIProvider
+	{
 	}
 
 	/// <summary>The parameter a checkable ribbon control passes to its command, to ask for or set the check state.</summary>

@@ -421,5 +421,13 @@ namespace System
             return strDesitination;
         }
 
+        /// <summary>
+        /// Whether the text is null or empty, as string.IsNullOrEmpty.
+        /// </summary>
+        public static bool IsNullOrEmpty(this string text)
+        {
+            return string.IsNullOrEmpty(text);
+        }
+
     }
 }

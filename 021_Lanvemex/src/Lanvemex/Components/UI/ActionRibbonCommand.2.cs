@@ -91,7 +91,7 @@ namespace Lanvemex.Components.UI
 				_labelTranslationKey = value;
 				// Setting Label already raises PropertyChanged when the text differs; the extra
 				// call below raises it a second time.
-				Label = LanguageIDToLanguageKey.Instance[LabelTranslationKey].ToString();
+				Label = TranslationManager.Translation[LabelTranslationKey].ToString();
 				this.OnPropertyChanged(() => this.Label);
 			}
 		}
@@ -107,7 +107,7 @@ namespace Lanvemex.Components.UI
 				_labelTextCommandId = value;
 				// A command id of 0 is treated as unset by OnLanguageChanged, so it is never
 				// re-translated.
-				Label = CommandId.CommandIdToString(value);
+				Label = TranslationManager.GetTextById(value);
 				this.OnPropertyChanged(() => this.Label);
 			}
 		}
@@ -123,7 +123,7 @@ namespace Lanvemex.Components.UI
 				if (_screenTipHeaderCommandId != value)
 				{
 					_screenTipHeaderCommandId = value;
-					ScreenTipHeader = CommandId.CommandIdToString(value);
+					ScreenTipHeader = TranslationManager.GetTextById(value);
 					this.OnPropertyChanged(() => this.ScreenTipHeader);
 				}
 			}
@@ -140,7 +140,7 @@ namespace Lanvemex.Components.UI
 				if (_screenTipDescriptionCommandId != value)
 				{
 					_screenTipDescriptionCommandId = value;
-					ScreenTipDescription = CommandId.CommandIdToString(value);
+					ScreenTipDescription = TranslationManager.GetTextById(value);
 					this.OnPropertyChanged(() => this.ScreenTipDescription);
 				}
 			}
@@ -171,7 +171,7 @@ namespace Lanvemex.Components.UI
 				_keyTipAccessTextKey = value;
 				// KeyTipAccessText has a private setter with no notification of its own, so the
 				// explicit raise below is the only change signal for it.
-				KeyTipAccessText = LanguageIDToLanguageKey.Instance[KeyTipAccessTextKey].ToString();
+				KeyTipAccessText = TranslationManager.Translation[KeyTipAccessTextKey].ToString();
 				this.OnPropertyChanged(() => this.KeyTipAccessText);
 			}
 		}
@@ -282,7 +282,7 @@ namespace Lanvemex.Components.UI
 				if (_screenTipHeaderTranslationKey != value)
 				{
 					_screenTipHeaderTranslationKey = value;
-					ScreenTipHeader = LanguageIDToLanguageKey.Instance[value].ToString();
+					ScreenTipHeader = TranslationManager.Translation[value].ToString();
 					this.OnPropertyChanged(() => this.ScreenTipHeader);
 				}
 			}
@@ -299,7 +299,7 @@ namespace Lanvemex.Components.UI
 				if (_screenTipDescriptionTranslationKey != value)
 				{
 					_screenTipDescriptionTranslationKey = value;
-					ScreenTipDescription = LanguageIDToLanguageKey.Instance[value].ToString();
+					ScreenTipDescription = TranslationManager.Translation[value].ToString();
 					this.OnPropertyChanged(() => this.ScreenTipDescription);
 				}
 			}
@@ -334,9 +334,9 @@ namespace Lanvemex.Components.UI
 		public ActionRibbonCommand(Action actionHandler, Predicate<object> canExecuteHandler = null, bool registerToCommandManager = true)
 			: base(actionHandler, canExecuteHandler, registerToCommandManager)
 		{
-			// Subscribes to a static event, so the language source keeps every instance of this
+			// Subscribes to a static event that holds its listeners weakly, so it keeps no
 			// command alive; there is no matching unsubscribe here.
-			LanguageIDToLanguageKey.LanguageChanged += OnLanguageChanged;
+			TranslationManager.LanguageChanged += OnLanguageChanged;
 		}
 
 		[ThreadSafe]
@@ -409,39 +409,39 @@ namespace Lanvemex.Components.UI
 		{
 			if (!LabelTranslationKey.IsNullOrEmpty())
 			{
-				Label = LanguageIDToLanguageKey.Instance[LabelTranslationKey].ToString();
+				Label = TranslationManager.Translation[LabelTranslationKey].ToString();
 				this.OnPropertyChanged(() => this.Label);
 			}
 			if (LabelTextCommandId != 0)
 			{
-				Label = CommandId.CommandIdToString(LabelTextCommandId);
+				Label = TranslationManager.GetTextById(LabelTextCommandId);
 				this.OnPropertyChanged(() => this.Label);
 			}
 			if (ScreenTipHeaderCommandId != 0)
 			{
 				// Writes the field directly, skipping the setter's notification; the explicit
 				// raise below covers it.
-				_screenTipHeader = CommandId.CommandIdToString(ScreenTipHeaderCommandId);
+				_screenTipHeader = TranslationManager.GetTextById(ScreenTipHeaderCommandId);
 				this.OnPropertyChanged(() => this.ScreenTipHeader);
 			}
 			if (ScreenTipDescriptionCommandId != 0)
 			{
-				ScreenTipDescription = CommandId.CommandIdToString(ScreenTipDescriptionCommandId);
+				ScreenTipDescription = TranslationManager.GetTextById(ScreenTipDescriptionCommandId);
 				this.OnPropertyChanged(() => this.ScreenTipDescription);
 			}
 			if (!KeyTipAccessTextKey.IsNullOrEmpty())
 			{
-				KeyTipAccessText = LanguageIDToLanguageKey.Instance[KeyTipAccessTextKey].ToString();
+				KeyTipAccessText = TranslationManager.Translation[KeyTipAccessTextKey].ToString();
 				this.OnPropertyChanged(() => this.KeyTipAccessText);
 			}
 			if (!ScreenTipHeaderTranslationKey.IsNullOrEmpty())
 			{
-				ScreenTipHeader = LanguageIDToLanguageKey.Instance[ScreenTipHeaderTranslationKey].ToString();
+				ScreenTipHeader = TranslationManager.Translation[ScreenTipHeaderTranslationKey].ToString();
 				this.OnPropertyChanged(() => this.ScreenTipHeader);
 			}
 			if (!ScreenTipDescriptionTranslationKey.IsNullOrEmpty())
 			{
-				ScreenTipDescription = LanguageIDToLanguageKey.Instance[ScreenTipDescriptionTranslationKey].ToString();
+				ScreenTipDescription = TranslationManager.Translation[ScreenTipDescriptionTranslationKey].ToString();
 				this.OnPropertyChanged(() => this.ScreenTipDescription);
 			}
 		}

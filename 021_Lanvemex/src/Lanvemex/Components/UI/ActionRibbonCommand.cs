@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ActiproSoftware.Windows.Controls.Ribbon;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using Lanvemex.Translation;
+using Lanvemex.Components.Infrastructure;
 using System.ComponentModel;
 using System.Threading;
 using System.Runtime.CompilerServices;
@@ -86,52 +87,52 @@ namespace Lanvemex.Components.UI
         /// <param name="canExecuteHandler"><see cref="ActionCommand{T}.canExecuteHandler"/></param>
         /// <param name="registerToCommandManager">Whether this command should be registered to CommandManager (and used to update the user interface). <see cref="ActionCommand{T}.isRegisteredToCommandManager"/></param>
         public ActionRibbonCommand(Action<T> actionHandler, Predicate<T> canExecuteHandler = null, bool registerToCommandManager = true) : base(actionHandler, canExecuteHandler, registerToCommandManager) {
-            // The handler is attached once per instance in the constructor and captures this, so
-            // the command stays reachable for as long as the culture subscription holds it. On
+            // The handler is attached once per instance in the constructor and captures this; the
+            // language event holds its listeners weakly, so it keeps no command alive. On
             // every language change it re-reads each text whose key or command id is set. For the
             // label, the key is read before the command id, so the command id's text wins when
             // both are set. For the screen tip header and description, the command id is read
             // before the key, so the key's text wins there.
-            ApplicationCultureViewModel.CultureChanged((a,b)=> {
+            TranslationManager.LanguageChanged += (a,b)=> {
                 if(!string.IsNullOrWhiteSpace(LabelTranslationKey)) {
-                    label = TranslationRepository.Instance.GetTranslation(ApplicationLanguages.Instance.ApplicationCulture, LabelTranslationKey).ToString();
+                    label = TranslationManager.Translation[LabelTranslationKey].ToString();
                     OnPropertyChanged(() => Label);
                 }
                 // LabelTextCommandId is compared against its default value, so the default id can
                 // never be used to select a translation.
                 if(LabelTextCommandId != default) {
-                    label = TranslationRepository.Instance.GetTranslation(ApplicationLanguages.Instance.ApplicationCulture, LabelTextCommandId).ToString();
+                    label = TranslationManager.GetTextById(LabelTextCommandId);
                     OnPropertyChanged(() => Label);
                 }
                 // The field is written directly and the event is raised explicitly, because
                 // writing the field does not notify by itself.
                 if (ScreenTipHeaderCommandId != default) {
-                    screenTipHeader = TranslationRepository.Instance.GetTranslation(ApplicationLanguages.Instance.ApplicationCulture, ScreenTipHeaderCommandId).ToString();
+                    screenTipHeader = TranslationManager.GetTextById(ScreenTipHeaderCommandId);
                     OnPropertyChanged(() => ScreenTipHeader);
                 }
                 if (ScreenTipDescriptionCommandId != default) {
-                    ScreenTipDescription = TranslationRepository.Instance.GetTranslation(ApplicationLanguages.Instance.ApplicationCulture, ScreenTipDescriptionCommandId).ToString();
+                    ScreenTipDescription = TranslationManager.GetTextById(ScreenTipDescriptionCommandId);
                     OnPropertyChanged(() => ScreenTipDescription);
                 }
 
                 if(!string.IsNullOrWhiteSpace(KeyTipAccessTextKey)) {
-                   KeyTipAccessText = TranslationRepository.Instance.GetTranslation(ApplicationLanguages.Instance.ApplicationCulture, KeyTipAccessTextKey).ToString();
+                   KeyTipAccessText = TranslationManager.Translation[KeyTipAccessTextKey].ToString();
                    OnPropertyChanged(() => KeyTipAccessText);
                 }
 
                 if (!string.IsNullOrWhiteSpace(ScreenTipHeaderTranslationKey)) {
                     // The setter already raises ScreenTipHeader, so with the explicit call below,
                     // subscribers receive the change twice.
-                    ScreenTipHeader = TranslationRepository.Instance.GetTranslation(ApplicationLanguages.Instance.ApplicationCulture, ScreenTipHeaderTranslationKey).ToString();
+                    ScreenTipHeader = TranslationManager.Translation[ScreenTipHeaderTranslationKey].ToString();
                     OnPropertyChanged(() => ScreenTipHeader);
                 }
 
                 if (!string.IsNullOrWhiteSpace(ScreenTipDescriptionTranslationKey)) {
-                    ScreenTipDescription = TranslationRepository.Instance.GetTranslation(ApplicationLanguages.Instance.ApplicationCulture, ScreenTipDescriptionTranslationKey).ToString();
+                    ScreenTipDescription = TranslationManager.Translation[ScreenTipDescriptionTranslationKey].ToString();
                     OnPropertyChanged(() => ScreenTipDescription);
                 }
 
-            });
+            };
         }
         #region Event Handlers
 
@@ -208,7 +209,7 @@ namespace Lanvemex.Components.UI
 
         /// <summary>
         /// Gets or sets the identifier for a binary resource (Short form Key Tip access text)
-        /// indicating a translated value for use when <see cref="TranslationRepository.ApplicationCulture"/> is not
+        /// indicating a translated value for use when <see cref="TranslationManager.CurrentCulture"/> is not
         /// InvariantCulture.
         /// default: <see cref="BinaryResource"/> stored in a generic ResourceDictionary 
         /// </summary>
@@ -219,7 +220,7 @@ namespace Lanvemex.Components.UI
                 // The translation is fetched immediately using the current culture. Later culture
                 // changes refresh it through the constructor's handler. KeyTipAccessText has a
                 // private setter, so this path and that handler are the only writers.
-                this.KeyTipAccessText = TranslationRepository.Instance.GetTranslation(ApplicationLanguages.Instance.ApplicationCulture, KeyTipAccessTextKey).ToString();
+                this.KeyTipAccessText = TranslationManager.Translation[KeyTipAccessTextKey].ToString();
                 OnPropertyChanged(() => KeyTipAccessText);
             }
         }
@@ -250,7 +251,7 @@ namespace Lanvemex.Components.UI
         }
         /// <summary>
         /// Gets or sets the string identifier for a <see cref="BinaryResource"/>  
-        /// indicating a translated value for use when <see cref="TranslationRepository.ApplicationCulture"/> is not
+        /// indicating a translated value for use when <see cref="TranslationManager.CurrentCulture"/> is not
         /// InvariantCulture
         /// </summary>
         public string LabelTranslationKey {
@@ -260,13 +261,13 @@ namespace Lanvemex.Components.UI
                 // The backing field is written directly, bypassing the Label setter, so the event
                 // is raised explicitly below. There is no equality check here: reassigning the
                 // same key fetches the translation again and notifies again.
-                this.label = TranslationRepository.Instance.GetTranslation(ApplicationLanguages.Instance.ApplicationCulture, LabelTranslationKey).ToString();
+                this.label = TranslationManager.Translation[LabelTranslationKey].ToString();
                 OnPropertyChanged(() => Label);
             }
         }
         /// <summary>
         /// Gets or sets the <see cref="TranslationCommandIds"/>  
-        /// indicating a translated value for use in the Label with <see cref="TranslationRepository.ApplicationCulture"/>
+        /// indicating a translated value for use in the Label with <see cref="TranslationManager.CurrentCulture"/>
         /// </summary>
         public TranslationCommandIds LabelTextCommandId {
             get { return this.labelTextCommandId; }
@@ -275,7 +276,7 @@ namespace Lanvemex.Components.UI
                 // The id passed in is used, not the field, although both hold the same value at
                 // this point. Assigning the default id still performs a lookup here, even though
                 // the culture handler skips it.
-                this.label = TranslationRepository.Instance.GetTranslation(ApplicationLanguages.Instance.ApplicationCulture, value).ToString();
+                this.label = TranslationManager.GetTextById(value);
                 OnPropertyChanged(() => Label);
             }
         }
@@ -314,7 +315,7 @@ namespace Lanvemex.Components.UI
         }
         /// <summary>
         /// Gets or sets the string identifier for a binary resource (Header)
-        /// indicating a translated value for use when <see cref="TranslationRepository.ApplicationCulture"/> is not
+        /// indicating a translated value for use when <see cref="TranslationManager.CurrentCulture"/> is not
         /// InvariantCulture.
         /// default: <see cref="BinaryResource"/> stored in a generic ResourceDictionary 
         /// </summary>
@@ -327,13 +328,13 @@ namespace Lanvemex.Components.UI
                     return;
                 }
                 this.screenTipHeaderTranslationKey = value;
-                this.ScreenTipHeader = (TranslationRepository.Instance.GetTranslation(ApplicationLanguages.Instance.ApplicationCulture, value).ToString());
+                this.ScreenTipHeader = (TranslationManager.Translation[value].ToString());
                 OnPropertyChanged(() => ScreenTipHeader);
             }
         }
         /// <summary>
         /// Gets or sets the <see cref="TranslationCommandIds"/>  (Header)
-        /// indicating a translated value for use in the ScreenTipHeader with <see cref="TranslationRepository.ApplicationCulture"/>
+        /// indicating a translated value for use in the ScreenTipHeader with <see cref="TranslationManager.CurrentCulture"/>
         /// </summary>
         public TranslationCommandIds ScreenTipHeaderCommandId {
             get { return this.screenTipHeaderCommandId; }
@@ -343,7 +344,7 @@ namespace Lanvemex.Components.UI
                     return;
                 }
                 this.screenTipHeaderCommandId = value;
-                this.ScreenTipHeader = TranslationRepository.Instance.GetTranslation(ApplicationLanguages.Instance.ApplicationCulture, value).ToString();
+                this.ScreenTipHeader = TranslationManager.GetTextById(value);
                 OnPropertyChanged(() => ScreenTipHeader);
             }
         }
@@ -351,7 +352,7 @@ namespace Lanvemex.Components.UI
 
         /// <summary>
         /// Gets or sets the string identifier for a binary resource (Description)
-        /// indicating a translated value for use when <see cref="TranslationRepository.ApplicationCulture"/> is not
+        /// indicating a translated value for use when <see cref="TranslationManager.CurrentCulture"/> is not
         /// InvariantCulture.
         /// default: <see cref="BinaryResource"/> stored in a generic ResourceDictionary 
         /// </summary>
@@ -364,13 +365,13 @@ namespace Lanvemex.Components.UI
                     return;
                 }
                 this.screenTipDescriptionTranslationKey = value;
-                this.ScreenTipDescription = (TranslationRepository.Instance.GetTranslation(ApplicationLanguages.Instance.ApplicationCulture, value).ToString());
+                this.ScreenTipDescription = (TranslationManager.Translation[value].ToString());
                 OnPropertyChanged(() => ScreenTipDescription);
             }
         }
         /// <summary>
         /// Gets or sets the <see cref="TranslationCommandIds"/>  (Description)
-        /// indicating a translated value for use in the ScreenTipDescription with <see cref="TranslationRepository.ApplicationCulture"/>
+        /// indicating a translated value for use in the ScreenTipDescription with <see cref="TranslationManager.CurrentCulture"/>
         /// </summary>
         public TranslationCommandIds ScreenTipDescriptionCommandId {
             get { return this.screenTipDescriptionCommandId; }
@@ -380,7 +381,7 @@ namespace Lanvemex.Components.UI
                     return;
                 }
                 screenTipDescriptionCommandId = value;
-                this.ScreenTipDescription = TranslationRepository.Instance.GetTranslation(ApplicationLanguages.Instance.ApplicationCulture, value).ToString();
+                this.ScreenTipDescription = TranslationManager.GetTextById(value);
                 OnPropertyChanged(() => ScreenTipDescription);
             }
         }
@@ -422,7 +423,7 @@ namespace Lanvemex.Components.UI
             // A null handler means nobody is subscribed, so no name is computed and nothing is
             // queued.
             if(PropertyChangedHandler != null) {
-                if(ApplicationDispatcher.MainDispatcher.CheckAccess()) {
+                if(ApplicationSettings.UIDispatcher.CheckAccess()) {
                     // The cast requires the expression body to be a plain member access such as ()
                     // => Label. Any other shape throws InvalidCastException, both here and on the
                     // dispatched path.
@@ -432,8 +433,8 @@ namespace Lanvemex.Components.UI
                 // Off the UI thread, the notification is posted asynchronously at Send, the
                 // highest dispatcher priority, so it runs ahead of other queued work. The caller
                 // does not wait for it.
-                ApplicationDispatcher
-                        .MainDispatcher
+                ApplicationSettings
+                        .UIDispatcher
                         .BeginInvoke(DispatcherPriority.Send /*wichtig!!*/, (Action)(() => {
                             OnPropertyChanged(((MemberExpression)propertyExtension.Body).Member.Name);
                         }));
@@ -450,12 +451,12 @@ namespace Lanvemex.Components.UI
             // it queues at Background priority. Its notifications can therefore arrive after those
             // raised through the expression overload.
             if(PropertyChangedHandler != null) {
-                if(ApplicationDispatcher.MainDispatcher.CheckAccess()) {
+                if(ApplicationSettings.UIDispatcher.CheckAccess()) {
                     PropertyChangedHandler(this, new PropertyChangedEventArgs(propertyName));
                     return;
                 }
-                ApplicationDispatcher
-                        .MainDispatcher
+                ApplicationSettings
+                        .UIDispatcher
                         .BeginInvoke(DispatcherPriority.Background, (Action)(() => {
                             PropertyChangedHandler(this, new PropertyChangedEventArgs(propertyName));
                         }));
@@ -474,12 +475,12 @@ namespace Lanvemex.Components.UI
                 // Only this method accepts a null MainDispatcher; in that case it raises the event
                 // synchronously on the calling thread. Off the UI thread, it queues at SystemIdle,
                 // the lowest priority, which runs only once the dispatcher has nothing else to do.
-                if(ApplicationDispatcher.MainDispatcher is null || ApplicationDispatcher.MainDispatcher.CheckAccess()) {
+                if(ApplicationSettings.UIDispatcher is null || ApplicationSettings.UIDispatcher.CheckAccess()) {
                     PropertyChangedHandler(this, new PropertyChangedEventArgs(propertyName));
                     return;
                 }
-                ApplicationDispatcher
-                        .MainDispatcher
+                ApplicationSettings
+                        .UIDispatcher
                         .BeginInvoke(DispatcherPriority.SystemIdle, (Action)(() => {
                             PropertyChangedHandler(this, new PropertyChangedEventArgs(propertyName));
                         }));
