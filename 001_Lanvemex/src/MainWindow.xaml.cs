@@ -10,6 +10,20 @@ using static Lanvemex.Components.Infrastructure.ApplicationSettings;
 namespace Lanvemex
 {
     /// <summary>
+    /// The card loader's window: the view model's title and the card loader control it hands out.
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        public MainWindow()
+        {
+            InitializeComponent();
+            var viewModel = new MainWindowViewModel();
+            DataContext = viewModel;
+            PreviewKeyDown += viewModel.OnPreviewKeyDown;
+        }
+    }
+
+    /// <summary>
     /// Window title, paste shortcut and close command for the main window; state lives in the card
     /// loader service.
     /// </summary>

@@ -12,6 +12,13 @@ namespace Lanvemex.Components.Business
         CardId = 101,
         Used = 102,
         LessCoinCapacity = 103,
-        Blocked = 104
+        Blocked = 104,
+        // The smart-card loader's names for the same results.
+        OK = Success,
+        Other = Internal,
+        NoCardAvailable = Connect,
+        BadCode = Signature,
+        AlreadyChargedToday = Used,
+        NotEnoughCoins = LessCoinCapacity
     }
 }
