@@ -1,4 +1,5 @@
 using Lanvemex.Components.UI.UserControls;
+using Lanvemex.Components.UI.ComponentControls;
 using System;
 using System.Linq;
 using System.Linq.Expressions;
@@ -30,7 +31,7 @@ namespace Lanvemex.Components.UI.UserControls.CardLoader
                     // instance is returned afterwards.
                     pasteCodeCommand = new ActionRibbonCommand(PasteCodeCommandExecute, PasteCodeCommandCanExecute)
                     {
-                        Label = Translation.TranslationManager.Translation["CardLoader_ContextMenu_PasteCode"].ToString()
+                        Label = Translation["CardLoader_ContextMenu_PasteCode"].ToString()
                     };
                 }
 
@@ -199,21 +200,21 @@ namespace Lanvemex.Components.UI.UserControls.CardLoader
                     switch (this.SmartcardChargeError)
                     {
                         case Business.SmartcardChargeError.Success:
-                            return Translation.TranslationManager.Translation["CardLoader_SmartcardChargeError_Success"].ToString();
+                            return Translation["CardLoader_SmartcardChargeError_Success"].ToString();
                         case Business.SmartcardChargeError.Internal:
-                            return Translation.TranslationManager.Translation["CardLoader_SmartcardChargeError_Internal"].ToString();
+                            return Translation["CardLoader_SmartcardChargeError_Internal"].ToString();
                         case Business.SmartcardChargeError.Connect:
-                            return Translation.TranslationManager.Translation["CardLoader_SmartcardChargeError_Connect"].ToString();
+                            return Translation["CardLoader_SmartcardChargeError_Connect"].ToString();
                         case Business.SmartcardChargeError.Signature:
-                            return Translation.TranslationManager.Translation["CardLoader_SmartcardChargeError_Signature"].ToString();
+                            return Translation["CardLoader_SmartcardChargeError_Signature"].ToString();
                         case Business.SmartcardChargeError.CardId:
-                            return Translation.TranslationManager.Translation["CardLoader_SmartcardChargeError_CardId"].ToString();
+                            return Translation["CardLoader_SmartcardChargeError_CardId"].ToString();
                         case Business.SmartcardChargeError.Used:
-                            return Translation.TranslationManager.Translation["CardLoader_SmartcardChargeError_Used"].ToString();
+                            return Translation["CardLoader_SmartcardChargeError_Used"].ToString();
                         case Business.SmartcardChargeError.LessCoinCapacity:
-                            return Translation.TranslationManager.Translation["CardLoader_SmartcardChargeError_LessCoinCapacity"].ToString();
+                            return Translation["CardLoader_SmartcardChargeError_LessCoinCapacity"].ToString();
                         case Business.SmartcardChargeError.Blocked:
-                            return Translation.TranslationManager.Translation["CardLoader_SmartcardChargeError_Blocked"].ToString();
+                            return Translation["CardLoader_SmartcardChargeError_Blocked"].ToString();
                         default:
                             return string.Empty;
                     }

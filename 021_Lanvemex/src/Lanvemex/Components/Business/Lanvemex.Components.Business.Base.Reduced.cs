@@ -56,6 +56,15 @@ namespace Lanvemex.Components.Business
 
 		#endregion
 
+		#region events
+
+		/// <summary>
+		/// Raised when the serial number or the coins change; the arguments carry both.
+		/// </summary>
+		event EventHandler<EventArgs<int, int>> CardChanged;
+
+		#endregion
+
 		#region methods
 
 		/// <summary>
