@@ -3,9 +3,9 @@ using System;
 namespace Lanvemex
 {
     /// <summary>
-    /// Only enumerations can carry this marker, and it holds no data.
+    /// Only enumerations and their members can carry this marker, and it holds no data.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Enum)]
+    [AttributeUsage(AttributeTargets.Enum | AttributeTargets.Field)]
     public sealed class M1PlusRelevantAttribute : Attribute
     {
         public M1PlusRelevantAttribute()
