@@ -2,7 +2,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
 	/// <summary>
 	/// Provides a read accessor to a control data instruction.
 	/// </summary>
-	public interface IControlDataBase : IDataContract, ILanvemexCloneable<IControlDataBase> {
+	public partial interface IControlDataBase : IDataContract, ILanvemexCloneable<IControlDataBase> {
 		/// <summary>Gets the kind of the control data.</summary>
 		ControlDataKind Kind { get; }
 
@@ -18,7 +18,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
 	/// <summary>
 	/// Provides a write accessor to a control data instruction.
 	/// </summary>
-	public interface IControlDataBaseRw : IDataContract, ILanvemexCloneable<IControlDataBaseRw> {
+	public partial interface IControlDataBaseRw : IDataContract, ILanvemexCloneable<IControlDataBaseRw> {
 		/// <summary>Gets the kind of the control data.</summary>
 		ControlDataKind Kind { get; }
 

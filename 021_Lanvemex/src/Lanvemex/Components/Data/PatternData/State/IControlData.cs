@@ -311,17 +311,12 @@ namespace Lanvemex.Components.Data.PatternData.State
     }
 
     [Guid("09C286B3-AA7B-4016-9C99-EDE94467B9AC")]
-    public interface IControlDataTransferCastingOffCombineRw : IControlDataBaseRw
+    public partial interface IControlDataTransferCastingOffCombineRw : IControlDataBaseRw
     {
-        IControlDataEnums.TransferCastingOffCombine TransferCastingOffCombineInstruction { get; set; }
     }
 
-    /// <summary>
-    /// This view declares no GetWriteable.
-    /// </summary>
-    public interface IControlDataTransferCastingOffCombine : IControlDataBase
+    public partial interface IControlDataTransferCastingOffCombine : IControlDataBase
     {
-        IControlDataEnums.TransferCastingOffCombine TransferCastingOffCombineInstruction { get; }
     }
 
     #endregion
@@ -375,14 +370,12 @@ namespace Lanvemex.Components.Data.PatternData.State
     }
 
     [Guid("5550376C-EFBF-4DAC-A36B-2540AC2B2B30")]
-    public interface IControlDataTransferSeparateKwRw : IControlDataBaseRw
+    public partial interface IControlDataTransferSeparateKwRw : IControlDataBaseRw
     {
-        IControlDataEnums.TransferSeparateKw TransferSeparateKwInstruction { get; set; }
     }
 
-    public interface IControlDataTransferSeparateKw : IControlDataBase
+    public partial interface IControlDataTransferSeparateKw : IControlDataBase
     {
-        IControlDataEnums.TransferSeparateKw TransferSeparateKwInstruction { get; }
     }
 
     #endregion
@@ -467,15 +460,14 @@ namespace Lanvemex.Components.Data.PatternData.State
     #region ReclaimingFront
 
     [Guid("FBD7A0B7-3B1F-48E6-9300-EA413D6A8BF7")]
-    public interface IControlDataReclaimingFrontRw : IControlDataBaseRw
+    public partial interface IControlDataReclaimingFrontRw : IControlDataBaseRw
     {
         Key16 Key { get; set; }
     }
 
-    public interface IControlDataReclaimingFront : IControlDataBase
+    public partial interface IControlDataReclaimingFront : IControlDataBase
     {
         Key16 Key { get; }
-        IControlDataReclaimingFrontRw GetWriteable();
     }
 
     #endregion
@@ -604,23 +596,18 @@ namespace Lanvemex.Components.Data.PatternData.State
     #region RackingRearValue
 
     [Guid("F8F0989E-15F1-4024-88D7-B17C7B921A41")]
-    public interface IControlDataRackingRearValueRw : IControlDataBaseRw
+    public partial interface IControlDataRackingRearValueRw : IControlDataBaseRw
     {
         /// <summary>
         /// sbyte: from -128 to 127, negative allowed. Its meaning depends on
         /// RackingRelationInstruction (Absolute or Relative) and RackingMaxInstruction.
         /// </summary>
         sbyte Value { get; set; }
-        IControlDataEnums.RackingMax RackingMaxInstruction { get; set; }
-        IControlDataEnums.RackingRelation RackingRelationInstruction { get; set; }
     }
 
-    public interface IControlDataRackingRearValue : IControlDataBase
+    public partial interface IControlDataRackingRearValue : IControlDataBase
     {
         sbyte Value { get; }
-        IControlDataEnums.RackingMax RackingMaxInstruction { get; }
-        IControlDataEnums.RackingRelation RackingRelationInstruction { get; }
-        IControlDataRackingRearValueRw GetWriteable();
     }
 
     #endregion
@@ -663,15 +650,14 @@ namespace Lanvemex.Components.Data.PatternData.State
     #region RackingAdditionalRightValue
 
     [Guid("A74EB177-9423-448E-BAF6-97C170262642")]
-    public interface IControlDataRackingAdditionalRightValueRw : IControlDataBaseRw
+    public partial interface IControlDataRackingAdditionalRightValueRw : IControlDataBaseRw
     {
         sbyte Value { get; set; }
     }
 
-    public interface IControlDataRackingAdditionalRightValue : IControlDataBase
+    public partial interface IControlDataRackingAdditionalRightValue : IControlDataBase
     {
         sbyte Value { get; }
-        IControlDataRackingAdditionalRightValueRw GetWriteable();
     }
 
     #endregion
@@ -695,15 +681,14 @@ namespace Lanvemex.Components.Data.PatternData.State
     #region RackingCorrection
 
     [Guid("63326B1A-6FBE-4B23-9C07-BBF178FDE5D5")]
-    public interface IControlDataRackingCorrectionRw : IControlDataBaseRw
+    public partial interface IControlDataRackingCorrectionRw : IControlDataBaseRw
     {
         Key16 Key { get; set; }
     }
 
-    public interface IControlDataRackingCorrection : IControlDataBase
+    public partial interface IControlDataRackingCorrection : IControlDataBase
     {
         Key16 Key { get; }
-        IControlDataRackingCorrectionRw GetWriteable();
     }
 
     #endregion
@@ -724,15 +709,14 @@ namespace Lanvemex.Components.Data.PatternData.State
     }
 
     [Guid("E6DD8F4C-DFE6-48FD-9F38-13F6B2CE22B7")]
-    public interface IControlDataRackingRearTypeRw : IControlDataBaseRw
+    public partial interface IControlDataRackingRearTypeRw : IControlDataBaseRw
     {
         IControlDataEnums.RackingType RackingType { get; set; }
     }
 
-    public interface IControlDataRackingRearType : IControlDataBase
+    public partial interface IControlDataRackingRearType : IControlDataBase
     {
         IControlDataEnums.RackingType RackingType { get; }
-        IControlDataRackingRearTypeRw GetWriteable();
     }
 
     #endregion

@@ -12,7 +12,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// A control data that has racking information like direction enumeration
     /// and also value and decimal for right side
     /// </summary>
-    public interface IControlDataRackingAdditionalRightValue : IControlDataBase
+    public partial interface IControlDataRackingAdditionalRightValue : IControlDataBase
     {
         /// <summary>
         /// Converts and adds this instance to READWRITE list
@@ -24,7 +24,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>
     /// A ReadWriteable Patter File Control Data Racking
     /// </summary>
-    public interface IControlDataRackingAdditionalRightValueRw :
+    public partial interface IControlDataRackingAdditionalRightValueRw :
         IControlDataBaseRw, IControlDataRackingAdditionalRightValue
     {
     }

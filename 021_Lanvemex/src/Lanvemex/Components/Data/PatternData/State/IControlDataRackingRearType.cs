@@ -11,7 +11,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>
     /// A control data that has racking information like direction enumeration
     /// </summary>
-    public interface IControlDataRackingRearType : IControlDataBase
+    public partial interface IControlDataRackingRearType : IControlDataBase
     {
         /// <summary>
         /// Converts and adds this instance to READWRITE list
@@ -23,7 +23,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>
     /// A ReadWriteable Patter File Control Data Racking
     /// </summary>
-    public interface IControlDataRackingRearTypeRw : IControlDataBaseRw,
+    public partial interface IControlDataRackingRearTypeRw : IControlDataBaseRw,
                                                      IControlDataRackingRearType
     {
     }

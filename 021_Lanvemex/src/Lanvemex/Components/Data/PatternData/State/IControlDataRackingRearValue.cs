@@ -12,7 +12,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// A control data that has racking information like direction enumeration
     /// and also value and decimal placement and the 1/2 and short name
     /// </summary>
-    public interface IControlDataRackingRearValue : IControlDataBase
+    public partial interface IControlDataRackingRearValue : IControlDataBase
     {
         /// <summary>
         /// The maximum racking instruction that goes with the rear value; it is compared, hashed
@@ -32,7 +32,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>
     /// A ReadWriteable Patter File Control Data Racking
     /// </summary>
-    public interface IControlDataRackingRearValueRw : IControlDataBaseRw,
+    public partial interface IControlDataRackingRearValueRw : IControlDataBaseRw,
                                                       IControlDataRackingRearValue
     {
         /// <summary>

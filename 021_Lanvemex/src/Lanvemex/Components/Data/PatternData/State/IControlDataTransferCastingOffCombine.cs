@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.Data.PatternData.State
 {
     // ReSharper disable once PublicConstructorInAbstractClass
-    public interface IControlDataTransferCastingOffCombine : IControlDataBase
+    public partial interface IControlDataTransferCastingOffCombine : IControlDataBase
     {
         /// <summary>
         /// Empty option not supported. to set isEmpty=true use <see cref="IControlDataEnums"/>
@@ -15,8 +15,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     }
 
     // ReSharper disable once IdentifierTypo
-    [System.Runtime.InteropServices.Guid("A316AD08-D607-4D7F-85AC-81098E9EF10E")]
-    public interface IControlDataTransferCastingOffCombineRw : IControlDataBaseRw
+    public partial interface IControlDataTransferCastingOffCombineRw : IControlDataBaseRw
     {
         /// <summary>
         /// Empty option not supported. to set isEmpty=true use <see cref="IControlDataEnums"/>

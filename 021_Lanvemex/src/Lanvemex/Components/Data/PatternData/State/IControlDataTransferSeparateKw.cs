@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.Data.PatternData.State
 {
     // ReSharper disable once PublicConstructorInAbstractClass
-    public interface IControlDataTransferSeparateKw : IControlDataBase
+    public partial interface IControlDataTransferSeparateKw : IControlDataBase
     {
         /// <summary>
         /// Empty option not supported. to set isEmpty=true use <see cref="IControlDataEnums"/>
@@ -14,8 +14,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     }
 
     // ReSharper disable once IdentifierTypo
-    [System.Runtime.InteropServices.Guid("A2C2729A-4035-467D-9314-A3C9116C39AA")]
-    public interface IControlDataTransferSeparateKwRw : IControlDataBaseRw
+    public partial interface IControlDataTransferSeparateKwRw : IControlDataBaseRw
     {
         /// <summary>
         /// Empty option not supported. to set isEmpty=true use <see cref="IControlDataEnums"/>

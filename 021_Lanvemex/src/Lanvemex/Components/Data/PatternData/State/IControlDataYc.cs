@@ -7,7 +7,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     ///     Describes whether (according to <see cref="Clamp" />) and how the carrier is to be visibly inlaid.
     /// </summary>
     // ReSharper disable once InconsistentNaming
-    public interface IControlDataYc : IDataContract
+    public partial interface IControlDataYc : IDataContract
     {
         /// <summary>
         ///     The <see cref="IColor" /> the YC row change moves to for this YC (foreground).

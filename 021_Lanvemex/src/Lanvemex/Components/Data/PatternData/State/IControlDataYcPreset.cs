@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.Data.PatternData.State
 {
     // ReSharper disable once PublicConstructorInAbstractClass
-    public interface IControlDataYcPreset : IControlDataBase
+    public partial interface IControlDataYcPreset : IControlDataBase
     {
         /// <summary>
         /// Returns the typed Rw view. Its setters hide the getters declared here with `new`.
@@ -40,7 +40,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     // ReSharper disable once IdentifierTypo
     [System.Runtime.InteropServices.Guid("D4BF6162-AEC0-4EE9-8688-A693B1CC1727")]
-    public interface IControlDataYcPresetRw : IControlDataBaseRw
+    public partial interface IControlDataYcPresetRw : IControlDataBaseRw
     {
         /// <summary>
         /// Assigning null clears the preset swing value.

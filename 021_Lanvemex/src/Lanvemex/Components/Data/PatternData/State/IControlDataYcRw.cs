@@ -7,7 +7,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// Yarn Color Set up.
     /// Describes whether (according to <see cref="IControlDataYc.Clamp"/>) and how the carrier is to be visibly inlaid.
     /// </summary>
-    public interface IControlDataYcRw : IDataContract
+    public partial interface IControlDataYcRw : IDataContract
     {
         /// <summary>
         /// The <see cref="IColor"/> the YC row change moves to for this YC (foreground).

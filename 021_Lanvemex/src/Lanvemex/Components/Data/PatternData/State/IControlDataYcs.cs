@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>
     /// Yarn Color Set
     /// </summary>
-    public interface IControlDataYcs : IEnumerable<IControlDataYc>, IControlDataBase
+    public partial interface IControlDataYcs : IEnumerable<IControlDataYc>, IControlDataBase
     {
         /// <summary>
         /// Creates a new YC.
@@ -61,7 +61,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     // ReSharper disable once IdentifierTypo
     [System.Runtime.InteropServices.Guid("CFC08DE1-95F7-4787-A6DA-61E848B245CD")]
-    public interface IControlDataYcsRw : IList<IControlDataYcRw>, IControlDataBaseRw
+    public partial interface IControlDataYcsRw : IList<IControlDataYcRw>, IControlDataBaseRw
     {
         /// <summary>
         /// Creates a new YC.
