@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
     /// Keeps the set of knitting elements, addressed by FKey16; every member is marked thread safe,
     /// so implementations must allow concurrent calls.
     /// </summary>
-    public interface IKnittingElementsDataPresenter : IModifyEnqueue
+    public partial interface IKnittingElementsDataPresenter : IModifyEnqueue
     {
         [ThreadSafe]
         IEnumerable<IKnittingElementHost> KnittingElementHosts { get; }

@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// Reference-side contract of a shape line; a line is keyed by a main and a sub index, and sub
     /// lines carry the stepping, bind-off and density-transition flags.
     /// </summary>
-    public interface ITableItemRefShapeLine : ITableItemRefPositionInfoLineBase, ILanvemexCloneable<ITableItemRefBase>
+    public interface ITableItemRefShapeLine : ITableItemRefPositionInfoLineBase, ILanvemexCloneable<ITableItemRefBase>, IComparable
     {
         /// <summary>
         /// Hides the base clone so callers get a shape line back without a cast; must never return
@@ -259,6 +259,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Represents Uni DB "Id" of a stitch density table item or null key.
         /// </summary>
         Key16 StitchDensityKey { get; set; }
+
+        /// <summary>
+        /// Shape MainLine Detail - Color.
+        /// </summary>
+        DataColor MainLineColor { get; set; }
+
+        /// <summary>
+        /// Shape MainLine Detail - LineThickness.
+        /// </summary>
+        Int32 MainLineThickness { get; set; }
 
         // BorderWidth: Lanvemex and MMS V9 treats as unsigned
         ushort StitchLengthBorderWidthFront { get; set; }

@@ -4,10 +4,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public interface ITableYarnCarrier : ITable<ITableItemYarnCarrier, ITableItemYarnCarrierRw> { }
 
     /// <summary> Строка таблицы носиков </summary>
-    public interface ITableItemYarnCarrier : ITableItemBase { }
+    public partial interface ITableItemYarnCarrier : ITableItemBase { }
 
     /// <summary> Строка таблицы носиков для записи </summary>
-    public interface ITableItemYarnCarrierRw : ITableItemBase { }
+    public partial interface ITableItemYarnCarrierRw : ITableItemBase { }
 
     /// <summary> Таблица носиков </summary>
     internal sealed class TableYarnCarrier : TableBase<ITableItemYarnCarrier, ITableItemYarnCarrierRw>, ITableYarnCarrier

@@ -4,10 +4,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public interface ITableYarnToColorAssignment : ITable<ITableItemYarnToColorAssignment, ITableItemYarnToColorAssignmentRw> { }
 
     /// <summary> Строка таблицы движений </summary>
-    public interface ITableItemYarnToColorAssignment : ITableItemBase { }
+    public partial interface ITableItemYarnToColorAssignment : ITableItemBase { }
 
     /// <summary> Строка таблицы движений для записи</summary>
-    public interface ITableItemYarnToColorAssignmentRw : ITableItemBase { }
+    public partial interface ITableItemYarnToColorAssignmentRw : ITableItemBase { }
 
     /// <summary> Таблица движений </summary>
     internal sealed class TableYarnToColorAssignment : TableBase<ITableItemYarnToColorAssignment, ITableItemYarnToColorAssignmentRw>, ITableYarnToColorAssignment

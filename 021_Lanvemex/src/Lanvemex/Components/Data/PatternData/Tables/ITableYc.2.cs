@@ -7,7 +7,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// Table with access to item by a yarn carrier key.
     /// </summary>
     [SuppressMessage("Microsoft.Design", "CA1005:AvoidExcessiveParametersOnGenericTypes"), SuppressMessage("Microsoft.Design", "CA1010:CollectionsShouldImplementGenericInterface"), SuppressMessage("ReSharper", "InheritdocConsiderUsage"), SuppressMessage("ReSharper", "InconsistentNaming")]
-    public interface ITableYc : ITable<ITableItemYc, ITableItemYcRw>
+    public partial interface ITableYc : ITable<ITableItemYc, ITableItemYcRw>
     {
         /// <summary>
         /// Gets an item from the collection by a yarn carrier key.

@@ -1,13 +1,13 @@
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary> Таблица YC </summary>
-    public interface ITableYc : ITable<ITableItemYc, ITableItemYcRw> { }
+    public partial interface ITableYc : ITable<ITableItemYc, ITableItemYcRw> { }
 
     /// <summary> Строка таблицы YC </summary>
-    public interface ITableItemYc : ITableItemBase { }
+    public partial interface ITableItemYc : ITableItemBase { }
 
     /// <summary> Строка таблицы YC для записи </summary>
-    public interface ITableItemYcRw : ITableItemBase { }
+    public partial interface ITableItemYcRw : ITableItemBase { }
 
     /// <summary> Таблица </summary>
     internal sealed class TableYc : TableBase<ITableItemYc, ITableItemYcRw>, ITableYc

@@ -4,10 +4,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public interface ITableYcTrack : ITable<ITableItemYcTrack, ITableItemYcTrackRw> { }
 
     /// <summary> Строка таблицы динамики YC </summary>
-    public interface ITableItemYcTrack : ITableItemBase { }
+    public partial interface ITableItemYcTrack : ITableItemBase { }
 
     /// <summary> Строка таблицы динамики YC для записи </summary>
-    public interface ITableItemYcTrackRw : ITableItemBase { }
+    public partial interface ITableItemYcTrackRw : ITableItemBase { }
 
     /// <summary> Таблица </summary>
     internal sealed class TableYcTrack : TableBase<ITableItemYcTrack, ITableItemYcTrackRw>, ITableYcTrack

@@ -4,10 +4,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public interface ITableYci : ITable<ITableItemYci, ITableItemYciRw> { }
 
     /// <summary> Строка таблицы YCI </summary>
-    public interface ITableItemYci : ITableItemBase { }
+    public partial interface ITableItemYci : ITableItemBase { }
 
     /// <summary> Строка таблицы YCI для записи </summary>
-    public interface ITableItemYciRw : ITableItemBase { }
+    public partial interface ITableItemYciRw : ITableItemBase { }
 
     /// <summary> Таблица </summary>
     internal sealed class TableYci : TableBase<ITableItemYci, ITableItemYciRw>, ITableYci

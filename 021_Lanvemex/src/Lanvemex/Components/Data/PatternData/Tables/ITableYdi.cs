@@ -4,10 +4,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public interface ITableYdi : ITable<ITableItemYdi, ITableItemYdiRw> { }
 
     /// <summary> Строка таблицы YDI </summary>
-    public interface ITableItemYdi : ITableItemBase { }
+    public partial interface ITableItemYdi : ITableItemBase { }
 
     /// <summary> Строка таблицы YDI для записи </summary>
-    public interface ITableItemYdiRw : ITableItemBase { }
+    public partial interface ITableItemYdiRw : ITableItemBase { }
 
     /// <summary> Таблица </summary>
     internal sealed class TableYdi : TableBase<ITableItemYdi, ITableItemYdiRw>, ITableYdi

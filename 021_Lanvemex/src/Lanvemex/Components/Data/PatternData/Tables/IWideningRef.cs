@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// <summary>
     /// Widening data.
     /// </summary>
-    public interface IWideningRef : IDataContractRef
+    public partial interface IWideningRef : IDataContractRef
     {
         /// <summary>
         /// Copies the data to a target widening.

@@ -8,7 +8,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// <summary>
     /// Read-only yarn carrier table item; call GetWriteable to edit it.
     /// </summary>
-    public interface ITableItemYarnCarrier : 
+    public partial interface ITableItemYarnCarrier : 
         ITableItemBase,
         IDataContract,
         ILanvemexCloneable<ITableItemBase>, 
@@ -57,7 +57,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// Writable yarn carrier item; it carries the same members as the read-only view, each with a
     /// setter.
     /// </summary>
-    public interface ITableItemYarnCarrierRw : 
+    public partial interface ITableItemYarnCarrierRw : 
         ITableItemBaseRw, 
         IDataContract,
         ILanvemexCloneable<ITableItemBaseRw>

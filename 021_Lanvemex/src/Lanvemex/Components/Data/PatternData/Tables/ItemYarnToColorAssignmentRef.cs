@@ -8,7 +8,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// Read-only assignment of a yarn, with its thread count, to a color; edit through
     /// GetWriteable.
     /// </summary>
-    public interface ITableItemYarnToColorAssignment : 
+    public partial interface ITableItemYarnToColorAssignment : 
         ITableItemBase,
         IDataContract,
         ILanvemexCloneable<ITableItemBase>, 
@@ -33,7 +33,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// <summary>
     /// Writable form of the yarn-to-color assignment.
     /// </summary>
-    public interface ITableItemYarnToColorAssignmentRw : 
+    public partial interface ITableItemYarnToColorAssignmentRw : 
         ITableItemBaseRw, 
         IDataContract,
         ILanvemexCloneable<ITableItemBaseRw>

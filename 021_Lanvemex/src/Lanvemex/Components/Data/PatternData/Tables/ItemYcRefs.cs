@@ -9,7 +9,7 @@ using System.Collections.Generic;
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     // YarnCarriers only
-    public interface ITableItemYc : 
+    public partial interface ITableItemYc : 
         ITableItemBase,
         IDataContract,
         ILanvemexCloneable<ITableItemBase>,
@@ -291,7 +291,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// Writable yarn carrier; type and cabinet width are read-only and set only together through
     /// SetTypeAndCabinetWidth.
     /// </summary>
-    public interface ITableItemYcRw : 
+    public partial interface ITableItemYcRw : 
         ITableItemBaseRw,
         IDataContract,
         ILanvemexCloneable<ITableItemBaseRw>

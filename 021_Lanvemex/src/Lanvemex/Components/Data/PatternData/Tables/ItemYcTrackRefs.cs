@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// <summary>
     /// Read-only yarn carrier track item; edit through GetWriteable.
     /// </summary>
-    public interface ITableItemYcTrack : 
+    public partial interface ITableItemYcTrack : 
         ITableItemBase,
         IDataContract,
         ILanvemexCloneable<ITableItemBase>,
@@ -44,7 +44,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// <summary>
     /// Writable form of the track item.
     /// </summary>
-    public interface ITableItemYcTrackRw : 
+    public partial interface ITableItemYcTrackRw : 
         ITableItemBaseRw,
         IDataContract,
         ILanvemexCloneable<ITableItemBaseRw>

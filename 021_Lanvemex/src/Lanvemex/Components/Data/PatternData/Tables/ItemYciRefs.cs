@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// <summary>
     /// Read-only index item describing a yc or a yd, as IsYC says; edit through GetWriteable.
     /// </summary>
-    public interface ITableItemYci : 
+    public partial interface ITableItemYci : 
         ITableItemBase,
         IDataContract,
         ILanvemexCloneable<ITableItemBase>,
@@ -50,7 +50,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// <summary>
     /// Writable index item; YCI and IsYC stay read-only here as well.
     /// </summary>
-    public interface ITableItemYciRw : 
+    public partial interface ITableItemYciRw : 
         ITableItemBaseRw,
         IDataContract,
         ILanvemexCloneable<ITableItemBaseRw>

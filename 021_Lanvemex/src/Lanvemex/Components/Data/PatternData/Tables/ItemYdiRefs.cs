@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// <summary>
     /// Read-only yd index item; edit through GetWriteable.
     /// </summary>
-    public interface ITableItemYdi : 
+    public partial interface ITableItemYdi : 
         ITableItemBase,
         IDataContract,
         ILanvemexCloneable<ITableItemBase>,
@@ -47,7 +47,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// <summary>
     /// Writable yd index item; only the name and the positions can be set.
     /// </summary>
-    public interface ITableItemYdiRw : 
+    public partial interface ITableItemYdiRw : 
         ITableItemBaseRw,
         IDataContract,
         ILanvemexCloneable<ITableItemBaseRw>

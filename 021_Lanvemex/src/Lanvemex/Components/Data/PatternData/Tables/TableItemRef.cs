@@ -14,22 +14,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>Interface für Breitungsangaben</summary>
     /// <seealso cref="Lanvemex.Components.Data.PatternData.Tables.IWideningRef" />
-    public interface IWideningRef : IDataContractRef
+    public partial interface IWideningRef : IDataContractRef
     {
         /// <summary>Ereignis bei der Veränderung einer Eigenschaft</summary>
         event EventHandler<EventArgs<WideningRefProperties>> Changed;
-
-        /// <summary>Flächenüberlappungsbreitung</summary>
-        ShapeOverlapWidthWidening? ShapeOverlapWidthWidening { get; set; }
-
-        /// <summary>Breitung</summary>
-        ushort? Width { get; set; }
-
-        /// <summary>Zunahme</summary>
-        int? Increase { get; set; }
-
-        /// <summary>Union-Key oder Plan-Id des zugeweisenen Faden-Systems</summary>
-        UnionKeyOrId? FillingUnionKeyOrId { get; set; }
     }
 
 
