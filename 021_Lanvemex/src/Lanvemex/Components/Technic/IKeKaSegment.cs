@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Lanvemex.Components.Technic
 {
     /// <summary> Une interface pour la classe KeKaSegment. </summary>
-    public interface IKeKaSegment
+    public partial interface IKeKaSegment
     {
         #region get and set
 

@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Technic
     using RowInfoDataNsp;
 
     /// <summary> Une interface pour la classe RowInfoData. </summary>
-    public interface IRowInfoData
+    public partial interface IRowInfoData
     {
         #region get and set
 

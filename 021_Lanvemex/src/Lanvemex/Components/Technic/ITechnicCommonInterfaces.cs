@@ -52,7 +52,7 @@ namespace Lanvemex.Components.Technic
 
   #region [KAKnittingArrangement, KnittingArrangement]
 
-  public interface IRowInfoData
+  public partial interface IRowInfoData
   {
     /// <summary>
     /// The four offsets are given in the order knit-in, transfer, knit cast-off, knit row
@@ -228,7 +228,7 @@ namespace Lanvemex.Components.Technic
       AttribSide side, out int colStart, out int lenStart, out int colEnd, out int lenEnd);
   }
 
-  public interface IKeKaSegment
+  public partial interface IKeKaSegment
   {
     /// <summary>
     /// These properties carry the same search settings as the optional parameters of
