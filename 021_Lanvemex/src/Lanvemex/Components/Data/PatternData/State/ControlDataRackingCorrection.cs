@@ -3,8 +3,6 @@ namespace Lanvemex.Components.Data.PatternData.State
     #region Using Directives
 
     using System.Xml.Linq;
-    using Lanvemex.Components.Data.Key;
-    using Lanvemex.Components.Data.Key.Collections;
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.FileReport;
     using A;

@@ -4,8 +4,6 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     using System;
     using System.Xml.Linq;
-    using Lanvemex.Components.Data.Key;
-    using Lanvemex.Components.Data.Key.Collections;
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.State;
     using A;

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using Lanvemex.Vision.Data;
 
 
 namespace Lanvemex.Components.Data.PatternData.State

@@ -2,8 +2,6 @@ namespace Lanvemex.Components.Data.PatternData.State
 {
     #region Using Directives
 
-    using Lanvemex.Components.Data.Key;
-    using Lanvemex.Components.Data.Key.Collections;
     using static Lanvemex.Components.Data.PatternData.FileReport;
 
     #endregion

@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using Lanvemex.Components.Data.PatternData.Color;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {

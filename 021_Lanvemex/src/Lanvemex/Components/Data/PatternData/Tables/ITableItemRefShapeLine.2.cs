@@ -2,7 +2,6 @@ using System;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Native.LibraryEx;
-using Lanvemex.ILanvemexInfrastructure.Logging;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {

@@ -1,8 +1,6 @@
 using JetBrains.Annotations;
-using Lanvemex.Checks;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.ILanvemexInfrastructure.Logging;
 using System;
 
 namespace Lanvemex.Components.Data.PatternData.Tables

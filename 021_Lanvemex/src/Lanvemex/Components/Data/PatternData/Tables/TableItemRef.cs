@@ -8,7 +8,6 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Resources.Localization;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {

@@ -1,5 +1,4 @@
 using static Lanvemex.Components.Data.PatternData.FileReport;
-using Lanvemex.Resources.Localization;
 using System;
 using System.ComponentModel;
 using System.Xml.Linq;

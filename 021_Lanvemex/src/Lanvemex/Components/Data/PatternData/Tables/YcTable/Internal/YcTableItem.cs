@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using Lanvemex.Components.Data.Key;
 using Lanvemex.Components.Data.Model;
 using Lanvemex.Components.Data.Pattern.Logic;
 using Lanvemex.Components.Data.PatternData.WorkingArea;
