@@ -521,6 +521,10 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     #region StitchLengthSecondFront
 
+    public interface IControlDataStitchLengthSecondFrontRw : IControlDataStitchLengthFrontRw
+    {
+    }
+
     /// <summary>
     /// Inherits Key and GetWriteable from the front stitch-length view. The 'new' GetWriteable
     /// hides the base one, so a caller holding only the base interface gets an
@@ -534,6 +538,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     #endregion
 
     #region StitchLengthSecondRear
+
+    public interface IControlDataStitchLengthSecondRearRw : IControlDataStitchLengthRearRw
+    {
+    }
 
     /// <summary>
     /// Same shape as the second front variant: the 'new' GetWriteable hides the base one, and both
@@ -1274,6 +1282,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     #endregion
 
     #region RegionInfo
+    public interface IControlDataRegionInfoRw : IControlDataBaseRw
+    {
+    }
+
     public interface IControlDataRegionInfo : IControlDataBase
     {
         // Kein IControlDataRegionInfoRw, da das Objekt selbst die Daten vom Programmiersystem beschafft.
