@@ -14,6 +14,7 @@ using Lanvemex.Components.Business.Importers;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.Pattern;
+using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;

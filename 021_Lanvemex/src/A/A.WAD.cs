@@ -485,7 +485,7 @@ namespace A
 				{
 					if (!Enum.TryParse(child.Name.LocalName, out BPD result3))
 					{
-						ErrorHelper.ZA(node.Name.LocalName, child.Name.LocalName, WarningType.TagUnknown);
+						FileReport.AddWarning(node.Name.LocalName, child.Name.LocalName, WarningType.TagUnknown);
 						continue;
 					}
 					switch (result3)
@@ -507,7 +507,7 @@ namespace A
 							FabricType = fabricType;
 							continue;
 						}
-						ErrorHelper.ZA(node.Name.LocalName, result3.ToString(), ErrorType.InvalidFileFormat, isFatal: false);
+						FileReport.AddError(node.Name.LocalName, result3.ToString(), ErrorType.InvalidFileFormat, isFatal: false);
 						continue;
 					case BPD.m5:
 						Description = child.Value;
@@ -524,7 +524,7 @@ namespace A
 							ZA(ShapeMetaDataValuesProperties.ThumbnailFromImage, result4);
 							continue;
 						}
-						ErrorHelper.ZA(node.Name.LocalName, result3.ToString(), ErrorType.InvalidFileFormat, isFatal: false);
+						FileReport.AddError(node.Name.LocalName, result3.ToString(), ErrorType.InvalidFileFormat, isFatal: false);
 						continue;
 					case BPD.m8:
 					{
@@ -547,7 +547,7 @@ namespace A
 							GradingViewZoom = result;
 							continue;
 						}
-						ErrorHelper.ZA(node.Name.LocalName, result3.ToString(), ErrorType.InvalidFileFormat, isFatal: false);
+						FileReport.AddError(node.Name.LocalName, result3.ToString(), ErrorType.InvalidFileFormat, isFatal: false);
 						continue;
 					case BPD.n3:
 						if (double.TryParse(child.Value, NumberStyles.Any, CultureInfo.InvariantCulture, out double result2))
@@ -555,7 +555,7 @@ namespace A
 							LinkingViewZoom = result2;
 							continue;
 						}
-						ErrorHelper.ZA(node.Name.LocalName, result3.ToString(), ErrorType.InvalidFileFormat, isFatal: false);
+						FileReport.AddError(node.Name.LocalName, result3.ToString(), ErrorType.InvalidFileFormat, isFatal: false);
 						continue;
 					case BPD.n4:
 						if (global::D.ZA(child.Value, out Position<double> position))
@@ -563,7 +563,7 @@ namespace A
 							GradingViewScrollPosition = position;
 							continue;
 						}
-						ErrorHelper.ZA(node.Name.LocalName, result3.ToString(), ErrorType.InvalidFileFormat, isFatal: false);
+						FileReport.AddError(node.Name.LocalName, result3.ToString(), ErrorType.InvalidFileFormat, isFatal: false);
 						continue;
 					case BPD.n6:
 						if (global::D.ZA(child.Value, out Position<double> position2))
@@ -571,17 +571,17 @@ namespace A
 							LinkingViewScrollPosition = position2;
 							continue;
 						}
-						ErrorHelper.ZA(node.Name.LocalName, result3.ToString(), ErrorType.InvalidFileFormat, isFatal: false);
+						FileReport.AddError(node.Name.LocalName, result3.ToString(), ErrorType.InvalidFileFormat, isFatal: false);
 						continue;
 					}
 					// Tags that parse as BPD but have no case (m1 and v) end up here, and are
 					// reported as out of order rather than as unknown.
-					ErrorHelper.ZA(node.Name.LocalName, result3.ToString(), WarningType.OrderIncorrect);
+					FileReport.AddWarning(node.Name.LocalName, result3.ToString(), WarningType.OrderIncorrect);
 				}
 			}
 			else
 			{
-				ErrorHelper.ZA(node.Name.LocalName, "version", ErrorType.InvalidFileVersion, isFatal: false);
+				FileReport.AddError(node.Name.LocalName, "version", ErrorType.InvalidFileVersion, isFatal: false);
 			}
 			return true;
 		}

@@ -158,12 +158,12 @@ namespace A
                     if (!bool.TryParse(readval.Value, out _isEmpty))
                     {
                         // Format problems are reported, not thrown, so loading continues.
-                        DataFilesystem.AddXmlFormatErrorMessage(node.Name.LocalName, readval.Name.LocalName, ErrorType.XML_AttributeNotBool, false);
+                        FileReport.AddError(node.Name.LocalName, readval.Name.LocalName, ErrorType.XML_AttributeNotBool, false);
                     }
                 }
                 else
                 {
-                    DataFilesystem.AddXmlFormatErrorMessage(node.Name.LocalName, TransactionClient.EmptyAttribute, ErrorType.XML_AttributeMissing, false);
+                    FileReport.AddError(node.Name.LocalName, TransactionClient.EmptyAttribute, ErrorType.XML_AttributeMissing, false);
                 }
             }
         }

@@ -216,7 +216,7 @@ namespace A
                                     default:
                                         // Unknown child elements are reported as warnings and then
                                         // ignored.
-                                        WarningReport(node.Name.LocalName, currentNode.Name.LocalName, WarningType.UNSUPPORTED);
+                                        FileReport.AddWarning(node.Name.LocalName, currentNode.Name.LocalName, WarningType.UNSUPPORTED);
                                         break;
                                 }
                             }
@@ -225,7 +225,7 @@ namespace A
                     }
                 default:
                     {
-                        ErrorReport(node.Name.LocalName, "ILLEGAL_VALUE", ErrorType.UNCORRECTABLE, true);
+                        FileReport.AddError(node.Name.LocalName, "ILLEGAL_VALUE", ErrorType.UNCORRECTABLE, true);
                     }
                     break;
             }
@@ -318,7 +318,7 @@ namespace A
                                         // the param.
                                         if (!Enum.TryParse(attr.Value, out type))
                                         {
-                                            ErrorReport(paramNode.Name.LocalName, attr.Name.LocalName, ErrorType.UNCORRECTABLE, true);
+                                            FileReport.AddError(paramNode.Name.LocalName, attr.Name.LocalName, ErrorType.UNCORRECTABLE, true);
                                             break;
                                         }
                                         expectedAttributes++;
@@ -328,7 +328,7 @@ namespace A
                                     {
                                         if (!byte.TryParse(attr.Value, out mode))
                                         {
-                                            ErrorReport(paramNode.Name.LocalName, attr.Name.LocalName, ErrorType.UNCORRECTABLE, true);
+                                            FileReport.AddError(paramNode.Name.LocalName, attr.Name.LocalName, ErrorType.UNCORRECTABLE, true);
                                             break;
                                         }
                                         expectedAttributes++;
@@ -340,7 +340,7 @@ namespace A
                                     }
                                 default:
                                     {
-                                        WarningReport(paramNode.Name.LocalName, attr.Name.LocalName, WarningType.UNSUPPORTED);
+                                        FileReport.AddWarning(paramNode.Name.LocalName, attr.Name.LocalName, WarningType.UNSUPPORTED);
                                     }
                                     break;
                             }
@@ -352,7 +352,7 @@ namespace A
                         return null;
                     }
                 default:
-                    ErrorReport(paramNode.Name.LocalName, "ILLEGAL_VALUE", ErrorType.UNCORRECTABLE, true);
+                    FileReport.AddError(paramNode.Name.LocalName, "ILLEGAL_VALUE", ErrorType.UNCORRECTABLE, true);
                     return null;
             }
         }

@@ -150,7 +150,7 @@ namespace A
 									// On a parse failure the error is reported, but Load still
 									// returns true.
 									if (NumberUtils.TryParse(a.Value, out _key) == false)
-										DataFilesystem.AddXmlFormatErrorMessage(node.Name.LocalName, a.Name.LocalName, ErrorType.XML_AttributeNotFKey, false);
+										FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.XML_AttributeNotFKey, false);
 									break;
 								case TransactionClient.TemplateAttribute:
 								case TransactionClient.EmptyAttribute:
@@ -159,7 +159,7 @@ namespace A
 									break;
 								// Unknown attributes produce a warning, not an error.
 								default:
-									DataFilesystem.AddXmlFormatWarningMessage(node.Name.LocalName, a.Name.LocalName, WarningType.XML_AttributeNotUsed);
+									FileReport.AddWarning(node.Name.LocalName, a.Name.LocalName, WarningType.XML_AttributeNotUsed);
 									break;
 							}
 						}
@@ -167,7 +167,7 @@ namespace A
 
 					// Any transaction version other than 0 is reported as a format error.
 					default:
-						DataFilesystem.AddXmlFormatErrorMessage(node.Name.LocalName, TransactionClient.TemplateAttribute, ErrorType.XML_AttributeNotInt, false);
+						FileReport.AddError(node.Name.LocalName, TransactionClient.TemplateAttribute, ErrorType.XML_AttributeNotInt, false);
 						break;
 				}
 			}

@@ -135,7 +135,7 @@ namespace A
                                             // old value is lost and the error is reported.
                                             if (!int.TryParse(attr.Value, out this.number))
                                             {
-                                                ErrorReport(node.Name.LocalName, attr.Name.LocalName, ErrorType.UNCORRECTABLE, true);
+                                                FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.UNCORRECTABLE, true);
                                             }
                                         }
                                         break;
@@ -144,7 +144,7 @@ namespace A
                                     case "SubVersion":
                                         break;
                                     default:
-                                        WarningReport(node.Name.LocalName, attr.Name.LocalName, WarningType.UNSUPPORTED);
+                                        FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.UNSUPPORTED);
                                         break;
                                 }
                             }
@@ -153,7 +153,7 @@ namespace A
                     }
                 default:
                     {
-                        ErrorReport(node.Name.LocalName, "ILLEGAL_VALUE", ErrorType.UNCORRECTABLE, true);
+                        FileReport.AddError(node.Name.LocalName, "ILLEGAL_VALUE", ErrorType.UNCORRECTABLE, true);
                     }
                     break;
             }

@@ -171,7 +171,7 @@ namespace A
                                         // instruction is lost.
                                         if(!System.Enum.TryParse<Lanvemex.Components.Data.PatternData.State.IControlDataEnums.TransferCastingOffCombine>(VAttribute.Value,out _instruction))
                                         {
-                                            FileReportWriter.WriteError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
+                                            FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
 
                                         break;
@@ -184,7 +184,7 @@ namespace A
 
                                 default:
                                     {
-                                        FileReportWriter.WriteWarning(node.Name.ToString(),VAttribute.Name.ToString(),WarningType.UnknownAttribute);
+                                        FileReport.AddWarning(node.Name.ToString(),VAttribute.Name.ToString(),WarningType.UnknownAttribute);
                                         break;
                                     }
                             }
@@ -195,7 +195,7 @@ namespace A
             else
             {
                 // An unsupported version is reported, but Load still returns true.
-                FileReportWriter.WriteError(node.Name.ToString(),"Version",ErrorType.InvalidValue,false);
+                FileReport.AddError(node.Name.ToString(),"Version",ErrorType.InvalidValue,false);
             }
 
             return true;

@@ -271,7 +271,7 @@ namespace A
                                     {
                                         if(!System.Enum.TryParse<Lanvemex.Components.Data.PatternData.State.IControlDataEnums.TransferMultiSystem>(VAttribute.Value,out _instruction))
                                         {
-                                            FileReportWriter.WriteError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
+                                            FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
 
                                         break;
@@ -282,7 +282,7 @@ namespace A
                                     {
                                         if(!System.Enum.TryParse<Lanvemex.Components.Data.PatternData.State.IControlDataEnums.TransferDirectionInstruction>(VAttribute.Value,out _directionInstruction))
                                         {
-                                            FileReportWriter.WriteError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
+                                            FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
 
                                         break;
@@ -301,7 +301,7 @@ namespace A
                                         }
                                         else
                                         {
-                                            FileReportWriter.WriteError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
+                                            FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
 
                                         break;
@@ -316,7 +316,7 @@ namespace A
                                         }
                                         else
                                         {
-                                            FileReportWriter.WriteError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
+                                            FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
 
                                         break;
@@ -330,7 +330,7 @@ namespace A
                                         // field is set to 0.
                                         if(!byte.TryParse(VAttribute.Value,System.Globalization.NumberStyles.Integer,((System.IFormatProvider)(null)),out _maxDistance))
                                         {
-                                            FileReportWriter.WriteError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
+                                            FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
 
                                         break;
@@ -341,7 +341,7 @@ namespace A
                                     {
                                         if(!byte.TryParse(VAttribute.Value,System.Globalization.NumberStyles.Integer,((System.IFormatProvider)(null)),out _distanceFromRacking))
                                         {
-                                            FileReportWriter.WriteError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
+                                            FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
 
                                         break;
@@ -349,7 +349,7 @@ namespace A
 
                                 default:
                                     {
-                                        FileReportWriter.WriteWarning(node.Name.ToString(),VAttribute.Name.ToString(),WarningType.UnknownAttribute);
+                                        FileReport.AddWarning(node.Name.ToString(),VAttribute.Name.ToString(),WarningType.UnknownAttribute);
                                         break;
                                     }
                             }
@@ -379,7 +379,7 @@ namespace A
                                     {
                                         if(!System.Enum.TryParse<Lanvemex.Components.Data.PatternData.State.IControlDataEnums.TransferMultiSystem>(VAttribute.Value,out _instruction))
                                         {
-                                            FileReportWriter.WriteError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
+                                            FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
 
                                         break;
@@ -390,7 +390,7 @@ namespace A
                                     {
                                         if(!System.Enum.TryParse<Lanvemex.Components.Data.PatternData.State.IControlDataEnums.TransferDirectionInstruction>(VAttribute.Value,out _directionInstruction))
                                         {
-                                            FileReportWriter.WriteError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
+                                            FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
 
                                         break;
@@ -415,7 +415,7 @@ namespace A
                                     {
                                         if(!byte.TryParse(VAttribute.Value,System.Globalization.NumberStyles.Integer,((System.IFormatProvider)(null)),out _maxDistance))
                                         {
-                                            FileReportWriter.WriteError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
+                                            FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
 
                                         break;
@@ -426,7 +426,7 @@ namespace A
                                     {
                                         if(!byte.TryParse(VAttribute.Value,System.Globalization.NumberStyles.Integer,((System.IFormatProvider)(null)),out _distanceFromRacking))
                                         {
-                                            FileReportWriter.WriteError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
+                                            FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
 
                                         break;
@@ -434,7 +434,7 @@ namespace A
 
                                 default:
                                     {
-                                        FileReportWriter.WriteWarning(node.Name.ToString(),VAttribute.Name.ToString(),WarningType.UnknownAttribute);
+                                        FileReport.AddWarning(node.Name.ToString(),VAttribute.Name.ToString(),WarningType.UnknownAttribute);
                                         break;
                                     }
                             }
@@ -444,7 +444,7 @@ namespace A
             }
             else
             {
-                FileReportWriter.WriteError(node.Name.ToString(),"Version",ErrorType.InvalidValue,false);
+                FileReport.AddError(node.Name.ToString(),"Version",ErrorType.InvalidValue,false);
             }
 
             return true;

@@ -156,7 +156,7 @@ namespace A
                                         // not left at its previous value.
                                         if(!System.Enum.TryParse<Lanvemex.Components.Data.PatternData.State.IControlDataEnums.TransferSeparateKw>(VAttribute.Value,out _instruction))
                                         {
-                                            FileReportWriter.WriteError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
+                                            FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
 
                                         break;
@@ -172,7 +172,7 @@ namespace A
                                         // Unknown names that still parse as an AttributeName would
                                         // end up here; names that do not parse are skipped without
                                         // a warning.
-                                        FileReportWriter.WriteWarning(node.Name.ToString(),VAttribute.Name.ToString(),WarningType.UnknownAttribute);
+                                        FileReport.AddWarning(node.Name.ToString(),VAttribute.Name.ToString(),WarningType.UnknownAttribute);
                                         break;
                                     }
                             }
@@ -182,7 +182,7 @@ namespace A
             }
             else
             {
-                FileReportWriter.WriteError(node.Name.ToString(),"Version",ErrorType.InvalidValue,false);
+                FileReport.AddError(node.Name.ToString(),"Version",ErrorType.InvalidValue,false);
             }
 
             return true;

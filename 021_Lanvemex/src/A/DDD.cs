@@ -494,7 +494,7 @@ namespace A
             int? version = node.GetSchemaVersion(null);
             if (!version.HasValue)
             {
-                FileReportLogger.LogError(node.Name.LocalName, node.Name.ToString(), ErrorType.SchemaUnknown, false);
+                FileReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.SchemaUnknown, false);
                 return true;
             }
             switch (version.Value)
@@ -508,21 +508,21 @@ namespace A
                             case "TargetRowKind":
                                 if (!Enum.TryParse<TargetRowKind>(current.Value, out this.targetRowKind))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
                             case "FirstSpecificRow":
                                 if (!ushort.TryParse(current.Value, out this.firstSpecificRow))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
                             case "LastSpecificRow":
                                 if (!ushort.TryParse(current.Value, out this.lastSpecificRow))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
@@ -531,7 +531,7 @@ namespace A
                                 Key16 key;
                                 if (!Key16.TryParse(current.Value, out key))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                     break;
                                 }
                                 this.colorKey = key;
@@ -541,7 +541,7 @@ namespace A
                             case "FillElement":
                                 if (!UnionKeyOrId.TryParse(current.Value, out this.fillElement))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
@@ -550,7 +550,7 @@ namespace A
                                 Key16 key;
                                 if (!Key16.TryParse(current.Value, out key))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                     break;
                                 }
                                 this.controlData[ControlDataKind.KnittingElement] = new EOD { Key = key };
@@ -562,7 +562,7 @@ namespace A
                                 Key16 key;
                                 if (!Key16.TryParse(current.Value, out key))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                     break;
                                 }
                                 this.controlData[ControlDataKind.Structure] = new SOD { Key = key };
@@ -574,7 +574,7 @@ namespace A
                                 SourceRegion region;
                                 if (!Enum.TryParse<SourceRegion>(current.Value, out region))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                     break;
                                 }
                                 this.fillElement.SourceRegion = region;
@@ -584,14 +584,14 @@ namespace A
                             case "Next":
                                 if (!UnionKeyOrId.TryParse(current.Value, out this.fillElementAllocation))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
                             case "ZIndex":
                                 if (!int.TryParse(current.Value, out this.zIndex))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
@@ -599,7 +599,7 @@ namespace A
                                 break;
 
                             default:
-                                FileReportLogger.LogWarning(node.Name.LocalName, current.Name.LocalName, WarningType.NotKnownXmlAttribute);
+                                FileReport.AddWarning(node.Name.LocalName, current.Name.LocalName, WarningType.NotKnownXmlAttribute);
                                 break;
                         }
                     }
@@ -623,15 +623,15 @@ namespace A
                                 ushort last;
                                 if (2 != strArray.Length)
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, element.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
                                 }
                                 else if (!ushort.TryParse(strArray[0], out first))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, element.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
                                 }
                                 else if (!ushort.TryParse(strArray[1], out last))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, element.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
                                 }
                                 else
                                 {
@@ -641,7 +641,7 @@ namespace A
                             }
 
                             default:
-                                FileReportLogger.LogWarning(node.Name.LocalName, element.Name.LocalName, WarningType.NotKnownXmlElement);
+                                FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.NotKnownXmlElement);
                                 break;
                         }
                     }
@@ -657,21 +657,21 @@ namespace A
                             case "TargetRowKind":
                                 if (!Enum.TryParse<TargetRowKind>(current.Value, out this.targetRowKind))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
                             case "FirstSpecificRow":
                                 if (!ushort.TryParse(current.Value, out this.firstSpecificRow))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
                             case "LastSpecificRow":
                                 if (!ushort.TryParse(current.Value, out this.lastSpecificRow))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
@@ -680,7 +680,7 @@ namespace A
                                 Key16 key;
                                 if (!Key16.TryParse(current.Value, out key))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                     break;
                                 }
                                 this.colorKey = key;
@@ -692,7 +692,7 @@ namespace A
                                 Key16 key;
                                 if (!Key16.TryParse(current.Value, out key))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                     break;
                                 }
                                 this.knittingRangeTypeKey = key;
@@ -702,21 +702,21 @@ namespace A
                             case "FillElement":
                                 if (!UnionKeyOrId.TryParse(current.Value, out this.fillElement))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
                             case "Next":
                                 if (!UnionKeyOrId.TryParse(current.Value, out this.fillElementAllocation))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
                             case "ZIndex":
                                 if (!int.TryParse(current.Value, out this.zIndex))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
@@ -724,7 +724,7 @@ namespace A
                                 break;
 
                             default:
-                                FileReportLogger.LogWarning(node.Name.LocalName, current.Name.LocalName, WarningType.NotKnownXmlAttribute);
+                                FileReport.AddWarning(node.Name.LocalName, current.Name.LocalName, WarningType.NotKnownXmlAttribute);
                                 break;
                         }
                     }
@@ -748,15 +748,15 @@ namespace A
                                 ushort last;
                                 if (2 != strArray.Length)
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, element.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
                                 }
                                 else if (!ushort.TryParse(strArray[0], out first))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, element.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
                                 }
                                 else if (!ushort.TryParse(strArray[1], out last))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, element.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
                                 }
                                 else
                                 {
@@ -773,7 +773,7 @@ namespace A
                                 break;
 
                             default:
-                                FileReportLogger.LogWarning(node.Name.LocalName, element.Name.LocalName, WarningType.NotKnownXmlElement);
+                                FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.NotKnownXmlElement);
                                 break;
                         }
                     }
@@ -793,7 +793,7 @@ namespace A
                                 }
                                 catch (Exception exception)
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, string.Concat(new object[] { current.Value, " Getype: ", typeof(DataColor), " exception: ", exception.InnerExceptionMessagesX() }), false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, string.Concat(new object[] { current.Value, " Getype: ", typeof(DataColor), " exception: ", exception.InnerExceptionMessagesX() }), false);
                                 }
                                 break;
 
@@ -804,56 +804,56 @@ namespace A
                             case "d":
                                 if (!Enum.TryParse<TargetRowKind>(current.Value, out this.targetRowKind))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
                             case "e":
                                 if (!ushort.TryParse(current.Value, out this.firstSpecificRow))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
                             case "f":
                                 if (!ushort.TryParse(current.Value, out this.lastSpecificRow))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
                             case "g":
                                 if (!Key16.TryParse(current.Value, out this.colorKey))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
                             case "h":
                                 if (!UnionKeyOrId.TryParse(current.Value, out this.fillElement))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
                             case "i":
                                 if (!Key16.TryParse(current.Value, out this.knittingRangeTypeKey))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
                             case "j":
                                 if (!int.TryParse(current.Value, out this.zIndex))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
                             case "q":
                                 if (!UnionKeyOrId.TryParse(current.Value, out this.fillElementAllocation))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                 }
                                 break;
 
@@ -861,7 +861,7 @@ namespace A
                                 break;
 
                             default:
-                                FileReportLogger.LogError(node.Name.LocalName, string.Empty, ErrorType.NotKnownXmlAttribute, false);
+                                FileReport.AddError(node.Name.LocalName, string.Empty, ErrorType.NotKnownXmlAttribute, false);
                                 break;
                         }
                     }
@@ -882,7 +882,7 @@ namespace A
                                 Range<ushort> range;
                                 if (!Range<ushort>.TryParse(element.Value, out range))
                                 {
-                                    FileReportLogger.LogError(node.Name.LocalName, element.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
+                                    FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
                                     break;
                                 }
                                 list.Add(range);
@@ -897,7 +897,7 @@ namespace A
                                 break;
 
                             default:
-                                FileReportLogger.LogWarning(node.Name.LocalName, element.Name.LocalName, WarningType.NotKnownXmlElement);
+                                FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.NotKnownXmlElement);
                                 break;
                         }
                     }
@@ -919,7 +919,7 @@ namespace A
                         Key16 key;
                         if (!Key16.TryParse(attribute.Value, out key))
                         {
-                            FileReportLogger.LogError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                            FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                             return false;
                         }
                         this.Key = key;
@@ -933,7 +933,7 @@ namespace A
                         }
                         catch (Exception exception)
                         {
-                            FileReportLogger.LogError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, string.Concat(new object[] { attribute.Value, " Getype: ", typeof(DataColor), " exception: ", exception.InnerExceptionMessagesX() }), false);
+                            FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, string.Concat(new object[] { attribute.Value, " Getype: ", typeof(DataColor), " exception: ", exception.InnerExceptionMessagesX() }), false);
                         }
                         break;
 
@@ -946,7 +946,7 @@ namespace A
                         bool active;
                         if (!bool.TryParse(attribute.Value, out active))
                         {
-                            FileReportLogger.LogError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
+                            FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                             return false;
                         }
                         this.IsActive = active;
@@ -974,7 +974,7 @@ namespace A
                 }
                 else
                 {
-                    FileReportLogger.LogError(node.Name.LocalName, child.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
+                    FileReport.AddError(node.Name.LocalName, child.Name.LocalName, ErrorType.ValueConversionForElementFailed, false);
                     continue;
                 }
                 if (!item.Load(child))

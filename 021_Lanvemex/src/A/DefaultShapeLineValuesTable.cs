@@ -841,14 +841,14 @@ namespace A
                                     if (UnionKeyOrId.TryParse(element.Value, out _BindOffKnittingElement) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.RangeAttributeTableItemKey:
                                     if (KeyHelper.TryParse(element.Value, out _RangeAttributeTableItemKey) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.FadeOutWidth:
@@ -857,14 +857,14 @@ namespace A
                                     if (element.Value.ToUInt16(out _FadeOutWidth) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.FadeOutFillingUnionKeyOrId:
                                     if (UnionKeyOrId.TryParse(element.Value, out _FadeOutFillingUnionKeyOrId) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.NarrowingShapeNarrowingLook:
@@ -874,21 +874,21 @@ namespace A
                                     if (Enum.TryParse(element.Value, out _NarrowingShapeNarrowingLook) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.RibType:
                                     if (Enum.TryParse(element.Value, out _RibType) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.NarrowingWidth:
                                     if (element.Value.ToUInt16(out _NarrowingWidth) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.NarrowingIncrease:
@@ -897,49 +897,49 @@ namespace A
                                     if (element.Value.ToInt32(out _NarrowingIncrease) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.BindingOffFromStepWidth:
                                     if (element.Value.ToUInt16(out _BindingOffFromStepWidth) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.NarrowingFillingUnionKeyOrId:
                                     if (UnionKeyOrId.TryParse(element.Value, out _NarrowingFillingUnionKeyOrId) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.WideningShapeOverlapWidthWidening:
                                     if (Enum.TryParse(element.Value, out _WideningShapeOverlapWidthWidening) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.WideningWidth:
                                     if (element.Value.ToUInt16(out _WideningWidth) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.WideningIncrease:
                                     if (element.Value.ToInt32(out _WideningIncrease) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.WideningFillingUnionKeyOrId:
                                     if (UnionKeyOrId.TryParse(element.Value, out _WideningFillingUnionKeyOrId) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
 
@@ -947,18 +947,18 @@ namespace A
                                     if (UnionKeyOrId.TryParse(element.Value, out _MultiStepNarrowingFillingUnionKeyOrId) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.MultiStepWideningFillingUnionKeyOrId:
                                     if (UnionKeyOrId.TryParse(element.Value, out _MultiStepWideningFillingUnionKeyOrId) == false)
                                     {
                                         // сообщение об ошибке
-                                        FileReportManager.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
+                                        FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 // Неиспользуемая нода
-                                default: FileReportManager.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.Unused_Node); break;
+                                default: FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.Unused_Node); break;
                             }
                         }
                         else
@@ -970,7 +970,7 @@ namespace A
                             if (unknownLakeVersion < (int)PatternDataSchema.D1_20120702_03_00_00_00 || !unknownLakeVersion.HasValue)
                             {
                                 // неиспользованный узел предупреждающее сообщение.
-                                FileReportManager.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.Unused_Node);
+                                FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.Unused_Node);
                             }
                         }
                     }
@@ -988,7 +988,7 @@ namespace A
             else
             {
                 // сообщение об ошибке
-                FileReportManager.AddError(node.Name.LocalName, TAG.SchemaVersion.ToString(), ErrorType.Invalid_Version);
+                FileReport.AddError(node.Name.LocalName, TAG.SchemaVersion.ToString(), ErrorType.Invalid_Version);
                 // False means only that the version tag was missing; the fields were not cleared.
                 return false;
             }

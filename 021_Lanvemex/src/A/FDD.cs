@@ -169,25 +169,25 @@ internal sealed class FDD : ISizeSpecificControlDimensioningData, IDataContractR
                             {
                                 continue;
                             }
-                            LogErrorExtensions.LogError(node.Name.LogToString(), item.Name.LogToString(), ErrorType.InvalidValue, false);
+                            FileReport.AddError(node.Name.LogToString(), item.Name.LogToString(), ErrorType.InvalidValue, false);
                             continue;
                         case EDD.t1:
                             if (item.Value.TryParse(ref lengthInStitches))
                             {
                                 continue;
                             }
-                            LogErrorExtensions.LogError(node.Name.LogToString(), item.Name.LogToString(), ErrorType.InvalidValue, false);
+                            FileReport.AddError(node.Name.LogToString(), item.Name.LogToString(), ErrorType.InvalidValue, false);
                             continue;
                         default:
-                            LogWarningExtensions.LogWarning(node.Name.LogToString(), item.Name.LogToString(), WarningType.UnhandledAttribute);
+                            FileReport.AddWarning(node.Name.LogToString(), item.Name.LogToString(), WarningType.UnhandledAttribute);
                             continue;
                     }
                 }
-                LogWarningExtensions.LogWarning(node.Name.LogToString(), item.Name.LogToString(), WarningType.UnknownAttribute);
+                FileReport.AddWarning(node.Name.LogToString(), item.Name.LogToString(), WarningType.UnknownAttribute);
             }
             return true;
         }
-        LogErrorExtensions.LogError(node.Name.LogToString(), StringLiterals.Version, ErrorType.InvalidVersion, false);
+        FileReport.AddError(node.Name.LogToString(), StringLiterals.Version, ErrorType.InvalidVersion, false);
         return false;
     }
 

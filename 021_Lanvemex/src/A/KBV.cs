@@ -294,7 +294,7 @@ namespace A
                     // down are matched case-sensitively.
                     if (!Enum.TryParse(attribute.Name.LocalName, true, out key))
                     {
-                        FileReportData.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+                        FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
                         continue;
                     }
 
@@ -314,7 +314,7 @@ namespace A
                             // kept, because the setter is not called.
                             if (!double.TryParse(attribute.Value, NumberStyles.Any, CultureInfo.InvariantCulture, out loadedHeaderHeight))
                             {
-                                FileReportData.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.InvalidAttributeValue, false);
+                                FileReport.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.InvalidAttributeValue, false);
                                 break;
                             }
                             HeaderHeight = loadedHeaderHeight;
@@ -323,7 +323,7 @@ namespace A
                             double loadedFooterHeight;
                             if (!double.TryParse(attribute.Value, NumberStyles.Any, CultureInfo.InvariantCulture, out loadedFooterHeight))
                             {
-                                FileReportData.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.InvalidAttributeValue, false);
+                                FileReport.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.InvalidAttributeValue, false);
                                 break;
                             }
                             FooterHeight = loadedFooterHeight;
@@ -334,19 +334,19 @@ namespace A
                             // default of on.
                             if (!bool.TryParse(attribute.Value, out isMeasurementKnitSpecifications))
                             {
-                                FileReportData.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.InvalidAttributeValue, false);
+                                FileReport.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.InvalidAttributeValue, false);
                             }
                             break;
                         case LayoutKey.a5:
                             if (!bool.TryParse(attribute.Value, out isMeasurementWithMeasurementTable))
                             {
-                                FileReportData.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.InvalidAttributeValue, false);
+                                FileReport.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.InvalidAttributeValue, false);
                             }
                             break;
                         case LayoutKey.a6:
                             if (!bool.TryParse(attribute.Value, out isMeasurementWithStitchDensityTable))
                             {
-                                FileReportData.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.InvalidAttributeValue, false);
+                                FileReport.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.InvalidAttributeValue, false);
                             }
                             break;
                         case LayoutKey.a7:
@@ -358,11 +358,11 @@ namespace A
                         case LayoutKey.a9:
                             if (!bool.TryParse(attribute.Value, out isMeasurementView))
                             {
-                                FileReportData.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.InvalidAttributeValue, false);
+                                FileReport.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.InvalidAttributeValue, false);
                             }
                             break;
                         default:
-                            FileReportData.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+                            FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
                             break;
                     }
                 }
@@ -372,7 +372,7 @@ namespace A
                     LayoutKey key;
                     if (!Enum.TryParse(element.Name.LocalName, out key))
                     {
-                        FileReportData.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
+                        FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
                         continue;
                     }
 
@@ -403,14 +403,14 @@ namespace A
                             }
                             break;
                         default:
-                            FileReportData.AddWarning(node.Name.LocalName, key.ToString(), WarningType.UnknownElement);
+                            FileReport.AddWarning(node.Name.LocalName, key.ToString(), WarningType.UnknownElement);
                             break;
                     }
                 }
             }
             else
             {
-                FileReportData.AddError(node.Name.LocalName, UnsupportedLoadVersionMessage, ErrorType.UnsupportedVersion, false);
+                FileReport.AddError(node.Name.LocalName, UnsupportedLoadVersionMessage, ErrorType.UnsupportedVersion, false);
             }
 
             // After any path that returns true all three lists exist, even if the file had no such

@@ -327,7 +327,7 @@ namespace A
                             // parses to an undefined value and reaches the default branch below.
                             if (!Enum.TryParse(attribute.Name.LocalName, out fieldId))
                             {
-                                ReportLog.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+                                FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
                                 continue;
                             }
 
@@ -344,7 +344,7 @@ namespace A
                                         McId = id;
                                         break;
                                     }
-                                    ReportLog.AddError(node.Name.LocalName, fieldId.ToString(), ErrorType.InvalidValue, false);
+                                    FileReport.AddError(node.Name.LocalName, fieldId.ToString(), ErrorType.InvalidValue, false);
                                     break;
                                 case AttributeId.a1:
                                     TypeName = attribute.Value;
@@ -353,7 +353,7 @@ namespace A
                                     McOsVersion = attribute.Value;
                                     break;
                                 default:
-                                    ReportLog.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnsupportedAttribute);
+                                    FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnsupportedAttribute);
                                     break;
                             }
                         }
@@ -362,7 +362,7 @@ namespace A
                     default:
                         // Unknown storage versions are reported and not read; the current values
                         // remain.
-                        ReportLog.AddError(node.Name.LocalName, "<text>", ErrorType.UnsupportedVersion, false);
+                        FileReport.AddError(node.Name.LocalName, "<text>", ErrorType.UnsupportedVersion, false);
                         break;
                 }
             }

@@ -239,8 +239,8 @@ namespace A
 
 							if (!(Enum.TryParse(value: setupNode.Name.LocalName, result: out sd)))
 							{
-								FileWarnings.Add(source: node.Name.LocalName, value: setupNode.Name.LocalName,
-									wt: WarningType.InvalidAttributeName);
+								FileReport.AddWarning(item: node.Name.LocalName, tag: setupNode.Name.LocalName,
+									type: WarningType.InvalidAttributeName);
 								continue;
 							}
 
@@ -255,7 +255,7 @@ namespace A
 
 									if(!Enum.TryParse(value: (string) setupNode, result: out setupType))
 									{
-										FileErrors.Add(source: node.Name.LocalName, msg: sd.ToString(), et: ErrorType.MandatoryAttribute, user: true);
+										FileReport.AddError(item: node.Name.LocalName, tag: sd.ToString(), type: ErrorType.MandatoryAttribute, isFatal: true);
 										break;
 									}
 
@@ -265,14 +265,14 @@ namespace A
 									break;
 								}
 								default:
-									FileWarnings.Add(source: node.Name.LocalName, value: setupNode.Name.LocalName, wt: WarningType.UnknownAttributeValue);
+									FileReport.AddWarning(item: node.Name.LocalName, tag: setupNode.Name.LocalName, type: WarningType.UnknownAttributeValue);
 									break;
 							}
 						}
 						break;
 					}
 					default:
-						FileErrors.Add(source: node.Name.LocalName, msg: Generator.VAK(9079), et: ErrorType.UnsupportedFileVersion, user: true);
+						FileReport.AddError(item: node.Name.LocalName, tag: Generator.VAK(9079), type: ErrorType.UnsupportedFileVersion, isFatal: true);
 						break;
 				}
 			}

@@ -231,14 +231,14 @@ namespace A
                         {
                             // Unknown attribute names produce a warning, and the rest of the node
                             // is still read.
-                            IErrorReportExtensions.AddWarning(node.SourceLocation().FileName, item.NameAsString(), WarningType.XmlElement);
+                            FileReport.AddWarning(node.SourceLocation().FileName, item.NameAsString(), WarningType.XmlElement);
                             continue;
                         }
 
                         switch (result)
                         {
                             default:
-                                IErrorReportExtensions.AddWarning(node.SourceLocation().FileName, item.NameAsString(), WarningType.XmlElement);
+                                FileReport.AddWarning(node.SourceLocation().FileName, item.NameAsString(), WarningType.XmlElement);
                                 continue;
                             case StorageAttribute.v:
                                 continue;
@@ -246,7 +246,7 @@ namespace A
                                 {
                                     if (!item.ValueAsInt32(out var value))
                                     {
-                                        IErrorReportExtensions.AddError(node.SourceLocation().FileName, result.ToString(), ErrorType.InvalidValue, describeError: false);
+                                        FileReport.AddError(node.SourceLocation().FileName, result.ToString(), ErrorType.InvalidValue, isFatal: false);
                                         continue;
                                     }
 
@@ -261,7 +261,7 @@ namespace A
                 }
                 else
                 {
-                    IErrorReportExtensions.AddError(node.SourceLocation().FileName, HUJ.J(305), ErrorType.XmlSchemaVersion, describeError: false);
+                    FileReport.AddError(node.SourceLocation().FileName, HUJ.J(305), ErrorType.XmlSchemaVersion, isFatal: false);
                 }
             }
 

@@ -254,14 +254,14 @@ namespace A
                     {
                         if (!Enum.TryParse<StorageAttribute>(item.NameAsString(), out var result))
                         {
-                            IErrorReportExtensions.AddWarning(node.SourceLocation().FileName, item.NameAsString(), WarningType.XmlElement);
+                            FileReport.AddWarning(node.SourceLocation().FileName, item.NameAsString(), WarningType.XmlElement);
                             continue;
                         }
 
                         switch (result)
                         {
                             default:
-                                IErrorReportExtensions.AddWarning(node.SourceLocation().FileName, item.NameAsString(), WarningType.XmlElement);
+                                FileReport.AddWarning(node.SourceLocation().FileName, item.NameAsString(), WarningType.XmlElement);
                                 continue;
                             case StorageAttribute.v:
                                 continue;
@@ -269,7 +269,7 @@ namespace A
                                 {
                                     if (!item.ValueAsBoolean(out var value))
                                     {
-                                        IErrorReportExtensions.AddError(node.SourceLocation().FileName, result.ToString(), ErrorType.InvalidValue, describeError: false);
+                                        FileReport.AddError(node.SourceLocation().FileName, result.ToString(), ErrorType.InvalidValue, isFatal: false);
                                         continue;
                                     }
                                     IsEnabled = value;
@@ -280,7 +280,7 @@ namespace A
                 }
                 else
                 {
-                    IErrorReportExtensions.AddError(node.SourceLocation().FileName, HUJ.J(305), ErrorType.XmlSchemaVersion, describeError: false);
+                    FileReport.AddError(node.SourceLocation().FileName, HUJ.J(305), ErrorType.XmlSchemaVersion, isFatal: false);
                 }
             }
 

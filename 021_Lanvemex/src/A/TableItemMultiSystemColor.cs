@@ -229,7 +229,7 @@ namespace A
             {
                 // Without a version attribute nothing can be interpreted, so loading this node
                 // fails.
-                RecordMessage(node.Name.ToString(), node.Name.LocalName, ErrorType.Error, true);
+                AddError(node.Name.ToString(), node.Name.LocalName, ErrorType.Error, true);
                 return false;
             }
 
@@ -257,7 +257,7 @@ namespace A
                                 // default, and an error is recorded.
                                 if (!Enum.TryParse(a.Value, out multiSystemKnitting))
                                 {
-                                    RecordMessage(node.Name.ToString(), a.Name.ToString(), ErrorType.Error, true);
+                                    AddError(node.Name.ToString(), a.Name.ToString(), ErrorType.Error, true);
                                 }
                                 break;
 
@@ -265,7 +265,7 @@ namespace A
                                 break;
 
                             default:
-                                RecordMessage(node.Name.ToString(), a.Name.ToString(), WarningType.Unknown);
+                                AddWarning(node.Name.ToString(), a.Name.ToString(), WarningType.Unknown);
                                 break;
                         }
                     }
@@ -290,7 +290,7 @@ namespace A
                                 // still moves on to the next index.
                                 if (!Key16.TryParse(curr.Value, out colour))
                                 {
-                                    RecordMessage(node.Name.ToString(), XmlNames.YcColorKeys.ToString() + currHighCount, ErrorType.Error, true);
+                                    AddError(node.Name.ToString(), XmlNames.YcColorKeys.ToString() + currHighCount, ErrorType.Error, true);
                                 }
                                 else
                                 {
@@ -308,7 +308,7 @@ namespace A
 
                                             if (!Enum.TryParse(curr.Value, out lastd_enum))
                                             {
-                                                RecordMessage(node.Name.ToString(), XmlNames.LastDirections.ToString() + currHighCount, ErrorType.Error, true);
+                                                AddError(node.Name.ToString(), XmlNames.LastDirections.ToString() + currHighCount, ErrorType.Error, true);
                                             }
                                             else
                                             {
@@ -335,7 +335,7 @@ namespace A
 
                     if (Enum.TryParse(e.Name.ToString(), out en) == false)
                     {
-                        RecordMessage(node.Name.ToString(), e.Name.ToString(), WarningType.Unknown);
+                        AddWarning(node.Name.ToString(), e.Name.ToString(), WarningType.Unknown);
                         continue;
                     }
 
@@ -347,7 +347,7 @@ namespace A
                             if (BaseDataContractLoad(e) == false) return false;
                             break;
                         default:
-                            RecordMessage(node.Name.ToString(), en.ToString(), WarningType.Unknown);
+                            AddWarning(node.Name.ToString(), en.ToString(), WarningType.Unknown);
                             break;
                     }
                 }
@@ -356,7 +356,7 @@ namespace A
             {
                 // An unknown version is recorded as an error but still returns true, and the item
                 // keeps its current data.
-                RecordMessage(node.Name.ToString(), "version", ErrorType.Error, true);
+                AddError(node.Name.ToString(), "version", ErrorType.Error, true);
             }
 
             return true;

@@ -208,7 +208,7 @@ namespace A
                         {
                             if (!Key16.TryParse(currColor.Value, out colour))
                             {
-                                RecordMessage(node.Name.ToString(), currColor.Name.ToString(), ErrorType.Error, true);
+                                AddError(node.Name.ToString(), currColor.Name.ToString(), ErrorType.Error, true);
                             }
 
                             // When this attribute is missing, currJacq stays null and the loop
@@ -219,7 +219,7 @@ namespace A
                             {
                                 if (!Key16.TryParse(currJacq.Value, out jacquardKey))
                                 {
-                                    RecordMessage(node.Name.ToString(), currJacq.Name.ToString(), ErrorType.Error, true);
+                                    AddError(node.Name.ToString(), currJacq.Name.ToString(), ErrorType.Error, true);
                                 }
                             }
 
@@ -237,7 +237,7 @@ namespace A
 
                         if (Enum.TryParse(e.Name.ToString(), out en) == false)
                         {
-                            RecordMessage(node.Name.ToString(), e.Name.ToString(), WarningType.Unknown);
+                            AddWarning(node.Name.ToString(), e.Name.ToString(), WarningType.Unknown);
                             continue;
                         }
 
@@ -249,7 +249,7 @@ namespace A
                                 if (BaseDataContractLoad(e) == false) return false;
                                 break;
                             default:
-                                RecordMessage(node.Name.ToString(), en.ToString(), WarningType.Unknown);
+                                AddWarning(node.Name.ToString(), en.ToString(), WarningType.Unknown);
                                 break;
                         }
                     }
@@ -257,7 +257,7 @@ namespace A
                 }
                 else
                 {
-                    RecordMessage(node.Name.ToString(), "version", ErrorType.Error, true);
+                    AddError(node.Name.ToString(), "version", ErrorType.Error, true);
                     // A wrong version is recorded as an error, but true is returned and the
                     // current data is kept.
                     return true;
@@ -265,7 +265,7 @@ namespace A
             }
             else
             {
-                RecordMessage(node.Name.ToString(), node.Name.LocalName, ErrorType.Error, true);
+                AddError(node.Name.ToString(), node.Name.LocalName, ErrorType.Error, true);
                 return false;
             }
         }

@@ -243,7 +243,7 @@ namespace A
             int? version = node.GetVersion();
             if (!version.HasValue)
             {
-                FileReportData.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.MissingVersion, false);
+                FileReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.MissingVersion, false);
                 return false;
             }
 
@@ -260,19 +260,19 @@ namespace A
                         // ref keeps whatever TryParse leaves in it.
                         if (!ArrayExtension.TryParse<double>(attribute.Value, LoadColumnSeparator, ref columnWidthPositions))
                         {
-                            FileReportData.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValue, false);
+                            FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValue, false);
                         }
                     }
                     else if (name == RowHeightsAttribute)
                     {
                         if (!ArrayExtension.TryParse<double>(attribute.Value, LoadRowSeparator, ref rowHeightPositions))
                         {
-                            FileReportData.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValue, false);
+                            FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValue, false);
                         }
                     }
                     else if (name != VersionAttribute)
                     {
-                        FileReportData.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+                        FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
                     }
                 }
 
@@ -297,7 +297,7 @@ namespace A
                     }
                     else
                     {
-                        FileReportData.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
+                        FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
                     }
                 }
             }
@@ -305,7 +305,7 @@ namespace A
             {
                 // An unsupported version is reported but still counts as loaded, leaving the table
                 // unchanged.
-                FileReportData.AddError(node.Name.LocalName, UnsupportedLoadVersionMessage, ErrorType.UnsupportedVersion, false);
+                FileReport.AddError(node.Name.LocalName, UnsupportedLoadVersionMessage, ErrorType.UnsupportedVersion, false);
             }
             return true;
         }

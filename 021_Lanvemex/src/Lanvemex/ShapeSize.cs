@@ -252,7 +252,7 @@ namespace Lanvemex
                         // goes on.
                         if (!Enum.TryParse(attributeName.LocalName, out enumValue))
                         {
-                            FileReport.ReportWarning(attribute.Parent.Name.LocalName, attribute.Name.LocalName, FileReport.WarningType.UnknownAttribute);
+                            FileReport.AddWarning(attribute.Parent.Name.LocalName, attribute.Name.LocalName, FileReport.WarningType.UnknownAttribute);
                             continue;
                         }
                         switch (enumValue)
@@ -274,22 +274,22 @@ namespace Lanvemex
                                 // A failed parse reports an error but does not fail the load, and
                                 // TryParse leaves the field at false.
                                 if (!Boolean.TryParse(attribute.Value, out this.isBase))
-                                    FileReport.ReportError(node.Name.LocalName, enumValue + FileMessage.Text.CAN_NOT_BE_PARSED, FileReport.ErrorType.NotParsed, false);
+                                    FileReport.AddError(node.Name.LocalName, enumValue + FileMessage.Text.CAN_NOT_BE_PARSED, FileReport.ErrorType.NotParsed, false);
                                 continue;
                             case XmlKey.s3:
                             case XmlKey.G:
                                 // A failed parse leaves id at Guid.Empty, not at the id made in
                                 // the constructor.
                                 if (!System.Guid.TryParse(attribute.Value, out this.id))
-                                    FileReport.ReportError(node.Name.LocalName, enumValue + FileMessage.Text.CAN_NOT_BE_PARSED, FileReport.ErrorType.UnknownAttributeType, false);
+                                    FileReport.AddError(node.Name.LocalName, enumValue + FileMessage.Text.CAN_NOT_BE_PARSED, FileReport.ErrorType.UnknownAttributeType, false);
                                 continue;
                             case XmlKey.s4:
                                 // A failed parse leaves index at 0.
                                 if (!Int32.TryParse(attribute.Value, out this.index))
-                                    FileReport.ReportError(node.Name.LocalName, enumValue + FileMessage.Text.CAN_NOT_BE_PARSED, FileReport.ErrorType.UnknownAttributeType, false);
+                                    FileReport.AddError(node.Name.LocalName, enumValue + FileMessage.Text.CAN_NOT_BE_PARSED, FileReport.ErrorType.UnknownAttributeType, false);
                                 continue;
                             default:
-                                FileReport.ReportWarning(attribute.Parent.Name.LocalName, enumValue.ToString(), FileReport.WarningType.UnknownAttribute);
+                                FileReport.AddWarning(attribute.Parent.Name.LocalName, enumValue.ToString(), FileReport.WarningType.UnknownAttribute);
                                 continue;
                         }
                     }
@@ -299,7 +299,7 @@ namespace Lanvemex
                         XmlKey eType;
                         if (!Enum.TryParse(element.Name.LocalName, out eType))
                         {
-                            FileReport.ReportWarning(element.Parent.Name.LocalName, element.Name.LocalName, FileReport.WarningType.UnknownElement);
+                            FileReport.AddWarning(element.Parent.Name.LocalName, element.Name.LocalName, FileReport.WarningType.UnknownElement);
                             continue;
                         }
 
@@ -339,7 +339,7 @@ namespace Lanvemex
                                     return false;
                                 break;
                             default:
-                                FileReport.ReportWarning(element.Parent.Name.LocalName, eType.ToString(), FileReport.WarningType.UnknownElement);
+                                FileReport.AddWarning(element.Parent.Name.LocalName, eType.ToString(), FileReport.WarningType.UnknownElement);
                                 continue;
                         }
                     }
@@ -347,7 +347,7 @@ namespace Lanvemex
                 // An unsupported version is reported but still returns true, so the caller goes on
                 // with an unfilled size.
                 default:
-                    FileReport.ReportError(node.Name.LocalName, FileMessage.Text.UNSUPPORTED_VERSION_OF_NODE, FileReport.ErrorType.UnsupportedVersion, false);
+                    FileReport.AddError(node.Name.LocalName, FileMessage.Text.UNSUPPORTED_VERSION_OF_NODE, FileReport.ErrorType.UnsupportedVersion, false);
                     break;
             }
 

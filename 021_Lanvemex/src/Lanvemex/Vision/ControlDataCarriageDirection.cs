@@ -137,11 +137,11 @@ namespace Lanvemex.Vision
 								this.carriageDirection = IControlDataEnums.CarriageDirection.RightToLeft;
 								continue;
 							}
-							LoadReporter.ReportError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
+							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
 						}
 						else if (name != "ID" && name != "P" && name != "S")
 						{
-							LoadReporter.ReportWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
+							FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
 						}
 					}
 				}
@@ -150,7 +150,7 @@ namespace Lanvemex.Vision
 			{
 				// Any version other than 1 is reported and skipped but still returns true, so the
 				// caller keeps the entry with whatever values it had.
-				LoadReporter.ReportError(node.Name.LocalName, "D", ErrorType.PropertyXmlAttributeNotFound, false);
+				FileReport.AddError(node.Name.LocalName, "D", ErrorType.PropertyXmlAttributeNotFound, false);
 			}
 			return true;
 		}

@@ -127,12 +127,12 @@ namespace Lanvemex.Vision
 							// with the remaining attributes.
 							if (!Key16.TryParse(attribute.Value, out this.key))
 							{
-								LoadReporter.ReportError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
+								FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
 							}
 						}
 						else if (name != "ID" && name != "P" && name != "S")
 						{
-							LoadReporter.ReportWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
+							FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
 						}
 					}
 				}
@@ -141,7 +141,7 @@ namespace Lanvemex.Vision
 			{
 				// Versions other than 1 are reported but still return true, so loading goes on
 				// with the current key.
-				LoadReporter.ReportError(node.Name.LocalName, "D", ErrorType.PropertyXmlAttributeNotFound, false);
+				FileReport.AddError(node.Name.LocalName, "D", ErrorType.PropertyXmlAttributeNotFound, false);
 			}
 			return true;
 		}

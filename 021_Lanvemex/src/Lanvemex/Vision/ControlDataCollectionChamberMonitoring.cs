@@ -128,12 +128,12 @@ namespace Lanvemex.Vision
 							// every parse failure is reported.
 							if (!EnumParser<IControlDataEnums.CollectionChamberMonitoring>.TryParse(attribute.Value, out this.monitoring))
 							{
-								LoadReporter.ReportError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
+								FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
 							}
 						}
 						else if (name != "ID" && name != "P" && name != "S")
 						{
-							LoadReporter.ReportWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
+							FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
 						}
 					}
 				}
@@ -142,7 +142,7 @@ namespace Lanvemex.Vision
 			{
 				// An unsupported version is reported and the node counts as handled, so the method
 				// returns true.
-				LoadReporter.ReportError(node.Name.LocalName, "D", ErrorType.PropertyXmlAttributeNotFound, false);
+				FileReport.AddError(node.Name.LocalName, "D", ErrorType.PropertyXmlAttributeNotFound, false);
 			}
 			return true;
 		}

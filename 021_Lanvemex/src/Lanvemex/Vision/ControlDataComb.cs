@@ -142,26 +142,26 @@ namespace Lanvemex.Vision
 							// loop then continues with the next attribute.
 							if (!SByteParser.TryParse(attribute.Value, ref this.topPosition))
 							{
-								LoadReporter.ReportError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
+								FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
 							}
 						}
 						else if (name == "Y")
 						{
 							if (!EnumParser<IControlDataEnums.Comb>.TryParse(attribute.Value, out this.comb))
 							{
-								LoadReporter.ReportError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
+								FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
 							}
 						}
 						else if (name != "ID" && name != "P" && name != "S")
 						{
-							LoadReporter.ReportWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
+							FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
 						}
 					}
 				}
 			}
 			else
 			{
-				LoadReporter.ReportError(node.Name.LocalName, "D", ErrorType.PropertyXmlAttributeNotFound, false);
+				FileReport.AddError(node.Name.LocalName, "D", ErrorType.PropertyXmlAttributeNotFound, false);
 			}
 			return true;
 		}

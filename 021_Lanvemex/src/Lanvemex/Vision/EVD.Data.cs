@@ -195,7 +195,7 @@ namespace Lanvemex.Vision
 			var version = node.GetVersion();
 			if (!version.HasValue)
 			{
-				ErrorLogger.TryAddSchemaError(node.Name.LocalName, node.Name.ToString(), ErrorType.InvalidData, false);
+				FileReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.InvalidData, false);
 				return false;
 			}
 
@@ -215,7 +215,7 @@ namespace Lanvemex.Vision
 								case nameof(DataXmlAttribute.ItemType):
 									if (!attr.Value.TryToUShort(out tempValue))
 									{
-										ErrorLogger.TryAddSchemaError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
+										FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
 										break;
 									}
 									mainNode.RSIndex = tempValue;
@@ -226,17 +226,17 @@ namespace Lanvemex.Vision
 									// so the value they end up with after a failure depends on
 									// that helper.
 									if (!attr.Value.TryToUShort(out minValue))
-										ErrorLogger.TryAddSchemaError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
+										FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
 									break;
 
 								case nameof(DataXmlAttribute.Counter):
 									if (!attr.Value.TryToUShort(out maxValue))
-										ErrorLogger.TryAddSchemaError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
+										FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
 									break;
 
 								case nameof(DataXmlAttribute.MinValue):
 									if (!Enum.TryParse(attr.Value, out cycleBehavior) && attr.Value != nameof(CycleBehaviorType.None))
-										ErrorLogger.TryAddSchemaError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
+										FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
 									break;
 
 								case nameof(DataXmlAttribute.Behavior):
@@ -245,7 +245,7 @@ namespace Lanvemex.Vision
 									break;
 
 								default:
-									ErrorLogger.TryAddSchemaWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.UnexpectedData);
+									FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.UnexpectedData);
 									break;
 							}
 						}
@@ -259,7 +259,7 @@ namespace Lanvemex.Vision
 
 							if (elementName != nameof(DataXmlElement.Cycle))
 							{
-								ErrorLogger.TryAddSchemaWarning(node.Name.LocalName, elementName, WarningType.UnexpectedData);
+								FileReport.AddWarning(node.Name.LocalName, elementName, WarningType.UnexpectedData);
 								continue;
 							}
 
@@ -274,7 +274,7 @@ namespace Lanvemex.Vision
 										// gives Direct, with RSIndex set to the region index.
 										if (!attr.Value.ToKey16(out var cycle))
 										{
-											ErrorLogger.TryAddSchemaError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
+											FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
 											return false;
 										}
 
@@ -308,7 +308,7 @@ namespace Lanvemex.Vision
 										}
 										catch (Exception exception)
 										{
-											ErrorLogger.TryAddSchemaError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData,
+											FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData,
 												string.Concat(attr.Value, ContentResources.COLOR_NOT_DEFINED_TO_SERVE_AS_A_LANVEMEX_VALUE, typeof(DataColor), OperatingSystemStrings.SPACE, exception.Message),
 												false);
 										}
@@ -321,7 +321,7 @@ namespace Lanvemex.Vision
 									case nameof(DataXmlAttribute.MinValue):
 										if (!attr.Value.TryToBool(out flag))
 										{
-											ErrorLogger.TryAddSchemaError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
+											FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
 											return false;
 										}
 										IsUsed = flag;
@@ -330,7 +330,7 @@ namespace Lanvemex.Vision
 									case nameof(DataXmlAttribute.MaxValue):
 										if (!attr.Value.TryToBool(out flag))
 										{
-											ErrorLogger.TryAddSchemaError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
+											FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
 											break;
 										}
 										IsVisible = flag;
@@ -339,7 +339,7 @@ namespace Lanvemex.Vision
 									case nameof(DataXmlAttribute.Locked):
 										if (!attr.Value.TryToBool(out flag))
 										{
-											ErrorLogger.TryAddSchemaError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
+											FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
 											break;
 										}
 										IsLocked = flag;
@@ -348,7 +348,7 @@ namespace Lanvemex.Vision
 									case nameof(DataXmlAttribute.Hidden):
 										if (!attr.Value.TryToBool(out flag))
 										{
-											ErrorLogger.TryAddSchemaError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
+											FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
 											break;
 										}
 										IsHidden = flag;
@@ -385,7 +385,7 @@ namespace Lanvemex.Vision
 									// In this format a bad value only logs a warning and loading
 									// goes on, unlike the errors above that stop the load.
 									if (!Enum.TryParse(attr.Value, out itemType))
-										ErrorLogger.TryAddSchemaWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.InvalidData);
+										FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.InvalidData);
 									break;
 								case nameof(DataXmlAttribute.RsIndex):
 									if (string.IsNullOrEmpty(attr.Value))
@@ -398,7 +398,7 @@ namespace Lanvemex.Vision
 										rsIndex = tempValue;
 										break;
 									}
-									ErrorLogger.TryAddSchemaWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.InvalidData);
+									FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.InvalidData);
 									break;
 								case nameof(DataXmlAttribute.Counter):
 									// Written straight to the fields, so the setter rules and undo
@@ -407,21 +407,21 @@ namespace Lanvemex.Vision
 									break;
 								case nameof(DataXmlAttribute.Behavior):
 									if (!Enum.TryParse(attr.Value, out cycleBehavior))
-										ErrorLogger.TryAddSchemaWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.InvalidData);
+										FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.InvalidData);
 									break;
 								case nameof(DataXmlAttribute.MinValue):
 									if (!attr.Value.TryToUShort(out minValue))
-										ErrorLogger.TryAddSchemaWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.InvalidData);
+										FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.InvalidData);
 									break;
 								case nameof(DataXmlAttribute.MaxValue):
 									if (!attr.Value.TryToUShort(out maxValue))
-										ErrorLogger.TryAddSchemaWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.InvalidData);
+										FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.InvalidData);
 									break;
 								case nameof(ComponentTypeXmlAttribute.Version):
 									break;
 
 								default:
-									ErrorLogger.TryAddSchemaWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.UnexpectedData);
+									FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.UnexpectedData);
 									break;
 							}
 						}
@@ -458,7 +458,7 @@ namespace Lanvemex.Vision
 							}
 							else
 							{
-								ErrorLogger.TryAddSchemaWarning(node.Name.LocalName, elementName, WarningType.UnexpectedData);
+								FileReport.AddWarning(node.Name.LocalName, elementName, WarningType.UnexpectedData);
 							}
 						}
 
@@ -467,7 +467,7 @@ namespace Lanvemex.Vision
 
                 default:
                     // An unknown version is logged, yet the method still returns true.
-                    ErrorLogger.TryAddSchemaError(node.Name.LocalName, nameof(ComponentTypeXmlAttribute.SchemaVersion), ErrorType.InvalidData, false);
+                    FileReport.AddError(node.Name.LocalName, nameof(ComponentTypeXmlAttribute.SchemaVersion), ErrorType.InvalidData, false);
                     break;
 			}
 

@@ -842,7 +842,7 @@ namespace Lanvemex.Vision
 			// further down then accepts exactly 3.
 			if (node.Attribute(XmlNames.v.ToString()) == null || string.Compare(node.Attribute(XmlNames.v.ToString()).Value, "3") < 0)
 			{
-				LoadReport.Error(node.Name.LocalName, XmlNames.v, ErrorType.Muss, false);
+				FileReport.AddError(node.Name.LocalName, XmlNames.v, ErrorType.Muss, false);
 				return false;
 			}
 			if (node.Attribute(XmlNames.schema.ToString()) != null)
@@ -850,7 +850,7 @@ namespace Lanvemex.Vision
 				string value = node.Attribute(XmlNames.schema.ToString()).Value;
 				if (!StorageSchema.IsValidNamespace(value))
 				{
-					LoadReport.Error(node.Name.LocalName, XmlNames.schema.ToString(), ErrorType.InvalidSchemaNamespace, value, false);
+					FileReport.AddError(node.Name.LocalName, XmlNames.schema.ToString(), ErrorType.InvalidSchemaNamespace, value, false);
 					return false;
 				}
 			}
@@ -869,7 +869,7 @@ namespace Lanvemex.Vision
 			// successful load by the return value alone.
 			if (version.Value != 3)
 			{
-				LoadReport.Error(node.Name.LocalName, XmlNames.v.ToString(), ErrorType.Muss, false);
+				FileReport.AddError(node.Name.LocalName, XmlNames.v.ToString(), ErrorType.Muss, false);
 				this.isLoading = false;
 				return true;
 			}
@@ -878,7 +878,7 @@ namespace Lanvemex.Vision
 				XmlNames attributeName;
 				if (!Enum.TryParse<XmlNames>(attribute.Name.LocalName, out attributeName))
 				{
-					LoadReport.Warning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnexpectedAttribute);
+					FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnexpectedAttribute);
 					continue;
 				}
 				switch (attributeName)
@@ -893,7 +893,7 @@ namespace Lanvemex.Vision
 					// leaves it at the enum default, not at its previous value.
 					if (!Enum.TryParse<KnittingElementTypes>(attribute.Value, out this.type))
 					{
-						LoadReport.Error(node.Name.LocalName, attributeName.ToString(), ErrorType.MussNotParsable, false);
+						FileReport.AddError(node.Name.LocalName, attributeName.ToString(), ErrorType.MussNotParsable, false);
 					}
 					break;
 				// The k3 attribute holds a jacquard type that is converted to a subtype. If k5 is
@@ -903,7 +903,7 @@ namespace Lanvemex.Vision
 					JacquardTypes jacquardTypes;
 					if (!Enum.TryParse<JacquardTypes>(attribute.Value, out jacquardTypes))
 					{
-						LoadReport.Error(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Muss, false);
+						FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Muss, false);
 						break;
 					}
 					this.subType = jacquardTypes.ToKnittingElementSubType();
@@ -912,11 +912,11 @@ namespace Lanvemex.Vision
 				case XmlNames.k5:
 					if (!Enum.TryParse<KnittingElementSubTypes>(attribute.Value, out this.subType))
 					{
-						LoadReport.Error(node.Name.LocalName, attributeName.ToString(), ErrorType.MussNotParsable, false);
+						FileReport.AddError(node.Name.LocalName, attributeName.ToString(), ErrorType.MussNotParsable, false);
 					}
 					break;
 				default:
-					LoadReport.Warning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnexpectedAttribute);
+					FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnexpectedAttribute);
 					break;
 				}
 			}
@@ -925,7 +925,7 @@ namespace Lanvemex.Vision
 				XmlNames elementName;
 				if (!Enum.TryParse<XmlNames>(el.Name.LocalName, out elementName))
 				{
-					LoadReport.Warning(node.Name.LocalName, el.Name.LocalName, WarningType.UnexpectedElement);
+					FileReport.AddWarning(node.Name.LocalName, el.Name.LocalName, WarningType.UnexpectedElement);
 					continue;
 				}
 				switch (elementName)
@@ -966,19 +966,19 @@ namespace Lanvemex.Vision
 					XAttribute xattribute2 = el.Attribute(XmlNames.s2.ToString());
 					if (xattribute == null || xattribute2 == null)
 					{
-						LoadReport.Warning(node.Name.LocalName, el.Name.LocalName, WarningType.UnexpectedElement);
+						FileReport.AddWarning(node.Name.LocalName, el.Name.LocalName, WarningType.UnexpectedElement);
 						break;
 					}
 					Guid guid;
 					if (!Guid.TryParse(xattribute.Value, out guid))
 					{
-						LoadReport.Error(node.Name.LocalName, XmlNames.s1.ToString(), ErrorType.MussNotParsable, false);
+						FileReport.AddError(node.Name.LocalName, XmlNames.s1.ToString(), ErrorType.MussNotParsable, false);
 						break;
 					}
 					Key16 key;
 					if (!Key16.TryParse(xattribute2.Value, out key))
 					{
-						LoadReport.Error(node.Name.LocalName, XmlNames.s2.ToString(), ErrorType.MussNotParsable, false);
+						FileReport.AddError(node.Name.LocalName, XmlNames.s2.ToString(), ErrorType.MussNotParsable, false);
 						break;
 					}
 					// A repeated Guid overwrites the earlier key, so the last occurrence in the
@@ -987,7 +987,7 @@ namespace Lanvemex.Vision
 					break;
 				}
 				default:
-					LoadReport.Warning(node.Name.LocalName, elementName.ToString(), WarningType.UnexpectedElement);
+					FileReport.AddWarning(node.Name.LocalName, elementName.ToString(), WarningType.UnexpectedElement);
 					break;
 				}
 			}

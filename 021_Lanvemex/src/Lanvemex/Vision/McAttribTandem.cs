@@ -391,7 +391,7 @@ namespace Lanvemex.Vision
                         Tags tags;
                         if (!Enum.TryParse<Tags>(attr.Name.LocalName, out tags))
                         {
-                            FileReport.Manager.Instance.AddWarning(node.Name.LocalName, attr.Name.LocalName,
+                            FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName,
                                                                          WarningType.Unknown);
                             continue;
                         }
@@ -404,7 +404,7 @@ namespace Lanvemex.Vision
                             case Tags.a0:
                                 bool isEbl;
                                 if (!attr.TryConvert<bool>(out isEbl))
-                                    FileReport.Manager.Instance.AddError(node.Name.LocalName, tags.ToString(),
+                                    FileReport.AddError(node.Name.LocalName, tags.ToString(),
                                                                          ErrorType.OutOfRange);
                                 else
                                     this.IsEnabled = isEbl;
@@ -412,7 +412,7 @@ namespace Lanvemex.Vision
                             case Tags.a1:
                                 bool isAsyn;
                                 if (!attr.TryConvert<bool>(out isAsyn))
-                                    FileReport.Manager.Instance.AddError(node.Name.LocalName, tags.ToString(),
+                                    FileReport.AddError(node.Name.LocalName, tags.ToString(),
                                                                          ErrorType.OutOfRange);
                                 else
                                     this.IsAsynchron = isAsyn;
@@ -421,7 +421,7 @@ namespace Lanvemex.Vision
                             case Tags.a2:
                                 int onCouplWdth;
                                 if (!attr.TryConvert<int>(out onCouplWdth))
-                                    FileReport.Manager.Instance.AddError(node.Name.LocalName, tags.ToString(),
+                                    FileReport.AddError(node.Name.LocalName, tags.ToString(),
                                                                          ErrorType.OutOfRange);
                                 else
                                     CouplingWidth = onCouplWdth;
@@ -429,14 +429,14 @@ namespace Lanvemex.Vision
                             case Tags.a3:
                                 int cWdth;
                                 if (!attr.TryConvert<int>(out cWdth))
-                                    FileReport.Manager.Instance.AddError(node.Name.LocalName, tags.ToString(),
+                                    FileReport.AddError(node.Name.LocalName, tags.ToString(),
                                                                          ErrorType.OutOfRange);
                                 else
                                     this.AsynchronCouplingWidth = cWdth;
                                 break;
 
                             default:
-                                FileReport.Manager.Instance.AddWarning(node.Name.LocalName, attr.Name.LocalName,
+                                FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName,
                                                                        WarningType.Unknown);
                                 break;
                         }
@@ -445,7 +445,7 @@ namespace Lanvemex.Vision
                 // Unknown versions are reported as corrupt, but the method still returns true and
                 // leaves all defaults in place.
                 default:  // Data is corrupt.
-                    FileReport.Manager.Instance.AddError(node.Name.LocalName, "", ErrorType.Corrupt);
+                    FileReport.AddError(node.Name.LocalName, "", ErrorType.Corrupt);
                     break;
             }
 

@@ -242,7 +242,7 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 					if (!Enum.TryParse(element.Name.LocalName, out tag))
 					{
 						// Not found, but no error. Equal behaviour (of sub elements) as for PatternData/BusinessObject.
-						ReportError(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElementOccurrence);
+						AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElementOccurrence);
 					}
 					else if (tag == StorageTags.b)
 					{
@@ -254,7 +254,7 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 					}
 					else
 					{
-						ReportError(node.Name.LocalName, element.Name.LocalName, ErrorType.InternalAssertionFailed, false);
+						AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.InternalAssertionFailed, false);
 					}
 				}
 			}
@@ -262,7 +262,7 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 			{
 				// An unsupported version is reported but the load still returns true without row
 				// data.
-				ReportError(node.Name.LocalName, StorageTags.v.ToString(), ErrorType.UnsupportedVersion, false);
+				AddError(node.Name.LocalName, StorageTags.v.ToString(), ErrorType.UnsupportedVersion, false);
 			}
 
 			MachineSignalForwarded = false;

@@ -560,7 +560,7 @@ namespace Lanvemex.Vision
             int version = (int)versionAttribute;
             if (version != StateStorageSchema.StateDataStreamVersion)
             {
-                ReportError(node.Name.LocalName, StorageTags.v.ToString(), ErrorType.UnsupportedVersion, false);
+                AddError(node.Name.LocalName, StorageTags.v.ToString(), ErrorType.UnsupportedVersion, false);
                 return false;
             }
 
@@ -572,7 +572,7 @@ namespace Lanvemex.Vision
                 if (!Enum.TryParse(element.Name.LocalName, out tag))
                 {
                     // Not found, but no error. Equal behaviour (of sub elements) as for PatternData/BusinessObject.
-                    ReportError(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElementOccurrence);
+                    AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElementOccurrence);
                 }
                 else if (tag == StorageTags.b)
                 {
@@ -586,7 +586,7 @@ namespace Lanvemex.Vision
                 {
                     // A known tag other than the content tag is reported as an error but does not
                     // stop loading.
-                    ReportError(node.Name.LocalName, element.Name.LocalName, ErrorType.InternalAssertionFailed, false);
+                    AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.InternalAssertionFailed, false);
                 }
             }
 

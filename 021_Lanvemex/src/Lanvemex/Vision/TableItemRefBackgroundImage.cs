@@ -359,7 +359,7 @@ namespace Lanvemex.Vision
             var version = node.GetNodeVersion();
             if (!version.HasValue)
             {
-                ReportLoadError(node.Name.LocalName, node.Name.ToString(), ErrorType.MissingVersion, false);
+                AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.MissingVersion, false);
                 return false;
             }
 
@@ -376,14 +376,14 @@ namespace Lanvemex.Vision
                             {
                                 if (!attribute.Value.TryParse(out imageKey))
                                 {
-                                    ReportLoadError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidKey16, false);
+                                    AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidKey16, false);
                                 }
                             }
                             else if (name == HFS.acqt(187197))
                             {
                                 if (!attribute.Value.TryParse(out position))
                                 {
-                                    ReportLoadError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidPosition, false);
+                                    AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidPosition, false);
                                 }
                             }
                             else if (name == HFS.acqt(187202))
@@ -392,28 +392,28 @@ namespace Lanvemex.Vision
                                 // The error is reported and loading goes on.
                                 if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out scaleX))
                                 {
-                                    ReportLoadError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidDouble, false);
+                                    AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidDouble, false);
                                 }
                             }
                             else if (name == HFS.acqt(187207))
                             {
                                 if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out scaleY))
                                 {
-                                    ReportLoadError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidDouble, false);
+                                    AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidDouble, false);
                                 }
                             }
                             else if (name == HFS.acqt(187212))
                             {
                                 if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out opacity))
                                 {
-                                    ReportLoadError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidDouble, false);
+                                    AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidDouble, false);
                                 }
                             }
                             else if (name != HFS.acqt(302))
                             {
                                 // The version attribute itself is expected and is skipped without
                                 // a warning.
-                                ReportLoadWarning(node.Name.LocalName, name, WarningType.NotRecognizedAttribute);
+                                AddWarning(node.Name.LocalName, name, WarningType.NotRecognizedAttribute);
                             }
                         }
 
@@ -431,7 +431,7 @@ namespace Lanvemex.Vision
                                         {
                                             // Inside the child element, a bad value is reported as
                                             // a critical error and the whole load fails.
-                                            ReportLoadError(node.Name.LocalName, element.Name.LocalName, ErrorType.NotValidKey16, true);
+                                            AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.NotValidKey16, true);
                                             return false;
                                         }
 
@@ -442,7 +442,7 @@ namespace Lanvemex.Vision
                                         bool value;
                                         if (!bool.TryParse(attribute.Value, out value))
                                         {
-                                            ReportLoadError(node.Name.LocalName, element.Name.LocalName, ErrorType.NotValidBool, true);
+                                            AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.NotValidBool, true);
                                             return false;
                                         }
 
@@ -452,7 +452,7 @@ namespace Lanvemex.Vision
                             }
                             else
                             {
-                                ReportLoadWarning(node.Name.LocalName, element.Name.LocalName, WarningType.NotRecognizedElement);
+                                AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.NotRecognizedElement);
                             }
 
                             return true;
@@ -470,35 +470,35 @@ namespace Lanvemex.Vision
                             {
                                 if (!attribute.Value.TryParse(out imageKey))
                                 {
-                                    ReportLoadError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidKey16, false);
+                                    AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidKey16, false);
                                 }
                             }
                             else if (name == HFS.acqt(187197))
                             {
                                 if (!attribute.Value.TryParse(out position))
                                 {
-                                    ReportLoadError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidPosition, false);
+                                    AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidPosition, false);
                                 }
                             }
                             else if (name == HFS.acqt(187202))
                             {
                                 if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out scaleX))
                                 {
-                                    ReportLoadError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidDouble, false);
+                                    AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidDouble, false);
                                 }
                             }
                             else if (name == HFS.acqt(187207))
                             {
                                 if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out scaleY))
                                 {
-                                    ReportLoadError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidDouble, false);
+                                    AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidDouble, false);
                                 }
                             }
                             else if (name == HFS.acqt(187212))
                             {
                                 if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out opacity))
                                 {
-                                    ReportLoadError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidDouble, false);
+                                    AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidDouble, false);
                                 }
                             }
                             else if (name == HFS.acqt(187217))
@@ -508,26 +508,26 @@ namespace Lanvemex.Vision
                                 // angle becomes 0.
                                 if (!int.TryParse(attribute.Value, out rotationAngle))
                                 {
-                                    ReportLoadError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidInt, false);
+                                    AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidInt, false);
                                 }
                             }
                             else if (name == HFS.acqt(187222))
                             {
                                 if (!attribute.Value.TryParse(out singleShapeKey))
                                 {
-                                    ReportLoadError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidKey16, false);
+                                    AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidKey16, false);
                                 }
                             }
                             else if (name == HFS.acqt(187227))
                             {
                                 if (!attribute.Value.TryParse(out midBottomOffsetToSingleShapeOriginPoint))
                                 {
-                                    ReportLoadError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidPosition, false);
+                                    AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidPosition, false);
                                 }
                             }
                             else if (name != HFS.acqt(302))
                             {
-                                ReportLoadWarning(node.Name.LocalName, name, WarningType.NotRecognizedAttribute);
+                                AddWarning(node.Name.LocalName, name, WarningType.NotRecognizedAttribute);
                             }
                         }
 
@@ -544,7 +544,7 @@ namespace Lanvemex.Vision
                             }
                             else
                             {
-                                ReportLoadWarning(node.Name.LocalName, element.Name.LocalName, WarningType.NotRecognizedElement);
+                                AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.NotRecognizedElement);
                             }
                         }
 
@@ -554,7 +554,7 @@ namespace Lanvemex.Vision
                 default:
                     // An unknown version is reported as a non-critical error and the method still
                     // returns true, leaving every field as it was.
-                    ReportLoadError(node.Name.LocalName, HFS.acqt(305), ErrorType.NotSupportedVersion, false);
+                    AddError(node.Name.LocalName, HFS.acqt(305), ErrorType.NotSupportedVersion, false);
                     break;
             }
 

@@ -267,7 +267,7 @@ namespace Lanvemex.Vision.Controller
                     if (!Enum.TryParse<ShapeModificationHistoryItemElement>(attribute.Name.LocalName, out element))
                     {
                         // Elementname unterscheidet sich, Warnung ausgeben
-                        Lanvemex.Vision.Controller.FileReport.Instance.AddDataError(node.Name.LocalName, attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.AttributeNotExpected);
+                        FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.AttributeNotExpected);
                         continue;
                     }
 
@@ -301,12 +301,12 @@ namespace Lanvemex.Vision.Controller
                                 }
                                 catch /* optimistisches validieren */
                                 {
-                                    Lanvemex.Vision.Controller.FileReport.Instance.AddError(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.ElementValueMalformed, true);
+                                    FileReport.AddError(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.ElementValueMalformed, true);
                                 }
                             }
                             else // TryParse() ist false
                             {
-                                Lanvemex.Vision.Controller.FileReport.Instance.AddError(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.ElementValueMalformed, true);
+                                FileReport.AddError(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.ElementValueMalformed, true);
                             }
                             break;
 
@@ -320,14 +320,14 @@ namespace Lanvemex.Vision.Controller
                             }
                             else
                             {
-                                Lanvemex.Vision.Controller.FileReport.Instance.AddError(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.ElementValueMalformed, true);
+                                FileReport.AddError(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.ElementValueMalformed, true);
                             }
                             break;
 
                         // Every enum member has its own case above, so this branch only runs if a
                         // member is added to the enum without a matching case.
                         default:
-                            Lanvemex.Vision.Controller.FileReport.Instance.AddDataError(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.WarningType.ElementMissing);
+                            FileReport.AddWarning(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.WarningType.ElementMissing);
                             break;
                     }
                 }
@@ -344,7 +344,7 @@ namespace Lanvemex.Vision.Controller
                     if (!Enum.TryParse<ShapeModificationHistoryItemElement>(kind.Name.LocalName, out element))
                     {
                         // Elementname unterscheidet sich, Warnung ausgeben
-                        Lanvemex.Vision.Controller.FileReport.Instance.AddDataError(node.Name.LocalName, kind.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.ElementUnexpected);
+                        FileReport.AddWarning(node.Name.LocalName, kind.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.ElementUnexpected);
                         continue;
                     }
 
@@ -373,12 +373,12 @@ namespace Lanvemex.Vision.Controller
                                 }
                                 catch /* optimistisches validieren */
                                 {
-                                    Lanvemex.Vision.Controller.FileReport.Instance.AddError(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.ElementValueMalformed, true);
+                                    FileReport.AddError(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.ElementValueMalformed, true);
                                 }
                             }
                             else // TryParse() ist false
                             {
-                                Lanvemex.Vision.Controller.FileReport.Instance.AddError(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.ElementValueMalformed, true);
+                                FileReport.AddError(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.ElementValueMalformed, true);
                             }
                             break;
 
@@ -390,12 +390,12 @@ namespace Lanvemex.Vision.Controller
                             }
                             else
                             {
-                                Lanvemex.Vision.Controller.FileReport.Instance.AddError(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.ElementValueMalformed, true);
+                                FileReport.AddError(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.ElementValueMalformed, true);
                             }
                             break;
 
                         default:
-                            Lanvemex.Vision.Controller.FileReport.Instance.AddDataError(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.WarningType.ElementUnexpected);
+                            FileReport.AddWarning(node.Name.LocalName, element.ToString(), Lanvemex.Components.Data.PatternData.FileReport.WarningType.ElementUnexpected);
                             break;
                     }
                 }
@@ -404,7 +404,7 @@ namespace Lanvemex.Vision.Controller
             {
                 // A schema newer than 20130520 is only reported, and the method still returns
                 // true. No property is changed in that case.
-                Lanvemex.Vision.Controller.FileReport.Instance.AddError(node.Name.LocalName, FileReportElement.version.ToEnumValue(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.VersionNotSupported, true);
+                FileReport.AddError(node.Name.LocalName, FileReportElement.version.ToEnumValue(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.VersionNotSupported, true);
             }
             #endregion
             return true;

@@ -139,7 +139,7 @@ namespace Lanvemex.Vision.Controller
                     if (!Enum.TryParse<StepParameterElements>(attribute.Name.LocalName, out element))
                     {
                         // Elementname unterscheidet sich, Warnung ausgeben
-                        FileReport.Instance.AddDataError(node.Name.LocalName, attribute.Name.LocalName, WarningType.AttributeNotExpected);
+                        FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.AttributeNotExpected);
                         continue;
                     }
 
@@ -158,7 +158,7 @@ namespace Lanvemex.Vision.Controller
                                 }
                                 else
                                 {
-                                    FileReport.Instance.AddError(node.Name.LocalName, element.ToString(), ErrorType.ElementValueMalformed, true);
+                                    FileReport.AddError(node.Name.LocalName, element.ToString(), ErrorType.ElementValueMalformed, true);
                                 }
                                 break;
                             }
@@ -170,7 +170,7 @@ namespace Lanvemex.Vision.Controller
                                 }
                                 else
                                 {
-                                    FileReport.Instance.AddError(node.Name.LocalName, element.ToString(), ErrorType.ElementValueMalformed, true);
+                                    FileReport.AddError(node.Name.LocalName, element.ToString(), ErrorType.ElementValueMalformed, true);
                                 }
                                 break;
                             }
@@ -182,7 +182,7 @@ namespace Lanvemex.Vision.Controller
                                 }
                                 else
                                 {
-                                    FileReport.Instance.AddError(node.Name.LocalName, element.ToString(), ErrorType.ElementValueMalformed, true);
+                                    FileReport.AddError(node.Name.LocalName, element.ToString(), ErrorType.ElementValueMalformed, true);
                                 }
                                 break;
                             }
@@ -194,7 +194,7 @@ namespace Lanvemex.Vision.Controller
                                 }
                                 else
                                 {
-                                    FileReport.Instance.AddError(node.Name.LocalName, element.ToString(), ErrorType.ElementValueMalformed, true);
+                                    FileReport.AddError(node.Name.LocalName, element.ToString(), ErrorType.ElementValueMalformed, true);
                                 }
                                 break;
                             }
@@ -205,7 +205,7 @@ namespace Lanvemex.Vision.Controller
             {
                 // An unsupported schema is reported but still returns true, and all four step
                 // values stay as they were.
-                FileReport.Instance.AddError(node.Name.LocalName, FileReportElement.version.ToEnumValue(), ErrorType.VersionNotSupported, true);
+                FileReport.AddError(node.Name.LocalName, FileReportElement.version.ToEnumValue(), ErrorType.VersionNotSupported, true);
             }
             #endregion
             return true;

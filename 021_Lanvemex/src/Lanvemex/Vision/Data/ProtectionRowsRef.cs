@@ -124,7 +124,7 @@ namespace Lanvemex.Vision.Data {
                         // Attribute names are matched to StorageAttribute member names, so
                         // renaming a member makes existing files report an unknown attribute.
                         if (!Enum.TryParse<StorageAttribute>(attr.Name.LocalName, out result)) {
-                            PatternFileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.UnknownAttribute);
+                            FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.UnknownAttribute);
                             continue;
                         }
                         switch (result) {
@@ -134,32 +134,32 @@ namespace Lanvemex.Vision.Data {
                                 // A value that fails to parse is reported as an error, not a
                                 // warning, and loading carries on with the remaining attributes.
                                 if (!attr.Value.TryParse(out this.withCombKnittingElementOrNeedleAction))
-                                    PatternFileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
+                                    FileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
                                 break;
                             case StorageAttribute.t1:
                                 if (!attr.Value.TryParse(out this.withCombKnittingElement))
-                                    PatternFileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
+                                    FileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
                                 break;
                             case StorageAttribute.t2:
                                 if (!attr.Value.TryParse(out this.withoutCombKnittingElementOrNeedleAction))
-                                    PatternFileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
+                                    FileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
                                 break;
                             case StorageAttribute.t3:
                                 if (!attr.Value.TryParse(out this.withoutCombKnittingElement))
-                                    PatternFileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
+                                    FileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
                                 break;
                             case StorageAttribute.t4:
                                 if (!attr.Value.TryParse(ref this.isUsed))
-                                    PatternFileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
+                                    FileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
                                 break;
                             default:
-                                PatternFileReport.AddWarning(node.Name.LocalName, result.ToString(), WarningType.UnknownAttribute);
+                                FileReport.AddWarning(node.Name.LocalName, result.ToString(), WarningType.UnknownAttribute);
                                 break;
                         }
                     }
                     break;
                 default:
-                    PatternFileReport.AddError(node.Name.LocalName, "Unknown Version", ErrorType.InvalidValue, false);
+                    FileReport.AddError(node.Name.LocalName, "Unknown Version", ErrorType.InvalidValue, false);
                     break;
             }
             return true;

@@ -349,7 +349,7 @@ namespace Lanvemex.Vision.Data {
             // Without a readable version number the node cannot be routed to either format, so
             // loading stops here and reports failure.
             if (versionAttribute == null || !int.TryParse(versionAttribute.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out version)) {
-                ReportError(node.Name.LocalName, node.Name.ToString(), ErrorType.AttributeMissing, false);
+                AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.AttributeMissing, false);
                 return false;
             }
 
@@ -365,19 +365,19 @@ namespace Lanvemex.Vision.Data {
                     } else if (name == LegacyExecutionDefinitionName || name == ShortName3) {
                         SintralExecutionDefinitionType g;
                         if (!(Enum.TryParse(attr.Value, out g))) {
-                            ReportError(node.Name.LocalName, name, ErrorType.InvalidValue, false);
+                            AddError(node.Name.LocalName, name, ErrorType.InvalidValue, false);
                         } else {
                             executionDefinition = g;
                         }
                     } else if (name != LegacyVersionName) {
-                        ReportWarning(node.Name.LocalName, name, WarningType.NodeIgnored);
+                        AddWarning(node.Name.LocalName, name, WarningType.NodeIgnored);
                     }
                 }
                 foreach (XElement c in node.Elements()) {
                     // Only the additional-data child is read; any other child is reported and
                     // skipped.
                     if (c.Name.LocalName != LegacyAdditionalDataName) {
-                        ReportWarning(node.Name.LocalName, c.Name.LocalName, WarningType.NodeIgnored);
+                        AddWarning(node.Name.LocalName, c.Name.LocalName, WarningType.NodeIgnored);
                         continue;
                     }
                     foreach (XAttribute attr in c.Attributes()) {
@@ -387,7 +387,7 @@ namespace Lanvemex.Vision.Data {
                         if (name == ShortName1) {
                             Key16 k;
                             if (!Key16.TryParse(attr.Value, out k)) {
-                                ReportError(node.Name.LocalName, name, ErrorType.InvalidValue, false);
+                                AddError(node.Name.LocalName, name, ErrorType.InvalidValue, false);
                                 // A key that cannot be parsed aborts the load, since the item
                                 // could not be told apart from others; colour and flag errors are
                                 // only reported.
@@ -396,13 +396,13 @@ namespace Lanvemex.Vision.Data {
                             SetKeyInternal(k);
                         } else if (name == ShortName2) {
                             try { itemColor = DataColor.Parse(attr.Value); }
-                            catch (Exception ex) { ReportError(node.Name.LocalName, name, ErrorType.InvalidValue, string.Concat(attr.Value, InvalidValueText, typeof(DataColor), MessageSeparator, ex.Message), false); }
+                            catch (Exception ex) { AddError(node.Name.LocalName, name, ErrorType.InvalidValue, string.Concat(attr.Value, InvalidValueText, typeof(DataColor), MessageSeparator, ex.Message), false); }
                         } else if (name == ShortName3) {
                             description = attr.Value;
                         } else if (name == ShortName5) {
                             bool flag;
                             if (!bool.TryParse(attr.Value, out flag)) {
-                                ReportError(node.Name.LocalName, name, ErrorType.TypeMismatch, false);
+                                AddError(node.Name.LocalName, name, ErrorType.TypeMismatch, false);
                                 return false;
                             }
                             // Unlike the other values, a bad active flag aborts the whole load.
@@ -411,9 +411,9 @@ namespace Lanvemex.Vision.Data {
                             // bool.TryParse sets the out field to false when it fails, so a bad
                             // value leaves the flag false even though IsOverwritable normally
                             // starts as true.
-                            if (!bool.TryParse(attr.Value, out isFavorite)) { ReportError(node.Name.LocalName, name, ErrorType.TypeMismatch, false); }
+                            if (!bool.TryParse(attr.Value, out isFavorite)) { AddError(node.Name.LocalName, name, ErrorType.TypeMismatch, false); }
                         } else if (name == ShortName7) {
-                            if (!bool.TryParse(attr.Value, out isOverwritable)) { ReportError(node.Name.LocalName, name, ErrorType.TypeMismatch, false); }
+                            if (!bool.TryParse(attr.Value, out isOverwritable)) { AddError(node.Name.LocalName, name, ErrorType.TypeMismatch, false); }
                         }
                     }
                 }
@@ -428,7 +428,7 @@ namespace Lanvemex.Vision.Data {
                     // Attribute names are matched ignoring case, while child element names further
                     // down are matched with case.
                     if (!Enum.TryParse(attr.Name.LocalName, true, out key)) {
-                        ReportWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.NodeIgnored);
+                        AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.NodeIgnored);
                         continue;
                     }
                     switch (key) {
@@ -437,7 +437,7 @@ namespace Lanvemex.Vision.Data {
                             try {
                                 itemColor = DataColor.Parse(attr.Value);
                             } catch (Exception ex) {
-                                ReportError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidValue, string.Concat(attr.Value, InvalidValueText, typeof(DataColor), MessageSeparator, ex.Message), false);
+                                AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidValue, string.Concat(attr.Value, InvalidValueText, typeof(DataColor), MessageSeparator, ex.Message), false);
                             }
                             break;
                         }
@@ -445,7 +445,7 @@ namespace Lanvemex.Vision.Data {
                         case StorageKey.t2: {
                             // On failure ushort.TryParse leaves sortIndex at 0, and values above
                             // 65535 or below 0 fail too.
-                            if (!ushort.TryParse(attr.Value, out sortIndex)) { ReportError(node.Name.LocalName, attr.Name.LocalName, ErrorType.TypeMismatch, false); }
+                            if (!ushort.TryParse(attr.Value, out sortIndex)) { AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.TypeMismatch, false); }
                             break;
                         }
                         case StorageKey.t3: {
@@ -459,24 +459,24 @@ namespace Lanvemex.Vision.Data {
                         case StorageKey.t5: {
                             SintralExecutionDefinitionType g;
                             if (!(Enum.TryParse(attr.Value, out g))) {
-                                ReportError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidValue, false);
+                                AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidValue, false);
                             } else {
                                 executionDefinition = g;
                             }
                             break;
                         }
                         case StorageKey.t6: {
-                            if (!bool.TryParse(attr.Value, out isFavorite)) { ReportError(node.Name.LocalName, attr.Name.LocalName, ErrorType.TypeMismatch, false); }
+                            if (!bool.TryParse(attr.Value, out isFavorite)) { AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.TypeMismatch, false); }
                             break;
                         }
                         case StorageKey.t7: {
                             // A failed parse sets isOverwritable to false, not to its default of
                             // true.
-                            if (!bool.TryParse(attr.Value, out isOverwritable)) { ReportError(node.Name.LocalName, attr.Name.LocalName, ErrorType.TypeMismatch, false); }
+                            if (!bool.TryParse(attr.Value, out isOverwritable)) { AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.TypeMismatch, false); }
                             break;
                         }
                         default: {
-                            ReportWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.NodeIgnored);
+                            AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.NodeIgnored);
                             break;
                         }
                     }
@@ -484,13 +484,13 @@ namespace Lanvemex.Vision.Data {
                 foreach (XElement c in node.Elements()) {
                     StorageKey key;
                     if (!Enum.TryParse(c.Name.LocalName, out key)) {
-                        ReportWarning(node.Name.LocalName, c.Name.LocalName, WarningType.NodeIgnored);
+                        AddWarning(node.Name.LocalName, c.Name.LocalName, WarningType.NodeIgnored);
                     } else if (key == StorageKey.pb) {
                         if (!base.Load(c)) {
                             return false;
                         }
                     } else {
-                        ReportWarning(node.Name.LocalName, key.ToString(), WarningType.NodeIgnored);
+                        AddWarning(node.Name.LocalName, key.ToString(), WarningType.NodeIgnored);
                     }
                 }
                 return true;
@@ -498,7 +498,7 @@ namespace Lanvemex.Vision.Data {
 
             // An unknown version is reported but still returns true, so the caller goes on loading
             // the rest of the file with this item left at its defaults.
-            ReportError(node.Name.LocalName, UnknownSchemaName, ErrorType.UnsupportedVersion, false);
+            AddError(node.Name.LocalName, UnknownSchemaName, ErrorType.UnsupportedVersion, false);
             return true;
         }
 

@@ -802,7 +802,7 @@ namespace Lanvemex.Vision.DataTypes
 
             if (!tempSchemaType.HasValue)
             {
-                LoadReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.eSchemaError, true);
+                FileReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.eSchemaError, true);
                 return false; 
             }
 
@@ -826,7 +826,7 @@ namespace Lanvemex.Vision.DataTypes
                     // unknown-name warning.
                     if (!Enum.TryParse(targetAttribute.Name.LocalName, out tempEnum))
                     {
-                        LoadReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eUnknownPropertyName);
+                        FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eUnknownPropertyName);
                         continue;
                     }
 
@@ -836,7 +836,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!Double.TryParse(targetAttribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out absPosX))
                                 {
-                                    LoadReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
+                                    FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
 
                                 break;
@@ -846,7 +846,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!Double.TryParse(targetAttribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out absPosY))
                                 {
-                                    LoadReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
+                                    FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
 
                                 break;
@@ -856,7 +856,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!Double.TryParse(targetAttribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out absPosAfterRasterizeX))
                                 {
-                                    LoadReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
+                                    FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
 
                                 break;
@@ -866,7 +866,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!Double.TryParse(targetAttribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out absPosAfterRasterizeY))
                                 {
-                                    LoadReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
+                                    FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
 
                                 break;
@@ -876,7 +876,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!targetAttribute.Value.GetBoolIfIsCorrect(out isAbsPosMovedX))
                                 {
-                                    LoadReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
+                                    FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
 
                                 break;
@@ -886,7 +886,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!targetAttribute.Value.GetBoolIfIsCorrect(out isAbsPosMovedY))
                                 {
-                                    LoadReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
+                                    FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
 
                                 break;
@@ -896,7 +896,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!Double.TryParse(targetAttribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out absPosBeforeUpdateX))
                                 {
-                                    LoadReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
+                                    FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
 
                                 break;
@@ -906,7 +906,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!Double.TryParse(targetAttribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out absPosBeforeUpdateY))
                                 {
-                                    LoadReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
+                                    FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
 
                                 break;
@@ -916,7 +916,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!targetAttribute.Value.GetBoolIfIsCorrect(out isAbsPosFixedX))
                                 {
-                                    LoadReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
+                                    FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
 
                                 break;
@@ -926,7 +926,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!targetAttribute.Value.GetBoolIfIsCorrect(out isAbsPosFixedY))
                                 {
-                                    LoadReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
+                                    FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
 
                                 break;
@@ -938,7 +938,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!targetAttribute.Value.GetIntIfIsCorrect(out targetStitchesX))
                                 {
-                                    LoadReport.AddError(node.Name.LocalName, tempEnum, ErrorType.eConvertLoadData, true);
+                                    FileReport.AddError(node.Name.LocalName, tempEnum, ErrorType.eConvertLoadData, true);
                                 }
 
                                 break;
@@ -948,7 +948,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!targetAttribute.Value.GetIntIfIsCorrect(out targetStitchesY))
                                 {
-                                    LoadReport.AddError(node.Name.LocalName, tempEnum, ErrorType.eConvertLoadData, true);
+                                    FileReport.AddError(node.Name.LocalName, tempEnum, ErrorType.eConvertLoadData, true);
                                 }
 
                                 break;
@@ -958,7 +958,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!targetAttribute.Value.GetBoolIfIsCorrect(out isMonitoringDistanceExceed))
                                 {
-                                    LoadReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
+                                    FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
 
                                 break;
@@ -968,7 +968,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!targetAttribute.Value.GetIntIfIsCorrect(out deviationStitchesX))
                                 {
-                                    LoadReport.AddError(node.Name.LocalName, tempEnum, ErrorType.eConvertLoadData, true);
+                                    FileReport.AddError(node.Name.LocalName, tempEnum, ErrorType.eConvertLoadData, true);
                                 }
 
                                 break;
@@ -978,7 +978,7 @@ namespace Lanvemex.Vision.DataTypes
                             {                               
                                 if (!targetAttribute.Value.GetIntIfIsCorrect(out deviationStitchesY))
                                 {
-                                    LoadReport.AddError(node.Name.LocalName, tempEnum, ErrorType.eConvertLoadData, true);
+                                    FileReport.AddError(node.Name.LocalName, tempEnum, ErrorType.eConvertLoadData, true);
                                 }
 
                                 break;
@@ -990,7 +990,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!Enum.TryParse(targetAttribute.Value, out shapelineErrorState))
                                 {
-                                    LoadReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
+                                    FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
 
                                 break;
@@ -1000,7 +1000,7 @@ namespace Lanvemex.Vision.DataTypes
                             {
                                 if (!Double.TryParse(targetAttribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out effectiveCurveLengthInCm))
                                 {
-                                    LoadReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
+                                    FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
 
                                 break;
@@ -1022,7 +1022,7 @@ namespace Lanvemex.Vision.DataTypes
                         default:
                             {
                                 //この場合大元こわれているためErrorの可能性あり
-                                LoadReport.AddWarning(node.Name.LocalName, tempEnum.ToString(), WarningType.eUnknownLoadData);
+                                FileReport.AddWarning(node.Name.LocalName, tempEnum.ToString(), WarningType.eUnknownLoadData);
 
                                 break;
                             }
@@ -1031,7 +1031,7 @@ namespace Lanvemex.Vision.DataTypes
             }
             else
             {
-                LoadReport.AddError(node.Name.LocalName, new Text(252).GetText(), ErrorType.eNotSupported, true);
+                FileReport.AddError(node.Name.LocalName, new Text(252).GetText(), ErrorType.eNotSupported, true);
 
                 return false;
             }

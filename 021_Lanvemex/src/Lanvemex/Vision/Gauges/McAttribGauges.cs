@@ -448,7 +448,7 @@ namespace Lanvemex.Vision.Gauges
                         ToSchemaXmlTags xmlTag;
                         if (!Enum.TryParse<ToSchemaXmlTags>(attr.Name.LocalName, out xmlTag))
                         {
-                            PatternDataImportErrors.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.UnknownXmlTagName);
+                            FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.UnknownXmlTagName);
                             continue;
                         }
 
@@ -464,7 +464,7 @@ namespace Lanvemex.Vision.Gauges
                                     // error and skipped, so the current gauge stays unchanged.
                                     if (!attr.Value.TryParse(out val))
                                     {
-                                        PatternDataImportErrors.AddError(node.Name.LocalName, xmlTag.ToString(), ErrorType.ValueParsingFailed, true);
+                                        FileReport.AddError(node.Name.LocalName, xmlTag.ToString(), ErrorType.ValueParsingFailed, true);
                                         continue;
                                     }
                                     // Goes through the property setter, so loading records
@@ -478,7 +478,7 @@ namespace Lanvemex.Vision.Gauges
                                     int val;
                                     if (!attr.Value.TryParse(out val))
                                     {
-                                        PatternDataImportErrors.AddError(node.Name.LocalName, xmlTag.ToString(), ErrorType.ValueParsingFailed, true);
+                                        FileReport.AddError(node.Name.LocalName, xmlTag.ToString(), ErrorType.ValueParsingFailed, true);
                                         continue;
                                     }
                                     NeedleHookGaugeId = val;
@@ -487,13 +487,13 @@ namespace Lanvemex.Vision.Gauges
                         }
 
                         // Reached only for an enum value with no case above.
-                        PatternDataImportErrors.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.UnknownXmlTagName);
+                        FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.UnknownXmlTagName);
                     }
                     break;
 
                 default:
                     // Any other version is reported as an error, yet Load still returns true.
-                    PatternDataImportErrors.AddError(node.Name.LocalName, @"McAttrib", ErrorType.VersionNumberMismatch, true);
+                    FileReport.AddError(node.Name.LocalName, @"McAttrib", ErrorType.VersionNumberMismatch, true);
                     break;
             }
 

@@ -283,7 +283,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                 XmlTag xmlTag;
                 if (!Enum.TryParse(attribute.Name.ToString(), out xmlTag))
                 {
-                    PduLoadingErrorManager.AddToWarningReport(node.Name.ToString(), attribute.Name.ToString(), WarningType.UnknownMember);
+                    FileReport.AddWarning(node.Name.ToString(), attribute.Name.ToString(), WarningType.UnknownMember);
                     continue;
                 }
                 // The value is declared outside the switch because C# case sections share one
@@ -300,7 +300,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     case XmlTag.D:
                         if (!Int64.TryParse(attribute.Value, out deliverDateTicks))
                         {
-                            PduLoadingErrorManager.AddToErrorReport(node.Name.ToString(), xmlTag, ErrorType.InvalidData, true);
+                            FileReport.AddError(node.Name.ToString(), xmlTag, ErrorType.InvalidData, true);
                             break;
                         }
 
@@ -313,14 +313,14 @@ namespace Lanvemex.Vision.GradingSpecificationData
                         // knittingTechnology to its default value as well as reporting the error.
                         if (!Enum.TryParse(attribute.Value, out knittingTechnology))
                         {
-                            PduLoadingErrorManager.AddToErrorReport(node.Name.ToString(), xmlTag, ErrorType.InvalidData, true);
+                            FileReport.AddError(node.Name.ToString(), xmlTag, ErrorType.InvalidData, true);
                         }
                         break;
                     case XmlTag.G:
                         // The same applies here: when parsing fails, gaugeId becomes 0.
                         if (!int.TryParse(attribute.Value, out gaugeId))
                         {
-                            PduLoadingErrorManager.AddToErrorReport(node.Name.ToString(), xmlTag, ErrorType.InvalidData, true);
+                            FileReport.AddError(node.Name.ToString(), xmlTag, ErrorType.InvalidData, true);
                         }
                         break;
                     // The string fields are assigned directly, so loading adds no undo steps and
@@ -362,7 +362,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                         image2 = attribute.Value.FromHex();
                         break;
                     default:
-                        PduLoadingErrorManager.AddToWarningReport(node.Name.ToString(), xmlTag.ToString(), WarningType.UnknownMember);
+                        FileReport.AddWarning(node.Name.ToString(), xmlTag.ToString(), WarningType.UnknownMember);
                         break;
                 }
             }
@@ -375,7 +375,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                 XmlTag xmlTag;
                 if (!Enum.TryParse(childNode.Name.ToString(), out xmlTag))
                 {
-                    PduLoadingErrorManager.AddToWarningReport(node.Name.ToString(), childNode.Name.ToString(), WarningType.UnknownMember);
+                    FileReport.AddWarning(node.Name.ToString(), childNode.Name.ToString(), WarningType.UnknownMember);
                     continue;
                 }
                 switch (xmlTag)
@@ -393,7 +393,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                             break;
                         }
                     default:
-                        PduLoadingErrorManager.AddToWarningReport(node.Name.ToString(), xmlTag.ToString(), WarningType.UnknownMember);
+                        FileReport.AddWarning(node.Name.ToString(), xmlTag.ToString(), WarningType.UnknownMember);
                         break;
                 }
             }

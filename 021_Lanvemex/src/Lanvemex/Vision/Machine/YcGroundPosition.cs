@@ -137,7 +137,7 @@ namespace Lanvemex.Vision.Machine
 					// reported as warnings and skipped, so extra attributes do not stop the load.
 					if (!System.Enum.TryParse<YcGroundPosition.XmlKey>(attribute.Name.LocalName, out key))
 					{
-						PatternFileReport.Warning(node.Name.LocalName, attribute.Name.LocalName,
+						FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName,
                             Lanvemex.Components.Data.PatternData.FileReport.WarningType.SkipAttribute);
 						continue;
 					}
@@ -152,7 +152,7 @@ namespace Lanvemex.Vision.Machine
 						// value, while the remaining attributes are still read.
 						if (!System.Enum.TryParse<Lanvemex.Components.Data.PatternData.Machine.YcType>(attribute.Value, out v))
 						{
-							PatternFileReport.Error(node.Name.LocalName, key.ToString(),
+							FileReport.AddError(node.Name.LocalName, key.ToString(),
                                 Lanvemex.Components.Data.PatternData.FileReport.ErrorType.IgnoreAll);
 						}
 						else
@@ -166,7 +166,7 @@ namespace Lanvemex.Vision.Machine
 						int value2;
 						if (!int.TryParse(attribute.Value, out value2))
 						{
-							PatternFileReport.Error(node.Name.LocalName, key.ToString(),
+							FileReport.AddError(node.Name.LocalName, key.ToString(),
                                 Lanvemex.Components.Data.PatternData.FileReport.ErrorType.IgnoreAll);
 						}
                         else
@@ -180,7 +180,7 @@ namespace Lanvemex.Vision.Machine
 						int value3;
 						if (!int.TryParse(attribute.Value, out value3))
 						{
-							PatternFileReport.Error(node.Name.LocalName, key.ToString(),
+							FileReport.AddError(node.Name.LocalName, key.ToString(),
                                 Lanvemex.Components.Data.PatternData.FileReport.ErrorType.IgnoreAll);
 						}
                         else
@@ -194,7 +194,7 @@ namespace Lanvemex.Vision.Machine
 						int value4;
 						if (!int.TryParse(attribute.Value, out value4))
 						{
-							PatternFileReport.Error(node.Name.LocalName, key.ToString(),
+							FileReport.AddError(node.Name.LocalName, key.ToString(),
                                 Lanvemex.Components.Data.PatternData.FileReport.ErrorType.IgnoreAll);
 						}
                         else
@@ -204,7 +204,7 @@ namespace Lanvemex.Vision.Machine
 						break;
 					}
 					default:
-						PatternFileReport.Warning(node.Name.LocalName, attribute.Name.LocalName,
+						FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName,
                             Lanvemex.Components.Data.PatternData.FileReport.WarningType.SkipAttribute);
 						break;
 					}
@@ -214,7 +214,7 @@ namespace Lanvemex.Vision.Machine
 			{
 				// An unsupported version is reported as an error, yet Load still returns true and
 				// no attribute is read.
-				PatternFileReport.Error(node.Name.LocalName, "Version",
+				FileReport.AddError(node.Name.LocalName, "Version",
                     Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Yes | Lanvemex.Components.Data.PatternData.FileReport.ErrorType.IgnoreAll, true);
 			}
 			return true;

@@ -383,7 +383,7 @@ namespace Lanvemex.Vision.Machine
 					YcStagger.XmlKey a;
 					if (!System.Enum.TryParse<YcStagger.XmlKey>(attribute.Name.LocalName, out a))
 					{
-						PatternFileReport.Warning(node.Name.LocalName, attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.SkipAttribute);
+						FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.SkipAttribute);
 						continue;
 					}
 					if (a == YcStagger.XmlKey.a0)
@@ -391,7 +391,7 @@ namespace Lanvemex.Vision.Machine
 						int ydf;
 						if (!int.TryParse(attribute.Value, out ydf))
 						{
-							PatternFileReport.Error(node.Name.LocalName, a.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.IgnoreAll);
+							FileReport.AddError(node.Name.LocalName, a.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.IgnoreAll);
 						}
 						else
 						{
@@ -404,7 +404,7 @@ namespace Lanvemex.Vision.Machine
 					{
 						if (a != YcStagger.XmlKey.v)
 						{
-							PatternFileReport.Warning(node.Name.LocalName, attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.SkipAttribute);
+							FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.SkipAttribute);
 							continue;
 						}
 					}
@@ -417,13 +417,13 @@ namespace Lanvemex.Vision.Machine
 						YcStagger.XmlKey b;
 						if (!System.Enum.TryParse<YcStagger.XmlKey>(current.Name.LocalName, out b))
 						{
-							PatternFileReport.Warning(node.Name.LocalName, current.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.SkipAttribute);
+							FileReport.AddWarning(node.Name.LocalName, current.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.SkipAttribute);
 						}
 						else
 						{
 							if (b != YcStagger.XmlKey.n0)
 							{
-								PatternFileReport.Warning(node.Name.LocalName, b.ToString(), Lanvemex.Components.Data.PatternData.FileReport.WarningType.SkipAttribute);
+								FileReport.AddWarning(node.Name.LocalName, b.ToString(), Lanvemex.Components.Data.PatternData.FileReport.WarningType.SkipAttribute);
 							}
 							else
 							{
@@ -446,7 +446,7 @@ namespace Lanvemex.Vision.Machine
 			}
 			// A version other than Version2 is reported as an error, but Load still returns true
 			// and nothing is read.
-			PatternFileReport.Error(node.Name.LocalName, 
+			FileReport.AddError(node.Name.LocalName, 
                 "Version", 
                 Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Yes | Lanvemex.Components.Data.PatternData.FileReport.ErrorType.IgnoreAll, true);
 			return true;

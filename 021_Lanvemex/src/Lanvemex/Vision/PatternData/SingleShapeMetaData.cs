@@ -305,7 +305,7 @@ namespace Lanvemex.Vision.PatternData
           // members changes what old files load into.
           if (!Enum.TryParse(a.Name.LocalName, out member))
           {
-            Warning(node.Name.LocalName, a.Name.LocalName, WarningType.DebugLogEntry);
+            AddWarning(node.Name.LocalName, a.Name.LocalName, WarningType.DebugLogEntry);
             continue;
           }
           switch (member)
@@ -323,43 +323,43 @@ namespace Lanvemex.Vision.PatternData
               Key16 key; if (Key16.TryParse(a.Value, out key))
                 Key = key;
               else
-                Error(node.Name.LocalName, member, ErrorType.DebugLogEntry, true); break;
+                AddError(node.Name.LocalName, member, ErrorType.DebugLogEntry, true); break;
             case KnownMember.h2:
               Position<double> pos; if (Position<double>.TryParse(a.Value, out pos))
                 GradingViewPosition = pos;
               else
-                Error(node.Name.LocalName, member, ErrorType.DebugLogEntry, true); break;
+                AddError(node.Name.LocalName, member, ErrorType.DebugLogEntry, true); break;
             case KnownMember.h3:
               Guid guid; if (Guid.TryParse(a.Value, out guid))
                 Id = guid;
               else
-                Error(node.Name.LocalName, member, ErrorType.DebugLogEntry, true); break;
+                AddError(node.Name.LocalName, member, ErrorType.DebugLogEntry, true); break;
             case KnownMember.g3:
               bool isChecked;
               if (Boolean.TryParse(a.Value, out isChecked))
                 IsChecked = isChecked;
               else
-                Error(node.Name.LocalName, member, ErrorType.DebugLogEntry, true); break;
+                AddError(node.Name.LocalName, member, ErrorType.DebugLogEntry, true); break;
             case KnownMember.g2:
               bool isValid;
               if (Boolean.TryParse(a.Value, out isValid))
                 IsValid = isValid;
               else
-                Error(node.Name.LocalName, member, ErrorType.DebugLogEntry, true); break;
+                AddError(node.Name.LocalName, member, ErrorType.DebugLogEntry, true); break;
             case KnownMember.g8:
               bool isThumbnailFixed;
               if (Boolean.TryParse(a.Value, out isThumbnailFixed))
                 IsThumbnailFixed = isThumbnailFixed;
               else
-                Error(node.Name.LocalName, member, ErrorType.DebugLogEntry, true); break;
+                AddError(node.Name.LocalName, member, ErrorType.DebugLogEntry, true); break;
             case KnownMember.g9:
               KnittingTechnology kt; if (Enum.TryParse(a.Value, out kt))
                 KnittingTechnology = kt;
               else
-                Error(node.Name.LocalName, member, ErrorType.DebugLogEntry, true); break;
+                AddError(node.Name.LocalName, member, ErrorType.DebugLogEntry, true); break;
             default:
               {
-                Warning(node.Name.LocalName, member.ToString(), WarningType.DebugLogEntry); break;
+                AddWarning(node.Name.LocalName, member.ToString(), WarningType.DebugLogEntry); break;
               }
           }
         }
@@ -370,18 +370,18 @@ namespace Lanvemex.Vision.PatternData
           KnownMember header;
           if (!Enum.TryParse(h.Name.LocalName, out header))
           {
-            Warning(node.Name.LocalName, h.Name.LocalName, WarningType.DebugLogEntry);
+            AddWarning(node.Name.LocalName, h.Name.LocalName, WarningType.DebugLogEntry);
             continue;
           }
           // Any failure decoding the Base64 text is caught and logged, leaving the previous
           // thumbnail in place.
           if (header == KnownMember.g7)
             try { Thumbnail = h.Value.FromBase64().ToByteArray(); }
-            catch { Error(node.Name.LocalName, header.ToString(), ErrorType.DebugLogEntry, true); }
+            catch { AddError(node.Name.LocalName, header.ToString(), ErrorType.DebugLogEntry, true); }
         }
       }
       else
-        Error(node.Name.LocalName, "Only v=1 supported", ErrorType.OutdatedDataVersionError, true);
+        AddError(node.Name.LocalName, "Only v=1 supported", ErrorType.OutdatedDataVersionError, true);
       return true;
     }
 

@@ -513,7 +513,7 @@ namespace Lanvemex.Vision.Process
             var version = node.GetAttributeInt(StorageName.v);
             if (!version.HasValue)
             {
-                LoadReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.InvalidLoad, true);
+                FileReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.InvalidLoad, true);
                 return false;
             }
             switch (version.Value)
@@ -526,20 +526,20 @@ namespace Lanvemex.Vision.Process
                         StorageName t;
                         if (!Enum.TryParse(i1.Name.LocalName, false, out t))
                         {
-                            LoadReport.AddWarning(node.Name.LocalName, i1.Name.LocalName, WarningType.ObsoleteLoad);
+                            FileReport.AddWarning(node.Name.LocalName, i1.Name.LocalName, WarningType.ObsoleteLoad);
                             continue;
                         }
                         switch (t)
                         {
                             case StorageName.t0: // Main node
                                 short nodeIndex;
-                                if (!short.TryParse(i1.Value, out nodeIndex)) { LoadReport.AddError(node.Name.LocalName, t, ErrorType.InvalidLoad, true); continue; }
+                                if (!short.TryParse(i1.Value, out nodeIndex)) { FileReport.AddError(node.Name.LocalName, t, ErrorType.InvalidLoad, true); continue; }
                                 _nodeMain.DesignIndex = nodeIndex;
                                 continue;
                             case StorageName.v:
                                 continue;
                         }
-                        LoadReport.AddWarning(node.Name.LocalName, i1.Name.LocalName, WarningType.ObsoleteLoad);
+                        FileReport.AddWarning(node.Name.LocalName, i1.Name.LocalName, WarningType.ObsoleteLoad);
                     }
                     // 2 level
                     foreach (var node1 in node.Elements())
@@ -549,7 +549,7 @@ namespace Lanvemex.Vision.Process
                         // the flags and the main description.
                         if (node1name != StorageName.n0.ToString())
                         {
-                            LoadReport.AddWarning(node.Name.LocalName, node1.Name.LocalName, WarningType.ObsoleteLoad);
+                            FileReport.AddWarning(node.Name.LocalName, node1.Name.LocalName, WarningType.ObsoleteLoad);
                             continue;
                         }
                         foreach (var i2 in node1.Attributes())
@@ -565,7 +565,7 @@ namespace Lanvemex.Vision.Process
                                     // A bad key aborts the whole load and returns false. This is
                                     // unlike color, visible or active, which only report the error
                                     // and go on.
-                                    if (!Key16.TryParse(i2.Value, out key)) { LoadReport.AddError(node.Name.LocalName, i2.Name.LocalName, ErrorType.InvalidLoad, true); return false; }
+                                    if (!Key16.TryParse(i2.Value, out key)) { FileReport.AddError(node.Name.LocalName, i2.Name.LocalName, ErrorType.InvalidLoad, true); return false; }
                                     Key = key;
                                     if (IsDirectKey(Key))
                                     {
@@ -584,7 +584,7 @@ namespace Lanvemex.Vision.Process
                                     }
                                     catch (Exception ex)
                                     {
-                                        LoadReport.AddError(node.Name.LocalName, i2.Name.LocalName, ErrorType.InvalidLoad, string.Concat(i2.Value, " -> ", typeof(DataColor), ": ", ex.Message), true);
+                                        FileReport.AddError(node.Name.LocalName, i2.Name.LocalName, ErrorType.InvalidLoad, string.Concat(i2.Value, " -> ", typeof(DataColor), ": ", ex.Message), true);
                                     }
                                     continue;
                                 case "description":
@@ -593,19 +593,19 @@ namespace Lanvemex.Vision.Process
                                 case "locked":
                                     // A bad locked value aborts the load. A bad visible, active or
                                     // default value is reported and skipped.
-                                    if (!bool.TryParse(i2.Value, out flag)) { LoadReport.AddError(node.Name.LocalName, i2.Name.LocalName, ErrorType.InvalidLoad, true); return false; }
+                                    if (!bool.TryParse(i2.Value, out flag)) { FileReport.AddError(node.Name.LocalName, i2.Name.LocalName, ErrorType.InvalidLoad, true); return false; }
                                     IsLocked = flag;
                                     continue;
                                 case "visible":
-                                    if (!bool.TryParse(i2.Value, out flag)) { LoadReport.AddError(node.Name.LocalName, i2.Name.LocalName, ErrorType.InvalidLoad, true); continue; }
+                                    if (!bool.TryParse(i2.Value, out flag)) { FileReport.AddError(node.Name.LocalName, i2.Name.LocalName, ErrorType.InvalidLoad, true); continue; }
                                     IsVisible = flag;
                                     continue;
                                 case "active":
-                                    if (!bool.TryParse(i2.Value, out flag)) { LoadReport.AddError(node.Name.LocalName, i2.Name.LocalName, ErrorType.InvalidLoad, true); continue; }
+                                    if (!bool.TryParse(i2.Value, out flag)) { FileReport.AddError(node.Name.LocalName, i2.Name.LocalName, ErrorType.InvalidLoad, true); continue; }
                                     IsActive = flag;
                                     continue;
                                 case "default":
-                                    if (!bool.TryParse(i2.Value, out flag)) { LoadReport.AddError(node.Name.LocalName, i2.Name.LocalName, ErrorType.InvalidLoad, true); }
+                                    if (!bool.TryParse(i2.Value, out flag)) { FileReport.AddError(node.Name.LocalName, i2.Name.LocalName, ErrorType.InvalidLoad, true); }
                                     else { IsDefault = flag; }
                                     continue;
                             }
@@ -622,7 +622,7 @@ namespace Lanvemex.Vision.Process
                         StorageName t;
                         if (!Enum.TryParse(attr1.Name.LocalName, true, out t))
                         {
-                            LoadReport.AddWarning(node.Name.LocalName, attr1.Name.LocalName, WarningType.ReadOnlyLoad);
+                            FileReport.AddWarning(node.Name.LocalName, attr1.Name.LocalName, WarningType.ReadOnlyLoad);
                             continue;
                         }
                         switch (t)
@@ -633,7 +633,7 @@ namespace Lanvemex.Vision.Process
                                 // error.
                                 if (!Enum.TryParse(attr1.Value, out _type))
                                 {
-                                    LoadReport.AddError(node.Name.LocalName, t, ErrorType.InvalidLoad, true);
+                                    FileReport.AddError(node.Name.LocalName, t, ErrorType.InvalidLoad, true);
                                 }
                                 continue;
                             case StorageName.n0:
@@ -644,7 +644,7 @@ namespace Lanvemex.Vision.Process
                                     ushort pnp;
                                     if (!ushort.TryParse(attr1.Value, out pnp))
                                     {
-                                        LoadReport.AddError(node.Name.LocalName, t, ErrorType.InvalidLoad, true);
+                                        FileReport.AddError(node.Name.LocalName, t, ErrorType.InvalidLoad, true);
                                         continue;
                                     }
                                     _pnpIndex = pnp;
@@ -657,14 +657,14 @@ namespace Lanvemex.Vision.Process
                             case StorageName.v:
                                 continue;
                         }
-                        LoadReport.AddWarning(node.Name.LocalName, attr1.Name.LocalName, WarningType.ReadOnlyLoad);
+                        FileReport.AddWarning(node.Name.LocalName, attr1.Name.LocalName, WarningType.ReadOnlyLoad);
                     }
                     foreach (var node1 in node.Elements())
                     {
                         StorageName t;
                         if (!Enum.TryParse(node1.Name.LocalName, out t))
                         {
-                            LoadReport.AddWarning(node.Name.LocalName, node1.Name.LocalName, WarningType.ReadOnlyLoad);
+                            FileReport.AddWarning(node.Name.LocalName, node1.Name.LocalName, WarningType.ReadOnlyLoad);
                             continue;
                         }
                         switch (t)
@@ -689,14 +689,14 @@ namespace Lanvemex.Vision.Process
                                 if (!LoadLink(node1)) { return false; }
                                 continue;
                         }
-                        LoadReport.AddWarning(node.Name.LocalName, t.ToString(), WarningType.ReadOnlyLoad);
+                        FileReport.AddWarning(node.Name.LocalName, t.ToString(), WarningType.ReadOnlyLoad);
                     }
                     return true;
                 }
                 // An unknown version is reported as an error but still counts as loaded, and
                 // nothing is read from the element.
                 default:
-                    LoadReport.AddError(node.Name.LocalName, StorageName.v.ToString(), ErrorType.InvalidLoad, true);
+                    FileReport.AddError(node.Name.LocalName, StorageName.v.ToString(), ErrorType.InvalidLoad, true);
                     return true;
             }
         }

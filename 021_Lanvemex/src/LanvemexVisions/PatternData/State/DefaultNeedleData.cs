@@ -785,7 +785,7 @@ namespace LanvemexVisions.PatternData.State
 					// number.
 					if (!Enum.TryParse<AttributeTag>(a.Name.LocalName, out tag))
 					{
-						ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, WarningType.ValueUnknown);
+						FileReport.AddWarning(node.Name.LocalName, a.Name.LocalName, WarningType.ValueUnknown);
 						continue;
 					}
 					switch (tag)
@@ -798,7 +798,7 @@ namespace LanvemexVisions.PatternData.State
 							// already built keep their old size until Initialize or Update runs.
 							if (!ParseHelper.TryParseInt32(a.Value, ref _needles))
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingAdded, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingAdded, true);
 							}
 							break;
 						case AttributeTag.n1:
@@ -814,7 +814,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.n2:
@@ -827,7 +827,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.n3:
@@ -840,7 +840,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.n4:
@@ -859,7 +859,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.n5:
@@ -872,7 +872,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.n6:
@@ -885,7 +885,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.n7:
@@ -898,7 +898,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.n8:
@@ -911,7 +911,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.n9:
@@ -924,7 +924,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.m0:
@@ -937,7 +937,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.m1:
@@ -950,7 +950,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.m2:
@@ -968,7 +968,7 @@ namespace LanvemexVisions.PatternData.State
 								}
 								else
 								{
-									ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+									FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 								}
 							}
 							else if (version.Value == 2)
@@ -981,7 +981,7 @@ namespace LanvemexVisions.PatternData.State
 								}
 								else
 								{
-									ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+									FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 								}
 							}
 							break;
@@ -999,7 +999,7 @@ namespace LanvemexVisions.PatternData.State
 								}
 								else
 								{
-									ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+									FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 								}
 							}
 							else if (version.Value == 2)
@@ -1012,7 +1012,7 @@ namespace LanvemexVisions.PatternData.State
 								}
 								else
 								{
-									ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+									FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 								}
 							}
 							break;
@@ -1026,7 +1026,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.m5:
@@ -1039,7 +1039,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.m6:
@@ -1052,7 +1052,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.m7:
@@ -1065,7 +1065,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.m8:
@@ -1078,7 +1078,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.m9:
@@ -1091,7 +1091,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.p0:
@@ -1104,7 +1104,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.p1:
@@ -1117,7 +1117,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.p2:
@@ -1130,7 +1130,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.p3:
@@ -1143,7 +1143,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.p4:
@@ -1156,7 +1156,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.p5:
@@ -1169,7 +1169,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.p6:
@@ -1182,7 +1182,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.p7:
@@ -1195,7 +1195,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.p8:
@@ -1208,7 +1208,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.p9:
@@ -1221,7 +1221,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.q1:
@@ -1234,7 +1234,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.q2:
@@ -1247,7 +1247,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.q3:
@@ -1260,7 +1260,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.q4:
@@ -1273,7 +1273,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.q5:
@@ -1286,7 +1286,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.q6:
@@ -1299,7 +1299,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						// q7 and q8 have no long-form tag, so only the short names are recognised
@@ -1313,7 +1313,7 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						case AttributeTag.q8:
@@ -1325,13 +1325,13 @@ namespace LanvemexVisions.PatternData.State
 							}
 							else
 							{
-								ImportReport.AddReport(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
+								FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.ValueMissingDefault, true);
 							}
 							break;
 						// Tags that parse but have no case here (for example a long form without a
 						// matching branch) are reported as unknown warnings and skipped.
 						default:
-							ImportReport.AddReport(node.Name.LocalName, tag.ToString(), WarningType.ValueUnknown);
+							FileReport.AddWarning(node.Name.LocalName, tag.ToString(), WarningType.ValueUnknown);
 							break;
 					}
 				}
@@ -1340,7 +1340,7 @@ namespace LanvemexVisions.PatternData.State
 			{
                 // A version outside 1..2 is reported as a type mismatch. No attribute is read and
                 // the current values stay as they are.
-                ImportReport.AddReport(node.Name.LocalName, StorageImportValuesString.TypeDoesntMatch, ErrorType.ValueMissing, true);
+                FileReport.AddError(node.Name.LocalName, StorageImportValuesString.TypeDoesntMatch, ErrorType.ValueMissing, true);
 			}
 			return true;
 		}

@@ -309,7 +309,7 @@ namespace Vision.Patterndata.Data
 				{
 					if (!System.Enum.TryParse(attribute.Name.LocalName, out FileNodeName enumValue))
 					{
-						Logger.ReportWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.CouldNotConvertToEnum);
+						FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.CouldNotConvertToEnum);
 						continue;
 					}
 
@@ -326,26 +326,26 @@ namespace Vision.Patterndata.Data
 							// logging, the modified flag and change notification.
 							if (!Guid.TryParse(attribute.Value, out m_shapeId))
 							{
-								Logger.ReportError(node.Name.LocalName, enumValue, ErrorType.CouldNotCovertToShapeId, false);
+								FileReport.AddError(node.Name.LocalName, enumValue, ErrorType.CouldNotCovertToShapeId, false);
 							}
 							break;
 
 						case FileNodeName.K:
 							if (!System.Enum.TryParse(attribute.Value, out m_fabricType))
 							{
-								Logger.ReportError(node.Name.LocalName, enumValue, ErrorType.CouldNotCovertToFabricType, false);
+								FileReport.AddError(node.Name.LocalName, enumValue, ErrorType.CouldNotCovertToFabricType, false);
 							}
 							break;
 
 						case FileNodeName.F:
 							if (!UnionKeyOrId.TryParse(attribute.Value, out m_fillElement))
 							{
-								Logger.ReportError(node.Name.LocalName, enumValue, ErrorType.CouldNotCovertToFillElement, false);
+								FileReport.AddError(node.Name.LocalName, enumValue, ErrorType.CouldNotCovertToFillElement, false);
 							}
 							break;
 
 						default:
-							Logger.ReportWarning(node.Name.LocalName, enumValue.ToString(), WarningType.NotRecognizedElement);
+							FileReport.AddWarning(node.Name.LocalName, enumValue.ToString(), WarningType.NotRecognizedElement);
 							break;
 					}
 				}
@@ -354,7 +354,7 @@ namespace Vision.Patterndata.Data
 				{
 					if (!System.Enum.TryParse(element.Name.LocalName, out FileNodeName enumValue))
 					{
-						Logger.ReportWarning(node.Name.LocalName, element.Name.LocalName, WarningType.CouldNotConvertToEnum);
+						FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.CouldNotConvertToEnum);
 						continue;
 					}
 
@@ -368,12 +368,12 @@ namespace Vision.Patterndata.Data
 									// read stay in the dictionary.
 									if (!Guid.TryParse(cmValue.Attribute(FileNodeName.S4.ToString()).Value, out shapeId))
 									{
-										Logger.ReportError(node.Name.LocalName, enumValue, ErrorType.CouldNotCovertToShapeId, false);
+										FileReport.AddError(node.Name.LocalName, enumValue, ErrorType.CouldNotCovertToShapeId, false);
 										return false;
 									}
 									else if (!Guid.TryParse(cmValue.Attribute(FileNodeName.v.ToString()).Value, out value))
 									{
-										Logger.ReportError(node.Name.LocalName, enumValue, ErrorType.CouldNotCovertToShapeId, false);
+										FileReport.AddError(node.Name.LocalName, enumValue, ErrorType.CouldNotCovertToShapeId, false);
 										return false;
 									}
 
@@ -399,7 +399,7 @@ namespace Vision.Patterndata.Data
 							break;
 
 						default:
-							Logger.ReportWarning(node.Name.LocalName, enumValue.ToString(), WarningType.NotRecognizedElement);
+							FileReport.AddWarning(node.Name.LocalName, enumValue.ToString(), WarningType.NotRecognizedElement);
 							break;
 					}
 				}

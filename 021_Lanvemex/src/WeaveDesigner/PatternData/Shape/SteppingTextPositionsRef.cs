@@ -266,23 +266,23 @@ namespace WeaveDesigner.PatternData.Shape
                             // setter: nothing is recorded for undo, the parent shape is not
                             // notified and Changed is not raised.
                             if (!attribute.Value.TryGetData(out startPosition))
-                                FileReport.AddXmlParseError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
+                                FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
                             break;
                         case (nameof(GeometryPosition)):
                             if (!attribute.Value.TryGetData(out geometryPosition))
-                                FileReport.AddXmlParseError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
+                                FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
                             break;
                         case (nameof(EndPosition)):
                             if (!attribute.Value.TryGetData(out endPosition))
-                                FileReport.AddXmlParseError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
+                                FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
                             break;
                         case (nameof(ShapeMarkPosition)):
                             if (!attribute.Value.TryGetData(out shapeMarkPosition))
-                                FileReport.AddXmlParseError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
+                                FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
                             break;
                         case (nameof(KnittingRangePosition)):
                             if (!attribute.Value.TryGetData(out knittingRangePosition))
-                                FileReport.AddXmlParseError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
+                                FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
                             break;
 
                         // The storage type attribute was already read above and is accepted
@@ -292,14 +292,14 @@ namespace WeaveDesigner.PatternData.Shape
 
                         // Unknown attributes are reported as warnings and loading goes on.
                         default:
-                            FileReport.AddXmlParseWarning(node.Name.LocalName, attribute.Name.LocalName, FileReport.WarningType.UnknownTag);
+                            FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, FileReport.WarningType.UnknownTag);
                             break;
                     }
                 }
 
             }
             else
-                FileReport.AddXmlParseError(node.Name.LocalName, nameof(type), FileReport.ErrorType.InvalidAttributeValue, true);
+                FileReport.AddError(node.Name.LocalName, nameof(type), FileReport.ErrorType.InvalidAttributeValue, true);
 
             return true;
         }

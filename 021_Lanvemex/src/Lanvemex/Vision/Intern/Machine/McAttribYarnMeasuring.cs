@@ -328,7 +328,7 @@ namespace Lanvemex.Vision.Intern.Machine
                             // Attribute names are matched to the Attributes enum by name, so
                             // renaming an enum member breaks reading existing files.
                             if (!Enum.TryParse<Attributes>(xAttribute.Name.LocalName, out Attributes attribute))
-                                FileReportLogger.LogWarning(node.Name.LocalName, xAttribute.Name.LocalName, WarningType.UnknownProperty);
+                                FileReport.AddWarning(node.Name.LocalName, xAttribute.Name.LocalName, WarningType.UnknownProperty);
                             else
                             {
                                 bool value;
@@ -339,7 +339,7 @@ namespace Lanvemex.Vision.Intern.Machine
 
                                     case Attributes.StixxOption:
                                         if (!xAttribute.Value.TryParseBool(out value))
-                                            FileReportLogger.LogError(node.Name.LocalName, attribute.ToString(), ErrorType.WrongFormat);
+                                            FileReport.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.WrongFormat);
                                         else
                                             this.StixxOption = value;
                                         break;
@@ -348,27 +348,27 @@ namespace Lanvemex.Vision.Intern.Machine
                                         // Enum.TryParse also accepts numeric strings, including
                                         // numbers that no member defines.
                                         if (!Enum.TryParse(xAttribute.Value, out StixxExtensionType yarnTypeId))
-                                            FileReportLogger.LogError(node.Name.LocalName, attribute.ToString(), ErrorType.WrongFormat);
+                                            FileReport.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.WrongFormat);
                                         else
                                             this.StixxTypeId = yarnTypeId;
                                         break;
 
                                     case Attributes.FounisseurTypeId:
                                         if (!Enum.TryParse(xAttribute.Value, out FournisseurType fournisseurType))
-                                            FileReportLogger.LogError(node.Name.LocalName, attribute.ToString(), ErrorType.WrongFormat);
+                                            FileReport.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.WrongFormat);
                                         else
                                             this.FournisseurTypeId = fournisseurType;
                                         break;
 
                                     case Attributes.YarnMeasuringMountingTypeId:
                                         if (!Enum.TryParse(xAttribute.Value, out YarnMeasuringMountingType yarnMeasuringMountingType))
-                                            FileReportLogger.LogError(node.Name.LocalName, attribute.ToString(), ErrorType.WrongFormat);
+                                            FileReport.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.WrongFormat);
                                         else
                                             this.YarnMeasuringMountingTypeId = yarnMeasuringMountingType;
                                         break;
 
                                     default:
-                                        FileReportLogger.LogWarning(node.Name.LocalName, xAttribute.Name.LocalName, WarningType.UnknownProperty);
+                                        FileReport.AddWarning(node.Name.LocalName, xAttribute.Name.LocalName, WarningType.UnknownProperty);
                                         break;
                                 }
                             }
@@ -377,7 +377,7 @@ namespace Lanvemex.Vision.Intern.Machine
                     }
                 // An unknown version is only logged. The method still returns true and the values
                 // stay unchanged.
-                default: FileReportLogger.LogError(node.Name.LocalName, "#" + Attributes.SchemaVersion, ErrorType.UnknownSchemaVersion, true);
+                default: FileReport.AddError(node.Name.LocalName, "#" + Attributes.SchemaVersion, ErrorType.UnknownSchemaVersion, true);
                     break;
             }
 

@@ -445,7 +445,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 			if (!version.HasValue)
 			{
 				// A missing schema version is an error and stops loading.
-				ReportLog.AddError(node.Name.LocalName, node.Name.NamespaceName, ErrorType.MissingSchema, true);
+				FileReport.AddError(node.Name.LocalName, node.Name.NamespaceName, ErrorType.MissingSchema, true);
 				return false;
 			}
 
@@ -459,14 +459,14 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 						ushort speed;
 						if (!ushort.TryParse(attribute.Value, out speed))
 						{
-							ReportLog.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
+							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
 							continue;
 						}
 						this.mainNode.Speed = speed;
 					}
 					else if (attributeName != AttributeNames.NAME_SCHEMA)
 					{
-						ReportLog.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+						FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
 					}
 				}
 
@@ -474,7 +474,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 				{
 					if (element.Name.LocalName != AttributeNames.NAME_ITEM)
 					{
-						ReportLog.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
+						FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
 						continue;
 					}
 					foreach (XAttribute attribute in element.Attributes())
@@ -485,7 +485,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 								Key16 key;
 								if (!Key16.TryParse(attribute.Value, out key))
 								{
-									ReportLog.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
+									FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
 									return false;
 								}
 								this.Key = key;
@@ -530,7 +530,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 								catch (Exception ex)
 								{
 									string message = string.Concat(new object[] { attribute.Value, ExceptionMessages.ConversionFailed, typeof(DataColor), ExceptionMessages.Separator, ex.Message });
-									ReportLog.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, message, true);
+									FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, message, true);
 								}
 								break;
 							case AttributeNames.NAME_DESCRIPTION:
@@ -540,7 +540,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 								bool isLocked;
 								if (!bool.TryParse(attribute.Value, out isLocked))
 								{
-									ReportLog.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
+									FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
 									return false;
 								}
 								this.IsLocked = isLocked;
@@ -549,7 +549,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 								bool isHidden;
 								if (!bool.TryParse(attribute.Value, out isHidden))
 								{
-									ReportLog.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
+									FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
 									break;
 								}
 								this.IsHidden = isHidden;
@@ -558,7 +558,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 								bool isDefault;
 								if (!bool.TryParse(attribute.Value, out isDefault))
 								{
-									ReportLog.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
+									FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
 									break;
 								}
 								this.IsDefault = isDefault;
@@ -567,7 +567,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 								bool isSystem;
 								if (!bool.TryParse(attribute.Value, out isSystem))
 								{
-									ReportLog.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
+									FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
 									break;
 								}
 								this.IsSystem = isSystem;
@@ -595,7 +595,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 						// On a parse failure the out argument leaves itemType at the enum default.
 						// Loading still continues with the error logged.
 						if (!Enum.TryParse<TableItemCarriageSpeedType>(attribute.Value, out this.itemType))
-							ReportLog.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidEnumValue, true);
+							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidEnumValue, true);
 					}
 					else if (attributeName == AttributeNames.NAME_VALUE)
 					{
@@ -609,14 +609,14 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 						ushort index;
 						if (!ushort.TryParse(attribute.Value, out index))
 						{
-							ReportLog.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
+							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
 							continue;
 						}
 						this.msecIndex = index;
 					}
 					else if (attributeName != AttributeNames.NAME_SCHEMA)
 					{
-						ReportLog.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+						FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
 					}
 				}
 
@@ -649,13 +649,13 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 					}
 					else
 					{
-						ReportLog.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
+						FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
 					}
 				}
 				return true;
 			}
 
-			ReportLog.AddError(node.Name.LocalName, AttributeNames.NAME_VERSION, ErrorType.UnsupportedVersion, true);
+			FileReport.AddError(node.Name.LocalName, AttributeNames.NAME_VERSION, ErrorType.UnsupportedVersion, true);
 			return true;
 		}
 

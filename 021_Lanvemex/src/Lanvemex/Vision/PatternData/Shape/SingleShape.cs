@@ -816,7 +816,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                     {
                         if (!Enum.TryParse(attribute.Name.LocalName, out StorageKey property))
                         {
-                            Log.Warning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+                            FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
                             continue;
                         }
 
@@ -845,7 +845,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 {
                                     if (!Int32.TryParse(attribute.Value, out var result))
                                     {
-                                        Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                        FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
                                         break;
                                     }
 
@@ -861,7 +861,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 {
                                     if (!Int32.TryParse(attribute.Value, out var result))
                                     {
-                                        Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                        FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
                                         break;
                                     }
 
@@ -877,7 +877,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 }
                                 catch
                                 {
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
                                 }
 
                                 break;
@@ -886,7 +886,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Enum.TryParse(attribute.Value, out ShapeInputType shapeInputTypeShapeValue))
                                     shapeInputType = shapeInputTypeShapeValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -902,7 +902,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 else if (Enum.TryParse(attribute.Value, out ShapeInputUnit shapeInputUnitEditValue))
                                     shapeInputUnit = shapeInputUnitEditValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -910,7 +910,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Enum.TryParse(attribute.Value, out SteppingLogic steppingLogicValue))
                                     steppingLogic = steppingLogicValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -921,7 +921,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var stitchDensityXValue))
                                     stitchDensityX = stitchDensityXValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -929,7 +929,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var stitchDensityYValue))
                                     stitchDensityY = stitchDensityYValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -937,7 +937,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var stitchDensityToValue))
                                     stitchDensityTo = stitchDensityToValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -945,7 +945,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Int16.TryParse(attribute.Value, out var unevenNumberedWidthValue))
                                     unevenNumberedWidth = unevenNumberedWidthValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -953,7 +953,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (UInt16.TryParse(attribute.Value, out var distanceLeftRightValue))
                                     distanceLeftRight = distanceLeftRightValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -964,7 +964,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Boolean.TryParse(attribute.Value, out var isUsedValue))
                                     IsUsed = isUsedValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -972,7 +972,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Key16.TryParse(attribute.Value, out var fabricPieceKeyValue))
                                     fabricPieceKey = fabricPieceKeyValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
 
                                 break;
 
@@ -981,14 +981,14 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 // with the default value, so a bad t9 clears any earlier fill
                                 // value rather than keeping it.
                                 if (!UnionKeyOrId.TryParse(attribute.Value, out fillKnittingElementOrNeedleAction))
-                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
 
                                 break;
 
                             case StorageKey.u0:
                                 if (!Key16.TryParse(attribute.Value, out var fillColorKeyValue))
                                 {
-                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
                                     break;
                                 }
 
@@ -999,7 +999,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 // A failed parse sets the offset to 0 through the out parameter,
                                 // as well as logging the error.
                                 if (!Int32.TryParse(attribute.Value, out offsetStitchesForStartInGradingView))
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -1007,13 +1007,13 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Boolean.TryParse(attribute.Value, out var isStartInPatternValue))
                                     isStartInPattern = isStartInPatternValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
 
                                 break;
 
                             case StorageKey.u4:
                                 if (!UnionKeyOrId.TryParse(attribute.Value, out var firstShapeMarkElementUnionKeyOrId))
-                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
                                 else
                                     protectionRowsRef.SetFirstShapeMarkElementUnionKeyOrId(firstShapeMarkElementUnionKeyOrId);
 
@@ -1021,7 +1021,7 @@ namespace Lanvemex.Vision.PatternData.Shape
 
                             case StorageKey.u11:
                                 if (!UnionKeyOrId.TryParse(attribute.Value, out var lastShapeMarkElementUnionKeyOrId))
-                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
                                 else
                                     protectionRowsRef.SetLastShapeMarkElementUnionKeyOrId(lastShapeMarkElementUnionKeyOrId);
 
@@ -1029,13 +1029,13 @@ namespace Lanvemex.Vision.PatternData.Shape
 
                             case StorageKey.u6:
                                 if (!UnionKeyOrId.TryParse(attribute.Value, out fillKnittingElementFallback))
-                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
 
                                 break;
 
                             case StorageKey.u7:
                                 if (!UnionKeyOrId.TryParse(attribute.Value, out var fillMarkElementUnionKeyOrId))
-                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
                                 else
                                     protectionRowsRef.FillShapeMarkElementUnionKeyOrId = fillMarkElementUnionKeyOrId;
 
@@ -1043,7 +1043,7 @@ namespace Lanvemex.Vision.PatternData.Shape
 
                             case StorageKey.u8:
                                 if (!UnionKeyOrId.TryParse(attribute.Value, out var shapeMarkElementUnionKeyOrId))
-                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
                                 else
                                     protectionRowsRef.RepeatedShapeMarkElementUnionKeyOrId = shapeMarkElementUnionKeyOrId;
 
@@ -1051,7 +1051,7 @@ namespace Lanvemex.Vision.PatternData.Shape
 
                             default:
                                 // dump property
-                                Log.Warning(node.Name.LocalName, property, WarningType.IgnoredAttribute);
+                                FileReport.AddWarning(node.Name.LocalName, property, WarningType.IgnoredAttribute);
                                 break;
                         }
                     }
@@ -1060,7 +1060,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                     {
                         if (!Enum.TryParse(element.Name.LocalName, out StorageKey property))
                         {
-                            Log.Warning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
+                            FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
                             continue;
                         }
 
@@ -1134,7 +1134,7 @@ namespace Lanvemex.Vision.PatternData.Shape
 
                             default:
                                 // dump property
-                                Log.Warning(node.Name.LocalName, property.ToString(), WarningType.IgnoredElement);
+                                FileReport.AddWarning(node.Name.LocalName, property.ToString(), WarningType.IgnoredElement);
                                 break;
                         }
                     }
@@ -1150,7 +1150,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                     {
                         if (!Enum.TryParse(attribute.Name.LocalName, out StorageKey property))
                         {
-                            Log.Warning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+                            FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
                             continue;
                         }
 
@@ -1163,7 +1163,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 // Only the LanvemexFramework layout restores the stored index. The
                                 // editor layout recomputes it from the parent collection.
                                 if (!Int32.TryParse(attribute.Value, out index))
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -1182,7 +1182,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 {
                                     if (!Int32.TryParse(attribute.Value, out var widthValue))
                                     {
-                                        Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                        FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
                                         break;
                                     }
 
@@ -1198,7 +1198,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 {
                                     if (!Int32.TryParse(attribute.Value, out var heightValue))
                                     {
-                                        Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                        FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
                                         break;
                                     }
 
@@ -1214,14 +1214,14 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 }
                                 catch
                                 {
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
                                 }
 
                                 break;
 
                             case StorageKey.s7:
                                 if (!Enum.TryParse(attribute.Value, out shapeInputType))
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -1234,7 +1234,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 else if (Enum.TryParse(attribute.Value, out ShapeInputUnit shapeInputUnitEditValue))
                                     shapeInputUnit = shapeInputUnitEditValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -1242,7 +1242,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Enum.TryParse(attribute.Value, out SteppingLogic steppingLogicValue))
                                     steppingLogic = steppingLogicValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -1250,7 +1250,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var stitchDensityXValue))
                                     stitchDensityX = stitchDensityXValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -1258,7 +1258,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var stitchDensityYValue))
                                     stitchDensityY = stitchDensityYValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -1266,7 +1266,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var stitchDensityToValue))
                                     stitchDensityTo = stitchDensityToValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -1274,7 +1274,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Int16.TryParse(attribute.Value, out var unevenNumberedWidthValue))
                                     unevenNumberedWidth = unevenNumberedWidthValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -1282,7 +1282,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (UInt16.TryParse(attribute.Value, out var distanceLeftRightValue))
                                     distanceLeftRight = distanceLeftRightValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -1290,7 +1290,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Boolean.TryParse(attribute.Value, out var isUsedValue))
                                     IsUsed = isUsedValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -1298,19 +1298,19 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Key16.TryParse(attribute.Value, out var fabricPieceKeyValue))
                                     fabricPieceKey = fabricPieceKeyValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
 
                                 break;
 
                             case StorageKey.t9:
                                 if (!UnionKeyOrId.TryParse(attribute.Value, out fillKnittingElementOrNeedleAction))
-                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
 
                                 break;
 
                             case StorageKey.u0:
                                 if (!Key16.TryParse(attribute.Value, out var fillColorKeyValue))
-                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
                                 else
                                     fillColorKey = fillColorKeyValue;
 
@@ -1318,7 +1318,7 @@ namespace Lanvemex.Vision.PatternData.Shape
 
                             case StorageKey.u1:
                                 if (!Int32.TryParse(attribute.Value, out offsetStitchesForStartInGradingView))
-                                    Log.Error(node.Name.LocalName, property, ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property, ErrorType.InvalidValue);
 
                                 break;
 
@@ -1326,19 +1326,19 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (Boolean.TryParse(attribute.Value, out var isStartInPatternValue))
                                     isStartInPattern = isStartInPatternValue;
                                 else
-                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
 
                                 break;
 
                             case StorageKey.u6:
                                 if (!UnionKeyOrId.TryParse(attribute.Value, out fillKnittingElementFallback))
-                                    Log.Error(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
+                                    FileReport.AddError(node.Name.LocalName, property.ToString(), ErrorType.InvalidValue);
 
                                 break;
 
                             default:
                                 // dump property
-                                Log.Warning(node.Name.LocalName, property, WarningType.IgnoredAttribute);
+                                FileReport.AddWarning(node.Name.LocalName, property, WarningType.IgnoredAttribute);
                                 break;
                         }
                     }
@@ -1347,7 +1347,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                     {
                         if (!Enum.TryParse(element.Name.LocalName, out StorageKey property))
                         {
-                            Log.Warning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
+                            FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
                             continue;
                         }
 
@@ -1408,7 +1408,7 @@ namespace Lanvemex.Vision.PatternData.Shape
 
                             default:
                                 // dump property
-                                Log.Warning(node.Name.LocalName, property.ToString(), WarningType.IgnoredElement);
+                                FileReport.AddWarning(node.Name.LocalName, property.ToString(), WarningType.IgnoredElement);
                                 break;
                         }
                     }
@@ -1416,7 +1416,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                     break;
 
                 default:
-                    Log.Error(node.Name.LocalName, StorageKey.v.ToString(), ErrorType.UnknownSavingMode);
+                    FileReport.AddError(node.Name.LocalName, StorageKey.v.ToString(), ErrorType.UnknownSavingMode);
                     break;
             }
 

@@ -1316,7 +1316,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 				{
 					if (!Enum.TryParse(item.Name.LocalName, out XmlKey xmlKey))
 					{
-						FileReportHelper.AddWarning(node.Name.LocalName, item.Name.LocalName, WarningType.UnknownAttribute);
+						FileReport.AddWarning(node.Name.LocalName, item.Name.LocalName, WarningType.UnknownAttribute);
 						continue;
 					}
 					switch (xmlKey)
@@ -1332,7 +1332,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								key = parsedKey;
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.e2:
 							if (Enum.TryParse(item.Value, out ShapeElementType parsedType))
@@ -1344,7 +1344,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								UpdateRasterType(parsedType);
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.e5:
 							if (Enum.TryParse(item.Value, out ShapeMirrorType parsedMirrorType))
@@ -1352,7 +1352,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								mirrorType = parsedMirrorType;
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.e6:
 							if (Enum.TryParse(item.Value, out ShapeSteppingDirection parsedDirection))
@@ -1360,7 +1360,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								lineMirrorDirection = parsedDirection;
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.f3:
 							if (int.TryParse(item.Value, out int parsedStepWidthNarrowing))
@@ -1368,7 +1368,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								stepWidthNarrowing = parsedStepWidthNarrowing;
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.f4:
 							if (int.TryParse(item.Value, out int parsedStepWidthWidening))
@@ -1376,7 +1376,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								stepWidthWidening = parsedStepWidthWidening;
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.f5:
 							if (bool.TryParse(item.Value, out bool parsedEvenNarrowing))
@@ -1384,7 +1384,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								isStepHeightEvenNarrowing = parsedEvenNarrowing;
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.f6:
 							if (bool.TryParse(item.Value, out bool parsedCurveBindOff))
@@ -1392,7 +1392,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								isCurveBindOffAllowed = parsedCurveBindOff;
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.f7:
 							if (int.TryParse(item.Value, out int parsedMinStepHeightNarrowing))
@@ -1400,7 +1400,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								minStepHeightNarrowing = parsedMinStepHeightNarrowing;
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.f8:
 							if (int.TryParse(item.Value, out int parsedRibWidth))
@@ -1408,7 +1408,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								ribWidth = parsedRibWidth;
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.f9:
 							if (bool.TryParse(item.Value, out bool parsedEvenWidening))
@@ -1416,7 +1416,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								isStepHeightEvenWidening = parsedEvenWidening;
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.g1:
 							if (int.TryParse(item.Value, out int parsedMinStepHeightWidening))
@@ -1424,7 +1424,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								minStepHeightWidening = parsedMinStepHeightWidening;
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.g3:
 							if (bool.TryParse(item.Value, out bool parsedThumbnailFixed))
@@ -1432,7 +1432,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								isThumbnailFixed = parsedThumbnailFixed;
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.g4:
 							try
@@ -1442,7 +1442,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 							}
 							catch
 							{
-								FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.CorruptValue, false);
+								FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.CorruptValue, false);
 								continue;
 							}
 						case XmlKey.g5:
@@ -1451,7 +1451,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								shapeRasterType = parsedRaster;
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						// The field is parsed in place. On failure TryParse resets it to 0 or
 						// false rather than keeping the earlier value. The same holds for the
@@ -1462,77 +1462,77 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 							{
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.g8:
 							if (Enum.TryParse(item.Value, out startHeightSteppingCalculation))
 							{
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.h1:
 							if (bool.TryParse(item.Value, out isRasteringEnabled))
 							{
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.h2:
 							if (ushort.TryParse(item.Value, out startRowHeightFactor))
 							{
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.h3:
 							if (ushort.TryParse(item.Value, out startRowHeightFactorOffset))
 							{
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.h4:
 							if (int.TryParse(item.Value, out zIndexFadeOut))
 							{
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.h5:
 							if (bool.TryParse(item.Value, out isImitatedNeckProcessing))
 							{
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.h6:
 							if (bool.TryParse(item.Value, out isClockwiseTurningForLeftLines))
 							{
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.h7:
 							if (bool.TryParse(item.Value, out isClockwiseTurningForRightLines))
 							{
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.h8:
 							if (bool.TryParse(item.Value, out isVisible))
 							{
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.h9:
 							if (bool.TryParse(item.Value, out isLocked))
 							{
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.i1:
 							name = item.Value;
@@ -1540,13 +1540,13 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 					}
 					// Reached when a known key has no case here, for example a child element name
 					// used as an attribute.
-					FileReportHelper.AddWarning(node.Name.LocalName, xmlKey.ToString(), WarningType.UnknownAttribute);
+					FileReport.AddWarning(node.Name.LocalName, xmlKey.ToString(), WarningType.UnknownAttribute);
 				}
 				foreach (XElement item2 in node.Elements())
 				{
 					if (!Enum.TryParse(item2.Name.LocalName, out XmlKey xmlKey2))
 					{
-						FileReportHelper.AddWarning(node.Name.LocalName, item2.Name.LocalName, WarningType.UnknownAttribute);
+						FileReport.AddWarning(node.Name.LocalName, item2.Name.LocalName, WarningType.UnknownAttribute);
 						continue;
 					}
 					switch (xmlKey2)
@@ -1557,7 +1557,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 								shapeLineKeys.Add(shapeLineKey);
 								continue;
 							}
-							FileReportHelper.AddError(node.Name.LocalName, xmlKey2.ToString(), ErrorType.PropertyIgnored, false);
+							FileReport.AddError(node.Name.LocalName, xmlKey2.ToString(), ErrorType.PropertyIgnored, false);
 							continue;
 						case XmlKey.f1:
 							if (elementAnchor.Load(item2))
@@ -1597,13 +1597,13 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 							}
 							return false;
 					}
-					FileReportHelper.AddWarning(node.Name.LocalName, xmlKey2.ToString(), WarningType.UnknownNode);
+					FileReport.AddWarning(node.Name.LocalName, xmlKey2.ToString(), WarningType.UnknownNode);
 				}
 			}
 			else
 			{
 				// Versions other than 2 are reported but not treated as a load failure.
-				FileReportHelper.AddError(node.Name.LocalName, "Version", ErrorType.VersionDownGrade, false);
+				FileReport.AddError(node.Name.LocalName, "Version", ErrorType.VersionDownGrade, false);
 			}
 			return true;
 		}

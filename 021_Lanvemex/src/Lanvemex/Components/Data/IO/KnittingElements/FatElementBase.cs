@@ -533,7 +533,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     if (!IoFatFileParser.TryParseStringId(attribute.ToIoString(), out this._id))
                     {
-                        ReportService.AddMessage(XTagFatTypes.FAT.ToString(), IoConstantTranslationTable.FillOptionalAttributevalue(attribute.ToIoString()), ErrorType.ElementIdInvalid, Settings.Current.AppSettings.ShowAlwaysIdentifiers);
+                        Lanvemex.Components.Data.PatternData.FileReport.AddError(XTagFatTypes.FAT.ToString(), IoConstantTranslationTable.FillOptionalAttributevalue(attribute.ToIoString()), ErrorType.ElementIdInvalid, Settings.Current.AppSettings.ShowAlwaysIdentifiers);
                     }
                 }
 
@@ -544,7 +544,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     if (!IoFatFileParser.TryParseStringId(attribute.ToIoString(), out this._parentId))
                     {
-                        ReportService.AddMessage(XTagFatTypes.FAT.ToString(), IoConstantTranslationTable.FillOptionalAttributevalue(attribute.ToIoString()), ErrorType.ElementParentIdInvalid, Settings.Current.AppSettings.ShowAlwaysIdentifiers);
+                        Lanvemex.Components.Data.PatternData.FileReport.AddError(XTagFatTypes.FAT.ToString(), IoConstantTranslationTable.FillOptionalAttributevalue(attribute.ToIoString()), ErrorType.ElementParentIdInvalid, Settings.Current.AppSettings.ShowAlwaysIdentifiers);
                     }
                 }
 
@@ -570,7 +570,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     }
                     else
                     {
-                        ReportService.AddMessage(XTagFatTypes.FAT.ToString(), IoConstantTranslationTable.FillOptionalAttributevalue(attribute.ToIoString()), ErrorType.ElementDateTimeInvalid, Settings.Current.AppSettings.ShowAlwaysIdentifiers);
+                        Lanvemex.Components.Data.PatternData.FileReport.AddError(XTagFatTypes.FAT.ToString(), IoConstantTranslationTable.FillOptionalAttributevalue(attribute.ToIoString()), ErrorType.ElementDateTimeInvalid, Settings.Current.AppSettings.ShowAlwaysIdentifiers);
                     }
                 }
 
@@ -587,7 +587,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     }
                     else
                     {
-                        ReportService.AddMessage(XTagFatTypes.FAT.ToString(), IoConstantTranslationTable.FillOptionalAttributevalue(attribute.ToIoString()), ErrorType.ElementDateTimeInvalid, Settings.Current.AppSettings.ShowAlwaysIdentifiers);
+                        Lanvemex.Components.Data.PatternData.FileReport.AddError(XTagFatTypes.FAT.ToString(), IoConstantTranslationTable.FillOptionalAttributevalue(attribute.ToIoString()), ErrorType.ElementDateTimeInvalid, Settings.Current.AppSettings.ShowAlwaysIdentifiers);
                     }
                 }
 
@@ -596,7 +596,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
             else
             {
-                ReportService.AddMessage(XTagFatTypes.FAT.ToString(), IoConstantTranslationTable.TagLevel, ErrorType.ElementBadXTag, Settings.Current.AppSettings.ShowAlwaysIdentifiers);
+                Lanvemex.Components.Data.PatternData.FileReport.AddError(XTagFatTypes.FAT.ToString(), IoConstantTranslationTable.TagLevel, ErrorType.ElementBadXTag, Settings.Current.AppSettings.ShowAlwaysIdentifiers);
             }
         }
 

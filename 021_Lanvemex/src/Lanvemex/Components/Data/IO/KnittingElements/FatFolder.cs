@@ -241,7 +241,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
 
             IImportSPF importer = DependencyInjectionFactory.GetInstance<IImportSPF>();
-            FileReport.Clear();
+            FileReport.Init();
             var result = importer.ImportKnittingElementFromSPF(fileName);
 
             if (result.Error == tspError.tspe_NoError)
@@ -743,13 +743,13 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         }
                         else
                         {
-                            FileReport.Write(XTagFatTypes.FolderFormat.ToString(), att.Name.LocalName, ErrorType.ERROR, false);
+                            FileReport.AddError(XTagFatTypes.FolderFormat.ToString(), att.Name.LocalName, ErrorType.ERROR, false);
                         }
                     }
 
                     return result;
                 }
-                FileReport.Write(XTagFatTypes.FolderFormat.ToString(), "FIXME soft msg : bad xml data for folder", ErrorType.WARNING, false);
+                FileReport.AddError(XTagFatTypes.FolderFormat.ToString(), "FIXME soft msg : bad xml data for folder", ErrorType.WARNING, false);
                 return result;
             }
 

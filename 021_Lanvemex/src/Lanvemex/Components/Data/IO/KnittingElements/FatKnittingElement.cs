@@ -462,7 +462,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // fields then stay at their defaults.
             if (minSemantic.Value != SEMANTIC_INTRODUCE_KNITTING_ELEMENT_SUBTYPE)
             {
-                FileReportManager.Report(XTagFatTypes.KnittingElement.ToString(), nameof(XTagNames.MinSemantic), ErrorType.UnsupportedSemantic, false);
+                FileReport.AddError(XTagFatTypes.KnittingElement.ToString(), nameof(XTagNames.MinSemantic), ErrorType.UnsupportedSemantic, false);
                 return true;
             }
 
@@ -607,7 +607,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         #region Private Members
         private static void ReportInvalidValue(XAttribute attribute)
         {
-            FileReportManager.Report(XTagFatTypes.KnittingElement.ToString(), attribute.Name.LocalName, ErrorType.InvalidValue, false);
+            FileReport.AddError(XTagFatTypes.KnittingElement.ToString(), attribute.Name.LocalName, ErrorType.InvalidValue, false);
         }
 
         private static void AddIdParameter(DbCommand command, Guid id)

@@ -281,7 +281,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     if (!Enum.TryParse(front.Value, out _frontNeedleAction))
                     {
-                        FatFileParser.LogFatElementError(XTagFatTypes.FatNeedleAction.ToString(), front.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatDataLoss);
+                        Lanvemex.Components.Data.PatternData.FileReport.AddError(XTagFatTypes.FatNeedleAction.ToString(), front.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatDataLoss);
                     }
                 }
 
@@ -290,7 +290,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     if (!Enum.TryParse(rear.Value, out _rearNeedleAction))
                     {
-                        FatFileParser.LogFatElementError(XTagFatTypes.FatNeedleAction.ToString(), rear.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatDataLoss);
+                        Lanvemex.Components.Data.PatternData.FileReport.AddError(XTagFatTypes.FatNeedleAction.ToString(), rear.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatDataLoss);
                     }
                 }
 
@@ -302,7 +302,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
             else
             {
-                FatFileParser.LogFatElementError(XTagFatTypes.FatNeedleAction.ToString(), Resources.Converter.ConverterResources.KeyFatNoProblem, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatNoProblem);
+                Lanvemex.Components.Data.PatternData.FileReport.AddError(XTagFatTypes.FatNeedleAction.ToString(), Resources.Converter.ConverterResources.KeyFatNoProblem, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatNoProblem);
             }
 
             return (true);

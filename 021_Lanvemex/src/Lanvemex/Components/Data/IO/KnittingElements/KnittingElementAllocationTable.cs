@@ -1102,21 +1102,21 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             XTagFatTypes fatType;
             if (!Enum.TryParse(xElement.Name.LocalName, out fatType) || fatType != XTagFatTypes.Folder && fatType != XTagFatTypes.RootFolder)
             {
-                FileReporter.Report(XTagFatTypes.RootFolder.ToString(), xElement.Name.ToString(), ErrorType.Error, true);
+                FileReport.AddError(XTagFatTypes.RootFolder.ToString(), xElement.Name.ToString(), ErrorType.Error, true);
                 return false;
             }
 
             XAttribute filterLevel = xElement.Attribute(IoConstants.XDocFilterLevel);
             if (filterLevel == null)
             {
-                FileReporter.Report(XTagFatTypes.RootFolder.ToString(), FileResources.ErrorMessage_FilterLevel, ErrorType.Error, true);
+                FileReport.AddError(XTagFatTypes.RootFolder.ToString(), FileResources.ErrorMessage_FilterLevel, ErrorType.Error, true);
                 return false;
             }
 
             int level;
             if (!int.TryParse(filterLevel.Value, out level))
             {
-                FileReporter.Report(XTagFatTypes.RootFolder.ToString(), FileResources.ErrorMessage_FilterLevel, ErrorType.Error, true);
+                FileReport.AddError(XTagFatTypes.RootFolder.ToString(), FileResources.ErrorMessage_FilterLevel, ErrorType.Error, true);
                 return false;
             }
 
@@ -1140,12 +1140,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 }
                 else
                 {
-                    FileReporter.Report(XTagFatTypes.RootFolder.ToString(), FileResources.ErrorMessage_RootType, ErrorType.Error, true);
+                    FileReport.AddError(XTagFatTypes.RootFolder.ToString(), FileResources.ErrorMessage_RootType, ErrorType.Error, true);
                 }
             }
             else
             {
-                FileReporter.Report(XTagFatTypes.RootFolder.ToString(), FileResources.ErrorMessage_FilterLevel, ErrorType.Error, true);
+                FileReport.AddError(XTagFatTypes.RootFolder.ToString(), FileResources.ErrorMessage_FilterLevel, ErrorType.Error, true);
             }
             return true;
         }

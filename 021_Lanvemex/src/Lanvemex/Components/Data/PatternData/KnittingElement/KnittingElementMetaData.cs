@@ -712,7 +712,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                         // loading.
                         if (!System.Enum.TryParse<XmlHeaders>(element.Name.LocalName, out dataHeader)) {
                             // Unknown data header found, report it and go on.
-                            LoggingHelper.ReportDataLoadingWarning(node.Name.LocalName, element.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.InternalMsgInfo);
+                            FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.InternalMsgInfo);
                             continue;
                         }
 
@@ -730,7 +730,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (element.Value.Trim().TryParseToGuid(out id)) {
                                     Id = id;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     // On a parse failure the error is logged and loading moves on
                                     // to the next element. The property keeps its previous value
                                     // or its default.
@@ -748,7 +748,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (System.Enum.TryParse<Lanvemex.Components.Data.PatternData.FabricType>(element.Value, out fabricType)) {
                                     FabricType = fabricType;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -759,7 +759,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (element.Value.TryParseToGuid(out parent)) {
                                     Parent = parent;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -770,7 +770,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (Types.TryParseToBool(element.Value, out isFirmware)) {
                                     IsFirmware = isFirmware;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -781,7 +781,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (Types.TryParseToBool(element.Value, out isFromDb)) {
                                     IsFromDb = isFromDb;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -792,7 +792,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (Types.TryParseToBool(element.Value, out isRepetition)) {
                                     IsRepetition = isRepetition;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -802,7 +802,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (Types.TryParseToBool(element.Value, out canMirrorToRight)) {
                                     CanMirrorToRight = canMirrorToRight;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -812,7 +812,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (Types.TryParseToBool(element.Value, out isUsed)) {
                                     IsUsed = isUsed;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -822,7 +822,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (Types.TryParseToBool(element.Value, out hasConnections)) {
                                     HasConnections = hasConnections;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -832,7 +832,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                     // Get the element thumbnail.
                                     Thumbnail = element.Value.ParseToBytes();
                                 } catch {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -845,7 +845,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 try {
                                     Color = Lanvemex.Components.Data.DataColor.FromString(element.Value);
                                 } catch (System.Exception) {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -868,7 +868,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (element.Value.TryParse(out fKey)) {
                                     Key = fKey;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -878,7 +878,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (element.Value.TryParseToGuid(out activeRegionId)) {
                                     ActiveRegionId = activeRegionId;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -888,7 +888,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (element.Value.TryParseToUShort(out variant)) {
                                     Variant = variant;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -898,7 +898,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (System.Enum.TryParse<Lanvemex.Components.Data.PatternData.ShapeFlags>(element.Value, out activeShapeFlags)) {
                                     ActiveShapeFlags = activeShapeFlags;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -908,7 +908,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (Types.TryParseToBool(element.Value, out isValid)) {
                                     IsValid = isValid;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -922,7 +922,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (Types.TryParseToBool(element.Value, out boolValue)) {
                                     IsAttribTransfer1x1 = boolValue;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -932,7 +932,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (Types.TryParseToBool(element.Value, out boolValue)) {
                                     IsAttribTransferSurrounding = boolValue;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -942,7 +942,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (Types.TryParseToBool(element.Value, out boolValue)) {
                                     IsAttribCombineCastOffAndTransfer = boolValue;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -952,7 +952,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (Types.TryParseToBool(element.Value, out boolValue)) {
                                     IsAttribKwTransferLayerSeparation = boolValue;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -962,7 +962,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (Types.TryParseToBool(element.Value, out boolValue)) {
                                     IsAttribKwNoMoveOverLayers = boolValue;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -972,7 +972,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (element.Value.TryParseToGuid(out knittingElementId)) {
                                     KnittingElementTechnic1x1 = knittingElementId;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
 
@@ -983,7 +983,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (element.Value.TryParseToGuid(out knittingElementId)) {
                                     KnittingElementRackedBeds = knittingElementId;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -993,7 +993,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 if (Types.TryParseToBool(element.Value, out boolValue)) {
                                     IsThumbnailFixed = boolValue;
                                 } else {
-                                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                                    FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
                                 }
                                 break;
@@ -1011,7 +1011,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             default: {
                                 // Known headers without a case here, such as Version, are logged
                                 // as warnings and then skipped.
-                                LoggingHelper.ReportDataLoadingWarning(node.Name.LocalName, element.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.InternalMsgInfo);
+                                FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.InternalMsgInfo);
                                 break;
                             }
                         }
@@ -1023,7 +1023,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                 default: {
                     // An unsupported version is logged as critical, but the method still returns
                     // true, and no headers are applied.
-                    LoggingHelper.ReportDataLoadingError(node.Name.LocalName, "version", Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
+                    FileReport.AddError(node.Name.LocalName, "version", Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                     break;
                 }
             }

@@ -325,7 +325,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                         // would map to a0.
                         if (!Enum.TryParse(attribute.Name.ToString(), out element))
                         {
-                            FileReport.Instance.RegisterError(attribute.Parent.Name.ToString(), attribute.Name.ToString(), WarningType.UnknownXmlAttribute);
+                            FileReport.AddWarning(attribute.Parent.Name.ToString(), attribute.Name.ToString(), WarningType.UnknownXmlAttribute);
                             continue;
                         }
 
@@ -336,7 +336,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                                 if (!bool.TryParse(attribute.Value, out enabled))
                                 {
                                     // A bad value is reported and the current setting is kept.
-                                    FileReport.Instance.RegisterError(node.Name.ToString(), element.ToString(), ErrorType.WrongTypeOrValue, false);
+                                    FileReport.AddError(node.Name.ToString(), element.ToString(), ErrorType.WrongTypeOrValue, false);
                                     break;
                                 }
                                 // Goes through the setter, so it is dropped when there is no
@@ -349,7 +349,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                                 break;
 
                             default:
-                                FileReport.Instance.RegisterError(attribute.Parent.Name.ToString(), attribute.Name.ToString(), WarningType.UnknownXmlAttribute);
+                                FileReport.AddWarning(attribute.Parent.Name.ToString(), attribute.Name.ToString(), WarningType.UnknownXmlAttribute);
                                 continue;
                         }
                     }
@@ -358,7 +358,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                 default:
                     // An unknown version is reported and all attributes are skipped. It still
                     // returns true, so the caller never sees a failure from Load.
-                    FileReport.Instance.RegisterError(node.Name.ToString(), XmlAttributeName.v.ToString(), ErrorType.WrongTypeOrValue, false);
+                    FileReport.AddError(node.Name.ToString(), XmlAttributeName.v.ToString(), ErrorType.WrongTypeOrValue, false);
                     break;
             }
 
@@ -664,7 +664,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                         // to a0.
                         if (!Enum.TryParse(attribute.Name.ToString(), out element))
                         {
-                            FileReport.Instance.RegisterError(attribute.Parent.Name.ToString(), attribute.Name.ToString(), WarningType.UnknownXmlAttribute);
+                            FileReport.AddWarning(attribute.Parent.Name.ToString(), attribute.Name.ToString(), WarningType.UnknownXmlAttribute);
                             continue;
                         }
 
@@ -674,7 +674,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                                 bool enabled;
                                 if (!bool.TryParse(attribute.Value, out enabled))
                                 {
-                                    FileReport.Instance.RegisterError(node.Name.ToString(), element.ToString(), ErrorType.WrongTypeOrValue, false);
+                                    FileReport.AddError(node.Name.ToString(), element.ToString(), ErrorType.WrongTypeOrValue, false);
                                     break;
                                 }
                                 // Goes through the setter, so it is ignored when the device is
@@ -686,7 +686,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                                 break;
 
                             default:
-                                FileReport.Instance.RegisterError(attribute.Parent.Name.ToString(), attribute.Name.ToString(), WarningType.UnknownXmlAttribute);
+                                FileReport.AddWarning(attribute.Parent.Name.ToString(), attribute.Name.ToString(), WarningType.UnknownXmlAttribute);
                                 continue;
                         }
                     }
@@ -695,7 +695,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                 default:
                     // An unknown version is reported and nothing is loaded, but Load still returns
                     // true.
-                    FileReport.Instance.RegisterError(node.Name.ToString(), XmlAttributeName.v.ToString(), ErrorType.WrongTypeOrValue, false);
+                    FileReport.AddError(node.Name.ToString(), XmlAttributeName.v.ToString(), ErrorType.WrongTypeOrValue, false);
                     break;
             }
 

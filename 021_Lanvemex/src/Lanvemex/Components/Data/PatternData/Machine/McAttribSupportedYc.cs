@@ -311,7 +311,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                         {
                             default:
                                 {
-                                    LoadReport.AddWarning(node.Name.LocalName, attrib.Name.LocalName, WarningType.UnknownAttribute);
+                                    FileReport.AddWarning(node.Name.LocalName, attrib.Name.LocalName, WarningType.UnknownAttribute);
                                     break;
                                 }
 
@@ -327,16 +327,16 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                                     // loading does not change the drive type.
                                     if (!Enum.TryParse(attrib.Value, out drive))
                                     {
-                                        LoadReport.AddError(node.Name.LocalName, attributeId.ToString(), ErrorType.InvalidValue, abortLoading: false);
+                                        FileReport.AddError(node.Name.LocalName, attributeId.ToString(), ErrorType.InvalidValue, isFatal: false);
                                     }
                                     break;
                                 }
                         }
                     }
-                    else { LoadReport.AddWarning(node.Name.LocalName, attrib.Name.LocalName, WarningType.UnknownAttribute); }
+                    else { FileReport.AddWarning(node.Name.LocalName, attrib.Name.LocalName, WarningType.UnknownAttribute); }
                 }
             }
-            else { LoadReport.AddError(node.Name.LocalName, "signature", ErrorType.InvalidSignature, abortLoading: true); }
+            else { FileReport.AddError(node.Name.LocalName, "signature", ErrorType.InvalidSignature, isFatal: true); }
 
             return true;
         }

@@ -8,7 +8,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     using Lanvemex.Components.Data.Key;
     using Lanvemex.Components.Data.Key.Collections;
     using static Lanvemex.Components.Data.PatternData.FileReport;
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
     using A;
 
     #endregion

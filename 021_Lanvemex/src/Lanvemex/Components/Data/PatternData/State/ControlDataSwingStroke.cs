@@ -151,19 +151,19 @@ namespace Lanvemex.Components.Data.PatternData.State
                             // keeps whatever value TryParse leaves it.
                             if (SBoolean.TryParse(attribute.Value, ref isSwingStroke) == false)
                             {
-                                Report.AddError(node.Name.LocalName, attrName, FileReport.ErrorType.UnexpectedValueType, false);
+                                FileReport.AddError(node.Name.LocalName, attrName, FileReport.ErrorType.UnexpectedValueType, false);
                             }
                         }
                         else if (attrName != attrV && attrName != attrKind && attrName != attrDisabled)
                         {
-                            Report.AddWarning(node.Name.LocalName, attrName, FileReport.WarningType.IgnoringAttribute);
+                            FileReport.AddWarning(node.Name.LocalName, attrName, FileReport.WarningType.IgnoringAttribute);
                         }
                     }
                 }
             }
             else
             {
-                Report.AddError(node.Name.LocalName, "kind", FileReport.ErrorType.UnknownNode, false);
+                FileReport.AddError(node.Name.LocalName, "kind", FileReport.ErrorType.UnknownNode, false);
             }
             // True means the node was taken, even when errors or warnings were reported for it.
             return true;

@@ -137,7 +137,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                             switch (attrKind)
                             {
                                 default:
-                                    Report.AddWarning(node.Name.LocalName, attrName, FileReport.WarningType.IgnoringAttribute);
+                                    FileReport.AddWarning(node.Name.LocalName, attrName, FileReport.WarningType.IgnoringAttribute);
                                     break;
                                 // "c0" and "key" are both read as the key.
                                 case AttrKind.c0:
@@ -145,7 +145,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                     // A bad key is reported but the load goes on.
                                     if (Key16.TryParse(attribute.Value, out key) == false)
                                     {
-                                        Report.AddError(node.Name.LocalName, attrName, FileReport.ErrorType.UnexpectedValueType, false);
+                                        FileReport.AddError(node.Name.LocalName, attrName, FileReport.ErrorType.UnexpectedValueType, false);
                                     }
                                     break;
                                 case AttrKind.v:
@@ -158,7 +158,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             else
             {
                 // This error names the element itself in both the node and the attribute place.
-                Report.AddError(node.Name.LocalName, node.Name.LocalName, FileReport.ErrorType.UnknownNode, false);
+                FileReport.AddError(node.Name.LocalName, node.Name.LocalName, FileReport.ErrorType.UnknownNode, false);
             }
 
             // True means the node was taken, even when errors were reported for it.

@@ -137,7 +137,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                             switch (attrKind)
                             {
                                 default:
-                                    Report.AddWarning(node.Name.LocalName, attrName, FileReport.WarningType.IgnoringAttribute);
+                                    FileReport.AddWarning(node.Name.LocalName, attrName, FileReport.WarningType.IgnoringAttribute);
                                     break;
                                 // The short and long attribute names both load the same
                                 // instruction.
@@ -149,7 +149,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                     {
                                         // A bad instruction is reported and the load goes on with
                                         // the other attributes.
-                                        Report.AddError(node.Name.LocalName, attrName, FileReport.ErrorType.UnexpectedValueType, false);
+                                        FileReport.AddError(node.Name.LocalName, attrName, FileReport.ErrorType.UnexpectedValueType, false);
                                     }
                                     break;
                                 case AttrKind.v:
@@ -161,7 +161,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             }
             else
             {
-                Report.AddError(node.Name.LocalName, "kind", FileReport.ErrorType.UnknownNode, false);
+                FileReport.AddError(node.Name.LocalName, "kind", FileReport.ErrorType.UnknownNode, false);
             }
             // True means the node was taken, even when errors were reported for it.
             return true;

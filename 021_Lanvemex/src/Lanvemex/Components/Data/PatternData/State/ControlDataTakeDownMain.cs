@@ -171,7 +171,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                         {
                             if (Enum<TakeDownMain>.TryParse(attribute.Value, out tdinstruction) == false)
                             {
-                                Report.AddError(node.Name.LocalName, attrName, FileReport.ErrorType.UnexpectedValueType, false);
+                                FileReport.AddError(node.Name.LocalName, attrName, FileReport.ErrorType.UnexpectedValueType, false);
                             }
                         }
                         else if (attrName == attrValue)
@@ -180,19 +180,19 @@ namespace Lanvemex.Components.Data.PatternData.State
                             // load goes on.
                             if (SUInt16.TryParse(attribute.Value, ref value) == false)
                             {
-                                Report.AddError(node.Name.LocalName, attrName, FileReport.ErrorType.UnexpectedValueType, false);
+                                FileReport.AddError(node.Name.LocalName, attrName, FileReport.ErrorType.UnexpectedValueType, false);
                             }
                         }
                         else if (attrName != attrV && attrName != attrKind && attrName != attrDisabled)
                         {
-                            Report.AddWarning(node.Name.LocalName, attrName, FileReport.WarningType.IgnoringAttribute);
+                            FileReport.AddWarning(node.Name.LocalName, attrName, FileReport.WarningType.IgnoringAttribute);
                         }
                     }
                 }
             }
             else
             {
-                Report.AddError(node.Name.LocalName, "kind", FileReport.ErrorType.UnknownNode, false);
+                FileReport.AddError(node.Name.LocalName, "kind", FileReport.ErrorType.UnknownNode, false);
             }
             return true;
         }

@@ -153,14 +153,14 @@ namespace Lanvemex.Components.Data.PatternData.State
                             switch (attrName)
                             {
                                 default:
-                                    Report.AddWarning(node.Name.LocalName, name, FileReport.WarningType.IgnoringAttribute);
+                                    FileReport.AddWarning(node.Name.LocalName, name, FileReport.WarningType.IgnoringAttribute);
                                     break;
                                 // The short and long names load the same instruction.
                                 case AttrKind.tdinstr:
                                 case AttrKind.takedownmainopeninstruction:
                                     if (Enum.TryParse<TakeDownMainOpen>(attribute.Value, out tdinstruction) == false)
                                     {
-                                        Report.AddError(node.Name.LocalName, name, FileReport.ErrorType.UnexpectedValueType, false);
+                                        FileReport.AddError(node.Name.LocalName, name, FileReport.ErrorType.UnexpectedValueType, false);
                                     }
                                     break;
                                 // The short and long names load the same delay; text outside a
@@ -169,7 +169,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                 case AttrKind.closingdelaytime:
                                     if (SUInt8.TryParse(attribute.Value, ref cur) == false)
                                     {
-                                        Report.AddError(node.Name.LocalName, name, FileReport.ErrorType.UnexpectedValueType, false);
+                                        FileReport.AddError(node.Name.LocalName, name, FileReport.ErrorType.UnexpectedValueType, false);
                                     }
                                     break;
                                 case AttrKind.v:
@@ -181,7 +181,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             }
             else
             {
-                Report.AddError(node.Name.LocalName, "kind", FileReport.ErrorType.UnknownNode, false);
+                FileReport.AddError(node.Name.LocalName, "kind", FileReport.ErrorType.UnknownNode, false);
             }
 
             // True means the node was taken, even when errors were reported for it.

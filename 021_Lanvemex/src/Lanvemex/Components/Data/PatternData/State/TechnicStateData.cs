@@ -311,7 +311,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             }
             if (nullable.Value != 0x10726)
             {
-                PatternFileReport.AddException(node.Name.LocalName, "Identifier", ErrorType.VersionMismatch, true);
+                FileReport.AddError(node.Name.LocalName, "Identifier", ErrorType.VersionMismatch, true);
                 base.IsInitializing = false;
                 return true;
             }
@@ -336,7 +336,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                 this.IsError = flag2;
                                 continue;
                             }
-                            PatternFileReport.AddException(node.Name.LocalName, serie, ErrorType.MissformatXmlNode, false);
+                            FileReport.AddError(node.Name.LocalName, serie, ErrorType.MissformatXmlNode, false);
                             continue;
 
                         case Serie.IsChanged:
@@ -347,7 +347,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                 this.isModifiedByUser = flag3;
                                 continue;
                             }
-                            PatternFileReport.AddException(node.Name.LocalName, serie, ErrorType.MissformatXmlNode, false);
+                            FileReport.AddError(node.Name.LocalName, serie, ErrorType.MissformatXmlNode, false);
                             continue;
 
                         case Serie.IsOutOfDate:
@@ -356,10 +356,10 @@ namespace Lanvemex.Components.Data.PatternData.State
                                 this.isOutOfDate = flag4;
                                 continue;
                             }
-                            PatternFileReport.AddException(node.Name.LocalName, serie, ErrorType.MissformatXmlNode, false);
+                            FileReport.AddError(node.Name.LocalName, serie, ErrorType.MissformatXmlNode, false);
                             continue;
                     }
-                    PatternFileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName + "Attribute", WarningType.XmlNodeNotUsed);
+                    FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName + "Attribute", WarningType.XmlNodeNotUsed);
                 }
             }
             foreach (XElement element in node.Elements())
@@ -367,7 +367,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 Serie serie2;
                 if (!Enum.TryParse<Serie>(element.Name.LocalName, out serie2))
                 {
-                    PatternFileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.XmlNodeNotUsed);
+                    FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.XmlNodeNotUsed);
                     continue;
                 }
                 if (serie2 == Serie.TechnicPath)
@@ -381,7 +381,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 }
                 // Any known Serie name other than TechnicPath appearing as a child element is
                 // reported as malformed.
-                PatternFileReport.AddException(node.Name.LocalName, element.Name.LocalName, ErrorType.MissformatXmlNode, false);
+                FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.MissformatXmlNode, false);
             }
             base.IsInitializing = false;
             return true;

@@ -112,7 +112,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 			if (!schemaVersion.HasValue)
 			{
-				FileReport.ReportError(node.Name.LocalName, node.Name.ToString(), FileReport.ErrorType.or_root, false);
+				FileReport.AddError(node.Name.LocalName, node.Name.ToString(), FileReport.ErrorType.or_root, false);
 				return false;
 			}
 
@@ -128,7 +128,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 					{
 						if (!Enum.TryParse(attribute.Name.LocalName, out AttributeType attributeType))
 						{
-							FileReport.ReportWarning(node.Name.LocalName, attribute.Name.LocalName, FileReport.WarningType.UnknownAttribute);
+							FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, FileReport.WarningType.UnknownAttribute);
 							continue;
 						}
 
@@ -145,7 +145,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 								{
 									if (!Enum.TryParse(attribute.Value, out GradingPointDependendyKind value))
 									{
-										FileReport.ReportError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, false);
+										FileReport.AddError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, false);
 										break;
 									}
 
@@ -160,7 +160,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 								{
 									if (!Enum.TryParse(attribute.Value, out GradingPointDependencyOrientation value))
 									{
-										FileReport.ReportError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, false);
+										FileReport.AddError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, false);
 										break;
 									}
 
@@ -172,7 +172,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 								{
 									if (!attribute.Value.TryGet(out Key16 value))
 									{
-										FileReport.ReportError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, false);
+										FileReport.AddError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, false);
 										break;
 									}
 
@@ -187,7 +187,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 								{
 									if (!attribute.Value.TryGet(out Key16 value))
 									{
-										FileReport.ReportError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, false);
+										FileReport.AddError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, false);
 										break;
 									}
 
@@ -195,13 +195,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 								}
 								break;
 
-							default: FileReport.ReportWarning(node.Name.LocalName, attributeType.ToString(), FileReport.WarningType.UnknownAttribute); break;
+							default: FileReport.AddWarning(node.Name.LocalName, attributeType.ToString(), FileReport.WarningType.UnknownAttribute); break;
 						}
 					}
 					break;
 				}
 
-				default: FileReport.ReportError(node.Name.LocalName, Strings.UnsupportedModelVersion, FileReport.ErrorType.or_root, false); break;
+				default: FileReport.AddError(node.Name.LocalName, Strings.UnsupportedModelVersion, FileReport.ErrorType.or_root, false); break;
 			}
 
 			return true;

@@ -365,7 +365,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             int? version = StorageSchema.LoadVersion(node);
             if (version == null)
             {
-                Validation.FileReport.Add(node.Name.ToInternal(), node.Name.ToString(), FileReport.ErrorType.CorruptData);
+                FileReport.AddError(node.Name.ToInternal(), node.Name.ToString(), FileReport.ErrorType.CorruptData);
                 return false;
             }
 
@@ -387,7 +387,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                             // file report to detect bad data.
                             if (!ArrayExtension.TryParse<Key16>(attribute.Value, '~', ref this.knittingRangeTableItemKeys))
                             {
-                                Validation.FileReport.Add(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.ErrorType.InvalidAttributeValue);
+                                FileReport.AddError(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.ErrorType.InvalidAttributeValue);
                             }
 
                             continue;
@@ -397,7 +397,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                         {
                             if (!ArrayExtension.TryParse<double>(attribute.Value, '~', ref this.ySteppingsInCm))
                             {
-                                Validation.FileReport.Add(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.ErrorType.InvalidAttributeValue);
+                                FileReport.AddError(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.ErrorType.InvalidAttributeValue);
                             }
 
                             continue;
@@ -407,7 +407,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                         {
                             if (!ArrayExtension.TryParse<int>(attribute.Value, '~', ref this.ySteppingsInStitches))
                             {
-                                Validation.FileReport.Add(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.ErrorType.InvalidAttributeValue);
+                                FileReport.AddError(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.ErrorType.InvalidAttributeValue);
                             }
 
                             continue;
@@ -420,7 +420,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                             // which then holds 0.
                             if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out this.yPositionInCm))
                             {
-                                Validation.FileReport.Add(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.ErrorType.InvalidAttributeValue);
+                                FileReport.AddError(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.ErrorType.InvalidAttributeValue);
                             }
 
                             continue;
@@ -431,7 +431,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                             // A failed parse still assigns the out field.
                             if (!attribute.Value.TryParse(out this.yPositionInStitches))
                             {
-                                Validation.FileReport.Add(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.WarningType.UnknownAttribute);
+                                FileReport.AddWarning(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.WarningType.UnknownAttribute);
                             }
 
                             continue;
@@ -446,7 +446,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
                         // Unrecognized attributes are reported as warnings and do not stop
                         // loading.
-                        Validation.FileReport.Add(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.WarningType.UnknownAttribute);
+                        FileReport.AddWarning(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.WarningType.UnknownAttribute);
                     }
 
                     return true;
@@ -454,7 +454,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 default:
                     // A version this code does not know is reported as coming from a newer schema,
                     // and loading stops.
-                    Validation.FileReport.Add(node.Name.ToInternal(), "Schema version", FileReport.ErrorType.FutureStorageSchemaVersionDiscovered);
+                    FileReport.AddError(node.Name.ToInternal(), "Schema version", FileReport.ErrorType.FutureStorageSchemaVersionDiscovered);
                     return false;
             }
         }

@@ -210,7 +210,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 			if (!schemaVersion.HasValue)
 			{
-				FileReport.ReportError(node.Name.LocalName, node.Name.ToString(), FileReport.ErrorType.or_root, false);
+				FileReport.AddError(node.Name.LocalName, node.Name.ToString(), FileReport.ErrorType.or_root, false);
 				return false;
 			}
 
@@ -226,7 +226,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 					{
 						if (!Enum.TryParse(attribute.Name.LocalName, out AttributeType attributeType))
 						{
-							FileReport.ReportWarning(node.Name.LocalName, attribute.Name.LocalName, FileReport.WarningType.UnknownAttribute);
+							FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, FileReport.WarningType.UnknownAttribute);
 							continue;
 						}
 
@@ -244,7 +244,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 								// double. If parsing fails the error is reported and loading goes
 								// on.
 								if (!attribute.Value.TryGet(NumberStyles.Number, CultureInfo.InvariantCulture, ref this._differenceToNextSizeInCm))
-									FileReport.ReportError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, true);
+									FileReport.AddError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, true);
 
 								break;
 
@@ -253,7 +253,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 								Boolean horizontal = false;
 
 								if (!attribute.Value.TryGet(ref horizontal))
-									FileReport.ReportError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, false);
+									FileReport.AddError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, false);
 
 								else
 									this.Horizontal = horizontal;
@@ -261,7 +261,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 								break;
 							}
 
-							default: FileReport.ReportWarning(node.Name.LocalName, attributeType.ToString(), FileReport.WarningType.UnknownAttribute); break;
+							default: FileReport.AddWarning(node.Name.LocalName, attributeType.ToString(), FileReport.WarningType.UnknownAttribute); break;
 						}
 					}
 
@@ -272,7 +272,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 						// A child element is accepted only under the name pb. If the base class
 						// fails to load, the whole load returns false at once.
 						if (!Enum.TryParse(element.Name.LocalName, out AttributeType attributeType))
-							FileReport.ReportWarning(node.Name.LocalName, element.Name.LocalName, FileReport.WarningType.UnknownElement);
+							FileReport.AddWarning(node.Name.LocalName, element.Name.LocalName, FileReport.WarningType.UnknownElement);
 
 						else if (attributeType == AttributeType.pb)
 						{
@@ -281,14 +281,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 							if (!this.TableItemRefMeasurementOrFormulaBase_Load(element))
 								return false;
 						}
-						else FileReport.ReportWarning(node.Name.LocalName, attributeType.ToString(), FileReport.WarningType.UnknownElement);
+						else FileReport.AddWarning(node.Name.LocalName, attributeType.ToString(), FileReport.WarningType.UnknownElement);
 					}
 
 					break;
 				}
 
 				// An unknown version is reported, yet the method still returns true.
-				default: FileReport.ReportError(node.Name.LocalName, Strings.UnsupportedModelVersion, FileReport.ErrorType.or_root, false); break;
+				default: FileReport.AddError(node.Name.LocalName, Strings.UnsupportedModelVersion, FileReport.ErrorType.or_root, false); break;
 			}
 			return true;
 		}

@@ -732,7 +732,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                 case "tY0":
                                     if (!short.TryParse(attribute.Value, out var engagingWidthLeft))
                                     {
-                                        FileReporter.AddError(node.Name.ToString(), attribute.Name.ToString(), ErrorType.InvalidValue, false);
+                                        FileReport.AddError(node.Name.ToString(), attribute.Name.ToString(), ErrorType.InvalidValue, false);
                                     }
                                     else
                                     {
@@ -743,7 +743,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                 case "tY1":
                                     if (!short.TryParse(attribute.Value, out var engagingWidthRight))
                                     {
-                                        FileReporter.AddError(node.Name.ToString(), attribute.Name.ToString(), ErrorType.InvalidValue, false);
+                                        FileReport.AddError(node.Name.ToString(), attribute.Name.ToString(), ErrorType.InvalidValue, false);
                                     }
                                     else
                                     {
@@ -754,7 +754,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                 case "HOL0":
                                     if (!sbyte.TryParse(attribute.Value, out var heightOffsetToLeft))
                                     {
-                                        FileReporter.AddError(node.Name.ToString(), attribute.Name.ToString(), ErrorType.InvalidValue, false);
+                                        FileReport.AddError(node.Name.ToString(), attribute.Name.ToString(), ErrorType.InvalidValue, false);
                                     }
                                     else
                                     {
@@ -765,7 +765,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                 case "HOL1":
                                     if (!sbyte.TryParse(attribute.Value, out var heightOffsetToRight))
                                     {
-                                        FileReporter.AddError(node.Name.ToString(), attribute.Name.ToString(), ErrorType.InvalidValue, false);
+                                        FileReport.AddError(node.Name.ToString(), attribute.Name.ToString(), ErrorType.InvalidValue, false);
                                     }
                                     else
                                     {
@@ -780,7 +780,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                         {
                             if (child.Name.ToString() != "tk")
                             {
-                                FileReporter.AddWarning(node.Name.ToString(), child.Name.ToString(), WarningType.NodeNameUnknown);
+                                FileReport.AddWarning(node.Name.ToString(), child.Name.ToString(), WarningType.NodeNameUnknown);
                                 continue;
                             }
 
@@ -791,7 +791,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                     case "tY0":
                                         if (!Key16.TryParse(setting.Value, out var legacyKey))
                                         {
-                                            FileReporter.AddError(node.Name.ToString(), setting.Name.ToString(), ErrorType.InvalidValue, true);
+                                            FileReport.AddError(node.Name.ToString(), setting.Name.ToString(), ErrorType.InvalidValue, true);
                                             // An unreadable legacy key or active flag aborts the
                                             // load with false, while the other unreadable legacy
                                             // values are only reported and skipped.
@@ -826,7 +826,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                         }
                                         catch (Exception ex)
                                         {
-                                            FileReporter.AddError(
+                                            FileReport.AddError(
                                                 node.Name.ToString(),
                                                 setting.Name.ToString(),
                                                 ErrorType.InvalidValue,
@@ -841,7 +841,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                     case "act":
                                         if (!bool.TryParse(setting.Value, out var isActive))
                                         {
-                                            FileReporter.AddError(node.Name.ToString(), setting.Name.ToString(), ErrorType.InvalidValue, true);
+                                            FileReport.AddError(node.Name.ToString(), setting.Name.ToString(), ErrorType.InvalidValue, true);
                                             return false;
                                         }
 
@@ -850,7 +850,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                     case "vis":
                                         if (!bool.TryParse(setting.Value, out var isVisible))
                                         {
-                                            FileReporter.AddError(node.Name.ToString(), setting.Name.ToString(), ErrorType.InvalidValue, false);
+                                            FileReport.AddError(node.Name.ToString(), setting.Name.ToString(), ErrorType.InvalidValue, false);
                                         }
                                         else
                                         {
@@ -861,7 +861,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                     case "lck":
                                         if (!bool.TryParse(setting.Value, out var isLocked))
                                         {
-                                            FileReporter.AddError(node.Name.ToString(), setting.Name.ToString(), ErrorType.InvalidValue, false);
+                                            FileReport.AddError(node.Name.ToString(), setting.Name.ToString(), ErrorType.InvalidValue, false);
                                         }
                                         else
                                         {
@@ -872,7 +872,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                     case "ro":
                                         if (!bool.TryParse(setting.Value, out var isReadOnly))
                                         {
-                                            FileReporter.AddError(node.Name.ToString(), setting.Name.ToString(), ErrorType.InvalidValue, false);
+                                            FileReport.AddError(node.Name.ToString(), setting.Name.ToString(), ErrorType.InvalidValue, false);
                                         }
                                         else
                                         {
@@ -902,7 +902,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                             // below are matched case-sensitively.
                             if (!Enum.TryParse(attribute.Name.ToString(), true, out ElementNames attributeName))
                             {
-                                FileReporter.AddWarning(node.Name.ToString(), attribute.Name.ToString(), WarningType.AttributeUnknown);
+                                FileReport.AddWarning(node.Name.ToString(), attribute.Name.ToString(), WarningType.AttributeUnknown);
                                 continue;
                             }
 
@@ -914,7 +914,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                     // instead of its previous value.
                                     if (!Enum.TryParse(attribute.Value, out this.itemType))
                                     {
-                                        FileReporter.AddError(node.Name.ToString(), attributeName, ErrorType.InvalidValue, false);
+                                        FileReport.AddError(node.Name.ToString(), attributeName, ErrorType.InvalidValue, false);
                                     }
 
                                     break;
@@ -932,14 +932,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                     }
                                     else
                                     {
-                                        FileReporter.AddError(node.Name.ToString(), attributeName, ErrorType.InvalidValue, false);
+                                        FileReport.AddError(node.Name.ToString(), attributeName, ErrorType.InvalidValue, false);
                                     }
 
                                     break;
                                 case ElementNames.v:
                                     break;
                                 default:
-                                    FileReporter.AddWarning(node.Name.ToString(), attribute.Name.ToString(), WarningType.AttributeUnknown);
+                                    FileReport.AddWarning(node.Name.ToString(), attribute.Name.ToString(), WarningType.AttributeUnknown);
                                     break;
                             }
                         }
@@ -948,7 +948,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                         {
                             if (!Enum.TryParse(child.Name.ToString(), out ElementNames elementName))
                             {
-                                FileReporter.AddWarning(node.Name.ToString(), child.Name.ToString(), WarningType.NodeNameUnknown);
+                                FileReport.AddWarning(node.Name.ToString(), child.Name.ToString(), WarningType.NodeNameUnknown);
                                 continue;
                             }
 
@@ -986,7 +986,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
                                     break;
                                 default:
-                                    FileReporter.AddWarning(node.Name.ToString(), elementName.ToString(), WarningType.NodeNameUnknown);
+                                    FileReport.AddWarning(node.Name.ToString(), elementName.ToString(), WarningType.NodeNameUnknown);
                                     break;
                             }
                         }
@@ -997,7 +997,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 default:
                     // An unknown storage version is reported but Load still returns true, leaving
                     // the item with its defaults.
-                    FileReporter.AddError(node.Name.ToString(), nameof(ElementNames.v), ErrorType.UnknownVersion, false);
+                    FileReport.AddError(node.Name.ToString(), nameof(ElementNames.v), ErrorType.UnknownVersion, false);
                     break;
             }
 

@@ -675,7 +675,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                                 // key that was set in the constructor.
                                 if (!Key16.TryParse(att.Value, out _regionKey))
                                 {
-                                    StorageProblems.AddError(node.Name.ToString(), att.Name.ToString(), ErrorType.AttributeHasInvalidValue, false);
+                                    FileReport.AddError(node.Name.ToString(), att.Name.ToString(), ErrorType.AttributeHasInvalidValue, false);
                                 }
                                 break;
                             case XmlTag.k1:
@@ -691,35 +691,35 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                                     // and the field keeps its earlier value, so one bad attribute
                                     // does not stop the rest of the node from loading.
                                     if (!att.Value.TryParse(out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else correctionNeedleBedRear = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else correctionNeedleBedRear = parsed;
                                 }
                                 break;
                             case XmlTag.t1:
                                 {
                                     sbyte parsed;
                                     if (!att.Value.TryParse(out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else correctionAdditionalBedRear = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else correctionAdditionalBedRear = parsed;
                                 }
                                 break;
                             case XmlTag.t2:
                                 {
                                     sbyte parsed;
                                     if (!att.Value.TryParse(out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else correctionAdditionalBedFront = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else correctionAdditionalBedFront = parsed;
                                 }
                                 break;
                             case XmlTag.t3:
                                 {
                                     sbyte parsed;
                                     if (!att.Value.TryParse(out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else correctionAdditionalBedLeft = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else correctionAdditionalBedLeft = parsed;
                                 }
                                 break;
                             case XmlTag.t4:
                                 {
                                     sbyte parsed;
                                     if (!att.Value.TryParse(out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else correctionAdditionalBedRight = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else correctionAdditionalBedRight = parsed;
                                 }
                                 break;
                             case XmlTag.t5:
@@ -729,35 +729,35 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                                     // numeric text, so a number outside the defined DirectionType
                                     // members can still be stored.
                                     if (!Enum.TryParse(att.Value, out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else directionNeedleBedRear = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else directionNeedleBedRear = parsed;
                                 }
                                 break;
                             case XmlTag.t6:
                                 {
                                     DirectionType parsed;
                                     if (!Enum.TryParse(att.Value, out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else directionAdditionalBedRear = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else directionAdditionalBedRear = parsed;
                                 }
                                 break;
                             case XmlTag.t7:
                                 {
                                     DirectionType parsed;
                                     if (!Enum.TryParse(att.Value, out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else directionAdditionalBedFront = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else directionAdditionalBedFront = parsed;
                                 }
                                 break;
                             case XmlTag.t8:
                                 {
                                     DirectionType parsed;
                                     if (!Enum.TryParse(att.Value, out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else directionAdditionalBedLeft = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else directionAdditionalBedLeft = parsed;
                                 }
                                 break;
                             case XmlTag.t9:
                                 {
                                     DirectionType parsed;
                                     if (!Enum.TryParse(att.Value, out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else directionAdditionalBedRight = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else directionAdditionalBedRight = parsed;
                                 }
                                 break;
                             case XmlTag.u0:
@@ -767,76 +767,76 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                                     // such as "256" fails to parse and is reported rather than
                                     // wrapped around.
                                     if (!att.Value.TryParse(out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else speedNeedleBedRear = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else speedNeedleBedRear = parsed;
                                 }
                                 break;
                             case XmlTag.u1:
                                 {
                                     byte parsed;
                                     if (!att.Value.TryParse(out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else speedAdditionalBedRear = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else speedAdditionalBedRear = parsed;
                                 }
                                 break;
                             case XmlTag.u2:
                                 {
                                     byte parsed;
                                     if (!att.Value.TryParse(out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else speedAdditionalBedFront = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else speedAdditionalBedFront = parsed;
                                 }
                                 break;
                             case XmlTag.u3:
                                 {
                                     byte parsed;
                                     if (!att.Value.TryParse(out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else speedAdditionalBedDivided = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else speedAdditionalBedDivided = parsed;
                                 }
                                 break;
                             case XmlTag.u4:
                                 {
                                     sbyte parsed;
                                     if (!att.Value.TryParse(out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else overrackingNeedleBedRear = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else overrackingNeedleBedRear = parsed;
                                 }
                                 break;
                             case XmlTag.u5:
                                 {
                                     sbyte parsed;
                                     if (!att.Value.TryParse(out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else overrackingAdditionalBedRear = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else overrackingAdditionalBedRear = parsed;
                                 }
                                 break;
                             case XmlTag.u6:
                                 {
                                     sbyte parsed;
                                     if (!att.Value.TryParse(out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else overrackingAdditionalBedFront = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else overrackingAdditionalBedFront = parsed;
                                 }
                                 break;
                             case XmlTag.u7:
                                 {
                                     sbyte parsed;
                                     if (!att.Value.TryParse(out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else overrackingAdditionalBedLeft = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else overrackingAdditionalBedLeft = parsed;
                                 }
                                 break;
                             case XmlTag.u8:
                                 {
                                     sbyte parsed;
                                     if (!att.Value.TryParse(out parsed))
-                                        StorageProblems.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else overrackingAdditionalBedRight = parsed;
+                                        FileReport.AddError(node.Name.ToString(), tag, ErrorType.AttributeHasInvalidValue, false); else overrackingAdditionalBedRight = parsed;
                                 }
                                 break;
                             // A member that exists in the tag enum but has no case here ends up in
                             // this branch, so adding a tag without a matching case turns that
                             // attribute into a warning on load.
                             default:
-                                StorageProblems.AddWarning(node.Name.ToString(), att.Name.ToString(), WarningType.UnexpectedAttribute);
+                                FileReport.AddWarning(node.Name.ToString(), att.Name.ToString(), WarningType.UnexpectedAttribute);
                                 break;
                         }
                     }
                     else
                     {
-                        StorageProblems.AddWarning(node.Name.ToString(), att.Name.ToString(), WarningType.UnexpectedAttribute);
+                        FileReport.AddWarning(node.Name.ToString(), att.Name.ToString(), WarningType.UnexpectedAttribute);
                     }
                 }
 
@@ -845,7 +845,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 return true;
             }
 
-            StorageProblems.AddError(node.Name.ToString(), XmlTag.v.ToString(), ErrorType.MissingAttribute, false);
+            FileReport.AddError(node.Name.ToString(), XmlTag.v.ToString(), ErrorType.MissingAttribute, false);
             return false;
         }
 

@@ -294,7 +294,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                                 case "OffsetToReferencePoint":
                                     if (!double.TryParse(attr.Value, NumberStyles.Number, CultureInfo.InvariantCulture,
                                         out offsetToReferencePoint))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "OffsetStitchesToReferencePoint":
                                     if (!attr.Value.ToInt(out offsetStitchesToReferencePoint))
@@ -314,7 +314,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                                     break;
                                 case "ZIndex":
                                     if (!attr.Value.ToInt(out zIndex))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 default:
                                     AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.Unknown);
@@ -360,48 +360,48 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                             {
                                 case "Id":
                                     if (!attr.Value.ToGuid(out id))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "ShapeMarkKey":
                                     if (!attr.Value.ToKey16(out shapemarkKey))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "KnittingRangeTableItemKey":
                                     if (!attr.Value.ToKey16(out knittingRangeTableItemKey))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "IsInside":
                                     if (!attr.Value.ToBool(out isInside))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "IsRoundedOnTours":
                                     if (!attr.Value.ToBool(out isRoundedOnTours))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "OffsetToReferencePoint":
                                     if (!double.TryParse(attr.Value, NumberStyles.Number, CultureInfo.InvariantCulture,
                                         out offsetToReferencePoint))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "OffsetStitchesToReferencePoint":
                                     if (!attr.Value.ToInt(out offsetStitchesToReferencePoint))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "CalculatedOffsetInCm":
                                     if (!double.TryParse(attr.Value, NumberStyles.Number, CultureInfo.InvariantCulture, out calculatedOffsetInCm))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "Height":
                                     if (!double.TryParse(attr.Value, NumberStyles.Number, CultureInfo.InvariantCulture, out height.Height))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "HeightInStitches":
                                     if (!attr.Value.ToInt(out height.HeightInStitches))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "ZIndex":
                                     if (!attr.Value.ToInt(out zIndex))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 default:
                                     AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.Unknown);
@@ -440,48 +440,48 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                             {
                                 case "Id":
                                     if (!attr.Value.ToGuid(out id))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "ShapeMarkKey":
                                     if (!attr.Value.ToKey16(out shapemarkKey))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "KnittingRangeTableItemKey":
                                     if (!attr.Value.ToKey16(out knittingRangeTableItemKey))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "IsInside":
                                     if (!attr.Value.ToBool(out isInside))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "IsRoundedOnTours":
                                     if (!attr.Value.ToBool(out isRoundedOnTours))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "OffsetToReferencePoint":
                                     if (!double.TryParse(attr.Value, NumberStyles.Number, CultureInfo.InvariantCulture,
                                         out offsetToReferencePoint))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "OffsetStitchesToReferencePoint":
                                     if (!attr.Value.ToInt(out offsetStitchesToReferencePoint))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "CalculatedOffsetInCm":
                                     if (!double.TryParse(attr.Value, NumberStyles.Number, CultureInfo.InvariantCulture, out calculatedOffsetInCm))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "Height":
                                     if (!double.TryParse(attr.Value, NumberStyles.Number, CultureInfo.InvariantCulture, out height.Height))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "HeightInStitches":
                                     if (!attr.Value.ToInt(out height.HeightInStitches))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "ZIndex":
                                     if (!attr.Value.ToInt(out zIndex))
-                                        AddError(node.Name.LocalName, attr.Name.LocalName);
+                                        AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 default:
                                     AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.Unknown);

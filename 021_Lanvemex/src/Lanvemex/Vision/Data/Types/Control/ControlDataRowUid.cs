@@ -179,12 +179,12 @@ namespace Lanvemex.Vision.Data.Types.Control
 								// and Load still returns true.
 								if (attribute.Value.ReadKey32(out this.rowUid) == false)
 								{
-									AddErrorFor(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
+									AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
 								}
 							}
 							else if (IGNORED_ATTRIBUTES.Contains(attributeName) == false)
 							{
-								AddWarningFor(node.Name.LocalName, attribute.Name.LocalName, WarningType.Ignored);
+								AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.Ignored);
 							}
 						}
 					}
@@ -198,7 +198,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 				return true;
 			}
 
-            AddErrorFor(node.Name.LocalName, ObscuredString.Get(outStringID_version), ErrorType.Missing);
+            AddError(node.Name.LocalName, ObscuredString.Get(outStringID_version), ErrorType.Missing);
 
 			return false;
 		}

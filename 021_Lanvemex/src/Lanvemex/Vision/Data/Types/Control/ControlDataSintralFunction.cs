@@ -176,12 +176,12 @@ namespace Lanvemex.Vision.Data.Types.Control
 								// A failed read is logged but does not make Load return false.
 								if (attribute.Value.ReadKey16(out this.key) == false)
 								{
-									AddErrorFor(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
+									AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
 								}
 							}
 							else if (IGNORED_ATTRIBUTES.Contains(attributeName) == false)
 							{
-								AddWarningFor(node.Name.LocalName, attribute.Name.LocalName, WarningType.Ignored);
+								AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.Ignored);
 							}
 						}
 					}
@@ -195,7 +195,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 				return true;
 			}
 
-            AddErrorFor(node.Name.LocalName, ObscuredString.Get(outStringID_version), ErrorType.Missing);
+            AddError(node.Name.LocalName, ObscuredString.Get(outStringID_version), ErrorType.Missing);
 
 			return false;
 		}

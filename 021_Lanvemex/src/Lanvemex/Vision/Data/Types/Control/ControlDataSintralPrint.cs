@@ -188,7 +188,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 									{
 										if (attribute.Value.ReadKey16(out Key16 key) == false)
 										{
-											AddErrorFor(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
+											AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
 										}
 
 										// A key that failed to read is still added, with whatever
@@ -204,7 +204,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 									}
 									else
 									{
-										AddErrorFor(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
+										AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
 									}
 								}
 							}
@@ -223,7 +223,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 								{
 									if (attribute.Value.ReadKey16(out Key16 key) == false)
 									{
-										AddErrorFor(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
+										AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
 									}
 
 									// As in version 0, a key that failed to read is still added
@@ -234,7 +234,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 								{
 									if (attribute.Value.ReadKey16(out Key16 key) == false)
 									{
-										AddErrorFor(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
+										AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
 									}
 
 									this.Add(key);

@@ -194,14 +194,14 @@ namespace Lanvemex.Vision.Data.Types.Control
 									// and still returns true.
 									if (attribute.Value.ReadKey16(out key) == false)
 									{
-										AddErrorFor(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
+										AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
 									}
 								}
 								else if (root != Root.c0)
 								{
 									// Version attribute c0 is expected and stays quiet; only the
 									// other known names, such as v, raise a warning.
-									AddWarningFor(node.Name.LocalName, attribute.Name.LocalName, WarningType.Ignored);
+									AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.Ignored);
 								}
 							}
 						}
@@ -219,7 +219,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 
 			// Without a version attribute nothing is read and the node is reported as missing its
 			// version.
-			AddErrorFor(node.Name.LocalName, ObscuredString.Get(outStringID_version), ErrorType.Missing);
+			AddError(node.Name.LocalName, ObscuredString.Get(outStringID_version), ErrorType.Missing);
 
 			return false;
 		}

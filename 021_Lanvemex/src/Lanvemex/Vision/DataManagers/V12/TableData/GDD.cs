@@ -89,13 +89,13 @@ internal sealed class GDD : ISizeSpecificDimensioningData, IDataContractRef, IDa
 					case NodeAttributes.t0:
 						if (!attribute.Value.TryParseId(ref shapeSizeId))
 						{
-							LoadReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidGuid, mandatoryError: false);
+							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidGuid, isFatal: false);
 						}
 						break;
 					case NodeAttributes.t1:
 						if (!attribute.Value.TryParseNumber(NumberStyles.Any, NumberFormatInfo.CurrentInfo, ref correctionInCm))
 						{
-							LoadReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidDouble, mandatoryError: false);
+							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidDouble, isFatal: false);
 						}
 						break;
 					case NodeAttributes.t2:
@@ -103,22 +103,22 @@ internal sealed class GDD : ISizeSpecificDimensioningData, IDataContractRef, IDa
 						// leaves the field unchanged.
 						if (!attribute.Value.TryParseShort(ref correctionInStitches))
 						{
-							LoadReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidShort, mandatoryError: false);
+							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidShort, isFatal: false);
 						}
 						break;
 					default:
-						LoadReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnhandledAttribute);
+						FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnhandledAttribute);
 						break;
 					}
 				}
 				else
 				{
-					LoadReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+					FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
 				}
 			}
 			return true;
 		}
-		LoadReport.AddError(node.Name.LocalName, null, ErrorType.InvalidVersion, mandatoryError: false);
+		FileReport.AddError(node.Name.LocalName, (string)null, ErrorType.InvalidVersion, isFatal: false);
 		return false;
 	}
 

@@ -301,48 +301,48 @@ internal sealed class QDD : IConcreteDimensioningData, IDataContractRef, IDataCo
 						// keeps its old value.
 						if (!attribute.Value.TryParseNumber(NumberStyles.Any, NumberFormatInfo.CurrentInfo, ref factor))
 						{
-							LoadReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidDouble, mandatoryError: false);
+							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidDouble, isFatal: false);
 						}
 						break;
 					case NodeAttributes.t1:
 						if (!attribute.Value.TryParse(out startGradingPointKey))
 						{
-							LoadReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidKey, mandatoryError: false);
+							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidKey, isFatal: false);
 						}
 						break;
 					case NodeAttributes.t2:
 						if (!attribute.Value.TryParse(out endGradingPointKey))
 						{
-							LoadReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidKey, mandatoryError: false);
+							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidKey, isFatal: false);
 						}
 						break;
 					case NodeAttributes.t3:
 						if (!attribute.Value.TryParseNumber(NumberStyles.Any, NumberFormatInfo.CurrentInfo, ref offset))
 						{
-							LoadReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidDouble, mandatoryError: false);
+							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidDouble, isFatal: false);
 						}
 						break;
 					case NodeAttributes.t4:
 						if (!attribute.Value.TryParseBoolean(ref isMasterDimension))
 						{
-							LoadReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidBoolean, mandatoryError: false);
+							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidBoolean, isFatal: false);
 						}
 						break;
 					default:
 						// A name that parses to a known member with no case here is reported as
 						// unhandled. An unparsable name is reported as unknown.
-						LoadReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnhandledAttribute);
+						FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnhandledAttribute);
 						break;
 					}
 				}
 				else
 				{
-					LoadReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+					FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
 				}
 			}
 			return true;
 		}
-		LoadReport.AddError(node.Name.LocalName, null, ErrorType.InvalidVersion, mandatoryError: false);
+		FileReport.AddError(node.Name.LocalName, (string)null, ErrorType.InvalidVersion, isFatal: false);
 		return false;
 	}
 

@@ -235,7 +235,7 @@ public Key16 RegionKey
 						}
 				}
 			}
-			LoadReport.AddLoadError(node.Name.LocalName, "generation", ErrorType.UnsupportedGeneration, true);
+			FileReport.AddError(node.Name.LocalName, "generation", ErrorType.UnsupportedGeneration, true);
 			return false;
 		}
 
@@ -272,7 +272,7 @@ public Key16 RegionKey
 								// m_regionKey.
 								if (!attribute.Value.TryGetKey(out m_regionKey))
 								{
-									LoadReport.AddLoadError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidKey, true);
+									FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidKey, true);
 								}
 								break;
 							}
@@ -286,7 +286,7 @@ public Key16 RegionKey
 								}
 								else
 								{
-									LoadReport.AddLoadError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
+									FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, true);
 								}
 								break;
 							}
@@ -302,14 +302,14 @@ public Key16 RegionKey
 							break;
 						default:
 							{
-								LoadReport.AddLoadWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnhandledAttribute);
+								FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnhandledAttribute);
 								break;
 							}
 					}
 				}
 				else
 				{
-					LoadReport.AddLoadWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+					FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
 				}
 			}
 			return true;

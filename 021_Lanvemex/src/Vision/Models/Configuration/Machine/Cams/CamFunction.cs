@@ -284,7 +284,7 @@ namespace Vision.Models.Configuration.Machine.Cams
                         FieldTag fieldTag;
                         if (!Enum.TryParse(attribute.XName(), out fieldTag))
                         {
-                            Warning.Process(value.FileName(), attribute.XName(), WarningType.ReadingUnknownVersionField);
+                            FileReport.AddWarning(value.FileName(), attribute.XName(), WarningType.ReadingUnknownVersionField);
                             continue;
                         }
 
@@ -298,7 +298,7 @@ namespace Vision.Models.Configuration.Machine.Cams
                                 // what rejects undefined values.
                                 if (!Enum.TryParse(attribute.Value, out knittingSystem))
                                 {
-                                    Warning.Process(value.FileName(), fieldTag.ToString(), ErrorType.ReadingValueInvalid, true);
+                                    FileReport.AddError(value.FileName(), fieldTag.ToString(), ErrorType.ReadingValueInvalid, true);
                                     break;
                                 }
                                 SystemNumber = knittingSystem;
@@ -307,7 +307,7 @@ namespace Vision.Models.Configuration.Machine.Cams
                                 NeedleBed needleBed;
                                 if (!Enum.TryParse(attribute.Value, out needleBed))
                                 {
-                                    Warning.Process(value.FileName(), fieldTag.ToString(), ErrorType.ReadingValueInvalid, true);
+                                    FileReport.AddError(value.FileName(), fieldTag.ToString(), ErrorType.ReadingValueInvalid, true);
                                     break;
                                 }
                                 NeedleBed = needleBed;
@@ -316,13 +316,13 @@ namespace Vision.Models.Configuration.Machine.Cams
                                 CarriageDirection carriageDirection;
                                 if (!Enum.TryParse(attribute.Value, out carriageDirection))
                                 {
-                                    Warning.Process(value.FileName(), fieldTag.ToString(), ErrorType.ReadingValueInvalid, true);
+                                    FileReport.AddError(value.FileName(), fieldTag.ToString(), ErrorType.ReadingValueInvalid, true);
                                     break;
                                 }
                                 CarriageDirection = carriageDirection;
                                 break;
                             default:
-                                Warning.Process(value.FileName(), attribute.XName(), WarningType.ReadingUnknownVersionField);
+                                FileReport.AddWarning(value.FileName(), attribute.XName(), WarningType.ReadingUnknownVersionField);
                                 break;
                         }
                     }
@@ -336,7 +336,7 @@ namespace Vision.Models.Configuration.Machine.Cams
                         FieldTag fieldTag;
                         if (!Enum.TryParse(childElement.XName(), out fieldTag))
                         {
-                            Warning.Process(value.FileName(), childElement.XName(), WarningType.ReadingUnknownVersionField);
+                            FileReport.AddWarning(value.FileName(), childElement.XName(), WarningType.ReadingUnknownVersionField);
                             continue;
                         }
 
@@ -348,7 +348,7 @@ namespace Vision.Models.Configuration.Machine.Cams
                                     FieldTag fieldTagFunction;
                                     if (!Enum.TryParse(funcElem.XName(), out fieldTagFunction))
                                     {
-                                        Warning.Process(value.FileName(), funcElem.XName(), WarningType.ReadingUnknownVersionField);
+                                        FileReport.AddWarning(value.FileName(), funcElem.XName(), WarningType.ReadingUnknownVersionField);
                                         continue;
                                     }
 
@@ -359,19 +359,19 @@ namespace Vision.Models.Configuration.Machine.Cams
                                             SysFunction camFunction;
                                             if (!Enum.TryParse(funcElem.Value, out camFunction))
                                             {
-                                                Warning.Process(value.FileName(), funcElem.XName(), WarningType.ReadingUnknownVersionFieldValue);
+                                                FileReport.AddWarning(value.FileName(), funcElem.XName(), WarningType.ReadingUnknownVersionFieldValue);
                                                 break;
                                             }
                                             AddCamFunction(camFunction);
                                             break;
                                         default:
-                                            Warning.Process(value.FileName(), fieldTagFunction.ToString(), WarningType.ReadingUnknownVersionField);
+                                            FileReport.AddWarning(value.FileName(), fieldTagFunction.ToString(), WarningType.ReadingUnknownVersionField);
                                             break;
                                     }
                                 }
                                 break;
                             default:
-                                Warning.Process(value.FileName(), fieldTag.ToString(), WarningType.ReadingUnknownVersionField);
+                                FileReport.AddWarning(value.FileName(), fieldTag.ToString(), WarningType.ReadingUnknownVersionField);
                                 break;
                         }
                     }

@@ -6,7 +6,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 	using global::Lanvemex.Components.Data;
 	using global::Lanvemex.Components.Data.IO.KnittingElements;
 	using global::Lanvemex.Components.Data.PatternData;
-	using global::Lanvemex.Components.Data.PatternData.FileReport;
+	using static global::Lanvemex.Components.Data.PatternData.FileReport;
 	using global::Lanvemex.Components.Data.PatternData.Tables;
 	using global::Lanvemex.Components.Infrastructure;
 
@@ -305,12 +305,12 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 			int? version = node.GetVersion(null);
 			if (!version.HasValue)
 			{
-				FileReporter.AddError(node.Name.LocalName, StringTable.Get(305), ErrorType.InvalidVersion, false);
+				FileReport.AddError(node.Name.LocalName, StringTable.Get(305), ErrorType.InvalidVersion, false);
 				return false;
 			}
 			if (version.Value != 20)
 			{
-				FileReporter.AddError(node.Name.LocalName, StringTable.Get(305), ErrorType.InvalidVersion, false);
+				FileReport.AddError(node.Name.LocalName, StringTable.Get(305), ErrorType.InvalidVersion, false);
 				return false;
 			}
 			foreach (XAttribute attribute in node.Attributes())
@@ -331,7 +331,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 					}
 					else
 					{
-						FileReporter.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, false);
+						FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, false);
 					}
 				}
 				else if (name == StringTable.Get(187207))
@@ -343,7 +343,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 					}
 					else
 					{
-						FileReporter.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, false);
+						FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, false);
 					}
 				}
 				else if (name == StringTable.Get(187217))
@@ -352,21 +352,21 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 					// value resets the setting as well as reporting an error.
 					if (!bool.TryParse(attribute.Value, out this.isNoFadeOutInJacquards))
 					{
-						FileReporter.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, false);
+						FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, false);
 					}
 				}
 				else if (name == StringTable.Get(187222))
 				{
 					if (!bool.TryParse(attribute.Value, out this.isNoOverwriteOfCaColor))
 					{
-						FileReporter.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, false);
+						FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, false);
 					}
 				}
 				else if (name == StringTable.Get(187227))
 				{
 					if (!bool.TryParse(attribute.Value, out this.useKnittingElementColor))
 					{
-						FileReporter.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, false);
+						FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, false);
 					}
 				}
 				else if (name == StringTable.Get(187232))
@@ -375,13 +375,13 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 					// field set to 0.
 					if (!short.TryParse(attribute.Value, out this.knittingElementOffsetX))
 					{
-						FileReporter.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, false);
+						FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidValue, false);
 					}
 				}
 				else
 				{
 					// Unrecognised attributes only warn, so loading still succeeds.
-					FileReporter.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+					FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
 				}
 			}
 			return true;

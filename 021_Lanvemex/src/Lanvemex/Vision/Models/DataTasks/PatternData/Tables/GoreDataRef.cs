@@ -5,7 +5,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 	using global::A;
 	using global::Lanvemex.Components.Data;
 	using global::Lanvemex.Components.Data.PatternData;
-	using global::Lanvemex.Components.Data.PatternData.FileReport;
+	using static global::Lanvemex.Components.Data.PatternData.FileReport;
 	using global::Lanvemex.Components.Data.PatternData.Tables;
 	using global::Lanvemex.Components.Infrastructure;
 
@@ -131,12 +131,12 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 			int? version = node.GetVersion(GoreDataRefElement.v);
 			if (!version.HasValue)
 			{
-				FileReporter.AddError(node.Name.LocalName, StringTable.Get(305), ErrorType.InvalidVersion, false);
+				FileReport.AddError(node.Name.LocalName, StringTable.Get(305), ErrorType.InvalidVersion, false);
 				return false;
 			}
 			if (version.Value != 20)
 			{
-				FileReporter.AddError(node.Name.LocalName, StringTable.Get(305), ErrorType.InvalidVersion, false);
+				FileReport.AddError(node.Name.LocalName, StringTable.Get(305), ErrorType.InvalidVersion, false);
 				return false;
 			}
 			foreach (XAttribute xattribute in node.Attributes())
@@ -155,37 +155,37 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 						// error is reported.
 						if (!bool.TryParse(xattribute.Value, out this.isBindOff))
 						{
-							FileReporter.AddError(node.Name.LocalName, xattribute.Name.LocalName, ErrorType.InvalidValue, false);
+							FileReport.AddError(node.Name.LocalName, xattribute.Name.LocalName, ErrorType.InvalidValue, false);
 						}
 						break;
 					case GoreDataRefElement.s2:
 						if (!bool.TryParse(xattribute.Value, out this.isAlignNumberOfRows))
 						{
-							FileReporter.AddError(node.Name.LocalName, xattribute.Name.LocalName, ErrorType.InvalidValue, false);
+							FileReport.AddError(node.Name.LocalName, xattribute.Name.LocalName, ErrorType.InvalidValue, false);
 						}
 						break;
 					case GoreDataRefElement.s3:
 						if (!short.TryParse(xattribute.Value, out this.numberOfRowsInGore))
 						{
-							FileReporter.AddError(node.Name.LocalName, xattribute.Name.LocalName, ErrorType.InvalidValue, false);
+							FileReport.AddError(node.Name.LocalName, xattribute.Name.LocalName, ErrorType.InvalidValue, false);
 						}
 						break;
 					case GoreDataRefElement.s4:
 						if (!short.TryParse(xattribute.Value, out this.numberOfRowsAdditional))
 						{
-							FileReporter.AddError(node.Name.LocalName, xattribute.Name.LocalName, ErrorType.InvalidValue, false);
+							FileReport.AddError(node.Name.LocalName, xattribute.Name.LocalName, ErrorType.InvalidValue, false);
 						}
 						break;
 					// Reached only by a numeric name outside 0 to 4, which Enum.TryParse still
 					// accepts.
 					default:
-						FileReporter.AddWarning(node.Name.LocalName, xattribute.Name.LocalName, WarningType.UnknownAttribute);
+						FileReport.AddWarning(node.Name.LocalName, xattribute.Name.LocalName, WarningType.UnknownAttribute);
 						break;
 					}
 				}
 				else
 				{
-					FileReporter.AddWarning(node.Name.LocalName, xattribute.Name.LocalName, WarningType.UnknownAttribute);
+					FileReport.AddWarning(node.Name.LocalName, xattribute.Name.LocalName, WarningType.UnknownAttribute);
 				}
 			}
 			return true;
