@@ -4,7 +4,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     using System.Xml.Linq;
     using static Lanvemex.Components.Data.PatternData.FileReport;
-    using Lanvemex.Components.Data.PatternData.FileReport;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
     using A;
 
     #endregion
