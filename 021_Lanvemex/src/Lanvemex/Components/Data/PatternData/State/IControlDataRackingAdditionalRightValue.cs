@@ -2,8 +2,6 @@ namespace Lanvemex.Components.Data.PatternData.State
 {
     #region Using Directives
 
-    using Lanvemex.Components.Data.Key;
-    using Lanvemex.Components.Data.Key.Collections;
     using static Lanvemex.Components.Data.PatternData.FileReport;
 
     #endregion
@@ -12,7 +10,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// A control data that has racking information like direction enumeration
     /// and also value and decimal for right side
     /// </summary>
-    public interface IControlDataRackingAdditionalRightValue : IControlDataBase
+    public partial interface IControlDataRackingAdditionalRightValue : IControlDataBase
     {
         /// <summary>
         /// Converts and adds this instance to READWRITE list
@@ -24,7 +22,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>
     /// A ReadWriteable Patter File Control Data Racking
     /// </summary>
-    public interface IControlDataRackingAdditionalRightValueRw :
+    public partial interface IControlDataRackingAdditionalRightValueRw :
         IControlDataBaseRw, IControlDataRackingAdditionalRightValue
     {
     }

@@ -2,8 +2,6 @@ namespace Lanvemex.Components.Data.PatternData.State
 {
     #region Using Directives
 
-    using Lanvemex.Components.Data.Key;
-    using Lanvemex.Components.Data.Key.Collections;
     using static Lanvemex.Components.Data.PatternData.FileReport;
 
     #endregion
@@ -13,7 +11,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// Imported patterns uses this control data to replace all old COSMOS control data
     /// Label control, message control and racking control can use this control data
     /// </summary>
-    public interface IControlDataRackingCorrection : IControlDataBase
+    public partial interface IControlDataRackingCorrection : IControlDataBase
     {
         /// <summary>
         /// Converts and adds this instance to READWRITE list
@@ -25,7 +23,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>
     /// A ReadWriteable Patter File Control Data Racking
     /// </summary>
-    public interface IControlDataRackingCorrectionRw : IControlDataBaseRw,
+    public partial interface IControlDataRackingCorrectionRw : IControlDataBaseRw,
                                                        IControlDataRackingCorrection
     {
     }

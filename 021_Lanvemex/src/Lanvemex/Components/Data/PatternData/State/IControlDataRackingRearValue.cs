@@ -2,8 +2,6 @@ namespace Lanvemex.Components.Data.PatternData.State
 {
     #region Using Directives
 
-    using Lanvemex.Components.Data.Key;
-    using Lanvemex.Components.Data.Key.Collections;
     using static Lanvemex.Components.Data.PatternData.FileReport;
 
     #endregion
@@ -12,7 +10,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// A control data that has racking information like direction enumeration
     /// and also value and decimal placement and the 1/2 and short name
     /// </summary>
-    public interface IControlDataRackingRearValue : IControlDataBase
+    public partial interface IControlDataRackingRearValue : IControlDataBase
     {
         /// <summary>
         /// The maximum racking instruction that goes with the rear value; it is compared, hashed
@@ -32,7 +30,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>
     /// A ReadWriteable Patter File Control Data Racking
     /// </summary>
-    public interface IControlDataRackingRearValueRw : IControlDataBaseRw,
+    public partial interface IControlDataRackingRearValueRw : IControlDataBaseRw,
                                                       IControlDataRackingRearValue
     {
         /// <summary>

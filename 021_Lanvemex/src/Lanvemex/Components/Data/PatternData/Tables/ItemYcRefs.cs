@@ -1,15 +1,13 @@
 using JetBrains.Annotations;
-using Lanvemex.Checks;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.ILanvemexInfrastructure.Logging;
 using System;
 using System.Collections.Generic;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     // YarnCarriers only
-    public interface ITableItemYc : 
+    public partial interface ITableItemYc : 
         ITableItemBase,
         IDataContract,
         ILanvemexCloneable<ITableItemBase>,
@@ -291,7 +289,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// Writable yarn carrier; type and cabinet width are read-only and set only together through
     /// SetTypeAndCabinetWidth.
     /// </summary>
-    public interface ITableItemYcRw : 
+    public partial interface ITableItemYcRw : 
         ITableItemBaseRw,
         IDataContract,
         ILanvemexCloneable<ITableItemBaseRw>

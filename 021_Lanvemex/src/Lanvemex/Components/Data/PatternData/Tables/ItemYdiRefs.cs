@@ -1,8 +1,6 @@
 using JetBrains.Annotations;
-using Lanvemex.Checks;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.ILanvemexInfrastructure.Logging;
 using System;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
@@ -10,7 +8,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// <summary>
     /// Read-only yd index item; edit through GetWriteable.
     /// </summary>
-    public interface ITableItemYdi : 
+    public partial interface ITableItemYdi : 
         ITableItemBase,
         IDataContract,
         ILanvemexCloneable<ITableItemBase>,
@@ -47,7 +45,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// <summary>
     /// Writable yd index item; only the name and the positions can be set.
     /// </summary>
-    public interface ITableItemYdiRw : 
+    public partial interface ITableItemYdiRw : 
         ITableItemBaseRw,
         IDataContract,
         ILanvemexCloneable<ITableItemBaseRw>
