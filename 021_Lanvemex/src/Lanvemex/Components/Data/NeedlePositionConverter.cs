@@ -2,10 +2,7 @@ namespace Lanvemex.Components.Data
 {
 	using System;
 	using System.Runtime.CompilerServices;
-	using Net32;
-	using Lanvemex.Config;
 	using Lanvemex.Resources;
-	using Lanvemex.Resources.String;
 
 	/// <summary>
 	/// Converts needle positions and ranges between the NIC32 scale and the needle scale, where one

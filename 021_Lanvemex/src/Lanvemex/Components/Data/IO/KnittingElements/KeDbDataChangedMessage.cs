@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Linq;
 
-using Lanvemex.Components.Data.KE.Resources;
 using Lanvemex.Components.Infrastructure;
 
 

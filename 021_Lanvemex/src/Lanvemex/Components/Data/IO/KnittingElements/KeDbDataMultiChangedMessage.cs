@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 
-using Lanvemex.Components.Data.KE.Resources;
 using Lanvemex.Components.Infrastructure;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Xml.Linq;
 
-using Lanvemex.Components.Data.KE.Resources;
 
 
 namespace Lanvemex.Components.Data.KE.Helper

@@ -1,6 +1,4 @@
 using JetBrains.Annotations;
-using Lanvemex.Bias;
-using Lanvemex.WpfHelper;
 
 namespace Lanvemex.Components.Data.PatternData.Shape {
 	/// <summary>Defines positions of texts.</summary>

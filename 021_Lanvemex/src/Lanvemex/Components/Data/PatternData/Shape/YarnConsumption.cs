@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using JetBrains.Annotations;
-using Lanvemex.Bias;
 
 namespace Lanvemex.Components.Data.PatternData.Shape {
 	/// <summary>Collect all yarn number of a shape with percent value and shape weight.</summary>

@@ -1,7 +1,4 @@
-using Lanvemex.Bias;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Needs;
-using Lanvemex.WpfHelper;
 
 namespace Lanvemex.Components.Data.PatternData.Start {
 	/// <summary>

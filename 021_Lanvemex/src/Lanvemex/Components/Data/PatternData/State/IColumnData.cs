@@ -1,10 +1,6 @@
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
-using Lanvemex.Bias;
-using Lanvemex.Diagnostics;
-using Lanvemex.Needs;
-using Lanvemex.Utilities;
 
 namespace Lanvemex.Components.Data.PatternData.State {
 	/// <summary>

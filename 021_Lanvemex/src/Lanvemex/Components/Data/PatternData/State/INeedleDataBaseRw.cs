@@ -1,10 +1,4 @@
 using System;
-using Lanvemex.Components.Data.PatternData.State.ColorAllocation;
-using Lanvemex.Components.Data.PatternData.State.Expanding;
-using Lanvemex.Components.Data.PatternData.State.Frame;
-using Lanvemex.Components.Data.PatternData.State.Jacquard;
-using Lanvemex.Components.Data.PatternData.State.Stitch;
-using Lanvemex.Components.Data.PatternData.State.YarnCarrier;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {

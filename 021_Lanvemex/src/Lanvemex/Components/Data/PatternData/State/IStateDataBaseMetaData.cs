@@ -1,10 +1,5 @@
 namespace Lanvemex.Components.Data.PatternData.State
 {
-  using Lanvemex.Math.Definitions.Coordinates;
-  using Lanvemex.Math.Definitions.DoubleCoordinates;
-  using Lanvemex.Math.Definitions.ColorCoordinates;
-  using Lanvemex.Math.Definitions.ShortCoordinates;
-  using Lanvemex.Math.Definitions.BinaryCoordinates;
 
   /// <summary>base interface of all state meta data objects like region meta data, design state meta data or technic state</summary>
   public interface IStateDataBaseMetaData : IMetaData, ILanvemexCloneable<IStateDataBaseMetaData>

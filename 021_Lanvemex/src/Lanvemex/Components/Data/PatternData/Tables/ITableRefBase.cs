@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using JetBrains.Annotations;
-using Lanvemex.Components.Data.PatternData.Computing;
 using Lanvemex.Components.Data.PatternData.Shape;
 
 namespace Lanvemex.Components.Data.PatternData.Tables

@@ -1,4 +1,3 @@
-using Lanvemex.Common;
 
 namespace Lanvemex.Components.Data.PatternData.Tables {
   /// <summary>
