@@ -25,7 +25,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
             try
             {
                 var dataArray = File.ReadAllBytes(info.FullName);
-                var metaBlock = KnittingElementMetaBlock.Default();
+                var metaBlock = new KnittingElementMetaBlock();
 
                 // Starting value of the result flag. When the zip branch is skipped, it decides on
                 // its own.
@@ -35,7 +35,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
                 if (dataArray[ConstantTable.GetInt32(272)] != ConstantTable.GetInt32(276) ||
                     dataArray[ConstantTable.GetInt32(280)] != ConstantTable.GetInt32(284))
                 {
-                    using (var zip = ZipFile.Read(dataArray))
+                    using (var zip = ZipFile.Read(new MemoryStream(dataArray)))
                     {
                         var metaEntry = zip.FirstOrDefault(entry => entry.FileName.EndsWith(StringTable.Get(492)));
 
@@ -47,7 +47,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
                                 // Extract leaves the stream at its end, so it must be repositioned
                                 // before parsing.
                                 var length = xml.Seek(ConstantTable.GetInt32(288), (SeekOrigin)ConstantTable.GetInt32(292));
-                                success = metaBlock.ParseFromXml(xml);
+                                success = metaBlock.Load(xml);
                             }
                         }
                     }
@@ -58,9 +58,9 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
                     return null;
                 }
 
-                // Unlike the shape provider, ThumbnailBase64 is passed straight to the stream with
+                // Unlike the shape provider, Thumbnail is passed straight to the stream with
                 // no null test.
-                using (var mem = new MemoryStream(metaBlock.ThumbnailBase64))
+                using (var mem = new MemoryStream(metaBlock.Thumbnail))
                 {
                     // Clone detaches the bitmap from the stream, which is disposed on return.
                     return (System.Drawing.Bitmap)System.Drawing.Bitmap.FromStream(mem).Clone();

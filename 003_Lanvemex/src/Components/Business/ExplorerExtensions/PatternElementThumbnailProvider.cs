@@ -48,7 +48,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 							entry.Extract(memoryStream);
 							memoryStream.Seek(0, SeekOrigin.Begin);
 
-							dataRead = meta.TryReadMetaData(memoryStream);
+							dataRead = meta.Load(memoryStream);
 						}
 					}
 				}

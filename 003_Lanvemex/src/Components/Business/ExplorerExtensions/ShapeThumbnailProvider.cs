@@ -33,7 +33,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
             try
             {
                 var dataArray = File.ReadAllBytes(info.FullName);
-                var metaBlock = ShapeMetaBlock.Default();
+                var metaBlock = new ShapeMetaBlock();
 
                 // Starting value of the result flag, read from the table. If the zip branch is
                 // skipped, this value alone decides whether a thumbnail is built.
@@ -44,7 +44,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
                 if (dataArray[ConstantTable.GetInt32(132)] != ConstantTable.GetInt32(136) ||
                     dataArray[ConstantTable.GetInt32(140)] != ConstantTable.GetInt32(144))
                 {
-                    using (var zip = ZipFile.Read(dataArray))
+                    using (var zip = ZipFile.Read(new MemoryStream(dataArray)))
                     {
                         // The first entry whose name ends with the metadata file name wins.
                         // Without such an entry, success keeps its starting value.
@@ -56,9 +56,9 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
                             {
                                 metaEntry.Extract(xml);
                                 // Extract leaves the stream at its end, so it must be repositioned
-                                // before ParseFromXml reads it.
+                                // before Load reads it.
                                 var length = xml.Seek(ConstantTable.GetInt32(148), (SeekOrigin)ConstantTable.GetInt32(152));
-                                success = metaBlock.ParseFromXml(xml);
+                                success = metaBlock.Load(xml);
                             }
                         }
                     }
@@ -71,9 +71,9 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 
                 // A shape file may carry no thumbnail. In that case the method falls through and
                 // returns null.
-                if (metaBlock.ThumbnailBase64 != null)
+                if (metaBlock.Thumbnail != null)
                 {
-                    using (var mem = new MemoryStream(metaBlock.ThumbnailBase64))
+                    using (var mem = new MemoryStream(metaBlock.Thumbnail))
                     {
                         // GDI+ needs the source stream for the bitmap's whole lifetime. Clone
                         // copies the image so the returned bitmap outlives the disposed stream.

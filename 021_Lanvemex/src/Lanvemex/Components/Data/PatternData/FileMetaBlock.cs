@@ -9,7 +9,7 @@ using System.Xml.Linq;
 
 namespace Lanvemex.Components.Data.PatternData
 {
-    internal static class FileMetaBlock
+    public static class FileMetaBlock
     {
         /// <summary>
         /// Encodes through GDI+ at JPEG quality 90, matching the WPF overload below.
