@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.WpfHelper;
 
 namespace Lanvemex.Components.Data.PatternData.Start {
 	/// <summary>
