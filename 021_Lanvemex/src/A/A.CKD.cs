@@ -26,7 +26,7 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 
 	private YGD state;
 
-	private readonly Dictionary<ControlDataKind, TGD> controlData = new Dictionary<ControlDataKind, TGD>();
+	private readonly Dictionary<ControlDataKind, ControlDataBase> controlData = new Dictionary<ControlDataKind, ControlDataBase>();
 
 	public YGD State
 	{
@@ -103,7 +103,7 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 
 	public IControlDataBase Get(ControlDataKind kind)
 	{
-		TGD value = default(TGD);
+		ControlDataBase value = default(ControlDataBase);
 		if (XDB.J(controlData, kind, ref value))
 		{
 			return value;
@@ -119,7 +119,7 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 
 	public T Get<T>(ControlDataKind kind) where T : IControlDataBase
 	{
-		TGD value = default(TGD);
+		ControlDataBase value = default(ControlDataBase);
 		if (XDB.J(controlData, kind, ref value))
 		{
 			return (T)(object)value;
@@ -141,11 +141,11 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 		{
 			if (clone)
 			{
-				UUK.J(controlData, kind, (TGD)(object)NKZ.J(item));
+				UUK.J(controlData, kind, (ControlDataBase)(object)NKZ.J(item));
 			}
 			else
 			{
-				UUK.J(controlData, kind, (TGD)(object)item);
+				UUK.J(controlData, kind, (ControlDataBase)(object)item);
 			}
 		}
 		RDB.J(state);
@@ -212,9 +212,9 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 		for (int i = CUJ.J(407932); i < kinds.Length; i += CUJ.J(407936))
 		{
 			ControlDataKind kind = kinds[i];
-			TGD item = (TGD)(object)KDB.J(this, kind);
+			ControlDataBase item = (ControlDataBase)(object)KDB.J(this, kind);
 			// Each item is copied, so source and target share no control-data objects.
-			UUK.J(target.controlData, kind, (TGD)(object)MDB.J(item));
+			UUK.J(target.controlData, kind, (ControlDataBase)(object)MDB.J(item));
 		}
 	}
 
@@ -236,12 +236,12 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 			EIA.J(targetNode, (Enum)(ColumnElement)CUJ.J(407988), (object)num);
 			if (num == CUJ.J(407992))
 			{
-				Dictionary<ControlDataKind, TGD>.Enumerator enumerator = RJB.J(controlData);
+				Dictionary<ControlDataKind, ControlDataBase>.Enumerator enumerator = RJB.J(controlData);
 				try
 				{
 					while (DJB.J(ref enumerator))
 					{
-						KeyValuePair<ControlDataKind, TGD> current = YJB.J(ref enumerator);
+						KeyValuePair<ControlDataKind, ControlDataBase> current = YJB.J(ref enumerator);
 						targetNode.Add(ABK.J(EBK.J(ref current), schema, OQR.J(JCY.J(JJB.J(ref current).ToString()))));
 					}
 				}
@@ -274,10 +274,10 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 			{
 				XElement current = enumerator.Current;
 				ControlDataKind value;
-				TGD item;
+				ControlDataBase item;
 				if (Enum.TryParse<ControlDataKind>(XCY.J(NCY.J(current)), out value))
 				{
-					item = (TGD)(object)YBK.J(UMN.J(TDB.J(state), value));
+					item = (ControlDataBase)(object)YBK.J(UMN.J(TDB.J(state), value));
 				}
 				else
 				{
@@ -289,7 +289,7 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 						TCY.J(XCY.J(NCY.J(node)), XCY.J(NCY.J(current)), (ErrorType)CUJ.J(408012), CUJ.J(408016) != 0);
 						continue;
 					}
-					item = (TGD)(object)YBK.J(UMN.J(TDB.J(state), value));
+					item = (ControlDataBase)(object)YBK.J(UMN.J(TDB.J(state), value));
 				}
 				// One child that fails to load aborts the whole column load.
 				if (!JBK.J(item, current))

@@ -950,17 +950,17 @@ namespace A
                                         var controlDataList = new List<IControlDataBaseRw>();
                                         foreach (var item in childNode.Elements())
                                         {
-                                            TGD dictionaryEntry;
+                                            ControlDataBase dictionaryEntry;
                                             if (Enum.TryParse(item.Name.ToString(), out ControlDataKind controlDataKind))
                                             {
                                                 // The dictionary hands out a shared entry per kind.
                                                 // It is loaded and then cloned, so each array
                                                 // element is its own instance.
-                                                dictionaryEntry = (TGD)dictionary[controlDataKind].get();
+                                                dictionaryEntry = (ControlDataBase)dictionary[controlDataKind].get();
                                             }
                                             else if (Enum.TryParse(item.Name.ToString().Substring(1), out controlDataKind))
                                             {
-                                                dictionaryEntry = (TGD)dictionary[controlDataKind].get();
+                                                dictionaryEntry = (ControlDataBase)dictionary[controlDataKind].get();
                                             }
                                             else
                                             {

@@ -15,7 +15,7 @@ namespace A
     /// Holds the check-area offset entries for one pattern, keyed by offset kind, so each kind
     /// appears at most once.
     /// </summary>
-    internal sealed class ControlDataCheckAreaYcOffset : TGD, IControlDataCheckAreaYcOffset, IControlDataCheckAreaYcOffsetRw
+    internal sealed class ControlDataCheckAreaYcOffset : ControlDataBase, IControlDataCheckAreaYcOffset, IControlDataCheckAreaYcOffsetRw
     {
         /// <summary>
         /// One entry per kind; adding a second entry of the same kind replaces the first.
@@ -147,7 +147,7 @@ namespace A
                         // An empty object adds no child elements and so yields null below.
                         if (!IsEmpty)
                         {
-                            base.ZA(schema.Version, targetNode);
+                            base.SaveTemplateAttributes(schema.Version, targetNode);
                             foreach (var checkAreaYcOffsetData in checkAreaYcOffsetDataDictionary.Values)
                             {
                                 var paramNode = SaveParam(schema, new XElement("CheckAreaYcOffsetParam"), checkAreaYcOffsetData);
@@ -188,7 +188,7 @@ namespace A
                     {
                         // HC must run before the IsEmpty check, since it is the step that can set
                         // the empty flag from the node.
-                        HC(version.Value, node);
+                        LoadTemplateAttributes(version.Value, node);
                         if (!IsEmpty)
                         {
                             foreach (var currentNode in node.Elements())
@@ -247,14 +247,14 @@ namespace A
                 int? other = obj as int?;
                 if (other.HasValue)
                 {
-                    return GP(other.Value);
+                    return EqualsValue(other.Value);
                 }
                 return false;
             }
             return this == a;
         }
 
-        public override bool GP(int a)
+        public override bool EqualsValue(int a)
         {
             throw new NotSupportedException("ControlData CheckAreaYcOffset: Not implemented");
         }
@@ -278,7 +278,7 @@ namespace A
                     return null;
                 case PatternVersion.VERSION015:
                     {
-                        base.ZA(schema.Version, paramNode);
+                        base.SaveTemplateAttributes(schema.Version, paramNode);
                         paramNode.SetAttributeValue("CheckAreaYcOffset", data.Type);
                         paramNode.SetAttributeValue("IsOffsetYc", data.Mode);
                     }

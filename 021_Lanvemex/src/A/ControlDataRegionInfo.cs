@@ -9,7 +9,7 @@ namespace A
     /// A placeholder control kind: it stores nothing, loads and saves as a no-op, and compares
     /// equal to everything.
     /// </summary>
-    internal sealed class ControlDataRegionInfo : TGD, IControlDataRegionInfo, IControlDataRegionInfoRw
+    internal sealed class ControlDataRegionInfo : ControlDataBase, IControlDataRegionInfo, IControlDataRegionInfoRw
     {
         public ControlDataRegionInfo() : base(false)
         {
@@ -67,7 +67,7 @@ namespace A
             return true;
         }
 
-        public override bool GP(int a)
+        public override bool EqualsValue(int a)
         {
             return true;
         }

@@ -11,7 +11,7 @@ namespace A
     /// <summary>
     /// Holds a single integer row number for a pattern.
     /// </summary>
-    internal sealed class ControlDataSintralRowNo : TGD, IControlDataSintralRowNo, IControlDataSintralRowNoRw
+    internal sealed class ControlDataSintralRowNo : ControlDataBase, IControlDataSintralRowNo, IControlDataSintralRowNoRw
     {
         private int number;
 
@@ -93,7 +93,7 @@ namespace A
                     {
                         if (!IsEmpty)
                         {
-                            base.ZA(schema.Version, targetNode);
+                            base.SaveTemplateAttributes(schema.Version, targetNode);
                             // The value goes into an attribute, not a child element.
                             targetNode.SetAttributeValue("SintralRowNo", this.number);
                         }
@@ -122,7 +122,7 @@ namespace A
             {
                 case PatternVersion.VERSION015:
                     {
-                        HC(version.Value, node);
+                        LoadTemplateAttributes(version.Value, node);
                         if (!IsEmpty)
                         {
                             foreach (var attr in node.Attributes())
@@ -176,7 +176,7 @@ namespace A
                 int? other = obj as int?;
                 if (other.HasValue)
                 {
-                    return GP(other.Value);
+                    return EqualsValue(other.Value);
                 }
                 return false;
             }
@@ -186,7 +186,7 @@ namespace A
         /// <summary>
         /// Matches on the raw number only, whatever the empty flag says.
         /// </summary>
-        public override bool GP(int a)
+        public override bool EqualsValue(int a)
         {
             return a == this.number;
         }

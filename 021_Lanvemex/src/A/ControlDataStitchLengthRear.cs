@@ -13,7 +13,7 @@ namespace A
 	/// Control-data entry that holds one stitch-length key for the rear bed and compares by that
 	/// key together with the TJB.J flag.
 	/// </summary>
-	internal sealed class ControlDataStitchLengthRear : TGD, IControlDataStitchLengthRear, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataStitchLengthRearRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+	internal sealed class ControlDataStitchLengthRear : ControlDataBase, IControlDataStitchLengthRear, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataStitchLengthRearRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
 	{
 		private enum AttributeName
 		{
@@ -64,7 +64,7 @@ namespace A
 		/// </summary>
 		public IControlDataStitchLengthRearRw GetWriteable()
 		{
-			if (WA)
+			if (IsWriteable)
 			{
 				return (IControlDataStitchLengthRearRw)MDB.J(this);
 			}
@@ -97,7 +97,7 @@ namespace A
 				EIA.J(targetNode, AttributeName.v, version);
 				if (version == 1)
 				{
-					base.ZA(version, targetNode);
+					base.SaveTemplateAttributes(version, targetNode);
 					// The key is written only when TJB.J is false, and the base attributes are
 					// written first in every case.
 					if (!TJB.J(this))
@@ -119,7 +119,7 @@ namespace A
 			}
 			if (CKY.J(ref version) == 1)
 			{
-				HC(XMY.J(ref version), node);
+				LoadTemplateAttributes(XMY.J(ref version), node);
 				if (!TJB.J(this))
 				{
 					using (IEnumerator<XAttribute> enumerator = XVY.J(NVY.J(node)))
@@ -179,14 +179,14 @@ namespace A
 				int? value = obj as int?;
 				if (NMY.J(ref value))
 				{
-					return GP(XMY.J(ref value));
+					return EqualsValue(XMY.J(ref value));
 				}
 				return false;
 			}
 			return this == other;
 		}
 
-		public override bool GP(int value)
+		public override bool EqualsValue(int value)
 		{
 			return value == key.Key;
 		}

@@ -13,7 +13,7 @@ namespace A
 	/// Second front-bed stitch-length key, stored under a plain "Key" attribute rather than an
 	/// enum-named attribute.
 	/// </summary>
-	internal sealed class ControlDataStitchLengthSecondFront : TGD, IControlDataStitchLengthSecondFront, IControlDataStitchLengthFront, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataStitchLengthSecondFrontRw, IControlDataStitchLengthFrontRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+	internal sealed class ControlDataStitchLengthSecondFront : ControlDataBase, IControlDataStitchLengthSecondFront, IControlDataStitchLengthFront, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataStitchLengthSecondFrontRw, IControlDataStitchLengthFrontRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
 	{
 		private Key16 key;
 
@@ -51,7 +51,7 @@ namespace A
 
 		public IControlDataStitchLengthSecondFrontRw GetWriteable()
 		{
-			if (WA)
+			if (IsWriteable)
 			{
 				return (IControlDataStitchLengthSecondFrontRw)MDB.J(this);
 			}
@@ -93,7 +93,7 @@ namespace A
 					// the rear entry, which always writes its base attributes.
 					if (!TJB.J(this))
 					{
-						base.ZA(version, targetNode);
+						base.SaveTemplateAttributes(version, targetNode);
 						DCY.J(targetNode, JCY.J("Key"), key);
 					}
 				}
@@ -125,7 +125,7 @@ namespace A
 			}
 			if (CKY.J(ref version) == 1)
 			{
-				HC(XMY.J(ref version), node);
+				LoadTemplateAttributes(XMY.J(ref version), node);
 				if (!TJB.J(this))
 				{
 					using (IEnumerator<XAttribute> enumerator = XVY.J(NVY.J(node)))
@@ -171,14 +171,14 @@ namespace A
 				int? value = obj as int?;
 				if (NMY.J(ref value))
 				{
-					return GP(XMY.J(ref value));
+					return EqualsValue(XMY.J(ref value));
 				}
 				return false;
 			}
 			return this == other;
 		}
 
-		public override bool GP(int value)
+		public override bool EqualsValue(int value)
 		{
 			return value == key.Key;
 		}

@@ -12,7 +12,7 @@ namespace A
 	/// <summary>
 	/// Second rear-bed stitch-length key, saved and loaded exactly as the second front entry is.
 	/// </summary>
-	internal sealed class ControlDataStitchLengthSecondRear : TGD, IControlDataStitchLengthSecondRear, IControlDataStitchLengthRear, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataStitchLengthSecondRearRw, IControlDataStitchLengthRearRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+	internal sealed class ControlDataStitchLengthSecondRear : ControlDataBase, IControlDataStitchLengthSecondRear, IControlDataStitchLengthRear, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataStitchLengthSecondRearRw, IControlDataStitchLengthRearRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
 	{
 		private Key16 key;
 
@@ -50,7 +50,7 @@ namespace A
 
 		public IControlDataStitchLengthSecondRearRw GetWriteable()
 		{
-			if (WA)
+			if (IsWriteable)
 			{
 				return (IControlDataStitchLengthSecondRearRw)MDB.J(this);
 			}
@@ -92,7 +92,7 @@ namespace A
 					// CZL.J to judge.
 					if (!TJB.J(this))
 					{
-						base.ZA(version, targetNode);
+						base.SaveTemplateAttributes(version, targetNode);
 						DCY.J(targetNode, JCY.J("Key"), key);
 					}
 				}
@@ -121,7 +121,7 @@ namespace A
 			}
 			if (CKY.J(ref version) == 1)
 			{
-				HC(XMY.J(ref version), node);
+				LoadTemplateAttributes(XMY.J(ref version), node);
 				if (!TJB.J(this))
 				{
 					using (IEnumerator<XAttribute> enumerator = XVY.J(NVY.J(node)))
@@ -167,14 +167,14 @@ namespace A
 				int? value = obj as int?;
 				if (NMY.J(ref value))
 				{
-					return GP(XMY.J(ref value));
+					return EqualsValue(XMY.J(ref value));
 				}
 				return false;
 			}
 			return this == other;
 		}
 
-		public override bool GP(int value)
+		public override bool EqualsValue(int value)
 		{
 			return value == key.Key;
 		}

@@ -13,7 +13,7 @@ namespace A
 	/// Entry that holds a single Stroke instruction and compares by its value together with the
 	/// TJB.J flag.
 	/// </summary>
-	internal sealed class ControlDataStroke : TGD, IControlDataStroke, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataStrokeRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+	internal sealed class ControlDataStroke : ControlDataBase, IControlDataStroke, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataStrokeRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
 	{
 		private enum AttributeName
 		{
@@ -57,7 +57,7 @@ namespace A
 
 		public IControlDataStrokeRw GetWriteable()
 		{
-			if (WA)
+			if (IsWriteable)
 			{
 				return (IControlDataStrokeRw)MDB.J(this);
 			}
@@ -89,7 +89,7 @@ namespace A
 				EIA.J(targetNode, AttributeName.v, version);
 				if (version == 1)
 				{
-					base.ZA(version, targetNode);
+					base.SaveTemplateAttributes(version, targetNode);
 					if (!TJB.J(this))
 					{
 						// The instruction is written only when TJB.J is false, after the base
@@ -111,7 +111,7 @@ namespace A
 			}
 			if (CKY.J(ref version) == 1)
 			{
-				HC(XMY.J(ref version), node);
+				LoadTemplateAttributes(XMY.J(ref version), node);
 				if (!TJB.J(this))
 				{
 					using (IEnumerator<XAttribute> enumerator = XVY.J(NVY.J(node)))
@@ -170,14 +170,14 @@ namespace A
 				if (NMY.J(ref value))
 				{
 					// A boxed int matches when it equals the enum's underlying value.
-					return GP(XMY.J(ref value));
+					return EqualsValue(XMY.J(ref value));
 				}
 				return false;
 			}
 			return this == other;
 		}
 
-		public override bool GP(int value)
+		public override bool EqualsValue(int value)
 		{
 			return value == (int)stroke;
 		}

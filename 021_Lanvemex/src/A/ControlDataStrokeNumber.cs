@@ -12,7 +12,7 @@ namespace A
 	/// Entry that holds a ushort stroke number, saved under the same "Key" attribute that the key
 	/// entries use.
 	/// </summary>
-	internal sealed class ControlDataStrokeNumber : TGD, IControlDataStrokeNumber, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataStrokeNumberRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+	internal sealed class ControlDataStrokeNumber : ControlDataBase, IControlDataStrokeNumber, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataStrokeNumberRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
 	{
 		private ushort number;
 
@@ -51,7 +51,7 @@ namespace A
 
 		public IControlDataStrokeNumberRw GetWriteable()
 		{
-			if (WA)
+			if (IsWriteable)
 			{
 				return (IControlDataStrokeNumberRw)MDB.J(this);
 			}
@@ -82,7 +82,7 @@ namespace A
 				{
 					if (!TJB.J(this))
 					{
-						base.ZA(version, targetNode);
+						base.SaveTemplateAttributes(version, targetNode);
 						// The number is stored under "Key", so a stroke-number node reads like a
 						// key node.
 						DCY.J(targetNode, JCY.J("Key"), number);
@@ -110,7 +110,7 @@ namespace A
 			}
 			if (CKY.J(ref version) == 1)
 			{
-				HC(XMY.J(ref version), node);
+				LoadTemplateAttributes(XMY.J(ref version), node);
 				if (!TJB.J(this))
 				{
 					using (IEnumerator<XAttribute> enumerator = XVY.J(NVY.J(node)))
@@ -156,14 +156,14 @@ namespace A
 				int? value = obj as int?;
 				if (NMY.J(ref value))
 				{
-					return GP(XMY.J(ref value));
+					return EqualsValue(XMY.J(ref value));
 				}
 				return false;
 			}
 			return this == other;
 		}
 
-		public override bool GP(int value)
+		public override bool EqualsValue(int value)
 		{
 			// The ushort is widened to int, so no negative int can ever match.
 			return value == number;

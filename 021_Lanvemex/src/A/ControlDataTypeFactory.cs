@@ -8,7 +8,7 @@ namespace A
     /// </summary>
     internal static class ControlDataTypeFactory
     {
-        public static TGD Create(Lanvemex.Components.Data.PatternData.State.ControlDataKind kind)
+        public static ControlDataBase Create(Lanvemex.Components.Data.PatternData.State.ControlDataKind kind)
         {
             // Each kind needs a case here. Kinds with no case, including RegionInfo, throw, so a
             // new kind must be added here before it can be loaded.

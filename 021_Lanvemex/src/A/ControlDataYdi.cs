@@ -10,7 +10,7 @@ namespace A {
     /// <summary>
     ///     Represents a Ctrl (YDI) data object.
     /// </summary>
-    internal sealed class ControlDataYdi : TGD, IControlDataYdi, IControlDataYdiRw {
+    internal sealed class ControlDataYdi : ControlDataBase, IControlDataYdi, IControlDataYdiRw {
         #region Members
 
         private Key16 key;
@@ -41,7 +41,7 @@ namespace A {
         /// <returns>A writeable version of the current instance.</returns>
         public IControlDataYdiRw GetWriteable()
         {
-            return get_WA() ? (IControlDataYdiRw) MDB.J(this) : this;
+            return IsWriteable ? (IControlDataYdiRw) MDB.J(this) : this;
         }
 
         #endregion
@@ -91,7 +91,7 @@ namespace A {
                 // Only the matching version writes the base attributes and the key; any other
                 // version gets only the version attribute.
                 if (version == CUJ.J(419320)) {
-                    base.ZA(version, targetNode);
+                    base.SaveTemplateAttributes(version, targetNode);
                     if (!TJB.J(this)) {
                         EIA.J(targetNode, (AttributeKey) CUJ.J(419324), key);
                     }
@@ -105,7 +105,7 @@ namespace A {
             var version = EIA.J(node, (AttributeKey) CUJ.J(419328));
             if (version.HasValue) {
                 if (version.Value == CUJ.J(419332)) {
-                    HC(version.Value, node);
+                    LoadTemplateAttributes(version.Value, node);
                     if (!TJB.J(this)) {
                         foreach (var attribute in NVY.J(node)) {
                             AttributeKey name;
@@ -143,7 +143,7 @@ namespace A {
             if (other == null) {
                 var number = obj as int?;
                 if (number.HasValue) {
-                    return GP(number.Value);
+                    return EqualsValue(number.Value);
                 } else {
                     return CUJ.J(419376) != 0;
                 }
@@ -152,7 +152,7 @@ namespace A {
             }
         }
 
-        public override bool GP(int value) {
+        public override bool EqualsValue(int value) {
             return value == key.Key;
         }
 

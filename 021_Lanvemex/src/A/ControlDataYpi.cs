@@ -10,7 +10,7 @@ namespace A {
     /// <summary>
     ///     Represents a Ctrl (YPI) data object.
     /// </summary>
-    internal sealed class ControlDataYpi : TGD, IControlDataYpi, IControlDataYpiRw {
+    internal sealed class ControlDataYpi : ControlDataBase, IControlDataYpi, IControlDataYpiRw {
         #region Members
 
         private Key16 key;
@@ -41,7 +41,7 @@ namespace A {
         /// <returns>A writeable version of the current instance.</returns>
         public IControlDataYpiRw GetWriteable()
         {
-            return get_WA() ? (IControlDataYpiRw) MDB.J(this) : this;
+            return IsWriteable ? (IControlDataYpiRw) MDB.J(this) : this;
         }
 
         #endregion
@@ -88,7 +88,7 @@ namespace A {
                     // Base attributes and the key are written only when TJB.J is false for this
                     // instance.
                     if (!TJB.J(this)) {
-                        base.ZA(version, targetNode);
+                        base.SaveTemplateAttributes(version, targetNode);
                         DCY.J(targetNode, JCY.J(HUJ.J(186917)), key);
                     }
                 } else {
@@ -110,7 +110,7 @@ namespace A {
             var version = EIA.J(node, (Enum) null);
             if (version.HasValue) {
                 if (version.Value == CUJ.J(419424)) {
-                    HC(version.Value, node);
+                    LoadTemplateAttributes(version.Value, node);
                     if (!TJB.J(this)) {
                         foreach (var attribute in NVY.J(node)) {
                             var name = XCY.J(RVY.J(attribute));
@@ -155,7 +155,7 @@ namespace A {
                 var number = obj as int?;
                 if (number.HasValue)
                 {
-                    return GP(number.Value);
+                    return EqualsValue(number.Value);
                 }
                 else
                 {
@@ -168,7 +168,7 @@ namespace A {
             }
         }
 
-        public override bool GP(int value) {
+        public override bool EqualsValue(int value) {
             return value == key.Key;
         }
 

@@ -19,7 +19,7 @@ namespace A
     {
         private readonly WeakEvent tableItemChanged = new WeakEvent();
         private TargetRowKind targetRowKind;
-        private readonly Dictionary<ControlDataKind, TGD> controlData = new Dictionary<ControlDataKind, TGD>();
+        private readonly Dictionary<ControlDataKind, ControlDataBase> controlData = new Dictionary<ControlDataKind, ControlDataBase>();
         private readonly WeakEvent controlDataCollectionChanged = new WeakEvent();
         private DataColor itemColor = DataColor.Empty;
         private string description = string.Empty;
@@ -256,7 +256,7 @@ namespace A
             if (!this.controlData.ContainsKey(value.Kind))
             {
                 this.ZA<IControlDataBaseRw>(null, value, ControlDataChangeType.Add);
-                this.controlData[value.Kind] = (TGD) value;
+                this.controlData[value.Kind] = (ControlDataBase) value;
                 this.cap?.SetModified();
                 this.OnControlDataCollectionChanged(ControlDataChangeType.Add, value);
             }
@@ -274,7 +274,7 @@ namespace A
 
         public void ClearAllControlData()
         {
-            this.controlData.ToList<KeyValuePair<ControlDataKind, TGD>>().ForEach(new Action<KeyValuePair<ControlDataKind, TGD>>(this.RemoveControlData));
+            this.controlData.ToList<KeyValuePair<ControlDataKind, ControlDataBase>>().ForEach(new Action<KeyValuePair<ControlDataKind, ControlDataBase>>(this.RemoveControlData));
         }
 
         public override void CopyTo(ITableItemRefBase item, bool withKey)
@@ -296,7 +296,7 @@ namespace A
             a.ZIndex = this.zIndex;
             a.KnittingRangeTypeKey = this.knittingRangeTypeKey;
             a.ClearAllControlData();
-            foreach (TGD tgd in this.controlData.Values)
+            foreach (ControlDataBase tgd in this.controlData.Values)
             {
                 a.SetControlDataValue(tgd.LanvemexClone());
             }
@@ -317,7 +317,7 @@ namespace A
             this.controlDataCollectionChanged.Raise(new object[] { this, new EventArgs<ControlDataChangeType, IControlDataBaseRw>(a, b) });
         }
 
-        private void RemoveControlData(KeyValuePair<ControlDataKind, TGD> a)
+        private void RemoveControlData(KeyValuePair<ControlDataKind, ControlDataBase> a)
         {
             this.RemoveControlDataValue(a.Value);
         }
@@ -380,26 +380,26 @@ namespace A
                 switch (changeType.Value)
                 {
                     case ControlDataChangeType.Add:
-                        if (((IDataTaskRef<TGD>) dataTaskRef).Redo != null)
+                        if (((IDataTaskRef<ControlDataBase>) dataTaskRef).Redo != null)
                         {
                             if (processType == ProcessType.Execute)
                             {
-                                this.SetControlDataValue(((IDataTaskRef<TGD>) dataTaskRef).Redo);
+                                this.SetControlDataValue(((IDataTaskRef<ControlDataBase>) dataTaskRef).Redo);
                                 return;
                             }
-                            this.RemoveControlDataValue(((IDataTaskRef<TGD>) dataTaskRef).Redo);
+                            this.RemoveControlDataValue(((IDataTaskRef<ControlDataBase>) dataTaskRef).Redo);
                         }
                         return;
 
                     case ControlDataChangeType.Remove:
-                        if (((IDataTaskRef<TGD>) dataTaskRef).Undo != null)
+                        if (((IDataTaskRef<ControlDataBase>) dataTaskRef).Undo != null)
                         {
                             if (processType == ProcessType.Execute)
                             {
-                                this.RemoveControlDataValue(((IDataTaskRef<TGD>) dataTaskRef).Undo);
+                                this.RemoveControlDataValue(((IDataTaskRef<ControlDataBase>) dataTaskRef).Undo);
                                 return;
                             }
-                            this.SetControlDataValue(((IDataTaskRef<TGD>) dataTaskRef).Undo);
+                            this.SetControlDataValue(((IDataTaskRef<ControlDataBase>) dataTaskRef).Undo);
                         }
                         return;
 
@@ -471,7 +471,7 @@ namespace A
                 {
                     targetNode.Add(new XElement("SpecificRow", range.ToString()));
                 }
-                foreach (TGD tgd in this.controlData.Values)
+                foreach (ControlDataBase tgd in this.controlData.Values)
                 {
                     targetNode.Add(tgd.Save(schema, new XElement("ControlData")));
                 }
@@ -963,14 +963,14 @@ namespace A
             foreach (XElement child in element.Elements())
             {
                 ControlDataKind kind;
-                TGD item;
+                ControlDataBase item;
                 if (Enum.TryParse<ControlDataKind>(child.Name.LocalName, out kind))
                 {
-                    item = (TGD) factory.Create(kind);
+                    item = (ControlDataBase) factory.Create(kind);
                 }
                 else if (Enum.TryParse<ControlDataKind>(child.Name.LocalName.Substring(1), out kind))
                 {
-                    item = (TGD) factory.Create(kind);
+                    item = (ControlDataBase) factory.Create(kind);
                 }
                 else
                 {

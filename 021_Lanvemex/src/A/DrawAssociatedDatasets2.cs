@@ -8,7 +8,7 @@ namespace A
     using Lanvemex.Components.Data.PatternData;
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.State;
-    internal sealed class ControlDataReclaimingRear : TGD, IControlDataReclaimingRear, IControlDataReclaimingRearRw, IDataContract
+    internal sealed class ControlDataReclaimingRear : ControlDataBase, IControlDataReclaimingRear, IControlDataReclaimingRearRw, IDataContract
     {
         private Key16 key;
         public ControlDataReclaimingRear()
@@ -148,13 +148,13 @@ namespace A
                 // by key value.
                 int? dataKey = obj as int?;
                 if (dataKey != null)
-                    return this.SameKeyAs(dataKey.Value);
+                    return this.EqualsValue(dataKey.Value);
                 else
                     return false;
             }
             return (ControlDataReclaimingRear)this == data;
         }
-        public override bool SameKeyAs(int otherKey)
+        public override bool EqualsValue(int otherKey)
         {
             return otherKey == key.Key;
         }
@@ -168,7 +168,7 @@ namespace A
         }
     }
     [System.Diagnostics.DebuggerDisplay("ControlDataRowNumber (Number = {rowNo})")]
-    internal sealed class ControlDataRowNumber : TGD, IControlDataRowNumber, IControlDataRowNumberRw, IDataContract
+    internal sealed class ControlDataRowNumber : ControlDataBase, IControlDataRowNumber, IControlDataRowNumberRw, IDataContract
     {
         private int number;
         private bool isSelected;
@@ -305,13 +305,13 @@ namespace A
             {
                 int? dataKey = obj as int?;
                 if (dataKey != null)
-                    return this.SameKeyAs(dataKey.Value);
+                    return this.EqualsValue(dataKey.Value);
                 else
                     return false;
             }
             return (ControlDataRowNumber)this == data;
         }
-        public override bool SameKeyAs(int otherKey)
+        public override bool EqualsValue(int otherKey)
         {
             return otherKey == number;
         }
@@ -323,7 +323,7 @@ namespace A
             return this.number;
         }
     }
-    internal sealed class ControlDataRowNumberVisual : TGD, IControlDataRowNumberVisual, IControlDataRowNumberVisualRw, IDataContract
+    internal sealed class ControlDataRowNumberVisual : ControlDataBase, IControlDataRowNumberVisual, IControlDataRowNumberVisualRw, IDataContract
     {
         private int number;
         private bool isDesignRow;
@@ -466,13 +466,13 @@ namespace A
             {
                 int? dataKey = obj as int?;
                 if (dataKey != null)
-                    return this.SameKeyAs(dataKey.Value);
+                    return this.EqualsValue(dataKey.Value);
                 else
                     return false;
             }
             return (ControlDataRowNumberVisual)this == data;
         }
-        public override bool SameKeyAs(int otherKey)
+        public override bool EqualsValue(int otherKey)
         {
             return otherKey == number;
         }
@@ -485,7 +485,7 @@ namespace A
             return (this.number << 1) | (this.isDesignRow ? 1 : 0);
         }
     }
-    internal sealed class ControlDataRowRangeMarks : TGD, IControlDataRowRangeMarks, IControlDataRowRangeMarksRw, IDataContract
+    internal sealed class ControlDataRowRangeMarks : ControlDataBase, IControlDataRowRangeMarks, IControlDataRowRangeMarksRw, IDataContract
     {
         /// <summary>
         /// Id of the always-present empty key set. Real ids start at 1, so a lookup miss (key 0)
@@ -713,7 +713,7 @@ namespace A
             else
                 return this == data;
         }
-        public override bool SameKeyAs(int otherKey)
+        public override bool EqualsValue(int otherKey)
         {
             throw new System.NotSupportedException();
         }

@@ -11,7 +11,7 @@ namespace A
     /// Holds one structure-transfer-sequence setting. The constructor taking a value passes true to
     /// the base, and the base state decides whether the setting counts as empty.
     /// </summary>
-    internal sealed class JUD : TGD, IControlDataKwStructureTransferSequence, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKwStructureTransferSequenceRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+    internal sealed class JUD : ControlDataBase, IControlDataKwStructureTransferSequence, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKwStructureTransferSequenceRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
         private IControlDataEnums.KwStructureTransferSequence structureTransferSequence;
 
@@ -51,9 +51,9 @@ namespace A
         /// </summary>
         public IControlDataKwStructureTransferSequenceRw GetWriteable()
         {
-            if (this.WA)
+            if (this.IsWriteable)
             {
-                return (IControlDataKwStructureTransferSequenceRw) (this as ILanvemexCloneable<IControlDataBaseRw>).Clone();
+                return (IControlDataKwStructureTransferSequenceRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
             }
             return this;
         }
@@ -84,7 +84,7 @@ namespace A
                     // already carried attributes.
                     if (!(this as IControlDataBase).IsEmpty)
                     {
-                        base.ZA(num, targetNode);
+                        base.SaveTemplateAttributes(num, targetNode);
                         targetNode.SetAttributeValue("Pus_KwStructureTransferSequence", this.structureTransferSequence);
                     }
                 }
@@ -111,7 +111,7 @@ namespace A
                 switch (nullable.Value)
                 {
                     case StorageSchemaType.MachineBuild:
-                        this.HC(nullable.Value, node);
+                        this.LoadTemplateAttributes(nullable.Value, node);
                         // HC runs first so the empty flag read back from the node decides whether
                         // the value attribute is read at all.
                         if ((this as IControlDataBase).IsEmpty)
@@ -177,14 +177,14 @@ namespace A
                 int? nullable = obj as int?;
                 if (nullable.HasValue)
                 {
-                    return this.GP(nullable.Value);
+                    return this.EqualsValue(nullable.Value);
                 }
                 return false;
             }
             return this == a;
         }
 
-        public override bool GP(int text)
+        public override bool EqualsValue(int text)
         {
             // The enum is narrowed to a byte before the comparison, so only values 0 to 255 can
             // ever match.

@@ -13,7 +13,7 @@ namespace A
 {
     // Key bag
     // Implementation: Map containing boolean keys index arrays. The field cug contains the position of the current keys array in the map.
-    internal sealed class KeyBagData : TGD, IControlDataCycles, IControlDataCyclesRw
+    internal sealed class KeyBagData : ControlDataBase, IControlDataCycles, IControlDataCyclesRw
     {
         /// <summary>
         /// Shared table for every KeyBagData. An instance holds only an index into it, and stored
@@ -55,7 +55,7 @@ namespace A
 
         public IControlDataCyclesRw GetWriteable()
         {
-            if (WA) return (IControlDataCyclesRw)Clone();
+            if (IsWriteable) return (IControlDataCyclesRw)Clone();
 
             return this;
         }
@@ -77,7 +77,7 @@ namespace A
 
             if (!IsDefaultValue)
             {
-                base.ZA(version, targetNode);
+                base.SaveTemplateAttributes(version, targetNode);
 
                 var k = 1;
                 var kk = Keys;
@@ -87,7 +87,7 @@ namespace A
                     var key = kk[j];
                     // Keys are written one attribute each, numbered from 1 in sorted order. Three
                     // keys give the stem followed by 1, 2 and 3.
-                    targetNode.SetAttributeValue($"{TGD.KeyVarStem}{k}", key);
+                    targetNode.SetAttributeValue($"{ControlDataBase.KeyVarStem}{k}", key);
                     ++k;
                 }
 
@@ -108,14 +108,14 @@ namespace A
 
             if (ver.Value == SchemaVersion.VisionKeyBagKeys)
             {
-                HC(ver.Value, node);
+                LoadTemplateAttributes(ver.Value, node);
 
                 // Load attributes
                 if (!IsDefaultValue)
                 {
                     foreach (var attribute in node.Attributes())
                     {
-                        if (attribute.Name.LocalName.StartsWith(TGD.KeyVarStem))
+                        if (attribute.Name.LocalName.StartsWith(ControlDataBase.KeyVarStem))
                         {
                             // A key that fails to parse is recorded as a non-fatal error, and the
                             // remaining attributes still load.
@@ -234,7 +234,7 @@ namespace A
             return this == cd;
         }
 
-        public override bool GP(int a)
+        public override bool EqualsValue(int a)
         {
             throw new NotSupportedException();
         }
@@ -251,7 +251,7 @@ namespace A
     }
 
     // Hold down front
-    internal sealed class HoldDownFrontData : TGD, IControlDataHoldDownFront, IControlDataHoldDownFrontRw
+    internal sealed class HoldDownFrontData : ControlDataBase, IControlDataHoldDownFront, IControlDataHoldDownFrontRw
     {
         private sbyte _value;
 
@@ -280,7 +280,7 @@ namespace A
 
         public IControlDataHoldDownFrontRw GetWriteable()
         {
-            if (WA) return (IControlDataHoldDownFrontRw)Clone();
+            if (IsWriteable) return (IControlDataHoldDownFrontRw)Clone();
 
             return this;
         }
@@ -309,7 +309,7 @@ namespace A
 
             if (version == SchemaVersion.HoldDownFrontValue)
             {
-                base.ZA(version, targetNode);
+                base.SaveTemplateAttributes(version, targetNode);
 
                 if (!IsDefaultValue)
                 {
@@ -329,7 +329,7 @@ namespace A
 
             if (ver.Value == SchemaVersion.HoldDownFrontValue)
             {
-                HC(ver.Value, node);
+                LoadTemplateAttributes(ver.Value, node);
                 // Load attributes
                 if (!IsDefaultValue)
                 {
@@ -380,15 +380,15 @@ namespace A
             if (!(obj is HoldDownFrontData cd))
             {
                 // A plain int is also accepted, so the item can be compared against a number
-                // through GP.
-                if (obj is int i) return GP(i);
+                // through EqualsValue.
+                if (obj is int i) return EqualsValue(i);
                 return false;
             }
 
             return this == cd;
         }
 
-        public override bool GP(int a)
+        public override bool EqualsValue(int a)
         {
             return (int)_value == a;
         }
@@ -403,7 +403,7 @@ namespace A
     }
 
     // Hold down rear
-    internal sealed class HoldDownRearData : TGD, IControlDataHoldDownRear, IControlDataHoldDownRearRw
+    internal sealed class HoldDownRearData : ControlDataBase, IControlDataHoldDownRear, IControlDataHoldDownRearRw
     {
         private sbyte _value;
 
@@ -430,7 +430,7 @@ namespace A
 
         public IControlDataHoldDownRearRw GetWriteable()
         {
-            if (WA) return (IControlDataHoldDownRearRw)Clone();
+            if (IsWriteable) return (IControlDataHoldDownRearRw)Clone();
 
             return this;
         }
@@ -459,7 +459,7 @@ namespace A
 
             if (version == SchemaVersion.HoldDownRearValue)
             {
-                base.ZA(version, targetNode);
+                base.SaveTemplateAttributes(version, targetNode);
 
                 if (!IsDefaultValue)
                 {
@@ -479,7 +479,7 @@ namespace A
 
             if (ver.Value == SchemaVersion.HoldDownRearValue)
             {
-                HC(ver.Value, node);
+                LoadTemplateAttributes(ver.Value, node);
                 // Load attributes
                 if (!IsDefaultValue)
                 {
@@ -529,15 +529,15 @@ namespace A
             if (!(obj is HoldDownRearData cd))
             {
                 // A plain int is also accepted, so the item can be compared against a number
-                // through GP.
-                if (obj is int i) return GP(i);
+                // through EqualsValue.
+                if (obj is int i) return EqualsValue(i);
                 return false;
             }
 
             return this == cd;
         }
 
-        public override bool GP(int a)
+        public override bool EqualsValue(int a)
         {
             return (int)_value == a;
         }
@@ -552,7 +552,7 @@ namespace A
     }
 
     // Intarsia binding 
-    internal sealed class IntarsiaBindingData : TGD, IControlDataIntarsiaBinding, IControlDataIntarsiaBindingRw
+    internal sealed class IntarsiaBindingData : ControlDataBase, IControlDataIntarsiaBinding, IControlDataIntarsiaBindingRw
     {
         private bool _value;
 
@@ -583,7 +583,7 @@ namespace A
 
         public IControlDataIntarsiaBindingRw GetWriteable()
         {
-            if (WA) return (IControlDataIntarsiaBindingRw)Clone();
+            if (IsWriteable) return (IControlDataIntarsiaBindingRw)Clone();
 
             return this;
         }
@@ -610,7 +610,7 @@ namespace A
             {
                 if (!IsDefaultValue)
                 {
-                    base.ZA(version, targetNode);
+                    base.SaveTemplateAttributes(version, targetNode);
 
                     targetNode.SetAttributeValue(nameof(Tags.value), _value);
                 }
@@ -635,7 +635,7 @@ namespace A
 
             if (ver.Value == SchemaVersion.IntarsiaBindingValue)
             {
-                HC(ver.Value, node);
+                LoadTemplateAttributes(ver.Value, node);
                 // Load attributes
                 if (!IsDefaultValue)
                 {
@@ -689,14 +689,14 @@ namespace A
         {
             if (!(obj is IntarsiaBindingData cd))
             {
-                if (obj is int i) return GP(i);
+                if (obj is int i) return EqualsValue(i);
                 return false;
             }
 
             return this == cd;
         }
 
-        public override bool GP(int a)
+        public override bool EqualsValue(int a)
         {
             // True counts as 1 and false as 0, so comparing against the ints 1 and 0 matches the
             // flag.
@@ -713,7 +713,7 @@ namespace A
     }
 
     // Jacquard number
-    internal sealed class JacquardNumberData : TGD, IControlDataJacquardNumber, IControlDataJacquardNumberRw
+    internal sealed class JacquardNumberData : ControlDataBase, IControlDataJacquardNumber, IControlDataJacquardNumberRw
     {
         private int _value;
 
@@ -725,7 +725,7 @@ namespace A
 
         public IControlDataJacquardNumberRw GetWriteable()
         {
-            if (WA) return (IControlDataJacquardNumberRw)Clone();
+            if (IsWriteable) return (IControlDataJacquardNumberRw)Clone();
 
             return this;
         }
@@ -768,7 +768,7 @@ namespace A
             {
                 if (!IsDefaultValue)
                 {
-                    base.ZA(version, targetNode);
+                    base.SaveTemplateAttributes(version, targetNode);
 
                     targetNode.SetAttributeValue(nameof(Tags.value), _value);
                 }
@@ -793,7 +793,7 @@ namespace A
 
             if (ver.Value == SchemaVersion.JqNbValue)
             {
-                HC(ver.Value, node);
+                LoadTemplateAttributes(ver.Value, node);
                 // Load attributes
                 if (!IsDefaultValue)
                 {
@@ -846,13 +846,13 @@ namespace A
         {
             if (!(obj is JacquardNumberData cd))
             {
-                if (obj is int i) return GP(i);
+                if (obj is int i) return EqualsValue(i);
                 return false;
             }
             return this == cd;
         }
 
-        public override bool GP(int a)
+        public override bool EqualsValue(int a)
         {
             return a == _value;
         }

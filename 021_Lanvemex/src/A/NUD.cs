@@ -11,7 +11,7 @@ namespace A
     /// Holds the machine stop time as a byte, so the value lies from 0 to 255 in the units its name
     /// gives.
     /// </summary>
-    internal sealed class NUD : TGD, IControlDataMachineStop, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataMachineStopRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+    internal sealed class NUD : ControlDataBase, IControlDataMachineStop, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataMachineStopRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
         private byte mcStopDeziSec;
 
@@ -49,9 +49,9 @@ namespace A
         /// </summary>
         public IControlDataMachineStopRw GetWriteable()
         {
-            if (this.WA)
+            if (this.IsWriteable)
             {
-                return (IControlDataMachineStopRw) (this as ILanvemexCloneable<IControlDataBaseRw>).Clone();
+                return (IControlDataMachineStopRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
             }
             return this;
         }
@@ -79,7 +79,7 @@ namespace A
                 targetNode.SetAttribute(XUD.v, num);
                 if (num == StorageSchemaType.MachineBuild)
                 {
-                    base.ZA(num, targetNode);
+                    base.SaveTemplateAttributes(num, targetNode);
                     if(!(this as IControlDataBase).IsEmpty)
                     {
                         targetNode.SetAttribute(XUD.mcstopdezisec, this.mcStopDeziSec);
@@ -103,7 +103,7 @@ namespace A
                 switch (nullable.Value)
                 {
                     case StorageSchemaType.MachineBuild:
-                        this.HC(nullable.Value, node);
+                        this.LoadTemplateAttributes(nullable.Value, node);
                         if ((this as IControlDataBase).IsEmpty)
                         {
                             return false;
@@ -169,7 +169,7 @@ namespace A
                 int? nullable = obj as int?;
                 if (nullable.HasValue)
                 {
-                    return this.GP(nullable.Value);
+                    return this.EqualsValue(nullable.Value);
                 }
                 return false;
             }
@@ -180,7 +180,7 @@ namespace A
         /// Compares as an int, so Equals(30) matches a stored 30, and a negative number never
         /// matches.
         /// </summary>
-        public override bool GP(int text)
+        public override bool EqualsValue(int text)
         {
             return text == mcStopDeziSec;
         }

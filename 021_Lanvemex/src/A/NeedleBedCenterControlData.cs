@@ -13,7 +13,7 @@ namespace A
 	/// Control record holding one flag that says whether the needle bed is centred. It saves to and
 	/// loads from versioned XML and can be compared with another record or with an int code.
 	/// </summary>
-	internal sealed class NeedleBedCenterControlData : TGD, IControlDataNeedleBedCenter, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataNeedleBedCenterRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+	internal sealed class NeedleBedCenterControlData : ControlDataBase, IControlDataNeedleBedCenter, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataNeedleBedCenterRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
 	{
 		/// <summary>
 		/// Names of the XML attributes this record knows. Load looks them up case-insensitively by
@@ -81,7 +81,7 @@ namespace A
 
 		public IControlDataNeedleBedCenterRw GetWriteable()
 		{
-			if (WA)
+			if (IsWriteable)
 			{
 				return (IControlDataNeedleBedCenterRw)MDB.J(this);
 			}
@@ -104,7 +104,7 @@ namespace A
 			EIA.J(targetNode, AttributeName.v, version);
 			if (version == 2)
 			{
-				base.ZA(version, targetNode);
+				base.SaveTemplateAttributes(version, targetNode);
 				if (!TJB.J(this))
 				{
 					EIA.J(targetNode, AttributeName.needlebedcenter, isNeedleBedCenter);
@@ -125,7 +125,7 @@ namespace A
 			switch (CKY.J(ref version))
 			{
 			case 2:
-				HC(XMY.J(ref version), node);
+				LoadTemplateAttributes(XMY.J(ref version), node);
 				if (TJB.J(this))
 				{
 					break;
@@ -185,14 +185,14 @@ namespace A
 				int? number = obj as int?;
 				if (NMY.J(ref number))
 				{
-					return GP(XMY.J(ref number));
+					return EqualsValue(XMY.J(ref number));
 				}
 				return false;
 			}
 			return this == other;
 		}
 
-		public override bool GP(int a)
+		public override bool EqualsValue(int a)
 		{
 			// The flag is encoded as 1 for false and 2 for true, so 0 never matches.
 			return a == ((!isNeedleBedCenter) ? 1 : 2);

@@ -11,7 +11,7 @@ namespace A
 	/// <summary>
 	/// Control record holding one presser foot instruction value, with versioned XML save and load.
 	/// </summary>
-	internal sealed class PresserFootControlData : TGD, IControlDataPresserFoot, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataPresserFootRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+	internal sealed class PresserFootControlData : ControlDataBase, IControlDataPresserFoot, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataPresserFootRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
 	{
 		private IControlDataEnums.PresserFoot presserFoot;
 
@@ -74,7 +74,7 @@ namespace A
 
 		public IControlDataPresserFootRw GetWriteable()
 		{
-			if (WA)
+			if (IsWriteable)
 			{
 				return (IControlDataPresserFootRw)MDB.J(this);
 			}
@@ -100,7 +100,7 @@ namespace A
 			case 2:
 				if (!TJB.J(this))
 				{
-					base.ZA(version, targetNode);
+					base.SaveTemplateAttributes(version, targetNode);
 					DCY.J(targetNode, JCY.J("PresserFootInstruction"), presserFoot);
 				}
 				break;
@@ -124,7 +124,7 @@ namespace A
 			switch (CKY.J(ref version))
 			{
 			case 2:
-				HC(XMY.J(ref version), node);
+				LoadTemplateAttributes(XMY.J(ref version), node);
 				if (TJB.J(this))
 				{
 					break;
@@ -177,14 +177,14 @@ namespace A
 				int? number = obj as int?;
 				if (NMY.J(ref number))
 				{
-					return GP(XMY.J(ref number));
+					return EqualsValue(XMY.J(ref number));
 				}
 				return false;
 			}
 			return this == other;
 		}
 
-		public override bool GP(int a)
+		public override bool EqualsValue(int a)
 		{
 			// Compares the int against the enum's byte value. For example, a member with value 3
 			// matches 3.

@@ -11,7 +11,7 @@ namespace A
     /// Holds the lock on rearranging rows. It writes its attributes through the YUD enum names
     /// instead of fixed strings.
     /// </summary>
-    internal sealed class RUD : TGD, IControlDataLockRearrangeRow, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataLockRearrangeRowRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+    internal sealed class RUD : ControlDataBase, IControlDataLockRearrangeRow, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataLockRearrangeRowRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
         private bool isLockRearrangeRow;
 
@@ -40,9 +40,9 @@ namespace A
 
         public IControlDataLockRearrangeRowRw GetWriteable()
         {
-            if (this.WA)
+            if (this.IsWriteable)
             {
-                return (IControlDataLockRearrangeRowRw) (this as ILanvemexCloneable<IControlDataBaseRw>).Clone();
+                return (IControlDataLockRearrangeRowRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
             }
             return this;
         }
@@ -76,7 +76,7 @@ namespace A
                 targetNode.SetAttribute(YUD.v, num);
                 if (num == StorageSchemaType.MachineBuild)
                 {
-                    base.ZA(num, targetNode);
+                    base.SaveTemplateAttributes(num, targetNode);
                     if(!(this as IControlDataBase).IsEmpty)
                     {
                         targetNode.SetAttribute(YUD.lockrearrangerow, this.isLockRearrangeRow);
@@ -100,7 +100,7 @@ namespace A
                 switch (nullable.Value)
                 {
                     case StorageSchemaType.MachineBuild:
-                        this.HC(nullable.Value, node);
+                        this.LoadTemplateAttributes(nullable.Value, node);
                         if ((this as IControlDataBase).IsEmpty)
                         {
                             return false;
@@ -166,7 +166,7 @@ namespace A
                 int? nullable = obj as int?;
                 if (nullable.HasValue)
                 {
-                    return this.GP(nullable.Value);
+                    return this.EqualsValue(nullable.Value);
                 }
                 return false;
             }
@@ -177,7 +177,7 @@ namespace A
         /// Accepts the int form of the flag, where true is 1 and false is 0, so Equals(1) matches a
         /// locked row.
         /// </summary>
-        public override bool GP(int text)
+        public override bool EqualsValue(int text)
         {
             if (isLockRearrangeRow)
             {

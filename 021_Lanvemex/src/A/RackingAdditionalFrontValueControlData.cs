@@ -11,7 +11,7 @@ namespace A
 	/// <summary>
 	/// Control record holding the additional front racking value as an sbyte, limited to -128..127.
 	/// </summary>
-	internal sealed class RackingAdditionalFrontValueControlData : TGD, IControlDataRackingAdditionalFrontValue, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataRackingAdditionalFrontValueRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+	internal sealed class RackingAdditionalFrontValueControlData : ControlDataBase, IControlDataRackingAdditionalFrontValue, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataRackingAdditionalFrontValueRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
 	{
 		private sbyte rackingValue;
 
@@ -74,7 +74,7 @@ namespace A
 
 		public IControlDataRackingAdditionalFrontValueRw GetWriteable()
 		{
-			if (WA)
+			if (IsWriteable)
 			{
 				return (IControlDataRackingAdditionalFrontValueRw)MDB.J(this);
 			}
@@ -100,7 +100,7 @@ namespace A
 			case 2:
 				if (!TJB.J(this))
 				{
-					base.ZA(version, targetNode);
+					base.SaveTemplateAttributes(version, targetNode);
 					DCY.J(targetNode, JCY.J("PresserFootInstruction"), rackingValue);
 				}
 				break;
@@ -124,7 +124,7 @@ namespace A
 			switch (CKY.J(ref version))
 			{
 			case 2:
-				HC(XMY.J(ref version), node);
+				LoadTemplateAttributes(XMY.J(ref version), node);
 				if (TJB.J(this))
 				{
 					break;
@@ -176,14 +176,14 @@ namespace A
 				int? number = obj as int?;
 				if (NMY.J(ref number))
 				{
-					return GP(XMY.J(ref number));
+					return EqualsValue(XMY.J(ref number));
 				}
 				return false;
 			}
 			return this == other;
 		}
 
-		public override bool GP(int a)
+		public override bool EqualsValue(int a)
 		{
 			// The int is compared to the sign-extended value. For example, -3 matches a stored -3.
 			return a == rackingValue;

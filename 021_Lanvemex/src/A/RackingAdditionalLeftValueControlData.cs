@@ -11,7 +11,7 @@ namespace A
 	/// <summary>
 	/// Control record holding the additional left racking value as an sbyte, limited to -128..127.
 	/// </summary>
-	internal sealed class RackingAdditionalLeftValueControlData : TGD, IControlDataRackingAdditionalLeftValue, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataRackingAdditionalLeftValueRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+	internal sealed class RackingAdditionalLeftValueControlData : ControlDataBase, IControlDataRackingAdditionalLeftValue, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataRackingAdditionalLeftValueRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
 	{
 		private sbyte rackingValue;
 
@@ -74,7 +74,7 @@ namespace A
 
 		public IControlDataRackingAdditionalLeftValueRw GetWriteable()
 		{
-			if (WA)
+			if (IsWriteable)
 			{
 				return (IControlDataRackingAdditionalLeftValueRw)MDB.J(this);
 			}
@@ -100,7 +100,7 @@ namespace A
 			case 2:
 				if (!TJB.J(this))
 				{
-					base.ZA(version, targetNode);
+					base.SaveTemplateAttributes(version, targetNode);
 					DCY.J(targetNode, JCY.J("PresserFootInstruction"), rackingValue);
 				}
 				break;
@@ -124,7 +124,7 @@ namespace A
 			switch (CKY.J(ref version))
 			{
 			case 2:
-				HC(XMY.J(ref version), node);
+				LoadTemplateAttributes(XMY.J(ref version), node);
 				if (TJB.J(this))
 				{
 					break;
@@ -176,14 +176,14 @@ namespace A
 				int? number = obj as int?;
 				if (NMY.J(ref number))
 				{
-					return GP(XMY.J(ref number));
+					return EqualsValue(XMY.J(ref number));
 				}
 				return false;
 			}
 			return this == other;
 		}
 
-		public override bool GP(int a)
+		public override bool EqualsValue(int a)
 		{
 			// The int is compared to the sign-extended value. For example, 5 matches a stored 5.
 			return a == rackingValue;

@@ -12,7 +12,7 @@ namespace A
 	/// Control record holding the additional rear racking value, together with a racking relation
 	/// and a racking maximum.
 	/// </summary>
-	internal sealed class RackingAdditionalRearValueControlData : TGD, IControlDataRackingAdditionalRearValue, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataRackingAdditionalRearValueRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+	internal sealed class RackingAdditionalRearValueControlData : ControlDataBase, IControlDataRackingAdditionalRearValue, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataRackingAdditionalRearValueRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
 	{
 		private sbyte rackingValue;
 
@@ -107,7 +107,7 @@ namespace A
 
 		public IControlDataRackingAdditionalRearValueRw GetWriteable()
 		{
-			if (WA)
+			if (IsWriteable)
 			{
 				return (IControlDataRackingAdditionalRearValueRw)MDB.J(this);
 			}
@@ -133,7 +133,7 @@ namespace A
 			case 2:
 				if (!TJB.J(this))
 				{
-					base.ZA(version, targetNode);
+					base.SaveTemplateAttributes(version, targetNode);
 					DCY.J(targetNode, JCY.J("PresserFootInstruction"), rackingValue);
 				}
 				break;
@@ -157,7 +157,7 @@ namespace A
 			switch (CKY.J(ref version))
 			{
 			case 2:
-				HC(XMY.J(ref version), node);
+				LoadTemplateAttributes(XMY.J(ref version), node);
 				if (TJB.J(this))
 				{
 					break;
@@ -209,14 +209,14 @@ namespace A
 				int? number = obj as int?;
 				if (NMY.J(ref number))
 				{
-					return GP(XMY.J(ref number));
+					return EqualsValue(XMY.J(ref number));
 				}
 				return false;
 			}
 			return this == other;
 		}
 
-		public override bool GP(int a)
+		public override bool EqualsValue(int a)
 		{
 			// The int is compared to the sign-extended value.
 			return a == rackingValue;

@@ -11,7 +11,7 @@ namespace A
     /// Holds the slow-running flag. It has no value constructor, so an instance starts empty and
     /// receives its value through IsSlow, Parse or Load.
     /// </summary>
-    internal sealed class TUD : TGD, IControlDataMachineSlow, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataMachineSlowRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+    internal sealed class TUD : ControlDataBase, IControlDataMachineSlow, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataMachineSlowRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
         private bool isSlow;
 
@@ -45,9 +45,9 @@ namespace A
         /// </summary>
         public IControlDataMachineSlowRw GetWriteable()
         {
-            if (this.WA)
+            if (this.IsWriteable)
             {
-                return (IControlDataMachineSlowRw) (this as ILanvemexCloneable<IControlDataBaseRw>).Clone();
+                return (IControlDataMachineSlowRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
             }
             return this;
         }
@@ -76,7 +76,7 @@ namespace A
                 {
                     if (!(this as IControlDataBase).IsEmpty)
                     {
-                        base.ZA(num, targetNode);
+                        base.SaveTemplateAttributes(num, targetNode);
                         targetNode.SetAttributeValue("Pus_IsSlow", this.isSlow);
                     }
                 }
@@ -105,7 +105,7 @@ namespace A
                     case StorageSchemaType.MachineBuild:
                         // HC runs first so the empty flag read back from the node decides whether
                         // Pus_IsSlow is read at all.
-                        this.HC(nullable.Value, node);
+                        this.LoadTemplateAttributes(nullable.Value, node);
                         if ((this as IControlDataBase).IsEmpty)
                         {
                             return false;
@@ -166,7 +166,7 @@ namespace A
                 int? nullable = obj as int?;
                 if (nullable.HasValue)
                 {
-                    return this.GP(nullable.Value);
+                    return this.EqualsValue(nullable.Value);
                 }
                 return false;
             }
@@ -176,7 +176,7 @@ namespace A
         /// <summary>
         /// Accepts the int form of the flag, where true is 1 and false is 0.
         /// </summary>
-        public override bool GP(int text)
+        public override bool EqualsValue(int text)
         {
             if (this.isSlow)
             {

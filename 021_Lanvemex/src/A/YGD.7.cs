@@ -534,8 +534,8 @@ namespace A
             public static Func<KHJ, IControlDataRackingAdditionalRearValue> hiy;
             public static Func<IControlDataRackingAdditionalRearValue, bool> hiz;
             public static Func<byte, IControlDataRackingAdditionalRearValue, byte> hja;
-            public static Func<TGD, bool> hjb;
-            public static Func<TGD, ControlDataKind> hjc;
+            public static Func<ControlDataBase, bool> hjb;
+            public static Func<ControlDataBase, ControlDataKind> hjc;
             public static Func<CKD, bool> hjd;
             public static Func<SelectionKind, bool> hje;
             public static Func<KHJ, bool> hjf;

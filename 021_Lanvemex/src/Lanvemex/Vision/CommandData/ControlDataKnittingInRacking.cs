@@ -6,12 +6,13 @@ namespace Lanvemex.Vision.CommandData
     using Lanvemex.Components.Data.PatternData.State;
     using System;
     using System.Xml.Linq;
+    using A;
 
     /// <summary>
     /// Holds one flag. The XML version number goes in attribute "v", and the flag is read from
     /// either "c0" or "vjav".
     /// </summary>
-    internal sealed class ControlDataKnittingInRacking : TGD, IControlDataKnittingInRacking, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKnittingInRackingRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+    internal sealed class ControlDataKnittingInRacking : ControlDataBase, IControlDataKnittingInRacking, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKnittingInRackingRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
         private bool isVjaV;
 
@@ -45,7 +46,7 @@ namespace Lanvemex.Vision.CommandData
 
         public IControlDataKnittingInRackingRw GetWriteable()
         {
-            if (this.WA)
+            if (this.IsWriteable)
             {
                 return (IControlDataKnittingInRackingRw)MDB.J(this);
             }
@@ -102,7 +103,7 @@ namespace Lanvemex.Vision.CommandData
                 EIA.J(targetNode, AttributeName.v, version);
                 if (version == 5)
                 {
-                    base.ZA(version, targetNode);
+                    base.SaveTemplateAttributes(version, targetNode);
                     if (!TJB.J(this))
                     {
                         EIA.J(targetNode, AttributeName.vjav, this.isVjaV);
@@ -122,7 +123,7 @@ namespace Lanvemex.Vision.CommandData
             }
             if (version.Value == 5)
             {
-                base.HC(version.Value, node);
+                base.LoadTemplateAttributes(version.Value, node);
                 if (!TJB.J(this))
                 {
                     foreach (XAttribute item in node.Attributes())
@@ -179,7 +180,7 @@ namespace Lanvemex.Vision.CommandData
                 {
                     return false;
                 }
-                return this.GP(nullable.Value);
+                return this.EqualsValue(nullable.Value);
             }
             return this == other;
         }
@@ -188,7 +189,7 @@ namespace Lanvemex.Vision.CommandData
         /// An int matches the flag as 0 for false and 1 for true, the same numbers GetHashCode
         /// returns.
         /// </summary>
-        public override bool GP(int c)
+        public override bool EqualsValue(int c)
         {
             if (!this.isVjaV)
             {

@@ -6,12 +6,13 @@ namespace Lanvemex.Vision.CommandData
     using Lanvemex.Components.Data.PatternData.State;
     using System;
     using System.Xml.Linq;
+    using A;
 
     /// <summary>
     /// Holds one knitting out flag, stored in the "vjav" attribute. Save skips it when TJB.J is
     /// true and returns null if the element ends up with no attributes.
     /// </summary>
-    internal sealed class ControlDataKnittingOut : TGD, IControlDataKnittingOut, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKnittingOutRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+    internal sealed class ControlDataKnittingOut : ControlDataBase, IControlDataKnittingOut, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKnittingOutRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
         private bool isKnittingOut;
 
@@ -46,7 +47,7 @@ namespace Lanvemex.Vision.CommandData
 
         public IControlDataKnittingOutRw GetWriteable()
         {
-            if (this.WA)
+            if (this.IsWriteable)
             {
                 return (IControlDataKnittingOutRw)MDB.J(this);
             }
@@ -85,7 +86,7 @@ namespace Lanvemex.Vision.CommandData
                 {
                     if (!TJB.J(this))
                     {
-                        base.ZA(version, targetNode);
+                        base.SaveTemplateAttributes(version, targetNode);
                         targetNode.SetAttributeValue("vjav", this.isKnittingOut);
                     }
                 }
@@ -111,7 +112,7 @@ namespace Lanvemex.Vision.CommandData
             }
             if (version.Value == 5)
             {
-                base.HC(version.Value, node);
+                base.LoadTemplateAttributes(version.Value, node);
                 if (!TJB.J(this))
                 {
                     foreach (XAttribute current in node.Attributes())
@@ -165,7 +166,7 @@ namespace Lanvemex.Vision.CommandData
                 {
                     return false;
                 }
-                return this.GP(nullable.Value);
+                return this.EqualsValue(nullable.Value);
             }
             return this == other;
         }
@@ -173,7 +174,7 @@ namespace Lanvemex.Vision.CommandData
         /// <summary>
         /// False maps to 0 and true maps to 1. Every other int gives false.
         /// </summary>
-        public override bool GP(int c)
+        public override bool EqualsValue(int c)
         {
             if (!this.isKnittingOut)
             {

@@ -6,12 +6,13 @@ namespace Lanvemex.Vision.CommandData
     using Lanvemex.Components.Data.PatternData.State;
     using System;
     using System.Xml.Linq;
+    using A;
 
     /// <summary>
     /// Holds one knitting system instruction. Equality also requires the same state from TJB.J, and
     /// Save and Load only write or read the value when TJB.J returns false.
     /// </summary>
-    internal sealed class ControlDataKnittingSystem : TGD, IControlDataKnittingSystem, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKnittingSystemRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+    internal sealed class ControlDataKnittingSystem : ControlDataBase, IControlDataKnittingSystem, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKnittingSystemRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
         private IControlDataEnums.KnittingSystem knittingSystem;
 
@@ -52,7 +53,7 @@ namespace Lanvemex.Vision.CommandData
         {
             // When WA is set, the caller gets the result of MDB.J cast to the writable interface,
             // not this instance.
-            if (this.WA)
+            if (this.IsWriteable)
             {
                 return (IControlDataKnittingSystemRw)MDB.J(this);
             }
@@ -92,7 +93,7 @@ namespace Lanvemex.Vision.CommandData
                 {
                     if (!TJB.J(this))
                     {
-                        base.ZA(version, targetNode);
+                        base.SaveTemplateAttributes(version, targetNode);
                         targetNode.SetAttributeValue("vjav", this.knittingSystem);
                     }
                 }
@@ -120,7 +121,7 @@ namespace Lanvemex.Vision.CommandData
             }
             if (version.Value == 5)
             {
-                base.HC(version.Value, node);
+                base.LoadTemplateAttributes(version.Value, node);
                 if (!TJB.J(this))
                 {
                     foreach (XAttribute item in node.Attributes())
@@ -172,12 +173,12 @@ namespace Lanvemex.Vision.CommandData
                 {
                     return false;
                 }
-                return this.GP(nullable.Value);
+                return this.EqualsValue(nullable.Value);
             }
             return this == other;
         }
 
-        public override bool GP(int c)
+        public override bool EqualsValue(int c)
         {
             // The enum is cast to byte, so only values from 0 to 255 can ever match.
             return c == (byte) this.knittingSystem;

@@ -6,12 +6,13 @@ namespace Lanvemex.Vision.CommandData
     using Lanvemex.Components.Data.PatternData.State;
     using System;
     using System.Xml.Linq;
+    using A;
 
     /// <summary>
     /// Holds one layer value. Both constructors pass false to the base, and the default layer is
     /// KwLayer.R, not the first enum member.
     /// </summary>
-    internal sealed class ControlDataKwLayer : TGD, IControlDataKwLayer, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKwLayerRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+    internal sealed class ControlDataKwLayer : ControlDataBase, IControlDataKwLayer, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKwLayerRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
         private IControlDataEnums.KwLayer kwLayer;
 
@@ -46,7 +47,7 @@ namespace Lanvemex.Vision.CommandData
 
         public IControlDataKwLayerRw GetWriteable()
         {
-            if (this.WA)
+            if (this.IsWriteable)
             {
                 return (IControlDataKwLayerRw)MDB.J(this);
             }
@@ -85,7 +86,7 @@ namespace Lanvemex.Vision.CommandData
                 {
                     if (!TJB.J(this))
                     {
-                        base.ZA(version, targetNode);
+                        base.SaveTemplateAttributes(version, targetNode);
                         targetNode.SetAttributeValue("vjav", this.kwLayer);
                     }
                 }
@@ -112,7 +113,7 @@ namespace Lanvemex.Vision.CommandData
             }
             if (version.Value == 5)
             {
-                base.HC(version.Value, node);
+                base.LoadTemplateAttributes(version.Value, node);
                 if (!TJB.J(this))
                 {
                     foreach (XAttribute item in node.Attributes())
@@ -163,12 +164,12 @@ namespace Lanvemex.Vision.CommandData
                 {
                     return false;
                 }
-                return this.GP(nullable.Value);
+                return this.EqualsValue(nullable.Value);
             }
             return this == other;
         }
 
-        public override bool GP(int c)
+        public override bool EqualsValue(int c)
         {
             // Compares using the byte value of the layer, so an int such as 256 never matches.
             return c == (byte) this.kwLayer;

@@ -7,12 +7,13 @@ namespace Lanvemex.Vision.CommandData
     using Lanvemex.Components.Data.PatternData.State;
     using System;
     using System.Xml.Linq;
+    using A;
 
     /// <summary>
     /// Holds a main structure instruction and a 16-bit key. The setters keep them consistent: a
     /// non-zero key forces MA.Main, and any instruction other than Main resets the key.
     /// </summary>
-    internal sealed class ControlDataMa : TGD, IControlDataMa, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataMaRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+    internal sealed class ControlDataMa : ControlDataBase, IControlDataMa, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataMaRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
         private IControlDataEnums.MA maInstruction;
         /// <summary>
@@ -59,7 +60,7 @@ namespace Lanvemex.Vision.CommandData
 
         public IControlDataMaRw GetWriteable()
         {
-            if (this.WA)
+            if (this.IsWriteable)
             {
                 return (IControlDataMaRw)MDB.J(this);
             }
@@ -121,7 +122,7 @@ namespace Lanvemex.Vision.CommandData
                 EIA.J(targetNode, AttributeName.v, num);
                 if (num == 5)
                 {
-                    base.ZA(num, targetNode);
+                    base.SaveTemplateAttributes(num, targetNode);
                     if (!TJB.J(this))
                     {
                         EIA.J(targetNode, AttributeName.mainstruction, this.maInstruction);
@@ -142,7 +143,7 @@ namespace Lanvemex.Vision.CommandData
             }
             if (num.Value == 5)
             {
-                base.HC(num.Value, node);
+                base.LoadTemplateAttributes(num.Value, node);
                 if (!TJB.J(this))
                 {
                     foreach (XAttribute current in node.Attributes())
@@ -217,12 +218,12 @@ namespace Lanvemex.Vision.CommandData
                 {
                     return false;
                 }
-                return this.GP(nullable.Value);
+                return this.EqualsValue(nullable.Value);
             }
             return this == other;
         }
 
-        public override bool GP(int c)
+        public override bool EqualsValue(int c)
         {
             // An int matches on the key number alone, and the instruction is ignored.
             return c == this.key.Key;
