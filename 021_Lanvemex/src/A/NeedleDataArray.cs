@@ -10,6 +10,7 @@ using Lanvemex;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
+using VisionApp.UserLibraries;
 
 #endregion
 
@@ -17,10 +18,10 @@ namespace A
 {
 	/// <summary>
 	/// Fixed-length per-needle row of one value type. Every write path must clear occurrences and
-	/// set daj, so the cached value set is rebuilt and the change is seen.
+	/// set isModified, so the cached value set is rebuilt and the change is seen.
 	/// </summary>
 	[DebuggerDisplay("Array({NameOfData}) = {DataAsString}")]
-	internal abstract class NeedleDataArray<T> : CWJ, INeedleDataBase<T>, IEnumerable<T>, IEnumerable, ILanvemexCloneable<INeedleDataBase<T>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<T>, INeedleDataBaseRw<T>, ILanvemexCloneable<INeedleDataBaseRw<T>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw> where T : struct
+	internal abstract class NeedleData<T> : NeedleDataBase, INeedleDataBase<T>, IEnumerable<T>, IEnumerable, ILanvemexCloneable<INeedleDataBase<T>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<T>, INeedleDataBaseRw<T>, ILanvemexCloneable<INeedleDataBaseRw<T>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw> where T : struct
 	{
 		protected T[] data;
 
@@ -45,7 +46,7 @@ namespace A
 		/// When fill equals default(T), the loop is skipped because a new array already holds
 		/// default(T). The value set starts as just the fill value, which matches a uniform row.
 		/// </summary>
-		protected NeedleDataArray(int length, T fill, T emptyValue)
+		protected NeedleData(int length, T fill, T emptyValue)
 		{
 			data = new T[length];
 			this.length = length;
@@ -67,7 +68,7 @@ namespace A
 		/// Uses the caller's array as the live buffer rather than a copy, and builds the value set
 		/// from its current contents.
 		/// </summary>
-		protected NeedleDataArray(T[] data, T emptyValue)
+		protected NeedleData(T[] data, T emptyValue)
 		{
 			this.data = data;
 			length = data.Length;
@@ -80,94 +81,94 @@ namespace A
 		/// only known at run time. T must match the element type the kind expects, or the cast
 		/// fails. Unknown kinds return null. Selection is built without the empty value.
 		/// </summary>
-		public static NeedleDataArray<T> Create(NeedleDataKind kind, T[] values, T empty)
+		public static NeedleData<T> Create(NeedleDataKind kind, T[] values, T empty)
 		{
 			switch (kind)
 			{
 			case NeedleDataKind.ExpandFlags:
-				return (object)new YWJ((object)values as ExpandFlags[], (ExpandFlags)(object)empty) as NeedleDataArray<T>;
+				return (object)new YWJ((object)values as ExpandFlags[], (ExpandFlags)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.AuxillaryNeedleDataKind:
-				return (object)new AWJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+				return (object)new AWJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.HeatMapMask:
-				return (object)new VWJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+				return (object)new VWJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.AmericanCount:
-				return (object)new ZWJ((object)values as byte[], (byte)(object)empty) as NeedleDataArray<T>;
+				return (object)new ZWJ((object)values as byte[], (byte)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.CW:
-				return (object)new TWJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleDataArray<T>;
+				return (object)new TWJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.SequenceCount:
-				return (object)new XWJ((object)values as ushort[], (ushort)(object)empty) as NeedleDataArray<T>;
+				return (object)new XWJ((object)values as ushort[], (ushort)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.NeedleRepetitionCount:
-				return (object)new NWJ((object)values as ushort[], (ushort)(object)empty) as NeedleDataArray<T>;
+				return (object)new NWJ((object)values as ushort[], (ushort)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.NeedleSequenceId:
-				return (object)new EWJ((object)values as NeedleActionId[], (NeedleActionId)(object)empty) as NeedleDataArray<T>;
+				return (object)new EWJ((object)values as NeedleActionId[], (NeedleActionId)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.NeedleRepetitionId:
-				return (object)new FWJ((object)values as NeedleActionId[], (NeedleActionId)(object)empty) as NeedleDataArray<T>;
+				return (object)new FWJ((object)values as NeedleActionId[], (NeedleActionId)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.TransferlineOffset:
-				return (object)new SWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleDataArray<T>;
+				return (object)new SWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.CF:
-				return (object)new IWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleDataArray<T>;
+				return (object)new IWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.Transferline:
-				return (object)new LWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleDataArray<T>;
+				return (object)new LWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.CW2:
-				return (object)new QWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleDataArray<T>;
+				return (object)new QWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.QA:
-				return (object)new OWJ((object)values as SelectionKind[], (SelectionKind)(object)empty) as NeedleDataArray<T>;
+				return (object)new OWJ((object)values as SelectionKind[], (SelectionKind)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.ContrastMap:
-				return (object)new HHJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleDataArray<T>;
+				return (object)new HHJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.TranslationMap:
-				return (object)new CHJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleDataArray<T>;
+				return (object)new CHJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.PlanningFlagsDisplay:
-				return (object)new BWJ((object)values as ShapeFlags[], (ShapeFlags)(object)empty) as NeedleDataArray<T>;
+				return (object)new BWJ((object)values as ShapeFlags[], (ShapeFlags)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.AK:
-				return (object)new WHJ((object)values as ShapeFlags[], (ShapeFlags)(object)empty) as NeedleDataArray<T>;
+				return (object)new WHJ((object)values as ShapeFlags[], (ShapeFlags)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.PF:
-				return (object)new RHJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+				return (object)new RHJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.BorderPointsVector:
-				return (object)new THJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+				return (object)new THJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.TransientDisplayMap:
-				return (object)new XHJ((object)values as StitchLengthSecondKind[], (StitchLengthSecondKind)(object)empty) as NeedleDataArray<T>;
+				return (object)new XHJ((object)values as StitchLengthSecondKind[], (StitchLengthSecondKind)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.CC:
-				return (object)new NHJ((object)values as StitchLengthSecondKind[], (StitchLengthSecondKind)(object)empty) as NeedleDataArray<T>;
+				return (object)new NHJ((object)values as StitchLengthSecondKind[], (StitchLengthSecondKind)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.FixPoint:
-				return (object)new ZHJ((object)values as SymbolId[], (SymbolId)(object)empty) as NeedleDataArray<T>;
+				return (object)new ZHJ((object)values as SymbolId[], (SymbolId)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.Selection:
-				return (object)new QHJ((object)values as SymbolId[]) as NeedleDataArray<T>;
+				return (object)new QHJ((object)values as SymbolId[]) as NeedleData<T>;
 			case NeedleDataKind.MZ:
-				return (object)new EHJ((object)values as byte[], (byte)(object)empty) as NeedleDataArray<T>;
+				return (object)new EHJ((object)values as byte[], (byte)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.WH:
-				return (object)new FHJ((object)values as byte[], (byte)(object)empty) as NeedleDataArray<T>;
+				return (object)new FHJ((object)values as byte[], (byte)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.BN:
-				return (object)new JHJ((object)values as Key32[], (Key32)(object)empty) as NeedleDataArray<T>;
+				return (object)new JHJ((object)values as Key32[], (Key32)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.PA:
-				return (object)new YHJ((object)values as ushort[], (ushort)(object)empty) as NeedleDataArray<T>;
+				return (object)new YHJ((object)values as ushort[], (ushort)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.Transparency:
-				return (object)new SHJ((object)values as NeedleTransparency[], (NeedleTransparency)(object)empty) as NeedleDataArray<T>;
+				return (object)new SHJ((object)values as NeedleTransparency[], (NeedleTransparency)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.ACSInformation:
-				return (object)new PHJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+				return (object)new PHJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.TransferlineFlags:
-				return (object)new AHJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+				return (object)new AHJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.AcsHints:
-				return (object)new VHJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+				return (object)new VHJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.NeedleColorEx:
-				return (object)new DHJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+				return (object)new DHJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.JacquardCycle:
-				return (object)new LHJ((object)values as ushort[], (ushort)(object)empty) as NeedleDataArray<T>;
+				return (object)new LHJ((object)values as ushort[], (ushort)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.CN:
-				return (object)new IHJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+				return (object)new IHJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.NeedleRangeMark:
-				return (object)new KWJ((object)values as NeedleRangeMark[], (NeedleRangeMark)(object)empty) as NeedleDataArray<T>;
+				return (object)new KWJ((object)values as NeedleRangeMark[], (NeedleRangeMark)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.CK:
-				return (object)new JWJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+				return (object)new JWJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.CY:
-				return (object)new GWJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+				return (object)new GWJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.CZ:
-				return (object)new UWJ((object)values as Key16[], (Key16)(object)empty) as NeedleDataArray<T>;
+				return (object)new UWJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.EA:
-				return (object)new MWJ((object)values as byte[], (byte)(object)empty) as NeedleDataArray<T>;
+				return (object)new MWJ((object)values as byte[], (byte)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.DB:
-				return (object)new DWJ((object)values as byte[], (byte)(object)empty) as NeedleDataArray<T>;
+				return (object)new DWJ((object)values as byte[], (byte)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.BZ:
-				return (object)new RWJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleDataArray<T>;
+				return (object)new RWJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleData<T>;
 			default:
 				return null;
 			}
@@ -198,11 +199,11 @@ namespace A
 		/// </summary>
 		public override INeedleDataBaseRw LanvemexClone()
 		{
-			NeedleDataArray<T> clone = (NeedleDataArray<T>)MemberwiseClone();
+			NeedleData<T> clone = (NeedleData<T>)MemberwiseClone();
 			clone.data = (T[])data.Clone();
 			clone.length = length;
 			clone.occurrences = occurrences;
-			clone.daj = daj;
+			clone.isModified = isModified;
 			return clone;
 		}
 
@@ -286,27 +287,27 @@ namespace A
 		/// </summary>
 		public override bool CopyFrom(int index, INeedleDataBase sourceData)
 		{
-			NeedleDataArray<T> source = (object)sourceData as NeedleDataArray<T>;
+			NeedleData<T> source = (object)sourceData as NeedleData<T>;
 			if (source == null || source.data.Length + index > data.Length)
 			{
 				return false;
 			}
 			source.data.CopyTo(data, index);
 			occurrences = null;
-			daj = true;
+			isModified = true;
 			return true;
 		}
 
 		public override bool CopyFrom(int index, INeedleDataBase sourceData, int fromIndex, int length)
 		{
-			NeedleDataArray<T> source = (object)sourceData as NeedleDataArray<T>;
+			NeedleData<T> source = (object)sourceData as NeedleData<T>;
 			if (source == null || length + index > data.Length)
 			{
 				return false;
 			}
 			Array.Copy(source.data, fromIndex, data, index, length);
 			occurrences = null;
-			daj = true;
+			isModified = true;
 			return true;
 		}
 
@@ -352,7 +353,7 @@ namespace A
 			{
 				data[num] = value;
 				occurrences = null;
-				daj = true;
+				isModified = true;
 			}
 		}
 
@@ -376,7 +377,7 @@ namespace A
 				{
 					data[index] = value;
 					occurrences = null;
-					daj = true;
+					isModified = true;
 				}
 			}
 		}
@@ -413,7 +414,7 @@ namespace A
 			if (wasModified)
 			{
 				occurrences = null;
-				daj = true;
+				isModified = true;
 			}
 		}
 
@@ -421,21 +422,21 @@ namespace A
 		{
 			this[position] = emptyValue;
 			occurrences = null;
-			daj = true;
+			isModified = true;
 		}
 
 		public override void Reverse()
 		{
 			Array.Reverse(data);
 			occurrences = null;
-			daj = true;
+			isModified = true;
 		}
 
 		public override void Reverse(int index, int length)
 		{
 			Array.Reverse(data, index, length);
 			occurrences = null;
-			daj = true;
+			isModified = true;
 		}
 
 		public sbyte RackingOffset
@@ -506,7 +507,7 @@ namespace A
 			data = array;
 			length = array.Length;
 			occurrences = null;
-			daj = true;
+			isModified = true;
 		}
 
 		public int LastIndexOf(T value)
@@ -587,7 +588,7 @@ namespace A
 			data = array;
 			length = array.Length;
 			occurrences = null;
-			daj = true;
+			isModified = true;
 		}
 
 		/// <summary>
@@ -617,7 +618,7 @@ namespace A
 				Array.Copy(array, 0, data, to, count + Math.Abs(from - to));
 			}
 			occurrences = null;
-			daj = true;
+			isModified = true;
 		}
 
 		public void Replace(T value, T changeValue)
@@ -634,7 +635,7 @@ namespace A
 			if (flag)
 			{
 				occurrences = null;
-				daj = true;
+				isModified = true;
 			}
 		}
 
@@ -650,7 +651,7 @@ namespace A
 			}
 			Array.Copy(newData, data, newData.Length);
 			occurrences = null;
-			daj = true;
+			isModified = true;
 		}
 
 		public IEnumerator<T> GetEnumerator()
@@ -762,7 +763,7 @@ namespace A
 				data[i] = value;
 			}
 			occurrences = null;
-			daj = true;
+			isModified = true;
 		}
 
 		/// <summary>
@@ -780,7 +781,7 @@ namespace A
 			{
 				value
 			};
-			daj = true;
+			isModified = true;
 		}
 
 		internal T[] GetRange(int position, int count)
@@ -793,7 +794,7 @@ namespace A
 		/// <summary>
 		/// Replaces the value treated as empty. The object passed in must be a T.
 		/// </summary>
-		internal override void TA(object a)
+		internal override void Assign(object a)
 		{
 			emptyValue = (T)a;
 		}

@@ -8,16 +8,16 @@ namespace A
 	/// <summary>
 	/// Row of Key16 values, one per needle, for the bottom shape-line key.
 	/// </summary>
-	internal sealed class NeedleDataShapeLineKeyBottom : PWJ<Key16>, INeedleDataShapeLineKeyBottom, INeedleDataBase<Key16>, System.Collections.Generic.IEnumerable<Key16>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<Key16>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<Key16>, INeedleDataShapeLineKeyBottomRw, INeedleDataBaseRw<Key16>, ILanvemexCloneable<INeedleDataBaseRw<Key16>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal sealed class NeedleDataShapeLineKeyBottom : NeedleData<Key16>, INeedleDataShapeLineKeyBottom, INeedleDataBase<Key16>, System.Collections.Generic.IEnumerable<Key16>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<Key16>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<Key16>, INeedleDataShapeLineKeyBottomRw, INeedleDataBaseRw<Key16>, ILanvemexCloneable<INeedleDataBaseRw<Key16>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
 	{
 		/// <summary>
-		/// Builds a row from raw bytes. PWJ&lt;Key16&gt;.ZA turns the bytes into values, and
+		/// Builds a row from raw bytes. NeedleData&lt;Key16&gt;.ZA turns the bytes into values, and
 		/// swapBytes is passed straight to it. The default value is kept beside the values and is
 		/// not written into them.
 		/// </summary>
 		public static NeedleDataShapeLineKeyBottom ZA(byte[] data, bool swapBytes, Key16 defaultValue)
 		{
-			return new NeedleDataShapeLineKeyBottom(PWJ<Key16>.ZA(data, swapBytes), defaultValue);
+			return new NeedleDataShapeLineKeyBottom(NeedleData<Key16>.ZA(data, swapBytes), defaultValue);
 		}
 
 		/// <summary>
@@ -38,7 +38,7 @@ namespace A
 		/// Reports the element type of the row. Code that handles rows through the non-generic
 		/// interfaces relies on this to tell them apart.
 		/// </summary>
-		public override System.Type JA => FOJ.J(typeof(Key16).TypeHandle);
+		public override System.Type DataType => FOJ.J(typeof(Key16).TypeHandle);
 
 		/// <summary>
 		/// When get_WA() is true, YBB.J makes the writable object. Because the result is cast with
@@ -55,17 +55,17 @@ namespace A
 		}
 	}
 
-	internal sealed partial class NeedleDataSourceRow : PWJ<Key32>, INeedleDataSourceRow, INeedleDataBase<Key32>, System.Collections.Generic.IEnumerable<Key32>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<Key32>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<Key32>, INeedleDataSourceRowRw, INeedleDataBaseRw<Key32>, ILanvemexCloneable<INeedleDataBaseRw<Key32>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal sealed partial class NeedleDataSourceRow : NeedleData<Key32>, INeedleDataSourceRow, INeedleDataBase<Key32>, System.Collections.Generic.IEnumerable<Key32>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<Key32>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<Key32>, INeedleDataSourceRowRw, INeedleDataBaseRw<Key32>, ILanvemexCloneable<INeedleDataBaseRw<Key32>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
 	{
 		/// <summary>
-		/// Builds a Key32 row from raw bytes, with swapBytes passed on to PWJ&lt;Key32&gt;.ZA.
+		/// Builds a Key32 row from raw bytes, with swapBytes passed on to NeedleData&lt;Key32&gt;.ZA.
 		/// </summary>
 		public static NeedleDataSourceRow ZA(byte[] data, bool swapBytes, Key32 defaultValue)
 		{
-			return new NeedleDataSourceRow(PWJ<Key32>.ZA(data, swapBytes), defaultValue);
+			return new NeedleDataSourceRow(NeedleData<Key32>.ZA(data, swapBytes), defaultValue);
 		}
 
-		public override System.Type JA => FOJ.J(typeof(Key32).TypeHandle);
+		public override System.Type DataType => FOJ.J(typeof(Key32).TypeHandle);
 
 		/// <summary>
 		/// Either YBB.J(this) cast with "as", which may give null, or this instance itself. Check
@@ -81,17 +81,17 @@ namespace A
 		}
 	}
 
-	internal sealed partial class NeedleDataSourceNeedle : PWJ<ushort>, INeedleDataSourceNeedle, INeedleDataBase<ushort>, System.Collections.Generic.IEnumerable<ushort>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<ushort>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<ushort>, INeedleDataSourceNeedleRw, INeedleDataBaseRw<ushort>, ILanvemexCloneable<INeedleDataBaseRw<ushort>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal sealed partial class NeedleDataSourceNeedle : NeedleData<ushort>, INeedleDataSourceNeedle, INeedleDataBase<ushort>, System.Collections.Generic.IEnumerable<ushort>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<ushort>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<ushort>, INeedleDataSourceNeedleRw, INeedleDataBaseRw<ushort>, ILanvemexCloneable<INeedleDataBaseRw<ushort>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
 	{
 		/// <summary>
-		/// Builds a ushort row from raw bytes, with swapBytes passed on to PWJ&lt;ushort&gt;.ZA.
+		/// Builds a ushort row from raw bytes, with swapBytes passed on to NeedleData&lt;ushort&gt;.ZA.
 		/// </summary>
 		public static NeedleDataSourceNeedle ZA(byte[] data, bool swapBytes, ushort defaultValue)
 		{
-			return new NeedleDataSourceNeedle(PWJ<ushort>.ZA(data, swapBytes), defaultValue);
+			return new NeedleDataSourceNeedle(NeedleData<ushort>.ZA(data, swapBytes), defaultValue);
 		}
 
-		public override System.Type JA => FOJ.J(typeof(ushort).TypeHandle);
+		public override System.Type DataType => FOJ.J(typeof(ushort).TypeHandle);
 
 		/// <summary>
 		/// When get_WA() is false, the returned object is this row, not a copy.
@@ -110,11 +110,11 @@ namespace A
 	/// Front-bed stitch-length index row. It also implements INeedleDataStitchLengthIndex, so
 	/// callers can treat the front and rear rows alike.
 	/// </summary>
-	internal sealed class NeedleDataStitchLengthIndexFront : PWJ<Key16>, INeedleDataStitchLengthIndexFront, INeedleDataStitchLengthIndex, INeedleDataBase<Key16>, System.Collections.Generic.IEnumerable<Key16>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<Key16>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<Key16>, INeedleDataStitchLengthIndexFrontRw, INeedleDataStitchLengthIndexRw, INeedleDataBaseRw<Key16>, ILanvemexCloneable<INeedleDataBaseRw<Key16>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal sealed class NeedleDataStitchLengthIndexFront : NeedleData<Key16>, INeedleDataStitchLengthIndexFront, INeedleDataStitchLengthIndex, INeedleDataBase<Key16>, System.Collections.Generic.IEnumerable<Key16>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<Key16>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<Key16>, INeedleDataStitchLengthIndexFrontRw, INeedleDataStitchLengthIndexRw, INeedleDataBaseRw<Key16>, ILanvemexCloneable<INeedleDataBaseRw<Key16>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
 	{
 		public static NeedleDataStitchLengthIndexFront ZA(byte[] data, bool swapBytes, Key16 defaultValue)
 		{
-			return new NeedleDataStitchLengthIndexFront(PWJ<Key16>.ZA(data, swapBytes), defaultValue);
+			return new NeedleDataStitchLengthIndexFront(NeedleData<Key16>.ZA(data, swapBytes), defaultValue);
 		}
 
 		public NeedleDataStitchLengthIndexFront(int length, Key16 value, Key16 defaultValue)
@@ -127,7 +127,7 @@ namespace A
 		{
 		}
 
-		public override System.Type JA => FOJ.J(typeof(Key16).TypeHandle);
+		public override System.Type DataType => FOJ.J(typeof(Key16).TypeHandle);
 
 		/// <summary>
 		/// Callers must not assume a separate copy: without get_WA() this is the same instance.
@@ -146,11 +146,11 @@ namespace A
 	/// Rear-bed counterpart of NeedleDataStitchLengthIndexFront, with the same Key16 layout and the
 	/// same rules.
 	/// </summary>
-	internal sealed class NeedleDataStitchLengthIndexRear : PWJ<Key16>, INeedleDataStitchLengthIndexRear, INeedleDataStitchLengthIndex, INeedleDataBase<Key16>, System.Collections.Generic.IEnumerable<Key16>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<Key16>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<Key16>, INeedleDataStitchLengthIndexRearRw, INeedleDataStitchLengthIndexRw, INeedleDataBaseRw<Key16>, ILanvemexCloneable<INeedleDataBaseRw<Key16>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal sealed class NeedleDataStitchLengthIndexRear : NeedleData<Key16>, INeedleDataStitchLengthIndexRear, INeedleDataStitchLengthIndex, INeedleDataBase<Key16>, System.Collections.Generic.IEnumerable<Key16>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<Key16>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<Key16>, INeedleDataStitchLengthIndexRearRw, INeedleDataStitchLengthIndexRw, INeedleDataBaseRw<Key16>, ILanvemexCloneable<INeedleDataBaseRw<Key16>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
 	{
 		public static NeedleDataStitchLengthIndexRear ZA(byte[] data, bool swapBytes, Key16 defaultValue)
 		{
-			return new NeedleDataStitchLengthIndexRear(PWJ<Key16>.ZA(data, swapBytes), defaultValue);
+			return new NeedleDataStitchLengthIndexRear(NeedleData<Key16>.ZA(data, swapBytes), defaultValue);
 		}
 
 		public NeedleDataStitchLengthIndexRear(int length, Key16 value, Key16 defaultValue)
@@ -163,7 +163,7 @@ namespace A
 		{
 		}
 
-		public override System.Type JA => FOJ.J(typeof(Key16).TypeHandle);
+		public override System.Type DataType => FOJ.J(typeof(Key16).TypeHandle);
 
 		/// <summary>
 		/// The "as" cast yields null if YBB.J returns a different row type.
@@ -182,11 +182,11 @@ namespace A
 	/// Front row of StitchLengthSecondKind values. It shares INeedleDataStitchLengthSecond with the
 	/// rear row.
 	/// </summary>
-	internal sealed class NeedleDataStitchLengthSecondFront : PWJ<StitchLengthSecondKind>, INeedleDataStitchLengthSecondFront, INeedleDataStitchLengthSecond, INeedleDataBase<StitchLengthSecondKind>, System.Collections.Generic.IEnumerable<StitchLengthSecondKind>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<StitchLengthSecondKind>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<StitchLengthSecondKind>, INeedleDataStitchLengthSecondFrontRw, INeedleDataStitchLengthSecondRw, INeedleDataBaseRw<StitchLengthSecondKind>, ILanvemexCloneable<INeedleDataBaseRw<StitchLengthSecondKind>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal sealed class NeedleDataStitchLengthSecondFront : NeedleData<StitchLengthSecondKind>, INeedleDataStitchLengthSecondFront, INeedleDataStitchLengthSecond, INeedleDataBase<StitchLengthSecondKind>, System.Collections.Generic.IEnumerable<StitchLengthSecondKind>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<StitchLengthSecondKind>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<StitchLengthSecondKind>, INeedleDataStitchLengthSecondFrontRw, INeedleDataStitchLengthSecondRw, INeedleDataBaseRw<StitchLengthSecondKind>, ILanvemexCloneable<INeedleDataBaseRw<StitchLengthSecondKind>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
 	{
 		public static NeedleDataStitchLengthSecondFront ZA(byte[] data, bool swapBytes, StitchLengthSecondKind defaultValue)
 		{
-			return new NeedleDataStitchLengthSecondFront(PWJ<StitchLengthSecondKind>.ZA(data, swapBytes), defaultValue);
+			return new NeedleDataStitchLengthSecondFront(NeedleData<StitchLengthSecondKind>.ZA(data, swapBytes), defaultValue);
 		}
 
 		public NeedleDataStitchLengthSecondFront(int length, StitchLengthSecondKind value, StitchLengthSecondKind defaultValue)
@@ -199,7 +199,7 @@ namespace A
 		{
 		}
 
-		public override System.Type JA => FOJ.J(typeof(StitchLengthSecondKind).TypeHandle);
+		public override System.Type DataType => FOJ.J(typeof(StitchLengthSecondKind).TypeHandle);
 
 		/// <summary>
 		/// Either a YBB.J result that may be null, or this instance.
@@ -217,11 +217,11 @@ namespace A
 	/// <summary>
 	/// Rear counterpart of NeedleDataStitchLengthSecondFront.
 	/// </summary>
-	internal sealed class NeedleDataStitchLengthSecondRear : PWJ<StitchLengthSecondKind>, INeedleDataStitchLengthSecondRear, INeedleDataStitchLengthSecond, INeedleDataBase<StitchLengthSecondKind>, System.Collections.Generic.IEnumerable<StitchLengthSecondKind>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<StitchLengthSecondKind>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<StitchLengthSecondKind>, INeedleDataStitchLengthSecondRearRw, INeedleDataStitchLengthSecondRw, INeedleDataBaseRw<StitchLengthSecondKind>, ILanvemexCloneable<INeedleDataBaseRw<StitchLengthSecondKind>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal sealed class NeedleDataStitchLengthSecondRear : NeedleData<StitchLengthSecondKind>, INeedleDataStitchLengthSecondRear, INeedleDataStitchLengthSecond, INeedleDataBase<StitchLengthSecondKind>, System.Collections.Generic.IEnumerable<StitchLengthSecondKind>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<StitchLengthSecondKind>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<StitchLengthSecondKind>, INeedleDataStitchLengthSecondRearRw, INeedleDataStitchLengthSecondRw, INeedleDataBaseRw<StitchLengthSecondKind>, ILanvemexCloneable<INeedleDataBaseRw<StitchLengthSecondKind>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
 	{
 		public static NeedleDataStitchLengthSecondRear ZA(byte[] data, bool swapBytes, StitchLengthSecondKind defaultValue)
 		{
-			return new NeedleDataStitchLengthSecondRear(PWJ<StitchLengthSecondKind>.ZA(data, swapBytes), defaultValue);
+			return new NeedleDataStitchLengthSecondRear(NeedleData<StitchLengthSecondKind>.ZA(data, swapBytes), defaultValue);
 		}
 
 		public NeedleDataStitchLengthSecondRear(int length, StitchLengthSecondKind value, StitchLengthSecondKind defaultValue)
@@ -234,7 +234,7 @@ namespace A
 		{
 		}
 
-		public override System.Type JA => FOJ.J(typeof(StitchLengthSecondKind).TypeHandle);
+		public override System.Type DataType => FOJ.J(typeof(StitchLengthSecondKind).TypeHandle);
 
 		public INeedleDataStitchLengthSecondRearRw GetWriteable()
 		{
@@ -250,11 +250,11 @@ namespace A
 	/// Symbol id per needle. The visual symbol row uses the same element type but is a separate
 	/// class.
 	/// </summary>
-	internal sealed class NeedleDataSymbolId : PWJ<SymbolId>, INeedleDataSymbolId, INeedleDataBase<SymbolId>, System.Collections.Generic.IEnumerable<SymbolId>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<SymbolId>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<SymbolId>, INeedleDataSymbolIdRw, INeedleDataBaseRw<SymbolId>, ILanvemexCloneable<INeedleDataBaseRw<SymbolId>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal sealed class NeedleDataSymbolId : NeedleData<SymbolId>, INeedleDataSymbolId, INeedleDataBase<SymbolId>, System.Collections.Generic.IEnumerable<SymbolId>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<SymbolId>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<SymbolId>, INeedleDataSymbolIdRw, INeedleDataBaseRw<SymbolId>, ILanvemexCloneable<INeedleDataBaseRw<SymbolId>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
 	{
 		public static NeedleDataSymbolId ZA(byte[] data, bool swapBytes, SymbolId defaultValue)
 		{
-			return new NeedleDataSymbolId(PWJ<SymbolId>.ZA(data, swapBytes), defaultValue);
+			return new NeedleDataSymbolId(NeedleData<SymbolId>.ZA(data, swapBytes), defaultValue);
 		}
 
 		public NeedleDataSymbolId(int length, SymbolId value, SymbolId defaultValue)
@@ -267,7 +267,7 @@ namespace A
 		{
 		}
 
-		public override System.Type JA => FOJ.J(typeof(SymbolId).TypeHandle);
+		public override System.Type DataType => FOJ.J(typeof(SymbolId).TypeHandle);
 
 		/// <summary>
 		/// Writes through the result affect this row whenever get_WA() is false.
@@ -285,11 +285,11 @@ namespace A
 	/// <summary>
 	/// One byte per needle. swapBytes is still passed through for single-byte values.
 	/// </summary>
-	internal sealed class NeedleDataTechnicInsertion : PWJ<byte>, INeedleDataTechnicInsertion, INeedleDataBase<byte>, System.Collections.Generic.IEnumerable<byte>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<byte>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<byte>, INeedleDataTechnicInsertionRw, INeedleDataBaseRw<byte>, ILanvemexCloneable<INeedleDataBaseRw<byte>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal sealed class NeedleDataTechnicInsertion : NeedleData<byte>, INeedleDataTechnicInsertion, INeedleDataBase<byte>, System.Collections.Generic.IEnumerable<byte>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<byte>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<byte>, INeedleDataTechnicInsertionRw, INeedleDataBaseRw<byte>, ILanvemexCloneable<INeedleDataBaseRw<byte>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
 	{
 		public static NeedleDataTechnicInsertion ZA(byte[] data, bool swapBytes, byte defaultValue)
 		{
-			return new NeedleDataTechnicInsertion(PWJ<byte>.ZA(data, swapBytes), defaultValue);
+			return new NeedleDataTechnicInsertion(NeedleData<byte>.ZA(data, swapBytes), defaultValue);
 		}
 
 		public NeedleDataTechnicInsertion(int length, byte value, byte defaultValue)
@@ -302,7 +302,7 @@ namespace A
 		{
 		}
 
-		public override System.Type JA => FOJ.J(typeof(byte).TypeHandle);
+		public override System.Type DataType => FOJ.J(typeof(byte).TypeHandle);
 
 		public INeedleDataTechnicInsertionRw GetWriteable()
 		{
@@ -317,11 +317,11 @@ namespace A
 	/// <summary>
 	/// Transfer blocking, one byte per needle.
 	/// </summary>
-	internal sealed class NeedleDataTransferBlocking : PWJ<byte>, INeedleDataTransferBlocking, INeedleDataBase<byte>, System.Collections.Generic.IEnumerable<byte>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<byte>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<byte>, INeedleDataTransferBlockingRw, INeedleDataBaseRw<byte>, ILanvemexCloneable<INeedleDataBaseRw<byte>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal sealed class NeedleDataTransferBlocking : NeedleData<byte>, INeedleDataTransferBlocking, INeedleDataBase<byte>, System.Collections.Generic.IEnumerable<byte>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<byte>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<byte>, INeedleDataTransferBlockingRw, INeedleDataBaseRw<byte>, ILanvemexCloneable<INeedleDataBaseRw<byte>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
 	{
 		public static NeedleDataTransferBlocking ZA(byte[] data, bool swapBytes, byte defaultValue)
 		{
-			return new NeedleDataTransferBlocking(PWJ<byte>.ZA(data, swapBytes), defaultValue);
+			return new NeedleDataTransferBlocking(NeedleData<byte>.ZA(data, swapBytes), defaultValue);
 		}
 
 		public NeedleDataTransferBlocking(int length, byte value, byte defaultValue)
@@ -334,7 +334,7 @@ namespace A
 		{
 		}
 
-		public override System.Type JA => FOJ.J(typeof(byte).TypeHandle);
+		public override System.Type DataType => FOJ.J(typeof(byte).TypeHandle);
 
 		/// <summary>
 		/// Same rules as the other rows: a YBB.J result that may be null, or this instance.
@@ -352,11 +352,11 @@ namespace A
 	/// <summary>
 	/// NeedleTransparency value per needle.
 	/// </summary>
-	internal sealed class NeedleDataTransparency : PWJ<NeedleTransparency>, INeedleDataTransparency, INeedleDataBase<NeedleTransparency>, System.Collections.Generic.IEnumerable<NeedleTransparency>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<NeedleTransparency>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<NeedleTransparency>, INeedleDataTransparencyRw, INeedleDataBaseRw<NeedleTransparency>, ILanvemexCloneable<INeedleDataBaseRw<NeedleTransparency>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal sealed class NeedleDataTransparency : NeedleData<NeedleTransparency>, INeedleDataTransparency, INeedleDataBase<NeedleTransparency>, System.Collections.Generic.IEnumerable<NeedleTransparency>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<NeedleTransparency>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<NeedleTransparency>, INeedleDataTransparencyRw, INeedleDataBaseRw<NeedleTransparency>, ILanvemexCloneable<INeedleDataBaseRw<NeedleTransparency>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
 	{
 		public static NeedleDataTransparency ZA(byte[] data, bool swapBytes, NeedleTransparency defaultValue)
 		{
-			return new NeedleDataTransparency(PWJ<NeedleTransparency>.ZA(data, swapBytes), defaultValue);
+			return new NeedleDataTransparency(NeedleData<NeedleTransparency>.ZA(data, swapBytes), defaultValue);
 		}
 
 		public NeedleDataTransparency(int length, NeedleTransparency value, NeedleTransparency defaultValue)
@@ -369,7 +369,7 @@ namespace A
 		{
 		}
 
-		public override System.Type JA => FOJ.J(typeof(NeedleTransparency).TypeHandle);
+		public override System.Type DataType => FOJ.J(typeof(NeedleTransparency).TypeHandle);
 
 		/// <summary>
 		/// The "as" cast gives null if YBB.J returns another type.
@@ -384,7 +384,7 @@ namespace A
 		}
 	}
 
-	internal sealed partial class NeedleDataYarnArea : PWJ<ushort>, INeedleDataYarnArea, INeedleDataBase<ushort>, System.Collections.Generic.IEnumerable<ushort>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<ushort>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<ushort>, INeedleDataYarnAreaRw, INeedleDataBaseRw<ushort>, ILanvemexCloneable<INeedleDataBaseRw<ushort>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal sealed partial class NeedleDataYarnArea : NeedleData<ushort>, INeedleDataYarnArea, INeedleDataBase<ushort>, System.Collections.Generic.IEnumerable<ushort>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<ushort>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<ushort>, INeedleDataYarnAreaRw, INeedleDataBaseRw<ushort>, ILanvemexCloneable<INeedleDataBaseRw<ushort>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
 	{
 		/// <summary>
 		/// Builds a yarn-area row from raw bytes. It has the same element type as
@@ -392,10 +392,10 @@ namespace A
 		/// </summary>
 		public static NeedleDataYarnArea ZA(byte[] data, bool swapBytes, ushort defaultValue)
 		{
-			return new NeedleDataYarnArea(PWJ<ushort>.ZA(data, swapBytes), defaultValue);
+			return new NeedleDataYarnArea(NeedleData<ushort>.ZA(data, swapBytes), defaultValue);
 		}
 
-		public override System.Type JA => FOJ.J(typeof(ushort).TypeHandle);
+		public override System.Type DataType => FOJ.J(typeof(ushort).TypeHandle);
 
 		public INeedleDataYarnAreaRw GetWriteable()
 		{
@@ -410,11 +410,11 @@ namespace A
 	/// <summary>
 	/// Yarn carrier colour key per needle.
 	/// </summary>
-	internal sealed class NeedleDataYarnCarrierColor : PWJ<Key16>, INeedleDataYarnCarrierColor, INeedleDataBase<Key16>, System.Collections.Generic.IEnumerable<Key16>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<Key16>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<Key16>, INeedleDataYarnCarrierColorRw, INeedleDataBaseRw<Key16>, ILanvemexCloneable<INeedleDataBaseRw<Key16>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal sealed class NeedleDataYarnCarrierColor : NeedleData<Key16>, INeedleDataYarnCarrierColor, INeedleDataBase<Key16>, System.Collections.Generic.IEnumerable<Key16>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<Key16>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<Key16>, INeedleDataYarnCarrierColorRw, INeedleDataBaseRw<Key16>, ILanvemexCloneable<INeedleDataBaseRw<Key16>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
 	{
 		public static NeedleDataYarnCarrierColor ZA(byte[] data, bool swapBytes, Key16 defaultValue)
 		{
-			return new NeedleDataYarnCarrierColor(PWJ<Key16>.ZA(data, swapBytes), defaultValue);
+			return new NeedleDataYarnCarrierColor(NeedleData<Key16>.ZA(data, swapBytes), defaultValue);
 		}
 
 		public NeedleDataYarnCarrierColor(int length, Key16 value, Key16 defaultValue)
@@ -427,7 +427,7 @@ namespace A
 		{
 		}
 
-		public override System.Type JA => FOJ.J(typeof(Key16).TypeHandle);
+		public override System.Type DataType => FOJ.J(typeof(Key16).TypeHandle);
 
 		/// <summary>
 		/// Either this instance or a possibly null YBB.J result.
@@ -443,7 +443,7 @@ namespace A
 	}
 
 	[System.Reflection.DefaultMember("Item")]
-	internal sealed partial class NeedleDataVisualSymbol : PWJ<SymbolId>, INeedleDataVisualSymbol, INeedleDataBase<SymbolId>, System.Collections.Generic.IEnumerable<SymbolId>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<SymbolId>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<SymbolId>, INeedleDataVisualSymbolRw, INeedleDataBaseRw<SymbolId>, ILanvemexCloneable<INeedleDataBaseRw<SymbolId>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal sealed partial class NeedleDataVisualSymbol : NeedleData<SymbolId>, INeedleDataVisualSymbol, INeedleDataBase<SymbolId>, System.Collections.Generic.IEnumerable<SymbolId>, System.Collections.IEnumerable, ILanvemexCloneable<INeedleDataBase<SymbolId>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<SymbolId>, INeedleDataVisualSymbolRw, INeedleDataBaseRw<SymbolId>, ILanvemexCloneable<INeedleDataBaseRw<SymbolId>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
 	{
 		/// <summary>
 		/// Shared table filled once in the static constructor. It belongs to the type, not to any
@@ -456,10 +456,10 @@ namespace A
 		/// </summary>
 		public static NeedleDataVisualSymbol ZA(byte[] data, bool swapBytes)
 		{
-			return new NeedleDataVisualSymbol(PWJ<SymbolId>.ZA(data, swapBytes));
+			return new NeedleDataVisualSymbol(NeedleData<SymbolId>.ZA(data, swapBytes));
 		}
 
-		public override System.Type JA => FOJ.J(typeof(SymbolId).TypeHandle);
+		public override System.Type DataType => FOJ.J(typeof(SymbolId).TypeHandle);
 
 		/// <summary>
 		/// Enumerable.All is true for an empty sequence, so a row with nothing to enumerate counts

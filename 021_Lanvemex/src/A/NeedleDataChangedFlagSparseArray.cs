@@ -9,7 +9,7 @@ namespace A
     /// <summary>
     /// Per-needle changed flags, stored as one byte per position.
     /// </summary>
-    internal sealed class NeedleDataChangedFlagSparseArray : PWJ<byte>, Lanvemex.Components.Data.PatternData.State.INeedleDataChangedFlag, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<byte>, System.Collections.Generic.IEnumerable<byte>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<byte>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<byte>, Lanvemex.Components.Data.PatternData.State.INeedleDataChangedFlagRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<byte>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<byte>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
+    internal sealed class NeedleDataChangedFlagSparseArray : NeedleData<byte>, Lanvemex.Components.Data.PatternData.State.INeedleDataChangedFlag, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<byte>, System.Collections.Generic.IEnumerable<byte>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<byte>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<byte>, Lanvemex.Components.Data.PatternData.State.INeedleDataChangedFlagRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<byte>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<byte>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
     {
         /// <summary>
         /// Creates count bytes set to initialValue. defaultValue is kept apart from them.
@@ -31,13 +31,13 @@ namespace A
         /// </summary>
         public static NeedleDataChangedFlagSparseArray FromBytes(byte[] data, bool flag, byte defaultValue)
         {
-            return new NeedleDataChangedFlagSparseArray(PWJ<byte>.ZA(data, flag), defaultValue);
+            return new NeedleDataChangedFlagSparseArray(NeedleData<byte>.ZA(data, flag), defaultValue);
         }
 
         /// <summary>
         /// The element type is byte.
         /// </summary>
-        public override System.Type JA
+        public override System.Type DataType
         {
             get
             {

@@ -10,7 +10,7 @@ namespace A
     /// Per-needle colour assignment keys, stored as Key16. Unlike the colour index arrays, it has
     /// no emptiness override of its own.
     /// </summary>
-    internal sealed class NeedleDataColorAssignmentKeySparseArray : PWJ<Lanvemex.Components.Data.Key16>, Lanvemex.Components.Data.PatternData.State.INeedleDataColorAssignmentKey, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.Key16>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.Key16>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.Key16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.Key16>, Lanvemex.Components.Data.PatternData.State.INeedleDataColorAssignmentKeyRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.Key16>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.Key16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
+    internal sealed class NeedleDataColorAssignmentKeySparseArray : NeedleData<Lanvemex.Components.Data.Key16>, Lanvemex.Components.Data.PatternData.State.INeedleDataColorAssignmentKey, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.Key16>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.Key16>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.Key16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.Key16>, Lanvemex.Components.Data.PatternData.State.INeedleDataColorAssignmentKeyRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.Key16>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.Key16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
     {
         /// <summary>
         /// Creates count slots holding initialValue. defaultValue is passed to the base
@@ -33,13 +33,13 @@ namespace A
         /// </summary>
         public static NeedleDataColorAssignmentKeySparseArray FromBytes(byte[] data, bool flag, Lanvemex.Components.Data.Key16 defaultValue)
         {
-            return new NeedleDataColorAssignmentKeySparseArray(PWJ<Lanvemex.Components.Data.Key16>.ZA(data, flag), defaultValue);
+            return new NeedleDataColorAssignmentKeySparseArray(NeedleData<Lanvemex.Components.Data.Key16>.ZA(data, flag), defaultValue);
         }
 
         /// <summary>
         /// Reports Key16, the same element type as the colour index arrays.
         /// </summary>
-        public override System.Type JA
+        public override System.Type DataType
         {
             get
             {

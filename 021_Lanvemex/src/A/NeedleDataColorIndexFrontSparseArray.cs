@@ -10,7 +10,7 @@ namespace A
     /// Per-needle front colour index storage of Key16 values. It adds an emptiness test that looks
     /// at the colour key itself, not only at the default value.
     /// </summary>
-    internal sealed class NeedleDataColorIndexFrontSparseArray : PWJ<Lanvemex.Components.Data.Key16>, Lanvemex.Components.Data.PatternData.State.INeedleDataColorIndexFront, Lanvemex.Components.Data.PatternData.State.INeedleDataColorIndex, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.Key16>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.Key16>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.Key16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.Key16>, Lanvemex.Components.Data.PatternData.State.INeedleDataColorIndexFrontRw, Lanvemex.Components.Data.PatternData.State.INeedleDataColorIndexRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.Key16>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.Key16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
+    internal sealed class NeedleDataColorIndexFrontSparseArray : NeedleData<Lanvemex.Components.Data.Key16>, Lanvemex.Components.Data.PatternData.State.INeedleDataColorIndexFront, Lanvemex.Components.Data.PatternData.State.INeedleDataColorIndex, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.Key16>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.Key16>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.Key16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.Key16>, Lanvemex.Components.Data.PatternData.State.INeedleDataColorIndexFrontRw, Lanvemex.Components.Data.PatternData.State.INeedleDataColorIndexRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.Key16>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.Key16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
     {
         /// <summary>
         /// Creates count slots, each holding initialValue. defaultValue is passed to the base
@@ -63,14 +63,14 @@ namespace A
         /// </summary>
         public static NeedleDataColorIndexFrontSparseArray FromBytes(byte[] data, bool flag, Lanvemex.Components.Data.Key16 defaultValue)
         {
-            return new NeedleDataColorIndexFrontSparseArray(PWJ<Lanvemex.Components.Data.Key16>.ZA(data, flag), defaultValue);
+            return new NeedleDataColorIndexFrontSparseArray(NeedleData<Lanvemex.Components.Data.Key16>.ZA(data, flag), defaultValue);
         }
 
         /// <summary>
         /// Reports Key16 as the element type, so callers can tell this array apart from the byte
         /// and id arrays.
         /// </summary>
-        public override System.Type JA
+        public override System.Type DataType
         {
             get
             {

@@ -9,7 +9,7 @@ namespace A
     /// <summary>
     /// Per-needle ExpandFlags values.
     /// </summary>
-    internal sealed class NeedleDataExpandFlagSparseArray : PWJ<Lanvemex.Components.Data.PatternData.State.ExpandFlags>, Lanvemex.Components.Data.PatternData.State.INeedleDataExpandFlag, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.ExpandFlags>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.State.ExpandFlags>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.ExpandFlags>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.PatternData.State.ExpandFlags>, Lanvemex.Components.Data.PatternData.State.INeedleDataExpandFlagRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.ExpandFlags>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.ExpandFlags>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
+    internal sealed class NeedleDataExpandFlagSparseArray : NeedleData<Lanvemex.Components.Data.PatternData.State.ExpandFlags>, Lanvemex.Components.Data.PatternData.State.INeedleDataExpandFlag, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.ExpandFlags>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.State.ExpandFlags>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.ExpandFlags>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.PatternData.State.ExpandFlags>, Lanvemex.Components.Data.PatternData.State.INeedleDataExpandFlagRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.ExpandFlags>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.ExpandFlags>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
     {
         /// <summary>
         /// Creates count slots holding initialValue, with a separate default.
@@ -31,13 +31,13 @@ namespace A
         /// </summary>
         public static NeedleDataExpandFlagSparseArray FromBytes(byte[] data, bool flag, Lanvemex.Components.Data.PatternData.State.ExpandFlags defaultValue)
         {
-            return new NeedleDataExpandFlagSparseArray(PWJ<Lanvemex.Components.Data.PatternData.State.ExpandFlags>.ZA(data, flag), defaultValue);
+            return new NeedleDataExpandFlagSparseArray(NeedleData<Lanvemex.Components.Data.PatternData.State.ExpandFlags>.ZA(data, flag), defaultValue);
         }
 
         /// <summary>
         /// Reports ExpandFlags as the element type, not its underlying integer type.
         /// </summary>
-        public override System.Type JA
+        public override System.Type DataType
         {
             get
             {

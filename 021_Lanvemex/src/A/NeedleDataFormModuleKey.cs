@@ -9,7 +9,7 @@ namespace A
     /// type.
     /// </summary>
     internal sealed class NeedleDataFormModuleKey :
-        PWJ<FKey16>,
+        NeedleData<FKey16>,
         INeedleDataFormModuleKey,
         INeedleDataFormModuleKeyRw
     {
@@ -32,11 +32,11 @@ namespace A
             FKey16 init)
         {
             return new NeedleDataFormModuleKey(
-                PWJ<FKey16>.ZA(buffer, file_v12_7_fixup),
+                NeedleData<FKey16>.ZA(buffer, file_v12_7_fixup),
                 init);
         }
 
-        public override Type JA
+        public override Type DataType
         {
             get
             {

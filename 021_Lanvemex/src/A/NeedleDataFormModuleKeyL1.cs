@@ -9,7 +9,7 @@ namespace A
     /// or the Rw view of the same instance.
     /// </summary>
     internal sealed class NeedleDataFormModuleKeyL1 :
-        PWJ<FKey16>,
+        NeedleData<FKey16>,
         INeedleDataFormModuleKeyL1,
         INeedleDataFormModuleKeyL1Rw
     {
@@ -33,11 +33,11 @@ namespace A
             FKey16 init)
         {
             return new NeedleDataFormModuleKeyL1(
-                PWJ<FKey16>.ZA(buffer, file_v12_7_fixup),
+                NeedleData<FKey16>.ZA(buffer, file_v12_7_fixup),
                 init);
         }
 
-        public override Type JA
+        public override Type DataType
         {
             get
             {

@@ -9,7 +9,7 @@ namespace A
     /// <summary>
     /// Per-needle jacquard keys, stored as FKey16 rather than Key16.
     /// </summary>
-    internal sealed class NeedleDataJacquardKeySparseArray : PWJ<Lanvemex.Components.Data.FKey16>, Lanvemex.Components.Data.PatternData.State.INeedleDataJacquardKey, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.FKey16>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.FKey16>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.FKey16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.FKey16>, Lanvemex.Components.Data.PatternData.State.INeedleDataJacquardKeyRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.FKey16>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.FKey16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
+    internal sealed class NeedleDataJacquardKeySparseArray : NeedleData<Lanvemex.Components.Data.FKey16>, Lanvemex.Components.Data.PatternData.State.INeedleDataJacquardKey, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.FKey16>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.FKey16>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.FKey16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.FKey16>, Lanvemex.Components.Data.PatternData.State.INeedleDataJacquardKeyRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.FKey16>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.FKey16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
     {
         /// <summary>
         /// Creates count slots holding initialValue. defaultValue is kept separately.
@@ -31,13 +31,13 @@ namespace A
         /// </summary>
         public static NeedleDataJacquardKeySparseArray FromBytes(byte[] data, bool flag, Lanvemex.Components.Data.FKey16 defaultValue)
         {
-            return new NeedleDataJacquardKeySparseArray(PWJ<Lanvemex.Components.Data.FKey16>.ZA(data, flag), defaultValue);
+            return new NeedleDataJacquardKeySparseArray(NeedleData<Lanvemex.Components.Data.FKey16>.ZA(data, flag), defaultValue);
         }
 
         /// <summary>
         /// Reports FKey16, so this array is not mistaken for a Key16 array.
         /// </summary>
-        public override System.Type JA
+        public override System.Type DataType
         {
             get
             {

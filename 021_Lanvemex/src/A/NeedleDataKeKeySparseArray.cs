@@ -9,7 +9,7 @@ namespace A
     /// <summary>
     /// Per-needle KeKey values, stored as FKey16 like the jacquard keys.
     /// </summary>
-    internal sealed class NeedleDataKeKeySparseArray : PWJ<Lanvemex.Components.Data.FKey16>, Lanvemex.Components.Data.PatternData.State.INeedleDataKeKey, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.FKey16>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.FKey16>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.FKey16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.FKey16>, Lanvemex.Components.Data.PatternData.State.INeedleDataKeKeyRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.FKey16>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.FKey16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
+    internal sealed class NeedleDataKeKeySparseArray : NeedleData<Lanvemex.Components.Data.FKey16>, Lanvemex.Components.Data.PatternData.State.INeedleDataKeKey, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.FKey16>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.FKey16>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.FKey16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.FKey16>, Lanvemex.Components.Data.PatternData.State.INeedleDataKeKeyRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.FKey16>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.FKey16>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
     {
         /// <summary>
         /// Creates count slots holding initialValue. defaultValue is kept separately.
@@ -30,13 +30,13 @@ namespace A
         /// </summary>
         public static NeedleDataKeKeySparseArray FromBytes(byte[] data, bool flag, Lanvemex.Components.Data.FKey16 defaultValue)
         {
-            return new NeedleDataKeKeySparseArray(PWJ<Lanvemex.Components.Data.FKey16>.ZA(data, flag), defaultValue);
+            return new NeedleDataKeKeySparseArray(NeedleData<Lanvemex.Components.Data.FKey16>.ZA(data, flag), defaultValue);
         }
 
         /// <summary>
         /// Reports FKey16 as the element type.
         /// </summary>
-        public override System.Type JA
+        public override System.Type DataType
         {
             get
             {

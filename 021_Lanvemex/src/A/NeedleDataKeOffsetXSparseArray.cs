@@ -6,7 +6,7 @@ using Lanvemex;
 
 namespace A
 {
-    internal sealed partial class NeedleDataKeOffsetXSparseArray : PWJ<ushort>, Lanvemex.Components.Data.PatternData.State.INeedleDataKeOffsetX, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<ushort>, System.Collections.Generic.IEnumerable<ushort>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<ushort>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<ushort>, Lanvemex.Components.Data.PatternData.State.INeedleDataKeOffsetXRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<ushort>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<ushort>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
+    internal sealed partial class NeedleDataKeOffsetXSparseArray : NeedleData<ushort>, Lanvemex.Components.Data.PatternData.State.INeedleDataKeOffsetX, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<ushort>, System.Collections.Generic.IEnumerable<ushort>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<ushort>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<ushort>, Lanvemex.Components.Data.PatternData.State.INeedleDataKeOffsetXRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<ushort>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<ushort>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
     {
         /// <summary>
         /// Decodes bytes as ushort X offsets, with flag passed through. defaultValue only goes to
@@ -14,13 +14,13 @@ namespace A
         /// </summary>
         public static NeedleDataKeOffsetXSparseArray FromBytes(byte[] data, bool flag, ushort defaultValue)
         {
-            return new NeedleDataKeOffsetXSparseArray(PWJ<ushort>.ZA(data, flag), defaultValue);
+            return new NeedleDataKeOffsetXSparseArray(NeedleData<ushort>.ZA(data, flag), defaultValue);
         }
 
         /// <summary>
         /// Reports ushort as the element type, so offsets cannot be negative here.
         /// </summary>
-        public override System.Type JA
+        public override System.Type DataType
         {
             get
             {

@@ -10,7 +10,7 @@ namespace A
     /// Per-needle modification flags, one byte each. The layout matches the changed-flag array, but
     /// the interfaces differ.
     /// </summary>
-    internal sealed class NeedleDataModificationFlagSparseArray : PWJ<byte>, Lanvemex.Components.Data.PatternData.State.INeedleDataModificationFlag, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<byte>, System.Collections.Generic.IEnumerable<byte>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<byte>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<byte>, Lanvemex.Components.Data.PatternData.State.INeedleDataModificationFlagRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<byte>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<byte>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
+    internal sealed class NeedleDataModificationFlagSparseArray : NeedleData<byte>, Lanvemex.Components.Data.PatternData.State.INeedleDataModificationFlag, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<byte>, System.Collections.Generic.IEnumerable<byte>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<byte>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<byte>, Lanvemex.Components.Data.PatternData.State.INeedleDataModificationFlagRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<byte>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<byte>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
     {
         /// <summary>
         /// Creates count bytes set to initialValue. defaultValue is kept separately.
@@ -32,13 +32,13 @@ namespace A
         /// </summary>
         public static NeedleDataModificationFlagSparseArray FromBytes(byte[] data, bool flag, byte defaultValue)
         {
-            return new NeedleDataModificationFlagSparseArray(PWJ<byte>.ZA(data, flag), defaultValue);
+            return new NeedleDataModificationFlagSparseArray(NeedleData<byte>.ZA(data, flag), defaultValue);
         }
 
         /// <summary>
         /// The element type is byte.
         /// </summary>
-        public override System.Type JA
+        public override System.Type DataType
         {
             get
             {

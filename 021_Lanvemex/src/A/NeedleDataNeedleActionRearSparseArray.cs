@@ -6,7 +6,7 @@ using Lanvemex;
 
 namespace A
 {
-    internal sealed partial class NeedleDataNeedleActionRearSparseArray : PWJ<Lanvemex.Components.Data.PatternData.State.NeedleActionId>, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleActionRear, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleAction, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.NeedleActionId>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.State.NeedleActionId>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.NeedleActionId>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.PatternData.State.NeedleActionId>, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleActionRearRw, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleActionRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.NeedleActionId>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.NeedleActionId>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
+    internal sealed partial class NeedleDataNeedleActionRearSparseArray : NeedleData<Lanvemex.Components.Data.PatternData.State.NeedleActionId>, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleActionRear, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleAction, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.NeedleActionId>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.State.NeedleActionId>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.NeedleActionId>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.PatternData.State.NeedleActionId>, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleActionRearRw, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleActionRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.NeedleActionId>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.NeedleActionId>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
     {
         /// <summary>
         /// Decodes bytes as NeedleActionId values for the rear bed. flag and defaultValue are
@@ -14,13 +14,13 @@ namespace A
         /// </summary>
         public static NeedleDataNeedleActionRearSparseArray FromBytes(byte[] data, bool flag, Lanvemex.Components.Data.PatternData.State.NeedleActionId defaultValue)
         {
-            return new NeedleDataNeedleActionRearSparseArray(PWJ<Lanvemex.Components.Data.PatternData.State.NeedleActionId>.ZA(data, flag), defaultValue);
+            return new NeedleDataNeedleActionRearSparseArray(NeedleData<Lanvemex.Components.Data.PatternData.State.NeedleActionId>.ZA(data, flag), defaultValue);
         }
 
         /// <summary>
         /// Reports NeedleActionId as the element type.
         /// </summary>
-        public override System.Type JA
+        public override System.Type DataType
         {
             get
             {

@@ -9,7 +9,7 @@ namespace A
     /// Auxiliary front allocation ids. The element type matches the main front array, but the
     /// interfaces are separate.
     /// </summary>
-    internal sealed class NeedleDataNeedleAllocationAuxFrontSparseArray : PWJ<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleAllocationAuxFront, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleAllocationAuxFrontRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
+    internal sealed class NeedleDataNeedleAllocationAuxFrontSparseArray : NeedleData<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleAllocationAuxFront, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleAllocationAuxFrontRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
     {
         /// <summary>
         /// Creates count slots holding initialValue. defaultValue is kept separately by the base.
@@ -31,13 +31,13 @@ namespace A
         /// </summary>
         public static NeedleDataNeedleAllocationAuxFrontSparseArray FromBytes(byte[] data, bool flag, Lanvemex.Components.Data.PatternData.State.NeedleAllocationId defaultValue)
         {
-            return new NeedleDataNeedleAllocationAuxFrontSparseArray(PWJ<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>.ZA(data, flag), defaultValue);
+            return new NeedleDataNeedleAllocationAuxFrontSparseArray(NeedleData<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>.ZA(data, flag), defaultValue);
         }
 
         /// <summary>
         /// Reports NeedleAllocationId as the element type.
         /// </summary>
-        public override System.Type JA
+        public override System.Type DataType
         {
             get
             {

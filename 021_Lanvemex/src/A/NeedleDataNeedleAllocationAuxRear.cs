@@ -8,7 +8,7 @@ namespace A
     /// though both hold NeedleAllocationId values.
     /// </summary>
     internal sealed class NeedleDataNeedleAllocationAuxRear :
-        PWJ<NeedleAllocationId>,
+        NeedleData<NeedleAllocationId>,
         INeedleDataNeedleAllocationAuxRear,
         INeedleDataNeedleAllocationAuxRearRw
     {
@@ -32,11 +32,11 @@ namespace A
             NeedleAllocationId init)
         {
             return new NeedleDataNeedleAllocationAuxRear(
-                PWJ<NeedleAllocationId>.ZA(buffer, file_v12_7_fixup),
+                NeedleData<NeedleAllocationId>.ZA(buffer, file_v12_7_fixup),
                 init);
         }
 
-        public override Type JA
+        public override Type DataType
         {
             get
             {

@@ -9,7 +9,7 @@ namespace A
     /// <summary>
     /// Per-needle front allocation ids.
     /// </summary>
-    internal sealed class NeedleDataNeedleAllocationFrontSparseArray : PWJ<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleAllocationFront, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleAllocationFrontRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
+    internal sealed class NeedleDataNeedleAllocationFrontSparseArray : NeedleData<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleAllocationFront, Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, System.Collections.IEnumerable, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBase, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBase>, Lanvemex.Components.Data.PatternData.State.IDangerousTryGetInternalNeedleDataBuffer<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleAllocationFrontRw, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>>, Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.State.INeedleDataBaseRw>
     {
         /// <summary>
         /// Creates count slots holding initialValue. defaultValue is passed to the base
@@ -32,13 +32,13 @@ namespace A
         /// </summary>
         public static NeedleDataNeedleAllocationFrontSparseArray FromBytes(byte[] data, bool flag, Lanvemex.Components.Data.PatternData.State.NeedleAllocationId defaultValue)
         {
-            return new NeedleDataNeedleAllocationFrontSparseArray(PWJ<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>.ZA(data, flag), defaultValue);
+            return new NeedleDataNeedleAllocationFrontSparseArray(NeedleData<Lanvemex.Components.Data.PatternData.State.NeedleAllocationId>.ZA(data, flag), defaultValue);
         }
 
         /// <summary>
         /// Reports NeedleAllocationId, the same element type as the auxiliary front array.
         /// </summary>
-        public override System.Type JA
+        public override System.Type DataType
         {
             get
             {

@@ -8,7 +8,7 @@ namespace A
     /// with NeedleDataNeedleAllocationAuxRear, so JA alone cannot tell the two apart.
     /// </summary>
     internal sealed class NeedleDataNeedleAllocationRear :
-        PWJ<NeedleAllocationId>,
+        NeedleData<NeedleAllocationId>,
         INeedleDataNeedleAllocationRear,
         INeedleDataNeedleAllocationRearRw
     {
@@ -32,11 +32,11 @@ namespace A
             NeedleAllocationId init)
         {
             return new NeedleDataNeedleAllocationRear(
-                PWJ<NeedleAllocationId>.ZA(buffer, file_v12_7_fixup),
+                NeedleData<NeedleAllocationId>.ZA(buffer, file_v12_7_fixup),
                 init);
         }
 
-        public override Type JA
+        public override Type DataType
         {
             get
             {

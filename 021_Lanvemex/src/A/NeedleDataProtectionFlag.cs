@@ -8,7 +8,7 @@ namespace A
     /// just 0 and 1.
     /// </summary>
     internal sealed class NeedleDataProtectionFlag :
-        PWJ<byte>,
+        NeedleData<byte>,
         INeedleDataProtectionFlag,
         INeedleDataProtectionFlagRw
     {
@@ -31,11 +31,11 @@ namespace A
             byte init)
         {
             return new NeedleDataProtectionFlag(
-                PWJ<byte>.ZA(buffer, file_v12_7_fixup),
+                NeedleData<byte>.ZA(buffer, file_v12_7_fixup),
                 init);
         }
 
-        public override Type JA
+        public override Type DataType
         {
             get
             {

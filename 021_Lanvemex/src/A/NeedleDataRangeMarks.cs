@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
     internal sealed partial class NeedleDataRangeMarks :
-        PWJ<NeedleRangeMark>,
+        NeedleData<NeedleRangeMark>,
         INeedleDataRangeMarks,
         INeedleDataRangeMarksRw
     {
@@ -18,11 +18,11 @@ namespace A
             NeedleRangeMark init)
         {
             return new NeedleDataRangeMarks(
-                PWJ<NeedleRangeMark>.ZA(buffer, file_v12_7_fixup),
+                NeedleData<NeedleRangeMark>.ZA(buffer, file_v12_7_fixup),
                 init);
         }
 
-        public override Type JA
+        public override Type DataType
         {
             get
             {

@@ -9,7 +9,7 @@ namespace A
     /// shape key stores.
     /// </summary>
     internal sealed class NeedleDataRasterReferenceKey :
-        PWJ<Key16>,
+        NeedleData<Key16>,
         INeedleDataRasterReferenceKey,
         INeedleDataRasterReferenceKeyRw
     {
@@ -32,11 +32,11 @@ namespace A
             Key16 init)
         {
             return new NeedleDataRasterReferenceKey(
-                PWJ<Key16>.ZA(buffer, file_v12_7_fixup),
+                NeedleData<Key16>.ZA(buffer, file_v12_7_fixup),
                 init);
         }
 
-        public override Type JA
+        public override Type DataType
         {
             get
             {

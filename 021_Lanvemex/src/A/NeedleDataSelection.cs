@@ -7,7 +7,7 @@ namespace A
     /// Per-needle SelectionKind store; each element holds one SelectionKind value.
     /// </summary>
     internal sealed class NeedleDataSelection :
-        PWJ<SelectionKind>,
+        NeedleData<SelectionKind>,
         INeedleDataSelection,
         INeedleDataSelectionRw
     {
@@ -31,11 +31,11 @@ namespace A
             SelectionKind init)
         {
             return new NeedleDataSelection(
-                PWJ<SelectionKind>.ZA(buffer, file_v12_7_fixup),
+                NeedleData<SelectionKind>.ZA(buffer, file_v12_7_fixup),
                 init);
         }
 
-        public override Type JA
+        public override Type DataType
         {
             get
             {

@@ -9,7 +9,7 @@ namespace A
     /// two apart.
     /// </summary>
     internal sealed class NeedleDataShapeFlags :
-        PWJ<ShapeFlags>,
+        NeedleData<ShapeFlags>,
         INeedleDataShapeFlags,
         INeedleDataShapeFlagsRw
     {
@@ -33,11 +33,11 @@ namespace A
             ShapeFlags init)
         {
             return new NeedleDataShapeFlags(
-                PWJ<ShapeFlags>.ZA(buffer, file_v12_7_fixup),
+                NeedleData<ShapeFlags>.ZA(buffer, file_v12_7_fixup),
                 init);
         }
 
-        public override Type JA
+        public override Type DataType
         {
             get
             {

@@ -9,7 +9,7 @@ namespace A
     /// them apart.
     /// </summary>
     internal sealed class NeedleDataShapeFlagsL1 :
-        PWJ<ShapeFlags>,
+        NeedleData<ShapeFlags>,
         INeedleDataShapeFlagsL1,
         INeedleDataShapeFlagsL1Rw
     {
@@ -32,11 +32,11 @@ namespace A
             ShapeFlags init)
         {
             return new NeedleDataShapeFlagsL1(
-                PWJ<ShapeFlags>.ZA(buffer, file_v12_7_fixup),
+                NeedleData<ShapeFlags>.ZA(buffer, file_v12_7_fixup),
                 init);
         }
 
-        public override Type JA
+        public override Type DataType
         {
             get
             {

@@ -9,7 +9,7 @@ namespace A
     /// share this element type, so they report the same JA.
     /// </summary>
     internal sealed class NeedleDataShapeLineKeyLeft :
-        PWJ<Key16>,
+        NeedleData<Key16>,
         INeedleDataShapeLineKeyLeft,
         INeedleDataShapeLineKeyLeftRw
     {
@@ -32,11 +32,11 @@ namespace A
             Key16 init)
         {
             return new NeedleDataShapeLineKeyLeft(
-                PWJ<Key16>.ZA(buffer, file_v12_7_fixup),
+                NeedleData<Key16>.ZA(buffer, file_v12_7_fixup),
                 init);
         }
 
-        public override Type JA
+        public override Type DataType
         {
             get
             {

@@ -9,7 +9,7 @@ namespace A
     /// same JA.
     /// </summary>
     internal sealed class NeedleDataShapeLineKeyRight :
-        PWJ<Key16>,
+        NeedleData<Key16>,
         INeedleDataShapeLineKeyRight,
         INeedleDataShapeLineKeyRightRw
     {
@@ -33,11 +33,11 @@ namespace A
             Key16 init)
         {
             return new NeedleDataShapeLineKeyRight(
-                PWJ<Key16>.ZA(buffer, file_v12_7_fixup),
+                NeedleData<Key16>.ZA(buffer, file_v12_7_fixup),
                 init);
         }
 
-        public override Type JA
+        public override Type DataType
         {
             get
             {

@@ -8,7 +8,7 @@ namespace A
     /// Key16 store for the top shape line; it has the same JA as the other Key16 stores.
     /// </summary>
     internal sealed class NeedleDataShapeLineKeyTop :
-        PWJ<Key16>,
+        NeedleData<Key16>,
         INeedleDataShapeLineKeyTop,
         INeedleDataShapeLineKeyTopRw
     {
@@ -31,11 +31,11 @@ namespace A
             Key16 init)
         {
             return new NeedleDataShapeLineKeyTop(
-                PWJ<Key16>.ZA(buffer, file_v12_7_fixup),
+                NeedleData<Key16>.ZA(buffer, file_v12_7_fixup),
                 init);
         }
 
-        public override Type JA
+        public override Type DataType
         {
             get
             {

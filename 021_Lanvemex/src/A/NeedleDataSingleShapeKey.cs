@@ -8,7 +8,7 @@ namespace A
     /// Key16 store for single shape keys; its JA matches that of the shape line and raster stores.
     /// </summary>
     internal sealed class NeedleDataSingleShapeKey :
-        PWJ<Key16>,
+        NeedleData<Key16>,
         INeedleDataSingleShapeKey,
         INeedleDataSingleShapeKeyRw
     {
@@ -31,11 +31,11 @@ namespace A
             Key16 init)
         {
             return new NeedleDataSingleShapeKey(
-                PWJ<Key16>.ZA(buffer, file_v12_7_fixup),
+                NeedleData<Key16>.ZA(buffer, file_v12_7_fixup),
                 init);
         }
 
-        public override Type JA
+        public override Type DataType
         {
             get
             {

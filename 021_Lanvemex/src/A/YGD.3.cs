@@ -342,7 +342,7 @@ internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPr
 		}
 	}
 
-	private static T[] GetSelectedValues<T>(INeedleDataSelection selection, PWJ<T> values, int first, int last) where T : struct
+	private static T[] GetSelectedValues<T>(INeedleDataSelection selection, NeedleData<T> values, int first, int last) where T : struct
 	{
 		// The result covers first..last inclusive; unselected positions stay at default(T).
 		T[] array = new T[last - first + 1];
@@ -356,9 +356,9 @@ internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPr
 		return array;
 	}
 
-	private static void CopyValues<T>(PWJ<T> source, INeedleDataBaseRw<T> target, int sourceIndex, int targetIndex, int count) where T : struct
+	private static void CopyValues<T>(NeedleData<T> source, INeedleDataBaseRw<T> target, int sourceIndex, int targetIndex, int count) where T : struct
 	{
-		int reserve = ((PWJ<T>)target).ZA;
+		int reserve = ((NeedleData<T>)target).ZA;
 		// Throws only when the write end exceeds both the current count and count plus the reserve
 		// ZA.
 		if (target.Count + reserve < targetIndex + count && target.Count < targetIndex + count)

@@ -30,7 +30,7 @@ namespace A
 				{
 					KHJ needleData = enumerator.Current;
 					int rowKey = this.YA(needleData);
-					PWJ<SelectionKind> selection = (PWJ<SelectionKind>)needleData.GetOrDefault(NeedleDataKind.Selection);
+					NeedleData<SelectionKind> selection = (NeedleData<SelectionKind>)needleData.GetOrDefault(NeedleDataKind.Selection);
 					// The run state is seeded from needle 0 so that a row starting selected opens
 					// its span without a transition; the loop then re-reads needle 0 and counts it
 					// as the first element.
@@ -574,7 +574,7 @@ namespace A
 					case TransactionModification.Changed:
 						if (taskItemDataObject.NI<object>(0) is NeedleDataKind)
 						{
-							CWJ stateDataBase = (CWJ)taskItemDataObject.NI<object>(1);
+							VisionApp.UserLibraries.NeedleDataBase stateDataBase = (VisionApp.UserLibraries.NeedleDataBase)taskItemDataObject.NI<object>(1);
 							NeedleDataKind needleDataKind = (NeedleDataKind)taskItemDataObject.NI<object>(0);
 							rowSource.VP(needleDataKind, stateDataBase);
 						}

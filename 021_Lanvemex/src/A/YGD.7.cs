@@ -361,7 +361,7 @@ namespace A
                                     // any other key is treated as a control kind.
                                     if (PXI.J(AXI.J(taskItemObject), CUJ.J(413048)) is NeedleDataKind)
                                     {
-                                        row_10.VP((NeedleDataKind)PXI.J(AXI.J(taskItemObject), CUJ.J(413052)), (CWJ)PXI.J(AXI.J(taskItemObject), CUJ.J(413056)));
+                                        row_10.VP((NeedleDataKind)PXI.J(AXI.J(taskItemObject), CUJ.J(413052)), (VisionApp.UserLibraries.NeedleDataBase)PXI.J(AXI.J(taskItemObject), CUJ.J(413056)));
                                     }
                                     else
                                     {
