@@ -1,0 +1,54 @@
+using System;
+using System.Xml.Linq;
+using Lanvemex.Components.Data.PatternData;
+using Xunit;
+
+namespace Lanvemex.Tests.PatternData
+{
+    public class ControlDataTests
+    {
+        // The control data classes are internal; the region info kind is the one built that stores no value of its own.
+        private static readonly Type RegionInfo = typeof(FileReport).Assembly.GetType("A.ControlDataRegionInfo", true);
+
+        private static object Call(object data, string method, params object[] args)
+        {
+            return RegionInfo.GetMethod(method, new[] { typeof(int), typeof(XElement) }).Invoke(data, args);
+        }
+
+        [Fact]
+        public void TheEmptyFlagIsSavedWithATemplateVersionAndLoadedBack()
+        {
+            object saved = Activator.CreateInstance(RegionInfo);
+            RegionInfo.GetProperty("IsEmpty").SetValue(saved, true);
+            XElement node = new XElement("cd");
+
+            Call(saved, "SaveTemplateAttributes", 0, node);
+            Assert.False(node.HasAttributes);
+
+            Call(saved, "SaveTemplateAttributes", 2, node);
+            Assert.Equal("2", (string)node.Attribute("SchemaType"));
+            Assert.Equal("true", (string)node.Attribute("IsEmpty"));
+
+            object loaded = Activator.CreateInstance(RegionInfo);
+            Call(loaded, "LoadTemplateAttributes", 2, node);
+            Assert.True((bool)RegionInfo.GetProperty("IsEmpty").GetValue(loaded));
+        }
+
+        [Fact]
+        public void AMissingOrMalformedEmptyFlagIsReportedAndLeavesTheDataNonEmpty()
+        {
+            FileReport.Init();
+            object loaded = Activator.CreateInstance(RegionInfo);
+            RegionInfo.GetProperty("IsEmpty").SetValue(loaded, true);
+
+            Call(loaded, "LoadTemplateAttributes", 1, new XElement("cd", new XAttribute("IsEmpty", "yes")));
+            Assert.False((bool)RegionInfo.GetProperty("IsEmpty").GetValue(loaded));
+            Call(loaded, "LoadTemplateAttributes", 1, new XElement("cd"));
+
+            Assert.False(FileReport.CreateErrorReport(out string report));
+            Assert.Contains("XML_AttributeNotBool", report);
+            Assert.Contains("XML_AttributeMissing", report);
+            FileReport.Init();
+        }
+    }
+}
