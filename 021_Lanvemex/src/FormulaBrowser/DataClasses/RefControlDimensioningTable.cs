@@ -5,11 +5,12 @@ namespace FormulaBrowser.DataClasses
 
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Data.PatternData.Tables;
+	using A;
 
 	/// <summary>
 	/// An implementation of a reference to a table of control dimensionings.
 	/// </summary>
-	internal sealed class RefControlDimensioningTable : DataPresenterTableBase<ITableItemRefControlDimensioning>, ITableRefControlDimensioning
+	internal sealed class RefControlDimensioningTable : TableRefCollection<ITableItemRefControlDimensioning>, ITableRefControlDimensioning
 	{
 		#region Constructors and Destructors
 
@@ -63,7 +64,7 @@ namespace FormulaBrowser.DataClasses
 			{
 				// The assignment inside the call keeps each candidate in result, so the free key
 				// can be returned as is.
-				if (this.Exists(result = result.CreateKey16ButSubKey(i)))
+				if (this.ContainsKey(result = result.CreateKey16ButSubKey(i)))
 				{
 					continue;
 				}

@@ -5,11 +5,12 @@ namespace FormulaBrowser.DataClasses
 
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Data.PatternData.Tables;
+	using A;
 
 	/// <summary>
 	/// An implementation of a reference to a table of dimensionings.
 	/// </summary>
-	internal sealed class RefDimensioningTable : DataPresenterTableBase<ITableItemRefDimensioning>, ITableRefDimensioning
+	internal sealed class RefDimensioningTable : TableRefCollection<ITableItemRefDimensioning>, ITableRefDimensioning
 	{
 		#region Constructors and Destructors
 
@@ -62,7 +63,7 @@ namespace FormulaBrowser.DataClasses
 			{
 				// Each candidate is built from the previous result with only the sub key replaced.
 				// Since the main key stays zero, only the sub key changes.
-				if (this.Exists(result = result.CreateKey16ButSubKey(i)))
+				if (this.ContainsKey(result = result.CreateKey16ButSubKey(i)))
 				{
 					continue;
 				}

@@ -5,11 +5,12 @@ namespace FormulaBrowser.DataClasses
 
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Data.PatternData.Tables;
+	using A;
 
 	/// <summary>
 	/// An implementation of a reference to a table of formulas.
 	/// </summary>
-	internal sealed class RefFormulaTable : DataPresenterTableBase<ITableItemRefFormula>, ITableRefFormula
+	internal sealed class RefFormulaTable : TableRefCollection<ITableItemRefFormula>, ITableRefFormula
 	{
 		#region Constructors and Destructors
 
@@ -61,7 +62,7 @@ namespace FormulaBrowser.DataClasses
 			for (ushort i = 0; i <= 1024; i += 1)
 			{
 				// Each candidate is built from the main key alone.
-				if (this.Exists(result = result.CreateKey16FromMainKey(i)))
+				if (this.ContainsKey(result = result.CreateKey16FromMainKey(i)))
 				{
 					continue;
 				}

@@ -5,11 +5,12 @@ namespace FormulaBrowser.DataClasses
 
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Data.PatternData.Tables;
+	using A;
 
 	/// <summary>
 	/// An implementation of a reference to a table of grading points.
 	/// </summary>
-	internal sealed class RefGradingPointTable : DataPresenterTableBase<ITableItemRefGradingPoint>, ITableRefGradingPoint
+	internal sealed class RefGradingPointTable : TableRefCollection<ITableItemRefGradingPoint>, ITableRefGradingPoint
 	{
 		#region Constructors and Destructors
 
@@ -63,7 +64,7 @@ namespace FormulaBrowser.DataClasses
 			{
 				// Only the main key is replaced on each pass, so the sub key stays at its zero
 				// value.
-				if (this.Exists(result = result.CreateKey16ButMainKey(i)))
+				if (this.ContainsKey(result = result.CreateKey16ButMainKey(i)))
 				{
 					continue;
 				}

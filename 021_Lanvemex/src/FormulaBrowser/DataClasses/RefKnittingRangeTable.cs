@@ -5,11 +5,12 @@ namespace FormulaBrowser.DataClasses
 
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Data.PatternData.Tables;
+	using A;
 
 	/// <summary>
 	/// An implementation of a reference to a table of knitting ranges.
 	/// </summary>
-	internal sealed class RefKnittingRangeTable : DataPresenterTableBase<ITableItemRefKnittingRange>, ITableRefKnittingRange
+	internal sealed class RefKnittingRangeTable : TableRefCollection<ITableItemRefKnittingRange>, ITableRefKnittingRange
 	{
 		#region Constructors and Destructors
 
@@ -65,7 +66,7 @@ namespace FormulaBrowser.DataClasses
 
 			for (ushort i = 0; i < 1024; i += 1)
 			{
-				if (this.Exists(result = result.CreateKey16FromMainAndSubKey(i, 0)))
+				if (this.ContainsKey(result = result.CreateKey16FromMainAndSubKey(i, 0)))
 				{
 					continue;
 				}
@@ -89,7 +90,7 @@ namespace FormulaBrowser.DataClasses
 
 			for (ushort i = 1; i <= 99; i += 1)
 			{
-				if (this.Exists(result = result.CreateKey16FromMainAndSubKey(mainFromKey, i)))
+				if (this.ContainsKey(result = result.CreateKey16FromMainAndSubKey(mainFromKey, i)))
 				{
 					continue;
 				}

@@ -7,6 +7,7 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.IO.PatternData.Tables;
+using A;
 
 namespace Lanvemex.Vision
 {
@@ -37,7 +38,7 @@ namespace Lanvemex.Vision
         private double scaleY = 1;
         private double opacity = 1;
 
-        public TableItemRefBackgroundImage(TableRefBase parent) : base(parent)
+        public TableItemRefBackgroundImage(TableRefCollectionBase parent) : base(parent)
         {
         }
 

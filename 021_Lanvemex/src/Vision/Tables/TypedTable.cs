@@ -6,13 +6,14 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal;
 
 namespace Vision.Tables
 {
 	// keep all table implementation private as long as we work with customization specific
 	// versions of the table projects.
 	// We do this to avoid type safety issues when deproxifing the types.
-	internal abstract class TypedTable<TItem, TItemRw> : TableBase, ITable<TItem, TItemRw>
+	internal abstract class TypedTable<TItem, TItemRw> : TableBaseKto, ITable<TItem, TItemRw>
 		where TItem : ITableItemBase
 		where TItemRw : ITableItemBaseRw
 	{

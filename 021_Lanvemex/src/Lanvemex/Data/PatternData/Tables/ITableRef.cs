@@ -7,10 +7,11 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure.System.Threading;
+using A;
 
 namespace Lanvemex.Data.PatternData.Tables
 {
-	internal sealed class TableRefShapeLine : TableRefBase<ITableItemRefShapeLine>, ITableRefShapeLine, ITableRefBase<ITableItemRefShapeLine>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefShapeLine>
+	internal sealed class TableRefShapeLine : TableRefCollection<ITableItemRefShapeLine>, ITableRefShapeLine, ITableRefBase<ITableItemRefShapeLine>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefShapeLine>
 	{
 		private const ushort tableId = 654;
 
@@ -398,7 +399,7 @@ namespace Lanvemex.Data.PatternData.Tables
 			}
 		}
 	}
-	internal sealed class TableRefShapeMark : TableRefBase<ITableItemRefShapeMark>, ITableRefShapeMark, ITableRefBase<ITableItemRefShapeMark>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefShapeMark>
+	internal sealed class TableRefShapeMark : TableRefCollection<ITableItemRefShapeMark>, ITableRefShapeMark, ITableRefBase<ITableItemRefShapeMark>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefShapeMark>
 	{
 		public TableRefShapeMark(ITableDataPresenter parent)
 			: base(parent)
@@ -418,7 +419,7 @@ namespace Lanvemex.Data.PatternData.Tables
 			}
 		}
 	}
-	internal sealed class TableRefFabricPiece : TableRefBase<ITableItemRefFabricPiece>, ITableRefFabricPiece, ITableRefBase<ITableItemRefFabricPiece>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefFabricPiece>
+	internal sealed class TableRefFabricPiece : TableRefCollection<ITableItemRefFabricPiece>, ITableRefFabricPiece, ITableRefBase<ITableItemRefFabricPiece>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefFabricPiece>
 	{
 		public TableRefFabricPiece(ITableDataPresenter parent)
 			: base(parent)
@@ -457,7 +458,7 @@ namespace Lanvemex.Data.PatternData.Tables
 		}
 	}
 
-	internal sealed class TableRefYarnMeasureWheel : TableRefBase<ITableItemRefYarnMeasureWheel>, ITableRefYarnMeasureWheel, ITableRefBase<ITableItemRefYarnMeasureWheel>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefYarnMeasureWheel>
+	internal sealed class TableRefYarnMeasureWheel : TableRefCollection<ITableItemRefYarnMeasureWheel>, ITableRefYarnMeasureWheel, ITableRefBase<ITableItemRefYarnMeasureWheel>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefYarnMeasureWheel>
 	{
 		public TableRefYarnMeasureWheel(ITableDataPresenter parent)
 			: base(parent)
@@ -493,7 +494,7 @@ namespace Lanvemex.Data.PatternData.Tables
 		}
 	}
 
-	internal sealed class TableRefYarn : TableRefBase<ITableItemRefYarn>, ITableRefYarn, ITableRefBase<ITableItemRefYarn>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefYarn>
+	internal sealed class TableRefYarn : TableRefCollection<ITableItemRefYarn>, ITableRefYarn, ITableRefBase<ITableItemRefYarn>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefYarn>
 	{
 		public TableRefYarn(ITableDataPresenter parent)
 			: base(parent)
@@ -529,7 +530,7 @@ namespace Lanvemex.Data.PatternData.Tables
 		}
 	}
 
-	internal sealed class TableRefStitchDensity : TableRefBase<ITableItemRefStitchDensity>, ITableRefStitchDensity, ITableRefBase<ITableItemRefStitchDensity>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefStitchDensity>
+	internal sealed class TableRefStitchDensity : TableRefCollection<ITableItemRefStitchDensity>, ITableRefStitchDensity, ITableRefBase<ITableItemRefStitchDensity>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefStitchDensity>
 	{
 		public TableRefStitchDensity(ITableDataPresenter parent)
 			: base(parent)

@@ -1,3 +1,5 @@
+using Vision.Tables;
+
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary> Таблица носиков </summary>
@@ -10,7 +12,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public partial interface ITableItemYarnCarrierRw : ITableItemBase { }
 
     /// <summary> Таблица носиков </summary>
-    internal sealed class TableYarnCarrier : TableBase<ITableItemYarnCarrier, ITableItemYarnCarrierRw>, ITableYarnCarrier
+    internal sealed class TableYarnCarrier : TypedTable<ITableItemYarnCarrier, ITableItemYarnCarrierRw>, ITableYarnCarrier
     {
         public TableYarnCarrier(ITableDataPresenter dataPresenter) : base(dataPresenter) { }
 

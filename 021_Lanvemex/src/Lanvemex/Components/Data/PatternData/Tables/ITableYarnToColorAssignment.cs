@@ -1,3 +1,5 @@
+using Vision.Tables;
+
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary> Таблица движений </summary>
@@ -10,7 +12,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public partial interface ITableItemYarnToColorAssignmentRw : ITableItemBase { }
 
     /// <summary> Таблица движений </summary>
-    internal sealed class TableYarnToColorAssignment : TableBase<ITableItemYarnToColorAssignment, ITableItemYarnToColorAssignmentRw>, ITableYarnToColorAssignment
+    internal sealed class TableYarnToColorAssignment : TypedTable<ITableItemYarnToColorAssignment, ITableItemYarnToColorAssignmentRw>, ITableYarnToColorAssignment
     {
         public TableYarnToColorAssignment(ITableDataPresenter dataPresenter) : base(dataPresenter) { }
 

@@ -1,3 +1,5 @@
+using Vision.Tables;
+
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary> Таблица YC </summary>
@@ -10,7 +12,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public partial interface ITableItemYcRw : ITableItemBase { }
 
     /// <summary> Таблица </summary>
-    internal sealed class TableYc : TableBase<ITableItemYc, ITableItemYcRw>, ITableYc
+    internal sealed class TableYc : TypedTable<ITableItemYc, ITableItemYcRw>, ITableYc
     {
         public TableYc(ITableDataPresenter dataPresenter)
             : base(dataPresenter)

@@ -1,3 +1,5 @@
+using Vision.Tables;
+
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary> Таблица динамики YC </summary>
@@ -10,7 +12,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public partial interface ITableItemYcTrackRw : ITableItemBase { }
 
     /// <summary> Таблица </summary>
-    internal sealed class TableYcTrack : TableBase<ITableItemYcTrack, ITableItemYcTrackRw>, ITableYcTrack
+    internal sealed class TableYcTrack : TypedTable<ITableItemYcTrack, ITableItemYcTrackRw>, ITableYcTrack
     {
         public TableYcTrack(ITableDataPresenter dataPresenter) : base(dataPresenter) { }
 

@@ -1,3 +1,5 @@
+using Vision.Tables;
+
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary> Таблица YCI </summary>
@@ -10,7 +12,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public partial interface ITableItemYciRw : ITableItemBase { }
 
     /// <summary> Таблица </summary>
-    internal sealed class TableYci : TableBase<ITableItemYci, ITableItemYciRw>, ITableYci
+    internal sealed class TableYci : TypedTable<ITableItemYci, ITableItemYciRw>, ITableYci
     {
         public TableYci(ITableDataPresenter dataPresenter) : base(dataPresenter) { }
 

@@ -1,3 +1,5 @@
+using Vision.Tables;
+
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary> Таблица YDI </summary>
@@ -10,7 +12,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public partial interface ITableItemYdiRw : ITableItemBase { }
 
     /// <summary> Таблица </summary>
-    internal sealed class TableYdi : TableBase<ITableItemYdi, ITableItemYdiRw>, ITableYdi
+    internal sealed class TableYdi : TypedTable<ITableItemYdi, ITableItemYdiRw>, ITableYdi
     {
         public TableYdi(ITableDataPresenter dataPresenter) : base(dataPresenter) { }
 

@@ -3,11 +3,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     using System.Collections.Generic;
     using System.Linq;
     using Lanvemex.Components.Data.PatternData;
+    using A;
 
     /// <summary>
     /// The item ref global sintral function call table definition.
     /// </summary>
-    internal sealed class TableRefGlobalSintralFunctionCall : TableRefBase<ITableItemRefGlobalSintralFunctionCall>, ITableRefGlobalSintralFunctionCall
+    internal sealed class TableRefGlobalSintralFunctionCall : TableRefCollection<ITableItemRefGlobalSintralFunctionCall>, ITableRefGlobalSintralFunctionCall
     {
         /// <summary>
         /// maximum number of sub keys per main key.

@@ -1,11 +1,12 @@
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     using Lanvemex.Components.Data.PatternData;
+    using A;
 
     /// <summary>
     /// The item ref grading grouping parameter table
     /// </summary>
-    internal sealed class TableRefGradingPointGrouping : TableRefBase<ITableItemRefGradingPointGrouping>, ITableRefGradingPointGrouping
+    internal sealed class TableRefGradingPointGrouping : TableRefCollection<ITableItemRefGradingPointGrouping>, ITableRefGradingPointGrouping
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="TableRefGradingPointGrouping"/> class.

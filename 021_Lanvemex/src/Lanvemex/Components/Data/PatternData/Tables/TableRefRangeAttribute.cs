@@ -2,11 +2,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 {
     using System;
     using Lanvemex.Components.Data.PatternData;
+    using A;
 
     /// <summary>
     /// The item ref range attribute table
     /// </summary>
-    internal sealed class TableRefRangeAttribute : TableRefBase<ITableItemRefRangeAttribute>, ITableRefRangeAttribute
+    internal sealed class TableRefRangeAttribute : TableRefCollection<ITableItemRefRangeAttribute>, ITableRefRangeAttribute
     {
         /// <summary>
         /// Maximum number of sub keys per main key.

@@ -1,11 +1,12 @@
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     using Lanvemex.Components.Data.PatternData;
+    using A;
 
     /// <summary>
     /// The item ref row range mark setter reference table.
     /// </summary>
-    internal sealed class TableRefRowRangeMark : TableRefBase<ITableItemRefRowRangeMark>, ITableRefRowRangeMark
+    internal sealed class TableRefRowRangeMark : TableRefCollection<ITableItemRefRowRangeMark>, ITableRefRowRangeMark
     {
         /// <summary>
         /// Number of previously allowed row range marks.

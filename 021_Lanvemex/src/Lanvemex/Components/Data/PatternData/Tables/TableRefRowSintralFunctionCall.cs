@@ -3,11 +3,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     using System;
     using System.Linq;
     using Lanvemex.Components.Data.PatternData;
+    using A;
 
     /// <summary>
     /// The item ref row sintral function call table
     /// </summary>
-    internal sealed class TableRefRowSintralFunctionCall : TableRefBase<ITableItemRefRowSintralFunctionCall>, ITableRefRowSintralFunctionCall
+    internal sealed class TableRefRowSintralFunctionCall : TableRefCollection<ITableItemRefRowSintralFunctionCall>, ITableRefRowSintralFunctionCall
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="TableRefRowSintralFunctionCall" /> class.

@@ -3,11 +3,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     using System;
     using System.Linq;
     using Lanvemex.Components.Data.PatternData;
+    using A;
 
     /// <summary>
     /// The item ref sintral printer table definition.
     /// </summary>
-    internal sealed class TableRefSintralPrint : TableRefBase<ITableItemRefSintralPrint>, ITableRefSintralPrint
+    internal sealed class TableRefSintralPrint : TableRefCollection<ITableItemRefSintralPrint>, ITableRefSintralPrint
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="TableRefSintralPrint"/> class.

@@ -6,12 +6,13 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
     using System;
     using System.Collections;
     using System.Collections.Generic;
+    using A;
 
     /// <summary>
     /// Table of background images, keyed by a main part and a sub part.
     /// </summary>
     [NoApplicationDifference]
-    internal sealed class TableRefBackgroundImage : TableRefBase<ITableItemRefBackgroundImage>, ITableRefBackgroundImage, ITableRefBase<ITableItemRefBackgroundImage>, ITableRefBase, IEnumerable, IDataContractRef, IDataContract, ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, IEnumerable<ITableItemRefBackgroundImage>
+    internal sealed class TableRefBackgroundImage : TableRefCollection<ITableItemRefBackgroundImage>, ITableRefBackgroundImage, ITableRefBase<ITableItemRefBackgroundImage>, ITableRefBase, IEnumerable, IDataContractRef, IDataContract, ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, IEnumerable<ITableItemRefBackgroundImage>
     {
         public TableRefBackgroundImage(ITableDataPresenter presenter) : base(presenter)
         {

@@ -6,11 +6,12 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
     using System;
     using System.Collections;
     using System.Collections.Generic;
+    using A;
 
     /// <summary>
     /// Common base for parameter tables whose rows are keyed by a single 16-bit value.
     /// </summary>
-    internal abstract class TableRefParameterBase<A> : TableRefBase<A>, ITableRefParameterBase<A>, ITableRefParameterBase, ITableRefBase, IEnumerable, IDataContractRef, IDataContract, ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, ITableRefBase<A>, IEnumerable<A> where A: ITableItemRefBase
+    internal abstract class TableRefParameterBase<A> : TableRefCollection<A>, ITableRefParameterBase<A>, ITableRefParameterBase, ITableRefBase, IEnumerable, IDataContractRef, IDataContract, ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, ITableRefBase<A>, IEnumerable<A> where A: ITableItemRefBase
     {
         protected TableRefParameterBase(ITableDataPresenter presenter) : base(presenter)
         {

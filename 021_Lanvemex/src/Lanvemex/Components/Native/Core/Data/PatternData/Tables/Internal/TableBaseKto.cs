@@ -74,7 +74,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
         /// </summary>
         /// <param name="key">Key of the requested item.</param>
         /// <returns>The retrieved item or null.</returns>
-        public abstract ITableItemBase QueryItemFromSmartSource(Key16 key);
+        public abstract ITableItemBase CreateDefaultItem(Key16 key);
 
         /// <summary>
         /// Creates a new readwrite item for this table.
@@ -148,7 +148,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                 {
                     if (Kind != TableKind.SessionTable)
                     {
-                        result = (ITableItem)QueryItemFromSmartSource(key);
+                        result = (ITableItem)CreateDefaultItem(key);
                         // The placeholder error is published before the item is stored, so
                         // listeners learn the entry came from a download even if they react to the
                         // add that follows.
