@@ -1,7 +1,6 @@
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Attributes;
 
 namespace Lanvemex.Components.UI.Tables
 {

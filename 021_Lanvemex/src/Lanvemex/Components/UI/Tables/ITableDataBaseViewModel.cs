@@ -1,4 +1,3 @@
-using Lanvemex.Components.Data.I18NTextData;
 using Lanvemex.Components.Infrastructure;
 using System.Collections.Generic;
 
