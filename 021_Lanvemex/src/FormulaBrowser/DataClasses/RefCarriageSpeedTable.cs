@@ -6,11 +6,12 @@ namespace FormulaBrowser.DataClasses
 
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Data.PatternData.Tables;
+	using Lanvemex.Vision.Data.PatternData.Tables;
 
 	/// <summary>
 	/// An implementation of a reference to a table of carriageSpeeds.
 	/// </summary>
-	internal sealed class RefCarriageSpeedTable : DataPresenterParameterTableBase<ITableItemRefCarriageSpeed>, ITableRefCarriageSpeed
+	internal sealed class RefCarriageSpeedTable : TableRefParameterBase<ITableItemRefCarriageSpeed>, ITableRefCarriageSpeed
 	{
 		#region Constructors and Destructors
 
