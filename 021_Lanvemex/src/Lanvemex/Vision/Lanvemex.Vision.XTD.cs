@@ -14,6 +14,7 @@ namespace Lanvemex.Vision
     using Lanvemex.Hardware;
     using Lanvemex.LocalizationC;
     using Lanvemex.Vision.Properties;
+    using Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal;
 
     sealed class TableData : ITableData, IDataContract, ILanvemexCloneable<ITableData>
     {
@@ -862,7 +863,7 @@ namespace Lanvemex.Vision
             if (this.nonGradingTables.ContainsKey(kind))
             {
                 ITable table = this[kind];
-                if (!((TableDataPresenter.TableBase)table).Load(element, overwriteExisting))
+                if (!((TableBaseKto)table).LoadItems(element, overwriteExisting))
                 {
                     return false;
                 }
