@@ -15,6 +15,10 @@ namespace Lanvemex.Infrastructure.Graphics
 			X = x;
 			Y = y;
 		}
+
+		public RatVector2d(IntVector2d v) : this(v.X, v.Y)
+		{
+		}
 		
 		// Unary negation of a vector.
 		public static RatVector2d operator -(RatVector2d v)

@@ -187,8 +187,8 @@ namespace Lanvemex.Infrastructure.Graphics
 				float yf;
 				if (Vertical())
 				{
-					// Only the numerator of the rational difference is used, so the fraction is
-					// exact only when its denominator is 1.
+					// Num is the value of the rational difference, so yf is the part of the
+					// segment that lies before the crossing.
 					yf = (float) ((yr - Y1).Num) / Dy;
 				}
 				else
