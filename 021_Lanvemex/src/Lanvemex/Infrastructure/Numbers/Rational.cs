@@ -8,7 +8,7 @@ namespace Lanvemex.Infrastructure.Numbers
     /// is checked, so a result beyond the range of long throws OverflowException, which the
     /// segment code catches. The default value has both parts zero.
     /// </summary>
-    public struct Rational : IComparable<Rational>
+    public struct Rational
     {
         private long m_numerator;
         private long m_denominator;
@@ -101,19 +101,9 @@ namespace Lanvemex.Infrastructure.Numbers
             return Cmp(r1, r2) < 0;
         }
 
-        public static bool operator <=(Rational r1, Rational r2)
-        {
-            return Cmp(r1, r2) <= 0;
-        }
-
         public static bool operator >(Rational r1, Rational r2)
         {
             return Cmp(r1, r2) > 0;
-        }
-
-        public static bool operator >=(Rational r1, Rational r2)
-        {
-            return Cmp(r1, r2) >= 0;
         }
 
         public static implicit operator Rational(int n)
@@ -141,8 +131,8 @@ namespace Lanvemex.Infrastructure.Numbers
 
         public override string ToString()
         {
-             double r =  ((double)m_numerator / (double)m_denominator);
-             return r.ToString();
+            double r = (double)m_numerator / (double)m_denominator;
+            return r.ToString();
         }
 
         /// <summary>
