@@ -46,7 +46,7 @@ namespace Lanvemex
     /// <summary>
     ///     A static class that provides loading of image files within the ApplicationFramework.
     /// </summary>
-    public static class ImageLibrary
+    public static partial class ImageLibrary
     {
         #region Fields
 

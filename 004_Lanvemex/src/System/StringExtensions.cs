@@ -429,5 +429,13 @@ namespace System
             return string.IsNullOrEmpty(text);
         }
 
+        /// <summary>
+        /// Whether the two texts are equal, ignoring case (as file and assembly names compare).
+        /// </summary>
+        public static bool Eq(this string text, string other)
+        {
+            return string.Equals(text, other, StringComparison.OrdinalIgnoreCase);
+        }
+
     }
 }

@@ -9,8 +9,6 @@ namespace Lanvemex
     using Lanvemex.Components.Data.PatternData.State;
     using Lanvemex.Components.Services;
     using Lanvemex.Components.Services.Interfaces;
-    using Lanvemex.InteropServices;
-    using Lanvemex.TranslationMemory.Interfaces;
     using System;
     using System.Collections.Generic;
     using System.Collections.Concurrent;
@@ -80,6 +78,27 @@ namespace Lanvemex
 
         #endregion Fields
 
+        #region Constructors
+
+        static DependencyInjectionFactory()
+        {
+            bindings = new Dictionary<Guid, BindingInfo>();
+            usedInstances = new Dictionary<Guid, InstanceActivator>();
+            assemblyCache = new Dictionary<string, Assembly>();
+            interfaceInfos = new ConcurrentDictionary<Type, InterfaceInfo>();
+            wellKnownElements = new Dictionary<Guid, InstanceActivator>();
+            traceSwitch = new BooleanSwitch("DependencyInjectionFactory", "Trace output of the dynamic binding");
+            isRuntime4 = Environment.Version.Major == 4;
+            // The binding file beside the program takes the place of the embedded bindings.
+            if (!LoadBindingsFromFile())
+            {
+                LoadEmbeddedBindings();
+            }
+            InitializeWellKnownElements();
+        }
+
+        #endregion Constructors
+
         #region Methods
 
         [DllImport("Lanvemex.Components.Native.Library.dll", EntryPoint = "VDC", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
@@ -93,200 +112,200 @@ namespace Lanvemex
         /// </summary>
         private static void InitializeWellKnownElements()
         {
-            wellKnownElements.Add(Lanvemex.TranslationMemory.IFileService.Guid, new InstanceActivator(typeof(Lanvemex.TranslationMemory.Services.FileService)));
-            wellKnownElements.Add(Lanvemex.TranslationMemory.ILoggerService.Guid, new InstanceActivator(typeof(Lanvemex.TranslationMemory.Services.LoggerService)));
-            wellKnownElements.Add(Lanvemex.TranslationMemory.ISettingsService.Guid, new InstanceActivator(typeof(Lanvemex.TranslationMemory.Services.SettingsService)));
-            wellKnownElements.Add(Lanvemex.TranslationMemory.IXmlService.Guid, new InstanceActivator(typeof(Lanvemex.TranslationMemory.Services.XmlService)));
+            wellKnownElements.Add(typeof(Lanvemex.TranslationMemory.IFileService).GUID, new InstanceActivator(typeof(Lanvemex.TranslationMemory.Services.FileService)));
+            wellKnownElements.Add(typeof(Lanvemex.TranslationMemory.ILoggerService).GUID, new InstanceActivator(typeof(Lanvemex.TranslationMemory.Services.LoggerService)));
+            wellKnownElements.Add(typeof(Lanvemex.TranslationMemory.ISettingsService).GUID, new InstanceActivator(typeof(Lanvemex.TranslationMemory.Services.SettingsService)));
+            wellKnownElements.Add(typeof(Lanvemex.TranslationMemory.IXmlService).GUID, new InstanceActivator(typeof(Lanvemex.TranslationMemory.Services.XmlService)));
 
-            wellKnownElements.Add(Lanvemex.Components.Data.ILineObject.Guid, new InstanceActivator(typeof(Lanvemex.Components.Business.LineObject)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IGroupedLineObject.Guid, new InstanceActivator(typeof(Lanvemex.Components.Business.GroupedLineObjects)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Business.ILineObject).GUID, new InstanceActivator(typeof(Lanvemex.Components.Business.LineObject)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Business.IGroupedLineObjects).GUID, new InstanceActivator(typeof(Lanvemex.Components.Business.GroupedLineObjects)));
 
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Structure.IObjectAttributes.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Structure.ObjectAttributes)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Structure.IObjectImageEffects.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Structure.ObjectImageEffects)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Structure.IObjectImageEffectLinedEmbossEngraved.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Structure.ObjectImageEffectLinedEmbossEngraved)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Structure.IPatternObjectAttributes.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Structure.PatternObjectAttributes)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Structure.IObjectAttributes).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Structure.ObjectAttributes)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Structure.IObjectImageEffects).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Structure.ObjectImageEffects)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Structure.IObjectImageEffectLinedEmbossEngraved).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Structure.ObjectImageEffectLinedEmbossEngraved)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Structure.IPatternObjectAttributes).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Structure.PatternObjectAttributes)));
 
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IDAChangeResult.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.DAChangeResult)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IDACommand.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.DACommand)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlData.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlData)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataComplement.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataComplement)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataIndexesUsedInAllocationTable.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataLineNumbersUsedInAllocationTable)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataLineCounterAppendMachines.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataLineCounterAppendMachines)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataLineCounter.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataLineCounter)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataLineCounterUsedLineTypes.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataLineCounterUsedLineTypes)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataLineCounterUsedNeedles.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataLineCounterUsedNeedles)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataNeedleBedBorders.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataNeedleBedBorders)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataNeedleBedCenter.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataNeedleBedCenter)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataNeedleBedMinMax.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataNeedleBedMinMax)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataNeedles.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataNeedles)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataPatternLineCount.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataPatternLineCount)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataPatternLines.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataPatternLines)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataSnapshotStates.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataSnapshotStates)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataSnapshotStatesMemento.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataSnapshotStatesMemento)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IControlDataYarns.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataYarns)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IDAChangeResult).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.DAChangeResult)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IDACommand).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.DACommand)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlData).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlData)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataComplement).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataComplement)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataIndexesUsedInAllocationTable).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataLineNumbersUsedInAllocationTable)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataLineCounterAppendMachines).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataLineCounterAppendMachines)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataLineCounter).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataLineCounter)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataLineCounterUsedLineTypes).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataLineCounterUsedLineTypes)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataLineCounterUsedNeedles).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataLineCounterUsedNeedles)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataNeedleBedBorders).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataNeedleBedBorders)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataNeedleBedCenter).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataNeedleBedCenter)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataNeedleBedMinMax).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataNeedleBedMinMax)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataNeedles).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataNeedles)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataPatternLineCount).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataPatternLineCount)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataPatternLines).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataPatternLines)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataSnapshotStates).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataSnapshotStates)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataSnapshotStatesMemento).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataSnapshotStatesMemento)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IControlDataYarns).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.ControlDataYarns)));
 
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IPatternDataBridging.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.PatternDataBridging)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IPatternDataMarks.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.PatternDataMarks)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IPatternDataMinimumArmLengths.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.PatternDataMinimumArmLengths)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IPatternDataProtectKnitCastOrClewings.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.PatternDataProtectKnitCastOrClewings)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IPatternDataShiftLineNumberReferences.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.PatternDataShiftLineNumberReferences)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.State.IPatternDataAccessor.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.PatternDataAccessor)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IPatternDataBridging).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.PatternDataBridging)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IPatternDataMarks).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.PatternDataMarks)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IPatternDataMinimumArmLengths).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.PatternDataMinimumArmLengths)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IPatternDataProtectKnitCastOrClewings).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.PatternDataProtectKnitCastOrClewings)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IPatternDataShiftLineNumberReferences).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.PatternDataShiftLineNumberReferences)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.State.IPatternDataAccessor).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.State.PatternDataAccessor)));
 
-            wellKnownElements.Add(Lanvemex.Components.Business.SelectionService.ITelrozoSelectionService.Guid, new InstanceActivator(typeof(Lanvemex.Components.Business.SelectionService.TelrozoSelectionService)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElement.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElement)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementAllocationTable.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementAllocationTable)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementAllocations.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementAllocations)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementAllocationValues.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementAllocationValues)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementClass.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementClass)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementFatSubstitute.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.FatSubstitute)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementIndicesInAllocationTable.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementIndicesInAllocationTable)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementNeedles.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementNeedles)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementProperty.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementProperty)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementPropertyMarks.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementPropertyMarks)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementPropertyPatterns.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementPropertyPatterns)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementPropertyStopMotions.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementPropertyStopMotions)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Business.ITelrozoSelectionService).GUID, new InstanceActivator(typeof(Lanvemex.Components.Business.SelectionService.TelrozoSelectionService)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElement).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElement)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementAllocationTable).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementAllocationTable)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementAllocations).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementAllocations)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementAllocationValues).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementAllocationValues)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementClass).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementClass)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementFatSubstitute).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.FatSubstitute)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementIndicesInAllocationTable).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementIndicesInAllocationTable)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementNeedles).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementNeedles)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementProperty).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementProperty)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementPropertyMarks).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementPropertyMarks)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementPropertyPatterns).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementPropertyPatterns)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementPropertyStopMotions).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingElementPropertyStopMotions)));
 
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.KnittingElements.IKnittingSequence.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingSequence)));
-            wellKnownElements.Add(Lanvemex.Components.Data.ICurveStitchHeights.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.CurveStitchHeights)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IRange.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.Range)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IRangeSettings.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.RangeSettings)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IRangeUsage.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.Ranges)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IValueRange.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.ValueRange)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IValueRanges.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.ValueRanges)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IValueRangesDistributor.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.ValueRangesDistributor)));
-            wellKnownElements.Add(Lanvemex.Components.Data.ISubRangeUsage.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.SubRangeUsage)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.KnittingElements.IKnittingSequence).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.KnittingElements.KnittingSequence)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.ICurveStitchHeights).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.CurveStitchHeights)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IRange).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.Range)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IRangeSettings).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.RangeSettings)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IRangeUsage).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.Ranges)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IValueRange).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.ValueRange)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IValueRanges).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.ValueRanges)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IValueRangesDistributor).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.ValueRangesDistributor)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.ISubRangeUsage).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.SubRangeUsage)));
 
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.ILoops.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Loops)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.ILoopSet.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.LoopSet)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.ILoops).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Loops)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.ILoopSet).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.LoopSet)));
 
-            wellKnownElements.Add(Lanvemex.Components.Infrastructure.System.IParameterArray.Guid, new InstanceActivator(typeof(Lanvemex.Components.Infrastructure.System.ParameterArray)));
-            wellKnownElements.Add(Lanvemex.Components.Infrastructure.System.ISequenceIdentity.Guid, new InstanceActivator(typeof(Lanvemex.Components.Infrastructure.System.SequenceIdentity)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Infrastructure.System.IParameterArray).GUID, new InstanceActivator(typeof(Lanvemex.Components.Infrastructure.System.ParameterArray)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Infrastructure.System.ISequenceIdentity).GUID, new InstanceActivator(typeof(Lanvemex.Components.Infrastructure.System.SequenceIdentity)));
 
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.IConnectionService.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.ConnectionService)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.IKnittingSequenceFactory.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.KnittingSequenceFactory)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.IKnittingSequenceSequenceGeneratorService.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.KnittingSequenceGeneratorService)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.IConstruction.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.Construction)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.IFabricElement.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.FabricElement)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.IFabricElementContext.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.FabricElementContext)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.IFabricElementFactory.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.FabricElementFactory)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.IHandwiever.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.Handwiever)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.IHandwieverStitch.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.HandwieverStitch)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.IIConstructionFabricElementManager.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.IConstructionFabricElementManager)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.IKnittingSequenceGeneratorService.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.KnittingSequenceGeneratorService)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.IModelTypeTension.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.ModelTypeTension)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.IRangeUsageService.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.RangeUsageService)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.IServiceProvider.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.ServiceProvider)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.ISettingsService.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.SettingsService)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.ISv1Represenatation.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.Sv1Represenatation)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.ITemporaryProblemSolving.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.TemporaryProblemSolving)));
-            wellKnownElements.Add(Lanvemex.Components.Services.Interfaces.ITwoColorAlgorithm.Guid, new InstanceActivator(typeof(Lanvemex.Components.Services.TwoColorAlgorithm)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.IConnectionService).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.ConnectionService)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.IKnittingSequenceFactory).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.KnittingSequenceFactory)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.IKnittingSequenceSequenceGeneratorService).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.KnittingSequenceGeneratorService)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.IConstruction).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.Construction)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.IFabricElement).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.FabricElement)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.IFabricElementContext).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.FabricElementContext)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.IFabricElementFactory).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.FabricElementFactory)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.IHandwiever).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.Handwiever)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.IHandwieverStitch).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.HandwieverStitch)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.IIConstructionFabricElementManager).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.IConstructionFabricElementManager)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.IKnittingSequenceGeneratorService).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.KnittingSequenceGeneratorService)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.IModelTypeTension).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.ModelTypeTension)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.IRangeUsageService).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.RangeUsageService)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.IServiceProvider).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.ServiceProvider)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.ISettingsService).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.SettingsService)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.ISv1Represenatation).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.Sv1Represenatation)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.ITemporaryProblemSolving).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.TemporaryProblemSolving)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Services.Interfaces.ITwoColorAlgorithm).GUID, new InstanceActivator(typeof(Lanvemex.Components.Services.TwoColorAlgorithm)));
 
-            wellKnownElements.Add(Lanvemex.KnittingTechnology.Suppliers.Interfaces.IColorLibrarySupplier.Guid, new InstanceActivator(typeof(Lanvemex.KnittingTechnology.Suppliers.ColorLibrarySupplier)));
-            wellKnownElements.Add(Lanvemex.KnittingTechnology.Suppliers.Interfaces.IKnittingToolsSupplier.Guid, new InstanceActivator(typeof(Lanvemex.KnittingTechnology.Suppliers.KnittingToolsSupplier)));
-            wellKnownElements.Add(Lanvemex.KnittingTechnology.Suppliers.Interfaces.IModelTypeLibrariesSupplier.Guid, new InstanceActivator(typeof(Lanvemex.KnittingTechnology.Suppliers.ModelTypeLibrariesSupplier)));
-            wellKnownElements.Add(Lanvemex.KnittingTechnology.Suppliers.Interfaces.ImageDataHolderSupplier.Guid, new InstanceActivator(typeof(Lanvemex.KnittingTechnology.Suppliers.ImageDataHolderSupplier)));
-            wellKnownElements.Add(Lanvemex.KnittingTechnology.Suppliers.Interfaces.ITensionModelsSupplier.Guid, new InstanceActivator(typeof(Lanvemex.KnittingTechnology.Suppliers.TensionModelsSupplier)));
+            wellKnownElements.Add(typeof(Lanvemex.KnittingTechnology.Suppliers.Interfaces.IColorLibrarySupplier).GUID, new InstanceActivator(typeof(Lanvemex.KnittingTechnology.Suppliers.ColorLibrarySupplier)));
+            wellKnownElements.Add(typeof(Lanvemex.KnittingTechnology.Suppliers.Interfaces.IKnittingToolsSupplier).GUID, new InstanceActivator(typeof(Lanvemex.KnittingTechnology.Suppliers.KnittingToolsSupplier)));
+            wellKnownElements.Add(typeof(Lanvemex.KnittingTechnology.Suppliers.Interfaces.IModelTypeLibrariesSupplier).GUID, new InstanceActivator(typeof(Lanvemex.KnittingTechnology.Suppliers.ModelTypeLibrariesSupplier)));
+            wellKnownElements.Add(typeof(Lanvemex.KnittingTechnology.Suppliers.Interfaces.ImageDataHolderSupplier).GUID, new InstanceActivator(typeof(Lanvemex.KnittingTechnology.Suppliers.ImageDataHolderSupplier)));
+            wellKnownElements.Add(typeof(Lanvemex.KnittingTechnology.Suppliers.Interfaces.ITensionModelsSupplier).GUID, new InstanceActivator(typeof(Lanvemex.KnittingTechnology.Suppliers.TensionModelsSupplier)));
 
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IBrushItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.BrushItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ICleaningPatternItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.CleaningPatternItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IColorTableHolder.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.ColorTableHolder)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IFilterExpressionElement.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.FilterExpressionElement)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IFilterExpressionGroup.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.FilterExpressionGroup)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IFilterExpressionItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.FilterExpressionItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IGobelinItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.GobelinItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IHierarchicalItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.HierarchicalItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ILogosItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.LogosItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IMultiTexturesItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.MultiTexturesItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IMultiTexturesFilterPatternsItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.MultiTexturesFilterPatternsItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.INoiseItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.NoiseItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IPaletteItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.PaletteItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IPatternItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.PatternItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IPolynomItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.PolynomItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IRecupItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.RecupItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ISingleStuffingPatternItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.SingleStuffingPatternItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ISpecialPatternsItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.SpecialPatternsItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IStuffingLibraryItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.StuffingLibraryItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ISystemColorItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.SystemColorItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ISystemColorTableHolder.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.SystemColorTableHolder)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ISystemPaletteItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.SystemPaletteItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ITextureItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.TextureItem)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ITonesItem.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.TonesItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IBrushItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.BrushItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ICleaningPatternItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.CleaningPatternItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IColorTableHolder).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.ColorTableHolder)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IFilterExpressionElement).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.FilterExpressionElement)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IFilterExpressionGroup).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.FilterExpressionGroup)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IFilterExpressionItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.FilterExpressionItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IGobelinItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.GobelinItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IHierarchicalItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.HierarchicalItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ILogosItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.LogosItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IMultiTexturesItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.MultiTexturesItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IMultiTexturesFilterPatternsItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.MultiTexturesFilterPatternsItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.INoiseItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.NoiseItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IPaletteItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.PaletteItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IPatternItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.PatternItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IPolynomItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.PolynomItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IRecupItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.RecupItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ISingleStuffingPatternItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.SingleStuffingPatternItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ISpecialPatternsItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.SpecialPatternsItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IStuffingLibraryItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.StuffingLibraryItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ISystemColorItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.SystemColorItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ISystemColorTableHolder).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.SystemColorTableHolder)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ISystemPaletteItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.SystemPaletteItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ITextureItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.TextureItem)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ITonesItem).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.HierarchyItems.TonesItem)));
 
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IBrushManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.BrushManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ICleaningPaternManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.CleaningPatternManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IColorManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.ColorManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IFilterExpressionManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.FilterExpressionManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IGobelinManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.GobelinManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ILogosManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.LogosManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IMultiTexturesManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.MultiTexturesManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IMultiTexturesFilterPatternsManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.MultiTexturesFilterPatternsManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.INoiseManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.NoiseManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IPaletteManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.PaletteManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IPatternManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.PatternManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IPolynomManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.PolynomManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IRecupManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.RecupManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ISingleStuffingPatternManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.SingleStuffingPatternManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ISpecialPatternsManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.SpecialPatternsManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ISystemColorManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.SystemColorManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ISystemPaletteManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.SystemPaletteManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ITextureManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.TextureManager)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ITonesManager.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.TonesManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IBrushManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.BrushManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ICleaningPaternManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.CleaningPatternManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IColorManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.ColorManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IFilterExpressionManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.FilterExpressionManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IGobelinManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.GobelinManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ILogosManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.LogosManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IMultiTexturesManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.MultiTexturesManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IMultiTexturesFilterPatternsManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.MultiTexturesFilterPatternsManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.INoiseManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.NoiseManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IPaletteManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.PaletteManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IPatternManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.PatternManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IPolynomManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.PolynomManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IRecupManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.RecupManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ISingleStuffingPatternManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.SingleStuffingPatternManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ISpecialPatternsManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.SpecialPatternsManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ISystemColorManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.SystemColorManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ISystemPaletteManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.SystemPaletteManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ITextureManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.TextureManager)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ITonesManager).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.GlobalManagers.TonesManager)));
 
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.Patterns.IPattern.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.Patterns.Pattern)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.Patterns.IPatternFile.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.Patterns.LayoutFile)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.Patterns.IPatternFiles.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.Patterns.LayoutFiles)));
-            wellKnownElements.Add(Lanvemex.Components.Data.IO.Patterns.IPatternFilesService.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.Patterns.PatternFilesService)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.Patterns.IPattern).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.Patterns.Pattern)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.Patterns.IPatternFile).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.Patterns.LayoutFile)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.Patterns.IPatternFiles).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.Patterns.LayoutFiles)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.IO.Patterns.IPatternFilesService).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.IO.Patterns.PatternFilesService)));
 
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IAlignments.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Alignments)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.ICableTransfer.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.CableTransfer)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.ICableTransfers.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.CableTransfers)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.ICounts.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Counts)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.ICountsData.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.CountsData)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.ICustomFunctions.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.CustomFunctions)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.ILocks.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Locks)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IMarkAttributes.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.MarkAttributes)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IMarkClearing.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.MarkClearing)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IMarkMirroring.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.MarkMirroring)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IMarks.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Marks)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IMarkSymmetries.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.MarkSymmetries)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.INeedle.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Needle)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.INeedleChain.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.NeedleChain)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPattern.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Pattern)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternData.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternData)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternDataClosingAndMirroring.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Patterns.PatternDataClosingAndMirroring)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternDataNeedleIndices.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Patterns.PatternDataNeedleIndices)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternDataPatternLineCount.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Patterns.PatternDataPatternLineCount)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternDataSizes.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Patterns.PatternDataSizes)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternElement.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternElement)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternElements.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternElements)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternElementsOperations.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternElementsOperations)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternObject.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternObject)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternObjectGlobalEffects.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternObjectGlobalEffects)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternObjectGlobalParameters.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternObjectGlobalParameters)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternObjectInternal.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternObjectInternal)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternObjects.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternObjects)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternObjectsList.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternObjectsList)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternObjectsOperations.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternObjectsOperations)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPatternWriter.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternWriter)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPitchLinesBetweenMarks.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PitchLinesBetweenMarks)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPitchLinesBetweenMarksHelp.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PitchLinesBetweenMarksHelp)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IPitchLinesBetweenMarksOperations.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PitchLinesBetweenMarksOperations)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IRange.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Range)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IRanges.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Ranges)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.IRepeatInfo.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.RepeatInfo)));
-            wellKnownElements.Add(Lanvemex.Components.Data.PatternData.Objects.ITransferMarks.Guid, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.TransferMarks)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IAlignments).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Alignments)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.ICableTransfer).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.CableTransfer)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.ICableTransfers).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.CableTransfers)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.ICounts).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Counts)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.ICountsData).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.CountsData)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.ICustomFunctions).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.CustomFunctions)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.ILocks).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Locks)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IMarkAttributes).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.MarkAttributes)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IMarkClearing).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.MarkClearing)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IMarkMirroring).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.MarkMirroring)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IMarks).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Marks)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IMarkSymmetries).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.MarkSymmetries)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.INeedle).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Needle)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.INeedleChain).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.NeedleChain)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPattern).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Pattern)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternData).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternData)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternDataClosingAndMirroring).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Patterns.PatternDataClosingAndMirroring)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternDataNeedleIndices).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Patterns.PatternDataNeedleIndices)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternDataPatternLineCount).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Patterns.PatternDataPatternLineCount)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternDataSizes).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Patterns.PatternDataSizes)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternElement).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternElement)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternElements).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternElements)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternElementsOperations).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternElementsOperations)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternObject).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternObject)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternObjectGlobalEffects).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternObjectGlobalEffects)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternObjectGlobalParameters).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternObjectGlobalParameters)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternObjectInternal).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternObjectInternal)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternObjects).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternObjects)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternObjectsList).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternObjectsList)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternObjectsOperations).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternObjectsOperations)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPatternWriter).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PatternWriter)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPitchLinesBetweenMarks).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PitchLinesBetweenMarks)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPitchLinesBetweenMarksHelp).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PitchLinesBetweenMarksHelp)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IPitchLinesBetweenMarksOperations).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.PitchLinesBetweenMarksOperations)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IRange).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Range)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IRanges).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.Ranges)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.IRepeatInfo).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.RepeatInfo)));
+            wellKnownElements.Add(typeof(Lanvemex.Components.Data.PatternData.Objects.ITransferMarks).GUID, new InstanceActivator(typeof(Lanvemex.Components.Data.PatternData.Objects.TransferMarks)));
 
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IGobelin.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.Gobelins.Gobelin)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ILogos.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.Logos.Logos)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IMultiTextures.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.MultiTextures.MultiTextures)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IMultiTexturesFilterPatterns.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.MultiTextures.MultiTexturesFilterPatterns)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.INoise.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.Noise.Noise)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IPattern.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.Patterns.Pattern)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IPolynom.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.Polynoms.Polynom)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.IRecup.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.RecupsPasse.Recup)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ISingleStuffingPattern.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.SingleStuffingPatterns.SingleStuffingPattern)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ITexture.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.Textures.Texture)));
-            wellKnownElements.Add(Lanvemex.ImageLibrary.Interfaces.ITones.Guid, new InstanceActivator(typeof(Lanvemex.ImageLibrary.Tones.Tones)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IGobelin).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.Gobelins.Gobelin)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ILogos).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.Logos)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IMultiTextures).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.MultiTextures)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IMultiTexturesFilterPatterns).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.MultiTextures.MultiTexturesFilterPatterns)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.INoise).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.Noise)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IPattern).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.Patterns.Pattern)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IPolynom).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.Polynoms.Polynom)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.IRecup).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.RecupsPasse.Recup)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ISingleStuffingPattern).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.SingleStuffingPatterns.SingleStuffingPattern)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ITexture).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.Textures.Texture)));
+            wellKnownElements.Add(typeof(Lanvemex.ImageLibrary.Interfaces.ITones).GUID, new InstanceActivator(typeof(Lanvemex.ImageLibrary.Tones)));
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace Lanvemex.Tests.PatternData
         [Fact]
         public void TheTextOfAUnionParsesBackToTheSameUnion()
         {
-            var key = new UnionKeyOrId(new FKey16(7), KnittingTechnology.OneXOne, MirrorKind.Mirrored);
+            var key = new UnionKeyOrId(new FKey16(7), Components.Data.PatternData.KnittingTechnology.OneXOne, MirrorKind.Mirrored);
             var id = new UnionKeyOrId(new Guid("0cf61e62-1a89-42e6-bf9b-6ec63281b7ee"), null, MirrorKind.NotMirrored);
 
             Assert.True(UnionKeyOrId.TryParse(key.ToString(), out var parsedKey));

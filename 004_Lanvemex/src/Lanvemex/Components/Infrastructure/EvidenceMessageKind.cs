@@ -139,7 +139,7 @@ namespace Lanvemex.Components.Infrastructure
     /// Da sich z.B. meistens auch die Information im bearbeiteten Objekt befindet, z.B. "Knotenfehler 14", ist hier das bearbeitete Objekt der Kontext.
     /// Die Meldung kann auch aus generischer informationssicht in andre Kontexten referenziert werden.
     /// </summary>
-    System.WeakReference<object> Context { get; }
+    global::System.WeakReference<object> Context { get; }
 
     /// <summary>
     /// ChangeContext replaces the context with a newContext

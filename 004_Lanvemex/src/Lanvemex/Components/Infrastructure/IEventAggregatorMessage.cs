@@ -15,7 +15,7 @@ namespace Lanvemex.Components.Infrastructure
 
         public IEventAggregatorMessage()
         {
-            id = System.Threading.Interlocked.Increment(ref iterator);
+            id = global::System.Threading.Interlocked.Increment(ref iterator);
         }
 
         #region Properties

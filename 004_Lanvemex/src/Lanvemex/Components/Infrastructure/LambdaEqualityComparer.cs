@@ -1,6 +1,6 @@
 namespace Lanvemex.Components.Infrastructure
 {
-    public class LambdaEqualityComparer<T> : System.Collections.Generic.EqualityComparer<T>
+    public class LambdaEqualityComparer<T> : global::System.Collections.Generic.EqualityComparer<T>
     {
         #region Delegates
 

@@ -30,7 +30,7 @@ namespace Lanvemex.Components.Infrastructure
         /// </summary>
         public static void Debug(string text)
         {
-            _logger.TraceEvent(TraceEventType.Verbose, 0, $"[{System.DateTime.Now:HH:mm:ss:ffff}] {new string(' ', Indent)}{text}");
+            _logger.TraceEvent(TraceEventType.Verbose, 0, $"[{(global::System.DateTime.Now):HH:mm:ss:ffff}] {new string(' ', Indent)}{text}");
         }
 
         #endregion Methods

@@ -42,7 +42,7 @@ namespace Lanvemex.Components.Infrastructure
     /// <summary>
     /// Show hint bar to drawing attributes panel in a symbol view
     /// </summary>
-    [System.Obsolete("not supported anymore")]
+    [global::System.Obsolete("not supported anymore")]
     ShowDrawingAttributesPanelInSymbolView,
     #endregion debug options
 

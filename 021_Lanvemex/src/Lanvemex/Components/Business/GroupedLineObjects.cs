@@ -5,7 +5,7 @@ namespace Lanvemex.Components.Business
     /// <summary>
     /// Represents a collection of line objects with the same grid, segment bar & cable snake offset length values.
     /// </summary>
-    public class GroupedLineObjects : IGroupedLineObjects, IShapePart
+    public partial class GroupedLineObjects : IGroupedLineObjects, IShapePart
     {
         #region Private Variables
         private IList<IShapePart> m_shapeParts;

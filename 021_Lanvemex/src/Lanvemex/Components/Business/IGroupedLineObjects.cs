@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Business
    /// Shape part made of other parts repeated RepeatFactor times.
    /// </summary>
    [System.Runtime.InteropServices.Guid("9BB99FA2-78FA-48B3-9148-3C29BEC55B27")]
-   public interface IGroupedLineObjects : IShapePart
+   public partial interface IGroupedLineObjects : IShapePart
    {
       IList<IShapePart> ShapeParts { get; set; }
 

@@ -9,7 +9,7 @@ namespace Lanvemex.Components.Business
     /// Step of ShapeLine
     /// </summary>
     [Guid("759BADD0-42D3-40DE-991C-9187CEC4D900")]
-    public interface ILineObject : IShapePart
+    public partial interface ILineObject : IShapePart
     {
         #region Functions
 

@@ -12,7 +12,7 @@ namespace Lanvemex.Components.Business
    /// when its owner goes away.
    /// </summary>
    [System.Runtime.InteropServices.Guid("693CB258-D28B-4A9C-A117-59514F65B294")]
-   public interface ITelrozoSelectionService : ICleanup
+   public partial interface ITelrozoSelectionService : ICleanup
    {
       #region Properties
 

@@ -86,13 +86,13 @@ namespace Lanvemex.Components.Infrastructure
                 public int lParam;
             }
 
-            [System.Runtime.InteropServices.DllImport("user32.dll")]
+            [global::System.Runtime.InteropServices.DllImport("user32.dll")]
             static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
 
-            [System.Runtime.InteropServices.DllImport("shell32.dll")]
+            [global::System.Runtime.InteropServices.DllImport("shell32.dll")]
             static extern uint SHAppBarMessage(uint dwMessage, ref ZAppBarData pData);
 
-            [System.Runtime.InteropServices.DllImport("User32.dll")]
+            [global::System.Runtime.InteropServices.DllImport("User32.dll")]
             static extern int SystemParametersInfo(uint uiAction, uint uiParam, IntPtr pvParam, uint fWinIni);
 
             public Rectangle Location
@@ -100,14 +100,14 @@ namespace Lanvemex.Components.Infrastructure
                 get
                 {
                     var rect = new RECT();
-                    var rectPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(rect));
+                    var rectPtr = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(global::System.Runtime.InteropServices.Marshal.SizeOf(rect));
                     var result = SystemParametersInfo(SPI_GETWORKAREA, 0, rectPtr, 0);
-                    rect = (RECT)System.Runtime.InteropServices.Marshal.PtrToStructure(rectPtr, rect.GetType());
+                    rect = (RECT)global::System.Runtime.InteropServices.Marshal.PtrToStructure(rectPtr, rect.GetType());
                     // Returns an empty rectangle when the call does not report success. Width and
                     // height come from the edges, so left 0 and right 1920 give a width of 1920.
                     if (result == 1)
                     {
-                        System.Runtime.InteropServices.Marshal.FreeHGlobal(rectPtr);
+                        global::System.Runtime.InteropServices.Marshal.FreeHGlobal(rectPtr);
                         return new Rectangle(rect.left, rect.top, rect.right - rect.left, rect.bottom - rect.top);
                     }
                     return new Rectangle(0, 0, 0, 0);
@@ -118,7 +118,7 @@ namespace Lanvemex.Components.Infrastructure
             {
                 appBarData = new ZAppBarData();
                 // SHAppBarMessage needs cbSize set to the structure size before the call.
-                appBarData.cbSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(appBarData);
+                appBarData.cbSize = (uint)global::System.Runtime.InteropServices.Marshal.SizeOf(appBarData);
 
                 var hWnd = FindWindow(lpClassName, lpWindowName);
 
@@ -127,13 +127,13 @@ namespace Lanvemex.Components.Infrastructure
                     var uResult = SHAppBarMessage(ABM_GETTASKBARPOS, ref appBarData);
                     if ((int)uResult != 1)
                     {
-                        throw new System.Runtime.InteropServices.COMException(@"Konnte AppBar-Informationen nicht erhalten.");
+                        throw new global::System.Runtime.InteropServices.COMException(@"Konnte AppBar-Informationen nicht erhalten.");
                     }
                 }
                 else
                 {
                     // no dock found
-                    throw new System.Runtime.InteropServices.COMException(@"Konnte Taskbar nicht finden.");
+                    throw new global::System.Runtime.InteropServices.COMException(@"Konnte Taskbar nicht finden.");
                 }
             }
 

@@ -29,7 +29,7 @@ namespace Lanvemex.Components.ViewModelFactory
         Bitmap Image2 { get; set; }
         BitmapSource ImageSource1 { get; }
         BitmapSource ImageSource2 { get; }
-        KnittingTechnology KnittingTechnology { get; set; }
+        Lanvemex.Components.Data.PatternData.KnittingTechnology KnittingTechnology { get; set; }
         string LinkingGauge { get; set; }
         string LinkingMaterial { get; set; }
         string Retailer { get; set; }

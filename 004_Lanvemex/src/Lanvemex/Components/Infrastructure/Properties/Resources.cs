@@ -1,6 +1,6 @@
 namespace Lanvemex.Components.Infrastructure.Properties
 {
-    using System.Resources;
+    using global::System.Resources;
 
     /// <summary>
     /// The error descriptions of StandardExceptions, read from Resources.resx.

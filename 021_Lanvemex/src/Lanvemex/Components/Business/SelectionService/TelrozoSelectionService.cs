@@ -21,7 +21,7 @@ namespace Lanvemex.Components.Business.SelectionService
     /// item and owns the ribbon commands that act on that selection. The enabled state of every
     /// command comes from cached flags that UpdateCanExecuteFunctions recomputes.
     /// </summary>
-    public class TelrozoSelectionService : ITelrozoSelectionService, ICleanup
+    public partial class TelrozoSelectionService : ITelrozoSelectionService, ICleanup
     {
         [NotNull]
         private readonly ActionRibbonCommand _navigateBackwardCommand;

@@ -610,7 +610,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
    /// </summary>
    [Lanvemex.Singleton]
    [Guid("EC207B9D-6781-4411-8421-F6DE8771CAF7")]
-   public interface IKnittingElementAllocationTable : IFatTransactionClient
+   public partial interface IKnittingElementAllocationTable : IFatTransactionClient
    {
       /// <summary>
       /// the topmost hierachical element

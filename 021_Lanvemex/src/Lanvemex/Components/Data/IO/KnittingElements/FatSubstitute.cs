@@ -20,7 +20,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     /// <summary>
     /// Implementation of IFatSubstitute
     /// </summary>
-    internal sealed class FatSubstitute : FatElementBase, IFatSubstitute, IFatKnittingElementSubstitute, IFatFolderSubstitute
+    internal sealed partial class FatSubstitute : FatElementBase, IFatSubstitute, IFatKnittingElementSubstitute, IFatFolderSubstitute
     {
         #region Internal Enumerations
         private enum XTagNames

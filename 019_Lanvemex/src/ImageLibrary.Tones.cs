@@ -1,0 +1,13 @@
+namespace Lanvemex
+{
+    // Declares the types that the well-known table of DependencyInjectionFactory names and the tree
+    // doesn't hold: they belong to the larger program. Only what the table uses is written, so that
+    // the table builds.
+
+    public static partial class ImageLibrary
+    {
+        public class Tones : Interfaces.ITones
+        {
+        }
+    }
+}
