@@ -5,7 +5,6 @@ namespace Lanvemex.Components.Business
    /// <summary>
    /// Shape part made of other parts repeated RepeatFactor times.
    /// </summary>
-   [System.Runtime.InteropServices.Guid("9BB99FA2-78FA-48B3-9148-3C29BEC55B27")]
    public partial interface IGroupedLineObjects : IShapePart
    {
       IList<IShapePart> ShapeParts { get; set; }

@@ -8,7 +8,6 @@ namespace Lanvemex.Components.Business
     /// <summary>
     /// Step of ShapeLine
     /// </summary>
-    [Guid("759BADD0-42D3-40DE-991C-9187CEC4D900")]
     public partial interface ILineObject : IShapePart
     {
         #region Functions

@@ -11,7 +11,6 @@ namespace Lanvemex.Components.Business
    /// Selection service for the pattern editor; it must release its subscriptions through ICleanup
    /// when its owner goes away.
    /// </summary>
-   [System.Runtime.InteropServices.Guid("693CB258-D28B-4A9C-A117-59514F65B294")]
    public partial interface ITelrozoSelectionService : ICleanup
    {
       #region Properties

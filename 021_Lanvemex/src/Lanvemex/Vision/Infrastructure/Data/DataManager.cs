@@ -118,7 +118,7 @@ namespace Lanvemex.Vision.Infrastructure.Data
 
     #region Constructor
 
-    internal DataManager()
+    public DataManager()
     {
       // The client id is the byte value of RegisterChangeNotify, which is 5. The same id is used
       // for every later call and for the disconnect.

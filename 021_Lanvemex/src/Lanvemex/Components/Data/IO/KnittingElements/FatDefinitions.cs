@@ -609,7 +609,6 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
    /// MEF Interface for importing the dalranix standard knitting elements at runtime
    /// </summary>
    [Lanvemex.Singleton]
-   [Guid("EC207B9D-6781-4411-8421-F6DE8771CAF7")]
    public partial interface IKnittingElementAllocationTable : IFatTransactionClient
    {
       /// <summary>

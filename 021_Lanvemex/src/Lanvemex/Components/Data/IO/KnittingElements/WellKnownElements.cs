@@ -63,9 +63,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
     public class KnittingSequence : IKnittingSequence { }
 
-    // Pieces of the types the table names whose own files don't build yet: plain declarations, so
-    // that the table builds; the tree's own pieces join them once their files build.
+    // Pieces of the types the table names whose own files don't build yet: plain declarations (with
+    // the interface's GUID), so that the table builds; the tree's own pieces join them once their
+    // files build.
 
+    [Guid("EC207B9D-6781-4411-8421-F6DE8771CAF7")]
     public partial interface IKnittingElementAllocationTable { }
 
     internal sealed partial class KnittingElementAllocationTable : IKnittingElementAllocationTable { }
