@@ -1,5 +1,4 @@
 using Lanvemex.Components.Business;
-using Lanvemex.Components.Infrastructure.ThreeState;
 
 namespace Lanvemex.Components.UI.BasicControls.Controls
 {

@@ -1,6 +1,4 @@
 using System.Windows.Controls;
-using Lanvemex.Components.Infrastructure.Cross;
-using Lanvemex.Components.Infrastructure.FileManagement;
 
 namespace Lanvemex.Components.UI.BasicControls.Controls
 {

@@ -9,6 +9,7 @@ using System.Windows.Media;
 
 namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 {
+  using BindingBase = System.Windows.Data.BindingBase;
   /// <summary>
   ///   WPF Data Grid CheckBoxColumn.
   /// </summary>

@@ -2,7 +2,6 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 {
     using System;
     using System.Windows;
-    using Lanvemex.Components.UI.BasicControls.Helpers;
 
     /// <summary>
     /// Abstract class for holding dataGridColumns and columnWrappers

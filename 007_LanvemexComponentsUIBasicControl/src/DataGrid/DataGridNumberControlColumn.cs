@@ -10,6 +10,7 @@ using Lanvemex.Components.UI.CommonResources.Behavior;
 
 namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 {
+	using BindingBase = System.Windows.Data.BindingBase;
 	/// <summary>
 	/// Grid column that shows a number as text in display mode and edits it in a NumberControl,
 	/// forwarding limits, step, decimals, default, nullability and validation only to the editing

@@ -7,6 +7,7 @@ using System.Windows.Data;
 
 namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 {
+  using BindingBase = System.Windows.Data.BindingBase;
   /// <summary>
   ///   WPF Data Grid PopupButtonColumn.
   /// </summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
-using Lanvemex.Components.UI.BasicControls.Helpers;
 
 namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 {
@@ -10,6 +9,8 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
     /// </summary>
     internal class ShowSubItemsControl : IconCheckBox
     {
+        public static readonly DependencyProperty BackgroundProperty = System.Windows.Controls.Panel.BackgroundProperty.AddOwner(typeof(ShowSubItemsControl));
+
         /// <summary>
         /// Changing this, IsMainItem or IsShownSubItems re-runs OnRender because each is registered
         /// with AffectsRender.

@@ -38,7 +38,7 @@ namespace Lanvemex.Components.UI.CommonResources.Helpers
         /// <summary>
         /// Find a visual parent of type <paramref name="parentType"/>.
         /// </summary>
-        public static FrameworkElement? FindVisualParent(FrameworkElement? element,Type parentType)
+        public static FrameworkElement? FindVisualParent(this FrameworkElement? element,Type parentType)
         {
             while (element != null)
             {
@@ -57,7 +57,7 @@ namespace Lanvemex.Components.UI.CommonResources.Helpers
         /// <summary>
         /// Find a visual parent whose DataContext is of type <paramref name="dataContext"/>.
         /// </summary>
-        public static FrameworkElement? FindVisualParentWithDataContext(FrameworkElement? element, Type dataContext)
+        public static FrameworkElement? FindVisualParentWithDataContext(this FrameworkElement? element, Type dataContext)
         {
             var visualParent = element;
             
@@ -323,7 +323,7 @@ namespace Lanvemex.Components.UI.CommonResources.Helpers
         /// Finds the nearest child of type <typeparamref name="T"/> named <paramref name="elementName"/>,
         /// searching level by level.
         /// </summary>
-        public static T? FindNearestChild<T>(DependencyObject reference, string elementName)
+        public static T? FindNearestChild<T>(this DependencyObject reference, string elementName)
                 where T : FrameworkElement
         {
             var pending = new Queue<DependencyObject>();

@@ -6,7 +6,6 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Extended;
 using Lanvemex.Components.Infrastructure.Win32Helper;
 using WindowLongStyle = Lanvemex.Components.Infrastructure.Win32Helper.Win32User32.WindowLongStyle;
 
