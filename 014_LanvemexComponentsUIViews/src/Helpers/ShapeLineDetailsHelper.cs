@@ -1,6 +1,5 @@
 using Lanvemex.Components.UI.Views.ShapeLineItems;
 using Lanvemex.Extensions;
-using Lanvemex.Components.UI.Constants;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data;
 using System;
