@@ -5,7 +5,7 @@ namespace Lanvemex.Components.ViewModelFactory
    /// <summary>
    /// Static item with a shorter text used where little room is left.
    /// </summary>
-   public abstract class ToolTipRepositoryItem<TValue> : StaticRepositoryItem<TValue>, IToolTipRepositoryItem<TValue>
+   public abstract class ToolTipRepositoryItem<TValue> : StaticRepositoryItem<TValue>, IToolTipRepositoryItem
    {
       private string shortDisplayText;
 

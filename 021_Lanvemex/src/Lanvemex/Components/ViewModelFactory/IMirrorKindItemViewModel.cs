@@ -1,0 +1,11 @@
+namespace Lanvemex.Components.ViewModelFactory
+{
+    using Lanvemex.Components.Data.PatternData;
+
+    /// <summary>
+    /// Bindable item of the mirror kind repository.
+    /// </summary>
+    public interface IMirrorKindItemViewModel : IStaticRepositoryItem<MirrorKind?>
+    {
+    }
+}

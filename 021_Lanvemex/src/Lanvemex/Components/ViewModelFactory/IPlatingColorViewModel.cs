@@ -1,0 +1,11 @@
+namespace Lanvemex.Components.ViewModelFactory
+{
+    using Lanvemex.Components.Data.PatternData.Tables;
+
+    /// <summary>
+    /// Repository of the plating color table items.
+    /// </summary>
+    public interface IPlatingColorViewModel : ITableRepository<ITablePlatingColor, IPlatingColorItemViewModel>
+    {
+    }
+}
