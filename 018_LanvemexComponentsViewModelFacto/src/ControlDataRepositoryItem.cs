@@ -165,6 +165,18 @@ namespace Lanvemex.Components.ViewModelFactory
          throw new NotSupportedException();
       }
 
+      [Obsolete(@"Don't use it.")]
+      [EditorBrowsable(EditorBrowsableState.Never)]
+      public IControlDataBaseRw GetWriteable()
+      {
+         throw new NotSupportedException();
+      }
+
+      IControlDataBase ILanvemexCloneable<IControlDataBase>.LanvemexClone()
+      {
+         throw new NotSupportedException();
+      }
+
       protected abstract void SetDisplayName();
       protected abstract void SetIndicator();
    }

@@ -39,4 +39,11 @@ namespace Lanvemex.Components.ViewModelFactory
 
         #endregion
     }
+
+    /// <summary>
+    /// Non-generic base, so table view models of any item type can be handled together.
+    /// </summary>
+    public interface ITableRefBaseViewModel : IRepositoryBase
+    {
+    }
 }

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data;
-using Lanvemex.Infrastructure.Mvvm.Interfaces;
 namespace Lanvemex.Components.ViewModelFactory
 {
   /// <summary>

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using JetBrains.Annotations;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
-using Lanvemex.Infrastructure.Mvvm.Interfaces;
 namespace Lanvemex.Components.ViewModelFactory
 {
   /// <summary>

@@ -1,6 +1,4 @@
-using Lanvemex.Components.Infrastructure.Localization;
 using Lanvemex.Components.Data;
-using Lanvemex.Infrastructure.Mvvm.Interfaces;
 namespace Lanvemex.Components.ViewModelFactory
 {
   /// <summary>

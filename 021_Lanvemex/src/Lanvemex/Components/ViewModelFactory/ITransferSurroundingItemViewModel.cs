@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Infrastructure.Localization;
 namespace Lanvemex.Components.ViewModelFactory 
 {
   /// <summary>
