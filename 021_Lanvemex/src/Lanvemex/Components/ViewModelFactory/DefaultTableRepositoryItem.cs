@@ -7,7 +7,6 @@ using System.Xml.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Infrastructure.Extensions;
 
 namespace Lanvemex.Components.ViewModelFactory
 {

@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using Lanvemex.Components.Business.PatternData.Ycs;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
