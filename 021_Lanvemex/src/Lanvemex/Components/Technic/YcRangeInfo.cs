@@ -123,11 +123,11 @@ namespace Lanvemex.Components.Technic
          dstYcRangeInfo.IsValid = IsValid;
 
          // take knitOut informations
-         if( ( this.Direction == IControlDataEnums.CarriageDirection.StartLeft && this.Span.Start + this.Span.Count - 1 == toPos && dstYcRangeInfo.Span.Start + dstYcRangeInfo.Span.Count - 1 == toPos ) ||
-             ( this.Direction == IControlDataEnums.CarriageDirection.StartRight && this.Span.Start == fromPos && dstYcRangeInfo.Span.Start == fromPos ) )
+         if( ( this.Direction == IControlDataEnums.CarriageDirection.LeftToRight && this.Span.Start + this.Span.Count - 1 == toPos && dstYcRangeInfo.Span.Start + dstYcRangeInfo.Span.Count - 1 == toPos ) ||
+             ( this.Direction == IControlDataEnums.CarriageDirection.RightToLeft && this.Span.Start == fromPos && dstYcRangeInfo.Span.Start == fromPos ) )
          {
             // Knit-out data is only carried over when the copied stretch ends where the carrier
-            // finishes: the right end for StartLeft, the left end for StartRight, and only when
+            // finishes: the right end for LeftToRight, the left end for RightToLeft, and only when
             // the destination already ends there too.
             dstYcRangeInfo.DoKnitOut = this.DoKnitOut;
             dstYcRangeInfo.DirectionForKnitOut = this.DirectionForKnitOut;
@@ -319,8 +319,8 @@ namespace Lanvemex.Components.Technic
          int endPos = this.Span.Start + this.Span.Count - 1;
 
          // remove knitOut informations
-         if( ( ( this.Direction == IControlDataEnums.CarriageDirection.StartLeft && ( toPos >= endPos ) ) ||
-             ( this.Direction == IControlDataEnums.CarriageDirection.StartRight && ( fromPos <= this.Span.Start ) ) ) )
+         if( ( ( this.Direction == IControlDataEnums.CarriageDirection.LeftToRight && ( toPos >= endPos ) ) ||
+             ( this.Direction == IControlDataEnums.CarriageDirection.RightToLeft && ( fromPos <= this.Span.Start ) ) ) )
          {
             this.DoKnitOut = false;
             this.DirectionForKnitOut = null;

@@ -5,7 +5,6 @@ namespace Lanvemex.Components.ViewModelFactory
     using System.Windows.Media;
     using Lanvemex.Components.UI;
     using Lanvemex.Components.Data.PatternData.State;
-    using static DataStoreProperties;
     using Lanvemex.Components.Data.PatternData;
     using JetBrains.Annotations;
     using Lanvemex.Components.Data;

@@ -3,8 +3,6 @@ using System.Windows.Media.Imaging;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Config;
-using Lanvemex.Components.Data.PatternData.ExternServices;
-using Lanvemex.Components.Data.PatternData.ExternServices.Configuration;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 
@@ -59,7 +57,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
         Key16 Key { get; }
 
-        KnittingTechnology KnittingTechnology { get; set; }
+        Data.PatternData.KnittingTechnology KnittingTechnology { get; set; }
 
         string KnittingTechnologyDescription { get; }
 

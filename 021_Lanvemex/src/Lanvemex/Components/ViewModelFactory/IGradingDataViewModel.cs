@@ -1,11 +1,9 @@
 using System;
 using System.ComponentModel;
-using Lanvemex.Components.Business.Shape;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.ViewModelFactory.Shape;
 
 namespace Lanvemex.Components.ViewModelFactory
 {

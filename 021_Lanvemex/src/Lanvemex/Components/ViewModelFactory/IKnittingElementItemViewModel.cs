@@ -48,7 +48,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary>
         /// Technologies are nullable, so a null entry can stand for one choice among these values.
         /// </summary>
-        IEnumerable<KnittingTechnology?> KnittingTechnologies { get; }
+        IEnumerable<Data.PatternData.KnittingTechnology?> KnittingTechnologies { get; }
         string Name { get; set; }
         IKnittingElementFolderViewModel ParentFolder { get; }
         IEnumerable<IKnittingElementRegionItemViewModel> KnittingElementRegionViewModels { get; }
@@ -58,8 +58,8 @@ namespace Lanvemex.Components.ViewModelFactory
         /// The technology passed in may be null, matching the nullable entries in
         /// KnittingTechnologies.
         /// </summary>
-        IEnumerable<MirrorKind?> GetMirrorKind(KnittingTechnology? knittingTechnology);
-        bool IsAutoMirrorKindPossible(KnittingTechnology? knittingTechnology);
+        IEnumerable<MirrorKind?> GetMirrorKind(Data.PatternData.KnittingTechnology? knittingTechnology);
+        bool IsAutoMirrorKindPossible(Data.PatternData.KnittingTechnology? knittingTechnology);
     }
 
     /// <summary>

@@ -142,4 +142,10 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <returns><c>true</c> if the measurement or formula data was successfully removed; <c>false</c> otherwise.</returns>
         bool RemoveSizeSpecificMeasurementOrFormulaData([NotNull] ISizeSpecificMeasurementOrFormulaData value);
     }
+
+    /// <summary>Measurement or formula item view model over a data table item of type TDataTableItem.</summary>
+    public interface ITableItemRefMeasurementOrFormulaBaseViewModel<out TDataTableItem> : ITableItemRefMeasurementOrFormulaBaseViewModel, ITableItemRefBaseViewModel<TDataTableItem>
+        where TDataTableItem : ITableItemRefBase
+    {
+    }
 }

@@ -4,7 +4,6 @@ using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Infrastructure.Mvvm.Presenters;
 namespace Lanvemex.Components.ViewModelFactory 
 {
   /// <summary>

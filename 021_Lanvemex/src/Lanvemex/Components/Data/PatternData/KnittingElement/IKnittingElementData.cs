@@ -9,7 +9,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
   ///   Interface for the knitting element data.
   /// </summary>
   [Guid("0CF61E62-1A89-42E6-BF9B-6EC63281B7EE")]
-  [EventMessageProvider(typeof(Rw.InfoModifiedMessage<>))]
+  [EventMessageProvider(typeof(InfoModifiedMessage<>))]
   public interface IKnittingElementData: IRegionizedKnittingElementData, IStateDataPresenter, IMetaDataPresenter, ITableDataPresenter, ILanvemexCloneable<IKnittingElementData> {
     /// <summary>
     ///   Creates a new instance of RegionizedKnittingElement passing in the given values.

@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlServerCe;
-using Lanvemex.Components.Utility;
 
 namespace Lanvemex.Components.Data.PatternData.Machine
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lanvemex.Components.Data.PatternData.Storage;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
-using Lanvemex.Components.Data.PatternData.Exception;
 using Lanvemex.Components.Data.PatternData.Pattern;
 
 namespace Lanvemex.Components.Data.PatternData.State

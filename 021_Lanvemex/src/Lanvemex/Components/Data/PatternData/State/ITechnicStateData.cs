@@ -1,6 +1,5 @@
 using System.Windows;
 using Lanvemex.Components.Data.PatternData.Pattern;
-using Lanvemex.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData;

@@ -1,6 +1,3 @@
-using Lanvemex.Components.Data.PatternData.State.AlternateNeedleActionData;
-using Lanvemex.Components.Native.JsonNeedle;
-using Lanvemex.GraphicLibrary;
 
 namespace Lanvemex.Components.Data.PatternData.State;
 

@@ -1,7 +1,6 @@
 using System;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Native.LibraryEx;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {

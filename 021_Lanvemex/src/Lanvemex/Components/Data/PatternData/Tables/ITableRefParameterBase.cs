@@ -11,4 +11,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>The next free Key in the table.</returns>
         Key16 GetNextFreeKey();
     }
+
+    /// <summary>
+    /// Parameter table collection of items of type T.
+    /// </summary>
+    public interface ITableRefParameterBase<T> : ITableRefParameterBase, ITableRefBase<T> where T : ITableItemRefBase
+    {
+    }
 }

@@ -2,9 +2,6 @@ using Vision.Tables;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
-    /// <summary> Таблица носиков </summary>
-    public interface ITableYarnCarrier : ITable<ITableItemYarnCarrier, ITableItemYarnCarrierRw> { }
-
     /// <summary> Строка таблицы носиков </summary>
     public partial interface ITableItemYarnCarrier : ITableItemBase { }
 

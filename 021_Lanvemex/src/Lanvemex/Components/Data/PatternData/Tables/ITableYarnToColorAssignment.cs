@@ -2,9 +2,6 @@ using Vision.Tables;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
-    /// <summary> Таблица движений </summary>
-    public interface ITableYarnToColorAssignment : ITable<ITableItemYarnToColorAssignment, ITableItemYarnToColorAssignmentRw> { }
-
     /// <summary> Строка таблицы движений </summary>
     public partial interface ITableItemYarnToColorAssignment : ITableItemBase { }
 

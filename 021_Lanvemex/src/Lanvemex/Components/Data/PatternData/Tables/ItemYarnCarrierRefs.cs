@@ -5,6 +5,9 @@ using System;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
+    /// <summary> Таблица носиков </summary>
+    public interface ITableYarnCarrier : ITable<ITableItemYarnCarrier, ITableItemYarnCarrierRw> { }
+
     /// <summary>
     /// Read-only yarn carrier table item; call GetWriteable to edit it.
     /// </summary>

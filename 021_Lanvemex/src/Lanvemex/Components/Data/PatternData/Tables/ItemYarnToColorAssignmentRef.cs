@@ -4,6 +4,9 @@ using System;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
+    /// <summary> Таблица движений </summary>
+    public interface ITableYarnToColorAssignment : ITable<ITableItemYarnToColorAssignment, ITableItemYarnToColorAssignmentRw> { }
+
     /// <summary>
     /// Read-only assignment of a yarn, with its thread count, to a color; edit through
     /// GetWriteable.
