@@ -15,7 +15,7 @@ namespace Lanvemex.Components.UI.UserControls
 	/// <summary>
     /// The View Model for the Knitting Element List User control
     /// </summary>
-    [HelpTopic(HelpTopicId.PatternBrowser)]
+    [HelpTopic(HelpTopicId.Control_KnittingElementList)]
     public class KeListControlViewModel : ViewModelBase
     {
         private bool isKeFavoritesOpen;

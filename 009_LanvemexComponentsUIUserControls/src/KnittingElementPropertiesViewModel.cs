@@ -27,7 +27,7 @@ using Lanvemex.Translation;
 namespace Lanvemex.Components.UI.UserControls
 {
     /// <summary />
-    [HelpTopic( HelpTopicId.Components_UI_KnittingElementPropertiesViewModel )]
+    [HelpTopic( HelpTopicId.Control_KnittingElementProperties )]
     public class KnittingElementPropertiesViewModel 
         : ViewModelBase, IEventAggregatorConsumer<Data.PatternData.Pattern.StateDataChangedMessage>
     {

@@ -7,7 +7,7 @@ namespace Lanvemex.Components.UI.UserControls
     /// <summary>
     /// A View Model for the modification history control.
     /// </summary>
-    [HelpTopic(HelpTopicId.ChangesControlTopic)]
+    [HelpTopic(HelpTopicId.Control_ModificationHistoryControl)]
     public class ModificationHistoryControlViewModel : ViewModelBase
     {
         /// <summary>

@@ -12,7 +12,7 @@ namespace Lanvemex.Components.UI.UserControls
   using Lanvemex.Components.UI.Services;
   using Lanvemex.Translation;
 
-  [HelpTopic(HelpTopicId.HelpProofViewer)]
+  [HelpTopic(HelpTopicId.Control_OutputControl)]
   public class OutputControlViewModel : ViewModelBase, IEventAggregatorConsumer<TechnicStateRemovedMessage>
   {
     private ActionRibbonCommand deleteAllMessagesCommand;

@@ -14,7 +14,7 @@ namespace Lanvemex.Components.UI.UserControls
     /// <summary>
     /// View model for the ShapeAttributeSymbols.
     /// </summary>
-    [HelpTopic(HelpTopicId.ShapeAttributeSymbols)]
+    [HelpTopic(HelpTopicId.Control_ShapeAttributeSymbols)]
     internal class ShapeAttributeSymbolsViewModel : ViewModelBase
     {
         #region Fields

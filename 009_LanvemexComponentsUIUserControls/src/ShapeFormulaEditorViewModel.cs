@@ -11,7 +11,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 
 namespace Lanvemex.Components.UI.UserControls
 {
-    [HelpTopic(HelpTopicId.Wp_Shaping)]
+    [HelpTopic(HelpTopicId.Control_ShapeFormularEditor)]
     public class ShapeFormulaEditorViewModel : ViewModelBase
     {
         private readonly ITableItemDimensioningViewModel dimensionItem;

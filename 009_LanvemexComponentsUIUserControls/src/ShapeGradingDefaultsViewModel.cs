@@ -11,7 +11,7 @@ using System.Collections.ObjectModel;
 
 namespace Lanvemex.Components.UI.UserControls
 {
-    [HelpTopic(HelpTopicId.ShapeGradingDefaultsControl)]
+    [HelpTopic(HelpTopicId.Control_ShapeGradingDefaults)]
     public class ShapeGradingDefaultsViewModel : ViewModelBase
     {
         #region Constructors...

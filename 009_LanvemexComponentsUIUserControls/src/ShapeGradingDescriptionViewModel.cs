@@ -15,7 +15,7 @@ using Lanvemex.Components.ViewModelFactory;
 
 namespace Lanvemex.Components.UI.UserControls
 {
-    [HelpTopic(HelpTopicId.Hlp_ArticleDescription)]
+    [HelpTopic(HelpTopicId.Control_ShapeGradingDescription)]
     public class ShapeGradingDescriptionViewModel : ViewModelBase
     {
         #region Members

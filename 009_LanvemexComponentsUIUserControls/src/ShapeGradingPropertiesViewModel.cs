@@ -43,7 +43,7 @@ namespace Lanvemex.Components.UI.UserControls
     /// inside a DataApplicationGrading transaction and then spreads the change to all single
     /// shapes, so the edit and its spread form one transaction.
     /// </summary>
-    [HelpTopic(HelpTopicId.ProductionMultiSizeGradeRef)]
+    [HelpTopic(HelpTopicId.Control_ShapeGradingProperties)]
     public class ShapeGradingPropertiesViewModel : ViewModelBase
     {
         #region Fields

@@ -15,7 +15,7 @@ namespace Lanvemex.Components.UI.UserControls
     /// <summary>
     /// View model for visualization of the distorted area of a ShapeLINE curve.
     /// </summary>
-    [HelpTopic(HelpTopicId.ShapeLinePropertiesControlViewModel)]
+    [HelpTopic(HelpTopicId.Control_ShapeLineProperties)]
     public class ShapeLinePropertiesControlViewModel : ViewModelBase
     {
         private bool isInitialized;

@@ -14,7 +14,7 @@ using System.Windows;
 
 namespace Lanvemex.Components.UI.UserControls
 {
-    [HelpTopic(HelpTopicId.ShapeManagement)]
+    [HelpTopic(HelpTopicId.Control_ShapeList)]
     public class ShapeListControlViewModel : ViewModelBase,
         IEventAggregatorConsumer<ShapeSizeChangedMessage>, IEventAggregatorConsumer<SingleShapeChangedMessage>,
         IEventAggregatorConsumer<ShapeDataChangedMessage>

@@ -9,7 +9,7 @@ namespace Lanvemex.Components.UI.UserControls
     /// <summary>
     /// SingleShapeProperties view model.
     /// </summary>
-    [HelpTopic(HelpTopicId.SingleShapeProperties)]
+    [HelpTopic(HelpTopicId.Control_SingleShapeProperties)]
     public class SingleShapeWrapperViewModel : UI.ViewModelBase
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace Lanvemex.Components.UI.UserControls
 	/// <summary>
 	///   View model of the start page.
 	/// </summary>
-	[HelpTopic(HelpTopicId.StartPageControlViewModel)]
+	[HelpTopic(HelpTopicId.View_Startup)]
 	public class StartPageControlViewModel : ViewModelBase
 	{
 

@@ -20,7 +20,7 @@ using Lanvemex.ExtensionMethods;
 
 namespace Lanvemex.Components.UI.UserControls
 {
-  [HelpTopic(HelpTopicId.Yarnconsumption)]
+  [HelpTopic(HelpTopicId.Control_YarnConsumption)]
   public class YarnConsumptionControlViewModel : ViewModelBase
   {
     private bool calculationIsRunning;

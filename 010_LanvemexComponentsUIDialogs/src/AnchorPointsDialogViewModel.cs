@@ -14,7 +14,7 @@ using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
-    [HelpTopic(HelpTopicId.AnchorPoints_IDH_ANCHOR_LINE_SHAPE)]
+    [HelpTopic(HelpTopicId.Dialog_AnchorPoints)]
     public class AnchorPointsDialogViewModel : DialogViewModelBase, IEventAggregatorConsumer<ShapeElementChangedMessage>
     {
         private readonly List<ObjectToText<IShapeElement>> shapeElements = new List<ObjectToText<IShapeElement>>();

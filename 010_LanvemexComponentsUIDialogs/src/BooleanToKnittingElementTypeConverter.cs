@@ -23,12 +23,12 @@ namespace Lanvemex.Components.UI.Dialogs
     {
       if (value is bool && (bool)value)
       {
-        // Only a checked radio button yields a type; unchecking yields Invalid, so the bound
-        // property must tolerate Invalid.
+        // Only a checked radio button yields a type; unchecking yields Undefined, so the bound
+        // property must tolerate Undefined.
         return (KnittingElementTypes)Enum.Parse(typeof(KnittingElementTypes), parameter.ToString());
       }
 
-      return KnittingElementTypes.Invalid;
+      return KnittingElementTypes.Undefined;
     }
   }
 }

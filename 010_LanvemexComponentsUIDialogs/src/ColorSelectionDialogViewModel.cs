@@ -4,7 +4,7 @@ namespace Lanvemex.Components.UI.Dialogs
     using Components.UI.Core;
     using System.Windows.Media;
 
-    [HelpTopic(HelpTopicId.ColorSelectionDialog)]
+    [HelpTopic(HelpTopicId.Dialog_ColorSelection)]
     public class ColorSelectionDialogViewModel : DialogViewModelBase
     {
         /// <summary>

@@ -17,7 +17,7 @@ using Lanvemex.Components.UI;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
-    [HelpTopic(HelpTopicId.OptionsDialog)]
+    [HelpTopic(HelpTopicId.Dialog_Options)]
     public class CommonPageViewModel : ViewModelBase
     {
         private CommonControl commonControl;

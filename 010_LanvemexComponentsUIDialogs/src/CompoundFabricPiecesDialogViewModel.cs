@@ -17,7 +17,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// Offers two pieces that can be combined and creates a new piece from them under a name the
     /// user gives, which must be unique.
     /// </summary>
-    [HelpTopic(HelpTopicId.ComPoundFabricPiecesDialog)]
+    [HelpTopic(HelpTopicId.Dialog_CompoundFabricPieces)]
     public class CompoundFabricPiecesDialogViewModel : DialogViewModelBase
     {
         private string newFabricPieceName;

@@ -10,7 +10,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// View model for the curve calculation dialog; it owns a curve parameter controller resolved
     /// per instance and initialised from the constructor arguments.
     /// </summary>
-    [HelpTopicAttribute(HelpTopicId.Dialog_Curve_Calculation)]
+    [HelpTopicAttribute(HelpTopicId.Dialog_CurveCalculationParameters)]
     public class CurveCalculationParametersDialogViewModel : DialogViewModelBase
     {
         public CurveCalculationParametersDialogViewModel(bool isTelrozo, ITableItemShapeLineViewModel tableItemShapeLineViewModel, ISingleShapeViewModel singleShapeViewModel)

@@ -24,7 +24,7 @@ using Lanvemex.Components.Data.PatternData.Technic;
     /// The Sintral, pattern-saving and protocol flags are not loaded in Init or saved in ApplyData;
     /// only the two logging targets are.
     /// </summary>
-    [HelpTopic(HelpTopicId.OptionsDialog)]
+    [HelpTopic(HelpTopicId.Dialog_Options)]
     public class ExtendedPageViewModel : ViewModelBase
     {
         public ExtendedPageViewModel()

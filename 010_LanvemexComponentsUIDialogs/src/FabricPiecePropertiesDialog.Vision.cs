@@ -136,7 +136,7 @@ namespace Lanvemex.Components.UI.Dialogs
   /// <summary>
   ///   ViewModel for <see cref="FabricPiecePropertiesDialog" />
   /// </summary>
-  [HelpTopic(HelpTopicId.FabricPieceProperties)]
+  [HelpTopic(HelpTopicId.Dialog_FabricPieceProperties)]
   public class FabricPiecePropertiesDialogViewModel : DialogViewModelBase
   {
     #region Constructors

@@ -8,7 +8,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// <summary>
     /// The viewmodel for the dialog for Gore knitting options.
     /// </summary>
-    [HelpTopic(HelpTopicId.Id4141)]
+    [HelpTopic(HelpTopicId.Dialog_GoreKnittingOptions)]
     public class GoreKnittingOptionsDialogViewModel : DialogViewModelBase
     {
         /// <summary>

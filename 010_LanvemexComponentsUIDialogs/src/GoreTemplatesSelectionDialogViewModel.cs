@@ -11,7 +11,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// <summary>
     /// Gore diaog view model
     /// </summary>
-    [HelpTopicAttribute(HelpTopicId.Dialog_GoreForKnitting)]
+    [HelpTopicAttribute(HelpTopicId.Dialog_GoreTemplatesSelection)]
     public class GoreTemplatesSelectionDialogViewModel : DialogViewModelBase
     {
         /// <summary>

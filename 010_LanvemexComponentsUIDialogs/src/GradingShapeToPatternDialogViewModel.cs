@@ -23,7 +23,7 @@ namespace Lanvemex.Components.UI.Dialogs
   /// <summary>
   /// Model for the ShapeToPattern Dialog
   /// </summary>
-  [HelpTopic(HelpTopicId.GradingShapeToPatternDialog)]
+  [HelpTopic(HelpTopicId.Dialog_GradingShapeToPattern)]
   public class GradingShapeToPatternDialogViewModel : DialogViewModelBase
   {
     #region Fields (7) 

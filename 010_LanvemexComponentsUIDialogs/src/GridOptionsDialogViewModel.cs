@@ -5,7 +5,7 @@ using Lanvemex.Components.UI.Navigation;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
-  [HelpTopic(HelpTopicId.OptionsDlg_Grid)]
+  [HelpTopic(HelpTopicId.Dialog_GridOptions)]
   public class GridOptionsDialogViewModel : DialogViewModelBase
   {
     private GridOptionsControlViewModel gridOptions;

@@ -6,7 +6,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// <summary>
     /// Ties the dialog to its help topic.
     /// </summary>
-    [HelpTopic(HelpTopicId.ImportStateSelectionDialog)]
+    [HelpTopic(HelpTopicId.Dialog_ImportStateSelection)]
     public class ImportStateSelectionDialogViewModel : DialogViewModelBase
     {
 

@@ -6,7 +6,7 @@ using System.Linq.Expressions;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
-    [HelpTopic(HelpTopicId.ItemSelectionDialog)]
+    [HelpTopic(HelpTopicId.Dialog_ItemSelection)]
     public class ItemSelectionDialogViewModel : DialogViewModelBase
     {
         #region members

@@ -20,7 +20,7 @@ namespace Lanvemex.Components.UI.Dialogs
   /// <summary>
   /// Initializes all elements for the jacquard border.
   /// </summary>
-  [HelpTopic(HelpTopicId.LayoutAddJacquardBorderDialog)]
+  [HelpTopic(HelpTopicId.Dialog_JacquardBorderDialog)]
   public class JacquardBorderDialogViewModel : DialogViewModelBase
   {
     private readonly IDesignStateData stateData;

@@ -10,7 +10,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// <summary>
     /// The viewmodel for the dialog to select colors for jacquard tables.
     /// </summary>
-    [HelpTopic(HelpTopicId.Id4155)]
+    [HelpTopic(HelpTopicId.Dialog_JacquardColorSelection)]
     public class JacquardColorSelectionDialogViewModel : DialogViewModelBase
     {
         /// <summary>

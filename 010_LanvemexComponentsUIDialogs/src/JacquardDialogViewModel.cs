@@ -29,7 +29,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// Presents one jacquard item at a time, keeps its colours in step with the working area and
     /// writes its settings into the inter-process store.
     /// </summary>
-    [HelpTopicAttribute(HelpTopicId.ToolFieldDirectionJacquardDial)]
+    [HelpTopicAttribute(HelpTopicId.Dialog_JacquardDialog)]
     public class JacquardDialogViewModel : DialogViewModelBase, IEventAggregatorConsumer<StateDataChangedMessage>
     {
         /// <summary>

@@ -7,7 +7,7 @@ using Lanvemex.Vision.Machine;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
-    [HelpTopic(HelpTopicId.MachineSelectionDialog)]
+    [HelpTopic(HelpTopicId.Dialog_MachineSelection)]
     public class MachineSelectionDialogViewModel : DialogViewModelBase
     {
         #region members

@@ -31,7 +31,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// <summary>
     /// Interaction logic for MultiStepNarrowingDistancesDialog.xaml
     /// </summary>
-    [HelpTopicAttribute(HelpTopicId.ToolFieldCreateParallelMsNarrWide)]
+    [HelpTopicAttribute(HelpTopicId.Dialog_MultiStepNarrowingDistances)]
     public class MultiStepNarrowingDistancesDialogViewModel : DialogViewModelBase
     {
         private IMultiStepNarrowingDistanceController multiStepNarrowingDistanceController;

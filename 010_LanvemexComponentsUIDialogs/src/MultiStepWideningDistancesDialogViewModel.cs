@@ -7,7 +7,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// <summary>
     /// Interaction logic for MultiStepWideningDistancesDialog.xaml
     /// </summary>
-    [HelpTopicAttribute(HelpTopicId.ToolFieldCreateParallelMsWide)]
+    [HelpTopicAttribute(HelpTopicId.Dialog_MultiStepWideningDistances)]
     public class MultiStepWideningDistancesDialogViewModel : DialogViewModelBase
     {
         private IMultiStepWideningDistanceController multiStepWideningDistanceController;

@@ -12,7 +12,7 @@ using static Lanvemex.DependencyInjectionFactory;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
-    [HelpTopic(HelpTopicId.NewDimensioningDialog)]
+    [HelpTopic(HelpTopicId.Dialog_NewDimensioning)]
     public class NewDimensioningDialogViewModel : DialogViewModelBase
     {
         private NewDimensioningAction action = NewDimensioningAction.NewMeasurement;

@@ -11,7 +11,7 @@ using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
-  [HelpTopic(HelpTopicId.NewGradingShapeDialog)]
+  [HelpTopic(HelpTopicId.Dialog_NewGradingShape)]
   public class NewGradingShapeDialogViewModel : DialogViewModelBase
   {
     #region Fields (3) 

@@ -22,7 +22,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// <summary>
     /// Implements the <see cref="NewKnittingElementDialogView.xaml"/> View methods, abilities, and properties.
     /// </summary>
-    [HelpTopic(HelpTopicId.DlgNewKnittingElement)]
+    [HelpTopic(HelpTopicId.Dialog_NewKnittingElement)]
     public class NewKnittingElementDialogViewModel : DialogViewModelBase
     {
         #region Member

@@ -12,7 +12,7 @@ using Lanvemex.Components.UI;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
-  [HelpTopic(HelpTopicId.NewLineShapeDialog)]
+  [HelpTopic(HelpTopicId.Dialog_NewShape)]
   public class NewLineShapeDialogViewModel : DialogViewModelBase
   {
     private const double DefaultWidthOfFirstShapeLine = 25d;

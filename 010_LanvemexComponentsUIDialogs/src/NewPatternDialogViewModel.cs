@@ -30,7 +30,7 @@ using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
-   [HelpTopic(HelpTopicId.Create)]
+   [HelpTopic(HelpTopicId.Dialog_NewPattern)]
    public class NewPatternDialogViewModel : DialogViewModelBase
    {
       private readonly IKnittingElementAllocationTable fat = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();

@@ -82,7 +82,7 @@ namespace Lanvemex.Components.UI.Dialogs
 		}
 	}
 
-	[HelpTopic(HelpTopicId.NewShapeSizesDialog)]
+	[HelpTopic(HelpTopicId.Dialog_NewShapeSizesDialog)]
 	public class NewShapeSizesDialogViewModel : DialogViewModelBase
 	{
 		private readonly IShapeDataViewModel shapeDataViewModel;

@@ -20,7 +20,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// Hosts the option pages as tabs; each page controller reads its settings on construction and
     /// writes them back on OK.
     /// </summary>
-    [HelpTopic(HelpTopicId.OptionsDialog)]
+    [HelpTopic(HelpTopicId.Dialog_Options)]
     public class OptionsDialogViewModel : DialogViewModelBase
     {
         private int selectedTab;

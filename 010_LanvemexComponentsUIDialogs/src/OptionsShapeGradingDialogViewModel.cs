@@ -19,7 +19,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// Edits the default grading properties on a temporary shape and stores them as XML in the
     /// shared settings.
     /// </summary>
-    [HelpTopic(HelpTopicId.OptionsDialog)]
+    [HelpTopic(HelpTopicId.Dialog_Options)]
     public class OptionsShapeGradingDialogViewModel : DialogViewModelBase
     {
         private GradingControl gradingControl;
@@ -89,7 +89,7 @@ namespace Lanvemex.Components.UI.Dialogs
         /// </summary>
         public override void ShowHelp()
         {
-            Lanvemex.Components.Infrastructure.ProcessStarter.StartBrowser(HelpUriBuilder.ToTopic(HelpTopicId.OptionsDialog));
+            Lanvemex.Components.Infrastructure.ProcessStarter.StartBrowser(HelpUriBuilder.ToTopic(HelpTopicId.Dialog_Options));
         }
 
         protected override bool OnOk()

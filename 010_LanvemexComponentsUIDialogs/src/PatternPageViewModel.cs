@@ -5,7 +5,7 @@ using Lanvemex.Components.Data;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
-    [HelpTopic(HelpTopicId.OptionsDialog)]
+    [HelpTopic(HelpTopicId.Dialog_Options)]
     public class PatternPageViewModel : ViewModelBase
     {
         private GridOptionsControl gridOptionsControl;

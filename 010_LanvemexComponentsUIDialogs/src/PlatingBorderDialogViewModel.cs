@@ -16,7 +16,7 @@ namespace Lanvemex.Components.UI.Dialogs
   /// <summary>
   /// Initializes all elements for the plating border.
   /// </summary>
-  [HelpTopic(HelpTopicId.LayoutAddPlatingBorderDialog)]
+  [HelpTopic(HelpTopicId.Dialog_PlatingBorderDialog)]
   public class PlatingBorderDialogViewModel : DialogViewModelBase
   {
     private readonly IDesignStateData stateData;

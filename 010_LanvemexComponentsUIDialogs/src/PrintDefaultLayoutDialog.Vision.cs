@@ -68,7 +68,7 @@ namespace Lanvemex.Components.UI.Dialogs
   /// <summary>
   ///   PrintDefaultLayoutDlgViewModel
   /// </summary>
-  [HelpTopic(HelpTopicId.PrintDefaultLayoutDlg)]
+  [HelpTopic(HelpTopicId.Dialog_PrintStandardLayout)]
   public class PrintDefaultLayoutViewModel : DialogViewModelBase
   {
     #region Constructors

@@ -15,7 +15,7 @@ namespace Lanvemex.Components.UI.Dialogs
    #endregion
 
    /// <summary> Helper class for binding <see cref="IShapeData" /> object to dialog box. </summary>
-   [HelpTopic(HelpTopicId.Dialog_PrintPreview)]
+   [HelpTopic(HelpTopicId.Dialog_PrintPrintPreview)]
    public class PrintPreviewViewModel : DialogViewModelBase
    {
       #region Fields

@@ -2,7 +2,7 @@ using System.Windows;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
-  [HelpTopic(HelpTopicId.PropertyDlg)]
+  [HelpTopic(HelpTopicId.Dialog_Property)]
   public class PropertyDialogViewModel : DialogViewModelBase
   {
     private FrameworkElement propertyContent;

@@ -3,7 +3,7 @@ namespace Lanvemex.Components.UI.Dialogs
   using System.Windows.Controls;
   using Lanvemex.Components.UI.UserControls;
 
-  [HelpTopic(HelpTopicId.RegionManagementDialog)]
+  [HelpTopic(HelpTopicId.Dialog_RegionManagement)]
   public class RegionManagementViewModel : DialogViewModelBase
   {
     #region private variables

@@ -29,7 +29,7 @@ namespace Lanvemex.Components.UI.Dialogs
    #endregion
 
    /// <summary>   Replace start dialog Helper class for binding <see cref="IShapeData"/> object to dialog box.</summary>
-   [HelpTopic(HelpTopicId.ReplaceStartDialog)]
+   [HelpTopic(HelpTopicId.Dialog_ReplaceStart)]
    public class ReplaceStartDialogControlViewModel : DialogViewModelBase
    {
       #region Fields

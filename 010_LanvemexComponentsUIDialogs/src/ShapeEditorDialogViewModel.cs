@@ -9,7 +9,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// <summary>
     /// Обеспечивает связи вкладка вьюер и диалога
     /// </summary>
-    [HelpTopic(HelpTopicId.ShapeEditorainDialogOnViewTab)]
+    [HelpTopic(HelpTopicId.Dialog_ShapeEditor)]
     public class ShapeEditorDialogViewModel : DialogViewModelBase
     {
         #region --- Поля ---

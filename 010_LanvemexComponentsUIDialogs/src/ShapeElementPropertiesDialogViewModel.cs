@@ -8,7 +8,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// <summary>
     /// The viewmodel for the dialog for shape element property inspection.
     /// </summary>
-    [HelpTopic(HelpTopicId.Id4160)]
+    [HelpTopic(HelpTopicId.Dialog_ShapeElementProperties)]
     public class ShapeElementPropertiesDialogViewModel : DialogViewModelBase
     {
         /// <summary>

@@ -14,7 +14,7 @@ using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
-    [HelpTopic(HelpTopicId.Software_Update)]
+    [HelpTopic(HelpTopicId.Dialog_SoftwareUpdate)]
     public class SoftwareUpdateDialogViewModel : DialogViewModelBase
     {
         private int downloadProgressValue;

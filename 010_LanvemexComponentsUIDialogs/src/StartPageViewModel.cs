@@ -35,7 +35,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
         public override void ShowHelp()
         {
-            ProcessStarter.StartBrowser( HelpUriBuilder.ToTopic( HelpTopicId.Start_Page ) );
+            ProcessStarter.StartBrowser( HelpUriBuilder.ToTopic( HelpTopicId.View_Startup ) );
         }
 
         /// <summary>

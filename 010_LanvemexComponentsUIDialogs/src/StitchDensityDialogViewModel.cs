@@ -7,7 +7,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// <summary>
     /// Enthaelt die ViewModel der StitchDensityDialog-Klasse (MVVM)
     /// </summary>
-    [Lanvemex.Components.UI.HelpTopic(Lanvemex.Components.UI.HelpTopicId.EditObjectsStitchDensity)]
+    [Lanvemex.Components.UI.HelpTopic(Lanvemex.Components.UI.HelpTopicId.Dialog_StitchDensity)]
     public class StitchDensityDialogViewModel : DialogViewModelBase
     {
         /// <summary>

@@ -18,7 +18,7 @@ namespace Lanvemex.Components.UI.Dialogs
 {
     using Lanvemex.Components.Data.PatternData.Config;
 
-    [HelpTopicAttribute(HelpTopicId.IDH_COLORS_DIALOG_TABYDEVICES)]
+    [HelpTopicAttribute(HelpTopicId.Dialog_YarnCarrier)]
     public class YarnCarrierDialogViewModel : DialogViewModelBase,
                                               IEventAggregatorConsumer<MachineChangedMessage>,
                                               IEventAggregatorConsumer<ConfigurationDataChangedMessage>,

@@ -21,7 +21,7 @@ namespace Lanvemex.Components.UI.MainWindow
     /// View model for the shape grading main window. It creates its dockable tool windows lazily on
     /// first access and provides the ribbon commands that toggle them.
     /// </summary>
-    [HelpTopic(HelpTopicId.Window_3)]
+    [HelpTopic(HelpTopicId.Window_MainWindowTELROZO)]
     public class MainWindowShapeGradingViewModel : MainWindowBaseViewModel
     {
         #region Fields

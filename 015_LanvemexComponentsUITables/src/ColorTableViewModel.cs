@@ -16,7 +16,7 @@ using System.Windows.Input;
 
 namespace Lanvemex.Components.UI.Tables
 {
-    [HelpTopic(HelpTopicId.Lanvemex_Tables_CC_ColorTable)]
+    [HelpTopic(HelpTopicId.TableControl_Color)]
     public sealed class ColorTableViewModel : TableDataBaseViewModel<ColorItemVM>, IColorTableViewModel, ICleanup
     {
         #region fields

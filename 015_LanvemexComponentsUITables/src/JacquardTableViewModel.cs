@@ -23,7 +23,7 @@ namespace Lanvemex.Components.UI.Tables
     /// <summary>
     /// Table for the designt data.
     /// </summary>
-    [HelpTopic(HelpTopicId.Lanvemex_Ux_Masche_Aktuelles_Strickstueck_TabelleVorlagendaten)]
+    [HelpTopic(HelpTopicId.TableControl_Jacquard)]
     public sealed class JacquardTableViewModel : TableDataBaseViewModel<JacquardItemVM>, IJacquardTableViewModel
     {
         #region Internals

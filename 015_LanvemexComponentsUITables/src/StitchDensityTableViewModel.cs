@@ -32,7 +32,7 @@ namespace Lanvemex.Components.UI.Tables
 {
 	using ColumnSource = System.Collections.ObjectModel.ObservableCollection<Lanvemex.Components.UI.BasicControls.Controls.DataGrid.NewColumnPropertyWrapper>;
 
-	[HelpTopic(HelpTopicId.MainWindowTablesStitchDensity)]
+	[HelpTopic(HelpTopicId.TableControl_StitchDensity)]
 	public class StitchDensityTableViewModel : ViewModelBase
 	{
 		private TableDataGridBase table = null;

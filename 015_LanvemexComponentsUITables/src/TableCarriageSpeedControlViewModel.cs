@@ -24,7 +24,7 @@ namespace Lanvemex.Components.UI.Tables
     /// ListCollectionView shows either the Index or the Direct items, depending on
     /// SelectedItemType. SpezialItemsView always shows the Cancel and Restore items.
     /// </summary>
-    [HelpTopic(HelpTopicId.SintraGUIReferenceManual + 3)]
+    [HelpTopic(HelpTopicId.TableControl_CarriageSpeed)]
     public class TableCarriageSpeedControlViewModel : TableBaseControlViewModel<ITableRefCarriageSpeed, ITableItemRefCarriageSpeed, ITableItemCarriageSpeedViewModel, ITableItemRefNodeCarriageSpeed, ITableItemNodeCarriageSpeedViewModel, TableItemCarriageSpeedsWrapperViewModel>
     {
         #region Fields

@@ -30,7 +30,7 @@ namespace Lanvemex.Components.UI.Tables
     /// <summary>
     /// Control view model for Table racking corrections.
     /// </summary>
-    [HelpTopic(HelpTopicId.RackingCorrectionTable)]
+    [HelpTopic(HelpTopicId.TableControl_RackingCorrection)]
     public class TableRackingCorrectionControlViewModel : TableBaseControlViewModel<
         ITableRefRackingCorrection,
         ITableItemRefRackingCorrection,

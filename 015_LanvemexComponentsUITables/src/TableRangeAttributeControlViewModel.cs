@@ -21,7 +21,7 @@ using Lanvemex.Components.ViewModelFactory;
 
 namespace Lanvemex.Components.UI.Tables
 {
-	[HelpTopic(HelpTopicId.TablesAttributeRangeEditorTop)]
+	[HelpTopic(HelpTopicId.TableControl_RangeAttribute)]
 	public class TableRangeAttributeControlViewModel : TableBaseControlViewModel<ITableRefRangeAttribute, ITableItemRefRangeAttribute, ITableItemRangeAttributeViewModel, TableItemRangeAttributeWrapperViewModel>
 	{
 		#region Fields

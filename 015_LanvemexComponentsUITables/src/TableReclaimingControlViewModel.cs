@@ -22,7 +22,7 @@ namespace Lanvemex.Components.UI.Tables
     /// <summary>
     /// Reclaimings table
     /// </summary>
-    [HelpTopic(HelpTopicId.ReclaimingTable)]
+    [HelpTopic(HelpTopicId.TableControl_Reclaiming)]
     public class TableReclaimingControlViewModel :
         TableBaseControlViewModel<ITableRefReclaiming, ITableItemRefReclaiming, ITableItemReclaimingViewModel,
             ITableItemRefNodeReclaiming, ITableItemNodeReclaimingViewModel, TableItemReclaimingsWrapperViewModel>

@@ -23,7 +23,7 @@ namespace Lanvemex.Components.UI.Tables {
     /// Edits row range markers as groups (main entries) with sub entries, showing one marker kind
     /// at a time through a filtered, sorted view.
     /// </summary>
-    [HelpTopic(HelpTopicId.TableRowRangeEditor)]
+    [HelpTopic(HelpTopicId.TableControl_RowRangeMark)]
     public class TableRowRangeMarkControlViewModel : TableBaseControlViewModel<ITableRefRowRangeMark,ITableItemRefRowRangeMark, ITableItemRowRangeMarkViewModel, TableItemRowRangeMarkWrapperViewModel> {
         /// <summary>
         /// Identifiers of the table columns, passed to the column wrappers in CreateColumns.

@@ -26,7 +26,7 @@ namespace Lanvemex.Components.UI.Tables
     /// selected row's script code, which can be edited, saved back, loaded from a file or written
     /// to one.
     /// </summary>
-    [HelpTopic(HelpTopicId.HelpTable_SintralFunctionCallEditor)]
+    [HelpTopic(HelpTopicId.TableControl_SintralFunction)]
     public class TableRowSintralFunctionCallControlViewModel :
         TableBaseControlViewModel<ITableRefRowSintralFunctionCall,
             ITableItemRefRowSintralFunctionCall,

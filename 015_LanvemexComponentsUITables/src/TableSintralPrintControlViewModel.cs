@@ -14,7 +14,7 @@ namespace Lanvemex.Components.UI.Tables
     /// Grid view model for the print-command table. It also tracks a single selected row whose
     /// command can be edited as text in a separate edit mode and then saved back to that row.
     /// </summary>
-    [HelpTopic(HelpTopicId.TABLE_SINTRAL_PRINT_CONTROL)]
+    [HelpTopic(HelpTopicId.TableControl_SintralPrint)]
     public class TableSintralPrintControlViewModel : TableBaseControlViewModel<ITableRefSintralPrint, ITableItemRefSintralPrint, ITableItemSintralPrintViewModel, TableItemSintralPrintsWrapperViewModel>
     {
         #region SintralPrintColumns enum

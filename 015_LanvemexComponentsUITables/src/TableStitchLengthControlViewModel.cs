@@ -19,7 +19,7 @@ using Lanvemex.Components.ViewModelFactory;
 
 namespace Lanvemex.Components.UI.Tables
 {
-  [HelpTopic(HelpTopicId.TableStitchLength)]
+  [HelpTopic(HelpTopicId.TableControl_StitchLength)]
   public class TableStitchLengthControlViewModel : TableBaseControlViewModel<ITableRefStitchLength, ITableItemRefStitchLength, ITableItemStitchLengthViewModel, ITableItemRefNodeStitchLength, ITableItemNodeStitchLengthViewModel, TableItemStitchLengthsWrapperViewModel>
   {
     #region EnumTypes

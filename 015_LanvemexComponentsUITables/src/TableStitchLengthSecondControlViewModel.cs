@@ -22,7 +22,7 @@ using Lanvemex.TranslationMemory;
 
 namespace Lanvemex.Components.UI.Tables
 {
-    [HelpTopic(HelpTopicId.CR_ctc_Group_Evaluation_and_Macros_Scheme_Order_List)]
+    [HelpTopic(HelpTopicId.TableControl_StitchLengthSecond)]
     public class TableStitchLengthSecondControlViewModel : TableBaseControlViewModel<ITableRefStitchLengthSecond, ITableItemRefStitchLengthSecond,
                                                                                     ITableItemStitchLengthSecondViewModel, ITableItemRefNodeStitchLengthSecond, ITableItemNodeStitchLengthSecondViewModel, TableItemStitchLengthSecondsWrapperViewModel>
     {

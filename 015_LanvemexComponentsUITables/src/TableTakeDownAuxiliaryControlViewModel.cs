@@ -26,7 +26,7 @@ namespace Lanvemex.Components.UI.Tables
     /// <summary>
     /// Table takedown auxiliary for PlugIn - User controls
     /// </summary>
-    [HelpTopic(HelpTopicId.Table_TakeDownAuxiliary_Ctrl)]
+    [HelpTopic(HelpTopicId.TableControl_TakeDownAuxiliary)]
     public class TableTakeDownAuxiliaryControlViewModel :
         TableBaseControlViewModel<
         ITableRefTakeDownAuxiliary,

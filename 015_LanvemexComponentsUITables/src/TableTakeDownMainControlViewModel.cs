@@ -21,7 +21,7 @@ namespace Lanvemex.Components.UI.Tables
     /// <summary>
     /// Gets or sets the TableTakeDownMainControlViewModel.
     /// </summary>
-    [HelpTopic(HelpTopicId.Tables_TakeDownMain)]
+    [HelpTopic(HelpTopicId.TableControl_TakeDownMain)]
     public class TableTakeDownMainControlViewModel : TableBaseControlViewModel<ITableRefTakeDownMain, ITableItemRefTakeDownMain, ITableItemTakeDownMainViewModel, ITableItemRefNodeTakeDownMain, ITableItemNodeTakeDownMainViewModel, TableItemTakeDownMainsWrapperViewModel>
     {
         /// <summary>

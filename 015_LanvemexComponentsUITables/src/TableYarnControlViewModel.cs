@@ -24,7 +24,7 @@ using Clipboard = System.Windows.Forms.Clipboard;
 
 namespace Lanvemex.Components.UI.Tables
 {
-    [HelpTopic(HelpTopicId.Tables_YarnDefinition)]
+    [HelpTopic(HelpTopicId.TableControl_YarnDefinition)]
     public class TableYarnControlViewModel : TableBaseControlViewModel<ITableRefYarn, ITableItemRefYarn, ITableItemYarnViewModel, TableItemYarnWrapperViewModel>
     {
         /// <summary>

@@ -17,7 +17,7 @@ namespace Lanvemex.Components.UI.Tables
     /// Table view model for yarn measuring wheels. It shows one row set in two grids, one for left
     /// and one for right, each filtered by the item's side flags.
     /// </summary>
-    [HelpTopic(HelpTopicId.TablesYarnMeasureWheel)]
+    [HelpTopic(HelpTopicId.TableControl_YarnMeasureWheel)]
     public class TableYarnMeasureWheelControlViewModel : TableBaseControlViewModel<ITableRefYarnMeasureWheel, ITableItemRefYarnMeasureWheel, ITableItemYarnMeasureWheelViewModel, TableItemYarnMeasureWheelWrapperViewModel>
     {
         public TableYarnMeasureWheelControlViewModel(ITableYarnMeasureWheelViewModel tableBaseViewModel) : base(tableBaseViewModel)

@@ -29,7 +29,7 @@ namespace Lanvemex.Components.UI.Tables
     /// <summary>
     ///     Kapselt den ViewModel der Ypi-Tabelle.
     /// </summary>
-    [HelpTopic(HelpTopicId.TableYPITableView)]
+    [HelpTopic(HelpTopicId.TableControl_Ypi)]
     public class TableYpiControlViewModel : TableBaseControlViewModel<ITableRefYpi, ITableItemRefYpi, ITableItemYpiViewModel, ITableItemRefNodeYpi, ITableItemNodeYpiViewModel, TableItemYpisWrapperViewModel>
     {
         /// <summary>

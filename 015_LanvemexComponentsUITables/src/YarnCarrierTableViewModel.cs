@@ -30,7 +30,7 @@ namespace Lanvemex.Components.UI.Tables
     /// the add, copy, delete and paste commands, only adding and pasting a yarn carrier can ever be
     /// enabled.
     /// </summary>
-    [HelpTopic(HelpTopicId.ViewTableSelectionBase)]
+    [HelpTopic(HelpTopicId.TableControl_YarnCarrier)]
     public class YarnCarrierTableViewModel : TableDataBaseViewModel<YarnCarrierItemVM>, IYarnCarrierTableViewModel
 
     {

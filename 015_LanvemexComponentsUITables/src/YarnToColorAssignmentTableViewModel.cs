@@ -20,7 +20,7 @@ namespace Lanvemex.Components.UI.Tables
     using Lanvemex.Components.ViewModelFactory;
     using Lanvemex.Vision;
 
-    [HelpTopic(HelpTopicId.YarnToColorAssignmentTable)]
+    [HelpTopic(HelpTopicId.TableControl_YarnToPatternColor)]
     public sealed class YarnToColorAssignmentTableViewModel : TableDataBaseViewModel<YarnToColorAssignmentItemVM>
     {
         private ExtendedListCollectionView items;

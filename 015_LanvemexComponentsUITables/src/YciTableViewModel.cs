@@ -28,7 +28,7 @@ namespace Lanvemex.Components.UI.Tables
     /// <summary>
     ///   Represents the CollectionViewModel for the <see cref="YciItemVM" /> items.
     /// </summary>
-    [HelpTopic(HelpTopicId.YciTableControl)]
+    [HelpTopic(HelpTopicId.TableControl_Yci)]
     public sealed class YciTableViewModel : TableDataBaseViewModel<YciItemVM>, IYciTableViewModel
     {
         #region Fields

@@ -21,7 +21,7 @@ namespace Lanvemex.Components.UI.Tables
     /// <summary>
     ///     YDI-Tabelle
     /// </summary>
-    [HelpTopic(HelpTopicId.YdiTable)]
+    [HelpTopic(HelpTopicId.TableControl_Ydi)]
     public class YdiTableViewModel : TableDataBaseViewModel<YdiItemVM>, IYdiTableViewModel, ICleanup
     {
         /// <summary>

@@ -26,8 +26,8 @@ namespace Lanvemex.Components.ViewModelFactory
             string translationId = string.Empty;
             switch (Value)
             {
-                // Undefined is listed too, because the repository adds every enum member.
-                case CycleBehaviorType.Undefined:
+                // Empty is listed too, because the repository adds every enum member.
+                case CycleBehaviorType.Empty:
                     translationId = "UndefinedCycleBehaviorType";
                     break;
                 case CycleBehaviorType.RowHeightCycle:

@@ -61,7 +61,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
             switch (Value)
             {
-                case ShapeMarkLinePos.StartOnly:
+                case ShapeMarkLinePos.AtStartPosition:
                     {
                         key = "StartOnly_ReferenceItem";
                         // The tooltip reuses the display key, so the tooltip shows the same text
@@ -69,7 +69,7 @@ namespace Lanvemex.Components.ViewModelFactory
                         toolTipKey = "StartOnly_ReferenceItem";
                         break;
                     }
-                case ShapeMarkLinePos.EndOnly:
+                case ShapeMarkLinePos.AtEndPosition:
                     {
                         key = "EndOnly_ReferenceItem";
                         toolTipKey = "EndOnly_ReferenceItem";

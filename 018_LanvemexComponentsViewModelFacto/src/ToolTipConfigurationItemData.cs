@@ -93,11 +93,11 @@ namespace Lanvemex.Components.ViewModelFactory
                                 // A category with no case here leaves Type unchanged.
                                 switch (Category)
                                 {
-                                    case ToolTipConfigurationCategory.Needle:
+                                    case ToolTipConfigurationCategory.NeedleData:
                                         Type = ((ToolTipConfigurationNeedleKind)Enum.Parse(typeof(ToolTipConfigurationNeedleKind), attribute.Value));
                                         break;
 
-                                    case ToolTipConfigurationCategory.Control:
+                                    case ToolTipConfigurationCategory.ControlData:
                                         Type = ((ToolTipConfigurationControlKind)Enum.Parse(typeof(ToolTipConfigurationControlKind), attribute.Value));
                                         break;
 

@@ -441,7 +441,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                         break;
                     }
-                    case ToolTipConfigurationCategory.DrawingData:
+                    case ToolTipConfigurationCategory.Drawing:
                     {
                         // Same pairing rule: with DrawingData, Type must be a
                         // ToolTipConfigurationDrawingType.
@@ -581,7 +581,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                         return ViewModel.Factory.GetToolTipConfigurationControlKindViewModel().Items.FirstOrDefault(itm => itm.Value == controlDataKind);
                     }
-                    case ToolTipConfigurationCategory.DrawingData:
+                    case ToolTipConfigurationCategory.Drawing:
                     {
                         var drawingType = (ToolTipConfigurationDrawingType)Type;
 

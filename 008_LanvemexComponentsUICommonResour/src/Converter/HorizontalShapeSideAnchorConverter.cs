@@ -18,15 +18,15 @@ namespace Lanvemex.Components.UI.CommonResources.Converter
              switch ((ShapeSideAnchor) value)
             {
                 case ShapeSideAnchor.LeftTop:
-                case ShapeSideAnchor.LeftMiddle:
+                case ShapeSideAnchor.LeftCenter:
                 case ShapeSideAnchor.LeftBottom:
                     return HorizontalAlignment.Left;
                 case ShapeSideAnchor.CenterTop:
-                case ShapeSideAnchor.CenterMiddle:
+                case ShapeSideAnchor.CenterCenter:
                 case ShapeSideAnchor.CenterBottom:
                     return HorizontalAlignment.Center;
                 case ShapeSideAnchor.RightTop:
-                case ShapeSideAnchor.RightMiddle:
+                case ShapeSideAnchor.RightCenter:
                 case ShapeSideAnchor.RightBottom:
                     return HorizontalAlignment.Right;
                 // Unknown anchor values give null; a value that is not a ShapeSideAnchor throws on

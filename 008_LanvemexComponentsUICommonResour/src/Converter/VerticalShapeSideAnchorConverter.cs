@@ -19,17 +19,17 @@ namespace Lanvemex.Components.UI.CommonResources.Converter
             var shapeSideAnchor = (ShapeSideAnchor)value;
             switch (shapeSideAnchor)
             {
-                case ShapeSideAnchor.TopLeft:
-                case ShapeSideAnchor.TopCenter:
-                case ShapeSideAnchor.TopRight:
+                case ShapeSideAnchor.LeftTop:
+                case ShapeSideAnchor.CenterTop:
+                case ShapeSideAnchor.RightTop:
                     return VerticalAlignment.Top;
-                case ShapeSideAnchor.CenterLeft:
+                case ShapeSideAnchor.LeftCenter:
                 case ShapeSideAnchor.CenterCenter:
-                case ShapeSideAnchor.CenterRight:
+                case ShapeSideAnchor.RightCenter:
                     return VerticalAlignment.Center;
-                case ShapeSideAnchor.BottomLeft:
-                case ShapeSideAnchor.BottomCenter:
-                case ShapeSideAnchor.BottomRight:
+                case ShapeSideAnchor.LeftBottom:
+                case ShapeSideAnchor.CenterBottom:
+                case ShapeSideAnchor.RightBottom:
                     return VerticalAlignment.Bottom;
             }
             // Reached only for values outside the nine named members, leaving the binding with

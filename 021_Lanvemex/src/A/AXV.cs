@@ -12,17 +12,17 @@ namespace A {
 
         /// <summary>
         /// Moves position inward or outward depending on side; inverted flips the direction. For
-        /// any location other than Left or Right, double.MaxValue is returned.
+        /// any location other than LeftHalf or RightHalf, double.MaxValue is returned.
         /// </summary>
         internal static double J(double position, double offset, bool inverted, LineLocation location) {
             var num = double.MaxValue;
-            if (location == LineLocation.Left) {
+            if (location == LineLocation.LeftHalf) {
                 if (inverted) {
                     num = position - offset;
                 } else {
                     num = position + offset;
                 }
-            } else if (location == LineLocation.Right) {
+            } else if (location == LineLocation.RightHalf) {
                 if (inverted) {
                     num = position + offset;
                 } else {
@@ -60,14 +60,14 @@ namespace A {
         }
 
         /// <summary>
-        /// Signed distance from the side: Left gives first minus second, Right gives second minus
+        /// Signed distance from the side: LeftHalf gives first minus second, RightHalf gives second minus
         /// first. Any other location gives double.MaxValue.
         /// </summary>
         internal static double J(double first, double second, LineLocation location) {
             double num = double.MaxValue;
-            if (location == LineLocation.Left) {
+            if (location == LineLocation.LeftHalf) {
                 num = first - second;
-            } else if (location == LineLocation.Right) {
+            } else if (location == LineLocation.RightHalf) {
                 num = second - first;
             }
 

@@ -142,7 +142,7 @@ namespace Lanvemex.Vision
 						{
 							targetNode.SetAttributeValue(nameof(DataXmlAttribute.Counter), counterName);
 						}
-						if (cycleBehavior != CycleBehaviorType.None)
+						if (cycleBehavior != CycleBehaviorType.Empty)
 						{
 							targetNode.SetAttributeValue(nameof(DataXmlAttribute.Behavior), cycleBehavior.ToString());
 						}
@@ -235,7 +235,7 @@ namespace Lanvemex.Vision
 									break;
 
 								case nameof(DataXmlAttribute.MinValue):
-									if (!Enum.TryParse(attr.Value, out cycleBehavior) && attr.Value != nameof(CycleBehaviorType.None))
+									if (!Enum.TryParse(attr.Value, out cycleBehavior) && attr.Value != nameof(CycleBehaviorType.Empty))
 										FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
 									break;
 

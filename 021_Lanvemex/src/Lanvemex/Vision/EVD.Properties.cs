@@ -9,7 +9,7 @@ namespace Lanvemex.Vision
 		/// <summary>
 		/// None is the default, so Save writes the behaviour only when it differs from None.
 		/// </summary>
-		private CycleBehaviorType cycleBehavior = CycleBehaviorType.None;
+		private CycleBehaviorType cycleBehavior = CycleBehaviorType.Empty;
 
 		#endregion
 	}

@@ -25,137 +25,137 @@ namespace Dalranix.Cps.Vision
 			// it falls through the same way.
 			if (typeof(TControlData) == typeof(IControlDataRowUid))
 			{
-				return ControlDataKind.ControlDataRowUid;
+				return ControlDataKind.RowUid;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataRowNumber))
 			{
-				return ControlDataKind.ControlDataRowNumber;
+				return ControlDataKind.RowNumber;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataRowNumberVisual))
 			{
-				return ControlDataKind.ControlDataRowNumberVisual;
+				return ControlDataKind.RowNumberVisual;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataJacquardNumber))
 			{
-				return ControlDataKind.ControlDataJacquardNumber;
+				return ControlDataKind.JacquardNumber;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataStroke))
 			{
-				return ControlDataKind.ControlDataStroke;
+				return ControlDataKind.Stroke;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataStrokeNumber))
 			{
-				return ControlDataKind.ControlDataStrokeNumber;
+				return ControlDataKind.StrokeNumber;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataCarriageDirection))
 			{
-				return ControlDataKind.ControlDataCarriageDirection;
+				return ControlDataKind.CarriageDirection;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataKnittingSystem))
 			{
-				return ControlDataKind.ControlDataKnittingSystem;
+				return ControlDataKind.KnittingSystem;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataTakeDownMain))
 			{
-				return ControlDataKind.ControlDataTakeDownMain;
+				return ControlDataKind.TakeDownMain;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataTakeDownMainOpen))
 			{
-				return ControlDataKind.ControlDataTakeDownMainOpen;
+				return ControlDataKind.TakeDownMainOpen;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataTakeDownAuxiliary))
 			{
-				return ControlDataKind.ControlDataTakeDownAuxiliary;
+				return ControlDataKind.TakeDownAuxiliary;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataTakeDownFabricSensor))
 			{
-				return ControlDataKind.ControlDataTakeDownFabricSensor;
+				return ControlDataKind.TakeDownFabricSensor;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataComb))
 			{
-				return ControlDataKind.ControlDataComb;
+				return ControlDataKind.Comb;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataCollectionChamberMonitoring))
 			{
-				return ControlDataKind.ControlDataCollectionChamberMonitoring;
+				return ControlDataKind.CollectionChamberMonitoring;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataCarriageSpeed))
 			{
-				return ControlDataKind.ControlDataCarriageSpeed;
+				return ControlDataKind.CarriageSpeed;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataMachineSlow))
 			{
-				return ControlDataKind.ControlDataMachineSlow;
+				return ControlDataKind.MachineSlow;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataMachineStop))
 			{
-				return ControlDataKind.ControlDataMachineStop;
+				return ControlDataKind.MachineStop;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataSintralPrint))
 			{
-				return ControlDataKind.ControlDataSintralPrint;
+				return ControlDataKind.SintralPrint;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataSintralFunction))
 			{
-				return ControlDataKind.ControlDataSintralFunction;
+				return ControlDataKind.SintralFunction;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataTransferSurrounding))
 			{
-				return ControlDataKind.ControlDataTransferSurrounding;
+				return ControlDataKind.TransferSurrounding;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataTransferMultiSystem))
 			{
-				return ControlDataKind.ControlDataTransferMultiSystem;
+				return ControlDataKind.TransferMultiSystem;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataTransferCastingOffCombine))
 			{
-				return ControlDataKind.ControlDataTransferCastingOffCombine;
+				return ControlDataKind.TransferCastingOffCombine;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataTransferSeparateKw))
 			{
-				return ControlDataKind.ControlDataTransferSeparateKw;
+				return ControlDataKind.TransferSeparateKw;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataLockRearrangeRow))
 			{
-				return ControlDataKind.ControlDataLockRearrangeRow;
+				return ControlDataKind.LockRearrangeRow;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataPresserFoot))
 			{
-				return ControlDataKind.ControlDataPresserFoot;
+				return ControlDataKind.PresserFoot;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataHoldDownFront))
 			{
-				return ControlDataKind.ControlDataHoldDownFront;
+				return ControlDataKind.HoldDownFront;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataHoldDownRear))
 			{
-				return ControlDataKind.ControlDataHoldDownRear;
+				return ControlDataKind.HoldDownRear;
 			}
 
 			// Front, rear and the two second stitch length interfaces each map to their own kind
@@ -163,174 +163,174 @@ namespace Dalranix.Cps.Vision
 			// which stitch length setting a caller reads or writes.
 			if (typeof(TControlData) == typeof(IControlDataStitchLengthFront))
 			{
-				return ControlDataKind.ControlDataStitchLengthFront;
+				return ControlDataKind.StitchLengthFront;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataStitchLengthRear))
 			{
-				return ControlDataKind.ControlDataStitchLengthRear;
+				return ControlDataKind.StitchLengthRear;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataStitchLengthSecondFront))
 			{
-				return ControlDataKind.ControlDataStitchLengthSecondFront;
+				return ControlDataKind.StitchLengthSecondFront;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataStitchLengthSecondRear))
 			{
-				return ControlDataKind.ControlDataStitchLengthSecondRear;
+				return ControlDataKind.StitchLengthSecondRear;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataReclaimingFront))
 			{
-				return ControlDataKind.ControlDataReclaimingFront;
+				return ControlDataKind.ReclaimingFront;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataReclaimingRear))
 			{
-				return ControlDataKind.ControlDataReclaimingRear;
+				return ControlDataKind.ReclaimingRear;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataYdi))
 			{
-				return ControlDataKind.ControlDataYdi;
+				return ControlDataKind.Ydi;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataCycles))
 			{
-				return ControlDataKind.ControlDataCycles;
+				return ControlDataKind.Cycles;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataMa))
 			{
-				return ControlDataKind.ControlDataMa;
+				return ControlDataKind.MA;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataCA))
 			{
-				return ControlDataKind.ControlDataCA;
+				return ControlDataKind.CA;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataRackingCorrection))
 			{
-				return ControlDataKind.ControlDataRackingCorrection;
+				return ControlDataKind.RackingCorrection;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataRackingRearType))
 			{
-				return ControlDataKind.ControlDataRackingRearType;
+				return ControlDataKind.RackingRearType;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataRackingRearValue))
 			{
-				return ControlDataKind.ControlDataRackingRearValue;
+				return ControlDataKind.RackingRearValue;
 			}
 
 			// The rear, front, left and right additional racking values likewise keep separate
 			// kinds, so each direction needs its own branch.
 			if (typeof(TControlData) == typeof(IControlDataRackingAdditionalRearValue))
 			{
-				return ControlDataKind.ControlDataRackingAdditionalRearValue;
+				return ControlDataKind.RackingAdditionalRearValue;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataRackingAdditionalFrontValue))
 			{
-				return ControlDataKind.ControlDataRackingAdditionalFrontValue;
+				return ControlDataKind.RackingAdditionalFrontValue;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataRackingAdditionalLeftValue))
 			{
-				return ControlDataKind.ControlDataRackingAdditionalLeftValue;
+				return ControlDataKind.RackingAdditionalLeftValue;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataRackingAdditionalRightValue))
 			{
-				return ControlDataKind.ControlDataRackingAdditionalRightValue;
+				return ControlDataKind.RackingAdditionalRightValue;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataYcs))
 			{
-				return ControlDataKind.ControlDataYcs;
+				return ControlDataKind.Ycs;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataKwLayer))
 			{
-				return ControlDataKind.ControlDataKwLayer;
+				return ControlDataKind.KwLayer;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataIntarsiaBinding))
 			{
-				return ControlDataKind.ControlDataIntarsiaBinding;
+				return ControlDataKind.IntarsiaBinding;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataKnittingInRacking))
 			{
-				return ControlDataKind.ControlDataKnittingInRacking;
+				return ControlDataKind.KnittingInRacking;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataKnittingOut))
 			{
-				return ControlDataKind.ControlDataKnittingOut;
+				return ControlDataKind.KnittingOut;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataKwNarrowingSequence))
 			{
-				return ControlDataKind.ControlDataKwNarrowingSequence;
+				return ControlDataKind.KwNarrowingSequence;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataKwStructureTransferSequence))
 			{
-				return ControlDataKind.ControlDataKwStructureTransferSequence;
+				return ControlDataKind.KwStructureTransferSequence;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataSwingStroke))
 			{
-				return ControlDataKind.ControlDataSwingStroke;
+				return ControlDataKind.SwingStroke;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataYcCombine))
 			{
-				return ControlDataKind.ControlDataYcCombine;
+				return ControlDataKind.YcCombine;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataYpi))
 			{
-				return ControlDataKind.ControlDataYpi;
+				return ControlDataKind.Ypi;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataYci))
 			{
-				return ControlDataKind.ControlDataYci;
+				return ControlDataKind.Yci;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataRowRangeMarks))
 			{
-				return ControlDataKind.ControlDataRowRangeMarks;
+				return ControlDataKind.RowRangeMarks;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataYcPreset))
 			{
-				return ControlDataKind.ControlDataYcPreset;
+				return ControlDataKind.YcPreset;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataNeedleBedCenter))
 			{
-				return ControlDataKind.ControlDataNeedleBedCenter;
+				return ControlDataKind.NeedleBedCenter;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataSintralRowNo))
 			{
-				return ControlDataKind.ControlDataSintralRowNo;
+				return ControlDataKind.SintralRowNo;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataCheckAreaYcOffset))
 			{
-				return ControlDataKind.ControlDataCheckAreaYcOffset;
+				return ControlDataKind.CheckAreaYcOffset;
 			}
 
 			if (typeof(TControlData) == typeof(IControlDataRegionInfo))
 			{
-				return ControlDataKind.ControlDataRegionInfo;
+				return ControlDataKind.RegionInfo;
 			}
 
 			// Any type without a branch above lands here, including a newly added control data
@@ -338,7 +338,7 @@ namespace Dalranix.Cps.Vision
 			// returns, and no exception is raised. The result alone therefore cannot tell an
 			// unmapped type from region info, and a new interface only gets its own kind once it
 			// has its own branch.
-			return ControlDataKind.ControlDataRegionInfo;
+			return ControlDataKind.RegionInfo;
 		}
 	}
 }

@@ -28,15 +28,15 @@ namespace Lanvemex.Components.UI
         Dialog_Info = 0x100E,
         Dialog_ImageImport = 0x100F,
         Dialog_ReplaceStart = 0x1010,
-        // Unused 0x1011
-        // Unused 0x1012
-        // Unused 0x1013
-        // Unused 0x1014
-        // Unused 0x1015
-        // Unused 0x1016
-        // Unused 0x1017
-        // Unused 0x1018
-        // Unused 0x1019
+        FolderPropertiesDialog = 0x1011,
+        GC_ShapeGrading = 0x1012,
+        GC_ShapeGradingDescription = 0x1013,
+        GC_ShapeSizesRemove = 0x1014,
+        NewGradingShapeDialogChangeElementType = 0x1015,
+        NewRegion = 0x1016,
+        OptionsCommon = 0x1017,
+        OptionsDlgGrading = 0x1018,
+        OptionsDlg_Directory = 0x1019,
         // Unused 0x101A
         // Unused 0x101B
         // Unused 0x101C
@@ -81,7 +81,7 @@ namespace Lanvemex.Components.UI
         // TableControls
         TableControl_Color = 0x2000,
         TableControl_StitchLength = 0x2001,
-        // Unused 0x2002
+        Table_GlobalSintralFunctionCall = 0x2002,
         TableControl_CarriageSpeed = 0x2003,
         // Unused 0x2004
         TableControl_Cycles = 0x2005,
@@ -140,7 +140,7 @@ namespace Lanvemex.Components.UI
         Control_DrawingRectangleOptions = 0x3003,
         Control_DrawingCircleOptions = 0x3004,
         Control_DrawingPolygonOptions = 0x3005,
-        // Unused 0x3006
+        FormExpGrading = 0x3006,
         Control_DrawingPencilOptions = 0x3007,
         Control_KnittingElementSymbols = 0x3008,
         Control_RegionItemsControl = 0x3009,
@@ -184,6 +184,7 @@ namespace Lanvemex.Components.UI
         Control_SingleShapeTypePropertiesControl = 0x3020F,
         Control_YarnConsumption = 0x30210,
         Control_MachineConfiguration = 0x30211,
+        Thumbnail = 0x30212,
 
         // Views
         View_Startup = 0x4000,

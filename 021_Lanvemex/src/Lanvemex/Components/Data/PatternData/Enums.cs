@@ -63,7 +63,7 @@ namespace Lanvemex.Components.Data.PatternData
       /// <summary>
       /// nothing given
       /// </summary>
-      Empty = 0x00,
+      None = 0x00,
    }
 
    /// <summary>

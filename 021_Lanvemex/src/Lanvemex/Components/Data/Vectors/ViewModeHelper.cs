@@ -7,17 +7,15 @@ namespace Lanvemex.Components.Data.Vectors
 		/// <summary>
 		/// Front and rear variants of one foreground collapse to a single general mode. For
 		/// example, YarnColorsRear becomes YarnColors, and both ReclaimingFront and ReclaimingRear
-		/// become ReclaimingSet. KnittingElementColors becomes KnittingSystemColors, and
-		/// TakeDownMainOpen becomes TakeDownOpen, whose name differs from the input. Every other
-		/// single value maps to the general mode with the same name. A foreground value that is not
-		/// listed throws, so each new foreground member needs a case here.
+		/// become Reclaiming. Every single value maps to the general mode with the same name. A
+		/// foreground value that is not listed throws, so each new foreground member needs a case here.
 		/// </summary>
 		public static ViewModeParameter GetViewModeParameter(ViewModeForegroundParameter foregroundParameter)
 		{
 			switch (foregroundParameter)
 			{
 				case ViewModeForegroundParameter.None:
-					return ViewModeParameter.Default;
+					return ViewModeParameter.None;
 
 				case ViewModeForegroundParameter.YarnColorsFront:
 				case ViewModeForegroundParameter.YarnColorsRear:
@@ -28,7 +26,7 @@ namespace Lanvemex.Components.Data.Vectors
 					return ViewModeParameter.YarnMainColors;
 
 				case ViewModeForegroundParameter.KnittingElementColors:
-					return ViewModeParameter.KnittingSystemColors;
+					return ViewModeParameter.KnittingElementColors;
 
 				case ViewModeForegroundParameter.StitchLengthColorsNeedleFront:
 				case ViewModeForegroundParameter.StitchLengthColorsNeedleRear:
@@ -56,7 +54,7 @@ namespace Lanvemex.Components.Data.Vectors
 
 				case ViewModeForegroundParameter.ReclaimingFront:
 				case ViewModeForegroundParameter.ReclaimingRear:
-					return ViewModeParameter.ReclaimingSet;
+					return ViewModeParameter.Reclaiming;
 
 				case ViewModeForegroundParameter.TakeDownMain:
 					return ViewModeParameter.TakeDownMain;
@@ -99,10 +97,10 @@ namespace Lanvemex.Components.Data.Vectors
 
 				case ViewModeForegroundParameter.HoldDownFront:
 				case ViewModeForegroundParameter.HoldDownRear:
-					return ViewModeParameter.HoldDownSet;
+					return ViewModeParameter.HoldDown;
 
 				case ViewModeForegroundParameter.TakeDownMainOpen:
-					return ViewModeParameter.TakeDownOpen;
+					return ViewModeParameter.TakeDownMainOpen;
 
 				case ViewModeForegroundParameter.Comb:
 					return ViewModeParameter.Comb;

@@ -30,15 +30,15 @@ namespace Lanvemex.Components.Data.Vectors
 
 		/// <summary>
 		/// The foreground is compared with its own enum; the other two layers are compared with
-		/// KnittingSystemColors.
+		/// KnittingElementColors.
 		/// </summary>
 		public bool HasKnittingElementColors
 		{
 			get
 			{
-				return this.Background == ViewModeParameter.KnittingSystemColors ||
+				return this.Background == ViewModeParameter.KnittingElementColors ||
 					   this.Foreground == ViewModeForegroundParameter.KnittingElementColors ||
-					   this.MiddleHorizontal == ViewModeParameter.KnittingSystemColors;
+					   this.MiddleHorizontal == ViewModeParameter.KnittingElementColors;
 			}
 		}
 

@@ -61,7 +61,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Views
     /// <summary>
     ///     ViewModel of the GradingView.
     /// </summary>
-    [HelpTopic(HelpTopicId.GradingView)]
+    [HelpTopic(HelpTopicId.View_ShapeGrading)]
     public class GradingViewViewModel : TelrozoViewViewModelBase
     {
         #region ctor + init

@@ -5,7 +5,8 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
     public static class JacquardTypesExtension
     {
         /// <summary>
-        /// Maps each JacquardTypes value to the KnittingElementSubTypes value of the same name.
+        /// Maps each JacquardTypes value to the KnittingElementSubTypes value of the same name, which carries
+        /// the Jacquard prefix except for Undefined.
         /// </summary>
         public static KnittingElementSubTypes ConvertToKnittingElementSubTypes(this JacquardTypes jacquardTypes)
         {
@@ -19,25 +20,25 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
                     result = KnittingElementSubTypes.Undefined;
                     break;
                 case JacquardTypes.Empty:
-                    result = KnittingElementSubTypes.Empty;
+                    result = KnittingElementSubTypes.JacquardEmpty;
                     break;
                 case JacquardTypes.NetFull:
-                    result = KnittingElementSubTypes.NetFull;
+                    result = KnittingElementSubTypes.JacquardNetFull;
                     break;
                 case JacquardTypes.Net1x1:
-                    result = KnittingElementSubTypes.Net1x1;
+                    result = KnittingElementSubTypes.JacquardNet1x1;
                     break;
                 case JacquardTypes.Net1x2:
-                    result = KnittingElementSubTypes.Net1x2;
+                    result = KnittingElementSubTypes.JacquardNet1x2;
                     break;
                 case JacquardTypes.Net1x3:
-                    result = KnittingElementSubTypes.Net1x3;
+                    result = KnittingElementSubTypes.JacquardNet1x3;
                     break;
                 case JacquardTypes.Net1x4:
-                    result = KnittingElementSubTypes.Net1x4;
+                    result = KnittingElementSubTypes.JacquardNet1x4;
                     break;
                 case JacquardTypes.StripeTwill:
-                    result = KnittingElementSubTypes.StripeTwill;
+                    result = KnittingElementSubTypes.JacquardStripeTwill;
                     break;
             }
             return result;

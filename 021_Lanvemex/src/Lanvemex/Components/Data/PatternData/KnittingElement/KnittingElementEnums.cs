@@ -68,6 +68,10 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         JacquardStripeTwill,
         MultiGauge,
         Fixed,
+        NetSmartVisibleMeshTuckPattern,
+        NetSmartMulticolorPattern,
+        NetSmartClearFloatMeshPattern,
+        NetSmartColorToneMeshPattern,
     }
 
     public enum KnittingElementsCollectionChangeType

@@ -30,14 +30,14 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         {
             sourceToRegionMap = new Dictionary<SourceRegion, Guid>();
 
-            sourceToRegionMap.Add(SourceRegion.Left, RegionIdStandardLeft);
-            sourceToRegionMap.Add(SourceRegion.Right, RegionIdStandardRight);
-            sourceToRegionMap.Add(SourceRegion.Left1x1L1, RegionId1x1L1Left);
-            sourceToRegionMap.Add(SourceRegion.Right1x1L1, RegionId1x1L1Right);
-            sourceToRegionMap.Add(SourceRegion.Left2x1, RegionId2x1Left);
-            sourceToRegionMap.Add(SourceRegion.Right2x1, RegionId2x1Right);
-            sourceToRegionMap.Add(SourceRegion.LeftFree, RegionIdFreeLeft);
-            sourceToRegionMap.Add(SourceRegion.RightFree, RegionIdFreeRight);
+            sourceToRegionMap.Add(SourceRegion.RegionStandardLeft, RegionIdStandardLeft);
+            sourceToRegionMap.Add(SourceRegion.RegionStandardRight, RegionIdStandardRight);
+            sourceToRegionMap.Add(SourceRegion.Region1x1L1Left, RegionId1x1L1Left);
+            sourceToRegionMap.Add(SourceRegion.Region1x1L1Right, RegionId1x1L1Right);
+            sourceToRegionMap.Add(SourceRegion.Region2x1Left, RegionId2x1Left);
+            sourceToRegionMap.Add(SourceRegion.Region2x1Right, RegionId2x1Right);
+            sourceToRegionMap.Add(SourceRegion.RegionFreeLeft, RegionIdFreeLeft);
+            sourceToRegionMap.Add(SourceRegion.RegionFreeRight, RegionIdFreeRight);
         }
 
         public static Guid ResolveRegion(SourceRegion region)
@@ -76,11 +76,11 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         {
             if (regionId == RegionIdStandardLeft || regionId == RegionIdStandardRight)
             {
-                return KnittingTechnology.Standard;
+                return KnittingTechnology.AllNeedles;
             }
             if (regionId == RegionId1x1L1Left || regionId == RegionId1x1L1Right)
             {
-                return KnittingTechnology.L1x1;
+                return KnittingTechnology.OneXOne;
             }
             throw new ArgumentException();
         }
@@ -93,11 +93,11 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         {
             if (regionId == RegionIdStandardLeft || regionId == RegionId1x1L1Left)
             {
-                return MirrorKind.Left;
+                return MirrorKind.NotMirrored;
             }
             if (regionId == RegionIdStandardRight || regionId == RegionId1x1L1Right)
             {
-                return MirrorKind.Right;
+                return MirrorKind.Mirrored;
             }
             throw new ArgumentException();
         }
@@ -150,7 +150,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         /// </summary>
         public static Guid GetRegionGuid(Guid regionId, KnittingTechnology knittingTechnology)
         {
-            if (knittingTechnology == KnittingTechnology.Standard)
+            if (knittingTechnology == KnittingTechnology.AllNeedles)
             {
                 if (regionId == RegionIdStandardLeft || regionId == RegionId1x1L1Left)
                 {
@@ -161,7 +161,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
                     return RegionIdStandardRight;
                 }
             }
-            if (knittingTechnology == KnittingTechnology.L1x1)
+            if (knittingTechnology == KnittingTechnology.OneXOne)
             {
                 if (regionId == RegionIdStandardLeft || regionId == RegionId1x1L1Left)
                 {

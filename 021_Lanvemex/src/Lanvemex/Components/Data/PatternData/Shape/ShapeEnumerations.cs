@@ -455,6 +455,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Counting step marks.</summary>
 		CountStepMarks,
+
+		/// <summary>Counting always.</summary>
+		Always,
 	} //enum ShapeMultiStepCountType
 
 	/// <summary>Specifies mirror direction of a line.</summary>

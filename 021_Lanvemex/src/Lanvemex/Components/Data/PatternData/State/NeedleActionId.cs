@@ -202,7 +202,17 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>occupancy group 2</summary>
     OccupancyGroup2           = 0x07,
     /// <summary>last row which contains the content for the final position of a selection</summary>
-    ChangeNeedleActionEnd     = 0x08
+    ChangeNeedleActionEnd     = 0x08,
+    /// <summary>needle range marks 1 to 9, set from the needle range mark symbols</summary>
+    Mark1                     = 0x09,
+    Mark2                     = 0x0A,
+    Mark3                     = 0x0B,
+    Mark4                     = 0x0C,
+    Mark5                     = 0x0D,
+    Mark6                     = 0x0E,
+    Mark7                     = 0x0F,
+    Mark8                     = 0x10,
+    Mark9                     = 0x11
   }
 
   /// <summary>needle parts of the shape are transparent. (Can optionally be shown with an X.)</summary>

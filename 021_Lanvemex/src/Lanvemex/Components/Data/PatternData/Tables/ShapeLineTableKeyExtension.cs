@@ -61,7 +61,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             ushort subNumber = 0;
             key.GetShapeLineMainAndSubNumber(out mainNumber, out subNumber);
             mainNumber += 1;
-            return key.SetShapeLineMainNumber(mainNumber, subNumber);
+            return key.CreateShapeLineKey(mainNumber, subNumber);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 ushort number = 0;
 
-                for (key = key.SetShapeMarkNumber(number); tableShapeMark.Contains(key); key = key.SetShapeMarkNumber(number))
+                for (key = key.CreateShapeMarkKey(number); tableShapeMark.Contains(key); key = key.CreateShapeMarkKey(number))
                 {
                     number += 1;
                 }
@@ -35,7 +35,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
                 maxkey += 1;
 
-                return key.SetShapeMarkNumber(maxkey);
+                return key.CreateShapeMarkKey(maxkey);
             }
             return key;
         }

@@ -36,7 +36,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             ushort number = key.GetShapeMarkNumber();
             number += 1;
-            return key.SetShapeMarkNumber(number);
+            return key.CreateShapeMarkKey(number);
         }
     }
 }
