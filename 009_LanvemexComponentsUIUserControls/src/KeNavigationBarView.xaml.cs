@@ -107,7 +107,7 @@ namespace Lanvemex.Components.UI.UserControls
         /// </summary>
         private IEnumerable<IFatElementBase> GetFatElementsFromDroppedData(DragEventArgs e)
         {
-            List<string> dndData = e.Data.GetData(DataSource.Ke.ToString()) as List<string>;
+            List<string> dndData = e.Data.GetData(DataSource.DataBase.ToString()) as List<string>;
 
             IList<IFatElementBase> elementsList = new List<IFatElementBase>();
 
@@ -372,7 +372,7 @@ namespace Lanvemex.Components.UI.UserControls
                     Trace.TraceInformation("Drop on ElementPanel");
                     if (e.Data.GetFormats().Length >= 1)
                     {
-                        if (e.Data.GetDataPresent(DataSource.Ke.ToString()))
+                        if (e.Data.GetDataPresent(DataSource.DataBase.ToString()))
                         {
                             IEnumerable<IFatElementBase> fatElements = this.GetFatElementsFromDroppedData(e) ?? Enumerable.Empty<IFatElementBase>();
                             foreach (IFatElementBase element in fatElements)
@@ -432,7 +432,7 @@ namespace Lanvemex.Components.UI.UserControls
             }
 
             string[] formats = e.Data.GetFormats();
-            bool draggedDataPresent = e.Data.GetDataPresent(DataSource.Ke.ToString());
+            bool draggedDataPresent = e.Data.GetDataPresent(DataSource.DataBase.ToString());
             // Non-short-circuit & evaluates both sides; since both are plain bools the result is
             // the same as with &&.
             if (formats.Length >= 1 & draggedDataPresent)
@@ -483,14 +483,14 @@ namespace Lanvemex.Components.UI.UserControls
                 {
                     if (isFavorites)
                     {
-                        dndData.Add(new DragAndDropData(DataSource.Ke) {Id = selectedItem.KnittingElementItemViewModel.KeyOrId.Id}.ToString());
-                        this.dragAndDrop.DragAndDropData(DataSource.Ke.ToString(), dndData);
+                        dndData.Add(new DragAndDropData(DataSource.DataBase) {Id = selectedItem.KnittingElementItemViewModel.KeyOrId.Id}.ToString());
+                        this.dragAndDrop.DragAndDropData(DataSource.DataBase.ToString(), dndData);
                         this.dragAndDrop.HandlePreviewMouseMove(listBoxItem, e);
                     }
                     else
                     {
-                        dndData.Add(new DragAndDropData(DataSource.LocalKeyOfKnittingElement) {LocalKeId = selectedItem.KnittingElementItemViewModel.KeyOrId.Key}.ToString());
-                        this.dragAndDrop.DragAndDropData(DataSource.LocalKeyOfKnittingElement.ToString(), dndData);
+                        dndData.Add(new DragAndDropData(DataSource.LocalData) {LocalKeId = selectedItem.KnittingElementItemViewModel.KeyOrId.Key}.ToString());
+                        this.dragAndDrop.DragAndDropData(DataSource.LocalData.ToString(), dndData);
                         this.dragAndDrop.HandlePreviewMouseMove(listBoxItem, e);
                     }
                 }
@@ -526,11 +526,11 @@ namespace Lanvemex.Components.UI.UserControls
                     {
                         List<string> dndData = new List<string>
                         {
-                            new DragAndDropData(DataSource.Ke) {
+                            new DragAndDropData(DataSource.DataBase) {
                                                                    Id = selectedItem.KnittingElementItemViewModel.KeyOrId.Id
                                                                }.ToString()
                         };
-                        this.dragAndDrop.DragAndDropData(DataSource.Ke.ToString(), dndData);
+                        this.dragAndDrop.DragAndDropData(DataSource.DataBase.ToString(), dndData);
                         isDragging = true;
                         dragAndDrop.StartPoint = e.GetPosition(null);
                     }
@@ -538,12 +538,12 @@ namespace Lanvemex.Components.UI.UserControls
                     {
                         List<string> dndData = new List<string>
                         {
-                            new DragAndDropData(DataSource.LocalKeyOfKnittingElement)
+                            new DragAndDropData(DataSource.LocalData)
                             {
                                 LocalKeId = selectedItem.KnittingElementItemViewModel.KeyOrId.Key
                             }.ToString()
                         };
-                        this.dragAndDrop.DragAndDropData(DataSource.LocalKeyOfKnittingElement.ToString(), dndData);
+                        this.dragAndDrop.DragAndDropData(DataSource.LocalData.ToString(), dndData);
                         isDragging = true;
                         dragAndDrop.StartPoint = e.GetPosition(null);
                     }

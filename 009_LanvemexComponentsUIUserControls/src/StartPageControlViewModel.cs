@@ -473,7 +473,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 		private void OnNewGradingShapeCommand_Executed()
 		{
-			ProcessStarter.StartLanvemexApp("-" + StartOptions.StartWithNewGradingShapeDialog);
+			ProcessStarter.StartLanvemexApp("-" + StartOptions.newgradingshape);
 			if (this.DoCloseAfterProjectLoad)
 			{
 				Application.Current.Shutdown();
@@ -482,7 +482,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 		private void OnNewKnittingElementCommand_Executed()
 		{
-			ProcessStarter.StartLanvemexApp("-" + StartOptions.NewKnittingElement);
+			ProcessStarter.StartLanvemexApp("-" + StartOptions.newknittingelement);
 			if (this.DoCloseAfterProjectLoad)
 			{
 				Application.Current.Shutdown();
@@ -491,7 +491,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 		private void OnNewPatternCommand_Executed()
 		{
-			ProcessStarter.StartLanvemexApp("-" + StartOptions.NewPattern);
+			ProcessStarter.StartLanvemexApp("-" + StartOptions.newpattern);
 			if (this.DoCloseAfterProjectLoad)
 			{
 				Application.Current.Shutdown();
@@ -500,7 +500,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 		private void OnNewShapeCommand_Executed()
 		{
-			ProcessStarter.StartLanvemexApp("-" + StartOptions.NewShape);
+			ProcessStarter.StartLanvemexApp("-" + StartOptions.newshape);
 			if (this.DoCloseAfterProjectLoad)
 			{
 				Application.Current.Shutdown();

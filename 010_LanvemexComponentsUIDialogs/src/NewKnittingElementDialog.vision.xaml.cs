@@ -72,7 +72,7 @@ namespace Lanvemex.Components.UI.Dialogs
       HotkeyActions hotKey = configuration.GetHotKey(this, e);
       if (hotKey == HotkeyActions.ChangeResourceStringVisibility)
       {
-        if (AccessSecurity.IsRightGranted(SecurityRights.ShowResourceStrings))
+        if (AccessSecurity.IsRightGranted(SecurityRights.ToggleVisualTextResources))
         {
           ResourceString.ShowResource = !ResourceString.ShowResource;
           // Forces bindings to re-read translated text so the toggled display of resource keys

@@ -59,7 +59,7 @@ namespace Lanvemex.Components.UI.Dialogs
       // base handler.
       if (hotkeyAction == HotkeyActions.ShowKeyDesignation)
       {
-        if (AccessSecurity.IsRightGranted(SecurityRights.ShowKeyDesignation))
+        if (AccessSecurity.IsRightGranted(SecurityRights.ToggleVisualTextResources))
         {
           // Toggling shows or hides resource keys; forcing a language change refreshes all
           // translated texts to apply it.

@@ -25,7 +25,7 @@ namespace Lanvemex.Components.UI.MainWindow
         {
             // Users without the global status right never see the visualizer; it is only hidden,
             // never removed.
-            if (!AccessSecurity.IsRightGranted(SecurityRights.GlobalStatusVisualizer))
+            if (!AccessSecurity.IsRightGranted(SecurityRights.VisualizerGlobalStatus))
             {
                 globalStatusVisualizer.Visibility = Visibility.Collapsed;
             }

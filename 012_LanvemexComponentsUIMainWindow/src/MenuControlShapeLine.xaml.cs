@@ -21,7 +21,7 @@ namespace Lanvemex.Components.UI.MainWindow
         private void Init()
         {
             // Users without the global status right never see the visualizer in this menu.
-            if (!AccessSecurity.IsRightGranted(SecurityRights.GlobalStatusVisualizer))
+            if (!AccessSecurity.IsRightGranted(SecurityRights.VisualizerGlobalStatus))
             {
                 globalStatusVisualizer.Visibility = Visibility.Collapsed;
             }

@@ -170,9 +170,9 @@ namespace Lanvemex.Components.UI.MainWindow
                }
             }
          }
-         // This task starts the executable again with the "new unsaved" start option as its
+         // This task starts the executable again with the "new grading shape" start option as its
          // argument.
-         var newDocTask = new JumpListLink (path, TranslationManager.Translation["NewGradingShape_Taskbar"].ToString()) {Arguments = $"-{StartOptions.NewUnsaved}", 
+         var newDocTask = new JumpListLink (path, TranslationManager.Translation["NewGradingShape_Taskbar"].ToString()) {Arguments = $"-{StartOptions.newgradingshape}", 
                                                                                               IconReference = new IconReference (dllPath, 4)};
          var jlCollection = new[] {newDocTask};
            

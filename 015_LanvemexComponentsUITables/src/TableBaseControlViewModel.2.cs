@@ -108,7 +108,7 @@ namespace Lanvemex.Components.UI.Tables
 
 		#region write Access Is Avaible
 
-		public bool IsKeyColumnShown => AccessSecurity.IsRightGranted(SecurityRights.ShowKeyColumn);
+		public bool IsKeyColumnShown => AccessSecurity.IsRightGranted(SecurityRights.ShowParameterTableKeys);
 
 		public ObservableCollection<NewColumnPropertyWrapper> ColumnsSource { get; }
 

@@ -577,10 +577,10 @@ namespace Lanvemex.Components.UI.Tables
 			{
 				foreach (var droppedElement in droppedElements)
 				{
-					// Only drops from the needle source resolve to an element. A local-search drop
+					// Only drops from the database source resolve to an element. A local-data drop
 					// just sets localKeId, and a key of 0 is treated as no key.
 					var dragAndDropData = DragAndDropData.Parse(droppedElement);
-					if (dragAndDropData.Source == DataSource.Needles)
+					if (dragAndDropData.Source == DataSource.DataBase)
 					{
 						if (dragAndDropData.Id != null)
 						{
@@ -597,14 +597,14 @@ namespace Lanvemex.Components.UI.Tables
 							}
 						}
 					}
-					else if (dragAndDropData.Source == DataSource.LocalSearch)
+					else if (dragAndDropData.Source == DataSource.LocalData)
 					{
 						if (dragAndDropData.LocalKeId.Key != 0)
 						{
 							localKeId = dragAndDropData.LocalKeId;
 						}
 					}
-					else if (dragAndDropData.Source == DataSource.FilesSystem)
+					else if (dragAndDropData.Source == DataSource.FileSystem)
 					{
 						// Any file-system entry aborts the whole drop, even if earlier entries
 						// resolved.

@@ -423,7 +423,7 @@ namespace Lanvemex.Components.UI
                 foreach (string sourceItem in source)
                 {
                     DragAndDropData dragAndDropData = DragAndDropData.Parse(sourceItem);
-                    if (dragAndDropData.Source == DataSource.Database)
+                    if (dragAndDropData.Source == DataSource.DataBase)
                     {
                         // Parses the same entry a second time to read its Id.
                         Guid? foundId = DragAndDropData.Parse(sourceItem).Id;
@@ -436,14 +436,14 @@ namespace Lanvemex.Components.UI
                             }
                         }
                     }
-                    else if (dragAndDropData.Source == DataSource.KnittingSolution)
+                    else if (dragAndDropData.Source == DataSource.LocalData)
                     {
                         if (dragAndDropData.LocalKeId.Key != 0)
                         {
                             dropLocalKe = dragAndDropData.LocalKeId;
                         }
                     }
-                    else if (dragAndDropData.Source == DataSource.FilesSystem)
+                    else if (dragAndDropData.Source == DataSource.FileSystem)
                     {
                         // A file-system entry aborts the whole drop, including entries already
                         // gathered before it.

@@ -168,7 +168,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                 {
                     var result = MainItem.Key.GetPlatingColorName();
 
-                    if (AccessSecurity.IsRightGranted(SecurityRights.ShowTableItemKeys))
+                    if (AccessSecurity.IsRightGranted(SecurityRights.ShowParameterTableKeys))
                     {
                         result = result + " - #" + MainItem.Key.Key;
                         if (MainItem.IsUsed)

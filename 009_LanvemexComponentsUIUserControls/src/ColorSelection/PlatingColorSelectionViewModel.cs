@@ -242,7 +242,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                             CanUserResize = false,
                             CanCopyContent = false,
                             CanPasteContent = false,
-                            IsVisible = AccessSecurity.IsRightGranted(SecurityRights.ViewKeys),
+                            IsVisible = AccessSecurity.IsRightGranted(SecurityRights.ShowParameterTableKeys),
                             LocalizedName = "KEY",
                             TranslationToolTipKey = "Key"
                         }

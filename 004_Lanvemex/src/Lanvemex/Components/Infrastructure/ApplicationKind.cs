@@ -28,6 +28,10 @@ namespace Lanvemex.Components.Infrastructure
     /// <summary>
     /// AutoTest commander component is in process.
     /// </summary>
-    AutoTest
+    AutoTest,
+    /// <summary>
+    /// Client application process.
+    /// </summary>
+    Client
   }
 }

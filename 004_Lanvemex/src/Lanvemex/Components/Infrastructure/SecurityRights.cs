@@ -118,6 +118,34 @@ namespace Lanvemex.Components.Infrastructure
     /// <summary>
     /// Invoke craft mode; granted by default (AccessSecurity).
     /// </summary>
-    InvokeCraftMode                         // 23
+    InvokeCraftMode,                        // 23
+    AccessDeveloperMode,                    // 24
+    AccessShowDevelopmentMessageBox,        // 25
+    CanSeeColorwayPart,                     // 26
+    CanSeeImagePart,                        // 27
+    ColorWorksEditor,                       // 28
+    CustomerAdministration,                 // 29
+    DataPartEditImagesCatalogs,             // 30
+    Developer,                              // 31
+    DeveloperMode,                          // 32
+    Development,                            // 33
+    DmExpert,                               // 34
+    EditRelease,                            // 35
+    ExecuteCommands,                        // 36
+    FullMode,                               // 37
+    HardwareAdmin,                          // 38
+    IdentifyIdent,                          // 39
+    ItemKey,                                // 40
+    KERepair,                               // 41
+    KnitWithoutYarn,                        // 42
+    KnittingElementAdminMode,               // 43
+    KnittingElementEditAllKnittingElements, // 44
+    MoFBpPatternKnittingWidth,              // 45
+    MoFBpShowTechnicalBanksInKeDlg,         // 46
+    MxccTableSecurityRight,                 // 47
+    PersistentStorageWrite,                 // 48
+    ResourceAdmin,                          // 49
+    Service,                                // 50
+    ShapeRasterEditing                      // 51
   }
 }
