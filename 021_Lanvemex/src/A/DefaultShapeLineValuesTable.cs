@@ -146,8 +146,8 @@ namespace A
             _WideningFillingUnionKeyOrId = (UnionKeyOrId)Guid.Empty;
             _MultiStepNarrowingFillingUnionKeyOrId = (UnionKeyOrId)Guid.Empty;
             _MultiStepWideningFillingUnionKeyOrId = (UnionKeyOrId)Guid.Empty;
-            // Key16.Zero matches the default Save checks for: a key of 0 is not written.
-            _RangeAttributeTableItemKey = Key16.Zero;
+            // Key16.Empty matches the default Save checks for: a key of 0 is not written.
+            _RangeAttributeTableItemKey = Key16.Empty;
             _BindingOffFromStepWidth = 0;
             _RibType = RibType.Normal;
         }

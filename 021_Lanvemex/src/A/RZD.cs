@@ -264,11 +264,11 @@ namespace A
 
         /// <summary>
         /// Searches sub keys 1 to 255 for the first key not yet in this table. It returns
-        /// Key16.Zero when all of them are taken, so callers must treat Zero as "no free key".
+        /// Key16.Empty when all of them are taken, so callers must treat Empty as "no free key".
         /// </summary>
         public Lanvemex.Components.Data.Key16 GetNextFreeMainKey()
         {
-            var nextKey = Key16.Zero;
+            var nextKey = Key16.Empty;
             for (ushort index = 1; index <= MaxSubKey; index++)
             {
                 // nextKey is passed back into Key16.Make on each step. The result of each
@@ -280,7 +280,7 @@ namespace A
                     return nextKey;
                 }
             }
-            return Key16.Zero;
+            return Key16.Empty;
         }
 
         private enum JZD

@@ -195,11 +195,11 @@ namespace A
 
                     do
                     {
-                        // The plating key defaults to ZeroKey when its attribute is absent or
+                        // The plating key defaults to Empty when its attribute is absent or
                         // unreadable. A colour that fails to parse leaves TryParse's out value,
                         // which is stored.
                         Key16 colour,
-                              jacquardKey = Key16.ZeroKey;
+                              jacquardKey = Key16.Empty;
 
                         currJacq = null;
 

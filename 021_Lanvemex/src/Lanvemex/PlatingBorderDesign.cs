@@ -681,7 +681,7 @@ namespace Lanvemex
         /// </summary>
         private void CheckRight(Part change)
         {
-            if (change.ColorKey.Key == Key16.ZeroKey.Key)
+            if (change.ColorKey.Key == Key16.Empty.Key)
             {
                 return;
             }
@@ -699,7 +699,7 @@ namespace Lanvemex
             Key16 newKey = this.GetKey(neighDourKeys);
 
             // no color key found
-            if (newKey.Key == Key16.ZeroKey.Key)
+            if (newKey.Key == Key16.Empty.Key)
             {
                 return;
             }
@@ -721,11 +721,11 @@ namespace Lanvemex
         /// <summary>
         /// Returns the first plating colour whose keys match in the same order. Failing that, the
         /// first plating colour with no keys is filled with these keys in order and its key is
-        /// returned. If there is none, ZeroKey is returned with a warning.
+        /// returned. If there is none, Empty is returned with a warning.
         /// </summary>
         private Key16 GetKey(Key16[] neighbor)
         {
-            Key16 key = Key16.ZeroKey;
+            Key16 key = Key16.Empty;
             foreach (ITableItemPlatingColor item in this.tableColor)
             {
                 if (item.ColorKeys.SequenceEqual(neighbor))
@@ -736,7 +736,7 @@ namespace Lanvemex
                 }
             }
 
-            if (key.Key == Key16.ZeroKey.Key)
+            if (key.Key == Key16.Empty.Key)
             {
                 var useColor = false;
                 var colorAss = DependencyInjectionFactory.GetInstance<IColorAssignment>();

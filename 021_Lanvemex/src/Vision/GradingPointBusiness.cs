@@ -65,14 +65,14 @@ namespace Vision
             // view model becomes the first point of the dependency chain that is rewired when a
             // mirrored point is inserted.
             Key16 keyDependentGradingPoint = this.m_ShapeLines.SelectFirstGradingPointSource(destShapeLine.GetSingleShape().GetTableOfRef(destShapeLine.GetShapeLine().Kind), shapeData.ShapeSideKind, destShapeLine.GetShapeLine().RefId, destShapeLine.LastTableItem.IsTabular);
-            if (keyDependentGradingPoint != Key16.Zero)
+            if (keyDependentGradingPoint != Key16.Empty)
             {
                 ITableItemRefShapeLine dependent = destShapeLine.GetSingleShape().GetTableOfRef(destShapeLine.GetShapeLine().Kind).FirstOrDefaultRef(keyDependentGradingPoint);
                 firstGradingPointViewModel = destShapeLine.GetSingleShape().FindTableItemShapeLine(dependent).GetGradingPointViewModel();
             }
 
             //Grading point key is used for all child shape lines.
-            bool isGradingPointKeyEmpty = gradingPointKey == Key16.Zero;
+            bool isGradingPointKeyEmpty = gradingPointKey == Key16.Empty;
             // A caller-supplied key must be new to the shape's grading points. A duplicate throws
             // before any child is modified, so a failed call leaves the shapes untouched.
             if (!isGradingPointKeyEmpty)
@@ -87,9 +87,9 @@ namespace Vision
 
             bool isInsertRootMirroredPoint = false;
 
-            Key16 addedGradingPointKey = Key16.Zero;
+            Key16 addedGradingPointKey = Key16.Empty;
 
-            Key16 addedMirroredGradingPointKey = Key16.Zero;
+            Key16 addedMirroredGradingPointKey = Key16.Empty;
 
             //Insert a point for every child shape.
             foreach (ISingleShapeViewModel childShape in destShapeLine.GetSingleShape().GetChildShapes())
@@ -154,7 +154,7 @@ namespace Vision
                     if (insertedGradingPoint == null)
                     {
                         //Insert a mirrored point only once - use provided MirroredGradingPointKey or assign predefined mirrored key.
-                        if (mirroredGradingPointKey == Key16.Zero || shapeData.ShapeGradingPoints.ContainsKey(mirroredGradingPointKey))
+                        if (mirroredGradingPointKey == Key16.Empty || shapeData.ShapeGradingPoints.ContainsKey(mirroredGradingPointKey))
                         {
                             //Specific grading point must be inserted; assign predefined mirrored key or assign predefined key +/-1 depending on GradingPoint key type(even/odd).
                             mirroredGradingPointKey = isGradingPointKeyEmpty ? this.GetUniqueGradingPointKey(shapeData.ShapeGradingPoints) :  (gradingPointKey.Key % 2 == 0 ? (Key16)(gradingPointKey.Key - 1) : (Key16)(gradingPointKey.Key + 1));
@@ -184,7 +184,7 @@ namespace Vision
 
                     // Clearing the bar group detaches the new segment from the group of the line
                     // it was split from. Otherwise lookups by bar group could match it.
-                    dependendGradingPointShapeLineMirrored.SetBarGroupRef(Key16.Zero);
+                    dependendGradingPointShapeLineMirrored.SetBarGroupRef(Key16.Empty);
 
                     this.SetShapeLineLocation(mirroredChildShapeLineViewModel, dependendGradingPointShapeLineMirroredViewModel, Location.Mixed);
                 }
@@ -193,7 +193,7 @@ namespace Vision
 
                 // Contour splits also need the mirrored segment's location, so
                 // addedMirroredGradingPointKey must already be set by the mirrored branch. It is
-                // Key16.Zero when nothing was mirrored.
+                // Key16.Empty when nothing was mirrored.
                 if (this.IsContour(splitChildShapeLineViewModel))
                 {
                     ITableItemRefShapeLine splitChildShapeLineMirrored = childShapeLineTable.FirstOrDefaultRef(addedMirroredGradingPointKey);
@@ -219,7 +219,7 @@ namespace Vision
                     this.SetShapeLineLocation(childShapeLineViewModel, point2Clone, Location.Right);
                 }
 
-                if (keyDependentGradingPoint != Key16.Zero)
+                if (keyDependentGradingPoint != Key16.Empty)
                 {
                     ITableItemRefShapeLine dependendGradingPointShapeLine = childShape.GetTableOfRef(destShapeLine.GetShapeLine().Kind).FirstOrDefaultRef(keyDependentGradingPoint);
                     ITableItemShapeLineViewModel dependendGradingPointShapeLineViewModel = childShape.FindTableItemShapeLine(dependendGradingPointShapeLine);
@@ -231,7 +231,7 @@ namespace Vision
                 }
 
                 splitChildShapeLine = childShapeLineTable.FirstOrDefaultRef(addedGradingPointKey);
-                splitChildShapeLine.SetBarGroupRef(Key16.Zero);
+                splitChildShapeLine.SetBarGroupRef(Key16.Empty);
 
                 double x;
                 double y;
@@ -260,7 +260,7 @@ namespace Vision
                 double referenceX = 0;
                 double referenceY = 0;
 
-                if (referenceGradingPointKey != Key16.Zero)
+                if (referenceGradingPointKey != Key16.Empty)
                 {
                     Position<double> referenceGradingPointPosition = childShapeLineTable.FirstOrDefaultRef(referenceGradingPointKey).GetPosition();
                     referenceX = referenceGradingPointPosition.X;
@@ -344,12 +344,12 @@ namespace Vision
                 ITableShapeLineViewModel currentShapeLines = currentSingleShape.GetShapeLines();
                 IShapeElement childShapeElement = currentSingleShape.Shape.ShapeElement;
                 ITableRefShapeLine currentTableShapeLineRef = currentShapeLines.GetTable();
-                // The matching line in each child is found by bar group. With no match, Key16.Zero
+                // The matching line in each child is found by bar group. With no match, Key16.Empty
                 // is passed and the split helper decides what that means.
                 ITableItemRefShapeLine matchingRef = currentTableShapeLineRef.FirstOrDefault(i => i.BarGroupRef == childShapeLineViewModel.LastTableItem.BarGroupRef);
-                Key16 insertedGradingPointKey = this.m_ShapeLines.SplitLineTowardsGradingPoint(childShapeElement, currentTableShapeLineRef, matchingRef != null ? matchingRef.RefId : Key16.Zero, false, childShapeLineViewModelLocation, isInFront);
+                Key16 insertedGradingPointKey = this.m_ShapeLines.SplitLineTowardsGradingPoint(childShapeElement, currentTableShapeLineRef, matchingRef != null ? matchingRef.RefId : Key16.Empty, false, childShapeLineViewModelLocation, isInFront);
 
-                if (insertedGradingPointKey != Key16.Zero)
+                if (insertedGradingPointKey != Key16.Empty)
                 {
                     ITableItemRefShapeLine insertedGradingPointRef = currentTableShapeLineRef.FirstOrDefaultRef(insertedGradingPointKey);
                     // Placement is copied from the child's line that carries gradingPointKey.
@@ -368,7 +368,7 @@ namespace Vision
 
                         insertedGradingPointRef.SetDependentPoint(insertedGradingPoint.GetGradingPoint());
                         this.SetShapeLineLocation(sourceShapeLine, insertedShapeLine, Location.Right);
-                        insertedGradingPointRef.SetBarGroupRef(Key16.Zero);
+                        insertedGradingPointRef.SetBarGroupRef(Key16.Empty);
 
                         // The dictionary must contain an entry for every child shape id that
                         // reaches this point, or the indexer throws.
@@ -444,10 +444,10 @@ namespace Vision
                 // A child is only updated when its table holds a line with the last grading
                 // point's reference. Without one, the split still runs but nothing is linked.
                 ITableItemRefShapeLine shapeLineGradingPoint = childShapeLineTable.GetTable().FirstOrDefault(i => i.RefId == lastGradingPointViewModel.GetGradingPoint().RefId);
-                Key16 refKey = shapeLineGradingPoint != null ? shapeLineGradingPoint.RefId : Key16.Zero;
+                Key16 refKey = shapeLineGradingPoint != null ? shapeLineGradingPoint.RefId : Key16.Empty;
                 Key16 insertedGradingPointKey = this.m_ShapeLines.SplitLineTowardsGradingPoint(childShapeElement, childShapeLineTable.GetTable(), refKey, false, shapeLineLocation, isInFront);
 
-                if (insertedGradingPointKey != Key16.Zero && shapeLineGradingPoint != null)
+                if (insertedGradingPointKey != Key16.Empty && shapeLineGradingPoint != null)
                 {
                     ITableItemRefShapeLine insertedGradingPointRef = childShapeLineTable.GetTable().FirstOrDefaultRef(insertedGradingPointKey);
 

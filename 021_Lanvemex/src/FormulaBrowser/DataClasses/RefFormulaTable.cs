@@ -57,7 +57,7 @@ namespace FormulaBrowser.DataClasses
 		/// </summary>
 		public Key16 GetNextFreeMainKey()
 		{
-			Key16 result = Key16.CreateZeroKey();
+			Key16 result = Key16.Empty;
 
 			for (ushort i = 0; i <= 1024; i += 1)
 			{
@@ -70,7 +70,7 @@ namespace FormulaBrowser.DataClasses
 				return result;
 			}
 
-			return Key16.CreateZeroKey();
+			return Key16.Empty;
 		}
 
 		#endregion

@@ -62,7 +62,7 @@ namespace FormulaBrowser.DataClasses
 		/// </summary>
 		public Key16 GetNextFreeMainKey()
 		{
-			Key16 result = Key16.CreateZeroKey();
+			Key16 result = Key16.Empty;
 
 			for (ushort i = 0; i < 1024; i += 1)
 			{
@@ -74,7 +74,7 @@ namespace FormulaBrowser.DataClasses
 				return result;
 			}
 
-			return Key16.CreateZeroKey();
+			return Key16.Empty;
 		}
 
 		/// <summary>
@@ -84,7 +84,7 @@ namespace FormulaBrowser.DataClasses
 		/// </summary>
 		public Key16 GetNextFreeSubKey(Key16 mainKey)
 		{
-			Key16 result = Key16.CreateZeroKey();
+			Key16 result = Key16.Empty;
 
 			ushort mainFromKey = mainKey.MainKey;
 
@@ -98,7 +98,7 @@ namespace FormulaBrowser.DataClasses
 				return result;
 			}
 
-			return Key16.CreateZeroKey();
+			return Key16.Empty;
 		}
 
 		#endregion

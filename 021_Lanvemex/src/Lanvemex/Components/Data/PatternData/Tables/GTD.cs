@@ -415,12 +415,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     return false;
                 }
             }
-            // Assigning false stores Key16.Zero rather than null. HasValue is then true, so Save
+            // Assigning false stores Key16.Empty rather than null. HasValue is then true, so Save
             // writes the knittingElementBorderCorrectingLeft attribute even when shortening is
             // off.
             set
             {
-                UnionKeyOrId keyValue = Key16.Zero;
+                UnionKeyOrId keyValue = Key16.Empty;
                 if (value)
                 {
                     // Assigning true replaces any correcting element chosen earlier with the
@@ -459,11 +459,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     return false;
                 }
             }
-            // Assigning false stores Key16.Zero, not null. The attribute is therefore still saved,
+            // Assigning false stores Key16.Empty, not null. The attribute is therefore still saved,
             // and the getter still returns false for it.
             set
             {
-                UnionKeyOrId keyValue = Key16.Zero;
+                UnionKeyOrId keyValue = Key16.Empty;
                 if (value)
                 {
                     // Assigning true overwrites any right correcting element chosen earlier with

@@ -44,7 +44,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ///
         public static Key16 GetNextFreeMainKey(this ITableJacquard tableJacquard)
         {
-            var newJacquardKey = Key16.GetKeyZero();
+            var newJacquardKey = Key16.Empty;
 
             if (tableJacquard != null)
             {
@@ -61,7 +61,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     return newJacquardKey;
                 }
             }
-            return Key16.GetKeyZero();
+            return Key16.Empty;
         }
 
         ///
@@ -73,7 +73,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ///
         public static Key16 GetNextFreeSubKey(this ITableJacquard tableJacquard, Key16 mainKey)
         {
-            Key16 newJacquardKey = Key16.GetKeyZero();
+            Key16 newJacquardKey = Key16.Empty;
             // The main number is recovered as Key / 10000, the same split as
             // GetJacquardMainAndSubNumber.
             ushort mainNumber = (ushort)(mainKey.Key / maxMainKey);
@@ -92,7 +92,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     return newJacquardKey;
                 }
             }
-            return Key16.GetKeyZero();
+            return Key16.Empty;
         }
     }
 }

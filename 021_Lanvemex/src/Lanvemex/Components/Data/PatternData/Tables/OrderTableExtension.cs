@@ -44,7 +44,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ///
         public static Key16 GetNextFreeSubKey(this ITableOrder tableorder, Key16 mainKey)
         {
-            Key16 newOrderKey = Key16.GetKeyZero();
+            Key16 newOrderKey = Key16.Empty;
             // The main number is recovered as Key / 100. For example, Key 1203 gives main number
             // 12.
             ushort mainNumber = (ushort)(mainKey.Key / maxMainKey);
@@ -66,7 +66,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             }
             // KeyZero is returned both for a null table and for a fully used main key, so the
             // result alone does not tell the two apart.
-            return Key16.GetKeyZero();
+            return Key16.Empty;
         }
 
         ///
@@ -77,7 +77,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ///
         public static Key16 GetNextFreeMainKey(this ITableOrder tableorder)
         {
-            Key16 newOrderKey = Key16.GetKeyZero();
+            Key16 newOrderKey = Key16.Empty;
 
             if (tableorder != null)
             {
@@ -95,7 +95,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     return newOrderKey;
                 }
             }
-            return Key16.GetKeyZero();
+            return Key16.Empty;
         }
     }
 }

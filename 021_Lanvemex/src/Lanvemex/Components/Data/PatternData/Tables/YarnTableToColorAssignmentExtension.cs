@@ -52,7 +52,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ///
         public static Key16 GetNextFreeSubKey(this ITableYarnToColorAssignment tableYarnToColorAssignment, Key16 mainKey)
         {
-            Key16 newYarnToColorAssignmentKey = Key16.GetKeyZero();
+            Key16 newYarnToColorAssignmentKey = Key16.Empty;
             // The main number is taken with the same divisor of 500 used when the key is built, so
             // the sub keys probed belong to the same main key.
             ushort mainNumber = mainKey.GetYarnToColorAssignmentMainNumber();
@@ -73,7 +73,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 }
             }
             // KeyZero is returned for a null table or when all 64 sub keys are in use.
-            return Key16.GetKeyZero();
+            return Key16.Empty;
         }
     }
 }
