@@ -102,7 +102,7 @@ namespace Lanvemex.Components.UI.UserControls
 			get
 			{
 				object attributeValue;
-				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost, out attributeValue);
+				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Jacquard, out attributeValue);
 				return attributeValue as IDrawingAttributeJacquard;
 			}
 		}
@@ -115,13 +115,13 @@ namespace Lanvemex.Components.UI.UserControls
 			get
 			{
 				IDrawingAttributeKnittingElement attributeValue;
-				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentKnittingElementHost, out attributeValue);
+				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.KnittingElement, out attributeValue);
 
 				// if the state is not set, check if there is a shape, otherwise jacquard selected
 				if (attributeValue == null)
 				{
 					object tmpValue;
-					globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentShapeNeedleData, out tmpValue);
+					globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeAttribute, out tmpValue);
 					attributeValue = tmpValue as IDrawingAttributeShapeNeedleData;
 				}
 
@@ -129,7 +129,7 @@ namespace Lanvemex.Components.UI.UserControls
 				if (attributeValue == null)
 				{
 					object tmpValue;
-					globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost, out tmpValue);
+					globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Jacquard, out tmpValue);
 					attributeValue = tmpValue as IDrawingAttributeJacquard;
 				}
 
@@ -145,7 +145,7 @@ namespace Lanvemex.Components.UI.UserControls
 			get
 			{
 				object attributeValue;
-				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentShapeNeedleData, out attributeValue);
+				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeAttribute, out attributeValue);
 				return attributeValue as IDrawingAttributeShapeNeedleData;
 			}
 		}
@@ -159,7 +159,7 @@ namespace Lanvemex.Components.UI.UserControls
 			{
 				// query the knitting element state
 				IDrawingAttributeKnittingElement attributeValue;
-				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentKnittingElementHost, out attributeValue);
+				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.KnittingElement, out attributeValue);
 
 				if (attributeValue != null)
 				{
@@ -169,7 +169,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 				// query the knitting element state, because it is not present in knitting element state, or create it
 				object tmpValue;
-				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentShapeNeedleData, out tmpValue);
+				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeAttribute, out tmpValue);
 
 				// if the state is not set, check if there is a shape, otherwise jacquard selected
 				var attributeValueShape = tmpValue as IDrawingAttributeShapeNeedleData;
@@ -180,7 +180,7 @@ namespace Lanvemex.Components.UI.UserControls
 				}
 
 				// query the knitting element state, because it is not present in knitting element state, or create it
-				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost, out tmpValue);
+				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Jacquard, out tmpValue);
 
 				// if the state is not set, check if there is a jacquard, otherwise jacquard selected
 				var attributeValueJacquard = tmpValue as IDrawingAttributeJacquard;
@@ -400,9 +400,9 @@ namespace Lanvemex.Components.UI.UserControls
 			// element is not available so jacquard element is used -> invalidate current element
 			if (!GsKnittingElementHost.IsRegionAvailable(regionGuid))
 			{
-				globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.CurrentKnittingElementHost);
-				globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.CurrentShapeNeedleData);
-				globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost);
+				globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.KnittingElement);
+				globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeAttribute);
+				globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.Jacquard);
 				// When the requested region is not available on the current host, all three
 				// selection entries are removed, so the drawing state ends up with no knitting
 				// element selected at all rather than keeping the old region.
@@ -415,17 +415,17 @@ namespace Lanvemex.Components.UI.UserControls
 			// set the changed element to GS
 			if (GsDrawingAttributeJacquard != null)
 			{
-				globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost, GsDrawingAttributeJacquard);
+				globalStatus.DrawingAttributes.Add(DrawingAttributeKind.Jacquard, GsDrawingAttributeJacquard);
 			}
 			else if (GsDrawingAttributeShapeNeedleData != null)
 			{
-				globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+				globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 			}
 			else
 			{
 				// GsDrawingAttributeKnittingElement is read again here after the region was
 				// changed, so it resolves through the same fallback chain as before.
-				globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentKnittingElementHost, GsDrawingAttributeKnittingElement);
+				globalStatus.DrawingAttributes.Add(DrawingAttributeKind.KnittingElement, GsDrawingAttributeKnittingElement);
 			}
 		}
 
@@ -892,7 +892,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Straight), ShapeNarrowingLook.Above));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -943,7 +943,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Left), ShapeNarrowingLook.Above));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -977,7 +977,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Right), ShapeNarrowingLook.Above));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1015,7 +1015,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth1));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1047,7 +1047,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth2));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1079,7 +1079,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth3));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1111,7 +1111,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth4));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1143,7 +1143,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth5));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1175,7 +1175,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth6));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1212,7 +1212,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Auto));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1260,7 +1260,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Straight), ShapeNarrowingLook.Behind));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1307,7 +1307,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Left), ShapeNarrowingLook.Behind));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1340,7 +1340,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Right), ShapeNarrowingLook.Behind));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		#endregion
@@ -1426,7 +1426,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeJacquard.PictureSide = JacquardPictureSide.FrontAndRear;
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost, GsDrawingAttributeJacquard);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.Jacquard, GsDrawingAttributeJacquard);
 		}
 
 		#endregion method for CMD.JacquardFrontAndRear
@@ -1464,7 +1464,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeJacquard.PictureSide = JacquardPictureSide.Front;
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost, GsDrawingAttributeJacquard);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.Jacquard, GsDrawingAttributeJacquard);
 		}
 
 		#endregion method for CMD.JacquardFront
@@ -1502,7 +1502,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeJacquard.PictureSide = JacquardPictureSide.Rear;
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost, GsDrawingAttributeJacquard);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.Jacquard, GsDrawingAttributeJacquard);
 		}
 
 		#endregion method for CMD.JacquardRear
@@ -1720,7 +1720,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Straight));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1765,7 +1765,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Left));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1796,7 +1796,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Right));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1832,7 +1832,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthWidening.OverlapWidth1));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1865,7 +1865,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthWidening.OverlapWidth2));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1903,7 +1903,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthWidening.Auto));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		#endregion

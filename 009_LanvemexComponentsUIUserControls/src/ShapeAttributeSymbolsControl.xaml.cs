@@ -81,11 +81,11 @@ namespace Lanvemex.Components.UI.UserControls
 
         public void GsChanged()
         {
-            // Reads the single ShapeNeedleData slot. If it is empty or holds something other than
+            // Reads the single ShapeAttribute slot. If it is empty or holds something other than
             // shape needle data, the flags come from a fresh injected instance, so every toggle
             // shows that instance's default state.
             IDrawingAttributeShapeNeedleData gsShapeFormat = null;
-            if (globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeNeedleData, out object drawingAttribute))
+            if (globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeAttribute, out object drawingAttribute))
             {
                 if (drawingAttribute is IDrawingAttributeShapeNeedleData dan)
                 {
@@ -111,7 +111,7 @@ namespace Lanvemex.Components.UI.UserControls
             isGoreChecked = ShapeFlagsEncoder.IsGore(gsShapeFormat.ShapeFlags);
             isKnitThroughNeckLeftChecked = ShapeFlagsEncoder.IsKnitThroughNeckLeft(gsShapeFormat.ShapeFlags);
             isKnitThroughNeckRightChecked = ShapeFlagsEncoder.IsKnitThroughNeckRight(gsShapeFormat.ShapeFlags);
-            // Delete shares the ShapeNeedleData slot with the shape flags. If TryGetValue failed,
+            // Delete shares the ShapeAttribute slot with the shape flags. If TryGetValue failed,
             // drawingAttribute is null and the "is" test gives false, so Delete only shows checked
             // when a delete attribute is actually stored there.
             isDeleteChecked = drawingAttribute is IDrawingAttributeDelete;
@@ -129,7 +129,7 @@ namespace Lanvemex.Components.UI.UserControls
             // the other toggles are dropped.
             if (Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl))
             {
-                if (globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeNeedleData, out object drawingAttribute))
+                if (globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeAttribute, out object drawingAttribute))
                 {
                     var drawingAttributeShape = drawingAttribute as IDrawingAttributeShapeNeedleData;
                     // A stored attribute with no KnittingElementHost is never reused; a fresh
@@ -154,7 +154,7 @@ namespace Lanvemex.Components.UI.UserControls
             // this same attribute just before this call.
             drawingAttributeShape.CheckAndSetShapeFlags(ShapeFlags);
             // Add is used both for a first entry and for replacing the existing entry in the slot.
-            globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeNeedleData, drawingAttributeShape);
+            globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, drawingAttributeShape);
         }
 
         /// <summary>
@@ -358,12 +358,12 @@ namespace Lanvemex.Components.UI.UserControls
                 }
 
                 isAlignLeftChecked = value;
-                // Unchecking removes the whole ShapeNeedleData slot, so every other shape flag and
+                // Unchecking removes the whole ShapeAttribute slot, so every other shape flag and
                 // a stored delete attribute are cleared too, not only this flag. The same holds
                 // for every toggle below.
                 if (value == false)
                 {
-                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeNeedleData);
+                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeAttribute);
                 }
                 else
                 {
@@ -396,7 +396,7 @@ namespace Lanvemex.Components.UI.UserControls
                 isAlignRightChecked = value;
                 if (value == false)
                 {
-                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeNeedleData);
+                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeAttribute);
                 }
                 else
                 {
@@ -427,7 +427,7 @@ namespace Lanvemex.Components.UI.UserControls
                 isSuspendTopChecked = value;
                 if (value == false)
                 {
-                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeNeedleData);
+                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeAttribute);
                 }
                 else
                 {
@@ -458,7 +458,7 @@ namespace Lanvemex.Components.UI.UserControls
                 isSuspendBottomChecked = value;
                 if (value == false)
                 {
-                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeNeedleData);
+                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeAttribute);
                 }
                 else
                 {
@@ -489,7 +489,7 @@ namespace Lanvemex.Components.UI.UserControls
                 isGoreChecked = value;
                 if (value == false)
                 {
-                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeNeedleData);
+                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeAttribute);
                 }
                 else
                 {
@@ -520,7 +520,7 @@ namespace Lanvemex.Components.UI.UserControls
                 isSeparateChecked = value;
                 if (value == false)
                 {
-                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeNeedleData);
+                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeAttribute);
                 }
                 else
                 {
@@ -551,15 +551,15 @@ namespace Lanvemex.Components.UI.UserControls
                 isDeleteChecked = value;
                 if (value == false)
                 {
-                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeNeedleData);
+                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeAttribute);
                 }
                 else
                 {
                     // Delete does not combine with other flags: it puts a delete attribute into
-                    // the ShapeNeedleData slot and so replaces any stored shape needle data.
+                    // the ShapeAttribute slot and so replaces any stored shape needle data.
                     // GsChanged then reads all shape flags as unset.
                     var dad = DependencyInjectionFactory.GetInstance<IDrawingAttributeDelete>();
-                    globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeNeedleData, dad);
+                    globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, dad);
                 }
             }
         }
@@ -584,7 +584,7 @@ namespace Lanvemex.Components.UI.UserControls
                 isShapeSeparationChecked = value;
                 if (value == false)
                 {
-                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeNeedleData);
+                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeAttribute);
                 }
                 else
                 {
@@ -612,7 +612,7 @@ namespace Lanvemex.Components.UI.UserControls
                 isKnitThroughNeckLeftChecked = value;
                 if (value == false)
                 {
-                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeNeedleData);
+                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeAttribute);
                 }
                 else
                 {
@@ -640,7 +640,7 @@ namespace Lanvemex.Components.UI.UserControls
                 isKnitThroughNeckRightChecked = value;
                 if (value == false)
                 {
-                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeNeedleData);
+                    globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeAttribute);
                 }
                 else
                 {

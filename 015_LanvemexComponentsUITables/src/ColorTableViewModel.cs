@@ -91,7 +91,7 @@ namespace Lanvemex.Components.UI.Tables
                 // treated as new rows needing keys.
                 InternalItems.CollectionChanged += OnItemsCollectionChanged;
 
-                if (GlobalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Tables_Color, out object color))
+                if (GlobalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Color, out object color))
                     SelectedItemVM = new ColorItemVM((ITableItemColor)color);
                 OnPropertyChanged(() => Items);
             }
@@ -120,7 +120,7 @@ namespace Lanvemex.Components.UI.Tables
             {
                 // Finds the row whose key matches the current drawing colour. Returns null when no
                 // colour is set, no rows are loaded or no row matches.
-                if (GlobalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Tables_Color, out object _item) && InternalItems != null)
+                if (GlobalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Color, out object _item) && InternalItems != null)
                 {
                     var currentKey = ((ITableItemColor)_item).Key.Key;
                     ColorItemVM item;
@@ -143,22 +143,22 @@ namespace Lanvemex.Components.UI.Tables
                 if (value == null)
                 {
                     // Clearing the selection removes the current drawing colour.
-                    GlobalStatus.DrawingAttributes.Remove(DrawingAttributeKind.Tables_Color);
+                    GlobalStatus.DrawingAttributes.Remove(DrawingAttributeKind.Color);
                     return;
                 }
-                GlobalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Tables_Color, out object _edge);
+                GlobalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Color, out object _edge);
                 if (_edge != null)
                 {
                     var debug = (ITableItemColor)_edge;
                     // The drawing colour is only written when the key differs from the stored one.
                     if (value.Item.Key.Key != debug.Key.Key)
                     {
-                        GlobalStatus.DrawingAttributes.Add(DrawingAttributeKind.Tables_Color, value.Item);
+                        GlobalStatus.DrawingAttributes.Add(DrawingAttributeKind.Color, value.Item);
                     }
                 }
                 else
                 {
-                    GlobalStatus.DrawingAttributes.Add(DrawingAttributeKind.Tables_Color, value.Item);
+                    GlobalStatus.DrawingAttributes.Add(DrawingAttributeKind.Color, value.Item);
                 }
             }
         }
@@ -183,7 +183,7 @@ namespace Lanvemex.Components.UI.Tables
         public override void SyncGlobalStateFlag(DrawingAttributeKind drawingKind)
         {
             // The drawingKind argument is not used, and the colour entry is always resynced.
-            GlobalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Tables_Color, out object _item);
+            GlobalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Color, out object _item);
             SelectedItemVM = _item != null ? new ColorItemVM((ITableItemColor)_item) : null;
         }
 

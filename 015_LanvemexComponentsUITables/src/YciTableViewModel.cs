@@ -191,7 +191,7 @@ namespace Lanvemex.Components.UI.Tables
 
                     this.InternalItems.CollectionChanged += this.OnItemsCollectionChanged;
 
-                    this.SyncGlobalStateFlag(DrawingAttributeKind.YarnCarrierInsertion);
+                    this.SyncGlobalStateFlag(DrawingAttributeKind.Yci);
 
                     this.UpdateColumnVisibililty();
 

@@ -198,7 +198,7 @@ namespace Lanvemex.Components.UI.Tables
 
                     // The handler is attached only after the initial fill, so rows loaded from the
                     // source never pass through the key-0 handling in OnItemsCollectionChanged.
-                    SyncGlobalStateFlag(DrawingAttributeKind.Notation);
+                    SyncGlobalStateFlag(DrawingAttributeKind.Ydi);
 
                     // Properties informieren (Löschmöglichkeit)
                     OnPropertyChanged(

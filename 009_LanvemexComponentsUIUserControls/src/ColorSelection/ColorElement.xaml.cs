@@ -189,8 +189,8 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                 var globalStatus = DependencyInjectionFactory.GetInstance<IGlobalStatus>();
                 // The active color is removed before it is added, so that adding does not collide
                 // with an entry already stored under the same kind.
-                globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ActiveColor);
-                globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ActiveColor, colorElement.DataItem.ActiveItem.Item);
+                globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.Color);
+                globalStatus.DrawingAttributes.Add(DrawingAttributeKind.Color, colorElement.DataItem.ActiveItem.Item);
             }
         }
 

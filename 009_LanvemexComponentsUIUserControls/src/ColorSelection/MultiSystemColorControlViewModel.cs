@@ -268,7 +268,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
 
          // The selected drawing colour is only assigned when one is set and the container accepts
          // it. Otherwise the click does nothing.
-         var selectedColorPair = GlobalStatus.DrawingAttributes.FirstOrDefault(att => att.Key == DrawingAttributeKind.SelectedColor);
+         var selectedColorPair = GlobalStatus.DrawingAttributes.FirstOrDefault(att => att.Key == DrawingAttributeKind.Color);
          if (selectedColorPair.Value != null && multiSystemColorSlot.CanAssign((ITableItemColor) selectedColorPair.Value))
          {
             AssignColor(multiSystemColorSlot, slot, (ITableItemColor) selectedColorPair.Value);

@@ -425,7 +425,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                 }
                 else
                 {
-                    var drawingAttribute = GlobalStatus.DrawingAttributes.FirstOrDefault(att => att.Key == DrawingAttributeKind.ActiveColor);
+                    var drawingAttribute = GlobalStatus.DrawingAttributes.FirstOrDefault(att => att.Key == DrawingAttributeKind.Color);
 
                     // The active color is assigned only when the container accepts it for this
                     // slot.
@@ -435,7 +435,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                     }
                     // The YPI is applied after the color, so it is checked against the slot as
                     // just assigned.
-                    drawingAttribute = GlobalStatus.DrawingAttributes.FirstOrDefault(att => att.Key == DrawingAttributeKind.ActiveYpi);
+                    drawingAttribute = GlobalStatus.DrawingAttributes.FirstOrDefault(att => att.Key == DrawingAttributeKind.Ypi);
                     if (drawingAttribute.Value != null)
                     {
                         var ypiKey = containerItem.GetSlotItem(colorSlot).Key;

@@ -1011,37 +1011,37 @@ namespace Lanvemex.Components.UI.UserControls.KeList
       // it are dropped below.
       DependencyInjectionFactory.GetInstance<IApplicationService>().ViewManagerService?.CloseAllActiveViews(thumbnail.KnittingElementItemViewModel.KnittingElement.StateData);
 
-      if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.SelectedKeForWeaving, out object shapeNeedleData))
+      if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.KnittingElement, out object shapeNeedleData))
       {
         if (shapeNeedleData is IDrawingAttributeKnittingElement needle && needle.KnittingElementHost.Id == thumbnail.KnittingElementItemViewModel.KnittingElement.MetaData.Id)
         {
-          this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.SelectedKeForWeaving);
+          this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.KnittingElement);
         }
       }
 
-      if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.SelectedColorRowColorArrangement, out object colorData))
+      if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CA, out object colorData))
       {
         // Colour arrangement and section attributes are removed whenever they exist, whichever
         // element they refer to.
         if (colorData is IControlDataCA)
         {
-          this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.SelectedColorRowColorArrangement);
+          this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.CA);
         }
       }
 
-      if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.SelectedSection, out object sectionData))
+      if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.MA, out object sectionData))
       {
         if (sectionData is IControlDataMa)
         {
-          this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.SelectedSection);
+          this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.MA);
         }
       }
 
-      if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeArrangement, out object shapeData))
+      if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeAttribute, out object shapeData))
       {
         if (shapeData is IDrawingAttributeShapeNeedleData needle && needle.KnittingElementHost.Id == thumbnail.KnittingElementItemViewModel.KnittingElement.MetaData.Id)
         {
-          this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeArrangement);
+          this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeAttribute);
         }
       }
     }
@@ -1108,10 +1108,10 @@ namespace Lanvemex.Components.UI.UserControls.KeList
         return;
       }
 
-      if (e.Argument == DrawingAttributeKind.ShapeArrangement)
+      if (e.Argument == DrawingAttributeKind.ShapeAttribute)
       {
         // Special case if only the shape needle is selected.
-        if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeArrangement, out object shapeData))
+        if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeAttribute, out object shapeData))
         {
           // A shape arrangement that has no host means only the needle is selected and no element
           // is. The thumbnail selection is cleared to match.
@@ -1121,11 +1121,11 @@ namespace Lanvemex.Components.UI.UserControls.KeList
           }
         }
       }
-      else if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.SelectedKeForWeaving, out IDrawingAttributeKnittingElement needle) ||
-               this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.JacquardEditor, out needle))
+      else if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.KnittingElement, out IDrawingAttributeKnittingElement needle) ||
+               this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Jacquard, out needle))
       {
-        // The weaving attribute is tested first. The JacquardEditor lookup runs only when there is
-        // no weaving attribute.
+        // The KnittingElement attribute is tested first. The Jacquard lookup runs only when there is
+        // no KnittingElement attribute.
         var keData = needle?.KnittingElementHost.GetActiveRegionizedKnittingElement();
 
         if (keData != null)
@@ -1614,14 +1614,14 @@ namespace Lanvemex.Components.UI.UserControls.KeList
         this.isGsModifiedFromThis = true;
 
         // Prevent double call, because this viewmodel did change it
-        if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.SelectedKeForWeaving, out IDrawingAttributeKnittingElement drawingAttributeKnittingElement))
+        if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.KnittingElement, out IDrawingAttributeKnittingElement drawingAttributeKnittingElement))
         {
           if (drawingAttributeKnittingElement.KnittingElementHost.Id == selected.KnittingElementItemViewModel.KnittingElement.MetaData.Id)
           {
             return;
           }
         }
-        else if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.JacquardEditor, out object needle))
+        else if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Jacquard, out object needle))
         {
           if (needle is IDrawingAttributeJacquard jacquard && jacquard.KnittingElementHost.Id == selected.KnittingElementItemViewModel.KnittingElement.MetaData.Id)
           {
@@ -1629,10 +1629,10 @@ namespace Lanvemex.Components.UI.UserControls.KeList
           }
         }
 
-        // Only SelectedKeForWeaving is cleared before the new attribute is added. JacquardEditor,
-        // ShapeArrangement and the other kinds are left in place, and the switch below calls Add
+        // Only KnittingElement is cleared before the new attribute is added. Jacquard,
+        // ShapeAttribute and the other kinds are left in place, and the switch below calls Add
         // for them.
-        this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.SelectedKeForWeaving);
+        this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.KnittingElement);
 
         var elemHost = selected.KnittingElementItemViewModel.KnittingElementHost;
 
@@ -1644,13 +1644,13 @@ namespace Lanvemex.Components.UI.UserControls.KeList
             case KnittingElementTypes.ColorSequence:
               var controlDataCa = DependencyInjectionFactory.GetInstance<IControlDataCARw>();
               controlDataCa.Key = selected.KnittingElementItemViewModel.KnittingElement.MetaData.Key;
-              this.globalStatus.DrawingAttributes.Add(DrawingAttributeKind.SelectedColorRowColorArrangement, controlDataCa);
+              this.globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CA, controlDataCa);
               break;
 
             case KnittingElementTypes.Section:
               var controlDataMa = DependencyInjectionFactory.GetInstance<IControlDataMaRw>();
               controlDataMa.Key = selected.KnittingElementItemViewModel.KnittingElement.MetaData.Key;
-              this.globalStatus.DrawingAttributes.Add(DrawingAttributeKind.SelectedSection, controlDataMa);
+              this.globalStatus.DrawingAttributes.Add(DrawingAttributeKind.MA, controlDataMa);
               break;
 
             case KnittingElementTypes.StitchPattern:
@@ -1660,13 +1660,13 @@ namespace Lanvemex.Components.UI.UserControls.KeList
             case KnittingElementTypes.FrameRight:
               var shapeData = DependencyInjectionFactory.GetInstance<IDrawingAttributeShapeNeedleData>();
 
-              // When Ctrl is held and a ShapeArrangement attribute already exists, that existing
+              // When Ctrl is held and a ShapeAttribute attribute already exists, that existing
               // needle object is reused and modified instead of a fresh one. If the stored object
               // is not an IDrawingAttributeShapeNeedleData, the cast gives null and nothing is
               // added.
               if (Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl))
               {
-                if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeArrangement, out object singleNeedleObject))
+                if (this.globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeAttribute, out object singleNeedleObject))
                 {
                   shapeData = singleNeedleObject as IDrawingAttributeShapeNeedleData;
                 }
@@ -1696,7 +1696,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
                 shapeData.KnittingElementHost.KnittingElement = selected.KnittingElementItemViewModel.KnittingElement;
                 shapeData.KnittingElementHost.CheckAndSetActiveRegionId();
 
-                this.globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeArrangement, shapeData);
+                this.globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, shapeData);
               }
 
               break;
@@ -1718,7 +1718,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
 
               jacquard.KnittingElementHost.KnittingElement = selected.KnittingElementItemViewModel.KnittingElement;
               jacquard.PictureSide = JacquardPictureSide.Left;
-              this.globalStatus.DrawingAttributes.Add(DrawingAttributeKind.JacquardEditor, jacquard);
+              this.globalStatus.DrawingAttributes.Add(DrawingAttributeKind.Jacquard, jacquard);
               break;
 
             default:
@@ -1747,7 +1747,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
               }
 
               drawingAttributeKnittingElement2.RegionizedKnittingElementWithRepetitions = null;
-              this.globalStatus.DrawingAttributes.Add(DrawingAttributeKind.SelectedKeForWeaving, drawingAttributeKnittingElement2);
+              this.globalStatus.DrawingAttributes.Add(DrawingAttributeKind.KnittingElement, drawingAttributeKnittingElement2);
               break;
           }
 
@@ -1759,11 +1759,11 @@ namespace Lanvemex.Components.UI.UserControls.KeList
       else
       {
         // A null selection clears every kind of drawing attribute this view model can set.
-        this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.SelectedKeForWeaving);
-        this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.JacquardEditor);
-        this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeArrangement);
-        this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.SelectedColorRowColorArrangement);
-        this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.SelectedSection);
+        this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.KnittingElement);
+        this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.Jacquard);
+        this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeAttribute);
+        this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.CA);
+        this.globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.MA);
       }
     }
 

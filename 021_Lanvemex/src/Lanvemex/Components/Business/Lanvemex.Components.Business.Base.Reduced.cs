@@ -836,7 +836,7 @@ namespace Lanvemex.Components.Business
 
 	/// <summary>
 	/// The numbers are not in alphabetical order; values are fixed explicitly, so a new member
-	/// needs an unused number (the highest here is 70).
+	/// needs an unused number (the highest here is 72).
 	/// </summary>
 	public enum DrawingAttributeKind
 	{
@@ -934,7 +934,9 @@ namespace Lanvemex.Components.Business
 		Ydi = 54,
 		Ypi = 55,
 
-		YcPreset = 62
+		YcPreset = 62,
+		DeleteControl = 71,
+		DeleteNeedle = 72
 		#endregion
 
 	}

@@ -296,7 +296,7 @@ namespace Lanvemex.Components.Technic
             NeedleActionIds needleActionIds;
             // When no entry exists the out value is the type's default, so NeedleActionIds may be
             // null or empty depending on its type.
-            gs.DrawingAttributes.TryGetValue<NeedleActionIds>(DrawingAttributeKind.NeedleActionIds, out needleActionIds);
+            gs.DrawingAttributes.TryGetValue<NeedleActionIds>(DrawingAttributeKind.NeedleActions, out needleActionIds);
             return needleActionIds;
         }
 
@@ -305,7 +305,7 @@ namespace Lanvemex.Components.Technic
             // Null, not a default mark, signals that no needle range is selected.
             NeedleRangeMark? result = null;
             object value;
-            if (gs.DrawingAttributes.TryGetValue<object>(DrawingAttributeKind.NeedleRangeMark, out value))
+            if (gs.DrawingAttributes.TryGetValue<object>(DrawingAttributeKind.NeedleRangeMarks, out value))
             {
                 // Unboxing cast: if the stored object is not a boxed NeedleRangeMark this throws
                 // InvalidCastException, and a null stored value throws NullReferenceException.
@@ -317,7 +317,7 @@ namespace Lanvemex.Components.Technic
         private static IDrawingAttributeShapeNeedleData GetDrawingAttributeShapeNeedleData(IGlobalStatus gs, out bool isDelete)
         {
             object value;
-            gs.DrawingAttributes.TryGetValue<object>(DrawingAttributeKind.ShapeNeedleData, out value);
+            gs.DrawingAttributes.TryGetValue<object>(DrawingAttributeKind.ShapeAttribute, out value);
             // A value of another type, or no entry at all, gives null here instead of throwing.
             IDrawingAttributeShapeNeedleData drawingAttributeShapeNeedleData = value as IDrawingAttributeShapeNeedleData;
             // The delete flag is tested on the raw stored value, not on the cast result, so a
