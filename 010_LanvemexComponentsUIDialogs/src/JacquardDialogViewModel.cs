@@ -605,7 +605,7 @@ namespace Lanvemex.Components.UI.Dialogs
         private void OnCreateJacquardCommandExecute()
         {
             // Do it!
-            using (new TransactionBlock(TransactionId.DrawJacquard))
+            using (new TransactionBlock(TransactionId.StateData_DrawingJacquard))
             {
                 // Drawing runs inside one transaction so it can be undone as a single step.
                 this.JacquardBusiness.DrawJacquardToWorkingArea(this.CurrentItem.Item, true);

@@ -243,7 +243,7 @@ namespace Lanvemex.Components.UI.Dialogs
             var rowId1 = Key32.Empty;
             var rowId2 = Key32.Empty;
             var transactionHandling = DependencyInjectionFactory.GetInstance<ITransactionManager>();
-            transactionHandling.StartTransaction(TransactionId.CreateNewRegion);
+            transactionHandling.StartTransaction(TransactionId.StateData_CreateRegion);
             transactionHandling.StartTask();
 
             var xColumnOffset = 0;

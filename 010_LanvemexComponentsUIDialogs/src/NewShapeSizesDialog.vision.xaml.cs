@@ -201,7 +201,7 @@ namespace Lanvemex.Components.UI.Dialogs
 		{
 			Mouse.SetCursor(Cursors.Wait);
 			var shaping = DependencyInjectionFactory.GetInstance<IShaping>();
-			TransactionManagerHelper.UseTransaction(TransactionId.CreateNewShapeSize,() =>
+			TransactionManagerHelper.UseTransaction(TransactionId.TMG_TableMeasurement_AddNewShapeSize,() =>
 			{
 				// take existing as first item
 				var firstRefItem = this.Sizes.First(item => item.IsItemAlreadyExists);

@@ -47,7 +47,7 @@ namespace Lanvemex.Components.UI.Dialogs
       private void ReplaceStart()
       {
          var manager = LanvemexServices.GetInstance<ITransactionManager>();
-         manager.StartTransaction(TransactionId.ReplaceStart);
+         manager.StartTransaction(TransactionId.StateData_ReplaceStart);
          manager.StartTask();
 
          var abort = false;

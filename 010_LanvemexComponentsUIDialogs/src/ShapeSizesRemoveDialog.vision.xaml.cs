@@ -169,7 +169,7 @@ namespace Lanvemex.Components.UI.Dialogs
       {
          var business = DependencyInjectionFactory.GetInstance<IShaping>();
          // All removals run in one transaction, so they form a single step.
-         TransactionManagerHelper.UseTransaction(TransactionId.Subtraction_Remove, delegate
+         TransactionManagerHelper.UseTransaction(TransactionId.TMG_TableMeasurement_RemoveShapeSizes, delegate
          {
             // ToList takes a snapshot of the marked items before any removal changes the shape.
             foreach (var size in this.Sizes.Where(itm => itm.DoRemove).ToList())

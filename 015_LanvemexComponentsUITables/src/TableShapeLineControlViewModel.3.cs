@@ -112,7 +112,7 @@ namespace Lanvemex.Components.UI.Tables
 				// Right side whenever the filter has the RightSide flag, even if the left flag is
 				// also set; otherwise left.
 				LineLocation location = this.SideFilter.HasFlag(LineSideFilter.RightSide) ? LineLocation.RightSide : LineLocation.LeftSide;
-				using (new TransactionUnit(TransactionId.InsertMainShapeLine, true))
+				using (new TransactionUnit(TransactionId.Table_ShapeLine_AddMainLine, true))
 				{
 					this.ShapeLinesBusiness.InsertMainLine(shapeElement, itemRef, key, after.Value, location, flag);
 					this.OnlyOneLineSelected.StartBusinessCalculation(TableItemShapeLineViewModelProperties.None);
@@ -127,7 +127,7 @@ namespace Lanvemex.Components.UI.Tables
 			IShapeElement shapeElement2 = base.ShapeElementViewModel.ShapeElement;
 			ITableRefShapeLine tableRefShapeLine = ((ITableDataPresenter)singleShape2).Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 			LineLocation lineLocation = this.SideFilter.HasFlag(LineSideFilter.RightSide) ? LineLocation.RightSide : LineLocation.LeftSide;
-			using (new TransactionUnit(TransactionId.InsertMainShapeLine, true))
+			using (new TransactionUnit(TransactionId.Table_ShapeLine_AddMainLine, true))
 			{
 				this.ShapeLinesBusiness.InsertMainLine(shapeElement2, tableRefShapeLine, key2, true, lineLocation, isMirrored);
 			}
@@ -146,7 +146,7 @@ namespace Lanvemex.Components.UI.Tables
 				IShapeElement shapeElement = this.OnlyOneLineSelected.ItemViewModel.ShapeElementViewModel.ShapeElement;
 				ITableRefShapeLine itemRef = ((ITableDataPresenter)singleShape).Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 				IShapeLines instance = DependencyInjectionFactory.GetInstance<IShapeLines>();
-				using (new TransactionUnit(TransactionId.InsertSubShapeLineLine, true))
+				using (new TransactionUnit(TransactionId.Table_ShapeLine_AddSubLine, true))
 				{
 					instance.InsertSubLine(singleShape, shapeElement, itemRef, key, after, flag);
 					this.OnlyOneLineSelected.StartBusinessCalculation(TableItemShapeLineViewModelProperties.None);

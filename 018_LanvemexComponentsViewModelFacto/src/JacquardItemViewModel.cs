@@ -899,7 +899,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
         public void RemoveJacquard()
         {
-            using (new TransactionUnit(TransactionId.SetJacquardToIntarsia, true))
+            using (new TransactionUnit(TransactionId.StateData_JacquardToIntarsia, true))
             {
                 JacquardViewModel.JacquardBusiness.SetJacquardToIntarsia(Item);
             }

@@ -230,7 +230,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     // Renames use their own transaction id, unlike the other property edits on
                     // this class.
                     TransactionManagerHelper.UseTransaction(
-                        TransactionId.RenameShapeSize,
+                        TransactionId.TMG_ShapeSize_NameChanged,
                         () => this.ShapeSize.Name = value);
                 }
             }

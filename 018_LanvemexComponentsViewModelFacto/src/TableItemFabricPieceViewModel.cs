@@ -70,7 +70,7 @@ namespace Lanvemex.Components.ViewModelFactory
 				// translation is treated as no change.
 				if (Description != value)
 				{
-                    TransactionManagerHelper.UseTransaction(TransactionId.Rename, () => DataItem.Description = value );
+                    TransactionManagerHelper.UseTransaction(TransactionId.TMG_FabricPiece_Rename, () => DataItem.Description = value );
 				}
 			}
 		}
@@ -200,7 +200,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 {
                     // This change is recorded under the Renamefabricpiece transaction id, unlike
                     // the other layout settings, which use ModifyEntityInPattern.
-                    TransactionManagerHelper.UseTransaction( TransactionId.Renamefabricpiece, () =>  DataItem.IsShowAndUseShape = value);
+                    TransactionManagerHelper.UseTransaction( TransactionId.TMG_FabricPiece_Rename, () =>  DataItem.IsShowAndUseShape = value);
                 }   
             }
 		}

@@ -162,7 +162,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
 
          // Both tables are written inside a single transaction, so one undo step removes the
          // colour and its multi-system entry together.
-         transactionManager.StartTransaction(TransactionId.CreateNewMultiSystemColor);
+         transactionManager.StartTransaction(TransactionId.Table_MultiSystemColor_ItemAdd);
          transactionManager.StartTask();
 
          ColorTable.Set(colorItem);
@@ -182,7 +182,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
       {
          var multiSystemColorTable = TableData.TableOf<ITableMultiSystemColor>(TableKind.MultiSystemColor);
          var transactionManager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
-         transactionManager.StartTransaction(TransactionId.DeleteMultiSystemColor);
+         transactionManager.StartTransaction(TransactionId.Table_MultiSystemColor_ItemRemoved);
          transactionManager.StartTask();
 
          // The multi-system entry is removed before the colour entry, inside one transaction.
@@ -209,7 +209,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
          var unusedColors = ColorTable.Where(itm => !itm.IsUsed && itm.Key.GetTableColorType() == TableColorTypes.MultiSystemColor);
          var transactionManager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
 
-         transactionManager.StartTransaction(TransactionId.DeleteUnusedMultiSystemColors);
+         transactionManager.StartTransaction(TransactionId.Table_MultiSystemColor_UnusedItemsRemoved);
          transactionManager.StartTask();
 
          foreach (var multiSystemColor in unusedColors)

@@ -294,7 +294,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             color.Key = color.Key.GetNextFreePlatingColorKey(this.ColorTable);
             platingColor.Key = color.Key;
             var transman = DependencyInjectionFactory.GetInstance<ITransactionManager>();
-            transman.StartTransaction(TransactionId.NewPlatingColor);
+            transman.StartTransaction(TransactionId.Table_PlatingColor_ItemAdd);
             transman.StartTask();
             this.ColorTable.Set(color);
             this.PlatingColorTable.Set(platingColor);
@@ -321,7 +321,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
         {
             var transMan = DependencyInjectionFactory.GetInstance<ITransactionManager>();
 
-            transMan.StartTransaction(TransactionId.DeletePlatingColor);
+            transMan.StartTransaction(TransactionId.Table_PlatingColor_ItemRemoved);
             transMan.StartTask();
             // Nothing is removed without an active item, but the empty transaction is still opened
             // and closed.
@@ -350,7 +350,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             var colorsToDelete = this.ColorTable.Where(itm => itm.IsUsed == false &&
                                                               itm.Key.GetTableColorType() == TableColorTypes.PlatingColor);
             var transMan = DependencyInjectionFactory.GetInstance<ITransactionManager>();
-            transMan.StartTransaction(TransactionId.DeleteUnusedPlatingColor);
+            transMan.StartTransaction(TransactionId.Table_PlatingColor_DeleteUnusedItem);
             transMan.StartTask();
             foreach (var item in colorsToDelete)
             {

@@ -317,7 +317,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             if (MainItem != null && color != null 
                 && MainItem.GetYcColor(slot).Key != color.Key.Key)
             {
-                using (new TransactionUnit(TransactionId.AssignPlatingColor, true))
+                using (new TransactionUnit(TransactionId.Table_PlatingColor_AssignColor, true))
                 {
                     var assignment = Lanvemex.DependencyInjectionFactory.GetInstance<Lanvemex.Components.Business.IColorAssignment>();
                     // An empty key is written to the plating item directly before the assignment

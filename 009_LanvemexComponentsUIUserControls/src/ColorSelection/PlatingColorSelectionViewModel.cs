@@ -350,7 +350,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
 
             // Both rows are written inside one transaction, so a single undo removes the colour
             // row and the plating row together.
-            transactionMgr.StartTransaction(TransactionId.CreatePlatingColor);
+            transactionMgr.StartTransaction(TransactionId.Table_PlatingColor_ItemAdd);
             transactionMgr.StartTask();
             // The colour row is written before the plating row. If adding the plating row raises
             // an Add on PlatingColorViewModel.Items, the handler below looks up the colour item by
@@ -367,7 +367,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
         private void OnDeletePlaitingColorCommandExecute(IList platingColors)
         {
             var transactionMgr = DependencyInjectionFactory.GetInstance<ITransactionManager>();
-            transactionMgr.StartTransaction(TransactionId.DeletePlatingColor);
+            transactionMgr.StartTransaction(TransactionId.Table_PlatingColor_ItemRemoved);
             transactionMgr.StartTask();
 
             // Only container rows from the selection are handled; other objects in the list are
@@ -414,7 +414,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             var transactionMgr = DependencyInjectionFactory.GetInstance<ITransactionManager>();
             // All removals share one transaction, so one undo restores every deleted unused
             // colour.
-            transactionMgr.StartTransaction(TransactionId.DeleteUnusedPlatingColors);
+            transactionMgr.StartTransaction(TransactionId.Table_PlatingColor_DeleteUnusedItem);
             transactionMgr.StartTask();
 
             foreach (var color in unusedColors)

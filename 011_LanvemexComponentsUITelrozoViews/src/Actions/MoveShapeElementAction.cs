@@ -34,7 +34,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Actions
         {
             if (DrawingVisual.SingleShapePartViewModel is OptionalShapeElementViewModel optionalShapeElementViewModel)
             {
-                using (new TransactionUnit(TransactionId.MoveShapeElement, true))
+                using (new TransactionUnit(TransactionId.SingleShape_MoveShapeElement, true))
                 {
                     // The Y axis is inverted when the value is passed to the business layer, and
                     // the move runs inside one transaction.

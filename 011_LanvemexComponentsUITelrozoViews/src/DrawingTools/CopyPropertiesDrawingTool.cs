@@ -140,7 +140,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 			}
 
 			// One transaction per copy makes each target one undoable step.
-			using (new TransactionUnit(TransactionId.CopyLineProperties, true))
+			using (new TransactionUnit(TransactionId.Table_ShapeLine_TelrozoCopyProperties, true))
 			{
 				TelrozoViewViewModelBase.Shaping.SingleShapeBusiness.CopyPointPropertiesTo(sourceTableItemGradingPointViewModel, targetTableItemGradingPointViewModel, singleShapePartViewModel.TelrozoSingleShapeViewModel.SingleShapeViewModel);
 			}
@@ -172,7 +172,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 				return;
 			}
 
-			using (new TransactionUnit(TransactionId.CopyLineProperties, true))
+			using (new TransactionUnit(TransactionId.Table_ShapeLine_TelrozoCopyProperties, true))
 			{
 				TelrozoViewViewModelBase.Shaping.SingleShapeBusiness.CopyPointPropertiesTo(sourceTableItemGradingPointViewModel, targetTableItemGradingPointViewModel, clickedViewModel.TelrozoSingleShapeViewModel.SingleShapeViewModel);
 			}

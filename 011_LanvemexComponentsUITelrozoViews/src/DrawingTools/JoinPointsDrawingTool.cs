@@ -99,7 +99,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 
     private void EndAction(ITelrozoGradingPoint clickedGradingPoint)
     {
-      using (new TransactionUnit(TransactionId.JoinPoints, true))
+      using (new TransactionUnit(TransactionId.GradingPoint_JoinGradingPoints, true))
       {
         DependencyInjectionFactory.GetInstance<IShaping>().GradingPointBusiness.JoinGradingPoints(StartGradingPoint.TableItemGradingPointViewModel, clickedGradingPoint.TableItemGradingPointViewModel, isHorizontal, true);
       }

@@ -92,7 +92,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
             }
 
             // start of transaction
-            using (new TransactionUnit(TransactionId.NewKnittingRange, true))
+            using (new TransactionUnit(TransactionId.TMG_SingleShape_AddKnittingRange, true))
             {
                 var knittingRangePlacementDataViewModel = targetViewModel.Shaping.KnittingRangePlacementBusiness.CreateKnittingRangePlacementPresenter(singleShapePositionInfoBaseViewModel, tryFindTableItemKnittingRangeViewModel, false);
                 // Creation may yield null. The last added id is then left unchanged.

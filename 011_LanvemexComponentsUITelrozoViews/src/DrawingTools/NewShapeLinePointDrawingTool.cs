@@ -80,7 +80,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
                 uiPosition.Y = 0;
             }
 
-            using (new TransactionUnit(TransactionId.ShapingTelrozoPanelInsertNewGradingPoint))
+            using (new TransactionUnit(TransactionId.TMG_SingleShape_NewShapeLinePoint))
             {
                 // Add the New Grading Point
                 DependencyInjectionFactory.GetInstance<IShaping>().

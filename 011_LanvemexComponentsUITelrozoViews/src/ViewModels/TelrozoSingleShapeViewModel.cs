@@ -1604,7 +1604,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 
         private void RemoveSymmetryForAllMarkPoints_Executed()
         {
-            using (new TransactionUnit(TransactionId.GradingPoint_RemoveSymmetryFromAllMarkPoints))
+            using (new TransactionUnit(TransactionId.TMG_SingleShape_RemoveSymmetryFromAllShapeMarkPoints))
             {
                 Shaping.FabricPieceBusiness.ResetGradingPointsSymmetry(SingleShapeViewModel.FabricPieceViewModel, true);
             }
@@ -1622,7 +1622,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 
         private void RemoveSymmetryForAllShapeLinePoints_Executed()
         {
-            using (new TransactionUnit(TransactionId.GradingPoint_RemoveSymmetryFromAllGradingPoints))
+            using (new TransactionUnit(TransactionId.TMG_SingleShape_RemoveSymmetryFromAllShapeLinePoints))
             {
                 Shaping.FabricPieceBusiness.ResetGradingPointsSymmetry(SingleShapeViewModel.FabricPieceViewModel, false);
             }
@@ -1640,7 +1640,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 
         private void RestoreSymmetryOfAllMarkPointsFromLeftToRight_Executed()
         {
-            using (new TransactionUnit(TransactionId.GradingPoint_RestoreSymmetryFromLeftToRightFromAllMakPoints))
+            using (new TransactionUnit(TransactionId.TMG_SingleShape_RestoreSymmetryOfAllShapeMarkPoints))
             {
                 Shaping.FabricPieceBusiness.SetMarkPointsSymmetry(SingleShapeViewModel.FabricPieceViewModel, true);
             }
@@ -1658,7 +1658,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 
         private void RestoreSymmetryOfAllMarkPointsFromRightToLeft_Executed()
         {
-            using (new TransactionUnit(TransactionId.GradingPoint_RestoreSymmetryFromLeftToRightFromAllMakPoints))
+            using (new TransactionUnit(TransactionId.TMG_SingleShape_RestoreSymmetryOfAllShapeMarkPoints))
             {
                 Shaping.FabricPieceBusiness.SetMarkPointsSymmetry(SingleShapeViewModel.FabricPieceViewModel, false);
             }
@@ -1676,7 +1676,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 
         private void RestoreSymmetryOfAllShapeLinePointsFromLeftToRight_Executed()
         {
-            using (new TransactionUnit(TransactionId.GradingPoint_RestoreSymmetryFromLeftToRightFromAllGradingPoints))
+            using (new TransactionUnit(TransactionId.TMG_SingleShape_RestoreSymmetryOfAllShapeLinePoints))
             {
                 Shaping.FabricPieceBusiness.SetShapePointsSymmetry(SingleShapeViewModel.FabricPieceViewModel, true);
             }
@@ -1694,7 +1694,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 
         private void RestoreSymmetryOfAllShapeLinePointsFromRightToLeft_Executed()
         {
-            using (new TransactionUnit(TransactionId.GradingPoint_RestoreSymmetryFromLeftToRightFromAllGradingPoints))
+            using (new TransactionUnit(TransactionId.TMG_SingleShape_RestoreSymmetryOfAllShapeLinePoints))
             {
                 Shaping.FabricPieceBusiness.SetShapePointsSymmetry(SingleShapeViewModel.FabricPieceViewModel, false);
             }

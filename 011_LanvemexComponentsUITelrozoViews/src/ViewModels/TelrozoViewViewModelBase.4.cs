@@ -519,7 +519,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
         {
             // The new piece is placed at the last mouse action position, and its creation is one
             // undoable step.
-            using (new TransactionUnit(TransactionId.CreateFabricPiece, true))
+            using (new TransactionUnit(TransactionId.TMG_FabricPiece_AddNew, true))
             {
                 Shaping.FabricPieceBusiness.AddNewFabricPiece(ShapeDataViewModel, true, DrawingToolsController.MouseButtonActionPositionInCm.ToPosition());
             }
@@ -527,10 +527,10 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 
         private void DuplicateFabricPieceCommand_Executed()
         {
-            // Each selected piece is duplicated, and all the copies form one DuplicateShape
+            // Each selected piece is duplicated, and all the copies form one TMG_FabricPiece_Duplicate
             // transaction. With an empty selection, the transaction contains nothing.
             List<TelrozoFabricPieceViewModel> singleShapeViewModels = MixedItems.OfType<TelrozoFabricPieceViewModel>().Where(c => c.IsSelected).ToList();
-            using (new TransactionUnit(TransactionId.DuplicateShape, true))
+            using (new TransactionUnit(TransactionId.TMG_FabricPiece_Duplicate, true))
             {
                 singleShapeViewModels.ForEach(fabricPieceViewModel => Shaping.FabricPieceBusiness.Duplicate(fabricPieceViewModel.TableItemFabricPieceViewModel));
             }
@@ -538,7 +538,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 
         private void DeleteFabricPieceCommand_Executed()
         {
-            using (new TransactionUnit(TransactionId.DeleteShape, true))
+            using (new TransactionUnit(TransactionId.TMG_FabricPiece_Delete, true))
             {
                 // More than one View may have the same element.
                 // This is why the function resides in the baseclass even though it doesn't do a lot.
@@ -705,7 +705,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 
         private void MirrorFabricPieceCommand_Executed()
         {
-            using (new TransactionUnit(TransactionId.Mirror, true))
+            using (new TransactionUnit(TransactionId.TMG_FabricPiece_Mirror, true))
             {
                 // The selection is copied before mirroring, because mirroring may change the items
                 // that MixedItems yields.
@@ -740,7 +740,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
         /// </summary>
         private void DivideFabricPieceCommand_Executed()
         {
-            using (new TransactionUnit(TransactionId.DivideShape, true))
+            using (new TransactionUnit(TransactionId.TMG_FabricPiece_CopyAndDivide, true))
             {
                 // All selected pieces are divided within one DivideShape transaction, so a single
                 // undo restores every piece.

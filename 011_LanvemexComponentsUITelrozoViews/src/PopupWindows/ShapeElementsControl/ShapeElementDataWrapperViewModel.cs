@@ -104,7 +104,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.ShapeElementsC
         private void OnRemoveShapeElement_Executed()
         {
             // The removal runs inside a transaction so it is recorded as one undoable step.
-            using (new TransactionUnit(TransactionId.RemoveShapeElement))
+            using (new TransactionUnit(TransactionId.SingleShape_RemoveShapeElement))
             {
                 this.TelrozoViewViewViewModelBase.Shaping.FabricPieceBusiness.RemoveShapeElement(this.ShapeElementDataViewModel);
             }
@@ -114,7 +114,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.ShapeElementsC
         {
             // The transaction is opened before the null check, so an absent Shaping still opens
             // and disposes an empty unit.
-            using (new TransactionUnit(TransactionId.MirrorShapeElement))
+            using (new TransactionUnit(TransactionId.SingleShape_MirrorShapeElementVertical))
             {
                 IShaping shaping = this.TelrozoViewViewViewModelBase.Shaping;
                 if (shaping == null)
@@ -127,7 +127,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.ShapeElementsC
 
         private void OnMirrorShapeElementHorizontal_Executed()
         {
-            using (new TransactionUnit(TransactionId.MirrorShapeElement))
+            using (new TransactionUnit(TransactionId.SingleShape_MirrorShapeElementHorizontal))
             {
                 IShaping shaping = this.TelrozoViewViewViewModelBase.Shaping;
                 if (shaping == null)
@@ -140,7 +140,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.ShapeElementsC
 
         private void OnDuplicateShapeElement_Executed()
         {
-            using (new TransactionUnit(TransactionId.DuplicateShapeElement))
+            using (new TransactionUnit(TransactionId.SingleShape_DuplicateShapeElement))
             {
                 IShaping shaping = this.TelrozoViewViewViewModelBase.Shaping;
 

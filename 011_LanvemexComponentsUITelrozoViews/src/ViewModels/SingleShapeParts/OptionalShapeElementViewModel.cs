@@ -89,7 +89,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
 
         private void DuplicateShapeElement_Executed()
         {
-            using (new TransactionUnit(TransactionId.DuplicateShapeElement))
+            using (new TransactionUnit(TransactionId.SingleShape_DuplicateShapeElement))
             {
                 // A zero offset places the duplicate exactly on top of the original.
                 var offset = new Position<double>(0, 0);
@@ -188,7 +188,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
 
         private void RemoveShapeElement_Executed()
         {
-            using (new TransactionUnit(TransactionId.RemoveShapeElement))
+            using (new TransactionUnit(TransactionId.SingleShape_RemoveShapeElement))
             {
                 TelrozoSingleShapeViewModel.Shaping.FabricPieceBusiness.RemoveShapeElement(ShapeElementViewModel);
             }

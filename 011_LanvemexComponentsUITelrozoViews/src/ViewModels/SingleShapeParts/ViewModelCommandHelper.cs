@@ -54,7 +54,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
             // the shape of the first one.
             singleShapePartViewModels.First().TelrozoSingleShapeViewModel.TelrozoViewViewModelBase.ClearSingleShapePartSelection();
 
-            using (new TransactionUnit(TransactionId.RemoveSingleShapePart, true))
+            using (new TransactionUnit(TransactionId.TMG_SingleShape_DeleteSingleShapeParts, true))
             {
                 // ConcreteDimensioning
                 var gradingDimensionViewModels = selectedSingleShapePartViewModels.OfType<GradingDimensionViewModel>().ToList();

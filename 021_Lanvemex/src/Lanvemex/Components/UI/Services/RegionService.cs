@@ -25,7 +25,7 @@ namespace Lanvemex.Components.UI.Services {
       /// technique is never inverted here.
       /// </summary>
       public void ChangeKnittingTechnologyTo(IPatternData patternData, IDesignRegionData regionData, KnittingTechnology knittingTechnology) {
-         using (new UndoRedoManager().OpenTransaction(TransactionId.RegionChangeKnittingTechnologyTo)) {
+         using (new UndoRedoManager().OpenTransaction(TransactionId.StateData_ChangeKnittingTechnologyOfRegion)) {
             var technic = DependencyInjectionFactory.GetInstance<ITechnic1x1>();
             technic.SetPattern(patternData);
             technic.InvertTechnic = false;
@@ -101,7 +101,7 @@ namespace Lanvemex.Components.UI.Services {
          }
       }
       public void DuplicateRegion(IPatternData patternData, IDesignRegionData regionData) {
-         using (new UndoRedoManager().OpenTransaction(TransactionId.RegionDuplicate)) {
+         using (new UndoRedoManager().OpenTransaction(TransactionId.StateData_DuplicateRegion)) {
             // The copy is found as the region whose AlternativRegionId is the source's id; without
             // one, nothing is copied.
             var newRegion = patternData.DesignRegions().FirstOrDefault(a => a.AlternativRegionId == regionData.DesignRegionId);
@@ -201,7 +201,7 @@ namespace Lanvemex.Components.UI.Services {
          if (regionData.TechnicState != null) {
             thumbnailWindow.ClearPreview(regionData.TechnicState);
          }
-         using (new UndoRedoManager().OpenTransaction(TransactionId.RegionRemove)) {
+         using (new UndoRedoManager().OpenTransaction(TransactionId.StateData_RemoveRegion)) {
             // Runs inside the same transaction as the order and region removal, so undo restores
             // the reference tables together with the region.
             InvalidateTableRefReferencesTo(patternData, regionData);

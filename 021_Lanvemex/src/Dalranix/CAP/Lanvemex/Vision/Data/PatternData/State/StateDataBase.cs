@@ -173,7 +173,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
             // one.
             if (withTransactionHandling)
             {
-                bool m_tmResult = tm.StartTransaction(TransactionId.ClearSelection);
+                bool m_tmResult = tm.StartTransaction(TransactionId.StateData_ClearSelection);
                 tm.AddTransactionData(null);
             }
 
@@ -196,7 +196,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         public void SelectAll()
         {
             ITransactionManager tm = TransactionManager.Instance;
-            bool m_tmResult = tm.StartTransaction(TransactionId.SelectAll);
+            bool m_tmResult = tm.StartTransaction(TransactionId.StateData_SelectAll);
             tm.AddTransactionData(null);
 
             foreach (StateDataRowDataBase row in this.ctm)
@@ -210,7 +210,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         public void InvertSelection()
         {
             ITransactionManager tm = TransactionManager.Instance;
-            bool m_tmResult = tm.StartTransaction(TransactionId.InvertSelection);
+            bool m_tmResult = tm.StartTransaction(TransactionId.StateData_InvertSelection);
             tm.AddTransactionData(null);
 
             foreach (StateDataRowDataBase row in this.ctm)
