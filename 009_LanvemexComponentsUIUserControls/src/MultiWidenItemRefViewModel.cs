@@ -156,7 +156,7 @@ namespace Lanvemex.Components.UI.UserControls
                 case MultiStepWideningItemRefProperties.Distance:
                     this.OnPropertyChanged(() => this.Distance);
                     break;
-                case MultiStepWideningItemRefProperties.OverlapWidth:
+                case MultiStepWideningItemRefProperties.ShapeOverlapWidthWidening:
                     this.OnPropertyChanged(() => this.ShapeOverlapWidthWideningViewModel);
                     break;
                 // DisplayIndex is derived from Index, so both are refreshed: Index 0 shows as 1.

@@ -211,7 +211,7 @@ namespace Lanvemex.Components.UI.UserControls
                             // The unit is switched first, so MaximumValueDeviation and
                             // MinimumValueDeviation below already return the limits for the new
                             // unit.
-                            this.GradingPropertiesDataViewModel.UserInputUnit = value ? ShapeInputUnit.Cm : ShapeInputUnit.Inch;
+                            this.GradingPropertiesDataViewModel.UserInputUnit = value ? ShapeInputUnit.cm : ShapeInputUnit.inch;
                             // Deviations are rescaled only in Cm monitoring. Percent values do not
                             // depend on the unit.
                             if (this.GradingPropertiesDataViewModel.DeviationMeasuringUnitMonitoring == DeviationMeasuringUnitMonitoring.Cm)

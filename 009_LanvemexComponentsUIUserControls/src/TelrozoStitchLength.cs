@@ -57,7 +57,7 @@ namespace Lanvemex.Components.UI.UserControls
         sb.Append(" [");
         // StitchDensityTo is shown as it is in centimeter mode and divided by 2.54 otherwise, e.g.
         // 10 gives 10 cm or 3.94 inch.
-        if (this.GradingPropertiesData.UserInputUnit == ShapeInputUnit.Centimeters)
+        if (this.GradingPropertiesData.UserInputUnit == ShapeInputUnit.cm)
         {
           sb.Append(Math.Round(this.GradingPropertiesData.StitchDensityTo, 1) + " ");
           sb.Append(this.Translation["OptionsDlgGradingControl_RadioButton_Cm"] + "]");

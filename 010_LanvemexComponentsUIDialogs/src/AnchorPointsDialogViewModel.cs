@@ -262,7 +262,7 @@ namespace Lanvemex.Components.UI.Dialogs
                     {
                         case ShapeInputType.Manual:
                             title += " (";
-                            title += this.SingleShape.ShapeInputUnit == ShapeInputUnit.Metric
+                            title += this.SingleShape.ShapeInputUnit == ShapeInputUnit.cm
                                 ? TranslationManager.Translation["CMDialogAnchorOffsetUnit"].ToString()
                                 : TranslationManager.Translation["InchDialogAnchorOffsetUnit"].ToString();
                             title += ")";

@@ -173,7 +173,7 @@ namespace Lanvemex.Components.UI.Dialogs
         // raises UserInputUnit, and that refreshes every unit-dependent property.
         GradingPropertiesDataViewModel.UserInputUnit = value
                                                          ? ShapeInputUnit.Millimeter
-                                                         : ShapeInputUnit.Inch;
+                                                         : ShapeInputUnit.inch;
 
         // Point deviations do not depend on length units, so only millimetre deviations are
         // converted.

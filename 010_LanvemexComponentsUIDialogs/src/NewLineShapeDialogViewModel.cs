@@ -39,8 +39,8 @@ namespace Lanvemex.Components.UI.Dialogs
       // This default is set before loading, so stored settings replace it.
       SelectedInputType = ShapeInputType.StitchDensity;
 
-      unitTypes.Add(new ObjectToText<ShapeInputUnit>(Translation["InputFormatCMDiaNewBoxItem"].ToString(), ShapeInputUnit.Centimeter));
-      unitTypes.Add(new ObjectToText<ShapeInputUnit>(Translation["InputFormatInchDiaNewBoxItem"].ToString(), ShapeInputUnit.Inch));
+      unitTypes.Add(new ObjectToText<ShapeInputUnit>(Translation["InputFormatCMDiaNewBoxItem"].ToString(), ShapeInputUnit.cm));
+      unitTypes.Add(new ObjectToText<ShapeInputUnit>(Translation["InputFormatInchDiaNewBoxItem"].ToString(), ShapeInputUnit.inch));
 
       Comment = string.Empty;
 		  // In the designer, ShapeData stays null and no stored settings are read.
@@ -368,7 +368,7 @@ namespace Lanvemex.Components.UI.Dialogs
     {
       get
       {
-        if (SelectedUnit == ShapeInputUnit.Centimeter)
+        if (SelectedUnit == ShapeInputUnit.cm)
         {
           return Translation["StitchDensityInputFormatDiaNewBox"].ToString() + " " + Translation["StitchDensityUnitCMDiaNewBox"].ToString();
         }
@@ -450,7 +450,7 @@ namespace Lanvemex.Components.UI.Dialogs
           case "SelectedUnit":
             // Both "cm" and the enum name "Centimeter" are read as centimeters; any other value,
             // including a malformed one, becomes inch.
-            SelectedUnit = keyValue[1] == "cm" || keyValue[1] == ShapeInputUnit.Centimeter.ToString() ? ShapeInputUnit.Centimeter : ShapeInputUnit.Inch;
+            SelectedUnit = keyValue[1] == "cm" || keyValue[1] == ShapeInputUnit.cm.ToString() ? ShapeInputUnit.cm : ShapeInputUnit.inch;
             break;
           // Setting this flag writes steppingLogic directly, so whichever of "IsFirstWiden" and
           // "SteppingLogic" comes later decides the result. Save writes "SteppingLogic" last, so
@@ -524,7 +524,7 @@ namespace Lanvemex.Components.UI.Dialogs
       singleShape.SteppingLogic = steppingLogic;
       // The reference length for the stitch density is 10 for centimeters and 4 for inches. Stitch
       // density values are then read as stitches per that length.
-      if (SelectedUnit == ShapeInputUnit.Centimeter)
+      if (SelectedUnit == ShapeInputUnit.cm)
       {
         singleShape.StitchDensityTo = 10;
       }

@@ -281,7 +281,7 @@ namespace Lanvemex.Components.UI.Tables
 			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
 			{
 				ShapeInputType = ShapeInputType.Cm,
-				ShapeInputUnit = ShapeInputUnit.Cm,
+				ShapeInputUnit = ShapeInputUnit.cm,
 				Binding = Property.NameOf(() => dummyItem.LineSizeYInCm),
 				DecimalPlaces = 1,
 				MinValue = ValueRanges.Table_ShapeLine_CoordinateY_MinValue,
@@ -310,7 +310,7 @@ namespace Lanvemex.Components.UI.Tables
 			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
 			{
 				ShapeInputType = ShapeInputType.Cm,
-				ShapeInputUnit = ShapeInputUnit.Cm,
+				ShapeInputUnit = ShapeInputUnit.cm,
 				Binding = Property.NameOf(() => dummyItem.LineSizeXInCm),
 				DecimalPlaces = 1,
 				MinValue = ValueRanges.Table_ShapeLine_CoordinateX_MinValue,
@@ -343,7 +343,7 @@ namespace Lanvemex.Components.UI.Tables
 			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
 			{
 				ShapeInputType = ShapeInputType.Cm,
-				ShapeInputUnit = ShapeInputUnit.Inch,
+				ShapeInputUnit = ShapeInputUnit.inch,
 				Binding = Property.NameOf(() => dummyItem.LineSizeYInInch),
 				DecimalPlaces = 2,
 				MinValue = ValueRanges.Table_ShapeLine_CoordinateY_MinValue,
@@ -372,7 +372,7 @@ namespace Lanvemex.Components.UI.Tables
 			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
 			{
 				ShapeInputType = ShapeInputType.Cm,
-				ShapeInputUnit = ShapeInputUnit.Inch,
+				ShapeInputUnit = ShapeInputUnit.inch,
 				Binding = Property.NameOf(() => dummyItem.LineSizeXInInch),
 				DecimalPlaces = 2,
 				MinValue = ValueRanges.Table_ShapeLine_CoordinateX_MinValue,

@@ -195,21 +195,20 @@ namespace Lanvemex.Components.ViewModelFactory
             string prefix = string.Empty;
             switch (this.Data.CheckAreaYcOffsetKind)
             {
-                case IControlDataEnums.CheckAreaYcOffsetKind.NoMove:
+                case IControlDataEnums.CheckAreaYcOffsetKind.NoMoveYc:
                     prefix = "SymbolView_MenuItem_CdCheckAreaYcOffsetNoMoveYc";
                     break;
-                case IControlDataEnums.CheckAreaYcOffsetKind.KnitOverFloatingYc:
+                case IControlDataEnums.CheckAreaYcOffsetKind.KnitOverFloatYcOffset:
                     prefix = "SymbolView_MenuItem_CdCheckAreaYcOffsetKnitOverFloatYcOffset";
                     break;
-                case IControlDataEnums.CheckAreaYcOffsetKind.KnitOverMoveYcForward:
-                    // The key names here differ from the kind names ("Back" against "Forward");
-                    // these keys must stay in step with the translation resources.
+                case IControlDataEnums.CheckAreaYcOffsetKind.KnitOverYcBack:
+                    // These keys must stay in step with the translation resources.
                     prefix = "SymbolView_MenuItem_CdCheckAreaYcOffsetKnitOverYcBack";
                     break;
-                case IControlDataEnums.CheckAreaYcOffsetKind.TransferFloatingYc:
+                case IControlDataEnums.CheckAreaYcOffsetKind.TransferFloatingYcOffset:
                     prefix = "SymbolView_MenuItem_CdCheckAreaYcOffsetTransferFloatingYcOffset";
                     break;
-                case IControlDataEnums.CheckAreaYcOffsetKind.TransferMoveYcForward:
+                case IControlDataEnums.CheckAreaYcOffsetKind.TransferFloatingYcBack:
                     prefix = "SymbolView_MenuItem_CdCheckAreaYcOffsetTransferFloatingYcBack";
                     break;
             }
@@ -231,19 +230,19 @@ namespace Lanvemex.Components.ViewModelFactory
             // At present every kind maps to the same icon resource.
             switch (checkAreaYcOffsetKind)
             {
-                case IControlDataEnums.CheckAreaYcOffsetKind.NoMove:
+                case IControlDataEnums.CheckAreaYcOffsetKind.NoMoveYc:
                     this.indicatorIconResource = "Dummy16";
                     break;
-                case IControlDataEnums.CheckAreaYcOffsetKind.KnitOverFloatingYc:
+                case IControlDataEnums.CheckAreaYcOffsetKind.KnitOverFloatYcOffset:
                     this.indicatorIconResource = "Dummy16";
                     break;
-                case IControlDataEnums.CheckAreaYcOffsetKind.KnitOverMoveYcForward:
+                case IControlDataEnums.CheckAreaYcOffsetKind.KnitOverYcBack:
                     this.indicatorIconResource = "Dummy16";
                     break;
-                case IControlDataEnums.CheckAreaYcOffsetKind.TransferFloatingYc:
+                case IControlDataEnums.CheckAreaYcOffsetKind.TransferFloatingYcOffset:
                     this.indicatorIconResource = "Dummy16";
                     break;
-                case IControlDataEnums.CheckAreaYcOffsetKind.TransferMoveYcForward:
+                case IControlDataEnums.CheckAreaYcOffsetKind.TransferFloatingYcBack:
                     this.indicatorIconResource = "Dummy16";
                     break;
             }

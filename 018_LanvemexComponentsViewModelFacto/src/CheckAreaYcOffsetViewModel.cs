@@ -29,9 +29,9 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             foreach (IControlDataEnums.CheckAreaYcOffsetKind item in Enum.GetValues(typeof(IControlDataEnums.CheckAreaYcOffsetKind)))
             {
-                // NoMove starts at 0 offset needles and every other kind at 1. For example,
-                // TransferFloatingYc yields an entry with offset 1.
-                var checkAreaYcOffsetData = new CheckAreaYcOffsetData(item, (byte)(item.Equals(IControlDataEnums.CheckAreaYcOffsetKind.NoMove) ? 0 : 1));
+                // NoMoveYc starts at 0 offset needles and every other kind at 1. For example,
+                // TransferFloatingYcOffset yields an entry with offset 1.
+                var checkAreaYcOffsetData = new CheckAreaYcOffsetData(item, (byte)(item.Equals(IControlDataEnums.CheckAreaYcOffsetKind.NoMoveYc) ? 0 : 1));
                 var controlData = DependencyInjectionFactory.GetInstance<IControlDataCheckAreaYcOffsetRw>();
                 // The template control data holds exactly this one entry.
                 controlData.Add(checkAreaYcOffsetData);

@@ -134,7 +134,7 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 // This is derived from UserInputUnit and has no event of its own; it is raised
                 // together with UserInputUnit in the change handler.
-                return UserInputUnit == ShapeInputUnit.Centimeter;
+                return UserInputUnit == ShapeInputUnit.cm;
             }
         }
 

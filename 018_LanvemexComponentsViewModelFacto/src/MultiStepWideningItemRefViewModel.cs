@@ -149,7 +149,7 @@ namespace Lanvemex.Components.ViewModelFactory
           OnPropertyChanged(() => Distance);
           break;
 
-        case MultiStepWideningItemRefProperties.OverlapWidth:
+        case MultiStepWideningItemRefProperties.ShapeOverlapWidthWidening:
           OnPropertyChanged(() => ShapeOverlapWidthWidening);
           break;
 

@@ -30,10 +30,10 @@ namespace Lanvemex.Components.ViewModelFactory
             string key = string.Empty;
             switch (Value)
             {
-                case ShapeInputUnit.CM:
+                case ShapeInputUnit.cm:
                     key = "InputFormatCMDiaNewBoxItem";
                     break;
-                case ShapeInputUnit.Inch:
+                case ShapeInputUnit.inch:
                     key = "InputFormatInchDiaNewBoxItem";
                     break;
             }
@@ -48,7 +48,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // Neither branch sets anything, so unit items carry no icon or indicator text.
             switch (this.Value)
             {
-                case ShapeInputUnit.CM:
+                case ShapeInputUnit.cm:
                     break;
                 default:
                     break;

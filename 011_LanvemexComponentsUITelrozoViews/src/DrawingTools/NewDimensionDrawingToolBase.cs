@@ -155,7 +155,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 
             // Distances are kept in cm and divided by 2.54 for other units; 5.08 cm gives 2.
             if (dimensionViewModel.TelrozoSingleShapeViewModel.SingleShapeViewModel.ShapeInputUnit !=
-                ShapeInputUnit.CM)
+                ShapeInputUnit.cm)
             {
                 distance = distance.Divide(2.54);
             }

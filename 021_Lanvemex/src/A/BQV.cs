@@ -482,7 +482,7 @@ namespace A
 						}
 						else if (value == HUJ.J(73984))
 						{
-							inputUnit = ShapeInputUnit.Cm;
+							inputUnit = ShapeInputUnit.cm;
 						}
 					}
 					else if (type == HUJ.J(78256))
@@ -733,7 +733,7 @@ namespace A
 						}
 						else if (value == HUJ.J(73984))
 						{
-							this.inputUnit = ShapeInputUnit.Cm;
+							this.inputUnit = ShapeInputUnit.cm;
 						}
 					}
 					else if (text2 == HUJ.J(78428))

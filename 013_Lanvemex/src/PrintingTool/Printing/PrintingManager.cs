@@ -146,8 +146,8 @@ namespace PrintingTool.Printing
 										// In centimeters the correction is used as is. Otherwise
 										// it and the end value are divided by 10 and rounded to
 										// one decimal.
-										double beginValueInCm = this.ShapeDataViewModel.GradingDataViewModel.ActualShapeSize.ShapeInputUnit == Lanvemex.Components.Data.PatternData.Shape.ShapeInputUnit.Centimeter ? dimesioning.Parameters.Correction : Math.Round(dimesioning.Parameters.Correction / 10, 1);
-										double endValueInCm = this.ShapeDataViewModel.GradingDataViewModel.ActualShapeSize.ShapeInputUnit == Lanvemex.Components.Data.PatternData.Shape.ShapeInputUnit.Centimeter ? (dimesioning.Parameters.Correction + dimesioning.Parameters.NumberOfSpaces) : Math.Round((dimesioning.Parameters.Correction + dimesioning.Parameters.NumberOfSpaces) / 10, 1);
+										double beginValueInCm = this.ShapeDataViewModel.GradingDataViewModel.ActualShapeSize.ShapeInputUnit == Lanvemex.Components.Data.PatternData.Shape.ShapeInputUnit.cm ? dimesioning.Parameters.Correction : Math.Round(dimesioning.Parameters.Correction / 10, 1);
+										double endValueInCm = this.ShapeDataViewModel.GradingDataViewModel.ActualShapeSize.ShapeInputUnit == Lanvemex.Components.Data.PatternData.Shape.ShapeInputUnit.cm ? (dimesioning.Parameters.Correction + dimesioning.Parameters.NumberOfSpaces) : Math.Round((dimesioning.Parameters.Correction + dimesioning.Parameters.NumberOfSpaces) / 10, 1);
 										// The copy row stores the end value as Item2, which Value
 										// prints, and the begin value as Item3, which
 										// CorrectionInCm returns.
@@ -806,7 +806,7 @@ namespace PrintingTool.Printing
 					// value or the unit value, depending on the shape input unit.
 					double val = this.Dimensioning != null
 									 ? this.Dimensioning.Item2
-									 : ((this.MeasurementItem.ParentShapeDataViewModel.GradingDataViewModel.ActualShapeSize.ShapeInputUnit == Lanvemex.Components.Data.PatternData.Shape.ShapeInputUnit.Centimeter) ? this.MeasurementItem.MeasurementValue.ValueInCm : this.MeasurementItem.MeasurementValue.ValueInUnit);
+									 : ((this.MeasurementItem.ParentShapeDataViewModel.GradingDataViewModel.ActualShapeSize.ShapeInputUnit == Lanvemex.Components.Data.PatternData.Shape.ShapeInputUnit.cm) ? this.MeasurementItem.MeasurementValue.ValueInCm : this.MeasurementItem.MeasurementValue.ValueInUnit);
 					// Whole numbers print without decimals, and others with one decimal, for
 					// example 12.46 prints as "12.5". A comma decimal separator from the current
 					// culture is replaced by a dot.

@@ -256,7 +256,7 @@ namespace Lanvemex.Components.UI.Printing
 		{
 			// Returns the metric label only for metric input, and the English label for any other
 			// input unit.
-			if (this.ShapeDataViewModel.ShapeData.ActiveSizeUnits.IsInputMetricType == ShapeInputUnit.Metric) return ResourceHelper.CombineStrings(CommandViewModel.Get, LanguageKeyConstants.MetricLabel).ToString();
+			if (this.ShapeDataViewModel.ShapeData.ActiveSizeUnits.IsInputMetricType == ShapeInputUnit.cm) return ResourceHelper.CombineStrings(CommandViewModel.Get, LanguageKeyConstants.MetricLabel).ToString();
 
 			return ResourceHelper.CombineStrings(CommandViewModel.Get, LanguageKeyConstants.EnglishLabel).ToString();
 		}

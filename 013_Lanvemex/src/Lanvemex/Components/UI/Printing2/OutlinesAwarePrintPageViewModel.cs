@@ -107,7 +107,7 @@ namespace Lanvemex.Components.UI.Printing2
                 // The length column binds to centimetres or inches to match the unit the shape was
                 // entered in. Both branches use the same header colour and length format, so only
                 // the bound property differs.
-                if (ShapeData.BitmapData.BitmapInfo.ShapePixelsPerInchUnit == ShapeInputUnit.Centimeter)
+                if (ShapeData.BitmapData.BitmapInfo.ShapePixelsPerInchUnit == ShapeInputUnit.cm)
                 {
                     measurementPanel.PanelItems.Add(new OrderingPanelModel.PanelItem
                                            {
@@ -497,7 +497,7 @@ namespace Lanvemex.Components.UI.Printing2
             {
                 // The unit name follows the same centimetre-or-inch test as the length column in
                 // ZA.
-                if (ShapeData.BitmapData.BitmapInfo.ShapePixelsPerInchUnit == ShapeInputUnit.Centimeter)
+                if (ShapeData.BitmapData.BitmapInfo.ShapePixelsPerInchUnit == ShapeInputUnit.cm)
                 {
                     return ResourceString.CodedString4988.ToString();
                 }

@@ -27,7 +27,7 @@ namespace Lanvemex.Components.UI.ElleMex.Common.Converters
                 return doubleValue;
             }
 
-            bool useMetric = shapeData.Grading.GradingProperties.UserInputUnit == ShapeInputUnit.Metric;
+            bool useMetric = shapeData.Grading.GradingProperties.UserInputUnit == ShapeInputUnit.cm;
             if (!useMetric) {
                 // Values are held in cm, so 25.4 becomes 10 inches.
                 return doubleValue / (2.54);
@@ -50,7 +50,7 @@ namespace Lanvemex.Components.UI.ElleMex.Common.Converters
             }
 
 
-            bool useMetric = shapeData.Grading.GradingProperties.UserInputUnit == ShapeInputUnit.Metric;
+            bool useMetric = shapeData.Grading.GradingProperties.UserInputUnit == ShapeInputUnit.cm;
             if (!useMetric) {
                 // Inches typed by the user are stored as cm, so 10 becomes 25.4.
                 return doubleValue * 2.54;

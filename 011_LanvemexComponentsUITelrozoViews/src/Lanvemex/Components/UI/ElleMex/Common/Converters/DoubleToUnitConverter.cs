@@ -21,7 +21,7 @@ namespace Lanvemex.Components.UI.ElleMex.Common.Converters
                 return doubleValue;
             }
 
-            bool useMetric = shapeData.Grading.GradingProperties.UserInputUnit == ShapeInputUnit.Metric;
+            bool useMetric = shapeData.Grading.GradingProperties.UserInputUnit == ShapeInputUnit.cm;
             // Zero still gets the unit's digit count, so it shows as "0.0" in metric and "0.00" in
             // inches.
             if (doubleValue.Equals(0)) {
@@ -50,7 +50,7 @@ namespace Lanvemex.Components.UI.ElleMex.Common.Converters
                 return doubleValue;
             }
 
-            bool useMetric = shapeData.Grading.GradingProperties.UserInputUnit == ShapeInputUnit.Metric;
+            bool useMetric = shapeData.Grading.GradingProperties.UserInputUnit == ShapeInputUnit.cm;
             if (!useMetric) {
                 // Input typed in inches is stored in cm, so 3.94 becomes 10.0076.
                 return doubleValue * 2.54;

@@ -627,7 +627,7 @@ namespace Lanvemex.Vision.Implementation.Unprepared.TranslationMemory.Converter
 
             //apply needed stuff to first shape size
             shapeData.MultipleSizesShapeData.DefaultSizeId = shapeData.Sizelist.First().Id;
-            shapeData.MultipleSizesShapeData.DefaultSize.DxaImportUnit = ShapeInputUnit.Inch;
+            shapeData.MultipleSizesShapeData.DefaultSize.DxaImportUnit = ShapeInputUnit.inch;
 
             shapeData.MultipleSizesShapeData.DefaultSize.IncrementDivision = 0.0625;
             shapeData.MultipleSizesShapeData.NeedleAction.NeedleActionId =
