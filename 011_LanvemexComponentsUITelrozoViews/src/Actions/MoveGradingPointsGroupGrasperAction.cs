@@ -88,13 +88,13 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Actions
         {
             switch (this.DrawingVisual.GradingPointGroupingGrasperPosition)
             {
-                case GradingPointGroupingGrasperPositions.Top:
+                case GradingPointGroupingGrasperPositions.TopMiddle:
                     return new Point(0, delta.Y);
-                case GradingPointGroupingGrasperPositions.Left:
+                case GradingPointGroupingGrasperPositions.MiddleLeft:
                     return new Point(delta.X, 0);
-                case GradingPointGroupingGrasperPositions.Right:
+                case GradingPointGroupingGrasperPositions.MiddleRight:
                     return new Point(delta.X, 0);
-                case GradingPointGroupingGrasperPositions.Bottom:
+                case GradingPointGroupingGrasperPositions.BottomMiddle:
                     return new Point(0, delta.Y);
                 default:
                     return delta;
@@ -110,25 +110,25 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Actions
         {
             switch (this.DrawingVisual.GradingPointGroupingGrasperPosition)
             {
-                case GradingPointGroupingGrasperPositions.Top:
+                case GradingPointGroupingGrasperPositions.TopMiddle:
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.TopLeft, this.OriginGroupBoundingRect.BottomRight.Addition(this.newAbsolutePosition));
                     break;
                 case GradingPointGroupingGrasperPositions.TopLeft:
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.TopRight, this.OriginGroupBoundingRect.BottomLeft.Addition(this.newAbsolutePosition));
                     break;
-                case GradingPointGroupingGrasperPositions.Left:
+                case GradingPointGroupingGrasperPositions.MiddleLeft:
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.BottomRight, this.OriginGroupBoundingRect.TopLeft.Addition(this.newAbsolutePosition));
                     break;
                 case GradingPointGroupingGrasperPositions.BottomLeft:
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.BottomRight, this.OriginGroupBoundingRect.TopLeft.Addition(this.newAbsolutePosition));
                     break;
-                case GradingPointGroupingGrasperPositions.Bottom:
+                case GradingPointGroupingGrasperPositions.BottomMiddle:
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.BottomLeft, this.OriginGroupBoundingRect.TopRight.Addition(this.newAbsolutePosition));
                     break;
                 case GradingPointGroupingGrasperPositions.BottomRight:
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.BottomLeft, this.OriginGroupBoundingRect.TopRight.Addition(this.newAbsolutePosition));
                     break;
-                case GradingPointGroupingGrasperPositions.Right:
+                case GradingPointGroupingGrasperPositions.MiddleRight:
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.BottomLeft, this.OriginGroupBoundingRect.TopRight.Addition(this.newAbsolutePosition));
                     break;
                 case GradingPointGroupingGrasperPositions.TopRight:

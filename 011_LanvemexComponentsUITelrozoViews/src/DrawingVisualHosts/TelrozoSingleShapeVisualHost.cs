@@ -923,10 +923,10 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisualHosts
                         GradingPointGroupingGrasperPositions.MiddleLeft);
                 }
 
-                if (groupScalingDirections.HasFlag(GradingPointGroupingGrasperPositions.BottomCenter))
+                if (groupScalingDirections.HasFlag(GradingPointGroupingGrasperPositions.BottomMiddle))
                 {
                     yield return new GradingPointsGroupGrasper(this, gradingPointsGroupViewModel,
-                        GradingPointGroupingGrasperPositions.BottomCenter);
+                        GradingPointGroupingGrasperPositions.BottomMiddle);
                 }
 
                 if (groupScalingDirections.HasFlag(GradingPointGroupingGrasperPositions.BottomRight))
@@ -947,10 +947,10 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisualHosts
                         GradingPointGroupingGrasperPositions.TopRight);
                 }
 
-                if (groupScalingDirections.HasFlag(GradingPointGroupingGrasperPositions.TopCenter))
+                if (groupScalingDirections.HasFlag(GradingPointGroupingGrasperPositions.TopMiddle))
                 {
                     yield return new GradingPointsGroupGrasper(this, gradingPointsGroupViewModel,
-                        GradingPointGroupingGrasperPositions.TopCenter);
+                        GradingPointGroupingGrasperPositions.TopMiddle);
                 }
 
                 if (groupScalingDirections.HasFlag(GradingPointGroupingGrasperPositions.TopLeft))

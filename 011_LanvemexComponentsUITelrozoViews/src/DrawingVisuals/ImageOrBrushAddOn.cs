@@ -111,23 +111,23 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
 
             switch (this.TableItemShapeMarkViewModel.PatternElementAlignment)
             {
-                case Data.PatternData.Shape.ShapeSideAnchor.TopLeft:
+                case Data.PatternData.Shape.ShapeSideAnchor.LeftTop:
                     return position;
-                case Data.PatternData.Shape.ShapeSideAnchor.TopCenter:
+                case Data.PatternData.Shape.ShapeSideAnchor.CenterTop:
                     return position.SubtractX(this.BitmapSizeInCm.Width / 2);
-                case Data.PatternData.Shape.ShapeSideAnchor.TopRight:
+                case Data.PatternData.Shape.ShapeSideAnchor.RightTop:
                     return position.SubtractX(this.BitmapSizeInCm.Width);
-                case Data.PatternData.Shape.ShapeSideAnchor.MidLeft:
+                case Data.PatternData.Shape.ShapeSideAnchor.LeftCenter:
                     return position.SubtractY(this.BitmapSizeInCm.Height / 2);
-                case Data.PatternData.Shape.ShapeSideAnchor.MidCenter:
+                case Data.PatternData.Shape.ShapeSideAnchor.CenterCenter:
                     return position.Subtract(this.BitmapSizeInCm.Divide(2));
-                case Data.PatternData.Shape.ShapeSideAnchor.MidRight:
+                case Data.PatternData.Shape.ShapeSideAnchor.RightCenter:
                     return position.SubtractY(this.BitmapSizeInCm.Height / 2).SubtractX(this.BitmapSizeInCm.Width);
-                case Data.PatternData.Shape.ShapeSideAnchor.BottomLeft:
+                case Data.PatternData.Shape.ShapeSideAnchor.LeftBottom:
                     return position.SubtractY(this.BitmapSizeInCm.Height);
-                case Data.PatternData.Shape.ShapeSideAnchor.BottomCenter:
+                case Data.PatternData.Shape.ShapeSideAnchor.CenterBottom:
                     return position.SubtractY(this.BitmapSizeInCm.Height).SubtractX(this.BitmapSizeInCm.Width / 2);
-                case Data.PatternData.Shape.ShapeSideAnchor.BottomRight:
+                case Data.PatternData.Shape.ShapeSideAnchor.RightBottom:
                     return position.Subtract(this.BitmapSizeInCm);
                 default:
                     return position;
