@@ -994,7 +994,7 @@ namespace Lanvemex.Components.UI.UserControls
 			{
 				// Each cover width entry is checked only when the stored narrowing overlap width
 				// equals exactly its own value, so at most one of them is checked at a time.
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.OverlapWidth1;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.One;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
@@ -1002,7 +1002,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 			// Enabled only when the form module lists this width. The list is null until a form
 			// module has been selected.
-			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.OverlapWidth1);
+			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.One);
 		}
 
 		/// <summary>
@@ -1012,7 +1012,7 @@ namespace Lanvemex.Components.UI.UserControls
 		{
 			// Only the overlap width bits are changed; the look and stepping direction in the same
 			// flags stay as they were.
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth1));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.One));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1030,13 +1030,13 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.OverlapWidth2;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.Two;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
 			}
 
-			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.OverlapWidth2);
+			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.Two);
 		}
 
 		/// <summary>
@@ -1044,7 +1044,7 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingCoverWidth2Command_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth2));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Two));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1062,13 +1062,13 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.OverlapWidth3;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.Three;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
 			}
 
-			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.OverlapWidth3);
+			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.Three);
 		}
 
 		/// <summary>
@@ -1076,7 +1076,7 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingCoverWidth3Command_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth3));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Three));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1094,13 +1094,13 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.OverlapWidth4;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.Four;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
 			}
 
-			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.OverlapWidth4);
+			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.Four);
 		}
 
 		/// <summary>
@@ -1108,7 +1108,7 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingCoverWidth4Command_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth4));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Four));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1126,13 +1126,13 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.OverlapWidth5;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.Five;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
 			}
 
-			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.OverlapWidth5);
+			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.Five);
 		}
 
 		/// <summary>
@@ -1140,7 +1140,7 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingCoverWidth5Command_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth5));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Five));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1158,13 +1158,13 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.OverlapWidth6;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.Six;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
 			}
 
-			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.OverlapWidth6);
+			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.Six);
 		}
 
 		/// <summary>
@@ -1172,7 +1172,7 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingCoverWidth6Command_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth6));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Six));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1191,7 +1191,7 @@ namespace Lanvemex.Components.UI.UserControls
 			if (ribbonParameter != null)
 			{
 				// Checked when the stored narrowing overlap width is Auto.
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.Auto;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.Automatic;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
@@ -1209,7 +1209,7 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingCoverWidthAutoCommand_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Auto));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Automatic));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1404,7 +1404,7 @@ namespace Lanvemex.Components.UI.UserControls
 			{
 				// With a ribbon parameter, the result depends on the side being supported and a
 				// jacquard with a host being selected.
-				CheckPictureSide(JacquardPictureSide.FrontAndRear, out var isChecked, out var canExecute);
+				CheckPictureSide(JacquardPictureSide.FrontAndBack, out var isChecked, out var canExecute);
 				ribbonParameter.IsChecked = isChecked;
 				ribbonParameter.Handled = true;	// prevent execution of command when jacquard picture side not selectable
 
@@ -1423,7 +1423,7 @@ namespace Lanvemex.Components.UI.UserControls
 		{
 			// Requires a jacquard entry in the drawing state. The side is set on the stored
 			// object, and re-adding it below raises the change event.
-			GsDrawingAttributeJacquard.PictureSide = JacquardPictureSide.FrontAndRear;
+			GsDrawingAttributeJacquard.PictureSide = JacquardPictureSide.FrontAndBack;
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.Jacquard, GsDrawingAttributeJacquard);
@@ -1482,7 +1482,7 @@ namespace Lanvemex.Components.UI.UserControls
 			if (ribbonParameter != null)
 			{
 				// Same rule as front and rear, applied to the rear side.
-				CheckPictureSide(JacquardPictureSide.Rear, out var isChecked, out var canExecute);
+				CheckPictureSide(JacquardPictureSide.Back, out var isChecked, out var canExecute);
 				ribbonParameter.IsChecked = isChecked;
 				ribbonParameter.Handled = true; // prevent execution of command when jacquard picture side not selectable
 
@@ -1499,7 +1499,7 @@ namespace Lanvemex.Components.UI.UserControls
 		private void OnJacquardRearCommandExecute()
 		{
 			// Requires a jacquard entry in the drawing state.
-			GsDrawingAttributeJacquard.PictureSide = JacquardPictureSide.Rear;
+			GsDrawingAttributeJacquard.PictureSide = JacquardPictureSide.Back;
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.Jacquard, GsDrawingAttributeJacquard);

@@ -272,13 +272,13 @@ namespace Lanvemex.Components.UI.Dialogs
         /// </summary>
         public bool IsFullyFashion
         {
-            get => this.selectedFabricType == FabricType.FF;
+            get => this.selectedFabricType == FabricType.FullyFashion;
             set
             {
                 // False selects FF here, so clearing this flag switches to KW.
                 this.selectedFabricType = value
-                    ? FabricType.FF
-                    : FabricType.KW;
+                    ? FabricType.FullyFashion
+                    : FabricType.Kw;
 
                 this.OnAutoPropertyChanged();
                 this.OnPropertyChanged(() => this.IsKw);
@@ -291,7 +291,7 @@ namespace Lanvemex.Components.UI.Dialogs
         public bool IsFullyFashion1x1
         {
             get => this.selectedKnittingTechnologyForFf == KnittingTechnology.N1x1
-                   && this.selectedFabricType == FabricType.FF;
+                   && this.selectedFabricType == FabricType.FullyFashion;
             set
             {
                 // Only setting true has an effect. Radio buttons clear the other options through
@@ -299,7 +299,7 @@ namespace Lanvemex.Components.UI.Dialogs
                 if (value)
                 {
                     this.selectedKnittingTechnologyForFf = KnittingTechnology.N1x1;
-                    this.selectedFabricType = FabricType.FF;
+                    this.selectedFabricType = FabricType.FullyFashion;
 
                     this.OnPropertyChanged(() => this.IsFullyFashion);
                     this.OnPropertyChanged(() => this.IsKw);
@@ -315,13 +315,13 @@ namespace Lanvemex.Components.UI.Dialogs
         public bool IsFullyFashionAllNeedles
         {
             get => this.selectedKnittingTechnologyForFf == KnittingTechnology.Standard
-                   && this.selectedFabricType == FabricType.FF;
+                   && this.selectedFabricType == FabricType.FullyFashion;
             set
             {
                 if (value)
                 {
                     this.selectedKnittingTechnologyForFf = KnittingTechnology.Standard;
-                    this.selectedFabricType = FabricType.FF;
+                    this.selectedFabricType = FabricType.FullyFashion;
 
                     this.OnPropertyChanged(() => this.IsFullyFashion);
                     this.OnPropertyChanged(() => this.IsKw);
@@ -336,13 +336,13 @@ namespace Lanvemex.Components.UI.Dialogs
         /// </summary>
         public bool IsKw
         {
-            get => this.selectedFabricType == FabricType.KW;
+            get => this.selectedFabricType == FabricType.Kw;
             set
             {
                 // False selects fully fashion, the mirror of IsFullyFashion.
                 this.selectedFabricType = value
-                    ? FabricType.KW
-                    : FabricType.FF;
+                    ? FabricType.Kw
+                    : FabricType.FullyFashion;
 
                 this.OnPropertyChanged(() => this.IsFullyFashion);
                 this.OnPropertyChanged(() => this.IsKw);
@@ -357,13 +357,13 @@ namespace Lanvemex.Components.UI.Dialogs
         public bool IsKw1x1
         {
             get => this.selectedKnittingTechnologyForKw == KnittingTechnology.N1x1
-                   && this.selectedFabricType == FabricType.KW;
+                   && this.selectedFabricType == FabricType.Kw;
             set
             {
                 if (value)
                 {
                     this.selectedKnittingTechnologyForKw = KnittingTechnology.N1x1;
-                    this.selectedFabricType = FabricType.KW;
+                    this.selectedFabricType = FabricType.Kw;
 
                     this.OnPropertyChanged(() => this.IsFullyFashion);
                     this.OnPropertyChanged(() => this.IsKw);
@@ -379,13 +379,13 @@ namespace Lanvemex.Components.UI.Dialogs
         public bool IsKwAllNeedles
         {
             get => this.selectedKnittingTechnologyForKw == KnittingTechnology.Standard
-                   && this.selectedFabricType == FabricType.KW;
+                   && this.selectedFabricType == FabricType.Kw;
             set
             {
                 if (value)
                 {
                     this.selectedKnittingTechnologyForKw = KnittingTechnology.Standard;
-                    this.selectedFabricType = FabricType.KW;
+                    this.selectedFabricType = FabricType.Kw;
 
                     this.OnPropertyChanged(() => this.IsFullyFashion);
                     this.OnPropertyChanged(() => this.IsKw);
@@ -961,7 +961,7 @@ namespace Lanvemex.Components.UI.Dialogs
             result.Append("SelectedKnittingTechnologyForKw=" + this.selectedKnittingTechnologyForKw);
             result.Append(";");
             // The fabric type is stored as a boolean, true for KW and false for fully fashion.
-            result.Append("SelectedFabricType=" + (this.selectedFabricType == FabricType.KW));
+            result.Append("SelectedFabricType=" + (this.selectedFabricType == FabricType.Kw));
             result.Append(";");
 
             result.Append("YarnColorItem=" + this.allColorTypesColorSelectionController.SelectedColor.Key);

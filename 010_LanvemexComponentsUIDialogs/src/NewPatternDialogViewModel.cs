@@ -141,12 +141,12 @@ namespace Lanvemex.Components.UI.Dialogs
 
       public bool IsFullyFashion
       {
-         get { return selectedFabricType == FabricType.Ff; }
+         get { return selectedFabricType == FabricType.FullyFashion; }
          set
          {
             // Setting false selects KW, so the two options stay mutually exclusive. The start
             // control is kept in step with the choice.
-            selectedFabricType = value ? FabricType.Ff : FabricType.Kw;
+            selectedFabricType = value ? FabricType.FullyFashion : FabricType.Kw;
             startConfigControl.DirectValues.SelectedFabricType = selectedFabricType;
             this.OnAllPropertiesChanged();
          }
@@ -156,7 +156,7 @@ namespace Lanvemex.Components.UI.Dialogs
       {
          // The FF technique is kept separately from the KW one, so switching the fabric type back
          // and forth keeps each side's choice.
-         get { return selectedKnittingTechnologyForFf == KnittingTechnology.OneXOne && selectedFabricType == FabricType.Ff; }
+         get { return selectedKnittingTechnologyForFf == KnittingTechnology.OneXOne && selectedFabricType == FabricType.FullyFashion; }
          set
          {
             // Setting false is ignored: a radio button that is being cleared must not reset the
@@ -167,7 +167,7 @@ namespace Lanvemex.Components.UI.Dialogs
             }
 
             selectedKnittingTechnologyForFf = KnittingTechnology.OneXOne;
-            selectedFabricType = FabricType.Ff;
+            selectedFabricType = FabricType.FullyFashion;
 
             this.OnAllPropertiesChanged();
          }
@@ -175,7 +175,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
       public bool IsFullyFashionAllNeedles
       {
-         get { return selectedKnittingTechnologyForFf == KnittingTechnology.AllNeedles && selectedFabricType == FabricType.Ff; }
+         get { return selectedKnittingTechnologyForFf == KnittingTechnology.AllNeedles && selectedFabricType == FabricType.FullyFashion; }
          set
          {
             if (!value)
@@ -184,7 +184,7 @@ namespace Lanvemex.Components.UI.Dialogs
             }
 
             selectedKnittingTechnologyForFf = KnittingTechnology.AllNeedles;
-            selectedFabricType = FabricType.Ff;
+            selectedFabricType = FabricType.FullyFashion;
 
             this.OnAllPropertiesChanged();
          }
@@ -197,7 +197,7 @@ namespace Lanvemex.Components.UI.Dialogs
          get { return selectedFabricType == FabricType.Kw; }
          set
          {
-            selectedFabricType = value ? FabricType.Kw : FabricType.Ff;
+            selectedFabricType = value ? FabricType.Kw : FabricType.FullyFashion;
             startConfigControl.DirectValues.SelectedFabricType = selectedFabricType;
             this.OnAllPropertiesChanged();
          }
@@ -457,7 +457,7 @@ namespace Lanvemex.Components.UI.Dialogs
          PatternData.MetaData.FabricType = SelectedFabricType;
          // The technique is written after the conversion, so CreatePatternChangeToOneXOne has to
          // decide from the dialog's FF 1x1 selection and not from the region.
-         PatternData.DesignStateData.Regions.First().KnittingTechnology = SelectedFabricType == FabricType.Ff ? selectedKnittingTechnologyForFf : selectedKnittingTechnologyForKw;
+         PatternData.DesignStateData.Regions.First().KnittingTechnology = SelectedFabricType == FabricType.FullyFashion ? selectedKnittingTechnologyForFf : selectedKnittingTechnologyForKw;
 
          PatternData.MetaData.Name = "Noname" + NewPatternDialog.InterProcessData.GetIncreasedNextPatternNumber();
 

@@ -107,7 +107,7 @@ namespace Lanvemex.Components.UI.Dialogs
         {
             get
             {
-                return this.patternData.MetaData.FabricType == FabricType.FullyFashioned;
+                return this.patternData.MetaData.FabricType == FabricType.FullyFashion;
             }
         }
 

@@ -159,17 +159,17 @@ namespace Lanvemex.Components.UI.Tables
 			if (this.JacquardItemViewModel.IsPictureSideFrontEnable)
 			{
 				this.PictureSideItems.Add(
-					this.jacquardItemViewModel.JacquardPictureSideViewModel.Items.FirstOrDefault(itm => itm.Value == JacquardPictureSide.FrontSide));
+					this.jacquardItemViewModel.JacquardPictureSideViewModel.Items.FirstOrDefault(itm => itm.Value == JacquardPictureSide.Front));
 			}
 			if (this.JacquardItemViewModel.IsPictureSideBackEnable)
 			{
 				this.PictureSideItems.Add(
-					this.jacquardItemViewModel.JacquardPictureSideViewModel.Items.FirstOrDefault(itm => itm.Value == JacquardPictureSide.BackSide));
+					this.jacquardItemViewModel.JacquardPictureSideViewModel.Items.FirstOrDefault(itm => itm.Value == JacquardPictureSide.Back));
 			}
 			if (this.JacquardItemViewModel.IsPictureSideFrontAndBackEnable)
 			{
 				this.PictureSideItems.Add(
-					this.jacquardItemViewModel.JacquardPictureSideViewModel.Items.FirstOrDefault(itm => itm.Value == JacquardPictureSide.FrontAndBackSide));
+					this.jacquardItemViewModel.JacquardPictureSideViewModel.Items.FirstOrDefault(itm => itm.Value == JacquardPictureSide.FrontAndBack));
 			}
 
 			this.OnPropertyChanged(() => this.PictureSideItems);

@@ -31,33 +31,33 @@ namespace Lanvemex.Components.ViewModelFactory
             string additionalName = string.Empty;
             switch (ControlData.KnittingSystemInstruction)
             {
-                case IControlDataEnums.KnittingSystem.KnittingSystem1:
+                case IControlDataEnums.KnittingSystem.S1:
                     displayNameKey = "SymbolView_MenuItem_CdKnittingSystemKnittingSystem";
                     // Systems 1 to 6 share one translated word, and this suffix appends the
                     // number, so system 3 shows as that word followed by " 3".
                     additionalName = " 1";
                     break;
-                case IControlDataEnums.KnittingSystem.KnittingSystem2:
+                case IControlDataEnums.KnittingSystem.S2:
                     displayNameKey = "SymbolView_MenuItem_CdKnittingSystemKnittingSystem";
                     additionalName = " 2";
                     break;
-                case IControlDataEnums.KnittingSystem.KnittingSystem3:
+                case IControlDataEnums.KnittingSystem.S3:
                     displayNameKey = "SymbolView_MenuItem_CdKnittingSystemKnittingSystem";
                     additionalName = " 3";
                     break;
-                case IControlDataEnums.KnittingSystem.KnittingSystem4:
+                case IControlDataEnums.KnittingSystem.S4:
                     displayNameKey = "SymbolView_MenuItem_CdKnittingSystemKnittingSystem";
                     additionalName = " 4";
                     break;
-                case IControlDataEnums.KnittingSystem.KnittingSystem5:
+                case IControlDataEnums.KnittingSystem.S5:
                     displayNameKey = "SymbolView_MenuItem_CdKnittingSystemKnittingSystem";
                     additionalName = " 5";
                     break;
-                case IControlDataEnums.KnittingSystem.KnittingSystem6:
+                case IControlDataEnums.KnittingSystem.S6:
                     displayNameKey = "SymbolView_MenuItem_CdKnittingSystemKnittingSystem";
                     additionalName = " 6";
                     break;
-                case IControlDataEnums.KnittingSystem.EmptyStroke:
+                case IControlDataEnums.KnittingSystem.S0:
                     displayNameKey = "SymbolView_MenuItem_CdKnittingSystemEmptyStroke";
                     additionalName = string.Empty;
                     break;
@@ -121,31 +121,31 @@ namespace Lanvemex.Components.ViewModelFactory
             // path and "Y" without. None and anything else show "-".
             switch (ControlData.KnittingSystemInstruction)
             {
-                case Data.PatternData.State.IControlDataEnums.KnittingSystem.EmptyStroke:
+                case Data.PatternData.State.IControlDataEnums.KnittingSystem.S0:
                     IndicatorText = "S0";
                     break;
 
-                case Data.PatternData.State.IControlDataEnums.KnittingSystem.KnittingSystem1:
+                case Data.PatternData.State.IControlDataEnums.KnittingSystem.S1:
                     IndicatorText = "S1";
                     break;
 
-                case Data.PatternData.State.IControlDataEnums.KnittingSystem.KnittingSystem2:
+                case Data.PatternData.State.IControlDataEnums.KnittingSystem.S2:
                     IndicatorText = "S2";
                     break;
 
-                case Data.PatternData.State.IControlDataEnums.KnittingSystem.KnittingSystem3:
+                case Data.PatternData.State.IControlDataEnums.KnittingSystem.S3:
                     IndicatorText = "S3";
                     break;
 
-                case Data.PatternData.State.IControlDataEnums.KnittingSystem.KnittingSystem4:
+                case Data.PatternData.State.IControlDataEnums.KnittingSystem.S4:
                     IndicatorText = "S4";
                     break;
 
-                case Data.PatternData.State.IControlDataEnums.KnittingSystem.KnittingSystem5:
+                case Data.PatternData.State.IControlDataEnums.KnittingSystem.S5:
                     IndicatorText = "S5";
                     break;
 
-                case Data.PatternData.State.IControlDataEnums.KnittingSystem.KnittingSystem6:
+                case Data.PatternData.State.IControlDataEnums.KnittingSystem.S6:
                     IndicatorText = "S6";
                     break;
 

@@ -28,13 +28,13 @@ namespace Lanvemex.Components.ViewModelFactory
             var cdSystemWithOverrunPath = DependencyInjectionFactory.GetInstance<IControlDataKnittingSystemRw>();
             var cdSystemWithoutOverrunPath = DependencyInjectionFactory.GetInstance<IControlDataKnittingSystemRw>();
 
-            cdEmpty.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.EmptyStroke;
-            cdSystem1.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.KnittingSystem1;
-            cdSystem2.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.KnittingSystem2;
-            cdSystem3.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.KnittingSystem3;
-            cdSystem4.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.KnittingSystem4;
-            cdSystem5.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.KnittingSystem5;
-            cdSystem6.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.KnittingSystem6;
+            cdEmpty.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.S0;
+            cdSystem1.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.S1;
+            cdSystem2.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.S2;
+            cdSystem3.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.S3;
+            cdSystem4.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.S4;
+            cdSystem5.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.S5;
+            cdSystem6.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.S6;
             cdSystemWithOverrunPath.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.YaarnCutteryWithOverrunPath;
             cdSystemWithoutOverrunPath.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.YaarnCutteryWithoutOverrunPath;
 

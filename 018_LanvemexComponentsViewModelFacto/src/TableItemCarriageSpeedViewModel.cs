@@ -44,14 +44,14 @@ namespace Lanvemex.Components.ViewModelFactory {
     public override string IndicatorText {
       get {
         switch (this.ItemType) {
-          case TableItemCarriageSpeedType.TableEntry:
-            // A table entry without an index shows "?" so it stays visible; Invalid shows nothing.
+          case TableItemCarriageSpeedType.Index:
+            // An index entry without an index shows "?" so it stays visible; Undefined shows nothing.
             return this.MsecIndex.HasValue ? this.MsecIndex.ToString() : "?";
-          case TableItemCarriageSpeedType.Invalid:
+          case TableItemCarriageSpeedType.Undefined:
             return string.Empty;
-          case TableItemCarriageSpeedType.Msec0:
+          case TableItemCarriageSpeedType.MSEC0:
             return "MSEC0";
-          case TableItemCarriageSpeedType.Msec1:
+          case TableItemCarriageSpeedType.MSEC1:
             return "MSEC1";
           default:
             return null;
@@ -97,16 +97,16 @@ namespace Lanvemex.Components.ViewModelFactory {
     /// Individueller Vergleich.
     /// </summary>
     public override int CompareTo(object obj) {
-      // With equal types the base order applies. Otherwise an Invalid row sorts after the other
-      // row and a TableEntry row before it; other types use the base order.
+      // With equal types the base order applies. Otherwise an Undefined row sorts after the other
+      // row and an Index row before it; other types use the base order.
       if (obj is TableItemCarriageSpeedViewModel objViewModel) {
         if (this.ItemType == objViewModel.ItemType) {
           return base.CompareTo(obj);
         } else {
           switch (this.ItemType) {
-            case TableItemCarriageSpeedType.Invalid:
+            case TableItemCarriageSpeedType.Undefined:
               return 1;
-            case TableItemCarriageSpeedType.TableEntry:
+            case TableItemCarriageSpeedType.Index:
               return -1;
           }
         }
