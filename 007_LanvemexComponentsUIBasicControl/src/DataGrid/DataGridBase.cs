@@ -2224,7 +2224,7 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 
             // Leaving a TextBox that is in an error state discards its text by reloading the
             // target from the source, then cancels the edit.
-            if (textBoxState is ErrorState && (ErrorState)textBoxState != ErrorState.Clean)
+            if (textBoxState is ErrorState && (ErrorState)textBoxState != ErrorState.NoError)
             {
                 textBox.GetBindingExpression(TextBox.TextProperty)?.UpdateTarget();
                 this.CancelEdit();

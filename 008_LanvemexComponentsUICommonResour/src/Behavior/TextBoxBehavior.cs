@@ -106,7 +106,7 @@ namespace Lanvemex.Components.UI.CommonResources.Behavior
 				typeof (ErrorState),
 				typeof (TextBoxBehavior),
 				new FrameworkPropertyMetadata(
-					ErrorState.None,
+					ErrorState.NoError,
 					FrameworkPropertyMetadataOptions.Inherits,
 					OnErrorStateChanged));
 
@@ -257,7 +257,7 @@ namespace Lanvemex.Components.UI.CommonResources.Behavior
 				value = value.Substring(0, value.Length - 1);
 				errorState = validation.Validate(value);
 			}
-			return errorState == ErrorState.None;
+			return errorState == ErrorState.NoError;
 		}
 
 		/// <summary>
@@ -628,7 +628,7 @@ namespace Lanvemex.Components.UI.CommonResources.Behavior
 
 			// HasError is set before ErrorState, so OnErrorStateChanged runs after HasError
 			// already holds the new result.
-			textBox.SetValue(HasErrorProperty, hasError != ErrorState.None);
+			textBox.SetValue(HasErrorProperty, hasError != ErrorState.NoError);
 
 			// store the result of the validation in the attached property ErrorState
 			textBox.SetValue(ErrorStateProperty, hasError);
@@ -725,7 +725,7 @@ namespace Lanvemex.Components.UI.CommonResources.Behavior
 			{
 				IValidation validation = Validation(textBox);
 				ErrorState hasError = validation.Validate(textBox.Text);
-        textBox.SetValue(HasErrorProperty, hasError != ErrorState.None);
+        textBox.SetValue(HasErrorProperty, hasError != ErrorState.NoError);
         textBox.SetValue(ErrorStateProperty, hasError);
 			}
 		}
@@ -751,7 +751,7 @@ namespace Lanvemex.Components.UI.CommonResources.Behavior
 				// Only the pasted data is validated, not the text that would result after
 				// inserting it at the selection. This uses the full Validate, unlike typing, which
 				// uses ValidateInput.
-				if (validation.Validate(data) != ErrorState.None)
+				if (validation.Validate(data) != ErrorState.NoError)
 				{
 					e.CancelCommand();
 				}
@@ -927,12 +927,12 @@ namespace Lanvemex.Components.UI.CommonResources.Behavior
 
         switch (errorState)
         {
-          case ErrorState.Range:
-          case ErrorState.NumberFormat:
+          case ErrorState.ValueExceedsMaximum:
+          case ErrorState.ValueExceedsMinimum:
             // store Text in TemplateParameter property of textbox. The text is used as adorner parameter.
             textBox.SetValue(Adorners.TemplateParameterProperty, rangeText);
             break;
-          case ErrorState.InputEmpty:
+          case ErrorState.EmptyInput:
             // The message is looked up in the translations by key, unlike the other error texts,
             // which come from attached properties.
             textBox.SetValue(Adorners.TemplateParameterProperty, TranslationManager.Translation["Validation_InputEmpty"].ToString());
@@ -953,12 +953,12 @@ namespace Lanvemex.Components.UI.CommonResources.Behavior
             }
             textBox.SetValue(Adorners.TemplateParameterProperty, decimalErrorText);
             break;
-          case ErrorState.Invalid:
+          case ErrorState.ValueInvalid:
             object obj = textBox.GetValue(ErrorTextValueInvalidProperty);
 
             textBox.SetValue(Adorners.TemplateParameterProperty, obj);
             break;
-          case ErrorState.StepSizeDeniedRange:
+          case ErrorState.ValueBetweenSteppingRange:
             string stepInvalidAdornerMessage = TranslationManager.Translation["Validation_ValueBetweenSteppingRange"].ToString();
             // The step size rule is expected to exist here. The step is shown with two places by
             // default and with the configured places when there are any, for example 0.5 with 3
