@@ -145,7 +145,7 @@ namespace Lanvemex.Components.UI.UserControls
 
             var yarnCarrierViewModel = ViewModel.Factory.GetYarnCarrierViewModel(tableData.TableOf<ITableYarnCarrier>(TableKind.YarnCarrier));
             var platingColorViewModel = ViewModel.Factory.GetPlatingColorViewModel(tableData.TableOf<ITablePlatingColor>(TableKind.PlatingColor));
-            var multiSystemColorViewModel = ViewModel.Factory.GetMultiSystemColorViewModel(tableData.TableOf<ITableMultiSystemColor>(TableKind.MultisystemColor));
+            var multiSystemColorViewModel = ViewModel.Factory.GetMultiSystemColorViewModel(tableData.TableOf<ITableMultiSystemColor>(TableKind.MultiSystemColor));
             this.ColorViewModel.AddAdditionalInfomations(yarnCarrierViewModel);
             this.ColorViewModel.AddAdditionalInfomations(platingColorViewModel);
             this.ColorViewModel.AddAdditionalInfomations(multiSystemColorViewModel);

@@ -52,7 +52,7 @@ namespace Lanvemex.Components.UI.UserControls
                 this.knittingElementData = value;
                 this.rowRangeGrouper = DependencyInjectionFactory.GetInstance<IRowRangeGrouper>();
                 this.rowRangeGrouper.CreateRowRangeGroups(value);
-                this.RowRangeMarkTable = value.Tables.TableOfRef<ITableRefRowRangeMark>(TableKind.RowRangeMarkTable);
+                this.RowRangeMarkTable = value.Tables.TableOfRef<ITableRefRowRangeMark>(TableKind.RowRangeMark);
                 if (this.rowRangeGrouper != null && this.RowRangeMarkTable != null)
                 {
                     this.CreateRowRangeItems();

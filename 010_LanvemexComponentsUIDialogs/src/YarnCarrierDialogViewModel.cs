@@ -426,7 +426,7 @@ namespace Lanvemex.Components.UI.Dialogs
                 this.tablePresenter.Tables.TableOf<ITableYc>(TableKind.Yc),
                 this.tablePresenter.Tables.TableOf<ITableYcTrack>(TableKind.YcTrack),
                 this.tablePresenter.Tables.TableOf<ITableColor>(TableKind.Color),
-                this.tablePresenter.Tables.TableOfRef<ITableRefGlobalSintralFunctionCall>(TableKind.RefGlobalSintralFunctionCall),
+                this.tablePresenter.Tables.TableOfRef<ITableRefGlobalSintralFunctionCall>(TableKind.GlobalSintralFunctionCall),
                 this.configuration, this.mcData, this.activeRegion?.Id  ?? Guid.Empty);
         }
 

@@ -59,7 +59,7 @@ namespace Lanvemex.Components.UI.Tables
             // while DataSource is still null, so the items are built once, by the DataSource
             // setter.
             this.DesignStateDate = patternData.DesignStateData;
-            this.DataSource = patternData.Tables.TableOf<ITableOrder>(TableKind.TableOrder);
+            this.DataSource = patternData.Tables.TableOf<ITableOrder>(TableKind.Order);
         }
 
         /// <summary>
@@ -306,7 +306,7 @@ namespace Lanvemex.Components.UI.Tables
         {
             get
             {
-                return TableKind.TableOrder;
+                return TableKind.Order;
             }
         }
 

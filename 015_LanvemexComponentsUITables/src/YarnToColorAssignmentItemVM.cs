@@ -38,7 +38,7 @@ namespace Lanvemex.Components.UI.Tables
 
             if (tableDataPresenter != null)
             {
-                var colorTable = tableDataPresenter.Tables.TableOf<ITableColor>(TableKind.TableColor);
+                var colorTable = tableDataPresenter.Tables.TableOf<ITableColor>(TableKind.Color);
                 this.ColorViewModel = ViewModelFactory.ViewModel.Factory.GetColorViewModel(colorTable);
                 this.TableYarnViewModel = ViewModelFactory.ViewModel.Factory.GetTablePresenterViewModel(tableDataPresenter).TableYarnViewModel;
             }

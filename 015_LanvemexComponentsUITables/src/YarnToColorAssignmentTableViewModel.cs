@@ -47,9 +47,9 @@ namespace Lanvemex.Components.UI.Tables
             var tableDataPresenter = locteur.TopLevelDataPresenter as ITableDataPresenter;
 
             // Without this table, DataSource stays null and Items stays null.
-            if (tableDataPresenter != null && tableDataPresenter.Tables.IsExisting(TableKind.TableYarnToColorAssignment))
+            if (tableDataPresenter != null && tableDataPresenter.Tables.IsExisting(TableKind.YarnToColorAssignment))
             {
-                this.DataSource = tableDataPresenter.Tables.TableOf<ITableYarnToColorAssignment>(TableKind.TableYarnToColorAssignment);
+                this.DataSource = tableDataPresenter.Tables.TableOf<ITableYarnToColorAssignment>(TableKind.YarnToColorAssignment);
             }
         }
 

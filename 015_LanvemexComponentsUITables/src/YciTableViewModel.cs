@@ -452,7 +452,7 @@ namespace Lanvemex.Components.UI.Tables
         /// </summary>
         public override TableKind TableKind
         {
-            get { return TableKind.YarnCarrierInsertionTable; }
+            get { return TableKind.Yci; }
         }
 
         public string[] YarnCarrierNames

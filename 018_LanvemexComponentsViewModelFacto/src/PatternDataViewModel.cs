@@ -48,7 +48,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // This writes into TableStitchLengthViewModel, so it comes after InitTables.
             UpdateStitchLengthUsage();
 
-            TableYarnToColorAssignmentViewModel = new YarnToColorAssignmentViewModel(PatternData.Tables.TableOf<ITableYarnToColorAssignment>(TableKind.YarnToColor), this);
+            TableYarnToColorAssignmentViewModel = new YarnToColorAssignmentViewModel(PatternData.Tables.TableOf<ITableYarnToColorAssignment>(TableKind.YarnToColorAssignment), this);
             TableColorViewModel = ViewModel.Factory.GetColorViewModel(PatternData.Tables.TableOf<ITableColor>(TableKind.Color));
             TableMultiSystemColorViewModel = ViewModel.Factory.GetMultiSystemColorViewModel(PatternData.Tables.TableOf<ITableMultiSystemColor>(TableKind.MultiSystemColor));
             TableYarnCarrierViewModel = ViewModel.Factory.GetYarnCarrierViewModel(PatternData.Tables.TableOf<ITableYarnCarrier>(TableKind.YarnCarrier));

@@ -67,7 +67,7 @@ namespace Lanvemex.Components.ViewModelFactory
       public ITableYarnViewModel TableYarnViewModel => GetTableViewModel<TableYarnViewModel>(TableKind.Yarn);
       public ITableYpiViewModel TableYpiViewModel => GetTableViewModel<TableYpiViewModel>(TableKind.Ypi);
       public ITableRangeAttributeViewModel TableRangeAttributeViewModel => GetTableViewModel<TableRangeAttributeViewModel>(TableKind.RangeAttribute);
-      public ITableBackgroundImageViewModel TableBackgroundImageViewModel => GetTableViewModel<TableBackgroundImageViewModel>(TableKind.BackgroundImage);
+      public ITableBackgroundImageViewModel TableBackgroundImageViewModel => GetTableViewModel<TableBackgroundImageViewModel>(TableKind.BackgroundImages);
 
       public ITableDataPresenter TableDataPresenter { get; }
       public TableDataPresenterType TableDataPresenterType { get; }
@@ -222,7 +222,7 @@ namespace Lanvemex.Components.ViewModelFactory
                      tableViewModels.Add(new TableKnittingRangeViewModel((GradingDataViewModel)this, Tables.TableOfRef<ITableRefKnittingRange>(tableKind)));
                      break;
 
-                  case TableKind.BackgroundImage:
+                  case TableKind.BackgroundImages:
                      tableViewModels.Add(new TableBackgroundImageViewModel(this, Tables.TableOfRef<ITableRefBackgroundImage>(tableKind)));
                      break;
                }

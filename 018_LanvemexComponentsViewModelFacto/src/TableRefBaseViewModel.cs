@@ -148,16 +148,16 @@ namespace Lanvemex.Components.ViewModelFactory
             Key16 nextFreeKey = Key16.Empty;
             switch (this.TableKind)
             {
-                case TableKind.YciTable:
+                case TableKind.Yci:
                     nextFreeKey = (this.DataTable as ITableYci)!.GetNextFreeMainKey();
                     break;
-                case TableKind.YdiTable:
+                case TableKind.Ydi:
                     nextFreeKey = (this.DataTable as ITableYdi)!.GetNextFreeMainKey();
                     break;
-                case TableKind.ShapeRefLineTable:
+                case TableKind.ShapeLine:
                     nextFreeKey = (this.DataTable as ITableRefShapeLine)!.GetFreeMainKey();
                     break;
-                case TableKind.ShapeRefMarkTable:
+                case TableKind.ShapeMark:
                     nextFreeKey = (this.DataTable as ITableRefShapeMark)!.GetNextFreeKey();
                     break;
                 case TableKind.AssignAttributeTable:
@@ -167,10 +167,10 @@ namespace Lanvemex.Components.ViewModelFactory
                     if (DataTable.Any())
                         nextFreeKey = (Key16)(DataTable.Max(itm => itm.Key.Key) + 1); 
                     break;
-                case TableKind.RowRangeMarkTable:
+                case TableKind.RowRangeMark:
                     nextFreeKey = (this.DataTable as ITableRefRowRangeMark)!.GetNextFreeMainKey();
                     break;
-                case TableKind.RangeAttributeTable:
+                case TableKind.RangeAttribute:
                     nextFreeKey = (this.DataTable as ITableRefRangeAttribute)!.GetNextFreeMainKey();
                     break;
                 case TableKind.FabricPiece:
@@ -185,31 +185,31 @@ namespace Lanvemex.Components.ViewModelFactory
                 case TableKind.Dimensioning:
                     nextFreeKey = (this.DataTable as ITableRefDimensioning)!.GetNextFreeMainKey();
                     break;
-                case TableKind.KnittingRanges:
+                case TableKind.KnittingRangeType:
                     nextFreeKey = (this.DataTable as ITableRefKnittingRange)!.GetNextFreeMainKey();
                     break;
-                case TableKind.Yarns:
+                case TableKind.Yarn:
                     nextFreeKey = (this.DataTable as ITableRefYarn)!.GetNextFreeKey();
                     break;
-                case TableKind.JacquardTable:
+                case TableKind.Jacquard:
                     nextFreeKey = (this.DataTable as ITableJacquard)!.GetNextFreeMainKey();
                     break;
-                case TableKind.OrderTable:
+                case TableKind.Order:
                     nextFreeKey = (this.DataTable as ITableOrder)!.GetNextFreeMainKey();
                     break;
-                case TableKind.MeasurementTable:
+                case TableKind.Measurement:
                     nextFreeKey = (this.DataTable as ITableRefMeasurement)!.GetNextFreeMainKey();
                     break;
-                case TableKind.FormulaTable:
+                case TableKind.Formula:
                     nextFreeKey = (this.DataTable as ITableRefFormula)!.GetNextFreeMainKey();
                     break;
-                case TableKind.GlobalSintralFunctionCallTable:
+                case TableKind.GlobalSintralFunctionCall:
                     nextFreeKey = (this.DataTable as ITableRefGlobalSintralFunctionCall)!.GetNextFreeMainKey();
                     break;
-                case TableKind.RowSintralFunctionCallTable:
+                case TableKind.RowSintralFunctionCall:
                     nextFreeKey = (this.DataTable as ITableRefRowSintralFunctionCall)!.GetNextFreeKey();
                     break;
-                case TableKind.StitchDensityTable:
+                case TableKind.StitchDensity:
                     nextFreeKey = (this.DataTable as ITableRefStitchDensity)!.GetNextFreeMainKey();
                     break;
             }

@@ -143,7 +143,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
 
     protected ITableColor ColorTable
     {
-      get { return TableData.TableOf<ITableColor>(TableKind.TableColor); }
+      get { return TableData.TableOf<ITableColor>(TableKind.Color); }
     }
 
     protected IColorViewModel ColorViewModel { get; set; }
@@ -317,7 +317,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
     {
       if (sender is ITableItemBaseRw tableItem) {
         switch ((TableKind)tableItem.Kind) {
-        case TableKind.TableColor:
+        case TableKind.Color:
           OnApplyToSourceColorTable(tableItem, eventArgs);
           break;
         }

@@ -84,7 +84,7 @@ namespace A
 		/// </summary>
 		private double GetYarnWeightFactor(ISingleShapeViewModel viewModel, Key16 yarnKey)
 		{
-			ITableRefYarn tableRefYarn = viewModel.Project.PatternData.GetOrCreateTableRef().TableOfRef<ITableRefYarn>(TableKind.Yarns);
+			ITableRefYarn tableRefYarn = viewModel.Project.PatternData.GetOrCreateTableRef().TableOfRef<ITableRefYarn>(TableKind.Yarn);
 			double num = tableRefYarn.Item(yarnKey).YarnLabel;
 			if (double.IsNaN(num) || tableRefYarn.Item(yarnKey).Weight == 0)
 			{

@@ -341,7 +341,7 @@ namespace A
             ITableDataPresenter tableData = tableYc.TableData;
             ITableDataPresenter parentTable = (tableData == null) ? null : tableData.TableData.ParentTableData;
             Dictionary<Key16, SintralFunctionParser> sintralFunctionCalls = new Dictionary<Key16, SintralFunctionParser>();
-            ITableRefGlobalSintralFunctionCall functionCallTable = parentTable.TableData.TableOfRef<ITableRefGlobalSintralFunctionCall>(TableKind.RefGlobalSintralFunctionCall);
+            ITableRefGlobalSintralFunctionCall functionCallTable = parentTable.TableData.TableOfRef<ITableRefGlobalSintralFunctionCall>(TableKind.GlobalSintralFunctionCall);
             if (functionCallTable != null)
             {
                 functionCallTable.Where(t => t.IsActive).ForEach(t => sintralFunctionCalls.Add(t.Key, new SintralFunctionParser(t.FunctionCall)));

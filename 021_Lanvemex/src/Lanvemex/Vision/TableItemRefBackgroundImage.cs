@@ -66,7 +66,7 @@ namespace Lanvemex.Vision
         {
             get
             {
-                return TableKind.BackgroundImage;
+                return TableKind.BackgroundImages;
             }
         }
 

@@ -714,7 +714,7 @@ namespace Lanvemex.Components.Business
             }
 
             var yarnToColorTable = shapeElementViewModel.SingleShapeVm.Model.DataSource.TableOf<ITableYarnToColorAssignment>(TableKind.YarnToColorAssignment);
-            var yarnTable = shapeElementViewModel.SingleShapeVm.Model.DataSource.TableOfRef<ITableRefYarn>(TableKind.RefYarn);
+            var yarnTable = shapeElementViewModel.SingleShapeVm.Model.DataSource.TableOfRef<ITableRefYarn>(TableKind.Yarn);
             // Without tables or a color key, the prefix comes back unchanged, which is an empty
             // string when none was given.
             if (yarnToColorTable == null || colorKey.Key == Key16.Empty.Key || yarnTable == null)

@@ -1251,7 +1251,7 @@ namespace Dalranix.Cps.Patterns.Localization
 										// stay paired by key.
 										if (!isAlreadyThere)
 										{
-											var tableColor = sourceTable.GetOwner().GetTable(TableKind.TableColor) as ITableColor;
+											var tableColor = sourceTable.GetOwner().GetTable(TableKind.Color) as ITableColor;
 											var sourceTablePlatingColor = sourceTable as ITablePlatingColor;
 											if (tableColor != null && sourceTablePlatingColor != null)
 											{

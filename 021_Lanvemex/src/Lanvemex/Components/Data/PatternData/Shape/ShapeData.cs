@@ -713,7 +713,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
         public ITableRefStitchLength TableStitchLength => EffectiveTables.TableOfRef<ITableRefStitchLength>(TableKind.RefStitchLength);
 
-        public ITableRefYarn TableYarn => EffectiveTables.TableOfRef<ITableRefYarn>(TableKind.RefYarn);
+        public ITableRefYarn TableYarn => EffectiveTables.TableOfRef<ITableRefYarn>(TableKind.Yarn);
         #endregion
 
         /// <summary>

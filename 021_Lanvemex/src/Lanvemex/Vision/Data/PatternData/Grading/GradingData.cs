@@ -222,8 +222,8 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 											// already. If TableMeasurementSequence comes before
 											// Tables in the file, the indices are set on tables
 											// that Tables will load afterwards.
-											ITableRefMeasurement measurements = dataTables.TableOfRef<ITableRefMeasurement>(TableKind.TableRefMeasurement);
-											ITableRefFormula formulas = dataTables.TableOfRef<ITableRefFormula>(TableKind.TableRefFormula);
+											ITableRefMeasurement measurements = dataTables.TableOfRef<ITableRefMeasurement>(TableKind.Measurement);
+											ITableRefFormula formulas = dataTables.TableOfRef<ITableRefFormula>(TableKind.Formula);
 											int measurementIndex = 0;
 											int formulaIndex = 0;
 											foreach (Key16 key in sequence)
@@ -299,7 +299,7 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 			}
 		}
 
-		public ITableRefMeasurement TableMeasurement => dataTables.TableOfRef<ITableRefMeasurement>(TableKind.TableRefMeasurement);
+		public ITableRefMeasurement TableMeasurement => dataTables.TableOfRef<ITableRefMeasurement>(TableKind.Measurement);
 		public ITableRefStitchDensity TableStitchDensity => dataTables.TableOfRef<ITableRefStitchDensity>(TableKind.TableRefStitchDensity);
 
 		public ITableRefGradingPoint TableGradingPoint => dataTables.TableOfRef<ITableRefGradingPoint>(TableKind.TableRefGradingPoint);
@@ -309,8 +309,8 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 		public ITableRefFabricPiece TableFabricPiece => dataTables.TableOfRef<ITableRefFabricPiece>(TableKind.TableRefFabricPiece);
 
 		public ITableRefControlDimensioning TableControlDimensioning => dataTables.TableOfRef<ITableRefControlDimensioning>(TableKind.TableRefControlDimensioning);
-		public ITableRefKnittingRange TableKnittingRange => dataTables.TableOfRef<ITableRefKnittingRange>(TableKind.TableRefKnittingRange);
-		public ITableRefFormula TableFormula => dataTables.TableOfRef<ITableRefFormula>(TableKind.TableRefFormula);
+		public ITableRefKnittingRange TableKnittingRange => dataTables.TableOfRef<ITableRefKnittingRange>(TableKind.KnittingRangeType);
+		public ITableRefFormula TableFormula => dataTables.TableOfRef<ITableRefFormula>(TableKind.Formula);
 
 		public ITableRefDimensioning TableDimensioning => dataTables.TableOfRef<ITableRefDimensioning>(TableKind.TableRefDimensioning);
 		public Guid SelectedShapeSizeId

@@ -27,7 +27,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         {
             get
             {
-                return TableKind.BackgroundImage;
+                return TableKind.BackgroundImages;
             }
         }
 
