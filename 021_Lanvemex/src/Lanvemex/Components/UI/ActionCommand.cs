@@ -24,6 +24,10 @@ namespace Lanvemex.Components.UI
         public Action ActionHandler => _actionHandler;
         public Predicate<object> CanExecuteHandler => _canExecuteHandler;
         /// <summary>
+        /// A disabled command reports that it cannot execute; Execute still runs the action.
+        /// </summary>
+        public bool IsEnabled { get; set; } = true;
+        /// <summary>
         /// With registration off, handlers are silently discarded, so bound controls never requery
         /// can-execute.
         /// </summary>
@@ -62,6 +66,11 @@ namespace Lanvemex.Components.UI
         /// </summary>
         public bool CanExecute(object parameter)
         {
+            if (!IsEnabled)
+            {
+                return false;
+            }
+
             if (_canExecuteHandler == null)
             {
                 return _canExecuteHandler == null;
@@ -77,6 +86,11 @@ namespace Lanvemex.Components.UI
 
         public bool CanExecute()
         {
+            if (!IsEnabled)
+            {
+                return false;
+            }
+
             if (_canExecuteHandler != null)
             {
                 return _canExecuteHandler(null);

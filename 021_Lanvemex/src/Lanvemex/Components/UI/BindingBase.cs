@@ -142,6 +142,16 @@ namespace Lanvemex.Components.UI
             }
         }
 
+        /// <summary>
+        /// Runs the action on a thread-pool task without waiting for it.
+        /// </summary>
+        /// <param name="action">The action.</param>
+        [ThreadSafe]
+        protected void AsyncExecute(System.Action action)
+        {
+            Task.Factory.StartNew(action);
+        }
+
         #endregion Methods
     }
 }

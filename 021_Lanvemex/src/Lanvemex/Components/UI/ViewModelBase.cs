@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI
 {
@@ -29,7 +30,7 @@ namespace Lanvemex.Components.UI
             }
 
             // Static event; the subscription keeps this instance alive until Cleanup removes it.
-            Strings.LanguageChanged += this.Strings_LanguageChanged;
+            TranslationManager.LanguageChanged += this.Strings_LanguageChanged;
             this.showHelpCommand = new ActionCommand(this.ShowHelpCommand_Execute, null, true);
         }
 
@@ -98,7 +99,7 @@ namespace Lanvemex.Components.UI
             // Also disables the command, so ShowHelp after Cleanup depends on how ActionCommand
             // treats a disabled command.
             this.showHelpCommand.IsEnabled = false;
-            Strings.LanguageChanged -= this.Strings_LanguageChanged;
+            TranslationManager.LanguageChanged -= this.Strings_LanguageChanged;
             // Language changes arriving before a new initialization are then ignored.
             this.isInitialized = false;
         }
@@ -127,7 +128,7 @@ namespace Lanvemex.Components.UI
         /// <returns></returns>
         public static System.Windows.Media.ImageSource Create16X16BitmapOfIconResource(string icon)
         {
-            return BitmapFrame.Create(ResourceDictionaryCache.GetIconContent(icon), 16, 16);
+            return BitmapFrame.Create(ResourceDictionaryCache.GetIconContent(icon, 16, 16));
         }
 
         /// <summary>
@@ -155,11 +156,11 @@ namespace Lanvemex.Components.UI
             // HelpTopic attribute.
             if (helpTopic != null)
             {
-                helpSystem.ShowHelp(helpTopic.HelpTopicTypes);
+                helpSystem.ShowTopic(helpTopic.TopicId);
             }
             else
             {
-                helpSystem.ShowSystemHelp();
+                helpSystem.ShowHelp();
             }
         }
 

@@ -235,13 +235,13 @@ namespace Lanvemex.Components.UI.Dialogs
                 throw StandardExceptions.ContractFailure<IHotkeyConfiguration>();
             }
 
-            HotkeyActions hotkeyAction = hotkeyConfiguration.EvaluteHotKey(this, e);
+            HotkeyActions hotkeyAction = hotkeyConfiguration.GetHotKey(this, e);
             switch (hotkeyAction)
             {
                 case HotkeyActions.Close:
                     // Expects a view model; with a null DataContext this throws. The Close action
                     // applies to modal and non-modal dialogs.
-                    this.ViewModel.CancelCommand.ExecuteCommand();
+                    this.ViewModel.CancelCommand.Execute();
                     e.Handled = true;
                     break;
                 case HotkeyActions.TextZoomIn:
@@ -251,7 +251,7 @@ namespace Lanvemex.Components.UI.Dialogs
                         // in a modal dialog so it goes no further.
                         if (this.ViewModel.OkCommand.CanExecute(null))
                         {
-                            this.ViewModel.OkCommand.ExecuteCommand();
+                            this.ViewModel.OkCommand.Execute();
                         }
 
                         e.Handled = true;
@@ -263,7 +263,7 @@ namespace Lanvemex.Components.UI.Dialogs
                     // otherwise.
                     if (this.IsModal && this.IsCancelSupported)
                     {
-                        this.ViewModel.CancelCommand.ExecuteCommand();
+                        this.ViewModel.CancelCommand.Execute();
                         e.Handled = true;
                     }
 
@@ -286,7 +286,7 @@ namespace Lanvemex.Components.UI.Dialogs
         {
             // Any result other than true closes the dialog as Cancel.
             this.ExitState = DialogExitState.Cancel;
-            if (e.Data)
+            if (e.Argument)
             {
                 this.ExitState = DialogExitState.OK;
             }

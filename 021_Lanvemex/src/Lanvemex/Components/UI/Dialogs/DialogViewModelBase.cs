@@ -42,7 +42,7 @@ namespace Lanvemex.Components.UI.Dialogs
         public void FireDialogClose(bool result)
         {
             // The flag tells the dialog whether it closes as OK (true) or Cancel (false).
-            this.closeRequest.Invoke(this, new EventArgs<bool>(result));
+            this.closeRequest.FireEvent(this, new EventArgs<bool>(result));
         }
 
         /// <summary>

@@ -1,0 +1,13 @@
+namespace Lanvemex.Components.UI
+{
+    /// <summary>
+    /// Settings shared by every view model.
+    /// </summary>
+    public static class Strings
+    {
+        /// <summary>
+        /// Gets or sets a value indicating whether the view models handle keys in dialog mode.
+        /// </summary>
+        public static bool IsDialogKeyMode { get; set; }
+    }
+}
