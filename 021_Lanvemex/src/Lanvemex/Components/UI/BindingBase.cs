@@ -123,7 +123,7 @@ namespace Lanvemex.Components.UI
         /// </summary>
         /// <param name="propertyName">Name of the property.</param>
         [ThreadSafe]
-        protected void OnPropertyChanged(string propertyName)
+        protected void OnPropertyChanged([CallerMemberName]string propertyName = "")
         {
             // Handlers run on a thread-pool task, not on the caller's thread, so the notification
             // arrives after this method returns and in no guaranteed order.

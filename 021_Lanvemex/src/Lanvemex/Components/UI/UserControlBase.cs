@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Configuration;
-using Lanvemex.Components.Infrastructure.Contract;
 
 namespace Lanvemex.Components.UI
 {
@@ -25,9 +23,9 @@ namespace Lanvemex.Components.UI
 			ViewModelBase viewModel = ViewModel;
 			if (viewModel != null)
 			{
-				viewModel.DataCleanUp();
+				viewModel.Cleanup();
 			}
-			// Cleared after DataCleanUp so bindings detach from the cleaned-up view model.
+			// Cleared after Cleanup so bindings detach from the cleaned-up view model.
 			DataContext = null;
 		}
 
@@ -48,7 +46,7 @@ namespace Lanvemex.Components.UI
 			{
 				throw StandardExceptions.ContractFailure<IHotkeyConfiguration>();
 			}
-			HotkeyActions action = hotkeyConfDll.GetHotkey(this, e);
+			HotkeyActions action = hotkeyConfDll.GetHotKey(this, e);
 			switch (action)
 			{
 			case HotkeyActions.Save:

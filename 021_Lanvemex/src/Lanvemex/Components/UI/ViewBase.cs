@@ -110,7 +110,7 @@ namespace Lanvemex.Components.UI
                 throw StandardExceptions.ContractFailure<IHotkeyConfiguration>();
             }
 
-            var action = config.GetAction(this, e);
+            var action = config.GetHotKey(this, e);
             if (action == HotkeyActions.ShowHelp)
             {
                 // Throws when the DataContext is not a ViewModelBase.

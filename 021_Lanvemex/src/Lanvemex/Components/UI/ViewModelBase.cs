@@ -113,6 +113,13 @@ namespace Lanvemex.Components.UI
         }
 
         /// <summary>
+        /// Saves the data of the view model; the base has nothing to save.
+        /// </summary>
+        public virtual void SaveData()
+        {
+        }
+
+        /// <summary>
         /// Called when the language has changed.
         /// </summary>
         public virtual void OnLanguageChanged()

@@ -1,6 +1,5 @@
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Attributes;
 using Lanvemex.Components.UI.Helpers;
 using Lanvemex.Components.ViewModelFactory;
 using System.Collections.Generic;
