@@ -27,6 +27,11 @@ namespace Lanvemex.Components.UI
 
         #region Member fields
 
+        /// <summary>
+        /// Separates the property names of a property path such as Path1.Path2.Path3.
+        /// </summary>
+        public const char PropertyDelimiter = '.';
+
         private PropertyChangedEventHandler propertyChanged;
 
         #endregion Member fields
