@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Microsoft.Win32;
-using Lanvemex.Components.UI.Navigation;
 using Lanvemex.Translation;
 using SA = System.Action;
 

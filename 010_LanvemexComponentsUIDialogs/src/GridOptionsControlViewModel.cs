@@ -2,7 +2,6 @@ using System.Windows;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure;
 using System.Windows.Media;
-using Lanvemex.Components.UI.Navigation;
 
 namespace Lanvemex.Components.UI.Dialogs
 {

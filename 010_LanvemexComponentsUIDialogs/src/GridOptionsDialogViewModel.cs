@@ -1,7 +1,6 @@
 using System.Windows;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.Navigation;
 
 namespace Lanvemex.Components.UI.Dialogs
 {

@@ -1,5 +1,4 @@
 using System.Windows;
-using Lanvemex.Components.UI.Navigation;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
