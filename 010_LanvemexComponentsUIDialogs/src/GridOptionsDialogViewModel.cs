@@ -4,7 +4,7 @@ using Lanvemex.Components.Infrastructure;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
-  [HelpTopic(HelpTopicId.OptionsDlg_Grid)]
+  [HelpTopic(HelpTopicId.Dialog_GridOptions)]
   public class GridOptionsDialogViewModel : DialogViewModelBase
   {
     private GridOptionsControlViewModel gridOptions;

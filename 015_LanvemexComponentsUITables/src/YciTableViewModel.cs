@@ -28,7 +28,7 @@ namespace Lanvemex.Components.UI.Tables
     /// <summary>
     ///   Represents the CollectionViewModel for the <see cref="YciItemVM" /> items.
     /// </summary>
-    [HelpTopic(HelpTopicId.YciTableControl)]
+    [HelpTopic(HelpTopicId.TableControl_Yci)]
     public sealed class YciTableViewModel : TableDataBaseViewModel<YciItemVM>, IYciTableViewModel
     {
         #region Fields
@@ -191,7 +191,7 @@ namespace Lanvemex.Components.UI.Tables
 
                     this.InternalItems.CollectionChanged += this.OnItemsCollectionChanged;
 
-                    this.SyncGlobalStateFlag(DrawingAttributeKind.YarnCarrierInsertion);
+                    this.SyncGlobalStateFlag(DrawingAttributeKind.Yci);
 
                     this.UpdateColumnVisibililty();
 
@@ -452,7 +452,7 @@ namespace Lanvemex.Components.UI.Tables
         /// </summary>
         public override TableKind TableKind
         {
-            get { return TableKind.YarnCarrierInsertionTable; }
+            get { return TableKind.Yci; }
         }
 
         public string[] YarnCarrierNames

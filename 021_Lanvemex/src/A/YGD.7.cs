@@ -361,7 +361,7 @@ namespace A
                                     // any other key is treated as a control kind.
                                     if (PXI.J(AXI.J(taskItemObject), CUJ.J(413048)) is NeedleDataKind)
                                     {
-                                        row_10.VP((NeedleDataKind)PXI.J(AXI.J(taskItemObject), CUJ.J(413052)), (CWJ)PXI.J(AXI.J(taskItemObject), CUJ.J(413056)));
+                                        row_10.VP((NeedleDataKind)PXI.J(AXI.J(taskItemObject), CUJ.J(413052)), (VisionApp.UserLibraries.NeedleDataBase)PXI.J(AXI.J(taskItemObject), CUJ.J(413056)));
                                     }
                                     else
                                     {
@@ -534,8 +534,8 @@ namespace A
             public static Func<KHJ, IControlDataRackingAdditionalRearValue> hiy;
             public static Func<IControlDataRackingAdditionalRearValue, bool> hiz;
             public static Func<byte, IControlDataRackingAdditionalRearValue, byte> hja;
-            public static Func<TGD, bool> hjb;
-            public static Func<TGD, ControlDataKind> hjc;
+            public static Func<ControlDataBase, bool> hjb;
+            public static Func<ControlDataBase, ControlDataKind> hjc;
             public static Func<CKD, bool> hjd;
             public static Func<SelectionKind, bool> hje;
             public static Func<KHJ, bool> hjf;

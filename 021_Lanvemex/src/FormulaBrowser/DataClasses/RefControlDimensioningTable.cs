@@ -5,11 +5,12 @@ namespace FormulaBrowser.DataClasses
 
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Data.PatternData.Tables;
+	using A;
 
 	/// <summary>
 	/// An implementation of a reference to a table of control dimensionings.
 	/// </summary>
-	internal sealed class RefControlDimensioningTable : DataPresenterTableBase<ITableItemRefControlDimensioning>, ITableRefControlDimensioning
+	internal sealed class RefControlDimensioningTable : TableRefCollection<ITableItemRefControlDimensioning>, ITableRefControlDimensioning
 	{
 		#region Constructors and Destructors
 
@@ -57,13 +58,13 @@ namespace FormulaBrowser.DataClasses
 		/// </summary>
 		public Key16 GetNextFreeMainKey()
 		{
-			Key16 result = Key16.CreateZeroKey();
+			Key16 result = Key16.Empty;
 
 			for (ushort i = 0; i < 1024; i += 1)
 			{
 				// The assignment inside the call keeps each candidate in result, so the free key
 				// can be returned as is.
-				if (this.Exists(result = result.CreateKey16ButSubKey(i)))
+				if (this.ContainsKey(result = result.CreateKey16ButSubKey(i)))
 				{
 					continue;
 				}
@@ -71,7 +72,7 @@ namespace FormulaBrowser.DataClasses
 				return result;
 			}
 
-			return Key16.CreateZeroKey();
+			return Key16.Empty;
 		}
 
 		#endregion

@@ -5,11 +5,12 @@ namespace FormulaBrowser.DataClasses
 
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Data.PatternData.Tables;
+	using A;
 
 	/// <summary>
 	/// An implementation of a reference to a table of formulas.
 	/// </summary>
-	internal sealed class RefFormulaTable : DataPresenterTableBase<ITableItemRefFormula>, ITableRefFormula
+	internal sealed class RefFormulaTable : TableRefCollection<ITableItemRefFormula>, ITableRefFormula
 	{
 		#region Constructors and Destructors
 
@@ -56,12 +57,12 @@ namespace FormulaBrowser.DataClasses
 		/// </summary>
 		public Key16 GetNextFreeMainKey()
 		{
-			Key16 result = Key16.CreateZeroKey();
+			Key16 result = Key16.Empty;
 
 			for (ushort i = 0; i <= 1024; i += 1)
 			{
 				// Each candidate is built from the main key alone.
-				if (this.Exists(result = result.CreateKey16FromMainKey(i)))
+				if (this.ContainsKey(result = result.CreateKey16FromMainKey(i)))
 				{
 					continue;
 				}
@@ -69,7 +70,7 @@ namespace FormulaBrowser.DataClasses
 				return result;
 			}
 
-			return Key16.CreateZeroKey();
+			return Key16.Empty;
 		}
 
 		#endregion

@@ -5,11 +5,12 @@ namespace FormulaBrowser.DataClasses
 
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Data.PatternData.Tables;
+	using A;
 
 	/// <summary>
 	/// An implementation of a reference to a table of grading points.
 	/// </summary>
-	internal sealed class RefGradingPointTable : DataPresenterTableBase<ITableItemRefGradingPoint>, ITableRefGradingPoint
+	internal sealed class RefGradingPointTable : TableRefCollection<ITableItemRefGradingPoint>, ITableRefGradingPoint
 	{
 		#region Constructors and Destructors
 
@@ -57,13 +58,13 @@ namespace FormulaBrowser.DataClasses
 		/// </summary>
 		public Key16 GetNextFreeMainKey()
 		{
-			Key16 result = Key16.CreateZeroKey();
+			Key16 result = Key16.Empty;
 
 			for (ushort i = 0; i < 1024; i += 1)
 			{
 				// Only the main key is replaced on each pass, so the sub key stays at its zero
 				// value.
-				if (this.Exists(result = result.CreateKey16ButMainKey(i)))
+				if (this.ContainsKey(result = result.CreateKey16ButMainKey(i)))
 				{
 					continue;
 				}
@@ -71,7 +72,7 @@ namespace FormulaBrowser.DataClasses
 				return result;
 			}
 
-			return Key16.CreateZeroKey();
+			return Key16.Empty;
 		}
 
 		#endregion

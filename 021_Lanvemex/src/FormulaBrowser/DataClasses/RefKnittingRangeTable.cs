@@ -5,11 +5,12 @@ namespace FormulaBrowser.DataClasses
 
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Data.PatternData.Tables;
+	using A;
 
 	/// <summary>
 	/// An implementation of a reference to a table of knitting ranges.
 	/// </summary>
-	internal sealed class RefKnittingRangeTable : DataPresenterTableBase<ITableItemRefKnittingRange>, ITableRefKnittingRange
+	internal sealed class RefKnittingRangeTable : TableRefCollection<ITableItemRefKnittingRange>, ITableRefKnittingRange
 	{
 		#region Constructors and Destructors
 
@@ -61,11 +62,11 @@ namespace FormulaBrowser.DataClasses
 		/// </summary>
 		public Key16 GetNextFreeMainKey()
 		{
-			Key16 result = Key16.CreateZeroKey();
+			Key16 result = Key16.Empty;
 
 			for (ushort i = 0; i < 1024; i += 1)
 			{
-				if (this.Exists(result = result.CreateKey16FromMainAndSubKey(i, 0)))
+				if (this.ContainsKey(result = result.CreateKey16FromMainAndSubKey(i, 0)))
 				{
 					continue;
 				}
@@ -73,7 +74,7 @@ namespace FormulaBrowser.DataClasses
 				return result;
 			}
 
-			return Key16.CreateZeroKey();
+			return Key16.Empty;
 		}
 
 		/// <summary>
@@ -83,13 +84,13 @@ namespace FormulaBrowser.DataClasses
 		/// </summary>
 		public Key16 GetNextFreeSubKey(Key16 mainKey)
 		{
-			Key16 result = Key16.CreateZeroKey();
+			Key16 result = Key16.Empty;
 
 			ushort mainFromKey = mainKey.MainKey;
 
 			for (ushort i = 1; i <= 99; i += 1)
 			{
-				if (this.Exists(result = result.CreateKey16FromMainAndSubKey(mainFromKey, i)))
+				if (this.ContainsKey(result = result.CreateKey16FromMainAndSubKey(mainFromKey, i)))
 				{
 					continue;
 				}
@@ -97,7 +98,7 @@ namespace FormulaBrowser.DataClasses
 				return result;
 			}
 
-			return Key16.CreateZeroKey();
+			return Key16.Empty;
 		}
 
 		#endregion

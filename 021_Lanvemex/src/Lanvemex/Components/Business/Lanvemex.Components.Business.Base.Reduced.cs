@@ -836,7 +836,7 @@ namespace Lanvemex.Components.Business
 
 	/// <summary>
 	/// The numbers are not in alphabetical order; values are fixed explicitly, so a new member
-	/// needs an unused number (the highest here is 70).
+	/// needs an unused number (the highest here is 72).
 	/// </summary>
 	public enum DrawingAttributeKind
 	{
@@ -934,37 +934,9 @@ namespace Lanvemex.Components.Business
 		Ydi = 54,
 		Ypi = 55,
 
-		YcPreset = 62
-		#endregion
-
-	}
-
-	public enum ErrorState
-	{
-
-		#region values
-
-		/// <summary>
-		/// NoError is 0, so the default of an unset field means success.
-		/// </summary>
-		NoError = 0,
-
-		ValueExceedsMaximum,
-
-		ValueExceedsMinimum,
-
-		EmptyInput,
-
-		ExceedsNumberOfDecimalDigits,
-
-		ValueInvalid,
-
-		/// <summary>
-		/// A value between valid steps of a stepped range fails even when it lies between the
-		/// minimum and maximum.
-		/// </summary>
-		ValueBetweenSteppingRange,
-
+		YcPreset = 62,
+		DeleteControl = 71,
+		DeleteNeedle = 72
 		#endregion
 
 	}
