@@ -27,6 +27,11 @@ namespace Lanvemex.Components.UI
 
         #region Member fields
 
+        /// <summary>
+        /// Separates the property names of a property path such as Path1.Path2.Path3.
+        /// </summary>
+        public const char PropertyDelimiter = '.';
+
         private PropertyChangedEventHandler propertyChanged;
 
         #endregion Member fields
@@ -123,7 +128,7 @@ namespace Lanvemex.Components.UI
         /// </summary>
         /// <param name="propertyName">Name of the property.</param>
         [ThreadSafe]
-        protected void OnPropertyChanged(string propertyName)
+        protected void OnPropertyChanged([CallerMemberName]string propertyName = "")
         {
             // Handlers run on a thread-pool task, not on the caller's thread, so the notification
             // arrives after this method returns and in no guaranteed order.
@@ -140,6 +145,16 @@ namespace Lanvemex.Components.UI
                     }
                 });
             }
+        }
+
+        /// <summary>
+        /// Runs the action on a thread-pool task without waiting for it.
+        /// </summary>
+        /// <param name="action">The action.</param>
+        [ThreadSafe]
+        protected void AsyncExecute(System.Action action)
+        {
+            Task.Factory.StartNew(action);
         }
 
         #endregion Methods
