@@ -102,7 +102,7 @@ namespace Lanvemex.Components.UI.UserControls
 			get
 			{
 				object attributeValue;
-				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost, out attributeValue);
+				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Jacquard, out attributeValue);
 				return attributeValue as IDrawingAttributeJacquard;
 			}
 		}
@@ -115,13 +115,13 @@ namespace Lanvemex.Components.UI.UserControls
 			get
 			{
 				IDrawingAttributeKnittingElement attributeValue;
-				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentKnittingElementHost, out attributeValue);
+				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.KnittingElement, out attributeValue);
 
 				// if the state is not set, check if there is a shape, otherwise jacquard selected
 				if (attributeValue == null)
 				{
 					object tmpValue;
-					globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentShapeNeedleData, out tmpValue);
+					globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeAttribute, out tmpValue);
 					attributeValue = tmpValue as IDrawingAttributeShapeNeedleData;
 				}
 
@@ -129,7 +129,7 @@ namespace Lanvemex.Components.UI.UserControls
 				if (attributeValue == null)
 				{
 					object tmpValue;
-					globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost, out tmpValue);
+					globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Jacquard, out tmpValue);
 					attributeValue = tmpValue as IDrawingAttributeJacquard;
 				}
 
@@ -145,7 +145,7 @@ namespace Lanvemex.Components.UI.UserControls
 			get
 			{
 				object attributeValue;
-				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentShapeNeedleData, out attributeValue);
+				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeAttribute, out attributeValue);
 				return attributeValue as IDrawingAttributeShapeNeedleData;
 			}
 		}
@@ -159,7 +159,7 @@ namespace Lanvemex.Components.UI.UserControls
 			{
 				// query the knitting element state
 				IDrawingAttributeKnittingElement attributeValue;
-				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentKnittingElementHost, out attributeValue);
+				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.KnittingElement, out attributeValue);
 
 				if (attributeValue != null)
 				{
@@ -169,7 +169,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 				// query the knitting element state, because it is not present in knitting element state, or create it
 				object tmpValue;
-				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentShapeNeedleData, out tmpValue);
+				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.ShapeAttribute, out tmpValue);
 
 				// if the state is not set, check if there is a shape, otherwise jacquard selected
 				var attributeValueShape = tmpValue as IDrawingAttributeShapeNeedleData;
@@ -180,7 +180,7 @@ namespace Lanvemex.Components.UI.UserControls
 				}
 
 				// query the knitting element state, because it is not present in knitting element state, or create it
-				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost, out tmpValue);
+				globalStatus.DrawingAttributes.TryGetValue(DrawingAttributeKind.Jacquard, out tmpValue);
 
 				// if the state is not set, check if there is a jacquard, otherwise jacquard selected
 				var attributeValueJacquard = tmpValue as IDrawingAttributeJacquard;
@@ -400,9 +400,9 @@ namespace Lanvemex.Components.UI.UserControls
 			// element is not available so jacquard element is used -> invalidate current element
 			if (!GsKnittingElementHost.IsRegionAvailable(regionGuid))
 			{
-				globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.CurrentKnittingElementHost);
-				globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.CurrentShapeNeedleData);
-				globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost);
+				globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.KnittingElement);
+				globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.ShapeAttribute);
+				globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.Jacquard);
 				// When the requested region is not available on the current host, all three
 				// selection entries are removed, so the drawing state ends up with no knitting
 				// element selected at all rather than keeping the old region.
@@ -415,17 +415,17 @@ namespace Lanvemex.Components.UI.UserControls
 			// set the changed element to GS
 			if (GsDrawingAttributeJacquard != null)
 			{
-				globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost, GsDrawingAttributeJacquard);
+				globalStatus.DrawingAttributes.Add(DrawingAttributeKind.Jacquard, GsDrawingAttributeJacquard);
 			}
 			else if (GsDrawingAttributeShapeNeedleData != null)
 			{
-				globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+				globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 			}
 			else
 			{
 				// GsDrawingAttributeKnittingElement is read again here after the region was
 				// changed, so it resolves through the same fallback chain as before.
-				globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentKnittingElementHost, GsDrawingAttributeKnittingElement);
+				globalStatus.DrawingAttributes.Add(DrawingAttributeKind.KnittingElement, GsDrawingAttributeKnittingElement);
 			}
 		}
 
@@ -892,7 +892,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Straight), ShapeNarrowingLook.Above));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -943,7 +943,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Left), ShapeNarrowingLook.Above));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -977,7 +977,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Right), ShapeNarrowingLook.Above));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -994,7 +994,7 @@ namespace Lanvemex.Components.UI.UserControls
 			{
 				// Each cover width entry is checked only when the stored narrowing overlap width
 				// equals exactly its own value, so at most one of them is checked at a time.
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.OverlapWidth1;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.One;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
@@ -1002,7 +1002,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 			// Enabled only when the form module lists this width. The list is null until a form
 			// module has been selected.
-			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.OverlapWidth1);
+			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.One);
 		}
 
 		/// <summary>
@@ -1012,10 +1012,10 @@ namespace Lanvemex.Components.UI.UserControls
 		{
 			// Only the overlap width bits are changed; the look and stepping direction in the same
 			// flags stay as they were.
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth1));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.One));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1030,13 +1030,13 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.OverlapWidth2;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.Two;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
 			}
 
-			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.OverlapWidth2);
+			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.Two);
 		}
 
 		/// <summary>
@@ -1044,10 +1044,10 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingCoverWidth2Command_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth2));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Two));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1062,13 +1062,13 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.OverlapWidth3;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.Three;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
 			}
 
-			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.OverlapWidth3);
+			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.Three);
 		}
 
 		/// <summary>
@@ -1076,10 +1076,10 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingCoverWidth3Command_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth3));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Three));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1094,13 +1094,13 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.OverlapWidth4;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.Four;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
 			}
 
-			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.OverlapWidth4);
+			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.Four);
 		}
 
 		/// <summary>
@@ -1108,10 +1108,10 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingCoverWidth4Command_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth4));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Four));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1126,13 +1126,13 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.OverlapWidth5;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.Five;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
 			}
 
-			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.OverlapWidth5);
+			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.Five);
 		}
 
 		/// <summary>
@@ -1140,10 +1140,10 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingCoverWidth5Command_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth5));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Five));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1158,13 +1158,13 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.OverlapWidth6;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.Six;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
 			}
 
-			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.OverlapWidth6);
+			return shapeNarrowingOverlapWidthsInKe != null && shapeNarrowingOverlapWidthsInKe.Contains(ShapeOverlapWidthNarrowing.Six);
 		}
 
 		/// <summary>
@@ -1172,10 +1172,10 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingCoverWidth6Command_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.OverlapWidth6));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Six));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1191,7 +1191,7 @@ namespace Lanvemex.Components.UI.UserControls
 			if (ribbonParameter != null)
 			{
 				// Checked when the stored narrowing overlap width is Auto.
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.Auto;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.Automatic;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
@@ -1209,10 +1209,10 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingCoverWidthAutoCommand_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Auto));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthNarrowing.Automatic));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1260,7 +1260,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Straight), ShapeNarrowingLook.Behind));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1307,7 +1307,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Left), ShapeNarrowingLook.Behind));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1340,7 +1340,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Right), ShapeNarrowingLook.Behind));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		#endregion
@@ -1404,7 +1404,7 @@ namespace Lanvemex.Components.UI.UserControls
 			{
 				// With a ribbon parameter, the result depends on the side being supported and a
 				// jacquard with a host being selected.
-				CheckPictureSide(JacquardPictureSide.FrontAndRear, out var isChecked, out var canExecute);
+				CheckPictureSide(JacquardPictureSide.FrontAndBack, out var isChecked, out var canExecute);
 				ribbonParameter.IsChecked = isChecked;
 				ribbonParameter.Handled = true;	// prevent execution of command when jacquard picture side not selectable
 
@@ -1423,10 +1423,10 @@ namespace Lanvemex.Components.UI.UserControls
 		{
 			// Requires a jacquard entry in the drawing state. The side is set on the stored
 			// object, and re-adding it below raises the change event.
-			GsDrawingAttributeJacquard.PictureSide = JacquardPictureSide.FrontAndRear;
+			GsDrawingAttributeJacquard.PictureSide = JacquardPictureSide.FrontAndBack;
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost, GsDrawingAttributeJacquard);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.Jacquard, GsDrawingAttributeJacquard);
 		}
 
 		#endregion method for CMD.JacquardFrontAndRear
@@ -1464,7 +1464,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeJacquard.PictureSide = JacquardPictureSide.Front;
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost, GsDrawingAttributeJacquard);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.Jacquard, GsDrawingAttributeJacquard);
 		}
 
 		#endregion method for CMD.JacquardFront
@@ -1482,7 +1482,7 @@ namespace Lanvemex.Components.UI.UserControls
 			if (ribbonParameter != null)
 			{
 				// Same rule as front and rear, applied to the rear side.
-				CheckPictureSide(JacquardPictureSide.Rear, out var isChecked, out var canExecute);
+				CheckPictureSide(JacquardPictureSide.Back, out var isChecked, out var canExecute);
 				ribbonParameter.IsChecked = isChecked;
 				ribbonParameter.Handled = true; // prevent execution of command when jacquard picture side not selectable
 
@@ -1499,10 +1499,10 @@ namespace Lanvemex.Components.UI.UserControls
 		private void OnJacquardRearCommandExecute()
 		{
 			// Requires a jacquard entry in the drawing state.
-			GsDrawingAttributeJacquard.PictureSide = JacquardPictureSide.Rear;
+			GsDrawingAttributeJacquard.PictureSide = JacquardPictureSide.Back;
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentJacquardOfKnittingElementHost, GsDrawingAttributeJacquard);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.Jacquard, GsDrawingAttributeJacquard);
 		}
 
 		#endregion method for CMD.JacquardRear
@@ -1720,7 +1720,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Straight));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1765,7 +1765,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Left));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1796,7 +1796,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Right));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1832,7 +1832,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthWidening.OverlapWidth1));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1865,7 +1865,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthWidening.OverlapWidth2));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		/// <summary>
@@ -1903,7 +1903,7 @@ namespace Lanvemex.Components.UI.UserControls
 			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthWidening.Auto));
 
 			// update GlobalStatus
-			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CurrentShapeNeedleData, GsDrawingAttributeShapeNeedleData);
+			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
 		}
 
 		#endregion

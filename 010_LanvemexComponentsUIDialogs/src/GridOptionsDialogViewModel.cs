@@ -1,11 +1,10 @@
 using System.Windows;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.Navigation;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
-  [HelpTopic(HelpTopicId.OptionsDlg_Grid)]
+  [HelpTopic(HelpTopicId.Dialog_GridOptions)]
   public class GridOptionsDialogViewModel : DialogViewModelBase
   {
     private GridOptionsControlViewModel gridOptions;
