@@ -57,5 +57,10 @@ namespace Lanvemex.Components.UI
         ReplaceAll,
         FlipView,
         ShowDimensioning,
+        Close,
+        TextZoomIn,
+        TextZoomOut,
+        Save,
+        ShowHelp,
     }
 }
