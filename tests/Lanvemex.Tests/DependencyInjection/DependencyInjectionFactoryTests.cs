@@ -1,3 +1,4 @@
+using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Infrastructure;
@@ -13,6 +14,16 @@ namespace Lanvemex.Tests.DependencyInjection
         public void TheBindingDataTheFactoryStartsWithLinksInterProcessData()
         {
             Assert.True(DependencyInjectionFactory.IsKnown<IInterProcessData>());
+        }
+
+        // The card loader's window resolves its loader through the binding data; the interface is a
+        // singleton, so every caller shares the one loader that stands for the card reader.
+        [Fact]
+        public void TheCardLoaderResolvesToOneSharedSmartcardLoader()
+        {
+            ICardLoader loader = DependencyInjectionFactory.GetInstance<ICardLoader>();
+            Assert.Equal("SmartcardLoader", loader.GetType().Name);
+            Assert.Same(loader, DependencyInjectionFactory.GetInstance<ICardLoader>());
         }
 
         [Fact]
