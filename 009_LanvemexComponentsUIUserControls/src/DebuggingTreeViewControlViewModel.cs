@@ -1,7 +1,5 @@
 using System.Windows.Controls;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.Properties;
-using Lanvemex.Components.ViewModel;
 using Lanvemex.Components.ViewModelFactory;
 
 namespace Lanvemex.Components.UI.UserControls

@@ -9,7 +9,6 @@ namespace Lanvemex.Components.UI.UserControls
 
   using Lanvemex.Components.Data.PatternData.Grading;
   using Lanvemex.Components.Data.PatternData.Shape;
-  using Lanvemex.Components.UI.Properties;
   using Lanvemex.Translation;
 
   using Color = System.Windows.Media.Color;

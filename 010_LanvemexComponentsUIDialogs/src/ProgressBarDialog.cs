@@ -1,4 +1,3 @@
-using Lanvemex.Components.UI.Dialogs.Core;
 using System;
 using System.ComponentModel;
 

@@ -2,7 +2,6 @@ namespace Lanvemex.Components.UI.Dialogs.Shape.ImportShape
 {
   using System;
   using Lanvemex.Components.Data;
-  using Lanvemex.Components.Data.Messages;
   using Lanvemex.Components.Infrastructure;
   using Lanvemex.Components.UI.BasicControls;
   using Lanvemex.Translation;
