@@ -31,7 +31,7 @@ namespace Lanvemex.Components.UI
         /// <summary>
         /// Nullable, so a null value means no technology is chosen.
         /// </summary>
-        KnittingTechnology? KnittingTechnology { get; set; }
+        Data.PatternData.KnittingTechnology? KnittingTechnology { get; set; }
         IEnumerable<IKnittingTechnologyItemViewModel> KnittingTechnologyItems { get; }
         /// <summary>
         /// Nullable in the same way as KnittingTechnology.

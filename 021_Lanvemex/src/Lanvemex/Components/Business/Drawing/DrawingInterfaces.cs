@@ -10,7 +10,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.PatternElement;
-using Lanvemex.Components.Data.PatternManager;
 using Lanvemex.Components.Infrastructure;
 using ContentAlignment = System.Drawing.ContentAlignment;
 using Point = System.Windows.Point;
@@ -152,7 +151,7 @@ namespace Lanvemex.Components.Business.Drawing
         /// <summary>
         /// Keyed by row, like HitSpans.
         /// </summary>
-        Dictionary<int, List<Span<int>>> HitSpansOutsideShape { get; } // Hitspans of the Shape outside the region / the right border
+        Dictionary<int, List<Data.Span<int>>> HitSpansOutsideShape { get; } // Hitspans of the Shape outside the region / the right border
 
         Position<int> Startpoint { get; set; }
         Dimension<int> Direction { get; set; }
@@ -199,7 +198,7 @@ namespace Lanvemex.Components.Business.Drawing
     [Guid("15F5C106-C78D-4119-9526-2887D2079785")]
     public interface IDrawingRasterer : IDrawing
     {
-        Dictionary<int, List<Span<int>>> HitSpansDrawingElements { get; }
+        Dictionary<int, List<Data.Span<int>>> HitSpansDrawingElements { get; }
         Dictionary<int, List<Position<int>>> HitOverlaidPositions { get; }
         /// <summary>
         /// Per row and column, a mask for each overlaid drawing element.

@@ -129,7 +129,7 @@ namespace Lanvemex.Components.Business.Drawing
         /// <summary>
         /// Spans of hit columns, keyed by row.
         /// </summary>
-        Dictionary<int, List<Span<int>>> HitSpans { get; }
+        Dictionary<int, List<Data.Span<int>>> HitSpans { get; }
 
         int OriginX { get; set; }
         int OriginY { get; set; }
