@@ -6,16 +6,10 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData.HTMLFormatting;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
-using Lanvemex.Components.UI.CommonResources.CollectionView;
-using Lanvemex.Components.Data.TracedData;
 using Lanvemex.Components.UI.CommonResources.Converter;
-using Lanvemex.Components.UI.CommonResources.Controls;
 using Lanvemex.Components.UI.CommonResources.Helpers;
-using Lanvemex.Components.UI.CommonResources.ViewModels;
-using Lanvemex.Components.UI.CommonResources.ValidationRules;
 using System.Windows.Data;
 
 namespace Lanvemex.Components.UI.Tables

@@ -12,8 +12,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Xml.Linq;
 
-using ActiproSoftware.Shared.Input;
-
 using JetBrains.Annotations;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Infrastructure;

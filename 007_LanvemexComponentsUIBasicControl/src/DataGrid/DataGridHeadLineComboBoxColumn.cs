@@ -3,10 +3,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
-using Lanvemex.Components.UI.BasicControls.Controls.LayoutControls;
 
 namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 {
+	using BindingBase = System.Windows.Data.BindingBase;
 	/// <summary>
 	/// Combo box column whose editing element is a HeadLineComboBox, with a headline item binding
 	/// and a headline template applied to each cell's editor.

@@ -1,8 +1,5 @@
 namespace Lanvemex.Components.Business
 {
-	using Lanvemex.Components.Data.UI;
-	using Lanvemex.Components.Data.UI.General;
-	using Lanvemex.Components.Infrastructure.Logger;
 	using System;
 	using System.Globalization;
 	using System.Linq;
