@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Items;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.ExtensionMethods;
-using Lanvemex.Properties;
 using System.Xml.Linq;
 
 namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
@@ -290,7 +288,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                 if (HasUndoAbility)
                 {
                     // create undo
-                    ChangeSetContainer changeSets = null;
+                    A.ChangeSetTableItem changeSets = null;
                     if (tableChangeType == TableChangeType.ItemModified)
                     {
                         lock (_items)
@@ -955,11 +953,11 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
         /// </summary>
         /// <param name="changeSetContainer"> The container which holds the change sets. </param>
         /// <param name="redo">The direction, true means to redo, otherwise undo.</param>
-        internal virtual void ApplyChangeSets(ChangeSetContainer changeSetContainer, bool redo)
+        internal virtual void ApplyChangeSets(A.ChangeSetTableItem changeSetContainer, bool redo)
         {
             lock (_items)
             {
-                foreach (ChangeSet changeSet in changeSetContainer.ChangeSets.Where(t => t.Property is TableItemBaseProperties))
+                foreach (ChangeSet changeSet in changeSetContainer.ChangeSet.Where(t => t.Property is TableItemBaseProperties))
                 {
                     // Get the value, depending if moving forwards or backwords
                     object value = (redo) ? changeSet.NewValue : changeSet.OldValue;
@@ -1115,7 +1113,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             var taskSet = element as ITaskItemDataSet;
             if (taskSet != null)
             {
-                var changeSets = taskSet.TaskItem as ChangeSetContainer;
+                var changeSets = taskSet.ChangeSet as A.ChangeSetTableItem;
                 if (changeSets != null)
                 {
                     // Change sets are applied backwards, restoring the old values.
@@ -1212,7 +1210,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             var taskSet = element as ITaskItemDataSet;
             if (taskSet != null)
             {
-                var changeSets = taskSet.TaskItem as ChangeSetContainer;
+                var changeSets = taskSet.ChangeSet as A.ChangeSetTableItem;
                 if (changeSets != null)
                 {
                     // Change sets are applied forwards, restoring the new values.
