@@ -5,7 +5,6 @@ namespace Lanvemex.Components.UI.Views
     using Lanvemex.Components.Data.PatternData.State;
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.Components.Infrastructure;
-    using Lanvemex.Components.ObjectModel;
     using System;
     using System.Collections.Generic;
     using System.Runtime.InteropServices;
