@@ -19,16 +19,6 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.UI.Tables;
-using Lanvemex.Components.UI.UserControls.PatternElements;
-using Lanvemex.Components.UI.Views.Jacquard;
-using Lanvemex.Components.UI.Views.KnittingElement;
-using Lanvemex.Components.UI.Views.Machine;
-using Lanvemex.Components.UI.Views.Pattern;
-using Lanvemex.Components.UI.Views.Script;
-using Lanvemex.Components.UI.Views.Shape;
-using Lanvemex.Components.UI.Views.Sintral;
-using Lanvemex.Components.UI.Views.State;
-using Lanvemex.Components.UI.Views.Wkt;
 using Lanvemex.Components.ViewModelFactory;
 
 #pragma warning disable 1591
@@ -77,7 +67,7 @@ namespace Lanvemex.Components.UI.Services
     /// </summary>
     public interface IRegionService
     {
-        void ChangeKnittingTechnologyTo(IPatternData patternData, IDesignRegionData regionData, KnittingTechnology knittingTechnology);
+        void ChangeKnittingTechnologyTo(IPatternData patternData, IDesignRegionData regionData, Components.Data.PatternData.KnittingTechnology knittingTechnology);
 
         void DuplicateRegion(IPatternData patternData, IDesignRegionData regionData);
 

@@ -1,6 +1,5 @@
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.Model.Documents;
 using Lanvemex.Components.ViewModelFactory;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

@@ -1,7 +1,6 @@
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.Model.Documents;
 using System.Runtime.InteropServices;
 using System.Windows;
 

@@ -2,7 +2,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.Model.Documents;
 using Lanvemex.Components.ViewModelFactory;
 using System;
 using System.ComponentModel;
