@@ -44,7 +44,7 @@ namespace Vision.Tables
 			{
 				// GetWriteable gives the clone its own item, so edits to the clone do not reach
 				// this table's entries.
-				clone.SetItemCore(item.GetWriteable());
+				clone.InitializeItem(item.GetWriteable());
 			}
 			return clone;
 		}
@@ -56,30 +56,30 @@ namespace Vision.Tables
 
 		public IEnumerator<TItem> GetEnumerator()
 		{
-			return Items.Cast<TItem>().GetEnumerator();
+			return RW.Cast<TItem>().GetEnumerator();
 		}
 
 		public TItem Get(Key16 key)
 		{
-			return (TItem)(object)GetItem(key);
+			return (TItem)(object)base.Get(key);
 		}
 
 		public TItem this[Key16 key]
 		{
 			get
 			{
-				return (TItem)(object)GetItem(key);
+				return (TItem)(object)base.Get(key);
 			}
 		}
 
 		public TItemRw GetCopy(Key16 key)
 		{
-			return (TItemRw)(object)GetItemCopy(key);
+			return (TItemRw)(object)base.GetCopy(key);
 		}
 
 		public void Set(TItemRw value)
 		{
-			SetItem(value);
+			base.Set(value);
 		}
 
 		public override bool Load(XElement node)
@@ -121,7 +121,7 @@ namespace Vision.Tables
 					// with it, the file's entry is added again under the same key.
 					if (replaceEntries || !ContainsKey(item.Key))
 					{
-						Add(item);
+						InitializeItem(item);
 					}
 				}
 			}

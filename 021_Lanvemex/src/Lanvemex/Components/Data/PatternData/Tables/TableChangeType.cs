@@ -13,5 +13,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Removed = 1,
         Changed = 2,
         KeyChanged = 3,
+        ItemAdded = Added,
+        ItemRemoved = Removed,
+        ItemModified = Changed,
     }
 }

@@ -165,7 +165,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                         return result;
                     }
                 }
-                EventAggregator.Publish(new TableDataInfoErrorMessage(this, key, TableDataErrorType.NoAccess), true, "The table doesn't contains a table entry for the request key.");
+                EventAggregator.Publish(new TableDataInfoErrorMessage(this, key, TableDataErrorType.NonExistingItem), true, "The table doesn't contains a table entry for the request key.");
                 // result is still null here, because the early return above is the only path that
                 // finds the key in _items.
                 return result;
@@ -311,7 +311,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                         {
                             // A pending color-change flag on a connector item is cleared before
                             // the clone is stored, so the stored copy does not carry it.
-                            if (info.IsColorChanged())
+                            if (info.IsColor)
                             {
                                 ((IConnectorCollectionItemData)value).SetColorChanged(false);
                             }
@@ -478,7 +478,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                 {
                     // The message carries oldKey as well, so listeners can treat this as a re-key
                     // instead of an unrelated add.
-                    var messageItem = new TableItemChangeMessageItem(this, newKey, TableChangeType.ItemAdded, TableItemChangeInfo.None(), oldKey);
+                    var messageItem = new TableItemChangeMessageItem(this, newKey, TableChangeType.ItemAdded, TableItemChangeInfo.Empty, oldKey);
                     _tableChanges.Add(messageItem);
 
                     var p = Presenter;
@@ -534,7 +534,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
 
                     if (EventAggregator.HasHandlers)
                     {
-                        var messageItem = new TableItemChangeMessageItem(this, key, TableChangeType.ItemRemoved, TableItemChangeInfo.None());
+                        var messageItem = new TableItemChangeMessageItem(this, key, TableChangeType.ItemRemoved, TableItemChangeInfo.Empty);
                         _tableChanges.Add(messageItem);
                     }
 
@@ -1046,7 +1046,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                             {
                                 if (EventAggregator.HasHandlers)
                                 {
-                                    EventAggregator.Publish(new TableDataInfoErrorMessage(this, inserted.Key, TableDataErrorType.NotRemovable), true, "");
+                                    EventAggregator.Publish(new TableDataInfoErrorMessage(this, inserted.Key, TableDataErrorType.RemovingUsedItemInUndo), true, "");
                                 }
                                 return;
                             }
@@ -1055,7 +1055,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                             Remove(inserted.Key);
                             if (EventAggregator.HasHandlers)
                             {
-                                _tableChanges.Add(new TableItemChangeMessageItem(this, inserted.Key, TableChangeType.ItemRemoved, TableItemChangeInfo.None()));
+                                _tableChanges.Add(new TableItemChangeMessageItem(this, inserted.Key, TableChangeType.ItemRemoved, TableItemChangeInfo.Empty));
                             }
                             // Listeners of TableCollectionChanged hear about the undo again only
                             // for pattern items.
@@ -1074,7 +1074,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                                 _items.Set(current.Key, previous);
                                 if (EventAggregator.HasHandlers)
                                 {
-                                    _tableChanges.Add(new TableItemChangeMessageItem(this, current.Key, TableChangeType.ItemModified, TableItemChangeInfo.None()));
+                                    _tableChanges.Add(new TableItemChangeMessageItem(this, current.Key, TableChangeType.ItemModified, TableItemChangeInfo.Empty));
                                 }
                                 if (current.Origin != TableItemOrigin.Pattern)
                                     return;
@@ -1085,7 +1085,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                             // later key is dropped. The message carries both keys.
                             _items.Set(previous.Key, previous);
                             _items.Remove(current.Key);
-                            _tableChanges.Add(new TableItemChangeMessageItem(this, previous.Key, TableChangeType.ItemAdded, TableItemChangeInfo.None(), current.Key));
+                            _tableChanges.Add(new TableItemChangeMessageItem(this, previous.Key, TableChangeType.ItemAdded, TableItemChangeInfo.Empty, current.Key));
                             if (current.Origin != TableItemOrigin.Pattern)
                                 return;
                             previous.GetChangedProperties(current).ForEach(property => _tableItemChanged.Notify(previous, new EventArgs<System.Enum>(property)));
@@ -1098,7 +1098,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                             _items.Set(removed.Key, removed);
                             if (EventAggregator.HasHandlers)
                             {
-                                _tableChanges.Add(new TableItemChangeMessageItem(this, removed.Key, TableChangeType.ItemAdded, TableItemChangeInfo.None()));
+                                _tableChanges.Add(new TableItemChangeMessageItem(this, removed.Key, TableChangeType.ItemAdded, TableItemChangeInfo.Empty));
                             }
                             if (removed.Origin != TableItemOrigin.Pattern)
                                 return;
@@ -1118,7 +1118,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                 {
                     // Change sets are applied backwards, restoring the old values.
                     ApplyChangeSets(changeSets, false);
-                    _tableChanges.Add(new TableItemChangeMessageItem(this, changeSets.Key, TableChangeType.ItemModified, TableItemChangeInfo.None()));
+                    _tableChanges.Add(new TableItemChangeMessageItem(this, changeSets.Key, TableChangeType.ItemModified, TableItemChangeInfo.Empty));
                 }
             }
         }
@@ -1142,7 +1142,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                                 _items.Set(inserted.Key, inserted);
                                 if (EventAggregator.HasHandlers)
                                 {
-                                    _tableChanges.Add(new TableItemChangeMessageItem(this, inserted.Key, TableChangeType.ItemAdded, TableItemChangeInfo.None()));
+                                    _tableChanges.Add(new TableItemChangeMessageItem(this, inserted.Key, TableChangeType.ItemAdded, TableItemChangeInfo.Empty));
                                 }
                                 if (inserted.Origin != TableItemOrigin.Pattern)
                                     return;
@@ -1151,7 +1151,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                             }
                             if (EventAggregator.HasHandlers)
                             {
-                                EventAggregator.Publish(new TableDataInfoErrorMessage(this, inserted.Key, TableDataErrorType.AlreadyExists), true, "");
+                                EventAggregator.Publish(new TableDataInfoErrorMessage(this, inserted.Key, TableDataErrorType.InsertingExistedItemInRedo), true, "");
                             }
                             return;
                         }
@@ -1165,7 +1165,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                                 _items.Set(current.Key, current);
                                 if (EventAggregator.HasHandlers)
                                 {
-                                    _tableChanges.Add(new TableItemChangeMessageItem(this, current.Key, TableChangeType.ItemModified, TableItemChangeInfo.None()));
+                                    _tableChanges.Add(new TableItemChangeMessageItem(this, current.Key, TableChangeType.ItemModified, TableItemChangeInfo.Empty));
                                 }
                                 if (current.Origin == TableItemOrigin.Pattern)
                                 {
@@ -1178,7 +1178,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                                 // dropped.
                                 _items.Set(current.Key, current);
                                 _items.Remove(previous.Key);
-                                _tableChanges.Add(new TableItemChangeMessageItem(this, current.Key, TableChangeType.ItemAdded, TableItemChangeInfo.None(), previous.Key));
+                                _tableChanges.Add(new TableItemChangeMessageItem(this, current.Key, TableChangeType.ItemAdded, TableItemChangeInfo.Empty, previous.Key));
                             }
                             // After a same-key change of a pattern item, property events were
                             // already raised above, so they are raised twice.
@@ -1195,7 +1195,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                             Remove(removed.Key);
                             if (EventAggregator.HasHandlers)
                             {
-                                _tableChanges.Add(new TableItemChangeMessageItem(this, removed.Key, TableChangeType.ItemRemoved, TableItemChangeInfo.None()));
+                                _tableChanges.Add(new TableItemChangeMessageItem(this, removed.Key, TableChangeType.ItemRemoved, TableItemChangeInfo.Empty));
                             }
                             if (removed.Origin != TableItemOrigin.Pattern)
                                 return;
@@ -1215,7 +1215,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                 {
                     // Change sets are applied forwards, restoring the new values.
                     ApplyChangeSets(changeSets, true);
-                    _tableChanges.Add(new TableItemChangeMessageItem(this, changeSets.Key, TableChangeType.ItemModified, TableItemChangeInfo.None()));
+                    _tableChanges.Add(new TableItemChangeMessageItem(this, changeSets.Key, TableChangeType.ItemModified, TableItemChangeInfo.Empty));
                 }
             }
         }
