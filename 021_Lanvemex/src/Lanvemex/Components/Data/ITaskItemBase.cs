@@ -1,10 +1,9 @@
 namespace Lanvemex.Components.Data
 {
     /// <summary>
-    /// An entry of a transaction task; the transaction manager hands it back to its client on undo and redo.
+    /// An entry of a transaction task (data object, data set or parameter set).
     /// </summary>
     public interface ITaskItemBase
     {
-        ITransactionClient Client { get; }
     }
 }
