@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.Data
 {
     /// <summary>
-    /// Root of the task items that a transaction task holds.
+    /// An entry of a transaction task (data object, data set or parameter set).
     /// </summary>
     public interface ITaskItemBase
     {

@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.Data
 {
     /// <summary>
-    /// Parameter values that a parameter set task item carries.
+    /// The old and new values a parameter set task item carries (see ParameterDataItem).
     /// </summary>
     public interface ITaskItemParameterData
     {

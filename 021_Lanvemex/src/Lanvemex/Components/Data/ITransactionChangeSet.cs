@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.Data
 {
     /// <summary>
-    /// Change set that a data set task item carries.
+    /// The change set a data set task item carries (e.g. the changes of one table item).
     /// </summary>
     public interface ITransactionChangeSet
     {
