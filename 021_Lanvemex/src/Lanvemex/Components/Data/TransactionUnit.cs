@@ -23,7 +23,7 @@ namespace Lanvemex.Components.Data
 
             // Only the outermost unit starts the transaction. A nested unit joins it and does not
             // commit on dispose.
-            if (!this.transactionManager.InTransaction)
+            if (!this.transactionManager.IsTransactionOpened)
             {
                 if (this.transactionManager.Mode == TransactionMode.Commit)
                 {
@@ -39,8 +39,8 @@ namespace Lanvemex.Components.Data
             {
                 // Unlike TransactionBlock, the return of AddTransaction is ignored. Whether this
                 // unit commits depends only on whether the manager is in a transaction afterwards.
-                this.transactionManager.AddTransaction(transactionId);
-                performTransaction = this.transactionManager.InTransaction;
+                this.transactionManager.StartTransaction(transactionId);
+                performTransaction = this.transactionManager.IsTransactionOpened;
             }
 
             // Task handling below applies only in commit mode.
@@ -49,11 +49,10 @@ namespace Lanvemex.Components.Data
 
             // A missing task gets a new one. An open task, neither committed nor rolled back, is
             // marked so the coming changes merge into it. A finished task is left alone.
-            if (this.transactionManager.ActiveTransactionTask == null)
-                this.transactionManager.AddTransactionTask();
-            else if (!this.transactionManager.ActiveTransactionTask.IsCommited &&
-                     !this.transactionManager.ActiveTransactionTask.IsRolledBack)
-                this.transactionManager.MergeRecentTask = true;
+            if (this.transactionManager.Current == null)
+                this.transactionManager.StartTask();
+            else if (!this.transactionManager.Current.IsSealed)
+                this.transactionManager.UseMergedTransaction = true;
         }
 
         public void Dispose()
@@ -77,7 +76,7 @@ namespace Lanvemex.Components.Data
             // to the outermost one.
             if (executeTransaction && this.performTransaction)
             {
-                this.transactionManager.Commit();
+                this.transactionManager.CloseTransaction();
             }
 
             this.openedCloseHandled = true;

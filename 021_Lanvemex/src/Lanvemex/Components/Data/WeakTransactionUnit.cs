@@ -18,18 +18,17 @@ namespace Lanvemex.Components.Data
             // task. The result of AddTransaction decides whether it commits on close.
             if (this.transactionManager.Mode != TransactionMode.Commit)
             {
-                this.performTransaction = this.transactionManager.AddTransaction(transactionid);
-                this.transactionManager.AddTransactionTask();
+                this.performTransaction = this.transactionManager.StartTransaction(transactionid);
+                this.transactionManager.StartTask();
                 return;
             }
-            if (transactionManager.ActiveTransactionTask == null)
+            if (transactionManager.Current == null)
             {
-                transactionManager.AddTransactionTask();
+                transactionManager.StartTask();
             }
-            else if (!transactionManager.ActiveTransactionTask.IsCommited &&
-                     !transactionManager.ActiveTransactionTask.IsRolledBack)
+            else if (!transactionManager.Current.IsSealed)
             {
-                transactionManager.MergeRecentTask = true;
+                transactionManager.UseMergedTransaction = true;
             }
             else
             {
@@ -57,17 +56,17 @@ namespace Lanvemex.Components.Data
 
             // Nothing is committed while a transaction is still running at dispose time. That
             // leaves the commit to whoever opened it.
-            if (executeTransaction && !transactionManager.InTransaction)
+            if (executeTransaction && !transactionManager.IsTransactionOpened)
             {
                 // A unit that started its own transaction commits it fully. Otherwise a merged or
                 // new task is committed with CommitTask.
                 if (this.performTransaction)
                 {
-                    this.transactionManager.Commit();
+                    this.transactionManager.CloseTransaction();
                 }
                 else if (this.mergedTask)
                 {
-                    this.transactionManager.CommitTask();
+                    this.transactionManager.CloseTask();
                 }
             }
 

@@ -226,6 +226,14 @@ namespace Lanvemex.Components.Data
             }
         }
 
+        /// <summary>
+        /// Every closed transaction with tasks is committed to the history.
+        /// </summary>
+        public TransactionMode Mode
+        {
+            get { return TransactionMode.Commit; }
+        }
+
         public void Undo()
         {
             if (CanUndo)

@@ -10,5 +10,10 @@ namespace Lanvemex.Components.Data
         /// This can also be controlled when only one snapshot is used. This saves time because the first snapshot is never loaded within an merged transaction.
         /// </summary>
         bool UseMergedTransaction { get; set; }
+
+        /// <summary>
+        /// Gets the way transactions are handled.
+        /// </summary>
+        TransactionMode Mode { get; }
     }
 }
