@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Data
     /// Generic class for data task reference
     /// </summary>
     /// <typeparam name="T">Any Type</typeparam>
-    public class DataTaskRef<T> : IDataTaskRef<T>
+    public class DataTaskRef<T> : IDataTaskRef<T>, ITaskItemBase
     {
         private PatternData.IDataContractRef dataObject;
         private T oldValue;

@@ -91,7 +91,7 @@ namespace Lanvemex.Components.Data
             m_currentTransactionId = transactionId;
             // An Transaktion hängen
             IsTransactionOpened = true;
-            m_transactionStarted.SafeInvoke(this, new EventArgs<TransactionId>(m_currentTransactionId));
+            m_transactionStarted.FireEvent(this, new EventArgs<TransactionId>(m_currentTransactionId));
             return true;
             
         }
@@ -125,7 +125,7 @@ namespace Lanvemex.Components.Data
                             // in this transaction.
                             foreach (var client in new HashSet<ITransactionClient>(dataSetElements.Select(a => a.Client)))
                             {
-                                client.OnTransactionCompleted();
+                                client.UpdateTransactionClient();
                             }
                         }
                     }
@@ -142,7 +142,7 @@ namespace Lanvemex.Components.Data
             m_currentTransaction = null;
             m_currentTransactionId = default(TransactionId);
             IsTransactionOpened = false;
-            m_transactionClosed.SafeInvoke(this, new EventArgs<TransactionId>(closedTransactionId));
+            m_transactionClosed.FireEvent(this, new EventArgs<TransactionId>(closedTransactionId));
         }
 
         public void StartTask()
@@ -256,7 +256,7 @@ namespace Lanvemex.Components.Data
                     }
                 }
 
-                m_transactionStarted.SafeInvoke(this, new EventArgs<TransactionId>(m_currentTransaction.TransactionId));
+                m_transactionStarted.FireEvent(this, new EventArgs<TransactionId>(m_currentTransaction.TransactionId));
 
                 // Click-Abfolge (Wird während des Undo in Vorkommenden PatternDaten aktualisiert
                 var affectedClients = new HashSet<ITransactionClient>();
@@ -270,13 +270,11 @@ namespace Lanvemex.Components.Data
                     {
                         if (!affectedClients.Contains(dataObject.Client))
                         {
-                            // OnTransactionStart fires once per client, just before that client's
-                            // first item, and OnTransactionCompleted fires only after all items
-                            // and data refs are applied.
-                            dataObject.Client.OnTransactionStart();
+                            // Each client is collected once, and its UpdateTransactionClient is
+                            // called only after all items and data refs are applied.
                             affectedClients.Add(dataObject.Client);
                         }
-                        dataObject.Client.Undo(dataObject);
+                        dataObject.Client.HandleUndoOperation(dataObject);
                     }
                 }
 
@@ -287,17 +285,17 @@ namespace Lanvemex.Components.Data
                     // client items, also in reverse order.
                     foreach (var dataTaskItem in dataTaskItems.Reverse())
                     {
-                        dataTaskItem.DataObject.Store(dataTaskItem, ProcessType.Undo);
+                        dataTaskItem.Object.Process(dataTaskItem, ProcessType.Undo);
                     }
                 }
 
                 foreach (var affectedClient in affectedClients)
                 {
-                    affectedClient.OnTransactionCompleted();
+                    affectedClient.UpdateTransactionClient();
                 }
 
                 IsUndoRedoState = false;
-                m_transactionClosed.SafeInvoke(this, new EventArgs<TransactionId>(m_currentTransaction.TransactionId));
+                m_transactionClosed.FireEvent(this, new EventArgs<TransactionId>(m_currentTransaction.TransactionId));
             }
         }
 
@@ -307,7 +305,7 @@ namespace Lanvemex.Components.Data
             {
                 IsUndoRedoState = true;
                 var transactionId = m_currentTransaction.TransactionId;
-                m_transactionStarted.SafeInvoke(this, new EventArgs<TransactionId>(transactionId));
+                m_transactionStarted.FireEvent(this, new EventArgs<TransactionId>(transactionId));
 
                 // Click-Abfolge (Wird während des Undo in Vorkommenden PatternDaten aktualisiert
                 var affectedClients = new HashSet<ITransactionClient>();
@@ -317,20 +315,19 @@ namespace Lanvemex.Components.Data
                 {
                     if (!affectedClients.Contains(dataObject.Client))
                     {
-                        dataObject.Client.OnTransactionStart();
                         affectedClients.Add(dataObject.Client);
                     }
-                    dataObject.Client.Redo(dataObject);
+                    dataObject.Client.HandleRedoOperation(dataObject);
                 }
 
                 foreach (var dataObjectRef in m_currentTransaction.OfType<IDataTaskRef>().ToArray())
                 {
-                    dataObjectRef.DataObject.Store(dataObjectRef, ProcessType.Redo);
+                    dataObjectRef.Object.Process(dataObjectRef, ProcessType.Redo);
                 }
 
                 foreach (var affectedClient in affectedClients)
                 {
-                    affectedClient.OnTransactionCompleted();
+                    affectedClient.UpdateTransactionClient();
                 }
 
                 // Redo applies the current entry and then moves forward one entry. Past the end it
@@ -339,7 +336,7 @@ namespace Lanvemex.Components.Data
                 m_currentTransaction = index < m_taskHistory.Count ? m_taskHistory[index] : null;
                 IsUndoRedoState = false;
 
-                m_transactionClosed.SafeInvoke(this, new EventArgs<TransactionId>(transactionId));
+                m_transactionClosed.FireEvent(this, new EventArgs<TransactionId>(transactionId));
             }
         }
 
@@ -393,8 +390,8 @@ namespace Lanvemex.Components.Data
         /// </summary>
         public event EventHandler<EventArgs<TransactionId>> TransactionStarted
         {
-            add { m_transactionStarted.AddHandler(value); }
-            remove { m_transactionStarted.RemoveHandler(value); }
+            add { m_transactionStarted.Add(value); }
+            remove { m_transactionStarted.Remove(value); }
         }
 
         /// <summary>
@@ -402,8 +399,8 @@ namespace Lanvemex.Components.Data
         /// </summary>
         public event EventHandler<EventArgs<TransactionId>> TransactionClosed
         {
-            add { m_transactionClosed.AddHandler(value); }
-            remove { m_transactionClosed.RemoveHandler(value); }
+            add { m_transactionClosed.Add(value); }
+            remove { m_transactionClosed.Remove(value); }
         }
 
         #endregion

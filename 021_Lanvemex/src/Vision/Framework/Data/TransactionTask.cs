@@ -148,34 +148,34 @@ namespace Vision.Framework.Data
         #region Private Members
 
         /// <summary>
-        /// Only Modified entries on an ITable owner are merged. Values[1] on both items must be an
+        /// Only Changed entries on an ITable owner are merged. Parameters[1] on both items must be an
         /// ITableItemBase, or the cast throws.
         /// </summary>
         private bool TryToMergeTableDataObjects([NotNull] ITaskItemDataObject dataObject)
         {
             if (dataObject != null)
             {
-                if (dataObject.ChangeType == TaskItemChangeType.Modified && dataObject.Owner is ITable)
+                if (dataObject.Type == TransactionModification.Changed && dataObject.Reference is ITable)
                 {
                     // LastOrDefault picks the newest earlier item for the same owner and key, so a
                     // Created or Deleted entry recorded after an earlier modification stops the
                     // merge.
                     var alreadyStoreDataObject = m_taskItems.OfType<ITaskItemDataObject>().LastOrDefault(d =>
                     {
-                        if (d.Owner != dataObject.Owner)
+                        if (d.Reference != dataObject.Reference)
                         {
                             return false;
                         }
-                        var key = ((ITableItemBase)d.Values[1]).Key;
-                        return key.Equals(((ITableItemBase)dataObject.Values[1]).Key);
+                        var key = ((ITableItemBase)d.Parameters[1]).Key;
+                        return key.Equals(((ITableItemBase)dataObject.Parameters[1]).Key);
                     });
-                    if (alreadyStoreDataObject != null && alreadyStoreDataObject.ChangeType == TaskItemChangeType.Modified)
+                    if (alreadyStoreDataObject != null && alreadyStoreDataObject.Type == TransactionModification.Changed)
                     {
                         // Only Values[1] is replaced. The stored item keeps its earlier values, so
                         // one undo goes back to the state before the first edit. For example,
                         // editing a cell from 1 to 2 and then to 3 gives one step that undoes
                         // straight to 1.
-                        alreadyStoreDataObject.Values[1] = dataObject.Values[1];
+                        alreadyStoreDataObject.Parameters[1] = dataObject.Parameters[1];
                         return true;
                     }
                 }
