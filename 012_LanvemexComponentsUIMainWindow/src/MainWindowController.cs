@@ -100,6 +100,49 @@ namespace Lanvemex.Components.UI.MainWindow
         }
 
         /// <summary>
+        /// No recovery files are kept for the start to reopen: the start goes on.
+        /// </summary>
+        public bool ExecuteRecovery()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Shows the application help.
+        /// </summary>
+        public void ExecuteShowApplicationHelpCommand()
+        {
+            DependencyInjectionFactory.GetInstance<IHelpSystem>().ShowHelp();
+        }
+
+        /// <summary>
+        /// The pattern generator fills a new pattern: it starts with the new pattern dialog.
+        /// </summary>
+        public void ExecuteCreatePatternGeneratorCommand()
+        {
+            this.NewPatternUsingNewDialog();
+        }
+
+        /// <summary>
+        /// Opens the file given on the command line.
+        /// </summary>
+        public bool ExecuteOpenCreateNewMachineStyleDataFile(string fileName)
+        {
+            return this.OpenFile(fileName);
+        }
+
+        /// <summary>
+        /// Runs the job the start switch names, else shows the start page.
+        /// </summary>
+        public void ExecuteOpenCreateNewMachineStyleDataFileCommand()
+        {
+            if (!StartupArguments.Execute(this))
+            {
+                this.NewStartPageDialogTelrozo();
+            }
+        }
+
+        /// <summary>
         /// Method, that shuts down all managed logic.
         /// </summary>
         public void Cleanup()

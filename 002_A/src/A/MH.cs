@@ -30,7 +30,7 @@ namespace A
         /// 0xxxxxxx is 1 byte (0–127), 10xxxxxx is 2 bytes (14 bits), and 11xxxxxx is 4 bytes (30
         /// bits).
         /// </summary>
-        internal static string GetStringResource(int resIndex)
+        internal static string Get(int resIndex)
         {
             int len = 0;
 

@@ -4,12 +4,13 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using Microsoft.Win32;
+using Lanvemex;
 
 namespace A
 {
 	/// <summary>
 	/// Startup strong-name self-check: makes sure the executing assembly carries the expected
-	/// public key token and a valid signature. Every failure is reported through MC and then
+	/// public key token and a valid signature. Every failure is reported through ExceptionHunter and then
 	/// rethrown to the caller.
 	/// </summary>
 	internal  sealed class WC
@@ -26,7 +27,7 @@ namespace A
 	    	}
 	    	catch(Exception ex)
 	    	{
-	    		MC.ReportStatic(ex);
+	    		ExceptionHunter.HandleException(ex);
 	    		throw;
 	    	}
 	    }
@@ -54,7 +55,7 @@ namespace A
 	    	catch(Exception ex)
 	    	{
 	    		// Reports with the key attached, then rethrows, so startup still sees the failure.
-	    		MC.Report(ex, key);
+	    		ExceptionHunter.HandleException(ex, key);
 	    		throw;
 	    	}
 	    }
@@ -158,7 +159,7 @@ namespace A
 	    	}
 	    	catch(Exception ex)
 	    	{
-	    		MC.Report(ex, new object[] { key, tempException, sncVerified, pubKeyData, tokenData, j, verified, location, serviceReturn, e, errorMessage, tempErrorMessage, tempResult });
+	    		ExceptionHunter.HandleException(ex, new object[] { key, tempException, sncVerified, pubKeyData, tokenData, j, verified, location, serviceReturn, e, errorMessage, tempErrorMessage, tempResult });
 	    		throw;
 	    	}
 	    }
@@ -258,7 +259,7 @@ namespace A
 				}
 				catch(Exception ex)
 	    		{
-	    			MC.ReportValues(ex, key, sncVerified, tempException, pubKeyData, tokenData, j, location, e, errorMessage);
+	    			ExceptionHunter.HandleException(ex, key, sncVerified, tempException, pubKeyData, tokenData, j, location, e, errorMessage);
 					throw;
 	    		}
 			}
@@ -344,7 +345,7 @@ namespace A
 				}
 				catch(Exception ex)
 	    		{
-	    			MC.ReportValues(ex, location, metaHost, runtimeInfo, strongName, result, index, version, activeFlag, returnFlag);
+	    			ExceptionHunter.HandleException(ex, location, metaHost, runtimeInfo, strongName, result, index, version, activeFlag, returnFlag);
 					throw;
 	    		}
 		    }

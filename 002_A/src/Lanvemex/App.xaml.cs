@@ -20,12 +20,12 @@ namespace Lanvemex
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Data.IO.KnittingElements;
 	using Lanvemex.Components.Infrastructure;
-	using Lanvemex.Components.Infrastructure.EventAggregation;
 	using Lanvemex.Components.Infrastructure.System;
 	using Lanvemex.Components.UI;
 	using Lanvemex.Components.UI.Dialogs;
 	using Lanvemex.Components.UI.MainWindow;
-	using Lanvemex.Views;
+	using GalaSoft.MvvmLight.Threading;
+	using static Lanvemex.Config.AppSettings;
 	using MessageBoxButton = System.Windows.MessageBoxButton;
 	using MessageBoxImage = System.Windows.MessageBoxImage;
 	using MessageBoxResult = System.Windows.MessageBoxResult;
@@ -144,7 +144,7 @@ namespace Lanvemex
 				}
 
 				copyDeployment = DependencyInjectionFactory.GetInstance<ICopyDeployment>();
-				if (copyDeployment.IsDeploymentRequired)
+				if (copyDeployment.IsFirst)
 				{
 					// Deployment overwrites shared files, so it stops when another instance is
 					// found. The check runs again in the demo branch below, so a deploying start
@@ -162,7 +162,7 @@ namespace Lanvemex
 							SystemProperties.DirectorySecurity);
 					}
 
-					if (!copyDeployment.Execute())
+					if (!copyDeployment.Start())
 					{
 						this.Shutdown();
 						return;
@@ -187,7 +187,7 @@ namespace Lanvemex
 				}
 
 				// Run application in demo mode
-				if (copyDeployment.IsDeploymentRequired || ((ApplicationModel.StartOptions & StartOptions.Demo) == StartOptions.Demo))
+				if (copyDeployment.IsFirst || ((ApplicationModel.StartOptions & StartOptions.Demo) == StartOptions.Demo))
 				{
 					if (!this.ValidateNoInstancesRunning())
 					{
@@ -210,7 +210,7 @@ namespace Lanvemex
 					}
 				}
 
-				DispatcherProvider.Initialize(Application.Current.Dispatcher);
+				DispatcherHelper.Initialize();
 
 				HelperPlugin.Init();
 				WeightUnitManager.Refresh(SystemProperties.IoPath);
@@ -224,7 +224,7 @@ namespace Lanvemex
 				{
 					if (e1.InnerException is LicenseException)
 					{
-						if ((int)((LicenseException)e1.InnerException).Data["ReasonCode"] != 1)
+						if ((int)((LicenseException)e1.InnerException).Data["UserCode"] != 1)
 						{
 							MessageBoxResult messageBoxResult2 = MessageBox.Show(
 								KnownResources.Message_ApplicationTerminated_Featureless_1852,
@@ -299,8 +299,8 @@ namespace Lanvemex
 					}
 				}
 
-				// Set only after every check has passed, so Application_Exit calls Util.Shutdown
-				// only for a fully started app.
+				// Set only after every check has passed, so Application_Exit cleans up the data
+				// manager only for a fully started app.
 				this.initialized = true;
 
 				if (PxdnUasApp.IsBoss)
@@ -346,7 +346,7 @@ namespace Lanvemex
 										if (allocationTable.State != KnittingElementAllocationState.Valid)
 										{
 											MessageBoxResult stateResult = MessageBox.Show(
-												allocationTable.StateMessage,
+												allocationTable.StateInfoMessage,
 												KnownResources.Error_Caption,
 												MessageBoxButton.OK,
 												MessageBoxImage.Error);
@@ -377,7 +377,7 @@ namespace Lanvemex
 						this.Shutdown();
 					}
 				}
-				else if (!UserInformation.GetHideFileViewDialog(data))
+				else if (data.GetStartupOpen())
 				{
 					ApplicationModel.CloseSplashScreen();
 
@@ -413,10 +413,10 @@ namespace Lanvemex
 			{
 				if (this.initialized)
 				{
-					Util.Shutdown(DependencyInjectionFactory.GetInstance<IInterProcessData>());
+					DependencyInjectionFactory.GetInstance<IInterProcessData>().Cleanup();
 				}
 
-				CleanUp();
+				EventAggregator.ShutdownInterface();
 
 				foreach (ProcessModule module in Process.GetCurrentProcess().Modules)
 				{
@@ -461,7 +461,7 @@ namespace Lanvemex
 
 				// The dialog is modal. The exception is marked handled only after it closes, and
 				// then the app exits with code -1.
-				new UnexpectedSystemException(e.Exception, ErrorReportOptions.ExecuteAndStorePoolCheck).ShowDialog();
+				new UnexpectedSystemException(e.Exception, executeAndStorePoolCheck: true).ShowDialog();
 
 				// Mark the event as handled to prevent a crash
 				e.Handled = true;
@@ -493,7 +493,7 @@ namespace Lanvemex
 				ExceptionHunter.ExceptionThrown -= this.Obfuscator_Exception;
 				DispatcherUnhandledException -= this.Application_DispatcherUnhandledException;
 
-				new UnexpectedSystemException(e.Exception, ErrorReportOptions.ExecuteAndStorePoolCheck).ShowDialog();
+				new UnexpectedSystemException(e.Exception, executeAndStorePoolCheck: true).ShowDialog();
 
 				// Mark the event as handled to prevent a crash
 				e.Handled = true;
@@ -522,7 +522,7 @@ namespace Lanvemex
 					}
 				}
 
-				if (!copyDeployment.CopyLanvemexDat())
+				if (!copyDeployment.StartIndirect())
 				{
 					var dialog = new TaskDialog();
 
@@ -537,7 +537,7 @@ namespace Lanvemex
 					return false;
 				}
 
-				copyDeployment.BackupOldMachineConfigs();
+				copyDeployment.Done();
 				return true;
 			}
 			catch (Exception ex)

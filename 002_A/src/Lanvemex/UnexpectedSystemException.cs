@@ -26,7 +26,7 @@ namespace Lanvemex
 		{
 			ApplicationModel.CloseSplashScreen();
 			this.InitializeComponent();
-			((UnexpectedSystemExceptionViewModel)this.DataContext).Initialize(exception, executeAndStorePoolCheck);
+			((TELROZO.ExceptionDialogViewModel)this.DataContext).InitializeData(exception, executeAndStorePoolCheck);
 		}
 
 #pragma warning disable 1591

@@ -14,6 +14,8 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.UI;
 using Lanvemex.Components.UI.Dialogs;
+using Lanvemex.Translation;
+using Strings = A.MH;
 
 namespace TELROZO
 {
@@ -143,6 +145,14 @@ namespace TELROZO
             }
         }
 
+        /// <summary>
+        /// The screenshot taken of the main window for a report that isn't fatal.
+        /// </summary>
+        private string ScreenShotPath
+        {
+            get { return this.fileToDelete; }
+        }
+
         internal Exception Exception
         {
             get { return this.exception; }
@@ -208,7 +218,7 @@ namespace TELROZO
             try {
                 ITopLevelDataPresenter topLevelDataPresenter = DependencyInjectionFactory.GetInstance<IGlobalStatus>().TopLevelDataPresenter;
                 if (topLevelDataPresenter != null) {
-                    string filePath = topLevelDataPresenter.CreateBackupFile();
+                    string filePath = topLevelDataPresenter.SaveTopLevelDataOnFailure();
                     if (!string.IsNullOrEmpty(filePath)) {
                         // A fatal backup is attached to the error report; a non-fatal one is kept
                         // for the mail and deleted afterwards.
@@ -224,7 +234,7 @@ namespace TELROZO
 
             // Raised last so bindings such as SaveToFileVisibility and ExceptionMessage read the
             // new state.
-            this.OnPropertiesChanged();
+            this.OnAllPropertiesChanged();
         }
 
         protected override bool OnOk()
@@ -255,7 +265,7 @@ namespace TELROZO
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             string[] obj = new string[6]
             {
-                Resources.Current["ACADE_WITH_TAB_LEADER"].ToString(),
+                TranslationManager.Translation["ACADE_WITH_TAB_LEADER"].ToString(),
                 " (.png)|*.png, *.png|",
                 text,
                 " (",
@@ -273,9 +283,9 @@ namespace TELROZO
                 bool flag2 = nullable.Value;
                 if (flag2 == flag) {
                     ErrorReporting.SaveToFile(this.Exception, saveFileDialog.FileName);
-                    ResourceString resourceString = Resources.Current["ACADE_EXPORTED_SUCCESSFULLY"];
+                    ResourceString resourceString = TranslationManager.Translation["ACADE_EXPORTED_SUCCESSFULLY"];
                     string text2 = resourceString.ToString();
-                    resourceString = Resources.Current["ACADE_COPY"];
+                    resourceString = TranslationManager.Translation["ACADE_COPY"];
                     MessageBox.Show(text2, resourceString.ToString(), MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 }
             }
@@ -288,7 +298,7 @@ namespace TELROZO
             string reportFile;
             string systemInfoFile;
             string exceptionFile;
-            ResourceString resourceString = Resources.Current["ACADE_PLUGIN_ISSUE_MAIL_SUBJECT"];
+            ResourceString resourceString = TranslationManager.Translation["ACADE_PLUGIN_ISSUE_MAIL_SUBJECT"];
             text = resourceString.ToString();
             MapiMailMessage mail = new MapiMailMessage();
             StringBuilder stringBuilder = new StringBuilder();
@@ -304,7 +314,7 @@ namespace TELROZO
             }
 
             stringBuilder.AppendLine();
-            resourceString = Resources.Current["ACADE_PLUGIN_ISSUE_MAIL_DETAILS"];
+            resourceString = TranslationManager.Translation["ACADE_PLUGIN_ISSUE_MAIL_DETAILS"];
             stringBuilder.AppendLine(resourceString.ToString());
             // The dialog drops its topmost state so the mail window opened by Send is not hidden
             // behind it; the state is restored once Send returns.
@@ -321,7 +331,7 @@ namespace TELROZO
             if (this.isFatalException) {
                 systemInfoFile = string.Empty;
                 exceptionFile = string.Empty;
-                resourceString = Resources.Current["ACADE_EXCEPTION"];
+                resourceString = TranslationManager.Translation["ACADE_EXCEPTION"];
                 subject = string.Format(resourceString.ToString(), text);
                 reportFile = string.Concat(Path.GetTempPath(), Strings.Get(1929), Strings.Get(455).Replace(Strings.Get(472), Strings.Get(1287)), Strings.Get(1290));
                 ErrorReporting.SaveToFile(this.Exception, reportFile);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
+using Lanvemex.Components.UI.MainWindow;
 
 namespace Lanvemex.Components.UI
 {
@@ -41,7 +42,7 @@ namespace Lanvemex.Components.UI
                 // remaining text.
                 while (true)
                 {
-                    if (commandLine[0] == '-' && commandLine[0] != '-' || commandLine[0] == '/')
+                    if (commandLine[0] == '-' && commandLine[1] != '-' || commandLine[0] == '/')
                     {
                         string arg;
                         if (commandLine.IndexOf("\"", System.StringComparison.Ordinal) > 0)
@@ -137,6 +138,42 @@ namespace Lanvemex.Components.UI
                 return options[option];
 
             return string.Empty;
+        }
+        #endregion
+
+        #region Method Execute
+        /// <summary>
+        /// Runs the job of the controller that the start switch names (the switches the start page
+        /// and the jump list start the program with). False when no such switch was given.
+        /// </summary>
+        public static bool Execute(IMainWindowController controller)
+        {
+            if (IsOption(StartOptions.newpattern))
+                controller.NewPatternUsingNewDialog();
+            else if (IsOption(StartOptions.newknittingelement))
+                controller.NewKnittingElement();
+            else if (IsOption(StartOptions.newdrawingelement))
+                controller.NewDrawingElement();
+            else if (IsOption(StartOptions.newtechnicelement))
+                controller.NewTechnicElement();
+            else if (IsOption(StartOptions.newcolorarrangement))
+                controller.NewColorArrangement();
+            else if (IsOption(StartOptions.newknittingarrangement))
+                controller.NewKnittingArrangement();
+            else if (IsOption(StartOptions.newshape))
+                controller.NewShape();
+            else if (IsOption(StartOptions.newgradingshape))
+                controller.NewShapeGradingDialog();
+            else if (IsOption(StartOptions.sizestopattern))
+                controller.ConvertPatternAllSizes(GetOptionValue(StartOptions.sizestopattern));
+            else if (IsOption(StartOptions.knittingelement))
+                controller.OpenKnittingElement(new System.Guid(GetOptionValue(StartOptions.knittingelement)));
+            else if (IsOption(StartOptions.timetracking))
+                controller.StartTimeTracking();
+            else
+                return false;
+
+            return true;
         }
         #endregion
 

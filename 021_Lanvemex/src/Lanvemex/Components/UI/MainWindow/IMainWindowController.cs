@@ -34,6 +34,25 @@ namespace Lanvemex.Components.UI.MainWindow
 
 		void StartTimeTracking();
 		void ApplicationMainWindowChanged();
+
+		/// <summary>
+		/// Recovers the documents of a session that ended in a failure; true when the start ends there.
+		/// </summary>
+		bool ExecuteRecovery();
+
+		void ExecuteShowApplicationHelpCommand();
+
+		void ExecuteCreatePatternGeneratorCommand();
+
+		/// <summary>
+		/// Opens the file given on the command line; false when it can't be opened.
+		/// </summary>
+		bool ExecuteOpenCreateNewMachineStyleDataFile(string fileName);
+
+		/// <summary>
+		/// Runs the job the start switch names, else shows the start page to open or create a file.
+		/// </summary>
+		void ExecuteOpenCreateNewMachineStyleDataFileCommand();
 	}
 
 	#endregion Interface IMainWindowController
