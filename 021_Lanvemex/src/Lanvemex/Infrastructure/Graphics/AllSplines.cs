@@ -254,8 +254,8 @@ namespace Lanvemex.Infrastructure.Graphics
             // them.
             if (d.X == 0)
             {
-                slope = BigRational.One();
-                y_abs = BigRational.Zero();
+                slope = new BigRational(1);
+                y_abs = new BigRational(0);
             }
             else
             {
@@ -275,8 +275,8 @@ namespace Lanvemex.Infrastructure.Graphics
             d = end - start;
             if (d.X == 0)
             {
-                slope = BigRational.One();
-                y_abs = BigRational.Zero();
+                slope = new BigRational(1);
+                y_abs = new BigRational(0);
                 return;
             }
             slope = d.Y / d.X;
@@ -493,8 +493,8 @@ namespace Lanvemex.Infrastructure.Graphics
         public static BigRatVector2d operator -( BigRatVector2d v )
 		{
 			BigRatVector2d result;
-			result.X = BigRational.Negate( v.X );
-			result.Y = BigRational.Negate( v.Y );
+			result.X = -v.X;
+			result.Y = -v.Y;
 			return result;
 		}
 
@@ -682,7 +682,7 @@ namespace Lanvemex.Infrastructure.Graphics
 		public BigRatVector2d LeftNormal()
 		{
 			BigRatVector2d result;
-			result.X = BigRational.Negate( this.Y );
+			result.X = -this.Y;
 			result.Y = this.X;
 
 			return result;

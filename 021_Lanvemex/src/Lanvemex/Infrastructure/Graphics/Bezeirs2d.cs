@@ -105,15 +105,15 @@ namespace Lanvemex.Infrastructure.Graphics
       float chord, polygon;
       // Length of the chord.
       FloatVector2d d = P[3] - P[0];
-      chord = d.FastTwoNorm();
+      chord = d.Length();
 
       // Length of the control polygon.
       d = P[1] - P[0];
-      float l1 = d.FastTwoNorm();
+      float l1 = d.Length();
       d = P[2] - P[1];
-      float l2 = l1 + d.FastTwoNorm();
+      float l2 = l1 + d.Length();
       d = P[3] - P[2];
-      polygon = l2 + d.FastTwoNorm();
+      polygon = l2 + d.Length();
       // Example: for (0,0), (0,2), (2,2), (2,0) the chord is 2 and the polygon is 6, giving 4.
       la = (chord + polygon) / 2.0f;
     }

@@ -123,6 +123,14 @@ public struct FloatVector3d
     }
 
     /// <summary>
+    /// Get the squared length of a vector.
+    /// </summary>
+    public float LengthSquared()
+    {
+        return X * X + Y * Y + Z * Z;
+    }
+
+    /// <summary>
     /// Get an estimate of a vector's length.
     /// </summary>
     /// <remarks>

@@ -157,7 +157,7 @@ namespace Lanvemex.Infrastructure.Graphics
       // components.
       for (int i = 0; i < NumPoints; ++i)
       {
-        float l = D[i].TwoNorm();
+        float l = D[i].Length();
         D[i] = D[i] * desiredtLength / l;
       }
     }

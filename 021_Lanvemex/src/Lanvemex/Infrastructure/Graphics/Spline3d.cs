@@ -159,9 +159,9 @@ public class Spline3d
 			// And normalize
 			for (int i = 0; i < NumPoints; i++)
 			{
-				// The scale comes from BoundLength, which also receives D[i] by reference;
-				// desiredtLength then multiplies the result.
-				float length = Lanvemex.Infrastructure.Graphics.FloatVector3d.BoundLength(ref D[i]);
+				// The scale is the estimated inverse length of D[i]; desiredtLength then
+				// multiplies the result.
+				float length = D[i].EstimatedInverseLength();
 				D[i] = (D[i] * desiredtLength) * length;
 			}
 		}
@@ -173,13 +173,13 @@ public class Spline3d
 			// The integer part of t picks the segment and the fraction is the local parameter;
 			// t=2.5 evaluates segment 2 at 0.5, and a negative t or one past the end throws.
 			int i = (int) Math.Floor(t);
-			return BeziersSplines[i].Bezeir(t-i);
+			return BeziersSplines[i].CurvePoint(t-i);
 		}
 		
 		public FloatVector3d CurvePoint(double t)
 		{
 			int i = (int) Math.Floor(t);
-			return BeziersSplines[i].Bezeir((float)(t-i));
+			return BeziersSplines[i].CurvePoint((float)(t-i));
 		}
 		
 		

@@ -74,19 +74,19 @@ namespace Lanvemex.Infrastructure.Graphics
 				return true;
 			}
 			Numbers.BigRational ip = d.X * s1.d.Y - d.Y * s1.d.X;
-			Numbers.BigRational t = -(StartX * EndY) + EndX * StartY;
-			Numbers.BigRational s = -(s1.StartX * s1.EndY) + s1.EndX * s1.StartY;
+			Numbers.BigRational t = -(X1 * Y2) + X2 * Y1;
+			Numbers.BigRational s = -(s1.X1 * s1.Y2) + s1.X2 * s1.Y1;
 
 			Numbers.BigRational x, y;
-			// A segment flagged IsField keeps its StartX at every point, so the crossing's x is
+			// A vertical segment keeps its X1 at every point, so the crossing's x is
 			// taken from it exactly.
-			if (IsField)
+			if (Vertical())
 			{
-				x = StartX;
+				x = X1;
 			}
-			else if (s1.IsField)
+			else if (s1.Vertical())
 			{
-				x = s1.StartX;
+				x = s1.X1;
 			}
 			else
 			{
@@ -97,27 +97,27 @@ namespace Lanvemex.Infrastructure.Graphics
 
 			//More precision:
 			float frac;
-			// The fraction is measured along y when IsField is set, since x gives no progress
-			// there; e.g. x 2 on a segment from x 0 spanning xl 8 gives frac 0.25, blending
+			// The fraction is measured along y when the segment is vertical, since x gives no progress
+			// there; e.g. x 2 on a segment from x 0 spanning Dx 8 gives frac 0.25, blending
 			// 0.75*StartTag + 0.25*EndTag.
-			if (IsField)
+			if (Vertical())
 			{
-				frac = (float)(double)(y - StartY) / (float)(double)yl;
+				frac = (float)(double)(y - Y1) / (float)(double)Dy;
 			}
 			else
 			{
-				frac = (float)(double)(x - StartX) / (float)(double)xl;
+				frac = (float)(double)(x - X1) / (float)(double)Dx;
 			}
 			float s_all = 1 - frac;
 			t1 = s_all * StartTag + frac * EndTag;
 
-			if (s1.IsField)
+			if (s1.Vertical())
 			{
-				frac = (float)(double)(y - s1.StartY) / (float)(double)s1.yl;
+				frac = (float)(double)(y - s1.Y1) / (float)(double)s1.Dy;
 			}
 			else
 			{
-				frac = (float)(double)(x - s1.StartX) / (float)(double)s1.xl;
+				frac = (float)(double)(x - s1.X1) / (float)(double)s1.Dx;
 			}
 			s_all = 1 - frac;
 			t2 = s_all * s1.StartTag + frac * s1.EndTag;

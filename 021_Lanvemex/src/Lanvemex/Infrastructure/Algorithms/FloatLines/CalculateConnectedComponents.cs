@@ -36,7 +36,7 @@ namespace Lanvemex.Infrastructure.Algorithms.FloatLines
             {
                 // A zero-length segment joins no points, so it is skipped and never creates a tag
                 // entry.
-                if ((taggedFloatLineSegment2d.PtA == taggedFloatLineSegment2d.PtB))
+                if ((taggedFloatLineSegment2d.Start == taggedFloatLineSegment2d.End))
                 {
                     continue;
                 }
@@ -55,11 +55,11 @@ namespace Lanvemex.Infrastructure.Algorithms.FloatLines
                 for (var index = 0; index < comps.Count; index++)
                 {
                     var componment = comps[index];
-                    if (componment.Vectors.Contains(taggedFloatLineSegment2d.PtA))
+                    if (componment.Vectors.Contains(taggedFloatLineSegment2d.Start))
                     {
                         idxA = index;
                     }
-                    if (componment.Vectors.Contains(taggedFloatLineSegment2d.PtB))
+                    if (componment.Vectors.Contains(taggedFloatLineSegment2d.End))
                     {
                         idxB = index;
                     }
@@ -82,8 +82,8 @@ namespace Lanvemex.Infrastructure.Algorithms.FloatLines
                             {
                                 foreach (var taggedFloatLineSegment2d1 in comps[idxA].Segs)
                                 {
-                                    if ((taggedFloatLineSegment2d1.PtA == taggedFloatLineSegment2d.PtA && taggedFloatLineSegment2d1.PtB == taggedFloatLineSegment2d.PtB)
-                                        || (taggedFloatLineSegment2d1.PtA == taggedFloatLineSegment2d.PtB && taggedFloatLineSegment2d1.PtB == taggedFloatLineSegment2d.PtA))
+                                    if ((taggedFloatLineSegment2d1.Start == taggedFloatLineSegment2d.Start && taggedFloatLineSegment2d1.End == taggedFloatLineSegment2d.End)
+                                        || (taggedFloatLineSegment2d1.Start == taggedFloatLineSegment2d.End && taggedFloatLineSegment2d1.End == taggedFloatLineSegment2d.Start))
                                     {
                                         found = true;
                                         comps[idxA].SegRemoved = true;
@@ -104,13 +104,14 @@ namespace Lanvemex.Infrastructure.Algorithms.FloatLines
                             // so the index shift when idxB < idxA does no harm.
                             comps[idxA].Vectors.UnionWith(comps[idxB].Vectors);
                             comps[idxA].Segs.AddRange(comps[idxB].Segs);
+                            comps[idxA].Segs.Add(taggedFloatLineSegment2d);
                             comps.RemoveAt(idxB);
                         }
                     }
                     else
                     {
                         ///// FÜGE B RECHTS AN
-                        var added = comps[idxA].Vectors.Add(taggedFloatLineSegment2d.PtB);
+                        var added = comps[idxA].Vectors.Add(taggedFloatLineSegment2d.End);
                         comps[idxA].Segs.Add(taggedFloatLineSegment2d);
                     }
                 }
@@ -119,15 +120,15 @@ namespace Lanvemex.Infrastructure.Algorithms.FloatLines
                     if (idxB >= 0)
                     {
                         ///// FÜGE A RECHTS AN
-                        var added = comps[idxB].Vectors.Add(taggedFloatLineSegment2d.PtA);
+                        var added = comps[idxB].Vectors.Add(taggedFloatLineSegment2d.Start);
                         comps[idxB].Segs.Add(taggedFloatLineSegment2d);
                     }
                     else
                     {
                         ////// FÜGT NEUE COMPONENTE HINZU
                         var ccomp = new ConnectetComponent();
-                        var added = ccomp.Vectors.Add(taggedFloatLineSegment2d.PtA);
-                        added = ccomp.Vectors.Add(taggedFloatLineSegment2d.PtB);
+                        var added = ccomp.Vectors.Add(taggedFloatLineSegment2d.Start);
+                        added = ccomp.Vectors.Add(taggedFloatLineSegment2d.End);
                         ccomp.Segs.Add(taggedFloatLineSegment2d);
                         comps.Add(ccomp);
                     }
@@ -153,14 +154,14 @@ namespace Lanvemex.Infrastructure.Algorithms.FloatLines
                     keyValuePair.Value[i].Vectors.Clear();
                     foreach (var taggedFloatLineSegment2d in keyValuePair.Value[i].Segs)
                     {
-                        if (!keyValuePair.Value[i].Vectors.Contains(taggedFloatLineSegment2d.PtA))
+                        if (!keyValuePair.Value[i].Vectors.Contains(taggedFloatLineSegment2d.Start))
                         {
-                            var aea = keyValuePair.Value[i].Vectors.Add(taggedFloatLineSegment2d.PtA);
+                            var aea = keyValuePair.Value[i].Vectors.Add(taggedFloatLineSegment2d.Start);
                         }
 
-                        if (!keyValuePair.Value[i].Vectors.Contains(taggedFloatLineSegment2d.PtB))
+                        if (!keyValuePair.Value[i].Vectors.Contains(taggedFloatLineSegment2d.End))
                         {
-                            var aea = keyValuePair.Value[i].Vectors.Add(taggedFloatLineSegment2d.PtB);
+                            var aea = keyValuePair.Value[i].Vectors.Add(taggedFloatLineSegment2d.End);
                         }
                     }
                     
