@@ -23,7 +23,7 @@ namespace Lanvemex.Components.UI
         /// Kept in step with KeyOrId by the KnittingTechnology setter, UpdateKeyOrId and
         /// UpdateDefault.
         /// </summary>
-        private KnittingTechnology? knittingTechnology; // null = automatic
+        private Data.PatternData.KnittingTechnology? knittingTechnology; // null = automatic
         private MirrorKind? mirrorKind; // null = automatic
         private UnionKeyOrId? keyOrId;
 
@@ -193,7 +193,7 @@ namespace Lanvemex.Components.UI
             }
         }
 
-        public KnittingTechnology? KnittingTechnology
+        public Data.PatternData.KnittingTechnology? KnittingTechnology
         {
             get { return knittingTechnology; }
             set

@@ -1,11 +1,8 @@
 using System;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Interfaces.Texts;
 using Lanvemex.Components.UI;
-using Lanvemex.Components.ViewModelFactory.Resources;
 using JetBrains.Annotations;
-using Lanvemex.Components.ViewModelFactory.Interfaces;
 
 namespace Lanvemex.Components.ViewModelFactory
 {

@@ -9,7 +9,7 @@ namespace Lanvemex.Components.ViewModelFactory
     /// <summary>
     /// contains the CheckAreaYcOffsetItemViewModel class
     /// </summary>
-    public class CheckAreaYcOffsetItemViewModel : ControlDataRepositoryItem<IControlDataCheckAreaYcOffsetRw>, ICheckAreaYcOffsetItemViewModel
+    public class CheckAreaYcOffsetItemViewModel : ControlDataRepositoryItem<IControlDataCheckAreaYcOffsetRw>, ICheckAreaYcOffsetItemViewModel, IControlDataCheckAreaYcOffsetRw
     {
         /// <summary>
         /// Set only for the template items built for find-replace; while null, the item counts as a

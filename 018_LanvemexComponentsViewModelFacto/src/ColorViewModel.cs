@@ -4,7 +4,6 @@ using JetBrains.Annotations;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.UI;
-using Lanvemex.Components.ViewModel;
 using Lanvemex.ExtensionMethods;
 using Lanvemex.Translation;
 

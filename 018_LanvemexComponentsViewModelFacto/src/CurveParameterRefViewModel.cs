@@ -1,10 +1,8 @@
 using System;
-using Lanvemex.Components.ViewModelFactory.Resources;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Interfaces.Texts;
 using Lanvemex.Components.UI;
 
 namespace Lanvemex.Components.ViewModelFactory 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Communication;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Infrastructure;
 

@@ -272,7 +272,7 @@ namespace Lanvemex.Components.ViewModelFactory
             get { return JacquardViewModel.GetErrorText(ErrorState); }
         }
 
-        public KnittingElement.KnittingElementSubTypes JacquardType
+        public Data.PatternData.KnittingElement.KnittingElementSubTypes JacquardType
         {
             get { return ItemRw.JacquardType; }
             set
@@ -314,7 +314,7 @@ namespace Lanvemex.Components.ViewModelFactory
             }
         }
 
-        public KnittingTechnology KnittingTechnology
+        public Data.PatternData.KnittingTechnology KnittingTechnology
         {
             get { return ItemRw.KnittingTechnology; }
             set

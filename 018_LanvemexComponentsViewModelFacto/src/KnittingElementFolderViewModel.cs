@@ -14,7 +14,7 @@ namespace Lanvemex.Components.ViewModelFactory
     /// The KnittingElement folder.
     /// </summary>
     [System.Diagnostics.DebuggerDisplay("Folder Name = {Name} SubFolders={SubFolders.Count}")]
-    public abstract class KnittingElementFolderViewModel : BindingBase, IKnittingElementFolderViewModel
+    public abstract class KnittingElementFolderViewModel : UI.BindingBase, IKnittingElementFolderViewModel
     {
         #region Fields
 

@@ -1,5 +1,4 @@
 using System;
-using Lanvemex.ComponentInfrastructure;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Translation;
 

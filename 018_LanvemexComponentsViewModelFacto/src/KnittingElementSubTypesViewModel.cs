@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Lanvemex.ComponentInfrastructure;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.UI;
 using Lanvemex.Translation;

@@ -1,4 +1,3 @@
-using Lanvemex.ComponentInfrastructure;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Translation;
 
@@ -8,9 +7,9 @@ namespace Lanvemex.Components.ViewModelFactory
     /// Nullable item type as with MirrorKind. The constructor only ever stores a concrete
     /// technology.
     /// </summary>
-    public class KnittingTechnologyItemViewModel : StaticRepositoryItem<KnittingTechnology?>, IKnittingTechnologyItemViewModel
+    public class KnittingTechnologyItemViewModel : StaticRepositoryItem<Data.PatternData.KnittingTechnology?>, IKnittingTechnologyItemViewModel
     {
-        public KnittingTechnologyItemViewModel(KnittingTechnology knittingTechnology)
+        public KnittingTechnologyItemViewModel(Data.PatternData.KnittingTechnology knittingTechnology)
         {
             Value = knittingTechnology;
             SetDisplayName();

@@ -1,4 +1,3 @@
-using Lanvemex.ComponentInfrastructure;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.UI;
 using Lanvemex.Translation;
@@ -8,7 +7,7 @@ namespace Lanvemex.Components.ViewModelFactory
     /// <summary>
     /// Offers AllNeedles then OneToOne. CreateNewItem needs a non-null value.
     /// </summary>
-    public class KnittingTechnologyViewModel : StaticRepository<IKnittingTechnologyItemViewModel, KnittingTechnology?>, IKnittingTechnologyViewModel
+    public class KnittingTechnologyViewModel : StaticRepository<IKnittingTechnologyItemViewModel, Data.PatternData.KnittingTechnology?>, IKnittingTechnologyViewModel
     {
         public KnittingTechnologyViewModel()
         {
@@ -18,7 +17,7 @@ namespace Lanvemex.Components.ViewModelFactory
             InternalItems.Add(CreateNewItem(KnittingTechnology.OneToOne));
         }
 
-        internal sealed override IKnittingTechnologyItemViewModel CreateNewItem(KnittingTechnology? value)
+        internal sealed override IKnittingTechnologyItemViewModel CreateNewItem(Data.PatternData.KnittingTechnology? value)
         {
             return new KnittingTechnologyItemViewModel(value.Value);
         }

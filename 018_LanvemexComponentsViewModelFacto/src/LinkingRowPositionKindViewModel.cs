@@ -1,5 +1,4 @@
 using System;
-using Lanvemex.ComponentInfrastructure;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.UI;
 using Lanvemex.Translation;

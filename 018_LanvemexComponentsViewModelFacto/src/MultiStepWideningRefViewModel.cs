@@ -14,7 +14,6 @@ namespace Lanvemex.Components.ViewModelFactory
 {
   using System.Collections.ObjectModel;
   using UI;
-  using UI.KnittingElementViewModelFactory;
 
   /// <summary>
   /// Replica class of MultiStepWideningRef

@@ -1,4 +1,3 @@
-using Lanvemex.ComponentInfrastructure;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Translation;
 

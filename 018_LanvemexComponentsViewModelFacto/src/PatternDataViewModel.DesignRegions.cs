@@ -240,7 +240,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
         public Key16 Key => RegionData.Key;
 
-        public KnittingTechnology KnittingTechnology
+        public Data.PatternData.KnittingTechnology KnittingTechnology
         {
             get
             {

@@ -4,7 +4,6 @@ using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI;
 using System;
 using System.Windows;
-using Lanvemex.Components.Infrastructure.Extension_Methods;
 using Lanvemex.Extensions;
 
 namespace Lanvemex.Components.ViewModelFactory

@@ -4,8 +4,6 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI;
-using Lanvemex.Vision.Shared;
-using Lanvemex.Vision.Shared.GraphicsModel;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

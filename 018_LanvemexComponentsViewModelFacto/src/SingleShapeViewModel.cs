@@ -14,12 +14,9 @@ using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.Kind;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI;
 using Lanvemex.ExtensionMethods;
-using Lanvemex.Foundation.DataStructure;
-using Lanvemex.Vision.Framework;
 
 namespace Lanvemex.Components.ViewModelFactory
 {

@@ -7,7 +7,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI;
-using Lanvemex.Components.ViewModelFactory.Infrastructure;
 
 namespace Lanvemex.Components.ViewModelFactory
 {

@@ -2,7 +2,6 @@ using System.Linq;
 using Lanvemex.Components.Data;
 
 namespace Lanvemex.Components.ViewModelFactory {
-  using Data.PatternData.Application;
   using Data.PatternData.Tables;
   using Infrastructure;
   using Lanvemex.ExtensionMethods;

@@ -1,5 +1,4 @@
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.Defaults;
 using Lanvemex.Components.Infrastructure;
 using System;
 using System.ComponentModel;

@@ -5,7 +5,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using System.Linq;
-using Lanvemex.Components.ViewModelFactory.Infrastructure;
 
 namespace Lanvemex.Components.ViewModelFactory
 {

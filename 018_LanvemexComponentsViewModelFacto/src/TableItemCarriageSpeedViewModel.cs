@@ -3,7 +3,6 @@ using System.Windows.Media;
 namespace Lanvemex.Components.ViewModelFactory {
   using Data;
   using Infrastructure;
-  using Data.PatternData.Application;
   using Data.PatternData.Tables;
   using Lanvemex.ExtensionMethods;
   using Lanvemex.Translation;

@@ -5,7 +5,6 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.UndoRedo;
 using Lanvemex.ExtensionMethods;
 using System;
 using System.Collections.Generic;
@@ -220,7 +219,7 @@ namespace Lanvemex.Components.ViewModelFactory
 			}
 		}
 
-		public KnittingTechnology KnittingTechnology
+		public Data.PatternData.KnittingTechnology KnittingTechnology
 		{
 			get
 			{

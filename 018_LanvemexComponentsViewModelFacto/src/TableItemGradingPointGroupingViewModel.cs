@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.ViewModel;
 using Lanvemex.Components.UI;
 
 namespace Lanvemex.Components.ViewModelFactory

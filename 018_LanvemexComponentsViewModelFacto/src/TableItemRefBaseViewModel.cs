@@ -94,6 +94,16 @@ namespace Lanvemex.Components.ViewModelFactory
             return item1.Key.CompareTo(item2.Key);
         }
 
+        /// <summary>
+        /// Orders by key, as <see cref="CompareItemsByKey"/> does; null and objects that are no
+        /// table items come before any item.
+        /// </summary>
+        public virtual int CompareTo(object obj)
+        {
+            ITableItemRefBaseViewModel other = obj as ITableItemRefBaseViewModel;
+            return other == null ? 1 : Key.CompareTo(other.Key);
+        }
+
         public void CopyTo(ITableItemRefBase copyToItem, bool withKey)
         {
             DataItem.CopyTo(copyToItem, withKey);

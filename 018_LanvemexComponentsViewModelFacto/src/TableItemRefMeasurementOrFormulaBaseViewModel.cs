@@ -3,7 +3,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.UI;
-using Lanvemex.Components.ViewModelFactory.Grading;
 using Lanvemex.Translation;
 using System;
 using System.Collections.ObjectModel;

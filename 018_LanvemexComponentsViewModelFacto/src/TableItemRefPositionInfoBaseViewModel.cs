@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Infrastructure.Extension_Methods;
 using Lanvemex.Components.UI;
 using Lanvemex.ExtensionMethods;
 using Lanvemex.Extensions;

@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Infrastructure.ViewModelFactory;
 using Lanvemex.Components.UI;
 using Lanvemex.Extensions;
 
@@ -38,9 +37,22 @@ namespace Lanvemex.Components.ViewModelFactory
         where TDataTable : ITableRefBase<TDataTableItem>
         where TDataTableItem : ITableItemRefBase
     {
+        /// <summary>
+        /// The view model follows the table from here on: the table's Added and Removed changes
+        /// add and drop the item view models until Cleanup.
+        /// </summary>
+        protected TableRefBaseViewModel(TDataTable table)
+        {
+            DataTable = table;
+            InternalItems = new AsyncObservableCollection<TItemViewModel>();
+            DataTable.TableCollectionChanged += OnTableCollectionChanged;
+        }
+
         protected abstract TItemViewModel OnItemAdded(TDataTableItem item);
 
         #region Factory
+
+        public override TableKind TableKind => DataTable.Kind;
 
         public TDataTable DataTable
         {
@@ -91,6 +103,24 @@ namespace Lanvemex.Components.ViewModelFactory
             // The table's Added event is expected to create the view-model during DataTable.Add.
             // If it does not, null is returned.
             return (TItemViewModel) MyItems.FirstOrDefault(itm => itm.DataItem.Equals(newItem));
+        }
+
+        /// <summary>
+        /// Removes the item's data from the table as an undoable change; the table's Removed
+        /// event drops the view-model, as its Added event creates it in AddItem.
+        /// </summary>
+        public bool RemoveItem(TItemViewModel itemToRemove)
+        {
+            return TransactionManagerHelper.UseTransaction(TransactionId.Table_ItemRemoved, () => DataTable.Remove(itemToRemove.DataItem));
+        }
+
+        public override void Cleanup()
+        {
+            DataTable.TableCollectionChanged -= OnTableCollectionChanged;
+            foreach (TableItemRefBaseViewModel item in MyItems.ToList())
+            {
+                item.Cleanup();
+            }
         }
 
         public override void OnLanguageChanged()

@@ -1,5 +1,4 @@
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Infrastructure.ViewModelFactory;
 using Lanvemex.Components.UI;
 
 namespace Lanvemex.Components.ViewModelFactory

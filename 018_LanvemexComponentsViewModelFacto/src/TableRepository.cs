@@ -5,7 +5,6 @@ using System.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Presentation;
 using Lanvemex.Translation;
 
 namespace Lanvemex.Components.ViewModelFactory

@@ -5,7 +5,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Data.PatternData.Tables.Basic;
 
 namespace Lanvemex.Components.ViewModelFactory
 {

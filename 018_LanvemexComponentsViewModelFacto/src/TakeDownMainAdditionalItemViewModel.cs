@@ -1,5 +1,5 @@
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.Constants;
+using static Lanvemex.Components.Data.Constants;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
 using System.Collections.Generic;

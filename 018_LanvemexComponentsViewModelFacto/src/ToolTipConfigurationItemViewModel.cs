@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.IO.KnittingElements;
-using Lanvemex.Components.Data.IO.ToolTipConfigurations;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.UI;
 

@@ -7,7 +7,6 @@ namespace Lanvemex.Components.ViewModelFactory
     using System.Linq;
     using System.Xml.Linq;
     using Lanvemex.Components.Data;
-    using UiFramework;
 
     /// <summary>
     /// Wraps a ToolTipConfigurationData; every setter writes straight through to that data object

@@ -1,6 +1,5 @@
 namespace Lanvemex.Components.ViewModelFactory
 {
-	using Lanvemex.Components.Data.PatternData.ViewModels;
 	using Lanvemex.Components.UI;
 	using Lanvemex.ExtensionMethods;
 	using System.Linq;

@@ -2,7 +2,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.UI.Services;
-using Lanvemex.Components.UI.UiServices;
 using Lanvemex.ExtensionMethods;
 using Lanvemex.Translation;
 using System;

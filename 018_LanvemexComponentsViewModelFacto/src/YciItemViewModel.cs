@@ -2,7 +2,6 @@ namespace Lanvemex.Components.ViewModelFactory
 {
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Data.PatternData.Tables;
-	using Lanvemex.Components.Data.PatternData.ViewModels;
 	using Lanvemex.ExtensionMethods;
 
 	/// <summary>

@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Infrastructure
     /// Settings of the running application: its folders, the values kept in the registry of the
     /// current user, the configuration shared by its screens and the machine sizes last read.
     /// </summary>
-    public static class ApplicationSettings
+    public static partial class ApplicationSettings
     {
         /// <summary>
         /// Gets the dispatcher of the user interface, or null when no WPF application runs (for

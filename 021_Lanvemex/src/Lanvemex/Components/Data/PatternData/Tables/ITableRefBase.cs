@@ -27,6 +27,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         #region Properties
 
         /// <summary>
+        /// Occurs when an item was added to or removed from the table; the first argument is the
+        /// <see cref="TableChangeType"/>, the second the item.
+        /// </summary>
+        event EventHandler<EventArgs<Enum, ITableItemRefBase>> TableCollectionChanged;
+
+        /// <summary>
         /// Kind of Table.
         /// </summary>
         TableKind Kind { get; }
