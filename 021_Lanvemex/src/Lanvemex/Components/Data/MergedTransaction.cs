@@ -21,7 +21,7 @@ namespace Lanvemex.Components.Data
 
             // The flag stays set for the whole scope. Changes made inside it merge into the most
             // recent task until Dispose clears it.
-            this.transactionManager.MergeRecentTask = true;
+            this.transactionManager.UseMergedTransaction = true;
         }
 
         public void Dispose()
@@ -42,13 +42,13 @@ namespace Lanvemex.Components.Data
 
             if (executeTransaction)
             {
-                // MergeRecentTask is reset before committing, so the flag does not leak past this
+                // UseMergedTransaction is reset before committing, so the flag does not leak past this
                 // scope. This holds even if Commit throws.
-                this.transactionManager.MergeRecentTask = false;
+                this.transactionManager.UseMergedTransaction = false;
 
                 if (this.performTransaction)
                 {
-                    this.transactionManager.Commit();
+                    this.transactionManager.CloseTransaction();
                 }
             }
 

@@ -22,7 +22,7 @@ namespace Lanvemex.Components.Data
         /// <summary>
         /// The transaction manager
         /// </summary>
-        private readonly ITransactionManager transactionManager;
+        private readonly IInternalTransactionManager transactionManager;
 
         /// <summary>
         /// Holds a value indicating if the current instance performed the transaction.
@@ -41,7 +41,7 @@ namespace Lanvemex.Components.Data
         {
             // Unlike the transaction blocks, this one tolerates a null manager. The constructor
             // returns early, and Dispose does nothing.
-            this.transactionManager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
+            this.transactionManager = (IInternalTransactionManager)DependencyInjectionFactory.GetInstance<ITransactionManager>();
             this.performTransaction = withTask;
 
             if (this.transactionManager == null)
@@ -55,15 +55,15 @@ namespace Lanvemex.Components.Data
 
                 // With no active task, one is created here so there is a task to commit on
                 // dispose.
-                if (this.transactionManager.ActiveTransactionTask == null)
+                if (this.transactionManager.Current == null)
                 {
                     // Force Transaction Start even when no Data is changed
-                    this.transactionManager.AddTransactionTask();
+                    this.transactionManager.StartTask();
                 }
-                else if (!this.transactionManager.ActiveTransactionTask.IsRolledBack)
+                else if (!this.transactionManager.Current.IsSealed)
                 {
                     // Task is already running, commit it only if it was not committed yet
-                    this.beginCommitedTransaction = this.transactionManager.ActiveTransactionTask.IsCommited == false;
+                    this.beginCommitedTransaction = this.transactionManager.Current.IsOpened;
                 }
             }
         }
@@ -78,12 +78,12 @@ namespace Lanvemex.Components.Data
             {
                 // This reads the manager without a null check. On a block built with a null
                 // manager it throws NullReferenceException.
-                if (this.transactionManager.ActiveTransactionTask == null)
+                if (this.transactionManager.Current == null)
                     return null;
-                if (this.transactionManager.ActiveTransactionTask.IsRolledBack)
+                if (this.transactionManager.Current.IsSealed)
                     return null;
 
-                return this.transactionManager.ActiveTransactionTask;
+                return this.transactionManager.Current;
             }
         }
 
@@ -134,7 +134,7 @@ namespace Lanvemex.Components.Data
                 this.performTransaction &&
                 this.beginCommitedTransaction)
             {
-                this.transactionManager.CommitTask();
+                this.transactionManager.CloseTask();
             }
 
             this.openedCloseHandled = true;

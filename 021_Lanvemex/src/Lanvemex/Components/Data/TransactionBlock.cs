@@ -32,6 +32,29 @@ namespace Lanvemex.Components.Data
 
         #endregion
 
+        #region Constructors
+
+        /// <summary>
+        /// Initializes a new instance of the TransactionBlock class.
+        /// </summary>
+        /// <param name="transactionId">The unique id of this transaction.</param>
+        /// <param name="withTransaction">Indicates if it will start a transaction or just join an existing one.</param>
+        public TransactionBlock(TransactionId transactionId, Boolean withTransaction = true)
+        {
+            this.transactionManager =
+                (IInternalTransactionManager)DependencyInjectionFactory.GetInstance<ITransactionManager>();
+
+            // Only the outermost block starts the transaction; a nested one joins it.
+            this.performTransaction = withTransaction && !this.transactionManager.IsTransactionOpened &&
+                                      this.transactionManager.Mode == TransactionMode.Commit;
+            if (this.performTransaction)
+            {
+                this.commitTransaction = this.transactionManager.StartTransaction(transactionId);
+            }
+        }
+
+        #endregion
+
         #region IDisposable Members
 
         /// <summary>
@@ -75,7 +98,7 @@ namespace Lanvemex.Components.Data
                 // have started the transaction, and the manager must have reported that this block
                 // owns the commit.
                 if (executeTransaction && this.performTransaction && this.commitTransaction)
-                    this.transactionManager.Commit();
+                    this.transactionManager.CloseTransaction();
                 this.openedCloseHandled = true;
             }
         }

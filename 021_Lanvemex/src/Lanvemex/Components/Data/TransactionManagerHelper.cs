@@ -15,9 +15,9 @@ namespace Lanvemex.Components.Data
         public static void UseTransaction(TransactionId transactionId, Action action)
         {
             var transactionManager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
-            // When SetDefaultTransaction is set, the action runs directly with no TransactionUnit.
+            // When a transaction is already open, the action runs directly with no TransactionUnit.
             // Any commit is then left to the surrounding setup.
-            if (!transactionManager.SetDefaultTransaction)
+            if (!transactionManager.IsTransactionOpened)
             {
                 // The using block disposes the unit, which commits it, even when the action
                 // throws.
@@ -42,7 +42,7 @@ namespace Lanvemex.Components.Data
         public static T UseTransaction<T>(TransactionId transactionId, Func<T> func)
         {
             var transactionManager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
-            if (!transactionManager.SetDefaultTransaction)
+            if (!transactionManager.IsTransactionOpened)
             {
                 // The value is returned from inside the using block. The unit is disposed, and may
                 // commit, after func returns but before the caller gets the result.

@@ -48,7 +48,7 @@ namespace Lanvemex.Components.Data
 
             // A block opened inside a running transaction only joins it. That leaves the outermost
             // block as the only one that may commit.
-            if (!this.transactionManager.InTransaction)
+            if (!this.transactionManager.IsTransactionOpened)
             {
                 // Outside commit mode no transaction is started here, so performTransaction keeps
                 // its default of false.
@@ -67,10 +67,10 @@ namespace Lanvemex.Components.Data
                 // AddTransaction's return value decides whether this block commits on close. A
                 // false result keeps the block from committing even though it asked to start the
                 // transaction.
-                this.commitTransaction = this.transactionManager.AddTransaction(transactionId);
+                this.commitTransaction = this.transactionManager.StartTransaction(transactionId);
                 // This is read again after AddTransaction. If the manager did not actually enter a
                 // transaction, the block will not commit.
-                performTransaction = this.transactionManager.InTransaction;
+                performTransaction = this.transactionManager.IsTransactionOpened;
             }
         }
 
@@ -116,7 +116,7 @@ namespace Lanvemex.Components.Data
                 // transaction and the manager gave it the commit.
                 if (executeTransaction && this.performTransaction && this.commitTransaction)
                 {
-                    this.transactionManager.Commit();
+                    this.transactionManager.CloseTransaction();
                 }
 
                 this.openedCloseHandled = true;
