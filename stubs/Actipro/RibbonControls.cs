@@ -127,6 +127,11 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 	{
 	}
 
+	/// <summary>A group of controls on a ribbon tab.</summary>
+	public class Group : System.Windows.Controls.ItemsControl
+	{
+	}
+
 	/// <summary>A tab of the ribbon.</summary>
 	public class Tab : System.Windows.Controls.ItemsControl
 	{
