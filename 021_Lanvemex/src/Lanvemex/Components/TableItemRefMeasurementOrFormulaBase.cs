@@ -1,17 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Dalranix.Cps.Tdm;
 using Lanvemex.Components.Native;
-using Lanvemex.Components.Menu;
-using Lanvemex.Components.Library;
-using Lanvemex.Components.Pattern;
 using Lanvemex.Components.Data;
 using System.Runtime.CompilerServices;
 using System.Collections;
-using Lanvemex.Components.View;
 using System.ComponentModel;
-using Lanvemex.Components.Core;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;

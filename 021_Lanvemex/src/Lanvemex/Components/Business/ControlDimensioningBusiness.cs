@@ -6,7 +6,6 @@ namespace Lanvemex.Components.Business
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Data.PatternData.Shape;
 	using Lanvemex.Components.Data.PatternData.Tables;
-	using Lanvemex.Components.Infrastructure.Asserts;
 	using Lanvemex.Components.ViewModelFactory;
 
 	/// <summary>

@@ -1,6 +1,5 @@
 namespace Lanvemex.Components.Business
 {
-	using Lanvemex.Components.Data.UI.General;
 	using System;
 
 	/// <summary>

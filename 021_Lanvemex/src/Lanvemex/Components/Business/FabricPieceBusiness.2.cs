@@ -1,10 +1,8 @@
-using Lanvemex.Components.Business.AuxiliaryWorker;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.DataStore;
 using Lanvemex.Components.Technic;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.TranslationMemory;

@@ -637,7 +637,7 @@ namespace Lanvemex.Components.Business
         /// design region, where anything other than Tubular counts as Flat. Mirror kinds other than
         /// None or Vertical give Undefined.
         /// </summary>
-        private SourceRegion GetSourceRegion(KnittingTechnology? knittingTechnology, MirrorKind? mirror, IDesignRegionData designRegion)
+        private SourceRegion GetSourceRegion(Data.PatternData.KnittingTechnology? knittingTechnology, MirrorKind? mirror, IDesignRegionData designRegion)
         {
             var technology = knittingTechnology ?? (designRegion.KnittingTechnology == KnittingTechnology.Tubular ? KnittingTechnology.Tubular : KnittingTechnology.Flat);
             switch (technology)

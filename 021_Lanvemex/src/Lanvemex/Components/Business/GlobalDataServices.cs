@@ -9,7 +9,6 @@ namespace Lanvemex.Components.Business
     using System.Windows.Media.Imaging;
     using ActiproSoftware.Windows.Controls.Ribbon.Input;
     using Lanvemex.Components.Business.Drawing;
-    using Lanvemex.Components.Business.Managers;
     using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.IO.KnittingElements;
     using Lanvemex.Components.Data.PatternData;

@@ -1,31 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lanvemex.Components.Application;
 using Lanvemex.Components.Business;
-using Lanvemex.Components.Business.Shapes;
-using Lanvemex.Components.Coordinates;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.Dpi;
-using Lanvemex.Components.Data.LengthConverter;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Body;
 using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Measure;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Pen;
-using Lanvemex.Components.Data.Shapes;
-using Lanvemex.Components.Data.Symbol;
-using Lanvemex.Components.Data.Xml.PatternData;
-using Lanvemex.Components.Geometry;
-using Lanvemex.Components.Geometry.Axis;
-using Lanvemex.Components.Geometry.Shape;
-using Lanvemex.Components.Localization;
-using Lanvemex.Components.Naming;
-using Lanvemex.Components.Update;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Shared;
 
 namespace Lanvemex.Components.Business
 {

@@ -2,15 +2,11 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.Line;
-using Lanvemex.Unit;
-using Lanvemex.Unit.StringExtension;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.AccessControl;
 using Lanvemex.Components.Data;
-using Lanvemex.Foundation;
 
 namespace Lanvemex.Components.Business
 {

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lanvemex.Components.Business.SmartInterpolationPlan;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Infrastructure.Messaging;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.Application.Patterns;
 using static Lanvemex.ImageLibrary;
 using Lanvemex.Vision;
 

@@ -3,7 +3,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Infrastructure.Shape;
 using Lanvemex.Components.ViewModelFactory;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;

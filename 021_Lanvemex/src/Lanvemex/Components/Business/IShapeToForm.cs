@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Lanvemex.Components.Data.KnittingData;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData.Shape;
@@ -10,7 +9,6 @@ using System.Threading.Tasks;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.Shape;
 
 namespace Lanvemex.Components.Business
 {

@@ -1,6 +1,5 @@
 using Lanvemex.Components.Data;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.Shape;
 using System.Collections.Generic;
 
 namespace Lanvemex.Components.Business

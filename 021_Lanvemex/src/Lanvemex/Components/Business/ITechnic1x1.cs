@@ -22,7 +22,7 @@ namespace Lanvemex.Components.Business
         /// <summary>
         /// Defaults to the 1x1 technology; shapeToPattern is off unless a caller opts in.
         /// </summary>
-        bool Execute(IRegionDataBase regionData, KnittingTechnology knitTechnic = KnittingTechnology.OneXOne, bool shapeToPattern = false);
+        bool Execute(IRegionDataBase regionData, Data.PatternData.KnittingTechnology knitTechnic = Data.PatternData.KnittingTechnology.OneXOne, bool shapeToPattern = false);
         /// <summary>
         /// Applies the technique to a single knitting element, tied to a region and a second Guid
         /// passed by the caller.

@@ -1,6 +1,5 @@
 namespace Lanvemex.Components.Business
 {
-	using Lanvemex.Components.Data.UI;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 
-using Lanvemex.Components.Business.ScriptCode;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData.Operations;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 

@@ -1,5 +1,3 @@
-using Lanvemex.Api.Context;
-using Lanvemex.Api.UI;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.ViewModelFactory;

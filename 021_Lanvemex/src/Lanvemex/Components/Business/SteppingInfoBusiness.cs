@@ -1,6 +1,5 @@
 namespace Lanvemex.Components.Business
 {
-    using Infrastructure.DependencyInjection;
     using System;
     using System.Collections.Generic;
     using System.Globalization;
@@ -12,7 +11,6 @@ namespace Lanvemex.Components.Business
     using Components.Data.PatternData.Shape;
     using Components.Data.PatternData.Tables;
     using Components.ViewModelFactory;
-    using Components.Native.LibraryEx;
     using Lanvemex.Infrastructure.Datastructures;
 
     /// <summary>

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Net;
-using Lanvemex.Components.Presentation;
 
 namespace Lanvemex.Components.Business
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
-using Lanvemex.Interchange;
 using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.State;

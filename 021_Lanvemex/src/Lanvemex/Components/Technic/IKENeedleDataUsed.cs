@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using Lanvemex.Interchange;
 using System;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data;

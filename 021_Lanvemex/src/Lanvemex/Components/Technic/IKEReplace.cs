@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
-using Lanvemex.Interchange;
 
 namespace Lanvemex.Components.Technic
 {

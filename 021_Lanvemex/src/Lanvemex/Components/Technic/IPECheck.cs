@@ -1,7 +1,5 @@
 using System.Runtime.InteropServices;
 using Lanvemex.Components.Data.PatternData.PatternElement;
-using Lanvemex.Interchange;
-using Lanvemex.Interchange.Core;
 
 namespace Lanvemex.Components.Technic
 {

@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
-using Lanvemex.Interchange;
 using Lanvemex.Components.Data.PatternData.PatternElement;
 
 namespace Lanvemex.Components.Technic

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Interchange;
 
 namespace Lanvemex.Components.Technic
 {

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Interchange;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 
 namespace Lanvemex.Components.Technic

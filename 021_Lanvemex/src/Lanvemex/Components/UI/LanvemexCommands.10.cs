@@ -1,13 +1,5 @@
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
-using Lanvemex.Components.Infrastructure.System.DLL;
-using Lanvemex.Planners.Hameln.Convert;
-using Lanvemex.Planners.Hameln.Shapes;
 using Lanvemex.Translation;
-using Lanvemex.Util.ComponentModel;
-using Lanvemex.Vision.UI;
-using Lanvemex.Vision.UI.Controls;
-using Lanvemex.Vision.UI.Converter;
-using Lanvemex.Vision.UI.ViewModels;
 using System.Windows.Controls;
 
 namespace Lanvemex.Components.UI

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Lanvemex.Translation;
-using Lanvemex.Translation.MP;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using Lanvemex.IO;
 

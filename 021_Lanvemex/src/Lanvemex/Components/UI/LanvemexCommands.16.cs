@@ -2,7 +2,6 @@ using System;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using Lanvemex.Components.Business.Drawing;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Data.Types;
 using Lanvemex.Components.Native;
 using Lanvemex.Translation;
 

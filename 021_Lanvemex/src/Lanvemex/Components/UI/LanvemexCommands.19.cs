@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
-using Lanvemex.Components.Data.Enumerators;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.UI;
 using Lanvemex.Translation;

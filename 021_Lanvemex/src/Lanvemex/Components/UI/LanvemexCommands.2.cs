@@ -1,6 +1,5 @@
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using Lanvemex.Components.Business.Drawing;
-using Lanvemex.Components.UI.Commands;
 using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
-using Lanvemex.Business.Command;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Business.Drawing;
-using Lanvemex.Components.UI.Commands;
 using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI

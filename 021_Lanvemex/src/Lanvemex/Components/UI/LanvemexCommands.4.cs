@@ -1,12 +1,7 @@
 using System.Resources;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using Lanvemex;
-using Lanvemex.Business.Data;
 using Lanvemex.Components.Business.Drawing;
-using Lanvemex.Components.Business.Plugins;
-using Lanvemex.Components.Business.Services;
-using Lanvemex.Components.Infrastructure.Core;
-using Lanvemex.Components.UI.Viewmodels;
 using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI

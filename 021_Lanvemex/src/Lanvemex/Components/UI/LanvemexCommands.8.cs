@@ -1,6 +1,5 @@
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using Lanvemex.Translation;
-using Lanvemex.Vision.Components.Config.Settings;
 
 
 namespace Lanvemex.Components.UI

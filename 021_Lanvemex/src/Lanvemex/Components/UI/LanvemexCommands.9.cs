@@ -1,5 +1,4 @@
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
-using Lanvemex.Components.UI.Resources;
 using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI

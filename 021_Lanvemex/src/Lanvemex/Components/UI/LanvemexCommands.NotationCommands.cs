@@ -1,7 +1,6 @@
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Translation;
-using Lanvemex.UI.Input;
 
 namespace Lanvemex.Components.UI
 {

@@ -1,11 +1,7 @@
 using System.Windows;
 using System.Windows.Media;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
-using Lanvemex.Common;
-using Lanvemex.Models.YarnCarriers;
 using Lanvemex.Translation;
-using Lanvemex.Views;
-using Lanvemex.Views.UI;
 
 namespace Lanvemex.Components.UI
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
-using Lanvemex.Components.UI.Properties;
 
 namespace Lanvemex.Components.UI
 {

@@ -48,7 +48,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		private	bool						isVisible;
 		private	Key16						key;
-		private	KnittingTechnology			knittingTechnology;
+		private	Data.PatternData.KnittingTechnology			knittingTechnology;
 		private	string						knittingTechnologyDescription;
 		private	string						name;
 		private	int							nrOfRows;
@@ -314,7 +314,7 @@ namespace Lanvemex.Components.ViewModelFactory
 			}
 		}
 
-		public KnittingTechnology KnittingTechnology
+		public Data.PatternData.KnittingTechnology KnittingTechnology
 		{
 			get
 			{

@@ -9,13 +9,13 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary>
         /// Nullable so a list entry can represent "no technology" alongside the real values.
         /// </summary>
-        private KnittingTechnology? value;
+        private Data.PatternData.KnittingTechnology? value;
 
         #endregion
 
         #region Properties
 
-        public KnittingTechnology? Value
+        public Data.PatternData.KnittingTechnology? Value
         {
             get
             {

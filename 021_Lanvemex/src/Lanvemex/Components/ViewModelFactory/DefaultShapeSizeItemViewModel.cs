@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.StyleInfo;
 using Lanvemex.Components.Data.PatternData.PrintData;
 
 

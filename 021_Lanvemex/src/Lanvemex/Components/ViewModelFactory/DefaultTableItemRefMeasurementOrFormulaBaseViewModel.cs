@@ -2,7 +2,6 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.UI;
-using Lanvemex.Infrastructure.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

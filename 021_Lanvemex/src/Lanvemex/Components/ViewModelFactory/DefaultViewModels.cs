@@ -3,13 +3,7 @@ using System.ComponentModel;
 using System.Windows.Media;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.YarnCenter;
-using Lanvemex.Components.Data.PatternData.Design;
-using Lanvemex.Components.Data.PatternData.IntarsiaArea;
-using Lanvemex.Components.Data.PatternData.Shapes;
-using Lanvemex.Components.Data.PatternData.Shapes.Interfaces;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.TableFunctionality;
 
 using LanvemexColor = Lanvemex.Components.Data.PatternData.Tables.ITableItemColor;
 

@@ -2,14 +2,9 @@
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.GarmentData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.Extensions;
-using Lanvemex.Components.Data.PatternData.Tables.VSurface;
-using Lanvemex.Components.ViewModelFactory.Validator;
-using Lanvemex.Vision.Resources.Properties;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using JetBrains.Annotations;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data.PatternData.State;
 using static Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
-using Lanvemex.Components.Infrastructure.Localization;
 namespace Lanvemex.Components.ViewModelFactory 
 {
   /// <summary>

@@ -1,17 +1,13 @@
 using JetBrains.Annotations;
-using Lanvemex.Components.Business.Data;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData.ExtensionMethods;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.EditorClient.Client;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.ViewModelFactory;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanvemex.Components.UI;
-using Lanvemex.Components.ViewModelFactory.ExtensionMethods;
 using Lanvemex.Translation;
 
 namespace Lanvemex.Components.Business.SelectionService

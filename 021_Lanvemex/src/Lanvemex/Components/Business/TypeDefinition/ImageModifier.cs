@@ -1,4 +1,3 @@
-using Lanvemex.Components.Business.SequenceDesigner;
 using static Lanvemex.ImageLibrary;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Control.Util;
 
 namespace Lanvemex.Components.FabricPieces.Business
 {

@@ -8,7 +8,6 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Library.Ex;
 
 namespace Lanvemex.Components.Infrastructure.Business
 {

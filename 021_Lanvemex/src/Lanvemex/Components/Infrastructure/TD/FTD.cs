@@ -7,12 +7,8 @@ using System.Xml.Linq;
 
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Abstract;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.Collections;
-using Lanvemex.Components.Infrastructure.Abstract;
-using Lanvemex.Components.Infrastructure.LigatureInfo;
 
 namespace Lanvemex.Components.Infrastructure.TD
 {

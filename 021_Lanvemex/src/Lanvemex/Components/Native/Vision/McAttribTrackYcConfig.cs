@@ -1,10 +1,7 @@
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Machine;
-using Lanvemex.Components.Errors;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Native.Data.PatternData;
-using Lanvemex.Components.Native.LibraryEx;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 namespace Lanvemex.Components.UI.KnitExplorer
 {
-    using Lanvemex.Utility;
     using System;
 
     /// <summary>

@@ -24,7 +24,7 @@ namespace Lanvemex.Components.UI.Services {
       /// Applies the technique and then stores it on the region, both in one undo transaction. The
       /// technique is never inverted here.
       /// </summary>
-      public void ChangeKnittingTechnologyTo(IPatternData patternData, IDesignRegionData regionData, KnittingTechnology knittingTechnology) {
+      public void ChangeKnittingTechnologyTo(IPatternData patternData, IDesignRegionData regionData, Data.PatternData.KnittingTechnology knittingTechnology) {
          using (new UndoRedoManager().OpenTransaction(TransactionId.StateData_ChangeKnittingTechnologyOfRegion)) {
             var technic = DependencyInjectionFactory.GetInstance<ITechnic1x1>();
             technic.SetPattern(patternData);

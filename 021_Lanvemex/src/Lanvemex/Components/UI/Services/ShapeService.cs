@@ -1,13 +1,10 @@
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Microsoft.WindowsAPICodePack.Shell;
-using Lanvemex.Common.Extensions;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Solvers.PoynLib2;
-using Lanvemex.System;
 using System;
 using System.IO;
 using System.Linq;

@@ -1,15 +1,9 @@
-using Lanvemex.Common.Extensions;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Spa;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Native.LibraryEx;
 using Lanvemex.Components.Technic;
 using Lanvemex.Components.UI.Dialogs;
-using Lanvemex.Solvers.PoynLib2;
-using Lanvemex.System;
-using Lanvemex.SystemTools.InfrastructureServices;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -21,17 +15,8 @@ using System.Linq;
 namespace Lanvemex.Components.UI.Services
 {
     using Lanvemex.Components.Data.PatternData.Shape;
-    using Lanvemex.Components.Data.Routes;
     using Lanvemex.Components.ViewModelFactory;
-    using Lanvemex.Properties;
-    using Lanvemex.SintralCore.Stitch.Entities;
-    using Lanvemex.SintralCore.Stitch.Services;
-    using Lanvemex.SintralCore.Stitch.Spa;
-    using Lanvemex.SintralCore.Stitch.State;
-    using Lanvemex.SintralCore.Stitch.Stitches;
-    using Lanvemex.SintralCore.Stitch.ViewModels;
     using Lanvemex.Vision;
-    using Lanvemex.SintralCore.Stitch.Protocols;
 
     /// <summary>
     /// Runs technical processing in the background, and waits for the completion message from the

@@ -1,5 +1,4 @@
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Attributes;
 using Lanvemex.Components.UI.Helpers;
 using Lanvemex.Components.ViewModelFactory;
 

@@ -5,12 +5,9 @@ using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Technic;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.Model.Documents;
 using Lanvemex.Components.UI.Tables;
 using Lanvemex.Components.ViewModelFactory;
-using Dalranix.Kso.Cps.IScripting;
 using System.Windows;
 
 namespace Lanvemex.Components.UI.Tables

@@ -1,7 +1,6 @@
 namespace Lanvemex.Components.UI.UserControls
 {
     using Lanvemex.Components.Data.PatternData.Config;
-    using Lanvemex.Components.UI.CustomControls;
     using System;
 
     [System.Runtime.InteropServices.Guid("89B305CF-E45B-476B-AD61-95E009505839")]

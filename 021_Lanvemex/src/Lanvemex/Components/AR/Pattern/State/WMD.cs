@@ -15,7 +15,6 @@ using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.AR.Pattern.Shape;
 
 namespace Lanvemex.Components.AR.Pattern.State
 {
@@ -75,7 +74,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// <summary>
         /// Die Strickstrategie zu diesem Bereich.
         /// </summary>
-        private KnittingTechnology knittingTechnology;
+        private Data.PatternData.KnittingTechnology knittingTechnology;
 
         /// <summary>
         /// Der Garnverbrauch für diesen Bereich.
@@ -1183,7 +1182,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// <summary>
         /// Liefert die Strickstrategie des Bereiches.
         /// </summary>
-        public KnittingTechnology KnittingTechnology
+        public Data.PatternData.KnittingTechnology KnittingTechnology
         {
             get
             {

@@ -1,8 +1,6 @@
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Infrastructure.System.ExtensionMethods;
-using Lanvemex.Data.TranslationMemory;
 using System.Collections.Generic;
 using System.Linq;
 using static Lanvemex.Data.TranslationMemory.TranslationMemoryTableDataHelper;

@@ -1,4 +1,3 @@
-using Lanvemex.Utility;
 using System;
 using System.IO;
 
