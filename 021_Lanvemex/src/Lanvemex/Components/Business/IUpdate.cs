@@ -34,5 +34,7 @@ namespace Lanvemex.Components.Business
         /// </summary>
         void Download();
         void CancelDownload();
+        event EventHandler<EventArgs<int>> DownloadProgressChanged;
+        event EventHandler<EventArgs<bool>> DownloadProgressCompleted;
     }
 }

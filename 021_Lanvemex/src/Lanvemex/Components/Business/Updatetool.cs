@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Net;
+using Lanvemex.Components.Presentation;
 
 namespace Lanvemex.Components.Business
 {
