@@ -141,6 +141,14 @@ namespace Lanvemex.Components.Infrastructure
             }
         }
 
+        /// <summary>
+        /// Gets whether any subscriber handles messages.
+        /// </summary>
+        public static bool HasHandlers
+        {
+            get { return EventAggregatorCallback.HasCallbacks; }
+        }
+
         public static void Check()
         {
         }

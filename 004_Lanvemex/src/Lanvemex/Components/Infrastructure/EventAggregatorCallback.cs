@@ -29,6 +29,14 @@ namespace Lanvemex.Components.Infrastructure
 
         #region Methods
 
+        /// <summary>
+        /// Gets whether a subscriber's handler is registered.
+        /// </summary>
+        public static bool HasCallbacks
+        {
+            get { return _callbacks.Count > 0; }
+        }
+
         public static IntPtr Register(Delegate target, int subscriberId)
         {
             var callback = new EventAggregatorCallback(target, subscriberId);

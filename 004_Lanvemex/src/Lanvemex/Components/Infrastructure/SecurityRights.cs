@@ -146,6 +146,7 @@ namespace Lanvemex.Components.Infrastructure
     PersistentStorageWrite,                 // 48
     ResourceAdmin,                          // 49
     Service,                                // 50
-    ShapeRasterEditing                      // 51
+    ShapeRasterEditing,                     // 51
+    DownloadItem                            // 52
   }
 }

@@ -13,5 +13,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         NonExistingItem = 1,
         RemovingUsedItemInUndo = 2,
         InsertingExistedItemInRedo = 3,
+        PlaceHolderFromDownload = 4,
     }
 }

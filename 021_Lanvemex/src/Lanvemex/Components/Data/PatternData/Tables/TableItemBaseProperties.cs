@@ -22,5 +22,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         IsOverwritable = 32,
         IsAutomatic = 64,
         IsSintral = 128,
+        Blocked = 256,
+        NotEditable = 512,
+        NotDeletable = 1024,
+        Custom = 2048,
     }
 }

@@ -95,8 +95,8 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
 
         public event EventHandler<EventArgs<System.Enum>> TableItemChanged
         {
-            add { _tableItemChanged.AddEventHandler(value); }
-            remove { _tableItemChanged.RemoveEventHandler(value); }
+            add { _tableItemChanged.Add(value); }
+            remove { _tableItemChanged.Remove(value); }
         }
 
         /// <summary>
@@ -104,8 +104,8 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
         /// </summary>
         public event EventHandler<EventArgs<System.Enum, Key16>> TableCollectionChanged
         {
-            add { _tableChanged.AddEventHandler(value); }
-            remove { _tableChanged.RemoveEventHandler(value); }
+            add { _tableChanged.Add(value); }
+            remove { _tableChanged.Remove(value); }
         }
 
         #endregion
@@ -135,14 +135,14 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                 // block other readers and writers of the table.
                 lock (_items)
                 {
-                    if (_items.TryGet(key, out result))
+                    if (_items.TryGetValue(key, out result))
                     {
                         return result;
                     }
                 }
                 // Downloading is attempted only when security allows it and never for the session
                 // table; every other miss falls through to the NoAccess message.
-                if (Kernel.Facilities.Security.CanDownloadItem)
+                if (AccessSecurity.IsRightGranted(SecurityRights.DownloadItem))
                 {
                     if (Kind != TableKind.SessionTable)
                     {
@@ -155,7 +155,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                         {
                             // Set overwrites, so a key that another thread stored during the fetch
                             // is replaced by the fetched item.
-                            _items.Set(key, result);
+                            _items[key] = result;
                             var messageItems = new List<TableItemChangeMessageItem>();
                             messageItems.Add(new TableItemChangeMessageItem(this, key, TableChangeType.ItemAdded, default(TableItemChangeInfo)));
                             // This add is published immediately instead of being queued in
@@ -211,7 +211,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             var item = this[key];
             // Returns a readwrite clone, so editing it leaves the stored item untouched until it
             // is passed to Set.
-            return item == null ? null : item.LanvemexClone();
+            return item == null ? null : item.GetWriteable();
         }
 
         /// <summary>
@@ -242,13 +242,13 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             ITableItemBase item = this[key];
             if (item != null)
             {
-                var mainNumber = item.MainNumber;
+                var mainNumber = item.MainIndex;
                 lock (_items)
                 {
                     // Only used rows count, and the row for the given key itself satisfies the
                     // test when it is used. For example, keys 5/0 and 5/1 with 5/1 used:
                     // HasSubItems(5/0) is true.
-                    if (_items.Any(it => it.Value.MainNumber == mainNumber && it.Value.IsUsed))
+                    if (_items.Any(it => it.Value.MainIndex == mainNumber && it.Value.IsUsed))
                     {
                         return true;
                     }
@@ -266,7 +266,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             {
                 lock (_items)
                 {
-                    _items.Set(item.Key, (ITableItem)item);
+                    _items[item.Key] = (ITableItem)item;
                     _items[item.Key].UpdateName();
                     _items[item.Key].AcceptChanges();
                 }
@@ -282,8 +282,8 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             // key is always present.
             var tableChangeType = ContainsKey(value.Key) ? TableChangeType.ItemModified : TableChangeType.ItemAdded;
 
-            var transaction = ApplicationTask.Instance.ActiveTransaction;
-            if (transaction != null && transaction.IsBusy)
+            var transaction = TransactionManager.Instance.Current;
+            if (transaction != null && transaction.IsOpened)
             {
                 if (HasUndoAbility)
                 {
@@ -304,8 +304,8 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                     // whole-item snapshot task is recorded instead.
                     if (changeSets == null)
                     {
-                        ITaskItemDataObject task = transaction.AddTaskItem(this);
-                        task.Buffer = this;
+                        ITaskItemDataObject task = transaction.CreateDataObjectElement(this);
+                        task.Reference = this;
                         var info = ((ITableItem)value).ChangeInfo;
                         if (value is IConnectorCollectionItemData)
                         {
@@ -323,30 +323,30 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                                 // For a modification, Element[0] is the item before the change and
                                 // Element[1], added below, is the item after it. The undo and redo
                                 // handlers rely on this order.
-                                task.Element.Add(_items[value.Key]);
+                                task.Parameters.Add(_items[value.Key]);
                             }
-                            task.TransactionType = TransactionModification.Changed;
+                            task.Type = TransactionModification.Changed;
                         }
                         else
                         {
                             // For an insert, Element[0] is the only entry and holds the inserted
                             // item.
-                            task.TransactionType = TransactionModification.Inserted;
+                            task.Type = TransactionModification.Inserted;
                         }
 
                         lock (_items)
                         {
-                            _items.Set(value.Key, (ITableItem)value.LanvemexClone());
+                            _items[value.Key] = (ITableItem)value.LanvemexClone();
                         }
 
                         lock (_items)
                         {
                             // A second clone is recorded, so later edits to the stored item do not
                             // change the undo record.
-                            task.Element.Add(_items[value.Key].LanvemexClone());
+                            task.Parameters.Add(_items[value.Key].LanvemexClone());
                         }
 
-                        transaction.EnqueueTask(task);
+                        transaction.Add(task);
                     }
                     else
                     {
@@ -358,19 +358,19 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                             ApplyChangeSets(changeSets, true);
                         }
                         // Combine Itemmodified with ItemColorChanged!
-                        var set = transaction.GetTaskItemSet(this);
+                        var set = transaction.CreateDataSetElement(this);
                         // The change sets are added to the transaction's set for this table, so
                         // several modifications made in one transaction are combined into one undo
                         // step.
-                        set.AddTaskItem(changeSets);
-                        transaction.EnqueueTask(set);
+                        set.ChangeSet = changeSets;
+                        transaction.Add(set);
                     }
                 }
                 else
                 {
                     lock (_items)
                     {
-                        _items.Set(value.Key, (ITableItem)value.LanvemexClone());
+                        _items[value.Key] = (ITableItem)value.LanvemexClone();
                     }
                 }
             }
@@ -378,7 +378,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             {
                 lock (_items)
                 {
-                    _items.Set(value.Key, (ITableItem)value.LanvemexClone());
+                    _items[value.Key] = (ITableItem)value.LanvemexClone();
                 }
             }
 
@@ -407,7 +407,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                 return;
 
             // The presenter view is refreshed after every successful Set.
-            Presenter.UpdatePresenterView();
+            Presenter.SetModified();
         }
 
         /// <summary>
@@ -421,8 +421,8 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             var item = this[destKey];
             if (item != null)
             {
-                var itemDest = item.LanvemexClone();
-                Tables.TableItemBaseRw.CopyValues(itemSource, itemDest);
+                var itemDest = item.GetWriteable();
+                itemSource.CopyTo(itemDest);
                 Set(itemDest);
                 return true;
             }
@@ -437,8 +437,8 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             var item = this[destKey];
             if (item != null)
             {
-                var itemDest = item.LanvemexClone();
-                Tables.TableItemBaseRw.CopyValues(itemSource, itemDest);
+                var itemDest = item.GetWriteable();
+                itemSource.CopyTo(itemDest);
                 Set(itemDest);
                 return true;
             }
@@ -462,8 +462,8 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                 }
                 // The clone is taken before Remove, so the item's data survives removal of the old
                 // entry.
-                var newItem = item.LanvemexClone();
-                if (!item.IsCustomItem)
+                var newItem = item.GetWriteable();
+                if (!((ITableItem)item).IsUserDefined())
                 {
                     Remove(item.Key);
                 }
@@ -487,7 +487,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
 
                     // Set has already refreshed the view; this second refresh happens only when
                     // handlers exist.
-                    Presenter.UpdatePresenterView();
+                    Presenter.SetModified();
                 }
             }
         }
@@ -504,19 +504,19 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             {
                 if (_items.ContainsKey(key))
                 {
-                    var transaction = ApplicationTask.Instance.ActiveTransaction;
-                    if (transaction != null && transaction.IsBusy)
+                    var transaction = TransactionManager.Instance.Current;
+                    if (transaction != null && transaction.IsOpened)
                     {
                         if (HasUndoAbility)
                         {
-                            ITaskItemDataObject task = transaction.AddTaskItem(this);
-                            task.Buffer = this;
-                            task.TransactionType = TransactionModification.Removed;
+                            ITaskItemDataObject task = transaction.CreateDataObjectElement(this);
+                            task.Reference = this;
+                            task.Type = TransactionModification.Removed;
                             // The stored instance itself is recorded, not a clone. It leaves the
                             // table right after, so nothing else edits it.
-                            task.Element.Add(_items[key]);
+                            task.Parameters.Add(_items[key]);
 
-                            transaction.EnqueueTask(task);
+                            transaction.Add(task);
 
                             result = _items.Remove(key);
                         }
@@ -530,7 +530,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                         result = _items.Remove(key);
                     }
 
-                    _tableChanged.Notify(this, new EventArgs<System.Enum, Key16>(TableChangeType.ItemRemoved, key));
+                    _tableChanged.FireEvent(this, new EventArgs<System.Enum, Key16>(TableChangeType.ItemRemoved, key));
 
                     if (EventAggregator.HasHandlers)
                     {
@@ -542,7 +542,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                     // result is already true here, since the key was found above.
                     if (p == null)
                         return result;
-                    Presenter.UpdatePresenterView();
+                    Presenter.SetModified();
                 }
             }
             return result;
@@ -574,7 +574,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                     {
                         for (ushort mainNumber = 1; mainNumber <= 255; mainNumber++)
                         {
-                            newkeycurrent = newkeycurrent.WithMainNumber(mainNumber);
+                            newkeycurrent = newkeycurrent.SetTableMainNumber(mainNumber);
                             if (!ContainsKey(newkeycurrent))
                             {
                                 newKey = newkeycurrent;
@@ -587,7 +587,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                     {
                         for (ushort mainNumber = 1; mainNumber <= 127; mainNumber++)
                         {
-                            newkeycurrent = newkeycurrent.WithMainNumber(mainNumber);
+                            newkeycurrent = newkeycurrent.SetTableMainNumber(mainNumber);
                             if (!ContainsKey(newkeycurrent))
                             {
                                 newKey = newkeycurrent;
@@ -604,7 +604,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                         {
                             for (ushort mainNumber = 0; mainNumber <= 255; mainNumber++)
                             {
-                                newkeycurrent = newkeycurrent.WithMainNumber(mainNumber).WithSubNumber(subNumber);
+                                newkeycurrent = newkeycurrent.SetTableMainNumber(mainNumber).SetTableSubNumber(subNumber);
                                 if (!ContainsKey(newkeycurrent))
                                 {
                                     newKey = newkeycurrent;
@@ -618,7 +618,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                     {
                         for (ushort mainNumber = 1; mainNumber <= 511; mainNumber++)
                         {
-                            newkeycurrent = newkeycurrent.WithMainNumber(mainNumber);
+                            newkeycurrent = newkeycurrent.SetTableMainNumber(mainNumber);
                             if (!ContainsKey(newkeycurrent))
                             {
                                 newKey = newkeycurrent;
@@ -631,7 +631,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                     {
                         for (ushort vectorNumber = 1; vectorNumber <= 4096; vectorNumber++)
                         {
-                            newkeycurrent = newkeycurrent.WithMainNumber(vectorNumber);
+                            newkeycurrent = newkeycurrent.SetTableMainNumber(vectorNumber);
                             if (!ContainsKey(newkeycurrent))
                             {
                                 newKey = newkeycurrent;
@@ -644,7 +644,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                     {
                         for (ushort vectorNumber = 1; vectorNumber <= 4096; vectorNumber++)
                         {
-                            newkeycurrent = newkeycurrent.WithMainNumber(vectorNumber);
+                            newkeycurrent = newkeycurrent.SetTableMainNumber(vectorNumber);
                             if (!ContainsKey(newkeycurrent))
                             {
                                 newKey = newkeycurrent;
@@ -661,7 +661,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                         {
                             for (ushort loopDepth = 1; loopDepth <= 255; loopDepth++)
                             {
-                                newkeycurrent = newkeycurrent.WithMainNumber(loopDepth).WithSubNumber(loopType);
+                                newkeycurrent = newkeycurrent.SetTableMainNumber(loopDepth).SetTableSubNumber(loopType);
                                 if (!ContainsKey(newkeycurrent))
                                 {
                                     newKey = newkeycurrent;
@@ -677,7 +677,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                         {
                             // Tension values are mapped to main numbers by KeyHelper, so the main
                             // numbers tried need not be consecutive.
-                            newkeycurrent = newkeycurrent.WithMainNumber(KeyHelper.GetAutomaticShrinkingTensionMainNumber(tensionValue));
+                            newkeycurrent = newkeycurrent.SetTableMainNumber(KeyHelper.GetAutomaticShrinkingTensionMainNumber(tensionValue));
                             if (!ContainsKey(newkeycurrent))
                             {
                                 newKey = newkeycurrent;
@@ -690,7 +690,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                     {
                         for (ushort tensionValue = 1; tensionValue <= 16; tensionValue++)
                         {
-                            newkeycurrent = newkeycurrent.WithMainNumber(KeyHelper.GetNoStructureNoLoopTensionMainNumber(tensionValue));
+                            newkeycurrent = newkeycurrent.SetTableMainNumber(KeyHelper.GetNoStructureNoLoopTensionMainNumber(tensionValue));
                             if (!ContainsKey(newkeycurrent))
                             {
                                 newKey = newkeycurrent;
@@ -780,7 +780,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                 // or message.
                 if (item.IsUsed != used)
                 {
-                    var clone = item.LanvemexClone();
+                    var clone = item.GetWriteable();
                     clone.IsUsed = used;
                     Set(clone);
                 }
@@ -796,7 +796,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
         {
             var tableItem = this[key];
             // When the key cannot be resolved, White is returned instead of null.
-            return tableItem != null ? tableItem.Color : DataColor.White;
+            return tableItem != null ? tableItem.ItemColor : new DataColor(255, 255, 255);
         }
 
         /// <summary>
@@ -876,7 +876,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
         /// <returns> The Xml Node. </returns>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            var format = schema.ToInt32(UOV.WH);
+            var format = schema.GetVersion(A.UOV.WH);
             if (format != 0)
             {
                 var isKnittingElement = Presenter is IKnittingElementData;
@@ -887,7 +887,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                 }
                 // The version attribute is written before the items, so a thrown format error or
                 // an empty result still leaves it on targetNode.
-                targetNode.SetAttributeValue(NodeAttributeNames.v, format);
+                targetNode.SetAttributeValue(NodeAttributeNames.v.ToString(), format);
                 if (format == 2)
                 {
                     lock (_items)
@@ -970,13 +970,13 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                                 // entry stays under changeSetContainer.Key.
                                 _items[changeSetContainer.Key].SetKey((Key16)value);
                                 break;
-                            case TableItemBaseProperties.Color:
+                            case TableItemBaseProperties.ItemColor:
                                 _items[changeSetContainer.Key].SetColor((DataColor)value);
                                 break;
-                            case TableItemBaseProperties.Name:
+                            case TableItemBaseProperties.Description:
                                 _items[changeSetContainer.Key].SetName((string)value);
                                 break;
-                            case TableItemBaseProperties.Used:
+                            case TableItemBaseProperties.IsUsed:
                                 _items[changeSetContainer.Key].SetUsed((bool)value);
                                 break;
                             case TableItemBaseProperties.Blocked:
@@ -1035,11 +1035,11 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             var taskItem = element as ITaskItemDataObject;
             if (taskItem != null)
             {
-                switch (taskItem.TransactionType)
+                switch (taskItem.Type)
                 {
                     case TransactionModification.Inserted:
                         {
-                            var inserted = (ITableItem)taskItem.Element[0];
+                            var inserted = (ITableItem)taskItem.Parameters[0];
                             // A user-defined inserted item is never removed by undo; a
                             // NotRemovable error is published and the table stays unchanged.
                             if (_items[inserted.Key].IsUserDefined())
@@ -1061,48 +1061,48 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                             // for pattern items.
                             if (inserted.Origin != TableItemOrigin.Pattern)
                                 return;
-                            _tableChanged.Notify(this, new EventArgs<System.Enum, Key16>(TableChangeType.ItemRemoved, inserted.Key));
+                            _tableChanged.FireEvent(this, new EventArgs<System.Enum, Key16>(TableChangeType.ItemRemoved, inserted.Key));
                             return;
                         }
                     case TransactionModification.Changed:
                         {
-                            var previous = (ITableItem)taskItem.Element[0];
-                            var current = (ITableItem)taskItem.Element[1];
+                            var previous = (ITableItem)taskItem.Parameters[0];
+                            var current = (ITableItem)taskItem.Parameters[1];
                             if (previous.Key.Key == current.Key.Key)
                             {
                                 // Same key: the earlier snapshot replaces the current item.
-                                _items.Set(current.Key, previous);
+                                _items[current.Key] = previous;
                                 if (EventAggregator.HasHandlers)
                                 {
                                     _tableChanges.Add(new TableItemChangeMessageItem(this, current.Key, TableChangeType.ItemModified, TableItemChangeInfo.Empty));
                                 }
                                 if (current.Origin != TableItemOrigin.Pattern)
                                     return;
-                                previous.GetChangedProperties(current).ForEach(property => _tableItemChanged.Notify(current, new EventArgs<System.Enum>(property)));
+                                previous.GetChangedProperties(current).ForEach(property => _tableItemChanged.FireEvent(current, new EventArgs<System.Enum>(property)));
                                 return;
                             }
                             // Key changed: the earlier item returns under its old key and the
                             // later key is dropped. The message carries both keys.
-                            _items.Set(previous.Key, previous);
+                            _items[previous.Key] = previous;
                             _items.Remove(current.Key);
                             _tableChanges.Add(new TableItemChangeMessageItem(this, previous.Key, TableChangeType.ItemAdded, TableItemChangeInfo.Empty, current.Key));
                             if (current.Origin != TableItemOrigin.Pattern)
                                 return;
-                            previous.GetChangedProperties(current).ForEach(property => _tableItemChanged.Notify(previous, new EventArgs<System.Enum>(property)));
+                            previous.GetChangedProperties(current).ForEach(property => _tableItemChanged.FireEvent(previous, new EventArgs<System.Enum>(property)));
                             return;
                         }
                     case TransactionModification.Removed:
                         {
-                            var removed = (ITableItem)taskItem.Element[0];
+                            var removed = (ITableItem)taskItem.Parameters[0];
                             // The removed instance recorded by Remove is put back as it is.
-                            _items.Set(removed.Key, removed);
+                            _items[removed.Key] = removed;
                             if (EventAggregator.HasHandlers)
                             {
                                 _tableChanges.Add(new TableItemChangeMessageItem(this, removed.Key, TableChangeType.ItemAdded, TableItemChangeInfo.Empty));
                             }
                             if (removed.Origin != TableItemOrigin.Pattern)
                                 return;
-                            _tableChanged.Notify(this, new EventArgs<System.Enum, Key16>(TableChangeType.ItemAdded, removed.Key));
+                            _tableChanged.FireEvent(this, new EventArgs<System.Enum, Key16>(TableChangeType.ItemAdded, removed.Key));
                             return;
                         }
                     default:
@@ -1132,21 +1132,21 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             var taskItem = element as ITaskItemDataObject;
             if (taskItem != null)
             {
-                switch (taskItem.TransactionType)
+                switch (taskItem.Type)
                 {
                     case TransactionModification.Inserted:
                         {
-                            var inserted = (ITableItem)taskItem.Element[0];
+                            var inserted = (ITableItem)taskItem.Parameters[0];
                             if (!_items.ContainsKey(inserted.Key))
                             {
-                                _items.Set(inserted.Key, inserted);
+                                _items[inserted.Key] = inserted;
                                 if (EventAggregator.HasHandlers)
                                 {
                                     _tableChanges.Add(new TableItemChangeMessageItem(this, inserted.Key, TableChangeType.ItemAdded, TableItemChangeInfo.Empty));
                                 }
                                 if (inserted.Origin != TableItemOrigin.Pattern)
                                     return;
-                                _tableChanged.Notify(this, new EventArgs<System.Enum, Key16>(TableChangeType.ItemAdded, inserted.Key));
+                                _tableChanged.FireEvent(this, new EventArgs<System.Enum, Key16>(TableChangeType.ItemAdded, inserted.Key));
                                 return;
                             }
                             if (EventAggregator.HasHandlers)
@@ -1157,26 +1157,26 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                         }
                     case TransactionModification.Changed:
                         {
-                            var previous = (ITableItem)taskItem.Element[0];
-                            var current = (ITableItem)taskItem.Element[1];
+                            var previous = (ITableItem)taskItem.Parameters[0];
+                            var current = (ITableItem)taskItem.Parameters[1];
                             if (previous.Key.Key == current.Key.Key)
                             {
                                 // Same key: the later snapshot replaces the stored item.
-                                _items.Set(current.Key, current);
+                                _items[current.Key] = current;
                                 if (EventAggregator.HasHandlers)
                                 {
                                     _tableChanges.Add(new TableItemChangeMessageItem(this, current.Key, TableChangeType.ItemModified, TableItemChangeInfo.Empty));
                                 }
                                 if (current.Origin == TableItemOrigin.Pattern)
                                 {
-                                    previous.GetChangedProperties(current).ForEach(property => _tableItemChanged.Notify(current, new EventArgs<System.Enum>(property)));
+                                    previous.GetChangedProperties(current).ForEach(property => _tableItemChanged.FireEvent(current, new EventArgs<System.Enum>(property)));
                                 }
                             }
                             else
                             {
                                 // Key changed: the item moves to its new key and the old key is
                                 // dropped.
-                                _items.Set(current.Key, current);
+                                _items[current.Key] = current;
                                 _items.Remove(previous.Key);
                                 _tableChanges.Add(new TableItemChangeMessageItem(this, current.Key, TableChangeType.ItemAdded, TableItemChangeInfo.Empty, previous.Key));
                             }
@@ -1184,12 +1184,12 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                             // already raised above, so they are raised twice.
                             if (current.Origin != TableItemOrigin.Pattern)
                                 return;
-                            previous.GetChangedProperties(current).ForEach(property => _tableItemChanged.Notify(current, new EventArgs<System.Enum>(property)));
+                            previous.GetChangedProperties(current).ForEach(property => _tableItemChanged.FireEvent(current, new EventArgs<System.Enum>(property)));
                             return;
                         }
                     case TransactionModification.Removed:
                         {
-                            var removed = (ITableItem)taskItem.Element[0];
+                            var removed = (ITableItem)taskItem.Parameters[0];
                             // Remove queues its own removal message and raises
                             // TableCollectionChanged, so both are repeated by the lines below.
                             Remove(removed.Key);
@@ -1199,7 +1199,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                             }
                             if (removed.Origin != TableItemOrigin.Pattern)
                                 return;
-                            _tableChanged.Notify(this, new EventArgs<System.Enum, Key16>(TableChangeType.ItemRemoved, removed.Key));
+                            _tableChanged.FireEvent(this, new EventArgs<System.Enum, Key16>(TableChangeType.ItemRemoved, removed.Key));
                             return;
                         }
                     default:

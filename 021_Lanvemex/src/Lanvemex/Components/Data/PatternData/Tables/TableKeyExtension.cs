@@ -1,0 +1,45 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// The main and sub number of a table key, which its callers read and set and the tree declares
+    /// nowhere: the main number in the low byte, the sub number in the high byte, as
+    /// <see cref="ColorTableKeyExtension.CreateColorKey(Key16, ushort, ushort)"/> builds a key. A main
+    /// number above 255 spills into the high byte, as there.
+    /// </summary>
+    public static class TableKeyExtension
+    {
+        /// <summary>
+        /// Gets the main number of a key.
+        /// </summary>
+        public static ushort GetTableMainNumber(this Key16 key)
+        {
+            return (byte)key.Key;
+        }
+
+        /// <summary>
+        /// Gets the sub number of a key.
+        /// </summary>
+        public static ushort GetTableSubNumber(this Key16 key)
+        {
+            return (byte)(key.Key >> 8);
+        }
+
+        /// <summary>
+        /// Gets the key with the given main number and the sub number of this key.
+        /// </summary>
+        public static Key16 SetTableMainNumber(this Key16 key, ushort mainNumber)
+        {
+            key.Key = (ushort)((key.Key & 0xFF00) | mainNumber);
+            return key;
+        }
+
+        /// <summary>
+        /// Gets the key with the given sub number and the main number of this key.
+        /// </summary>
+        public static Key16 SetTableSubNumber(this Key16 key, ushort subNumber)
+        {
+            key.Key = (ushort)((key.Key & 0x00FF) | (subNumber << 8));
+            return key;
+        }
+    }
+}
