@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text;
 using Lanvemex;
 using Lanvemex.Components.Data;
@@ -35,11 +36,23 @@ namespace A
 
 		protected HashSet<T> occurrences;
 
-		public abstract override bool IsEmptyAt(int position);
-
-		public abstract override bool IsDefault
+		/// <summary>
+		/// A position holds no value when it holds the row's empty value.
+		/// </summary>
+		public override bool IsEmptyAt(int position)
 		{
-			get;
+			return EqualityComparer<T>.Default.Equals(this[position], emptyValue);
+		}
+
+		/// <summary>
+		/// True when every position holds the row's empty value.
+		/// </summary>
+		public override bool IsDefault
+		{
+			get
+			{
+				return Occurrences.All((T value) => EqualityComparer<T>.Default.Equals(value, emptyValue));
+			}
 		}
 
 		/// <summary>
@@ -79,96 +92,64 @@ namespace A
 		/// <summary>
 		/// Picks the typed subclass for the given kind. The casts go through object because T is
 		/// only known at run time. T must match the element type the kind expects, or the cast
-		/// fails. Unknown kinds return null. Selection is built without the empty value.
+		/// fails. Unknown kinds return null.
 		/// </summary>
 		public static NeedleData<T> Create(NeedleDataKind kind, T[] values, T empty)
 		{
 			switch (kind)
 			{
 			case NeedleDataKind.ExpandFlags:
-				return (object)new YWJ((object)values as ExpandFlags[], (ExpandFlags)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.AuxillaryNeedleDataKind:
-				return (object)new AWJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.HeatMapMask:
-				return (object)new VWJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.AmericanCount:
-				return (object)new ZWJ((object)values as byte[], (byte)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.CW:
-				return (object)new TWJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.SequenceCount:
-				return (object)new XWJ((object)values as ushort[], (ushort)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.NeedleRepetitionCount:
-				return (object)new NWJ((object)values as ushort[], (ushort)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.NeedleSequenceId:
-				return (object)new EWJ((object)values as NeedleActionId[], (NeedleActionId)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.NeedleRepetitionId:
-				return (object)new FWJ((object)values as NeedleActionId[], (NeedleActionId)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.TransferlineOffset:
-				return (object)new SWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.CF:
-				return (object)new IWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.Transferline:
-				return (object)new LWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.CW2:
-				return (object)new QWJ((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.QA:
-				return (object)new OWJ((object)values as SelectionKind[], (SelectionKind)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.ContrastMap:
-				return (object)new HHJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.TranslationMap:
-				return (object)new CHJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.PlanningFlagsDisplay:
-				return (object)new BWJ((object)values as ShapeFlags[], (ShapeFlags)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.AK:
-				return (object)new WHJ((object)values as ShapeFlags[], (ShapeFlags)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.PF:
-				return (object)new RHJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.BorderPointsVector:
-				return (object)new THJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.TransientDisplayMap:
-				return (object)new XHJ((object)values as StitchLengthSecondKind[], (StitchLengthSecondKind)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.CC:
-				return (object)new NHJ((object)values as StitchLengthSecondKind[], (StitchLengthSecondKind)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.FixPoint:
-				return (object)new ZHJ((object)values as SymbolId[], (SymbolId)(object)empty) as NeedleData<T>;
+				return (object)new NeedleDataExpandFlagSparseArray((object)values as ExpandFlags[], (ExpandFlags)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.NeedleActionsFront:
+				return (object)new NeedleDataNeedleActionFrontSparseArray((object)values as NeedleActionId[], (NeedleActionId)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.NeedleActionsRear:
+				return (object)new NeedleDataNeedleActionRearSparseArray((object)values as NeedleActionId[], (NeedleActionId)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.KeKeys:
+				return (object)new NeedleDataKeKeySparseArray((object)values as FKey16[], (FKey16)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.KeOffsetsX:
+				return (object)new NeedleDataKeOffsetXSparseArray((object)values as ushort[], (ushort)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.KeOffsetsY:
+				return (object)new NeedleDataKeOffsetYSparseArray((object)values as ushort[], (ushort)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.NeedleAllocationsFront:
+				return (object)new NeedleDataNeedleAllocationFrontSparseArray((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.NeedleAllocationsRear:
+				return (object)new NeedleDataNeedleAllocationRear((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.NeedleAllocationsAuxFront:
+				return (object)new NeedleDataNeedleAllocationAuxFrontSparseArray((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.NeedleAllocationsAuxRear:
+				return (object)new NeedleDataNeedleAllocationAuxRear((object)values as NeedleAllocationId[], (NeedleAllocationId)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.FormModuleKey:
+				return (object)new NeedleDataFormModuleKey((object)values as FKey16[], (FKey16)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.FormModuleKeyL1:
+				return (object)new NeedleDataFormModuleKeyL1((object)values as FKey16[], (FKey16)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.ShapeFlags:
+				return (object)new NeedleDataShapeFlags((object)values as ShapeFlags[], (ShapeFlags)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.ShapeFlagsL1:
+				return (object)new NeedleDataShapeFlagsL1((object)values as ShapeFlags[], (ShapeFlags)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.ModificationFlag:
+				return (object)new NeedleDataModificationFlagSparseArray((object)values as byte[], (byte)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.Selection:
-				return (object)new QHJ((object)values as SymbolId[]) as NeedleData<T>;
-			case NeedleDataKind.MZ:
-				return (object)new EHJ((object)values as byte[], (byte)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.WH:
-				return (object)new FHJ((object)values as byte[], (byte)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.BN:
-				return (object)new JHJ((object)values as Key32[], (Key32)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.PA:
-				return (object)new YHJ((object)values as ushort[], (ushort)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.Transparency:
-				return (object)new SHJ((object)values as NeedleTransparency[], (NeedleTransparency)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.ACSInformation:
-				return (object)new PHJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.TransferlineFlags:
-				return (object)new AHJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.AcsHints:
-				return (object)new VHJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.NeedleColorEx:
-				return (object)new DHJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.JacquardCycle:
-				return (object)new LHJ((object)values as ushort[], (ushort)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.CN:
-				return (object)new IHJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.NeedleRangeMark:
-				return (object)new KWJ((object)values as NeedleRangeMark[], (NeedleRangeMark)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.CK:
-				return (object)new JWJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.CY:
-				return (object)new GWJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.CZ:
-				return (object)new UWJ((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.EA:
-				return (object)new MWJ((object)values as byte[], (byte)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.DB:
-				return (object)new DWJ((object)values as byte[], (byte)(object)empty) as NeedleData<T>;
-			case NeedleDataKind.BZ:
-				return (object)new RWJ((object)values as FKey16[], (FKey16)(object)empty) as NeedleData<T>;
+				return (object)new NeedleDataSelection((object)values as SelectionKind[], (SelectionKind)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.ShapeLineKeyLeft:
+				return (object)new NeedleDataShapeLineKeyLeft((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.ShapeLineKeyRight:
+				return (object)new NeedleDataShapeLineKeyRight((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.ShapeLineKeyTop:
+				return (object)new NeedleDataShapeLineKeyTop((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.NeedleRangeMarks:
+				return (object)new NeedleDataRangeMarks((object)values as NeedleRangeMark[], (NeedleRangeMark)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.ColorAssignmentKeys:
+				return (object)new NeedleDataColorAssignmentKeySparseArray((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.RasterReferenceKeys:
+				return (object)new NeedleDataRasterReferenceKey((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.ProtectionFlags:
+				return (object)new NeedleDataProtectionFlag((object)values as byte[], (byte)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.ChangedFlags:
+				return (object)new NeedleDataChangedFlagSparseArray((object)values as byte[], (byte)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.JacquardKey:
+				return (object)new NeedleDataJacquardKeySparseArray((object)values as FKey16[], (FKey16)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.SingleShapeKey:
+				return (object)new NeedleDataSingleShapeKey((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			default:
 				return null;
 			}
@@ -217,9 +198,9 @@ namespace A
 			return (T[])data.Clone();
 		}
 
-		public Span<int> GetNextRange(T value, int startPos = 0)
+		public Lanvemex.Components.Data.Span<int> GetNextRange(T value, int startPos = 0)
 		{
-			Span<int> range = new Span<int>(0, 0);
+			Lanvemex.Components.Data.Span<int> range = new Lanvemex.Components.Data.Span<int>(0, 0);
 			for (int i = startPos; i < length; i++)
 			{
 				if (data[i].Equals(value))
@@ -241,9 +222,9 @@ namespace A
 			return range;
 		}
 
-		public Span<int> GetNextRange(IEnumerable<T> value, int startPos = 0)
+		public Lanvemex.Components.Data.Span<int> GetNextRange(IEnumerable<T> value, int startPos = 0)
 		{
-			Span<int> range = new Span<int>(0, 0);
+			Lanvemex.Components.Data.Span<int> range = new Lanvemex.Components.Data.Span<int>(0, 0);
 			T[] array = value as T[];
 			if (!(value is T[]))
 			{
@@ -388,12 +369,12 @@ namespace A
 		}
 
 		/// <summary>
-		/// While WA is set, callers get a separate clone to write to. Otherwise they get this same
+		/// While IsWriteable is set, callers get a separate clone to write to. Otherwise they get this same
 		/// instance.
 		/// </summary>
 		public INeedleDataBaseRw<T> GetWritable()
 		{
-			if (!WA)
+			if (!IsWriteable)
 			{
 				return this;
 			}
@@ -510,6 +491,72 @@ namespace A
 			isModified = true;
 		}
 
+		/// <summary>
+		/// Inserts count needles holding the empty value.
+		/// </summary>
+		public override void Insert(int pos, int count)
+		{
+			Insert(pos, count, emptyValue);
+		}
+
+		/// <summary>
+		/// The row's values as their bytes in memory order, gzip-compressed when asked; ZA reads
+		/// them back.
+		/// </summary>
+		public override byte[] ToStream(bool compress)
+		{
+			byte[] bytes = new byte[length * ElementSize];
+			GCHandle handle = GCHandle.Alloc(data, GCHandleType.Pinned);
+			try
+			{
+				Marshal.Copy(handle.AddrOfPinnedObject(), bytes, 0, bytes.Length);
+			}
+			finally
+			{
+				handle.Free();
+			}
+			return compress ? Compress(bytes) : bytes;
+		}
+
+		/// <summary>
+		/// Reads the values that ToStream wrote; compressed tells whether they were compressed.
+		/// </summary>
+		public static T[] ZA(byte[] bytes, bool compressed)
+		{
+			if (compressed)
+			{
+				bytes = Decompress(bytes);
+			}
+			T[] values = new T[bytes.Length / ElementSize];
+			GCHandle handle = GCHandle.Alloc(values, GCHandleType.Pinned);
+			try
+			{
+				Marshal.Copy(bytes, 0, handle.AddrOfPinnedObject(), values.Length * ElementSize);
+			}
+			finally
+			{
+				handle.Free();
+			}
+			return values;
+		}
+
+		private static int ElementSize
+		{
+			get
+			{
+				T[] pair = new T[2];
+				GCHandle handle = GCHandle.Alloc(pair, GCHandleType.Pinned);
+				try
+				{
+					return (int)((long)Marshal.UnsafeAddrOfPinnedArrayElement(pair, 1) - (long)Marshal.UnsafeAddrOfPinnedArrayElement(pair, 0));
+				}
+				finally
+				{
+					handle.Free();
+				}
+			}
+		}
+
 		public int LastIndexOf(T value)
 		{
 			for (int num = length - 1; num >= 0; num--)
@@ -577,7 +624,7 @@ namespace A
 		/// Removes b values starting at a and shrinks the row. For example, length 10 with a=3, b=2
 		/// gives length 8: old 5..9 land at 3..7.
 		/// </summary>
-		public override void YA(int a, int b)
+		public void YA(int a, int b)
 		{
 			T[] array = new T[length - b];
 			if (a > 0)
@@ -678,7 +725,7 @@ namespace A
 		public IEnumerable<RowRange<T>> GetRanges()
 		{
 			List<RowRange<T>> list = new List<RowRange<T>>();
-			Span<int> span = default(Span<int>);
+			Lanvemex.Components.Data.Span<int> span = default(Lanvemex.Components.Data.Span<int>);
 			RowRange<T> range;
 			T current = data[0];
 			int first = 0;

@@ -41,13 +41,13 @@ namespace A
 		public override System.Type DataType => FOJ.J(typeof(Key16).TypeHandle);
 
 		/// <summary>
-		/// When get_WA() is true, YBB.J makes the writable object. Because the result is cast with
+		/// When IsWriteable is true, YBB.J makes the writable object. Because the result is cast with
 		/// "as", anything that is not an INeedleDataShapeLineKeyBottomRw comes back as null.
 		/// Otherwise the caller gets this same instance, so its writes change this row.
 		/// </summary>
 		public INeedleDataShapeLineKeyBottomRw GetWriteable()
 		{
-			if (get_WA())
+			if (IsWriteable)
 			{
 				return YBB.J(this) as INeedleDataShapeLineKeyBottomRw;
 			}
@@ -73,7 +73,7 @@ namespace A
 		/// </summary>
 		public INeedleDataSourceRowRw GetWriteable()
 		{
-			if (get_WA())
+			if (IsWriteable)
 			{
 				return YBB.J(this) as INeedleDataSourceRowRw;
 			}
@@ -94,11 +94,11 @@ namespace A
 		public override System.Type DataType => FOJ.J(typeof(ushort).TypeHandle);
 
 		/// <summary>
-		/// When get_WA() is false, the returned object is this row, not a copy.
+		/// When IsWriteable is false, the returned object is this row, not a copy.
 		/// </summary>
 		public INeedleDataSourceNeedleRw GetWriteable()
 		{
-			if (get_WA())
+			if (IsWriteable)
 			{
 				return YBB.J(this) as INeedleDataSourceNeedleRw;
 			}
@@ -130,11 +130,11 @@ namespace A
 		public override System.Type DataType => FOJ.J(typeof(Key16).TypeHandle);
 
 		/// <summary>
-		/// Callers must not assume a separate copy: without get_WA() this is the same instance.
+		/// Callers must not assume a separate copy: without IsWriteable this is the same instance.
 		/// </summary>
 		public INeedleDataStitchLengthIndexFrontRw GetWriteable()
 		{
-			if (get_WA())
+			if (IsWriteable)
 			{
 				return YBB.J(this) as INeedleDataStitchLengthIndexFrontRw;
 			}
@@ -170,7 +170,7 @@ namespace A
 		/// </summary>
 		public INeedleDataStitchLengthIndexRearRw GetWriteable()
 		{
-			if (get_WA())
+			if (IsWriteable)
 			{
 				return YBB.J(this) as INeedleDataStitchLengthIndexRearRw;
 			}
@@ -206,7 +206,7 @@ namespace A
 		/// </summary>
 		public INeedleDataStitchLengthSecondFrontRw GetWriteable()
 		{
-			if (get_WA())
+			if (IsWriteable)
 			{
 				return YBB.J(this) as INeedleDataStitchLengthSecondFrontRw;
 			}
@@ -238,7 +238,7 @@ namespace A
 
 		public INeedleDataStitchLengthSecondRearRw GetWriteable()
 		{
-			if (get_WA())
+			if (IsWriteable)
 			{
 				return YBB.J(this) as INeedleDataStitchLengthSecondRearRw;
 			}
@@ -270,11 +270,11 @@ namespace A
 		public override System.Type DataType => FOJ.J(typeof(SymbolId).TypeHandle);
 
 		/// <summary>
-		/// Writes through the result affect this row whenever get_WA() is false.
+		/// Writes through the result affect this row whenever IsWriteable is false.
 		/// </summary>
 		public INeedleDataSymbolIdRw GetWriteable()
 		{
-			if (get_WA())
+			if (IsWriteable)
 			{
 				return YBB.J(this) as INeedleDataSymbolIdRw;
 			}
@@ -306,7 +306,7 @@ namespace A
 
 		public INeedleDataTechnicInsertionRw GetWriteable()
 		{
-			if (get_WA())
+			if (IsWriteable)
 			{
 				return YBB.J(this) as INeedleDataTechnicInsertionRw;
 			}
@@ -341,7 +341,7 @@ namespace A
 		/// </summary>
 		public INeedleDataTransferBlockingRw GetWriteable()
 		{
-			if (get_WA())
+			if (IsWriteable)
 			{
 				return YBB.J(this) as INeedleDataTransferBlockingRw;
 			}
@@ -376,7 +376,7 @@ namespace A
 		/// </summary>
 		public INeedleDataTransparencyRw GetWriteable()
 		{
-			if (get_WA())
+			if (IsWriteable)
 			{
 				return YBB.J(this) as INeedleDataTransparencyRw;
 			}
@@ -399,7 +399,7 @@ namespace A
 
 		public INeedleDataYarnAreaRw GetWriteable()
 		{
-			if (get_WA())
+			if (IsWriteable)
 			{
 				return YBB.J(this) as INeedleDataYarnAreaRw;
 			}
@@ -434,7 +434,7 @@ namespace A
 		/// </summary>
 		public INeedleDataYarnCarrierColorRw GetWriteable()
 		{
-			if (get_WA())
+			if (IsWriteable)
 			{
 				return YBB.J(this) as INeedleDataYarnCarrierColorRw;
 			}

@@ -46,12 +46,12 @@ namespace A
         }
 
         /// <summary>
-        /// With WA set, the caller may get a different object, or null if the "as" cast fails.
+        /// With IsWriteable set, the caller may get a different object, or null if the "as" cast fails.
         /// Otherwise writes go to this array.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.INeedleDataChangedFlagRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return YBB.J(this) as Lanvemex.Components.Data.PatternData.State.INeedleDataChangedFlagRw;
             }

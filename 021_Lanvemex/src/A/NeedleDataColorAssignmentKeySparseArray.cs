@@ -48,12 +48,12 @@ namespace A
         }
 
         /// <summary>
-        /// When WA is set, the result comes from YBB and can be null if it lacks the assignment-key
+        /// When IsWriteable is set, the result comes from YBB and can be null if it lacks the assignment-key
         /// read/write interface. Otherwise the result is this instance.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.INeedleDataColorAssignmentKeyRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return YBB.J(this) as Lanvemex.Components.Data.PatternData.State.INeedleDataColorAssignmentKeyRw;
             }

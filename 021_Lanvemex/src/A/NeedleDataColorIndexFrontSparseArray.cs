@@ -79,12 +79,12 @@ namespace A
         }
 
         /// <summary>
-        /// When WA is set, the caller gets the object YBB produces, not this instance. An "as" cast
+        /// When IsWriteable is set, the caller gets the object YBB produces, not this instance. An "as" cast
         /// yields null if that object lacks the front read/write interface.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.INeedleDataColorIndexFrontRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return YBB.J(this) as Lanvemex.Components.Data.PatternData.State.INeedleDataColorIndexFrontRw;
             }

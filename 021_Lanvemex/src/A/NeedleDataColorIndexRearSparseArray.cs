@@ -74,12 +74,12 @@ namespace A
         }
 
         /// <summary>
-        /// If WA is set, returns YBB's product cast with "as", which is null when it lacks the rear
+        /// If IsWriteable is set, returns YBB's product cast with "as", which is null when it lacks the rear
         /// read/write interface. Otherwise returns this.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.INeedleDataColorIndexRearRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return YBB.J(this) as Lanvemex.Components.Data.PatternData.State.INeedleDataColorIndexRearRw;
             }

@@ -46,13 +46,13 @@ namespace A
         }
 
         /// <summary>
-        /// With WA set, returns YBB's object cast with "as", which is null if it lacks the
+        /// With IsWriteable set, returns YBB's object cast with "as", which is null if it lacks the
         /// expand-flag read/write interface. Otherwise returns this, so edits affect the shared
         /// array.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.INeedleDataExpandFlagRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return YBB.J(this) as Lanvemex.Components.Data.PatternData.State.INeedleDataExpandFlagRw;
             }

@@ -50,7 +50,7 @@ namespace A
         /// </summary>
         new public INeedleDataFormModuleKeyRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 // The "as" cast yields null if the YBB.J result does not implement this Rw
                 // interface.

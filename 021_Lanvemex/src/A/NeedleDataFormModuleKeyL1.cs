@@ -51,7 +51,7 @@ namespace A
         /// </summary>
         new public INeedleDataFormModuleKeyL1Rw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 // The "as" cast yields null, not an exception, if the YBB.J result lacks this Rw
                 // interface.

@@ -46,12 +46,12 @@ namespace A
         }
 
         /// <summary>
-        /// When WA is set, the caller gets YBB's object, which is null if it lacks the jacquard
+        /// When IsWriteable is set, the caller gets YBB's object, which is null if it lacks the jacquard
         /// read/write interface. Otherwise the caller gets this instance.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.INeedleDataJacquardKeyRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return YBB.J(this) as Lanvemex.Components.Data.PatternData.State.INeedleDataJacquardKeyRw;
             }

@@ -45,12 +45,12 @@ namespace A
         }
 
         /// <summary>
-        /// When WA is set, the result comes from YBB and is null if the "as" cast fails. Otherwise
+        /// When IsWriteable is set, the result comes from YBB and is null if the "as" cast fails. Otherwise
         /// the result is this instance.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.INeedleDataKeKeyRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return YBB.J(this) as Lanvemex.Components.Data.PatternData.State.INeedleDataKeKeyRw;
             }

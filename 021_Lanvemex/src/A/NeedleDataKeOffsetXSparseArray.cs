@@ -29,12 +29,12 @@ namespace A
         }
 
         /// <summary>
-        /// When WA is set, the caller gets YBB's object, or null without the X-offset read/write
+        /// When IsWriteable is set, the caller gets YBB's object, or null without the X-offset read/write
         /// interface. Otherwise writes land on this array.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.INeedleDataKeOffsetXRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return YBB.J(this) as Lanvemex.Components.Data.PatternData.State.INeedleDataKeOffsetXRw;
             }

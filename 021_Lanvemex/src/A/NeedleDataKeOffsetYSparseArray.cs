@@ -28,12 +28,12 @@ namespace A
         }
 
         /// <summary>
-        /// When WA is set, the result comes from YBB and is null without the Y-offset read/write
+        /// When IsWriteable is set, the result comes from YBB and is null without the Y-offset read/write
         /// interface. Otherwise the result is this instance.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.INeedleDataKeOffsetYRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return YBB.J(this) as Lanvemex.Components.Data.PatternData.State.INeedleDataKeOffsetYRw;
             }

@@ -47,12 +47,12 @@ namespace A
         }
 
         /// <summary>
-        /// When WA is set, returns YBB's object cast with "as", which is null if it lacks the
+        /// When IsWriteable is set, returns YBB's object cast with "as", which is null if it lacks the
         /// modification-flag read/write interface. Otherwise returns this.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.INeedleDataModificationFlagRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return YBB.J(this) as Lanvemex.Components.Data.PatternData.State.INeedleDataModificationFlagRw;
             }

@@ -29,12 +29,12 @@ namespace A
         }
 
         /// <summary>
-        /// When WA is set, callers get YBB's object, or null if it lacks the front action
+        /// When IsWriteable is set, callers get YBB's object, or null if it lacks the front action
         /// read/write interface. Otherwise they get this shared instance.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleActionFrontRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return YBB.J(this) as Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleActionFrontRw;
             }

@@ -29,12 +29,12 @@ namespace A
         }
 
         /// <summary>
-        /// When WA is set, the result comes from YBB and is null without the rear action read/write
+        /// When IsWriteable is set, the result comes from YBB and is null without the rear action read/write
         /// interface. Otherwise the result is this instance.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleActionRearRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return YBB.J(this) as Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleActionRearRw;
             }

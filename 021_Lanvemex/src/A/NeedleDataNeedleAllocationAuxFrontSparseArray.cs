@@ -46,12 +46,12 @@ namespace A
         }
 
         /// <summary>
-        /// When WA is set, returns YBB's object cast with "as", null if it lacks the auxiliary
+        /// When IsWriteable is set, returns YBB's object cast with "as", null if it lacks the auxiliary
         /// front read/write interface. Otherwise returns this instance itself.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleAllocationAuxFrontRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return YBB.J(this) as Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleAllocationAuxFrontRw;
             }

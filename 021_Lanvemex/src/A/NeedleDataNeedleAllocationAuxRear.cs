@@ -50,7 +50,7 @@ namespace A
         /// </summary>
         new public INeedleDataNeedleAllocationAuxRearRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 // A failed "as" cast yields null, so a mismatched copy shows up later as a null
                 // reference.

@@ -47,12 +47,12 @@ namespace A
         }
 
         /// <summary>
-        /// When WA is set, returns YBB's object cast with "as", null if it lacks the front
+        /// When IsWriteable is set, returns YBB's object cast with "as", null if it lacks the front
         /// allocation read/write interface. Otherwise returns this, so writes change this array.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleAllocationFrontRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return YBB.J(this) as Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleAllocationFrontRw;
             }

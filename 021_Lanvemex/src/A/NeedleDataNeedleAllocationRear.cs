@@ -50,13 +50,13 @@ namespace A
         /// </summary>
         new public INeedleDataNeedleAllocationRearRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 return
                     YBB.J(this)
                     as INeedleDataNeedleAllocationRearRw;
             }
-            // When WA is false the same instance comes back, so writes through the result change
+            // When IsWriteable is false the same instance comes back, so writes through the result change
             // this store directly.
             return this;
         }

@@ -48,7 +48,7 @@ namespace A
         /// </summary>
         new public INeedleDataProtectionFlagRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 // The "as" cast gives null instead of throwing if the result is of another type.
                 return

@@ -31,12 +31,12 @@ namespace A
         }
 
         /// <summary>
-        /// Hides the base GetWriteable with a narrower return type. When WA is false, writes go
+        /// Hides the base GetWriteable with a narrower return type. When IsWriteable is false, writes go
         /// straight to this instance.
         /// </summary>
         new public INeedleDataRangeMarksRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 // "as" returns null if the YBB.J result is of a different type.
                 return

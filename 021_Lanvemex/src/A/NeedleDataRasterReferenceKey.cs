@@ -45,12 +45,12 @@ namespace A
         }
 
         /// <summary>
-        /// Returns this instance when WA is false, so the caller and this store then share the same
+        /// Returns this instance when IsWriteable is false, so the caller and this store then share the same
         /// data.
         /// </summary>
         new public INeedleDataRasterReferenceKeyRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 // A result without this Rw interface becomes null through "as" instead of
                 // throwing.

@@ -44,12 +44,12 @@ namespace A
         }
 
         /// <summary>
-        /// Hides the base GetWriteable. When WA is false the caller gets this instance, so its
+        /// Hides the base GetWriteable. When IsWriteable is false the caller gets this instance, so its
         /// writes change this store directly.
         /// </summary>
         new public INeedleDataSelectionRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 // "as" returns null if the YBB.J result does not implement INeedleDataSelectionRw.
                 return

@@ -51,7 +51,7 @@ namespace A
         /// </summary>
         new public INeedleDataShapeFlagsRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 // A mismatched YBB.J result becomes null through "as" rather than raising an
                 // exception.

@@ -45,12 +45,12 @@ namespace A
         }
 
         /// <summary>
-        /// Returns this instance when WA is false, so the caller may be writing straight into this
+        /// Returns this instance when IsWriteable is false, so the caller may be writing straight into this
         /// store.
         /// </summary>
         new public INeedleDataShapeFlagsL1Rw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 // "as" gives null instead of throwing if the result lacks the L1 Rw interface.
                 return

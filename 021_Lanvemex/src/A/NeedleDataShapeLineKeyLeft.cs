@@ -50,7 +50,7 @@ namespace A
         /// </summary>
         new public INeedleDataShapeLineKeyLeftRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 // "as" returns null if YBB.J yields an object without this interface.
                 return

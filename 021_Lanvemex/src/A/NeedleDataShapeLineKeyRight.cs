@@ -46,12 +46,12 @@ namespace A
         }
 
         /// <summary>
-        /// "new" hides the base method. When WA is false, this instance itself is returned, so
+        /// "new" hides the base method. When IsWriteable is false, this instance itself is returned, so
         /// writes land directly in this store.
         /// </summary>
         new public INeedleDataShapeLineKeyRightRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 // "as" returns null if the YBB.J result does not implement this Rw interface.
                 return

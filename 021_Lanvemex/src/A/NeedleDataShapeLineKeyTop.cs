@@ -49,7 +49,7 @@ namespace A
         /// </summary>
         new public INeedleDataShapeLineKeyTopRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 // The "as" cast yields null if the YBB.J result does not implement the top-line Rw
                 // interface.

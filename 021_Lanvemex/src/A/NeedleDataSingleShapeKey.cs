@@ -49,7 +49,7 @@ namespace A
         /// </summary>
         new public INeedleDataSingleShapeKeyRw GetWriteable()
         {
-            if (WA)
+            if (IsWriteable)
             {
                 // The "as" cast yields null if the YBB.J result lacks this Rw interface.
                 return

@@ -24,6 +24,12 @@ namespace VisionApp.UserLibraries
 			}
 		}
 
+		/// <summary>
+		/// While set, the rows' typed GetWriteable hands out a clone to write to, as the control
+		/// data's IsWriteable does; otherwise the row itself.
+		/// </summary>
+		public bool IsWriteable { get; set; }
+
 		public abstract INeedleDataBaseRw LanvemexClone();
 
 		public abstract Type DataType { get; }

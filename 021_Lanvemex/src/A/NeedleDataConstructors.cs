@@ -1,0 +1,47 @@
+using Lanvemex.Components.Data.PatternData.State;
+
+namespace A
+{
+	// The constructors of the partial rows whose other piece the tree doesn't hold, as their
+	// siblings write them: the values become the row's buffer, the empty value its empty value.
+
+	internal sealed partial class NeedleDataKeOffsetXSparseArray
+	{
+		public NeedleDataKeOffsetXSparseArray(ushort[] values, ushort defaultValue)
+			: base(values, defaultValue)
+		{
+		}
+	}
+
+	internal sealed partial class NeedleDataKeOffsetYSparseArray
+	{
+		public NeedleDataKeOffsetYSparseArray(ushort[] values, ushort defaultValue)
+			: base(values, defaultValue)
+		{
+		}
+	}
+
+	internal sealed partial class NeedleDataNeedleActionFrontSparseArray
+	{
+		public NeedleDataNeedleActionFrontSparseArray(NeedleActionId[] values, NeedleActionId defaultValue)
+			: base(values, defaultValue)
+		{
+		}
+	}
+
+	internal sealed partial class NeedleDataNeedleActionRearSparseArray
+	{
+		public NeedleDataNeedleActionRearSparseArray(NeedleActionId[] values, NeedleActionId defaultValue)
+			: base(values, defaultValue)
+		{
+		}
+	}
+
+	internal sealed partial class NeedleDataRangeMarks
+	{
+		public NeedleDataRangeMarks(NeedleRangeMark[] values, NeedleRangeMark defaultValue)
+			: base(values, defaultValue)
+		{
+		}
+	}
+}
