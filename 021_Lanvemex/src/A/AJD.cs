@@ -34,7 +34,7 @@ namespace A
         }
         #endregion Events
 
-        public AJD(EXD owner) : base(owner) { }
+        public AJD(TableRefCollectionBase owner) : base(owner) { }
 
         public override TableKind Kind { get => TableKind.IntarsiaKnittingRangeTable; }
 
@@ -1071,9 +1071,9 @@ namespace A
         #endregion overrides / other functions
 
         #region Event Funktion
-        protected override void KC(JAD property)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty property)
         {
-            // The JAD name must also exist in TableItemRefKnittingRangeProperties. Enum.Parse
+            // The TableItemRefBaseProperty name must also exist in TableItemRefKnittingRangeProperties. Enum.Parse
             // throws for a name that is missing.
             OnTableItemChanged((TableItemRefKnittingRangeProperties)Enum.Parse(typeof(TableItemRefKnittingRangeProperties), property.ToString()));
         }

@@ -16,7 +16,7 @@ namespace A
 	/// stored value when its key is present, otherwise a fixed default or the shared
 	/// IInterProcessData setting.
 	/// </summary>
-	internal sealed class BHJ : GOV, ITechnicStateDataMetaData, IStateDataBaseMetaData, IMetaData, IDataContract, ILanvemexCloneable<IStateDataBaseMetaData>, IPatternElementStateDataMetaData, IModifyEnqueue
+	internal sealed class BHJ : Lanvemex.Vision.Data.PatternData.MetaData, ITechnicStateDataMetaData, IStateDataBaseMetaData, IMetaData, IDataContract, ILanvemexCloneable<IStateDataBaseMetaData>, IPatternElementStateDataMetaData, IModifyEnqueue
 	{
 		private enum DataKey
 		{

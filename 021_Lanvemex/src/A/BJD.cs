@@ -15,7 +15,7 @@ namespace A
     /// </summary>
     internal sealed class BJD : FJD, ITableItemRefRowRangeMark
     {
-		public BJD(EXD mainTable)
+		public BJD(TableRefCollectionBase mainTable)
 			: base(mainTable)
 		{
 		}
@@ -204,7 +204,7 @@ namespace A
 		/// Maps the base hint onto this class's property enum by name; a hint with no matching name
 		/// makes Enum.Parse throw.
 		/// </summary>
-		protected override void KC(JAD valueChangeHint)
+		protected override void OnPropertyChanged(TableItemRefBaseProperty valueChangeHint)
 		{
 			KC((TableItemRefRowRangeMarkProperties)Enum.Parse(typeof(TableItemRefRowRangeMarkProperties), valueChangeHint.ToString()));
 		}

@@ -40,11 +40,11 @@ namespace A
             {
                 if (this.formulaExpression != value)
                 {
-                    // The old and new values go to ZA before the field changes. The owner EXD is
+                    // The old and new values go to ZA before the field changes. The owner TableRefCollectionBase is
                     // then notified, if there is one, and listeners are told last.
                     base.ZA<string>(this.formulaExpression, value, TableItemRefFormulaProperties.FormulaExpression);
                     this.formulaExpression = value;
-                    EXD cap = base.cap;
+                    TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
                         cap.VJK();
@@ -66,7 +66,7 @@ namespace A
                 {
                     base.ZA<string>(this.userFormatFormulaExpression, value, TableItemRefFormulaProperties.UserFormatFormulaExpression);
                     this.userFormatFormulaExpression = value;
-                    EXD cap = base.cap;
+                    TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
                         cap.VJK();
@@ -90,7 +90,7 @@ namespace A
                 {
                     base.ZA<UsedMeasurementOrFormulaReference[]>(this.usedMeasurementOrFormula, value, TableItemRefFormulaProperties.UsedMeasurementOrFormula);
                     this.usedMeasurementOrFormula = value;
-                    EXD cap = base.cap;
+                    TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
                         cap.VJK();
@@ -113,10 +113,10 @@ namespace A
         }
 
         /// <summary>
-        /// The argument is the owning EXD. It may be null, as QC shows, in which case the setters
+        /// The argument is the owning TableRefCollectionBase. It may be null, as QC shows, in which case the setters
         /// skip the owner notification.
         /// </summary>
-        public CJD(EXD a)
+        public CJD(TableRefCollectionBase a)
             : base(a)
         {
             this.tableItemChanged = new WeakEvent();
@@ -151,9 +151,9 @@ namespace A
             this.RaiseTableItemChanged((TableItemRefFormulaProperties) Enum.Parse(typeof(TableItemRefFormulaProperties), a.ToString()));
         }
 
-        protected override void KC(JAD a)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty a)
         {
-            // Same name-based mapping as above: every JAD member raised here needs a same-named
+            // Same name-based mapping as above: every TableItemRefBaseProperty member raised here needs a same-named
             // member in TableItemRefFormulaProperties.
             this.RaiseTableItemChanged((TableItemRefFormulaProperties) Enum.Parse(typeof(TableItemRefFormulaProperties), a.ToString()));
         }
@@ -164,7 +164,7 @@ namespace A
         }
 
         /// <summary>
-        /// The clone has no owner EXD and is copied without the key.
+        /// The clone has no owner TableRefCollectionBase and is copied without the key.
         /// </summary>
         public override ITableItemRefBase QC()
         {
@@ -185,7 +185,7 @@ namespace A
                 {
                     case TableItemRefFormulaProperties.FormulaExpression:
                         // Loading takes the task's Data and every other process type takes its
-                        // Result. The field is written directly, so no undo record, EXD
+                        // Result. The field is written directly, so no undo record, TableRefCollectionBase
                         // notification or change event is raised here.
                         this.formulaExpression = (processType == ProcessType.Loading) ? ((IDataTaskRef<string>) dataTaskRef).Data : ((IDataTaskRef<string>) dataTaskRef).Result;
                         return;

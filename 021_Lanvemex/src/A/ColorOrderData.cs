@@ -13,7 +13,7 @@ namespace A
     /// Type that represents table of color orders.
     /// </summary>
     [DebuggerDisplay("Key = {Key}")]
-    internal sealed class ColorOrderData : ITD, 
+    internal sealed class ColorOrderData : Lanvemex.Vision.Data.ItemDataBase, 
         ITableItemColorAssignmentRw
     {
         /// <summary>

@@ -32,7 +32,7 @@ namespace A
         private ushort firstSpecificRow = 1;
         private ushort lastSpecificRow = (ushort) 0xffff;
 
-        public DDD(EXD a) : base(a)
+        public DDD(TableRefCollectionBase a) : base(a)
         {
         }
 
@@ -302,7 +302,7 @@ namespace A
             }
         }
 
-        protected override void KC(JAD a)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty a)
         {
             this.OnTableItemChanged((TableItemRefRangeAttributeProperties) Enum.Parse(typeof(TableItemRefRangeAttributeProperties), a.ToString()));
         }

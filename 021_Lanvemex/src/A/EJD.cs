@@ -71,7 +71,7 @@ namespace A
         /// Конструктор
         /// </summary>
         /// <param name="table">Таблица, в которую входит элемент</param>
-        public EJD(EXD table)
+        public EJD(TableRefCollectionBase table)
             : base(table)
         {
         }
@@ -598,7 +598,7 @@ namespace A
                 {
                     this.ZA<Guid>(shapeTypeControlId, value, TableItemRefGradingPointProperties.ShapeTypeControlId);
                     shapeTypeControlId = value;
-                    EXD cap = base.cap;
+                    TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
                         cap.BR();
@@ -623,7 +623,7 @@ namespace A
                 {
                     this.ZA<bool>(isOnSymmetryAxis, value, TableItemRefGradingPointProperties.IsOnSymmetryAxis);
                     isOnSymmetryAxis = value;
-                    EXD cap = base.cap;
+                    TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
                         cap.BR();
@@ -650,7 +650,7 @@ namespace A
                 {
                     this.ZA<Key16>(fabricPieceKey, value, TableItemRefGradingPointProperties.FabricPieceKey);
                     fabricPieceKey = value;
-                    EXD cap = base.cap;
+                    TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
                         cap.BR();
@@ -675,7 +675,7 @@ namespace A
                 {
                     this.ZA<bool>(isOrigin, value, TableItemRefGradingPointProperties.IsOrigin);
                     isOrigin = value;
-                    EXD cap = base.cap;
+                    TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
                         cap.BR();
@@ -728,7 +728,7 @@ namespace A
             item.MC(base.cap);
             this.ZA<NJD>(null, item, GradingPointDependenciesChangeType.AddDependency);
             this.dependencies.Add(item);
-            EXD cap = base.cap;
+            TableRefCollectionBase cap = base.cap;
             if (cap != null)
             {
                 cap.BR();
@@ -751,7 +751,7 @@ namespace A
                 // Unlike AddDependency, the item leaves the list before the removal is recorded.
                 this.ZA<NJD>(item, null, GradingPointDependenciesChangeType.RemoveDependency);
                 item.MC(null);
-                EXD cap = base.cap;
+                TableRefCollectionBase cap = base.cap;
                 if (cap != null)
                 {
                     cap.BR();
@@ -808,7 +808,7 @@ namespace A
         /// Оповестить что свойство изменилось
         /// </summary>
         /// <param name="property">Свойство</param>
-        protected override void KC(JAD property)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty property)
         {
             // The base property is mapped to this item's property enum by name. A name that does
             // not exist in TableItemRefGradingPointProperties makes Enum.Parse throw.

@@ -12,7 +12,7 @@ using Dalranix.Utils;
 
 internal sealed class FDD : ISizeSpecificControlDimensioningData, IDataContractRef, IDataContract
 {
-    private EXD parent;
+    private TableRefCollectionBase parent;
 
     private readonly WeakEvent weakEvent = new();
 
@@ -23,7 +23,7 @@ internal sealed class FDD : ISizeSpecificControlDimensioningData, IDataContractR
     /// <summary>
     /// Initializes a new instance of the <see cref="T:A.FDD" /> class.
     /// </summary>
-    public FDD(EXD parent)
+    public FDD(TableRefCollectionBase parent)
     {
         this.parent = parent;
     }
@@ -38,7 +38,7 @@ internal sealed class FDD : ISizeSpecificControlDimensioningData, IDataContractR
             {
                 UndoMechanismForValueType(shapeSizeId, value, Lanvemex.Components.Data.PatternData.Tables.SizeSpecificControlDimensioningDataProperties.ShapeSizeId);
                 shapeSizeId = value;
-                EXD parent2 = parent;
+                TableRefCollectionBase parent2 = parent;
                 parent2?.UpdateModifiedTimestamp();
                 OnPropertyChanged(Lanvemex.Components.Data.PatternData.Tables.SizeSpecificControlDimensioningDataProperties.ShapeSizeId);
             }
@@ -55,7 +55,7 @@ internal sealed class FDD : ISizeSpecificControlDimensioningData, IDataContractR
             {
                 UndoMechanismForValueType(lengthInStitches, value, Lanvemex.Components.Data.PatternData.Tables.SizeSpecificControlDimensioningDataProperties.LengthInStitches);
                 lengthInStitches = value;
-                EXD parent2 = parent;
+                TableRefCollectionBase parent2 = parent;
                 parent2?.UpdateModifiedTimestamp();
                 OnPropertyChanged(Lanvemex.Components.Data.PatternData.Tables.SizeSpecificControlDimensioningDataProperties.LengthInStitches);
             }
@@ -80,7 +80,7 @@ internal sealed class FDD : ISizeSpecificControlDimensioningData, IDataContractR
     /// <summary>
     /// Sets parent. This can probably not be done in constructor as owner is not created at the time of construction
     /// </summary>
-    internal void SetParent(EXD newParent)
+    internal void SetParent(TableRefCollectionBase newParent)
     {
         parent = newParent;
     }

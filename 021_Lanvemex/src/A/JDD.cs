@@ -23,7 +23,7 @@ namespace A
         private readonly WeakEvent tableItemChanged = new WeakEvent(HUJ.J(195149));
         private string description = string.Empty;
 
-        public JDD(EXD owner) : base(owner)
+        public JDD(TableRefCollectionBase owner) : base(owner)
         {
         }
 
@@ -78,7 +78,7 @@ namespace A
                     // new value.
                     ZA(yarnCarrierKey, value, (Enum)(TableItemRefYarnMeasureWheelProperties)CUJ.J(355328));
                     yarnCarrierKey = value;
-                    EXD cap = base.cap;
+                    TableRefCollectionBase cap = base.cap;
                     // The owner is called only while the item is attached; clones have none.
                     if (cap != null)
                     {
@@ -101,7 +101,7 @@ namespace A
                 {
                     ZA(correction, value, (Enum)(TableItemRefYarnMeasureWheelProperties)CUJ.J(355336));
                     correction = value;
-                    EXD cap = base.cap;
+                    TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
                         QYK.J(cap);
@@ -125,7 +125,7 @@ namespace A
                 {
                     ZA(description, value, (Enum)(TableItemRefYarnMeasureWheelProperties)CUJ.J(355344));
                     description = value;
-                    EXD cap = base.cap;
+                    TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
                         QYK.J(cap);
@@ -152,7 +152,7 @@ namespace A
             FBK.J(target, description);
         }
 
-        protected override void KC(JAD property)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty property)
         {
             // Maps a base property to this entry's enum by name, so both enums must use the same
             // member names.

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
+using Lanvemex.Vision.Views.Translations.DataAccess;
 
 namespace A
 {
@@ -21,9 +22,9 @@ namespace A
         private static readonly string UnsupportedLoadVersionMessage = HUJ.J(305);
 
         private string paperId;
-        private TWD printItemsHeader;
-        private TWD printItemsFooter;
-        private TWD printItems;
+        private PrintItemCollection printItemsHeader;
+        private PrintItemCollection printItemsFooter;
+        private PrintItemCollection printItems;
 
         private string lastSelectedFabricPiece;
         private string lastSelectedUserFabricPieces;
@@ -206,7 +207,7 @@ namespace A
 
         /// <summary>
         /// Copies the customer layout into new lists owned by this layout. The casts require the
-        /// customer layout's item lists to be TWD instances; any other implementation throws
+        /// customer layout's item lists to be PrintItemCollection instances; any other implementation throws
         /// InvalidCastException. Selections and measurement switches keep their current values.
         /// </summary>
         public void Create(ICustomerLayout customerLayout)
@@ -214,12 +215,12 @@ namespace A
             paperId = customerLayout.PaperId;
             HeaderHeight = customerLayout.HeaderHeight;
             FooterHeight = customerLayout.FooterHeight;
-            printItemsHeader = new TWD(this);
-            printItemsHeader.ZA((TWD)customerLayout.PrintItemsHeader);
-            printItemsFooter = new TWD(this);
-            printItemsFooter.ZA((TWD)customerLayout.PrintItemsFooter);
-            printItems = new TWD(this);
-            printItems.ZA((TWD)customerLayout.PrintItems);
+            printItemsHeader = new PrintItemCollection(this);
+            printItemsHeader.MergeFrom((PrintItemCollection)customerLayout.PrintItemsHeader);
+            printItemsFooter = new PrintItemCollection(this);
+            printItemsFooter.MergeFrom((PrintItemCollection)customerLayout.PrintItemsFooter);
+            printItems = new PrintItemCollection(this);
+            printItems.MergeFrom((PrintItemCollection)customerLayout.PrintItems);
         }
 
         /// <summary>
@@ -229,9 +230,9 @@ namespace A
         public void Create(string id)
         {
             paperId = id;
-            printItemsHeader = new TWD(this);
-            printItemsFooter = new TWD(this);
-            printItems = new TWD(this);
+            printItemsHeader = new PrintItemCollection(this);
+            printItemsFooter = new PrintItemCollection(this);
+            printItems = new PrintItemCollection(this);
         }
 
         /// <summary>
@@ -382,21 +383,21 @@ namespace A
                         // element wins over an earlier one. A failed list load stops Load at once,
                         // leaving attributes already applied in place.
                         case LayoutKey.e0:
-                            printItemsHeader = new TWD(this);
+                            printItemsHeader = new PrintItemCollection(this);
                             if (!printItemsHeader.Load(element))
                             {
                                 return false;
                             }
                             break;
                         case LayoutKey.e1:
-                            printItemsFooter = new TWD(this);
+                            printItemsFooter = new PrintItemCollection(this);
                             if (!printItemsFooter.Load(element))
                             {
                                 return false;
                             }
                             break;
                         case LayoutKey.e2:
-                            printItems = new TWD(this);
+                            printItems = new PrintItemCollection(this);
                             if (!printItems.Load(element))
                             {
                                 return false;
@@ -417,15 +418,15 @@ namespace A
             // elements or an unsupported version.
             if (printItemsHeader == null)
             {
-                printItemsHeader = new TWD(this);
+                printItemsHeader = new PrintItemCollection(this);
             }
             if (printItemsFooter == null)
             {
-                printItemsFooter = new TWD(this);
+                printItemsFooter = new PrintItemCollection(this);
             }
             if (printItems == null)
             {
-                printItems = new TWD(this);
+                printItems = new PrintItemCollection(this);
             }
             return true;
         }

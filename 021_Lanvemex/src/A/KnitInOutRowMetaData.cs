@@ -13,7 +13,7 @@ namespace A
     /// Per-row knit-in and knit-out details, stored under the private Keys names, which are also
     /// the XML attribute and element names.
     /// </summary>
-    internal sealed class KnitInOutRowMetaData : GOV, IRowMetaData, IMetaData, IDataContract, ILanvemexCloneable<IRowMetaData>
+    internal sealed class KnitInOutRowMetaData : Lanvemex.Vision.Data.PatternData.MetaData, IRowMetaData, IMetaData, IDataContract, ILanvemexCloneable<IRowMetaData>
     {
         // Methods
         public KnitInOutRowMetaData()

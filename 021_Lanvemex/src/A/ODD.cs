@@ -122,7 +122,7 @@ namespace A
 
 		private int rotationAngle;
 
-		public ODD(EXD owner) : base(owner)
+		public ODD(TableRefCollectionBase owner) : base(owner)
 		{
 			startDataRef = new JBV((IModifyEnqueue)this);
 			protectionRowsRef = new FPD(this);
@@ -1016,7 +1016,7 @@ namespace A
 				{
 					this.ZA(itemColor, value, (Enum)TableItemRefFabricPieceProperties.ItemColor);
 					itemColor = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1045,7 +1045,7 @@ namespace A
 				{
 					this.ZA(description, value, (Enum)TableItemRefFabricPieceProperties.Description);
 					description = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1067,7 +1067,7 @@ namespace A
 				{
 					this.ZA(shapeKind, value, (Enum)TableItemRefFabricPieceProperties.ShapeKind);
 					shapeKind = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1089,7 +1089,7 @@ namespace A
 				{
 					this.ZA(fillElementId, value, (Enum)TableItemRefFabricPieceProperties.FillElementId);
 					fillElementId = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1113,7 +1113,7 @@ namespace A
 				{
 					this.ZA(yarnPatternKey, value, (Enum)TableItemRefFabricPieceProperties.YarnPatternKey);
 					yarnPatternKey = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1135,7 +1135,7 @@ namespace A
 				{
 					this.ZA(stitchDensityPatternKey, value, (Enum)TableItemRefFabricPieceProperties.StitchDensityPatternKey);
 					stitchDensityPatternKey = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1173,7 +1173,7 @@ namespace A
 				{
 					this.ZA(stitchDensityStartKey, value, (Enum)TableItemRefFabricPieceProperties.StitchDensityStartKey);
 					stitchDensityStartKey = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1195,7 +1195,7 @@ namespace A
 				{
 					this.ZA(shapeTypeControlId, value, (Enum)TableItemRefFabricPieceProperties.ShapeTypeControlId);
 					shapeTypeControlId = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1217,7 +1217,7 @@ namespace A
 				{
 					this.ZA(knittingTechnology, value, (Enum)TableItemRefFabricPieceProperties.KnittingTechnology);
 					knittingTechnology = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1239,7 +1239,7 @@ namespace A
 				{
 					this.ZA(gaugeId, value, (Enum)TableItemRefFabricPieceProperties.GaugeId);
 					gaugeId = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1261,7 +1261,7 @@ namespace A
 				{
 					this.ZA(countOfPiecesToKnit, value, (Enum)TableItemRefFabricPieceProperties.CountOfPiecesToKnit);
 					countOfPiecesToKnit = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1283,7 +1283,7 @@ namespace A
 				{
 					this.ZA(isShapeWithSeparation, value, (Enum)TableItemRefFabricPieceProperties.IsShapeWithSeparation);
 					isShapeWithSeparation = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1305,7 +1305,7 @@ namespace A
 				{
 					this.ZA(distanceLeftRight, value, (Enum)TableItemRefFabricPieceProperties.DistanceLeftRight);
 					distanceLeftRight = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1327,7 +1327,7 @@ namespace A
 				{
 					this.ZA(isShowAndUseShape, value, (Enum)TableItemRefFabricPieceProperties.IsShowAndUseShape);
 					isShowAndUseShape = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1349,7 +1349,7 @@ namespace A
 				{
 					this.ZA(isPrintShape, value, (Enum)TableItemRefFabricPieceProperties.IsPrintShape);
 					isPrintShape = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1371,7 +1371,7 @@ namespace A
 				{
 					this.ZA(unevenNumberedWidth, value, (Enum)TableItemRefFabricPieceProperties.UnevenNumberedWidth);
 					unevenNumberedWidth = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1393,7 +1393,7 @@ namespace A
 				{
 					this.ZA(verticalReferenceGradingPointKey, value, (Enum)TableItemRefFabricPieceProperties.VerticalReferenceGradingPointKey);
 					verticalReferenceGradingPointKey = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1415,7 +1415,7 @@ namespace A
 				{
 					this.ZA(linkingRowStitchLengthKey, value, (Enum)TableItemRefFabricPieceProperties.LinkingRowStitchLengthKey);
 					linkingRowStitchLengthKey = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1437,7 +1437,7 @@ namespace A
 				{
 					this.ZA(linkingRowPosition, value, (Enum)TableItemRefFabricPieceProperties.LinkingRowPosition);
 					linkingRowPosition = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1459,7 +1459,7 @@ namespace A
 				{
 					this.ZA(rotationAngle, value, (Enum)TableItemRefFabricPieceProperties.RotationAngle);
 					rotationAngle = value;
-					EXD owner = cap;
+					TableRefCollectionBase owner = cap;
 					if (owner != null)
 					{
 						QYK.J(owner);
@@ -1512,7 +1512,7 @@ namespace A
 		/// </summary>
 		public void SetModified()
 		{
-			EXD owner = cap;
+			TableRefCollectionBase owner = cap;
 			if (owner == null)
 			{
 				return;
@@ -1538,7 +1538,7 @@ namespace A
 		/// The change name is mapped to a property of the same name. Enum.Parse throws if a
 		/// base-class change has no matching property here.
 		/// </summary>
-		protected override void KC(JAD a)
+		protected override void OnPropertyChanged(TableItemRefBaseProperty a)
 		{
 			RaiseTableItemChanged((TableItemRefFabricPieceProperties)Enum.Parse(typeof(TableItemRefFabricPieceProperties), a.ToString()));
 		}

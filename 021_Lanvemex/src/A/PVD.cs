@@ -31,7 +31,7 @@ namespace A
         TableItemStitchLengthSecondType itemType;
         ushort? npsIndex;
 
-        public PVD(EXD table)
+        public PVD(TableRefCollectionBase table)
             : base(table)
         {
             // The main node is bound to this entry from the start and carries the default value.
@@ -80,7 +80,7 @@ namespace A
         /// Region nodes are bound to this entry only while the entry itself belongs to a table.
         /// Detaching the entry (null) also detaches every node from it.
         /// </summary>
-        internal override void MC(EXD value)
+        internal override void MC(TableRefCollectionBase value)
         {
             base.MC(value);
 
@@ -403,7 +403,7 @@ namespace A
             return false;
         }
 
-        protected override void KC(JAD property)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty property)
         {
             // Matches by name: the base property's name must also exist in
             // TableItemRefStitchLengthSecondProperties, or Enum.Parse throws.

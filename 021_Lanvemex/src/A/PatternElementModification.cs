@@ -11,7 +11,7 @@ namespace A
     /// Implements an element of a job's modification history list.
     /// </summary>
     [global::System.Diagnostics.DebuggerDisplayAttribute( "PatternElementModification: {Processor}, {Timestamp}: {Modification}" )]
-    sealed class PatternElementModification : GOV, IPatternElementModificationHistoryItem
+    sealed class PatternElementModification : Lanvemex.Vision.Data.PatternData.MetaData, IPatternElementModificationHistoryItem
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="PatternElementModification"/> class.

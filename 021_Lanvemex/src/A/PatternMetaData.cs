@@ -15,7 +15,7 @@ namespace A
     /// history in its own list, which the store does not hold, so clone, save and load handle the
     /// list separately.
     /// </summary>
-    internal sealed class PatternMetaData : GOV, IPatternMetaData, IMetaData, IDataContract, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.Pattern.IPatternMetaData>
+    internal sealed class PatternMetaData : Lanvemex.Vision.Data.PatternData.MetaData, IPatternMetaData, IMetaData, IDataContract, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.Pattern.IPatternMetaData>
     {
         private UWD presenter;
         private List<PatternModificationHistoryItem> modificationHistory = new List<PatternModificationHistoryItem>();

@@ -12,7 +12,7 @@ namespace A
     /// and what kind of change.
     /// </summary>
     [System.Diagnostics.DebuggerDisplay("PatternModification: {Processor}, {Timestamp}: {Modification}")]
-    internal sealed class PatternModificationHistoryItem : GOV, IPatternModificationHistoryItem, IModificationHistoryItem, IMetaData, IDataContract, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.Pattern.IPatternModificationHistoryItem>
+    internal sealed class PatternModificationHistoryItem : Lanvemex.Vision.Data.PatternData.MetaData, IPatternModificationHistoryItem, IModificationHistoryItem, IMetaData, IDataContract, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.Pattern.IPatternModificationHistoryItem>
     {
         public PatternModificationHistoryItem()
         {

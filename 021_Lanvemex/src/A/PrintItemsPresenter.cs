@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
+using Lanvemex.Vision.Views.Translations.DataAccess;
 
 namespace A
 {
@@ -24,9 +25,9 @@ namespace A
         public PrintItemsPresenter([NotNull] IShapeSize shapeSize)
         {
             this.shapeSize = shapeSize;
-            this.printItemsHeader = new TWD(this);
-            this.printItemsFooter = new TWD(this);
-            this.printItems = new TWD(this);
+            this.printItemsHeader = new PrintItemCollection(this);
+            this.printItemsFooter = new PrintItemCollection(this);
+            this.printItems = new PrintItemCollection(this);
         }
 
         public IShapeSize ShapeSize
@@ -100,7 +101,7 @@ namespace A
 
         /// <summary>
         /// Takes every setting from the default layout, including paper and heights. The casts mean
-        /// the default layout's item lists must be TWD instances, or an InvalidCastException is
+        /// the default layout's item lists must be PrintItemCollection instances, or an InvalidCastException is
         /// thrown.
         /// </summary>
         public void Create(IDefaultLayout defaultLayout)
@@ -108,9 +109,9 @@ namespace A
             this.paperId = defaultLayout.PaperId;
             this.headerHeight = defaultLayout.HeaderHeight;
             this.footerHeight = defaultLayout.FooterHeight;
-            this.printItemsHeader.ZA((TWD)defaultLayout.PrintItemsHeader);
-            this.printItemsFooter.ZA((TWD)defaultLayout.PrintItemsFooter);
-            this.printItems.ZA((TWD)defaultLayout.PrintItems);
+            this.printItemsHeader.MergeFrom((PrintItemCollection)defaultLayout.PrintItemsHeader);
+            this.printItemsFooter.MergeFrom((PrintItemCollection)defaultLayout.PrintItemsFooter);
+            this.printItems.MergeFrom((PrintItemCollection)defaultLayout.PrintItems);
         }
 
         /// <summary>
@@ -119,9 +120,9 @@ namespace A
         /// </summary>
         public void Update(IDefaultLayout defaultLayout)
         {
-            this.printItemsHeader.ZA((TWD)defaultLayout.PrintItemsHeader);
-            this.printItemsFooter.ZA((TWD)defaultLayout.PrintItemsFooter);
-            this.printItems.ZA((TWD)defaultLayout.PrintItems);
+            this.printItemsHeader.MergeFrom((PrintItemCollection)defaultLayout.PrintItemsHeader);
+            this.printItemsFooter.MergeFrom((PrintItemCollection)defaultLayout.PrintItemsFooter);
+            this.printItems.MergeFrom((PrintItemCollection)defaultLayout.PrintItems);
             // Iterates over a snapshot copy because items may be removed from the list inside the
             // loop.
             foreach (IPrintItemBase item in this.printItemsHeader.ToList<IPrintItemBase>())
@@ -172,9 +173,9 @@ namespace A
             target.paperId = this.paperId;
             target.footerHeight = this.footerHeight;
             target.headerHeight = this.headerHeight;
-            target.printItemsHeader.ZA(this.printItemsHeader);
-            target.printItemsFooter.ZA(this.printItemsFooter);
-            target.printItems.ZA(this.printItems);
+            target.printItemsHeader.MergeFrom(this.printItemsHeader);
+            target.printItemsFooter.MergeFrom(this.printItemsFooter);
+            target.printItems.MergeFrom(this.printItems);
         }
 
         /// <summary>
@@ -312,8 +313,8 @@ namespace A
                                     }
                                     else
                                     {
-                                        this.printItems.ZA();
-                                        if (!(this.printItems.VXX(current)))
+                                        this.printItems.Clear();
+                                        if (!(this.printItems.Load(current)))
                                         {
                                             return false;
                                         }
@@ -321,8 +322,8 @@ namespace A
                                 }
                                 else
                                 {
-                                    this.printItemsFooter.ZA();
-                                    if (!(this.printItemsFooter.VXX(current)))
+                                    this.printItemsFooter.Clear();
+                                    if (!(this.printItemsFooter.Load(current)))
                                     {
                                         return false;
                                     }
@@ -330,8 +331,8 @@ namespace A
                             }
                             else
                             {
-                                this.printItemsHeader.ZA();
-                                if (!(this.printItemsHeader.VXX(current)))
+                                this.printItemsHeader.Clear();
+                                if (!(this.printItemsHeader.Load(current)))
                                 {
                                     return false;
                                 }
@@ -349,11 +350,11 @@ namespace A
             return result;
         }
 
-        private readonly TWD printItemsHeader;
+        private readonly PrintItemCollection printItemsHeader;
 
-        private readonly TWD printItemsFooter;
+        private readonly PrintItemCollection printItemsFooter;
 
-        private readonly TWD printItems;
+        private readonly PrintItemCollection printItems;
 
         /// <summary>
         /// Stays 0.0 unless set by Create, CopyTo or Load.

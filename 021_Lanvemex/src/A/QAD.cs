@@ -31,7 +31,7 @@ namespace A
 		/// The main node always exists, so the getters below only throw when the main node itself
 		/// has a value cleared.
 		/// </summary>
-		public QAD(EXD sizing2DRackingData)
+		public QAD(TableRefCollectionBase sizing2DRackingData)
 			: base(sizing2DRackingData)
 		{
 			tableItemChanged = new WeakEvent();
@@ -107,7 +107,7 @@ namespace A
 		/// Region nodes point back to this item only while this item has a parent, so detaching the
 		/// item also detaches its regions.
 		/// </summary>
-		internal override void MC(EXD newParent)
+		internal override void MC(TableRefCollectionBase newParent)
 		{
 			base.MC(newParent);
 			Dictionary<Lanvemex.Components.Data.Key16, KAD>.Enumerator enumerator = IYK.J(regionNodes);
@@ -127,7 +127,7 @@ namespace A
 
 		public void SetModified()
 		{
-			EXD cap = this.cap;
+			TableRefCollectionBase cap = this.cap;
 			if (cap != null)
 			{
 				QYK.J(cap);
@@ -160,7 +160,7 @@ namespace A
 				}
 				this.ZA(itemType, value, TableItemRefRackingCorrectionProperties.itemType);
 				itemType = value;
-				EXD cap = this.cap;
+				TableRefCollectionBase cap = this.cap;
 				if (cap != null)
 				{
 					QYK.J(cap);
@@ -181,7 +181,7 @@ namespace A
 				{
 					this.ZA(vciIndex, value, TableItemRefRackingCorrectionProperties.vciIndex);
 					vciIndex = value;
-					EXD cap = this.cap;
+					TableRefCollectionBase cap = this.cap;
 					if (cap != null)
 					{
 						QYK.J(cap);
@@ -240,7 +240,7 @@ namespace A
 				SPY.J(syncRoot, ref lockTaken);
 				this.ZA<KAD>(null, regionNode, TableItemRefNodesChangeType.Add);
 				GYK.J(regionNodes, UYK.J(regionNode), regionNode);
-				EXD cap = this.cap;
+				TableRefCollectionBase cap = this.cap;
 				if (cap != null)
 				{
 					QYK.J(cap);
@@ -286,7 +286,7 @@ namespace A
 				{
 					this.ZA(regionNode, null, TableItemRefNodesChangeType.Remove);
 					regionNode.MC(null);
-					EXD cap = this.cap;
+					TableRefCollectionBase cap = this.cap;
 					if (cap != null)
 					{
 						QYK.J(cap);
@@ -323,7 +323,7 @@ namespace A
 				{
 					this.ZA(value, null, TableItemRefNodesChangeType.Remove);
 					value.MC(null);
-					EXD cap = this.cap;
+					TableRefCollectionBase cap = this.cap;
 					if (cap != null)
 					{
 						QYK.J(cap);
@@ -356,7 +356,7 @@ namespace A
 				{
 					this.ZA(value, null, TableItemRefNodesChangeType.Remove);
 					value.MC(null);
-					EXD cap = this.cap;
+					TableRefCollectionBase cap = this.cap;
 					if (cap != null)
 					{
 						QYK.J(cap);
@@ -866,7 +866,7 @@ namespace A
 				&& YVY.J(UFL.J(YTK.J(otherItem)), UFL.J(YTK.WH(this)));
 		}
 
-		protected override void KC(JAD enm)
+		protected override void OnPropertyChanged(TableItemRefBaseProperty enm)
 		{
 			OnTableItemChanged((TableItemRefRackingCorrectionProperties)CCI.J(FOJ.J(typeof(TableItemRefRackingCorrectionProperties).TypeHandle), enm.ToString()));
 		}

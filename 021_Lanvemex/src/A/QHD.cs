@@ -266,7 +266,7 @@ namespace A
 					if (item.Value != null)
 					{
 						FKey16 key = item.Value.Metadata.Id;
-						keMetaData.ApplyTo((object)item.Value.Metadata as GOV);
+						keMetaData.ApplyTo((object)item.Value.Metadata as Lanvemex.Vision.Data.PatternData.MetaData);
 						item.Value.Metadata.Id = key;
 					}
 				}
@@ -278,7 +278,7 @@ namespace A
 					if (item2.Value != null)
 					{
 						FKey16 key2 = item2.Value.Metadata.Id;
-						keMetaData.ApplyTo((object)item2.Value.Metadata as GOV);
+						keMetaData.ApplyTo((object)item2.Value.Metadata as Lanvemex.Vision.Data.PatternData.MetaData);
 						item2.Value.Metadata.Id = key2;
 					}
 				}

@@ -13,7 +13,7 @@ namespace A
     /// Type that represents table of body or background regions.
     /// </summary>
     [DebuggerDisplay("Key = {Key}")]
-    internal sealed class RegionData : ITD,
+    internal sealed class RegionData : Lanvemex.Vision.Data.ItemDataBase,
         ITableItemOrderRw
     {
         /// <summary>
@@ -325,12 +325,12 @@ namespace A
         /// <summary>
         /// Resets the older item change properties.
         /// </summary>
-        internal override void WP()
+        internal override void ClearChangeInfo()
         {
             // Clear this item's markers before the base reset so that both levels start the next
             // change cycle empty.
             this.changedProperties = TableItemOrderProperties.None;
-            base.WP();
+            base.ClearChangeInfo();
         }
 
         /// <summary>
@@ -340,7 +340,7 @@ namespace A
         /// <returns>
         /// The changes.
         /// </returns>
-        internal override ChangeSetTableItem HP(ITD otherItem)
+        internal override ChangeSetTableItem HP(Lanvemex.Vision.Data.ItemDataBase otherItem)
         {
             if (otherItem is RegionData rtd)
             {

@@ -18,7 +18,7 @@ namespace A
     /// </summary>
     internal sealed class TableItemMultiSystemColor
         :
-            ITD,
+            Lanvemex.Vision.Data.ItemDataBase,
             ITableItemMultiSystemColor
     {
         /// <summary>

@@ -16,7 +16,7 @@ namespace A
     /// </summary>
     internal sealed class TableItemPlatingColor
         :
-            ITD,
+            Lanvemex.Vision.Data.ItemDataBase,
             ITableItemPlatingColor
     {
         /// <summary>

@@ -22,7 +22,7 @@ namespace A
         private TableItemStitchLengthType itemType;
         private ushort? npIndex;
 
-        public TableItemRefStitchLength(EXD owner)
+        public TableItemRefStitchLength(TableRefCollectionBase owner)
             : base(owner)
         {
             this.tableItemChanged = new WeakEvent();
@@ -84,7 +84,7 @@ namespace A
         /// Nodes are handed this item as owner only while this item has an owner itself. Detaching
         /// the item detaches them too.
         /// </summary>
-        internal override void MC(EXD owner)
+        internal override void MC(TableRefCollectionBase owner)
         {
             base.MC(owner);
             foreach (KeyValuePair<Key16, KVD> current in this.nodes)
@@ -95,7 +95,7 @@ namespace A
 
         public void SetModified()
         {
-            EXD cap = this.cap;
+            TableRefCollectionBase cap = this.cap;
             if (cap == null)
             {
                 return;
@@ -132,7 +132,7 @@ namespace A
                     // value is kept. Process later restores itemType from that record.
                     base.ZA<TableItemStitchLengthType>(this.itemType, value, TableItemRefStitchLengthProperties.ItemType);
                     this.itemType = value;
-                    EXD cap = this.cap;
+                    TableRefCollectionBase cap = this.cap;
                     if (cap != null)
                     {
                         cap.SetModified();
@@ -156,7 +156,7 @@ namespace A
                     // changes, so undo and redo can restore them.
                     base.ZA<ushort?>(this.npIndex, value, TableItemRefStitchLengthProperties.NpIndex);
                     this.npIndex = value;
-                    EXD cap = this.cap;
+                    TableRefCollectionBase cap = this.cap;
                     if (cap != null)
                     {
                         cap.SetModified();
@@ -247,7 +247,7 @@ namespace A
                     // dictionary write. The event is raised outside the lock.
                     base.ZA<KVD>(null, kVD, TableItemRefNodesChangeType.Add);
                     this.nodes[kVD.DesignRegionKey] = kVD;
-                    EXD cap = this.cap;
+                    TableRefCollectionBase cap = this.cap;
                     if (cap != null)
                     {
                         cap.SetModified();
@@ -275,7 +275,7 @@ namespace A
                     // The removed node loses its owner, so its later edits no longer reach this
                     // item.
                     kVD.MC(null);
-                    EXD cap = this.cap;
+                    TableRefCollectionBase cap = this.cap;
                     if (cap != null)
                     {
                         cap.SetModified();
@@ -301,7 +301,7 @@ namespace A
                 {
                     base.ZA<KVD>(kVD, null, TableItemRefNodesChangeType.Remove);
                     kVD.MC(null);
-                    EXD cap = this.cap;
+                    TableRefCollectionBase cap = this.cap;
                     if (cap != null)
                     {
                         cap.SetModified();
@@ -325,7 +325,7 @@ namespace A
                 {
                     base.ZA<KVD>(kVD, null, TableItemRefNodesChangeType.Remove);
                     kVD.MC(null);
-                    EXD cap = this.cap;
+                    TableRefCollectionBase cap = this.cap;
                     if (cap != null)
                     {
                         cap.SetModified();
@@ -497,7 +497,7 @@ namespace A
         /// The base property is mapped to this type's property enum by name. A name missing from
         /// TableItemRefStitchLengthProperties makes Enum.Parse throw.
         /// </summary>
-        protected override void KC(JAD property)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty property)
         {
             this.OnTableItemChanged((TableItemRefStitchLengthProperties)Enum.Parse(typeof(TableItemRefStitchLengthProperties), property.ToString()));
         }

@@ -13,7 +13,7 @@ namespace A
     /// </summary>
     internal sealed class TableItemYarnCarrier
         :
-            ITD,
+            Lanvemex.Vision.Data.ItemDataBase,
             ITableItemYarnCarrier
     {
         private YCBorderPos _borderPos;

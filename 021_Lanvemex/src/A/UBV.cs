@@ -6,6 +6,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.PrintData;
 using Lanvemex.ExtensionMethods;
+using Lanvemex.Vision.Views.Translations.DataAccess;
 
 namespace A
 {
@@ -41,7 +42,7 @@ namespace A
         /// A new table starts with one row height and no columns, so columnWidthPositions is null
         /// until a column is added or loaded.
         /// </summary>
-        public UBV(TWD owner, bool isWritable = false) : base(owner, isWritable)
+        public UBV(PrintItemCollection owner, bool isWritable = false) : base(owner, isWritable)
         {
             rowHeightPositions = new[] { InitialRowHeight };
         }
@@ -58,7 +59,7 @@ namespace A
                 if (columnWidthPositions != value)
                 {
                     columnWidthPositions = value;
-                    Parent.FA();
+                    Parent.Refresh();
                 }
             }
         }
@@ -71,7 +72,7 @@ namespace A
                 if (rowHeightPositions != value)
                 {
                     rowHeightPositions = value;
-                    Parent.FA();
+                    Parent.Refresh();
                 }
             }
         }

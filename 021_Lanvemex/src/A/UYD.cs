@@ -112,7 +112,7 @@ using Lanvemex.Components.Infrastructure;
 
     private ushort cfb = (ushort)CUJ.J(368164);
 
-    public UYD(EXD tableRef) : base(tableRef)
+    public UYD(TableRefCollectionBase tableRef) : base(tableRef)
     {
     }
 
@@ -149,7 +149,7 @@ using Lanvemex.Components.Infrastructure;
     /// </summary>
     public ITableItemRefShapeMark CreateShapeMark()
     {
-        EXD tableRef = cap;
+        TableRefCollectionBase tableRef = cap;
         ITableDataPresenter? result;
         if (tableRef == null)
         {
@@ -203,7 +203,7 @@ using Lanvemex.Components.Infrastructure;
     /// </summary>
     public bool RemoveShapeMark(Key16 markKey)
     {
-        EXD tableRef = cap;
+        TableRefCollectionBase tableRef = cap;
         ITableDataPresenter? result;
         if (tableRef == null)
         {

@@ -14,7 +14,7 @@ namespace Lanvemex.Vision
     /// </summary>
     internal abstract class FJD : ITableItemRefBase, IDataContractRef, IDataContract, ILanvemexCloneable<ITableItemRefBase>, IComparable
     {
-        protected EXD _table;
+        protected global::A.TableRefCollectionBase _table;
         private Key16 _key;
         private bool _isUsed;
         private bool _isUsedForSave; // saved only
@@ -24,7 +24,7 @@ namespace Lanvemex.Vision
         /// <summary>
         /// Do not use outside Vision
         /// </summary>
-        protected FJD(EXD table)
+        protected FJD(global::A.TableRefCollectionBase table)
         {
             _table = table;
         }
@@ -200,7 +200,7 @@ namespace Lanvemex.Vision
         /// Changes only the owner reference; the table is not told, and IsBare follows the new
         /// value.
         /// </summary>
-        internal virtual void SetTable(EXD table)
+        internal virtual void SetTable(global::A.TableRefCollectionBase table)
         {
             _table = table;
         }

@@ -67,7 +67,7 @@ namespace Dalranix.Vision.Data
 
 		/// <summary>Initializes a new instance of the <see cref="TableItemRefTakeDownAuxiliary"/> class.</summary>
 		/// <param name="table">A reference to the table object.</param>
-		public TableItemRefTakeDownAuxiliary(EXD table)
+		public TableItemRefTakeDownAuxiliary(global::A.TableRefCollectionBase table)
 			: base(table)
 		{
 			//
@@ -150,7 +150,7 @@ namespace Dalranix.Vision.Data
 		/// changes the subregions to now use the melnoro table.
 		/// </summary>
 		/// <param name="componentData">an instance of the melnoro table.</param>
-		internal override void MC(EXD componentData)
+		internal override void MC(global::A.TableRefCollectionBase componentData)
 		{
 			base.MC(componentData);
 
@@ -661,7 +661,7 @@ namespace Dalranix.Vision.Data
 		#region - KC -
 		/// <summary>Function with strong type for calling WeakEvent instead of weird "OnItemChanged" call.</summary>
 		/// <param name="argument">The value associated with the changed event.</param>
-		protected override void KC(JAD argument)
+		protected override void OnPropertyChanged(TableItemRefBaseProperty argument)
 		{
 			// The argument's name is matched by name against the properties enum, so a value with
 			// no member of the same name makes Enum.Parse throw an ArgumentException.

@@ -48,7 +48,7 @@ namespace Lanvemex.Vision.Data {
         /// Overwritable starts as true and the strings start empty instead of null, and Save relies
         /// on these defaults when it decides what to leave out.
         /// </summary>
-        public SintralPrintTableItemRef(EXD container) : base(container) {
+        public SintralPrintTableItemRef(global::A.TableRefCollectionBase container) : base(container) {
             tableItemChanged = new WeakEvent();
             itemColor = new DataColor();
             isOverwritable = true;
@@ -239,7 +239,7 @@ namespace Lanvemex.Vision.Data {
             target.executionDefinition = executionDefinition;
         }
 
-        protected override void KC(JAD pak) {
+        protected override void OnPropertyChanged(TableItemRefBaseProperty pak) {
             // Turns the base class's property identifier into this type's enum by name, so both
             // enums need members with matching names or Enum.Parse throws.
             this.OnTableItemChanged((TableItemRefSintralPrintProperties)Enum.Parse(typeof(TableItemRefSintralPrintProperties), pak.ToString()));

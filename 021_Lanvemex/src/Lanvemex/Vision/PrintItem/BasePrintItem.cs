@@ -5,6 +5,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.PrintData;
+using Lanvemex.Vision.Views.Translations.DataAccess;
 
 namespace Lanvemex.Vision.PrintItem
 {
@@ -24,7 +25,7 @@ namespace Lanvemex.Vision.PrintItem
 
         private bool isHidden;
 
-        private TWD presenter;
+        private PrintItemCollection presenter;
 
         private Guid id;
 
@@ -32,7 +33,7 @@ namespace Lanvemex.Vision.PrintItem
         /// A new Guid is created for each item, so it differs from every other item until Load or
         /// Id replaces it.
         /// </summary>
-        internal BasePrintItem(TWD presenter, bool isCustomized = false)
+        internal BasePrintItem(PrintItemCollection presenter, bool isCustomized = false)
         {
             this.Presenter = presenter;
             this.Id = Guid.NewGuid();
@@ -51,7 +52,7 @@ namespace Lanvemex.Vision.PrintItem
             return clone;
         }
 
-        public TWD Presenter
+        public PrintItemCollection Presenter
         {
             protected get
             {
@@ -88,7 +89,7 @@ namespace Lanvemex.Vision.PrintItem
                 if (this.isCustomized != value)
                 {
                     this.isCustomized = value;
-                    this.Presenter.FA();
+                    this.Presenter.Refresh();
                 }
             }
         }
@@ -104,7 +105,7 @@ namespace Lanvemex.Vision.PrintItem
                 if (this.isHidden != value)
                 {
                     this.isHidden = value;
-                    this.Presenter.FA();
+                    this.Presenter.Refresh();
                 }
             }
         }
@@ -120,7 +121,7 @@ namespace Lanvemex.Vision.PrintItem
                 if (this.position != value)
                 {
                     this.position = value;
-                    this.Presenter.FA();
+                    this.Presenter.Refresh();
                 }
             }
         }
@@ -136,7 +137,7 @@ namespace Lanvemex.Vision.PrintItem
                 if (!this.rotation.Equals(value))
                 {
                     this.rotation = value;
-                    this.Presenter.FA();
+                    this.Presenter.Refresh();
                 }
             }
         }
@@ -152,7 +153,7 @@ namespace Lanvemex.Vision.PrintItem
                 if (!this.scaling.Equals(value))
                 {
                     this.scaling = value;
-                    this.Presenter.FA();
+                    this.Presenter.Refresh();
                 }
             }
         }

@@ -4,6 +4,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.PrintData;
+using Lanvemex.Vision.Views.Translations.DataAccess;
 
 namespace Lanvemex.Vision.PrintItem
 {
@@ -17,7 +18,7 @@ namespace Lanvemex.Vision.PrintItem
 
         private Position<double> endPosition;
 
-        public BasePrintItemArrow(TWD presenter, bool isCustomized = false) : base(presenter, isCustomized)
+        public BasePrintItemArrow(PrintItemCollection presenter, bool isCustomized = false) : base(presenter, isCustomized)
         {
         }
 
@@ -32,7 +33,7 @@ namespace Lanvemex.Vision.PrintItem
             set
             {
                 this.arrowEnds = value;
-                this.Presenter.FA();
+                this.Presenter.Refresh();
             }
         }
 
@@ -45,7 +46,7 @@ namespace Lanvemex.Vision.PrintItem
             set
             {
                 this.endPosition = value;
-                this.Presenter.FA();
+                this.Presenter.Refresh();
             }
         }
 

@@ -5,6 +5,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.PrintData;
+using Lanvemex.Vision.Views.Translations.DataAccess;
 
 namespace Lanvemex.Vision.PrintItem
 {
@@ -21,7 +22,7 @@ namespace Lanvemex.Vision.PrintItem
         /// </summary>
         private byte[] content;
 
-        public BasePrintItemText(TWD presenter, bool isCustomized = false) : base(presenter, isCustomized)
+        public BasePrintItemText(PrintItemCollection presenter, bool isCustomized = false) : base(presenter, isCustomized)
         {
         }
 
@@ -36,7 +37,7 @@ namespace Lanvemex.Vision.PrintItem
                 // The array is stored as given and not copied; a clone made by GetWritable shares
                 // the same array.
                 this.content = value;
-                this.Presenter.FA();
+                this.Presenter.Refresh();
             }
         }
 
@@ -51,7 +52,7 @@ namespace Lanvemex.Vision.PrintItem
                 if (!this.widthCorrection.Equals(value))
                 {
                     this.widthCorrection = value;
-                    this.Presenter.FA();
+                    this.Presenter.Refresh();
                 }
             }
         }

@@ -3,6 +3,7 @@ using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.PrintData;
+using Lanvemex.Vision.Views.Translations.DataAccess;
 
 namespace Lanvemex.Vision.PrintItem {
     /// <summary>
@@ -22,7 +23,7 @@ namespace Lanvemex.Vision.PrintItem {
 
         private BasePrintItem knittingRangesText;
 
-        public OutlineBaseVectorShape(TWD presenter, bool isCustomized = false) : base(presenter, isCustomized) {
+        public OutlineBaseVectorShape(PrintItemCollection presenter, bool isCustomized = false) : base(presenter, isCustomized) {
             baseContourText = new BasePrintItem(presenter, isCustomized);
             startText = new BasePrintItem(presenter, isCustomized);
             summaryText = new BasePrintItem(presenter, isCustomized);

@@ -16,7 +16,7 @@ using Lanvemex.Components.Infrastructure.LigatureInfo;
 
 namespace Lanvemex.Components.Infrastructure.TD
 {
-	internal sealed class FTD : ITD
+	internal sealed class FTD : Lanvemex.Vision.Data.ItemDataBase
 	{
 		public override TableKind Kind => TableKind.Dilatation;
 

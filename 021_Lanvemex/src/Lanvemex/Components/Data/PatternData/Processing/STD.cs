@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Data.PatternData.Processing
     /// entry's own value and falls back to the default set only when the entry's value is null. The
     /// result can still be null if the default leaves it unset too.
     /// </summary>
-    sealed class STD : ITD, ITableItemColorParameter
+    sealed class STD : Lanvemex.Vision.Data.ItemDataBase, ITableItemColorParameter
     {
         private readonly GTD _item;
         private readonly ITableItemColorParameter _fallback;

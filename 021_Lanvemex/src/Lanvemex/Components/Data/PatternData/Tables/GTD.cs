@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// Table item holding the yarn carrier, knit-in, knit-out, binding, border,
     /// clamp and gauge parameters of a color.
     /// </summary>
-    internal sealed class GTD : ITD, ITableItemColorParameterRw
+    internal sealed class GTD : Lanvemex.Vision.Data.ItemDataBase, ITableItemColorParameterRw
     {
         #region Fields
 

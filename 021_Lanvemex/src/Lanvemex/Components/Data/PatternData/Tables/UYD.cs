@@ -712,7 +712,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             get { return this.ceq ?? (this.ceq = new CYD()); }
         }
 
-        internal override void MC(EXD table)
+        internal override void MC(global::A.TableRefCollectionBase table)
         {
             // The base is rebound first. The sub-objects are then given this.cap rather than the
             // table argument. Sub-objects that are still null are skipped and bind to cap when
@@ -893,7 +893,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             }
         }
 
-        protected override void KC(JAD property)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty property)
         {
             // Maps the base property to the TableItemRefShapeLineProperties member with the same
             // name. Renaming a member on either side breaks the mapping, and so does adding one

@@ -5,7 +5,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
   using System;
   using System.Collections.Generic;
 
-  internal sealed class YXD : ITD, ITableItemYci, ITableItemYciRw
+  internal sealed class YXD : Lanvemex.Vision.Data.ItemDataBase, ITableItemYci, ITableItemYciRw
   {
     /// <summary>
     /// The member names are written as the XML attribute and element names, so renaming one changes
