@@ -411,14 +411,14 @@ namespace A
 		{
 			get
 			{
-				// The first read of StartData creates a JBV owned by this instance and stores it
+				// The first read of StartData creates a StartData owned by this instance and stores it
 				// with SetModified: true. A plain read can therefore mark the data as modified,
 				// and every later read returns that same object.
 				if (ZA(DataKey.n4))
 				{
-					return this.ZA<JBV>(DataKey.n4);
+					return this.ZA<Lanvemex.Cms.Cofa.StartData>(DataKey.n4);
 				}
-				JBV jBV = new JBV(this);
+				Lanvemex.Cms.Cofa.StartData jBV = new Lanvemex.Cms.Cofa.StartData(this);
 				this.ZA(DataKey.n4, jBV, SetModified: true, "PatternDataStateCommon_MODIFY_StartData");
 				return jBV;
 			}
@@ -856,7 +856,7 @@ namespace A
 							FileReport.AddError(node.Name.LocalName, DataKey.n2, ErrorType.Schema, false);
 						}
 						break;
-					// Reading StartData creates and stores a JBV when none exists yet, so the
+					// Reading StartData creates and stores a StartData when none exists yet, so the
 					// start data always has an object to load into. A failed start-data load
 					// returns false at once, and settings applied from earlier elements stay in
 					// place.

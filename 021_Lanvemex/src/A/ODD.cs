@@ -78,7 +78,7 @@ namespace A
 
 		private readonly WeakEvent tableItemChanged = new WeakEvent();
 
-		private readonly JBV startDataRef;
+		private readonly Lanvemex.Cms.Cofa.StartData startDataRef;
 
 		private readonly FPD protectionRowsRef;
 
@@ -124,7 +124,7 @@ namespace A
 
 		public ODD(TableRefCollectionBase owner) : base(owner)
 		{
-			startDataRef = new JBV((IModifyEnqueue)this);
+			startDataRef = new Lanvemex.Cms.Cofa.StartData((IModifyEnqueue)this);
 			protectionRowsRef = new FPD(this);
 		}
 

@@ -14,7 +14,7 @@ namespace A
   /// state's color.
   /// </summary>
   [DebuggerDisplay("{RegionName} ({Id})")]
-  internal sealed class SMD : OMD, IKnittingElementRegionData, IRegionDataBase, IDataContractRef, IDataContract, ILanvemexCloneable<IRegionDataBase>
+  internal sealed class SMD : RegionDataBase, IKnittingElementRegionData, IRegionDataBase, IDataContractRef, IDataContract, ILanvemexCloneable<IRegionDataBase>
   {
     private Lanvemex.Components.Data.DataColor color;
     private readonly WeakEvent changed = new WeakEvent();
@@ -239,7 +239,7 @@ namespace A
       }
     }
 
-    protected override void AC(RegionDataBaseProperties a)
+    protected override void OnPropertyChanged(RegionDataBaseProperties a)
     {
       // Maps base properties to this type's properties by name, so each base property needs a
       // member of the same name here, or Enum.Parse throws.

@@ -219,7 +219,7 @@ namespace A
 			}
 			foreach (var col in deleteCols)
 			{
-				var res = this.ctn.Remove((CKD)col);
+				var res = this.ctn.Remove((ColumnData)col);
 			}
 			// WH shrinks by the number of columns removed, and the row data is trimmed to match
 			// below.

@@ -33,7 +33,7 @@ namespace A
         public XMD()
         {
             DAB.J(this, new KHD());
-            startDataRef = new JBV(this);
+            startDataRef = new Lanvemex.Cms.Cofa.StartData(this);
         }
 
         public event EventHandler<EventArgs<NewRegionDataProperties>> Changed

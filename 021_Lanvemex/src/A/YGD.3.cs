@@ -272,7 +272,7 @@ internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPr
 		}
 		// Error entries store a 0-based index (RowNumber - 1), matching GetErrorByRowIndex on
 		// restore.
-		foreach (CKD error in ctn)
+		foreach (ColumnData error in ctn)
 		{
 			XElement xElement3 = new XElement(JCY.J(HUJ.J(218304)));
 			xElement3.SetAttributeValue(JCY.J(HUJ.J(218317)), error.RowNumber - 1);
@@ -496,7 +496,7 @@ internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPr
 			{
 				xElement.Add(item.Save(schema, new XElement(JCY.J(DataElement.Row.ToString()))));
 			}
-			foreach (CKD error in ctn)
+			foreach (ColumnData error in ctn)
 			{
 				xElement.Add(error.Save(schema, new XElement(JCY.J(DataElement.Error.ToString()))));
 			}

@@ -162,7 +162,7 @@ namespace A
                                     case XKD.n1:
                                         {
                                             //Comment lesen
-                                            var comment = new AKD();
+                                            var comment = new CommentData();
                                             if (!comment.Load(subnode))
                                             {
                                                 return false;
@@ -494,13 +494,13 @@ namespace A
             ctv.ZA(WH);
 
             // Performance Pak.
-            var newNeedles = new CKD[count];
+            var newNeedles = new ColumnData[count];
 
             for (var i = 0; i < count; i += 1)
             {
                 // Nadel erstellen
 
-                var needle = new CKD(this);
+                var needle = new ColumnData(this);
                 // Needle positions are zero-based and stored one-based. For example, inserting
                 // after needle 4 makes the first new needle index 5 with number 6.
                 var needleIndex = i + (insertAfter ? startneedle + 1 : startneedle);

@@ -494,7 +494,7 @@ namespace A
 							this.ctv.ZA(this.WH);
 							for (int i2 = 0; i2 < columnIndexes.Count; i2++)
 							{
-								this.ctn.Insert(columnIndexes[i2], (CKD)columns[i2]);
+								this.ctn.Insert(columnIndexes[i2], (ColumnData)columns[i2]);
 							}
 							int columnId = columnIndexes[0];
 							using (List<KHJ>.Enumerator enumerator = this.ctm.GetEnumerator())
@@ -603,7 +603,7 @@ namespace A
 						break;
 					}
 				}
-				CKD columnSource = taskItemDataObject.Source as CKD;
+				ColumnData columnSource = taskItemDataObject.Source as ColumnData;
 				if (columnSource != null && this.ctn.Contains(columnSource))
 				{
 					TransactionModification columnModification = taskItemDataObject.Kind;

@@ -24,7 +24,7 @@ namespace A
             {
                 TransactionModification kind;
                 // The recorded target decides which section below runs. One item is tested as a
-                // YGD, a KHJ row, a CKD column and a BBD cell change in turn, so each "as" cast is
+                // YGD, a KHJ row, a ColumnData column and a BBD cell change in turn, so each "as" cast is
                 // independent and more than one section could match.
                 YGD otherState = DXI.J(taskItemObject) as YGD;
                 if (otherState != null)
@@ -121,7 +121,7 @@ namespace A
                                             bool insertBeforeTarget_2 = (bool)PXI.J(AXI.J(taskItemObject), CUJ.J(412868));
                                             bool isChangingColumnMetadata = (bool)PXI.J(AXI.J(taskItemObject), CUJ.J(412872));
                                             bool forceBasedOnRowOwnerOnly = (bool)PXI.J(AXI.J(taskItemObject), CUJ.J(412876));
-                                            CKD[] columns = (CKD[])PXI.J(AXI.J(taskItemObject), CUJ.J(412880));
+                                            ColumnData[] columns = (ColumnData[])PXI.J(AXI.J(taskItemObject), CUJ.J(412880));
                                             for (int ix = CUJ.J(412884); ix < count_3; ix = ix + CUJ.J(412892))
                                             {
                                                 // Columns are placed with the same position rule as
@@ -280,7 +280,7 @@ namespace A
                                     ctv.ZA(WH);
                                     foreach (var enumerator_9 in columns_2)
                                     {
-                                        Boolean releasedColumn = KEB.J(ctn, (CKD)(object)enumerator_9);
+                                        Boolean releasedColumn = KEB.J(ctn, (ColumnData)(object)enumerator_9);
                                     }
                                     foreach (KHJ rowData in ctm)
                                     {
@@ -396,7 +396,7 @@ namespace A
                         }
                     }
                 }
-                CKD column_3 = DXI.J(taskItemObject) as CKD;
+                ColumnData column_3 = DXI.J(taskItemObject) as ColumnData;
                 if (column_3 != null)
                 {
                     // As with rows, column changes apply only while the column is still in ctn.
@@ -536,10 +536,10 @@ namespace A
             public static Func<byte, IControlDataRackingAdditionalRearValue, byte> hja;
             public static Func<ControlDataBase, bool> hjb;
             public static Func<ControlDataBase, ControlDataKind> hjc;
-            public static Func<CKD, bool> hjd;
+            public static Func<ColumnData, bool> hjd;
             public static Func<SelectionKind, bool> hje;
             public static Func<KHJ, bool> hjf;
-            public static Func<CKD, bool> hjg;
+            public static Func<ColumnData, bool> hjg;
             public static Func<KHJ, bool> hjh;
             public static Func<SelectionKind, bool> hji;
             public static Func<SelectionKind, bool> hjj;

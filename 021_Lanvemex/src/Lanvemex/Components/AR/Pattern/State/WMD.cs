@@ -23,7 +23,7 @@ namespace Lanvemex.Components.AR.Pattern.State
     /// Repräsentiert die Basis aller WMD-Strukturen.
     /// </summary>
     [DebuggerDisplay("Name = {Name} ({Key})")]
-    internal sealed partial class WMD : OMD, IDesignRegionData, IConfigurationDataPresenter
+    internal sealed partial class WMD : global::A.RegionDataBase, IDesignRegionData, IConfigurationDataPresenter
     {
         /// <summary>
         /// Die bereits vergebenen Schlüssel.
@@ -146,7 +146,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// <summary>
         /// Die Start-Daten des Bereiches.
         /// </summary>
-        private readonly JBV startDataRef;
+        private readonly Lanvemex.Cms.Cofa.StartData startDataRef;
 
         /// <summary>
         /// Der TechnicalProcessingWorkflow des Bereiches.
@@ -168,7 +168,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             : base(pattern)
         {
             key = CreateKey();
-            startDataRef = new JBV(this);
+            startDataRef = new Lanvemex.Cms.Cofa.StartData(this);
 
             if (pattern.PatternData != null)
             {
@@ -2349,7 +2349,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// <summary>
         /// Löst das Änderungsinformationsereignis aus.
         /// </summary>
-        protected override void AC(
+        protected override void OnPropertyChanged(
             RegionDataBaseProperties prop)
         {
             // The base property is mapped to the region property with the same name; a base
