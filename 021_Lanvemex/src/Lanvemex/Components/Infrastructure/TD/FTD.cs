@@ -12,7 +12,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 
 namespace Lanvemex.Components.Infrastructure.TD
 {
-	internal sealed class FTD : ITD
+	internal sealed class FTD : Lanvemex.Vision.Data.ItemDataBase
 	{
 		public override TableKind Kind => TableKind.Dilatation;
 
