@@ -2,8 +2,10 @@
  * Stand-in for the .telrozo file crypt of ShapeData (CryptTelrozoFileEx, DeCryptTelrozoFile).
  *
  * The maker's algorithm is not here, and none is made up: the zip and the meta block are written as
- * they are. The 64-byte head that ShapeData writes first holds 01 01 (the mark LoadFile looks for),
- * then the meta block length and the zip length (4 bytes each, little-endian), then zeros.
+ * they are. The 64-byte head that ShapeData writes first follows the file header the shell extensions
+ * read (ShapeGradingInfoTipProvider.FileHeader, little-endian): 01 01 (the mark LoadFile looks for) at
+ * the start of the first magic, the head length (2 bytes) at 10, the meta block length (4 bytes) at 12;
+ * the zip length (4 bytes) at 16, then zeros.
  * DeCryptTelrozoFile moves the zip of such a file to the start of the buffer and zeros the rest, so
  * that a .telrozo file this build saves loads back. Files of the maker's own crypt are not readable.
  */
@@ -35,14 +37,15 @@ EXPORT void CryptTelrozoFileEx(uint8_t *zip, uint32_t zipLength, uint8_t *metaBl
     memset(head, 0, HEAD_LENGTH);
     head[0] = 1;
     head[1] = 1;
-    put32(head + 2, metaBlockLength);
-    put32(head + 6, zipLength);
+    head[10] = HEAD_LENGTH;
+    put32(head + 12, metaBlockLength);
+    put32(head + 16, zipLength);
 }
 
 EXPORT int32_t DeCryptTelrozoFile(uint8_t *file)
 {
-    uint32_t metaBlockLength = get32(file + 2);
-    uint32_t zipLength = get32(file + 6);
+    uint32_t metaBlockLength = get32(file + 12);
+    uint32_t zipLength = get32(file + 16);
     memmove(file, file + HEAD_LENGTH + metaBlockLength, zipLength);
     memset(file + zipLength, 0, HEAD_LENGTH + metaBlockLength);
     return 0;

@@ -30,7 +30,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 		private const int E_NOTIMPL = unchecked((int)0x80004001);
 
 		private string m_fileName;
-		private readonly AssemblyResolver m_assemblyResolver = new AssemblyResolver();
+		private readonly LocalHelper m_assemblyResolver = new LocalHelper();
 		private readonly AppDomain m_appDomain = AppDomain.CurrentDomain;
 
 		public PatternElementInfoTipProvider()
@@ -103,7 +103,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 		{
 			// Hooks the assembly resolver before any tooltip work, so dependencies of this handler
 			// can be located while running inside the shell.
-			m_appDomain.AssemblyResolve += m_assemblyResolver.CurrentDomainOnAssemblyResolve;
+			m_appDomain.AssemblyResolve += m_assemblyResolver.OnResolveAssemblyEvent;
 			this.m_fileName = pszFileName;
 		}
 

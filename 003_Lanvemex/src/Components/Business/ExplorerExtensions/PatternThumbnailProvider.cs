@@ -5,6 +5,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using Microsoft.WindowsAPICodePack.ShellExtensions;
 using static Lanvemex.Components.Data.PatternData.FileMetaBlock;
+using Lanvemex.Components.Data.PatternData.Data;
 
 namespace Lanvemex.Components.Business.ExplorerExtensions
 {
@@ -20,25 +21,25 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
         {
             try
             {
-                var file = info.FullName.ReadBytes();
+                var file = info.FullName.FileToBuffer();
                 var meta = new PatternMetaBlock();
                 var result = false;
                 if (file[0] != 0x1F || file[1] != 0x8B)
                 {
-                    using var zipArchive = file.ToZipFile()!;
+                    using var zipArchive = file.BufferToZipFile();
                     var thumbnailNode = zipArchive.FirstOrDefault(e => e.FileName.Equals(BinaryMetaBlock.BinaryMetaName));
                     if (thumbnailNode != null)
                     {
                         using var bytesSrc = new System.IO.MemoryStream();
                         thumbnailNode.Extract(bytesSrc);
-                        bytesSrc.Seek(0x0c, System.IO.SeekOrigin.Current);
-                        result = meta.Assign(bytesSrc);
+                        bytesSrc.Seek(0, System.IO.SeekOrigin.Begin);
+                        result = meta.Load(bytesSrc);
                     }
                 }
 
                 if (!result)
                     return null;
-                using var memBmp = meta.MetaCore.ToMemoryStream();
+                using var memBmp = new System.IO.MemoryStream(meta.Thumbnail);
                 return (Bitmap) Image.FromStream(memBmp).Clone();
             }
             catch (Exception e)

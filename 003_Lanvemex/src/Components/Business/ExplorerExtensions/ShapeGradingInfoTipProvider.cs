@@ -4,13 +4,9 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
-using Lanvemex.Components.Business.ExplorerExtensions.Properties;
 using Lanvemex.Components.Data.PatternData.Data;
 using static Lanvemex.Components.Data.PatternData.FileMetaBlock;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Measure.Data.Classification;
-using Lanvemex.Measure.Data.PatternData.Data;
-using Lanvemex.Measure.Data.Shape;
 
 namespace Lanvemex.Components.Business.ExplorerExtensions
 {
@@ -22,7 +18,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 		private const int E_NOTIMPL = unchecked((int)0x80004001);
 
 		private string m_fileName;
-		private readonly AssemblyResolver m_assemblyResolver = new AssemblyResolver();
+		private readonly LocalHelper m_assemblyResolver = new LocalHelper();
 		private readonly AppDomain m_appDomain = AppDomain.CurrentDomain;
 
 		/// <summary>
@@ -100,7 +96,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 		/// </summary>
 		public void Load(string pszFileName, int dwMode)
 		{
-			m_appDomain.AssemblyResolve += m_assemblyResolver.CurrentDomainOnAssemblyResolve;
+			m_appDomain.AssemblyResolve += m_assemblyResolver.OnResolveAssemblyEvent;
 			this.m_fileName = pszFileName;
 		}
 
