@@ -1,0 +1,87 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Lanvemex.Tests.CpsScripting
+{
+    /// <summary>
+    /// The scripting console's prompt behind its licence steps: Run(args) reads the commands from the console and runs
+    /// the C# lines on Roslyn with the ScriptingHostStub as globals. The lines run one after the other; each waits
+    /// for what the one before printed, as a user at the prompt does.
+    /// </summary>
+    public class PromptTests
+    {
+        private static string Prompt(string line, string expected)
+        {
+            var input = new StringReader(line + Environment.NewLine + "!exit" + Environment.NewLine);
+            var output = new StringWriter();
+            TextReader oldIn = Console.In;
+            TextWriter oldOut = Console.Out;
+            Console.SetIn(input);
+            Console.SetOut(TextWriter.Synchronized(output));
+            try
+            {
+                Task.Run(() => typeof(global::Cps.Scripting.Program).GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] })).Wait();
+                var clock = Stopwatch.StartNew();
+                while (!output.ToString().Contains(expected) && clock.Elapsed < TimeSpan.FromSeconds(60))
+                {
+                    Thread.Sleep(50);
+                }
+                return output.ToString();
+            }
+            finally
+            {
+                Console.SetIn(oldIn);
+                Console.SetOut(oldOut);
+            }
+        }
+
+        [Fact]
+        public void HelpListsTheCommands()
+        {
+            Assert.Contains("!run  <path>     Runs the scripting file given as parameter.", Prompt("help", "!trace"));
+        }
+
+        /// <summary>
+        /// Repeats a command until its output holds what is expected (a script file runs without printing).
+        /// </summary>
+        private static string Until(string line, string expected)
+        {
+            var clock = Stopwatch.StartNew();
+            string output;
+            do
+            {
+                output = Prompt(line, expected);
+            }
+            while (!output.Contains(expected) && clock.Elapsed < TimeSpan.FromSeconds(60));
+            return output;
+        }
+
+        [Fact]
+        public void ScriptFilesAndLinesShareTheirVariablesAndAutomationLinesAreRefused()
+        {
+            string script = Path.GetTempFileName();
+            File.WriteAllLines(script, new[] { "IAutomation automation = null;", "var width = 3;", "var height = width * 4;" });
+            try
+            {
+                Prompt("!run " + script, "Script> ");
+                string trace = Until("!trace", "height = 12 of type System.Int32");
+                Assert.Contains("width = 3 of type System.Int32", trace);
+                Assert.DoesNotContain("automation", trace);
+
+                Assert.Contains("36", Prompt("width * height", "36"));
+
+                Prompt("IAutomation refused = null;", "Script> ");
+                Assert.DoesNotContain("refused", Until("!trace", "height = 12"));
+            }
+            finally
+            {
+                File.Delete(script);
+            }
+        }
+    }
+}
