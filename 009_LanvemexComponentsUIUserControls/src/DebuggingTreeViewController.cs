@@ -1,6 +1,5 @@
 using System.Windows;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.ViewModel;
 using Lanvemex.Components.ViewModelFactory;
 
 namespace Lanvemex.Components.UI.UserControls

@@ -5,7 +5,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Extensions;
 using Lanvemex.Components.UI.Dialogs;
 using Lanvemex.Components.ViewModelFactory;
 

@@ -1,25 +1,18 @@
 using System;
 using System.Collections.Generic;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Resources;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Logging;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
 using System.Windows.Controls;
 using Lanvemex.Components.UI.BasicControls.Controls;
 using System.ComponentModel;
 using TMProvider = Lanvemex.TranslationMemory;
-using Lanvemex.Components.UI.CommonResources.Controls;
 using Lanvemex.Components.UI.BasicControls;
 using Lanvemex.Components.UI.CommonResources;
 using Lanvemex.Vision;
-using Lanvemex.Components.Data.ColorSystem;
 using System.Linq;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.SystemData;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.Infrastructure.MachineConfiguration;
-using Lanvemex.Components.Infrastructure.MachineData;
 
 namespace Lanvemex.Components.UI.UserControls
 {

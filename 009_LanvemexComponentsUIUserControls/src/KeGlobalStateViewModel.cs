@@ -7,7 +7,6 @@ using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
-using Lanvemex.Components.Data.PatternData.Properties;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;

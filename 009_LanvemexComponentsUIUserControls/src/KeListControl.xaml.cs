@@ -10,10 +10,8 @@ namespace Lanvemex.Components.UI.UserControls
     using Lanvemex.Components.UI.CommonResources;
     using System.Runtime.CompilerServices;
 	using System.Windows.Controls;
-	using Lanvemex.Components.UI.LanvemexBaseClasses;
 	using Lanvemex.Components.UI.BasicControls.Controls;
 	using Point = System.Windows.Point;
-	using PresentationTraceSources = System.Windows.PresentationTraceSources;
 	using Visibility = System.Windows.Visibility;
 
     /// <summary>

@@ -14,14 +14,9 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Kp;
-using Lanvemex.Components.KpCompatibilityTransformations;
 using Lanvemex.Components.Technic;
 using Lanvemex.Components.UI.Dialogs;
 using Lanvemex.Components.ViewModelFactory;
-using static Lanvemex.Components.ViewModelFactory.ViewModel;
-using Lanvemex.Messages.OpenFiles;
-using Lanvemex.Topics;
 using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI.UserControls

@@ -5,7 +5,6 @@ namespace Lanvemex.Components.UI.UserControls
   using System.Windows;
   using System.Windows.Controls;
   using JetBrains.Annotations;
-  using Lanvemex.Components.UI.Properties;
   using Lanvemex.Components.Data.IO.KnittingElements;
   using Lanvemex.Components.Business;
   using Lanvemex.ExtensionMethods;

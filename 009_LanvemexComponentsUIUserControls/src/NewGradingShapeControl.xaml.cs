@@ -3,11 +3,9 @@ using System.Windows.Controls;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.GradingShape;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.UserControls;
-using Lanvemex.Components.UI.BasicControls.ShapeControl;
 using System.CodeDom.Compiler;
 using System.Windows.Markup;
 

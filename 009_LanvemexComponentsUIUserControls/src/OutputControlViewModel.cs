@@ -1,6 +1,5 @@
 namespace Lanvemex.Components.UI.UserControls
 {
-  using Lanvemex.Components.UI.Converters;
   using System;
   using System.Collections.Generic;
   using System.Collections.ObjectModel;

@@ -8,7 +8,6 @@ using System.Windows.Media.Imaging;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Resources;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.ExtensionMethods;
 using Microsoft.Win32;

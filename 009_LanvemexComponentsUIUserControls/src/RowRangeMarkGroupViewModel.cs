@@ -10,7 +10,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Vision.Collections;
 
 namespace Lanvemex.Components.UI.UserControls
 {

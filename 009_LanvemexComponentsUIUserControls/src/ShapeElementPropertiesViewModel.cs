@@ -1,7 +1,6 @@
 namespace Lanvemex.Components.UI.UserControls
 {
     using ActiproSoftware.Windows.Controls.Ribbon.Controls;
-    using ActiproSoftware.Windows.Controls.Ribbon.Primitives;
 
     using Lanvemex.Components.Business;
     using Lanvemex.Components.Data;
@@ -21,7 +20,6 @@ namespace Lanvemex.Components.UI.UserControls
     using System.Windows;
     using System.Xml.Linq;
 
-    using ValueType = Lanvemex.Components.Data.PatternData.Shape.ValueType;
 
     internal class ShapeElementPropertiesViewModel : ViewModelBase, IEventAggregatorConsumer<WorkingWithYarnChangedMessage>
     {

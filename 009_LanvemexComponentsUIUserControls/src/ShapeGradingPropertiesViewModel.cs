@@ -6,10 +6,8 @@ using System.Windows;
 using System.Xml.Linq;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.Deposit;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.Shape.Shaping;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.Dialogs;
 using Lanvemex.Components.ViewModelFactory;
@@ -27,10 +25,8 @@ namespace Lanvemex.Components.UI.UserControls
 
     using Lanvemex.Components.Business;
     using Lanvemex.Components.Data;
-    using Lanvemex.Components.Data.Deposit;
     using Lanvemex.Components.Data.PatternData.Grading;
     using Lanvemex.Components.Data.PatternData.Shape;
-    using Lanvemex.Components.Data.PatternData.Shape.Shaping;
     using Lanvemex.Components.Infrastructure;
     using Lanvemex.Components.UI;
     using Lanvemex.Components.UI.Dialogs;

@@ -1,6 +1,4 @@
-using ACR = Lanvemex.Components.UI.ComponentControls.Resources;
 using System.Windows.Controls;
-using Lanvemex.Components.Infrastructure.Data.Validation;
 
 namespace Lanvemex.Components.UI.UserControls
 {

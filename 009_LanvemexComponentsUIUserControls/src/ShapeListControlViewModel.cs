@@ -1,10 +1,8 @@
-using Lanvemex.Components.Data.PatternData.ModificationHistory;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.BasicControls.Controls;
 using Lanvemex.Components.UI.Dialogs;
-using Lanvemex.Components.UI.Resources;
 using Lanvemex.Components.UI.Services;
 using Lanvemex.Components.ViewModelFactory;
 using System;

@@ -1,9 +1,5 @@
-using Lanvemex.Components.Data.PatternData.ModificationHistory;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.Contracts;
-using Lanvemex.Components.UI.Resources;
-using Lanvemex.Components.UI.Resources.Localization;
 using Lanvemex.Components.UI.Services;
 using System.Windows;
 

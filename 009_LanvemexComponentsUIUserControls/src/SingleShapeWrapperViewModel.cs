@@ -3,7 +3,6 @@ namespace Lanvemex.Components.UI.UserControls
     using System.Diagnostics.CodeAnalysis;
     using Lanvemex.Components.Data.PatternData;
     using Lanvemex.Components.Infrastructure;
-    using Lanvemex.Components.UI.Tables.ShapeEditor;
     using Lanvemex.Components.ViewModelFactory;
 
     /// <summary>

@@ -2,9 +2,7 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.IO;
 using Lanvemex.Components.Data.IO.KnittingElements;
-using Lanvemex.Components.Data.Localization;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.BasicData;
 using Lanvemex.Components.Data.PatternData.Config;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.PatternElement;
@@ -12,18 +10,14 @@ using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.Localization;
-using Lanvemex.Components.UI.Resources;
 using Lanvemex.Components.UI.Tables;
 using Lanvemex.Components.ViewModelFactory;
-using static Lanvemex.Components.ViewModelFactory.ViewModel;
 using Lanvemex.ExtensionMethods;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Linq.Expressions;
-using Lanvemex.Components.UI.UserControls.Controller;
 
 namespace Lanvemex.Components.UI.UserControls
 {

@@ -5,8 +5,6 @@ namespace Lanvemex.Components.UI.UserControls
     using Lanvemex.Components.Data.PatternData.Config;
     using Lanvemex.Components.Data.PatternData.Machine;
     using Lanvemex.Components.Data.PatternData.Start;
-    using Lanvemex.Components.Data.Util;
-    using Lanvemex.Components.Localization;
     using Lanvemex.Components.ViewModelFactory;
 
     /// <summary>

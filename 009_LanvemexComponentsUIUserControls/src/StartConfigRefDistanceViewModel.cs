@@ -15,7 +15,6 @@ using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
 using Lanvemex.Components.UI.Tables;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.UI.Extensions;
 using Lanvemex.ExtensionMethods;
 
 namespace Lanvemex.Components.UI.UserControls

@@ -8,7 +8,6 @@ namespace Lanvemex.Components.UI.UserControls
 	using ActiproSoftware.Windows.DocumentManagement;
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Infrastructure;
-	using Lanvemex.Components.Infrastructure.Development;
 	using Lanvemex.Components.UI.Dialogs;
 
 	/// <summary>

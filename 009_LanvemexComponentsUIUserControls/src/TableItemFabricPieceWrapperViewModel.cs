@@ -18,7 +18,6 @@ using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
-using Lanvemex.Components.Data.PatternData.Regions;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.Tables;

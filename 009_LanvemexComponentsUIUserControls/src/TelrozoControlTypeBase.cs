@@ -2,15 +2,8 @@ using System;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.Constants;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.GradingShape;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.ElementComboBox;
-using Lanvemex.Components.UI.ItemQuicklink;
-using Lanvemex.Converters.Csexchange;
-using Lanvemex.DependencyInjection;
-using Lanvemex.Patternpacker;
 using Lanvemex.Resources;
-using Lanvemex.Resources.CommonResources;
 using Lanvemex.Translation;
 namespace Lanvemex.Components.UI.UserControls
 {

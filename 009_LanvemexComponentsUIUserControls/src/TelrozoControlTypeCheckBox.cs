@@ -4,14 +4,9 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Infrastructure;
 
 using System.Windows.Controls;
-using Lanvemex.Components.UI.ItemQuicklink;
 
-using Lanvemex.Resources.CommonResources;
 using Lanvemex.Vision;
 
-using Lanvemex.Components.Data.PatternData.GradingShape;
-using Lanvemex.Converters.Csexchange;
-using Lanvemex.Patternpacker;
 using Lanvemex.Resources;
 using Lanvemex.Translation;
 

@@ -8,14 +8,8 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Infrastructure;
 
 using System.Windows.Controls;
-using Lanvemex.Components.UI.ItemQuicklink;
-using Lanvemex.Converters.Csexchange.GradingShape;
-using Lanvemex.DependencyInjection;
 using Lanvemex.Resources;
 using Lanvemex.Vision;
-using Lanvemex.Converters.Csexchange;
-using Lanvemex.Patternpacker;
-using Lanvemex.Resources.CommonResources;
 
 namespace Lanvemex.Components.UI.UserControls
 {

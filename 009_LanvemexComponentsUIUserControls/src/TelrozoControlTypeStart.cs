@@ -8,13 +8,8 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Start;
 
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.ItemQuicklink;
-using Lanvemex.DependencyInjection;
 using Lanvemex.Resources;
 
-using Lanvemex.Converters.Csexchange;
-using Lanvemex.Patternpacker;
-using Lanvemex.Resources.CommonResources;
 using System.Globalization;
 using System.Windows.Input;
 using System.Windows.Controls;

@@ -6,7 +6,6 @@ namespace Lanvemex.Components.UI.UserControls
 
   using System.Globalization;
   using System.Windows;
-  using Lanvemex.Components.UI.Properties;
   using Lanvemex.Translation;
 
   #endregion

@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Data.PatternData.GradingShape;
-using Lanvemex.Converters.Csexchange;
-using Lanvemex.Patternpacker;
 using Lanvemex.Resources;
-using Lanvemex.Resources.CommonResources;
 using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI.UserControls

@@ -5,17 +5,13 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Lanvemex.Base;
 using Lanvemex.Components.Business;
-using Lanvemex.Components.Core.InstanciationFactory;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Global;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
 using Lanvemex.Components.ViewModelFactory;
-using static Lanvemex.Components.ViewModelFactory.ViewModel;
 using Lanvemex.ExtensionMethods;
 
 namespace Lanvemex.Components.UI.UserControls

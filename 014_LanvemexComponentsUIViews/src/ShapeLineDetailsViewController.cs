@@ -1,9 +1,7 @@
-using Lanvemex.Vision.Interface.IPIS;
 using System.Windows;
 using System.Windows.Input;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.UI.ViewModels;
 using System.Windows.Controls;
 
 

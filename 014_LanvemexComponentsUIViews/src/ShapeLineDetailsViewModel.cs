@@ -12,7 +12,6 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Infrastructure.Extension_Methods;
 using Lanvemex.Components.UI.Views.Helpers;
 using Lanvemex.Components.UI.Views.ShapeLineItems;
 using Lanvemex.Components.ViewModelFactory;

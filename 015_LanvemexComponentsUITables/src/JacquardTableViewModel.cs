@@ -13,7 +13,6 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.UI.BasicControls.Controls;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
 using Lanvemex.Components.UI.CommonResources;
-using Lanvemex.Components.UI.DialogsShare;
 using Lanvemex.Components.UI.Tables.Resources;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.ExtensionMethods;

@@ -3,7 +3,6 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.Database;
 
 namespace Lanvemex.Components.UI.Tables
 {

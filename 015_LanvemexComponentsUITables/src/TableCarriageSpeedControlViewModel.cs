@@ -10,11 +10,8 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Wrapper;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.DataHandling;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
-using Lanvemex.Components.UI.BasicControls.Controls.Selection;
 using Lanvemex.Components.ViewModelFactory;
 
 namespace Lanvemex.Components.UI.Tables

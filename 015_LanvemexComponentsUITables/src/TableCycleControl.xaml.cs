@@ -1,6 +1,5 @@
 using System.Windows.Input;
 using Lanvemex.Components.UI.BasicControls;
-using Lanvemex.Components.UI.BasicControls.Extension;
 
 
 namespace Lanvemex.Components.UI.Tables

@@ -1,6 +1,3 @@
-using Lanvemex.Components.UI.CommonResources.ViewModels;
-using Lanvemex.Components.Data.PatternData.HTMLFormatting;
-using Lanvemex.Components.Data.TracedData;
 using Lanvemex.Components.Data.PatternData.Tables;
 
 namespace Lanvemex.Components.UI.Tables

@@ -1,5 +1,4 @@
 using Lanvemex.Components.UI.BasicControls;
-using LanvemexRes = Lanvemex.Components.UI.CommonResources.Properties.Resources;
 using System.Windows;
 using System.Windows.Input;
 using Lanvemex.Components.UI;

@@ -6,8 +6,6 @@ using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
-using Lanvemex.Components.UI.Highlighter;
-using Lanvemex.Components.UI.Resources;
 using Lanvemex.Components.UI.Tables.Resources;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Translation;

@@ -1,12 +1,9 @@
-using Lanvemex.Components.ViewModelFactory.CollectionFilters;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.UI.Sintral;
 using Lanvemex.Components.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LanvemexRes = Lanvemex.Components.UI.CommonResources.Properties.Resources;
 
 namespace Lanvemex.Components.UI.Tables
 {

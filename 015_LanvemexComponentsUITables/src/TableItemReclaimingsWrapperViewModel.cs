@@ -5,7 +5,6 @@ using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
 using System.Windows.Input;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.UI.Tables.ViewModel;
 
 namespace Lanvemex.Components.UI.Tables
 {

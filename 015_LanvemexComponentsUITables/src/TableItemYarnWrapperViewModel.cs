@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Media;
 using Lanvemex.Components.ViewModelFactory;
-using TwistedThreadViewModel = Lanvemex.Components.UI.BasicControls.Controls.Yarn.TwistedThreadViewModel;
 
 namespace Lanvemex.Components.UI.Tables
 {

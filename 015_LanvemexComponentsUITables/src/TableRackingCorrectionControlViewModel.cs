@@ -19,11 +19,9 @@ namespace Lanvemex.Components.UI.Tables
     using Lanvemex.Components.Data.PatternData.Pattern;
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.Components.Infrastructure;
-    using Lanvemex.Components.Translation;
     using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
     using Lanvemex.Components.UI.Tables.Resources;
     using Lanvemex.Components.ViewModelFactory;
-    using Lanvemex.Components.Visualization;
 
     #endregion Using Directives
 

@@ -14,7 +14,6 @@ namespace Lanvemex.Components.UI.Tables
     using Lanvemex.Components.Data.PatternData.Pattern;
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.Components.Infrastructure;
-    using Lanvemex.Components.UI.BasicControls.ValueConverter;
     using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
     using Lanvemex.Components.UI.Tables.Resources;
     using Lanvemex.Components.ViewModelFactory;

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Configuration;
 using Lanvemex.Components.UI;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
 

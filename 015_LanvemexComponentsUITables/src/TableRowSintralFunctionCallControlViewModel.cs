@@ -15,7 +15,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
-using Lanvemex.Components.UI.BasicControls.Resources;
 using Lanvemex.Components.UI.Tables.Resources;
 using Lanvemex.Components.ViewModelFactory;
 

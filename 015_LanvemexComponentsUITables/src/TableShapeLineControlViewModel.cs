@@ -4,16 +4,9 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows.Input;
 using FluentDesign.Models.Editor;
-using Lanvemex.Components.Data.Graphic;
-using Lanvemex.Components.Data.PatternData.Plate;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.DataAccess;
-using Lanvemex.Components.HelperClass;
-using Lanvemex.Components.UI.BasicControls.TableDesignHeaderItemListControl;
 using Lanvemex.Components.UI.CommonResources;
-using Lanvemex.Components.UI.Tables.MeasurementColumnHeaders;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.PatternPlateEditorSource;
 using Lanvemex.Vision;
 
 namespace Lanvemex.Components.UI.Tables

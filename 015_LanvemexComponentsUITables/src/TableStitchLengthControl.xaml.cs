@@ -1,6 +1,4 @@
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.Properties;
-using Lanvemex.Components.UI.Tables.Properties;
 using System.Windows.Controls;
 using System.Windows.Input;
 

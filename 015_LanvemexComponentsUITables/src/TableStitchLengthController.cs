@@ -2,8 +2,6 @@ using System.Windows;
 
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.Properties;
-using Lanvemex.Components.UI.Tables.Properties;
 
 namespace Lanvemex.Components.UI.Tables
 {

@@ -12,8 +12,6 @@ namespace Lanvemex.Components.UI.Tables
     using System.Windows.Data;
 
     using Lanvemex.Components.Data.PatternData.Tables;
-    using Lanvemex.Components.Inheritance;
-    using Lanvemex.Components.Inheritance.AutoProperty;
     using Lanvemex.Components.Infrastructure;
     using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
     using Lanvemex.Components.UI.Tables.Resources;

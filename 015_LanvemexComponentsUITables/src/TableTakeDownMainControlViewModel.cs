@@ -16,7 +16,6 @@ namespace Lanvemex.Components.UI.Tables
     using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
     using Lanvemex.Components.UI.Tables.Resources;
     using Lanvemex.Components.ViewModelFactory;
-    using static Lanvemex.Components.ViewModelFactory.ViewModel;
 
     /// <summary>
     /// Gets or sets the TableTakeDownMainControlViewModel.

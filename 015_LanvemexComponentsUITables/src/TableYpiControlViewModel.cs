@@ -12,19 +12,13 @@ namespace Lanvemex.Components.UI.Tables
 
     using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.PatternData.Pattern;
-    using Lanvemex.Components.Data.PatternData.Regions;
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.Components.Infrastructure;
     using Lanvemex.Components.UI.BasicControls.Controls;
     using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
-    using Lanvemex.Components.UI.BasicControls.Tools;
-    using Lanvemex.Components.UI.CommonDialogs;
     using Lanvemex.Components.UI.CommonResources;
-    using Lanvemex.Components.UI.Converter;
-    using Lanvemex.Components.UI.Keyboard;
     using Lanvemex.Components.UI.Tables.Resources;
     using Lanvemex.Components.ViewModelFactory;
-    using static Lanvemex.Components.ViewModelFactory.ViewModel;
 
     /// <summary>
     ///     Kapselt den ViewModel der Ypi-Tabelle.

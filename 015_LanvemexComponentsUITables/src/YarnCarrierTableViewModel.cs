@@ -14,11 +14,7 @@ using System.Windows.Media;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Interaction;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
-using Lanvemex.Components.UI.BasicControls.Controls.MessageBoxes;
-using Lanvemex.Components.UI.BasicControls.Controls.MessageBoxes.Internals;
-using Lanvemex.Components.UI.BasicControls.Controls.TreeView;
 using Lanvemex.ExtensionMethods;
 using Lanvemex.Components.Data.PatternData.Tables;
 

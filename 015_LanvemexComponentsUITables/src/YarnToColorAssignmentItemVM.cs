@@ -11,7 +11,6 @@ namespace Lanvemex.Components.UI.Tables
     using System.Linq.Expressions;
 
     using Lanvemex.Components.Infrastructure;
-    using Lanvemex.Components.UI.ValidationRules;
     using Lanvemex.TranslationMemory;
     using Lanvemex.Vision;
 

@@ -7,16 +7,13 @@ namespace Lanvemex.Components.UI.Tables
     using System.ComponentModel;
     using System.Linq;
     using System.Windows.Data;
-    using Lanvemex.Components.ApplicationCommunication;
     using Lanvemex.Components.Business;
     using Lanvemex.ExtensionMethods;
     using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.PatternData.Tables;
-    using Lanvemex.Components.UI.BasicControls.Cell;
     using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
     using Lanvemex.Components.UI.Tables.Resources;
     using Lanvemex.Components.Infrastructure;
-    using Lanvemex.Components.UI.ValidationRules;
     using Lanvemex.Components.ViewModelFactory;
     using Lanvemex.Vision;
 

@@ -18,10 +18,8 @@ namespace Lanvemex.Components.UI.Tables
     using Lanvemex.Components.Data.PatternData.Machine;
     using Lanvemex.Components.Data.PatternData.Pattern;
     using Lanvemex.Components.Data.PatternData.Tables;
-    using Lanvemex.Components.Data.PatternData.Tables.ServiceFunctions.YcTable;
     using Lanvemex.Components.Infrastructure;
     using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
-    using Lanvemex.Components.UI.Resources;
     using Lanvemex.Components.ViewModelFactory;
     using DependencyInjectionFactory = Lanvemex.DependencyInjectionFactory;
 

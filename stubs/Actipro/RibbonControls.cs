@@ -97,6 +97,11 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 	{
 	}
 
+	/// <summary>A group of ribbon buttons shown side by side.</summary>
+	public class ButtonGroup : System.Windows.Controls.ItemsControl
+	{
+	}
+
 	/// <summary>A menu of ribbon controls.</summary>
 	public class Menu : System.Windows.Controls.ItemsControl
 	{

@@ -4,7 +4,6 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI;
 using Lanvemex.Components.ViewModelFactory;
-using static Lanvemex.Components.ViewModelFactory.ViewModel;
 using Lanvemex.ExtensionMethods;
 using System;
 using System.Collections.Generic;

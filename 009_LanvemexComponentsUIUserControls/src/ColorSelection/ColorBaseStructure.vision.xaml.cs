@@ -3,10 +3,8 @@ using System.Windows.Controls;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.CustomCommands;
 using Lanvemex.Components.UI.UserControls.ColorSelection;
 using System.Windows.Input;
-using Lanvemex.Components.UI.Views.ColorSelection;
 using Lanvemex.Components.ViewModelFactory;
 using Point = System.Windows.Point;
 

@@ -13,7 +13,6 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Extensions;
 using Lanvemex.Components.UI.Dialogs;
 using Lanvemex.Components.UI.MainWindow;
 using Lanvemex.Components.UI.MainWindow.Views;

@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using Lanvemex.Components.UI.BasicControls.HelpControls;
 using Lanvemex.Components.ViewModelFactory;
 
 namespace Lanvemex.Components.UI.UserControls.ColorSelection

@@ -12,13 +12,7 @@ using Lanvemex.Components.Data.PatternData.Config;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Diagnostics;
-using Lanvemex.Components.ResourceKeys;
-using Lanvemex.Components.UI.Converters.Threading;
-using Lanvemex.Components.UI.ResourceKeys;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.UI.UserControls.ColorSelection.ColorViews;
-using Lanvemex.Components.Utilities.IO;
 using Lanvemex.ExtensionMethods;
 
 namespace Lanvemex.Components.UI.UserControls.ColorSelection

@@ -2,7 +2,6 @@ using JetBrains.Annotations;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.BasicControls.HelpControls;
 using Lanvemex.Components.ViewModelFactory;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using Lanvemex.Components.UI.UserControls.ColorSelection.ColorViews;
 
 namespace Lanvemex.Components.UI.UserControls.ColorSelection
 {
@@ -10,9 +9,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
 	using Lanvemex.Components.Data.PatternData.Config;
 	using Lanvemex.Components.Data.PatternData.Pattern;
 	using Lanvemex.Components.Data.PatternData.Tables;
-	using Lanvemex.Components.Data.PatternData.Yarn;
 	using Lanvemex.Components.Infrastructure;
-	using Lanvemex.Components.ResourceKeys;
 	using Lanvemex.Components.ViewModelFactory;
 	using Lanvemex.ExtensionMethods;
 

@@ -2,7 +2,6 @@ namespace Lanvemex.Components.UI.Tables.Measurement
 {
     using Lanvemex.Components.Infrastructure;
     using Lanvemex.Components.ViewModelFactory;
-    using Lanvemex.Foundation.Parameter;
 
     /// <summary>
     /// Measurement row wrapper for dimensioning items, which only fixes the measurement base type.

@@ -1,10 +1,7 @@
 namespace Lanvemex.Components.UI.Tables.Measurement
 {
     using Lanvemex.Components.Infrastructure;
-    using Lanvemex.Components.UI.Tables.Validation;
     using Lanvemex.Components.ViewModelFactory;
-    using Lanvemex.Foundation.Parameter;
-    using Lanvemex.Foundation.Parameter.Formula;
     using Lanvemex.Components.Data.PatternData.Tables;
 
     /// <summary>

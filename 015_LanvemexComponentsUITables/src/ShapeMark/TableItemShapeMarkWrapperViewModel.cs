@@ -19,7 +19,6 @@ namespace Lanvemex.Components.UI.Tables.ShapeMark
     using System.Windows.Input;
     using Lanvemex.Components.Business;
     using Lanvemex.Components.Data.PatternData.Pattern;
-    using Lanvemex.Components.UI.Tables.Data;
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.Components.Data.PatternData.Shape;
 

@@ -156,6 +156,12 @@ namespace Lanvemex.Components.Infrastructure
             public static int CurrentCoins { get; set; }
 
             /// <summary>
+            /// Gets or sets the coins of a full load of the card, the top of the credit display; none
+            /// until a load sets it.
+            /// </summary>
+            public static int BigLoadCoins { get; set; }
+
+            /// <summary>
             /// Gets the oldest version (major, minor) of the tools that the licence lets run. No
             /// licence is read here, so it names no version: none of the tools is new enough.
             /// </summary>

@@ -4,6 +4,7 @@ namespace Lanvemex.Components.UI.ComponentControls
 
   using Lanvemex.Components.Data;
   using Lanvemex.Components.ViewModelFactory;
+  using Lanvemex.Components.UI.UserControls;
 
   /// <summary>
   /// Credit Controller

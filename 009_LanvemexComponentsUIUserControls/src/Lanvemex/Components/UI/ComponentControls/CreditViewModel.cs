@@ -99,7 +99,7 @@ namespace Lanvemex.Components.UI.ComponentControls
 
     public string CurrentCreditTooltip
     {
-      get { return CurrentCreditInHours + " " + Translation.TranslationManager.Translation["Credit_Tooltip_Remaining"]; }
+      get { return CurrentCreditInHours + " " + Lanvemex.Translation.TranslationManager.Translation["Credit_Tooltip_Remaining"]; }
     }
 
     /// <summary>Gets a value indicating whether current coins are in lower range (include mid range)</summary>
