@@ -31,7 +31,7 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
 
         public static readonly DependencyProperty LineTypeProperty =
             DependencyProperty.Register("LineType", typeof(CustomLineType), typeof(MultiLine),
-                                        new FrameworkPropertyMetadata(CustomLineType.Straight,
+                                        new FrameworkPropertyMetadata(CustomLineType.LineType1,
                                                                       FrameworkPropertyMetadataOptions.AffectsMeasure));
 
         private const double Rad2Deg = 180 / System.Math.PI;
@@ -96,27 +96,27 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
         {
             switch (LineType)
             {
-                case CustomLineType.Straight:
+                case CustomLineType.LineType1:
                     return new Geometry[] { GetLineType1() };
-                case CustomLineType.StepStraight:
+                case CustomLineType.LineType2:
                     return new Geometry[] { GetLineType2() };
                 // Despite the name this is three straight segments: horizontal, vertical at mid X,
                 // horizontal.
-                case CustomLineType.CubicBezier:
+                case CustomLineType.LineType3:
                     return new Geometry[] { GetLineType3() };
-                case CustomLineType.StraightWithEndingOneArrow:
+                case CustomLineType.LineType4:
                     return GetLineType4();
-                case CustomLineType.StepStraightWithEndingOneArrow:
+                case CustomLineType.LineType5:
                     return GetLineType5();
-                case CustomLineType.CubicBezierWithTwoArrows:
+                case CustomLineType.LineType6:
                     return GetLineType6();
-                case CustomLineType.StepStraightWithStartingDot:
+                case CustomLineType.LineType7:
                     return GetLineType7();
-                case CustomLineType.CubicBezierWithStartingRectangle:
+                case CustomLineType.LineType8:
                     return GetLineType8();
-                case CustomLineType.StepStraightWithEndingDot:
+                case CustomLineType.LineType9:
                     return GetLineType9();
-                case CustomLineType.CubicBezierWithEndingOneArrow:
+                case CustomLineType.LineType10:
                     return GetLineType10();
                 default:
                     return new Geometry[] { GetLineType1() };

@@ -12,7 +12,7 @@ namespace Lanvemex.Components.UI.CommonResources.Helpers
         /// <summary>
         /// Find a visual parent of type <typeparamref name="T"/>.
         /// </summary>
-        public static T FindVisualParent<T>(UIElement? element, int ancestorLevel = -1) where T : UIElement
+        public static T FindVisualParent<T>(this UIElement? element, int ancestorLevel = -1) where T : UIElement
         {
             // A negative ancestorLevel never reaches zero, so the default of -1 walks all the way
             // to the root. A positive value limits the number of elements examined, and the start
@@ -138,7 +138,7 @@ namespace Lanvemex.Components.UI.CommonResources.Helpers
         /// <summary>
         /// Finds parent control by <paramref name="control"/>
         /// </summary>
-        public static T? FindParentControl<T>(DependencyObject control)
+        public static T? FindParentControl<T>(this DependencyObject control)
         where T : DependencyObject
         {
             DependencyObject parent = VisualTreeHelper.GetParent(control);
@@ -259,7 +259,7 @@ namespace Lanvemex.Components.UI.CommonResources.Helpers
 
 
 
-        public static T? FindVisualChild<T>(DependencyObject? parent, string? childName = null)
+        public static T? FindVisualChild<T>(this DependencyObject? parent, string? childName = null)
         where T : DependencyObject
         {
             // The loop starts at the parent's children, so parent itself is never returned.
