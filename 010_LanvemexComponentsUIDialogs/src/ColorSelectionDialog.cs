@@ -1,6 +1,5 @@
 namespace Lanvemex.Components.UI.Dialogs
 {
-    using Components.UI.Dialogs.Core;
     using Components.UI.Theme;
     using System.Windows.Media;
 

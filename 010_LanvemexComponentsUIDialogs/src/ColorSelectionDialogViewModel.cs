@@ -1,7 +1,6 @@
 namespace Lanvemex.Components.UI.Dialogs
 {
     using Components.Business;
-    using Components.UI.Core;
     using System.Windows.Media;
 
     [HelpTopic(HelpTopicId.Dialog_ColorSelection)]

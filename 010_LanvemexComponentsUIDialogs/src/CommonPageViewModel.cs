@@ -4,7 +4,6 @@ using System.Windows;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Business;
 
-using Lanvemex.DataStore;
 using System.Windows.Media.Animation;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Translation;

@@ -4,8 +4,6 @@ namespace Lanvemex.Components.UI.Dialogs
     using ActiproSoftware.Windows.Input;
     using Components.Business;
     using Components.Data;
-    using Components.UI.Core;
-    using Components.UI.Dialogs.Core;
     using Components.ViewModelFactory;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

@@ -1,7 +1,6 @@
 namespace Lanvemex.Components.UI.Dialogs
 {
     using Components.Data.PatternData.Pattern;
-    using Components.UI.Dialogs.Core;
     using Components.UI.Theme;
     using System.ComponentModel;
 

@@ -7,7 +7,6 @@ namespace Lanvemex.Components.UI.Dialogs
     using Components.Data.PatternData.Shape;
     using Components.Data.PatternData.Start;
     using Components.Data.PatternData.Tables;
-    using Components.UI.Core;
     using Components.ViewModelFactory;
     using System;
     using System.Collections.Generic;

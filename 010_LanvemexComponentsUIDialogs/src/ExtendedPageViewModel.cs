@@ -4,7 +4,6 @@ using System.Windows;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Business;
 
-using Lanvemex.DataStore;
 using System.Windows.Media.Animation;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Translation;
@@ -15,9 +14,7 @@ using Lanvemex.Translation;
 namespace Lanvemex.Components.UI.Dialogs
 {
     using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.Data.PatternData.Module;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Technic;
     using Lanvemex.Components.Infrastructure;
 
     /// <summary>

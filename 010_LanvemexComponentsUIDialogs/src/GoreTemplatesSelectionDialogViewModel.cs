@@ -1,7 +1,6 @@
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.UserControls;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Data.Text;
 using Lanvemex.Translation;
 using System.Collections.Generic;
 using System.Linq;

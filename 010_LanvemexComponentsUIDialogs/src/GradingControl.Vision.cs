@@ -11,7 +11,6 @@ using JetBrains.Annotations;
 
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.ErrorHandling;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.UserControls;
 using Lanvemex.Components.ViewModelFactory;

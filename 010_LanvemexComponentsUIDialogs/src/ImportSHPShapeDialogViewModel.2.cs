@@ -7,7 +7,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.UI.Theme;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.DependencyInjection;
 using Lanvemex.Translation;
 
 

@@ -6,13 +6,9 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.WPF;
-using Lanvemex.Components.UI.Controls;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
-using Lanvemex.Components.UI.ShapePropertiesPanel;
 using Lanvemex.Extensions;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Tracing;
 
 namespace Lanvemex.Components.UI.Dialogs
 {

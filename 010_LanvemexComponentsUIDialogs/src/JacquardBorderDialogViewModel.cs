@@ -6,12 +6,8 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.UI.ActionCommands;
-using Lanvemex.Components.UI.Shortcuts.Core;
 using Lanvemex.Components.UI.UserControls;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.DependencyInjection;
-using Lanvemex.Parameter;
 using Lanvemex.Translation;
 
 

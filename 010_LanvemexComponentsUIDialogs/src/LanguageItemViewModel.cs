@@ -1,6 +1,5 @@
 namespace Lanvemex.Components.UI.Dialogs
 {
-    using Components.UI.Core;
     using Components.UI.Theme;
     using System.Windows.Media.Imaging;
 

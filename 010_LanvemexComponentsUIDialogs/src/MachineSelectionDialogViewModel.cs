@@ -1,7 +1,6 @@
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.UI.Theme;
 using Lanvemex.Components.UI.UserControls;
-using Lanvemex.DataModel.Machine;
 using Lanvemex.Vision;
 using Lanvemex.Vision.Machine;
 

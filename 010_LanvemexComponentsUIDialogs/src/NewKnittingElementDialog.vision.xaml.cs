@@ -2,8 +2,6 @@ namespace Lanvemex.Components.UI.Dialogs
 {
   using System.Windows.Input;
   using Lanvemex.Components.Data.PatternData.KnittingElement;
-  using Lanvemex.Components.Data.PatternData.PatternRapport;
-  using Lanvemex.Components.Data.PatternData.PicCotStart;
   using Lanvemex.Components.Infrastructure;
   using Lanvemex.Components.UI.Theme;
 

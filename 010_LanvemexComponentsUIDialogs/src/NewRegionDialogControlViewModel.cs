@@ -15,7 +15,6 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Technic;
 using Lanvemex.Components.UI.UserControls;
-using Lanvemex.Components.UI.Utils;
 
 namespace Lanvemex.Components.UI.Dialogs
 {

@@ -7,8 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.UI.ViewModels;
-using Lanvemex.Components.UI.Wpf;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.ExtensionMethods;
 using Lanvemex.Components.UI.BasicControls;

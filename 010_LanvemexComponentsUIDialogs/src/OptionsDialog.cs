@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using ActiproSoftware.Windows.Themes;
 using Lanvemex.Components.UI;
 using Lanvemex.Components.Data;
-using Lanvemex.DataStore;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Translation;

@@ -8,7 +8,6 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.Commands;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Translation;
 

@@ -7,11 +7,9 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.Yard;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.DataStore;
 
 namespace Lanvemex.Components.UI.Dialogs
 {

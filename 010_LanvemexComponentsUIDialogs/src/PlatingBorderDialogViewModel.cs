@@ -2,12 +2,7 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Data.TransactionData;
-using Lanvemex.Components.UI.ActionCommands;
-using Lanvemex.Components.UI.Shortcuts.Core;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.DependencyInjection;
-using Lanvemex.Parameter;
 using Lanvemex.Translation;
 
 

@@ -3,10 +3,7 @@ namespace Lanvemex.Components.UI.Dialogs
   using System.Windows;
   using System.Windows.Controls;
   using Lanvemex.Components.Data;
-  using Lanvemex.Components.Data.PatternData.PatternRapport;
-  using Lanvemex.Components.Data.PatternData.PicCotStart;
   using Lanvemex.Components.Infrastructure;
-  using Lanvemex.Components.UI.IntarsiaEditorUserControl;
   using Lanvemex.Components.ViewModelFactory;
   using Lanvemex.Components.UI.Views;
   using Lanvemex.Translation;

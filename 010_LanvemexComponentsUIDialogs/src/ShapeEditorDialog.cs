@@ -1,4 +1,3 @@
-using Lanvemex.Components.Data.PatternData.Contract;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.UI.UserControls;
 using System.Windows.Controls;

@@ -1,5 +1,4 @@
 using ActiproSoftware.Windows.Controls.Ribbon.Controls;
-using Lanvemex.Components.Data.PatternData.Contract;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.UI.UserControls;
 using System.Windows.Controls;

@@ -1,14 +1,10 @@
 using System.Windows;
 using System.Windows.Input;
-using Lanvemex.Components.Commands.Changes.UnitChanges.Pattern;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.Theme;
-using Lanvemex.DXF.Export;
-using Lanvemex.Image.Export;
-using Lanvemex.Components.PatternTypes.PatternTypes;
 using ActiproSoftware.Windows.Controls.Ribbon;
 
 namespace Lanvemex.Components.UI.Dialogs

@@ -6,7 +6,6 @@ using Microsoft.Win32;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Infrastructure;
 using static Lanvemex.Components.Infrastructure.ApplicationSettings;
-using Lanvemex.Components.Infrastructure.Maintenance;
 using Lanvemex.Components.UI;
 using Lanvemex.Components.UI.Theme;
 using static Lanvemex.ResourceString;

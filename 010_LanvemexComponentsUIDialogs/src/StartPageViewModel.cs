@@ -1,6 +1,4 @@
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Maintenance;
-using Lanvemex.Components.Infrastructure.ProcessManagement;
 using Lanvemex.Components.UI.UserControls;
 
 namespace Lanvemex.Components.UI.Dialogs

@@ -5,8 +5,6 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.UI.CommonResources;
 using System;
-using System.Client.Components.Data.Pattern;
-using System.Client.Components.Infrastructure;
 using System.Globalization;
 using System.Timers;
 using System.Windows;

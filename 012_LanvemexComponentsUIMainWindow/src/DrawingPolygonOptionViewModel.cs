@@ -1,10 +1,8 @@
 namespace Lanvemex.Components.UI.MainWindow
 {
-    using Lanvemex.Components.Business.Core;
     using Lanvemex.Components.Business.Drawing;
     using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.PatternData;
-    using Lanvemex.Globalization;
     using System;
     using System.Globalization;
     using System.Linq.Expressions;

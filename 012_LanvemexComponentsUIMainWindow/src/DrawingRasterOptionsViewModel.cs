@@ -1,6 +1,5 @@
 namespace Lanvemex.Components.UI.MainWindow
 {
-    using Lanvemex.Components.Business.Core;
     using Lanvemex.Components.Business.Drawing;
     using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.PatternData;

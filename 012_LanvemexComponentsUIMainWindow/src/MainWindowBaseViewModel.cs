@@ -22,7 +22,6 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using static Lanvemex.Components.Infrastructure.ApplicationSettings;
 using Lanvemex.Components.UI.Dialogs;
-using Lanvemex.Components.UI.MainWindow.Ribbon;
 using Lanvemex.Components.UI.MainWindow.Views;
 using Lanvemex.Components.UI.Services;
 using Lanvemex.Components.UI.Tables;

@@ -19,7 +19,6 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.BaseWindow;
 using Lanvemex.Components.UI.Dialogs;
 using Lanvemex.Components.UI.Services;
 using Lanvemex.Components.ViewModelFactory;

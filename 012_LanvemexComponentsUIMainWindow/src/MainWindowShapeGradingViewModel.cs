@@ -5,7 +5,6 @@ using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.UI.Dialogs;
 using Lanvemex.Components.UI.ITelrozoViews;
-using Lanvemex.Components.UI.MainWindow.ViewModels.DrawingTools;
 using Lanvemex.Components.UI.MainWindow.Views;
 using Lanvemex.Components.UI.Services;
 using Lanvemex.Components.UI.Tables;

@@ -21,7 +21,6 @@ using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Technic;
 using Lanvemex.Components.UI.Dialogs;
 using Lanvemex.Components.UI.Services;
-using Lanvemex.Components.UI.Toolbox.Symbols;
 using Lanvemex.ExtensionMethods;
 using Lanvemex.Translation;
 

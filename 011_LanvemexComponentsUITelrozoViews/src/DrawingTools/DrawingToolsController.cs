@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using ActiproSoftware.Windows.Input;
-using GongSolutions.Wpf.DragDrop.Utilities;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisualHosts;
@@ -15,11 +14,7 @@ using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.FabricPiece;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts;
 using Lanvemex.Components.UI.ITelrozoViews.DrawingTools;
-using Lanvemex.Components.UI.ITelrozoViews.TelrozoViewModels;
-using Lanvemex.Components.UI.ITelrozoViews.TelrozoViewModels.SingleShapePartViewModels.MainShapeElementsViewModels;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.API.FunctionModules.GradingModule;
-using Lanvemex.Localization;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 {

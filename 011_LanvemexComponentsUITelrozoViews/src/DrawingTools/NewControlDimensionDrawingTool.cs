@@ -11,7 +11,6 @@ using Lanvemex.Components.UI.TelrozoViews.Common.Resources;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts;
 using Lanvemex.Extensions;
-using Lanvemex.Extensions.Resources;
 using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools

@@ -5,7 +5,6 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
     using System.Windows;
     using System.Windows.Input;
 
-    using Lanvemex.Components.Infrastructure.Extensions;
     using Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisualHosts;
     using Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals;
     using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;

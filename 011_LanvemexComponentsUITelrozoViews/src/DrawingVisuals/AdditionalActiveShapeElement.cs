@@ -1,10 +1,8 @@
 using System.Windows;
 using System.Windows.Media;
-using Lanvemex.Components.UI.TelrozoViews.Common.Styling;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisualHosts;
-using Lanvemex.Components.UI.TelrozoViews.Common.Geometries;
 using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
 using Lanvemex.Components.Infrastructure.Selectable;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts;

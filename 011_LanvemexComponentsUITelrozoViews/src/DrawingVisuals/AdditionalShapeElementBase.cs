@@ -3,7 +3,6 @@ using Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisualHosts;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
 using Lanvemex.Components.UI.TelrozoViews.Common.Resources;
-using Lanvemex.Components.UI.TelrozoViews.Common.Settings;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts;
 using System.Windows.Media;
 using Lanvemex.Components.Data.PatternData.Shape;

@@ -1,9 +1,7 @@
 using System.Windows.Media;
 using Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisualHosts;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
-using Lanvemex.Components.UI.TelrozoViews.Common.Settings;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts;
-using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SplittedSeams;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
 {

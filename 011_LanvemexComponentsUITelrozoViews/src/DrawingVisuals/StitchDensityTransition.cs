@@ -5,7 +5,6 @@ using Lanvemex.Components.UI.TelrozoViews.Common.Extensions;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 using Lanvemex.Components.UI.TelrozoViews.Common.ScreenTip;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts;
-using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.ValueConverters;
 using Lanvemex.Extensions;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals

@@ -2,7 +2,6 @@ using Lanvemex.Extensions;
 using System.Windows;
 using Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals;
 using Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisualHosts;
-using Lanvemex.Components.UI.TelrozoViews.Common.Geometries;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.Extensions
 {

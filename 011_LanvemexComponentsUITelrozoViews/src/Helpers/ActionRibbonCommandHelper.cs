@@ -1,7 +1,6 @@
 namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
 {
     using Microsoft.WindowsAPICodePack.Shell;
-    using Lanvemex.Components.UI.BasicControls.ViewModels;
     using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels;
     using Lanvemex.Components.ViewModelFactory;
     using Lanvemex.Vision;

@@ -6,7 +6,6 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
     using Lanvemex.Components.ViewModelFactory;
-    using Lanvemex.Components.ViewModelFactory.Commands;
 
     public static class GradingPointHelper
     {

@@ -10,13 +10,9 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
 using Lanvemex.Components.UI.TelrozoViews.Common.ScreenTip;
-using Lanvemex.Components.UI.TelrozoViews.Common.ScreenTips;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts;
-using Lanvemex.Components.UI.Infrastructure.Util;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Translation;
-using Lanvemex.TranslationStrings.Properties;
-using Lanvemex.Util;
 
 // ReSharper disable ArrangeThisQualifier
 

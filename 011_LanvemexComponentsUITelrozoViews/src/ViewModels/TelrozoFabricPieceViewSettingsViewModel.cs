@@ -1,7 +1,5 @@
 namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 {
-    using Lanvemex.Components.Infrastructure.System.ViewModel;
-    using Data.Encapsulation;
 
     /// <summary>
     /// Display state for one fabric piece view: which info panels are expanded and whether the

@@ -8,9 +8,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
     using System.Windows;
     using System.Windows.Media;
     using Business;
-    using Business.Data.PatternDesignData.ShapeBusiness.FabricPieceCoordinates;
     using Components;
-    using Controller;
     using Data;
     using Data.PatternData.Grading;
     using Data.PatternData.Shape;
@@ -18,10 +16,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
     using ExtensionMethods;
     using Extensions;
     using FabricPiece;
-    using Grading;
     using Helpers;
     using Infrastructure;
-    using Infrastructure.Interfaces;
     using Infrastructure.Selectable;
     using JetBrains.Annotations;
     using PopupWindows.KnittingRangePlacementEditor;

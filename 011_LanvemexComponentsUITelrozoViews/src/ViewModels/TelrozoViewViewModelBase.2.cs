@@ -13,20 +13,12 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
     using GongSolutions.Wpf.DragDrop;
 
     using Lanvemex.Components.Data;
-    using Lanvemex.Components.Data.PatternData.KnittingData;
     using Lanvemex.Components.Infrastructure;
-    using Lanvemex.Components.UI.BasicControls.DialogBox;
-    using Lanvemex.Components.UI.TelrozoViews.Common.FabricCombinationPresenter;
     using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
     using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
-    using Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.MarkerControl;
-    using Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.MembranControl;
     using Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.ShapeElementsControl;
-    using Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.TranslationControl;
     using Lanvemex.Components.UI.TelrozoViews.Common.Selection;
     using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.FabricPiece;
-    using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.KnittingLibrary;
-    using Lanvemex.Components.UI.TelrozoViews.ShapeGradingView.ViewModels;
     using Lanvemex.Components.UI.ITelrozoViews.DrawingTools;
     using Lanvemex.Components.ViewModelFactory;
 

@@ -2,23 +2,13 @@
 
 using System.Linq;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Help;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Services.Hsir.Internal;
 using Lanvemex.Components.UI.BasicControls;
-using Lanvemex.Components.UI.TelrozoViews.Common.Dialog;
-using Lanvemex.Components.UI.TelrozoViews.Common.DragDropHandling;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
-using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces.MessageBox;
-using Lanvemex.Components.UI.TelrozoViews.Common.MemoryManagement;
-using Lanvemex.Components.UI.TelrozoViews.Common.MoveController;
-using Lanvemex.Components.UI.TelrozoViews.Common.Properties;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.FabricPiece;
-using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SystemCommands;
 using Lanvemex.Components.UI.ITelrozoViews;
 using Lanvemex.Components.UI.ITelrozoViews.DrawingTools;
-using Lanvemex.Components.UI.Text;
 using Lanvemex.ExtensionMethods;
 using static Lanvemex.ImageLibrary;
 using Lanvemex.TranslationMemory;

@@ -13,7 +13,6 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.WPF;
 using Lanvemex.Components.UI.BaseClasses;
 using Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools;
 using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;

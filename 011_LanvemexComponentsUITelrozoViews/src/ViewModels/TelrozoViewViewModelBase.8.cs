@@ -15,13 +15,11 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 	using Lanvemex.Components.Data.PatternData.Tables;
 	using Lanvemex.Components.Infrastructure;
 	using Lanvemex.Components.UI.BaseClasses;
-	using Lanvemex.Components.UI.TelrozoViews.Common.Constants;
 	using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
 	using Lanvemex.Components.UI.TelrozoViews.Common.Selection;
 	using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.FabricPiece;
 	using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts;
 	using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
-	using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces.SharedCommandControllers;
 	using Lanvemex.Components.ViewModelFactory;
 
 	/// <summary>

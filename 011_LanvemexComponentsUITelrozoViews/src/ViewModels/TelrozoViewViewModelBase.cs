@@ -7,39 +7,18 @@ using System.Windows.Input;
 using ActiproSoftware.Windows.Media;
 
 using Lanvemex.Components.Business;
-using Lanvemex.Components.Business.Constants;
-using Lanvemex.Components.Business.UndoHandling;
-using Lanvemex.Components.CaseHandling.Service;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.Enums;
-using Lanvemex.Components.Data.PatternData.Common;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.SingleShape;
-using Lanvemex.Components.Data.PatternData.SingleShape.ShapeElement;
-using Lanvemex.Components.Data.PatternData.Table;
-using Lanvemex.Components.Data.PatternData.Table.Enums;
-using Lanvemex.Components.Data.Service;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Core.Base;
 using Lanvemex.Components.UI.BaseClasses;
-using Lanvemex.Components.UI.BaseClasses.Helpers;
-using Lanvemex.Components.UI.TelrozoViews.Common.Constants;
-using Lanvemex.Components.UI.TelrozoViews.Common.DataTransferObjects;
-using Lanvemex.Components.UI.TelrozoViews.Common.Enums;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
 using Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.ShapeElementsControl;
-using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.CaseHandling;
-using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.Editing;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.FabricPiece;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts;
-using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.TableViewModels;
-using Lanvemex.Components.UI.TelrozoViews.Common.Visuals.Bandeaus;
 using Lanvemex.Components.ViewModelFactory;
 using static Lanvemex.ImageLibrary;
 using Lanvemex.Vision;
-using Lanvemex.Vision.Drawing;
-using Lanvemex.Vision.Drawing.CoreDrawing;
 // ReSharper disable RedundantNameQualifier
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels

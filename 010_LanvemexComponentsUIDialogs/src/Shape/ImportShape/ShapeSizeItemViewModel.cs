@@ -7,7 +7,6 @@ namespace Lanvemex.Components.UI.Dialogs.Shape.ImportShape
   using System.Windows.Controls;
   using System.Windows.Data;
   using Lanvemex.Components.Data;
-  using Lanvemex.Components.Data.Messages;
   using Lanvemex.Components.Infrastructure;
   using Lanvemex.Components.UI.BasicControls;
   using Microsoft.WindowsAPICodePack.Dialogs;

@@ -1,8 +1,6 @@
 using Lanvemex.Components.Data;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
-using Lanvemex.Components.Utilities.BundleHandling;
-using Lanvemex.Components.Utilities.LogHandling;
 using Lanvemex.Components.ViewModelFactory;
 using System.Collections.Generic;
 using UICommands = Lanvemex.Components.UI.TelrozoViews.Common.UICommands;

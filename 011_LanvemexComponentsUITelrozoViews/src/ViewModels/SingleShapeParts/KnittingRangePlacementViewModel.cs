@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.UI.Fluent.Dialogs.Basics;
-using Lanvemex.Components.UI.TelrozoViews.Common.Commands;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
 using Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.KnittingRangePlacementEditor;

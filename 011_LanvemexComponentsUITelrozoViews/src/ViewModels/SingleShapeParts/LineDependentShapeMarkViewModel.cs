@@ -3,17 +3,10 @@ using System.Collections.Generic;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Infrastructure.Extension_Methods;
 using Lanvemex.Components.Infrastructure.System;
-using Lanvemex.Components.UI.Fluent.Dialogs.Basics;
-using Lanvemex.Components.UI.TelrozoViews.Common.Commands;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
-using Lanvemex.Components.UI.MainWindow.Core;
-using Lanvemex.Components.UI.MainWindow.Interfaces;
-using Lanvemex.Components.UI.MainWindow.Services;
 using Lanvemex.Components.UI.MainWindow.Views;
 using Lanvemex.Components.UI.Services;
-using Lanvemex.Components.UI.BaseViews.Windows;
 using Lanvemex.Components.ViewModelFactory;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts;

@@ -1,6 +1,4 @@
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
-using Lanvemex.Business.Shaping.Helper;
-using Lanvemex.Components.Data.PatternData.PostProcessing;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 using Lanvemex.Extensions;

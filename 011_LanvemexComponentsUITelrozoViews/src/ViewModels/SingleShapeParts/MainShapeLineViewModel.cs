@@ -5,8 +5,6 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
     using Lanvemex.Components.Data.PatternData.Shape;
     using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
     using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels;
-    using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.TableItems;
-    using Lanvemex.Components.UI.TelrozoViews.General;
 
     /// <summary>
     /// ViewModel of the main shape lines.

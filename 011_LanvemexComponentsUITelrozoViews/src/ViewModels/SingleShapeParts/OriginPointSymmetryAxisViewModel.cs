@@ -1,5 +1,4 @@
 using System.Windows;
-using Lanvemex.Components.UI.TelrozoViews.Common.Converters;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts

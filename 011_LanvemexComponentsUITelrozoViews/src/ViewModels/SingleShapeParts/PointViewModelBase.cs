@@ -1,7 +1,5 @@
 using System.Windows;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.UI.Fluent.Dialogs.Basics;
-using Lanvemex.Components.UI.TelrozoViews.Common.Commands;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
 

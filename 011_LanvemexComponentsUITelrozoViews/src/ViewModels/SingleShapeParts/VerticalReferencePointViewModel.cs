@@ -1,7 +1,6 @@
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
-using Lanvemex.Components.Utilities.BundleHandling;
 using Lanvemex.Components.ViewModelFactory;
 using System.Windows;
 

@@ -8,7 +8,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.Plm;
 using Lanvemex.Components.ViewModelFactory;
 using static Lanvemex.DependencyInjectionFactory;
 using System.Collections.Specialized;

@@ -12,7 +12,6 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
 
   using Extensions;
 
-  using Factories;
 
   using Translation;
 

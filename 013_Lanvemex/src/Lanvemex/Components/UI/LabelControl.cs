@@ -13,13 +13,10 @@ using System.Windows.Media.Imaging;
 
 namespace Lanvemex.Components.UI
 {
-    using Lanvemex.Components.UI.Imaging;
     using Lanvemex.Components.UI.UserControls;
-    using Lanvemex.Components.UI.Vision;
 
     using ActiproSoftware.Windows.Controls.Ribbon.Controls;
 
-    using Lanvemex.Imaging.Types;
     using Point = System.Windows.Point;
     using ContextMenu = ActiproSoftware.Windows.Controls.Ribbon.Controls.ContextMenu;
     using Menu = ActiproSoftware.Windows.Controls.Ribbon.Controls.Menu;

@@ -1,14 +1,8 @@
-using Lanvemex.Common.Print.Scaling;
 using Lanvemex.Components.Data.PatternData.PrintData;
-using Lanvemex.Components.Data.ProjectData.ProjectFile;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Interfaces;
-using Lanvemex.Components.Printing;
 using Lanvemex.Components.UI.UserControls;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Infrastructure;
-using Lanvemex.Infrastructure.Services;
-using Lanvemex.Infrastructure.Settings;
 using System;
 using System.Collections.Generic;
 using System.Linq;

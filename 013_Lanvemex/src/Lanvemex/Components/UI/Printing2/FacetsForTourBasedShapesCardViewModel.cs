@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lanvemex.Components.Translation;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.Infrastructure;
 using ActiproSoftware.Windows;

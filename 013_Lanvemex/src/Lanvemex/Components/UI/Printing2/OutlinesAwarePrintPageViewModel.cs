@@ -4,7 +4,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.UI.Imaging;
 using System.Windows;
 using System.Linq;
 using System.Windows.Media;
@@ -13,14 +12,11 @@ using System.Resources;
 using System.ComponentModel;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Lanvemex.Components.Common;
-using Lanvemex.Components.Data.DirectionArrow.Shape;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.UI.Printing2;
 using Colors = System.Windows.Media.Colors;
 using Image = System.Windows.Controls.Image;
 using Point = System.Windows.Point;
-using Lanvemex.Components.UI.CustomViewModels.ChartDesigner;
 
 namespace Lanvemex.Components.UI.Printing2
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using Lanvemex.Components.UI.ElleMex.Common.Adorners;
 using Lanvemex.Components.UI.ElleMex.Common.Extensions;
 using Lanvemex.Components.UI.WindowBase.BaseClasses.BehaviorBase;
 

@@ -1,4 +1,3 @@
-using Lanvemex.Components.UI.ElleMex.Common.Helpers;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Lanvemex.Components.UI.ElleMex.Common.Extensions

@@ -1,13 +1,9 @@
 using ActiproSoftware.Windows.Media;
-using ElleMex.Common;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure.Selectable;
 using Lanvemex.Components.UI.BaseClasses;
 using Lanvemex.Components.UI.ElleMex.Common.Extensions;
-using Lanvemex.Components.UI.ElleMex.Common.Helpers;
-using Lanvemex.Components.UI.ElleMex.Common.Resources;
-using Lanvemex.Components.UI.ElleMex.Common.ViewModels;
 using Lanvemex.Extensions;
 using System;
 using System.Collections.Generic;

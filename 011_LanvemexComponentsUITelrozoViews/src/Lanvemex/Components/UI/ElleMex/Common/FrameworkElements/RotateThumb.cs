@@ -1,9 +1,6 @@
 using ActiproSoftware.Windows.Media;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.UI.ElleMex.Common.Extensions;
-using Lanvemex.Components.UI.ElleMex.Common.PopupWindows.DrawingToolInfo;
-using Lanvemex.Components.UI.ElleMex.Common.ViewModels;
-using Lanvemex.Components.UI.ElleMex.Common.ViewModels.FabricPiece;
 using System;
 using System.Windows;
 using System.Windows.Controls;

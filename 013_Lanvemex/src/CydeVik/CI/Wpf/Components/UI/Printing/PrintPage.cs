@@ -16,7 +16,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.PrintData;
 using Lanvemex.Components.ViewModelFactory;
 using static Lanvemex.ImageLibrary;
-using Lanvemex.Vision.Utility;
 using Lanvemex.Components.UI.UserControls;
 using Image = System.Windows.Controls.Image;
 using Point = System.Windows.Point;
