@@ -122,13 +122,13 @@ namespace Lanvemex.Components.UI.MainWindow
         /// </summary>
         internal void CreateMainWindow(MainWindowType mainWindowType)
         {
-            if (mainWindowType == MainWindowType.ShapeGrading)
+            if (mainWindowType == MainWindowType.ShapeGrading || mainWindowType == MainWindowType.ShapeGradingTelrozo)
             {
                 this.View = new MainWindowShapeGradingView();
             }
             else
             {
-                // Only ShapeGrading is supported. Every other type throws.
+                // Both shape grading types open the shape grading window. Every other type throws.
                 throw new ArgumentOutOfRangeException(nameof(mainWindowType));
             }
             
@@ -293,7 +293,7 @@ namespace Lanvemex.Components.UI.MainWindow
 
             // The splash screen is turned off before a non-modal dialog is shown, so that it does
             // not cover the dialog.
-            ApplicationSettings.SetSplashscreen(false);
+            ApplicationSettings.ApplicationConfiguration.SetSplashscreen(false);
             // Non-modal: this method returns at once, and OnNewGradingShapeDialog_Closing finishes
             // the setup.
             dialog.DoNonModal();

@@ -37,6 +37,7 @@ namespace ActiproSoftware.Windows.Controls.Docking
 		public void Close()
 		{
 			IsOpen = false;
+			DockSite?.RaiseWindowEvent(this, isClosed: true);
 		}
 
 		/// <summary>Opens the window floating, at the given size.</summary>
@@ -59,6 +60,7 @@ namespace ActiproSoftware.Windows.Controls.Docking
 		{
 			Open();
 			Focus();
+			DockSite?.RaiseWindowEvent(this, isClosed: false);
 		}
 
 		protected virtual void OnStateChanged(DockingWindowState oldValue, DockingWindowState newValue)
@@ -113,6 +115,17 @@ namespace ActiproSoftware.Windows.Controls.Docking
 		}
 
 		public event EventHandler<DockingWindowContextMenuEventArgs> WindowContextMenu;
+
+		/// <summary>Raised when a window of the site is activated.</summary>
+		public event EventHandler<DockingWindowEventArgs> WindowActivated;
+
+		/// <summary>Raised when a window of the site is closed.</summary>
+		public event EventHandler<DockingWindowEventArgs> WindowClosed;
+
+		internal void RaiseWindowEvent(DockingWindow window, bool isClosed)
+		{
+			(isClosed ? WindowClosed : WindowActivated)?.Invoke(this, new DockingWindowEventArgs { Window = window });
+		}
 
 		public bool HasDocuments => DocumentWindows.Count > 0;
 

@@ -79,6 +79,15 @@ namespace Lanvemex.Components.Infrastructure
                 get { return Combine(Environment.SpecialFolder.LocalApplicationData, string.Empty); }
             }
 
+            /// <summary>
+            /// Gets the program of the latest M1plus version installed, the default folder of the
+            /// M1plus import. This tree installs none, so it is empty, as for a new user.
+            /// </summary>
+            public static string LatestM1plusVersion
+            {
+                get { return string.Empty; }
+            }
+
             private static string Combine(Environment.SpecialFolder folder, string version)
             {
                 string path = Path.Combine(Environment.GetFolderPath(folder), Company, Product, version);
@@ -162,6 +171,67 @@ namespace Lanvemex.Components.Infrastructure
             public static int OldestRunableMajorVersion { get; } = int.MaxValue;
 
             public static int OldestRunableMinorVersion { get; } = int.MaxValue;
+
+            /// <summary>
+            /// Gets or sets the splash screen shown while the application starts; null when none
+            /// is shown.
+            /// </summary>
+            public static SplashScreen Splashscreen { get; set; }
+
+            /// <summary>
+            /// Shows or closes the splash screen, if one is set.
+            /// </summary>
+            public static void SetSplashscreen(bool isVisible)
+            {
+                if (Splashscreen == null)
+                {
+                    return;
+                }
+
+                if (isVisible)
+                {
+                    Splashscreen.Show(false);
+                }
+                else
+                {
+                    Splashscreen.Close(TimeSpan.Zero);
+                }
+            }
+
+            /// <summary>
+            /// Gets the host of the server that the prepared software update is downloaded from.
+            /// </summary>
+            public static string UpdateHost { get; private set; }
+
+            /// <summary>
+            /// Prepares the software update from the given server host.
+            /// </summary>
+            public static void PrepareUpdate(string host)
+            {
+                UpdateHost = host;
+            }
+        }
+
+        /// <summary>
+        /// Settings of the current user; a new user has none set.
+        /// </summary>
+        public static class UserConfiguration
+        {
+            /// <summary>
+            /// Gets or sets whether files on a server are downloaded over SSL, with the credentials
+            /// below.
+            /// </summary>
+            public static bool IsInetUseSSL { get; set; }
+
+            /// <summary>
+            /// Gets or sets the user name for the server.
+            /// </summary>
+            public static string InetUsername { get; set; } = string.Empty;
+
+            /// <summary>
+            /// Gets or sets the password for the server.
+            /// </summary>
+            public static string InetPassword { get; set; } = string.Empty;
         }
     }
 }

@@ -30,11 +30,11 @@ namespace Lanvemex.Components.UI.Services
             // controller through the factory.
             this.ApplicationMainWindowChanged();
             IMainWindowController mainWindowController = DependencyInjectionFactory.GetInstance<IMainWindowController>();
-            // Throws if the controller has no public instance method named ExecuteConsole that
+            // Throws if the controller has no public instance method named ConsoleExecute that
             // matches Action<string>. The delegate stays bound to this controller even after the
             // main window changes.
             this.executeConsoleCommand =
-                (Action<string>)mainWindowController.GetType().GetMethod("ExecuteConsole").CreateDelegate(
+                (Action<string>)mainWindowController.GetType().GetMethod("ConsoleExecute").CreateDelegate(
                 typeof(Action<string>),
                 mainWindowController);
         }

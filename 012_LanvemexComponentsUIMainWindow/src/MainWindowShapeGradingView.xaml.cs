@@ -1,0 +1,35 @@
+using Lanvemex.Components.Business;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.UI.Services;
+
+namespace Lanvemex.Components.UI.MainWindow
+{
+    /// <summary>
+    /// The shape grading main window: the view model's commands and its dock site, where the
+    /// grading view opens.
+    /// </summary>
+    public partial class MainWindowShapeGradingView : MainWindowBaseView
+    {
+        public MainWindowShapeGradingView()
+        {
+            InitializeComponent();
+
+            // The view model docks its tool and document windows in this window's dock site.
+            this.ViewModel.BaseDockSite = this.dockSite;
+            this.dockSite.WindowActivated += this.ViewModel.DockSite_WindowActivated;
+            this.dockSite.WindowClosed += this.ViewModel.DockSite_WindowClosed;
+        }
+
+        /// <summary>
+        /// Makes the shape the top-level data, fills the view model from it, opens the grading
+        /// view and shows the window.
+        /// </summary>
+        public override void Init(IShapeData shapeData)
+        {
+            DependencyInjectionFactory.GetInstance<IGlobalStatus>().TopLevelDataPresenter = shapeData;
+            ((MainWindowShapeGradingViewModel)this.ViewModel).Init();
+            this.ViewModel.ViewManager.OpenView(new OpenGradingViewParameter { ShapeData = shapeData });
+            this.Show();
+        }
+    }
+}
