@@ -3,7 +3,7 @@ using Lanvemex.Components.Infrastructure;
 
 namespace Lanvemex.Components.Infrastructure
 {
-    public class EvidenceMessage : IEvidenceMessageBase
+    public partial class EvidenceMessage : EvidenceMessageCommon, IEvidenceMessageBase
     {
         #region Fields
 

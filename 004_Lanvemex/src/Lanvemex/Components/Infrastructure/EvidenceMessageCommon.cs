@@ -1,0 +1,13 @@
+namespace Lanvemex.Components.Infrastructure
+{
+    /// <summary>
+    /// What every evidence message shares: the technical support information and whether a warning
+    /// text exists. Nothing in the tree sets them; the program that knows them does.
+    /// </summary>
+    public abstract class EvidenceMessageCommon
+    {
+        public static string TechnicalSupportInformation { get; set; }
+
+        public static bool WarningTextExists { get; set; }
+    }
+}

@@ -1,0 +1,30 @@
+using Dalranix.Cps.Lanvemex.Vision.CALCULATION.PATTERN_DATA_CHECKER;
+using Lanvemex.Components.Infrastructure;
+using Xunit;
+
+namespace Lanvemex.Tests.PatternDataChecker
+{
+    public class DataCheckerMessageTests
+    {
+        [Fact]
+        public void AMisplacedMindermarkIsReportedWithItsPositionInTheMessage()
+        {
+            var message = new MindermarkOutOfRange(12, 40);
+
+            Assert.Equal("Die Mindermarkierung Nadel 12, Reihe 40 kann nicht platziert werden", message.DevelopmentMessage);
+            Assert.Equal((int)EDataCheckerSubMessage.MindermarkOutOfRange, message.MessageId);
+            Assert.Equal(nameof(EDataCheckerSubMessage.MindermarkOutOfRange), message.MessageIdAsEnumName);
+            Assert.Equal(nameof(EvidenceMessageKind.CHK), message.ShortSign);
+            Assert.Equal(new object[] { 12, 40 }, message.Params);
+        }
+
+        [Fact]
+        public void AFaultWithoutValuesKeepsItsPlainText()
+        {
+            var message = new LineLineLoopNotSupported();
+
+            Assert.Equal("Inconsistent line loop not supported", message.DevelopmentMessage);
+            Assert.Equal((int)EDataCheckerSubMessage.InconsistentLinesNotSupported, message.MessageId);
+        }
+    }
+}
