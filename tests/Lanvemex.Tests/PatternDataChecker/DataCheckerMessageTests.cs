@@ -1,5 +1,6 @@
 using Dalranix.Cps.Lanvemex.Vision.CALCULATION.PATTERN_DATA_CHECKER;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision.Components.Pattern.Doubling;
 using Xunit;
 
 namespace Lanvemex.Tests.PatternDataChecker
@@ -25,6 +26,16 @@ namespace Lanvemex.Tests.PatternDataChecker
 
             Assert.Equal("Inconsistent line loop not supported", message.DevelopmentMessage);
             Assert.Equal((int)EDataCheckerSubMessage.InconsistentLinesNotSupported, message.MessageId);
+        }
+
+        [Fact]
+        public void APatternModuleMessageFillsItsTextWithItsContext()
+        {
+            var message = new PatternCoverWidthMismatchEvidence(5, 6);
+
+            Assert.Equal("Die Summe der Überdeckweiten 5 passt nicht zur benötigten Anzahl 6 beim Doubling", message.DevelopmentMessage);
+            Assert.True(message.HasDevelopmentMessageText);
+            Assert.Equal("Doubling", message.ShortSign);
         }
     }
 }

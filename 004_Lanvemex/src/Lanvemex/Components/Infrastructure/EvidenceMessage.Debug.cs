@@ -4,8 +4,9 @@ using System.Reflection;
 namespace Lanvemex.Components.Infrastructure
 {
     /// <summary>
-    /// The members of the pattern data checker's messages: their short sign, their support reference
-    /// and warning flag, and the values of the fault.
+    /// The members the pattern messages set: the values of the fault (its context), the message text
+    /// they fill and, for the pattern data checker's messages, their short sign, support reference and
+    /// warning flag.
     /// </summary>
     public partial class EvidenceMessage
     {
@@ -17,6 +18,36 @@ namespace Lanvemex.Components.Infrastructure
         public string TechnicalSupportReference { get; protected set; }
 
         public bool HasWarning { get; protected set; }
+
+        /// <summary>
+        /// The unformatted text of the message; DevelopmentMessage fills its placeholders with the
+        /// context values.
+        /// </summary>
+        public string ExceptionMessageText
+        {
+            get => _developmentMessage;
+            protected set => _developmentMessage = value;
+        }
+
+        public bool HasDevelopmentMessageText { get; protected set; }
+
+        /// <summary>
+        /// Identifier within the object the message refers to (its Context).
+        /// </summary>
+        public string TargetId { get; protected set; }
+
+        /// <summary>
+        /// Identifiers within the object the message refers to (its Context).
+        /// </summary>
+        public string[] TargetIds { get; protected set; }
+
+        /// <summary>
+        /// Keeps the values of the fault as the message's parameters.
+        /// </summary>
+        protected void AddContext(params object[] values)
+        {
+            Params = values;
+        }
 
         /// <summary>
         /// Keeps the values of the fault as the message's parameters, with the message's own text

@@ -36,7 +36,7 @@ namespace Lanvemex.Vision.Components.Pattern.Plating
             this.HasDevelopmentMessageText = true;
             // A WeakReference lets the target be garbage-collected while this message is still
             // held, so readers must expect the target to be gone.
-            this.Target = new WeakReference<object>(target);
+            this.Context = new WeakReference<object>(target);
             // This overload sets only TargetId; TargetIds is left untouched.
             this.TargetId = targetId;
         }
@@ -57,7 +57,7 @@ namespace Lanvemex.Vision.Components.Pattern.Plating
 
             this.ExceptionMessageText = PlatingColorCreatedEvidence.EvidenceMessageText;
             this.HasDevelopmentMessageText = true;
-            this.Target = new WeakReference<object>(target);
+            this.Context = new WeakReference<object>(target);
             // ToArray enumerates targetIds once and keeps a snapshot, so later changes to the
             // source sequence are not seen; a null sequence throws ArgumentNullException here.
             // This overload sets TargetIds and never TargetId.
