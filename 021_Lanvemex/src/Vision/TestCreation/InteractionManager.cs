@@ -10,7 +10,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
 using LanvemexCore.Geometry.Core;
-using Vision.TestCreation.Utility;
 
 namespace Vision.TestCreation
 {

@@ -15,7 +15,6 @@ using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.ExtensionMethods;
-using Lanvemex.Vision.Properties;
 
 namespace Lanvemex.Vision.Business
 {

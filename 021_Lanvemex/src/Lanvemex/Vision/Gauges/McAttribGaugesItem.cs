@@ -3,7 +3,6 @@ namespace Lanvemex.Vision.Gauges
     using Lanvemex;
     using Lanvemex.Components.Data.PatternData;
     using static Lanvemex.Components.Data.PatternData.FileReport;
-    using Lanvemex.Serialization;
     using System.Collections.Generic;
     using System.Xml.Linq;
 

@@ -2,7 +2,6 @@ namespace Lanvemex.Vision.Gauges
 {
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.Machine;
-    using Lanvemex.Serialization;
     using System.Collections.Generic;
 
     /// <remarks>

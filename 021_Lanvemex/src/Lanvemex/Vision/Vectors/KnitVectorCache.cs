@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Media;
+using Media = System.Windows.Media;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
@@ -12,7 +13,6 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.Vectors;
-using Lanvemex.Components.System;
 using Lanvemex.ExtensionMethods;
 
 namespace Lanvemex.Vision.Vectors

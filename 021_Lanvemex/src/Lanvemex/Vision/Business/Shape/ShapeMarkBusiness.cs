@@ -1,5 +1,4 @@
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.TranslationMemory;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.Business;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Lanvemex.Components.Core;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;

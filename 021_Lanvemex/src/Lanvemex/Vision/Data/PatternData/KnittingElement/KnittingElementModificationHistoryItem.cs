@@ -1,6 +1,5 @@
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
-using Lanvemex.Patterns;
 using System;
 using System.Globalization;
 using System.Xml.Linq;
