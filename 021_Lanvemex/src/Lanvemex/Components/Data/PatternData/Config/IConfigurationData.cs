@@ -689,5 +689,6 @@ namespace Lanvemex.Components.Data.PatternData.Config {
     /// </summary>
     ushort IkatNeedleCountForSystemSplit { get; set; }
 
+    event EventHandler<EventArgs<ConfigurationProperties>> Changed;
   }
 }

@@ -71,5 +71,6 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     /// </summary>
     [NotNull]
     IStartDataRef StartDataCollarAndBlendRef { get; }
+    event EventHandler<EventArgs<GradingConfigurationProperties>> Changed;
   }
 }

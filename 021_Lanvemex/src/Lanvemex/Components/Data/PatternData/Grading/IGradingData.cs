@@ -103,5 +103,6 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     /// </summary>
     [NotNull]
     ITableRefDimensioning TableDimensioning { get; }
+    event EventHandler<EventArgs<GradingDataProperties>> Changed;
   }
 }

@@ -117,5 +117,6 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     /// </summary>
     [CanBeNull]
     BitmapSource ImageSource2 { get; }
+    event EventHandler<EventArgs<GradingDefinitionProperties>> Changed;
   }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
@@ -49,5 +50,6 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     /// </summary>
     [NotNull]
     IDefaultShapeLineValues DefaultShapeLineValues {get;}
+    event EventHandler<EventArgs<GradingPropertiesDataProperties>> Changed;
   }
 }

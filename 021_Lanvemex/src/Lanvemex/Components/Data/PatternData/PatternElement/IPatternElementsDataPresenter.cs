@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Lanvemex.Components.Data.PatternData.PatternElement;
@@ -46,4 +47,5 @@ public interface IPatternElementsDataPresenter : IModifyEnqueue
     /// <param name="index">The element.</param>
     [ThreadSafe]
     bool RemovePatternElement(Key16 index);
+    event EventHandler<EventArgs<PatternElementsCollectionChangeType, IPatternElementData>> PatternElementsCollectionChanged;
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
@@ -169,4 +170,5 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     /// </summary>
     /// <param name="workingDirectory">Working directory.</param>
     bool LoadTemporary(string workingDirectory);
+    event EventHandler<EventArgs<ShapeSizesChangeType, IShapeSize>> ShapeSizesCollectionChanged;
 }

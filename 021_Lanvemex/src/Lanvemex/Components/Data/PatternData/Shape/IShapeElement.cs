@@ -234,4 +234,5 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     /// The bytes must not be null. Set isFixed to true to mark the thumbnail as custom.
     /// </summary>
     void SetThumbnail([NotNull] byte[] newThumbnail, bool isFixed);
+    event EventHandler<EventArgs<ShapeElementProperties>> Changed;
 }

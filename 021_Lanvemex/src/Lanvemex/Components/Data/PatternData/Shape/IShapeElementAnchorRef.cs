@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 namespace Lanvemex.Components.Data.PatternData.Shape;
@@ -58,4 +59,5 @@ public interface IShapeElementAnchorRef : IDataContractRef
     /// </summary>
     Position<int> PositionElementAbsolutStitches { get; set; }
     #endregion
+    event EventHandler<EventArgs<ShapeElementAnchorRefProperties>> Changed;
 }

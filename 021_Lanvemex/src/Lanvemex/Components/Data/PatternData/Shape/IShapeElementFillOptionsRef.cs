@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 namespace Lanvemex.Components.Data.PatternData.Shape;
@@ -92,4 +93,5 @@ public interface IShapeElementFillOptionsRef : IDataContractRef
     /// This is the border height at the bottom.
     /// </summary>
     short BorderHeightBottom { get; set; }
+    event EventHandler<EventArgs<ShapeElementFillOptionsRefProperties>> Changed;
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Media.Imaging;
 
 namespace Lanvemex.Components.Data.PatternData.Shape;
@@ -71,4 +72,5 @@ public interface IShapeMetaData : IMetaDataRef
     /// Saved window layout.
     /// </summary>
     string[] DocumentWindowsLayout { get; set; }
+    event EventHandler<EventArgs<ShapeMetaDataValuesProperties>> Changed;
 }

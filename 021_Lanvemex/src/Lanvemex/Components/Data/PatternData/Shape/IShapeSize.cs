@@ -99,5 +99,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// </summary>
 		[NotNull]
 		ITableRefBackgroundImage TableBackgroundImage { get; }
+		event EventHandler<EventArgs<ShapeSizeProperties>> Changed;
+		event EventHandler<EventArgs<ShapeSizeSingleShapesChangeType, ISingleShape>> SingleShapesCollectionChanged;
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -232,5 +232,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Global color key which represents filling of knitting structure 
 		/// </summary>
 		Key16 FillColorKey { get; set; }
+		event EventHandler<EventArgs<SingleShapeProperties>> Changed;
+		event EventHandler<EventArgs<SingleShapeShapeElementsChangeType, IShapeElement>> ShapeElementsCollectionChanged;
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

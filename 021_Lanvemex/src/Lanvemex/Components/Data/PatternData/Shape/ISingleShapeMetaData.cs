@@ -64,5 +64,6 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// </summary>
 		/// <remarks>M1+ maps value as a length type. Will calculate the real M1+ value / 8.4</remarks>
 		Position<double> GradingViewPosition { get; set; }
+		event EventHandler<EventArgs<SingleShapeMetaDataProperties>> Changed;
 	} //interface ISingleShapeMetaData
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -106,5 +106,8 @@ namespace Lanvemex.Components.Data.PatternData.Start {
 		/// </summary>
 		/// <param name="item"></param>
 		void DeleteMultiStepWideningItem(IMultiStepWideningItemRef item);
+		event EventHandler<EventArgs<StartDataRefProperties>> Changed;
+		event EventHandler<EventArgs<MultiStepNarrowingItemsChangeType, IMultiStepNarrowingItemRef>> MultiStepNarrowingItemsCollectionChanged;
+		event EventHandler<EventArgs<MultiStepWideningItemsChangeType, IMultiStepWideningItemRef>> MultiStepWideningItemsCollectionChanged;
 	} //interface IStartDataRef
 } //namespace Lanvemex.Components.Data.PatternData.Start

@@ -255,5 +255,6 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         /// <exception cref="InvalidOperationException"></exception>
         void RemoveRecolorPatternElement();
+        event EventHandler<EventArgs<DesignRegionDataProperties>> Changed;
     }
 }

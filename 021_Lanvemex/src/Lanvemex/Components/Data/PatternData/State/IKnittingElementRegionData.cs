@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 namespace Lanvemex.Components.Data.PatternData.State
@@ -25,5 +26,6 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         [NotNull]
         DataColor Color { get; set; } //don't use the name "DisplayBrush", to enforce the use of the PatternDataColors->PaletteSky
+        event EventHandler<EventArgs<KnittingElementRegionDataProperties>> Changed;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
@@ -18,5 +19,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double Offset { get; set; }
 
         bool IsMasterDimension { get; set; }
+        event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.Shape;
 
@@ -61,5 +62,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int StepWidthWideningUpperLimit { get; set; }
 
         SteppingHeight SteppingHeightOption { get; set; }
+        event EventHandler<EventArgs<CurveParameterRefProperties>> Changed;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.Shape;
 
@@ -41,5 +42,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ushort BindingOffFromStepWidth { get; set; }
 
         RibType RibType { get; set; }
+        event EventHandler<EventArgs<DefaultShapeLineValuesProperties>> Changed;
     }
 }

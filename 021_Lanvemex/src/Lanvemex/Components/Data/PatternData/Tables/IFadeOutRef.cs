@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
@@ -20,5 +21,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool IsNoOverwriteOfCaColor { get; set; }
 
         UnionKeyOrId? FillingUnionKeyOrId { get; set; }
+        event EventHandler<EventArgs<FadeOutRefProperties>> Changed;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 
@@ -20,5 +21,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         short NumberOfRowsInGore { get; set; }
 
         short NumberOfRowsAdditional { get; set; }
+        event EventHandler<EventArgs<GoreDataRefProperties>> Changed;
     }
 }

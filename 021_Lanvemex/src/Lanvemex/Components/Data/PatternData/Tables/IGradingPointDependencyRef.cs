@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
@@ -27,5 +28,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16? KindAxisGradingPoint2 { get; set; }
 
         Key16? KindPositionGradingPoint { get; set; }
+        event EventHandler<EventArgs<GradingPointDependencyRefProperties>> Changed;
     }
 }

@@ -51,5 +51,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         IKnittingRangePlacementRasterData KnittingRangePlacementRasterData { get; }
 
         void CopyTo([NotNull] IKnittingRangePlacementData item);
+        event EventHandler<EventArgs<KnittingRangePlacementDataProperties>> Changed;
     }
 }

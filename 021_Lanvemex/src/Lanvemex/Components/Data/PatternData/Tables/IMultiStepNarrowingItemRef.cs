@@ -17,5 +17,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         UInt16 Index { get; set; }
 
         void CopyTo([NotNull] IMultiStepNarrowingItemRef target);
+        event EventHandler<EventArgs<MultiStepNarrowingItemRefProperties>> Changed;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.Shape;
@@ -44,5 +45,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         void AddMultiStepNarrowingItem([NotNull] IMultiStepNarrowingItemRef item);
 
         void DeleteMultiStepNarrowingItem([NotNull] IMultiStepNarrowingItemRef item);
+        event EventHandler<EventArgs<MultiStepNarrowingRefProperties>> Changed;
+        event EventHandler<EventArgs<MultiStepNarrowingItemsChangeType, IMultiStepNarrowingItemRef>> ItemsCollectionChanged;
     }
 }

@@ -15,5 +15,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         UInt16 Index { get; set; }
 
         void CopyTo([NotNull] IMultiStepWideningItemRef target);
+        event EventHandler<EventArgs<MultiStepWideningItemRefProperties>> Changed;
     }
 }

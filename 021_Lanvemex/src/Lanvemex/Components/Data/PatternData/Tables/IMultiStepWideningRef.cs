@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 
@@ -24,5 +25,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         void AddMultiStepWideningItem([NotNull] IMultiStepWideningItemRef item);
 
         void DeleteMultiStepWideningItem([NotNull] IMultiStepWideningItemRef item);
+        event EventHandler<EventArgs<MultiStepWideningRefProperties>> Changed;
+        event EventHandler<EventArgs<MultiStepWideningItemsChangeType, IMultiStepWideningItemRef>> ItemsCollectionChanged;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.Shape;
 
@@ -17,5 +18,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int? Increase { get; set; }
 
         UnionKeyOrId? FillingUnionKeyOrId { get; set; }
+        event EventHandler<EventArgs<NarrowingRefProperties>> Changed;
     }
 }

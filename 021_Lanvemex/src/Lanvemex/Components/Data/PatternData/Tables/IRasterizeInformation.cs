@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
@@ -38,5 +39,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Resets the calculated data to the not yet calculated state.
         /// </summary>
         void Clear();
+        event EventHandler<EventArgs<RasterizeInformationProperties>> Changed;
     }
 }

@@ -10,5 +10,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Guid ShapeSizeId { get; set; }
 
         int LengthInStitches { get; set; }
+        event EventHandler<EventArgs<SizeSpecificControlDimensioningDataProperties>> Changed;
     }
 }

@@ -15,5 +15,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Correction is held both in centimetres and in stitches for each size.
         /// </summary>
         short CorrectionInStitches {get; set; } 
+        event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

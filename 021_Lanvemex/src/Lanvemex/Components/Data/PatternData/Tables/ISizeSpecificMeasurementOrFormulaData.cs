@@ -9,5 +9,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Guid ShapeSizeId { get; set; }
 
         double LengthInCm { get; set; }
+        event EventHandler<EventArgs<SizeSpecificMeasurementOrFormulaDataProperties>> Changed;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
@@ -13,5 +14,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int StepWidthWidening { get; set; }
 
         int StepHeightWidening { get; set; }
+        event EventHandler<EventArgs<SteppingPresetRefProperties>> Changed;
     }
 }

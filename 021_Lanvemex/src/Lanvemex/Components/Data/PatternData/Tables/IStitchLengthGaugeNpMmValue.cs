@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
@@ -17,5 +18,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ushort? NpValue { get; set; }
 
         ushort? MmValue { get; set; }
+        event EventHandler<EventArgs<StitchLengthGaugeNpMmValueProperties>> Changed;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
@@ -5,5 +6,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// </summary>
     public interface ITableColor : ITable<ITableItemColor, ITableItemColorRw>
     {
+        event EventHandler<EventArgs<Enum>> TableItemChanged;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
@@ -62,5 +63,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Position<double> MidBottomOffsetToSingleShapeOriginPoint { get; set; }
 
         #endregion
+        event EventHandler<EventArgs<TableItemRefBackgroundImageProperties>> TableItemChanged;
     }
 }

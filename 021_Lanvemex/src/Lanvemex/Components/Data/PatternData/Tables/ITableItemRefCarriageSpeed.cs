@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.State;
 
@@ -51,5 +52,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <param name="region">The design region for calculation.</param>
         /// <returns>The calculated speed.</returns>
         ushort GetSpeed([NotNull] IDesignRegionData region);
+        event EventHandler<EventArgs<TableItemRefCarriageSpeedProperties>> TableItemChanged;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 
@@ -73,5 +74,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ISizeSpecificControlDimensioningData CreateSizeSpecificControlDimensioningData();
 
         #endregion
+        event EventHandler<EventArgs<SizeSpecificControlDimensioningChangeType, ISizeSpecificControlDimensioningData>> SizeSpecificControlDimensioningDataCollectionChanged;
+        event EventHandler<EventArgs<TableItemRefControlDimensioningProperties>> TableItemChanged;
     }
 }

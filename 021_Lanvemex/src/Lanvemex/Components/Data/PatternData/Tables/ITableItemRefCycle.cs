@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.State;
 
@@ -78,5 +79,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <param name="region">The design region for calculation.</param>
         /// <returns>The description of the item.</returns>
         string GetDescription([NotNull] IDesignRegionData region);
+        event EventHandler<EventArgs<TableItemRefCycleProperties>> TableItemChanged;
     }
 }

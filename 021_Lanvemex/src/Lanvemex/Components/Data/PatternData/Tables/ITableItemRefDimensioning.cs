@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 
@@ -110,5 +111,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         IConcreteDimensioningData CreateConcreteDimensioningData();
 
         #endregion
+        event EventHandler<EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData>> ConcreteDimensioningDataCollectionChanged;
+        event EventHandler<EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData>> SizeSpecificDimensioningDataCollectionChanged;
+        event EventHandler<EventArgs<TableItemRefDimensioningProperties>> TableItemChanged;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.Shape;
@@ -142,5 +143,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int RotationAngle { get; set; }
 
         #endregion
+        event EventHandler<EventArgs<TableItemRefFabricPieceProperties>> TableItemChanged;
     }
 }

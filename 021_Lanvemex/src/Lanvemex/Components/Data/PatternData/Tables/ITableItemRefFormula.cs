@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
@@ -39,5 +40,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         UsedMeasurementOrFormulaReference[] UsedMeasurementOrFormula { get; set; }
 
         #endregion
+        event EventHandler<EventArgs<TableItemRefFormulaProperties>> TableItemChanged;
     }
 }

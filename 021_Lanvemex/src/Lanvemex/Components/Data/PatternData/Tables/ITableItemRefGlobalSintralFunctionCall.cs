@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 namespace Lanvemex.Components.Data.PatternData.Tables;
@@ -57,4 +58,5 @@ public interface ITableItemRefGlobalSintralFunctionCall : ITableItemRefBase, ILa
 	#endregion
 
 	#pragma warning restore 1591
+	event EventHandler<EventArgs<TableItemRefGlobalSintralFunctionCallProperties>> TableItemChanged;
 }

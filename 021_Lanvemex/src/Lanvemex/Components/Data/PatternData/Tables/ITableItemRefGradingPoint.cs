@@ -52,4 +52,6 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	#endregion
 
 	#pragma warning restore 1591
+	event EventHandler<EventArgs<GradingPointDependenciesChangeType, IGradingPointDependencyRef>> ItemsCollectionChanged;
+	event EventHandler<EventArgs<TableItemRefGradingPointProperties>> TableItemChanged;
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 namespace Lanvemex.Components.Data.PatternData.Tables;
@@ -33,4 +34,5 @@ public interface ITableItemRefGradingPointGrouping : ITableItemRefBase, ILanveme
 	bool IsAbsolutePositionYFixedForMove { get; set; }
 	#endregion
 	#pragma warning restore 1591
+	event EventHandler<EventArgs<TableItemRefGradingPointGroupingProperties>> TableItemChanged;
 }

@@ -66,4 +66,5 @@ public interface ITableItemRefKnittingRange : ITableItemRefBase, ILanvemexClonea
 
     #endregion
 #pragma warning restore 1591
+    event EventHandler<EventArgs<TableItemRefKnittingRangeProperties>> TableItemChanged;
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 
@@ -32,4 +33,5 @@ public interface ITableItemRefMeasurement : ITableItemRefMeasurementOrFormulaBas
 	#endregion
 
 	#pragma warning restore 1591
+	event EventHandler<EventArgs<TableItemRefMeasurementProperties>> TableItemChanged;
 }

@@ -63,5 +63,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		#endregion
 
 		#pragma warning restore 1591
+		event EventHandler<EventArgs<SizeSpecificMeasurementOrFormulaDataChangeType, ISizeSpecificMeasurementOrFormulaData>> SizeSpecificMeasurementOrFormulaDataCollectionChanged;
 	}
 }

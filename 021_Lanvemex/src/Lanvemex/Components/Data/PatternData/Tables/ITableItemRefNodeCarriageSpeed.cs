@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 using System.Xaml;
@@ -28,5 +29,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		#endregion
 
 		#pragma warning restore 1591
+		event EventHandler<EventArgs<TableItemRefNodeCarriageSpeedProperties>> NodeChanged;
 	}
 }

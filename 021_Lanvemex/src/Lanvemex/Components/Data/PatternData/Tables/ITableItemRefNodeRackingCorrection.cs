@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 using System.Xaml;
@@ -51,5 +52,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		#endregion
 
 		#pragma warning restore 1591
+		event EventHandler<EventArgs<TableItemRefNodeRackingCorrectionProperties>> NodeChanged;
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 using System.Xaml;
@@ -29,5 +30,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		#endregion
 
 		#pragma warning restore 1591
+		event EventHandler<EventArgs<TableItemRefNodeReclaimingProperties>> NodeChanged;
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 using System.Collections.Generic;
@@ -51,5 +52,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 
 		#pragma warning restore 1591
+		event EventHandler<EventArgs<TableItemRefNodeStitchLengthProperties>> NodeChanged;
 	}
 }

@@ -40,5 +40,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		#endregion
 
 		#pragma warning restore 1591
+		event EventHandler<EventArgs<TableItemRefNodeTakeDownMainProperties>> NodeChanged;
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 using System.Collections.Generic;
 using Lanvemex.Components.Data.PatternData.State;
@@ -80,4 +81,5 @@ public interface ITableItemRefParameterBase<TItem> : ITableItemRefParameterBase 
     void RemoveNode(Key16 designRegionKey);
     #endregion
 #pragma warning restore 1591
+    event EventHandler<EventArgs<TableItemRefNodesChangeType, TItem>> NodesCollectionChanged;
 }

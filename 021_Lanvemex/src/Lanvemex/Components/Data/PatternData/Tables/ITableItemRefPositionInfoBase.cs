@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.State;
 using System.Collections.Generic;
@@ -85,4 +86,5 @@ public interface ITableItemRefPositionInfoBase : ITableItemRefBase, ILanvemexClo
     #endregion
 
     #pragma warning restore 1591
+    event EventHandler<EventArgs<KnittingRangePlacementCollectionChangeType, IKnittingRangePlacementData>> KnittingRangePlacementCollectionChanged;
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.State;
 
@@ -94,4 +95,5 @@ public interface ITableItemRefRackingCorrection : ITableItemRefParameterBase<ITa
     #endregion
 
     #pragma warning restore 1591
+    event EventHandler<EventArgs<TableItemRefRackingCorrectionProperties>> TableItemChanged;
 }

@@ -69,4 +69,6 @@ public interface ITableItemRefRangeAttribute : ITableItemRefBase, ILanvemexClone
 	#endregion
 
 	#pragma warning restore 1591
+	event EventHandler<EventArgs<ControlDataChangeType, IControlDataBaseRw>> ControlDataCollectionChanged;
+	event EventHandler<EventArgs<TableItemRefRangeAttributeProperties>> TableItemChanged;
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.State;
 
@@ -51,4 +52,5 @@ public interface ITableItemRefReclaiming : ITableItemRefParameterBase<ITableItem
     #endregion
 
     #pragma warning restore 1591
+    event EventHandler<EventArgs<TableItemRefReclaimingProperties>> TableItemChanged;
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 
 namespace Lanvemex.Components.Data.PatternData.Tables;
@@ -47,4 +48,5 @@ public interface ITableItemRefRowRangeMark : ITableItemRefBase, ILanvemexCloneab
     #endregion
 
     #pragma warning restore 1591
+    event EventHandler<EventArgs<TableItemRefRowRangeMarkProperties>> TableItemChanged;
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.State;
 
@@ -69,4 +70,5 @@ public interface ITableItemRefRowSintralFunctionCall : ITableItemRefBase, ILanve
 	#endregion
 
 	#pragma warning restore 1591
+	event EventHandler<EventArgs<TableItemRefRowSintralFunctionCallProperties>> TableItemChanged;
 }

@@ -361,5 +361,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         [System.Diagnostics.Contracts.Pure]
         bool Load([NotNull]System.Xml.Linq.XElement node, [CanBeNull]ITableDataPresenter presenter);
+        event EventHandler<EventArgs<TableItemRefShapeLineProperties>> TableItemChanged;
     } // ITableItemRefShapeLine
 } // ns

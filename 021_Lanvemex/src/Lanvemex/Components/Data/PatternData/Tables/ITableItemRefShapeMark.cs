@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.Shape;
 
@@ -82,5 +83,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Indicates the preferred one!
         /// </summary>
         int ZIndex { get; set; }
+        event EventHandler<EventArgs<TableItemRefShapeMarkProperties>> TableItemChanged;
     }
 }

@@ -61,5 +61,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// When and how the command runs.
         /// </summary>
         SintralExecutionDefinitionType ExecutionDefinition { get; set; }
+        event EventHandler<EventArgs<TableItemRefSintralPrintProperties>> TableItemChanged;
     } // Interface ITableItemRefSintralPrint
 } // nsp

@@ -41,5 +41,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         double? RowsAfterKnitForChecking { get; set; }
         double? NeedlesAfterKnitForChecking { get; set; }
+        event EventHandler<EventArgs<TableItemRefStitchDensityProperties>> TableItemChanged;
     } // Interface ITableItemRefStitchDensity
 } // nsp

@@ -64,5 +64,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Mm value for the region, paired with the Np value.
         /// </summary>
         UInt16 GetMmValue([NotNull]IDesignRegionData region);
+        event EventHandler<EventArgs<TableItemRefStitchLengthProperties>> TableItemChanged;
     }
 } // ns

@@ -39,5 +39,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Signed value resolved for the region.
         /// </summary>
         Int16 GetValue([NotNull]IDesignRegionData region);
+        event EventHandler<EventArgs<TableItemRefStitchLengthSecondProperties>> TableItemChanged;
     }
 }

@@ -54,5 +54,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Null when the region sets no system number.
         /// </summary>
         byte? GetSystemNumber([NotNull]IDesignRegionData region);
+        event EventHandler<EventArgs<TableItemRefTakeDownAuxiliaryProperties>> TableItemChanged;
     }
 }

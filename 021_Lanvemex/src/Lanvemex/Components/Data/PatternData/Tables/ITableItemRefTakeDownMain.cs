@@ -84,5 +84,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Null when no comb control is set.
         /// </summary>
         Byte? GetCombControl([NotNull]IDesignRegionData region);
+        event EventHandler<EventArgs<TableItemRefTakeDownMainProperties>> TableItemChanged;
     }
 }

@@ -57,5 +57,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Never null; use an empty string when the vendor is unknown.
         /// </summary>
         [NotNull]string Vendor { get; set; }
+        event EventHandler<EventArgs<TableItemRefYarnProperties>> TableItemChanged;
     } // Interface ITableItemRefYarn
 } // ns

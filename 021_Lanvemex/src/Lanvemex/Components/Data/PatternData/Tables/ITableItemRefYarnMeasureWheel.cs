@@ -31,5 +31,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Never null; use an empty string for no description.
         /// </summary>
         [NotNull]string Description { get; set; }
+        event EventHandler<EventArgs<TableItemRefYarnMeasureWheelProperties>> TableItemChanged;
     } // Interface ITableItemRefYarnMeasureWheel
 } // ns

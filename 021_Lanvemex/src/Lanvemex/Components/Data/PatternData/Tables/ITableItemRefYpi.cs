@@ -48,5 +48,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         SByte GetHeightOffsetToLeft([NotNull]IDesignRegionData region);
 
         SByte GetHeightOffsetToRight([NotNull]IDesignRegionData region);
+        event EventHandler<EventArgs<TableItemRefYpiProperties>> TableItemChanged;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.Shape;
 
@@ -33,5 +34,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Gets or sets the filling key or id.
         /// </summary>
         UnionKeyOrId? FillingUnionKeyOrId { get; set; }
+        event EventHandler<EventArgs<WideningRefProperties>> Changed;
     }
 }
