@@ -83,7 +83,7 @@ namespace Lanvemex.Components.Business.Importers.M1Import
         {
             // Fixed kind, so callers can tell this result apart from ones built with an explicit
             // kind.
-            _resultKind = ImportResultKind.ExportError;
+            _resultKind = ImportResultKind.ExceptionThrown;
             _exception = exception;
         }
 
