@@ -3,7 +3,7 @@
 using System;
 using System.Diagnostics;
 using System.Reflection;
-using Lanvemex.Core.Utilities;
+using Log = Lanvemex.Components.Infrastructure.Log;
 using StackTrace = System.Diagnostics.StackTrace;
 
 #endregion
