@@ -1,0 +1,105 @@
+using System.Collections.Generic;
+using Lanvemex.Components.Data;
+using Xunit;
+
+namespace Lanvemex.Tests.Data
+{
+    public class TransactionTests
+    {
+        // A client of the transaction manager holding one value; it records its changes as data
+        // objects of the current task (before, after) and applies them back on undo and redo.
+        private sealed class ValueClient : ITransactionClient
+        {
+            public int Value;
+            public int Updates;
+
+            public void Change(ITransactionManager manager, int value)
+            {
+                var task = manager.Current.CreateDataObjectElement(this);
+                task.Type = TransactionModification.Changed;
+                task.Parameters.Add(Value);
+                task.Parameters.Add(value);
+                manager.Current.Add(task);
+                Value = value;
+            }
+
+            public void UpdateTransactionClient() { Updates++; }
+            public void ResetChanges() { }
+            public void HandleUndoOperation(ITaskItemDataBase element) { Value = (int)((ITaskItemDataObject)element).Parameters[0]; }
+            public void HandleRedoOperation(ITaskItemDataBase element) { Value = (int)((ITaskItemDataObject)element).Parameters[1]; }
+        }
+
+        private static ITransactionManager NewManager()
+        {
+            var manager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
+            manager.Reset();
+            return manager;
+        }
+
+        // Changes made inside transaction units are undone and redone through the transaction manager.
+        [Fact]
+        public void ChangesInTransactionUnitsAreUndoneAndRedone()
+        {
+            var manager = NewManager();
+            var client = new ValueClient();
+            using (new TransactionUnit(TransactionId.Table_ItemAdd)) client.Change(manager, 1);
+            using (new TransactionUnit(TransactionId.Table_ItemChanged)) client.Change(manager, 2);
+            Assert.False(manager.IsTransactionOpened);
+
+            manager.Undo();
+            Assert.Equal(1, client.Value);
+            Assert.True(manager.CanRedo);
+            manager.Redo();
+            Assert.Equal(2, client.Value);
+            Assert.False(manager.CanRedo);
+        }
+
+        // A unit or block opened inside a running transaction joins it: only the outermost closes it,
+        // so both changes are one undo step.
+        [Fact]
+        public void NestedUnitsAndBlocksJoinTheOpenTransaction()
+        {
+            var manager = NewManager();
+            var client = new ValueClient();
+            using (new TransactionUnit(TransactionId.Table_ItemAdd)) client.Change(manager, 1);
+            using (new TransactionUnit(TransactionId.Table_ItemChanged))
+            {
+                client.Change(manager, 2);
+                using (new TransactionBlock(TransactionId.Table_ItemChanged))
+                using (new TransactionUnit(TransactionId.Table_ItemChanged))
+                    client.Change(manager, 3);
+                Assert.True(manager.IsTransactionOpened);
+            }
+            Assert.False(manager.IsTransactionOpened);
+
+            manager.Undo();
+            Assert.Equal(1, client.Value);
+        }
+
+        // A new transaction after an undo drops the undone step: it can't be redone any more.
+        [Fact]
+        public void ANewTransactionAfterUndoDropsTheRedo()
+        {
+            var manager = NewManager();
+            var client = new ValueClient();
+            using (new TransactionUnit(TransactionId.Table_ItemAdd)) client.Change(manager, 1);
+            using (new TransactionUnit(TransactionId.Table_ItemChanged)) client.Change(manager, 2);
+            manager.Undo();
+            using (new TransactionUnit(TransactionId.Table_ItemChanged)) client.Change(manager, 5);
+
+            Assert.False(manager.CanRedo);
+            manager.Undo();
+            Assert.Equal(1, client.Value);
+        }
+
+        // The merged transaction marks the manager for the scope's length only.
+        [Fact]
+        public void AMergedTransactionMergesForItsScopeOnly()
+        {
+            var manager = (IInternalTransactionManager)NewManager();
+            using (new MergedTransaction())
+                Assert.True(manager.UseMergedTransaction);
+            Assert.False(manager.UseMergedTransaction);
+        }
+    }
+}
