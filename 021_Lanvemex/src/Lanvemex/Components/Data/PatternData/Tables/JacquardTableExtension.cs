@@ -53,7 +53,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 for (ushort mainNumber = 0; mainNumber <= maxMainKey; mainNumber++)
                 {
                     newJacquardKey = newJacquardKey.CreateJacquardKey(mainNumber, 0);
-                    if (tableJacquard.Contains(newJacquardKey))
+                    if (tableJacquard.ContainsKey(newJacquardKey))
                     {
                         continue;
                     }
@@ -84,7 +84,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 for (ushort subNumber = 0; subNumber <= maxSubKey; subNumber++)
                 {
                     newJacquardKey = newJacquardKey.CreateJacquardKey(mainNumber, subNumber);
-                    if (tableJacquard.Contains(newJacquardKey))
+                    if (tableJacquard.ContainsKey(newJacquardKey))
                     {
                         continue;
                     }

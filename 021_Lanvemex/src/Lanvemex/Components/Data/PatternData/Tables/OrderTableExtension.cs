@@ -56,7 +56,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 for (ushort subNumber = 0; subNumber <= maxSubKey; subNumber++)
                 {
                     newOrderKey = newOrderKey.CreateOrderKey(mainNumber, subNumber);
-                    if (tableorder.Contains(newOrderKey))
+                    if (tableorder.ContainsKey(newOrderKey))
                     {
                         continue;
                     }
@@ -87,7 +87,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     newOrderKey = newOrderKey.CreateOrderKey(mainNumber, 0);
 
-                    if (tableorder.Contains(newOrderKey))
+                    if (tableorder.ContainsKey(newOrderKey))
                     {
                         continue;
                     }

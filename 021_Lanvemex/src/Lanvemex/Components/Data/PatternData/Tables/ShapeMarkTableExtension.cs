@@ -16,7 +16,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 ushort number = 0;
 
-                for (key = key.CreateShapeMarkKey(number); tableShapeMark.Contains(key); key = key.CreateShapeMarkKey(number))
+                for (key = key.CreateShapeMarkKey(number); tableShapeMark.ContainsKey(key); key = key.CreateShapeMarkKey(number))
                 {
                     number += 1;
                 }

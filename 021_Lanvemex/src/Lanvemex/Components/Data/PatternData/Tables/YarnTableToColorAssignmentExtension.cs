@@ -65,7 +65,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     newYarnToColorAssignmentKey = newYarnToColorAssignmentKey.CreateYarnToColorAssignmentKey(mainNumber, subNumber);
 
-                    if (tableYarnToColorAssignment.Contains(newYarnToColorAssignmentKey))
+                    if (tableYarnToColorAssignment.ContainsKey(newYarnToColorAssignmentKey))
                     {
                         continue;
                     }
