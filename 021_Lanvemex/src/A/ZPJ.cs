@@ -1,12 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using Lanvemex.AnnotatedCode.CSharp;
-using Lanvemex.Compatibility;
-using Lanvemex.Data;
-using Lanvemex.Defaults;
-using Lanvemex.Named;
-using Lanvemex.Reporting;
 
 namespace A {
 	[Description("Technikregel: Optimieren von HL/HR und YD")]
