@@ -19,7 +19,6 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.BaseWindow;
 using Lanvemex.Components.UI.Dialogs;
 using Lanvemex.Components.UI.Services;
 using Lanvemex.Components.ViewModelFactory;
@@ -166,13 +165,13 @@ namespace Lanvemex.Components.UI.MainWindow
         /// </summary>
         internal void CreateMainWindow(MainWindowType mainWindowType)
         {
-            if (mainWindowType == MainWindowType.ShapeGrading)
+            if (mainWindowType == MainWindowType.ShapeGrading || mainWindowType == MainWindowType.ShapeGradingTelrozo)
             {
                 this.View = new MainWindowShapeGradingView();
             }
             else
             {
-                // Only ShapeGrading is supported. Every other type throws.
+                // Both shape grading types open the shape grading window. Every other type throws.
                 throw new ArgumentOutOfRangeException(nameof(mainWindowType));
             }
             
@@ -337,7 +336,7 @@ namespace Lanvemex.Components.UI.MainWindow
 
             // The splash screen is turned off before a non-modal dialog is shown, so that it does
             // not cover the dialog.
-            ApplicationSettings.SetSplashscreen(false);
+            ApplicationSettings.ApplicationConfiguration.SetSplashscreen(false);
             // Non-modal: this method returns at once, and OnNewGradingShapeDialog_Closing finishes
             // the setup.
             dialog.DoNonModal();
