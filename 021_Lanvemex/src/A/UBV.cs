@@ -14,7 +14,7 @@ namespace A
     /// Printable table item. Column widths and row heights are kept as arrays; cell contents are
     /// raw bytes held row by row, with null for an empty cell.
     /// </summary>
-    internal sealed class UBV : HWD, IPrintItemTable, IPrintItemTableRw
+    internal sealed class UBV : Lanvemex.Vision.PrintItem.BasePrintItem, IPrintItemTable, IPrintItemTableRw
     {
         private static readonly string ColumnWidthsAttribute = HUJ.J(187192);
         private static readonly string RowHeightsAttribute = HUJ.J(187197);

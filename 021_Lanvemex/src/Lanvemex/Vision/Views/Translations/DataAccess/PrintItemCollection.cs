@@ -10,7 +10,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
     internal sealed class PrintItemCollection : Lanvemex.Components.Data.PatternData.PrintData.IPrintItems, Lanvemex.Components.Data.PatternData.IDataContract
     {
         private readonly Lanvemex.Components.Data.PatternData.PrintData.IPrintItemsPresenter presenter;
-        private readonly System.Collections.Generic.List<HWD> items = new System.Collections.Generic.List<HWD>();
+        private readonly System.Collections.Generic.List<Lanvemex.Vision.PrintItem.BasePrintItem> items = new System.Collections.Generic.List<Lanvemex.Vision.PrintItem.BasePrintItem>();
         public PrintItemCollection([JetBrains.Annotations.NotNullAttribute] Lanvemex.Components.Data.PatternData.PrintData.IPrintItemsPresenter presenter)
         {
             this.presenter = presenter;
@@ -26,16 +26,16 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
 
         public void MergeFrom([JetBrains.Annotations.NotNullAttribute] PrintItemCollection other)
         {
-            foreach (HWD item in other.items)
+            foreach (Lanvemex.Vision.PrintItem.BasePrintItem item in other.items)
             {
                 // Items are matched by key; an incoming item with no counterpart is copied in and
                 // attached to this collection.
-                HWD existing = items.FirstOrDefault(x => LPY.J(VKQ.WH(x), VKQ.WH(item)));
+                Lanvemex.Vision.PrintItem.BasePrintItem existing = items.FirstOrDefault(x => LPY.J(VKQ.WH(x), VKQ.WH(item)));
                 if (existing == null)
                 {
                     // The copy is attached to this collection, which makes it independent of the
                     // source collection.
-                    HWD copy = JKQ.J(item);
+                    Lanvemex.Vision.PrintItem.BasePrintItem copy = JKQ.J(item);
                     KKQ.WH(copy, this);
                     items.Add(copy);
                 }
@@ -47,7 +47,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
                     if (!BKQ.J(existing))
                     {
                         items.Remove(existing);
-                        HWD copy = JKQ.J(item);
+                        Lanvemex.Vision.PrintItem.BasePrintItem copy = JKQ.J(item);
                         KKQ.WH(copy, this);
                         items.Add(copy);
                     }
@@ -74,7 +74,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
             {
                 // Only items of the text type are yielded, in list order; the other typed views
                 // below filter in the same way.
-                foreach (HWD item in items)
+                foreach (Lanvemex.Vision.PrintItem.BasePrintItem item in items)
                 {
                     WWD text = item as WWD;
                     if (text != null)
@@ -89,7 +89,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
         {
             get
             {
-                foreach (HWD item in items)
+                foreach (Lanvemex.Vision.PrintItem.BasePrintItem item in items)
                 {
                     LBV image = item as LBV;
                     if (image != null)
@@ -104,7 +104,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
         {
             get
             {
-                foreach (HWD item in items)
+                foreach (Lanvemex.Vision.PrintItem.BasePrintItem item in items)
                 {
                     UBV table = item as UBV;
                     if (table != null)
@@ -119,7 +119,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
         {
             get
             {
-                foreach (HWD item in items)
+                foreach (Lanvemex.Vision.PrintItem.BasePrintItem item in items)
                 {
                     OBV shape = item as OBV;
                     if (shape != null)
@@ -134,7 +134,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
         {
             get
             {
-                foreach (HWD item in items)
+                foreach (Lanvemex.Vision.PrintItem.BasePrintItem item in items)
                 {
                     BBV arrow = item as BBV;
                     if (arrow != null)
@@ -178,7 +178,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
         {
             // The cast assumes the item was created by this collection; an item of another type
             // throws here before anything is removed.
-            items.Remove((HWD)item);
+            items.Remove((Lanvemex.Vision.PrintItem.BasePrintItem)item);
             // The presenter is refreshed after a removal, as it is after Set and Refresh; Clear,
             // MergeFrom and Scale do not refresh it.
             PGQ.J(Presenter);
@@ -192,7 +192,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
 
         public Lanvemex.Components.Data.PatternData.PrintData.IPrintItemBase Set(Lanvemex.Components.Data.PatternData.PrintData.IPrintItemBaseRw item)
         {
-            HWD newItem = (HWD)item;
+            Lanvemex.Vision.PrintItem.BasePrintItem newItem = (Lanvemex.Vision.PrintItem.BasePrintItem)item;
             // The lookup key is derived from the incoming item, so an item whose key matches an
             // existing one replaces it in place of being appended twice.
             int index = items.FindIndex(x => LPY.J(VKQ.WH(x), FNHH.J(item)));
@@ -221,7 +221,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
             {
                 if (version == CUJ.J(334804))
                 {
-                    foreach (HWD item in items)
+                    foreach (Lanvemex.Vision.PrintItem.BasePrintItem item in items)
                     {
                         // The checks are not exclusive, so an item matching more than one type
                         // would be written once for each type it matches.
