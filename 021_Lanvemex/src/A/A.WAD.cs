@@ -12,7 +12,7 @@ using Lanvemex.Components.Infrastructure;
 
 namespace A
 {
-	internal sealed class WAD : LOV, IShapeMetaData, Lanvemex.ILanvemexCloneable<IShapeMetaData>
+	internal sealed class WAD : MetaDataRefBase, IShapeMetaData, Lanvemex.ILanvemexCloneable<IShapeMetaData>
 	{
 		private enum BPD
 		{
@@ -101,7 +101,7 @@ namespace A
 		/// throws KeyNotFoundException for a ShapeMetaDataValuesProperties value with no entry in
 		/// propertyTags. Other enum types pass through unchanged.
 		/// </summary>
-		protected override Enum PC(Enum valueProperty)
+		protected override Enum GetStorageKind(Enum valueProperty)
 		{
 			if (valueProperty is ShapeMetaDataValuesProperties)
 			{
@@ -113,7 +113,7 @@ namespace A
 		/// <summary>
 		/// Listeners are told only about changes to ShapeMetaDataValuesProperties keys.
 		/// </summary>
-		protected override void AC(Enum valueProperty)
+		protected override void OnMetaDataChanged(Enum valueProperty)
 		{
 			if (valueProperty is ShapeMetaDataValuesProperties)
 			{

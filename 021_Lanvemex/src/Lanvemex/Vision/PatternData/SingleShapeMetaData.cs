@@ -11,7 +11,7 @@ using System.Xml.Linq;
 
 namespace Lanvemex.Vision.PatternData
 {
-  internal sealed class SingleShapeMetaData : LOV, ISingleShapeMetaData
+  internal sealed class SingleShapeMetaData : global::A.MetaDataRefBase, ISingleShapeMetaData
   {
     /// <summary>
     /// Handlers are held through WeakEvent, so subscribing does not by itself keep a listener
@@ -388,7 +388,7 @@ namespace Lanvemex.Vision.PatternData
     /// Maps a property to its stored member name through itemMaps; a SingleShapeMetaDataProperties
     /// value missing from the map throws KeyNotFoundException.
     /// </summary>
-    protected override Enum PC(Enum member)
+    protected override Enum GetStorageKind(Enum member)
     {
       if (member is SingleShapeMetaDataProperties)
         return itemMaps[(SingleShapeMetaDataProperties)member];
@@ -399,7 +399,7 @@ namespace Lanvemex.Vision.PatternData
     /// Only changes to SingleShapeMetaDataProperties members raise Changed; other member types pass
     /// through without notification.
     /// </summary>
-    protected override void AC(Enum member)
+    protected override void OnMetaDataChanged(Enum member)
     {
       if (member is SingleShapeMetaDataProperties)
         _changed.FireEvent(this, new EventArgs<SingleShapeMetaDataProperties>((SingleShapeMetaDataProperties)member));
