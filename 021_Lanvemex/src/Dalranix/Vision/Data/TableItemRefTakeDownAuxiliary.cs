@@ -670,7 +670,7 @@ namespace Dalranix.Vision.Data
 
 		/// <summary>Function with strong type for calling WeakEvent instead of weird "OnItemChanged" call.</summary>
 		/// <param name="argument">The value associated with the changed event.</param>
-		protected override void KC(DAD argument)
+		protected override void KC(global::A.DAD argument)
 		{
 			OnItemChanged((TableItemRefTakeDownAuxiliaryProperties)Enum.Parse(typeof(TableItemRefTakeDownAuxiliaryProperties), argument.ToString()));
 		}
