@@ -8,7 +8,6 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace Lanvemex.Components.UI.UserControls
 {
     using System;
-    using System.Windows.Data;
 
     using Lanvemex.Components.UI.BasicControls.Controls;
 

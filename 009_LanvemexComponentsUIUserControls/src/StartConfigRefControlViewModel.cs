@@ -430,7 +430,7 @@ namespace Lanvemex.Components.UI.UserControls
 			}
 		}
 
-		public KnittingTechnology KnittingTechnology { get; set; }
+		public Data.PatternData.KnittingTechnology KnittingTechnology { get; set; }
 
 		public UnionKeyOrId PickupAfterPressOffKnittingElement
 		{
@@ -1085,7 +1085,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 			var shapeToForm = DependencyInjectionFactory.GetInstance<IShapeToForm>();
 			// A floating form is built using the Prn setting exactly when the technology is Prd.
-			bool usePrn = KnittingTechnology == KnittingTechnology.Prd;
+			bool usePrn = KnittingTechnology == Data.PatternData.KnittingTechnology.Prd;
 			// SingleShapeViewModel must be set here. The command can run only when distance grids
 			// are shown and a width and element are present.
 			shapeToForm.CreateFloatingForm(SingleShapeViewModel.SingleShape, null, KnittingElementViewModel.KnittingElementsDataPresenter, usePrn);
@@ -1322,7 +1322,7 @@ namespace Lanvemex.Components.UI.UserControls
 							{
 								// The region is chosen by technology. Telrozo uses the standard left
 								// region, and any other technology uses the 1x1 L1 left region.
-								var regionId = StartKnittingElementSelectorController.SelectedKnittingElement.KnittingTechnology == KnittingTechnology.Telrozo ? KnittingElementRegions.RegionIdStandardLeft : KnittingElementRegions.RegionId1x1L1Left;
+								var regionId = StartKnittingElementSelectorController.SelectedKnittingElement.KnittingTechnology == Data.PatternData.KnittingTechnology.Telrozo ? KnittingElementRegions.RegionIdStandardLeft : KnittingElementRegions.RegionId1x1L1Left;
 								var region = knittingElemenVm.KnittingElementRegionViewModels.FirstOrDefault(itm => itm.Id == regionId);
 								if (region != null)
 								{

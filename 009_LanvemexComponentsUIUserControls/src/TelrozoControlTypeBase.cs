@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Linq;
-using Lanvemex.Components.Data.Constants;
+using static Lanvemex.Components.Data.Constants;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Resources;
