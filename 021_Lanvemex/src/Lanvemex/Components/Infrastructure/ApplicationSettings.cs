@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Infrastructure
     /// Settings of the running application: its folders, the values kept in the registry of the
     /// current user, the configuration shared by its screens and the machine sizes last read.
     /// </summary>
-    public static class ApplicationSettings
+    public static partial class ApplicationSettings
     {
         /// <summary>
         /// Gets the dispatcher of the user interface, or null when no WPF application runs (for
@@ -163,6 +163,12 @@ namespace Lanvemex.Components.Infrastructure
             /// Gets or sets the coins left on the smart card; none until a card was read.
             /// </summary>
             public static int CurrentCoins { get; set; }
+
+            /// <summary>
+            /// Gets or sets the coins of a full load of the card, the top of the credit display; none
+            /// until a load sets it.
+            /// </summary>
+            public static int BigLoadCoins { get; set; }
 
             /// <summary>
             /// Gets the oldest version (major, minor) of the tools that the licence lets run. No
