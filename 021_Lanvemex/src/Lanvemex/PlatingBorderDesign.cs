@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Queries;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;

@@ -10,10 +10,15 @@ using ActiproSoftware.Windows.Controls.Ribbon;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.MeaningfulMultiselect;
 using Lanvemex.Components.Data.PatternData.PrintData;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.Tables.FreeTextFields;
+using Lanvemex.Components.Infrastructure.Logging;
+using Lanvemex.Components.Infrastructure.Logging.Messaging;
+using Lanvemex.Vision.Infrastructure.Util;
 using Lanvemex.Vision;
 
 namespace Lanvemex

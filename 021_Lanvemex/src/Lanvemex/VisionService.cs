@@ -10,6 +10,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.Utils;
 using Key16 = Lanvemex.Components.Data.Key16;
 
 namespace Lanvemex

@@ -12,8 +12,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     using A;
 
     using Lanvemex.Components.Data;
+    using Lanvemex.Components.Data.DataContract;
     using Lanvemex.Components.Data.PatternData;
     using static Lanvemex.Components.Data.PatternData.FileReport;
+    using Lanvemex.Components.Data.PatternData.Graphics.Thumbnail;
     using Lanvemex.Components.Data.PatternData.Machine;
     using Lanvemex.Components.Data.PatternData.Pattern;
     using Lanvemex.Components.Data.PatternData.Tables;

@@ -30,7 +30,7 @@ namespace Lanvemex.Tests.DependencyInjection
         public void AnInterfaceWithoutGuidOrBindingGivesNothing()
         {
             Assert.Null(DependencyInjectionFactory.GetInstance<ICleanup>());
-            Assert.Null(DependencyInjectionFactory.GetInstance<IStorageSchema>());
+            Assert.Null(DependencyInjectionFactory.GetInstance<ISelectionBoundingBox>());
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Infrastructure.Infrastructure;
 using Lanvemex.ExtensionMethods;
 
 namespace Lanvemex.Vision

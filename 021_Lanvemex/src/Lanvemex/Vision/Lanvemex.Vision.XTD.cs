@@ -10,6 +10,10 @@ namespace Lanvemex.Vision
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.KnittingElement;
     using Lanvemex.Components.Data.PatternData.Tables;
+    using Lanvemex.ErrorReporting;
+    using Lanvemex.Hardware;
+    using Lanvemex.LocalizationC;
+    using Lanvemex.Vision.Properties;
     using Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal;
 
     sealed class TableData : ITableData, IDataContract, ILanvemexCloneable<ITableData>

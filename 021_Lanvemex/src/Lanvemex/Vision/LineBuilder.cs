@@ -2,10 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using Lanvemex.Application.Application.Tables;
+using Lanvemex.Basic.Math;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Vision.Extensions;
+using Lanvemex.Components.Extension;
 
 namespace Lanvemex.Vision
 {

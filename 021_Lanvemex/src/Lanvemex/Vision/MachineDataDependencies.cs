@@ -5,14 +5,19 @@ using System.Linq;
 using System.Windows;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.InlayAreas;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Business.ConsistencyChecks;
+using Lanvemex.Components.Business.ErrorHandling;
 using Lanvemex.Components.Data.PatternData.Config;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Extensions.Generic;
 using Lanvemex.ExtensionMethods;
 using Assert = Lanvemex.Diagnostics.Assert;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Persistance.Infrastructure;
 
 namespace Lanvemex.Vision
 {

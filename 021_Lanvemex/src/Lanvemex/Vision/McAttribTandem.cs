@@ -7,6 +7,7 @@ using System.Xml.Linq;
 using System.Linq;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
+using Lanvemex.Components.Exceptions;
 using Lanvemex.Components.Infrastructure;
 
 namespace Lanvemex.Vision

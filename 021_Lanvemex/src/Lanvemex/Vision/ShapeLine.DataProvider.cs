@@ -10,8 +10,14 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.Shape;
+using Lanvemex.Components.Serialization.Plain;
+using Lanvemex.Coordinates.Plain;
 using Lanvemex.Data;
+using Lanvemex.Drawing;
+using Lanvemex.Drawing.Plain;
 using Length = Lanvemex.Components.Data.Length;
+using Lanvemex.Components.Data.PatternData.Turret.Plain;
 
 namespace Lanvemex.Vision
 {

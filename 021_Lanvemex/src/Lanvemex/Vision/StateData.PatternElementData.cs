@@ -5,6 +5,7 @@ using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.PatternElement;
+using Lanvemex.Components.Data.PatternData.Query;
 using Lanvemex.Components.Data.PatternData;
 using System.Xml.Linq;
 using static Lanvemex.Components.Data.PatternData.FileReport;

@@ -4,10 +4,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
+using Lanvemex.Actions.OpenPattern;
+using Lanvemex.Common;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.ExtensionMethods;
+using Lanvemex.UIControls;
+using Lanvemex.UIControls.Commands;
+using Lanvemex.Vision.Properties;
 
 #endregion
 

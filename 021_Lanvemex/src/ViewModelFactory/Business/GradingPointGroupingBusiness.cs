@@ -6,6 +6,12 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.Components.ViewModelFactory.Book;
+using Lanvemex.Components.ViewModelFactory.Grading;
+using Lanvemex.Components.ViewModelFactory.Shapes;
+using Lanvemex.Components.ViewModelFactory.Shapes.SubElement;
+using Lanvemex.Components.ViewModelFactory.Table;
+using Lanvemex.Components.ViewModelFactory.Universal;
 
 namespace ViewModelFactory.Business
 {

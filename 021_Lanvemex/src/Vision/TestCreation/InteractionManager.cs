@@ -10,6 +10,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
 using LanvemexCore.Geometry.Core;
+using Vision.TestCreation.Utility;
 
 namespace Vision.TestCreation
 {

@@ -8,9 +8,16 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.Constants;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Settings;
 using Lanvemex.ImageLibrary.Utilities;
+using Lanvemex.Components.Infrastructure.Configuration;
+using Lanvemex.Components.Presentation.Models.JacquardColors;
+using Lanvemex.Components.Presentation.Helper.Navigation;
+using Lanvemex.Components.Presentation.Helper.FileHandling;
+using Lanvemex.Language;
 
 namespace Cydanor.Vision.Designer
 {

@@ -1,17 +1,32 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.ObjectExtension.HashCode64;
+using System.ObjectExtension.Helper;
 using System.Linq;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.Tables;
 using System.Collections;
+using System.ObjectExtension;
 using System.Xml.Linq;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Samples;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.IO.KnittingElements;
+using Lanvemex.Components.HelpersProvider;
+using Lanvemex.Components.Data.PatternData.Parameterization.ParameterCollections;
 using Lanvemex.Cms.Cofa;
+using Lanvemex.Components.Data.Parameterization;
+using Lanvemex.Cms.Cofa.Translation;
+using Lanvemex.Components.Data.PatternData.Parameterization;
+using Lanvemex.Components.Data.PatternData.Parameterization.Statements.Interpreter;
+using Lanvemex.Components.Data.PatternData.Parameterization.ParameterCollections.Constraints;
+using Lanvemex.Cms.Cofa.Parameterization;
+using Lanvemex.Components.Data.PatternData.Parameterization.Statements.Interpreter.Builtin;
+using Lanvemex.Cms.ParameterViewGeneration;
+using Lanvemex.Components.Data.PatternData.Parameterization.XmlIO;
 // ReSharper disable PartialTypeWithSinglePart
 // ReSharper disable RedundantNameQualifier
 // ReSharper disable RedundantUsingDirective

@@ -8,6 +8,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Infrastructure.Extends;
 using Lanvemex.ExtensionMethods;
 
 namespace Lanvemex.Vision.Atom

@@ -15,6 +15,7 @@ using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.ExtensionMethods;
+using Lanvemex.Vision.Properties;
 
 namespace Lanvemex.Vision.Business
 {

@@ -4,12 +4,31 @@ using System.Windows;
 using System.Linq;
 
 using Lanvemex.Components.Business;
+using Lanvemex.Ribbon;
 using Lanvemex.Infrastructure;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Header;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.Tables.Grading;
+using Lanvemex.Components.Data.PatternData.Workspaces;
+using Lanvemex.Components.Data.PatternData.Workspaces.GradedDataPreview;
+using Lanvemex.Components.Data.PatternData.Workspaces.GradedDataPreview.Types.PostFixRule;
+using Lanvemex.Components.Data.PatternData.PatternProperties;
+using Lanvemex.Components.Datastore;
+using Lanvemex.Components.Importer.Dxf;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Infrastructure.Tables;
+using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace;
+using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace.Style2Cut;
+using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace.Shape;
+using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace.Grid;
+using Lanvemex.Components.Infrastructure.Workspace.GradedDataPreview;
+using Lanvemex.Components.Infrastructure.Workspace.StyleInformation;
+using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace.MarkerMaking;
+using Lanvemex.Components.Infrastructure.Command;
+using Lanvemex.Components.Infrastructure.Command.MariginSetting;
 
 namespace Lanvemex.Vision.Business
 {

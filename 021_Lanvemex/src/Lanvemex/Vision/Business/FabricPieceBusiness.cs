@@ -1,9 +1,16 @@
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.Batches;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Infrastructure.Resources;
+using Lanvemex.Components.Utilities.Extensions;
 using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.Document.Formula.Dimensioning;
+using Lanvemex.Vision.Library.Core.ShapeElementPositioning;
+using Lanvemex.Vision.Library.Core.Shell.Canvases;
+using Lanvemex.Vision.Library.Operation.CanvasData;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,13 @@
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.QueryInfrastructure;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.DataFactory;
+using Lanvemex.Components.DataFactory.PatternData.Tables;
 using Lanvemex.Components.Infrastructure.Business;
+using Lanvemex.Components.IPatternProcessor;
 using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.Components.ViewModelFactory.PatternData.Tables;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,8 +6,10 @@ using System.Linq;
 using System.Windows;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Model;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Math;
 
 namespace Lanvemex.Vision.Business
 {

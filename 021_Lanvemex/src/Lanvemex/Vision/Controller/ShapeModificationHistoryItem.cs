@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml.Linq;
 using System;
 using System.Diagnostics;
+using Lanvemex.Components.Data.PatternData.General;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace Lanvemex.Vision.Controller

@@ -2,6 +2,7 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using System;
 using System.Xml.Linq;
+using Lanvemex.Components.Data.PatternData.General;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace Lanvemex.Vision.Controller

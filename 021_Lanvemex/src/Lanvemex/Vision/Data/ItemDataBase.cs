@@ -9,7 +9,9 @@ using JetBrains.Annotations;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
+using Lanvemex.Components.Data.PatternData.Outstation;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Vision.Browser.Model;
 using Lanvemex.Vision.Data;
 
 namespace Lanvemex.Vision.Data

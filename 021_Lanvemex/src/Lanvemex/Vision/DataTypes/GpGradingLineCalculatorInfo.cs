@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Xml.Linq;
 
+using Lanvemex.Components.Core.Contracts;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;

@@ -5,6 +5,7 @@ namespace Lanvemex.Vision.Gauges
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.Machine;
     using Lanvemex.Components.Infrastructure;
+    using Lanvemex.Serialization;
     using System;
     using System.Collections.Generic;
     using System.Linq;

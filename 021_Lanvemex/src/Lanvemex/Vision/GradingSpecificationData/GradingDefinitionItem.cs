@@ -8,6 +8,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Infrastructure.Utilities;
 
 using System.Xml.Linq;
 using System.Xml.Serialization;

@@ -4,6 +4,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.Shape;
 using Lanvemex.Components.Infrastructure;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;

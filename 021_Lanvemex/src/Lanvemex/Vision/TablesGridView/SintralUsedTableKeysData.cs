@@ -2,6 +2,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.TablesGridView;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

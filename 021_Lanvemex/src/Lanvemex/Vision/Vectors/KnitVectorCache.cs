@@ -13,6 +13,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.Vectors;
+using Lanvemex.Components.System;
 using Lanvemex.ExtensionMethods;
 
 namespace Lanvemex.Vision.Vectors

@@ -5,6 +5,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Technic.Interfaces.Extension;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData;

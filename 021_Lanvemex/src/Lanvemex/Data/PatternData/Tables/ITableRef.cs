@@ -6,6 +6,7 @@ using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Infrastructure.System.Threading;
 using A;
 
 namespace Lanvemex.Data.PatternData.Tables

@@ -3,6 +3,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Utilities;
 using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.Components.ViewModels.ShapeViewModels;
 using System;
 using System.Collections.Generic;
 using System.IO;

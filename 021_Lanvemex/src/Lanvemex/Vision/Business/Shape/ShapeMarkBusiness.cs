@@ -1,4 +1,5 @@
 using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.TranslationMemory;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.Business;
 using System.Linq;

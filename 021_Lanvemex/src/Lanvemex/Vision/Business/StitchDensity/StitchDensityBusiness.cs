@@ -3,6 +3,8 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 using System.Collections.Generic;
 using System.Linq;
+using Lanvemex.Components.Data.PatternData.FabricRules;
+using Lanvemex.Components.TranslationMemory;
 using Lanvemex.Vision.Business.Shape;
 using Lanvemex.Components.Data.PatternData.Shape;
 

@@ -6,6 +6,7 @@ using System.Linq.Expressions;
 using System.Reflection;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.FileStorage;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Config;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
@@ -13,6 +14,8 @@ using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.Serialization;
+using Lanvemex.DependencyInjection;
 
 namespace Lanvemex.Vision.Components.Data
 {

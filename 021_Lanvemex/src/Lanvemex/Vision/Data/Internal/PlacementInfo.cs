@@ -1,5 +1,6 @@
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
+using Lanvemex.Components.Data.PatternData.Formatter;
 using Lanvemex.Components.Data.PatternData.Tables;
 using System;
 using System.Collections.Generic;

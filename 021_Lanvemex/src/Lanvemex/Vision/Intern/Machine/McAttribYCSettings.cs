@@ -6,7 +6,11 @@ using System.Xml.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Machine;
+using Lanvemex.Vision.Enums;
+using Lanvemex.Vision.General;
 using Lanvemex.Vision.Models;
+using Lanvemex.Vision.Native;
+using Lanvemex.Vision.Producer.Machine;
 
 namespace Lanvemex.Vision.Intern.Machine
 {

@@ -4,10 +4,15 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision.Enums;
+using Lanvemex.Vision.Native;
+using Lanvemex.Vision.Models.ArticleData;
+using Lanvemex.Vision.Producer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanvemex.Vision.Models;
+using Lanvemex.Vision.Producer.Machine;
 using NCalc;
 
 namespace Lanvemex.Vision.Intern.Machine

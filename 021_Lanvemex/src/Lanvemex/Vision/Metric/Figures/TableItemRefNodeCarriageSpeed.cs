@@ -3,13 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Xml.Linq;
+using Lanvemex.Vision.Extensions;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.DataTask;
 using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Extensions;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Infrastructure.Diagnostics;
 
 namespace Lanvemex.Vision.Metric.Figures
 {

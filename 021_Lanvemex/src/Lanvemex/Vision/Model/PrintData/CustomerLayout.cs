@@ -1,3 +1,4 @@
+using Lanvemex.Components.Core;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;

@@ -1,3 +1,4 @@
+using Lanvemex.Components.Core;
 using Lanvemex.Components.Data;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.PrintData;

@@ -5,6 +5,7 @@ using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Sync;
 using Lanvemex.Components.Infrastructure;
 
 namespace Lanvemex.Vision.PatternData.Shape;

@@ -17,7 +17,11 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision.Measures;
 using Lanvemex.Vision.PatternData.Shape;
+using Lanvemex.Vision.PatternData.Start;
+using Lanvemex.Vision.PatternData.Tables;
+using Lanvemex.Vision.Properties;
 using Dalranix.Cps.Vision.Components.PatternData;
 
 namespace Lanvemex.Vision.PatternData.Shape

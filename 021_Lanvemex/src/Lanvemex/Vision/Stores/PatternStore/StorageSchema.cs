@@ -5,11 +5,8 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Xml;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Vision.Data;
-using Lanvemex.Vision.Data.PatternData;
 namespace Lanvemex.Vision.Stores.PatternStore
 {
-    [DefaultMember("Item")]
     internal sealed class StorageSchema : IStorageSchema
     {
 

@@ -6,6 +6,8 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.ExtensionMethods;
+using Lanvemex.ImageFilter.LIC;
+using Lanvemex.LibraryEx;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,14 +1,23 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Lanvemex.Nortarix.Vision.Data;
+using Lanvemex.Nortarix.Vision.Diagnostics;
+using Lanvemex.Nortarix.Vision.WPF.Commands.ShapeTables;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.Diagnostics;
+using Lanvemex.Components.Data.Extensions;
+using Lanvemex.Components.Data.Maths;
 using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.FlowTables;
+using Lanvemex.Components.Data.PatternData.FlowTables.FlowTable;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.Tables.Shape;
 using Lanvemex.Components.Infrastructure;
 
 namespace Lanvemex.Nortarix.Vision.Service.Vision

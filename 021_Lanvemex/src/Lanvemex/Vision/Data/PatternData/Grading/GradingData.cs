@@ -1,9 +1,14 @@
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.FileIO;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Grading;
+using Lanvemex.Components.Data.PatternData.Measurement;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.Tables.BasicTypes;
+using Lanvemex.Components.Data.ProjectData;
+using Lanvemex.Components.Data.ProjectData.Nswag;
 using Lanvemex.Components.Infrastructure;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,6 @@
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
+using Lanvemex.Patterns;
 using System;
 using System.Globalization;
 using System.Xml.Linq;

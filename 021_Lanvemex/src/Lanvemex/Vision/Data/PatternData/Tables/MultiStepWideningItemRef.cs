@@ -8,6 +8,7 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Infrastructure.Versioning;
 
 namespace Lanvemex.Vision.Data.PatternData.Tables
 {

@@ -5,6 +5,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Infrastructure.Versioning;
 
 namespace Lanvemex.Vision.Data.PatternData.Tables
 {

@@ -8,6 +8,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Infrastructure.Logging;
 
 namespace Lanvemex.Vision.DataManagers.V12.TableData;
 

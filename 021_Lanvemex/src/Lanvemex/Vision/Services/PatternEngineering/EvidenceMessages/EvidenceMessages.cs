@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanvemex.Components.Infrastructure;
 using Jacquard.Common;
+using Lanvemex.GraphicsBase.Enums;
 
 namespace Lanvemex.Vision.Services.PatternEngineering.EvidenceMessages
 {

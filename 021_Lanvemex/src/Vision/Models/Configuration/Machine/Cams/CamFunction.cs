@@ -8,6 +8,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Infrastructure.Misc.Extensions;
 using KnittingSystem = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.KnittingSystem;
 using NeedleBed = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed;
 using CarriageDirection = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection;

@@ -4,6 +4,7 @@ using Lanvemex;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
+using Lanvemex.Components.Infrastructure.Misc.Extensions;
 
 namespace Vision.Models.Configuration.Machine.Cams
 {

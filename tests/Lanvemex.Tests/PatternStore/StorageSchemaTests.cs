@@ -1,0 +1,39 @@
+using Lanvemex.Components.Data.PatternData;
+using Xunit;
+
+namespace Lanvemex.Tests.PatternStore
+{
+    public class StorageSchemaTests
+    {
+        // Parts of a document as the readers and writers name them in the schema.
+        private enum Part
+        {
+            Pattern,
+            FadeOutRef,
+            NotInTheSchema,
+        }
+
+        [Fact]
+        public void TheLatestSchemaGivesTheVersionEachPartIsWrittenIn()
+        {
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+
+            Assert.True(schema.LoadLatestSchema());
+
+            Assert.Equal(schema.LatestSchemaVersion, schema.SchemaVersion);
+            Assert.Equal(4, schema.GetVersion(Part.Pattern));
+            Assert.Equal(20, schema.GetVersion(Part.FadeOutRef));
+            // a part the schema doesn't name is not stored
+            Assert.Equal(0, schema.GetVersion(Part.NotInTheSchema));
+        }
+
+        [Fact]
+        public void ASchemaThatIsNotShippedCannotBeLoaded()
+        {
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+
+            Assert.Throws<System.ArgumentNullException>(() => schema.LoadSchema("2.2.0"));
+            Assert.Equal(0, schema.GetVersion(Part.Pattern));
+        }
+    }
+}
