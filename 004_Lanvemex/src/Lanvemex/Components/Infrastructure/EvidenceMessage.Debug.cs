@@ -1,12 +1,13 @@
+using System;
 using System.Diagnostics;
 using System.Reflection;
 
 namespace Lanvemex.Components.Infrastructure
 {
     /// <summary>
-    /// The members the pattern messages set: the values of the fault (its context), the message text
-    /// they fill and, for the pattern data checker's messages, their short sign, support reference and
-    /// warning flag.
+    /// The members the pattern, import and synchronisation messages set: the values of the fault (its
+    /// context), the message text they fill, the user's text, the affected items and, for the pattern
+    /// data checker's messages, their short sign, support reference and warning flag.
     /// </summary>
     public partial class EvidenceMessage
     {
@@ -32,14 +33,42 @@ namespace Lanvemex.Components.Infrastructure
         public bool HasDevelopmentMessageText { get; protected set; }
 
         /// <summary>
-        /// Identifier within the object the message refers to (its Context).
+        /// The development message, as the import and synchronisation messages set it.
         /// </summary>
-        public string TargetId { get; protected set; }
+        public string Message
+        {
+            get => _developmentMessage;
+            protected set => _developmentMessage = value;
+        }
 
         /// <summary>
-        /// Identifiers within the object the message refers to (its Context).
+        /// The text shown to the user.
         /// </summary>
-        public string[] TargetIds { get; protected set; }
+        public string UserMessage { get; protected set; }
+
+        /// <summary>
+        /// Whether the message asks to be logged.
+        /// </summary>
+        public bool LogRequest { get; protected set; }
+
+        /// <summary>
+        /// The object the message refers to: its Context.
+        /// </summary>
+        public WeakReference<object> Source
+        {
+            get => Context;
+            protected set => Context = value;
+        }
+
+        /// <summary>
+        /// Identifier of the affected item within the object the message refers to.
+        /// </summary>
+        public string TechnicalModuleId { get; protected set; }
+
+        /// <summary>
+        /// Identifiers of the affected items within the object the message refers to.
+        /// </summary>
+        public string[] TechnicalModuleIds { get; protected set; }
 
         /// <summary>
         /// Keeps the values of the fault as the message's parameters.

@@ -37,8 +37,8 @@ namespace Lanvemex.Vision.Components.Pattern.Plating
             // A WeakReference lets the target be garbage-collected while this message is still
             // held, so readers must expect the target to be gone.
             this.Context = new WeakReference<object>(target);
-            // This overload sets only TargetId; TargetIds is left untouched.
-            this.TargetId = targetId;
+            // This overload sets only TechnicalModuleId; TechnicalModuleIds is left untouched.
+            this.TechnicalModuleId = targetId;
         }
 
         /// <summary>
@@ -60,8 +60,8 @@ namespace Lanvemex.Vision.Components.Pattern.Plating
             this.Context = new WeakReference<object>(target);
             // ToArray enumerates targetIds once and keeps a snapshot, so later changes to the
             // source sequence are not seen; a null sequence throws ArgumentNullException here.
-            // This overload sets TargetIds and never TargetId.
-            this.TargetIds = targetIds.ToArray();
+            // This overload sets TechnicalModuleIds and never TechnicalModuleId.
+            this.TechnicalModuleIds = targetIds.ToArray();
         }
 
         /// <summary>
