@@ -1,6 +1,7 @@
 using Dalranix.Cps.Lanvemex.Vision.CALCULATION.PATTERN_DATA_CHECKER;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Vision.Components.Pattern.Doubling;
+using Lanvemex.Vision.Messages;
 using Xunit;
 
 namespace Lanvemex.Tests.PatternDataChecker
@@ -36,6 +37,21 @@ namespace Lanvemex.Tests.PatternDataChecker
             Assert.Equal("Die Summe der Überdeckweiten 5 passt nicht zur benötigten Anzahl 6 beim Doubling", message.DevelopmentMessage);
             Assert.True(message.HasDevelopmentMessageText);
             Assert.Equal("Doubling", message.ShortSign);
+        }
+
+        [Fact]
+        public void AVisionMessageKeepsItsRowIssueAffectedObjectAndCause()
+        {
+            var pattern = new object();
+
+            var message = new RapportsOverlapping(12, pattern, "two repeats");
+
+            Assert.Equal("Die Rapporte um die Reihe 12 überlappen sich.", message.DevelopmentMessage);
+            Assert.Equal("13004758", message.TechnicalSupportReference);
+            Assert.True(message.Context.TryGetTarget(out object target));
+            Assert.Same(pattern, target);
+            Assert.Equal(new[] { "two repeats" }, message.Causes);
+            Assert.Equal((int)RapportExceptionCode.ExcErrorInvalidRapports, message.MessageId);
         }
     }
 }

@@ -7,7 +7,8 @@ namespace Lanvemex.Components.Infrastructure
     /// <summary>
     /// The members the pattern, import and synchronisation messages set: the values of the fault (its
     /// context), the message text they fill, the user's text, the affected items and, for the pattern
-    /// data checker's messages, their short sign, support reference and warning flag.
+    /// data checker's messages, their short sign, support reference and warning flag; the Vision
+    /// messages' values, issue id, affected object and causes.
     /// </summary>
     public partial class EvidenceMessage
     {
@@ -85,10 +86,59 @@ namespace Lanvemex.Components.Infrastructure
         /// </summary>
         protected void WriteDebugInformations(params object[] values)
         {
-            var text = GetType().GetField("Text", BindingFlags.NonPublic | BindingFlags.Static);
+            SetOwnText("Text", values);
+            Debug.WriteLine(DevelopmentMessage);
+        }
+
+        /// <summary>
+        /// Keeps the values of the fault as the message's parameters, with the message's own text
+        /// (its private constant MESSAGE) as the development message.
+        /// </summary>
+        protected void WhyArgs(params object[] values)
+        {
+            SetOwnText("MESSAGE", values);
+        }
+
+        /// <summary>
+        /// The number under which the fault is known to technical support.
+        /// </summary>
+        protected void IssueId(string id)
+        {
+            TechnicalSupportReference = id;
+        }
+
+        /// <summary>
+        /// The object the message refers to.
+        /// </summary>
+        protected void SetAffectedObject(object affected)
+        {
+            ChangeContext(affected);
+        }
+
+        /// <summary>
+        /// The causes of the fault.
+        /// </summary>
+        public string[] Causes { get; private set; }
+
+        protected void InitCause(params string[] causes)
+        {
+            Causes = causes;
+        }
+
+        /// <summary>
+        /// Fills the finished message's text with its values; a text that asks for more values
+        /// than were given throws a FormatException.
+        /// </summary>
+        protected void CheckArguments()
+        {
+            _ = DevelopmentMessage;
+        }
+
+        private void SetOwnText(string constantName, object[] values)
+        {
+            var text = GetType().GetField(constantName, BindingFlags.NonPublic | BindingFlags.Static);
             DevelopmentMessage = (string)text?.GetValue(null);
             Params = values;
-            Debug.WriteLine(DevelopmentMessage);
         }
     }
 }
