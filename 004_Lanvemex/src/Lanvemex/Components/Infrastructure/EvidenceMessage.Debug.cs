@@ -8,7 +8,8 @@ namespace Lanvemex.Components.Infrastructure
     /// The members the pattern, import and synchronisation messages set: the values of the fault (its
     /// context), the message text they fill, the user's text, the affected items and, for the pattern
     /// data checker's messages, their short sign, support reference and warning flag; the Vision
-    /// messages' values, issue id, affected object and causes.
+    /// messages' values, issue id, affected object and causes; the control unit adapter's sender,
+    /// results and cleared flag.
     /// </summary>
     public partial class EvidenceMessage
     {
@@ -132,6 +133,37 @@ namespace Lanvemex.Components.Infrastructure
         protected void CheckArguments()
         {
             _ = DevelopmentMessage;
+        }
+
+        /// <summary>
+        /// Whether the message's fault has been cleared.
+        /// </summary>
+        public bool IsCleared { get; set; }
+
+        /// <summary>
+        /// Keeps the values that fill the message's text.
+        /// </summary>
+        protected void AddArgumentsObject(object[] arguments)
+        {
+            Params = arguments;
+        }
+
+        /// <summary>
+        /// The object that reports the message: its context.
+        /// </summary>
+        protected void SetSender(object sender)
+        {
+            ChangeContext(sender);
+        }
+
+        protected void SetResult(string result)
+        {
+            TechnicalModuleId = result;
+        }
+
+        protected void SetResults(string[] results)
+        {
+            TechnicalModuleIds = results;
         }
 
         private void SetOwnText(string constantName, object[] values)
