@@ -15,7 +15,6 @@ using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.AR.Pattern.Shape;
 
 namespace Lanvemex.Components.AR.Pattern.State
 {
@@ -23,7 +22,7 @@ namespace Lanvemex.Components.AR.Pattern.State
     /// Repräsentiert die Basis aller WMD-Strukturen.
     /// </summary>
     [DebuggerDisplay("Name = {Name} ({Key})")]
-    internal sealed partial class WMD : OMD, IDesignRegionData, IConfigurationDataPresenter
+    internal sealed partial class WMD : global::A.RegionDataBase, IDesignRegionData, IConfigurationDataPresenter
     {
         /// <summary>
         /// Die bereits vergebenen Schlüssel.
@@ -75,7 +74,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// <summary>
         /// Die Strickstrategie zu diesem Bereich.
         /// </summary>
-        private KnittingTechnology knittingTechnology;
+        private Data.PatternData.KnittingTechnology knittingTechnology;
 
         /// <summary>
         /// Der Garnverbrauch für diesen Bereich.
@@ -146,7 +145,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// <summary>
         /// Die Start-Daten des Bereiches.
         /// </summary>
-        private readonly JBV startDataRef;
+        private readonly Lanvemex.Cms.Cofa.StartData startDataRef;
 
         /// <summary>
         /// Der TechnicalProcessingWorkflow des Bereiches.
@@ -168,7 +167,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             : base(pattern)
         {
             key = CreateKey();
-            startDataRef = new JBV(this);
+            startDataRef = new Lanvemex.Cms.Cofa.StartData(this);
 
             if (pattern.PatternData != null)
             {
@@ -1183,7 +1182,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// <summary>
         /// Liefert die Strickstrategie des Bereiches.
         /// </summary>
-        public KnittingTechnology KnittingTechnology
+        public Data.PatternData.KnittingTechnology KnittingTechnology
         {
             get
             {
@@ -2349,7 +2348,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// <summary>
         /// Löst das Änderungsinformationsereignis aus.
         /// </summary>
-        protected override void AC(
+        protected override void OnPropertyChanged(
             RegionDataBaseProperties prop)
         {
             // The base property is mapped to the region property with the same name; a base
