@@ -1,12 +1,15 @@
+using System;
 using System.Diagnostics;
 using System.Reflection;
 
 namespace Lanvemex.Components.Infrastructure
 {
     /// <summary>
-    /// The members the pattern messages set: the values of the fault (its context), the message text
-    /// they fill and, for the pattern data checker's messages, their short sign, support reference and
-    /// warning flag.
+    /// The members the pattern, import and synchronisation messages set: the values of the fault (its
+    /// context), the message text they fill, the user's text, the affected items and, for the pattern
+    /// data checker's messages, their short sign, support reference and warning flag; the Vision
+    /// messages' values, issue id, affected object and causes; the control unit adapter's sender,
+    /// results and cleared flag.
     /// </summary>
     public partial class EvidenceMessage
     {
@@ -32,14 +35,42 @@ namespace Lanvemex.Components.Infrastructure
         public bool HasDevelopmentMessageText { get; protected set; }
 
         /// <summary>
-        /// Identifier within the object the message refers to (its Context).
+        /// The development message, as the import and synchronisation messages set it.
         /// </summary>
-        public string TargetId { get; protected set; }
+        public string Message
+        {
+            get => _developmentMessage;
+            protected set => _developmentMessage = value;
+        }
 
         /// <summary>
-        /// Identifiers within the object the message refers to (its Context).
+        /// The text shown to the user.
         /// </summary>
-        public string[] TargetIds { get; protected set; }
+        public string UserMessage { get; protected set; }
+
+        /// <summary>
+        /// Whether the message asks to be logged.
+        /// </summary>
+        public bool LogRequest { get; protected set; }
+
+        /// <summary>
+        /// The object the message refers to: its Context.
+        /// </summary>
+        public WeakReference<object> Source
+        {
+            get => Context;
+            protected set => Context = value;
+        }
+
+        /// <summary>
+        /// Identifier of the affected item within the object the message refers to.
+        /// </summary>
+        public string TechnicalModuleId { get; protected set; }
+
+        /// <summary>
+        /// Identifiers of the affected items within the object the message refers to.
+        /// </summary>
+        public string[] TechnicalModuleIds { get; protected set; }
 
         /// <summary>
         /// Keeps the values of the fault as the message's parameters.
@@ -56,10 +87,90 @@ namespace Lanvemex.Components.Infrastructure
         /// </summary>
         protected void WriteDebugInformations(params object[] values)
         {
-            var text = GetType().GetField("Text", BindingFlags.NonPublic | BindingFlags.Static);
+            SetOwnText("Text", values);
+            Debug.WriteLine(DevelopmentMessage);
+        }
+
+        /// <summary>
+        /// Keeps the values of the fault as the message's parameters, with the message's own text
+        /// (its private constant MESSAGE) as the development message.
+        /// </summary>
+        protected void WhyArgs(params object[] values)
+        {
+            SetOwnText("MESSAGE", values);
+        }
+
+        /// <summary>
+        /// The number under which the fault is known to technical support.
+        /// </summary>
+        protected void IssueId(string id)
+        {
+            TechnicalSupportReference = id;
+        }
+
+        /// <summary>
+        /// The object the message refers to.
+        /// </summary>
+        protected void SetAffectedObject(object affected)
+        {
+            ChangeContext(affected);
+        }
+
+        /// <summary>
+        /// The causes of the fault.
+        /// </summary>
+        public string[] Causes { get; private set; }
+
+        protected void InitCause(params string[] causes)
+        {
+            Causes = causes;
+        }
+
+        /// <summary>
+        /// Fills the finished message's text with its values; a text that asks for more values
+        /// than were given throws a FormatException.
+        /// </summary>
+        protected void CheckArguments()
+        {
+            _ = DevelopmentMessage;
+        }
+
+        /// <summary>
+        /// Whether the message's fault has been cleared.
+        /// </summary>
+        public bool IsCleared { get; set; }
+
+        /// <summary>
+        /// Keeps the values that fill the message's text.
+        /// </summary>
+        protected void AddArgumentsObject(object[] arguments)
+        {
+            Params = arguments;
+        }
+
+        /// <summary>
+        /// The object that reports the message: its context.
+        /// </summary>
+        protected void SetSender(object sender)
+        {
+            ChangeContext(sender);
+        }
+
+        protected void SetResult(string result)
+        {
+            TechnicalModuleId = result;
+        }
+
+        protected void SetResults(string[] results)
+        {
+            TechnicalModuleIds = results;
+        }
+
+        private void SetOwnText(string constantName, object[] values)
+        {
+            var text = GetType().GetField(constantName, BindingFlags.NonPublic | BindingFlags.Static);
             DevelopmentMessage = (string)text?.GetValue(null);
             Params = values;
-            Debug.WriteLine(DevelopmentMessage);
         }
     }
 }
