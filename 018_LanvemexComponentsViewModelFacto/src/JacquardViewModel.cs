@@ -177,18 +177,18 @@ namespace Lanvemex.Components.ViewModelFactory
                             // stay even when the pattern no longer contains them. ToArray takes a
                             // snapshot, so removing items does not change the sequence being
                             // walked.
-                            var csSeqToRemove = jacquardViewModel.GetColorSequence(JacquardColorSequenceNumber.CS1)
+                            var csSeqToRemove = jacquardViewModel.GetColorSequence(JacquardColorSequenceNumber.First)
                                 .Where(d => !d.IsUserAddedColor && !jacquardColorsInPattern.Contains(d.ColorIndex)).ToArray();
 
                             foreach (var toRemove in csSeqToRemove)
                             {
-                                jacquardViewModel.RemoveColorSequenceItem(JacquardColorSequenceNumber.CS1, toRemove);
+                                jacquardViewModel.RemoveColorSequenceItem(JacquardColorSequenceNumber.First, toRemove);
 
                                 // The second sequence mirrors the first, so the same colour is
                                 // removed there only while it is in use.
                                 if (jacquardViewModel.UseSecondColorSequence)
                                 {
-                                    jacquardViewModel.RemoveColorSequenceItem(JacquardColorSequenceNumber.CS2, toRemove);
+                                    jacquardViewModel.RemoveColorSequenceItem(JacquardColorSequenceNumber.Second, toRemove);
                                 }
                             }
 

@@ -159,7 +159,7 @@ namespace Lanvemex.Components.ViewModelFactory
                         {
                             var l = new DesignRegionViewModel(this, region);
                             l.ConfigurationViewModel.ConfigurationChanged += OnConfigurationChanged;
-                            DesignRegionItems.AddSyncToUiThread(l);
+                            Factory.AddSyncToUiThread(DesignRegionItems, l);
                             UpdateStitchLengthUsage();
                         }
                     }
@@ -177,7 +177,7 @@ namespace Lanvemex.Components.ViewModelFactory
                             // The handler is detached so the removed region's configuration no
                             // longer reaches this model or keeps stitch-length usage stale.
                             region.ConfigurationViewModel.ConfigurationChanged -= OnConfigurationChanged;
-                            DesignRegionItems.RemoveSyncToUiThread(region);
+                            Factory.RemoveSyncToUiThread(DesignRegionItems, region);
                             UpdateStitchLengthUsage();
                         }
                     }

@@ -42,7 +42,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // Each item unsubscribes from its element's metadata before the list is cleared, so no
             // handler stays attached to element data.
             this.InternalItems.ForEach(d => ((ICleanup)d).Cleanup());
-            this.InternalItems.ClearSyncToUiThread();
+            Factory.ClearSyncToUiThread(this.InternalItems);
         }
         
         protected override void SetBaseInformation()
@@ -57,7 +57,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     // A null element in an Add change is skipped, not wrapped.
                     if (e.SecondArgument != null)
                     {   var collectionElement = new PatternElementItemViewModel(this, e.SecondArgument );
-                        this.InternalItems.AddSyncToUiThread(collectionElement);
+                        Factory.AddSyncToUiThread(this.InternalItems, collectionElement);
                     }
                     break;
                 case PatternElementsCollectionChangeType.Remove:
@@ -68,7 +68,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     {
                         // The item is taken out of the list first and cleaned up after; Cleanup
                         // sets its element to null.
-                        this.InternalItems.RemoveSyncToUiThread(toRemove);
+                        Factory.RemoveSyncToUiThread(this.InternalItems, toRemove);
                         ((ICleanup)toRemove).Cleanup();
                     }
                     break;

@@ -286,7 +286,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // longer be reached through MySingleShapes.
             this.MySingleShapes.ForEach(itm => itm.Cleanup());
             // Clearing is marshalled to the UI thread because the collection is bound to the view.
-            this.SingleShapeItems.ClearSyncToUiThread();
+            Factory.ClearSyncToUiThread(this.SingleShapeItems);
 
             this.ShapeSize.Changed -= this.OnShapeSizeChanged;
             this.ShapeSize.SingleShapesCollectionChanged -= this.OnSingleShapeCollectionChanged;
@@ -389,7 +389,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     // does not create a duplicate child.
                     if (this.MySingleShapes.All(itm => itm.SingleShape != e.SecondArgument))
                     {
-                        this.SingleShapeItems.AddSyncToUiThread(
+                        Factory.AddSyncToUiThread(this.SingleShapeItems,
                             new SingleShapeViewModel(this, e.SecondArgument));
                     }
 
@@ -404,7 +404,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     if (singleShapeViewModel != null)
                     {
                         singleShapeViewModel.Cleanup();
-                        this.SingleShapeItems.RemoveSyncToUiThread(singleShapeViewModel);
+                        Factory.RemoveSyncToUiThread(this.SingleShapeItems, singleShapeViewModel);
                     }
 
                     break;

@@ -483,7 +483,7 @@ namespace Lanvemex.Components.ViewModelFactory
             var itmRemove = ShapeElementCollection.FirstOrDefault(itm => itm.ShapeElement == shapeElementToRemove);
             if (itmRemove != null)
             {
-                ShapeElementCollection.RemoveSyncToUiThread(itmRemove);
+                Factory.RemoveSyncToUiThread(ShapeElementCollection, itmRemove);
                 ((ShapeElementViewModel)itmRemove).Cleanup();
             }
         }
@@ -507,7 +507,7 @@ namespace Lanvemex.Components.ViewModelFactory
                             itm.IsOriginPointAllSizes == false &&
                             FreeTableItemShapeMarks.Contains(itm) == false)
                         {
-                            FreeTableItemShapeMarks.AddSyncToUiThread(itm);
+                            Factory.AddSyncToUiThread(FreeTableItemShapeMarks, itm);
                         }
                     }
 
@@ -520,7 +520,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     {
                         if (FreeTableItemShapeMarks.Contains(itm))
                         {
-                            FreeTableItemShapeMarks.RemoveSyncToUiThread(itm);
+                            Factory.RemoveSyncToUiThread(FreeTableItemShapeMarks, itm);
                         }
                     }
 
@@ -674,7 +674,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 {
                     newShapeElementViewModel.UseTableShapeLineViewModel(this.TableShapeLineViewModel);
                 }
-                ShapeElementCollection.AddSyncToUiThread(newShapeElementViewModel);
+                Factory.AddSyncToUiThread(ShapeElementCollection, newShapeElementViewModel);
             }
         }
 

@@ -76,7 +76,7 @@ namespace Lanvemex.Components.ViewModelFactory {
 
         // Added through the factory, which runs the add on the UI thread, because a bound
         // collection may only change there.
-        this.Factory.AddSyncToUiThread(this.InternalItems, itemViewModel);
+        Factory.AddSyncToUiThread(this.InternalItems, itemViewModel);
 
         return itemViewModel;
       }

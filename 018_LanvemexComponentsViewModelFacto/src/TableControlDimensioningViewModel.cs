@@ -44,7 +44,7 @@ namespace Lanvemex.Components.ViewModelFactory
             if(this.MyItems.All(itm => itm.DataItem != item))
             {
                 var vm = new TableItemControlDimensioningViewModel(this, item);
-                this.InternalItems.AddSyncToUiThread(vm);
+                Factory.AddSyncToUiThread(this.InternalItems, vm);
                 return vm;
             }
 

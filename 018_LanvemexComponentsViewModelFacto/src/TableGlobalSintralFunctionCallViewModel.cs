@@ -97,7 +97,7 @@ namespace Lanvemex.Components.ViewModelFactory
         TableItemGlobalSintralFunctionCallViewModel viewModel = new TableItemGlobalSintralFunctionCallViewModel(this, item);
 
         // The collection is changed on the UI thread because WPF bindings observe it.
-        this.InternalItems.AddSyncToUiThread(viewModel);
+        Factory.AddSyncToUiThread(this.InternalItems, viewModel);
 
         return viewModel;
       }

@@ -159,7 +159,7 @@ namespace Lanvemex.Components.ViewModelFactory {
         if (initial) {
           this.NodeViewModels.Add(nodeItem);
         } else {
-          this.Factory.AddSyncToUiThread(this.NodeViewModels, nodeItem);
+          Factory.AddSyncToUiThread(this.NodeViewModels, nodeItem);
         }
 
         return nodeItem;

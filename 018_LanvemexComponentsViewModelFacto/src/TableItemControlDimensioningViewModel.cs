@@ -227,7 +227,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // Each child is cleaned up before the list is cleared; once cleared, the children
             // could no longer be reached to detach their handlers.
             this.SizeSpecificControlDimensionings?.ForEach(itm => ((ICleanup)itm).Cleanup());
-            this.SizeSpecificControlDimensionings.ClearSyncToUiThread();
+            Factory.ClearSyncToUiThread(this.SizeSpecificControlDimensionings);
 
             // Detaching both data item handlers stops later data changes from reaching this view
             // model after cleanup.
@@ -266,7 +266,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case SizeSpecificControlDimensioningChangeType.Added:
                     // Added entries are marshalled to the UI thread because the data event may be
                     // raised from another thread.
-                    this.SizeSpecificControlDimensionings.AddSyncToUiThread(new SizeSpecificControlDimensioningViewModel(this, e.SecondArgument));
+                    Factory.AddSyncToUiThread(this.SizeSpecificControlDimensionings, new SizeSpecificControlDimensioningViewModel(this, e.SecondArgument));
                     break;
                 case SizeSpecificControlDimensioningChangeType.Removed:
                     // Matched by reference to the data instance; if no view model wraps it, the
@@ -277,7 +277,7 @@ namespace Lanvemex.Components.ViewModelFactory
                         // The entry leaves the bound collection first and is cleaned up
                         // afterwards, so the UI never shows an entry that has already been cleaned
                         // up.
-                        this.SizeSpecificControlDimensionings.RemoveSyncToUiThread(sizeSpecificControlDimensioningVm);
+                        Factory.RemoveSyncToUiThread(this.SizeSpecificControlDimensionings, sizeSpecificControlDimensioningVm);
                         ((SizeSpecificControlDimensioningViewModel)sizeSpecificControlDimensioningVm).Cleanup();
                     }
                     break;

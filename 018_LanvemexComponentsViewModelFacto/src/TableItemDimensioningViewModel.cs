@@ -165,8 +165,8 @@ namespace Lanvemex.Components.ViewModelFactory {
 			// they can no longer be reached.
 			this.SizeSpecificDimensionings?.ForEach(itm => itm.Cleanup());
 			this.ConcreteDimensionings?.ForEach(itm => itm.Cleanup());
-			this.SizeSpecificDimensionings.ClearSyncToUiThread();
-			this.ConcreteDimensionings.ClearSyncToUiThread();
+			Factory.ClearSyncToUiThread(this.SizeSpecificDimensionings);
+			Factory.ClearSyncToUiThread(this.ConcreteDimensionings);
 			// Unsubscribing from the data item releases this view model from the data item's event
 			// lists; without it, data changes would keep reaching a cleaned-up instance.
 			this.DataItem.TableItemChanged -= this.OnTableItemChanged;
@@ -207,7 +207,7 @@ namespace Lanvemex.Components.ViewModelFactory {
 				case ConcreteDimensioningDataChangeType.Add:
 					// Each added data entry gets its own new child view model; nothing checks
 					// whether a wrapper for the same data already exists.
-					this.ConcreteDimensionings.AddSyncToUiThread(new ConcreteDimensioningViewModel(this, e.SecondArgument));
+					Factory.AddSyncToUiThread(this.ConcreteDimensionings, new ConcreteDimensioningViewModel(this, e.SecondArgument));
 					break;
 				case ConcreteDimensioningDataChangeType.Remove:
 					// Matching is by reference to the data object. An unknown item is ignored, so
@@ -217,7 +217,7 @@ namespace Lanvemex.Components.ViewModelFactory {
 					{
 						// The child is removed from the list before its Cleanup runs, so bound
 						// views drop it before it unsubscribes.
-						this.ConcreteDimensionings.RemoveSyncToUiThread(itemToRemove);
+						Factory.RemoveSyncToUiThread(this.ConcreteDimensionings, itemToRemove);
 						((ConcreteDimensioningViewModel)itemToRemove).Cleanup();
 					}
 					break;
@@ -229,7 +229,7 @@ namespace Lanvemex.Components.ViewModelFactory {
 			switch (e.FirstArgument)
 			{
 				case SizeSpecificDimensioningDataChangeType.Add:
-					this.SizeSpecificDimensionings.AddSyncToUiThread(new SizeSpecificDimensioningViewModel(this, e.SecondArgument));
+					Factory.AddSyncToUiThread(this.SizeSpecificDimensionings, new SizeSpecificDimensioningViewModel(this, e.SecondArgument));
 					break;
 				case SizeSpecificDimensioningDataChangeType.Remove:
 					// Same reference-match rule as for concrete entries; a missing match is
@@ -237,7 +237,7 @@ namespace Lanvemex.Components.ViewModelFactory {
 					var itemToRemove = this.SizeSpecificDimensionings.FirstOrDefault(itm => itm.SizeSpecificDimensioningData == e.SecondArgument);
 					if (itemToRemove != null)
 					{
-						this.SizeSpecificDimensionings.RemoveSyncToUiThread(itemToRemove);
+						Factory.RemoveSyncToUiThread(this.SizeSpecificDimensionings, itemToRemove);
 						((SizeSpecificDimensioningViewModel)itemToRemove).Cleanup();
 					}
 					break;

@@ -118,7 +118,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 }
                 else
                 {
-                    this.Factory.AddSyncToUiThread(this.NodeViewModels, item);
+                    Factory.AddSyncToUiThread(this.NodeViewModels, item);
                 }
 
                 return item;

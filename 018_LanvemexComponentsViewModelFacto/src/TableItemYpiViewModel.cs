@@ -169,7 +169,7 @@ namespace Lanvemex.Components.ViewModelFactory
 				}
 				else
 				{
-					this.Factory.AddSyncToUiThread(this.NodeViewModels, tableItemNodeViewModel);
+					Factory.AddSyncToUiThread(this.NodeViewModels, tableItemNodeViewModel);
 				}
 
 				return tableItemNodeViewModel;

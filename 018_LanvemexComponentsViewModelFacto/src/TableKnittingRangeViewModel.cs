@@ -134,7 +134,7 @@ namespace Lanvemex.Components.ViewModelFactory
             if (this.MyItems.All(itm => itm.DataItem != item))
             {
                 var vm = new TableItemKnittingRangeViewModel(this, item);
-                this.InternalItems.AddSyncToUiThread(vm);
+                Factory.AddSyncToUiThread(this.InternalItems, vm);
                 //update main item
                 if (vm.IsSubItem)
                 {

@@ -59,7 +59,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 var tableItemFilamentBehaviourElement = new TableItemRangeAttributeViewModel(this, item);
                 // The row is added on the UI thread because bound collections must only change
                 // there.
-                this.Factory.AddSyncToUiThread(this.InternalItems, tableItemFilamentBehaviourElement);
+                Factory.AddSyncToUiThread(this.InternalItems, tableItemFilamentBehaviourElement);
                 return tableItemFilamentBehaviourElement;
             }
             return null;

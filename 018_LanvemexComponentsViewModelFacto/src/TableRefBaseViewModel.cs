@@ -162,8 +162,8 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 // Removal goes through RemoveSyncToUiThread because table events may come from a
                 // non-UI thread. Cleanup runs after the view-model has left the bound list.
-                InternalItems.RemoveSyncToUiThread(foundViewModel);
-                TableItemRefBaseViewModel tivm = (TableItemRefBaseViewModel)foundViewModel;
+                Factory.RemoveSyncToUiThread(InternalItems, foundViewModel);
+                TableItemRefBaseViewModel tivm = (TableItemRefBaseViewModel)(object)foundViewModel;
                 tivm.Cleanup();
             }
         }

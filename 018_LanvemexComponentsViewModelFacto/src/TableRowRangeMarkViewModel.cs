@@ -74,7 +74,7 @@ namespace Lanvemex.Components.ViewModelFactory
 				var tableItemViewModel = new TableItemRowRangeMarkViewModel(this, item);
 				// The view model is added on the UI thread, since the bound collection may only
 				// change there.
-				this.Factory.AddSyncToUiThread(this.InternalItems, tableItemViewModel);
+				Factory.AddSyncToUiThread(this.InternalItems, tableItemViewModel);
 				return tableItemViewModel;
 			}
 

@@ -54,7 +54,7 @@ namespace Lanvemex.Components.ViewModelFactory
 				ITableItemRowSintralFunctionCallViewModel tableItemSintralPrintViewModel = new TableItemRowSintralFunctionCallViewModel(this, item);
 
 				// Thread safety: Using AddSyncToUiThread() for ObservableCollection for Multithreading
-				this.Factory.AddSyncToUiThread(this.InternalItems, tableItemSintralPrintViewModel);
+				Factory.AddSyncToUiThread(this.InternalItems, tableItemSintralPrintViewModel);
 
 				return tableItemSintralPrintViewModel;
 			}

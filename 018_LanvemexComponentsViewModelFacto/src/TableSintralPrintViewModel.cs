@@ -50,7 +50,7 @@ namespace Lanvemex.Components.ViewModelFactory
 				ITableItemSintralPrintViewModel tableItemSintralPrintViewModel = new TableItemSintralPrintViewModel(this, item);
 
 				// Thread safety: Using AddSyncToUiThread() for ObservableCollection for Multithreading
-				this.Factory.AddSyncToUiThread(this.InternalItems, tableItemSintralPrintViewModel);
+				Factory.AddSyncToUiThread(this.InternalItems, tableItemSintralPrintViewModel);
 
 				return tableItemSintralPrintViewModel;
 			}

@@ -65,7 +65,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 var newItem = new TableItemStitchLengthSecondViewModel(this, item);
                 // The list is bound to the view, so the new model is added through the UI thread
                 // helper rather than directly.
-                this.Factory.AddSyncToUiThread(this.InternalItems, newItem);
+                Factory.AddSyncToUiThread(this.InternalItems, newItem);
                 return newItem;
             }
 

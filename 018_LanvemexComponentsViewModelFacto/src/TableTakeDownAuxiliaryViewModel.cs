@@ -62,7 +62,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 var newItem = new TableItemTakeDownAuxiliaryViewModel(this, item);
                 // The bound list is changed through the UI thread helper, since additions may
                 // arrive from another thread.
-                this.Factory.AddSyncToUiThread(this.InternalItems, newItem);
+                Factory.AddSyncToUiThread(this.InternalItems, newItem);
                 return newItem;
             }
 

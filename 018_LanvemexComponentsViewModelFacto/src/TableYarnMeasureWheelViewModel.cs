@@ -63,7 +63,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 var tableItemFilamentBehaviourElement = new TableItemYarnMeasureWheelViewModel(this, item);
                 // The collection change runs on the UI thread because bindings observe
                 // InternalItems.
-                this.Factory.AddSyncToUiThread(this.InternalItems, tableItemFilamentBehaviourElement);
+                Factory.AddSyncToUiThread(this.InternalItems, tableItemFilamentBehaviourElement);
                 return tableItemFilamentBehaviourElement;
             }
             return null;

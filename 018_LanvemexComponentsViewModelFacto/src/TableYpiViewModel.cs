@@ -74,7 +74,7 @@ namespace Lanvemex.Components.ViewModelFactory
 			{
 				var tableItemViewModel = new TableItemYpiViewModel(this, item);
 				// The collection is bound to the UI, so the add is marshalled to the UI thread.
-				this.Factory.AddSyncToUiThread(this.InternalItems, tableItemViewModel);
+				Factory.AddSyncToUiThread(this.InternalItems, tableItemViewModel);
 				return tableItemViewModel;
 			}
 

@@ -395,6 +395,10 @@ namespace Lanvemex.Components.Data
       UpdateSintralPrintDefinition,
       ViewModelPropertyChanged,
       WideningRefViewModelSetModified,
+      ChangeYarnOrBackgroundImageOrSingleShape,
+      SetProperty,
+      UpdateShapeDataViewModel,
+      UpdateShapeLineViewModel,
 
       /// <summary>
       /// Special ids start at 90001: UnNamed = 90001, UnitTest = 90002.

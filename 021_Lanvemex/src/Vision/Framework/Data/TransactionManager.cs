@@ -18,6 +18,12 @@ namespace Lanvemex.Components.Data
 {
     internal sealed class TransactionManager : ITransactionManager, IInternalTransactionManager
     {
+        /// <summary>
+        /// The id of the changes to yarns, background images and single shapes, which share one kind
+        /// of undo step.
+        /// </summary>
+        internal const TransactionId TransactionIdWhenChangeYarnOrBackgroundImageOrSinglshape = TransactionId.ChangeYarnOrBackgroundImageOrSingleShape;
+
         private TransactionTask m_currentTransaction;
         private readonly WeakEvent m_transactionStarted = new WeakEvent();
         private readonly WeakEvent m_transactionClosed = new WeakEvent();

@@ -5,5 +5,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// </summary>
     public interface ITableJacquard : ITable<ITableItemJacquard, ITableItemJacquardRw>
     {
+        Key16 GetNextFreeMainKey();
     }
 }

@@ -5,5 +5,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// </summary>
     public interface ITableRefShapeMark : ITableRefBase<ITableItemRefShapeMark>
     {
+        Key16 GetNextFreeKey();
     }
 }

@@ -7,9 +7,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     {
         /// <summary>
         /// Numbering starts at 1, so default(JacquardColorSequenceNumber) is 0 and matches no named
-        /// member. Code reading an unset field sees an unnamed value, not FirstColorSequence.
+        /// member. Code reading an unset field sees an unnamed value, not First.
         /// </summary>
-        FirstColorSequence = 1,
-        SecondColorSequence = 2,
+        First = 1,
+        Second = 2,
     }
 }

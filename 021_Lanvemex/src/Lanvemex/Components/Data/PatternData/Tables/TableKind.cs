@@ -80,5 +80,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     YarnCarrierTypeU,
     YarnCarrierTypeYE,
     YarnCarrierTypeF,
+    AssignAttributeTable,
   }
 }
