@@ -47,7 +47,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case Clamp.ClampInXRows:
                     translationId = "YarnCarrierDialog_FPM_ClampInXRows";
                     break;
-                case Clamp.DoNotClamp:
+                case Clamp.NotClamp:
                     translationId = "YarnCarrierDialog_FPM_DoNotClamp";
                     break;
                 case Clamp.ClampAtPatternEnd:
@@ -84,7 +84,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     HasAdditionalValue = true;
                     NumericValue = 1;
                     break;
-                case Clamp.DoNotClamp:
+                case Clamp.NotClamp:
                     IndicatorIconResource = "DoNothing16";
                     break;
                 case Clamp.ClampAtPatternEnd:

@@ -23,7 +23,7 @@ namespace Lanvemex.Components.ViewModelFactory
             InternalItems.Add(CreateNewItem(Clamp.ClampInXTechnicRows));
             InternalItems.Add(CreateNewItem(Clamp.ClampAtPatternEnd));
             InternalItems.Add(CreateNewItem(Clamp.ClampOnStartEnd));
-            InternalItems.Add(CreateNewItem(Clamp.DoNotClamp));
+            InternalItems.Add(CreateNewItem(Clamp.NotClamp));
         }
         #endregion
 

@@ -1657,13 +1657,13 @@ namespace Lanvemex.Components.ViewModelFactory
                     break;
                 // The enum member and the property differ only in the case of "Mm". The lambda
                 // names the property, so the binding receives IsStitchLengthInMM.
-                case ConfigurationProperties.IsStitchLengthInMm:
+                case ConfigurationProperties.StitchLengthInMM:
                     OnPropertyChanged(() => IsStitchLengthInMM);
                     break;
-                case ConfigurationProperties.DoS0YOnMcStart:
+                case ConfigurationProperties.S0YOnMcStart:
                     OnPropertyChanged(() => DoS0YOnMcStart);
                     break;
-                case ConfigurationProperties.DoS0YBeforeMcStop:
+                case ConfigurationProperties.S0YBeforeMcStop:
                     OnPropertyChanged(() => DoS0YBeforeMcStop);
                     break;
                 case ConfigurationProperties.MessageTextMcStop:
@@ -1672,13 +1672,13 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.FurtherCommands:
                     OnPropertyChanged(() => FurtherCommands);
                     break;
-                case ConfigurationProperties.DoWriteSetupToSintral:
+                case ConfigurationProperties.WriteSetupToSintral:
                     OnPropertyChanged(() => DoWriteSetupToSintral);
                     break;
-                case ConfigurationProperties.DoGroupTransferRows:
+                case ConfigurationProperties.GroupTransferRows:
                     OnPropertyChanged(() => DoGroupTransferRows);
                     break;
-                case ConfigurationProperties.DoMinimizeSintralByFunction:
+                case ConfigurationProperties.MinimizeSintralByFunction:
                     OnPropertyChanged(() => DoMinimizeSintralByFunction);
                     break;
                 case ConfigurationProperties.CycleSwitchInSintralSetup1:
@@ -1795,7 +1795,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.SizeTableSwitch:
                     OnPropertyChanged(() => SizeTableSwitch);
                     break;
-                case ConfigurationProperties.DoSizeCorrection:
+                case ConfigurationProperties.SizeCorrection:
                     OnPropertyChanged(() => DoSizeCorrection);
                     break;
                 case ConfigurationProperties.SizeCorrectionSwitchLeft:
@@ -1852,10 +1852,10 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.IntarsiaKnitOutFeedingKe:
                     OnPropertyChanged(() => IntarsiaKnitOutFeedingKe);
                     break;
-                case ConfigurationProperties.CanReducedCombHooks:
+                case ConfigurationProperties.ReducedCombHooks:
                     OnPropertyChanged(() => CanReducedCombHooks);
                     break;
-                case ConfigurationProperties.IsClampingDisableAfterKnitIn:
+                case ConfigurationProperties.ClampingDisableAfterKnitIn:
                     OnPropertyChanged(() => IsClampingDisableAfterKnitIn);
                     break;
                 case ConfigurationProperties.UsedCombThreadType:
@@ -1867,7 +1867,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.CombThreadTwoPartsKe:
                     OnPropertyChanged(() => CombThreadTwoPartsKe);
                     break;
-                case ConfigurationProperties.IsKnitInBeforeStart:
+                case ConfigurationProperties.KnitInBeforeStart:
                     OnPropertyChanged(() => IsKnitInBeforeStart);
                     break;
                 case ConfigurationProperties.KnitInOnePartKe:
@@ -1879,10 +1879,10 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.KnitInBetweenPartsKe:
                     OnPropertyChanged(() => KnitInBetweenPartsKe);
                     break;
-                case ConfigurationProperties.CanKnitInOverwidth:
+                case ConfigurationProperties.KnitInOverwidth:
                     OnPropertyChanged(() => CanKnitInOverwidth);
                     break;
-                case ConfigurationProperties.DoKnitInUpToCenter:
+                case ConfigurationProperties.KnitInUpToCenter:
                     OnPropertyChanged(() => DoKnitInUpToCenter);
                     break;
                 case ConfigurationProperties.KnitInNeedles:
@@ -1938,7 +1938,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.CanShiftNeedleActionWhileKnitInRacking:
                     OnPropertyChanged(() => CanShiftNeedleActionWhileKnitInRacking);
                     break;
-                case ConfigurationProperties.UseKnittingInRacking:
+                case ConfigurationProperties.KnittingInRacking:
                     OnPropertyChanged(() => UseKnittingInRacking);
                     break;
                 // Each yarn length control value has its own Description property with its own
@@ -1977,19 +1977,19 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.YarnLengthControlMinDistanceOriginalDescription:
                     OnPropertyChanged(() => YarnLengthControlMinDistanceOriginalDescription);
                     break;
-                case ConfigurationProperties.DoEqualizeRackingOnStroke:
+                case ConfigurationProperties.EqualizeRackingOnStroke:
                     OnPropertyChanged(() => DoEqualizeRackingOnStroke);
                     break;
                 case ConfigurationProperties.UseMiddleRacking:
                     OnPropertyChanged(() => UseMiddleRacking);
                     break;
-                case ConfigurationProperties.DoEqualizeRackingOnStrokeInSingleBedKnitting:
+                case ConfigurationProperties.EqualizeRackingOnStrokeInSingleBedKnitting:
                     OnPropertyChanged(() => DoEqualizeRackingOnStrokeInSingleBedKnitting);
                     break;
-                case ConfigurationProperties.DoOptimizeStrokeOnTechRun:
+                case ConfigurationProperties.OptimizeStrokeOnTechRun:
                     OnPropertyChanged(() => DoOptimizeStrokeOnTechRun);
                     break;
-                case ConfigurationProperties.DoOptimizeStrokeOnSecondTechRun:
+                case ConfigurationProperties.OptimizeStrokeOnSecondTechRun:
                     OnPropertyChanged(() => DoOptimizeStrokeOnSecondTechRun);
                     break;
                 case ConfigurationProperties.DoOptimizeYd:

@@ -301,10 +301,10 @@ namespace Lanvemex.Components.ViewModelFactory
                 case FadeOutRefProperties.UseKnittingElementColor:
                     this.OnPropertyChanged(() => this.UseKnittingElementColor);
                     break;
-                case FadeOutRefProperties.IsNoFadeOutInJacguards:
+                case FadeOutRefProperties.IsNoFadeOutInJacquards:
                     this.OnPropertyChanged(() => this.IsNoFadeOutInJacquards);
                     break;
-                case FadeOutRefProperties.IsNoOverwriteOfCAColor:
+                case FadeOutRefProperties.IsNoOverwriteOfCaColor:
                     this.OnPropertyChanged(() => this.IsNoOverwriteOfCaColor);
                     break;
             }

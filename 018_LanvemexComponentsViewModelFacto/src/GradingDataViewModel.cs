@@ -212,7 +212,7 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 // A new selection also changes the resolved size view model, so both bindings are
                 // refreshed.
-                case GradingDataProperties.SelectedShapeSize:
+                case GradingDataProperties.SelectedShapeSizeId:
                     this.OnPropertyChanged(() => this.SelectedShapeSizeId);
                     this.OnPropertyChanged(() => this.SelectedShapeSizeViewModel);
                     break;

@@ -44,7 +44,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
            get
             {
-                if (this.Kind == GradingPointDependendyKind.Mirroring && this.Orientation == GradingPointDependencyOrientation.Vertical)
+                if (this.Kind == GradingPointDependendyKind.Mirror && this.Orientation == GradingPointDependencyOrientation.OnVerticalAxis)
                 {
                     if (this.KindMirrorGradingPointAxis != null)
                     {
@@ -280,31 +280,31 @@ namespace Lanvemex.Components.ViewModelFactory
                 case GradingPointDependencyRefProperties.Orientation:
                     this.OnPropertyChanged(() => this.Orientation);
                     break;
-                case GradingPointDependencyRefProperties.MirrorGradingPointMirrored:
+                case GradingPointDependencyRefProperties.KindMirrorGradingPointMirrored:
                     this.OnPropertyChanged(() => this.KindMirrorGradingPointMirrored);
                     this.kindMirrorGradingPointMirroredViewModel = null;
                     this.OnPropertyChanged(() => this.KindMirrorGradingPointMirroredViewModel);
 
                     break;
-                case GradingPointDependencyRefProperties.MirrorGradingPointAxis:
+                case GradingPointDependencyRefProperties.KindMirrorGradingPointAxis:
                     // IsMirroredOnVerticalOriginAxis depends on this key and on Orientation, but
                     // neither case raises it.
                     this.OnPropertyChanged(() => this.KindMirrorGradingPointAxis);
                     this.OnPropertyChanged(() => this.KindMirrorGradingPointAxisViewModel);
 
                     break;
-                case GradingPointDependencyRefProperties.AxisGradingPoint1:
+                case GradingPointDependencyRefProperties.KindAxisGradingPoint1:
                     this.OnPropertyChanged(() => this.KindAxisGradingPoint1);
                     this.kindAxisGradingPoint1ViewModel = null;
                     this.OnPropertyChanged(() => this.KindAxisGradingPoint1ViewModel);
 
                     break;
-                case GradingPointDependencyRefProperties.AxisGradingPoint2:
+                case GradingPointDependencyRefProperties.KindAxisGradingPoint2:
                     this.OnPropertyChanged(() => this.KindAxisGradingPoint2);
                     this.OnPropertyChanged(() => this.KindAxisGradingPoint2ViewModel);
 
                     break;
-                case GradingPointDependencyRefProperties.PositionGradingPoint:
+                case GradingPointDependencyRefProperties.KindPositionGradingPoint:
                     this.OnPropertyChanged(() => this.KindPositionGradingPoint);
                     this.kindPositionGradingPointViewModel = null;
                     this.OnPropertyChanged(() => this.KindPositionGradingPointViewModel);

@@ -210,10 +210,10 @@ namespace Lanvemex.Components.ViewModelFactory
                 case KnittingRangePlacementRasterDataProperties.WholeContent:
                     OnPropertyChanged(() => KnittingRangePlacementRasterData);
                     break;
-                case KnittingRangePlacementRasterDataProperties.YSteppingsInCm:
+                case KnittingRangePlacementRasterDataProperties.SteppingsInCm:
                     OnPropertyChanged(() => YSteppingsInCm);
                     break;
-                case KnittingRangePlacementRasterDataProperties.YSteppingsInStitches:
+                case KnittingRangePlacementRasterDataProperties.SteppingsInStitches:
                     OnPropertyChanged(() => YSteppingsInStitches);
                     break;
                 case KnittingRangePlacementRasterDataProperties.YPositionInCm:

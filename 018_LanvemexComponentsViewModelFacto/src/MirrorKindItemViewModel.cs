@@ -22,7 +22,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
             switch (Value)
             {
-                case MirrorKind.NoMirrored:
+                case MirrorKind.NotMirrored:
                     displayTextId = "KnittingElementVariant_NotMirroredInfo";
                     break;
                 case MirrorKind.Mirrored:
@@ -44,7 +44,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // "...Info" key instead.
             switch (Value)
             {
-                case MirrorKind.NoMirrored:
+                case MirrorKind.NotMirrored:
                     IndicatorIconResource = "NonMirrorKnittingElementVariant16";
                     displayTextId = "KnittingElementVariant_NotMirrored";
                     break;

@@ -13,7 +13,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             InternalItems = new AsyncObservableCollection<IMirrorKindItemViewModel>();
 
-            InternalItems.Add(CreateNewItem(MirrorKind.NoMirrored));
+            InternalItems.Add(CreateNewItem(MirrorKind.NotMirrored));
             InternalItems.Add(CreateNewItem(MirrorKind.Mirrored));
         }
 

@@ -38,7 +38,7 @@ namespace Lanvemex.Components.ViewModelFactory
       MultiStepWideningItemCollection = new ReadOnlyObservableCollection<IMultiStepWideningItemRefViewModel>(MultiStepWideningItems);
       // Replays the existing items as Add events so the initial fill goes through the same path as
       // later additions and every item gets a view model subscribed to its own changes.
-      DataItem.MultiStepWideningItems.ForEach(itm => OnCollectionChanged(null, new EventArgs<MultiStepWideningItemsChangeType, IMultiStepWideningItemRef>(MultiStepWideningItemsChangeType.Add, itm)));
+      DataItem.MultiStepWideningItems.ForEach(itm => OnCollectionChanged(null, new EventArgs<MultiStepWideningItemsChangeType, IMultiStepWideningItemRef>(MultiStepWideningItemsChangeType.Added, itm)));
       // Only a sub-line is expected to have a main line; the subscription lets the default filling
       // follow the main line's choice.
       if (MainLine != null)
@@ -154,7 +154,7 @@ namespace Lanvemex.Components.ViewModelFactory
     {
       // Removes every item view model through the Remove path first so each one unsubscribes from
       // its data item before this view model detaches.
-      DataItem.MultiStepWideningItems.ForEach(itm => OnCollectionChanged(null, new EventArgs<MultiStepWideningItemsChangeType, IMultiStepWideningItemRef>(MultiStepWideningItemsChangeType.Remove, itm)));
+      DataItem.MultiStepWideningItems.ForEach(itm => OnCollectionChanged(null, new EventArgs<MultiStepWideningItemsChangeType, IMultiStepWideningItemRef>(MultiStepWideningItemsChangeType.Removed, itm)));
       DataItem.Changed -= OnMultiStepWideningChanged;
       DataItem.ItemsCollectionChanged -= OnCollectionChanged;
       // Also checks the main line's multi-step widening view model for null because the
@@ -179,7 +179,7 @@ namespace Lanvemex.Components.ViewModelFactory
               () => OnPropertyChanged(() => DefaultFillingUnionKeyOrId),
               () => OnPropertyChanged(() => DefaultFillingKnittingElementViewModel)))
           {
-            itemChangedUiWeakEvent.FireEvent(this, new EventArgs<MultiStepWideningRefProperties>(MultiStepWideningRefProperties.FillingUnion));
+            itemChangedUiWeakEvent.FireEvent(this, new EventArgs<MultiStepWideningRefProperties>(MultiStepWideningRefProperties.FillingUnionKeyOrId));
           }
 
           break;
@@ -190,14 +190,14 @@ namespace Lanvemex.Components.ViewModelFactory
     {
       switch (e.FirstArgument)
       {
-        case MultiStepWideningItemsChangeType.Add:
+        case MultiStepWideningItemsChangeType.Added:
           var newItem = e.SecondArgument;
           // The UI collection is changed through the factory so additions raised on a worker
           // thread still reach the bound collection on the UI thread.
           Factory.AddSyncToUiThread<IMultiStepWideningItemRefViewModel>(MultiStepWideningItems, new MultiStepWideningItemRefViewModel(newItem));
           break;
 
-        case MultiStepWideningItemsChangeType.Remove:
+        case MultiStepWideningItemsChangeType.Removed:
           var oldItem = e.SecondArgument;
           // Items are matched by data item reference; a Remove for an unknown item is ignored.
           var item = MyItems.FirstOrDefault(itm => itm.DataItem == oldItem);
@@ -217,7 +217,7 @@ namespace Lanvemex.Components.ViewModelFactory
     {
       switch (e.Argument)
       {
-        case MultiStepWideningRefProperties.FillingUnion:
+        case MultiStepWideningRefProperties.FillingUnionKeyOrId:
           // A new explicit filling also changes what the default properties report to a sub-line
           // bound to them, so all four are raised.
           OnPropertyChanged(() => FillingUnionKeyOrId);
@@ -236,7 +236,7 @@ namespace Lanvemex.Components.ViewModelFactory
     {
       switch (e.Argument)
       {
-        case MultiStepWideningRefProperties.FillingUnion:
+        case MultiStepWideningRefProperties.FillingUnionKeyOrId:
           // The main line's filling change is passed on only when this line has no filling of its
           // own hiding it.
           if (ShouldPropertyChangedByMainLineChanged(FillingUnionKeyOrId, () => OnPropertyChanged(() => DefaultFillingUnionKeyOrId), () => OnPropertyChanged(() => DefaultFillingKnittingElementViewModel)))

@@ -386,7 +386,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
             // Only the mm setting affects stitch-length usage; all other configuration changes are
             // ignored here.
-            if (setting == ConfigurationProperties.IsStitchLengthInMM)
+            if (setting == ConfigurationProperties.StitchLengthInMM)
             {
                 UpdateStitchLengthUsage();
             }

@@ -28,7 +28,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // The handler is subscribed before the existing elements are copied in, so elements
             // already present are fed through the same Add path as later ones.
             this.patternElementsDataPresenter.PatternElementsCollectionChanged += this.OnPatternElementsCollectionChanged;
-            this.patternElementsDataPresenter.PatternElements.ForEach(itm => { this.OnPatternElementsCollectionChanged(null, new EventArgs<PatternElementsCollectionChangeType, IPatternElementData>(PatternElementsCollectionChangeType.Add, itm)); });
+            this.patternElementsDataPresenter.PatternElements.ForEach(itm => { this.OnPatternElementsCollectionChanged(null, new EventArgs<PatternElementsCollectionChangeType, IPatternElementData>(PatternElementsCollectionChangeType.Added, itm)); });
         }
         
         public bool AddPatternElement(IPatternElementData patternElementData)
@@ -53,14 +53,14 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (e.FirstArgument)
             {
-                case PatternElementsCollectionChangeType.Add:
+                case PatternElementsCollectionChangeType.Added:
                     // A null element in an Add change is skipped, not wrapped.
                     if (e.SecondArgument != null)
                     {   var collectionElement = new PatternElementItemViewModel(this, e.SecondArgument );
                         Factory.AddSyncToUiThread(this.InternalItems, collectionElement);
                     }
                     break;
-                case PatternElementsCollectionChangeType.Remove:
+                case PatternElementsCollectionChangeType.Removed:
                     // Matching is by reference to the element data; an element with no view model
                     // is ignored.
                     var toRemove = InternalItems.FirstOrDefault(d => d.PatternElement == e.SecondArgument);

@@ -30,28 +30,28 @@ namespace Lanvemex.Components.ViewModelFactory
             // other value, such as NoneInside, leaves DisplayText unchanged.
             switch (Value)
             {
-                case RibType.Rib2X1:
+                case RibType.Rib2x1:
                     DisplayText = @"2x1";
                     break;
-                case RibType.Rib1X2:
+                case RibType.Rib1x2:
                     DisplayText = @"1x2";
                     break;
-                case RibType.Rib2X2:
+                case RibType.Rib2x2:
                     DisplayText = @"2x2";
                     break;
-                case RibType.Rib3X1:
+                case RibType.Rib3x1:
                     DisplayText = @"3x1";
                     break;
-                case RibType.Rib1X3:
+                case RibType.Rib1x3:
                     DisplayText = @"1x3";
                     break;
-                case RibType.Rib3X2:
+                case RibType.Rib3x2:
                     DisplayText = @"3x2";
                     break;
-                case RibType.Rib2X3:
+                case RibType.Rib2x3:
                     DisplayText = @"2x3";
                     break;
-                case RibType.Rib3X3:
+                case RibType.Rib3x3:
                     DisplayText = @"3x3";
                     break;
             }
@@ -68,28 +68,28 @@ namespace Lanvemex.Components.ViewModelFactory
                 case RibType.NoneInside:
                     break;
 
-                case RibType.Rib2X1:
+                case RibType.Rib2x1:
                     break;
 
-                case RibType.Rib1X2:
+                case RibType.Rib1x2:
                     break;
 
-                case RibType.Rib2X2:
+                case RibType.Rib2x2:
                     break;
 
-                case RibType.Rib3X1:
+                case RibType.Rib3x1:
                     break;
 
-                case RibType.Rib1X3:
+                case RibType.Rib1x3:
                     break;
 
-                case RibType.Rib3X2:
+                case RibType.Rib3x2:
                     break;
 
-                case RibType.Rib2X3:
+                case RibType.Rib2x3:
                     break;
 
-                case RibType.Rib3X3:
+                case RibType.Rib3x3:
                     break;
             }
         }

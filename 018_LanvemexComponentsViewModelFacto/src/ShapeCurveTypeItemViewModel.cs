@@ -56,11 +56,11 @@ namespace Lanvemex.Components.ViewModelFactory
                     resDisplayName = @"ShapeLineCommands_FairIsleCurve";
                     break;
 
-                case ShapeCurveType.Angular_insideForm:
+                case ShapeCurveType.AngularInsideForm:
                     resDisplayName = @"ShapeLineCommands_AngularInsideFormCurve";
                     break;
 
-                case ShapeCurveType.Angular_outsideForm:
+                case ShapeCurveType.AngularOutsideForm:
                     resDisplayName = @"ShapeLineCommands_AngularOutsideFormCurve";
                     break;
 
@@ -124,11 +124,11 @@ namespace Lanvemex.Components.ViewModelFactory
                     IndicatorIconResource = @"FairIsleLineAttrib16";
                     break;
 
-                case ShapeCurveType.Angular_insideForm:
+                case ShapeCurveType.AngularInsideForm:
                     IndicatorIconResource = @"AngularInsideLineAttrib16";
                     break;
 
-                case ShapeCurveType.Angular_outsideForm:
+                case ShapeCurveType.AngularOutsideForm:
                     IndicatorIconResource = @"AngularOutsideLineAttrib16";
                     break;
 

@@ -285,7 +285,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => PositionElementX);
                     OnPropertyChanged(() => PositionElementY);
                     break;
-                case ShapeElementAnchorRefProperties.PositionElementAbsoluteStitches:
+                case ShapeElementAnchorRefProperties.PositionElementAbsolutStitches:
                     OnPropertyChanged(() => PositionElementAbsoluteStitches);
                     OnPropertyChanged(() => PositionElementAbsoluteStitchesX);
                     OnPropertyChanged(() => PositionElementAbsoluteStitchesY);

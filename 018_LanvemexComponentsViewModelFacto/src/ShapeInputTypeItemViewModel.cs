@@ -40,7 +40,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ShapeInputType.Gen:
                     resDisplayName = @"InputFormatLineDiaNewBoxItem";
                     break;
-                case ShapeInputType.Handknitting:
+                case ShapeInputType.HandKnitting:
                     resDisplayName = @"InputFormatHandknittingDiaNewBoxItem";
                     break;
             }
@@ -71,7 +71,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     {
                         break;
                     }
-                case ShapeInputType.Handknitting:
+                case ShapeInputType.HandKnitting:
                     break;
             }
         }

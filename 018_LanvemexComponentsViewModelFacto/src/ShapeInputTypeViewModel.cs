@@ -20,7 +20,7 @@ namespace Lanvemex.Components.ViewModelFactory
             InternalItems.Add(CreateNewItem(ShapeInputType.Gen));
             InternalItems.Add(CreateNewItem(ShapeInputType.Stc));
             InternalItems.Add(CreateNewItem(ShapeInputType.Stp));
-            InternalItems.Add(CreateNewItem(ShapeInputType.Handknitting));
+            InternalItems.Add(CreateNewItem(ShapeInputType.HandKnitting));
         }
 
         /// <summary>

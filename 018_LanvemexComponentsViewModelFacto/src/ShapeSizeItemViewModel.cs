@@ -334,7 +334,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
             switch (prop)
             {
-                case GradingDataProperties.SelectedShapeSize:
+                case GradingDataProperties.SelectedShapeSizeId:
                     // Any change of the selected size can change IsCurrent on every size, so each
                     // size re-raises it.
                     this.OnPropertyChanged(() => this.IsCurrent);
@@ -366,7 +366,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ShapeSizeProperties.Index:
                     this.OnPropertyChanged(() => this.Index);
                     break;
-                case ShapeSizeProperties.PrintLayout:
+                case ShapeSizeProperties.PrintLayouts:
                     this.OnPropertyChanged(() => this.PrintLayouts);
                     break;
                 default:
@@ -384,7 +384,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (e.FirstArgument)
             {
-                case ShapeSizeSingleShapesChangeType.Add:
+                case ShapeSizeSingleShapesChangeType.Added:
                     // Skips a shape that already has a view model, so a repeated Add notification
                     // does not create a duplicate child.
                     if (this.MySingleShapes.All(itm => itm.SingleShape != e.SecondArgument))
@@ -394,7 +394,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     }
 
                     break;
-                case ShapeSizeSingleShapesChangeType.Remove:
+                case ShapeSizeSingleShapesChangeType.Removed:
                     var removedSingleShape = e.SecondArgument;
                     var singleShapeViewModel = this.MySingleShapes
                         .FirstOrDefault(itm => itm.SingleShape == removedSingleShape);

@@ -430,7 +430,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             // The kind is set before AddItem, so the mark already counts as free when the
             // collection handler filters it.
-            newTableItemShapeMark.ShapeMarkKind = ShapeMarkKind.FreeShapeMark;
+            newTableItemShapeMark.ShapeMarkKind = ShapeMarkKind.Free;
             return this.TableShapeMarkViewModel.AddItem(newTableItemShapeMark);
         }
 
@@ -465,10 +465,10 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (e.FirstArgument)
             {
-                case SingleShapeShapeElementsChangeType.ItemAdded:
+                case SingleShapeShapeElementsChangeType.Added:
                     AddShapeElement(e.SecondArgument);
                     break;
-                case SingleShapeShapeElementsChangeType.ItemRemoved:
+                case SingleShapeShapeElementsChangeType.Removed:
                     RemoveShapeElement(e.SecondArgument);
                     break;
             }
@@ -503,7 +503,7 @@ namespace Lanvemex.Components.ViewModelFactory
                         // A mark counts as free only when its kind is FreeShapeMark and it is not
                         // the all-sizes origin point. That origin point is exposed separately
                         // through OriginShapeMarkPointViewModel.
-                        if (itm.ShapeMarkKind == ShapeMarkKind.FreeShapeMark &&
+                        if (itm.ShapeMarkKind == ShapeMarkKind.Free &&
                             itm.IsOriginPointAllSizes == false &&
                             FreeTableItemShapeMarks.Contains(itm) == false)
                         {

@@ -388,10 +388,10 @@ namespace Lanvemex.Components.ViewModelFactory
             // change type raises no property change here but is still forwarded below.
             switch (e.FirstArgument)
             {
-                case MultiStepNarrowingItemsChangeType.Add:
+                case MultiStepNarrowingItemsChangeType.Added:
                     OnPropertyChanged(() => this.MultiStepNarrowingItems);
                     break;
-                case MultiStepNarrowingItemsChangeType.Delete:
+                case MultiStepNarrowingItemsChangeType.Removed:
                     OnPropertyChanged(() => this.MultiStepNarrowingItems);
                     break;
             }
@@ -411,10 +411,10 @@ namespace Lanvemex.Components.ViewModelFactory
             // MultiStepWideningItems binding.
             switch (e.FirstArgument)
             {
-                case MultiStepWideningItemsChangeType.Add:
+                case MultiStepWideningItemsChangeType.Added:
                     OnPropertyChanged(() => this.MultiStepWideningItems);
                     break;
-                case MultiStepWideningItemsChangeType.Delete:
+                case MultiStepWideningItemsChangeType.Removed:
                     OnPropertyChanged(() => this.MultiStepWideningItems);
                     break;
             }

@@ -187,14 +187,14 @@ namespace Lanvemex.Components.ViewModelFactory {
         case TableItemRefCarriageSpeedProperties.IsUsedForSave:
           this.OnPropertyChanged(() => this.IsUsedForSave);
           break;
-        case TableItemRefCarriageSpeedProperties.Color:
+        case TableItemRefCarriageSpeedProperties.ItemColor:
           this.OnPropertyChanged(() => this.ItemColor);
           this.OnPropertyChanged(() => this.Color);
           break;
         case TableItemRefCarriageSpeedProperties.IsFavorite:
           this.OnPropertyChanged(() => this.IsFavorite);
           break;
-        case TableItemRefCarriageSpeedProperties.IsOverwritingAllowed:
+        case TableItemRefCarriageSpeedProperties.IsOverwritable:
           this.OnPropertyChanged(() => this.IsOverwritable);
           break;
         case TableItemRefCarriageSpeedProperties.MsecIndex:

@@ -275,7 +275,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case TableItemRefCycleProperties.IsUsed: OnPropertyChanged(() => IsUsed); break;
                 case TableItemRefCycleProperties.IsUsedForSave: OnPropertyChanged(() => IsUsedForSave); break;
                 // A colour change raises both ItemColor and Color, since both read the same data.
-                case TableItemRefCycleProperties.Color: OnPropertyChanged(() => ItemColor); OnPropertyChanged(() => Color); break;
+                case TableItemRefCycleProperties.ItemColor: OnPropertyChanged(() => ItemColor); OnPropertyChanged(() => Color); break;
                 case TableItemRefCycleProperties.IsFavorite: OnPropertyChanged(() => IsFavorite); break;
                 case TableItemRefCycleProperties.IsOverwritable: OnPropertyChanged(() => IsOverwritable); break;
                 // IndicatorText depends on RSIndex and CounterName, so it is refreshed with them;

@@ -204,12 +204,12 @@ namespace Lanvemex.Components.ViewModelFactory {
 			// Change types other than Add and Remove are ignored.
 			switch (e.FirstArgument)
 			{
-				case ConcreteDimensioningDataChangeType.Add:
+				case ConcreteDimensioningDataChangeType.Added:
 					// Each added data entry gets its own new child view model; nothing checks
 					// whether a wrapper for the same data already exists.
 					Factory.AddSyncToUiThread(this.ConcreteDimensionings, new ConcreteDimensioningViewModel(this, e.SecondArgument));
 					break;
-				case ConcreteDimensioningDataChangeType.Remove:
+				case ConcreteDimensioningDataChangeType.Removed:
 					// Matching is by reference to the data object. An unknown item is ignored, so
 					// a duplicate remove notification does nothing.
 					var itemToRemove = this.ConcreteDimensionings.FirstOrDefault(itm => itm.ConcreteDimensioningData == e.SecondArgument);
@@ -228,10 +228,10 @@ namespace Lanvemex.Components.ViewModelFactory {
 		{
 			switch (e.FirstArgument)
 			{
-				case SizeSpecificDimensioningDataChangeType.Add:
+				case SizeSpecificDimensioningDataChangeType.Added:
 					Factory.AddSyncToUiThread(this.SizeSpecificDimensionings, new SizeSpecificDimensioningViewModel(this, e.SecondArgument));
 					break;
-				case SizeSpecificDimensioningDataChangeType.Remove:
+				case SizeSpecificDimensioningDataChangeType.Removed:
 					// Same reference-match rule as for concrete entries; a missing match is
 					// silently skipped.
 					var itemToRemove = this.SizeSpecificDimensionings.FirstOrDefault(itm => itm.SizeSpecificDimensioningData == e.SecondArgument);

@@ -79,7 +79,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// </summary>
         public bool HasAxisDependency => GradingPointDependencies.Any(dep => dep.Kind == GradingPointDependendyKind.Axis);
 
-        public bool HasMirroringDependency => GradingPointDependencies.Any(dep => dep.Kind == GradingPointDependendyKind.Mirroring);
+        public bool HasMirroringDependency => GradingPointDependencies.Any(dep => dep.Kind == GradingPointDependendyKind.Mirror);
 
         public bool HasPositionDependency => GradingPointDependencies.Any(dep => dep.Kind == GradingPointDependendyKind.Position);
 

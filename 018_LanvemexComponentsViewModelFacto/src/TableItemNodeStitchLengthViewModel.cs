@@ -194,7 +194,7 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 // Only the unit setting affects the children; other configuration changes are
                 // ignored.
-                case ConfigurationProperties.IsStitchLengthInMM:
+                case ConfigurationProperties.StitchLengthInMM:
                     foreach (var item in GaugeNpMmValueItems)
                         ((TableItemNodeStitchLengthGaugeNpMmValueViewModel)item).UpdateStitchLengthUsage();
                     break;

@@ -188,7 +188,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => IsUsedForSave);
                     break;
 
-                case TableItemRefRackingCorrectionProperties.Color:
+                case TableItemRefRackingCorrectionProperties.ItemColor:
                     OnPropertyChanged(() => ItemColor);
                     break;
 
@@ -214,7 +214,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                 // IndicatorText depends on ItemType and VciIndex, but no notification for it is
                 // raised here.
-                case TableItemRefRackingCorrectionProperties.TableItemType:
+                case TableItemRefRackingCorrectionProperties.ItemType:
                     OnPropertyChanged(() => ItemType);
                     break;
                 case TableItemRefRackingCorrectionProperties.VciIndex:

@@ -206,7 +206,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                 // A colour change notifies both ItemColor and Color, since bindings may use either
                 // name.
-                case TableItemRefReclaimingProperties.Color:
+                case TableItemRefReclaimingProperties.ItemColor:
                     OnPropertyChanged(() => ItemColor);
                     OnPropertyChanged(() => Color);
                     break;
@@ -225,7 +225,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => IndicatorText);
                     break;
 
-                case TableItemRefReclaimingProperties.TableItemType:
+                case TableItemRefReclaimingProperties.ItemType:
                     OnPropertyChanged(() => ItemType);
                     break;
 

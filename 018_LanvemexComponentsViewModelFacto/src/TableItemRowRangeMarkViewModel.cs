@@ -262,13 +262,13 @@ namespace Lanvemex.Components.ViewModelFactory
 				case TableItemRefRowRangeMarkProperties.Key:
 					this.OnPropertyChanged(() => this.Key);
 					break;
-				case TableItemRefRowRangeMarkProperties.Used:
+				case TableItemRefRowRangeMarkProperties.IsUsed:
 					this.OnPropertyChanged(() => this.IsUsed);
 					break;
-				case TableItemRefRowRangeMarkProperties.UsedForSave:
+				case TableItemRefRowRangeMarkProperties.IsUsedForSave:
 					this.OnPropertyChanged(() => this.IsUsedForSave);
 					break;
-				case TableItemRefRowRangeMarkProperties.Color:
+				case TableItemRefRowRangeMarkProperties.ItemColor:
 					this.OnPropertyChanged(() => this.ItemColor);
 					break;	
 				case TableItemRefRowRangeMarkProperties.Description:

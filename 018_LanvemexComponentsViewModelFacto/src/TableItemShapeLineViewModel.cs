@@ -401,7 +401,7 @@ namespace Lanvemex.Components.ViewModelFactory
 		{
 			// The mark is marked line dependent before it enters the table, so observers of the
 			// table see the final kind.
-			newTableItemShapeMark.ShapeMarkKind = ShapeMarkKind.LineDependent;
+			newTableItemShapeMark.ShapeMarkKind = ShapeMarkKind.LineDependend;
 			// The mark must be in the table first: the key change below triggers
 			// UpdateShapeMarkItems, which looks the key up in the table.
 			var markViewModel = this.ParentViewModel.TableShapeMarkViewModel.AddItem(newTableItemShapeMark);
@@ -514,7 +514,7 @@ namespace Lanvemex.Components.ViewModelFactory
 		{
 			switch (changeType)
 			{
-				case TableChangeType.AddItem:
+				case TableChangeType.Added:
 					// The parent shape element is passed on before the sub line is added, so it
 					// has its defaults when observers of SubTableItemShapeLines see it.
 					if (this.ShapeElementViewModel != null)
@@ -523,7 +523,7 @@ namespace Lanvemex.Components.ViewModelFactory
 					}
 					SubTableItemShapeLines.Add(changedItem);
 					break;
-				case TableChangeType.RemoveItem:
+				case TableChangeType.Removed:
 					SubTableItemShapeLines.Remove(changedItem);
 					break;
 				default:

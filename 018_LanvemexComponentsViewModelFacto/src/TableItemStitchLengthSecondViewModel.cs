@@ -166,7 +166,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case TableItemRefStitchLengthSecondProperties.IsUsedForSave:
                     OnPropertyChanged(() => IsUsedForSave);
                     break;
-                case TableItemRefStitchLengthSecondProperties.DataColor:
+                case TableItemRefStitchLengthSecondProperties.ItemColor:
                     // The data property DataColor maps to ItemColor.
                     OnPropertyChanged(() => ItemColor);
                     break;
@@ -186,7 +186,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     // The data property SortFactory maps to SortIndex.
                     OnPropertyChanged(() => SortIndex);
                     break;
-                case TableItemRefStitchLengthSecondProperties.TableItemType:
+                case TableItemRefStitchLengthSecondProperties.ItemType:
                     OnPropertyChanged(() => ItemType);
                     break;
                 case TableItemRefStitchLengthSecondProperties.NpsIndex:

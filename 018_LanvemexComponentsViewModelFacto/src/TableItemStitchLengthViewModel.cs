@@ -223,7 +223,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case TableItemRefStitchLengthProperties.IsUsedForSave:
                     OnPropertyChanged(() => IsUsedForSave);
                     break;
-                case TableItemRefStitchLengthProperties.DataColor:
+                case TableItemRefStitchLengthProperties.ItemColor:
                     // The data property DataColor maps to the view property ItemColor.
                     OnPropertyChanged(() => ItemColor);
                     break;
@@ -237,7 +237,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     // The data property SortFactory maps to the view property SortIndex.
                     OnPropertyChanged(() => SortIndex);
                     break;
-                case TableItemRefStitchLengthProperties.TableItemType:
+                case TableItemRefStitchLengthProperties.ItemType:
                     OnPropertyChanged(() => ItemType);
                     break;
                 case TableItemRefStitchLengthProperties.NpIndex:

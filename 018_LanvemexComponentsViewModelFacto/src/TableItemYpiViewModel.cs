@@ -186,16 +186,16 @@ namespace Lanvemex.Components.ViewModelFactory
 					this.OnPropertyChanged(() => this.Key);
 					break;
 
-				case TableItemRefYpiProperties.Used:
+				case TableItemRefYpiProperties.IsUsed:
 					this.OnPropertyChanged(() => this.IsUsed);
 					break;
 
-				case TableItemRefYpiProperties.UsedForSave:
+				case TableItemRefYpiProperties.IsUsedForSave:
 					this.OnPropertyChanged(() => this.IsUsedForSave);
 					break;
 
 				// Color depends on ItemColor, so both are raised.
-				case TableItemRefYpiProperties.Color:
+				case TableItemRefYpiProperties.ItemColor:
 					this.OnPropertyChanged(() => this.ItemColor);
 					this.OnPropertyChanged(() => this.Color);
 					break;

@@ -46,7 +46,7 @@ namespace Lanvemex.Components.ViewModelFactory
       public ITableGlobalSintralFunctionCallViewModel TableGlobalSintralFunctionCallViewModel
          => GetTableViewModel<TableGlobalSintralFunctionCallViewModel>(TableKind.GlobalSintralFunctionCall);
 
-      public ITableKnittingRangeViewModel TableKnittingRangeViewModel => GetTableViewModel<TableKnittingRangeViewModel>(TableKind.KnittingRange);
+      public ITableKnittingRangeViewModel TableKnittingRangeViewModel => GetTableViewModel<TableKnittingRangeViewModel>(TableKind.KnittingRangeType);
       public ITableMeasurementViewModel TableMeasurementViewModel => GetTableViewModel<TableMeasurementViewModel>(TableKind.Measurement);
       public ITableRackingCorrectionViewModel TableRackingCorrectionViewModel => GetTableViewModel<TableRackingCorrectionViewModel>(TableKind.RackingCorrection);
       public ITableReclaimingViewModel TableReclaimingViewModel => GetTableViewModel<TableReclaimingViewModel>(TableKind.Reclaiming);
@@ -218,7 +218,7 @@ namespace Lanvemex.Components.ViewModelFactory
                      tableViewModels.Add(new TableControlDimensioningViewModel((GradingDataViewModel)this, Tables.TableOfRef<ITableRefControlDimensioning>(tableKind)));
                      break;
 
-                  case TableKind.KnittingRange:
+                  case TableKind.KnittingRangeType:
                      tableViewModels.Add(new TableKnittingRangeViewModel((GradingDataViewModel)this, Tables.TableOfRef<ITableRefKnittingRange>(tableKind)));
                      break;
 

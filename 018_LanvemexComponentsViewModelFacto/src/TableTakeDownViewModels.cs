@@ -207,14 +207,14 @@ namespace Lanvemex.Components.ViewModelFactory
                 case TableItemRefTakeDownMainProperties.IsUsedForSave:
                     OnPropertyChanged(() => IsUsedForSave);
                     break;
-                case TableItemRefTakeDownMainProperties.Color:
+                case TableItemRefTakeDownMainProperties.ItemColor:
                     OnPropertyChanged(() => ItemColor);
                     OnPropertyChanged(() => Color);
                     break;
                 case TableItemRefTakeDownMainProperties.IsFavorite:
                     OnPropertyChanged(() => IsFavorite);
                     break;
-                case TableItemRefTakeDownMainProperties.IsOverwriteable:
+                case TableItemRefTakeDownMainProperties.IsOverwritable:
                     OnPropertyChanged(() => IsOverwritable);
                     break;
                 case TableItemRefTakeDownMainProperties.SortIndex:

@@ -32,17 +32,17 @@ namespace Lanvemex.Components.ViewModelFactory
 
             switch (Value)
             {
-                case TargetRowKind.AllRow:
+                case TargetRowKind.All:
                     {
                         key = "AllRowItem";
                         break;
                     }
-                case TargetRowKind.LastSpecificRow:
+                case TargetRowKind.Last:
                     {
                         key = "LastSpecificRowItem";
                         break;
                     }
-                case TargetRowKind.SpecificRow:
+                case TargetRowKind.Specific:
                     {
                         key = "SpecificRowItem";
                         break;

@@ -24,22 +24,22 @@ namespace Lanvemex.Components.ViewModelFactory {
       string gid = string.Empty;
 
       switch (this.Value) {
-        case YarnQualityUnit.Tex:
+        case YarnQualityUnit.TEX:
           gid = "Tex_extended";
           break;
-        case YarnQualityUnit.Nm:
+        case YarnQualityUnit.NM:
           gid = "Nm_extended";
           break;
-        case YarnQualityUnit.Dtex:
+        case YarnQualityUnit.DTEX:
           gid = "YarnQualityUnit_DTEX";
           break;
         case YarnQualityUnit.NEC:
           gid = "YarnQualityUnit_NEC";
           break;
-        case YarnQualityUnit.NeW:
+        case YarnQualityUnit.NEW:
           gid = "YarnQualityUnit_NEW";
           break;
-        case YarnQualityUnit.Den:
+        case YarnQualityUnit.DEN:
           gid = "YarnQualityUnit_DEN";
           break;
       }
@@ -52,13 +52,13 @@ namespace Lanvemex.Components.ViewModelFactory {
     /// </summary>
     protected sealed override void SetIndicator() {
       switch (this.Value) {
-        case YarnQualityUnit.Tex:
+        case YarnQualityUnit.TEX:
           this.IndicatorText = "Tex";
           break;
-        case YarnQualityUnit.Nm:
+        case YarnQualityUnit.NM:
           this.IndicatorText = "Nm";
           break;
-        case YarnQualityUnit.Dtex:
+        case YarnQualityUnit.DTEX:
           this.IndicatorText = "Dtex";
           break;
         case YarnQualityUnit.NEC:
@@ -66,10 +66,10 @@ namespace Lanvemex.Components.ViewModelFactory {
           // strings.
           this.IndicatorText = TranslationManager.Translation["YarnQualityUnit_NEC_ShortVersion"].ToString();
           break;
-        case YarnQualityUnit.NeW:
+        case YarnQualityUnit.NEW:
           this.IndicatorText = "NeW";
           break;
-        case YarnQualityUnit.Den:
+        case YarnQualityUnit.DEN:
           this.IndicatorText = "Den";
           break;
       }
