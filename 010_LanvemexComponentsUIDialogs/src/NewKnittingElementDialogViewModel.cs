@@ -19,6 +19,8 @@ using Lanvemex.Components.ViewModelFactory;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
+    using KnittingTechnology = Lanvemex.Components.Data.PatternData.KnittingTechnology;
+
     /// <summary>
     /// Implements the <see cref="NewKnittingElementDialogView.xaml"/> View methods, abilities, and properties.
     /// </summary>

@@ -12,6 +12,8 @@ using Lanvemex.Components.UI;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
+  using KnittingTechnology = Lanvemex.Components.Data.PatternData.KnittingTechnology;
+
   [HelpTopic(HelpTopicId.Dialog_NewShape)]
   public class NewLineShapeDialogViewModel : DialogViewModelBase
   {

@@ -30,6 +30,8 @@ using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
+   using KnittingTechnology = Lanvemex.Components.Data.PatternData.KnittingTechnology;
+
    [HelpTopic(HelpTopicId.Dialog_NewPattern)]
    public class NewPatternDialogViewModel : DialogViewModelBase
    {

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows;
 using Microsoft.Win32;
+using Registry = Microsoft.Win32.Registry;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Infrastructure;
 using static Lanvemex.Components.Infrastructure.ApplicationSettings;
