@@ -1,6 +1,6 @@
 using Lanvemex.Components.UI;
 using Lanvemex.Components.UI.Theme;
-using Lanvemex.Constants;
+using static Lanvemex.Constants;
 using Lanvemex.Translation;
 using System.Windows;
 using System.Windows.Controls;

@@ -3,7 +3,7 @@ using Lanvemex.Components.UI.Theme;
 using System;
 using System.Xml;
 using System.Windows.Media.Imaging;
-using Lanvemex.Constants;
+using static Lanvemex.Constants;
 using System.Windows;
 using System.IO;
 using System.Collections.Generic;

@@ -287,7 +287,7 @@ namespace Lanvemex.Components.UI.Dialogs
       dlg.DoModal(Application.Current.MainWindow);
 
       // if Ok has to be processed
-      if (dlg.ExitState == DialogExitState.Ok)
+      if (dlg.ExitState == DialogExitState.OK)
       {
         // The field changes only on Ok; cancelling keeps the previous value.
         this.CustomerKnittingElementDatabase = dlg.SelectedItem.ToString();
@@ -313,7 +313,7 @@ namespace Lanvemex.Components.UI.Dialogs
       dlg.DoModal(Application.Current.MainWindow);
 
       // if Ok has to be processed
-      if (dlg.ExitState == DialogExitState.Ok)
+      if (dlg.ExitState == DialogExitState.OK)
       {
         this.CustomerMachineDatabase = dlg.SelectedItem.ToString();
       }

@@ -409,7 +409,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
       machineSelectionDialog.DoModal((Window)Dialog);
 
-      if (machineSelectionDialog.ExitState == DialogExitState.Ok)
+      if (machineSelectionDialog.ExitState == DialogExitState.OK)
       {
         // The copy replaces the bound machine only on OK; the setter then stores it as the last
         // machine.

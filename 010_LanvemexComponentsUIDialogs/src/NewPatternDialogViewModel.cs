@@ -380,7 +380,7 @@ namespace Lanvemex.Components.UI.Dialogs
          machineData.Init(PatternData.MachineData);
          dlg.MachineData = machineData;
          dlg.DoModal(Dialog);
-         if (dlg.ExitState == DialogExitState.Ok)
+         if (dlg.ExitState == DialogExitState.OK)
          {
             // The pattern's machine is changed only on Ok. The selection dialog works on a copy,
             // so cancelling leaves everything unchanged.

@@ -50,7 +50,7 @@ namespace Lanvemex.Components.UI.Dialogs
                // The instance is fetched from the container and then initialised in
                // customer-layout mode for this window.
                printProperties = LanvemexServices.GetInstance<IPrintProperties>();
-               printProperties.InitViewModel(PrintMode.PrintCustomerLayout, Parent);
+               printProperties.InitViewModel(PrintMode.CustomerLayout, Parent);
             }
             return printProperties.View;
          }

@@ -108,7 +108,7 @@ namespace Lanvemex.Components.UI.Dialogs
         {
           printProperties = DependencyInjectionFactory.GetInstance<IPrintProperties>();
 
-          printProperties.InitViewModel(UserControls.PrintMode.Default, Parent);
+          printProperties.InitViewModel(UserControls.PrintMode.DefaultLayout, Parent);
         }
 
         return printProperties.View;

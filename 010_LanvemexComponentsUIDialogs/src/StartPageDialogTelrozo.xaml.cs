@@ -54,7 +54,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
         private void StartPageControlOnRequestClose( object sender, EventArgs eventArgs )
         {
-            ExitState = DialogExitState.Ok;
+            ExitState = DialogExitState.OK;
             Close();
         }
     }

@@ -265,7 +265,7 @@ namespace Lanvemex.Components.UI.MainWindow
                 updateDialog.DoModal();
                 // On Ok the dialog is cleaned up but not closed, and the placeholder window is
                 // left as the main window.
-                if (updateDialog.ExitState == DialogExitState.Ok)
+                if (updateDialog.ExitState == DialogExitState.OK)
                 {
                     updateDialog.Cleanup();
                     return true;
@@ -602,7 +602,7 @@ namespace Lanvemex.Components.UI.MainWindow
         {
             IImportSHPShapeDialog importShpShapeDialog = (IImportSHPShapeDialog) sender;
 
-            if(importShpShapeDialog.ExitState == DialogExitState.Ok)
+            if(importShpShapeDialog.ExitState == DialogExitState.OK)
             {
 
                 // The current main window is captured before CreateMainWindow replaces it, so the
@@ -889,7 +889,7 @@ namespace Lanvemex.Components.UI.MainWindow
             // The handler is detached first, so a repeated Closing does not run it again.
             dialog.Closing -= OnNewGradingShapeDialog_Closing;
 
-            if (dialog.ExitState == DialogExitState.Ok)
+            if (dialog.ExitState == DialogExitState.OK)
             {
                 this.CreateMainWindow(MainWindowType.ShapeGrading);
                 this.View.Init(dialog.ShapeData);
@@ -918,7 +918,7 @@ namespace Lanvemex.Components.UI.MainWindow
                 return;
             }
 
-            if (dialog.ExitState == DialogExitState.Ok)
+            if (dialog.ExitState == DialogExitState.OK)
             {
                 this.CreateMainWindow(MainWindowType.ShapeGrading);
                 this.View.Init(dialog.ShapeData);

@@ -493,7 +493,7 @@ namespace Lanvemex.Components.UI.Printing2
             }
             viewModel.InitializeWindow(this.shapeData.FabricPieces, this.userdefinedFabricPieces);
             window.Owner = this.Parent;
-            if (window.ShowDialog() == DialogExitState.Ok)
+            if (window.ShowDialog() == DialogExitState.OK)
             {
                 this.selectedFabricPieces.Clear();
                 this.selectedFabricPieces.AddRange(viewModel.SelectedFabricPieces);
@@ -585,7 +585,7 @@ namespace Lanvemex.Components.UI.Printing2
             viewModel.IsGridChecked = this.defaultLayout.PopConfigGrid;
             viewModel.IsMaskChecked = this.defaultLayout.PopConfigTableCornerCoordinates;
             window.Owner = this.Parent;
-            if (window.ShowDialog() == DialogExitState.Ok)
+            if (window.ShowDialog() == DialogExitState.OK)
             {
                 this.printSettings.PrintMeasurements = viewModel.IsMeasurementChecked;
                 this.printSettings.PrintGrid = viewModel.IsGridChecked;
@@ -797,7 +797,7 @@ namespace Lanvemex.Components.UI.Printing2
             configs.IsMaskChecked = this.interProcessData.PopConfigMask;
             configs.IsCornerCoordinatesChecked = this.interProcessData.PopConfigTableCornerCoordinates;
             window.Owner = this.Parent;
-            if (window.ShowDialog() == DialogExitState.Ok)
+            if (window.ShowDialog() == DialogExitState.OK)
             {
                 this.printSettings.IsPrintingTableMeasurement = configs.IsMeasurementChecked;
                 this.printSettings.PrintTrueScalingPreferColor = configs.IsPreferColorChecked;
