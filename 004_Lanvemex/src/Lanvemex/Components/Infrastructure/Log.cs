@@ -1,4 +1,7 @@
 using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
 
 namespace Lanvemex.Components.Infrastructure
 {
@@ -33,6 +36,95 @@ namespace Lanvemex.Components.Infrastructure
             _logger.TraceEvent(TraceEventType.Verbose, 0, $"[{(global::System.DateTime.Now):HH:mm:ss:ffff}] {new string(' ', Indent)}{text}");
         }
 
+        /// <summary>
+        /// Writes the log to the file Lanvemex.log in the storage of the current user.
+        /// </summary>
+        public static void EnableLogTargetFile()
+        {
+            DisableLogTargetFile();
+            string folder = ApplicationSettings.Directories.LocalUserStorage;
+            Directory.CreateDirectory(folder);
+            var listener = new TextWriterTraceListener(Path.Combine(folder, LogFileName), FileTargetName);
+            listener.TraceOutputOptions = TraceOptions.None;
+            AddTarget(listener);
+        }
+
+        public static void DisableLogTargetFile()
+        {
+            RemoveTarget(FileTargetName);
+        }
+
+        /// <summary>
+        /// Sends every log line as a UDP datagram to the log viewer on this machine.
+        /// </summary>
+        public static void EnableLogTargetUdp()
+        {
+            DisableLogTargetUdp();
+            AddTarget(new UdpTraceListener());
+        }
+
+        public static void DisableLogTargetUdp()
+        {
+            RemoveTarget(UdpTargetName);
+        }
+
+        private static void AddTarget(TraceListener listener)
+        {
+            _logger.Listeners.Add(listener);
+            // A log target receives every line, so the source lets every level through.
+            _logger.Switch.Level = SourceLevels.All;
+        }
+
+        private static void RemoveTarget(string name)
+        {
+            TraceListener listener = _logger.Listeners[name];
+            if (listener != null)
+            {
+                _logger.Listeners.Remove(listener);
+                listener.Close();
+            }
+        }
+
         #endregion Methods
+
+        #region Log targets
+
+        private const string FileTargetName = "LogTargetFile";
+        private const string UdpTargetName = "LogTargetUdp";
+        private const string LogFileName = "Lanvemex.log";
+
+        /// <summary>
+        /// The port of this machine the UDP log target sends to (this tree's own).
+        /// </summary>
+        private const int UdpPort = 7071;
+
+        private sealed class UdpTraceListener : TraceListener
+        {
+            private readonly UdpClient client = new UdpClient();
+
+            public UdpTraceListener()
+                : base(UdpTargetName)
+            {
+            }
+
+            public override void Write(string message)
+            {
+                byte[] data = Encoding.UTF8.GetBytes(message);
+                client.Send(data, data.Length, "localhost", UdpPort);
+            }
+
+            public override void WriteLine(string message)
+            {
+                Write(message + global::System.Environment.NewLine);
+            }
+
+            public override void Close()
+            {
+                client.Close();
+                base.Close();
+            }
+        }
+
+        #endregion Log targets
     }
 }
