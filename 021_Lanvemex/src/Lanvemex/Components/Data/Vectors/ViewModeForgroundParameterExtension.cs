@@ -1,7 +1,6 @@
 namespace Lanvemex.Components.Data.Vectors
 {
     using Lanvemex.Components.Data.PatternData.Tables;
-    using Lanvemex.Lang;
 
     /// <summary>
     /// Represents a class which extends the <see cref="ViewModeForegroundParameter"/>.

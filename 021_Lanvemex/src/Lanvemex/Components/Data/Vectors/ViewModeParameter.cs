@@ -3,7 +3,6 @@ namespace Lanvemex.Components.Data.Vectors
     using System;
 
     using Lanvemex.Components.Data.PatternData.Tables;
-    using Lanvemex.Lang;
 
     /// <summary>
     /// Represents an extension class for <see cref="ViewModeParameter"/>.

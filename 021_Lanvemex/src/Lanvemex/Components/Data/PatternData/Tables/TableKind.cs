@@ -101,5 +101,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     WarpSymbols,
     SessionTable,
     AssignAttributeTable,
+    // Table kinds the view mode parameters name
+    PageChart,
+    UnitChart,
+    Other,
   }
 }
