@@ -59,8 +59,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             // The comparison ignores direction: the pair (A,B) matches both (gp1=A, gp2=B) and
             // (gp1=B, gp2=A). Only the Key values are compared.
-            if (((StartEndPair.StartRuler.Key == gp1.Key) && (StartEndPair.EndRuler.Key == gp2.Key)) ||
-                ((StartEndPair.StartRuler.Key == gp2.Key) && (StartEndPair.EndRuler.Key == gp1.Key)))
+            if (((StartEndPair.Start.Key == gp1.Key) && (StartEndPair.End.Key == gp2.Key)) ||
+                ((StartEndPair.Start.Key == gp2.Key) && (StartEndPair.End.Key == gp1.Key)))
             {
                 return true;
             }
