@@ -2,7 +2,6 @@ namespace Lanvemex.Components.Data
 {
     using Lanvemex.Components.Data.IO.KnittingElements;
     using Lanvemex.Components.Data.PatternData.KnittingElement;
-    using Lanvemex.Lang;
 
     using static Lanvemex.Components.Data.PatternData.KnittingElement.KnittingDocument;
 

@@ -3,8 +3,6 @@ namespace Lanvemex.Components.Data
     using System.Globalization;
     using System.Linq;
 
-    using Lanvemex.Components.Resx;
-    using Lanvemex.Infrastructure.Common;
 
     public partial class ValueRangesDistributor : IValueRangesDistributor
     {

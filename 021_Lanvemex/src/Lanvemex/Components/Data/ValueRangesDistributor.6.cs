@@ -1,11 +1,6 @@
 #region
 
 using System.CodeDom.Compiler;
-using Lanvemex.Core;
-using Lanvemex.Core.Data;
-using Lanvemex.Core.Data.Models;
-using Lanvemex.Core.Services;
-using Lanvemex.Core.Utilities;
 
 #endregion
 

@@ -1,8 +1,5 @@
 using Ionic.Zip;
-using Lanvemex.Components.Data.IO.ZIP;
 using static Lanvemex.Components.Data.PatternData.FileReport;
-using Lanvemex.Components.IO;
-using Lanvemex.Components.MessageWindows;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -16,7 +13,6 @@ using System.Xml.Linq;
 
 namespace Lanvemex.Components.Data.IO.KnittingElements
 {
-    using Wpf;
 
     /// <summary>
     /// Die Basis für die Elemente der Fat-Datei.

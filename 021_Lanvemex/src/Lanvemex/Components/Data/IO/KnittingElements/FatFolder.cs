@@ -9,12 +9,10 @@ using System.Text.RegularExpressions;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Xml.Linq;
-using Lanvemex.Components.Data.IO.CalibrationsDataIO;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Business.Importers.M1Import;
-using Lanvemex.Properties;
 
 namespace Lanvemex.Components.Data.IO.KnittingElements
 {

@@ -1,8 +1,6 @@
-using Lanvemex.Components.Data.IO.Serializers;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Infrastructure.Diagnostic;
 using Lanvemex.Components.Technic;
 using System;
 using System.Collections.Generic;
@@ -18,7 +16,6 @@ using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData.Tables;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Data.Services;
 
 namespace Lanvemex.Components.Data.IO.KnittingElements
 {

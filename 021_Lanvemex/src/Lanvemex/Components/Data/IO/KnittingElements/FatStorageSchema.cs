@@ -1,5 +1,4 @@
 using Lanvemex.Components.Data.IO.KnittingElements;
-using Lanvemex.Presentation.ComponentsUI.Knitting.Fat;
 using System;
 using System.Collections.Generic;
 using System.Linq;

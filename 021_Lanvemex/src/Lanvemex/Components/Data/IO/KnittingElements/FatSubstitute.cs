@@ -9,11 +9,9 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Xml.Linq;
-using Common.ExtensionMethods;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Factories;
 
 namespace Lanvemex.Components.Data.IO.KnittingElements
 {

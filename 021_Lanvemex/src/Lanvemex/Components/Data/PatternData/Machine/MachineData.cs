@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Xml.Linq;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Utility;
 using static Lanvemex.Components.Data.PatternData.Machine.MachineChangedMessage;
 
 namespace Lanvemex.Components.Data.PatternData.Machine

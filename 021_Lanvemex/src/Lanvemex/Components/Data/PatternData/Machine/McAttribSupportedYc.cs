@@ -1,10 +1,8 @@
-using NocDatabase.DataControllers;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Infrastructure;
-using LanvemexModelSaveLoad;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using NocDatabase.DataControllers;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Machine;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Linq;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Data.StoreHouse;
 using Lanvemex.Components.Infrastructure;
 
 namespace Lanvemex.Components.Data.PatternData.PatternElement

@@ -204,14 +204,14 @@ namespace Lanvemex.Components.Data.PatternData.State
                 // A boxed int is compared with the raw value only, ignoring IsDefault, so it does
                 // not follow the rule used by the == operator.
                 if (obj is int objValue)
-                    return Equals(objValue);
+                    return EqualsValue(objValue);
                 return false;
             }
 
             return this == another;
         }
 
-        public override bool Equals(int compValue)
+        public override bool EqualsValue(int compValue)
         {
             return compValue == this.fValue;
         }

@@ -200,14 +200,14 @@ namespace Lanvemex.Components.Data.PatternData.State
             if (another == null)
             {
                 if (obj is int objValue)
-                    return Equals(objValue);
+                    return EqualsValue(objValue);
                 return false;
             }
 
             return this == another;
         }
 
-        public override bool Equals(int compValue)
+        public override bool EqualsValue(int compValue)
         {
             // An int is compared with the type cast to byte, ignoring IsDefault.
             return compValue == (byte)this.fType;

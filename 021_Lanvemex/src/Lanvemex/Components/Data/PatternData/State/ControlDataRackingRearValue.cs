@@ -273,7 +273,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             if (another == null)
             {
                 if (obj is int objValue)
-                    return Equals(objValue);
+                    return EqualsValue(objValue);
                 return false;
             }
 
@@ -283,7 +283,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// <summary>
         /// An int is compared with the value only; both instructions and IsDefault are ignored.
         /// </summary>
-        public override bool Equals(int compValue)
+        public override bool EqualsValue(int compValue)
         {
             return compValue == this.fValue;
         }

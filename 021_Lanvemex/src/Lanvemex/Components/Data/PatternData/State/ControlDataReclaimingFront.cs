@@ -194,14 +194,14 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 // A boxed int matches on Key alone, ignoring IsDefault.
                 if (obj is int objValue)
-                    return Equals(objValue);
+                    return EqualsValue(objValue);
                 return false;
             }
 
             return this == another;
         }
 
-        public override bool Equals(int compValue)
+        public override bool EqualsValue(int compValue)
         {
             return compValue == this.fKey.Key;
         }

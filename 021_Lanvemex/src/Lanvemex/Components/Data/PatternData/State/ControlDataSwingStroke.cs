@@ -186,14 +186,14 @@ namespace Lanvemex.Components.Data.PatternData.State
                 // flag is set.
                 var g = obj as int?;
                 if (g.HasValue)
-                    return GPEquals(g.Value);
+                    return EqualsValue(g.Value);
                 return false;
             }
 
             return this == other;
         }
 
-        public override bool GPEquals(int g)
+        public override bool EqualsValue(int g)
         {
             return g == (isSwingStroke ? 1 : 0);
         }

@@ -182,14 +182,14 @@ namespace Lanvemex.Components.Data.PatternData.State
                 // A boxed int is compared with the raw numeric key.
                 var g = obj as int?;
                 if (g.HasValue)
-                    return GPEquals(g.Value);
+                    return EqualsValue(g.Value);
                 return false;
             }
 
             return this == other;
         }
 
-        public override bool GPEquals(int g)
+        public override bool EqualsValue(int g)
         {
             return g == this.key.Key;
         }

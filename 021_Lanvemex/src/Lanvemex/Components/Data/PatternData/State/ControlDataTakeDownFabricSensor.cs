@@ -185,14 +185,14 @@ namespace Lanvemex.Components.Data.PatternData.State
                 // A boxed int is compared with the instruction cast to byte.
                 var g = obj as int?;
                 if (g.HasValue)
-                    return GPEquals(g.Value);
+                    return EqualsValue(g.Value);
                 return false;
             }
 
             return this == other;
         }
 
-        public override bool GPEquals(int g)
+        public override bool EqualsValue(int g)
         {
             // The byte cast means only the low 8 bits of the instruction are compared.
             return g == (byte)this.tdinstruction;

@@ -218,14 +218,14 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 var g = obj as int?;
                 if (g.HasValue)
-                    return GPEquals(g.Value);
+                    return EqualsValue(g.Value);
                 return false;
             }
 
             return this == other;
         }
 
-        public override bool GPEquals(int g)
+        public override bool EqualsValue(int g)
         {
             // A boxed int is compared with the instruction byte only; the delay is ignored.
             return g == (byte)this.tdinstruction;

@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Native;
-using Lanvemex.Components.Native.Algorism;
 using System.Runtime.InteropServices;
 
 namespace Lanvemex.Components.Data.PatternData.State

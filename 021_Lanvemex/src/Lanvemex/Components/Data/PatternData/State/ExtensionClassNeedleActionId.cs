@@ -1,4 +1,3 @@
-using Lanvemex.Components.Data.PatternData.Tables.Pattern;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {

@@ -4,8 +4,6 @@ namespace Lanvemex.Components.Data.PatternData.State
     using System.Linq;
     using System.Windows;
     using System.Xml.Linq;
-    using Lanvemex.Components.Data.PatternData.ConversionTask;
-    using Lanvemex.Components.Data.PatternData.Coordination;
     using Lanvemex.Components.Data.PatternData.PatternElement;
     using Lanvemex.Components.Infrastructure;
 

@@ -4,7 +4,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 	using Lanvemex.Components.Business;
 	using Lanvemex.Components.Data.PatternData.Pattern;
 	using Lanvemex.Components.Data.PatternData.PatternElement;
-	using Lanvemex.Resources.PatternData.Pattern;
 	using DependencyInjectionFactory = Lanvemex.DependencyInjectionFactory;
 
 	/// <summary>

@@ -36,7 +36,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 for (ushort subNumber = 0; subNumber <= MAX_SUB_NUMBER; subNumber++)
                 {
                     key = key.SetTableMainNumber(tableMainNumber).SetTableSubNumber(subNumber);
-                    if (!tableColor.Contains(key))
+                    if (!tableColor.ContainsKey(key))
                     {
                         return key;
                     }
@@ -57,7 +57,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 for (ushort mainNumber = 0; mainNumber <= MAX_MAIN_NUMBER; mainNumber++)
                 {
                     key = key.SetTableMainNumber(mainNumber).SetTableSubNumber(0);
-                    if (!tableColor.Contains(key))
+                    if (!tableColor.ContainsKey(key))
                     {
                         return key;
                     }

@@ -7,7 +7,6 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Infrastructure;
 using System.Xml.Linq;
-using Lanvemex.Visionware;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {

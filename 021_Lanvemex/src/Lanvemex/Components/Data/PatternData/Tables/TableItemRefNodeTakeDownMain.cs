@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Books;
 using System.Collections.Generic;
 using System.Linq;
 using Lanvemex.Components.Data.PatternData.State;

@@ -1,4 +1,3 @@
-using Lanvemex.Components.Data.PatternData.Tables.ItemHelper;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Linq;

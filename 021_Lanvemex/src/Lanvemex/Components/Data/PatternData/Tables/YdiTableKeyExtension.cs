@@ -1,6 +1,5 @@
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
-  using Lanvemex.Components.Data.PatternData.Properties;
 
   /// <summary> Defines extensions for the Yarn Carrier Index </summary>
   public static class YdiTableKeyExtension

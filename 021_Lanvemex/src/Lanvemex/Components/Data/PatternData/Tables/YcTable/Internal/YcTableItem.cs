@@ -3,17 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using Lanvemex.Components.Data.Model;
-using Lanvemex.Components.Data.Pattern.Logic;
-using Lanvemex.Components.Data.PatternData.WorkingArea;
-using Lanvemex.Components.Data.PatternData.WorkingArea.Internal;
 using static Lanvemex.Components.Data.PatternData.FileReport;
-using Lanvemex.Components.Data.PatternData.Integrity;
 using Lanvemex.Components.Data.PatternData.Machine;
-using Lanvemex.Components.Data.PatternData.FileStorage;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.RowRanges;
-using Lanvemex.Components.Data.Yarn;
 
 namespace Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal
 {
