@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlServerCe;
+using System.Globalization;
+using Lanvemex.Components.Utility;
 
 namespace Lanvemex.Components.Data.PatternData.Machine
 {
@@ -51,6 +54,60 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                     DbExec.BeginTransaction(this.connection);
                 }
             }
+        }
+
+        /// <summary>
+        /// Runs a query in the open transaction and reads its rows. Each column is stored under
+        /// every type its callers read it as: as text, and a whole number also as an integer, a flag
+        /// (non-zero) and a number; a null column is flagged and stored as null text.
+        /// </summary>
+        /// <param name="query">The query.</param>
+        /// <returns>The rows read.</returns>
+        public IEnumerable<DatabaseRecord> Execute(string query)
+        {
+            var records = new List<DatabaseRecord>();
+            using (var command = this.connection.CreateCommand())
+            {
+                command.CommandText = query;
+                command.Transaction = DbExec.Transaction(this.connection);
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        var record = new DatabaseRecord();
+                        for (int i = 0; i < reader.FieldCount; i++)
+                        {
+                            string name = reader.GetName(i);
+                            object value = reader.GetValue(i);
+                            record.IsNull(name, value == DBNull.Value);
+                            if (value == DBNull.Value)
+                            {
+                                record.Add(name, (string)null);
+                                continue;
+                            }
+                            record.Add(name, Convert.ToString(value, CultureInfo.InvariantCulture));
+                            if (value is bool)
+                            {
+                                record.Add(name, (bool)value);
+                                record.Add(name, (bool)value ? 1 : 0);
+                            }
+                            else if (value is long || value is int || value is short || value is byte)
+                            {
+                                long number = Convert.ToInt64(value);
+                                record.Add(name, (int)number);
+                                record.Add(name, number != 0);
+                                record.Add(name, (double)number);
+                            }
+                            else if (value is double || value is float || value is decimal)
+                            {
+                                record.Add(name, Convert.ToDouble(value, CultureInfo.InvariantCulture));
+                            }
+                        }
+                        records.Add(record);
+                    }
+                }
+            }
+            return records;
         }
 
         //! \brief Closes the database connection.
