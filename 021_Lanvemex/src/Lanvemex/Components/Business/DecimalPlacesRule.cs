@@ -60,7 +60,7 @@ namespace Lanvemex.Components.Business
 			text = text.Trim();
 			if (string.IsNullOrEmpty(text))
 			{
-				return ErrorState.Passed;
+				return ErrorState.NoError;
 			}
 
 			decimal value;
@@ -70,7 +70,7 @@ namespace Lanvemex.Components.Business
 				// "1.255" fails. Trailing zeros do not count, so "1.50" counts as one place.
 				if (this.CountDecimalPlaces(value) <= this.DecimalPlaces)
 				{
-					return ErrorState.Passed;
+					return ErrorState.NoError;
 				}
 				else
 				{

@@ -44,7 +44,7 @@ namespace Lanvemex.Components.Business
 				return ErrorState.Error;
 			}
 
-			return ErrorState.Passed;
+			return ErrorState.NoError;
 		}
 
 		/// <summary>

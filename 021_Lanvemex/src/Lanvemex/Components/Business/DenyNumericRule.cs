@@ -46,7 +46,7 @@ namespace Lanvemex.Components.Business
 				return ErrorState.Error;
 			}
 
-			return ErrorState.Passed;
+			return ErrorState.NoError;
 		}
 
 		/// <summary>

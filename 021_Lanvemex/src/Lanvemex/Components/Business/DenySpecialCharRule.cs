@@ -39,7 +39,7 @@ namespace Lanvemex.Components.Business
 				return ErrorState.Error;
 			}
 
-			return ErrorState.Passed;
+			return ErrorState.NoError;
 		}
 
 		/// <summary>

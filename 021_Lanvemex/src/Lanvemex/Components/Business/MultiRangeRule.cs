@@ -54,7 +54,7 @@ namespace Lanvemex.Components.Business
 			text = text.Trim();
 			if (string.IsNullOrEmpty(text))
 			{
-				return ErrorState.Passed;
+				return ErrorState.NoError;
 			}
 
 			decimal value;
@@ -64,7 +64,7 @@ namespace Lanvemex.Components.Business
 				// passes. With no ranges at all, every number fails.
 				if (this.Ranges.Any(range => CompareToRange(value, range.Minimum, range.Maximum) == 0))
 				{
-					return ErrorState.Passed;
+					return ErrorState.NoError;
 				}
 			}
 

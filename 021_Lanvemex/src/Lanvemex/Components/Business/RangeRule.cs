@@ -69,7 +69,7 @@ namespace Lanvemex.Components.Business
 			text = text.Trim();
 			if (string.IsNullOrEmpty(text))
 			{
-				return ErrorState.Passed;
+				return ErrorState.NoError;
 			}
 
 			decimal value;
@@ -89,7 +89,7 @@ namespace Lanvemex.Components.Business
 				}
 				else
 				{
-					return ErrorState.Passed;
+					return ErrorState.NoError;
 				}
 			}
 

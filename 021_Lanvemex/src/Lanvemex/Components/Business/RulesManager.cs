@@ -22,13 +22,13 @@ namespace Lanvemex.Components.Business
 		public ErrorState Validate(string text)
 		{
 			// With no rules, the result is Passed.
-			ErrorState result = ErrorState.Passed;
+			ErrorState result = ErrorState.NoError;
 			foreach (var rule in this.rules)
 			{
 				// Rules run in the order they were added, and only the first failing result is
 				// returned. The order therefore decides which error is reported.
 				result = rule.Validate(text);
-				if (result != ErrorState.Passed)
+				if (result != ErrorState.NoError)
 				{
 					break;
 				}

@@ -53,7 +53,7 @@ namespace Lanvemex.Components.Business
 			text = text.Trim();
 			if (string.IsNullOrEmpty(text))
 			{
-				return ErrorState.Passed;
+				return ErrorState.NoError;
 			}
 
 			// Text that is not a number throws FormatException here instead of returning Error.
@@ -64,7 +64,7 @@ namespace Lanvemex.Components.Business
 				return ErrorState.Error;
 			}
 
-			return ErrorState.Passed;
+			return ErrorState.NoError;
 		}
 
 		/// <summary>

@@ -33,7 +33,7 @@ namespace Lanvemex.Components.Business
 				return ErrorState.Error;
 			}
 
-			return ErrorState.Passed;
+			return ErrorState.NoError;
 		}
 
 		/// <summary>
