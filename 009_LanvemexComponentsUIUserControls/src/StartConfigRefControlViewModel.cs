@@ -2,9 +2,7 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.IO;
 using Lanvemex.Components.Data.IO.KnittingElements;
-using Lanvemex.Components.Data.Localization;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.BasicData;
 using Lanvemex.Components.Data.PatternData.Config;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.PatternElement;
@@ -12,18 +10,14 @@ using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.UI.Localization;
-using Lanvemex.Components.UI.Resources;
 using Lanvemex.Components.UI.Tables;
 using Lanvemex.Components.ViewModelFactory;
-using static Lanvemex.Components.ViewModelFactory.ViewModel;
 using Lanvemex.ExtensionMethods;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Linq.Expressions;
-using Lanvemex.Components.UI.UserControls.Controller;
 
 namespace Lanvemex.Components.UI.UserControls
 {
@@ -436,7 +430,7 @@ namespace Lanvemex.Components.UI.UserControls
 			}
 		}
 
-		public KnittingTechnology KnittingTechnology { get; set; }
+		public Data.PatternData.KnittingTechnology KnittingTechnology { get; set; }
 
 		public UnionKeyOrId PickupAfterPressOffKnittingElement
 		{
@@ -1091,7 +1085,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 			var shapeToForm = DependencyInjectionFactory.GetInstance<IShapeToForm>();
 			// A floating form is built using the Prn setting exactly when the technology is Prd.
-			bool usePrn = KnittingTechnology == KnittingTechnology.Prd;
+			bool usePrn = KnittingTechnology == Data.PatternData.KnittingTechnology.Prd;
 			// SingleShapeViewModel must be set here. The command can run only when distance grids
 			// are shown and a width and element are present.
 			shapeToForm.CreateFloatingForm(SingleShapeViewModel.SingleShape, null, KnittingElementViewModel.KnittingElementsDataPresenter, usePrn);
@@ -1328,7 +1322,7 @@ namespace Lanvemex.Components.UI.UserControls
 							{
 								// The region is chosen by technology. Telrozo uses the standard left
 								// region, and any other technology uses the 1x1 L1 left region.
-								var regionId = StartKnittingElementSelectorController.SelectedKnittingElement.KnittingTechnology == KnittingTechnology.Telrozo ? KnittingElementRegions.RegionIdStandardLeft : KnittingElementRegions.RegionId1x1L1Left;
+								var regionId = StartKnittingElementSelectorController.SelectedKnittingElement.KnittingTechnology == Data.PatternData.KnittingTechnology.Telrozo ? KnittingElementRegions.RegionIdStandardLeft : KnittingElementRegions.RegionId1x1L1Left;
 								var region = knittingElemenVm.KnittingElementRegionViewModels.FirstOrDefault(itm => itm.Id == regionId);
 								if (region != null)
 								{

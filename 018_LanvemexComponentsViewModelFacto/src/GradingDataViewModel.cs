@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Communication;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Infrastructure;
 
@@ -213,7 +212,7 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 // A new selection also changes the resolved size view model, so both bindings are
                 // refreshed.
-                case GradingDataProperties.SelectedShapeSize:
+                case GradingDataProperties.SelectedShapeSizeId:
                     this.OnPropertyChanged(() => this.SelectedShapeSizeId);
                     this.OnPropertyChanged(() => this.SelectedShapeSizeViewModel);
                     break;

@@ -1,4 +1,3 @@
-using Lanvemex.ComponentInfrastructure;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.UI;
 using Lanvemex.Translation;
@@ -14,7 +13,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             InternalItems = new AsyncObservableCollection<IMirrorKindItemViewModel>();
 
-            InternalItems.Add(CreateNewItem(MirrorKind.NoMirrored));
+            InternalItems.Add(CreateNewItem(MirrorKind.NotMirrored));
             InternalItems.Add(CreateNewItem(MirrorKind.Mirrored));
         }
 

@@ -14,12 +14,9 @@ using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.Kind;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI;
 using Lanvemex.ExtensionMethods;
-using Lanvemex.Foundation.DataStructure;
-using Lanvemex.Vision.Framework;
 
 namespace Lanvemex.Components.ViewModelFactory
 {
@@ -433,7 +430,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             // The kind is set before AddItem, so the mark already counts as free when the
             // collection handler filters it.
-            newTableItemShapeMark.ShapeMarkKind = ShapeMarkKind.FreeShapeMark;
+            newTableItemShapeMark.ShapeMarkKind = ShapeMarkKind.Free;
             return this.TableShapeMarkViewModel.AddItem(newTableItemShapeMark);
         }
 
@@ -468,10 +465,10 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (e.FirstArgument)
             {
-                case SingleShapeShapeElementsChangeType.ItemAdded:
+                case SingleShapeShapeElementsChangeType.Added:
                     AddShapeElement(e.SecondArgument);
                     break;
-                case SingleShapeShapeElementsChangeType.ItemRemoved:
+                case SingleShapeShapeElementsChangeType.Removed:
                     RemoveShapeElement(e.SecondArgument);
                     break;
             }
@@ -486,7 +483,7 @@ namespace Lanvemex.Components.ViewModelFactory
             var itmRemove = ShapeElementCollection.FirstOrDefault(itm => itm.ShapeElement == shapeElementToRemove);
             if (itmRemove != null)
             {
-                ShapeElementCollection.RemoveSyncToUiThread(itmRemove);
+                Factory.RemoveSyncToUiThread(ShapeElementCollection, itmRemove);
                 ((ShapeElementViewModel)itmRemove).Cleanup();
             }
         }
@@ -506,11 +503,11 @@ namespace Lanvemex.Components.ViewModelFactory
                         // A mark counts as free only when its kind is FreeShapeMark and it is not
                         // the all-sizes origin point. That origin point is exposed separately
                         // through OriginShapeMarkPointViewModel.
-                        if (itm.ShapeMarkKind == ShapeMarkKind.FreeShapeMark &&
+                        if (itm.ShapeMarkKind == ShapeMarkKind.Free &&
                             itm.IsOriginPointAllSizes == false &&
                             FreeTableItemShapeMarks.Contains(itm) == false)
                         {
-                            FreeTableItemShapeMarks.AddSyncToUiThread(itm);
+                            Factory.AddSyncToUiThread(FreeTableItemShapeMarks, itm);
                         }
                     }
 
@@ -523,7 +520,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     {
                         if (FreeTableItemShapeMarks.Contains(itm))
                         {
-                            FreeTableItemShapeMarks.RemoveSyncToUiThread(itm);
+                            Factory.RemoveSyncToUiThread(FreeTableItemShapeMarks, itm);
                         }
                     }
 
@@ -677,7 +674,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 {
                     newShapeElementViewModel.UseTableShapeLineViewModel(this.TableShapeLineViewModel);
                 }
-                ShapeElementCollection.AddSyncToUiThread(newShapeElementViewModel);
+                Factory.AddSyncToUiThread(ShapeElementCollection, newShapeElementViewModel);
             }
         }
 

@@ -3,7 +3,6 @@ using System.Windows.Media;
 namespace Lanvemex.Components.ViewModelFactory {
   using Data;
   using Infrastructure;
-  using Data.PatternData.Application;
   using Data.PatternData.Tables;
   using Lanvemex.ExtensionMethods;
   using Lanvemex.Translation;
@@ -160,7 +159,7 @@ namespace Lanvemex.Components.ViewModelFactory {
         if (initial) {
           this.NodeViewModels.Add(nodeItem);
         } else {
-          this.Factory.AddSyncToUiThread(this.NodeViewModels, nodeItem);
+          Factory.AddSyncToUiThread(this.NodeViewModels, nodeItem);
         }
 
         return nodeItem;
@@ -188,14 +187,14 @@ namespace Lanvemex.Components.ViewModelFactory {
         case TableItemRefCarriageSpeedProperties.IsUsedForSave:
           this.OnPropertyChanged(() => this.IsUsedForSave);
           break;
-        case TableItemRefCarriageSpeedProperties.Color:
+        case TableItemRefCarriageSpeedProperties.ItemColor:
           this.OnPropertyChanged(() => this.ItemColor);
           this.OnPropertyChanged(() => this.Color);
           break;
         case TableItemRefCarriageSpeedProperties.IsFavorite:
           this.OnPropertyChanged(() => this.IsFavorite);
           break;
-        case TableItemRefCarriageSpeedProperties.IsOverwritingAllowed:
+        case TableItemRefCarriageSpeedProperties.IsOverwritable:
           this.OnPropertyChanged(() => this.IsOverwritable);
           break;
         case TableItemRefCarriageSpeedProperties.MsecIndex:

@@ -4,8 +4,6 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI;
-using Lanvemex.Components.UI.Controls.Shape;
-using Lanvemex.Vision.KnittingData.HandProgram;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -403,7 +401,7 @@ namespace Lanvemex.Components.ViewModelFactory
 		{
 			// The mark is marked line dependent before it enters the table, so observers of the
 			// table see the final kind.
-			newTableItemShapeMark.ShapeMarkKind = ShapeMarkKind.LineDependent;
+			newTableItemShapeMark.ShapeMarkKind = ShapeMarkKind.LineDependend;
 			// The mark must be in the table first: the key change below triggers
 			// UpdateShapeMarkItems, which looks the key up in the table.
 			var markViewModel = this.ParentViewModel.TableShapeMarkViewModel.AddItem(newTableItemShapeMark);
@@ -516,7 +514,7 @@ namespace Lanvemex.Components.ViewModelFactory
 		{
 			switch (changeType)
 			{
-				case TableChangeType.AddItem:
+				case TableChangeType.Added:
 					// The parent shape element is passed on before the sub line is added, so it
 					// has its defaults when observers of SubTableItemShapeLines see it.
 					if (this.ShapeElementViewModel != null)
@@ -525,7 +523,7 @@ namespace Lanvemex.Components.ViewModelFactory
 					}
 					SubTableItemShapeLines.Add(changedItem);
 					break;
-				case TableChangeType.RemoveItem:
+				case TableChangeType.Removed:
 					SubTableItemShapeLines.Remove(changedItem);
 					break;
 				default:

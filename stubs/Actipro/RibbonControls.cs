@@ -97,6 +97,11 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 	{
 	}
 
+	/// <summary>A group of ribbon buttons shown side by side.</summary>
+	public class ButtonGroup : System.Windows.Controls.ItemsControl
+	{
+	}
+
 	/// <summary>A menu of ribbon controls.</summary>
 	public class Menu : System.Windows.Controls.ItemsControl
 	{
@@ -124,6 +129,11 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 
 	/// <summary>A panel of ribbon controls.</summary>
 	public class StackPanel : System.Windows.Controls.StackPanel
+	{
+	}
+
+	/// <summary>A group of controls on a ribbon tab.</summary>
+	public class Group : System.Windows.Controls.ItemsControl
 	{
 	}
 

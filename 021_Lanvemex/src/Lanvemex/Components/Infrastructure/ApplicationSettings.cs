@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Infrastructure
     /// Settings of the running application: its folders, the values kept in the registry of the
     /// current user, the configuration shared by its screens and the machine sizes last read.
     /// </summary>
-    public static class ApplicationSettings
+    public static partial class ApplicationSettings
     {
         /// <summary>
         /// Gets the dispatcher of the user interface, or null when no WPF application runs (for
@@ -77,6 +77,15 @@ namespace Lanvemex.Components.Infrastructure
             public static string LocalUserStorageIndepended
             {
                 get { return Combine(Environment.SpecialFolder.LocalApplicationData, string.Empty); }
+            }
+
+            /// <summary>
+            /// Gets the program of the latest M1plus version installed, the default folder of the
+            /// M1plus import. This tree installs none, so it is empty, as for a new user.
+            /// </summary>
+            public static string LatestM1plusVersion
+            {
+                get { return string.Empty; }
             }
 
             private static string Combine(Environment.SpecialFolder folder, string version)
@@ -156,12 +165,79 @@ namespace Lanvemex.Components.Infrastructure
             public static int CurrentCoins { get; set; }
 
             /// <summary>
+            /// Gets or sets the coins of a full load of the card, the top of the credit display; none
+            /// until a load sets it.
+            /// </summary>
+            public static int BigLoadCoins { get; set; }
+
+            /// <summary>
             /// Gets the oldest version (major, minor) of the tools that the licence lets run. No
             /// licence is read here, so it names no version: none of the tools is new enough.
             /// </summary>
             public static int OldestRunableMajorVersion { get; } = int.MaxValue;
 
             public static int OldestRunableMinorVersion { get; } = int.MaxValue;
+
+            /// <summary>
+            /// Gets or sets the splash screen shown while the application starts; null when none
+            /// is shown.
+            /// </summary>
+            public static SplashScreen Splashscreen { get; set; }
+
+            /// <summary>
+            /// Shows or closes the splash screen, if one is set.
+            /// </summary>
+            public static void SetSplashscreen(bool isVisible)
+            {
+                if (Splashscreen == null)
+                {
+                    return;
+                }
+
+                if (isVisible)
+                {
+                    Splashscreen.Show(false);
+                }
+                else
+                {
+                    Splashscreen.Close(TimeSpan.Zero);
+                }
+            }
+
+            /// <summary>
+            /// Gets the host of the server that the prepared software update is downloaded from.
+            /// </summary>
+            public static string UpdateHost { get; private set; }
+
+            /// <summary>
+            /// Prepares the software update from the given server host.
+            /// </summary>
+            public static void PrepareUpdate(string host)
+            {
+                UpdateHost = host;
+            }
+        }
+
+        /// <summary>
+        /// Settings of the current user; a new user has none set.
+        /// </summary>
+        public static class UserConfiguration
+        {
+            /// <summary>
+            /// Gets or sets whether files on a server are downloaded over SSL, with the credentials
+            /// below.
+            /// </summary>
+            public static bool IsInetUseSSL { get; set; }
+
+            /// <summary>
+            /// Gets or sets the user name for the server.
+            /// </summary>
+            public static string InetUsername { get; set; } = string.Empty;
+
+            /// <summary>
+            /// Gets or sets the password for the server.
+            /// </summary>
+            public static string InetPassword { get; set; } = string.Empty;
         }
     }
 }
