@@ -26,10 +26,10 @@ namespace Lanvemex.Components.Infrastructure
         public string ExceptionMessageText
         {
             get => _developmentMessage;
-            protected set => _developmentMessage = value;
+            protected internal set => _developmentMessage = value;
         }
 
-        public bool HasDevelopmentMessageText { get; protected set; }
+        public bool HasDevelopmentMessageText { get; protected internal set; }
 
         /// <summary>
         /// Identifier within the object the message refers to (its Context).
@@ -44,7 +44,7 @@ namespace Lanvemex.Components.Infrastructure
         /// <summary>
         /// Keeps the values of the fault as the message's parameters.
         /// </summary>
-        protected void AddContext(params object[] values)
+        protected internal void AddContext(params object[] values)
         {
             Params = values;
         }
