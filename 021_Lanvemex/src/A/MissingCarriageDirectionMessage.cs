@@ -13,7 +13,7 @@ namespace A
 	{
 		private const string Format = "To evaluate a knitting element with connection points a carriage direction has to be defined";
 
-		public MissingCarriageDirectionMessage(object source, string location) : base(HUJ.J(249847), (Enum)(WEJ)CUJ.J(434448), null)
+		public MissingCarriageDirectionMessage(object source, string location) : base(HUJ.J(249847), (Enum)(VisionEvidenceType)CUJ.J(434448), null)
 		{
 			// Format has no placeholders, so no values are substituted.
 			WNWH.J(this, new object[CUJ.J(434452)]);
@@ -29,7 +29,7 @@ namespace A
 		/// Multi-location overload. The sequence is copied once with ToArray, and a null sequence
 		/// throws.
 		/// </summary>
-		public MissingCarriageDirectionMessage(object source, IEnumerable<string> locations) : base(HUJ.J(249847), (Enum)(WEJ)CUJ.J(434460), null)
+		public MissingCarriageDirectionMessage(object source, IEnumerable<string> locations) : base(HUJ.J(249847), (Enum)(VisionEvidenceType)CUJ.J(434460), null)
 		{
 			WNWH.J(this, new object[CUJ.J(434464)]);
 			GXWH.J(this, HUJ.J(240066));

@@ -34,12 +34,12 @@ namespace Lanvemex.Components.Infrastructure
         /// <summary>
         /// Identifier within the object the message refers to (its Context).
         /// </summary>
-        public string TargetId { get; protected set; }
+        public string TargetId { get; protected internal set; }
 
         /// <summary>
         /// Identifiers within the object the message refers to (its Context).
         /// </summary>
-        public string[] TargetIds { get; protected set; }
+        public string[] TargetIds { get; protected internal set; }
 
         /// <summary>
         /// Keeps the values of the fault as the message's parameters.

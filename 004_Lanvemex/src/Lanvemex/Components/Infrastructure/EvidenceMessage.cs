@@ -52,7 +52,7 @@ namespace Lanvemex.Components.Infrastructure
         /// <summary>
         /// Provides context specific information
         /// </summary>
-        public WeakReference<object> Context { get; protected set; }
+        public WeakReference<object> Context { get; protected internal set; }
 
         public string[] SelectionQueryList { get; protected set; }
 

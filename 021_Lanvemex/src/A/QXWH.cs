@@ -1,0 +1,17 @@
+using Lanvemex.Components.Infrastructure;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: the evidence messages of A set the identifier within that object through QXWH.J; the
+	/// readable copy of the same two constructors, Vision's PlatingColorCreatedEvidence, writes
+	/// TargetId = targetId there.
+	/// </summary>
+	internal static class QXWH
+	{
+		public static void J(EvidenceMessage message, string targetId)
+		{
+			message.TargetId = targetId;
+		}
+	}
+}
