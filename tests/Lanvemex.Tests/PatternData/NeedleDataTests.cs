@@ -18,21 +18,21 @@ namespace Lanvemex.Tests.PatternData
         [Fact]
         public void ARowIsCreatedSetQueriedSavedAndLoadedBack()
         {
-            INeedleDataBaseRw<NeedleActionId> row = Row("NeedleDataNeedleActionRearSparseArray", new NeedleActionId[6], NeedleActionId.Undefined);
-            Assert.IsAssignableFrom<INeedleDataNeedleActionRear>(row);
+            INeedleDataBaseRw<NeedleAllocationId> row = Row("NeedleDataNeedleAllocationFrontSparseArray", new NeedleAllocationId[6], NeedleAllocationId.Empty);
+            Assert.IsAssignableFrom<INeedleDataNeedleAllocationFront>(row);
 
-            row.SetAt(2, NeedleActionId.Stitch);
-            row.SetAt(3, NeedleActionId.Stitch);
-            row.SetAt(5, NeedleActionId.Tuck);
-            Assert.Equal(2, row.IndexOf(NeedleActionId.Stitch));
-            Assert.Equal(5, row.LastIndexOf(NeedleActionId.Tuck));
-            Assert.Equal(new[] { NeedleActionId.Undefined, NeedleActionId.Stitch, NeedleActionId.Tuck }, row.Occurrences.OrderBy(id => id).ToArray());
+            row.SetAt(2, NeedleAllocationId.Stitch);
+            row.SetAt(3, NeedleAllocationId.Stitch);
+            row.SetAt(5, NeedleAllocationId.Tuck);
+            Assert.Equal(2, row.IndexOf(NeedleAllocationId.Stitch));
+            Assert.Equal(5, row.LastIndexOf(NeedleAllocationId.Tuck));
+            Assert.Equal(new[] { NeedleAllocationId.Empty, NeedleAllocationId.Stitch, NeedleAllocationId.Tuck }, row.Occurrences.OrderBy(id => id).ToArray());
             Assert.True(row.IsModified);
 
             byte[] saved = row.ToStream(true);
-            var loaded = (INeedleDataBase<NeedleActionId>)row.GetType().GetMethod("FromBytes").Invoke(null, new object[] { saved, true, NeedleActionId.Undefined });
+            var loaded = (INeedleDataBase<NeedleAllocationId>)row.GetType().GetMethod("FromBytes").Invoke(null, new object[] { saved, true, NeedleAllocationId.Empty });
             Assert.Equal(row.CopyToArray(), loaded.CopyToArray());
-            Assert.IsAssignableFrom<INeedleDataNeedleActionRear>(loaded);
+            Assert.IsAssignableFrom<INeedleDataNeedleAllocationFront>(loaded);
         }
 
         [Fact]
