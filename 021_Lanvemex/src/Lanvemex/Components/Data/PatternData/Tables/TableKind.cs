@@ -100,5 +100,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Symbols2,
     WarpSymbols,
     SessionTable,
+    AssignAttributeTable,
   }
 }
