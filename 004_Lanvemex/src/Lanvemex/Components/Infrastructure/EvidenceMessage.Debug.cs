@@ -29,10 +29,10 @@ namespace Lanvemex.Components.Infrastructure
         public string ExceptionMessageText
         {
             get => _developmentMessage;
-            protected set => _developmentMessage = value;
+            protected internal set => _developmentMessage = value;
         }
 
-        public bool HasDevelopmentMessageText { get; protected set; }
+        public bool HasDevelopmentMessageText { get; protected internal set; }
 
         /// <summary>
         /// The development message, as the import and synchronisation messages set it.
@@ -65,17 +65,17 @@ namespace Lanvemex.Components.Infrastructure
         /// <summary>
         /// Identifier of the affected item within the object the message refers to.
         /// </summary>
-        public string TechnicalModuleId { get; protected set; }
+        public string TechnicalModuleId { get; protected internal set; }
 
         /// <summary>
         /// Identifiers of the affected items within the object the message refers to.
         /// </summary>
-        public string[] TechnicalModuleIds { get; protected set; }
+        public string[] TechnicalModuleIds { get; protected internal set; }
 
         /// <summary>
         /// Keeps the values of the fault as the message's parameters.
         /// </summary>
-        protected void AddContext(params object[] values)
+        protected internal void AddContext(params object[] values)
         {
             Params = values;
         }
