@@ -8,6 +8,7 @@ namespace Lanvemex.Components.UI.UserControls
 	using ActiproSoftware.Windows.DocumentManagement;
 	using Lanvemex.Components.Data;
 	using Lanvemex.Components.Infrastructure;
+	using Lanvemex.Components.Infrastructure.Development;
 	using Lanvemex.Components.UI.Dialogs;
 
 	/// <summary>
@@ -68,7 +69,7 @@ namespace Lanvemex.Components.UI.UserControls
 				// Adds this handler to any already stored in the shared inter-process slot. The
 				// handler is removed in Cleanup, and until then the shared store keeps this view
 				// model alive.
-				interProcessData[IPKeyVersionIndependent.RecentFileListChanged] = (Action<Enum>)Delegate.Combine(interProcessData[IPKeyVersionIndependent.RecentFileListChanged], new Action<Enum>(this.StartPageControlViewModel_RecentFileListChanged));
+				interProcessData[IPKeyVersionIndependent.RecentFileList] = (Action<Enum>)Delegate.Combine(interProcessData[IPKeyVersionIndependent.RecentFileList], new Action<Enum>(this.StartPageControlViewModel_RecentFileListChanged));
 				// Set last, so by default the start page shuts down after it launches a file or a
 				// new object.
 				this.DoCloseAfterProjectLoad = true;
@@ -424,7 +425,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 			// Delegate.Remove matches on target and method, so a new delegate for the same handler
 			// removes the one added in the constructor.
-			interProcessData[IPKeyVersionIndependent.RecentFileListChanged] = (Action<Enum>)Delegate.Remove(interProcessData[IPKeyVersionIndependent.RecentFileListChanged], new Action<Enum>(this.StartPageControlViewModel_RecentFileListChanged));
+			interProcessData[IPKeyVersionIndependent.RecentFileList] = (Action<Enum>)Delegate.Remove(interProcessData[IPKeyVersionIndependent.RecentFileList], new Action<Enum>(this.StartPageControlViewModel_RecentFileListChanged));
 			this.NewGradingShapeControl?.Cleanup();
 
 			base.Cleanup();

@@ -14,6 +14,10 @@ namespace Lanvemex.Components.Data
     [Singleton]
     public interface IInterProcessData : ICleanup
     {
+        /// <summary>
+        /// The handlers called when the value of a key changes (null: none).
+        /// </summary>
+        Action<Enum> this[Enum m] { get; set; }
 
         /// <summary>
         /// Each call returns a new number, so calling it only to read the current value uses one
