@@ -9,7 +9,7 @@ namespace Lanvemex.Components.Infrastructure
     /// context), the message text they fill, the user's text, the affected items and, for the pattern
     /// data checker's messages, their short sign, support reference and warning flag; the Vision
     /// messages' values, issue id, affected object and causes; the control unit adapter's sender,
-    /// results and cleared flag.
+    /// results and cleared flag; the CMS/CPS validation messages' title, monitor flag and instructions.
     /// </summary>
     public partial class EvidenceMessage
     {
@@ -164,6 +164,34 @@ namespace Lanvemex.Components.Infrastructure
         protected void SetResults(string[] results)
         {
             TechnicalModuleIds = results;
+        }
+
+        /// <summary>
+        /// The title the output's monitor shows.
+        /// </summary>
+        public string Title { get; protected set; }
+
+        /// <summary>
+        /// Whether the message is shown in the output's monitor.
+        /// </summary>
+        public bool IsMessageInMonitor { get; protected set; }
+
+        /// <summary>
+        /// The instruction text a validation message reports.
+        /// </summary>
+        public string DeveloperSuppliedText { get; protected set; }
+
+        /// <summary>
+        /// The instruction texts a validation message reports.
+        /// </summary>
+        public string[] Arguments { get; protected set; }
+
+        /// <summary>
+        /// Keeps the values of the fault as the message's parameters.
+        /// </summary>
+        protected void ToPropertyList(params object[] values)
+        {
+            Params = values;
         }
 
         private void SetOwnText(string constantName, object[] values)
