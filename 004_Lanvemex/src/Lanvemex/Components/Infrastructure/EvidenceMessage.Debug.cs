@@ -9,7 +9,8 @@ namespace Lanvemex.Components.Infrastructure
     /// context), the message text they fill, the user's text, the affected items and, for the pattern
     /// data checker's messages, their short sign, support reference and warning flag; the Vision
     /// messages' values, issue id, affected object and causes; the control unit adapter's sender,
-    /// results and cleared flag; the CMS/CPS validation messages' title, monitor flag and instructions.
+    /// results and cleared flag; the CMS/CPS validation messages' title, monitor flag and instructions;
+    /// the Vision component's success flag, description, element and details.
     /// </summary>
     public partial class EvidenceMessage
     {
@@ -193,6 +194,45 @@ namespace Lanvemex.Components.Infrastructure
         {
             Params = values;
         }
+
+        /// <summary>
+        /// Short sign of the Vision component's evidence messages.
+        /// </summary>
+        protected static readonly string ComponentId = "Vision";
+
+        /// <summary>
+        /// Whether the message reports a success.
+        /// </summary>
+        public bool Success { get; protected set; }
+
+        /// <summary>
+        /// The message's description.
+        /// </summary>
+        public string Description { get; protected set; }
+
+        /// <summary>
+        /// The description of a message: the name of its message id.
+        /// </summary>
+        protected string EvidenceMessageDescription => MessageIdAsEnumName;
+
+        /// <summary>
+        /// Whether the message is the original report rather than a copy.
+        /// </summary>
+        public bool IsOriginal { get; protected set; }
+
+        /// <summary>
+        /// The element the message refers to: its Context.
+        /// </summary>
+        public WeakReference<object> Element
+        {
+            get => Context;
+            protected set => Context = value;
+        }
+
+        /// <summary>
+        /// The details of the fault: one text or several.
+        /// </summary>
+        public object Details { get; protected set; }
 
         private void SetOwnText(string constantName, object[] values)
         {
