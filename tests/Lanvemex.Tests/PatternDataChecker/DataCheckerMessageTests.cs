@@ -1,6 +1,7 @@
 using Dalranix.Cps.Lanvemex.Vision.CALCULATION.PATTERN_DATA_CHECKER;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Vision.Components.Pattern.Doubling;
+using Lanvemex.Vision.Language;
 using Lanvemex.Vision.Messages;
 using Xunit;
 
@@ -52,6 +53,16 @@ namespace Lanvemex.Tests.PatternDataChecker
             Assert.Same(pattern, target);
             Assert.Equal(new[] { "two repeats" }, message.Causes);
             Assert.Equal((int)RapportExceptionCode.ExcErrorInvalidRapports, message.MessageId);
+        }
+
+        [Fact]
+        public void ACriticalMessageIsNumberedAsItsNameAndFillsItsText()
+        {
+            var message = new KnittingElementCameInCombthreadInterferenceVAL358("Y3");
+
+            Assert.Equal(358, message.MessageId);
+            Assert.Equal("The knitting element for comb thread cannot be applied. The comb thread is blocked by yarncarrier Y3", message.DevelopmentMessage);
+            Assert.False(message.CanBeSuppressed);
         }
     }
 }

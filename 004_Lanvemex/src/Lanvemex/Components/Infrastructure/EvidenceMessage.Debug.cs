@@ -10,7 +10,8 @@ namespace Lanvemex.Components.Infrastructure
     /// data checker's messages, their short sign, support reference and warning flag; the Vision
     /// messages' values, issue id, affected object and causes; the control unit adapter's sender,
     /// results and cleared flag; the CMS/CPS validation messages' title, monitor flag and instructions;
-    /// the Vision component's success flag, description, element and details.
+    /// the Vision component's success flag, description, element and details; the critical messages'
+    /// values, technique object and untranslated details.
     /// </summary>
     public partial class EvidenceMessage
     {
@@ -233,6 +234,40 @@ namespace Lanvemex.Components.Infrastructure
         /// The details of the fault: one text or several.
         /// </summary>
         public object Details { get; protected set; }
+
+        /// <summary>
+        /// The values that fill the message's text, with the message's own text (its private
+        /// constant cMessage) as the development message.
+        /// </summary>
+        public object[] Data
+        {
+            get => Params;
+            protected set => SetOwnText("cMessage", value);
+        }
+
+        /// <summary>
+        /// Whether the user may hide the message.
+        /// </summary>
+        public bool CanBeSuppressed { get; protected set; }
+
+        /// <summary>
+        /// The technique object the message refers to: its Context.
+        /// </summary>
+        public WeakReference<object> TechnicObject
+        {
+            get => Context;
+            protected set => Context = value;
+        }
+
+        /// <summary>
+        /// A detail of the fault that is not translated.
+        /// </summary>
+        public string NotTranslated { get; protected set; }
+
+        /// <summary>
+        /// Details of the fault that are not translated.
+        /// </summary>
+        public string[] NotTranslatedArray { get; protected set; }
 
         private void SetOwnText(string constantName, object[] values)
         {
