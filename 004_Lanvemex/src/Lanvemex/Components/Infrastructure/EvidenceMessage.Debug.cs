@@ -9,7 +9,9 @@ namespace Lanvemex.Components.Infrastructure
     /// context), the message text they fill, the user's text, the affected items and, for the pattern
     /// data checker's messages, their short sign, support reference and warning flag; the Vision
     /// messages' values, issue id, affected object and causes; the control unit adapter's sender,
-    /// results and cleared flag.
+    /// results and cleared flag; the CMS/CPS validation messages' title, monitor flag and instructions;
+    /// the Vision component's success flag, description, element and details; the critical messages'
+    /// values, technique object and untranslated details.
     /// </summary>
     public partial class EvidenceMessage
     {
@@ -165,6 +167,107 @@ namespace Lanvemex.Components.Infrastructure
         {
             TechnicalModuleIds = results;
         }
+
+        /// <summary>
+        /// The title the output's monitor shows.
+        /// </summary>
+        public string Title { get; protected set; }
+
+        /// <summary>
+        /// Whether the message is shown in the output's monitor.
+        /// </summary>
+        public bool IsMessageInMonitor { get; protected set; }
+
+        /// <summary>
+        /// The instruction text a validation message reports.
+        /// </summary>
+        public string DeveloperSuppliedText { get; protected set; }
+
+        /// <summary>
+        /// The instruction texts a validation message reports.
+        /// </summary>
+        public string[] Arguments { get; protected set; }
+
+        /// <summary>
+        /// Keeps the values of the fault as the message's parameters.
+        /// </summary>
+        protected void ToPropertyList(params object[] values)
+        {
+            Params = values;
+        }
+
+        /// <summary>
+        /// Short sign of the Vision component's evidence messages.
+        /// </summary>
+        protected static readonly string ComponentId = "Vision";
+
+        /// <summary>
+        /// Whether the message reports a success.
+        /// </summary>
+        public bool Success { get; protected set; }
+
+        /// <summary>
+        /// The message's description.
+        /// </summary>
+        public string Description { get; protected set; }
+
+        /// <summary>
+        /// The description of a message: the name of its message id.
+        /// </summary>
+        protected string EvidenceMessageDescription => MessageIdAsEnumName;
+
+        /// <summary>
+        /// Whether the message is the original report rather than a copy.
+        /// </summary>
+        public bool IsOriginal { get; protected set; }
+
+        /// <summary>
+        /// The element the message refers to: its Context.
+        /// </summary>
+        public WeakReference<object> Element
+        {
+            get => Context;
+            protected set => Context = value;
+        }
+
+        /// <summary>
+        /// The details of the fault: one text or several.
+        /// </summary>
+        public object Details { get; protected set; }
+
+        /// <summary>
+        /// The values that fill the message's text, with the message's own text (its private
+        /// constant cMessage) as the development message.
+        /// </summary>
+        public object[] Data
+        {
+            get => Params;
+            protected set => SetOwnText("cMessage", value);
+        }
+
+        /// <summary>
+        /// Whether the user may hide the message.
+        /// </summary>
+        public bool CanBeSuppressed { get; protected set; }
+
+        /// <summary>
+        /// The technique object the message refers to: its Context.
+        /// </summary>
+        public WeakReference<object> TechnicObject
+        {
+            get => Context;
+            protected set => Context = value;
+        }
+
+        /// <summary>
+        /// A detail of the fault that is not translated.
+        /// </summary>
+        public string NotTranslated { get; protected set; }
+
+        /// <summary>
+        /// Details of the fault that are not translated.
+        /// </summary>
+        public string[] NotTranslatedArray { get; protected set; }
 
         private void SetOwnText(string constantName, object[] values)
         {
