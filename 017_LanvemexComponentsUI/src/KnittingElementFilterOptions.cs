@@ -347,7 +347,7 @@ namespace Lanvemex.Components.UI
 
                     case "FilteredRowRangeMarkKey":
                         Key16 key = default(Key16);
-                        if (Key16.TryParse(node.Value, ref key) == true)
+                        if (Key16.TryParse(node.Value, out key) == true)
                         {
                             rowRangeMarks.Add(key);
                         }
