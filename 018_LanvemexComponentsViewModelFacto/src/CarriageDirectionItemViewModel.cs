@@ -57,28 +57,28 @@ namespace Lanvemex.Components.ViewModelFactory
             // unchanged.
             switch (this.ControlData.CarriageDirectionInstruction)
             {
-                case IControlDataEnums.CarriageDirection.PartToRight:
+                case IControlDataEnums.CarriageDirection.LeftToRight:
                     this.DisplayText = this.Translation["SymbolView_MenuItem_CdCarriageDirectionCarriageDirection"] + " " + this.Translation["SymbolView_MenuItem_CdCarriageDirectionTextPartToTheRight"];
                     break;
-                case IControlDataEnums.CarriageDirection.PartToLeft:
+                case IControlDataEnums.CarriageDirection.RightToLeft:
                     this.DisplayText = this.Translation["SymbolView_MenuItem_CdCarriageDirectionCarriageDirection"] + " " + this.Translation["SymbolView_MenuItem_CdCarriageDirectionTextPartToTheLeft"];
                     break;
-                case IControlDataEnums.CarriageDirection.YarnCarrierRight:
+                case IControlDataEnums.CarriageDirection.LeftToRightYCA:
                     this.DisplayText = this.Translation["SymbolView_MenuItem_CdYarnCarrierDirectionToRightYCA"].ToString();
                     break;
-                case IControlDataEnums.CarriageDirection.YarnCarrierLeft:
+                case IControlDataEnums.CarriageDirection.RightToLeftYCA:
                     this.DisplayText = this.Translation["SymbolView_MenuItem_CdYarnCarrierDirectionToLeftYCA"].ToString();
                     break;
-                case IControlDataEnums.CarriageDirection.YarnCarrierBoth:
+                case IControlDataEnums.CarriageDirection.OppositeDirectionYCA:
                     this.DisplayText = this.Translation["SymbolView_MenuItem_CdYarnCarrierDirectionUndefinedYCA"].ToString();
                     break;
-                case IControlDataEnums.CarriageDirection.YarnCarrierNextKnittingPosition:
+                case IControlDataEnums.CarriageDirection.VerticalKnittingPosYCA:
                     this.DisplayText = this.Translation["ViewModelFactory_ControlDataRepository_YarnCarrierDirectionVerticalKnittingPosYCA"].ToString();
                     break;
-                case IControlDataEnums.CarriageDirection.YarnCarrierNextUpperPosition:
+                case IControlDataEnums.CarriageDirection.VerticalUpperPosYCA:
                     this.DisplayText = this.Translation["ViewModelFactory_ControlDataRepository_YarnCarrierDirectionVerticalUpperPosYCA"].ToString();
                     break;
-                case IControlDataEnums.CarriageDirection.YarnCarrierNextLowerPosition:
+                case IControlDataEnums.CarriageDirection.VerticalLowerPosYCA:
                     this.DisplayText = this.Translation["ViewModelFactory_ControlDataRepository_YarnCarrierDirectionVerticalLowerPosYCA"].ToString();
                     break;
             }
@@ -96,30 +96,30 @@ namespace Lanvemex.Components.ViewModelFactory
             // yarn-carrier moves.
             switch (this.ControlData.CarriageDirectionInstruction)
             {
-                case IControlDataEnums.CarriageDirection.PartToRight:
+                case IControlDataEnums.CarriageDirection.LeftToRight:
                     // This symbol carries a trailing space, so it is one character wider than the
                     // "<<" of the opposite direction.
                     this.IndicatorText = ">> ";
                     break;
-                case IControlDataEnums.CarriageDirection.PartToLeft:
+                case IControlDataEnums.CarriageDirection.RightToLeft:
                     this.IndicatorText = "<<";
                     break;
-                case IControlDataEnums.CarriageDirection.YarnCarrierRight:
+                case IControlDataEnums.CarriageDirection.LeftToRightYCA:
                     this.IndicatorText = "Y>";
                     break;
-                case IControlDataEnums.CarriageDirection.YarnCarrierLeft:
+                case IControlDataEnums.CarriageDirection.RightToLeftYCA:
                     this.IndicatorText = "Y<";
                     break;
-                case IControlDataEnums.CarriageDirection.YarnCarrierBoth:
+                case IControlDataEnums.CarriageDirection.OppositeDirectionYCA:
                     this.IndicatorText = "Y<>";
                     break;
-                case IControlDataEnums.CarriageDirection.YarnCarrierNextKnittingPosition:
+                case IControlDataEnums.CarriageDirection.VerticalKnittingPosYCA:
                     this.IndicatorText = "Y-";
                     break;
-                case IControlDataEnums.CarriageDirection.YarnCarrierNextUpperPosition:
+                case IControlDataEnums.CarriageDirection.VerticalUpperPosYCA:
                     this.IndicatorText = "Y^";
                     break;
-                case IControlDataEnums.CarriageDirection.YarnCarrierNextLowerPosition:
+                case IControlDataEnums.CarriageDirection.VerticalLowerPosYCA:
                     this.IndicatorText = "Yv";
                     break;
                 default:

@@ -89,13 +89,13 @@ namespace Lanvemex.Components.ViewModelFactory
             var displayText = string.Empty;
             switch (this.CombInstruction)
             {
-                case IControlDataEnums.Comb.PositionWait:
+                case IControlDataEnums.Comb.WaitPosition:
                     displayText = "ViewModelFactory_ControlDataComb_RepositoryItemDisplayTextPositionWait";
                     break;
-                case IControlDataEnums.Comb.PositionTop0:
+                case IControlDataEnums.Comb.Top:
                     displayText = "ViewModelFactory_ControlDataComb_RepositoryItemDisplayTextPositionTop0";
                     break;
-                case IControlDataEnums.Comb.PositionOpen:
+                case IControlDataEnums.Comb.Open:
                     displayText = "ViewModelFactory_ControlDataComb_RepositoryItemDisplayTextPositionOpen";
                     break;
             }
@@ -110,11 +110,11 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (this.CombInstruction)
             {
-                case IControlDataEnums.Comb.PositionWait:
+                case IControlDataEnums.Comb.WaitPosition:
                     this.IndicatorText = "=-=";
                     this.IndicatorColor = System.Windows.Media.Color.FromRgb(247, 255, 13);
                     break;
-                case IControlDataEnums.Comb.PositionTop0:
+                case IControlDataEnums.Comb.Top:
                     this.IndicatorText = "^0";
                     // The sign of the top position picks the indicator: positive gives "^+",
                     // negative "^-", zero keeps "^0".
@@ -122,7 +122,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     else if (TopPosition < 0) this.IndicatorText = "^-";
                     this.IndicatorColor = System.Windows.Media.Color.FromArgb(255, 152, 244, 152);
                     break;
-                case IControlDataEnums.Comb.PositionOpen:
+                case IControlDataEnums.Comb.Open:
                     this.IndicatorText = "=O=";
                     this.IndicatorColor = System.Windows.Media.Color.FromRgb(255, 150, 150);
                     break;
@@ -141,7 +141,7 @@ namespace Lanvemex.Components.ViewModelFactory
             var displayTextWithValue = string.Empty;
             switch (this.CombInstruction)
             {
-                case IControlDataEnums.Comb.PositionTop0:
+                case IControlDataEnums.Comb.Top:
                     // Only Top0 with a nonzero position gets a valued text; zero and other
                     // instructions give an empty text.
                     displayTextWithValue = this.TopPosition > 0 ? 

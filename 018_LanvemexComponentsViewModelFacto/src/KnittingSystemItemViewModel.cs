@@ -64,11 +64,11 @@ namespace Lanvemex.Components.ViewModelFactory
 
                 // Neither yarn-cutting case sets a suffix, so additionalName stays empty and only
                 // the translated text is shown.
-                case IControlDataEnums.KnittingSystem.YaarnCutteryWithoutOverrunPath:
+                case IControlDataEnums.KnittingSystem.YCAWithoutOverrunPath:
                     displayNameKey = "SymbolView_MenuItem_CdKnittingSystemYCAWithoutOverrunPath";
                     break;
 
-                case IControlDataEnums.KnittingSystem.YaarnCutteryWithOverrunPath:
+                case IControlDataEnums.KnittingSystem.YCAWithOverrunPath:
                     displayNameKey = "SymbolView_MenuItem_CdKnittingSystemYCAWithOverrunPath";
                     break;
 
@@ -149,11 +149,11 @@ namespace Lanvemex.Components.ViewModelFactory
                     IndicatorText = "S6";
                     break;
 
-                case Data.PatternData.State.IControlDataEnums.KnittingSystem.YaarnCutteryWithOverrunPath:
+                case Data.PatternData.State.IControlDataEnums.KnittingSystem.YCAWithOverrunPath:
                     IndicatorText = "-Y-";
                     break;
 
-                case Data.PatternData.State.IControlDataEnums.KnittingSystem.YaarnCutteryWithoutOverrunPath:
+                case Data.PatternData.State.IControlDataEnums.KnittingSystem.YCAWithoutOverrunPath:
                     IndicatorText = "Y";
                     break;
 

@@ -35,8 +35,8 @@ namespace Lanvemex.Components.ViewModelFactory
             cdSystem4.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.S4;
             cdSystem5.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.S5;
             cdSystem6.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.S6;
-            cdSystemWithOverrunPath.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.YaarnCutteryWithOverrunPath;
-            cdSystemWithoutOverrunPath.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.YaarnCutteryWithoutOverrunPath;
+            cdSystemWithOverrunPath.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.YCAWithOverrunPath;
+            cdSystemWithoutOverrunPath.KnittingSystemInstruction = IControlDataEnums.KnittingSystem.YCAWithoutOverrunPath;
 
             // Display order is systems 1 to 6, then the empty stroke, then yarn cutting with
             // overrun path, then without. None is never offered.

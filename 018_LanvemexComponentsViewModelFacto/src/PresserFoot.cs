@@ -54,11 +54,11 @@ namespace Lanvemex.Components.ViewModelFactory
                     displayText = "SymbolView_MenuItem_CdPresserFootOn";
                     break;
 
-                case IControlDataEnums.PresserFoot.OnWithKnitting:
+                case IControlDataEnums.PresserFoot.OnWhenKnittingRow:
                     displayText = "SymbolView_MenuItem_CdPresserFootOnWithKnitting";
                     break;
 
-                case IControlDataEnums.PresserFoot.OnWithTransfer:
+                case IControlDataEnums.PresserFoot.OnWhenTransferRow:
                     displayText = "SymbolView_MenuItem_CdPresserFootOnWithTransfer";
                     break;
             }
@@ -87,12 +87,12 @@ namespace Lanvemex.Components.ViewModelFactory
                     IndicatorText = "1";
                     break;
 
-                case IControlDataEnums.PresserFoot.OnWithKnitting:
+                case IControlDataEnums.PresserFoot.OnWhenKnittingRow:
                     goodIndicatorColor = Color.FromRgb(153, 153, 255);
                     IndicatorText = "S";
                     break;
 
-                case IControlDataEnums.PresserFoot.OnWithTransfer:
+                case IControlDataEnums.PresserFoot.OnWhenTransferRow:
                     goodIndicatorColor = Color.FromRgb(0, 238, 255);
                     IndicatorText = "U";
                     break;

@@ -88,7 +88,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             // For Left or Right max there is no numeric offset, so a fixed ">>R" or "L<<" is shown
             // instead. Any max value other than Right shows "L<<".
-            if (RackingMaxInstruction == IControlDataEnums.RackingMax.None)
+            if (RackingMaxInstruction == IControlDataEnums.RackingMax.Off)
             {
                 string symbol;
                 if (RackingRelationInstruction == IControlDataEnums.RackingRelation.Absolute)
@@ -135,13 +135,13 @@ namespace Lanvemex.Components.ViewModelFactory
             else
             {
                 // Only the indicator text is set here; this method does not change DisplayText.
-                IndicatorText = RackingMaxInstruction == IControlDataEnums.RackingMax.Right ? ">>R" : "L<<";
+                IndicatorText = RackingMaxInstruction == IControlDataEnums.RackingMax.RMax ? ">>R" : "L<<";
             }
         }
 
         protected sealed override void SetIndicator()
         {
-            if (RackingMaxInstruction == IControlDataEnums.RackingMax.None)
+            if (RackingMaxInstruction == IControlDataEnums.RackingMax.Off)
             {
                 // The colour table is indexed by the signed offset, so it must accept every Value
                 // this item can hold, including negative ones.
@@ -155,7 +155,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
         private void SetDisplayTextWithValue()
         {
-            if (RackingMaxInstruction == IControlDataEnums.RackingMax.None)
+            if (RackingMaxInstruction == IControlDataEnums.RackingMax.Off)
             {
                 var rackingText = Translation["ViewModelFactory_ControlDataRacking_RepositoryItemDisplayTextRacking"];
                 string symbol;
@@ -197,7 +197,7 @@ namespace Lanvemex.Components.ViewModelFactory
             else
             {
                 // The max branch writes DisplayText, not DisplayTextWithValue.
-                DisplayText = RackingMaxInstruction == IControlDataEnums.RackingMax.Right ? "R max" : "L max";
+                DisplayText = RackingMaxInstruction == IControlDataEnums.RackingMax.RMax ? "R max" : "L max";
             }
         }
     }

@@ -32,11 +32,11 @@ namespace Lanvemex.Components.ViewModelFactory
             // The max items leave Value and the relation at whatever the new instance holds by
             // default. Left is yielded before Right.
             IControlDataRackingRearValueRw controlDataRackingRearValueMax = Lanvemex.DependencyInjectionFactory.GetInstance<IControlDataRackingRearValueRw>();
-            controlDataRackingRearValueMax.RackingMaxInstruction = IControlDataEnums.RackingMax.Left;
+            controlDataRackingRearValueMax.RackingMaxInstruction = IControlDataEnums.RackingMax.LMax;
             yield return CreateNewItem(controlDataRackingRearValueMax);
 
             IControlDataRackingRearValueRw controlDataRackingRearValueMin = Lanvemex.DependencyInjectionFactory.GetInstance<IControlDataRackingRearValueRw>();
-            controlDataRackingRearValueMin.RackingMaxInstruction = IControlDataEnums.RackingMax.Right;
+            controlDataRackingRearValueMin.RackingMaxInstruction = IControlDataEnums.RackingMax.RMax;
             yield return CreateNewItem(controlDataRackingRearValueMin);
         }
         protected override void SetBaseInformation()

@@ -115,7 +115,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // done with an empty string.
             switch (TakeDownMainInstruction)
             {
-                case IControlDataEnums.TakeDownMain.TableIndex:
+                case IControlDataEnums.TakeDownMain.Index:
                     translationKey = "ViewModelFactory_ControlDataTakeDownMainAdditional_RepositoryItemDisplayTextTableIndex";
                     break;
                 case IControlDataEnums.TakeDownMain.W0:
@@ -131,7 +131,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // indicator unset.
             switch (TakeDownMainInstruction)
             {
-                case IControlDataEnums.TakeDownMain.TableIndex:
+                case IControlDataEnums.TakeDownMain.Index:
                     // TableIndex shows the raw number on a transparent background. For example,
                     // Value 7 gives "7".
                     IndicatorText = Value.ToString(CultureInfo.InvariantCulture);

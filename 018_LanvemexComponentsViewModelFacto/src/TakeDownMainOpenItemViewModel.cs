@@ -80,16 +80,16 @@ namespace Lanvemex.Components.ViewModelFactory
 
 			switch (TakeDownMainOpenInstruction)
 			{
-				case TakeDownMainOpen.DoTakeDownMainOpenAndClose:
+				case TakeDownMainOpen.Close:
 					entryName = "SymbolView_MenuItem_CdTakeDownMaiTakeDownMainClosen";
 					break;
-				case TakeDownMainOpen.DoTakeDownMainOpen:
+				case TakeDownMainOpen.Open:
 					entryName = "SymbolView_MenuItem_CdTakeDownMainTakeDownMainOpen";
 					break;
-				case TakeDownMainOpen.SwitchLaceDisplay:
+				case TakeDownMainOpen.OpenAndClose:
 					entryName = "SymbolView_MenuItem_CdTakeDownMainTakeDownMainOpenAndClose";
 					break;
-				case TakeDownMainOpen.SwitchLaceDisplayOnDelay:
+				case TakeDownMainOpen.OpenCloseDelayed:
 					entryName = "SymbolView_MenuItem_CdTakeDownMainTakeDownMainOpenAndCloseSec";
 					break;
 			}
@@ -103,15 +103,15 @@ namespace Lanvemex.Components.ViewModelFactory
 
 			switch (TakeDownMainOpenInstruction)
 			{
-				case TakeDownMainOpen.DoTakeDownMainOpenAndClose:
+				case TakeDownMainOpen.Close:
 					IndicatorText = "=C=";
 					groupColor = Color.FromRgb(150, 250, 150);
 					break;
-				case TakeDownMainOpen.DoTakeDownMainOpen:
+				case TakeDownMainOpen.Open:
 					IndicatorText = "=W=";
 					groupColor = Color.FromRgb(250, 150, 150);
 					break;
-				case TakeDownMainOpen.SwitchLaceDisplay:
+				case TakeDownMainOpen.OpenAndClose:
 					IndicatorText = "W+C";
 					groupColor = Color.FromRgb(255, 207, 131);
 					break;
@@ -128,7 +128,7 @@ namespace Lanvemex.Components.ViewModelFactory
 		{
 			switch (TakeDownMainOpenInstruction)
 			{
-				case TakeDownMainOpen.SwitchLaceDisplayOnDelay:
+				case TakeDownMainOpen.OpenCloseDelayed:
 					// Example: with a delay of 5 the text is the translated label followed by "
 					// 5".
 					DisplayTextWithValue = $"{Translation["SymbolView_MenuItem_CdTakeDownMainTakeDownMainOpenAndCloseSec"]} {ClosingDelayTime}";

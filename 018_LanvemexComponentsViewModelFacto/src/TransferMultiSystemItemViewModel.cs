@@ -185,16 +185,16 @@ namespace Lanvemex.Components.ViewModelFactory
 				case TransferMultiSystem.Off:
 					DisplayText = Translation["SymbolView_MenuItem_CdTransferMultiSystemOff"].ToString();
 					break;
-				case TransferMultiSystem.FirstNeedleFromLeft:
+				case TransferMultiSystem.FirstFromLeftToFirstRow:
 					DisplayText = $"{Translation["SymbolView_MenuItem_CdTransferMultiSystemTextPartFromLeft"]}: {Translation["SymbolView_MenuItem_CdTransferMultiSystemTextPartFirstNeedleFirstRow"]}";
 					break;
-				case TransferMultiSystem.SecondNeedleFromLeft:
+				case TransferMultiSystem.FirstFromLeftToSecondRow:
 					DisplayText = $"{Translation["SymbolView_MenuItem_CdTransferMultiSystemTextPartFromLeft"]}: {Translation["SymbolView_MenuItem_CdTransferMultiSystemTextPartFirstNeedleSecondRow"]}";
 					break;
-				case TransferMultiSystem.FirstNeedleFromLeftOrRight:
+				case TransferMultiSystem.FirstFromLeftOrRightToFirstRow:
 					DisplayText = $"{Translation["SymbolView_MenuItem_CdTransferMultiSystemTextPartFromLeftOrRight"]}: {Translation["SymbolView_MenuItem_CdTransferMultiSystemTextPartFirstNeedleFirstRow"]}";
 					break;
-				case TransferMultiSystem.SecondNeedleFromLeftOrRight:
+				case TransferMultiSystem.FirstFromLeftOrRightToSecondRow:
 					DisplayText = $"{Translation["SymbolView_MenuItem_CdTransferMultiSystemTextPartFromLeftOrRight"]}: {Translation["SymbolView_MenuItem_CdTransferMultiSystemTextPartFirstNeedleSecondRow"]}";
 					break;
 				case TransferMultiSystem.FreeDefinedOrder:
@@ -212,22 +212,22 @@ namespace Lanvemex.Components.ViewModelFactory
 			{
 				case TransferMultiSystem.Off:
 					break;
-				case TransferMultiSystem.FirstNeedleFromLeft:
+				case TransferMultiSystem.FirstFromLeftToFirstRow:
 					IndicatorIconResource = "TransferOrderLeft2Before1Cd16";
 					// Each option uses its own block of colours, indexed as MaxDistance plus an
 					// offset of 1, 11, 21, 31 or 41. Example: SecondNeedleFromLeft with
 					// MaxDistance 3 uses index 14.
 					IndicatorColor = ApplicationSettings.DefaultColors.TransferMultiSystem[(byte)(ControlData.MaxDistance + 1)];
 					break;
-				case TransferMultiSystem.SecondNeedleFromLeft:
+				case TransferMultiSystem.FirstFromLeftToSecondRow:
 					IndicatorIconResource = "TransferOrderLeft1Before2Cd16";
 					IndicatorColor = ApplicationSettings.DefaultColors.TransferMultiSystem[(byte)(ControlData.MaxDistance + 11)];
 					break;
-				case TransferMultiSystem.FirstNeedleFromLeftOrRight:
+				case TransferMultiSystem.FirstFromLeftOrRightToFirstRow:
 					IndicatorIconResource = "TransferOrder2Before1Cd16";
 					IndicatorColor = ApplicationSettings.DefaultColors.TransferMultiSystem[(byte)(ControlData.MaxDistance + 21)];
 					break;
-				case TransferMultiSystem.SecondNeedleFromLeftOrRight:
+				case TransferMultiSystem.FirstFromLeftOrRightToSecondRow:
 					IndicatorIconResource = "TransferOrder1Before2Cd16";
 					IndicatorColor = ApplicationSettings.DefaultColors.TransferMultiSystem[(byte)(ControlData.MaxDistance + 31)];
 					break;
@@ -244,16 +244,16 @@ namespace Lanvemex.Components.ViewModelFactory
 
 			switch (TransferMultiSystemInstruction)
 			{
-				case TransferMultiSystem.FirstNeedleFromLeft:
+				case TransferMultiSystem.FirstFromLeftToFirstRow:
 					entryName = "TransferFromLeftFirst_CDMultiTransfer";
 					break;
-				case TransferMultiSystem.SecondNeedleFromLeft:
+				case TransferMultiSystem.FirstFromLeftToSecondRow:
 					entryName = "TransferFromLeftSecond_CDMultiTransfer";
 					break;
-				case TransferMultiSystem.FirstNeedleFromLeftOrRight:
+				case TransferMultiSystem.FirstFromLeftOrRightToFirstRow:
 					entryName = "TransferFromLeftRightFirst_CDMultiTransfer";
 					break;
-				case TransferMultiSystem.SecondNeedleFromLeftOrRight:
+				case TransferMultiSystem.FirstFromLeftOrRightToSecondRow:
 					entryName = "TransferFromLeftRightSecond_CDMultiTransfer";
 					break;
 				case TransferMultiSystem.FreeDefinedOrder:

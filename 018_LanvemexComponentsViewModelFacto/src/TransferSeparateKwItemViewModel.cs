@@ -44,10 +44,10 @@ namespace Lanvemex.Components.ViewModelFactory
 				case TransferSeparateKw.Off:
 					entryName = "Off_CDMultiTransfer";
 					break;
-				case TransferSeparateKw.OpenOuterLayer:
+				case TransferSeparateKw.LayerOpen:
 					entryName = "SymbolView_MenuItem_CdTransferSeparateKwLayerOpen";
 					break;
-				case TransferSeparateKw.OpenCoverInnerLayer:
+				case TransferSeparateKw.LayerCovered:
 					entryName = "SymbolView_MenuItem_CdTransferSeparateKwLayerCovered";
 					break;
 			}
@@ -64,11 +64,11 @@ namespace Lanvemex.Components.ViewModelFactory
 					IndicatorText = "0";
 					IndicatorColor = Colors.Black;
 					break;
-				case TransferSeparateKw.OpenOuterLayer:
+				case TransferSeparateKw.LayerOpen:
 					IndicatorIconResource = "TransferSurroundSeparateLayersCd16";
 					IndicatorColor = Color.FromRgb(244, 254, 12);
 					break;
-				case TransferSeparateKw.OpenCoverInnerLayer:
+				case TransferSeparateKw.LayerCovered:
 					IndicatorIconResource = "TransferSurroundCollectLayerCd16";
 					IndicatorColor = Color.FromRgb(255, 163, 31);
 					break;
