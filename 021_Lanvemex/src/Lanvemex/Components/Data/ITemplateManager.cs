@@ -9,7 +9,6 @@ using Lanvemex.Components.Data.PatternData.Tables;
 
 using Lanvemex.Components.Data.PatternData.State;
 using System.Collections.Generic;
-using Gauge = Lanvemex.Components.Data.PatternData.Machine.Gauge;
 using System.Runtime.InteropServices;
 using Guid = System.Guid;
 
