@@ -166,7 +166,7 @@ namespace Vision.Framework.Data
                         {
                             return false;
                         }
-                        var key = ((ITableItemBase)d.Parameters[1]).Key;
+                        var key = ((ITableItemBase)d.Parameters[d.Parameters.Count - 1]).Key;
                         return key.Equals(((ITableItemBase)dataObject.Parameters[1]).Key);
                     });
                     if (alreadyStoreDataObject != null && alreadyStoreDataObject.Type == TransactionModification.Changed)
