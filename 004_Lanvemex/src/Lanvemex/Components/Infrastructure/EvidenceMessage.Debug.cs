@@ -11,7 +11,8 @@ namespace Lanvemex.Components.Infrastructure
     /// messages' values, issue id, affected object and causes; the control unit adapter's sender,
     /// results and cleared flag; the CMS/CPS validation messages' title, monitor flag and instructions;
     /// the Vision component's success flag, description, element and details; the critical messages'
-    /// values, technique object and untranslated details.
+    /// values, technique object and untranslated details; the verification messages' text, key,
+    /// validity and colours.
     /// </summary>
     public partial class EvidenceMessage
     {
@@ -268,6 +269,35 @@ namespace Lanvemex.Components.Infrastructure
         /// Details of the fault that are not translated.
         /// </summary>
         public string[] NotTranslatedArray { get; protected set; }
+
+        /// <summary>
+        /// The finished text of a verification message: its development message.
+        /// </summary>
+        public string Invariant
+        {
+            get => _developmentMessage;
+            protected set => _developmentMessage = value;
+        }
+
+        /// <summary>
+        /// The key of a verification message.
+        /// </summary>
+        public Enum Code { get; protected set; }
+
+        /// <summary>
+        /// Whether the checked item is valid.
+        /// </summary>
+        public bool IsValid { get; protected set; }
+
+        /// <summary>
+        /// The colour a verification message reports.
+        /// </summary>
+        public string ColorStyle { get; protected set; }
+
+        /// <summary>
+        /// The colours a verification message reports.
+        /// </summary>
+        public string[] Styles { get; protected set; }
 
         private void SetOwnText(string constantName, object[] values)
         {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Native.LibraryEx;
 using static Lanvemex.ImageLibrary;
 
 namespace Lanvemex.Vision.Patterns.Verify
