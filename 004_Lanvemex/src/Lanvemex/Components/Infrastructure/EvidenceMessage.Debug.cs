@@ -12,7 +12,8 @@ namespace Lanvemex.Components.Infrastructure
     /// results and cleared flag; the CMS/CPS validation messages' title, monitor flag and instructions;
     /// the Vision component's success flag, description, element and details; the critical messages'
     /// values, technique object and untranslated details; the verification messages' text, key,
-    /// validity and colours.
+    /// validity and colours; the pattern engineering messages' text, values, error flag, sender and
+    /// regions.
     /// </summary>
     public partial class EvidenceMessage
     {
@@ -185,9 +186,10 @@ namespace Lanvemex.Components.Infrastructure
         public string DeveloperSuppliedText { get; protected set; }
 
         /// <summary>
-        /// The instruction texts a validation message reports.
+        /// The instruction texts a validation message reports, or the values that fill a pattern
+        /// engineering message's text.
         /// </summary>
-        public string[] Arguments { get; protected set; }
+        public object[] Arguments { get; protected set; }
 
         /// <summary>
         /// Keeps the values of the fault as the message's parameters.
@@ -298,6 +300,39 @@ namespace Lanvemex.Components.Infrastructure
         /// The colours a verification message reports.
         /// </summary>
         public string[] Styles { get; protected set; }
+
+        /// <summary>
+        /// The unformatted text of a pattern engineering message: its development message.
+        /// </summary>
+        public string MessageText
+        {
+            get => _developmentMessage;
+            protected set => _developmentMessage = value;
+        }
+
+        /// <summary>
+        /// Whether the message reports an error.
+        /// </summary>
+        public bool IsError { get; protected set; }
+
+        /// <summary>
+        /// The object that reports the message: its Context.
+        /// </summary>
+        public WeakReference<object> Sender
+        {
+            get => Context;
+            protected set => Context = value;
+        }
+
+        /// <summary>
+        /// The region a message reports.
+        /// </summary>
+        public string RegionName { get; protected set; }
+
+        /// <summary>
+        /// The regions a message reports.
+        /// </summary>
+        public string[] RegionNames { get; protected set; }
 
         private void SetOwnText(string constantName, object[] values)
         {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanvemex.Components.Infrastructure;
-using Jacquard.Common;
-using Lanvemex.GraphicsBase.Enums;
 
 namespace Lanvemex.Vision.Services.PatternEngineering.EvidenceMessages
 {
