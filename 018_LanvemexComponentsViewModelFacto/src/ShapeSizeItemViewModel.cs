@@ -286,7 +286,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // longer be reached through MySingleShapes.
             this.MySingleShapes.ForEach(itm => itm.Cleanup());
             // Clearing is marshalled to the UI thread because the collection is bound to the view.
-            this.SingleShapeItems.ClearSyncToUiThread();
+            Factory.ClearSyncToUiThread(this.SingleShapeItems);
 
             this.ShapeSize.Changed -= this.OnShapeSizeChanged;
             this.ShapeSize.SingleShapesCollectionChanged -= this.OnSingleShapeCollectionChanged;
@@ -334,7 +334,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
             switch (prop)
             {
-                case GradingDataProperties.SelectedShapeSize:
+                case GradingDataProperties.SelectedShapeSizeId:
                     // Any change of the selected size can change IsCurrent on every size, so each
                     // size re-raises it.
                     this.OnPropertyChanged(() => this.IsCurrent);
@@ -366,7 +366,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ShapeSizeProperties.Index:
                     this.OnPropertyChanged(() => this.Index);
                     break;
-                case ShapeSizeProperties.PrintLayout:
+                case ShapeSizeProperties.PrintLayouts:
                     this.OnPropertyChanged(() => this.PrintLayouts);
                     break;
                 default:
@@ -384,17 +384,17 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (e.FirstArgument)
             {
-                case ShapeSizeSingleShapesChangeType.Add:
+                case ShapeSizeSingleShapesChangeType.Added:
                     // Skips a shape that already has a view model, so a repeated Add notification
                     // does not create a duplicate child.
                     if (this.MySingleShapes.All(itm => itm.SingleShape != e.SecondArgument))
                     {
-                        this.SingleShapeItems.AddSyncToUiThread(
+                        Factory.AddSyncToUiThread(this.SingleShapeItems,
                             new SingleShapeViewModel(this, e.SecondArgument));
                     }
 
                     break;
-                case ShapeSizeSingleShapesChangeType.Remove:
+                case ShapeSizeSingleShapesChangeType.Removed:
                     var removedSingleShape = e.SecondArgument;
                     var singleShapeViewModel = this.MySingleShapes
                         .FirstOrDefault(itm => itm.SingleShape == removedSingleShape);
@@ -404,7 +404,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     if (singleShapeViewModel != null)
                     {
                         singleShapeViewModel.Cleanup();
-                        this.SingleShapeItems.RemoveSyncToUiThread(singleShapeViewModel);
+                        Factory.RemoveSyncToUiThread(this.SingleShapeItems, singleShapeViewModel);
                     }
 
                     break;

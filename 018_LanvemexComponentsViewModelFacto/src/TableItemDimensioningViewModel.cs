@@ -165,8 +165,8 @@ namespace Lanvemex.Components.ViewModelFactory {
 			// they can no longer be reached.
 			this.SizeSpecificDimensionings?.ForEach(itm => itm.Cleanup());
 			this.ConcreteDimensionings?.ForEach(itm => itm.Cleanup());
-			this.SizeSpecificDimensionings.ClearSyncToUiThread();
-			this.ConcreteDimensionings.ClearSyncToUiThread();
+			Factory.ClearSyncToUiThread(this.SizeSpecificDimensionings);
+			Factory.ClearSyncToUiThread(this.ConcreteDimensionings);
 			// Unsubscribing from the data item releases this view model from the data item's event
 			// lists; without it, data changes would keep reaching a cleaned-up instance.
 			this.DataItem.TableItemChanged -= this.OnTableItemChanged;
@@ -204,12 +204,12 @@ namespace Lanvemex.Components.ViewModelFactory {
 			// Change types other than Add and Remove are ignored.
 			switch (e.FirstArgument)
 			{
-				case ConcreteDimensioningDataChangeType.Add:
+				case ConcreteDimensioningDataChangeType.Added:
 					// Each added data entry gets its own new child view model; nothing checks
 					// whether a wrapper for the same data already exists.
-					this.ConcreteDimensionings.AddSyncToUiThread(new ConcreteDimensioningViewModel(this, e.SecondArgument));
+					Factory.AddSyncToUiThread(this.ConcreteDimensionings, new ConcreteDimensioningViewModel(this, e.SecondArgument));
 					break;
-				case ConcreteDimensioningDataChangeType.Remove:
+				case ConcreteDimensioningDataChangeType.Removed:
 					// Matching is by reference to the data object. An unknown item is ignored, so
 					// a duplicate remove notification does nothing.
 					var itemToRemove = this.ConcreteDimensionings.FirstOrDefault(itm => itm.ConcreteDimensioningData == e.SecondArgument);
@@ -217,7 +217,7 @@ namespace Lanvemex.Components.ViewModelFactory {
 					{
 						// The child is removed from the list before its Cleanup runs, so bound
 						// views drop it before it unsubscribes.
-						this.ConcreteDimensionings.RemoveSyncToUiThread(itemToRemove);
+						Factory.RemoveSyncToUiThread(this.ConcreteDimensionings, itemToRemove);
 						((ConcreteDimensioningViewModel)itemToRemove).Cleanup();
 					}
 					break;
@@ -228,16 +228,16 @@ namespace Lanvemex.Components.ViewModelFactory {
 		{
 			switch (e.FirstArgument)
 			{
-				case SizeSpecificDimensioningDataChangeType.Add:
-					this.SizeSpecificDimensionings.AddSyncToUiThread(new SizeSpecificDimensioningViewModel(this, e.SecondArgument));
+				case SizeSpecificDimensioningDataChangeType.Added:
+					Factory.AddSyncToUiThread(this.SizeSpecificDimensionings, new SizeSpecificDimensioningViewModel(this, e.SecondArgument));
 					break;
-				case SizeSpecificDimensioningDataChangeType.Remove:
+				case SizeSpecificDimensioningDataChangeType.Removed:
 					// Same reference-match rule as for concrete entries; a missing match is
 					// silently skipped.
 					var itemToRemove = this.SizeSpecificDimensionings.FirstOrDefault(itm => itm.SizeSpecificDimensioningData == e.SecondArgument);
 					if (itemToRemove != null)
 					{
-						this.SizeSpecificDimensionings.RemoveSyncToUiThread(itemToRemove);
+						Factory.RemoveSyncToUiThread(this.SizeSpecificDimensionings, itemToRemove);
 						((SizeSpecificDimensioningViewModel)itemToRemove).Cleanup();
 					}
 					break;

@@ -100,5 +100,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Symbols2,
     WarpSymbols,
     SessionTable,
+    AssignAttributeTable,
+    // Table kinds the view mode parameters name
+    PageChart,
+    UnitChart,
+    Other,
   }
 }
