@@ -302,9 +302,9 @@ namespace Lanvemex.Infrastructure.Algorithms
             // function for use within a primary skip list
             public int Compare(TaggedIntLineSegment2d<int> s1, TaggedIntLineSegment2d<int> s2)
             {
-                if (IsSamePoint(P_sweep, s1.P))
+                if (IsSamePoint(P_sweep, s1.Start))
                 {
-                    int a = Side(s2, s1.P);
+                    int a = Side(s2, s1.Start);
                     if (a != 0)
                     {
                         return a;
@@ -315,9 +315,9 @@ namespace Lanvemex.Infrastructure.Algorithms
                     return a;
                 }
 
-                if (IsSamePoint(P_sweep, s2.P))
+                if (IsSamePoint(P_sweep, s2.Start))
                 {
-                    int b = Side(s1, s2.P);
+                    int b = Side(s1, s2.Start);
                     if (b != 0)
                     {
                         return -b;
@@ -328,9 +328,9 @@ namespace Lanvemex.Infrastructure.Algorithms
                     return b;
                 }
 
-                if (IsSamePoint(P_sweep, s1.Q))
+                if (IsSamePoint(P_sweep, s1.End))
                 {
-                    int c = Side(s2, s1.Q);
+                    int c = Side(s2, s1.End);
                     if (c != 0)
                     {
                         return -c;
@@ -341,9 +341,9 @@ namespace Lanvemex.Infrastructure.Algorithms
                     return c;
                 }
 
-                if (IsSamePoint(P_sweep, s2.Q))
+                if (IsSamePoint(P_sweep, s2.End))
                 {
-                    int d = Side(s1, s2.Q);
+                    int d = Side(s1, s2.End);
                     if (d != 0)
                     {
                         return d;
@@ -499,12 +499,12 @@ namespace Lanvemex.Infrastructure.Algorithms
                 }
 
                 // calculate end point skip list
-                SortedSequenceSkipList<RatVector2d, object>.ElementID end1 = endPoints.Insert((RatVector2d)segment.P, null);
-                SortedSequenceSkipList<RatVector2d, object>.ElementID end2 = endPoints.Insert((RatVector2d)segment.Q, null);
+                SortedSequenceSkipList<RatVector2d, object>.ElementID end1 = endPoints.Insert((RatVector2d)segment.Start, null);
+                SortedSequenceSkipList<RatVector2d, object>.ElementID end2 = endPoints.Insert((RatVector2d)segment.End, null);
                 if (end1 != end2)
                 {
-                    IntVector2d point1 = segment.P;
-                    IntVector2d point2 = segment.Q;
+                    IntVector2d point1 = segment.Start;
+                    IntVector2d point2 = segment.End;
                     if (segment.Tag != 0)
                     {
                         SweepSegment sweepSegment;
@@ -519,7 +519,7 @@ namespace Lanvemex.Infrastructure.Algorithms
                             sweepSegment = new SweepSegment(point1, point2, ref idCounter, segment.Tag, segment.StartTag, segment.EndTag);
                         }
 
-                        queue.Insert(sweepSegment.P, sweepSegment);
+                        queue.Insert(sweepSegment.Start, sweepSegment);
                     }
                     else
                     {
@@ -539,7 +539,7 @@ namespace Lanvemex.Infrastructure.Algorithms
             // create the lower and the upper border of the bounding box
             SweepSegment lowerBorder = new SweepSegment(new IntVector2d(-boundingSize, -boundingSize), new IntVector2d(boundingSize, -boundingSize), ref idCounter, 0, 0, 0);
             SweepSegment upperBorder = new SweepSegment(new IntVector2d(-boundingSize, boundingSize), new IntVector2d(boundingSize, boundingSize), ref idCounter, 0, 0, 0);
-            comparer.P_sweep = (RatVector2d)lowerBorder.P;
+            comparer.P_sweep = (RatVector2d)lowerBorder.Start;
 
             // insert them into the status structure
             status.Insert(upperBorder, null);
@@ -550,16 +550,16 @@ namespace Lanvemex.Infrastructure.Algorithms
             SweepSegment cornerSegment = new SweepSegment(corner, corner, ref idCounter, 0, 0, 0);
             queue.Insert(corner, cornerSegment);
 
-            SweepSegment current = queue.GetInf(queue.FindMin());
+            SweepSegment current = queue.Value(queue.FindMin());
             pairKeyFactor = cornerSegment.ID_Number;
             while (!endPoints.IsEmpty())
             {
                 // update the status structure with the sweepline
                 SortedSequenceSkipList<RatVector2d, object>.ElementID eventPoint = endPoints.Min();
-                comparer.P_sweep = endPoints.GetKey(eventPoint);
+                comparer.P_sweep = endPoints.Key(eventPoint);
 
                 // get the line that ends at the event point
-                SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID position = (SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID)endPoints.GetInf(eventPoint);
+                SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID position = (SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID)endPoints.Value(eventPoint);
 
                 if (comparer.P_sweep.X == (Rational)20426)
                 {
@@ -588,7 +588,7 @@ namespace Lanvemex.Infrastructure.Algorithms
                     // has the event point on it, so position becomes the lowest line of the bundle
                     // and below the first line strictly under it. The lower border never lies on
                     // the event point, which keeps the walk from leaving the list.
-                    while (status.GetInf(position) == eventPoint || comparer.Side(status.GetKey(below), comparer.P_sweep) == 0)
+                    while (status.Value(position) == eventPoint || comparer.Side(status.Key(below), comparer.P_sweep) == 0)
                     {
                         position = below;
                         below = status.Pred(position);
@@ -598,12 +598,12 @@ namespace Lanvemex.Infrastructure.Algorithms
                     // the line below. It is parked in pending under the pair key, so the event can
                     // be re-attached when the two lines are neighbours again, instead of a second
                     // event being inserted for the same crossing.
-                    SortedSequenceSkipList<RatVector2d, object>.ElementID pendingEndPoint = status.GetInf(position);
+                    SortedSequenceSkipList<RatVector2d, object>.ElementID pendingEndPoint = status.Value(position);
                     if (pendingEndPoint != null)
                     {
                         // keep the intersection of the lowest line with the line below for later
-                        SweepSegment upperSegment = status.GetKey(position);
-                        SweepSegment lowerSegment = status.GetKey(below);
+                        SweepSegment upperSegment = status.Key(position);
+                        SweepSegment lowerSegment = status.Key(below);
 
                         // The key is ordered as upper, then lower. CheckIntersection builds its
                         // lookup key in the same order, so swapping the arguments here would make
@@ -620,8 +620,8 @@ namespace Lanvemex.Infrastructure.Algorithms
                     // process all lines through the event point
                     while (true)
                     {
-                        SweepSegment segment = status.GetKey(position);
-                        if (comparer.IsSamePoint(comparer.P_sweep, segment.Q))
+                        SweepSegment segment = status.Key(position);
+                        if (comparer.IsSamePoint(comparer.P_sweep, segment.End))
                         {
                             // the line ends here - remove it from the status structure
                             SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID next = status.Succ(position);
@@ -632,20 +632,20 @@ namespace Lanvemex.Infrastructure.Algorithms
                                 ending.Add(segment);
                             }
 
-                            status.Delete(position);
+                            status.DelItem(position);
                             position = next;
                         }
                         else
                         {
                             // the line passes through the event point
-                            status.ChangeInf(position, null);
+                            status.ChangeValue(position, null);
                             position = status.Succ(position);
                         }
 
                         // break if the line does not end at the event point and does not pass through it
-                        if (status.GetInf(position) != eventPoint)
+                        if (status.Value(position) != eventPoint)
                         {
-                            if (comparer.Side(status.GetKey(position), comparer.P_sweep) != 0)
+                            if (comparer.Side(status.Key(position), comparer.P_sweep) != 0)
                             {
                                 break;
                             }
@@ -663,9 +663,9 @@ namespace Lanvemex.Infrastructure.Algorithms
                         bottomOfBundle = status.Succ(below);
 
                         // store all lines that pass through the event point
-                        foreach (SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID item in status.Items(topOfBundle, bottomOfBundle))
+                        foreach (SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID item in status.Range(topOfBundle, bottomOfBundle))
                         {
-                            passing.Add(status.GetKey(item));
+                            passing.Add(status.Key(item));
                         }
 
                         // behind the event point the lines passing through it have the reverse order
@@ -674,16 +674,16 @@ namespace Lanvemex.Infrastructure.Algorithms
                             // Lines crossing at one point swap their vertical order right behind
                             // it. Reversing the range keeps the status list sorted for the next
                             // sweep position without removing and inserting each line again.
-                            status.Reverse(topOfBundle, bottomOfBundle);
+                            status.ReverseItems(topOfBundle, bottomOfBundle);
                         }
                     }
                 }
 
                 // insert all lines that start at the event point
-                while (comparer.IsSamePoint(comparer.P_sweep, current.P))
+                while (comparer.IsSamePoint(comparer.P_sweep, current.Start))
                 {
                     position = status.Locate(current);
-                    SweepSegment existing = status.GetKey(position);
+                    SweepSegment existing = status.Key(position);
 
                     if (current.ID_Number == 313)
                     {
@@ -703,7 +703,7 @@ namespace Lanvemex.Infrastructure.Algorithms
                         // a new line in the status structure
                         starting.Add(current);
                         position = status.InsertAt(position, current, null);
-                        endPoints.Insert((RatVector2d)current.Q, position);
+                        endPoints.Insert((RatVector2d)current.End, position);
                         // When no line passed through the event point, below and above are taken
                         // from the first inserted line. Later starting lines at the same point lie
                         // inside this range because they are inserted between the same neighbours.
@@ -717,11 +717,11 @@ namespace Lanvemex.Infrastructure.Algorithms
                     else
                     {
                         // this is the overlap case - both lines lie on top of each other
-                        if (existing.Q.CompareTo(current.Q) < 0)
+                        if (existing.End.CompareTo(current.End) < 0)
                         {
                             // the rest of the new line behind the end of the existing line gets a new event
-                            IntVector2d existingEnd = existing.Q;
-                            IntVector2d currentEnd = current.Q;
+                            IntVector2d existingEnd = existing.End;
+                            IntVector2d currentEnd = current.End;
                             if (existingEnd != currentEnd)
                             {
                                 if (current.Tags == null)
@@ -737,25 +737,25 @@ namespace Lanvemex.Infrastructure.Algorithms
                         else
                         {
                             // the existing line gets shortened to the end of the new line and the rest gets a new event
-                            IntVector2d currentEnd = current.Q;
-                            IntVector2d existingEnd = existing.Q;
+                            IntVector2d currentEnd = current.End;
+                            IntVector2d existingEnd = existing.End;
                             if (currentEnd != existingEnd)
                             {
                                 // The end event is only removed when it belongs to this status
                                 // entry. Another line may share the same end point, and its event
                                 // has to stay.
-                                SortedSequenceSkipList<RatVector2d, object>.ElementID endItem = endPoints.Lookup((RatVector2d)existing.Q);
-                                if (endPoints.GetInf(endItem) == position)
+                                SortedSequenceSkipList<RatVector2d, object>.ElementID endItem = endPoints.Lookup((RatVector2d)existing.End);
+                                if (endPoints.Value(endItem) == position)
                                 {
-                                    endPoints.Delete(endItem);
+                                    endPoints.DelItem(endItem);
                                 }
 
                                 // Shortening the existing line moves its end event to the end of
                                 // the new line. A worked example: with existing (0,0)-(10,0) and
                                 // new (4,0)-(6,0), the existing entry becomes (4,0)-(6,0) and a
                                 // segment (6,0)-(10,0) is queued at (6,0).
-                                existing.Q = current.Q;
-                                endPoints.Insert((RatVector2d)existing.Q, position);
+                                existing.End = current.End;
+                                endPoints.Insert((RatVector2d)existing.End, position);
                                 if (existing.Tags == null)
                                 {
                                     queue.Insert(currentEnd, new SweepSegment(currentEnd, existingEnd, ref idCounter, existing.Tag, 0, 0));
@@ -771,17 +771,17 @@ namespace Lanvemex.Infrastructure.Algorithms
                         // is split off as a finished line. It takes copies of the open overlaps,
                         // so they are closed at the event point in ProcessEvent, while the merged
                         // line starts with empty overlap lists below.
-                        if (existing.P != current.P)
+                        if (existing.Start != current.Start)
                         {
                             // the part of the existing line before the event point ends here
                             SweepSegment finished;
                             if (existing.Tags == null)
                             {
-                                finished = new SweepSegment(existing.P, current.P, ref idCounter, existing.Tag, 0, 0);
+                                finished = new SweepSegment(existing.Start, current.Start, ref idCounter, existing.Tag, 0, 0);
                             }
                             else
                             {
-                                finished = new SweepSegment(existing.P, current.P, ref idCounter, existing.Tags, 0, 0);
+                                finished = new SweepSegment(existing.Start, current.Start, ref idCounter, existing.Tags, 0, 0);
                             }
 
                             foreach (KeyValuePair<int, OverlapStartList> entry in existing.Overlapps)
@@ -830,12 +830,12 @@ namespace Lanvemex.Infrastructure.Algorithms
                             entry.Value.Clear();
                         }
 
-                        existing.P = current.P;
+                        existing.Start = current.Start;
                         starting.Add(existing);
                     }
 
-                    queue.DeleteMin();
-                    current = queue.GetInf(queue.FindMin());
+                    queue.DelMin();
+                    current = queue.Value(queue.FindMin());
                 }
 
                 // Above is null only when no line passes through or starts at the event point, for
@@ -846,12 +846,12 @@ namespace Lanvemex.Infrastructure.Algorithms
                     // The old event between the line above and the former top of the bundle is
                     // parked in pending, because after the reversal these two lines are no longer
                     // neighbours.
-                    SortedSequenceSkipList<RatVector2d, object>.ElementID pendingEndPoint = status.GetInf(above);
+                    SortedSequenceSkipList<RatVector2d, object>.ElementID pendingEndPoint = status.Value(above);
                     if (pendingEndPoint != null)
                     {
                         // keep the intersection of the line above with the former top line for later
-                        TaggedIntLineSegment2d<int> aboveSegment = status.GetKey(above);
-                        TaggedIntLineSegment2d<int> topSegment = status.GetKey(topOfBundle);
+                        TaggedIntLineSegment2d<int> aboveSegment = status.Key(above);
+                        TaggedIntLineSegment2d<int> topSegment = status.Key(topOfBundle);
 
                         long key = this.PairKey(aboveSegment, topSegment);
                         if (pending.ContainsKey(key))
@@ -860,7 +860,7 @@ namespace Lanvemex.Infrastructure.Algorithms
                         }
 
                         pending.Add(key, pendingEndPoint);
-                        status.ChangeInf(above, null);
+                        status.ChangeValue(above, null);
                     }
 
                     // test the new neighbours for intersections
@@ -878,7 +878,7 @@ namespace Lanvemex.Infrastructure.Algorithms
 
                 // The event is deleted only after the status update, because the bundle search
                 // compares each line's information with this element.
-                endPoints.Delete(eventPoint);
+                endPoints.DelItem(eventPoint);
 
                 // handle the overlaps at the event point
                 this.ProcessEvent(ending, passing, starting, ref outputOverlapps, ref inside, status);
@@ -951,9 +951,9 @@ namespace Lanvemex.Infrastructure.Algorithms
                         // flag of each polygon at each of its edges. Open then holds the polygons
                         // containing the current height, and each line starting at the event point
                         // records open overlaps with all of them.
-                        foreach (SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID item in status.Items())
+                        foreach (SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID item in status.All())
                         {
-                            foreach (int tag in status.GetKey(item).GetTags())
+                            foreach (int tag in status.Key(item).GetTags())
                             {
                                 if (tag != 0)
                                 {
@@ -977,8 +977,8 @@ namespace Lanvemex.Infrastructure.Algorithms
                                         }
                                     }
 
-                                    SweepSegment segment = status.GetKey(item);
-                                    if (comparer.IsSamePoint(comparer.P_sweep, segment.P))
+                                    SweepSegment segment = status.Key(item);
+                                    if (comparer.IsSamePoint(comparer.P_sweep, segment.Start))
                                     {
                                         foreach (int openTag in open)
                                         {
@@ -1081,9 +1081,9 @@ namespace Lanvemex.Infrastructure.Algorithms
             }
 
             // make each line starting at the event point relative to all polygons it lies in
-            foreach (SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID item in status.Items())
+            foreach (SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID item in status.All())
             {
-                foreach (int tag in status.GetKey(item).GetTags())
+                foreach (int tag in status.Key(item).GetTags())
                 {
                     if (tag != 0)
                     {
@@ -1100,8 +1100,8 @@ namespace Lanvemex.Infrastructure.Algorithms
                             }
                         }
 
-                        SweepSegment segment = status.GetKey(item);
-                        if (comparer.IsSamePoint(comparer.P_sweep, segment.P))
+                        SweepSegment segment = status.Key(item);
+                        if (comparer.IsSamePoint(comparer.P_sweep, segment.Start))
                         {
                             foreach (int openTag in open)
                             {
@@ -1134,7 +1134,7 @@ namespace Lanvemex.Infrastructure.Algorithms
         private void LinkOrderedByStart(SweepSegment a, SweepSegment b, ref PolygonOverlapSegmentList overlaps)
         {
             // the relative order is taken at the start point of the second line
-            if (comparer.Side(a, b.P) < 0)
+            if (comparer.Side(a, b.Start) < 0)
             {
                 foreach (int n in a.GetTags())
                 {
@@ -1165,7 +1165,7 @@ namespace Lanvemex.Infrastructure.Algorithms
         private void LinkOrderedByEnd(SweepSegment a, SweepSegment b, ref PolygonOverlapSegmentList overlaps)
         {
             // the relative order is taken at the end point of the second line
-            if (comparer.Side(a, b.Q) < 0)
+            if (comparer.Side(a, b.End) < 0)
             {
                 foreach (int n in a.GetTags())
                 {
@@ -1266,9 +1266,9 @@ namespace Lanvemex.Infrastructure.Algorithms
             Rational last = new Rational(int.MinValue);
             Rational x = position.X;
             int count = 0;
-            foreach (SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID item in status.Items())
+            foreach (SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID item in status.All())
             {
-                TaggedIntLineSegment2d<int> segment = status.GetKey(item);
+                TaggedIntLineSegment2d<int> segment = status.Key(item);
                 Rational y;
                 if (segment.Dx == 0)
                 {
@@ -1355,17 +1355,17 @@ namespace Lanvemex.Infrastructure.Algorithms
         {
             int found = 0;
             SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID lowerItem = status.Pred(item);
-            TaggedIntLineSegment2d<int> upper = status.GetKey(item);
-            TaggedIntLineSegment2d<int> lower = status.GetKey(lowerItem);
+            TaggedIntLineSegment2d<int> upper = status.Key(item);
+            TaggedIntLineSegment2d<int> lower = status.Key(lowerItem);
             SortedSequenceSkipList<RatVector2d, object>.ElementID endPoint;
             RatVector2d intersection = default(RatVector2d);
             float upperParameter = 0;
             float lowerParameter = 0;
 
             // only check them if the ordering is correct
-            if (comparer.Side(upper, lower.Q) <= 0)
+            if (comparer.Side(upper, lower.End) <= 0)
             {
-                if (comparer.Side(lower, upper.Q) >= 0)
+                if (comparer.Side(lower, upper.End) >= 0)
                 {
                     // If the pair was neighbours before, its event was parked in pending. That
                     // event is reused, so one crossing never produces two events.
@@ -1373,12 +1373,12 @@ namespace Lanvemex.Infrastructure.Algorithms
                     {
                         // the intersection has been found before
                         endPoint = pending[this.PairKey(upper, lower)];
-                        status.ChangeInf(item, endPoint);
+                        status.ChangeValue(item, endPoint);
                         pending.Remove(this.PairKey(upper, lower));
                     }
                     else
                     {
-                        upper.Intersect(lower, ref intersection, ref upperParameter, ref lowerParameter);
+                        upper.Intersection_of_lines(lower, out intersection, out upperParameter, out lowerParameter);
                         if (intersection.X < comparer.P_sweep.X)
                         {
                             Debug.Assert(true);
@@ -1389,7 +1389,7 @@ namespace Lanvemex.Infrastructure.Algorithms
                         // The new event points back to the upper line, and the upper line stores
                         // the event. This lets the bundle search at that event find the lines
                         // without searching the status list.
-                        status.ChangeInf(item, endPoints.Insert(intersection, item));
+                        status.ChangeValue(item, endPoints.Insert(intersection, item));
                     }
                 }
             }
