@@ -5,15 +5,10 @@ using System.Reflection;
 namespace Lanvemex.Components.Infrastructure
 {
     /// <summary>
-    /// The members the pattern, import and synchronisation messages set: the values of the fault (its
-    /// context), the message text they fill, the user's text, the affected items and, for the pattern
-    /// data checker's messages, their short sign, support reference and warning flag; the Vision
-    /// messages' values, issue id, affected object and causes; the control unit adapter's sender,
-    /// results and cleared flag; the CMS/CPS validation messages' title, monitor flag and instructions;
-    /// the Vision component's success flag, description, element and details; the critical messages'
-    /// values, technique object and untranslated details; the verification messages' text, key,
-    /// validity and colours; the pattern engineering messages' text, values, error flag, sender and
-    /// regions.
+    /// The members that the evidence message classes of the suite set and that the other piece
+    /// lacks; each family of messages names its own share of them. Where a family names an existing
+    /// member another way, the member here hands on to it (the context, the development message,
+    /// the parameters).
     /// </summary>
     public partial class EvidenceMessage
     {
