@@ -4,6 +4,7 @@ using System.Windows.Input;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
+using Lanvemex.Components.ViewModelFactory;
 
 namespace Lanvemex.Components.UI.Tables
 {

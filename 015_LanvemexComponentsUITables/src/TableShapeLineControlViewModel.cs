@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Windows.Input;
-using FluentDesign.Models.Editor;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.UI.CommonResources;
 using Lanvemex.Components.ViewModelFactory;

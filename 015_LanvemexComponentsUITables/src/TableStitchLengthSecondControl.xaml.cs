@@ -1,4 +1,5 @@
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
+using Lanvemex.Components.ViewModelFactory;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 

@@ -16,7 +16,6 @@ using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
 using Lanvemex.Components.UI.Tables.Resources;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.ImageLibrary.Easy;
 using Lanvemex.TranslationMemory;
 
 namespace Lanvemex.Components.UI.Tables

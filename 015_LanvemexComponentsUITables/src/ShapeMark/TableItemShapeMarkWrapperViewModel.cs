@@ -12,7 +12,6 @@ namespace Lanvemex.Components.UI.Tables.ShapeMark
     using System;
     using System.Linq;
     using System.Windows;
-    using System.Windows.Data;
     using System.Linq.Expressions;
     using System.Xml.Linq;
     using Microsoft.Win32;
