@@ -2,6 +2,7 @@ namespace Lanvemex.Components.UI.ComponentControls
 {
   using System.Windows;
 
+  using Lanvemex.Components.UI.UserControls;
   using Lanvemex.Components.ViewModelFactory;
 
   public class CurveParameterController : ICurveParameterController

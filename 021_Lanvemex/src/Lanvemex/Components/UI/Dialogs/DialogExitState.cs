@@ -7,5 +7,10 @@ namespace Lanvemex.Components.UI.Dialogs
     {
         OK,
         Cancel,
+
+        /// <summary>
+        /// OK under the name most callers use.
+        /// </summary>
+        Ok = OK,
     }
 }
