@@ -447,7 +447,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => KnittingTechnology);
                     break;
 
-                case GradingDefinitionProperties.Gauge:
+                case GradingDefinitionProperties.GaugeId:
                     OnPropertyChanged(() => GaugeId);
                     break;
 
@@ -455,11 +455,11 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => Season);
                     break;
 
-                case GradingDefinitionProperties.StyleNo:
+                case GradingDefinitionProperties.StyleNumber:
                     OnPropertyChanged(() => StyleNumber);
                     break;
 
-                case GradingDefinitionProperties.CustomerNo:
+                case GradingDefinitionProperties.CustomerNumber:
                     OnPropertyChanged(() => CustomerNumber);
                     break;
 

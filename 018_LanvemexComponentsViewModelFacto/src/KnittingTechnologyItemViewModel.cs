@@ -24,10 +24,10 @@ namespace Lanvemex.Components.ViewModelFactory
             // up an empty key.
             switch (Value)
             {
-                case KnittingTechnology.AllNeedles:
+                case Data.PatternData.KnittingTechnology.AllNeedles:
                     displayTextId = "KnittingElementVariant_AllNeedlesLeftSide";
                     break;
-                case KnittingTechnology.OneToOne:
+                case Data.PatternData.KnittingTechnology.OneXOne:
                     displayTextId = "KnittingElementVariant_1x1LeftSide";
                     break;
             }
@@ -43,11 +43,11 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (Value)
             {
-                case KnittingTechnology.AllNeedles:
+                case Data.PatternData.KnittingTechnology.AllNeedles:
                     IndicatorIconResource = "AllNeedleKe24x16";
                     break;
 
-                case KnittingTechnology.OneToOne:
+                case Data.PatternData.KnittingTechnology.OneXOne:
                     IndicatorIconResource = "OneByOneLeftKe24x16";
                     break;
             }

@@ -5,7 +5,7 @@ using Lanvemex.Translation;
 namespace Lanvemex.Components.ViewModelFactory
 {
     /// <summary>
-    /// Offers AllNeedles then OneToOne. CreateNewItem needs a non-null value.
+    /// Offers AllNeedles then OneXOne. CreateNewItem needs a non-null value.
     /// </summary>
     public class KnittingTechnologyViewModel : StaticRepository<IKnittingTechnologyItemViewModel, Data.PatternData.KnittingTechnology?>, IKnittingTechnologyViewModel
     {
@@ -13,8 +13,8 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             InternalItems = new AsyncObservableCollection<IKnittingTechnologyItemViewModel>();
 
-            InternalItems.Add(CreateNewItem(KnittingTechnology.AllNeedles));
-            InternalItems.Add(CreateNewItem(KnittingTechnology.OneToOne));
+            InternalItems.Add(CreateNewItem(Data.PatternData.KnittingTechnology.AllNeedles));
+            InternalItems.Add(CreateNewItem(Data.PatternData.KnittingTechnology.OneXOne));
         }
 
         internal sealed override IKnittingTechnologyItemViewModel CreateNewItem(Data.PatternData.KnittingTechnology? value)

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace Lanvemex.Components.ViewModelFactory
 {   public class PatternElementDataViewModel : TablePresenterViewModel, IPatternElementDataViewModel
     {   public PatternElementDataViewModel(IPatternElementData patternElementData)
-            : base(patternElementData, TableDataPresenterType.PatternElement, true)
+            : base(patternElementData, TableDataPresenterType.PatternElementData, true)
         {   this.PatternElementData = patternElementData;
         }
 

@@ -30,10 +30,10 @@ namespace Lanvemex.Components.ViewModelFactory
             string key = string.Empty;
             switch (Value)
             {
-                case ShapeNarrowingLook.BelowWidth:
+                case ShapeNarrowingLook.Underlying:
                     key = "NarrowLookBelowWidthLineEditLabel";
                     break;
-                case ShapeNarrowingLook.AboveWidth:
+                case ShapeNarrowingLook.Overlying:
                     key = "NarrowLookAboveWidthLineEditLabel";
                     break;
             }
@@ -49,10 +49,10 @@ namespace Lanvemex.Components.ViewModelFactory
             // the base class holds.
             switch (this.Value)
             {
-                case ShapeNarrowingLook.BelowWidth:
+                case ShapeNarrowingLook.Underlying:
                     IndicatorIconResource = "NarrowLookBelow16";
                     break;
-                case ShapeNarrowingLook.AboveWidth:
+                case ShapeNarrowingLook.Overlying:
                     IndicatorIconResource = "NarrowLookAbove16";
                     break;
             }

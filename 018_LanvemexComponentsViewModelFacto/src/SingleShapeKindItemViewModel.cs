@@ -48,7 +48,7 @@ namespace Lanvemex.Components.ViewModelFactory
                         key = "SingleShapeTypeViewModel_Item_ShapeKindSleeve";
                         break;
                     }
-                case SingleShapeKind.Collar:
+                case SingleShapeKind.CollarAndBlend:
                     {
                         key = "SingleShapeTypeViewModel_Item_ShapeKindCollar";
                         break;

@@ -158,7 +158,7 @@ namespace Lanvemex.Components.ViewModelFactory
                   case TableKind.GlobalSintralFunctionCall:
                      // Only a pattern presenter gets this table; for any other presenter type
                      // nothing is added even when the table could be created.
-                     if (TableDataPresenterType == TableDataPresenterType.Pattern)
+                     if (TableDataPresenterType == TableDataPresenterType.PatternData)
                      {
                         tableViewModels.Add(new TableGlobalSintralFunctionCallViewModel((PatternDataViewModel)this, Tables.TableOfRef<ITableRefGlobalSintralFunctionCall>(tableKind)));
                      }

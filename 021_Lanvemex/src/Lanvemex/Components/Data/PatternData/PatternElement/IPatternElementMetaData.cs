@@ -124,4 +124,6 @@ public interface IPatternElementMetaData : IMetaData
     /// Gets or sets the single shape key, if a single shape is used instead of a complete shape.
     /// </summary>
     Key16 SingleShapeKey { get; set; }
+
+    event EventHandler<MetaDataChangedEvent> Changed;
 }
