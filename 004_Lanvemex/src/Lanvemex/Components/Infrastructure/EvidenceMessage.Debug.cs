@@ -1,12 +1,17 @@
+using System;
 using System.Diagnostics;
 using System.Reflection;
 
 namespace Lanvemex.Components.Infrastructure
 {
     /// <summary>
-    /// The members the pattern messages set: the values of the fault (its context), the message text
-    /// they fill and, for the pattern data checker's messages, their short sign, support reference and
-    /// warning flag.
+    /// The members the pattern, import and synchronisation messages set: the values of the fault (its
+    /// context), the message text they fill, the user's text, the affected items and, for the pattern
+    /// data checker's messages, their short sign, support reference and warning flag; the Vision
+    /// messages' values, issue id, affected object and causes; the control unit adapter's sender,
+    /// results and cleared flag; the CMS/CPS validation messages' title, monitor flag and instructions;
+    /// the Vision component's success flag, description, element and details; the critical messages'
+    /// values, technique object and untranslated details.
     /// </summary>
     public partial class EvidenceMessage
     {
@@ -26,25 +31,53 @@ namespace Lanvemex.Components.Infrastructure
         public string ExceptionMessageText
         {
             get => _developmentMessage;
+            protected internal set => _developmentMessage = value;
+        }
+
+        public bool HasDevelopmentMessageText { get; protected internal set; }
+
+        /// <summary>
+        /// The development message, as the import and synchronisation messages set it.
+        /// </summary>
+        public string Message
+        {
+            get => _developmentMessage;
             protected set => _developmentMessage = value;
         }
 
-        public bool HasDevelopmentMessageText { get; protected set; }
+        /// <summary>
+        /// The text shown to the user.
+        /// </summary>
+        public string UserMessage { get; protected set; }
 
         /// <summary>
-        /// Identifier within the object the message refers to (its Context).
+        /// Whether the message asks to be logged.
         /// </summary>
-        public string TargetId { get; protected set; }
+        public bool LogRequest { get; protected set; }
 
         /// <summary>
-        /// Identifiers within the object the message refers to (its Context).
+        /// The object the message refers to: its Context.
         /// </summary>
-        public string[] TargetIds { get; protected set; }
+        public WeakReference<object> Source
+        {
+            get => Context;
+            protected set => Context = value;
+        }
+
+        /// <summary>
+        /// Identifier of the affected item within the object the message refers to.
+        /// </summary>
+        public string TechnicalModuleId { get; protected internal set; }
+
+        /// <summary>
+        /// Identifiers of the affected items within the object the message refers to.
+        /// </summary>
+        public string[] TechnicalModuleIds { get; protected internal set; }
 
         /// <summary>
         /// Keeps the values of the fault as the message's parameters.
         /// </summary>
-        protected void AddContext(params object[] values)
+        protected internal void AddContext(params object[] values)
         {
             Params = values;
         }
@@ -56,10 +89,191 @@ namespace Lanvemex.Components.Infrastructure
         /// </summary>
         protected void WriteDebugInformations(params object[] values)
         {
-            var text = GetType().GetField("Text", BindingFlags.NonPublic | BindingFlags.Static);
+            SetOwnText("Text", values);
+            Debug.WriteLine(DevelopmentMessage);
+        }
+
+        /// <summary>
+        /// Keeps the values of the fault as the message's parameters, with the message's own text
+        /// (its private constant MESSAGE) as the development message.
+        /// </summary>
+        protected void WhyArgs(params object[] values)
+        {
+            SetOwnText("MESSAGE", values);
+        }
+
+        /// <summary>
+        /// The number under which the fault is known to technical support.
+        /// </summary>
+        protected void IssueId(string id)
+        {
+            TechnicalSupportReference = id;
+        }
+
+        /// <summary>
+        /// The object the message refers to.
+        /// </summary>
+        protected void SetAffectedObject(object affected)
+        {
+            ChangeContext(affected);
+        }
+
+        /// <summary>
+        /// The causes of the fault.
+        /// </summary>
+        public string[] Causes { get; private set; }
+
+        protected void InitCause(params string[] causes)
+        {
+            Causes = causes;
+        }
+
+        /// <summary>
+        /// Fills the finished message's text with its values; a text that asks for more values
+        /// than were given throws a FormatException.
+        /// </summary>
+        protected void CheckArguments()
+        {
+            _ = DevelopmentMessage;
+        }
+
+        /// <summary>
+        /// Whether the message's fault has been cleared.
+        /// </summary>
+        public bool IsCleared { get; set; }
+
+        /// <summary>
+        /// Keeps the values that fill the message's text.
+        /// </summary>
+        protected void AddArgumentsObject(object[] arguments)
+        {
+            Params = arguments;
+        }
+
+        /// <summary>
+        /// The object that reports the message: its context.
+        /// </summary>
+        protected void SetSender(object sender)
+        {
+            ChangeContext(sender);
+        }
+
+        protected void SetResult(string result)
+        {
+            TechnicalModuleId = result;
+        }
+
+        protected void SetResults(string[] results)
+        {
+            TechnicalModuleIds = results;
+        }
+
+        /// <summary>
+        /// The title the output's monitor shows.
+        /// </summary>
+        public string Title { get; protected set; }
+
+        /// <summary>
+        /// Whether the message is shown in the output's monitor.
+        /// </summary>
+        public bool IsMessageInMonitor { get; protected set; }
+
+        /// <summary>
+        /// The instruction text a validation message reports.
+        /// </summary>
+        public string DeveloperSuppliedText { get; protected set; }
+
+        /// <summary>
+        /// The instruction texts a validation message reports.
+        /// </summary>
+        public string[] Arguments { get; protected set; }
+
+        /// <summary>
+        /// Keeps the values of the fault as the message's parameters.
+        /// </summary>
+        protected void ToPropertyList(params object[] values)
+        {
+            Params = values;
+        }
+
+        /// <summary>
+        /// Short sign of the Vision component's evidence messages.
+        /// </summary>
+        protected static readonly string ComponentId = "Vision";
+
+        /// <summary>
+        /// Whether the message reports a success.
+        /// </summary>
+        public bool Success { get; protected set; }
+
+        /// <summary>
+        /// The message's description.
+        /// </summary>
+        public string Description { get; protected set; }
+
+        /// <summary>
+        /// The description of a message: the name of its message id.
+        /// </summary>
+        protected string EvidenceMessageDescription => MessageIdAsEnumName;
+
+        /// <summary>
+        /// Whether the message is the original report rather than a copy.
+        /// </summary>
+        public bool IsOriginal { get; protected set; }
+
+        /// <summary>
+        /// The element the message refers to: its Context.
+        /// </summary>
+        public WeakReference<object> Element
+        {
+            get => Context;
+            protected set => Context = value;
+        }
+
+        /// <summary>
+        /// The details of the fault: one text or several.
+        /// </summary>
+        public object Details { get; protected set; }
+
+        /// <summary>
+        /// The values that fill the message's text, with the message's own text (its private
+        /// constant cMessage) as the development message.
+        /// </summary>
+        public object[] Data
+        {
+            get => Params;
+            protected set => SetOwnText("cMessage", value);
+        }
+
+        /// <summary>
+        /// Whether the user may hide the message.
+        /// </summary>
+        public bool CanBeSuppressed { get; protected set; }
+
+        /// <summary>
+        /// The technique object the message refers to: its Context.
+        /// </summary>
+        public WeakReference<object> TechnicObject
+        {
+            get => Context;
+            protected set => Context = value;
+        }
+
+        /// <summary>
+        /// A detail of the fault that is not translated.
+        /// </summary>
+        public string NotTranslated { get; protected set; }
+
+        /// <summary>
+        /// Details of the fault that are not translated.
+        /// </summary>
+        public string[] NotTranslatedArray { get; protected set; }
+
+        private void SetOwnText(string constantName, object[] values)
+        {
+            var text = GetType().GetField(constantName, BindingFlags.NonPublic | BindingFlags.Static);
             DevelopmentMessage = (string)text?.GetValue(null);
             Params = values;
-            Debug.WriteLine(DevelopmentMessage);
         }
     }
 }
