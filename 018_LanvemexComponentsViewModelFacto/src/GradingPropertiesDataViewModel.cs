@@ -310,9 +310,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => IsInputInCm);
                     break;
 
-                // The data's MaxStitchDensityTo change is shown through the StitchDensityTo
-                // property.
-                case GradingPropertiesDataProperties.MaxStitchDensityTo:
+                case GradingPropertiesDataProperties.StitchDensityTo:
                     OnPropertyChanged(() => StitchDensityTo);
                     break;
 

@@ -208,42 +208,42 @@ namespace Lanvemex.Components.ViewModelFactory
             switch (FormulaError)
             {
                 case FormulaError.NotAllDimensioningsExists:
-                    message = Translation.TranslationManager.Translation["FormulaEditor_MsgBox_DimensioningDoesNotExists"].ToString();
+                    message = Lanvemex.Translation.TranslationManager.Translation["FormulaEditor_MsgBox_DimensioningDoesNotExists"].ToString();
                     break;
-                case FormulaError.MyselfNameAlreadyExists:
-                    message = Translation.TranslationManager.Translation["FormulaEditor_MsgBox_NameAlreadyExists"].ToString();
+                case FormulaError.NameAlreadyExists:
+                    message = Lanvemex.Translation.TranslationManager.Translation["FormulaEditor_MsgBox_NameAlreadyExists"].ToString();
                     break;
-                case FormulaError.BadMeasurements:
-                    message = Translation.TranslationManager.Translation["FormulaEditor_MsgBox_InvalidMeasurements"].ToString();
+                case FormulaError.InvalidMeasurements:
+                    message = Lanvemex.Translation.TranslationManager.Translation["FormulaEditor_MsgBox_InvalidMeasurements"].ToString();
                     // Each parameter is added with a trailing ", ", e.g. "prefix" + "swa, swb, ",
                     // and the final TrimEnd removes the last separator.
                     message = ErrorParameters.Aggregate(message, (current, errorParameter) => current + errorParameter + ", ");
                     break;
                 case FormulaError.SelfUsage:
-                    message = Translation.TranslationManager.Translation["FormulaEditor_MsgBox_SelfUsage"].ToString();
+                    message = Lanvemex.Translation.TranslationManager.Translation["FormulaEditor_MsgBox_SelfUsage"].ToString();
                     break;
                 case FormulaError.UsedInOtherFormula:
                     // Only this case starts with the row's own description, followed by the
                     // translated text and the first other formula's name.
                     message += Description;
-                    message += Translation.TranslationManager.Translation["FormulaEditor_MsgBox_UsedInOtherFormula"].ToString();
+                    message += Lanvemex.Translation.TranslationManager.Translation["FormulaEditor_MsgBox_UsedInOtherFormula"].ToString();
                     // First() throws when ErrorParameters is empty, so this error must always come
                     // with at least one parameter.
                     message += ErrorParameters.First();
                     break;
-                case FormulaError.NotAllKeysFound:
-                    message = Translation.TranslationManager.Translation["FormulaEditor_MsgBox_NoMeasurementFoundForKey"].ToString();
+                case FormulaError.NoMeasurementFoundForKey:
+                    message = Lanvemex.Translation.TranslationManager.Translation["FormulaEditor_MsgBox_NoMeasurementFoundForKey"].ToString();
                     message = ErrorParameters.Aggregate(message, (current, errorParameter) => current + errorParameter + ", ");
                     break;
-                case FormulaError.ExpressionSyntaxError:
-                    message += Translation.TranslationManager.Translation["FormulaEditor_MsgBox_BadExpression"].ToString();
+                case FormulaError.BadExpression:
+                    message += Lanvemex.Translation.TranslationManager.Translation["FormulaEditor_MsgBox_BadExpression"].ToString();
                     int temp;
                     // The first parameter is read as a position; when it is not an integer, only
                     // the plain syntax message is shown.
                     if (int.TryParse(ErrorParameters.First(), out temp))
                     {
                         message += Environment.NewLine;
-                        message += Translation.TranslationManager.Translation["FormulaEditor_MsgBox_Position"].ToString();
+                        message += Lanvemex.Translation.TranslationManager.Translation["FormulaEditor_MsgBox_Position"].ToString();
                         message += " ";
                         message += temp.ToString(CultureInfo.InvariantCulture);
                     }

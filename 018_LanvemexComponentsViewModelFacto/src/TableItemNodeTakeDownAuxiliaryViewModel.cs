@@ -88,7 +88,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// matches, including when the instruction is null and no entry holds null.
         /// </summary>
         public ITakeDownAuxiliaryOpenInstructionItemViewModel TakeDownAuxiliaryOpenInstructionViewModel =>
-            this.ViewModel.Factory.GetTakeDownAuxiliaryOpenInstructionViewModel().Items.FirstOrDefault(itm =>
+            ViewModel.Factory.GetTakeDownAuxiliaryOpenInstructionViewModel().Items.FirstOrDefault(itm =>
                 itm.Value == this.TakeDownAuxiliaryOpenInstruction);
 
         public event EventHandler<EventArgs<TableItemRefNodeTakeDownAuxiliaryProperties>> NodeChanged

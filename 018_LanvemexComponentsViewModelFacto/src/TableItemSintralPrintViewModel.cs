@@ -89,7 +89,7 @@ namespace Lanvemex.Components.ViewModelFactory
 			{
 				// Looks up the entry for the current execution type in the factory's list; null
 				// when no entry has that value.
-				return (this.ViewModel.Factory.GetSintralExecutionDefinitionTypeViewModel().Items.FirstOrDefault(
+				return (ViewModel.Factory.GetSintralExecutionDefinitionTypeViewModel().Items.FirstOrDefault(
 					itm => itm.Value == this.ExecutionDefinition));
 			}
 		}

@@ -210,6 +210,20 @@ namespace Lanvemex.Extensions
             return result;
         }
 
+        public static Point[] ToPoints(this Position<Double>[] source)
+        {
+            var result = new Point[source.Length];
+            for (var i = 0; i < source.Length; i += 1) result[i] = new Point(source[i].X, source[i].Y);
+            return result;
+        }
+
+        public static Point[] ToPoints(this Position<Int32>[] source)
+        {
+            var result = new Point[source.Length];
+            for (var i = 0; i < source.Length; i += 1) result[i] = new Point(source[i].X, source[i].Y);
+            return result;
+        }
+
         /// <summary>
         /// The cast truncates toward zero instead of rounding: (2.9,-1.7) becomes (2,-1).
         /// </summary>

@@ -13,6 +13,7 @@ namespace Lanvemex.Components.ViewModelFactory
         UsedInOtherFormula,
         NoMeasurementFoundForKey,
         InvalidValue,
-        BadExpression
+        BadExpression,
+        NotAllDimensioningsExists,
     }
 }
