@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using UICommands = Lanvemex.Components.UI.TelrozoViews.Common.UICommands;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
 {

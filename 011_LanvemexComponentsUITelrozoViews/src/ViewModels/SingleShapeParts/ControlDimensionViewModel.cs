@@ -2,8 +2,8 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
 using Lanvemex.Components.ViewModelFactory;
+using System;
 using System.Collections.Generic;
-using UICommands = Lanvemex.Components.UI.TelrozoViews.Common.UICommands;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
 {

@@ -1,7 +1,7 @@
 using Lanvemex.Components.Data;
 using Lanvemex.Extensions;
+using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
 using System.Windows;
-using UICommands = Lanvemex.Components.UI.TelrozoViews.Common.UICommands;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
 {

@@ -8,7 +8,6 @@ using Lanvemex.Components.UI.Dialogs;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.FabricPiece;
-using UICommands = Lanvemex.Components.UI.TelrozoViews.Common.UICommands;
 using Lanvemex.Components.Utilities;
 using Lanvemex.Components.ViewModelFactory;
 using static Lanvemex.ImageLibrary;

@@ -1,7 +1,6 @@
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Infrastructure.Selectable;
 using Lanvemex.Components.UI.TelrozoViews.Common.Interfaces;
-using UICommands = Lanvemex.Components.UI.TelrozoViews.Common.UICommands;
 using System.Collections.Generic;
 using System.Linq;
 

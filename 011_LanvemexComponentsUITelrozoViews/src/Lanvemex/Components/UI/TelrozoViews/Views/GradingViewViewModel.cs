@@ -10,7 +10,7 @@ using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.FabricPiece;
 using Lanvemex.Components.UI.TelrozoViews.Views.ViewSettings;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.ImageLibrary.Interfaces;
+using static Lanvemex.ImageLibrary.Interfaces;
 using Lanvemex.Vision;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Views

@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 
 namespace Lanvemex.Components.UI.ElleMex.Common.Extensions
 {
