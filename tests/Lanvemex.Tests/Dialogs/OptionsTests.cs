@@ -39,7 +39,10 @@ namespace Lanvemex.Tests.Dialogs
             var page = new ExtendedPageViewModel { IsLoggingToFile = true };
             page.ApplyData();
 
-            Assert.True(new ExtendedPageViewModel().IsLoggingToFile);
+            var reopened = new ExtendedPageViewModel();
+            Assert.True(reopened.IsLoggingToFile);
+            page.Cleanup();
+            reopened.Cleanup();
             Log.Debug("options test line");
             Log.GetLogger().Flush();
             Log.DisableLogTargetFile();

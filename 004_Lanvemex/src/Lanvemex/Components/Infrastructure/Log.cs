@@ -83,6 +83,12 @@ namespace Lanvemex.Components.Infrastructure
                 _logger.Listeners.Remove(listener);
                 listener.Close();
             }
+
+            // Without a target the source is off again, as it starts.
+            if (_logger.Listeners[FileTargetName] == null && _logger.Listeners[UdpTargetName] == null)
+            {
+                _logger.Switch.Level = SourceLevels.Off;
+            }
         }
 
         #endregion Methods
