@@ -4,7 +4,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// The main and sub number of a table key, which its callers read and set and the tree declares
     /// nowhere: the main number in the low byte, the sub number in the high byte, as
     /// <see cref="ColorTableKeyExtension.CreateColorKey(Key16, ushort, ushort)"/> builds a key. A main
-    /// number above 255 spills into the high byte, as there.
+    /// number above 255 spills into the high byte, as there: such a key has no sub number.
     /// </summary>
     public static class TableKeyExtension
     {
@@ -25,11 +25,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         }
 
         /// <summary>
-        /// Gets the key with the given main number and the sub number of this key.
+        /// Gets the key with the given main number and the sub number of this key; a main number
+        /// above 255 takes the whole key.
         /// </summary>
         public static Key16 SetTableMainNumber(this Key16 key, ushort mainNumber)
         {
-            key.Key = (ushort)((key.Key & 0xFF00) | mainNumber);
+            key.Key = mainNumber > 0xFF ? mainNumber : (ushort)((key.Key & 0xFF00) | mainNumber);
             return key;
         }
 
