@@ -4,13 +4,13 @@ namespace Lanvemex.Components.Data.PatternData.State
 	/// <summary>
 	/// Front and rear needle actions for one needle position.
 	/// </summary>
-	public class NeedleActionIds : Lanvemex.ILanvemexCloneable<NeedleActionIds>
+	public partial class NeedleActionIds : Lanvemex.ILanvemexCloneable<NeedleActionIds>
 	{
-		private Components.Data.PatternData.Tables.Pattern.NeedleActionId front;
+		private NeedleActionId front;
 
-		private Components.Data.PatternData.Tables.Pattern.NeedleActionId rear;
+		private NeedleActionId rear;
 
-		public Components.Data.PatternData.Tables.Pattern.NeedleActionId Front
+		public NeedleActionId Front
 		{
 			get
 			{
@@ -22,7 +22,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 			}
 		}
 
-		public Components.Data.PatternData.Tables.Pattern.NeedleActionId Rear
+		public NeedleActionId Rear
 		{
 			get
 			{
@@ -38,7 +38,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 		{
 		}
 
-		public NeedleActionIds(Components.Data.PatternData.Tables.Pattern.NeedleActionId front, Components.Data.PatternData.Tables.Pattern.NeedleActionId rear)
+		public NeedleActionIds(NeedleActionId front, NeedleActionId rear)
 		{
 			Front = front;
 			Rear = rear;
@@ -63,10 +63,5 @@ namespace Lanvemex.Components.Data.PatternData.State
 		{
 			return (NeedleActionIds)MemberwiseClone();
 		}
-
-		/// <summary>
-		/// Computed on each read from the current Front and Rear.
-		/// </summary>
-		public SymbolId SymbolId => PermissibleSymbol.SymbolIdFromNeedleActionIds(Front, Rear);
 	}
 }

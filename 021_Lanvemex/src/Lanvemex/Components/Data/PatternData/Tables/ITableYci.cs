@@ -2,9 +2,6 @@ using Vision.Tables;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
-    /// <summary> Таблица YCI </summary>
-    public interface ITableYci : ITable<ITableItemYci, ITableItemYciRw> { }
-
     /// <summary> Строка таблицы YCI </summary>
     public partial interface ITableItemYci : ITableItemBase { }
 

@@ -2,9 +2,6 @@ using Vision.Tables;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
-    /// <summary> Таблица YDI </summary>
-    public interface ITableYdi : ITable<ITableItemYdi, ITableItemYdiRw> { }
-
     /// <summary> Строка таблицы YDI </summary>
     public partial interface ITableItemYdi : ITableItemBase { }
 

@@ -5,6 +5,9 @@ using System;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
+    /// <summary> Таблица YCI </summary>
+    public interface ITableYci : ITable<ITableItemYci, ITableItemYciRw> { }
+
     /// <summary>
     /// Read-only index item describing a yc or a yd, as IsYC says; edit through GetWriteable.
     /// </summary>

@@ -5,6 +5,9 @@ using System;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
+    /// <summary> Таблица YDI </summary>
+    public interface ITableYdi : ITable<ITableItemYdi, ITableItemYdiRw> { }
+
     /// <summary>
     /// Read-only yd index item; edit through GetWriteable.
     /// </summary>
