@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using Lanvemex.Components.Data;
@@ -64,18 +65,20 @@ namespace Lanvemex.Tests.ViewModels
         {
             var data = new GoreData();
             var viewModel = new GoreDataRefViewModel(data);
-            var shown = new List<string>();
+            // The view model raises PropertyChanged on a pool task.
+            var shown = new BlockingCollection<string>();
             viewModel.PropertyChanged += (sender, e) => shown.Add(e.PropertyName);
 
             viewModel.NumberOfRowsInGore = 4;
 
             Assert.Equal(4, data.NumberOfRowsInGore);
             Assert.Equal(new[] { true }, data.WritesInTransaction);
-            Assert.Equal(new[] { "NumberOfRowsInGore" }, shown);
+            Assert.True(shown.TryTake(out string name, 5000));
+            Assert.Equal("NumberOfRowsInGore", name);
 
             viewModel.Cleanup();
             data.NumberOfRowsInGore = 5;
-            Assert.Single(shown);
+            Assert.False(shown.TryTake(out name, 200));
         }
 
         [Fact]
