@@ -90,12 +90,10 @@ namespace Lanvemex.Components.UI.Services
         Task<bool> AddSingleShapeToRegion(ISingleShape singleShape, IDesignRegionData designRegionData);
 
         /// <summary>
-        /// All four checks take keys as IEnumerable&lt;Key16&gt;. An implementation may enumerate
+        /// The checks take keys as IEnumerable&lt;Key16&gt;. An implementation may enumerate
         /// the sequence more than once, which re-runs a lazily built query each time, so pass a
         /// list where that matters.
         /// </summary>
-        void CheckColorParameterDependencies(IPatternData patternData, System.Collections.Generic.IEnumerable<Key16> keys);
-
         void CheckYcDependencies(IPatternData patternData, System.Collections.Generic.IEnumerable<Key16> ycKeys);
 
         void CheckYcTrackDependencies(IPatternData patternData, System.Collections.Generic.IEnumerable<Key16> keys);
@@ -132,9 +130,9 @@ namespace Lanvemex.Components.UI.Services
 
         bool IsTechnicProcessInProgress { get; }
 
-        Task<AsynchronousResult> QH(ITechnicStateData p0);
+        Task<AsynchronousResult> BeginStartTechnicProcess(ITechnicStateData technicState);
 
-        Task<AsynchronousResult> QH(IDesignStateData p0, IDesignRegionData p1);
+        Task<AsynchronousResult> BeginStartTechnicProcess(IDesignStateData designState, IDesignRegionData region);
 
         bool CreateSequenceFromOrder(IDesignStateData designState, Key16 orderKey);
 

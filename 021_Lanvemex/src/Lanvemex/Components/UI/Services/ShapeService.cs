@@ -38,6 +38,19 @@ namespace Lanvemex.Components.UI.Services
         }
 
         /// <summary>
+        /// Removes the size, with the shapes only it used, from the pattern's single shape data;
+        /// false when the pattern has none.
+        /// </summary>
+        public bool RemoveShapeSize(Data.PatternData.Pattern.IPatternData patternData, Data.PatternData.Shape.IShapeSize shapeSize)
+        {
+            var shapeData = patternData.GetSingleShapeData();
+
+            if (shapeData == null)
+                return false;
+            return shapeData.RemoveShapeSizeWithUnsedShapes(shapeSize);
+        }
+
+        /// <summary>
         /// Removes every floating item in one region whose SingleShapeKey matches the shape;
         /// patternData is not used here.
         /// </summary>
