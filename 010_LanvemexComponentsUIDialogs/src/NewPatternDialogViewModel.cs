@@ -30,6 +30,8 @@ using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
+   using KnittingTechnology = Lanvemex.Components.Data.PatternData.KnittingTechnology;
+
    [HelpTopic(HelpTopicId.Dialog_NewPattern)]
    public class NewPatternDialogViewModel : DialogViewModelBase
    {
@@ -378,7 +380,7 @@ namespace Lanvemex.Components.UI.Dialogs
          machineData.Init(PatternData.MachineData);
          dlg.MachineData = machineData;
          dlg.DoModal(Dialog);
-         if (dlg.ExitState == DialogExitState.Ok)
+         if (dlg.ExitState == DialogExitState.OK)
          {
             // The pattern's machine is changed only on Ok. The selection dialog works on a copy,
             // so cancelling leaves everything unchanged.
