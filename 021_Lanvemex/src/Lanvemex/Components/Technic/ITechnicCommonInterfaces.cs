@@ -320,7 +320,7 @@ namespace Lanvemex.Components.Technic
     Position<int> FirstPoint { get; }
     Position<int> SecondPoint { get; }
     int RangeKey { get; }
-    Span<int> NeedleRangeSpan { get; }
+    Data.Span<int> NeedleRangeSpan { get; }
     int SubTileNr { get; }
     bool IsDirectionForced { get; }
     bool IsNested { get; }
