@@ -12,5 +12,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     BeforeStartYarnCarrierLeft,
     FastBindOff,
     Doubling,
+    GroupItem,
   }
 }
