@@ -28,16 +28,16 @@ namespace Lanvemex.Components.UI
         private UnionKeyOrId? keyOrId;
 
         /// <summary>
-        /// Item of type Regional bound to an existing knitting element; automatic choices are
+        /// Item of type KnittingElement bound to an existing knitting element; automatic choices are
         /// offered only when isAutomaticAllowed is true.
         /// </summary>
         public KnittingElementSelectionItemViewModel(NewKnittingElementComboBoxHelper knittingElementComboBoxHelper,
             IKnittingElementItemViewModel knittingElementItem, bool isAutomaticAllowed) : this(
             knittingElementComboBoxHelper)
         {
-            // Type is set before KnittingElementItemViewModel so its setter sees Regional and
+            // Type is set before KnittingElementItemViewModel so its setter sees KnittingElement and
             // copies the item's key into KeyOrId.
-            Type = KnittingElementSelectionItemType.Regional;
+            Type = KnittingElementSelectionItemType.KnittingElement;
             KnittingElementItemViewModel = knittingElementItem;
             this.isAutomaticAllowed = isAutomaticAllowed;
             // Picks the first offered technology, which is the automatic entry when automatic is
@@ -183,9 +183,9 @@ namespace Lanvemex.Components.UI
                 }
 
                 knittingElementItemViewModel = value;
-                // Directory items keep their key apart from the element, so only other types take
+                // Folder items keep their key apart from the element, so only other types take
                 // the element's KeyOrId; the value must not be null here.
-                if (Type != KnittingElementSelectionItemType.Directory)
+                if (Type != KnittingElementSelectionItemType.FolderInfo)
                 {
                     KeyOrId = value.KeyOrId;
                 }

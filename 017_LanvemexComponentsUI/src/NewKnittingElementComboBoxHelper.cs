@@ -367,18 +367,18 @@ namespace Lanvemex.Components.UI
 
                     switch (value.Type)
                     {
-                        case KnittingElementSelectionItemType.DefaultEntry:
+                        case KnittingElementSelectionItemType.Default:
                             newKOI = this.DefaultKeyOrIdValue;
                             break;
-                        case KnittingElementSelectionItemType.EmptyEntry:
+                        case KnittingElementSelectionItemType.Empty:
                             newKOI = this.EmptyEntryKeyOrId;
                             break;
                         // The change-directory entry never becomes the selection; picking it opens
                         // the dialog and the old selection stays.
-                        case KnittingElementSelectionItemType.ChangeDirectoryEntry:
+                        case KnittingElementSelectionItemType.ChangeDirectory:
                             this.ShowChangeDirectoryDialog();
                             return;
-                        case KnittingElementSelectionItemType.KnittingElementEntry:
+                        case KnittingElementSelectionItemType.KnittingElement:
                             newKOI = value.KeyOrId;
                             break;
                     }
@@ -681,7 +681,7 @@ namespace Lanvemex.Components.UI
 
         private KnittingElementSelectionItemViewModel CreateChangeDirectoryItem()
         {
-            var changeDirectoryItem = new KnittingElementSelectionItemViewModel(this) { Type = KnittingElementSelectionItemType.ChangeDirectoryEntry };
+            var changeDirectoryItem = new KnittingElementSelectionItemViewModel(this) { Type = KnittingElementSelectionItemType.ChangeDirectory };
             var changeDirectoryElementItem = new DefaultKnittingElementItemViewModel();
             changeDirectoryElementItem.IsNeedleAction = true;
             changeDirectoryElementItem.Name = this.Translation["KnittingElement_ChangeDirectory"].ToString();
@@ -703,14 +703,14 @@ namespace Lanvemex.Components.UI
                 defaultItem.KeyOrId = this.DefaultKeyOrIdValue.Value;
             }
 
-            defaultItem.Type = KnittingElementSelectionItemType.DefaultEntry;
+            defaultItem.Type = KnittingElementSelectionItemType.Default;
 
             return defaultItem;
         }
 
         private KnittingElementSelectionItemViewModel CreateEmptyItem()
         {
-            var emptyItem = new KnittingElementSelectionItemViewModel(this) { Type = KnittingElementSelectionItemType.EmptyEntry };
+            var emptyItem = new KnittingElementSelectionItemViewModel(this) { Type = KnittingElementSelectionItemType.Empty };
             var emptyElementItem = new DefaultKnittingElementItemViewModel();
             emptyElementItem.IsNeedleAction = true;
             if (!string.IsNullOrEmpty(this.EmptyEntryTextResource))
@@ -728,7 +728,7 @@ namespace Lanvemex.Components.UI
 
         private IKnittingElementSelectionItemViewModel CreateFolderItem(IKnittingElementFolderViewModel folder)
         {
-            var folderItem = new KnittingElementSelectionItemViewModel(this) { Type = KnittingElementSelectionItemType.FolderEntry, KnittingElementFolderViewModel = folder };
+            var folderItem = new KnittingElementSelectionItemViewModel(this) { Type = KnittingElementSelectionItemType.FolderInfo, KnittingElementFolderViewModel = folder };
             folderItem.UpdateKeyOrId((UnionKeyOrId)folder.Id);
 
             return folderItem;
@@ -737,7 +737,7 @@ namespace Lanvemex.Components.UI
         private KnittingElementSelectionItemViewModel CreateLocalFolderItem(IKnittingElementFolderViewModel localFolder)
         {
             var localFolderItem = new KnittingElementSelectionItemViewModel(this);
-            localFolderItem.Type = KnittingElementSelectionItemType.FolderEntry;
+            localFolderItem.Type = KnittingElementSelectionItemType.FolderInfo;
             localFolderItem.KnittingElementFolderViewModel = localFolder;
             localFolderItem.UpdateKeyOrId((UnionKeyOrId)localFolder.Id);
 
@@ -759,7 +759,7 @@ namespace Lanvemex.Components.UI
 
         private KnittingElementSelectionItemViewModel CreateNotFoundEntry(UnionKeyOrId notFoundKeyOrId)
         {
-            var notFoundItem = new KnittingElementSelectionItemViewModel(this) { Type = KnittingElementSelectionItemType.NotFoundEntry };
+            var notFoundItem = new KnittingElementSelectionItemViewModel(this) { Type = KnittingElementSelectionItemType.KnittingElementNotFound };
             var notFoundElementItem = new DefaultKnittingElementItemViewModel();
             notFoundElementItem.IsNeedleAction = true;
             notFoundElementItem.KeyOrId = notFoundKeyOrId;
@@ -1056,7 +1056,7 @@ namespace Lanvemex.Components.UI
 
                 if (newDefaultElement != null)
                 {
-                    var folderItem = this.knittingElementItems.FirstOrDefault(itm => itm != null && itm.Type == KnittingElementSelectionItemType.DefaultEntry);
+                    var folderItem = this.knittingElementItems.FirstOrDefault(itm => itm != null && itm.Type == KnittingElementSelectionItemType.Default);
                     if (folderItem != null)
                     {
                         folderItem.KnittingElementItemViewModel = newDefaultElement;
@@ -1066,7 +1066,7 @@ namespace Lanvemex.Components.UI
             }
             else
             {
-                var folderItem = this.knittingElementItems.FirstOrDefault(itm => itm != null && itm.Type == KnittingElementSelectionItemType.DefaultEntry);
+                var folderItem = this.knittingElementItems.FirstOrDefault(itm => itm != null && itm.Type == KnittingElementSelectionItemType.Default);
                 if (folderItem != null)
                 {
                     folderItem.KnittingElementItemViewModel = null;
@@ -1110,63 +1110,63 @@ namespace Lanvemex.Components.UI
 
                 switch (leftItem.Type)
                 {
-                    case KnittingElementSelectionItemType.DefaultEntry:
+                    case KnittingElementSelectionItemType.Default:
                         switch (rightItem.Type)
                         {
-                            case KnittingElementSelectionItemType.DefaultEntry:
+                            case KnittingElementSelectionItemType.Default:
                                 return 0;
-                            case KnittingElementSelectionItemType.NotFoundEntry:
-                            case KnittingElementSelectionItemType.EmptyEntry:
+                            case KnittingElementSelectionItemType.KnittingElementNotFound:
+                            case KnittingElementSelectionItemType.Empty:
                                 return LeftItemToLower;
-                            case KnittingElementSelectionItemType.ChangeDirectoryEntry:
-                            case KnittingElementSelectionItemType.KnittingElementEntry:
-                            case KnittingElementSelectionItemType.FolderEntry:
+                            case KnittingElementSelectionItemType.ChangeDirectory:
+                            case KnittingElementSelectionItemType.KnittingElement:
+                            case KnittingElementSelectionItemType.FolderInfo:
                                 return LeftItemToUpper;
                         }
 
                         break;
-                    case KnittingElementSelectionItemType.EmptyEntry:
+                    case KnittingElementSelectionItemType.Empty:
                         switch (rightItem.Type)
                         {
-                            case KnittingElementSelectionItemType.DefaultEntry:
-                            case KnittingElementSelectionItemType.NotFoundEntry:
+                            case KnittingElementSelectionItemType.Default:
+                            case KnittingElementSelectionItemType.KnittingElementNotFound:
                                 return LeftItemToLower;
-                            case KnittingElementSelectionItemType.EmptyEntry:
+                            case KnittingElementSelectionItemType.Empty:
                                 return 0;
-                            case KnittingElementSelectionItemType.ChangeDirectoryEntry:
-                            case KnittingElementSelectionItemType.KnittingElementEntry:
-                            case KnittingElementSelectionItemType.FolderEntry:
+                            case KnittingElementSelectionItemType.ChangeDirectory:
+                            case KnittingElementSelectionItemType.KnittingElement:
+                            case KnittingElementSelectionItemType.FolderInfo:
                                 return LeftItemToUpper;
                         }
 
                         break;
-                    case KnittingElementSelectionItemType.NotFoundEntry:
+                    case KnittingElementSelectionItemType.KnittingElementNotFound:
                         switch (rightItem.Type)
                         {
-                            case KnittingElementSelectionItemType.DefaultEntry:
+                            case KnittingElementSelectionItemType.Default:
                                 return LeftItemToLower;
-                            case KnittingElementSelectionItemType.NotFoundEntry:
+                            case KnittingElementSelectionItemType.KnittingElementNotFound:
                                 return 0;
-                            case KnittingElementSelectionItemType.EmptyEntry:
-                            case KnittingElementSelectionItemType.ChangeDirectoryEntry:
-                            case KnittingElementSelectionItemType.KnittingElementEntry:
-                            case KnittingElementSelectionItemType.FolderEntry:
+                            case KnittingElementSelectionItemType.Empty:
+                            case KnittingElementSelectionItemType.ChangeDirectory:
+                            case KnittingElementSelectionItemType.KnittingElement:
+                            case KnittingElementSelectionItemType.FolderInfo:
                                 return LeftItemToUpper;
                         }
 
                         break;
-                    case KnittingElementSelectionItemType.ChangeDirectoryEntry:
+                    case KnittingElementSelectionItemType.ChangeDirectory:
                         // The change-directory entry sorts below everything, including another
                         // change-directory entry.
                         return LeftItemToLower;
-                    case KnittingElementSelectionItemType.KnittingElementEntry:
+                    case KnittingElementSelectionItemType.KnittingElement:
                         switch (rightItem.Type)
                         {
-                            case KnittingElementSelectionItemType.DefaultEntry:
-                            case KnittingElementSelectionItemType.EmptyEntry:
-                            case KnittingElementSelectionItemType.NotFoundEntry:
+                            case KnittingElementSelectionItemType.Default:
+                            case KnittingElementSelectionItemType.Empty:
+                            case KnittingElementSelectionItemType.KnittingElementNotFound:
                                 return LeftItemToLower;
-                            case KnittingElementSelectionItemType.KnittingElementEntry:
+                            case KnittingElementSelectionItemType.KnittingElement:
                                 // Local elements sort below non-local ones; within a group the
                                 // element's own CompareTo decides.
                                 if (leftItem.KnittingElementItemViewModel.IsLocalKnittingElement)
@@ -1185,7 +1185,7 @@ namespace Lanvemex.Components.UI
                                 }
 
                                 return leftItem.KnittingElementItemViewModel.CompareTo(rightItem.KnittingElementItemViewModel);
-                            case KnittingElementSelectionItemType.FolderEntry:
+                            case KnittingElementSelectionItemType.FolderInfo:
                                 if (leftItem.KnittingElementItemViewModel.IsLocalKnittingElement)
                                 {
                                     return LeftItemToLower;
@@ -1197,25 +1197,25 @@ namespace Lanvemex.Components.UI
                                 }
 
                                 return 0;
-                            case KnittingElementSelectionItemType.ChangeDirectoryEntry:
+                            case KnittingElementSelectionItemType.ChangeDirectory:
                                 return LeftItemToUpper;
                         }
 
                         break;
-                    case KnittingElementSelectionItemType.FolderEntry:
+                    case KnittingElementSelectionItemType.FolderInfo:
                         switch (rightItem.Type)
                         {
-                            case KnittingElementSelectionItemType.DefaultEntry:
-                            case KnittingElementSelectionItemType.EmptyEntry:
-                            case KnittingElementSelectionItemType.NotFoundEntry:
+                            case KnittingElementSelectionItemType.Default:
+                            case KnittingElementSelectionItemType.Empty:
+                            case KnittingElementSelectionItemType.KnittingElementNotFound:
                                 return LeftItemToLower;
-                            case KnittingElementSelectionItemType.KnittingElementEntry:
+                            case KnittingElementSelectionItemType.KnittingElement:
                                 var isLocalFolder = leftItem.KnittingElementFolderViewModel.IsLocalFolder;
                                 var isLocalElement = rightItem.KnittingElementItemViewModel.IsLocalKnittingElement;
                                 // The local folder header sorts above local elements but below
                                 // non-local ones, so it heads its own group.
                                 return isLocalFolder && !isLocalElement ? LeftItemToLower : LeftItemToUpper;
-                            case KnittingElementSelectionItemType.FolderEntry:
+                            case KnittingElementSelectionItemType.FolderInfo:
                                 if (leftItem.KnittingElementFolderViewModel.IsLocalFolder)
                                 {
                                     if (rightItem.KnittingElementFolderViewModel.IsLocalFolder)
@@ -1232,7 +1232,7 @@ namespace Lanvemex.Components.UI
                                 }
 
                                 return 0;
-                            case KnittingElementSelectionItemType.ChangeDirectoryEntry:
+                            case KnittingElementSelectionItemType.ChangeDirectory:
                                 return LeftItemToLower;
                         }
 

@@ -11,5 +11,7 @@ namespace Lanvemex.Components.ViewModelFactory
         void AddAdditionalInfomations(IPlatingColorViewModel platingColorViewModel);
         void AddAdditionalInfomations(IMultiSystemColorViewModel multiSystemColorViewModel);
         void AddAdditionalInfomations(IYarnCarrierViewModel yarnCarrierViewModel);
+        void Cleanup();
+        void OnLanguageChanged();
     }
 }

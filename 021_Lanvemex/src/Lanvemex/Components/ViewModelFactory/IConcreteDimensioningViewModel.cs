@@ -27,6 +27,7 @@ namespace Lanvemex.Components.ViewModelFactory
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> ItemChanged;
 
 	    ITableItemDimensioningViewModel TableItemDimensioningViewModel { get; }
+        void Cleanup();
     }
 
 }

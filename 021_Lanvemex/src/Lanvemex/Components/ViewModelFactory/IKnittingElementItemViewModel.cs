@@ -150,6 +150,8 @@ namespace Lanvemex.Components.ViewModelFactory
         /// implementation.
         /// </summary>
         IKnittingElementItemViewModel GetKnittingElementViewModel(UnionKeyOrId unionKeyOrId);
+        void Cleanup();
+        void OnLanguageChanged();
     }
 
     /// <summary>

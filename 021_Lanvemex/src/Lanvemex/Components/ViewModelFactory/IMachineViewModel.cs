@@ -36,5 +36,6 @@ namespace Lanvemex.Components.ViewModelFactory
 
         bool IsMachineSType();
         bool IsOkcOrEkcMachine();
+         void Cleanup();
      }
 }

@@ -7,5 +7,7 @@ namespace Lanvemex.Components.ViewModelFactory
     /// </summary>
     public interface IMultiSystemColorViewModel : ITableRepository<ITableMultiSystemColor, IMultiSystemColorItemViewModel>
     {
+        void Cleanup();
+        void OnLanguageChanged();
     }
 }

@@ -11,5 +11,7 @@ namespace Lanvemex.Components.ViewModelFactory {
     /// <param name="patternElementData">The pattern element.</param>
     /// <returns><c>true</c> if the pattern element was successfully added.</returns>
     bool AddPatternElement(IPatternElementData patternElementData);
+      void Cleanup();
+      void OnLanguageChanged();
   }
 }

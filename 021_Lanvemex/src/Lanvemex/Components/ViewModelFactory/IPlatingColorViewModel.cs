@@ -7,5 +7,7 @@ namespace Lanvemex.Components.ViewModelFactory
     /// </summary>
     public interface IPlatingColorViewModel : ITableRepository<ITablePlatingColor, IPlatingColorItemViewModel>
     {
+        void Cleanup();
+        void OnLanguageChanged();
     }
 }

@@ -43,5 +43,7 @@ namespace Lanvemex.Components.ViewModelFactory {
     /// <param name="singleShape"> The single shape to get the ViewModel from.</param>
     /// <returns>The requested single shape or null if is not available.</returns>
     ISingleShapeViewModel GetSingleShapeViewModel(ISingleShape singleShape);
+      void Cleanup();
+      void OnLanguageChanged();
   }
 }

@@ -46,5 +46,6 @@ namespace Lanvemex.Components.ViewModelFactory {
     /// Reports which dimensioning property changed.
     /// </summary>
     event EventHandler<EventArgs<SizeSpecificDimensioningViewModelProperties>> ItemChanged;
+      void Cleanup();
   }
 }

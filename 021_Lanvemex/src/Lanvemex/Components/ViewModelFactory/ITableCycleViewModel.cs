@@ -9,5 +9,6 @@ namespace Lanvemex.Components.ViewModelFactory
 	public interface ITableCycleViewModel : ITableRefParameterBaseViewModel<Data.PatternData.Tables.ITableRefCycle, Data.PatternData.Tables.ITableItemRefCycle, ITableItemCycleViewModel, Data.PatternData.Tables.ITableItemRefNodeCycle, ITableItemNodeCycleViewModel>, INotifyPropertyChanged
 	{
 		event System.EventHandler<System.EventArgs<ITableItemCycleViewModel, Data.PatternData.Tables.TableItemRefCycleProperties>> ItemChanged;
+		void OnLanguageChanged();
 	}
 }

@@ -96,5 +96,6 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             get;
         }
+        void Cleanup();
     }
 }

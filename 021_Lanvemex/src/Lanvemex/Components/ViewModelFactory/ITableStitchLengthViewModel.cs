@@ -33,5 +33,7 @@ namespace Lanvemex.Components.ViewModelFactory
     /// both.
     /// </summary>
     event EventHandler NpMmUsageChanged;
+      void Cleanup();
+      void OnLanguageChanged();
   }
 }

@@ -11,5 +11,7 @@ namespace Lanvemex.Components.ViewModelFactory
     /// Fires if a single table item has chagned.
     /// </summary>
     event EventHandler<EventArgs<ITableItemYarnViewModel, TableItemRefYarnProperties>> ItemChanged;
+      void Cleanup();
+      void OnLanguageChanged();
   }
 }

@@ -7,5 +7,7 @@ namespace Lanvemex.Components.ViewModelFactory
     /// </summary>
     public interface IYarnCarrierViewModel : ITableRepository<ITableYarnCarrier, IYarnCarrierItemViewModel>
     {
+        void Cleanup();
+        void OnLanguageChanged();
     }
 }

@@ -10,5 +10,7 @@ namespace Lanvemex.Components.ViewModelFactory
     /// should be reassigned to yarns and used in the yarn layout. 
     /// The information is composed of task, style and satellite levels.</param>
     void AddInfo(ITableYarnViewModel yarnViewModel);
+      void Cleanup();
+      void OnLanguageChanged();
   }
 }
