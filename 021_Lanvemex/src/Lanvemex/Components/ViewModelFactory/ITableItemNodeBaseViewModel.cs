@@ -14,5 +14,6 @@ namespace Lanvemex.Components.ViewModelFactory {
 		string Description { [NotNull] get; set; }
 
 		IDesignRegionViewModel DesignRegionViewModel { get; }
+		void Cleanup();
 	}
 }

@@ -24,9 +24,9 @@ namespace Lanvemex.Components.ViewModelFactory
     /// True when at least one region uses the stitch length Np setting; it is independent of the Mm
     /// flag.
     /// </summary>
-    bool AnyRegionUseStitchLengthNp { get; }
+    bool AnyRegionUseStitchLengthNp { get; set; }
 
-    bool AnyRegionUseStitchLengthMm { get; }
+    bool AnyRegionUseStitchLengthMm { get; set; }
     
     /// <summary>
     /// Raised when either of the two usage flags above may have changed, so bindings should re-read

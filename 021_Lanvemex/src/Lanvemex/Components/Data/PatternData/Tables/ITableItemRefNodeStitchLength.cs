@@ -53,5 +53,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		#pragma warning restore 1591
 		event EventHandler<EventArgs<TableItemRefNodeStitchLengthProperties>> NodeChanged;
+		event EventHandler<EventArgs<TableItemRefNodeStitchLengthValuesChangeType, IStitchLengthGaugeNpMmValue>> ValuesChanged;
 	}
 }
