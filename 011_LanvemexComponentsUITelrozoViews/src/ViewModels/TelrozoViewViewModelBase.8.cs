@@ -6,7 +6,6 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 	using System.Linq;
 	using System.Windows;
 
-	using GalaSoft.MvvmLight;
 	using GalaSoft.MvvmLight.Messaging;
 
 	using JetBrains.Annotations;

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using Lanvemex.Components.UI.ElleMex.Common.Extensions;
+using Lanvemex.Components.UI.TelrozoViews.Common.Extensions;
 using Lanvemex.Components.UI.WindowBase.BaseClasses.BehaviorBase;
 
 namespace Lanvemex.Components.UI.ElleMex.Common.Behaviors
