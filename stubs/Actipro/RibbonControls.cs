@@ -147,8 +147,25 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 	{
 	}
 
-	/// <summary>The tip shown for a ribbon control.</summary>
+	/// <summary>The tip shown for a ribbon control: a header above a description.</summary>
 	public class ScreenTip : System.Windows.Controls.ToolTip
 	{
+		public static readonly System.Windows.DependencyProperty HeaderProperty =
+			System.Windows.DependencyProperty.Register(nameof(Header), typeof(object), typeof(ScreenTip));
+
+		public static readonly System.Windows.DependencyProperty DescriptionProperty =
+			System.Windows.DependencyProperty.Register(nameof(Description), typeof(object), typeof(ScreenTip));
+
+		public object Header
+		{
+			get { return GetValue(HeaderProperty); }
+			set { SetValue(HeaderProperty, value); }
+		}
+
+		public object Description
+		{
+			get { return GetValue(DescriptionProperty); }
+			set { SetValue(DescriptionProperty, value); }
+		}
 	}
 }

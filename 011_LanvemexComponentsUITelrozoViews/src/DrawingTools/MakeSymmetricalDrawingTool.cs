@@ -36,7 +36,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
         {
             using (
                 var transactionUnit =
-                    new TransactionUnit(TransactionId.TMG_SingleShape_MakeGradingPointSymmetrical, checkTransaction: true))
+                    new TransactionUnit(TransactionId.TMG_SingleShape_MakeGradingPointSymmetrical, withTransaction: true))
             {
                 // The mirroring is done through the shaping service taken from the dependency
                 // container, not through the view model.

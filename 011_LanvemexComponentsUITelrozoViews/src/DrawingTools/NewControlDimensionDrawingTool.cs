@@ -216,7 +216,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 
             // Creation runs in one undoable transaction; a null result or an empty key means it
             // was refused, and the user is told.
-            using (var transactionUnit = new TransactionUnit(TransactionId.AugmentingSameLevelShaping, checkTransaction: true))
+            using (var transactionUnit = new TransactionUnit(TransactionId.AugmentingSameLevelShaping, withTransaction: true))
             {
                 var createdTableItemControlDimensioningViewModel = this.controlDimensionViewModel.Shaping.FabricPieceBusiness.SetControlDimensioning(
                     this.controlDimensionViewModel.TelrozoSingleShapeViewModel.SingleShapeViewModel.FabricPieceViewModel,

@@ -58,7 +58,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
             // mouse event.
             Point positionInCm = this.TelrozoViewViewModelBase.DrawingToolsController.MouseButtonActionPositionInCm;
 
-            using (new TransactionUnit(TransactionId.TMG_SingleShape_NewShapeMarkPoint, checkTransaction: true))
+            using (new TransactionUnit(TransactionId.TMG_SingleShape_NewShapeMarkPoint, withTransaction: true))
             {
                 // A new mark is created with MarkContentKind.None, so it starts without content.
                 telrozoSingleShapeViewModel.Shaping.SingleShapeBusiness.CreateGradingPointForShapeMark(

@@ -436,7 +436,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 
 			var upperIndexShapeSizeItemViewModel = shapeSizeItemViewModel.ShapeDataViewModel.Items.FirstOrDefault(c => c.Index.Equals(upperIndex));
 
-			using (new TransactionUnit(TransactionIds.SET_MOVE_SHAPE_SIZE_UPWARDS, true))
+			using (new TransactionUnit(TransactionId.SET_MOVE_SHAPE_SIZE_UPWARDS, true))
 			{
 				Shaping.ShapeSizeBusiness.MoveShapeSizeAfter(shapeSizeItemViewModel, upperIndexShapeSizeItemViewModel);
 			}
@@ -476,7 +476,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 
 			// Both directions reuse the upward transaction id, so the two moves share the same
 			// transaction identity.
-			using (new TransactionUnit(TransactionIds.SET_MOVE_SHAPE_SIZE_UPWARDS, true))
+			using (new TransactionUnit(TransactionId.SET_MOVE_SHAPE_SIZE_UPWARDS, true))
 			{
 				Shaping.ShapeSizeBusiness.MoveShapeSizeAfter(shapeSizeItemViewModel, upperIndexShapeSizeItemViewModel);
 			}
@@ -505,7 +505,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 			if (shapeSizeItemViewModel == null)
 				return;
 
-			using (new TransactionUnit(TransactionIds.SET_DELETE_SHAPE_SIZE, true))
+			using (new TransactionUnit(TransactionId.SET_DELETE_SHAPE_SIZE, true))
 			{
 				Shaping.ShapeSizeBusiness.RemoveShapeSize(shapeSizeItemViewModel);
 				// Removing a size changes the item count, and delete, move and the bulk delete
@@ -555,7 +555,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 			if (shapeSizeItemViewModel == null)
 				return;
 
-			using (new TransactionUnit(TransactionIds.SHAPE_SIZE_SET_BASE, true))
+			using (new TransactionUnit(TransactionId.SHAPE_SIZE_SET_BASE, true))
 			{
 				// Clears the flag on every size before setting it on the new one, so exactly one
 				// size is base afterwards. Both steps sit in one transaction, so they are recorded

@@ -78,8 +78,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.KnittingRangeP
 
 		public string MeasuringUnit =>
 			KnittingRangeViewModel.TelrozoSingleShapeViewModel.SingleShapeViewModel.ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.IsInputInCm
-				? Translation.TranslationManager.Translation["NewMeasurementPopup_LabelCm"].ToString()
-				: Translation.TranslationManager.Translation["NewMeasurementPopup_LabelInch"].ToString();
+				? Lanvemex.Translation.TranslationManager.Translation["NewMeasurementPopup_LabelCm"].ToString()
+				: Lanvemex.Translation.TranslationManager.Translation["NewMeasurementPopup_LabelInch"].ToString();
 
 		public double OffsetMax => 0.0;
 		public double OffsetMin => 0.0;

@@ -140,7 +140,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
 
                 // The offset change is wrapped in its own transaction so it forms one unit of
                 // change.
-                using (new TransactionUnit(TransactionIds.ChangeGradingDimensionDistance))
+                using (new TransactionUnit(TransactionId.ChangeGradingDimensionDistance))
                 {
                     ConcreteDimensioningViewModel.Offset = value;
                 }
@@ -364,7 +364,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
                 offsetAffectedGradingPointViewModels = StartGradingPoint;
             }
 
-            using (new TransactionUnit(TransactionIds.FlipOverGradingPoint))
+            using (new TransactionUnit(TransactionId.FlipOverGradingPoint))
             {
                 // Flip down passes the protected point first, while flip up passes the affected
                 // point first; this argument order is the only difference between the two.
@@ -419,7 +419,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
                 offsetAffectedGradingPointViewModels = StartGradingPoint;
             }
 
-            using (new TransactionUnit(TransactionIds.FlipOverGradingPoint))
+            using (new TransactionUnit(TransactionId.FlipOverGradingPoint))
             {
                 // Flip left passes the affected point first, while flip right passes the protected
                 // point first.
@@ -472,7 +472,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
                 offsetAffectedGradingPointViewModels = StartGradingPoint;
             }
 
-            using (new TransactionUnit(TransactionIds.FlipOverGradingPoint))
+            using (new TransactionUnit(TransactionId.FlipOverGradingPoint))
             {
                 Shaping.GradingPointBusiness.MirrorOnGradingPoint(
                     offsetProtectedGradingPointViewModels.TableItemGradingPointViewModel,
@@ -523,7 +523,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
                 offsetAffectedGradingPointViewModels = StartGradingPoint;
             }
 
-            using (new TransactionUnit(TransactionIds.FlipOverGradingPoint))
+            using (new TransactionUnit(TransactionId.FlipOverGradingPoint))
             {
                 Shaping.GradingPointBusiness.MirrorOnGradingPoint(
                     offsetAffectedGradingPointViewModels.TableItemGradingPointViewModel,
@@ -555,7 +555,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
             ITableItemGradingPointViewModel startGradingPointViewModel = StartGradingPoint.TableItemGradingPointViewModel;
             ITableItemGradingPointViewModel endGradingPointViewModels = EndGradingPoint.TableItemGradingPointViewModel;
 
-            using (new TransactionUnit(TransactionIds.FlipOverGradingPoint))
+            using (new TransactionUnit(TransactionId.FlipOverGradingPoint))
             {
                 Shaping.GradingPointBusiness.InvertToGradingPoint(startGradingPointViewModel, endGradingPointViewModels, IsHorizontal, null);
             }
@@ -594,7 +594,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
         /// </summary>
         private void SetMasterDimension_Executed()
         {
-            using (new TransactionUnit(TransactionIds.ToggleStatusIsMasterMeasurementFlag))
+            using (new TransactionUnit(TransactionId.ToggleStatusIsMasterMeasurementFlag))
             {
                 // SetMasterDimensioning runs inside a transaction, and the resulting
                 // MasterDimension change triggers the refresh flag in

@@ -139,7 +139,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
         /// </summary>
         private void OnUngroupCommand_Executed()
         {
-            using (new TransactionUnit(TransactionIds.UnGroupGradingPoints))
+            using (new TransactionUnit(TransactionId.UnGroupGradingPoints))
             {
                 // Only this group is passed to the grouping business, inside one ungroup
                 // transaction.

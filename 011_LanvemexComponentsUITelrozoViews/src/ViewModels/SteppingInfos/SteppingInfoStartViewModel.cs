@@ -104,16 +104,16 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
 
       bool isHandKnittingMethod = shapeElementViewModel.SingleShapeViewModel.ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.IsHandKnittingMethod;
 
-      string stitches = isHandKnittingMethod ? Translation.TranslationManager.Translation["SingleShapeViewModel_Touren"].ToString() : Translation.TranslationManager.Translation["ShapeGradingProperties_RadioBttn_Stitch"].ToString();
+      string stitches = isHandKnittingMethod ? Lanvemex.Translation.TranslationManager.Translation["SingleShapeViewModel_Touren"].ToString() : Lanvemex.Translation.TranslationManager.Translation["ShapeGradingProperties_RadioBttn_Stitch"].ToString();
 
       // Integer halving for hand knitting, so an odd count rounds down.
       numberHeightStitches = isHandKnittingMethod ? numberHeightStitches / 2 : numberHeightStitches; // convert stitches to toru if isHandKnittingMethod is true
-      sb.AppendLine(string.Format(Translation.TranslationManager.Translation["SingleShapeViewModel_Stepping_Info_Height"].ToString(), numberHeightStitches, stitches));
+      sb.AppendLine(string.Format(Lanvemex.Translation.TranslationManager.Translation["SingleShapeViewModel_Stepping_Info_Height"].ToString(), numberHeightStitches, stitches));
 
       Int32 currentMaxStitches = GetStartWidthInStitches(shapeElementViewModel);
 
-      sb.Append(string.Format(Translation.TranslationManager.Translation["SingleShapeViewModel_Stepping_Info_Width"].ToString(),
-                                  currentMaxStitches, Translation.TranslationManager.Translation["ShapeGradingProperties_RadioBttn_Stitch"]));
+      sb.Append(string.Format(Lanvemex.Translation.TranslationManager.Translation["SingleShapeViewModel_Stepping_Info_Width"].ToString(),
+                                  currentMaxStitches, Lanvemex.Translation.TranslationManager.Translation["ShapeGradingProperties_RadioBttn_Stitch"]));
 
       // Uses the start's own colour key when one is set and falls back to the piece's yarn pattern
       // key otherwise.

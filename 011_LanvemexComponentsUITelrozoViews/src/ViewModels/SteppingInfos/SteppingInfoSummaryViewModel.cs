@@ -133,12 +133,12 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
 
       bool isHandKnittingMethod = shapeElementViewModel.SingleShapeViewModel.ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.IsHandKnittingMethod;
 
-      string heightUnitName = isHandKnittingMethod ? Translation.TranslationManager.Translation["SingleShapeViewModel_Touren"].ToString() : Translation.TranslationManager.Translation["ShapeGradingProperties_RadioBttn_Stitch"].ToString();
+      string heightUnitName = isHandKnittingMethod ? Lanvemex.Translation.TranslationManager.Translation["SingleShapeViewModel_Touren"].ToString() : Lanvemex.Translation.TranslationManager.Translation["ShapeGradingProperties_RadioBttn_Stitch"].ToString();
 
       // For hand knitting the count is halved with integer division, so an odd value rounds down
       // (31 gives 15).
       numberHeightStitches = isHandKnittingMethod ? numberHeightStitches / 2 : numberHeightStitches; // convert stitches to toru if isHandKnittingMethod is true
-      sb.AppendLine(string.Format(Translation.TranslationManager.Translation["SingleShapeViewModel_Stepping_Info_Height"].ToString(), numberHeightStitches, heightUnitName));
+      sb.AppendLine(string.Format(Lanvemex.Translation.TranslationManager.Translation["SingleShapeViewModel_Stepping_Info_Height"].ToString(), numberHeightStitches, heightUnitName));
 
       var currentMaxDoublingLeft = shapeElementViewModel.SingleShapeViewModel.StartDataRefViewModel.DoublingExcessWidthLeft;
       var currentMaxDoublingRight = shapeElementViewModel.SingleShapeViewModel.StartDataRefViewModel.DoublingExcessWidthRight;
@@ -178,18 +178,18 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
       // width 8 peaks at 8; the width shown is 18.
       Int32 currentMaxStitches = currentMaxDoublingLeft + currentMaxDoublingRight;
 
-      sb.AppendLine(string.Format(Translation.TranslationManager.Translation["SingleShapeViewModel_Stepping_Info_Width"].ToString(),
-                                  currentMaxStitches, Translation.TranslationManager.Translation["ShapeGradingProperties_RadioBttn_Stitch"]));
+      sb.AppendLine(string.Format(Lanvemex.Translation.TranslationManager.Translation["SingleShapeViewModel_Stepping_Info_Width"].ToString(),
+                                  currentMaxStitches, Lanvemex.Translation.TranslationManager.Translation["ShapeGradingProperties_RadioBttn_Stitch"]));
 
       int yarnEndWidthStitches = GetEndWidthInStitches(shapeElementViewModel);
 
-      sb.AppendLine(string.Format(Translation.TranslationManager.Translation["SingleShapeViewModel_Stepping_Info_EndWidth"].ToString(),
-        yarnEndWidthStitches, Translation.TranslationManager.Translation["ShapeGradingProperties_RadioBttn_Stitch"]));
+      sb.AppendLine(string.Format(Lanvemex.Translation.TranslationManager.Translation["SingleShapeViewModel_Stepping_Info_EndWidth"].ToString(),
+        yarnEndWidthStitches, Lanvemex.Translation.TranslationManager.Translation["ShapeGradingProperties_RadioBttn_Stitch"]));
 
       // A GaugeId of 0 means no gauge is set, so the line is skipped.
       if (tableItemFabricPieceViewModel.GaugeId != 0)
       {
-        sb.Append(Translation.TranslationManager.Translation["ShapeGradingDescription_Label_GaugeId"]);
+        sb.Append(Lanvemex.Translation.TranslationManager.Translation["ShapeGradingDescription_Label_GaugeId"]);
         sb.Append(": E");
         sb.AppendLine(Data.PatternData.GaugeDefinition.Find(tableItemFabricPieceViewModel.GaugeId).Gauge);
       }

@@ -399,6 +399,14 @@ namespace Lanvemex.Components.Data
       SetProperty,
       UpdateShapeDataViewModel,
       UpdateShapeLineViewModel,
+      KnittingRangePlacement,
+      ChangeGradingDimensionDistance,
+      FlipOverGradingPoint,
+      SET_DELETE_SHAPE_SIZE,
+      SET_MOVE_SHAPE_SIZE_UPWARDS,
+      SHAPE_SIZE_SET_BASE,
+      ToggleStatusIsMasterMeasurementFlag,
+      UnGroupGradingPoints,
 
       /// <summary>
       /// Special ids start at 90001: UnNamed = 90001, UnitTest = 90002.
