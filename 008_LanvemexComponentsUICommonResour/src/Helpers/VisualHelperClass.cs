@@ -153,7 +153,7 @@ namespace Lanvemex.Components.UI.CommonResources.Helpers
             return (T)parent;
         }
 
-        public static T? FindAncestor<T>(DependencyObject obj) where T : DependencyObject
+        public static T? FindAncestor<T>(this DependencyObject obj) where T : DependencyObject
         {
             // A non-Visual object, such as a ContentElement, yields null without a search.
             if (obj is Visual visual)

@@ -12,6 +12,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using Lanvemex.Components.UI.TelrozoViews.Common.Extensions;
+using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
+using Lanvemex.Components.UI.TelrozoViews.Common.Resources;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels;
 
 namespace Lanvemex.Components.UI.ElleMex.Common.FrameworkElements
