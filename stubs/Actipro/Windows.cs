@@ -36,6 +36,28 @@ namespace ActiproSoftware.Windows.Media
 		{
 			return (T)GetAncestor(obj, typeof(T));
 		}
+
+		/// <summary>Every visual descendant of the given type, parents before their children.</summary>
+		public static System.Collections.Generic.IList<DependencyObject> GetAllDescendants(this DependencyObject obj, Type descendantType)
+		{
+			var descendants = new System.Collections.Generic.List<DependencyObject>();
+			AddDescendants(obj, descendantType, descendants);
+			return descendants;
+		}
+
+		private static void AddDescendants(DependencyObject obj, Type descendantType, System.Collections.Generic.List<DependencyObject> descendants)
+		{
+			int count = obj == null ? 0 : VisualTreeHelper.GetChildrenCount(obj);
+			for (int i = 0; i < count; i++)
+			{
+				DependencyObject child = VisualTreeHelper.GetChild(obj, i);
+				if (descendantType.IsInstanceOfType(child))
+				{
+					descendants.Add(child);
+				}
+				AddDescendants(child, descendantType, descendants);
+			}
+		}
 	}
 }
 

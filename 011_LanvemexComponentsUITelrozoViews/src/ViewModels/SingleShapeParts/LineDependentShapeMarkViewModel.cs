@@ -8,6 +8,7 @@ using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 using Lanvemex.Components.UI.MainWindow.Views;
 using Lanvemex.Components.UI.Services;
 using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.Extensions;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts;
 

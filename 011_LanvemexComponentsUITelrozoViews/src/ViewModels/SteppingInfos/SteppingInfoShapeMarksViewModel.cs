@@ -4,6 +4,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
   using System.Collections.Specialized;
 
   using Extensions;
+  using Lanvemex.Extensions;
 
   using ViewModelFactory;
 

@@ -11,6 +11,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
   using Data.PatternData.Shape;
 
   using Extensions;
+  using Lanvemex.Extensions;
 
 
   using Translation;
