@@ -93,7 +93,7 @@ namespace Lanvemex.Components.UI.ElleMex.Common.Behaviors
                     var newLocation = mousePosition.Subtract(startDragMousePositionWithinTextBlock);
 
                     var context = AssociatedObject.DataContext as
-                                      ViewModels.SteppingInfos.SteppingInfoItemsPositionBaseViewModel;
+                                      TelrozoViews.Common.ViewModels.SteppingInfos.SteppingInfoItemsPositionBaseViewModel;
                      
                     if (context != null) {
                         context.UiPosition = newLocation;

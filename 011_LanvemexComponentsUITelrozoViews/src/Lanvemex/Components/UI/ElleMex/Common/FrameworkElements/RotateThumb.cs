@@ -7,7 +7,9 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
+using Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.DrawingToolInfo;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels;
+using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.FabricPiece;
 
 namespace Lanvemex.Components.UI.ElleMex.Common.FrameworkElements
 {
