@@ -462,7 +462,7 @@ namespace Lanvemex.Components.UI.UserControls
 					}
 
 					// jacquard
-					if (KnittingElementItemViewModel.KnittingElementType == KnittingElementTypes.Jacquard)
+					if (KnittingElementItemViewModel.KnittingElementType == KnittingElementTypes.JacquardElement)
 					{
 						possibleJacquardPictureSides = ketvm.KnittingElementJacquardInfoViewModel.PossiblePictureSides;
 					}

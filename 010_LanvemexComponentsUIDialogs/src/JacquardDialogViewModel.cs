@@ -394,7 +394,7 @@ namespace Lanvemex.Components.UI.Dialogs
             this.JacquardViewModel = ViewModel.Factory.GetJacquardViewModel(jacquardTable, stateData);
 
             this.JacquardKnittingElementSelector = DependencyInjectionFactory.GetInstance<IKnittingElementSelectorController>();
-            this.JacquardKnittingElementSelector.AllowedKnittingElementTypes = new List<KnittingElementTypes>() { KnittingElementTypes.Jacquard };
+            this.JacquardKnittingElementSelector.AllowedKnittingElementTypes = new List<KnittingElementTypes>() { KnittingElementTypes.JacquardElement };
             this.JacquardKnittingElementSelector.FolderId = IoConstants.JacquardFolderId;
             this.JacquardKnittingElementSelector.SelectionChanged += this.OnJacquardKnittingElementChanged;
 

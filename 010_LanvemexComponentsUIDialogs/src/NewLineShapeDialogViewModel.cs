@@ -20,8 +20,8 @@ namespace Lanvemex.Components.UI.Dialogs
     private ShapeInputType selectedInputType;
     private KwShapePart selectedShapePart = KwShapePart.Front;
 
-    private KnittingTechnology selectedKnittingTechnologyForFf = KnittingTechnology.AllNeedle;
-    private KnittingTechnology selectedKnittingTechnologyForKw = KnittingTechnology.AllNeedle;
+    private KnittingTechnology selectedKnittingTechnologyForFf = KnittingTechnology.AllNeedles;
+    private KnittingTechnology selectedKnittingTechnologyForKw = KnittingTechnology.AllNeedles;
     private ShapeInputUnit selectedUnit;
     private SteppingLogic steppingLogic;
     private double stitchDensityHeight = 30d;
@@ -104,12 +104,12 @@ namespace Lanvemex.Components.UI.Dialogs
 
     public bool IsFullyFashionAllNeedles
     {
-      get { return selectedKnittingTechnologyForFf == KnittingTechnology.AllNeedle && selectedFabricType == FabricType.FullyFashion; }
+      get { return selectedKnittingTechnologyForFf == KnittingTechnology.AllNeedles && selectedFabricType == FabricType.FullyFashion; }
       set
       {
         if (value)
         {
-          selectedKnittingTechnologyForFf =KnittingTechnology.AllNeedle;
+          selectedKnittingTechnologyForFf =KnittingTechnology.AllNeedles;
           selectedFabricType = FabricType.FullyFashion;
           OnPropertyChanged(() => IsFullyFashion);
           OnPropertyChanged(() => IsKw);
@@ -171,12 +171,12 @@ namespace Lanvemex.Components.UI.Dialogs
 
     public bool IsKwAllNeedles
     {
-      get { return selectedKnittingTechnologyForKw == KnittingTechnology.AllNeedle && selectedFabricType == FabricType.Knitwear; }
+      get { return selectedKnittingTechnologyForKw == KnittingTechnology.AllNeedles && selectedFabricType == FabricType.Knitwear; }
       set
       {
         if (value)
         {
-          selectedKnittingTechnologyForKw = KnittingTechnology.AllNeedle;
+          selectedKnittingTechnologyForKw = KnittingTechnology.AllNeedles;
           selectedFabricType = FabricType.Knitwear;
           OnPropertyChanged(() => IsFullyFashion);
           OnPropertyChanged(() => IsKw);

@@ -835,7 +835,7 @@ namespace Lanvemex.Components.UI.Views
 
           // Mark offsets are in stitches relative to the line start or end, so they get the same Y
           // inversion and zoom as the line points.
-          shapeLineMarks.Add(tableItemShapeMarkViewModel.PositionAtShapeLine.Equals(ShapeMarkLinePos.Start)
+          shapeLineMarks.Add(tableItemShapeMarkViewModel.PositionAtShapeLine.Equals(ShapeMarkLinePos.AtStartPosition)
             ? new ShapeLineMark(startAndEndPoint.First().UiCenterPoint.Addition(tableItemShapeMarkViewModel.OffsetInStitchesAtShapeLine.InvertY().Multiply(Zoom)), Zoom)
             : new ShapeLineMark(startAndEndPoint.Last().UiCenterPoint.Addition(tableItemShapeMarkViewModel.OffsetInStitchesAtShapeLine.InvertY().Multiply(Zoom)), Zoom));
         }

@@ -111,7 +111,7 @@ namespace Lanvemex.Components.UI.Tables
 				ITableRefShapeLine itemRef = ((ITableDataPresenter)singleShape).Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 				// Right side whenever the filter has the RightSide flag, even if the left flag is
 				// also set; otherwise left.
-				LineLocation location = this.SideFilter.HasFlag(LineSideFilter.RightSide) ? LineLocation.RightSide : LineLocation.LeftSide;
+				LineLocation location = this.SideFilter.HasFlag(LineSideFilter.RightSide) ? LineLocation.RightHalf : LineLocation.LeftHalf;
 				using (new TransactionUnit(TransactionId.Table_ShapeLine_AddMainLine, true))
 				{
 					this.ShapeLinesBusiness.InsertMainLine(shapeElement, itemRef, key, after.Value, location, flag);
@@ -126,7 +126,7 @@ namespace Lanvemex.Components.UI.Tables
 			ISingleShape singleShape2 = base.SingleShapeViewModel.SingleShape;
 			IShapeElement shapeElement2 = base.ShapeElementViewModel.ShapeElement;
 			ITableRefShapeLine tableRefShapeLine = ((ITableDataPresenter)singleShape2).Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
-			LineLocation lineLocation = this.SideFilter.HasFlag(LineSideFilter.RightSide) ? LineLocation.RightSide : LineLocation.LeftSide;
+			LineLocation lineLocation = this.SideFilter.HasFlag(LineSideFilter.RightSide) ? LineLocation.RightHalf : LineLocation.LeftHalf;
 			using (new TransactionUnit(TransactionId.Table_ShapeLine_AddMainLine, true))
 			{
 				this.ShapeLinesBusiness.InsertMainLine(shapeElement2, tableRefShapeLine, key2, true, lineLocation, isMirrored);

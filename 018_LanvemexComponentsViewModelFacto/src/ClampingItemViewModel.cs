@@ -38,25 +38,25 @@ namespace Lanvemex.Components.ViewModelFactory
             string translationId = string.Empty;
             switch (Value)
             {
-                case Clamp.ClampAfterUse:
+                case Clamp.Automatic:
                     translationId = "YarnCarrierDialog_FPM_ClampAfterUse";
                     break;
-                case Clamp.ClampImmediately:
+                case Clamp.Clamp:
                     translationId = "YarnCarrierDialog_FPM_ClampImmediately";
                     break;
-                case Clamp.ClampInXRows:
+                case Clamp.ClampAfterRows:
                     translationId = "YarnCarrierDialog_FPM_ClampInXRows";
                     break;
                 case Clamp.NotClamp:
                     translationId = "YarnCarrierDialog_FPM_DoNotClamp";
                     break;
-                case Clamp.ClampAtPatternEnd:
+                case Clamp.ClampEndPattern:
                     translationId = "YarnCarrierDialog_FPM_ClampAtPatternEnd";
                     break;
                 case Clamp.ClampOnStartEnd:
                     translationId = "YarnCarrierDialog_FPM_ClampOnStartEnd";
                     break;
-                case Clamp.ClampInXTechnicRows:
+                case Clamp.ClampAfterTechnicRows:
                     translationId = "YarnCarrierDialog_FPM_ClampInXTechnicRows";
                     break;
             }
@@ -72,13 +72,13 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (Value)
             {
-                case Clamp.ClampAfterUse:
+                case Clamp.Automatic:
                     IndicatorIconResource = "AutomaticValue16";
                     break;
-                case Clamp.ClampImmediately:
+                case Clamp.Clamp:
                     IndicatorIconResource = "ClampImmediate16";
                     break;
-                case Clamp.ClampInXRows:
+                case Clamp.ClampAfterRows:
                     // The "X rows" options need a number from the user, so they show an input
                     // instead of an icon and start at 1.
                     HasAdditionalValue = true;
@@ -87,13 +87,13 @@ namespace Lanvemex.Components.ViewModelFactory
                 case Clamp.NotClamp:
                     IndicatorIconResource = "DoNothing16";
                     break;
-                case Clamp.ClampAtPatternEnd:
+                case Clamp.ClampEndPattern:
                     IndicatorIconResource = "ClampAtPatternEnd16";
                     break;
                 case Clamp.ClampOnStartEnd:
                     IndicatorIconResource = "Dummy16";
                     break;
-                case Clamp.ClampInXTechnicRows:
+                case Clamp.ClampAfterTechnicRows:
                     HasAdditionalValue = true;
                     NumericValue = 1;
                     break;

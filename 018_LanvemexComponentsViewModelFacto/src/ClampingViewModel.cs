@@ -17,11 +17,11 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             InternalItems = new AsyncObservableCollection<IClampingItemViewModel>();
 
-            InternalItems.Add(CreateNewItem(Clamp.ClampAfterUse));
-            InternalItems.Add(CreateNewItem(Clamp.ClampImmediately));
-            InternalItems.Add(CreateNewItem(Clamp.ClampInXRows));
-            InternalItems.Add(CreateNewItem(Clamp.ClampInXTechnicRows));
-            InternalItems.Add(CreateNewItem(Clamp.ClampAtPatternEnd));
+            InternalItems.Add(CreateNewItem(Clamp.Automatic));
+            InternalItems.Add(CreateNewItem(Clamp.Clamp));
+            InternalItems.Add(CreateNewItem(Clamp.ClampAfterRows));
+            InternalItems.Add(CreateNewItem(Clamp.ClampAfterTechnicRows));
+            InternalItems.Add(CreateNewItem(Clamp.ClampEndPattern));
             InternalItems.Add(CreateNewItem(Clamp.ClampOnStartEnd));
             InternalItems.Add(CreateNewItem(Clamp.NotClamp));
         }

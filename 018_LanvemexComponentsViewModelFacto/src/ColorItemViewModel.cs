@@ -64,9 +64,9 @@ namespace Lanvemex.Components.ViewModelFactory
                     case TableColorTypes.NeedleData:
                         // Sub-items show the description and sub-index, for example "A/2".
                         return IsSubItem ? $"{Description}/{SubIndex}" : Description;
-                    case TableColorTypes.PlatingTable:
+                    case TableColorTypes.PlatingColor:
                         return PlatingColorItemViewModel != null ? PlatingColorItemViewModel.PlatingColorName : Key.GetPlatingColorName();
-                    case TableColorTypes.MultiSystemTable:
+                    case TableColorTypes.MultiSystemColor:
                         return MultiSystemColorItemViewModel != null ? MultiSystemColorItemViewModel.MultiSystemColorName : Key.GetMultiSystemColorName();
                     default:
                         return base.IndicatorText;

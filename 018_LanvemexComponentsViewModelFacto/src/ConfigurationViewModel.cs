@@ -1774,7 +1774,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.YgForOpenNeckKe:
                     OnPropertyChanged(() => YgForOpenNeckKe);
                     break;
-                case ConfigurationProperties.UseProtectionRow:
+                case ConfigurationProperties.ProtectionRowsUsed:
                     OnPropertyChanged(() => UseProtectionRow);
                     break;
                 case ConfigurationProperties.ProtectionRowWithCombKe:
@@ -1828,13 +1828,13 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.MultiGaugeFineToCoarseKe:
                     OnPropertyChanged(() => MultiGaugeFineToCoarseKe);
                     break;
-                case ConfigurationProperties.UseAdjustingProgram:
+                case ConfigurationProperties.AdjustingFabric:
                     OnPropertyChanged(() => UseAdjustingProgram);
                     break;
-                case ConfigurationProperties.AdjustingProgramKe:
+                case ConfigurationProperties.AdjustingFabricKe:
                     OnPropertyChanged(() => AdjustingProgramKe);
                     break;
-                case ConfigurationProperties.DoKnitInWithKnot:
+                case ConfigurationProperties.KnotForKnitIn:
                     OnPropertyChanged(() => DoKnitInWithKnot);
                     break;
                 case ConfigurationProperties.IntarsiaKnitInBindingKe:
@@ -1843,7 +1843,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.IntarsiaKnitInFeedingKe:
                     OnPropertyChanged(() => IntarsiaKnitInFeedingKe);
                     break;
-                case ConfigurationProperties.DoKnitOutWithKnot:
+                case ConfigurationProperties.KnotForKnitOut:
                     OnPropertyChanged(() => DoKnitOutWithKnot);
                     break;
                 case ConfigurationProperties.IntarsiaKnitOutBindingKe:
@@ -1899,7 +1899,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.SintralPrintKeyRs17:
                     OnPropertyChanged(() => SintralPrintKeyRs17);
                     break;
-                case ConfigurationProperties.UseCombFromSintralPrint:
+                case ConfigurationProperties.CombBySintralPrint:
                     OnPropertyChanged(() => UseCombFromSintralPrint);
                     break;
                 case ConfigurationProperties.UseComb:
@@ -1908,10 +1908,10 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.SeparatePatternAreasInstruction:
                     OnPropertyChanged(() => SeparatePatternAreasInstruction);
                     break;
-                case ConfigurationProperties.CanHaveDifferentStichLengthOnRow:
+                case ConfigurationProperties.DifferentStichLengthOnRows:
                     OnPropertyChanged(() => CanHaveDifferentStichLengthOnRow);
                     break;
-                case ConfigurationProperties.CanHaveDifferentStichLengthShapeEdge:
+                case ConfigurationProperties.DifferentStichLengthShapeEdge:
                     OnPropertyChanged(() => CanHaveDifferentStichLengthShapeEdge);
                     break;
                 case ConfigurationProperties.ValueNpjP:
@@ -1920,7 +1920,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.ValueNpjN:
                     OnPropertyChanged(() => ValueNpjN);
                     break;
-                case ConfigurationProperties.IsSwitchOffFabriceSensorOnW0:
+                case ConfigurationProperties.SwitchOfFabriceSensorOnW0:
                     OnPropertyChanged(() => IsSwitchOffFabriceSensorOnW0);
                     break;
                 case ConfigurationProperties.TakeDownInEmptyRows:
@@ -1935,7 +1935,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.KnittingInRackingCollect:
                     OnPropertyChanged(() => KnittingInRackingCollect);
                     break;
-                case ConfigurationProperties.CanShiftNeedleActionWhileKnitInRacking:
+                case ConfigurationProperties.KnittingInRackingShiftNeedleAction:
                     OnPropertyChanged(() => CanShiftNeedleActionWhileKnitInRacking);
                     break;
                 case ConfigurationProperties.KnittingInRacking:
@@ -1944,37 +1944,37 @@ namespace Lanvemex.Components.ViewModelFactory
                 // Each yarn length control value has its own Description property with its own
                 // case. A change to one raises no notice for the other, even though the two are
                 // related.
-                case ConfigurationProperties.YarnLengthControlWorkingMode:
+                case ConfigurationProperties.YlcWm:
                     OnPropertyChanged(() => YarnLengthControlWorkingMode);
                     break;
-                case ConfigurationProperties.YarnLengthControlWorkingModeDescription:
+                case ConfigurationProperties.YlcWmD:
                     OnPropertyChanged(() => YarnLengthControlWorkingModeDescription);
                     break;
-                case ConfigurationProperties.YarnLengthControlCorrectionAllWheels:
+                case ConfigurationProperties.YlcCw:
                     OnPropertyChanged(() => YarnLengthControlCorrectionAllWheels);
                     break;
-                case ConfigurationProperties.YarnLengthControlCorrectionAllWheelsDescription:
+                case ConfigurationProperties.YlcCwD:
                     OnPropertyChanged(() => YarnLengthControlCorrectionAllWheelsDescription);
                     break;
-                case ConfigurationProperties.YarnLengthControlMaxDeviationPerRow:
+                case ConfigurationProperties.YlcMdr:
                     OnPropertyChanged(() => YarnLengthControlMaxDeviationPerRow);
                     break;
-                case ConfigurationProperties.YarnLengthControlMaxDeviationPerRowDescription:
+                case ConfigurationProperties.YlcMdrD:
                     OnPropertyChanged(() => YarnLengthControlMaxDeviationPerRowDescription);
                     break;
-                case ConfigurationProperties.YarnLengthControlCorrectionOriginal:
+                case ConfigurationProperties.YlcCo:
                     OnPropertyChanged(() => YarnLengthControlCorrectionOriginal);
                     break;
-                case ConfigurationProperties.YarnLengthControlCorrectionOriginalDescription:
+                case ConfigurationProperties.YlcCoD:
                     OnPropertyChanged(() => YarnLengthControlCorrectionOriginalDescription);
                     break;
-                case ConfigurationProperties.YarnLengthControlMinDistanceOriginal:
+                case ConfigurationProperties.YlcMdo:
                     OnPropertyChanged(() => YarnLengthControlMinDistanceOriginal);
                     break;
-                case ConfigurationProperties.YarnLengthControlMinDistanceOriginalChangedNeedles:
+                case ConfigurationProperties.YlcMdoN:
                     OnPropertyChanged(() => YarnLengthControlMinDistanceOriginalChangedNeedles);
                     break;
-                case ConfigurationProperties.YarnLengthControlMinDistanceOriginalDescription:
+                case ConfigurationProperties.YlcMdoD:
                     OnPropertyChanged(() => YarnLengthControlMinDistanceOriginalDescription);
                     break;
                 case ConfigurationProperties.EqualizeRackingOnStroke:
@@ -1992,7 +1992,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.OptimizeStrokeOnSecondTechRun:
                     OnPropertyChanged(() => DoOptimizeStrokeOnSecondTechRun);
                     break;
-                case ConfigurationProperties.DoOptimizeYd:
+                case ConfigurationProperties.YdOptimized:
                     OnPropertyChanged(() => DoOptimizeYd);
                     break;
                 case ConfigurationProperties.YdDistanceFirstYc:
@@ -2013,7 +2013,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ConfigurationProperties.FloatBindingDistance:
                     OnPropertyChanged(() => FloatBindingDistance);
                     break;
-                case ConfigurationProperties.CanPickUpOneNeedle:
+                case ConfigurationProperties.AllowOneNeedlePickUp:
                     OnPropertyChanged(() => CanPickUpOneNeedle);
                     break;
                 case ConfigurationProperties.JacquardIntarsiaStartKe:

@@ -277,7 +277,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     return theFatKnittingElement.KnittingElementSubType;
                 }
 
-                return KnittingElementSubTypes.None;
+                return KnittingElementSubTypes.Undefined;
             }
         }
 
@@ -297,7 +297,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 }
 
                 // Needle actions have no type and report None.
-                return KnittingElementTypes.None;
+                return KnittingElementTypes.Undefined;
             }
         }
 

@@ -240,7 +240,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     return theFatKnittingElement.KnittingElementSubType;
                 }
 
-                return KnittingElementSubTypes.None;
+                return KnittingElementSubTypes.Undefined;
             }
         }
 
@@ -259,7 +259,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     return theFatKnittingElement.KnittingElementType;
                 }
 
-                return KnittingElementTypes.None;
+                return KnittingElementTypes.Undefined;
             }
         }
 

@@ -49,10 +49,10 @@ namespace Lanvemex.Components.ViewModelFactory
       // Every usage starts at Key16.Empty, so the getters' indexer lookups find a key for any of
       // these three usages.
       this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.LacesUpStichLength] = Key16.Empty;
-      this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.KnittingElementStitchLength] = Key16.Empty;
+      this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.FromKe] = Key16.Empty;
       this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.LongerStitchLength] = Key16.Empty;
       this.stitchLengthRearDictionary[JacquardUseOfStitchLength.LacesUpStichLength] = Key16.Empty;
-      this.stitchLengthRearDictionary[JacquardUseOfStitchLength.KnittingElementStitchLength] = Key16.Empty;
+      this.stitchLengthRearDictionary[JacquardUseOfStitchLength.FromKe] = Key16.Empty;
       this.stitchLengthRearDictionary[JacquardUseOfStitchLength.LongerStitchLength] = Key16.Empty;
 
       // Only the current usage is filled from the data item; the other usages stay empty until
@@ -361,8 +361,8 @@ namespace Lanvemex.Components.ViewModelFactory
     /// <param name="stitchLengthRear">The stitch length rear.</param>
     public void SetKnittingElementStitchLength(Key16 stitchLengthFront, Key16 stitchLengthRear)
     {
-      this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.KnittingElementStitchLength] = stitchLengthFront;
-      this.stitchLengthRearDictionary[JacquardUseOfStitchLength.KnittingElementStitchLength] = stitchLengthRear;
+      this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.FromKe] = stitchLengthFront;
+      this.stitchLengthRearDictionary[JacquardUseOfStitchLength.FromKe] = stitchLengthRear;
     }
 
     /// <summary>Sets the stitch length front and rear to user defined.</summary>

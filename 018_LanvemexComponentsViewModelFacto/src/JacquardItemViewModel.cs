@@ -79,22 +79,22 @@ namespace Lanvemex.Components.ViewModelFactory
 
                 if (!haveAssignedKnittingElement)
                 {
-                    return JacquardErrorState.InvalidKnittingElement;
+                    return JacquardErrorState.NoKnittingElement;
                 }
 
                 if (!haveMinimalColorCountSet)
                 {
-                    return JacquardErrorState.InvalidColorCount;
+                    return JacquardErrorState.MinimumColors;
                 }
 
                 if (!haveSecondColorCountSet)
                 {
-                    return JacquardErrorState.TooManyColors;
+                    return JacquardErrorState.MaximumColors;
                 }
 
                 if (haveAdditionalColors)
                 {
-                    return JacquardErrorState.CanvasColor;
+                    return JacquardErrorState.AnyMultiSystemColor;
                 }
 
                 return JacquardErrorState.NoError;
@@ -926,7 +926,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                     // For InvalidKnittingElement the status text is shown by itself. Every other
                     // error state gets the knitting element error prefix.
-                    if (ErrorState != JacquardErrorState.InvalidKnittingElement)
+                    if (ErrorState != JacquardErrorState.NoKnittingElement)
                     {
                         message = Translation["JacquardKnittingElementError"] + Environment.NewLine + JacquardStatusText;
                     }

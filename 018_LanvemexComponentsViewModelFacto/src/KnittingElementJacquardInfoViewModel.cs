@@ -50,7 +50,7 @@ namespace Lanvemex.Components.ViewModelFactory
             if (this.regionizedKnittingElement != null)
             {
                 // Only jacquard elements carry picture sides. Other types keep the empty list.
-                if (this.regionizedKnittingElement.KnittingElementType != KnittingElementTypes.Jacquard)
+                if (this.regionizedKnittingElement.KnittingElementType != KnittingElementTypes.JacquardElement)
                 {
                     return;
                 }

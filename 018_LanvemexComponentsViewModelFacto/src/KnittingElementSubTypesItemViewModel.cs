@@ -94,7 +94,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // empty key.
             switch (Value)
             {
-                case KnittingElementSubTypes.None:
+                case KnittingElementSubTypes.Undefined:
                     // None returns early with an empty text and never reaches the translation
                     // lookup.
                     DisplayText = string.Empty;

@@ -36,7 +36,7 @@ namespace Lanvemex.Components.ViewModelFactory
             string indicatorText = string.Empty;
             switch (Value)
             {
-                case KnittingElementTypes.None:
+                case KnittingElementTypes.Undefined:
                     break;
                 case KnittingElementTypes.Normal:
                     break;

@@ -22,7 +22,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // branch.
             switch (Value)
             {
-                case KnittingRangeEnd.CutRow:
+                case KnittingRangeEnd.Cut:
                     DisplayText = TranslationManager.Translation["KnittingRangeEnd_CutRow_DisplayText"].ToString();
                     break;
 
@@ -42,7 +42,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (Value)
             {
-                case KnittingRangeEnd.CutRow:
+                case KnittingRangeEnd.Cut:
                     IndicatorText = TranslationManager.Translation["KnittingRangeEnd_CutRow_IndicatorText"].ToString();
                     break;
 

@@ -17,7 +17,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // in the list.
             InternalItems.Add(CreateNewItem(KnittingRangeEnd.StroqeRows));
             InternalItems.Add(CreateNewItem(KnittingRangeEnd.StroqeNumbers));
-            InternalItems.Add(CreateNewItem(KnittingRangeEnd.CutRow));
+            InternalItems.Add(CreateNewItem(KnittingRangeEnd.Cut));
             InternalItems.Add(CreateNewItem(KnittingRangeEnd.Literal));
             InternalItems.Add(CreateNewItem(KnittingRangeEnd.Pattern));
         }

@@ -130,7 +130,7 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 var size = new Dimension<int>(128, 168);
 
-                return GetThumbnail(size, RegionThumbnailType.ColorThumbnail);
+                return GetThumbnail(size, RegionThumbnailType.DesignState);
             }
         }
 
@@ -140,7 +140,7 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 var size = new Dimension<int>(16, 16);
 
-                return GetThumbnail(size, RegionThumbnailType.ColorThumbnail);
+                return GetThumbnail(size, RegionThumbnailType.DesignState);
             }
         }
 
@@ -155,7 +155,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 var size = new Dimension<int>(64, 64);
                 if (!designStateThumbnails.ContainsKey(size))
                 {
-                    designStateThumbnails[size] = GetThumbnail(size, RegionThumbnailType.ColorThumbnail);
+                    designStateThumbnails[size] = GetThumbnail(size, RegionThumbnailType.DesignState);
                 }
                 return designStateThumbnails[size];
             }
@@ -264,9 +264,9 @@ namespace Lanvemex.Components.ViewModelFactory
                 // an empty string.
                 switch (KnittingTechnology)
                 {
-                    case KnittingTechnology.AllNeedle:
+                    case KnittingTechnology.AllNeedles:
                         return Translation["AllNeedleDiaNewImageButton"].ToString();
-                    case KnittingTechnology.Tech_1X1:
+                    case KnittingTechnology.OneXOne:
                         return Translation["Tech1x1DiaNewImageButton"].ToString();
                     default:
                         return string.Empty;
@@ -434,7 +434,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (type)
             {
-                case RegionThumbnailType.ColorThumbnail:
+                case RegionThumbnailType.DesignState:
                     if (RegionData.SourceState != null)
                     {
                         if (!designStateThumbnails.ContainsKey(size))
@@ -446,7 +446,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     }
 
                     break;
-                case RegionThumbnailType.TechnicThumbnail:
+                case RegionThumbnailType.TechnicState:
                     if (RegionData.TechnicState != null)
                     {
                         if (!technicStateThumbnails.ContainsKey(size))
@@ -478,7 +478,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case FloatingShapeChangedMessage.ChangeKind.FloatingShapeChanged:
                 case FloatingShapeChangedMessage.ChangeKind.FloatingShapeDeleted:
                 case FloatingShapeChangedMessage.ChangeKind.FloatingShapeRearraenged:
-                    UpdateThumbnail(RegionThumbnailType.ColorThumbnail);
+                    UpdateThumbnail(RegionThumbnailType.DesignState);
                     break;
             }
         }
@@ -497,7 +497,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // rows changed, because it is not limited to a row range.
             if (message.Kind.HasFlag(StateDataChangedMessage.ChangeKind.ParameterChanged) && message.ChangedNeedles.Any())
             {
-                UpdateThumbnail(RegionThumbnailType.ColorThumbnail);
+                UpdateThumbnail(RegionThumbnailType.DesignState);
                 UpdateDesignStateStatus();
                 UpdateTechnicStateStatus();
                 return;
@@ -507,7 +507,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // trigger a refresh.
             if (IsInRange(message.ChangedRows))
             {
-                UpdateThumbnail(RegionThumbnailType.ColorThumbnail);
+                UpdateThumbnail(RegionThumbnailType.DesignState);
                 UpdateDesignStateStatus();
                 UpdateTechnicStateStatus();
             }
@@ -599,13 +599,13 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (type)
             {
-                case RegionThumbnailType.ColorThumbnail:
+                case RegionThumbnailType.DesignState:
                     designStateThumbnails.Clear();
                     OnPropertyChanged(() => DesignStateThumbnail16X16);
                     OnPropertyChanged(() => DesignStateThumbnail64X64);
                     OnPropertyChanged(() => DesignStateThumbnail128X168);
                     break;
-                case RegionThumbnailType.TechnicThumbnail:
+                case RegionThumbnailType.TechnicState:
                     technicStateThumbnails.Clear();
                     OnPropertyChanged(() => TechnicStateThumbnail64X64);
                     break;
@@ -664,7 +664,7 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 var size = new Dimension<int>(64, 64);
 
-                return GetThumbnail(size, RegionThumbnailType.TechnicThumbnail);
+                return GetThumbnail(size, RegionThumbnailType.TechnicState);
             }
         }
 
@@ -689,7 +689,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// </summary>
         internal void UpdateTechnicState()
         {
-            UpdateThumbnail(RegionThumbnailType.TechnicThumbnail);
+            UpdateThumbnail(RegionThumbnailType.TechnicState);
             OnPropertyChanged(() => HasTechnicState);
             OnPropertyChanged(() => TechnicStateNeedles);
             OnPropertyChanged(() => TechnicStateRows);

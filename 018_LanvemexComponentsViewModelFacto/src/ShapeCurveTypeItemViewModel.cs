@@ -33,10 +33,10 @@ namespace Lanvemex.Components.ViewModelFactory
                 // still looked up in Translation with an empty string.
                 case ShapeCurveType.None:
                 case ShapeCurveType.BigRCurve:
-                case ShapeCurveType.InverseJCurve:
+                case ShapeCurveType.JCurveMirrored:
                     break;
 
-                case ShapeCurveType.StraightLine:
+                case ShapeCurveType.Line:
                     resDisplayName = @"StraightLineListItem";
                     break;
 
@@ -74,7 +74,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                 // NotDefined is listed explicitly so it reaches the lookup instead of the default
                 // throw.
-                case ShapeCurveType.NotDefined:
+                case ShapeCurveType.Undefined:
                     {
                         resDisplayName = string.Empty;
 
@@ -104,7 +104,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // IndicatorIconResource unassigned.
             switch (Value)
             {
-                case ShapeCurveType.StraightLine:
+                case ShapeCurveType.Line:
                     IndicatorIconResource = @"StraightLineAttrib16";
                     break;
 
@@ -140,7 +140,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     IndicatorIconResource = @"Pencil16";
                     break;
 
-                case ShapeCurveType.NotDefined:
+                case ShapeCurveType.Undefined:
                     break;
             }
         }

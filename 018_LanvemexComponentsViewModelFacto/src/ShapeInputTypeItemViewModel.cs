@@ -31,13 +31,13 @@ namespace Lanvemex.Components.ViewModelFactory
             string resDisplayName = string.Empty;
             switch (Value)
             {
-                case ShapeInputType.Stp:
+                case ShapeInputType.Steps:
                     resDisplayName = @"InputFormatStepDiaNewBoxItem";
                     break;
-                case ShapeInputType.Stc:
+                case ShapeInputType.Stitches:
                     resDisplayName = @"InputFormatStitchDiaNewBoxItem";
                     break;
-                case ShapeInputType.Gen:
+                case ShapeInputType.Lines:
                     resDisplayName = @"InputFormatLineDiaNewBoxItem";
                     break;
                 case ShapeInputType.HandKnitting:
@@ -57,17 +57,17 @@ namespace Lanvemex.Components.ViewModelFactory
             // icon.
             switch (Value)
             {
-                case ShapeInputType.Stp:
+                case ShapeInputType.Steps:
                     {
                         break;
                     }
 
-                case ShapeInputType.Stc:
+                case ShapeInputType.Stitches:
                     {
                         break;
                     }
 
-                case ShapeInputType.Gen:
+                case ShapeInputType.Lines:
                     {
                         break;
                     }

@@ -17,9 +17,9 @@ namespace Lanvemex.Components.ViewModelFactory
             InternalItems = new AsyncObservableCollection<IShapeInputTypeItemViewModel>();
             // Listed explicitly in this order, Gen, Stc, Stp, Handknitting, which differs from the
             // order of the item's switch; only these four values are offered.
-            InternalItems.Add(CreateNewItem(ShapeInputType.Gen));
-            InternalItems.Add(CreateNewItem(ShapeInputType.Stc));
-            InternalItems.Add(CreateNewItem(ShapeInputType.Stp));
+            InternalItems.Add(CreateNewItem(ShapeInputType.Lines));
+            InternalItems.Add(CreateNewItem(ShapeInputType.Stitches));
+            InternalItems.Add(CreateNewItem(ShapeInputType.Steps));
             InternalItems.Add(CreateNewItem(ShapeInputType.HandKnitting));
         }
 

@@ -29,12 +29,12 @@ namespace Lanvemex.Components.ViewModelFactory
             switch (Value)
             {
                 // None returns right away with empty text and skips the translation lookup.
-                case ShapeMainLineType.None:
+                case ShapeMainLineType.Undefined:
                     DisplayText = string.Empty;
                     return;
                 // WidenBase, NarrowBase and BindOffBase have no case, so they keep an empty key
                 // and still go through the translation lookup.
-                case ShapeMainLineType.Other:
+                case ShapeMainLineType.WithoutFunction:
                     resDisplayName = @"ShapeLineViewModel_Label_WithoutFunction";
                     break;
 
@@ -42,19 +42,19 @@ namespace Lanvemex.Components.ViewModelFactory
                     resDisplayName = @"GoreLineEditGroup";
                     break;
 
-                case ShapeMainLineType.Narrow:
+                case ShapeMainLineType.Narrowing:
                     resDisplayName = @"NarrowGroupLineEdit";
                     break;
 
-                case ShapeMainLineType.MultiNarrow:
+                case ShapeMainLineType.MultiStepNarrowing:
                     resDisplayName = @"MultiNarrowGroupLineEdit";
                     break;
 
-                case ShapeMainLineType.Widen:
+                case ShapeMainLineType.Widening:
                     resDisplayName = @"WidenLineEditGroup";
                     break;
 
-                case ShapeMainLineType.MultiWiden:
+                case ShapeMainLineType.MultiStepWidening:
                     resDisplayName = @"MultiWidenLineEditGroup";
                     break;
 
@@ -75,10 +75,10 @@ namespace Lanvemex.Components.ViewModelFactory
             // icon.
             switch (Value)
             {
-                case ShapeMainLineType.None:
+                case ShapeMainLineType.Undefined:
                     break;
 
-                case ShapeMainLineType.Other:
+                case ShapeMainLineType.WithoutFunction:
                     break;
 
                 case ShapeMainLineType.Gore:
@@ -87,22 +87,22 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ShapeMainLineType.BindOff:
                     break;
 
-                case ShapeMainLineType.Narrow:
+                case ShapeMainLineType.Narrowing:
                     break;
 
-                case ShapeMainLineType.Widen:
+                case ShapeMainLineType.Widening:
                     break;
 
                 case ShapeMainLineType.WidenBase:
                     break;
 
-                case ShapeMainLineType.MultiWiden:
+                case ShapeMainLineType.MultiStepWidening:
                     break;
 
                 case ShapeMainLineType.NarrowBase:
                     break;
 
-                case ShapeMainLineType.MultiNarrow:
+                case ShapeMainLineType.MultiStepNarrowing:
                     break;
 
                 case ShapeMainLineType.BindOffBase:

@@ -182,26 +182,26 @@ namespace Lanvemex.Components.ViewModelFactory
                             case ToolTipConfigurationControlKind.CDElongation:
                                 return "47";
 
-                            case ToolTipConfigurationControlKind.CDCarriageDirection:
+                            case ToolTipConfigurationControlKind.CarriageDirection:
                                 // Lists from the factory are read with First() and no emptiness
                                 // check, so an empty editable list throws here instead of giving
                                 // an empty preview. The same holds for every GetEditAbleItems()
                                 // call below.
                                 return ViewModel.Factory.GetCarriageDirectionViewModel().GetEditAbleItems().First().IndicatorText;
 
-                            case ToolTipConfigurationControlKind.CDKnittingSystem:
+                            case ToolTipConfigurationControlKind.KnittingSystem:
                                 return ViewModel.Factory.GetKnittingSystemViewModel().GetEditAbleItems().First().IndicatorText;
 
-                            case ToolTipConfigurationControlKind.CDHoldDownRear:
+                            case ToolTipConfigurationControlKind.HoldDownRear:
                                 return ViewModel.Factory.GetHoldDownRearViewModel().GetEditAbleItems().First().IndicatorText;
 
-                            case ToolTipConfigurationControlKind.CDHoldDownFront:
+                            case ToolTipConfigurationControlKind.HoldDownFront:
                                 // Uses the last editable item, not the first. The front-side and
                                 // right-side racking samples below do the same, so a reordered
                                 // list changes which entry appears.
                                 return ViewModel.Factory.GetHoldDownFrontViewModel().GetEditAbleItems().Last().IndicatorText;
 
-                            case ToolTipConfigurationControlKind.CDPresserFoot:
+                            case ToolTipConfigurationControlKind.PresserFoot:
                                 return ViewModel.Factory.GetPresserFootViewModel().GetEditAbleItems().First().IndicatorText;
 
                             case ToolTipConfigurationControlKind.WMMode:
@@ -220,7 +220,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                                 break;
 
-                            case ToolTipConfigurationControlKind.CDTakeDownMainOpen:
+                            case ToolTipConfigurationControlKind.TakeDownMainOpen:
                                 return ViewModel.Factory.GetTakeDownMainOpenViewModel().GetEditAbleItems().First().IndicatorText;
 
                             case ToolTipConfigurationControlKind.WPlusMode:

@@ -40,17 +40,17 @@ namespace Lanvemex.Components.ViewModelFactory
                     toolTip = "ToolTipConfigurationNeedleKind_StitchLengthRear_ShortText";
                     this.IndicatorIconResource = "StitchLengthRear16";
                     break;
-                case Data.ToolTipConfigurationNeedleKind.KnittingElement:
+                case Data.ToolTipConfigurationNeedleKind.KnittingElementName:
                     displayName = "ToolTipConfigurationNeedleKind_KnittingElementName";
                     toolTip = "StartConfigControl_Combthread_Module";
                     this.IndicatorIconResource = "DrawingModule16";
                     break;
-                case Data.ToolTipConfigurationNeedleKind.Region:
+                case Data.ToolTipConfigurationNeedleKind.RegionName:
                     displayName = "ToolTipConfigurationNeedleKind_RegionName";
                     toolTip = "RegionSelectorRibbonCommand";
                     this.IndicatorIconResource = "RegionManagerRibbonCommand16";
                     break;
-                case Data.ToolTipConfigurationNeedleKind.Shape:
+                case Data.ToolTipConfigurationNeedleKind.ShapeName:
                     displayName = "ToolTipConfigurationNeedleKind_ShapeName";
                     toolTip = "ShowRasterizedShapeRibbonCommand";
                     this.IndicatorIconResource = "ShapeCollection16";

@@ -87,7 +87,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
                 // towards upper-left for the right side and upper-right otherwise.
                 double deltaX = 2.5 * ZoomRescalingFactor;
 
-                Point pointEnd = LineDependentShapeMarkViewModel.TableItemShapeLineViewModel.LineLocationForMainLine.Equals(LineLocation.RightSide)
+                Point pointEnd = LineDependentShapeMarkViewModel.TableItemShapeLineViewModel.LineLocationForMainLine.Equals(LineLocation.RightHalf)
                                   ? UiPoint.Subtract(deltaX)
                                   : UiPoint.AdditionX(deltaX).SubtractY(deltaX);
                 EllipseGeometry start = new EllipseGeometry(UiPoint, pointRadiusEllipse, pointRadiusEllipse);

@@ -73,7 +73,7 @@ namespace Lanvemex.Components.UI.Views.Helpers
                 var uiPoints = predefinedPoints[i].UiCenterPoint.SubtractX(shapeLineDetailsViewModel.Zoom * Helpers.ShapeLineDetailsHelper.MarginFactor).SubtractY(shapeLineDetailsViewModel.Zoom * Helpers.ShapeLineDetailsHelper.MarginFactor);
                 // On the left side X counts from the left edge; otherwise it is mirrored so 0 is
                 // the right edge.
-                var uiXRatioConvertInPercent = shapeLineDetailsViewModel.MainTableItemShapeLineViewModel.LineLocationForMainLine.Equals(Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftSide) ? uiPoints.X / (drawingPanelW / 100) : 100 - (uiPoints.X / (drawingPanelW / 100));
+                var uiXRatioConvertInPercent = shapeLineDetailsViewModel.MainTableItemShapeLineViewModel.LineLocationForMainLine.Equals(Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf) ? uiPoints.X / (drawingPanelW / 100) : 100 - (uiPoints.X / (drawingPanelW / 100));
                 // Y is flipped because screen Y grows downward, so the panel bottom is 0 percent.
                 var uiYRatioConvertInPercent = 100 - (uiPoints.Y / (drawingPanelH / 100));
                 // Convert.ToInt16 rounds to even at .5 and throws outside the Int16 range.

@@ -60,7 +60,7 @@ namespace Lanvemex.Vision
 					// when its main line is knitted.
 					if (lineItem.MainLineType != ShapeMainLineType.Knitted)
 					{
-						if (lineItem.MainLineType != ShapeMainLineType.None)
+						if (lineItem.MainLineType != ShapeMainLineType.Undefined)
 							continue;
 						if (mainLineItem.MainLineType != ShapeMainLineType.Knitted)
 							continue;

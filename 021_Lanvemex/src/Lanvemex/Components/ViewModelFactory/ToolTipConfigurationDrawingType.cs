@@ -32,6 +32,25 @@ namespace Lanvemex.Components.ViewModelFactory
     SelectionDistanceStitch,
     SelectionDistanceNumeric,
     ThresholdStitch,
-    ThresholdNumeric
+    ThresholdNumeric,
+    DefaultPatternSize,
+    DefaultResolution,
+    DrawingSpace,
+    MaxPatternRealSize,
+    MaxPatternSize,
+    MaxStepElementResolution,
+    MaxStepElementSize,
+    MinPatternResolution,
+    MinStepElementResolution,
+    NeedleBedStitchPosition,
+    ResolutionOffsetX,
+    bmpResolution1,
+    bmpResolution1WSDF,
+    bmpSize1,
+    bmpSize1WSDF,
+    bmpSize2,
+    bmpSize2WSDF,
+    patternSizeLimitation,
+    resolutionLimitation
   }
 }

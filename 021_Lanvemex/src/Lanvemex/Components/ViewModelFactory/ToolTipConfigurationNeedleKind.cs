@@ -14,6 +14,13 @@ namespace Lanvemex.Components.ViewModelFactory
     KnittingElementName,
     RegionName,
     ShapeName,
-    Jacquard
+    Jacquard,
+    NeedleData,
+    NPKnittingSpeedCyclePerMinute,
+    NPNeedleCountHalfNeedlesFalseMainNeedleBed,
+    NPNeedleCountHalfNeedlesTrueAdditionalNeedleBed,
+    NPNeedleCountHalfNeedlesTrueMainNeedleBed,
+    NPTempo1MmPerSecBimu,
+    bmpName
   }
 }

@@ -11,6 +11,8 @@ namespace Lanvemex.Components.Data.PatternData
    {
       NotMirrored = 0x00,
       Mirrored = 0x01,
+      Lb = 0x02,
+      Lk = 0x03
    }
 
    /// <summary>
@@ -51,6 +53,8 @@ namespace Lanvemex.Components.Data.PatternData
       /// </summary>
       [M1PlusRelevant]
       OneXOne = 0x1,
+      M1 = 0x2,
+      M2 = 0x3
    }
 
    /// <summary>

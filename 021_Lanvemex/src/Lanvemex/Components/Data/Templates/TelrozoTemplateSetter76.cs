@@ -933,7 +933,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(1));
                 shapeline.SetToPointKey(new Key16(2));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -953,7 +953,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(3));
                 shapeline.SetToPointKey(new Key16(4));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -975,7 +975,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(5));
                 shapeline.SetToPointKey(new Key16(0));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1015,7 +1015,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(1));
                 shapeline.SetToPointKey(new Key16(2));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1034,7 +1034,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(3));
                 shapeline.SetToPointKey(new Key16(4));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1053,7 +1053,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(5));
                 shapeline.SetToPointKey(new Key16(0));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1089,7 +1089,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(1));
                 shapeline.SetToPointKey(new Key16(2));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1111,7 +1111,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(3));
                 shapeline.SetToPointKey(new Key16(4));
                 shapeline.SetCurveShowArticleRef(true);
@@ -1131,7 +1131,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(5));
                 shapeline.SetToPointKey(new Key16(6));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1150,7 +1150,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(7));
                 shapeline.SetToPointKey(new Key16(8));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1180,7 +1180,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(10));
                 shapeline.SetToPointKey(new Key16(11));
                 shapeline.SetCurveShowArticleRef(true);
@@ -1226,7 +1226,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(1));
                 shapeline.SetToPointKey(new Key16(2));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1245,7 +1245,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(3));
                 shapeline.SetToPointKey(new Key16(4));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1264,7 +1264,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(5));
                 shapeline.SetToPointKey(new Key16(6));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1283,7 +1283,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(7));
                 shapeline.SetToPointKey(new Key16(0));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1334,7 +1334,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(2));
                 shapeline.SetToPointKey(new Key16(3));
                 shapeline.SetCurveShowArticleRef(true);
@@ -1356,7 +1356,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(4));
                 shapeline.SetToPointKey(new Key16(5));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1377,7 +1377,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(6));
                 shapeline.SetToPointKey(new Key16(7));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1398,7 +1398,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(8));
                 shapeline.SetToPointKey(new Key16(9));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1440,7 +1440,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(0));
                 shapeline.SetToPointKey(new Key16(1));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1459,7 +1459,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(2));
                 shapeline.SetToPointKey(new Key16(3));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1478,7 +1478,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(4));
                 shapeline.SetToPointKey(new Key16(5));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);
@@ -1497,7 +1497,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeline = shapelineContent.CreateTableItem();
                 shapeline.SetCurveType(ShapeCurveType.Rectilinear);
-                shapeline.SetLinePosition(LineLocation.RightSide);
+                shapeline.SetLinePosition(LineLocation.RightHalf);
                 shapeline.SetFromPointKey(new Key16(6));
                 shapeline.SetToPointKey(new Key16(7));
                 shapeline.SetMainLineType(ShapeMainLineType.Full);

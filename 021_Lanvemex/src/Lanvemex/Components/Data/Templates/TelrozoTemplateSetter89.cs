@@ -199,7 +199,7 @@ namespace Lanvemex.Components.Data.Templates
                 // horizontal (Hline).
                 ITableRefShapeLine shapeElements = singleShape2.LineForShapeMeasurementAndFormulaReferences;
                 ITableItemRefShapeLine tableItemRefShapeLine = shapeElements.SetItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.StraightLine;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.MType = MeasurementType.PiecePath;
                 tableItemRefShapeLine.Option = 3;
                 tableItemRefShapeLine.Property = 4;
@@ -223,7 +223,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Only the first line sets AddStrection and line codes, and only the second sets
                 // Location.
                 tableItemRefShapeLine = shapeElements.SetItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.StraightLine;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.Location = LineLocation.BacksideR;
                 tableItemRefShapeLine.MType = MeasurementType.PiecePath;
                 tableItemRefShapeLine.Option = 9;
@@ -270,7 +270,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElement.RefKeys.AddKeyWithLowBitRemoved(108);
                 ITableRefShapeLine shapeElements = singleShape2.LineForShapeMeasurementAndFormulaReferences;
                 ITableItemRefShapeLine tableItemRefShapeLine = shapeElements.SetItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.StraightLine;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.MType = MeasurementType.PiecePath;
                 tableItemRefShapeLine.Option = 13;
                 tableItemRefShapeLine.Property = 14;
@@ -293,7 +293,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElements.SetItem(tableItemRefShapeLine);
             
                 tableItemRefShapeLine = shapeElements.SetItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.StraightLine;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.Location = LineLocation.Front;
                 tableItemRefShapeLine.MType = MeasurementType.PiecePath;
                 tableItemRefShapeLine.Option = 19;

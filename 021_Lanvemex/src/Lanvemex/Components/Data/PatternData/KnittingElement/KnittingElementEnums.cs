@@ -29,6 +29,18 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         /// 0x20, 0x40 or the 0x100 to 0x1000 bits.
         /// </summary>
         JacquardElement         = 0x40,
+        Normal = 0x2000,
+        KnitLiftUp = 0x4000,
+        KnitLiftDown = 0x8000,
+        KnitLiftLowered = 0x10000,
+        KnitUp1Down1 = 0x20000,
+        KnitLiftUp1Down1 = 0x40000,
+        KnitTuck = 0x80000,
+        KnitTransfer = 0x100000,
+        KnitMiss = 0x200000,
+        KnitHold = 0x400000,
+        KnitDoubleStitch = 0x800000,
+        KnitDoubleStitchCrossing = 0x1000000
     }
 
     /// <summary>
@@ -72,6 +84,37 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         NetSmartMulticolorPattern,
         NetSmartClearFloatMeshPattern,
         NetSmartColorToneMeshPattern,
+        Condensing1x1,
+        Condensing1x1of2,
+        Condensing2x2,
+        Condensing2x2of3,
+        Condensing3x3,
+        Condensing3x3of4,
+        Condensing4x4,
+        Condensing4x4of5,
+        Condensing5x5,
+        Condensing5x5of6,
+        CondensingParch,
+        Diagonal,
+        IntarsiaA,
+        IntarsiaB,
+        IntarsiaC,
+        JacquardS,
+        JacquardSxS,
+        JacquardM,
+        JacquardMxM,
+        JacquardL,
+        JacquardLxL,
+        JacquardTerryS,
+        Spacer,
+        SpacerAdvanced,
+        TuckP2F,
+        TuckP2B,
+        TuckP3,
+        TuckP4,
+        TuckP5,
+        AttributeRow,
+        StitchSymbolConfigurationFileFatKE
     }
 
     public enum KnittingElementsCollectionChangeType

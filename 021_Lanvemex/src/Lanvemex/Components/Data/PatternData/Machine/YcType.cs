@@ -89,4 +89,10 @@ public enum YcType : byte
     /// Autarkic TypT.
     /// </summary>
     AutarcTypT = 16,
+    NormalRadial = 17,
+    NormalRadialWithRIFX = 18,
+    IntarsiaRadial = 19,
+    PlatingRadialSmall = 20,
+    PlatingRadialLarge = 21,
+    PlatingRadialWithRIFX = 22
 }

@@ -517,6 +517,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>An S curve turned around its central point (by 180 degrees).</summary>
 		SCurveTurned,
+		None,
+		LittleRCurve,
+		BigRCurve,
+		Predefined
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -574,6 +578,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Right side of an element.</summary>
 		RightElement,
+		Straight
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -860,6 +865,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Rib2x3,
 		/// <summary>3 x 3 rib.</summary>
 		Rib3x3,
+		NoneInside
 	} //enum RibType
 
 	/// <summary>
@@ -996,6 +1002,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		KwCollarNarrowing,
 
 		/// <summary>Remain narrowing.</summary>
-		KwRemainNarrowing
+		KwRemainNarrowing,
+		WidenBase,
+		NarrowBase,
+		BindOffBase
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

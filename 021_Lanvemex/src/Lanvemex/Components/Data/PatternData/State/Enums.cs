@@ -513,6 +513,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Right = 2,
         Left = 1,
         Undefined = 3,
+        Static = 4
     }
     #endregion
 

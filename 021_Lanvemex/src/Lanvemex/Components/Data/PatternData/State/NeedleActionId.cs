@@ -16,6 +16,35 @@ namespace Lanvemex.Components.Data.PatternData.State
     OutsideShape = 0x04,
 
     /// <summary>
+    /// The actions of one needle bed side, as the needle action tools write them (0x05 to 0x1D).
+    /// </summary>
+    FrontStitch = 0x05,
+    FrontTuck = 0x06,
+    FrontFloat = 0x07,
+    FrontTransfer = 0x08,
+    FrontTransferredTuck = 0x09,
+    FrontSink = 0x0A,
+    FrontCastOff = 0x0B,
+    FrontFcfbStitch = 0x0C,
+    FrontFcfbFloatStitch = 0x0D,
+    FrontHold = 0x0E,
+    FrontHoldOption = 0x0F,
+    FrontHoldAdd = 0x10,
+    FrontHoldAddOption = 0x11,
+    RearStitch = 0x12,
+    RearMiss = 0x13,
+    RearFloat = 0x14,
+    RearTransfer = 0x15,
+    RearInlayTransfer = 0x16,
+    RearInlayCastoff = 0x17,
+    RearHoldAdd = 0x18,
+    RearHoldAddOption = 0x19,
+    TuckLoopBackOnly = 0x1A,
+    OutShaping = 0x1B,
+    ClearMaterialType = 0x1C,
+    CollectLayerOption = 0x1D,
+
+    /// <summary>
     /// The high nibble groups the actions: 0x2_ for loop sinking and cast off, 0x4_ for deliver and
     /// receive, 0x5_ for view variants, and 0x8_ for stitch-forming actions.
     /// </summary>

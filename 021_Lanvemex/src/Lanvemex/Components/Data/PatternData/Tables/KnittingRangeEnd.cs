@@ -13,5 +13,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Cut = 2,
         RemoveRow = 3,
         RemoveSubRow = 4,
+        Literal = 5,
+        Pattern = 6,
+        StroqeNumbers = 7,
+        StroqeRows = 8
     }
 }

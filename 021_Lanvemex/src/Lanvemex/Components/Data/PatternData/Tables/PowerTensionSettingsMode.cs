@@ -11,5 +11,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Variable = 0,
         Fixed = 1,
         SwingStroke = 2,
+        PTSOn = 3,
+        AdvancePTS = 4,
+        ExtraRowPTS = 5
     }
 }

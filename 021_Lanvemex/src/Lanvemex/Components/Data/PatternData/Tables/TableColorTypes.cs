@@ -19,5 +19,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         SpecialColor = 7,
         JacquardColor = 8,
         DefinitionColor = 9,
+        NeedleData = 10,
+        AdditionalColor = 11
     }
 }

@@ -11,5 +11,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
   public enum WMNType {
     WM,
     WMN,
+    A,
+    B
   }
 }

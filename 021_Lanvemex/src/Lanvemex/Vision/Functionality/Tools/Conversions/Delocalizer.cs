@@ -702,7 +702,7 @@ internal sealed class Delocalizer : IDelocalizer {
                 // decides which key columns may refer to it.
                 var knittingElement = patternElement.GetOrDefault<IKnittingElementHost>().FirstOrDefault(x => x.DataKey.GetOrDefault<IKnittingElementBase>().GetOrDefault<IKeyBase>().Key == newKey.Key);
                 var knittingElementType = knittingElement?.DataKey.GetKnittingElementType();
-                if(knittingElementType == KnittingElementTypes.Jacquard) {
+                if(knittingElementType == KnittingElementTypes.JacquardElement) {
                     var patternTableData = patternElement.GetDrawingData().GetTableData();
                     if(patternTableData != null) {
                         var jacquardElement = patternTableData.TableOf<ITableJacquard>(TableKind.FrontJacquards);
