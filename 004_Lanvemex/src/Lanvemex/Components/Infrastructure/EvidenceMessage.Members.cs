@@ -5,13 +5,10 @@ using System.Reflection;
 namespace Lanvemex.Components.Infrastructure
 {
     /// <summary>
-    /// The members the pattern, import and synchronisation messages set: the values of the fault (its
-    /// context), the message text they fill, the user's text, the affected items and, for the pattern
-    /// data checker's messages, their short sign, support reference and warning flag; the Vision
-    /// messages' values, issue id, affected object and causes; the control unit adapter's sender,
-    /// results and cleared flag; the CMS/CPS validation messages' title, monitor flag and instructions;
-    /// the Vision component's success flag, description, element and details; the critical messages'
-    /// values, technique object and untranslated details.
+    /// The members that the evidence message classes of the suite set and that the other piece
+    /// lacks; each family of messages names its own share of them. Where a family names an existing
+    /// member another way, the member here hands on to it (the context, the development message,
+    /// the parameters).
     /// </summary>
     public partial class EvidenceMessage
     {
@@ -184,9 +181,10 @@ namespace Lanvemex.Components.Infrastructure
         public string DeveloperSuppliedText { get; protected set; }
 
         /// <summary>
-        /// The instruction texts a validation message reports.
+        /// The instruction texts a validation message reports, or the values that fill a pattern
+        /// engineering message's text.
         /// </summary>
-        public string[] Arguments { get; protected set; }
+        public object[] Arguments { get; protected set; }
 
         /// <summary>
         /// Keeps the values of the fault as the message's parameters.
@@ -268,6 +266,68 @@ namespace Lanvemex.Components.Infrastructure
         /// Details of the fault that are not translated.
         /// </summary>
         public string[] NotTranslatedArray { get; protected set; }
+
+        /// <summary>
+        /// The finished text of a verification message: its development message.
+        /// </summary>
+        public string Invariant
+        {
+            get => _developmentMessage;
+            protected set => _developmentMessage = value;
+        }
+
+        /// <summary>
+        /// The key of a verification message.
+        /// </summary>
+        public Enum Code { get; protected set; }
+
+        /// <summary>
+        /// Whether the checked item is valid.
+        /// </summary>
+        public bool IsValid { get; protected set; }
+
+        /// <summary>
+        /// The colour a verification message reports.
+        /// </summary>
+        public string ColorStyle { get; protected set; }
+
+        /// <summary>
+        /// The colours a verification message reports.
+        /// </summary>
+        public string[] Styles { get; protected set; }
+
+        /// <summary>
+        /// The unformatted text of a pattern engineering message: its development message.
+        /// </summary>
+        public string MessageText
+        {
+            get => _developmentMessage;
+            protected set => _developmentMessage = value;
+        }
+
+        /// <summary>
+        /// Whether the message reports an error.
+        /// </summary>
+        public bool IsError { get; protected set; }
+
+        /// <summary>
+        /// The object that reports the message: its Context.
+        /// </summary>
+        public WeakReference<object> Sender
+        {
+            get => Context;
+            protected set => Context = value;
+        }
+
+        /// <summary>
+        /// The region a message reports.
+        /// </summary>
+        public string RegionName { get; protected set; }
+
+        /// <summary>
+        /// The regions a message reports.
+        /// </summary>
+        public string[] RegionNames { get; protected set; }
 
         private void SetOwnText(string constantName, object[] values)
         {
