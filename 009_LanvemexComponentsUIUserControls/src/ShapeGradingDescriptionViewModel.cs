@@ -304,8 +304,8 @@ namespace Lanvemex.Components.UI.UserControls
                     break;
                 // Changes to Image1 or Image2 reload both pictures from the model. The fields are
                 // written directly, so the setters do not send them back to the model.
-                case GradingDefinitionProperties.Image1:
-                case GradingDefinitionProperties.Image2:
+                case GradingDefinitionProperties.Image1AsData:
+                case GradingDefinitionProperties.Image2AsData:
 
                     InitializeArticleImages();
                     break;

@@ -381,7 +381,7 @@ namespace Lanvemex.Components.UI.UserControls
         {
             switch (e.Argument)
             {
-                case StartDataRefProperties.StartElementKey:
+                case StartDataRefProperties.StartElementKeyOrId:
                     // Assigning KeyOrId here keeps the selector in step with undo and with edits
                     // made elsewhere. The row ranges are then rebuilt, and only after that is the
                     // stored selection applied.

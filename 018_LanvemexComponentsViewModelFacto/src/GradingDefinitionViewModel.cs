@@ -491,14 +491,14 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => Comment);
                     break;
 
-                case GradingDefinitionProperties.Image1:
+                case GradingDefinitionProperties.Image1AsData:
                     // An image change also raises the derived ImageSource property, because
                     // bindings to that source would otherwise keep showing the old picture.
                     OnPropertyChanged(() => Image1);
                     OnPropertyChanged(() => ImageSource1);
                     break;
 
-                case GradingDefinitionProperties.Image2:
+                case GradingDefinitionProperties.Image2AsData:
                     OnPropertyChanged(() => Image2);
                     OnPropertyChanged(() => ImageSource2);
                     break;

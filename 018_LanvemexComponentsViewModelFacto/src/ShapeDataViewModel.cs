@@ -54,7 +54,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <param name="parentViewModel">The parent view model.</param>
         /// <param name="shapeData">The shape data.</param>
         public ShapeDataViewModel(PatternDataViewModel parentViewModel, Lanvemex.Components.Data.PatternData.Shape.IShapeData shapeData)
-            : base(shapeData, TableDataPresenterType.Shape, true)
+            : base(shapeData, TableDataPresenterType.ShapeData, true)
         {
             this.shapeData = shapeData;
             ParentViewModel = parentViewModel;

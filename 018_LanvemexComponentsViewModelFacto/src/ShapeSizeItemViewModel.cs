@@ -43,7 +43,7 @@ namespace Lanvemex.Components.ViewModelFactory
         public ShapeSizeItemViewModel(
             ShapeDataViewModel parentViewModel,
             IShapeSize shapeSize)
-            : base(shapeSize, TableDataPresenterType.ShapeSizeItem, true)
+            : base(shapeSize, TableDataPresenterType.ShapeSize, true)
         {
             // Both fields are set before anything else because the grading subscription,
             // InitSingleShapes and the later subscriptions all read ParentViewModel or ShapeSize.

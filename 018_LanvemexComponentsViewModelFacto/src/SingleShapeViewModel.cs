@@ -368,7 +368,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <param name="parentViewModel">The parent view model.</param>
         /// <param name="singleShape">The single shape.</param>
         public SingleShapeViewModel([NotNull] ShapeSizeItemViewModel parentViewModel, [NotNull] ISingleShape singleShape)
-            : base(singleShape, TableDataPresenterType.SingleShapeData, false)
+            : base(singleShape, TableDataPresenterType.SingleShape, false)
         {
             // ParentViewModel is set before InitTables, and the element and mark setup below reads
             // the tables that InitTables builds.

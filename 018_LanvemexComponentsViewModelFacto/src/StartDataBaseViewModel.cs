@@ -433,13 +433,13 @@ namespace Lanvemex.Components.ViewModelFactory
             // ItemChanged listeners below.
             switch (e.Argument)
             {
-                case StartDataRefProperties.StartElementKey:
+                case StartDataRefProperties.StartElementKeyOrId:
                     // A key change also invalidates the element view model resolved from that key,
                     // so both names are raised.
                     this.OnPropertyChanged(() => this.StartElementKeyOrId);
                     this.OnPropertyChanged(() => this.StartElementViewModel);
                     break;
-                case StartDataRefProperties.StartRowRangeMark1Keys:
+                case StartDataRefProperties.StartRowRangeMarkKeys:
                     this.OnPropertyChanged(() => this.StartRowRangeMarkKeys);
                     break;
                 case StartDataRefProperties.Rs1:
@@ -454,11 +454,11 @@ namespace Lanvemex.Components.ViewModelFactory
                 case StartDataRefProperties.UseInverseDoubling:
                     this.OnPropertyChanged(() => this.UseInverseDoubling);
                     break;
-                case StartDataRefProperties.DoublingElementKey:
+                case StartDataRefProperties.DoublingElementKeyOrId:
                     this.OnPropertyChanged(() => this.DoublingElementKeyOrId);
                     this.OnPropertyChanged(() => this.DoublingElementViewModel);
                     break;
-                case StartDataRefProperties.InverseDoublingElementKey:
+                case StartDataRefProperties.InverseDoublingElementKeyOrId:
                     this.OnPropertyChanged(() => this.InverseDoublingElementKeyOrId);
                     this.OnPropertyChanged(() => this.InverseDoublingElementViewModel);
                     break;

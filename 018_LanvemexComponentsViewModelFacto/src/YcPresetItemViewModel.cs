@@ -200,35 +200,35 @@ namespace Lanvemex.Components.ViewModelFactory
 
             // Each block overwrites the colour and text of the ones before it, but
             // CanSetUiDescription lets only one block apply.
-            if (this.ClampInstruction != IControlDataEnums.Clamp.Off)
+            if (this.ClampInstruction != IControlDataEnums.Clamp.Undefined)
             {
                 this.IndicatorColor = Color.FromRgb(250, 150, 150);
 
                 switch (this.ClampInstruction)
                 {
-                    case IControlDataEnums.Clamp.AtOnce:
+                    case IControlDataEnums.Clamp.Clamp:
                         displayTextId = "ClampAtOnceHeaderTables";
                         this.IndicatorIconResource = "ClampImmediate16";
                         break;
 
-                    case IControlDataEnums.Clamp.Not:
+                    case IControlDataEnums.Clamp.DontClamp:
                         displayTextId = "ClampNotHeaderTables";
                         this.IndicatorIconResource = "DoNothing16";
                         break;
 
-                    case IControlDataEnums.Clamp.AtEnd:
+                    case IControlDataEnums.Clamp.ClampOnPatternEnd:
                         displayTextId = "ClampAtEndHeaderTables";
                         this.IndicatorIconResource = "ClampAtPatternEnd16";
                         break;
 
-                    case IControlDataEnums.Clamp.AtStartAndEnd:
+                    case IControlDataEnums.Clamp.ClampOnStartEnd:
                         displayTextId = "SymbolView_ContextMenu_ClampOnStartEnd";
                         this.IndicatorIconResource = "Dummy16";
                         break;
 
                     // Only the kinds with an offset set a with-value key; the others leave the
                     // text with value empty.
-                    case IControlDataEnums.Clamp.AfterHeader:
+                    case IControlDataEnums.Clamp.ClampAfterDesignRows:
                         displayTextId = "ClampAfterHeaderTables";
                         displayTextWithValueId = "ClampAfterHeaderTables";
                         this.IndicatorText = "D";
@@ -237,7 +237,7 @@ namespace Lanvemex.Components.ViewModelFactory
                         valueStr = this.ClampOffsetRows.ToString(CultureInfo.InvariantCulture);
                         break;
 
-                    case IControlDataEnums.Clamp.AfterTechnicRows:
+                    case IControlDataEnums.Clamp.ClampAfterTechnicRows:
                         displayTextId = "SymbolView_ContextMenu_ClampAfterTechnicRows";
                         displayTextWithValueId = "SymbolView_ContextMenu_ClampAfterTechnicRows";
                         this.IndicatorText = "T";
@@ -248,42 +248,42 @@ namespace Lanvemex.Components.ViewModelFactory
 
             // Clamp-open uses the same enum as clamp, but only its Open members are given text and
             // an icon here.
-            if (this.ClampOpenInstruction != IControlDataEnums.Clamp.Off)
+            if (this.ClampOpenInstruction != IControlDataEnums.Clamp.Undefined)
             {
                 this.IndicatorColor = Color.FromRgb(150, 250, 150);
 
                 switch (this.ClampOpenInstruction)
                 {
-                    case IControlDataEnums.Clamp.OpenAfterHeader:
+                    case IControlDataEnums.Clamp.ClampOpenAfterRows:
                         displayTextId = "OpenClampAfterHeaderTables";
                         displayTextWithValueId = "OpenClampAfterHeaderTables";
                         this.IndicatorIconResource = "Dummy16";
                         valueStr = this.ClampOpenOffsetRows.ToString(CultureInfo.InvariantCulture);
                         break;
 
-                    case IControlDataEnums.Clamp.OpenAtOnce:
+                    case IControlDataEnums.Clamp.ClampOpen:
                         displayTextId = "OpenClampAtOnceHeaderTables";
                         this.IndicatorIconResource = "ClampOpen16";
                         break;
 
-                    case IControlDataEnums.Clamp.OpenNot:
+                    case IControlDataEnums.Clamp.ClampDoNotOpen:
                         displayTextId = "OpenClampNotHeaderTables";
                         this.IndicatorIconResource = "DoNothing16";
                         break;
                 }
             }
 
-            if (this.YcBorderPos != IControlDataEnums.YCBorderPos.Off)
+            if (this.YcBorderPos != IControlDataEnums.YCBorderPos.Undefined)
             {
                 this.IndicatorColor = Color.FromRgb(255, 207, 131);
 
                 switch (this.YcBorderPos)
                 {
-                    case IControlDataEnums.YCBorderPos.SenBorder:
+                    case IControlDataEnums.YCBorderPos.SenPos:
                         displayTextId = "SenEdgeHeaderTables";
                         this.IndicatorIconResource = "ToSenBorder16";
                         break;
-                    case IControlDataEnums.YCBorderPos.YCWait:
+                    case IControlDataEnums.YCBorderPos.WPos:
                         displayTextId = "WaitPositionHeaderTables";
                         displayTextWithValueId = "WaitPositionHeaderTables";
                         this.IndicatorIconResource = "Dummy16";
@@ -309,33 +309,33 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             // Only one kind of instruction may be set
             if (this.IsSwing != null
-                && this.ClampInstruction == IControlDataEnums.Clamp.Off
-                && this.ClampOpenInstruction == IControlDataEnums.Clamp.Off
-                && this.YcBorderPos == IControlDataEnums.YCBorderPos.Off)
+                && this.ClampInstruction == IControlDataEnums.Clamp.Undefined
+                && this.ClampOpenInstruction == IControlDataEnums.Clamp.Undefined
+                && this.YcBorderPos == IControlDataEnums.YCBorderPos.Undefined)
             {
                 return true;
             }
 
             if (this.IsSwing == null
-                && this.ClampInstruction != IControlDataEnums.Clamp.Off
-                && this.ClampOpenInstruction == IControlDataEnums.Clamp.Off
-                && this.YcBorderPos == IControlDataEnums.YCBorderPos.Off)
+                && this.ClampInstruction != IControlDataEnums.Clamp.Undefined
+                && this.ClampOpenInstruction == IControlDataEnums.Clamp.Undefined
+                && this.YcBorderPos == IControlDataEnums.YCBorderPos.Undefined)
             {
                 return true;
             }
 
             if (this.IsSwing == null
-                && this.ClampInstruction == IControlDataEnums.Clamp.Off
-                && this.ClampOpenInstruction != IControlDataEnums.Clamp.Off
-                && this.YcBorderPos == IControlDataEnums.YCBorderPos.Off)
+                && this.ClampInstruction == IControlDataEnums.Clamp.Undefined
+                && this.ClampOpenInstruction != IControlDataEnums.Clamp.Undefined
+                && this.YcBorderPos == IControlDataEnums.YCBorderPos.Undefined)
             {
                 return true;
             }
 
             return this.IsSwing == null
-                && this.ClampInstruction == IControlDataEnums.Clamp.Off
-                && this.ClampOpenInstruction == IControlDataEnums.Clamp.Off
-                && this.YcBorderPos != IControlDataEnums.YCBorderPos.Off;
+                && this.ClampInstruction == IControlDataEnums.Clamp.Undefined
+                && this.ClampOpenInstruction == IControlDataEnums.Clamp.Undefined
+                && this.YcBorderPos != IControlDataEnums.YCBorderPos.Undefined;
         }
     }
 }

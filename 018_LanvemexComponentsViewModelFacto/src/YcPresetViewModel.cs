@@ -41,17 +41,17 @@ namespace Lanvemex.Components.ViewModelFactory
 
             ccdSwingOn.IsSwing = true;
             ccdSwingOff.IsSwing = false;
-            ccdClampAtOnce.ClampInstruction = IControlDataEnums.Clamp.AtOnce;
-            ccdClampOnStartEnd.ClampInstruction = IControlDataEnums.Clamp.AtStartAndEnd;
-            ccdClampAfterHeader.ClampInstruction = IControlDataEnums.Clamp.AfterHeader;
-            ccdClampAfterTechnicRows.ClampInstruction = IControlDataEnums.Clamp.AfterTechnicRows;
-            ccdClampAtEnd.ClampInstruction = IControlDataEnums.Clamp.AtEnd;
-            ccdClampNot.ClampInstruction = IControlDataEnums.Clamp.Not;
-            ccdClampOpenAfterHeader.ClampOpenInstruction = IControlDataEnums.Clamp.OpenAfterHeader;
-            ccdClampOpenAtOnce.ClampOpenInstruction = IControlDataEnums.Clamp.OpenAtOnce;
-            ccdClampOpenNot.ClampOpenInstruction = IControlDataEnums.Clamp.OpenNot;
-            ccdYcBorderPosSenBorder.YcBorderPos = IControlDataEnums.YCBorderPos.SenBorder;
-            ccdYcBorderPosYcWait.YcBorderPos = IControlDataEnums.YCBorderPos.YCWait;
+            ccdClampAtOnce.ClampInstruction = IControlDataEnums.Clamp.Clamp;
+            ccdClampOnStartEnd.ClampInstruction = IControlDataEnums.Clamp.ClampOnStartEnd;
+            ccdClampAfterHeader.ClampInstruction = IControlDataEnums.Clamp.ClampAfterDesignRows;
+            ccdClampAfterTechnicRows.ClampInstruction = IControlDataEnums.Clamp.ClampAfterTechnicRows;
+            ccdClampAtEnd.ClampInstruction = IControlDataEnums.Clamp.ClampOnPatternEnd;
+            ccdClampNot.ClampInstruction = IControlDataEnums.Clamp.DontClamp;
+            ccdClampOpenAfterHeader.ClampOpenInstruction = IControlDataEnums.Clamp.ClampOpenAfterRows;
+            ccdClampOpenAtOnce.ClampOpenInstruction = IControlDataEnums.Clamp.ClampOpen;
+            ccdClampOpenNot.ClampOpenInstruction = IControlDataEnums.Clamp.ClampDoNotOpen;
+            ccdYcBorderPosSenBorder.YcBorderPos = IControlDataEnums.YCBorderPos.SenPos;
+            ccdYcBorderPosYcWait.YcBorderPos = IControlDataEnums.YCBorderPos.WPos;
             // List order is display order: swing, clamp, clamp-open, then border position.
             // Open-at-once is placed before open-after-header, which is not the order the
             // instances were set up in.

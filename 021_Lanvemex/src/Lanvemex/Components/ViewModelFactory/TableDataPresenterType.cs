@@ -15,6 +15,10 @@ namespace Lanvemex.Components.ViewModelFactory
     SingleShape,
     GradingData,
     KnittingElementData,
-    PatternElementData
+    PatternElementData,
+    None,
+    AllAttributes,
+    ShapePattern,
+    PatternDataMergeCache
   }
 }

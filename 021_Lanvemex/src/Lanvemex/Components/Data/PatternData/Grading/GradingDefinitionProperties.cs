@@ -76,6 +76,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     /// <summary>
     ///   Image 2.
     /// </summary>
-    Image2AsData
+    Image2AsData,
+    Art
   }
 }

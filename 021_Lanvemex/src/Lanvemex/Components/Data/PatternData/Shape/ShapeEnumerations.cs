@@ -745,7 +745,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>
 		/// Defines property with "GoreInvers"
 		/// </summary>
-		GoreInvers
+		GoreInvers,
+		None,
+		Line,
+		Texture
 	}
 
 	/// <summary>

@@ -544,6 +544,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Arbitrary = 0,
         LineEndRowToHeightFactor = 1,
         LineHeightWithHeightFactor = 2,
+        LooseNumberOfSteps = 3,
+        AutomaticUseOfSteps = 4,
+        AutomaticWidthTimesHeight = 5
     }
     #endregion
 

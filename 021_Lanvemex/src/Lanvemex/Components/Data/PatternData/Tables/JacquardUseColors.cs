@@ -12,5 +12,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Similar = 0,
         MinimumPerRow = 1,
         Suited = 2,
+        Undefined = 3,
+        UseAnyColor = 4
     }
 }

@@ -13,5 +13,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         AtEnd = 1,
         AtStartAndEnd = 2,
         Header = 3,
+        AllOfRow = 4
     }
 }

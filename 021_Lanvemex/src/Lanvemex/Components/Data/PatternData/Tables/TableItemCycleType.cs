@@ -12,5 +12,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Direct = 1,
         CycleSwitch = 2,
         Counter = 3,
+        Empty = 4,
+        RSIndex = 5
     }
 }

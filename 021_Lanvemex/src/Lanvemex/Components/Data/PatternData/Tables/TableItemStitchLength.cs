@@ -8,6 +8,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
         Undefined,
         Direct,
         Index,
+        Np,
+        Intarsia
     }
 
     public enum TableItemStitchLengthSecondType : byte {
@@ -18,5 +20,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
         /// Only the second stitch length type has this extra kind.
         /// </summary>
         TuckNotReclaim,
+        Nps
     }
 }

@@ -6,6 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Undefined,
     Direct,
     Index,
+    UserDefined
   }
 
   public enum TakeDownAuxiliaryOpenInstruction : byte {

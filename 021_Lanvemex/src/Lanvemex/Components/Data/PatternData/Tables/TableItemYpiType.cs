@@ -7,6 +7,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
   {
     Undefined,
     Index,
-    Q
+    Q,
+    Ypi
   }
 }
