@@ -513,6 +513,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Right = 2,
         Left = 1,
         Undefined = 3,
+        Static = 4
     }
     #endregion
 
@@ -543,6 +544,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Arbitrary = 0,
         LineEndRowToHeightFactor = 1,
         LineHeightWithHeightFactor = 2,
+        LooseNumberOfSteps = 3,
+        AutomaticUseOfSteps = 4,
+        AutomaticWidthTimesHeight = 5
     }
     #endregion
 
