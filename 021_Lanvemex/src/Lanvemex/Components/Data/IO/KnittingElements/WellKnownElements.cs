@@ -70,7 +70,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     [Guid("EC207B9D-6781-4411-8421-F6DE8771CAF7")]
     public partial interface IKnittingElementAllocationTable { }
 
-    internal sealed partial class KnittingElementAllocationTable : IKnittingElementAllocationTable { }
+    internal sealed partial class KnittingElementAllocationTable { }
 
     internal sealed partial class FatSubstitute : IKnittingElementFatSubstitute { }
 }
