@@ -422,6 +422,16 @@ namespace System
         }
 
         /// <summary>
+        /// Converts the text to an integer; text that isn't a whole number gives 0.
+        /// </summary>
+        public static int ToInteger(this string text)
+        {
+            int value;
+            int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+            return value;
+        }
+
+        /// <summary>
         /// Whether the text is null or empty, as string.IsNullOrEmpty.
         /// </summary>
         public static bool IsNullOrEmpty(this string text)

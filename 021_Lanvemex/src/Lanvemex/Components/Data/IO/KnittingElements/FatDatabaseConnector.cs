@@ -6,13 +6,13 @@ using System.IO;
 namespace Lanvemex.Components.Data.IO.KnittingElements
 {
     /// <summary>
-    /// Holds the pending and the fixed database connection. Release locks the sync object that is
+    /// Holds the pending and the fixed database connection. Dispose locks the sync object that is
     /// passed in, so other code using that same object is serialized with it.
     /// </summary>
-    internal sealed class FatDatabaseConnector
+    internal sealed class KedbConnection
     {
         /// <summary>
-        /// PendingConnection 
+        /// KeDbConn 
         /// </summary>
         private DbConnection pending_connection;
         private DbConnection hdd_connection;
@@ -28,12 +28,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         #region Initialization
 
-        public FatDatabaseConnector(object sync)
+        public KedbConnection(object sync)
         {
             this.sync_object = sync;
         }
 
-        public void Release()
+        public void Dispose()
         {
             // Closes and nulls both connections under the lock. Calling it again does nothing.
             lock (this.sync_object)
@@ -61,9 +61,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// <summary>
         /// Sets the pending database file and opens its connection.
         /// </summary>
-        public string PendingDatabase
+        public string KeDbPath
         {
-            // If opening fails, the file name becomes empty and PendingConnection becomes null, so
+            // If opening fails, the file name becomes empty and KeDbConn becomes null, so
             // callers have to check for null.
             set
             {
@@ -77,7 +77,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
         }
 
-        public string FixedDatabase
+        public string KeDbDalranixPath
         {
             // On repeated failure it falls back to FatDbSqlPathAufHdd. That connection is created
             // but not opened here.
@@ -98,12 +98,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
         }
 
-        public DbConnection PendingConnection
+        public DbConnection KeDbConn
         {
             get { return this.pending_connection; }
         }
 
-        public DbConnection FixedConnection
+        public DbConnection KeDbDalranixConn
         {
             get { return this.hdd_connection; }
         }
@@ -130,7 +130,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         private bool TryOpenConnection(bool useFixedConnection = false)
         {
-            DbConnection connection = useFixedConnection ? this.FixedConnection : this.PendingConnection;
+            DbConnection connection = useFixedConnection ? this.KeDbDalranixConn : this.KeDbConn;
             string filename = useFixedConnection ? this.fixed_file : this.pending_file;
 
             // On failure the connection is released through DbFactory and false is returned. The

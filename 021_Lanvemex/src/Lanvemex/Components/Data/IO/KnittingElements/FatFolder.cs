@@ -64,7 +64,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             _isEmpty = bool.Parse(Constants.GetDefaultValue(DefaultValueType.FolderEmptyOnCreation));
             _cachedFatElements = new Dictionary<Guid, IFatElementBase>();
 
-            var tagFound = LoadFromXTag(root);
+            var tagFound = Load(root);
 
             _imageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultImage));
             _emptyImageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultEmptyImage));
@@ -81,7 +81,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             set
             {
                 _fabricType = value;
-                RaisePropertyHasChanged(nameof(FabricType));
+                Set(nameof(FabricType));
                 OnPropertyChanged(nameof(FabricType));
             }
         }
@@ -434,7 +434,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         /// <summary>
         /// The clone keeps the same Guid and parent and copies only the name; it does not copy any
-        /// children. WC makes a deep copy under a new guid.
+        /// children. CreateCopy makes a deep copy under a new guid.
         /// </summary>
         public override IFatElementBase LanvemexClone()
         {
@@ -706,7 +706,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return element;
         }
 
-        internal override bool LoadFromXTag(XElement rootFolder)
+        internal override bool Load(XElement rootFolder)
         {
             XAttribute att;
             bool result = true;
@@ -761,14 +761,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// Folders with no backing XML ignore change notifications entirely: they are not marked
         /// dirty and do not trigger a search rebuild.
         /// </summary>
-        internal override void RaisePropertyHasChanged([CallerMemberName] string propName = "")
+        internal override void Set([CallerMemberName] string propName = "")
         {
             if (KnittingElement == null)
             {
                 return;
             }
             var recipeSchema = LetterAllocationTable.StorageSchema.RecipeSchema;
-            base.RaisePropertyHasChanged(LetterAllocationTable.StorageSchema.ParentRsSchema, propName);
+            base.Set(LetterAllocationTable.StorageSchema.ParentRsSchema, propName);
 
             IsDirty = true;
 
@@ -777,7 +777,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (propName == nameof(FabricType))
                 {
                     // The fabric type is written under the storage attribute, and the recipe-named
-                    // attribute is removed so LoadFromXTag does not fall back to a stale value.
+                    // attribute is removed so Load does not fall back to a stale value.
                     KnittingElement.SetAttributeValue(Constants.StorageXTagFabricType, _fabricType);
                     KnittingElement.SetAttributeValue(Constants.RecipeFabricType, null);
                 }
@@ -793,6 +793,16 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 IsDirty = false;                            // Happenes only while registering
             }
             RebuildSearchEngine();
+        }
+
+        /// <summary>
+        /// Sets the folder's default images and takes them from the standard Dalranix elements.
+        /// </summary>
+        public void InitializeDalranixDefaultImages()
+        {
+            _imageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultImage));
+            _emptyImageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultEmptyImage));
+            _isEmptyImageFromDalranix = _isImageFromDalranix = true;
         }
 
         internal static void ClearCache()
@@ -910,7 +920,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// Produces a deep copy under a new guid; each child clone gets the new folder's guid as
         /// its parent inside Add, which overwrites the ParentGuid set just before.
         /// </summary>
-        internal override IFatElementBase WC()
+        internal override IFatElementBase CreateCopy()
         {
             var folder = LetterAllocationTable.CreateFolder(FatUtils.CreateGUID());
             LetterAllocationTable.DeclareGuid(folder.Guid);
@@ -918,7 +928,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             foreach (IFatElementBase child in Childrens)
             {
-                var clone = (child as FatElementBase).WC() as FatElementBase;
+                var clone = (child as FatElementBase).CreateCopy() as FatElementBase;
                 if (clone != null)
                 {
                     clone.ParentGuid = Guid;

@@ -64,7 +64,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             private set
             {
                 width = value;
-                NotifyPropertyChanged(nameof(Width));
+                Set(nameof(Width));
             }
         }
 
@@ -76,7 +76,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             private set
             {
                 visualRowHeight = value;
-                NotifyPropertyChanged(nameof(VisualRowHeight));
+                Set(nameof(VisualRowHeight));
             }
         }
 
@@ -86,7 +86,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             private set
             {
                 technicRowHeight = value;
-                NotifyPropertyChanged(nameof(TechnicRowHeight));
+                Set(nameof(TechnicRowHeight));
             }
         }
 
@@ -98,7 +98,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (type != value)
                 {
                     type = value;
-                    NotifyPropertyChanged(nameof(KnittingElementType));
+                    Set(nameof(KnittingElementType));
                 }
             }
         }
@@ -111,7 +111,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (subType != value)
                 {
                     subType = value;
-                    NotifyPropertyChanged(nameof(KnittingElementSubType));
+                    Set(nameof(KnittingElementSubType));
                 }
             }
         }
@@ -124,7 +124,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if(fabricType != value)
                 {
                     fabricType = value;
-                    NotifyPropertyChanged(nameof(FabricType));
+                    Set(nameof(FabricType));
                 }
             }
         }
@@ -139,7 +139,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (!this.IsReadOnly && !string.Equals(description, value, StringComparison.Ordinal))
                 {
                     description = value;
-                    NotifyPropertyChanged(nameof(Description));
+                    Set(nameof(Description));
                 }
             }
         }
@@ -154,7 +154,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     // A copy of the sequence is stored, so later changes to the caller's
                     // collection do not affect this element.
                     regions = value.ToList();
-                    NotifyPropertyChanged(nameof(Regions));
+                    Set(nameof(Regions));
                 }
             }
         }
@@ -167,7 +167,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (extraParams != value)
                 {
                     extraParams = value;
-                    NotifyPropertyChanged(nameof(XTag));
+                    Set(nameof(XTag));
                 }
             }
         }
@@ -214,7 +214,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             // Read fills the backing fields directly and never goes through the setters, so
             // loading raises no property-change notifications.
-            bool isValidKE = Read(element);
+            bool isValidKE = Load(element);
         }
         #endregion
 
@@ -298,13 +298,13 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return fatTag;
         }
 
-        internal override void NotifyPropertyChanged([CallerMemberName] string propertyName = "")
+        internal override void Set([CallerMemberName] string propertyName = "")
         {
             if (this.Tag is null)
                 return;
 
             int currentFileSemantic = Owner.Schema.GetSemantic(SemanticKeys.MinKnittingElement);
-            NotifyPropertyChanged(Owner.Schema.GetSemantic(SemanticKeys.KnittingElement), propertyName);
+            Set(Owner.Schema.GetSemantic(SemanticKeys.KnittingElement), propertyName);
             // The flag is cleared first. It is set again only for properties without a dedicated
             // attribute, or when the file's semantic is not the subtype semantic.
             IsStlContentChanged = false;
@@ -400,7 +400,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             OnTagChanged();
         }
 
-        internal override IFatElementBase CloneKnittingElement()
+        internal override IFatElementBase CreateCopy()
         {
             IKnittingElementData kec = this.KnittingElementData;
             // The cloned data gets a new ID before use, and that ID is registered with the owner
@@ -416,6 +416,37 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             newKnittingElementFat.KnittingElementData = kec;
 
             return newKnittingElementFat;
+        }
+
+        internal override bool Matches(SearchDataTypes searchDataTypes, List<System.Text.RegularExpressions.Regex> patterns)
+        {
+            foreach (var pattern in patterns)
+            {
+                foreach (SearchDataTypes searchDataType in Enum.GetValues(typeof(SearchDataTypes)))
+                {
+                    if (searchDataTypes.HasFlag(searchDataType))
+                    {
+                        bool found = false;
+                        switch (searchDataType)
+                        {
+                            case SearchDataTypes.Name: found = pattern.IsMatch(this.Name ?? string.Empty); break;
+                            case SearchDataTypes.KnittingElementTypes: found = pattern.IsMatch(this.KnittingElementType.ToString()); break;
+                            case SearchDataTypes.KnittingElementSubTypes: found = pattern.IsMatch(this.KnittingElementSubType.ToString()); break;
+                            case SearchDataTypes.FabricType: found = this.FabricType != null && pattern.IsMatch(this.FabricType.ToString()); break;
+                            case SearchDataTypes.Author: found = pattern.IsMatch(this.Author ?? string.Empty); break;
+                            case SearchDataTypes.DateTime: found = this.LastModify != null && pattern.IsMatch(this.LastModify.ToString()); break;
+                            case SearchDataTypes.Description: found = pattern.IsMatch(this.Description ?? string.Empty); break;
+                        }
+
+                        if (found)
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+
+            return false;
         }
 
         internal static IKnittingElementData ReadKnittingElementData(Stream stream)
@@ -445,7 +476,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return null;
         }
 
-        internal override bool Read(XElement element)
+        internal override bool Load(XElement element)
         {
             int? minSemantic = element.GetIntAttribute(XTagNames.MinSemantic);
             int fileSemantic = FatUtils.GetSemantic(element);

@@ -37,7 +37,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (sourceId != value)
                 {                    
                     sourceId = value;
-                    OnPropertyChanged(CX.GJ(184522));
+                    Set(CX.GJ(184522));
                 }
             }
         }
@@ -125,7 +125,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     {
                         base.Name = value;
 
-                        OnPropertyChanged(CX.GJ(16999));
+                        Set(CX.GJ(16999));
                         // The name drives visibility, so a name change also raises the visibility
                         // change.
                         OnVisibilityChanged(CX.GJ(16999));
@@ -156,8 +156,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         public FatLink(KnittingElementAllocationTable allocatedElementTable, XElement node)
             : base(allocatedElementTable)
         {
-            // Validate the element XML
-            this.Validate(node);
+            // Load the element XML
+            this.Load(node);
         }
         #endregion
 
@@ -170,14 +170,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         public override XElement Save(IFatStorageSchema schema)
         {
             // Once a save node exists it is returned as is, so later edits reach disk only through
-            // OnPropertyChanged writing into that node.
+            // Set writing into that node.
             if (this.saveFileNode != null)
             {
                 return this.saveFileNode;
             }
 
             // Both indices come from the FatType column; the value written under typeString is the
-            // one Validate later reads back as the link type.
+            // one Load later reads back as the link type.
             int colIndex = schema.GetColumnIndex(BuiltInStorageColumns.FatType);
             int rowIndex = schema.GetColumnIndex(BuiltInStorageColumns.FatType);
 
@@ -221,7 +221,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// <returns>A clone of this instance.</returns>
         public override IFatElementBase LanvemexClone()
         {
-            // The clone keeps this element's id; use CloneWithId when a distinct element is
+            // The clone keeps this element's id; use CreateCopy when a distinct element is
             // needed.
             FatLink clone = this.AllocatedElementTable.CreateLink(this.Id);
 
@@ -238,7 +238,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// Called when property changed in the derived class.
         /// </summary>
         /// <param name="propertyName">The property name.</param>
-        internal override void OnPropertyChanged([CallerMemberName] string propertyName = "")
+        internal override void Set([CallerMemberName] string propertyName = "")
         {
             // Before the element has a save node there is nothing to update, so change
             // notification, the hidden reset and thumbnail regeneration are all skipped.
@@ -248,7 +248,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
 
             int rowType = this.AllocatedElementTable.PattenData.GetColumnIndex(BuiltInStorageColumns.FatType);
-            base.OnPropertyChanged(this.AllocatedElementTable.PattenData.GetColumnIndex(BuiltInStorageColumns.FatType), propertyName);
+            base.Set(this.AllocatedElementTable.PattenData.GetColumnIndex(BuiltInStorageColumns.FatType), propertyName);
 
             // Clear any internal hidden flag when the user (manually) changes the visibility property of the element, e.g. a colouring transition may set the internal hidden flag.
             this.Hidden = false;
@@ -279,7 +279,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// Clones this instance with a new ID set for the clones element.
         /// </summary>    
         /// <returns>The clone.</returns>
-        internal override IFatElementBase CloneWithId()
+        internal override IFatElementBase CreateCopy()
         {
             // The new id is registered in the table so later lookups and new ids take it into
             // account.
@@ -293,7 +293,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// This function is called by the XElement collection so that the XML data must be fully validation prior to acceptance.
         /// </summary>
         /// <param name="node">The XML data loaded from disk.</param>
-        internal override bool Validate(XElement node)
+        internal override bool Load(XElement node)
         {
             int? type = node.GetIntAttribute(XTagNames.Link);
 
@@ -308,7 +308,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             if (rowIndex == Results.X2)
             {
-                this.Validate(version, node);
+                this.Read(version, node);
 
                 XAttribute attributeId = node.Attribute(sourceIdString);
                 if (attributeId == null)
@@ -339,7 +339,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         /// <param name="searchDataTypes">The data to search.</param>
         /// <param name="searchExpressions">The regular expression used to search the data.</param>
-        internal override bool Search(SearchDataTypes searchDataTypes, List<Regex> searchExpressions)
+        internal override bool Matches(SearchDataTypes searchDataTypes, List<Regex> searchExpressions)
         {
             bool found = false;
             foreach (Regex expression in searchExpressions)

@@ -8,7 +8,7 @@ using Lanvemex.Components.Data.Vectors;
 
 namespace Lanvemex.Components.Data.IO.KnittingElements
 {
-    using FatTagNames = XTagNames;
+    using FatTagNames = FatNeedleAction.XTagNames;
 
     /// <summary>
     /// Knitting element that pairs a front and a rear needle action, with a description and a
@@ -16,7 +16,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     /// </summary>
     internal sealed class FatNeedleAction : FatElementBase, IFatNeedleAction
     {
-        private enum XTagNames
+        internal enum XTagNames
         {
             FatElementKey,
         }
@@ -41,7 +41,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public FatNeedleAction(KnittingElementAllocationTable newAllocationTable, System.Xml.Linq.XElement fatXmlElement) : base(newAllocationTable)
         {
-            var success = this.ApplyLoadedXmlElement(fatXmlElement);
+            var success = this.Load(fatXmlElement);
         }
 
  
@@ -61,7 +61,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     if (value.DoesDiffer(_description))
                     {
                         _description = value;
-                        this.NotifyPropertyOnly(nameof(this.Description));
+                        this.Set(nameof(this.Description));
                         this.InvalidateThumbnail(nameof(this.Description));
                     }
                 }
@@ -79,7 +79,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             set
             {
                 _frontNeedleAction = value;
-                this.NotifyPropertyOnly(nameof(this.FrontNeedleAction));
+                this.Set(nameof(this.FrontNeedleAction));
                 this.InvalidateThumbnail(nameof(this.FrontNeedleAction));
             }
         }
@@ -95,7 +95,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             set
             {
                 _rearNeedleAction = value;
-                this.NotifyPropertyOnly(nameof(this.RearNeedleAction));
+                this.Set(nameof(this.RearNeedleAction));
                 this.InvalidateThumbnail(nameof(this.RearNeedleAction));
             }
         }
@@ -187,7 +187,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// The copy gets a fresh Guid and takes back the reference count the constructor's
         /// allocation added; name and both needle actions are copied.
         /// </summary>
-        internal override IFatElementBase CreateNewCopy()
+        internal override IFatElementBase CreateCopy()
         {
             var newTest = new FatNeedleAction(this.AllocationTable, Guid.NewGuid());
             this.AllocationTable.DecreaseReferenceCounter(newTest.Guid);
@@ -205,7 +205,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// removed, so only one form exists. Any other member or file type falls back to the base
         /// write path.
         /// </summary>
-        internal override void NotifyPropertyOnly([System.Runtime.CompilerServices.CallerMemberName] string member = "")
+        internal override void Set([System.Runtime.CompilerServices.CallerMemberName] string member = "")
         {
             if (this.Xml == null)
             {
@@ -214,7 +214,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             var fileTypeVersion = this.AllocationTable.DestinationSchema.GetVersionId(VersionTypes.FileType);
 
-            base.NotifyPropertyOnly(this.AllocationTable.DestinationSchema.GetVersionId(VersionTypes.FatFormat), member);
+            base.Set(this.AllocationTable.DestinationSchema.GetVersionId(VersionTypes.FatFormat), member);
 
             this.WriteOnPropertyChanged = false;
 
@@ -263,7 +263,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// names. A missing key returns false; a key that is not true only logs and still returns
         /// true. A value that does not parse is logged as data loss.
         /// </summary>
-        internal override bool ApplyLoadedXmlElement(System.Xml.Linq.XElement fatXmlElement)
+        internal override bool Load(System.Xml.Linq.XElement fatXmlElement)
         {
             var fatElementKey = fatXmlElement.GetAttributeValue<int?>(XTagNames.FatElementKey);
             var fatTag = FatUtils.GetFatTagRowIndex(fatXmlElement);
@@ -274,7 +274,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             if (fatElementKey.IsValueTrue())
             {
-                this.ApplyLoadedXmlElement(fatTag, fatXmlElement);
+                this.Read(fatTag, fatXmlElement);
 
                 var front = fatXmlElement.Attribute(nameof(this.FrontNeedleAction)) ?? fatXmlElement.Attribute(FatTagNames.FatNeedleAction.ToString());
                 if (front != null)
@@ -312,7 +312,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// Returns true as soon as any expression matches any field chosen by the flags. The fields
         /// tested are the name and the description.
         /// </summary>
-        internal override bool PerformSearch(SearchDataTypes newType, List<System.Text.RegularExpressions.Regex> searchRegex)
+        internal override bool Matches(SearchDataTypes newType, List<System.Text.RegularExpressions.Regex> searchRegex)
         {
             bool found = false;
             foreach (var regularExpression in searchRegex)

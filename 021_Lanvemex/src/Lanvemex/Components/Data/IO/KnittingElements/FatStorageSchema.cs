@@ -20,6 +20,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 		private const string version = "1.0";
 
 		/// <summary>
+		/// Name of the schema's version element, and the end of its resource's name before the version.
+		/// </summary>
+		private const string versionName = "Version";
+
+		/// <summary>
 		/// Determines whether this instance is short name.
 		/// </summary>
 		private Boolean isShortName;

@@ -65,7 +65,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         public FatSubstitute(KnittingElementAllocationTable table, XElement element)
             : base(table)
         {
-            LoadXml(element);
+            Load(element);
         }
 
         public IFatKnittingElementSubstitute KnittingElementInfo
@@ -83,13 +83,13 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             get { return base.ParentId; }
             internal set
             {
-                // The thumbnail is stored under the new parent first. The WasChanged call that
+                // The thumbnail is stored under the new parent first. The Set call that
                 // follows ends up in the default case and does not mark the XML out of sync.
                 if (base.ParentId != value)
                 {
                     base.ParentId = value;
                     StoreThumbnail();
-                    WasChanged();
+                    Set();
                 }
             }
         }
@@ -103,7 +103,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     _referenceId = value;
 
-                    WasChanged();
+                    Set();
                 }
             }
         }
@@ -118,7 +118,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     _substitueType = value;
 
-                    WasChanged();
+                    Set();
                 }
             }
         }
@@ -131,7 +131,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 _width = value;
 
-                WasChanged();
+                Set();
             }
         }
 
@@ -143,7 +143,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 _technicRowHeight = value;
 
-                WasChanged();
+                Set();
             }
         }
 
@@ -239,7 +239,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public override XElement Save(IFatStorageSchema schema)
         {
-            // Once XML has been loaded it is returned as is. WasChanged has already patched any
+            // Once XML has been loaded it is returned as is. Set has already patched any
             // edits into it, and attributes this class does not write are kept.
             if (XmlContainer != null)
             {
@@ -351,7 +351,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 switch (versionValue.Value)
                 {
                     case (int)FatFileVersions.Version_8_0_0:
-                        LoadXml(invariantModeValue, node);
+                        Read(invariantModeValue, node);
 
                         // The plain attribute takes priority, and the Invariant-named one is the
                         // fallback. The same rule applies to Width, TechnicRowHeight and
@@ -486,7 +486,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return true;
         }
 
-        internal override void WasChanged([CallerMemberName] string propertyName = "")
+        internal override void Set([CallerMemberName] string propertyName = "")
         {
             if (XmlContainer == null)
             {
@@ -541,7 +541,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return CreateCopy(NewId());
         }
 
-        internal override bool LoadXml(XElement element)
+        internal override bool Load(XElement element)
         {
             var versionValue = element.GetEnumAttributeValue<FatFileSerializer.FatXmlTags>(XTagNames.Version);
             var invariantModeValue = element.GetAttributeValueInvariant(XTagNames.InvariantMode);
@@ -551,7 +551,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 switch (versionValue.Value)
                 {
                     case (int)FatFileVersions.Version_8_0_0:
-                        LoadXml(invariantModeValue, element);
+                        Read(invariantModeValue, element);
 
                         var referenceIdAttribute = element.Attribute(XTagNames.ReferenceId.ToString()) ?? element.Attribute(XTagNames.InvariantReferenceId.ToString());
                         var invariantReferenceIdValue = referenceIdAttribute?.Value;
@@ -636,7 +636,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return true;
         }
 
-        internal override bool MatchesSearch(SearchDataTypes expressionSearchType, List<Regex> expressions)
+        internal override bool Matches(SearchDataTypes expressionSearchType, List<Regex> expressions)
         {
             // This returns on the first expression and flag pair that matches. Flags with no case
             // leave retVal as it was, which is false at that point.

@@ -108,7 +108,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     }
                 }
 
-                _actionClient.OnUndo(_currentTransaction);
+                _actionClient.HandleUndoOperation(_currentTransaction);
             }
         }
 
@@ -136,7 +136,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             if (CanRedo)
             {
-                _actionClient.OnRedo(_currentTransaction);
+                _actionClient.HandleRedoOperation(_currentTransaction);
 
                 var transactionIndex = _transactions.IndexOf(_currentTransaction) + 1;
                 _currentTransaction = transactionIndex >= _transactions.Count ? null : _transactions.ElementAt(transactionIndex);

@@ -1565,7 +1565,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     m_KeDbConnection.Dispose();
                 }
-                FatFolder.Init();
+                FatFolder.ClearCache();
             }
             // Ensure that the dispose-method doesn´t get called more than one time
             m_Disposed = true;
