@@ -213,7 +213,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public void HandleUndoOperation(IFatTransactionTask task)
         {
-            var ieTask = task.GetElements();
+            var ieTask = task.GetEnumerator();
             List<IFatTransactionElement> transActionElements = new List<IFatTransactionElement>();
             while (ieTask.MoveNext())
             {
@@ -224,18 +224,18 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             while (a >= 0 )
             {
                 var elem = transActionElements[a];
-                var anyElements = elem.GetAnyElements().ToArray();
+                var anyElements = elem.Parameters.ToArray();
 
-                switch (elem.ModifSpecifier)
+                switch (elem.Type)
                 {
                     case FatTransactionModification.Renamed:
-                        if (elem.Owner as IKnittingElementAllocationTable == this && anyElements[0] is Guid && anyElements[1] is String && anyElements[2] is String)
+                        if (elem.Reference as IKnittingElementAllocationTable == this && anyElements[0] is Guid && anyElements[1] is String && anyElements[2] is String)
                         {
                             bool result2 = this.Rename((Guid)anyElements[0], anyElements[1] as String);
                         }
                         break;
                     case FatTransactionModification.Added:
-                        if (elem.Owner as IKnittingElementAllocationTable == this && anyElements[0] is Guid && anyElements[1] is Guid)
+                        if (elem.Reference as IKnittingElementAllocationTable == this && anyElements[0] is Guid && anyElements[1] is Guid)
                         {
                             var folderNew = this.GetFatElement((Guid)anyElements[0]) as FatFolder;
 
@@ -247,7 +247,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         }
                         break;
                     case FatTransactionModification.Removed:
-                        if (elem.Owner as IKnittingElementAllocationTable == this && anyElements[0] is Guid && anyElements[1] is Guid)
+                        if (elem.Reference as IKnittingElementAllocationTable == this && anyElements[0] is Guid && anyElements[1] is Guid)
                         {
                             var resultRemove = this.RestoreRemovedElement((Guid)anyElements[1]);
                         }
@@ -259,28 +259,28 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public void HandleRedoOperation(IFatTransactionTask task)
         {
-            var ieTask = task.GetElements();
+            var ieTask = task.GetEnumerator();
             while (ieTask.MoveNext())
             {
                 var element = ieTask.Current;
-                var anyElements = element.GetAnyElements().ToArray();
+                var anyElements = element.Parameters.ToArray();
 
-                switch (element.ModifSpecifier)
+                switch (element.Type)
                 {
                     case FatTransactionModification.Renamed:
-                        if (element.Owner as IKnittingElementAllocationTable == this && anyElements[0] is Guid && anyElements[1] is String && anyElements[2] is String)
+                        if (element.Reference as IKnittingElementAllocationTable == this && anyElements[0] is Guid && anyElements[1] is String && anyElements[2] is String)
                         {
                             bool result2 = this.Rename((Guid)anyElements[0], anyElements[2] as String);
                         }
                         break;
                     case FatTransactionModification.Added:
-                        if (element.Owner as IKnittingElementAllocationTable == this && anyElements[0] is Guid && anyElements[1] is Guid)
+                        if (element.Reference as IKnittingElementAllocationTable == this && anyElements[0] is Guid && anyElements[1] is Guid)
                         {
                             var resultAdd = this.RestoreRemovedElement((Guid)anyElements[1]);
                         }
                         break;
                     case FatTransactionModification.Removed:
-                        if (element.Owner as IKnittingElementAllocationTable == this && anyElements[0] is Guid && anyElements[1] is Guid)
+                        if (element.Reference as IKnittingElementAllocationTable == this && anyElements[0] is Guid && anyElements[1] is Guid)
                         {
                             var folderDelete = this.GetFatElement((Guid)anyElements[0]) as FatFolder;
 
@@ -652,9 +652,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             FatElementBase copy = (FatElementBase)((FatElementBase)element).Clone();
             this.AddModifiedItem(copy.Id);
             copy.Name = string.Format(FileResources.Copy_NameFormat, element.Name, FileResources.ResourceManager.GetString(FileResources.Copy_NameSuffixKey).ToString());
-            bool taskStarted = this.Transaction.StartTask(FileResources.Transaction_Copy);
+            bool taskStarted = this.Transaction.StartTransaction(FileResources.Transaction_Copy);
             folder.Add(copy);
-            this.Transaction.EndTask();
+            this.Transaction.CloseTransaction();
             return copy.Id;
         }
 
@@ -672,9 +672,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 FatFolder folder = this.GetFatElement(element.ParentId) as FatFolder;
                 if (folder != null)
                 {
-                    bool taskStarted = this.Transaction.StartTask(FileResources.Transaction_Delete);
+                    bool taskStarted = this.Transaction.StartTransaction(FileResources.Transaction_Delete);
                     result = folder.Remove((FatElementBase)element);
-                    this.Transaction.EndTask();
+                    this.Transaction.CloseTransaction();
                 }
             }
             else
@@ -829,14 +829,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return false;
             }
 
-            bool taskStarted = this.Transaction.StartTask(FileResources.Transaction_Move);
+            bool taskStarted = this.Transaction.StartTransaction(FileResources.Transaction_Move);
             FatFolder oldFolder = this.GetFatElement(element.ParentId) as FatFolder;
             if (oldFolder != null)
             {
                 bool removed = oldFolder.Remove((FatElementBase)element);
             }
             folder.Add((FatElementBase)element);
-            this.Transaction.EndTask();
+            this.Transaction.CloseTransaction();
             return true;
         }
 
@@ -845,29 +845,29 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             IFatElementBase element = this.GetFatElement(targetId);
             if (element != null)
             {
-                bool taskStarted = this.Transaction.StartTask(FileResources.Transaction_Rename);
-                IFatTransactionTask task = this.Transaction.CurrentTask;
-                bool recordTask = task != null && !task.IsExecuting;
+                bool taskStarted = this.Transaction.StartTransaction(FileResources.Transaction_Rename);
+                IFatTransactionTask task = this.Transaction.Current;
+                bool recordTask = task != null && !task.IsClosed;
                 IFatTransactionElement transactionElement = null;
                 if (recordTask)
                 {
                     transactionElement = task.CreateElement();
-                    transactionElement.ModifSpecifier = FatTransactionModification.Renamed;
-                    transactionElement.Owner = this;
-                    transactionElement.AddAnyElement(targetId);
-                    transactionElement.AddAnyElement(element.Name);
-                    transactionElement.AddAnyElement(value);
+                    transactionElement.Type = FatTransactionModification.Renamed;
+                    transactionElement.Reference = this;
+                    transactionElement.AddParameter(targetId);
+                    transactionElement.AddParameter(element.Name);
+                    transactionElement.AddParameter(value);
                 }
                 element.Name = value;
                 if (recordTask)
                 {
                     lock (task)
                     {
-                        task.AddElement(transactionElement);
+                        task.Add(transactionElement);
                     }
                 }
                 this.ProcessMessageInKat(new KeDbDataChangedMessage(this.InterProcessData, targetId));
-                this.Transaction.EndTask();
+                this.Transaction.CloseTransaction();
                 return true;
             }
             return false;
@@ -1413,7 +1413,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             this.m_KeDbConnection.KeDbDalranixPath = this.TestDbConnection(FileResources.DbFileType, true);
 
             this.FatStorageSchema = new FatStorageSchema();
-            bool schemaLoaded = this.FatStorageSchema.Load();
+            bool schemaLoaded = this.FatStorageSchema.LoadLatestSchema();
             if (this.m_KeDbConnection.KeDbConn.State != ConnectionState.Open || this.m_KeDbConnection.KeDbDalranixConn.State != ConnectionState.Open)
             {
                 if (this.m_State == KnittingElementAllocationState.Detached)
@@ -1429,7 +1429,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             if (!this.IsDalranixImport)
             {
                 this.m_Transaction = new FatTransaction();
-                this.m_Transaction.ResetStack(this);
+                this.m_Transaction.Init(this);
                 EventAggregator.Subscribe(this);
                 this.m_InterProcessData = Lanvemex.DependencyInjectionFactory.GetInstance<IInterProcessData>();
             }
