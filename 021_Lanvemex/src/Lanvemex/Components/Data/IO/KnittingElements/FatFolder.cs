@@ -825,11 +825,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             if (logUndo)
             {
-                transactionElement = transaction.CreateFatTransactionElement();
-                transactionElement.ModificationType = FatTransactionModification.Addition;
-                transactionElement.FatOwner = LetterAllocationTable;
-                transactionElement.Add(Guid);
-                transactionElement.Add(child.Guid);
+                transactionElement = transaction.CreateElement();
+                transactionElement.Type = FatTransactionModification.Added;
+                transactionElement.Reference = LetterAllocationTable;
+                transactionElement.AddParameter(Guid);
+                transactionElement.AddParameter(child.Guid);
             }
 
             // The child's XML node is attached to this folder's tree; Save and the Childrens
@@ -879,10 +879,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                 if (logUndo)
                 {
-                    transactionElement = transaction.CreateFatTransactionElement();
-                    transactionElement.ModificationType = FatTransactionModification.Deletion;
-                    transactionElement.FatOwner = LetterAllocationTable;
-                    transactionElement.Add(child.Guid);
+                    transactionElement = transaction.CreateElement();
+                    transactionElement.Type = FatTransactionModification.Removed;
+                    transactionElement.Reference = LetterAllocationTable;
+                    transactionElement.AddParameter(child.Guid);
                 }
 
                 // The child's path is recorded before its node is detached from the tree.
