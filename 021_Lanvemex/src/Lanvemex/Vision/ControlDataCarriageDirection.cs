@@ -35,7 +35,7 @@ namespace Lanvemex.Vision
 			if (left.CarriageDirectionInstruction == right.CarriageDirectionInstruction)
 			{
 				// Two entries with the same direction still differ if only one of them is unset.
-				return left.IsUnset == right.IsUnset;
+				return left.IsEmpty == right.IsEmpty;
 			}
 			return false;
 		}
@@ -47,11 +47,11 @@ namespace Lanvemex.Vision
 
 		public IControlDataCarriageDirectionRw GetWriteable()
 		{
-			if (this.IsReadOnly)
+			if (this.IsWriteable)
 			{
 				// A read-only entry is never handed out for writing; the caller gets a writeable
 				// clone and this instance stays unchanged.
-				return (IControlDataCarriageDirectionRw)this.CloneWriteable();
+				return (IControlDataCarriageDirectionRw)this.LanvemexClone();
 			}
 			return this;
 		}
@@ -73,7 +73,7 @@ namespace Lanvemex.Vision
 			set
 			{
 				this.carriageDirection = value;
-				this.OnChanged(true);
+				this.IsEmpty = false;
 			}
 		}
 
@@ -89,9 +89,9 @@ namespace Lanvemex.Vision
 			{
 				// An unset entry writes no attributes, and then the HasAttributes check below
 				// returns null.
-				if (!this.IsUnset)
+				if (!this.IsEmpty)
 				{
-					base.SaveBase(version, targetNode);
+					base.SaveTemplateAttributes(version, targetNode);
 					targetNode.SetAttributeValue("D", this.carriageDirection);
 				}
 			}
@@ -118,8 +118,8 @@ namespace Lanvemex.Vision
 			}
 			if (version.GetValueOrDefault() == 1)
 			{
-				this.LoadBase(version.Value, node);
-				if (!this.IsUnset)
+				this.LoadTemplateAttributes(version.Value, node);
+				if (!this.IsEmpty)
 				{
 					foreach (XAttribute attribute in node.Attributes())
 					{
@@ -168,14 +168,14 @@ namespace Lanvemex.Vision
 				int? value = obj as int?;
 				if (value.HasValue)
 				{
-					return this.Matches(value.Value);
+					return this.EqualsValue(value.Value);
 				}
 				return false;
 			}
 			return this == other;
 		}
 
-		public override bool Matches(int value)
+		public override bool EqualsValue(int value)
 		{
 			// The direction is cast to byte, so an int outside 0..255 never matches.
 			return value == (byte)this.carriageDirection;
@@ -183,8 +183,8 @@ namespace Lanvemex.Vision
 
 		public override int GetHashCode()
 		{
-			// Unset entries all hash to 0, in line with equality also comparing IsUnset.
-			if (this.IsUnset)
+			// Unset entries all hash to 0, in line with equality also comparing IsEmpty.
+			if (this.IsEmpty)
 			{
 				return 0;
 			}

@@ -9,7 +9,7 @@ using A;
 namespace Lanvemex.Vision
 {
 	/// <summary>
-	/// One carriage-speed entry, stored as a Key16; equality, Matches and the hash all use its Key
+	/// One carriage-speed entry, stored as a Key16; equality, EqualsValue and the hash all use its Key
 	/// value.
 	/// </summary>
 	internal sealed class ControlDataCarriageSpeed : ControlDataBase, IControlDataCarriageSpeed, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataCarriageSpeedRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
@@ -35,8 +35,8 @@ namespace Lanvemex.Vision
 			}
 			if (left.Key.Key == right.Key.Key)
 			{
-				// Equal keys alone are not enough; both entries must also agree on IsUnset.
-				return left.IsUnset == right.IsUnset;
+				// Equal keys alone are not enough; both entries must also agree on IsEmpty.
+				return left.IsEmpty == right.IsEmpty;
 			}
 			return false;
 		}
@@ -48,9 +48,9 @@ namespace Lanvemex.Vision
 
 		public IControlDataCarriageSpeedRw GetWriteable()
 		{
-			if (this.IsReadOnly)
+			if (this.IsWriteable)
 			{
-				return (IControlDataCarriageSpeedRw)this.CloneWriteable();
+				return (IControlDataCarriageSpeedRw)this.LanvemexClone();
 			}
 			return this;
 		}
@@ -72,7 +72,7 @@ namespace Lanvemex.Vision
 			set
 			{
 				this.key = value;
-				this.OnChanged(true);
+				this.IsEmpty = false;
 			}
 		}
 
@@ -87,9 +87,9 @@ namespace Lanvemex.Vision
 			if (version == 1)
 			{
 				// An unset entry adds no attributes, so the method returns null below.
-				if (!this.IsUnset)
+				if (!this.IsEmpty)
 				{
-					base.SaveBase(version, targetNode);
+					base.SaveTemplateAttributes(version, targetNode);
 					targetNode.SetAttributeValue("D", this.key);
 				}
 			}
@@ -115,8 +115,8 @@ namespace Lanvemex.Vision
 			}
 			if (version.GetValueOrDefault() == 1)
 			{
-				this.LoadBase(version.Value, node);
-				if (!this.IsUnset)
+				this.LoadTemplateAttributes(version.Value, node);
+				if (!this.IsEmpty)
 				{
 					foreach (XAttribute attribute in node.Attributes())
 					{
@@ -159,14 +159,14 @@ namespace Lanvemex.Vision
 				int? value = obj as int?;
 				if (value.HasValue)
 				{
-					return this.Matches(value.Value);
+					return this.EqualsValue(value.Value);
 				}
 				return false;
 			}
 			return this == other;
 		}
 
-		public override bool Matches(int value)
+		public override bool EqualsValue(int value)
 		{
 			// Unlike the enum entries there is no byte cast here, so the full int key value is
 			// compared.
@@ -175,7 +175,7 @@ namespace Lanvemex.Vision
 
 		public override int GetHashCode()
 		{
-			if (this.IsUnset)
+			if (this.IsEmpty)
 			{
 				return 0;
 			}

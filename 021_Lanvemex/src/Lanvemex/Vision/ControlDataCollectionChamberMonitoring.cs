@@ -9,7 +9,7 @@ namespace Lanvemex.Vision
 {
 	/// <summary>
 	/// One collection-chamber-monitoring entry; equality uses the monitoring value plus the unset
-	/// flag, and an int compares equal through Matches.
+	/// flag, and an int compares equal through EqualsValue.
 	/// </summary>
 	internal sealed class ControlDataCollectionChamberMonitoring : ControlDataBase, IControlDataCollectionChamberMonitoring, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataCollectionChamberMonitoringRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
 	{
@@ -36,7 +36,7 @@ namespace Lanvemex.Vision
 			{
 				// Entries with the same monitoring value are still unequal when only one of them
 				// is unset.
-				return left.IsUnset == right.IsUnset;
+				return left.IsEmpty == right.IsEmpty;
 			}
 			return false;
 		}
@@ -48,11 +48,11 @@ namespace Lanvemex.Vision
 
 		public IControlDataCollectionChamberMonitoringRw GetWriteable()
 		{
-			if (this.IsReadOnly)
+			if (this.IsWriteable)
 			{
 				// A read-only entry is left alone; callers that want to write get a writeable
 				// clone.
-				return (IControlDataCollectionChamberMonitoringRw)this.CloneWriteable();
+				return (IControlDataCollectionChamberMonitoringRw)this.LanvemexClone();
 			}
 			return this;
 		}
@@ -74,7 +74,7 @@ namespace Lanvemex.Vision
 			set
 			{
 				this.monitoring = value;
-				this.OnChanged(true);
+				this.IsEmpty = false;
 			}
 		}
 
@@ -89,9 +89,9 @@ namespace Lanvemex.Vision
 			if (version == 1)
 			{
 				// An unset entry adds no attributes, so the caller receives null below.
-				if (!this.IsUnset)
+				if (!this.IsEmpty)
 				{
-					base.SaveBase(version, targetNode);
+					base.SaveTemplateAttributes(version, targetNode);
 					targetNode.SetAttributeValue("D", this.monitoring);
 				}
 			}
@@ -116,8 +116,8 @@ namespace Lanvemex.Vision
 			}
 			if (version.GetValueOrDefault() == 1)
 			{
-				this.LoadBase(version.Value, node);
-				if (!this.IsUnset)
+				this.LoadTemplateAttributes(version.Value, node);
+				if (!this.IsEmpty)
 				{
 					foreach (XAttribute attribute in node.Attributes())
 					{
@@ -160,14 +160,14 @@ namespace Lanvemex.Vision
 				int? value = obj as int?;
 				if (value.HasValue)
 				{
-					return this.Matches(value.Value);
+					return this.EqualsValue(value.Value);
 				}
 				return false;
 			}
 			return this == other;
 		}
 
-		public override bool Matches(int value)
+		public override bool EqualsValue(int value)
 		{
 			// The monitoring value is compared as a byte, so ints above 255 or below 0 never
 			// match.
@@ -176,7 +176,7 @@ namespace Lanvemex.Vision
 
 		public override int GetHashCode()
 		{
-			if (this.IsUnset)
+			if (this.IsEmpty)
 			{
 				return 0;
 			}

@@ -8,7 +8,7 @@ using A;
 namespace Lanvemex.Vision
 {
 	/// <summary>
-	/// One comb entry; equality uses the comb, the unset flag and TopPosition, but Matches and int
+	/// One comb entry; equality uses the comb, the unset flag and TopPosition, but EqualsValue and int
 	/// equality use only the comb.
 	/// </summary>
 	internal sealed class ControlDataComb : ControlDataBase, IControlDataComb, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataCombRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
@@ -34,7 +34,7 @@ namespace Lanvemex.Vision
 			}
 			if (left.comb == right.comb)
 			{
-				if (left.IsUnset == right.IsUnset)
+				if (left.IsEmpty == right.IsEmpty)
 				{
 					// Equal comb and unset state are still not enough; the top positions must also
 					// match.
@@ -51,9 +51,9 @@ namespace Lanvemex.Vision
 
 		public IControlDataCombRw GetWriteable()
 		{
-			if (this.IsReadOnly)
+			if (this.IsWriteable)
 			{
-				return (IControlDataCombRw)this.CloneWriteable();
+				return (IControlDataCombRw)this.LanvemexClone();
 			}
 			return this;
 		}
@@ -75,7 +75,7 @@ namespace Lanvemex.Vision
 			set
 			{
 				this.comb = value;
-				this.OnChanged(true);
+				this.IsEmpty = false;
 			}
 		}
 
@@ -88,7 +88,7 @@ namespace Lanvemex.Vision
 			set
 			{
 				this.topPosition = value;
-				this.OnChanged(true);
+				this.IsEmpty = false;
 			}
 		}
 
@@ -101,9 +101,9 @@ namespace Lanvemex.Vision
 			}
 			if (version == 1)
 			{
-				if (!this.IsUnset)
+				if (!this.IsEmpty)
 				{
-					base.SaveBase(version, targetNode);
+					base.SaveTemplateAttributes(version, targetNode);
 					// "D" stores the top position and "Y" stores the comb, which is the reverse of
 					// how the other entries use "D".
 					targetNode.SetAttributeValue("D", this.topPosition);
@@ -130,8 +130,8 @@ namespace Lanvemex.Vision
 			}
 			if (version.GetValueOrDefault() == 1)
 			{
-				this.LoadBase(version.Value, node);
-				if (!this.IsUnset)
+				this.LoadTemplateAttributes(version.Value, node);
+				if (!this.IsEmpty)
 				{
 					foreach (XAttribute attribute in node.Attributes())
 					{
@@ -194,14 +194,14 @@ namespace Lanvemex.Vision
 				int? value = obj as int?;
 				if (value.HasValue)
 				{
-					return this.Matches(value.Value);
+					return this.EqualsValue(value.Value);
 				}
 				return false;
 			}
 			return this == other;
 		}
 
-		public override bool Matches(int value)
+		public override bool EqualsValue(int value)
 		{
 			// Only the comb is compared, so ints match regardless of top position.
 			return value == (byte)this.comb;
@@ -209,7 +209,7 @@ namespace Lanvemex.Vision
 
 		public override int GetHashCode()
 		{
-			if (this.IsUnset)
+			if (this.IsEmpty)
 			{
 				return 0;
 			}
