@@ -343,7 +343,7 @@ namespace Lanvemex
 										DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
 									if (allocationTable != null)
 									{
-										if (allocationTable.State != KnittingElementAllocationState.Valid)
+										if (allocationTable.State != KnittingElementAllocationState.Ready)
 										{
 											MessageBoxResult stateResult = MessageBox.Show(
 												allocationTable.StateInfoMessage,
