@@ -413,6 +413,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     Up,
     /// <summary>Down.</summary>
     Down,
+    Rows,
   }
 
   /// <summary>The kind of the state data object</summary>
