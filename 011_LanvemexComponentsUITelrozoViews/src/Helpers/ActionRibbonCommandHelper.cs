@@ -15,7 +15,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as copy dimension.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsCopyDimensionCommand(ActionRibbonCommand command)
+        internal static void InitAsCopyDimensionCommand(this ActionRibbonCommand command)
         {
             // Both icons are rendered from the same 16-pixel vector asset, once at 16x16 and once
             // at 32x32. Because the source is vector, the large bitmap is drawn at full resolution
@@ -33,7 +33,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as copy properties.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsCopyPropertiesCommand(ActionRibbonCommand command)
+        internal static void InitAsCopyPropertiesCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("DrawingToolCopyProperties16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("DrawingToolCopyProperties16").CreateBitmap(32, 32);
@@ -48,7 +48,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as eraser
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsEraserCommand(ActionRibbonCommand command)
+        internal static void InitAsEraserCommand(this ActionRibbonCommand command)
         {
             // The eraser shares the generic Delete16 icon with the delete, remove and size-removal
             // commands in this class.
@@ -63,7 +63,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as remove symmetry
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsRemoveSymmetryCommand(ActionRibbonCommand command)
+        internal static void InitAsRemoveSymmetryCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("DrawingToolUnsetMirroring16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("DrawingToolUnsetMirroring16").CreateBitmap(32, 32);
@@ -76,7 +76,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as make symmetrical
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsMakeSymmetricalCommand(ActionRibbonCommand command)
+        internal static void InitAsMakeSymmetricalCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("DrawingToolSetMirroring16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("DrawingToolSetMirroring16").CreateBitmap(32, 32);
@@ -89,7 +89,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as making two grading points symmetrical
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsMakeTwoGradingPointsSymmetricalCommand(ActionRibbonCommand command)
+        internal static void InitAsMakeTwoGradingPointsSymmetricalCommand(this ActionRibbonCommand command)
         {
             // Symmetry between two chosen grading points gets its own user-defined mirroring icon.
             // This keeps it apart from the plain make-symmetrical command.
@@ -104,7 +104,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as new assymetrical shape mark point
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsNewAsymmetricalShapeMarkPointCommand(ActionRibbonCommand command)
+        internal static void InitAsNewAsymmetricalShapeMarkPointCommand(this ActionRibbonCommand command)
         {
             // The unmirrored mark point and the mirrored one further down differ only in their
             // icon and key suffixes (Unmirrored and Mirrored). Keep the two pairs parallel.
@@ -119,7 +119,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as new assymetrical end point.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsNewEndPointAsymmetricalCommand(ActionRibbonCommand command)
+        internal static void InitAsNewEndPointAsymmetricalCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("DrawingToolShapePoint16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("DrawingToolShapePoint16").CreateBitmap(32, 32);
@@ -132,7 +132,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as new horizontal control dimensioning.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsNewHorizontalControlDimensioningCommand(ActionRibbonCommand command)
+        internal static void InitAsNewHorizontalControlDimensioningCommand(this ActionRibbonCommand command)
         {
             // The control-dimension variants use the AddControlDimension keys. The plain
             // dimensioning commands use AddDimension.
@@ -147,7 +147,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as new horizontal dimensioning.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsNewHorizontalDimensioningCommand(ActionRibbonCommand command)
+        internal static void InitAsNewHorizontalDimensioningCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("DrawingToolHorizontalDimensioning16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("DrawingToolHorizontalDimensioning16").CreateBitmap(32, 32);
@@ -160,7 +160,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as new symetrical end point.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsNewSymmetricalEndPointCommand(ActionRibbonCommand command)
+        internal static void InitAsNewSymmetricalEndPointCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("DrawingToolShapePointMirrored16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("DrawingToolShapePointMirrored16").CreateBitmap(32, 32);
@@ -173,7 +173,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as new symmetrical shapemark point.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsNewSymmetricalShapeMarkPointCommand(ActionRibbonCommand command)
+        internal static void InitAsNewSymmetricalShapeMarkPointCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("DrawingToolMarkingPointMirrored16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("DrawingToolMarkingPointMirrored16").CreateBitmap(32, 32);
@@ -186,7 +186,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as new vertical control dimensioning.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsNewVerticalControlDimensioningCommand(ActionRibbonCommand command)
+        internal static void InitAsNewVerticalControlDimensioningCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("DrawingToolVerticalControlDimensioning16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("DrawingToolVerticalControlDimensioning16").CreateBitmap(32, 32);
@@ -199,7 +199,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as new vertical dimensioning.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsNewVerticalDimensioningCommand(ActionRibbonCommand command)
+        internal static void InitAsNewVerticalDimensioningCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("DrawingToolVerticalDimensioning16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("DrawingToolVerticalDimensioning16").CreateBitmap(32, 32);
@@ -212,7 +212,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command instance as mark grading point as y reference.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsShapeMarkSetAsYReference(ActionRibbonCommand command)
+        internal static void InitAsShapeMarkSetAsYReference(this ActionRibbonCommand command)
         {
             // Only the label is set here. With no image or screen tip assigned, the command shows
             // as text only, which suits context menu entries.
@@ -223,7 +223,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// In a command instance as mark grading point in middle of the scyymetry.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsShapeMarkSetMiddleOfSymmetry(ActionRibbonCommand command)
+        internal static void InitAsShapeMarkSetMiddleOfSymmetry(this ActionRibbonCommand command)
         {
             // Only the label key is set, as with the other shape mark context entries.
             command.LabelTranslationKey = "SingleShapeBox_SetToMiddleOfSymmetry";
@@ -233,7 +233,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// In a command instance as set grading point to most ouof shape.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsShapeMarkSetToOuterLine(ActionRibbonCommand command)
+        internal static void InitAsShapeMarkSetToOuterLine(this ActionRibbonCommand command)
         {
             command.LabelTranslationKey = "SingleShapeBox_SetToOuterLine";
         }
@@ -242,7 +242,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as delete fabric piece command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsDeleteFabricPieceCommand(ActionRibbonCommand command)
+        internal static void InitAsDeleteFabricPieceCommand(this ActionRibbonCommand command)
         {
             // Any icon or texts that are not assigned here keep whatever value the command already
             // holds.
@@ -255,7 +255,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as duplicate fabric piece command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsDuplicateFabricPieceCommand(ActionRibbonCommand command)
+        internal static void InitAsDuplicateFabricPieceCommand(this ActionRibbonCommand command)
         {
             // No icon is set, so this command appears as text alone.
             command.LabelTranslationKey = "SingleShapeViewModel_DuplicateShape";
@@ -265,7 +265,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as mirror fabric piece vertical command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsMirrorFabricPieceVerticalCommand(ActionRibbonCommand command)
+        internal static void InitAsMirrorFabricPieceVerticalCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("DrawingToolFlipVertical16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("DrawingToolFlipVertical16").CreateBitmap(32, 32);
@@ -276,7 +276,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as new fabric piece command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsNewFabricPieceCommand(ActionRibbonCommand command)
+        internal static void InitAsNewFabricPieceCommand(this ActionRibbonCommand command)
         {
             // The label key is taken from the size list context menu namespace. The same text
             // therefore appears wherever that key is used.
@@ -287,7 +287,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as show tooltip command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsShowTooltipCommand(ActionRibbonCommand command)
+        internal static void InitAsShowTooltipCommand(this ActionRibbonCommand command)
         {
             command.LabelTranslationKey = "ShapeGradingViewModel_ShowQuickInfo";
         }
@@ -296,7 +296,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command asd hide fabric piece command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsHideFabricPieceCommand(ActionRibbonCommand command)
+        internal static void InitAsHideFabricPieceCommand(this ActionRibbonCommand command)
         {
             // Only the small image is assigned. ImageSourceLarge keeps whatever value the command
             // already had, so this command is meant for small-icon places.
@@ -308,7 +308,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Inti a command as reposition fabric pieces command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsRepositionFabricPiecesCommand(ActionRibbonCommand command)
+        internal static void InitAsRepositionFabricPiecesCommand(this ActionRibbonCommand command)
         {
             // The label key is the only text. No screen tip keys are set for this command.
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("RepositionFabricPieces16").CreateBitmap(16, 16);
@@ -320,7 +320,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as Refresh command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsRefreshCommand(ActionRibbonCommand command)
+        internal static void InitAsRefreshCommand(this ActionRibbonCommand command)
         {
             // Refresh and multi refresh share the Refresh16 icon. They are told apart only by
             // their label.
@@ -333,7 +333,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as Multi Refresh command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsMultiRefreshCommand(ActionRibbonCommand command)
+        internal static void InitAsMultiRefreshCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("Refresh16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("Refresh16").CreateBitmap(32, 32);
@@ -346,7 +346,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as remove shape element command
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsRemoveShapeElementCommand(ActionRibbonCommand command)
+        internal static void InitAsRemoveShapeElementCommand(this ActionRibbonCommand command)
         {
             // Shape element removal reuses the Delete16 icon with a SingleShapeBox label key.
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("Delete16").CreateBitmap(16, 16);
@@ -358,7 +358,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as duplicated shape element command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsDuplicateShapeElementCommand(ActionRibbonCommand command)
+        internal static void InitAsDuplicateShapeElementCommand(this ActionRibbonCommand command)
         {
             command.LabelTranslationKey = "SingleShapeBox_DuplicateShapeElement";
         }
@@ -367,7 +367,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as mirror shape element horizontal command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsMirrorShapeElementHorizontalCommand(ActionRibbonCommand command)
+        internal static void InitAsMirrorShapeElementHorizontalCommand(this ActionRibbonCommand command)
         {
             // The horizontal and vertical mirror commands pick their icons by axis name. The
             // vertical flip icon is also used by the fabric piece mirror command.
@@ -380,7 +380,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as mirro shape element vertical command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsMirrorShapeElementVerticalCommand(ActionRibbonCommand command)
+        internal static void InitAsMirrorShapeElementVerticalCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("DrawingToolFlipVertical16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("DrawingToolFlipVertical16").CreateBitmap(32, 32);
@@ -391,7 +391,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as shape element properties command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsShapeElementPropertiesCommand(ActionRibbonCommand command)
+        internal static void InitAsShapeElementPropertiesCommand(this ActionRibbonCommand command)
         {
             // Only the label key is set, so there is no icon and no screen tip.
             command.LabelTranslationKey = "SingleShapeBox_ShapeElementProperties";
@@ -401,7 +401,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as arrange object bring to front command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsArrangeObjectBringToFrontCommand(ActionRibbonCommand command)
+        internal static void InitAsArrangeObjectBringToFrontCommand(this ActionRibbonCommand command)
         {
             // The four arrange commands form a set: to front, one forward, one backward, to back.
             // Each has a matching Layer icon and key. Keep the four consistent when adding or
@@ -415,7 +415,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as arrange object bring forward command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsArrangeObjectBringForwardCommand(ActionRibbonCommand command)
+        internal static void InitAsArrangeObjectBringForwardCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("LayerSelectOneToFront16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("LayerSelectOneToFront16").CreateBitmap(32, 32);
@@ -426,7 +426,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as arrange object send backward command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsArrangeObjectSendBackwardCommand(ActionRibbonCommand command)
+        internal static void InitAsArrangeObjectSendBackwardCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("LayerSelectOneToBack16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("LayerSelectOneToBack16").CreateBitmap(32, 32);
@@ -437,7 +437,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as send to back command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsArrangeObjectSendToBackCommand(ActionRibbonCommand command)
+        internal static void InitAsArrangeObjectSendToBackCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("LayerSelectBackground16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("LayerSelectBackground16").CreateBitmap(32, 32);
@@ -448,7 +448,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as divide fabric piece command
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsDivideFabricPieceCommand(ActionRibbonCommand command)
+        internal static void InitAsDivideFabricPieceCommand(this ActionRibbonCommand command)
         {
             // Only the label key is set; this entry is text only.
             command.LabelTranslationKey = "SingleShapeViewModel_DivideShape";
@@ -458,7 +458,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as Make Two Points Horizontal Symmytrical On Point Axis
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsMakeTwoPointsHorizontalSymmytricalOnPointAxis(ActionRibbonCommand command)
+        internal static void InitAsMakeTwoPointsHorizontalSymmytricalOnPointAxis(this ActionRibbonCommand command)
         {
             // The screen tip header uses a key with the _Header suffix, separate from the _Label
             // key. The tip title can therefore differ from the button text.
@@ -473,7 +473,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as Make Two Points Vertical Symmytrical On Point Axis
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsMakeTwoPointsVerticalSymmytricalOnPointAxis(ActionRibbonCommand command)
+        internal static void InitAsMakeTwoPointsVerticalSymmytricalOnPointAxis(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("DrawingToolMirrorPointsVerticalOnAxis16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("DrawingToolMirrorPointsVerticalOnAxis16").CreateBitmap(32, 32);
@@ -486,7 +486,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as JoinPointsHorizontal
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsJoinPointsHorizontalCommand(ActionRibbonCommand command)
+        internal static void InitAsJoinPointsHorizontalCommand(this ActionRibbonCommand command)
         {
             // The JoinPoints commands draw their texts from FixPoints keys. Icon names and text
             // keys follow different names.
@@ -501,7 +501,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command asJoinPointsVerticalCommand
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsJoinPointsVerticalCommand(ActionRibbonCommand command)
+        internal static void InitAsJoinPointsVerticalCommand(this ActionRibbonCommand command)
         {
             // The vertical icon name has no "Of", unlike the horizontal one ("JoinOfPoints").
             // Asset names must match exactly.
@@ -516,7 +516,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as RemoveJoinOfPointsDrawingTool
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsRemoveJoinOfPointsDrawingToolCommand(ActionRibbonCommand command)
+        internal static void InitAsRemoveJoinOfPointsDrawingToolCommand(this ActionRibbonCommand command)
         {
             // The texts use "RemoveJointOfPoints" keys while the icon is "RemoveJoinOfPoints".
             // Both spellings must match their resources exactly.
@@ -531,7 +531,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init as ShowShapeLineEditor
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsShowShapeLineEditorCommand(ActionRibbonCommand command)
+        internal static void InitAsShowShapeLineEditorCommand(this ActionRibbonCommand command)
         {
             // This command has a separate 32-pixel asset for the large image instead of rendering
             // the 16-pixel one larger.
@@ -546,7 +546,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init as ShowRasterViewCommand
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsShowRasterViewCommand(ActionRibbonCommand command)
+        internal static void InitAsShowRasterViewCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("BaseState16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("BaseState16").CreateBitmap(32, 32);
@@ -558,7 +558,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init as edit command
         /// </summary>
         /// <param name="command">command instance</param>
-        internal static void InitAsEditCommand(ActionRibbonCommand command)
+        internal static void InitAsEditCommand(this ActionRibbonCommand command)
         {
             // Small and large images come from separate 16 and 32 assets.
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("Pencil16").CreateBitmap(16, 16);
@@ -570,7 +570,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Inits the new knitting range command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsNewKnittingRangeCommand(ActionRibbonCommand command)
+        internal static void InitAsNewKnittingRangeCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("DrawingToolKnittingArea16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("DrawingToolKnittingArea16").CreateBitmap(32, 32);
@@ -584,7 +584,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init as an Add bitmap command
         /// </summary>
         /// <param name="command">Command instance</param>
-        internal static void InitAsLoadReferenceImageCommand(ActionRibbonCommand command)
+        internal static void InitAsLoadReferenceImageCommand(this ActionRibbonCommand command)
         {
             // Only the label is set; the reference image load entry has no icon.
             command.LabelTranslationKey = "SingleShapeTypeViewModel_InsertBackgroundImage";
@@ -594,7 +594,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init as a remove image command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsDeleteReferenceImageCommand(ActionRibbonCommand command)
+        internal static void InitAsDeleteReferenceImageCommand(this ActionRibbonCommand command)
         {
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("Delete16").CreateBitmap(16, 16);
             command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic("Delete16").CreateBitmap(32, 32);
@@ -607,7 +607,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Inits as combine fabric piece command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsCombineFabricPieceCommand(ActionRibbonCommand command)
+        internal static void InitAsCombineFabricPieceCommand(this ActionRibbonCommand command)
         {
             command.LabelTranslationKey = "SingleShapeViewModel_CombineShape";
         }
@@ -616,7 +616,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as combine shape pieces
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsCombineFabricPiecesDrawingToolCommand(ActionRibbonCommand command)
+        internal static void InitAsCombineFabricPiecesDrawingToolCommand(this ActionRibbonCommand command)
         {
             // The puzzle icon, rendered at both sizes, marks the combine drawing tool. The plain
             // combine command above is text only.
@@ -631,7 +631,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init as command as insert shape sizes command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsInsertShapeSizesCommand(ActionRibbonCommand command)
+        internal static void InitAsInsertShapeSizesCommand(this ActionRibbonCommand command)
         {
             // This overload takes the non-generic command. The single-size commands below take
             // ActionRibbonCommand<IShapeSizeItemViewModel>, so the size row can be passed as their
@@ -643,7 +643,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init as command as insert new shape size before command.
         /// </summary>
         /// <param name="insertNewShapeSizeBeforesCommand"></param>
-        internal static void InitAsInsertNewShapeSizeBeforesCommand(ActionRibbonCommand<IShapeSizeItemViewModel> insertNewShapeSizeBeforesCommand)
+        internal static void InitAsInsertNewShapeSizeBeforesCommand(this ActionRibbonCommand<IShapeSizeItemViewModel> insertNewShapeSizeBeforesCommand)
         {
             // Typed for a size row. Only the label key is set.
             insertNewShapeSizeBeforesCommand.LabelTranslationKey = "Tables_ShapeSizeListControl_RowContextMenu_InsertNewSizeBefore";
@@ -653,7 +653,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init as a command as insert new shape size after command.
         /// </summary>
         /// <param name="insertNewShapeSizeAfterCommand"></param>
-        internal static void InitAsInsertNewShapeSizeAfterCommand(ActionRibbonCommand<IShapeSizeItemViewModel> insertNewShapeSizeAfterCommand)
+        internal static void InitAsInsertNewShapeSizeAfterCommand(this ActionRibbonCommand<IShapeSizeItemViewModel> insertNewShapeSizeAfterCommand)
         {
             insertNewShapeSizeAfterCommand.LabelTranslationKey = "Tables_ShapeSizeListControl_RowContextMenu_InsertNewSizeAfter";
         }
@@ -662,7 +662,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init as OpenRegradingShapeSizeDialogCommand.
         /// </summary>
         /// <param name="openRegradingSizeDialogCommand"></param>
-        internal static void InitAsOpenRegradingShapeSizeDialogCommand(ActionRibbonCommand<IShapeSizeItemViewModel> openRegradingSizeDialogCommand)
+        internal static void InitAsOpenRegradingShapeSizeDialogCommand(this ActionRibbonCommand<IShapeSizeItemViewModel> openRegradingSizeDialogCommand)
         {
             openRegradingSizeDialogCommand.LabelTranslationKey = "Tables_ShapeSizeListControl_RowContextMenu_RegradingSize";
         }
@@ -671,7 +671,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init as a DeleteShapeSizeCommand.
         /// </summary>
         /// <param name="deleteShapeSizeCommand"></param>
-        internal static void InitAsDeleteShapeSizeCommand(ActionRibbonCommand<IShapeSizeItemViewModel> deleteShapeSizeCommand)
+        internal static void InitAsDeleteShapeSizeCommand(this ActionRibbonCommand<IShapeSizeItemViewModel> deleteShapeSizeCommand)
         {
             // The label key is set before the images here. The order does not matter, because each
             // property is assigned on its own.
@@ -684,7 +684,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init as a command as delete shape sizes command.
         /// </summary>
         /// <param name="deleteShapeSizesCommand"></param>
-        internal static void InitAsDeleteShapeSizesCommand(ActionRibbonCommand deleteShapeSizesCommand)
+        internal static void InitAsDeleteShapeSizesCommand(this ActionRibbonCommand deleteShapeSizesCommand)
         {
             // The plural delete uses the non-generic command. It acts without a single size row
             // parameter, unlike the single-size delete above.
@@ -697,7 +697,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init as command as set as base shape size command.
         /// </summary>
         /// <param name="setAsBaseSizeCommand"></param>
-        internal static void InitAsSetAsBaseShapeSizeCommand(ActionRibbonCommand<IShapeSizeItemViewModel> setAsBaseSizeCommand)
+        internal static void InitAsSetAsBaseShapeSizeCommand(this ActionRibbonCommand<IShapeSizeItemViewModel> setAsBaseSizeCommand)
         {
             // Only the label key is set for marking a size as base.
             setAsBaseSizeCommand.LabelTranslationKey = "Tables_ShapeSizeListControl_SetAsBased";
@@ -707,7 +707,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init as a command as set as move shape size up command.
         /// </summary>
         /// <param name="moveShapeSizeUpCommand"></param>
-        internal static void InitAsSetAsMoveShapeSizeUpCommand(ActionRibbonCommand<IShapeSizeItemViewModel> moveShapeSizeUpCommand)
+        internal static void InitAsSetAsMoveShapeSizeUpCommand(this ActionRibbonCommand<IShapeSizeItemViewModel> moveShapeSizeUpCommand)
         {
             // The small image is loaded with the extra true argument and the large one without it.
             // The two sizes may therefore come out of different loader paths from the same asset.
@@ -720,7 +720,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init as a command as shape size move down command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsSetAsMoveShapeSizeDownCommand(ActionRibbonCommand<IShapeSizeItemViewModel> command)
+        internal static void InitAsSetAsMoveShapeSizeDownCommand(this ActionRibbonCommand<IShapeSizeItemViewModel> command)
         {
             // This mirrors the move-up command: small uses the true argument, large does not.
             command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic("ArrowSmallDownward16", true).CreateBitmap(16, 16);
@@ -732,7 +732,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as a show fabric piece properties command.
         /// </summary>
         /// <param name="showFabricPiecePropertiesDialogCommand"></param>
-        internal static void InitAsShowFabricPiecePropertiesDialogCommand(ActionRibbonCommand showFabricPiecePropertiesDialogCommand)
+        internal static void InitAsShowFabricPiecePropertiesDialogCommand(this ActionRibbonCommand showFabricPiecePropertiesDialogCommand)
         {
             // The label key comes from the size list context menu namespace, like the new fabric
             // piece command.
@@ -743,7 +743,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as CreateVectorizedFabricPieceCommand.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsCreateVectorizedFabricPieceCommand(ActionRibbonCommand<ReferenceImageViewModel> command)
+        internal static void InitAsCreateVectorizedFabricPieceCommand(this ActionRibbonCommand<ReferenceImageViewModel> command)
         {
             // Typed for ReferenceImageViewModel. The reference image is the command parameter, and
             // both vectorize commands share that type.
@@ -754,7 +754,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command asCreateVectorizedMirroredFabricPieceCommand.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsCreateVectorizedMirroredFabricPieceCommand(ActionRibbonCommand<ReferenceImageViewModel> command)
+        internal static void InitAsCreateVectorizedMirroredFabricPieceCommand(this ActionRibbonCommand<ReferenceImageViewModel> command)
         {
             command.LabelTranslationKey = "SingleShapeBox_NewVectorizedMirroredFabricPiece";
         }
@@ -763,7 +763,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// InitAsCreateShapeElementOfColorUnderMousePositionCommand.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsCreateShapeElementOfColorUnderMousePositionCommand(ActionRibbonCommand command)
+        internal static void InitAsCreateShapeElementOfColorUnderMousePositionCommand(this ActionRibbonCommand command)
         {
             // This uses the non-generic command, unlike the fabric piece vectorize commands, which
             // take a ReferenceImageViewModel.
@@ -774,7 +774,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as delete background image command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsDeleteBackgroundImageCommand(ActionRibbonCommand command)
+        internal static void InitAsDeleteBackgroundImageCommand(this ActionRibbonCommand command)
         {
             // The label key is assigned before the Delete16 icons, as in the size delete commands.
             command.LabelTranslationKey = "SingleShapeBox_DeleteBackgroundImage";
@@ -786,7 +786,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as load background image command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsLoadBackgroundImageCommand(ActionRibbonCommand command)
+        internal static void InitAsLoadBackgroundImageCommand(this ActionRibbonCommand command)
         {
             // Only the label key is set; the background image loader has no icon.
             command.LabelTranslationKey = "SingleShapeTypeViewModel_LoadBackgroundImage";
@@ -796,7 +796,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as edit image offset command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsEditImageOffsetCommand(ActionRibbonCommand command)
+        internal static void InitAsEditImageOffsetCommand(this ActionRibbonCommand command)
         {
             // Only the label key is set for adjusting the background image offset.
             command.LabelTranslationKey = "SingleShapeTypeViewModel_BackgroundImage_AdjustOffsetCommand";
@@ -806,7 +806,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as create shape element of area under mouse position command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsCreateShapeElementOfAreaUnderMousePositionCommand(ActionRibbonCommand command)
+        internal static void InitAsCreateShapeElementOfAreaUnderMousePositionCommand(this ActionRibbonCommand command)
         {
             // Only the label key is set, so this entry shows as text only.
             command.LabelTranslationKey = "SingleShapeBox_NewVectorizedShapeElementOfRangeUnderMousePosition";
@@ -816,7 +816,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as a group grading points command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsGroupGradingPointsCommand(ActionRibbonCommand command)
+        internal static void InitAsGroupGradingPointsCommand(this ActionRibbonCommand command)
         {
             // Only a description key is set, with no header key. The screen tip has a body but no
             // title from this helper.
@@ -830,7 +830,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as a add grading point to group drawing tool command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsAddGradingPointsToGroupDrawingToolCommand(ActionRibbonCommand command)
+        internal static void InitAsAddGradingPointsToGroupDrawingToolCommand(this ActionRibbonCommand command)
         {
             // All three grading-point group commands share the GroupFactorLineAttrib16 icon. They
             // are told apart only by their texts.
@@ -844,7 +844,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as remove grading point from group drawing tool command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsRemoveGradingPointsFromGroupsDrawingToolCommand(ActionRibbonCommand command)
+        internal static void InitAsRemoveGradingPointsFromGroupsDrawingToolCommand(this ActionRibbonCommand command)
         {
             // This follows the same pattern as the other group commands: a label key, a
             // description key and the shared group icon.
@@ -858,7 +858,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as a CopyShapeElement command.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsCopyShapeElementCommand(ActionRibbonCommand command)
+        internal static void InitAsCopyShapeElementCommand(this ActionRibbonCommand command)
         {
             // The label key is taken from the copy dimension action, so the two show the same
             // text.
@@ -874,7 +874,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Init a command as PasteShapeElement.
         /// </summary>
         /// <param name="command"></param>
-        internal static void InitAsPasteShapeElementCommand(ActionRibbonCommand command)
+        internal static void InitAsPasteShapeElementCommand(this ActionRibbonCommand command)
         {
             // The paste label reuses the move tool's insert text key. The icons are again set by
             // resource key.

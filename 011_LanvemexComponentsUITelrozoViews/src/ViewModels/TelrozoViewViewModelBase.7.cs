@@ -11,6 +11,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.BaseClasses;
+using Lanvemex.Components.UI.ElleMex.Common.Extensions;
 using Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools;
 using Lanvemex.Components.UI.TelrozoViews.Common.Extensions;
 using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
