@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.State;
 using Xunit;
 
 namespace Lanvemex.Tests.PatternData
@@ -49,6 +50,28 @@ namespace Lanvemex.Tests.PatternData
             Assert.Contains("XML_AttributeNotBool", report);
             Assert.Contains("XML_AttributeMissing", report);
             FileReport.Init();
+        }
+
+        [Fact]
+        public void ACombIsParsedSavedUnderTheStateVersionAndLoadedBackEqual()
+        {
+            Type comb = typeof(FileReport).Assembly.GetType("Lanvemex.Vision.ControlDataComb", true);
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            IControlDataBaseRw parsed = (IControlDataBaseRw)Activator.CreateInstance(comb);
+            Assert.True(parsed.Parse("-3,Open"));
+
+            XElement node = parsed.Save(schema, new XElement("Comb"));
+            Assert.Equal("1", (string)node.Attribute("SchemaType"));
+            Assert.Equal("-3", (string)node.Attribute("D"));
+
+            IControlDataBaseRw loaded = (IControlDataBaseRw)Activator.CreateInstance(comb);
+            Assert.True(loaded.Load(node));
+            Assert.Equal(parsed, loaded);
+            // an int compares with the comb alone
+            Assert.True(loaded.Equals((int)IControlDataEnums.Comb.Open));
+            // a node without a version is not loaded
+            Assert.False(loaded.Load(new XElement("Comb", new XAttribute("D", "1"))));
         }
     }
 }
