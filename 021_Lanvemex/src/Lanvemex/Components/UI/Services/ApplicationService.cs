@@ -24,7 +24,7 @@ namespace Lanvemex.Components.UI.Services
             // managers are refreshed when the main window changes.
             this.regionService = new RegionService();
             this.shapeService = new ShapeService();
-            this.technicService = new Pattern.TechnicService();
+            this.technicService = new TechnicService();
 
             // Must run before the console delegate is built; both look up the main window
             // controller through the factory.

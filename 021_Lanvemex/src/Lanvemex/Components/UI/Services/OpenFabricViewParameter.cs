@@ -17,7 +17,7 @@ namespace Lanvemex.Components.UI.Services
         /// Initializes a new instance of the <see cref="OpenFabricViewParameter"/> class.
         /// </summary>
         public OpenFabricViewParameter()
-            : base(ViewType.Fabric)
+            : base(ViewType.FabricView)
         {
         }
 

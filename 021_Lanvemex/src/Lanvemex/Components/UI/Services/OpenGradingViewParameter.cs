@@ -17,7 +17,7 @@ namespace Lanvemex.Components.UI.Services
         /// Initializes a new instance of the <see cref="OpenGradingViewParameter"/> class.
         /// </summary>
         public OpenGradingViewParameter()
-            : base(ViewType.Grading)
+            : base(ViewType.GradingView)
         {
         }
 

@@ -17,7 +17,7 @@ namespace Lanvemex.Components.UI.Services
         /// Initializes a new instance of the <see cref="OpenLineShapeEditorViewParameter"/> class.
         /// </summary>
         public OpenLineShapeEditorViewParameter()
-            : base(ViewType.LineShapeEditor)
+            : base(ViewType.LineShapeEditorView)
         {
         }
 

@@ -17,7 +17,7 @@ namespace Lanvemex.Components.UI.Services
         /// Initializes a new instance of the <see cref="OpenStitchNotationViewParameter"/> class.
         /// </summary>
         public OpenStitchNotationViewParameter()
-            : base(ViewType.StitchNotation)
+            : base(ViewType.StitchNotationView)
         {
         }
 

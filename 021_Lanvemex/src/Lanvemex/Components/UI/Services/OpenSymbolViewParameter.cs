@@ -26,7 +26,7 @@ namespace Lanvemex.Components.UI.Services
         /// Initializes a new instance of the <see cref="OpenSymbolViewParameter"/> class.
         /// </summary>
         public OpenSymbolViewParameter()
-            : base(ViewType.Symbol)
+            : base(ViewType.SymbolView)
         {
         }
 

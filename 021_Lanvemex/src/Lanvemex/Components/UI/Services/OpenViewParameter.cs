@@ -49,15 +49,15 @@ namespace Lanvemex.Components.UI.Services
                 // view type it does not match throws InvalidCastException here.
                 switch (this.ViewType)
                 {
-                    case ViewType.Symbol:
+                    case ViewType.SymbolView:
                         return ((OpenSymbolViewParameter)this).StateData;
-                    case ViewType.StitchNotation:
+                    case ViewType.StitchNotationView:
                         return ((OpenStitchNotationViewParameter)this).StateData;
-                    case ViewType.Fabric:
+                    case ViewType.FabricView:
                         return ((OpenFabricViewParameter)this).StateData;
-                    case ViewType.LineShapeEditor:
+                    case ViewType.LineShapeEditorView:
                         return ((OpenLineShapeEditorViewParameter)this).SingleShape;
-                    case ViewType.Grading:
+                    case ViewType.GradingView:
                         return ((OpenGradingViewParameter)this).ShapeData;
                     default:
                         // View types without a case here give null.
