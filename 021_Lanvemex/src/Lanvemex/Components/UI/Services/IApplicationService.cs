@@ -90,10 +90,12 @@ namespace Lanvemex.Components.UI.Services
         Task<bool> AddSingleShapeToRegion(ISingleShape singleShape, IDesignRegionData designRegionData);
 
         /// <summary>
-        /// The checks take keys as IEnumerable&lt;Key16&gt;. An implementation may enumerate
+        /// All four checks take keys as IEnumerable&lt;Key16&gt;. An implementation may enumerate
         /// the sequence more than once, which re-runs a lazily built query each time, so pass a
         /// list where that matters.
         /// </summary>
+        void CheckColorParameterDependencies(IPatternData patternData, System.Collections.Generic.IEnumerable<Key16> keys);
+
         void CheckYcDependencies(IPatternData patternData, System.Collections.Generic.IEnumerable<Key16> ycKeys);
 
         void CheckYcTrackDependencies(IPatternData patternData, System.Collections.Generic.IEnumerable<Key16> keys);
