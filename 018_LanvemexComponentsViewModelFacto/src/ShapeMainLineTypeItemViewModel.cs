@@ -42,19 +42,19 @@ namespace Lanvemex.Components.ViewModelFactory
                     resDisplayName = @"GoreLineEditGroup";
                     break;
 
-                case ShapeMainLineType.Narrow:
+                case ShapeMainLineType.Narrowing:
                     resDisplayName = @"NarrowGroupLineEdit";
                     break;
 
-                case ShapeMainLineType.MultiNarrow:
+                case ShapeMainLineType.MultiStepNarrowing:
                     resDisplayName = @"MultiNarrowGroupLineEdit";
                     break;
 
-                case ShapeMainLineType.Widen:
+                case ShapeMainLineType.Widening:
                     resDisplayName = @"WidenLineEditGroup";
                     break;
 
-                case ShapeMainLineType.MultiWiden:
+                case ShapeMainLineType.MultiStepWidening:
                     resDisplayName = @"MultiWidenLineEditGroup";
                     break;
 
@@ -87,22 +87,22 @@ namespace Lanvemex.Components.ViewModelFactory
                 case ShapeMainLineType.BindOff:
                     break;
 
-                case ShapeMainLineType.Narrow:
+                case ShapeMainLineType.Narrowing:
                     break;
 
-                case ShapeMainLineType.Widen:
+                case ShapeMainLineType.Widening:
                     break;
 
                 case ShapeMainLineType.WidenBase:
                     break;
 
-                case ShapeMainLineType.MultiWiden:
+                case ShapeMainLineType.MultiStepWidening:
                     break;
 
                 case ShapeMainLineType.NarrowBase:
                     break;
 
-                case ShapeMainLineType.MultiNarrow:
+                case ShapeMainLineType.MultiStepNarrowing:
                     break;
 
                 case ShapeMainLineType.BindOffBase:

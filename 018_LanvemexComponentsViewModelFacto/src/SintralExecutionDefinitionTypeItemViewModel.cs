@@ -24,13 +24,13 @@ namespace Lanvemex.Components.ViewModelFactory
             // "ExecuteFunction" prefix, so keys cannot be derived mechanically.
             switch (Value)
             {
-                case SintralExecutionDefinitionType.ExecutionUndefined:
+                case SintralExecutionDefinitionType.Undefined:
                     resourceKeyDisplayText = "ExecuteFunctionUndefined";
                     break;
-                case SintralExecutionDefinitionType.ExecuteBeforeStroke:
+                case SintralExecutionDefinitionType.BeforeStroke:
                     resourceKeyDisplayText = "ExecuteFunctionBeforeStroke";
                     break;
-                case SintralExecutionDefinitionType.ExecuteAfterStroke:
+                case SintralExecutionDefinitionType.AfterStroke:
                     resourceKeyDisplayText = "ExecuteFunctionAfterStroke";
                     break;
                 case SintralExecutionDefinitionType.BeforeSystem:

@@ -14,9 +14,9 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             InternalItems = new AsyncObservableCollection<ISintralExecutionDefinitionTypeItemViewModel>();
 
-            InternalItems.Add(this.CreateNewItem(SintralExecutionDefinitionType.ExecutionUndefined));
-            InternalItems.Add(this.CreateNewItem(SintralExecutionDefinitionType.ExecuteBeforeStroke));
-            InternalItems.Add(this.CreateNewItem(SintralExecutionDefinitionType.ExecuteAfterStroke));
+            InternalItems.Add(this.CreateNewItem(SintralExecutionDefinitionType.Undefined));
+            InternalItems.Add(this.CreateNewItem(SintralExecutionDefinitionType.BeforeStroke));
+            InternalItems.Add(this.CreateNewItem(SintralExecutionDefinitionType.AfterStroke));
             InternalItems.Add(this.CreateNewItem(SintralExecutionDefinitionType.BeforeSystem));
         }
 
