@@ -29,12 +29,12 @@ namespace Lanvemex.Components.ViewModelFactory
             switch (Value)
             {
                 // None returns right away with empty text and skips the translation lookup.
-                case ShapeMainLineType.None:
+                case ShapeMainLineType.Undefined:
                     DisplayText = string.Empty;
                     return;
                 // WidenBase, NarrowBase and BindOffBase have no case, so they keep an empty key
                 // and still go through the translation lookup.
-                case ShapeMainLineType.Other:
+                case ShapeMainLineType.WithoutFunction:
                     resDisplayName = @"ShapeLineViewModel_Label_WithoutFunction";
                     break;
 
@@ -75,10 +75,10 @@ namespace Lanvemex.Components.ViewModelFactory
             // icon.
             switch (Value)
             {
-                case ShapeMainLineType.None:
+                case ShapeMainLineType.Undefined:
                     break;
 
-                case ShapeMainLineType.Other:
+                case ShapeMainLineType.WithoutFunction:
                     break;
 
                 case ShapeMainLineType.Gore:
