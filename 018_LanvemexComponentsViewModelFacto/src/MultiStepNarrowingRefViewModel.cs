@@ -240,7 +240,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
             switch (property)
             {
-                case DefaultShapeLineValuesProperties.MultiStepNarrowingFilling:
+                case DefaultShapeLineValuesProperties.MultiStepNarrowingFillingUnionKeyOrId:
                 {
                     // A change to the default filling is forwarded only when it can actually show
                     // on this line, meaning no own value overrides it and no main-line value does

@@ -171,7 +171,7 @@ namespace Lanvemex.Components.ViewModelFactory
     {
       switch (e.Argument)
       {
-        case DefaultShapeLineValuesProperties.MultiStepWideningFillingUnion:
+        case DefaultShapeLineValuesProperties.MultiStepWideningFillingUnionKeyOrId:
           // A change to the shape line default matters only when no explicit filling on this line
           // or on the main line masks it; listeners hear about it only then.
           if (

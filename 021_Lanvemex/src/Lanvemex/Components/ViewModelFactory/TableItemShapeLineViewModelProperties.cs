@@ -105,6 +105,7 @@ namespace Lanvemex.Components.ViewModelFactory
     /// Keys are referred to by name, and a key added before this one shifts every later underlying
     /// value.
     /// </summary>
-    SortIndex
+    SortIndex,
+    BindOffViewModel
   }
 }

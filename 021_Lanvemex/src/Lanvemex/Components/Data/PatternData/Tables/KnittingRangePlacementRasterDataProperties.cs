@@ -15,5 +15,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         SteppingsInStitches = 2,
         YPositionInCm = 3,
         YPositionInStitches = 4,
+        WholeContent = 5
     }
 }

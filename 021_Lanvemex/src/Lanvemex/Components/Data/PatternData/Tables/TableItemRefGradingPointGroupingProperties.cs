@@ -14,5 +14,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         GradingPointKeys = 3,
         IsAbsolutePositionXFixedForMove = 4,
         IsAbsolutePositionYFixedForMove = 5,
+        RStructureKeys = 6
     }
 }

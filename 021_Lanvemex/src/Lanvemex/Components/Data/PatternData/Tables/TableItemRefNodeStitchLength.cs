@@ -9,6 +9,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     Description,
     PowerTensionSettings,
     CorrectionRightCarriage,
+    Name
   }
 
   /// <summary>

@@ -15,5 +15,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Pressure,
         // S_HASY 
         SystemNumber,
+        IsDisplayedInDescription
   }
 }

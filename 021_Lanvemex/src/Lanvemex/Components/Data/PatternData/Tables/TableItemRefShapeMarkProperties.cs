@@ -22,6 +22,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     PatternElement, PatternElementAlignment,
     OffsetInUnitAtShapeLine, OffsetInStitchesAtShapeLine
             ,
-    ZIndex, Name
+    ZIndex, Name,
+    GroupPosition
   }
 }

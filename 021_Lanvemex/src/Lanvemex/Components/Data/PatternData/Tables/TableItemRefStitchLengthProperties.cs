@@ -5,6 +5,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
   public enum TableItemRefStitchLengthProperties {
     Key, IsUsed, IsUsedForSave,
     ItemColor, IsFavorite, IsOverwritable, IsInSetup, IsUsedInSintralFunction, SortIndex, ItemType,
-    NpIndex
+    NpIndex,
+    SortFactory
   }
 }

@@ -5,6 +5,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
   public enum TableItemRefStitchLengthSecondProperties {
     Key, IsUsed, IsUsedForSave,
     ItemColor, IsFavorite, IsOverwritable, IsInSetup, IsUsedInSintralFunction, SortIndex, ItemType,
-    NpsIndex
+    NpsIndex,
+    SortFactory
   }
 }

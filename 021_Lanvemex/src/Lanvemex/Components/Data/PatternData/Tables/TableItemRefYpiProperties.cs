@@ -5,6 +5,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
   public enum TableItemRefYpiProperties {
     Key, IsUsed, IsUsedForSave,
     ItemColor, IsFavorite, IsOverwritable, IsInSetup, IsUsedInSintralFunction, SortIndex, ItemType,
-    YpiIndex
+    YpiIndex,
+    Ckn,
+    ParaInSetup,
+    Suo,
+    YpiQType
   }
 }
