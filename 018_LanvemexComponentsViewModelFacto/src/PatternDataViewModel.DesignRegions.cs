@@ -101,7 +101,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                     for (var i = startRowIndex; i <= endRowIndex; i++)   // Loop over all rows in region.
                     {
-                        var rowNeedles = state.GetRowByIndex(i).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.Needle_Action_Front);
+                        var rowNeedles = state.GetRowByIndex(i).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
 
                         // If a row has no active needle, IndexOf and LastIndexOf return whatever
                         // the needle collection reports for "not found", and that value flows into
@@ -476,7 +476,7 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 case FloatingShapeChangedMessage.ChangeKind.FloatingShapeAdded:
                 case FloatingShapeChangedMessage.ChangeKind.FloatingShapeChanged:
-                case FloatingShapeChangedMessage.ChangeKind.FloatingShapeDeleted:
+                case FloatingShapeChangedMessage.ChangeKind.FloatingShapeRemoved:
                 case FloatingShapeChangedMessage.ChangeKind.FloatingShapeRearraenged:
                     UpdateThumbnail(RegionThumbnailType.DesignState);
                     break;
@@ -674,10 +674,10 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (message.Kind)
             {
-                case TechnicStateDataChangedMessage.ChangeKind.TechnicStateOutOfDateChanged:
+                case TechnicStateDataChangedMessage.ChangeKind.IsOutOfDate:
                     OnPropertyChanged(() => IsTechnicStateOutOfDate);
                     break;
-                case TechnicStateDataChangedMessage.ChangeKind.TechnicStateModifiedByUserChanged:
+                case TechnicStateDataChangedMessage.ChangeKind.IsModifiedByUser:
                     OnPropertyChanged(() => IsTechnicStateModifiedByUser);
                     break;
             }

@@ -91,7 +91,9 @@ namespace Lanvemex.Components.Data.PatternData.Pattern
 
             RegionChanged = 256,
 
-            DefaultControlDataOfRegionChanged = 512
+            DefaultControlDataOfRegionChanged = 512,
+            FloatingShapeChanged = 1024,
+            IsStartOfCnC = 2048
         }
     }
 }

@@ -53,7 +53,9 @@ namespace Lanvemex.Components.Data.PatternData.Pattern
         {
             IsOutOfDate = 1,
 
-            IsModifiedByUser = 2
+            IsModifiedByUser = 2,
+            GeometryRelevantChange = 4,
+            IncompleteRowsOrTablesRemoved = 8
         }
     }
 }

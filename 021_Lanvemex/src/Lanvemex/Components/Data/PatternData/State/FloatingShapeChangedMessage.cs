@@ -11,7 +11,9 @@ namespace Lanvemex.Components.Data.PatternData.State
 			FloatingShapeAdded,
 			PositionChanged,
 			RasteringChanged,
-			FloatingShapeRemoved
+			FloatingShapeRemoved,
+			FloatingShapeChanged,
+			FloatingShapeRearraenged
 		}
 
 		private ChangeKind kind;
