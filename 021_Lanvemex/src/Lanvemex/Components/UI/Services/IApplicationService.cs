@@ -132,9 +132,9 @@ namespace Lanvemex.Components.UI.Services
 
         bool IsTechnicProcessInProgress { get; }
 
-        Task<AsynchronousResult> QH(ITechnicStateData p0);
+        Task<AsynchronousResult> BeginStartTechnicProcess(ITechnicStateData technicState);
 
-        Task<AsynchronousResult> QH(IDesignStateData p0, IDesignRegionData p1);
+        Task<AsynchronousResult> BeginStartTechnicProcess(IDesignStateData designState, IDesignRegionData region);
 
         bool CreateSequenceFromOrder(IDesignStateData designState, Key16 orderKey);
 

@@ -6,10 +6,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Undefined,
     Direct,
     Index,
+    Wmf
   }
 
   public enum WMNType {
     WM,
     WMN,
+    A,
+    B
   }
 }
