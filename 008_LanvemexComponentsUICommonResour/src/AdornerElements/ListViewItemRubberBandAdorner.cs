@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 using System.Windows.Input;
-using System.Windows.Media;
 
 namespace Lanvemex.Components.UI.CommonResources.AdornerElements
 {
@@ -11,79 +9,25 @@ namespace Lanvemex.Components.UI.CommonResources.AdornerElements
     /// follows the mouse, and every item the rectangle touches is selected. A press on an item
     /// keeps the list's own click selection.
     /// </summary>
-    public class ListViewItemRubberBandAdorner : Adorner
+    public class ListViewItemRubberBandAdorner : RubberBandAdorner
     {
-        private static readonly Brush BandFill = new SolidColorBrush(Color.FromArgb(0x40, 0x33, 0x99, 0xFF));
-        private static readonly Pen BandPen = new Pen(new SolidColorBrush(Color.FromRgb(0x33, 0x99, 0xFF)), 1.0);
-
         private readonly ListView listView;
-        private Point? startPoint;
-        private Point endPoint;
 
         public ListViewItemRubberBandAdorner(ListView adornedElement)
             : base(adornedElement)
         {
             listView = adornedElement;
-            // The band is only drawn; the mouse goes on to the list beneath it.
-            IsHitTestVisible = false;
-            listView.PreviewMouseLeftButtonDown += OnPreviewMouseLeftButtonDown;
-            listView.PreviewMouseMove += OnPreviewMouseMove;
-            listView.PreviewMouseLeftButtonUp += OnPreviewMouseLeftButtonUp;
         }
 
-        private void OnPreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        protected override bool CanStartBand(MouseButtonEventArgs e)
         {
-            if (ItemsControl.ContainerFromElement(listView, e.OriginalSource as DependencyObject) != null)
-            {
-                return;
-            }
-            startPoint = e.GetPosition(listView);
-            endPoint = startPoint.Value;
-        }
-
-        private void OnPreviewMouseMove(object sender, MouseEventArgs e)
-        {
-            if (startPoint == null)
-            {
-                return;
-            }
-            if (e.LeftButton != MouseButtonState.Pressed)
-            {
-                EndBand();
-                return;
-            }
-            if (!listView.IsMouseCaptured)
-            {
-                listView.CaptureMouse();
-            }
-            endPoint = e.GetPosition(listView);
-            SelectItems(new Rect(startPoint.Value, endPoint));
-            InvalidateVisual();
-        }
-
-        private void OnPreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
-        {
-            EndBand();
-        }
-
-        private void EndBand()
-        {
-            if (startPoint == null)
-            {
-                return;
-            }
-            startPoint = null;
-            if (listView.IsMouseCaptured)
-            {
-                listView.ReleaseMouseCapture();
-            }
-            InvalidateVisual();
+            return ItemsControl.ContainerFromElement(listView, e.OriginalSource as DependencyObject) == null;
         }
 
         /// <summary>
         /// Selects the shown items whose bounds touch the band and unselects the others.
         /// </summary>
-        private void SelectItems(Rect band)
+        protected override void SelectItems(Rect band)
         {
             foreach (var item in listView.Items)
             {
@@ -94,14 +38,6 @@ namespace Lanvemex.Components.UI.CommonResources.AdornerElements
                 }
                 Rect bounds = container.TransformToAncestor(listView).TransformBounds(new Rect(container.RenderSize));
                 container.IsSelected = bounds.IntersectsWith(band);
-            }
-        }
-
-        protected override void OnRender(DrawingContext drawingContext)
-        {
-            if (startPoint != null)
-            {
-                drawingContext.DrawRectangle(BandFill, BandPen, new Rect(startPoint.Value, endPoint));
             }
         }
     }
