@@ -1,0 +1,16 @@
+using System.Windows;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: FHY.J(item) is item.Freeze(). The readable copy of KUV,
+	/// Vision/Vectors/KnitVectorCache.cs, freezes its drawings and brush where KUV calls FHY.J.
+	/// </summary>
+	internal static class FHY
+	{
+		public static void J(Freezable item)
+		{
+			item.Freeze();
+		}
+	}
+}
