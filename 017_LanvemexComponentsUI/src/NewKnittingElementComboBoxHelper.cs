@@ -406,7 +406,7 @@ namespace Lanvemex.Components.UI
         /// Throws if the element view model has no local folder, since First is used; the
         /// constructor and Cleanup both depend on it.
         /// </summary>
-        private IKnittingElementFolderViewModel LocalFolder => this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.Unknown]);
+        private IKnittingElementFolderViewModel LocalFolder => this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.Undefined]);
 
         /// <summary>
         /// Database entries are resolved through the allocation table and only the first hit is
@@ -745,7 +745,7 @@ namespace Lanvemex.Components.UI
             // narrowed; Unknown is left out of the type list.
             if (!IsAllowedTypesAllTypes())
             {
-                var knittingElementTypes = this.AllowedKnittingElementTypes.Where(itm => itm != KnittingElementTypes.Unknown);
+                var knittingElementTypes = this.AllowedKnittingElementTypes.Where(itm => itm != KnittingElementTypes.Undefined);
                 localFolderItem.AllowedKnittingElementTypes = ViewModelFactory.ViewModel.Factory.GetKnittingElementTypesViewModel().Items.Where(itm => knittingElementTypes.Contains(itm.Value));
             }
 
@@ -978,7 +978,7 @@ namespace Lanvemex.Components.UI
                     }
                     else
                     {
-                        if (knittingElementItem.KnittingElementSubType == KnittingElementSubTypes.NotDefined ||
+                        if (knittingElementItem.KnittingElementSubType == KnittingElementSubTypes.Undefined ||
                             this.AllowedKnittingElementSubTypes.Contains(knittingElementItem.KnittingElementSubType))
                         {
                             shouldBeAdded = true;
@@ -1026,7 +1026,7 @@ namespace Lanvemex.Components.UI
                     }
                 }
 
-                knittingElementSelector.DoModal();
+                knittingElementSelector.DoModal(null);
                 if (knittingElementSelector.ExitState == DialogExitState.Ok)
                 {
                     // Only OK applies the result; the event is raised again even though the

@@ -417,7 +417,7 @@ namespace Lanvemex.Components.ViewModelFactory
         protected override void SetBaseInformation()
         {
             DisplayName =
-                Translation.TranslationManager.Translation[TranslationStringKeys.NeedleAction_NeedleDataFindReplaceDialog].ToString();
+                Lanvemex.Translation.TranslationManager.Translation[TranslationStringKeys.NeedleAction_NeedleDataFindReplaceDialog].ToString();
             IconResource = "FrontStitchToolwinButton16";
         }
     }

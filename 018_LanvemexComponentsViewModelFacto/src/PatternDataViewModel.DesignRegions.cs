@@ -264,9 +264,9 @@ namespace Lanvemex.Components.ViewModelFactory
                 // an empty string.
                 switch (KnittingTechnology)
                 {
-                    case KnittingTechnology.AllNeedles:
+                    case Data.PatternData.KnittingTechnology.AllNeedles:
                         return Translation["AllNeedleDiaNewImageButton"].ToString();
-                    case KnittingTechnology.OneXOne:
+                    case Data.PatternData.KnittingTechnology.OneXOne:
                         return Translation["Tech1x1DiaNewImageButton"].ToString();
                     default:
                         return string.Empty;
@@ -635,11 +635,11 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 // A newly created output can change both flags, while a change to existing output
                 // can only affect whether it is out of date.
-                case ChangeKind.Created:
+                case ChangeKind.CreateSintral:
                     OnPropertyChanged(() => HasSintralData);
                     OnPropertyChanged(() => IsSintralOutOfDate);
                     break;
-                case ChangeKind.Changed:
+                case ChangeKind.SintralOutOfDate:
                     OnPropertyChanged(() => IsSintralOutOfDate);
                     break;
             }

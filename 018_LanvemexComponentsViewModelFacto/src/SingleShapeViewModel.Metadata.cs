@@ -241,7 +241,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case SingleShapeMetaDataProperties.IsValid:
                     this.OnPropertyChanged(() => this.IsValid);
                     break;
-                case SingleShapeMetaDataProperties.ThumnbnailImage:
+                case SingleShapeMetaDataProperties.Thumbnail:
                     this.OnPropertyChanged(() => this.ThumbnailImage);
                     break;
                 case SingleShapeMetaDataProperties.IsThumbnailFixed:

@@ -401,7 +401,7 @@ namespace Lanvemex.Components.ViewModelFactory
         }
 
         /// <inheritdoc />
-        public IShapeElementViewModel BaseShapeElementViewModel => MyShapeElements.FirstOrDefault(itm => itm.ShapeElementType == ShapeElementType.SingleShapeData);
+        public IShapeElementViewModel BaseShapeElementViewModel => MyShapeElements.FirstOrDefault(itm => itm.ShapeElementType == ShapeElementType.Base);
         public string DebuggerDisplay => FabricPieceViewModel != null ? $"{nameof(SingleShapeViewModel)} {nameof(FabricPieceViewModel)} : {FabricPieceViewModel}" : nameof(SingleShapeViewModel);
 
         /// <summary>
@@ -533,8 +533,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (e.Argument)
             {
-                // The model reports Index as SortIndex.
-                case SingleShapeProperties.SortIndex:
+                case SingleShapeProperties.Index:
                 {
                     OnPropertyChanged(() => Index);
                     break;
@@ -557,7 +556,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => SelectedShapeInputUnitItemViewModel);
                     break;
                 }
-                case SingleShapeProperties.Actions:
+                case SingleShapeProperties.SteppingLogic:
                 {
                     OnPropertyChanged(() => SteppingLogic);
                     break;
@@ -598,15 +597,13 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => UseStart);
                     break;
                 }
-                // As handled here, FillColor refreshes the knitting element or needle action
-                // properties, and FillPalette refreshes the colour key properties.
-                case SingleShapeProperties.FillColor:
+                case SingleShapeProperties.FillKnittingElementOrNeedleAction:
                 {
                     OnPropertyChanged(() => FillKnittingElementOrNeedleAction);
                     OnPropertyChanged(() => FillKnittingElementOrNeedleActionViewModel);
                     break;
                 }
-                case SingleShapeProperties.FillPalette:
+                case SingleShapeProperties.FillColorKey:
                 {
                     OnPropertyChanged(() => FillColorKey);
                     OnPropertyChanged(() => FillColorViewModel);
@@ -639,7 +636,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 {
                     if (SingleShape.BaseShapeElement == null)
                     {
-                        var itmRem = ShapeElementCollection.FirstOrDefault(itm => itm.ShapeElementType == ShapeElementType.SingleShapeData);
+                        var itmRem = ShapeElementCollection.FirstOrDefault(itm => itm.ShapeElementType == ShapeElementType.Base);
                         if (itmRem != null)
                         {
                             RemoveShapeElement(itmRem.ShapeElement);

@@ -38,7 +38,7 @@ namespace Lanvemex.Components.ViewModelFactory {
         // The brush is built on first read and cached, so the vector item lookup and rendering run
         // once per instance.
         if (this.symbolBrush == null) {
-          this.vectorItem = DependencyInjectionFactory.GetInstance<IVectorItem>(this.Value);
+          this.vectorItem = DependencyInjectionFactory.GetInstance<IVectorItem>(new object[] { this.Value });
           ViewModeParameterCombination viewModeParameterCombination = new ViewModeParameterCombination {
             Background = ViewModeParameter.Black, 
             Foreground = ViewModeForegroundParameter.White

@@ -39,7 +39,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
             // The main node is the one with no design region. First throws if none exists, so the
             // data item must always hold such a node.
-            MainNodeViewModel = NodeViewModels.First(nodeVm => nodeVm.NodeItem.DesignRegionId == null);
+            MainNodeViewModel = NodeViewModels.First(nodeVm => nodeVm.NodeItem.RegionKey.Key == Key16.Empty.Key);
 
             NodeViewModelCollection = new ReadOnlyObservableCollection<TNodeViewModel>(NodeViewModels);
         }

@@ -25,37 +25,37 @@ namespace Lanvemex.Components.ViewModelFactory
             // A value with no case leaves both keys empty and keeps the earlier icon, and both
             // empty keys are still passed to Translation.
             switch (this.Value)
-            {   case Data.ToolTipConfigurationNeedleKind.Color:
+            {   case ToolTipConfigurationNeedleKind.Color:
                     displayName = "PatternColor_NeedleDataFindReplaceDialog";
                     toolTip = "ColorDiaNewKEComboBox";
                     this.IndicatorIconResource = "YarnColor16";
                     break;
-                case Data.ToolTipConfigurationNeedleKind.StitchLengthFront:
+                case ToolTipConfigurationNeedleKind.StitchLengthFront:
                     displayName = "ShowStitchlengthFrontCdSubContextRowBar";
                     toolTip = "ToolTipConfigurationNeedleKind_StitchLengthFront_ShortText";
                     this.IndicatorIconResource = "StitchLengthFront16";
                     break;
-                case Data.ToolTipConfigurationNeedleKind.StitchLengthRear:
+                case ToolTipConfigurationNeedleKind.StitchLengthRear:
                     displayName = "ShowStitchlengthRearCdSubContextRowBar";
                     toolTip = "ToolTipConfigurationNeedleKind_StitchLengthRear_ShortText";
                     this.IndicatorIconResource = "StitchLengthRear16";
                     break;
-                case Data.ToolTipConfigurationNeedleKind.KnittingElementName:
+                case ToolTipConfigurationNeedleKind.KnittingElementName:
                     displayName = "ToolTipConfigurationNeedleKind_KnittingElementName";
                     toolTip = "StartConfigControl_Combthread_Module";
                     this.IndicatorIconResource = "DrawingModule16";
                     break;
-                case Data.ToolTipConfigurationNeedleKind.RegionName:
+                case ToolTipConfigurationNeedleKind.RegionName:
                     displayName = "ToolTipConfigurationNeedleKind_RegionName";
                     toolTip = "RegionSelectorRibbonCommand";
                     this.IndicatorIconResource = "RegionManagerRibbonCommand16";
                     break;
-                case Data.ToolTipConfigurationNeedleKind.ShapeName:
+                case ToolTipConfigurationNeedleKind.ShapeName:
                     displayName = "ToolTipConfigurationNeedleKind_ShapeName";
                     toolTip = "ShowRasterizedShapeRibbonCommand";
                     this.IndicatorIconResource = "ShapeCollection16";
                     break;
-                case Data.ToolTipConfigurationNeedleKind.NeedleData:
+                case ToolTipConfigurationNeedleKind.NeedleData:
                     // NeedleData uses the same key for the display text and the short text, so
                     // both show the same translated string.
                     displayName = "JacquardTable_ToolWindow_Title";

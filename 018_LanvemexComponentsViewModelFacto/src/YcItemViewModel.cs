@@ -577,14 +577,14 @@ namespace Lanvemex.Components.ViewModelFactory
         /// </summary>
         private static readonly List<YarnCarrierTypeUiData> YarnCarrierTypeInfos = new List<YarnCarrierTypeUiData>
         {
-            new YarnCarrierTypeUiData(YcType.Normal, "YarnCarrierDialog_ComboBox_YarnCarrierTypeAutomatic", "YarnCarrierAutomatic16"),
-            new YarnCarrierTypeUiData(YcType.Normal1, "YarnCarrierDialog_ComboBox_YarnCarrierTypeNormal", "YarnCarrierNormal16"),
+            new YarnCarrierTypeUiData(YcType.Automatic, "YarnCarrierDialog_ComboBox_YarnCarrierTypeAutomatic", "YarnCarrierAutomatic16"),
+            new YarnCarrierTypeUiData(YcType.Normal, "YarnCarrierDialog_ComboBox_YarnCarrierTypeNormal", "YarnCarrierNormal16"),
             new YarnCarrierTypeUiData(YcType.Intarsia1, "YarnCarrierDialog_ComboBox_YarnCarrierTypeIntarsia1", "YarnCarrierIntarsia16"),
             new YarnCarrierTypeUiData(YcType.Intarsia2, "YarnCarrierDialog_ComboBox_YarnCarrierTypeIntarsia2", "YarnCarrierIntarsia16"),
             new YarnCarrierTypeUiData(YcType.PlatingDoubleArms, "YarnCarrierDialog_ComboBox_YarnCarrierTypePlatingDoubleArms", "YarnCarrierDoubleBow16"),
             new YarnCarrierTypeUiData(YcType.PlatingDoubleEylet, "YarnCarrierDialog_ComboBox_YarnCarrierTypePlatingDoubleEylet", "YarnCarrierDoubleEyed16"),
-            new YarnCarrierTypeUiData(YcType.U_PlusMinus, "YarnCarrierDialog_ComboBox_YarnCarrierTypeUPlusMinus", "YarnCarrierTypeU16"),
-            new YarnCarrierTypeUiData(YcType.topNormal2, "YarnCarrierDialog_ComboBox_YarnCarrierTypeNormal2", "YarnCarrierNormal2PlusMinus16"),
+            new YarnCarrierTypeUiData(YcType.UPlusMinus, "YarnCarrierDialog_ComboBox_YarnCarrierTypeUPlusMinus", "YarnCarrierTypeU16"),
+            new YarnCarrierTypeUiData(YcType.Normal2, "YarnCarrierDialog_ComboBox_YarnCarrierTypeNormal2", "YarnCarrierNormal2PlusMinus16"),
             new YarnCarrierTypeUiData(YcType.Autarkic, "YarnCarrierDialog_ComboBox_YarnCarrierTypeAutarkic", "YarnCarrierAutarc16"),
             new YarnCarrierTypeUiData(YcType.NormalRadial, "YarnCarrierDialog_ComboBox_YarnCarrierTypeNormalRadial", "YarnCarrierNormal16"),
             new YarnCarrierTypeUiData(YcType.IntarsiaRadial, "YarnCarrierDialog_ComboBox_YarnCarrierTypeIntarsiaRadial", "YarnCarrierIntarsia16"),

@@ -82,6 +82,7 @@ namespace Lanvemex.Components.Data.Vectors
         SintralFunction,
         RackingRearType,
         RackingRearValue,
+        White,
     }
 
     /// <remarks>
@@ -134,5 +135,6 @@ namespace Lanvemex.Components.Data.Vectors
         SintralFunction,
         RackingRearType,
         RackingRearValue,
+        Black,
     }
 }

@@ -93,7 +93,8 @@ namespace Lanvemex.Components.Data.PatternData.Pattern
 
             DefaultControlDataOfRegionChanged = 512,
             FloatingShapeChanged = 1024,
-            IsStartOfCnC = 2048
+            IsStartOfCnC = 2048,
+            ParameterChanged = 4096
         }
     }
 }

@@ -190,7 +190,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		GradingViewPosition,
 
 		/// <summary>Specifies the <see cref="ISingleShapeMetaData.KnittingTechnology"/> property.</summary>
-		KnittingTechnology
+		KnittingTechnology,
+
+		Measurements
 	} //enum SingleShapeMetaDataProperties
 
 	/// <summary>
