@@ -253,10 +253,10 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 if (IsJacquardItemContainer)
                 {
-                    return ItemRw;
+                    return (ITableItemJacquard)ItemRw;
                 }
 
-                return base.Item;
+                return (ITableItemJacquard)base.Item;
             }
 
             private set { base.Item = value; }
@@ -632,7 +632,7 @@ namespace Lanvemex.Components.ViewModelFactory
             if (UseSecondColorSequence && sequenceNumber == JacquardColorSequenceNumber.First)
             {
                 var sItem = ItemRw.CreateColorSequenceItem(item.ColorIndex, Key16.Empty, Key16.Empty, true);
-                var newItem = new JacquardColorSequenceItemViewModel(this, sItem, item.Position);
+                var newItem = new JacquardColorSequenceItemViewModel(this, (IJacquardColorSequence)sItem, item.Position);
                 newItem.ApplyItemToData += OnColorSequenceItemChanged;
                 secondColorSequence.Add(newItem);
                 ItemRw.AddColorSequenceItem(JacquardColorSequenceNumber.Second, newItem.ItemRw);
@@ -682,7 +682,7 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 if (cItem.ColorIndex.Equals(item.ColorIndex) == false)
                 {
-                    ItemRw.AddColorSequenceItem(sequenceNumber, cItem);
+                    ItemRw.AddColorSequenceItem(sequenceNumber, (IJacquardColorSequenceRw)cItem);
                 }
             }
 
@@ -704,7 +704,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     {
                         if (cItem.ColorIndex.Equals(item.ColorIndex) == false)
                         {
-                            ItemRw.AddColorSequenceItem(JacquardColorSequenceNumber.Second, cItem);
+                            ItemRw.AddColorSequenceItem(JacquardColorSequenceNumber.Second, (IJacquardColorSequenceRw)cItem);
                         }
                     }
                 }
@@ -731,14 +731,14 @@ namespace Lanvemex.Components.ViewModelFactory
             foreach (var selectedColor in selectedColors)
             {
                 var item = ItemRw.CreateColorSequenceItem(selectedColor, Key16.Empty, Key16.Empty, false);
-                var itmFirst = new JacquardColorSequenceItemViewModel(this, item, index);
+                var itmFirst = new JacquardColorSequenceItemViewModel(this, (IJacquardColorSequence)item, index);
                 itmFirst.ApplyItemToData += OnColorSequenceItemChanged;
                 firstColorSequence.Add(itmFirst);
 
                 if (UseSecondColorSequence)
                 {
                     item = ItemRw.CreateColorSequenceItem(selectedColor, Key16.Empty, Key16.Empty, false);
-                    var itmSecond = new JacquardColorSequenceItemViewModel(this, item, index);
+                    var itmSecond = new JacquardColorSequenceItemViewModel(this, (IJacquardColorSequence)item, index);
                     itmSecond.ApplyItemToData += OnColorSequenceItemChanged;
                     secondColorSequence.Add(itmSecond);
                 }
@@ -787,7 +787,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             var colorSequenceItem = ItemRw.CreateColorSequenceItem(Key16.Empty, Key16.Empty, Key16.Empty, true);
 
-            return new JacquardColorSequenceItemViewModel(this, colorSequenceItem, 0);
+            return new JacquardColorSequenceItemViewModel(this, (IJacquardColorSequence)colorSequenceItem, 0);
         }
 
         public IEnumerable<IJacquardColorSequenceItemViewModel> GetColorSequence(JacquardColorSequenceNumber sequenceNumber)
@@ -917,7 +917,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 {
                     using (new TransactionUnit(TransactionId.UpdateJacquard, true))
                     {
-                        JacquardViewModel.JacquardBusiness.UpdateJacquard(Item, ItemRw);
+                        JacquardViewModel.JacquardBusiness.UpdateJacquard(Item, (ITableItemJacquard)ItemRw);
                     }
                 }
                 else
