@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
     /// Keeps the set of knitting elements, addressed by FKey16; every member is marked thread safe,
     /// so implementations must allow concurrent calls.
     /// </summary>
-    public partial interface IKnittingElementsDataPresenter : IModifyEnqueue
+    public interface IKnittingElementsDataPresenter : IModifyEnqueue
     {
         [ThreadSafe]
         IEnumerable<IKnittingElementHost> KnittingElementHosts { get; }

@@ -15,7 +15,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
 	/// client that binds to it by that identity.
 	/// </summary>
 	[Guid("D2655D10-F497-42ED-B711-879994E9FFF9")]
-	public partial interface IKnittingElementsDataPresenter
+	public interface IKnittingElementsDataPresenter
 	{
 		/// <summary>
 		/// State the presenter reads from, settable from outside; GetShapeUsageInRow instead takes
