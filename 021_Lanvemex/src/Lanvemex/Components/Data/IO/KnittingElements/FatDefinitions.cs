@@ -830,5 +830,28 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
       FatSubstitute,
       Reserved6,
       FatElementBase,
+
+      // The tag names the store's elements are written and read under.
+      FAT,
+      RootFolder,
+      Folder,
+      FolderFormat,
+      Item,
+      MagicItem,
+      ItemLink,
+      MagicItemLink,
+      Link,
+      KnittingElement,
+      MagicKnittingElement,
+      Substitute,
+      NtSubstitute,
+      TermSubstitute,
+      XYSubstitute,
+      FrontLoopL,
+      FrontLoopM,
+      FrontLoopR,
+      RearLoopL,
+      RearLoopM,
+      RearLoopR,
    }
 }

@@ -9,6 +9,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     internal static class FatUtils
     {
         /// <summary>
+        /// The attributes of a fat tag that these helpers read.
+        /// </summary>
+        private enum XTagNames { FatFormatVersion, FatID, RowIndex }
+
+        /// <summary>
         /// True only when the element's local name parses as an XTagFatTypes member; attributes are
         /// ignored.
         /// </summary>

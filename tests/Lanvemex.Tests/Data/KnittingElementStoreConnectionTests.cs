@@ -1,0 +1,79 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using System.Data.SqlServerCe;
+using System.IO;
+using Lanvemex.Components.Data.IO.KnittingElements;
+using Xunit;
+
+namespace Lanvemex.Tests.Data
+{
+    public class KnittingElementStoreConnectionTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "kedb-" + Guid.NewGuid().ToString("N"));
+
+        public KnittingElementStoreConnectionTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+            Directory.Delete(folder, true);
+        }
+
+        // The store's connection (internal to the library), as the allocation table opens it.
+        private static object NewConnection()
+        {
+            Type type = typeof(IoConstants).Assembly.GetType("Lanvemex.Components.Data.IO.KnittingElements.KedbConnection", true);
+            return Activator.CreateInstance(type, new object());
+        }
+
+        private static DbConnection Open(object connection, string file)
+        {
+            connection.GetType().GetProperty("KeDbPath").SetValue(connection, file);
+            return (DbConnection)connection.GetType().GetProperty("KeDbConn").GetValue(connection);
+        }
+
+        private static void Close(object connection)
+        {
+            connection.GetType().GetMethod("Dispose").Invoke(connection, null);
+        }
+
+        // A SQL Compact store is opened and checked through its command table; a .db2 store is a SQLite file,
+        // opened writable.
+        [Fact]
+        public void TheStoreOpensItsDatabaseFile()
+        {
+            string sdf = Path.Combine(folder, "Custom.sdf");
+            using (var engine = new SqlCeEngine("Data Source=" + sdf))
+                engine.CreateDatabase();
+            using (var setup = new SqlCeConnection("Data Source=" + sdf))
+            {
+                setup.Open();
+                var command = setup.CreateCommand();
+                command.CommandText = "create table [Commands] (id integer)";
+                command.ExecuteNonQuery();
+            }
+
+            var connection = NewConnection();
+            Assert.Equal(ConnectionState.Open, Open(connection, sdf).State);
+            DbConnection db2 = Open(connection, Path.Combine(folder, "Custom.db2"));
+            Assert.Equal(ConnectionState.Open, db2.State);
+            var create = db2.CreateCommand();
+            create.CommandText = "create table fat (id integer)";
+            create.ExecuteNonQuery();
+            Close(connection);
+            Assert.Equal(ConnectionState.Closed, db2.State);
+        }
+
+        // A store whose file doesn't open leaves no connection behind.
+        [Fact]
+        public void AStoreThatDoesNotOpenLeavesNoConnection()
+        {
+            var connection = NewConnection();
+            Assert.Null(Open(connection, Path.Combine(folder, "Missing.sdf")));
+        }
+    }
+}
