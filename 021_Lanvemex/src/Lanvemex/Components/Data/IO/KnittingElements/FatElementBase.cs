@@ -208,12 +208,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public string Path
         {
-            get { return this.FAT.GetPath(this, useAllDictionaries: false); }
+            get { return this.FAT.FullTreeViewName(this.Id, false); }
         }
 
         public string GuidPath
         {
-            get { return this.FAT.GetPath(this, useAllDictionaries: true); }
+            get { return this.FAT.FullTreeViewName(this.Id, true); }
         }
 
         /// <summary>
@@ -349,7 +349,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public virtual DragAndDropFormat ElementType
         {
-            get { return DragAndDropFormat.KnittingElementBase; }
+            get { return DragAndDropFormat.Unknown; }
         }
 
         /// <summary>
@@ -361,6 +361,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 this._propertyChanged(this, new PropertyChangedEventArgs(name));
             }
+        }
+
+        /// <summary>
+        /// Whether this element is one of the root elements, whose names are not stored.
+        /// </summary>
+        internal bool IsRootItem
+        {
+            get { return IoConstantTranslationTable.RootElementFatName.ContainsKey(this.Id); }
         }
 
         /// <summary>

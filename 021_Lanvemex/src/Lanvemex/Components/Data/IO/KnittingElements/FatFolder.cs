@@ -52,7 +52,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             _isEmpty = bool.Parse(Constants.GetDefaultValue(DefaultValueType.FolderEmptyOnCreation));
             _cachedFatElements = new Dictionary<Guid, IFatElementBase>();
-            LetterAllocationTable.RegisterFatElement(this, LetterAllocationTable.GetFolderEntry(letterAllocationTable));
+            FAT.RegisterFatElement(this, FAT.GetFolderEntry(letterAllocationTable));
             _imageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultImage));
             _emptyImageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultEmptyImage));
             _isEmptyImageFromDalranix = _isImageFromDalranix = UseDalranixLibrary;
@@ -92,7 +92,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 // The table-wide lock guards both the cache and the XML tree, which Add and Remove
                 // also change.
-                lock (LetterAllocationTable.Lock)
+                lock (FAT.LockObject)
                 {
                     ///
                     /// Remove deleted childrens
@@ -119,10 +119,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         // not picked up here.
                         if (KnittingElement.Elements().Count() > _cachedFatElements.Count)
                         {
-                            // Only tags accepted by FatUtils.IsValidChildrenXml become children;
+                            // Only tags accepted by FatUtils.IsFatTagName become children;
                             // the other tags are the folder's own data and are copied as raw XML
                             // by Save.
-                            foreach (var oddKE in KnittingElement.Elements().Where(FatUtils.IsValidChildrenXml))
+                            foreach (var oddKE in KnittingElement.Elements().Where(FatUtils.IsFatTagName))
                             {
                                 var guidXAttribute = oddKE.Attribute(FatAttributeName.Guid);
                                 if (guidXAttribute != null)
@@ -137,7 +137,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                                         // instead of recreating them from XML.
                                         if (!_cachedFatElements.ContainsKey(fatElementId))
                                         {
-                                            _cachedFatElements.Add(fatElementId, LetterAllocationTable.GetElementFromXml(oddKE));
+                                            _cachedFatElements.Add(fatElementId, FAT.GetElementFromXml(oddKE));
                                         }
                                     }
                                 }
@@ -232,7 +232,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return false;
             }
 
-            if (Guid == LetterAllocationTable.RootFolder.Guid)
+            if (Id == FAT.Root.Id)
             {
                 importError = DbImportError.ElementWithSameGuidAlreadyExist;
                 return false;
@@ -251,9 +251,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                 // Manage runs inside a single undo edit, so the declared guid, the created element
                 // and its insertion are undone together.
-                bool initialEditionValueToKeep = LetterAllocationTable.UndoManager.BeginEdit(nameof(ImportKnittingElementFromFile));
+                bool initialEditionValueToKeep = FAT.Transaction.StartTransaction(nameof(ImportKnittingElementFromFile));
                 var ret = Manage(importedKE, out importError, forceOverwrite);
-                LetterAllocationTable.UndoManager.EndEdit();
+                FAT.Transaction.CloseTransaction();
 
                 return ret;
             }
@@ -274,7 +274,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return false;
             }
 
-            if (Guid == LetterAllocationTable.RootFolder.Guid)
+            if (Id == FAT.Root.Id)
             {
                 importError = DbImportError.ElementWithSameGuidAlreadyExist;
                 return false;
@@ -283,9 +283,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             IKnittingElementData importedKE = DependencyInjectionFactory.GetInstance<IKnittingElementData>();
             importedKE.LoadFromFile(fileName);
 
-            bool initialEditionValueToKeep = LetterAllocationTable.UndoManager.BeginEdit(nameof(LoadKnittingElementFromFile));
+            bool initialEditionValueToKeep = FAT.Transaction.StartTransaction(nameof(LoadKnittingElementFromFile));
             var ret = Manage(importedKE, out importError, forceOverwrite);
-            LetterAllocationTable.UndoManager.EndEdit();
+            FAT.Transaction.CloseTransaction();
 
             return ret;
         }
@@ -298,10 +298,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // is returned.
             if (!this.IsCalibrationLink())
             {
-                bool initialEditionValueToKeep = LetterAllocationTable.UndoManager.BeginEdit(nameof(CreateFolder));
-                result = LetterAllocationTable.CreateFolder(guid);
+                bool initialEditionValueToKeep = FAT.Transaction.StartTransaction(nameof(CreateFolder));
+                result = FAT.CreateFolder(guid);
                 this.Add(result);
-                LetterAllocationTable.UndoManager.EndEdit();
+                FAT.Transaction.CloseTransaction();
             }
 
             return result;
@@ -309,7 +309,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public IFatLink CreateLink(Guid sourceGuid)
         {
-            return this.CreateLink(FatUtils.CreateGUID(), sourceGuid);
+            return this.CreateLink(Guid.NewGuid(), sourceGuid);
         }
 
         public IFatLink CreateLink(Guid guid, Guid sourceGuid)
@@ -318,23 +318,23 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // A source guid is treated as existing only if it resolves to a knitting element; a
             // folder or needle action source counts as missing for this check.
-            bool sourceExist = LetterAllocationTable.GetElementByGuid(sourceGuid) is IFatKnittingElement;
+            bool sourceExist = FAT.GetFatElement(sourceGuid) is IFatKnittingElement;
 
             if (!this.IsCalibrationLink())
             {
                 // The root folder may hold links only when the source is not an existing knitting
                 // element; every other folder accepts any link.
-                if (!sourceExist || Guid != LetterAllocationTable.RootFolder.Guid)
+                if (!sourceExist || Id != FAT.Root.Id)
                 {
-                    bool initialEditionValueToKeep = LetterAllocationTable.UndoManager.BeginEdit(nameof(CreateLink));
+                    bool initialEditionValueToKeep = FAT.Transaction.StartTransaction(nameof(CreateLink));
                     // The guid is declared in the table before the link is created, the same order
                     // that Manage uses for imported elements.
-                    LetterAllocationTable.DeclareGuid(guid);
-                    var link = LetterAllocationTable.CreateLink(guid);
+                    FAT.DeclareGuid(guid);
+                    var link = FAT.CreateLink(guid);
                     link.SourceGuidId = sourceGuid;
                     result = link;
                     this.Add(result);
-                    LetterAllocationTable.UndoManager.EndEdit();
+                    FAT.Transaction.CloseTransaction();
                 }
             }
 
@@ -346,12 +346,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             FatKnittingElement result = null;
 
             // Items and needle actions are never created directly in the root folder.
-            if (!this.IsCalibrationLink() && Guid != LetterAllocationTable.RootFolder.Guid)
+            if (!this.IsCalibrationLink() && Id != FAT.Root.Id)
             {
-                bool initialEditionValueToKeep = LetterAllocationTable.UndoManager.BeginEdit(nameof(CreateItem));
-                result = LetterAllocationTable.CreateKnittingElement(itemGuid);
+                bool initialEditionValueToKeep = FAT.Transaction.StartTransaction(nameof(CreateItem));
+                result = FAT.CreateKnittingElement(itemGuid);
                 this.Add(result);
-                LetterAllocationTable.UndoManager.EndEdit();
+                FAT.Transaction.CloseTransaction();
             }
 
             if (result != null)
@@ -368,12 +368,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             FatNeedleAction result = null;
 
-            if (!this.IsCalibrationLink() && Guid != LetterAllocationTable.RootFolder.Guid)
+            if (!this.IsCalibrationLink() && Id != FAT.Root.Id)
             {
-                bool initialEditionValueToKeep = LetterAllocationTable.UndoManager.BeginEdit(nameof(CreateNeedleAction));
-                result = LetterAllocationTable.CreateNeedleAction(itemGuid);
+                bool initialEditionValueToKeep = FAT.Transaction.StartTransaction(nameof(CreateNeedleAction));
+                result = FAT.CreateNeedleAction(itemGuid);
                 this.Add(result);
-                LetterAllocationTable.UndoManager.EndEdit();
+                FAT.Transaction.CloseTransaction();
             }
 
             return result;
@@ -390,19 +390,19 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 if (!this.IsCalibrationLink())
                 {
-                    if (Guid != LetterAllocationTable.RootFolder.Guid)
+                    if (Id != FAT.Root.Id)
                     {
-                        bool initialEditionValueToKeep = LetterAllocationTable.UndoManager.BeginEdit(nameof(AddSubstitute));
+                        bool initialEditionValueToKeep = FAT.Transaction.StartTransaction(nameof(AddSubstitute));
 
                         // A substitute not yet known to the table is registered before Add,
                         // because Add declares its guid and links it into the XML tree.
                         if (!item.IsRegisteredInLhg)
                         {
-                            item.RegisterSubstitute(LetterAllocationTable);
+                            item.RegisterSubstitute(FAT);
                         }
 
                         Add(item);
-                        LetterAllocationTable.UndoManager.EndEdit();
+                        FAT.Transaction.CloseTransaction();
 
                         return true;
                     }
@@ -438,7 +438,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public override IFatElementBase LanvemexClone()
         {
-            var clone = LetterAllocationTable.CreateFolder(Guid);
+            var clone = FAT.CreateFolder(Id);
             clone.Name = Name;
             clone.ParentGuid = ParentGuid;
             return clone;
@@ -503,11 +503,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     DbConnection connectionToUse = null;
                     if (UseDalranixLibrary)
                     {
-                        connectionToUse = LetterAllocationTable.DBAccess;
+                        connectionToUse = FAT.DbConnectionDalranixDb;
                     }
                     else
                     {
-                        connectionToUse = LetterAllocationTable.UserConnection;
+                        connectionToUse = FAT.DbConnection;
                     }
 
                     ///
@@ -546,7 +546,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         }
 
-        public override DragAndDropFormat ElementType => DragAndDropFormat.FolderFormat;
+        public override DragAndDropFormat ElementType => DragAndDropFormat.KnittingElementDBFolder;
 
         #endregion
 
@@ -672,7 +672,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                 if (this.KnittingElement.HasElements)
                 {
-                    foreach (var xElt in KnittingElement.Elements().Where(tag => !FatUtils.IsValidChildrenXml(tag)).ToArray())
+                    foreach (var xElt in KnittingElement.Elements().Where(tag => !FatUtils.IsFatTagName(tag)).ToArray())
                     {
                         // Each tag is round-tripped through a string so the saved tree gets
                         // detached copies and the live KnittingElement XML is left untouched.
@@ -700,7 +700,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 // are saved as well.
                 foreach (IFatElementBase child in Childrens)
                 {
-                    element.Add(FatUtils.GetXElementFromFatObject(child, schema));
+                    element.Add(child.Save(schema));
                 }
             }
             return element;
@@ -767,8 +767,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 return;
             }
-            var recipeSchema = LetterAllocationTable.StorageSchema.RecipeSchema;
-            base.Set(LetterAllocationTable.StorageSchema.ParentRsSchema, propName);
+            var recipeSchema = FAT.FatStorageSchema.RecipeSchema;
+            base.Set(FAT.FatStorageSchema.ParentRsSchema, propName);
 
             IsDirty = true;
 
@@ -807,29 +807,29 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         internal static void ClearCache()
         {
-            FatUtils.ClearCache(_imagesCache);
-            FatUtils.ClearCache(_imagesEmptyCache);
+            _imagesCache.Clear();
+            _imagesEmptyCache.Clear();
         }
 
         internal void Add(FatElementBase child)
         {
-            var transaction = LetterAllocationTable.UndoManager.CurrentTransaction;
+            var transaction = FAT.Transaction.Current;
             // Undo entries are logged only while the current transaction reports IsInUndo.
             var logUndo = (transaction == null) ? false : transaction.IsInUndo == true;
             IFatTransactionElement transactionElement = null;
 
             // The guid is declared and ParentGuid is set before the XML is attached, so the child
             // is already resolvable when the cache and search engine see it.
-            LetterAllocationTable.DeclareGuid(child.Guid);
-            child.ParentGuid = Guid;
+            FAT.DeclareGuid(child.Id);
+            child.ParentGuid = Id;
 
             if (logUndo)
             {
                 transactionElement = transaction.CreateElement();
                 transactionElement.Type = FatTransactionModification.Added;
-                transactionElement.Reference = LetterAllocationTable;
-                transactionElement.AddParameter(Guid);
-                transactionElement.AddParameter(child.Guid);
+                transactionElement.Reference = FAT;
+                transactionElement.AddParameter(Id);
+                transactionElement.AddParameter(child.Id);
             }
 
             // The child's XML node is attached to this folder's tree; Save and the Childrens
@@ -837,7 +837,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             KnittingElement.Add(child.KnittingElement);
             // Dictionary.Add throws if a child with the same guid is already cached; callers must
             // not add the same child twice.
-            _cachedFatElements.Add(child.Guid, child);
+            _cachedFatElements.Add(child.Id, child);
 
             if (logUndo)
             {
@@ -849,8 +849,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // Both the hierarchy path and the search index are refreshed for this folder after
             // every insertion.
-            LetterAllocationTable.AddModifiedNodePath(LetterAllocationTable.Hierarchy.GetNodePath(Guid));
-            LetterAllocationTable.RebuildSearchEngine(Guid);
+            FAT.AddModifiedNodePath(FAT.Hierarchy.GetNodePath(Id));
+            FAT.RebuildSearchEngine(Id);
 
             OnPropertyChanged(nameof(Thumbnail));
             OnPropertyChanged(nameof(Name));
@@ -868,12 +868,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             var element = KnittingElement.Elements().FirstOrDefault(xElement =>
             {
                 var guidXAttribute = xElement.Attribute(FatAttributeName.Guid);
-                return guidXAttribute != null && guidXAttribute.Value == child.Guid.ToString();
+                return guidXAttribute != null && guidXAttribute.Value == child.Id.ToString();
             });
 
             if (element != null)
             {
-                var transaction = LetterAllocationTable.UndoManager.CurrentTransaction;
+                var transaction = FAT.Transaction.Current;
                 var logUndo = (transaction == null) ? false : transaction.IsInUndo == true;
                 IFatTransactionElement transactionElement = null;
 
@@ -881,12 +881,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     transactionElement = transaction.CreateElement();
                     transactionElement.Type = FatTransactionModification.Removed;
-                    transactionElement.Reference = LetterAllocationTable;
-                    transactionElement.AddParameter(child.Guid);
+                    transactionElement.Reference = FAT;
+                    transactionElement.AddParameter(child.Id);
                 }
 
                 // The child's path is recorded before its node is detached from the tree.
-                LetterAllocationTable.AddModifiedNodePath(child.GetNodePath());
+                FAT.AddModifiedNodePath(child.GetNodePath());
 
                 element.Remove();
 
@@ -898,13 +898,13 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     }
                 }
 
-                LetterAllocationTable.AddModifiedNodePath(LetterAllocationTable.Hierarchy.GetNodePath(Guid));
-                LetterAllocationTable.RebuildSearchEngine(Guid);
+                FAT.AddModifiedNodePath(FAT.Hierarchy.GetNodePath(Id));
+                FAT.RebuildSearchEngine(Id);
             }
 
-            if (_cachedFatElements.ContainsKey(child.Guid))
+            if (_cachedFatElements.ContainsKey(child.Id))
             {
-                var result = _cachedFatElements.Remove(child.Guid);
+                var result = _cachedFatElements.Remove(child.Id);
                 OnPropertyChanged(nameof(Thumbnail));
                 OnPropertyChanged(nameof(Name));
                 OnPropertyChanged(nameof(Comment));
@@ -922,8 +922,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         internal override IFatElementBase CreateCopy()
         {
-            var folder = LetterAllocationTable.CreateFolder(FatUtils.CreateGUID());
-            LetterAllocationTable.DeclareGuid(folder.Guid);
+            var folder = FAT.CreateFolder(Guid.NewGuid());
+            FAT.DeclareGuid(folder.Id);
             folder.Name = Name;
 
             foreach (IFatElementBase child in Childrens)
@@ -931,7 +931,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 var clone = (child as FatElementBase).CreateCopy() as FatElementBase;
                 if (clone != null)
                 {
-                    clone.ParentGuid = Guid;
+                    clone.ParentGuid = Id;
 
                     folder.Add(clone);
                 }
@@ -954,7 +954,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 var guidXAttribute = xElement.Attribute(FatAttributeName.Guid);
                 return guidXAttribute != null && guidXAttribute.Value == guid.ToString();
             });
-            var fatobject = LetterAllocationTable.GetElementFromXml(element);
+            var fatobject = FAT.GetElementFromXml(element);
 
             if (fatobject != null)
             {
@@ -1143,10 +1143,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             importError = default(DbImportError?);
             // The header is declared before the guid lookup, so this runs even when the import is
             // then rejected.
-            KnittingElementAllocationTable.DeclareHeader(importedKE.Header, LetterAllocationTable.Mother);
+            KnittingElementAllocationTable.DeclareHeader(importedKE.Header, FAT.Mother);
             bool matchingguid = false;
 
-            IFatKnittingElement ke = LetterAllocationTable.GetElementByGuid(importedKE.Header.ID) as IFatKnittingElement;
+            IFatKnittingElement ke = FAT.GetFatElement(importedKE.Header.ID) as IFatKnittingElement;
 
             if (ke != null)
             {
@@ -1165,7 +1165,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     if (child is IFatKnittingElement)
                     {
-                        matchingguid = child.Guid == importedKE.Header.ID;
+                        matchingguid = child.Id == importedKE.Header.ID;
                         if (matchingguid)
                         {
                             ke = child as IFatKnittingElement;
@@ -1189,8 +1189,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 // A new element keeps the imported header ID as its guid rather than receiving a
                 // fresh one.
-                LetterAllocationTable.DeclareGuid(importedKE.Header.ID);
-                var handKe = LetterAllocationTable.CreateKnittingElement(importedKE.Header.ID);
+                FAT.DeclareGuid(importedKE.Header.ID);
+                var handKe = FAT.CreateKnittingElement(importedKE.Header.ID);
                 FatUtils.Overwrite(handKe, importedKE);
                 FatKnittingElement de = handKe;
                 Add(de);
@@ -1201,7 +1201,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         private bool IsDeletedElement(Guid id)
         {
-            return LetterAllocationTable.IsDeleted(id);
+            return FAT.IsDeleted(id);
         }
 
         #endregion

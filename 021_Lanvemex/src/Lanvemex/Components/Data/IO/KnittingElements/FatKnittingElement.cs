@@ -182,12 +182,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     // The data is cloned unless the owner is imported for processing, in which
                     // case the given instance itself is saved. The header's LastModified is set in
                     // UTC on whichever object is saved.
-                    var newValue = !Owner.IsImportedForProcessing ? value.Clone() : value;
+                    var newValue = !FAT.IsImportedForProcessing ? value.Clone() : value;
 
                     newValue.Header.LastModified = DateTime.UtcNow;
                     // If the owner has a face element for this ID, that element receives the save
                     // instead of this one.
-                    if (Owner.GetKnittingElementFaceData(Id) is FatKnittingElement faceKE)
+                    if (FAT.GetKnittingElementFaceData(Id) is FatKnittingElement faceKE)
                     {
                         faceKE.SaveKED(newValue);
                     }
@@ -199,7 +199,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
         }
 
-        public override DragAndDropFormat ElementType => DragAndDropFormat.Knitting;
+        public override DragAndDropFormat ElementType => DragAndDropFormat.KnittingElementDBItem;
         #endregion
 
         #region Constructor
@@ -221,7 +221,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         #region Public Methods
         public override IFatElementBase LanvemexClone()
         {
-            FatKnittingElement newFat = Owner.CreateElement(Id);
+            FatKnittingElement newFat = FAT.CreateElement(Id);
             // clone attributes
             newFat.Description = Description;
             newFat.CopyMode = CopyMode;
@@ -303,8 +303,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             if (this.Tag is null)
                 return;
 
-            int currentFileSemantic = Owner.Schema.GetSemantic(SemanticKeys.MinKnittingElement);
-            Set(Owner.Schema.GetSemantic(SemanticKeys.KnittingElement), propertyName);
+            int currentFileSemantic = FAT.FatStorageSchema.GetSemantic(SemanticKeys.MinKnittingElement);
+            Set(FAT.FatStorageSchema.GetSemantic(SemanticKeys.KnittingElement), propertyName);
             // The flag is cleared first. It is set again only for properties without a dedicated
             // attribute, or when the file's semantic is not the subtype semantic.
             IsStlContentChanged = false;
@@ -406,9 +406,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // The cloned data gets a new ID before use, and that ID is registered with the owner
             // before the element is created with it.
             kec.InvalidateID(false);
-            Owner.AddPerforatedKnittingElement(kec.Header.Id);
+            FAT.AddPerforatedKnittingElement(kec.Header.Id);
 
-            FatKnittingElement newKnittingElementFat = Owner.CreateElement(kec.Header.Id);
+            FatKnittingElement newKnittingElementFat = FAT.CreateElement(kec.Header.Id);
             newKnittingElementFat.XTag = XTag == null ? null : new XElement(XTag);
 
             // Assigning the data runs the normal save path, including the background database
@@ -721,9 +721,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // so a thumbnail read and this write never overlap.
             Task.Factory.StartNew(() =>
             {
-                lock (this.Owner.ReadOnlyConnection)
+                lock (this.FAT.DbConnectionDalranixDb)
                 {
-                    DbConnection connection = this.Owner.Connection;
+                    DbConnection connection = this.FAT.DbConnection;
                     Dictionary<string, List<object>> rows;
                     using (DbCommand command = connection.CreateCommand())
                     {
@@ -783,7 +783,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         private IKnittingElementData GetKnittingElementData()
         {
-            DbConnection connection = this.IsReadOnly ? Owner.ReadOnlyConnection : Owner.Connection;
+            DbConnection connection = this.IsReadOnly ? FAT.DbConnectionDalranixDb : FAT.DbConnection;
             IKnittingElementData kec = null;
 
             using (DbCommand command = connection.CreateCommand())
@@ -851,11 +851,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         private void LoadThumbnail()
         {
-            lock (Owner.ReadOnlyConnection)
+            lock (FAT.DbConnectionDalranixDb)
             {
                 // Editable elements read through the main connection and read-only ones through
                 // the read-only connection. The lock object is the same in both cases.
-                DbConnection connection = !this.IsReadOnly ? Owner.Connection : Owner.ReadOnlyConnection;
+                DbConnection connection = !this.IsReadOnly ? FAT.DbConnection : FAT.DbConnectionDalranixDb;
                 Dictionary<string, List<object>> rows;
                 using (DbCommand command = connection.CreateCommand())
                 {

@@ -54,7 +54,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (sourceFatElement == null)
                 {
                     // Get the ID of the source element and get the appropriate element from the allocation table.
-                    this.sourceFatElement = this.AllocatedElementTable.GetElementById(this.sourceId) as FatElementBase;
+                    this.sourceFatElement = this.FAT.GetFatElement(this.sourceId) as FatElementBase;
 
                     // Make sure to get the actual element inside a link if this link is linked to another link.
                     IFatLink fatLink = this.sourceFatElement as FatLink;
@@ -210,7 +210,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public override DragAndDropFormat ElementType
         {
-            get { return DragAndDropFormat.Link; }
+            get { return DragAndDropFormat.KnittingElementDBLink; }
         }
         #endregion
 
@@ -223,7 +223,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             // The clone keeps this element's id; use CreateCopy when a distinct element is
             // needed.
-            FatLink clone = this.AllocatedElementTable.CreateLink(this.Id);
+            FatLink clone = this.FAT.CreateLink(this.Id);
 
             clone.Name = this.Name;
             clone.BaseRowLinkNode = this.BaseRowLinkNode;
@@ -247,8 +247,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return;
             }
 
-            int rowType = this.AllocatedElementTable.PattenData.GetColumnIndex(BuiltInStorageColumns.FatType);
-            base.Set(this.AllocatedElementTable.PattenData.GetColumnIndex(BuiltInStorageColumns.FatType), propertyName);
+            int rowType = this.FAT.FatStorageSchema.GetColumnIndex(BuiltInStorageColumns.FatType);
+            base.Set(this.FAT.FatStorageSchema.GetColumnIndex(BuiltInStorageColumns.FatType), propertyName);
 
             // Clear any internal hidden flag when the user (manually) changes the visibility property of the element, e.g. a colouring transition may set the internal hidden flag.
             this.Hidden = false;
@@ -283,8 +283,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             // The new id is registered in the table so later lookups and new ids take it into
             // account.
-            FatLink clone = this.AllocatedElementTable.CreateLink(Guid.NewGuid());
-            this.AllocatedElementTable.RegisterElementId(clone.Id);
+            FatLink clone = this.FAT.CreateLink(Guid.NewGuid());
+            this.FAT.RegisterElementId(clone.Id);
             clone.SourceId = this.SourceId;
             return clone;
         }

@@ -133,13 +133,13 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             get
             {
-                return DragAndDropFormat.Substitution;
+                return DragAndDropFormat.KnittingElementDbNeedleAction;
             }
         }
 
         public override IFatElementBase LanvemexClone()
         {
-            var newClone = new FatNeedleAction(this.AllocationTable, this.Guid);
+            var newClone = new FatNeedleAction(this.FAT, this.Id);
             newClone.Name = this.Name;
             newClone.OrderIndex = this.OrderIndex;
             newClone.ActionId = this.ActionId;
@@ -189,8 +189,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         internal override IFatElementBase CreateCopy()
         {
-            var newTest = new FatNeedleAction(this.AllocationTable, Guid.NewGuid());
-            this.AllocationTable.DecreaseReferenceCounter(newTest.Guid);
+            var newTest = new FatNeedleAction(this.FAT, Guid.NewGuid());
+            this.FAT.DecreaseReferenceCounter(newTest.Id);
 
             newTest.Name = this.Name;
             newTest.FrontNeedleAction = this.FrontNeedleAction;
@@ -212,9 +212,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return;
             }
 
-            var fileTypeVersion = this.AllocationTable.DestinationSchema.GetVersionId(VersionTypes.FileType);
+            var fileTypeVersion = this.FAT.FatStorageSchema.GetVersionId(VersionTypes.FileType);
 
-            base.Set(this.AllocationTable.DestinationSchema.GetVersionId(VersionTypes.FatFormat), member);
+            base.Set(this.FAT.FatStorageSchema.GetVersionId(VersionTypes.FatFormat), member);
 
             this.WriteOnPropertyChanged = false;
 

@@ -48,7 +48,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         private ImageSource _cachedImageSource;
         #endregion Private Members
 
-        public FatSubstitute() : base(null, FatUtils.NewId())
+        public FatSubstitute() : base(null, Guid.NewGuid())
         {
             _substitueType = FatSubstituteType.FatSubstituteFolder;
         }
@@ -306,7 +306,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return xmlSubstitute;
         }
 
-        public override DragAndDropFormat ElementType { get { return DragAndDropFormat.Substitute; } }
+        public override DragAndDropFormat ElementType { get { return DragAndDropFormat.KnittingElementDbSubstitute; } }
 
         public override IFatElementBase LanvemexClone()
         {
@@ -469,17 +469,17 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         internal bool HasFat
         {
-            get { return Table != null; }
+            get { return FAT != null; }
         }
 
         internal bool AttachToTable(KnittingElementAllocationTable table)
         {
-            if (Table != null)
+            if (FAT != null)
             {
                 return false;
             }
 
-            Table = table;
+            FAT = table;
 
             ConnectionId(QueryConnectionId(table.Schema));
 
@@ -493,8 +493,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return;
             }
 
-            var currentVersion = FatUtils.QueryCurrentVersion(Table.Schema);
-            SaveDataString(FatUtils.QueryMinKnittedVersion(Table.Schema), propertyName);
+            var currentVersion = FatUtils.QueryCurrentVersion(FAT.FatStorageSchema);
+            SaveDataString(FatUtils.QueryMinKnittedVersion(FAT.FatStorageSchema), propertyName);
             IsOutOfSync = true;
 
             if (currentVersion == (int)FatFileVersions.Version_8_0_0)
@@ -671,10 +671,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 // The shared table lock makes the existence check and the insert one step, so two
                 // calls cannot both insert.
-                lock (Table.DbConnectionLock)
+                lock (FAT.LockObject)
                 {
                     Dictionary<string, List<object>> resultSet;
-                    using (var command = Table.DbConnection.CreateCommand())
+                    using (var command = FAT.DbConnection.CreateCommand())
                     {
                         command.CommandText = $"Select {Resources.FatFile_Substitutes_Thumbnail} From {Resources.FatTable_Substitutes} Where {Resources.Id} = '{Id}'";
                         using (var reader = command.ExecuteReader())
@@ -685,10 +685,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                     if (resultSet[Resources.FatFile_Substitutes_Thumbnail].Count <= 0)
                     {
-                        var transaction = Table.DbConnection.BeginTransaction();
+                        var transaction = FAT.DbConnection.BeginTransaction();
                         try
                         {
-                            using (var cmd = Table.DbConnection.CreateCommand())
+                            using (var cmd = FAT.DbConnection.CreateCommand())
                             {
                                 var sqlString = $"Insert Into {Resources.FatTable_Substitutes} ({Resources.Id}, {Resources.FatFile_Substitutes_Thumbnail}) Values (";
                                 sqlString += $"'{Id}',";
@@ -724,8 +724,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             // The copy is made through the table, so it is registered in the same table as this
             // entry and takes the current substitute type.
-            var retVal = Table.CreateSubstitute(newId, _substitueType);
-            Table.FA(retVal.Id);
+            var retVal = FAT.CreateSubstitute(newId, _substitueType);
+            FAT.FA(retVal.Id);
 
             switch (_substitueType)
             {
@@ -749,10 +749,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // With no parent set, the database is not queried and no thumbnail is loaded.
             if (ParentId.Equals(Guid.Empty) == false)
             {
-                lock (Table.DbConnectionLock)
+                lock (FAT.LockObject)
                 {
                     Dictionary<string, List<object>> resultSet;
-                    using (var command = Table.DbConnection.CreateCommand())
+                    using (var command = FAT.DbConnection.CreateCommand())
                     {
                         command.CommandText = $"Select {Resources.FatFile_Substitutes_Thumbnail} From {Resources.FatTable_Substitutes} Where {Resources.Id} = '{Id}' ";
                         using (var reader = command.ExecuteReader())

@@ -140,5 +140,29 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return localSubFolderIds;
           }
         }
+    
+        // The attributes of the elements in the store's tree (short names, as KnittingElementXNames
+        // writes them; the long names are read as the older form) and the tag context that writes them.
+        public const int TC_ELEMENT = 1;
+        public const string Tag_ID = "Id";
+        public const string Tag_PARENTID = "Pid";
+        public const string Tag_ANAME = "N";
+        public const string Tag_AUTHOR = "At";
+        public const string Tag_MODIFICATION = "Lm";
+        public const string Tag_CREATED = "C";
+        public const string _PARENTID = "ParentId";
+        public const string _ANAME = "Name";
+        public const string _AUTHOR = "Author";
+        public const string _MODIFICATION = "LastModified";
+        public const string _CREATED = "Created";
+        public const string XDocElementId = Tag_ID;
+        public const string XDocParentId = Tag_PARENTID;
+        public const string XDocFocus = "Focus";
+        public const string XDocFocusTerm = "FocusTerm";
+        public const string XDocFilterLevel = "FilterLevel";
+
+        // The folders of the store's databases: the shared data folder and the user's cache.
+        public static string DatabaseDirectory => Lanvemex.Components.Infrastructure.ApplicationSettings.Directories.DataDirectory;
+        public static string CacheDirectory => Lanvemex.Components.Infrastructure.ApplicationSettings.Directories.LocalUserStorage;
     }
 }

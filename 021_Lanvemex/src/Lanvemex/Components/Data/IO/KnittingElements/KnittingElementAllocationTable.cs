@@ -111,6 +111,60 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         }
         #endregion
 
+        #region Paths of the elements
+        /// <summary>
+        /// The user's level: 0 is the user mode, in which the root entries are locked. Nothing raises it.
+        /// </summary>
+        internal int UserLevel { get; set; }
+
+        /// <summary>
+        /// Set when an element of the tree changed, so the next update reports it.
+        /// </summary>
+        internal bool UnsafeAcceptKnittingElementChangedEvent { get; set; }
+
+        /// <summary>
+        /// Drops the cached paths of the branch's elements after its path changed.
+        /// </summary>
+        internal void UpdatePathDictionary(XElement branch)
+        {
+            lock (m_UrlCache)
+            {
+                foreach (Guid id in BranchIds(branch))
+                {
+                    m_UrlCache.Remove(id);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Drops the cached knitting element data of the branch's elements.
+        /// </summary>
+        internal void UpdateKnittingElementCacheByBranch(XElement branch)
+        {
+            foreach (Guid id in BranchIds(branch))
+            {
+                this.RemoveKnittingElementData(id);
+            }
+        }
+
+        private static IEnumerable<Guid> BranchIds(XElement branch)
+        {
+            if (branch == null)
+            {
+                yield break;
+            }
+            foreach (XElement element in branch.DescendantsAndSelf())
+            {
+                XAttribute attribute = element.Attribute(IoConstants.XDocElementId);
+                Guid id;
+                if (attribute != null && Guid.TryParse(attribute.Value, out id))
+                {
+                    yield return id;
+                }
+            }
+        }
+        #endregion
+
         #region Removed elements
         /// <summary>
         /// Puts a removed element back into its former parent folder.
@@ -498,7 +552,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 Encoding enc = new UTF8Encoding();
 
                 FatFolder rootItem = new FatFolder(this, IoConstants.DbRootId);
-                rootItem.Name = FatUtils.GetRootName(IoConstants.DbRootId);
+                rootItem.Name = IoConstantTranslationTable.RootElementFatName[IoConstants.DbRootId];
                 this.m_RootItem = rootItem;
 
                 Dictionary<string, List<object>> dicResult;
@@ -1071,7 +1125,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             XElement result = XElement.Parse(xElement.ToString());
             result.RemoveNodes();
 
-            IEnumerable<XElement> folders = xElement.Elements().Where(x => FatUtils.IsFatElement(x) && x.HasElements).Select(this.SortTreeViewInformation);
+            IEnumerable<XElement> folders = xElement.Elements().Where(x => FatUtils.IsFatTagName(x) && x.HasElements).Select(this.SortTreeViewInformation);
             if (folders != null)
             {
                 if (folders.Any())
@@ -1081,7 +1135,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
 
             bool isRootNodeFw = xElement.Attribute(IoConstants.XDocFocus) == null;
-            IEnumerable<XElement> elements = xElement.Elements().Where(x => (x.HasElements || x.Attribute(IoConstants.XDocFocus) != null) && (!isRootNodeFw || !FatUtils.IsFatElement(x)));
+            IEnumerable<XElement> elements = xElement.Elements().Where(x => (x.HasElements || x.Attribute(IoConstants.XDocFocus) != null) && (!isRootNodeFw || !FatUtils.IsFatTagName(x)));
             if (elements.Any())
             {
                 result.Add(elements);
@@ -1157,12 +1211,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             XName tagId = IoConstants.XDocElementId;
 
-            foreach (XElement ele in element.Elements().Where(x1 => root_node.Elements().Any(a => FatUtils.IsFatElement(x1) && FatUtils.IsFatElement(a) && x1.Attribute(tagId).Value == a.Attribute(tagId).Value)))
+            foreach (XElement ele in element.Elements().Where(x1 => root_node.Elements().Any(a => FatUtils.IsFatTagName(x1) && FatUtils.IsFatTagName(a) && x1.Attribute(tagId).Value == a.Attribute(tagId).Value)))
             {
-                SortFromOriginReference(root_node.Elements().First(a => FatUtils.IsFatElement(a) && a.Attribute(tagId).Value == ele.Attribute(tagId).Value), ele);
+                SortFromOriginReference(root_node.Elements().First(a => FatUtils.IsFatTagName(a) && a.Attribute(tagId).Value == ele.Attribute(tagId).Value), ele);
             }
 
-            foreach (XElement ele in element.Elements().Where(x1 => root_node.Elements().Any(a => FatUtils.IsFatElement(x1) && FatUtils.IsFatElement(a) && x1.Attribute(tagId).Value == a.Attribute(tagId).Value) == false))
+            foreach (XElement ele in element.Elements().Where(x1 => root_node.Elements().Any(a => FatUtils.IsFatTagName(x1) && FatUtils.IsFatTagName(a) && x1.Attribute(tagId).Value == a.Attribute(tagId).Value) == false))
             {
                 root_node.Add(ele);
             }
@@ -1179,7 +1233,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 foreach (IFatElementBase element in this.m_RootItem.AllFatElements)
                 {
-                    xmlElement.Add(FatUtils.ToXElement(element, storageSchema));
+                    xmlElement.Add(element.Save(storageSchema));
                 }
             }
 
@@ -1212,7 +1266,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 }
                 if (element.HasElements)
                 {
-                    if (FatUtils.IsFatElement(element))
+                    if (FatUtils.IsFatTagName(element))
                     {
                         AdjustTreeViewInformation(element, focus);
                     }

@@ -1,0 +1,171 @@
+// Helpers the knitting element store's classes call and the tree declares nowhere: written from their calls.
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Globalization;
+using System.Xml;
+using System.Xml.Linq;
+using Lanvemex.Components.Data.PatternData;
+
+namespace Lanvemex.Components.Data.IO.KnittingElements
+{
+    /// <summary>
+    /// Attributes that an element may or may not carry, written and read in the store's form.
+    /// </summary>
+    internal static class FatXmlExtensions
+    {
+        public static XAttribute GetOptionalAttribute(this XElement element, XName name)
+        {
+            return element.Attribute(name);
+        }
+
+        /// <summary>
+        /// Sets the attribute; a null value removes it.
+        /// </summary>
+        public static void SetOptionalAttributeValue(this XElement element, XName name, object value)
+        {
+            element.SetAttributeValue(name, value);
+        }
+
+        public static string ToIoString(this XAttribute attribute)
+        {
+            return attribute.Value;
+        }
+
+        public static string ToIoString(this string text)
+        {
+            return text;
+        }
+
+        /// <summary>
+        /// The attribute's name with the line it stands on, for a file report.
+        /// </summary>
+        public static string GetLineNumberAdapter(this XAttribute attribute)
+        {
+            var lineInfo = (IXmlLineInfo)attribute;
+            return lineInfo.HasLineInfo()
+                ? string.Format(CultureInfo.InvariantCulture, "{0} ({1})", attribute.Name.LocalName, lineInfo.LineNumber)
+                : attribute.Name.LocalName;
+        }
+
+        /// <summary>
+        /// Reads every row: each column's name with the values of all rows, in their order.
+        /// </summary>
+        public static Dictionary<string, List<object>> CreateVariableDictionary(this DbDataReader reader)
+        {
+            var result = new Dictionary<string, List<object>>();
+            for (int i = 0; i < reader.FieldCount; i++)
+                result[reader.GetName(i)] = new List<object>();
+            while (reader.Read())
+            {
+                for (int i = 0; i < reader.FieldCount; i++)
+                    result[reader.GetName(i)].Add(reader.GetValue(i));
+            }
+            return result;
+        }
+    }
+
+    /// <summary>
+    /// Names and texts of the store's file reports and of its root elements.
+    /// </summary>
+    internal static class IoConstantTranslationTable
+    {
+        /// <summary>
+        /// The attribute that marks an element taken over from the firm's table (read-only).
+        /// </summary>
+        public const string FromFat2 = "FromFat2";
+
+        /// <summary>
+        /// The attribute that marks an element of the firmware.
+        /// </summary>
+        public const string IsFirmware = "IsFirmware";
+
+        /// <summary>
+        /// The report's tag when an element is read in another tag context.
+        /// </summary>
+        public const string TagLevel = "TagLevel";
+
+        /// <summary>
+        /// The names of the root elements (the table's root, the Dalranix and the local root), shown
+        /// in place of a stored name.
+        /// </summary>
+        public static readonly RootNames RootElementFatName = new RootNames();
+
+        /// <summary>
+        /// The attribute value as the report shows it; an empty one as such.
+        /// </summary>
+        public static string FillOptionalAttributevalue(string value)
+        {
+            return string.IsNullOrEmpty(value) ? "<empty>" : value;
+        }
+
+        internal sealed class RootNames
+        {
+            public bool ContainsKey(Guid id)
+            {
+                return id == IoConstants.RootId || id == IoConstants.DbRootId || id == IoConstants.LocalRootId;
+            }
+
+            public string this[Guid id]
+            {
+                get
+                {
+                    if (id == IoConstants.DbRootId)
+                        return "Dalranix";
+                    if (id == IoConstants.LocalRootId)
+                        return "Local";
+                    return "Root";
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Parses the values of the store's attributes.
+    /// </summary>
+    internal static class IoFatFileParser
+    {
+        public static bool TryParseStringId(string text, out Guid id)
+        {
+            return Guid.TryParse(text, out id);
+        }
+
+        public static bool TryParseStringId(string text, out long value)
+        {
+            return long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+        }
+    }
+
+    /// <summary>
+    /// Settings the store reads.
+    /// </summary>
+    internal sealed class Settings
+    {
+        public static readonly Settings Current = new Settings();
+
+        public ApplicationSettingValues AppSettings { get; } = new ApplicationSettingValues();
+
+        internal sealed class ApplicationSettingValues
+        {
+            /// <summary>
+            /// Whether a file report always shows the element ids (its errors are then fatal).
+            /// </summary>
+            public bool ShowAlwaysIdentifiers { get; set; }
+        }
+    }
+
+    /// <summary>
+    /// The lock configuration of the store's elements: values by key, none set.
+    /// </summary>
+    internal sealed class LockConfiguration
+    {
+        public static readonly LockConfiguration Config = new LockConfiguration();
+
+        private readonly Dictionary<string, string> values = new Dictionary<string, string>();
+
+        public bool IsValueOf(string key, string value)
+        {
+            return this.values.TryGetValue(key, out string current) && current == value;
+        }
+    }
+}
