@@ -9,6 +9,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision.Controller;
 
 namespace A
 {
@@ -36,13 +37,13 @@ namespace A
 			v
 		}
 
-		private List<PAD> modificationHistory;
+		private List<ShapeModificationHistoryItem> modificationHistory;
 
 		private static readonly Dictionary<ShapeMetaDataValuesProperties, BPD> propertyTags;
 
 		private readonly WeakEvent changed = new WeakEvent();
 
-		private UCD presenter;
+		private ShapeData presenter;
 
 		public event EventHandler<EventArgs<ShapeMetaDataValuesProperties>> Changed
 		{
@@ -64,10 +65,10 @@ namespace A
 		{
 			WAD clone = new WAD();
 			UC(clone);
-			clone.modificationHistory = new List<PAD>();
-			foreach (PAD item in modificationHistory)
+			clone.modificationHistory = new List<ShapeModificationHistoryItem>();
+			foreach (ShapeModificationHistoryItem item in modificationHistory)
 			{
-				clone.modificationHistory.Add((PAD)item.LanvemexClone());
+				clone.modificationHistory.Add((ShapeModificationHistoryItem)item.LanvemexClone());
 			}
 			return clone;
 		}
@@ -93,7 +94,7 @@ namespace A
 
 		public WAD()
 		{
-			modificationHistory = new List<PAD>();
+			modificationHistory = new List<ShapeModificationHistoryItem>();
 		}
 
 		/// <summary>
@@ -121,7 +122,7 @@ namespace A
 			}
 		}
 
-		internal UCD Presenter
+		internal ShapeData Presenter
 		{
 			get
 			{
@@ -374,7 +375,7 @@ namespace A
 		/// </summary>
 		public IShapeModificationHistoryItem[] ModificationHistory => Enumerable.Cast<IShapeModificationHistoryItem>(modificationHistory).ToArray();
 
-		public void AddModificationHistoryItem(PAD item)
+		public void AddModificationHistoryItem(ShapeModificationHistoryItem item)
 		{
 			modificationHistory.Add(item);
 		}
@@ -447,20 +448,20 @@ namespace A
 				int num2 = modificationHistory.Count;
 				if (num2 < 10)
 				{
-					foreach (PAD item in modificationHistory)
+					foreach (ShapeModificationHistoryItem item in modificationHistory)
 					{
-						targetNode.Add(item.ZA(schema, new XElement(BPD.m8.ToString())));
+						targetNode.Add(item.Save(schema, new XElement(BPD.m8.ToString())));
 					}
 				}
 				else
 				{
-					targetNode.Add(modificationHistory.First().ZA(schema, new XElement(BPD.m8.ToString())));
+					targetNode.Add(modificationHistory.First().Save(schema, new XElement(BPD.m8.ToString())));
 					// When there are ten or more items, only the first item and the last nine are
 					// written, so a saved file holds at most ten entries. For example, with 15
 					// items, indexes 0 and 6 through 14 are written.
 					for (int i = 9; i > 0; i--)
 					{
-						targetNode.Add(modificationHistory[num2 - i].ZA(schema, new XElement(BPD.m8.ToString())));
+						targetNode.Add(modificationHistory[num2 - i].Save(schema, new XElement(BPD.m8.ToString())));
 					}
 				}
 				return targetNode;
@@ -528,10 +529,10 @@ namespace A
 						continue;
 					case BPD.m8:
 					{
-						PAD historyItem = new PAD();
+						ShapeModificationHistoryItem historyItem = new ShapeModificationHistoryItem();
 						// A single malformed history item aborts the whole load with false. Values
 						// read before it stay set, and items already added stay in the list.
-						if (!historyItem.ZA(child))
+						if (!historyItem.Load(child))
 						{
 							return false;
 						}

@@ -4,12 +4,13 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Infrastructure;
+using Dalranix.Cps.Vision.Components.PatternData;
 
 namespace A;
 
 internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeElementAnchorRef, Lanvemex.Components.Data.PatternData.IDataContractRef, Lanvemex.Components.Data.PatternData.IDataContract
 {
-	private readonly CPD owner;
+	private readonly ShapeElement owner;
 
 	private UnionKeyOrId lineKeyBase;
 
@@ -53,7 +54,7 @@ internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeEle
 				// needs it; after assignment it would be lost.
 				RecordChange<UnionKeyOrId>(lineKeyBase, value, ShapeElementAnchorRefProperties.LineKeyBase);
 				lineKeyBase = value;
-				owner?.AKM();
+				owner?.SetModified();
 				OnChanged(ShapeElementAnchorRefProperties.LineKeyBase);
 			}
 		}
@@ -71,7 +72,7 @@ internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeEle
 			{
 				RecordChange<UnionKeyOrId>(lineKeyElement, value, ShapeElementAnchorRefProperties.LineKeyElement);
 				lineKeyElement = value;
-				owner?.AKM();
+				owner?.SetModified();
 				OnChanged(ShapeElementAnchorRefProperties.LineKeyElement);
 			}
 		}
@@ -89,7 +90,7 @@ internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeEle
 			{
 				RecordChange<ShapeDocking>(dockingTypeBase, value, ShapeElementAnchorRefProperties.DockingTypeBase);
 				dockingTypeBase = value;
-				owner?.AKM();
+				owner?.SetModified();
 				OnChanged(ShapeElementAnchorRefProperties.DockingTypeBase);
 			}
 		}
@@ -107,7 +108,7 @@ internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeEle
 			{
 				RecordChange<ShapeDocking>(dockingTypeElement, value, ShapeElementAnchorRefProperties.DockingTypeElement);
 				dockingTypeElement = value;
-				owner?.AKM();
+				owner?.SetModified();
 				OnChanged(ShapeElementAnchorRefProperties.DockingTypeElement);
 			}
 		}
@@ -125,7 +126,7 @@ internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeEle
 			{
 				RecordChange<Position<double>>(positionElement, value, ShapeElementAnchorRefProperties.PositionElement);
 				positionElement = value;
-				owner?.AKM();
+				owner?.SetModified();
 				OnChanged(ShapeElementAnchorRefProperties.PositionElement);
 			}
 		}
@@ -143,13 +144,13 @@ internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeEle
 			{
 				RecordChange<Position<int>>(positionElementAbsolutStitches, value, ShapeElementAnchorRefProperties.PositionElementAbsolutStitches);
 				positionElementAbsolutStitches = value;
-				owner?.AKM();
+				owner?.SetModified();
 				OnChanged(ShapeElementAnchorRefProperties.PositionElementAbsolutStitches);
 			}
 		}
 	}
 
-	public APD(CPD owner)
+	public APD(ShapeElement owner)
 	{
 		this.owner = owner;
 	}

@@ -22,11 +22,11 @@ namespace A
 		IDataContractRef, 
 		IDataContract
 	{
-		private readonly UCD owner;
+		private readonly ShapeData owner;
 		private readonly WeakEvent collectionChanged;
 		private readonly Dictionary<Key16, ImagePoolEntry> images;
 
-		public ImagePool(UCD a)
+		public ImagePool(ShapeData a)
 		{
 			this.collectionChanged = new WeakEvent();
 			this.images = new Dictionary<Key16, ImagePoolEntry>();
@@ -316,7 +316,7 @@ namespace A
 				// key.
 				this.RegisterChange<ImagePoolEntry>(this.images[key], null, ImagePoolChangeType.Remove);
 				this.images.Remove(key);
-				this.owner.MC();
+				this.owner.SetModified();
 				this.RaiseImagesCollectionChanged(ImagePoolChangeType.Remove, key);
 			}
 		}
@@ -366,7 +366,7 @@ namespace A
 			// announced.
 			this.images.Add(a.Key, a);
 			this.RegisterChange<ImagePoolEntry>(null, a, ImagePoolChangeType.Add);
-			this.owner.MC();
+			this.owner.SetModified();
 			this.RaiseImagesCollectionChanged(ImagePoolChangeType.Add, a.Key);
 		}
 

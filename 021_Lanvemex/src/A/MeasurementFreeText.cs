@@ -20,11 +20,11 @@ namespace A
 		IDataContract, 
 		IModifyEnqueue
 	{
-		private readonly UCD owner;
+		private readonly ShapeData owner;
 		private readonly WeakEvent collectionChanged;
 		private readonly List<JCD> items;
 
-		public MeasurementFreeText(UCD a)
+		public MeasurementFreeText(ShapeData a)
 		{
 			this.collectionChanged = new WeakEvent();
 			this.items = new List<JCD>();
@@ -220,7 +220,7 @@ namespace A
 			this.items.Add(jCD);
 			if (this.owner != null)
 			{
-				this.owner.MC();
+				this.owner.SetModified();
 			}
 			this.RaiseItemsCollectionChanged(MeasurementFreeTextChangeType.Add, jCD);
 		}
@@ -237,7 +237,7 @@ namespace A
 				bool flag = this.items.Remove(jCD);
 				if (this.owner != null)
 				{
-					this.owner.MC();
+					this.owner.SetModified();
 				}
 				this.RaiseItemsCollectionChanged(MeasurementFreeTextChangeType.Remove, jCD);
 			}
@@ -270,7 +270,7 @@ namespace A
 		{
 			if (this.owner != null)
 			{
-				this.owner.MC();
+				this.owner.SetModified();
 			}
 		}
 

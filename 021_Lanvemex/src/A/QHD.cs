@@ -14,7 +14,7 @@ namespace A
 	[DebuggerDisplay("Id = {Id}")]
 	internal sealed class QHD : IKnittingElementHost, ICleanup, IEventAggregatorConsumer<InfoModifiedMessage<IKnittingElementData>>, IEventAggregatorConsumer<StateDataChangedMessage>
 	{
-		private DHD knittingElement;
+		private Lanvemex.Vision.KnittingElementData knittingElement;
 
 		private readonly Dictionary<Guid, IRegionizedKnittingElementData> regionIdToRegionizedKnittingElements = new Dictionary<Guid, IRegionizedKnittingElementData>();
 
@@ -34,10 +34,10 @@ namespace A
 				{
 					if (knittingElement != null)
 					{
-						knittingElement.Metadata.PropertyChanged -= keMetadata_PropertyChanged;
+						knittingElement.MetaDataInternal.PropertyChanged -= keMetadata_PropertyChanged;
 					}
-					knittingElement = (DHD)value;
-					knittingElement.Metadata.PropertyChanged += keMetadata_PropertyChanged;
+					knittingElement = (Lanvemex.Vision.KnittingElementData)value;
+					knittingElement.MetaDataInternal.PropertyChanged += keMetadata_PropertyChanged;
 					// Cached copies were built from the previous element and must not be handed
 					// out for the new one.
 					regionIdToRegionizedKnittingElements.RemoveControlDataDependentCacheData();
@@ -52,7 +52,7 @@ namespace A
 			{
 				if (knittingElement != null)
 				{
-					return knittingElement.Metadata.Id;
+					return knittingElement.MetaDataInternal.Id;
 				}
 				return Guid.Empty;
 			}
@@ -90,9 +90,9 @@ namespace A
 		public IRegionizedKnittingElementData GetActiveRegionizedDesignKnittingElement()
 		{
 			IRegionizedKnittingElementData result = null;
-			if (knittingElement.Metadata.ActiveRegionId != Guid.Empty)
+			if (knittingElement.MetaDataInternal.ActiveRegionId != Guid.Empty)
 			{
-				result = GetRegionizedDesignKnittingElement(knittingElement.Metadata.ActiveRegionId);
+				result = GetRegionizedDesignKnittingElement(knittingElement.MetaDataInternal.ActiveRegionId);
 			}
 			return result;
 		}
@@ -109,7 +109,7 @@ namespace A
 		public IRegionizedKnittingElementData GetRegionizedDesignKnittingElement(Guid id, bool updateThumbnail)
 		{
 			IRegionizedKnittingElementData pRegionizedKnittingElement;
-			DHD knittingElement = this.knittingElement;
+			Lanvemex.Vision.KnittingElementData knittingElement = this.knittingElement;
 			// Locks a local copy of the element so that a swap of the KnittingElement property
 			// during the call does not change which object is locked, although the body still
 			// reads the field.
@@ -127,7 +127,7 @@ namespace A
 					{
 						return pRegionizedKnittingElement;
 					}
-					IRegionDataBase region = this.knittingElement.Metadata.Regions.FirstOrDefault(r => r.RegionId == id);
+					IRegionDataBase region = this.knittingElement.MetaDataInternal.Regions.FirstOrDefault(r => r.RegionId == id);
 					if (region == null)
 					{
 						return null;
@@ -195,7 +195,7 @@ namespace A
 					// unsupported region, nothing is cached and the call fails again next time.
 					CacheRegionizedData(id, pRegionizedKnittingElement);
 					regionIdToRegionizedDesignKnittingElements.Add(id, pRegionizedKnittingElement);
-					((DHD)pRegionizedKnittingElement).Generation = this.knittingElement.Generation;
+					((Lanvemex.Vision.KnittingElementData)pRegionizedKnittingElement).Generation = this.knittingElement.Generation;
 				}
 			}
 			return pRegionizedKnittingElement;
@@ -204,9 +204,9 @@ namespace A
 		public IRegionizedKnittingElementData GetActiveRegionizedKnittingElement()
 		{
 			IRegionizedKnittingElementData result = null;
-			if (knittingElement.Metadata.ActiveRegionId != Guid.Empty)
+			if (knittingElement.MetaDataInternal.ActiveRegionId != Guid.Empty)
 			{
-				result = GetRegionizedKnittingElement(knittingElement.Metadata.ActiveRegionId);
+				result = GetRegionizedKnittingElement(knittingElement.MetaDataInternal.ActiveRegionId);
 			}
 			return result;
 		}
@@ -219,7 +219,7 @@ namespace A
 		public IRegionizedKnittingElementData GetRegionizedKnittingElement(Guid id, bool updateThumbnail)
 		{
 			IRegionizedKnittingElementData pRegionizedKnittingElement;
-			DHD knittingElement = this.knittingElement;
+			Lanvemex.Vision.KnittingElementData knittingElement = this.knittingElement;
 			lock (knittingElement)
 			{
 				if (!IsRegionAvailable(id))
@@ -232,7 +232,7 @@ namespace A
 					{
 						return pRegionizedKnittingElement;
 					}
-					IRegionDataBase region = this.knittingElement.Metadata.Regions.FirstOrDefault(r => r.RegionId == id);
+					IRegionDataBase region = this.knittingElement.MetaDataInternal.Regions.FirstOrDefault(r => r.RegionId == id);
 					if (region == null)
 					{
 						return null;
@@ -244,7 +244,7 @@ namespace A
 					pRegionizedKnittingElement = this.knittingElement.GetRegion(region, updateThumbnail);
 					CacheRegionizedData(id, pRegionizedKnittingElement);
 					regionIdToRegionizedKnittingElements.Add(id, pRegionizedKnittingElement);
-					((DHD)pRegionizedKnittingElement).Generation = this.knittingElement.Generation;
+					((Lanvemex.Vision.KnittingElementData)pRegionizedKnittingElement).Generation = this.knittingElement.Generation;
 				}
 			}
 			return pRegionizedKnittingElement;
@@ -265,9 +265,9 @@ namespace A
 				{
 					if (item.Value != null)
 					{
-						FKey16 key = item.Value.Metadata.Id;
-						keMetaData.ApplyTo((object)item.Value.Metadata as Lanvemex.Vision.Data.PatternData.MetaData);
-						item.Value.Metadata.Id = key;
+						FKey16 key = item.Value.MetaDataInternal.Id;
+						keMetaData.ApplyTo((object)item.Value.MetaDataInternal as Lanvemex.Vision.Data.PatternData.MetaData);
+						item.Value.MetaDataInternal.Id = key;
 					}
 				}
 			}
@@ -277,9 +277,9 @@ namespace A
 				{
 					if (item2.Value != null)
 					{
-						FKey16 key2 = item2.Value.Metadata.Id;
-						keMetaData.ApplyTo((object)item2.Value.Metadata as Lanvemex.Vision.Data.PatternData.MetaData);
-						item2.Value.Metadata.Id = key2;
+						FKey16 key2 = item2.Value.MetaDataInternal.Id;
+						keMetaData.ApplyTo((object)item2.Value.MetaDataInternal as Lanvemex.Vision.Data.PatternData.MetaData);
+						item2.Value.MetaDataInternal.Id = key2;
 					}
 				}
 			}
@@ -299,8 +299,8 @@ namespace A
 			}
 			if (region == KnittingElementRegions.RegionIdStandardRight)
 			{
-				IKnittingElementMetaData metadata = data.Metadata;
-				FKey16 key = data.Metadata.Id;
+				IKnittingElementMetaData metadata = data.MetaDataInternal;
+				FKey16 key = data.MetaDataInternal.Id;
 				metadata.Id = new FKey16((ushort)(key.Key | 0x1000));
 				IKnittingElementStateData stateData = data.StateData;
 				// Sorted rows are invalidated first so that the range lookup sees the current row
@@ -325,8 +325,8 @@ namespace A
 			}
 			if (region == KnittingElementRegions.RegionId1x1L1Left)
 			{
-				IKnittingElementMetaData metadata2 = data.Metadata;
-				FKey16 key2 = data.Metadata.Id;
+				IKnittingElementMetaData metadata2 = data.MetaDataInternal;
+				FKey16 key2 = data.MetaDataInternal.Id;
 				metadata2.Id = new FKey16((ushort)(key2.Key | 0x2000));
 				IKnittingElementStateData stateData2 = data.StateData;
 				stateData2.InvalidateSortedRows();
@@ -345,8 +345,8 @@ namespace A
 			}
 			if (region == KnittingElementRegions.RegionId1x1L1Right)
 			{
-				IKnittingElementMetaData metadata3 = data.Metadata;
-				FKey16 key3 = data.Metadata.Id;
+				IKnittingElementMetaData metadata3 = data.MetaDataInternal;
+				FKey16 key3 = data.MetaDataInternal.Id;
 				metadata3.Id = new FKey16((ushort)(key3.Key | 0x4000));
 				IKnittingElementStateData stateData3 = data.StateData;
 				stateData3.InvalidateSortedRows();
@@ -387,7 +387,7 @@ namespace A
 		{
 			if (knittingElement != null)
 			{
-				if ((object)message.KnittingElementMetadata == knittingElement.Metadata)
+				if ((object)message.KnittingElementMetadata == knittingElement.MetaDataInternal)
 				{
 					regionIdToRegionizedKnittingElements.RemoveControlDataDependentCacheData();
 					regionIdToRegionizedDesignKnittingElements.RemoveControlDataDependentCacheData();
@@ -399,7 +399,7 @@ namespace A
 		{
 			if (knittingElement != null)
 			{
-				return knittingElement.Metadata.Regions.Any(r => r.RegionId == id);
+				return knittingElement.MetaDataInternal.Regions.Any(r => r.RegionId == id);
 			}
 			return false;
 		}
@@ -412,7 +412,7 @@ namespace A
 			if (knittingElement != null)
 			{
 				Guid id = region.ToGuid();
-				return knittingElement.Metadata.Regions.Any(r => r.RegionId == id);
+				return knittingElement.MetaDataInternal.Regions.Any(r => r.RegionId == id);
 			}
 			return false;
 		}
@@ -423,25 +423,25 @@ namespace A
 		/// </summary>
 		public void CheckAndSetActiveRegionId()
 		{
-			if (IsRegionAvailable(knittingElement.Metadata.ActiveRegionId))
+			if (IsRegionAvailable(knittingElement.MetaDataInternal.ActiveRegionId))
 			{
 				return;
 			}
 			if (IsRegionAvailable(KnittingElementRegions.RegionIdStandardLeft))
 			{
-				knittingElement.Metadata.ActiveRegionId = KnittingElementRegions.RegionIdStandardLeft;
+				knittingElement.MetaDataInternal.ActiveRegionId = KnittingElementRegions.RegionIdStandardLeft;
 			}
 			else if (IsRegionAvailable(KnittingElementRegions.RegionId1x1L1Left))
 			{
-				knittingElement.Metadata.ActiveRegionId = KnittingElementRegions.RegionId1x1L1Left;
+				knittingElement.MetaDataInternal.ActiveRegionId = KnittingElementRegions.RegionId1x1L1Left;
 			}
 			else if (IsRegionAvailable(KnittingElementRegions.RegionId2x1Left))
 			{
-				knittingElement.Metadata.ActiveRegionId = KnittingElementRegions.RegionId2x1Left;
+				knittingElement.MetaDataInternal.ActiveRegionId = KnittingElementRegions.RegionId2x1Left;
 			}
 			else if (IsRegionAvailable(KnittingElementRegions.RegionIdFreeLeft))
 			{
-				knittingElement.Metadata.ActiveRegionId = KnittingElementRegions.RegionIdFreeLeft;
+				knittingElement.MetaDataInternal.ActiveRegionId = KnittingElementRegions.RegionIdFreeLeft;
 			}
 		}
 	}

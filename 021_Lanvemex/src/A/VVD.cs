@@ -15,7 +15,7 @@ namespace A
     internal sealed class VVD : ITableItemRefNodeYpi
     {
         private Key16 regionKey;
-        private GRD tableItemRef;
+        private TableItemRefYpi tableItemRef;
         private string description;
         private short? engagingWidthLeft;
         private short? engagingWidthRight;
@@ -26,7 +26,7 @@ namespace A
         /// <summary>
         /// The node starts with every value unset. Callers fill it through the properties or Load.
         /// </summary>
-        public VVD(GRD tableItemRef, Key16 tableItemKey)
+        public VVD(TableItemRefYpi tableItemRef, Key16 tableItemKey)
         {
             this.tableItemRef = tableItemRef;
             this.regionKey = tableItemKey;
@@ -54,7 +54,7 @@ namespace A
         /// Re-attaching does not mark anything dirty. It does change whether later edits are
         /// recorded for undo.
         /// </summary>
-        internal void SetTableItemRef(GRD tableItemRef)
+        internal void SetTableItemRef(TableItemRefYpi tableItemRef)
         {
             this.tableItemRef = tableItemRef;
         }
@@ -303,7 +303,7 @@ namespace A
                     this.AddDataTask<string>(this.description, value, TableItemRefNodeYpiProperties.Description);
                     this.description = value;
                     // Dirty marking is skipped while detached. Listeners are still notified.
-                    this.tableItemRef?.SetDirty();
+                    this.tableItemRef?.SetModified();
                     this.OnNodeChanged(TableItemRefNodeYpiProperties.Description);
                 }
             }
@@ -323,7 +323,7 @@ namespace A
                 {
                     this.AddDataTask<short?>(this.engagingWidthLeft, value, TableItemRefNodeYpiProperties.EngagingWidthLeft);
                     this.engagingWidthLeft = value;
-                    this.tableItemRef?.SetDirty();
+                    this.tableItemRef?.SetModified();
                     this.OnNodeChanged(TableItemRefNodeYpiProperties.EngagingWidthLeft);
                 }
             }
@@ -341,7 +341,7 @@ namespace A
                 {
                     this.AddDataTask<short?>(this.engagingWidthRight, value, TableItemRefNodeYpiProperties.EngagingWidthRight);
                     this.engagingWidthRight = value;
-                    this.tableItemRef?.SetDirty();
+                    this.tableItemRef?.SetModified();
                     this.OnNodeChanged(TableItemRefNodeYpiProperties.EngagingWidthRight);
                 }
             }
@@ -359,7 +359,7 @@ namespace A
                 {
                     this.AddDataTask<sbyte?>(this.heightOffsetToLeft, value, TableItemRefNodeYpiProperties.HeightOffsetToLeft);
                     this.heightOffsetToLeft = value;
-                    this.tableItemRef?.SetDirty();
+                    this.tableItemRef?.SetModified();
                     this.OnNodeChanged(TableItemRefNodeYpiProperties.HeightOffsetToLeft);
                 }
             }
@@ -377,7 +377,7 @@ namespace A
                 {
                     this.AddDataTask<sbyte?>(this.heightOffsetToRight, value, TableItemRefNodeYpiProperties.HeightOffsetToRight);
                     this.heightOffsetToRight = value;
-                    this.tableItemRef?.SetDirty();
+                    this.tableItemRef?.SetModified();
                     this.OnNodeChanged(TableItemRefNodeYpiProperties.HeightOffsetToRight);
                 }
             }

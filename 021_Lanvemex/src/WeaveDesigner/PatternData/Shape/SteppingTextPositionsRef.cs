@@ -2,6 +2,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Infrastructure;
+using Dalranix.Cps.Vision.Components.PatternData;
 using System;
 using System.Xml.Linq;
 
@@ -11,9 +12,9 @@ namespace WeaveDesigner.PatternData.Shape
     sealed class SteppingTextPositionsRef : ISteppingTextPositionsRef
     {
 
-        readonly CPD parentShape;
+        readonly ShapeElement parentShape;
 
-        public SteppingTextPositionsRef(CPD parentConverter)
+        public SteppingTextPositionsRef(ShapeElement parentConverter)
         {
             parentShape = parentConverter;
         }
@@ -102,7 +103,7 @@ namespace WeaveDesigner.PatternData.Shape
                     startPosition = value;
                     // The parent shape may be null, in which case only listeners of Changed are
                     // told.
-                    parentShape?.FirePatternChanged();
+                    parentShape?.SetModified();
                     OnChanged(SteppingTextPositionsRefProperties.StartPosition);
                 }
             }
@@ -117,7 +118,7 @@ namespace WeaveDesigner.PatternData.Shape
                     AddDataTaskElementIfTransactionIsOpen(geometryPosition, value, SteppingTextPositionsRefProperties.GeometryPosition);
                     
                     geometryPosition = value;
-                    parentShape?.FirePatternChanged();
+                    parentShape?.SetModified();
                     OnChanged(SteppingTextPositionsRefProperties.GeometryPosition);
                 }
             }
@@ -131,7 +132,7 @@ namespace WeaveDesigner.PatternData.Shape
                 {
                     AddDataTaskElementIfTransactionIsOpen(endPosition, value, SteppingTextPositionsRefProperties.EndPosition);
                     endPosition = value;
-                    parentShape?.FirePatternChanged();
+                    parentShape?.SetModified();
                     OnChanged(SteppingTextPositionsRefProperties.EndPosition);
                 }
             }
@@ -145,7 +146,7 @@ namespace WeaveDesigner.PatternData.Shape
                 {
                     AddDataTaskElementIfTransactionIsOpen(shapeMarkPosition, value, SteppingTextPositionsRefProperties.ShapeMarkPosition);
                     shapeMarkPosition = value;
-                    parentShape?.FirePatternChanged();
+                    parentShape?.SetModified();
                     OnChanged(SteppingTextPositionsRefProperties.ShapeMarkPosition);
                 }
             }
@@ -159,7 +160,7 @@ namespace WeaveDesigner.PatternData.Shape
                 {
                     AddDataTaskElementIfTransactionIsOpen(knittingRangePosition, value, SteppingTextPositionsRefProperties.KnittingRangePosition);
                     knittingRangePosition = value;
-                    parentShape?.FirePatternChanged();
+                    parentShape?.SetModified();
                     OnChanged(SteppingTextPositionsRefProperties.KnittingRangePosition);
                 }
             }
