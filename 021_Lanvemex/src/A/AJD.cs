@@ -946,7 +946,6 @@ namespace A
                             {
                                 case XmlName.pb:
                                     {
-                                        var dictionary = new BBD();
                                         var controlDataList = new List<IControlDataBaseRw>();
                                         foreach (var item in childNode.Elements())
                                         {
@@ -956,11 +955,11 @@ namespace A
                                                 // The dictionary hands out a shared entry per kind.
                                                 // It is loaded and then cloned, so each array
                                                 // element is its own instance.
-                                                dictionaryEntry = (ControlDataBase)dictionary[controlDataKind].get();
+                                                dictionaryEntry = ControlDataTypeFactory.Create(controlDataKind);
                                             }
                                             else if (Enum.TryParse(item.Name.ToString().Substring(1), out controlDataKind))
                                             {
-                                                dictionaryEntry = (ControlDataBase)dictionary[controlDataKind].get();
+                                                dictionaryEntry = ControlDataTypeFactory.Create(controlDataKind);
                                             }
                                             else
                                             {

@@ -959,18 +959,17 @@ namespace A
 
         private bool LoadControlDataElements(XElement node, XElement element)
         {
-            BBD factory = new BBD();
             foreach (XElement child in element.Elements())
             {
                 ControlDataKind kind;
                 ControlDataBase item;
                 if (Enum.TryParse<ControlDataKind>(child.Name.LocalName, out kind))
                 {
-                    item = (ControlDataBase) factory.Create(kind);
+                    item = ControlDataTypeFactory.Create(kind);
                 }
                 else if (Enum.TryParse<ControlDataKind>(child.Name.LocalName.Substring(1), out kind))
                 {
-                    item = (ControlDataBase) factory.Create(kind);
+                    item = ControlDataTypeFactory.Create(kind);
                 }
                 else
                 {

@@ -44,7 +44,7 @@ namespace A
 			var rangeStart = (int)boundingRectangle.Top;
 			var rangeEnd = (int)boundingRectangle.Bottom;
 
-			var needlePattern = new KHJ(this);
+			var needlePattern = new RowData(this);
 			needlePattern.FA();
 
 			if (direction == StateDirection.Left || direction == StateDirection.LeftParallel)
@@ -406,7 +406,7 @@ namespace A
 
 			foreach (var rowckd in rows.ToList())
 			{
-				var res = this.ctm.Remove((KHJ)rowckd);
+				var res = this.ctm.Remove((RowData)rowckd);
 				var resvis = this.cto.Remove(rowckd.Key);
 			}
 
@@ -542,7 +542,7 @@ namespace A
 			for (counter = 0; counter < this.Last; counter++)
 			{
 				var row = this.ctm[counter];
-				var needlRef = needlesData.WH[counter] as KHJ;
+				var needlRef = needlesData.WH[counter] as RowData;
 				this.ZA(columnIndex, count, considerRacking, row, ref needlRef);
 			}
 
@@ -561,7 +561,7 @@ namespace A
 			for (var row = 0; row < this.Last; row++)
 			{
 				// Is there anything to paste into this row?
-				var needlDataInRow = needleData.rows[row] as KHJ;
+				var needlDataInRow = needleData.rows[row] as RowData;
 
 				if (needlDataInRow == null)
 				{

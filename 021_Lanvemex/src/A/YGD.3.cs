@@ -252,7 +252,7 @@ internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPr
 	public Stream SaveSelection()
 	{
 		XElement xElement = new XElement(JCY.J(HUJ.J(218215)));
-		foreach (KHJ item in ctm)
+		foreach (RowData item in ctm)
 		{
 			XElement xElement2 = new XElement(JCY.J(HUJ.J(218234)));
 			xElement2.SetAttributeValue(JCY.J(HUJ.J(218241)), item.Key.Key);
@@ -492,7 +492,7 @@ internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPr
 			}
 			xElement.Add(ctw.Save(schema, new XElement(JCY.J(DataElement.SequenceSkipRowList.ToString()))));
 			xElement.Add(ctv.Save(schema, new XElement(JCY.J(DataElement.ColorBank.ToString()))));
-			foreach (KHJ item in ctm)
+			foreach (RowData item in ctm)
 			{
 				xElement.Add(item.Save(schema, new XElement(JCY.J(DataElement.Row.ToString()))));
 			}

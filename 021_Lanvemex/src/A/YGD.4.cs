@@ -410,7 +410,7 @@ namespace A
             }
 
             //Performance Pak.
-            KHJ row = new KHJ(this);
+            RowData row = new RowData(this);
 
             // A new key is taken for each row. Loading sets the next free key to one past the
             // highest loaded key, so keys do not collide with loaded ones.
@@ -449,7 +449,7 @@ namespace A
 
         public IRowData CreateUnattachedRow()
         {
-            var row = new KHJ(this);
+            var row = new RowData(this);
             return row;
         }
 
@@ -604,7 +604,7 @@ namespace A
 
             for (var i = 0; i < count; i += 1)
             {
-                var row = new KHJ(this);
+                var row = new RowData(this);
                 var rowKey = this.ZA();
                 // Positions follow one another from the insert point. For example, rowIndex 3 with
                 // insertAbove gives positions 4, 5, 6 for count 3.
@@ -788,7 +788,7 @@ namespace A
 
             // An empty row is the fill source, so shifted-out cells become blank.
             var emptyRow =
-              new KHJ(this);
+              new RowData(this);
 
             emptyRow
               .FA();

@@ -26,7 +26,7 @@ namespace A
         /// <param name="isKumikomi">
         /// true の場合は通常の設定方法で、false の場合は別の設定方法で書き込む。
         /// </param>
-        internal void filRowDataInternal(int rowId, int insertPos, int count, bool isColumn, KHJ targetRow, KHJ refRow, bool isKumikomi = true)
+        internal void filRowDataInternal(int rowId, int insertPos, int count, bool isColumn, RowData targetRow, RowData refRow, bool isKumikomi = true)
         {
             // pos starts as the unshifted insert position and only changes below when isColumn is
             // true; insertPos itself is never altered.
@@ -490,9 +490,9 @@ namespace A
         /// <returns>追加した行データ</returns>
         internal IRowData filRowData(IRowData refRow)
         {
-            // The cast throws InvalidCastException for any IRowData that is not a KHJ. The same
+            // The cast throws InvalidCastException for any IRowData that is not a RowData. The same
             // object is modified and returned, not copied.
-            KHJ targetRow = (KHJ)refRow;
+            RowData targetRow = (RowData)refRow;
 
             // 新しいKeyと行番号を設定する
             var cKey32 = Key;
@@ -542,7 +542,7 @@ namespace A
             }
         }
 
-        private static void SetRowValue(int position, int value, bool valueChk, KHJ row, ref KHJ saveRow)
+        private static void SetRowValue(int position, int value, bool valueChk, RowData row, ref RowData saveRow)
         {
             row.ZA(position, value, valueChk, ref saveRow);
         }

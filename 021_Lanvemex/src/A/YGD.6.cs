@@ -24,11 +24,11 @@ namespace A
 		private Dictionary<int, List<Span<int>>> CollectSelectedSpans()
 		{
 			Dictionary<int, List<Span<int>>> result = new Dictionary<int, List<Span<int>>>();
-			using (List<KHJ>.Enumerator enumerator = this.ctm.GetEnumerator())
+			using (List<RowData>.Enumerator enumerator = this.ctm.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
-					KHJ needleData = enumerator.Current;
+					RowData needleData = enumerator.Current;
 					int rowKey = this.YA(needleData);
 					NeedleData<SelectionKind> selection = (NeedleData<SelectionKind>)needleData.GetOrDefault(NeedleDataKind.Selection);
 					// The run state is seeded from needle 0 so that a row starting selected opens
@@ -374,11 +374,11 @@ namespace A
 							// new column count.
 							this.WH -= columnCount;
 							this.ctv.ZA(this.WH);
-							using (List<KHJ>.Enumerator enumerator = this.ctm.GetEnumerator())
+							using (List<RowData>.Enumerator enumerator = this.ctm.GetEnumerator())
 							{
 								while (enumerator.MoveNext())
 								{
-									KHJ row = enumerator.Current;
+									RowData row = enumerator.Current;
 									row.FA(columnIndex, columnCount, columnFlag);
 								}
 							}
@@ -398,7 +398,7 @@ namespace A
 							if (stateDirection == StateDirection.Left || stateDirection == StateDirection.Right)
 							{
 								ushort shift = (ushort)taskItemDataObject.NI<object>(3);
-								KHJ limit = new KHJ(this);
+								RowData limit = new RowData(this);
 								limit.FA();
 								for (int k = start; k <= end; k++)
 								{
@@ -460,7 +460,7 @@ namespace A
 							{
 								// Rows are reinserted at their recorded indexes in stored order,
 								// so those indexes must be ascending to land in place.
-								this.ctm.Insert(rowIndexes[l], (KHJ)rData[l]);
+								this.ctm.Insert(rowIndexes[l], (RowData)rData[l]);
 							}
 							if (list.Any<IRegionDataBase>())
 							{
@@ -497,11 +497,11 @@ namespace A
 								this.ctn.Insert(columnIndexes[i2], (ColumnData)columns[i2]);
 							}
 							int columnId = columnIndexes[0];
-							using (List<KHJ>.Enumerator enumerator = this.ctm.GetEnumerator())
+							using (List<RowData>.Enumerator enumerator = this.ctm.GetEnumerator())
 							{
 								while (enumerator.MoveNext())
 								{
-									KHJ row = enumerator.Current;
+									RowData row = enumerator.Current;
 									row.EA(columnIndexes, afterColumnId);
 								}
 							}
@@ -566,7 +566,7 @@ namespace A
 					}
 					this.QP();
 				}
-				KHJ rowSource = taskItemDataObject.Source as KHJ;
+				RowData rowSource = taskItemDataObject.Source as RowData;
 				if (rowSource != null && this.ctm.Contains(rowSource))
 				{
 					switch (taskItemDataObject.Kind)
@@ -629,7 +629,7 @@ namespace A
 					}
 				}
 			}
-			this.cto = this.ctm.ToDictionary((KHJ rd) => rd.PH());
+			this.cto = this.ctm.ToDictionary((RowData rd) => rd.PH());
 		}
 	}
 }

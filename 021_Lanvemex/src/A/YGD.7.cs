@@ -24,7 +24,7 @@ namespace A
             {
                 TransactionModification kind;
                 // The recorded target decides which section below runs. One item is tested as a
-                // YGD, a KHJ row, a ColumnData column and a BBD cell change in turn, so each "as" cast is
+                // YGD, a RowData row, a ColumnData column and a BBD cell change in turn, so each "as" cast is
                 // independent and more than one section could match.
                 YGD otherState = DXI.J(taskItemObject) as YGD;
                 if (otherState != null)
@@ -56,12 +56,12 @@ namespace A
                                     string redooperation = (string)PXI.J(AXI.J(taskItemObject), CUJ.J(412796));
                                     if ((YVY.J(redooperation, HUJ.J(187486))))
                                     {
-                                        KHJ row = (KHJ)PXI.J(AXI.J(taskItemObject), CUJ.J(412800));
-                                        QRB.J(ctm, (KHJ)(object)QLB.J(row));
+                                        RowData row = (RowData)PXI.J(AXI.J(taskItemObject), CUJ.J(412800));
+                                        QRB.J(ctm, (RowData)(object)QLB.J(row));
                                     }
                                     else if ((YVY.J(redooperation, HUJ.J(218509))))
                                     {
-                                        KHJ row = (KHJ)PXI.J(AXI.J(taskItemObject), CUJ.J(412804));
+                                        RowData row = (RowData)PXI.J(AXI.J(taskItemObject), CUJ.J(412804));
                                         QRB.J(ctm, row);
                                     }
                                 }
@@ -107,7 +107,7 @@ namespace A
                                             for (int i = CUJ.J(412848); i < count_2; i = i + CUJ.J(412856))
                                             {
                                                 int column = i + (insertBeforeTarget ? index_4 + CUJ.J(412852) : index_4);
-                                                GZB.J(this.ctm, (int)column, (KHJ)(object)rows[i]);
+                                                GZB.J(this.ctm, (int)column, (RowData)(object)rows[i]);
                                             }
                                             // Row positions from index_4 onward have shifted, so
                                             // the rows are refreshed from there, not from zero.
@@ -136,7 +136,7 @@ namespace A
                                             // width when they adjust their cells.
                                             this.WH += count_3;
                                             this.ctv.ZA(this.WH);
-                                            foreach (KHJ rowData in ctm)
+                                            foreach (RowData rowData in ctm)
                                             {
                                                 // Every row must widen by the same count at the same
                                                 // index, or row cells and column definitions fall
@@ -167,7 +167,7 @@ namespace A
                                                 ushort cellshift = (ushort)PXI.J(AXI.J(taskItemObject), CUJ.J(412912));
                                                 // The scratch row is built once and reused as the
                                                 // working buffer for every row in the range.
-                                                KHJ kHJ = new KHJ(this);
+                                                RowData kHJ = new RowData(this);
                                                 kHJ.FA();
                                                 for (Int32 i = id; i <= end; i = i + CUJ.J(412948))
                                                 {
@@ -249,7 +249,7 @@ namespace A
                                         // Each recorded row is removed from ctm by reference; the
                                         // result is not used, so a row that is already absent is
                                         // ignored.
-                                        Boolean releasedRow = WFB.J(this.ctm, (KHJ)(object)enumerator_7);
+                                        Boolean releasedRow = WFB.J(this.ctm, (RowData)(object)enumerator_7);
                                     }
                                     // Regions are removed, re-indexed and reported only when the
                                     // item actually recorded some, so an empty list leaves the
@@ -282,7 +282,7 @@ namespace A
                                     {
                                         Boolean releasedColumn = KEB.J(ctn, (ColumnData)(object)enumerator_9);
                                     }
-                                    foreach (KHJ rowData in ctm)
+                                    foreach (RowData rowData in ctm)
                                     {
                                         // Each row drops the same column indices; clearMetadata is
                                         // passed through unchanged.
@@ -345,7 +345,7 @@ namespace A
                     // match no case.
                     this.QP();
                 }
-                KHJ row_10 = DXI.J(taskItemObject) as KHJ;
+                RowData row_10 = DXI.J(taskItemObject) as RowData;
                 if (row_10 != null)
                 {
                     // Row changes apply only while the row is still in ctm, so redo on a row that
@@ -438,7 +438,7 @@ namespace A
             // on the rows as they stand once all changes above are applied. It runs even when the
             // item is not an ITaskItemDataObject. ToDictionary throws if two rows yield the same
             // Key32, so row keys must stay unique across ctm.
-            cto = System.Linq.Enumerable.ToDictionary<KHJ, Key32>(ctm, im.hik.AH);
+            cto = System.Linq.Enumerable.ToDictionary<RowData, Key32>(ctm, im.hik.AH);
         }
 
         protected virtual void FP()
@@ -465,7 +465,7 @@ namespace A
         /// Compares the row's key with the current key ctp; the result depends on what the constant
         /// comparison value is, so callers should not assume a plain less-than.
         /// </summary>
-        private bool IsBeforeCurrentKey(KHJ a)
+        private bool IsBeforeCurrentKey(RowData a)
         {
             Key32 key = JYB.J(a);
             return (key.Key < ctp.Key ? 1 : 0) == CUJ.J(413140);
@@ -491,7 +491,7 @@ namespace A
         /// </summary>
         private int GetRegionRowIndex(IRegionDataBase a)
         {
-            return AYB.J(ctm, (KHJ)(object)OPB.J(this, THT.J(a)));
+            return AYB.J(ctm, (RowData)(object)OPB.J(this, THT.J(a)));
         }
 
         private sealed class EKD
@@ -520,43 +520,43 @@ namespace A
 
             public static Func<IRowData, VIA<IRowData, IControlDataRowNumberVisual>> hil;
             public static Func<VIA<IRowData, IControlDataRowNumberVisual>, IRowData> him;
-            public static Func<KHJ, Key32> hin;
-            public static Func<KHJ, Key32> hio;
-            public static Func<KHJ, IControlDataRackingRearValue> hip;
+            public static Func<RowData, Key32> hin;
+            public static Func<RowData, Key32> hio;
+            public static Func<RowData, IControlDataRackingRearValue> hip;
             public static Func<IControlDataRackingRearValue, bool> hiq;
             public static Func<byte, IControlDataRackingRearValue, byte> hir;
-            public static Func<KHJ, IControlDataRackingAdditionalLeftValue> his;
+            public static Func<RowData, IControlDataRackingAdditionalLeftValue> his;
             public static Func<IControlDataRackingAdditionalLeftValue, bool> hit;
             public static Func<byte, IControlDataRackingAdditionalLeftValue, byte> hiu;
-            public static Func<KHJ, IControlDataRackingAdditionalFrontValue> hiv;
+            public static Func<RowData, IControlDataRackingAdditionalFrontValue> hiv;
             public static Func<IControlDataRackingAdditionalFrontValue, bool> hiw;
             public static Func<byte, IControlDataRackingAdditionalFrontValue, byte> hix;
-            public static Func<KHJ, IControlDataRackingAdditionalRearValue> hiy;
+            public static Func<RowData, IControlDataRackingAdditionalRearValue> hiy;
             public static Func<IControlDataRackingAdditionalRearValue, bool> hiz;
             public static Func<byte, IControlDataRackingAdditionalRearValue, byte> hja;
             public static Func<ControlDataBase, bool> hjb;
             public static Func<ControlDataBase, ControlDataKind> hjc;
             public static Func<ColumnData, bool> hjd;
             public static Func<SelectionKind, bool> hje;
-            public static Func<KHJ, bool> hjf;
+            public static Func<RowData, bool> hjf;
             public static Func<ColumnData, bool> hjg;
-            public static Func<KHJ, bool> hjh;
+            public static Func<RowData, bool> hjh;
             public static Func<SelectionKind, bool> hji;
             public static Func<SelectionKind, bool> hjj;
             public static Func<SelectionKind, bool> hjk;
             public static Func<FKey16, Key16> hjl;
             public static Func<IColumnData, bool> hjm;
             public static Func<Task<Boolean>, bool> hjn;
-            public static Func<KHJ, Key32> hjo;
-            public static Func<KHJ, Key32> hjp;
+            public static Func<RowData, Key32> hjo;
+            public static Func<RowData, Key32> hjp;
             public static Func<IRowData, Int32> hjq;
             public static Func<IRegionDataBase, IRegionDataBase> hjr;
             public static Func<ITable, Boolean> hjs;
             public static Func<ITable, Boolean> hjt;
             public static Func<ITable, Boolean> hju;
             public static Func<ITable, Boolean> hjv;
-            public static Func<KHJ, Key32> hjw;
-            public static Func<KHJ, Key32> hjx;
+            public static Func<RowData, Key32> hjw;
+            public static Func<RowData, Key32> hjx;
 
             /// <summary>
             /// Pairs each row with its row-number visual; the visual may be the type's default when
@@ -572,17 +572,17 @@ namespace A
                 return UFHH.J(ride);
             }
 
-            internal Key32 J(KHJ row)
+            internal Key32 J(RowData row)
             {
                 return JYB.J(row);
             }
 
-            internal Key32 WH(KHJ row)
+            internal Key32 WH(RowData row)
             {
                 return JYB.J(row);
             }
 
-            internal IControlDataRackingRearValue adeg(KHJ choice)
+            internal IControlDataRackingRearValue adeg(RowData choice)
             {
                 return (IControlDataRackingRearValue)(object)OAB.J(choice, (ControlDataKind)CUJ.J(451284));
             }
@@ -597,7 +597,7 @@ namespace A
                 return VTB.J((byte)DTB.J(QOT.J(i)), sum);
             }
 
-            internal IControlDataRackingAdditionalLeftValue adeh(KHJ choice)
+            internal IControlDataRackingAdditionalLeftValue adeh(RowData choice)
             {
                 return (IControlDataRackingAdditionalLeftValue)(object)OAB.J(choice, (ControlDataKind)CUJ.J(451292));
             }
