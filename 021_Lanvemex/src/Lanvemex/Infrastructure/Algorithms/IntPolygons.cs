@@ -663,7 +663,7 @@ namespace Lanvemex.Infrastructure.Algorithms
                         bottomOfBundle = status.Succ(below);
 
                         // store all lines that pass through the event point
-                        foreach (SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID item in status.Range(topOfBundle, bottomOfBundle))
+                        foreach (SortedSequenceSkipList<SweepSegment, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID item in status.Range(bottomOfBundle, above))
                         {
                             passing.Add(status.Key(item));
                         }
@@ -674,7 +674,7 @@ namespace Lanvemex.Infrastructure.Algorithms
                             // Lines crossing at one point swap their vertical order right behind
                             // it. Reversing the range keeps the status list sorted for the next
                             // sweep position without removing and inserting each line again.
-                            status.ReverseItems(topOfBundle, bottomOfBundle);
+                            status.ReverseItems(bottomOfBundle, topOfBundle);
                         }
                     }
                 }
@@ -1363,9 +1363,9 @@ namespace Lanvemex.Infrastructure.Algorithms
             float lowerParameter = 0;
 
             // only check them if the ordering is correct
-            if (comparer.Side(upper, lower.End) <= 0)
+            if (comparer.Side(upper, lower.End) >= 0)
             {
-                if (comparer.Side(lower, upper.End) >= 0)
+                if (comparer.Side(lower, upper.End) <= 0)
                 {
                     // If the pair was neighbours before, its event was parked in pending. That
                     // event is reused, so one crossing never produces two events.

@@ -1,0 +1,37 @@
+using System.Linq;
+using Lanvemex.Infrastructure.Algorithms;
+using Lanvemex.Infrastructure.Graphics;
+using Xunit;
+
+namespace Lanvemex.Tests.Graphics
+{
+    public class IntPolygonsTests
+    {
+        private static void AddSquare(IntPolygons.PolygonSegmentList list, ref int id, int tag, int x, int y, int size)
+        {
+            var corners = new[] { new IntVector2d(x, y), new IntVector2d(x + size, y), new IntVector2d(x + size, y + size), new IntVector2d(x, y + size) };
+            for (int i = 0; i < 4; i++)
+                list.Add(new IntPolygons.PolygonSegment(corners[i], corners[(i + 1) % 4], ref id, tag, 0, 0));
+        }
+
+        [Fact]
+        public void TheOverlapOfTwoSquaresIsTheEdgesOfEachInsideTheOther()
+        {
+            var segments = new IntPolygons.PolygonSegmentList();
+            int id = 0;
+            AddSquare(segments, ref id, 2, 0, 0, 4);
+            AddSquare(segments, ref id, 3, 2, 2, 4);
+
+            new IntPolygons().CalculateOverlapps(segments, out var overlaps);
+
+            var found = overlaps.Select(o => o.Start + "-" + o.End + " " + o.Polygon1 + "," + o.Polygon2).OrderBy(s => s).ToArray();
+            Assert.Equal(new[]
+            {
+                "(2, 2)-(2, 4) 2,3",
+                "(2, 2)-(4, 2) 2,3",
+                "(2, 4)-(4, 4) 2,3",
+                "(4, 2)-(4, 4) 2,3",
+            }, found);
+        }
+    }
+}
