@@ -16,18 +16,21 @@ namespace A {
         Code107 = 107,
         Code108 = 108
     }
+}
+
+namespace Lanvemex.Components.Technic {
 
     /// <summary>
     /// The fixed GUID gives the interface a stable COM identity; changing it breaks any client
     /// bound to the current value.
     /// </summary>
     [System.Runtime.InteropServices.Guid("D6FCC225-05D7-4B68-A991-207CB39563BF")]
-    public interface ITechnicProcessor : System.ComponentModel.INotifyPropertyChanged
+    public interface ITechnicalProcessing : System.ComponentModel.INotifyPropertyChanged
     {
         /// <summary>
-        /// Raised with the affected QAJ as event data.
+        /// Raised with the affected ProcessUnit as event data.
         /// </summary>
-        event System.EventHandler<System.EventArgs<QAJ>> ProcessUnitChanged;
+        event System.EventHandler<System.EventArgs<ProcessUnit>> ProcessUnitChanged;
 
         Lanvemex.Components.Data.PatternData.Pattern.IPatternData PatternData { get; set; }
 
@@ -39,7 +42,7 @@ namespace A {
 
         Lanvemex.Components.Technic.IAutoTechnicProcess AutoTechnicProcess { get; }
 
-        QAJ CurrentProcessUnit { get; set; }
+        ProcessUnit CurrentProcessUnit { get; set; }
 
         System.Collections.Generic.IEnumerable<string> DefaultWorkflows { get; }
 
@@ -64,17 +67,17 @@ namespace A {
 
         void CancelWorkflow();
 
-        void ExecuteProcessUnit(QAJ processUnit);
+        void ExecuteProcessUnit(ProcessUnit processUnit);
 
         /// <summary>
         /// The index is relative to the given partition.
         /// </summary>
-        void InsertProcessUnit(Lanvemex.Components.Technic.WorkflowPartition partition, int index, QAJ processUnit);
+        void InsertProcessUnit(Lanvemex.Components.Technic.WorkflowPartition partition, int index, ProcessUnit processUnit);
 
         /// <summary>
         /// Swaps an existing unit for a new one.
         /// </summary>
-        void ReplaceProcessUnit(QAJ oldProcessUnit, QAJ newProcessUnit);
+        void ReplaceProcessUnit(ProcessUnit oldProcessUnit, ProcessUnit newProcessUnit);
 
         string GetRuntimeReport();
 

@@ -30,12 +30,12 @@ namespace Lanvemex.Components.UI.Services
         /// </summary>
         void IEventAggregatorConsumer<TechnicalProcessingStatusMessage>.Handle(TechnicalProcessingStatusMessage message)
         {
-            if (message != null && message.Status == TechnicalProcessingStatus.Completed)
+            if (message != null && message.StatusInfo == TechnicalProcessingStatusMessage.Status.Completed)
             {
                 cts.Set();
 
                 //Completed, but was it completed because it was cancelled or was it actually finished?
-                if (!message.Cancelled.HasValue || !message.Cancelled.Value)
+                if (!message.IsFailed.HasValue || !message.IsFailed.Value)
                     isCompletedSuccesfully = true;
             }
         }

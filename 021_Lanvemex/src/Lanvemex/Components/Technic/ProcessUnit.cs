@@ -1,0 +1,11 @@
+namespace Lanvemex.Components.Technic
+{
+    /// <summary>
+    /// A unit of a technical workflow: the technical processing executes, inserts and replaces
+    /// them, and its automatic processes list them (ITechnicalProcessing, IAutoExpandProcess,
+    /// IAutoTechnicProcess). Nothing in the tree reads a member of it.
+    /// </summary>
+    public class ProcessUnit
+    {
+    }
+}
