@@ -37,6 +37,8 @@ namespace Lanvemex.Components.UI.Services {
       /// Marks shape adaptation as done only for regions that use one of the given yarn carriers
       /// and whose technic state is not already YD/YG invalid.
       /// </summary>
+      public void CheckColorParameterDependencies(IPatternData patternData, IEnumerable<Key16> keys) {
+      }
       public void CheckYcDependencies(IPatternData patternData, IEnumerable<Key16> ycKeys) {
          if (patternData != null) {
             ycKeys.ForEach(a => ((ITableItemYc)patternData.TableOf(TableKind.Yc).ItemByKey(a)).RegionIds()
