@@ -221,7 +221,7 @@ namespace Lanvemex.Components.UI.Tables
 		{
 			// The drop target is the visible row whose sort order equals the requested index; if
 			// none exists nothing is moved.
-			TWrapperItem dropTarget = GetVisibleItems().FirstOrDefault(itm => itm.SortOrder == newSortIndex);
+			TWrapperItem dropTarget = GetVisibleItems().FirstOrDefault(itm => (int)itm.SortIndex == newSortIndex);
 
 			if (dropTarget != null)
 			{
@@ -324,7 +324,7 @@ namespace Lanvemex.Components.UI.Tables
 
 		protected virtual bool OnRemoveItemCommandCanExecute(IList items)
 		{
-			return items.OfType<TWrapperItem>().Any(itm => itm.IsWriteAccessGranted);
+			return items.OfType<TWrapperItem>().Any(itm => itm.ItemViewModel != null);
 		}
 
 		protected virtual IList PreviewDeleteItems(IList inputItemsToDelete, bool showDialog)
@@ -425,7 +425,7 @@ namespace Lanvemex.Components.UI.Tables
 		{
 			if (GetVisibleItems().Any())
 			{
-				return GetVisibleItems().Max(itm => itm.SortOrder);
+				return GetVisibleItems().Max(itm => (int)itm.SortIndex);
 
 			}
 
@@ -445,7 +445,7 @@ namespace Lanvemex.Components.UI.Tables
 		}
 
 		/// <summary>
-		/// Only the three regulation/receiving tables have a separate rear attribute kind; for all
+		/// Only the stitch length, second stitch length and reclaiming tables have a separate rear attribute kind; for all
 		/// other tables rear equals front.
 		/// </summary>
 		private DrawingAttributeKind GetDrawingAttributeRearKind()
@@ -453,14 +453,14 @@ namespace Lanvemex.Components.UI.Tables
 			var drawingAttributeKind = GlobalStatus.GetDrawingAttributeKind(this.TableBaseViewModel.TableKind);
 			switch (this.TableBaseViewModel.TableKind)
 			{
-				case TableKind.CouchLengthRegulation:
-					drawingAttributeKind = DrawingAttributeKind.TableChangeFillPumpRear;
+				case TableKind.StitchLength:
+					drawingAttributeKind = DrawingAttributeKind.StitchLengthRear;
 					break;
-				case TableKind.CouchScrollerRegulation:
-					drawingAttributeKind = DrawingAttributeKind.TableChangeRollingTubeRear;
+				case TableKind.StitchLengthSecond:
+					drawingAttributeKind = DrawingAttributeKind.StitchLengthSecondRear;
 					break;
-				case TableKind.Receiving:
-					drawingAttributeKind = DrawingAttributeKind.TableChangeReceivingRear;
+				case TableKind.Reclaiming:
+					drawingAttributeKind = DrawingAttributeKind.ReclaimingRear;
 					break;
 				default:
 					break;
@@ -481,7 +481,7 @@ namespace Lanvemex.Components.UI.Tables
 			{
 				foreach (TWrapperItem wrapperItem in createRegionValue.Items.OfType<TWrapperItem>())
 				{
-					if (wrapperItem.ItemViewModel.NodeViewModelCollection.All(node => !node.RegionViewModel.Equals(createRegionValue.DesignRegionViewModel)))
+					if (wrapperItem.ItemViewModel.NodeViewModelCollection.All(node => !node.DesignRegionViewModel.Equals(createRegionValue.DesignRegionViewModel)))
 					{
 						returnValue = true;
 					}
@@ -495,7 +495,7 @@ namespace Lanvemex.Components.UI.Tables
 			// add every value to dataItem
 			foreach (TWrapperItem wrapperItem in createRegionValue.Items.OfType<TWrapperItem>())
 			{
-				if (wrapperItem.ItemViewModel.NodeViewModelCollection.All(node => !node.RegionViewModel.Equals(createRegionValue.DesignRegionViewModel)))
+				if (wrapperItem.ItemViewModel.NodeViewModelCollection.All(node => !node.DesignRegionViewModel.Equals(createRegionValue.DesignRegionViewModel)))
 				{
 					// Items that already have a node for this region are skipped, so no region is
 					// created twice.
@@ -522,6 +522,73 @@ namespace Lanvemex.Components.UI.Tables
 				return false;
 			}
 			return true;
+		}
+
+		private void OnCopyCommandExecute(IList parameter)
+		{
+			// As the tables without nodes copy: the rows as XML in the table's format; region rows
+			// also keep the key of their region.
+			var items = parameter.OfType<TWrapperItem>().ToList();
+			var itemList = new CopyPasteFormat<TDataTableItem>(items.First().Type)
+			{
+				Items = items.Select(itm => itm.ItemViewModel.DataItem).ToList(),
+				CurrentRegionNode = items.Select(itm => itm.CurrentNodeViewModel.RegionKey.Key).ToList()
+			};
+			XElement xItems = itemList.Save();
+			Clipboard.SetData(this.GetCopyPasteFormat(itemList.WrapperType), xItems.ToString());
+		}
+
+		/// <summary>
+		/// Moves the source item to the target's position among the visible main items and
+		/// numbers their sort indexes 1..n, as the tables without nodes do.
+		/// </summary>
+		private void OnDragDropRowCommandExecute(DropParameter item)
+		{
+			TWrapperItem sourceItem = item.SourceItem as TWrapperItem;
+			TWrapperItem targetItem = item.TargetItem as TWrapperItem;
+
+			if (sourceItem != null && targetItem != null)
+			{
+				using (new TransactionUnit(TransactionId.Table_ItemChanged))
+				{
+					List<TItemViewModel> itemViewModels = this.GetVisibleItems().Where(itm => itm.Type == WrapperType.MainItem).Select(itm => itm.ItemViewModel).OrderBy(itm => itm.SortIndex).ToList();
+
+					itemViewModels.Remove(sourceItem.ItemViewModel);
+
+					int targetIndex = Math.Min(targetItem.ItemViewModel.SortIndex - 1, itemViewModels.Count);
+					targetIndex = Math.Max(0, targetIndex);
+
+					itemViewModels.Insert(targetIndex, sourceItem.ItemViewModel);
+
+					for (ushort i = 0; i < itemViewModels.Count; i++)
+					{
+						itemViewModels[i].SortIndex = (ushort)(i + 1);
+					}
+				}
+			}
+		}
+
+		private void OnPasteAsNewItemCommandExecute()
+		{
+			var itemList = Clipboard.ContainsData(this.GetCopyPasteFormat(WrapperType.MainItem)) ? new CopyPasteFormat<TDataTableItem>(WrapperType.MainItem) : null;
+
+			if (itemList != null)
+			{
+				var xItems = XElement.Parse((string)Clipboard.GetData(this.GetCopyPasteFormat(WrapperType.MainItem)));
+				if (itemList.Load(xItems, TableBaseViewModel.DataTable))
+				{
+					using (new TransactionUnit(TransactionId.Table_Paste))
+					{
+						foreach (TDataTableItem clipboardItem in itemList.Items)
+						{
+							// Each clipboard item is copied into a new item of the table.
+							TDataTableItem newItem = TableBaseViewModel.CreateItem();
+							clipboardItem.CopyTo(newItem, false);
+							TableBaseViewModel.AddItem(newItem);
+						}
+					}
+				}
+			}
 		}
 
 		#region Command Implementation
@@ -616,7 +683,7 @@ namespace Lanvemex.Components.UI.Tables
 			{
 				// All pasted rows are applied inside one transaction unit, so the whole paste is
 				// grouped as a single user input.
-				using (new TransactionUnit(Transactions.TableUserInputApplyTransaction))
+				using (new TransactionUnit(TransactionId.Table_Paste))
 				{
 					var pasteCount = 0;
 					foreach (TWrapperItem wrapperItem in items)

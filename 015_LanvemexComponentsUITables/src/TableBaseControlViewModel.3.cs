@@ -395,7 +395,7 @@ namespace Lanvemex.Components.UI.Tables
         }
 
         /// <summary>
-        /// Rear kind equals the front kind except for Pipe, PipeType and VariantPipe, which have
+        /// Rear kind equals the front kind except for StitchLength, StitchLengthSecond and Reclaiming, which have
         /// separate rear attributes. The callers compare the two kinds to see whether a table has a
         /// separate rear.
         /// </summary>
@@ -405,14 +405,14 @@ namespace Lanvemex.Components.UI.Tables
 
             switch (TableBaseViewModel.TableKind)
             {
-                case TableKind.Pipe:
-                    dai = DrawingAttributeKind.ObjectAndPressureClassRear;
+                case TableKind.StitchLength:
+                    dai = DrawingAttributeKind.StitchLengthRear;
                     break;
-                case TableKind.PipeType:
-                    dai = DrawingAttributeKind.PipesTypeRear;
+                case TableKind.StitchLengthSecond:
+                    dai = DrawingAttributeKind.StitchLengthSecondRear;
                     break;
-                case TableKind.VariantPipe:
-                    dai = DrawingAttributeKind.VariantPipesRear;
+                case TableKind.Reclaiming:
+                    dai = DrawingAttributeKind.ReclaimingRear;
                     break;
             }
 
@@ -473,7 +473,7 @@ namespace Lanvemex.Components.UI.Tables
             if (sourceItem != null && targetItem != null)
             {
                 // The reorder runs inside one transaction unit.
-                using (var transactionUnit = new TransactionUnit(Transactions.DragDropItemInTable))
+                using (var transactionUnit = new TransactionUnit(TransactionId.Table_ItemChanged))
                 {
                     List<TWrapperItem> items = GetVisibleItems().OrderBy(itm => itm.SortIndex).ToList();
 
@@ -551,14 +551,14 @@ namespace Lanvemex.Components.UI.Tables
                 {
                     // All pasted items go through one transaction unit, reusing the drag-drop
                     // transaction kind.
-                    using (new TransactionUnit(Transactions.DragDropItemInTable))
+                    using (new TransactionUnit(TransactionId.Table_ItemChanged))
                     {
                         foreach (TDataTableItem item in itemList.Items)
                         {
                             // Each clipboard item is copied into a fresh item made by the table,
                             // so the pasted rows are new entries and not the copied instances.
                             TDataTableItem newItem = TableBaseViewModel.CreateItem();
-                            item.CopyTo(newItem);
+                            item.CopyTo(newItem, false);
                             TableBaseViewModel.AddItem(newItem);
                         }
                     }
@@ -590,7 +590,7 @@ namespace Lanvemex.Components.UI.Tables
             var itemsToPaste = XElement.Parse((string)Clipboard.GetData(GetCopyPasteFormat()));
             if (copiedPasteFormat.Load(itemsToPaste, TableBaseViewModel.DataTable))
             {
-                using (new TransactionUnit(Transactions.PasteInTable))
+                using (new TransactionUnit(TransactionId.Table_Paste))
                 {
                     int copiedContentIndex = 0;
 

@@ -251,16 +251,16 @@ namespace Lanvemex.Components.UI.Tables
 
 			switch (this.GetTableKind())
 			{
-				case TableKind.DistanceTable:
-					rearKind = DrawingAttributeKind.RepeatDistanceTableRear;
+				case TableKind.StitchLength:
+					rearKind = DrawingAttributeKind.StitchLengthRear;
 					break;
 
-				case TableKind.ShotPointRepeatTable:
-					rearKind = DrawingAttributeKind.RepeatLineLayoutRear;
+				case TableKind.StitchLengthSecond:
+					rearKind = DrawingAttributeKind.StitchLengthSecondRear;
 					break;
 
-				case TableKind.TrackTable:
-					rearKind = DrawingAttributeKind.AdditionalHeadersRear;
+				case TableKind.Reclaiming:
+					rearKind = DrawingAttributeKind.ReclaimingRear;
 					break;
 				}
 			return rearKind;

@@ -738,7 +738,7 @@ namespace Lanvemex.Components.UI.Tables
 		/// <returns>The NewColumnPropertyWrapper for color picker</returns>
 		protected PopupButtonColumnPropertyWrapper GetColorPickerColumn()
 		{
-			return new PopupButtonColumnPropertyWrapper(DataGridCellTemplate.PopupButton)
+			return new PopupButtonColumnPropertyWrapper(DataGridCellTemplate.PopupButtonTemplate)
 			{
 				CustomDataTemplateRef = PopupButtonResource.OldTableDataColorPickerTemplate,
 				PopupTemplateRef = PopupButtonResource.ColorPickerParameterPopupDataTemplate,
@@ -775,7 +775,7 @@ namespace Lanvemex.Components.UI.Tables
 			// A throwaway instance serves only to take the property names for the bindings.
 			ColorItemVM dummy = new ColorItemVM();
 
-			return new ShowSubItemsColumnPropertyWrapper(DataGridCellTemplate.TreeItem)
+			return new ShowSubItemsColumnPropertyWrapper(DataGridCellTemplate.ShowSubItemsTemplate)
 			{
 				Binding = Property.NameOf(() => dummy.IsShownSubItems),
 				CellProperties =

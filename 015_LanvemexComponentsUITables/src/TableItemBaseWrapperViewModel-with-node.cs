@@ -77,6 +77,25 @@ namespace Lanvemex.Components.UI.Tables
 		#region Properties
 
 		/// <summary>
+		/// Gets or sets the color of the item.
+		/// </summary>
+		public DataColor ItemColor
+		{
+			get
+			{
+				return this.ItemViewModel.ItemColor;
+			}
+
+			set
+			{
+				if (this.ItemColor != value)
+				{
+					this.ItemViewModel.ItemColor = value;
+				}
+			}
+		}
+
+		/// <summary>
 		/// gets and sets the color
 		/// </summary>
 		public Color Color
@@ -264,6 +283,11 @@ namespace Lanvemex.Components.UI.Tables
 		/// </summary>
         public double SortIndex
         {
+            get
+            {
+                return this.ItemViewModel.SortIndex;
+            }
+
             set
             {
                 // The value is truncated toward zero before comparing, so 2.9 and 2 count as the

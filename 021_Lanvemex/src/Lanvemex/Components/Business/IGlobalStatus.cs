@@ -61,6 +61,11 @@ namespace Lanvemex.Components.Business
       IDictionaryDrawingAttributes DrawingAttributes { get; }
 
       /// <summary>
+      ///    Occurs when a drawing attribute has changed; the argument is the changed kind.
+      /// </summary>
+      event EventHandler<EventArgs<DrawingAttributeKind>> DrawingAttributesChanged;
+
+      /// <summary>
       /// The three mapping methods translate between control data kinds, table kinds and drawing
       /// attribute kinds, so a new kind must be added to every mapping.
       /// </summary>

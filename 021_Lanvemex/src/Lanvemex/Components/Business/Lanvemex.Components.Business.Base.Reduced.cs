@@ -936,7 +936,13 @@ namespace Lanvemex.Components.Business
 
 		YcPreset = 62,
 		DeleteControl = 71,
-		DeleteNeedle = 72
+		DeleteNeedle = 72,
+
+		// Kinds the table base view models name for attributes that hold a list of table items;
+		// no table of this tree has them.
+		ConnectionMachine1hCounterTubeGuide = 73,
+		PeriodTable = 74,
+		PeriodTableItem = 75
 		#endregion
 
 	}

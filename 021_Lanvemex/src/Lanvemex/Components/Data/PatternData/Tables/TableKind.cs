@@ -105,5 +105,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     PageChart,
     UnitChart,
     Other,
+    // Table kinds the table base view models name for tables that keep a list of items in the
+    // global status; no table of this tree has them
+    UpperCorrugation,
+    PeriodTable,
+    PeriodTableItem,
   }
 }
