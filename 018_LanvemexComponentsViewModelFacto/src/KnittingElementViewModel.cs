@@ -40,7 +40,7 @@ namespace Lanvemex.Components.ViewModelFactory
     {
       switch (e.FirstArgument)
       {
-        case KnittingElementsCollectionChangeType.ItemsAdded:
+        case KnittingElementsCollectionChangeType.Added:
           {
             var knittingElement = e.SecondArgument;
             if (knittingElement == null)
@@ -65,7 +65,7 @@ namespace Lanvemex.Components.ViewModelFactory
             break;
           }
 
-        case KnittingElementsCollectionChangeType.ItemsRemoved:
+        case KnittingElementsCollectionChangeType.Removed:
           {
             // Local items are matched by reference to the removed element data; when none matches,
             // the removal is ignored.

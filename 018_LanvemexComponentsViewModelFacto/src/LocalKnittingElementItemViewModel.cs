@@ -218,7 +218,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
         private void OnKnittingElementChanged(object sender, KnittingElementDataChangedEvent e)
         {
-            if (e.Kind == KnittingElementDataChangedEvent.ChangeKind.KnittingElementPropertyChanged)
+            if (e.Kind == KnittingElementDataChangedEvent.ChangeKind.PropertyChanged)
             {
                 switch ((KnittingElementDataChangedEvent.KnittingElementPropertyKind)e.Value)
                 {
@@ -232,7 +232,7 @@ namespace Lanvemex.Components.ViewModelFactory
                         this.OnPropertyChanged(() => this.KnittingElementType);
 
                         break;
-                    case KnittingElementDataChangedEvent.KnittingElementPropertyKind.KnittingElementSubtype:
+                    case KnittingElementDataChangedEvent.KnittingElementPropertyKind.KnittingElementSubType:
 
                         this.OnPropertyChanged(() => this.KnittingElementSubType);
 

@@ -611,6 +611,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
    [Lanvemex.Singleton]
    public partial interface IKnittingElementAllocationTable : IFatTransactionClient
    {
+      event EventHandler<KeDbDataMultiChangedMessage> KedbDataChanged;
+
       /// <summary>
       /// the topmost hierachical element
       /// </summary>

@@ -175,5 +175,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
     /// </summary>
     [NotNull]
     ITableRefRowSintralFunctionCall TableRowSintralFunctionCall {get;}
+
+    event EventHandler<KnittingElementDataChangedEvent> Changed;
   }
 }

@@ -59,5 +59,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         string[]? DocumentWindowsLayout { get; set; }
         Guid    ActiveRegionId { get; set; }
         ShapeFlags ActiveShapeFlags { get; set; }
+
+        event EventHandler<MetaDataChangedEvent> Changed;
     }
 }

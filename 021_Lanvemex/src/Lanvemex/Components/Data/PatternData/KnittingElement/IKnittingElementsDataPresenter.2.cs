@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Lanvemex.Components.Data.PatternData.KnittingElement
@@ -47,5 +48,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
 
         [ThreadSafe]
         FKey16 FindKnittingElement(IKnittingElementData element);
+
+        event EventHandler<EventArgs<KnittingElementsCollectionChangeType, IKnittingElementData>> KnittingElementsCollectionChanged;
     }
 }
