@@ -447,5 +447,13 @@ namespace System
             return string.Equals(text, other, StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>
+        /// The format text filled with the values, as string.Format in the current culture.
+        /// </summary>
+        public static string FormatWith(this string format, params object[] args)
+        {
+            return string.Format(CultureInfo.CurrentCulture, format, args);
+        }
+
     }
 }

@@ -92,6 +92,14 @@ namespace System
             return num1.CompareTo(num2);
         }
 
+        /// <summary>
+        /// The value as text in the invariant culture.
+        /// </summary>
+        public static string ToStringInvariant(this ValueType value)
+        {
+            return Convert.ToString(value, Globalization.CultureInfo.InvariantCulture);
+        }
+
         #endregion Extension methods
     }
 }
