@@ -4,6 +4,7 @@ using Lanvemex.Components.Data.IO.KnittingElements;
 using static Lanvemex.Components.Data.PatternData.FileMetaBlock;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Grading;
+using Lanvemex.Vision.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.PatternElement;
