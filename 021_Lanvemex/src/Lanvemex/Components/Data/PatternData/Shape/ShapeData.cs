@@ -101,36 +101,36 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         #region IShapeData Members
 
         /// <summary>
-        /// Applies or reverts a recorded change. During UndoRedo each operation is inverted, so an
+        /// Applies or reverts a recorded change. During Undo each operation is inverted, so an
         /// Add entry removes the item and a Remove entry puts it back. Entries whose value is
         /// missing are ignored.
         /// </summary>
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
-            switch (dataTaskRef.DataObject)
+            switch (dataTaskRef.Property)
             {
                 case ShapeSizesChangeType data:
                 {
                     switch (data)
                     {
-                        case ShapeSizesChangeType.Add:
+                        case ShapeSizesChangeType.Added:
                         {
                             if (dataTaskRef is not IDataTaskRef<IShapeSize> { NewValue: { } add }) break;
 
-                            // The UndoRedo path reuses the public methods, so those methods run
+                            // The Undo path reuses the public methods, so those methods run
                             // their usual side effects, such as notifications and recording
                             // through ExecuteDataTaskElement, again.
-                            if (processType == ProcessType.UndoRedo) { _ = RemoveShapeSizeWithUnsedShapes(add); }
+                            if (processType == ProcessType.Undo) { _ = RemoveShapeSizeWithUnsedShapes(add); }
                             else { AddShapeSize(add); }
 
                             break;
                         }
 
-                        case ShapeSizesChangeType.Remove:
+                        case ShapeSizesChangeType.Removed:
                         {
                             if (dataTaskRef is not IDataTaskRef<IShapeSize> { OldValue: { } remove }) break;
 
-                            if (processType == ProcessType.UndoRedo) { AddShapeSize(remove); }
+                            if (processType == ProcessType.Undo) { AddShapeSize(remove); }
                             else { _ = RemoveShapeSizeWithUnsedShapes(remove); }
 
                             break;
@@ -145,27 +145,27 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 {
                     IPatternElementData patternElementData = null;
 
-                    var notificationType = PatternElementsCollectionChangeType.Add;
+                    var notificationType = PatternElementsCollectionChangeType.Added;
                     switch (data)
                     {
-                        case ShapePatternElementChangeType.Add:
+                        case ShapePatternElementChangeType.Added:
                         {
                             if (dataTaskRef is not IDataTaskRef<Tuple<Key16, IPatternElementData>> { NewValue: { } add }) break;
 
-                            if (processType == ProcessType.UndoRedo) { _ = _patternElements.Remove(add.Item1); notificationType = PatternElementsCollectionChangeType.Remove; }
-                            else { _patternElements[add.Item1] = add.Item2; notificationType = PatternElementsCollectionChangeType.Add; }
+                            if (processType == ProcessType.Undo) { _ = _patternElements.Remove(add.Item1); notificationType = PatternElementsCollectionChangeType.Removed; }
+                            else { _patternElements[add.Item1] = add.Item2; notificationType = PatternElementsCollectionChangeType.Added; }
 
                             patternElementData = add.Item2;
 
                             break;
                         }
 
-                        case ShapePatternElementChangeType.Remove:
+                        case ShapePatternElementChangeType.Removed:
                         {
                             if (dataTaskRef is not IDataTaskRef<Tuple<Key16, IPatternElementData>> { OldValue: { } remove }) break;
 
-                            if (processType == ProcessType.UndoRedo) { _patternElements[remove.Item1] = remove.Item2; notificationType = PatternElementsCollectionChangeType.Add; }
-                            else { _ = _patternElements.Remove(remove.Item1); notificationType = PatternElementsCollectionChangeType.Remove; }
+                            if (processType == ProcessType.Undo) { _patternElements[remove.Item1] = remove.Item2; notificationType = PatternElementsCollectionChangeType.Added; }
+                            else { _ = _patternElements.Remove(remove.Item1); notificationType = PatternElementsCollectionChangeType.Removed; }
 
                             patternElementData = remove.Item2;
 
@@ -178,7 +178,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                     {
                         if (PlatformSupport.IsLoggedIn())
                         {
-                            EventAggregator.Publish(new ShapeDataChangedMessage(this, notificationType == PatternElementsCollectionChangeType.Add ? ShapeDataChangedMessage.ChangeKind.PatternElementAdded : ShapeDataChangedMessage.ChangeKind.PatternElementRemoved, patternElementData), true, "ShapeData->Process->PublishShapeDataChangedMessage");
+                            EventAggregator.Publish(new ShapeDataChangedMessage(this, notificationType == PatternElementsCollectionChangeType.Added ? ShapeDataChangedMessage.ChangeKind.PatternElementAdded : ShapeDataChangedMessage.ChangeKind.PatternElementRemoved, patternElementData), true, "ShapeData->Process->PublishShapeDataChangedMessage");
                         }
                         OnPatternElementsCollectionChanged(notificationType, patternElementData);
                     }
@@ -232,14 +232,14 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             {
                 if (!shapeSize.SingleShapes.Any(singleShape => singleShape.OnMachine))
                 {
-                    ExecuteDataTaskElement(shapeSize, null, ShapeSizesChangeType.Remove);
+                    ExecuteDataTaskElement(shapeSize, null, ShapeSizesChangeType.Removed);
                     _ = _shapeSizes.Remove((ShapeSize)shapeSize);
                     foreach (var singleShape in shapeSize.SingleShapes) { _ = SingleShapeIndexes.Remove(((SingleShape)singleShape).Index); }
                     if (PlatformSupport.IsLoggedIn())
                     {
                         EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.ShapeSizeRemoved, shapeSize), true, "ShapeData->RemoveShapeSizeWithUnsedShapes->PublishShapeDataChangedMessage");
                     }
-                    OnShapeizesCollectionChanged(ShapeSizesChangeType.Remove, shapeSize);
+                    OnShapeizesCollectionChanged(ShapeSizesChangeType.Removed, shapeSize);
                     return true;
                 }
             }
@@ -292,12 +292,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             {
                 if (!SingleShapeIndexes.Add(((SingleShape)singleShape).Index)) { throw new InvalidOperationException("The single shape index is already in use."); }
             }
-            ExecuteDataTaskElement(null, shapeSize, ShapeSizesChangeType.Add);
+            ExecuteDataTaskElement(null, shapeSize, ShapeSizesChangeType.Added);
             if (PlatformSupport.IsLoggedIn())
             {
                 EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.ShapeSizeAdded, shapeSize), true, "ShapeData->AddShapeSize->PublishShapeDataChangedMessage");
             }
-            OnShapeizesCollectionChanged(ShapeSizesChangeType.Add, shapeSize);
+            OnShapeizesCollectionChanged(ShapeSizesChangeType.Added, shapeSize);
         }
         #endregion
         #region IPatternElementsDataPresenter Members
@@ -326,7 +326,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 if (_patternElements.ContainsKey(((PatternElementData)element).Index))
                 {
                     if (((PatternElementData)_patternElements[((PatternElementData)element).Index]).Id == ((PatternElementData)element).Id) { return true; }
-                    ((PatternElementData)element).Index = Key16.MinValue;
+                    ((PatternElementData)element).Index = Key16.Empty;
                 }
 
                 // Index 0 means unassigned, and it receives the lowest unused key from 1 upward.
@@ -357,12 +357,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 else { element.UpdateThumbnail(); }
                 SetModified();
 
-                ExecuteDataTaskElement(null, Tuple.Create(((PatternElementData)element).Index, element), ShapePatternElementChangeType.Add);
+                ExecuteDataTaskElement(null, Tuple.Create(((PatternElementData)element).Index, element), ShapePatternElementChangeType.Added);
                 if (PlatformSupport.IsLoggedIn())
                 {
                     EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.PatternElementAdded, element), true, "ShapeData->AddPatternElement->PublishShapeDataChangedMessage");
                 }
-                OnPatternElementsCollectionChanged(PatternElementsCollectionChangeType.Add, element);
+                OnPatternElementsCollectionChanged(PatternElementsCollectionChangeType.Added, element);
             }
             return true;
         }
@@ -377,13 +377,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             var element = _patternElements[key];
             _ = _patternElements.Remove(key);
 
-            ExecuteDataTaskElement(Tuple.Create(key, element), null, ShapePatternElementChangeType.Remove);
+            ExecuteDataTaskElement(Tuple.Create(key, element), null, ShapePatternElementChangeType.Removed);
             SetModified();
             if (PlatformSupport.IsLoggedIn())
             {
                 EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.PatternElementRemoved, element), true, "ShapeData->RemovePatternElement->PublishShapeDataChangedMessage");
             }
-            OnPatternElementsCollectionChanged(PatternElementsCollectionChangeType.Remove, element);
+            OnPatternElementsCollectionChanged(PatternElementsCollectionChangeType.Removed, element);
             return true;
         }
 
@@ -395,13 +395,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 if (item.Value != element) { continue; }
                 _ = _patternElements.Remove(item.Key);
 
-                ExecuteDataTaskElement(Tuple.Create(item.Key, item.Value), null, ShapePatternElementChangeType.Remove);
+                ExecuteDataTaskElement(Tuple.Create(item.Key, item.Value), null, ShapePatternElementChangeType.Removed);
                 SetModified();
                 if (PlatformSupport.IsLoggedIn())
                 {
                     EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.PatternElementRemoved, element), true, "ShapeData->RemovePatternElement->PublishShapeDataChangedMessage");
                 }
-                OnPatternElementsCollectionChanged(PatternElementsCollectionChangeType.Remove, element);
+                OnPatternElementsCollectionChanged(PatternElementsCollectionChangeType.Removed, element);
                 return;
             }
         }
@@ -457,7 +457,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 {
                     EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.KnittingElementAdded, element), true, "ShapeData->AddKnittingElement->PublishShapeDataChangedMessage");
                 }
-                OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Add, element);
+                OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Added, element);
             }
             return true;
         }
@@ -475,7 +475,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             _knittingElementHosts[((KnittingElementData)element).Index] = host;
             SetModified();
 
-            OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Add, host.First());
+            OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Added, host.First());
 
             return true;
         }
@@ -523,7 +523,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             {
                 EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.KnittingElementRemoved, element.First()), true, "ShapeData->RemoveKnittingElement->PublishShapeDataChangedMessage");
             }
-            OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Remove, element.First());
+            OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Removed, element.First());
             SetModified();
         }
 
@@ -537,7 +537,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 {
                     EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.KnittingElementRemoved, element), true, "ShapeData->RemoveKnittingElement->PublishShapeDataChangedMessage");
                 }
-                OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Remove, element);
+                OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Removed, element);
                 SetModified();
                 return;
             }
@@ -550,7 +550,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 if (((KnittingElementData)item.Value.First()).Id != ((KnittingElementData)element).Id) { continue; }
                 return item.Key;
             }
-            return FKey16.MinValue;
+            return FKey16.Empty;
         }
         #endregion
         #region ICleanup Members
@@ -798,7 +798,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             {
                 Creation = DateTime.Now,
                 LastModification = DateTime.Now,
-                LastModificationHistroyType = HistoryClassification.NotSpecified,
+                LastModificationHistroyType = HistoryClassification.None,
                 ModificationHistroy = string.Empty
             });
             FileSystemHelper.CreateDirectory(WorkingDirectory);
@@ -812,7 +812,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             {
                 Creation = DateTime.Now,
                 LastModification = DateTime.Now,
-                LastModificationHistroyType = HistoryClassification.NotSpecified,
+                LastModificationHistroyType = HistoryClassification.None,
                 ModificationHistroy = string.Empty
             });
         }
@@ -820,13 +820,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         {
             if (PlatformSupport.IsLoggedIn())
             {
-                EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.MetaDataChange, args.Value1), true, "ShapeData->OnMetaDataValuesChanged->PublishShapeDataChangedMessage");
+                EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.MetaDataChange, args.Argument), true, "ShapeData->OnMetaDataValuesChanged->PublishShapeDataChangedMessage");
             }
             SetModified();
         }
-        private void OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType type, IKnittingElementData item) => _knittingElementsCollectionChangeEvent.Raise(new Object[] { this, new EventArgs<KnittingElementsCollectionChangeType, IKnittingElementData>(type, item) });
-        private void OnPatternElementsCollectionChanged(PatternElementsCollectionChangeType type, IPatternElementData item) => _patternElementsCollectionChangeEvent.Raise(new Object[] { this, new EventArgs<PatternElementsCollectionChangeType, IPatternElementData>(type, item) });
-        private void OnShapeizesCollectionChanged(ShapeSizesChangeType type, IShapeSize item) => _shapeSizesCollectionChangeEvent.Raise(new Object[] { this, new EventArgs<ShapeSizesChangeType, IShapeSize>(type, item) });
+        private void OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType type, IKnittingElementData item) => _knittingElementsCollectionChangeEvent.FireEvent(new Object[] { this, new EventArgs<KnittingElementsCollectionChangeType, IKnittingElementData>(type, item) });
+        private void OnPatternElementsCollectionChanged(PatternElementsCollectionChangeType type, IPatternElementData item) => _patternElementsCollectionChangeEvent.FireEvent(new Object[] { this, new EventArgs<PatternElementsCollectionChangeType, IPatternElementData>(type, item) });
+        private void OnShapeizesCollectionChanged(ShapeSizesChangeType type, IShapeSize item) => _shapeSizesCollectionChangeEvent.FireEvent(new Object[] { this, new EventArgs<ShapeSizesChangeType, IShapeSize>(type, item) });
 
         private void SaveSingleToPng(Stream stream)
         {
@@ -905,7 +905,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             {
                 Creation = _metaData.Creation,
                 LastModification = _metaData.LastModification,
-                IsTelrozo = IsTELROZO
+                IsTELROZO = IsTELROZO
             };
 
             var lastModHis = _metaData.ModificationHistory.LastOrDefault();
@@ -920,7 +920,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             {
                 foreach (var singleShape in shapeSize.SingleShapes)
                 {
-                    metaBlock.AddSingleShape(((SingleShape)singleShape).Name, shapeSize.Name, singleShape.Width, singleShape.Height);
+                    metaBlock.AddSingleShapeMetaNode(((SingleShape)singleShape).Name, shapeSize.Name, singleShape.Width, singleShape.Height);
                 }
             }
 
@@ -930,25 +930,25 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 // only when the front one is missing.
                 if (_gradingData.Preview.FrontImage != null)
                 {
-                    metaBlock.PreviewPng = ImageTools.ToPngBytes(_gradingData.Preview.FrontImage);
+                    metaBlock.Thumbnail = ImageTools.ToPngBytes(_gradingData.Preview.FrontImage);
                 }
                 else if (_gradingData.Preview.BackImage != null)
                 {
-                    metaBlock.PreviewPng = ImageTools.ToPngBytes(_gradingData.Preview.BackImage);
+                    metaBlock.Thumbnail = ImageTools.ToPngBytes(_gradingData.Preview.BackImage);
                 }
             }
             else if (_metaData.HasPreviewFile)
             {
-                metaBlock.PreviewPng = ImageTools.ToPngBytes(ImageTools.LoadImage(String.Concat(WorkingDirectory, PreviewFileName)));
+                metaBlock.Thumbnail = ImageTools.ToPngBytes(ImageTools.LoadImage(String.Concat(WorkingDirectory, PreviewFileName)));
             }
 
             // If neither the grading images nor a preview file supplied a picture, a grid of the
             // single-shape previews is used instead.
-            if (metaBlock.PreviewPng.Length == 0)
+            if (metaBlock.Thumbnail.Length == 0)
             {
                 using var previewStream = new MemoryStream();
                 SaveSingleToPng(previewStream);
-                metaBlock.PreviewPng = previewStream.ToArray();
+                metaBlock.Thumbnail = previewStream.ToArray();
             }
             return metaBlock;
         }
@@ -1332,7 +1332,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 {
                     Creation = DateTime.Now,
                     LastModification = DateTime.Now,
-                    LastModificationHistroyType = HistoryClassification.NotSpecified,
+                    LastModificationHistroyType = HistoryClassification.None,
                     ModificationHistroy = String.Empty
                 });
                 targetNode.SetAttribute(AttributeNames.v, version);
@@ -1489,7 +1489,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                                     // The first key that already names a Reference line in the
                                     // loaded shape replaces the keys of merged lines whose type is
                                     // None. Keys of other merged lines are removed.
-                                    var replacementKey = Key16.MinValue;
+                                    var replacementKey = Key16.Empty;
                                     foreach (var key in loadedSingleShape.ShapeLineKeys.ToArray())
                                     {
                                         if (originalLines.Contains(key) && originalLines[key].LineType == ShapeLineType.Reference)
