@@ -82,7 +82,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 _fabricType = value;
                 Set(nameof(FabricType));
-                OnPropertyChanged(nameof(FabricType));
+                NotifyPropertyChanged(nameof(FabricType));
             }
         }
 
@@ -112,17 +112,17 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     ///
                     /// Monodic mode; Add opened childrens ignored by previous pass
                     ///
-                    if (KnittingElement != null)
+                    if (XmlNode != null)
                     {
                         // The XML is rescanned only when it holds more child tags than the cache
                         // holds entries; a tag replaced one-for-one without changing the count is
                         // not picked up here.
-                        if (KnittingElement.Elements().Count() > _cachedFatElements.Count)
+                        if (XmlNode.Elements().Count() > _cachedFatElements.Count)
                         {
                             // Only tags accepted by FatUtils.IsFatTagName become children;
                             // the other tags are the folder's own data and are copied as raw XML
                             // by Save.
-                            foreach (var oddKE in KnittingElement.Elements().Where(FatUtils.IsFatTagName))
+                            foreach (var oddKE in XmlNode.Elements().Where(FatUtils.IsFatTagName))
                             {
                                 var guidXAttribute = oddKE.Attribute(FatAttributeName.Guid);
                                 if (guidXAttribute != null)
@@ -183,17 +183,17 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// A link appears in the typed lists only if its Source resolves; a link whose source is
         /// missing is left out of every one of them.
         /// </summary>
-        public ReadOnlyCollection<IFatLink> FolderLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).Source is IFatFolder).Select(e => e as IFatLink).ToList());
+        public ReadOnlyCollection<IFatLink> FolderLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).SourceFatElement is IFatFolder).Select(e => e as IFatLink).ToList());
 
-        public ReadOnlyCollection<IFatLink> ItemLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).Source is IFatKnittingElement).Select(e => e as IFatLink).ToList());
+        public ReadOnlyCollection<IFatLink> ItemLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).SourceFatElement is IFatKnittingElement).Select(e => e as IFatLink).ToList());
 
-        public ReadOnlyCollection<IFatLink> NeedleActionLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).Source is IFatNeedleAction).Select(e => e as IFatLink).ToList());
+        public ReadOnlyCollection<IFatLink> NeedleActionLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).SourceFatElement is IFatNeedleAction).Select(e => e as IFatLink).ToList());
 
         /// <summary>
         /// Links with a null Source are excluded, so this count can be lower than the number of
         /// link children.
         /// </summary>
-        public ReadOnlyCollection<IFatLink> Links => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).Source != null).Select(e => e as IFatLink).ToList());
+        public ReadOnlyCollection<IFatLink> Links => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).SourceFatElement != null).Select(e => e as IFatLink).ToList());
 
         public ReadOnlyCollection<IFatLink> SubstitutesLinks
         {
@@ -590,7 +590,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (_imageIndex != value)
                 {
                     _imageIndex = value;
-                    OnPropertyChanged(nameof(Thumbnail));
+                    NotifyPropertyChanged(nameof(Thumbnail));
                 }
             }
         }
@@ -603,7 +603,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (_emptyImageIndex != value)
                 {
                     _emptyImageIndex = value;
-                    OnPropertyChanged(nameof(Thumbnail));
+                    NotifyPropertyChanged(nameof(Thumbnail));
                 }
             }
         }
@@ -616,7 +616,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (_isImageFromDalranix != value)
                 {
                     _isImageFromDalranix = value;
-                    OnPropertyChanged(nameof(Thumbnail));
+                    NotifyPropertyChanged(nameof(Thumbnail));
                 }
             }
         }
@@ -629,7 +629,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (_isEmptyImageFromDalranix != value)
                 {
                     _isEmptyImageFromDalranix = value;
-                    OnPropertyChanged(nameof(Thumbnail));
+                    NotifyPropertyChanged(nameof(Thumbnail));
                 }
             }
         }
@@ -663,16 +663,16 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             element.SetAttributeValue(Constants.FatRsRecipeSchema, rs);
             element.SetAttributeValue(Constants.FatRsParentSchema, pp);
 
-            if (this.KnittingElement != null)
+            if (this.XmlNode != null)
             {
-                foreach (XAttribute atr in KnittingElement.Attributes())
+                foreach (XAttribute atr in XmlNode.Attributes())
                 {
                     element.SetAttributeValue(atr.Name, atr.Value);
                 }
 
-                if (this.KnittingElement.HasElements)
+                if (this.XmlNode.HasElements)
                 {
-                    foreach (var xElt in KnittingElement.Elements().Where(tag => !FatUtils.IsFatTagName(tag)).ToArray())
+                    foreach (var xElt in XmlNode.Elements().Where(tag => !FatUtils.IsFatTagName(tag)).ToArray())
                     {
                         // Each tag is round-tripped through a string so the saved tree gets
                         // detached copies and the live KnittingElement XML is left untouched.
@@ -689,9 +689,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 element.SetAttributeValue(Constants.StorageXTagFabricType, _fabricType);
 
-                if (this.KnittingElement != null)
+                if (this.XmlNode != null)
                 {
-                    if (this.KnittingElement.Attribute(FatAttributeName.EmptyFolder) != null)
+                    if (this.XmlNode.Attribute(FatAttributeName.EmptyFolder) != null)
                     {
                         element.SetAttributeValue(FatAttributeName.EmptyFolder, Constants.StorageXTagFolderEmptyToTrue);
                     }
@@ -763,7 +763,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         internal override void Set([CallerMemberName] string propName = "")
         {
-            if (KnittingElement == null)
+            if (XmlNode == null)
             {
                 return;
             }
@@ -778,8 +778,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     // The fabric type is written under the storage attribute, and the recipe-named
                     // attribute is removed so Load does not fall back to a stale value.
-                    KnittingElement.SetAttributeValue(Constants.StorageXTagFabricType, _fabricType);
-                    KnittingElement.SetAttributeValue(Constants.RecipeFabricType, null);
+                    XmlNode.SetAttributeValue(Constants.StorageXTagFabricType, _fabricType);
+                    XmlNode.SetAttributeValue(Constants.RecipeFabricType, null);
                 }
                 else
                 {
@@ -834,7 +834,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // The child's XML node is attached to this folder's tree; Save and the Childrens
             // rescan both depend on that tree.
-            KnittingElement.Add(child.KnittingElement);
+            XmlNode.Add(child.XmlNode);
             // Dictionary.Add throws if a child with the same guid is already cached; callers must
             // not add the same child twice.
             _cachedFatElements.Add(child.Id, child);
@@ -852,20 +852,20 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             FAT.AddModifiedNodePath(FAT.Hierarchy.GetNodePath(Id));
             FAT.RebuildSearchEngine(Id);
 
-            OnPropertyChanged(nameof(Thumbnail));
-            OnPropertyChanged(nameof(Name));
-            OnPropertyChanged(nameof(Comment));
-            OnPropertyChanged(nameof(IsEmpty));
+            NotifyPropertyChanged(nameof(Thumbnail));
+            NotifyPropertyChanged(nameof(Name));
+            NotifyPropertyChanged(nameof(Comment));
+            NotifyPropertyChanged(nameof(IsEmpty));
             // The dependent properties are raised because the thumbnail and emptiness both depend
             // on the set of children.
-            OnPropertyChanged(nameof(IsEmptyImageFromDalranixDB));
+            NotifyPropertyChanged(nameof(IsEmptyImageFromDalranixDB));
         }
 
         internal bool Remove(FatElementBase child)
         {
             // The child is located in the XML by comparing its guid string, so an XML node that is
             // missing does not stop the cache entry from being removed.
-            var element = KnittingElement.Elements().FirstOrDefault(xElement =>
+            var element = XmlNode.Elements().FirstOrDefault(xElement =>
             {
                 var guidXAttribute = xElement.Attribute(FatAttributeName.Guid);
                 return guidXAttribute != null && guidXAttribute.Value == child.Id.ToString();
@@ -905,10 +905,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             if (_cachedFatElements.ContainsKey(child.Id))
             {
                 var result = _cachedFatElements.Remove(child.Id);
-                OnPropertyChanged(nameof(Thumbnail));
-                OnPropertyChanged(nameof(Name));
-                OnPropertyChanged(nameof(Comment));
-                OnPropertyChanged(nameof(IsEmpty));
+                NotifyPropertyChanged(nameof(Thumbnail));
+                NotifyPropertyChanged(nameof(Name));
+                NotifyPropertyChanged(nameof(Comment));
+                NotifyPropertyChanged(nameof(IsEmpty));
                 // Returns false when the child was not cached, even if its XML node was removed.
                 return result;
             }
@@ -949,7 +949,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // A guid missing from the cache is resolved from the XML, and the result is cached
             // only if it is not null.
-            var element = KnittingElement.Elements().FirstOrDefault(xElement =>
+            var element = XmlNode.Elements().FirstOrDefault(xElement =>
             {
                 var guidXAttribute = xElement.Attribute(FatAttributeName.Guid);
                 return guidXAttribute != null && guidXAttribute.Value == guid.ToString();

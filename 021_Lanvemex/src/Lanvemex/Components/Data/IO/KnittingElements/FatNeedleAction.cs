@@ -19,6 +19,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         internal enum XTagNames
         {
             FatElementKey,
+            FileType,
+            RowIndex,
+            FatNeedleAction,
+            FatNeedleAction_R,
+            FatDescription,
         }
 
 
@@ -58,7 +63,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 if (!this.IsDeleted)
                 {
-                    if (value.DoesDiffer(_description))
+                    if (!string.Equals(value, _description))
                     {
                         _description = value;
                         this.Set(nameof(this.Description));
@@ -152,9 +157,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public override System.Xml.Linq.XElement Save(IFatStorageSchema schema)
         {
-            if (this.Xml != null)
+            if (this.XmlNode != null)
             {
-                return this.Xml;
+                return this.XmlNode;
             }
 
             var fileTypeVersion = schema.GetVersionId(VersionTypes.FileType);
@@ -167,7 +172,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // it back when loading.
             newElement.SetAttributeValue(FatTagNames.RowIndex.ToString(), fatFormatVersion.ToString());
 
-            this.WriteXmlAttributes(fatFormatVersion, newElement);
+            this.Write(fatFormatVersion, newElement);
 
             // Needle actions and the description are written under their property names only for
             // the FatData file type.
@@ -207,7 +212,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         internal override void Set([System.Runtime.CompilerServices.CallerMemberName] string member = "")
         {
-            if (this.Xml == null)
+            if (this.XmlNode == null)
             {
                 return;
             }
@@ -224,22 +229,22 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     case nameof(this.FrontNeedleAction):
                         {
-                            Xml.SetAttributeValue(FatTagNames.FatNeedleAction.ToString(), this.FrontNeedleAction.ToString());
-                            Xml.SetAttributeValue(nameof(this.FrontNeedleAction), null);
+                            XmlNode.SetAttributeValue(FatTagNames.FatNeedleAction.ToString(), this.FrontNeedleAction.ToString());
+                            XmlNode.SetAttributeValue(nameof(this.FrontNeedleAction), null);
                             break;
                         }
 
                     case nameof(this.RearNeedleAction):
                         {
-                            Xml.SetAttributeValue(FatTagNames.FatNeedleAction_R.ToString(), this.RearNeedleAction.ToString());
-                            Xml.SetAttributeValue(nameof(this.RearNeedleAction), null);
+                            XmlNode.SetAttributeValue(FatTagNames.FatNeedleAction_R.ToString(), this.RearNeedleAction.ToString());
+                            XmlNode.SetAttributeValue(nameof(this.RearNeedleAction), null);
                             break;
                         }
 
                     case nameof(this.Description):
                         {
-                            Xml.SetAttributeValue(FatTagNames.FatDescription.ToString(), !string.IsNullOrEmpty(this.Description) ? this.Description : null);
-                            Xml.SetAttributeValue(nameof(this.Description), null);
+                            XmlNode.SetAttributeValue(FatTagNames.FatDescription.ToString(), !string.IsNullOrEmpty(this.Description) ? this.Description : null);
+                            XmlNode.SetAttributeValue(nameof(this.Description), null);
                             break;
                         }
 
@@ -265,7 +270,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         internal override bool Load(System.Xml.Linq.XElement fatXmlElement)
         {
-            var fatElementKey = fatXmlElement.GetAttributeValue<int?>(XTagNames.FatElementKey);
+            var fatElementKey = fatXmlElement.GetIntAttribute(XTagNames.FatElementKey);
             var fatTag = FatUtils.GetFatTagRowIndex(fatXmlElement);
             if (!fatElementKey.HasValue)
             {

@@ -50,7 +50,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public FatSubstitute() : base(null, Guid.NewGuid())
         {
-            _substitueType = FatSubstituteType.FatSubstituteFolder;
+            _substitueType = FatSubstituteType.Folder;
         }
 
         public FatSubstitute(KnittingElementAllocationTable table, Guid id, FatSubstituteType type)
@@ -70,12 +70,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public IFatKnittingElementSubstitute KnittingElementInfo
         {
-            get { return FatSubstituteType == FatSubstituteType.FatSubstituteElement ? this : null; }
+            get { return FatSubstituteType == FatSubstituteType.KnittingElement ? this : null; }
         }
 
         public IFatFolderSubstitute FolderInfo
         {
-            get { return FatSubstituteType == FatSubstituteType.FatSubstituteFolder ? this : null; }
+            get { return FatSubstituteType == FatSubstituteType.Folder ? this : null; }
         }
 
         public override Guid ParentId
@@ -226,7 +226,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public bool InitializeType(FatSubstituteType type)
         {
-            if (FatSubstituteType == FatSubstituteType.FatSubstituteElement)
+            if (FatSubstituteType == FatSubstituteType.KnittingElement)
                 return false;
 
             _substitueType = type;
@@ -324,14 +324,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                 switch (substitueType)
                 {
-                    case FatSubstituteType.FatSubstituteElement:
+                    case FatSubstituteType.KnittingElement:
                         fatSubstitute.ReferenceId = ReferenceId;
                         fatSubstitute.Width = Width;
                         fatSubstitute.TechnicRowHeight = TechnicRowHeight;
                         fatSubstitute.ConnectionName = ConnectionName;
                         fatSubstitute.ThumbnailStream = ThumbnailStream;
                         break;
-                    case FatSubstituteType.FatSubstituteFolder:
+                    case FatSubstituteType.Folder:
                         fatSubstitute.ReferenceId = ReferenceId;
                         fatSubstitute.ConnectionName = ConnectionName;
                         break;
@@ -366,7 +366,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             // without being thrown.
                             if (Guid.TryParse(invariantReferenceIdValue, out _referenceId) == false)
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                AddError(XTagFatTypes.NtSubstitute.ToString(),
                                     referenceIdAttribute.GetLineNumberAdapter(),
                                     ErrorType.LoadingXmlAttributeError,
                                     false);
@@ -384,7 +384,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                             else
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                AddError(XTagFatTypes.NtSubstitute.ToString(),
                                     widthAttribute.GetLineNumberAdapter(),
                                     ErrorType.LoadingXmlAttributeError,
                                     false);
@@ -402,7 +402,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                             else
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                AddError(XTagFatTypes.NtSubstitute.ToString(),
                                     technicRowHeightAttribute.GetLineNumberAdapter(),
                                     ErrorType.LoadingXmlAttributeError,
                                     false);
@@ -423,7 +423,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         {
                             if (Guid.TryParse(invariantParentIdValue, out parentId) == false)
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                AddError(XTagFatTypes.NtSubstitute.ToString(),
                                     parentIdAttribute.GetLineNumberAdapter(),
                                     ErrorType.LoadingXmlAttributeError,
                                     false);
@@ -445,17 +445,17 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                             else
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(), substituteTypeAttribute.GetLineNumberAdapter(), ErrorType.LoadingXmlAttributeError, false);
+                                AddError(XTagFatTypes.NtSubstitute.ToString(), substituteTypeAttribute.GetLineNumberAdapter(), ErrorType.LoadingXmlAttributeError, false);
                             }
                         }
                         else
                         {
-                            _substitueType = FatSubstituteType.FatSubstituteFolder;
+                            _substitueType = FatSubstituteType.Folder;
                         }
 
                         break;
                     default:
-                        FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(), Resources.InvalidVersion, ErrorType.LoadingXmlAttributeError, false);
+                        AddError(XTagFatTypes.NtSubstitute.ToString(), Resources.InvalidVersion, ErrorType.LoadingXmlAttributeError, false);
                         break;
                 }
             }
@@ -538,7 +538,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         internal override IFatElementBase CreateCopy()
         {
-            return CreateCopy(NewId());
+            return CreateCopy(Guid.NewGuid());
         }
 
         internal override bool Load(XElement element)
@@ -560,7 +560,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         {
                             if (Guid.TryParse(invariantReferenceIdValue, out _referenceId) == false)
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                AddError(XTagFatTypes.NtSubstitute.ToString(),
                                     referenceIdAttribute.GetLineNumberAdapter(),
                                     ErrorType.LoadingXmlAttributeError,
                                     false);
@@ -578,7 +578,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                             else
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                AddError(XTagFatTypes.NtSubstitute.ToString(),
                                     widthAttribute.GetLineNumberAdapter(),
                                     ErrorType.LoadingXmlAttributeError,
                                     false);
@@ -596,7 +596,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                             else
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                AddError(XTagFatTypes.NtSubstitute.ToString(),
                                     technicRowHeightAttribute.GetLineNumberAdapter(),
                                     ErrorType.LoadingXmlAttributeError,
                                     false);
@@ -614,17 +614,17 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                             else
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(), substituteTypeAttribute.GetLineNumberAdapter(), ErrorType.LoadingXmlAttributeError, false);
+                                AddError(XTagFatTypes.NtSubstitute.ToString(), substituteTypeAttribute.GetLineNumberAdapter(), ErrorType.LoadingXmlAttributeError, false);
                             }
                         }
                         else
                         {
-                            _substitueType = FatSubstituteType.FatSubstituteFolder;
+                            _substitueType = FatSubstituteType.Folder;
                         }
 
                         break;
                     default:
-                        FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(), Resources.InvalidVersion, ErrorType.LoadingXmlAttributeError, false);
+                        AddError(XTagFatTypes.NtSubstitute.ToString(), Resources.InvalidVersion, ErrorType.LoadingXmlAttributeError, false);
                         break;
                 }
             }
@@ -679,7 +679,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         command.CommandText = $"Select {Resources.FatFile_Substitutes_Thumbnail} From {Resources.FatTable_Substitutes} Where {Resources.Id} = '{Id}'";
                         using (var reader = command.ExecuteReader())
                         {
-                            resultSet = reader.ReadResultSet();
+                            resultSet = reader.CreateVariableDictionary();
                         }
                     }
 
@@ -729,13 +729,13 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             switch (_substitueType)
             {
-                case FatSubstituteType.FatSubstituteElement:
+                case FatSubstituteType.KnittingElement:
                     retVal.ReferenceId = ReferenceId;
                     retVal.Width = Width;
                     retVal.TechnicRowHeight = TechnicRowHeight;
                     retVal.ConnectionName = ConnectionName;
                     break;
-                case FatSubstituteType.FatSubstituteFolder:
+                case FatSubstituteType.Folder:
                     retVal.ReferenceId = ReferenceId;
                     retVal.ConnectionName = ConnectionName;
                     break;
@@ -757,7 +757,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         command.CommandText = $"Select {Resources.FatFile_Substitutes_Thumbnail} From {Resources.FatTable_Substitutes} Where {Resources.Id} = '{Id}' ";
                         using (var reader = command.ExecuteReader())
                         {
-                            resultSet = reader.ReadResultSet();
+                            resultSet = reader.CreateVariableDictionary();
                         }
                     }
 

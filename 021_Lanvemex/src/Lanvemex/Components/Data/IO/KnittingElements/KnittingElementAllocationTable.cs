@@ -295,7 +295,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                             if (folderNew != null)
                             {
-                                var newFat = folderNew.Item((Guid)anyElements[1]);
+                                var newFat = folderNew.GetFatElementById((Guid)anyElements[1]);
                                 var resultAdd = folderNew.Remove((FatElementBase)newFat);
                             }
                         }
@@ -340,7 +340,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                             if (folderDelete != null)
                             {
-                                var deleteFat = folderDelete.Item((Guid)anyElements[1]);
+                                var deleteFat = folderDelete.GetFatElementById((Guid)anyElements[1]);
                                 var resultRemove = folderDelete.Remove((FatElementBase)deleteFat);
                             }
                         }
@@ -392,11 +392,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 var currentState = this.State;
                 switch (currentState)
                 {
-                    case KnittingElementAllocationState.Detached:
+                    case KnittingElementAllocationState.Ready:
                         return FileResources.ErrorInfoMessageState_Created.ToString();
-                    case KnittingElementAllocationState.Attached:
+                    case KnittingElementAllocationState.DalranixDBConnectionError:
                         return FileResources.ErrorInfoMessageState_Loaded.ToString();
-                    case KnittingElementAllocationState.ReadOnly:
+                    case KnittingElementAllocationState.CustomDBConnectionError:
                         return FileResources.ErrorInfoMessageState_LoadedAsReadOnly.ToString();
                     default:
                         return string.Empty;
@@ -581,7 +581,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                         }
                         XDocument xmlDoc = XDocument.Load(new MemoryStream(enc.GetBytes((string)dicResult[FileResources.Std_XmlStructure][0])));
-                        this.m_RootItem.Element = this.m_DbRootXmlString = xmlDoc.Root;
+                        this.m_RootItem.XmlNode = this.m_DbRootXmlString = xmlDoc.Root;
                         if (this.LoadRootElement(this.m_DbRootXmlString, true))
                         {
                             this.AdjustTreeViewInformation(this.m_DbRootXmlString, 0);
@@ -654,7 +654,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         }
                         else
                         {
-                            this.m_RootItem.Element = this.m_DbRootXmlString = rootElementWrite;
+                            this.m_RootItem.XmlNode = this.m_DbRootXmlString = rootElementWrite;
                         }
                     }
                 }
@@ -804,10 +804,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
               result.Push(m_RootItem);
               foreach (Guid currentGuid in dbRootString)
               {
-                folder = (FatFolder)folder.Item(currentGuid);
+                folder = (FatFolder)folder.GetFatElementById(currentGuid);
                 result.Push(folder);
               }
-              result.Push(folder.Item(id));
+              result.Push(folder.GetFatElementById(id));
             }
             return new ReadOnlyCollection<IFatElementBase>(result.Reverse().ToArray());
         }
@@ -822,10 +822,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
               result = GuidDisplay == false ? m_RootItem.Name : m_RootItem.Id.ToString();
               foreach (Guid currentGuid in treeViewItemGetParentIds)
               {
-                folder = (FatFolder)folder.Item(currentGuid);
+                folder = (FatFolder)folder.GetFatElementById(currentGuid);
                 result += " -> " + (GuidDisplay == false ? folder.Name : folder.Id.ToString());
               }
-              result += " -> " + (GuidDisplay == false ? folder.Item(id).Name : id.ToString());
+              result += " -> " + (GuidDisplay == false ? folder.GetFatElementById(id).Name : id.ToString());
             }
             return result;
         }
@@ -861,7 +861,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 throw new ArgumentException(FileResources.ErrorMessage_LinkInvalidId);
             }
 
-            Guid linkedId = sourceLink == null ? sourceId : sourceLink.LinkedElement.Id;
+            Guid linkedId = sourceLink == null ? sourceId : sourceLink.SourceId;
             IFatLink link = folder.CreateLink(linkedId);
             if (link == null)
             {
@@ -920,7 +920,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         task.Add(transactionElement);
                     }
                 }
-                this.ProcessMessageInKat(new KeDbDataChangedMessage(this.InterProcessData, targetId));
+                this.ProcessMessageInKat(new KeDbDataChangedMessage(this.Id, targetId));
                 this.Transaction.CloseTransaction();
                 return true;
             }
@@ -937,21 +937,21 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     IFatSubstitute substitute = element as IFatSubstitute;
                     if (substitute != null)
                     {
-                        if (substitute.TargetItem != null)
+                        if (substitute.FatSubstituteType == FatSubstituteType.KnittingElement)
                         {
-                            return new UnionKeyOrId(substitute.TargetItem.Id, unionKeyOrId.Key, unionKeyOrId.Context);
+                            return new UnionKeyOrId(substitute.KnittingElementInfo.ReferenceId, unionKeyOrId.KnittingTechnology, unionKeyOrId.MirrorKind);
                         }
-                        if (substitute.TargetLink != null)
+                        if (substitute.FatSubstituteType == FatSubstituteType.Folder)
                         {
-                            return new UnionKeyOrId(substitute.TargetLink.Id, unionKeyOrId.Key, unionKeyOrId.Context);
+                            return new UnionKeyOrId(substitute.FolderInfo.ReferenceId, unionKeyOrId.KnittingTechnology, unionKeyOrId.MirrorKind);
                         }
                     }
                     IFatLink link = element as IFatLink;
                     if (link != null)
                     {
-                        return new UnionKeyOrId(link.LinkedElement.Id, unionKeyOrId.Key, unionKeyOrId.Context);
+                        return new UnionKeyOrId(link.SourceId, unionKeyOrId.KnittingTechnology, unionKeyOrId.MirrorKind);
                     }
-                    return new UnionKeyOrId(element.Id, unionKeyOrId.Key, unionKeyOrId.Context);
+                    return new UnionKeyOrId(element.Id, unionKeyOrId.KnittingTechnology, unionKeyOrId.MirrorKind);
                 }
             }
             return null;
@@ -1008,18 +1008,18 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                   if (folder != null)
                   {
-                    folder = (FatFolder)folder.Item(currentGuid);
+                    folder = (FatFolder)folder.GetFatElementById(currentGuid);
                   }
                 }
                 if (folder != null)
                 {
-                  return folder.Item(id);
+                  return folder.GetFatElementById(id);
                 }
               }
             }
             else
             {
-              return m_RootItem.FindElement(id);
+              return m_RootItem.GetNestedObjectById(id);
             }
           }
           return null;
@@ -1231,7 +1231,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             if (level == (int)FilterLevel.OnRequest)
             {
-                foreach (IFatElementBase element in this.m_RootItem.AllFatElements)
+                foreach (IFatElementBase element in this.m_RootItem.Childrens)
                 {
                     xmlElement.Add(element.Save(storageSchema));
                 }
@@ -1459,7 +1459,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public void InitDatabase()
         {
-            string keDbPath = Lanvemex.DependencyInjectionFactory.GetInstance<IInterProcessData>().KatEditDb;
+            string keDbPath = Lanvemex.DependencyInjectionFactory.GetInstance<IInterProcessData>().GetCustomerKnittingElementDatabase();
            
             this.m_KeDbConnection = new KedbConnection(m_LockObject);
 
@@ -1470,9 +1470,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             bool schemaLoaded = this.FatStorageSchema.LoadLatestSchema();
             if (this.m_KeDbConnection.KeDbConn.State != ConnectionState.Open || this.m_KeDbConnection.KeDbDalranixConn.State != ConnectionState.Open)
             {
-                if (this.m_State == KnittingElementAllocationState.Detached)
+                if (this.m_State == KnittingElementAllocationState.Ready)
                 {
-                    this.m_State = this.m_KeDbConnection.KeDbDalranixConn.State != ConnectionState.Open ? KnittingElementAllocationState.Attached : KnittingElementAllocationState.ReadOnly;
+                    this.m_State = this.m_KeDbConnection.KeDbDalranixConn.State != ConnectionState.Open ? KnittingElementAllocationState.DalranixDBConnectionError : KnittingElementAllocationState.CustomDBConnectionError;
                 }
             }
             else
@@ -1504,11 +1504,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public void Handle(KeDbDataMultiChangedMessage multiMessage)
         {
-            if (multiMessage.InterProcessData != this.InterProcessData)
+            if (multiMessage.IdSource != this.Id)
             {
-                foreach (var message in multiMessage.KeDbDataChangedMessages)
+                foreach (var message in multiMessage.Messages)
                 {
-                    bool added = m_ModifiedItems.Add(message.Id);
+                    bool added = m_ModifiedItems.Add(message.IdTarget);
                 }
                 this.OnKedbDataChanged(multiMessage);
             }
@@ -1549,7 +1549,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 if (message != null)
                 {
-                    if (!this.m_EditedItems.Contains(message.Id))
+                    if (!this.m_EditedItems.Contains(message.IdTarget))
                     {
                         this.m_ModifiedMessages.Add(message);
                     }
@@ -1577,7 +1577,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public IFatLink[] getFatRefs(Guid OrgID)
         {
-          return this.m_RootItem.getFatRefs(OrgID);
+          return this.m_RootItem.GetLinksToId(OrgID);
         }
 
         public ReadOnlyCollection<IFatElementBase> GetLostAndFound(bool inDalranixDB)
@@ -1639,7 +1639,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         private void OnKedbDataChanged(KeDbDataMultiChangedMessage multiMessage)
         {
-            m_KedbDataChangedWeakEvent.Raise(new object[] { this, multiMessage });
+            m_KedbDataChangedWeakEvent.FireEvent(new object[] { this, multiMessage });
         }
 
         private bool IsOrphan(XElement xElement)
@@ -1656,19 +1656,19 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 if (!this.IsDalranixImport)
                 {
-                    HashSet<Guid> ids = new HashSet<Guid>(this.m_ModifiedMessages.Select(x => x.Id));
+                    HashSet<Guid> ids = new HashSet<Guid>(this.m_ModifiedMessages.Select(x => x.IdTarget));
                     List<KeDbDataChangedMessage> messages = new List<KeDbDataChangedMessage>();
                     KeDbDataMultiChangedMessage multiMessage;
                     foreach (Guid id in ids)
                     {
-                        if (this.m_ModifiedMessages.Any(x => x.Id == id))
+                        if (this.m_ModifiedMessages.Any(x => x.IdTarget == id))
                         {
-                            messages.Add(this.m_ModifiedMessages.First(x => x.Id == id));
+                            messages.Add(this.m_ModifiedMessages.First(x => x.IdTarget == id));
                         }
                     }
-                    multiMessage = new KeDbDataMultiChangedMessage(this.InterProcessData, messages.ToArray());
+                    multiMessage = new KeDbDataMultiChangedMessage(this.Id, messages.ToArray());
                     this.OnKedbDataChanged(multiMessage);
-                    this.InterProcessData.SendMessage(multiMessage.ToString());
+                    this.InterProcessData.SetKeDbDataChangedMessages(multiMessage.ToString());
                     this.m_ModifiedMessages.Clear();
                 }
             }
