@@ -239,8 +239,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // NotifyPropertyChanged, not by rebuilding it.
             if (Tag != null) return Tag;
 
-            int minFileSemantic = schema.GetSemantic(SemanticKeys.MinKnittingElement);
-            int fileSemantic = schema.GetSemantic(SemanticKeys.KnittingElement);
+            int minFileSemantic = schema.GetVersion(SemanticKeys.MinKnittingElement);
+            int fileSemantic = schema.GetVersion(SemanticKeys.KnittingElement);
             XElement fatTag = new XElement(XTagFatTypes.KnittingElement.ToString());
             fatTag.SetAttributeValue(TAG_MIN_SEMANTIC, minFileSemantic);
             fatTag.SetAttributeValue(TAG_MAX_SEMANTIC, fileSemantic);
@@ -303,8 +303,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             if (this.Tag is null)
                 return;
 
-            int currentFileSemantic = FAT.FatStorageSchema.GetSemantic(SemanticKeys.MinKnittingElement);
-            Set(FAT.FatStorageSchema.GetSemantic(SemanticKeys.KnittingElement), propertyName);
+            int currentFileSemantic = FAT.FatStorageSchema.GetVersion(SemanticKeys.MinKnittingElement);
+            Set(FAT.FatStorageSchema.GetVersion(SemanticKeys.KnittingElement), propertyName);
             // The flag is cleared first. It is set again only for properties without a dedicated
             // attribute, or when the file's semantic is not the subtype semantic.
             IsStlContentChanged = false;

@@ -178,8 +178,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // Both indices come from the FatType column; the value written under typeString is the
             // one Load later reads back as the link type.
-            int colIndex = schema.GetColumnIndex(BuiltInStorageColumns.FatType);
-            int rowIndex = schema.GetColumnIndex(BuiltInStorageColumns.FatType);
+            int colIndex = schema.GetVersion(BuiltInStorageColumns.FatType);
+            int rowIndex = schema.GetVersion(BuiltInStorageColumns.FatType);
 
             // Create a new xml element
             XElement xmlLinkElement = new XElement(XTagFatTypes.Link.ToString());
@@ -247,8 +247,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return;
             }
 
-            int rowType = this.FAT.FatStorageSchema.GetColumnIndex(BuiltInStorageColumns.FatType);
-            base.Set(this.FAT.FatStorageSchema.GetColumnIndex(BuiltInStorageColumns.FatType), propertyName);
+            int rowType = this.FAT.FatStorageSchema.GetVersion(BuiltInStorageColumns.FatType);
+            base.Set(this.FAT.FatStorageSchema.GetVersion(BuiltInStorageColumns.FatType), propertyName);
 
             // Clear any internal hidden flag when the user (manually) changes the visibility property of the element, e.g. a colouring transition may set the internal hidden flag.
             this.Hidden = false;

@@ -162,8 +162,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return this.XmlNode;
             }
 
-            var fileTypeVersion = schema.GetVersionId(VersionTypes.FileType);
-            var fatFormatVersion = schema.GetVersionId(VersionTypes.FatFormat);
+            var fileTypeVersion = schema.GetVersion(VersionTypes.FileType);
+            var fatFormatVersion = schema.GetVersion(VersionTypes.FatFormat);
 
             var newElement = new System.Xml.Linq.XElement("FatNeedleAction");
 
@@ -217,9 +217,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return;
             }
 
-            var fileTypeVersion = this.FAT.FatStorageSchema.GetVersionId(VersionTypes.FileType);
+            var fileTypeVersion = this.FAT.FatStorageSchema.GetVersion(VersionTypes.FileType);
 
-            base.Set(this.FAT.FatStorageSchema.GetVersionId(VersionTypes.FatFormat), member);
+            base.Set(this.FAT.FatStorageSchema.GetVersion(VersionTypes.FatFormat), member);
 
             this.WriteOnPropertyChanged = false;
 

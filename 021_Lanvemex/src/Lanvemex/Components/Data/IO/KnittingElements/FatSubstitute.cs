@@ -246,8 +246,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return XmlContainer;
             }
 
-            var currentVersion = FatUtils.QueryCurrentVersion(schema);
-            var minVersion = FatUtils.QueryMinKnittedVersion(schema);
+            var currentVersion = schema.GetVersion(SemanticKeys.KnittingElement);
+            var minVersion = schema.GetVersion(SemanticKeys.MinKnittingElement);
 
             var xmlSubstitute = new XElement(XTagFatTypes.NtSubstitute.ToString());
 
@@ -277,8 +277,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             var schema = new FatStorageSchema();
             var exportacy = schema.ExportStyleSheets;
 
-            var currentVersion = FatUtils.QueryCurrentVersion(schema);
-            var minVersion = FatUtils.QueryMinKnittedVersion(schema);
+            var currentVersion = schema.GetVersion(SemanticKeys.KnittingElement);
+            var minVersion = schema.GetVersion(SemanticKeys.MinKnittingElement);
 
             var xmlSubstitute = new XElement(XTagFatTypes.NtSubstitute.ToString());
 
@@ -493,8 +493,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return;
             }
 
-            var currentVersion = FatUtils.QueryCurrentVersion(FAT.FatStorageSchema);
-            SaveDataString(FatUtils.QueryMinKnittedVersion(FAT.FatStorageSchema), propertyName);
+            var currentVersion = FAT.FatStorageSchema.GetVersion(SemanticKeys.KnittingElement);
+            SaveDataString(FAT.FatStorageSchema.GetVersion(SemanticKeys.MinKnittingElement), propertyName);
             IsOutOfSync = true;
 
             if (currentVersion == (int)FatFileVersions.Version_8_0_0)

@@ -703,7 +703,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return null;
             }
 
-            FatElementBase copy = (FatElementBase)((FatElementBase)element).Clone();
+            FatElementBase copy = (FatElementBase)((FatElementBase)element).CreateCopy();
             this.AddModifiedItem(copy.Id);
             copy.Name = string.Format(FileResources.Copy_NameFormat, element.Name, FileResources.ResourceManager.GetString(FileResources.Copy_NameSuffixKey).ToString());
             bool taskStarted = this.Transaction.StartTransaction(FileResources.Transaction_Copy);
@@ -1224,7 +1224,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         private XElement ConvertToElement(IFatStorageSchema storageSchema)
         {
-            int level = storageSchema.GetEnum(FatParamCode.FilterLevel);
+            int level = storageSchema.GetVersion(FatParamCode.FilterLevel);
             // The xml root node has to have the name "RootTag".
             var xmlElement = new XElement(XTagFatTypes.RootFolder.ToString());
             xmlElement.SetAttributeValue(IoConstants.XDocFilterLevel, level.ToString(CultureInfo.InvariantCulture));

@@ -8,11 +8,11 @@ using Xunit;
 
 namespace Lanvemex.Tests.Data
 {
-    public class KnittingElementStoreConnectionTests : IDisposable
+    public class KnittingElementStoreTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "kedb-" + Guid.NewGuid().ToString("N"));
 
-        public KnittingElementStoreConnectionTests()
+        public KnittingElementStoreTests()
         {
             Directory.CreateDirectory(folder);
         }
@@ -66,6 +66,21 @@ namespace Lanvemex.Tests.Data
             create.ExecuteNonQuery();
             Close(connection);
             Assert.Equal(ConnectionState.Closed, db2.State);
+        }
+
+        // The store's storage schema loads from the library: the tag context its elements write in, and the
+        // filter level under which the table loads the tree on request.
+        [Fact]
+        public void TheStoreLoadsItsStorageSchema()
+        {
+            var assembly = typeof(IoConstants).Assembly;
+            var schema = (IFatStorageSchema)Activator.CreateInstance(assembly.GetType("Lanvemex.Components.Data.IO.KnittingElements.FatStorageSchema", true));
+            Func<string, string, Enum> key = (type, name) => (Enum)Enum.Parse(assembly.GetType("Lanvemex.Components.Data.IO.KnittingElements." + type, true), name);
+
+            Assert.True(schema.LoadLatestSchema());
+            Assert.Equal("1.0", schema.SchemaVersion);
+            Assert.Equal(1, schema.GetVersion(key("VersionTypes", "FatFormat")));
+            Assert.Equal(Convert.ToInt32(key("FilterLevel", "OnRequest")), schema.GetVersion(key("FatParamCode", "FilterLevel")));
         }
 
         // A store whose file doesn't open leaves no connection behind.
