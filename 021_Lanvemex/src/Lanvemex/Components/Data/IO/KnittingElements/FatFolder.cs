@@ -124,7 +124,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             // by Save.
                             foreach (var oddKE in XmlNode.Elements().Where(FatUtils.IsFatTagName))
                             {
-                                var guidXAttribute = oddKE.Attribute(FatAttributeName.Guid);
+                                var guidXAttribute = oddKE.Attribute(IoConstants.XDocElementId);
                                 if (guidXAttribute != null)
                                 {
                                     Guid fatElementId;
@@ -137,7 +137,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                                         // instead of recreating them from XML.
                                         if (!_cachedFatElements.ContainsKey(fatElementId))
                                         {
-                                            _cachedFatElements.Add(fatElementId, FAT.GetElementFromXml(oddKE));
+                                            _cachedFatElements.Add(fatElementId, FAT.TreeViewItemFindAndPrepareElement(oddKE));
                                         }
                                     }
                                 }
@@ -329,7 +329,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     bool initialEditionValueToKeep = FAT.Transaction.StartTransaction(nameof(CreateLink));
                     // The guid is declared in the table before the link is created, the same order
                     // that Manage uses for imported elements.
-                    FAT.DeclareGuid(guid);
+                    FAT.AddModifiedItem(guid);
                     var link = FAT.CreateLink(guid);
                     link.SourceGuidId = sourceGuid;
                     result = link;
@@ -440,7 +440,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             var clone = FAT.CreateFolder(Id);
             clone.Name = Name;
-            clone.ParentGuid = ParentGuid;
+            clone.ParentId = ParentId;
             return clone;
         }
 
@@ -814,14 +814,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         internal void Add(FatElementBase child)
         {
             var transaction = FAT.Transaction.Current;
-            // Undo entries are logged only while the current transaction reports IsInUndo.
-            var logUndo = (transaction == null) ? false : transaction.IsInUndo == true;
+            // Undo entries are logged only while the current transaction is open.
+            var logUndo = (transaction == null) ? false : !transaction.IsClosed;
             IFatTransactionElement transactionElement = null;
 
-            // The guid is declared and ParentGuid is set before the XML is attached, so the child
+            // The guid is declared and ParentId is set before the XML is attached, so the child
             // is already resolvable when the cache and search engine see it.
-            FAT.DeclareGuid(child.Id);
-            child.ParentGuid = Id;
+            FAT.AddModifiedItem(child.Id);
+            child.ParentId = Id;
 
             if (logUndo)
             {
@@ -849,8 +849,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // Both the hierarchy path and the search index are refreshed for this folder after
             // every insertion.
-            FAT.AddModifiedNodePath(FAT.Hierarchy.GetNodePath(Id));
-            FAT.RebuildSearchEngine(Id);
+            FAT.UpdatePathDictionary(XmlNode);
+            FAT.UpdateKnittingElementCacheByBranch(XmlNode);
 
             NotifyPropertyChanged(nameof(Thumbnail));
             NotifyPropertyChanged(nameof(Name));
@@ -867,14 +867,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // missing does not stop the cache entry from being removed.
             var element = XmlNode.Elements().FirstOrDefault(xElement =>
             {
-                var guidXAttribute = xElement.Attribute(FatAttributeName.Guid);
+                var guidXAttribute = xElement.Attribute(IoConstants.XDocElementId);
                 return guidXAttribute != null && guidXAttribute.Value == child.Id.ToString();
             });
 
             if (element != null)
             {
                 var transaction = FAT.Transaction.Current;
-                var logUndo = (transaction == null) ? false : transaction.IsInUndo == true;
+                var logUndo = (transaction == null) ? false : !transaction.IsClosed;
                 IFatTransactionElement transactionElement = null;
 
                 if (logUndo)
@@ -886,7 +886,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 }
 
                 // The child's path is recorded before its node is detached from the tree.
-                FAT.AddModifiedNodePath(child.GetNodePath());
+                FAT.UpdatePathDictionary(child.XmlNode);
 
                 element.Remove();
 
@@ -898,8 +898,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     }
                 }
 
-                FAT.AddModifiedNodePath(FAT.Hierarchy.GetNodePath(Id));
-                FAT.RebuildSearchEngine(Id);
+                FAT.UpdatePathDictionary(XmlNode);
+                FAT.UpdateKnittingElementCacheByBranch(XmlNode);
             }
 
             if (_cachedFatElements.ContainsKey(child.Id))
@@ -918,12 +918,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         /// <summary>
         /// Produces a deep copy under a new guid; each child clone gets the new folder's guid as
-        /// its parent inside Add, which overwrites the ParentGuid set just before.
+        /// its parent inside Add, which overwrites the ParentId set just before.
         /// </summary>
         internal override IFatElementBase CreateCopy()
         {
             var folder = FAT.CreateFolder(Guid.NewGuid());
-            FAT.DeclareGuid(folder.Id);
+            FAT.AddModifiedItem(folder.Id);
             folder.Name = Name;
 
             foreach (IFatElementBase child in Childrens)
@@ -931,7 +931,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 var clone = (child as FatElementBase).CreateCopy() as FatElementBase;
                 if (clone != null)
                 {
-                    clone.ParentGuid = Id;
+                    clone.ParentId = Id;
 
                     folder.Add(clone);
                 }
@@ -951,10 +951,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // only if it is not null.
             var element = XmlNode.Elements().FirstOrDefault(xElement =>
             {
-                var guidXAttribute = xElement.Attribute(FatAttributeName.Guid);
+                var guidXAttribute = xElement.Attribute(IoConstants.XDocElementId);
                 return guidXAttribute != null && guidXAttribute.Value == guid.ToString();
             });
-            var fatobject = FAT.GetElementFromXml(element);
+            var fatobject = FAT.TreeViewItemFindAndPrepareElement(element);
 
             if (fatobject != null)
             {
@@ -1189,7 +1189,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 // A new element keeps the imported header ID as its guid rather than receiving a
                 // fresh one.
-                FAT.DeclareGuid(importedKE.Header.ID);
+                FAT.AddModifiedItem(importedKE.Header.ID);
                 var handKe = FAT.CreateKnittingElement(importedKE.Header.ID);
                 FatUtils.Overwrite(handKe, importedKE);
                 FatKnittingElement de = handKe;

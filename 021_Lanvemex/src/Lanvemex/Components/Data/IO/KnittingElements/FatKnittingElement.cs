@@ -221,7 +221,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         #region Public Methods
         public override IFatElementBase LanvemexClone()
         {
-            FatKnittingElement newFat = FAT.CreateElement(Id);
+            FatKnittingElement newFat = FAT.CreateKnittingElement(Id);
             // clone attributes
             newFat.Description = Description;
             newFat.CopyMode = CopyMode;
@@ -408,7 +408,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             kec.InvalidateID(false);
             FAT.AddPerforatedKnittingElement(kec.Header.Id);
 
-            FatKnittingElement newKnittingElementFat = FAT.CreateElement(kec.Header.Id);
+            FatKnittingElement newKnittingElementFat = FAT.CreateKnittingElement(kec.Header.Id);
             newKnittingElementFat.XTag = XTag == null ? null : new XElement(XTag);
 
             // Assigning the data runs the normal save path, including the background database

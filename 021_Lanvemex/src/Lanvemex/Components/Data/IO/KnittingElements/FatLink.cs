@@ -284,7 +284,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // The new id is registered in the table so later lookups and new ids take it into
             // account.
             FatLink clone = this.FAT.CreateLink(Guid.NewGuid());
-            this.FAT.RegisterElementId(clone.Id);
+            this.FAT.AddModifiedItem(clone.Id);
             clone.SourceId = this.SourceId;
             return clone;
         }

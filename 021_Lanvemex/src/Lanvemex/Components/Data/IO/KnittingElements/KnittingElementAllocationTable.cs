@@ -647,7 +647,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                         if (this.m_DbRootXmlString != null)
                         {
-                            if (FatUtils.IsRootNode(this.m_DbRootXmlString, rootElementWrite))
+                            if (this.m_DbRootXmlString.Name.LocalName == rootElementWrite.Name.LocalName)
                             {
                                 this.SortFromOriginReference(this.m_DbRootXmlString, xmlDoc.Root);
                             }
@@ -971,15 +971,19 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     {
                         case XTagFatTypes.ItemLink:
                         case XTagFatTypes.MagicItemLink:
+                        case XTagFatTypes.Link:
                             return this.PrepareLinkElement(xElement);
                         case XTagFatTypes.RootFolder:
                         case XTagFatTypes.Folder:
+                        case XTagFatTypes.FolderFormat:
                             return this.PrepareFolderElement(xElement);
                         case XTagFatTypes.Item:
                         case XTagFatTypes.MagicItem:
+                        case XTagFatTypes.FatNeedleAction:
                             return this.PrepareItemElement(xElement);
                         case XTagFatTypes.TermSubstitute:
                         case XTagFatTypes.XYSubstitute:
+                        case XTagFatTypes.NtSubstitute:
                             return this.PrepareSubstituteElement(xElement);
                         case XTagFatTypes.KnittingElement:
                         case XTagFatTypes.MagicKnittingElement:
@@ -988,6 +992,100 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 }
             }
             return null;
+        }
+
+        // New elements of the tree, with their ids.
+        internal FatFolder CreateFolder(Guid id)
+        {
+            return new FatFolder(this, id);
+        }
+
+        internal FatLink CreateLink(Guid id)
+        {
+            return new FatLink(this, id);
+        }
+
+        internal FatKnittingElement CreateKnittingElement(Guid id)
+        {
+            return new FatKnittingElement(this, id);
+        }
+
+        internal FatNeedleAction CreateNeedleAction(Guid id)
+        {
+            return new FatNeedleAction(this, id);
+        }
+
+        internal FatSubstitute CreateSubstitute(Guid id, FatSubstituteType type)
+        {
+            return new FatSubstitute(this, id, type);
+        }
+
+        // The elements of the tree, made from their XML by their tag.
+        private IFatElementBase PrepareLinkElement(XElement xElement)
+        {
+            return new FatLink(this, xElement);
+        }
+
+        private IFatElementBase PrepareFolderElement(XElement xElement)
+        {
+            return new FatFolder(this, xElement);
+        }
+
+        private IFatElementBase PrepareItemElement(XElement xElement)
+        {
+            return new FatNeedleAction(this, xElement);
+        }
+
+        private IFatElementBase PrepareSubstituteElement(XElement xElement)
+        {
+            return new FatSubstitute(this, xElement);
+        }
+
+        private IFatElementBase PrepareKnittingElement(XElement xElement)
+        {
+            return new FatKnittingElement(this, xElement);
+        }
+
+        /// <summary>
+        /// An element of the database that the tree doesn't hold, shown in the lost and found.
+        /// </summary>
+        private IFatElementBase CreateLostAndFoundElement(Guid id)
+        {
+            return new FatKnittingElement(this, id);
+        }
+
+        /// <summary>
+        /// Writes the tree into the database, under the root's id, and deletes the removed elements.
+        /// </summary>
+        private void SaveIntoDatabase()
+        {
+            lock (m_LockObject)
+            {
+                DbConnection connection = this.DbConnection;
+                if (connection == null || this.m_RootItem == null)
+                {
+                    return;
+                }
+
+                string xml = this.ConvertToElement(this.FatStorageSchema).ToString(SaveOptions.DisableFormatting);
+                using (var command = connection.CreateCommand())
+                {
+                    DbParameter id = command.CreateParameter();
+                    id.ParameterName = "@id";
+                    id.Value = this.m_RootItem.Id.ToString();
+                    command.Parameters.Add(id);
+                    command.CommandText = "DELETE FROM [Fat] WHERE [ID] = @id";
+                    command.ExecuteNonQuery();
+
+                    DbParameter data = command.CreateParameter();
+                    data.ParameterName = "@xml";
+                    data.Value = xml;
+                    command.Parameters.Add(data);
+                    command.CommandText = "INSERT INTO [Fat] ([ID], [Xml]) VALUES (@id, @xml)";
+                    command.ExecuteNonQuery();
+                }
+            }
+            this.DeleteRemovedElements();
         }
 
         /// <summary>
