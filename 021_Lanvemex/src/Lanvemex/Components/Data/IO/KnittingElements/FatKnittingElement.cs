@@ -221,7 +221,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         #region Public Methods
         public override IFatElementBase LanvemexClone()
         {
-            FatKnittingElement newFat = FAT.CreateElement(Id);
+            FatKnittingElement newFat = FAT.CreateKnittingElement(Id);
             // clone attributes
             newFat.Description = Description;
             newFat.CopyMode = CopyMode;
@@ -239,8 +239,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // NotifyPropertyChanged, not by rebuilding it.
             if (Tag != null) return Tag;
 
-            int minFileSemantic = schema.GetSemantic(SemanticKeys.MinKnittingElement);
-            int fileSemantic = schema.GetSemantic(SemanticKeys.KnittingElement);
+            int minFileSemantic = schema.GetVersion(SemanticKeys.MinKnittingElement);
+            int fileSemantic = schema.GetVersion(SemanticKeys.KnittingElement);
             XElement fatTag = new XElement(XTagFatTypes.KnittingElement.ToString());
             fatTag.SetAttributeValue(TAG_MIN_SEMANTIC, minFileSemantic);
             fatTag.SetAttributeValue(TAG_MAX_SEMANTIC, fileSemantic);
@@ -303,8 +303,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             if (this.Tag is null)
                 return;
 
-            int currentFileSemantic = FAT.FatStorageSchema.GetSemantic(SemanticKeys.MinKnittingElement);
-            Set(FAT.FatStorageSchema.GetSemantic(SemanticKeys.KnittingElement), propertyName);
+            int currentFileSemantic = FAT.FatStorageSchema.GetVersion(SemanticKeys.MinKnittingElement);
+            Set(FAT.FatStorageSchema.GetVersion(SemanticKeys.KnittingElement), propertyName);
             // The flag is cleared first. It is set again only for properties without a dedicated
             // attribute, or when the file's semantic is not the subtype semantic.
             IsStlContentChanged = false;
@@ -408,7 +408,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             kec.InvalidateID(false);
             FAT.AddPerforatedKnittingElement(kec.Header.Id);
 
-            FatKnittingElement newKnittingElementFat = FAT.CreateElement(kec.Header.Id);
+            FatKnittingElement newKnittingElementFat = FAT.CreateKnittingElement(kec.Header.Id);
             newKnittingElementFat.XTag = XTag == null ? null : new XElement(XTag);
 
             // Assigning the data runs the normal save path, including the background database

@@ -178,8 +178,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // Both indices come from the FatType column; the value written under typeString is the
             // one Load later reads back as the link type.
-            int colIndex = schema.GetColumnIndex(BuiltInStorageColumns.FatType);
-            int rowIndex = schema.GetColumnIndex(BuiltInStorageColumns.FatType);
+            int colIndex = schema.GetVersion(BuiltInStorageColumns.FatType);
+            int rowIndex = schema.GetVersion(BuiltInStorageColumns.FatType);
 
             // Create a new xml element
             XElement xmlLinkElement = new XElement(XTagFatTypes.Link.ToString());
@@ -247,8 +247,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return;
             }
 
-            int rowType = this.FAT.FatStorageSchema.GetColumnIndex(BuiltInStorageColumns.FatType);
-            base.Set(this.FAT.FatStorageSchema.GetColumnIndex(BuiltInStorageColumns.FatType), propertyName);
+            int rowType = this.FAT.FatStorageSchema.GetVersion(BuiltInStorageColumns.FatType);
+            base.Set(this.FAT.FatStorageSchema.GetVersion(BuiltInStorageColumns.FatType), propertyName);
 
             // Clear any internal hidden flag when the user (manually) changes the visibility property of the element, e.g. a colouring transition may set the internal hidden flag.
             this.Hidden = false;
@@ -284,7 +284,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // The new id is registered in the table so later lookups and new ids take it into
             // account.
             FatLink clone = this.FAT.CreateLink(Guid.NewGuid());
-            this.FAT.RegisterElementId(clone.Id);
+            this.FAT.AddModifiedItem(clone.Id);
             clone.SourceId = this.SourceId;
             return clone;
         }
