@@ -25,9 +25,9 @@ namespace A {
     public interface ITechnicProcessor : System.ComponentModel.INotifyPropertyChanged
     {
         /// <summary>
-        /// Raised with the affected QAJ as event data.
+        /// Raised with the affected Lanvemex.Components.Technic.ProcessUnit as event data.
         /// </summary>
-        event System.EventHandler<System.EventArgs<QAJ>> ProcessUnitChanged;
+        event System.EventHandler<System.EventArgs<Lanvemex.Components.Technic.ProcessUnit>> ProcessUnitChanged;
 
         Lanvemex.Components.Data.PatternData.Pattern.IPatternData PatternData { get; set; }
 
@@ -39,7 +39,7 @@ namespace A {
 
         Lanvemex.Components.Technic.IAutoTechnicProcess AutoTechnicProcess { get; }
 
-        QAJ CurrentProcessUnit { get; set; }
+        Lanvemex.Components.Technic.ProcessUnit CurrentProcessUnit { get; set; }
 
         System.Collections.Generic.IEnumerable<string> DefaultWorkflows { get; }
 
@@ -64,17 +64,17 @@ namespace A {
 
         void CancelWorkflow();
 
-        void ExecuteProcessUnit(QAJ processUnit);
+        void ExecuteProcessUnit(Lanvemex.Components.Technic.ProcessUnit processUnit);
 
         /// <summary>
         /// The index is relative to the given partition.
         /// </summary>
-        void InsertProcessUnit(Lanvemex.Components.Technic.WorkflowPartition partition, int index, QAJ processUnit);
+        void InsertProcessUnit(Lanvemex.Components.Technic.WorkflowPartition partition, int index, Lanvemex.Components.Technic.ProcessUnit processUnit);
 
         /// <summary>
         /// Swaps an existing unit for a new one.
         /// </summary>
-        void ReplaceProcessUnit(QAJ oldProcessUnit, QAJ newProcessUnit);
+        void ReplaceProcessUnit(Lanvemex.Components.Technic.ProcessUnit oldProcessUnit, Lanvemex.Components.Technic.ProcessUnit newProcessUnit);
 
         string GetRuntimeReport();
 
