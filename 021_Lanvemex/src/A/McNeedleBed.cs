@@ -57,7 +57,7 @@ namespace A
         public McNeedleBed(MachineDataBase mDB, int ID)
         {
             string query = $"SELECT * FROM needleBedConfig WHERE machineModelID = {ID}";
-            IEnumerable<DatabaseRecord> machineNeedleBedConfiguration = mDB.GetMachineData(query);
+            IEnumerable<DatabaseRecord> machineNeedleBedConfiguration = mDB.Execute(query);
 
             if (!machineNeedleBedConfiguration.Any())
             {
@@ -69,17 +69,17 @@ namespace A
                 throw new ArgumentException($"machine memory configuration with ID {ID} has more that one entries");
             }
             DatabaseRecord records = machineNeedleBedConfiguration.First();
-            data.Count = records.GetInt32("count");
+            data.Count = records.GetInt("count");
             data.Width = records.GetDouble("width");
             data.IsAdditionalBedDivisible = records.GetBool("isAdditionalBedDivisible");
             data.IsHoldingDownSinkerAvailable = records.GetBool("isHoldingDownSinkerAvailable");
             data.IsHoldingDownSinkerToControl = records.GetBool("isHoldingDownSinkerToControl");
-            data.PscType = records.GetInt32("pscType");
+            data.PscType = records.GetInt("pscType");
             data.MaxRackFront = records.GetDouble("maxRackFront");
             data.MaxRackRear = records.GetDouble("maxRackRear");
             data.MaxRackAdditionalBedFront = records.GetDouble("maxRackAdditionalBedFront");
             data.MaxRackAdditionalBedRear = records.GetDouble("maxRackAdditionalBedRear");
-            data.SysMiddleRackingType = records.GetInt32("sysMiddleRackingType");
+            data.SysMiddleRackingType = records.GetInt("sysMiddleRackingType");
             data.SysMiddleRackingMinDistance = records.GetDouble("sysMiddleRackingMinDistance");
             data.HasRRTransferRacking = records.GetBool("hasRRTransferRacking");
         }

@@ -50,7 +50,7 @@ namespace A
         public McServo(MachineDataBase mDB, int ID)
         {
             string query = $"SELECT * FROM servoConfig WHERE machineModelID = {ID}";
-            var machineServoConfiguration = mDB.GetMachineData(query);
+            var machineServoConfiguration = mDB.Execute(query);
 
             if (!machineServoConfiguration.Any())
             {
@@ -67,11 +67,11 @@ namespace A
             data.VRef = records.GetDouble("VRef");
             data.VFactor = records.GetDouble("VFactor");
             data.DistanceRotationFactor = records.GetDouble("DistanceRotationFactor");
-            data.RampType = records.GetInt32("rampType");
-            data.Type = records.GetInt32("type");
-            data.FastTurningBack = records.GetInt32("fastTurningBack");
-            data.SWEndSwitchLeft = records.GetInt32("sWEndSwitchLeft");
-            data.SWEndSwitchRight = records.GetInt32("sWEndSwitchRight");
+            data.RampType = records.GetInt("rampType");
+            data.Type = records.GetInt("type");
+            data.FastTurningBack = records.GetInt("fastTurningBack");
+            data.SWEndSwitchLeft = records.GetInt("sWEndSwitchLeft");
+            data.SWEndSwitchRight = records.GetInt("sWEndSwitchRight");
         }
 
         public double RampLengthStart => data.RampLengthStart;
