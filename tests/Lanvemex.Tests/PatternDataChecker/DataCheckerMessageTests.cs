@@ -1,5 +1,6 @@
 using Dalranix.Cps.Lanvemex.Vision.CALCULATION.PATTERN_DATA_CHECKER;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision.Components.Infrastructure.Messages;
 using Lanvemex.Vision.Components.Pattern.Doubling;
 using Lanvemex.Vision.Language;
 using Lanvemex.Vision.Messages;
@@ -19,6 +20,17 @@ namespace Lanvemex.Tests.PatternDataChecker
             Assert.Equal(nameof(EDataCheckerSubMessage.MindermarkOutOfRange), message.MessageIdAsEnumName);
             Assert.Equal(nameof(EvidenceMessageKind.CHK), message.ShortSign);
             Assert.Equal(new object[] { 12, 40 }, message.Params);
+        }
+
+        [Fact]
+        public void AShapeVerificationMessageShowsOnlyTheValuesItsTextNames()
+        {
+            var message = new BorderElementTooBigMessage(7, default(Lanvemex.Components.Data.PatternData.UnionKeyOrId));
+
+            Assert.Equal("Border element for shape element #7 is bigger than 1 x 1", message.DevelopmentMessage);
+            Assert.Equal(nameof(Evidence.id_CrDir), message.ShortSign);
+            Assert.Equal(nameof(BorderElementTooBigMessage), message.Text);
+            Assert.True(message.IsCritical);
         }
 
         [Fact]

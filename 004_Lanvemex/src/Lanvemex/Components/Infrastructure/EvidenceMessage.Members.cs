@@ -329,6 +329,21 @@ namespace Lanvemex.Components.Infrastructure
         /// </summary>
         public string[] RegionNames { get; protected set; }
 
+        /// <summary>
+        /// Keeps the values of the fault as the message's parameters, with the message's own text
+        /// (its private constant MessageFormat) as the development message.
+        /// </summary>
+        protected void SetArguments(object[] values)
+        {
+            SetOwnText("MessageFormat", values);
+        }
+
+        /// <summary>
+        /// The name under which the message's text is known (the verification messages' class
+        /// name).
+        /// </summary>
+        public string Text { get; protected set; }
+
         private void SetOwnText(string constantName, object[] values)
         {
             var text = GetType().GetField(constantName, BindingFlags.NonPublic | BindingFlags.Static);

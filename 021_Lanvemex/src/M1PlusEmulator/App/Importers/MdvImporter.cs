@@ -32,7 +32,7 @@ namespace M1PlusEmulator.App.Importers
             if (Completed != null)
             {
                 // MdvStateRequest is never raised here, so its handlers never run.
-                Completed(this, new ImportResult(ImportResultKind.Cancel));
+                Completed(this, new ImportResult(ImportResultKind.Canceled));
             }
         }
     }
