@@ -19,8 +19,12 @@ namespace Vision.Tables
 		{
 			get
 			{
-				return TableKind.kJacquards;
+				return TableKind.Jacquard;
 			}
+		}
+		public Key16 GetNextFreeMainKey()
+		{
+			return JacquardTableExtension.GetNextFreeMainKey(this);
 		}
 		public override ITableItemJacquardRw CreateItem()
 		{

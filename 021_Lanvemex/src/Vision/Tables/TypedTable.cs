@@ -7,6 +7,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal;
+using Lanvemex.Vision;
 
 namespace Vision.Tables
 {
@@ -49,6 +50,16 @@ namespace Vision.Tables
 			return clone;
 		}
 
+		/// <summary>
+		/// The table's id counter, which a clone takes over. No code of the tree hands out table ids.
+		/// </summary>
+		internal int NextTableId { get; set; }
+
+		/// <summary>
+		/// The table's items by their keys.
+		/// </summary>
+		protected System.Collections.Generic.Dictionary<Key16, ITableItem> ItemsByKey => _items;
+
 		public override ITableItemBaseRw CreateItemFromBase()
 		{
 			return CreateItem();
@@ -89,18 +100,18 @@ namespace Vision.Tables
 
 		public override bool LoadItems(XElement node, bool replaceEntries)
 		{
-			var version = node.GetIntAttribute(XmlAttributeName.v);
+			var version = node.ReadVersion(XmlAttributeName.v);
 			// A missing version attribute is an error and the load fails, returning false.
 			if (version == null)
 			{
-				FileReport.AddError(node.GetPath(), node.GetPath(), ErrorType.Error, true);
+				FileReport.AddError(node.Name.LocalName, node.Name.LocalName, ErrorType.Error, true);
 				return false;
 			}
 			// An unknown version is reported as an error, but true is still returned and no items
 			// are read, so the caller sees success with an empty load.
 			if (version.Value != 0)
 			{
-				FileReport.AddError(node.GetPath(), App.vision_FED_FED_EDS_TableXmlDataFileOpenOrSaveFailed60746, ErrorType.Error, true);
+				FileReport.AddError(node.Name.LocalName, App.vision_FED_FED_EDS_TableXmlDataFileOpenOrSaveFailed60746, ErrorType.Error, true);
 				return true;
 			}
 			foreach (var element in node.Elements())
@@ -115,7 +126,7 @@ namespace Vision.Tables
 				var key = item.Key;
 				// Key zero is skipped for most tables; only jacquard and multi-system colour
 				// tables accept entries with key 0.
-				if (key.Key > 0 || Kind.Equals(TableKind.kJacquards) || Kind.Equals(TableKind.kMultiSystemColor))
+				if (key.Key > 0 || Kind.Equals(TableKind.Jacquard) || Kind.Equals(TableKind.MultiSystemColor))
 				{
 					// Without replaceEntries an entry already present wins over the file's entry;
 					// with it, the file's entry is added again under the same key.
