@@ -26,7 +26,7 @@ namespace Vision.Tables
 		{
 			get
 			{
-				return TableKind.kColorAssignment;
+				return TableKind.ColorAssignment;
 			}
 		}
 		/// <summary>

@@ -22,7 +22,7 @@ namespace Vision.Tables
 		{
 			get
 			{
-				return TableKind.kColorParameter;
+				return TableKind.ColorParameter;
 			}
 		}
 		public override ITableItemColorParameterRw CreateItem()

@@ -24,7 +24,7 @@ namespace Vision.Tables
 		{
 			get
 			{
-				return TableKind.kColor;
+				return TableKind.Color;
 			}
 		}
 		public override ITableItemColorRw CreateItem()

@@ -24,7 +24,7 @@ namespace Vision.Tables
 		{
 			get
 			{
-				return TableKind.kMultiSystemColor;
+				return TableKind.MultiSystemColor;
 			}
 		}
 		public override ITableItemMultiSystemColorRw CreateItem()

@@ -25,8 +25,16 @@ namespace Vision.Tables
 		{
 			get
 			{
-				return TableKind.kOrder;
+				return TableKind.Order;
 			}
+		}
+		public Key16 GetNextFreeMainKey()
+		{
+			return OrderTableExtension.GetNextFreeMainKey(this);
+		}
+		public Key16 GetNextFreeSubKey(Key16 mainKey)
+		{
+			return OrderTableExtension.GetNextFreeSubKey(this, mainKey);
 		}
 		public override ITableItemOrderRw CreateItem()
 		{
@@ -36,15 +44,15 @@ namespace Vision.Tables
 		/// The base applies its own changes first; the order-specific properties below are then
 		/// written straight into the stored items.
 		/// </summary>
-		internal override void ApplyChanges(ChangeSetList changes, bool redo)
+		internal override void ApplyChangeSets(A.ChangeSetTableItem changes, bool redo)
 		{
-			base.ApplyChanges(changes, redo);
+			base.ApplyChangeSets(changes, redo);
 			// Locks the item dictionary so that other code locking it does not read an order half
 			// updated.
 			lock (ItemsByKey)
 			{
 				// ToArray takes a snapshot of the change list before it is enumerated.
-				using (var enumerator = (from m in changes.ToArray()
+				using (var enumerator = (from m in changes.ChangeSet.ToArray()
 				where m.Property is TableItemOrderProperties
 				select m).GetEnumerator())
 				{

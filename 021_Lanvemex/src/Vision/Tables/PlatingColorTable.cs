@@ -30,7 +30,7 @@ namespace Vision.Tables
 		{
 			get
 			{
-				return TableKind.kPlatingColors;
+				return TableKind.PlatingColor;
 			}
 		}
 		/// <summary>
