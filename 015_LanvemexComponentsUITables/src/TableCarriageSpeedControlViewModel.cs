@@ -609,7 +609,7 @@ namespace Lanvemex.Components.UI.Tables
         private bool SpezialItemsFilter(object o)
         {
             var item = o as TableItemCarriageSpeedsWrapperViewModel;
-            return item != null && item.IsVisible && (item.ItemViewModel.ItemType == TableItemCarriageSpeedType.Cancel || item.ItemViewModel.ItemType == TableItemCarriageSpeedType.Restore);
+            return item != null && item.IsVisible && (item.ItemViewModel.ItemType == TableItemCarriageSpeedType.MSEC0 || item.ItemViewModel.ItemType == TableItemCarriageSpeedType.MSEC1);
         }
 
         private void UpdateColumnVisibililty()

@@ -77,6 +77,18 @@ namespace Lanvemex.Components.UI.Tables
 		#region Properties
 
 		/// <summary>
+		/// Gets whether the item is not used in a Sintral function (the number cells bound to it
+		/// may then be cleared).
+		/// </summary>
+		public bool IsNotUsedInSintralFunction
+		{
+			get
+			{
+				return !this.ItemViewModel.IsUsedInSintralFunction;
+			}
+		}
+
+		/// <summary>
 		/// Gets or sets the color of the item.
 		/// </summary>
 		public DataColor ItemColor

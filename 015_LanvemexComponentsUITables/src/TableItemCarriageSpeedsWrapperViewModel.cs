@@ -41,10 +41,10 @@ namespace Lanvemex.Components.UI.Tables
     {
       get
       {
-        // Only main rows of type Normal or PowerNetting take part in drag and drop.
-        return IsMainItem && (ItemViewModel.ItemType == TableItemCarriageSpeedType.Normal ||
+        // Only main rows of type Direct or Index take part in drag and drop.
+        return IsMainItem && (ItemViewModel.ItemType == TableItemCarriageSpeedType.Direct ||
                               ItemViewModel.ItemType ==
-                              TableItemCarriageSpeedType.PowerNetting);
+                              TableItemCarriageSpeedType.Index);
       }
     }
 
@@ -53,9 +53,9 @@ namespace Lanvemex.Components.UI.Tables
       get
       {
         return IsMainItem && (ItemViewModel.ItemType ==
-                              TableItemCarriageSpeedType.Normal ||
+                              TableItemCarriageSpeedType.Direct ||
                               ItemViewModel.ItemType ==
-                              TableItemCarriageSpeedType.PowerNetting);
+                              TableItemCarriageSpeedType.Index);
       }
     }
 
@@ -84,7 +84,7 @@ namespace Lanvemex.Components.UI.Tables
     }
 
     /// <summary>
-    /// Upper speed limit for this row, chosen by item type. PowerNetSpeed0 and PowerNetSpeed1 have
+    /// Upper speed limit for this row, chosen by item type. MSEC0 and MSEC1 have
     /// their own limits, and every other type uses the general limit.
     /// </summary>
     public double MaxSpeed
@@ -93,10 +93,10 @@ namespace Lanvemex.Components.UI.Tables
       {
         switch (ItemViewModel.ItemType)
         {
-          case TableItemCarriageSpeedType.PowerNetSpeed0:
+          case TableItemCarriageSpeedType.MSEC0:
             return ParentViewModel.ValueRanges.Table_CarriageSpeed_Speed0_MaxValue;
 
-          case TableItemCarriageSpeedType.PowerNetSpeed1:
+          case TableItemCarriageSpeedType.MSEC1:
             return ParentViewModel.ValueRanges.Table_CarriageSpeed_Speed1_MaxValue;
 
           default:
@@ -115,10 +115,10 @@ namespace Lanvemex.Components.UI.Tables
       {
         switch (ItemViewModel.ItemType)
         {
-          case TableItemCarriageSpeedType.PowerNetSpeed0:
+          case TableItemCarriageSpeedType.MSEC0:
             return ParentViewModel.ValueRanges.Table_CarriageSpeed_Speed0_MinValue;
 
-          case TableItemCarriageSpeedType.PowerNetSpeed1:
+          case TableItemCarriageSpeedType.MSEC1:
             return ParentViewModel.ValueRanges.Table_CarriageSpeed_Speed1_MinValue;
 
           default:
@@ -172,7 +172,7 @@ namespace Lanvemex.Components.UI.Tables
       // made on the data side.
       switch (arg)
       {
-        case TableItemRefCarriageSpeedProperties.DefaultValueColor:
+        case TableItemRefCarriageSpeedProperties.ItemColor:
           OnPropertyChanged(() => ItemColor);
           break;
 

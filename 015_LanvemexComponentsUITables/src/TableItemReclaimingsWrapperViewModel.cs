@@ -79,18 +79,18 @@ namespace Lanvemex.Components.UI.Tables
         {
             get
             {
-                // Only main rows of type Crop or CropPress take part in drag reordering. Region
+                // Only main rows of type Direct or Index take part in drag reordering. Region
                 // rows and other types cannot be dragged.
-                return this.IsMainItem && (this.ItemViewModel.ItemType == TableItemReclaimingType.Crop || this.ItemViewModel.ItemType == TableItemReclaimingType.CropPress);
+                return this.IsMainItem && (this.ItemViewModel.ItemType == TableItemReclaimingType.Direct || this.ItemViewModel.ItemType == TableItemReclaimingType.Index);
             }
         }
         public bool CanDrop
         {
             get
             {
-                // Drop targets use the same rule as CanDrag, so a crop row can only land on
-                // another crop main row.
-                return this.IsMainItem && (this.ItemViewModel.ItemType == TableItemReclaimingType.Crop || this.ItemViewModel.ItemType == TableItemReclaimingType.CropPress);
+                // Drop targets use the same rule as CanDrag, so such a row can only land on
+                // another such main row.
+                return this.IsMainItem && (this.ItemViewModel.ItemType == TableItemReclaimingType.Direct || this.ItemViewModel.ItemType == TableItemReclaimingType.Index);
             }
         }
 

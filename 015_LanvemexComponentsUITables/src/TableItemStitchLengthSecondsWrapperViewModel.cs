@@ -52,13 +52,13 @@ namespace Lanvemex.Components.UI.Tables
         /// </summary>
         public bool CanDrag
         {
-            // Only main rows of type Main or Stitch can be dragged, and only if their index is not
+            // Only main rows of type Direct or Index can be dragged, and only if their index is not
             // 0; a null index counts as not 0.
             get
             {
                 if (IsMainItem)
                 {
-                    if (ItemViewModel.ItemType == TableItemStitchLengthSecondType.Main || ItemViewModel.ItemType == TableItemStitchLengthSecondType.Stitch)
+                    if (ItemViewModel.ItemType == TableItemStitchLengthSecondType.Direct || ItemViewModel.ItemType == TableItemStitchLengthSecondType.Index)
                     {
                         return ItemViewModel.NpsIndex != 0;
                     }
@@ -77,7 +77,7 @@ namespace Lanvemex.Components.UI.Tables
             {
                 if (IsMainItem)
                 {
-                    if (ItemViewModel.ItemType == TableItemStitchLengthSecondType.Main || ItemViewModel.ItemType == TableItemStitchLengthSecondType.Stitch)
+                    if (ItemViewModel.ItemType == TableItemStitchLengthSecondType.Direct || ItemViewModel.ItemType == TableItemStitchLengthSecondType.Index)
                     {
                         return ItemViewModel.NpsIndex != 0;
                     }

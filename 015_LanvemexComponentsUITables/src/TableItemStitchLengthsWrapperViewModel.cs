@@ -43,11 +43,11 @@ namespace Lanvemex.Components.UI.Tables
     {
       get
       {
-        // Only main rows of type Normal or PowerNetting take part in drag and drop. Region rows
+        // Only main rows of type Direct or Index take part in drag and drop. Region rows
         // and other types stay in place.
         return IsMainItem &&
-               (ItemViewModel.ItemType == Data.PatternData.Tables.TableItemStitchLengthType.Normal ||
-                ItemViewModel.ItemType == Data.PatternData.Tables.TableItemStitchLengthType.PowerNetting);
+               (ItemViewModel.ItemType == Data.PatternData.Tables.TableItemStitchLengthType.Direct ||
+                ItemViewModel.ItemType == Data.PatternData.Tables.TableItemStitchLengthType.Index);
       }
     }
 
@@ -55,8 +55,8 @@ namespace Lanvemex.Components.UI.Tables
     {
       get
       {
-        return IsMainItem && (ItemViewModel.ItemType == Data.PatternData.Tables.TableItemStitchLengthType.Normal ||
-                              ItemViewModel.ItemType == Data.PatternData.Tables.TableItemStitchLengthType.PowerNetting);
+        return IsMainItem && (ItemViewModel.ItemType == Data.PatternData.Tables.TableItemStitchLengthType.Direct ||
+                              ItemViewModel.ItemType == Data.PatternData.Tables.TableItemStitchLengthType.Index);
       }
     }
 
@@ -152,7 +152,7 @@ namespace Lanvemex.Components.UI.Tables
     internal override void InitItemViewModel()
     {
       base.InitItemViewModel();
-      // Only DefaultValueColor changes are forwarded, as an ItemColor refresh.
+      // Only ItemColor changes are forwarded, as an ItemColor refresh.
       ItemViewModel.ItemChanged += OnItemChanged;
     }
 
@@ -185,7 +185,7 @@ namespace Lanvemex.Components.UI.Tables
     void OnItemChanged(object sender, EventArgs<Data.PatternData.Tables.TableItemRefStitchLengthProperties> e)
     {
       var arg = e.Argument;
-      if (arg == Data.PatternData.Tables.TableItemRefStitchLengthProperties.DefaultValueColor)
+      if (arg == Data.PatternData.Tables.TableItemRefStitchLengthProperties.ItemColor)
       {
         OnPropertyChanged(() => ItemColor);
       }

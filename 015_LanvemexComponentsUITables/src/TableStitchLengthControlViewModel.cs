@@ -84,7 +84,7 @@ namespace Lanvemex.Components.UI.Tables
         ListCollectionView.IsLiveFiltering = true;
       }
 
-      if (TableBaseViewModel.ParentViewModel.TableDataPresenterType == TableDataPresenterType.Pattern)
+      if (TableBaseViewModel.ParentViewModel.TableDataPresenterType == TableDataPresenterType.PatternData)
       {
         PatternDataViewModel = (IPatternDataViewModel)TableBaseViewModel.ParentViewModel;
         PatternDataViewModel.MachineViewModel.MachineChanged += OnMachineChanged;
@@ -301,7 +301,7 @@ namespace Lanvemex.Components.UI.Tables
           IsAvailableInHeaderContextMenu = false,
           IsVisible = IsKeyColumnShown,
           LocalizedName = "KEY",
-          TranslationToolTipKey = nameof(TranslationKey.Key)
+          TranslationToolTipKey = "Key"
         }
       });
 
@@ -399,7 +399,7 @@ namespace Lanvemex.Components.UI.Tables
         string mmDefaultProp = $"[{gaugeElement.Id}]." + Property.NameOf(() => dummyGaugeItem.MmValue);
         // The Np column is editable only when the row is a region item and the region's
         // IsStitchLengthInMM is true. Both bindings are combined with AND.
-        GaugeNumberColumnPropertyWrapper npWrapper = new GaugeNumberColumnPropertyWrapper(DataGridCellTemplate.NotifyPropertyChangedTemplate)
+        GaugeNumberColumnPropertyWrapper npWrapper = new GaugeNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
         {
           GaugeElement = gaugeElement,
           IsNpValue = true,
@@ -431,7 +431,7 @@ namespace Lanvemex.Components.UI.Tables
 
         // The mm column is editable only when the row is a region item and the region's
         // IsStitchLengthInMM is false, because that binding is inverted before the AND.
-        GaugeNumberColumnPropertyWrapper mmWrapper = new GaugeNumberColumnPropertyWrapper(DataGridCellTemplate.NotifyPropertyChangedTemplate)
+        GaugeNumberColumnPropertyWrapper mmWrapper = new GaugeNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
         {
           GaugeElement = gaugeElement,
           IsNpValue = false,

@@ -547,7 +547,7 @@ namespace Lanvemex.Components.UI.Tables
             }
 
             // Calculated entries are listed whatever their IsVisible value is.
-            return wrapper.ItemViewModel.ItemType == TableItemStitchLengthSecondType.SpecialIndex;
+            return wrapper.ItemViewModel.ItemType == TableItemStitchLengthSecondType.Nps;
         }
 
         private bool ItemsFilterIndex(object o)
