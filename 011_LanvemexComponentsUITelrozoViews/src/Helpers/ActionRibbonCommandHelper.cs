@@ -5,6 +5,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
     using Lanvemex.Components.ViewModelFactory;
     using Lanvemex.Vision;
     using System.Windows;
+    using System.Windows.Media;
 
     /// <summary>
     /// Static class to provide factory methods for wellknown commands used throghout the drawings.

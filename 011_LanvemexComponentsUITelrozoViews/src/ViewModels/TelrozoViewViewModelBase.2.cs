@@ -7,6 +7,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
     using System.Linq.Expressions;
     using System.Runtime.CompilerServices;
     using System.Windows;
+    using System.Windows.Media;
     using System.Windows.Data;
     using ActiproSoftware.Windows.Controls.Docking;
     using ActiproSoftware.Windows.Controls.Ribbon.Input;

@@ -1,6 +1,7 @@
 #region using directives
 
 using System.Linq;
+    using System.Windows.Media;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.BasicControls;
