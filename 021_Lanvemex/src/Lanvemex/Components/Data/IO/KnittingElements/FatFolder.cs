@@ -82,7 +82,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 _fabricType = value;
                 Set(nameof(FabricType));
-                OnPropertyChanged(nameof(FabricType));
+                NotifyPropertyChanged(nameof(FabricType));
             }
         }
 
@@ -112,19 +112,19 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     ///
                     /// Monodic mode; Add opened childrens ignored by previous pass
                     ///
-                    if (KnittingElement != null)
+                    if (XmlNode != null)
                     {
                         // The XML is rescanned only when it holds more child tags than the cache
                         // holds entries; a tag replaced one-for-one without changing the count is
                         // not picked up here.
-                        if (KnittingElement.Elements().Count() > _cachedFatElements.Count)
+                        if (XmlNode.Elements().Count() > _cachedFatElements.Count)
                         {
                             // Only tags accepted by FatUtils.IsFatTagName become children;
                             // the other tags are the folder's own data and are copied as raw XML
                             // by Save.
-                            foreach (var oddKE in KnittingElement.Elements().Where(FatUtils.IsFatTagName))
+                            foreach (var oddKE in XmlNode.Elements().Where(FatUtils.IsFatTagName))
                             {
-                                var guidXAttribute = oddKE.Attribute(FatAttributeName.Guid);
+                                var guidXAttribute = oddKE.Attribute(IoConstants.XDocElementId);
                                 if (guidXAttribute != null)
                                 {
                                     Guid fatElementId;
@@ -137,7 +137,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                                         // instead of recreating them from XML.
                                         if (!_cachedFatElements.ContainsKey(fatElementId))
                                         {
-                                            _cachedFatElements.Add(fatElementId, FAT.GetElementFromXml(oddKE));
+                                            _cachedFatElements.Add(fatElementId, FAT.TreeViewItemFindAndPrepareElement(oddKE));
                                         }
                                     }
                                 }
@@ -183,17 +183,17 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// A link appears in the typed lists only if its Source resolves; a link whose source is
         /// missing is left out of every one of them.
         /// </summary>
-        public ReadOnlyCollection<IFatLink> FolderLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).Source is IFatFolder).Select(e => e as IFatLink).ToList());
+        public ReadOnlyCollection<IFatLink> FolderLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).SourceFatElement is IFatFolder).Select(e => e as IFatLink).ToList());
 
-        public ReadOnlyCollection<IFatLink> ItemLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).Source is IFatKnittingElement).Select(e => e as IFatLink).ToList());
+        public ReadOnlyCollection<IFatLink> ItemLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).SourceFatElement is IFatKnittingElement).Select(e => e as IFatLink).ToList());
 
-        public ReadOnlyCollection<IFatLink> NeedleActionLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).Source is IFatNeedleAction).Select(e => e as IFatLink).ToList());
+        public ReadOnlyCollection<IFatLink> NeedleActionLinks => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).SourceFatElement is IFatNeedleAction).Select(e => e as IFatLink).ToList());
 
         /// <summary>
         /// Links with a null Source are excluded, so this count can be lower than the number of
         /// link children.
         /// </summary>
-        public ReadOnlyCollection<IFatLink> Links => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).Source != null).Select(e => e as IFatLink).ToList());
+        public ReadOnlyCollection<IFatLink> Links => new ReadOnlyCollection<IFatLink>(Childrens.Where(item => item is IFatLink).Where(link => (link as IFatLink).SourceFatElement != null).Select(e => e as IFatLink).ToList());
 
         public ReadOnlyCollection<IFatLink> SubstitutesLinks
         {
@@ -329,7 +329,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     bool initialEditionValueToKeep = FAT.Transaction.StartTransaction(nameof(CreateLink));
                     // The guid is declared in the table before the link is created, the same order
                     // that Manage uses for imported elements.
-                    FAT.DeclareGuid(guid);
+                    FAT.AddModifiedItem(guid);
                     var link = FAT.CreateLink(guid);
                     link.SourceGuidId = sourceGuid;
                     result = link;
@@ -440,7 +440,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             var clone = FAT.CreateFolder(Id);
             clone.Name = Name;
-            clone.ParentGuid = ParentGuid;
+            clone.ParentId = ParentId;
             return clone;
         }
 
@@ -590,7 +590,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (_imageIndex != value)
                 {
                     _imageIndex = value;
-                    OnPropertyChanged(nameof(Thumbnail));
+                    NotifyPropertyChanged(nameof(Thumbnail));
                 }
             }
         }
@@ -603,7 +603,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (_emptyImageIndex != value)
                 {
                     _emptyImageIndex = value;
-                    OnPropertyChanged(nameof(Thumbnail));
+                    NotifyPropertyChanged(nameof(Thumbnail));
                 }
             }
         }
@@ -616,7 +616,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (_isImageFromDalranix != value)
                 {
                     _isImageFromDalranix = value;
-                    OnPropertyChanged(nameof(Thumbnail));
+                    NotifyPropertyChanged(nameof(Thumbnail));
                 }
             }
         }
@@ -629,7 +629,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (_isEmptyImageFromDalranix != value)
                 {
                     _isEmptyImageFromDalranix = value;
-                    OnPropertyChanged(nameof(Thumbnail));
+                    NotifyPropertyChanged(nameof(Thumbnail));
                 }
             }
         }
@@ -663,16 +663,16 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             element.SetAttributeValue(Constants.FatRsRecipeSchema, rs);
             element.SetAttributeValue(Constants.FatRsParentSchema, pp);
 
-            if (this.KnittingElement != null)
+            if (this.XmlNode != null)
             {
-                foreach (XAttribute atr in KnittingElement.Attributes())
+                foreach (XAttribute atr in XmlNode.Attributes())
                 {
                     element.SetAttributeValue(atr.Name, atr.Value);
                 }
 
-                if (this.KnittingElement.HasElements)
+                if (this.XmlNode.HasElements)
                 {
-                    foreach (var xElt in KnittingElement.Elements().Where(tag => !FatUtils.IsFatTagName(tag)).ToArray())
+                    foreach (var xElt in XmlNode.Elements().Where(tag => !FatUtils.IsFatTagName(tag)).ToArray())
                     {
                         // Each tag is round-tripped through a string so the saved tree gets
                         // detached copies and the live KnittingElement XML is left untouched.
@@ -689,9 +689,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 element.SetAttributeValue(Constants.StorageXTagFabricType, _fabricType);
 
-                if (this.KnittingElement != null)
+                if (this.XmlNode != null)
                 {
-                    if (this.KnittingElement.Attribute(FatAttributeName.EmptyFolder) != null)
+                    if (this.XmlNode.Attribute(FatAttributeName.EmptyFolder) != null)
                     {
                         element.SetAttributeValue(FatAttributeName.EmptyFolder, Constants.StorageXTagFolderEmptyToTrue);
                     }
@@ -763,7 +763,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         internal override void Set([CallerMemberName] string propName = "")
         {
-            if (KnittingElement == null)
+            if (XmlNode == null)
             {
                 return;
             }
@@ -778,8 +778,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     // The fabric type is written under the storage attribute, and the recipe-named
                     // attribute is removed so Load does not fall back to a stale value.
-                    KnittingElement.SetAttributeValue(Constants.StorageXTagFabricType, _fabricType);
-                    KnittingElement.SetAttributeValue(Constants.RecipeFabricType, null);
+                    XmlNode.SetAttributeValue(Constants.StorageXTagFabricType, _fabricType);
+                    XmlNode.SetAttributeValue(Constants.RecipeFabricType, null);
                 }
                 else
                 {
@@ -814,14 +814,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         internal void Add(FatElementBase child)
         {
             var transaction = FAT.Transaction.Current;
-            // Undo entries are logged only while the current transaction reports IsInUndo.
-            var logUndo = (transaction == null) ? false : transaction.IsInUndo == true;
+            // Undo entries are logged only while the current transaction is open.
+            var logUndo = (transaction == null) ? false : !transaction.IsClosed;
             IFatTransactionElement transactionElement = null;
 
-            // The guid is declared and ParentGuid is set before the XML is attached, so the child
+            // The guid is declared and ParentId is set before the XML is attached, so the child
             // is already resolvable when the cache and search engine see it.
-            FAT.DeclareGuid(child.Id);
-            child.ParentGuid = Id;
+            FAT.AddModifiedItem(child.Id);
+            child.ParentId = Id;
 
             if (logUndo)
             {
@@ -834,7 +834,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // The child's XML node is attached to this folder's tree; Save and the Childrens
             // rescan both depend on that tree.
-            KnittingElement.Add(child.KnittingElement);
+            XmlNode.Add(child.XmlNode);
             // Dictionary.Add throws if a child with the same guid is already cached; callers must
             // not add the same child twice.
             _cachedFatElements.Add(child.Id, child);
@@ -849,32 +849,32 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // Both the hierarchy path and the search index are refreshed for this folder after
             // every insertion.
-            FAT.AddModifiedNodePath(FAT.Hierarchy.GetNodePath(Id));
-            FAT.RebuildSearchEngine(Id);
+            FAT.UpdatePathDictionary(XmlNode);
+            FAT.UpdateKnittingElementCacheByBranch(XmlNode);
 
-            OnPropertyChanged(nameof(Thumbnail));
-            OnPropertyChanged(nameof(Name));
-            OnPropertyChanged(nameof(Comment));
-            OnPropertyChanged(nameof(IsEmpty));
+            NotifyPropertyChanged(nameof(Thumbnail));
+            NotifyPropertyChanged(nameof(Name));
+            NotifyPropertyChanged(nameof(Comment));
+            NotifyPropertyChanged(nameof(IsEmpty));
             // The dependent properties are raised because the thumbnail and emptiness both depend
             // on the set of children.
-            OnPropertyChanged(nameof(IsEmptyImageFromDalranixDB));
+            NotifyPropertyChanged(nameof(IsEmptyImageFromDalranixDB));
         }
 
         internal bool Remove(FatElementBase child)
         {
             // The child is located in the XML by comparing its guid string, so an XML node that is
             // missing does not stop the cache entry from being removed.
-            var element = KnittingElement.Elements().FirstOrDefault(xElement =>
+            var element = XmlNode.Elements().FirstOrDefault(xElement =>
             {
-                var guidXAttribute = xElement.Attribute(FatAttributeName.Guid);
+                var guidXAttribute = xElement.Attribute(IoConstants.XDocElementId);
                 return guidXAttribute != null && guidXAttribute.Value == child.Id.ToString();
             });
 
             if (element != null)
             {
                 var transaction = FAT.Transaction.Current;
-                var logUndo = (transaction == null) ? false : transaction.IsInUndo == true;
+                var logUndo = (transaction == null) ? false : !transaction.IsClosed;
                 IFatTransactionElement transactionElement = null;
 
                 if (logUndo)
@@ -886,7 +886,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 }
 
                 // The child's path is recorded before its node is detached from the tree.
-                FAT.AddModifiedNodePath(child.GetNodePath());
+                FAT.UpdatePathDictionary(child.XmlNode);
 
                 element.Remove();
 
@@ -898,17 +898,17 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     }
                 }
 
-                FAT.AddModifiedNodePath(FAT.Hierarchy.GetNodePath(Id));
-                FAT.RebuildSearchEngine(Id);
+                FAT.UpdatePathDictionary(XmlNode);
+                FAT.UpdateKnittingElementCacheByBranch(XmlNode);
             }
 
             if (_cachedFatElements.ContainsKey(child.Id))
             {
                 var result = _cachedFatElements.Remove(child.Id);
-                OnPropertyChanged(nameof(Thumbnail));
-                OnPropertyChanged(nameof(Name));
-                OnPropertyChanged(nameof(Comment));
-                OnPropertyChanged(nameof(IsEmpty));
+                NotifyPropertyChanged(nameof(Thumbnail));
+                NotifyPropertyChanged(nameof(Name));
+                NotifyPropertyChanged(nameof(Comment));
+                NotifyPropertyChanged(nameof(IsEmpty));
                 // Returns false when the child was not cached, even if its XML node was removed.
                 return result;
             }
@@ -918,12 +918,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         /// <summary>
         /// Produces a deep copy under a new guid; each child clone gets the new folder's guid as
-        /// its parent inside Add, which overwrites the ParentGuid set just before.
+        /// its parent inside Add, which overwrites the ParentId set just before.
         /// </summary>
         internal override IFatElementBase CreateCopy()
         {
             var folder = FAT.CreateFolder(Guid.NewGuid());
-            FAT.DeclareGuid(folder.Id);
+            FAT.AddModifiedItem(folder.Id);
             folder.Name = Name;
 
             foreach (IFatElementBase child in Childrens)
@@ -931,7 +931,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 var clone = (child as FatElementBase).CreateCopy() as FatElementBase;
                 if (clone != null)
                 {
-                    clone.ParentGuid = Id;
+                    clone.ParentId = Id;
 
                     folder.Add(clone);
                 }
@@ -949,12 +949,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // A guid missing from the cache is resolved from the XML, and the result is cached
             // only if it is not null.
-            var element = KnittingElement.Elements().FirstOrDefault(xElement =>
+            var element = XmlNode.Elements().FirstOrDefault(xElement =>
             {
-                var guidXAttribute = xElement.Attribute(FatAttributeName.Guid);
+                var guidXAttribute = xElement.Attribute(IoConstants.XDocElementId);
                 return guidXAttribute != null && guidXAttribute.Value == guid.ToString();
             });
-            var fatobject = FAT.GetElementFromXml(element);
+            var fatobject = FAT.TreeViewItemFindAndPrepareElement(element);
 
             if (fatobject != null)
             {
@@ -1189,7 +1189,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 // A new element keeps the imported header ID as its guid rather than receiving a
                 // fresh one.
-                FAT.DeclareGuid(importedKE.Header.ID);
+                FAT.AddModifiedItem(importedKE.Header.ID);
                 var handKe = FAT.CreateKnittingElement(importedKE.Header.ID);
                 FatUtils.Overwrite(handKe, importedKE);
                 FatKnittingElement de = handKe;
