@@ -94,7 +94,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 for (ushort subNumber = 1; subNumber <= 64; subNumber++)
                 {
-                    if (colorTable.Contains(key = key.SetTableMainNumber(mainNumber).SetTableSubNumber(subNumber)) == false)
+                    if (colorTable.ContainsKey(key = key.SetTableMainNumber(mainNumber).SetTableSubNumber(subNumber)) == false)
                     {
                         return key;
                     }
@@ -114,7 +114,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 for (ushort subNumber = 1; subNumber <= 64; subNumber++)
                 {
-                    if (colorTable.Contains(key = key.SetTableMainNumber(mainNumber).SetTableSubNumber(subNumber)) == false)
+                    if (colorTable.ContainsKey(key = key.SetTableMainNumber(mainNumber).SetTableSubNumber(subNumber)) == false)
                     {
                         return key;
                     }
@@ -133,7 +133,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
             subNumber = 0;
 
-            if ((colorType == TableColorTypes.FixedColor) || (colorType == TableColorTypes.MultisystemColor))
+            if ((colorType == TableColorTypes.FixedColor) || (colorType == TableColorTypes.MultiSystemColor))
             {
                 mainNumber = key.Key;
                 return true;
@@ -198,7 +198,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             UInt16 A = (byte)(key.Key);
             UInt16 B = (byte)(key.Key >> 8);
 
-            if (key.GetTableColorType() == TableColorTypes.MultisystemColor)
+            if (key.GetTableColorType() == TableColorTypes.MultiSystemColor)
             {
                 number = (UInt16)(((A - 501) * 64) + B + 1);
             }
@@ -220,7 +220,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public static TableColorTypes GetTableColorType(this Key16 key)
         {
-            var colorType = TableColorTypes.NoColor;
+            var colorType = TableColorTypes.None;
             ushort mainNumber = (byte)key.Key;
 
             if (mainNumber >= 1 && mainNumber <= 100)
@@ -245,7 +245,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             }
             else if (mainNumber >= 501 && mainNumber <= 700)
             {
-                colorType = TableColorTypes.MultisystemColor;
+                colorType = TableColorTypes.MultiSystemColor;
             }
             else if (mainNumber == 0)
             {
@@ -262,7 +262,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             var colorType = key.GetTableColorType();
 
-            if ((colorType == TableColorTypes.FixedColor) || (colorType == TableColorTypes.MultisystemColor))
+            if ((colorType == TableColorTypes.FixedColor) || (colorType == TableColorTypes.MultiSystemColor))
             {
                 return false;
             }
@@ -286,7 +286,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             var colorType = key.GetTableColorType();
 
-            if ((colorType == TableColorTypes.FixedColor) || (colorType == TableColorTypes.MultisystemColor))
+            if ((colorType == TableColorTypes.FixedColor) || (colorType == TableColorTypes.MultiSystemColor))
             {
                 return false;
             }
@@ -302,7 +302,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             var colorType = key.GetTableColorType();
 
-            if ((colorType == TableColorTypes.FixedColor) || (colorType == TableColorTypes.MultisystemColor))
+            if ((colorType == TableColorTypes.FixedColor) || (colorType == TableColorTypes.MultiSystemColor))
             {
                 return key;
             }
@@ -317,7 +317,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             var colorTtype = key.GetTableColorType();
 
-            if ((colorTtype == TableColorTypes.FixedColor) || (colorTtype == TableColorTypes.MultisystemColor))
+            if ((colorTtype == TableColorTypes.FixedColor) || (colorTtype == TableColorTypes.MultiSystemColor))
             {
                 return key;
             }
