@@ -225,6 +225,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
       ReadOnlyCollection<IFatLink> Links { get; }
 
       /// <summary>
+      /// The knitting elements and links stored under the magic tags.
+      /// </summary>
+      ReadOnlyCollection<IFatKnittingElement> MagicItems { get; }
+      ReadOnlyCollection<IFatLink> MagicLinks { get; }
+
+      /// <summary>
       /// all contained children (Folders, Items, Needle Actions, Substitutions), but not links.
       /// </summary>
       ReadOnlyCollection<IFatElementBase> Childrens { get; }

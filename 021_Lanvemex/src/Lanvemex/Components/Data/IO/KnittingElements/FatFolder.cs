@@ -50,24 +50,24 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         public FatFolder(KnittingElementAllocationTable letterAllocationTable, Guid guid)
             : base(letterAllocationTable, guid)
         {
-            _isEmpty = bool.Parse(Constants.GetDefaultValue(DefaultValueType.FolderEmptyOnCreation));
+            _isEmpty = bool.Parse(IoConstants.GetDefaultValue(DefaultValueType.FolderEmptyOnCreation));
             _cachedFatElements = new Dictionary<Guid, IFatElementBase>();
             FAT.RegisterFatElement(this, FAT.GetFolderEntry(letterAllocationTable));
-            _imageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultImage));
-            _emptyImageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultEmptyImage));
+            _imageIndex = int.Parse(IoConstants.GetDefaultValue(DefaultValueType.FolderDefaultImage));
+            _emptyImageIndex = int.Parse(IoConstants.GetDefaultValue(DefaultValueType.FolderDefaultEmptyImage));
             _isEmptyImageFromDalranix = _isImageFromDalranix = UseDalranixLibrary;
         }
 
         public FatFolder(KnittingElementAllocationTable letterAllocationTable, XElement root)
             : base(letterAllocationTable)
         {
-            _isEmpty = bool.Parse(Constants.GetDefaultValue(DefaultValueType.FolderEmptyOnCreation));
+            _isEmpty = bool.Parse(IoConstants.GetDefaultValue(DefaultValueType.FolderEmptyOnCreation));
             _cachedFatElements = new Dictionary<Guid, IFatElementBase>();
 
             var tagFound = Load(root);
 
-            _imageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultImage));
-            _emptyImageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultEmptyImage));
+            _imageIndex = int.Parse(IoConstants.GetDefaultValue(DefaultValueType.FolderDefaultImage));
+            _emptyImageIndex = int.Parse(IoConstants.GetDefaultValue(DefaultValueType.FolderDefaultEmptyImage));
             _isEmptyImageFromDalranix = _isImageFromDalranix = UseDalranixLibrary;
         }
 
@@ -205,7 +205,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     if (cell is IFatLink)
                     {
-                        if ((cell as IFatLink).Source != null && (cell as IFatLink).Source is IFatSubstitute)
+                        if ((cell as IFatLink).SourceFatElement != null && (cell as IFatLink).SourceFatElement is IFatSubstitute)
                         {
                             substitutes.Add(cell as IFatLink);
                         }
@@ -226,27 +226,27 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public bool ImportKnittingElementFromFile(string fileName, out DbImportError? importError, bool forceOverwrite)
         {
-            if (!fileName.EndsWith(Common.Properties.Resources.FileExtensionSPF, StringComparison.OrdinalIgnoreCase))
+            if (!fileName.EndsWith(".spf", StringComparison.OrdinalIgnoreCase))
             {
-                importError = DbImportError.BadFileExtensionSPF;
+                importError = DbImportError.WrongKeFileExtension;
                 return false;
             }
 
             if (Id == FAT.Root.Id)
             {
-                importError = DbImportError.ElementWithSameGuidAlreadyExist;
+                importError = DbImportError.KeAlreadyExists;
                 return false;
             }
 
             IImportSPF importer = DependencyInjectionFactory.GetInstance<IImportSPF>();
             FileReport.Init();
-            var result = importer.ImportKnittingElementFromSPF(fileName);
+            var result = importer.ImportKnittingElement(fileName);
 
-            if (result.Error == tspError.tspe_NoError)
+            if (result.ResultKind == ImportResultKind.Success)
             {
                 // Only the first element of the import result is used; any further elements are
                 // ignored.
-                IKnittingElementData importedKE = result.KnittingElementDataResult.First();
+                IKnittingElementData importedKE = result.KnittingElementData.First();
                 FileReport.WriteInfo(importedKE);
 
                 // Manage runs inside a single undo edit, so the declared guid, the created element
@@ -258,7 +258,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return ret;
             }
 
-            importError = DbImportError.InternalImportError;
+            importError = DbImportError.KeImportFailed;
             return false;
         }
 
@@ -268,20 +268,20 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public bool LoadKnittingElementFromFile(string fileName, out DbImportError? importError, bool forceOverwrite)
         {
-            if (!fileName.EndsWith(Common.Properties.Resources.FileExtensionKPF, StringComparison.OrdinalIgnoreCase))
+            if (!fileName.EndsWith(".kpf", StringComparison.OrdinalIgnoreCase))
             {
-                importError = DbImportError.BadFileExtensionKPF;
+                importError = DbImportError.WrongKeFileExtension;
                 return false;
             }
 
             if (Id == FAT.Root.Id)
             {
-                importError = DbImportError.ElementWithSameGuidAlreadyExist;
+                importError = DbImportError.KeAlreadyExists;
                 return false;
             }
 
             IKnittingElementData importedKE = DependencyInjectionFactory.GetInstance<IKnittingElementData>();
-            importedKE.LoadFromFile(fileName);
+            importedKE.LoadTemporaryFile(fileName);
 
             bool initialEditionValueToKeep = FAT.Transaction.StartTransaction(nameof(LoadKnittingElementFromFile));
             var ret = Manage(importedKE, out importError, forceOverwrite);
@@ -331,7 +331,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     // that Manage uses for imported elements.
                     FAT.AddModifiedItem(guid);
                     var link = FAT.CreateLink(guid);
-                    link.SourceGuidId = sourceGuid;
+                    link.SourceId = sourceGuid;
                     result = link;
                     this.Add(result);
                     FAT.Transaction.CloseTransaction();
@@ -356,9 +356,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             if (result != null)
             {
-                // The value returned is the wrapped Element of the new knitting element, not the
-                // FatKnittingElement itself.
-                return result.Element as IFatKnittingElement;
+                return result;
             }
 
             return null;
@@ -396,9 +394,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                         // A substitute not yet known to the table is registered before Add,
                         // because Add declares its guid and links it into the XML tree.
-                        if (!item.IsRegisteredInLhg)
+                        if (!item.HasFat)
                         {
-                            item.RegisterSubstitute(FAT);
+                            item.AttachToTable(FAT);
                         }
 
                         Add(item);
@@ -424,11 +422,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 val = val.Replace(@"*", @".*");
                 // The \b anchors require whole-word matches, so "rib" matches "rib stitch" but not
                 // "ribbed".
-                regexLst.Add(new Regex(@"\b" + val + @"\b", options.HasFlag(SearchOptions.CaseInsensitive) ? RegexOptions.IgnoreCase : RegexOptions.None));
+                regexLst.Add(new Regex(@"\b" + val + @"\b", !options.HasFlag(SearchOptions.CaseSensitive) ? RegexOptions.IgnoreCase : RegexOptions.None));
             }
 
             List<IFatElementBase> foundResult;
-            var ret = InnerGetFatElements(searchFor, searchOn, regexLst, options.HasFlag(SearchOptions.IncludeSubFolders), out foundResult);
+            var ret = InnerGetFatElements(searchFor, searchOn, regexLst, options.HasFlag(SearchOptions.Recursive), out foundResult);
             return new ReadOnlyCollection<IFatElementBase>(foundResult);
         }
 
@@ -489,10 +487,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             get
             {
                 // The choice of cache depends on whether children are loaded into the cache, while
-                // the index depends on IsEmptyFolder; the two checks can disagree when the cache
+                // the index depends on IsEmpty; the two checks can disagree when the cache
                 // is still unloaded.
                 bool useDalranix = _cachedFatElements.Count > 0 ? IsImageFromDalranixDB : _isEmptyImageFromDalranix;
-                var index = IsEmptyFolder ? _emptyImageIndex : _imageIndex;
+                var index = IsEmpty ? _emptyImageIndex : _imageIndex;
 
                 // The caches are static and keyed by image index only, so all folders share a
                 // thumbnail for the same index within one cache.
@@ -517,24 +515,24 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     using (DbCommand command = connectionToUse.CreateCommand())
                     {
                         // The index is formatted into the gallery query taken from the defaults.
-                        command.CommandText = string.Format(Constants.GetDefaultValue(DefaultValueType.GalleryImageQueryByID), index);
+                        command.CommandText = string.Format(IoConstants.GetDefaultValue(DefaultValueType.GalleryImageQueryByID), index);
                         using (DbDataReader reader = command.ExecuteReader())
                         {
-                            dbResults = DataAccess.DataReaderToColumnDictionary(reader);
+                            dbResults = reader.CreateVariableDictionary();
                         }
                     }
 
                     // When the query returns no row or an empty blob, nothing is cached, so the
                     // database is queried again on the next read, and null is returned.
-                    if ((dbResults[DataAccess.ColImage]).Count() > 0)
+                    if ((dbResults[IoConstants.GalleryImageColumn]).Count() > 0)
                     {
-                        byte[] img = (byte[])dbResults[DataAccess.ColImage][0];
+                        byte[] img = (byte[])dbResults[IoConstants.GalleryImageColumn][0];
 
                         if (img.Count() > 0)
                         {
                             // The image is frozen before resizing so that the shared cached
                             // instance can be used from any WPF thread.
-                            retValue = ImageUtility.Resize(ImageUtility.ToFrozenImage(ImageUtility.BytesToBitmapImage(new MemoryStream(img), BitmapCreateOptions.None, BitmapCacheOption.Default)), Constants.FolderThumbnailSize);
+                            retValue = ImageUtility.Resize(ImageUtility.ToFrozenImage(ImageUtility.BytesToBitmapImage(new MemoryStream(img), BitmapCreateOptions.None, BitmapCacheOption.Default)), IoConstants.FolderThumbnailSize);
                             cache.Add(index, retValue);
                         }
                     }
@@ -640,7 +638,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         private bool LoadImage(string img, bool asEmptyFolder, out int idImage)
         {
-            idImage = int.Parse(Constants.GetDefaultValue(DefaultValueType.GalleryImageNoId));
+            idImage = int.Parse(IoConstants.GetDefaultValue(DefaultValueType.GalleryImageNoId));
             return false;
         }
 
@@ -655,13 +653,13 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public override XElement Save(IFatStorageSchema schema)
         {
-            var rs = schema.RecipeSchema;
-            var pp = schema.ParentRsSchema;
+            var rs = schema.GetVersion(FatParamCode.RecipeSchema);
+            var pp = schema.GetVersion(FatParamCode.ParentRsSchema);
 
             var element = new XElement(XTagFatTypes.FolderFormat.ToString());
 
-            element.SetAttributeValue(Constants.FatRsRecipeSchema, rs);
-            element.SetAttributeValue(Constants.FatRsParentSchema, pp);
+            element.SetAttributeValue(IoConstants.FatRsRecipeSchema, rs);
+            element.SetAttributeValue(IoConstants.FatRsParentSchema, pp);
 
             if (this.XmlNode != null)
             {
@@ -683,17 +681,17 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // Common parameters are written after the copied attributes, so they override any
             // attribute with the same name.
-            SaveCommonParameters(pp, element);
+            Write(pp, element);
 
             if (rs == (int)RecipeFatSchemaType.Complete)  // complete language : i.e the same as the pp
             {
-                element.SetAttributeValue(Constants.StorageXTagFabricType, _fabricType);
+                element.SetAttributeValue(IoConstants.StorageXTagFabricType, _fabricType);
 
                 if (this.XmlNode != null)
                 {
-                    if (this.XmlNode.Attribute(FatAttributeName.EmptyFolder) != null)
+                    if (this.XmlNode.Attribute(IoConstants.EmptyFolder) != null)
                     {
-                        element.SetAttributeValue(FatAttributeName.EmptyFolder, Constants.StorageXTagFolderEmptyToTrue);
+                        element.SetAttributeValue(IoConstants.EmptyFolder, IoConstants.StorageXTagFolderEmptyToTrue);
                     }
                 }
                 // Enumerating Childrens refreshes the cache, so children present only in the XML
@@ -712,24 +710,24 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             bool result = true;
 
             // The schema is read from the fabricType attribute name and compared against
-            // FileRsSchemaType.Complete.
-            var recipeSchema = rootFolder.AttributeEnumValue(XTagNames.fabricType);
+            // RecipeFatSchemaType.Complete.
+            var recipeSchema = rootFolder.GetIntAttribute(XTagNames.fabricType);
             int parentSchema = FatUtils.ParentSchemaFromXML(rootFolder);  // Auto guess
 
             int valueToCheck;
             if (recipeSchema.HasValue)
             {
                 valueToCheck = recipeSchema.Value;
-                if (valueToCheck == (int)FileRsSchemaType.Complete)
+                if (valueToCheck == (int)RecipeFatSchemaType.Complete)
                 {
                     // Only the Complete schema loads the common attributes and the fabric type;
                     // any other value logs a warning, and a missing value is silently accepted.
                     // The method always returns true.
-                    LoadCommonXTagAttributes(parentSchema, rootFolder);
+                    Read(parentSchema, rootFolder);
 
                     // The storage attribute takes precedence over the recipe attribute when both
                     // are present.
-                    att = rootFolder.Attribute(Constants.StorageXTagFabricType) ?? rootFolder.Attribute(Constants.RecipeFabricType);
+                    att = rootFolder.Attribute(IoConstants.StorageXTagFabricType) ?? rootFolder.Attribute(IoConstants.RecipeFabricType);
                     if (att != null)
                     {
                         FabricType fabType;
@@ -767,10 +765,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 return;
             }
-            var recipeSchema = FAT.FatStorageSchema.RecipeSchema;
-            base.Set(FAT.FatStorageSchema.ParentRsSchema, propName);
+            var recipeSchema = FAT.FatStorageSchema.GetVersion(FatParamCode.RecipeSchema);
+            base.Set(FAT.FatStorageSchema.GetVersion(FatParamCode.ParentRsSchema), propName);
 
-            IsDirty = true;
+            IsModified = true;
 
             if (recipeSchema == (int)RecipeFatSchemaType.Complete)  // complete language : i.e the same as the pp
             {
@@ -778,21 +776,21 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     // The fabric type is written under the storage attribute, and the recipe-named
                     // attribute is removed so Load does not fall back to a stale value.
-                    XmlNode.SetAttributeValue(Constants.StorageXTagFabricType, _fabricType);
-                    XmlNode.SetAttributeValue(Constants.RecipeFabricType, null);
+                    XmlNode.SetAttributeValue(IoConstants.StorageXTagFabricType, _fabricType);
+                    XmlNode.SetAttributeValue(IoConstants.RecipeFabricType, null);
                 }
                 else
                 {
                     // Only a FabricType change leaves the folder dirty; any other property change
-                    // clears IsDirty again.
-                    IsDirty = false;   // happenes only while registering
+                    // clears IsModified again.
+                    IsModified = false;   // happenes only while registering
                 }
             }
             else
             {
-                IsDirty = false;                            // Happenes only while registering
+                IsModified = false;                            // Happenes only while registering
             }
-            RebuildSearchEngine();
+            FAT.UpdateKnittingElementCacheByBranch(XmlNode);
         }
 
         /// <summary>
@@ -800,8 +798,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public void InitializeDalranixDefaultImages()
         {
-            _imageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultImage));
-            _emptyImageIndex = int.Parse(Constants.GetDefaultValue(DefaultValueType.FolderDefaultEmptyImage));
+            _imageIndex = int.Parse(IoConstants.GetDefaultValue(DefaultValueType.FolderDefaultImage));
+            _emptyImageIndex = int.Parse(IoConstants.GetDefaultValue(DefaultValueType.FolderDefaultEmptyImage));
             _isEmptyImageFromDalranix = _isImageFromDalranix = true;
         }
 
@@ -854,7 +852,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             NotifyPropertyChanged(nameof(Thumbnail));
             NotifyPropertyChanged(nameof(Name));
-            NotifyPropertyChanged(nameof(Comment));
+            NotifyPropertyChanged("Comment");
             NotifyPropertyChanged(nameof(IsEmpty));
             // The dependent properties are raised because the thumbnail and emptiness both depend
             // on the set of children.
@@ -907,7 +905,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 var result = _cachedFatElements.Remove(child.Id);
                 NotifyPropertyChanged(nameof(Thumbnail));
                 NotifyPropertyChanged(nameof(Name));
-                NotifyPropertyChanged(nameof(Comment));
+                NotifyPropertyChanged("Comment");
                 NotifyPropertyChanged(nameof(IsEmpty));
                 // Returns false when the child was not cached, even if its XML node was removed.
                 return result;
@@ -1003,7 +1001,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 var link = item as FatLink;
                 if (link != null)
                 {
-                    if (link.SourceGuidId == id)
+                    if (link.SourceId == id)
                     {
                         retValue.Add(link);
                         continue;
@@ -1033,11 +1031,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // Only children that are already cached are iterated; the value computed here is not
             // used in the loop.
-            IEnumerable<IFatElementBase> eltArray = searchOn.HasFlag(SearchElementTypes.FolderOnly) ? (IEnumerable<IFatElementBase>)Childrens : _cachedFatElements.Values;
+            IEnumerable<IFatElementBase> eltArray = searchOn.HasFlag(SearchElementTypes.Folder) ? (IEnumerable<IFatElementBase>)Childrens : _cachedFatElements.Values;
 
             foreach (IFatElementBase item in _cachedFatElements.Values)
             {
-                if ((item is FatKnittingElement && searchOn.HasFlag(SearchElementTypes.KnittingElementOnly)) || (item is FatLink && searchOn.HasFlag(SearchElementTypes.LinkOnly)))
+                if ((item is FatKnittingElement && searchOn.HasFlag(SearchElementTypes.Item)) || (item is FatLink && searchOn.HasFlag(SearchElementTypes.Link)))
                 {
                     if ((item as FatElementBase).Matches(searchFor, valuesToMatchWith))
                     {
@@ -1048,7 +1046,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     FatFolder folder = item as FatFolder;
 
-                    if (searchOn.HasFlag(SearchElementTypes.FolderOnly))
+                    if (searchOn.HasFlag(SearchElementTypes.Folder))
                     {
                         if (folder.Matches(searchFor, valuesToMatchWith))
                         {
@@ -1091,11 +1089,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     {
                         switch (sType)
                         {
-                            case SearchDataTypes.KnittingElementName:
+                            case SearchDataTypes.Name:
                                 retValue = valueToMatch.IsMatch(Name);
                                 break;
 
-                            case SearchDataTypes.KnittingElementAuthor:
+                            case SearchDataTypes.Author:
                                 retValue = valueToMatch.IsMatch(Author.ToString());
                                 break;
 
@@ -1143,16 +1141,16 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             importError = default(DbImportError?);
             // The header is declared before the guid lookup, so this runs even when the import is
             // then rejected.
-            KnittingElementAllocationTable.DeclareHeader(importedKE.Header, FAT.Mother);
+            KnittingElementAllocationTable.DeclareHeader(((IKnittingElementMetaData)importedKE.MetaData), FAT.Mother);
             bool matchingguid = false;
 
-            IFatKnittingElement ke = FAT.GetFatElement(importedKE.Header.ID) as IFatKnittingElement;
+            IFatKnittingElement ke = FAT.GetFatElement(((IKnittingElementMetaData)importedKE.MetaData).Id) as IFatKnittingElement;
 
             if (ke != null)
             {
                 if (!forceOverwrite)
                 {
-                    importError = DbImportError.ElementWithSameGuidAlreadyExist;
+                    importError = DbImportError.KeAlreadyExists;
                     return false;
                 }
                 ///
@@ -1165,7 +1163,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     if (child is IFatKnittingElement)
                     {
-                        matchingguid = child.Id == importedKE.Header.ID;
+                        matchingguid = child.Id == ((IKnittingElementMetaData)importedKE.MetaData).Id;
                         if (matchingguid)
                         {
                             ke = child as IFatKnittingElement;
@@ -1176,27 +1174,77 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                 if (!matchingguid)
                 {
-                    importError = DbImportError.ElementWithSameGuidAlreadyMatchingName;
+                    importError = DbImportError.CantOverwriteExistingKe;
                     return false;
                 }
             }
 
             if (matchingguid)
             {
-                FatUtils.Overwrite(ke, importedKE);
+                ke.KnittingElementData = importedKE;
             }
             else
             {
                 // A new element keeps the imported header ID as its guid rather than receiving a
                 // fresh one.
-                FAT.AddModifiedItem(importedKE.Header.ID);
-                var handKe = FAT.CreateKnittingElement(importedKE.Header.ID);
-                FatUtils.Overwrite(handKe, importedKE);
+                FAT.AddModifiedItem(((IKnittingElementMetaData)importedKE.MetaData).Id);
+                var handKe = FAT.CreateKnittingElement(((IKnittingElementMetaData)importedKE.MetaData).Id);
+                handKe.KnittingElementData = importedKE;
                 FatKnittingElement de = handKe;
                 Add(de);
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// Whether the folder's images come from the Dalranix library: when its database is open.
+        /// </summary>
+        private bool UseDalranixLibrary
+        {
+            get { return FAT.DbConnectionDalranixDb != null; }
+        }
+
+        /// <summary>
+        /// No folder of this tree is a calibration link: nothing marks one.
+        /// </summary>
+        private bool IsCalibrationLink()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// The knitting elements and links of the folder stored under the magic tags.
+        /// </summary>
+        public ReadOnlyCollection<IFatKnittingElement> MagicItems => new ReadOnlyCollection<IFatKnittingElement>(Childrens.OfType<FatKnittingElement>().Where(item => IsTagged(item, XTagFatTypes.MagicItem, XTagFatTypes.MagicKnittingElement)).Cast<IFatKnittingElement>().ToList());
+
+        public ReadOnlyCollection<IFatLink> MagicLinks => new ReadOnlyCollection<IFatLink>(Childrens.OfType<FatLink>().Where(link => IsTagged(link, XTagFatTypes.MagicItemLink)).Cast<IFatLink>().ToList());
+
+        private static bool IsTagged(FatElementBase element, params XTagFatTypes[] tags)
+        {
+            return element.XmlNode != null && tags.Any(tag => element.XmlNode.Name.LocalName == tag.ToString());
+        }
+
+        /// <summary>
+        /// Takes a child of the folder's XML into the folder's elements.
+        /// </summary>
+        internal bool LoadElement(XElement child)
+        {
+            var element = FAT.TreeViewItemFindAndPrepareElement(child);
+            if (element == null || _cachedFatElements.ContainsKey(element.Id))
+            {
+                return false;
+            }
+            _cachedFatElements.Add(element.Id, element);
+            return true;
+        }
+
+        /// <summary>
+        /// Drops the child, so the next read makes it again from the folder's XML.
+        /// </summary>
+        internal void Reload(Guid id)
+        {
+            _cachedFatElements.Remove(id);
         }
 
         private bool IsDeletedElement(Guid id)

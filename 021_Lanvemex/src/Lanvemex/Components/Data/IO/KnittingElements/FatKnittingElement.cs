@@ -184,7 +184,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     // UTC on whichever object is saved.
                     var newValue = !FAT.IsImportedForProcessing ? value.Clone() : value;
 
-                    newValue.Header.LastModified = DateTime.UtcNow;
+                    ((IKnittingElementMetaData)newValue.MetaData).LastModified = DateTime.UtcNow;
                     // If the owner has a face element for this ID, that element receives the save
                     // instead of this one.
                     if (FAT.GetKnittingElementFaceData(Id) is FatKnittingElement faceKE)
@@ -406,9 +406,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // The cloned data gets a new ID before use, and that ID is registered with the owner
             // before the element is created with it.
             kec.InvalidateID(false);
-            FAT.AddPerforatedKnittingElement(kec.Header.Id);
+            FAT.AddPerforatedKnittingElement(((IKnittingElementMetaData)kec.MetaData).Id);
 
-            FatKnittingElement newKnittingElementFat = FAT.CreateKnittingElement(kec.Header.Id);
+            FatKnittingElement newKnittingElementFat = FAT.CreateKnittingElement(((IKnittingElementMetaData)kec.MetaData).Id);
             newKnittingElementFat.XTag = XTag == null ? null : new XElement(XTag);
 
             // Assigning the data runs the normal save path, including the background database
@@ -649,7 +649,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         private void SaveKED(IKnittingElementData knittingElementDataToSave)
         {
             //avoid saving empty KE
-            if (!knittingElementDataToSave.Header.IsEmpty)
+            if (!((IKnittingElementMetaData)knittingElementDataToSave.MetaData).IsEmpty)
             {
                 var check = Lanvemex.DependencyInjectionFactory.GetInstance<IKECheck>();
                 check.KECheckStitch(knittingElementDataToSave);
@@ -669,15 +669,15 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // Fixed-size elements always store an empty description, which removes the attribute
             // from the tag.
-            this.Description = knittingElementDataToSave.Header.IsFixedSize ? string.Empty : knittingElementDataToSave.Header.Description;
+            this.Description = ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).IsFixedSize ? string.Empty : ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).Description;
             this.KnittingElementType = knittingElementDataToSave.Type;
             this.KnittingElementSubType = knittingElementDataToSave.SubType;
-            this.FabricType = knittingElementDataToSave.Header.FabricType;
+            this.FabricType = ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).FabricType;
             // Width is only kept for Background elements and is null for all other types.
             this.Width = knittingElementDataToSave.Type == KnittingElementTypes.Background ? (int?)knittingElementDataToSave.Format.Width : null;
             this.VisualRowHeight = knittingElementDataToSave.Format.VisualRowHeight;
             this.TechnicRowHeight = knittingElementDataToSave.Format.TechnicRowHeight;
-            this.Name = knittingElementDataToSave.Header.Name;
+            this.Name = ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).Name;
             // These defaults apply when the history has no matching entries: the current local
             // time and an empty user.
             this.CreationDate = DateTime.Now;
@@ -685,7 +685,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             this.ModifiedBy = string.Empty;
 
             // The first Modified entry in list order sets the modification date and user.
-            foreach (IKnittingElementModificationHistoryItem item in knittingElementDataToSave.Header.History)
+            foreach (IKnittingElementModificationHistoryItem item in ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).History)
             {
                 if (item.ModificationType == KnittingElementModificationType.Modified)
                 {
@@ -697,7 +697,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // The list is walked backwards, so the last Created or Imported entry in list order
             // sets the creation date.
-            foreach (IKnittingElementModificationHistoryItem item in Enumerable.Reverse(knittingElementDataToSave.Header.History))
+            foreach (IKnittingElementModificationHistoryItem item in Enumerable.Reverse(((IKnittingElementMetaData)knittingElementDataToSave.MetaData).History))
             {
                 if (item.ModificationType == KnittingElementModificationType.Created || item.ModificationType == KnittingElementModificationType.Imported)
                 {
@@ -706,7 +706,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 }
             }
 
-            this.thumbnailAsBytes = knittingElementDataToSave.Header.Thumbnail;
+            this.thumbnailAsBytes = ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).Thumbnail;
 
             // The ID is invalidated before serializing, so the stored bytes reflect the state
             // after invalidation.
@@ -760,7 +760,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             // element ID, so this existence check decides whether the old row must
                             // go first.
                             delete.CommandText = "DELETE FROM KnittingElements WHERE ID = @id";
-                            AddIdParameter(delete, knittingElementDataToSave.Header.Id);
+                            AddIdParameter(delete, ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).Id);
                             delete.ExecuteNonQuery();
                         }
                     }
@@ -774,7 +774,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         commandText = string.Concat(commandText, "0x", BitConverter.ToString(this.thumbnailAsBytes).Replace("-", string.Empty), ", ");
                         commandText = string.Concat(commandText, "0x", BitConverter.ToString(compressed).Replace("-", string.Empty), ")");
                         insert.CommandText = commandText;
-                        AddIdParameter(insert, knittingElementDataToSave.Header.Id);
+                        AddIdParameter(insert, ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).Id);
                         insert.ExecuteNonQuery();
                     }
                 }
@@ -831,18 +831,18 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 // The stored blob does not hold the current description, parent, thumbnail or
                 // name. These come from this element, so a freshly loaded copy matches what the
                 // pattern file shows.
-                kec.Header.Description = this.Description;
-                kec.Header.Parent = this.Parent;
+                ((IKnittingElementMetaData)kec.MetaData).Description = this.Description;
+                ((IKnittingElementMetaData)kec.MetaData).Parent = this.Parent;
                 if (thumbnailAsBytes == null)
                 {
                     LoadThumbnail();
                 }
-                kec.Header.Thumbnail = thumbnailAsBytes;
-                kec.Header.Name = this.Name;
+                ((IKnittingElementMetaData)kec.MetaData).Thumbnail = thumbnailAsBytes;
+                ((IKnittingElementMetaData)kec.MetaData).Name = this.Name;
                 kec.InvalidateLastID();
                 // The header is marked unmodified because these assignments only restore stored
                 // state and are not user edits.
-                kec.Header.IsModified = false;
+                ((IKnittingElementMetaData)kec.MetaData).IsModified = false;
                 bool isNewTemplate = Lanvemex.DependencyInjectionFactory.GetInstance<ITemplateManager>().IsNew(kec.Id, Lanvemex.Components.Data.PatternData.Tables.TableKind.KnittingElement);
                 ModuleData.IsTransactionActive = activeTransaction;
             }

@@ -352,12 +352,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     {
                         switch (searchDataType)
                         {
-                            case SearchDataTypes.ElementName:
+                            case SearchDataTypes.Name:
                                 {
                                     found = expression.IsMatch(this.Name);
                                     break;
                                 }
-                            case SearchDataTypes.LinkedSourceElementName:
+                            case SearchDataTypes.SourceId:
                                 {
                                     // This matches the source id text, not the source element's
                                     // name, so an expression only hits if it matches the Guid

@@ -328,13 +328,13 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     {
                         switch(type)
                         {
-                            case SearchDataTypes.NeedleActionStitchId:
+                            case SearchDataTypes.Name:
                                 {
                                     found = regularExpression.IsMatch(this.Name);
                                     break;
                                 }
 
-                            case SearchDataTypes.NeedleActionDescriptionId:
+                            case SearchDataTypes.Description:
                                 {
                                     found = regularExpression.IsMatch(this.Description);
                                     break;

@@ -21,7 +21,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     /// <summary>
     /// The parameters of the stored tree.
     /// </summary>
-    internal enum FatParamCode { FilterLevel }
+    internal enum FatParamCode { FilterLevel, RecipeSchema, ParentRsSchema }
 
     /// <summary>
     /// When the tree's elements are loaded: on request, element by element.
@@ -33,4 +33,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     /// attribute names).
     /// </summary>
     internal enum FileTypes { FatData = 1, PatternMakerData = 2 }
+
+    /// <summary>
+    /// The recipe schemas a folder is written in: the complete one holds its fabric type and children.
+    /// </summary>
+    internal enum RecipeFatSchemaType { Complete = 1 }
+
+    /// <summary>
+    /// The folders' default values (IoConstants.GetDefaultValue).
+    /// </summary>
+    internal enum DefaultValueType { FolderEmptyOnCreation, FolderDefaultImage, FolderDefaultEmptyImage, GalleryImageNoId, GalleryImageQueryByID }
 }

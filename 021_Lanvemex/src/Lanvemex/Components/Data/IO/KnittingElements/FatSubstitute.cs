@@ -649,7 +649,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     {
                         switch (searchDataType)
                         {
-                            case SearchDataTypes.FatSearchConnectionName: retVal = comparisonRegex.MatchesOfInterest(ConnectionName); break;
+                            case SearchDataTypes.Name: retVal = comparisonRegex.MatchesOfInterest(ConnectionName); break;
                         }
 
                         if (retVal)

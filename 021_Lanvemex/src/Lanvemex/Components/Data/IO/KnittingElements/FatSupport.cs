@@ -3,6 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Globalization;
+using System.IO;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using System.Xml;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData;
@@ -46,6 +49,18 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return lineInfo.HasLineInfo()
                 ? string.Format(CultureInfo.InvariantCulture, "{0} ({1})", attribute.Name.LocalName, lineInfo.LineNumber)
                 : attribute.Name.LocalName;
+        }
+
+        /// <summary>
+        /// The attribute named by the enum value as a number: null when absent, 0 when not a number.
+        /// </summary>
+        public static int? GetIntAttribute(this XElement element, Enum name)
+        {
+            XAttribute attribute = element.Attribute(name.ToString());
+            if (attribute == null)
+                return null;
+            int value;
+            return int.TryParse(attribute.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : 0;
         }
 
         /// <summary>
@@ -166,6 +181,41 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         public bool IsValueOf(string key, string value)
         {
             return this.values.TryGetValue(key, out string current) && current == value;
+        }
+    }
+
+    /// <summary>
+    /// Images of the folders' gallery.
+    /// </summary>
+    internal static class ImageUtility
+    {
+        public static BitmapImage BytesToBitmapImage(Stream stream, BitmapCreateOptions createOptions, BitmapCacheOption cacheOption)
+        {
+            var image = new BitmapImage();
+            image.BeginInit();
+            image.CreateOptions = createOptions;
+            image.CacheOption = cacheOption == BitmapCacheOption.Default ? BitmapCacheOption.OnLoad : cacheOption;
+            image.StreamSource = stream;
+            image.EndInit();
+            return image;
+        }
+
+        public static BitmapSource ToFrozenImage(BitmapSource image)
+        {
+            if (image.CanFreeze)
+                image.Freeze();
+            return image;
+        }
+
+        /// <summary>
+        /// The image scaled to the size at its longer side, frozen.
+        /// </summary>
+        public static ImageSource Resize(BitmapSource image, int size)
+        {
+            double scale = size / Math.Max(image.Width, image.Height);
+            var resized = new TransformedBitmap(image, new ScaleTransform(scale, scale));
+            resized.Freeze();
+            return resized;
         }
     }
 }

@@ -42,6 +42,15 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         }
 
         /// <summary>
+        /// The parent schema a folder was written in (its attribute), else the tag context of the elements.
+        /// </summary>
+        internal static int ParentSchemaFromXML(System.Xml.Linq.XElement element)
+        {
+            System.Xml.Linq.XAttribute attribute = element.Attribute(IoConstants.FatRsParentSchema);
+            return attribute != null && int.TryParse(attribute.Value, out int result) ? result : IoConstants.TC_ELEMENT;
+        }
+
+        /// <summary>
         /// Reads the row index attribute and falls back to 0 when it is missing or not an integer,
         /// so callers cannot tell an absent value from an explicit 0.
         /// </summary>

@@ -161,6 +161,40 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         public const string XDocFocusTerm = "FocusTerm";
         public const string XDocFilterLevel = "FilterLevel";
 
+        // The folders' attributes: the recipe schema (under the name Load reads it, fabricType) and the parent
+        // schema they were written in, the fabric type (as stored; the recipe's name is read as the older form),
+        // and the mark of an empty folder.
+        public const string FatRsRecipeSchema = "fabricType";
+        public const string FatRsParentSchema = "ParentSchema";
+        public const string StorageXTagFabricType = "FabricType";
+        public const string RecipeFabricType = "Ft";
+        public const string EmptyFolder = "EmptyFolder";
+        public const string StorageXTagFolderEmptyToTrue = "True";
+
+        // The folders' images: their gallery in the database, and the size of a folder's thumbnail.
+        public const string GalleryImageColumn = "Image";
+        public const int FolderThumbnailSize = 32;
+
+        /// <summary>
+        /// The folders' default values, as text.
+        /// </summary>
+        internal static string GetDefaultValue(DefaultValueType type)
+        {
+            switch (type)
+            {
+                case DefaultValueType.FolderEmptyOnCreation:
+                    return "True";
+                case DefaultValueType.FolderDefaultImage:
+                    return "0";
+                case DefaultValueType.FolderDefaultEmptyImage:
+                    return "1";
+                case DefaultValueType.GalleryImageNoId:
+                    return "-1";
+                default:
+                    return "SELECT [Image] FROM [Gallery] WHERE [ID] = {0}";
+            }
+        }
+
         // The folders of the store's databases: the shared data folder and the user's cache.
         public static string DatabaseDirectory => Lanvemex.Components.Infrastructure.ApplicationSettings.Directories.DataDirectory;
         public static string CacheDirectory => Lanvemex.Components.Infrastructure.ApplicationSettings.Directories.LocalUserStorage;

@@ -192,6 +192,18 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return false;
         }
 
+        /// <summary>
+        /// Whether the element was removed from the tree.
+        /// </summary>
+        internal bool IsDeleted(Guid id)
+        {
+            return m_RemovedElements.Elements().Any(x =>
+            {
+                XAttribute attribute = x.Attribute(IoConstants.XDocElementId);
+                return attribute != null && attribute.Value == id.ToString();
+            });
+        }
+
         internal void AddRemovedElement(XElement xElement)
         {
             m_RemovedElements.Add(xElement);
