@@ -247,7 +247,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 // Only the first element of the import result is used; any further elements are
                 // ignored.
                 IKnittingElementData importedKE = result.KnittingElementData.First();
-                FileReport.WriteInfo(importedKE);
+                FileReport.AddInformation(((IKnittingElementMetaData)importedKE.MetaData).Name, InformationType.ImportInfo);
 
                 // Manage runs inside a single undo edit, so the declared guid, the created element
                 // and its insertion are undone together.

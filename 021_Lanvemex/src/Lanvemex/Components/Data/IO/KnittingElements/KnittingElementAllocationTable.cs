@@ -1006,6 +1006,39 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return null;
         }
 
+        /// <summary>
+        /// The entry of a new folder in the tree's XML.
+        /// </summary>
+        internal XElement GetFolderEntry(KnittingElementAllocationTable table)
+        {
+            return new XElement(XTagFatTypes.Folder.ToString());
+        }
+
+        /// <summary>
+        /// Gives a new element its entry in the tree's XML, under its id.
+        /// </summary>
+        internal void RegisterFatElement(FatElementBase element, XElement entry)
+        {
+            entry.SetAttributeValue(IoConstants.XDocElementId, element.Id);
+            element.XmlNode = entry;
+        }
+
+        /// <summary>
+        /// The id of the tree's root, the parent an imported knitting element is declared under first.
+        /// </summary>
+        internal Guid Mother
+        {
+            get { return this.m_RootItem.Id; }
+        }
+
+        /// <summary>
+        /// Declares an imported knitting element's header under its parent.
+        /// </summary>
+        internal static void DeclareHeader(IKnittingElementMetaData header, Guid parent)
+        {
+            header.Parent = parent;
+        }
+
         // New elements of the tree, with their ids.
         internal FatFolder CreateFolder(Guid id)
         {
