@@ -38,7 +38,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public FatNeedleAction(KnittingElementAllocationTable newAllocationTable, Guid newGuid) : base(newAllocationTable, newGuid)
         {
-            this.Description = this.GetDefaultDescription(newAllocationTable.DestinationSchema);
+            this.Description = this.GetDefaultDescription(newAllocationTable.FatStorageSchema);
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // Ignored on deleted elements, and nothing is notified when the value is unchanged.
             set
             {
-                if (!this.IsDeleted)
+                if (!this.FAT.IsDeleted(this.Id))
                 {
                     if (!string.Equals(value, _description))
                     {
@@ -146,8 +146,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             var newClone = new FatNeedleAction(this.FAT, this.Id);
             newClone.Name = this.Name;
-            newClone.OrderIndex = this.OrderIndex;
-            newClone.ActionId = this.ActionId;
+            newClone.FrontNeedleAction = this.FrontNeedleAction;
+            newClone.RearNeedleAction = this.RearNeedleAction;
             return newClone;
         }
 
@@ -277,7 +277,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return (false);
             }
 
-            if (fatElementKey.IsValueTrue())
+            if (fatElementKey.Value != 0)
             {
                 this.Read(fatTag, fatXmlElement);
 
@@ -307,7 +307,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
             else
             {
-                Lanvemex.Components.Data.PatternData.FileReport.AddError(XTagFatTypes.FatNeedleAction.ToString(), Resources.Converter.ConverterResources.KeyFatNoProblem, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatNoProblem);
+                Lanvemex.Components.Data.PatternData.FileReport.AddError(XTagFatTypes.FatNeedleAction.ToString(), nameof(XTagNames.FatElementKey), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatNoProblem);
             }
 
             return (true);
@@ -357,24 +357,60 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// then restored after the brush is taken; later calls use the cache's current data
         /// unchanged.
         /// </summary>
+        /// <summary>
+        /// Whether Set leaves the changed member to be written under its property name (RecreateXml).
+        /// </summary>
+        private bool WriteOnPropertyChanged { get; set; }
+
+        /// <summary>
+        /// A new needle action's description: none.
+        /// </summary>
+        private string GetDefaultDescription(IFatStorageSchema schema)
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Writes the needle actions and the description under their property names into the element's XML,
+        /// as Save writes them for the store's own files, when Set left them to it.
+        /// </summary>
+        private void RecreateXml()
+        {
+            if (this.WriteOnPropertyChanged)
+            {
+                this.XmlNode.SetAttributeValue(nameof(this.FrontNeedleAction), this.FrontNeedleAction.ToString());
+                this.XmlNode.SetAttributeValue(nameof(this.RearNeedleAction), this.RearNeedleAction.ToString());
+                this.XmlNode.SetAttributeValue(nameof(this.Description), !string.IsNullOrEmpty(this.Description) ? this.Description : null);
+            }
+        }
+
+        /// <summary>
+        /// Drops the thumbnail after the member changed, so the next read draws it again.
+        /// </summary>
+        private void InvalidateThumbnail(string memberName)
+        {
+            this.thumbnail = null;
+            this.NotifyPropertyChanged(nameof(this.Thumbnail));
+        }
+
         private void InvalidateThumbnail()
         {
             ITableData tableData = null;
             if (this._vectorCache == null)
             {
                 this._vectorCache = Lanvemex.DependencyInjectionFactory.GetInstance<IKnitVectorCache>();
-                tableData = this._vectorCache.TableData;
-                this._vectorCache.TableData = Lanvemex.DependencyInjectionFactory.GetInstance<ITableData>();
+                tableData = this._vectorCache.Tables;
+                this._vectorCache.Tables = Lanvemex.DependencyInjectionFactory.GetInstance<ITableData>();
             }
 
             // The symbol is composed from both actions, so changing either one changes the
             // preview.
-            var symbolId = _frontNeedleAction.Compose(_rearNeedleAction);
-            var colorBrush = this._vectorCache.GetBrush(
+            var symbolId = NeedleDataConverter.CreateSymbolId(_frontNeedleAction, _rearNeedleAction);
+            var colorBrush = this._vectorCache.GetSymbolBrush(
                 symbolId,
-                ColorKeyDefinitions.RegularStitch.GetKeyColor(),
-                ColorKeyDefinitions.TuckStitch.GetKeyColor(),
-                ColorKeyDefinitions.MissStitch.GetKeyColor());
+                ColorKeyDefinitions.SymbolViewDefaultVectorColor,
+                ColorKeyDefinitions.SymbolViewBackgroundColor,
+                ColorKeyDefinitions.SymbolViewBackgroundColor);
 
   
             var allStitches = new System.Windows.Media.GeometryDrawing();
@@ -387,7 +423,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             if (tableData != null)
             {
-                this._vectorCache.TableData = tableData;
+                this._vectorCache.Tables = tableData;
             }
 
             this.thumbnail = new DrawingImage(allStitches);

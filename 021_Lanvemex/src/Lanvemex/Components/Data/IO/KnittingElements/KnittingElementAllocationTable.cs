@@ -193,6 +193,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         }
 
         /// <summary>
+        /// Takes back the declaration of an element's id (AddModifiedItem) that a copy made and doesn't keep.
+        /// </summary>
+        internal void DecreaseReferenceCounter(Guid id)
+        {
+            this.m_EditedItems.Remove(id);
+        }
+
+        /// <summary>
         /// Whether the element was removed from the tree.
         /// </summary>
         internal bool IsDeleted(Guid id)
