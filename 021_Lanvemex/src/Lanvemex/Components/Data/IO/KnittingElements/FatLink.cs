@@ -22,6 +22,45 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         #region Members and Properties.
 
+        // The attributes a link is written under: the row index (the tag context its base attributes are
+        // written in, FatUtils.GetFatTagRowIndex) and its source id (the long name is read as the older form).
+        private const string NameString = "RowIndex";
+        private const string sourceIdString = "Si";
+        private const string sourceIdStringOLD = "SourceId";
+
+        /// <summary>
+        /// The link types: a link to a shared element, the one links are written as (the storage schema's
+        /// FatType column).
+        /// </summary>
+        private static class Results
+        {
+            public const int X2 = 1;
+        }
+
+        /// <summary>
+        /// The storage schema the link was made under.
+        /// </summary>
+        private IFatStorageSchema StorageProperties { get; set; }
+
+        /// <summary>
+        /// Whether the link's name is being edited, in which it shows its source id. Nothing sets it.
+        /// </summary>
+        internal bool IsEditMode { get; set; }
+
+        /// <summary>
+        /// Hidden internally, e.g. by a colouring transition; a change by the user clears it.
+        /// </summary>
+        internal bool Hidden { get; set; }
+
+        /// <summary>
+        /// Drops the source's thumbnail, so the next read takes it again.
+        /// </summary>
+        private void OnThumbnailGenerationChanged()
+        {
+            this.sourceThumbnail = null;
+            this.NotifyPropertyChanged(nameof(this.Thumbnail));
+        }
+
         Guid sourceId;
         FatElementBase sourceFatElement;
         private ImageSource sourceThumbnail;
@@ -37,7 +76,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (sourceId != value)
                 {                    
                     sourceId = value;
-                    Set(CX.GJ(184522));
+                    Set(A.HUJ.J(184522));
                 }
             }
         }
@@ -102,7 +141,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (IsEditMode) {
                     // In edit mode a link whose stored name equals this marker string is shown by
                     // its source id.
-                    if (base.Name == CX.GJ(184539)) {
+                    if (base.Name == A.HUJ.J(184539)) {
                         return SourceId.ToString();
                     }
                 }
@@ -111,7 +150,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 if (String.IsNullOrEmpty(base.Name))
                 {
                     FatElementBase sourceElement = this.SourceFatElement as FatElementBase;
-                    return (sourceElement == null) ? CX.GJ(184546) : sourceElement.Name;                   
+                    return (sourceElement == null) ? A.HUJ.J(184546) : sourceElement.Name;                   
                 }
                 
                 return base.Name;
@@ -125,10 +164,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     {
                         base.Name = value;
 
-                        Set(CX.GJ(16999));
+                        Set(A.HUJ.J(16999));
                         // The name drives visibility, so a name change also raises the visibility
                         // change.
-                        OnVisibilityChanged(CX.GJ(16999));
+                        NotifyPropertyChanged(A.HUJ.J(16999));
                     }
                 }
             }
@@ -145,7 +184,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         public FatLink(KnittingElementAllocationTable allocatedElementTable, Guid sourceId)
             : base(allocatedElementTable, sourceId)
         {
-            this.StorageProperties = this.CreateStorageProperties(allocatedElementTable.PattenData);
+            this.StorageProperties = allocatedElementTable.FatStorageSchema;
         }
 
         /// <summary>
@@ -171,9 +210,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             // Once a save node exists it is returned as is, so later edits reach disk only through
             // Set writing into that node.
-            if (this.saveFileNode != null)
+            if (this.XmlNode != null)
             {
-                return this.saveFileNode;
+                return this.XmlNode;
             }
 
             // Both indices come from the FatType column; the value written under typeString is the
@@ -187,10 +226,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // Add the source attributes to the xml element. 
 
             xmlLinkElement.SetAttributeValue(NameString, colIndex.ToString());
-            xmlLinkElement.SetAttributeValue(typeString, rowIndex.ToString());
+            xmlLinkElement.SetAttributeValue(XTagNames.Link.ToString(), rowIndex.ToString());
 
             // Set the shared properties of a text.
-            SaveShared(rowIndex, xmlLinkElement);
+            Write(rowIndex, xmlLinkElement);
 
             // If shared element then save the asociate properties
             if (colIndex == Results.X2)
@@ -226,8 +265,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             FatLink clone = this.FAT.CreateLink(this.Id);
 
             clone.Name = this.Name;
-            clone.BaseRowLinkNode = this.BaseRowLinkNode;
-            clone.IsMarkerInserted = this.IsMarkerInserted;
+            clone.SourceId = this.SourceId;
+            clone.Hidden = this.Hidden;
             return clone;
         }
         #endregion
@@ -242,7 +281,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             // Before the element has a save node there is nothing to update, so change
             // notification, the hidden reset and thumbnail regeneration are all skipped.
-            if (this.saveFileNode == null)
+            if (this.XmlNode == null)
             {
                 return;
             }
@@ -255,12 +294,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             if (rowType == Results.X2)
             {
-                if (propertyName == CX.GJ(184522))
+                if (propertyName == A.HUJ.J(184522))
                 {
-                    this.saveFileNode.SetAttributeValue(sourceIdString, this.SourceId);
+                    this.XmlNode.SetAttributeValue(sourceIdString, this.SourceId);
                     // Setting the old attribute name to null removes it, so a node loaded from the
                     // older format keeps only the new source id attribute after an edit.
-                    this.saveFileNode.SetAttributeValue(sourceIdStringOLD, null);
+                    this.XmlNode.SetAttributeValue(sourceIdStringOLD, null);
                 }
                 else
                 {
@@ -297,7 +336,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             int? type = node.GetIntAttribute(XTagNames.Link);
 
-            int version = FatUtils.GetSourceApplicationVersion(node);
+            int version = FatUtils.GetFatTagRowIndex(node);
 
             if (!type.HasValue)
             {
@@ -327,7 +366,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
             else
             {
-                FileReport.AddError(XTagFatTypes.Link.ToString(), CX.GJ(305), ErrorType.Critical, false);
+                FileReport.AddError(XTagFatTypes.Link.ToString(), A.HUJ.J(305), ErrorType.Critical, false);
             }
             // Only a missing type attribute returns false; a wrong type or a bad source id is
             // logged as critical but the node is still accepted.
