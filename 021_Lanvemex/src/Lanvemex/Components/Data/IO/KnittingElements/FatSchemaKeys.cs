@@ -21,7 +21,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     /// <summary>
     /// The parameters of the stored tree.
     /// </summary>
-    internal enum FatParamCode { FilterLevel, RecipeSchema, ParentRsSchema }
+    internal enum FatParamCode { FilterLevel, RecipeSchema, ParentRsSchema, ConnectionId }
 
     /// <summary>
     /// When the tree's elements are loaded: on request, element by element.
@@ -43,4 +43,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     /// The folders' default values (IoConstants.GetDefaultValue).
     /// </summary>
     internal enum DefaultValueType { FolderEmptyOnCreation, FolderDefaultImage, FolderDefaultEmptyImage, GalleryImageNoId, GalleryImageQueryByID }
+
+    /// <summary>
+    /// The versions of the stored substitutes: the current one is the storage schema's knitting element
+    /// semantic.
+    /// </summary>
+    internal enum FatFileVersions { Version_8_0_0 = 1 }
 }

@@ -40,6 +40,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         #endregion Internal Enumerations
 
         #region Private Members
+        private int _connectionId;
         private FatSubstituteType _substitueType;
         private Guid _referenceId;
         private int _width;
@@ -59,7 +60,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             InitializeType(type);
             // The connection id can only be looked up once the table is known, so this runs after
             // the base constructor.
-            ConnectionId(QueryConnectionId(table.Schema));
+            ConnectionId(QueryConnectionId(table.FatStorageSchema));
         }
 
         public FatSubstitute(KnittingElementAllocationTable table, XElement element)
@@ -241,9 +242,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             // Once XML has been loaded it is returned as is. Set has already patched any
             // edits into it, and attributes this class does not write are kept.
-            if (XmlContainer != null)
+            if (XmlNode != null)
             {
-                return XmlContainer;
+                return XmlNode;
             }
 
             var currentVersion = schema.GetVersion(SemanticKeys.KnittingElement);
@@ -253,7 +254,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             xmlSubstitute.SetAttributeValue(XTagNames.Version.ToString(), currentVersion.ToString(CultureInfo.InvariantCulture));
             xmlSubstitute.SetAttributeValue(XTagNames.MinKnittedVersion.ToString(), minVersion.ToString(CultureInfo.InvariantCulture));
-            SaveDataString(minVersion, xmlSubstitute);
+            Write(minVersion, xmlSubstitute);
 
             // Attributes are only written for Version_8_0_0. Under any other version only the
             // version and data string go out.
@@ -275,7 +276,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             // A fresh schema is used because an entry being dragged may belong to no table.
             var schema = new FatStorageSchema();
-            var exportacy = schema.ExportStyleSheets;
+            var exportacy = schema.LoadLatestSchema();
 
             var currentVersion = schema.GetVersion(SemanticKeys.KnittingElement);
             var minVersion = schema.GetVersion(SemanticKeys.MinKnittingElement);
@@ -284,7 +285,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             xmlSubstitute.SetAttributeValue(XTagNames.Version.ToString(), currentVersion.ToString(CultureInfo.InvariantCulture));
             xmlSubstitute.SetAttributeValue(XTagNames.MinKnittedVersion.ToString(), minVersion.ToString(CultureInfo.InvariantCulture));
-            SaveDataString(minVersion, xmlSubstitute);
+            Write(minVersion, xmlSubstitute);
 
             if (currentVersion == (int)FatFileVersions.Version_8_0_0)
             {
@@ -341,8 +342,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public bool LoadExternalItem(XElement node, out Guid serializedParentId)
         {
-            var versionValue = node.GetEnumAttributeValue<FatFileSerializer.FatXmlTags>(XTagNames.Version);
-            var invariantModeValue = node.GetAttributeValueInvariant(XTagNames.InvariantMode);
+            var versionValue = node.GetIntAttribute(XTagNames.Version);
+            var invariantModeValue = node.GetIntAttribute(XTagNames.InvariantMode) ?? IoConstants.TC_ELEMENT;
             Guid parentId;
             serializedParentId = Guid.Empty;
 
@@ -455,7 +456,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                         break;
                     default:
-                        AddError(XTagFatTypes.NtSubstitute.ToString(), Resources.InvalidVersion, ErrorType.LoadingXmlAttributeError, false);
+                        AddError(XTagFatTypes.NtSubstitute.ToString(), nameof(XTagNames.Version), ErrorType.LoadingXmlAttributeError, false);
                         break;
                 }
             }
@@ -465,6 +466,34 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// The name of the connection the substitute stands for, searched by name.
+        /// </summary>
+        internal string ConnectionName { get; set; }
+
+        /// <summary>
+        /// Whether the substitute's XML misses a change; Set hands it to the base's modified flag.
+        /// </summary>
+        private bool IsOutOfSync { get; set; }
+
+        private void SetOutOfSyncToBaseClass()
+        {
+            IsModified = IsOutOfSync;
+        }
+
+        /// <summary>
+        /// The connection the substitute belongs to, from the table's storage schema.
+        /// </summary>
+        private static int QueryConnectionId(IFatStorageSchema schema)
+        {
+            return schema.GetVersion(FatParamCode.ConnectionId);
+        }
+
+        private void ConnectionId(int connectionId)
+        {
+            _connectionId = connectionId;
         }
 
         internal bool HasFat
@@ -481,20 +510,20 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             FAT = table;
 
-            ConnectionId(QueryConnectionId(table.Schema));
+            ConnectionId(QueryConnectionId(table.FatStorageSchema));
 
             return true;
         }
 
         internal override void Set([CallerMemberName] string propertyName = "")
         {
-            if (XmlContainer == null)
+            if (XmlNode == null)
             {
                 return;
             }
 
             var currentVersion = FAT.FatStorageSchema.GetVersion(SemanticKeys.KnittingElement);
-            SaveDataString(FAT.FatStorageSchema.GetVersion(SemanticKeys.MinKnittingElement), propertyName);
+            base.Set(FAT.FatStorageSchema.GetVersion(SemanticKeys.MinKnittingElement), propertyName);
             IsOutOfSync = true;
 
             if (currentVersion == (int)FatFileVersions.Version_8_0_0)
@@ -502,20 +531,20 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 switch (propertyName)
                 {
                     case nameof(ReferenceId):
-                        XmlContainer.SetAttributeValue(XTagNames.ReferenceId.ToString(), _referenceId.ToString());
-                        XmlContainer.SetAttributeValue(XTagNames.InvariantReferenceId.ToString(), null);
+                        XmlNode.SetAttributeValue(XTagNames.ReferenceId.ToString(), _referenceId.ToString());
+                        XmlNode.SetAttributeValue(XTagNames.InvariantReferenceId.ToString(), null);
                         break;
                     case nameof(Width):
-                        XmlContainer.SetAttributeValue(XTagNames.Width.ToString(), _width);
-                        XmlContainer.SetAttributeValue(XTagNames.InvariantWidth.ToString(), null);
+                        XmlNode.SetAttributeValue(XTagNames.Width.ToString(), _width);
+                        XmlNode.SetAttributeValue(XTagNames.InvariantWidth.ToString(), null);
                         break;
                     case nameof(TechnicRowHeight):
-                        XmlContainer.SetAttributeValue(XTagNames.TechnicRowHeight.ToString(), _technicRowHeight);
-                        XmlContainer.SetAttributeValue(XTagNames.InvariantTechnicRowHeight.ToString(), null);
+                        XmlNode.SetAttributeValue(XTagNames.TechnicRowHeight.ToString(), _technicRowHeight);
+                        XmlNode.SetAttributeValue(XTagNames.InvariantTechnicRowHeight.ToString(), null);
                         break;
                     case nameof(FatSubstituteType):
-                        XmlContainer.SetAttributeValue(XTagNames.SubstituteType.ToString(), _substitueType);
-                        XmlContainer.SetAttributeValue(XTagNames.InvariantSubstituteType.ToString(), null);
+                        XmlNode.SetAttributeValue(XTagNames.SubstituteType.ToString(), _substitueType);
+                        XmlNode.SetAttributeValue(XTagNames.InvariantSubstituteType.ToString(), null);
                         break;
                     default:
                         // A property without its own attribute (for example ParentId) does not
@@ -543,8 +572,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         internal override bool Load(XElement element)
         {
-            var versionValue = element.GetEnumAttributeValue<FatFileSerializer.FatXmlTags>(XTagNames.Version);
-            var invariantModeValue = element.GetAttributeValueInvariant(XTagNames.InvariantMode);
+            var versionValue = element.GetIntAttribute(XTagNames.Version);
+            var invariantModeValue = element.GetIntAttribute(XTagNames.InvariantMode) ?? IoConstants.TC_ELEMENT;
 
             if (versionValue.HasValue)
             {
@@ -624,7 +653,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                         break;
                     default:
-                        AddError(XTagFatTypes.NtSubstitute.ToString(), Resources.InvalidVersion, ErrorType.LoadingXmlAttributeError, false);
+                        AddError(XTagFatTypes.NtSubstitute.ToString(), nameof(XTagNames.Version), ErrorType.LoadingXmlAttributeError, false);
                         break;
                 }
             }
@@ -649,7 +678,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     {
                         switch (searchDataType)
                         {
-                            case SearchDataTypes.Name: retVal = comparisonRegex.MatchesOfInterest(ConnectionName); break;
+                            case SearchDataTypes.Name: retVal = comparisonRegex.IsMatch(ConnectionName ?? string.Empty); break;
                         }
 
                         if (retVal)
@@ -676,21 +705,21 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     Dictionary<string, List<object>> resultSet;
                     using (var command = FAT.DbConnection.CreateCommand())
                     {
-                        command.CommandText = $"Select {Resources.FatFile_Substitutes_Thumbnail} From {Resources.FatTable_Substitutes} Where {Resources.Id} = '{Id}'";
+                        command.CommandText = $"Select {FileResources.FatFile_Substitutes_Thumbnail} From {FileResources.FatTable_Substitutes} Where {FileResources.Id} = '{Id}'";
                         using (var reader = command.ExecuteReader())
                         {
                             resultSet = reader.CreateVariableDictionary();
                         }
                     }
 
-                    if (resultSet[Resources.FatFile_Substitutes_Thumbnail].Count <= 0)
+                    if (resultSet[FileResources.FatFile_Substitutes_Thumbnail].Count <= 0)
                     {
                         var transaction = FAT.DbConnection.BeginTransaction();
                         try
                         {
                             using (var cmd = FAT.DbConnection.CreateCommand())
                             {
-                                var sqlString = $"Insert Into {Resources.FatTable_Substitutes} ({Resources.Id}, {Resources.FatFile_Substitutes_Thumbnail}) Values (";
+                                var sqlString = $"Insert Into {FileResources.FatTable_Substitutes} ({FileResources.Id}, {FileResources.FatFile_Substitutes_Thumbnail}) Values (";
                                 sqlString += $"'{Id}',";
                                 sqlString += FileUtils.L(_thumbnailStream, true, string.Empty);
 
@@ -725,7 +754,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // The copy is made through the table, so it is registered in the same table as this
             // entry and takes the current substitute type.
             var retVal = FAT.CreateSubstitute(newId, _substitueType);
-            FAT.FA(retVal.Id);
+            FAT.AddModifiedItem(retVal.Id);
 
             switch (_substitueType)
             {
@@ -754,7 +783,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     Dictionary<string, List<object>> resultSet;
                     using (var command = FAT.DbConnection.CreateCommand())
                     {
-                        command.CommandText = $"Select {Resources.FatFile_Substitutes_Thumbnail} From {Resources.FatTable_Substitutes} Where {Resources.Id} = '{Id}' ";
+                        command.CommandText = $"Select {FileResources.FatFile_Substitutes_Thumbnail} From {FileResources.FatTable_Substitutes} Where {FileResources.Id} = '{Id}' ";
                         using (var reader = command.ExecuteReader())
                         {
                             resultSet = reader.CreateVariableDictionary();
@@ -762,9 +791,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     }
 
                     // If the Id has more than one row, only the first row is used.
-                    if (resultSet[Resources.FatFile_Substitutes_Thumbnail].Any())
+                    if (resultSet[FileResources.FatFile_Substitutes_Thumbnail].Any())
                     {
-                        _thumbnailStream = (byte[])resultSet[Resources.FatFile_Substitutes_Thumbnail][0];
+                        _thumbnailStream = (byte[])resultSet[FileResources.FatFile_Substitutes_Thumbnail][0];
                         return true;
                     }
                 }

@@ -218,4 +218,32 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return resized;
         }
     }
+
+    internal static class BitmapScaleExtensions
+    {
+        /// <summary>
+        /// The image scaled by the factor, frozen.
+        /// </summary>
+        public static ImageSource GetScaledValue(this BitmapSource image, double scale)
+        {
+            var scaled = new TransformedBitmap(image, new ScaleTransform(scale, scale));
+            scaled.Freeze();
+            return scaled;
+        }
+    }
+
+    /// <summary>
+    /// Values written into SQL text.
+    /// </summary>
+    internal static class FileUtils
+    {
+        /// <summary>
+        /// The bytes as a binary literal (X'...'), else as a quoted text after the prefix.
+        /// </summary>
+        public static string L(byte[] bytes, bool binary, string prefix)
+        {
+            string hex = BitConverter.ToString(bytes).Replace("-", string.Empty);
+            return binary ? "X'" + hex + "'" : "'" + prefix + hex + "'";
+        }
+    }
 }

@@ -35,7 +35,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         public const string TableExists_FatElements_Columns = "[ParentID] {IdType}({IdSize}) NULL, [Thumbnail] image NULL, ";
         public const string TableExists_FatElements_Xml = "[KEData] ntext NULL";
         public const string TableExists_FatElements_End = ")";
-        public const string TableExists_AlterTable_Fat = "";
+        public const string TableExists_AlterTable_Fat = "CREATE TABLE [Substitutes] ([ID] {IdType}({IdSize}) NOT NULL, [Thumbnail] image NULL); ";
         public const string TableExists_AlterTable_PrimFat = "CREATE UNIQUE INDEX [PK_Fat] ON [Fat] ([ID]); ";
         public const string TableExists_AlterTable_PrimFatElements = "CREATE UNIQUE INDEX [PK_KnittingElements] ON [KnittingElements] ([ID]); ";
         public const string TableExists_AlterTable_ForeignFat_FatElements = "CREATE INDEX [FK_Fat_Parent] ON [Fat] ([ParentID]); ";
@@ -56,6 +56,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         public const string Std_Select_Fat = "SELECT [ID] FROM [KnittingElements]";
         public const string Std_Select_FatElement = "SELECT [ID] FROM [KnittingElements] WHERE [ID] = '";
         public const string Std_Delete_FatElement = "DELETE FROM [KnittingElements] WHERE [ID] = '";
+
+        // The substitutes' thumbnails: their table and columns.
+        public const string FatTable_Substitutes = "[Substitutes]";
+        public const string FatFile_Substitutes_Thumbnail = "Thumbnail";
+        public const string Id = "ID";
 
         // The element that collects the removed elements until they are deleted from the database.
         public const string Std_RemovedElementsTag = "RemovedElements";
