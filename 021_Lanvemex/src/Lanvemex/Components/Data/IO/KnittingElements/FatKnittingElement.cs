@@ -182,7 +182,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     // The data is cloned unless the owner is imported for processing, in which
                     // case the given instance itself is saved. The header's LastModified is set in
                     // UTC on whichever object is saved.
-                    var newValue = !FAT.IsImportedForProcessing ? value.Clone() : value;
+                    var newValue = !FAT.IsImportedForProcessing ? value.LanvemexClone() : value;
 
                     ((IKnittingElementMetaData)newValue.MetaData).LastModified = DateTime.UtcNow;
                     // If the owner has a face element for this ID, that element receives the save
@@ -207,7 +207,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             // Tag is built once at construction. Until it is assigned, NotifyPropertyChanged
             // returns early, so setters run before that point do not touch any XML.
-            Tag = Save(owner.Schema);
+            XmlNode = Save(owner.FatStorageSchema);
         }
 
         internal FatKnittingElement(KnittingElementAllocationTable owner, XElement element) : base(owner)
@@ -237,14 +237,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             // An existing Tag is returned as is. Later changes reach it through
             // NotifyPropertyChanged, not by rebuilding it.
-            if (Tag != null) return Tag;
+            if (XmlNode != null) return XmlNode;
 
             int minFileSemantic = schema.GetVersion(SemanticKeys.MinKnittingElement);
             int fileSemantic = schema.GetVersion(SemanticKeys.KnittingElement);
             XElement fatTag = new XElement(XTagFatTypes.KnittingElement.ToString());
             fatTag.SetAttributeValue(TAG_MIN_SEMANTIC, minFileSemantic);
             fatTag.SetAttributeValue(TAG_MAX_SEMANTIC, fileSemantic);
-            this.SaveExtended(fileSemantic, fatTag);
+            this.Write(fileSemantic, fatTag);
 
             // The knitting-specific attributes are only written when the minimum semantic equals
             // the subtype semantic. Otherwise only the base attributes from SaveExtended are
@@ -307,48 +307,48 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             Set(FAT.FatStorageSchema.GetVersion(SemanticKeys.KnittingElement), propertyName);
             // The flag is cleared first. It is set again only for properties without a dedicated
             // attribute, or when the file's semantic is not the subtype semantic.
-            IsStlContentChanged = false;
+            IsModified = false;
             if (currentFileSemantic == SEMANTIC_INTRODUCE_KNITTING_ELEMENT_SUBTYPE)
             {
                 switch (propertyName)
                 {
                     case nameof(KnittingElementType):
-                        Tag.SetAttributeValue(TAG_KNITTING_ELEMENT_TYPE, type.ToString());
+                        XmlNode.SetAttributeValue(TAG_KNITTING_ELEMENT_TYPE, type.ToString());
                         // Writing the current attribute name also removes its legacy counterpart,
                         // so only one spelling stays in the tag. The same pattern is used for
                         // every case below.
-                        Tag.SetAttributeValue(TAG_KNITTING_ELEMENT_TYPE_LEGACY, null);
+                        XmlNode.SetAttributeValue(TAG_KNITTING_ELEMENT_TYPE_LEGACY, null);
                         break;
                     case nameof(KnittingElementSubType):
-                        Tag.SetAttributeValue(TAG_KNITTING_ELEMENT_SUBTYPE, subType.ToString());
-                        Tag.SetAttributeValue(TAG_KNITTING_ELEMENT_SUBTYPE_LEGACY, null);
+                        XmlNode.SetAttributeValue(TAG_KNITTING_ELEMENT_SUBTYPE, subType.ToString());
+                        XmlNode.SetAttributeValue(TAG_KNITTING_ELEMENT_SUBTYPE_LEGACY, null);
                         break;
                     case nameof(FabricType):
-                        Tag.SetAttributeValue(TAG_FABRIC_TYPE, fabricType);
-                        Tag.SetAttributeValue(TAG_FABRIC_TYPE_LEGACY, null);
+                        XmlNode.SetAttributeValue(TAG_FABRIC_TYPE, fabricType);
+                        XmlNode.SetAttributeValue(TAG_FABRIC_TYPE_LEGACY, null);
                         break;
                     case nameof(Width):
-                        Tag.SetAttributeValue(TAG_WIDTH, width);
-                        Tag.SetAttributeValue(TAG_WIDTH_LEGACY, null);
+                        XmlNode.SetAttributeValue(TAG_WIDTH, width);
+                        XmlNode.SetAttributeValue(TAG_WIDTH_LEGACY, null);
                         break;
                     case nameof(VisualRowHeight):
-                        Tag.SetAttributeValue(TAG_VISUAL_ROW_HEIGHT, visualRowHeight);
-                        Tag.SetAttributeValue(TAG_VISUAL_ROW_HEIGHT_LEGACY, null);
+                        XmlNode.SetAttributeValue(TAG_VISUAL_ROW_HEIGHT, visualRowHeight);
+                        XmlNode.SetAttributeValue(TAG_VISUAL_ROW_HEIGHT_LEGACY, null);
                         break;
                     case nameof(TechnicRowHeight):
-                        Tag.SetAttributeValue(TAG_TECHNIC_ROW_HEIGHT, technicRowHeight);
-                        Tag.SetAttributeValue(TAG_TECHNIC_ROW_HEIGHT_LEGACY, null);
+                        XmlNode.SetAttributeValue(TAG_TECHNIC_ROW_HEIGHT, technicRowHeight);
+                        XmlNode.SetAttributeValue(TAG_TECHNIC_ROW_HEIGHT_LEGACY, null);
                         break;
                     case nameof(Description):
-                        Tag.SetAttributeValue(TAG_DESCRIPTION, !string.IsNullOrEmpty(description) ? description : null); //to avoid creating empty descriptions
-                        Tag.SetAttributeValue(TAG_DESCRIPTION_LEGACY, null);
+                        XmlNode.SetAttributeValue(TAG_DESCRIPTION, !string.IsNullOrEmpty(description) ? description : null); //to avoid creating empty descriptions
+                        XmlNode.SetAttributeValue(TAG_DESCRIPTION_LEGACY, null);
                         break;
                     case nameof(Regions):
                         // When regions is null or empty, the existing regions tag is left as is.
                         // Only the legacy regions tag is removed.
                         if (regions != null && regions.Any())
                         {
-                            var regionsTag = Tag.Element(TAG_REGIONS);
+                            var regionsTag = XmlNode.Element(TAG_REGIONS);
                             if (regionsTag != null)
                             {
                                 // RemoveAll clears the region children (and attributes) but keeps
@@ -358,7 +358,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             else
                             {
                                 regionsTag = new XElement(TAG_REGIONS);
-                                Tag.Add(regionsTag);
+                                XmlNode.Add(regionsTag);
                             }
 
                             foreach (KnittingElementRegionInfo regionInfo in regions)
@@ -370,31 +370,31 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                         }
 
-                        var legacyRegionsTag = Tag.Element(TAG_REGIONS_LEGACY);
+                        var legacyRegionsTag = XmlNode.Element(TAG_REGIONS_LEGACY);
                         legacyRegionsTag?.Remove();
                         break;
                     case nameof(XTag):
-                        var extraParamsSettingTag = Tag.Element(TAG_EXTRA_PARAMS);
+                        var extraParamsSettingTag = XmlNode.Element(TAG_EXTRA_PARAMS);
                         extraParamsSettingTag?.Remove();
                         //Add Extra Params
                         if (extraParams != null)
                         {
                             XElement extraParamsTag = new XElement(TAG_EXTRA_PARAMS);
                             extraParamsTag.Add(new XElement(extraParams));
-                            Tag.Add(extraParamsTag);
+                            XmlNode.Add(extraParamsTag);
                         }
 
-                        var legacyExtraParamsTag = Tag.Element(TAG_EXTRA_PARAMS_LEGACY);
+                        var legacyExtraParamsTag = XmlNode.Element(TAG_EXTRA_PARAMS_LEGACY);
                         legacyExtraParamsTag?.Remove();
                         break;
                     default:
-                        IsStlContentChanged = true;
+                        IsModified = true;
                         break;
                 }
             }
             else
             {
-                IsStlContentChanged = true;
+                IsModified = true;
             }
 
             OnTagChanged();
@@ -479,7 +479,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         internal override bool Load(XElement element)
         {
             int? minSemantic = element.GetIntAttribute(XTagNames.MinSemantic);
-            int fileSemantic = FatUtils.GetSemantic(element);
+            int fileSemantic = element.GetIntAttribute(XTagNames.MaxSemantic) ?? 0;
             // Without a minimum semantic the element is treated as unreadable.
             if (!minSemantic.HasValue)
             {
@@ -670,11 +670,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // Fixed-size elements always store an empty description, which removes the attribute
             // from the tag.
             this.Description = ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).IsFixedSize ? string.Empty : ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).Description;
-            this.KnittingElementType = knittingElementDataToSave.Type;
-            this.KnittingElementSubType = knittingElementDataToSave.SubType;
+            this.KnittingElementType = knittingElementDataToSave.KnittingElementType;
+            this.KnittingElementSubType = knittingElementDataToSave.KnittingElementSubType;
             this.FabricType = ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).FabricType;
             // Width is only kept for Background elements and is null for all other types.
-            this.Width = knittingElementDataToSave.Type == KnittingElementTypes.Background ? (int?)knittingElementDataToSave.Format.Width : null;
+            this.Width = knittingElementDataToSave.KnittingElementType == KnittingElementTypes.Background ? (int?)knittingElementDataToSave.Format.Width : null;
             this.VisualRowHeight = knittingElementDataToSave.Format.VisualRowHeight;
             this.TechnicRowHeight = knittingElementDataToSave.Format.TechnicRowHeight;
             this.Name = ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).Name;
@@ -731,7 +731,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         AddIdParameter(command, this.Id);
                         using (DbDataReader reader = command.ExecuteReader())
                         {
-                            rows = reader.ReadColumns();
+                            rows = reader.CreateVariableDictionary();
                         }
                     }
 
@@ -863,7 +863,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     AddIdParameter(command, this.Id);
                     using (DbDataReader reader = command.ExecuteReader())
                     {
-                        rows = reader.ReadColumns();
+                        rows = reader.CreateVariableDictionary();
                     }
                 }
 
@@ -880,7 +880,45 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         private enum XTagNames
         {
             MinSemantic = 0,
+            MaxSemantic,
         }
+
+        /// <summary>
+        /// The child elements of a knitting element's tag, and their older forms.
+        /// </summary>
+        private enum KnittingElementTagNames { Regions, RegionsLegacy, Region, RegionLegacy, ExtraParams, ExtraParamsLegacy }
+
+        // The semantic that brought the knitting element subtypes: the storage schema's least semantic.
+        private const int SEMANTIC_INTRODUCE_KNITTING_ELEMENT_SUBTYPE = 1;
+
+        // The names the knitting element's tag is written under (KnittingElementXNames: the short names, the
+        // long ones read as the older form; its semantics as XTagNames; its children as KnittingElementTagNames).
+        private static readonly XName TAG_MIN_SEMANTIC = XTagNames.MinSemantic.ToString();
+        private static readonly XName TAG_MAX_SEMANTIC = XTagNames.MaxSemantic.ToString();
+        private static readonly XName TAG_KNITTING_ELEMENT_TYPE = KnittingElementXNames.Kt;
+        private static readonly XName TAG_KNITTING_ELEMENT_TYPE_LEGACY = KnittingElementXNames.KnittingElementType;
+        private static readonly XName TAG_KNITTING_ELEMENT_SUBTYPE = KnittingElementXNames.Kst;
+        private static readonly XName TAG_KNITTING_ELEMENT_SUBTYPE_LEGACY = KnittingElementXNames.KnittingElementSubType;
+        private static readonly XName TAG_FABRIC_TYPE = KnittingElementXNames.Ft;
+        private static readonly XName TAG_FABRIC_TYPE_LEGACY = KnittingElementXNames.FabricType;
+        private static readonly XName TAG_WIDTH = KnittingElementXNames.W;
+        private static readonly XName TAG_WIDTH_LEGACY = KnittingElementXNames.Width;
+        private static readonly XName TAG_VISUAL_ROW_HEIGHT = KnittingElementXNames.Vh;
+        private static readonly XName TAG_VISUAL_ROW_HEIGHT_LEGACY = KnittingElementXNames.VisualRowHeight;
+        private static readonly XName TAG_TECHNIC_ROW_HEIGHT = KnittingElementXNames.Th;
+        private static readonly XName TAG_TECHNIC_ROW_HEIGHT_LEGACY = KnittingElementXNames.TechnicRowHeight;
+        private static readonly XName TAG_DESCRIPTION = KnittingElementXNames.D;
+        private static readonly XName TAG_DESCRIPTION_LEGACY = KnittingElementXNames.Description;
+        private static readonly XName TAG_REGION_ID = KnittingElementXNames.Rgi;
+        private static readonly XName TAG_REGION_ID_LEGACY = KnittingElementXNames.RegionId;
+        private static readonly XName TAG_KNITTING_CODE = KnittingElementXNames.C;
+        private static readonly XName TAG_KNITTING_CODE_LEGACY = "KnittingCode";
+        private static readonly XName TAG_DOCUMENT_KNITTING_CODE = KnittingElementXNames.Dc;
+        private static readonly XName TAG_REGIONS = KnittingElementTagNames.Regions.ToString();
+        private static readonly XName TAG_REGIONS_LEGACY = KnittingElementTagNames.RegionsLegacy.ToString();
+        private static readonly XName TAG_REGION = KnittingElementTagNames.Region.ToString();
+        private static readonly XName TAG_EXTRA_PARAMS = KnittingElementTagNames.ExtraParams.ToString();
+        private static readonly XName TAG_EXTRA_PARAMS_LEGACY = KnittingElementTagNames.ExtraParamsLegacy.ToString();
         #endregion
 
 
