@@ -300,7 +300,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         internal override void Set([CallerMemberName] string propertyName = "")
         {
-            if (this.Tag is null)
+            if (this.XmlNode is null)
                 return;
 
             int currentFileSemantic = FAT.FatStorageSchema.GetVersion(SemanticKeys.MinKnittingElement);
@@ -397,7 +397,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 IsModified = true;
             }
 
-            OnTagChanged();
+            FAT.UpdateKnittingElementCacheByBranch(XmlNode);
         }
 
         internal override IFatElementBase CreateCopy()
@@ -405,7 +405,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             IKnittingElementData kec = this.KnittingElementData;
             // The cloned data gets a new ID before use, and that ID is registered with the owner
             // before the element is created with it.
-            kec.InvalidateID(false);
+            kec.ChangeIdentity(false);
             FAT.AddPerforatedKnittingElement(((IKnittingElementMetaData)kec.MetaData).Id);
 
             FatKnittingElement newKnittingElementFat = FAT.CreateKnittingElement(((IKnittingElementMetaData)kec.MetaData).Id);
@@ -467,8 +467,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // tagged as a possible database inconsistency, and null is returned.
             var message = new MessageBoxMessage()
             {
-                Header = ModuleData.GetInstance().GetString("MessageBoxRetrievingElementHeader").ToString(),
-                MessageText = ModuleData.GetInstance().GetString("MessageBoxRetrievingElementMessage").ToString(),
+                Title = ModuleData.GetInstance().GetString("MessageBoxRetrievingElementHeader").ToString(),
+                Text = ModuleData.GetInstance().GetString("MessageBoxRetrievingElementMessage").ToString(),
                 Image = MessageBoxMessageImage.Warning
             };
 
@@ -685,7 +685,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             this.ModifiedBy = string.Empty;
 
             // The first Modified entry in list order sets the modification date and user.
-            foreach (IKnittingElementModificationHistoryItem item in ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).History)
+            foreach (IKnittingElementModificationHistoryItem item in ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).ModificationHistory)
             {
                 if (item.ModificationType == KnittingElementModificationType.Modified)
                 {
@@ -697,7 +697,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // The list is walked backwards, so the last Created or Imported entry in list order
             // sets the creation date.
-            foreach (IKnittingElementModificationHistoryItem item in Enumerable.Reverse(((IKnittingElementMetaData)knittingElementDataToSave.MetaData).History))
+            foreach (IKnittingElementModificationHistoryItem item in Enumerable.Reverse(((IKnittingElementMetaData)knittingElementDataToSave.MetaData).ModificationHistory))
             {
                 if (item.ModificationType == KnittingElementModificationType.Created || item.ModificationType == KnittingElementModificationType.Imported)
                 {
@@ -843,7 +843,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 // The header is marked unmodified because these assignments only restore stored
                 // state and are not user edits.
                 ((IKnittingElementMetaData)kec.MetaData).IsModified = false;
-                bool isNewTemplate = Lanvemex.DependencyInjectionFactory.GetInstance<ITemplateManager>().IsNew(kec.Id, Lanvemex.Components.Data.PatternData.Tables.TableKind.KnittingElement);
+                bool isNewTemplate = Lanvemex.DependencyInjectionFactory.GetInstance<ITemplateManager>().IsNew(((IKnittingElementMetaData)kec.MetaData).Id, Lanvemex.Components.Data.PatternData.Tables.TableKind.KnittingElement);
                 ModuleData.IsTransactionActive = activeTransaction;
             }
             return kec;
