@@ -55,7 +55,7 @@ namespace A
         public McMemoryUpgrade(MachineDataBase mDB, int ID)
         {
             string query = $"SELECT * FROM machineMemoryConfig WHERE machineModelID = {ID}";
-            IEnumerable<DatabaseRecord> machineMemoryConfiguration = mDB.GetMachineData(query);
+            IEnumerable<DatabaseRecord> machineMemoryConfiguration = mDB.Execute(query);
 
             if (!machineMemoryConfiguration.Any())
             {
@@ -64,12 +64,12 @@ namespace A
 
             // Collects the upgrade IDs so the option details can be read in a single IN query
             // instead of one query per ID.
-            List<int> ids = new List<int>(from a in machineMemoryConfiguration select a.GetInt32("upgradeID"));
+            List<int> ids = new List<int>(from a in machineMemoryConfiguration select a.GetInt("upgradeID"));
             StringBuilder sb = new StringBuilder();
             // The IDs are ints, so joining them into the SQL text yields only digits and commas;
             // the list is never empty here because of the check above.
             StringBuilder stringBuilder = sb.Append("SELECT * FROM machineMemoryTypes WHERE upgradeID IN (").Append(string.Join(", ", ids)).Append(")");
-            IEnumerable<DatabaseRecord> memoryTypes = mDB.GetMachineData(sb.ToString());
+            IEnumerable<DatabaseRecord> memoryTypes = mDB.Execute(sb.ToString());
             // Resets the option list set by the field initializer, so only rows from this query
             // are kept.
             configurationData.possibleMachineMemoryConfigurations = new List<McMemoryUpgradeItem>();
@@ -79,9 +79,9 @@ namespace A
                 DatabaseRecord record = enumerator.Current;
                 McMemoryUpgradeItem possibleMemory = new McMemoryUpgradeItem
                 {
-                    UpgradeID = record.GetInt32("upgradeID"),
+                    UpgradeID = record.GetInt("upgradeID"),
                     QCPUType = record.GetString("QCPUType"),
-                    Ram = record.GetInt32("ram"),
+                    Ram = record.GetInt("ram"),
                     IdentNo = record.GetString("identNo")
                 };
                 configurationData.possibleMachineMemoryConfigurations.Add(possibleMemory);

@@ -65,7 +65,7 @@ namespace A
             stateData = new StateData();
             dataChanged = new WeakEvent();
             string query = $"SELECT * FROM plush WHERE machineModelID = {ID}";
-            IEnumerable<DatabaseRecord> machinePlush = mDB.GetMachineData(query);
+            IEnumerable<DatabaseRecord> machinePlush = mDB.Execute(query);
 
             if (!machinePlush.Any())
             {
@@ -80,26 +80,26 @@ namespace A
             // Enabled by default, whether or not plush is available.
             stateData.isEnabled = true;
 
-            int needleBedConditionForStandardSystemFxedPlushIndex = machinePlush.First().GetInt32("needleBedConditionForStandardSystemFxedPlushIndex");
-            int needleBedConditionForTandemSystemFxedPlushIndex = machinePlush.First().GetInt32("needleBedConditionForTandemSystemFxedPlushIndex");
+            int needleBedConditionForStandardSystemFxedPlushIndex = machinePlush.First().GetInt("needleBedConditionForStandardSystemFxedPlushIndex");
+            int needleBedConditionForTandemSystemFxedPlushIndex = machinePlush.First().GetInt("needleBedConditionForTandemSystemFxedPlushIndex");
 
             // Reads the knitting systems for the standard configuration. When no row matches,
             // System1 and System2 keep the default enum value (0).
             string query1 = "SELECT * FROM knittingSystemPlushesAvailability WHERE " + $"needleBedConditionDeviceConditionIndex = {needleBedConditionForStandardSystemFxedPlushIndex}";
-            IEnumerable<DatabaseRecord> KSPlush1 = mDB.GetMachineData(query1);
+            IEnumerable<DatabaseRecord> KSPlush1 = mDB.Execute(query1);
             if (KSPlush1.Any())
             {
-                plushData.plushSystem1 = (IControlDataEnums.KnittingSystem)KSPlush1.First().GetInt32("knittingSystemIndex1");
-                plushData.plushSystem2 = (IControlDataEnums.KnittingSystem)KSPlush1.First().GetInt32("knittingSystemIndex2");
+                plushData.plushSystem1 = (IControlDataEnums.KnittingSystem)KSPlush1.First().GetInt("knittingSystemIndex1");
+                plushData.plushSystem2 = (IControlDataEnums.KnittingSystem)KSPlush1.First().GetInt("knittingSystemIndex2");
             }
 
             // The same lookup for the tandem systems, with the same default when no row matches.
             string query2 = "SELECT * FROM knittingSystemPlushesAvailability WHERE " + $"needleBedConditionDeviceConditionIndex = {needleBedConditionForTandemSystemFxedPlushIndex}";
-            IEnumerable<DatabaseRecord> KSPlush2 = mDB.GetMachineData(query2);
+            IEnumerable<DatabaseRecord> KSPlush2 = mDB.Execute(query2);
             if (KSPlush2.Any())
             {
-                plushData.plushTandemSystem1 = (IControlDataEnums.KnittingSystem)KSPlush2.First().GetInt32("knittingSystemIndex1");
-                plushData.plushTandemSystem2 = (IControlDataEnums.KnittingSystem)KSPlush2.First().GetInt32("knittingSystemIndex2");
+                plushData.plushTandemSystem1 = (IControlDataEnums.KnittingSystem)KSPlush2.First().GetInt("knittingSystemIndex1");
+                plushData.plushTandemSystem2 = (IControlDataEnums.KnittingSystem)KSPlush2.First().GetInt("knittingSystemIndex2");
             }
         }
 
