@@ -22,12 +22,12 @@ namespace A
 	{
 		private readonly ShapeData owner;
 		private readonly WeakEvent collectionChanged;
-		private readonly List<JCD> items;
+		private readonly List<Lanvemex.Vision.MeasurementFreeTextItem> items;
 
 		public MeasurementFreeText(ShapeData a)
 		{
 			this.collectionChanged = new WeakEvent();
-			this.items = new List<JCD>();
+			this.items = new List<Lanvemex.Vision.MeasurementFreeTextItem>();
 			this.owner = a;
 		}
 
@@ -41,7 +41,7 @@ namespace A
 				{
 					case MeasurementFreeTextChangeType.Remove:
 					{
-						JCD oldValue = ((IDataTaskRef<JCD>)dataTaskRef).OldValue;
+						Lanvemex.Vision.MeasurementFreeTextItem oldValue = ((IDataTaskRef<Lanvemex.Vision.MeasurementFreeTextItem>)dataTaskRef).OldValue;
 						if (oldValue == null)
 						{
 							break;
@@ -59,7 +59,7 @@ namespace A
 					}
 					case MeasurementFreeTextChangeType.Add:
 					{
-						JCD newValue = ((IDataTaskRef<JCD>)dataTaskRef).NewValue;
+						Lanvemex.Vision.MeasurementFreeTextItem newValue = ((IDataTaskRef<Lanvemex.Vision.MeasurementFreeTextItem>)dataTaskRef).NewValue;
 						if (newValue == null)
 						{
 							break;
@@ -105,7 +105,7 @@ namespace A
 			targetNode.SetAttribute(NodeName.Version, num);
 			if (num == 1)
 			{
-				List<JCD>.Enumerator enumerator = this.items.GetEnumerator();
+				List<Lanvemex.Vision.MeasurementFreeTextItem>.Enumerator enumerator = this.items.GetEnumerator();
 				try
 				{
 					while (enumerator.MoveNext())
@@ -152,7 +152,7 @@ namespace A
 						}
 						else if (nodeName == NodeName.Item)
 						{
-							JCD jCD = new JCD(this);
+							Lanvemex.Vision.MeasurementFreeTextItem jCD = new Lanvemex.Vision.MeasurementFreeTextItem(this);
 							// One item that fails to load stops the whole load with false, keeping
 							// the items read before it.
 							if (jCD.Load(xElement))
@@ -206,16 +206,16 @@ namespace A
 		/// </summary>
 		public IMeasurementFreeTextItem CreateItem()
 		{
-			return new JCD(null);
+			return new Lanvemex.Vision.MeasurementFreeTextItem(null);
 		}
 
 		public void Add(IMeasurementFreeTextItem item)
 		{
-			// Only items of the concrete JCD type are accepted; other implementations throw
+			// Only items of the concrete MeasurementFreeTextItem type are accepted; other implementations throw
 			// InvalidCastException.
-			JCD jCD = (JCD)item;
-			jCD.MC(this);
-			this.RegisterChange<JCD>(null, jCD, MeasurementFreeTextChangeType.Add);
+			Lanvemex.Vision.MeasurementFreeTextItem jCD = (Lanvemex.Vision.MeasurementFreeTextItem)item;
+			jCD.SetParent(this);
+			this.RegisterChange<Lanvemex.Vision.MeasurementFreeTextItem>(null, jCD, MeasurementFreeTextChangeType.Add);
 			// Adding the same item twice puts it in the list twice.
 			this.items.Add(jCD);
 			if (this.owner != null)
@@ -227,13 +227,13 @@ namespace A
 
 		public void Remove(IMeasurementFreeTextItem item)
 		{
-			JCD jCD = (JCD)item;
+			Lanvemex.Vision.MeasurementFreeTextItem jCD = (Lanvemex.Vision.MeasurementFreeTextItem)item;
 			if (Enumerable.Contains<IMeasurementFreeTextItem>(this.items, item))
 			{
 				// The change is recorded before the item is detached so undo re-adds the same
 				// instance.
-				this.RegisterChange<JCD>(jCD, null, MeasurementFreeTextChangeType.Remove);
-				jCD.MC(null);
+				this.RegisterChange<Lanvemex.Vision.MeasurementFreeTextItem>(jCD, null, MeasurementFreeTextChangeType.Remove);
+				jCD.SetParent(null);
 				bool flag = this.items.Remove(jCD);
 				if (this.owner != null)
 				{
@@ -249,13 +249,13 @@ namespace A
 		/// </summary>
 		public void CopyTo(IMeasurementFreeText target)
 		{
-			List<JCD>.Enumerator enumerator = this.items.GetEnumerator();
+			List<Lanvemex.Vision.MeasurementFreeTextItem>.Enumerator enumerator = this.items.GetEnumerator();
 			try
 			{
 				while (enumerator.MoveNext())
 				{
-					JCD current = enumerator.Current;
-					JCD jCD = new JCD(null);
+					Lanvemex.Vision.MeasurementFreeTextItem current = enumerator.Current;
+					Lanvemex.Vision.MeasurementFreeTextItem jCD = new Lanvemex.Vision.MeasurementFreeTextItem(null);
 					current.CopyTo(jCD);
 					target.Add(jCD);
 				}
