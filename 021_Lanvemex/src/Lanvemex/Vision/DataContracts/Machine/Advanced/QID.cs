@@ -86,7 +86,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
             _takeDown = new TakeDown(database, headNumberOffset);
             _auxTakeDown = new AuxTakeDown(database, headNumberOffset);
             _bandTakeDown = new BandTakedown(database, headNumberOffset);
-            _needleBed = new NeedleBed(database, headNumberOffset);
+            _needleBed = new global::A.McNeedleBed(database, headNumberOffset);
             _comb = new Comb(database, headNumberOffset);
             _systemConfig = new SystemConfig(database, headNumberOffset);
             _systemFunction = new SystemFunction(database, headNumberOffset);
@@ -97,18 +97,18 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
             _ycSettings = new YcSettings(database, headNumberOffset);
             _gauges = new Gauges(database, headNumberOffset);
             _tandem = new Tandem(database, headNumberOffset, this);
-            _plush = new Plush(database, headNumberOffset);
-            _memoryUpgrade = new MemoryUpgrade(database, headNumberOffset);
+            _plush = new global::A.McPlush(database, headNumberOffset);
+            _memoryUpgrade = new global::A.McMemoryUpgrade(database, headNumberOffset);
             _trackYcConfig = new TrackYcConfig(database, headNumberOffset);
-            _camFunction = new CamFunction(database, headNumberOffset, this);
-            _setup = new Setup(database, headNumberOffset);
+            _camFunction = new global::A.McAttribCamFunction(database, headNumberOffset, this);
+            _setup = new global::A.McAttribSetup(database, headNumberOffset);
             _yarnMeasuring = new YarnMeasuring(database, headNumberOffset);
-            _sintral = new Sintral(database, headNumberOffset);
-            _servo = new Servo(database, headNumberOffset);
+            _sintral = new global::A.McAttribSintral(database, headNumberOffset);
+            _servo = new global::A.McServo(database, headNumberOffset);
 
             // StitchLength is created only when both conditions hold. Otherwise the StitchLength
             // property returns null, so callers must check it.
-            if (version > (byte) 248 && gauge > 4) _stitchLength = new StitchLength(database, headNumberOffset, version, gauge);
+            if (version > (byte) 248 && gauge > 4) _stitchLength = new global::A.McAttribStitchLength(database, headNumberOffset, version, gauge);
         }
 
         public IMcAttribTakeDown TakeDown
