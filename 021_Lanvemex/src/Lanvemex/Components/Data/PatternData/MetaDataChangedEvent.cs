@@ -11,7 +11,9 @@ namespace Lanvemex.Components.Data.PatternData
   {
     public enum ChangeKind
     {
-      Changed
+      Changed,
+      ValueSet,
+      ValueRemoved
     }
 
     public interface IMetaDataEncapsulatedProperty

@@ -39,6 +39,16 @@ namespace Lanvemex.Vision.Data.PatternData
             remove { this.changedEvent.Remove(value); }
         }
 
+        /// <summary>
+        /// Whether a change raises the Changed event. No code of the tree turns the events off.
+        /// </summary>
+        protected bool CanRaiseEvents { get; set; } = true;
+
+        private MetaDataChangedEvent CreateChangeEvent(MetaDataChangedEvent.ChangeKind kind, MetaDataChangedEvent.IMetaDataEncapsulatedProperty value)
+        {
+            return new MetaDataChangedEvent(this, kind, value);
+        }
+
         public void SetCustomMetaData(string key, CustomMetaData value)
         {
             lock (this.customMetaData)
@@ -69,7 +79,7 @@ namespace Lanvemex.Vision.Data.PatternData
             if (this.generalProperties.ContainsKey(key))
             {
                 var ok = this.generalProperties.Remove(key);
-                if (CanRaiseEvents) this.changedEvent.Raise(this, this.CreateChangeEvent(MetaDataChangedEvent.ChangeKind.ValueRemoved, new MetaDataEncapsulatedProperty(String.Empty)));
+                if (CanRaiseEvents) this.changedEvent.FireEvent(this, this.CreateChangeEvent(MetaDataChangedEvent.ChangeKind.ValueRemoved, new MetaDataEncapsulatedProperty(String.Empty)));
                 return ok;
             }
             else
@@ -110,7 +120,7 @@ namespace Lanvemex.Vision.Data.PatternData
                 }
             
                 this.generalProperties[property.ToString()] = value;
-                if (CanRaiseEvents && raiseEvent) this.changedEvent.Raise(this, this.CreateChangeEvent(MetaDataChangedEvent.ChangeKind.ValueSet, new MetaDataEncapsulatedProperty(propertyName)));
+                if (CanRaiseEvents && raiseEvent) this.changedEvent.FireEvent(this, this.CreateChangeEvent(MetaDataChangedEvent.ChangeKind.ValueSet, new MetaDataEncapsulatedProperty(propertyName)));
             }
         }
 
@@ -134,7 +144,7 @@ namespace Lanvemex.Vision.Data.PatternData
             lock (this.generalProperties)
             {
                 this.generalProperties[key] = value;
-                if (CanRaiseEvents) this.changedEvent.Raise(this, this.CreateChangeEvent(MetaDataChangedEvent.ChangeKind.ValueSet, new MetaDataEncapsulatedProperty(propertyName)));
+                if (CanRaiseEvents) this.changedEvent.FireEvent(this, this.CreateChangeEvent(MetaDataChangedEvent.ChangeKind.ValueSet, new MetaDataEncapsulatedProperty(propertyName)));
             }
         }
 
@@ -166,7 +176,7 @@ namespace Lanvemex.Vision.Data.PatternData
             {
                 foreach (var itemt in customMetaData)
                 {
-                    other.customMetaData[itemt.Key] = (itemt.Value == null)? itemt.Value: itemt.Value.Clone();
+                    other.customMetaData[itemt.Key] = (itemt.Value == null)? itemt.Value: itemt.Value.LanvemexClone();
                 }
             }
         }
