@@ -3,7 +3,6 @@ using Lanvemex.Components.Data.PatternData;
 using System.Xml.Linq;
 using System.Linq;
 using Lanvemex.Components.Data.PatternData.Machine;
-using Lanvemex.Components.Exceptions;
 
 namespace Lanvemex.Vision
 {

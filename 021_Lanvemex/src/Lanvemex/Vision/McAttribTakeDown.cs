@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using System.Linq;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
-using Lanvemex.Components.Exceptions;
 
 namespace Lanvemex.Vision
 {

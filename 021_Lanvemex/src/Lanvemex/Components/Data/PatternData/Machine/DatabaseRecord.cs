@@ -95,6 +95,32 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             return value;
         }
 
+        /// <summary>
+        /// Reads a column as the type asked for: a whole number, a flag, a number or a text.
+        /// </summary>
+        public T GetValue<T>(string colName)
+        {
+            object value;
+            if (typeof(T) == typeof(int))
+            {
+                value = this.GetInt(colName);
+            }
+            else if (typeof(T) == typeof(bool))
+            {
+                value = this.GetBool(colName);
+            }
+            else if (typeof(T) == typeof(double))
+            {
+                value = this.GetDouble(colName);
+            }
+            else
+            {
+                value = this.GetString(colName);
+            }
+
+            return (T)value;
+        }
+
         public bool GetBool(string colName)
         {
             if (!this.boolColumns.TryGetValue(colName.ToLower(), out bool value))

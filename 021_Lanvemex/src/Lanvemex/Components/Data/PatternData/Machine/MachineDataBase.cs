@@ -110,6 +110,15 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             return records;
         }
 
+        /// <summary>
+        /// Reads the rows of one table: the query names the table and the condition that selects
+        /// its rows ("TABLE WHERE ...").
+        /// </summary>
+        public IEnumerable<DatabaseRecord> QuerySingleTable(string tableAndCondition)
+        {
+            return this.Execute("SELECT * FROM " + tableAndCondition);
+        }
+
         //! \brief Closes the database connection.
         //!
         public void Close()
