@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Business
     using System.Runtime.InteropServices;
 
     [Guid("759BADD0-42D3-40DE-991C-9187CEC4D900")]
-    public partial interface ILineObject { }
+    public partial interface ILineObject : IShapePart { }
 
     [Guid("9BB99FA2-78FA-48B3-9148-3C29BEC55B27")]
     public partial interface IGroupedLineObjects { }
