@@ -611,6 +611,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
    [Lanvemex.Singleton]
    public partial interface IKnittingElementAllocationTable : IFatTransactionClient
    {
+      event EventHandler<KeDbDataMultiChangedMessage> KedbDataChanged;
+
       /// <summary>
       /// the topmost hierachical element
       /// </summary>
@@ -830,5 +832,28 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
       FatSubstitute,
       Reserved6,
       FatElementBase,
+
+      // The tag names the store's elements are written and read under.
+      FAT,
+      RootFolder,
+      Folder,
+      FolderFormat,
+      Item,
+      MagicItem,
+      ItemLink,
+      MagicItemLink,
+      Link,
+      KnittingElement,
+      MagicKnittingElement,
+      Substitute,
+      NtSubstitute,
+      TermSubstitute,
+      XYSubstitute,
+      FrontLoopL,
+      FrontLoopM,
+      FrontLoopR,
+      RearLoopL,
+      RearLoopM,
+      RearLoopR,
    }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Lanvemex.Components.Data.PatternData.KnittingElement
@@ -6,7 +7,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
     /// Keeps the set of knitting elements, addressed by FKey16; every member is marked thread safe,
     /// so implementations must allow concurrent calls.
     /// </summary>
-    public partial interface IKnittingElementsDataPresenter : IModifyEnqueue
+    public interface IKnittingElementsDataPresenter : IModifyEnqueue
     {
         [ThreadSafe]
         IEnumerable<IKnittingElementHost> KnittingElementHosts { get; }
@@ -47,5 +48,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
 
         [ThreadSafe]
         FKey16 FindKnittingElement(IKnittingElementData element);
+
+        event EventHandler<EventArgs<KnittingElementsCollectionChangeType, IKnittingElementData>> KnittingElementsCollectionChanged;
     }
 }
