@@ -106,7 +106,7 @@ namespace Lanvemex.Components.Technic {
 			this.MainColorKeys.Clear();
 			((List<Key16>)this.MainColorKeys).AddRange(keys);
 
-			HashSet<int> patternIndices = this.PatternSpanUnitList.Select(a => a.SrcRowIndex).ToHashSet();
+			HashSet<int> patternIndices = Lanvemex.ExtensionMethods.EnumerableTExtension.ToHashSet(this.PatternSpanUnitList.Select(a => a.SrcRowIndex));
 			if (patternIndices.Count() == 1) {
 				this.SrcRowIndex = patternIndices.First();
 			}
@@ -125,7 +125,7 @@ namespace Lanvemex.Components.Technic {
 			this.CorrectionPosStart = 0;
 			this.CorrectionPosEnd = 0;
 
-			HashSet<bool> isKnitRows = this.PatternSpanUnitList.Select(a => a.IsKnitRow).ToHashSet();
+			HashSet<bool> isKnitRows = Lanvemex.ExtensionMethods.EnumerableTExtension.ToHashSet(this.PatternSpanUnitList.Select(a => a.IsKnitRow));
 			if (isKnitRows.Count() == 1) {
 				this.IsKnitRow = isKnitRows.First();
 			}
@@ -138,7 +138,7 @@ namespace Lanvemex.Components.Technic {
 
 			this.JacquardKey = this.PatternSpanUnitList.GroupBy(a => a.JacquardKey).Count() == 1 ? this.PatternSpanUnitList.First().JacquardKey : new Key16().Key;
 			this.CpKeKey = this.PatternSpanUnitList.GroupBy(a => a.CpKeKey).Count() == 1 ? this.PatternSpanUnitList.First().CpKeKey : new FKey16();
-			this.CpKind = (this.PatternSpanUnitList.GroupBy(a => a.CpKind).Count() == 1 ? this.PatternSpanUnitList.First().CpKind : ConnectionPointKind.ConnectionNone);
+			this.CpKind = (this.PatternSpanUnitList.GroupBy(a => a.CpKind).Count() == 1 ? this.PatternSpanUnitList.First().CpKind : ConnectionPointKind.NoConnection);
 
 			this.ActKeInstanz = this.PatternSpanUnitList.GroupBy(a => a.ActKeInstanz).Count() == 1 ? this.PatternSpanUnitList.First().ActKeInstanz : null;
 			// Any-semantics: one flagged unit is enough for the whole span.

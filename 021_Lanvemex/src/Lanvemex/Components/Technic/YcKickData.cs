@@ -23,7 +23,7 @@ namespace Lanvemex.Components.Technic
             this.wasSwiveled = false;
             this.kickedByPresserFoot = false;
             this.kickedByCollision = false;
-            this.rowUidKicked = Key32.Create();
+            this.rowUidKicked = Key32.Empty;
         }
 
         /// <summary>
