@@ -36,7 +36,7 @@ namespace Lanvemex.Components.UI.Tables
 
 			switch (action)
 			{
-				case HotkeyActions.CopyRows:
+				case HotkeyActions.Copy:
 					// Copy acts only while the grid has keyboard focus and at least one row is
 					// selected; otherwise the key passes on to the base handler.
 					if (ViewModel != null && ViewModel.DataGridControl.IsKeyboardFocusWithin && ViewModel.DataGridControl.SelectedItems.Count > 0)
@@ -51,7 +51,7 @@ namespace Lanvemex.Components.UI.Tables
 						handled = true;
 					}
 					break;
-				case HotkeyActions.PasteRows:
+				case HotkeyActions.Paste:
 					if (ViewModel != null && ViewModel.DataGridControl.IsKeyboardFocusWithin && ViewModel.DataGridControl.SelectedItems.Count > 0)
 					{
 						if (ViewModel.PasteCommand.CanExecute(ViewModel.DataGridControl.SelectedItems))

@@ -468,7 +468,7 @@ namespace Lanvemex.Components.UI.Tables
                             foreach (var item in copyPasteFormat.Items)
                             {
                                 var newItem = TableBaseViewModel.CreateItem();
-                                item.CopyTo(newItem);
+                                item.CopyTo(newItem, false);
                                 // The sub-key is set after CopyTo, so the key taken from the
                                 // clipboard never stays on the new row. Each call finds the next
                                 // free key because the previous row has already been added.
@@ -514,7 +514,7 @@ namespace Lanvemex.Components.UI.Tables
 
                     // Each design region takes its copy of the routine from this table, so every
                     // region is refreshed, not only the one in view.
-                    foreach (var regionViewModel in TableBaseViewModel.PatternDataViewModel.DesignRegionViewModelCollection)
+                    foreach (var regionViewModel in ((ITableGlobalSintralFunctionCallViewModel)TableBaseViewModel).PatternDataViewModel.DesignRegionViewModelCollection)
                     {
                         BusinessSintralFunctions.UpdateGlobalFunction(regionViewModel.RegionData);
                     }

@@ -139,9 +139,9 @@ namespace Lanvemex.Components.UI.Tables
 					OnPropertyChanged(() => Name);
 					break;
 
-				// CanEditPosition is refreshed only on SubStructure changes; no other case here
+				// CanEditPosition is refreshed only on Position changes; no other case here
 				// raises it.
-				case TableItemRefGlobalSintralFunctionCallProperties.SubStructure:
+				case TableItemRefGlobalSintralFunctionCallProperties.Position:
 					OnPropertyChanged(() => CanEditPosition);
                     break;
 			}

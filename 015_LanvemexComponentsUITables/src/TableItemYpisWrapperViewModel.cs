@@ -133,7 +133,7 @@ namespace Lanvemex.Components.UI.Tables
         {
             switch ( e.Argument )
             {
-                case TableItemRefYpiProperties.Color:
+                case TableItemRefYpiProperties.ItemColor:
                     OnPropertyChanged( () => ItemColor );
                     break;
 

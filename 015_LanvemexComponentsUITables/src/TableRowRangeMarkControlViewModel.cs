@@ -119,7 +119,7 @@ namespace Lanvemex.Components.UI.Tables {
                         case TableItemRowRangeMarkType.SystemNumber:
                             this.ListCollectionView.Filter = this.ItemsFilterSystemNumber;
                             break;
-                        case TableItemRowRangeMarkType.BeforeStartYarnCarrierNumber:
+                        case TableItemRowRangeMarkType.BeforeStartYarnCarrier:
                             this.ListCollectionView.Filter = this.ItemsFilterBeforeStartYarnCarrier;
                             break;
                         case TableItemRowRangeMarkType.FastBindOff:
@@ -272,7 +272,7 @@ namespace Lanvemex.Components.UI.Tables {
                     type = group.ItemViewModel;
                 // Comment entries appear on the carrier start tab together with carrier start
                 // numbers.
-                return type.ItemType == TableItemRowRangeMarkType.BeforeStartYarnCarrierNumber || type.ItemType == TableItemRowRangeMarkType.Comment;
+                return type.ItemType == TableItemRowRangeMarkType.BeforeStartYarnCarrier || type.ItemType == TableItemRowRangeMarkType.Comment;
             }
             return false;
         }
@@ -432,7 +432,7 @@ namespace Lanvemex.Components.UI.Tables {
                     case TableItemRowRangeMarkType.SystemNumber:
                         index = this.selectedIndexSystemNumber;
                         break;
-                    case TableItemRowRangeMarkType.BeforeStartYarnCarrierNumber:
+                    case TableItemRowRangeMarkType.BeforeStartYarnCarrier:
                         index = this.selectedIndexBeforeStartYarnCarrier;
                         break;
                     case TableItemRowRangeMarkType.FastBindOff:
@@ -459,7 +459,7 @@ namespace Lanvemex.Components.UI.Tables {
                         // IndexOf yields -1 when the view has no current item.
                         this.selectedIndexSystemNumber = this.ListCollectionView.IndexOf(this.ListCollectionView.CurrentItem);
                         break;
-                    case TableItemRowRangeMarkType.BeforeStartYarnCarrierNumber:
+                    case TableItemRowRangeMarkType.BeforeStartYarnCarrier:
                         this.selectedIndexBeforeStartYarnCarrier = this.ListCollectionView.IndexOf(this.ListCollectionView.CurrentItem);
                         break;
                     case TableItemRowRangeMarkType.FastBindOff:

@@ -25,7 +25,7 @@ namespace Lanvemex.Components.UI.Tables
 
             switch (hotKeyAction)
             {
-                case HotkeyActions.CopyCurrent:
+                case HotkeyActions.Copy:
                     if (ViewModel != null && ViewModel.DataGridControl.IsKeyboardFocusWithin && ViewModel.DataGridControl.SelectedItems.Count > 0)
                     {
                         if (ViewModel.CopyCommand.CanExecute(ViewModel.DataGridControl.SelectedItems))
@@ -39,7 +39,7 @@ namespace Lanvemex.Components.UI.Tables
 
                     break;
 
-                case HotkeyActions.PasteCurrent:
+                case HotkeyActions.Paste:
                     if (ViewModel != null && ViewModel.DataGridControl.IsKeyboardFocusWithin && ViewModel.DataGridControl.SelectedItems.Count > 0)
                     {
                         if (ViewModel.PasteCommand.CanExecute(ViewModel.DataGridControl.SelectedItems))

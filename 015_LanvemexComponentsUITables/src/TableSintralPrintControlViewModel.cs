@@ -296,7 +296,7 @@ namespace Lanvemex.Components.UI.Tables
         {
             // Copy and paste both use this name as the clipboard format, so it must stay the same
             // on both sides.
-            return nameof(TableSintralPrintIndex);
+            return "TableSintralPrintIndex";
         }
 
         protected override IList<TableItemSintralPrintsWrapperViewModel> GetVisibleItems()

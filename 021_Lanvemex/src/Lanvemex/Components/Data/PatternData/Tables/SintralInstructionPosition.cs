@@ -13,6 +13,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         AtEnd = 1,
         AtStartAndEnd = 2,
         Header = 3,
-        AllOfRow = 4
+        AllOfRow = 4,
+
+        /// <summary>
+        /// The step data position, which the global Sintral function table names as not supported
+        /// there.
+        /// </summary>
+        StepData = 5
     }
 }
