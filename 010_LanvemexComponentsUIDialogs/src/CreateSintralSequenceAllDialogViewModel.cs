@@ -276,7 +276,7 @@ namespace Lanvemex.Components.UI.Dialogs
                 // The path is wrapped in quotes so a working directory containing spaces reaches
                 // the editor as a single argument; two-bed setups use the .seqx extension and all
                 // others use .seq.
-                var datapath = string.Format("\"{0}sequence{1}\"", presenter.WorkingDirectory, presenter.MachineData.Attrib.Setup.Type is SetupType.TwoBeds ? ".seqx" : ".seq");
+                var datapath = string.Format("\"{0}sequence{1}\"", presenter.WorkingDirectory, presenter.MachineData.Attrib.Setup.Type is SetupType.Setup2 ? ".seqx" : ".seq");
 
                 ProcessStarter.StartSequenceEditorApp(datapath, TranslationManager.CurrentLanguage);
             }

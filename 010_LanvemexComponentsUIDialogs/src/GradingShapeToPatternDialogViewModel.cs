@@ -53,7 +53,7 @@ namespace Lanvemex.Components.UI.Dialogs
       //
       // Default to New-Duotronic
       //
-      machineData.Init(174, 8, 8, SetupType.Twin, false, 0, true);
+      machineData.Init(174, 8, 8, SetupType.Setup2, false, 0, true);
       string lastUsedMachine = ipc.GetShapeToPatternLastMachine();
       // The stored machine is accepted only if it is non-empty and Load reports success; malformed
       // XML makes XElement.Load throw instead of falling back.
@@ -73,7 +73,7 @@ namespace Lanvemex.Components.UI.Dialogs
       {
         // Fallback repeats the default Init so a partly loaded machine does not survive a failed
         // Load.
-        machineData.Init(174, 8, 8, SetupType.Twin, false, 0, true);
+        machineData.Init(174, 8, 8, SetupType.Setup2, false, 0, true);
       }
       // Going through the setter stores the machine straight back to inter-process data and sets
       // the display name.

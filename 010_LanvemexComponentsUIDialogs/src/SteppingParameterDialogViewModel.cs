@@ -1,4 +1,5 @@
 using System.Windows.Media.Imaging;
+using System.Windows.Media;
 using Lanvemex.Components.UI;
 using static Lanvemex.ImageLibrary;
 

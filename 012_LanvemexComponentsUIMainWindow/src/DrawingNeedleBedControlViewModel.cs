@@ -3,6 +3,7 @@ namespace Lanvemex.Components.UI.MainWindow
     using Business;
     using Business.Drawing;
     using System;
+    using System.Windows.Media;
     using Translation;
 
     /// <summary>

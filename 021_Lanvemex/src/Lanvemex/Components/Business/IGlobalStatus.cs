@@ -107,5 +107,11 @@ namespace Lanvemex.Components.Business
       /// The selection service is reached through this global status.
       /// </summary>
       ITelrozoSelectionService TelrozoSelectionService { get; }
+
+      event EventHandler<EventArgs<IDrawing>> CurrentDrawingToolChanged;
+
+      event EventHandler<EventArgs<EdgingType>> CurrentEdgingTypeChanged;
+
+      event EventHandler<EventArgs<InsertNeedleBedType>> CurrentInsertNeedleBedTypeChanged;
    }
 }
