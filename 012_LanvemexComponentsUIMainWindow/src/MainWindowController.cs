@@ -52,10 +52,11 @@ namespace Lanvemex.Components.UI.MainWindow
         public MainWindowController()
         {
             // These assemblies are loaded eagerly so that their resources can be resolved by name
-            // before any window uses them.
-            Assembly.Load(AssemblyExtensions.FormatFullQualifiedName("Lanvemex.ImageLibrary"));
-            Assembly.Load(AssemblyExtensions.FormatFullQualifiedName("Lanvemex.Components.UI.Theme"));
-            Assembly.Load(AssemblyExtensions.FormatFullQualifiedName("Lanvemex.Components.UI.CommonResources"));
+            // before any window uses them. The image library, the theme and the common resources
+            // are built into the library, Lanvemex.
+            Assembly.Load(AssemblyExtensions.FormatFullQualifiedName("Lanvemex"));
+            Assembly.Load(AssemblyExtensions.FormatFullQualifiedName("Lanvemex"));
+            Assembly.Load(AssemblyExtensions.FormatFullQualifiedName("Lanvemex"));
         }
 
         /// <summary>
@@ -210,7 +211,7 @@ namespace Lanvemex.Components.UI.MainWindow
         public void NewKnittingElement()
         {
             // This creates a Drawing element, the same as NewDrawingElement.
-            this.NewKnittingElementOfType(KnittingElementTypes.Drawing);
+            this.NewKnittingElementOfType(KnittingElementTypes.DrawingModule);
         }
 
         /// <summary>
@@ -218,7 +219,7 @@ namespace Lanvemex.Components.UI.MainWindow
         /// </summary>
         public void NewDrawingElement()
         {
-            this.NewKnittingElementOfType(KnittingElementTypes.Drawing);
+            this.NewKnittingElementOfType(KnittingElementTypes.DrawingModule);
         }
 
         /// <summary>
@@ -234,7 +235,7 @@ namespace Lanvemex.Components.UI.MainWindow
         /// </summary>
         public void NewTechnicElement()
         {
-            this.NewKnittingElementOfType(KnittingElementTypes.Technic);
+            this.NewKnittingElementOfType(KnittingElementTypes.TechnicModule);
         }
 
         /// <summary>
@@ -242,7 +243,7 @@ namespace Lanvemex.Components.UI.MainWindow
         /// </summary>
         public void NewKnittingArrangement()
         {
-            this.NewKnittingElementOfType(KnittingElementTypes.KnittingArrangement);
+            this.NewKnittingElementOfType(KnittingElementTypes.ModuleArrangement);
         }
 
         /// <summary>
@@ -701,7 +702,7 @@ namespace Lanvemex.Components.UI.MainWindow
                 
                 // ImportDxfAama can succeed and still set whatsWrong, which then produces the
                 // partial import warning below.
-                if (importDxf != null && importDxf.ImportDxfAama(ref shapeViewModel, filename, ref whatsWrong))
+                if (importDxf != null && importDxf.ImportDxfAama(ref shapeViewModel, filename, out whatsWrong))
                 {
                     this.CreateMainWindow(MainWindowType.ShapeGrading);
                     this.View.Init(shapeViewModel.ShapeData);

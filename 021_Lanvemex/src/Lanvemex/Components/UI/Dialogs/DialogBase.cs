@@ -100,7 +100,7 @@ namespace Lanvemex.Components.UI.Dialogs
         /// Show the dialog as modal.
         /// </summary>
         /// <param name="owner">Owner of the dialog.</param>
-        public void DoModal(Window owner)
+        public void DoModal(Window owner = null)
         {
             // Must be set before ShowDialog, because OnClosed and the hotkey handling read IsModal
             // while the dialog is open.
@@ -120,7 +120,7 @@ namespace Lanvemex.Components.UI.Dialogs
         /// Show the dialog as non-modal.
         /// </summary>
         /// <param name="owner">Owner of the dialog.</param>
-        public void DoNonModal(Window owner)
+        public void DoNonModal(Window owner = null)
         {
             this.IsModal = false;
             if (owner != null)

@@ -25,8 +25,8 @@ namespace Lanvemex.Components.UI.Dialogs
         /// <summary>
         /// DoModal blocks until the dialog closes. DoNonModal returns immediately.
         /// </summary>
-        void DoModal(Window owner);
-        void DoNonModal(Window owner);
+        void DoModal(Window owner = null);
+        void DoNonModal(Window owner = null);
 
         ImageSource Icon { get; }
 
