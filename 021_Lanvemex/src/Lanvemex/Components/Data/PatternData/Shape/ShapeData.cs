@@ -435,7 +435,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 DataObjectInterlinker.SetObjectListener(element, this);
 
                 KnittingElementHost host = new();
-                host.Add(element);
+                host.KnittingElement = element;
                 _knittingElementHosts[((KnittingElementData)element).Index] = host;
             }
             if (!_isLoading)
@@ -469,13 +469,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
             DataObjectInterlinker.SetObjectListener(element, this);
             KnittingElementHost host = new();
-            host.Add(element);
+            host.KnittingElement = element;
 
             _ = _knittingElementHosts.Remove(((KnittingElementData)element).Index);
             _knittingElementHosts[((KnittingElementData)element).Index] = host;
             SetModified();
 
-            OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Added, host.First());
+            OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Added, host.KnittingElement);
 
             return true;
         }
@@ -490,10 +490,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             {
                 var host = _knittingElementHosts[hostKey];
                 var id = region.GetId();
-                var result = host.GetRegionizedKnittingElementData(id, updateThumbnail);
+                var result = host.GetRegionizedKnittingElement(id, updateThumbnail);
                 // If the host has no element for that region, the first element of the host is
                 // returned instead of null.
-                return result ?? host.First();
+                return result ?? (IRegionizedKnittingElementData)host.KnittingElement;
             }
             return null;
         }
@@ -508,7 +508,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         {
             if (uki.IsKey) { return GetKnittingElementHost(uki.Key); }
 
-            var result = _knittingElementHosts.FirstOrDefault(kv => ((KnittingElementData)kv.Value.First()).Id == uki.Id).Value;
+            var result = _knittingElementHosts.FirstOrDefault(kv => ((KnittingElementData)kv.Value.KnittingElement).Id == uki.Id).Value;
             if (result != null) { return result; }
             return null;
         }
@@ -521,9 +521,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
             if (PlatformSupport.IsLoggedIn())
             {
-                EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.KnittingElementRemoved, element.First()), true, "ShapeData->RemoveKnittingElement->PublishShapeDataChangedMessage");
+                EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.KnittingElementRemoved, element.KnittingElement), true, "ShapeData->RemoveKnittingElement->PublishShapeDataChangedMessage");
             }
-            OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Removed, element.First());
+            OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Removed, element.KnittingElement);
             SetModified();
         }
 
@@ -531,7 +531,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         {
             foreach (var item in _knittingElementHosts)
             {
-                if (((KnittingElementData)item.Value.First()).Id != ((KnittingElementData)element).Id) { continue; }
+                if (((KnittingElementData)item.Value.KnittingElement).Id != ((KnittingElementData)element).Id) { continue; }
                 _ = _knittingElementHosts.Remove(item.Key);
                 if (PlatformSupport.IsLoggedIn())
                 {
@@ -547,7 +547,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         {
             foreach (var item in _knittingElementHosts)
             {
-                if (((KnittingElementData)item.Value.First()).Id != ((KnittingElementData)element).Id) { continue; }
+                if (((KnittingElementData)item.Value.KnittingElement).Id != ((KnittingElementData)element).Id) { continue; }
                 return item.Key;
             }
             return FKey16.Empty;
@@ -593,7 +593,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             _ = result.Load(savedRef);
             foreach (var knittingElementHost in _knittingElementHosts.Values)
             {
-                _ = result.AddKnittingElement(knittingElementHost.First().LanvemexClone());
+                _ = result.AddKnittingElement(knittingElementHost.KnittingElement.LanvemexClone());
             }
 
             foreach (var patternElement in _patternElements.Values)
