@@ -1111,7 +1111,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         public void SaveTemporary(IStorageSchema schema, String workingDirectory)
         {
             var doc = new XDocument(new XDeclaration("1.0", "utf-8", string.Empty));
-            XmlTool.AddHeader(doc);
+            doc.WriteHeader();
             doc.Add(Save(schema, new XElement(TagNames.s6.ToString())));
             doc.Save(String.Concat(workingDirectory, ShapeFileName));
             if (Presenter is null)
