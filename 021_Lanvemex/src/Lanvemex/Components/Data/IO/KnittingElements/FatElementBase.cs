@@ -392,6 +392,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         public DateTime? LastModify
         {
             get { return this._lastModify; }
+            protected set
+            {
+                this._lastModify = value;
+                this.Set(nameof(this.LastModify));
+            }
         }
 
         /// <summary>
@@ -400,6 +405,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         public DateTime? Created
         {
             get { return this._created; }
+            protected set
+            {
+                this._created = value;
+                this.Set(nameof(this.Created));
+            }
         }
 
         /// <summary>

@@ -182,12 +182,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     // The data is cloned unless the owner is imported for processing, in which
                     // case the given instance itself is saved. The header's LastModified is set in
                     // UTC on whichever object is saved.
-                    var newValue = !FAT.IsImportedForProcessing ? value.LanvemexClone() : value;
+                    var newValue = !FAT.IsDalranixImport ? value.LanvemexClone() : value;
 
                     ((IKnittingElementMetaData)newValue.MetaData).LastModified = DateTime.UtcNow;
                     // If the owner has a face element for this ID, that element receives the save
                     // instead of this one.
-                    if (FAT.GetKnittingElementFaceData(Id) is FatKnittingElement faceKE)
+                    if (FAT.GetFatElement(Id) is FatKnittingElement faceKE)
                     {
                         faceKE.SaveKED(newValue);
                     }
@@ -406,7 +406,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // The cloned data gets a new ID before use, and that ID is registered with the owner
             // before the element is created with it.
             kec.ChangeIdentity(false);
-            FAT.AddPerforatedKnittingElement(((IKnittingElementMetaData)kec.MetaData).Id);
+            FAT.AddModifiedItem(((IKnittingElementMetaData)kec.MetaData).Id);
 
             FatKnittingElement newKnittingElementFat = FAT.CreateKnittingElement(((IKnittingElementMetaData)kec.MetaData).Id);
             newKnittingElementFat.XTag = XTag == null ? null : new XElement(XTag);
@@ -680,17 +680,17 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             this.Name = ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).Name;
             // These defaults apply when the history has no matching entries: the current local
             // time and an empty user.
-            this.CreationDate = DateTime.Now;
-            this.ModificationDate = DateTime.Now;
-            this.ModifiedBy = string.Empty;
+            this.Created = DateTime.Now;
+            this.LastModify = DateTime.Now;
+            this.Author = string.Empty;
 
             // The first Modified entry in list order sets the modification date and user.
             foreach (IKnittingElementModificationHistoryItem item in ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).ModificationHistory)
             {
                 if (item.ModificationType == KnittingElementModificationType.Modified)
                 {
-                    this.ModificationDate = item.DateTime;
-                    this.ModifiedBy = item.User;
+                    this.LastModify = item.DateTime;
+                    this.Author = item.User;
                     break;
                 }
             }
@@ -701,7 +701,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 if (item.ModificationType == KnittingElementModificationType.Created || item.ModificationType == KnittingElementModificationType.Imported)
                 {
-                    this.CreationDate = item.DateTime;
+                    this.Created = item.DateTime;
                     break;
                 }
             }
@@ -832,7 +832,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 // name. These come from this element, so a freshly loaded copy matches what the
                 // pattern file shows.
                 ((IKnittingElementMetaData)kec.MetaData).Description = this.Description;
-                ((IKnittingElementMetaData)kec.MetaData).Parent = this.Parent;
+                ((IKnittingElementMetaData)kec.MetaData).Parent = this.ParentId;
                 if (thumbnailAsBytes == null)
                 {
                     LoadThumbnail();
