@@ -687,10 +687,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // The first Modified entry in list order sets the modification date and user.
             foreach (IKnittingElementModificationHistoryItem item in ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).ModificationHistory)
             {
-                if (item.ModificationType == KnittingElementModificationType.Modified)
+                if (item.Modification == HistoryClassification.Changed)
                 {
-                    this.LastModify = item.DateTime;
-                    this.Author = item.User;
+                    this.LastModify = item.Timestamp;
+                    this.Author = item.Processor;
                     break;
                 }
             }
@@ -699,9 +699,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // sets the creation date.
             foreach (IKnittingElementModificationHistoryItem item in Enumerable.Reverse(((IKnittingElementMetaData)knittingElementDataToSave.MetaData).ModificationHistory))
             {
-                if (item.ModificationType == KnittingElementModificationType.Created || item.ModificationType == KnittingElementModificationType.Imported)
+                if (item.Modification == HistoryClassification.Created || item.Modification == HistoryClassification.Imported)
                 {
-                    this.Created = item.DateTime;
+                    this.Created = item.Timestamp;
                     break;
                 }
             }
