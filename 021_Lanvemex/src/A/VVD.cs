@@ -12,7 +12,7 @@ namespace A
     using System.Linq;
     using System.Xml.Linq;
 
-    internal sealed class VVD : ITableItemRefNodeYpi
+    internal sealed class TableItemRefNodeYpi : ITableItemRefNodeYpi
     {
         private Key16 regionKey;
         private TableItemRefYpi tableItemRef;
@@ -26,7 +26,7 @@ namespace A
         /// <summary>
         /// The node starts with every value unset. Callers fill it through the properties or Load.
         /// </summary>
-        public VVD(TableItemRefYpi tableItemRef, Key16 tableItemKey)
+        public TableItemRefNodeYpi(TableItemRefYpi tableItemRef, Key16 tableItemKey)
         {
             this.tableItemRef = tableItemRef;
             this.regionKey = tableItemKey;
@@ -54,7 +54,7 @@ namespace A
         /// Re-attaching does not mark anything dirty. It does change whether later edits are
         /// recorded for undo.
         /// </summary>
-        internal void SetTableItemRef(TableItemRefYpi tableItemRef)
+        internal void SetPattern(TableItemRefYpi tableItemRef)
         {
             this.tableItemRef = tableItemRef;
         }

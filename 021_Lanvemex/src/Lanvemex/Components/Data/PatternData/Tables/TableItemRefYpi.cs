@@ -10,6 +10,7 @@ using Lanvemex.Components.Infrastructure;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using System.Xml.Serialization;
 using Lanvemex.IO.PatternData.Tables;
+using A;
 
 
 namespace Lanvemex.Components.Data.PatternData.Tables
