@@ -25,13 +25,13 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 	{
 		private List<Key16> shapeLineKeys = new List<Key16>();
 
-		private readonly DefaultShapeLineValuesData defaultShapeLineValues;
+		private readonly global::A.DefaultShapeLineValuesTable defaultShapeLineValues;
 
 		private readonly WeakEvent changedEvent = new WeakEvent();
 
-		private readonly SteppingPresetData steppingPreset;
+		private readonly global::A.SteppingPresetRef steppingPreset;
 
-		private readonly ShapeElementAnchorData elementAnchor;
+		private readonly global::A.APD elementAnchor;
 
 		private readonly ShapeElementFillOptionsData fillOptions;
 
@@ -97,10 +97,10 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		{
 			singleShape = owningSingleShape;
 			fillOptions = new ShapeElementFillOptionsData(this);
-			defaultShapeLineValues = new DefaultShapeLineValuesData(this);
-			elementAnchor = new ShapeElementAnchorData(this);
-			steppingPreset = new SteppingPresetData(this);
-			steppingTextPositions = new SteppingTextPositionsData(this);
+			defaultShapeLineValues = new global::A.DefaultShapeLineValuesTable(this);
+			elementAnchor = new global::A.APD(this);
+			steppingPreset = new global::A.SteppingPresetRef(this);
+			steppingTextPositions = new global::WeaveDesigner.PatternData.Shape.SteppingTextPositionsRef(this);
 		}
 
 		public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
