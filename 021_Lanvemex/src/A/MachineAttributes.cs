@@ -107,7 +107,7 @@ namespace A
         readonly DatabaseData databaseData;
         // Pattern specific data
         readonly InstanceData instanceData;
-        readonly QID parent;
+        readonly Lanvemex.Vision.DataContracts.Machine.Advanced.QID parent;
 
         bool isModified;
 
@@ -125,7 +125,7 @@ namespace A
         /// Requires exactly one database record for typeId; zero records or several records both
         /// throw ArgumentException.
         /// </summary>
-        public MachineAttributes(MachineDataBase machineDatabase, int typeId, QID parent)
+        public MachineAttributes(MachineDataBase machineDatabase, int typeId, Lanvemex.Vision.DataContracts.Machine.Advanced.QID parent)
         {
             // A few sanity checks
             var sql = string.Concat("<query>", string.Format("<condition {0}>", typeId));

@@ -7,7 +7,7 @@ namespace A
 {
     internal sealed class McAttribCamFunction : Lanvemex.Components.Data.PatternData.Machine.IMcAttribCamFunction, Lanvemex.Components.Data.PatternData.IDataContract, Lanvemex.Components.Data.PatternData.IDataContractRef
     {
-        private readonly QID interruptControlData;
+        private readonly Lanvemex.Vision.DataContracts.Machine.Advanced.QID interruptControlData;
 
         private bool hasChanges;
 
@@ -29,7 +29,7 @@ namespace A
         {
         }
 
-        public McAttribCamFunction(Lanvemex.Components.Data.PatternData.Machine.MachineDataBase machineData, int socketNumber, QID interruptControlData)
+        public McAttribCamFunction(Lanvemex.Components.Data.PatternData.Machine.MachineDataBase machineData, int socketNumber, Lanvemex.Vision.DataContracts.Machine.Advanced.QID interruptControlData)
         {
             this.interruptControlData = interruptControlData;
             // Each socket has one record per knitting system and needle bed. Each record gives two
@@ -318,7 +318,7 @@ namespace A
         {
             if (this.interruptControlData != null)
             {
-                GID owner = this.interruptControlData.J;
+                Lanvemex.Components.Data.PatternData.Machine.MachineData owner = this.interruptControlData.MachineSystem;
                 if (owner != null)
                 {
                     Lanvemex.Components.Data.PatternData.Machine.IMachineDataPresenter presenter = GCO.J(owner);

@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Infrastructure;
 using static Lanvemex.Components.Data.PatternData.Machine.MachineChangedMessage;
+using Lanvemex.Vision.DataContracts.Machine.Advanced;
 
 namespace Lanvemex.Components.Data.PatternData.Machine
 {
@@ -21,7 +22,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         /// <summary>
         /// Null until Read, Init or Load has run; Attrib and Save dereference it without a check.
         /// </summary>
-        private McDbMcAttrib mcAttrib;
+        private QID mcAttrib;
         private IMachineDataPresenter presenter;
 
         public MachineData()
@@ -70,7 +71,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         {
             var db = new MachineDataBase();
             db.Open();
-            this.mcAttrib = new McDbMcAttrib(db, machineId, gaugeId, needleHookGaugeId, this);
+            this.mcAttrib = new QID(db, machineId, gaugeId, needleHookGaugeId, this);
             db.Close();
         }
 
@@ -81,7 +82,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         {
             var db = new MachineDataBase();
             db.Open();
-            this.mcAttrib = new McDbMcAttrib(db, machineId, DefaultValues.Instance.Machine.GaugeId, DefaultValues.Instance.Machine.NeedleHookGaugeId, this);
+            this.mcAttrib = new QID(db, machineId, DefaultValues.Instance.Machine.GaugeId, DefaultValues.Instance.Machine.NeedleHookGaugeId, this);
             db.Close();
         }
 
@@ -249,14 +250,14 @@ namespace Lanvemex.Components.Data.PatternData.Machine
 
                             // A first, throwaway load that only reads the gauge ids, which are
                             // needed to pick the database rows before the real load.
-                            var storedAttrib = new McDbMcAttrib();
+                            var storedAttrib = new QID();
                             storedAttrib.Load(node);
                             byte gaugeId = storedAttrib.Gauge.Id;
                             int needleHookGaugeId = storedAttrib.Gauge.NeedleHookGaugeId;
 
                             var db = new MachineDataBase();
                             db.Open();
-                            this.mcAttrib = new McDbMcAttrib(db, machineID, gaugeId, needleHookGaugeId, this);
+                            this.mcAttrib = new QID(db, machineID, gaugeId, needleHookGaugeId, this);
                             db.Close();
                             // The node is applied a second time, onto the attributes read from the
                             // database, so stored settings override the defaults.
@@ -340,7 +341,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
 
             var db = new MachineDataBase();
             db.Open();
-            this.mcAttrib = new McDbMcAttrib(db, machineID, gaugeId, needleHookGaugeId, this);
+            this.mcAttrib = new QID(db, machineID, gaugeId, needleHookGaugeId, this);
             db.Close();
 
             // Values that fail to parse are skipped and keep the database default rather than

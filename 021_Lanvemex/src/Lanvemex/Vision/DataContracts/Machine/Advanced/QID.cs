@@ -16,7 +16,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
         /// Set only by the database constructor. The default constructor leaves it at its default
         /// value.
         /// </summary>
-        internal GID MachineSystem;
+        internal MachineData MachineSystem;
         
         private readonly IMcAttribTakeDown _takeDown;
         private readonly IMcAttribAuxTakeDown _auxTakeDown;
@@ -79,7 +79,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
         /// Reads every attribute set from the database at the given head offset. BaseData, Tandem
         /// and CamFunction also receive this instance.
         /// </summary>
-        public QID([NotNull] MachineDataBase database, int headNumberOffset, byte version, int gauge, GID system)
+        public QID([NotNull] MachineDataBase database, int headNumberOffset, byte version, int gauge, MachineData system)
         {
             MachineSystem = system;
             _baseData = new BaseData(database, headNumberOffset, this);
