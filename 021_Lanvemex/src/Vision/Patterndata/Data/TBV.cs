@@ -56,9 +56,9 @@ namespace Vision.Patterndata.Data
 		public TBV(NBV dataContract)
 		{
 			m_dataContract = dataContract;
-			m_refBody = new JBV(this);
-			m_refSleeve = new JBV(this);
-			m_refCollarAndBlend = new JBV(this);
+			m_refBody = new Lanvemex.Cms.Cofa.StartData(this);
+			m_refSleeve = new Lanvemex.Cms.Cofa.StartData(this);
+			m_refCollarAndBlend = new Lanvemex.Cms.Cofa.StartData(this);
 		}
 
 		public event EventHandler<EventArgs<GradingConfigurationProperties>> Changed
