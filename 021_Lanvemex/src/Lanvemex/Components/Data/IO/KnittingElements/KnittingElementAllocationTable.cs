@@ -192,6 +192,26 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return false;
         }
 
+        /// <summary>
+        /// Takes back the declaration of an element's id (AddModifiedItem) that a copy made and doesn't keep.
+        /// </summary>
+        internal void DecreaseReferenceCounter(Guid id)
+        {
+            this.m_EditedItems.Remove(id);
+        }
+
+        /// <summary>
+        /// Whether the element was removed from the tree.
+        /// </summary>
+        internal bool IsDeleted(Guid id)
+        {
+            return m_RemovedElements.Elements().Any(x =>
+            {
+                XAttribute attribute = x.Attribute(IoConstants.XDocElementId);
+                return attribute != null && attribute.Value == id.ToString();
+            });
+        }
+
         internal void AddRemovedElement(XElement xElement)
         {
             m_RemovedElements.Add(xElement);
@@ -992,6 +1012,39 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// The entry of a new folder in the tree's XML.
+        /// </summary>
+        internal XElement GetFolderEntry(KnittingElementAllocationTable table)
+        {
+            return new XElement(XTagFatTypes.Folder.ToString());
+        }
+
+        /// <summary>
+        /// Gives a new element its entry in the tree's XML, under its id.
+        /// </summary>
+        internal void RegisterFatElement(FatElementBase element, XElement entry)
+        {
+            entry.SetAttributeValue(IoConstants.XDocElementId, element.Id);
+            element.XmlNode = entry;
+        }
+
+        /// <summary>
+        /// The id of the tree's root, the parent an imported knitting element is declared under first.
+        /// </summary>
+        internal Guid Mother
+        {
+            get { return this.m_RootItem.Id; }
+        }
+
+        /// <summary>
+        /// Declares an imported knitting element's header under its parent.
+        /// </summary>
+        internal static void DeclareHeader(IKnittingElementMetaData header, Guid parent)
+        {
+            header.Parent = parent;
         }
 
         // New elements of the tree, with their ids.
