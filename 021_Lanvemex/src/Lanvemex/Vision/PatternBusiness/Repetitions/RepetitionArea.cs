@@ -210,10 +210,10 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
             // Both rows are looked up by the bottom edge of their rectangle. The offset height is
             // the distance in visual row numbers rather than in source rows. For example, visual
             // rows 12 and 20 give a height of 8.
-            int row0 = stateData.GetRowData( SourceRepeat1Rectangle.Bottom)
-                .GetOrDefault<IControlDataRowNumberVisual>( ControlDataKind.RowNumberVisual).RowNumberVisual;
-            int row1 = stateData.GetRowData( SourceRepeat2Rectangle.Bottom)
-                .GetOrDefault<IControlDataRowNumberVisual>( ControlDataKind.RowNumberVisual).RowNumberVisual - row0;
+            int row0 = stateData.GetRowByIndex( SourceRepeat1Rectangle.Bottom)
+                .GetOrDefault<IControlDataRowNumberVisual>( ControlDataKind.RowNumberVisual).Number;
+            int row1 = stateData.GetRowByIndex( SourceRepeat2Rectangle.Bottom)
+                .GetOrDefault<IControlDataRowNumberVisual>( ControlDataKind.RowNumberVisual).Number - row0;
             // Only the height is recalculated here, and the width from RepetitionOffset is kept as
             // it is.
             return new Dimension<int>( RepetitionOffset.Width, row1);
@@ -259,9 +259,9 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
             SourceEndRectangle = endRectangle;
             // The positions are taken from the bottom-left corners and are kept apart from
             // mOffset, so moving the area never changes these base values.
-            mStartPos = SourceStartRectangle.BottomLeft;
-            mRepeat1Pos = SourceRepeat1Rectangle.BottomLeft;
-            mEndPos = SourceEndRectangle.BottomLeft;
+            mStartPos = SourceStartRectangle.Location;
+            mRepeat1Pos = SourceRepeat1Rectangle.Location;
+            mEndPos = SourceEndRectangle.Location;
             // This is the same step calculation as in the two-rectangle overload, so both ways of
             // setting up give the same offset.
             RepetitionOffset = new Dimension<int>(
@@ -291,9 +291,9 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
             // The offset is cleared and the base positions are taken again from the source
             // rectangles. This undoes both MoveBy and the end shift made by IsVisible.
             mOffset = new Position<int>();
-            mStartPos = SourceStartRectangle.BottomLeft;
-            mRepeat1Pos = SourceRepeat1Rectangle.BottomLeft;
-            mEndPos = SourceEndRectangle.BottomLeft;
+            mStartPos = SourceStartRectangle.Location;
+            mRepeat1Pos = SourceRepeat1Rectangle.Location;
+            mEndPos = SourceEndRectangle.Location;
             // The calculated repetitions are dropped, so RepetitionsPos is empty until IsVisible
             // runs again.
             mCalculatedRectanglesPos.Clear();
@@ -306,7 +306,7 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
         {
             // Every public position is reported through this method, so the stored values stay
             // unmoved and the offset is applied when they are read.
-            return position + mOffset;
+            return new Position<int>(position.X + mOffset.X, position.Y + mOffset.Y);
         }
     }
 }
