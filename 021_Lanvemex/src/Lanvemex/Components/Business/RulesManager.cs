@@ -128,9 +128,9 @@ namespace Lanvemex.Components.Business
 		/// <returns>Validation rule</returns>
 		public T CreateRule<T>() where T : IValidationRule
 		{
-			// T must have a public parameterless constructor; the new rule is not added to the
-			// list.
-			return (T)Activator.CreateInstance(typeof(T));
+			// T is the rule's interface; the factory hands out the class bound to it. The new rule
+			// is not added to the list.
+			return (T)DependencyInjectionFactory.GetInstance(typeof(T));
 		}
 
 		/// <summary>
@@ -139,7 +139,7 @@ namespace Lanvemex.Components.Business
 		/// <typeparam name="T">Rule type</typeparam>
 		public void CreateAndAddRule<T>() where T : IValidationRule
 		{
-			T rule = (T)Activator.CreateInstance(typeof(T));
+			T rule = (T)DependencyInjectionFactory.GetInstance(typeof(T));
 			// Unlike AddRule, this does not remove an existing equal rule, so several rules of one
 			// type can coexist.
 			this.rules.Add(rule);
