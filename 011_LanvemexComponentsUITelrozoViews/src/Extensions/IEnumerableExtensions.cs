@@ -54,7 +54,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Extensions
         /// Lazily appends one item after the sequence. Nothing is enumerated until the result is
         /// iterated.
         /// </summary>
-        public static IEnumerable<T> Concat<T>(this IEnumerable<T> items, T item)
+        public static IEnumerable<T> Concat<T>(IEnumerable<T> items, T item)
         {
             foreach (var i in items)
             {
