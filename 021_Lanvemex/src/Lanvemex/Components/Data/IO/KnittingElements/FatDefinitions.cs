@@ -225,6 +225,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
       ReadOnlyCollection<IFatLink> Links { get; }
 
       /// <summary>
+      /// The knitting elements and links stored under the magic tags.
+      /// </summary>
+      ReadOnlyCollection<IFatKnittingElement> MagicItems { get; }
+      ReadOnlyCollection<IFatLink> MagicLinks { get; }
+
+      /// <summary>
       /// all contained children (Folders, Items, Needle Actions, Substitutions), but not links.
       /// </summary>
       ReadOnlyCollection<IFatElementBase> Childrens { get; }
@@ -611,6 +617,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
    [Lanvemex.Singleton]
    public partial interface IKnittingElementAllocationTable : IFatTransactionClient
    {
+      event EventHandler<KeDbDataMultiChangedMessage> KedbDataChanged;
+
       /// <summary>
       /// the topmost hierachical element
       /// </summary>
@@ -830,5 +838,28 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
       FatSubstitute,
       Reserved6,
       FatElementBase,
+
+      // The tag names the store's elements are written and read under.
+      FAT,
+      RootFolder,
+      Folder,
+      FolderFormat,
+      Item,
+      MagicItem,
+      ItemLink,
+      MagicItemLink,
+      Link,
+      KnittingElement,
+      MagicKnittingElement,
+      Substitute,
+      NtSubstitute,
+      TermSubstitute,
+      XYSubstitute,
+      FrontLoopL,
+      FrontLoopM,
+      FrontLoopR,
+      RearLoopL,
+      RearLoopM,
+      RearLoopR,
    }
 }

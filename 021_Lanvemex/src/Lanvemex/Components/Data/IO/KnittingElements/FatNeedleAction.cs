@@ -19,6 +19,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         internal enum XTagNames
         {
             FatElementKey,
+            FileType,
+            RowIndex,
+            FatNeedleAction,
+            FatNeedleAction_R,
+            FatDescription,
         }
 
 
@@ -33,7 +38,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public FatNeedleAction(KnittingElementAllocationTable newAllocationTable, Guid newGuid) : base(newAllocationTable, newGuid)
         {
-            this.Description = this.GetDefaultDescription(newAllocationTable.DestinationSchema);
+            this.Description = this.GetDefaultDescription(newAllocationTable.FatStorageSchema);
         }
 
         /// <summary>
@@ -56,9 +61,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // Ignored on deleted elements, and nothing is notified when the value is unchanged.
             set
             {
-                if (!this.IsDeleted)
+                if (!this.FAT.IsDeleted(this.Id))
                 {
-                    if (value.DoesDiffer(_description))
+                    if (!string.Equals(value, _description))
                     {
                         _description = value;
                         this.Set(nameof(this.Description));
@@ -133,16 +138,16 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             get
             {
-                return DragAndDropFormat.Substitution;
+                return DragAndDropFormat.KnittingElementDbNeedleAction;
             }
         }
 
         public override IFatElementBase LanvemexClone()
         {
-            var newClone = new FatNeedleAction(this.AllocationTable, this.Guid);
+            var newClone = new FatNeedleAction(this.FAT, this.Id);
             newClone.Name = this.Name;
-            newClone.OrderIndex = this.OrderIndex;
-            newClone.ActionId = this.ActionId;
+            newClone.FrontNeedleAction = this.FrontNeedleAction;
+            newClone.RearNeedleAction = this.RearNeedleAction;
             return newClone;
         }
 
@@ -152,13 +157,13 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public override System.Xml.Linq.XElement Save(IFatStorageSchema schema)
         {
-            if (this.Xml != null)
+            if (this.XmlNode != null)
             {
-                return this.Xml;
+                return this.XmlNode;
             }
 
-            var fileTypeVersion = schema.GetVersionId(VersionTypes.FileType);
-            var fatFormatVersion = schema.GetVersionId(VersionTypes.FatFormat);
+            var fileTypeVersion = schema.GetVersion(VersionTypes.FileType);
+            var fatFormatVersion = schema.GetVersion(VersionTypes.FatFormat);
 
             var newElement = new System.Xml.Linq.XElement("FatNeedleAction");
 
@@ -167,7 +172,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // it back when loading.
             newElement.SetAttributeValue(FatTagNames.RowIndex.ToString(), fatFormatVersion.ToString());
 
-            this.WriteXmlAttributes(fatFormatVersion, newElement);
+            this.Write(fatFormatVersion, newElement);
 
             // Needle actions and the description are written under their property names only for
             // the FatData file type.
@@ -189,8 +194,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         internal override IFatElementBase CreateCopy()
         {
-            var newTest = new FatNeedleAction(this.AllocationTable, Guid.NewGuid());
-            this.AllocationTable.DecreaseReferenceCounter(newTest.Guid);
+            var newTest = new FatNeedleAction(this.FAT, Guid.NewGuid());
+            this.FAT.DecreaseReferenceCounter(newTest.Id);
 
             newTest.Name = this.Name;
             newTest.FrontNeedleAction = this.FrontNeedleAction;
@@ -207,14 +212,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         internal override void Set([System.Runtime.CompilerServices.CallerMemberName] string member = "")
         {
-            if (this.Xml == null)
+            if (this.XmlNode == null)
             {
                 return;
             }
 
-            var fileTypeVersion = this.AllocationTable.DestinationSchema.GetVersionId(VersionTypes.FileType);
+            var fileTypeVersion = this.FAT.FatStorageSchema.GetVersion(VersionTypes.FileType);
 
-            base.Set(this.AllocationTable.DestinationSchema.GetVersionId(VersionTypes.FatFormat), member);
+            base.Set(this.FAT.FatStorageSchema.GetVersion(VersionTypes.FatFormat), member);
 
             this.WriteOnPropertyChanged = false;
 
@@ -224,22 +229,22 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     case nameof(this.FrontNeedleAction):
                         {
-                            Xml.SetAttributeValue(FatTagNames.FatNeedleAction.ToString(), this.FrontNeedleAction.ToString());
-                            Xml.SetAttributeValue(nameof(this.FrontNeedleAction), null);
+                            XmlNode.SetAttributeValue(FatTagNames.FatNeedleAction.ToString(), this.FrontNeedleAction.ToString());
+                            XmlNode.SetAttributeValue(nameof(this.FrontNeedleAction), null);
                             break;
                         }
 
                     case nameof(this.RearNeedleAction):
                         {
-                            Xml.SetAttributeValue(FatTagNames.FatNeedleAction_R.ToString(), this.RearNeedleAction.ToString());
-                            Xml.SetAttributeValue(nameof(this.RearNeedleAction), null);
+                            XmlNode.SetAttributeValue(FatTagNames.FatNeedleAction_R.ToString(), this.RearNeedleAction.ToString());
+                            XmlNode.SetAttributeValue(nameof(this.RearNeedleAction), null);
                             break;
                         }
 
                     case nameof(this.Description):
                         {
-                            Xml.SetAttributeValue(FatTagNames.FatDescription.ToString(), !string.IsNullOrEmpty(this.Description) ? this.Description : null);
-                            Xml.SetAttributeValue(nameof(this.Description), null);
+                            XmlNode.SetAttributeValue(FatTagNames.FatDescription.ToString(), !string.IsNullOrEmpty(this.Description) ? this.Description : null);
+                            XmlNode.SetAttributeValue(nameof(this.Description), null);
                             break;
                         }
 
@@ -265,14 +270,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         internal override bool Load(System.Xml.Linq.XElement fatXmlElement)
         {
-            var fatElementKey = fatXmlElement.GetAttributeValue<int?>(XTagNames.FatElementKey);
+            var fatElementKey = fatXmlElement.GetIntAttribute(XTagNames.FatElementKey);
             var fatTag = FatUtils.GetFatTagRowIndex(fatXmlElement);
             if (!fatElementKey.HasValue)
             {
                 return (false);
             }
 
-            if (fatElementKey.IsValueTrue())
+            if (fatElementKey.Value != 0)
             {
                 this.Read(fatTag, fatXmlElement);
 
@@ -302,7 +307,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
             else
             {
-                Lanvemex.Components.Data.PatternData.FileReport.AddError(XTagFatTypes.FatNeedleAction.ToString(), Resources.Converter.ConverterResources.KeyFatNoProblem, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatNoProblem);
+                Lanvemex.Components.Data.PatternData.FileReport.AddError(XTagFatTypes.FatNeedleAction.ToString(), nameof(XTagNames.FatElementKey), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatNoProblem);
             }
 
             return (true);
@@ -323,13 +328,13 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     {
                         switch(type)
                         {
-                            case SearchDataTypes.NeedleActionStitchId:
+                            case SearchDataTypes.Name:
                                 {
                                     found = regularExpression.IsMatch(this.Name);
                                     break;
                                 }
 
-                            case SearchDataTypes.NeedleActionDescriptionId:
+                            case SearchDataTypes.Description:
                                 {
                                     found = regularExpression.IsMatch(this.Description);
                                     break;
@@ -352,24 +357,60 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// then restored after the brush is taken; later calls use the cache's current data
         /// unchanged.
         /// </summary>
+        /// <summary>
+        /// Whether Set leaves the changed member to be written under its property name (RecreateXml).
+        /// </summary>
+        private bool WriteOnPropertyChanged { get; set; }
+
+        /// <summary>
+        /// A new needle action's description: none.
+        /// </summary>
+        private string GetDefaultDescription(IFatStorageSchema schema)
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Writes the needle actions and the description under their property names into the element's XML,
+        /// as Save writes them for the store's own files, when Set left them to it.
+        /// </summary>
+        private void RecreateXml()
+        {
+            if (this.WriteOnPropertyChanged)
+            {
+                this.XmlNode.SetAttributeValue(nameof(this.FrontNeedleAction), this.FrontNeedleAction.ToString());
+                this.XmlNode.SetAttributeValue(nameof(this.RearNeedleAction), this.RearNeedleAction.ToString());
+                this.XmlNode.SetAttributeValue(nameof(this.Description), !string.IsNullOrEmpty(this.Description) ? this.Description : null);
+            }
+        }
+
+        /// <summary>
+        /// Drops the thumbnail after the member changed, so the next read draws it again.
+        /// </summary>
+        private void InvalidateThumbnail(string memberName)
+        {
+            this.thumbnail = null;
+            this.NotifyPropertyChanged(nameof(this.Thumbnail));
+        }
+
         private void InvalidateThumbnail()
         {
             ITableData tableData = null;
             if (this._vectorCache == null)
             {
                 this._vectorCache = Lanvemex.DependencyInjectionFactory.GetInstance<IKnitVectorCache>();
-                tableData = this._vectorCache.TableData;
-                this._vectorCache.TableData = Lanvemex.DependencyInjectionFactory.GetInstance<ITableData>();
+                tableData = this._vectorCache.Tables;
+                this._vectorCache.Tables = Lanvemex.DependencyInjectionFactory.GetInstance<ITableData>();
             }
 
             // The symbol is composed from both actions, so changing either one changes the
             // preview.
-            var symbolId = _frontNeedleAction.Compose(_rearNeedleAction);
-            var colorBrush = this._vectorCache.GetBrush(
+            var symbolId = NeedleDataConverter.CreateSymbolId(_frontNeedleAction, _rearNeedleAction);
+            var colorBrush = this._vectorCache.GetSymbolBrush(
                 symbolId,
-                ColorKeyDefinitions.RegularStitch.GetKeyColor(),
-                ColorKeyDefinitions.TuckStitch.GetKeyColor(),
-                ColorKeyDefinitions.MissStitch.GetKeyColor());
+                ColorKeyDefinitions.SymbolViewDefaultVectorColor,
+                ColorKeyDefinitions.SymbolViewBackgroundColor,
+                ColorKeyDefinitions.SymbolViewBackgroundColor);
 
   
             var allStitches = new System.Windows.Media.GeometryDrawing();
@@ -382,7 +423,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             if (tableData != null)
             {
-                this._vectorCache.TableData = tableData;
+                this._vectorCache.Tables = tableData;
             }
 
             this.thumbnail = new DrawingImage(allStitches);

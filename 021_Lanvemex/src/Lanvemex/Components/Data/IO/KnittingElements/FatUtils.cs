@@ -9,6 +9,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     internal static class FatUtils
     {
         /// <summary>
+        /// The attributes of a fat tag that these helpers read.
+        /// </summary>
+        private enum XTagNames { FatFormatVersion, FatID, RowIndex }
+
+        /// <summary>
         /// True only when the element's local name parses as an XTagFatTypes member; attributes are
         /// ignored.
         /// </summary>
@@ -34,6 +39,15 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
 
             return (true);
+        }
+
+        /// <summary>
+        /// The parent schema a folder was written in (its attribute), else the tag context of the elements.
+        /// </summary>
+        internal static int ParentSchemaFromXML(System.Xml.Linq.XElement element)
+        {
+            System.Xml.Linq.XAttribute attribute = element.Attribute(IoConstants.FatRsParentSchema);
+            return attribute != null && int.TryParse(attribute.Value, out int result) ? result : IoConstants.TC_ELEMENT;
         }
 
         /// <summary>
