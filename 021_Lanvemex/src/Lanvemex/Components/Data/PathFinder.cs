@@ -3,8 +3,6 @@ namespace Lanvemex.Components.Data
     using Lanvemex.Components.Data.IO.KnittingElements;
     using Lanvemex.Components.Data.PatternData.KnittingElement;
 
-    using static Lanvemex.Components.Data.PatternData.KnittingElement.KnittingDocument;
-
     using System;
     using System.Collections.Generic;
     using System.IO;
