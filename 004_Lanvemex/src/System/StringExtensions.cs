@@ -455,5 +455,15 @@ namespace System
             return string.Format(CultureInfo.CurrentCulture, format, args);
         }
 
+        /// <summary>
+        /// The text left of its trailing <paramref name="character"/>s (the text itself when it
+        /// doesn't end in one), so that a path keeps all its segments and its last one is the
+        /// last named.
+        /// </summary>
+        public static string LeftTo(this string text, char character)
+        {
+            return text.TrimEnd(character);
+        }
+
     }
 }

@@ -40,7 +40,15 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         KnitMiss = 0x200000,
         KnitHold = 0x400000,
         KnitDoubleStitch = 0x800000,
-        KnitDoubleStitchCrossing = 0x1000000
+        KnitDoubleStitchCrossing = 0x1000000,
+        // The file kinds that have a local folder of their own (the path finder names them one by
+        // one, never combined), on free bits.
+        Smx = 0x2000000,
+        Scpx = 0x4000000,
+        Cpx = 0x8000000,
+        CamSet = 0x10000000,
+        Pxm = 0x20000000,
+        YcPreset = 0x40000000
     }
 
     /// <summary>

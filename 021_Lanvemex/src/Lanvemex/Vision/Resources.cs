@@ -1,0 +1,23 @@
+namespace Lanvemex.Vision
+{
+    using global::System.Resources;
+
+    /// <summary>
+    /// The names of the local knitting element folders (the translation keys the path finder hands
+    /// to the folder lists), read from Resources.resx.
+    /// </summary>
+    internal static class Resources
+    {
+        private static readonly ResourceManager ResourceManager = new ResourceManager("Lanvemex.Vision.Resources", typeof(Resources).Assembly);
+
+        internal static string Drawing => ResourceManager.GetString("Drawing");
+        internal static string Technic => ResourceManager.GetString("Technic");
+        internal static string Color => ResourceManager.GetString("Color");
+        internal static string Byte => ResourceManager.GetString("Byte");
+        internal static string Scpx => ResourceManager.GetString("Scpx");
+        internal static string Cpx => ResourceManager.GetString("Cpx");
+        internal static string CamSet => ResourceManager.GetString("CamSet");
+        internal static string Pxm => ResourceManager.GetString("Pxm");
+        internal static string Yt => ResourceManager.GetString("Yt");
+    }
+}
