@@ -30,12 +30,12 @@ namespace Lanvemex.Components.UI
             AddColorKindArtWork(ref drawingGroup, item, isSelected, !isLanvemexColor);
             if (showUsedFlag)
             {
-                AddColorUsedArtWork(ref drawingGroup, item.IsUsedInTableId, isSelected);
+                AddColorUsedArtWork(ref drawingGroup, item.IsUsed, isSelected);
             }
 
             // The marker is drawn only when the item reports no sub-colours, and never for the
             // SEMS default kind.
-            if(showContainsSubColors && !item.ContainsSubColors)
+            if(showContainsSubColors && !item.HasSubItems)
             {
             if (item.ColorType != TableColorTypes.SEMSDefault)
             {
@@ -147,7 +147,7 @@ namespace Lanvemex.Components.UI
             {
                 if (useLanvemexFill)
                 {
-                    backgroundGroup = GetColoredGroup(backgroundGroup, GetBrushForDataColor(item.LanvemexColor));
+                    backgroundGroup = GetColoredGroup(backgroundGroup, GetBrushForDataColor(item.ItemColor));
                 }
                 drawingGroup.Children.Add(backgroundGroup);
 
@@ -184,7 +184,7 @@ namespace Lanvemex.Components.UI
 
                 if (useLanvemexFill)
                 {
-                    baseGroup = GetColoredGroup(baseGroup, GetBrushForDataColor(item.LanvemexColor));
+                    baseGroup = GetColoredGroup(baseGroup, GetBrushForDataColor(item.ItemColor));
                 }
 
                 drawingGroup.Children.Add(baseGroup);
@@ -206,7 +206,7 @@ namespace Lanvemex.Components.UI
             // The background variant is chosen from the fourth byte of the Lanvemex RGBA value. A
             // value outside the listed cases leaves the path empty, and the Uri constructor throws
             // on an empty string.
-            switch (item.LanvemexRGBA[3])
+            switch (item.ItemColor.Alpha)
             {
                 case 000:
                 case 001:
@@ -241,7 +241,7 @@ namespace Lanvemex.Components.UI
             {
                 if (useLanvemexFill)
                 {
-                    strickenGlass = GetColoredGroup(strickenGlass, GetBrushForDataColor(item.LanvemexColor));
+                    strickenGlass = GetColoredGroup(strickenGlass, GetBrushForDataColor(item.ItemColor));
                 }
 
                 drawingGroup.Children.Add(strickenGlass);
@@ -317,12 +317,12 @@ namespace Lanvemex.Components.UI
         }
 
         /// <summary>
-        /// Resolves the display brush through the shared colour table of the file-system context,
-        /// looked up by the data colour's RGB value.
+        /// The display brush of the data colour (the colour item of the colour table with that
+        /// colour's value shows it).
         /// </summary>
         private static SolidColorBrush GetBrushForDataColor(DataColor dataColor)
         {
-            return ViewModelFactory.Instance.GetColorItemViewModelByType(FileSystemContext.Instance.ColorTable, dataColor.RGBColor).EncapsulatedBrush;
+            return dataColor.Brush;
         }
     }
 }

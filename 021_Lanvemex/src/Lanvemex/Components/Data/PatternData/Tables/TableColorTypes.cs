@@ -25,6 +25,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         AccessoryPlating = 13,
         AccessoryColor = 14,
         ThreadColor = 15,
-        AutomaticColor = 16
+        AutomaticColor = 16,
+        // The colour kinds whose swatches the table colour brush creator draws (one by one in a
+        // switch).
+        MKColor = 17,
+        RGBColor = 18,
+        KitchenColor = 19,
+        LanvemexColor = 20,
+        SEMSCustom = 21,
+        SEMSDefault = 22,
+        ControlyarnHand = 23
     }
 }
