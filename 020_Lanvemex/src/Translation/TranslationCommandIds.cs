@@ -2,7 +2,7 @@ namespace Lanvemex.Translation
 {
     /// <summary>
     /// Each member names one interface text, and the integer beside it is that text's key. Values
-    /// run from 0 to 2039 with no gaps and no repeats, so the highest value plus one equals the
+    /// run from 0 to 2042 with no gaps and no repeats, so the highest value plus one equals the
     /// member count. Keep both true when adding members.
     /// </summary>
     public enum TranslationCommandIds
@@ -2113,5 +2113,8 @@ namespace Lanvemex.Translation
         TransferToFrontAdd = 2037,
         TransferToFrontAddOption = 2038,
         CollectLayerOptionToolwinButton = 2039,
+        Commands_ShowTableStitchlengthRibbonCommand = 2040,
+        Commands_ShowTableStitchlengthRibbonCommandTooltip = 2041,
+        Commands_ShowTableStitchlengthRibbonCommandTooltipHeader = 2042,
     }
 }

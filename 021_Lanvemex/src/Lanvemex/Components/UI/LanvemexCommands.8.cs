@@ -16,49 +16,49 @@ namespace Lanvemex.Components.UI
         /// matter, or cache the result at the call site.
         /// </summary>
         public static CommandTranslationReference ShowTableYarnCarrierColors =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableYarnCarrierColors, 0, new RibbonCommand("ShowTableYarnCarrierColors", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableYarnCarrierColorRibbonCommand, 0, new RibbonCommand("ShowTableYarnCarrierColors", typeof(LanvemexCommands)));
         public static CommandTranslationReference ShowTablePlatingColors =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTablePlatingColors, 1, new RibbonCommand("ShowTablePlatingColors", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTablePlatingColorRibbonCommand, 1, new RibbonCommand("ShowTablePlatingColors", typeof(LanvemexCommands)));
         public static CommandTranslationReference ShowTableMultiSystemColors =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableMultiSystemColors, 2, new RibbonCommand("ShowTableMultiSystemColors", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableMultiSystemColorRibbonCommand, 2, new RibbonCommand("ShowTableMultiSystemColors", typeof(LanvemexCommands)));
         public static CommandTranslationReference ShowTableCycles =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableCycles, 3, new RibbonCommand("ShowTableCycles", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableCyclesRibbonCommand, 3, new RibbonCommand("ShowTableCycles", typeof(LanvemexCommands)));
         public static CommandTranslationReference ShowTableOrder =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableOrder, 4, new RibbonCommand("ShowTableOrder", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableOrderRibbonCommand, 4, new RibbonCommand("ShowTableOrder", typeof(LanvemexCommands)));
         public static CommandTranslationReference ShowTableCarriageSpeed =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableCarriageSpeed, 5, new RibbonCommand("ShowTableCarriageSpeed", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableCarriageSpeedRibbonCommand, 5, new RibbonCommand("ShowTableCarriageSpeed", typeof(LanvemexCommands)));
         public static CommandTranslationReference ShowTableRackingCorrection =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableRackingCorrection, 6, new RibbonCommand("ShowTableRackingCorrection", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableRackingCorrectionRibbonCommand, 6, new RibbonCommand("ShowTableRackingCorrection", typeof(LanvemexCommands)));
         public static CommandTranslationReference ShowTableReclaiming =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableReclaiming, 7, new RibbonCommand("ShowTableReclaiming", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableReclaimingRibbonCommand, 7, new RibbonCommand("ShowTableReclaiming", typeof(LanvemexCommands)));
         public static CommandTranslationReference ShowTableJacquard =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableJacquard, 8, new RibbonCommand("ShowTableJacquard", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableJacquardRibbonCommand, 8, new RibbonCommand("ShowTableJacquard", typeof(LanvemexCommands)));
         public static CommandTranslationReference ShowTableRowRangeMark =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableRowRangeMark, 9, new RibbonCommand("ShowTableRowRangeMark", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableRowMarkRibbonCommand, 9, new RibbonCommand("ShowTableRowRangeMark", typeof(LanvemexCommands)));
         /// <summary>
         /// The three Sintral entries use consecutive indices 10, 11 and 12, each paired with its
         /// own translation id.
         /// </summary>
         public static CommandTranslationReference ShowTableSintralFunctionsCall =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableSintralFunctionsCall, 10, new RibbonCommand("ShowTableSintralFunctionsCall", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableSintralFunctionsCallRibbonCommand, 10, new RibbonCommand("ShowTableSintralFunctionsCall", typeof(LanvemexCommands)));
         public static CommandTranslationReference ShowTableSintralFunctions =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableSintralFunctions, 11, new RibbonCommand("ShowTableSintralFunctions", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableSintralFunctionsRibbonCommand, 11, new RibbonCommand("ShowTableSintralFunctions", typeof(LanvemexCommands)));
         public static CommandTranslationReference ShowTableSintralPrint =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableSintralPrint, 12, new RibbonCommand("ShowTableSintralPrint", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableSintralPrintRibbonCommand, 12, new RibbonCommand("ShowTableSintralPrint", typeof(LanvemexCommands)));
         public static CommandTranslationReference ShowTableStitchLength =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableStitchLength, 13, new RibbonCommand("ShowTableStitchLength", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableStitchlengthRibbonCommand, 13, new RibbonCommand("ShowTableStitchLength", typeof(LanvemexCommands)));
         /// <summary>
         /// The second stitch-length table is a separate command with index 14 and its own
         /// translation id. It does not share an entry with ShowTableStitchLength.
         /// </summary>
         public static CommandTranslationReference ShowTableStitchLengthSecond =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableStitchLengthSecond, 14, new RibbonCommand("ShowTableStitchLengthSecond", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableStitchlengthSecondRibbonCommand, 14, new RibbonCommand("ShowTableStitchLengthSecond", typeof(LanvemexCommands)));
         public static CommandTranslationReference ShowTableTakeDownAuxiliary =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableTakeDownAuxiliary, 15, new RibbonCommand("ShowTableTakeDownAuxiliary", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableTakeDownAuxiliaryRibbonCommand, 15, new RibbonCommand("ShowTableTakeDownAuxiliary", typeof(LanvemexCommands)));
         /// <summary>
         /// The two take-down tables keep the auxiliary-before-main order and indices 15 and 16.
         /// </summary>
         public static CommandTranslationReference ShowTableTakeDownMain =>
-          GetRegisteredHelpCommand(TranslationCommandIds.CommandHelpVisionShowTableTakeDownMain, 16, new RibbonCommand("ShowTableTakeDownMain", typeof(LanvemexCommands)));
+          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTableTakeDownMainRibbonCommand, 16, new RibbonCommand("ShowTableTakeDownMain", typeof(LanvemexCommands)));
     }
 }

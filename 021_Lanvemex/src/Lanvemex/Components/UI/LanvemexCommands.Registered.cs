@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using ActiproSoftware.Windows.Controls.Ribbon.Input;
+using Lanvemex.Translation;
+
+namespace Lanvemex.Components.UI
+{
+    public partial class LanvemexCommands
+    {
+        /// <summary>Commands registered through GetRegisteredHelpCommand, by their index.</summary>
+        private static readonly Dictionary<int, CommandTranslationReference> registeredHelpCommands = new Dictionary<int, CommandTranslationReference>();
+
+        /// <summary>
+        /// Returns the command registered under <paramref name="index"/>; on the first call for an index,
+        /// registers <paramref name="command"/> there with its label id and, after it, the tooltip (+1) and
+        /// tooltip header (+2) ids.
+        /// </summary>
+        private static CommandTranslationReference GetRegisteredHelpCommand(TranslationCommandIds labelId, int index, RibbonCommand command)
+        {
+            lock (registeredHelpCommands)
+            {
+                CommandTranslationReference reference;
+                if (!registeredHelpCommands.TryGetValue(index, out reference))
+                {
+                    reference = new CommandTranslationReference
+                    {
+                        Label = labelId,
+                        ToolTip = labelId + 1,
+                        ToolTipHeader = labelId + 2,
+                        Command = command
+                    };
+                    registeredHelpCommands.Add(index, reference);
+                }
+
+                return reference;
+            }
+        }
+    }
+}
