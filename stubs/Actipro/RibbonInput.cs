@@ -2,6 +2,7 @@
 // UI command with its label and images, the interface a command hands a ribbon control its texts through,
 // and the parameter a checkable ribbon control passes to it.
 using System;
+using System.Collections.Generic;
 using System.Windows.Input;
 using System.Windows.Media;
 
@@ -33,6 +34,53 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		/// <summary>Data the application keeps with the command.</summary>
 		public object Tag { get; set; }
+
+		/// <summary>The key of the command's key gesture.</summary>
+		public GestureKeys GestureKey { get; set; }
+
+		/// <summary>The modifier keys of the command's key gesture.</summary>
+		public ActiproSoftware.Windows.Input.GestureModifierKeys GestureModifierKeys { get; set; }
+
+		/// <summary>Where the command's image is found; <see cref="ImageType"/> says how to read it.</summary>
+		public string ImageSourcePath { get; set; }
+
+		/// <summary>How <see cref="ImageSourcePath"/> is read.</summary>
+		public RibbonCommandImageType ImageType { get; set; }
+
+		/// <summary>Whether the command's controls are drawn with a shadow.</summary>
+		public bool IsShadowed { get; set; }
+
+		/// <summary>The search terms under which the command is suggested.</summary>
+		public IList<RibbonCommandSuggestion> Suggestions { get; } = new List<RibbonCommandSuggestion>();
+	}
+
+	/// <summary>The keys of a command's key gesture (those the suite assigns).</summary>
+	public enum GestureKeys
+	{
+		None = 0,
+		S,
+		Y
+	}
+
+	/// <summary>How a command's image path is read.</summary>
+	public enum RibbonCommandImageType
+	{
+		/// <summary>The path names a resource embedded in an assembly.</summary>
+		EmbeddedImage
+	}
+
+	/// <summary>A search term under which a command is suggested, with its description.</summary>
+	public class RibbonCommandSuggestion
+	{
+		public RibbonCommandSuggestion(string key, string description)
+		{
+			Key = key;
+			Description = description;
+		}
+
+		public string Key { get; }
+
+		public string Description { get; }
 	}
 
 	/// <summary>A command that gives a ribbon control its label, images and screen tip (the suite reads none of them through this interface).</summary>

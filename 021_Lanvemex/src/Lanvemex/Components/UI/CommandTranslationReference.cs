@@ -24,5 +24,15 @@ namespace Lanvemex.Components.UI
         public string ImageSourceSmallKey { get; set; }
 
         public RibbonCommand Command { get; set; }
+
+        public TranslationCommandIds DescriptionTranslationCommandId { get; set; }
+
+        public TranslationCommandIds ToolTipTranslationCommandId { get; set; }
+
+        public TranslationCommandIds ToolTipLongTranslationCommandId { get; set; }
+
+        public string ToolTipImageRessourceName { get; set; }
+
+        public string DefaultValueImageRessourceName { get; set; }
     }
 }

@@ -27,9 +27,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision.ProtectRemovePattern_Description;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision.ProtectRemovePattern_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision.ProtectRemovePattern_ToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ProtectRemovePattern_Description;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ProtectRemovePattern_ToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ProtectRemovePattern_ToolTipTranslationCommandId;
                     // Tooltip and default value images are given as bare file names, unlike
                     // ImageSourcePath, which holds a full embedded resource path. Each follows the
                     // pattern "<name>_ToolTipImage.jpg" or "<name>_DefaultValueImage.jpg".
@@ -79,9 +79,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision.ProtectRemoveSelection_Description;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision.ProtectRemoveSelection_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision.ProtectRemoveSelection_ToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ProtectRemoveSelection_Description;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ProtectRemoveSelection_ToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ProtectRemoveSelection_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "ProtectRemoveSelection_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "ProtectRemoveSelection_DefaultValueImage.jpg";
 
@@ -117,9 +117,9 @@ namespace Lanvemex.Components.UI
                     // The translation ids use the singular "RecalcYc_" prefix, while the property
                     // and the command are named "RecalcYcs". Renaming one leaves the other as it
                     // is.
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision.RecalcYc_Description;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision.RecalcYc_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision.RecalcYc_ToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_RecalcYc_Description;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_RecalcYc_ToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_RecalcYc_ToolTipTranslationCommandId;
 
                     // Unlike most commands in this region, no tooltip image or default value image
                     // name is set here. Both keep the value a new CommandTranslationReference
@@ -155,11 +155,11 @@ namespace Lanvemex.Components.UI
                     CommandTranslationReference retval = new CommandTranslationReference();
 
                     // Redo, Save and SaveAs take their texts from TranslationCommandIds.Commands,
-                    // while the other commands here use TranslationCommandIds.Vision. Their member
+                    // while the other commands here use TranslationCommandIds.Vision_ Their member
                     // names also carry no underscore before "Description".
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Commands.RedoDescription;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Commands.RedoToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Commands.RedoToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Commands_RedoDescription;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Commands_RedoToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Commands_RedoToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "Redo_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "Redo_DefaultValueImage.jpg";
 
@@ -197,9 +197,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision.RemoveGrasper_Description;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision.RemoveGrasper_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision.RemoveGrasper_ToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_RemoveGrasper_Description;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_RemoveGrasper_ToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_RemoveGrasper_ToolTipTranslationCommandId;
 
                     // No tooltip image or default value image name is set for RemoveGrasper. Both
                     // keep the value a new CommandTranslationReference starts with.
@@ -237,9 +237,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision.ReplaceStart_Description;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision.ReplaceStart_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision.ReplaceStart_ToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ReplaceStart_Description;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ReplaceStart_ToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ReplaceStart_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "ReplaceStart_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "ReplaceStart_DefaultValueImage.jpg";
 
@@ -274,9 +274,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Commands.SaveDescription;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Commands.SaveToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Commands.SaveToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Commands_SaveDescription;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Commands_SaveToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Commands_SaveToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "Save_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "Save_DefaultValueImage.jpg";
 
@@ -315,9 +315,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Commands.SaveAsDescription;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Commands.SaveAsToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Commands.SaveAsToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Commands_SaveAsDescription;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Commands_SaveAsToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Commands_SaveAsToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "SaveAs_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "SaveAs_DefaultValueImage.jpg";
 
@@ -354,9 +354,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision.SaveLastLayoutSetting_Description;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision.SaveLastLayoutSetting_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision.SaveLastLayoutSetting_ToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_SaveLastLayoutSetting_Description;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_SaveLastLayoutSetting_ToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_SaveLastLayoutSetting_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "SaveLastLayoutSetting_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "SaveLastLayoutSetting_DefaultValueImage.jpg";
 
@@ -394,9 +394,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision.SaveUserLayoutSetting1_Description;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision.SaveUserLayoutSetting1_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision.SaveUserLayoutSetting1_ToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_SaveUserLayoutSetting1_Description;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_SaveUserLayoutSetting1_ToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_SaveUserLayoutSetting1_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "SaveUserLayoutSetting1_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "SaveUserLayoutSetting1_DefaultValueImage.jpg";
 
@@ -431,9 +431,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision.SaveUserLayoutSetting2_Description;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision.SaveUserLayoutSetting2_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision.SaveUserLayoutSetting2_ToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_SaveUserLayoutSetting2_Description;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_SaveUserLayoutSetting2_ToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_SaveUserLayoutSetting2_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "SaveUserLayoutSetting2_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "SaveUserLayoutSetting2_DefaultValueImage.jpg";
 
@@ -468,9 +468,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision.ShowAllToolWindows_Description;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision.ShowAllToolWindows_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision.ShowAllToolWindows_ToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ShowAllToolWindows_Description;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ShowAllToolWindows_ToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ShowAllToolWindows_ToolTipTranslationCommandId;
 
                     // No tooltip image or default value image name is set for ShowAllToolwindows.
                     // Both keep the value a new CommandTranslationReference starts with.
@@ -506,9 +506,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision.KeCheck_Description;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision.KeCheck_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision.KeCheck_ToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_KeCheck_Description;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_KeCheck_ToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_KeCheck_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "KeCheck_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "KeCheck_DefaultValueImage.jpg";
 
@@ -549,9 +549,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision.ShowDebugOutput_Description;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision.ShowDebugOutput_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision.ShowDebugOutput_ToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ShowDebugOutput_Description;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ShowDebugOutput_ToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ShowDebugOutput_ToolTipTranslationCommandId;
 
                     // No tooltip image or default value image name is set for ShowDebugOutput.
                     // Both keep the value a new CommandTranslationReference starts with.
@@ -585,9 +585,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision.ShowGridOptions_Description;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision.ShowGridOptions_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision.ShowGridOptions_ToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ShowGridOptions_Description;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ShowGridOptions_ToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ShowGridOptions_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "ShowGridOptions_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "ShowGridOptions_DefaultValueImage.jpg";
 
@@ -623,9 +623,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision.ShowKeState_Description;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision.ShowKeState_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision.ShowKeState_ToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ShowKeState_Description;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ShowKeState_ToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ShowKeState_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "ShowKeState_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "ShowKeState_DefaultValueImage.jpg";
 
@@ -663,9 +663,9 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision.ShowOutput_Description;
-                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision.ShowOutput_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision.ShowOutput_ToolTipTranslationCommandId;
+                    retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ShowOutput_Description;
+                    retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ShowOutput_ToolTipLongTranslationCommandId;
+                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ShowOutput_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "ShowOutput_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "ShowOutput_DefaultValueImage.jpg";
 

@@ -6,6 +6,9 @@ namespace Lanvemex.Components.UI
 {
     public partial class LanvemexCommands
     {
+        /// <summary>The commands that the getters have built, by the key each getter gives.</summary>
+        private static readonly Dictionary<int, CommandTranslationReference> J = new Dictionary<int, CommandTranslationReference>();
+
         /// <summary>Commands registered through GetRegisteredHelpCommand, by their index.</summary>
         private static readonly Dictionary<int, CommandTranslationReference> registeredHelpCommands = new Dictionary<int, CommandTranslationReference>();
 
