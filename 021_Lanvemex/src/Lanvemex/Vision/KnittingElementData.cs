@@ -530,6 +530,61 @@ namespace Lanvemex.Vision
 			}
 		}
 
+		/// <summary>
+		/// The format as the knitting element store records it: the state's regions (their knitting codes are held
+		/// nowhere in the state), its width, and its numbers of design and technical rows.
+		/// </summary>
+		public IKnittingElementFormat Format
+		{
+			get
+			{
+				return new KnittingElementFormat(this);
+			}
+		}
+
+		/// <summary>
+		/// The data keeps no last id of its own: nothing to invalidate.
+		/// </summary>
+		public void InvalidateLastID()
+		{
+		}
+
+		private sealed class KnittingElementFormat : IKnittingElementFormat
+		{
+			private readonly KnittingElementData data;
+
+			public KnittingElementFormat(KnittingElementData data)
+			{
+				this.data = data;
+			}
+
+			public IEnumerable<IKnittingElementFormatRegion> Regions
+			{
+				get
+				{
+					return this.data.stateData.Regions.Select(region => (IKnittingElementFormatRegion)new FormatRegion(region.Id)).ToList();
+				}
+			}
+
+			public int Width => this.data.StateDataInternal.Width;
+
+			public int VisualRowHeight => this.data.stateData.NrOfDesignRows;
+
+			public int TechnicRowHeight => this.data.stateData.NrOfTechnicalRows;
+		}
+
+		private sealed class FormatRegion : IKnittingElementFormatRegion
+		{
+			public FormatRegion(Guid id)
+			{
+				Id = id;
+			}
+
+			public Guid Id { get; }
+
+			public KnittingElementCode KnittingElementCode => default(KnittingElementCode);
+		}
+
 		public void UpdateThumbnail()
 		{
 			if (this.stateData != null)

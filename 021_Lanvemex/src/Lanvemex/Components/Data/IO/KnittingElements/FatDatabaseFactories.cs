@@ -101,6 +101,15 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     }
 
     /// <summary>
+    /// Constants. <c>const_48</c> is an entry of an obfuscated string table that the tree doesn't hold (a hidden
+    /// string): no text is put in its place, so it stays null.
+    /// </summary>
+    internal static class insv
+    {
+        public static readonly string const_48 = null;
+    }
+
+    /// <summary>
     /// Debug output.
     /// </summary>
     internal static class DebugAY

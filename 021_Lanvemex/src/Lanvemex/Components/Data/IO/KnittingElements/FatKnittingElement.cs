@@ -224,8 +224,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             FatKnittingElement newFat = FAT.CreateKnittingElement(Id);
             // clone attributes
             newFat.Description = Description;
-            newFat.CopyMode = CopyMode;
-            newFat.Significance = Significance;
+            newFat.KnittingElementType = KnittingElementType;
+            newFat.KnittingElementSubType = KnittingElementSubType;
 
             // XTag is deep-copied, so edits on the clone do not change this element's XML.
             newFat.XTag = XTag == null ? null : new XElement(XTag);
@@ -467,8 +467,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // tagged as a possible database inconsistency, and null is returned.
             var message = new MessageBoxMessage()
             {
-                Title = ModuleData.GetInstance().GetString("MessageBoxRetrievingElementHeader").ToString(),
-                Text = ModuleData.GetInstance().GetString("MessageBoxRetrievingElementMessage").ToString(),
+                Title = Lanvemex.Translation.TranslationManager.Translation["MessageBoxRetrievingElementHeader"].ToString(),
+                Text = Lanvemex.Translation.TranslationManager.Translation["MessageBoxRetrievingElementMessage"].ToString(),
                 Image = MessageBoxMessageImage.Warning
             };
 
@@ -652,13 +652,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             if (!((IKnittingElementMetaData)knittingElementDataToSave.MetaData).IsEmpty)
             {
                 var check = Lanvemex.DependencyInjectionFactory.GetInstance<IKECheck>();
-                check.KECheckStitch(knittingElementDataToSave);
-                bool changed = check.KERepairStitch(false);
+                check.KnittingElement = knittingElementDataToSave;
+                bool changed = check.Check(false);
             }
 
             IStorageSchema dataSchema = Lanvemex.DependencyInjectionFactory.GetInstance<IStorageSchema>();
-            // writeHistory depends only on whether the key store is supported.
-            bool writeHistory = dataSchema.IsKeystoreSupported;
 
             List<KnittingElementRegionInfo> regions = new List<KnittingElementRegionInfo>();
             foreach (var regionData in knittingElementDataToSave.Format.Regions)
@@ -843,7 +841,6 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 // The header is marked unmodified because these assignments only restore stored
                 // state and are not user edits.
                 ((IKnittingElementMetaData)kec.MetaData).IsModified = false;
-                bool isNewTemplate = Lanvemex.DependencyInjectionFactory.GetInstance<ITemplateManager>().IsNew(((IKnittingElementMetaData)kec.MetaData).Id, Lanvemex.Components.Data.PatternData.Tables.TableKind.KnittingElement);
                 ModuleData.IsTransactionActive = activeTransaction;
             }
             return kec;

@@ -211,7 +211,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                 // With no thumbnail, a 32x32 icon is drawn with a 2-pixel margin (28x28 at 2,2),
                 // at 96 dpi. It is rendered again on every call.
-                var brush = ImageLibraryResourceHelper.GetImageResource(insv.const_48, true);
+                var brush = ImageLibrary.LoadVectorGraphic(insv.const_48, true);
                 var retValIcon = new RenderTargetBitmap(32, 32, 96, 96, PixelFormats.Pbgra32);
                 
                 var drawingVisualIcon = new DrawingVisual();

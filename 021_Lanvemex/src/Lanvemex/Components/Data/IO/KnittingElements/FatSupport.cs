@@ -247,3 +247,43 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         }
     }
 }
+
+namespace Lanvemex.Components.Data.IO.KnittingElements
+{
+    /// <summary>
+    /// The module's state that the knitting element store sets: <c>IsTransactionActive</c> is held true while a header
+    /// loaded from the store is patched from the element's own fields.
+    /// </summary>
+    internal static class ModuleData
+    {
+        public static bool IsTransactionActive { get; set; }
+    }
+
+    /// <summary>
+    /// Tags of published messages (handed to the event aggregator as the publisher's name).
+    /// </summary>
+    internal static class LogTags
+    {
+        public const string POSSIBLE_DB_INCONSICTENCY = nameof(POSSIBLE_DB_INCONSICTENCY);
+    }
+
+    /// <summary>
+    /// Knitting element data as the store keeps it (the KEData column).
+    /// </summary>
+    internal static class KnittingElementUtils
+    {
+        /// <summary>
+        /// The data saved under the given schema, as the XML bytes that <c>FatKnittingElement.ReadKnittingElementData</c>
+        /// loads back.
+        /// </summary>
+        public static byte[] StreamToBytes(Lanvemex.Components.Data.PatternData.KnittingElement.IKnittingElementData data, IStorageSchema schema)
+        {
+            XElement node = data.Save(schema, new XElement(XTagFatTypes.KnittingElement.ToString()));
+            using (MemoryStream stream = new MemoryStream())
+            {
+                node.Save(stream);
+                return stream.ToArray();
+            }
+        }
+    }
+}

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.Vectors;
 
 namespace Lanvemex.Components.Data.IO.KnittingElements
@@ -12,6 +13,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
   {
     private DataColor color;
     private System.Guid id;
+    private KnittingElementCode headerKnittingElementCode;
     /// <summary>
     /// Chaining to this() sets every field to its default before the properties are assigned.
     /// </summary>
@@ -20,6 +22,26 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     {
       Id = id;
       Color = color;
+    }
+    /// <summary>
+    /// A region as the knitting element store records it: its knitting code and its id.
+    /// </summary>
+    public KnittingElementRegionInfo(KnittingElementCode headerKnittingElementCode, System.Guid id)
+      : this()
+    {
+      HeaderKnittingElementCode = headerKnittingElementCode;
+      Id = id;
+    }
+    public KnittingElementCode HeaderKnittingElementCode
+    {
+      get
+      {
+        return headerKnittingElementCode;
+      }
+      set
+      {
+        headerKnittingElementCode = value;
+      }
     }
     public DataColor Color
     {

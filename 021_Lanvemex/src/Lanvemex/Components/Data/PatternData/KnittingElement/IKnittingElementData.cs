@@ -36,6 +36,17 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
     void ChangeIdentity(bool changeColor = true);
 
     /// <summary>
+    ///   Gets the format of this knitting element (regions with their knitting codes, width, row heights), as the
+    ///   knitting element store records it.
+    /// </summary>
+    IKnittingElementFormat Format { get; }
+
+    /// <summary>
+    ///   Invalidates the last id this knitting element handed out, before it is stored or after it is loaded.
+    /// </summary>
+    void InvalidateLastID();
+
+    /// <summary>
     ///   Makes a duplication of this instance saving all data and giving this new instance a random color.
     /// </summary>
     /// <returns>Duplicated instance of <see cref="IKnittingElementData" />.</returns>

@@ -45,6 +45,22 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         bool    HasConnections { get; set; }
         System.Collections.Generic.IEnumerable<IKnittingElementModificationHistoryItem> ModificationHistory { get; }
         string  Description { get; set; }
+        /// <summary>
+        /// The time (UTC) the element was last stored, set by the knitting element store.
+        /// </summary>
+        DateTime LastModified { get; set; }
+        /// <summary>
+        /// An empty header carries no element id.
+        /// </summary>
+        bool    IsEmpty { get; }
+        /// <summary>
+        /// A fixed-size element is stored without its description.
+        /// </summary>
+        bool    IsFixedSize { get; }
+        /// <summary>
+        /// Whether the header was changed since it was loaded; the store clears it after restoring stored values.
+        /// </summary>
+        bool    IsModified { get; set; }
         bool    IsAttribTransfer1x1 { get; set; }
         bool    IsAttribTransferSurrounding { get; set; }
         bool    IsAttribCombineCastOffAndTransfer { get; set; }

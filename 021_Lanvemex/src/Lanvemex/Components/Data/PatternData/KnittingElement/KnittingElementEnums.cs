@@ -40,7 +40,11 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         KnitMiss = 0x200000,
         KnitHold = 0x400000,
         KnitDoubleStitch = 0x800000,
-        KnitDoubleStitchCrossing = 0x1000000
+        KnitDoubleStitchCrossing = 0x1000000,
+        /// <summary>
+        /// A background element (the only type whose width and visual row height the store keeps); the next free bit.
+        /// </summary>
+        Background = 0x2000000
     }
 
     /// <summary>

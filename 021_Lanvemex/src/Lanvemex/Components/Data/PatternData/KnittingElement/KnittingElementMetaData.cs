@@ -372,6 +372,26 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
             Variant = ((ushort) (variant + 1));
         }
 
+        /// The time (UTC) the element was last stored, set by the knitting element store.
+        public System.DateTime LastModified { get; set; }
+
+        /// Whether the header was changed since it was loaded; the store clears it after restoring stored values.
+        public bool IsModified { get; set; }
+
+        /// An empty header carries no element id.
+        public bool IsEmpty {
+            get {
+                return Id == System.Guid.Empty;
+            }
+        }
+
+        /// A fixed-size element is stored without its description. Nothing in the header marks an element so.
+        public bool IsFixedSize {
+            get {
+                return false;
+            }
+        }
+
         /// Gets the description of this element.
         /// <returns>A description of this element; <see cref="string.Empty"/> if none found.</returns>
         public string Description {

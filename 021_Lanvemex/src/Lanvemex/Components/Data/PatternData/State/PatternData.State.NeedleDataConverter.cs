@@ -13,6 +13,15 @@ public static partial class NeedleDataConverter
 	/// <param name="AuxiliaryId">Is the <see cref="SymbolId"/> corresponding to the symbol.</param>
 	/// <param name="DescriptionId">Is the Description needed to further sub divide/detail ambiguous SymbolIds.</param>
 	public readonly record struct SymbolDefinition(bool IsValid, SymbolId AuxiliaryId, AlternateNeedleActionDescriptionId DescriptionId = AlternateNeedleActionDescriptionId.Missing);
+
+	/// <summary>
+	/// Fills the table of symbol definitions, indexed by two 3-bit action ids. The tree gives no values for it
+	/// (no enum or class maps a pair of 3-bit action ids to a symbol), so it fills nothing: every slot stays invalid,
+	/// and every pair is treated as an unknown symbol.
+	/// </summary>
+	private static void InitializeSymbolDefinitions()
+	{
+	}
 }
 
 #region Rows
