@@ -63,9 +63,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
     public class KnittingSequence : IKnittingSequence { }
 
-    // Pieces of the types the table names whose own files don't build yet: plain declarations (with
-    // the interface's GUID), so that the table builds; the tree's own pieces join them once their
-    // files build.
+    // Pieces of the types the table names that the tree's own files declare: plain pieces (the
+    // interface's GUID, the substitute's well-known interface), joined by the tree's pieces.
 
     [Guid("EC207B9D-6781-4411-8421-F6DE8771CAF7")]
     public partial interface IKnittingElementAllocationTable { }
