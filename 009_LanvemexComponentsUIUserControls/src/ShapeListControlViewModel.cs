@@ -365,7 +365,7 @@ namespace Lanvemex.Components.UI.UserControls
             {
                 // A newly added size group takes the selection, overriding the selection restored
                 // above.
-                if (message.Kind == ShapeDataChangedMessage.ChangeKind.AddSizeGroup)
+                if (message.Kind == ShapeDataChangedMessage.ChangeKind.ShapeSizeAdded)
                 {
                     if (message.Value is IShapeSize shapeSize)
                     {
