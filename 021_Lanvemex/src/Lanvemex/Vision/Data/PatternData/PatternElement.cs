@@ -308,7 +308,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
         {
             if (Directory.Exists(WorkingDirectory))
             {
-                FileSystem.DeleteDirectory(WorkingDirectory);
+                FileSystemHelper.DeleteDirectory(WorkingDirectory);
             }
         }
     }
