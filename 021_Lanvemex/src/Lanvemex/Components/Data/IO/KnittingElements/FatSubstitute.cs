@@ -40,6 +40,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         #endregion Internal Enumerations
 
         #region Private Members
+        private int _connectionId;
         private FatSubstituteType _substitueType;
         private Guid _referenceId;
         private int _width;
@@ -50,7 +51,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public FatSubstitute() : base(null, Guid.NewGuid())
         {
-            _substitueType = FatSubstituteType.FatSubstituteFolder;
+            _substitueType = FatSubstituteType.Folder;
         }
 
         public FatSubstitute(KnittingElementAllocationTable table, Guid id, FatSubstituteType type)
@@ -59,7 +60,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             InitializeType(type);
             // The connection id can only be looked up once the table is known, so this runs after
             // the base constructor.
-            ConnectionId(QueryConnectionId(table.Schema));
+            ConnectionId(QueryConnectionId(table.FatStorageSchema));
         }
 
         public FatSubstitute(KnittingElementAllocationTable table, XElement element)
@@ -70,12 +71,12 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public IFatKnittingElementSubstitute KnittingElementInfo
         {
-            get { return FatSubstituteType == FatSubstituteType.FatSubstituteElement ? this : null; }
+            get { return FatSubstituteType == FatSubstituteType.KnittingElement ? this : null; }
         }
 
         public IFatFolderSubstitute FolderInfo
         {
-            get { return FatSubstituteType == FatSubstituteType.FatSubstituteFolder ? this : null; }
+            get { return FatSubstituteType == FatSubstituteType.Folder ? this : null; }
         }
 
         public override Guid ParentId
@@ -226,7 +227,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public bool InitializeType(FatSubstituteType type)
         {
-            if (FatSubstituteType == FatSubstituteType.FatSubstituteElement)
+            if (FatSubstituteType == FatSubstituteType.KnittingElement)
                 return false;
 
             _substitueType = type;
@@ -241,19 +242,19 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             // Once XML has been loaded it is returned as is. Set has already patched any
             // edits into it, and attributes this class does not write are kept.
-            if (XmlContainer != null)
+            if (XmlNode != null)
             {
-                return XmlContainer;
+                return XmlNode;
             }
 
-            var currentVersion = FatUtils.QueryCurrentVersion(schema);
-            var minVersion = FatUtils.QueryMinKnittedVersion(schema);
+            var currentVersion = schema.GetVersion(SemanticKeys.KnittingElement);
+            var minVersion = schema.GetVersion(SemanticKeys.MinKnittingElement);
 
             var xmlSubstitute = new XElement(XTagFatTypes.NtSubstitute.ToString());
 
             xmlSubstitute.SetAttributeValue(XTagNames.Version.ToString(), currentVersion.ToString(CultureInfo.InvariantCulture));
             xmlSubstitute.SetAttributeValue(XTagNames.MinKnittedVersion.ToString(), minVersion.ToString(CultureInfo.InvariantCulture));
-            SaveDataString(minVersion, xmlSubstitute);
+            Write(minVersion, xmlSubstitute);
 
             // Attributes are only written for Version_8_0_0. Under any other version only the
             // version and data string go out.
@@ -275,16 +276,16 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             // A fresh schema is used because an entry being dragged may belong to no table.
             var schema = new FatStorageSchema();
-            var exportacy = schema.ExportStyleSheets;
+            var exportacy = schema.LoadLatestSchema();
 
-            var currentVersion = FatUtils.QueryCurrentVersion(schema);
-            var minVersion = FatUtils.QueryMinKnittedVersion(schema);
+            var currentVersion = schema.GetVersion(SemanticKeys.KnittingElement);
+            var minVersion = schema.GetVersion(SemanticKeys.MinKnittingElement);
 
             var xmlSubstitute = new XElement(XTagFatTypes.NtSubstitute.ToString());
 
             xmlSubstitute.SetAttributeValue(XTagNames.Version.ToString(), currentVersion.ToString(CultureInfo.InvariantCulture));
             xmlSubstitute.SetAttributeValue(XTagNames.MinKnittedVersion.ToString(), minVersion.ToString(CultureInfo.InvariantCulture));
-            SaveDataString(minVersion, xmlSubstitute);
+            Write(minVersion, xmlSubstitute);
 
             if (currentVersion == (int)FatFileVersions.Version_8_0_0)
             {
@@ -324,14 +325,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                 switch (substitueType)
                 {
-                    case FatSubstituteType.FatSubstituteElement:
+                    case FatSubstituteType.KnittingElement:
                         fatSubstitute.ReferenceId = ReferenceId;
                         fatSubstitute.Width = Width;
                         fatSubstitute.TechnicRowHeight = TechnicRowHeight;
                         fatSubstitute.ConnectionName = ConnectionName;
                         fatSubstitute.ThumbnailStream = ThumbnailStream;
                         break;
-                    case FatSubstituteType.FatSubstituteFolder:
+                    case FatSubstituteType.Folder:
                         fatSubstitute.ReferenceId = ReferenceId;
                         fatSubstitute.ConnectionName = ConnectionName;
                         break;
@@ -341,8 +342,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public bool LoadExternalItem(XElement node, out Guid serializedParentId)
         {
-            var versionValue = node.GetEnumAttributeValue<FatFileSerializer.FatXmlTags>(XTagNames.Version);
-            var invariantModeValue = node.GetAttributeValueInvariant(XTagNames.InvariantMode);
+            var versionValue = node.GetIntAttribute(XTagNames.Version);
+            var invariantModeValue = node.GetIntAttribute(XTagNames.InvariantMode) ?? IoConstants.TC_ELEMENT;
             Guid parentId;
             serializedParentId = Guid.Empty;
 
@@ -366,7 +367,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             // without being thrown.
                             if (Guid.TryParse(invariantReferenceIdValue, out _referenceId) == false)
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                AddError(XTagFatTypes.NtSubstitute.ToString(),
                                     referenceIdAttribute.GetLineNumberAdapter(),
                                     ErrorType.LoadingXmlAttributeError,
                                     false);
@@ -384,7 +385,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                             else
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                AddError(XTagFatTypes.NtSubstitute.ToString(),
                                     widthAttribute.GetLineNumberAdapter(),
                                     ErrorType.LoadingXmlAttributeError,
                                     false);
@@ -402,7 +403,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                             else
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                AddError(XTagFatTypes.NtSubstitute.ToString(),
                                     technicRowHeightAttribute.GetLineNumberAdapter(),
                                     ErrorType.LoadingXmlAttributeError,
                                     false);
@@ -423,7 +424,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         {
                             if (Guid.TryParse(invariantParentIdValue, out parentId) == false)
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                AddError(XTagFatTypes.NtSubstitute.ToString(),
                                     parentIdAttribute.GetLineNumberAdapter(),
                                     ErrorType.LoadingXmlAttributeError,
                                     false);
@@ -445,17 +446,17 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                             else
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(), substituteTypeAttribute.GetLineNumberAdapter(), ErrorType.LoadingXmlAttributeError, false);
+                                AddError(XTagFatTypes.NtSubstitute.ToString(), substituteTypeAttribute.GetLineNumberAdapter(), ErrorType.LoadingXmlAttributeError, false);
                             }
                         }
                         else
                         {
-                            _substitueType = FatSubstituteType.FatSubstituteFolder;
+                            _substitueType = FatSubstituteType.Folder;
                         }
 
                         break;
                     default:
-                        FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(), Resources.InvalidVersion, ErrorType.LoadingXmlAttributeError, false);
+                        AddError(XTagFatTypes.NtSubstitute.ToString(), nameof(XTagNames.Version), ErrorType.LoadingXmlAttributeError, false);
                         break;
                 }
             }
@@ -465,6 +466,34 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// The name of the connection the substitute stands for, searched by name.
+        /// </summary>
+        internal string ConnectionName { get; set; }
+
+        /// <summary>
+        /// Whether the substitute's XML misses a change; Set hands it to the base's modified flag.
+        /// </summary>
+        private bool IsOutOfSync { get; set; }
+
+        private void SetOutOfSyncToBaseClass()
+        {
+            IsModified = IsOutOfSync;
+        }
+
+        /// <summary>
+        /// The connection the substitute belongs to, from the table's storage schema.
+        /// </summary>
+        private static int QueryConnectionId(IFatStorageSchema schema)
+        {
+            return schema.GetVersion(FatParamCode.ConnectionId);
+        }
+
+        private void ConnectionId(int connectionId)
+        {
+            _connectionId = connectionId;
         }
 
         internal bool HasFat
@@ -481,20 +510,20 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             FAT = table;
 
-            ConnectionId(QueryConnectionId(table.Schema));
+            ConnectionId(QueryConnectionId(table.FatStorageSchema));
 
             return true;
         }
 
         internal override void Set([CallerMemberName] string propertyName = "")
         {
-            if (XmlContainer == null)
+            if (XmlNode == null)
             {
                 return;
             }
 
-            var currentVersion = FatUtils.QueryCurrentVersion(FAT.FatStorageSchema);
-            SaveDataString(FatUtils.QueryMinKnittedVersion(FAT.FatStorageSchema), propertyName);
+            var currentVersion = FAT.FatStorageSchema.GetVersion(SemanticKeys.KnittingElement);
+            base.Set(FAT.FatStorageSchema.GetVersion(SemanticKeys.MinKnittingElement), propertyName);
             IsOutOfSync = true;
 
             if (currentVersion == (int)FatFileVersions.Version_8_0_0)
@@ -502,20 +531,20 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 switch (propertyName)
                 {
                     case nameof(ReferenceId):
-                        XmlContainer.SetAttributeValue(XTagNames.ReferenceId.ToString(), _referenceId.ToString());
-                        XmlContainer.SetAttributeValue(XTagNames.InvariantReferenceId.ToString(), null);
+                        XmlNode.SetAttributeValue(XTagNames.ReferenceId.ToString(), _referenceId.ToString());
+                        XmlNode.SetAttributeValue(XTagNames.InvariantReferenceId.ToString(), null);
                         break;
                     case nameof(Width):
-                        XmlContainer.SetAttributeValue(XTagNames.Width.ToString(), _width);
-                        XmlContainer.SetAttributeValue(XTagNames.InvariantWidth.ToString(), null);
+                        XmlNode.SetAttributeValue(XTagNames.Width.ToString(), _width);
+                        XmlNode.SetAttributeValue(XTagNames.InvariantWidth.ToString(), null);
                         break;
                     case nameof(TechnicRowHeight):
-                        XmlContainer.SetAttributeValue(XTagNames.TechnicRowHeight.ToString(), _technicRowHeight);
-                        XmlContainer.SetAttributeValue(XTagNames.InvariantTechnicRowHeight.ToString(), null);
+                        XmlNode.SetAttributeValue(XTagNames.TechnicRowHeight.ToString(), _technicRowHeight);
+                        XmlNode.SetAttributeValue(XTagNames.InvariantTechnicRowHeight.ToString(), null);
                         break;
                     case nameof(FatSubstituteType):
-                        XmlContainer.SetAttributeValue(XTagNames.SubstituteType.ToString(), _substitueType);
-                        XmlContainer.SetAttributeValue(XTagNames.InvariantSubstituteType.ToString(), null);
+                        XmlNode.SetAttributeValue(XTagNames.SubstituteType.ToString(), _substitueType);
+                        XmlNode.SetAttributeValue(XTagNames.InvariantSubstituteType.ToString(), null);
                         break;
                     default:
                         // A property without its own attribute (for example ParentId) does not
@@ -538,13 +567,13 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         internal override IFatElementBase CreateCopy()
         {
-            return CreateCopy(NewId());
+            return CreateCopy(Guid.NewGuid());
         }
 
         internal override bool Load(XElement element)
         {
-            var versionValue = element.GetEnumAttributeValue<FatFileSerializer.FatXmlTags>(XTagNames.Version);
-            var invariantModeValue = element.GetAttributeValueInvariant(XTagNames.InvariantMode);
+            var versionValue = element.GetIntAttribute(XTagNames.Version);
+            var invariantModeValue = element.GetIntAttribute(XTagNames.InvariantMode) ?? IoConstants.TC_ELEMENT;
 
             if (versionValue.HasValue)
             {
@@ -560,7 +589,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         {
                             if (Guid.TryParse(invariantReferenceIdValue, out _referenceId) == false)
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                AddError(XTagFatTypes.NtSubstitute.ToString(),
                                     referenceIdAttribute.GetLineNumberAdapter(),
                                     ErrorType.LoadingXmlAttributeError,
                                     false);
@@ -578,7 +607,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                             else
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                AddError(XTagFatTypes.NtSubstitute.ToString(),
                                     widthAttribute.GetLineNumberAdapter(),
                                     ErrorType.LoadingXmlAttributeError,
                                     false);
@@ -596,7 +625,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                             else
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(),
+                                AddError(XTagFatTypes.NtSubstitute.ToString(),
                                     technicRowHeightAttribute.GetLineNumberAdapter(),
                                     ErrorType.LoadingXmlAttributeError,
                                     false);
@@ -614,17 +643,17 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                             else
                             {
-                                FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(), substituteTypeAttribute.GetLineNumberAdapter(), ErrorType.LoadingXmlAttributeError, false);
+                                AddError(XTagFatTypes.NtSubstitute.ToString(), substituteTypeAttribute.GetLineNumberAdapter(), ErrorType.LoadingXmlAttributeError, false);
                             }
                         }
                         else
                         {
-                            _substitueType = FatSubstituteType.FatSubstituteFolder;
+                            _substitueType = FatSubstituteType.Folder;
                         }
 
                         break;
                     default:
-                        FatUtils.ReportFatException(XTagFatTypes.NtSubstitute.ToString(), Resources.InvalidVersion, ErrorType.LoadingXmlAttributeError, false);
+                        AddError(XTagFatTypes.NtSubstitute.ToString(), nameof(XTagNames.Version), ErrorType.LoadingXmlAttributeError, false);
                         break;
                 }
             }
@@ -649,7 +678,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     {
                         switch (searchDataType)
                         {
-                            case SearchDataTypes.FatSearchConnectionName: retVal = comparisonRegex.MatchesOfInterest(ConnectionName); break;
+                            case SearchDataTypes.Name: retVal = comparisonRegex.IsMatch(ConnectionName ?? string.Empty); break;
                         }
 
                         if (retVal)
@@ -676,21 +705,21 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     Dictionary<string, List<object>> resultSet;
                     using (var command = FAT.DbConnection.CreateCommand())
                     {
-                        command.CommandText = $"Select {Resources.FatFile_Substitutes_Thumbnail} From {Resources.FatTable_Substitutes} Where {Resources.Id} = '{Id}'";
+                        command.CommandText = $"Select {FileResources.FatFile_Substitutes_Thumbnail} From {FileResources.FatTable_Substitutes} Where {FileResources.Id} = '{Id}'";
                         using (var reader = command.ExecuteReader())
                         {
-                            resultSet = reader.ReadResultSet();
+                            resultSet = reader.CreateVariableDictionary();
                         }
                     }
 
-                    if (resultSet[Resources.FatFile_Substitutes_Thumbnail].Count <= 0)
+                    if (resultSet[FileResources.FatFile_Substitutes_Thumbnail].Count <= 0)
                     {
                         var transaction = FAT.DbConnection.BeginTransaction();
                         try
                         {
                             using (var cmd = FAT.DbConnection.CreateCommand())
                             {
-                                var sqlString = $"Insert Into {Resources.FatTable_Substitutes} ({Resources.Id}, {Resources.FatFile_Substitutes_Thumbnail}) Values (";
+                                var sqlString = $"Insert Into {FileResources.FatTable_Substitutes} ({FileResources.Id}, {FileResources.FatFile_Substitutes_Thumbnail}) Values (";
                                 sqlString += $"'{Id}',";
                                 sqlString += FileUtils.L(_thumbnailStream, true, string.Empty);
 
@@ -725,17 +754,17 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // The copy is made through the table, so it is registered in the same table as this
             // entry and takes the current substitute type.
             var retVal = FAT.CreateSubstitute(newId, _substitueType);
-            FAT.FA(retVal.Id);
+            FAT.AddModifiedItem(retVal.Id);
 
             switch (_substitueType)
             {
-                case FatSubstituteType.FatSubstituteElement:
+                case FatSubstituteType.KnittingElement:
                     retVal.ReferenceId = ReferenceId;
                     retVal.Width = Width;
                     retVal.TechnicRowHeight = TechnicRowHeight;
                     retVal.ConnectionName = ConnectionName;
                     break;
-                case FatSubstituteType.FatSubstituteFolder:
+                case FatSubstituteType.Folder:
                     retVal.ReferenceId = ReferenceId;
                     retVal.ConnectionName = ConnectionName;
                     break;
@@ -754,17 +783,17 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     Dictionary<string, List<object>> resultSet;
                     using (var command = FAT.DbConnection.CreateCommand())
                     {
-                        command.CommandText = $"Select {Resources.FatFile_Substitutes_Thumbnail} From {Resources.FatTable_Substitutes} Where {Resources.Id} = '{Id}' ";
+                        command.CommandText = $"Select {FileResources.FatFile_Substitutes_Thumbnail} From {FileResources.FatTable_Substitutes} Where {FileResources.Id} = '{Id}' ";
                         using (var reader = command.ExecuteReader())
                         {
-                            resultSet = reader.ReadResultSet();
+                            resultSet = reader.CreateVariableDictionary();
                         }
                     }
 
                     // If the Id has more than one row, only the first row is used.
-                    if (resultSet[Resources.FatFile_Substitutes_Thumbnail].Any())
+                    if (resultSet[FileResources.FatFile_Substitutes_Thumbnail].Any())
                     {
-                        _thumbnailStream = (byte[])resultSet[Resources.FatFile_Substitutes_Thumbnail][0];
+                        _thumbnailStream = (byte[])resultSet[FileResources.FatFile_Substitutes_Thumbnail][0];
                         return true;
                     }
                 }
