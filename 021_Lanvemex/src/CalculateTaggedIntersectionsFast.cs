@@ -44,10 +44,10 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 				}
 				
 				var curSeg= lineSegments[ii];
-				if(curSeg.StartPoint != curSeg.EndPoint) {
+				if(curSeg.Start != curSeg.End) {
 					curLineID++;
-					var startPoint= curSeg.StartPoint;
-					var endPoint= curSeg.EndPoint;
+					var startPoint= curSeg.Start;
+					var endPoint= curSeg.End;
 					// calc number of points
 					if(lastPoint != startPoint) {
 						pts[p++]= startPoint;
@@ -58,7 +58,7 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 					// store tagged smallest line segment
 					if(startPoint.CompareTo(endPoint) > 0) {
 						// if isn't sorted lex we swap its endpoints
-						var ttls= TaggedIntLineSegment2d.Construct(endPoint, startPoint, ref maxBits,
+						var ttls= new TaggedIntLineSegment2d<Int32>(endPoint, startPoint,
 														curSeg.Tag, curSeg.EndTag, curSeg.StartTag);
 						// IDs count only non-degenerate segments and start at 0; PackPair
 						// multiplies by curLineID, so each ordered pair of IDs maps to its own
@@ -74,10 +74,10 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 						curSeg.ID_Number= curLineID - 1;
 						minx= Math.Min(minx, startPoint.X);
 						maxX= Math.Max(maxX, endPoint.X);
-						if(leftSegs[p - 1] == null) {
-							leftSegs[p - 1]= new List<TaggedIntLineSegment2d<Int32>>();
+						if(leftSegs[p - 2] == null) {
+							leftSegs[p - 2]= new List<TaggedIntLineSegment2d<Int32>>();
 						}
-						leftSegs[p - 1].Add(curSeg);
+						leftSegs[p - 2].Add(curSeg);
 					}
 					//create bounding box of all line segments
 					miny= Math.Min(miny, startPoint.Y);
@@ -120,10 +120,10 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 			// find a power of 2 bounding all coordinates
 			int tmax= 1 << 10;
 			try {
-				while((Helper.FloorIntLog2(minx) >= tmax)
-					|| (Helper.FloorIntLog2(miny) >= tmax) 
-					|| (Helper.FloorIntLog2(maxX) >= tmax) 
-					|| (Helper.FloorIntLog2(maxY) >= tmax)) {
+				while((Math.Abs((long)minx) >= tmax)
+					|| (Math.Abs((long)miny) >= tmax) 
+					|| (Math.Abs((long)maxX) >= tmax) 
+					|| (Math.Abs((long)maxY) >= tmax)) {
 					tmax <<= 1;
 				}
 			} catch {
@@ -136,13 +136,13 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 			}
 
 			//create sentinel segments above and below all segments
-			var highSeg= TaggedIntLineSegment2d.Construct(new IntVector2d(-tmax, -tmax), new IntVector2d(tmax, -tmax),
+			var highSeg= new TaggedIntLineSegment2d<Int32>(new IntVector2d(-tmax, -tmax), new IntVector2d(tmax, -tmax),
 											0, -1, -2);
-			var lowSeg= TaggedIntLineSegment2d.Construct(new IntVector2d(-tmax, tmax), new IntVector2d(tmax, tmax), 
+			var lowSeg= new TaggedIntLineSegment2d<Int32>(new IntVector2d(-tmax, tmax), new IntVector2d(tmax, tmax), 
 											0, -3, -4);
 			// The sweep position is placed at the sentinels' start before inserting them, so the
 			// comparer has a defined point to order them at.
-			lineComp._sweep= new RatVector2d(highSeg.StartPoint); 
+			lineComp._sweep= new RatVector2d(highSeg.Start); 
 
 			var highid= sweepline.Insert(lowSeg, null);
 
@@ -153,15 +153,15 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 			int curPoint= 0;
 			// Each pass handles the smaller of the next endpoint and the next queued intersection;
 			// when both are equal, the two are handled in one pass.
-			while((curPoint < p) || !events.IsEmpty) {
+			while((curPoint < p) || !events.IsEmpty()) {
 
 				List<TaggedIntLineSegment2d<Int32>> curleftSegs= null;
-				var curEvent= events.FirstElementID;
+				var curEvent= events.Min();
 				bool thereIsAnEvent= true;
 				if(curPoint < p) {
 					IntVector2d curpt= pts[curPoint];
 					if(curEvent != null) {
-						var evpt= events.GetKey(curEvent);
+						var evpt= events.Key(curEvent);
 						if(curpt < evpt) {
 							lineComp._sweep= new RatVector2d(curpt);
 							curleftSegs= leftSegs[curPoint];
@@ -179,7 +179,7 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 						thereIsAnEvent= false;
 					}
 				} else {
-					lineComp._sweep= events.GetKey(curEvent);
+					lineComp._sweep= events.Key(curEvent);
 					thereIsAnEvent= true;
 				}
 	
@@ -197,7 +197,7 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 				// 1. Find the sweepline node at the current point
 				SortedSequenceSkipList<TaggedIntLineSegment2d<Int32>, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID curID;
 				if(thereIsAnEvent) {
-					curID= (SortedSequenceSkipList<TaggedIntLineSegment2d<Int32>, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID) events.GetValue(curEvent);
+					curID= (SortedSequenceSkipList<TaggedIntLineSegment2d<Int32>, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID) events.Value(curEvent);
 				} else {
 					curID= nodeRefs[curPoint];
 				}
@@ -213,19 +213,19 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 					if(thereIsAnEvent) {
 						// Skips past the upper segments whose stored event is the current one, so
 						// curID lands on the topmost segment through this point.
-						while(sweepline.GetValue(curID) == curEvent) {
-							curID= sweepline.Next(curID);
+						while(sweepline.Value(curID) == curEvent) {
+							curID= sweepline.Succ(curID);
 						}
 					}
-					curLow= sweepline.Next(curID);
+					curLow= sweepline.Succ(curID);
 										
-					var key0= sweepline.GetValue(curID);
+					var key0= sweepline.Value(curID);
 					// Before the order changes, the pending event of the pair at the boundary is
 					// remembered by its pair key, so it can be reused if the same two segments
 					// become neighbours again.
 					if(key0 != null) {
-						var lineseg1= sweepline.GetKey(curID);
-						var lineseg2= sweepline.GetKey(curLow);
+						var lineseg1= sweepline.Key(curID);
+						var lineseg2= sweepline.Key(curLow);
 						long hash= PackPair(lineseg1, lineseg2, curLineID);
 						if(pairNumbers.ContainsKey(hash)) {
 							pairNumbers.Remove(hash);
@@ -236,27 +236,27 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 					// are removed, the rest lose their event link and are later reversed by the
 					// swap.
 					do {
-						var endPointIT= sweepline.GetKey(curID);
-						if(lineComp.Compare(lineComp._sweep, endPointIT.EndPoint)) {
-							var nodeStart = sweepline.Prev(curID);
+						var endPointIT= sweepline.Key(curID);
+						if(lineComp.Compare(lineComp._sweep, endPointIT.End)) {
+							var nodeStart = sweepline.Pred(curID);
 
-							sweepline.Remove(curID);
+							sweepline.DelItem(curID);
 
 							curID = nodeStart;
 						} else {
-							sweepline.SetValue(curID, null);
-							curID = sweepline.Prev(curID);
+							sweepline.ChangeValue(curID, null);
+							curID = sweepline.Pred(curID);
 						}
-					} while(thereIsAnEvent && (sweepline.GetValue(curID) == curEvent));
+					} while(thereIsAnEvent && (sweepline.Value(curID) == curEvent));
 					tmp2= curID;
 
-					tmp1= sweepline.Next(tmp2);
+					tmp1= sweepline.Succ(tmp2);
 					// If segments remain between the lower boundary and the upper neighbour, their
 					// order is reversed, because segments crossing at one point swap their
 					// vertical order after it.
 					if(tmp1 != curLow) {
-						var tmp3= sweepline.Prev(curLow);
-						sweepline.Swap(tmp1, tmp3);
+						var tmp3= sweepline.Pred(curLow);
+						sweepline.ReverseItems(tmp1, tmp3);
 					}
 				}
 
@@ -268,12 +268,12 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 						TaggedIntLineSegment2d<Int32> aboveSegment= null;
 						curID= null;
 						if(tmp2 != null) {
-							var abovenode= sweepline.Next(tmp2);
-							var abovesegment= sweepline.GetKey(abovenode);
+							var abovenode= sweepline.Succ(tmp2);
+							var abovesegment= sweepline.Key(abovenode);
 							// Fast path: if the new segment lies on the same line as the segment
 							// just below the insertion gap, the search is skipped.
 							if(lineComp.Compare(ttls, abovesegment) <= 0) {
-								var lowersegment= sweepline.GetKey(tmp2);
+								var lowersegment= sweepline.Key(tmp2);
 								if(lineComp.Compare(ttls, lowersegment) == 0) {
 									curID= abovenode;
 									aboveSegment= abovesegment;
@@ -281,30 +281,30 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 							}
 						}
 						if(curID == null) {
-							curID= sweepline.FindIDForSegment(ttls);
-							aboveSegment= sweepline.GetKey(curID);
+							curID= sweepline.Locate(ttls);
+							aboveSegment= sweepline.Key(curID);
 						}
 						// A collinear overlapping segment is not inserted; only the part reaching
 						// past the other segment's end is queued as a new segment starting at that
 						// end.
 						if(lineComp.Compare(ttls, aboveSegment) != 0) {
-							curID= sweepline.InsertAfter(curID, ttls, null);
+							curID= sweepline.InsertAt(curID, ttls, null);
 							// The endpoint of a real segment is always one of the sorted points at
 							// or after curPoint, so the search finds an exact index there.
-							int index= Array.BinarySearch(pts, curPoint, p - curPoint, ttls.EndPoint);
+							int index= Array.BinarySearch(pts, curPoint, p - curPoint, ttls.End);
 							nodeRefs[index]= curID;
 							if(curLow == null) {
-								curLow= sweepline.Next(curID);
-								tmp2= sweepline.Prev(curID);
+								curLow= sweepline.Succ(curID);
+								tmp2= sweepline.Pred(curID);
 								tmp1= curLow;
 							}
 						} else {
 							// overlapping segment: insert its remaining part at the other segment's end
-							var otherEnd= aboveSegment.EndPoint;
-							var newEnd= ttls.EndPoint;
+							var otherEnd= aboveSegment.End;
+							var newEnd= ttls.End;
 							if(otherEnd.CompareTo(newEnd) < 0) {
 								int index= Array.BinarySearch(pts, curPoint, p - curPoint, otherEnd);
-								var rest= TaggedIntLineSegment2d.Construct(otherEnd, newEnd, ref maxBits, ttls.Tag, -5, -6);
+								var rest= new TaggedIntLineSegment2d<Int32>(otherEnd, newEnd, ttls.Tag, -5, -6);
 								if(leftSegs[index] == null) {
 									leftSegs[index]= new List<TaggedIntLineSegment2d<Int32>>();
 								}
@@ -316,21 +316,21 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 
 				if(tmp2 != null) { 
 				// 4. Compare new neighbours
-				var key1= sweepline.GetValue(tmp2);
+				var key1= sweepline.Value(tmp2);
 				if(key1 != null) {
-					var seg1= sweepline.GetKey(tmp2);
-					var seg2= sweepline.GetKey(tmp1);
+					var seg1= sweepline.Key(tmp2);
+					var seg2= sweepline.Key(tmp1);
 					long hash= PackPair(seg1, seg2, curLineID);
 					if(pairNumbers.ContainsKey(hash)) {
 						pairNumbers.Remove(hash);
 					}
 					pairNumbers[hash]= key1;
-					sweepline.SetValue(tmp2, null);
+					sweepline.ChangeValue(tmp2, null);
 				}
 
 				// calculate new intersections at neighbours.
 				FindNewEvent(events, sweepline, pairNumbers, tmp2, lineComp, curLineID, ref intersections);
-				var lowersegid= sweepline.Prev(curLow);
+				var lowersegid= sweepline.Pred(curLow);
 				if(lowersegid != tmp2) {
 					FindNewEvent(events, sweepline, pairNumbers, lowersegid, lineComp, curLineID, ref intersections);
 				}
@@ -339,10 +339,10 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 				if(thereIsAnEvent) {
 					// An intersection that is also an input endpoint consumes both, so the
 					// endpoint is not processed twice.
-					if(pts[curPoint] == events.GetKey(curEvent)) {
+					if(pts[curPoint] == events.Key(curEvent)) {
 						curPoint++;
 					}
-					events.Remove(curEvent);
+					events.DelItem(curEvent);
 				} else {
 					curPoint++;
 				}
@@ -383,8 +383,8 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 				// Cross product of the segment direction with the vector from the point to its end
 				// point; the sign tells on which side of the segment's line the point lies, in
 				// 64-bit to avoid overflow.
-				long x= (long)a.dY * (a.EndPoint.X - b.X);
-				long y= (long)a.dX * (a.EndPoint.Y - b.Y);
+				long x= (long)a.Dy * (a.End.X - b.X);
+				long y= (long)a.Dx * (a.End.Y - b.Y);
 				if(x < y) {
 					return -1;
 				}
@@ -395,10 +395,10 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 			}
 		
 			public Int32 Compare(TaggedIntLineSegment2d<Int32> ttls, RatVector2d pt) {
-				Rational x= (new Rational(ttls.EndPoint.X)) - pt.X;
-				Rational y= (new Rational(ttls.EndPoint.Y)) - pt.Y;
-				Rational x1= ttls.dY * x;
-				Rational y1= ttls.dX * y;
+				Rational x= (new Rational(ttls.End.X)) - pt.X;
+				Rational y= (new Rational(ttls.End.Y)) - pt.Y;
+				Rational x1= ttls.Dy * x;
+				Rational y1= ttls.Dx * y;
 				if(x1 < y1) {
 					return -1;
 				}
@@ -412,8 +412,8 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 				try {
 					// Slopes are compared by cross multiplication to avoid division; on overflow
 					// the slopes are reported as equal.
-					Int64 x1= checked(a.dY * b.dX); 
-					Int64 x2= checked(a.dX * b.dY); 
+					Int64 x1= checked(a.Dy * b.Dx); 
+					Int64 x2= checked(a.Dx * b.Dy); 
 					if(x1 < x2) {
 						return -1;
 					}
@@ -430,15 +430,15 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 			public int Compare(TaggedIntLineSegment2d<int> s1, TaggedIntLineSegment2d<int> s2) {
 				// Segments are compared at whichever start point is the current sweep point; when
 				// both pass through it, the steeper slope decides.
-				if(Compare(_sweep, s1.StartPoint)) {
-					int res1= Compare(s2, s1.StartPoint);
+				if(Compare(_sweep, s1.Start)) {
+					int res1= Compare(s2, s1.Start);
 					if(res1 == 0) {
 						return CompareSlopes(s1, s2);
 					}
 					return res1;
 				}
-				if(Compare(_sweep, s2.StartPoint)) {
-					int res= Compare(s1, s2.StartPoint);
+				if(Compare(_sweep, s2.Start)) {
+					int res= Compare(s1, s2.Start);
 					if(res == 0) {
 						return CompareSlopes(s1, s2);
 					}
@@ -448,7 +448,7 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 			}
 
 			public int WH(RatVector2d sweep, TaggedIntLineSegment2d<int> seg) {
-				if(Compare(_sweep, sweep)) {
+				if(_sweep == sweep) {
 					return Compare(seg, _sweep);
 				}
 				return 0;
@@ -510,51 +510,51 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 		private static void FindNewEvent(MyRBTree events, SweepStatus sweepline, MyDict pairNumbers,
 				SortedSequenceSkipList<TaggedIntLineSegment2d<Int32>, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID node0,
 				LineComparer lineComp, int numLines, ref List<TaggedRatIntersection2d> result) {
-			var node1= sweepline.Next(node0);
-			var sg1= sweepline.GetKey(node0);
-			var sg2= sweepline.GetKey(node1);
+			var node1= sweepline.Succ(node0);
+			var sg1= sweepline.Key(node0);
+			var sg2= sweepline.Key(node1);
 			// An event is only created when each segment's end point lies on or beyond the other's
 			// line, meaning the two can still meet ahead of the sweep.
-			if(lineComp.Compare(sg1, sg2.EndPoint) <= 0) {
-				if(lineComp.Compare(sg2, sg1.EndPoint) >= 0) {
+			if(lineComp.Compare(sg1, sg2.End) <= 0) {
+				if(lineComp.Compare(sg2, sg1.End) >= 0) {
 					long hash= PackPair(sg1, sg2, numLines);
 					// A pair that was neighbours before keeps its earlier event instead of
 					// computing the intersection again.
 					if(pairNumbers.ContainsKey(hash)) {
 						var x0= pairNumbers[hash];
-						sweepline.SetValue(node0, x0);
+						sweepline.ChangeValue(node0, x0);
 						var x1= pairNumbers.Remove(hash);
 						return;
 					}
 					RatVector2d newpt= default(RatVector2d);
 					float lamb1= 0;
 					float lamb2= 0;
-					bool ret= RatVector2d.TryIntersection(sg1, sg2, ref newpt, ref lamb1, ref lamb2);
-					// Crossings are only reported between segments with different tags, and only
-					// when the point is an endpoint of both segments.
+					bool ret= sg1.Intersection_of_lines(sg2, out newpt, out lamb1, out lamb2);
+					// Crossings are only reported between segments with different tags; a point
+					// that is an endpoint of both segments is a touch and is not reported.
 					if(sg1.Tag != sg2.Tag) {
 						bool b1= false;
-						if(newpt == sg1.EndPoint) {
-							if(newpt == sg2.EndPoint) {
+						if(newpt == sg1.End) {
+							if(newpt == sg2.End) {
 								b1= true;
 							} else {
-								if(newpt == sg2.StartPoint) {
+								if(newpt == sg2.Start) {
 									b1= true;
 								}
 							}
 						} else {
-							if(newpt == sg1.StartPoint) {
-								if(newpt == sg2.EndPoint) {
+							if(newpt == sg1.Start) {
+								if(newpt == sg2.End) {
 									b1= true;
 								} else {
-									if(newpt == sg2.StartPoint) {
+									if(newpt == sg2.Start) {
 										b1= true;
 									}
 								}
 							}
 						}
-						if(b1) {
-							result.Add(TaggedRatIntersection2d.Construct(newpt, sg1.Tag, sg2.Tag, lamb1, lamb2));
+						if(!b1) {
+							result.Add(new TaggedRatIntersection2d(newpt, sg1.Tag, sg2.Tag, lamb1, lamb2));
 						}
 					}
 					if(newpt.X < lineComp._sweep.X) {
@@ -562,7 +562,7 @@ Lanvemex.Components.Infrastructure.Algorithms.IntLines {
 					}
 					// The same point reached from several pairs maps to one queued event, so all
 					// segments through it are handled in one pass.
-					sweepline.SetValue(node0, events.InsertOrRetrieveElement(newpt, node0));
+					sweepline.ChangeValue(node0, events.Lookup(newpt) ?? events.Insert(newpt, node0));
 				}
 			}
 		}
