@@ -251,7 +251,7 @@ namespace Vision.Data
                 return this == v1;
             }
         }
-        public override bool Equals(int v)
+        public override bool EqualsValue(int v)
         {
             return v == this.value;
         }

@@ -188,7 +188,7 @@ namespace Vision.Data
                 return this == v1;
             }
         }
-        public override bool Equals(int v)
+        public override bool EqualsValue(int v)
         {
             // The instruction is cast to byte before comparison, so only its low 8 bits take part.
             return v == (byte)this.ycCombineInstruction;

@@ -175,7 +175,7 @@ namespace Vision.Data
                 return this == v1;
             }
         }
-        public override bool Equals(int v)
+        public override bool EqualsValue(int v)
         {
             // A boxed int compares against the key number only. ReadOnly is ignored on this path.
             return v == this.key.Key;
