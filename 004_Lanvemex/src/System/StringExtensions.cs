@@ -447,5 +447,23 @@ namespace System
             return string.Equals(text, other, StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>
+        /// The format text filled with the values, as string.Format in the current culture.
+        /// </summary>
+        public static string FormatWith(this string format, params object[] args)
+        {
+            return string.Format(CultureInfo.CurrentCulture, format, args);
+        }
+
+        /// <summary>
+        /// The text left of its trailing <paramref name="character"/>s (the text itself when it
+        /// doesn't end in one), so that a path keeps all its segments and its last one is the
+        /// last named.
+        /// </summary>
+        public static string LeftTo(this string text, char character)
+        {
+            return text.TrimEnd(character);
+        }
+
     }
 }

@@ -192,6 +192,26 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return false;
         }
 
+        /// <summary>
+        /// Takes back the declaration of an element's id (AddModifiedItem) that a copy made and doesn't keep.
+        /// </summary>
+        internal void DecreaseReferenceCounter(Guid id)
+        {
+            this.m_EditedItems.Remove(id);
+        }
+
+        /// <summary>
+        /// Whether the element was removed from the tree.
+        /// </summary>
+        internal bool IsDeleted(Guid id)
+        {
+            return m_RemovedElements.Elements().Any(x =>
+            {
+                XAttribute attribute = x.Attribute(IoConstants.XDocElementId);
+                return attribute != null && attribute.Value == id.ToString();
+            });
+        }
+
         internal void AddRemovedElement(XElement xElement)
         {
             m_RemovedElements.Add(xElement);
@@ -295,7 +315,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                             if (folderNew != null)
                             {
-                                var newFat = folderNew.Item((Guid)anyElements[1]);
+                                var newFat = folderNew.GetFatElementById((Guid)anyElements[1]);
                                 var resultAdd = folderNew.Remove((FatElementBase)newFat);
                             }
                         }
@@ -340,7 +360,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                             if (folderDelete != null)
                             {
-                                var deleteFat = folderDelete.Item((Guid)anyElements[1]);
+                                var deleteFat = folderDelete.GetFatElementById((Guid)anyElements[1]);
                                 var resultRemove = folderDelete.Remove((FatElementBase)deleteFat);
                             }
                         }
@@ -392,11 +412,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 var currentState = this.State;
                 switch (currentState)
                 {
-                    case KnittingElementAllocationState.Detached:
+                    case KnittingElementAllocationState.Ready:
                         return FileResources.ErrorInfoMessageState_Created.ToString();
-                    case KnittingElementAllocationState.Attached:
+                    case KnittingElementAllocationState.DalranixDBConnectionError:
                         return FileResources.ErrorInfoMessageState_Loaded.ToString();
-                    case KnittingElementAllocationState.ReadOnly:
+                    case KnittingElementAllocationState.CustomDBConnectionError:
                         return FileResources.ErrorInfoMessageState_LoadedAsReadOnly.ToString();
                     default:
                         return string.Empty;
@@ -581,7 +601,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             }
                         }
                         XDocument xmlDoc = XDocument.Load(new MemoryStream(enc.GetBytes((string)dicResult[FileResources.Std_XmlStructure][0])));
-                        this.m_RootItem.Element = this.m_DbRootXmlString = xmlDoc.Root;
+                        this.m_RootItem.XmlNode = this.m_DbRootXmlString = xmlDoc.Root;
                         if (this.LoadRootElement(this.m_DbRootXmlString, true))
                         {
                             this.AdjustTreeViewInformation(this.m_DbRootXmlString, 0);
@@ -647,14 +667,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                         if (this.m_DbRootXmlString != null)
                         {
-                            if (FatUtils.IsRootNode(this.m_DbRootXmlString, rootElementWrite))
+                            if (this.m_DbRootXmlString.Name.LocalName == rootElementWrite.Name.LocalName)
                             {
                                 this.SortFromOriginReference(this.m_DbRootXmlString, xmlDoc.Root);
                             }
                         }
                         else
                         {
-                            this.m_RootItem.Element = this.m_DbRootXmlString = rootElementWrite;
+                            this.m_RootItem.XmlNode = this.m_DbRootXmlString = rootElementWrite;
                         }
                     }
                 }
@@ -703,7 +723,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return null;
             }
 
-            FatElementBase copy = (FatElementBase)((FatElementBase)element).Clone();
+            FatElementBase copy = (FatElementBase)((FatElementBase)element).CreateCopy();
             this.AddModifiedItem(copy.Id);
             copy.Name = string.Format(FileResources.Copy_NameFormat, element.Name, FileResources.ResourceManager.GetString(FileResources.Copy_NameSuffixKey).ToString());
             bool taskStarted = this.Transaction.StartTransaction(FileResources.Transaction_Copy);
@@ -804,10 +824,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
               result.Push(m_RootItem);
               foreach (Guid currentGuid in dbRootString)
               {
-                folder = (FatFolder)folder.Item(currentGuid);
+                folder = (FatFolder)folder.GetFatElementById(currentGuid);
                 result.Push(folder);
               }
-              result.Push(folder.Item(id));
+              result.Push(folder.GetFatElementById(id));
             }
             return new ReadOnlyCollection<IFatElementBase>(result.Reverse().ToArray());
         }
@@ -822,10 +842,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
               result = GuidDisplay == false ? m_RootItem.Name : m_RootItem.Id.ToString();
               foreach (Guid currentGuid in treeViewItemGetParentIds)
               {
-                folder = (FatFolder)folder.Item(currentGuid);
+                folder = (FatFolder)folder.GetFatElementById(currentGuid);
                 result += " -> " + (GuidDisplay == false ? folder.Name : folder.Id.ToString());
               }
-              result += " -> " + (GuidDisplay == false ? folder.Item(id).Name : id.ToString());
+              result += " -> " + (GuidDisplay == false ? folder.GetFatElementById(id).Name : id.ToString());
             }
             return result;
         }
@@ -861,7 +881,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 throw new ArgumentException(FileResources.ErrorMessage_LinkInvalidId);
             }
 
-            Guid linkedId = sourceLink == null ? sourceId : sourceLink.LinkedElement.Id;
+            Guid linkedId = sourceLink == null ? sourceId : sourceLink.SourceId;
             IFatLink link = folder.CreateLink(linkedId);
             if (link == null)
             {
@@ -920,7 +940,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         task.Add(transactionElement);
                     }
                 }
-                this.ProcessMessageInKat(new KeDbDataChangedMessage(this.InterProcessData, targetId));
+                this.ProcessMessageInKat(new KeDbDataChangedMessage(this.Id, targetId));
                 this.Transaction.CloseTransaction();
                 return true;
             }
@@ -937,21 +957,21 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     IFatSubstitute substitute = element as IFatSubstitute;
                     if (substitute != null)
                     {
-                        if (substitute.TargetItem != null)
+                        if (substitute.FatSubstituteType == FatSubstituteType.KnittingElement)
                         {
-                            return new UnionKeyOrId(substitute.TargetItem.Id, unionKeyOrId.Key, unionKeyOrId.Context);
+                            return new UnionKeyOrId(substitute.KnittingElementInfo.ReferenceId, unionKeyOrId.KnittingTechnology, unionKeyOrId.MirrorKind);
                         }
-                        if (substitute.TargetLink != null)
+                        if (substitute.FatSubstituteType == FatSubstituteType.Folder)
                         {
-                            return new UnionKeyOrId(substitute.TargetLink.Id, unionKeyOrId.Key, unionKeyOrId.Context);
+                            return new UnionKeyOrId(substitute.FolderInfo.ReferenceId, unionKeyOrId.KnittingTechnology, unionKeyOrId.MirrorKind);
                         }
                     }
                     IFatLink link = element as IFatLink;
                     if (link != null)
                     {
-                        return new UnionKeyOrId(link.LinkedElement.Id, unionKeyOrId.Key, unionKeyOrId.Context);
+                        return new UnionKeyOrId(link.SourceId, unionKeyOrId.KnittingTechnology, unionKeyOrId.MirrorKind);
                     }
-                    return new UnionKeyOrId(element.Id, unionKeyOrId.Key, unionKeyOrId.Context);
+                    return new UnionKeyOrId(element.Id, unionKeyOrId.KnittingTechnology, unionKeyOrId.MirrorKind);
                 }
             }
             return null;
@@ -971,15 +991,19 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     {
                         case XTagFatTypes.ItemLink:
                         case XTagFatTypes.MagicItemLink:
+                        case XTagFatTypes.Link:
                             return this.PrepareLinkElement(xElement);
                         case XTagFatTypes.RootFolder:
                         case XTagFatTypes.Folder:
+                        case XTagFatTypes.FolderFormat:
                             return this.PrepareFolderElement(xElement);
                         case XTagFatTypes.Item:
                         case XTagFatTypes.MagicItem:
+                        case XTagFatTypes.FatNeedleAction:
                             return this.PrepareItemElement(xElement);
                         case XTagFatTypes.TermSubstitute:
                         case XTagFatTypes.XYSubstitute:
+                        case XTagFatTypes.NtSubstitute:
                             return this.PrepareSubstituteElement(xElement);
                         case XTagFatTypes.KnittingElement:
                         case XTagFatTypes.MagicKnittingElement:
@@ -988,6 +1012,133 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// The entry of a new folder in the tree's XML.
+        /// </summary>
+        internal XElement GetFolderEntry(KnittingElementAllocationTable table)
+        {
+            return new XElement(XTagFatTypes.Folder.ToString());
+        }
+
+        /// <summary>
+        /// Gives a new element its entry in the tree's XML, under its id.
+        /// </summary>
+        internal void RegisterFatElement(FatElementBase element, XElement entry)
+        {
+            entry.SetAttributeValue(IoConstants.XDocElementId, element.Id);
+            element.XmlNode = entry;
+        }
+
+        /// <summary>
+        /// The id of the tree's root, the parent an imported knitting element is declared under first.
+        /// </summary>
+        internal Guid Mother
+        {
+            get { return this.m_RootItem.Id; }
+        }
+
+        /// <summary>
+        /// Declares an imported knitting element's header under its parent.
+        /// </summary>
+        internal static void DeclareHeader(IKnittingElementMetaData header, Guid parent)
+        {
+            header.Parent = parent;
+        }
+
+        // New elements of the tree, with their ids.
+        internal FatFolder CreateFolder(Guid id)
+        {
+            return new FatFolder(this, id);
+        }
+
+        internal FatLink CreateLink(Guid id)
+        {
+            return new FatLink(this, id);
+        }
+
+        internal FatKnittingElement CreateKnittingElement(Guid id)
+        {
+            return new FatKnittingElement(this, id);
+        }
+
+        internal FatNeedleAction CreateNeedleAction(Guid id)
+        {
+            return new FatNeedleAction(this, id);
+        }
+
+        internal FatSubstitute CreateSubstitute(Guid id, FatSubstituteType type)
+        {
+            return new FatSubstitute(this, id, type);
+        }
+
+        // The elements of the tree, made from their XML by their tag.
+        private IFatElementBase PrepareLinkElement(XElement xElement)
+        {
+            return new FatLink(this, xElement);
+        }
+
+        private IFatElementBase PrepareFolderElement(XElement xElement)
+        {
+            return new FatFolder(this, xElement);
+        }
+
+        private IFatElementBase PrepareItemElement(XElement xElement)
+        {
+            return new FatNeedleAction(this, xElement);
+        }
+
+        private IFatElementBase PrepareSubstituteElement(XElement xElement)
+        {
+            return new FatSubstitute(this, xElement);
+        }
+
+        private IFatElementBase PrepareKnittingElement(XElement xElement)
+        {
+            return new FatKnittingElement(this, xElement);
+        }
+
+        /// <summary>
+        /// An element of the database that the tree doesn't hold, shown in the lost and found.
+        /// </summary>
+        private IFatElementBase CreateLostAndFoundElement(Guid id)
+        {
+            return new FatKnittingElement(this, id);
+        }
+
+        /// <summary>
+        /// Writes the tree into the database, under the root's id, and deletes the removed elements.
+        /// </summary>
+        private void SaveIntoDatabase()
+        {
+            lock (m_LockObject)
+            {
+                DbConnection connection = this.DbConnection;
+                if (connection == null || this.m_RootItem == null)
+                {
+                    return;
+                }
+
+                string xml = this.ConvertToElement(this.FatStorageSchema).ToString(SaveOptions.DisableFormatting);
+                using (var command = connection.CreateCommand())
+                {
+                    DbParameter id = command.CreateParameter();
+                    id.ParameterName = "@id";
+                    id.Value = this.m_RootItem.Id.ToString();
+                    command.Parameters.Add(id);
+                    command.CommandText = "DELETE FROM [Fat] WHERE [ID] = @id";
+                    command.ExecuteNonQuery();
+
+                    DbParameter data = command.CreateParameter();
+                    data.ParameterName = "@xml";
+                    data.Value = xml;
+                    command.Parameters.Add(data);
+                    command.CommandText = "INSERT INTO [Fat] ([ID], [Xml]) VALUES (@id, @xml)";
+                    command.ExecuteNonQuery();
+                }
+            }
+            this.DeleteRemovedElements();
         }
 
         /// <summary>
@@ -1008,18 +1159,18 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                   if (folder != null)
                   {
-                    folder = (FatFolder)folder.Item(currentGuid);
+                    folder = (FatFolder)folder.GetFatElementById(currentGuid);
                   }
                 }
                 if (folder != null)
                 {
-                  return folder.Item(id);
+                  return folder.GetFatElementById(id);
                 }
               }
             }
             else
             {
-              return m_RootItem.FindElement(id);
+              return m_RootItem.GetNestedObjectById(id);
             }
           }
           return null;
@@ -1224,14 +1375,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         private XElement ConvertToElement(IFatStorageSchema storageSchema)
         {
-            int level = storageSchema.GetEnum(FatParamCode.FilterLevel);
+            int level = storageSchema.GetVersion(FatParamCode.FilterLevel);
             // The xml root node has to have the name "RootTag".
             var xmlElement = new XElement(XTagFatTypes.RootFolder.ToString());
             xmlElement.SetAttributeValue(IoConstants.XDocFilterLevel, level.ToString(CultureInfo.InvariantCulture));
 
             if (level == (int)FilterLevel.OnRequest)
             {
-                foreach (IFatElementBase element in this.m_RootItem.AllFatElements)
+                foreach (IFatElementBase element in this.m_RootItem.Childrens)
                 {
                     xmlElement.Add(element.Save(storageSchema));
                 }
@@ -1459,7 +1610,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public void InitDatabase()
         {
-            string keDbPath = Lanvemex.DependencyInjectionFactory.GetInstance<IInterProcessData>().KatEditDb;
+            string keDbPath = Lanvemex.DependencyInjectionFactory.GetInstance<IInterProcessData>().GetCustomerKnittingElementDatabase();
            
             this.m_KeDbConnection = new KedbConnection(m_LockObject);
 
@@ -1470,9 +1621,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             bool schemaLoaded = this.FatStorageSchema.LoadLatestSchema();
             if (this.m_KeDbConnection.KeDbConn.State != ConnectionState.Open || this.m_KeDbConnection.KeDbDalranixConn.State != ConnectionState.Open)
             {
-                if (this.m_State == KnittingElementAllocationState.Detached)
+                if (this.m_State == KnittingElementAllocationState.Ready)
                 {
-                    this.m_State = this.m_KeDbConnection.KeDbDalranixConn.State != ConnectionState.Open ? KnittingElementAllocationState.Attached : KnittingElementAllocationState.ReadOnly;
+                    this.m_State = this.m_KeDbConnection.KeDbDalranixConn.State != ConnectionState.Open ? KnittingElementAllocationState.DalranixDBConnectionError : KnittingElementAllocationState.CustomDBConnectionError;
                 }
             }
             else
@@ -1504,11 +1655,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         public void Handle(KeDbDataMultiChangedMessage multiMessage)
         {
-            if (multiMessage.InterProcessData != this.InterProcessData)
+            if (multiMessage.IdSource != this.Id)
             {
-                foreach (var message in multiMessage.KeDbDataChangedMessages)
+                foreach (var message in multiMessage.Messages)
                 {
-                    bool added = m_ModifiedItems.Add(message.Id);
+                    bool added = m_ModifiedItems.Add(message.IdTarget);
                 }
                 this.OnKedbDataChanged(multiMessage);
             }
@@ -1549,7 +1700,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 if (message != null)
                 {
-                    if (!this.m_EditedItems.Contains(message.Id))
+                    if (!this.m_EditedItems.Contains(message.IdTarget))
                     {
                         this.m_ModifiedMessages.Add(message);
                     }
@@ -1577,7 +1728,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public IFatLink[] getFatRefs(Guid OrgID)
         {
-          return this.m_RootItem.getFatRefs(OrgID);
+          return this.m_RootItem.GetLinksToId(OrgID);
         }
 
         public ReadOnlyCollection<IFatElementBase> GetLostAndFound(bool inDalranixDB)
@@ -1639,7 +1790,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         private void OnKedbDataChanged(KeDbDataMultiChangedMessage multiMessage)
         {
-            m_KedbDataChangedWeakEvent.Raise(new object[] { this, multiMessage });
+            m_KedbDataChangedWeakEvent.FireEvent(new object[] { this, multiMessage });
         }
 
         private bool IsOrphan(XElement xElement)
@@ -1656,19 +1807,19 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 if (!this.IsDalranixImport)
                 {
-                    HashSet<Guid> ids = new HashSet<Guid>(this.m_ModifiedMessages.Select(x => x.Id));
+                    HashSet<Guid> ids = new HashSet<Guid>(this.m_ModifiedMessages.Select(x => x.IdTarget));
                     List<KeDbDataChangedMessage> messages = new List<KeDbDataChangedMessage>();
                     KeDbDataMultiChangedMessage multiMessage;
                     foreach (Guid id in ids)
                     {
-                        if (this.m_ModifiedMessages.Any(x => x.Id == id))
+                        if (this.m_ModifiedMessages.Any(x => x.IdTarget == id))
                         {
-                            messages.Add(this.m_ModifiedMessages.First(x => x.Id == id));
+                            messages.Add(this.m_ModifiedMessages.First(x => x.IdTarget == id));
                         }
                     }
-                    multiMessage = new KeDbDataMultiChangedMessage(this.InterProcessData, messages.ToArray());
+                    multiMessage = new KeDbDataMultiChangedMessage(this.Id, messages.ToArray());
                     this.OnKedbDataChanged(multiMessage);
-                    this.InterProcessData.SendMessage(multiMessage.ToString());
+                    this.InterProcessData.SetKeDbDataChangedMessages(multiMessage.ToString());
                     this.m_ModifiedMessages.Clear();
                 }
             }
