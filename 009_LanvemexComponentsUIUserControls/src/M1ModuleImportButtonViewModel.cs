@@ -4,6 +4,7 @@ namespace Lanvemex.Components.UI.UserControls
   using System.Linq;
   using System.Windows;
   using System.Windows.Controls;
+  using System.Windows.Media;
   using JetBrains.Annotations;
   using Lanvemex.Components.Data.IO.KnittingElements;
   using Lanvemex.Components.Business;
