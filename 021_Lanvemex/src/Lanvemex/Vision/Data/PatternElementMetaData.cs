@@ -454,7 +454,7 @@ namespace Lanvemex.Vision.Data
         /// </summary>
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int version = schema.GetVersion(StorageElementKind.PatternElementMetaData);
+            int version = schema.GetVersion(StorageComponent.PatternElementMetaData);
             if (version != 0)
             {
                 targetNode.SetAttributeValue(MetaDataKey.v.ToString(), version);

@@ -1,11 +1,14 @@
 namespace Lanvemex.Components.Data.PatternData
 {
 	/// <summary>
-	/// Storage schema entries of the row data's control data (written for their Save). IStorageSchema looks
+	/// Storage schema entries of the row data's control data, the shape and the pattern element's metadata
+	/// (written for their Save; the shape and the metadata name it StorageElementKind). IStorageSchema looks
 	/// a version up by the member's name, so only the names count.
 	/// </summary>
 	internal enum StorageComponent
 	{
 		State,
+		ShapeData,
+		PatternElementMetaData,
 	}
 }

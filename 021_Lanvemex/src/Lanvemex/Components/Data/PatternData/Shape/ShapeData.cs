@@ -1325,7 +1325,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            var version = schema.GetVersion(StorageElementKind.ShapeData);
+            var version = schema.GetVersion(StorageComponent.ShapeData);
             if (version != 0)
             {
                 _metaData.SetValues(new ShapeMetaDataValues
