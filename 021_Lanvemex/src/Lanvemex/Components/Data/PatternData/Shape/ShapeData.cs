@@ -582,7 +582,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         public IShapeData LanvemexClone()
         {
             var schema = new StorageSchema();
-            _ = schema.Initialize();
+            _ = schema.LoadLatestSchema();
             var savedRef = new XElement(nameof(ShapeData));
             _ = Save(schema, savedRef);
 
@@ -1188,7 +1188,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             if (!Directory.Exists(WorkingDirectory)) { FileSystemHelper.CreateDirectory(WorkingDirectory); }
 
             var schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
-            _ = schema.Initialize();
+            _ = schema.LoadLatestSchema();
             // The product version is stored in the metadata before saving, so it ends up in the
             // written XML.
             MetaData.ProductVersion = schema.ProductVersion;
