@@ -489,7 +489,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             if (_knittingElementHosts.ContainsKey(hostKey))
             {
                 var host = _knittingElementHosts[hostKey];
-                var id = region.GetId();
+                var id = KnittingElementRegions.ResolveRegion(region);
                 var result = host.GetRegionizedKnittingElement(id, updateThumbnail);
                 // If the host has no element for that region, the first element of the host is
                 // returned instead of null.
