@@ -489,7 +489,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             if (_knittingElementHosts.ContainsKey(hostKey))
             {
                 var host = _knittingElementHosts[hostKey];
-                var id = region.GetId();
+                var id = KnittingElementRegions.ResolveRegion(region);
                 var result = host.GetRegionizedKnittingElement(id, updateThumbnail);
                 // If the host has no element for that region, the first element of the host is
                 // returned instead of null.
@@ -582,7 +582,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         public IShapeData LanvemexClone()
         {
             var schema = new StorageSchema();
-            _ = schema.Initialize();
+            _ = schema.LoadLatestSchema();
             var savedRef = new XElement(nameof(ShapeData));
             _ = Save(schema, savedRef);
 
@@ -1188,7 +1188,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             if (!Directory.Exists(WorkingDirectory)) { FileSystemHelper.CreateDirectory(WorkingDirectory); }
 
             var schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
-            _ = schema.Initialize();
+            _ = schema.LoadLatestSchema();
             // The product version is stored in the metadata before saving, so it ends up in the
             // written XML.
             MetaData.ProductVersion = schema.ProductVersion;
@@ -1325,7 +1325,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            var version = schema.GetVersion(StorageElementKind.ShapeData);
+            var version = schema.GetVersion(StorageComponent.ShapeData);
             if (version != 0)
             {
                 _metaData.SetValues(new ShapeMetaDataValues
