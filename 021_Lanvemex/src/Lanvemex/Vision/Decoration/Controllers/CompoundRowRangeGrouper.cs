@@ -24,7 +24,7 @@ namespace Lanvemex.Vision.Decoration.Controllers
         /// The root carries Key16.MaxValue only as a marker; queries look at its children, never at
         /// the root key itself.
         /// </summary>
-        private readonly RowRangeGroup ROOT_KEY = new RowRangeGroup((Key16)Key16.MaxValue);
+        private readonly RowRangeGroup ROOT_KEY = new RowRangeGroup((Key16)ushort.MaxValue);
 
         public CompoundRowRangeGrouper()
         {
@@ -47,9 +47,9 @@ namespace Lanvemex.Vision.Decoration.Controllers
                 return false;
             }
             // get all row keys
-            Key16[][] allRowKeys = ke.RowData
-                .Where(r => r.GetOrDefault<IControlDataRowRangeMarks>(ControlDataKind.RowRangeKeysData).Keys.Length > 0)
-                .Select(r => r.GetOrDefault<IControlDataRowRangeMarks>(ControlDataKind.RowRangeKeysData).Keys)
+            Key16[][] allRowKeys = ke.StateData.Rows
+                .Where(r => r.GetOrDefault<IControlDataRowRangeMarks>(ControlDataKind.RowRangeMarks).Keys.Length > 0)
+                .Select(r => r.GetOrDefault<IControlDataRowRangeMarks>(ControlDataKind.RowRangeMarks).Keys)
                 .ToArray();
 
             // Rows without range marks are dropped, so an element whose rows carry no keys adds
