@@ -23,7 +23,7 @@ namespace Lanvemex.Vision.Implementation.Unprepared.TranslationMemory.Converter
         private Dictionary<string, int> dxfStringsDictionary = new Dictionary<string, int>();
         private static int dxfStringsDictionaryStartIndex = 2000;
 
-        public bool ImportDxfAama(ref IShapeDataViewModel shapeData, string fileName, out string error)
+        bool IImportDxf.ImportDxfAama(ref IShapeDataViewModel shapeData, string fileName, out string error)
         {
             error = string.Empty;
 
