@@ -48,7 +48,11 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         Cpx = 0x8000000,
         CamSet = 0x10000000,
         Pxm = 0x20000000,
-        YcPreset = 0x40000000
+        YcPreset = 0x40000000,
+        /// <summary>
+        /// A background element (the only type whose width and visual row height the store keeps), on the free bit 0x80.
+        /// </summary>
+        Background = 0x80
     }
 
     /// <summary>
