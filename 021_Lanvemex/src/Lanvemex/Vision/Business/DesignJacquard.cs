@@ -2063,7 +2063,7 @@ namespace Lanvemex.Vision.Business
 		/// <param name="rowData">The row which gets the jacquard.</param>
 		/// <param name="needleSpan">The needles which get the jacquard.</param>
 		/// <param name="useStitchLength">Determines if the stitch lengths of the knitting element are used.</param>
-		private void DrawJacquardIntoSpan(Key16 jacquardKey, IRowData rowData, Span<int> needleSpan, JacquardUseOfStitchLength useStitchLength)
+		private void DrawJacquardIntoSpan(Key16 jacquardKey, IRowData rowData, Lanvemex.Components.Data.Span<int> needleSpan, JacquardUseOfStitchLength useStitchLength)
 		{
 			var rowsOfJacquard = GetRowsFromKE(m_KeTile, m_JacquardKE);
 			var keKey = m_JacquardKE.KnittingElementId.Key;
@@ -2990,7 +2990,7 @@ namespace Lanvemex.Vision.Business
 			public Key16 jacTableKey;
 			public int number;
 			public IRowData row;
-			public Span<int> span;
+			public Lanvemex.Components.Data.Span<int> span;
 		}
 
 		/// <summary>A color with its rank.</summary>
