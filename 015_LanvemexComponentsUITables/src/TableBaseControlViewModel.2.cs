@@ -26,7 +26,7 @@ namespace Lanvemex.Components.UI.Tables
 	{
 		#region internalItems
 
-		internal static readonly TWrapperItem DummyItem;
+		internal readonly TWrapperItem DummyItem;
 
 
 		static TableBaseControlViewModel()

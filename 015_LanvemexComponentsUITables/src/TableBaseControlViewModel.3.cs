@@ -30,7 +30,7 @@ namespace Lanvemex.Components.UI.Tables
         where TItemViewModel : ITableItemRefBaseViewModel<TDataTableItem>
         where TWrapperItem : TableItemBaseWrapperViewModel<TDataTableItem, TItemViewModel>
     {
-        internal static readonly TWrapperItem DummyItem;
+        internal readonly TWrapperItem DummyItem;
 
         static TableBaseControlViewModel()
         {

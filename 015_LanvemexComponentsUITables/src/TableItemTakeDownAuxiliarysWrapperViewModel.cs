@@ -99,7 +99,7 @@ namespace Lanvemex.Components.UI.Tables
         // neither and fails. A new validation is built on every read.
         var rule = validation.CreateRule<IMultiRangeRule>();
         rule.Ranges.Add(new Business.Range(0, 0));
-        rule.Ranges.Add(new Range(9, 120));
+        rule.Ranges.Add(new Business.Range(9, 120));
         validation.AddRule(rule);
 
         return validation;
@@ -161,7 +161,7 @@ namespace Lanvemex.Components.UI.Tables
     {
       switch (e.Argument)
       {
-        case TableItemRefTakeDownAuxiliaryProperties.Color:
+        case TableItemRefTakeDownAuxiliaryProperties.ItemColor:
           this.OnPropertyChanged(() => this.ItemColor);
           break;
         case TableItemRefTakeDownAuxiliaryProperties.SortIndex:

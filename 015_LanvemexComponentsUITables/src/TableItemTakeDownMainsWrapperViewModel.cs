@@ -143,10 +143,10 @@ namespace Lanvemex.Components.UI.Tables
         {
             switch (e.Argument)
             {
-                case TableItemRefTakeDownMainProperties.CueColor:
+                case TableItemRefTakeDownMainProperties.ItemColor:
                     OnPropertyChanged(() => ItemColor);
                     break;
-                case TableItemRefTakeDownMainProperties.Position:
+                case TableItemRefTakeDownMainProperties.SortIndex:
                     OnPropertyChanged(() => SortIndex);
                     break;
                 default:

@@ -28,7 +28,7 @@ namespace Lanvemex.Components.UI.Tables
       bool handled = false;
       switch (action)
       {
-        case HotkeyActions.CopyUIContent:
+        case HotkeyActions.Copy:
           if (this.ViewModel != null && this.ViewModel.DataGridControl.IsKeyboardFocusWithin && this.ViewModel.DataGridControl.SelectedItems.Count > 0)
           {
             if (this.ViewModel.CopyCommand.CanExecute(this.ViewModel.DataGridControl.SelectedItems))
@@ -40,7 +40,7 @@ namespace Lanvemex.Components.UI.Tables
             handled = true;
           }
           break;
-        case HotkeyActions.PasteUIContent:
+        case HotkeyActions.Paste:
           if (this.ViewModel != null && this.ViewModel.DataGridControl.IsKeyboardFocusWithin && this.ViewModel.DataGridControl.SelectedItems.Count > 0)
           {
             if (this.ViewModel.PasteCommand.CanExecute(this.ViewModel.DataGridControl.SelectedItems))

@@ -152,7 +152,7 @@ namespace Lanvemex.Components.UI.Tables
                 // when the table stands alone.
                 if (this.TableBaseViewModel.DataTable.Presenter is IPatternData patternData)
                 {
-                    return Factory.GetPatternDataViewModel(patternData);
+                    return ViewModelFactory.ViewModel.Factory.GetPatternDataViewModel(patternData);
                 }
 
                 return null;
