@@ -29,6 +29,15 @@ namespace ActiproSoftware.Windows.Controls.Docking
 
 		public Guid UniqueId { get; } = Guid.NewGuid();
 
+		/// <summary>The image shown in the window's tab and title.</summary>
+		public System.Windows.Media.ImageSource ImageSource { get; set; }
+
+		/// <summary>Whether the window is the selected one of its container: set when it is activated, cleared when it closes.</summary>
+		public bool IsSelected { get; private set; }
+
+		/// <summary>The container that holds the window: in this stand-in, its dock site.</summary>
+		public FrameworkElement ParentContainer => DockSite;
+
 		public void Open()
 		{
 			IsOpen = true;
@@ -37,6 +46,7 @@ namespace ActiproSoftware.Windows.Controls.Docking
 		public void Close()
 		{
 			IsOpen = false;
+			IsSelected = false;
 			DockSite?.RaiseWindowEvent(this, isClosed: true);
 		}
 
@@ -59,6 +69,7 @@ namespace ActiproSoftware.Windows.Controls.Docking
 		public void Activate()
 		{
 			Open();
+			IsSelected = true;
 			Focus();
 			DockSite?.RaiseWindowEvent(this, isClosed: false);
 		}
