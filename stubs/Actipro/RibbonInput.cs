@@ -52,6 +52,30 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		/// <summary>The search terms under which the command is suggested.</summary>
 		public IList<RibbonCommandSuggestion> Suggestions { get; } = new List<RibbonCommandSuggestion>();
+
+		/// <summary>The name of the property whose state the command shows.</summary>
+		public string DependsOn { get; set; }
+
+		/// <summary>The name of the property of <see cref="DependsOn"/> that the command shows.</summary>
+		public string DependOnProperties { get; set; }
+
+		/// <summary>The command's key gesture.</summary>
+		public KeyGesture HotKey { get; set; }
+
+		/// <summary>Further key gestures of the command.</summary>
+		public IList<KeyGesture> HotKeys { get; set; }
+
+		/// <summary>The translation id that describes <see cref="HotKey"/>.</summary>
+		public Enum HotKeyDescriptor { get; set; }
+
+		/// <summary>The translation id that describes <see cref="HotKeys"/>.</summary>
+		public Enum HotKeysDescriptor { get; set; }
+
+		/// <summary>The resource key of the command's icon.</summary>
+		public string IconKey { get; set; }
+
+		/// <summary>The type of the tool the command starts.</summary>
+		public Type TargetType { get; set; }
 	}
 
 	/// <summary>The keys of a command's key gesture (those the suite assigns).</summary>

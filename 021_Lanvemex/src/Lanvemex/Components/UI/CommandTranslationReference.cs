@@ -34,5 +34,13 @@ namespace Lanvemex.Components.UI
         public string ToolTipImageRessourceName { get; set; }
 
         public string DefaultValueImageRessourceName { get; set; }
+
+        public TranslationCommandIds Header { get; set; }
+
+        public TranslationCommandIds Description { get; set; }
+
+        public TranslationCommandIds Summary { get; set; }
+
+        public bool IsChecked { get; set; }
     }
 }

@@ -22,9 +22,9 @@ namespace Lanvemex.Components.UI
           {
               Header = TranslationCommandIds.FILL_TEXT_TO_THE_LEFT,
               Description = TranslationCommandIds.DRAW_FILLING_TO_LEFT,
-              IconKey = "DrawFillingLeftIconKey",
-              LargeIconKey = "DrawFillingLeftIconKey",
-              RibbonCommand = new RibbonCommand("DrawFillingToLeft", typeof(LanvemexCommands))
+              ImageSourceSmallKey = "DrawFillingLeftIconKey",
+              ImageSourceLargeKey = "DrawFillingLeftIconKey",
+              Command = new RibbonCommand("DrawFillingToLeft", typeof(LanvemexCommands))
               {
                   DependsOn          = nameof(DrawFillingToLeft),
                   DependOnProperties = nameof(DrawFillingToLeft.IsChecked),
@@ -43,9 +43,9 @@ namespace Lanvemex.Components.UI
           {
               Header = TranslationCommandIds.FILL_TEXT_TO_THE_RIGHT,
               Description = TranslationCommandIds.DRAW_FILLING_TO_RIGHT,
-              IconKey = "DrawFillingRightIconKey",
-              LargeIconKey = "DrawFillingRightIconKey",
-              RibbonCommand = new RibbonCommand("DrawFillingToRight", typeof(LanvemexCommands))
+              ImageSourceSmallKey = "DrawFillingRightIconKey",
+              ImageSourceLargeKey = "DrawFillingRightIconKey",
+              Command = new RibbonCommand("DrawFillingToRight", typeof(LanvemexCommands))
               {
                   DependsOn          = nameof(DrawFillingToRight),
                   DependOnProperties = nameof(DrawFillingToRight.IsChecked),
@@ -64,9 +64,9 @@ namespace Lanvemex.Components.UI
           {
               Header = TranslationCommandIds.FILL_TEXT_VERTICALLY,
               Description = TranslationCommandIds.DRAW_FILLING_TO_VERTICALLY,
-              IconKey = "DrawFillingVerticallyIconKey",
-              LargeIconKey = "DrawFillingVerticallyIconKey",
-              RibbonCommand = new RibbonCommand("DrawFillingToTopAndBottom", typeof(LanvemexCommands))
+              ImageSourceSmallKey = "DrawFillingVerticallyIconKey",
+              ImageSourceLargeKey = "DrawFillingVerticallyIconKey",
+              Command = new RibbonCommand("DrawFillingToTopAndBottom", typeof(LanvemexCommands))
               {
                   DependsOn          = nameof(DrawFillingToTopAndBottom),
                   DependOnProperties = nameof(DrawFillingToTopAndBottom.IsChecked),
@@ -84,9 +84,9 @@ namespace Lanvemex.Components.UI
           {
               Header = TranslationCommandIds.FILL_TEXT_TO_THE_TOP,
               Description = TranslationCommandIds.DRAW_FILLING_TO_TOP,
-              IconKey = "DrawFillingTopIconKey",
-              LargeIconKey = "DrawFillingTopIconKey",
-              RibbonCommand = new RibbonCommand("DrawFillingToTop", typeof(LanvemexCommands))
+              ImageSourceSmallKey = "DrawFillingTopIconKey",
+              ImageSourceLargeKey = "DrawFillingTopIconKey",
+              Command = new RibbonCommand("DrawFillingToTop", typeof(LanvemexCommands))
               {
                   DependsOn          = nameof(DrawFillingToTop),
                   DependOnProperties = nameof(DrawFillingToTop.IsChecked),
@@ -104,9 +104,9 @@ namespace Lanvemex.Components.UI
           {
               Header = TranslationCommandIds.FILL_TEXT_TO_THE_BOTTOM,
               Description = TranslationCommandIds.DRAW_FILLING_TO_BOTTOM,
-              IconKey = "DrawFillingBottomIconKey",
-              LargeIconKey = "DrawFillingBottomIconKey",
-              RibbonCommand = new RibbonCommand("DrawFillingToBottom", typeof(LanvemexCommands))
+              ImageSourceSmallKey = "DrawFillingBottomIconKey",
+              ImageSourceLargeKey = "DrawFillingBottomIconKey",
+              Command = new RibbonCommand("DrawFillingToBottom", typeof(LanvemexCommands))
               {
                   DependsOn          = nameof(DrawFillingToBottom),
                   DependOnProperties = nameof(DrawFillingToBottom.IsChecked),
@@ -125,9 +125,9 @@ namespace Lanvemex.Components.UI
           {
               Header = TranslationCommandIds.FILL_TO_ALL_DIRECTIONS,
               Description = TranslationCommandIds.DRAW_FILLING_TO_ALL_DIRECTIONS,
-              IconKey = "DrawFillingIconKey",
-              LargeIconKey = "DrawFillingIconKey",
-              RibbonCommand = new RibbonCommand("DrawFillingToAllDirection", typeof(LanvemexCommands))
+              ImageSourceSmallKey = "DrawFillingIconKey",
+              ImageSourceLargeKey = "DrawFillingIconKey",
+              Command = new RibbonCommand("DrawFillingToAllDirection", typeof(LanvemexCommands))
               {
                   DependsOn          = nameof(DrawFillingToAllDirection),
                   DependOnProperties = nameof(DrawFillingToAllDirection.IsChecked),
@@ -148,9 +148,9 @@ namespace Lanvemex.Components.UI
         {
             Header = TranslationCommandIds.SEARCH_AND_REPLACE,
             Description = TranslationCommandIds.DRAW_FILLING_SEARCH_AND_REPLACE,
-            IconKey = "ReplaceKeyIconKey",
-            LargeIconKey = "ReplaceKeyIconKey",
-            RibbonCommand = new RibbonCommand("DrawFillingSearchAndReplace", typeof(LanvemexCommands))
+            ImageSourceSmallKey = "ReplaceKeyIconKey",
+            ImageSourceLargeKey = "ReplaceKeyIconKey",
+            Command = new RibbonCommand("DrawFillingSearchAndReplace", typeof(LanvemexCommands))
             {
                 DependsOn = nameof(DrawFillingSearchAndReplace),
                 DependOnProperties = nameof(DrawFillingSearchAndReplace.IsChecked),
@@ -173,9 +173,9 @@ namespace Lanvemex.Components.UI
               Header = TranslationCommandIds.AUTOMATIC_SIZE_ADJUSTMENT,
               Description = TranslationCommandIds.SET_EDGING_FREE,
               Summary = TranslationCommandIds.SET_EDGING_FREE_TOOLTIP,
-              IconKey = "EdgeAutomaticIconKey",
-              LargeIconKey = "EdgeAutomaticIconKey",
-              RibbonCommand = new RibbonCommand("SetEdgingFree", typeof(LanvemexCommands))
+              ImageSourceSmallKey = "EdgeAutomaticIconKey",
+              ImageSourceLargeKey = "EdgeAutomaticIconKey",
+              Command = new RibbonCommand("SetEdgingFree", typeof(LanvemexCommands))
               {
                   DependsOn          = nameof(SetEdgingFree),
                   DependOnProperties = nameof(SetEdgingFree.IsChecked),
@@ -196,9 +196,9 @@ namespace Lanvemex.Components.UI
               Header = TranslationCommandIds.ADAPT_SIZE_EXACTLY,
               Description = TranslationCommandIds.SET_EDGING_EXACT,
               Summary = TranslationCommandIds.SET_EDGING_EXACT_TOOLTIP,
-              IconKey = "EdgeExactIconKey",
-              LargeIconKey = "EdgeExactIconKey",
-              RibbonCommand = new RibbonCommand("SetEdgingExact", typeof(LanvemexCommands))
+              ImageSourceSmallKey = "EdgeExactIconKey",
+              ImageSourceLargeKey = "EdgeExactIconKey",
+              Command = new RibbonCommand("SetEdgingExact", typeof(LanvemexCommands))
               {
                   DependsOn          = nameof(SetEdgingExact),
                   DependOnProperties = nameof(SetEdgingExact.IsChecked),
@@ -219,9 +219,9 @@ namespace Lanvemex.Components.UI
               Header = TranslationCommandIds.OVERLAY_ON_BOTTOM_LEFT,
               Description = TranslationCommandIds.SET_EDGING_OVERLAID,
               Summary = TranslationCommandIds.SET_EDGING_OVERLAID_TOOLTIP,
-              IconKey = "EdgeOverlaidIconKey",
-              LargeIconKey = "EdgeOverlaidIconKey",
-              RibbonCommand = new RibbonCommand("SetEdgingOverlaid", typeof(LanvemexCommands))
+              ImageSourceSmallKey = "EdgeOverlaidIconKey",
+              ImageSourceLargeKey = "EdgeOverlaidIconKey",
+              Command = new RibbonCommand("SetEdgingOverlaid", typeof(LanvemexCommands))
               {
                   DependsOn          = nameof(SetEdgingOverlaid),
                   DependOnProperties = nameof(SetEdgingOverlaid.IsChecked),
@@ -242,9 +242,9 @@ namespace Lanvemex.Components.UI
           {
               Header = TranslationCommandIds.CLEAR_DRAW_SETTINGS,
               Description = TranslationCommandIds.RESET_DRAWING_SETTINGS,
-              IconKey = "DrawingResetIconKey",
-              LargeIconKey = "DrawingResetIconKey",
-              RibbonCommand = new RibbonCommand("ResetDrawingSettings", typeof(LanvemexCommands))
+              ImageSourceSmallKey = "DrawingResetIconKey",
+              ImageSourceLargeKey = "DrawingResetIconKey",
+              Command = new RibbonCommand("ResetDrawingSettings", typeof(LanvemexCommands))
               {
                   DependsOn          = nameof(ResetDrawingSettings),
                   DependOnProperties = nameof(ResetDrawingSettings.IsChecked),
@@ -266,9 +266,9 @@ namespace Lanvemex.Components.UI
               Header = TranslationCommandIds.ADJUST_TO_THE_LEFT_1,
               Description = TranslationCommandIds.SET_LEFT_ORIENTATION,
               Summary = TranslationCommandIds.SUMMARY_SET_TO_THE_LEFT,
-              IconKey = "MEDORIENT3KEY",
-              LargeIconKey = "MEDORIENT3KEY",
-              RibbonCommand = new RibbonCommand("SetLeftOrientation", typeof(LanvemexCommands))
+              ImageSourceSmallKey = "MEDORIENT3KEY",
+              ImageSourceLargeKey = "MEDORIENT3KEY",
+              Command = new RibbonCommand("SetLeftOrientation", typeof(LanvemexCommands))
               {
                   DependsOn          = nameof(SetLeftOrientation),
                   DependOnProperties = nameof(SetLeftOrientation.IsChecked),
@@ -289,9 +289,9 @@ namespace Lanvemex.Components.UI
               Header = TranslationCommandIds.ADJUST_TO_THE_RIGHT_2,
               Description = TranslationCommandIds.SET_RIGHT_ORIENTATION,
               Summary = TranslationCommandIds.SUMMARY_SET_TO_THE_RIGHT,
-              IconKey = "MEDORIENT4KEY",
-              LargeIconKey = "MEDORIENT4KEY",
-              RibbonCommand = new RibbonCommand("SetRightOrientation", typeof(LanvemexCommands))
+              ImageSourceSmallKey = "MEDORIENT4KEY",
+              ImageSourceLargeKey = "MEDORIENT4KEY",
+              Command = new RibbonCommand("SetRightOrientation", typeof(LanvemexCommands))
               {
                   DependsOn          = nameof(SetRightOrientation),
                   DependOnProperties = nameof(SetRightOrientation.IsChecked),
@@ -312,9 +312,9 @@ namespace Lanvemex.Components.UI
               Header = TranslationCommandIds.ADJUST_TO_THE_CENTER_4,
               Description = TranslationCommandIds.SET_CENTER_ORIENTATION,
               Summary = TranslationCommandIds.SUMMARY_SET_TO_THE_CENTER,
-              IconKey = "MEDORIENT5KEY",
-              LargeIconKey = "MEDORIENT5KEY",
-              RibbonCommand = new RibbonCommand("SetCenterOrientation", typeof(LanvemexCommands))
+              ImageSourceSmallKey = "MEDORIENT5KEY",
+              ImageSourceLargeKey = "MEDORIENT5KEY",
+              Command = new RibbonCommand("SetCenterOrientation", typeof(LanvemexCommands))
               {
                   DependsOn          = nameof(SetCenterOrientation),
                   DependOnProperties = nameof(SetCenterOrientation.IsChecked),
@@ -336,9 +336,9 @@ namespace Lanvemex.Components.UI
               Header = TranslationCommandIds.SET_VERTICAL,
               Description = TranslationCommandIds.SET_VERTICAL_1,
               Summary = TranslationCommandIds.SUMMARY_1,
-              IconKey = "MEDORIENT2AKEY",
-              LargeIconKey = "MEDORIENT2AKEY",
-              RibbonCommand = new RibbonCommand("SetSelectionForBeginning", typeof(LanvemexCommands))
+              ImageSourceSmallKey = "MEDORIENT2AKEY",
+              ImageSourceLargeKey = "MEDORIENT2AKEY",
+              Command = new RibbonCommand("SetSelectionForBeginning", typeof(LanvemexCommands))
               {
                   DependsOn          = nameof(SetSelectionForBeginning),
                   DependOnProperties = nameof(SetSelectionForBeginning.IsChecked),
