@@ -32,6 +32,9 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		public string KeyTipAccessText { get; set; }
 
+		/// <summary>The command's description, shown under its label.</summary>
+		public string Description { get; set; }
+
 		/// <summary>Data the application keeps with the command.</summary>
 		public object Tag { get; set; }
 

@@ -2,7 +2,7 @@ namespace Lanvemex.Translation
 {
     /// <summary>
     /// Each member names one interface text, and the integer beside it is that text's key. Values
-    /// run from 0 to 2160 with no gaps and no repeats, so the highest value plus one equals the
+    /// run from 0 to 2203 with no gaps and no repeats, so the highest value plus one equals the
     /// member count. Keep both true when adding members.
     /// </summary>
     public enum TranslationCommandIds
@@ -2234,5 +2234,48 @@ namespace Lanvemex.Translation
         SUMMARY_1 = 2158,
         HOTK_SET_VERTICAL_1 = 2159,
         HOTK_SET_VERTICAL_2 = 2160,
+        ShowYarnConsumptionCaption = 2161,
+        ShowYarnConsumptionDescription = 2162,
+        ShowYarnConsumptionKeyTip = 2163,
+        ShowTableColorAssignmentCaption = 2164,
+        ShowTableColorAssignmentDescription = 2165,
+        ShowTableColorAssignmentKeyTip = 2166,
+        ShapeMeasurementCaption = 2167,
+        ShapeMeasurementDescription = 2168,
+        ShapeMeasurementKeyTip = 2169,
+        ShapeMeasurementLinkCaption = 2170,
+        ShapeMeasurementLinkDescription = 2171,
+        ShapeMeasurementLinkKeyTip = 2172,
+        ShowShapeLinePropertiesCaption = 2173,
+        ShowShapeLinePropertiesDescription = 2174,
+        ShowShapeLinePropertiesKeyTip = 2175,
+        ShowShapeMarkPropertiesCaption = 2176,
+        ShowShapeMarkPropertiesDescription = 2177,
+        ShowShapeMarkPropertiesKeyTip = 2178,
+        ShowShapeDimensionShapeRelationCaption = 2179,
+        ShowShapeDimensionShapeRelationDescription = 2180,
+        ShowShapeDimensionShapeRelationKeyTip = 2181,
+        ShowShapeDimensionShapeCorrectionRelationCaption = 2182,
+        ShowShapeDimensionShapeCorrectionRelationDescription = 2183,
+        ShowShapeDimensionShapeCorrectionRelationKeyTip = 2184,
+        ShowShapeSizeSetupCaption = 2185,
+        ShowShapeSizeSetupDescription = 2186,
+        ShowShapeSizeSetupKeyTip = 2187,
+        ShowShapeFitCaption = 2188,
+        ShowShapeFitDescription = 2189,
+        ShowShapeFitKeyTip = 2190,
+        ShowStartPageCaption = 2191,
+        ShowStartPageDescription = 2192,
+        ShowStartPageKeyTip = 2193,
+        StitchDensityCaption = 2194,
+        StitchDensityDescription = 2195,
+        StitchDensityKeyTip = 2196,
+        ToolWindowsDefaultPositionCaption = 2197,
+        ToolWindowsDefaultPositionDescription = 2198,
+        ShowUndoCaption = 2199,
+        ShowUndoDescription = 2200,
+        ShowYarnCarrierCaption = 2201,
+        ShowYarnCarrierDescription = 2202,
+        ShowYarnCarrierKeyTip = 2203,
     }
 }

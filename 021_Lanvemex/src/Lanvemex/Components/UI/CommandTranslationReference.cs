@@ -42,5 +42,7 @@ namespace Lanvemex.Components.UI
         public TranslationCommandIds Summary { get; set; }
 
         public bool IsChecked { get; set; }
+
+        public TranslationCommandIds KeyTipTranslationId { get; set; }
     }
 }

@@ -1,4 +1,6 @@
+using System.Windows.Media;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
+using Lanvemex.Components.Business;
 using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI
@@ -26,26 +28,26 @@ namespace Lanvemex.Components.UI
                     // command, so the source of each text and icon can still be looked up after
                     // creation.
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.ShowYarnConsumptionCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.ShowYarnConsumptionDescription;
+                    translationReference.Label = TranslationCommandIds.ShowYarnConsumptionCaption;
+                    translationReference.Description = TranslationCommandIds.ShowYarnConsumptionDescription;
                     translationReference.KeyTipTranslationId = TranslationCommandIds.ShowYarnConsumptionKeyTip;
-                    translationReference.SmallImageKey = LanvemexCommandViewResources.ShowYarnConsumption_SmallImageKey;
-                    translationReference.LargeImageKey = LanvemexCommandViewResources.ShowYarnConsumption_LargeImageKey;
+                    translationReference.ImageSourceSmallKey = LanvemexCommandViewResources.ShowYarnConsumption_SmallImageKey;
+                    translationReference.ImageSourceLargeKey = LanvemexCommandViewResources.ShowYarnConsumption_LargeImageKey;
                     var command = new RibbonCommand(LanvemexCommandViewResources.ShowYarnConsumption_SmallImage, typeof(LanvemexCommands));
                     // Both icons are loaded from their keys and scaled to the ribbon sizes, 32 by
                     // 32 pixels for large buttons and 16 by 16 for small ones, whatever size the
                     // source image has.
-                    command.ImageSourceLarge = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShowYarnConsumption_LargeImageKey, false), 32, 32);
-                    command.ImageSourceSmall = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShowYarnConsumption_SmallImageKey, false), 16, 16);
+                    command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShowYarnConsumption_LargeImageKey, false).CreateBitmap(32, 32);
+                    command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShowYarnConsumption_SmallImageKey, false).CreateBitmap(16, 16);
                     // Label, description and key tip are translated once, here, when the command
                     // is built. Later reads return the text translated at that moment.
-                    command.KeyTipAccessText = CommandTranslator.Translate(TranslationCommandIds.ShowYarnConsumptionKeyTip);
+                    command.KeyTipAccessText = TranslationManager.GetTextById(TranslationCommandIds.ShowYarnConsumptionKeyTip);
                     // The Tag holds the small and large image keys in that order, with the third
                     // argument null. Every command in this file keeps that order, and
                     // StitchDensity and ToolWindowsDefaultPosition pass the same key twice.
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.ShowYarnConsumption_SmallImageKey, LanvemexCommandViewResources.ShowYarnConsumption_LargeImageKey, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.ShowYarnConsumptionCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.ShowYarnConsumptionDescription);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.ShowYarnConsumption_SmallImageKey, LanvemexCommandViewResources.ShowYarnConsumption_LargeImageKey, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.ShowYarnConsumptionCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.ShowYarnConsumptionDescription);
                     translationReference.Command = command;
                     // Command is set before the entry is added, so anyone who later reads it under
                     // key 4 gets a fully built reference. The key must stay equal to the one
@@ -69,20 +71,20 @@ namespace Lanvemex.Components.UI
                 if (!J.TryGetValue(7, out commandTranslationReference))
                 {
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.ShowTableColorAssignmentCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.ShowTableColorAssignmentDescription;
+                    translationReference.Label = TranslationCommandIds.ShowTableColorAssignmentCaption;
+                    translationReference.Description = TranslationCommandIds.ShowTableColorAssignmentDescription;
                     translationReference.KeyTipTranslationId = TranslationCommandIds.ShowTableColorAssignmentKeyTip;
                     // The image keys come from the TcaFolder resources, while the translation ids
                     // use the ShowTableColorAssignment names.
-                    translationReference.SmallImageKey = LanvemexCommandViewResources.TcaFolder_SmallImageKey;
-                    translationReference.LargeImageKey = LanvemexCommandViewResources.TcaFolder_LargeImageKey;
+                    translationReference.ImageSourceSmallKey = LanvemexCommandViewResources.TcaFolder_SmallImageKey;
+                    translationReference.ImageSourceLargeKey = LanvemexCommandViewResources.TcaFolder_LargeImageKey;
                     var command = new RibbonCommand(LanvemexCommandViewResources.TcaFolder_SmallImage, typeof(LanvemexCommands));
-                    command.ImageSourceLarge = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.TcaFolder_LargeImageKey, false), 32, 32);
-                    command.ImageSourceSmall = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.TcaFolder_SmallImageKey, false), 16, 16);
-                    command.KeyTipAccessText = CommandTranslator.Translate(TranslationCommandIds.ShowTableColorAssignmentKeyTip);
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.TcaFolder_SmallImageKey, LanvemexCommandViewResources.TcaFolder_LargeImageKey, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.ShowTableColorAssignmentCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.ShowTableColorAssignmentDescription);
+                    command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.TcaFolder_LargeImageKey, false).CreateBitmap(32, 32);
+                    command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.TcaFolder_SmallImageKey, false).CreateBitmap(16, 16);
+                    command.KeyTipAccessText = TranslationManager.GetTextById(TranslationCommandIds.ShowTableColorAssignmentKeyTip);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.TcaFolder_SmallImageKey, LanvemexCommandViewResources.TcaFolder_LargeImageKey, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.ShowTableColorAssignmentCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.ShowTableColorAssignmentDescription);
                     translationReference.Command = command;
                     // Command is set first, so the stored entry under key 7 is complete.
                     J.Add(7, translationReference);
@@ -104,20 +106,20 @@ namespace Lanvemex.Components.UI
                 if (!J.TryGetValue(10, out commandTranslationReference))
                 {
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.ShapeMeasurementCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.ShapeMeasurementDescription;
+                    translationReference.Label = TranslationCommandIds.ShapeMeasurementCaption;
+                    translationReference.Description = TranslationCommandIds.ShapeMeasurementDescription;
                     translationReference.KeyTipTranslationId = TranslationCommandIds.ShapeMeasurementKeyTip;
-                    translationReference.SmallImageKey = LanvemexCommandViewResources.ShapeMeasurement_SmallImageKey;
-                    translationReference.LargeImageKey = LanvemexCommandViewResources.ShapeMeasurement_LargeImageKey;
+                    translationReference.ImageSourceSmallKey = LanvemexCommandViewResources.ShapeMeasurement_SmallImageKey;
+                    translationReference.ImageSourceLargeKey = LanvemexCommandViewResources.ShapeMeasurement_LargeImageKey;
                     // The name passed here is ShapeMeasurement itself, not a _SmallImage member as
                     // in some other commands.
                     var command = new RibbonCommand(LanvemexCommandViewResources.ShapeMeasurement, typeof(LanvemexCommands));
-                    command.ImageSourceLarge = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeMeasurement_LargeImageKey, false), 32, 32);
-                    command.ImageSourceSmall = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeMeasurement_SmallImageKey, false), 16, 16);
-                    command.KeyTipAccessText = CommandTranslator.Translate(TranslationCommandIds.ShapeMeasurementKeyTip);
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.ShapeMeasurement_SmallImageKey, LanvemexCommandViewResources.ShapeMeasurement_LargeImageKey, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.ShapeMeasurementCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.ShapeMeasurementDescription);
+                    command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeMeasurement_LargeImageKey, false).CreateBitmap(32, 32);
+                    command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeMeasurement_SmallImageKey, false).CreateBitmap(16, 16);
+                    command.KeyTipAccessText = TranslationManager.GetTextById(TranslationCommandIds.ShapeMeasurementKeyTip);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.ShapeMeasurement_SmallImageKey, LanvemexCommandViewResources.ShapeMeasurement_LargeImageKey, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.ShapeMeasurementCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.ShapeMeasurementDescription);
                     translationReference.Command = command;
                     // The stored entry under key 10 already holds its command.
                     J.Add(10, translationReference);
@@ -140,18 +142,18 @@ namespace Lanvemex.Components.UI
                 if (!J.TryGetValue(13, out commandTranslationReference))
                 {
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.ShapeMeasurementLinkCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.ShapeMeasurementLinkDescription;
+                    translationReference.Label = TranslationCommandIds.ShapeMeasurementLinkCaption;
+                    translationReference.Description = TranslationCommandIds.ShapeMeasurementLinkDescription;
                     translationReference.KeyTipTranslationId = TranslationCommandIds.ShapeMeasurementLinkKeyTip;
-                    translationReference.SmallImageKey = LanvemexCommandViewResources.ShapeMeasurementLink_SmallImageKey;
-                    translationReference.LargeImageKey = LanvemexCommandViewResources.ShapeMeasurementLink_LargeImageKey;
+                    translationReference.ImageSourceSmallKey = LanvemexCommandViewResources.ShapeMeasurementLink_SmallImageKey;
+                    translationReference.ImageSourceLargeKey = LanvemexCommandViewResources.ShapeMeasurementLink_LargeImageKey;
                     var command = new RibbonCommand(LanvemexCommandViewResources.ShapeMeasurementLink, typeof(LanvemexCommands));
-                    command.ImageSourceLarge = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeMeasurementLink_LargeImageKey, false), 32, 32);
-                    command.ImageSourceSmall = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeMeasurementLink_SmallImageKey, false), 16, 16);
-                    command.KeyTipAccessText = CommandTranslator.Translate(TranslationCommandIds.ShapeMeasurementLinkKeyTip);
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.ShapeMeasurementLink_SmallImageKey, LanvemexCommandViewResources.ShapeMeasurementLink_LargeImageKey, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.ShapeMeasurementLinkCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.ShapeMeasurementLinkDescription);
+                    command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeMeasurementLink_LargeImageKey, false).CreateBitmap(32, 32);
+                    command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeMeasurementLink_SmallImageKey, false).CreateBitmap(16, 16);
+                    command.KeyTipAccessText = TranslationManager.GetTextById(TranslationCommandIds.ShapeMeasurementLinkKeyTip);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.ShapeMeasurementLink_SmallImageKey, LanvemexCommandViewResources.ShapeMeasurementLink_LargeImageKey, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.ShapeMeasurementLinkCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.ShapeMeasurementLinkDescription);
                     translationReference.Command = command;
                     // The key must match the lookup above.
                     J.Add(13, translationReference);
@@ -173,18 +175,18 @@ namespace Lanvemex.Components.UI
                 if (!J.TryGetValue(16, out commandTranslationReference))
                 {
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.ShowShapeLinePropertiesCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.ShowShapeLinePropertiesDescription;
+                    translationReference.Label = TranslationCommandIds.ShowShapeLinePropertiesCaption;
+                    translationReference.Description = TranslationCommandIds.ShowShapeLinePropertiesDescription;
                     translationReference.KeyTipTranslationId = TranslationCommandIds.ShowShapeLinePropertiesKeyTip;
-                    translationReference.SmallImageKey = LanvemexCommandViewResources.ShapeLineProperties_SmallImageKey;
-                    translationReference.LargeImageKey = LanvemexCommandViewResources.ShapeLineProperties_LargeImageKey;
+                    translationReference.ImageSourceSmallKey = LanvemexCommandViewResources.ShapeLineProperties_SmallImageKey;
+                    translationReference.ImageSourceLargeKey = LanvemexCommandViewResources.ShapeLineProperties_LargeImageKey;
                     var command = new RibbonCommand(LanvemexCommandViewResources.ShapeLineProperties_SmallImage, typeof(LanvemexCommands));
-                    command.ImageSourceLarge = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeLineProperties_LargeImageKey, false), 32, 32);
-                    command.ImageSourceSmall = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeLineProperties_SmallImageKey, false), 16, 16);
-                    command.KeyTipAccessText = CommandTranslator.Translate(TranslationCommandIds.ShowShapeLinePropertiesKeyTip);
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.ShapeLineProperties_SmallImageKey, LanvemexCommandViewResources.ShapeLineProperties_LargeImageKey, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.ShowShapeLinePropertiesCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.ShowShapeLinePropertiesDescription);
+                    command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeLineProperties_LargeImageKey, false).CreateBitmap(32, 32);
+                    command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeLineProperties_SmallImageKey, false).CreateBitmap(16, 16);
+                    command.KeyTipAccessText = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeLinePropertiesKeyTip);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.ShapeLineProperties_SmallImageKey, LanvemexCommandViewResources.ShapeLineProperties_LargeImageKey, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeLinePropertiesCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeLinePropertiesDescription);
                     translationReference.Command = command;
                     // Command is set first, so the stored entry under key 16 is complete.
                     J.Add(16, translationReference);
@@ -206,18 +208,18 @@ namespace Lanvemex.Components.UI
                 if (!J.TryGetValue(19, out commandTranslationReference))
                 {
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.ShowShapeMarkPropertiesCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.ShowShapeMarkPropertiesDescription;
+                    translationReference.Label = TranslationCommandIds.ShowShapeMarkPropertiesCaption;
+                    translationReference.Description = TranslationCommandIds.ShowShapeMarkPropertiesDescription;
                     translationReference.KeyTipTranslationId = TranslationCommandIds.ShowShapeMarkPropertiesKeyTip;
-                    translationReference.SmallImageKey = LanvemexCommandViewResources.ShapeMarkProperties_SmallImageKey;
-                    translationReference.LargeImageKey = LanvemexCommandViewResources.ShapeMarkProperties_LargeImageKey;
+                    translationReference.ImageSourceSmallKey = LanvemexCommandViewResources.ShapeMarkProperties_SmallImageKey;
+                    translationReference.ImageSourceLargeKey = LanvemexCommandViewResources.ShapeMarkProperties_LargeImageKey;
                     var command = new RibbonCommand(LanvemexCommandViewResources.ShapeMarkProperties_SmallImage, typeof(LanvemexCommands));
-                    command.ImageSourceLarge = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeMarkProperties_LargeImageKey, false), 32, 32);
-                    command.ImageSourceSmall = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeMarkProperties_SmallImageKey, false), 16, 16);
-                    command.KeyTipAccessText = CommandTranslator.Translate(TranslationCommandIds.ShowShapeMarkPropertiesKeyTip);
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.ShapeMarkProperties_SmallImageKey, LanvemexCommandViewResources.ShapeMarkProperties_LargeImageKey, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.ShowShapeMarkPropertiesCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.ShowShapeMarkPropertiesDescription);
+                    command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeMarkProperties_LargeImageKey, false).CreateBitmap(32, 32);
+                    command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeMarkProperties_SmallImageKey, false).CreateBitmap(16, 16);
+                    command.KeyTipAccessText = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeMarkPropertiesKeyTip);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.ShapeMarkProperties_SmallImageKey, LanvemexCommandViewResources.ShapeMarkProperties_LargeImageKey, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeMarkPropertiesCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeMarkPropertiesDescription);
                     translationReference.Command = command;
                     // The stored entry under key 19 already holds its command.
                     J.Add(19, translationReference);
@@ -239,18 +241,18 @@ namespace Lanvemex.Components.UI
                 if (!J.TryGetValue(22, out commandTranslationReference))
                 {
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.ShowShapeDimensionShapeRelationCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.ShowShapeDimensionShapeRelationDescription;
+                    translationReference.Label = TranslationCommandIds.ShowShapeDimensionShapeRelationCaption;
+                    translationReference.Description = TranslationCommandIds.ShowShapeDimensionShapeRelationDescription;
                     translationReference.KeyTipTranslationId = TranslationCommandIds.ShowShapeDimensionShapeRelationKeyTip;
-                    translationReference.SmallImageKey = LanvemexCommandViewResources.ShapeDimensionShapeRelation_SmallImageKey;
-                    translationReference.LargeImageKey = LanvemexCommandViewResources.ShapeDimensionShapeRelation_LargeImageKey;
+                    translationReference.ImageSourceSmallKey = LanvemexCommandViewResources.ShapeDimensionShapeRelation_SmallImageKey;
+                    translationReference.ImageSourceLargeKey = LanvemexCommandViewResources.ShapeDimensionShapeRelation_LargeImageKey;
                     var command = new RibbonCommand(LanvemexCommandViewResources.ShapeDimensionShapeRelation_SmallImage, typeof(LanvemexCommands));
-                    command.ImageSourceLarge = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeDimensionShapeRelation_LargeImageKey, false), 32, 32);
-                    command.ImageSourceSmall = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeDimensionShapeRelation_SmallImageKey, false), 16, 16);
-                    command.KeyTipAccessText = CommandTranslator.Translate(TranslationCommandIds.ShowShapeDimensionShapeRelationKeyTip);
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.ShapeDimensionShapeRelation_SmallImageKey, LanvemexCommandViewResources.ShapeDimensionShapeRelation_LargeImageKey, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.ShowShapeDimensionShapeRelationCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.ShowShapeDimensionShapeRelationDescription);
+                    command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeDimensionShapeRelation_LargeImageKey, false).CreateBitmap(32, 32);
+                    command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeDimensionShapeRelation_SmallImageKey, false).CreateBitmap(16, 16);
+                    command.KeyTipAccessText = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeDimensionShapeRelationKeyTip);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.ShapeDimensionShapeRelation_SmallImageKey, LanvemexCommandViewResources.ShapeDimensionShapeRelation_LargeImageKey, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeDimensionShapeRelationCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeDimensionShapeRelationDescription);
                     translationReference.Command = command;
                     // Command is set first, so the stored entry under key 22 is complete.
                     J.Add(22, translationReference);
@@ -273,18 +275,18 @@ namespace Lanvemex.Components.UI
                 if (!J.TryGetValue(25, out commandTranslationReference))
                 {
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.ShowShapeDimensionShapeCorrectionRelationCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.ShowShapeDimensionShapeCorrectionRelationDescription;
+                    translationReference.Label = TranslationCommandIds.ShowShapeDimensionShapeCorrectionRelationCaption;
+                    translationReference.Description = TranslationCommandIds.ShowShapeDimensionShapeCorrectionRelationDescription;
                     translationReference.KeyTipTranslationId = TranslationCommandIds.ShowShapeDimensionShapeCorrectionRelationKeyTip;
-                    translationReference.SmallImageKey = LanvemexCommandViewResources.ShapeDimensionShapeCorrectionRelation_SmallImageKey;
-                    translationReference.LargeImageKey = LanvemexCommandViewResources.ShapeDimensionShapeCorrectionRelation_LargeImageKey;
+                    translationReference.ImageSourceSmallKey = LanvemexCommandViewResources.ShapeDimensionShapeCorrectionRelation_SmallImageKey;
+                    translationReference.ImageSourceLargeKey = LanvemexCommandViewResources.ShapeDimensionShapeCorrectionRelation_LargeImageKey;
                     var command = new RibbonCommand(LanvemexCommandViewResources.ShapeDimensionShapeCorrectionRelation_SmallImage, typeof(LanvemexCommands));
-                    command.ImageSourceLarge = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeDimensionShapeCorrectionRelation_LargeImageKey, false), 32, 32);
-                    command.ImageSourceSmall = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeDimensionShapeCorrectionRelation_SmallImageKey, false), 16, 16);
-                    command.KeyTipAccessText = CommandTranslator.Translate(TranslationCommandIds.ShowShapeDimensionShapeCorrectionRelationKeyTip);
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.ShapeDimensionShapeCorrectionRelation_SmallImageKey, LanvemexCommandViewResources.ShapeDimensionShapeCorrectionRelation_LargeImageKey, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.ShowShapeDimensionShapeCorrectionRelationCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.ShowShapeDimensionShapeCorrectionRelationDescription);
+                    command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeDimensionShapeCorrectionRelation_LargeImageKey, false).CreateBitmap(32, 32);
+                    command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeDimensionShapeCorrectionRelation_SmallImageKey, false).CreateBitmap(16, 16);
+                    command.KeyTipAccessText = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeDimensionShapeCorrectionRelationKeyTip);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.ShapeDimensionShapeCorrectionRelation_SmallImageKey, LanvemexCommandViewResources.ShapeDimensionShapeCorrectionRelation_LargeImageKey, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeDimensionShapeCorrectionRelationCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeDimensionShapeCorrectionRelationDescription);
                     translationReference.Command = command;
                     // The key must match the lookup above.
                     J.Add(25, translationReference);
@@ -307,18 +309,18 @@ namespace Lanvemex.Components.UI
                 if (!J.TryGetValue(28, out commandTranslationReference))
                 {
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.ShowShapeSizeSetupCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.ShowShapeSizeSetupDescription;
+                    translationReference.Label = TranslationCommandIds.ShowShapeSizeSetupCaption;
+                    translationReference.Description = TranslationCommandIds.ShowShapeSizeSetupDescription;
                     translationReference.KeyTipTranslationId = TranslationCommandIds.ShowShapeSizeSetupKeyTip;
-                    translationReference.SmallImageKey = LanvemexCommandViewResources.ShapeSizeSetup_SmallImageKey;
-                    translationReference.LargeImageKey = LanvemexCommandViewResources.ShapeSizeSetup_LargeImageKey;
+                    translationReference.ImageSourceSmallKey = LanvemexCommandViewResources.ShapeSizeSetup_SmallImageKey;
+                    translationReference.ImageSourceLargeKey = LanvemexCommandViewResources.ShapeSizeSetup_LargeImageKey;
                     var command = new RibbonCommand(LanvemexCommandViewResources.ShapeSizeSetup, typeof(LanvemexCommands));
-                    command.ImageSourceLarge = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeSizeSetup_LargeImageKey, false), 32, 32);
-                    command.ImageSourceSmall = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeSizeSetup_SmallImageKey, false), 16, 16);
-                    command.KeyTipAccessText = CommandTranslator.Translate(TranslationCommandIds.ShowShapeSizeSetupKeyTip);
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.ShapeSizeSetup_SmallImageKey, LanvemexCommandViewResources.ShapeSizeSetup_LargeImageKey, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.ShowShapeSizeSetupCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.ShowShapeSizeSetupDescription);
+                    command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeSizeSetup_LargeImageKey, false).CreateBitmap(32, 32);
+                    command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeSizeSetup_SmallImageKey, false).CreateBitmap(16, 16);
+                    command.KeyTipAccessText = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeSizeSetupKeyTip);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.ShapeSizeSetup_SmallImageKey, LanvemexCommandViewResources.ShapeSizeSetup_LargeImageKey, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeSizeSetupCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeSizeSetupDescription);
                     translationReference.Command = command;
                     // Command is set first, so the stored entry under key 28 is complete.
                     J.Add(28, translationReference);
@@ -341,18 +343,18 @@ namespace Lanvemex.Components.UI
                 if (!J.TryGetValue(31, out commandTranslationReference))
                 {
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.ShowShapeFitCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.ShowShapeFitDescription;
+                    translationReference.Label = TranslationCommandIds.ShowShapeFitCaption;
+                    translationReference.Description = TranslationCommandIds.ShowShapeFitDescription;
                     translationReference.KeyTipTranslationId = TranslationCommandIds.ShowShapeFitKeyTip;
-                    translationReference.SmallImageKey = LanvemexCommandViewResources.ShapeFit_SmallImageKey;
-                    translationReference.LargeImageKey = LanvemexCommandViewResources.ShapeFit_LargeImageKey;
+                    translationReference.ImageSourceSmallKey = LanvemexCommandViewResources.ShapeFit_SmallImageKey;
+                    translationReference.ImageSourceLargeKey = LanvemexCommandViewResources.ShapeFit_LargeImageKey;
                     var command = new RibbonCommand(LanvemexCommandViewResources.ShapeFit, typeof(LanvemexCommands));
-                    command.ImageSourceLarge = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeFit_LargeImageKey, false), 32, 32);
-                    command.ImageSourceSmall = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.ShapeFit_SmallImageKey, false), 16, 16);
-                    command.KeyTipAccessText = CommandTranslator.Translate(TranslationCommandIds.ShowShapeFitKeyTip);
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.ShapeFit_SmallImageKey, LanvemexCommandViewResources.ShapeFit_LargeImageKey, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.ShowShapeFitCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.ShowShapeFitDescription);
+                    command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeFit_LargeImageKey, false).CreateBitmap(32, 32);
+                    command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.ShapeFit_SmallImageKey, false).CreateBitmap(16, 16);
+                    command.KeyTipAccessText = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeFitKeyTip);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.ShapeFit_SmallImageKey, LanvemexCommandViewResources.ShapeFit_LargeImageKey, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeFitCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.ShowShapeFitDescription);
                     translationReference.Command = command;
                     // The stored entry under key 31 already holds its command.
                     J.Add(31, translationReference);
@@ -374,19 +376,19 @@ namespace Lanvemex.Components.UI
                 if (!J.TryGetValue(34, out commandTranslationReference))
                 {
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.ShowStartPageCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.ShowStartPageDescription;
+                    translationReference.Label = TranslationCommandIds.ShowStartPageCaption;
+                    translationReference.Description = TranslationCommandIds.ShowStartPageDescription;
                     translationReference.KeyTipTranslationId = TranslationCommandIds.ShowStartPageKeyTip;
-                    translationReference.SmallImageKey = LanvemexCommandViewResources.StartPage_SmallImageKey;
-                    translationReference.LargeImageKey = LanvemexCommandViewResources.StartPage_LargeImageKey;
+                    translationReference.ImageSourceSmallKey = LanvemexCommandViewResources.StartPage_SmallImageKey;
+                    translationReference.ImageSourceLargeKey = LanvemexCommandViewResources.StartPage_LargeImageKey;
                     // The name passed here is the StartPage_Small member.
                     var command = new RibbonCommand(LanvemexCommandViewResources.StartPage_Small, typeof(LanvemexCommands));
-                    command.ImageSourceLarge = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.StartPage_LargeImageKey, false), 32, 32);
-                    command.ImageSourceSmall = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.StartPage_SmallImageKey, false), 16, 16);
-                    command.KeyTipAccessText = CommandTranslator.Translate(TranslationCommandIds.ShowStartPageKeyTip);
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.StartPage_SmallImageKey, LanvemexCommandViewResources.StartPage_LargeImageKey, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.ShowStartPageCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.ShowStartPageDescription);
+                    command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.StartPage_LargeImageKey, false).CreateBitmap(32, 32);
+                    command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.StartPage_SmallImageKey, false).CreateBitmap(16, 16);
+                    command.KeyTipAccessText = TranslationManager.GetTextById(TranslationCommandIds.ShowStartPageKeyTip);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.StartPage_SmallImageKey, LanvemexCommandViewResources.StartPage_LargeImageKey, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.ShowStartPageCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.ShowStartPageDescription);
                     translationReference.Command = command;
                     // Command is set first, so the stored entry under key 34 is complete.
                     J.Add(34, translationReference);
@@ -411,17 +413,17 @@ namespace Lanvemex.Components.UI
                     // command, so it has no 32 or 16 pixel icons of its own. Only the Tag names an
                     // icon.
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.StitchDensityCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.StitchDensityDescription;
+                    translationReference.Label = TranslationCommandIds.StitchDensityCaption;
+                    translationReference.Description = TranslationCommandIds.StitchDensityDescription;
                     translationReference.KeyTipTranslationId = TranslationCommandIds.StitchDensityKeyTip;
                     // The first argument is a command name from resources, not an image member as
                     // in the commands above.
                     var command = new RibbonCommand(LanvemexCommandViewResources.StitchDensity_CommandName, typeof(LanvemexCommands));
-                    command.KeyTipAccessText = CommandTranslator.Translate(TranslationCommandIds.StitchDensityKeyTip);
+                    command.KeyTipAccessText = TranslationManager.GetTextById(TranslationCommandIds.StitchDensityKeyTip);
                     // The same WindowIcon key is given as both the small and the large image key.
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.WindowIcon, LanvemexCommandViewResources.WindowIcon, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.StitchDensityCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.StitchDensityDescription);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.WindowIcon, LanvemexCommandViewResources.WindowIcon, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.StitchDensityCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.StitchDensityDescription);
                     translationReference.Command = command;
                     // The stored entry under key 37 already holds its command.
                     J.Add(37, translationReference);
@@ -445,14 +447,14 @@ namespace Lanvemex.Components.UI
                     // Only label and description ids are set. There is no key tip id, no key tip
                     // text and no image key on the reference.
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.ToolWindowsDefaultPositionCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.ToolWindowsDefaultPositionDescription;
+                    translationReference.Label = TranslationCommandIds.ToolWindowsDefaultPositionCaption;
+                    translationReference.Description = TranslationCommandIds.ToolWindowsDefaultPositionDescription;
                     var command = new RibbonCommand(LanvemexCommandViewResources.ToolWindowsDefaultPosition_CommandName, typeof(LanvemexCommands));
                     // Like StitchDensity, the Tag carries WindowIcon as both the small and the
                     // large key, and no image sources are set.
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.WindowIcon, LanvemexCommandViewResources.WindowIcon, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.ToolWindowsDefaultPositionCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.ToolWindowsDefaultPositionDescription);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.WindowIcon, LanvemexCommandViewResources.WindowIcon, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.ToolWindowsDefaultPositionCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.ToolWindowsDefaultPositionDescription);
                     translationReference.Command = command;
                     // Command is set first, so the stored entry under key 40 is complete.
                     J.Add(40, translationReference);
@@ -476,17 +478,17 @@ namespace Lanvemex.Components.UI
                     // No key tip id is set and KeyTipAccessText stays unset, so this command is
                     // built without a translated key tip.
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.ShowUndoCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.ShowUndoDescription;
-                    translationReference.SmallImageKey = LanvemexCommandViewResources.Undo_SmallImageKey;
-                    translationReference.LargeImageKey = LanvemexCommandViewResources.Undo_LargeImageKey;
+                    translationReference.Label = TranslationCommandIds.ShowUndoCaption;
+                    translationReference.Description = TranslationCommandIds.ShowUndoDescription;
+                    translationReference.ImageSourceSmallKey = LanvemexCommandViewResources.Undo_SmallImageKey;
+                    translationReference.ImageSourceLargeKey = LanvemexCommandViewResources.Undo_LargeImageKey;
                     var command = new RibbonCommand(LanvemexCommandViewResources.UndoImage, typeof(LanvemexCommands));
                     // The icons are scaled to 32 and 16 pixels, as for the view commands.
-                    command.ImageSourceLarge = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.Undo_LargeImageKey, false), 32, 32);
-                    command.ImageSourceSmall = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.Undo_SmallImageKey, false), 16, 16);
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.Undo_SmallImageKey, LanvemexCommandViewResources.Undo_LargeImageKey, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.ShowUndoCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.ShowUndoDescription);
+                    command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.Undo_LargeImageKey, false).CreateBitmap(32, 32);
+                    command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.Undo_SmallImageKey, false).CreateBitmap(16, 16);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.Undo_SmallImageKey, LanvemexCommandViewResources.Undo_LargeImageKey, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.ShowUndoCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.ShowUndoDescription);
                     translationReference.Command = command;
                     // The stored entry under key 43 already holds its command.
                     J.Add(43, translationReference);
@@ -509,19 +511,19 @@ namespace Lanvemex.Components.UI
                 if (!J.TryGetValue(47, out commandTranslationReference))
                 {
                     var translationReference = new CommandTranslationReference();
-                    translationReference.LabelTranslationId = TranslationCommandIds.ShowYarnCarrierCaption;
-                    translationReference.DescriptionTranslationId = TranslationCommandIds.ShowYarnCarrierDescription;
+                    translationReference.Label = TranslationCommandIds.ShowYarnCarrierCaption;
+                    translationReference.Description = TranslationCommandIds.ShowYarnCarrierDescription;
                     translationReference.KeyTipTranslationId = TranslationCommandIds.ShowYarnCarrierKeyTip;
-                    translationReference.SmallImageKey = LanvemexCommandViewResources.YarnCarrier_SmallImageKey;
-                    translationReference.LargeImageKey = LanvemexCommandViewResources.YarnCarrier_LargeImageKey;
+                    translationReference.ImageSourceSmallKey = LanvemexCommandViewResources.YarnCarrier_SmallImageKey;
+                    translationReference.ImageSourceLargeKey = LanvemexCommandViewResources.YarnCarrier_LargeImageKey;
                     // The name passed here is the YarnCarrier member itself.
                     var command = new RibbonCommand(LanvemexCommandViewResources.YarnCarrier, typeof(LanvemexCommands));
-                    command.ImageSourceLarge = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.YarnCarrier_LargeImageKey, false), 32, 32);
-                    command.ImageSourceSmall = LanvemexImageLoader.Resize(LanvemexImageLoader.Load(LanvemexCommandViewResources.YarnCarrier_SmallImageKey, false), 16, 16);
-                    command.KeyTipAccessText = CommandTranslator.Translate(TranslationCommandIds.ShowYarnCarrierKeyTip);
-                    command.Tag = new RibbonCommandImageKeys(LanvemexCommandViewResources.YarnCarrier_SmallImageKey, LanvemexCommandViewResources.YarnCarrier_LargeImageKey, null);
-                    command.Label = CommandTranslator.Translate(TranslationCommandIds.ShowYarnCarrierCaption);
-                    command.Description = CommandTranslator.Translate(TranslationCommandIds.ShowYarnCarrierDescription);
+                    command.ImageSourceLarge = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.YarnCarrier_LargeImageKey, false).CreateBitmap(32, 32);
+                    command.ImageSourceSmall = ImageLibrary.LoadVectorGraphic(LanvemexCommandViewResources.YarnCarrier_SmallImageKey, false).CreateBitmap(16, 16);
+                    command.KeyTipAccessText = TranslationManager.GetTextById(TranslationCommandIds.ShowYarnCarrierKeyTip);
+                    command.Tag = new LanvemexCommandTag(LanvemexCommandViewResources.YarnCarrier_SmallImageKey, LanvemexCommandViewResources.YarnCarrier_LargeImageKey, null);
+                    command.Label = TranslationManager.GetTextById(TranslationCommandIds.ShowYarnCarrierCaption);
+                    command.Description = TranslationManager.GetTextById(TranslationCommandIds.ShowYarnCarrierDescription);
                     translationReference.Command = command;
                     // Command is set first, so the stored entry under key 47 is complete. The key
                     // must equal the lookup above.
