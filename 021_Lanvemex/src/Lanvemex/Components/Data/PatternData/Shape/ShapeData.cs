@@ -1120,7 +1120,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 SaveGradientFile(workingDirectory);
                 // The pattern elements are saved in parallel, so each one writes to its own file
                 // in the folder.
-                _ = Parallel.ForEach(_patternElements, parameters => parameters.Value.Save(schema, workingDirectory));
+                _ = Parallel.ForEach(_patternElements, parameters => parameters.Value.SaveTemporary(schema, workingDirectory));
             }
         }
 
