@@ -48,9 +48,9 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         {
             // Ids of other enum types are ignored, while an unknown RasterizeInformationProperties
             // value throws.
-            if (dataTaskRef.GetPropertyId() is RasterizeInformationProperties)
+            if (dataTaskRef.Property is RasterizeInformationProperties)
             {
-                switch ((RasterizeInformationProperties)dataTaskRef.GetPropertyId())
+                switch ((RasterizeInformationProperties)dataTaskRef.Property)
                 {
                     case RasterizeInformationProperties.SteppingsInStitches:
                         SteppingsInStitches = processType == ProcessType.Redo ? ((IDataTaskRef<Position<int>[]>)dataTaskRef).NewValue : ((IDataTaskRef<Position<int>[]>)dataTaskRef).OldValue;
@@ -160,7 +160,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
 
         private void CallPropertyChanged(RasterizeInformationProperties propertyId)
         {
-            changedEvent.Invoke(this, new EventArgs<RasterizeInformationProperties>(propertyId));
+            changedEvent.FireEvent(this, new EventArgs<RasterizeInformationProperties>(propertyId));
         }
 
         private void AddDataTask<T>(T oldValue, T newValue, Enum propertyId)
