@@ -234,7 +234,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines {
     /// </summary>
     public static IntVector2d CalculateSumOfFixedRepeatCounts(RepeatedIntVector2d[] rv) {
       IntVector2d load = new IntVector2d();
-      load.Set(0, 0);
+      load.Zero();
       foreach (RepeatedIntVector2d vector in rv) {
         if (vector.RepeatCount != 0) {
           load = load + vector.RepeatCount * vector.Vector;

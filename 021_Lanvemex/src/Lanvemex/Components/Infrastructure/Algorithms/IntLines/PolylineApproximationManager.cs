@@ -118,9 +118,9 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 			if (repeated)
 			{
 				var a = new ApproximationOfPolylineWithFixedRepeatCounts(dest, m_relativePoints, m_denormalizedLinesWithoutZero);
-				var score1 = a.SquareError;
+				var score1 = a.Run();
 				int[] repeatCounts;
-				var res = a.ApproximationRepeatCounts(out repeatCounts);
+				var res = a.GetRepeatCounts(out repeatCounts);
 				for (int i = 0; i < approximation.Length; i++)
 				{
 					if (m_linesIndexToResultIndex[i] >= 0)
@@ -138,9 +138,9 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 					justVectors[i] = m_denormalizedLinesWithoutZero[i].Vector;
 				}
 				var a = new ApproximationOfPolyline(dest, m_relativePoints, justVectors);
-				var score1 = a.SquareError;
+				var score1 = a.Run();
 				int[] repCounts;
-				var res = a.ApproximationRepeatCounts(out repCounts);
+				var res = a.GetRepeatCounts(out repCounts);
 				for (int i = 0; i < approximation.Length; i++)
 				{
 					if (m_linesIndexToResultIndex[i] >= 0)
