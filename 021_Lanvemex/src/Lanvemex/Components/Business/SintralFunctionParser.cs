@@ -55,7 +55,7 @@ namespace Lanvemex.Components.Business
                                 track = t;
                             }
                             ushort yc;
-                            Key16 yarnColor = Key16.FromDatabase(Key16.Undefined);
+                            Key16 yarnColor = Key16.Empty;
 
                             if (UInt16.TryParse(nr_type[1], out yc)) yarnColor = new Key16(yc);
 

@@ -27,7 +27,7 @@ namespace Lanvemex.Components.Business.SelectionService
 
       public SelectedViewModels([NotNull] IEnumerable<T> selectedItems)
       {
-         _onSelectedItemsChanged = new WeakEvent(GetType());
+         _onSelectedItemsChanged = new WeakEvent(GetType().Name);
             _selectedItems = selectedItems;
       }
 
@@ -58,7 +58,7 @@ namespace Lanvemex.Components.Business.SelectionService
 
       private void RaiseAppItemsChanged(IEnumerable<T> items)
       {
-         _onSelectedItemsChanged.Raise(this, new EventArgs<IEnumerable<T>>(items));
+         _onSelectedItemsChanged.FireEvent(this, new EventArgs<IEnumerable<T>>(items));
       }
    }
 }
