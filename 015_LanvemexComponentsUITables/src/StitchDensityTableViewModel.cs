@@ -25,6 +25,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
+using System.Windows.Media;
 using System.Xml;
 using System.Xml.Linq;
 
@@ -209,7 +210,7 @@ namespace Lanvemex.Components.UI.Tables
 
 			if (isAccessSecurity)
 			{
-				ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.DisplayText)
+				ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
 				{
 					Binding = Lanvemex.Components.Infrastructure.Property.NameOf(() => dummyItem.ItemViewModel.Key),
 					CellProperties =
@@ -226,7 +227,7 @@ namespace Lanvemex.Components.UI.Tables
 				});
 			}
 
-			ColumnsSource.Add(new PopupButtonColumnPropertyWrapper(DataGridCellTemplate.PopupButton)
+			ColumnsSource.Add(new PopupButtonColumnPropertyWrapper(DataGridCellTemplate.PopupButtonTemplate)
 			{
 				CustomDataTemplateRef = PopupButtonResource.ColorMeasurementTableDataTemplate,
 				PopupTemplateRef = PopupButtonResource.ColorPickerParameterPopupDataTemplate,
@@ -242,7 +243,7 @@ namespace Lanvemex.Components.UI.Tables
 				}
 			});
 
-			ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.DisplayText)
+			ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
 			{
 				Binding = Lanvemex.Components.Infrastructure.Property.NameOf(() => dummyItem.ItemViewModel.Description),
 				ColumnProperties =
@@ -252,7 +253,7 @@ namespace Lanvemex.Components.UI.Tables
 				}
 			});
 
-			ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberEditor)
+			ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
 				Binding = Lanvemex.Components.Infrastructure.Property.NameOf(() => dummyItem.Needles),
 				DecimalPlaces = 2,
@@ -269,7 +270,7 @@ namespace Lanvemex.Components.UI.Tables
 				}
 			});
 
-			ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberEditor)
+			ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
 				Binding = Lanvemex.Components.Infrastructure.Property.NameOf(() => dummyItem.Rows),
 				DecimalPlaces = 2,
@@ -286,7 +287,7 @@ namespace Lanvemex.Components.UI.Tables
 				}
 			});
 
-			ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberEditor)
+			ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
 				Binding = Lanvemex.Components.Infrastructure.Property.NameOf(() => dummyItem.ItemViewModel.NeedlesAfterKnitForChecking),
 				DecimalPlaces = 2,
@@ -303,7 +304,7 @@ namespace Lanvemex.Components.UI.Tables
 				}
 			});
 
-			ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberEditor)
+			ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
 				Binding = Lanvemex.Components.Infrastructure.Property.NameOf(() => dummyItem.RowsAfterKnitForChecking),
 				DecimalPlaces = 2,
@@ -421,7 +422,7 @@ namespace Lanvemex.Components.UI.Tables
 		}
 		private void OnAddItemCommandExecute()
 		{
-			using (var transaction = new TransactionUnit(TransactionEntry.StitchDensityTableAddItemCommand))
+			using (var transaction = new TransactionUnit(TransactionId.Table_StitchDensity_ItemAdd))
 			{
 				var newItem = TableStitchDensityViewModel.CreateItem();
 				TableStitchDensityViewModel.AddItem(newItem);
@@ -520,7 +521,7 @@ namespace Lanvemex.Components.UI.Tables
 						// be undone as a single step.
 						if (e.OldItems.Count > 1)
 						{
-							TransactionManagerHelper.UseTransaction(TransactionEntry.StitchDensityTableRemoveItemsCommand, delegate
+							TransactionManagerHelper.UseTransaction(TransactionId.Table_StitchDensity_ItemRemoved, delegate
 							{
 								foreach (var item in e.OldItems.OfType<TableItemStitchDensityWrapperViewModel>())
 								{
@@ -589,12 +590,13 @@ namespace Lanvemex.Components.UI.Tables
 		{
 			var clipboardItems = GetItemsFromClipboard();
 			// All pasted rows are created inside one transaction, so undo removes them together.
-			using (var transaction = new TransactionUnit(TransactionEntry.StitchDensityTableAddNewItemCommand))
+			using (var transaction = new TransactionUnit(TransactionId.Table_StitchDensity_PasteItem))
 			{
 				foreach (var item in clipboardItems)
 				{
 					var newItem = ShapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel.CreateItem();
 					item.CopyTo(newItem, false);
+					ShapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel.AddItem(newItem);
 				}
 			}
 		}
@@ -614,7 +616,7 @@ namespace Lanvemex.Components.UI.Tables
 				// Targets are filled in Key order, matching the order used when copying.
 				cellItems.AddRange(items.OrderBy(itm => itm.Key));
 				int clipeBoardItemIndex = 0;
-				using (var transaction = new TransactionUnit(TransactionEntry.StitchDensityTableAddNewItemCommand))
+				using (var transaction = new TransactionUnit(TransactionId.Table_StitchDensity_PasteItem))
 				{
 					foreach (var item in cellItems)
 					{
@@ -654,7 +656,7 @@ namespace Lanvemex.Components.UI.Tables
 			if (cell != null)
 			{
 				// A single-row removal is recorded as its own undoable transaction.
-				using (var transaction = new TransactionUnit(TransactionEntry.StitchDensityTableRemoveItemCommand))
+				using (var transaction = new TransactionUnit(TransactionId.Table_StitchDensity_ItemRemoved))
 				{
 					ShapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel.RemoveItem(cell.ItemViewModel);
 				}

@@ -112,7 +112,7 @@ namespace Lanvemex.Components.UI.Tables
                     using (new TransactionUnit(TransactionId.StartModelChange, true))
                     {
                         ItemViewModel.RowsAfterKnitForChecking = val;
-                        DependencyInjectionFactory.GetInstance<IShaping>().StitchDensityBusiness.UpdateStitchDensity(ItemViewModel, TableItemRefStitchDensityProperties.RowsAfterKnit);
+                        DependencyInjectionFactory.GetInstance<IShaping>().StitchDensityBusiness.UpdateStitchDensity(ItemViewModel, TableItemRefStitchDensityProperties.RowsAfterKnitForChecking);
                     }
                 }
             }
@@ -185,7 +185,7 @@ namespace Lanvemex.Components.UI.Tables
         {
             switch (e.Argument)
             {
-                case TableItemRefStitchDensityProperties.RowsAfterKnit:
+                case TableItemRefStitchDensityProperties.RowsAfterKnitForChecking:
                     OnPropertyChanged(() => RowsAfterKnitForChecking);
                     break;
                 case TableItemRefStitchDensityProperties.Needles:
@@ -194,7 +194,7 @@ namespace Lanvemex.Components.UI.Tables
                 case TableItemRefStitchDensityProperties.Rows:
                     OnPropertyChanged(() => Rows);
                     break;
-                case TableItemRefStitchDensityProperties.Color:
+                case TableItemRefStitchDensityProperties.ItemColor:
                     OnPropertyChanged(() => Color);
                     OnPropertyChanged(() => ItemColor);
                     break;
