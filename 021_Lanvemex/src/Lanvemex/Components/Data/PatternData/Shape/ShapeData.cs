@@ -435,7 +435,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 DataObjectInterlinker.SetObjectListener(element, this);
 
                 KnittingElementHost host = new();
-                host.Add(element);
+                host.KnittingElement = element;
                 _knittingElementHosts[((KnittingElementData)element).Index] = host;
             }
             if (!_isLoading)
@@ -469,13 +469,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
             DataObjectInterlinker.SetObjectListener(element, this);
             KnittingElementHost host = new();
-            host.Add(element);
+            host.KnittingElement = element;
 
             _ = _knittingElementHosts.Remove(((KnittingElementData)element).Index);
             _knittingElementHosts[((KnittingElementData)element).Index] = host;
             SetModified();
 
-            OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Added, host.First());
+            OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Added, host.KnittingElement);
 
             return true;
         }
@@ -489,11 +489,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             if (_knittingElementHosts.ContainsKey(hostKey))
             {
                 var host = _knittingElementHosts[hostKey];
-                var id = region.GetId();
-                var result = host.GetRegionizedKnittingElementData(id, updateThumbnail);
+                var id = KnittingElementRegions.ResolveRegion(region);
+                var result = host.GetRegionizedKnittingElement(id, updateThumbnail);
                 // If the host has no element for that region, the first element of the host is
                 // returned instead of null.
-                return result ?? host.First();
+                return result ?? (IRegionizedKnittingElementData)host.KnittingElement;
             }
             return null;
         }
@@ -508,7 +508,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         {
             if (uki.IsKey) { return GetKnittingElementHost(uki.Key); }
 
-            var result = _knittingElementHosts.FirstOrDefault(kv => ((KnittingElementData)kv.Value.First()).Id == uki.Id).Value;
+            var result = _knittingElementHosts.FirstOrDefault(kv => ((KnittingElementData)kv.Value.KnittingElement).Id == uki.Id).Value;
             if (result != null) { return result; }
             return null;
         }
@@ -521,9 +521,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
             if (PlatformSupport.IsLoggedIn())
             {
-                EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.KnittingElementRemoved, element.First()), true, "ShapeData->RemoveKnittingElement->PublishShapeDataChangedMessage");
+                EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.KnittingElementRemoved, element.KnittingElement), true, "ShapeData->RemoveKnittingElement->PublishShapeDataChangedMessage");
             }
-            OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Removed, element.First());
+            OnKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Removed, element.KnittingElement);
             SetModified();
         }
 
@@ -531,7 +531,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         {
             foreach (var item in _knittingElementHosts)
             {
-                if (((KnittingElementData)item.Value.First()).Id != ((KnittingElementData)element).Id) { continue; }
+                if (((KnittingElementData)item.Value.KnittingElement).Id != ((KnittingElementData)element).Id) { continue; }
                 _ = _knittingElementHosts.Remove(item.Key);
                 if (PlatformSupport.IsLoggedIn())
                 {
@@ -547,7 +547,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         {
             foreach (var item in _knittingElementHosts)
             {
-                if (((KnittingElementData)item.Value.First()).Id != ((KnittingElementData)element).Id) { continue; }
+                if (((KnittingElementData)item.Value.KnittingElement).Id != ((KnittingElementData)element).Id) { continue; }
                 return item.Key;
             }
             return FKey16.Empty;
@@ -582,7 +582,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         public IShapeData LanvemexClone()
         {
             var schema = new StorageSchema();
-            _ = schema.Initialize();
+            _ = schema.LoadLatestSchema();
             var savedRef = new XElement(nameof(ShapeData));
             _ = Save(schema, savedRef);
 
@@ -593,7 +593,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             _ = result.Load(savedRef);
             foreach (var knittingElementHost in _knittingElementHosts.Values)
             {
-                _ = result.AddKnittingElement(knittingElementHost.First().LanvemexClone());
+                _ = result.AddKnittingElement(knittingElementHost.KnittingElement.LanvemexClone());
             }
 
             foreach (var patternElement in _patternElements.Values)
@@ -1111,7 +1111,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         public void SaveTemporary(IStorageSchema schema, String workingDirectory)
         {
             var doc = new XDocument(new XDeclaration("1.0", "utf-8", string.Empty));
-            XmlTool.AddHeader(doc);
+            doc.WriteHeader();
             doc.Add(Save(schema, new XElement(TagNames.s6.ToString())));
             doc.Save(String.Concat(workingDirectory, ShapeFileName));
             if (Presenter is null)
@@ -1188,7 +1188,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             if (!Directory.Exists(WorkingDirectory)) { FileSystemHelper.CreateDirectory(WorkingDirectory); }
 
             var schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
-            _ = schema.Initialize();
+            _ = schema.LoadLatestSchema();
             // The product version is stored in the metadata before saving, so it ends up in the
             // written XML.
             MetaData.ProductVersion = schema.ProductVersion;
@@ -1325,7 +1325,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            var version = schema.GetVersion(StorageElementKind.ShapeData);
+            var version = schema.GetVersion(StorageComponent.ShapeData);
             if (version != 0)
             {
                 _metaData.SetValues(new ShapeMetaDataValues
