@@ -77,6 +77,11 @@ namespace Lanvemex.Components.Data.PatternData
       int GetVersion(Enum id);
 
       /// <summary>
+      /// the storage version of a specific property, as GetVersion
+      /// </summary>
+      int this[Enum id] { get; }
+
+      /// <summary>
       /// load a specific storage version.
       /// </summary>
       /// <param name="version"></param>
