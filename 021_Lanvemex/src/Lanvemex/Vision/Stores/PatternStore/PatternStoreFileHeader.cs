@@ -1,19 +1,10 @@
 using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 using System.Linq.Expressions;
-using Lanvemex.Vision.Application;
 using Lanvemex.Vision.Data;
-using Lanvemex.Vision.Stores.PatternStore.Properties;
 using Ionic.Zlib;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Vision.Data.PatternData;
-using Lanvemex.Vision.Data.PatternData.Collections;
-using Lanvemex.Vision.Data.PatternData.Conditions;
-using Lanvemex.Vision.Data.PatternData.DataRules;
-using Lanvemex.Vision.Data.PatternData.Variable_Properties;
-using Lanvemex.Vision.Application.Data;
-using Lanvemex.Vision.Application.WarningStrings;
-using Lanvemex.Vision.Application.LanguageFlows;
 using System.Windows;
 
 namespace Lanvemex.Vision.Stores.PatternStore
