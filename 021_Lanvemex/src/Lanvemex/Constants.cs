@@ -1,7 +1,8 @@
 namespace Lanvemex
 {
     /// <summary>
-    /// Names DependencyInjectionFactory reads its bindings and implementation assemblies by.
+    /// Names DependencyInjectionFactory reads its bindings and implementation assemblies by, and
+    /// shared messages.
     /// </summary>
     public static class Constants
     {
@@ -19,5 +20,10 @@ namespace Lanvemex
         /// File name of this assembly, which holds DependencyInjectionFactory.
         /// </summary>
         public const string PHXASM = "Lanvemex.dll";
+
+        /// <summary>
+        /// Message of the ArgumentException the colour cubes throw for an empty colour list.
+        /// </summary>
+        public const string ArgumentCannotBeEmpty = "The argument cannot be empty.";
     }
 }

@@ -85,7 +85,7 @@ namespace Lanvemex.Components.Business.TypeDefinition
         /// <summary>
         /// Throws on an empty palette, because the index 0 is returned and then read.
         /// </summary>
-        public static Color GetNearestColor(Color color, IList<Color> palette)
+        public static Color GetNearestColor(this Color color, IList<Color> palette)
         {
             return palette[GetNearestColorIndex(color, palette)];
         }
