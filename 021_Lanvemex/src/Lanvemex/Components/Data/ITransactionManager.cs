@@ -109,5 +109,15 @@ namespace Lanvemex.Components.Data
         /// </summary>
         void AddDataTaskElementIfTransactionIsOpen<T>(IDataContractRef dataObject, T oldValue,
             T newValue, System.Enum property);
+
+        /// <summary>
+        /// Raised when a transaction has been opened.
+        /// </summary>
+        event System.EventHandler<System.EventArgs<TransactionId>> TransactionStarted;
+
+        /// <summary>
+        /// Raised when a transaction has been closed, with the id of the transaction that ended.
+        /// </summary>
+        event System.EventHandler<System.EventArgs<TransactionId>> TransactionClosed;
     }
 }
