@@ -29,8 +29,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
             this.IsHorizontal = dimensionViewModelBase.IsHorizontal;
             // Dimensions can only be dragged along their own orientation.
             this.MovingFixedDirectionType = this.IsHorizontal
-                ? FixedDirectionType.Horizontally
-                : FixedDirectionType.Vertically;
+                ? FixedDirectionType.Horizontal
+                : FixedDirectionType.Vertical;
             // The offset is inverted for horizontal dimensions, so it points the same way as the
             // inverted Y axis.
             OffsetToStartPoint = this.IsHorizontal

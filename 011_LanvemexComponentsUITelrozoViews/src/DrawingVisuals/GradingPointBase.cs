@@ -108,7 +108,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
     /// </summary>
     public bool IsMovingFixed
     {
-      get => this.MovingFixedDirectionType == FixedDirectionType.Horizontal_Vertical;
+      get => this.MovingFixedDirectionType == FixedDirectionType.Both;
       set => _ = value;
     }
 
@@ -236,7 +236,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
 
     /// <summary>
     /// Combines the horizontal and vertical fixing flags into one direction; both set gives
-    /// Horizontal_Vertical, neither gives None.
+    /// Both, neither gives None.
     /// </summary>
     internal void RefreshMovingFixedDirectionType()
     {
@@ -245,18 +245,18 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
       if (this.IsIgnoreGroupFixingForMoveAction)
       {
         var isMovingFixedFromTopToBottom = this.TelrozoGradingPoint.FixedDirectionTypeOfRelativeMovingInsideGroup ==
-                                           FixedDirectionType.Horizontal_Vertical ||
+                                           FixedDirectionType.Both ||
                                            this.TelrozoGradingPoint.FixedDirectionTypeOfRelativeMovingInsideGroup ==
                                            FixedDirectionType.Horizontal;
         var isMovingFixedFromRightToLeft = this.TelrozoGradingPoint.FixedDirectionTypeOfRelativeMovingInsideGroup ==
-                                           FixedDirectionType.Horizontal_Vertical ||
+                                           FixedDirectionType.Both ||
                                            this.TelrozoGradingPoint.FixedDirectionTypeOfRelativeMovingInsideGroup ==
                                            FixedDirectionType.Vertical;
 
         FixedDirectionType fixedDirectionTypeResult;
         if (isMovingFixedFromTopToBottom && isMovingFixedFromRightToLeft)
         {
-          fixedDirectionTypeResult = FixedDirectionType.Horizontal_Vertical;
+          fixedDirectionTypeResult = FixedDirectionType.Both;
         }
         else if (isMovingFixedFromTopToBottom)
         {
@@ -276,11 +276,11 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
       else
       {
         var isMovingFixedFromTopToBottom = this.TelrozoGradingPoint.FixedDirectionTypeOfPoint ==
-                                           FixedDirectionType.Horizontal_Vertical ||
+                                           FixedDirectionType.Both ||
                                            this.TelrozoGradingPoint.FixedDirectionTypeOfPoint ==
                                            FixedDirectionType.Horizontal;
         var isMovingFixedFromRightToLeft = this.TelrozoGradingPoint.FixedDirectionTypeOfPoint ==
-                                           FixedDirectionType.Horizontal_Vertical ||
+                                           FixedDirectionType.Both ||
                                            this.TelrozoGradingPoint.FixedDirectionTypeOfPoint ==
                                            FixedDirectionType.Vertical;
         // Always true in this branch; a grouped point becomes fully fixed.
@@ -295,7 +295,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
         FixedDirectionType fixedDirectionTypeResult;
         if (isMovingFixedFromTopToBottom && isMovingFixedFromRightToLeft)
         {
-          fixedDirectionTypeResult = FixedDirectionType.Horizontal_Vertical;
+          fixedDirectionTypeResult = FixedDirectionType.Both;
         }
         else if (isMovingFixedFromTopToBottom)
         {
@@ -372,16 +372,16 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
     private void DesignStandardFillBrush()
     {
       var isMovingFixedFromTopToBottom =
-        this.TelrozoGradingPoint.FixedDirectionTypeOfPoint == FixedDirectionType.Horizontal_Vertical ||
+        this.TelrozoGradingPoint.FixedDirectionTypeOfPoint == FixedDirectionType.Both ||
         this.TelrozoGradingPoint.FixedDirectionTypeOfPoint == FixedDirectionType.Horizontal;
       var isMovingFixedFromRightToLeft =
-        this.TelrozoGradingPoint.FixedDirectionTypeOfPoint == FixedDirectionType.Horizontal_Vertical ||
+        this.TelrozoGradingPoint.FixedDirectionTypeOfPoint == FixedDirectionType.Both ||
         this.TelrozoGradingPoint.FixedDirectionTypeOfPoint == FixedDirectionType.Vertical;
 
       var fixedDirectionTypeResult = FixedDirectionType.None;
       if (isMovingFixedFromTopToBottom && isMovingFixedFromRightToLeft)
       {
-        fixedDirectionTypeResult = FixedDirectionType.Horizontal_Vertical;
+        fixedDirectionTypeResult = FixedDirectionType.Both;
       }
       else if (isMovingFixedFromTopToBottom)
       {
@@ -392,11 +392,11 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
         fixedDirectionTypeResult = FixedDirectionType.Vertical;
       }
 
-      if (fixedDirectionTypeResult == FixedDirectionType.Horizontal_Vertical)
+      if (fixedDirectionTypeResult == FixedDirectionType.Both)
       {
         this.StandardFillBrush =
           this.TelrozoGradingPoint.FixedDirectionTypeOfPoint ==
-          FixedDirectionType.Horizontal_Vertical
+          FixedDirectionType.Both
             ? ColorResource.ShapePointFixed
             : ColorResource.ShapePointFixed;
       }
@@ -452,7 +452,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
           return "↔ ";
         case FixedDirectionType.Vertical:
           return "↕  ";
-        case FixedDirectionType.Horizontal_Vertical:
+        case FixedDirectionType.Both:
           return "↕↔";
         default:
           return string.Empty;

@@ -64,7 +64,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
 
             // Left lines with a negative stitch width point left, and right lines with a negative
             // width point right, so the arrow follows the direction of the stitch change.
-            if (stitchDensityTransitionViewModel.TableItemShapeLineViewModel.LineLocationForMainLine == Data.PatternData.Shape.LineLocation.Left)
+            if (stitchDensityTransitionViewModel.TableItemShapeLineViewModel.LineLocationForMainLine == Data.PatternData.Shape.LineLocation.LeftHalf)
             {
                 Geometry = stitchDensityTransitionViewModel.TableItemShapeLineViewModel.LineSizeXInStitches < 0 ? CreateTriangleGeometry(true) : CreateTriangleGeometry();
             }

@@ -26,19 +26,19 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
             gradingPoint.IsMirroredOnVerticalOriginAxis = dependenciesCollection.Any(c => c.IsMirroredOnVerticalOriginAxis);
 
             // ySymmetry
-            gradingPoint.IsMirroredOnOptionalAxis = dependenciesCollection.Any(c => c.Kind == GradingPointDependendyKind.Mirroring && c.IsMirroredOnVerticalOriginAxis == false);
+            gradingPoint.IsMirroredOnOptionalAxis = dependenciesCollection.Any(c => c.Kind == GradingPointDependendyKind.Mirror && c.IsMirroredOnVerticalOriginAxis == false);
 
             // Orientation horizontal
-            gradingPoint.HasHorizontalOrientationDependency = dependenciesCollection.Any(c => c.Kind == GradingPointDependendyKind.Orientation && c.Orientation == GradingPointDependencyOrientation.Horizontal);
+            gradingPoint.HasHorizontalOrientationDependency = dependenciesCollection.Any(c => c.Kind == GradingPointDependendyKind.Orientation && c.Orientation == GradingPointDependencyOrientation.OnHorizontalAxis);
 
             // Orientation vertical
-            gradingPoint.HasVerticalOrientationDependency = dependenciesCollection.Any(c => c.Kind == GradingPointDependendyKind.Orientation && c.Orientation == GradingPointDependencyOrientation.Vertical);
+            gradingPoint.HasVerticalOrientationDependency = dependenciesCollection.Any(c => c.Kind == GradingPointDependendyKind.Orientation && c.Orientation == GradingPointDependencyOrientation.OnVerticalAxis);
 
             // has xSymmetry
-            gradingPoint.HasVerticalSymmetryAxis = dependenciesCollection.Any(c => c.Kind == GradingPointDependendyKind.Symmetry && (c.Orientation.Equals(GradingPointDependencyOrientation.Vertical) || c.Orientation.Equals(GradingPointDependencyOrientation.Diagonal)));
+            gradingPoint.HasVerticalSymmetryAxis = dependenciesCollection.Any(c => c.Kind == GradingPointDependendyKind.Axis && (c.Orientation.Equals(GradingPointDependencyOrientation.OnVerticalAxis) || c.Orientation.Equals(GradingPointDependencyOrientation.OnBothAxis)));
 
             // has ySymmetry
-            gradingPoint.HasHorizontalSymmetryAxis = dependenciesCollection.Any(c => c.Kind == GradingPointDependendyKind.Symmetry && (c.Orientation.Equals(GradingPointDependencyOrientation.Horizontal) || c.Orientation.Equals(GradingPointDependencyOrientation.Diagonal)));
+            gradingPoint.HasHorizontalSymmetryAxis = dependenciesCollection.Any(c => c.Kind == GradingPointDependendyKind.Axis && (c.Orientation.Equals(GradingPointDependencyOrientation.OnHorizontalAxis) || c.Orientation.Equals(GradingPointDependencyOrientation.OnBothAxis)));
 
             gradingPoint.HasPositionDependency = gradingPoint.TableItemGradingPointViewModel.HasPositionDependency;
             gradingPoint.HasMirroringDependency = gradingPoint.TableItemGradingPointViewModel.HasMirroringDependency;
@@ -84,7 +84,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
 
             if (isPositionXFixed && isPositionYFixed)
             {
-                return FixedDirectionType.FixedInXAndY;
+                return FixedDirectionType.Both;
             }
 
             if (isPositionXFixed)

@@ -120,7 +120,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
             // Both axes use the same unit and rounding, which are chosen together from the grading
             // input setting.
             sb.AppendLine($"X: {Math.Round(dimensionalValue, roundValue)} {unitTooltip}   Y: {Math.Round(dimensionalValue2, roundValue)} {unitTooltip}");
-            if (mainShapeLinePointViewModel.FixedDirectionTypeOfPoint != FixedDirectionType.NotFixed)
+            if (mainShapeLinePointViewModel.FixedDirectionTypeOfPoint != FixedDirectionType.None)
             {
                 // The key is built from the enum name, so every FixedDirectionType except NotFixed
                 // needs a "FixedDirection_" translation.
@@ -176,7 +176,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
                 stringBuilder.AppendLine($"X {Math.Round(offsetX, displayValueRounding)} {unit}   Y {Math.Round(offsetY, displayValueRounding)} {unit}");
             }
             AppendDimensionInfo(freeShapeMarkViewModel, stringBuilder);
-            if (freeShapeMarkViewModel.FixedDirectionTypeOfPoint != FixedDirectionType.NotFixed)
+            if (freeShapeMarkViewModel.FixedDirectionTypeOfPoint != FixedDirectionType.None)
             {
                 // This prefix tells the point, moving and group fixings apart, since they all use
                 // the same translated format.
@@ -186,7 +186,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
                 stringBuilder.AppendLine();
             }
 
-            if (freeShapeMarkViewModel.FixedDirectionTypeOfRelativeMovingInsideGroup != FixedDirectionType.NotFixed)
+            if (freeShapeMarkViewModel.FixedDirectionTypeOfRelativeMovingInsideGroup != FixedDirectionType.None)
             {
                 stringBuilder.Append("Moving");
                 string name = "FixedDirection_" + freeShapeMarkViewModel.FixedDirectionTypeOfRelativeMovingInsideGroup;
@@ -194,7 +194,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
                 stringBuilder.AppendLine();
             }
 
-            if (freeShapeMarkViewModel.FixedDirectionTypeOfGroup != FixedDirectionType.NotFixed)
+            if (freeShapeMarkViewModel.FixedDirectionTypeOfGroup != FixedDirectionType.None)
             {
                 stringBuilder.Append("Group");
                 string name = "FixedDirection_" + freeShapeMarkViewModel.FixedDirectionTypeOfGroup;
@@ -396,7 +396,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
             // with no number.
             stringBuilder.AppendLine($"Z-Index: {optionalShapeElementViewModel.ShapeElementViewModel.ZIndex:#,#}");
 
-            if (optionalShapeElementViewModel.MovingFixedDirectionType != FixedDirectionType.NotFixed)
+            if (optionalShapeElementViewModel.MovingFixedDirectionType != FixedDirectionType.None)
             {
                 string name = "FixedDirection_" + optionalShapeElementViewModel.MovingFixedDirectionType;
                 stringBuilder.AppendFormat(TranslationManager.Translation["ShapePointVectorTelrozo_Fixed"].ToString(), TranslationManager.Translation[name]);
@@ -507,7 +507,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
             screenTip.Header = "Punktegruppe";
             StringBuilder stringBuilder = new StringBuilder();
 
-            if (gradingPointsGroupViewModel.MovingFixedDirectionType != FixedDirectionType.NotFixed)
+            if (gradingPointsGroupViewModel.MovingFixedDirectionType != FixedDirectionType.None)
             {
                 string name = "FixedDirection_" + gradingPointsGroupViewModel.MovingFixedDirectionType;
                 stringBuilder.AppendFormat(TranslationManager.Translation["ShapePointVectorTelrozo_Fixed"].ToString(), TranslationManager.Translation[name]);

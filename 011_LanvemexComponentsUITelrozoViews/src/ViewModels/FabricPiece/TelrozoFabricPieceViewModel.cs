@@ -108,7 +108,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.FabricPiece {
                 // Only a description that passes validation is stored and persisted. The change
                 // notification below is raised either way, so bindings re-read the stored title
                 // and an invalid edit is reverted in the view.
-                if (TableItemFabricPieceViewModel.DescriptionValidation.Validate (value) == ErrorState.Success) {
+                if (TableItemFabricPieceViewModel.DescriptionValidation.Validate (value) == ErrorState.NoError) {
                     TableItemFabricPieceViewModel.Description = value;
 
                     // The view model is updated before the business call, and both belong to one

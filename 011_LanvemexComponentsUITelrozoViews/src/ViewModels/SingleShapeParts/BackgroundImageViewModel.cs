@@ -44,7 +44,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
 
             // A background image is never dragged on the canvas; its position changes only through
             // the offset editor.
-            MovingFixedDirectionType = FixedDirectionType.AllForbidden;
+            MovingFixedDirectionType = FixedDirectionType.Both;
         }
 
         public FixedDirectionType MovingFixedDirectionType { get; }
@@ -182,7 +182,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
         {
             var tableItemRefBackgroundImageProperties = e.Argument;
 
-            if (tableItemRefBackgroundImageProperties == TableItemRefBackgroundImageProperties.Offset)
+            if (tableItemRefBackgroundImageProperties == TableItemRefBackgroundImageProperties.MidBottomOffsetToSingleShapeOriginPoint)
             {
                 // The redraw flag is OR-ed in so that update kinds already requested in the same
                 // transaction are kept.

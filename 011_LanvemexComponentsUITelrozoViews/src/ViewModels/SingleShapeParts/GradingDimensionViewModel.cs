@@ -211,8 +211,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
             {
                 // Only an end point change or a master flag change marks grading dimensions for
                 // refresh; other properties are ignored.
-                case ConcreteDimensioningDataProperties.RefEndGradingPoint:
-                case ConcreteDimensioningDataProperties.MasterDimension:
+                case ConcreteDimensioningDataProperties.EndGradingPointKey:
+                case ConcreteDimensioningDataProperties.IsMasterDimension:
                     TelrozoSingleShapeViewModel.UpdateKindAfterTransaction |= UpdateKindAfterTransaction.GradingDimensions;
                     break;
             }

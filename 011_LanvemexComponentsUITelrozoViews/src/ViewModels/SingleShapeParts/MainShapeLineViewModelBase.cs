@@ -54,7 +54,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
         /// <value>
         /// <c>true</c> if this shape line located in left part (X stitch values is negative); otherwise, <c>false</c>.
         /// </value> 
-        internal bool IsLocationLeftHalf => TableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.Left;
+        internal bool IsLocationLeftHalf => TableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.LeftHalf;
 
         /// <summary>
         /// Gets the ViewModel for the TableItemShapeLine.
@@ -126,7 +126,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
         /// <value>
         /// <c>true</c> if there are some errors located in shape line; otherwise, <c>false</c>.
         /// </value>
-        internal bool IsLineError => TableItemShapeLineViewModel?.ErrorState != ErrorState.None;
+        internal bool IsLineError => TableItemShapeLineViewModel?.ErrorState != ShapeLineErrorState.None;
 
         /// <summary>
         /// Gets stitched steppings of each sub line according to start point.
@@ -147,7 +147,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
         /// <value>
         /// <c>True</c> if this shape line located in right part (X stitch value is positive or zero); otherwise, <c>False</c>.
         /// </value>
-        internal bool IsLocationRightHalf => TableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.Right;
+        internal bool IsLocationRightHalf => TableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.RightHalf;
 
         /// <summary>
         /// Gets the Key16 of TableItemShapeLine.

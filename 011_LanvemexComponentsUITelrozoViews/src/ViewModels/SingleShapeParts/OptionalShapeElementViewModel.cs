@@ -132,7 +132,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
         {
             if (ShapeElementViewModel.IsLocked == true)
             {
-                MovingFixedDirectionType = FixedDirectionType.AllForbidden;
+                MovingFixedDirectionType = FixedDirectionType.Both;
                 return;
             }
 
@@ -141,15 +141,15 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
             // A single grouped point locks the whole element.
             if (shapeLinePoints.Any(c => c.TableItemGradingPointViewModel.IsGrouped))
             {
-                MovingFixedDirectionType = FixedDirectionType.AllForbidden;
+                MovingFixedDirectionType = FixedDirectionType.Both;
                 return;
             }
 
-            MovingFixedDirectionType = FixedDirectionType.CanMoveAll;
+            MovingFixedDirectionType = FixedDirectionType.None;
 
-            // This flag is true when a point is AllForbidden, which then forbids moving the whole
+            // This flag is true when a point is Both, which then forbids moving the whole
             // element.
-            bool isHorizontalForbidden = shapeLinePoints.Any(mainShapeLineViewModel => mainShapeLineViewModel.FixedDirectionTypeOfPoint.Equals(FixedDirectionType.AllForbidden));
+            bool isHorizontalForbidden = shapeLinePoints.Any(mainShapeLineViewModel => mainShapeLineViewModel.FixedDirectionTypeOfPoint.Equals(FixedDirectionType.Both));
             bool isVerticalForbidden = shapeLinePoints.Any(gradingPoint => gradingPoint.FixedDirectionTypeOfPoint.Equals(FixedDirectionType.IsVerticalForbidden));
             bool isMovingForbidden = false;
 
@@ -165,7 +165,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
 
             if (isHorizontalForbidden)
             {
-                MovingFixedDirectionType = FixedDirectionType.AllForbidden;
+                MovingFixedDirectionType = FixedDirectionType.Both;
                 return;
             }
 
@@ -173,7 +173,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
             {
                 // When both the vertical and the horizontal constraint are present, no direction
                 // is left, so the element cannot move at all.
-                MovingFixedDirectionType = isMovingForbidden ? FixedDirectionType.AllForbidden : FixedDirectionType.IsVerticalForbidden;
+                MovingFixedDirectionType = isMovingForbidden ? FixedDirectionType.Both : FixedDirectionType.IsVerticalForbidden;
                 return;
             }
 

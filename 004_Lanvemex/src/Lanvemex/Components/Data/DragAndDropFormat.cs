@@ -16,6 +16,9 @@ namespace Lanvemex.Components.Data
     KnittingElementDBFolder,
     KnittingElementDBLink,
     KnittingElementDbNeedleAction,
-    KnittingElementDbSubstitute
+    KnittingElementDbSubstitute,
+
+    // Names the grading view uses beside the members above.
+    M1PlusModule
   }
 }

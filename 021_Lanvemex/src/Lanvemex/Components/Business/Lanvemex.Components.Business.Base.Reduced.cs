@@ -955,7 +955,24 @@ namespace Lanvemex.Components.Business
 		None,
 		Horizontal,
 		Vertical,
-		Both
+		Both,
+
+		// Names the grading view and the grading point business use beside the four above.
+		Diagonal,
+		Independent,
+		IsHorizontalForbidden,
+		IsVerticalForbidden,
+		FixedInX,
+		FixedInY,
+		Box,
+		Fixed,
+		FreelyMoveable,
+		HorizontalFixedAtShapeExtremities,
+		VerticalFixedAtShapeExtremities,
+		X,
+		Y,
+		XFixed,
+		YFixed
 
 		#endregion
 

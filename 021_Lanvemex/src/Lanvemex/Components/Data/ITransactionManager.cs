@@ -109,5 +109,15 @@ namespace Lanvemex.Components.Data
         /// </summary>
         void AddDataTaskElementIfTransactionIsOpen<T>(IDataContractRef dataObject, T oldValue,
             T newValue, System.Enum property);
+
+        /// <summary>
+        /// Raised when a transaction has been started.
+        /// </summary>
+        event System.EventHandler<System.EventArgs<TransactionId>> TransactionStarted;
+
+        /// <summary>
+        /// Raised when a transaction has been closed.
+        /// </summary>
+        event System.EventHandler<System.EventArgs<TransactionId>> TransactionClosed;
     }
 }

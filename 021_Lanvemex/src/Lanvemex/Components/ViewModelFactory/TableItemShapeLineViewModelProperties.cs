@@ -106,6 +106,46 @@ namespace Lanvemex.Components.ViewModelFactory
     /// value.
     /// </summary>
     SortIndex,
-    BindOffViewModel
+    BindOffViewModel,
+
+    // Names the grading view uses beside the members above.
+    ChildKeys,
+    EdRuleExtension,
+    EdRuleInflowInStitches,
+    EdRuleLengthChangeInCm,
+    EdRuleLengthChangeInStitches,
+    EdRuleLengthForAligningAbsoluteInCm,
+    EdRuleLengthForAligningAbsoluteInStitches,
+    EdRuleLengthForAligningRelativeInCm,
+    EdRuleLengthForAligningRelativeInStitches,
+    EdRuleLengthInCm,
+    EdRuleLengthInStitches,
+    EdRuleLengthWithoutReinforcingInCm,
+    EdRuleLengthWithoutReinforcingInStitches,
+    EdRuleModifyLengthsInCm,
+    EdRuleModifyLengthsInStitches,
+    EdRuleOutflowInStitches,
+    EdRuleTemplate,
+    EdRuleWeave,
+    ExtendInCm,
+    GuideLine,
+    HasChild,
+    HasControl,
+    HasGrading,
+    HasLine,
+    IMarkDefinition,
+    MarkForModifyingLengths,
+    None,
+    SharpnessForPointClipping,
+    SharpnessForPointClippingTolerance,
+    SizeInCm,
+    SizeInStitches,
+    TableOfShapeFormSelection,
+    TableOfStitchQuality,
+    TableOfStitchQualityChild,
+    TableOfStitchWidth,
+    TableOfStitchWidthChild,
+    TableOfSubLineMark,
+    TableOfSubLineTemplate
   }
 }

@@ -6,6 +6,9 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     /// <summary>
     ///   Selected shape size id.
     /// </summary>
-    SelectedShapeSizeId
+    SelectedShapeSizeId,
+
+    // Names the grading view uses beside the members above.
+    GradingTableCollection
   }
 }

@@ -36,6 +36,12 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     /// <summary>
     ///   Maximum deviation width.
     /// </summary>
-    MaximumDeviationWidth
+    MaximumDeviationWidth,
+
+    // Names the grading view uses beside the members above.
+    GroupingKnittingRanges,
+    IsCentimeterMeasurement,
+    IsInputInCm,
+    KnittingRangeLength
   }
 }

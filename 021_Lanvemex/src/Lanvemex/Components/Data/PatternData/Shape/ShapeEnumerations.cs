@@ -313,6 +313,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Specifies <see cref="IShapeElementFillOptionsRef.IsJacquard"/></summary>
 		IsJacquard,
+
+		// Names the grading view uses beside the members above.
+		AreaType
 	} //enum ShapeElementFillOptionsRefProperties
 
 	/// <summary>
@@ -406,6 +409,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Specifies <see cref="IShapeElement.Name"/></summary>
 		Name,
+
+		// Names the grading view uses beside the members above.
+		LockWithShapeElementLeft,
+		LockWithShapeElementRight
 	} //enum ShapeElementProperties
 
 	/// <summary>Represents synchro point mark position of <see cref="IShapeLine"/>.</summary>
@@ -416,6 +423,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Associat synhro mark with end point of line.</summary>
 		AtEndPosition,
+
+		// Names the grading view uses beside the members above.
+		Before
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -580,7 +590,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Right side of an element.</summary>
 		RightElement,
-		Straight
+		Straight,
+
+		// Names the grading view uses beside the members above.
+		Top,
+		Bottom,
+		Primary,
+		SecondaryOrVNeck
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -665,7 +681,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>
 		/// Defines property with Overlying.
 		/// </summary>
-		Overlying
+		Overlying,
+
+		// Names the grading view uses beside the members above.
+		V
 	}
 
 	/// <summary>
@@ -750,7 +769,17 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		GoreInvers,
 		None,
 		Line,
-		Texture
+		Texture,
+
+		// Names the grading view uses beside the members above.
+		Cutout,
+		Outline,
+		ShapeBorder,
+		ShapeContour,
+		ShapeFoldingLine,
+		MainPiece,
+		Normal,
+		RegularShapeElement
 	}
 
 	/// <summary>

@@ -702,6 +702,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Mirror = 0,
         Axis = 1,
         Position = 2,
+
+        // Names the grading view uses beside the members above.
+        Orientation = 3
     }
     #endregion
 

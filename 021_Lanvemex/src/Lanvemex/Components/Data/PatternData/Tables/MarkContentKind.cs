@@ -10,5 +10,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         KnittingElement = 0,
         PatternElement = 1,
+
+        // Names the grading view uses beside the members above.
+        None = 2
     }
 }

@@ -13,5 +13,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         SteppingsInCm = 1,
         ShapeLineKeys = 2,
         EndPosInStitches = 3,
+
+        // Names the grading view uses beside the members above.
+        DeflectionInCm = 4
     }
 }

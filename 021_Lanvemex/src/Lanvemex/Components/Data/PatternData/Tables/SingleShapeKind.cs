@@ -12,5 +12,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Body = 1,
         Sleeve = 2,
         CollarAndBlend = 3,
+
+        // Names the grading view uses beside the members above.
+        Bindoff = 4,
+        Tubesock = 5,
+        RegularShape = 6,
+        WatermarkLine = 7
     }
 }

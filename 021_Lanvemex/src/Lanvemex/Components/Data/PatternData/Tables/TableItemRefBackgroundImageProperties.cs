@@ -20,5 +20,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Opacity = 8,
         SingleShapeKey = 9,
         MidBottomOffsetToSingleShapeOriginPoint = 10,
+
+        // Names the grading view uses beside the members above.
+        IsVisible = 11
     }
 }

@@ -32,5 +32,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         LinkingRowStitchLengthKey = 20,
         LinkingRowPosition = 21,
         RotationAngle = 22,
+
+        // Names the grading view uses beside the members above.
+        GeometryRefPoints = 23,
+        IsVisibleRefGrainLine = 24
     }
 }

@@ -14,6 +14,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         GradingPointKeys = 3,
         IsAbsolutePositionXFixedForMove = 4,
         IsAbsolutePositionYFixedForMove = 5,
-        RStructureKeys = 6
+        RStructureKeys = 6,
+
+        // Names the grading view uses beside the members above.
+        Name = 7,
+        PositionInfoInTableItemGradingPointGroup = 8,
+        TableItemRefGradingPointGroupingGradingPointCollection = 9
     }
 }

@@ -8,6 +8,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Factor, FillId, HeightByMeasurementKey, HeightByFormulaKey, HeightInStitches, KnittingRangeEnd,
     IsRoundedOnTours, LinearHeightInCm, StitchDensityKey, StitchLengthFrontKey, StitchLengthRearKey,
     YarnColorKey, AdditionalYarnColor1Key, AdditionalYarnColor2Key, AdditionalYarnColor3Key, ControlData,
-    ItemColor, Index, Description
+    ItemColor, Index, Description,
+
+    // Names the grading view uses beside the members above.
+    ItemName,
+    KnittingRangeId,
+    KnittingText,
+    YarnAllocations,
+    YarnComments,
+    YarnMgr
   }
 }

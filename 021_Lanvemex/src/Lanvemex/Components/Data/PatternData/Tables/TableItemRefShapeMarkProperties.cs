@@ -23,6 +23,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     OffsetInUnitAtShapeLine, OffsetInStitchesAtShapeLine
             ,
     ZIndex, Name,
-    GroupPosition
+    GroupPosition,
+
+    // Names the grading view uses beside the members above.
+    HasIndependentXPosOffsetValue,
+    HasIndependentYPosOffsetValue,
+    HelpValue,
+    IsIdentRelevantValue,
+    IsPairingValue,
+    IsXFixInAllSizesValue,
+    IsXReductionRedundantValue,
+    IsYFixInAllSizesValue,
+    IsYUnevenSizesExceptionValue,
+    ShapeMarkDefinitionId
   }
 }
