@@ -141,79 +141,79 @@ namespace Lanvemex.Components.Business.SelectionService
             // Only these collections trigger a recompute of the command flags. Changes to grading
             // point groups, measurements or formulas do not refresh them, even though
             // HasSingleSelection counts measurements and formulas.
-            _selectedShapeLineViewModels.ReactOnSelectionChanged += ReactOnSelectCollectionChanged;
-            _selectedShapeSubLineViewModels.ReactOnSelectionChanged += ReactOnSelectCollectionChanged;
-            _selectedShapeLinePointViewModels.ReactOnSelectionChanged += ReactOnSelectCollectionChanged;
-            _selectedFreeShapeMarkViewModels.ReactOnSelectionChanged += ReactOnSelectCollectionChanged;
-            _selectedLineDependentShapeMarkViewModels.ReactOnSelectionChanged += ReactOnSelectCollectionChanged;
-            _selectedShapeElementViewModels.ReactOnSelectionChanged += ReactOnSelectCollectionChanged;
-            _selectedConcreteDimensioningViewModels.ReactOnSelectionChanged += ReactOnSelectCollectionChanged;
-            _selectedControlDimensioningViewModels.ReactOnSelectionChanged += ReactOnSelectCollectionChanged;
-            _selectedKnittingRangePlacementDataViewModels.ReactOnSelectionChanged += ReactOnSelectCollectionChanged;
+            _selectedShapeLineViewModels.SelectedItemsChanged += ReactOnSelectCollectionChanged;
+            _selectedShapeSubLineViewModels.SelectedItemsChanged += ReactOnSelectCollectionChanged;
+            _selectedShapeLinePointViewModels.SelectedItemsChanged += ReactOnSelectCollectionChanged;
+            _selectedFreeShapeMarkViewModels.SelectedItemsChanged += ReactOnSelectCollectionChanged;
+            _selectedLineDependentShapeMarkViewModels.SelectedItemsChanged += ReactOnSelectCollectionChanged;
+            _selectedShapeElementViewModels.SelectedItemsChanged += ReactOnSelectCollectionChanged;
+            _selectedConcreteDimensioningViewModels.SelectedItemsChanged += ReactOnSelectCollectionChanged;
+            _selectedControlDimensioningViewModels.SelectedItemsChanged += ReactOnSelectCollectionChanged;
+            _selectedKnittingRangePlacementDataViewModels.SelectedItemsChanged += ReactOnSelectCollectionChanged;
 
             // Set up related commands
-            _navigateForwardCommand = new ActionRibbonCommand(execute: NavigateShapeLineForward, canExecute: NavigateForwardFilter, isEnabled: false);
-            _navigateForwardCommand.CommandGraphicSource16X16("Resources/NavigateForward.xaml");
-            _navigateForwardCommand.CommandGraphicSource32X32("Resources/NavigateForward.xaml");
-            _navigateForwardCommand.TooltipHelpFile("tt_ts_shape_line_navigate_forward.htm", UiSystemState.BasicTooltip);
-            _navigateForwardCommand.TooltipHeader(TranslationCommandIds.ShapeElementNavigateForward);
-            _navigateForwardCommand.TooltipDescription(TranslationCommandIds.ShapeElementNavigateForward);
-            _navigateForwardCommand.TranslationName(TranslationCommandIds.ShapeElementNavigateForward);
+            _navigateForwardCommand = new ActionRibbonCommand(NavigateShapeLineForward, NavigateForwardFilter);
+            _navigateForwardCommand.ImageSourceSmallKey = "Resources/NavigateForward.xaml";
+            _navigateForwardCommand.ImageSourceLargeKey = "Resources/NavigateForward.xaml";
+            _navigateForwardCommand.ScreenTipHelpUri = new Uri("tt_ts_shape_line_navigate_forward.htm", UriKind.Relative);
+            _navigateForwardCommand.ScreenTipHeaderCommandId = TranslationCommandIds.Commands_NavigateForwardTooltipHeader;
+            _navigateForwardCommand.ScreenTipDescriptionCommandId = TranslationCommandIds.Commands_NavigateForwardTooltip;
+            _navigateForwardCommand.LabelTextCommandId = TranslationCommandIds.Commands_NavigateForward;
 
-            _navigateBackwardCommand = new ActionRibbonCommand(execute: NavigateShapeLineBackward, canExecute: NavigateBackwardFilter, isEnabled: false);
-            _navigateBackwardCommand.CommandGraphicSource16X16("Resources/NavigateBackward.xaml");
-            _navigateBackwardCommand.CommandGraphicSource32X32("Resources/NavigateBackward.xaml");
-            _navigateBackwardCommand.TooltipHelpFile("tt_ts_shape_line_navigate_backward.htm", UiSystemState.BasicTooltip);
-            _navigateBackwardCommand.TooltipHeader(TranslationCommandIds.ShapeElementNavigateBackward);
-            _navigateBackwardCommand.TooltipDescription(TranslationCommandIds.ShapeElementNavigateBackward);
-            _navigateBackwardCommand.TranslationName(TranslationCommandIds.ShapeElementNavigateBackward);
+            _navigateBackwardCommand = new ActionRibbonCommand(NavigateShapeLineBackward, NavigateBackwardFilter);
+            _navigateBackwardCommand.ImageSourceSmallKey = "Resources/NavigateBackward.xaml";
+            _navigateBackwardCommand.ImageSourceLargeKey = "Resources/NavigateBackward.xaml";
+            _navigateBackwardCommand.ScreenTipHelpUri = new Uri("tt_ts_shape_line_navigate_backward.htm", UriKind.Relative);
+            _navigateBackwardCommand.ScreenTipHeaderCommandId = TranslationCommandIds.Commands_NavigateBackwardTooltipHeader;
+            _navigateBackwardCommand.ScreenTipDescriptionCommandId = TranslationCommandIds.Commands_NavigateBackwardTooltip;
+            _navigateBackwardCommand.LabelTextCommandId = TranslationCommandIds.Commands_NavigateBackward;
 
-            _navigateMirroredCommand = new ActionRibbonCommand(execute: NavigateShapeLineMirrored, canExecute: NavigateMirroredFilter, isEnabled: false);
-            _navigateMirroredCommand.CommandGraphicSource16X16("Resources/NavigateMirrored.xaml");
-            _navigateMirroredCommand.CommandGraphicSource32X32("Resources/NavigateMirrored.xaml");
-            _navigateMirroredCommand.TooltipHelpFile("tt_ts_shape_line_navigate_mirrored.htm", UiSystemState.BasicTooltip);
-            _navigateMirroredCommand.TooltipHeader(TranslationCommandIds.ShapeElementNavigateMirrored);
-            _navigateMirroredCommand.TooltipDescription(TranslationCommandIds.ShapeElementNavigateMirrored);
-            _navigateMirroredCommand.TranslationName(TranslationCommandIds.ShapeElementNavigateMirrored);
+            _navigateMirroredCommand = new ActionRibbonCommand(NavigateShapeLineMirrored, NavigateMirroredFilter);
+            _navigateMirroredCommand.ImageSourceSmallKey = "Resources/NavigateMirrored.xaml";
+            _navigateMirroredCommand.ImageSourceLargeKey = "Resources/NavigateMirrored.xaml";
+            _navigateMirroredCommand.ScreenTipHelpUri = new Uri("tt_ts_shape_line_navigate_mirrored.htm", UriKind.Relative);
+            _navigateMirroredCommand.ScreenTipHeaderCommandId = TranslationCommandIds.Commands_NavigateMirroredTooltipHeader;
+            _navigateMirroredCommand.ScreenTipDescriptionCommandId = TranslationCommandIds.Commands_NavigateMirroredTooltip;
+            _navigateMirroredCommand.LabelTextCommandId = TranslationCommandIds.Commands_NavigateMirrored;
 
             // The curve-properties command below uses the same flag as this one, so both are
             // enabled or disabled together.
-            _applyShapeLineAttributesInOtherSizesCommand = new ActionRibbonCommand(execute: ApplyAttributesInOtherSizes, canExecute: ApplyAttributesInOtherSizesFilter, isEnabled: false);
-            _applyShapeLineAttributesInOtherSizesCommand.TranslationName(TranslationCommandIds.ShapeLineApplyAttributesInOtherSizes);
-            _applyShapeLineAttributesInOtherSizesCommand.TooltipHeader(TranslationCommandIds.ShapeLineApplyAttributesInOtherSizes);
-            _applyShapeLineAttributesInOtherSizesCommand.TooltipDescription(TranslationCommandIds.ShapeLineApplyAttributesInOtherSizes);
+            _applyShapeLineAttributesInOtherSizesCommand = new ActionRibbonCommand(ApplyAttributesInOtherSizes, ApplyAttributesInOtherSizesFilter);
+            _applyShapeLineAttributesInOtherSizesCommand.LabelTextCommandId = TranslationCommandIds.Commands_ApplyAttributesInOtherSizes;
+            _applyShapeLineAttributesInOtherSizesCommand.ScreenTipHeaderCommandId = TranslationCommandIds.Commands_ApplyAttributesInOtherSizesTooltipHeader;
+            _applyShapeLineAttributesInOtherSizesCommand.ScreenTipDescriptionCommandId = TranslationCommandIds.Commands_ApplyAttributesInOtherSizesTooltip;
 
-            _applyShapeLineCurvePropertiesInOtherSizesCommand = new ActionRibbonCommand(execute: ApplyCurvePropertiesInOtherSizes, canExecute: ApplyCurvePropertiesInOtherSizesFilter, isEnabled: false);
-            _applyShapeLineCurvePropertiesInOtherSizesCommand.TranslationName(TranslationCommandIds.ShapeLineApplyCurvePropertiesInOtherSizes);
-            _applyShapeLineCurvePropertiesInOtherSizesCommand.TooltipHeader(TranslationCommandIds.ShapeLineApplyCurvePropertiesInOtherSizes);
-            _applyShapeLineCurvePropertiesInOtherSizesCommand.TooltipDescription(TranslationCommandIds.ShapeLineApplyCurvePropertiesInOtherSizes);
+            _applyShapeLineCurvePropertiesInOtherSizesCommand = new ActionRibbonCommand(ApplyCurvePropertiesInOtherSizes, ApplyCurvePropertiesInOtherSizesFilter);
+            _applyShapeLineCurvePropertiesInOtherSizesCommand.LabelTextCommandId = TranslationCommandIds.Commands_ApplyCurveTypeAndAttributesInOtherSizes;
+            _applyShapeLineCurvePropertiesInOtherSizesCommand.ScreenTipHeaderCommandId = TranslationCommandIds.Commands_ApplyCurveTypeAndAttributesInOtherSizesTooltipHeader;
+            _applyShapeLineCurvePropertiesInOtherSizesCommand.ScreenTipDescriptionCommandId = TranslationCommandIds.Commands_ApplyCurveTypeAndAttributesInOtherSizesTooltip;
 
             // Both apply-in-other-sizes mark commands share one translation id, so they show the
             // same caption and tooltip.
-            _applyShapeMarkFreeInOtherSizesCommand = new ActionRibbonCommand(execute: ApplyShapeMarkFreeInOtherSizes, canExecute: ApplyShapeMarkFreeInOtherSizesFilter, isEnabled: false);
-            _applyShapeMarkFreeInOtherSizesCommand.TranslationName(TranslationCommandIds.ShapeLineApplyPointsInOtherSizes);
-            _applyShapeMarkFreeInOtherSizesCommand.TooltipHeader(TranslationCommandIds.ShapeLineApplyPointsInOtherSizes);
-            _applyShapeMarkFreeInOtherSizesCommand.TooltipDescription(TranslationCommandIds.ShapeLineApplyPointsInOtherSizes);
+            _applyShapeMarkFreeInOtherSizesCommand = new ActionRibbonCommand(ApplyShapeMarkFreeInOtherSizes, ApplyShapeMarkFreeInOtherSizesFilter);
+            _applyShapeMarkFreeInOtherSizesCommand.LabelTextCommandId = TranslationCommandIds.Commands_ApplyShapeMarkPointsInOtherSizes;
+            _applyShapeMarkFreeInOtherSizesCommand.ScreenTipHeaderCommandId = TranslationCommandIds.Commands_ApplyShapeMarkPointsInOtherSizesTooltipHeader;
+            _applyShapeMarkFreeInOtherSizesCommand.ScreenTipDescriptionCommandId = TranslationCommandIds.Commands_ApplyShapeMarkPointsInOtherSizesTooltip;
 
-            _applyShapeMarkLineDependedInOtherSizesCommand = new ActionRibbonCommand(execute: ApplyShapeMarkLineDependedInOtherSizes, canExecute: ApplyShapeMarkLineDependedInOtherSizesFilter, isEnabled: false);
-            _applyShapeMarkLineDependedInOtherSizesCommand.TranslationName(TranslationCommandIds.ShapeLineApplyPointsInOtherSizes);
-            _applyShapeMarkLineDependedInOtherSizesCommand.TooltipHeader(TranslationCommandIds.ShapeLineApplyPointsInOtherSizes);
-            _applyShapeMarkLineDependedInOtherSizesCommand.TooltipDescription(TranslationCommandIds.ShapeLineApplyPointsInOtherSizes);
+            _applyShapeMarkLineDependedInOtherSizesCommand = new ActionRibbonCommand(ApplyShapeMarkLineDependedInOtherSizes, ApplyShapeMarkLineDependedInOtherSizesFilter);
+            _applyShapeMarkLineDependedInOtherSizesCommand.LabelTextCommandId = TranslationCommandIds.Commands_ApplyShapeMarkPointsInOtherSizes;
+            _applyShapeMarkLineDependedInOtherSizesCommand.ScreenTipHeaderCommandId = TranslationCommandIds.Commands_ApplyShapeMarkPointsInOtherSizesTooltipHeader;
+            _applyShapeMarkLineDependedInOtherSizesCommand.ScreenTipDescriptionCommandId = TranslationCommandIds.Commands_ApplyShapeMarkPointsInOtherSizesTooltip;
 
-            _copyShapeMarkLineDependedToMirroredShapeLineCommand = new ActionRibbonCommand(execute: CopyShapeMarkLineDependedToMirroredShapeLine, canExecute: CopyShapeMarkLineDependedToMirroredShapeLineFilter, isEnabled: false);
-            _copyShapeMarkLineDependedToMirroredShapeLineCommand.TranslationName(TranslationCommandIds.ShapeElementCopyLineDependedToMirror);
-            _copyShapeMarkLineDependedToMirroredShapeLineCommand.TooltipHeader(TranslationCommandIds.ShapeElementCopyLineDependedToMirror);
-            _copyShapeMarkLineDependedToMirroredShapeLineCommand.TooltipDescription(TranslationCommandIds.ShapeElementCopyLineDependedToMirror);
+            _copyShapeMarkLineDependedToMirroredShapeLineCommand = new ActionRibbonCommand(CopyShapeMarkLineDependedToMirroredShapeLine, CopyShapeMarkLineDependedToMirroredShapeLineFilter);
+            _copyShapeMarkLineDependedToMirroredShapeLineCommand.LabelTextCommandId = TranslationCommandIds.Commands_CopyShapeMarksToMirroredShapeLine;
+            _copyShapeMarkLineDependedToMirroredShapeLineCommand.ScreenTipHeaderCommandId = TranslationCommandIds.Commands_CopyShapeMarksToMirroredShapeLineTooltipHeader;
+            _copyShapeMarkLineDependedToMirroredShapeLineCommand.ScreenTipDescriptionCommandId = TranslationCommandIds.Commands_CopyShapeMarksToMirroredShapeLineTooltip;
 
-            _copyShapeMarkFreeAttributesToMirroredShapeMarkCommand = new ActionRibbonCommand(execute: CopyShapeMarkFreeAttributesToMirroredShapeMark, canExecute: CopyMirrorShapeMarkFreeAttributesFilter, isEnabled: false);
-            _copyShapeMarkFreeAttributesToMirroredShapeMarkCommand.TranslationName(TranslationCommandIds.ShapeElementCopyFreeAttributesToMirror);
-            _copyShapeMarkFreeAttributesToMirroredShapeMarkCommand.TooltipHeader(TranslationCommandIds.ShapeElementCopyFreeAttributesToMirror);
-            _copyShapeMarkFreeAttributesToMirroredShapeMarkCommand.TooltipDescription(TranslationCommandIds.ShapeElementCopyFreeAttributesToMirror);
+            _copyShapeMarkFreeAttributesToMirroredShapeMarkCommand = new ActionRibbonCommand(CopyShapeMarkFreeAttributesToMirroredShapeMark, CopyMirrorShapeMarkFreeAttributesFilter);
+            _copyShapeMarkFreeAttributesToMirroredShapeMarkCommand.LabelTextCommandId = TranslationCommandIds.Commands_CopyShapeMarkPointToMirroredShapeMarkPoint;
+            _copyShapeMarkFreeAttributesToMirroredShapeMarkCommand.ScreenTipHeaderCommandId = TranslationCommandIds.Commands_CopyShapeMarkPointToMirroredShapeMarkPointTooltipHeader;
+            _copyShapeMarkFreeAttributesToMirroredShapeMarkCommand.ScreenTipDescriptionCommandId = TranslationCommandIds.Commands_CopyShapeMarkPointToMirroredShapeMarkPointTooltip;
 
-            _copyShapeLineAttributesToMirroredShapeLineCommand = new ActionRibbonCommand(execute: CopyShapeLineAttributesToMirroredShapeLine, canExecute: CopyShapeLineAttributesToMirroredShapeLineFilter, isEnabled: false);
-            _copyShapeLineAttributesToMirroredShapeLineCommand.TranslationName(TranslationCommandIds.ShapeElementCopyAttributesToMirror);
-            _copyShapeLineAttributesToMirroredShapeLineCommand.TooltipHeader(TranslationCommandIds.ShapeElementCopyAttributesToMirror);
-            _copyShapeLineAttributesToMirroredShapeLineCommand.TooltipDescription(TranslationCommandIds.ShapeElementCopyAttributesToMirror);
+            _copyShapeLineAttributesToMirroredShapeLineCommand = new ActionRibbonCommand(CopyShapeLineAttributesToMirroredShapeLine, CopyShapeLineAttributesToMirroredShapeLineFilter);
+            _copyShapeLineAttributesToMirroredShapeLineCommand.LabelTextCommandId = TranslationCommandIds.Commands_CopyShapeLineAttributesToMirroredShapeLine;
+            _copyShapeLineAttributesToMirroredShapeLineCommand.ScreenTipHeaderCommandId = TranslationCommandIds.Commands_CopyShapeLineAttributesToMirroredShapeLineTooltipHeader;
+            _copyShapeLineAttributesToMirroredShapeLineCommand.ScreenTipDescriptionCommandId = TranslationCommandIds.Commands_CopyShapeLineAttributesToMirroredShapeLineTooltip;
         }
 
         /// <summary>
@@ -245,69 +245,69 @@ namespace Lanvemex.Components.Business.SelectionService
             // The blocks run in order and a later one overwrites flags set by an earlier one. With
             // a shape line and a sub line both selected, the sub line block decides the shared
             // flags.
-            if (_selectedShapeLineViewModels.Count() == 1)
+            if (_selectedShapeLineViewModels.SelectedItems.Count() == 1)
             {
-                var selectedShapeLine = _selectedShapeLineViewModels.First();
-                var singleShapeViewModel = selectedShapeLine.ShapeRef().Shape();
+                var selectedShapeLine = _selectedShapeLineViewModels.SelectedItems.First();
+                var singleShapeViewModel = selectedShapeLine.ShapeElementViewModel.SingleShapeViewModel;
 
                 // A null mirrored element means the line has no counterpart. That disables mirror
                 // navigation and both mirror-copy commands.
-                var currentMirroredShapeLine = _shaping.GetMirroredPartialPatternElement(selectedShapeLine);
+                var currentMirroredShapeLine = _shaping.SingleShapeBusiness.GetMirroredOverOriginShapeLine(selectedShapeLine);
                 _canExecuteNavigateMirrored = currentMirroredShapeLine != null;
                 _canExecuteMirrorShapeLines = _canExecuteNavigateMirrored;
-                var shapeData = singleShapeViewModel.ShapeData();
+                var shapeData = singleShapeViewModel.SingleShape;
                 // Copying to other sizes only makes sense when the shape has more than one
                 // element. With a single element both apply flags stay false.
-                _canExecuteApplyAttributes = shapeData.ShapeElements().Count() > 1;
+                _canExecuteApplyAttributes = shapeData.AllShapeElements.Count() > 1;
                 _canExecuteMirrorShapeMarks = _canExecuteNavigateMirrored;
-                _canExecuteApplyPoints = shapeData.ShapeElements().Count() > 1;
+                _canExecuteApplyPoints = shapeData.AllShapeElements.Count() > 1;
             }
 
-            if (_selectedShapeSubLineViewModels.Count() == 1)
+            if (_selectedShapeSubLineViewModels.SelectedItems.Count() == 1)
             {
-                var selectedSubLine = _selectedShapeSubLineViewModels.First();
-                var singleShapeViewModel = selectedSubLine.ShapeRef().Shape();
+                var selectedSubLine = _selectedShapeSubLineViewModels.SelectedItems.First();
+                var singleShapeViewModel = selectedSubLine.ShapeElementViewModel.SingleShapeViewModel;
 
-                var currentMirroredShapeLine = _shaping.GetMirroredPartialPatternElement(selectedSubLine);
+                var currentMirroredShapeLine = _shaping.SingleShapeBusiness.GetMirroredOverOriginShapeLine(selectedSubLine);
                 _canExecuteNavigateMirrored = currentMirroredShapeLine != null;
                 _canExecuteMirrorShapeLines = _canExecuteNavigateMirrored;
-                var shapeData = singleShapeViewModel.ShapeData();
-                _canExecuteApplyAttributes = shapeData.ShapeElements().Count() > 1;
+                var shapeData = singleShapeViewModel.SingleShape;
+                _canExecuteApplyAttributes = shapeData.AllShapeElements.Count() > 1;
                 _canExecuteMirrorShapeMarks = _canExecuteNavigateMirrored;
-                _canExecuteApplyPoints = shapeData.ShapeElements().Count() > 1;
+                _canExecuteApplyPoints = shapeData.AllShapeElements.Count() > 1;
             }
 
             // A line-dependent mark sets the copy-to-mirror flag and the mark-points flag. It
             // leaves the shape-line mirror flags as the earlier blocks set them.
-            if (_selectedLineDependentShapeMarkViewModels.Count() == 1)
+            if (_selectedLineDependentShapeMarkViewModels.SelectedItems.Count() == 1)
             {
-                var selectedShapeMark = _selectedLineDependentShapeMarkViewModels.First();
+                var selectedShapeMark = _selectedLineDependentShapeMarkViewModels.SelectedItems.First();
                 // Marks reach their shape through MainShapeRef, not through ShapeRef as lines do.
-                var singleShapeViewModel = selectedShapeMark.MainShapeRef();
+                var singleShapeViewModel = selectedShapeMark.SingleShapeViewModel;
 
-                var currentMirroredShapeMark = _shaping.GetMirroredPartialPatternElement(selectedShapeMark);
+                var currentMirroredShapeMark = _shaping.SingleShapeBusiness.GetMirroredOverOriginShapeMarkVm(selectedShapeMark);
                 _canExecuteNavigateMirrored = currentMirroredShapeMark != null;
                 _canExecuteCopyAttributesToMirror = _canExecuteNavigateMirrored;
-                var shapeData = singleShapeViewModel.ShapeData();
-                _canExecuteApplyShapeMarkPoints = shapeData.ShapeElements().Count() > 1;
+                var shapeData = singleShapeViewModel.SingleShape;
+                _canExecuteApplyShapeMarkPoints = shapeData.AllShapeElements.Count() > 1;
             }
 
-            if (_selectedFreeShapeMarkViewModels.Count() == 1)
+            if (_selectedFreeShapeMarkViewModels.SelectedItems.Count() == 1)
             {
-                var selectedShapeMark = _selectedFreeShapeMarkViewModels.First();
-                var singleShapeViewModel = selectedShapeMark.MainShapeRef();
+                var selectedShapeMark = _selectedFreeShapeMarkViewModels.SelectedItems.First();
+                var singleShapeViewModel = selectedShapeMark.SingleShapeViewModel;
 
-                var shapeLineRef = selectedShapeMark.ShapeLineRef();
+                var shapeLineRef = selectedShapeMark.TableItemShapeLineViewModel;
                 // A free mark with no shape line reference leaves the copy-to-mirror and
                 // apply-points flags untouched.
                 if (shapeLineRef != null)
                 {
                     // For a free mark, the mirror check uses the mark's shape line, not the mark
                     // itself.
-                    var currentMirroredShapeLine = _shaping.GetMirroredPartialPatternElement(shapeLineRef);
+                    var currentMirroredShapeLine = _shaping.SingleShapeBusiness.GetMirroredOverOriginShapeLine(shapeLineRef);
                     _canExecuteCopyAttributesToMirror = currentMirroredShapeLine != null;
-                    var shapeData = singleShapeViewModel.ShapeData();
-                    _canExecuteApplyPoints = shapeData.ShapeElements().Count() > 1;
+                    var shapeData = singleShapeViewModel.SingleShape;
+                    _canExecuteApplyPoints = shapeData.AllShapeElements.Count() > 1;
                 }
             }
         }
@@ -320,16 +320,16 @@ namespace Lanvemex.Components.Business.SelectionService
         private bool HasSingleSelection()
         {
             return 0 +
-                _selectedShapeLineViewModels.Count() +
-                _selectedShapeSubLineViewModels.Count() +
-                _selectedShapeLinePointViewModels.Count() +
-                _selectedLineDependentShapeMarkViewModels.Count() +
-                _selectedFreeShapeMarkViewModels.Count() +
-                _selectedShapeElementViewModels.Count() +
-                _selectedKnittingRangePlacementDataViewModels.Count() +
-                _selectedConcreteDimensioningViewModels.Count() +
-                _selectedFormulaViewModels.Count() +
-                _selectedMeasurementViewModels.Count() ==
+                _selectedShapeLineViewModels.SelectedItems.Count() +
+                _selectedShapeSubLineViewModels.SelectedItems.Count() +
+                _selectedShapeLinePointViewModels.SelectedItems.Count() +
+                _selectedLineDependentShapeMarkViewModels.SelectedItems.Count() +
+                _selectedFreeShapeMarkViewModels.SelectedItems.Count() +
+                _selectedShapeElementViewModels.SelectedItems.Count() +
+                _selectedKnittingRangePlacementDataViewModels.SelectedItems.Count() +
+                _selectedConcreteDimensioningViewModels.SelectedItems.Count() +
+                _selectedFormulaViewModels.SelectedItems.Count() +
+                _selectedMeasurementViewModels.SelectedItems.Count() ==
                 1;
         }
 
@@ -370,7 +370,7 @@ namespace Lanvemex.Components.Business.SelectionService
             [NotNull] ITableItemRefShapeLine currentShapeLine,
             bool navigateBackward)
         {
-            var shapeElement = shapeData.ShapeElements().FirstOrDefault(element => element.ShapeLineKeys().Contains(currentShapeLine.Key()));
+            var shapeElement = shapeData.AllShapeElements.FirstOrDefault(element => element.ShapeLineKeys.Contains(currentShapeLine.Key));
 
             if (shapeElement == null)
             {
@@ -379,8 +379,8 @@ namespace Lanvemex.Components.Business.SelectionService
 
             // Shape lines keep their stored order. Free points form a second list that the walk
             // visits in reverse.
-            var shapeLines = shapeElement.ShapeLineRefs().Where(line => !line.IsDeleted() && line.Kind() == TableOfShapePointsKind.ShapeLine).Select(line => line.Key()).ToList();
-            var shapeFreePoints = shapeElement.ShapeLineRefs().Where(line => !line.IsDeleted() && line.Kind() == TableOfShapePointsKind.FreePoint).Select(line => line.Key()).ToList();
+            var shapeLines = shapeElement.ShapeLinesRef.Where(line => !line.IsDeleted() && line.Kind == TableOfShapePointsKind.ShapeLine).Select(line => line.Key).ToList();
+            var shapeFreePoints = shapeElement.ShapeLinesRef.Where(line => !line.IsDeleted() && line.Kind == TableOfShapePointsKind.FreePoint).Select(line => line.Key).ToList();
 
             // Stays Key16.Empty when the current entry is neither a shape line nor a free point.
             // The lookup below then compares against that key.
@@ -389,9 +389,9 @@ namespace Lanvemex.Components.Business.SelectionService
             // The walk forms one cycle: the shape lines in order, then the free points from last
             // to first. With lines [A,B,C] and free points [P,Q], forward goes A→B→C→Q→P→A and
             // backward goes the other way. With only one kind present, that list wraps on itself.
-            if (currentShapeLine.Kind() == TableOfShapePointsKind.ShapeLine)
+            if (currentShapeLine.Kind == TableOfShapePointsKind.ShapeLine)
             {
-                var index = shapeLines.IndexOf(currentShapeLine.Key());
+                var index = shapeLines.IndexOf(currentShapeLine.Key);
                 if (shapeFreePoints.Count > 0)
                 {
                     if (navigateBackward)
@@ -415,9 +415,9 @@ namespace Lanvemex.Components.Business.SelectionService
                     }
                 }
             }
-            else if (currentShapeLine.Kind() == TableOfShapePointsKind.FreePoint)
+            else if (currentShapeLine.Kind == TableOfShapePointsKind.FreePoint)
             {
-                var index = shapeFreePoints.IndexOf(currentShapeLine.Key());
+                var index = shapeFreePoints.IndexOf(currentShapeLine.Key);
 
                 if (shapeLines.Count > 0)
                 {
@@ -444,7 +444,7 @@ namespace Lanvemex.Components.Business.SelectionService
             }
 
             // Matches on the inner Key value, not on the Key16 instance.
-            return shapeElement.ShapeLineRefs().FirstOrDefault(line => line.Key().Key == shapeLineRef.Key);
+            return shapeElement.ShapeLinesRef.FirstOrDefault(line => line.Key.Key == shapeLineRef.Key);
         }
 
         /// <summary>
@@ -453,39 +453,39 @@ namespace Lanvemex.Components.Business.SelectionService
         /// </summary>
         private void NavigateShapeLine(bool navigateBackward)
         {
-            if (_selectedShapeLineViewModels.Any())
+            if (_selectedShapeLineViewModels.SelectedItems.Any())
             {
                 // Both the shape line branch and the sub line branch call the same helper. The
                 // helper itself decides which selection to start from.
                 NavigateShapeLineHelper(navigateBackward);
             }
 
-            if (_selectedShapeSubLineViewModels.Any())
+            if (_selectedShapeSubLineViewModels.SelectedItems.Any())
             {
                 NavigateShapeLineHelper(navigateBackward);
             }
 
-            if (_selectedLineDependentShapeMarkViewModels.Any())
+            if (_selectedLineDependentShapeMarkViewModels.SelectedItems.Any())
             {
                 NavigateShapeMarkLineDepended(navigateBackward);
             }
 
-            if (_selectedFreeShapeMarkViewModels.Any())
+            if (_selectedFreeShapeMarkViewModels.SelectedItems.Any())
             {
                 NavigateShapeMarkFree(navigateBackward);
             }
 
-            if (_selectedShapeLinePointViewModels.Any())
+            if (_selectedShapeLinePointViewModels.SelectedItems.Any())
             {
                 NavigateShapeLinePoint(navigateBackward);
             }
 
-            if (_selectedShapeElementViewModels.Any())
+            if (_selectedShapeElementViewModels.SelectedItems.Any())
             {
                 NavigateShapeElement(navigateBackward);
             }
 
-            if (_selectedKnittingRangePlacementDataViewModels.Any())
+            if (_selectedKnittingRangePlacementDataViewModels.SelectedItems.Any())
             {
                 NavigateKnittingRangePlacement(navigateBackward);
             }
@@ -493,13 +493,13 @@ namespace Lanvemex.Components.Business.SelectionService
 
         private void NavigateShapeMarkLineDepended(bool navigateBackward)
         {
-            var selectedShapeMarkLineDepended = _selectedLineDependentShapeMarkViewModels.First();
+            var selectedShapeMarkLineDepended = _selectedLineDependentShapeMarkViewModels.SelectedItems.First();
             if (selectedShapeMarkLineDepended == null)
             {
                 return;
             }
 
-            var shapeMarkViewModels = selectedShapeMarkLineDepended.MainShapeRef().ShapeMarks().ToList();
+            var shapeMarkViewModels = selectedShapeMarkLineDepended.SingleShapeViewModel.TableShapeMarkViewModel.Items.ToList();
             ITableItemShapeMarkViewModel destinationShapeMark;
             if (navigateBackward)
             {
@@ -514,12 +514,12 @@ namespace Lanvemex.Components.Business.SelectionService
                 destinationShapeMark = index >= shapeMarkViewModels.Count ? shapeMarkViewModels.First() : shapeMarkViewModels[index];
             }
 
-            _selectedLineDependentShapeMarkViewModels.Select(new[] { destinationShapeMark });
+            _selectedLineDependentShapeMarkViewModels.SelectedItems = new[] { destinationShapeMark };
         }
 
         private void NavigateKnittingRangePlacement(bool navigateBackward)
         {
-            var selectedKnittingRangePlacement = _selectedKnittingRangePlacementDataViewModels.First();
+            var selectedKnittingRangePlacement = _selectedKnittingRangePlacementDataViewModels.SelectedItems.First();
             if (selectedKnittingRangePlacement == null)
             {
                 return;
@@ -527,8 +527,8 @@ namespace Lanvemex.Components.Business.SelectionService
 
             // The list holds the placements of all shape lines of the main shape, followed by
             // those of all its shape marks. Stepping past either end wraps across both groups.
-            var knittingRangePlacements = selectedKnittingRangePlacement.ShapeMarkLineDependedRef().MainShapeRef().MainShape().ShapeLines().SelectMany(sl => sl.KnittingRangePlacements()).ToList();
-            knittingRangePlacements.AddRange(selectedKnittingRangePlacement.ShapeMarkLineDependedRef().MainShapeRef().ShapeMarks().SelectMany(sm => sm.KnittingRangePlacements()));
+            var knittingRangePlacements = selectedKnittingRangePlacement.ShapeMarkViewModel.SingleShapeViewModel.BaseShapeElementViewModel.TableItemShapeLineCollection.SelectMany(sl => sl.KnittingRangePlacementCollection).ToList();
+            knittingRangePlacements.AddRange(selectedKnittingRangePlacement.ShapeMarkViewModel.SingleShapeViewModel.TableShapeMarkViewModel.Items.SelectMany(sm => sm.KnittingRangePlacementCollection));
             var index = knittingRangePlacements.IndexOf(selectedKnittingRangePlacement);
 
             if (navigateBackward)
@@ -549,15 +549,15 @@ namespace Lanvemex.Components.Business.SelectionService
                 index = knittingRangePlacements.Count - 1;
             }
 
-            _selectedKnittingRangePlacementDataViewModels.Select(new[] { knittingRangePlacements[index] });
+            _selectedKnittingRangePlacementDataViewModels.SelectedItems = new[] { knittingRangePlacements[index] };
         }
 
         private void NavigateShapeElement(bool navigateBackward)
         {
-            var selectedShapeElement = _selectedShapeElementViewModels.First();
+            var selectedShapeElement = _selectedShapeElementViewModels.SelectedItems.First();
             // Extension elements are left out. A selected extension is not in the list, so IndexOf
             // gives -1: forward then lands on index 0, and backward wraps to the last element.
-            var shapeElements = selectedShapeElement.Shape().ShapeElements().Where(element => !element.IsExtension).ToList();
+            var shapeElements = selectedShapeElement.SingleShapeViewModel.ShapeElementViewModelCollection.Where(element => !element.IsExtension).ToList();
             var index = shapeElements.IndexOf(selectedShapeElement);
 
             if (navigateBackward)
@@ -583,7 +583,7 @@ namespace Lanvemex.Components.Business.SelectionService
                 return;
             }
 
-            _selectedShapeElementViewModels.Select(new List<IShapeElementViewModel> { newSelection });
+            _selectedShapeElementViewModels.SelectedItems = new List<IShapeElementViewModel> { newSelection };
         }
 
         /// <summary>
@@ -593,12 +593,12 @@ namespace Lanvemex.Components.Business.SelectionService
         /// </summary>
         private void NavigateShapeLineHelper(bool navigateBackward)
         {
-            var selectedShapeElementOrSubElement = _selectedShapeLineViewModels.FirstOrDefault();
+            var selectedShapeElementOrSubElement = _selectedShapeLineViewModels.SelectedItems.FirstOrDefault();
 
             if (selectedShapeElementOrSubElement == null)
             {
-                selectedShapeElementOrSubElement = _selectedShapeSubLineViewModels.FirstOrDefault();
-                selectedShapeElementOrSubElement = selectedShapeElementOrSubElement?.PartnerPatternPoint();
+                selectedShapeElementOrSubElement = _selectedShapeSubLineViewModels.SelectedItems.FirstOrDefault();
+                selectedShapeElementOrSubElement = selectedShapeElementOrSubElement?.GetMainLine();
 
                 if (selectedShapeElementOrSubElement == null)
                 {
@@ -606,11 +606,11 @@ namespace Lanvemex.Components.Business.SelectionService
                 }
             }
 
-            var shapeElementViewModel = selectedShapeElementOrSubElement.ShapeRef();
+            var shapeElementViewModel = selectedShapeElementOrSubElement.ShapeElementViewModel;
 
             var shapePoint = NavigateShapePoint(shapeElementViewModel, selectedShapeElementOrSubElement, navigateBackward, onlyWithShapeMarks: false);
 
-            _selectedShapeLineViewModels.Select(new[] { shapePoint });
+            _selectedShapeLineViewModels.SelectedItems = new[] { shapePoint };
         }
 
         /// <summary>
@@ -620,13 +620,13 @@ namespace Lanvemex.Components.Business.SelectionService
         /// </summary>
         private ITableItemShapeLineViewModel NavigateShapePoint(IShapeElementViewModel shapeElementViewModel, ITableItemShapeLineViewModel selectedElement, bool navigateBackward, bool onlyWithShapeMarks)
         {
-            var shapeLines = shapeElementViewModel.ShapeLines().Where(sl => sl.IsValid && sl.ShapePointKind == TableOfShapePointsKind.ShapeLine).OrderBy(v => v.OrderNumber).ToList();
-            var freePoints = shapeElementViewModel.ShapeLines().Where(sl => sl.IsValid && sl.ShapePointKind == TableOfShapePointsKind.FreePoint).OrderBy(v => v.OrderNumber).ToList();
+            var shapeLines = shapeElementViewModel.TableItemShapeLineCollection.Where(sl => sl.IsValid && sl.ShapePointKind == TableOfShapePointsKind.ShapeLine).OrderBy(v => v.OrderNumber).ToList();
+            var freePoints = shapeElementViewModel.TableItemShapeLineCollection.Where(sl => sl.IsValid && sl.ShapePointKind == TableOfShapePointsKind.FreePoint).OrderBy(v => v.OrderNumber).ToList();
 
             if (onlyWithShapeMarks)
             {
-                shapeLines = shapeLines.Where(sl => sl.ShapeMarks().Count > 0).ToList();
-                freePoints = freePoints.Where(sl => sl.ShapeMarks().Count > 0).ToList();
+                shapeLines = shapeLines.Where(sl => sl.TableItemShapeMarkCollection.Count > 0).ToList();
+                freePoints = freePoints.Where(sl => sl.TableItemShapeMarkCollection.Count > 0).ToList();
             }
 
             // Stays null when the selected element is neither a shape line nor a free point.
@@ -695,7 +695,7 @@ namespace Lanvemex.Components.Business.SelectionService
         /// </summary>
         private void NavigateShapeMarkFree(bool navigateBackward)
         {
-            var selectedShapeMark = _selectedFreeShapeMarkViewModels.First();
+            var selectedShapeMark = _selectedFreeShapeMarkViewModels.SelectedItems.First();
             if (selectedShapeMark == null)
             {
                 return;
@@ -703,49 +703,49 @@ namespace Lanvemex.Components.Business.SelectionService
 
             // A free mark reaches its element through its shape line, unlike a line-dependent
             // mark.
-            var shapeElementViewModel = selectedShapeMark.ShapeLineRef().ShapeRef();
-            var selectedShapePoint = selectedShapeMark.ShapeLineRef();
+            var shapeElementViewModel = selectedShapeMark.TableItemShapeLineViewModel.ShapeElementViewModel;
+            var selectedShapePoint = selectedShapeMark.TableItemShapeLineViewModel;
             ITableItemShapeMarkViewModel destinationShapeMark;
-            if (selectedShapePoint.ShapeMarks().Last() == selectedShapeMark)
+            if (selectedShapePoint.TableItemShapeMarkCollection.Last() == selectedShapeMark)
             {
                 destinationShapeMark = NavigateShapePoint(shapeElementViewModel, selectedShapePoint, navigateBackward, onlyWithShapeMarks: true)
-                    .ShapeMarks().First();
+                    .TableItemShapeMarkCollection.First();
             }
             else if (navigateBackward)
             {
-                var index = selectedShapePoint.ShapeMarks().IndexOf(selectedShapeMark) - 1;
-                destinationShapeMark = index < 0 ? selectedShapePoint.ShapeMarks().Last() : selectedShapePoint.ShapeMarks()[index];
+                var index = selectedShapePoint.TableItemShapeMarkCollection.IndexOf(selectedShapeMark) - 1;
+                destinationShapeMark = index < 0 ? selectedShapePoint.TableItemShapeMarkCollection.Last() : selectedShapePoint.TableItemShapeMarkCollection[index];
             }
             else
             {
-                var index = selectedShapePoint.ShapeMarks().IndexOf(selectedShapeMark) + 1;
-                destinationShapeMark = index >= selectedShapePoint.ShapeMarks().Count ? selectedShapePoint.ShapeMarks().First() : selectedShapePoint.ShapeMarks()[index];
+                var index = selectedShapePoint.TableItemShapeMarkCollection.IndexOf(selectedShapeMark) + 1;
+                destinationShapeMark = index >= selectedShapePoint.TableItemShapeMarkCollection.Count ? selectedShapePoint.TableItemShapeMarkCollection.First() : selectedShapePoint.TableItemShapeMarkCollection[index];
             }
 
-            _selectedFreeShapeMarkViewModels.Select(new[] { destinationShapeMark });
+            _selectedFreeShapeMarkViewModels.SelectedItems = new[] { destinationShapeMark };
         }
 
         private void NavigateShapeLinePoint(bool navigateBackward)
         {
-            var selectedShapePoint = _selectedShapeLinePointViewModels.First();
+            var selectedShapePoint = _selectedShapeLinePointViewModels.SelectedItems.First();
             if (selectedShapePoint == null)
             {
                 return;
             }
 
-            // Returns early when the pattern has no reference shape line table, since the
+            // Returns early when the shape has no shape line table, since the
             // key-based walk needs that table.
-            var shapeData = selectedShapePoint.ShapeRef().Shape().SingleShape();
-            if (shapeData.Pattern().TableOfRef<ITableRefShapeLine>(TableKind.RefShapeLine) == null)
+            var shapeData = selectedShapePoint.ShapeElementViewModel.SingleShapeViewModel.SingleShape;
+            if (shapeData.TableShapeLine == null)
             {
                 return;
             }
 
-            var previewOrNextMainShapeLine = NavigateShapeLine(shapeData, selectedShapePoint.RefShapeLine(), navigateBackward);
+            var previewOrNextMainShapeLine = NavigateShapeLine(shapeData, selectedShapePoint.DataItem, navigateBackward);
             // The neighbour found in the pattern is mapped back to the view model whose
             // RefShapeLine equals it.
-            var destinationShapePoint = selectedShapePoint.ShapeRef().ShapeLines().FirstOrDefault(sl => Equals(sl.RefShapeLine(), previewOrNextMainShapeLine));
-            _selectedShapeLinePointViewModels.Select(new[] { destinationShapePoint });
+            var destinationShapePoint = selectedShapePoint.ShapeElementViewModel.TableItemShapeLineCollection.FirstOrDefault(sl => Equals(sl.DataItem, previewOrNextMainShapeLine));
+            _selectedShapeLinePointViewModels.SelectedItems = new[] { destinationShapePoint };
         }
 
         private void NavigateShapeLineForward()
@@ -764,34 +764,34 @@ namespace Lanvemex.Components.Business.SelectionService
         /// </summary>
         private void NavigateShapeLineMirrored()
         {
-            if (_selectedShapeLineViewModels.Count() == 1)
+            if (_selectedShapeLineViewModels.SelectedItems.Count() == 1)
             {
-                var selectedShapeLine = _selectedShapeLineViewModels.FirstOrDefault();
+                var selectedShapeLine = _selectedShapeLineViewModels.SelectedItems.FirstOrDefault();
                 if (selectedShapeLine != null)
                 {
-                    var currentMirroredShapeLine = _shaping.GetMirroredPartialPatternElement(selectedShapeLine);
-                    _selectedShapeLineViewModels.Select(new[] { currentMirroredShapeLine });
+                    var currentMirroredShapeLine = _shaping.SingleShapeBusiness.GetMirroredOverOriginShapeLine(selectedShapeLine);
+                    _selectedShapeLineViewModels.SelectedItems = new[] { currentMirroredShapeLine };
                 }
             }
 
-            if (_selectedShapeSubLineViewModels.Count() == 1)
+            if (_selectedShapeSubLineViewModels.SelectedItems.Count() == 1)
             {
-                var selectedShapeSubLine = _selectedShapeSubLineViewModels.FirstOrDefault();
-                selectedShapeSubLine = selectedShapeSubLine?.PartnerPatternPoint();
+                var selectedShapeSubLine = _selectedShapeSubLineViewModels.SelectedItems.FirstOrDefault();
+                selectedShapeSubLine = selectedShapeSubLine?.GetMainLine();
                 if (selectedShapeSubLine != null)
                 {
-                    var currentMirroredShapeLine = _shaping.GetMirroredPartialPatternElement(selectedShapeSubLine);
-                    _selectedShapeLineViewModels.Select(new[] { currentMirroredShapeLine });
+                    var currentMirroredShapeLine = _shaping.SingleShapeBusiness.GetMirroredOverOriginShapeLine(selectedShapeSubLine);
+                    _selectedShapeLineViewModels.SelectedItems = new[] { currentMirroredShapeLine };
                 }
             }
 
-            if (_selectedLineDependentShapeMarkViewModels.Count() == 1)
+            if (_selectedLineDependentShapeMarkViewModels.SelectedItems.Count() == 1)
             {
-                var selectedShapeMark = _selectedLineDependentShapeMarkViewModels.FirstOrDefault();
+                var selectedShapeMark = _selectedLineDependentShapeMarkViewModels.SelectedItems.FirstOrDefault();
                 if (selectedShapeMark != null)
                 {
-                    var currentMirroredShapeMark = _shaping.GetMirroredPartialPatternElement(selectedShapeMark);
-                    _selectedLineDependentShapeMarkViewModels.Select(new[] { currentMirroredShapeMark });
+                    var currentMirroredShapeMark = _shaping.SingleShapeBusiness.GetMirroredOverOriginShapeMarkVm(selectedShapeMark);
+                    _selectedLineDependentShapeMarkViewModels.SelectedItems = new[] { currentMirroredShapeMark };
                 }
             }
         }
@@ -918,18 +918,18 @@ namespace Lanvemex.Components.Business.SelectionService
         {
             _clearInProgress = true;
 
-            _selectedShapeLineViewModels.Select(Enumerable.Empty<ITableItemShapeLineViewModel>());
-            _selectedShapeSubLineViewModels.Select(Enumerable.Empty<ITableItemShapeLineViewModel>());
-            _selectedShapeLinePointViewModels.Select(Enumerable.Empty<ITableItemShapeLineViewModel>());
-            _selectedLineDependentShapeMarkViewModels.Select(Enumerable.Empty<ITableItemShapeMarkViewModel>());
-            _selectedFreeShapeMarkViewModels.Select(Enumerable.Empty<ITableItemShapeMarkViewModel>());
-            _selectedShapeElementViewModels.Select(Enumerable.Empty<IShapeElementViewModel>());
-            _selectedConcreteDimensioningViewModels.Select(Enumerable.Empty<IConcreteDimensioningViewModel>());
-            _selectedControlDimensioningViewModels.Select(Enumerable.Empty<ITableItemControlDimensioningViewModel>());
-            _selectedKnittingRangePlacementDataViewModels.Select(Enumerable.Empty<IKnittingRangePlacementDataViewModel>());
-            _selectedMeasurementViewModels.Select(Enumerable.Empty<ITableItemMeasurementViewModel>());
-            _selectedFormulaViewModels.Select(Enumerable.Empty<ITableItemFormulaViewModel>());
-            _selectedGradingPointsGroupsViewModels.Select(Enumerable.Empty<ITableItemGradingPointGroupingViewModel>());
+            _selectedShapeLineViewModels.SelectedItems = Enumerable.Empty<ITableItemShapeLineViewModel>();
+            _selectedShapeSubLineViewModels.SelectedItems = Enumerable.Empty<ITableItemShapeLineViewModel>();
+            _selectedShapeLinePointViewModels.SelectedItems = Enumerable.Empty<ITableItemShapeLineViewModel>();
+            _selectedLineDependentShapeMarkViewModels.SelectedItems = Enumerable.Empty<ITableItemShapeMarkViewModel>();
+            _selectedFreeShapeMarkViewModels.SelectedItems = Enumerable.Empty<ITableItemShapeMarkViewModel>();
+            _selectedShapeElementViewModels.SelectedItems = Enumerable.Empty<IShapeElementViewModel>();
+            _selectedConcreteDimensioningViewModels.SelectedItems = Enumerable.Empty<IConcreteDimensioningViewModel>();
+            _selectedControlDimensioningViewModels.SelectedItems = Enumerable.Empty<ITableItemControlDimensioningViewModel>();
+            _selectedKnittingRangePlacementDataViewModels.SelectedItems = Enumerable.Empty<IKnittingRangePlacementDataViewModel>();
+            _selectedMeasurementViewModels.SelectedItems = Enumerable.Empty<ITableItemMeasurementViewModel>();
+            _selectedFormulaViewModels.SelectedItems = Enumerable.Empty<ITableItemFormulaViewModel>();
+            _selectedGradingPointsGroupsViewModels.SelectedItems = Enumerable.Empty<ITableItemGradingPointGroupingViewModel>();
 
             _clearInProgress = false;
 
@@ -942,25 +942,25 @@ namespace Lanvemex.Components.Business.SelectionService
         /// </summary>
         private void ApplyAttributesInOtherSizes()
         {
-            var selectedShapeLine = _selectedShapeLineViewModels.FirstOrDefault() ?? _selectedShapeSubLineViewModels.FirstOrDefault();
+            var selectedShapeLine = _selectedShapeLineViewModels.SelectedItems.FirstOrDefault() ?? _selectedShapeSubLineViewModels.SelectedItems.FirstOrDefault();
             if (selectedShapeLine != null)
             {
-                using (TransactionUnit.StartTransaction(TransactionId.Copy, useTiming: true))
+                using (new TransactionUnit(TransactionId.Copy))
                 {
-                    _shaping.CopyShapeLineData(CopyShapeLineDataKind.ColorAndAreaCoating, selectedShapeLine);
-                    _shaping.CopyShapeLineData(CopyShapeLineDataKind.Points, selectedShapeLine);
+                    _shaping.SingleShapeBusiness.CopyShapeLineDataToMirrorredSideOrToAllSizes(CopyShapeLineDataKind.CopyShapeLineAttributesToAllSizes, selectedShapeLine);
+                    _shaping.SingleShapeBusiness.CopyShapeLineDataToMirrorredSideOrToAllSizes(CopyShapeLineDataKind.CopyShapeMarkLinePointsToAllSizes, selectedShapeLine);
                 }
             }
         }
 
         private void ApplyCurvePropertiesInOtherSizes()
         {
-            var selectedShapeLine = _selectedShapeLineViewModels.FirstOrDefault() ?? _selectedShapeSubLineViewModels.FirstOrDefault();
+            var selectedShapeLine = _selectedShapeLineViewModels.SelectedItems.FirstOrDefault() ?? _selectedShapeSubLineViewModels.SelectedItems.FirstOrDefault();
             if (selectedShapeLine != null)
             {
-                using (TransactionUnit.StartTransaction(TransactionId.Copy, useTiming: true))
+                using (new TransactionUnit(TransactionId.Copy))
                 {
-                    _shaping.CopyShapeLineData(CopyShapeLineDataKind.CurveProperties, selectedShapeLine);
+                    _shaping.SingleShapeBusiness.CopyShapeLineDataToMirrorredSideOrToAllSizes(CopyShapeLineDataKind.CopyShapeLineGeometryToAllSizes, selectedShapeLine);
                 }
             }
         }
@@ -970,12 +970,12 @@ namespace Lanvemex.Components.Business.SelectionService
         /// </summary>
         private void ApplyShapeMarkFreeInOtherSizes()
         {
-            var selectedShapeMark = _selectedLineDependentShapeMarkViewModels.FirstOrDefault();
+            var selectedShapeMark = _selectedLineDependentShapeMarkViewModels.SelectedItems.FirstOrDefault();
             if (selectedShapeMark != null)
             {
-                using (TransactionUnit.StartTransaction(TransactionId.Copy, useTiming: true))
+                using (new TransactionUnit(TransactionId.Copy))
                 {
-                    _shaping.CopyShapeMarkData(CopyShapeMarkDataKind.Points, selectedShapeMark);
+                    _shaping.SingleShapeBusiness.CopyShapeMarkDataToMirrorredSideOrToAllSizes(CopyShapeMarkDataKind.CopyShapeMarkPointAttributesToAllSizes, selectedShapeMark);
                 }
             }
         }
@@ -986,12 +986,12 @@ namespace Lanvemex.Components.Business.SelectionService
         /// </summary>
         private void ApplyShapeMarkLineDependedInOtherSizes()
         {
-            var selectedShapeLine = _selectedShapeLineViewModels.FirstOrDefault();
+            var selectedShapeLine = _selectedShapeLineViewModels.SelectedItems.FirstOrDefault();
             if (selectedShapeLine != null)
             {
-                using (TransactionUnit.StartTransaction(TransactionId.Copy, useTiming: true))
+                using (new TransactionUnit(TransactionId.Copy))
                 {
-                    _shaping.CopyShapeLineData(CopyShapeLineDataKind.Points, selectedShapeLine);
+                    _shaping.SingleShapeBusiness.CopyShapeLineDataToMirrorredSideOrToAllSizes(CopyShapeLineDataKind.CopyShapeMarkLinePointsToAllSizes, selectedShapeLine);
                 }
             }
         }
@@ -1001,12 +1001,12 @@ namespace Lanvemex.Components.Business.SelectionService
         /// </summary>
         private void CopyShapeMarkLineDependedToMirroredShapeLine()
         {
-            var selectedShapeLine = _selectedShapeLineViewModels.FirstOrDefault() ?? _selectedShapeSubLineViewModels.FirstOrDefault();
+            var selectedShapeLine = _selectedShapeLineViewModels.SelectedItems.FirstOrDefault() ?? _selectedShapeSubLineViewModels.SelectedItems.FirstOrDefault();
             if (selectedShapeLine != null)
             {
-                using (TransactionUnit.StartTransaction(TransactionId.Copy, useTiming: true))
+                using (new TransactionUnit(TransactionId.Copy))
                 {
-                    _shaping.CopyShapeLineData(CopyShapeLineDataKind.ShapeLinePropertiesOnly, selectedShapeLine);
+                    _shaping.SingleShapeBusiness.CopyShapeLineDataToMirrorredSideOrToAllSizes(CopyShapeLineDataKind.CopyShapeLineAttributesToMirroredLine, selectedShapeLine);
                 }
             }
         }
@@ -1016,13 +1016,13 @@ namespace Lanvemex.Components.Business.SelectionService
         /// </summary>
         private void CopyShapeLineAttributesToMirroredShapeLine()
         {
-            var selectedOutline = _selectedShapeLineViewModels.FirstOrDefault() ?? _selectedShapeSubLineViewModels.FirstOrDefault();
+            var selectedOutline = _selectedShapeLineViewModels.SelectedItems.FirstOrDefault() ?? _selectedShapeSubLineViewModels.SelectedItems.FirstOrDefault();
 
             if (selectedOutline != null)
             {
-                using (TransactionUnit.StartTransaction(TransactionId.Copy, useTiming: true))
+                using (new TransactionUnit(TransactionId.Copy))
                 {
-                    _shaping.CopyShapeLineData(CopyShapeLineDataKind.Points, selectedOutline);
+                    _shaping.SingleShapeBusiness.CopyShapeLineDataToMirrorredSideOrToAllSizes(CopyShapeLineDataKind.CopyShapeMarkLinePointsToMirroredShapeLine, selectedOutline);
                 }
             }
         }
@@ -1032,12 +1032,12 @@ namespace Lanvemex.Components.Business.SelectionService
         /// </summary>
         private void CopyShapeMarkFreeAttributesToMirroredShapeMark()
         {
-            var selectedShapeMark = _selectedLineDependentShapeMarkViewModels.FirstOrDefault();
+            var selectedShapeMark = _selectedLineDependentShapeMarkViewModels.SelectedItems.FirstOrDefault();
             if (selectedShapeMark != null)
             {
-                using (TransactionUnit.StartTransaction(TransactionId.Copy, useTiming: true))
+                using (new TransactionUnit(TransactionId.Copy))
                 {
-                    _shaping.CopyShapeMarkData(CopyShapeMarkDataKind.ColorAndAreaCoating, selectedShapeMark);
+                    _shaping.SingleShapeBusiness.CopyShapeMarkDataToMirrorredSideOrToAllSizes(CopyShapeMarkDataKind.CopyShapeMarkPointAttributesToMirroredShapeMarkPoint, selectedShapeMark);
                 }
             }
         }
