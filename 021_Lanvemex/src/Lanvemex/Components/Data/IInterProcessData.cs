@@ -1212,5 +1212,18 @@ namespace Lanvemex.Components.Data
         string GetRegradingSizeDialogPosition();
 
         #endregion NewShapeSizeDialog
+
+        #region Print option dialogs
+        /// <summary>
+        /// The print option dialogs' window settings (see DialogBase.WindowSettings).
+        /// </summary>
+        string FabricPieceSelectionDialogSettings { get; set; }
+
+        string GraphicPrintOptionsDialogSettings { get; set; }
+
+        string ShapeSizeSelectionDialogSettings { get; set; }
+
+        string TablePrintOptionsDialogSettings { get; set; }
+        #endregion Print option dialogs
     }
 }

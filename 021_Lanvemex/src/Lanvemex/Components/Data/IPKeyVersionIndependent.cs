@@ -225,5 +225,9 @@ namespace Lanvemex.Components.Data
         RegradingSizeDialogPosition = 50231,
         NewShapeSizesDialogPosition = 50232,
         ImportSHPShapeDialogPosition = 50233,
+        FabricPieceSelectionDialogSettings = 50234,
+        GraphicPrintOptionsDialogSettings = 50235,
+        ShapeSizeSelectionDialogSettings = 50236,
+        TablePrintOptionsDialogSettings = 50237,
     }
 }

@@ -1,6 +1,8 @@
 namespace Lanvemex.Components.UI.Dialogs
 {
     using System;
+    using System.Globalization;
+    using System.Linq;
     using System.Windows;
     using System.Windows.Input;
     using Lanvemex.Components.Business;
@@ -41,6 +43,38 @@ namespace Lanvemex.Components.UI.Dialogs
         {
             get { return this.exitState; }
             set { this.exitState = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the window's position, size and state as one string
+        /// ("left;top;width;height;state"), as the dialogs save and restore it through
+        /// <see cref="Lanvemex.Components.Data.IInterProcessData"/>. A value that doesn't parse is ignored.
+        /// </summary>
+        public string WindowSettings
+        {
+            get
+            {
+                return string.Join(";", new[] { this.Left, this.Top, this.Width, this.Height }
+                    .Select(v => v.ToString(CultureInfo.InvariantCulture))) + ";" + this.WindowState;
+            }
+            set
+            {
+                string[] parts = (value ?? string.Empty).Split(';');
+                double[] values = new double[4];
+                WindowState state;
+                if (parts.Length != 5 || !Enum.TryParse(parts[4], out state)
+                    || !Enumerable.Range(0, 4).All(i => double.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out values[i])))
+                {
+                    return;
+                }
+
+                this.WindowStartupLocation = WindowStartupLocation.Manual;
+                this.Left = values[0];
+                this.Top = values[1];
+                this.Width = values[2];
+                this.Height = values[3];
+                this.WindowState = state;
+            }
         }
 
         /// <summary>

@@ -4179,5 +4179,57 @@ namespace Lanvemex.Vision.Infrastructure.Data
     {
       this.SendData(IPKeyVersionIndependent.FabricPiecePropertiesDialogPosition, PipeMessageType.TransferData, value, false);
     }
+
+    public string FabricPieceSelectionDialogSettings
+    {
+      get
+      {
+        this.Data(IPKeyVersionIndependent.FabricPieceSelectionDialogSettings, out string settings);
+        return settings;
+      }
+      set
+      {
+        this.SendData(IPKeyVersionIndependent.FabricPieceSelectionDialogSettings, PipeMessageType.TransferData, value, false);
+      }
+    }
+
+    public string GraphicPrintOptionsDialogSettings
+    {
+      get
+      {
+        this.Data(IPKeyVersionIndependent.GraphicPrintOptionsDialogSettings, out string settings);
+        return settings;
+      }
+      set
+      {
+        this.SendData(IPKeyVersionIndependent.GraphicPrintOptionsDialogSettings, PipeMessageType.TransferData, value, false);
+      }
+    }
+
+    public string ShapeSizeSelectionDialogSettings
+    {
+      get
+      {
+        this.Data(IPKeyVersionIndependent.ShapeSizeSelectionDialogSettings, out string settings);
+        return settings;
+      }
+      set
+      {
+        this.SendData(IPKeyVersionIndependent.ShapeSizeSelectionDialogSettings, PipeMessageType.TransferData, value, false);
+      }
+    }
+
+    public string TablePrintOptionsDialogSettings
+    {
+      get
+      {
+        this.Data(IPKeyVersionIndependent.TablePrintOptionsDialogSettings, out string settings);
+        return settings;
+      }
+      set
+      {
+        this.SendData(IPKeyVersionIndependent.TablePrintOptionsDialogSettings, PipeMessageType.TransferData, value, false);
+      }
+    }
   }
 }
