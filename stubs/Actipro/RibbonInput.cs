@@ -79,6 +79,18 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		/// <summary>The type of the tool the command starts.</summary>
 		public Type TargetType { get; set; }
+
+		/// <summary>The translation id of the command's text.</summary>
+		public Enum TranslationCmdId { get; set; }
+
+		/// <summary>The translation id of the screen tip's description.</summary>
+		public Enum ToolTipDescriptionTranslationId { get; set; }
+
+		/// <summary>The image of the screen tip's footer.</summary>
+		public ImageSource ToolTipFooterImageSource { get; set; }
+
+		/// <summary>The title of the screen tip's footer.</summary>
+		public string ToolTipFooterTitle { get; set; }
 	}
 
 	/// <summary>The keys of a command's key gesture (those the suite assigns).</summary>

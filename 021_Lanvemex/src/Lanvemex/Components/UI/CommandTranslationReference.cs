@@ -44,5 +44,13 @@ namespace Lanvemex.Components.UI
         public bool IsChecked { get; set; }
 
         public TranslationCommandIds KeyTipTranslationId { get; set; }
+
+        public TranslationCommandIds FriendlyName { get; set; }
+
+        public TranslationCommandIds TranslationCmdId { get; set; }
+
+        public int FriendlyName_Base { get; set; }
+
+        public int FriendlyName_Deu { get; set; }
     }
 }

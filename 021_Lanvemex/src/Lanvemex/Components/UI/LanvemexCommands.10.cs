@@ -29,7 +29,7 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_RecolorAllVignetteRegions,
                         TranslationCmdId = TranslationCommandIds.cmdId_RecolorAllVignetteRegions,
-                        ToolTipTranslationId = TranslationCommandIds.tp_RecolorAllVignetteRegions
+                        ToolTip = TranslationCommandIds.tp_RecolorAllVignetteRegions
                     };
                     // These two values are set after the initializer rather than inside it, unlike
                     // the other properties. The result is the same, because both are set before
@@ -40,17 +40,17 @@ namespace Lanvemex.Components.UI
                     // Keep the name equal to the property name, as every property here does.
                     RibbonCommand ribbonCommand = new RibbonCommand("RecolorAllRegions", typeof(LanvemexCommands))
                     {
-                        ImageSmallSource = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_VignetteRegions),
-                        ImageLargeSource = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_VignetteRegions),
+                        ImageSourceSmall = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_VignetteRegions),
+                        ImageSourceLarge = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_VignetteRegions),
                         TranslationCmdId = TranslationCommandIds.cmdId_RecolorAllVignetteRegions_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_RecolorAllVignetteRegions_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_RecolorAllVignetteRegions_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_RecolorAllVignetteRegions_RIBBONTOOLTIPFOOTERTITLE)
                     };
                     // The ribbon command is attached before the reference goes into J. Any caller
                     // that finds the entry therefore always gets a reference that already has its
                     // ribbon command.
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     // The reference is stored under the same key that was looked up above. If the
                     // two keys differed, every access would miss the cache and build a new
                     // command.
@@ -79,20 +79,20 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_ShowSymbolViewOperational,
                         TranslationCmdId = TranslationCommandIds.cmdId_ShowSymbolViewOperational,
-                        ToolTipTranslationId = TranslationCommandIds.tp_ShowSymbolViewOperational,
+                        ToolTip = TranslationCommandIds.tp_ShowSymbolViewOperational,
                         FriendlyName_Base = 0xE777,
                         FriendlyName_Deu = 0xE776
                     };
                     RibbonCommand ribbonCommand = new RibbonCommand("ShowSymbolViewExp", typeof(LanvemexCommands))
                     {
-                        ImageSmallSource = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_SymbolViewOperational),
-                        ImageLargeSource = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_SymbolViewOperational),
+                        ImageSourceSmall = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_SymbolViewOperational),
+                        ImageSourceLarge = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_SymbolViewOperational),
                         TranslationCmdId = TranslationCommandIds.cmdId_ShowSymbolViewOperational_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_ShowSymbolViewOperational_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_ShowSymbolViewOperational_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_ShowSymbolViewOperational_RIBBONTOOLTIPFOOTERTITLE)
                     };
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     LanvemexCommands.J.Add(2088130980, newReference);
                     reference = newReference;
                 }
@@ -115,20 +115,20 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_ShowSymbolViewTechnical,
                         TranslationCmdId = TranslationCommandIds.cmdId_ShowSymbolViewTechnical,
-                        ToolTipTranslationId = TranslationCommandIds.tp_ShowSymbolViewTechnical,
+                        ToolTip = TranslationCommandIds.tp_ShowSymbolViewTechnical,
                         FriendlyName_Base = 0xE78E,
                         FriendlyName_Deu = 0xE78F
                     };
                     RibbonCommand ribbonCommand = new RibbonCommand("ShowSymbolViewTech", typeof(LanvemexCommands))
                     {
-                        ImageSmallSource = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_SymbolViewTechnical),
-                        ImageLargeSource = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_SymbolViewTechnical),
+                        ImageSourceSmall = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_SymbolViewTechnical),
+                        ImageSourceLarge = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_SymbolViewTechnical),
                         TranslationCmdId = TranslationCommandIds.cmdId_ShowSymbolViewTechnical_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_ShowSymbolViewTechnical_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_ShowSymbolViewTechnical_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_ShowSymbolViewTechnical_RIBBONTOOLTIPFOOTERTITLE)
                     };
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     LanvemexCommands.J.Add(2098415966, newReference);
                     reference = newReference;
                 }
@@ -150,20 +150,20 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_OpenSintralCode,
                         TranslationCmdId = TranslationCommandIds.cmdId_OpenSintralCode,
-                        ToolTipTranslationId = TranslationCommandIds.tp_OpenSintralCode,
+                        ToolTip = TranslationCommandIds.tp_OpenSintralCode,
                         FriendlyName_Base = 0xE79D,
                         FriendlyName_Deu = 0xE79C
                     };
                     RibbonCommand ribbonCommand = new RibbonCommand("OpenSintralCode", typeof(LanvemexCommands))
                     {
-                        ImageSmallSource = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_Sintral),
-                        ImageLargeSource = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_Sintral),
+                        ImageSourceSmall = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_Sintral),
+                        ImageSourceLarge = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_Sintral),
                         TranslationCmdId = TranslationCommandIds.cmdId_OpenSintralCode_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_OpenSintralCode_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_OpenSintralCode_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_OpenSintralCode_RIBBONTOOLTIPFOOTERTITLE)
                     };
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     LanvemexCommands.J.Add(2114200008, newReference);
                     reference = newReference;
                 }
@@ -186,20 +186,20 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_OpenJacquardCode,
                         TranslationCmdId = TranslationCommandIds.cmdId_OpenJacquardCode,
-                        ToolTipTranslationId = TranslationCommandIds.tp_OpenJacquardCode,
+                        ToolTip = TranslationCommandIds.tp_OpenJacquardCode,
                         FriendlyName_Base = 0xE7BC,
                         FriendlyName_Deu = 0xE7BD
                     };
                     RibbonCommand ribbonCommand = new RibbonCommand("OpenJacquardCode", typeof(LanvemexCommands))
                     {
-                        ImageSmallSource = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_Jacquard),
-                        ImageLargeSource = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_Jacquard),
+                        ImageSourceSmall = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_Jacquard),
+                        ImageSourceLarge = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_Jacquard),
                         TranslationCmdId = TranslationCommandIds.cmdId_OpenJacquardCode_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_OpenJacquardCode_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_OpenJacquardCode_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_OpenJacquardCode_RIBBONTOOLTIPFOOTERTITLE)
                     };
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     LanvemexCommands.J.Add(2143642570, newReference);
                     reference = newReference;
                 }
@@ -223,20 +223,20 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_StartTechnicalProcess1_Part,
                         TranslationCmdId = TranslationCommandIds.cmdId_StartTechnicalProcess1_Part,
-                        ToolTipTranslationId = TranslationCommandIds.tp_StartTechnicalProcess1_Part,
+                        ToolTip = TranslationCommandIds.tp_StartTechnicalProcess1_Part,
                         FriendlyName_Base = 0x5870,
                         FriendlyName_Deu = 0x5871
                     };
                     RibbonCommand ribbonCommand = new RibbonCommand("StartTechnicalProcess1_Part", typeof(LanvemexCommands))
                     {
-                        ImageSmallSource = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_PartOneTechProcessPackage),
-                        ImageLargeSource = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_PartOneTechProcessPackage),
+                        ImageSourceSmall = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_PartOneTechProcessPackage),
+                        ImageSourceLarge = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_PartOneTechProcessPackage),
                         TranslationCmdId = TranslationCommandIds.cmdId_StartTechnicalProcess1_Part_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_StartTechnicalProcess1_Part_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_StartTechnicalProcess1_Part_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_StartTechnicalProcess1_Part_RIBBONTOOLTIPFOOTERTITLE)
                     };
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     LanvemexCommands.J.Add(-2101994084, newReference);
                     reference = newReference;
                 }
@@ -259,20 +259,20 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_StartTechnicalProcess2_Part,
                         TranslationCmdId = TranslationCommandIds.cmdId_StartTechnicalProcess2_Part,
-                        ToolTipTranslationId = TranslationCommandIds.tp_StartTechnicalProcess2_Part,
+                        ToolTip = TranslationCommandIds.tp_StartTechnicalProcess2_Part,
                         FriendlyName_Base = 0x7DD3,
                         FriendlyName_Deu = 0x7DD4
                     };
                     RibbonCommand ribbonCommand = new RibbonCommand("StartTechnicalProcess2_Part", typeof(LanvemexCommands))
                     {
-                        ImageSmallSource = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_PartTwoTechProcessPackage),
-                        ImageLargeSource = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_PartTwoTechProcessPackage),
+                        ImageSourceSmall = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_PartTwoTechProcessPackage),
+                        ImageSourceLarge = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_PartTwoTechProcessPackage),
                         TranslationCmdId = TranslationCommandIds.cmdId_StartTechnicalProcess2_Part_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_StartTechnicalProcess2_Part_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_StartTechnicalProcess2_Part_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_StartTechnicalProcess2_Part_RIBBONTOOLTIPFOOTERTITLE)
                     };
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     LanvemexCommands.J.Add(-2077036501, newReference);
                     reference = newReference;
                 }
@@ -298,7 +298,7 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_ShowTooltip,
                         TranslationCmdId = TranslationCommandIds.cmdId_ShowTooltip,
-                        ToolTipTranslationId = TranslationCommandIds.tp_ShowTooltip
+                        ToolTip = TranslationCommandIds.tp_ShowTooltip
                     };
                     // With no ImageSmallSource or ImageLargeSource set, this command has only the
                     // image properties the footer needs.
@@ -307,9 +307,9 @@ namespace Lanvemex.Components.UI
                         TranslationCmdId = TranslationCommandIds.cmdId_ShowTooltip_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_ShowTooltip_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_ShowTooltip_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_ShowTooltip_RIBBONTOOLTIPFOOTERTITLE)
                     };
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     LanvemexCommands.J.Add(-2032146628, newReference);
                     reference = newReference;
                 }
@@ -332,16 +332,16 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_ShowKePreview,
                         TranslationCmdId = TranslationCommandIds.cmdId_ShowKePreview,
-                        ToolTipTranslationId = TranslationCommandIds.tp_ShowKePreview
+                        ToolTip = TranslationCommandIds.tp_ShowKePreview
                     };
                     RibbonCommand ribbonCommand = new RibbonCommand("ShowKePreview", typeof(LanvemexCommands))
                     {
                         TranslationCmdId = TranslationCommandIds.cmdId_ShowKePreview_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_ShowKePreview_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_ShowKePreview_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_ShowKePreview_RIBBONTOOLTIPFOOTERTITLE)
                     };
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     LanvemexCommands.J.Add(-1985927108, newReference);
                     reference = newReference;
                 }
@@ -364,20 +364,20 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_GotoSelection,
                         TranslationCmdId = TranslationCommandIds.cmdId_GotoSelection,
-                        ToolTipTranslationId = TranslationCommandIds.tp_GotoSelection,
+                        ToolTip = TranslationCommandIds.tp_GotoSelection,
                         FriendlyName_Base = 0xE8E2,
                         FriendlyName_Deu = 0xE8E1
                     };
                     RibbonCommand ribbonCommand = new RibbonCommand("GotoSelection", typeof(LanvemexCommands))
                     {
-                        ImageSmallSource = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_GoToFilterCommand),
-                        ImageLargeSource = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_GoToFilterCommand),
+                        ImageSourceSmall = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_GoToFilterCommand),
+                        ImageSourceLarge = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_GoToFilterCommand),
                         TranslationCmdId = TranslationCommandIds.cmdId_GotoSelection_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_GotoSelection_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_GotoSelection_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_GotoSelection_RIBBONTOOLTIPFOOTERTITLE)
                     };
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     LanvemexCommands.J.Add(-1944846604, newReference);
                     reference = newReference;
                 }
@@ -400,20 +400,20 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_InvertSelection,
                         TranslationCmdId = TranslationCommandIds.cmdId_InvertSelection,
-                        ToolTipTranslationId = TranslationCommandIds.tp_InvertSelection,
+                        ToolTip = TranslationCommandIds.tp_InvertSelection,
                         FriendlyName_Base = 0xE7F5,
                         FriendlyName_Deu = 0xE7F4
                     };
                     RibbonCommand ribbonCommand = new RibbonCommand("InvertSelection", typeof(LanvemexCommands))
                     {
-                        ImageSmallSource = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_InvertSelection),
-                        ImageLargeSource = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_InvertSelection),
+                        ImageSourceSmall = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_InvertSelection),
+                        ImageSourceLarge = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_InvertSelection),
                         TranslationCmdId = TranslationCommandIds.cmdId_InvertSelection_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_InvertSelection_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_InvertSelection_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_InvertSelection_RIBBONTOOLTIPFOOTERTITLE)
                     };
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     LanvemexCommands.J.Add(-1895045596, newReference);
                     reference = newReference;
                 }
@@ -436,20 +436,20 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_SelectPartlySelectedModules,
                         TranslationCmdId = TranslationCommandIds.cmdId_SelectPartlySelectedModules,
-                        ToolTipTranslationId = TranslationCommandIds.tp_SelectPartlySelectedModules,
+                        ToolTip = TranslationCommandIds.tp_SelectPartlySelectedModules,
                         FriendlyName_Base = 0xE808,
                         FriendlyName_Deu = 0xE809
                     };
                     RibbonCommand ribbonCommand = new RibbonCommand("SelectPartlySelectedModules", typeof(LanvemexCommands))
                     {
-                        ImageSmallSource = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_SelectPartlySelectedModules),
-                        ImageLargeSource = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_SelectPartlySelectedModules),
+                        ImageSourceSmall = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_SelectPartlySelectedModules),
+                        ImageSourceLarge = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_SelectPartlySelectedModules),
                         TranslationCmdId = TranslationCommandIds.cmdId_SelectPartlySelectedModules_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_SelectPartlySelectedModules_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_SelectPartlySelectedModules_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_SelectPartlySelectedModules_RIBBONTOOLTIPFOOTERTITLE)
                     };
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     LanvemexCommands.J.Add(-1858762236, newReference);
                     reference = newReference;
                 }
@@ -472,20 +472,20 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_DeselectPartlySelectedModules,
                         TranslationCmdId = TranslationCommandIds.cmdId_DeselectPartlySelectedModules,
-                        ToolTipTranslationId = TranslationCommandIds.tp_DeselectPartlySelectedModules,
+                        ToolTip = TranslationCommandIds.tp_DeselectPartlySelectedModules,
                         FriendlyName_Base = 0xE83C,
                         FriendlyName_Deu = 0xE83D
                     };
                     RibbonCommand ribbonCommand = new RibbonCommand("DeselectPartlySelectedModules", typeof(LanvemexCommands))
                     {
-                        ImageSmallSource = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_DeselectPartlySelectedModules),
-                        ImageLargeSource = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_DeselectPartlySelectedModules),
+                        ImageSourceSmall = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_DeselectPartlySelectedModules),
+                        ImageSourceLarge = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_DeselectPartlySelectedModules),
                         TranslationCmdId = TranslationCommandIds.cmdId_DeselectPartlySelectedModules_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_DeselectPartlySelectedModules_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_DeselectPartlySelectedModules_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_DeselectPartlySelectedModules_RIBBONTOOLTIPFOOTERTITLE)
                     };
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     LanvemexCommands.J.Add(-1804136348, newReference);
                     reference = newReference;
                 }
@@ -508,20 +508,20 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_ExtendSelectionToRow,
                         TranslationCmdId = TranslationCommandIds.cmdId_ExtendSelectionToRow,
-                        ToolTipTranslationId = TranslationCommandIds.tp_ExtendSelectionToRow,
+                        ToolTip = TranslationCommandIds.tp_ExtendSelectionToRow,
                         FriendlyName_Base = 0xE870,
                         FriendlyName_Deu = 0xE86F
                     };
                     RibbonCommand ribbonCommand = new RibbonCommand("ExtendSelectionToRow", typeof(LanvemexCommands))
                     {
-                        ImageSmallSource = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_ExtendSelectionToRow),
-                        ImageLargeSource = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_ExtendSelectionToRow),
+                        ImageSourceSmall = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_ExtendSelectionToRow),
+                        ImageSourceLarge = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_ExtendSelectionToRow),
                         TranslationCmdId = TranslationCommandIds.cmdId_ExtendSelectionToRow_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_ExtendSelectionToRow_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_ExtendSelectionToRow_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_ExtendSelectionToRow_RIBBONTOOLTIPFOOTERTITLE)
                     };
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     LanvemexCommands.J.Add(-1751279292, newReference);
                     reference = newReference;
                 }
@@ -544,23 +544,23 @@ namespace Lanvemex.Components.UI
                     {
                         FriendlyName = TranslationCommandIds.name_ExtendSelectionToColumn,
                         TranslationCmdId = TranslationCommandIds.cmdId_ExtendSelectionToColumn,
-                        ToolTipTranslationId = TranslationCommandIds.tp_ExtendSelectionToColumn,
+                        ToolTip = TranslationCommandIds.tp_ExtendSelectionToColumn,
                         FriendlyName_Base = 0xE86D,
                         FriendlyName_Deu = 0xE86D
                     };
                     RibbonCommand ribbonCommand = new RibbonCommand("ExtendSelectionToColumn", typeof(LanvemexCommands))
                     {
-                        ImageSmallSource = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_ExtendSelectionToColumn),
-                        ImageLargeSource = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_ExtendSelectionToColumn),
+                        ImageSourceSmall = WPFHelper.LoadImage(WPFHelper.Icons.Small.IconImage_ExtendSelectionToColumn),
+                        ImageSourceLarge = WPFHelper.LoadImage(WPFHelper.Icons.Large.IconImage_ExtendSelectionToColumn),
                         TranslationCmdId = TranslationCommandIds.cmdId_ExtendSelectionToColumn_RIBBONTOOLTIP,
                         ToolTipDescriptionTranslationId = TranslationCommandIds.tp_ExtendSelectionToColumn_RIBBONTOOLTIP,
                         ToolTipFooterImageSource = WPFHelper.LoadImage(WPFHelper.Icons.IconImage_ImageInfo16x16_OutlinedGray),
-                        ToolTipFooterTitle = LanvemexCommands.GetStringFromTranslation(TranslationCommandIds.tp_ExtendSelectionToColumn_RIBBONTOOLTIPFOOTERTITLE)
+                        ToolTipFooterTitle = TranslationManager.GetTextById(TranslationCommandIds.tp_ExtendSelectionToColumn_RIBBONTOOLTIPFOOTERTITLE)
                     };
                     // As in every property here, the reference is complete before it is stored.
                     // Only the cache-miss path builds anything, so icon loading and translation
                     // lookup run once per key.
-                    newReference.RibbonCommand = ribbonCommand;
+                    newReference.Command = ribbonCommand;
                     LanvemexCommands.J.Add(-1709875516, newReference);
                     reference = newReference;
                 }
