@@ -91,6 +91,64 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		/// <summary>The title of the screen tip's footer.</summary>
 		public string ToolTipFooterTitle { get; set; }
+
+		/// <summary>The translation ids of the command's text, its secondary and tertiary texts and its help text.</summary>
+		public Enum TranslationId { get; private set; }
+
+		public Enum SecondaryTranslationId { get; private set; }
+
+		public Enum TertiaryTranslationId { get; private set; }
+
+		public Enum HelpTextTranslationId { get; private set; }
+
+		/// <summary>The image file names of the command's 16 and 32 pixel icons, and their pack paths.</summary>
+		public string IconUri16 { get; private set; }
+
+		public string IconUri32 { get; private set; }
+
+		public string NewIconUri16 { get; private set; }
+
+		public string NewIconUri32 { get; private set; }
+
+		public void SetTranslationId(Enum id)
+		{
+			TranslationId = id;
+		}
+
+		public void SetSecondaryTranslationId(Enum id)
+		{
+			SecondaryTranslationId = id;
+		}
+
+		public void SetTertiaryTranslationId(Enum id)
+		{
+			TertiaryTranslationId = id;
+		}
+
+		public void SetHelpTextTranslationId(Enum id)
+		{
+			HelpTextTranslationId = id;
+		}
+
+		public void SetIconUri16(string uri)
+		{
+			IconUri16 = uri;
+		}
+
+		public void SetIconUri32(string uri)
+		{
+			IconUri32 = uri;
+		}
+
+		public void SetNewIconUri16(string uri)
+		{
+			NewIconUri16 = uri;
+		}
+
+		public void SetNewIconUri32(string uri)
+		{
+			NewIconUri32 = uri;
+		}
 	}
 
 	/// <summary>The keys of a command's key gesture (those the suite assigns).</summary>

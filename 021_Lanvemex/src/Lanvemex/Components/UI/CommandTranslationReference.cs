@@ -52,5 +52,45 @@ namespace Lanvemex.Components.UI
         public int FriendlyName_Base { get; set; }
 
         public int FriendlyName_Deu { get; set; }
+
+        public TranslationCommandIds TranslationId { get; private set; }
+
+        public TranslationCommandIds HelpTextTranslationId { get; private set; }
+
+        public TranslationCommandIds SecondaryTranslationId { get; private set; }
+
+        public string NewIconUri16 { get; private set; }
+
+        public string NewIconUri32 { get; private set; }
+
+        public void SetTranslationId(TranslationCommandIds id)
+        {
+            TranslationId = id;
+        }
+
+        public void SetHelpTextTranslationId(TranslationCommandIds id)
+        {
+            HelpTextTranslationId = id;
+        }
+
+        public void SetSecondaryTranslationId(TranslationCommandIds id)
+        {
+            SecondaryTranslationId = id;
+        }
+
+        public void SetNewIconUri16(string uri)
+        {
+            NewIconUri16 = uri;
+        }
+
+        public void SetNewIconUri32(string uri)
+        {
+            NewIconUri32 = uri;
+        }
+
+        public void SetRibbonCommand(RibbonCommand command)
+        {
+            Command = command;
+        }
     }
 }
