@@ -27,8 +27,6 @@ namespace Lanvemex.Components.UI
 
         public TranslationCommandIds DescriptionTranslationCommandId { get; set; }
 
-        public TranslationCommandIds ToolTipTranslationCommandId { get; set; }
-
         public TranslationCommandIds ToolTipLongTranslationCommandId { get; set; }
 
         public string ToolTipImageRessourceName { get; set; }

@@ -29,7 +29,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ProtectRemovePattern_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ProtectRemovePattern_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ProtectRemovePattern_ToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Vision_ProtectRemovePattern_ToolTipTranslationCommandId;
                     // Tooltip and default value images are given as bare file names, unlike
                     // ImageSourcePath, which holds a full embedded resource path. Each follows the
                     // pattern "<name>_ToolTipImage.jpg" or "<name>_DefaultValueImage.jpg".
@@ -81,7 +81,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ProtectRemoveSelection_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ProtectRemoveSelection_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ProtectRemoveSelection_ToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Vision_ProtectRemoveSelection_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "ProtectRemoveSelection_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "ProtectRemoveSelection_DefaultValueImage.jpg";
 
@@ -119,7 +119,7 @@ namespace Lanvemex.Components.UI
                     // is.
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_RecalcYc_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_RecalcYc_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_RecalcYc_ToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Vision_RecalcYc_ToolTipTranslationCommandId;
 
                     // Unlike most commands in this region, no tooltip image or default value image
                     // name is set here. Both keep the value a new CommandTranslationReference
@@ -159,7 +159,7 @@ namespace Lanvemex.Components.UI
                     // names also carry no underscore before "Description".
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Commands_RedoDescription;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Commands_RedoToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Commands_RedoToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Commands_RedoToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "Redo_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "Redo_DefaultValueImage.jpg";
 
@@ -199,7 +199,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_RemoveGrasper_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_RemoveGrasper_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_RemoveGrasper_ToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Vision_RemoveGrasper_ToolTipTranslationCommandId;
 
                     // No tooltip image or default value image name is set for RemoveGrasper. Both
                     // keep the value a new CommandTranslationReference starts with.
@@ -239,7 +239,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ReplaceStart_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ReplaceStart_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ReplaceStart_ToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Vision_ReplaceStart_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "ReplaceStart_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "ReplaceStart_DefaultValueImage.jpg";
 
@@ -276,7 +276,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Commands_SaveDescription;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Commands_SaveToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Commands_SaveToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Commands_SaveToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "Save_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "Save_DefaultValueImage.jpg";
 
@@ -317,7 +317,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Commands_SaveAsDescription;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Commands_SaveAsToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Commands_SaveAsToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Commands_SaveAsToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "SaveAs_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "SaveAs_DefaultValueImage.jpg";
 
@@ -356,7 +356,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_SaveLastLayoutSetting_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_SaveLastLayoutSetting_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_SaveLastLayoutSetting_ToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Vision_SaveLastLayoutSetting_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "SaveLastLayoutSetting_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "SaveLastLayoutSetting_DefaultValueImage.jpg";
 
@@ -396,7 +396,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_SaveUserLayoutSetting1_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_SaveUserLayoutSetting1_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_SaveUserLayoutSetting1_ToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Vision_SaveUserLayoutSetting1_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "SaveUserLayoutSetting1_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "SaveUserLayoutSetting1_DefaultValueImage.jpg";
 
@@ -433,7 +433,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_SaveUserLayoutSetting2_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_SaveUserLayoutSetting2_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_SaveUserLayoutSetting2_ToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Vision_SaveUserLayoutSetting2_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "SaveUserLayoutSetting2_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "SaveUserLayoutSetting2_DefaultValueImage.jpg";
 
@@ -470,7 +470,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ShowAllToolWindows_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ShowAllToolWindows_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ShowAllToolWindows_ToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Vision_ShowAllToolWindows_ToolTipTranslationCommandId;
 
                     // No tooltip image or default value image name is set for ShowAllToolwindows.
                     // Both keep the value a new CommandTranslationReference starts with.
@@ -508,7 +508,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_KeCheck_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_KeCheck_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_KeCheck_ToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Vision_KeCheck_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "KeCheck_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "KeCheck_DefaultValueImage.jpg";
 
@@ -551,7 +551,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ShowDebugOutput_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ShowDebugOutput_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ShowDebugOutput_ToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Vision_ShowDebugOutput_ToolTipTranslationCommandId;
 
                     // No tooltip image or default value image name is set for ShowDebugOutput.
                     // Both keep the value a new CommandTranslationReference starts with.
@@ -587,7 +587,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ShowGridOptions_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ShowGridOptions_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ShowGridOptions_ToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Vision_ShowGridOptions_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "ShowGridOptions_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "ShowGridOptions_DefaultValueImage.jpg";
 
@@ -625,7 +625,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ShowKeState_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ShowKeState_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ShowKeState_ToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Vision_ShowKeState_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "ShowKeState_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "ShowKeState_DefaultValueImage.jpg";
 
@@ -665,7 +665,7 @@ namespace Lanvemex.Components.UI
 
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ShowOutput_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ShowOutput_ToolTipLongTranslationCommandId;
-                    retval.ToolTipTranslationCommandId = TranslationCommandIds.Vision_ShowOutput_ToolTipTranslationCommandId;
+                    retval.ToolTip = TranslationCommandIds.Vision_ShowOutput_ToolTipTranslationCommandId;
                     retval.ToolTipImageRessourceName = "ShowOutput_ToolTipImage.jpg";
                     retval.DefaultValueImageRessourceName = "ShowOutput_DefaultValueImage.jpg";
 
