@@ -130,10 +130,10 @@ namespace Lanvemex.Components.UI.Dialogs
       {
         switch (GradingPropertiesDataViewModel.DeviationMeasuringUnitMonitoring)
         {
-          case DeviationMeasuringUnitMonitoring.Point:
+          case DeviationMeasuringUnitMonitoring.Stitches:
             return 0;
 
-          case DeviationMeasuringUnitMonitoring.Millimeter:
+          case DeviationMeasuringUnitMonitoring.Linear:
             // Millimetre deviation is shown with 1 decimal in cm mode and with 2 in inch mode,
             // matching StepSizeDeviation.
             return !IsInputInCm ? 2 : 1;
@@ -168,16 +168,16 @@ namespace Lanvemex.Components.UI.Dialogs
           return;
         }
 
-        // True selects ShapeInputUnit.Millimeter and false selects Inch. The data view model
+        // True selects ShapeInputUnit.cm and false selects Inch. The data view model
         // raises UserInputUnit, and that refreshes every unit-dependent property.
         GradingPropertiesDataViewModel.UserInputUnit = value
-                                                         ? ShapeInputUnit.Millimeter
+                                                         ? ShapeInputUnit.cm
                                                          : ShapeInputUnit.inch;
 
         // Point deviations do not depend on length units, so only millimetre deviations are
         // converted.
         if (GradingPropertiesDataViewModel.DeviationMeasuringUnitMonitoring
-            != DeviationMeasuringUnitMonitoring.Millimeter)
+            != DeviationMeasuringUnitMonitoring.Linear)
         {
           return;
         }
@@ -252,12 +252,12 @@ namespace Lanvemex.Components.UI.Dialogs
       {
         switch (GradingPropertiesDataViewModel.DeviationMeasuringUnitMonitoring)
         {
-          case DeviationMeasuringUnitMonitoring.Point:
+          case DeviationMeasuringUnitMonitoring.Stitches:
 
             // Point deviation is limited to 1..50 in steps of 1, whatever the input unit.
             return 50.0;
 
-          case DeviationMeasuringUnitMonitoring.Millimeter:
+          case DeviationMeasuringUnitMonitoring.Linear:
 
             // 3.94 is about 10 / 2.54, so the same limit applies in both units.
             return !IsInputInCm ? 3.94 : 10.0;
@@ -280,10 +280,10 @@ namespace Lanvemex.Components.UI.Dialogs
       {
         switch (GradingPropertiesDataViewModel.DeviationMeasuringUnitMonitoring)
         {
-          case DeviationMeasuringUnitMonitoring.Point:
+          case DeviationMeasuringUnitMonitoring.Stitches:
             return 1.0;
 
-          case DeviationMeasuringUnitMonitoring.Millimeter:
+          case DeviationMeasuringUnitMonitoring.Linear:
 
             // 0.12 is about 0.3 / 2.54; it is not 0.5 / 2.54.
             return !IsInputInCm ? 0.12 : 0.5;
@@ -367,9 +367,9 @@ namespace Lanvemex.Components.UI.Dialogs
       {
         switch (GradingPropertiesDataViewModel.DeviationMeasuringUnitMonitoring)
         {
-          case DeviationMeasuringUnitMonitoring.Point:
+          case DeviationMeasuringUnitMonitoring.Stitches:
             return 1m;
-          case DeviationMeasuringUnitMonitoring.Millimeter:
+          case DeviationMeasuringUnitMonitoring.Linear:
             return IsInputInCm ? 0.1m : 0.01m;
           default:
             return 0m;
@@ -647,7 +647,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
           break;
 
-        case GradingPropertiesDataProperties.StitchDensity:
+        case GradingPropertiesDataProperties.StitchDensityTo:
 
           OnPropertyChanged(() => StitchDensity);
 
