@@ -9,6 +9,7 @@ using Lanvemex.Translation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Media;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
 {

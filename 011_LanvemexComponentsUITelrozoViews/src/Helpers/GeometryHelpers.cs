@@ -20,7 +20,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
 
 		public static double KnittingRangeControlBarWidth = 3.0;
 		public static double KnittingRangeControlBarLabelHeight = 2.3;
-		public static DrawingBrush ErrorBrush = ImageHelper.LoadVectorGraphic("StateError16");
+		public static DrawingBrush ErrorBrush = Lanvemex.ImageLibrary.LoadVectorGraphic("StateError16");
 
 		/// <summary>Function that returns the factor for rescaling geometry parts in order to not violate the max zoom expansion constraint.</summary>
 		/// <param name="zoom">Current zoom factor.</param>

@@ -48,7 +48,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
 
         public static void SetVerticalReferencePosition(ITableItemGradingPointViewModel tableItemGradingPointViewModel)
         {
-            using (new TransactionUnit(TransactionConstant.EditorShapeChangeParticleVerticalReferenceGradingPoint, true))
+            using (new TransactionUnit(TransactionId.Table_FabricPiece_SetVerticalReferenceGradingPoint, true))
             {
                 tableItemGradingPointViewModel.FabricPieceViewModel.VerticalReferenceGradingPointKey = tableItemGradingPointViewModel.Key;
             }

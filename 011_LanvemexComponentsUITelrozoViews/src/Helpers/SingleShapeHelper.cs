@@ -305,7 +305,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
             }
         }
 
-        internal static TelrozoSingleShapeViewModel GetSingleShapeViewModel([CanBeNull] TelrozoSingleShapeVisualHost telrozoSingleShapeVisualHost)
+        internal static TelrozoSingleShapeViewModel GetSingleShapeViewModel([CanBeNull] this TelrozoSingleShapeVisualHost telrozoSingleShapeVisualHost)
         {
             return telrozoSingleShapeVisualHost?.DataContext as TelrozoSingleShapeViewModel;
         }
@@ -314,7 +314,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// Gives a point relative to the drawing origin with Y flipped, so Y grows upward. A host
         /// without a shape view model yields (0,0).
         /// </summary>
-        internal static Point CalculatePositionRelatedToOriginPoint(TelrozoSingleShapeVisualHost telrozoSingleShapeVisualHost, Point uiPoint)
+        internal static Point CalculatePositionRelatedToOriginPoint(this TelrozoSingleShapeVisualHost telrozoSingleShapeVisualHost, Point uiPoint)
         {
             var telrozoSingleShapeViewModel = GetSingleShapeViewModel(telrozoSingleShapeVisualHost);
             if (telrozoSingleShapeViewModel == null)
@@ -404,7 +404,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// The flags are checked in order, and the first one set decides: all dimensions, then
         /// masters only, then corrected ones only. With no flag set nothing is returned.
         /// </summary>
-        internal static IEnumerable<GradingDimensionViewModel> GetVisibleGradingDimensionViewModels(TelrozoSingleShapeViewModel telrozoSingleShapeViewModel)
+        internal static IEnumerable<GradingDimensionViewModel> GetVisibleGradingDimensionViewModels(this TelrozoSingleShapeViewModel telrozoSingleShapeViewModel)
         {
             if (telrozoSingleShapeViewModel == null)
             {

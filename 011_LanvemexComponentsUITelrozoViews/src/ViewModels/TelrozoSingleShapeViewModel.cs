@@ -621,7 +621,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
                 IImagePool imagePool = shapeData.ImagePool;
                 foreach (ITableItemBackgroundImageViewModel backgroundImageData in TelrozoViewViewModelBase.CurrentSelectedShapeSizeViewModel.TableBackgroundImageViewModel.Items)
                 {
-                    IImage image = imagePool.GetImage(backgroundImageData.ImageKey);
+                    ImageSource image = imagePool.GetImage(backgroundImageData.ImageKey);
                     if (image == null)
                     {
                         continue;
@@ -1155,7 +1155,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
                     TelrozoViewViewModelBase.CurrentSelectedShapeSizeViewModel.TableBackgroundImageViewModel.RemoveItem(BackgroundImageViewModel.TableItemBackgroundImageViewModel);
                 }
 
-                if (!shapeData.ImagePool.AddImage(path, ref imageKey))
+                if (!shapeData.ImagePool.AddImage(path, out imageKey))
                 {
                     return;
                 }

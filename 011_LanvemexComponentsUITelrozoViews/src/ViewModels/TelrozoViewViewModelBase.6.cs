@@ -173,7 +173,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
       {
          // Only the two after-knit checking values affect the summary; other density properties
          // cause no refresh.
-         if (e.PropertyName.Equals(nameof(TableItemStitchDensityViewModel.NeedlesAfterKnitForChecking)) || e.PropertyName.Equals(nameof(TableItemStitchDensityViewModel.RowsAfterKnitForChecking)))
+         if (e.PropertyName.Equals(nameof(ITableItemStitchDensityViewModel.NeedlesAfterKnitForChecking)) || e.PropertyName.Equals(nameof(ITableItemStitchDensityViewModel.RowsAfterKnitForChecking)))
          {
             foreach (var telrozoFabricPieceViewModel in MixedItems.OfType<TelrozoFabricPieceViewModel>())
             {

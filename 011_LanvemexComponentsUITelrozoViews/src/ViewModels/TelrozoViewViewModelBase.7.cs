@@ -21,6 +21,7 @@ using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.FabricPiece;
 using Lanvemex.Components.UI.TelrozoViews.Views.ViewSettings;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.ExtensionMethods;
+using Lanvemex.Extensions;
 using ReadOnlyObservableCollectionHelper = Lanvemex.Components.ViewModelFactory.ReadOnlyObservableCollectionHelper;
 
 namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels

@@ -301,8 +301,8 @@ namespace Lanvemex.Extensions
         }
 
         /// <summary>
-        /// Only a Point or a Position&lt;Int32&gt; is converted. Null and every other type,
-        /// including Position&lt;Double&gt;, give the origin.
+        /// Only a Point, a Position&lt;Int32&gt; or a Position&lt;Double&gt; is converted. Null and
+        /// every other type give the origin.
         /// </summary>
         public static Point ToPoint(this object source)
         {
@@ -313,6 +313,7 @@ namespace Lanvemex.Extensions
                 var converted = (Position<Int32>) source;
                 return new Point(converted.X, converted.Y);
             }
+            if (source is Position<Double> position) return new Point(position.X, position.Y);
 
             return new Point();
         }

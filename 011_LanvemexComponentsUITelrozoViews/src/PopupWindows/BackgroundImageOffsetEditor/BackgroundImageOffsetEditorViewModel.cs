@@ -52,7 +52,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.BackgroundImag
         /// <value>
         /// The close command.
         /// </value>
-        public ICommand CloseCommand => this.closeCommand ?? (this.closeCommand = new ActionCommand(this.Close, _ => this.Close_CanExecute(), is_TransactionSurpressor: true));
+        public ICommand CloseCommand => this.closeCommand ?? (this.closeCommand = new ActionCommand(this.Close, _ => this.Close_CanExecute()));
 
         /// <summary>
         /// Gets or sets the image.

@@ -302,7 +302,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
       }
 
       return TableItemGradingPointViewModel.IsOnSymmetryAxis ||
-             GradingPointBusiness.CanBeMirrored(TableItemGradingPointViewModel);
+             Shaping.GradingPointBusiness.CanBeMirrored(TableItemGradingPointViewModel);
     }
 
     private void CopyPropertiesDrawingToolCommand_Executed()
@@ -346,7 +346,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
     {
       if (isCleaned) return false;
 
-      return GradingPointBusiness.CanBeMirrored(TableItemGradingPointViewModel);
+      return Shaping.GradingPointBusiness.CanBeMirrored(TableItemGradingPointViewModel);
     }
 
     private void MakeSymmetricalCommand_Executed()
@@ -420,7 +420,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
       // The toggle runs inside its own transaction, so the update flags gathered by
       // OnShapeMarkItemViewModelChanged are applied when it completes.
       using (new TransactionUnit(TransactionId.SetShapeMarkOnMiddleAxis, true))
-        GradingPointBusiness.SetShapeMarkOnMiddleAxis(TableItemGradingPointViewModel, !TableItemGradingPointViewModel.IsOnSymmetryAxis);
+        Shaping.GradingPointBusiness.SetShapeMarkOnMiddleAxis(TableItemGradingPointViewModel, !TableItemGradingPointViewModel.IsOnSymmetryAxis);
     }
 
     private void SetToOuterLine_Executed()

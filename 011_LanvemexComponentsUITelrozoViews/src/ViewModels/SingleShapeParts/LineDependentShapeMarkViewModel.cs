@@ -79,7 +79,7 @@ public sealed class LineDependentShapeMarkViewModel : PointViewModelBase
       if (showShapeMarkPropertiesCommand == null)
       {
         showShapeMarkPropertiesCommand = new ActionRibbonCommand(
-          OnShowShapeMarkPropertiesCommandExecute, OnShowShapeMarkPropertiesCommandCanExecute, isEnabled: true);
+          OnShowShapeMarkPropertiesCommandExecute, OnShowShapeMarkPropertiesCommandCanExecute);
         LanvemexCommands.InitActionRibbonCommandFromLanvemexCommand(LanvemexCommands.ShowShapeMarkProperties,
           showShapeMarkPropertiesCommand);
         // This label key is set after the shared command initialisation, so it overrides any label

@@ -35,7 +35,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
         /// Removes every kind of selected shape part inside one TransactionUnit, so the whole
         /// deletion is a single undoable step.
         /// </summary>
-        internal static void DeleteSingleShapeParts(IEnumerable<SingleShapePartViewModel> viewModelsToRemove)
+        internal static void DeleteSingleShapeParts(this IEnumerable<SingleShapePartViewModel> viewModelsToRemove)
         {
             // Materialises the sequence once so the caller's enumerable is not re-enumerated by
             // each OfType pass below.

@@ -141,8 +141,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
       numberHeightStitches = isHandKnittingMethod ? numberHeightStitches / 2 : numberHeightStitches; // convert stitches to toru if isHandKnittingMethod is true
       sb.AppendLine(string.Format(Lanvemex.Translation.TranslationManager.Translation["SingleShapeViewModel_Stepping_Info_Height"].ToString(), numberHeightStitches, heightUnitName));
 
-      var currentMaxDoublingLeft = shapeElementViewModel.SingleShapeViewModel.StartDataRefViewModel.DoublingExcessWidthLeft;
-      var currentMaxDoublingRight = shapeElementViewModel.SingleShapeViewModel.StartDataRefViewModel.DoublingExcessWidthRight;
+      int currentMaxDoublingLeft = shapeElementViewModel.SingleShapeViewModel.StartDataRefViewModel.DoublingExcessWidthLeft;
+      int currentMaxDoublingRight = shapeElementViewModel.SingleShapeViewModel.StartDataRefViewModel.DoublingExcessWidthRight;
 
       // With doubling on, the excess widths start as negative offsets, so the widest running sum
       // is measured from below zero.

@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace Lanvemex.Components.UI.TelrozoViews.Views.SteppingInfoControls
+{
+    /// <summary>
+    /// Shows the knitting range placements of a fabric piece's active size; the grading view controller sets its view model as DataContext.
+    /// </summary>
+    public partial class SteppingInfoKnittingRangeControl : UserControl
+    {
+        public SteppingInfoKnittingRangeControl()
+        {
+            InitializeComponent();
+        }
+    }
+}
