@@ -111,12 +111,12 @@ namespace Lanvemex.Components.Data
             T newValue, System.Enum property);
 
         /// <summary>
-        /// Raised when a transaction has been started.
+        /// Raised when a transaction has been opened.
         /// </summary>
         event System.EventHandler<System.EventArgs<TransactionId>> TransactionStarted;
 
         /// <summary>
-        /// Raised when a transaction has been closed.
+        /// Raised when a transaction has been closed, with the id of the transaction that ended.
         /// </summary>
         event System.EventHandler<System.EventArgs<TransactionId>> TransactionClosed;
     }

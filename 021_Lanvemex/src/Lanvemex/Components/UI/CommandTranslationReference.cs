@@ -24,5 +24,23 @@ namespace Lanvemex.Components.UI
         public string ImageSourceSmallKey { get; set; }
 
         public RibbonCommand Command { get; set; }
+
+        public TranslationCommandIds DescriptionTranslationCommandId { get; set; }
+
+        public TranslationCommandIds ToolTipTranslationCommandId { get; set; }
+
+        public TranslationCommandIds ToolTipLongTranslationCommandId { get; set; }
+
+        public string ToolTipImageRessourceName { get; set; }
+
+        public string DefaultValueImageRessourceName { get; set; }
+
+        public TranslationCommandIds Header { get; set; }
+
+        public TranslationCommandIds Description { get; set; }
+
+        public TranslationCommandIds Summary { get; set; }
+
+        public bool IsChecked { get; set; }
     }
 }
