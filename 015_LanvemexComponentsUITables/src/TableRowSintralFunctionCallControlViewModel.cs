@@ -149,7 +149,7 @@ namespace Lanvemex.Components.UI.Tables
                 ColumnProperties =
                 {
                     HeaderIconResource = "Dummy16",
-                    TranslationToolTipKey = nameof(Translation.TableBaseControlViewModel_SortIndexColumn_ToolTip),
+                    TranslationToolTipKey = "TableBaseControlViewModel_SortIndexColumn_ToolTip",
                     IsAvailableInHeaderContextMenu = false
                 }
             });
@@ -164,7 +164,7 @@ namespace Lanvemex.Components.UI.Tables
                     CanUserSort = false,
                     CanCopyContent = false,
                     HeaderIconResource = "GsAttributeBoth16",
-                    TranslationToolTipKey = nameof(Translation.GlobalStateFrontRearTooltipTables),
+                    TranslationToolTipKey = "GlobalStateFrontRearTooltipTables",
                     IsAvailableInHeaderContextMenu = false
                 }
             });
@@ -179,7 +179,7 @@ namespace Lanvemex.Components.UI.Tables
                 ColumnProperties =
                 {
                     LocalizedName = "KEY",
-                    TranslationToolTipKey = nameof(Translation.Key),
+                    TranslationToolTipKey = "Key",
                     IsAvailableInHeaderContextMenu = false,
                     IsVisible = this.IsKeyColumnShown
                 }
@@ -196,7 +196,7 @@ namespace Lanvemex.Components.UI.Tables
                 ColumnProperties =
                 {
                     CanUserResize = false,
-                    TranslationToolTipKey = nameof(Translation.ColorTooltipTables),
+                    TranslationToolTipKey = "ColorTooltipTables",
                     Width = 34,
                     IsAvailableInHeaderContextMenu = false
                 }
@@ -212,8 +212,8 @@ namespace Lanvemex.Components.UI.Tables
                 },
                 ColumnProperties =
                 {
-                    TranslationKey = nameof(Translation.FunctionNameHeaderTables),
-                    TranslationToolTipKey = nameof(Translation.FunctionNameTooltipTables)
+                    TranslationKey = "FunctionNameHeaderTables",
+                    TranslationToolTipKey = "FunctionNameTooltipTables"
                 }
             });
 
@@ -222,8 +222,8 @@ namespace Lanvemex.Components.UI.Tables
                 Binding = Property.NameOf(() => DummyItem.ItemViewModel.AdditionalInstruction),
                 ColumnProperties =
                 {
-                    TranslationKey = nameof(Translation.AdditionalCommandHeaderTables),
-                    TranslationToolTipKey = nameof(Translation.AdditionalCommandTooltipTables)
+                    TranslationKey = "AdditionalCommandHeaderTables",
+                    TranslationToolTipKey = "AdditionalCommandTooltipTables"
                 }
             });
 
@@ -232,8 +232,8 @@ namespace Lanvemex.Components.UI.Tables
                 Binding = Property.NameOf(() => DummyItem.ItemViewModel.Repeat),
                 ColumnProperties =
                 {
-                    TranslationKey = nameof(Translation.RepetitionNameHeaderTables),
-                    TranslationToolTipKey = nameof(Translation.RepetitionNameTooltipTables)
+                    TranslationKey = "RepetitionNameHeaderTables",
+                    TranslationToolTipKey = "RepetitionNameTooltipTables"
                 }
             });
 
@@ -248,8 +248,8 @@ namespace Lanvemex.Components.UI.Tables
                 ComboBoxItemTemplateSelectorRef = ComboBoxSelectorResource.SintralExecutionDefinitionTypeTemplateSelector,
                 ColumnProperties =
                 {
-                    TranslationKey = nameof(Translation.ExecuteFunctionHeaderTables),
-                    TranslationToolTipKey = nameof(Translation.ExecuteFunctionTooltipTables)
+                    TranslationKey = "ExecuteFunctionHeaderTables",
+                    TranslationToolTipKey = "ExecuteFunctionTooltipTables"
                 }
             });
 
@@ -258,8 +258,8 @@ namespace Lanvemex.Components.UI.Tables
                 Binding = Property.NameOf(() => DummyItem.ItemViewModel.Description),
                 ColumnProperties =
                 {
-                    TranslationKey = nameof(Translation.DescriptionHeaderTables),
-                    TranslationToolTipKey = nameof(Translation.DescriptionTooltipTables)
+                    TranslationKey = "DescriptionHeaderTables",
+                    TranslationToolTipKey = "DescriptionTooltipTables"
                 }
             });
 
@@ -270,8 +270,8 @@ namespace Lanvemex.Components.UI.Tables
                 {
                     CanUserResize = false,
                     CanUserSort = true,
-                    TranslationKey = nameof(Translation.FColHeaderTables),
-                    TranslationToolTipKey = nameof(Translation.FColTooltipTables),
+                    TranslationKey = "FColHeaderTables",
+                    TranslationToolTipKey = "FColTooltipTables",
                 }
             });
 
@@ -282,8 +282,8 @@ namespace Lanvemex.Components.UI.Tables
                 {
                     CanUserResize = false,
                     CanUserSort = true,
-                    TranslationKey = nameof(Translation.OColHeaderTables),
-                    TranslationToolTipKey = nameof(Translation.OColTooltipTables),
+                    TranslationKey = "OColHeaderTables",
+                    TranslationToolTipKey = "OColTooltipTables",
                 }
             });
         }
@@ -409,7 +409,7 @@ namespace Lanvemex.Components.UI.Tables
                 openFileDialog.Filters
                     .Add(new CommonFileDialogFilter(
                         Lanvemex.Translation.TranslationManager.Translation
-                            [nameof(Translation.Tables_CommonSaveFileDialog_DialogFilterSintral)].ToString(), ".sin"));
+                            ["Tables_CommonSaveFileDialog_DialogFilterSintral"].ToString(), ".sin"));
 
                 // The last used directory is shared through IInterProcessData and is updated only
                 // after a file has been chosen.
@@ -473,7 +473,7 @@ namespace Lanvemex.Components.UI.Tables
             {
                 var saveFileDialog = new CommonSaveFileDialog();
                 saveFileDialog.Filters.Add(
-                    new CommonFileDialogFilter(Translation[nameof(Translation.Tables_CommonSaveFileDialog_DialogFilterSintral)].ToString(),
+                    new CommonFileDialogFilter(Translation["Tables_CommonSaveFileDialog_DialogFilterSintral"].ToString(),
                         ".sin"));
                 saveFileDialog.DefaultDirectory = DependencyInjectionFactory.GetInstance<IInterProcessData>().GetLastDirectory();
                 saveFileDialog.DefaultFileName = SelectedItem.ItemViewModel.Name;
@@ -512,8 +512,8 @@ namespace Lanvemex.Components.UI.Tables
                 var messageBox = DependencyInjectionFactory.GetInstance<ILanvemexMessageBox>();
                 if (messageBox != null)
                 {
-                    string caption = Translation[nameof(Translation.Table_Sintral_MsgBox_ShouldSave_Title)].ToString();
-                    string buttonMessage = Translation[nameof(Translation.Table_Sintral_MsgBox_ShouldSave_Text)].ToString();
+                    string caption = Translation["Table_Sintral_MsgBox_ShouldSave_Title"].ToString();
+                    string buttonMessage = Translation["Table_Sintral_MsgBox_ShouldSave_Text"].ToString();
                     var result = messageBox.Show(buttonMessage, caption, MessageBoxButton.YesNo,
                         MessageBoxImage.Question);
                     if (result == MessageBoxResult.Yes)
