@@ -227,7 +227,7 @@ namespace Lanvemex.Components.UI.Tables
         protected override void CreateColumns()
         {
             ColumnsSource = new ObservableCollection<NewColumnPropertyWrapper>();
-            ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.Text)
+            ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
             {
                 Binding = Property.NameOf(()=> DummyItem.Key),
                 CellProperties =
@@ -241,7 +241,7 @@ namespace Lanvemex.Components.UI.Tables
                 }
             });
             ColumnsSource.Add(GetGlobalStateColumn());
-            ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.Text)
+            ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
             {
                 Binding = Property.NameOf(()=> DummyItem.MainIndex),
                 CellProperties =
@@ -255,7 +255,7 @@ namespace Lanvemex.Components.UI.Tables
                     TranslationToolTipKey = "MainIndexTooltip"
                 }
             });
-            ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.Text)
+            ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
             {
                 Binding = Property.NameOf(()=> DummyItem.SubIndex),
                 CellProperties =

@@ -351,7 +351,7 @@ namespace Lanvemex.Components.UI.Tables
 
             // Factor takes whole numbers from 1 to 100 and is enabled and shown only on sub rows.
             this.ColumnsSource.Add(
-                new NumberColumnPropertyWrapper(DataGridCellTemplate.DoubleNumber)
+                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                     {
                         Binding = Property.NameOf(() => DummyItem.OrderItemViewModel.Factor), 
                         DecimalPlaces = 0, 
@@ -375,7 +375,7 @@ namespace Lanvemex.Components.UI.Tables
             // synchronized combo boxes would move its CurrentItem and pull all rows to the same
             // selection. The column is editable only on main rows.
             this.ColumnsSource.Add(
-                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBox)
+                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
                     {
                         Binding = Property.NameOf(() => DummyItem.OrderItemViewModel.SelectedMasterSetupRegionViewModel), 
                         ColumnProperties =
@@ -624,8 +624,8 @@ namespace Lanvemex.Components.UI.Tables
 
             if (masterSetupColumn != null)
             {
-                // The master setup column shows only for SetupType.Multi.
-                masterSetupColumn.ColumnProperties.IsVisible = this.MachineViewModel.SetupType == Data.PatternData.Machine.SetupType.Multi;
+                // The master setup column shows only for a machine of two setups (SetupType.Setup2).
+                masterSetupColumn.ColumnProperties.IsVisible = this.MachineViewModel.SetupType == Data.PatternData.Machine.SetupType.Setup2;
             }
         }
 

@@ -416,15 +416,12 @@ namespace Lanvemex.Components.UI.Tables
 		}
 
 		/// <summary>
-		/// The sub index is not passed on; the key comes from the item's own key generation
-		/// starting from an empty key.
+		/// The item's key with the new sub number, in the tables' common key layout (main number
+		/// in the low byte, sub number in the high byte); tables of another layout override it.
 		/// </summary>
 		protected virtual Key16 CreateKey(UInt16 subIndex)
 		{
-			var newKey = Key16.Empty;
-			Item.GenerateKey(ref newKey);
-
-			return newKey;
+			return Item.Key.SetTableSubNumber(subIndex);
 		}
 
 		protected virtual String GetSubNumber()
