@@ -76,7 +76,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
       var action = hotkeys.GetHotKey(this, e);
 
-      if (action == HotkeyActions.ResourceStringInfo)
+      if (action == HotkeyActions.ToggleResources)
       {
         // Toggle ResourceStrings info need special right.
         if (AccessSecurity.IsRightGranted(SecurityRights.Developer))

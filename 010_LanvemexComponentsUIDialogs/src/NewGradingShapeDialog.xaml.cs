@@ -47,7 +47,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
             var hotkeyAction = hotkeyConfiguration.GetHotKey( this, e );
 
-            if( hotkeyAction == HotkeyActions.ShowResourceNames )
+            if( hotkeyAction == HotkeyActions.ToggleResources )
             {
                 if( AccessSecurity.IsRightGranted( AccessSecurity.ResourceAdmin ) )
                 {

@@ -68,7 +68,7 @@ namespace Lanvemex.Components.UI.Dialogs
       }
 
       HotkeyActions hotKey = configuration.GetHotKey(this, e);
-      if (hotKey == HotkeyActions.ChangeResourceStringVisibility)
+      if (hotKey == HotkeyActions.ToggleResources)
       {
         if (AccessSecurity.IsRightGranted(SecurityRights.ToggleVisualTextResources))
         {

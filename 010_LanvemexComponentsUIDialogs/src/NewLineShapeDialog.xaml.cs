@@ -60,7 +60,7 @@ namespace Lanvemex.Components.UI.Dialogs
             }
 
             HotkeyActions hotkeyAction = hotkeyConfiguration.GetHotKey(this, e);
-            if (HotkeyActions.ShowHideDebugInformation == hotkeyAction)
+            if (HotkeyActions.ToggleResources == hotkeyAction)
             {
                 if (AccessSecurity.IsRightGranted(SecurityRights.ResourceAdmin))
                 {

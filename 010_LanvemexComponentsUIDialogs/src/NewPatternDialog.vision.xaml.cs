@@ -71,7 +71,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
       switch (action)
       {
-        case HotkeyActions.BreakElement:
+        case HotkeyActions.ToggleResources:
           {
             // For customer administrators only, the hotkey toggles between translated text and
             // resource keys. ForceChangeLanguage then refreshes every displayed string.

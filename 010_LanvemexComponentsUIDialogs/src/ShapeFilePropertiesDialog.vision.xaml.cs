@@ -67,7 +67,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
       switch (action)
       {
-        case HotkeyActions.BreakElement:
+        case HotkeyActions.ToggleResources:
           {
             // Only users with the customer administration right may toggle the display of resource
             // keys. The language refresh redraws all texts in the new mode.

@@ -38,8 +38,8 @@ namespace Lanvemex.Components.UI.Dialogs
             this.thumbnailBrowseCommand = new ActionCommand(new Action(this.OnThumbnailBrowse));
             // Labels come from the translation table, so the text follows the UI language while
             // the FabricType value stays fixed.
-            this.fabricTypes.Add(new ObjectToText<FabricType>(base.Translation["AllNeedlesPatternTypePatternPropsDiaTextBoxDropdown"].ToString(), FabricType.AllNeedles));
-            this.fabricTypes.Add(new ObjectToText<FabricType>(base.Translation["KWOneByOnePatternTypePatternPropsDiaTextBoxDropdown"].ToString(), FabricType.KWOneByOne));
+            this.fabricTypes.Add(new ObjectToText<FabricType>(base.Translation["AllNeedlesPatternTypePatternPropsDiaTextBoxDropdown"].ToString(), FabricType.FullyFashion));
+            this.fabricTypes.Add(new ObjectToText<FabricType>(base.Translation["KWOneByOnePatternTypePatternPropsDiaTextBoxDropdown"].ToString(), FabricType.Kw));
         }
         public string Description
         {

@@ -66,13 +66,13 @@ namespace Lanvemex.Components.UI.Dialogs
 
          switch (action)
          {
-            case HotkeyActions.Cancel:
+            case HotkeyActions.Escape:
             {
                ViewModel.CancelCommand.Execute();
                e.Handled = true;
                break;
             }
-            case HotkeyActions.OK:
+            case HotkeyActions.Enter:
             {
                // The OK key is marked handled even when the command cannot run, so it never
                // reaches another handler in the window.
