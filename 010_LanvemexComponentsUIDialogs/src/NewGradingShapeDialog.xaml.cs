@@ -49,10 +49,10 @@ namespace Lanvemex.Components.UI.Dialogs
 
             if( hotkeyAction == HotkeyActions.ToggleResources )
             {
-                if( AccessSecurity.IsRightGranted( AccessSecurity.ResourceAdmin ) )
+                if( AccessSecurity.IsRightGranted( SecurityRights.ResourceAdmin ) )
                 {
                     // show ResourceNames
-                    ResourceString.ResourceString.ShowResource = !ResourceString.ResourceString.ShowResource;
+                    ResourceString.ShowResource = !ResourceString.ShowResource;
                     Translation.TranslationManager.ForceChangeLanguage();
                 }
 
