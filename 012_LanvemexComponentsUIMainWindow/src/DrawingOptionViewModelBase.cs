@@ -1061,7 +1061,7 @@ namespace Lanvemex.Components.UI.MainWindow
             description = this.Translation["SearchToLeftAndRight_Tooloption"].ToString();
             iconName = "FillRightAndLeftToolOption16";
             largeIconName = "FillRightAndLeftToolOption16";
-            value = SearchDirectionType.Horizontal;
+            value = SearchDirectionType.LeftAndRight;
             // Each item holds its SearchDirectionType as the value, and the order of the items
             // here is the order they appear in the drop-down.
             returnValue.Add(new ImageTextComboBoxItem { DropDownContent = new ImageTextComboBoxContent(description, iconName, largeIconName, tooltipText, value, null, 16, 0) });
@@ -1081,7 +1081,7 @@ namespace Lanvemex.Components.UI.MainWindow
             description = this.Translation["SearchToTopAndBottom_Tooloption"].ToString();
             iconName = "FillAboveAndBelowToolOption16";
             largeIconName = "FillAboveAndBelowToolOption16";
-            value = SearchDirectionType.Vertical;
+            value = SearchDirectionType.UpAndDown;
             returnValue.Add(new ImageTextComboBoxItem { DropDownContent = new ImageTextComboBoxContent(description, iconName, largeIconName, tooltipText, value, null, 16, 0) });
 
             description = this.Translation["SearchToTop_Tooloption"].ToString();

@@ -75,13 +75,13 @@ namespace Lanvemex.Components.UI.MainWindow
 
                 switch (SearchDirection)
                 {
-                    case SearchDirectionType.None:
+                    case SearchDirectionType.Undefined:
                         brush = GetImageSourceFromLibrary("DrawMagicWand16");
                         break;
-                    case SearchDirectionType.Above:
+                    case SearchDirectionType.Up:
                         brush = GetImageSourceFromLibrary("FillAboveToolOption16");
                         break;
-                    case SearchDirectionType.Below:
+                    case SearchDirectionType.Down:
                         brush = GetImageSourceFromLibrary("FillBelowToolOption16");
                         break;
                     case SearchDirectionType.Left:
@@ -95,7 +95,7 @@ namespace Lanvemex.Components.UI.MainWindow
                         brush = GetImageSourceFromLibrary("FillRightAndLeftToolOption16");
                         break;
 
-                    case SearchDirectionType.AboveAndBelow:
+                    case SearchDirectionType.UpAndDown:
                         brush = GetImageSourceFromLibrary("FillAboveAndBelowToolOption16");
                         break;
 
@@ -104,12 +104,12 @@ namespace Lanvemex.Components.UI.MainWindow
                         break;
 
                     // Mixed flag values such as Left with Above have no icon and leave brush null.
-                    case SearchDirectionType.Left | SearchDirectionType.Above:
-                    case SearchDirectionType.Left | SearchDirectionType.Below:
-                    case SearchDirectionType.Left | SearchDirectionType.Above | SearchDirectionType.Below:
-                    case SearchDirectionType.Right | SearchDirectionType.Above:
-                    case SearchDirectionType.Right | SearchDirectionType.Below:
-                    case SearchDirectionType.Right | SearchDirectionType.Above | SearchDirectionType.Below:
+                    case SearchDirectionType.Left | SearchDirectionType.Up:
+                    case SearchDirectionType.Left | SearchDirectionType.Down:
+                    case SearchDirectionType.Left | SearchDirectionType.Up | SearchDirectionType.Down:
+                    case SearchDirectionType.Right | SearchDirectionType.Up:
+                    case SearchDirectionType.Right | SearchDirectionType.Down:
+                    case SearchDirectionType.Right | SearchDirectionType.Up | SearchDirectionType.Down:
                         break;
                 }
                 // Every result is cached, including null for direction combinations with no icon
@@ -502,13 +502,13 @@ namespace Lanvemex.Components.UI.MainWindow
             DrawFillingToRightCommand = new ActionRibbonCommand(() => OnDrawFillingDirectionCommandExecute(SearchDirectionType.Right));
             LanvemexCommands.InitActionRibbonCommandFromLanvemexCommand(LanvemexCommands.DrawFillingToRight, DrawFillingToRightCommand);
 
-            DrawFillingToTopAndBottomCommand = new ActionRibbonCommand(() => OnDrawFillingDirectionCommandExecute(SearchDirectionType.AboveAndBelow));
+            DrawFillingToTopAndBottomCommand = new ActionRibbonCommand(() => OnDrawFillingDirectionCommandExecute(SearchDirectionType.UpAndDown));
             LanvemexCommands.InitActionRibbonCommandFromLanvemexCommand(LanvemexCommands.DrawFillingToTopAndBottom, DrawFillingToTopAndBottomCommand);
 
-            DrawFillingToTopCommand = new ActionRibbonCommand(() => OnDrawFillingDirectionCommandExecute(SearchDirectionType.Above));
+            DrawFillingToTopCommand = new ActionRibbonCommand(() => OnDrawFillingDirectionCommandExecute(SearchDirectionType.Up));
             LanvemexCommands.InitActionRibbonCommandFromLanvemexCommand(LanvemexCommands.DrawFillingToTop, DrawFillingToTopCommand);
 
-            DrawFillingToBottomCommand = new ActionRibbonCommand(() => OnDrawFillingDirectionCommandExecute(SearchDirectionType.Below));
+            DrawFillingToBottomCommand = new ActionRibbonCommand(() => OnDrawFillingDirectionCommandExecute(SearchDirectionType.Down));
             LanvemexCommands.InitActionRibbonCommandFromLanvemexCommand(LanvemexCommands.DrawFillingToBottom, DrawFillingToBottomCommand);
 
             InsertRowCommand = new ActionRibbonCommand(() => OnSelectDrawingToolCommandExecute(LanvemexCommands.InsertRow), e => OnSelectDrawingToolCommandCanExecute(e, LanvemexCommands.InsertRow));
