@@ -32,6 +32,9 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		public string KeyTipAccessText { get; set; }
 
+		/// <summary>The command's description, shown under its label.</summary>
+		public string Description { get; set; }
+
 		/// <summary>Data the application keeps with the command.</summary>
 		public object Tag { get; set; }
 
@@ -52,6 +55,42 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		/// <summary>The search terms under which the command is suggested.</summary>
 		public IList<RibbonCommandSuggestion> Suggestions { get; } = new List<RibbonCommandSuggestion>();
+
+		/// <summary>The name of the property whose state the command shows.</summary>
+		public string DependsOn { get; set; }
+
+		/// <summary>The name of the property of <see cref="DependsOn"/> that the command shows.</summary>
+		public string DependOnProperties { get; set; }
+
+		/// <summary>The command's key gesture.</summary>
+		public KeyGesture HotKey { get; set; }
+
+		/// <summary>Further key gestures of the command.</summary>
+		public IList<KeyGesture> HotKeys { get; set; }
+
+		/// <summary>The translation id that describes <see cref="HotKey"/>.</summary>
+		public Enum HotKeyDescriptor { get; set; }
+
+		/// <summary>The translation id that describes <see cref="HotKeys"/>.</summary>
+		public Enum HotKeysDescriptor { get; set; }
+
+		/// <summary>The resource key of the command's icon.</summary>
+		public string IconKey { get; set; }
+
+		/// <summary>The type of the tool the command starts.</summary>
+		public Type TargetType { get; set; }
+
+		/// <summary>The translation id of the command's text.</summary>
+		public Enum TranslationCmdId { get; set; }
+
+		/// <summary>The translation id of the screen tip's description.</summary>
+		public Enum ToolTipDescriptionTranslationId { get; set; }
+
+		/// <summary>The image of the screen tip's footer.</summary>
+		public ImageSource ToolTipFooterImageSource { get; set; }
+
+		/// <summary>The title of the screen tip's footer.</summary>
+		public string ToolTipFooterTitle { get; set; }
 	}
 
 	/// <summary>The keys of a command's key gesture (those the suite assigns).</summary>

@@ -34,5 +34,23 @@ namespace Lanvemex.Components.UI
         public string ToolTipImageRessourceName { get; set; }
 
         public string DefaultValueImageRessourceName { get; set; }
+
+        public TranslationCommandIds Header { get; set; }
+
+        public TranslationCommandIds Description { get; set; }
+
+        public TranslationCommandIds Summary { get; set; }
+
+        public bool IsChecked { get; set; }
+
+        public TranslationCommandIds KeyTipTranslationId { get; set; }
+
+        public TranslationCommandIds FriendlyName { get; set; }
+
+        public TranslationCommandIds TranslationCmdId { get; set; }
+
+        public int FriendlyName_Base { get; set; }
+
+        public int FriendlyName_Deu { get; set; }
     }
 }
