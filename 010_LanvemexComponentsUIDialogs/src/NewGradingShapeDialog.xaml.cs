@@ -47,12 +47,12 @@ namespace Lanvemex.Components.UI.Dialogs
 
             var hotkeyAction = hotkeyConfiguration.GetHotKey( this, e );
 
-            if( hotkeyAction == HotkeyActions.ShowResourceNames )
+            if( hotkeyAction == HotkeyActions.ToggleResources )
             {
-                if( AccessSecurity.IsRightGranted( AccessSecurity.ResourceAdmin ) )
+                if( AccessSecurity.IsRightGranted( SecurityRights.ResourceAdmin ) )
                 {
                     // show ResourceNames
-                    ResourceString.ResourceString.ShowResource = !ResourceString.ResourceString.ShowResource;
+                    ResourceString.ShowResource = !ResourceString.ShowResource;
                     Translation.TranslationManager.ForceChangeLanguage();
                 }
 
