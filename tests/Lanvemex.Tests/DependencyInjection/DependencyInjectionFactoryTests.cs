@@ -1,5 +1,6 @@
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Infrastructure;
 using Xunit;
@@ -8,12 +9,14 @@ namespace Lanvemex.Tests.DependencyInjection
 {
     public class DependencyInjectionFactoryTests
     {
-        // The programs' licence step resolves IInterProcessData; the binding data the factory starts
-        // with links it (to DataManager, which needs WPF to be created).
+        // The programs' licence step resolves IInterProcessData, the main start then the knitting
+        // element allocation table (a well-known element, which still needs its binding); the binding
+        // data the factory starts with links both.
         [Fact]
-        public void TheBindingDataTheFactoryStartsWithLinksInterProcessData()
+        public void TheBindingDataTheFactoryStartsWithLinksWhatTheStartResolves()
         {
             Assert.True(DependencyInjectionFactory.IsKnown<IInterProcessData>());
+            Assert.True(DependencyInjectionFactory.IsKnown<IKnittingElementAllocationTable>());
         }
 
         // The card loader's window resolves its loader through the binding data; the interface is a
