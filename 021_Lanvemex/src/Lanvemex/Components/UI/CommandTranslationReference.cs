@@ -42,5 +42,15 @@ namespace Lanvemex.Components.UI
         public TranslationCommandIds Summary { get; set; }
 
         public bool IsChecked { get; set; }
+
+        public TranslationCommandIds KeyTipTranslationId { get; set; }
+
+        public TranslationCommandIds FriendlyName { get; set; }
+
+        public TranslationCommandIds TranslationCmdId { get; set; }
+
+        public int FriendlyName_Base { get; set; }
+
+        public int FriendlyName_Deu { get; set; }
     }
 }
