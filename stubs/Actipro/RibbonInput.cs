@@ -35,6 +35,12 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 		/// <summary>The command's description, shown under its label.</summary>
 		public string Description { get; set; }
 
+		/// <summary>The header of the command's screen tip.</summary>
+		public object ScreenTipHeader { get; set; }
+
+		/// <summary>The text of the command's screen tip.</summary>
+		public object ScreenTipDescription { get; set; }
+
 		/// <summary>Data the application keeps with the command.</summary>
 		public object Tag { get; set; }
 

@@ -101,6 +101,9 @@ namespace Lanvemex.Translation
 		/// </summary>
 		public static TranslationDictionary Translation { get; } = new TranslationDictionary();
 
+		/// <summary>Whether commands show their translation ids in place of their texts.</summary>
+		public static bool ShowTranslationIds { get; set; }
+
 		/// <summary>
 		/// Occurs if the language will be changed but the change has not started.
 		/// </summary>

@@ -35,8 +35,8 @@ namespace Lanvemex.Components.UI
                     // text and images later without this getter.
                     ctr = new CommandTranslationReference
                     {
-                        LabelTextCommandId = TranslationCommandIds.UIActRibbonInsertTuckNotLabelText,
-                        ScreenTipDescriptionCommandId = TranslationCommandIds.UIActRibbonInsertTuckNotScreenTipDescriptionId,
+                        Label = TranslationCommandIds.UIActRibbonInsertTuckNotLabelText,
+                        ToolTip = TranslationCommandIds.UIActRibbonInsertTuckNotScreenTipDescriptionId,
                         ImageSourceLargeKey = ImageKeys.ActInsertTuckNotLarge,
                         ImageSourceSmallKey = ImageKeys.ActInsertTuckNotSmall
                     };
@@ -50,16 +50,16 @@ namespace Lanvemex.Components.UI
                     cmd.ImageSourceLarge = UI.WpfExtenderMethods.FindResource<System.Windows.Media.ImageSource>(Application.Current.Resources.MergedDictionaries, ImageKeys.ActInsertTuckNotLarge);
                     // The Tag carries the needle action pair that inserting this action applies,
                     // here ST on the front bed and BT on the back bed.
-                    cmd.Tag = new ActionRibbonCommand(ImageKeys.ActInsertTuckNotLarge,
-                                                      ImageKeys.ActInsertTuckNotSmall,
-                                                      new NeedleActionIds { Front = NeedleActionId.ST, Back = NeedleActionId.BT });
+                    cmd.Tag = new Business.LanvemexCommandTag(ImageKeys.ActInsertTuckNotSmall,
+                                                      ImageKeys.ActInsertTuckNotLarge,
+                                                      new NeedleActionIds { Front = NeedleActionId.ST, Rear = NeedleActionId.BT });
                     // Text is translated once at creation; a later language change reaches this
                     // command only through TranslateCommands.
-                    cmd.LabelText = Translator.Translate(TranslationCommandIds.UIActRibbonInsertTuckNotLabelText);
-                    cmd.ScreenTipDescription = Translator.Translate(TranslationCommandIds.UIActRibbonInsertTuckNotScreenTipDescriptionId);
-                    // Cmd is set before the entry is added to J, so every cached entry has a
-                    // non-null Cmd, which TranslateCommands depends on.
-                    ctr.Cmd = cmd;
+                    cmd.Label = TranslationManager.GetTextById(TranslationCommandIds.UIActRibbonInsertTuckNotLabelText);
+                    cmd.ScreenTipDescription = TranslationManager.GetTextById(TranslationCommandIds.UIActRibbonInsertTuckNotScreenTipDescriptionId);
+                    // Command is set before the entry is added to J, so every cached entry has a
+                    // non-null Command, which TranslateCommands depends on.
+                    ctr.Command = cmd;
                     // Add throws on a duplicate key; with a check-then-add sequence, concurrent
                     // first reads from two threads could both get here, so first access is
                     // expected on one thread.
@@ -81,8 +81,8 @@ namespace Lanvemex.Components.UI
                 {
                     ctr = new CommandTranslationReference
                     {
-                        LabelTextCommandId = TranslationCommandIds.UIActRibbonInsertTuckStitchLabelText,
-                        ScreenTipDescriptionCommandId = TranslationCommandIds.UIActRibbonInsertTuckStitchScreenTipDescriptionId,
+                        Label = TranslationCommandIds.UIActRibbonInsertTuckStitchLabelText,
+                        ToolTip = TranslationCommandIds.UIActRibbonInsertTuckStitchScreenTipDescriptionId,
                         ImageSourceLargeKey = ImageKeys.ActInsertTuckStitchLarge,
                         ImageSourceSmallKey = ImageKeys.ActInsertTuckStitchSmall
                     };
@@ -90,12 +90,12 @@ namespace Lanvemex.Components.UI
                     cmd.ImageSourceSmall = UI.WpfExtenderMethods.FindResource<System.Windows.Media.ImageSource>(Application.Current.Resources.MergedDictionaries, ImageKeys.ActInsertTuckStitchSmall);
                     cmd.ImageSourceLarge = UI.WpfExtenderMethods.FindResource<System.Windows.Media.ImageSource>(Application.Current.Resources.MergedDictionaries, ImageKeys.ActInsertTuckStitchLarge);
                     // Only the front bed gets an action (ST); the back bed is left as None.
-                    cmd.Tag = new ActionRibbonCommand(ImageKeys.ActInsertTuckStitchLarge,
-                                                      ImageKeys.ActInsertTuckStitchSmall,
-                                                      new NeedleActionIds { Front = NeedleActionId.ST, Back = NeedleActionId.None });
-                    cmd.LabelText = Translator.Translate(TranslationCommandIds.UIActRibbonInsertTuckStitchLabelText);
-                    cmd.ScreenTipDescription = Translator.Translate(TranslationCommandIds.UIActRibbonInsertTuckStitchScreenTipDescriptionId);
-                    ctr.Cmd = cmd;
+                    cmd.Tag = new Business.LanvemexCommandTag(ImageKeys.ActInsertTuckStitchSmall,
+                                                      ImageKeys.ActInsertTuckStitchLarge,
+                                                      new NeedleActionIds { Front = NeedleActionId.ST, Rear = NeedleActionId.None });
+                    cmd.Label = TranslationManager.GetTextById(TranslationCommandIds.UIActRibbonInsertTuckStitchLabelText);
+                    cmd.ScreenTipDescription = TranslationManager.GetTextById(TranslationCommandIds.UIActRibbonInsertTuckStitchScreenTipDescriptionId);
+                    ctr.Command = cmd;
                     J.Add((int)ActionId.Act0012, ctr);
                 }
                 return ctr;
@@ -114,20 +114,20 @@ namespace Lanvemex.Components.UI
                 {
                     ctr = new CommandTranslationReference
                     {
-                        LabelTextCommandId = TranslationCommandIds.UIActRibbonInsertTuckTuckLabelText,
-                        ScreenTipDescriptionCommandId = TranslationCommandIds.UIActRibbonInsertTuckTuckScreenTipDescriptionId,
+                        Label = TranslationCommandIds.UIActRibbonInsertTuckTuckLabelText,
+                        ToolTip = TranslationCommandIds.UIActRibbonInsertTuckTuckScreenTipDescriptionId,
                         ImageSourceLargeKey = ImageKeys.ActInsertTuckTuckLarge,
                         ImageSourceSmallKey = ImageKeys.ActInsertTuckTuckSmall
                     };
                     var cmd = new RibbonCommand(ImageKeys.ActInsertTuckTuckMedium, typeof(LanvemexCommands));
                     cmd.ImageSourceSmall = UI.WpfExtenderMethods.FindResource<System.Windows.Media.ImageSource>(Application.Current.Resources.MergedDictionaries, ImageKeys.ActInsertTuckTuckSmall);
                     cmd.ImageSourceLarge = UI.WpfExtenderMethods.FindResource<System.Windows.Media.ImageSource>(Application.Current.Resources.MergedDictionaries, ImageKeys.ActInsertTuckTuckLarge);
-                    cmd.Tag = new ActionRibbonCommand(ImageKeys.ActInsertTuckTuckLarge,
-                                                      ImageKeys.ActInsertTuckTuckSmall,
-                                                      new NeedleActionIds { Front = NeedleActionId.ST, Back = NeedleActionId.BT });
-                    cmd.LabelText = Translator.Translate(TranslationCommandIds.UIActRibbonInsertTuckTuckLabelText);
-                    cmd.ScreenTipDescription = Translator.Translate(TranslationCommandIds.UIActRibbonInsertTuckTuckScreenTipDescriptionId);
-                    ctr.Cmd = cmd;
+                    cmd.Tag = new Business.LanvemexCommandTag(ImageKeys.ActInsertTuckTuckSmall,
+                                                      ImageKeys.ActInsertTuckTuckLarge,
+                                                      new NeedleActionIds { Front = NeedleActionId.ST, Rear = NeedleActionId.BT });
+                    cmd.Label = TranslationManager.GetTextById(TranslationCommandIds.UIActRibbonInsertTuckTuckLabelText);
+                    cmd.ScreenTipDescription = TranslationManager.GetTextById(TranslationCommandIds.UIActRibbonInsertTuckTuckScreenTipDescriptionId);
+                    ctr.Command = cmd;
                     J.Add((int)ActionId.Act0013, ctr);
                 }
                 return ctr;
@@ -146,20 +146,20 @@ namespace Lanvemex.Components.UI
                 {
                     ctr = new CommandTranslationReference
                     {
-                        LabelTextCommandId = TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideNotLabelText,
-                        ScreenTipDescriptionCommandId = TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideNotScreenTipDescriptionId,
+                        Label = TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideNotLabelText,
+                        ToolTip = TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideNotScreenTipDescriptionId,
                         ImageSourceLargeKey = ImageKeys.ActInsertTuckWithTransferToThisSideNotLarge,
                         ImageSourceSmallKey = ImageKeys.ActInsertTuckWithTransferToThisSideNotSmall
                     };
                     var cmd = new RibbonCommand(ImageKeys.ActInsertTuckWithTransferToThisSideNotMedium, typeof(LanvemexCommands));
                     cmd.ImageSourceSmall = UI.WpfExtenderMethods.FindResource<System.Windows.Media.ImageSource>(Application.Current.Resources.MergedDictionaries, ImageKeys.ActInsertTuckWithTransferToThisSideNotSmall);
                     cmd.ImageSourceLarge = UI.WpfExtenderMethods.FindResource<System.Windows.Media.ImageSource>(Application.Current.Resources.MergedDictionaries, ImageKeys.ActInsertTuckWithTransferToThisSideNotLarge);
-                    cmd.Tag = new ActionRibbonCommand(ImageKeys.ActInsertTuckWithTransferToThisSideNotLarge,
-                                                      ImageKeys.ActInsertTuckWithTransferToThisSideNotSmall,
-                                                      new NeedleActionIds { Front = NeedleActionId.ST, Back = NeedleActionId.BT });
-                    cmd.LabelText = Translator.Translate(TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideNotLabelText);
-                    cmd.ScreenTipDescription = Translator.Translate(TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideNotScreenTipDescriptionId);
-                    ctr.Cmd = cmd;
+                    cmd.Tag = new Business.LanvemexCommandTag(ImageKeys.ActInsertTuckWithTransferToThisSideNotSmall,
+                                                      ImageKeys.ActInsertTuckWithTransferToThisSideNotLarge,
+                                                      new NeedleActionIds { Front = NeedleActionId.ST, Rear = NeedleActionId.BT });
+                    cmd.Label = TranslationManager.GetTextById(TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideNotLabelText);
+                    cmd.ScreenTipDescription = TranslationManager.GetTextById(TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideNotScreenTipDescriptionId);
+                    ctr.Command = cmd;
                     J.Add((int)ActionId.Act0014, ctr);
                 }
                 return ctr;
@@ -178,8 +178,8 @@ namespace Lanvemex.Components.UI
                 {
                     ctr = new CommandTranslationReference
                     {
-                        LabelTextCommandId = TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideStitchLabelText,
-                        ScreenTipDescriptionCommandId = TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideStitchScreenTipDescriptionId,
+                        Label = TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideStitchLabelText,
+                        ToolTip = TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideStitchScreenTipDescriptionId,
                         ImageSourceLargeKey = ImageKeys.ActInsertTuckWithTransferToThisSideStitchLarge,
                         ImageSourceSmallKey = ImageKeys.ActInsertTuckWithTransferToThisSideStitchSmall
                     };
@@ -187,12 +187,12 @@ namespace Lanvemex.Components.UI
                     cmd.ImageSourceSmall = UI.WpfExtenderMethods.FindResource<System.Windows.Media.ImageSource>(Application.Current.Resources.MergedDictionaries, ImageKeys.ActInsertTuckWithTransferToThisSideStitchSmall);
                     cmd.ImageSourceLarge = UI.WpfExtenderMethods.FindResource<System.Windows.Media.ImageSource>(Application.Current.Resources.MergedDictionaries, ImageKeys.ActInsertTuckWithTransferToThisSideStitchLarge);
                     // Only the front bed gets an action (ST); the back bed is left as None.
-                    cmd.Tag = new ActionRibbonCommand(ImageKeys.ActInsertTuckWithTransferToThisSideStitchLarge,
-                                                      ImageKeys.ActInsertTuckWithTransferToThisSideStitchSmall,
-                                                      new NeedleActionIds { Front = NeedleActionId.ST, Back = NeedleActionId.None });
-                    cmd.LabelText = Translator.Translate(TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideStitchLabelText);
-                    cmd.ScreenTipDescription = Translator.Translate(TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideStitchScreenTipDescriptionId);
-                    ctr.Cmd = cmd;
+                    cmd.Tag = new Business.LanvemexCommandTag(ImageKeys.ActInsertTuckWithTransferToThisSideStitchSmall,
+                                                      ImageKeys.ActInsertTuckWithTransferToThisSideStitchLarge,
+                                                      new NeedleActionIds { Front = NeedleActionId.ST, Rear = NeedleActionId.None });
+                    cmd.Label = TranslationManager.GetTextById(TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideStitchLabelText);
+                    cmd.ScreenTipDescription = TranslationManager.GetTextById(TranslationCommandIds.UIActRibbonInsertTuckWithTransferToThisSideStitchScreenTipDescriptionId);
+                    ctr.Command = cmd;
                     J.Add((int)ActionId.Act0015, ctr);
                 }
                 return ctr;
@@ -211,8 +211,8 @@ namespace Lanvemex.Components.UI
                 {
                     ctr = new CommandTranslationReference
                     {
-                        LabelTextCommandId = TranslationCommandIds.UIActRibbonInsertTransparentLabelText,
-                        ScreenTipDescriptionCommandId = TranslationCommandIds.UIActRibbonInsertTransparentScreenTipDescriptionId,
+                        Label = TranslationCommandIds.UIActRibbonInsertTransparentLabelText,
+                        ToolTip = TranslationCommandIds.UIActRibbonInsertTransparentScreenTipDescriptionId,
                         ImageSourceLargeKey = ImageKeys.ActInsertTransparentLarge,
                         ImageSourceSmallKey = ImageKeys.ActInsertTransparentSmall
                     };
@@ -220,12 +220,12 @@ namespace Lanvemex.Components.UI
                     cmd.ImageSourceSmall = UI.WpfExtenderMethods.FindResource<System.Windows.Media.ImageSource>(Application.Current.Resources.MergedDictionaries, ImageKeys.ActInsertTransparentSmall);
                     cmd.ImageSourceLarge = UI.WpfExtenderMethods.FindResource<System.Windows.Media.ImageSource>(Application.Current.Resources.MergedDictionaries, ImageKeys.ActInsertTransparentLarge);
                     // Both beds are None, so this action inserts no needle action on either side.
-                    cmd.Tag = new ActionRibbonCommand(ImageKeys.ActInsertTransparentLarge,
-                                                      ImageKeys.ActInsertTransparentSmall,
-                                                      new NeedleActionIds { Front = NeedleActionId.None, Back = NeedleActionId.None });
-                    cmd.LabelText = Translator.Translate(TranslationCommandIds.UIActRibbonInsertTransparentLabelText);
-                    cmd.ScreenTipDescription = Translator.Translate(TranslationCommandIds.UIActRibbonInsertTransparentScreenTipDescriptionId);
-                    ctr.Cmd = cmd;
+                    cmd.Tag = new Business.LanvemexCommandTag(ImageKeys.ActInsertTransparentSmall,
+                                                      ImageKeys.ActInsertTransparentLarge,
+                                                      new NeedleActionIds { Front = NeedleActionId.None, Rear = NeedleActionId.None });
+                    cmd.Label = TranslationManager.GetTextById(TranslationCommandIds.UIActRibbonInsertTransparentLabelText);
+                    cmd.ScreenTipDescription = TranslationManager.GetTextById(TranslationCommandIds.UIActRibbonInsertTransparentScreenTipDescriptionId);
+                    ctr.Command = cmd;
                     J.Add((int)ActionId.Act0022, ctr);
                 }
                 return ctr;
@@ -244,8 +244,8 @@ namespace Lanvemex.Components.UI
                 {
                     ctr = new CommandTranslationReference
                     {
-                        LabelTextCommandId = TranslationCommandIds.UIActRibbonInsertOutsideShapeLabelText,
-                        ScreenTipDescriptionCommandId = TranslationCommandIds.UIActRibbonInsertOutsideShapeScreenTipDescriptionId,
+                        Label = TranslationCommandIds.UIActRibbonInsertOutsideShapeLabelText,
+                        ToolTip = TranslationCommandIds.UIActRibbonInsertOutsideShapeScreenTipDescriptionId,
                         ImageSourceLargeKey = ImageKeys.ActInsertOutsideShapeLarge,
                         ImageSourceSmallKey = ImageKeys.ActInsertOutsideShapeSmall
                     };
@@ -253,12 +253,12 @@ namespace Lanvemex.Components.UI
                     cmd.ImageSourceSmall = UI.WpfExtenderMethods.FindResource<System.Windows.Media.ImageSource>(Application.Current.Resources.MergedDictionaries, ImageKeys.ActInsertOutsideShapeSmall);
                     cmd.ImageSourceLarge = UI.WpfExtenderMethods.FindResource<System.Windows.Media.ImageSource>(Application.Current.Resources.MergedDictionaries, ImageKeys.ActInsertOutsideShapeLarge);
                     // Both beds are None, so this action inserts no needle action on either side.
-                    cmd.Tag = new ActionRibbonCommand(ImageKeys.ActInsertOutsideShapeLarge,
-                                                      ImageKeys.ActInsertOutsideShapeSmall,
-                                                      new NeedleActionIds { Front = NeedleActionId.None, Back = NeedleActionId.None });
-                    cmd.LabelText = Translator.Translate(TranslationCommandIds.UIActRibbonInsertOutsideShapeLabelText);
-                    cmd.ScreenTipDescription = Translator.Translate(TranslationCommandIds.UIActRibbonInsertOutsideShapeScreenTipDescriptionId);
-                    ctr.Cmd = cmd;
+                    cmd.Tag = new Business.LanvemexCommandTag(ImageKeys.ActInsertOutsideShapeSmall,
+                                                      ImageKeys.ActInsertOutsideShapeLarge,
+                                                      new NeedleActionIds { Front = NeedleActionId.None, Rear = NeedleActionId.None });
+                    cmd.Label = TranslationManager.GetTextById(TranslationCommandIds.UIActRibbonInsertOutsideShapeLabelText);
+                    cmd.ScreenTipDescription = TranslationManager.GetTextById(TranslationCommandIds.UIActRibbonInsertOutsideShapeScreenTipDescriptionId);
+                    ctr.Command = cmd;
                     J.Add((int)ActionId.Act0031, ctr);
                 }
                 return ctr;
@@ -275,24 +275,24 @@ namespace Lanvemex.Components.UI
             {
                 // In translation-id mode the raw numeric ids are shown in place of the text, for
                 // example a label showing its id number rather than its translated words.
-                if (Lanvemex.Translation.Translator.ShowTranslationIds)
+                if (TranslationManager.ShowTranslationIds)
                 {
-                    ctr.Cmd.LabelText = ctr.LabelTextCommandId.ToString();
-                    ctr.Cmd.ScreenTipDescription = ctr.ScreenTipDescriptionCommandId.ToString();
+                    ctr.Command.Label = ctr.Label.ToString();
+                    ctr.Command.ScreenTipDescription = ctr.ToolTip.ToString();
                     // A header id of zero means no header was set, so the existing ScreenTipHeader
                     // is left unchanged.
-                    if (ctr.ScreenTipHeaderCommandId != 0)
+                    if (ctr.ToolTipHeader != 0)
                     {
-                        ctr.Cmd.ScreenTipHeader = ctr.ScreenTipHeaderCommandId.ToString();
+                        ctr.Command.ScreenTipHeader = ctr.ToolTipHeader.ToString();
                     }
                 }
                 else
                 {
-                    ctr.Cmd.LabelText = Lanvemex.Translation.Translator.Translate(ctr.LabelTextCommandId);
-                    ctr.Cmd.ScreenTipDescription = Lanvemex.Translation.Translator.Translate(ctr.ScreenTipDescriptionCommandId);
-                    if (ctr.ScreenTipHeaderCommandId != 0)
+                    ctr.Command.Label = TranslationManager.GetTextById(ctr.Label);
+                    ctr.Command.ScreenTipDescription = TranslationManager.GetTextById(ctr.ToolTip);
+                    if (ctr.ToolTipHeader != 0)
                     {
-                        ctr.Cmd.ScreenTipHeader = Lanvemex.Translation.Translator.Translate(ctr.ScreenTipHeaderCommandId);
+                        ctr.Command.ScreenTipHeader = TranslationManager.GetTextById(ctr.ToolTipHeader);
                     }
                 }
             }
@@ -304,19 +304,19 @@ namespace Lanvemex.Components.UI
         /// </summary>
         public static void InitActionRibbonCommandFromLanvemexCommand(CommandTranslationReference src, ActionRibbonCommand dest)
         {
-            if (src.LabelTextCommandId != 0)
+            if (src.Label != 0)
             {
-                dest.LabelTextCommandId = src.LabelTextCommandId;
+                dest.LabelTextCommandId = src.Label;
             }
 
-            if (src.ScreenTipDescriptionCommandId != 0)
+            if (src.ToolTip != 0)
             {
-                dest.ScreenTipDescriptionCommandId = src.ScreenTipDescriptionCommandId;
+                dest.ScreenTipDescriptionCommandId = src.ToolTip;
             }
 
-            if (src.ScreenTipHeaderCommandId != 0)
+            if (src.ToolTipHeader != 0)
             {
-                dest.ScreenTipHeaderCommandId = src.ScreenTipHeaderCommandId;
+                dest.ScreenTipHeaderCommandId = src.ToolTipHeader;
             }
 
             // Image keys are always copied, even when null or empty, but images are resolved only
@@ -340,19 +340,19 @@ namespace Lanvemex.Components.UI
         /// </summary>
         public static void InitActionRibbonCommandFromLanvemexCommand<T>(CommandTranslationReference src, ActionRibbonCommand<T> dest)
         {
-            if (src.LabelTextCommandId != 0)
+            if (src.Label != 0)
             {
-                dest.LabelTextCommandId = src.LabelTextCommandId;
+                dest.LabelTextCommandId = src.Label;
             }
 
-            if (src.ScreenTipDescriptionCommandId != 0)
+            if (src.ToolTip != 0)
             {
-                dest.ScreenTipDescriptionCommandId = src.ScreenTipDescriptionCommandId;
+                dest.ScreenTipDescriptionCommandId = src.ToolTip;
             }
 
-            if (src.ScreenTipHeaderCommandId != 0)
+            if (src.ToolTipHeader != 0)
             {
-                dest.ScreenTipHeaderCommandId = src.ScreenTipHeaderCommandId;
+                dest.ScreenTipHeaderCommandId = src.ToolTipHeader;
             }
 
             dest.ImageSourceLargeKey = src.ImageSourceLargeKey;

@@ -43,6 +43,12 @@ namespace Lanvemex.Components.Data.PatternData.State
     OutShaping = 0x1B,
     ClearMaterialType = 0x1C,
     CollectLayerOption = 0x1D,
+    // named by the needle action insert ribbon commands
+    ST = 0x1E,
+    // named by the needle action insert ribbon commands
+    BT = 0x1F,
+    // named by the needle action insert ribbon commands
+    None = 0x22,
 
     /// <summary>
     /// The high nibble groups the actions: 0x2_ for loop sinking and cast off, 0x4_ for deliver and
