@@ -398,7 +398,7 @@ namespace Lanvemex.Components.UI.Tables {
                         using (new TransactionUnit(TransactionId.EditorInitialized, true)) {
                             foreach (ITableItemRefRowRangeMark baseItem in copyFormat.Items) {
                                 ITableItemRefRowRangeMark newItem = this.TableBaseViewModel.CreateItem();
-                                baseItem.CopyTo(newItem);
+                                baseItem.CopyTo(newItem, false);
 
                                 // The copied key is overwritten after CopyTo, so each pasted entry
                                 // becomes a new sub item of the first selected row with its own

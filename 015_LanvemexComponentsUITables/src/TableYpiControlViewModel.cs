@@ -310,7 +310,7 @@ namespace Lanvemex.Components.UI.Tables
 
             // EngagingWidthLeft
             this.ColumnsSource.Add(
-                new NumberColumnPropertyWrapper(DataGridCellTemplate.Percentage)
+                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                 {
                     Binding = Property.NameOf(() => DummyItem.CurrentNodeViewModel.EngagingWidthLeft),
                     DecimalPlaces = 1,
@@ -324,7 +324,7 @@ namespace Lanvemex.Components.UI.Tables
 
             // HeightOffsetToLeft
             this.ColumnsSource.Add(
-                new NumberColumnPropertyWrapper(DataGridCellTemplate.Percentage)
+                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                 {
                     Binding = Property.NameOf(() => DummyItem.CurrentNodeViewModel.HeightOffsetToLeft),
                     DecimalPlaces = 1,
@@ -338,7 +338,7 @@ namespace Lanvemex.Components.UI.Tables
 
             // EngagingWidthRight
             this.ColumnsSource.Add(
-                new NumberColumnPropertyWrapper(DataGridCellTemplate.Percentage)
+                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                 {
                     Binding = Property.NameOf(() => DummyItem.CurrentNodeViewModel.EngagingWidthRight),
                     DecimalPlaces = 1,
@@ -352,7 +352,7 @@ namespace Lanvemex.Components.UI.Tables
 
             // HeightOffsetToRight
             this.ColumnsSource.Add(
-                new NumberColumnPropertyWrapper(DataGridCellTemplate.Percentage)
+                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                 {
                     Binding = Property.NameOf(() => DummyItem.CurrentNodeViewModel.HeightOffsetToRight),
                     DecimalPlaces = 1,

@@ -227,7 +227,7 @@ namespace Lanvemex.Components.UI.Tables
 
             columns.Add(this.GetShowSubItemsColumn());
 
-            columns.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextBlock)
+            columns.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
             {
                 Binding = Property.NameOf<ushort>(() => DummyItem.Key),
                 CellProperties =
@@ -266,7 +266,7 @@ namespace Lanvemex.Components.UI.Tables
             ITableItemYarnViewModel dummyItem = null;
             // The yarn list is reached from the row through its table view model, so all rows
             // share one list, with the empty entry first.
-            columns.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBox)
+            columns.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
             {
                 Binding = Property.NameOf<Key16>(() => DummyItem.YarnToColorAssignmentItemViewModel.YarnKey),
                 ComboBoxItemTemplateSelectorRef = ComboBoxSelectorResource.YarnTemplateSelector,
@@ -285,7 +285,7 @@ namespace Lanvemex.Components.UI.Tables
             });
 
             // Thread count must be set and lie between 1 and 32.
-            columns.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberMask)
+            columns.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                         {
                             Binding = Property.NameOf<ushort>(() => DummyItem.YarnToColorAssignmentItemViewModel.ThreadCount),
                             CanBeNull = false,

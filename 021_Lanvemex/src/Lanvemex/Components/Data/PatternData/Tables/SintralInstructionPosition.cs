@@ -19,6 +19,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The step data position, which the global Sintral function table names as not supported
         /// there.
         /// </summary>
-        StepData = 5
+        StepData = 5,
+
+        /// <summary>
+        /// The unknown position, which the row range mark table leaves out of its choices.
+        /// </summary>
+        Unknown = 6
     }
 }

@@ -34,6 +34,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         LanvemexColor = 20,
         SEMSCustom = 21,
         SEMSDefault = 22,
-        ControlyarnHand = 23
+        ControlyarnHand = 23,
+        Comment = 24
     }
 }

@@ -13,5 +13,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     FastBindOff,
     Doubling,
     GroupItem,
+    None,
+    Comment,
+    Technique,
+    StitchList,
+    Ink,
+    Empty,
   }
 }

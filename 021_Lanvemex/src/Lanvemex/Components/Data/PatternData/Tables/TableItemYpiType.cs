@@ -8,6 +8,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     Undefined,
     Index,
     Q,
-    Ypi
+    Ypi,
+    Rule,
+    TableValue,
+    Calibration
   }
 }
