@@ -471,22 +471,22 @@ namespace Lanvemex.Components.UI.UserControls
     /// <summary>
     /// gets the <see cref="IGoreDataRefViewModel"/> which is used for showing the left gore-properties.
     /// </summary>
-    internal IGoreDataRefViewModel GoreDataLeft => this.TableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.Left ? this.GoreData : this.GoreDataMirror;
+    internal IGoreDataRefViewModel GoreDataLeft => this.TableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.LeftHalf ? this.GoreData : this.GoreDataMirror;
 
     /// <summary>
     /// gets the <see cref="IGoreDataRefViewModel"/> which is used for showing the right gore-properties.
     /// </summary>
-    internal IGoreDataRefViewModel GoreDataRight => this.TableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.Left ? this.GoreDataMirror : this.GoreData;
+    internal IGoreDataRefViewModel GoreDataRight => this.TableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.LeftHalf ? this.GoreDataMirror : this.GoreData;
 
     /// <summary>
     /// gets the <see cref="ITableItemShapeLineViewModel"/>, which is used for setting the left gore-properties
     /// </summary>
-    internal ITableItemShapeLineViewModel ShapeLineLeft => this.TableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.Left ? this.TableItemShapeLineViewModel : this.MirroredTableItemShapeLineViewModel;
+    internal ITableItemShapeLineViewModel ShapeLineLeft => this.TableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.LeftHalf ? this.TableItemShapeLineViewModel : this.MirroredTableItemShapeLineViewModel;
 
     /// <summary>
     /// gets the <see cref="ITableItemShapeLineViewModel"/>, which is used for setting the right gore-properties
     /// </summary>
-    internal ITableItemShapeLineViewModel ShapeLineRight => this.TableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.Left ? this.MirroredTableItemShapeLineViewModel : this.TableItemShapeLineViewModel;
+    internal ITableItemShapeLineViewModel ShapeLineRight => this.TableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.LeftHalf ? this.MirroredTableItemShapeLineViewModel : this.TableItemShapeLineViewModel;
 
     #endregion
 
@@ -554,11 +554,11 @@ namespace Lanvemex.Components.UI.UserControls
 
       switch (eventArgs.Argument)
       {
-        case GoreDataRefProperties.Bindoff:
+        case GoreDataRefProperties.IsBindOff:
           this.OnPropertyChanged(() => this.IsBindOff);
           break;
 
-        case GoreDataRefProperties.GoreRowsAlign:
+        case GoreDataRefProperties.IsAlignNumberOfRows:
           this.OnPropertyChanged(() => this.IsAlignNumberOfRows);
           break;
 
@@ -617,7 +617,7 @@ namespace Lanvemex.Components.UI.UserControls
       dialog.DoModal(Application.Current.MainWindow);
 
       // on okay set the selected values
-      if (dialog.ExitState == DialogExitState.Okay)
+      if (dialog.ExitState == DialogExitState.OK)
         this.UpdateFromTemplate(dialog.SelectedItem);
 
       // Runs whether the dialog was confirmed or cancelled.

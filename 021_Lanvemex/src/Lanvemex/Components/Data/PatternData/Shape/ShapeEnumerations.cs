@@ -779,7 +779,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		ShapeFoldingLine,
 		MainPiece,
 		Normal,
-		RegularShapeElement
+		RegularShapeElement,
+		PointElement
 	}
 
 	/// <summary>
