@@ -173,13 +173,13 @@ namespace Lanvemex.Components.UI.Tables
                     // previous filter.
                     switch (this.SelectedCycleType)
                     {
-                        case TableItemCycleType.CycleDirect:
+                        case TableItemCycleType.Direct:
                             this.ListCollectionView.Filter = this.ItemsFilterDirect;
                             break;
                         case TableItemCycleType.CycleSwitch:
                             this.ListCollectionView.Filter = this.ItemsFilterIndex;
                             break;
-                        case TableItemCycleType.CycleCounter:
+                        case TableItemCycleType.Counter:
                             this.ListCollectionView.Filter = this.ItemsFilterCounter;
                             break;
                     }
@@ -559,7 +559,7 @@ namespace Lanvemex.Components.UI.Tables
                             break;
                     }
                     break;
-                case TableItemCycleType.CycleCounter:
+                case TableItemCycleType.Counter:
                     switch(wrapperType)
                     {
                         case WrapperType.MainItem:
@@ -570,7 +570,7 @@ namespace Lanvemex.Components.UI.Tables
                             break;
                     }
                     break;
-                case TableItemCycleType.CycleDirect:
+                case TableItemCycleType.Direct:
                     switch(wrapperType)
                     {
                         case WrapperType.MainItem:
@@ -599,7 +599,7 @@ namespace Lanvemex.Components.UI.Tables
             newItem.ItemType = this.SelectedCycleType;
 
             // Counter items start with the first counter name, "#1".
-            if (newItem.ItemType == TableItemCycleType.CycleCounter)
+            if (newItem.ItemType == TableItemCycleType.Counter)
             {
                 newItem.CounterName = this.PossibleCounterNames.First();
             }
@@ -632,13 +632,13 @@ namespace Lanvemex.Components.UI.Tables
         private bool ItemsFilterCounter(object o)
         {
             var item = o as TableItemCyclesWrapperViewModel;
-            return item != null && (item.IsVisible && item.ItemViewModel.ItemType == TableItemCycleType.CycleCounter);
+            return item != null && (item.IsVisible && item.ItemViewModel.ItemType == TableItemCycleType.Counter);
         }
 
         private bool ItemsFilterDirect(object o)
         {
             var item = o as TableItemCyclesWrapperViewModel;
-            return item != null && (item.IsVisible && item.ItemViewModel.ItemType == TableItemCycleType.CycleDirect);
+            return item != null && (item.IsVisible && item.ItemViewModel.ItemType == TableItemCycleType.Direct);
         }
 
         private bool ItemsFilterIndex(object o)
@@ -662,13 +662,13 @@ namespace Lanvemex.Components.UI.Tables
 
                 switch (this.SelectedCycleType)
                 {
-                    case TableItemCycleType.CycleDirect:
+                    case TableItemCycleType.Direct:
                         newIndex = this.selectedIndexDirectValues;
                         break;
                     case TableItemCycleType.CycleSwitch:
                         newIndex = this.selectedIndexIndexValues;
                         break;
-                    case TableItemCycleType.CycleCounter:
+                    case TableItemCycleType.Counter:
                         newIndex = this.selectedIndexCounterValues;
                         break;
                 }
@@ -693,13 +693,13 @@ namespace Lanvemex.Components.UI.Tables
             {
                 switch (this.SelectedCycleType)
                 {
-                    case TableItemCycleType.CycleDirect:
+                    case TableItemCycleType.Direct:
                         this.selectedIndexDirectValues = this.ListCollectionView.IndexOf(this.ListCollectionView.CurrentItem);
                         break;
                     case TableItemCycleType.CycleSwitch:
                         this.selectedIndexIndexValues = this.ListCollectionView.IndexOf(this.ListCollectionView.CurrentItem);
                         break;
-                    case TableItemCycleType.CycleCounter:
+                    case TableItemCycleType.Counter:
                         this.selectedIndexCounterValues = this.ListCollectionView.IndexOf(this.ListCollectionView.CurrentItem);
                         break;
                 }
@@ -723,7 +723,7 @@ namespace Lanvemex.Components.UI.Tables
 
             switch(this.SelectedCycleType)
             {
-                case TableItemCycleType.CycleDirect:
+                case TableItemCycleType.Direct:
                     rsIndexColumn.ColumnProperties.IsVisible = false;
                     counterNameColumn.ColumnProperties.IsVisible = false;
                     minValueColumn.ColumnProperties.IsVisible = false;
@@ -739,7 +739,7 @@ namespace Lanvemex.Components.UI.Tables
                     designRegionColumn.ColumnProperties.IsVisible = true;
                     isShownSubItemsColumn.ColumnProperties.IsVisible = true;
                     break;
-                case TableItemCycleType.CycleCounter:
+                case TableItemCycleType.Counter:
                     rsIndexColumn.ColumnProperties.IsVisible = false;
                     counterNameColumn.ColumnProperties.IsVisible = true;
                     minValueColumn.ColumnProperties.IsVisible = true;

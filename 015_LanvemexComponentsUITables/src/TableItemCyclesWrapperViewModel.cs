@@ -311,10 +311,10 @@ namespace Lanvemex.Components.UI.Tables
 
             switch (e.Argument)
             {
-                case Data.PatternData.Tables.TableItemRefCycleProperties.Color: OnPropertyChanged(() => ItemColor); break;
+                case Data.PatternData.Tables.TableItemRefCycleProperties.ItemColor: OnPropertyChanged(() => ItemColor); break;
                 // Both range minimums and the choice list depend on CycleBehavior, so all three
                 // must be refreshed together.
-                case Data.PatternData.Tables.TableItemRefCycleProperties.CycleBehaviorType:
+                case Data.PatternData.Tables.TableItemRefCycleProperties.CycleBehavior:
                     OnPropertyChanged(() => MaxRangeMinimum);
                     OnPropertyChanged(() => MinRangeMinimum);
                     OnPropertyChanged(() => CycleBehaviorTypeItems);

@@ -532,6 +532,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         RowIndividualSwitchableRow = 3,
         RowAlternativleySwitchableRow = 4,
         RowEndlessLoop = 5,
+        Duration = 6,
+        FixedCounter = 7,
+        HoldFlow = 8,
+        MasterCycle = 9,
+        VariableCounter = 10,
+        VariableStep = 11,
     }
     #endregion
 

@@ -13,6 +13,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         CycleSwitch = 2,
         Counter = 3,
         Empty = 4,
-        RSIndex = 5
+        RSIndex = 5,
+        LineElement = 6,
+        PointElement = 7,
+        Comment = 8
     }
 }
