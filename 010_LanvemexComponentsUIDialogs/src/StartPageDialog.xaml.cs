@@ -8,7 +8,7 @@ namespace Lanvemex.Components.UI.Dialogs
         {
             var startPageControl = DependencyInjectionFactory.GetInstance< IStartPageControl >();
 
-            ViewModel.StartPageControl = startPageControl;
+            ViewModel.StartPageControl = startPageControl as UserControlBase;
         }
 
         public StartPageViewModel ViewModel

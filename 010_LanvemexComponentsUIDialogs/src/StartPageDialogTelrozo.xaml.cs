@@ -14,7 +14,7 @@ namespace Lanvemex.Components.UI.Dialogs
         {
             startPageControl = DependencyInjectionFactory.GetInstance< IStartPageTelrozoControl >();
             startPageControl.RequestClose += StartPageControlOnRequestClose;
-            ViewModel.StartPageControl = startPageControl;
+            ViewModel.StartPageControl = startPageControl as UserControlBase;
         }
 
         public IShapeData ShapeData

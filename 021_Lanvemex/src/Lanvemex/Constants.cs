@@ -25,5 +25,38 @@ namespace Lanvemex
         /// Message of the ArgumentException the colour cubes throw for an empty colour list.
         /// </summary>
         public const string ArgumentCannotBeEmpty = "The argument cannot be empty.";
+
+        /// <summary>
+        /// The install of this tree, as the online help address names it (its first two
+        /// underscore-separated parts).
+        /// </summary>
+        public const string Install = "Lanvemex_2.3.16.0";
+
+        public const string Underscore = "_";
+
+        public const string ForwardSlash = "/";
+
+        public const string BackSlash = "\\";
+
+        /// <summary>
+        /// Start of the online help address: this tree's own placeholder setting (the reserved
+        /// .invalid domain), no server of the tree gives one.
+        /// </summary>
+        public const string HelpUrlStart = "https://help.lanvemex.invalid/";
+
+        /// <summary>
+        /// Between the application name and the install in the online help address.
+        /// </summary>
+        public const string ActivationUrl = "/";
+
+        /// <summary>
+        /// End of a help address, online or local: the topic's page, shown without navigation.
+        /// </summary>
+        public const string HelpUrlEnd = "/index.html?nav=false";
+
+        /// <summary>
+        /// Start of a local help address; the local help folder follows it.
+        /// </summary>
+        public const string ProtocolUrl = "file:///";
     }
 }

@@ -20,6 +20,11 @@ namespace Lanvemex.Components.Data
         Action<Enum> this[Enum m] { get; set; }
 
         /// <summary>
+        /// Whether the data of the other processes can be reached (the monitor is connected).
+        /// </summary>
+        bool IsDataAccessAvailable { get; }
+
+        /// <summary>
         /// Each call returns a new number, so calling it only to read the current value uses one
         /// up.
         /// </summary>

@@ -177,6 +177,7 @@ namespace Lanvemex.Vision.Infrastructure.Data
       }
       // These three settings are filled only from a successful connect. Any code that reads them
       // before a DataManager exists sees their previous values.
+      IsDataAccessAvailable = connected;
       ApplicationSettings.MachinePageCount = pageCount;
       ApplicationSettings.MachineLineCount = rowLineCount;
       ApplicationSettings.MachineStitchesPerCM = stitchesPerCM;
@@ -229,6 +230,8 @@ namespace Lanvemex.Vision.Infrastructure.Data
     #endregion
 
     #region IInterProcessData
+    public Boolean IsDataAccessAvailable { get; private set; }
+
     /// <summary>
     /// Order matters here. Disconnect stops native callbacks first, then the delegate handle is
     /// freed, then the library object is disposed if it supports IDisposable.
