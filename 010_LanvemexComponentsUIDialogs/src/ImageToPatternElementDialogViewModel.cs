@@ -143,23 +143,23 @@ namespace Lanvemex.Components.UI.Dialogs
 
             imageToPatternElementBusiness = DependencyInjectionFactory.GetInstance<IImageToPatternElement>();
             // Images with too few or more than 32 colors are rejected with the
-            // TooLessOrTooManyColors result.
+            // ToManyColors result.
             imageToPatternElementBusiness.MaxColor = 32;
             ImageToPatternElementResult result = imageToPatternElementBusiness.LoadImage(imagePath);
 
-            // Any result other than ConvertedFirstTime counts as failure; results with no case
+            // Any result other than Success counts as failure; results with no case
             // here show an empty message.
-            if (result != ImageToPatternElementResult.ConvertedFirstTime)
+            if (result != ImageToPatternElementResult.Success)
             {
                 string errorMessageTitle = Translation["ImageToPatternElementDialog_ErrorMessageTitle"].ToString();
                 string errorMessageContent = string.Empty;
 
                 switch (result)
                 {
-                    case ImageToPatternElementResult.FileErrorOccured:
+                    case ImageToPatternElementResult.FileError:
                         errorMessageContent = Translation["ImageToPatternElementDialog_ErrorMessageContent_FileError"].ToString();
                         break;
-                    case ImageToPatternElementResult.TooLessOrTooManyColors:
+                    case ImageToPatternElementResult.ToManyColors:
                         errorMessageContent = string.Format(Translation["ImageToPatternElementDialog_ErrorMessageContent_ToManyColors_WithMax"].ToString(), imageToPatternElementBusiness.MaxColor);
                         break;
                     case ImageToPatternElementResult.TemplateLoadError:
@@ -201,7 +201,7 @@ namespace Lanvemex.Components.UI.Dialogs
             Columns = new ObservableCollection<NewColumnPropertyWrapper>();
 
             //Icon
-            Columns.Add(new IconColumnPropertyWrapper(DataGridCellTemplate.ColorBoxIconSmall)
+            Columns.Add(new IconColumnPropertyWrapper(DataGridCellTemplate.IconTemplate)
             {
                 Binding = Property.NameOf(() => dummyItem.DataColor.Brush),
                 CellProperties =

@@ -24,14 +24,14 @@ namespace Lanvemex.Components.UI.Dialogs
       // Defaults: set carriage direction from the left, step width one on both sides, and work on
       // the selection only.
       doSetCarriageDirection = true;
-      startCarriageDirection = IControlDataEnums.CarriageDirection.LeftCarriageDirection;
+      startCarriageDirection = IControlDataEnums.CarriageDirection.LeftToRight;
       stepWidthLeft = 1;
       stepWidthRight = 1;
       useSelection = true;
 
       this.stateData = stateData;
 
-      MachineViewModel = Factory.GetMachineViewModel(this.stateData.Presenter.MachineData);
+      MachineViewModel = ViewModel.Factory.GetMachineViewModel(this.stateData.Presenter.MachineData);
 
       // Apply runs the same processing as OK but keeps the dialog open; both are always enabled.
       ApplyCommand = new ActionCommand(OnApplyCommandExecute, OnOkCommandCanExecute);

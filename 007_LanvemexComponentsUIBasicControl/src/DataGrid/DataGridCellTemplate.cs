@@ -14,6 +14,7 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
         ImageTemplate = 6,
         CustomTemplate = 7,
         ShowSubItemsTemplate = 8,
-        PopupButtonTemplate = 9
+        PopupButtonTemplate = 9,
+        MultilineComboBoxTemplate = 10
     }
 }
