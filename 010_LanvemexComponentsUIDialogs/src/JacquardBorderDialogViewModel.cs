@@ -30,7 +30,7 @@ namespace Lanvemex.Components.UI.Dialogs
       // subtype, with no empty entry, rooted at the transition folder.
       this.stateData = stateData;
 
-      MachineViewModel = Factory.GetMachineViewModel(this.stateData.Presenter.MachineData);
+      MachineViewModel = ViewModel.Factory.GetMachineViewModel(this.stateData.Presenter.MachineData);
 
       TransitionKnittingElementSelectorController = DependencyInjectionFactory.GetInstance<IKnittingElementSelectorController>();
       TransitionKnittingElementSelectorController.ShowEmptyEntry = false;
@@ -40,7 +40,7 @@ namespace Lanvemex.Components.UI.Dialogs
                                                                                  };
       TransitionKnittingElementSelectorController.AllowedKnittingElementSubTypes = new List<KnittingElementSubTypes>()
                                                                                     {
-                                                                                      KnittingElementSubTypes.JacquardIntarsiaTransitionNetEnd
+                                                                                      KnittingElementSubTypes.NetEndIntarsiaJacquard
                                                                                     };
       TransitionKnittingElementSelectorController.VisibleRootId = IoConstants.JacquardIntarsiaTransitionEndFolderId;
       TransitionKnittingElementSelectorController.FolderId = IoConstants.JacquardIntarsiaTransitionEndFolderId;
@@ -153,7 +153,7 @@ namespace Lanvemex.Components.UI.Dialogs
       }
     }
 
-    private IControlDataEnums.CarriageDirection startCarriageDirection = IControlDataEnums.CarriageDirection.LeftCarriageDirection;
+    private IControlDataEnums.CarriageDirection startCarriageDirection = IControlDataEnums.CarriageDirection.LeftToRight;
     public IControlDataEnums.CarriageDirection StartCarriageDirection
     {
       get { return startCarriageDirection; }

@@ -52,7 +52,11 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         /// <summary>
         /// A background element (the only type whose width and visual row height the store keeps), on the free bit 0x80.
         /// </summary>
-        Background = 0x80
+        Background = 0x80,
+        /// <summary>
+        /// A net end element (the jacquard border's transition), on the last free bit.
+        /// </summary>
+        NetEnd = unchecked((int)0x80000000)
     }
 
     /// <summary>
