@@ -2,7 +2,6 @@ using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.UI.Theme;
 using Lanvemex.Components.UI.UserControls;
 using Lanvemex.Vision;
-using Lanvemex.Vision.Machine;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
