@@ -82,8 +82,8 @@ namespace Lanvemex.Components.UI.UserControls
         }
 
         /// <summary>
-        /// Decimal places shown for the deviation limits. Cm monitoring follows the input unit: 1
-        /// place in cm and 2 in inch, because inch values are about 2.5 times smaller. Percent
+        /// Decimal places shown for the deviation limits. Linear monitoring follows the input unit: 1
+        /// place in cm and 2 in inch, because inch values are about 2.5 times smaller. Stitches
         /// monitoring uses whole numbers.
         /// </summary>
         public int DecimalPlacesDeviation
@@ -92,9 +92,9 @@ namespace Lanvemex.Components.UI.UserControls
             {
                 switch (this.MonitoredUnit)
                 {
-                    case DeviationMeasuringUnitMonitoring.Percent:
+                    case DeviationMeasuringUnitMonitoring.Stitches:
                         return 0;
-                    case DeviationMeasuringUnitMonitoring.Cm:
+                    case DeviationMeasuringUnitMonitoring.Linear:
                         return this.IsInputInCm ? 1 : 2;
                     default:
                         return 0;
@@ -208,9 +208,9 @@ namespace Lanvemex.Components.UI.UserControls
                             // MinimumValueDeviation below already return the limits for the new
                             // unit.
                             this.GradingPropertiesDataViewModel.UserInputUnit = value ? ShapeInputUnit.cm : ShapeInputUnit.inch;
-                            // Deviations are rescaled only in Cm monitoring. Percent values do not
+                            // Deviations are rescaled only in Linear monitoring. Stitches values do not
                             // depend on the unit.
-                            if (this.GradingPropertiesDataViewModel.DeviationMeasuringUnitMonitoring == DeviationMeasuringUnitMonitoring.Cm)
+                            if (this.GradingPropertiesDataViewModel.DeviationMeasuringUnitMonitoring == DeviationMeasuringUnitMonitoring.Linear)
                             {
                                 if (value)
                                 {
@@ -292,7 +292,7 @@ namespace Lanvemex.Components.UI.UserControls
         }
 
         /// <summary>
-        /// Upper bound for the deviation editors. In Cm monitoring the inch value 3.94 is 10 cm /
+        /// Upper bound for the deviation editors. In Linear monitoring the inch value 3.94 is 10 cm /
         /// 2.54, rounded. Any other monitoring mode returns 0.
         /// </summary>
         public double MaximumValueDeviation
@@ -301,9 +301,9 @@ namespace Lanvemex.Components.UI.UserControls
             {
                 switch (this.MonitoredUnit)
                 {
-                    case DeviationMeasuringUnitMonitoring.Percent:
+                    case DeviationMeasuringUnitMonitoring.Stitches:
                         return 50.0;
-                    case DeviationMeasuringUnitMonitoring.Cm:
+                    case DeviationMeasuringUnitMonitoring.Linear:
                         return this.IsInputInCm ? 10.0 : 3.94;
                     default:
                         return 0.0;
@@ -312,7 +312,7 @@ namespace Lanvemex.Components.UI.UserControls
         }
 
         /// <summary>
-        /// Lower bound for the deviation editors. In Cm monitoring 0.12 in is roughly 0.5 cm / 2.54
+        /// Lower bound for the deviation editors. In Linear monitoring 0.12 in is roughly 0.5 cm / 2.54
         /// = 0.197, but it is not an exact conversion of 0.5, so cm to inch to cm round trips can
         /// drift.
         /// </summary>
@@ -322,9 +322,9 @@ namespace Lanvemex.Components.UI.UserControls
             {
                 switch (this.MonitoredUnit)
                 {
-                    case DeviationMeasuringUnitMonitoring.Percent:
+                    case DeviationMeasuringUnitMonitoring.Stitches:
                         return 1.0;
-                    case DeviationMeasuringUnitMonitoring.Cm:
+                    case DeviationMeasuringUnitMonitoring.Linear:
                         return this.IsInputInCm ? 0.5 : 0.12;
                     default:
                         return 0.0;
@@ -400,9 +400,9 @@ namespace Lanvemex.Components.UI.UserControls
             {
                 switch (this.MonitoredUnit)
                 {
-                    case DeviationMeasuringUnitMonitoring.Percent:
+                    case DeviationMeasuringUnitMonitoring.Stitches:
                         return 1.0m;
-                    case DeviationMeasuringUnitMonitoring.Cm:
+                    case DeviationMeasuringUnitMonitoring.Linear:
                         return this.IsInputInCm ? 0.1m : 0.01m;
                     default:
                         return 0.0m;
@@ -594,10 +594,10 @@ namespace Lanvemex.Components.UI.UserControls
                     this.OnPropertyChanged(() => this.StepSizeDeviation);
                     this.OnPropertyChanged(() => this.DeviationMeasuringUnitMonitoring);
                     break;
-                case GradingPropertiesDataProperties.MaxDeviationLength:
+                case GradingPropertiesDataProperties.MaximumDeviationLength:
                     this.OnPropertyChanged(() => this.MaximumDeviationLength);
                     break;
-                case GradingPropertiesDataProperties.MaxDeviationWidth:
+                case GradingPropertiesDataProperties.MaximumDeviationWidth:
                     this.OnPropertyChanged(() => this.MaximumDeviationWidth);
                     break;
             }
