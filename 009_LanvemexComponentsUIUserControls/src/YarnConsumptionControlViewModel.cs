@@ -92,7 +92,7 @@ namespace Lanvemex.Components.UI.UserControls
     private void CreateColumns()
     {
       ColumnsSource = new ObservableCollection<NewColumnPropertyWrapper>();
-      ColumnsSource.Add(new CustomTemplateColumnPropertyWrapper(DataGridCellTemplate.CustomDataTemplate)
+      ColumnsSource.Add(new CustomTemplateColumnPropertyWrapper(DataGridCellTemplate.CustomTemplate)
       {
         CustomDataTemplate = "YarnConsumptionDescriptionDataTemplate",
         CellProperties = { CanUserEdit = false },
@@ -118,8 +118,8 @@ namespace Lanvemex.Components.UI.UserControls
     private void OnSizeItemChanged(object sender, EventArgs<ShapeSizeProperties> e)
     {
       ShapeSizeProperties arg = e.Argument;
-      // A rename can change the size order, so only KeyName changes cause a reorder.
-      if (arg == ShapeSizeProperties.KeyName)
+      // A rename can change the size order, so only Name changes cause a reorder.
+      if (arg == ShapeSizeProperties.Name)
       {
         ReorderSizeColumns();
       }
@@ -132,7 +132,7 @@ namespace Lanvemex.Components.UI.UserControls
        
       // The subscription is undone when the size is removed from ShapeDataViewModel.Items.
       size.ItemChanged += OnSizeItemChanged;
-      ColumnsSource.Add(new NumberColumnPropertyWrapper()
+      ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
       {
         Binding               = "[" + size.Id + "]." + Components.Infrastructure.Property.NameOf(() => subItem.Weight),
         DecimalPlaces         = 2,
@@ -154,7 +154,7 @@ namespace Lanvemex.Components.UI.UserControls
         BindingObject = size
       });
 
-      ColumnsSource.Add(new NumberColumnPropertyWrapper()
+      ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
       {
         Binding             = "[" + size.Id + "]." + Components.Infrastructure.Property.NameOf(() => subItem.Percent),
         CellProperties =

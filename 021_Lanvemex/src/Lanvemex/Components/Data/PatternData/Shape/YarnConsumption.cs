@@ -26,6 +26,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		[NotNull]
 		IEnumerable<KeyValuePair<Key16, double>> YarnNumbersAndValues { get; }
 
+		/// <summary>Percent value of a yarn on the shape; 0 for a yarn with no entry.</summary>
+		double this[Key16 yarnKey] { get; }
+
 		/// <summary>Gets or sets the weight of shape.</summary>
 		double Weight { get; set; }
 
