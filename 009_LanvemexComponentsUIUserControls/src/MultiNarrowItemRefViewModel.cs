@@ -197,10 +197,10 @@ namespace Lanvemex.Components.UI.UserControls
                 case MultiStepNarrowingItemRefProperties.Distance:
                     this.OnPropertyChanged(() => this.Distance);
                     break;
-                case MultiStepNarrowingItemRefProperties.StepNarrowingLook:
+                case MultiStepNarrowingItemRefProperties.ShapeNarrowingLook:
                     this.OnPropertyChanged(() => this.ShapeNarrowingLookViewModel);
                     break;
-                case MultiStepNarrowingItemRefProperties.OverlapWidth:
+                case MultiStepNarrowingItemRefProperties.ShapeOverlapWidthNarrowing:
                     this.OnPropertyChanged(() => this.ShapeOverlapWidthNarrowingViewModel);
                     break;
                 // DisplayIndex is derived from Index, so both are refreshed: Index 0 shows as 1.

@@ -89,7 +89,7 @@ namespace Lanvemex.Components.UI.UserControls
                     }
 
                     break;
-                case HotkeyActions.Delete:
+                case HotkeyActions.Remove:
                     if (ViewModel.Table.IsKeyboardFocusWithin && ViewModel.SelectedMultiStepNarrowingItems.Count > 0)
                     {
                         if (ViewModel.RemoveMultiStepNarrowingsCommand.CanExecute(

@@ -538,7 +538,7 @@ namespace Lanvemex.Components.UI.UserControls
 
             // Distances are whole numbers that change in steps of 1. Each row provides its own
             // minimum and maximum. CanBeNull allows the cell to be left empty.
-            this.ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.ValidatedLineEdit)
+            this.ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
             {
                 Binding = Property.NameOf(() => dummyItem.Item.Distance),
                 DecimalPlaces = 0,
@@ -557,7 +557,7 @@ namespace Lanvemex.Components.UI.UserControls
                 }
             });
 
-            this.ColumnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxRefWithAdvisorSelectionBox)
+            this.ColumnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
             {
                 Binding = Property.NameOf(() => dummyItem.ShapeNarrowingLookSelectedItem),
                 ComboBoxItemTemplateSelector = "ShapeNarrowingLookTemplateSelector2",
@@ -574,7 +574,7 @@ namespace Lanvemex.Components.UI.UserControls
                 }
             });
 
-            this.ColumnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxRefWithAdvisorSelectionBox)
+            this.ColumnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
             {
                 Binding = Property.NameOf(() => dummyItem.ShapeOverlapWidthNarrowingSelectedItem),
                 ComboBoxItemTemplateSelector = "ShapeOverlapWidthNarrowingTemplateSelector2",
@@ -609,13 +609,13 @@ namespace Lanvemex.Components.UI.UserControls
                 case MultiStepNarrowingRefProperties.FillingUnionKeyOrId:
                     this.UpdateKnittingElementInfoNarrowingViewModel();
                     return;
-                case MultiStepNarrowingRefProperties.Index:
-                case MultiStepNarrowingRefProperties.MultiStepNarrowingPositionCount:
-                case MultiStepNarrowingRefProperties.ModeOfNarrowing:
-                case MultiStepNarrowingRefProperties.ShapeLineViewModel:
-                case MultiStepNarrowingRefProperties.StartPosition:
-                case MultiStepNarrowingRefProperties.Text:
-                case MultiStepNarrowingRefProperties.Value:
+                case MultiStepNarrowingRefProperties.SpikeType:
+                case MultiStepNarrowingRefProperties.SpikeRibWidth:
+                case MultiStepNarrowingRefProperties.SpikeDistance:
+                case MultiStepNarrowingRefProperties.SpikeDistanceToCenter:
+                case MultiStepNarrowingRefProperties.PleatOverlap:
+                case MultiStepNarrowingRefProperties.PleatDistance:
+                case MultiStepNarrowingRefProperties.PleatNumber:
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();

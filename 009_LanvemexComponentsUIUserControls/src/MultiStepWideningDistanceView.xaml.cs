@@ -92,7 +92,7 @@ namespace Lanvemex.Components.UI.UserControls
 
                     break;
 
-                case HotkeyActions.Delete:
+                case HotkeyActions.Remove:
                     if (((UIElement)ViewModel.Table).IsKeyboardFocusWithin && ViewModel.SelectedMultiStepWideningItems.Count > 0)
                     {
                         if (ViewModel.RemoveMultiStepWideningsCommand.CanExecute(ViewModel

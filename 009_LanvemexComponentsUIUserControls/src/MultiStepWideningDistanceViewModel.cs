@@ -231,7 +231,7 @@ namespace Lanvemex.Components.UI.UserControls
 
             // Distances are whole numbers, kept between the row's MinDistanceValue and
             // MaxDistanceValue. An empty value is allowed.
-            ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.Double)
+            ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
             {
                 Binding = Property.NameOf(() => dummyItem.Item.Distance),
                 DecimalPlaces = 0,
@@ -248,7 +248,7 @@ namespace Lanvemex.Components.UI.UserControls
                 }
             });
 
-            ColumnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBox)
+            ColumnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
             {
                 Binding = Property.NameOf(() => dummyItem.ShapeOverlapWidthWideningSelectedItem),
                 ComboBoxItemTemplateSelector = "ShapeOverlapWidthWideningTemplateSelector2",
@@ -343,7 +343,7 @@ namespace Lanvemex.Components.UI.UserControls
                 MultiStepWideningViewModel.DeleteMultiStepWideningItem(item.Item);
             }
 
-            Lanvemex.DependencyInjectionFactory.GetInstance<IShaping>().SingleShapeBusiness.UpdateShapeLineGeometry(TableItemShapeLineViewModel, redefine: false);
+            Lanvemex.DependencyInjectionFactory.GetInstance<IShaping>().SingleShapeBusiness.UpdateShapeLineGeometry(TableItemShapeLineViewModel, behaviorChanged: false);
         }
 
         private void InitPositionsOfCurrentStep_Execute()
@@ -356,7 +356,7 @@ namespace Lanvemex.Components.UI.UserControls
                 MultiStepWideningViewModel.DeleteMultiStepWideningItem(item.Item);
             }
 
-            Lanvemex.DependencyInjectionFactory.GetInstance<IShaping>().SingleShapeBusiness.UpdateShapeLineGeometry(TableItemShapeLineViewModel, redefine: false);
+            Lanvemex.DependencyInjectionFactory.GetInstance<IShaping>().SingleShapeBusiness.UpdateShapeLineGeometry(TableItemShapeLineViewModel, behaviorChanged: false);
         }
 
         private void InsertItemAt(int index, ushort borderEdgeIndex = 0, int count = 1)
@@ -531,10 +531,10 @@ namespace Lanvemex.Components.UI.UserControls
             var property = eventArgs.Argument;
             switch(property)
             {
-                case MultiStepWideningRefProperties.FillingOrBorderUnionKeyOrId:
+                case MultiStepWideningRefProperties.FillingUnionKeyOrId:
                     UpdateKnittingElementInfoWideningViewModel();
                     break;
-                // Only FillingOrBorderUnionKeyOrId is handled. Any other property value throws.
+                // Only FillingUnionKeyOrId is handled. Any other property value throws.
                 default: throw new ArgumentOutOfRangeException();
             }
         }
