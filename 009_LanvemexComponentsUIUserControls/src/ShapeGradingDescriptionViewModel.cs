@@ -287,20 +287,21 @@ namespace Lanvemex.Components.UI.UserControls
         {
             switch (e.Argument)
             {
-                case GradingDefinitionProperties.Backup:
-                case GradingDefinitionProperties.Cache:
+                case GradingDefinitionProperties.DeliverDate:
+                case GradingDefinitionProperties.KnittingTechnology:
                     break;
-                case GradingDefinitionProperties.ArticleName:
-                case GradingDefinitionProperties.ArticleNumber:
-                case GradingDefinitionProperties.Description:
+                case GradingDefinitionProperties.Season:
+                case GradingDefinitionProperties.StyleNumber:
+                case GradingDefinitionProperties.CustomerNumber:
                 case GradingDefinitionProperties.GaugeId:
-                case GradingDefinitionProperties.StateType:
-                case GradingDefinitionProperties.StitchAngle:
-                case GradingDefinitionProperties.StitchChartOption:
-                case GradingDefinitionProperties.StitchDensity:
-                case GradingDefinitionProperties.StitchDensityMode:
-                case GradingDefinitionProperties.AeDensityMode:
-                case GradingDefinitionProperties.GradingDirection:
+                case GradingDefinitionProperties.Customer:
+                case GradingDefinitionProperties.ArticleDescription:
+                case GradingDefinitionProperties.Retailer:
+                case GradingDefinitionProperties.Technician:
+                case GradingDefinitionProperties.LinkingGauge:
+                case GradingDefinitionProperties.LinkingMaterial:
+                case GradingDefinitionProperties.Comment:
+                case GradingDefinitionProperties.Art:
                     break;
                 // Changes to Image1 or Image2 reload both pictures from the model. The fields are
                 // written directly, so the setters do not send them back to the model.

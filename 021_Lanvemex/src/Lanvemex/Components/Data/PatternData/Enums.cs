@@ -33,6 +33,11 @@ namespace Lanvemex.Components.Data.PatternData
       /// <remarks>02.07.2012: Changed MKU -> KW, was requested in the BQP design meeting..</remarks>
       [M1PlusRelevant]
       Kw = 0x01,
+
+      /// <summary>
+      /// No shape data to read the fabric from.
+      /// </summary>
+      Unknown = 0x02,
    }
 
 
