@@ -677,14 +677,14 @@ namespace Lanvemex.Components.UI.UserControls
 
             if (DependencyInjectionFactory.GetInstance<IGlobalStatus>().TopLevelDataPresenter is IPatternData iPatternData)
             {
-                isKw = iPatternData.MetaData.FabricType == FabricType.kw;
+                isKw = iPatternData.MetaData.FabricType == FabricType.Kw;
             }
 
             // If the top-level presenter matches both interfaces, this second check wins and sets
             // isKw.
             if (DependencyInjectionFactory.GetInstance<IGlobalStatus>().TopLevelDataPresenter is IKnittingElementData iKnittingElementData)
             {
-                isKw = iKnittingElementData.MetaData.FabricType == FabricType.kw;
+                isKw = iKnittingElementData.MetaData.FabricType == FabricType.Kw;
             }
 
             // The subscription keeps this view model reachable from global status until Cleanup
@@ -799,53 +799,43 @@ namespace Lanvemex.Components.UI.UserControls
             // from the command itself.
             this.AlignLeftCommand = new ActionCommand(
                 () => this.IsAlignLeftChecked = !this.IsAlignLeftChecked,
-                canExecuteCommand: null,
-                supportsRapidRepeat: true);
+                canExecuteHandler: null);
 
             this.AlignRightCommand = new ActionCommand(
                 () => this.IsAlignRightChecked = !this.IsAlignRightChecked,
-                canExecuteCommand: null,
-                supportsRapidRepeat: true);
+                canExecuteHandler: null);
 
             this.SuspendTopCommand = new ActionCommand(
                 () => this.IsSuspendTopChecked = !this.IsSuspendTopChecked,
-                canExecuteCommand: null,
-                supportsRapidRepeat: true);
+                canExecuteHandler: null);
 
             this.SuspendBottomCommand = new ActionCommand(
                 () => this.IsSuspendBottomChecked = !this.IsSuspendBottomChecked,
-                canExecuteCommand: null,
-                supportsRapidRepeat: true);
+                canExecuteHandler: null);
 
             this.GoreCommand = new ActionCommand(
                 () => this.IsGoreChecked = !this.IsGoreChecked,
-                canExecuteCommand: null,
-                supportsRapidRepeat: true);
+                canExecuteHandler: null);
 
             this.SeparateCommand = new ActionCommand(
                 () => this.IsSeparateChecked = !this.IsSeparateChecked,
-                canExecuteCommand: null,
-                supportsRapidRepeat: true);
+                canExecuteHandler: null);
 
             this.DeleteCommand = new ActionCommand(
                 () => this.IsDeleteChecked = !this.IsDeleteChecked,
-                canExecuteCommand: null,
-                supportsRapidRepeat: true);
+                canExecuteHandler: null);
 
             this.ShapeSeparationCommand = new ActionCommand(
                 () => this.IsShapeSeparationChecked = !this.IsShapeSeparationChecked,
-                canExecuteCommand: null,
-                supportsRapidRepeat: true);
+                canExecuteHandler: null);
 
             this.KnitThroughNeckLeftCommand = new ActionCommand(
                 () => this.IsKnitThroughNeckLeftChecked = !this.IsKnitThroughNeckLeftChecked,
-                canExecuteCommand: null,
-                supportsRapidRepeat: true);
+                canExecuteHandler: null);
 
             this.KnitThroughNeckRightCommand = new ActionCommand(
                 () => this.IsKnitThroughNeckRightChecked = !this.IsKnitThroughNeckRightChecked,
-                canExecuteCommand: null,
-                supportsRapidRepeat: true);
+                canExecuteHandler: null);
         }
     }
 }
