@@ -99,7 +99,7 @@ namespace Lanvemex.Components.UI.Tables
         /// <summary>
         /// Type of the selected items.
         /// </summary>
-        private TableItemRackingCorrectionType selectedItemType = TableItemRackingCorrectionType.IndexValues;
+        private TableItemRackingCorrectionType selectedItemType = TableItemRackingCorrectionType.Index;
 
         #endregion Fields
 
@@ -266,12 +266,12 @@ namespace Lanvemex.Components.UI.Tables
 
                     switch (SelectedItemType)
                     {
-                        case TableItemRackingCorrectionType.DirectValues:
+                        case TableItemRackingCorrectionType.Direct:
                             // Assigning a new filter makes the view show only rows of the new
                             // type.
                             this.ListCollectionView.Filter = new Predicate<object>(ItemsFilterDirect);
                             break;
-                        case TableItemRackingCorrectionType.IndexValues:
+                        case TableItemRackingCorrectionType.Index:
                             this.ListCollectionView.Filter = new Predicate<object>(ItemsFilterIndex);
                             break;
                     }
@@ -939,7 +939,7 @@ namespace Lanvemex.Components.UI.Tables
             // index data, and main and region rows, from being pasted into one another.
             switch (SelectedItemType)
             {
-                case TableItemRackingCorrectionType.DirectValues:
+                case TableItemRackingCorrectionType.Direct:
                     switch (wrapperType)
                     {
                         case WrapperType.MainItem:
@@ -949,7 +949,7 @@ namespace Lanvemex.Components.UI.Tables
                     }
 
                     break;
-                case TableItemRackingCorrectionType.IndexValues:
+                case TableItemRackingCorrectionType.Index:
                     switch (wrapperType)
                     {
                         case WrapperType.MainItem:
@@ -1030,7 +1030,7 @@ namespace Lanvemex.Components.UI.Tables
             var vm = o as TableItemRackingCorrectionsWrapperViewModel;
             // Rows are shown only if the wrapper is visible and holds direct values. Objects of
             // any other type are rejected.
-            return vm != null && vm.IsVisible && vm.ItemViewModel.ItemType == TableItemRackingCorrectionType.DirectValues;
+            return vm != null && vm.IsVisible && vm.ItemViewModel.ItemType == TableItemRackingCorrectionType.Direct;
         }
 
         /// <summary>
@@ -1043,7 +1043,7 @@ namespace Lanvemex.Components.UI.Tables
             var vm = o as TableItemRackingCorrectionsWrapperViewModel;
             // Rows are shown only if the wrapper is visible and holds index values. Objects of any
             // other type are rejected.
-            return vm != null && vm.IsVisible && vm.ItemViewModel.ItemType == TableItemRackingCorrectionType.IndexValues;
+            return vm != null && vm.IsVisible && vm.ItemViewModel.ItemType == TableItemRackingCorrectionType.Index;
         }
 
         /// <summary>
@@ -1093,11 +1093,11 @@ namespace Lanvemex.Components.UI.Tables
 
                 switch (SelectedItemType)
                 {
-                    case TableItemRackingCorrectionType.DirectValues:
+                    case TableItemRackingCorrectionType.Direct:
                         index = this.selectedIndexDirectValues;
                         break;
 
-                    case TableItemRackingCorrectionType.IndexValues:
+                    case TableItemRackingCorrectionType.Index:
                         index = this.selectedIndexIndexValues;
                         break;
                 }
@@ -1124,13 +1124,13 @@ namespace Lanvemex.Components.UI.Tables
             {
                 switch (SelectedItemType)
                 {
-                    case TableItemRackingCorrectionType.DirectValues:
+                    case TableItemRackingCorrectionType.Direct:
                         // IndexOf returns -1 when there is no current item. That value is stored
                         // and later restores an empty selection.
                         this.selectedIndexDirectValues = this.ListCollectionView.IndexOf(this.ListCollectionView.CurrentItem);
                         break;
 
-                    case TableItemRackingCorrectionType.IndexValues:
+                    case TableItemRackingCorrectionType.Index:
                         this.selectedIndexIndexValues = this.ListCollectionView.IndexOf(this.ListCollectionView.CurrentItem);
                         break;
                 }
@@ -1150,13 +1150,13 @@ namespace Lanvemex.Components.UI.Tables
 
             switch (SelectedItemType)
             {
-                case TableItemRackingCorrectionType.DirectValues:
+                case TableItemRackingCorrectionType.Direct:
                     vciIndexProperty.ColumnProperties.IsVisible = false;
                     designRegionProperty.ColumnProperties.IsVisible = false;
                     showSubItemsProperty.ColumnProperties.IsVisible = false;
                     break;
 
-                case TableItemRackingCorrectionType.IndexValues:
+                case TableItemRackingCorrectionType.Index:
                     vciIndexProperty.ColumnProperties.IsVisible = true;
                     designRegionProperty.ColumnProperties.IsVisible = true;
                     showSubItemsProperty.ColumnProperties.IsVisible = true;
