@@ -596,7 +596,7 @@ namespace Lanvemex.Components.UI.Tables
             ColumnsSource.Add(GetShowSubItemsColumn());
             ColumnsSource.Add(
                 //  DIRECT Index 
-                new TextColumnPropertyWrapper(DataGridCellTemplate.TextColumn)
+                new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                 {
                     Binding = Property.NameOf(
                         () => DummyItem.RunningNumber),
@@ -618,7 +618,7 @@ namespace Lanvemex.Components.UI.Tables
 
             //  DIRECT Index 
             ColumnsSource.Add(
-                new TextColumnPropertyWrapper(DataGridCellTemplate.TextColumn)
+                new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                 {
                     Binding = Property.NameOf(
                         () => DummyItem.Key),
@@ -644,7 +644,7 @@ namespace Lanvemex.Components.UI.Tables
             // Yarn Index
             ColumnsSource.Add(
                 //  Yarn Index 
-                new TextColumnPropertyWrapper(DataGridCellTemplate.TextColumn)
+                new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                 {
                     Binding = Property.NameOf(
                         () => DummyItem.MainIndex),
@@ -782,7 +782,7 @@ namespace Lanvemex.Components.UI.Tables
             return new ObservableCollection<NewColumnPropertyWrapper>
             {
                 // YC 
-                new TextColumnPropertyWrapper(DataGridCellTemplate.TextColumn)
+                new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                 {
                     Binding = Property.NameOf(
                         () => DummyItem.YarnCarrier),
@@ -801,7 +801,7 @@ namespace Lanvemex.Components.UI.Tables
                 },
 
                 // Left 
-                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumericTextBox, typeof(double?))
+                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                 {
                     Binding = Property.NameOf(
                         () => DummyItem.PositionLeft),
@@ -822,7 +822,7 @@ namespace Lanvemex.Components.UI.Tables
                 },
 
                 // Right
-                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumericTextBox, typeof(double?))
+                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                 {
                     Binding = Property.NameOf(
                         () => DummyItem.PositionRight),
