@@ -174,7 +174,7 @@ namespace Lanvemex.Components.UI.Tables
 
                     this.items.SortDescriptions.Add(
                         new SortDescription(Property.NameOf(() => DummyItem.Key), ListSortDirection.Ascending));
-                    this.items.Filter = this.CollectionViewFilter;
+                    this.items.Filter = CollectionViewFilter;
 
                     // Live filtering re-evaluates rows whenever IsVisible changes, so no manual
                     // Refresh is needed. Without it, only an explicit Refresh, as in IsYC, updates
@@ -624,7 +624,7 @@ namespace Lanvemex.Components.UI.Tables
 
             // PreviewDeleteItems may narrow the list. A result that is not a List of YciItemVM
             // becomes null and deletes nothing.
-            removeItems = this.PreviewDeleteItems(removeItems.ToList()) as List<YciItemVM>;
+            removeItems = this.PreviewDeleteItems(removeItems.ToList(), true) as List<YciItemVM>;
 
             if (removeItems != null && removeItems.Count > 0)
             {
@@ -695,7 +695,7 @@ namespace Lanvemex.Components.UI.Tables
 
             this.ColumnsSource.Add(this.GetShowSubItemsColumn());
 
-            this.ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.Standard)
+            this.ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                 {
                     Binding = Property.NameOf(() => DummyItem.Key),
                     CellProperties = { CanUserEdit = false },
@@ -710,7 +710,7 @@ namespace Lanvemex.Components.UI.Tables
 
             this.ColumnsSource.Add(this.GetGlobalStateColumn());
 
-            this.ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.Standard)
+            this.ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                 {
                     Binding = Property.NameOf(() => DummyItem.MainIndex),
                     CellProperties = { CanUserEdit = false, HorizontalAlignment = HorizontalAlignment.Right },
@@ -817,7 +817,7 @@ namespace Lanvemex.Components.UI.Tables
             return
                 new ObservableCollection<NewColumnPropertyWrapper>
                     {
-                        new TextColumnPropertyWrapper(DataGridCellTemplate.Standard)
+                        new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                         {
                             Binding = Property.NameOf(() => DummyItem.YarnCarrier),
                             CellProperties =
@@ -828,7 +828,7 @@ namespace Lanvemex.Components.UI.Tables
                                     TranslationToolTipKey = "YTooltipYCISubtables"
                                 }
                         },
-                        new NumberColumnPropertyWrapper(DataGridCellTemplate.Template)
+                        new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                         {
                             Binding = Property.NameOf(() => DummyItem.Ka),
                             ValidationBindingPath = Property.NameOf(() => DummyItem.KaValidation),
@@ -843,7 +843,7 @@ namespace Lanvemex.Components.UI.Tables
                                     TranslationToolTipKey = "KATooltipSubtables"
                                 }
                         },
-                        new NumberColumnPropertyWrapper(DataGridCellTemplate.Template)
+                        new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                         {
                             Binding = Property.NameOf(() => DummyItem.Kb),
                             ValidationBindingPath = Property.NameOf(() => DummyItem.KbValidation),
@@ -858,7 +858,7 @@ namespace Lanvemex.Components.UI.Tables
                                     TranslationToolTipKey = "KBTooltipSubtables"
                                 }
                         },
-                        new NumberColumnPropertyWrapper(DataGridCellTemplate.Template)
+                        new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                         {
                             Binding = Property.NameOf(() => DummyItem.KIa),
                             ValidationBindingPath = Property.NameOf(() => DummyItem.KIaValidation),
@@ -873,7 +873,7 @@ namespace Lanvemex.Components.UI.Tables
                                     TranslationToolTipKey = "KIATooltipSubtables"
                                 }
                         },
-                        new NumberColumnPropertyWrapper(DataGridCellTemplate.Template)
+                        new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                         {
                             Binding = Property.NameOf(() => DummyItem.KIb),
                             ValidationBindingPath = Property.NameOf(() => DummyItem.KIbValidation),
@@ -888,7 +888,7 @@ namespace Lanvemex.Components.UI.Tables
                                     TranslationToolTipKey = "KIBTooltipSubtables"
                                 }
                         },
-                        new NumberColumnPropertyWrapper(DataGridCellTemplate.Template)
+                        new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                         {
                             Binding = Property.NameOf(() => DummyItem.EngagingWidth),
                             ValidationBindingPath = Property.NameOf(() => DummyItem.EngagingWidthValidation),
@@ -903,7 +903,7 @@ namespace Lanvemex.Components.UI.Tables
                                     TranslationToolTipKey="YCI_Column_EngagingWidth_ToolTip"
                                 }
                         },
-                        new NumberColumnPropertyWrapper(DataGridCellTemplate.Template)
+                        new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                         {
                             Binding = Property.NameOf(() => DummyItem.HeightOffset),
                             ValidationBindingPath = Property.NameOf(() => DummyItem.HeightOffsetValidation),
@@ -918,7 +918,7 @@ namespace Lanvemex.Components.UI.Tables
                                     TranslationToolTipKey="YCI_Column_HeightOffset_ToolTip"
                                 }
                         },
-                        new NumberColumnPropertyWrapper(DataGridCellTemplate.Template)
+                        new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                         {
                             Binding = Property.NameOf(() => DummyItem.MSEC),
                             ValidationBindingPath = Property.NameOf(() => DummyItem.MSECValidation),
@@ -933,7 +933,7 @@ namespace Lanvemex.Components.UI.Tables
                                     TranslationToolTipKey = "MSECTooltipSubtables"
                                 }
                         },
-                        new NumberColumnPropertyWrapper(DataGridCellTemplate.Template)
+                        new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                         {
                             Binding = Property.NameOf(() => DummyItem.V),
                             ValidationBindingPath = Property.NameOf(() => DummyItem.VValidation),
@@ -963,7 +963,7 @@ namespace Lanvemex.Components.UI.Tables
         private void OnGenerateUsedYciItemsCommandExecute(IList list)
         {
             var items = list.OfType<YciItemVM>().ToList();
-            var ycs = ViewModel.Factory.GetYcViewModel(this.DataSource.Presenter.Tables.TableOf<ITableYc>(TableKind.YarnCarrierTable), this.DataSource.Presenter.Tables);
+            var ycs = ViewModel.Factory.GetYcViewModel(this.DataSource.Presenter.Tables.TableOf<ITableYc>(TableKind.Yc), this.DataSource.Presenter.Tables);
 
             var carrierName = 0;
             // The TransactionUnit is disposed at the end of the using block, even if an exception
@@ -979,11 +979,11 @@ namespace Lanvemex.Components.UI.Tables
                     {
                         // carrierName is passed by reference and used as the 1-based sub index,
                         // and as an index into YarnCarrierNames after subtracting 1.
-                        yc.GetYarnCarrierName(ref carrierName);
+                        yc.GetYarnCarrierName(out carrierName);
 
                         var yciItem = this.DataSource.CreateItem();
                         yciItem.Name = this.YarnCarrierNames[carrierName - 1];
-                        yciItem.Key = yc.Key16.CreateYciKey(item.MainIndex, (ushort)carrierName);
+                        yciItem.Key = yc.Key.CreateYciKey(item.MainIndex, (ushort)carrierName);
 
                         if (!this.DataSource.ContainsKey(yciItem.Key))
                         {
@@ -1016,7 +1016,7 @@ namespace Lanvemex.Components.UI.Tables
         private void OnRemoveUnUsedYciItemsCommandExecute(IList list)
         {
             var items = list.OfType<YciItemVM>().ToList();
-            var ycs = ViewModel.Factory.GetYcViewModel(this.DataSource.Presenter.Tables.TableOf<ITableYc>(TableKind.YarnCarrierTable), this.DataSource.Presenter.Tables);
+            var ycs = ViewModel.Factory.GetYcViewModel(this.DataSource.Presenter.Tables.TableOf<ITableYc>(TableKind.Yc), this.DataSource.Presenter.Tables);
 
             var carrierName = 0;
             using (new TransactionUnit(TransactionId.RemovedUnUsedYciItem))
@@ -1028,7 +1028,7 @@ namespace Lanvemex.Components.UI.Tables
                     // entry is built.
                     foreach (var yc in ycs.Items.Where(itm => !itm.IsUsed))
                     {
-                        yc.GetYarnCarrierName(ref carrierName);
+                        yc.GetYarnCarrierName(out carrierName);
 
                         if (carrierName > 0)
                         {

@@ -94,5 +94,8 @@ public enum YcType : byte
     IntarsiaRadial = 19,
     PlatingRadialSmall = 20,
     PlatingRadialLarge = 21,
-    PlatingRadialWithRIFX = 22
+    PlatingRadialWithRIFX = 22,
+    ThreeColorModule = 23,
+    FourColorModule = 24,
+    ZeroColorModule = 25
 }

@@ -34,7 +34,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 for (ushort subNumber = 1; subNumber <= STITCH_LINKING_YCI_SUB_NUMBERS_MAX; subNumber++)
                 {
                     key = key.CreateYciKey(tableMainNumber, subNumber);
-                    if (!yciTable.Contains(key))
+                    if (!yciTable.ContainsKey(key))
                     {
                         return key;
                     }
@@ -55,7 +55,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 for (ushort mainNumber = 1; mainNumber <= STITCH_LINKING_YCI_MAIN_NUMBERS_MAX; mainNumber++)
                 {
                     key = key.CreateYciKey(mainNumber, 1);
-                    if (!yciTable.Contains(key))
+                    if (!yciTable.ContainsKey(key))
                     {
                         return key;
                     }
