@@ -200,7 +200,7 @@ namespace Lanvemex.Components.UI.Tables
 					// clamp-after-rows, the stored offset is kept.
 					if (value)
 					{
-						if (ItemRw.Clamp == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.OpenClampAfterOffsetRow)
+						if (ItemRw.Clamp == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.ClampOpenAfterRows)
 						{
 							ItemRw.ClampOffsetRow = 0;
 						}
@@ -210,7 +210,7 @@ namespace Lanvemex.Components.UI.Tables
 					else
 					{
 						// Clearing sets DoNotClampOrOpen, not the previous mode.
-						ItemRw.Clamp = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.DoNotClampOrOpen;
+						ItemRw.Clamp = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.DontClamp;
 					}
 					ApplyItemToSource();
 					OnAutoPropertyChanged();
@@ -255,7 +255,7 @@ namespace Lanvemex.Components.UI.Tables
 					else
 					{
 						// Leaving this mode also resets the offset to 0.
-						ItemRw.Clamp = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.DoNotClampOrOpen;
+						ItemRw.Clamp = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.DontClamp;
 						ItemRw.ClampOffsetRow = 0;
 					}
 					ApplyItemToSource();
@@ -296,13 +296,13 @@ namespace Lanvemex.Components.UI.Tables
 		{
 			get
 			{
-				return (ItemRw.Clamp == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.ClampOnlyNotOpen);
+				return (ItemRw.Clamp == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.ClampDoNotOpen);
 			}
 			set
 			{
 				if (IsClampDoNotOpen != value)
 				{
-					ItemRw.Clamp = value ? Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.ClampOnlyNotOpen : Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.DoNotClampOrOpen;
+					ItemRw.Clamp = value ? Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.ClampDoNotOpen : Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.DontClamp;
 					ApplyItemToSource();
 					// The offset is reset to 0 whether this mode is switched on or off.
 					ItemRw.ClampOffsetRow = 0;
@@ -329,13 +329,13 @@ namespace Lanvemex.Components.UI.Tables
 		{
 			get
 			{
-				return (ItemRw.Clamp == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.OpenClamp);
+				return (ItemRw.Clamp == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.ClampOpen);
 			}
 			set
 			{
 				if (IsClampOpen != value)
 				{
-					ItemRw.Clamp = value ? Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.OpenClamp : Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.DoNotClampOrOpen;
+					ItemRw.Clamp = value ? Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.ClampOpen : Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.DontClamp;
 					ApplyItemToSource();
 					// The offset is reset to 0 whether this mode is switched on or off.
 					ItemRw.ClampOffsetRow = 0;
@@ -362,7 +362,7 @@ namespace Lanvemex.Components.UI.Tables
 		{
 			get
 			{
-				return (ItemRw.Clamp == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.OpenClampAfterOffsetRow);
+				return (ItemRw.Clamp == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.ClampOpenAfterRows);
 			}
 			set
 			{
@@ -372,7 +372,7 @@ namespace Lanvemex.Components.UI.Tables
 					{
 						// Follows the same minimum-one-row rule as IsClampAfterRows. Unlike that
 						// mode, switching this one off keeps the stored offset.
-						ItemRw.Clamp = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.OpenClampAfterOffsetRow;
+						ItemRw.Clamp = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.ClampOpenAfterRows;
 						if (ItemRw.ClampOffsetRow == 0)
 						{
 							ItemRw.ClampOffsetRow = 1;
@@ -380,7 +380,7 @@ namespace Lanvemex.Components.UI.Tables
 					}
 					else
 					{
-						ItemRw.Clamp = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.DoNotClampOrOpen;
+						ItemRw.Clamp = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.DontClamp;
 					}
 					ApplyItemToSource();
 
@@ -417,7 +417,7 @@ namespace Lanvemex.Components.UI.Tables
 		{
 			get
 			{
-				return (ItemRw.Swing == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing.Not_Swing);
+				return (ItemRw.Swing == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing.Not);
 			}
 			set
 			{
@@ -425,7 +425,7 @@ namespace Lanvemex.Components.UI.Tables
 				{
 					// Clearing sets Not_Defined rather than Swing, so IsSwing and IsNotSwing can
 					// both be false. IsSwing is re-notified for that reason.
-					ItemRw.Swing = value ? Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing.Not_Swing : Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing.Not_Defined;
+					ItemRw.Swing = value ? Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing.Not : Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing.Undefined;
 					ApplyItemToSource();
 					OnAutoPropertyChanged();
 
@@ -467,7 +467,7 @@ namespace Lanvemex.Components.UI.Tables
 		{
 			get
 			{
-				return (ItemRw.BorderPos == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCBorderPos.SinkerEdge);
+				return (ItemRw.BorderPos == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCBorderPos.SenPos);
 			}
 			set
 			{
@@ -476,7 +476,7 @@ namespace Lanvemex.Components.UI.Tables
 					// Edge position follows the same pattern: clearing gives Not_Defined, so
 					// IsSenEdge and IsWPos can both be false. WPosValue is re-notified because it
 					// reads as 0 unless W pos is set.
-					ItemRw.BorderPos = value ? Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCBorderPos.SinkerEdge : Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCBorderPos.Not_Defined;
+					ItemRw.BorderPos = value ? Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCBorderPos.SenPos : Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCBorderPos.Undefined;
 					ApplyItemToSource();
 
 					OnPropertyChanged(() => IsSenEdge);
@@ -496,13 +496,13 @@ namespace Lanvemex.Components.UI.Tables
 		{
 			get
 			{
-				return (ItemRw.Swing == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing.Swing);
+				return (ItemRw.Swing == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing.LeftAndRight);
 			}
 			set
 			{
 				if (IsSwing != value)
 				{
-					ItemRw.Swing = value ? Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing.Swing : Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing.Not_Defined;
+					ItemRw.Swing = value ? Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing.LeftAndRight : Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing.Undefined;
 					ApplyItemToSource();
 					OnAutoPropertyChanged();
 
@@ -552,7 +552,7 @@ namespace Lanvemex.Components.UI.Tables
 			{
 				if (IsWPos != value)
 				{
-					ItemRw.BorderPos = value ? Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCBorderPos.WPos : Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCBorderPos.Not_Defined;
+					ItemRw.BorderPos = value ? Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCBorderPos.WPos : Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCBorderPos.Undefined;
 					ApplyItemToSource();
 
 					OnPropertyChanged(() => IsSenEdge);
@@ -645,9 +645,9 @@ namespace Lanvemex.Components.UI.Tables
 			{
 				// The byte id is wrapped in a Key16 to index the colour table, and the lookup is
 				// repeated for the return. A missing entry yields Transparent rather than null.
-				if (getTableDelegate().TableOf<Lanvemex.Components.Data.PatternData.Tables.ITableColor>(Lanvemex.Components.Data.PatternData.Tables.TableKind.ColorTable).Get(new Lanvemex.Components.Data.Key16(ReplacementColorId)) != null)
+				if (getTableDelegate().TableOf<Lanvemex.Components.Data.PatternData.Tables.ITableColor>(Lanvemex.Components.Data.PatternData.Tables.TableKind.Color).Get(new Lanvemex.Components.Data.Key16(ReplacementColorId)) != null)
 				{
-					return getTableDelegate().TableOf<Lanvemex.Components.Data.PatternData.Tables.ITableColor>(Lanvemex.Components.Data.PatternData.Tables.TableKind.ColorTable).Get(new Lanvemex.Components.Data.Key16(ReplacementColorId)).ItemColor.Color;
+					return getTableDelegate().TableOf<Lanvemex.Components.Data.PatternData.Tables.ITableColor>(Lanvemex.Components.Data.PatternData.Tables.TableKind.Color).Get(new Lanvemex.Components.Data.Key16(ReplacementColorId)).ItemColor.Color;
 					
 				}
 
@@ -749,7 +749,7 @@ namespace Lanvemex.Components.UI.Tables
 			{
 				// The colour table is looked up with this carrier's own key, not the replacement
 				// id. When no colour matches, a transparent brush is returned.
-				Lanvemex.Components.Data.PatternData.Tables.ITableItemColor color = getTableDelegate().TableOf<Lanvemex.Components.Data.PatternData.Tables.ITableColor>(Lanvemex.Components.Data.PatternData.Tables.TableKind.ColorTable).Get(this.Item.Key);
+				Lanvemex.Components.Data.PatternData.Tables.ITableItemColor color = getTableDelegate().TableOf<Lanvemex.Components.Data.PatternData.Tables.ITableColor>(Lanvemex.Components.Data.PatternData.Tables.TableKind.Color).Get(this.Item.Key);
 				if (color != null)
 				{
 					return color.ItemColor.Brush;
@@ -771,12 +771,12 @@ namespace Lanvemex.Components.UI.Tables
 			get
 			{
 				string info = string.Empty;
-				Lanvemex.Components.Data.PatternData.Tables.ITableItemYc yarnCarrierItem = getTableDelegate().TableOf<Lanvemex.Components.Data.PatternData.Tables.ITableYc>(Lanvemex.Components.Data.PatternData.Tables.TableKind.YarnCarrierMappingTable).Get(this.Item.Key);
+				Lanvemex.Components.Data.PatternData.Tables.ITableItemYc yarnCarrierItem = getTableDelegate().TableOf<Lanvemex.Components.Data.PatternData.Tables.ITableYc>(Lanvemex.Components.Data.PatternData.Tables.TableKind.Yc).Get(this.Item.Key);
 
 				// Returns an empty string when the carrier has no mapping entry or its base
 				// position is Not_Defined. Otherwise it returns the track followed by the enum
 				// name of the base position.
-				if (yarnCarrierItem != null && yarnCarrierItem.BasePosition != Lanvemex.Components.Data.PatternData.Tables.ITableItemYcEnums.Baseposition.Not_Defined)
+				if (yarnCarrierItem != null && yarnCarrierItem.BasePosition != Lanvemex.Components.Data.PatternData.Tables.ITableItemYcEnums.Baseposition.Undefined)
 				{
 					info = info + yarnCarrierItem.Track + yarnCarrierItem.BasePosition.ToString();
 				}

@@ -332,7 +332,7 @@ namespace Lanvemex.Components.UI.Tables
         {
             this.ColumnsSource = new ObservableCollection<NewColumnPropertyWrapper>
              {
-                new TextColumnPropertyWrapper(DataGridCellTemplate.Normal)
+                new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                      {
                          // Key and Order are read-only and left out of the header context menu.
                          Binding = Property.NameOf(() => DummyItem.Key),
@@ -349,7 +349,7 @@ namespace Lanvemex.Components.UI.Tables
                          }
                      },
 
-                  new TextColumnPropertyWrapper(DataGridCellTemplate.Normal)
+                  new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                      {
                          Binding = Property.NameOf(() => DummyItem.Order),
                          CellProperties =
@@ -364,7 +364,7 @@ namespace Lanvemex.Components.UI.Tables
                              IsAvailableInHeaderContextMenu = false
                          }
                      },
-                new TextColumnPropertyWrapper(DataGridCellTemplate.Normal)
+                new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                      {
                          Binding = Property.NameOf(() => DummyItem.YarnCarrierInfo),
                          CellProperties = { CanUserEdit = false },
@@ -375,7 +375,7 @@ namespace Lanvemex.Components.UI.Tables
                          }
                      },
 
-                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberControl)
+                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                 {
                      Binding = Property.NameOf(() => DummyItem.LeftHomePosition),
                      MaxValue = ValueRanges.Table_YarnCarrier_HomeLeftPosition_MaxValue,
@@ -390,7 +390,7 @@ namespace Lanvemex.Components.UI.Tables
                          TranslationToolTipKey = "HomeLeftTooltipHeaderTables"
                      }
                 },
-                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberControl)
+                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                 {
                     Binding = Property.NameOf(() => DummyItem.RightHomePosition),
                     MaxValue = ValueRanges.Table_YarnCarrier_HomeRightPosition_MaxValue,
@@ -405,7 +405,7 @@ namespace Lanvemex.Components.UI.Tables
                         TranslationToolTipKey = "HomeRightTooltipHeaderTables"
                     }
                 },
-                new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBox)
+                new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBoxCellTemplate)
                      {
                          Binding = Property.NameOf(() => DummyItem.IsSwing),
                          ColumnProperties =
@@ -415,7 +415,7 @@ namespace Lanvemex.Components.UI.Tables
                              TranslationToolTipKey = "SwivelTooltipHeaderTables"
                          }
                      },
-            new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBox)
+            new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBoxCellTemplate)
                       {
                           Binding = Property.NameOf(() =>DummyItem.IsPlatingAutarc),
                           CellProperties = { IsEnabledBindingPath = Property.NameOf(() => DummyItem.IsTechnicProcessingDone) },
@@ -426,7 +426,7 @@ namespace Lanvemex.Components.UI.Tables
                           TranslationToolTipKey = "PlatingAutarcTooltipHeaderTables"
                       }
                       },
-                    new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBox)
+                    new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBoxCellTemplate)
                       {
                           Binding = Property.NameOf(() => DummyItem.IsNotSwing),
                       ColumnProperties =
@@ -436,7 +436,7 @@ namespace Lanvemex.Components.UI.Tables
                           TranslationToolTipKey = "SwivelNotTooltipHeaderTables"
                       }
                       },
-                      new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBox)
+                      new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBoxCellTemplate)
                       {
                           Binding = Property.NameOf(() => DummyItem.IsClamp),
                           ColumnProperties =
@@ -446,7 +446,7 @@ namespace Lanvemex.Components.UI.Tables
                           TranslationToolTipKey = "ClampAtOnceTooltipHeaderTables"
                       }
                       },
-                      new TextColumnPropertyWrapper(DataGridCellTemplate.Normal)
+                      new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                       {
                           Binding = Property.NameOf(() => DummyItem.IsClampAfterRowsText),
                           ColumnProperties =
@@ -457,7 +457,7 @@ namespace Lanvemex.Components.UI.Tables
                           TranslationToolTipKey = "ClampAfterTooltipHeaderTables"
                       }
                       },
-                      new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBox)
+                      new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBoxCellTemplate)
                       {
                           Binding = Property.NameOf(() => DummyItem.IsClampOpen),
                           ColumnProperties =
@@ -467,7 +467,7 @@ namespace Lanvemex.Components.UI.Tables
                           TranslationToolTipKey = "OpenClampAtOnceTooltipHeaderTables"
                       }
                       },
-                      new TextColumnPropertyWrapper(DataGridCellTemplate.Normal)
+                      new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                       {
                           Binding = Property.NameOf(() =>DummyItem.IsClampOpenAfterRowsText),
                           ColumnProperties =
@@ -478,7 +478,7 @@ namespace Lanvemex.Components.UI.Tables
                           TranslationToolTipKey = "OpenClampAfterTooltipHeaderTables"
                       }
                       },
-                      new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBox)
+                      new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBoxCellTemplate)
                       {
                           Binding = Property.NameOf(() => DummyItem.IsClampDoNotOpen),
                           ColumnProperties =
@@ -488,7 +488,7 @@ namespace Lanvemex.Components.UI.Tables
                           TranslationToolTipKey = "OpenClampNotTooltipHeaderTables"
                       }
                       },
-                      new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBox)
+                      new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBoxCellTemplate)
                       {
                           Binding = Property.NameOf(() => DummyItem.IsSenEdge),
                           ColumnProperties =
@@ -498,7 +498,7 @@ namespace Lanvemex.Components.UI.Tables
                           TranslationToolTipKey = "SenEdgeTooltipHeaderTables"
                       }
                       },
-                      new TextColumnPropertyWrapper(DataGridCellTemplate.Normal)
+                      new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                       {
                           Binding = Property.NameOf(() =>DummyItem.IsWPosText),
                           ColumnProperties =
@@ -508,7 +508,7 @@ namespace Lanvemex.Components.UI.Tables
                               TranslationToolTipKey = "WaitPositionTooltipHeaderTables"
                           }
                       },
-                      new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberControl)
+                      new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                       {
                           Binding = Property.NameOf(() => DummyItem.CorrectionLeft),
                           MaxValue = ValueRanges.Table_YarnCarrier_CorrectionLeft_MaxValue,
@@ -524,7 +524,7 @@ namespace Lanvemex.Components.UI.Tables
                                   TranslationToolTipKey = "PlusMinusLeftTooltipHeaderTables"
                               }
                       },
-                      new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberControl)
+                      new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                       {
                           Binding = Property.NameOf(() => DummyItem.CorrectionRight),
                           MaxValue = ValueRanges.Table_YarnCarrier_CorrectionRight_MaxValue,
@@ -540,7 +540,7 @@ namespace Lanvemex.Components.UI.Tables
                                   TranslationToolTipKey = "PlusMinusRightTooltipHeaderTables"
                               }
                       },
-                      new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberControl)
+                      new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                       {
                           Binding = Property.NameOf(() => DummyItem.YdLeft),
                           MaxValue = ValueRanges.Table_YarnCarrier_YdLeft_MaxValue,
@@ -555,7 +555,7 @@ namespace Lanvemex.Components.UI.Tables
                                   TranslationToolTipKey = "YdLeftTooltipHeaderTables"
                               }
                       },
-                      new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberControl)
+                      new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                       {
                           Binding = Property.NameOf(() => DummyItem.YdRight),
                           MaxValue = ValueRanges.Table_YarnCarrier_YdRight_MaxValue,

@@ -187,6 +187,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             ClampOpenAfterRows = 8,
             ClampOpen = 9,
             ClampDoNotOpen = 10,
+            ClampAfterOffsetRow = 11,
         };
     }
 

@@ -110,5 +110,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     UpperCorrugation,
     PeriodTable,
     PeriodTableItem,
+    // The prefeeder table the yarn carrier table view model names; no table of this tree has it
+    Prefeeder,
   }
 }
