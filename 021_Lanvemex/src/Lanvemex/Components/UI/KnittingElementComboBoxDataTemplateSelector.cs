@@ -39,7 +39,7 @@ namespace Lanvemex.Components.UI
             DataTemplate containerTemplate = null;
             if(item is IKnittingElementSelectionItemViewModel elementSelectionItem)
             {
-                switch (elementSelectionItem.ItemType)
+                switch (elementSelectionItem.Type)
                 {
                     case KnittingElementSelectionItemType.Default:
                         template = DefaultSelectedItemDataTemplate;
@@ -54,12 +54,12 @@ namespace Lanvemex.Components.UI
                         containerTemplate = KnittingElementNotFoundDropDownDataTemplate;
                         break;
                     case KnittingElementSelectionItemType.KnittingElement:
-                        if (elementSelectionItem.ModelInitializationParameters.IsNeedleAction)
+                        if (elementSelectionItem.KnittingElementItemViewModel.IsNeedleAction)
                         {
                             template = NeedleActionSelectedItemDataTemplate;
                             containerTemplate = NeedleActionDropDownItemDataTemplate;
                         }
-                        else if (elementSelectionItem.ModelInitializationParameters.IsM1Substitute)
+                        else if (elementSelectionItem.KnittingElementItemViewModel.IsM1Substitute)
                         {
                             template = M1SubstituteSelectedItemDataTemplate;
                             containerTemplate = M1SubstituteDropDownItemDataTemplate;
@@ -78,7 +78,7 @@ namespace Lanvemex.Components.UI
                     // Folder entries set only the drop-down template, so they show nothing when
                     // shown as the selected item.
                     case KnittingElementSelectionItemType.FolderInfo:
-                        if (elementSelectionItem.FolderInfo.IsDataBaseFolder)
+                        if (!elementSelectionItem.KnittingElementFolderViewModel.IsLocalFolder)
                         {
                             containerTemplate = DataBaseFolderDataTemplate;
                         }

@@ -18,7 +18,7 @@ namespace Lanvemex.Components.UI
         {
             if (item is IKnittingElementSelectionItemViewModel elementSelectionItem)
             {
-                switch (elementSelectionItem.ItemType)
+                switch (elementSelectionItem.Type)
                 {
                     // These types deliberately fall through to the base style, not to any of the
                     // configured styles.
