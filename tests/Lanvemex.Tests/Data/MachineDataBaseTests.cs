@@ -2,6 +2,8 @@ using System;
 using System.Data.SqlServerCe;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Xunit;
 
@@ -27,7 +29,7 @@ namespace Lanvemex.Tests.Data
             Directory.Delete(folder, true);
         }
 
-        private static void CreateMachines(params string[] rows)
+        private static void CreateDatabase(params string[] statements)
         {
             const string file = "Data Source=LanvemexConfig.sdf";
             using (var engine = new SqlCeEngine(file))
@@ -36,15 +38,19 @@ namespace Lanvemex.Tests.Data
             {
                 connection.Open();
                 var command = connection.CreateCommand();
-                command.CommandText = "create table machine_database (id integer, dk_nr integer, type_name text, cpu text, sys_count integer, "
-                                      + "sys_distance real, nb_width real, machine_tandem integer, setup_typ_1 integer, setup_typ_2 integer)";
-                command.ExecuteNonQuery();
-                foreach (var row in rows)
+                foreach (var statement in statements)
                 {
-                    command.CommandText = "insert into machine_database values (" + row + ")";
+                    command.CommandText = statement;
                     command.ExecuteNonQuery();
                 }
             }
+        }
+
+        private static void CreateMachines(params string[] rows)
+        {
+            CreateDatabase(new[] { "create table machine_database (id integer, dk_nr integer, type_name text, cpu text, sys_count integer, "
+                                   + "sys_distance real, nb_width real, machine_tandem integer, setup_typ_1 integer, setup_typ_2 integer)" }
+                .Concat(rows.Select(row => "insert into machine_database values (" + row + ")")).ToArray());
         }
 
         // The machine list reads the overedgers of the machine database, named with their DK number.
@@ -80,6 +86,69 @@ namespace Lanvemex.Tests.Data
             db.Open();
             Assert.Throws<ArgumentException>(() => new McDbMcList(db));
             db.Close();
+        }
+
+        // The machine attribute classes are internal (namespace A) and are used through their public interfaces.
+        private static T Read<T>(string name, MachineDataBase db, int modelId)
+        {
+            return (T)Activator.CreateInstance(typeof(FileReport).Assembly.GetType("A." + name, true), db, modelId);
+        }
+
+        // A machine model's needle bed and servo configuration are read from its row of the machine database.
+        [Fact]
+        public void TheNeedleBedAndServoOfAMachineModelAreReadFromTheDatabase()
+        {
+            CreateDatabase(
+                "create table needleBedConfig (machineModelID integer, count integer, width real, isAdditionalBedDivisible integer, "
+                + "isHoldingDownSinkerAvailable integer, isHoldingDownSinkerToControl integer, pscType integer, maxRackFront real, maxRackRear real, "
+                + "maxRackAdditionalBedFront real, maxRackAdditionalBedRear real, sysMiddleRackingType integer, sysMiddleRackingMinDistance real, "
+                + "hasRRTransferRacking integer)",
+                "insert into needleBedConfig values (3, 2, 101.5, 1, 0, 1, 4, 2.5, 3.5, 0, 0, 2, 12.25, 1)",
+                "insert into needleBedConfig values (4, 4, 80, 0, 1, 0, 1, 1, 1, 1, 1, 0, 0, 0)",
+                "create table servoConfig (machineModelID integer, RampLengthStart real, RampLengthStopp real, VRef real, VFactor real, "
+                + "DistanceRotationFactor real, rampType integer, type integer, fastTurningBack integer, sWEndSwitchLeft integer, sWEndSwitchRight integer)",
+                "insert into servoConfig values (3, 10.5, 11.5, 0.75, 1.25, 3.5, 2, 1, 1, -40, 1300)");
+
+            var db = new MachineDataBase();
+            db.Open();
+            var needleBed = Read<IMcAttribNeedleBed>("McNeedleBed", db, 3);
+            var servo = Read<IMcAttribServo>("McServo", db, 3);
+            db.Close();
+
+            Assert.Equal(2, needleBed.Count);
+            Assert.Equal(101.5, needleBed.Width);
+            Assert.True(needleBed.IsAdditionalBedDivisible);
+            Assert.False(needleBed.IsHoldingDownSinkerAvailable);
+            Assert.Equal(4, needleBed.PscType);
+            Assert.Equal(3.5, needleBed.MaxRackRear);
+            Assert.Equal(2, needleBed.SysMiddleRackingType);
+            Assert.Equal(12.25, needleBed.SysMiddleRackingMinDistance);
+            Assert.True(needleBed.HasRRTransferRacking);
+            Assert.Equal(10.5, servo.RampLengthStart);
+            Assert.Equal(1.25, servo.VFactor);
+            Assert.Equal(2, servo.RampType);
+            Assert.Equal(-40, servo.SWEndSwitchLeft);
+            Assert.Equal(1300, servo.SWEndSwitchRight);
+        }
+
+        // A model with no row, or with more than one, is refused.
+        [Fact]
+        public void AModelWithoutOrWithSeveralRowsIsRefused()
+        {
+            CreateDatabase(
+                "create table servoConfig (machineModelID integer, RampLengthStart real, RampLengthStopp real, VRef real, VFactor real, "
+                + "DistanceRotationFactor real, rampType integer, type integer, fastTurningBack integer, sWEndSwitchLeft integer, sWEndSwitchRight integer)",
+                "insert into servoConfig values (5, 1, 1, 1, 1, 1, 0, 0, 0, 0, 0)",
+                "insert into servoConfig values (5, 2, 2, 2, 2, 2, 0, 0, 0, 0, 0)");
+
+            var db = new MachineDataBase();
+            db.Open();
+            var missing = Assert.Throws<TargetInvocationException>(() => Read<IMcAttribServo>("McServo", db, 3));
+            var twice = Assert.Throws<TargetInvocationException>(() => Read<IMcAttribServo>("McServo", db, 5));
+            db.Close();
+
+            Assert.IsType<ArgumentException>(missing.InnerException);
+            Assert.IsType<ArgumentException>(twice.InnerException);
         }
     }
 }
