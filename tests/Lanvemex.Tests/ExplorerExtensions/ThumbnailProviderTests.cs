@@ -12,11 +12,15 @@ namespace Lanvemex.Tests.ExplorerExtensions
 {
     public class ThumbnailProviderTests
     {
-        private static byte[] MetaBlockWithThumbnail(FileMetaBlock.MetaBlockBase meta, System.Action<byte[]> setThumbnail)
+        private static byte[] Thumbnail()
         {
             var image = new MemoryStream();
             new Bitmap(8, 6).Save(image, ImageFormat.Png);
-            setThumbnail(image.ToArray());
+            return image.ToArray();
+        }
+
+        private static byte[] Saved(FileMetaBlock.MetaBlockBase meta)
+        {
             var stream = new MemoryStream();
             meta.Save(stream);
             return stream.ToArray();
@@ -34,11 +38,10 @@ namespace Lanvemex.Tests.ExplorerExtensions
         [Fact]
         public void ThePatternThumbnailComesFromTheMetaBlockEntryAsPatternDocumentSavesIt()
         {
-            var meta = new FileMetaBlock.PatternMetaBlock();
             var path = Path.GetTempFileName();
             try
             {
-                Pack(path, "MetaBlock.xml", MetaBlockWithThumbnail(meta, bytes => meta.Thumbnail = bytes));
+                Pack(path, "MetaBlock.xml", Saved(new FileMetaBlock.PatternMetaBlock { Thumbnail = Thumbnail() }));
 
                 Assert.Equal(new Size(8, 6), new PatternThumbnailProvider().ConstructBitmap(new FileInfo(path), 32).Size);
             }
@@ -51,8 +54,7 @@ namespace Lanvemex.Tests.ExplorerExtensions
         [Fact]
         public void ThePatternElementThumbnailComesFromTheMetaBlockInTheDataEntry()
         {
-            var meta = new FileMetaBlock.PatternElementMetaBlock();
-            var content = MetaBlockWithThumbnail(meta, bytes => meta.Thumbnail = bytes);
+            var content = Saved(new FileMetaBlock.PatternElementMetaBlock { Thumbnail = Thumbnail() });
             var path = Path.GetTempFileName();
             var provider = new PatternElementThumbnailProvider();
             try
