@@ -1559,6 +1559,17 @@ namespace Lanvemex.Components.ViewModelFactory
 		}
 
 		/// <summary>
+		/// Gets the value corresponding to <see cref="P:TableItemShapeLine.ShapePointKind" />.
+		/// </summary>
+		public TableOfShapePointsKind ShapePointKind
+		{
+			get
+			{
+				return this.DataItem.ShapePointKind;
+			}
+		}
+
+		/// <summary>
 		/// Gets or sets the value corresponding to <see cref="P:TableItemShapeLine.ShapeMarkKeys" />.
 		/// </summary>
 		public Key16[] ShapeMarkKeys

@@ -80,6 +80,8 @@ using Lanvemex.Components.Infrastructure;
 
     private ShapeMainLineType cfi;
 
+    private TableOfShapePointsKind shapePointKind = TableOfShapePointsKind.ShapeLine;
+
     private Key16? cfj;
 
     private int cfk;

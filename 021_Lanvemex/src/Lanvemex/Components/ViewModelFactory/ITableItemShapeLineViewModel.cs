@@ -14,6 +14,9 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary> Sortierindex der Linie. </summary>
         int SortIndex { get; }
 
+        /// <summary> Art des Eintrags: Formlinie oder freier Punkt. </summary>
+        TableOfShapePointsKind ShapePointKind { get; }
+
         /// <summary> Anbindungen </summary> 
         IBindOffRefViewModel BindOffViewModel { get; }
 

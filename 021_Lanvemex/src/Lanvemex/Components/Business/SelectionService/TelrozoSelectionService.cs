@@ -379,8 +379,8 @@ namespace Lanvemex.Components.Business.SelectionService
 
             // Shape lines keep their stored order. Free points form a second list that the walk
             // visits in reverse.
-            var shapeLines = shapeElement.ShapeLinesRef.Where(line => !line.IsDeleted() && line.Kind == TableOfShapePointsKind.ShapeLine).Select(line => line.Key).ToList();
-            var shapeFreePoints = shapeElement.ShapeLinesRef.Where(line => !line.IsDeleted() && line.Kind == TableOfShapePointsKind.FreePoint).Select(line => line.Key).ToList();
+            var shapeLines = shapeElement.ShapeLinesRef.Where(line => line.Table != null && line.ShapePointKind == TableOfShapePointsKind.ShapeLine).Select(line => line.Key).ToList();
+            var shapeFreePoints = shapeElement.ShapeLinesRef.Where(line => line.Table != null && line.ShapePointKind == TableOfShapePointsKind.FreePoint).Select(line => line.Key).ToList();
 
             // Stays Key16.Empty when the current entry is neither a shape line nor a free point.
             // The lookup below then compares against that key.
@@ -389,7 +389,7 @@ namespace Lanvemex.Components.Business.SelectionService
             // The walk forms one cycle: the shape lines in order, then the free points from last
             // to first. With lines [A,B,C] and free points [P,Q], forward goes A→B→C→Q→P→A and
             // backward goes the other way. With only one kind present, that list wraps on itself.
-            if (currentShapeLine.Kind == TableOfShapePointsKind.ShapeLine)
+            if (currentShapeLine.ShapePointKind == TableOfShapePointsKind.ShapeLine)
             {
                 var index = shapeLines.IndexOf(currentShapeLine.Key);
                 if (shapeFreePoints.Count > 0)
@@ -415,7 +415,7 @@ namespace Lanvemex.Components.Business.SelectionService
                     }
                 }
             }
-            else if (currentShapeLine.Kind == TableOfShapePointsKind.FreePoint)
+            else if (currentShapeLine.ShapePointKind == TableOfShapePointsKind.FreePoint)
             {
                 var index = shapeFreePoints.IndexOf(currentShapeLine.Key);
 
@@ -557,7 +557,7 @@ namespace Lanvemex.Components.Business.SelectionService
             var selectedShapeElement = _selectedShapeElementViewModels.SelectedItems.First();
             // Extension elements are left out. A selected extension is not in the list, so IndexOf
             // gives -1: forward then lands on index 0, and backward wraps to the last element.
-            var shapeElements = selectedShapeElement.SingleShapeViewModel.ShapeElementViewModelCollection.Where(element => !element.IsExtension).ToList();
+            var shapeElements = selectedShapeElement.SingleShapeViewModel.ShapeElementViewModelCollection.Where(element => !element.IsExtension()).ToList();
             var index = shapeElements.IndexOf(selectedShapeElement);
 
             if (navigateBackward)
@@ -614,14 +614,14 @@ namespace Lanvemex.Components.Business.SelectionService
         }
 
         /// <summary>
-        /// Same cycle as the key-based overload, but over view models that are valid and sorted by
-        /// OrderNumber. With onlyWithShapeMarks, points that carry no marks are dropped first, so
-        /// the walk only stops where a mark can be selected.
+        /// Same cycle as the key-based overload, but over view models whose data is still in its
+        /// table, sorted by SortIndex. With onlyWithShapeMarks, points that carry no marks are
+        /// dropped first, so the walk only stops where a mark can be selected.
         /// </summary>
         private ITableItemShapeLineViewModel NavigateShapePoint(IShapeElementViewModel shapeElementViewModel, ITableItemShapeLineViewModel selectedElement, bool navigateBackward, bool onlyWithShapeMarks)
         {
-            var shapeLines = shapeElementViewModel.TableItemShapeLineCollection.Where(sl => sl.IsValid && sl.ShapePointKind == TableOfShapePointsKind.ShapeLine).OrderBy(v => v.OrderNumber).ToList();
-            var freePoints = shapeElementViewModel.TableItemShapeLineCollection.Where(sl => sl.IsValid && sl.ShapePointKind == TableOfShapePointsKind.FreePoint).OrderBy(v => v.OrderNumber).ToList();
+            var shapeLines = shapeElementViewModel.TableItemShapeLineCollection.Where(sl => sl.DataItem.Table != null && sl.ShapePointKind == TableOfShapePointsKind.ShapeLine).OrderBy(v => v.SortIndex).ToList();
+            var freePoints = shapeElementViewModel.TableItemShapeLineCollection.Where(sl => sl.DataItem.Table != null && sl.ShapePointKind == TableOfShapePointsKind.FreePoint).OrderBy(v => v.SortIndex).ToList();
 
             if (onlyWithShapeMarks)
             {

@@ -208,6 +208,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ShapeMainLineType ShapeMainLineType { get; set; }
 
         /// <summary>
+        /// Whether the entry is a shape line or a free point of its shape element.
+        /// </summary>
+        TableOfShapePointsKind ShapePointKind { get; }
+
+        /// <summary>
         /// Range attribute referece has to be of type <see cref="IGroupDataItem"/>.
         /// It has to be a "Start" reference!
         /// </summary>

@@ -432,6 +432,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             }
         }
 
+        public TableOfShapePointsKind ShapePointKind
+        {
+            get
+            {
+                return this.shapePointKind;
+            }
+        }
+
         public ShapeMainLineType ShapeMainLineType
         {
             get
