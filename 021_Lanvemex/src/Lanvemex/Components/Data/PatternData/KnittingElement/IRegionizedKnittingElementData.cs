@@ -24,6 +24,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
 
         KnittingElementTypes            KnittingElementType { get; set; }
         KnittingElementSubTypes         KnittingElementSubType { get; set; }
+        DldTilingMode                   DldTilingMode { get; }
 
         void UpdateThumbnail();
     }

@@ -25,5 +25,20 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		/// Attribute is greater than others
 		/// </summary>
 		Greater = 0x0004,
+
+		/// <summary>
+		/// Compared with a list of colours
+		/// </summary>
+		List = 0x0008,
+
+		/// <summary>
+		/// Compared with a single colour
+		/// </summary>
+		SingleColor = 0x0010,
+
+		/// <summary>
+		/// Not one of the colours
+		/// </summary>
+		NotOneColor = 0x0020,
 	} //enum CompareAttribut
 } //namespace Lanvemex.Components.Data.PatternData.State

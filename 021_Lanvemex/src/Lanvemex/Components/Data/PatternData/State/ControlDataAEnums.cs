@@ -319,6 +319,12 @@ namespace Lanvemex.Components.Data.PatternData.State {
 
 		/// <summary>Second group.</summary>
 		Group2,
+
+		/// <summary>Group used (exchange of two palette yarns).</summary>
+		Use,
+
+		/// <summary>Group reserved (new needle list).</summary>
+		Reserv,
 	} //enum AttribGroup
 
 	/// <summary>Side an attribute applies to.</summary>
@@ -331,6 +337,15 @@ namespace Lanvemex.Components.Data.PatternData.State {
 
 		/// <summary>Both sides.</summary>
 		BothSides,
+
+		/// <summary>Begin of the startup.</summary>
+		StartupBegin,
+
+		/// <summary>Begin of the insertion.</summary>
+		InsertionBegin,
+
+		/// <summary>End of the insertion.</summary>
+		InsertionEnd,
 	} //enum AttribSide
 
 	/// <summary>Defines properties of a design region.</summary>

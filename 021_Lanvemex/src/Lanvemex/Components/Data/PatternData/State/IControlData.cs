@@ -23,7 +23,9 @@ namespace Lanvemex.Components.Data.PatternData.State
             OppositeDirectionYCA,
             VerticalKnittingPosYCA,
             VerticalUpperPosYCA,
-            VerticalLowerPosYCA
+            VerticalLowerPosYCA,
+            FF,
+            RF
         };
 
         // Nur für Visualisierung
@@ -337,6 +339,8 @@ namespace Lanvemex.Components.Data.PatternData.State
             L0        = 0x01,
             L1        = 0x02,
             L0L1      = 0x03,
+            Front     = 0x04,
+            Rear      = 0x05,
         }
     }
 

@@ -19,8 +19,8 @@ namespace Lanvemex.Components.Data.PatternData.State {
     /// left with no RExtra, right RExtra counts 0 and 1, gives hidden (2, 1) and width 17.
     /// </summary>
     public static Dimension<int> GetDrawingSizeOfKnittingElement(this IRegionizedKnittingElementData ke, out System.Tuple<int, int> hidingColumnsLeftAndRight) {
-      var size = new Dimension<int>(ke.Width, ke.Height);
-      var rowList = ke.Rows.ToList();
+      var size = new Dimension<int>(ke.StateData.NrOfNeedles, ke.StateData.NrOfRows);
+      var rowList = ke.StateData.Rows.ToList();
       var length = new int[rowList.Count];
       var numArray = new int[rowList.Count];
       var num1 = 0;
@@ -38,23 +38,23 @@ namespace Lanvemex.Components.Data.PatternData.State {
         var leftHiding = 0;
         var rightHiding = 0;
         var symbolId = row.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
-        var nadNeedleActionFront = row.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront);
-        var nadNeedleActionRear = row.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear);
+        var nadNeedleActionFront = row.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
+        var nadNeedleActionRear = row.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear);
         // On repeat rows only empty cells and edge markers count as margin, and only the extra
         // markers count as hidden columns.
-        if (row.IsRepeatRow) {
-          for (var index1 = 0; index1 < ke.Width; ++index1) {
-            if (symbolId[index1] != SymbolId.Empty && symbolId[index1] != SymbolId.REdge && symbolId[index1] != SymbolId.RExtra)
+        if (row.IsRepeatRow()) {
+          for (var index1 = 0; index1 < ke.StateData.NrOfNeedles; ++index1) {
+            if (symbolId.GetAt(index1) != SymbolId.Empty && symbolId.GetAt(index1) != SymbolId.REdge && symbolId.GetAt(index1) != SymbolId.RExtra)
               break;
-            if (symbolId[index1] == SymbolId.RExtra)
+            if (symbolId.GetAt(index1) == SymbolId.RExtra)
               ++leftHiding;
             ++leftAltilateral;
           }
 
-          for (var index1 = ke.Width - 1; index1 >= 0; --index1) {
-            if (symbolId[index1] != SymbolId.Empty && symbolId[index1] != SymbolId.LEdge && symbolId[index1] != SymbolId.LExtra)
+          for (var index1 = ke.StateData.NrOfNeedles - 1; index1 >= 0; --index1) {
+            if (symbolId.GetAt(index1) != SymbolId.Empty && symbolId.GetAt(index1) != SymbolId.LEdge && symbolId.GetAt(index1) != SymbolId.LExtra)
               break;
-            if (symbolId[index1] == SymbolId.LExtra)
+            if (symbolId.GetAt(index1) == SymbolId.LExtra)
               ++rightHiding;
             ++rightAltilateral;
           }
@@ -62,14 +62,14 @@ namespace Lanvemex.Components.Data.PatternData.State {
           // On other rows a column counts as margin while either needle action is empty or the
           // symbol is Hake; the scan stops at the first column that has both actions and another
           // symbol.
-          for (var index1 = 0; index1 < ke.Width; ++index1) {
-            if (nadNeedleActionFront[index1] != NeedleActionId.Empty && nadNeedleActionRear[index1] != NeedleActionId.Empty && symbolId[index1] != SymbolId.Hake)
+          for (var index1 = 0; index1 < ke.StateData.NrOfNeedles; ++index1) {
+            if (nadNeedleActionFront.GetAt(index1) != NeedleActionId.Undefined && nadNeedleActionRear.GetAt(index1) != NeedleActionId.Undefined && symbolId.GetAt(index1) != SymbolId.Hake)
               break;
             ++leftAltilateral;
           }
 
-          for (var index1 = ke.Width - 1; index1 >= 0; --index1) {
-            if (nadNeedleActionFront[index1] != NeedleActionId.Empty && nadNeedleActionRear[index1] != NeedleActionId.Empty && symbolId[index1] != SymbolId.Hake)
+          for (var index1 = ke.StateData.NrOfNeedles - 1; index1 >= 0; --index1) {
+            if (nadNeedleActionFront.GetAt(index1) != NeedleActionId.Undefined && nadNeedleActionRear.GetAt(index1) != NeedleActionId.Undefined && symbolId.GetAt(index1) != SymbolId.Hake)
               break;
             ++rightAltilateral;
           }
@@ -102,12 +102,12 @@ namespace Lanvemex.Components.Data.PatternData.State {
     /// </summary>
     public static int GetHotspotOffsetX(this IRegionizedKnittingElementData ke) {
       int val1 = 0;
-      if (ke != null && ke.Rows.First().NeedleDataKinds.Contains(NeedleDataKind.HTransparency))
-        val1 = ke.Rows.First().GetOrDefault<INeedleDataTransparency>(NeedleDataKind.HTransparency).Max(x => x == NeedleTransparency.Transparent);
+      if (ke != null && ke.StateData.Rows.First().UsedNeedleData.Contains(NeedleDataKind.Transparency))
+        val1 = ke.StateData.Rows.First().GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).LastIndexOf(x => x == NeedleTransparency.Transparent);
       System.Tuple<int, int> leftAndRight;
-      if (ke != null && ke.Rows.First().NeedleDataKinds.Contains(NeedleDataKind.NeedleAction)) {
-        var needleAction = ke.Rows.First().GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleAction);
-        val1 = System.Math.Max(val1, needleAction.Max(x => x != NeedleActionId.Empty));
+      if (ke != null && ke.StateData.Rows.First().UsedNeedleData.Contains(NeedleDataKind.NeedleActionsFront)) {
+        var needleAction = ke.StateData.Rows.First().GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleActionsFront);
+        val1 = System.Math.Max(val1, needleAction.LastIndexOf(x => x != NeedleActionId.Undefined));
       }
       var size = ke.GetDrawingSizeOfKnittingElement(out leftAndRight);
       val1 -= leftAndRight.Item1;
@@ -120,8 +120,8 @@ namespace Lanvemex.Components.Data.PatternData.State {
       var num1 = 0;
       var flag1 = false;
       IRowData rowData1 = null;
-      var list = ke.Rows.ToList().FindAll(a => {
-        if (a.IsTileRow && a.RowIndex >= fromRowIndex)
+      var list = ke.StateData.Rows.ToList().FindAll(a => {
+        if (a.IsTileRow() && a.RowIndex >= fromRowIndex)
           return a.RowIndex <= toRowIndex;
         return false;
       });
@@ -131,9 +131,9 @@ namespace Lanvemex.Components.Data.PatternData.State {
         var keTile2 = new KeTile {
           RowList = [],
           FromNeedle = 0,
-          ToNeedle = ke.Width - 1
+          ToNeedle = ke.StateData.NrOfNeedles - 1
         };
-        using (var e = ke.Rows.Where(x => x.RowIndex >= fromRowIndex && x.RowIndex <= toRowIndex).GetEnumerator()) {
+        using (var e = ke.StateData.Rows.Where(x => x.RowIndex >= fromRowIndex && x.RowIndex <= toRowIndex).GetEnumerator()) {
           while (e.MoveNext()) {
             var current = e.Current;
             var rowData2 = new KeTile.RowData {
@@ -148,13 +148,13 @@ namespace Lanvemex.Components.Data.PatternData.State {
 
       foreach (var row in list) {
         var symbolId = row.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
-        for (var needle = 0; needle < ke.Width; ++needle) {
-          if (symbolId[needle] == SymbolId.REdge) {
+        for (var needle = 0; needle < ke.StateData.NrOfNeedles; ++needle) {
+          if (symbolId.GetAt(needle) == SymbolId.REdge) {
             num1 = needle;
             flag1 = true;
           }
 
-          if (symbolId[needle] == SymbolId.LEdge) {
+          if (symbolId.GetAt(needle) == SymbolId.LEdge) {
             if (flag1) {
               var toNeedle = needle;
               flag1 = false;
@@ -166,16 +166,16 @@ namespace Lanvemex.Components.Data.PatternData.State {
               IRowData rowData2 = row;
               // Walks upward from the tile row while the edge column stays non-empty and the row
               // stays in range; the empty loop body is intentional.
-              while ((rowData2 = ke.Rows.PreviousOrDefault(rowData2)) != null && rowData2.RowIndex >= fromRowIndex && rowData2.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId)[num1] != SymbolId.Empty) {}
+              while ((rowData2 = ke.StateData.GetPreviousRow(rowData2)) != null && rowData2.RowIndex >= fromRowIndex && rowData2.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetAt(num1) != SymbolId.Empty) {}
               // Walking past the first row lands on ke.Rows[0]. That row is added when its edge
               // cell is set, and the forward walk starts after it.
               if (rowData2 == null) {
-                rowData2 = ke.Rows[0];
+                rowData2 = ke.StateData.GetRowByIndex(0);
                 var numSymbolId1 = rowData2.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
-                if (numSymbolId1[num1] != SymbolId.Empty) {
+                if (numSymbolId1.GetAt(num1) != SymbolId.Empty) {
                   var rowData3 = new KeTile.RowData {
                     RowIndex = rowData2.RowIndex,
-                    SymbolId = numSymbolId1[num1]
+                    SymbolId = numSymbolId1.GetAt(num1)
                   };
                   keTile2.RowList.Add(rowData3);
                 }
@@ -183,22 +183,22 @@ namespace Lanvemex.Components.Data.PatternData.State {
 
               // rowData1 carries the last search row seen, even across tiles, so a later tile can
               // reuse an earlier search row.
-              while ((rowData2 = ke.Rows.NextOrDefault(rowData2)) != null && rowData2.RowIndex <= toRowIndex) {
-                if (rowData2.IsSearchRow)
+              while ((rowData2 = ke.StateData.GetNextRow(rowData2)) != null && rowData2.RowIndex <= toRowIndex) {
+                if (rowData2.IsSearchRow())
                   rowData1 = rowData2;
                 var numSymbolId3 = rowData2.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
-                if (numSymbolId3[num1] != SymbolId.Empty) {
+                if (numSymbolId3.GetAt(num1) != SymbolId.Empty) {
                   var rowData3 = new KeTile.RowData {
                     RowIndex = rowData2.RowIndex,
-                    SymbolId = numSymbolId3[num1]
+                    SymbolId = numSymbolId3.GetAt(num1)
                   };
                   rowData3.RangeMarkRanges = GetHiddenRanges(rowData2, keTile2.FromNeedle, keTile2.ToNeedle);
                   keTile2.RowList.Add(rowData3);
                 } else {
-                  var needleRange = new NeedleRange(num1, toNeedle - num1 + 1);
-                  keTile2.RepeatRowRanges = row.GetRepeatRowRanges(needleRange).ToList();
+                  var needleRange = new Span<int>(num1, toNeedle - num1 + 1);
+                  keTile2.RepeatRowRanges = row.GetRepeatRowSegmentRanges(needleRange).ToList();
                   if (rowData1 != null)
-                    keTile2.SearchRowRanges = rowData1.GetHakeSearchRowRanges(needleRange).ToList();
+                    keTile2.SearchRowRanges = rowData1.GetSearchRowSegmentRanges(needleRange).ToList();
                   HakeRangeMarkRanges(ke, keTile2);
                   tiles.Add(keTile2);
                   break;
@@ -208,10 +208,10 @@ namespace Lanvemex.Components.Data.PatternData.State {
               // A null row here means the walk ran off the end of the element, so the tile is
               // closed there. Leaving the range by index instead adds no tile.
               if (rowData2 == null) {
-                var needleRange = new NeedleRange(num1, toNeedle - num1 + 1);
-                keTile2.RepeatRowRanges = row.GetRepeatRowRanges(needleRange).ToList();
+                var needleRange = new Span<int>(num1, toNeedle - num1 + 1);
+                keTile2.RepeatRowRanges = row.GetRepeatRowSegmentRanges(needleRange).ToList();
                 if (rowData1 != null)
-                  keTile2.SearchRowRanges = rowData1.GetHakeSearchRowRanges(needleRange).ToList();
+                  keTile2.SearchRowRanges = rowData1.GetSearchRowSegmentRanges(needleRange).ToList();
                 HakeRangeMarkRanges(ke, keTile2);
                 tiles.Add(keTile2);
               }
@@ -227,7 +227,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
     /// Rebuilds every tile of the element on each call. It returns null when no tile spans the
     /// needle and also contains the row.
     /// </summary>
-    public static KeTile GetTileOfKe(this IRegionizedKnittingElementData ke, int needleIndex, int rowIndex) => ke.GetTilesOfKe(0, ke.Rows.Count - 1).ToList().FirstOrDefault(a => a.FromNeedle <= needleIndex && a.ToNeedle >= needleIndex && a.RowList.Find(b => b.RowIndex == rowIndex) != null);
+    public static KeTile GetTileOfKe(this IRegionizedKnittingElementData ke, int needleIndex, int rowIndex) => ke.GetTilesOfKe(0, ke.StateData.NrOfRows - 1).ToList().FirstOrDefault(a => a.FromNeedle <= needleIndex && a.ToNeedle >= needleIndex && a.RowList.Find(b => b.RowIndex == rowIndex) != null);
 
     /// <summary>
     /// Same tile detection as the old method, but collection runs in two phases. First it takes the
@@ -239,8 +239,8 @@ namespace Lanvemex.Components.Data.PatternData.State {
       var num1 = 0;
       var flag1 = false;
       IRowData rowData1 = null;
-      var list = ke.Rows.ToList().FindAll(a => {
-        if (a.IsTileRow && a.RowIndex >= fromRowIndex)
+      var list = ke.StateData.Rows.ToList().FindAll(a => {
+        if (a.IsTileRow() && a.RowIndex >= fromRowIndex)
           return a.RowIndex <= toRowIndex;
         return false;
       });
@@ -248,9 +248,9 @@ namespace Lanvemex.Components.Data.PatternData.State {
         var keTile2 = new KeTile {
           RowList = [],
           FromNeedle = 0,
-          ToNeedle = ke.Width - 1
+          ToNeedle = ke.StateData.NrOfNeedles - 1
         };
-        using (var e = ke.Rows.Where(x => x.RowIndex >= fromRowIndex && x.RowIndex <= toRowIndex).GetEnumerator()) {
+        using (var e = ke.StateData.Rows.Where(x => x.RowIndex >= fromRowIndex && x.RowIndex <= toRowIndex).GetEnumerator()) {
           while (e.MoveNext()) {
             var current = e.Current;
             var rowData2 = new KeTile.RowData {
@@ -265,15 +265,15 @@ namespace Lanvemex.Components.Data.PatternData.State {
 
       foreach (var row in list) {
         var symbolId = row.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
-        for (var needle = 0; needle < ke.Width; ++needle) {
+        for (var needle = 0; needle < ke.StateData.NrOfNeedles; ++needle) {
           // An REdge replaces any earlier unmatched REdge, so a tile spans from the last REdge
           // before each LEdge. A lone LEdge is ignored.
-          if (symbolId[needle] == SymbolId.REdge) {
+          if (symbolId.GetAt(needle) == SymbolId.REdge) {
             num1 = needle;
             flag1 = true;
           }
 
-          if (symbolId[needle] == SymbolId.LEdge) {
+          if (symbolId.GetAt(needle) == SymbolId.LEdge) {
             if (flag1) {
               var toNeedle = needle;
               flag1 = false;
@@ -285,18 +285,18 @@ namespace Lanvemex.Components.Data.PatternData.State {
               IRowData rowData3 = row;
               // Finds the first row above the tile row that is out of range or has an empty edge
               // cell; the forward walk then begins below it.
-              while ((rowData3 = ke.Rows.PreviousOrDefault(rowData3)) != null) {
-                if (rowData3.RowIndex < fromRowIndex || rowData3.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId)[num1] == SymbolId.Empty)
+              while ((rowData3 = ke.StateData.GetPreviousRow(rowData3)) != null) {
+                if (rowData3.RowIndex < fromRowIndex || rowData3.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetAt(num1) == SymbolId.Empty)
                   break;
               }
 
               if (rowData3 == null) {
-                rowData3 = ke.Rows[0];
+                rowData3 = ke.StateData.GetRowByIndex(0);
                 var numSymbolId1 = rowData3.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
-                if (numSymbolId1[num1] != SymbolId.Empty) {
+                if (numSymbolId1.GetAt(num1) != SymbolId.Empty) {
                   var rowData4 = new KeTile.RowData {
                     RowIndex = rowData3.RowIndex,
-                    SymbolId = numSymbolId1[num1]
+                    SymbolId = numSymbolId1.GetAt(num1)
                   };
                   keTile2.RowList.Add(rowData4);
                 }
@@ -304,19 +304,19 @@ namespace Lanvemex.Components.Data.PatternData.State {
 
               IRowData rowData5 = rowData3;
               IRowData rowData7 = rowData3;
-              while ((rowData5 = ke.Rows.NextOrDefault(rowData5)) != null) {
+              while ((rowData5 = ke.StateData.GetNextRow(rowData5)) != null) {
                 if (rowData5.RowIndex > toRowIndex)
                   break;
-                if (rowData5.IsSearchRow)
+                if (rowData5.IsSearchRow())
                   rowData1 = rowData5;
                 var numSymbolId2 = rowData5.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
                 // Phase one keeps only consecutive rows whose edge cell is REdge, RExtra or
                 // LExtra; rowData7 remembers the last of them.
-                if (numSymbolId2[num1] != SymbolId.REdge && numSymbolId2[num1] != SymbolId.RExtra && numSymbolId2[num1] != SymbolId.LExtra)
+                if (numSymbolId2.GetAt(num1) != SymbolId.REdge && numSymbolId2.GetAt(num1) != SymbolId.RExtra && numSymbolId2.GetAt(num1) != SymbolId.LExtra)
                   break;
                 var rowData8 = new KeTile.RowData {
                   RowIndex = rowData5.RowIndex,
-                  SymbolId = numSymbolId2[num1]
+                  SymbolId = numSymbolId2.GetAt(num1)
                 };
                 rowData8.RangeMarkRanges = GetHiddenRanges(rowData5, keTile2.FromNeedle, keTile2.ToNeedle);
                 keTile2.RowList.Add(rowData8);
@@ -324,17 +324,17 @@ namespace Lanvemex.Components.Data.PatternData.State {
               }
 
               rowData5 = rowData7;
-              while ((rowData5 = ke.Rows.NextOrDefault(rowData5)) != null) {
+              while ((rowData5 = ke.StateData.GetNextRow(rowData5)) != null) {
                 if (rowData5.RowIndex > toRowIndex)
                   break;
                 var symbolId1 = rowData5.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
                 // Closing symbols finish the tile at once, and the closing row itself is not added
                 // to RowList.
-                if (symbolId1[num1] == SymbolId.Hake || symbolId1[num1] == SymbolId.GapPattern || symbolId1[num1] == SymbolId.Skip) {
-                  var needleRange = new NeedleRange(num1, toNeedle - num1 + 1);
-                  keTile2.RepeatRowRanges = row.GetRepeatRowRanges(needleRange).ToList();
+                if (symbolId1.GetAt(num1) == SymbolId.Hake || symbolId1.GetAt(num1) == SymbolId.GapPattern || symbolId1.GetAt(num1) == SymbolId.Skip) {
+                  var needleRange = new Span<int>(num1, toNeedle - num1 + 1);
+                  keTile2.RepeatRowRanges = row.GetRepeatRowSegmentRanges(needleRange).ToList();
                   if (rowData1 != null)
-                    keTile2.SearchRowRanges = rowData1.GetHakeSearchRowRanges(needleRange).ToList();
+                    keTile2.SearchRowRanges = rowData1.GetSearchRowSegmentRanges(needleRange).ToList();
                   HakeRangeMarkRanges(ke, keTile2);
                   tiles.Add(keTile2);
                   break;
@@ -342,17 +342,17 @@ namespace Lanvemex.Components.Data.PatternData.State {
 
                 // MarkPattern rows are stepped over without being recorded, but they do not end
                 // the tile.
-                if (symbolId1[num1] != SymbolId.Empty && symbolId1[num1] != SymbolId.MarkPattern) {
+                if (symbolId1.GetAt(num1) != SymbolId.Empty && symbolId1.GetAt(num1) != SymbolId.MarkPattern) {
                   var rowData9 = new KeTile.RowData {
                     RowIndex = rowData5.RowIndex,
-                    SymbolId = symbolId1[num1]
+                    SymbolId = symbolId1.GetAt(num1)
                   };
                   rowData9.RangeMarkRanges = GetHiddenRanges(rowData5, keTile2.FromNeedle, keTile2.ToNeedle);
                   keTile2.RowList.Add(rowData9);
                 }
                 // An empty edge cell ends the tile. Setting rowData5 to null routes it into the
                 // same completion as reaching the last row.
-                if (symbolId1[num1] == SymbolId.Empty) {
+                if (symbolId1.GetAt(num1) == SymbolId.Empty) {
                   rowData5 = null;
                   break;
                 }
@@ -361,10 +361,10 @@ namespace Lanvemex.Components.Data.PatternData.State {
               // A tile whose scan ran past toRowIndex without any closing symbol gets no ranges
               // and is not added.
               if (rowData5 == null) {
-                var needleRange = new NeedleRange(num1, toNeedle - num1 + 1);
-                keTile2.RepeatRowRanges = row.GetRepeatRowRanges(needleRange).ToList();
+                var needleRange = new Span<int>(num1, toNeedle - num1 + 1);
+                keTile2.RepeatRowRanges = row.GetRepeatRowSegmentRanges(needleRange).ToList();
                 if (rowData1 != null)
-                  keTile2.SearchRowRanges = rowData1.GetHakeSearchRowRanges(needleRange).ToList();
+                  keTile2.SearchRowRanges = rowData1.GetSearchRowSegmentRanges(needleRange).ToList();
                 HakeRangeMarkRanges(ke, keTile2);
                 tiles.Add(keTile2);
               }
@@ -382,8 +382,8 @@ namespace Lanvemex.Components.Data.PatternData.State {
     /// values outside -128..127.
     /// </summary>
     public static sbyte GetRelativeRacking(this IKnittingElementData ke, int rowIndex) {
-      var rowData1 = ke.Rows.FirstOrDefault(a => a.RowIndex == rowIndex);
-      var rowData2 = ke.Rows.FirstOrDefault(a => a.RowIndex == rowIndex - 1);
+      var rowData1 = ke.StateData.Rows.FirstOrDefault(a => a.RowIndex == rowIndex);
+      var rowData2 = ke.StateData.Rows.FirstOrDefault(a => a.RowIndex == rowIndex - 1);
       var controlData1 = (IControlDataRackingRearValue)rowData1?.GetOrDefault(ControlDataKind.RackingRearValue);
       var controlData2 = (IControlDataRackingRearValue)rowData2?.GetOrDefault(ControlDataKind.RackingRearValue);
       int current = controlData1.Value;
@@ -425,25 +425,25 @@ namespace Lanvemex.Components.Data.PatternData.State {
       var hakeRows = (List<IRowData>)[];
       for (var index = 0; index < tile.RowList.Count<KeTile.RowData>(); ++index) {
         if (tile.RowList.ElementAt(index).SymbolId == SymbolId.Hake)
-          hakeRows.Add(ke.Rows[tile.RowList.ElementAt(index).RowIndex]);
+          hakeRows.Add(ke.StateData.GetRowByIndex(tile.RowList.ElementAt(index).RowIndex));
       }
 
       var rowData = tile.RowList.FirstOrDefault(a => a.SymbolId == SymbolId.Hake);
-      var pairedHakeRow = rowData != null ? ke.Rows[rowData.RowIndex] : null;
+      var pairedHakeRow = rowData != null ? ke.StateData.GetRowByIndex(rowData.RowIndex) : null;
       foreach (var row in hakeRows) {
         tile.AttribValues = new KeTile.AttributeValues();
         var nadSymbolId = row.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
         var flag1 = false;
         var flag2 = false;
         for (var needle = tile.FromNeedle; needle <= tile.ToNeedle; ++needle) {
-          if (nadSymbolId[needle] == SymbolId.REdge) {
-            tile.AttribValues.Side = AttribSide.Right;
+          if (nadSymbolId.GetAt(needle) == SymbolId.REdge) {
+            tile.AttribValues.Side = AttribSide.RightSide;
             flag1 = true;
             break;
           }
 
-          if (nadSymbolId[needle] == SymbolId.LEdge) {
-            tile.AttribValues.Side = AttribSide.Left;
+          if (nadSymbolId.GetAt(needle) == SymbolId.LEdge) {
+            tile.AttribValues.Side = AttribSide.LeftSide;
             flag2 = true;
             break;
           }
@@ -466,13 +466,13 @@ namespace Lanvemex.Components.Data.PatternData.State {
 
         tile.AttribValues.Directions = [];
         for (var index = tile.FromNeedle; index <= tile.ToNeedle; ++index) {
-          if (nadSymbolId[index] == SymbolId.Plus)
+          if (nadSymbolId.GetAt(index) == SymbolId.Plus)
             tile.AttribValues.Directions.Add(IControlDataEnums.CarriageDirection.FF);
-          if (nadSymbolId[index] == SymbolId.RForm)
+          if (nadSymbolId.GetAt(index) == SymbolId.RForm)
             tile.AttribValues.Directions.Add(IControlDataEnums.CarriageDirection.RF);
         }
         for (var needle = tile.FromNeedle; needle <= tile.ToNeedle; ++needle) {
-          var val = GetGaugeId(nadSymbolId[needle]);
+          var val = GetGaugeId(nadSymbolId.GetAt(needle));
           if (val > 0) {
             if (tile.AttribValues.GaugeIdList == null)
               tile.AttribValues.GaugeIdList = [];
@@ -480,21 +480,21 @@ namespace Lanvemex.Components.Data.PatternData.State {
           }
         }
         for (var needle = tile.FromNeedle; needle <= tile.ToNeedle; ++needle) {
-          if (nadSymbolId[needle] == SymbolId.FrontInsertionPoint) {
+          if (nadSymbolId.GetAt(needle) == SymbolId.FrontInsertionPoint) {
             tile.AttribValues.KwLayer = IControlDataEnums.KwLayer.Front;
             break;
           }
-          if (nadSymbolId[needle] == SymbolId.RearInsertionPoint) {
+          if (nadSymbolId.GetAt(needle) == SymbolId.RearInsertionPoint) {
             tile.AttribValues.KwLayer = IControlDataEnums.KwLayer.Rear;
             break;
           }
         }
         for (var needle = tile.FromNeedle; needle <= tile.ToNeedle; ++needle) {
-          if (nadSymbolId[needle] == SymbolId.ExchangeTwoPaletteYarns) {
+          if (nadSymbolId.GetAt(needle) == SymbolId.ExchangeTwoPaletteYarns) {
             tile.AttribValues.Group = AttribGroup.Use;
             break;
           }
-          if (nadSymbolId[needle] == SymbolId.NewNeedleList) {
+          if (nadSymbolId.GetAt(needle) == SymbolId.NewNeedleList) {
             tile.AttribValues.Group = AttribGroup.Reserv;
             break;
           }
@@ -503,22 +503,22 @@ namespace Lanvemex.Components.Data.PatternData.State {
         // differs from no marker.
         tile.AttribValues.ProcessingOrder = 1;
         for (var needle = tile.FromNeedle; needle <= tile.ToNeedle; ++needle) {
-          if (nadSymbolId[needle] is >= SymbolId.ProcessingOrder00 and <= SymbolId.ProcessingOrder15) {
-            tile.AttribValues.ProcessingOrder = nadSymbolId[needle] - SymbolId.ProcessingOrder00;
+          if (nadSymbolId.GetAt(needle) is >= SymbolId.ProcessingOrder00 and <= SymbolId.ProcessingOrder15) {
+            tile.AttribValues.ProcessingOrder = nadSymbolId.GetAt(needle) - SymbolId.ProcessingOrder00;
             break;
           }
         }
         for (var needle = tile.FromNeedle; needle <= tile.ToNeedle; ++needle) {
-          if (nadSymbolId[needle] == SymbolId.LeftJumpHook) {
-            tile.AttribValues.PictureSide = JacquardPictureSide.Left;
+          if (nadSymbolId.GetAt(needle) == SymbolId.LeftJumpHook) {
+            tile.AttribValues.PictureSide = JacquardPictureSide.Front;
             break;
           }
-          if (nadSymbolId[needle] == SymbolId.RightJumpHook) {
-            tile.AttribValues.PictureSide = JacquardPictureSide.Right;
+          if (nadSymbolId.GetAt(needle) == SymbolId.RightJumpHook) {
+            tile.AttribValues.PictureSide = JacquardPictureSide.Back;
             break;
           }
-          if (nadSymbolId[needle] == SymbolId.LeftRightJumpHook) {
-            tile.AttribValues.PictureSide = JacquardPictureSide.LeftRight;
+          if (nadSymbolId.GetAt(needle) == SymbolId.LeftRightJumpHook) {
+            tile.AttribValues.PictureSide = JacquardPictureSide.FrontAndBack;
             break;
           }
         }
@@ -526,13 +526,13 @@ namespace Lanvemex.Components.Data.PatternData.State {
         // ranges. For left-and-right picture side it counts distinct front colours of the first
         // Hake row across the tile.
         tile.AttribValues.ColorCount = 1;
-        if (ke.DldTilingMode == KnittingElementData.DldTilingMode.Row1Row2RowBased && tile.SearchRowRanges != null) {
+        if (ke.DldTilingMode == DldTilingMode.Row1Row2RowBased && tile.SearchRowRanges != null) {
           var pictureSide = tile.AttribValues.PictureSide;
-          if (pictureSide == JacquardPictureSide.LeftRight && pairedHakeRow != null) {
+          if (pictureSide == JacquardPictureSide.FrontAndBack && pairedHakeRow != null) {
             var hashSet = (HashSet<Key16>)[];
-            var nadColorIndexFront = pairedHakeRow.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
+            var nadColorIndexFront = pairedHakeRow.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
             for (var needle = tile.FromNeedle; needle <= tile.ToNeedle; ++needle) {
-              var flag3 = hashSet.Add(nadColorIndexFront[needle]);
+              var flag3 = hashSet.Add(nadColorIndexFront.GetAt(needle));
             }
             tile.AttribValues.ColorCount = hashSet.Count;
           } else
@@ -544,54 +544,54 @@ namespace Lanvemex.Components.Data.PatternData.State {
         var nadNeedleAlluc = nadSymbolId.Length;
         var num1 = 1;
         for (var needle = tile.FromNeedle; needle < nadNeedleAlluc; ++needle) {
-          if (SymbolId.ExchangeTwoPaletteYarns == nadSymbolId[needle] || SymbolId.ExtendPaletteYarns == nadSymbolId[needle])
+          if (SymbolId.ExchangeTwoPaletteYarns == nadSymbolId.GetAt(needle) || SymbolId.ExtendPaletteYarns == nadSymbolId.GetAt(needle))
             ++num1;
           if (1 < num1)
             break;
-          if (SymbolId.CompareList == nadSymbolId[needle])
+          if (SymbolId.CompareList == nadSymbolId.GetAt(needle))
             tile.AttribValues.Comparison = tile.AttribValues.Comparison is not CompareAttribut ? CompareAttribut.List : (CompareAttribut) (tile.AttribValues.Comparison.Value | CompareAttribut.List);
-          if (SymbolId.Compare == nadSymbolId[needle])
+          if (SymbolId.Compare == nadSymbolId.GetAt(needle))
             tile.AttribValues.Comparison = tile.AttribValues.Comparison is not CompareAttribut ? CompareAttribut.SingleColor : (CompareAttribut) (tile.AttribValues.Comparison.Value | CompareAttribut.SingleColor);
-          if (SymbolId.CompareNot == nadSymbolId[needle])
+          if (SymbolId.CompareNot == nadSymbolId.GetAt(needle))
             tile.AttribValues.Comparison = tile.AttribValues.Comparison is not CompareAttribut ? CompareAttribut.NotOneColor : (CompareAttribut) (tile.AttribValues.Comparison.Value | CompareAttribut.NotOneColor);
         }
         var num2 = 1;
         for (var needle = tile.FromNeedle; needle < nadNeedleAlluc; ++needle) {
-          if (SymbolId.ExchangeTwoPaletteYarns == nadSymbolId[needle] || SymbolId.ExtendPaletteYarns == nadSymbolId[needle])
+          if (SymbolId.ExchangeTwoPaletteYarns == nadSymbolId.GetAt(needle) || SymbolId.ExtendPaletteYarns == nadSymbolId.GetAt(needle))
             ++num2;
           if (1 < num2)
             break;
-          if (SymbolId.CompareEqual0 <= nadSymbolId[needle] && nadSymbolId[needle] <= SymbolId.CompareEqual15) {
-            tile.AttribValues.CompareAttributValue = (ushort) (nadSymbolId[needle] - SymbolId.CompareEqual0);
+          if (SymbolId.CompareEqual0 <= nadSymbolId.GetAt(needle) && nadSymbolId.GetAt(needle) <= SymbolId.CompareEqual15) {
+            tile.AttribValues.CompareAttributValue = (ushort) (nadSymbolId.GetAt(needle) - SymbolId.CompareEqual0);
             break;
           }
         }
         var num3 = 1;
         for (var needle = tile.FromNeedle; needle < nadNeedleAlluc; ++needle) {
-          if (SymbolId.ExchangeTwoPaletteYarns == nadSymbolId[needle] || SymbolId.ExtendPaletteYarns == nadSymbolId[needle])
+          if (SymbolId.ExchangeTwoPaletteYarns == nadSymbolId.GetAt(needle) || SymbolId.ExtendPaletteYarns == nadSymbolId.GetAt(needle))
             ++num3;
           if (1 < num3)
             break;
-          if (nadSymbolId[needle] == SymbolId.LeftActive) {
-            tile.AttribValues.FrontsPictureSide = PictureSide.Left;
+          if (nadSymbolId.GetAt(needle) == SymbolId.LeftActive) {
+            tile.AttribValues.FrontsPictureSide = PictureSide.FrontSide;
             break;
           }
-          if (nadSymbolId[needle] == SymbolId.RightActive) {
-            tile.AttribValues.FrontsPictureSide = PictureSide.Right;
+          if (nadSymbolId.GetAt(needle) == SymbolId.RightActive) {
+            tile.AttribValues.FrontsPictureSide = PictureSide.BackSide;
             break;
           }
         }
         for (var needle = tile.FromNeedle; needle <= tile.ToNeedle; ++needle) {
-          if (nadSymbolId[needle] == SymbolId.Repeat) {
+          if (nadSymbolId.GetAt(needle) == SymbolId.Repeat) {
             tile.AttribValues.IsExtraRow = true;
             break;
           }
         }
         for (var needle = tile.FromNeedle; needle <= tile.ToNeedle; ++needle) {
-          if (nadSymbolId[needle] is >= SymbolId._IRepetitionWidth1 and <= SymbolId._IRepetitionWidth15) {
+          if (nadSymbolId.GetAt(needle) is >= SymbolId._IRepetitionWidth1 and <= SymbolId._IRepetitionWidth15) {
             // _IRepetitionWidth1 maps to 0, so the stored value is the width minus one, for
             // example width 3 gives 2.
-            tile.AttribValues.RepetitionWidth = (ushort)(nadSymbolId[needle] - SymbolId._IRepetitionWidth1);
+            tile.AttribValues.RepetitionWidth = (ushort)(nadSymbolId.GetAt(needle) - SymbolId._IRepetitionWidth1);
             break;
           }
         }
@@ -604,27 +604,27 @@ namespace Lanvemex.Components.Data.PatternData.State {
     /// runs 0..1 A and 2..2 B.
     /// </summary>
     private static List<KeTile.NeedleRangeMarkItem> GetHiddenRanges(IRowData row, int fromNeedle, int toNeedle) {
-      if (row.IsHeaderRow || row.IsTileRow || row.IsSearchRow)
+      if (row.IsAttributeRow() || row.IsTileRow() || row.IsSearchRow())
         return null;
       var flag1 = false;
       var flag2 = false;
       var num = fromNeedle;
-      var rangeMark1 = row.GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.RangeMarks);
+      var rangeMark1 = row.GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.NeedleRangeMarks);
       var needleItemList = (List<KeTile.NeedleRangeMarkItem>)[];
-      var rangeMark2 = rangeMark1.GetRangeMark(fromNeedle);
+      var rangeMark2 = rangeMark1.GetAt(fromNeedle);
       if (rangeMark2 != NeedleRangeMark.Empty) {
         flag2 = true;
         num = fromNeedle;
-        rangeMark2 = rangeMark1.GetRangeMark(fromNeedle);
+        rangeMark2 = rangeMark1.GetAt(fromNeedle);
       }
       for (var index = fromNeedle; index <= toNeedle; ++index) {
-        if (rangeMark1.GetRangeMark(index) == rangeMark2)
+        if (rangeMark1.GetAt(index) == rangeMark2)
           continue;
         if (!flag2)
         {
           flag2 = true;
           num = index;
-          rangeMark2 = rangeMark1.GetRangeMark(index);
+          rangeMark2 = rangeMark1.GetAt(index);
         }
         else
         {
@@ -635,9 +635,9 @@ namespace Lanvemex.Components.Data.PatternData.State {
           };
           if (rangeMark2 != NeedleRangeMark.Empty)
             needleItemList.Add(needleRangeMarkItem);
-          if (rangeMark1.GetRangeMark(index) != rangeMark2 && rangeMark1.GetRangeMark(index) != NeedleRangeMark.Empty)
+          if (rangeMark1.GetAt(index) != rangeMark2 && rangeMark1.GetAt(index) != NeedleRangeMark.Empty)
           {
-            rangeMark2 = rangeMark1.GetRangeMark(index);
+            rangeMark2 = rangeMark1.GetAt(index);
             num = index;
           }
           else

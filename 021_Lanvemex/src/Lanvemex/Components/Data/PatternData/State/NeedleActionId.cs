@@ -258,7 +258,9 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>show the shape transparent: do not show the part of an shape which is attached on needle where it has no cross</summary>
     Fixed = 1,
     /// <summary>show the shape transparent: eliminate the colors of the "unactive" parts of the shape</summary>
-    Dynamic = 2
+    Dynamic = 2,
+    /// <summary>the needle is transparent</summary>
+    Transparent = 3
   }
 
   /// <summary>Flags for NeedleData.ProtectionFlags.</summary>
