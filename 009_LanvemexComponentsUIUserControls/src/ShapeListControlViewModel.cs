@@ -9,6 +9,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
+using System.Windows.Media;
 
 namespace Lanvemex.Components.UI.UserControls
 {
@@ -190,7 +191,7 @@ namespace Lanvemex.Components.UI.UserControls
                         Update();
                     }
                     break;
-                case ShapeSizeChangedMessage.ChangeKind.ChangeName:
+                case ShapeSizeChangedMessage.ChangeKind.Name:
                     {
                         var group = ShapeNavigationBarItems.FirstOrDefault(g => g.ShapeSize == message.Size);
                         // A rename updates the existing ShapeSize in place without a full rebuild.
@@ -301,7 +302,7 @@ namespace Lanvemex.Components.UI.UserControls
                             case ShapeElementType.SetInBack:
                                 item.Image = ImageLibrary.LoadVectorGraphic("SetInBackShapeType32").CreateBitmap(64, 64);
                                 break;
-                            case ShapeElementType.VNeck:
+                            case ShapeElementType.Neck:
                                 item.Image = ImageLibrary.LoadVectorGraphic("VNeck32").CreateBitmap(64, 64);
                                 break;
                             case ShapeElementType.Gore:
@@ -430,7 +431,7 @@ namespace Lanvemex.Components.UI.UserControls
                 var singleShapeProperties = new SingleShapeProperties();
                 // Throws if the shape cannot be found in the shape data view model.
                 var singleShapeViewModel = ViewModel.Factory.GetShapeDataViewModel(shapeData).Items.First(itm => itm.SingleShapeCollection.Any(itm2 => itm2.SingleShape == obj.SingleShape)).SingleShapeCollection.First(itm => itm.SingleShape == obj.SingleShape);
-                singleShapeProperties.Init(singleShapeViewModel);
+                singleShapeProperties.Init(singleShapeViewModel, false);
 
                 propertyDialog.PropertyContent = singleShapeProperties;
 

@@ -332,7 +332,7 @@ namespace Lanvemex.Components.UI.UserControls
         /// </summary>
         private void OnDeleteSingleFloatingShapeCommandExecute()
         {
-            using (new TransactionUnit())
+            using (new TransactionUnit(TransactionId.None))
             {
                 if (SingleShape.ShapeData.Presenter is IPatternData patternData)
                 {
@@ -413,7 +413,7 @@ namespace Lanvemex.Components.UI.UserControls
         /// </summary>
         private async void ShapeGoesRegion_Executed(IDesignRegionData designRegionData)
         {
-            using (new TransactionUnit())
+            using (new TransactionUnit(TransactionId.None))
             {
                 if (!await DependencyInjectionFactory.GetInstance<IApplicationService>()
                                                      .RegionService.AddSingleShapeToRegion(

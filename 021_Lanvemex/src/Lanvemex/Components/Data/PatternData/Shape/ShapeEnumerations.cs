@@ -780,7 +780,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		MainPiece,
 		Normal,
 		RegularShapeElement,
-		PointElement
+		PointElement,
+
+		// Element kinds the shape list shows an image for.
+		SetIn,
+		SetInBack,
+		SewArea,
+		Text
 	}
 
 	/// <summary>
