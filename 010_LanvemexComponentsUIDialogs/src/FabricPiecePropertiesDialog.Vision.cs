@@ -110,7 +110,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
       try
       {
-        this.SetPositionSizeAndWindowsState(size);
+        this.WindowSettings = size;
       }
       catch (Exception e)
       {
@@ -127,7 +127,7 @@ namespace Lanvemex.Components.UI.Dialogs
     {
       var interProcessData = DependencyInjectionFactory.GetInstance<Data.IInterProcessData>();
 
-      interProcessData.SetFabricPiecePropertiesDialogPosition(this.GetPositionSizeAndWindowsState());
+      interProcessData.SetFabricPiecePropertiesDialogPosition(this.WindowSettings);
     }
 
     #endregion Private Methods

@@ -77,7 +77,7 @@ namespace Lanvemex.Components.UI.Dialogs
         private void LoadDialogSize()
         {
             var interProcessData = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-            this.SetPositionSizeAndWindowsState(interProcessData.GetImageToPatternElementDialog());
+            this.WindowSettings = interProcessData.GetImageToPatternElementDialog();
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace Lanvemex.Components.UI.Dialogs
         private void SaveDialogSize()
         {
             var interProcessData = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-            interProcessData.SetImageToPatternElementDialog(this.GetPositionSizeAndWindowsState());
+            interProcessData.SetImageToPatternElementDialog(this.WindowSettings);
         }
     }
 }

@@ -69,7 +69,7 @@ namespace Lanvemex.Components.UI.Dialogs
       string pos = DependencyInjectionFactory.GetInstance<IInterProcessData>().GetImportSHPShapeDialogPosition();
       try
       {
-        this.SetPositionSizeAndWindowsState(pos);
+        this.WindowSettings = pos;
       }
       catch (Exception)
       {
@@ -78,7 +78,7 @@ namespace Lanvemex.Components.UI.Dialogs
     }
     private void SaveDialogSize()
     {
-      DependencyInjectionFactory.GetInstance<IInterProcessData>().SetImportSHPShapeDialogPosition(this.GetPositionSizeAndWindowsState());
+      DependencyInjectionFactory.GetInstance<IInterProcessData>().SetImportSHPShapeDialogPosition(this.WindowSettings);
     }
     #endregion
   }

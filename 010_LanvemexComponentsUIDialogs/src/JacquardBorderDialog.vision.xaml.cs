@@ -47,13 +47,13 @@ namespace Lanvemex.Components.UI.Dialogs
     private void LoadDialogSize()
     {
       var data = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-      this.SetPositionSizeAndWindowsState(data.GetJacquardBorderDialog());
+      this.WindowSettings = data.GetJacquardBorderDialog();
     }
 
     private void SaveDialogSize()
     {
       var data = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-      data.SetJacquardBorderDialog(this.GetPositionSizeAndWindowsState());
+      data.SetJacquardBorderDialog(this.WindowSettings);
     }
   }
 }

@@ -68,7 +68,7 @@ namespace Lanvemex.Components.UI.Dialogs
             // Size and position are kept in the inter-process data store, so they are shared
             // between dialog instances.
             IInterProcessData interProcessData = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-            this.SetPositionSizeAndWindowsState(interProcessData.GetJacquardDialog());
+            this.WindowSettings = interProcessData.GetJacquardDialog();
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace Lanvemex.Components.UI.Dialogs
         private void SaveDialogSize()
         {
             IInterProcessData interProcessData = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-            interProcessData.SetJacquardDialog(this.GetPositionSizeAndWindowsState());
+            interProcessData.SetJacquardDialog(this.WindowSettings);
         }
     }
 }

@@ -39,13 +39,13 @@ namespace Lanvemex.Components.UI.Dialogs
         private void LoadDialogSize()
         {
             var ipd = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-            this.SetPositionSizeAndWindowsState(ipd.GetMirroringDialog());
+            this.WindowSettings = ipd.GetMirroringDialog();
         }
         //Запоминает размер диалога
         private void SaveDialogSize()
         {
             var ipd = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-            ipd.SetMirroringDialog(this.GetPositionSizeAndWindowsState());
+            ipd.SetMirroringDialog(this.WindowSettings);
         }
         #endregion
     }

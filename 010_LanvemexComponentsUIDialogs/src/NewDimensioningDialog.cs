@@ -39,7 +39,7 @@ namespace Lanvemex.Components.UI.Dialogs
         {
             IInterProcessData interProcessData = GetInstance<IInterProcessData>();
             
-            interProcessData.SetNewDimensioningDialogPosition(this.GetPositionSizeAndWindowsState());
+            interProcessData.SetNewDimensioningDialogPosition(this.WindowSettings);
         }
 
         protected override void OnClosed(EventArgs e)
@@ -58,7 +58,7 @@ namespace Lanvemex.Components.UI.Dialogs
             // default size.
             try
             {
-                this.SetPositionSizeAndWindowsState(newMeasurmentDialogPosition);
+                this.WindowSettings = newMeasurmentDialogPosition;
             }
             catch (Exception ex)
             {

@@ -39,7 +39,7 @@ namespace Lanvemex.Components.UI.Dialogs
 		private void SaveDialogSize()
 		{
 			var interProcessData = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-			interProcessData.SetNewShapeSizesDialogPosition(this.GetPositionSizeAndWindowsState());
+			interProcessData.SetNewShapeSizesDialogPosition(this.WindowSettings);
 		}
 
 		protected override void OnClosed(EventArgs e)
@@ -55,7 +55,7 @@ namespace Lanvemex.Components.UI.Dialogs
 			var positionSize = interProcessData.GetNewShapeSizesDialogPosition();
 			try
 			{
-				this.SetPositionSizeAndWindowsState(positionSize);
+				this.WindowSettings = positionSize;
 			}
 			catch(Exception exc)
 			{

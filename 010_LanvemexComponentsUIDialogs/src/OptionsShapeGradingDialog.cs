@@ -48,7 +48,7 @@ namespace Lanvemex.Components.UI.Dialogs
         private void SaveDialogSize()
         {
             var commonSettings = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-            string currentPosition = this.GetPositionSizeAndWindowsState();
+            string currentPosition = this.WindowSettings;
             commonSettings.SetGradingOptionsDialog(currentPosition);
         }
 
@@ -60,7 +60,7 @@ namespace Lanvemex.Components.UI.Dialogs
             // the default placement is kept instead.
             try
             {
-                this.SetPositionSizeAndWindowsState(positions);
+                this.WindowSettings = positions;
             }
             catch (Exception ex)
             {

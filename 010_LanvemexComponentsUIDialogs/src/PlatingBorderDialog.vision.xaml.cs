@@ -48,13 +48,13 @@ namespace Lanvemex.Components.UI.Dialogs
     private void LoadDialogSize()
     {
       var data = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-      this.SetPositionSizeAndWindowsState(data.GetPlatingBorderDialog());
+      this.WindowSettings = data.GetPlatingBorderDialog();
     }
 
     private void SaveDialogSize()
     {
       var data = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-      data.SetPlatingBorderDialog(this.GetPositionSizeAndWindowsState());
+      data.SetPlatingBorderDialog(this.WindowSettings);
     }
   }
 }

@@ -40,7 +40,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
       var size = interProcessData.GetPrintingCustomerDialog();
 
-      this.SetPositionSizeAndWindowsState(size);
+      this.WindowSettings = size;
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ namespace Lanvemex.Components.UI.Dialogs
     {
       var interProcessData = DependencyInjectionFactory.GetInstance<IInterProcessData>();
 
-      interProcessData.SetPrintingCustomerDialog(this.GetPositionSizeAndWindowsState());
+      interProcessData.SetPrintingCustomerDialog(this.WindowSettings);
 
       ((PrintCustomerLayoutViewModel)ViewModel).OnClosing(e);
     }

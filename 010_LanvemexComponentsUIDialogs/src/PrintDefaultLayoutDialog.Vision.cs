@@ -46,7 +46,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
       var size = interProcessData.GetPrintingDefaultDialog();
 
-      this.SetPositionSizeAndWindowsState(size);
+      this.WindowSettings = size;
 
       Closing += OnClosing;
     }
@@ -55,7 +55,7 @@ namespace Lanvemex.Components.UI.Dialogs
     {
       var interProcessData = DependencyInjectionFactory.GetInstance<IInterProcessData>();
 
-      interProcessData.SetPrintingDefaultDialog(this.GetPositionSizeAndWindowsState());
+      interProcessData.SetPrintingDefaultDialog(this.WindowSettings);
 
       // The handler removes itself, so a second Closing event, for example after a cancelled
       // close, does not save again.

@@ -27,7 +27,7 @@ namespace Lanvemex.Components.UI.Dialogs
          IInterProcessData interProcessData = LanvemexServices.GetInstance<IInterProcessData>();
 
          // Restores the stored position, size and window state from the shared inter-process data.
-         WindowExtension.SetPositionSizeAndWindowsState(this, interProcessData.GetPrintingPreviewDialog());
+         this.WindowSettings = interProcessData.GetPrintingPreviewDialog();
 
          Closing += OnClosing;
       }
@@ -35,7 +35,7 @@ namespace Lanvemex.Components.UI.Dialogs
       private void OnClosing(object sender, CancelEventArgs cancelEventArgs)
       {
          // Stores the current placement so the next preview opens in the same place.
-         LanvemexServices.GetInstance<IInterProcessData>().SetPrintingPreviewDialog(this.GetPositionSizeAndWindowsState());
+         LanvemexServices.GetInstance<IInterProcessData>().SetPrintingPreviewDialog(this.WindowSettings);
 
          // Unsubscribes so the handler runs only once for this window.
          Closing -= OnClosing;

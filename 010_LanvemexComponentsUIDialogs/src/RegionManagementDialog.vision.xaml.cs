@@ -33,13 +33,13 @@ namespace Lanvemex.Components.UI.Dialogs
     private void LoadDialogSize()
     {
       IInterProcessData data = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-      this.SetPositionSizeAndWindowsState(data.GetRegionManagementDialog());
+      this.WindowSettings = data.GetRegionManagementDialog();
     }
     #endregion
     #region private methode
     private void SaveDialogSize()
     {
-      DependencyInjectionFactory.GetInstance<IInterProcessData>().SetRegionManagementDialog(this.GetPositionSizeAndWindowsState());
+      DependencyInjectionFactory.GetInstance<IInterProcessData>().SetRegionManagementDialog(this.WindowSettings);
     }
     #endregion
   }

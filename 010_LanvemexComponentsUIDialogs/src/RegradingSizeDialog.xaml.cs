@@ -35,7 +35,7 @@ namespace Lanvemex.Components.UI.Dialogs
 		private void SaveDialogSize()
 		{
 			var interProcessData = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-			interProcessData.SetRegradingSizeDialogPosition(this.GetPositionSizeAndWindowsState());
+			interProcessData.SetRegradingSizeDialogPosition(this.WindowSettings);
 		}
 
 		protected override void OnClosed(EventArgs e)
@@ -51,7 +51,7 @@ namespace Lanvemex.Components.UI.Dialogs
 			var positionSize = interProcessData.GetRegradingSizeDialogPosition();
 			try
 			{
-				this.SetPositionSizeAndWindowsState(positionSize);
+				this.WindowSettings = positionSize;
 			}
 			catch(Exception exc)
 			{

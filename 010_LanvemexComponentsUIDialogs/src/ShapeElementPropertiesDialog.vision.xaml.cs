@@ -42,7 +42,7 @@ namespace Lanvemex.Components.UI.Dialogs
         /// </summary>
         private void SaveDialogSize()
         {
-            DependencyInjectionFactory.GetInstance<IInterProcessData>().SetShapeElementPropertiesDialogPosition(this.GetPositionSizeAndWindowsState());
+            DependencyInjectionFactory.GetInstance<IInterProcessData>().SetShapeElementPropertiesDialogPosition(this.WindowSettings);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Lanvemex.Components.UI.Dialogs
             // default size and position.
             try
             {
-                this.SetPositionSizeAndWindowsState(position);
+                this.WindowSettings = position;
 
             }
             catch (Exception e)

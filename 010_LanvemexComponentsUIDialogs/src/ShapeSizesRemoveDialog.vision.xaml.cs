@@ -52,7 +52,7 @@ namespace Lanvemex.Components.UI.Dialogs
       private void SaveDialogSize()
       {
          var data = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-         data.SetShapeSizesRemoveDialogPosition(this.GetPositionSizeAndWindowsState());
+         data.SetShapeSizesRemoveDialogPosition(this.WindowSettings);
       }
 
       #endregion
@@ -78,7 +78,7 @@ namespace Lanvemex.Components.UI.Dialogs
          // The stored text may not parse. Any failure leaves the dialog at its default geometry.
          try
          {
-            this.SetPositionSizeAndWindowsState(lastPosition);
+            this.WindowSettings = lastPosition;
          }
          catch (Exception ex)
          {
