@@ -25,7 +25,7 @@ namespace Lanvemex.Components.UI.Dialogs
       var height = int.MaxValue;
       var width = int.MaxValue;
 
-      foreach (var screen in Screen.AllScreens)
+      foreach (var screen in System.Windows.Forms.Screen.AllScreens)
       {
         width = System.Math.Min(width, screen.Bounds.Width - 100);
         height = System.Math.Min(height, screen.Bounds.Height - 100);
