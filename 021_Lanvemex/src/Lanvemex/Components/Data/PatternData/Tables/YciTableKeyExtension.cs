@@ -161,41 +161,5 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
       return tmp;
     }
-    /// <summary>
-    /// Tries the yarn carrier indexes 0 to 20 in ascending order, with yarn carrier number 0, and
-    /// returns the first key the table does not contain, else Key16.Empty (as the colour table's).
-    /// </summary>
-    public static Key16 GetNextFreeMainKey(this ITableYci table)
-    {
-      for (ushort ycIndex = 0; ycIndex <= YarnCarrierIndexMaximum; ycIndex++)
-      {
-        Key16 key = Key16.Empty.CreateYciKey(ycIndex);
-        if (!table.ContainsKey(key))
-        {
-          return key;
-        }
-      }
-
-      return Key16.Empty;
-    }
-
-    /// <summary>
-    /// Tries the yarn carrier numbers 1 to 3 under the yarn carrier index of mainKey and returns
-    /// the first key the table does not contain, else Key16.Empty.
-    /// </summary>
-    public static Key16 GetNextFreeSubKey(this ITableYci table, Key16 mainKey)
-    {
-      ushort ycIndex = mainKey.GetYcIndex();
-      for (ushort yarnCarrierNumber = 1; yarnCarrierNumber < MaximumLoopLengthDec; yarnCarrierNumber++)
-      {
-        Key16 key = Key16.Empty.CreateYciKey(ycIndex, yarnCarrierNumber);
-        if (!table.ContainsKey(key))
-        {
-          return key;
-        }
-      }
-
-      return Key16.Empty;
-    }
   }
 }

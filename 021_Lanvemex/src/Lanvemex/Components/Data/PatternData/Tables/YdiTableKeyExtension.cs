@@ -99,41 +99,5 @@ namespace Lanvemex.Components.Data.PatternData.Tables
       key.GetYdIndexAndRailNumber(out ydIndex, out railNumber);
       return ydIndex;
     }
-    /// <summary>
-    /// Tries the yd indexes 0 to 20 in ascending order, with rail number 0, and returns the first
-    /// key the table does not contain, else Key16.Empty (as the colour table's).
-    /// </summary>
-    public static Key16 GetNextFreeMainKey(this ITableYdi table)
-    {
-      for (ushort ydIndex = 0; ydIndex <= YarnCarrierIndexMaximum; ydIndex++)
-      {
-        Key16 key = Key16.Empty.CreateYdiKey(ydIndex);
-        if (!table.ContainsKey(key))
-        {
-          return key;
-        }
-      }
-
-      return Key16.Empty;
-    }
-
-    /// <summary>
-    /// Tries the rail numbers 1 to 19 under the yd index of mainKey and returns the first key the
-    /// table does not contain, else Key16.Empty.
-    /// </summary>
-    public static Key16 GetNextFreeSubKey(this ITableYdi table, Key16 mainKey)
-    {
-      ushort ydIndex = mainKey.GetYdIndex();
-      for (ushort railNumber = 1; railNumber < RailNumberMaximum; railNumber++)
-      {
-        Key16 key = Key16.Empty.CreateYdiKey(ydIndex, railNumber);
-        if (!table.ContainsKey(key))
-        {
-          return key;
-        }
-      }
-
-      return Key16.Empty;
-    }
   }
 }
