@@ -103,11 +103,11 @@ namespace Lanvemex.Components.Data.PatternData.State {
     public static int GetHotspotOffsetX(this IRegionizedKnittingElementData ke) {
       int val1 = 0;
       if (ke != null && ke.StateData.Rows.First().UsedNeedleData.Contains(NeedleDataKind.Transparency))
-        val1 = ke.StateData.Rows.First().GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).LastIndexOf(x => x == NeedleTransparency.Transparent);
+        val1 = ke.StateData.Rows.First().GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).Count(x => x == NeedleTransparency.Transparent);
       System.Tuple<int, int> leftAndRight;
       if (ke != null && ke.StateData.Rows.First().UsedNeedleData.Contains(NeedleDataKind.NeedleActionsFront)) {
         var needleAction = ke.StateData.Rows.First().GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleActionsFront);
-        val1 = System.Math.Max(val1, needleAction.LastIndexOf(x => x != NeedleActionId.Undefined));
+        val1 = System.Math.Max(val1, needleAction.Count(x => x != NeedleActionId.Undefined));
       }
       var size = ke.GetDrawingSizeOfKnittingElement(out leftAndRight);
       val1 -= leftAndRight.Item1;
