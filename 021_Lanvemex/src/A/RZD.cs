@@ -10,8 +10,8 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace A
 {
-    [NAD]
-    internal sealed class RZD : IXD<
+    [NoApplicationDifference]
+    internal sealed class RZD : TableRefCollection<
         Lanvemex.Components.Data.PatternData.Tables.ITableItemRefMeasurement>, Lanvemex.Components.Data.PatternData.Tables.ITableRefMeasurement
     {
         private const int SupportedVersion = 1;
