@@ -43,5 +43,7 @@ namespace A
 		WH,
 		YC,
 		ZA,
+		GoreDataRef,
+		FadeOutRef,
 	}
 }

@@ -19,7 +19,15 @@ namespace Lanvemex.Vision
 		/// </summary>
 		public static int? ReadVersion(this XElement node, Enum name)
 		{
-			XAttribute attribute = node.Attribute(name == null ? TransactionClient.TemplateAttribute : name.ToString());
+			return node.ReadVersion(name == null ? TransactionClient.TemplateAttribute : name.ToString());
+		}
+
+		/// <summary>
+		/// The same for an attribute given by its name.
+		/// </summary>
+		public static int? ReadVersion(this XElement node, string name)
+		{
+			XAttribute attribute = node.Attribute(name);
 			if (attribute == null)
 			{
 				return null;

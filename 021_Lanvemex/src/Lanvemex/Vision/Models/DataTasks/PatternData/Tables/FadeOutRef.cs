@@ -43,7 +43,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 
 		private void OnChanged(FadeOutRefProperties property)
 		{
-			this.changed.Raise(this, new EventArgs<FadeOutRefProperties>(property));
+			this.changed.FireEvent(this, new EventArgs<FadeOutRefProperties>(property));
 		}
 
 		/// <summary>
@@ -54,7 +54,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 		{
 			if (this.modifyEnqueue != null)
 			{
-				DataTaskManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, property);
+				TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, property);
 			}
 		}
 
@@ -80,22 +80,22 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 				case FadeOutRefProperties.Width:
 					// The cast type must match the type recorded by the setter, or an
 					// InvalidCastException is thrown.
-					this.Width = (processType == ProcessType.Do) ? ((IDataTaskRef<ushort?>)dataTaskRef).NewValue : ((IDataTaskRef<ushort?>)dataTaskRef).OldValue;
+					this.Width = (processType == ProcessType.Redo) ? ((IDataTaskRef<ushort?>)dataTaskRef).NewValue : ((IDataTaskRef<ushort?>)dataTaskRef).OldValue;
 					return;
 				case FadeOutRefProperties.FillingUnionKeyOrId:
-					this.FillingUnionKeyOrId = (processType == ProcessType.Do) ? ((IDataTaskRef<UnionKeyOrId?>)dataTaskRef).NewValue : ((IDataTaskRef<UnionKeyOrId?>)dataTaskRef).OldValue;
+					this.FillingUnionKeyOrId = (processType == ProcessType.Redo) ? ((IDataTaskRef<UnionKeyOrId?>)dataTaskRef).NewValue : ((IDataTaskRef<UnionKeyOrId?>)dataTaskRef).OldValue;
 					return;
 				case FadeOutRefProperties.IsNoFadeOutInJacquards:
-					this.IsNoFadeOutInJacquards = (processType == ProcessType.Do) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+					this.IsNoFadeOutInJacquards = (processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
 					return;
 				case FadeOutRefProperties.IsNoOverwriteOfCaColor:
-					this.IsNoOverwriteOfCaColor = (processType == ProcessType.Do) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+					this.IsNoOverwriteOfCaColor = (processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
 					return;
 				case FadeOutRefProperties.UseKnittingElementColor:
-					this.UseKnittingElementColor = (processType == ProcessType.Do) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+					this.UseKnittingElementColor = (processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
 					return;
 				case FadeOutRefProperties.KnittingElementOffsetX:
-					this.KnittingElementOffsetX = (processType == ProcessType.Do) ? ((IDataTaskRef<short>)dataTaskRef).NewValue : ((IDataTaskRef<short>)dataTaskRef).OldValue;
+					this.KnittingElementOffsetX = (processType == ProcessType.Redo) ? ((IDataTaskRef<short>)dataTaskRef).NewValue : ((IDataTaskRef<short>)dataTaskRef).OldValue;
 					return;
 				// A FadeOutRefProperties value with no case here is rejected rather than silently
 				// skipped.
@@ -147,7 +147,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 					// after the assignment would record the new value twice.
 					this.AddDataTaskElement<ushort?>(this.width, value, FadeOutRefProperties.Width);
 					this.width = value;
-					this.modifyEnqueue?.Enqueue();
+					this.modifyEnqueue?.SetModified();
 					this.OnChanged(FadeOutRefProperties.Width);
 				}
 			}
@@ -158,6 +158,16 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 			get
 			{
 				return this.fillingUnionKeyOrId;
+			}
+			set
+			{
+				if (!Nullable.Equals(this.fillingUnionKeyOrId, value))
+				{
+					this.AddDataTaskElement<UnionKeyOrId?>(this.fillingUnionKeyOrId, value, FadeOutRefProperties.FillingUnionKeyOrId);
+					this.fillingUnionKeyOrId = value;
+					this.modifyEnqueue?.SetModified();
+					this.OnChanged(FadeOutRefProperties.FillingUnionKeyOrId);
+				}
 			}
 		}
 
@@ -173,7 +183,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 				{
 					this.AddDataTaskElement<short>(this.knittingElementOffsetX, value, FadeOutRefProperties.KnittingElementOffsetX);
 					this.knittingElementOffsetX = value;
-					this.modifyEnqueue?.Enqueue();
+					this.modifyEnqueue?.SetModified();
 					this.OnChanged(FadeOutRefProperties.KnittingElementOffsetX);
 				}
 			}
@@ -191,7 +201,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 				{
 					this.AddDataTaskElement<bool>(this.useKnittingElementColor, value, FadeOutRefProperties.UseKnittingElementColor);
 					this.useKnittingElementColor = value;
-					this.modifyEnqueue?.Enqueue();
+					this.modifyEnqueue?.SetModified();
 					this.OnChanged(FadeOutRefProperties.UseKnittingElementColor);
 				}
 			}
@@ -209,7 +219,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 				{
 					this.AddDataTaskElement<bool>(this.isNoFadeOutInJacquards, value, FadeOutRefProperties.IsNoFadeOutInJacquards);
 					this.isNoFadeOutInJacquards = value;
-					this.modifyEnqueue?.Enqueue();
+					this.modifyEnqueue?.SetModified();
 					this.OnChanged(FadeOutRefProperties.IsNoFadeOutInJacquards);
 				}
 			}
@@ -227,7 +237,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 				{
 					this.AddDataTaskElement<bool>(this.isNoOverwriteOfCaColor, value, FadeOutRefProperties.IsNoOverwriteOfCaColor);
 					this.isNoOverwriteOfCaColor = value;
-					this.modifyEnqueue?.Enqueue();
+					this.modifyEnqueue?.SetModified();
 					this.OnChanged(FadeOutRefProperties.IsNoOverwriteOfCaColor);
 				}
 			}
@@ -239,7 +249,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 		/// </summary>
 		public XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int version = schema.GetVersion(StorageElement.FadeOutRef);
+			int version = schema.GetVersion(UOV.FadeOutRef);
 			// Version 18 stores no fade-out data. Any version other than 18 or 20 is rejected.
 			if (version == 18)
 			{
@@ -260,7 +270,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 				// The allocation table may be unregistered. In that case the allocated key
 				// attribute is simply omitted.
 				IKnittingElementAllocationTable allocationTable = global::Lanvemex.DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
-				UnionKeyOrId? allocatedUnionKeyOrId = allocationTable?.GetAllocatedUnionKeyOrId(this.fillingUnionKeyOrId.Value);
+				UnionKeyOrId? allocatedUnionKeyOrId = allocationTable?.ResolveUnionKeyOrId(this.fillingUnionKeyOrId.Value);
 				if (allocatedUnionKeyOrId.HasValue)
 				{
 					targetNode.SetAttributeValue(StringTable.Get(187212), allocatedUnionKeyOrId.Value);
@@ -302,7 +312,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 		/// </summary>
 		public bool Load(XElement node)
 		{
-			int? version = node.GetVersion(null);
+			int? version = node.ReadVersion(StringTable.Get(302));
 			if (!version.HasValue)
 			{
 				FileReport.AddError(node.Name.LocalName, StringTable.Get(305), ErrorType.InvalidVersion, false);

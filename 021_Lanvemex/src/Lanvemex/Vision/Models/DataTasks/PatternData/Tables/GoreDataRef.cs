@@ -34,7 +34,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 
 		private void OnChanged(GoreDataRefProperties property)
 		{
-			this.changed.Raise(this, new EventArgs<GoreDataRefProperties>(property));
+			this.changed.FireEvent(this, new EventArgs<GoreDataRefProperties>(property));
 		}
 
 		/// <summary>
@@ -44,7 +44,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 		{
 			if (!this.IsBare)
 			{
-				DataTaskManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, property);
+				TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, property);
 			}
 		}
 
@@ -69,16 +69,16 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 				switch (goreDataRefProperties.Value)
 				{
 				case GoreDataRefProperties.IsBindOff:
-					this.IsBindOff = (processType == ProcessType.Do) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+					this.IsBindOff = (processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
 					return;
 				case GoreDataRefProperties.IsAlignNumberOfRows:
-					this.IsAlignNumberOfRows = (processType == ProcessType.Do) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+					this.IsAlignNumberOfRows = (processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
 					return;
 				case GoreDataRefProperties.NumberOfRowsInGore:
-					this.NumberOfRowsInGore = (processType == ProcessType.Do) ? ((IDataTaskRef<short>)dataTaskRef).NewValue : ((IDataTaskRef<short>)dataTaskRef).OldValue;
+					this.NumberOfRowsInGore = (processType == ProcessType.Redo) ? ((IDataTaskRef<short>)dataTaskRef).NewValue : ((IDataTaskRef<short>)dataTaskRef).OldValue;
 					return;
 				case GoreDataRefProperties.NumberOfRowsAdditional:
-					this.NumberOfRowsAdditional = (processType == ProcessType.Do) ? ((IDataTaskRef<short>)dataTaskRef).NewValue : ((IDataTaskRef<short>)dataTaskRef).OldValue;
+					this.NumberOfRowsAdditional = (processType == ProcessType.Redo) ? ((IDataTaskRef<short>)dataTaskRef).NewValue : ((IDataTaskRef<short>)dataTaskRef).OldValue;
 					return;
 				default:
 					throw new NotSupportedException();
@@ -92,32 +92,32 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 		/// </summary>
 		public XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int version = schema.GetVersion(StorageElement.GoreDataRef);
+			int version = schema.GetVersion(UOV.GoreDataRef);
 			// Version 18 stores no gore data.
 			if (version == 18)
 			{
 				return null;
 			}
-			targetNode.SetAttribute(GoreDataRefElement.v, version);
+			targetNode.SetAttributeValue(nameof(GoreDataRefElement.v), version);
 			if (version != 20)
 			{
 				throw new NotSupportedException(string.Concat(this.GetType().Name, StringTable.Get(70800), version));
 			}
 			if (this.isBindOff)
 			{
-				targetNode.SetAttribute(GoreDataRefElement.s0, this.isBindOff);
+				targetNode.SetAttributeValue(nameof(GoreDataRefElement.s0), this.isBindOff);
 			}
 			if (this.isAlignNumberOfRows)
 			{
-				targetNode.SetAttribute(GoreDataRefElement.s2, this.isAlignNumberOfRows);
+				targetNode.SetAttributeValue(nameof(GoreDataRefElement.s2), this.isAlignNumberOfRows);
 			}
 			if (this.numberOfRowsInGore != 0)
 			{
-				targetNode.SetAttribute(GoreDataRefElement.s3, this.numberOfRowsInGore);
+				targetNode.SetAttributeValue(nameof(GoreDataRefElement.s3), this.numberOfRowsInGore);
 			}
 			if (this.numberOfRowsAdditional != 0)
 			{
-				targetNode.SetAttribute(GoreDataRefElement.s4, this.numberOfRowsAdditional);
+				targetNode.SetAttributeValue(nameof(GoreDataRefElement.s4), this.numberOfRowsAdditional);
 			}
 			return targetNode;
 		}
@@ -128,7 +128,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 		/// </summary>
 		public bool Load(XElement node)
 		{
-			int? version = node.GetVersion(GoreDataRefElement.v);
+			int? version = node.ReadVersion(GoreDataRefElement.v);
 			if (!version.HasValue)
 			{
 				FileReport.AddError(node.Name.LocalName, StringTable.Get(305), ErrorType.InvalidVersion, false);
@@ -239,7 +239,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 				{
 					this.AddDataTaskElement<bool>(this.isBindOff, value, GoreDataRefProperties.IsBindOff);
 					this.isBindOff = value;
-					this.modifyEnqueue?.Enqueue();
+					this.modifyEnqueue?.SetModified();
 					this.OnChanged(GoreDataRefProperties.IsBindOff);
 				}
 			}
@@ -257,7 +257,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 				{
 					this.AddDataTaskElement<bool>(this.isAlignNumberOfRows, value, GoreDataRefProperties.IsAlignNumberOfRows);
 					this.isAlignNumberOfRows = value;
-					this.modifyEnqueue?.Enqueue();
+					this.modifyEnqueue?.SetModified();
 					this.OnChanged(GoreDataRefProperties.IsAlignNumberOfRows);
 				}
 			}
@@ -275,7 +275,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 				{
 					this.AddDataTaskElement<short>(this.numberOfRowsInGore, value, GoreDataRefProperties.NumberOfRowsInGore);
 					this.numberOfRowsInGore = value;
-					this.modifyEnqueue?.Enqueue();
+					this.modifyEnqueue?.SetModified();
 					this.OnChanged(GoreDataRefProperties.NumberOfRowsInGore);
 				}
 			}
@@ -293,7 +293,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 				{
 					this.AddDataTaskElement<short>(this.numberOfRowsAdditional, value, GoreDataRefProperties.NumberOfRowsAdditional);
 					this.numberOfRowsAdditional = value;
-					this.modifyEnqueue?.Enqueue();
+					this.modifyEnqueue?.SetModified();
 					this.OnChanged(GoreDataRefProperties.NumberOfRowsAdditional);
 				}
 			}
