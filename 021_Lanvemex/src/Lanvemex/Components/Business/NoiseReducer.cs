@@ -81,204 +81,204 @@ namespace Lanvemex.Components.Business
             {
                 color = Color.FromArgb(pixelByteArray[pixelIndex + 3], pixelByteArray[pixelIndex + 2], pixelByteArray[pixelIndex + 1],
                     pixelByteArray[pixelIndex]);
-                _matrix[2] = _matrix[6] = new PixelInformation(pixelIndex / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[2] = _matrix[6] = new PixelInformation(pixelIndex / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[bottomRight + 3], pixelByteArray[bottomRight + 2], pixelByteArray[bottomRight + 1],
                     pixelByteArray[bottomRight]);
-                _matrix[8] = _matrix[0] = new PixelInformation(bottomRight / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[8] = _matrix[0] = new PixelInformation(bottomRight / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[right + 3], pixelByteArray[right + 2], pixelByteArray[right + 1],
                     pixelByteArray[right]);
-                _matrix[5] = _matrix[3] = new PixelInformation(right / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[5] = _matrix[3] = new PixelInformation(right / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[bottom + 3], pixelByteArray[bottom + 2], pixelByteArray[bottom + 1],
                     pixelByteArray[bottom]);
-                _matrix[7] = _matrix[1] = new PixelInformation(bottom / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[7] = _matrix[1] = new PixelInformation(bottom / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
             }
             else if (isRightPosition)
             {
                 color = Color.FromArgb(pixelByteArray[pixelIndex + 3], pixelByteArray[pixelIndex + 2], pixelByteArray[pixelIndex + 1],
                     pixelByteArray[pixelIndex]);
-                _matrix[0] = _matrix[8] = new PixelInformation(pixelIndex / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[0] = _matrix[8] = new PixelInformation(pixelIndex / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[bottomLeft + 3], pixelByteArray[bottomLeft + 2], pixelByteArray[bottomLeft + 1],
                     pixelByteArray[bottomLeft]);
-                _matrix[6] = _matrix[2] = new PixelInformation(bottomLeft / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[6] = _matrix[2] = new PixelInformation(bottomLeft / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[left + 3], pixelByteArray[left + 2], pixelByteArray[left + 1],
                     pixelByteArray[left]);
-                _matrix[3] = _matrix[5] = new PixelInformation(left / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[3] = _matrix[5] = new PixelInformation(left / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[bottom + 3], pixelByteArray[bottom + 2], pixelByteArray[bottom + 1],
                     pixelByteArray[bottom]);
-                _matrix[7] = _matrix[1] = new PixelInformation(bottom / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[7] = _matrix[1] = new PixelInformation(bottom / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
             }
             else if (isTopPosition)
             {
                 color = Color.FromArgb(pixelByteArray[pixelIndex + 3], pixelByteArray[pixelIndex + 2], pixelByteArray[pixelIndex + 1],
                     pixelByteArray[pixelIndex]);
-                _matrix[0] = _matrix[8] = new PixelInformation(pixelIndex / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[0] = _matrix[8] = new PixelInformation(pixelIndex / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[topRight + 3], pixelByteArray[topRight + 2], pixelByteArray[topRight + 1],
                     pixelByteArray[topRight]);
-                _matrix[2] = _matrix[6] = new PixelInformation(topRight / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[2] = _matrix[6] = new PixelInformation(topRight / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[right + 3], pixelByteArray[right + 2], pixelByteArray[right + 1],
                     pixelByteArray[right]);
-                _matrix[5] = _matrix[3] = new PixelInformation(right / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[5] = _matrix[3] = new PixelInformation(right / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[top + 3], pixelByteArray[top + 2], pixelByteArray[top + 1],
                     pixelByteArray[top]);
-                _matrix[1] = _matrix[7] = new PixelInformation(top / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[1] = _matrix[7] = new PixelInformation(top / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
             }
             else if (isBottomPosition)
             {
                 color = Color.FromArgb(pixelByteArray[pixelIndex + 3], pixelByteArray[pixelIndex + 2], pixelByteArray[pixelIndex + 1],
                     pixelByteArray[pixelIndex]);
-                _matrix[2] = _matrix[6] = new PixelInformation(pixelIndex / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[2] = _matrix[6] = new PixelInformation(pixelIndex / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[topLeft + 3], pixelByteArray[topLeft + 2], pixelByteArray[topLeft + 1],
                     pixelByteArray[topLeft]);
-                _matrix[0] = _matrix[8] = new PixelInformation(topLeft / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[0] = _matrix[8] = new PixelInformation(topLeft / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[top + 3], pixelByteArray[top + 2], pixelByteArray[top + 1],
                     pixelByteArray[top]);
-                _matrix[1] = _matrix[7] = new PixelInformation(top / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[1] = _matrix[7] = new PixelInformation(top / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[left + 3], pixelByteArray[left + 2], pixelByteArray[left + 1],
                     pixelByteArray[left]);
-                _matrix[3] = _matrix[5] = new PixelInformation(left / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[3] = _matrix[5] = new PixelInformation(left / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
             }
             else if (isTopLeftPosition)
             {
                 color = Color.FromArgb(pixelByteArray[bottomRight + 3], pixelByteArray[bottomRight + 2], pixelByteArray[bottomRight + 1],
                     pixelByteArray[bottomRight]);
-                _matrix[8] = _matrix[6] = new PixelInformation(bottomRight / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[8] = _matrix[6] = new PixelInformation(bottomRight / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[topRight + 3], pixelByteArray[topRight + 2], pixelByteArray[topRight + 1],
                     pixelByteArray[topRight]);
-                _matrix[2] = _matrix[0] = new PixelInformation(topRight / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[2] = _matrix[0] = new PixelInformation(topRight / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[right + 3], pixelByteArray[right + 2], pixelByteArray[right + 1],
                     pixelByteArray[right]);
-                _matrix[5] = _matrix[3] = new PixelInformation(right / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[5] = _matrix[3] = new PixelInformation(right / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[top + 3], pixelByteArray[top + 2], pixelByteArray[top + 1],
                     pixelByteArray[top]);
-                _matrix[1] = new PixelInformation(top / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[1] = new PixelInformation(top / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[bottom + 3], pixelByteArray[bottom + 2], pixelByteArray[bottom + 1],
                     pixelByteArray[bottom]);
-                _matrix[7] = new PixelInformation(bottom / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[7] = new PixelInformation(bottom / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
             }
             else if (isBottomRightPosition)
             {
                 color = Color.FromArgb(pixelByteArray[bottomLeft + 3], pixelByteArray[bottomLeft + 2], pixelByteArray[bottomLeft + 1],
                     pixelByteArray[bottomLeft]);
-                _matrix[6] = _matrix[8] = new PixelInformation(bottomLeft / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[6] = _matrix[8] = new PixelInformation(bottomLeft / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[topLeft + 3], pixelByteArray[topLeft + 2], pixelByteArray[topLeft + 1],
                     pixelByteArray[topLeft]);
-                _matrix[0] = _matrix[2] = new PixelInformation(topLeft / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[0] = _matrix[2] = new PixelInformation(topLeft / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[left + 3], pixelByteArray[left + 2], pixelByteArray[left + 1],
                     pixelByteArray[left]);
-                _matrix[3] = _matrix[5] = new PixelInformation(left / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[3] = _matrix[5] = new PixelInformation(left / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[top + 3], pixelByteArray[top + 2], pixelByteArray[top + 1],
                     pixelByteArray[top]);
-                _matrix[1] = new PixelInformation(top / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[1] = new PixelInformation(top / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[bottom + 3], pixelByteArray[bottom + 2], pixelByteArray[bottom + 1],
                     pixelByteArray[bottom]);
-                _matrix[7] = new PixelInformation(bottom / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[7] = new PixelInformation(bottom / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
             }
             else if (isTopPixelIndex)
             {
                 color = Color.FromArgb(pixelByteArray[bottomLeft + 3], pixelByteArray[bottomLeft + 2], pixelByteArray[bottomLeft + 1],
                     pixelByteArray[bottomLeft]);
-                _matrix[6] = _matrix[0] = new PixelInformation(bottomLeft / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[6] = _matrix[0] = new PixelInformation(bottomLeft / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[bottomRight + 3], pixelByteArray[bottomRight + 2], pixelByteArray[bottomRight + 1],
                     pixelByteArray[bottomRight]);
-                _matrix[8] = _matrix[2] = new PixelInformation(bottomRight / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[8] = _matrix[2] = new PixelInformation(bottomRight / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[bottom + 3], pixelByteArray[bottom + 2], pixelByteArray[bottom + 1],
                     pixelByteArray[bottom]);
-                _matrix[7] = _matrix[1] = new PixelInformation(bottom / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[7] = _matrix[1] = new PixelInformation(bottom / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[left + 3], pixelByteArray[left + 2], pixelByteArray[left + 1],
                     pixelByteArray[left]);
-                _matrix[3] = new PixelInformation(left / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[3] = new PixelInformation(left / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[right + 3], pixelByteArray[right + 2], pixelByteArray[right + 1],
                     pixelByteArray[right]);
-                _matrix[5] = new PixelInformation(right / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[5] = new PixelInformation(right / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
             }
             else if (isBottomPixelIndex)
             {
                 color = Color.FromArgb(pixelByteArray[topRight + 3], pixelByteArray[topRight + 2], pixelByteArray[topRight + 1],
                     pixelByteArray[topRight]);
-                _matrix[2] = _matrix[8] = new PixelInformation(topRight / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[2] = _matrix[8] = new PixelInformation(topRight / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[topLeft + 3], pixelByteArray[topLeft + 2], pixelByteArray[topLeft + 1],
                     pixelByteArray[topLeft]);
-                _matrix[0] = _matrix[6] = new PixelInformation(topLeft / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[0] = _matrix[6] = new PixelInformation(topLeft / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[top + 3], pixelByteArray[top + 2], pixelByteArray[top + 1],
                     pixelByteArray[top]);
-                _matrix[1] = _matrix[7] = new PixelInformation(top / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[1] = _matrix[7] = new PixelInformation(top / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[left + 3], pixelByteArray[left + 2], pixelByteArray[left + 1],
                     pixelByteArray[left]);
-                _matrix[3] = new PixelInformation(left / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[3] = new PixelInformation(left / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[right + 3], pixelByteArray[right + 2], pixelByteArray[right + 1],
                    pixelByteArray[right]);
-                _matrix[5] = new PixelInformation(right / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[5] = new PixelInformation(right / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
             }
             else
             {
                 color = Color.FromArgb(pixelByteArray[topLeft + 3], pixelByteArray[topLeft + 2], pixelByteArray[topLeft + 1],
                     pixelByteArray[topLeft]);
-                _matrix[0] = new PixelInformation(topLeft / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[0] = new PixelInformation(topLeft / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[top + 3], pixelByteArray[top + 2], pixelByteArray[top + 1],
                     pixelByteArray[top]);
-                _matrix[1] = new PixelInformation(top / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[1] = new PixelInformation(top / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[topRight + 3], pixelByteArray[topRight + 2], pixelByteArray[topRight + 1],
                     pixelByteArray[topRight]);
-                _matrix[2] = new PixelInformation(topRight / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[2] = new PixelInformation(topRight / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[left + 3], pixelByteArray[left + 2], pixelByteArray[left + 1],
                     pixelByteArray[left]);
-                _matrix[3] = new PixelInformation(left / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[3] = new PixelInformation(left / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[right + 3], pixelByteArray[right + 2], pixelByteArray[right + 1],
                     pixelByteArray[right]);
-                _matrix[5] = new PixelInformation(right / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[5] = new PixelInformation(right / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[bottomLeft + 3], pixelByteArray[bottomLeft + 2], pixelByteArray[bottomLeft + 1],
                     pixelByteArray[bottomLeft]);
-                _matrix[6] = new PixelInformation(bottomLeft / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[6] = new PixelInformation(bottomLeft / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[bottom + 3], pixelByteArray[bottom + 2], pixelByteArray[bottom + 1],
                     pixelByteArray[bottom]);
-                _matrix[7] = new PixelInformation(bottom / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[7] = new PixelInformation(bottom / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
                 color = Color.FromArgb(pixelByteArray[bottomRight + 3], pixelByteArray[bottomRight + 2], pixelByteArray[bottomRight + 1],
                     pixelByteArray[bottomRight]);
-                _matrix[8] = new PixelInformation(bottomRight / 4, _matrix[4].PixelColor
-                    .MergeColors(color)) { PixelColor = color };
+                _matrix[8] = new PixelInformation(bottomRight / 4, PixelInformation.EuclideanDifference(_matrix[4].PixelColor,
+                    color)) { PixelColor = color };
             }
         }
 
@@ -308,7 +308,7 @@ namespace Lanvemex.Components.Business
 
         /// <summary>
         /// This walks up the ranked list and adds each pixel whose next neighbour is within the
-        /// threshold, by PixelColorValueSum difference. It stops at the first gap of at least the
+        /// threshold, by Difference (the distance to the centre colour). It stops at the first gap of at least the
         /// threshold. For example, with sums 10, 12, 30 and a threshold of 5, the result holds only
         /// the pixel with sum 10. The last ranked pixel is never added, so the result holds at most
         /// 8 entries.
@@ -320,7 +320,7 @@ namespace Lanvemex.Components.Business
             // A list of 0 or 1 entries skips the loop and yields an empty group.
             while (index < rankedPixels.Count - 1)
             {
-                if (Math.Abs(rankedPixels[index + 1].PixelColorValueSum - rankedPixels[index].PixelColorValueSum) >= (int)thresholdValue)
+                if (Math.Abs(rankedPixels[index + 1].Difference - rankedPixels[index].Difference) >= (int)thresholdValue)
                 {
                     return pixels;
                 }

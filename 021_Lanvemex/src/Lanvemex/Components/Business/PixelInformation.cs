@@ -15,7 +15,7 @@ namespace Lanvemex.Components.Business
         private double difference;
 
         /// <summary>
-        /// The colour is not set here and keeps its default until the Color setter is used.
+        /// The colour is not set here and keeps its default until the PixelColor setter is used.
         /// </summary>
         public PixelInformation(int pixel, double difference)
         {
@@ -23,7 +23,7 @@ namespace Lanvemex.Components.Business
             this.difference = difference;
         }
 
-        public Color Color
+        public Color PixelColor
         {
             get
             {

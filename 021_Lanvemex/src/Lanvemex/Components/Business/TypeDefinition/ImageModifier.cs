@@ -28,7 +28,7 @@ namespace Lanvemex.Components.Business.TypeDefinition
             var newImageBytes = new List<byte>();
             var stride = pixelWidth * 4;
 
-            var colors = imageBytes.ToColors().ToList();
+            var colors = Helper.GetDistinctColors(imageBytes).ToList();
             // The sort fixes the left-to-right order of the bands by R, G, B, then A.
             colors.Sort(Helper.GetColorComparison());
 
@@ -115,7 +115,7 @@ namespace Lanvemex.Components.Business.TypeDefinition
                 if (lineIndex == 0)
                 {
                     var newItem = new DisplayItem();
-                    newItem.RepresentedBy = distinctInLine.ToString();
+                    newItem.Text = distinctInLine.ToString();
                     newItem.Count = 1;
                     displayitemList.Add(newItem);
                 }
@@ -134,7 +134,7 @@ namespace Lanvemex.Components.Business.TypeDefinition
                         if (lineIndex > 1)
                         {
                             newItem = new DisplayItem();
-                            newItem.RepresentedBy = distinctInLine.ToString();
+                            newItem.Text = distinctInLine.ToString();
                             newItem.Count = 1;
                             displayitemList.Add(newItem);
                         }
@@ -145,7 +145,7 @@ namespace Lanvemex.Components.Business.TypeDefinition
                         {
                             // An unchanged row extends the last item only when that item's colour
                             // count matches.
-                            if (displayitemList[displayitemList.Count - 1].RepresentedBy == distinctInLine.ToString())
+                            if (displayitemList[displayitemList.Count - 1].Text == distinctInLine.ToString())
                             {
                                 var targetItem = displayitemList[displayitemList.Count - 1];
                                 targetItem.Count = targetItem.Count + 1;
