@@ -942,7 +942,16 @@ namespace Lanvemex.Components.Business
 		// no table of this tree has them.
 		ConnectionMachine1hCounterTubeGuide = 73,
 		PeriodTable = 74,
-		PeriodTableItem = 75
+		PeriodTableItem = 75,
+		// The kinds the drawing attribute helper names as rear attributes; no drawing attribute of this
+		// tree is set under them.
+		SelectedColorSide = 76,
+		NeedlesActionFront = 77,
+		NeedlesActionBack = 78,
+		BackLoopFront = 79,
+		BackLoopBack = 80,
+		PoleFront = 81,
+		PoleBack = 82
 		#endregion
 
 	}
