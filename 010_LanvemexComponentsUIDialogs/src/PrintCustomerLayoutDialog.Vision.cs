@@ -25,7 +25,7 @@ namespace Lanvemex.Components.UI.Dialogs
       var height = int.MaxValue;
       var width = int.MaxValue;
 
-      foreach (var screen in Screen.AllScreens)
+      foreach (var screen in System.Windows.Forms.Screen.AllScreens)
       {
         width = System.Math.Min(width, screen.Bounds.Width - 100);
         height = System.Math.Min(height, screen.Bounds.Height - 100);
@@ -40,7 +40,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
       var size = interProcessData.GetPrintingCustomerDialog();
 
-      this.SetPositionSizeAndWindowsState(size);
+      this.WindowSettings = size;
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ namespace Lanvemex.Components.UI.Dialogs
     {
       var interProcessData = DependencyInjectionFactory.GetInstance<IInterProcessData>();
 
-      interProcessData.SetPrintingCustomerDialog(this.GetPositionSizeAndWindowsState());
+      interProcessData.SetPrintingCustomerDialog(this.WindowSettings);
 
       ((PrintCustomerLayoutViewModel)ViewModel).OnClosing(e);
     }
