@@ -4,6 +4,7 @@ using System.Xml.Linq;
 namespace Lanvemex.Components.Business
 {
     using System;
+    using Lanvemex.Vision.Decoration.Controllers;
 
     /// <summary>
     /// Keeps one row grouper per design region id and saves them to XML and loads them back.
@@ -17,13 +18,13 @@ namespace Lanvemex.Components.Business
 			RowRangeGrouper
 		}
 
-		private readonly Dictionary<Guid, RowRangeGrouper> _cache = new Dictionary<Guid, RowRangeGrouper>();
+		private readonly Dictionary<Guid, CompoundRowRangeGrouper> _cache = new Dictionary<Guid, CompoundRowRangeGrouper>();
 
         public void Add(Guid regionId, IRowRangeGrouper grouper)
         {
             // Replaces any grouper already stored for the region. Throws when the grouper is not a
-            // RowRangeGrouper.
-            _cache[regionId] = (RowRangeGrouper) grouper;
+            // CompoundRowRangeGrouper.
+            _cache[regionId] = (CompoundRowRangeGrouper) grouper;
         }
 
         /// <summary>
@@ -39,8 +40,8 @@ namespace Lanvemex.Components.Business
                 foreach (var xElement in node.Elements())
                 {
                     var regionId = new Guid((string)xElement.Attribute(Xmlname.RegionId.ToString()));
-                    var grouper = new RowRangeGrouper();
-                    grouper.Load(xElement.Element(Xmlname.RowRangeGrouper.ToString()));
+                    var grouper = new CompoundRowRangeGrouper();
+                    grouper.ReadXml(xElement.Element(Xmlname.RowRangeGrouper.ToString()));
 
                     _cache[regionId] = grouper;
                 }
@@ -54,7 +55,7 @@ namespace Lanvemex.Components.Business
             {
                 var node = new XElement(Xmlname.RowRangeGrouperCache.ToString());
                 node.Add(new XAttribute(Xmlname.RegionId.ToString(), pair.Key));
-                node.Add(pair.Value.Save(new XElement(Xmlname.RowRangeGrouper.ToString())));
+                node.Add(pair.Value.WriteXml(new XElement(Xmlname.RowRangeGrouper.ToString())));
                 targetNode.Add(node);
             }
             return targetNode;
