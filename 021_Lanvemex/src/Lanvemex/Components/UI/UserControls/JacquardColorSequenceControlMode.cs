@@ -9,6 +9,12 @@ namespace Lanvemex.Components.UI.UserControls
         FirstColorSequence,
         SecondColorSequence,
         DrawWithJaquard,
-        DrawWithJaquardColor
+        DrawWithJaquardColor,
+
+        // The modes the colour sequence view model and its dialogs are opened in.
+        OrnamentEditor,
+        Pattern,
+        PatternTemplate,
+        AssistantDesigner
     }
 }

@@ -13,6 +13,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         MinimumPerRow = 1,
         Suited = 2,
         Undefined = 3,
-        UseAnyColor = 4
+        UseAnyColor = 4,
+        UseJacquardColor = 5
     }
 }

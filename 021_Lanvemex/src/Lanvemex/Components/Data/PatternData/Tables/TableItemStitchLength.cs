@@ -9,7 +9,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
         Direct,
         Index,
         Np,
-        Intarsia
+        Intarsia,
+
+        // The item kinds the jacquard colour sequence lists its stitch lengths by.
+        Length,
+        Property
     }
 
     public enum TableItemStitchLengthSecondType : byte {
