@@ -5,8 +5,8 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Media;
 using static Lanvemex.Components.Data.PatternData.FileReport;
-using static Lanvemex.Components.Data.PatternData.StorageData;
-using static Lanvemex.Components.UI.DrawingRasterOptionsViewModel;
+using static Lanvemex.Components.UI.MainWindow.StorageDataDrawingOptionIdentifier;
+using static Lanvemex.Components.UI.MainWindow.DrawingRasterOptionsViewModel;
 using static Lanvemex.Components.UI.LanvemexCommands;
 
 namespace Lanvemex.Components.UI.MainWindow

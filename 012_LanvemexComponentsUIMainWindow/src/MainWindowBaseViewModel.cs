@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
+using System.Windows.Media;
 using ActiproSoftware.Windows.Controls.Docking;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using ActiproSoftware.Windows.Themes;
@@ -1200,7 +1201,7 @@ namespace Lanvemex.Components.UI.MainWindow
         {
             get
             {
-                RegistryKey rstKey = Registry.CurrentUser.CreateSubKey(@"Software\Dalranix\Lanvemex\Storage");
+                RegistryKey rstKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Dalranix\Lanvemex\Storage");
                 if (rstKey == null)
                 {
                     return "-";
@@ -2226,7 +2227,7 @@ namespace Lanvemex.Components.UI.MainWindow
                 return false;
             }
 
-            return currentActiveView.ViewType == ViewType.Symbol;
+            return currentActiveView.ViewType == ViewType.SymbolView;
         }
 
         /// <summary>
@@ -2839,7 +2840,7 @@ namespace Lanvemex.Components.UI.MainWindow
         /// be set. Title and tooltip share one binding, so they stay the same. A null window is
         /// ignored.
         /// </summary>
-        public void InitToolWindow<T>(ToolWindowBase<T> toolWindow, string name, object content, string imageSourceSmallKey, BindingBase titleBinding) where T : ICleanup
+        public void InitToolWindow<T>(ToolWindowBase<T> toolWindow, string name, object content, string imageSourceSmallKey, System.Windows.Data.BindingBase titleBinding) where T : ICleanup
         {
             if (toolWindow == null)
             {

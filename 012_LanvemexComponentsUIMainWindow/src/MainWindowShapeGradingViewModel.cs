@@ -1,4 +1,5 @@
 using System.Windows.Data;
+using System.Windows.Media;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure;
@@ -736,7 +737,7 @@ namespace Lanvemex.Components.UI.MainWindow
                 DependencyInjectionFactory.GetInstance<IInterProcessData>().SetIsWorkingWithYarn(value);
                 // Other listeners learn of the change through the "IsWorkingWithYarn" topic. The
                 // store is written first, so handlers read the new value.
-                EventAggregator.Publish(new WorkingWithYarnChangedMessage { IsWorkingWithYarn = value }, topic: "IsWorkingWithYarn");
+                EventAggregator.Publish(new WorkingWithYarnChangedMessage { IsWorkingWithYarn = value }, propertyName: "IsWorkingWithYarn");
                 OnAutoPropertyChanged();
             }
 

@@ -163,7 +163,7 @@ namespace Lanvemex.Components.UI.MainWindow
 
         public void OpenJacquard(IDesignRegionData regionData)
         {
-            var jacquardFileName = regionData.GetJacquardFileName(WorkingDirectory, SintralScope.Region);
+            var jacquardFileName = regionData.GetJacquardFileName(WorkingDirectory, SintralScope.TechnicOrDesign);
             // GetJacquardFileName gives a name relative to the working directory, so the directory
             // is prefixed here; the result is passed on without a check that the file exists.
             jacquardFileName = this.WorkingDirectory + jacquardFileName;
@@ -181,7 +181,7 @@ namespace Lanvemex.Components.UI.MainWindow
             // message is shown.
             switch (patternData.MachineData.Attrib.Setup.Type)
             {
-                case SetupType.Direct:
+                case SetupType.Setup1:
                     var folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
                     folderBrowserDialog.Description = zipFilter;
                     // The folder dialog starts at the last directory that was remembered, but the
@@ -195,7 +195,7 @@ namespace Lanvemex.Components.UI.MainWindow
                     }
                     outputPath = folderBrowserDialog.SelectedPath;
                     break;
-                case SetupType.Digital:
+                case SetupType.Setup2:
                     bool invalidFilename;
                     do
                     {
@@ -238,7 +238,7 @@ namespace Lanvemex.Components.UI.MainWindow
             }
 
             IEnumerable<string> files = null;
-            var extract = DependencyInjectionFactory.GetInstance<ISintralExtract>();
+            var extract = DependencyInjectionFactory.GetInstance<Lanvemex.Vision.IMcFileExtractor>();
             // A zip file name takes precedence; a folder is used only when no file name was set.
             if (!string.IsNullOrEmpty(filename))
             {
@@ -337,14 +337,14 @@ namespace Lanvemex.Components.UI.MainWindow
                             MessageBoxImage.Information);
                     }
                     break;
-                case ImportSetupResult.alreadyExistsLibraryData:
+                case ImportSetupResult.FileReadFailed:
                     MessageBox.Show(
                         TranslationManager.Translation[nameof(Properties.Resources.MainWindow_ImportSetupFiles_ReadFailed)].ToString(),
                         TranslationManager.Translation[nameof(Properties.Resources.MainWindow_ImportSetup)].ToString(),
                         MessageBoxButton.OK,
                         MessageBoxImage.Hand);
                     break;
-                case ImportSetupResult.invalidFormat:
+                case ImportSetupResult.InvalidFormat:
                     MessageBox.Show(
                         TranslationManager.Translation[nameof(Properties.Resources.MainWindow_ImportSetupFiles_InvalidFormat)].ToString(),
                         TranslationManager.Translation[nameof(Properties.Resources.MainWindow_ImportSetup)].ToString(),
@@ -353,7 +353,7 @@ namespace Lanvemex.Components.UI.MainWindow
                     break;
                 // Any result without its own case is logged and reported as a general failure.
                 default:
-                    this.Log().Error("Situation not handled");
+                    Log.GetLogger().TraceEvent(System.Diagnostics.TraceEventType.Error, 0, "Situation not handled");
                     MessageBox.Show(
                         TranslationManager.Translation[nameof(Properties.Resources.MainWindow_ImportSetupFiles_Failed)].ToString(),
                         TranslationManager.Translation[nameof(Properties.Resources.MainWindow_ImportSetup)].ToString(),
@@ -371,16 +371,16 @@ namespace Lanvemex.Components.UI.MainWindow
         {
             string setupFilename = string.Empty;
             var setupType = regionData.SourceState.FindMachineData().Attrib.Setup.Type;
-            var filename = regionData.GetSintralFileName(WorkingDirectory, SintralScope.Region);
+            var filename = regionData.GetSintralFileName(WorkingDirectory, SintralScope.TechnicOrDesign);
             switch (setupType)
             {
-                case SetupType.Direct:
+                case SetupType.Setup1:
                     // The setup file is found by swapping ".sin" in the program name for ".set" or
                     // ".setx"; for any other setup type the name stays empty and only the working
                     // directory is checked.
                     setupFilename = filename.Replace(".sin", ".set");
                     break;
-                case SetupType.Digital:
+                case SetupType.Setup2:
                     setupFilename = filename.Replace(".sin", ".setx");
                     break;
             }
@@ -392,10 +392,10 @@ namespace Lanvemex.Components.UI.MainWindow
                 bool result = true;
                 switch (setupType)
                 {
-                    case SetupType.Direct:
+                    case SetupType.Setup1:
                         result = await ProcessStarter.StartSetupEditorAppAsync(setupFilename, TranslationManager.CurrentLanguage);
                         break;
-                    case SetupType.Digital:
+                    case SetupType.Setup2:
                         result = await ProcessStarter.StartSetupEditor2AppAsync(setupFilename);
                         break;
                 }                
@@ -404,7 +404,7 @@ namespace Lanvemex.Components.UI.MainWindow
 
         public void OpenSintral(IDesignRegionData regionData)
         {
-            var regionFilename = regionData.GetSintralFileName(WorkingDirectory, SintralScope.Region);
+            var regionFilename = regionData.GetSintralFileName(WorkingDirectory, SintralScope.TechnicOrDesign);
             regionFilename = this.WorkingDirectory + regionFilename;
 
             if (File.Exists(regionFilename))
@@ -426,7 +426,7 @@ namespace Lanvemex.Components.UI.MainWindow
 
         public void OpenWkt(IDesignRegionData regionData)
         {
-            var regionFilename = regionData.GetSintralFileName(WorkingDirectory, SintralScope.Region);
+            var regionFilename = regionData.GetSintralFileName(WorkingDirectory, SintralScope.TechnicOrDesign);
             // The .wkt file sits next to the region program and shares its base name.
             regionFilename = Path.ChangeExtension(regionFilename, ".wkt");
             regionFilename = this.WorkingDirectory + regionFilename;
@@ -444,7 +444,7 @@ namespace Lanvemex.Components.UI.MainWindow
 
         public void StartSintralCheck(IDesignRegionData regionData)
         {
-            var regionFilename = regionData.GetSintralFileName(WorkingDirectory, SintralScope.Region);
+            var regionFilename = regionData.GetSintralFileName(WorkingDirectory, SintralScope.TechnicOrDesign);
             regionFilename = this.WorkingDirectory + regionFilename;
             // The returned task is not awaited, so this returns before the check finishes and any
             // failure of it is not seen here.

@@ -66,6 +66,17 @@ namespace ActiproSoftware.Windows.Controls.Docking
 			OnStateChanged(oldValue, state);
 		}
 
+		public void Activate(bool focus)
+		{
+			Open();
+			IsSelected = true;
+			if (focus)
+			{
+				Focus();
+			}
+			DockSite?.RaiseWindowEvent(this, isClosed: false);
+		}
+
 		public void Activate()
 		{
 			Open();
@@ -98,6 +109,13 @@ namespace ActiproSoftware.Windows.Controls.Docking
 	/// <summary>The event arguments of the context menu of a docking window.</summary>
 	public class DockingWindowContextMenuEventArgs : DockingWindowEventArgs
 	{
+	}
+
+	/// <summary>The animations of the auto-hide popups.</summary>
+	public enum SlideAnimations
+	{
+		None,
+		Slide
 	}
 
 	/// <summary>The site where tool and document windows dock.</summary>
@@ -152,9 +170,13 @@ namespace ActiproSoftware.Windows.Controls.Docking
 
 		public TimeSpan AutoHidePopupOpenDelay { get; set; }
 
+		public SlideAnimations AutoHidePopupOpenAnimation { get; set; }
+
 		public TimeSpan AutoHidePopupOpenAnimationDuration { get; set; }
 
 		public TimeSpan AutoHidePopupCloseDelay { get; set; }
+
+		public SlideAnimations AutoHidePopupCloseAnimation { get; set; }
 
 		public TimeSpan AutoHidePopupCloseAnimationDuration { get; set; }
 

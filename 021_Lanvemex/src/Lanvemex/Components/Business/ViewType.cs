@@ -19,5 +19,10 @@ namespace Lanvemex.Components.Business
         /// </summary>
         LineShapeEditorView,
         GradingView,
+
+        /// <summary>
+        /// No view: the main window's view type while no grading view is active.
+        /// </summary>
+        None,
     }
 }
