@@ -9,6 +9,7 @@ using Lanvemex.Components.UI.ITelrozoViews;
 using Lanvemex.Components.UI.MainWindow.Views;
 using Lanvemex.Components.UI.Services;
 using Lanvemex.Components.UI.Tables;
+using Lanvemex.Components.UI.TelrozoViews.Views;
 using Lanvemex.Components.UI.UserControls;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using ActiproSoftware.Windows.Controls.Docking;
@@ -837,7 +838,7 @@ namespace Lanvemex.Components.UI.MainWindow
                     // existing instance until a grading document closes.
                     if (GradingViewViewModel == null)
                     {
-                        GradingViewViewModel = new GradingViewViewModel(graphicalView);
+                        GradingViewViewModel = new GradingViewViewModel();
                     }
                 }
             }

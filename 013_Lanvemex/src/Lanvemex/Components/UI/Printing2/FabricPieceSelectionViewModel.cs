@@ -89,7 +89,7 @@ namespace Lanvemex.Components.UI.Printing2
             /// Read from the backing field without a null check; an item built with a null piece
             /// throws here when bound.
             /// </summary>
-            public string Name => this.item.FabricPiece.GetUIName();
+            public string Name => this.item.Description;
         }
     }
 }

@@ -74,7 +74,7 @@ namespace Lanvemex.Components.UI.Printing2
                 }
             }
 
-            public string Name => this.item.GetUIName();
+            public string Name => this.item.Name;
 
             public IShapeSize Item
             {
