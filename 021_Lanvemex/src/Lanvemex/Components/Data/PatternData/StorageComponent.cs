@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.Data.PatternData
 {
 	/// <summary>
-	/// Storage schema entries of the row data's control data, the shape and the pattern element's metadata
+	/// Storage schema entries of the row data's control data, the shape, the pattern element's metadata and the widening
 	/// (written for their Save; the shape and the metadata name it StorageElementKind). IStorageSchema looks
 	/// a version up by the member's name, so only the names count.
 	/// </summary>
@@ -10,5 +10,6 @@ namespace Lanvemex.Components.Data.PatternData
 		State,
 		ShapeData,
 		PatternElementMetaData,
+		WideningRef,
 	}
 }

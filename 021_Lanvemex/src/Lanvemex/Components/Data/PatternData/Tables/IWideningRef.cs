@@ -34,6 +34,5 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Gets or sets the filling key or id.
         /// </summary>
         UnionKeyOrId? FillingUnionKeyOrId { get; set; }
-        event EventHandler<EventArgs<WideningRefProperties>> Changed;
     }
 }

@@ -1,10 +1,11 @@
 using System;
 using System.ComponentModel;
 using System.Xml.Linq;
-using Cmd = Lanvemex.Components.Data.PatternData.Basic;
+using Cmd = Lanvemex.Components.Data;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
+using static Lanvemex.Components.Data.PatternData.StorageVersions;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Infrastructure;
@@ -93,8 +94,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <summary>Ereignis bei der Veränderung einer Eigenschaft</summary>
         public event EventHandler<EventArgs<WideningRefProperties>> Changed
         {
-            add { changed.AddEventHandlerSafe(value); }
-            remove { changed.RemoveEventHandlerSafe(value); }
+            add { changed.Add(value); }
+            remove { changed.Remove(value); }
         }
 
 
@@ -115,7 +116,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     shapeOverlapWidthWidening = value;
                     // Enqueue and Changed both run after the assignment, so handlers read the new
                     // value.
-                    dataInstance?.Enqueue();
+                    dataInstance?.SetModified();
                     onChanged(WideningRefProperties.ShapeOverlapWidthWidening);
                 }
             }
@@ -134,7 +135,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     addDataTaskElementIfTransactionIsOpen(width, value, WideningRefProperties.Width);
                     width = value;
-                    dataInstance?.Enqueue();
+                    dataInstance?.SetModified();
                     onChanged(WideningRefProperties.Width);
                 }
             }
@@ -151,7 +152,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     addDataTaskElementIfTransactionIsOpen(increase, value, WideningRefProperties.Increase);
                     increase = value;
-                    dataInstance?.Enqueue();
+                    dataInstance?.SetModified();
                     onChanged(WideningRefProperties.Increase);
                 }
             }
@@ -159,6 +160,23 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// <summary>Union-Key oder Plan-Id des zugeweisenen Faden-Systems</summary>
         public UnionKeyOrId? FillingUnionKeyOrId => fillingUnionKeyOrId;
+
+        /// <summary>Union-Key oder Plan-Id des zugeweisenen Faden-Systems (gesetzt über die Schnittstelle)</summary>
+        UnionKeyOrId? IWideningRef.FillingUnionKeyOrId
+        {
+            get { return fillingUnionKeyOrId; }
+
+            set
+            {
+                if (fillingUnionKeyOrId != value)
+                {
+                    addDataTaskElementIfTransactionIsOpen(fillingUnionKeyOrId, value, WideningRefProperties.FillingUnionKeyOrId);
+                    fillingUnionKeyOrId = value;
+                    dataInstance?.SetModified();
+                    onChanged(WideningRefProperties.FillingUnionKeyOrId);
+                }
+            }
+        }
 
         #endregion
 
@@ -170,7 +188,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// <summary>Wenn vorhanden Ereignis aufrufen</summary>
         /// <param name="changedProperty">Veränderte Eigenschaft</param>
-        private void onChanged(WideningRefProperties changedProperty) { changed.Invoke(this, new EventArgs<WideningRefProperties>(changedProperty)); }
+        private void onChanged(WideningRefProperties changedProperty) { changed.FireEvent(this, new EventArgs<WideningRefProperties>(changedProperty)); }
 
 
         /// <summary>
@@ -185,11 +203,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         private void addDataTaskElementIfTransactionIsOpen<T>(T oldValue, T newValue, Enum property)
         {
             // Without a data instance nothing is recorded, so changes made before SetDataInstance
-            // cannot be undone. Nothing is recorded either while DataTaskRefManager.Instance is
+            // cannot be undone. Nothing is recorded either while TransactionManager.Instance is
             // null.
             if (dataInstance != null)
             {
-                Cmd.DataTaskRefManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, property);
+                Cmd.TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, property);
             }
         }
 
@@ -208,20 +226,20 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     case WideningRefProperties.ShapeOverlapWidthWidening:
                         // Replaying goes through the setter, so it enqueues and raises Changed
-                        // like an edit. Forward takes NewValue, any other process type OldValue.
-                        ShapeOverlapWidthWidening = processType == ProcessType.Forward ? ((IDataTaskRef<ShapeOverlapWidthWidening?>)dataTaskRef).NewValue : ((IDataTaskRef<ShapeOverlapWidthWidening?>)dataTaskRef).OldValue;
+                        // like an edit. Redo takes NewValue, any other process type OldValue.
+                        ShapeOverlapWidthWidening = processType == ProcessType.Redo ? ((IDataTaskRef<ShapeOverlapWidthWidening?>)dataTaskRef).NewValue : ((IDataTaskRef<ShapeOverlapWidthWidening?>)dataTaskRef).OldValue;
                         break;
 
                     case WideningRefProperties.Width:
-                        Width = processType == ProcessType.Forward ? ((IDataTaskRef<ushort?>)dataTaskRef).NewValue : ((IDataTaskRef<ushort?>)dataTaskRef).OldValue;
+                        Width = processType == ProcessType.Redo ? ((IDataTaskRef<ushort?>)dataTaskRef).NewValue : ((IDataTaskRef<ushort?>)dataTaskRef).OldValue;
                         break;
 
                     case WideningRefProperties.Increase:
-                        Increase = processType == ProcessType.Forward ? ((IDataTaskRef<int?>)dataTaskRef).NewValue : ((IDataTaskRef<int?>)dataTaskRef).OldValue;
+                        Increase = processType == ProcessType.Redo ? ((IDataTaskRef<int?>)dataTaskRef).NewValue : ((IDataTaskRef<int?>)dataTaskRef).OldValue;
                         break;
 
                     case WideningRefProperties.FillingUnionKeyOrId:
-                        ((IWideningRef)this).FillingUnionKeyOrId = processType == ProcessType.Forward ? ((IDataTaskRef<UnionKeyOrId?>)dataTaskRef).NewValue : ((IDataTaskRef<UnionKeyOrId?>)dataTaskRef).OldValue;
+                        ((IWideningRef)this).FillingUnionKeyOrId = processType == ProcessType.Redo ? ((IDataTaskRef<UnionKeyOrId?>)dataTaskRef).NewValue : ((IDataTaskRef<UnionKeyOrId?>)dataTaskRef).OldValue;
                         break;
 
                     default:
@@ -266,12 +284,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             // The schema decides which format version is written. With VersionInitial nothing is
             // written and null is returned.
-            var version = schema.SaveAndLoadContract(StorageContract.WideningRef);
+            var version = schema.GetVersion(StorageComponent.WideningRef);
 
             if (version != VersionInitial)
             {
                 // The version attribute is written first, ahead of every value attribute.
-                targetNode.SetAttributeValue(WideningRefPersistenz.v, version);
+                targetNode.SetAttributeValue(WideningRefPersistenz.v.ToString(), version);
 
                 if (version == VersionPattern1_0_0_0)
                 {
@@ -279,17 +297,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     // field as it was, so a fresh instance keeps null.
                     if (shapeOverlapWidthWidening != null)
                     {
-                        targetNode.SetAttributeValue(WideningRefPersistenz.t0, shapeOverlapWidthWidening.Value);
+                        targetNode.SetAttributeValue(WideningRefPersistenz.t0.ToString(), shapeOverlapWidthWidening.Value);
                     }
 
                     if (width != null)
                     {
-                        targetNode.SetAttributeValue(WideningRefPersistenz.t1, (ushort)width);
+                        targetNode.SetAttributeValue(WideningRefPersistenz.t1.ToString(), (ushort)width);
                     }
 
                     if (increase != null)
                     {
-                        targetNode.SetAttributeValue(WideningRefPersistenz.t2, (int)increase);
+                        targetNode.SetAttributeValue(WideningRefPersistenz.t2.ToString(), (int)increase);
                     }
 
                     if (fillingUnionKeyOrId != null)
@@ -297,13 +315,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                         // t3 holds the key as stored here. t4 also holds the value the allocation
                         // table maps it to, and only when a table is registered and the mapping is
                         // not null.
-                        targetNode.SetAttributeValue(WideningRefPersistenz.t3, (UnionKeyOrId)fillingUnionKeyOrId);
+                        targetNode.SetAttributeValue(WideningRefPersistenz.t3.ToString(), (UnionKeyOrId)fillingUnionKeyOrId);
                         var table = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
-                        var fillingUnionKeyOrId2 = table == null ? (UnionKeyOrId?)null : table.UnionKeyOrIdMapping[(UnionKeyOrId)fillingUnionKeyOrId];
+                        var fillingUnionKeyOrId2 = table == null ? (UnionKeyOrId?)null : table.ResolveUnionKeyOrId((UnionKeyOrId)fillingUnionKeyOrId);
 
                         if (fillingUnionKeyOrId2 != null)
                         {
-                            targetNode.SetAttributeValue(WideningRefPersistenz.t4, (UnionKeyOrId)fillingUnionKeyOrId2);
+                            targetNode.SetAttributeValue(WideningRefPersistenz.t4.ToString(), (UnionKeyOrId)fillingUnionKeyOrId2);
                         }
                     }
                 }
@@ -329,12 +347,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             // Anything but VersionPattern1_0_0_0 is reported as a severe error and nothing is
             // read. That includes a missing or non-numeric v.
-            var intError = node.GetIntAttributeSafe(WideningRefPersistenz.v);
+            var intError = node.GetIntAttribute(WideningRefPersistenz.v);
 
             if (intError != null && intError.Value == ((int)VersionPattern1_0_0_0))
             {
                 // Werte auslesen
-                foreach (var attribute in node.AttributesSafe())
+                foreach (var attribute in node.Attributes())
                 {
                     WideningRefPersistenz wideningRefPersistenz;
                     // Attribute names are matched ignoring case, so "T1" is read as t1.
@@ -396,7 +414,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
                             case WideningRefPersistenz.t3:
                                 UnionKeyOrId fillingUnionKeyOrIdTemp;
-                                if (attribute.Value.TryParseUnionKeyOrId(out fillingUnionKeyOrIdTemp))
+                                if (UnionKeyOrId.TryParse(attribute.Value, out fillingUnionKeyOrIdTemp))
                                 {
                                     fillingUnionKeyOrId = fillingUnionKeyOrIdTemp;
                                 }
@@ -421,7 +439,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             }
             else
             {
-                node.Name.LocalName.CheckFileInsertMessageBox(UnexpectedKnitAttributeViolation.UnexpectedProjectError, ErrorType.UnexpectedErrorInXmlError, true);
+                node.Name.LocalName.CheckFileInsertMessageBox(WideningRefPersistenz.v, ErrorType.UnexpectedErrorInXmlError, true);
 
                 return false;
             }
