@@ -34,7 +34,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
             // A null result means the version attribute could not be accepted, and Load returns
             // false without reading anything else.
             Nullable<Int32> typeVersion = 
-                node.Attribute((Enum)TagMaskEnum.v)
+                node.Attribute(TagMaskEnum.v.ToString())
                     .NormalizeIntervalTest(
                         (Int32)FileFormatVersion.Current,
                         (Int32)FileFormatVersion.V_1_0);
@@ -44,9 +44,8 @@ namespace Lanvemex.Components.Data.PatternData.Config
                 return false;
             }
 
-            // Only versions newer than V_1_0 are parsed here. A V_1_0 node is reported as not
-            // loaded, even though Save writes V_1_0 attributes.
-            if(typeVersion.Value > (Int32)FileFormatVersion.V_1_0)
+            // Versions from V_1_0 on are parsed here, so a node Save wrote is read back.
+            if(typeVersion.Value >= (Int32)FileFormatVersion.V_1_0)
             {
                 foreach (XAttribute attr in node.Attributes())
                 {
@@ -55,7 +54,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
                     // warning, and loading goes on with the next attribute.
                     if(!Enum.TryParse(attr.Name.ToString(), out attrEnum))
                     {
-                        node.Document.WriteWarning(attr.Name + " is unknown");
+                        node.Document.ReportWarning(attr.Name.ToString(), Data.PatternData.FileReport.WarningType.UnexpectedAttributeWarning);
                     }
                     else
                     {
@@ -70,7 +69,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
                                 Boolean ClampingAtCastOff;
                                 // If a value fails to parse, the property keeps its current value
                                 // and an error naming the tag is written to the document report.
-                                if(attr.Value.TryParse(out ClampingAtCastOff))
+                                if(Boolean.TryParse(attr.Value, out ClampingAtCastOff))
                                 {
                                     this.IsClampingAtCastOff = ClampingAtCastOff;
                                 }
@@ -82,7 +81,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
 
                             case TagMaskEnum.c1:
                                 Boolean CombthreadModule;
-                                if(attr.Value.TryParse(out CombthreadModule))
+                                if(Boolean.TryParse(attr.Value, out CombthreadModule))
                                 {
                                     this.IsCombthreadModule = CombthreadModule;
                                 }
@@ -94,7 +93,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
 
                             case TagMaskEnum.c2:
                                 Boolean UseClamp;
-                                if(attr.Value.TryParse(out UseClamp))
+                                if(Boolean.TryParse(attr.Value, out UseClamp))
                                 {
                                     this.UseClamp = UseClamp;
                                 }
@@ -106,7 +105,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
 
                             case TagMaskEnum.c3:
                                 Boolean UseComb;
-                                if(attr.Value.TryParse(out UseComb))
+                                if(Boolean.TryParse(attr.Value, out UseComb))
                                 {
                                     this.UseComb = UseComb;
                                 }
@@ -118,7 +117,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
 
                             case TagMaskEnum.c4:
                                 Boolean UsePickupAfterPressOff;
-                                if(attr.Value.TryParse(out UsePickupAfterPressOff))
+                                if(Boolean.TryParse(attr.Value, out UsePickupAfterPressOff))
                                 {
                                     this.UsePickupAfterPressOff = UsePickupAfterPressOff;
                                 }
@@ -130,7 +129,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
 
                             case TagMaskEnum.c5:
                                 UnionKeyOrId PickupAfterPressOffKnittingElement;
-                                if(attr.Value.TryParse(out PickupAfterPressOffKnittingElement))
+                                if(UnionKeyOrId.TryParse(attr.Value, out PickupAfterPressOffKnittingElement))
                                 {
                                     this.PickupAfterPressOffKnittingElement = PickupAfterPressOffKnittingElement;
                                 }
@@ -143,7 +142,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
                             // This is reached only if TagMaskEnum gains a member without a
                             // matching case.
                             default:
-                                node.Document.WriteWarning(attrEnum.ToString() + " is undefined");
+                                node.Document.ReportWarning(attrEnum.ToString(), Data.PatternData.FileReport.WarningType.UnexpectedAttributeWarning);
                                 break;
                         }
                     }
@@ -164,27 +163,27 @@ namespace Lanvemex.Components.Data.PatternData.Config
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
             Int32 typeLogicalVersion = 
-                (Int32)schema.SavedFormatVersion((Enum)PatternDataType.CombAndClampData);
+                (Int32)schema.GetVersion(StorageComponent.CombAndClampData);
 
             if(typeLogicalVersion == (Int32)FileFormatVersion.Undefined)
             {
                 return null;
             }
             // The version is written before any field so that Load can check it first.
-            targetNode.SetAttributeValue((Enum)TagMaskEnum.v, typeLogicalVersion);
+            targetNode.SetAttributeValue(TagMaskEnum.v.ToString(), typeLogicalVersion);
 
             switch (typeLogicalVersion)
             {
                 case (Int32)FileFormatVersion.V_1_0:
                     // UseComb (c3) is not written for V_1_0, so it keeps its default after a round
                     // trip.
-                    targetNode.SetAttributeValue((Enum)TagMaskEnum.c1, this.IsCombthreadModule);
-                    targetNode.SetAttributeValue((Enum)TagMaskEnum.c0, this.IsClampingAtCastOff);
-                    targetNode.SetAttributeValue((Enum)TagMaskEnum.c2, this.UseClamp);
-                    targetNode.SetAttributeValue((Enum)TagMaskEnum.c4, this.UsePickupAfterPressOff);
+                    targetNode.SetAttributeValue(TagMaskEnum.c1.ToString(), this.IsCombthreadModule);
+                    targetNode.SetAttributeValue(TagMaskEnum.c0.ToString(), this.IsClampingAtCastOff);
+                    targetNode.SetAttributeValue(TagMaskEnum.c2.ToString(), this.UseClamp);
+                    targetNode.SetAttributeValue(TagMaskEnum.c4.ToString(), this.UsePickupAfterPressOff);
                     // PickupAfterPressOffKnittingElement is written through ToString(), so its
                     // text form has to be one that Load can parse back.
-                    targetNode.SetAttributeValue((Enum)TagMaskEnum.c5, this.PickupAfterPressOffKnittingElement.ToString());
+                    targetNode.SetAttributeValue(TagMaskEnum.c5.ToString(), this.PickupAfterPressOffKnittingElement.ToString());
                     break;
                 default:
                     // Any saved version without its own case fails here instead of producing an
