@@ -1,4 +1,5 @@
 using System.Windows.Data;
+using System.Windows.Media;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure;
@@ -8,6 +9,7 @@ using Lanvemex.Components.UI.ITelrozoViews;
 using Lanvemex.Components.UI.MainWindow.Views;
 using Lanvemex.Components.UI.Services;
 using Lanvemex.Components.UI.Tables;
+using Lanvemex.Components.UI.TelrozoViews.Views;
 using Lanvemex.Components.UI.UserControls;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using ActiproSoftware.Windows.Controls.Docking;
@@ -736,7 +738,7 @@ namespace Lanvemex.Components.UI.MainWindow
                 DependencyInjectionFactory.GetInstance<IInterProcessData>().SetIsWorkingWithYarn(value);
                 // Other listeners learn of the change through the "IsWorkingWithYarn" topic. The
                 // store is written first, so handlers read the new value.
-                EventAggregator.Publish(new WorkingWithYarnChangedMessage { IsWorkingWithYarn = value }, topic: "IsWorkingWithYarn");
+                EventAggregator.Publish(new WorkingWithYarnChangedMessage { IsWorkingWithYarn = value }, propertyName: "IsWorkingWithYarn");
                 OnAutoPropertyChanged();
             }
 
@@ -836,7 +838,7 @@ namespace Lanvemex.Components.UI.MainWindow
                     // existing instance until a grading document closes.
                     if (GradingViewViewModel == null)
                     {
-                        GradingViewViewModel = new GradingViewViewModel(graphicalView);
+                        GradingViewViewModel = new GradingViewViewModel();
                     }
                 }
             }
