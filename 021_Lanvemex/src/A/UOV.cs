@@ -45,5 +45,6 @@ namespace A
 		ZA,
 		GoreDataRef,
 		FadeOutRef,
+		Project,
 	}
 }

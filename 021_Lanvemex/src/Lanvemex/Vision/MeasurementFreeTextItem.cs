@@ -20,8 +20,8 @@ namespace Lanvemex.Vision
         /// </summary>
         public event EventHandler<EventArgs<MeasurementFreeTextItemProperties>> Changed
         {
-            add { this.changed.Subscribe(value); }
-            remove { this.changed.Unsubscribe(value); }
+            add { this.changed.Add(value); }
+            remove { this.changed.Remove(value); }
         }
 
         #endregion
@@ -74,7 +74,7 @@ namespace Lanvemex.Vision
                 this.text = value;
                 // The owner is told to enqueue its own work only after the new value is stored.
                 // This is skipped when the item has no parent yet.
-                this.pattern?.Enqueue();
+                this.pattern?.SetModified();
                 this.OnChanged(MeasurementFreeTextItemProperties.Text);
             }
         }
@@ -91,7 +91,7 @@ namespace Lanvemex.Vision
 
                 this.AddDataTaskElement(this.position, value, MeasurementFreeTextItemProperties.Position);
                 this.position = value;
-                this.pattern?.Enqueue();
+                this.pattern?.SetModified();
                 this.OnChanged(MeasurementFreeTextItemProperties.Position);
             }
         }
@@ -131,7 +131,7 @@ namespace Lanvemex.Vision
 
         private void OnChanged(MeasurementFreeTextItemProperties property)
         {
-            this.changed.OnDispatch(this, new EventArgs<MeasurementFreeTextItemProperties>(property));
+            this.changed.FireEvent(this, new EventArgs<MeasurementFreeTextItemProperties>(property));
         }
 
         /// <summary>
@@ -149,10 +149,10 @@ namespace Lanvemex.Vision
                     case MeasurementFreeTextItemProperties.Text:
                         // The cast relies on the step having been recorded with string values by
                         // the Text setter.
-                        this.Text = processType == ProcessType.Undo ? ((IDataTaskRef<string>)dataTaskRef).PreviousValue : ((IDataTaskRef<string>)dataTaskRef).NextValue;
+                        this.Text = processType == ProcessType.Undo ? ((IDataTaskRef<string>)dataTaskRef).OldValue : ((IDataTaskRef<string>)dataTaskRef).NewValue;
                         break;
                     case MeasurementFreeTextItemProperties.Position:
-                        this.Position = processType == ProcessType.Undo ? ((IDataTaskRef<Position<double>>)dataTaskRef).PreviousValue : ((IDataTaskRef<Position<double>>)dataTaskRef).NextValue;
+                        this.Position = processType == ProcessType.Undo ? ((IDataTaskRef<Position<double>>)dataTaskRef).OldValue : ((IDataTaskRef<Position<double>>)dataTaskRef).NewValue;
                         break;
                     default:
                         throw new InvalidOperationException();
@@ -177,7 +177,7 @@ namespace Lanvemex.Vision
 
         public XElement? Save(IStorageSchema schema, XElement targetNode)
         {
-            int schemeVersion = schema.GetSchemeVersion(SchemaType.Project);
+            int schemeVersion = schema.GetVersion(global::A.UOV.Project);
             // Scheme 38 writes nothing for this item, and null tells the caller to leave the node
             // out.
             if (schemeVersion == 38)
@@ -187,12 +187,12 @@ namespace Lanvemex.Vision
 
             // The version is written first so that Load can choose the reading path. Every saved
             // node that gets past the check above carries it.
-            targetNode.SetAttribute(MeasurementFreeTextItemsElements.v, schemeVersion);
+            targetNode.SetAttributeValue(nameof(MeasurementFreeTextItemsElements.v), schemeVersion);
 
             if (schemeVersion == 97)
             {
-                targetNode.SetAttribute(MeasurementFreeTextItemsElements.s0, this.text);
-                targetNode.SetAttribute(MeasurementFreeTextItemsElements.s1, this.position);
+                targetNode.SetAttributeValue(nameof(MeasurementFreeTextItemsElements.s0), this.text);
+                targetNode.SetAttributeValue(nameof(MeasurementFreeTextItemsElements.s1), this.position);
             }
             else
             {
@@ -206,7 +206,7 @@ namespace Lanvemex.Vision
 
         public bool Load(XElement node)
         {
-            int? version = node.GetIntAttribute(MeasurementFreeTextItemsElements.v);
+            int? version = node.ReadVersion(MeasurementFreeTextItemsElements.v);
             if (version is null)
             {
                 // Files without a version mark are read attribute by attribute. The v attribute

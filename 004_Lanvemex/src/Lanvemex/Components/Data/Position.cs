@@ -34,13 +34,14 @@ namespace Lanvemex.Components.Data
 
 		/// <summary>
 		/// Text before the first 'x' becomes X, the next part Y; extra parts are ignored. Parsing
-		/// uses NumberStyles.Integer, so a decimal point fails even when T is double.
+		/// uses NumberStyles.Float, so a double reads back what ToString writes (an integer T still
+		/// refuses a fraction).
 		/// </summary>
 		static public Position<T> Parse(string text)
 		{
 			var str = text.Split('x');
-			var x = (T)typeof(T).InvokeMember("Parse", BindingFlags.InvokeMethod | BindingFlags.Static | BindingFlags.Public, null, null, new object[] { str[0], NumberStyles.Integer, CultureInfo.InvariantCulture });
-			var y = (T)typeof(T).InvokeMember("Parse", BindingFlags.InvokeMethod | BindingFlags.Static | BindingFlags.Public, null, null, new object[] { str[1], NumberStyles.Integer, CultureInfo.InvariantCulture });
+			var x = (T)typeof(T).InvokeMember("Parse", BindingFlags.InvokeMethod | BindingFlags.Static | BindingFlags.Public, null, null, new object[] { str[0], NumberStyles.Float, CultureInfo.InvariantCulture });
+			var y = (T)typeof(T).InvokeMember("Parse", BindingFlags.InvokeMethod | BindingFlags.Static | BindingFlags.Public, null, null, new object[] { str[1], NumberStyles.Float, CultureInfo.InvariantCulture });
 			return new Position<T>(x, y);
 		}
 		/// <summary>

@@ -1,0 +1,48 @@
+using System;
+using System.Xml.Linq;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Xunit;
+
+namespace Lanvemex.Tests.PatternStore
+{
+    /// <summary>
+    /// A free text of a shape's measurement table, saved in the form the latest storage schema names and loaded back.
+    /// </summary>
+    public class MeasurementFreeTextStoreTests
+    {
+        private static IMeasurementFreeTextItem NewItem()
+        {
+            Type type = typeof(IMeasurementFreeTextItem).Assembly.GetType("Lanvemex.Vision.MeasurementFreeTextItem", true);
+            return (IMeasurementFreeTextItem)Activator.CreateInstance(type, new object[] { null });
+        }
+
+        [Fact]
+        public void AFreeTextIsSavedAndLoadedBack()
+        {
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            IMeasurementFreeTextItem item = NewItem();
+            item.Text = "chest 52 cm";
+            item.Position = new Position<double>(12.5, -3.25);
+
+            XElement node = ((IDataContract)item).Save(schema, new XElement("FreeText"));
+            IMeasurementFreeTextItem loaded = NewItem();
+
+            Assert.True(((IDataContract)loaded).Load(node));
+            Assert.Equal("chest 52 cm", loaded.Text);
+            Assert.Equal(12.5, loaded.Position.X);
+            Assert.Equal(-3.25, loaded.Position.Y);
+        }
+
+        [Fact]
+        public void AFreeTextOfAnotherVersionIsNotLoaded()
+        {
+            IMeasurementFreeTextItem loaded = NewItem();
+
+            Assert.False(((IDataContract)loaded).Load(new XElement("FreeText", new XAttribute("v", 96), new XAttribute("s0", "x"))));
+            Assert.Equal(string.Empty, loaded.Text);
+        }
+    }
+}
