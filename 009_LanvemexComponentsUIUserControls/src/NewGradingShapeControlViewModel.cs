@@ -341,7 +341,7 @@ namespace Lanvemex.Components.UI.UserControls
                 if (controlTypePattern.KnittingElementComboBoxControllerFilling.KeyOrId != null)
                 {
                     this.ShapeData.Grading.GradingConfiguration.FillElement =
-                        (Key16)controlTypePattern.KnittingElementComboBoxControllerFilling.KeyOrId;
+                        controlTypePattern.KnittingElementComboBoxControllerFilling.KeyOrId.Value;
                 }
 
                 // The table key matches the ItemKey "1" given to the pattern stitch length in

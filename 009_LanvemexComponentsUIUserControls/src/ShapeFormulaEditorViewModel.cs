@@ -376,9 +376,9 @@ namespace Lanvemex.Components.UI.UserControls
 
                 if (!changed)
                 {
-                    // For Error2 the first error parameter is read as a character position, and
+                    // For BadExpression the first error parameter is read as a character position, and
                     // the caret is moved there.
-                    if (this.FormulaItem.FormulaError == FormulaError.Error2 && int.TryParse(this.FormulaItem.ErrorParameters.First(), out var pos))
+                    if (this.FormulaItem.FormulaError == FormulaError.BadExpression && int.TryParse(this.FormulaItem.ErrorParameters.First(), out var pos))
                     {
                         this.CaretPosition = pos;
                     }
@@ -391,15 +391,14 @@ namespace Lanvemex.Components.UI.UserControls
         }
 
         /// <summary>
-        /// Both calculated-in-stitch notifications reload the correction from the current size.
+        /// A change of the correction in stitches reloads the correction from the current size.
         /// </summary>
         private void OnDimensioningCorrectionChanged(object sender, EventArgs<SizeSpecificDimensioningViewModelProperties> e)
         {
             var property = e.Argument;
             switch (property)
             {
-                case SizeSpecificDimensioningViewModelProperties.ConcreteDimensioningCalculatedInStitch:
-                case SizeSpecificDimensioningViewModelProperties.ConcreteDimensioningCalculatedInStitch2:
+                case SizeSpecificDimensioningViewModelProperties.CorrectionInStitches:
                     this.CorrectionValue = this.DimensionItem.CurrentSizeSpecificDimensioningViewModel.CorrectionInStitches;
                     break;
             }
@@ -410,14 +409,14 @@ namespace Lanvemex.Components.UI.UserControls
             var property = e.Argument;
             switch (property)
             {
-                // The name is refreshed when the item's UniqueId changes.
-                case TableItemRefFormulaProperties.UniqueId:
+                // The name is refreshed when the item's description changes.
+                case TableItemRefFormulaProperties.Description:
                     this.FormulaName = this.formulaItem.Description;
                     break;
                 // Either expression notification reloads the user-format text, which replaces any
                 // unsaved edit.
                 case TableItemRefFormulaProperties.FormulaExpression:
-                case TableItemRefFormulaProperties.FormulaString:
+                case TableItemRefFormulaProperties.UserFormatFormulaExpression:
                     this.FormulaExpression = this.formulaItem.UserFormatFormulaExpression;
                     break;
             }

@@ -38,6 +38,11 @@ namespace Lanvemex.Components.Data.PatternData
       /// No shape data to read the fabric from.
       /// </summary>
       Unknown = 0x02,
+
+      /// <summary>
+      /// The fabric a new grading shape's template is loaded for.
+      /// </summary>
+      Plain = 0x03,
    }
 
 
