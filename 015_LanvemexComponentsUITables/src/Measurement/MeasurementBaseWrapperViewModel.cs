@@ -857,7 +857,8 @@ namespace Lanvemex.Components.UI.Tables.Measurement
         {
             switch (e.Argument)
             {
-                case TableItemRefDimensioningProperties.Description:
+                case TableItemRefDimensioningProperties.FabricPieceKey:
+                case TableItemRefDimensioningProperties.IsHorizontal:
                     OnPropertyChanged(() => Description);
                     break;
             }
@@ -887,23 +888,22 @@ namespace Lanvemex.Components.UI.Tables.Measurement
                 case TableItemRefFormulaProperties.Description:
                     OnPropertyChanged(() => Description);
                     break;
-                case TableItemRefFormulaProperties.Color:
+                case TableItemRefFormulaProperties.ItemColor:
                     OnPropertyChanged(() => ItemColor);
                     OnPropertyChanged(() => Color);
                     break;
                 // A change to a parent's index also changes the derived DisplayIndex of its
                 // dimensioning rows, so those rows are notified too.
-                case TableItemRefFormulaProperties.DisplayIndex:
+                case TableItemRefFormulaProperties.Index:
                     OnPropertyChanged(() => DisplayIndex);
                     OnPropertyChanged(() => Number);
                     UpdateDimensioningIndex();
                     break;
-                case TableItemRefFormulaProperties.Expression:
+                case TableItemRefFormulaProperties.FormulaExpression:
                     OnPropertyChanged(() => FormulaExpression);
                     break;
-                // The expression is refreshed when the evaluation value changes, because
-                // UserFormatFormulaExpression may show the evaluated result.
-                case TableItemRefFormulaProperties.EvaluationValue:
+                // The shown expression is the user-format one, so its change refreshes it too.
+                case TableItemRefFormulaProperties.UserFormatFormulaExpression:
                     OnPropertyChanged(() => FormulaExpression);
                     break;
             }
@@ -921,25 +921,25 @@ namespace Lanvemex.Components.UI.Tables.Measurement
                 case TableItemRefMeasurementProperties.Description:
                     OnPropertyChanged(() => Description);
                     break;
-                case TableItemRefMeasurementProperties.Color:
+                case TableItemRefMeasurementProperties.ItemColor:
                     OnPropertyChanged(() => ItemColor);
                     OnPropertyChanged(() => Color);
                     break;
                 // Number and DisplayIndex both come from the item's index, so they are refreshed
                 // together. Dependent dimensioning rows are refreshed after this row.
-                case TableItemRefMeasurementProperties.DisplayIndex:
+                case TableItemRefMeasurementProperties.Index:
                     OnPropertyChanged(() => DisplayIndex);
                     OnPropertyChanged(() => Number);
                     UpdateDimensioningIndex();
                     break;
-                // The evaluation value drives both the cm and the inch difference, so both
+                // The stored cm difference drives both the cm and the inch difference, so both
                 // bindings are raised.
-                case TableItemRefMeasurementProperties.EvaluationValue:
+                case TableItemRefMeasurementProperties.DifferenceToNextSizeInCm:
                     OnPropertyChanged(() => DifferenceToNextSizeInCm);
                     OnPropertyChanged(() => DifferenceToNextSizeInInch);
                     break;
 
-                case TableItemRefMeasurementProperties.UseForPrintOut:
+                case TableItemRefMeasurementProperties.IsPrintOut:
                     OnPropertyChanged(() => IsPrintOut);
                     break;
             }

@@ -264,8 +264,8 @@ namespace Lanvemex.Components.UI.Tables.Measurement
         private void OnSizeSpecificViewModelChanged(object sender, EventArgs<SizeSpecificMeasurementOrFormulaDataProperties> e)
         {
             SizeSpecificMeasurementOrFormulaDataProperties itemChanged = e.Argument;
-            // Only a changed value affects the shown lengths; other properties raise nothing.
-            if (itemChanged == SizeSpecificMeasurementOrFormulaDataProperties.Value)
+            // Only a changed length affects the shown lengths; other properties raise nothing.
+            if (itemChanged == SizeSpecificMeasurementOrFormulaDataProperties.LengthInCm)
             {
                 this.OnPropertyChanged(() => this.LengthInCm);
                 this.OnPropertyChanged(() => this.LengthInInch);
