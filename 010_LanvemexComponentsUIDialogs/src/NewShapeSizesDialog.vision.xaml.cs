@@ -281,7 +281,7 @@ namespace Lanvemex.Components.UI.Dialogs
 			if(this.Sizes != null)
 			{
 				// OK stays disabled until every name, new or existing, passes validation.
-				return this.Sizes.All(itm => itm.NameValidation.Validate(itm.Name) == ErrorState.Success);
+				return this.Sizes.All(itm => itm.NameValidation.Validate(itm.Name) == ErrorState.NoError);
 			}
 
 			return false;
