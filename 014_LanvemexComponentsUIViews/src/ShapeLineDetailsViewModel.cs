@@ -461,7 +461,7 @@ namespace Lanvemex.Components.UI.Views
 
       // Storing the base points and recomputing the geometry happen inside one transaction, so
       // listeners see a single change.
-      using (new TransactionUnit(ShapeLineDetailsDataHelper.TransactionId_UpdateData, true))
+      using (new TransactionUnit(TransactionId.Table_ShapeLine_CurveDataChanged, true))
       {
         this.MainTableItemShapeLineViewModel.CurveParameterForMainLine.PredefinedStepsBasePoints = predefinedSteps;
         DependencyInjectionFactory.GetInstance<IShaping>().SingleShapeBusiness.UpdateShapeLineGeometry(this.MainTableItemShapeLineViewModel, true);

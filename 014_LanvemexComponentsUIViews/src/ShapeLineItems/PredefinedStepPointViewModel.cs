@@ -5,6 +5,7 @@ using Lanvemex.Components.Infrastructure.Selectable;
 using Lanvemex.Components.UI.Views.Helpers;
 using Lanvemex.Translation;
 using System.Windows;
+using System.Windows.Media;
 
 namespace Lanvemex.Components.UI.Views.ShapeLineItems
 {
@@ -103,10 +104,10 @@ namespace Lanvemex.Components.UI.Views.ShapeLineItems
             Position<int>[] predefinedStepBasePoints = ShapeLineDetailsHelper.CreatePredefinedStepsBasePoints(svm);
 
             // The write-back and the geometry update run inside one transaction unit.
-            using (new TransactionUnit((TransactionId)Constants.TransactionId.DirectUpdateAndNoLoad))
+            using (new TransactionUnit(TransactionId.Table_ShapeLine_CurveDataChanged))
             {
                 svm.MainTableItemShapeLineViewModel.CurveParameterForMainLine.PredefinedStepsBasePoints = predefinedStepBasePoints;
-                DependencyInjectionFactory.GetInstance<IShaping>().SingleShapeBusiness.UpdateShapeLineGeometry(svm.MainTableItemShapeLineViewModel);
+                DependencyInjectionFactory.GetInstance<IShaping>().SingleShapeBusiness.UpdateShapeLineGeometry(svm.MainTableItemShapeLineViewModel, true);
             }
         }
         #endregion

@@ -146,6 +146,21 @@ namespace Lanvemex.Components.ViewModelFactory
     TableOfStitchWidth,
     TableOfStitchWidthChild,
     TableOfSubLineMark,
-    TableOfSubLineTemplate
+    TableOfSubLineTemplate,
+
+    // Names the shape line details view redraws on.
+    DistToBindOff,
+    AutoSteppingOfMarks,
+    FlatWidthAtBindOff,
+    FlatWidthAtStart,
+    BindOffStepping,
+    SteppingType,
+    ShapeCurveTypeOfSubLineAtAddedLength,
+    ShapeCurveTypeOfSubLineAtAddedWidth,
+    ShapeCurveTypeOfSubLineAtBindOff,
+    ShapeCurveTypeOfSubLineAtStart,
+    SegmentWidthAtStart,
+    ShearingAfterDraw,
+    ShearingAfterFinishing
   }
 }

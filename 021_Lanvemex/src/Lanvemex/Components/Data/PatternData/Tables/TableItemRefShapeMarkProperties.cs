@@ -35,6 +35,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     IsXReductionRedundantValue,
     IsYFixInAllSizesValue,
     IsYUnevenSizesExceptionValue,
-    ShapeMarkDefinitionId
+    ShapeMarkDefinitionId,
+
+    // Named by the shape line details view.
+    IsVisibleInDesignerView
   }
 }
