@@ -116,6 +116,20 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		public string NewIconUri32 { get; private set; }
 
+		/// <summary>The translation ids of a help entry's text, its alternate text, its image and its tool tip media.</summary>
+		public Enum TextLocalId { get; set; }
+
+		public Enum TextLocalIdAlternate { get; set; }
+
+		public Enum ImageId { get; set; }
+
+		public Enum ToolTipMediaUri { get; set; }
+
+		/// <summary>The help file a help entry opens, and the anchor in it.</summary>
+		public string File { get; set; }
+
+		public string Anchor { get; set; }
+
 		public void SetTranslationId(Enum id)
 		{
 			TranslationId = id;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using Lanvemex.Translation;
 
@@ -60,6 +61,16 @@ namespace Lanvemex.Components.UI
         public string NewIconUri16 { get; private set; }
 
         public string NewIconUri32 { get; private set; }
+
+        public TranslationCommandIds ImageId { get; set; }
+
+        public TranslationCommandIds ShortHand { get; set; }
+
+        public TranslationCommandIds ShortGroupHint { get; set; }
+
+        public string ToDo { get; set; }
+
+        public List<RibbonCommand> Tooltips { get; set; }
 
         public void SetTranslationId(TranslationCommandIds id)
         {

@@ -29,7 +29,6 @@ namespace Lanvemex.Components.UI
                         ShortHand = Lanvemex.Translation.TranslationCommandIds.SearchAndReplaceShortHand,
                         ShortGroupHint = Lanvemex.Translation.TranslationCommandIds.ShowSearchAndReplaceGroupHint,
                         ToDo="SearchAndReplace",
-                        ToolTip="SearchAndReplace",
                         Tooltips = new List<ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand>()
                         {
                             new ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand(
@@ -86,7 +85,6 @@ namespace Lanvemex.Components.UI
                         ShortHand = Lanvemex.Translation.TranslationCommandIds.SelectAllShortHand,
                         ShortGroupHint = Lanvemex.Translation.TranslationCommandIds.SelectAllGroupHint,
                         ToDo = "AllPoints",
-                        ToolTip = "AllPoints",
                         Tooltips = new List<ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand>
                         {
                             new ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand(
@@ -138,7 +136,6 @@ namespace Lanvemex.Components.UI
                         ShortHand = Lanvemex.Translation.TranslationCommandIds.DeselectAllGroupHint,
                         ShortGroupHint = Lanvemex.Translation.TranslationCommandIds.DeselectAllShortHand,
                         ToDo = "DeselectAllPoints",
-                        ToolTip = "DeselectAllPoints",
                         Tooltips = new List<ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand> 
                         {
                             new ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand(
@@ -193,7 +190,6 @@ namespace Lanvemex.Components.UI
                         ShortHand = Lanvemex.Translation.TranslationCommandIds.AddRegionArea,
                         ShortGroupHint = Lanvemex.Translation.TranslationCommandIds.AddRegionArea,
                         ToDo = "AddPoint",
-                        ToolTip = "AddPoint",
                         Tooltips = new List<ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand>
                         {
                             new ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand(
@@ -711,7 +707,6 @@ namespace Lanvemex.Components.UI
                         ShortHand = Lanvemex.Translation.TranslationCommandIds.ShowRasterizedRegionArea,
                         ShortGroupHint = Lanvemex.Translation.TranslationCommandIds.ShowRasterizedRegionAreaGroupHint,
                         ToDo = "ActivateOrDeactivateRasterizedShapeHighlighting",
-                        ToolTip = "ActivateOrDeactivateRasterizedShapeHighlighting",
                         Tooltips = new List<ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand>
                         {
                            new ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand(
