@@ -707,6 +707,7 @@ namespace Lanvemex.Components.UI
                         ShortHand = Lanvemex.Translation.TranslationCommandIds.ShowRasterizedRegionArea,
                         ShortGroupHint = Lanvemex.Translation.TranslationCommandIds.ShowRasterizedRegionAreaGroupHint,
                         ToDo = "ActivateOrDeactivateRasterizedShapeHighlighting",
+                        Command = new ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand("ShowRasterizedShape", typeof(LanvemexCommands)),
                         Tooltips = new List<ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand>
                         {
                            new ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand(
