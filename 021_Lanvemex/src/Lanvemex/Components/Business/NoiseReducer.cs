@@ -36,7 +36,7 @@ namespace Lanvemex.Components.Business
             var color = Color.FromArgb(pixelByteArray[pixelIndex + 3], pixelByteArray[pixelIndex + 2], pixelByteArray[pixelIndex + 1],
                     pixelByteArray[pixelIndex]);
             // The centre is compared against itself, so its second argument is 0 rather than a
-            // merged value.
+            // colour distance.
             _matrix[4] = new PixelInformation(pixelIndex / 4, 0) { PixelColor = color };
 
             // Width and height are in pixels. For example, a stride of 400 gives 100 columns, and
@@ -308,9 +308,9 @@ namespace Lanvemex.Components.Business
 
         /// <summary>
         /// This walks up the ranked list and adds each pixel whose next neighbour is within the
-        /// threshold, by Difference (the distance to the centre colour). It stops at the first gap of at least the
-        /// threshold. For example, with sums 10, 12, 30 and a threshold of 5, the result holds only
-        /// the pixel with sum 10. The last ranked pixel is never added, so the result holds at most
+        /// threshold, by Difference (the distance to the centre colour). It stops at the first gap
+        /// of at least the threshold. For example, with differences 10, 12, 30 and a threshold of 5,
+        /// the result holds only the pixel with difference 10. The last ranked pixel is never added, so the result holds at most
         /// 8 entries.
         /// </summary>
         private static List<PixelInformation> GetPixelRange(IList<PixelInformation> rankedPixels, double thresholdValue)
