@@ -130,6 +130,21 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		public string Anchor { get; set; }
 
+		/// <summary>The paths of the command's small (20 pixel) and medium (30 pixel) images.</summary>
+		public string SmallImageSourceName { get; set; }
+
+		public string MediumImageSourceName { get; set; }
+
+		/// <summary>The largest size the command's controls take ("Large", "Medium" or "Small").</summary>
+		public string SizeDefinition { get; set; }
+
+		/// <summary>The command's menu, tool tip and status bar texts (the application's translation references).</summary>
+		public object MenuText { get; set; }
+
+		public object ToolTipText { get; set; }
+
+		public object StatusBarText { get; set; }
+
 		public void SetTranslationId(Enum id)
 		{
 			TranslationId = id;

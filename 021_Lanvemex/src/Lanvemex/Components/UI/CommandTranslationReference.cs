@@ -72,6 +72,18 @@ namespace Lanvemex.Components.UI
 
         public List<RibbonCommand> Tooltips { get; set; }
 
+        /// <summary>The menu, tool bar and context menu groups the command is shown in.</summary>
+        public TranslationCommandIds MenuGroupId { get; set; }
+
+        public TranslationCommandIds ToolGroupId { get; set; }
+
+        public TranslationCommandIds ContextMenuGroupId { get; set; }
+
+        /// <summary>The names of the translation ids of the command's menu text and tool tip.</summary>
+        public string MenuTextIdentifier { get; set; }
+
+        public string ToolTipTextIdentifier { get; set; }
+
         public void SetTranslationId(TranslationCommandIds id)
         {
             TranslationId = id;

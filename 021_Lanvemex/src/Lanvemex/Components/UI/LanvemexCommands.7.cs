@@ -35,10 +35,10 @@ namespace Lanvemex.Components.UI
                         ToolGroupId = TranslationCommandIds.ToolKnitting,
                         MenuTextIdentifier = "IDS_MENU_VOVIEWKNITTEXT_KIE_NAME_31847",
                         ToolTipTextIdentifier = "IDS_TOOLTIP_VOVIEWKNITTEXT_KIE_NAME_10215",
-                        RibbonCommand = new RibbonCommand("VovKnitText_KnittingElements", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("VovKnitText_KnittingElements", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovKnitText_KnittingElements_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovKnitText_KnittingElements_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovKnitText_KnittingElements_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovKnitText_KnittingElements_30x30.png"),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vovKnitText_KnittingElements_20x20.png", "Images/30x30/vovKnitText_KnittingElements_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VOVIEWKNITTEXT_KIE_NAME_31847),
                             ToolTipText = new StringTranslationReference(TranslationCommandIds.IDS_TOOLTIP_VOVIEWKNITTEXT_KIE_NAME_10215)
@@ -79,10 +79,10 @@ namespace Lanvemex.Components.UI
                         ToolGroupId = TranslationCommandIds.ToolKnitting,
                         MenuTextIdentifier = "IDS_MENU_VOVIEWFAVORITES_KE_NAME_29638",
                         ToolTipTextIdentifier = "IDS_TOOLTIP_VOVIEWFAVORITES_KE_NAME_57205",
-                        RibbonCommand = new RibbonCommand("VovFavoritesKE_FavoriteListToolwindow", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("VovFavoritesKE_FavoriteListToolwindow", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovaovFavoriteListToolWindow_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovaovFavoriteListToolWindow_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovaovFavoriteListToolWindow_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovaovFavoriteListToolWindow_30x30.png"),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vovaovFavoriteListToolWindow_20x20.png", "Images/30x30/vovaovFavoriteListToolWindow_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VOVIEWFAVORITES_KE_NAME_29638),
                             ToolTipText = new StringTranslationReference(TranslationCommandIds.IDS_TOOLTIP_VOVIEWFAVORITES_KE_NAME_57205)
@@ -114,10 +114,10 @@ namespace Lanvemex.Components.UI
                         ToolGroupId = TranslationCommandIds.ToolKnitting,
                         MenuTextIdentifier = "IDS_MENU_VOVIEWSHAPES_KE_NAME_36120",
                         ToolTipTextIdentifier = "IDS_TOOLTIP_VOVIEWSHAPES_KE_NAME_41929",
-                        RibbonCommand = new RibbonCommand("VovShapes_ShapeCategoryToolwindow", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("VovShapes_ShapeCategoryToolwindow", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vov_shapecategorytoolwindow_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vov_shapecategorytoolwindow_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vov_shapecategorytoolwindow_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vov_shapecategorytoolwindow_30x30.png"),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vov_shapecategorytoolwindow_20x20.png", "Images/30x30/vov_shapecategorytoolwindow_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VOVIEWSHAPES_KE_NAME_36120),
                             ToolTipText = new StringTranslationReference(TranslationCommandIds.IDS_TOOLTIP_VOVIEWSHAPES_KE_NAME_41929)
@@ -149,10 +149,10 @@ namespace Lanvemex.Components.UI
                         ToolGroupId = TranslationCommandIds.ToolKnitting,
                         MenuTextIdentifier = "IDS_MENU_VOVIEWMUSTERTEXT_KIE_NAME_47205",
                         ToolTipTextIdentifier = "IDS_TOOLTIP_VOVIEWMUSTERTEXT_KIE_NAME_32187",
-                        RibbonCommand = new RibbonCommand("VovMustertext_KnittedStructureElements", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("VovMustertext_KnittedStructureElements", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovMusterText_KnittedStructureElements_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovMusterText_KnittedStructureElements_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovMusterText_KnittedStructureElements_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovMusterText_KnittedStructureElements_30x30.png"),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vovMusterText_KnittedStructureElements_20x20.png", "Images/30x30/vovMusterText_KnittedStructureElements_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VOVIEWMUSTERTEXT_KIE_NAME_47205),
                             ToolTipText = new StringTranslationReference(TranslationCommandIds.IDS_TOOLTIP_VOVIEWMUSTERTEXT_KIE_NAME_32187)
@@ -184,10 +184,10 @@ namespace Lanvemex.Components.UI
                         ToolGroupId = TranslationCommandIds.ToolKnitting,
                         MenuTextIdentifier = "IDS_MENU_VOVIEWSTITCHTABLE_KIE_NAME_35494",
                         ToolTipTextIdentifier = "IDS_MENU_VOVIEWSTITCHTABLE_KIE_NAME_35494",
-                        RibbonCommand = new RibbonCommand("VovStitchtable_KnittingElementSymbols", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("VovStitchtable_KnittingElementSymbols", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovStitchtable_KnittingElementSymbols_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovStitchtable_KnittingElementSymbols_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovStitchtable_KnittingElementSymbols_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovStitchtable_KnittingElementSymbols_30x30.png"),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vovStitchtable_KnittingElementSymbols_20x20.png", "Images/30x30/vovStitchtable_KnittingElementSymbols_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VOVIEWSTITCHTABLE_KIE_NAME_35494),
                             ToolTipText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VOVIEWSTITCHTABLE_KIE_NAME_35494)
@@ -219,10 +219,10 @@ namespace Lanvemex.Components.UI
                         ToolGroupId = TranslationCommandIds.ToolKnitting,
                         MenuTextIdentifier = "IDS_MENU_VOVIEWWORKFLOWTOOLS_KE_NAME_19282",
                         ToolTipTextIdentifier = "IDS_TOOLTIP_VOVIEWWORKFLOWTOOLS_KE_NAME_1615",
-                        RibbonCommand = new RibbonCommand("VovWorkflowtools_WorkflowTools", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("VovWorkflowtools_WorkflowTools", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovWorkflowtools_WorkflowTools_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovWorkflowtools_WorkflowTools_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovWorkflowtools_WorkflowTools_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovWorkflowtools_WorkflowTools_30x30.png"),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vovWorkflowtools_WorkflowTools_20x20.png", "Images/30x30/vovWorkflowtools_WorkflowTools_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VOVIEWWORKFLOWTOOLS_KE_NAME_19282),
                             ToolTipText = new StringTranslationReference(TranslationCommandIds.IDS_TOOLTIP_VOVIEWWORKFLOWTOOLS_KE_NAME_1615)
@@ -254,10 +254,10 @@ namespace Lanvemex.Components.UI
                         ToolGroupId = TranslationCommandIds.IDS_SIMULATE_TOOLBAR,
                         MenuTextIdentifier = "IDS_MENU_VOVIEWMASCHENSCHEMAEXP_KIE_NAME_42156",
                         ToolTipTextIdentifier = "IDS_TOOLTIP_VOVIEWMASCHENSCHEMAEXP_KIE_NAME_32257",
-                        RibbonCommand = new RibbonCommand("VovMaschenschemaExp_StitchNotationView", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("VovMaschenschemaExp_StitchNotationView", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovMaschenschemaExp_StitchNotationView_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovMaschenschemaExp_StitchNotationView_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovMaschenschemaExp_StitchNotationView_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovMaschenschemaExp_StitchNotationView_30x30.png"),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vovMaschenschemaExp_StitchNotationView_20x20.png", "Images/30x30/vovMaschenschemaExp_StitchNotationView_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VOVIEWMASCHENSCHEMAEXP_KIE_NAME_42156),
                             ToolTipText = new StringTranslationReference(TranslationCommandIds.IDS_TOOLTIP_VOVIEWMASCHENSCHEMAEXP_KIE_NAME_32257)
@@ -287,10 +287,10 @@ namespace Lanvemex.Components.UI
                         ToolGroupId = TranslationCommandIds.IDS_SIMULATE_TOOLBAR,
                         MenuTextIdentifier = "IDS_MENU_VOVIEWMASCHENSCHEMATECH_KIE_NAME_1741",
                         ToolTipTextIdentifier = "IDS_TOOLTIP_VOVIEWMASCHENSCHEMATECH_KIE_NAME_62581",
-                        RibbonCommand = new RibbonCommand("VovMaschenschemaTech_StitchNotationView", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("VovMaschenschemaTech_StitchNotationView", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovMaschenschemaTech_StitchNotationView_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovMaschenschemaTech_StitchNotationView_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovMaschenschemaTech_StitchNotationView_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovMaschenschemaTech_StitchNotationView_30x30.png"),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vovMaschenschemaTech_StitchNotationView_20x20.png", "Images/30x30/vovMaschenschemaTech_StitchNotationView_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VOVIEWMASCHENSCHEMATECH_KIE_NAME_1741),
                             ToolTipText = new StringTranslationReference(TranslationCommandIds.IDS_TOOLTIP_VOVIEWMASCHENSCHEMATECH_KIE_NAME_62581)
@@ -320,10 +320,10 @@ namespace Lanvemex.Components.UI
                         ToolGroupId = TranslationCommandIds.IDS_SIMULATE_TOOLBAR,
                         MenuTextIdentifier = "IDS_MENU_VOVIEWWARENBILDEXP_KIE_NAME_59330",
                         ToolTipTextIdentifier = "IDS_TOOLTIP_VOVIEWWARENBILDEXP_KIE_NAME_53309",
-                        RibbonCommand = new RibbonCommand("VovWarenbildExp_FabricView", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("VovWarenbildExp_FabricView", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovWarenbildExp_FabricView_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovWarenbildExp_FabricView_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovWarenbildExp_FabricView_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovWarenbildExp_FabricView_30x30.png"),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vovWarenbildExp_FabricView_20x20.png", "Images/30x30/vovWarenbildExp_FabricView_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VOVIEWWARENBILDEXP_KIE_NAME_59330),
                             ToolTipText = new StringTranslationReference(TranslationCommandIds.IDS_TOOLTIP_VOVIEWWARENBILDEXP_KIE_NAME_53309)
@@ -351,10 +351,10 @@ namespace Lanvemex.Components.UI
                         ToolGroupId = TranslationCommandIds.IDS_SIMULATE_TOOLBAR,
                         MenuTextIdentifier = "IDS_MENU_VOVIEWWARENBILDTECH_KIE_NAME_24120",
                         ToolTipTextIdentifier = "IDS_TOOLTIP_VOVIEWWARENBILDTECH_KIE_NAME_45611",
-                        RibbonCommand = new RibbonCommand("VovWarenbildTech_FabricView", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("VovWarenbildTech_FabricView", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovWarenbildTech_FabricView_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovWarenbildTech_FabricView_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovWarenbildTech_FabricView_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovWarenbildTech_FabricView_30x30.png"),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vovWarenbildTech_FabricView_20x20.png", "Images/30x30/vovWarenbildTech_FabricView_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VOVIEWWARENBILDTECH_KIE_NAME_24120),
                             ToolTipText = new StringTranslationReference(TranslationCommandIds.IDS_TOOLTIP_VOVIEWWARENBILDTECH_KIE_NAME_45611)
@@ -386,7 +386,7 @@ namespace Lanvemex.Components.UI
                     {
                         MenuGroupId = TranslationCommandIds.MenuKnitting,
                         ToolGroupId = TranslationCommandIds.ToolKnitting,
-                        RibbonCommand = new RibbonCommand("VovMusterreihen_KnittedStructureRows", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("VovMusterreihen_KnittedStructureRows", typeof(LanvemexCommands))
                         {
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/Debug_20x20.png", "Images/30x30/Debug_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VOVIEWMUSTERREIHEN_KIE_NAME_6305),
@@ -420,10 +420,10 @@ namespace Lanvemex.Components.UI
                         ContextMenuGroupId = TranslationCommandIds.ContextMenuKnitting,
                         MenuTextIdentifier = "IDS_MENU_VOVIEWJACQUARDEINZUG_KIE_NAME_18742",
                         ToolTipTextIdentifier = "IDS_TOOLTIP_VOVIEWJACQUARDEINZUG_KIE_NAME_38611",
-                        RibbonCommand = new RibbonCommand("VovJacquardeinzug_UniversalJacquardGUI_Knitting", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("VovJacquardeinzug_UniversalJacquardGUI_Knitting", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovJacquardeinzug_MachineProgram_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovJacquardeinzug_MachineProgram_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovJacquardeinzug_MachineProgram_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovJacquardeinzug_MachineProgram_30x30.png"),
                             StatusBarText = new StringTranslationReference(TranslationCommandIds.IDS_STATUSBAR_VOVIEWJACQUARDEINZUG_KIE_NAME),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vovJacquardeinzug_MachineProgram_20x20.png", "Images/30x30/vovJacquardeinzug_MachineProgram_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VOVIEWJACQUARDEINZUG_KIE_NAME_18742),
@@ -455,10 +455,10 @@ namespace Lanvemex.Components.UI
                         ToolGroupId = TranslationCommandIds.IDS_SIMULATE_TOOLBAR,
                         MenuTextIdentifier = "IDS_MENU_VOVIEWRUNDGEWIRKTEXP_KIE_NAME_58419",
                         ToolTipTextIdentifier = "IDS_TOOLTIP_VOVIEWRUNDGEWIRKTEXP_KIE_NAME_58655",
-                        RibbonCommand = new RibbonCommand("VovRundgewirktExp_RootState", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("VovRundgewirktExp_RootState", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovRundgewirktExp_RootState_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovRundgewirktExp_RootState_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovRundgewirktExp_RootState_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovRundgewirktExp_RootState_30x30.png"),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vovRundgewirktExp_RootState_20x20.png", "Images/30x30/vovRundgewirktExp_RootState_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VOVIEWRUNDGEWIRKTEXP_KIE_NAME_58419),
                             ToolTipText = new StringTranslationReference(TranslationCommandIds.IDS_TOOLTIP_VOVIEWRUNDGEWIRKTEXP_KIE_NAME_58655)
@@ -490,10 +490,10 @@ namespace Lanvemex.Components.UI
                         ToolGroupId = TranslationCommandIds.ToolKnitting,
                         MenuTextIdentifier = "IDS_TOOLTIP_SHAPEFORMAT",
                         ToolTipTextIdentifier = "IDS_TOOLTIP_SHAPEFORMAT",
-                        RibbonCommand = new RibbonCommand("VovShapeformat_ShapeAttributes", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("VovShapeformat_ShapeAttributes", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovShapeFormat_ShapeAttributes_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovShapeFormat_ShapeAttributes_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovShapeFormat_ShapeAttributes_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovShapeFormat_ShapeAttributes_30x30.png"),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vovShapeFormat_ShapeAttributes_20x20.png", "Images/30x30/vovShapeFormat_ShapeAttributes_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_TOOLTIP_SHAPEFORMAT),
                             ToolTipText = new StringTranslationReference(TranslationCommandIds.IDS_TOOLTIP_SHAPEFORMAT)
@@ -523,7 +523,7 @@ namespace Lanvemex.Components.UI
                     {
                         MenuGroupId = TranslationCommandIds.MenuSimulate,
                         ToolGroupId = TranslationCommandIds.ToolSimulate,
-                        RibbonCommand = new RibbonCommand("ViewStatusbarExp_Statusbar", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("ViewStatusbarExp_Statusbar", typeof(LanvemexCommands))
                         {
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/Debug_20x20.png", "Images/30x30/Debug_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VIEWSTATUSBAREXP_KIE_NAME_28768),
@@ -555,10 +555,10 @@ namespace Lanvemex.Components.UI
                         ToolGroupId = TranslationCommandIds.ToolKnitting,
                         MenuTextIdentifier = "IDS_MENU_VIEWCOLORCHOICETABLE__53383",
                         ToolTipTextIdentifier = "IDS_MENU_VIEWCOLORCHOICETABLE__53383",
-                        RibbonCommand = new RibbonCommand("ViewColorChoiceTable_ColorChoice", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("ViewColorChoiceTable_ColorChoice", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovColorChoiceTable_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovColorChoiceTable_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovColorChoiceTable_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovColorChoiceTable_30x30.png"),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vovColorChoiceTable_20x20.png", "Images/30x30/vovColorChoiceTable_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VIEWCOLORCHOICETABLE__53383),
                             ToolTipText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VIEWCOLORCHOICETABLE__53383)
@@ -590,10 +590,10 @@ namespace Lanvemex.Components.UI
                         ToolGroupId = TranslationCommandIds.ToolKnitting,
                         MenuTextIdentifier = "IDS_MENU_VIEWMUSTERCOLORS_40466",
                         ToolTipTextIdentifier = "IDS_MENU_VIEWMUSTERCOLORS_40466",
-                        RibbonCommand = new RibbonCommand("ViewMusterColors_PatternColors", typeof(LanvemexCommands))
+                        Command = new RibbonCommand("ViewMusterColors_PatternColors", typeof(LanvemexCommands))
                         {
-                            SmallImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds () || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovMusterColors_20x20.png"),
-                            MediumImageSourceName = ((GeneralSettings.Debug.ShowTranslationIds() || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovMusterColors_30x30.png"),
+                            SmallImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/20x20/Debug_20x20.png" : "Images/20x20/vovMusterColors_20x20.png"),
+                            MediumImageSourceName = ((TranslationManager.ShowTranslationIds || !Preferences.IsIconColorSchemeEnabled) ? "Images/30x30/Debug_30x30.png" : "Images/30x30/vovMusterColors_30x30.png"),
                             SizeDefinition = RibbonControlService.GetRibbonSizeDefinitionFromImageSources("Images/20x20/vovMusterColors_20x20.png", "Images/30x30/vovMusterColors_30x30.png", null),
                             MenuText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VIEWMUSTERCOLORS_40466),
                             ToolTipText = new StringTranslationReference(TranslationCommandIds.IDS_MENU_VIEWMUSTERCOLORS_40466)
