@@ -145,6 +145,23 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		public object StatusBarText { get; set; }
 
+		/// <summary>The routed command the ribbon command raises, its key binding and what it hands its handler.</summary>
+		public RoutedUICommand RoutedCommand { get; set; }
+
+		public object KeyBinding { get; set; }
+
+		public object Command { get; set; }
+
+		/// <summary>The texts the command shows once its input is validated, and while it is.</summary>
+		public string ValidatedText { get; set; }
+
+		public string ValidatingText { get; set; }
+
+		/// <summary>The command's image and small image (the application's image resources).</summary>
+		public object Image { get; set; }
+
+		public object SmallImage { get; set; }
+
 		public void SetTranslationId(Enum id)
 		{
 			TranslationId = id;

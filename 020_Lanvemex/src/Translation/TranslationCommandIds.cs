@@ -2531,5 +2531,14 @@ namespace Lanvemex.Translation
         IDS_MENU_VIEWSTATUSBAREXP_KIE_NAME_28768 = 2455,
         IDS_MENU_VIEWCOLORCHOICETABLE__53383 = 2456,
         IDS_MENU_VIEWMUSTERCOLORS_40466 = 2457,
+        CAFromSelection = 2458,
+        CreateRegion = 2459,
+        Copy = 2460,
+        CreateSintralFromTechnic = 2461,
+        CreateSintralFromDesign = 2462,
+        Cut = 2463,
+        DatabaseExplorer = 2464,
+        DeleteNeedle = 2465,
+        DeleteRow = 2466,
     }
 }

@@ -84,6 +84,18 @@ namespace Lanvemex.Components.UI
 
         public string ToolTipTextIdentifier { get; set; }
 
+        /// <summary>The translation ids of the command's keys, and of the keys that run it when pressed and released.</summary>
+        public TranslationCommandIds Keys { get; set; }
+
+        public TranslationCommandIds KeyDown { get; set; }
+
+        public TranslationCommandIds KeyUp { get; set; }
+
+        /// <summary>The keys of the command's images on the edit bar and in the context menu.</summary>
+        public string EditBar { get; set; }
+
+        public string ContextMenuImage { get; set; }
+
         public void SetTranslationId(TranslationCommandIds id)
         {
             TranslationId = id;

@@ -35,9 +35,9 @@ namespace Lanvemex.Components.UI
                         ValidatedText = string.Empty,
                         ValidatingText = string.Empty,
                     };
-                    // RibbonMain is attached before caching, so a cached entry is never seen
+                    // Command is attached before caching, so a cached entry is never seen
                     // without its ribbon command.
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     // Stored only after it is fully configured. The next read of this property
                     // finds it and returns early.
@@ -68,7 +68,7 @@ namespace Lanvemex.Components.UI
                         ValidatedText = string.Empty,
                         ValidatingText = string.Empty,
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1004, ctr);
                 }
@@ -96,7 +96,7 @@ namespace Lanvemex.Components.UI
                         ValidatedText = string.Empty,
                         ValidatingText = string.Empty,
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1008, ctr);
                 }
@@ -125,7 +125,7 @@ namespace Lanvemex.Components.UI
                         ValidatedText = "test",
                         ValidatingText = "test",
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1012, ctr);
                 }
@@ -153,7 +153,7 @@ namespace Lanvemex.Components.UI
                         ValidatedText = "test",
                         ValidatingText = "test",
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1016, ctr);
                 }
@@ -181,7 +181,7 @@ namespace Lanvemex.Components.UI
                         ValidatedText = "test",
                         ValidatingText = "test",
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1020, ctr);
                 }
@@ -215,7 +215,7 @@ namespace Lanvemex.Components.UI
                         ValidatedText = CommandStrings.Ok,
                         ValidatingText = CommandStrings.Ok,
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1024, ctr);
                 }
@@ -248,15 +248,15 @@ namespace Lanvemex.Components.UI
                     var ribbonCommand = new RibbonCommand("XK", typeof(LanvemexCommands))
                     {
                         RoutedCommand = new LanvemexRoutedUICommand(nameof(ctr.EditBar),
-                                                               (ctr.Keys == TranslationCommandIds.None) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
-                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.None) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
+                                                               (ctr.Keys == TranslationCommandIds.Undefined) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
+                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.Undefined) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
                         Command = new CommandHandlerText(nameof(ctr.EditBar), nameof(ctr.EditBar), null),
                         Text = new LanvemexRoutedUICommand(nameof(ctr.EditBar)),
                         Image = Properties.Resources.bTranslationCopy,
                         SmallImage = Properties.Resources.bTranslationCopy,
                     };
                     // Attached before J.Add so the cached entry already holds its ribbon command.
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1028, ctr);
                 }
@@ -288,7 +288,7 @@ namespace Lanvemex.Components.UI
                         ValidatedText = CommandStrings.Ok,
                         ValidatingText = CommandStrings.Ok,
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1032, ctr);
                 }
@@ -318,14 +318,14 @@ namespace Lanvemex.Components.UI
                     var ribbonCommand = new RibbonCommand("XK", typeof(LanvemexCommands))
                     {
                         RoutedCommand = new LanvemexRoutedUICommand(nameof(ctr.EditBar),
-                                                               (ctr.Keys == TranslationCommandIds.None) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
-                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.None) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
+                                                               (ctr.Keys == TranslationCommandIds.Undefined) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
+                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.Undefined) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
                         Command = new CommandHandlerText(nameof(ctr.EditBar), nameof(ctr.ContextMenuImage), null),
                         Text = new LanvemexRoutedUICommand(nameof(ctr.EditBar)),
                         Image = Properties.Resources.bInsertSintralFromTechnic,
                         SmallImage = Properties.Resources.bInsertSintralFromTechnic,
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1036, ctr);
                 }
@@ -354,14 +354,14 @@ namespace Lanvemex.Components.UI
                     var ribbonCommand = new RibbonCommand("XK", typeof(LanvemexCommands))
                     {
                         RoutedCommand = new LanvemexRoutedUICommand(nameof(ctr.EditBar),
-                                                               (ctr.Keys == TranslationCommandIds.None) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
-                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.None) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
+                                                               (ctr.Keys == TranslationCommandIds.Undefined) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
+                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.Undefined) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
                         Command = new CommandHandlerText(nameof(ctr.EditBar), nameof(ctr.ContextMenuImage), null),
                         Text = new LanvemexRoutedUICommand(nameof(ctr.EditBar)),
                         Image = Properties.Resources.bInsertSintralFromDesign,
                         SmallImage = Properties.Resources.bInsertSintralFromDesign,
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1040, ctr);
                 }
@@ -391,14 +391,14 @@ namespace Lanvemex.Components.UI
                     var ribbonCommand = new RibbonCommand("XK", typeof(LanvemexCommands))
                     {
                         RoutedCommand = new LanvemexRoutedUICommand(nameof(ctr.EditBar),
-                                                               (ctr.Keys == TranslationCommandIds.None) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
-                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.None) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
+                                                               (ctr.Keys == TranslationCommandIds.Undefined) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
+                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.Undefined) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
                         Command = new CommandHandlerText(nameof(ctr.EditBar), nameof(ctr.ContextMenuImage), null),
                         Text = new LanvemexRoutedUICommand(nameof(ctr.EditBar)),
                         Image = Properties.Resources.bTranslationCut,
                         SmallImage = Properties.Resources.bTranslationCut,
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1044, ctr);
                 }
@@ -426,14 +426,14 @@ namespace Lanvemex.Components.UI
                     var ribbonCommand = new RibbonCommand("XK", typeof(LanvemexCommands))
                     {
                         RoutedCommand = new LanvemexRoutedUICommand(nameof(ctr.EditBar),
-                                                               (ctr.Keys == TranslationCommandIds.None) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
-                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.None) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
+                                                               (ctr.Keys == TranslationCommandIds.Undefined) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
+                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.Undefined) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
                         Command = new CommandHandlerText(nameof(ctr.EditBar), nameof(ctr.ContextMenuImage), null),
                         Text = new LanvemexRoutedUICommand(nameof(ctr.EditBar)),
                         Image = Properties.Resources.bDatabaseExplorer,
                         SmallImage = Properties.Resources.bDatabaseExplorer,
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1048, ctr);
                 }
@@ -455,9 +455,9 @@ namespace Lanvemex.Components.UI
                     // With Keys equal to None, the routed command below takes
                     // LanvemexInputGestures.Empty. With KeyDown equal to None, KeyBinding becomes
                     // default(LanvemexKeyBinding).
-                    ctr.Keys = TranslationCommandIds.None;
-                    ctr.KeyDown = TranslationCommandIds.None;
-                    ctr.KeyUp = TranslationCommandIds.None;
+                    ctr.Keys = TranslationCommandIds.Undefined;
+                    ctr.KeyDown = TranslationCommandIds.Undefined;
+                    ctr.KeyUp = TranslationCommandIds.Undefined;
                     ctr.EditBar = Properties.Resources.bDelete;
                     ctr.ContextMenuImage = Properties.Resources.bDelete;
                     // The handler type is null here, unlike DeleteNeedle and DeleteRow, which pass
@@ -465,14 +465,14 @@ namespace Lanvemex.Components.UI
                     var ribbonCommand = new RibbonCommand("XK", typeof(LanvemexCommands))
                     {
                         RoutedCommand = new LanvemexRoutedUICommand(nameof(ctr.EditBar),
-                                                               (ctr.Keys == TranslationCommandIds.None) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
-                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.None) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
+                                                               (ctr.Keys == TranslationCommandIds.Undefined) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
+                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.Undefined) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
                         Command = new CommandHandlerText(nameof(ctr.EditBar), nameof(ctr.ContextMenuImage), null),
                         Text = new LanvemexRoutedUICommand(nameof(ctr.EditBar)),
                         Image = Properties.Resources.bDelete,
                         SmallImage = Properties.Resources.bDelete,
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1052, ctr);
                 }
@@ -502,14 +502,14 @@ namespace Lanvemex.Components.UI
                     var ribbonCommand = new RibbonCommand("XK", typeof(LanvemexCommands))
                     {
                         RoutedCommand = new LanvemexRoutedUICommand(nameof(ctr.EditBar),
-                                                               (ctr.Keys == TranslationCommandIds.None) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
-                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.None) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
+                                                               (ctr.Keys == TranslationCommandIds.Undefined) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
+                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.Undefined) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
                         Command = new CommandHandlerText(nameof(ctr.EditBar), nameof(ctr.ContextMenuImage), typeof(IDrawingDeleteNeedle)),
                         Text = new LanvemexRoutedUICommand(nameof(ctr.EditBar)),
                         Image = Properties.Resources.bDeleteNeedle,
                         SmallImage = Properties.Resources.bDeleteNeedle,
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1056, ctr);
                 }
@@ -536,14 +536,14 @@ namespace Lanvemex.Components.UI
                     var ribbonCommand = new RibbonCommand("XK", typeof(LanvemexCommands))
                     {
                         RoutedCommand = new LanvemexRoutedUICommand(nameof(ctr.EditBar),
-                                                               (ctr.Keys == TranslationCommandIds.None) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
-                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.None) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
+                                                               (ctr.Keys == TranslationCommandIds.Undefined) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
+                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.Undefined) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
                         Command = new CommandHandlerText(nameof(ctr.EditBar), nameof(ctr.ContextMenuImage), typeof(IDrawingDeleteRow)),
                         Text = new LanvemexRoutedUICommand(nameof(ctr.EditBar)),
                         Image = Properties.Resources.bDeleteRow,
                         SmallImage = Properties.Resources.bDeleteRow,
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1060, ctr);
                 }
@@ -565,22 +565,22 @@ namespace Lanvemex.Components.UI
                     var ctr = new CommandTranslationReference();
                     // None for all three key ids selects the Empty gesture and the default key
                     // binding below.
-                    ctr.Keys = TranslationCommandIds.None;
-                    ctr.KeyDown = TranslationCommandIds.None;
-                    ctr.KeyUp = TranslationCommandIds.None;
+                    ctr.Keys = TranslationCommandIds.Undefined;
+                    ctr.KeyDown = TranslationCommandIds.Undefined;
+                    ctr.KeyUp = TranslationCommandIds.Undefined;
                     ctr.EditBar = Properties.Resources.EditBarCircle;
                     ctr.ContextMenuImage = Properties.Resources.EditBarCircle;
                     var ribbonCommand = new RibbonCommand("XK", typeof(LanvemexCommands))
                     {
                         RoutedCommand = new LanvemexRoutedUICommand(nameof(ctr.EditBar),
-                                                               (ctr.Keys == TranslationCommandIds.None) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
-                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.None) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
+                                                               (ctr.Keys == TranslationCommandIds.Undefined) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
+                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.Undefined) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
                         Command = new CommandHandlerText(nameof(ctr.EditBar), nameof(ctr.ContextMenuImage), typeof(IDrawingCircle)),
                         Text = new LanvemexRoutedUICommand(nameof(ctr.EditBar)),
                         Image = Properties.Resources.EditBarCircle,
                         SmallImage = Properties.Resources.EditBarCircle,
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1064, ctr);
                 }
@@ -602,22 +602,22 @@ namespace Lanvemex.Components.UI
                     var ctr = new CommandTranslationReference();
                     // None for all three key ids means this command is reached only through the
                     // ribbon, not by a shortcut.
-                    ctr.Keys = TranslationCommandIds.None;
-                    ctr.KeyDown = TranslationCommandIds.None;
-                    ctr.KeyUp = TranslationCommandIds.None;
+                    ctr.Keys = TranslationCommandIds.Undefined;
+                    ctr.KeyDown = TranslationCommandIds.Undefined;
+                    ctr.KeyUp = TranslationCommandIds.Undefined;
                     ctr.EditBar = Properties.Resources.EditBarLine;
                     ctr.ContextMenuImage = Properties.Resources.EditBarLine;
                     var ribbonCommand = new RibbonCommand("XK", typeof(LanvemexCommands))
                     {
                         RoutedCommand = new LanvemexRoutedUICommand(nameof(ctr.EditBar),
-                                                               (ctr.Keys == TranslationCommandIds.None) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
-                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.None) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
+                                                               (ctr.Keys == TranslationCommandIds.Undefined) ? LanvemexInputGestures.Empty : new LanvemexKeyGesture(ctr.Keys)),
+                        KeyBinding = (ctr.KeyDown == TranslationCommandIds.Undefined) ? default(LanvemexKeyBinding) : new LanvemexKeyBinding(ctr.KeyDown, null),
                         Command = new CommandHandlerText(nameof(ctr.EditBar), nameof(ctr.ContextMenuImage), typeof(IDrawingLine)),
                         Text = new LanvemexRoutedUICommand(nameof(ctr.EditBar)),
                         Image = Properties.Resources.EditBarLine,
                         SmallImage = Properties.Resources.EditBarLine,
                     };
-                    ctr.RibbonMain = ribbonCommand;
+                    ctr.Command = ribbonCommand;
                     result = ctr;
                     J.Add(1068, ctr);
                 }
