@@ -79,7 +79,7 @@ namespace Lanvemex.Components.UI.MainWindow
         {
             // Only the IsFilled change is raised here. All other properties are left to the base
             // class.
-            if (drawingProperty == DrawingProperty.IsFilled)
+            if (drawingProperty == DrawingProperty.DrawingCircleIsFilled)
                 OnPropertyChanged(() => IsFilled);
 
             base.DrawingToolPropertiesChanged(drawingProperty);

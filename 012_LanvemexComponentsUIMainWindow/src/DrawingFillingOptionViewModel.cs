@@ -148,32 +148,32 @@ namespace Lanvemex.Components.UI.MainWindow
             // change raises the combo selection rather than the private SearchDirection.
             switch (drawingProperty)
             {
-                case DrawingProperty.IsSearchBackgroundColor:
+                case DrawingProperty.DrawingFillingIsSearchBackgroundColor:
                     OnPropertyChanged(() => IsSearchBackgroundColor);
 
                     break;
 
-                case DrawingProperty.IsSearchNeedleactionKe:
+                case DrawingProperty.DrawingFillingIsSearchNeedleactionKe:
                     OnPropertyChanged(() => IsSearchNeedleActionKe);
 
                     break;
 
-                case DrawingProperty.IsSearchSelection:
+                case DrawingProperty.DrawingFillingIsSearchSelection:
                     OnPropertyChanged(() => IsSearchSelection);
 
                     break;
 
-                case DrawingProperty.IsRegardRegionBorder:
+                case DrawingProperty.DrawingFillingIsRegardRegionBorder:
                     OnPropertyChanged(() => IsRegardRegionBorder);
 
                     break;
 
-                case DrawingProperty.IsGrowDiagonal:
+                case DrawingProperty.DrawingFillingIsGrowDiagonal:
                     OnPropertyChanged(() => IsDiagonalGrow);
 
                     break;
 
-                case DrawingProperty.SearchDirection:
+                case DrawingProperty.DrawingFillingSearchDirection:
                     OnPropertyChanged(() => SelectedFillingDirection);
 
                     break;

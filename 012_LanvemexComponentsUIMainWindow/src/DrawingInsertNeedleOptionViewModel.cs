@@ -71,7 +71,7 @@ namespace Lanvemex.Components.UI.MainWindow
         /// </summary>
         public override bool IsCopyNeedleData
         {
-            get { return DrawingToolInsertNeedle != null && (DrawingToolInsertNeedle.CopyMode & CopyMode.Needle) == CopyMode.Needle; }
+            get { return DrawingToolInsertNeedle != null && (DrawingToolInsertNeedle.CopyMode & CopyMode.NeedleData) == CopyMode.NeedleData; }
             set
             {
                 // Compares against the current getter value, so the flag is not toggled and no
@@ -80,11 +80,11 @@ namespace Lanvemex.Components.UI.MainWindow
                 {
                     if (value)
                     {
-                        DrawingToolInsertNeedle.CopyMode |= CopyMode.Needle;
+                        DrawingToolInsertNeedle.CopyMode |= CopyMode.NeedleData;
                     }
                     else
                     {
-                        DrawingToolInsertNeedle.CopyMode &= ~CopyMode.Needle;
+                        DrawingToolInsertNeedle.CopyMode &= ~CopyMode.NeedleData;
                     }
                     OnAutoPropertyChanged();
                 }
@@ -162,13 +162,13 @@ namespace Lanvemex.Components.UI.MainWindow
         {
             switch (drawingProperty)
             {
-                case DrawingProperty.CopyMode:
+                case DrawingProperty.DrawingInsertNeedleCopyMode:
                     OnPropertyChanged(() => IsCopyNeedleData);
                     break;
-                case DrawingProperty.InsertCount:
+                case DrawingProperty.DrawingInsertNeedleInsertCount:
                     OnPropertyChanged(() => InsertCount);
                     break;
-                case DrawingProperty.InsertDirection:
+                case DrawingProperty.DrawingInsertNeedleInsertDirection:
                     OnPropertyChanged(() => IsLeft);
                     OnPropertyChanged(() => IsRight);
                     break;

@@ -110,18 +110,18 @@ namespace Lanvemex.Components.UI.MainWindow
         /// </summary>
         public override bool IsCopyControlColumnsData
         {
-            get { return DrawingToolInsertRow != null && (DrawingToolInsertRow.CopyMode & CopyMode.ControlColumn) == CopyMode.ControlColumn; }
+            get { return DrawingToolInsertRow != null && (DrawingToolInsertRow.CopyMode & CopyMode.ControlData) == CopyMode.ControlData; }
             set
             {
                 if (IsCopyControlColumnsData != value)
                 {
                     if (value)
                     {
-                        DrawingToolInsertRow.CopyMode |= CopyMode.ControlColumn;
+                        DrawingToolInsertRow.CopyMode |= CopyMode.ControlData;
                     }
                     else
                     {
-                        DrawingToolInsertRow.CopyMode &= ~CopyMode.ControlColumn;
+                        DrawingToolInsertRow.CopyMode &= ~CopyMode.ControlData;
                     }
                     OnAutoPropertyChanged();
                 }
@@ -133,18 +133,18 @@ namespace Lanvemex.Components.UI.MainWindow
         /// </summary>
         public override bool IsCopyNeedleData
         {
-            get { return DrawingToolInsertRow != null && (DrawingToolInsertRow.CopyMode & CopyMode.Needle) == CopyMode.Needle; }
+            get { return DrawingToolInsertRow != null && (DrawingToolInsertRow.CopyMode & CopyMode.NeedleData) == CopyMode.NeedleData; }
             set
             {
                 if (IsCopyNeedleData != value)
                 {
                     if (value)
                     {
-                        DrawingToolInsertRow.CopyMode |= CopyMode.Needle;
+                        DrawingToolInsertRow.CopyMode |= CopyMode.NeedleData;
                     }
                     else
                     {
-                        DrawingToolInsertRow.CopyMode &= ~CopyMode.Needle;
+                        DrawingToolInsertRow.CopyMode &= ~CopyMode.NeedleData;
                     }
                     OnAutoPropertyChanged();
                 }
@@ -171,14 +171,14 @@ namespace Lanvemex.Components.UI.MainWindow
         {
             switch (drawingProperty)
             {
-                case DrawingProperty.CopyMode:
+                case DrawingProperty.DrawingInsertRowCopyMode:
                     OnPropertyChanged(() => IsCopyNeedleData);
                     OnPropertyChanged(() => IsCopyControlColumnsData);
                     break;
-                case DrawingProperty.InsertCount:
+                case DrawingProperty.DrawingInsertRowInsertCount:
                     OnPropertyChanged(() => InsertCount);
                     break;
-                case DrawingProperty.InsertDirection:
+                case DrawingProperty.DrawingInsertRowInsertDirection:
                     OnPropertyChanged(() => IsAbove);
                     OnPropertyChanged(() => IsBelow);
                     break;

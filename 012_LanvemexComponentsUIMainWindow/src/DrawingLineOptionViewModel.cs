@@ -106,10 +106,10 @@ namespace Lanvemex.Components.UI.MainWindow
         {
             switch (drawingProperty)
             {
-                case DrawingProperty.Dots:
+                case DrawingProperty.DrawingLineDots:
                     OnPropertyChanged(() => Dots);
                     break;
-                case DrawingProperty.Spaces:
+                case DrawingProperty.DrawingLineSpaces:
                     OnPropertyChanged(() => Spaces);
                     break;
             }

@@ -238,25 +238,25 @@ namespace Lanvemex.Components.UI.MainWindow
         {
             switch (drawingProperty)
             {
-                case DrawingProperty.MultiCopy:
+                case DrawingProperty.DrawingMultiCopyStartpoint:
                     OnPropertyChanged(() => Startpoint);
                     OnPropertyChanged(() => StartpointX);
                     OnPropertyChanged(() => StartpointY);
                     break;
-                case DrawingProperty.MultiCopyDirection:
+                case DrawingProperty.DrawingMultiCopyDirection:
                     OnPropertyChanged(() => VerticalOffset);
                     OnPropertyChanged(() => HorizontalOffset);
                     break;
-                case DrawingProperty.MultiCopyNumberOfCopies:
+                case DrawingProperty.DrawingMultiCopyNumberOfCopies:
                     OnPropertyChanged(() => NumberOfCopies);
                     break;
-                case DrawingProperty.MultiCopyIsDraggingMouseReleased:
+                case DrawingProperty.DrawingMultiCopyManualGrasperMoving:
                     OnPropertyChanged(() => IsManualGrasperMoving);
                     break;
-                case DrawingProperty.MultiCopyIsOutSideShapeLeft:
+                case DrawingProperty.DrawingMultiCopyOutsideShapeLeft:
                     OnPropertyChanged(() => IsOutsideShapeLeft);
                     break;
-                case DrawingProperty.MultiCopyIsOutSideShapeRight:
+                case DrawingProperty.DrawingMultiCopyOutsideShapeRight:
                     OnPropertyChanged(() => IsOutsideShapeRight);
                     break;
             }

@@ -178,7 +178,7 @@ namespace Lanvemex.Components.UI.MainWindow
                     switch (value)
                     {
                         case 0:
-                            this.DrawingTool.HalfGaugeColumns = HalfGaugeType.UserDefined;
+                            this.DrawingTool.HalfGaugeColumns = HalfGaugeType.Variable;
                             break;
 
                         case 1:
@@ -186,7 +186,7 @@ namespace Lanvemex.Components.UI.MainWindow
                             break;
 
                         case 2:
-                            this.DrawingTool.HalfGaugeColumns = HalfGaugeType.Full;
+                            this.DrawingTool.HalfGaugeColumns = HalfGaugeType.None;
                             break;
                     }
 
@@ -221,7 +221,7 @@ namespace Lanvemex.Components.UI.MainWindow
                     switch (value)
                     {
                         case 0:
-                            this.DrawingTool.HalfGaugeRows = HalfGaugeType.UserDefined;
+                            this.DrawingTool.HalfGaugeRows = HalfGaugeType.Variable;
                             break;
 
                         case 1:
@@ -229,7 +229,7 @@ namespace Lanvemex.Components.UI.MainWindow
                             break;
 
                         case 2:
-                            this.DrawingTool.HalfGaugeRows = HalfGaugeType.Full;
+                            this.DrawingTool.HalfGaugeRows = HalfGaugeType.None;
                             break;
                     }
 
@@ -253,7 +253,7 @@ namespace Lanvemex.Components.UI.MainWindow
         {
             get
             {
-                return this.DrawingTool.ThicknessAdjustment == Adjustment.Center;
+                return this.DrawingTool.ThicknessAdjustment == Adjustment.Centered;
             }
 
             set
@@ -262,7 +262,7 @@ namespace Lanvemex.Components.UI.MainWindow
                 // happens when another one is selected.
                 if (value)
                 {
-                    this.DrawingTool.ThicknessAdjustment = Adjustment.Center;
+                    this.DrawingTool.ThicknessAdjustment = Adjustment.Centered;
                 }
 
                 this.OnAutoPropertyChanged();
@@ -1123,7 +1123,7 @@ namespace Lanvemex.Components.UI.MainWindow
         {
             switch (drawingProperty)
             {
-                case DrawingProperty.Thickness:
+                case DrawingProperty.DrawingThickness:
                     this.OnPropertyChanged(() => this.LineThickness);
                     break;
 
@@ -1136,14 +1136,14 @@ namespace Lanvemex.Components.UI.MainWindow
                     this.OnPropertyChanged(() => this.IsDrawingUserDefinedRows);
                     break;
 
-                case DrawingProperty.HalfGaugeColumn:
+                case DrawingProperty.DrawingHalfGaugeColumns:
                     this.UpdateDrawingToolGapX();
                     // The backing field is written directly so that the property setter does not
                     // write the same value back to the tool and raise Changed again. A
                     // HalfGaugeType other than these three leaves the index as it was.
                     switch (this.drawingTool.HalfGaugeColumns)
                     {
-                        case HalfGaugeType.UserDefined:
+                        case HalfGaugeType.Variable:
                             this.indexOfSelectedSettingOfDrawingColumn = 0;
                             break;
 
@@ -1151,7 +1151,7 @@ namespace Lanvemex.Components.UI.MainWindow
                             this.indexOfSelectedSettingOfDrawingColumn = 1;
                             break;
 
-                        case HalfGaugeType.Full:
+                        case HalfGaugeType.None:
                             this.indexOfSelectedSettingOfDrawingColumn = 2;
                             break;
                     }
@@ -1161,13 +1161,13 @@ namespace Lanvemex.Components.UI.MainWindow
 
                     break;
 
-                case DrawingProperty.HalfGaugeRow:
+                case DrawingProperty.DrawingHalfGaugeRows:
                     this.UpdateDrawingToolGapY();
                     // As for columns: the field is set directly, bypassing the setter, so the
                     // change does not loop back into the tool.
                     switch (this.drawingTool.HalfGaugeRows)
                     {
-                        case HalfGaugeType.UserDefined:
+                        case HalfGaugeType.Variable:
                             this.indexOfSelectedSettingOfDrawingRow = 0;
                             break;
 
@@ -1178,7 +1178,7 @@ namespace Lanvemex.Components.UI.MainWindow
                         // Only a non-null tool that differs from the current one is taken;
                         // assigning null or the same tool again leaves state, options and the
                         // Changed subscription as they are.
-                        case HalfGaugeType.Full:
+                        case HalfGaugeType.None:
                             this.indexOfSelectedSettingOfDrawingRow = 2;
                             break;
                     }
@@ -1188,7 +1188,7 @@ namespace Lanvemex.Components.UI.MainWindow
 
                     break;
 
-                case DrawingProperty.ThicknessAdjustment:
+                case DrawingProperty.DrawingThicknessAdjustment:
                     this.OnPropertyChanged(() => this.IsAdjustmentLeft);
                     this.OnPropertyChanged(() => this.IsAdjustmentCenter);
                     this.OnPropertyChanged(() => this.IsAdjustmentRight);

@@ -90,7 +90,7 @@ namespace Lanvemex.Components.UI.MainWindow
         /// </summary>
         internal override void DrawingToolPropertiesChanged(DrawingProperty drawingProperty)
         {
-            if (drawingProperty == DrawingProperty.DrawingRasterGap)
+            if (drawingProperty == DrawingProperty.DrawingRasterKeGap)
             {
                 // Takes both gap values from the tool; the setters write back only when the value
                 // differs.

@@ -11,5 +11,8 @@ namespace Lanvemex.Components.Business.Drawing
         Outward = 2,
         CenteredInward = 3,
         CenteredOutward = 0, // same as Centered = 0
+        /// <summary>The thickness laid to the left of the line, and to its right (the drawing options' alignment buttons).</summary>
+        Left = 4,
+        Right = 5,
     }
 }

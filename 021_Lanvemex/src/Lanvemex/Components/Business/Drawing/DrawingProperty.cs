@@ -149,6 +149,9 @@ namespace Lanvemex.Components.Business.Drawing
         /// Start and end graspers of the text drawing.
         /// </summary>
         DrawingTextStartGrasper,
-        DrawingTextEndGrasper
+        DrawingTextEndGrasper,
+        /// <summary>The half gauge type of columns and rows together, and the thickness's dot and dash pattern (the drawing options' change kinds).</summary>
+        HalfGaugeType,
+        ThicknessDotDash
     }
 }

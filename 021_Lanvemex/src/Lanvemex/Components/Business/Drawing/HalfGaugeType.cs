@@ -8,6 +8,8 @@ namespace Lanvemex.Components.Business.Drawing
         None,
         Variable,
         Even,
-        Odd
+        Odd,
+        /// <summary>Every second column or row, as the drawing options name it (which of the two is left to the tool).</summary>
+        Fill1_2
     }
 }

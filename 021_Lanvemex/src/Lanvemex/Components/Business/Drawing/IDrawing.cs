@@ -54,7 +54,13 @@ namespace Lanvemex.Components.Business.Drawing
         HorizontalAndVertical,
         Auto,
         Square,
-        Circle
+        Circle,
+        /// <summary>The modes the drawing options set: predefined element sizes, the two diagonal layings, and the pencil's empty and slightly thick strokes.</summary>
+        PredefinedSizes,
+        FromLeftUpToRightDown,
+        FromLeftTopToRightBottom,
+        Empty,
+        SlightlyThick
     }
 
 
