@@ -13,14 +13,6 @@ namespace Lanvemex.Components.UI
         private static readonly Dictionary<int, CommandTranslationReference> registeredHelpCommands = new Dictionary<int, CommandTranslationReference>();
 
         /// <summary>
-        /// Shows the rasterized shape of the single shape passed as the command's parameter (the grading
-        /// view's raster view executes it for each selected fabric piece); registered as the table show
-        /// commands of LanvemexCommands.8 are.
-        /// </summary>
-        public static CommandTranslationReference ShowRasterizedShape =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowRasterizedShapeRibbonCommand, 17, new RibbonCommand("ShowRasterizedShape", typeof(LanvemexCommands)));
-
-        /// <summary>
         /// Returns the command registered under <paramref name="index"/>; on the first call for an index,
         /// registers <paramref name="command"/> there with its label id and, after it, the tooltip (+1) and
         /// tooltip header (+2) ids.
