@@ -1,6 +1,7 @@
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using A;
+using Lanvemex.Vision;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {
@@ -49,7 +50,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 return false;
 
             if (a.isSwingStroke == b.isSwingStroke)
-                return a.IsDisabled == b.IsDisabled;
+                return a.IsEmpty == b.IsEmpty;
 
             return false;
         }
@@ -68,8 +69,8 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public IControlDataSwingStrokeRw GetWriteable()
         {
-            if (IsReadOnly)
-                return (IControlDataSwingStrokeRw)Clone();
+            if (IsWriteable)
+                return (IControlDataSwingStrokeRw)LanvemexClone();
             else return this;
         }
 
@@ -86,7 +87,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 isSwingStroke = value;
                 // Every change goes through Touch so the owner sees the modification.
-                Touch(!DatasetInvariant);
+                IsEmpty = false;
             }
         }
 
@@ -98,16 +99,16 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             const string attrSwingValue = "tdinstr";
 
-            var kind = schema.VariableValue(PatternDataNames.PatternDataControlKind);
+            var kind = schema.GetVersion(StorageComponent.State);
             // With no kind in the schema, nothing is written and the caller gets null.
-            if (kind == NoKind)
+            if (kind == 0)
                 return null;
 
-            if (kind == CurrentKind)
+            if (kind == 1)
             {
-                if (!IsDisabled) // not disabled, save instruction
+                if (!IsEmpty) // not disabled, save instruction
                 {
-                    base.Save(kind, targetNode);
+                    SaveTemplateAttributes(kind, targetNode);
 
                     targetNode.SetAttributeValue(attrSwingValue, isSwingStroke);
                 }
@@ -116,7 +117,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 // Only the current kind can be written; any other schema value is treated as a
                 // programming error.
-                throw Debug.BadEnumArgumentException(GetType() + ".  Unhandled storage schema encountered when saving 'kind': " + kind);
+                throw new System.NotSupportedException(GetType() + ".  Unhandled storage schema encountered when saving 'kind': " + kind);
             }
             // only return node if there were attributes added
             return targetNode.HasAttributes ? targetNode : null;
@@ -131,16 +132,16 @@ namespace Lanvemex.Components.Data.PatternData.State
 
             // Null means the node carries no usable kind, and false tells the caller it was not
             // loaded.
-            int? kind = node.GetMappedKind(null);
+            int? kind = node.ReadVersion((System.Enum)null);
             if (kind == null)
                 return false;
 
-            if (kind.Value == CurrentKind)
+            if (kind.Value == 1)
             {
                 // The disabled state must be read first, because a disabled node skips loading the
                 // value.
-                SetDisabledState(kind.Value, node);
-                if (!IsDisabled) // not disabled, load instructions
+                LoadTemplateAttributes(kind.Value, node);
+                if (!IsEmpty) // not disabled, load instructions
                 {
                     foreach (var attribute in node.Attributes())
                     {
@@ -202,7 +203,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // All disabled instances hash alike, which matches the equality rule that a disabled
             // state must match.
-            return IsDisabled ? DisabledHashCode : isSwingStroke ? 1 : 0;
+            return IsEmpty ? 0 : isSwingStroke ? 1 : 0;
         }
 
         #endregion // equality

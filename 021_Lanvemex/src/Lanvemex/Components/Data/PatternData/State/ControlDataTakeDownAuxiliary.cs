@@ -2,6 +2,7 @@ using System;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using A;
+using Lanvemex.Vision;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {
@@ -50,7 +51,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 return false;
 
             if (a.Key.Key == b.Key.Key)
-                return a.IsDisabled == b.IsDisabled;
+                return a.IsEmpty == b.IsEmpty;
 
             return false;
         }
@@ -64,8 +65,8 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public IControlDataTakeDownAuxiliaryRw GetWriteable()
         {
-            if (IsReadOnly)
-                return (IControlDataTakeDownAuxiliaryRw)Clone();
+            if (IsWriteable)
+                return (IControlDataTakeDownAuxiliaryRw)LanvemexClone();
             else return this;
         }
 
@@ -82,7 +83,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 key = value;
                 // Every change goes through Touch so the owner sees the modification.
-                Touch(!DatasetInvariant);
+                IsEmpty = false;
             }
         }
 
@@ -92,20 +93,20 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public override System.Xml.Linq.XElement Save(IStorageSchema schema, System.Xml.Linq.XElement targetNode)
         {
-            var kind = schema.VariableValue(PatternDataNames.PatternDataControlKind);
-            if (kind == NoKind)
+            var kind = schema.GetVersion(StorageComponent.State);
+            if (kind == 0)
                 return null;
 
             // The version attribute is written even when the kind is not current, so a node is
             // always returned once a kind exists.
-            targetNode.SetAttribute(AttrKind.v, kind);
-            if (kind == CurrentKind)
+            targetNode.SetAttributeValue(AttrKind.v.ToString(), kind);
+            if (kind == 1)
             {
-                base.Save(kind, targetNode);
+                SaveTemplateAttributes(kind, targetNode);
 
                 // A disabled setting keeps its key in memory but does not write it.
-                if (!IsDisabled) // not disabled, save instruction
-                    targetNode.SetAttribute(AttrKind.key, key);
+                if (!IsEmpty) // not disabled, save instruction
+                    targetNode.SetAttributeValue(AttrKind.key.ToString(), key);
             }
 
             return targetNode;
@@ -115,16 +116,16 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // Null means no usable kind in the "v" attribute, and false tells the caller the node
             // was not loaded.
-            int? kind = node.GetMappedKind(AttrKind.v);
+            int? kind = node.ReadVersion(AttrKind.v);
             if (kind == null)
                 return false;
 
-            if (kind.Value == CurrentKind)
+            if (kind.Value == 1)
             {
                 // The disabled state must be read before the key, because a disabled node skips
                 // the key.
-                SetDisabledState(kind.Value, node);
-                if (!IsDisabled) // not disabled, load instructions
+                LoadTemplateAttributes(kind.Value, node);
+                if (!IsEmpty) // not disabled, load instructions
                 {
                     foreach (var attribute in node.Attributes())
                     {
@@ -198,7 +199,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // A disabled instance hashes to the shared disabled code; otherwise the raw key is the
             // hash.
-            return IsDisabled ? DisabledHashCode : key.Key;
+            return IsEmpty ? 0 : key.Key;
         }
 
         #endregion // equality

@@ -2,6 +2,7 @@ using System;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using A;
+using Lanvemex.Vision;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {
@@ -45,7 +46,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 return false;
 
             if (a.tdinstruction == b.tdinstruction)
-                return a.IsDisabled == b.IsDisabled;
+                return a.IsEmpty == b.IsEmpty;
 
             return false;
         }
@@ -64,8 +65,8 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public IControlDataTakeDownFabricSensorRw GetWriteable()
         {
-            if (IsReadOnly)
-                return (IControlDataTakeDownFabricSensorRw)Clone();
+            if (IsWriteable)
+                return (IControlDataTakeDownFabricSensorRw)LanvemexClone();
             else return this;
         }
 
@@ -82,7 +83,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 tdinstruction = value;
                 // Every change goes through Touch so the owner sees the modification.
-                Touch(!DatasetInvariant);
+                IsEmpty = false;
             }
         }
 
@@ -92,20 +93,20 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public override System.Xml.Linq.XElement Save(IStorageSchema schema, System.Xml.Linq.XElement targetNode)
         {
-            var kind = schema.VariableValue(PatternDataNames.PatternDataControlKind);
-            if (kind == NoKind)
+            var kind = schema.GetVersion(StorageComponent.State);
+            if (kind == 0)
                 return null;
 
-            // The version is written before the kind check, so any kind other than NoKind returns
+            // The version is written before the kind check, so any kind other than 0 returns
             // a node.
-            targetNode.SetAttribute(AttrKind.v, kind);
-            if (kind == CurrentKind)
+            targetNode.SetAttributeValue(AttrKind.v.ToString(), kind);
+            if (kind == 1)
             {
-                base.Save(kind, targetNode);
+                SaveTemplateAttributes(kind, targetNode);
 
                 // A disabled setting writes no instruction, though the value is kept in memory.
-                if (!IsDisabled) // not disabled, save instruction
-                    targetNode.SetAttribute(AttrKind.tdinstr, tdinstruction);
+                if (!IsEmpty) // not disabled, save instruction
+                    targetNode.SetAttributeValue(AttrKind.tdinstr.ToString(), tdinstruction);
             }
 
             return targetNode;
@@ -115,16 +116,16 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // Null means no usable kind in "v", and false tells the caller the node was not
             // loaded.
-            int? kind = node.GetMappedKind(AttrKind.v);
+            int? kind = node.ReadVersion(AttrKind.v);
             if (kind == null)
                 return false;
 
-            if (kind.Value == CurrentKind)
+            if (kind.Value == 1)
             {
                 // The disabled state must be read before the instruction, because a disabled node
                 // skips it.
-                SetDisabledState(kind.Value, node);
-                if (!IsDisabled) // not disabled, load instructions
+                LoadTemplateAttributes(kind.Value, node);
+                if (!IsEmpty) // not disabled, load instructions
                 {
                     foreach (var attribute in node.Attributes())
                     {
@@ -201,7 +202,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         public override int GetHashCode()
         {
             // The hash is the instruction as a byte, or the shared code when disabled.
-            return IsDisabled ? DisabledHashCode : ((byte)tdinstruction);
+            return IsEmpty ? 0 : ((byte)tdinstruction);
         }
 
         #endregion // equality

@@ -3,6 +3,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using static Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
 using A;
+using Lanvemex.Vision;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {
@@ -47,7 +48,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 return false;
 
             if (a.tdinstruction == b.tdinstruction && a.value == b.value)
-                return a.IsDisabled == b.IsDisabled;
+                return a.IsEmpty == b.IsEmpty;
 
             return false;
         }
@@ -66,8 +67,8 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public IControlDataTakeDownMainRw GetWriteable()
         {
-            if (IsReadOnly)
-                return (IControlDataTakeDownMainRw)Clone();
+            if (IsWriteable)
+                return (IControlDataTakeDownMainRw)LanvemexClone();
             else return this;
         }
 
@@ -84,7 +85,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 tdinstruction = value;
                 // Every change goes through Touch so the owner sees the modification.
-                Touch(!DatasetInvariant);
+                IsEmpty = false;
             }
 		}
 
@@ -94,7 +95,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 			set
             {
                 this.value = value;
-                Touch(!DatasetInvariant);
+                IsEmpty = false;
             }
 		}
 
@@ -102,7 +103,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 		/// The key carries the value only while the instruction is Off; any other instruction gives
 		/// NoKeyValue.
 		/// </summary>
-		public Key16 Key => new Key16 { Key = (ushort)(tdinstruction != TakeDownMain.Off ? NoKeyValue : this.value) };
+		public Key16 Key => new Key16 { Key = (ushort)(tdinstruction != TakeDownMain.Off ? Key16.Empty.Key : this.value) };
 
 		#endregion // IControlDataTakeDownMain Members
 
@@ -113,15 +114,15 @@ namespace Lanvemex.Components.Data.PatternData.State
 			const string attrTD = "tdinstr";
 			const string attrValue = "value";
 
-			var kind = schema.VariableValue(PatternDataNames.PatternDataControlKind);
-            if (kind == NoKind)
+			var kind = schema.GetVersion(StorageComponent.State);
+            if (kind == 0)
                 return null;
 
-            if (kind == CurrentKind)
+            if (kind == 1)
             {
-                if (!IsDisabled) // not disabled, save instruction
+                if (!IsEmpty) // not disabled, save instruction
                 {
-                    base.Save(kind, targetNode);
+                    SaveTemplateAttributes(kind, targetNode);
 
                     // Both values are written as plain attributes with the enum name and the
                     // decimal number.
@@ -133,7 +134,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 // Only the current kind can be written; any other schema value is treated as a
                 // programming error.
-                throw Debug.BadEnumArgumentException(GetType() + ".  Unhandled storage schema encountered when saving 'kind': " + kind);
+                throw new NotSupportedException(GetType() + ".  Unhandled storage schema encountered when saving 'kind': " + kind);
             }
 
             // A disabled setting adds no attributes, so it yields null and no element.
@@ -152,16 +153,16 @@ namespace Lanvemex.Components.Data.PatternData.State
 
             // Null means the node carries no usable kind, and false tells the caller it was not
             // loaded.
-            int? kind = node.GetMappedKind(null);
+            int? kind = node.ReadVersion((Enum)null);
             if (kind == null)
                 return false;
 
-            if (kind.Value == CurrentKind)
+            if (kind.Value == 1)
             {
                 // The disabled state must be read before the values, because a disabled node skips
                 // them.
-                SetDisabledState(kind.Value, node);
-                if (!IsDisabled) // not disabled, load instructions
+                LoadTemplateAttributes(kind.Value, node);
+                if (!IsEmpty) // not disabled, load instructions
                 {
                     foreach (var attribute in node.Attributes())
                     {
@@ -169,7 +170,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                         // The names here must match exactly, including case.
                         if (attrName == attrTD)
                         {
-                            if (Enum<TakeDownMain>.TryParse(attribute.Value, out tdinstruction) == false)
+                            if (EnumParser<TakeDownMain>.TryParse(attribute.Value, out tdinstruction) == false)
                             {
                                 FileReport.AddError(node.Name.LocalName, attrName, FileReport.ErrorType.UnexpectedValueType, false);
                             }
@@ -247,7 +248,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             // The instruction byte is ORed into the value's bits, so different pairs can give the
             // same hash; for example, instruction 1 with value 2 and instruction 3 with value 0
             // both give 3.
-            return IsDisabled ? DisabledHashCode : (int)(byte)tdinstruction|value;
+            return IsEmpty ? 0 : (int)(byte)tdinstruction|value;
         }
 
         #endregion // equality

@@ -3,6 +3,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using static Lanvemex.Components.Data.PatternData.State.IControlDataEnums;
 using A;
+using Lanvemex.Vision;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {
@@ -47,7 +48,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             if ((refA == null) || (refB == null))
                 return false;
 
-            if (a.tdinstruction == b.tdinstruction && a.IsDisabled == b.IsDisabled && a.cur == b.cur)
+            if (a.tdinstruction == b.tdinstruction && a.IsEmpty == b.IsEmpty && a.cur == b.cur)
                 return true;
 
             return false;
@@ -67,8 +68,8 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public IControlDataTakeDownMainOpenRw GetWriteable()
         {
-            if (IsReadOnly)
-                return (IControlDataTakeDownMainOpenRw)Clone();
+            if (IsWriteable)
+                return (IControlDataTakeDownMainOpenRw)LanvemexClone();
             else return this;
         }
 
@@ -85,7 +86,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 tdinstruction = value;
                 // Every change goes through Touch so the owner sees the modification.
-                Touch(!DatasetInvariant);
+                IsEmpty = false;
             }
         }
 
@@ -95,7 +96,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             set
             {
                 cur = value;
-                Touch(!DatasetInvariant);
+                IsEmpty = false;
             }
         }
 
@@ -105,22 +106,22 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public override System.Xml.Linq.XElement Save(IStorageSchema schema, System.Xml.Linq.XElement targetNode)
         {
-            var kind = schema.VariableValue(PatternDataNames.PatternDataControlKind);
-            if (kind == NoKind)
+            var kind = schema.GetVersion(StorageComponent.State);
+            if (kind == 0)
                 return null;
 
-            // The version is written before the kind check, so any kind other than NoKind returns
+            // The version is written before the kind check, so any kind other than 0 returns
             // a node.
-            targetNode.SetAttribute(AttrKind.v, kind);
-            if (kind == CurrentKind)
+            targetNode.SetAttributeValue(AttrKind.v.ToString(), kind);
+            if (kind == 1)
             {
-                base.Save(kind, targetNode);
+                SaveTemplateAttributes(kind, targetNode);
 
                 // A disabled setting writes neither the instruction nor the delay.
-                if (!IsDisabled) // not disabled, save instruction
+                if (!IsEmpty) // not disabled, save instruction
                 {
-                    targetNode.SetAttribute(AttrKind.tdinstr, tdinstruction);
-                    targetNode.SetAttribute(AttrKind.cur, cur);
+                    targetNode.SetAttributeValue(AttrKind.tdinstr.ToString(), tdinstruction);
+                    targetNode.SetAttributeValue(AttrKind.cur.ToString(), cur);
                 }
             }
 
@@ -131,16 +132,16 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // Null means no usable kind in "v", and false tells the caller the node was not
             // loaded.
-            int? kind = node.GetMappedKind(AttrKind.v);
+            int? kind = node.ReadVersion(AttrKind.v);
             if (kind == null)
                 return false;
 
-            if (kind.Value == CurrentKind)
+            if (kind.Value == 1)
             {
                 // The disabled state must be read first, because a disabled node skips both
                 // values.
-                SetDisabledState(kind.Value, node);
-                if (!IsDisabled) // not disabled, load instructions
+                LoadTemplateAttributes(kind.Value, node);
+                if (!IsEmpty) // not disabled, load instructions
                 {
                     foreach (var attribute in node.Attributes())
                     {
@@ -235,7 +236,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // The hash packs the delay above the instruction byte; for example, delay 5 and
             // instruction 2 give 0x502, or 1282.
-            return IsDisabled ? DisabledHashCode : ((cur<<8)|(int)(byte)tdinstruction);
+            return IsEmpty ? 0 : ((cur<<8)|(int)(byte)tdinstruction);
         }
 
         #endregion // equality

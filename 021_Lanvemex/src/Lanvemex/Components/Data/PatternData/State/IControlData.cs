@@ -116,7 +116,8 @@ namespace Lanvemex.Components.Data.PatternData.State
         public enum TakeDownMain : byte
         {
             Index,
-            W0
+            W0,
+            Off
         };
 
         /// <summary>
