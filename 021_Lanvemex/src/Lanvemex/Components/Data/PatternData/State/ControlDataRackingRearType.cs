@@ -7,6 +7,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.State;
     using A;
+    using Lanvemex.Vision;
 
     #endregion
 
@@ -59,9 +60,9 @@ namespace Lanvemex.Components.Data.PatternData.State
             if (a is null || b is null)
                 return false;
 
-            // Instances are equal when the type and the IsDefault flag both match.
+            // Instances are equal when the type and the IsEmpty flag both match.
             if (a.fType == b.fType)
-                return a.IsDefault == b.IsDefault;
+                return a.IsEmpty == b.IsEmpty;
 
             return false;
         }
@@ -82,8 +83,8 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public IControlDataRackingRearTypeRw GetWriteable()
         {
-            return this.IsReadOnly
-                ? (IControlDataRackingRearTypeRw)CloneReadWrite()
+            return this.IsWriteable
+                ? (IControlDataRackingRearTypeRw)LanvemexClone()
                 : this;
         }
 
@@ -94,29 +95,28 @@ namespace Lanvemex.Components.Data.PatternData.State
             get => this.fType;
             set {
                 this.fType = value;
-                CheckWhetherReplaceDefaultWithThis();
+                IsEmpty = false;
             }
         }
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int nVersion = schema.GetSavingVersion(DataVersionBundles
-                .BundledControlDataContracts);
-            if (nVersion == DataVersionBundles.V4_NULL)
+            int nVersion = schema.GetVersion(StorageComponent.State);
+            if (nVersion == 0)
                 //do not save this contract
                 return null;
             // The version is written as attribute c0 before the switch, so even an unhandled
             // version leaves a non-empty node; this method never returns null after this point.
-            targetNode.SafeSetAttributeValue(NestedElementNames.c0, nVersion);
+            targetNode.SetAttributeValue(NestedElementNames.c0.ToString(), nVersion);
             switch (nVersion)
             {
-                case DataVersionBundles.V4_2_RackingFeatures:
+                case 1:
                 {
-                    base.Save(nVersion, targetNode);
+                    SaveTemplateAttributes(nVersion, targetNode);
                     // A default instance keeps only the version and base attributes and does not
                     // write value.
-                    if (!this.IsDefault)
-                        targetNode.SafeSetAttributeValue(NestedElementNames.value,
+                    if (!this.IsEmpty)
+                        targetNode.SetAttributeValue(NestedElementNames.value.ToString(),
                                                          this.fType);
                     break;
                 }
@@ -129,17 +129,17 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // Load reads the version from c0, matching Save; a node without it is rejected with
             // false.
-            int? nVersion = node.SafeGetAttributeValue(NestedElementNames.c0);
-            if (!nVersion.SafeHasValueT())
+            int? nVersion = node.ReadVersion(NestedElementNames.c0);
+            if (!nVersion.HasValue)
                 return false;
-            switch (nVersion.GetValueOrDefaultT())
+            switch (nVersion.GetValueOrDefault())
             {
-                case DataVersionBundles.V4_2_RackingFeatures:
+                case 1:
                 {
-                    base.Load(nVersion.GetValueOrDefaultT(), node);
+                    LoadTemplateAttributes(nVersion.GetValueOrDefault(), node);
                     // The type is read only for non-default instances, which keeps it consistent
                     // with Save skipping value for defaults.
-                    if (!this.IsDefault)
+                    if (!this.IsEmpty)
                         //bug 18957 if this is Default, no need to load me
                         //load attributes from node, and put errors or warnings into context
                         //if there is extraneous attributes, put warnings into context
@@ -158,14 +158,12 @@ namespace Lanvemex.Components.Data.PatternData.State
                                         .value:
                                         if (!Enum.TryParse(attr.Value,
                                                            out this.fType))
-                                            attr.ReportError(node
-                                                .GetFileContext(DR.InstanceData));
+                                            FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
                                         break;
                                     case NestedElementNames.v:
                                         break;
                                     default:
-                                        attr.ReportWarning(node
-                                            .GetFileContext(DR.InstanceData));
+                                        FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
                                         break;
                                 }
                     else
@@ -173,8 +171,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                     break;
                 }
                 default:
-                    node.ReportVersionNotInManifest(suchAllowed: true,
-                        context: node.GetFileContext(DR.InstanceData));
+                    FileReport.AddWarning(node.Name.LocalName, NestedElementNames.c0.ToString(), WarningType.ReadingUnknownVersionField);
                     break;
             }
 
@@ -209,14 +206,14 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public override bool EqualsValue(int compValue)
         {
-            // An int is compared with the type cast to byte, ignoring IsDefault.
+            // An int is compared with the type cast to byte, ignoring IsEmpty.
             return compValue == (byte)this.fType;
         }
 
         public override int GetHashCode()
         {
             // Default instances hash to -1; otherwise the hash is the enum's byte value.
-            return this.IsDefault
+            return this.IsEmpty
                 ? -1
                 : (byte)this.fType;
         }
