@@ -7,6 +7,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using A;
+    using Lanvemex.Vision;
 
     #endregion
 
@@ -29,7 +30,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// The value constructor passes noZZ to the base, unlike the parameterless one, which
         /// leaves base defaults untouched.
         /// </summary>
-        public ControlDataRackingAdditionalRightValue(sbyte aValue) : base(noZZ: true)
+        public ControlDataRackingAdditionalRightValue(sbyte aValue) : base(false)
         {
             this.fValue = aValue;
         }
@@ -45,7 +46,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         public static bool operator ==(ControlDataRackingAdditionalRightValue a,
             ControlDataRackingAdditionalRightValue b)
         {
-            // Equality needs both the value and the IsDefault flag to match, so a default and a
+            // Equality needs both the value and the IsEmpty flag to match, so a default and a
             // non-default holding the same value differ.
             if (ReferenceEquals(a, b))
                 return true;
@@ -53,7 +54,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 return false;
 
             if (a.fValue == b.fValue)
-                return a.IsDefault == b.IsDefault;
+                return a.IsEmpty == b.IsEmpty;
 
             return false;
         }
@@ -76,8 +77,8 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // A read-only instance is never changed in place; callers get a read-write clone and
             // must keep using the returned object.
-            return this.IsReadOnly
-                ? (IControlDataRackingAdditionalRightValueRw)CloneReadWrite()
+            return this.IsWriteable
+                ? (IControlDataRackingAdditionalRightValueRw)LanvemexClone()
                 : this;
         }
 
@@ -90,28 +91,27 @@ namespace Lanvemex.Components.Data.PatternData.State
                 this.fValue = value;
                 // Every setter re-checks the default state, so changing the value can move this
                 // instance out of or into the default role.
-                CheckWhetherReplaceDefaultWithThis();
+                IsEmpty = false;
             }
         }
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
             // V4_NULL means the schema excludes this contract, and nothing is written.
-            int nVersion = schema.GetSavingVersion(DataVersionBundles
-                .BundledControlDataContracts);
-            if (nVersion == DataVersionBundles.V4_NULL)
+            int nVersion = schema.GetVersion(StorageComponent.State);
+            if (nVersion == 0)
                 //do not save this contract
                 return null;
             switch (nVersion)
             {
-                case DataVersionBundles.V4_2_RackingAddData:
+                case 1:
                 {
                     // A default instance writes no attributes, so the node stays empty and null is
                     // returned below instead of an empty element.
-                    if (!this.IsDefault)
+                    if (!this.IsEmpty)
                     {
-                        base.Save(nVersion, targetNode);
-                        targetNode.SafeSetAttributeValue(V.value, this.fValue);
+                        SaveTemplateAttributes(nVersion, targetNode);
+                        targetNode.SetAttributeValue(V.value, this.fValue);
                     }
 
                     break;
@@ -119,30 +119,27 @@ namespace Lanvemex.Components.Data.PatternData.State
                 default:
                     // Any saving version other than the one handled here is treated as a
                     // programming error and throws.
-                    throw InstancingUtility.CreateUnexpectedVersionException(
-                        this.GetType().Name, nVersion);
+                    throw new NotSupportedException(string.Format("{0}.Save(): Unknown schema \"{1}\".", this.GetType().Name, nVersion));
             }
 
-            return targetNode.SafeIsEmpty() ? null : targetNode;
+            return !targetNode.HasAttributes ? null : targetNode;
         }
 
         public override bool Load(XElement node)
         {
-            int? nVersion = node.SafeGetAttributeValue(
-                v: AttributeNames.schemaversion,
-                defaultValue: null);
+            int? nVersion = node.ReadVersion((Enum)null);
             // Without a schemaversion attribute the node is not recognised and false is returned;
             // every other path returns true, even when errors were reported.
-            if (!nVersion.SafeHasValueT())
+            if (!nVersion.HasValue)
                 return false;
-            switch (nVersion.GetValueOrDefaultT())
+            switch (nVersion.GetValueOrDefault())
             {
-                case DataVersionBundles.V4_2_RackingAddData:
+                case 1:
                 {
-                    // The base load runs first because it sets IsDefault, which decides whether
+                    // The base load runs first because it sets IsEmpty, which decides whether
                     // the attributes are read at all.
-                    base.Load(nVersion.GetValueOrDefaultT(), node);
-                    if (!this.IsDefault)
+                    LoadTemplateAttributes(nVersion.GetValueOrDefault(), node);
+                    if (!this.IsEmpty)
                         //bug 18957 if this is Default, no need to load me
                         //load attributes from node, and put errors or warnings into context
                         //if there is extraneous attributes, put warnings into context
@@ -153,9 +150,8 @@ namespace Lanvemex.Components.Data.PatternData.State
                                 case V.value:
                                     // A value that will not parse as sbyte is reported as an
                                     // error, and loading carries on with the remaining attributes.
-                                    if (!attr.Value.BBSCS(ref this.fValue))
-                                        attr.ReportError(node
-                                            .GetFileContext(DR.InstanceData));
+                                    if (!SByteParser.TryParse(attr.Value, ref this.fValue))
+                                        FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
                                     break;
                                 // Version and comment attributes belong to the base contract and
                                 // are skipped quietly; any other name gives a warning.
@@ -164,8 +160,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                 case V.comment:
                                     break;
                                 default:
-                                    attr.ReportWarning(node
-                                        .GetFileContext(DR.InstanceData));
+                                    FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
                                     break;
                             }
                     else
@@ -175,8 +170,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 default:
                     // Unknown versions are reported with suchAllowed, so a newer file still loads
                     // and this instance keeps its current values.
-                    node.ReportVersionNotInManifest(suchAllowed: true,
-                        context: node.GetFileContext(DR.InstanceData));
+                    FileReport.AddWarning(node.Name.LocalName, TransactionClient.TemplateAttribute, WarningType.ReadingUnknownVersionField);
                     break;
             }
 
@@ -189,7 +183,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public override bool Parse(string text)
         {
-            return text.BBSCS(ref this.fValue);
+            return SByteParser.TryParse(text, ref this.fValue);
         }
 
         #endregion
@@ -201,7 +195,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             var another = obj as ControlDataRackingAdditionalRightValue;
             if (another == null)
             {
-                // A boxed int is compared with the raw value only, ignoring IsDefault, so it does
+                // A boxed int is compared with the raw value only, ignoring IsEmpty, so it does
                 // not follow the rule used by the == operator.
                 if (obj is int objValue)
                     return EqualsValue(objValue);
@@ -220,7 +214,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // Every default instance hashes to -1, and a non-default one hashes to its sbyte
             // value, for example -3 or 5.
-            return this.IsDefault
+            return this.IsEmpty
                 ? -1
                 : this.fValue;
         }

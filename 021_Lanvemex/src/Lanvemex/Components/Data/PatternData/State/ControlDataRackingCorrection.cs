@@ -6,6 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using A;
+    using Lanvemex.Vision;
 
     #endregion
 
@@ -27,7 +28,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// <summary>
         /// The key constructor passes noZZ to the base, unlike the parameterless one.
         /// </summary>
-        public ControlDataRackingCorrection(Key16 aControl) : base(noZZ: true)
+        public ControlDataRackingCorrection(Key16 aControl) : base(false)
         {
             this.fKey = aControl;
         }
@@ -40,8 +41,8 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // A read-only instance returns a read-write clone; callers must keep the returned
             // object, because the original is left unchanged.
-            return this.IsReadOnly
-                ? (IControlDataRackingCorrectionRw)CloneReadWrite()
+            return this.IsWriteable
+                ? (IControlDataRackingCorrectionRw)LanvemexClone()
                 : this;
         }
 
@@ -54,28 +55,27 @@ namespace Lanvemex.Components.Data.PatternData.State
             set {
                 this.fKey = value;
                 // Setting the key re-checks whether this instance should replace the default.
-                CheckWhetherReplaceDefaultWithThis();
+                IsEmpty = false;
             }
         }
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
             // V4_NULL excludes this contract from the file, so nothing is written.
-            int nVersion = schema.GetSavingVersion(DataVersionBundles
-                .BundledControlDataContracts);
-            if (nVersion == DataVersionBundles.V4_NULL)
+            int nVersion = schema.GetVersion(StorageComponent.State);
+            if (nVersion == 0)
                 //do not save this contract
                 return null;
             switch (nVersion)
             {
-                case DataVersionBundles.V4_2_RackingFeatures:
+                case 1:
                 {
                     // A default instance writes no attributes and ends up as a null node, so an
                     // absent node means the default on load.
-                    if (!this.IsDefault)
+                    if (!this.IsEmpty)
                     {
-                        base.Save(nVersion, targetNode);
-                        targetNode.SafeSetAttributeValue(V.value, this.fKey);
+                        SaveTemplateAttributes(nVersion, targetNode);
+                        targetNode.SetAttributeValue(V.value, this.fKey);
                     }
 
                     break;
@@ -83,30 +83,27 @@ namespace Lanvemex.Components.Data.PatternData.State
                 default:
                     // Any unhandled saving version throws rather than writing a node the loader
                     // cannot read.
-                    throw InstancingUtility.CreateUnexpectedVersionException(
-                        this.GetType().Name, nVersion);
+                    throw new System.NotSupportedException(string.Format("{0}.Save(): Unknown schema \"{1}\".", this.GetType().Name, nVersion));
             }
 
-            return targetNode.SafeIsEmpty() ? null : targetNode;
+            return !targetNode.HasAttributes ? null : targetNode;
         }
 
         public override bool Load(XElement node)
         {
-            int? nVersion = node.SafeGetAttributeValue(
-                v: AttributeNames.schemaversion,
-                defaultValue: null);
+            int? nVersion = node.ReadVersion((System.Enum)null);
             // A missing schemaversion returns false; a known version returns true even after
             // attribute errors have been reported.
-            if (!nVersion.SafeHasValueT())
+            if (!nVersion.HasValue)
                 return false;
-            switch (nVersion.GetValueOrDefaultT())
+            switch (nVersion.GetValueOrDefault())
             {
-                case DataVersionBundles.V4_2_RackingFeatures:
+                case 1:
                 {
-                    // The base load sets IsDefault first, and the key attributes are read only
+                    // The base load sets IsEmpty first, and the key attributes are read only
                     // when the instance is not default.
-                    base.Load(nVersion.GetValueOrDefaultT(), node);
-                    if (!this.IsDefault)
+                    LoadTemplateAttributes(nVersion.GetValueOrDefault(), node);
+                    if (!this.IsEmpty)
                         //bug 18957 if this is Default, no need to load me
                         //load attributes from node, and put errors or warnings into context
                         //if there is extraneous attributes, put warnings into context
@@ -117,17 +114,15 @@ namespace Lanvemex.Components.Data.PatternData.State
                                 case V.value:
                                     // If the key fails to parse it is reported as an error, and
                                     // the other attributes are still processed.
-                                    if (!attr.Value.BBSCS(out this.fKey))
-                                        attr.ReportError(node
-                                            .GetFileContext(DR.InstanceData));
+                                    if (!Key16.TryParse(attr.Value, out this.fKey))
+                                        FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
                                     break;
                                 case V.v:
                                 case V.schemaversion:
                                 case V.comment:
                                     break;
                                 default:
-                                    attr.ReportWarning(node
-                                        .GetFileContext(DR.InstanceData));
+                                    FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
                                     break;
                             }
                     else
@@ -136,8 +131,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 }
                 default:
                     // An unknown version is reported but allowed, and the current key is kept.
-                    node.ReportVersionNotInManifest(suchAllowed: true,
-                        context: node.GetFileContext(DR.InstanceData));
+                    FileReport.AddWarning(node.Name.LocalName, TransactionClient.TemplateAttribute, WarningType.ReadingUnknownVersionField);
                     break;
             }
 
@@ -150,7 +144,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public override bool Parse(string text)
         {
-            return text.BBSCS(out this.fKey);
+            return Key16.TryParse(text, out this.fKey);
         }
 
         #endregion
@@ -172,7 +166,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             // Two instances are equal only when their Key values match and both are default or
             // both are not.
             if (a.fKey.Key == b.fKey.Key)
-                return a.IsDefault == b.IsDefault;
+                return a.IsEmpty == b.IsEmpty;
 
             return false;
         }
@@ -192,7 +186,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             var another = obj as ControlDataRackingCorrection;
             if (another == null)
             {
-                // A boxed int matches on Key alone, without checking IsDefault.
+                // A boxed int matches on Key alone, without checking IsEmpty.
                 if (obj is int objValue)
                     return EqualsValue(objValue);
                 return false;
@@ -210,7 +204,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // Default instances all hash to -1, and others hash to Key, which stays consistent
             // with ==.
-            return this.IsDefault
+            return this.IsEmpty
                 ? -1
                 : this.fKey.Key;
         }

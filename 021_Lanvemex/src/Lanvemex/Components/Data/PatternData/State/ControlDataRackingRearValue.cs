@@ -8,6 +8,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using A;
+    using Lanvemex.Vision;
 
     #endregion
 
@@ -51,7 +52,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// The value constructor sets only the sbyte and passes noZZ; both instructions start at
         /// their enum zero values.
         /// </summary>
-        public ControlDataRackingRearValue(sbyte aValue) : base(noZZ: true)
+        public ControlDataRackingRearValue(sbyte aValue) : base(false)
         {
             this.fValue = aValue;
         }
@@ -62,8 +63,8 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public IControlDataRackingRearValueRw GetWriteable()
         {
-            return this.IsReadOnly
-                ? (IControlDataRackingRearValueRw)CloneReadWrite()
+            return this.IsWriteable
+                ? (IControlDataRackingRearValueRw)LanvemexClone()
                 : this;
         }
 
@@ -74,7 +75,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             get => this.fValue;
             set {
                 this.fValue = value;
-                CheckWhetherReplaceDefaultWithThis();
+                IsEmpty = false;
             }
         }
 
@@ -83,7 +84,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             get => this.fRackingMaxInstruction;
             set {
                 this.fRackingMaxInstruction = value;
-                CheckWhetherReplaceDefaultWithThis();
+                IsEmpty = false;
             }
         }
 
@@ -92,36 +93,35 @@ namespace Lanvemex.Components.Data.PatternData.State
             get => this.fRackingRelationInstruction;
             set {
                 this.fRackingRelationInstruction = value;
-                CheckWhetherReplaceDefaultWithThis();
+                IsEmpty = false;
             }
         }
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int nVersion = schema.GetSavingVersion(DataVersionBundles
-                .BundledControlDataContracts);
-            if (nVersion == DataVersionBundles.V4_NULL)
+            int nVersion = schema.GetVersion(StorageComponent.State);
+            if (nVersion == 0)
                 //do not save this contract
                 return null;
             // The version goes into c0 first, so the returned node always has at least that
             // attribute, even for a default instance.
-            targetNode.SafeSetAttributeValue(NestedElementNames.c0, nVersion);
+            targetNode.SetAttributeValue(NestedElementNames.c0.ToString(), nVersion);
             switch (nVersion)
             {
-                case DataVersionBundles.V4_2_RackingFeatures:
+                case 1:
                 {
-                    base.Save(nVersion, targetNode);
+                    SaveTemplateAttributes(nVersion, targetNode);
                     // All three fields are written together and only when the instance is not
                     // default.
-                    if (!this.IsDefault)
+                    if (!this.IsEmpty)
                     {
-                        targetNode.SafeSetAttributeValue(NestedElementNames.value,
+                        targetNode.SetAttributeValue(NestedElementNames.value.ToString(),
                                                          this.fValue);
-                        targetNode.SafeSetAttributeValue(
-                            NestedElementNames.rackingmaxinstruction,
+                        targetNode.SetAttributeValue(
+                            NestedElementNames.rackingmaxinstruction.ToString(),
                             this.fRackingMaxInstruction);
-                        targetNode.SafeSetAttributeValue(
-                            NestedElementNames.rackingrelationinstruction,
+                        targetNode.SetAttributeValue(
+                            NestedElementNames.rackingrelationinstruction.ToString(),
                             this.fRackingRelationInstruction);
                     }
 
@@ -134,17 +134,17 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public override bool Load(XElement node)
         {
-            int? nVersion = node.SafeGetAttributeValue(NestedElementNames.c0);
-            if (!nVersion.SafeHasValueT())
+            int? nVersion = node.ReadVersion(NestedElementNames.c0);
+            if (!nVersion.HasValue)
                 return false;
-            switch (nVersion.GetValueOrDefaultT())
+            switch (nVersion.GetValueOrDefault())
             {
-                case DataVersionBundles.V4_2_RackingFeatures:
+                case 1:
                 {
-                    // The base load decides IsDefault, and only a non-default instance reads its
+                    // The base load decides IsEmpty, and only a non-default instance reads its
                     // three fields.
-                    base.Load(nVersion.GetValueOrDefaultT(), node);
-                    if (!this.IsDefault)
+                    LoadTemplateAttributes(nVersion.GetValueOrDefault(), node);
+                    if (!this.IsEmpty)
                         //bug 18957 if this is Default, no need to load me
                         //load attributes from node, and put errors or warnings into context
                         //if there is extraneous attributes, put warnings into context
@@ -161,9 +161,8 @@ namespace Lanvemex.Components.Data.PatternData.State
                                         .c0:
                                         case NestedElementNames
                                             .value:
-                                        if (!attr.Value.BBSCS(ref this.fValue))
-                                            attr.ReportError(node
-                                                .GetFileContext(DR.InstanceData));
+                                        if (!SByteParser.TryParse(attr.Value, ref this.fValue))
+                                            FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
                                         break;
                                     // c1 and rackingmaxinstruction both parse into the max
                                     // instruction; a failed parse is reported and loading
@@ -174,8 +173,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                             .rackingmaxinstruction:
                                         if (!Enum.TryParse(attr.Value,
                                                            out this.fRackingMaxInstruction))
-                                            attr.ReportError(node
-                                                .GetFileContext(DR.InstanceData));
+                                            FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
                                         break;
                                     // c2 and rackingrelationinstruction both parse into the
                                     // relation instruction.
@@ -185,15 +183,13 @@ namespace Lanvemex.Components.Data.PatternData.State
                                             .rackingrelationinstruction:
                                         if (!Enum.TryParse(attr.Value,
                                                            out this.fRackingRelationInstruction))
-                                            attr.ReportError(node
-                                                .GetFileContext(DR.InstanceData));
+                                            FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
                                         break;
                                     case NestedElementNames
                                         .v:
                                         break;
                                     default:
-                                        attr.ReportWarning(node
-                                            .GetFileContext(DR.InstanceData));
+                                        FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
                                         break;
                                 }
                     else
@@ -201,8 +197,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                     break;
                 }
                 default:
-                    node.ReportVersionNotInManifest(suchAllowed: true,
-                        context: node.GetFileContext(DR.InstanceData));
+                    FileReport.AddWarning(node.Name.LocalName, TransactionClient.TemplateAttribute, WarningType.ReadingUnknownVersionField);
                     break;
             }
 
@@ -221,7 +216,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             string[] wds = text.Split(' ');
             // An empty string still gives one word, so its value parse decides the result. A
             // failure returns false, and fields parsed before it stay changed.
-            if (!wds[0].BBSCS(ref this.fValue))
+            if (!SByteParser.TryParse(wds[0], ref this.fValue))
                 return false;
             if (wds.Length > 1)
                 if (!Enum.TryParse(wds[1], out this.fRackingMaxInstruction))
@@ -249,11 +244,11 @@ namespace Lanvemex.Components.Data.PatternData.State
             if (a is null || b is null)
                 return false;
 
-            // Equality needs all three fields and IsDefault to match.
+            // Equality needs all three fields and IsEmpty to match.
             if (a.fValue == b.fValue
                 && a.fRackingMaxInstruction == b.fRackingMaxInstruction
                 && a.fRackingRelationInstruction == b.fRackingRelationInstruction)
-                return a.IsDefault == b.IsDefault;
+                return a.IsEmpty == b.IsEmpty;
             return false;
         }
 
@@ -281,7 +276,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         }
 
         /// <summary>
-        /// An int is compared with the value only; both instructions and IsDefault are ignored.
+        /// An int is compared with the value only; both instructions and IsEmpty are ignored.
         /// </summary>
         public override bool EqualsValue(int compValue)
         {
@@ -293,7 +288,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             // The value is shifted left 12 and the relation left 6, and the max goes in the low
             // bits. For example value 2, relation 1 and max 3 give 8192|64|3 = 8259. A negative
             // value sign-extends into the high bits.
-            return this.IsDefault
+            return this.IsEmpty
                 ? -1
                 : (this.fValue << 12) |
                   ((byte)this.fRackingRelationInstruction << 6) |

@@ -7,6 +7,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using A;
+    using Lanvemex.Vision;
 
     #endregion
 
@@ -28,7 +29,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// <summary>
         /// The key constructor passes noZZ to the base, unlike the parameterless one.
         /// </summary>
-        public ControlDataReclaimingFront(Key16 aControl) : base(noZZ: true)
+        public ControlDataReclaimingFront(Key16 aControl) : base(false)
         {
             this.fKey = aControl;
         }
@@ -41,12 +42,12 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // A read-only instance returns a read-write clone; callers must use the returned
             // object.
-            return this.IsReadOnly
-                ? (IControlDataReclaimingFrontRw)CloneReadWrite()
+            return this.IsWriteable
+                ? (IControlDataReclaimingFrontRw)LanvemexClone()
                 : this;
         }
 
-        public override ControlDataKind Kind => ControlDataKind.RackingReclaimingFront;
+        public override ControlDataKind Kind => ControlDataKind.ReclaimingFront;
 
         public Key16 Key
         {
@@ -54,7 +55,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             set {
                 this.fKey = value;
                 // Setting the key re-checks whether this instance should replace the default.
-                CheckWhetherReplaceDefaultWithThis();
+                IsEmpty = false;
             }
         }
 
@@ -74,9 +75,9 @@ namespace Lanvemex.Components.Data.PatternData.State
             if (a is null || b is null)
                 return false;
 
-            // Equality needs Key and the IsDefault flag to match.
+            // Equality needs Key and the IsEmpty flag to match.
             if (a.fKey.Key == b.fKey.Key)
-                return a.IsDefault == b.IsDefault;
+                return a.IsEmpty == b.IsEmpty;
 
             return false;
         }
@@ -97,50 +98,46 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int nVersion = schema.GetSavingVersion(DataVersionBundles
-                .BundledControlDataContracts);
+            int nVersion = schema.GetVersion(StorageComponent.State);
             // V4_NULL excludes this contract, so nothing is saved.
-            if (nVersion == DataVersionBundles.V4_NULL)
+            if (nVersion == 0)
                 //do not save this contract
                 return null;
             switch (nVersion)
             {
-                case DataVersionBundles.V4_2_RackingFeatures:
+                case 1:
                 {
                     // A default instance writes nothing, so an empty node comes back as null.
-                    if (!this.IsDefault)
+                    if (!this.IsEmpty)
                     {
-                        base.Save(nVersion, targetNode);
-                        targetNode.SafeSetAttributeValue(V.value, this.fKey);
+                        SaveTemplateAttributes(nVersion, targetNode);
+                        targetNode.SetAttributeValue(V.value, this.fKey);
                     }
 
                     break;
                 }
                 default:
                     // Any other saving version throws.
-                    throw InstancingUtility.CreateUnexpectedVersionException(
-                        this.GetType().Name, nVersion);
+                    throw new NotSupportedException(string.Format("{0}.Save(): Unknown schema \"{1}\".", this.GetType().Name, nVersion));
             }
 
-            return targetNode.SafeIsEmpty() ? null : targetNode;
+            return !targetNode.HasAttributes ? null : targetNode;
         }
 
         public override bool Load(XElement node)
         {
-            int? nVersion = node.SafeGetAttributeValue(
-                v: AttributeNames.schemaversion,
-                defaultValue: null);
+            int? nVersion = node.ReadVersion((Enum)null);
             // A missing schemaversion gives false; known and unknown versions both give true.
-            if (!nVersion.SafeHasValueT())
+            if (!nVersion.HasValue)
                 return false;
-            switch (nVersion.GetValueOrDefaultT())
+            switch (nVersion.GetValueOrDefault())
             {
-                case DataVersionBundles.V4_2_RackingFeatures:
+                case 1:
                 {
-                    // The base load sets IsDefault first; the key is read only when the instance
+                    // The base load sets IsEmpty first; the key is read only when the instance
                     // is not default.
-                    base.Load(nVersion.GetValueOrDefaultT(), node);
-                    if (!this.IsDefault)
+                    LoadTemplateAttributes(nVersion.GetValueOrDefault(), node);
+                    if (!this.IsEmpty)
                         //bug 18957 if this is Default, no need to load me
                         //load attributes from node, and put errors or warnings into context
                         //if there is extraneous attributes, put warnings into context
@@ -151,17 +148,15 @@ namespace Lanvemex.Components.Data.PatternData.State
                                 case V.value:
                                     // A key that fails to parse is reported as an error, and the
                                     // remaining attributes are still read.
-                                    if (!attr.Value.BBSCS(out this.fKey))
-                                        attr.ReportError(node
-                                            .GetFileContext(DR.InstanceData));
+                                    if (!Key16.TryParse(attr.Value, out this.fKey))
+                                        FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.PropertyXmlAttributeInvalid, false);
                                     break;
                                 case V.v:
                                 case V.schemaversion:
                                 case V.comment:
                                     break;
                                 default:
-                                    attr.ReportWarning(node
-                                        .GetFileContext(DR.InstanceData));
+                                    FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
                                     break;
                             }
                     else
@@ -170,8 +165,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 }
                 default:
                     // An unknown version is reported but allowed, and the key is left unchanged.
-                    node.ReportVersionNotInManifest(suchAllowed: true,
-                        context: node.GetFileContext(DR.InstanceData));
+                    FileReport.AddWarning(node.Name.LocalName, TransactionClient.TemplateAttribute, WarningType.ReadingUnknownVersionField);
                     break;
             }
 
@@ -184,7 +178,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public override bool Parse(string text)
         {
-            return text.BBSCS(out this.fKey);
+            return Key16.TryParse(text, out this.fKey);
         }
 
         public override bool Equals(object obj)
@@ -192,7 +186,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             var another = obj as ControlDataReclaimingFront;
             if (another == null)
             {
-                // A boxed int matches on Key alone, ignoring IsDefault.
+                // A boxed int matches on Key alone, ignoring IsEmpty.
                 if (obj is int objValue)
                     return EqualsValue(objValue);
                 return false;
@@ -209,7 +203,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         public override int GetHashCode()
         {
             // Default instances hash to -1; others hash to Key.
-            return this.IsDefault
+            return this.IsEmpty
                 ? -1
                 : this.fKey.Key;
         }
