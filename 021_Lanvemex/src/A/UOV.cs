@@ -46,5 +46,6 @@ namespace A
 		GoreDataRef,
 		FadeOutRef,
 		Project,
+		FloatingFormInfoCenter,
 	}
 }

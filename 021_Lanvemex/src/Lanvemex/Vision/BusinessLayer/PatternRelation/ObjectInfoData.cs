@@ -194,25 +194,25 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 		/// </summary>
 		public XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			StorageVersion version = schema.GetStorageVersion(StorageVnType.FloatingFormInfoCenter);
+			StorageVersion version = (StorageVersion)schema.GetVersion(global::A.UOV.FloatingFormInfoCenter);
 
 			if (version == StorageVersion.Nonexistent)
 				return null;
 
-			targetNode.AddAttribute(UID.v, (int)version);
+			targetNode.SetAttributeValue(nameof(UID.v), (int)version);
 			if (version == StorageVersion.Version_710)
 			{
-				targetNode.AddAttribute(UID.z0, fixPoint);
+				targetNode.SetAttributeValue(nameof(UID.z0), fixPoint);
 
 				foreach (KeyValuePair<int, ObjectInfoItem> item in dicKeyItem)
 				{
 					// Each cell becomes a z1 child whose z0 attribute holds the packed row and
 					// column key, not separate row and column values.
 					XElement infoNode = new XElement(UID.z1.ToString());
-					infoNode.AddAttribute(UID.z0, item.Key);
+					infoNode.SetAttributeValue(nameof(UID.z0), item.Key);
 					// The child carries its own version attribute because ObjectInfoItem.Load
 					// checks it.
-					infoNode.AddAttribute(UID.v, (int)version);
+					infoNode.SetAttributeValue(nameof(UID.v), (int)version);
 
 					targetNode.Add(item.Value.Save(schema, infoNode));
 				}
@@ -229,7 +229,7 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 		/// </summary>
 		public bool Load(XElement node)
 		{
-			int attributeValue = node.IntAttribute(UID.v) ?? 0;
+			int attributeValue = node.ReadVersion(UID.v) ?? 0;
 			if (attributeValue == (int)StorageVersion.Version_710)
 			{
 				foreach (XAttribute attribute in node.Attributes())
@@ -237,14 +237,14 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 					UID type;
 					if (!Enum.TryParse(attribute.Name.LocalName, out type))
 					{
-						node.ParentReport().AddWarning(node.Name.LocalName, attribute.Name.LocalName,
+						FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName,
 						                               WarningType.Name | WarningType.Constant);
 					}
 					else if (type == UID.z0)
 					{
-						if (!attribute.CastToFixPosition(out fixPoint))
+						if (!Position<int>.TryParse(attribute.Value, out fixPoint))
 						{
-							node.ParentReport().AddError(node.Name.LocalName, attribute.Name.LocalName,
+							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName,
 							                             ErrorType.Name | ErrorType.Constant, true);
 						}
 					}
@@ -255,7 +255,7 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 					UID type;
 					if (!Enum.TryParse(elem.Name.LocalName, out type))
 					{
-						node.ParentReport().AddWarning(node.Name.LocalName, elem.Name.LocalName,
+						FileReport.AddWarning(node.Name.LocalName, elem.Name.LocalName,
 						                               WarningType.Name | WarningType.Structure);
 					}
 					else if (type == UID.z1)
@@ -278,7 +278,7 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 			}
 			else
 			{
-				node.ParentReport().AddError(node.Name.LocalName, "", ErrorType.Version | ErrorType.Invalid, true);
+				FileReport.AddError(node.Name.LocalName, "", ErrorType.Version | ErrorType.Invalid, true);
 			}
 
 			return true;

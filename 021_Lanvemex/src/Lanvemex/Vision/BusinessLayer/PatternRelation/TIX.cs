@@ -72,7 +72,7 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 		/// </summary>
 		public XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			StorageVersion version = schema.GetStorageVersion(StorageVnType.FloatingFormInfoCenter);
+			StorageVersion version = (StorageVersion)schema.GetVersion(global::A.UOV.FloatingFormInfoCenter);
 
 			if (version == StorageVersion.Nonexistent)
 				return null;
@@ -81,23 +81,23 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 			{
 				if (colorInfo != null)
 				{
-					targetNode.AddAttribute(BID.t0, colorInfo.ShapeLineKey);
-					targetNode.AddAttribute(BID.t1, colorInfo.Kind);
-					targetNode.AddAttribute(BID.t2, colorInfo.SpecialKey);
+					targetNode.SetAttributeValue(nameof(BID.t0), colorInfo.ShapeLineKey);
+					targetNode.SetAttributeValue(nameof(BID.t1), colorInfo.Kind);
+					targetNode.SetAttributeValue(nameof(BID.t2), colorInfo.SpecialKey);
 				}
 				if (actionInfo != null)
 				{
-					targetNode.AddAttribute(BID.t3, actionInfo.ShapeLineKey);
-					targetNode.AddAttribute(BID.t4, actionInfo.Kind);
-					targetNode.AddAttribute(BID.t5, actionInfo.SpecialKey);
+					targetNode.SetAttributeValue(nameof(BID.t3), actionInfo.ShapeLineKey);
+					targetNode.SetAttributeValue(nameof(BID.t4), actionInfo.Kind);
+					targetNode.SetAttributeValue(nameof(BID.t5), actionInfo.SpecialKey);
 				}
 				if (formSymbolInfo != null)
 				{
-					targetNode.AddAttribute(BID.t6, formSymbolInfo.ShapeLineKey);
-					targetNode.AddAttribute(BID.t7, formSymbolInfo.Kind);
-					targetNode.AddAttribute(BID.t8, formSymbolInfo.SpecialKey);
+					targetNode.SetAttributeValue(nameof(BID.t6), formSymbolInfo.ShapeLineKey);
+					targetNode.SetAttributeValue(nameof(BID.t7), formSymbolInfo.Kind);
+					targetNode.SetAttributeValue(nameof(BID.t8), formSymbolInfo.SpecialKey);
 					// Index is written only for the form symbol section.
-					targetNode.AddAttribute(BID.t9, formSymbolInfo.Index);
+					targetNode.SetAttributeValue(nameof(BID.t9), formSymbolInfo.Index);
 				}
 			}
 			else
@@ -109,7 +109,7 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 
 		public bool Load(XElement node)
 		{
-			int attributeValue = node.IntAttribute(BID.v) ?? 0;
+			int attributeValue = node.ReadVersion(BID.v) ?? 0;
 			if (attributeValue == (int)StorageVersion.Version_710)
 			{
 				// Attributes are handled one at a time in document order. A section object is
@@ -131,11 +131,11 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 						case BID.t0:
 							{
 								Key16 t;
-								if (!attr.CastToKey(out t))
+								if (!Key16.TryParse(attr.Value, out t))
 								{
 									// A bad value is reported and skipped, and the other
 									// attributes are still read.
-									node.ParentReport().AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
+									FileReport.AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
 									break;
 								}
 								if (colorInfo == null)
@@ -150,7 +150,7 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 								FloatingFormInfoItemSectionKind kindValue;
 								if (!Enum.TryParse(attr.Value, out kindValue))
 								{
-									node.ParentReport().AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
+									FileReport.AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
 									break;
 								}
 								// colorInfo is expected to exist here already, created by a
@@ -161,9 +161,9 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 						case BID.t2:
 							{
 								Key16 t;
-								if (!attr.CastToKey(out t))
+								if (!Key16.TryParse(attr.Value, out t))
 								{
-									node.ParentReport().AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
+									FileReport.AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
 									break;
 								}
 								colorInfo.SpecialKey = t;
@@ -172,9 +172,9 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 						case BID.t3:
 							{
 								Key16 t;
-								if (!attr.CastToKey(out t))
+								if (!Key16.TryParse(attr.Value, out t))
 								{
-									node.ParentReport().AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
+									FileReport.AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
 									break;
 								}
 								if (actionInfo == null)
@@ -189,7 +189,7 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 								FloatingFormInfoItemSectionKind kindValue;
 								if (!Enum.TryParse(attr.Value, out kindValue))
 								{
-									node.ParentReport().AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
+									FileReport.AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
 									break;
 								}
 								actionInfo.Kind = kindValue;
@@ -198,9 +198,9 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 						case BID.t5:
 							{
 								Key16 t;
-								if (!attr.CastToKey(out t))
+								if (!Key16.TryParse(attr.Value, out t))
 								{
-									node.ParentReport().AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
+									FileReport.AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
 									break;
 								}
 								actionInfo.SpecialKey = t;
@@ -209,9 +209,9 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 						case BID.t6:
 							{
 								Key16 t;
-								if (!attr.CastToKey(out t))
+								if (!Key16.TryParse(attr.Value, out t))
 								{
-									node.ParentReport().AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
+									FileReport.AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
 									break;
 								}
 								if (formSymbolInfo == null)
@@ -226,7 +226,7 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 								FloatingFormInfoItemSectionKind kindValue;
 								if (!Enum.TryParse(attr.Value, out kindValue))
 								{
-									node.ParentReport().AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
+									FileReport.AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
 									break;
 								}
 								formSymbolInfo.Kind = kindValue;
@@ -235,9 +235,9 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 						case BID.t8:
 							{
 								Key16 t;
-								if (!attr.CastToKey(out t))
+								if (!Key16.TryParse(attr.Value, out t))
 								{
-									node.ParentReport().AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
+									FileReport.AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
 									break;
 								}
 								formSymbolInfo.SpecialKey = t;
@@ -247,16 +247,16 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 							{
 								ushort index;
 								// The index is read as a position index, not as a key.
-								if (!attr.CastToPosIndex(out index))
+								if (!ushort.TryParse(attr.Value, out index))
 								{
-									node.ParentReport().AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
+									FileReport.AddError(node.Name.LocalName, type, ErrorType.Name | ErrorType.Constant, true);
 									break;
 								}
 								formSymbolInfo.Index = index;
 							}
 							break;
 						default:
-							node.ParentReport().AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.Name | WarningType.Constant);
+							FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.Name | WarningType.Constant);
 							break;
 					}
 				}
@@ -264,7 +264,7 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 			else
 			{
 				// As in ObjectInfoData, a wrong version is reported but the result is still true.
-				node.ParentReport().AddError(node.Name.LocalName, "", ErrorType.Version | ErrorType.Invalid, true);
+				FileReport.AddError(node.Name.LocalName, "", ErrorType.Version | ErrorType.Invalid, true);
 			}
 			return true;
 		}
