@@ -47,5 +47,6 @@ namespace A
 		FadeOutRef,
 		Project,
 		FloatingFormInfoCenter,
+		ProtectionRowsRef,
 	}
 }

@@ -36,8 +36,8 @@ namespace Lanvemex.Vision.Data {
         /// ignored. An unlisted ProtectionRowsRefProperties value throws.
         /// </summary>
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType) {
-            if (dataTaskRef.ReferencedDataContractRef is ProtectionRowsRefProperties) {
-                switch ((ProtectionRowsRefProperties)dataTaskRef.ReferencedDataContractRef) {
+            if (dataTaskRef.Property is ProtectionRowsRefProperties) {
+                switch ((ProtectionRowsRefProperties)dataTaskRef.Property) {
                     case ProtectionRowsRefProperties.WithCombKnittingElementOrNeedleAction:
                         this.WithCombKnittingElementOrNeedleAction = processType == ProcessType.Redo ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue;
                         break;
@@ -67,37 +67,37 @@ namespace Lanvemex.Vision.Data {
         /// is returned. Any version other than 0 or 1 throws.
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode) {
-            int version = schema.SetAndGetTargetVersion(StorageSchemaKey.ProtectionRowsRef);
+            int version = schema.GetVersion(global::A.UOV.ProtectionRowsRef);
             if (version == 0)
                 return null;
 
-            XElementExtension.SetAttribute(targetNode, StorageAttribute.v, version);
+            targetNode.SetAttributeValue(nameof(StorageAttribute.v), version);
             if (version == 1) {
-                XElementExtension.SetAttribute(targetNode, StorageAttribute.t0, this.withCombKnittingElementOrNeedleAction);
+                targetNode.SetAttributeValue(nameof(StorageAttribute.t0), this.withCombKnittingElementOrNeedleAction);
 
                 // t1 and t3 come from the allocation table's current mapping when it has one.
                 // Otherwise the cached element is written, but only when it differs from a default
                 // UnionKeyOrId. With no table registered, t1 and t3 are never written.
                 var knittingElementAllocationTable = (IKnittingElementAllocationTable)Lanvemex.DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
                 if (knittingElementAllocationTable != null) {
-                    var knittingElem = knittingElementAllocationTable.GetKnittingElement(this.withCombKnittingElementOrNeedleAction);
+                    var knittingElem = knittingElementAllocationTable.ResolveUnionKeyOrId(this.withCombKnittingElementOrNeedleAction);
                     if (knittingElem.HasValue)
-                        XElementExtension.SetAttribute(targetNode, StorageAttribute.t1, knittingElem.Value);
+                        targetNode.SetAttributeValue(nameof(StorageAttribute.t1), knittingElem.Value);
                     else if (this.withCombKnittingElement != new UnionKeyOrId())
-                        XElementExtension.SetAttribute(targetNode, StorageAttribute.t1, this.withCombKnittingElement);
+                        targetNode.SetAttributeValue(nameof(StorageAttribute.t1), this.withCombKnittingElement);
                 }
 
-                XElementExtension.SetAttribute(targetNode, StorageAttribute.t2, this.withoutCombKnittingElementOrNeedleAction);
+                targetNode.SetAttributeValue(nameof(StorageAttribute.t2), this.withoutCombKnittingElementOrNeedleAction);
 
                 if (knittingElementAllocationTable != null) {
-                    var knittingElem = knittingElementAllocationTable.GetKnittingElement(this.withoutCombKnittingElementOrNeedleAction);
+                    var knittingElem = knittingElementAllocationTable.ResolveUnionKeyOrId(this.withoutCombKnittingElementOrNeedleAction);
                     if (knittingElem.HasValue)
-                        XElementExtension.SetAttribute(targetNode, StorageAttribute.t3, knittingElem.Value);
+                        targetNode.SetAttributeValue(nameof(StorageAttribute.t3), knittingElem.Value);
                     else if (this.withoutCombKnittingElement != new UnionKeyOrId())
-                        XElementExtension.SetAttribute(targetNode, StorageAttribute.t3, this.withoutCombKnittingElement);
+                        targetNode.SetAttributeValue(nameof(StorageAttribute.t3), this.withoutCombKnittingElement);
                 }
 
-                XElementExtension.SetAttribute(targetNode, StorageAttribute.t4, this.isUsed);
+                targetNode.SetAttributeValue(nameof(StorageAttribute.t4), this.isUsed);
             } else {
                 throw new NotSupportedException(string.Format("{0}: version = {1}", this.GetType().Name, version));
             }
@@ -110,7 +110,7 @@ namespace Lanvemex.Vision.Data {
         /// is reported as an error but still returns true, leaving all fields unchanged.
         /// </summary>
         public bool Load(XElement node) {
-            int? num = XElementExtension.GetIntAttribute(node, StorageAttribute.v);
+            int? num = node.ReadVersion(StorageAttribute.v);
             if (!num.HasValue)
                 return false;
 
@@ -133,23 +133,23 @@ namespace Lanvemex.Vision.Data {
                             case StorageAttribute.t0:
                                 // A value that fails to parse is reported as an error, not a
                                 // warning, and loading carries on with the remaining attributes.
-                                if (!attr.Value.TryParse(out this.withCombKnittingElementOrNeedleAction))
+                                if (!UnionKeyOrId.TryParse(attr.Value, out this.withCombKnittingElementOrNeedleAction))
                                     FileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
                                 break;
                             case StorageAttribute.t1:
-                                if (!attr.Value.TryParse(out this.withCombKnittingElement))
+                                if (!UnionKeyOrId.TryParse(attr.Value, out this.withCombKnittingElement))
                                     FileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
                                 break;
                             case StorageAttribute.t2:
-                                if (!attr.Value.TryParse(out this.withoutCombKnittingElementOrNeedleAction))
+                                if (!UnionKeyOrId.TryParse(attr.Value, out this.withoutCombKnittingElementOrNeedleAction))
                                     FileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
                                 break;
                             case StorageAttribute.t3:
-                                if (!attr.Value.TryParse(out this.withoutCombKnittingElement))
+                                if (!UnionKeyOrId.TryParse(attr.Value, out this.withoutCombKnittingElement))
                                     FileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
                                 break;
                             case StorageAttribute.t4:
-                                if (!attr.Value.TryParse(ref this.isUsed))
+                                if (!bool.TryParse(attr.Value, out this.isUsed))
                                     FileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, false);
                                 break;
                             default:
@@ -185,7 +185,7 @@ namespace Lanvemex.Vision.Data {
 
                 var modifyEnqueue = this.modifyEnqueue;
                 if (modifyEnqueue != null)
-                    modifyEnqueue.Enqueue();
+                    modifyEnqueue.SetModified();
 
                 this.OnChanged(ProtectionRowsRefProperties.WithCombKnittingElementOrNeedleAction);
             }
@@ -201,7 +201,7 @@ namespace Lanvemex.Vision.Data {
 
                 var modifyEnqueue = this.modifyEnqueue;
                 if (modifyEnqueue != null)
-                    modifyEnqueue.Enqueue();
+                    modifyEnqueue.SetModified();
 
                 this.OnChanged(ProtectionRowsRefProperties.WithoutCombKnittingElementOrNeedleAction);
             }
@@ -217,7 +217,7 @@ namespace Lanvemex.Vision.Data {
 
                 var modifyEnqueue = this.modifyEnqueue;
                 if (modifyEnqueue != null)
-                    modifyEnqueue.Enqueue();
+                    modifyEnqueue.SetModified();
 
                 this.OnChanged(ProtectionRowsRefProperties.IsUsed);
             }
@@ -251,7 +251,7 @@ namespace Lanvemex.Vision.Data {
         }
 
         void OnChanged(ProtectionRowsRefProperties property) {
-            this.changed.Raise(this, new EventArgs<ProtectionRowsRefProperties>(property));
+            this.changed.FireEvent(this, new EventArgs<ProtectionRowsRefProperties>(property));
         }
 
         /// <summary>
