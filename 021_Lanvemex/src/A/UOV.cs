@@ -48,5 +48,7 @@ namespace A
 		Project,
 		FloatingFormInfoCenter,
 		ProtectionRowsRef,
+		KnittingElementModificationHistoryItem,
+		Shapes,
 	}
 }

@@ -2,7 +2,6 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using System;
 using System.Xml.Linq;
-using Lanvemex.Components.Data.PatternData.General;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace Lanvemex.Vision.Controller
@@ -73,7 +72,7 @@ namespace Lanvemex.Vision.Controller
         {
             #region Prelude
             // Persistenzschema abfragen
-            int schemaValue = schema.VersionedName(Lanvemex.Vision.Controller.SchemaDescriptor.Shapes);
+            int schemaValue = schema.GetVersion(global::A.UOV.Shapes);
             // XElement für dieses Objekt erstellen
 
             XElement node = targetNode;
@@ -111,7 +110,7 @@ namespace Lanvemex.Vision.Controller
         {
             #region Prelude
             // Versionsabfrage
-            int? versionInfo = node.GetAttribute<int>(StepParameterElements.version.ToString());
+            int? versionInfo = node.ReadVersion(StepParameterElements.version.ToString());
             if (!versionInfo.HasValue)
             {
                 // nichts geladen -> durchfallen
@@ -205,7 +204,7 @@ namespace Lanvemex.Vision.Controller
             {
                 // An unsupported schema is reported but still returns true, and all four step
                 // values stay as they were.
-                FileReport.AddError(node.Name.LocalName, FileReportElement.version.ToEnumValue(), ErrorType.VersionNotSupported, true);
+                FileReport.AddError(node.Name.LocalName, StepParameterElements.version.ToString(), ErrorType.VersionNotSupported, true);
             }
             #endregion
             return true;

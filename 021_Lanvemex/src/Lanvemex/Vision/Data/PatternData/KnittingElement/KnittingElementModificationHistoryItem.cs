@@ -1,6 +1,5 @@
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
-using Lanvemex.Patterns;
 using System;
 using System.Globalization;
 using System.Xml.Linq;
@@ -41,7 +40,7 @@ namespace Lanvemex.Vision.Data.PatternData.KnittingElement
         public IKnittingElementModificationHistoryItem LanvemexClone()
         {
             var result = new KnittingElementModificationHistoryItem();
-            MutateInto(result);
+            CopyMetaDataTo(result);
             return result;
         }
         #endregion
@@ -50,16 +49,16 @@ namespace Lanvemex.Vision.Data.PatternData.KnittingElement
         public string Processor
         {
             // Unset values read as defaults: empty text, DateTime.MinValue, or
-            // HistoryClassification.Unknown.
-            get {return IsSet(Tag.Processor) ? Get<string>(Tag.Processor) : string.Empty;}
-            set {Set<string>(Tag.Processor, value);}
+            // HistoryClassification.None.
+            get {return HasMetaData(Tag.Processor) ? GetMetaData<string>(Tag.Processor) : string.Empty;}
+            set {SetMetaData<string>(Tag.Processor, value);}
         }
 
         /// <summary>The time the pattern was edited by the processing program.</summary>
         public DateTime Timestamp
         {
-            get {return IsSet(Tag.Timestamp) ? Get<DateTime>(Tag.Timestamp) : DateTime.MinValue;}
-            set {Set<DateTime>(Tag.Timestamp, value);}
+            get {return HasMetaData(Tag.Timestamp) ? GetMetaData<DateTime>(Tag.Timestamp) : DateTime.MinValue;}
+            set {SetMetaData<DateTime>(Tag.Timestamp, value);}
         }
 
         /// <summary>The time the pattern was edited, as text.</summary>
@@ -67,9 +66,9 @@ namespace Lanvemex.Vision.Data.PatternData.KnittingElement
         {
             get 
             {
-                if (IsSet(Tag.Timestamp))
+                if (HasMetaData(Tag.Timestamp))
                 {
-                    var timestamp = Get<DateTime>(Tag.Timestamp);
+                    var timestamp = GetMetaData<DateTime>(Tag.Timestamp);
                     // Invariant culture and a fixed pattern give the same text on every machine,
                     // for example 2020.03.05-14.07.09.123.
                     return timestamp.ToString("yyyy.MM.dd-HH.mm.ss.fff", CultureInfo.InvariantCulture);
@@ -81,21 +80,21 @@ namespace Lanvemex.Vision.Data.PatternData.KnittingElement
         /// <summary>The version number of the processor that opened the file.</summary>
         public string Version
         {
-            get {return IsSet(Tag.Version) ? Get<string>(Tag.Version) : string.Empty;}
-            set {Set<string>(Tag.Version, value);}
+            get {return HasMetaData(Tag.Version) ? GetMetaData<string>(Tag.Version) : string.Empty;}
+            set {SetMetaData<string>(Tag.Version, value);}
         }
 
         /// <summary>The way the program modified the pattern item.</summary>
         public HistoryClassification Modification
         {
-            get {return IsSet(Tag.Modification) ? Get<HistoryClassification>(Tag.Modification) : HistoryClassification.Unknown;}
-            set {Set<HistoryClassification>(Tag.Modification, value);}
+            get {return HasMetaData(Tag.Modification) ? GetMetaData<HistoryClassification>(Tag.Modification) : HistoryClassification.None;}
+            set {SetMetaData<HistoryClassification>(Tag.Modification, value);}
         }
 
         #region MetaData serializing
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            var dataModelVersion = this.DataModelVersion(schema);
+            var dataModelVersion = schema.GetVersion(global::A.UOV.KnittingElementModificationHistoryItem);
             switch (dataModelVersion)
             {
                 // Version 0 writes nothing, and returns null instead of the target node.
@@ -104,15 +103,15 @@ namespace Lanvemex.Vision.Data.PatternData.KnittingElement
                     {
                         // The element's Verbose attribute records the data model version; Load
                         // only reads the child elements when this value is 1.
-                        targetNode.SetAttributeValue(Tag.Verbose, dataModelVersion);
+                        targetNode.SetAttributeValue(nameof(Tag.Verbose), dataModelVersion);
 
-                        if (IsSet(Tag.Processor))
+                        if (HasMetaData(Tag.Processor))
                         {
                             var processorNode = new XElement(Tag.Processor.ToString());
                             processorNode.SetValue(Processor);
                             targetNode.Add(processorNode);
                         }
-                        if (IsSet(Tag.Timestamp))
+                        if (HasMetaData(Tag.Timestamp))
                         {
                             var timestampNode = new XElement(Tag.Timestamp.ToString());
                             // Stored as raw ticks rather than as formatted text, so reading it
@@ -120,13 +119,13 @@ namespace Lanvemex.Vision.Data.PatternData.KnittingElement
                             timestampNode.SetValue(Timestamp.Ticks);
                             targetNode.Add(timestampNode);
                         }
-                        if (IsSet(Tag.Version))
+                        if (HasMetaData(Tag.Version))
                         {
                             var versionNode = new XElement(Tag.Version.ToString());
                             versionNode.SetValue(Version);
                             targetNode.Add(versionNode);
                         }
-                        if (IsSet(Tag.Modification))
+                        if (HasMetaData(Tag.Modification))
                         {
                             var modificationNode = new XElement(Tag.Modification.ToString());
                             modificationNode.SetValue(Modification.ToString());
@@ -138,7 +137,7 @@ namespace Lanvemex.Vision.Data.PatternData.KnittingElement
                 default:
                     // The attribute is written before throwing, so the target node is left partly
                     // changed when the version is not supported.
-                    targetNode.SetAttributeValue(Tag.Verbose, dataModelVersion);
+                    targetNode.SetAttributeValue(nameof(Tag.Verbose), dataModelVersion);
                     throw new ArgumentOutOfRangeException(string.Concat(GetType().Name, ": ", dataModelVersion));
             }
             return targetNode;
@@ -149,7 +148,7 @@ namespace Lanvemex.Vision.Data.PatternData.KnittingElement
             Nullable<int> nullableNumber;
             // A missing or non-integer Verbose attribute, or any version other than 1, falls
             // through to the UnknownDataModel report below.
-            if ((nullableNumber = node.AttributeAsInt(Tag.Verbose)).HasValue)
+            if ((nullableNumber = node.ReadVersion(Tag.Verbose)).HasValue)
             {
                 int number;
                 if ((number = nullableNumber.Value) == 1)
@@ -165,7 +164,7 @@ namespace Lanvemex.Vision.Data.PatternData.KnittingElement
                             continue;
                         }
 
-                        var textValue = element.AsText();
+                        var textValue = element.Value;
                         switch (tag)
                         {
                             case Tag.Processor:
@@ -173,7 +172,7 @@ namespace Lanvemex.Vision.Data.PatternData.KnittingElement
                                 break;
                             case Tag.Timestamp:
                                 long binTimestamp;
-                                if (!textValue.TryParse(out binTimestamp))
+                                if (!long.TryParse(textValue, out binTimestamp))
                                 {
                                     node.Report(node.Name.LocalName, tag.ToString(), FileReport.ErrorType.CannotAggregate);
                                     // A value that fails to parse is reported and skipped, so the

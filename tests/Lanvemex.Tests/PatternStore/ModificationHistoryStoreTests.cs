@@ -1,0 +1,41 @@
+using System;
+using System.Xml.Linq;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.KnittingElement;
+using Xunit;
+
+namespace Lanvemex.Tests.PatternStore
+{
+    /// <summary>
+    /// An entry of a knitting element's edit history, loaded from its stored form and saved again in the form the
+    /// latest storage schema names; fields never set are not stored and read as their defaults.
+    /// </summary>
+    public class ModificationHistoryStoreTests
+    {
+        private static IKnittingElementModificationHistoryItem NewEntry()
+        {
+            Type type = typeof(IKnittingElementModificationHistoryItem).Assembly.GetType("Lanvemex.Vision.Data.PatternData.KnittingElement.KnittingElementModificationHistoryItem", true);
+            return (IKnittingElementModificationHistoryItem)Activator.CreateInstance(type);
+        }
+
+        [Fact]
+        public void AStoredEntryIsLoadedAndSavedAgain()
+        {
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            long ticks = new DateTime(2020, 3, 5, 14, 7, 9, 123).Ticks;
+            var stored = new XElement("History", new XAttribute("Verbose", 1),
+                new XElement("Processor", "Lanvemex 2.3"), new XElement("Timestamp", ticks), new XElement("Modification", "Changed"));
+            IKnittingElementModificationHistoryItem entry = NewEntry();
+
+            Assert.True(entry.Load(stored));
+            Assert.Equal("Lanvemex 2.3", entry.Processor);
+            Assert.Equal("2020.03.05-14.07.09.123", entry.TimestampAsText);
+            Assert.Equal(HistoryClassification.Changed, entry.Modification);
+            Assert.Equal(string.Empty, entry.Version);
+
+            XElement saved = entry.Save(schema, new XElement("History"));
+            Assert.Equal(stored.ToString(), saved.ToString());
+        }
+    }
+}
