@@ -35,7 +35,7 @@ namespace Lanvemex.Components.UI.Tables
             var doCommand = false;
             switch (hotkey)
             {
-                case HotkeyActions.CopyThread:
+                case HotkeyActions.Copy:
                     if (ViewModel != null && ViewModel.DataGrid.IsKeyboardFocusWithin && ViewModel.DataGrid.SelectedItems.Count > 0)
                     {
                         if (ViewModel.CopyItemCommand.CanExecute())
@@ -47,7 +47,7 @@ namespace Lanvemex.Components.UI.Tables
                         doCommand = true;
                     }
                     break;
-                case HotkeyActions.PasteThread:
+                case HotkeyActions.Paste:
                     if (ViewModel != null && ViewModel.DataGrid.IsKeyboardFocusWithin && ViewModel.DataGrid.SelectedItems.Count > 0)
                     {
                         if (ViewModel.PasteItemCommand.CanExecute())

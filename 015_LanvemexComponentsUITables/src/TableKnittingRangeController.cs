@@ -21,6 +21,7 @@ namespace Lanvemex.Components.UI.Tables
         {
             this.view = new TableKnittingRangeControl();
             this.viewModel = new TableKnittingRangeControlViewModel(shapeDataViewModel);
+            this.viewModel.DataGrid = this.view.DataGrid;
 
             this.view.DataContext = this.viewModel;
         }

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
-using System.Windows;
 using System.Windows.Data;
 
 namespace Lanvemex.Components.UI.Tables
@@ -18,14 +17,17 @@ namespace Lanvemex.Components.UI.Tables
     /// <summary>
     /// The measurement table of a shape: the measurement grid (measurements with the dimensionings
     /// that depend on them) above the formula grid (formulas with theirs), with copy, paste and
-    /// the saved splitter position. The tree declares it nowhere: written from its callers (the
-    /// control, its controller, the row wrappers and the paste converter) with only the members
-    /// they use; the rows are the tree's wrappers over the grading data's measurement, formula and
-    /// dimensioning tables, and new rows go through the measurement business.
+    /// the saving of the splitter position. The tree declares it nowhere: written from its callers
+    /// (the control, its controller, the row wrappers and the paste converter) with only the
+    /// members they use; the controller hands it the view's two grids. The rows are the tree's
+    /// wrappers over the grading data's measurement, formula and dimensioning tables, and new rows
+    /// go through the measurement business.
     /// </summary>
     public class TableMeasurementControlViewModel : ViewModelBase
     {
         private readonly List<MeasurementBaseWrapperViewModel> copiedItems = new List<MeasurementBaseWrapperViewModel>();
+        private TableDataGridBase formulaTable;
+        private TableDataGridBase measureTable;
 
         public TableMeasurementControlViewModel(IShapeDataViewModel shapeDataViewModel)
         {
@@ -35,32 +37,11 @@ namespace Lanvemex.Components.UI.Tables
             this.PasteMeasurementItemCommand = new ActionCommand<IList>(this.OnPasteMeasurementItemCommandExecute, items => this.copiedItems.Any(itm => itm.MeasurementBaseType == MeasurementBaseType.Measurement));
             this.PasteFormulaItemCommand = new ActionCommand<IList>(this.OnPasteFormulaItemCommandExecute, items => this.copiedItems.Any(itm => itm.MeasurementBaseType == MeasurementBaseType.Formula));
 
-            this.MeasureTable = new TableDataGridBase
-            {
-                ColumnsSource = this.CreateColumns(false),
-                ItemsSource = CreateVisibleItemsView(this.MeasurementItems),
-                PasteConverter = new MeasurementPasteConverter(this)
-            };
-            this.FormulaTable = new TableDataGridBase
-            {
-                ColumnsSource = this.CreateColumns(true),
-                ItemsSource = CreateVisibleItemsView(this.FormulaItems),
-                PasteConverter = new MeasurementPasteConverter(this)
-            };
-
             var gradingData = this.ShapeDataViewModel.GradingDataViewModel;
             gradingData.TableMeasurementViewModel.Items.AddCollectionChanged(this.OnSourceItemsChanged);
             gradingData.TableFormulaViewModel.Items.AddCollectionChanged(this.OnSourceItemsChanged);
             gradingData.TableDimensioningViewModel.Items.AddCollectionChanged(this.OnSourceItemsChanged);
             this.UpdateItems();
-
-            // The saved position is the measurement grid's share of both grids' height, in percent.
-            var relation = DependencyInjectionFactory.GetInstance<IInterProcessData>().GetTableMasurementGridSplitterRelationPosition();
-            if (relation > 0 && relation < 100)
-            {
-                this.MeasureTableRowHeight = new GridLength(relation, GridUnitType.Star);
-                this.FormulaTableRowHeight = new GridLength(100 - relation, GridUnitType.Star);
-            }
         }
 
         /// <summary>
@@ -75,9 +56,18 @@ namespace Lanvemex.Components.UI.Tables
         /// </summary>
         public ObservableCollection<MeasurementBaseWrapperViewModel> FormulaItems { get; } = new ObservableCollection<MeasurementBaseWrapperViewModel>();
 
-        public TableDataGridBase FormulaTable { get; }
-
-        public GridLength FormulaTableRowHeight { get; private set; } = new GridLength(1, GridUnitType.Star);
+        /// <summary>
+        /// The view's formula grid; taking it sets its columns, rows and paste converter.
+        /// </summary>
+        public TableDataGridBase FormulaTable
+        {
+            get { return this.formulaTable; }
+            set
+            {
+                this.formulaTable = value;
+                this.SetUpGrid(value, true);
+            }
+        }
 
         public bool IsLoaded { get; set; }
 
@@ -86,9 +76,18 @@ namespace Lanvemex.Components.UI.Tables
         /// </summary>
         public ObservableCollection<MeasurementBaseWrapperViewModel> MeasurementItems { get; } = new ObservableCollection<MeasurementBaseWrapperViewModel>();
 
-        public TableDataGridBase MeasureTable { get; }
-
-        public GridLength MeasureTableRowHeight { get; private set; } = new GridLength(1, GridUnitType.Star);
+        /// <summary>
+        /// The view's measurement grid; taking it sets its columns, rows and paste converter.
+        /// </summary>
+        public TableDataGridBase MeasureTable
+        {
+            get { return this.measureTable; }
+            set
+            {
+                this.measureTable = value;
+                this.SetUpGrid(value, false);
+            }
+        }
 
         public ActionCommand<IList> PasteFormulaItemCommand { get; }
 
@@ -129,7 +128,7 @@ namespace Lanvemex.Components.UI.Tables
         {
             if (sender is MeasurementBaseWrapperViewModel item)
             {
-                (this.MeasurementItems.Contains(item) ? this.MeasureTable : this.FormulaTable).ScrollIntoView(item);
+                (this.MeasurementItems.Contains(item) ? this.MeasureTable : this.FormulaTable)?.ScrollIntoView(item);
             }
         }
 
@@ -138,6 +137,11 @@ namespace Lanvemex.Components.UI.Tables
         /// </summary>
         public void SaveGridSplitterPosition()
         {
+            if (this.MeasureTable == null || this.FormulaTable == null)
+            {
+                return;
+            }
+
             var total = this.MeasureTable.ActualHeight + this.FormulaTable.ActualHeight;
             if (total > 0)
             {
@@ -151,6 +155,16 @@ namespace Lanvemex.Components.UI.Tables
             var view = new ListCollectionView(items) { Filter = itm => ((MeasurementBaseWrapperViewModel)itm).IsVisible, IsLiveFiltering = true };
             view.LiveFilteringProperties.Add(nameof(MeasurementBaseWrapperViewModel.IsVisible));
             return view;
+        }
+
+        private void SetUpGrid(TableDataGridBase grid, bool isFormulaTable)
+        {
+            if (grid != null)
+            {
+                grid.ColumnsSource = this.CreateColumns(isFormulaTable);
+                grid.ItemsSource = CreateVisibleItemsView(isFormulaTable ? this.FormulaItems : this.MeasurementItems);
+                grid.PasteConverter = new MeasurementPasteConverter(this);
+            }
         }
 
         private void ClearItems()

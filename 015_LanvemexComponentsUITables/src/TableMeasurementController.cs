@@ -28,6 +28,8 @@ namespace Lanvemex.Components.UI.Tables
         {
             this.view = new TableMeasurementControl();
             this.viewModel = new TableMeasurementControlViewModel(shapeDataViewModel);
+            this.viewModel.MeasureTable = this.view.MeasurementDataGrid;
+            this.viewModel.FormulaTable = this.view.FormulaDataGrid;
 
             this.view.DataContext = this.viewModel;
         }
