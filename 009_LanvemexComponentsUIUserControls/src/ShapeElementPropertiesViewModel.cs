@@ -410,7 +410,7 @@ namespace Lanvemex.Components.UI.UserControls
                         // the other sizes, so those sizes receive the forced value as well.
                         if (value != ShapeElementType.Fill)
                         {
-                            ShapeElementViewModel.ShapeElementFillOptionsViewModel.BorderBehaviour = BorderBehaviour.AlwaysDrawBorderInFill;
+                            ShapeElementViewModel.ShapeElementFillOptionsViewModel.BorderBehaviour = BorderBehaviour.BorderInside;
                         }
 
                         // This copies the new type to every size of the piece. The local view
@@ -633,11 +633,10 @@ namespace Lanvemex.Components.UI.UserControls
                 case ShapeElementFillOptionsRefProperties.BorderWidthRight:
                     OnPropertyChanged(() => BorderWidthRight);
                     break;
-                // HBorder maps to the bottom border height and TBorder to the top border height.
-                case ShapeElementFillOptionsRefProperties.HBorder:
+                case ShapeElementFillOptionsRefProperties.BorderHeightBottom:
                     OnPropertyChanged(() => BorderHeightBottom);
                     break;
-                case ShapeElementFillOptionsRefProperties.TBorder:
+                case ShapeElementFillOptionsRefProperties.BorderHeightTop:
                     OnPropertyChanged(() => BorderHeightTop);
                     break;
                 case ShapeElementFillOptionsRefProperties.FillColorKey:
@@ -649,16 +648,16 @@ namespace Lanvemex.Components.UI.UserControls
                     // the computed flag must be refreshed too.
                     OnPropertyChanged(() => CanEditFillEdgingType);
                     break;
-                case ShapeElementFillOptionsRefProperties.ReferenceStartPosition:
+                case ShapeElementFillOptionsRefProperties.FillReferenceStartPosition:
                     OnPropertyChanged(() => FillReferenceStartPosition);
                     break;
-                case ShapeElementFillOptionsRefProperties.XDistance:
+                case ShapeElementFillOptionsRefProperties.FillDistanceStitchesX:
                     OnPropertyChanged(() => FillDistanceStitchesX);
                     break;
-                case ShapeElementFillOptionsRefProperties.YDistance:
+                case ShapeElementFillOptionsRefProperties.FillDistanceStitchesY:
                     OnPropertyChanged(() => FillDistanceStitchesY);
                     break;
-                case ShapeElementFillOptionsRefProperties.FillingKind:
+                case ShapeElementFillOptionsRefProperties.FillKind:
                     OnPropertyChanged(() => FillKind);
                     // Switching between pattern and knitting element fills changes
                     // CanEditFillEdgingType, which has no stored value and must be re-announced.
@@ -779,7 +778,7 @@ namespace Lanvemex.Components.UI.UserControls
         {
             switch (e.Argument)
             {
-                case ShapeElementProperties.ShapeType:
+                case ShapeElementProperties.ShapeElementType:
                     OnPropertyChanged(() => ShapeElementType);
 
                     break;

@@ -10,5 +10,9 @@ public enum FillKind : byte
     /// Plane is zero, so it is the default fill kind.
     /// </summary>
     Plane,
-    Image
+    Image,
+
+    // The fill kinds the shape element properties name: a pattern element or a knitting element fill.
+    Pattern,
+    Knittingelement
 }

@@ -786,7 +786,14 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		SetIn,
 		SetInBack,
 		SewArea,
-		Text
+		Text,
+
+		// Element kinds the shape element properties name (fill elements keep their border
+		// behaviour; the other three are not offered as choices).
+		Fill,
+		Unknown,
+		Filigran,
+		DirectAssignment
 	}
 
 	/// <summary>
