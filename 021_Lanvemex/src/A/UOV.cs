@@ -43,5 +43,8 @@ namespace A
 		WH,
 		YC,
 		ZA,
+		GoreDataRef,
+		FadeOutRef,
+		Project,
 	}
 }
