@@ -13,6 +13,7 @@ using Lanvemex.Components.UI;
 namespace Lanvemex.Components.UI.Dialogs
 {
   using KnittingTechnology = Lanvemex.Components.Data.PatternData.KnittingTechnology;
+  using CoordinateType = Lanvemex.Components.Business.CoordinateType;
 
   [HelpTopic(HelpTopicId.Dialog_NewShape)]
   public class NewLineShapeDialogViewModel : DialogViewModelBase
@@ -20,7 +21,7 @@ namespace Lanvemex.Components.UI.Dialogs
     private const double DefaultWidthOfFirstShapeLine = 25d;
     private FabricType selectedFabricType = FabricType.FullyFashion;
     private ShapeInputType selectedInputType;
-    private KwShapePart selectedShapePart = KwShapePart.Front;
+    private KwShapePart selectedShapePart = KwShapePart.KwFront;
 
     private KnittingTechnology selectedKnittingTechnologyForFf = KnittingTechnology.AllNeedles;
     private KnittingTechnology selectedKnittingTechnologyForKw = KnittingTechnology.AllNeedles;
@@ -34,12 +35,12 @@ namespace Lanvemex.Components.UI.Dialogs
 
     public NewLineShapeDialogViewModel()
     {
-      inputTypes.Add(new ObjectToText<ShapeInputType>(Translation["InputFormatLineDiaNewBoxItem"].ToString(), ShapeInputType.Line));
-      inputTypes.Add(new ObjectToText<ShapeInputType>(Translation["InputFormatStitchDiaNewBoxItem"].ToString(), ShapeInputType.StitchDensity));
+      inputTypes.Add(new ObjectToText<ShapeInputType>(Translation["InputFormatLineDiaNewBoxItem"].ToString(), ShapeInputType.Lines));
+      inputTypes.Add(new ObjectToText<ShapeInputType>(Translation["InputFormatStitchDiaNewBoxItem"].ToString(), ShapeInputType.Stitches));
       inputTypes.Add(new ObjectToText<ShapeInputType>(Translation["InputFormatStepDiaNewBoxItem"].ToString(), ShapeInputType.Steps));
       inputTypes.Add(new ObjectToText<ShapeInputType>(Translation["InputFormatHandknittingDiaNewBoxItem"].ToString(), ShapeInputType.HandKnitting));
       // This default is set before loading, so stored settings replace it.
-      SelectedInputType = ShapeInputType.StitchDensity;
+      SelectedInputType = ShapeInputType.Stitches;
 
       unitTypes.Add(new ObjectToText<ShapeInputUnit>(Translation["InputFormatCMDiaNewBoxItem"].ToString(), ShapeInputUnit.cm));
       unitTypes.Add(new ObjectToText<ShapeInputUnit>(Translation["InputFormatInchDiaNewBoxItem"].ToString(), ShapeInputUnit.inch));
@@ -53,7 +54,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
 			  // Loading runs after the option lists are built and the defaults are set, so stored
 			  // values override those defaults.
-			  Load(NewPatternDialog.InterProcessData.GetViewModelDataNewShapeSerialize());
+			  Load(NewLineShapeDialog.Ipc.GetViewModelDataNewShapeSerialize());
 		  }
     }
 
@@ -67,7 +68,7 @@ namespace Lanvemex.Components.UI.Dialogs
       {
         // Setting this to false selects knitwear, so the FF and Kw flags always stay opposite.
         // Every flag that depends on the fabric type is refreshed.
-        selectedFabricType = value ? FabricType.FullyFashion : FabricType.Knitwear;
+        selectedFabricType = value ? FabricType.FullyFashion : FabricType.Kw;
         OnPropertyChanged(() => IsFullyFashion);
         OnPropertyChanged(() => IsKw);
         OnPropertyChanged(() => ShapePartVisibility);
@@ -82,14 +83,14 @@ namespace Lanvemex.Components.UI.Dialogs
 
     public bool IsFullyFashion1x1
     {
-      get { return selectedKnittingTechnologyForFf == KnittingTechnology.OneToOne && selectedFabricType == FabricType.FullyFashion; }
+      get { return selectedKnittingTechnologyForFf == KnittingTechnology.OneXOne && selectedFabricType == FabricType.FullyFashion; }
       set
       {
         // Assigning false does nothing, so the flag turns off only when another option is chosen.
         // Radio button groups behave this way.
         if (value)
         {
-          selectedKnittingTechnologyForFf = KnittingTechnology.OneToOne;
+          selectedKnittingTechnologyForFf = KnittingTechnology.OneXOne;
           selectedFabricType = FabricType.FullyFashion;
           OnPropertyChanged(() => IsFullyFashion);
           OnPropertyChanged(() => IsKw);
@@ -131,10 +132,10 @@ namespace Lanvemex.Components.UI.Dialogs
     #region Settings Kw
     public bool IsKw
     {
-      get { return selectedFabricType == FabricType.Knitwear; }
+      get { return selectedFabricType == FabricType.Kw; }
       set
       {
-        selectedFabricType = value ? FabricType.Knitwear : FabricType.FullyFashion;
+        selectedFabricType = value ? FabricType.Kw : FabricType.FullyFashion;
         OnPropertyChanged(() => IsFullyFashion);
         OnPropertyChanged(() => IsKw);
         OnPropertyChanged(() => ShapePartVisibility);
@@ -151,13 +152,13 @@ namespace Lanvemex.Components.UI.Dialogs
     {
       // Each fabric type keeps its own technique, so switching fabric restores the technique last
       // chosen for it.
-      get { return selectedKnittingTechnologyForKw == KnittingTechnology.OneToOne && selectedFabricType == FabricType.Knitwear; }
+      get { return selectedKnittingTechnologyForKw == KnittingTechnology.OneXOne && selectedFabricType == FabricType.Kw; }
       set
       {
         if (value)
         {
-          selectedKnittingTechnologyForKw = KnittingTechnology.OneToOne;
-          selectedFabricType = FabricType.Knitwear;
+          selectedKnittingTechnologyForKw = KnittingTechnology.OneXOne;
+          selectedFabricType = FabricType.Kw;
           OnPropertyChanged(() => IsFullyFashion);
           OnPropertyChanged(() => IsKw);
           OnPropertyChanged(() => ShapePartVisibility);
@@ -173,13 +174,13 @@ namespace Lanvemex.Components.UI.Dialogs
 
     public bool IsKwAllNeedles
     {
-      get { return selectedKnittingTechnologyForKw == KnittingTechnology.AllNeedles && selectedFabricType == FabricType.Knitwear; }
+      get { return selectedKnittingTechnologyForKw == KnittingTechnology.AllNeedles && selectedFabricType == FabricType.Kw; }
       set
       {
         if (value)
         {
           selectedKnittingTechnologyForKw = KnittingTechnology.AllNeedles;
-          selectedFabricType = FabricType.Knitwear;
+          selectedFabricType = FabricType.Kw;
           OnPropertyChanged(() => IsFullyFashion);
           OnPropertyChanged(() => IsKw);
           OnPropertyChanged(() => ShapePartVisibility);
@@ -197,12 +198,12 @@ namespace Lanvemex.Components.UI.Dialogs
     {
       // The part flags read false while fully fashion is selected, even though selectedShapePart
       // keeps its value.
-      get { return IsKw && selectedShapePart == KwShapePart.Collar; }
+      get { return IsKw && selectedShapePart == KwShapePart.KwCollar; }
       set
       {
-        if (value && selectedShapePart != KwShapePart.Collar)
+        if (value && selectedShapePart != KwShapePart.KwCollar)
         {
-          SelectedShapePart = KwShapePart.Collar;
+          SelectedShapePart = KwShapePart.KwCollar;
         }
       }
     }
@@ -217,36 +218,36 @@ namespace Lanvemex.Components.UI.Dialogs
 
     public bool IsKwFront
     {
-      get { return IsKw && selectedShapePart == KwShapePart.Front; }
+      get { return IsKw && selectedShapePart == KwShapePart.KwFront; }
       set
       {
-        if (value && selectedShapePart != KwShapePart.Front)
+        if (value && selectedShapePart != KwShapePart.KwFront)
         {
-          SelectedShapePart = KwShapePart.Front;
+          SelectedShapePart = KwShapePart.KwFront;
         }
       }
     }
 
     public bool IsKwRear
     {
-      get { return IsKw && selectedShapePart == KwShapePart.Rear; }
+      get { return IsKw && selectedShapePart == KwShapePart.KwRear; }
       set
       {
-        if (value && selectedShapePart != KwShapePart.Rear)
+        if (value && selectedShapePart != KwShapePart.KwRear)
         {
-          SelectedShapePart = KwShapePart.Rear;
+          SelectedShapePart = KwShapePart.KwRear;
         }
       }
     }
 
     public bool IsKwSleeve
     {
-      get { return IsKw && selectedShapePart == KwShapePart.Sleeve; }
+      get { return IsKw && selectedShapePart == KwShapePart.KwSleeve; }
       set
       {
-        if (value && selectedShapePart != KwShapePart.Sleeve)
+        if (value && selectedShapePart != KwShapePart.KwSleeve)
         {
-          SelectedShapePart = KwShapePart.Sleeve;
+          SelectedShapePart = KwShapePart.KwSleeve;
         }
       }
     }
@@ -312,7 +313,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
     public bool IsUnitEnabled
     {
-      get { return SelectedInputType == ShapeInputType.Line; }
+      get { return SelectedInputType == ShapeInputType.Lines; }
     }
 
     public ShapeInputType SelectedInputType
@@ -480,7 +481,7 @@ namespace Lanvemex.Components.UI.Dialogs
     public string Save()
     {
       var content = new System.Text.StringBuilder();
-      content.Append("SelectedType=" + (selectedFabricType == FabricType.Knitwear).ToString());
+      content.Append("SelectedType=" + (selectedFabricType == FabricType.Kw).ToString());
       content.Append(";");
       content.Append("SelectedFabricTypeForFF=" + selectedKnittingTechnologyForFf);
       content.Append(";");
@@ -569,7 +570,7 @@ namespace Lanvemex.Components.UI.Dialogs
       {
         for (int i = 0; i < numberOfLinesToCreate; i++)
         {
-          Key16 createdkey = shapeLines.InsertMainLine(shapeElement, singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLineB), Key16.Empty, true, LineLocation.Top, true);
+          Key16 createdkey = shapeLines.InsertMainLine(shapeElement, singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine), Key16.Empty, true, LineLocation.Top, true);
           if (i == 0)
           {
             // The first line is looked up by the key returned from the insert, so it is found even
@@ -583,14 +584,14 @@ namespace Lanvemex.Components.UI.Dialogs
                 // default width 25, StitchDensityX 30 and StitchDensityTo 10 this gives 25 * (30 /
                 // 10) = 75 stitches. A value ending in .5 rounds up, away from zero.
                 firstShapeLine.LineHandKnittingXInStitches = System.Math.Round(DefaultWidthOfFirstShapeLine * (singleShape.StitchDensityX / singleShape.StitchDensityTo), System.MidpointRounding.AwayFromZero);
-                shapeLines.CalculateCoordinates(singleShape, shapeElement, singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLineB), firstShapeLine.Key, CoordinateType.FirstBHK, null);
+                shapeLines.CalculateCoordinates(singleShape, shapeElement, singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine), firstShapeLine.Key, CoordinateType.HandKnitting, null);
               }
               else
               {
                 // Non hand knitting formats take the default width directly as a length, in the
                 // selected unit.
                 firstShapeLine.LineSizeXInCm = DefaultWidthOfFirstShapeLine;
-                shapeLines.CalculateCoordinates(singleShape, shapeElement, singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLineB), firstShapeLine.Key, CoordinateType.CmOrInch, null);
+                shapeLines.CalculateCoordinates(singleShape, shapeElement, singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine), firstShapeLine.Key, CoordinateType.Line, null);
               }
             }
           }

@@ -813,6 +813,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>The height steppings are given first, the width steppings are calculated from it.</summary>
 		Vertical,
+
+		/// <summary>Hand knitting: narrowings are knitted before widenings (named by the new line shape dialog).</summary>
+		NarrowBeforeWiden,
+
+		/// <summary>Hand knitting: widenings are knitted before narrowings (named by the new line shape dialog).</summary>
+		WidenBeforeNarrow,
 	} //enum SteppingLogic
 
 	/// <summary>Logic how to Width/Height-Steppings are to be calculated. Used in <see cref="ISteppingPresetRef"/></summary>
