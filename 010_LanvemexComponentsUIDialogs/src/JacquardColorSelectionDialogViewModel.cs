@@ -98,7 +98,7 @@ namespace Lanvemex.Components.UI.Dialogs
             this.OnPropertyChanged(() => this.JacquardStatusText);
 
             // OK is enabled only while the item reports no jacquard error.
-            return this.jacquardItem.ErrorState == JacquardErrorState.Ok;
+            return this.jacquardItem.ErrorState == JacquardErrorState.NoError;
         }
     }
 }

@@ -15,6 +15,10 @@ namespace Lanvemex.Components.UI.UserControls
         OrnamentEditor,
         Pattern,
         PatternTemplate,
-        AssistantDesigner
+        AssistantDesigner,
+
+        // The modes the jacquard colour selection dialog opens its controller in: a colour design or a pattern.
+        ColorBoard,
+        PatternBoard
     }
 }
