@@ -23,7 +23,7 @@ namespace Jacq.Controls.RollupGallery
         private readonly List<DrawingAttributeKind> symbolConflicts;
         private readonly List<DrawingAttributeKind> patternElementConflicts;
 
-        private readonly RollupGalleryModel owner;
+        private readonly GlobalDataServices owner;
         private readonly Dictionary<DrawingAttributeKind, object> attributes = new Dictionary<DrawingAttributeKind, object>();
         private readonly List<DrawingAttributeKind> controlAttributes = new List<DrawingAttributeKind>();
         private readonly List<DrawingAttributeKind> colorAttributes = new List<DrawingAttributeKind>();
@@ -36,7 +36,7 @@ namespace Jacq.Controls.RollupGallery
         /// <summary>
         /// Builds the conflict lists once. They are read only by RemoveConflictingAttributes.
         /// </summary>
-        public DrawingAttributes(RollupGalleryModel a)
+        public DrawingAttributes(GlobalDataServices a)
         {
             owner = a;
             controlAttributes.Add(DrawingAttributeKind.BusyRowColor);
@@ -160,7 +160,7 @@ namespace Jacq.Controls.RollupGallery
         /// </summary>
         public void Add(DrawingAttributeKind key, object value)
         {
-            owner.OnAttributeChanging(owner, key);
+            owner.OnPreviewDrawingAttributesChange(owner, key);
             RemoveConflictingAttributes(key, false);
             attributes.Add(key, value);
             // A knitting element is kept only if it is MfrgNoTransfer, a transfer, or DwMarkerPik.
@@ -175,7 +175,7 @@ namespace Jacq.Controls.RollupGallery
                 }
             }
 
-            owner.OnAttributeChanged(owner, key);
+            owner.OnDrawingAttributesChanged(owner, key);
         }
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace Jacq.Controls.RollupGallery
         /// </summary>
         public void AddAdditive(DrawingAttributeKind key, object value)
         {
-            owner.OnAttributeChanging(owner, key);
+            owner.OnPreviewDrawingAttributesChange(owner, key);
             RemoveConflictingAttributes(key, true);
 
             if (key == DrawingAttributeKind.KnittingElement && ((IDrawingAttributeKnittingElement)value).Element.Definition.Kind == KnittingElement.MfrgTransferLeft)
@@ -192,7 +192,7 @@ namespace Jacq.Controls.RollupGallery
             else
                 attributes.Add(key, value);
 
-            owner.OnAttributeChanged(owner, key);
+            owner.OnDrawingAttributesChanged(owner, key);
         }
 
         /// <summary>
@@ -222,10 +222,10 @@ namespace Jacq.Controls.RollupGallery
         /// </summary>
         public bool Remove(DrawingAttributeKind key)
         {
-            owner.OnAttributeChanging(owner, key);
+            owner.OnPreviewDrawingAttributesChange(owner, key);
             if (attributes.Remove(key))
             {
-                owner.OnAttributeChanged(owner, key);
+                owner.OnDrawingAttributesChanged(owner, key);
                 return true;
             }
 
@@ -509,11 +509,11 @@ namespace Jacq.Controls.RollupGallery
         public void Clear()
         {
             var keys = attributes.Keys.ToList(); // Copy before delete
-            owner.OnAttributeChanging(owner, DrawingAttributeKind.None); // indicates complete clear
+            owner.OnPreviewDrawingAttributesChange(owner, DrawingAttributeKind.None); // indicates complete clear
             attributes.Clear();
             foreach (var key in keys)
             {
-                owner.OnAttributeChanged(owner, key);
+                owner.OnDrawingAttributesChanged(owner, key);
             }
         }
 

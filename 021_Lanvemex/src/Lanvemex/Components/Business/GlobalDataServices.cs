@@ -43,7 +43,7 @@ namespace Lanvemex.Components.Business
         private readonly WeakEvent currentInsertNeedleBedTypeChanged = new WeakEvent();
 
         /// <summary>Holds the drawing attributes.</summary>
-        private readonly DictionaryDrawingAttributes drawingAttributes;
+        private readonly Jacq.Controls.RollupGallery.DrawingAttributes drawingAttributes;
 
         /// <summary>Holds the weak event for <see cref="DrawingAttributesChanged"/> events.</summary>
         private readonly WeakEvent drawingAttributesChanged = new WeakEvent();
@@ -112,7 +112,7 @@ namespace Lanvemex.Components.Business
         private readonly WeakEvent resetOccured = new WeakEvent();
 
         /// <summary>Holds the state machine.</summary>
-        private readonly StateMachine stateMachine = new StateMachine();
+        private readonly Lanvemex.Vision.Business.MainWindowStateMachine stateMachine = new Lanvemex.Vision.Business.MainWindowStateMachine();
 
         /// <summary>Holds the selection service.</summary>
         private ITelrozoSelectionService selectionService;
@@ -138,7 +138,7 @@ namespace Lanvemex.Components.Business
             this.outputMessageQueue = new Queue<OutputWindowMessage>();
             // The dictionary gets this instance so it can raise the preview and changed attribute
             // events declared here.
-            this.drawingAttributes = new DictionaryDrawingAttributes(this);
+            this.drawingAttributes = new Jacq.Controls.RollupGallery.DrawingAttributes(this);
 
             #region LANVEMEX-7105 : Scroll window scrolls buggy
 
