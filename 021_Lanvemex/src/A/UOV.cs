@@ -46,5 +46,9 @@ namespace A
 		GoreDataRef,
 		FadeOutRef,
 		Project,
+		FloatingFormInfoCenter,
+		ProtectionRowsRef,
+		KnittingElementModificationHistoryItem,
+		Shapes,
 	}
 }
