@@ -44,7 +44,7 @@ namespace Lanvemex.Components.Data
 				return Rectangle.Empty;
 			}
 
-			var selectionOnXYZ = row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).GetOrDefault(shiftedX, isRackingMode);
+			var selectionOnXYZ = row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).GetAt(shiftedX, isRackingMode);
 			// The box is built only when the clicked cell belongs to the last selected object.
 			if (!selectionOnXYZ.HasFlag(SelectionKind.LastObject))
 			{
@@ -69,12 +69,12 @@ namespace Lanvemex.Components.Data
 			foreach (var row in rows)
 			{
 				var selectionOnXYZ = row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
-				if (selectionOnXYZ.Values.Contains(SelectionKind.LastObject))
+				if (selectionOnXYZ.Contains(SelectionKind.LastObject))
 				{
 					minSelectionYIndex = Math.Min(row.RowIndex, minSelectionYIndex);
 					maxSelectionYIndex = Math.Max(row.RowIndex, maxSelectionYIndex);
-					minSelectionXIndex = Math.Min(selectionOnXYZ.FirstSelectedNeedleIndex(SelectionKind.LastObject), minSelectionXIndex);
-					maxSelectionXIndex = Math.Max(selectionOnXYZ.LastSelectedNeedleIndex(SelectionKind.LastObject), maxSelectionXIndex);
+					minSelectionXIndex = Math.Min(selectionOnXYZ.IndexOf(kind => kind.HasFlag(SelectionKind.LastObject)), minSelectionXIndex);
+					maxSelectionXIndex = Math.Max(selectionOnXYZ.LastIndexOf(kind => kind.HasFlag(SelectionKind.LastObject)), maxSelectionXIndex);
 				}
 			}
 

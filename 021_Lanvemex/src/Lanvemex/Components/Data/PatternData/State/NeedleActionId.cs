@@ -345,7 +345,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     SearchResult = 0x04,
 
     /// <summary>Contained in the current search hit.</summary>
-    SearchHit = 0x08
+    SearchHit = 0x08,
+
+    /// <summary>Part of the last selected object.</summary>
+    LastObject = 0x10
   }
 
   /// <summary>Describes the lines of a module from the cams</summary>
