@@ -8,6 +8,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision;
 
 #endregion
 
@@ -75,29 +76,29 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		public XElement? Save(IStorageSchema schema, XElement targetNode)
 		{
-			Int32 version = schema.GetVersion(Saving.Schema);
+			Int32 version = schema.GetVersion(StorageComponent.GradingPointDependencyRef);
 
 			// < Version 3 (test pilot models)
 
-			if (version == Saving.Version_2)
+			if (version == 2)
 				return null;
 
 			// The version is written before it is checked, so an unsupported version leaves v on
 			// the node before the exception is thrown.
-			targetNode.SetAttributeValue(AttributeType.v, version);
+			targetNode.SetAttributeValue(AttributeType.v.ToString(), version);
 
 			// Version 3
 
-			if (version == Saving.Version_3)
+			if (version == 3)
 			{
 				// Enums are written by their names, which Load parses back with Enum.TryParse.
 				// Renaming an enum member breaks older files.
-				targetNode.SetAttributeValue(AttributeType.t0, this.Kind);
-				targetNode.SetAttributeValue(AttributeType.t1, this.Orientation);
-				targetNode.SetAttributeValue(AttributeType.t2, _gradingPoint1);
-				targetNode.SetAttributeValue(AttributeType.t3, _gradingPoint2);
+				targetNode.SetAttributeValue(AttributeType.t0.ToString(), this.Kind);
+				targetNode.SetAttributeValue(AttributeType.t1.ToString(), this.Orientation);
+				targetNode.SetAttributeValue(AttributeType.t2.ToString(), _gradingPoint1);
+				targetNode.SetAttributeValue(AttributeType.t3.ToString(), _gradingPoint2);
 			}
-			else throw new InvalidExportVersionException($"Invalid export version '{version}' in '{this.GetType().Namespace}':'{this.GetType().Name}'.");
+			else throw new NotSupportedException($"Invalid export version '{version}' in '{this.GetType().Namespace}':'{this.GetType().Name}'.");
 
 			return targetNode;
 		}
@@ -107,7 +108,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// <returns>True, if loaded without errors; false, if there are errors.</returns>
 		public Boolean Load(XElement node)
 		{
-			Int32? schemaVersion = node.GetAttributeInt32(AttributeType.v);
+			Int32? schemaVersion = node.ReadVersion(AttributeType.v);
 
 			if (!schemaVersion.HasValue)
 			{
@@ -119,7 +120,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			{
 				// Current Version
 
-				case Saving.Version_3:
+				case 3:
 				{
 					// Read the properties.
 
@@ -169,7 +170,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 							case AttributeType.t2:
 								{
-									if (!attribute.Value.TryGet(out Key16 value))
+									if (!Key16.TryParse(attribute.Value, out Key16 value))
 									{
 										FileReport.AddError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, false);
 										break;
@@ -184,7 +185,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 							case AttributeType.t3:
 								{
-									if (!attribute.Value.TryGet(out Key16 value))
+									if (!Key16.TryParse(attribute.Value, out Key16 value))
 									{
 										FileReport.AddError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, false);
 										break;
@@ -200,7 +201,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 					break;
 				}
 
-				default: FileReport.AddError(node.Name.LocalName, Strings.UnsupportedModelVersion, FileReport.ErrorType.or_root, false); break;
+				default: FileReport.AddError(node.Name.LocalName, AttributeType.v.ToString(), FileReport.ErrorType.or_root, false); break;
 			}
 
 			return true;
@@ -245,7 +246,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 					_kind = value;
 
-					_replayer?.Enqueue();
+					_replayer?.SetModified();
 
 					this.OnChanged(GradingPointDependencyRefProperties.Kind);
 				}
@@ -264,7 +265,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 					_orientation = value;
 
-					_replayer?.Enqueue();
+					_replayer?.SetModified();
 
 					this.OnChanged(GradingPointDependencyRefProperties.Orientation);
 				}
@@ -291,7 +292,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 					_gradingPoint1 = value.Value;
 
-					_replayer?.Enqueue();
+					_replayer?.SetModified();
 
 					this.OnChanged(GradingPointDependencyRefProperties.KindMirrorGradingPointMirrored);
 				}
@@ -309,7 +310,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 					_gradingPoint2 = value.Value;
 
-					_replayer?.Enqueue();
+					_replayer?.SetModified();
 
 					this.OnChanged(GradingPointDependencyRefProperties.KindMirrorGradingPointAxis);
 				}
@@ -329,7 +330,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 					_gradingPoint1 = value.Value;
 
-					_replayer?.Enqueue();
+					_replayer?.SetModified();
 
 					this.OnChanged(GradingPointDependencyRefProperties.KindAxisGradingPoint1);
 				}
@@ -347,7 +348,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 					_gradingPoint2 = value.Value;
 
-					_replayer?.Enqueue();
+					_replayer?.SetModified();
 
 					this.OnChanged(GradingPointDependencyRefProperties.KindAxisGradingPoint2);
 				}
@@ -368,7 +369,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 					_gradingPoint1 = value.Value;
 
-					_replayer?.Enqueue();
+					_replayer?.SetModified();
 
 					this.OnChanged(GradingPointDependencyRefProperties.KindPositionGradingPoint);
 				}
@@ -415,7 +416,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		#endregion
 		#region OnChanged Overrides
 
-		private void OnChanged(GradingPointDependencyRefProperties gradingPointDependencyRefProperties) => _weakEvent.Raise(this, EventArgs<GradingPointDependencyRefProperties>.From(gradingPointDependencyRefProperties));
+		private void OnChanged(GradingPointDependencyRefProperties gradingPointDependencyRefProperties) => _weakEvent.FireEvent(this, new EventArgs<GradingPointDependencyRefProperties>(gradingPointDependencyRefProperties));
 
 		#endregion
 		#region Register Methods
@@ -425,10 +426,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// </summary>
 		private void RegisterDataTaskForUndoIfTransactionIsOpen<T>(T value1, T value2, Enum dataTaskRefPropertyGroup)
 		{
-			// Only models with a replayer record undo entries. CurrentDataTaskManager.Instance may
+			// Only models with a replayer record undo entries. TransactionManager.Instance may
 			// be null, and then nothing is recorded.
 			if (_replayer is not null)
-				CurrentDataTaskManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, value1, value2, dataTaskRefPropertyGroup);
+				TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, value1, value2, dataTaskRefPropertyGroup);
 		}
 
 		#endregion
@@ -436,7 +437,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			if (dataTaskRef.DataTaskPropertyGroup is GradingPointDependencyRefProperties property)
+			if (dataTaskRef.Property is GradingPointDependencyRefProperties property)
 			{
 				switch (property)
 				{
@@ -459,7 +460,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 					case GradingPointDependencyRefProperties.KindPositionGradingPoint: KindPositionGradingPoint = (processType == ProcessType.Undo ? ((IDataTaskRef<Key16?>)dataTaskRef).OldValue : ((IDataTaskRef<Key16?>)dataTaskRef).NewValue); break;
 
-					default: throw Exceptions.UnsupportedSwitchCase();
+					default: throw new NotSupportedException();
 				}
 			}
 		}
