@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 using System;
 using System.Diagnostics;
-using Lanvemex.Components.Data.PatternData.General;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace Lanvemex.Vision.Controller
@@ -13,7 +12,7 @@ namespace Lanvemex.Vision.Controller
     /// Implementiert die IShapeModificationHistoryItem-Schnittstelle
     /// 
     [DebuggerDisplay("ShapeModification: {Processor}, {Timestamp}: {Modification}")]
-    internal sealed class ShapeModificationHistoryItem : MetaDataBase, IShapeModificationHistoryItem, Lanvemex.Components.Data.PatternData.IModificationHistoryItem, Lanvemex.Components.Data.PatternData.IMetaData, Lanvemex.Components.Data.PatternData.IDataContract, ILanvemexCloneable<IShapeModificationHistoryItem>
+    internal sealed class ShapeModificationHistoryItem : Lanvemex.Vision.Data.PatternData.MetaData, IShapeModificationHistoryItem, Lanvemex.Components.Data.PatternData.IModificationHistoryItem, Lanvemex.Components.Data.PatternData.IMetaData, Lanvemex.Components.Data.PatternData.IDataContract, ILanvemexCloneable<IShapeModificationHistoryItem>
     {
         ///
         /// Tags
@@ -49,20 +48,20 @@ namespace Lanvemex.Vision.Controller
             get
             {
                 // auf null prüfen, damit der Defaultwert string.Empty zurück geliefert werden kann
-                if (!HasValue(ShapeModificationHistoryItemElement.Processor))
+                if (!HasMetaData(ShapeModificationHistoryItemElement.Processor))
                 {
                     return string.Empty;
                 }
 
                 // aus dem internen Wert string lesen
-                return GetValue<string>(ShapeModificationHistoryItemElement.Processor);
+                return GetMetaData<string>(ShapeModificationHistoryItemElement.Processor);
             }
             // Stores the value as given. Save writes an attribute only while HasValue reports one
             // is stored.
             set
             {
                 // internen Wert string setzen
-                SetValue(ShapeModificationHistoryItemElement.Processor, value);
+                SetMetaData(ShapeModificationHistoryItemElement.Processor, value);
             }
         }
 
@@ -76,17 +75,17 @@ namespace Lanvemex.Vision.Controller
             get
             {
                 // auf null prüfen, damit der Defaultwert DateTime.MinValue zurück geliefert werden kann
-                if (!HasValue(ShapeModificationHistoryItemElement.Timestamp))
+                if (!HasMetaData(ShapeModificationHistoryItemElement.Timestamp))
                 {
                     return DateTime.MinValue;
                 }
                 // aus dem internen Wert DateTime lesen
-                return GetValue<DateTime>(ShapeModificationHistoryItemElement.Timestamp);
+                return GetMetaData<DateTime>(ShapeModificationHistoryItemElement.Timestamp);
             }
             set
             {
                 // internen Wert DateTime setzen
-                SetValue(ShapeModificationHistoryItemElement.Timestamp, value);
+                SetMetaData(ShapeModificationHistoryItemElement.Timestamp, value);
             }
         }
         ///
@@ -98,10 +97,10 @@ namespace Lanvemex.Vision.Controller
             get
             {
                 // auf null prüfen, damit der Defaultwert string.Empty zurück geliefert werden kann
-                if (HasValue(ShapeModificationHistoryItemElement.Timestamp))
+                if (HasMetaData(ShapeModificationHistoryItemElement.Timestamp))
                 {
                     // aus dem internen Wert DateTime lesen und TimeStampAsText ermitteln und zurückliefern
-                    DateTime tvp = GetValue<DateTime>(ShapeModificationHistoryItemElement.Timestamp);
+                    DateTime tvp = GetMetaData<DateTime>(ShapeModificationHistoryItemElement.Timestamp);
                     // The value is copied into a local first because the translator takes it by
                     // ref. A property cannot be passed by ref.
                     return TimeStampTranslator.GetTimeStampAsText(ref tvp);
@@ -120,18 +119,18 @@ namespace Lanvemex.Vision.Controller
             get
             {
                 // auf null prüfen, damit der Defaultwert string.Empty zurück geliefert werden kann
-                if (!HasValue(ShapeModificationHistoryItemElement.Version))
+                if (!HasMetaData(ShapeModificationHistoryItemElement.Version))
                 {
                     return string.Empty;
                 }
 
                 // aus dem internen Wert string lesen
-                return GetValue<string>(ShapeModificationHistoryItemElement.Version);
+                return GetMetaData<string>(ShapeModificationHistoryItemElement.Version);
             }
             set
             {
                 // internen Wert string setzen
-                SetValue(ShapeModificationHistoryItemElement.Version, value);
+                SetMetaData(ShapeModificationHistoryItemElement.Version, value);
             }
         }
 
@@ -146,19 +145,19 @@ namespace Lanvemex.Vision.Controller
             get
             {
                 // auf null prüfen, damit der Defaultwert (der bereits definierte erste Wert von HistoryClassification) zurück geliefert werden kann
-                if (!HasValue(ShapeModificationHistoryItemElement.Modification))
+                if (!HasMetaData(ShapeModificationHistoryItemElement.Modification))
                 {
                     // The order of HistoryClassification therefore defines the default. Reordering
                     // or renumbering its members changes what unset items report.
                     return ((HistoryClassification[])((Array)Enum.GetValues(typeof(HistoryClassification)))).First();
                 }
                 // aus dem internen Wert vom Typ HistoryClassification lesen
-                return GetValue<HistoryClassification>(ShapeModificationHistoryItemElement.Modification);
+                return GetMetaData<HistoryClassification>(ShapeModificationHistoryItemElement.Modification);
             }
             set
             {
                 // internen Wert vom Typ HistoryClassification setzen
-                SetValue(ShapeModificationHistoryItemElement.Modification, value);
+                SetMetaData(ShapeModificationHistoryItemElement.Modification, value);
             }
         }
 
@@ -171,7 +170,7 @@ namespace Lanvemex.Vision.Controller
         {
             #region Prelude
             // Persistenzschema abfragen
-            int schemaValue = schema.VersionedName(Lanvemex.Vision.Controller.SchemaDescriptor.Shapes);
+            int schemaValue = schema.GetVersion(global::A.UOV.Shapes);
             // A schema value of 0 means this element is not persisted for the schema. The caller
             // receives null and nothing is added to targetNode.
             if (schemaValue == 0)
@@ -191,13 +190,13 @@ namespace Lanvemex.Vision.Controller
             {
                 #region Version 20130520
                 // Nur persistieren, wenn Property auch einen Wert hat
-                if (HasValue(ShapeModificationHistoryItemElement.Processor))
+                if (HasMetaData(ShapeModificationHistoryItemElement.Processor))
                 {
                     node.Add(new XAttribute(ShapeModificationHistoryItemElement.Processor.ToString(), Processor));
                 }
 
                 // Nur persistieren, wenn Property auch einen Wert hat
-                if (HasValue(ShapeModificationHistoryItemElement.Timestamp))
+                if (HasMetaData(ShapeModificationHistoryItemElement.Timestamp))
                 {
                     // The timestamp is written as DateTime.Ticks. The DateTimeKind is not stored,
                     // so Load rebuilds it with Kind Unspecified. For example, 2 ticks is written
@@ -206,13 +205,13 @@ namespace Lanvemex.Vision.Controller
                 }
 
                 // Nur persistieren, wenn Property auch einen Wert hat
-                if (HasValue(ShapeModificationHistoryItemElement.Version))
+                if (HasMetaData(ShapeModificationHistoryItemElement.Version))
                 {
                     node.Add(new XAttribute(ShapeModificationHistoryItemElement.Version.ToString(), Version));
                 }
 
                 // Nur persistieren, wenn Property auch einen Wert hat
-                if (HasValue(ShapeModificationHistoryItemElement.Modification))
+                if (HasMetaData(ShapeModificationHistoryItemElement.Modification))
                 {
                     // The enum is written by its ToString name. Renaming a HistoryClassification
                     // member breaks Enum.TryParse on files saved before the rename.
@@ -240,7 +239,7 @@ namespace Lanvemex.Vision.Controller
             int schemaValue = -1;
 
             // Versionsabfrage
-            int? versionInfo = node.GetAttribute<int>(ShapeModificationHistoryItemElement.version.ToString());
+            int? versionInfo = node.ReadVersion(ShapeModificationHistoryItemElement.version.ToString());
             // Without a version attribute nothing is read and false is returned. In every other
             // case the method returns true, even after reporting errors.
             if (!versionInfo.HasValue)
@@ -404,7 +403,7 @@ namespace Lanvemex.Vision.Controller
             {
                 // A schema newer than 20130520 is only reported, and the method still returns
                 // true. No property is changed in that case.
-                FileReport.AddError(node.Name.LocalName, FileReportElement.version.ToEnumValue(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.VersionNotSupported, true);
+                FileReport.AddError(node.Name.LocalName, ShapeModificationHistoryItemElement.version.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.VersionNotSupported, true);
             }
             #endregion
             return true;
@@ -413,14 +412,14 @@ namespace Lanvemex.Vision.Controller
         #region ILanvemexCloneable Members
 
         /// <summary>
-        /// The clone is a fresh instance whose stored values are filled by CloneTo from the
-        /// MetaDataBase store.
+        /// The clone is a fresh instance whose stored values are filled by CopyMetaDataTo from the
+        /// MetaData store.
         /// </summary>
         public IShapeModificationHistoryItem LanvemexClone()
         {
             var cloneItem = new ShapeModificationHistoryItem();
 
-            CloneTo(cloneItem);
+            CopyMetaDataTo(cloneItem);
 
             return cloneItem;
         }
