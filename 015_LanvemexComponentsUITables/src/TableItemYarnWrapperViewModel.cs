@@ -73,7 +73,7 @@ namespace Lanvemex.Components.UI.Tables
         {
             // The brush is built from the current colour on every read, so it must be re-notified
             // whenever ItemColor changes.
-            get { return BrushMapping.GetTwistedThreadBrush(ItemColor); }
+            get { return TableColorBrushCreator.GetTwistedThreadBrush(ItemColor); }
         }
 
         public IYarnQualityUnitViewModel YarnQualityUnitViewModel
