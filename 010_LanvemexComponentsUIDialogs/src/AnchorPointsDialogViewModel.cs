@@ -66,14 +66,14 @@ namespace Lanvemex.Components.UI.Dialogs
         public bool IsElementLineStart
         {
             //DockingType
-            get { return this.SelectedShapeElement != null && this.SelectedShapeElement.ElementAnchorRef.DockingTypeElement == ShapeDocking.Begin; }
+            get { return this.SelectedShapeElement != null && this.SelectedShapeElement.ElementAnchorRef.DockingTypeElement == ShapeDocking.StartOfLine; }
             set
             {
                 // Writes and re-renders only when the docking side really changes. Without a
                 // selected element, nothing happens.
-                if (this.SelectedShapeElement != null && this.SelectedShapeElement.ElementAnchorRef.DockingTypeElement == ShapeDocking.Begin != value)
+                if (this.SelectedShapeElement != null && this.SelectedShapeElement.ElementAnchorRef.DockingTypeElement == ShapeDocking.StartOfLine != value)
                 {
-                    this.SelectedShapeElement.ElementAnchorRef.DockingTypeElement = value ? ShapeDocking.Begin : ShapeDocking.End;
+                    this.SelectedShapeElement.ElementAnchorRef.DockingTypeElement = value ? ShapeDocking.StartOfLine : ShapeDocking.EndOfLine;
                     // Start and end are one stored value seen from two sides, so both properties
                     // are raised together.
                     this.OnPropertyChanged(() => this.IsElementLineStart);
@@ -200,14 +200,14 @@ namespace Lanvemex.Components.UI.Dialogs
         public bool IsBaseLineStart
         {
             //DockingType
-            get { return this.SelectedShapeElement != null && this.SelectedShapeElement.ElementAnchorRef.DockingTypeBase == ShapeDocking.Begin; }
+            get { return this.SelectedShapeElement != null && this.SelectedShapeElement.ElementAnchorRef.DockingTypeBase == ShapeDocking.StartOfLine; }
             set
             {
                 // Same rule as the element side: write and re-render only on a real change of the
                 // base docking side.
-                if (this.SelectedShapeElement != null && this.SelectedShapeElement.ElementAnchorRef.DockingTypeBase == ShapeDocking.Begin != value)
+                if (this.SelectedShapeElement != null && this.SelectedShapeElement.ElementAnchorRef.DockingTypeBase == ShapeDocking.StartOfLine != value)
                 {
-                    this.SelectedShapeElement.ElementAnchorRef.DockingTypeBase = value ? ShapeDocking.Begin : ShapeDocking.End;
+                    this.SelectedShapeElement.ElementAnchorRef.DockingTypeBase = value ? ShapeDocking.StartOfLine : ShapeDocking.EndOfLine;
                     this.OnPropertyChanged(() => this.IsBaseLineStart);
                     this.OnPropertyChanged(() => this.IsBaseLineEnd);
 
@@ -260,7 +260,7 @@ namespace Lanvemex.Components.UI.Dialogs
                     // Any other input type keeps the bare title.
                     switch (this.SingleShape.ShapeInputType)
                     {
-                        case ShapeInputType.Manual:
+                        case ShapeInputType.Lines:
                             title += " (";
                             title += this.SingleShape.ShapeInputUnit == ShapeInputUnit.cm
                                 ? TranslationManager.Translation["CMDialogAnchorOffsetUnit"].ToString()
@@ -269,7 +269,7 @@ namespace Lanvemex.Components.UI.Dialogs
                             break;
                         case ShapeInputType.Mixed:
                         case ShapeInputType.Oversize:
-                        case ShapeInputType.StitchNumber:
+                        case ShapeInputType.Stitches:
                             title += " (";
                             title += TranslationManager.Translation["StitchDialogAnchorOffsetUnit"].ToString();
                             title += ")";
@@ -453,7 +453,7 @@ namespace Lanvemex.Components.UI.Dialogs
                     // shape's first line. If there is no base shape, only the docking side is set.
                     if (shapeElementRef.LineKeyBase.IsEmpty)
                     {
-                        shapeElementRef.DockingTypeBase = ShapeDocking.Begin;
+                        shapeElementRef.DockingTypeBase = ShapeDocking.StartOfLine;
                         if (this.baseShapeElement != null)
                         {
                             // First() throws if the base shape has no line keys. The shape must
@@ -467,7 +467,7 @@ namespace Lanvemex.Components.UI.Dialogs
                     if (shapeElementRef.LineKeyElement.IsEmpty)
                     {
                         shapeElementRef.PositionElement = new Position<double>(0, 0);
-                        shapeElementRef.DockingTypeElement = ShapeDocking.Begin;
+                        shapeElementRef.DockingTypeElement = ShapeDocking.StartOfLine;
                         // Elements reach this loop only if their view model has line references,
                         // so at least one line key is expected.
                         shapeElementRef.LineKeyElement = se.ShapeLineKeys.First().ConvertToFKey16();
@@ -509,11 +509,11 @@ namespace Lanvemex.Components.UI.Dialogs
                 // main-line location.
                 ITableItemRefShapeLine[] parentLinesRight = shapeElement.MirrorType != ShapeMirrorType.MirrorOnVerticalAxis
                     ? parentLines
-                    : parentLines.Where(l => l.LineLocationForMainLine == LineLocation.Right).ToArray();
+                    : parentLines.Where(l => l.LineLocationForMainLine == LineLocation.RightHalf).ToArray();
 
                 ITableItemRefShapeLine[] parentLinesLeft = shapeElement.MirrorType != ShapeMirrorType.MirrorOnVerticalAxis
                     ? new ITableItemRefShapeLine[0]
-                    : parentLines.Where(l => l.LineLocationForMainLine == LineLocation.Left).ToArray();
+                    : parentLines.Where(l => l.LineLocationForMainLine == LineLocation.LeftHalf).ToArray();
 
                 // bestehende übernehmen
                 if (parentLinesRight.Length > 0)

@@ -994,7 +994,10 @@ namespace Lanvemex.Components.Business
 
 		ForSymbolView,
 		ForGradingView,
-		ForYarnCalculation
+		ForYarnCalculation,
+
+		// The anchor points dialog renders its shape for the collection
+		Collection
 
 		#endregion
 

@@ -486,6 +486,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Line and element are mirrored.</summary>
 		LinesAndElementMirrored,
+
+		/// <summary>Mirrored on the element's vertical axis, its main lines split into left and right halves (named by the anchor points dialog).</summary>
+		MirrorOnVerticalAxis,
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -640,6 +643,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Input for hand knitting.</summary>
 		HandKnitting,
+
+		/// <summary>Input types the anchor points dialog names, whose offsets are given in stitches.</summary>
+		Mixed,
+
+		Oversize,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
