@@ -22,7 +22,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             // get records, that belong to dc-machine-13138:
             string IYN = "SELECT * FROM [McAttribSysFuncCombination]" +
                 "\n\r" + "WHERE [MachineGeometry_Id] = " + McID;
-            IEnumerable<DatabaseRecord> ReDcMachine = dbMachine.ExecuteSQL(IYN);
+            IEnumerable<DatabaseRecord> ReDcMachine = dbMachine.Execute(IYN);
             if (!ReDcMachine.Any())
             {
                 throw new System.ArgumentException("There is no Record for foreignKey " + McID + ".");
@@ -38,10 +38,10 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             DatabaseRecord RsDcMachine = ReDcMachine.First();
 
             // read records in dc:
-            int RefMcAttribSysFuncCombID = (int)RsDcMachine.GetField("_id");
+            int RefMcAttribSysFuncCombID = RsDcMachine.GetInt("_id");
             string SysFk = "SELECT * FROM [McAttribSysFuncComb]" +
                 "\n\r" + "WHERE [_id] = " + RefMcAttribSysFuncCombID;
-            IEnumerable<DatabaseRecord> sysFuncComb = dbMachine.ExecuteSQL(SysFk);
+            IEnumerable<DatabaseRecord> sysFuncComb = dbMachine.Execute(SysFk);
             if (!sysFuncComb.Any())
             {
                 throw new System.ArgumentException("There is no Record for foreignKey " + RefMcAttribSysFuncCombID + ".");
@@ -56,10 +56,10 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                 for (int i = 0; i <= 2; i += 2)
                 {
                     // The column must hold a non-null int, or the cast throws.
-                    SysFunction sysFunc = (SysFunction)((int)row.GetField("SysFunc" + i));
+                    SysFunction sysFunc = (SysFunction)row.GetInt("SysFunc" + i);
                     // None, KC and AS are dropped, so a combination may end up empty and still be
                     // added.
-                    if (sysFunc != SysFunction.None && sysFunc != SysFunction.KC && sysFunc != SysFunction.AS)
+                    if (sysFunc != SysFunction.InvalidSystemFunction && sysFunc != SysFunction.KC && sysFunc != SysFunction.AS)
                     {
                         combColumn.Add(sysFunc);
                     }

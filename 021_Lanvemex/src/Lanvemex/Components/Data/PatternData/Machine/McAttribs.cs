@@ -76,7 +76,9 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         ShortTuck,
         NonLoopSunkenTuck,
         DividedCam,
-        InlayThreadSlaving
+        InlayThreadSlaving,
+        KC,
+        AS
     }
 
     public enum StixxExtensionType
