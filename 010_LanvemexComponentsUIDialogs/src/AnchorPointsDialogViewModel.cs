@@ -15,7 +15,7 @@ using Lanvemex.Translation;
 namespace Lanvemex.Components.UI.Dialogs
 {
     [HelpTopic(HelpTopicId.Dialog_AnchorPoints)]
-    public class AnchorPointsDialogViewModel : DialogViewModelBase, IEventAggregatorConsumer<ShapeElementChangedMessage>
+    public class AnchorPointsDialogViewModel : DialogViewModelBase, IEventAggregatorConsumer<Tables.ShapeEditorChangeInfoMessage>
     {
         private readonly List<ObjectToText<IShapeElement>> shapeElements = new List<ObjectToText<IShapeElement>>();
         private IShapeElement baseShapeElement;
@@ -354,7 +354,7 @@ namespace Lanvemex.Components.UI.Dialogs
             this.FillBaseLines();
         }
 
-        public void Handle(ShapeElementChangedMessage message)
+        public void Handle(Tables.ShapeEditorChangeInfoMessage message)
         {
             //bei Größenänderung erhält Verankerungstabelle vor MetaDaten und Größe Meldung
             this.FillShapeElements();
