@@ -50,5 +50,6 @@ namespace A
 		ProtectionRowsRef,
 		KnittingElementModificationHistoryItem,
 		Shapes,
+		ShapeElementFillOptions,
 	}
 }

@@ -90,7 +90,8 @@ namespace Lanvemex.Components.Data.PatternData
       /// </summary>
       Free = 0x00,
       Exact = 0x01,
-      Overlaid = 0x02
+      Overlaid = 0x02,
+      Single = 0x03
    }
 
    /// <summary>

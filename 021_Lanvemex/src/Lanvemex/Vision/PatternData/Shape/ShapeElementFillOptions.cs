@@ -5,7 +5,6 @@ using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.Sync;
 using Lanvemex.Components.Infrastructure;
 
 namespace Lanvemex.Vision.PatternData.Shape;
@@ -41,7 +40,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 		Version
 	}
 
-	private readonly Vision15 vision15;
+	private readonly IModifyEnqueue vision15;
 
 	private BorderBehaviour borderBehaviour;
 
@@ -81,7 +80,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 	/// vision15 may be null. Every setter then skips the modified mark but still records the change
 	/// and raises Changed.
 	/// </summary>
-	internal ShapeElementFillOptions(Vision15 vision15)
+	internal ShapeElementFillOptions(IModifyEnqueue vision15)
 	{
 		this.vision15 = vision15;
 	}
@@ -94,59 +93,59 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 	/// </summary>
 	public void Process(IDataTaskRef dataTaskRef, Lanvemex.Components.Data.PatternData.ProcessType processType)
 	{
-		// The cast gives null when DataElementRef is not a ShapeElementFillOptionsRefProperties.
+		// The cast gives null when Property is not a ShapeElementFillOptionsRefProperties.
 		// Such tasks are ignored by the null case, while an unlisted member of the enum throws.
-		switch (dataTaskRef.DataElementRef as ShapeElementFillOptionsRefProperties?)
+		switch (dataTaskRef.Property as ShapeElementFillOptionsRefProperties?)
 		{
 		case ShapeElementFillOptionsRefProperties.BorderBehaviour:
 			// The cast to IDataTaskRef<T> must match the property's type. A task recorded with
 			// another type argument throws InvalidCastException here.
-			BorderBehaviour = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<BorderBehaviour>)dataTaskRef).UndoData : ((IDataTaskRef<BorderBehaviour>)dataTaskRef).RedoData);
+			BorderBehaviour = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<BorderBehaviour>)dataTaskRef).OldValue : ((IDataTaskRef<BorderBehaviour>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.BorderColorKey:
-			BorderColorKey = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<Key16>)dataTaskRef).UndoData : ((IDataTaskRef<Key16>)dataTaskRef).RedoData);
+			BorderColorKey = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<Key16>)dataTaskRef).OldValue : ((IDataTaskRef<Key16>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.BorderElement:
-			BorderElement = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).UndoData : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).RedoData);
+			BorderElement = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.BorderHeightBottom:
-			BorderHeightBottom = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<short>)dataTaskRef).UndoData : ((IDataTaskRef<short>)dataTaskRef).RedoData);
+			BorderHeightBottom = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<short>)dataTaskRef).OldValue : ((IDataTaskRef<short>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.BorderHeightTop:
-			BorderHeightTop = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<short>)dataTaskRef).UndoData : ((IDataTaskRef<short>)dataTaskRef).RedoData);
+			BorderHeightTop = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<short>)dataTaskRef).OldValue : ((IDataTaskRef<short>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.BorderWidthLeft:
-			BorderWidthLeft = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<short>)dataTaskRef).UndoData : ((IDataTaskRef<short>)dataTaskRef).RedoData);
+			BorderWidthLeft = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<short>)dataTaskRef).OldValue : ((IDataTaskRef<short>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.BorderWidthRight:
-			BorderWidthRight = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<short>)dataTaskRef).UndoData : ((IDataTaskRef<short>)dataTaskRef).RedoData);
+			BorderWidthRight = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<short>)dataTaskRef).OldValue : ((IDataTaskRef<short>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.FillColorKey:
-			FillColorKey = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<Key16>)dataTaskRef).UndoData : ((IDataTaskRef<Key16>)dataTaskRef).RedoData);
+			FillColorKey = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<Key16>)dataTaskRef).OldValue : ((IDataTaskRef<Key16>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.FillDistanceStitchesX:
-			FillDistanceStitchesX = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<short>)dataTaskRef).UndoData : ((IDataTaskRef<short>)dataTaskRef).RedoData);
+			FillDistanceStitchesX = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<short>)dataTaskRef).OldValue : ((IDataTaskRef<short>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.FillDistanceStitchesY:
-			FillDistanceStitchesY = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<short>)dataTaskRef).UndoData : ((IDataTaskRef<short>)dataTaskRef).RedoData);
+			FillDistanceStitchesY = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<short>)dataTaskRef).OldValue : ((IDataTaskRef<short>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.FillPatternElement:
-			FillPatternElement = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).UndoData : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).RedoData);
+			FillPatternElement = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.FillEdgingType:
-			FillEdgingType = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<EdgingType>)dataTaskRef).UndoData : ((IDataTaskRef<EdgingType>)dataTaskRef).RedoData);
+			FillEdgingType = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<EdgingType>)dataTaskRef).OldValue : ((IDataTaskRef<EdgingType>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.FillElement:
-			FillElement = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).UndoData : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).RedoData);
+			FillElement = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.FillKind:
-			FillKind = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<FillKind>)dataTaskRef).UndoData : ((IDataTaskRef<FillKind>)dataTaskRef).RedoData);
+			FillKind = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<FillKind>)dataTaskRef).OldValue : ((IDataTaskRef<FillKind>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.FillReferenceStartPosition:
-			FillReferenceStartPosition = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<ShapeElementReferencePosition>)dataTaskRef).UndoData : ((IDataTaskRef<ShapeElementReferencePosition>)dataTaskRef).RedoData);
+			FillReferenceStartPosition = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<ShapeElementReferencePosition>)dataTaskRef).OldValue : ((IDataTaskRef<ShapeElementReferencePosition>)dataTaskRef).NewValue);
 			break;
 		case ShapeElementFillOptionsRefProperties.IsJacquard:
-			IsJacquard = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<bool>)dataTaskRef).UndoData : ((IDataTaskRef<bool>)dataTaskRef).RedoData);
+			IsJacquard = ((processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo) ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue);
 			break;
 		case null:
 			break;
@@ -167,46 +166,46 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 
 	public XElement Save(IStorageSchema schema, XElement targetNode)
 	{
-		int idToSave = FormatX.IdToSave(schema, DataContractType.ShapeElementFillOptions);
+		int idToSave = schema.GetVersion(global::A.UOV.ShapeElementFillOptions);
 		XElement xElement = targetNode;
-		xElement.SaveAttribute(SerializationName.Version, idToSave);
+		xElement.SetAttributeValue(nameof(SerializationName.Version), idToSave);
 		// Only format version 9 is written. Any other id from the schema reaches the throw below,
 		// so adding a version needs its own branch here and a matching one in Load.
 		if (idToSave == 9)
 		{
-			xElement.SaveAttribute(SerializationName.BorderBehaviour, borderBehaviour);
-			xElement.SaveAttribute(SerializationName.BorderColorKey, borderColorKey);
-			xElement.SaveAttribute(SerializationName.BorderElement, borderElement);
+			xElement.SetAttributeValue(nameof(SerializationName.BorderBehaviour), borderBehaviour);
+			xElement.SetAttributeValue(nameof(SerializationName.BorderColorKey), borderColorKey);
+			xElement.SetAttributeValue(nameof(SerializationName.BorderElement), borderElement);
 			IKnittingElementAllocationTable knittingElementAllocationTable = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
 			// The plain key or id is written first. When the allocation table is registered and
 			// returns a design integrity id, that id overwrites the same attribute, because
 			// targetNode and xElement are the same element. With no table, or a null result, the
 			// plain value stays.
-			UnionKeyOrId? unionKeyOrId = knittingElementAllocationTable?.GetDesignIntegrityIdForUnionKeyOrId(borderElement);
+			UnionKeyOrId? unionKeyOrId = knittingElementAllocationTable?.ResolveUnionKeyOrId(borderElement);
 			if (unionKeyOrId.HasValue)
 			{
-				targetNode.SaveAttribute(SerializationName.BorderElement, unionKeyOrId.Value);
+				targetNode.SetAttributeValue(nameof(SerializationName.BorderElement), unionKeyOrId.Value);
 			}
-			xElement.SaveAttribute(SerializationName.BorderHeightBottom, borderHeightBottom);
-			xElement.SaveAttribute(SerializationName.BorderHeightTop, borderHeightTop);
-			xElement.SaveAttribute(SerializationName.BorderWidthLeft, borderWidthLeft);
-			xElement.SaveAttribute(SerializationName.BorderWidthRight, borderWidthRight);
-			xElement.SaveAttribute(SerializationName.FillColorKey, fillColorKey);
-			xElement.SaveAttribute(SerializationName.FillDistanceStitchesX, fillDistanceStitchesX);
-			xElement.SaveAttribute(SerializationName.FillDistanceStitchesY, fillDistanceStitchesY);
-			xElement.SaveAttribute(SerializationName.FillEdgingType, fillEdgingType);
-			xElement.SaveAttribute(SerializationName.FillElement, fillElement);
+			xElement.SetAttributeValue(nameof(SerializationName.BorderHeightBottom), borderHeightBottom);
+			xElement.SetAttributeValue(nameof(SerializationName.BorderHeightTop), borderHeightTop);
+			xElement.SetAttributeValue(nameof(SerializationName.BorderWidthLeft), borderWidthLeft);
+			xElement.SetAttributeValue(nameof(SerializationName.BorderWidthRight), borderWidthRight);
+			xElement.SetAttributeValue(nameof(SerializationName.FillColorKey), fillColorKey);
+			xElement.SetAttributeValue(nameof(SerializationName.FillDistanceStitchesX), fillDistanceStitchesX);
+			xElement.SetAttributeValue(nameof(SerializationName.FillDistanceStitchesY), fillDistanceStitchesY);
+			xElement.SetAttributeValue(nameof(SerializationName.FillEdgingType), fillEdgingType);
+			xElement.SetAttributeValue(nameof(SerializationName.FillElement), fillElement);
 			// This is the same overwrite rule as for BorderElement. FillPatternElement below is
 			// written as it stands, with no lookup.
-			unionKeyOrId = knittingElementAllocationTable?.GetDesignIntegrityIdForUnionKeyOrId(fillElement);
+			unionKeyOrId = knittingElementAllocationTable?.ResolveUnionKeyOrId(fillElement);
 			if (unionKeyOrId.HasValue)
 			{
-				targetNode.SaveAttribute(SerializationName.FillElement, unionKeyOrId.Value);
+				targetNode.SetAttributeValue(nameof(SerializationName.FillElement), unionKeyOrId.Value);
 			}
-			xElement.SaveAttribute(SerializationName.FillKind, fillKind);
-			xElement.SaveAttribute(SerializationName.FillReferenceStartPosition, fillReferenceStartPosition);
-			xElement.SaveAttribute(SerializationName.FillPatternElement, fillPatternElement);
-			xElement.SaveAttribute(SerializationName.IsJacquard, isJacquard);
+			xElement.SetAttributeValue(nameof(SerializationName.FillKind), fillKind);
+			xElement.SetAttributeValue(nameof(SerializationName.FillReferenceStartPosition), fillReferenceStartPosition);
+			xElement.SetAttributeValue(nameof(SerializationName.FillPatternElement), fillPatternElement);
+			xElement.SetAttributeValue(nameof(SerializationName.IsJacquard), isJacquard);
 			return xElement;
 		}
 		throw new ArgumentOutOfRangeException(GetType().Name + " in version " + idToSave);
@@ -220,7 +219,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 	/// </summary>
 	public bool Load(XElement node)
 	{
-		int? num = node.GetAttribute(SerializationName.Version);
+		int? num = node.ReadVersion(SerializationName.Version);
 		if (num.HasValue)
 		{
 			int valueOrDefault = num.GetValueOrDefault();
@@ -257,13 +256,13 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 						}
 						break;
 					case SerializationName.BorderColorKey:
-						if (!StringX.TryParse(item.Value, out borderColorKey))
+						if (!Key16.TryParse(item.Value, out borderColorKey))
 						{
 							node.Name.LocalName.AddFileReport(result.ToString(), ErrorType.JustInvalidXmlTag);
 						}
 						break;
 					case SerializationName.BorderElement:
-						if (!UnionKeyOrIdParser.TryParse(item.Value, out borderElement))
+						if (!UnionKeyOrId.TryParse(item.Value, out borderElement))
 						{
 							node.Name.LocalName.AddFileReport(result.ToString(), ErrorType.JustInvalidXmlTag);
 						}
@@ -293,7 +292,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 						}
 						break;
 					case SerializationName.FillColorKey:
-						if (!StringX.TryParse(item.Value, out fillColorKey))
+						if (!Key16.TryParse(item.Value, out fillColorKey))
 						{
 							node.Name.LocalName.AddFileReport(result.ToString(), ErrorType.JustInvalidXmlTag);
 						}
@@ -317,7 +316,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 						}
 						break;
 					case SerializationName.FillElement:
-						if (!UnionKeyOrIdParser.TryParse(item.Value, out fillElement))
+						if (!UnionKeyOrId.TryParse(item.Value, out fillElement))
 						{
 							node.Name.LocalName.AddFileReport(result.ToString(), ErrorType.JustInvalidXmlTag);
 						}
@@ -335,13 +334,13 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 						}
 						break;
 					case SerializationName.FillPatternElement:
-						if (!UnionKeyOrIdParser.TryParse(item.Value, out fillPatternElement))
+						if (!UnionKeyOrId.TryParse(item.Value, out fillPatternElement))
 						{
 							node.Name.LocalName.AddFileReport(result.ToString(), ErrorType.JustInvalidXmlTag);
 						}
 						break;
 					case SerializationName.IsJacquard:
-						if (!item.Value.GetBool(out isJacquard))
+						if (!bool.TryParse(item.Value, out isJacquard))
 						{
 							node.Name.LocalName.AddFileReport(result.ToString(), ErrorType.JustInvalidXmlTag);
 						}
@@ -366,11 +365,11 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 	{
 		add
 		{
-			changed.AddHandler(value);
+			changed.Add(value);
 		}
 		remove
 		{
-			changed.RemoveHandler(value);
+			changed.Remove(value);
 		}
 	}
 
@@ -386,7 +385,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(borderBehaviour, value, ShapeElementFillOptionsRefProperties.BorderBehaviour);
 				borderBehaviour = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.BorderBehaviour);
 			}
 		}
@@ -406,7 +405,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(borderColorKey, value, ShapeElementFillOptionsRefProperties.BorderColorKey);
 				borderColorKey = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.BorderColorKey);
 			}
 		}
@@ -424,7 +423,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(borderElement, value, ShapeElementFillOptionsRefProperties.BorderElement);
 				borderElement = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.BorderElement);
 			}
 		}
@@ -442,7 +441,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(borderHeightBottom, value, ShapeElementFillOptionsRefProperties.BorderHeightBottom);
 				borderHeightBottom = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.BorderHeightBottom);
 			}
 		}
@@ -460,7 +459,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(borderHeightTop, value, ShapeElementFillOptionsRefProperties.BorderHeightTop);
 				borderHeightTop = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.BorderHeightTop);
 			}
 		}
@@ -478,7 +477,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(borderWidthLeft, value, ShapeElementFillOptionsRefProperties.BorderWidthLeft);
 				borderWidthLeft = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.BorderWidthLeft);
 			}
 		}
@@ -496,7 +495,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(borderWidthRight, value, ShapeElementFillOptionsRefProperties.BorderWidthRight);
 				borderWidthRight = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.BorderWidthRight);
 			}
 		}
@@ -515,7 +514,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(fillColorKey, value, ShapeElementFillOptionsRefProperties.FillColorKey);
 				fillColorKey = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.FillColorKey);
 			}
 		}
@@ -533,7 +532,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(fillDistanceStitchesX, value, ShapeElementFillOptionsRefProperties.FillDistanceStitchesX);
 				fillDistanceStitchesX = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.FillDistanceStitchesX);
 			}
 		}
@@ -551,7 +550,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(fillDistanceStitchesY, value, ShapeElementFillOptionsRefProperties.FillDistanceStitchesY);
 				fillDistanceStitchesY = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.FillDistanceStitchesY);
 			}
 		}
@@ -569,7 +568,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(fillPatternElement, value, ShapeElementFillOptionsRefProperties.FillPatternElement);
 				fillPatternElement = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.FillPatternElement);
 			}
 		}
@@ -587,7 +586,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(fillEdgingType, value, ShapeElementFillOptionsRefProperties.FillEdgingType);
 				fillEdgingType = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.FillEdgingType);
 			}
 		}
@@ -605,7 +604,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(fillElement, value, ShapeElementFillOptionsRefProperties.FillElement);
 				fillElement = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.FillElement);
 			}
 		}
@@ -623,7 +622,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(fillKind, value, ShapeElementFillOptionsRefProperties.FillKind);
 				fillKind = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.FillKind);
 			}
 		}
@@ -641,7 +640,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(fillReferenceStartPosition, value, ShapeElementFillOptionsRefProperties.FillReferenceStartPosition);
 				fillReferenceStartPosition = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.FillReferenceStartPosition);
 			}
 		}
@@ -659,7 +658,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 			{
 				this.RecordChange(isJacquard, value, ShapeElementFillOptionsRefProperties.IsJacquard);
 				isJacquard = value;
-				vision15?.RegisterAsModified();
+				vision15?.SetModified();
 				OnChanged(ShapeElementFillOptionsRefProperties.IsJacquard);
 			}
 		}
@@ -692,6 +691,6 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 	private void OnChanged(ShapeElementFillOptionsRefProperties property)
 	{
 		// Raised after the field already holds the new value, so handlers read the updated state.
-		changed.RaiseEvent(this, new EventArgs<ShapeElementFillOptionsRefProperties>(property));
+		changed.FireEvent(this, new EventArgs<ShapeElementFillOptionsRefProperties>(property));
 	}
 }
