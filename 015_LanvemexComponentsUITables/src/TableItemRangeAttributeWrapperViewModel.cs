@@ -261,7 +261,7 @@ namespace Lanvemex.Components.UI.Tables
         case TableItemRefRangeAttributeProperties.Description:
           OnPropertyChanged(() => Description);
           break;
-        case TableItemRefRangeAttributeProperties.SpecifiedRow:
+        case TableItemRefRangeAttributeProperties.SpecificRows:
           OnPropertyChanged(() => IsEnabledInputFirstAndLastSpecifiedRow);
           break;
         case TableItemRefRangeAttributeProperties.ColorKey:

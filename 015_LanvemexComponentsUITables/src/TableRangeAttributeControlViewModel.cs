@@ -327,10 +327,10 @@ namespace Lanvemex.Components.UI.Tables
 				result.Add(itemV);
 
 				// Reale Maschenlängen.
-				result.AddRange(this.TableStitchLengthViewModel.Items.Where(itm => itm.ItemType == TableItemStitchLengthType.RealStitchLength).OrderBy(itm => itm.Key));
+				result.AddRange(this.TableStitchLengthViewModel.Items.Where(itm => itm.ItemType == TableItemStitchLengthType.Length).OrderBy(itm => itm.Key));
 
 				// Virtuelle Maschenlängen.
-				var vStitchLenghts = this.TableStitchLengthViewModel.Items.Where(itm => itm.ItemType == TableItemStitchLengthType.VirtualStitchLength).ToList();
+				var vStitchLenghts = this.TableStitchLengthViewModel.Items.Where(itm => itm.ItemType == TableItemStitchLengthType.Property).ToList();
 
 				if (vStitchLenghts.Any())
 				{
@@ -362,7 +362,7 @@ namespace Lanvemex.Components.UI.Tables
 
 			foreach (IControlDataBaseRw item in clipboardItem.ControlDataValues)
 			{
-				var controlData = (IControlDataBaseRw)item.LanvemexClone();
+				var controlData = ((ILanvemexCloneable<IControlDataBaseRw>)item).LanvemexClone();
 				wrapperItem.ItemViewModel.SetControlDataValue(controlData);
 			}
 		}

@@ -7,7 +7,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
     /// on 0x20 rather than with equality.
     /// </summary>
     [Flags]
-    public enum KnittingElementTypes
+    public enum KnittingElementTypes : long
     {
         Undefined               = 0x0,
         DrawingModule           = 0x1,
@@ -54,9 +54,13 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         /// </summary>
         Background = 0x80,
         /// <summary>
-        /// A net end element (the jacquard border's transition), on the last free bit.
+        /// A net end element (the jacquard border's transition), on the bit 0x80000000.
         /// </summary>
-        NetEnd = unchecked((int)0x80000000)
+        NetEnd = 0x80000000,
+        // Element kinds that callers name and no member above means, at the end on free bits
+        // (the enum is stored by name).
+        Cttp = 0x100000000,
+        Sintral = 0x200000000
     }
 
     /// <summary>

@@ -24,6 +24,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <summary>
         /// The unknown position, which the row range mark table leaves out of its choices.
         /// </summary>
-        Unknown = 6
+        Unknown = 6,
+
+        /// <summary>
+        /// The position of an instruction for a row without knives, which the range attribute table leaves out of its choices.
+        /// </summary>
+        HasNoKnives = 7
     }
 }

@@ -11,5 +11,6 @@
         All = 0,
         Last = 1,
         Specific = 2,
+        SubGroup = 3,
     }
 }
