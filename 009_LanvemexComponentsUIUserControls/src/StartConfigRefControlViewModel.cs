@@ -234,7 +234,7 @@ namespace Lanvemex.Components.UI.UserControls
 			get
 			{
 				// A comb needs a comb type, at least one clamp position and flat fabric.
-				if (combTypeId == CombType.NoComb)
+				if (combTypeId == CombType.CombNot)
 				{
 					return false;
 				}
@@ -1011,7 +1011,7 @@ namespace Lanvemex.Components.UI.UserControls
 			DoublingKnittingElementSelectorController.FolderId = IoConstants.DoublingFolderId;
 			DoublingKnittingElementSelectorController.KeyOrId = StartDataRef.DoublingElementKeyOrId;
 
-			InverseDoublingKnittingElementSelectorController.AllowedKnittingElementTypes = new List<KnittingElementTypes> { KnittingElementTypes.MultiStepWidening };
+			InverseDoublingKnittingElementSelectorController.AllowedKnittingElementTypes = new List<KnittingElementTypes> { KnittingElementTypes.MultiWideningFormModule };
 			InverseDoublingKnittingElementSelectorController.SelectionChanged += OnInversDoublingKnittingElementChanged;
 			InverseDoublingKnittingElementSelectorController.VisibleRootId = IoConstants.MultiStepWideningFolderId;
 			InverseDoublingKnittingElementSelectorController.FolderId = IoConstants.MultiStepWideningFolderId;
@@ -1322,7 +1322,7 @@ namespace Lanvemex.Components.UI.UserControls
 							{
 								// The region is chosen by technology. Telrozo uses the standard left
 								// region, and any other technology uses the 1x1 L1 left region.
-								var regionId = StartKnittingElementSelectorController.SelectedKnittingElement.KnittingTechnology == Data.PatternData.KnittingTechnology.Telrozo ? KnittingElementRegions.RegionIdStandardLeft : KnittingElementRegions.RegionId1x1L1Left;
+								var regionId = StartKnittingElementSelectorController.SelectedKnittingElement.KnittingTechnology == Data.PatternData.KnittingTechnology.AllNeedles ? KnittingElementRegions.RegionIdStandardLeft : KnittingElementRegions.RegionId1x1L1Left;
 								var region = knittingElemenVm.KnittingElementRegionViewModels.FirstOrDefault(itm => itm.Id == regionId);
 								if (region != null)
 								{
@@ -1358,12 +1358,12 @@ namespace Lanvemex.Components.UI.UserControls
 								// FirstOrDefault on an empty list gives the enum default.
 								if (knittingElement.KnittingElementItemViewModel.KnittingTechnologies.Contains(KnittingTechnology))
 								{
-									var regionId = KnittingTechnology == KnittingTechnology.Telrozo ? KnittingElementRegions.RegionIdStandardLeft : KnittingElementRegions.RegionId1x1L1Left;
+									var regionId = KnittingTechnology == Data.PatternData.KnittingTechnology.AllNeedles ? KnittingElementRegions.RegionIdStandardLeft : KnittingElementRegions.RegionId1x1L1Left;
 									rowRangeGrouper = rowRangeGrouperCache[regionId];
 								}
 								else
 								{
-									var regionId = knittingElement.KnittingElementItemViewModel.KnittingTechnologies.FirstOrDefault() == KnittingTechnology.Telrozo ? KnittingElementRegions.RegionIdStandardLeft : KnittingElementRegions.RegionId1x1L1Left;
+									var regionId = knittingElement.KnittingElementItemViewModel.KnittingTechnologies.FirstOrDefault() == Data.PatternData.KnittingTechnology.AllNeedles ? KnittingElementRegions.RegionIdStandardLeft : KnittingElementRegions.RegionId1x1L1Left;
 									rowRangeGrouper = rowRangeGrouperCache[regionId];
 								}
 
@@ -1375,7 +1375,7 @@ namespace Lanvemex.Components.UI.UserControls
 							{
 								IKnittingElementHost knittingElementHost = DependencyInjectionFactory.GetInstance<IKnittingElementHost>();
 								knittingElementHost.KnittingElement = knittingElement.KnittingElementItemViewModel.KnittingElement;
-								var regionizedKnittingElement = knittingElementHost.GetRegionizedKnittingElement(KnittingTechnology == KnittingTechnology.Telrozo ? KnittingElementRegions.RegionIdStandardLeft : KnittingElementRegions.RegionId1x1L1Left);
+								var regionizedKnittingElement = knittingElementHost.GetRegionizedKnittingElement(KnittingTechnology == Data.PatternData.KnittingTechnology.AllNeedles ? KnittingElementRegions.RegionIdStandardLeft : KnittingElementRegions.RegionId1x1L1Left);
 
 								rowRangeGrouper = DependencyInjectionFactory.GetInstance<IRowRangeGrouper>();
 								rowRangeGrouper.CreateRowRangeGroups(regionizedKnittingElement);

@@ -416,7 +416,7 @@ namespace Lanvemex.Components.UI.UserControls
             MultiNarrowItemRefViewModel dummyItem = null;
 
             // Distances are whole numbers between -9999 and 9999.
-            ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.EditableNumber)
+            ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
             {
                 Binding = Property.NameOf((() => dummyItem.Distance)),
                 DecimalPlaces = 0,
@@ -431,7 +431,7 @@ namespace Lanvemex.Components.UI.UserControls
                 }
             });
 
-            ColumnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.EditableComboBox)
+            ColumnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
             {
                 Binding = Property.NameOf((() => dummyItem.SelectedNarrowingLookItem)),
                 ComboBoxItemTemplateSelector = "ShapeNarrowingLookTemplateSelector",
@@ -443,7 +443,7 @@ namespace Lanvemex.Components.UI.UserControls
                 }
             });
 
-            ColumnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.EditableComboBox)
+            ColumnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
             {
                 Binding = Property.NameOf((() => dummyItem.SelectedNarrowingOverlapWidthItem)),
                 ComboBoxItemTemplateSelector = "ShapeOverlapWidthNarrowingTemplateSelector",
@@ -463,7 +463,7 @@ namespace Lanvemex.Components.UI.UserControls
         {
             MultiWidenItemRefViewModel dummyItem = null;
 
-            ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.EditableNumber)
+            ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
             {
                 Binding = Property.NameOf((() => dummyItem.Distance)),
                 DecimalPlaces = 0,
@@ -478,7 +478,7 @@ namespace Lanvemex.Components.UI.UserControls
                 }
             });
 
-            ColumnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.EditableComboBox)
+            ColumnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
             {
                 Binding = Property.NameOf((() => dummyItem.SelectedWideningOverlapWidthItem)),
                 ComboBoxItemTemplateSelector = "ShapeWideningOverlapWidthTemplateSelector",
@@ -685,7 +685,7 @@ namespace Lanvemex.Components.UI.UserControls
                     MultiNarrowItems.Add(new MultiNarrowItemRefViewModel(this, e.SecondArgument));
                     break;
 
-                case MultiStepNarrowingItemsChangeType.Deleted:
+                case MultiStepNarrowingItemsChangeType.Removed:
                     var multiNarrowItem = MultiNarrowItems.FirstOrDefault(itm => itm.MultiNarrowItem == e.SecondArgument);
                     if (multiNarrowItem != null)
                     {
@@ -711,7 +711,7 @@ namespace Lanvemex.Components.UI.UserControls
                     MultiWidenItems.Add(new MultiWidenItemRefViewModel(this, e.SecondArgument));
                     break;
 
-                case MultiStepWideningItemsChangeType.Deleted:
+                case MultiStepWideningItemsChangeType.Removed:
                     var multiWidenItem = MultiWidenItems.FirstOrDefault(itm => itm.MultiWidenItem == e.SecondArgument);
                     if (multiWidenItem != null)
                     {
@@ -792,11 +792,11 @@ namespace Lanvemex.Components.UI.UserControls
             // Only the knitting element ids matter here. All other start data changes are ignored.
             switch (e.Argument)
             {
-                case StartDataRefProperties.LookKnittingElementId:
+                case StartDataRefProperties.DoublingElementKeyOrId:
                     UpdateNarrowKnittingElementDependencies();
                     break;
 
-                case StartDataRefProperties.InverseLookKnittingElementId:
+                case StartDataRefProperties.InverseDoublingElementKeyOrId:
                     UpdateWidenKnittingElementDependencies();
                     break;
             }

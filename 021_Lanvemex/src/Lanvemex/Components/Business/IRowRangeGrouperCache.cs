@@ -26,6 +26,11 @@ namespace Lanvemex.Components.Business
         void Add(Guid regionId, IRowRangeGrouper grouper);
 
         /// <summary>
+        /// Gets the grouper stored for the specified region identifier.
+        /// </summary>
+        IRowRangeGrouper this[Guid index] { get; }
+
+        /// <summary>
         /// Saves the specified node.
         /// </summary>
         /// <param name="targetNode">The node to save into.</param>

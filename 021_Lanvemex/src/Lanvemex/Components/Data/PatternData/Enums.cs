@@ -43,6 +43,8 @@ namespace Lanvemex.Components.Data.PatternData
       /// The fabric a new grading shape's template is loaded for.
       /// </summary>
       Plain = 0x03,
+
+      Flat = 0x04,
    }
 
 
@@ -64,7 +66,8 @@ namespace Lanvemex.Components.Data.PatternData
       [M1PlusRelevant]
       OneXOne = 0x1,
       M1 = 0x2,
-      M2 = 0x3
+      M2 = 0x3,
+      Prd = 0x4
    }
 
    /// <summary>

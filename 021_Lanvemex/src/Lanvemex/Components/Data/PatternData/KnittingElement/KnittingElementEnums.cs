@@ -60,7 +60,10 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         // Element kinds that callers name and no member above means, at the end on free bits
         // (the enum is stored by name).
         Cttp = 0x100000000,
-        Sintral = 0x200000000
+        Sintral = 0x200000000,
+        ModuleDefinition = 0x400000000,
+        PickupAfterPressing = 0x800000000,
+        Doubling = 0x1000000000
     }
 
     /// <summary>

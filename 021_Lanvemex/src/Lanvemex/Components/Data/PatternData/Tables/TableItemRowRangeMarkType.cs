@@ -19,5 +19,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     StitchList,
     Ink,
     Empty,
+    Zva3,
+    Header,
   }
 }
