@@ -76,7 +76,7 @@ namespace Lanvemex.Components.UI.UserControls
                     inverseDoublingKnittingElementSelectorController.AllowedKnittingElementTypes = new List<KnittingElementTypes>
                                                                                                     {
                                                                                                         KnittingElementTypes.
-                                                                                                            MultiStepWidening
+                                                                                                            MultiWideningFormModule
                                                                                                     };
                     inverseDoublingKnittingElementSelectorController.SelectionChanged += OnInversDoublingKnittingElementChanged;
                     inverseDoublingKnittingElementSelectorController.VisibleRootId = IoConstants.MultiStepWideningFolderId;
@@ -124,7 +124,7 @@ namespace Lanvemex.Components.UI.UserControls
                     startKnittingElementSelectorController.ShowEmptyEntry = false;
                     startKnittingElementSelectorController.AllowedKnittingElementTypes = new List<KnittingElementTypes>
                                                                                          {
-                                                                                             KnittingElementTypes.Start
+                                                                                             KnittingElementTypes.StartElement
                                                                                          };
                     startKnittingElementSelectorController.SelectionChanged += OnStartKnittingElementChanged;
                     startKnittingElementSelectorController.VisibleRootId = IoConstants.StartVisibleRootFolderId;
@@ -310,7 +310,7 @@ namespace Lanvemex.Components.UI.UserControls
             {
                 // Only a change in the First group narrows the others: every other group is
                 // filtered to the sub keys the grouper allows for the chosen key.
-                if (changedRowRangeMarkGroup.GroupItem.ItemType == TableItemRowRangeMarkType.First)
+                if (changedRowRangeMarkGroup.GroupItem.ItemType == TableItemRowRangeMarkType.Header)
                 {
                     IEnumerable<Key16> availableRowRanges = rowRangeGrouper.GetAvailableSubKeys(key);
 
@@ -398,7 +398,7 @@ namespace Lanvemex.Components.UI.UserControls
                     UpdateRowRangeMarkSelection();
                     break;
 
-                case StartDataRefProperties.Color:
+                case StartDataRefProperties.ColorKey:
                     // Compared first so that setting the key does not raise SelectedColorChanged
                     // for a value that is already stored.
                     if (!ItemViewModel.StartDataRefViewModel.ColorKey.Equals(YarnCalculationColorSelector.SelectedKey))
@@ -416,11 +416,11 @@ namespace Lanvemex.Components.UI.UserControls
                     OnPropertyChanged(() => UseInverseDoubling);
                     break;
 
-                case StartDataRefProperties.DoublingKey:
+                case StartDataRefProperties.DoublingElementKeyOrId:
                     DoublingKnittingElementSelectorController.KeyOrId = ItemViewModel.StartDataRefViewModel.DoublingElementKeyOrId;
                     break;
 
-                case StartDataRefProperties.InverseDoublingKey:
+                case StartDataRefProperties.InverseDoublingElementKeyOrId:
                     InverseDoublingKnittingElementSelectorController.KeyOrId = ItemViewModel.StartDataRefViewModel.InverseDoublingElementKeyOrId;
                     break;
             }
@@ -480,12 +480,12 @@ namespace Lanvemex.Components.UI.UserControls
                         {
                             knittingElement = knittingElementItemViewModel.KnittingElement;
 
-                            if (knittingElement.KnittingElementType == KnittingElementTypes.Start)
+                            if (knittingElement.KnittingElementType == KnittingElementTypes.StartElement)
                             {
                                 // The region is chosen from the technology of the selected
                                 // element: all needles uses the standard left region, and every
                                 // other technology uses the 1x1 L1 left region.
-                                var regionId = StartKnittingElementSelectorController.SelectedKnittingElement.KnittingTechnology == KnittingTechnology.AllNeedles
+                                var regionId = StartKnittingElementSelectorController.SelectedKnittingElement.KnittingTechnology == Data.PatternData.KnittingTechnology.AllNeedles
                                                    ? KnittingElementRegions.RegionIdStandardLeft
                                                    : KnittingElementRegions.RegionId1x1L1Left;
 
@@ -512,7 +512,7 @@ namespace Lanvemex.Components.UI.UserControls
                         var knittingElementSelectionItemViewModel = StartKnittingElementSelectorController.SelectedKnittingElement;
 
                         if ((knittingElementSelectionItemViewModel != null) &&
-                            knittingElementSelectionItemViewModel.KnittingElementItemViewModel.KnittingElementType == KnittingElementTypes.Start)
+                            knittingElementSelectionItemViewModel.KnittingElementItemViewModel.KnittingElementType == KnittingElementTypes.StartElement)
                         {
                             // Firmware elements have their row range groups loaded from a cache by
                             // XTag, and they use the template mark table loaded in the static
@@ -536,7 +536,7 @@ namespace Lanvemex.Components.UI.UserControls
                                 if (knittingElementSelectionItemViewModel.KnittingElementItemViewModel.KnittingTechnologies
                                                                          .Contains(ItemViewModel.KnittingTechnology))
                                 {
-                                    var regionId = ItemViewModel.KnittingTechnology == KnittingTechnology.AllNeedles
+                                    var regionId = ItemViewModel.KnittingTechnology == Data.PatternData.KnittingTechnology.AllNeedles
                                                        ? KnittingElementRegions.RegionIdStandardLeft
                                                        : KnittingElementRegions.RegionId1x1L1Left;
                                     rowRangeGrouper = rowRangeCache[regionId];
@@ -544,7 +544,7 @@ namespace Lanvemex.Components.UI.UserControls
                                 else
                                 {
                                     var regionId = knittingElementSelectionItemViewModel.KnittingElementItemViewModel.KnittingTechnologies
-                                                                                        .FirstOrDefault() == KnittingTechnology.AllNeedles
+                                                                                        .FirstOrDefault() == Data.PatternData.KnittingTechnology.AllNeedles
                                                        ? KnittingElementRegions.RegionIdStandardLeft
                                                        : KnittingElementRegions.RegionId1x1L1Left;
                                     rowRangeGrouper = rowRangeCache[regionId];
@@ -559,7 +559,7 @@ namespace Lanvemex.Components.UI.UserControls
                                 IKnittingElementHost host = DependencyInjectionFactory.GetInstance<IKnittingElementHost>();
                                 host.KnittingElement = knittingElementSelectionItemViewModel.KnittingElementItemViewModel.KnittingElement;
                                 IRegionizedKnittingElementData regionizedKnittingElement =
-                                    host.GetRegionizedKnittingElement(ItemViewModel.KnittingTechnology == KnittingTechnology.AllNeedles
+                                    host.GetRegionizedKnittingElement(ItemViewModel.KnittingTechnology == Data.PatternData.KnittingTechnology.AllNeedles
                                                                          ? KnittingElementRegions.RegionIdStandardLeft
                                                                          : KnittingElementRegions.RegionId1x1L1Left);
 
@@ -821,7 +821,7 @@ namespace Lanvemex.Components.UI.UserControls
 
         public bool IsKnittingTechnologyAllNeedles
         {
-            get { return ItemViewModel.KnittingTechnology == KnittingTechnology.AllNeedles; }
+            get { return ItemViewModel.KnittingTechnology == Data.PatternData.KnittingTechnology.AllNeedles; }
             set
             {
                 if (IsKnittingTechnologyAllNeedles != value)
@@ -829,8 +829,8 @@ namespace Lanvemex.Components.UI.UserControls
                     using (new TransactionUnit(TransactionId.FabricPieceTableEnumeratorProperty))
                     {
                         ItemViewModel.KnittingTechnology = value
-                                                               ? KnittingTechnology.AllNeedles
-                                                               : KnittingTechnology.OneOfTwoNeedles;
+                                                               ? Data.PatternData.KnittingTechnology.AllNeedles
+                                                               : Data.PatternData.KnittingTechnology.OneXOne;
                         StartBusiness(TableItemRefFabricPieceProperties.KnittingTechnology);
                     }
                 }
@@ -1134,7 +1134,7 @@ namespace Lanvemex.Components.UI.UserControls
             ItemViewModel.ProtectionRowsRef.Changed -= OnProtectionRowsChanged;
         }
 
-        private void CurrentSingleShapeViewModelOnItemChanged(object sender, EventArgs<SingleShapeProperties> eventArgs)
+        private void CurrentSingleShapeViewModelOnItemChanged(object sender, EventArgs<Data.PatternData.Shape.SingleShapeProperties> eventArgs)
         {
         }
 
@@ -1162,7 +1162,7 @@ namespace Lanvemex.Components.UI.UserControls
         {
             GradingDataProperties gradingDataProperties = e.Argument;
 
-            if (gradingDataProperties == GradingDataProperties.Shape)
+            if (gradingDataProperties == GradingDataProperties.SelectedShapeSizeId)
             {
                 if (CurrentSingleShapeViewModel != null)
                 {
@@ -1279,11 +1279,11 @@ namespace Lanvemex.Components.UI.UserControls
             switch (e.Argument)
             {
                 // These property getters create the combo box controller if it does not exist yet.
-                case ProtectionRowsRefProperties.RowRangeMarkRefKnittingElement:
+                case ProtectionRowsRefProperties.WithCombKnittingElementOrNeedleAction:
                     ProtectionRowsWithCombKeComboBoxHelper.KeyOrId = ItemViewModel.ProtectionRowsRef.WithCombKnittingElementOrNeedleAction;
                     break;
 
-                case ProtectionRowsRefProperties.RowRangeMarkRefNoDraw:
+                case ProtectionRowsRefProperties.WithoutCombKnittingElementOrNeedleAction:
                     ProtectionRowsWithoutCombKeComboBoxHelper.KeyOrId = ItemViewModel.ProtectionRowsRef.WithoutCombKnittingElementOrNeedleAction;
                     break;
 
@@ -1302,7 +1302,7 @@ namespace Lanvemex.Components.UI.UserControls
                 using (new TransactionUnit(TransactionId.FabricPieceTableWithoutShapingRefAmount))
                 {
                     ItemViewModel.ProtectionRowsRef.WithCombKnittingElementOrNeedleAction = ProtectionRowsWithCombKeComboBoxHelper.KeyOrId.Value;
-                    StartBusiness(ProtectionRowsRefProperties.RowRangeMarkRefKnittingElement);
+                    StartBusiness(ProtectionRowsRefProperties.WithCombKnittingElementOrNeedleAction);
                 }
             }
         }
@@ -1314,7 +1314,7 @@ namespace Lanvemex.Components.UI.UserControls
                 using (new TransactionUnit(TransactionId.FabricPieceTableWithoutShapingRefAmount))
                 {
                     ItemViewModel.ProtectionRowsRef.WithoutCombKnittingElementOrNeedleAction = ProtectionRowsWithoutCombKeComboBoxHelper.KeyOrId.Value;
-                    StartBusiness(ProtectionRowsRefProperties.RowRangeMarkRefNoDraw);
+                    StartBusiness(ProtectionRowsRefProperties.WithoutCombKnittingElementOrNeedleAction);
                 }
             }
         }

@@ -27,4 +27,9 @@ public interface IProtectionRowsRef : IDataContractRef
     /// Gets or sets a value indicating whether [exists one or more times].
     /// </summary>
     bool IsUsed { get; set; }
+
+    /// <summary>
+    /// Occurs when a protection rows setting changes.
+    /// </summary>
+    event System.EventHandler<System.EventArgs<ProtectionRowsRefProperties>> Changed;
 }

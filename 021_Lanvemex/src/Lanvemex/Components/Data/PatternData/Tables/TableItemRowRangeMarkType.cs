@@ -21,5 +21,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Empty,
     Zva3,
     Header,
+    Def,
   }
 }
