@@ -46,7 +46,7 @@ namespace Lanvemex.Components.UI.MainWindow
         {
             get
             {
-                return this.Translation[TranslationKeys.DrawingOption_RectangleDescription].ToString();
+                return this.Translation[Lanvemex.Resources.TranslationKeys.DrawingOption_RectangleDescription].ToString();
             }
         }
         /// <summary>

@@ -86,8 +86,8 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 	}
 
 	/// <summary>
-	/// Reapplies one recorded change during undo or redo. Undo takes UndoData and redo takes
-	/// RedoData. The value goes through the public setter, so the owner is marked modified and
+	/// Reapplies one recorded change during undo or redo. Undo takes OldValue and redo takes
+	/// NewValue. The value goes through the public setter, so the owner is marked modified and
 	/// Changed is raised. RecordChange also runs, and it adds a task only if a transaction is open
 	/// at that moment.
 	/// </summary>

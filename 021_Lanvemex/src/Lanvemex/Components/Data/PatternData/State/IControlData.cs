@@ -341,7 +341,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             L1        = 0x02,
             L0L1      = 0x03,
             Front     = 0x04,
-            Rear      = 0x05,
+            Rear      = 0x08,
         }
     }
 

@@ -167,7 +167,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
               // Walks upward from the tile row while the edge column stays non-empty and the row
               // stays in range; the empty loop body is intentional.
               while ((rowData2 = ke.StateData.GetPreviousRow(rowData2)) != null && rowData2.RowIndex >= fromRowIndex && rowData2.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetAt(num1) != SymbolId.Empty) {}
-              // Walking past the first row lands on ke.Rows[0]. That row is added when its edge
+              // Walking past the first row lands on the element's first row. That row is added when its edge
               // cell is set, and the forward walk starts after it.
               if (rowData2 == null) {
                 rowData2 = ke.StateData.GetRowByIndex(0);

@@ -114,7 +114,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     // carries the old value that undo assigns back.
                     addDataTaskElementIfTransactionIsOpen(shapeOverlapWidthWidening, value, WideningRefProperties.ShapeOverlapWidthWidening);
                     shapeOverlapWidthWidening = value;
-                    // Enqueue and Changed both run after the assignment, so handlers read the new
+                    // SetModified and the change event both run after the assignment, so handlers read the new
                     // value.
                     dataInstance?.SetModified();
                     onChanged(WideningRefProperties.ShapeOverlapWidthWidening);

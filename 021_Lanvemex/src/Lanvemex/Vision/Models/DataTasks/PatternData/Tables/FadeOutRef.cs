@@ -64,7 +64,7 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 		}
 
 		/// <summary>
-		/// Replays one recorded change. Do applies the new value and any other process type
+		/// Replays one recorded change. Redo applies the new value and any other process type
 		/// restores the old one. The setters run again, so listeners are notified, but nothing new
 		/// is recorded unless a transaction is open.
 		/// </summary>
