@@ -89,7 +89,7 @@ namespace Lanvemex.Components.UI.UserControls
       var action = hotkeyConfiguration.GetHotKey(this, e);
       switch (action)
       {
-        case Lanvemex.Components.UI.HotkeyActions.PickColorFromClipboard:
+        case Lanvemex.Components.UI.HotkeyActions.PickColor:
           Lanvemex.Components.UI.UserControls.ColorSelection.ColorElement.HandlePickColor();
           // Stops the key from travelling further down the tree; the base handler below still
           // runs, with Handled already set.

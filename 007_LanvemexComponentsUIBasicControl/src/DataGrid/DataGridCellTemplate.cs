@@ -15,6 +15,8 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
         CustomTemplate = 7,
         ShowSubItemsTemplate = 8,
         PopupButtonTemplate = 9,
-        MultilineComboBoxTemplate = 10
+        MultilineComboBoxTemplate = 10,
+        KeyContent = 11,
+        GenericSelectionBox = 12
     }
 }

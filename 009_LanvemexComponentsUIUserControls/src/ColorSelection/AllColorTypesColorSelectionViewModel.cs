@@ -499,7 +499,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             if (tablePresenter != null)
             {
                 TableData = tablePresenter.Tables;
-                ColorViewModel = Factory.GetColorViewModel(ColorTable);
+                ColorViewModel = ViewModel.Factory.GetColorViewModel(ColorTable);
             }
 
             if (ShowEmptyColor && ColorViewModel != null)

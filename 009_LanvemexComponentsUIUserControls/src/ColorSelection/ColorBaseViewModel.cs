@@ -253,7 +253,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
       ITransactionManager transactionManager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
       // Table edits are wrapped in a transaction and task so the creation can be undone as one
       // step; the new item reaches Items through the colour view model's Add event.
-      transactionManager.StartTransaction(LanvemexTransactions.CreateSubColor);
+      transactionManager.StartTransaction(TransactionId.Table_Color_AddSubColor);
       transactionManager.StartTask();
       ColorTable.Set(newColor);
       transactionManager.CloseTransaction();
@@ -378,7 +378,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
       var colorItems = GetUnUsedSubItems(key);
       if (colorItems.Any()) {
         ITransactionManager transactionManager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
-        transactionManager.StartTransaction(LanvemexTransactions.DeleteSubItems);
+        transactionManager.StartTransaction(TransactionId.Table_Color_RemovedUnusedSubcolors);
         transactionManager.StartTask();
         foreach (var subItem in colorItems) {
           ColorTable.Remove(subItem.Key);
@@ -431,7 +431,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
       var transactionManager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
       bool transactionRunning = transactionManager.Current != null && transactionManager.Current.IsOpened;
       if (!transactionRunning) {
-        transactionManager.StartTransaction(LanvemexTransactions.ColorChange);
+        transactionManager.StartTransaction(TransactionId.Table_Color_ColorChanged);
         transactionManager.StartTask();
       }
 

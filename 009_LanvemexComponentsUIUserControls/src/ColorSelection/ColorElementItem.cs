@@ -72,16 +72,16 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                     {
                         if (IsPossibleSubColor)
                         {
-                            return BrushMapping.GetBrush(ActiveItem.Item);
+                            return TableColorBrushCreator.CreateBrush(ActiveItem);
                         }
-                        return BrushMapping.GetBrush(ActiveItem.Key, false, false);
+                        return TableColorBrushCreator.CreateBrush(ActiveItem, false, false, true);
                     }
 
                     if (IsPossibleSubColor)
                     {
-                        return BrushMapping.GetBrush(ActiveItem.Item, IsSelected);
+                        return TableColorBrushCreator.CreateBrush(ActiveItem, IsSelected);
                     }
-                    return BrushMapping.GetBrush(ActiveItem.Key, IsSelected);
+                    return TableColorBrushCreator.CreateBrush(ActiveItem, IsSelected, true, true);
                 }
                 
                 return Brushes.Transparent;
@@ -179,10 +179,10 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                 {
                     if (IsPossibleSubColor)
                     {
-                        return BrushMapping.GetBrush(MainItem.Item, IsActiveItemMainColor);
+                        return TableColorBrushCreator.CreateBrush(MainItem, IsActiveItemMainColor);
                     }
 
-                    return BrushMapping.GetBrush(MainItem.Key, IsActiveItemMainColor);
+                    return TableColorBrushCreator.CreateBrush(MainItem, IsActiveItemMainColor, true, true);
                 }
 
                 return Brushes.Transparent;
@@ -266,7 +266,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                             subIndex = ActiveItem.MainIndex.ToString(CultureInfo.InvariantCulture) + subIndex + " " +
                                        $"{TranslationManager.GetTextByGID(ActiveItem.Description)}{subIndex}";
                             break;
-                        case TableColorTypes.Plating:
+                        case TableColorTypes.PlatingColor:
                             subIndex = Key.GetPlatingColorName();
                             break;
                         case TableColorTypes.MultiSystemColor:
@@ -278,7 +278,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                     if (AccessSecurity.IsRightGranted(SecurityRights.DmExpert))
                     {
                         if (color == TableColorTypes.MultiSystemColor || color == TableColorTypes.Material
-                            || color == TableColorTypes.Plating)
+                            || color == TableColorTypes.PlatingColor)
                         {
                             subIndex += " - #" + ActiveItem.Key.Key;
                         }

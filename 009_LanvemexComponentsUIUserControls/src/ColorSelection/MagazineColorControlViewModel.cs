@@ -17,7 +17,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
         /// </summary>
         protected override void OnItemAdded(IColorItemViewModel newItem)
         {
-            if (newItem.Key.GetTableColorType() == TableColorTypes.Magazine)
+            if (newItem.Key.GetTableColorType() == TableColorTypes.MagazinColor)
             {
                 if (newItem.IsSubItem)
                 {

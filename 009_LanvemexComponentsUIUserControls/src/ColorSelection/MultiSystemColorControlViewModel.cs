@@ -92,7 +92,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                var multiSystemColor = MultiSystemColorViewModel.Items.FirstOrDefault(itm => itm.Key.Equals(newItem.Key));
                if (multiSystemColor != null)
                {
-                  var element = new MultiSystemColorElementItem(newItem, multiSystemColor);
+                  var element = new MultiSystemColorElementItem(newItem, multiSystemColor, 0);
                   Items.Add(element);
 
                   var container = new MultiSystemColorContainerItem(element, multiSystemColor, ColorViewModel);

@@ -13,10 +13,10 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             MainColor = mainColor;
             // All four slots start read-only with the empty key, so each slot holds an item from
             // the moment the object is built.
-            SlotA = new ColorElementItem(new DefaultColorItemViewModel { Key = Data.Key16.Empty }, isReadOnly: true);
-            SlotB = new ColorElementItem(new DefaultColorItemViewModel { Key = Data.Key16.Empty }, isReadOnly: true);
-            SlotC = new ColorElementItem(new DefaultColorItemViewModel { Key = Data.Key16.Empty }, isReadOnly: true);
-            SlotD = new ColorElementItem(new DefaultColorItemViewModel { Key = Data.Key16.Empty }, isReadOnly: true);
+            SlotA = new ColorElementItem(new DefaultColorItemViewModel { Key = Data.Key16.Empty }) { IsReadOnly = true };
+            SlotB = new ColorElementItem(new DefaultColorItemViewModel { Key = Data.Key16.Empty }) { IsReadOnly = true };
+            SlotC = new ColorElementItem(new DefaultColorItemViewModel { Key = Data.Key16.Empty }) { IsReadOnly = true };
+            SlotD = new ColorElementItem(new DefaultColorItemViewModel { Key = Data.Key16.Empty }) { IsReadOnly = true };
         }
 
         [NotNull]

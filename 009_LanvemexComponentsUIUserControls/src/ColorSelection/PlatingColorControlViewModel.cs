@@ -198,7 +198,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                 var plattingItem = this.PlatingColorViewModel.Items.FirstOrDefault(itm => itm.Key.Equals(newItem.Key));
                 if (plattingItem != null)
                 {
-                    var elementItem = new PlatingColorElementItem(newItem, this.YpiViewModel, plattingItem);
+                    var elementItem = new PlatingColorElementItem(newItem, this.YpiViewModel, plattingItem, 0);
                     this.Items.Add(elementItem);
 
                     var containerItem = new PlatingColorContainerItem(elementItem, plattingItem, this.ColorViewModel, this.YpiViewModel);
@@ -209,7 +209,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             {
                 // Fallback when there is no plating table: items are built without plating data,
                 // and the container gets null for it.
-                var elementItem = new PlatingColorElementItem(newItem, this.YpiViewModel);
+                var elementItem = new PlatingColorElementItem(newItem, this.YpiViewModel, null, 0);
                 this.Items.Add(elementItem);
 
                 var containerItem = new PlatingColorContainerItem(elementItem, null, this.ColorViewModel, this.YpiViewModel);

@@ -174,7 +174,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
 
                         if (platingViewModel != null)
                         {
-                            var plateItem = new PlatingColorElementItem(newItem, this.YpiViewModel, platingViewModel);
+                            var plateItem = new PlatingColorElementItem(newItem, this.YpiViewModel, platingViewModel, 0);
                             this.Items.Add(plateItem);
                             // Each main item gets exactly one container, which is the row the grid
                             // shows.
@@ -186,7 +186,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                     {
                         // Without a plating table there is no plating view model, so the row and
                         // container are built with a null plating view model.
-                        var plateItem = new PlatingColorElementItem(newItem, this.YpiViewModel, null);
+                        var plateItem = new PlatingColorElementItem(newItem, this.YpiViewModel, null, 0);
                         this.Items.Add(plateItem);
                         var container = new PlatingColorSelectionContainerItem(plateItem, null, this.ColorViewModel);
                         this.PlatingContainerItems.Add(container);
@@ -251,7 +251,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             // The swatch opens a colour picker popup. The popup binds to the row itself because
             // the content path is empty.
             this.ColumnsSource.Add(
-                new PopupButtonColumnPropertyWrapper(DataGridCellTemplate.PopupButton)
+                new PopupButtonColumnPropertyWrapper(DataGridCellTemplate.PopupButtonTemplate)
                 {
                     Binding = Property.NameOf(() => dummyItem.MainColorItem.Brush),
                     CustomDataTemplateRef = PlatingSelectionResource.PlatingColorSelectionDataTemplate,

@@ -17,7 +17,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
 
       protected override void OnItemAdded(IColorItemViewModel newItem)
       {
-         if (newItem.Key.GetTableColorType() == TableColorTypes.TechnicalColor)
+         if (newItem.Key.GetTableColorType() == TableColorTypes.TechnicColor)
          {
             if (newItem.IsSubItem)
             {

@@ -113,7 +113,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
 			this.YarnCarrierContainerItems = new ObservableCollection<YarnCarrierColorRailItem>();
 		    var ycColorBaseCount = this.ColorViewModel.Items.Count(itm =>
 		        !itm.IsSubItem &&
-		        itm.Key.GetTableColorType() == TableColorTypes.Yc);
+		        itm.Key.GetTableColorType() == TableColorTypes.YarnCarrierColor);
             // Rails are added from the highest index down; e.g. 10 main colors give 10 / 4 = 2
             // rails, indexes 2 then 1, and the remaining 2 colors get no rail of their own.
             for (var i = ycColorBaseCount / 4; i > 0; i--)
@@ -133,7 +133,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
         {
             // Only carrier color keys are handled; sub items attach to the element with the same
             // MainIndex.
-            if (newItem.Key.GetTableColorType() == TableColorTypes.Yc)
+            if (newItem.Key.GetTableColorType() == TableColorTypes.YarnCarrierColor)
             {
                 if (newItem.IsSubItem)
                 {

@@ -25,7 +25,10 @@ namespace Lanvemex.Components.Data.PatternData.State
             VerticalUpperPosYCA,
             VerticalLowerPosYCA,
             FF,
-            RF
+            RF,
+            // The multi-system colour's last direction (added at the end; stored values unchanged).
+            Left,
+            Right
         };
 
         // Nur für Visualisierung

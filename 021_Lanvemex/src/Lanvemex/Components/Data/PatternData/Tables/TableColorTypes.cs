@@ -35,6 +35,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         SEMSCustom = 21,
         SEMSDefault = 22,
         ControlyarnHand = 23,
-        Comment = 24
+        Comment = 24,
+        // Kinds that the colour selection controls name (added at the end; stored values unchanged).
+        Default = 25,
+        NotInitialized = 26,
+        SystemColor = 27,
+        Color = 28,
+        Material = 29,
+        GlcSimulatedFreeSubColor = 30,
+        CollarColor = 31,
+        HolodiscColor = 32,
+        Chameleon = 33,
+        Foundation1 = 34,
+        Foundation2 = 35
     }
 }
