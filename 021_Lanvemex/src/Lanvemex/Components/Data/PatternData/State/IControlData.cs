@@ -25,7 +25,10 @@ namespace Lanvemex.Components.Data.PatternData.State
             VerticalUpperPosYCA,
             VerticalLowerPosYCA,
             FF,
-            RF
+            RF,
+            // The multi-system colour's last direction (added at the end; stored values unchanged).
+            Left,
+            Right
         };
 
         // Nur für Visualisierung
@@ -341,7 +344,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             L1        = 0x02,
             L0L1      = 0x03,
             Front     = 0x04,
-            Rear      = 0x05,
+            Rear      = 0x08,
         }
     }
 
