@@ -36,6 +36,7 @@ namespace Lanvemex.Components.UI.UserControls
             // The view model is bound before Loaded fires, so OnViewLoaded finds its data context
             // already set.
             view.DataContext = viewModel;
+            viewModel.KnittingElementBreadcrumbViewModel.Breadcrumb = view.BreadcrumbBar;
             view.Loaded += OnViewLoaded;
         }
 

@@ -64,7 +64,8 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         ModuleDefinition = 0x400000000,
         PickupAfterPressing = 0x800000000,
         Doubling = 0x1000000000,
-        JacquardLinear = 0x2000000000
+        JacquardLinear = 0x2000000000,
+        MainPattern = 0x4000000000
     }
 
     /// <summary>
