@@ -83,9 +83,9 @@ namespace Lanvemex.Components.UI.UserControls
                 // get null, which leaves a bound button without a command.
                 switch (this.ShapeLineAttributeCurrentTab)
                 {
-                    case ShapeLineAttributeCurrentTab.ShapeLineAttributes:
+                    case ShapeLineAttributeCurrentTab.Attribute:
                         return this.GlobalStatus.TelrozoSelectionService.CopyShapeLineAttributesToMirroredShapeLineCommand;
-                    case ShapeLineAttributeCurrentTab.MoveShapeMarkShapeMark:
+                    case ShapeLineAttributeCurrentTab.ShapeMark:
                         return this.GlobalStatus.TelrozoSelectionService.CopyShapeMarkLineDependedToMirroredShapeLineCommand;
                     default:
                         return null;
@@ -136,8 +136,8 @@ namespace Lanvemex.Components.UI.UserControls
             {
                 switch (this.ShapeLineAttributeCurrentTab)
                 {
-                    case ShapeLineAttributeCurrentTab.ShapeLineAttributes:
-                    case ShapeLineAttributeCurrentTab.MoveShapeMarkShapeMark:
+                    case ShapeLineAttributeCurrentTab.Attribute:
+                    case ShapeLineAttributeCurrentTab.ShapeMark:
                         return true;
                     case ShapeLineAttributeCurrentTab.DependedShapeMarks:
                     default:
@@ -280,7 +280,7 @@ namespace Lanvemex.Components.UI.UserControls
                     }
 
                     // Anything other than Right, including an unset location, is titled as left.
-                    if (this.SelectedTableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.Right)
+                    if (this.SelectedTableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.RightHalf)
                     {
                         title += this.Translation["ShapeLineProperties_Title_Part_Right"].ToString();
                     }
@@ -309,9 +309,9 @@ namespace Lanvemex.Components.UI.UserControls
                 // Same tab mapping as the mirror copy command; other tabs return null.
                 switch (this.ShapeLineAttributeCurrentTab)
                 {
-                    case ShapeLineAttributeCurrentTab.ShapeLineAttributes:
+                    case ShapeLineAttributeCurrentTab.Attribute:
                         return this.GlobalStatus.TelrozoSelectionService.ApplyShapeLineAttributesInOtherSizesCommand;
-                    case ShapeLineAttributeCurrentTab.MoveShapeMarkShapeMark:
+                    case ShapeLineAttributeCurrentTab.ShapeMark:
                         return this.GlobalStatus.TelrozoSelectionService.ApplyShapeMarkLineDependedInOtherSizesCommand;
                     default:
                         return null;
@@ -401,7 +401,7 @@ namespace Lanvemex.Components.UI.UserControls
             this.ShapeLineAttributeController.Init(this.ShapeDataViewModel, isTelrozo: true);
             this.ShapeLineAttributeController.SelectedTabIndexChanged += this.OnShapeLineAttributeSelectedTabIndexChanged;
             this.CurveParameterController = DependencyInjectionFactory.GetInstance<ICurveParameterController>();
-            this.CurveParameterController.Init(isTelrozo: true, selectedTableItemShapeLineViewModel: this.SelectedTableItemShapeLineViewModel, singleShapeViewModel: this.SingleShapeViewModel);
+            this.CurveParameterController.Init(isTelrozo: true, tableItemShapeLineViewModel: this.SelectedTableItemShapeLineViewModel, singleShapeViewModel: this.SingleShapeViewModel);
             this.TableShapeLineController = DependencyInjectionFactory.GetInstance<Tables.ITableShapeLineController>();
             this.TableShapeLineController.Init(this.ShapeDataViewModel, this.SingleShapeViewModel, this.SelectedTableItemShapeLineViewModel);
 
