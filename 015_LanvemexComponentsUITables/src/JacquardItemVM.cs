@@ -31,7 +31,7 @@ namespace Lanvemex.Components.UI.Tables
 			this.Item = jacquardItemViewModel.Item;
 
 			this.JacquardKeHelper = DependencyInjectionFactory.GetInstance<INewKnittingElementComboBoxHelper>();
-			this.JacquardKeHelper.Configuration.AllowedKnittingElementTypes = new List<KnittingElement.KnittingElementTypes>() { KnittingElement.KnittingElementTypes.JacquardElement, KnittingElement.KnittingElementTypes.JacquardLinear };
+			this.JacquardKeHelper.Configuration.AllowedKnittingElementTypes = new List<Data.PatternData.KnittingElement.KnittingElementTypes>() { Data.PatternData.KnittingElement.KnittingElementTypes.JacquardElement, Data.PatternData.KnittingElement.KnittingElementTypes.JacquardLinear };
 			this.JacquardKeHelper.Configuration.ShowChangeDirectoryEntry = true;
 			this.JacquardKeHelper.FolderId = Data.IO.KnittingElements.IoConstants.JacquardFolderId;
 			this.JacquardKeHelper.KeyOrId = this.JacquardItemViewModel.IdJacquardKe;

@@ -540,7 +540,7 @@ namespace Lanvemex.Components.UI.Tables
             #region 1 Key
 
             this.ColumnsSource.Add(
-                new TextColumnPropertyWrapper(DataGridCellTemplate.ReadOnly)
+                new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                     {
                         Binding = Infrastructure.Property.NameOf<ushort>(() => DummyItem.Key),
                         CellProperties =
@@ -569,7 +569,7 @@ namespace Lanvemex.Components.UI.Tables
             #region 3 MainIndex Read_Only
 
             // Sorting by this column uses the Key property, not the displayed MainIndex.
-            this.ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.ReadOnly)
+            this.ColumnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
             {
                 Binding = Infrastructure.Property.NameOf<ushort>(() => DummyItem.MainIndex),
                 CellProperties =
@@ -599,7 +599,7 @@ namespace Lanvemex.Components.UI.Tables
             // Editable only on main rows; sub rows show the value disabled. Copy and paste use the
             // helper's CopyPasteWrapper rather than the bound key.
             this.ColumnsSource.Add(
-                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBox)
+                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
                     {
                         Binding = Infrastructure.Property.NameOf<UnionKeyOrId>(
                             () => DummyItem.JacquardItemViewModel.IdJacquardKe),
@@ -638,7 +638,7 @@ namespace Lanvemex.Components.UI.Tables
             #region 6 COLORSEQUENCE
             // The two colour-sequence columns share one cell template kind. They differ only in
             // the data template, which selects the first or second sequence.
-            this.ColumnsSource.Add(new CustomTemplateColumnPropertyWrapper(DataGridCellTemplate.ColorSequenceControl)
+            this.ColumnsSource.Add(new CustomTemplateColumnPropertyWrapper(DataGridCellTemplate.CustomTemplate)
             {
                 CustomDataTemplate = "JacquardColorSequenceDataTemplate",
                 ColumnProperties =
@@ -651,7 +651,7 @@ namespace Lanvemex.Components.UI.Tables
 
 
             #region 7 COLORSEQUENCE
-            this.ColumnsSource.Add(new CustomTemplateColumnPropertyWrapper(DataGridCellTemplate.ColorSequenceControl)
+            this.ColumnsSource.Add(new CustomTemplateColumnPropertyWrapper(DataGridCellTemplate.CustomTemplate)
             {
                 CustomDataTemplate = "JacquardColorSequence2DataTemplate",
                 ColumnProperties =
@@ -668,7 +668,7 @@ namespace Lanvemex.Components.UI.Tables
             // Editable only on main rows. The items come from each row's own StitchLengthUsage
             // list.
             this.ColumnsSource.Add(
-                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBox)
+                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
                 {
                     Binding = Infrastructure.Property.NameOf<IJacquardUseOfStitchLengthItemViewModel>(() => DummyItem.SelectedStitchLengthUsageItem),
                     ComboBoxItemTemplateSelector = "JacquardStitchLengthUsageTemplateSelector",
@@ -694,7 +694,7 @@ namespace Lanvemex.Components.UI.Tables
             #region 9 OffsetX
             // Whole numbers from 0 to 99 in steps of 1. Empty input is not accepted. Editable only
             // on main rows.
-            this.ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberEdit)
+            this.ColumnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
             {
                 Binding = Infrastructure.Property.NameOf<int>(() => DummyItem.JacquardItemViewModel.OffsetX),
                 DecimalPlaces = 0,
@@ -723,7 +723,7 @@ namespace Lanvemex.Components.UI.Tables
 
             // Same limits as OffsetX: 0 to 99, whole numbers, never empty, main rows only.
             this.ColumnsSource.Add(
-                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberEdit)
+                new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                 {
                     Binding = Infrastructure.Property.NameOf<int>(() => DummyItem.JacquardItemViewModel.NetBackNarrowerWidth),
                     DecimalPlaces = 0,
@@ -752,7 +752,7 @@ namespace Lanvemex.Components.UI.Tables
             // The grid edits the selected picture-side item. Copy and paste go through the plain
             // PictureSide value of the jacquard view model instead.
             this.ColumnsSource.Add(
-                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBox)
+                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
                     {
                         Binding = Infrastructure.Property.NameOf<IJacquardPictureSideItemViewModel>(() => DummyItem.SelectedPictureSideItem),
                         ComboBoxItemTemplateSelector = "JacquardPictureSideTemplateSelector",
@@ -825,10 +825,10 @@ namespace Lanvemex.Components.UI.Tables
                 // New controller instances replace the old ones on each Init. The second one works
                 // in Second mode, matching the second colour-sequence column.
                 this.FirstColorSequenceController = DependencyInjectionFactory.GetInstance<Lanvemex.Components.UI.UserControls.IJacquardColorSequenceController>();
-                this.FirstColorSequenceController.Init(this.StateData.FindTableData());
+                this.FirstColorSequenceController.Init(this.StateData.FindTableData(), null, UserControls.JacquardColorSequenceControlMode.FirstColorSequence);
 
                 this.SecondColorSequenceController = DependencyInjectionFactory.GetInstance<Lanvemex.Components.UI.UserControls.IJacquardColorSequenceController>();
-                this.SecondColorSequenceController.Init(this.StateData.FindTableData(), null, UserControls.JacquardColorSequenceControlMode.Second);
+                this.SecondColorSequenceController.Init(this.StateData.FindTableData(), null, UserControls.JacquardColorSequenceControlMode.SecondColorSequence);
 
                 this.jacquardViewModel = ViewModel.Factory.GetJacquardViewModel(this.DataSource, this.StateData);
 
@@ -974,7 +974,7 @@ namespace Lanvemex.Components.UI.Tables
             // Sub rows in the selection are skipped. For example, selecting main row 3 and one of
             // its sub rows passes only the key of row 3. The set also drops duplicate keys.
             this.jacquardViewModel.RemoveJacquards(
-                this.SelectedItems.Where(a => a.IsMainItem).Select(a => a.Key16).ToHashSet());
+                EnumerableTExtension.ToHashSet(this.SelectedItems.Where(a => a.IsMainItem).Select(a => a.Key16)));
         }
 
         private void OnSelectedCellsChanged(object sender, System.Windows.Controls.SelectedCellsChangedEventArgs e)
@@ -996,7 +996,7 @@ namespace Lanvemex.Components.UI.Tables
 
         private void OnSelectedJacquardCommandExecute()
         {
-            this.jacquardViewModel.SelectJacquardsInPattern(this.SelectedItems.Select(a => a.Key16).ToHashSet());
+            this.jacquardViewModel.SelectJacquardsInPattern(EnumerableTExtension.ToHashSet(this.SelectedItems.Select(a => a.Key16)));
         }
 
         private void OnSelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)

@@ -63,7 +63,9 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         Sintral = 0x200000000,
         ModuleDefinition = 0x400000000,
         PickupAfterPressing = 0x800000000,
-        Doubling = 0x1000000000
+        Doubling = 0x1000000000,
+        // The jacquard table's linear jacquard elements (added at the end).
+        JacquardLinear = 0x2000000000
     }
 
     /// <summary>
