@@ -79,7 +79,7 @@ namespace Lanvemex.Components.UI.UserControls
         public Color AllNeedleMirroredRegionColor
         {
             get => knittingElement.StateData.Regions
-                               .FirstOrDefault( itm => itm.RegionName == SourceRegion.AllNeedlesMirrored )
+                               .FirstOrDefault( itm => itm.RegionName == SourceRegion.RegionStandardRight )
                                ?.Color.Color ?? Colors.Transparent;
 
             set
@@ -89,7 +89,7 @@ namespace Lanvemex.Components.UI.UserControls
                 if ( AllNeedleMirroredRegionColor != value )
                 {
                     IKnittingElementRegionData region = knittingElement.StateData.Regions
-                                                                   .FirstOrDefault( itm => itm.RegionName == SourceRegion.AllNeedlesMirrored );
+                                                                   .FirstOrDefault( itm => itm.RegionName == SourceRegion.RegionStandardRight );
 
                     if ( region != null )
                     {
@@ -104,13 +104,13 @@ namespace Lanvemex.Components.UI.UserControls
         /// <summary />
         public Color AllNeedleRegionColor
         {
-            get => knittingElement.StateData.Regions.FirstOrDefault( itm => itm.RegionName == SourceRegion.All )?.Color.Color ?? Colors.Transparent;
+            get => knittingElement.StateData.Regions.FirstOrDefault( itm => itm.RegionName == SourceRegion.RegionStandardLeft )?.Color.Color ?? Colors.Transparent;
 
             set
             {
                 if ( AllNeedleRegionColor != value )
                 {
-                    IKnittingElementRegionData region = knittingElement.StateData.Regions.FirstOrDefault( itm => itm.RegionName == SourceRegion.All );
+                    IKnittingElementRegionData region = knittingElement.StateData.Regions.FirstOrDefault( itm => itm.RegionName == SourceRegion.RegionStandardLeft );
 
                     if ( region != null )
                     {
@@ -166,22 +166,22 @@ namespace Lanvemex.Components.UI.UserControls
         }
 
         /// <summary />
-        public int DesignRows => knittingElement.StateData.Rows.Last().GetOrDefault<IControlDataRowNumberVisual>( ControlDataKind.DesignProcess ).Number;
+        public int DesignRows => knittingElement.StateData.Rows.Last().GetOrDefault<IControlDataRowNumberVisual>( ControlDataKind.RowNumberVisual ).Number;
 
         /// <summary />
         public IEnumerable<ObjectToText<FabricType>> FabricTypeNames => fabricTypeNames;
 
         /// <summary />
-        public bool Has1x1TechnicMirroredRegion => knittingElement.StateData.Regions.Any( itm => itm.RegionName == SourceRegion.All1x1TechnicMirrored );
+        public bool Has1x1TechnicMirroredRegion => knittingElement.StateData.Regions.Any( itm => itm.RegionName == SourceRegion.Region1x1L1Right );
 
         /// <summary />
-        public bool Has1x1TechnicRegion => knittingElement.StateData.Regions.Any( itm => itm.RegionName == SourceRegion.All1x1Technic );
+        public bool Has1x1TechnicRegion => knittingElement.StateData.Regions.Any( itm => itm.RegionName == SourceRegion.Region1x1L1Left );
 
         /// <summary />
-        public bool HasAllNeedleMirroredRegion => knittingElement.StateData.Regions.Any( itm => itm.RegionName == SourceRegion.AllNeedlesMirrored );
+        public bool HasAllNeedleMirroredRegion => knittingElement.StateData.Regions.Any( itm => itm.RegionName == SourceRegion.RegionStandardRight );
 
         /// <summary />
-        public bool HasAllNeedleRegion => knittingElement.StateData.Regions.Any( itm => itm.RegionName == SourceRegion.All );
+        public bool HasAllNeedleRegion => knittingElement.StateData.Regions.Any( itm => itm.RegionName == SourceRegion.RegionStandardLeft );
 
         /// <summary/>
         public string Id => keMetaData != null ? knittingElement.MetaData.Id.ToString().ToUpper() : string.Empty;
@@ -215,7 +215,7 @@ namespace Lanvemex.Components.UI.UserControls
         }
 
         /// <summary/>
-        public bool IsAttribKwNoMoveOverLayersEnabled => keMetaData?.FabricType == FabricType.KnitWeave;
+        public bool IsAttribKwNoMoveOverLayersEnabled => keMetaData?.FabricType == FabricType.Kw;
 
         /// <summary/>
         public bool IsAttribKwTransferLayerSeparation
@@ -232,7 +232,7 @@ namespace Lanvemex.Components.UI.UserControls
         }
 
         /// <summary/>
-        public bool IsAttribKwTransferLayerSeparationEnabled => keMetaData?.FabricType == FabricType.KnitWeave;
+        public bool IsAttribKwTransferLayerSeparationEnabled => keMetaData?.FabricType == FabricType.Kw;
 
         /// <summary/>
         public bool IsAttribTransferSurrounding
@@ -290,15 +290,15 @@ namespace Lanvemex.Components.UI.UserControls
         /// <summary />
         public bool IsMultiGaugeModule
         {
-            get => KnittingElement.KnittingElementSubType == KnittingElementSubTypes.MultiGaugeModule;
+            get => KnittingElement.KnittingElementSubType == KnittingElementSubTypes.MultiGauge;
 
             set
             {
                 // The subtype only changes for Drawing elements. The change notification is raised
                 // anyway, so a checkbox bound here falls back to the real value for other types.
-                if ( KnittingElementType == KnittingElementTypes.Drawing )
+                if ( KnittingElementType == KnittingElementTypes.DrawingModule )
                 {
-                    KnittingElement.KnittingElementSubType = value ? KnittingElementSubTypes.MultiGaugeModule : KnittingElementSubTypes.General;
+                    KnittingElement.KnittingElementSubType = value ? KnittingElementSubTypes.MultiGauge : KnittingElementSubTypes.Undefined;
                 }
 
                 OnAutoPropertyChanged();
@@ -350,16 +350,16 @@ namespace Lanvemex.Components.UI.UserControls
             get
             {
                 // include JC sub-types in KE-Subtype selection
-                if ( knittingElement.KnittingElementType == KnittingElementTypes.JacquardControl )
+                if ( knittingElement.KnittingElementType == KnittingElementTypes.JacquardElement )
                 {
-                    return Factory.GetKnittingElementSubTypesViewModel().JacquardTypes;
+                    return ViewModel.Factory.GetKnittingElementSubTypesViewModel().JacquardTypes;
                 }
 
                 // excluding section
                 List<IKnittingElementSubTypesItemViewModel> kpllst = new List<IKnittingElementSubTypesItemViewModel>();
-                kpllst.Add( Factory.GetKnittingElementSubTypesViewModel()
-                                .Items.FirstOrDefault( itm => itm.Value == KnittingElementSubTypes.General ) );
-                kpllst.AddRange( Factory.GetKnittingElementSubTypesViewModel().TechnicTypes );
+                kpllst.Add( ViewModel.Factory.GetKnittingElementSubTypesViewModel()
+                                .Items.FirstOrDefault( itm => itm.Value == KnittingElementSubTypes.Undefined ) );
+                kpllst.AddRange( ViewModel.Factory.GetKnittingElementSubTypesViewModel().TechnicTypes );
 
                 // hides firmware
                 if ( !AccessSecurity.IsRightGranted( SecurityRights.KnittingElementEditAllKnittingElements ) )
@@ -403,7 +403,7 @@ namespace Lanvemex.Components.UI.UserControls
 
         /// <summary />
         public IList<IKnittingElementTypesItemViewModel> KnittingElementTypesItems =>
-            Factory.GetKnittingElementTypesViewModel().Items.Where( itm => itm.Value != KnittingElementTypes.Unknown ).ToList();
+            ViewModel.Factory.GetKnittingElementTypesViewModel().Items.Where( itm => itm.Value != KnittingElementTypes.Undefined ).ToList();
 
         /// <summary />
         public string Name
@@ -433,7 +433,7 @@ namespace Lanvemex.Components.UI.UserControls
         /// <summary />
         public Color Region1x1TechnicColor
         {
-            get => knittingElement.StateData.Regions.FirstOrDefault( itm => itm.RegionName == SourceRegion.All1x1Technic )?.Color.Color ??
+            get => knittingElement.StateData.Regions.FirstOrDefault( itm => itm.RegionName == SourceRegion.Region1x1L1Left )?.Color.Color ??
                    Colors.Transparent;
 
             set
@@ -441,7 +441,7 @@ namespace Lanvemex.Components.UI.UserControls
                 if ( Region1x1TechnicColor != value )
                 {
                     IKnittingElementRegionData region =
-                        knittingElement.StateData.Regions.FirstOrDefault( itm => itm.RegionName == SourceRegion.All1x1Technic );
+                        knittingElement.StateData.Regions.FirstOrDefault( itm => itm.RegionName == SourceRegion.Region1x1L1Left );
 
                     if ( region != null )
                     {
@@ -456,7 +456,7 @@ namespace Lanvemex.Components.UI.UserControls
         /// <summary />
         public Color Region1x1TechnicMirroredColor
         {
-            get => knittingElement.StateData.Regions.FirstOrDefault( itm => itm.RegionName == SourceRegion.All1x1TechnicMirrored )
+            get => knittingElement.StateData.Regions.FirstOrDefault( itm => itm.RegionName == SourceRegion.Region1x1L1Right )
                                ?.Color.Color ?? Colors.Transparent;
 
             set
@@ -464,7 +464,7 @@ namespace Lanvemex.Components.UI.UserControls
                 if ( Region1x1TechnicMirroredColor != value )
                 {
                     IKnittingElementRegionData region =
-                        knittingElement.StateData.Regions.FirstOrDefault( itm => itm.RegionName == SourceRegion.All1x1TechnicMirrored );
+                        knittingElement.StateData.Regions.FirstOrDefault( itm => itm.RegionName == SourceRegion.Region1x1L1Right );
 
                     if ( region != null )
                     {
@@ -564,7 +564,7 @@ namespace Lanvemex.Components.UI.UserControls
 
             // Only knitting-element state changes refresh the row and needle counts. Other kinds
             // for the same state data are ignored.
-            if ( e.Kind == PatternChangedKind.KnittingElementState )
+            if ( e.Kind == Data.PatternData.Pattern.StateDataChangedMessage.ChangeKind.SizeChanged )
             {
                 OnPropertyChanged( () => DesignRows );
                 OnPropertyChanged( () => TechnicRows );
@@ -763,7 +763,7 @@ namespace Lanvemex.Components.UI.UserControls
             // language change.
             fabricTypeNames.Clear();
             fabricTypeNames.Add( new ObjectToText<FabricType>( Translation["FabricTypeFullyFashion"].ToString(), FabricType.FullyFashion ) );
-            fabricTypeNames.Add( new ObjectToText<FabricType>( Translation["FabricTypeKw"].ToString(), FabricType.KnitWeave ) );
+            fabricTypeNames.Add( new ObjectToText<FabricType>( Translation["FabricTypeKw"].ToString(), FabricType.Kw ) );
         }
 
         private void OnThumbnailBrowse()
@@ -785,7 +785,7 @@ namespace Lanvemex.Components.UI.UserControls
                     // The chosen file is loaded at 64 × 64. An unreadable format ends in the
                     // NotSupportedException handler below, and any other exception passes on to
                     // the caller.
-                    BitmapSource source = dialog.FileName.LoadSizedImage( 64, 64 );
+                    BitmapSource source = BitmapSourceExtension.LoadSizedImage( dialog.FileName, 64, 64 );
                     // The image is stored as PNG bytes in the metadata. IsThumbnailFixed marks it
                     // so later updates keep it instead of rendering the pattern.
                     PngBitmapEncoder encoder = new PngBitmapEncoder { Interlace = PngInterlaceOption.On };
@@ -812,7 +812,7 @@ namespace Lanvemex.Components.UI.UserControls
                     {
                         Title = Translation["NotSupportedImageFormatImageImportMessage"].ToString(),
                         Text = Translation["ImageImport_MessageBoxText_NotSupportedImageFormat"].ToString(),
-                        Image = MessageBoxMessageImage.Info
+                        Image = MessageBoxMessageImage.Information
                     }, false, nameof( OnThumbnailBrowse ) );
                 }
             }

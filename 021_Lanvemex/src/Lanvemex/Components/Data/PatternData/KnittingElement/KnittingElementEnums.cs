@@ -140,7 +140,10 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         TuckP4,
         TuckP5,
         AttributeRow,
-        StitchSymbolConfigurationFileFatKE
+        StitchSymbolConfigurationFileFatKE,
+
+        // The firmware modules, which the knitting element properties hide from users without the right to edit all elements (added at the end).
+        FirmwareModule
     }
 
     public enum KnittingElementsCollectionChangeType
