@@ -899,7 +899,7 @@ namespace Lanvemex.Components.UI.Tables
         {
             get
             {
-                return MultiGaugeSetting == Data.PatternData.Tables.Multigauge.Yes;
+                return MultiGaugeSetting == Data.PatternData.Tables.Multigauge.MultiGaugeThick;
             }
 
             set
@@ -908,7 +908,7 @@ namespace Lanvemex.Components.UI.Tables
                 {
                     // Switching the flag off stores Multigauge.No, not null. Once toggled, the row
                     // no longer inherits this setting.
-                    MultiGaugeSetting = value ? Data.PatternData.Tables.Multigauge.Yes : Data.PatternData.Tables.Multigauge.No;
+                    MultiGaugeSetting = value ? Data.PatternData.Tables.Multigauge.MultiGaugeThick : Data.PatternData.Tables.Multigauge.No;
                     OnAutoPropertyChanged();
                 }
             }
@@ -3035,12 +3035,12 @@ namespace Lanvemex.Components.UI.Tables
         {
             BorderPositionItems = new List<ComboBoxHelperItemViewModel>
                                       {
-                                          new ComboBoxHelperItemViewModel(BorderPos.On)
+                                          new ComboBoxHelperItemViewModel(BorderPos.SenPos)
                                               {
                                                   IconResource = "ToSenBorder16",
                                                   TranslationKey = "YarnCarrierDialog_FPM_OnSenPos"
                                               },
-                                          new ComboBoxHelperItemViewModel(BorderPos.OnOffset)
+                                          new ComboBoxHelperItemViewModel(BorderPos.WPos)
                                               {
                                                   Value = ItemRw.BorderPosNeedleOffset ?? 0,
                                                   MinValue = this.valueRanges.Table_ColorParameter_SenWPos_MinValue,
@@ -3048,7 +3048,7 @@ namespace Lanvemex.Components.UI.Tables
                                                   HasValue = true,
                                                   TranslationKey = "YarnCarrierDialog_FPM_OnWPos"
                                               },
-                                          new ComboBoxHelperItemViewModel(BorderPos.DoNotChange)
+                                          new ComboBoxHelperItemViewModel(BorderPos.NoAction)
                                               {
                                                   IconResource = "DoNothing16",
                                                   TranslationKey = "YarnCarrierDialog_FPM_DoNothing"
@@ -3071,7 +3071,7 @@ namespace Lanvemex.Components.UI.Tables
                 ClampItems = factory.GetEditAbleItems().ToList();
 
                 // Attribut Default Clamping Item wird ans Ende gesetzt
-                var defaultItem = ClampItems.First(itm => itm.Value == Clamp.None);
+                var defaultItem = ClampItems.First(itm => itm.Value == Clamp.Automatic);
                 ClampItems.Remove(defaultItem);
                 ClampItems.Add(defaultItem);
 
@@ -3096,7 +3096,7 @@ namespace Lanvemex.Components.UI.Tables
         {
             ClampOpenItems = new List<ComboBoxHelperItemViewModel>
                                  {
-                                     new ComboBoxHelperItemViewModel(ClampOpen.Value)
+                                     new ComboBoxHelperItemViewModel(ClampOpen.ClampOpenAfterRows)
                                          {
                                              IconResource = "ClampImmediate16",
                                              TranslationKey = "YarnCarrierDialog_FPM_ClampOpenInXRows",
@@ -3135,22 +3135,22 @@ namespace Lanvemex.Components.UI.Tables
         {
             CombineYcItems = new List<ComboBoxHelperItemViewModel>
                                  {
-                                     new ComboBoxHelperItemViewModel(CombineYc.Combine)
+                                     new ComboBoxHelperItemViewModel(CombineYc.CombineYc)
                                          {
                                              IconResource = "CombineYarnCarrier16",
                                              TranslationKey = "YarnCarrierDialog_FPM_CombineYcCombine"
                                          },
-                                     new ComboBoxHelperItemViewModel(CombineYc.NotCombine)
+                                     new ComboBoxHelperItemViewModel(CombineYc.Before)
                                          {
                                              IconResource = "CombineYarnCarrierBefore16",
                                              TranslationKey = "YarnCarrierDialog_FPM_CombineYcBefore"
                                          },
-                                     new ComboBoxHelperItemViewModel(CombineYc.NoCombineOrNotCombinable)
+                                     new ComboBoxHelperItemViewModel(CombineYc.Afterwards)
                                          {
                                              IconResource = "CombineYarnCarrierAfter16",
                                              TranslationKey = "YarnCarrierDialog_FPM_CombineYcAfterwards"
                                          },
-                                     new ComboBoxHelperItemViewModel(CombineYc.DoNotCombine)
+                                     new ComboBoxHelperItemViewModel(CombineYc.NotCombineYc)
                                          {
                                              IconResource = "DoNothing16",
                                              TranslationKey = "YarnCarrierDialog_FPM_CombineYcNotCombineYc"
@@ -3168,17 +3168,17 @@ namespace Lanvemex.Components.UI.Tables
         {
             FirstKnittingDirectionItems = new List<ComboBoxHelperItemViewModel>
                                               {
-                                                  new ComboBoxHelperItemViewModel(FirstKnittingDirection.LeftDirection)
+                                                  new ComboBoxHelperItemViewModel(FirstKnittingDirection.ToLeft)
                                                       {
                                                           Color = ApplicationSettings.DefaultColors.CarriageDirection[CarriageDirection.Left],
                                                           TranslationKey = "YarnCarrierDialog_FPM_KnitInToLeft"
                                                       },
-                                                  new ComboBoxHelperItemViewModel(FirstKnittingDirection.RightDirection)
+                                                  new ComboBoxHelperItemViewModel(FirstKnittingDirection.ToRight)
                                                       {
                                                           Color = ApplicationSettings.DefaultColors.CarriageDirection[CarriageDirection.Right],
                                                           TranslationKey = "YarnCarrierDialog_FPM_KnitInToRight"
                                                       },
-                                                  new ComboBoxHelperItemViewModel(FirstKnittingDirection.Auto)
+                                                  new ComboBoxHelperItemViewModel(FirstKnittingDirection.Automatic)
                                                       {
                                                           IconResource = "AutomaticValue16",
                                                           TranslationKey = "YarnCarrierDialog_FPM_Automatic"
@@ -3205,7 +3205,7 @@ namespace Lanvemex.Components.UI.Tables
                                         MaxValue = this.valueRanges.Table_ColorParameter_KnitInRowOffset_MaxValue,
                                         HasValue = true
                                     },
-                                new ComboBoxHelperItemViewModel(KnittingRowPlacement.AdditionalRow)
+                                new ComboBoxHelperItemViewModel(KnittingRowPlacement.ExtraRow)
                                     {
                                         IconResource = "ZoomPlus16",
                                         TranslationKey = "YarnCarrierDialog_FPM_KnitOutPlacementExtraRow"
@@ -3232,17 +3232,17 @@ namespace Lanvemex.Components.UI.Tables
         {
             KnitOutDirectionItems = new List<ComboBoxHelperItemViewModel>
                                         {
-                                            new ComboBoxHelperItemViewModel(KnitOutDirection.Left)
+                                            new ComboBoxHelperItemViewModel(KnitOutDirection.ToLeft)
                                                 {
                                                     IconResource = "KnitOutToLeft16",
                                                     TranslationKey = "YarnCarrierDialog_FPM_KnitOutToLeft"
                                                 },
-                                            new ComboBoxHelperItemViewModel(KnitOutDirection.Right)
+                                            new ComboBoxHelperItemViewModel(KnitOutDirection.ToRight)
                                                 {
                                                     IconResource = "KnitOutToRight16",
                                                     TranslationKey = "YarnCarrierDialog_FPM_KnitOutToRight"
                                                 },
-                                            new ComboBoxHelperItemViewModel(KnitOutDirection.Position)
+                                            new ComboBoxHelperItemViewModel(KnitOutDirection.ToPosition)
                                                 {
                                                     Value = ItemRw.KnitOutPosition ?? 0,
                                                     MinValue = valueRanges.Table_ColorParameter_KnitOutToPosition_MinValue,
@@ -3250,12 +3250,12 @@ namespace Lanvemex.Components.UI.Tables
                                                     TranslationKey = "YarnCarrierDialog_FPM_KnitOutToPosition",
                                                     HasValue = true
                                                 },
-                                            new ComboBoxHelperItemViewModel(KnitOutDirection.NoKnitOut)
+                                            new ComboBoxHelperItemViewModel(KnitOutDirection.NoAction)
                                                 {
                                                     IconResource = "DoNothing16",
                                                     TranslationKey = "YarnCarrierDialog_FPM_DoNotKnitOut"
                                                 },
-                                            new ComboBoxHelperItemViewModel(KnitOutDirection.Auto)
+                                            new ComboBoxHelperItemViewModel(KnitOutDirection.Automatic)
                                                 {
                                                     IconResource = "AutomaticValue16",
                                                     TranslationKey = "YarnCarrierDialog_FPM_Automatic"
@@ -3456,12 +3456,12 @@ namespace Lanvemex.Components.UI.Tables
         {
             LeftBindingDirectionItems = new List<ComboBoxHelperItemViewModel>
                                             {
-                                                new ComboBoxHelperItemViewModel(DirectionBinding.BindingToRightPlacementAfter)
+                                                new ComboBoxHelperItemViewModel(DirectionBinding.KnitIn)
                                                     {
                                                         IconResource = "IntarsiaBindingLeftSideDirectionKnitIn16",
                                                         TranslationKey = "YarnCarrierDialog_FPM_LeftBindingToRight"
                                                     },
-                                                new ComboBoxHelperItemViewModel(DirectionBinding.BindingToLeftPlacementBefore)
+                                                new ComboBoxHelperItemViewModel(DirectionBinding.KnitOut)
                                                     {
                                                         IconResource = "IntarsiaBindingLeftSideDirectionKnitOut16",
                                                         TranslationKey = "YarnCarrierDialog_FPM_LeftBindingToLeft"
@@ -3489,7 +3489,7 @@ namespace Lanvemex.Components.UI.Tables
                                                    IconResource = "IntarsiaBindingOff16",
                                                    TranslationKey = "YarnCarrierDialog_FPM_LeftBindingOff"
                                                },
-                                           new ComboBoxHelperItemViewModel(BindingType.Auto)
+                                           new ComboBoxHelperItemViewModel(BindingType.Automatic)
                                                {
                                                    IconResource = "AutomaticValue16",
                                                    TranslationKey = "YarnCarrierDialog_FPM_Automatic"
@@ -3507,12 +3507,12 @@ namespace Lanvemex.Components.UI.Tables
         {
             RightBindingDirectionItems = new List<ComboBoxHelperItemViewModel>
                                              {
-                                                 new ComboBoxHelperItemViewModel(DirectionBinding.BindingToLeftPlacementAfter)
+                                                 new ComboBoxHelperItemViewModel(DirectionBinding.KnitIn)
                                                      {
                                                          IconResource = "IntarsiaBindingRightSideDirectionKnitIn16",
                                                          TranslationKey = "YarnCarrierDialog_FPM_RightBindingToLeft"
                                                      },
-                                                 new ComboBoxHelperItemViewModel(DirectionBinding.BindingToRightPlacementBefore)
+                                                 new ComboBoxHelperItemViewModel(DirectionBinding.KnitOut)
                                                      {
                                                          IconResource = "IntarsiaBindingRightSideDirectionKnitOut16",
                                                          TranslationKey = "YarnCarrierDialog_FPM_RightBindingToRight"
@@ -3540,7 +3540,7 @@ namespace Lanvemex.Components.UI.Tables
                                                     IconResource = "IntarsiaBindingRightOff16",
                                                     TranslationKey = "YarnCarrierDialog_FPM_RightBindingOff"
                                                 },
-                                            new ComboBoxHelperItemViewModel(BindingType.Auto)
+                                            new ComboBoxHelperItemViewModel(BindingType.Automatic)
                                                 {
                                                     IconResource = "AutomaticValue16",
                                                     TranslationKey = "YarnCarrierDialog_FPM_Automatic"
@@ -3568,17 +3568,17 @@ namespace Lanvemex.Components.UI.Tables
                                            IconResource = "YarnCarrierSwivelToRight16",
                                            TranslationKey = "YarnCarrierDialog_FPM_SwingYcRight"
                                        },
-                                   new ComboBoxHelperItemViewModel(SwingYc.LeftRight)
+                                   new ComboBoxHelperItemViewModel(SwingYc.LeftAndRight)
                                        {
                                            IconResource = "YarnCarrierSwivelToLeftAndRight16",
                                            TranslationKey = "YarnCarrierDialog_FPM_SwingYcLeftAndRight"
                                        },
-                                   new ComboBoxHelperItemViewModel(SwingYc.NoSwing)
+                                   new ComboBoxHelperItemViewModel(SwingYc.Not)
                                        {
                                            IconResource = "YarnCarrierSwivelDisabled16",
                                            TranslationKey = "YarnCarrierDialog_FPM_SwingYcNot"
                                        },
-                                   new ComboBoxHelperItemViewModel(SwingYc.Auto)
+                                   new ComboBoxHelperItemViewModel(SwingYc.Automatic)
                                        {
                                            IconResource = "AutomaticValue16",
                                            TranslationKey = "YarnCarrierDialog_FPM_Automatic"
@@ -3598,32 +3598,32 @@ namespace Lanvemex.Components.UI.Tables
                                   {
                                       new ComboBoxHelperItemViewModel(YcInSystem.S1)
                                           {
-                                              Color = ApplicationSettings.DefaultColors.KnittingSystem[KnittingSystem.Sys1],
+                                              Color = ApplicationSettings.DefaultColors.KnittingSystem[KnittingSystem.S1],
                                               TranslationKey = "YarnCarrierDialog_FPM_YcInSystemS1"
                                           },
                                       new ComboBoxHelperItemViewModel(YcInSystem.S2)
                                           {
-                                              Color = ApplicationSettings.DefaultColors.KnittingSystem[KnittingSystem.Sys2],
+                                              Color = ApplicationSettings.DefaultColors.KnittingSystem[KnittingSystem.S2],
                                               TranslationKey = "YarnCarrierDialog_FPM_YcInSystemS2"
                                           },
                                       new ComboBoxHelperItemViewModel(YcInSystem.S3)
                                           {
-                                              Color = ApplicationSettings.DefaultColors.KnittingSystem[KnittingSystem.Sys3],
+                                              Color = ApplicationSettings.DefaultColors.KnittingSystem[KnittingSystem.S3],
                                               TranslationKey = "YarnCarrierDialog_FPM_YcInSystemS3"
                                           },
                                       new ComboBoxHelperItemViewModel(YcInSystem.S4)
                                           {
-                                              Color = ApplicationSettings.DefaultColors.KnittingSystem[KnittingSystem.Sys4],
+                                              Color = ApplicationSettings.DefaultColors.KnittingSystem[KnittingSystem.S4],
                                               TranslationKey = "YarnCarrierDialog_FPM_YcInSystemS4"
                                           },
                                       new ComboBoxHelperItemViewModel(YcInSystem.S5)
                                           {
-                                              Color = ApplicationSettings.DefaultColors.KnittingSystem[KnittingSystem.Sys5],
+                                              Color = ApplicationSettings.DefaultColors.KnittingSystem[KnittingSystem.S5],
                                               TranslationKey = "YarnCarrierDialog_FPM_YcInSystemS5"
                                           },
                                       new ComboBoxHelperItemViewModel(YcInSystem.S6)
                                           {
-                                              Color = ApplicationSettings.DefaultColors.KnittingSystem[KnittingSystem.Sys6],
+                                              Color = ApplicationSettings.DefaultColors.KnittingSystem[KnittingSystem.S6],
                                               TranslationKey = "YarnCarrierDialog_FPM_YcInSystemS6"
                                           },
                                       new ComboBoxHelperItemViewModel(YcInSystem.Automatic)
@@ -3742,7 +3742,7 @@ namespace Lanvemex.Components.UI.Tables
             // empty, which means everything changed.
             if (ColorItem != null && Property.ChangedValidation(e.PropertyName, Property.NameOf(() => ColorItem.ItemColor)))
             {
-                ColorBrush = BrushMapping.GetBrush(ColorItem.Key, false, false, true, true);
+                ColorBrush = TableColorBrushCreator.CreateBrush(ColorItem, false, false, true);
             }
         }
 
@@ -3794,7 +3794,7 @@ namespace Lanvemex.Components.UI.Tables
             // multi-system colours use their own naming.
             switch (Key16.GetTableColorType())
             {
-                case TableColorTypes.YarnCarrier:
+                case TableColorTypes.YarnCarrierColor:
                     {
                         if (YcItem != null)
                         {
@@ -3822,7 +3822,7 @@ namespace Lanvemex.Components.UI.Tables
                         }
                         else if (YcItem != null)
                         {
-                            if (YcItem.Key.GetTableColorType() == TableColorTypes.YarnCarrier)
+                            if (YcItem.Key.GetTableColorType() == TableColorTypes.YarnCarrierColor)
                             {
                                 ColorName = $"{YcItem.Track}{YcItem.BasePosition}";
                             }
@@ -3839,7 +3839,7 @@ namespace Lanvemex.Components.UI.Tables
                         break;
                     }
 
-                case TableColorTypes.Plating:
+                case TableColorTypes.PlatingColor:
                     ColorName = ItemRw.Key.GetPlatingColorName();
                     break;
 

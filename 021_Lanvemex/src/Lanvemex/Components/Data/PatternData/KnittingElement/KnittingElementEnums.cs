@@ -65,7 +65,9 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         PickupAfterPressing = 0x800000000,
         Doubling = 0x1000000000,
         // The jacquard table's linear jacquard elements (added at the end).
-        JacquardLinear = 0x2000000000
+        JacquardLinear = 0x2000000000,
+        // The yarn carrier path elements the colour parameter table selects (added at the end).
+        YarnCarrierPath = 0x4000000000
     }
 
     /// <summary>
@@ -139,7 +141,16 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         TuckP4,
         TuckP5,
         AttributeRow,
-        StitchSymbolConfigurationFileFatKE
+        StitchSymbolConfigurationFileFatKE,
+        // The yarn carrier path kinds the colour parameter table selects (added at the end; stored values unchanged).
+        YarnCarrierPathUse,
+        YarnCarrierPathDirSense,
+        YarnCarrierPathFieldStart,
+        YarnCarrierPathFieldEnd,
+        YarnCarrierPathLeftSide,
+        YarnCarrierPathRightSide,
+        YarnCarrierPathBorderCorrectingLeft,
+        YarnCarrierPathBorderCorrectingRight
     }
 
     public enum KnittingElementsCollectionChangeType

@@ -97,5 +97,10 @@ public enum YcType : byte
     PlatingRadialWithRIFX = 22,
     ThreeColorModule = 23,
     FourColorModule = 24,
-    ZeroColorModule = 25
+    ZeroColorModule = 25,
+
+    /// <summary>
+    /// No yarn carrier (a colour parameter row without one; added at the end).
+    /// </summary>
+    None = 26
 }

@@ -10,5 +10,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         Automatic = 0,
         MultiGaugeThick = 1,
+        /// <summary>
+        /// Multigauge switched off on a colour parameter row (added at the end).
+        /// </summary>
+        No = 2,
     }
 }

@@ -47,6 +47,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         HolodiscColor = 32,
         Chameleon = 33,
         Foundation1 = 34,
-        Foundation2 = 35
+        Foundation2 = 35,
+        // The sub-system colour rows of the colour parameter table (added at the end).
+        SubSystemColor = 36
     }
 }

@@ -1,0 +1,47 @@
+namespace Lanvemex.Components.UI.Tables
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using Lanvemex.Components.Data.PatternData.Machine;
+    using Lanvemex.Components.Data.PatternData.Tables;
+
+    /// <summary>
+    /// The colour parameter table that its rows (<see cref="ColorParameterItemViewModel" />) look
+    /// into: the table data, the machine data, the default row the others inherit from and the
+    /// machine's yarn carrier types. The tree declares it nowhere and nothing creates it: written
+    /// from its one caller, the row view model, with only the members that it uses.
+    /// </summary>
+    public class ColorParameterViewModel : BindingBase
+    {
+        /// <summary>
+        /// Column translation keys by the value type the column shows, as the table's columns give them.
+        /// </summary>
+        public Dictionary<Type, string> ColumnNameTranslationKeys { get; } = new Dictionary<Type, string>();
+
+        public ITableColorParameter DataSource { get; set; }
+
+        /// <summary>
+        /// The default row; rows without a value of their own inherit it.
+        /// </summary>
+        public ColorParameterItemViewModel DefaultColorParameterItem { get; set; }
+
+        public IMachineData MachineData { get; set; }
+
+        /// <summary>
+        /// The yarn carrier types the machine supports, one entry each.
+        /// </summary>
+        public IEnumerable<ComboBoxHelperItemViewModel> YcTypeItems
+        {
+            get
+            {
+                return MachineData?.Attrib.SupportedYc.PossibleYcTypes?.Select(itm => new ComboBoxHelperItemViewModel(itm.YcType)).ToList();
+            }
+        }
+
+        public string GetColumnNameTranslationKey(Type type)
+        {
+            return ColumnNameTranslationKeys.TryGetValue(type, out var key) ? key : null;
+        }
+    }
+}
