@@ -66,7 +66,9 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         Doubling = 0x1000000000,
         // The jacquard table's linear jacquard elements (added at the end).
         JacquardLinear = 0x2000000000,
-        MainPattern = 0x4000000000
+        MainPattern = 0x4000000000,
+        // The yarn carrier path elements the colour parameter table selects (added at the end).
+        YarnCarrierPath = 0x8000000000
     }
 
     /// <summary>
@@ -143,7 +145,16 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         StitchSymbolConfigurationFileFatKE,
 
         // The firmware modules, which the knitting element properties hide from users without the right to edit all elements (added at the end).
-        FirmwareModule
+        FirmwareModule,
+        // The yarn carrier path kinds the colour parameter table selects (added at the end; stored values unchanged).
+        YarnCarrierPathUse,
+        YarnCarrierPathDirSense,
+        YarnCarrierPathFieldStart,
+        YarnCarrierPathFieldEnd,
+        YarnCarrierPathLeftSide,
+        YarnCarrierPathRightSide,
+        YarnCarrierPathBorderCorrectingLeft,
+        YarnCarrierPathBorderCorrectingRight
     }
 
     public enum KnittingElementsCollectionChangeType
