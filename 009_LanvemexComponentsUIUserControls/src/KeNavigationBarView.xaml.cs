@@ -142,7 +142,7 @@ namespace Lanvemex.Components.UI.UserControls
             IKnittingElementData keData = null;
             switch (element.ElementType)
             {
-                case DragAndDropFormat.KnittingElement:
+                case DragAndDropFormat.KnittingElementData:
                     keData = this.GetKnittingElementDataFromDroppedKnittingElement(e);
                     break;
                 case DragAndDropFormat.LocalKeyOfKnittingElement:
@@ -161,10 +161,10 @@ namespace Lanvemex.Components.UI.UserControls
         private IKnittingElementData GetKnittingElementDataFromDroppedKnittingElement(DragEventArgs e)
         {
             IKnittingElementData keData = null;
-            if (e.Data.GetData(DragAndDropFormat.KnittingElement.ToString()) is string)
+            if (e.Data.GetData(DragAndDropFormat.KnittingElementData.ToString()) is string)
             {
                 keData = DependencyInjectionFactory.GetInstance<IKnittingElementData>();
-                keData.ReadString((string)e.Data.GetData(DragAndDropFormat.KnittingElement.ToString()));
+                keData.ReadString((string)e.Data.GetData(DragAndDropFormat.KnittingElementData.ToString()));
             }
 
             return keData;
@@ -339,7 +339,7 @@ namespace Lanvemex.Components.UI.UserControls
             {
                 bool success = Enum.TryParse(e.Data.GetFormats()[0], out draggedFormat);
 
-                if (success && draggedFormat != DragAndDropFormat.LocalKeyOfKnittingElementFavorites && draggedFormat != DragAndDropFormat.LocalKeyOfKnittingElement && draggedFormat != DragAndDropFormat.KnittingElement)
+                if (success && draggedFormat != DragAndDropFormat.LocalKeyOfKnittingElementFavorites && draggedFormat != DragAndDropFormat.LocalKeyOfKnittingElement && draggedFormat != DragAndDropFormat.KnittingElementData)
                 {
                     e.Effects = DragDropEffects.None;
                     return;
@@ -380,7 +380,7 @@ namespace Lanvemex.Components.UI.UserControls
                                 IKnittingElementData keData = null;
                                 switch (element.ElementType)
                                 {
-                                    case DragAndDropFormat.KnittingElement:
+                                    case DragAndDropFormat.KnittingElementData:
                                         keData = this.GetKnittingElementDataFromDroppedKnittingElement(e);
                                         break;
                                     case DragAndDropFormat.LocalKeyOfKnittingElement:

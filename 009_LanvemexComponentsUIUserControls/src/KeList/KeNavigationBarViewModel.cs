@@ -555,7 +555,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
     /// <returns>Returns a <see cref="IList{IFatElementBase}"/> On the given drag drop data.</returns>
     internal IList<IFatElementBase> GetFatElementsFromDroppedData(DragEventArgs e)
     {
-      var fatElementStringCollection = e.Data.GetData(DataSource.FatElementDataStorageTag.ToString()) as List<string>;
+      var fatElementStringCollection = e.Data.GetData(DataSource.DataBase.ToString()) as List<string>;
 
       IList<IFatElementBase> fatElements = new List<IFatElementBase>();
 
@@ -593,10 +593,10 @@ namespace Lanvemex.Components.UI.UserControls.KeList
     internal IKnittingElementData GetKnittingElementDataFromDroppedKnittingElement(DragEventArgs e)
     {
       IKnittingElementData knittingElementData = null;
-      if (e.Data.GetData(DragAndDropFormat.KnittingElement.ToString()) is string)
+      if (e.Data.GetData(DragAndDropFormat.KnittingElementData.ToString()) is string)
       {
         knittingElementData = DependencyInjectionFactory.GetInstance<IKnittingElementData>();
-        knittingElementData.ReadString((string)e.Data.GetData(DragAndDropFormat.KnittingElement.ToString()));
+        knittingElementData.ReadString((string)e.Data.GetData(DragAndDropFormat.KnittingElementData.ToString()));
       }
 
       return knittingElementData;
@@ -674,7 +674,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
         keToOpen.Presenter = item.KnittingElementItemViewModel.KnittingElement.Presenter;
 
         // Reset modify flag to open it unmodified
-        keToOpen.ResetModify();
+        ((ITopLevelDataPresenter)keToOpen).ResetModify();
 
         DependencyInjectionFactory.GetInstance<IApplicationService>().ViewManagerService.OpenView(new OpenSymbolViewParameter {
           StateData = keToOpen.StateData,
@@ -699,11 +699,11 @@ namespace Lanvemex.Components.UI.UserControls.KeList
       IKnittingElementData knittingElementData = null;
       switch (element.ElementType)
       {
-        case DragAndDropFormat.KnittingElement:
+        case DragAndDropFormat.KnittingElementData:
           knittingElementData = this.GetKnittingElementDataFromDroppedKnittingElement(e);
           break;
 
-        case DragAndDropFormat.KnittingElementLink:
+        case DragAndDropFormat.KnittingElementDBLink:
         case DragAndDropFormat.PatternLink:
           knittingElementData = this.GetKnittingElementDataFromDroppedKnittingElementLink(element);
           break;
@@ -721,18 +721,18 @@ namespace Lanvemex.Components.UI.UserControls.KeList
         // knitting element view model has no folder with that id.
         this.Groups = new List<KeNavigationItem>
         {
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.Row])) { IconResource = "DrawingModule16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.Marker])) { IconResource = "JacquardModule16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.ColorSequence])) { IconResource = "ColorArrangement16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.Section])) { IconResource = "KaCdSubContextRowBar16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.BackgroundLeft])) { IconResource = "Shape16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.BackgroundRight])) { IconResource = "Shape16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.FrameLeft])) { IconResource = "Shape16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.FrameRight])) { IconResource = "Shape16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.StitchPattern])) { IconResource = "Shape16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.Symmetry])) { IconResource = "TechnicModule16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.DrawingModule])) { IconResource = "DrawingModule16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.JacquardElement])) { IconResource = "JacquardModule16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.ColorArrangement])) { IconResource = "ColorArrangement16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.ModuleArrangement])) { IconResource = "KaCdSubContextRowBar16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.NarrowingFormModule])) { IconResource = "Shape16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.MultiNarrowingFormModule])) { IconResource = "Shape16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.WideningFormModule])) { IconResource = "Shape16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.MultiWideningFormModule])) { IconResource = "Shape16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.BindOffFormModule])) { IconResource = "Shape16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.TechnicModule])) { IconResource = "TechnicModule16", },
           new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.StartElement])) { IconResource = "StartElement16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.All])) { IconResource = "AllElements16", IsSelected = true, },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.Undefined])) { IconResource = "AllElements16", IsSelected = true, },
         };
 
         this.selectedGroup = this.Groups.Last();
@@ -766,7 +766,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
       {
         // In the favourites bar every group is a subfolder, so visibility is always matched by
         // parent folder and never by the All type.
-        if (!this.IsFavorites && this.GetKnittingElementTypeOfKeNavigationItem(this.SelectedGroup) == KnittingElementTypes.All)
+        if (!this.IsFavorites && this.GetKnittingElementTypeOfKeNavigationItem(this.SelectedGroup) == KnittingElementTypes.Undefined)
         {
           this.thumbsInPattern.ForEach(itm => itm.IsVisible = true);
         }
@@ -808,7 +808,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
       var type = this.GetKnittingElementTypeOfKeNavigationItem(this.selectedGroup);
       // Here thumbnails are matched by element type, not by parent folder as in OnGroupChanged. A
       // group whose folder id is not a local subfolder id maps to the enum default.
-      return type != KnittingElementTypes.All ? this.thumbsInPattern.Where(thumbnail => thumbnail.KnittingElementItemViewModel.KnittingElementType == type) : this.thumbsInPattern;
+      return type != KnittingElementTypes.Undefined ? this.thumbsInPattern.Where(thumbnail => thumbnail.KnittingElementItemViewModel.KnittingElementType == type) : this.thumbsInPattern;
     }
 
     /// <summary>Gets the knitting element type to a given group</summary>
@@ -856,7 +856,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
           }
         }
 
-        if (!this.IsFavorites && this.GetKnittingElementTypeOfKeNavigationItem(this.SelectedGroup) == KnittingElementTypes.All)
+        if (!this.IsFavorites && this.GetKnittingElementTypeOfKeNavigationItem(this.SelectedGroup) == KnittingElementTypes.Undefined)
         {
           this.thumbsInPattern.ForEach(itm => itm.IsVisible = true);
         }
@@ -915,10 +915,10 @@ namespace Lanvemex.Components.UI.UserControls.KeList
 
       dialog.DoModal(Application.Current.MainWindow);
 
-      if (dialog.ExitState == DialogExitState.Default)
+      if (dialog.ExitState == DialogExitState.OK)
       {
         var data = item.KnittingElementItemViewModel.KnittingElement;
-        if (data.KnittingElementType == KnittingElementTypes.Row)
+        if (data.KnittingElementType == KnittingElementTypes.DrawingModule)
         {
           // A row element stores its colour on its active region. Other kinds store it in the
           // metadata. A row with no matching active region is left unchanged.
@@ -1169,7 +1169,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
 
       var keToPaste = DependencyInjectionFactory.GetInstance<IKnittingElementData>();
       // A file that fails to load is discarded and nothing is added.
-      if (!keToPaste.LoadFile(filePath))
+      if (!((ITopLevelDataPresenter)keToPaste).LoadFile(filePath))
       {
         ((ICleanup)keToPaste).Cleanup(); // This time we do not care about having a ke.
         return;
@@ -1185,9 +1185,9 @@ namespace Lanvemex.Components.UI.UserControls.KeList
     /// <summary>The OnCreateKnittingElementCommandExecute event handler.</summary>
     private void OnNewLocalKnittingElementCommandExecute()
     {
-      const KnittingElementTypes Type = KnittingElementTypes.Row;
+      const KnittingElementTypes Type = KnittingElementTypes.DrawingModule;
       const bool ShowCopyFromCombobox = true;
-      var dlg = DependencyInjectionFactory.GetInstance<INewKnittingElementDialog>(ShowCopyFromCombobox);
+      var dlg = DependencyInjectionFactory.GetInstance<INewKnittingElementDialog>(new object[] { ShowCopyFromCombobox });
       dlg.SetType(Type);
       dlg.Closed += this.OnNewKnittingElementDialog_Closed;
       dlg.DoModal(null);
@@ -1201,7 +1201,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
       var dialog = (INewKnittingElementDialog)sender;
       // The handler unsubscribes and cleans up the dialog only when the dialog is confirmed. A
       // cancelled dialog stays subscribed.
-      if (dialog.ExitState != DialogExitState.Default)
+      if (dialog.ExitState != DialogExitState.OK)
       {
         return;
       }
@@ -1481,7 +1481,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
       }
 
       // Valid types containing rows? => obj is managed.
-      return Enum.GetValues(typeof(KnittingElementTypes)).Cast<KnittingElementTypes>().Where(p => p == KnittingElementTypes.StitchPattern || p == KnittingElementTypes.StartElement || p == KnittingElementTypes.Symmetry).Any(knittingElementType => obj.KnittingElementItemViewModel.KnittingElementType == knittingElementType);
+      return Enum.GetValues(typeof(KnittingElementTypes)).Cast<KnittingElementTypes>().Where(p => p == KnittingElementTypes.BindOffFormModule || p == KnittingElementTypes.StartElement || p == KnittingElementTypes.TechnicModule).Any(knittingElementType => obj.KnittingElementItemViewModel.KnittingElementType == knittingElementType);
     }
 
     /// <summary>The event handler of the RowRangeMarks command in thumbnails.</summary>
@@ -1543,7 +1543,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
       knittingElementData.MetaData.FilePath = saveFileDialog.FileName;
 
       DependencyInjectionFactory.GetInstance<IDelocalizer>().ExportKnittingElement(knittingElementData, out var data);
-      data.SaveFile(saveFileDialog.FileName);
+      ((ITopLevelDataPresenter)data).SaveFile(saveFileDialog.FileName);
     }
 
     /// <summary>Gets the filter options from the knitting element and sets
@@ -1571,7 +1571,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
         if (row != null)
         {
           rowRangeMarkKeys.AddRange(row.StartDataRef.StartRowRangeMarkKeys);
-          regions.Add(row.StartDataRef.StartElementKeyOrId.Key.GetSourceRegion());
+          regions.Add((SourceRegion)(row.StartDataRef.StartElementKeyOrId.Key.Key & (ushort)SourceRegion.AllRegions));
           // A start element that is used in the design filters to its own region and shows design
           // rows only.
           filterOptions.IsFilterActive = false;
@@ -1641,23 +1641,23 @@ namespace Lanvemex.Components.UI.UserControls.KeList
         {
           switch (selected.KnittingElementItemViewModel.KnittingElement.KnittingElementType)
           {
-            case KnittingElementTypes.ColorSequence:
+            case KnittingElementTypes.ColorArrangement:
               var controlDataCa = DependencyInjectionFactory.GetInstance<IControlDataCARw>();
               controlDataCa.Key = selected.KnittingElementItemViewModel.KnittingElement.MetaData.Key;
               this.globalStatus.DrawingAttributes.Add(DrawingAttributeKind.CA, controlDataCa);
               break;
 
-            case KnittingElementTypes.Section:
+            case KnittingElementTypes.ModuleArrangement:
               var controlDataMa = DependencyInjectionFactory.GetInstance<IControlDataMaRw>();
               controlDataMa.Key = selected.KnittingElementItemViewModel.KnittingElement.MetaData.Key;
               this.globalStatus.DrawingAttributes.Add(DrawingAttributeKind.MA, controlDataMa);
               break;
 
-            case KnittingElementTypes.StitchPattern:
-            case KnittingElementTypes.BackgroundLeft:
-            case KnittingElementTypes.BackgroundRight:
-            case KnittingElementTypes.FrameLeft:
-            case KnittingElementTypes.FrameRight:
+            case KnittingElementTypes.BindOffFormModule:
+            case KnittingElementTypes.NarrowingFormModule:
+            case KnittingElementTypes.MultiNarrowingFormModule:
+            case KnittingElementTypes.WideningFormModule:
+            case KnittingElementTypes.MultiWideningFormModule:
               var shapeData = DependencyInjectionFactory.GetInstance<IDrawingAttributeShapeNeedleData>();
 
               // When Ctrl is held and a ShapeAttribute attribute already exists, that existing
@@ -1701,7 +1701,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
 
               break;
 
-            case KnittingElementTypes.Marker:
+            case KnittingElementTypes.JacquardElement:
               var jacquard = DependencyInjectionFactory.GetInstance<IDrawingAttributeJacquard>();
 
               // Single View select must be uneffected
@@ -1717,7 +1717,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
               }
 
               jacquard.KnittingElementHost.KnittingElement = selected.KnittingElementItemViewModel.KnittingElement;
-              jacquard.PictureSide = JacquardPictureSide.Left;
+              jacquard.PictureSide = JacquardPictureSide.Front;
               this.globalStatus.DrawingAttributes.Add(DrawingAttributeKind.Jacquard, jacquard);
               break;
 

@@ -19,6 +19,12 @@ namespace Lanvemex.Components.Data
     KnittingElementDbSubstitute,
 
     // Names the grading view uses beside the members above.
-    M1PlusModule
+    M1PlusModule,
+
+    // The knitting element bar's drag formats (a pattern link, a local element's key from the list or
+    // from the favourites), added at the end.
+    PatternLink,
+    LocalKeyOfKnittingElement,
+    LocalKeyOfKnittingElementFavorites
   }
 }

@@ -99,6 +99,11 @@ namespace Lanvemex.Components.Business
       void Reset();
 
       /// <summary>
+      /// Raised after the global state was reset (the implementer raises it from Reset).
+      /// </summary>
+      event EventHandler ResetOccured;
+
+      /// <summary>
       /// Messages queued for the output window and handed on in arrival order.
       /// </summary>
       Queue<OutputWindowMessage> OutputMessage { get; }

@@ -229,5 +229,8 @@ namespace Lanvemex.Components.Data
         GraphicPrintOptionsDialogSettings = 50235,
         ShapeSizeSelectionDialogSettings = 50236,
         TablePrintOptionsDialogSettings = 50237,
+
+        // The key the knitting element bar listens on for elements dropped from another process (added at the end).
+        KnittingElementDropped = 50238,
     }
 }
