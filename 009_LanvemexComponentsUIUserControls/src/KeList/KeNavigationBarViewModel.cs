@@ -725,11 +725,11 @@ namespace Lanvemex.Components.UI.UserControls.KeList
           new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.JacquardElement])) { IconResource = "JacquardModule16", },
           new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.ColorArrangement])) { IconResource = "ColorArrangement16", },
           new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.ModuleArrangement])) { IconResource = "KaCdSubContextRowBar16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.NarrowingFormModule])) { IconResource = "Shape16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.MultiNarrowingFormModule])) { IconResource = "Shape16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.WideningFormModule])) { IconResource = "Shape16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.MultiWideningFormModule])) { IconResource = "Shape16", },
-          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.BindOffFormModule])) { IconResource = "Shape16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.BackgroundLeft])) { IconResource = "Shape16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.BackgroundRight])) { IconResource = "Shape16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.FrameLeft])) { IconResource = "Shape16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.FrameRight])) { IconResource = "Shape16", },
+          new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.StitchPattern])) { IconResource = "Shape16", },
           new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.TechnicModule])) { IconResource = "TechnicModule16", },
           new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.StartElement])) { IconResource = "StartElement16", },
           new KeNavigationItem(this.KnittingElementViewModel.Folders.First(itm => itm.Id == IoConstants.LocalSubFolderIds[KnittingElementTypes.Undefined])) { IconResource = "AllElements16", IsSelected = true, },
@@ -1481,7 +1481,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
       }
 
       // Valid types containing rows? => obj is managed.
-      return Enum.GetValues(typeof(KnittingElementTypes)).Cast<KnittingElementTypes>().Where(p => p == KnittingElementTypes.BindOffFormModule || p == KnittingElementTypes.StartElement || p == KnittingElementTypes.TechnicModule).Any(knittingElementType => obj.KnittingElementItemViewModel.KnittingElementType == knittingElementType);
+      return Enum.GetValues(typeof(KnittingElementTypes)).Cast<KnittingElementTypes>().Where(p => p == KnittingElementTypes.StitchPattern || p == KnittingElementTypes.StartElement || p == KnittingElementTypes.TechnicModule).Any(knittingElementType => obj.KnittingElementItemViewModel.KnittingElementType == knittingElementType);
     }
 
     /// <summary>The event handler of the RowRangeMarks command in thumbnails.</summary>
@@ -1653,11 +1653,11 @@ namespace Lanvemex.Components.UI.UserControls.KeList
               this.globalStatus.DrawingAttributes.Add(DrawingAttributeKind.MA, controlDataMa);
               break;
 
-            case KnittingElementTypes.BindOffFormModule:
-            case KnittingElementTypes.NarrowingFormModule:
-            case KnittingElementTypes.MultiNarrowingFormModule:
-            case KnittingElementTypes.WideningFormModule:
-            case KnittingElementTypes.MultiWideningFormModule:
+            case KnittingElementTypes.StitchPattern:
+            case KnittingElementTypes.BackgroundLeft:
+            case KnittingElementTypes.BackgroundRight:
+            case KnittingElementTypes.FrameLeft:
+            case KnittingElementTypes.FrameRight:
               var shapeData = DependencyInjectionFactory.GetInstance<IDrawingAttributeShapeNeedleData>();
 
               // When Ctrl is held and a ShapeAttribute attribute already exists, that existing

@@ -68,7 +68,13 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         JacquardLinear = 0x2000000000,
         MainPattern = 0x4000000000,
         // The yarn carrier path elements the colour parameter table selects (added at the end).
-        YarnCarrierPath = 0x8000000000
+        YarnCarrierPath = 0x8000000000,
+        // The knitting element list's shape folders: background and frame, left and right, and stitch patterns (added at the end).
+        BackgroundLeft = 0x10000000000,
+        BackgroundRight = 0x20000000000,
+        FrameLeft = 0x40000000000,
+        FrameRight = 0x80000000000,
+        StitchPattern = 0x100000000000
     }
 
     /// <summary>
