@@ -25,7 +25,7 @@ namespace Lanvemex.Components.Data
             foreach (ITableItemYcRw item in tableYc.Select(x => x))
             {
                item.PrecisionRight = configuration.CommonInfo.ShawlRight;
-               tableYc.Add(item);
+               tableYc.Set(item);
             }
          }
          else
@@ -34,7 +34,7 @@ namespace Lanvemex.Components.Data
                .Select(x => x))
             {
                item.PrecisionRight = false;
-               tableYc.Add(item);
+               tableYc.Set(item);
             }
          }
       }
