@@ -4,7 +4,7 @@ namespace Lanvemex.Vision
 
     /// <summary>
     /// The names of the local knitting element folders (the translation keys the path finder hands
-    /// to the folder lists), read from Resources.resx.
+    /// to the folder lists) and the stores' messages, read from Resources.resx.
     /// </summary>
     internal static class Resources
     {
@@ -19,5 +19,10 @@ namespace Lanvemex.Vision
         internal static string CamSet => ResourceManager.GetString("CamSet");
         internal static string Pxm => ResourceManager.GetString("Pxm");
         internal static string Yt => ResourceManager.GetString("Yt");
+
+        /// <summary>
+        /// The message of a store asked for a schema version it doesn't write ({0} the type, {1} the version).
+        /// </summary>
+        internal static string UnsupportedStorageSchemaVersion => ResourceManager.GetString("UnsupportedStorageSchemaVersion");
     }
 }

@@ -2,7 +2,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.TablesGridView;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -14,19 +13,19 @@ namespace Lanvemex.Vision.TablesGridView
 {
     internal sealed partial class SintralUsedTableKeysData : ISintralUsedTableKeysData, IDataContractRef, IDataContract
     {
-        private PatternDocument owner;
+        private IModifyEnqueue owner;
 
         /// <summary>
         /// Each table kind maps to a set, so a key is stored at most once per kind.
         /// </summary>
         private readonly Dictionary<TableKind, HashSet<Key16>> usedKeys = new Dictionary<TableKind, HashSet<Key16>>();
 
-        public SintralUsedTableKeysData(PatternDocument owner)
+        public SintralUsedTableKeysData(IModifyEnqueue owner)
         {
             this.owner = owner;
         }
 
-        public void SetOwner(PatternDocument owner)
+        public void SetOwner(IModifyEnqueue owner)
         {
             this.owner = owner;
         }
@@ -107,13 +106,13 @@ namespace Lanvemex.Vision.TablesGridView
             // Without an owner, changes are not recorded for undo.
             if (owner != null)
             {
-                DataTransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, currentValue, newValue, type);
+                TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, currentValue, newValue, type);
             }
         }
 
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
-            SintralUsedTableKeysDataChangeType? sintralUsedTableKeysDataChangeType = dataTaskRef.Type as SintralUsedTableKeysDataChangeType?;
+            SintralUsedTableKeysDataChangeType? sintralUsedTableKeysDataChangeType = dataTaskRef.Property as SintralUsedTableKeysDataChangeType?;
             if (sintralUsedTableKeysDataChangeType.HasValue)
             {
                 switch (sintralUsedTableKeysDataChangeType.Value)
@@ -123,7 +122,7 @@ namespace Lanvemex.Vision.TablesGridView
                     KeyValuePair<TableKind, Key16> keyValuePair = ((IDataTaskRef<KeyValuePair<TableKind, Key16>>)dataTaskRef).NewValue;
                     TableKind item = keyValuePair.Key;
                     Key16 value = keyValuePair.Value;
-                    if (processType == ProcessType.Do)
+                    if (processType == ProcessType.Redo)
                     {
                         // An entry with the default kind None is ignored, so a default pair never
                         // changes the data.
@@ -154,7 +153,7 @@ namespace Lanvemex.Vision.TablesGridView
                             break;
                         }
                     }
-                    if (processType == ProcessType.Do)
+                    if (processType == ProcessType.Redo)
                     {
                         if (keyValuePair2.Key != TableKind.None)
                         {
@@ -184,7 +183,7 @@ namespace Lanvemex.Vision.TablesGridView
                     {
                         // For Do, the category that Clear removed is restored from the recorded
                         // set; any other pass clears it again.
-                        if (processType == ProcessType.Do)
+                        if (processType == ProcessType.Redo)
                         {
                             this[keyValuePair4.Key] = keyValuePair4.Value.ToArray();
                         }
@@ -204,7 +203,7 @@ namespace Lanvemex.Vision.TablesGridView
 
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int formatVersion = schema.GetVersion(StorageSchema.FileRepresentation);
+            int formatVersion = schema.GetVersion(global::A.UOV.FileRepresentation);
             switch (formatVersion)
             {
             default:
@@ -212,14 +211,14 @@ namespace Lanvemex.Vision.TablesGridView
             case 0:
             {
                 // The version is written first so Load can choose how to read the rest.
-                targetNode.SetAttribute(XmlKey.v, formatVersion);
+                targetNode.SetAttributeValue(XmlKey.v.ToString(), formatVersion);
                 foreach (KeyValuePair<TableKind, HashSet<Key16>> item in usedKeys)
                 {
                     XElement xElement = new XElement(XmlKey.n0.ToString());
-                    xElement.SetAttribute(XmlKey.t0, item.Key);
+                    xElement.SetAttributeValue(XmlKey.t0.ToString(), item.Key);
                     // A category's keys are joined with '|'. For example, two keys become "a|b",
                     // using each key's string form.
-                    xElement.SetAttribute(XmlKey.t1, string.Join("|", item.Value.ToArray()));
+                    xElement.SetAttributeValue(XmlKey.t1.ToString(), string.Join("|", item.Value.ToArray()));
                     targetNode.Add(xElement);
                 }
                 return targetNode;
@@ -233,7 +232,7 @@ namespace Lanvemex.Vision.TablesGridView
         public bool Load(XElement node)
         {
             Key16[] keys = null;
-            int? num = node.GetIntAttribute(XmlKey.v);
+            int? num = node.ReadVersion(XmlKey.v);
             if (num.HasValue)
             {
                 switch (num.Value)
@@ -290,7 +289,7 @@ namespace Lanvemex.Vision.TablesGridView
                                         }
                                         // The keys are separated by '|', the same separator Save
                                         // writes.
-                                        if (!ArrayExtension.TryParse<Key16>(item3.Value, '|', ref keys))
+                                        if (!ArrayExtension.TryParse<Key16>(item3.Value, '|', out keys))
                                         {
                                             FileReport.AddError(node.Name.LocalName, result3, ErrorType.InvalidValue, false);
                                         }
