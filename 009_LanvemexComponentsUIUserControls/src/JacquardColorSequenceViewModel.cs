@@ -109,8 +109,8 @@ namespace Lanvemex.Components.UI.UserControls
                             Description = string.Empty
                         });
 
-                    this.stitchLengthItems.AddRange(this.TableStitchLengthViewModel.Items.Where(itm => itm.ItemType == TableItemStitchLengthType.Length).OrderBy(itm => itm.Key));
-                    var propertyStitcLengthItems = this.TableStitchLengthViewModel.Items.Where(itm => itm.ItemType == TableItemStitchLengthType.Property).ToList();
+                    this.stitchLengthItems.AddRange(this.TableStitchLengthViewModel.Items.Where(itm => itm.ItemType == TableItemStitchLengthType.Direct).OrderBy(itm => itm.Key));
+                    var propertyStitcLengthItems = this.TableStitchLengthViewModel.Items.Where(itm => itm.ItemType == TableItemStitchLengthType.Index).ToList();
                     if (propertyStitcLengthItems.Any())
                     {
                         // A null entry separates the length items from the property items. It is

@@ -564,7 +564,7 @@ namespace Lanvemex.Components.UI.UserControls
 
             // Only knitting-element state changes refresh the row and needle counts. Other kinds
             // for the same state data are ignored.
-            if ( e.Kind == Data.PatternData.Pattern.StateDataChangedMessage.ChangeKind.SizeChanged )
+            if ( e.Kind.HasFlag( Data.PatternData.Pattern.StateDataChangedMessage.ChangeKind.SizeChanged ) )
             {
                 OnPropertyChanged( () => DesignRows );
                 OnPropertyChanged( () => TechnicRows );

@@ -181,7 +181,7 @@ namespace Lanvemex.Components.UI.UserControls
 			{
 				// Pickup after press-off needs flat fabric and either no comb in use or a comb
 				// that cannot be enabled.
-				return (!UseComb || !IsCombEnabled) && SelectedFabricType == FabricType.Flat;
+				return (!UseComb || !IsCombEnabled) && SelectedFabricType == FabricType.FullyFashion;
 			}
 		}
 
@@ -244,7 +244,7 @@ namespace Lanvemex.Components.UI.UserControls
 					return false;
 				}
 
-				return selectedFabricType == FabricType.Flat;
+				return selectedFabricType == FabricType.FullyFashion;
 			}
 		}
 

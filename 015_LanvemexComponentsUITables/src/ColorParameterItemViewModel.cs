@@ -3170,12 +3170,12 @@ namespace Lanvemex.Components.UI.Tables
                                               {
                                                   new ComboBoxHelperItemViewModel(FirstKnittingDirection.ToLeft)
                                                       {
-                                                          Color = ApplicationSettings.DefaultColors.CarriageDirection[CarriageDirection.Left],
+                                                          Color = ApplicationSettings.DefaultColors.CarriageDirection[CarriageDirection.LeftToRight],
                                                           TranslationKey = "YarnCarrierDialog_FPM_KnitInToLeft"
                                                       },
                                                   new ComboBoxHelperItemViewModel(FirstKnittingDirection.ToRight)
                                                       {
-                                                          Color = ApplicationSettings.DefaultColors.CarriageDirection[CarriageDirection.Right],
+                                                          Color = ApplicationSettings.DefaultColors.CarriageDirection[CarriageDirection.RightToLeft],
                                                           TranslationKey = "YarnCarrierDialog_FPM_KnitInToRight"
                                                       },
                                                   new ComboBoxHelperItemViewModel(FirstKnittingDirection.Automatic)

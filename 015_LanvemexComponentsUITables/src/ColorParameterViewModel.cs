@@ -26,18 +26,23 @@ namespace Lanvemex.Components.UI.Tables
         /// </summary>
         public ColorParameterItemViewModel DefaultColorParameterItem { get; set; }
 
-        public IMachineData MachineData { get; set; }
+        private IMachineData machineData;
 
-        /// <summary>
-        /// The yarn carrier types the machine supports, one entry each.
-        /// </summary>
-        public IEnumerable<ComboBoxHelperItemViewModel> YcTypeItems
+        public IMachineData MachineData
         {
-            get
+            get { return machineData; }
+            set
             {
-                return MachineData?.Attrib.SupportedYc.PossibleYcTypes?.Select(itm => new ComboBoxHelperItemViewModel(itm.YcType)).ToList();
+                machineData = value;
+                YcTypeItems = value?.Attrib.SupportedYc.PossibleYcTypes?.Select(itm => new ComboBoxHelperItemViewModel(itm.YcType)).ToList();
             }
         }
+
+        /// <summary>
+        /// The yarn carrier types the machine supports, one entry each, built once for the machine
+        /// data so that a row's selected entry is one of the listed ones.
+        /// </summary>
+        public IEnumerable<ComboBoxHelperItemViewModel> YcTypeItems { get; private set; }
 
         public string GetColumnNameTranslationKey(Type type)
         {

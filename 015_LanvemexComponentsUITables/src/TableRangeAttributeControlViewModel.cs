@@ -327,10 +327,10 @@ namespace Lanvemex.Components.UI.Tables
 				result.Add(itemV);
 
 				// Reale Maschenlängen.
-				result.AddRange(this.TableStitchLengthViewModel.Items.Where(itm => itm.ItemType == TableItemStitchLengthType.Length).OrderBy(itm => itm.Key));
+				result.AddRange(this.TableStitchLengthViewModel.Items.Where(itm => itm.ItemType == TableItemStitchLengthType.Direct).OrderBy(itm => itm.Key));
 
 				// Virtuelle Maschenlängen.
-				var vStitchLenghts = this.TableStitchLengthViewModel.Items.Where(itm => itm.ItemType == TableItemStitchLengthType.Property).ToList();
+				var vStitchLenghts = this.TableStitchLengthViewModel.Items.Where(itm => itm.ItemType == TableItemStitchLengthType.Index).ToList();
 
 				if (vStitchLenghts.Any())
 				{

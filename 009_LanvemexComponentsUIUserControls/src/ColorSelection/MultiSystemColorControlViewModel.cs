@@ -298,7 +298,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
          var multiSystemColorSlot = param.Item1;
          var slotNumber = param.Item2;
 
-         SetLastDirection(multiSystemColorSlot, slotNumber, CarriageDirection.Left);
+         SetLastDirection(multiSystemColorSlot, slotNumber, CarriageDirection.LeftToRight);
       }
 
       private void OnSetMultiSystemLastDirectionRightCommandExecute(Tuple<MultiSystemColorContainerItem, int> param)
@@ -306,7 +306,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
          var multiSystemColorSlot = param.Item1;
          var slotNumber = param.Item2;
 
-         SetLastDirection(multiSystemColorSlot, slotNumber, CarriageDirection.Right);
+         SetLastDirection(multiSystemColorSlot, slotNumber, CarriageDirection.RightToLeft);
       }
 
       private void OnSetMultiSystemLastDirectionUndefinedCommandExecute(Tuple<MultiSystemColorContainerItem, int> param)

@@ -35,7 +35,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
         {
             get
             {
-                return GetLastDirection() == CarriageDirection.Left;
+                return GetLastDirection() == CarriageDirection.LeftToRight;
             }
         }
 
@@ -43,7 +43,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
         {
             get
             {
-                return GetLastDirection() == CarriageDirection.Right;
+                return GetLastDirection() == CarriageDirection.RightToLeft;
             }
         }
 
@@ -64,11 +64,11 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             get
             {
                 var direction = GetLastDirection();
-                if (direction == CarriageDirection.Right)
+                if (direction == CarriageDirection.RightToLeft)
                 {
                     return true;
                 }
-                if (direction == CarriageDirection.Left)
+                if (direction == CarriageDirection.LeftToRight)
                 {
                     return false;
                 }

@@ -415,19 +415,19 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                     switch (slotYarnCarrierOrder)
                     {
                         case YarnCarrierOrder.First:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposC;
+                            basePosition = ITableItemYcEnums.Baseposition.R;
                             break;
 
                         case YarnCarrierOrder.Second:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposD;
+                            basePosition = ITableItemYcEnums.Baseposition.RR;
                             break;
 
                         case YarnCarrierOrder.Third:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposE;
+                            basePosition = ITableItemYcEnums.Baseposition.RRR;
                             break;
 
                         case YarnCarrierOrder.Fourth:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposF;
+                            basePosition = ITableItemYcEnums.Baseposition.RRRR;
                             break;
                     }
 
@@ -436,19 +436,19 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                     switch (slotYarnCarrierOrder)
                     {
                         case YarnCarrierOrder.First:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposB;
+                            basePosition = ITableItemYcEnums.Baseposition.L;
                             break;
 
                         case YarnCarrierOrder.Second:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposC;
+                            basePosition = ITableItemYcEnums.Baseposition.R;
                             break;
 
                         case YarnCarrierOrder.Third:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposD;
+                            basePosition = ITableItemYcEnums.Baseposition.RR;
                             break;
 
                         case YarnCarrierOrder.Fourth:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposE;
+                            basePosition = ITableItemYcEnums.Baseposition.RRR;
                             break;
                     }
 
@@ -457,19 +457,19 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                     switch (slotYarnCarrierOrder)
                     {
                         case YarnCarrierOrder.First:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposA;
+                            basePosition = ITableItemYcEnums.Baseposition.LL;
                             break;
 
                         case YarnCarrierOrder.Second:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposB;
+                            basePosition = ITableItemYcEnums.Baseposition.L;
                             break;
 
                         case YarnCarrierOrder.Third:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposC;
+                            basePosition = ITableItemYcEnums.Baseposition.R;
                             break;
 
                         case YarnCarrierOrder.Fourth:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposD;
+                            basePosition = ITableItemYcEnums.Baseposition.RR;
                             break;
                     }
 
@@ -478,19 +478,19 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                     switch (slotYarnCarrierOrder)
                     {
                         case YarnCarrierOrder.First:
-                            basePosition = ITableItemYcEnums.Baseposition.Baseleft;
+                            basePosition = ITableItemYcEnums.Baseposition.LLL;
                             break;
 
                         case YarnCarrierOrder.Second:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposA;
+                            basePosition = ITableItemYcEnums.Baseposition.LL;
                             break;
 
                         case YarnCarrierOrder.Third:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposB;
+                            basePosition = ITableItemYcEnums.Baseposition.L;
                             break;
 
                         case YarnCarrierOrder.Fourth:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposC;
+                            basePosition = ITableItemYcEnums.Baseposition.R;
                             break;
                     }
 
@@ -501,19 +501,19 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                     switch (slotYarnCarrierOrder)
                     {
                         case YarnCarrierOrder.First:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposLeft;
+                            basePosition = ITableItemYcEnums.Baseposition.LLLL;
                             break;
 
                         case YarnCarrierOrder.Second:
-                            basePosition = ITableItemYcEnums.Baseposition.Baseleft;
+                            basePosition = ITableItemYcEnums.Baseposition.LLL;
                             break;
 
                         case YarnCarrierOrder.Third:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposA;
+                            basePosition = ITableItemYcEnums.Baseposition.LL;
                             break;
 
                         case YarnCarrierOrder.Fourth:
-                            basePosition = ITableItemYcEnums.Baseposition.BaseposB;
+                            basePosition = ITableItemYcEnums.Baseposition.L;
                             break;
                     }
 
@@ -533,23 +533,23 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                 // 3, the same value that set slot D to BaseposC.
                 switch (this.YcSlotD.YcItem.BasePosition)
                 {
-                    case ITableItemYcEnums.Baseposition.BaseposB:
+                    case ITableItemYcEnums.Baseposition.L:
                         pos = 4;
                         break;
 
-                    case ITableItemYcEnums.Baseposition.BaseposC:
+                    case ITableItemYcEnums.Baseposition.R:
                         pos = 3;
                         break;
 
-                    case ITableItemYcEnums.Baseposition.BaseposD:
+                    case ITableItemYcEnums.Baseposition.RR:
                         pos = 2;
                         break;
 
-                    case ITableItemYcEnums.Baseposition.BaseposE:
+                    case ITableItemYcEnums.Baseposition.RRR:
                         pos = 1;
                         break;
 
-                    case ITableItemYcEnums.Baseposition.BaseposF:
+                    case ITableItemYcEnums.Baseposition.RRRR:
                         pos = 0;
                         break;
                 }

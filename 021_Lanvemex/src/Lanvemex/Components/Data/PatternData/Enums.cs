@@ -43,8 +43,6 @@ namespace Lanvemex.Components.Data.PatternData
       /// The fabric a new grading shape's template is loaded for.
       /// </summary>
       Plain = 0x03,
-
-      Flat = 0x04,
    }
 
 

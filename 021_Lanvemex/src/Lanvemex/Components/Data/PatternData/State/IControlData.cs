@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     public static partial class IControlDataEnums
     {
         /// <summary>
-        /// Values follow member order, 0 to 7, so LeftToRight (0) is the default. Inserting a
+        /// Values follow member order, so LeftToRight (0) is the default. Inserting a
         /// member in the middle renumbers all the members after it.
         /// </summary>
         [M1PlusRelevant]
@@ -25,10 +25,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             VerticalUpperPosYCA,
             VerticalLowerPosYCA,
             FF,
-            RF,
-            // The multi-system colour's last direction (added at the end; stored values unchanged).
-            Left,
-            Right
+            RF
         };
 
         // Nur für Visualisierung

@@ -266,16 +266,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             /// <summary>
             /// Value 10, the highest defined value.
             /// </summary>
-            RRRR,  // V2 only
-            // The yarn carrier rail's positions (added at the end; stored values unchanged).
-            BaseposLeft,
-            Baseleft,
-            BaseposA,
-            BaseposB,
-            BaseposC,
-            BaseposD,
-            BaseposE,
-            BaseposF
+            RRRR  // V2 only
         }
 
         /// <summary>

@@ -9,11 +9,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
         Direct,
         Index,
         Np,
-        Intarsia,
-
-        // The item kinds the jacquard colour sequence lists its stitch lengths by.
-        Length,
-        Property
+        Intarsia
     }
 
     public enum TableItemStitchLengthSecondType : byte {
