@@ -153,11 +153,11 @@ namespace Lanvemex.Vision.TablesGridView
                             break;
                         }
                     }
-                    if (processType == ProcessType.Redo)
+                    if (processType == ProcessType.Undo)
                     {
                         if (keyValuePair2.Key != TableKind.None)
                         {
-                            // For Do, the recorded old set is written back; if there was none, the
+                            // For the undo pass, the recorded old set is written back; if there was none, the
                             // category that the new value created is cleared instead.
                             this[keyValuePair2.Key] = keyValuePair2.Value.ToArray();
                         }
@@ -181,9 +181,9 @@ namespace Lanvemex.Vision.TablesGridView
                     KeyValuePair<TableKind, HashSet<Key16>> keyValuePair4 = ((IDataTaskRef<KeyValuePair<TableKind, HashSet<Key16>>>)dataTaskRef).OldValue;
                     if (keyValuePair4.Key != TableKind.None)
                     {
-                        // For Do, the category that Clear removed is restored from the recorded
-                        // set; any other pass clears it again.
-                        if (processType == ProcessType.Redo)
+                        // For the undo pass, the category that Clear removed is restored from the recorded
+                        // set; the redo pass clears it again.
+                        if (processType == ProcessType.Undo)
                         {
                             this[keyValuePair4.Key] = keyValuePair4.Value.ToArray();
                         }
