@@ -1320,7 +1320,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 							if (knittingElementData.KnittingElementType == KnittingElementTypes.ModuleDefinition)
 							{
-								// The region is chosen by technology. Telrozo uses the standard left
+								// The region is chosen by technology. Telrozo (all needles) uses the standard left
 								// region, and any other technology uses the 1x1 L1 left region.
 								var regionId = StartKnittingElementSelectorController.SelectedKnittingElement.KnittingTechnology == Data.PatternData.KnittingTechnology.AllNeedles ? KnittingElementRegions.RegionIdStandardLeft : KnittingElementRegions.RegionId1x1L1Left;
 								var region = knittingElemenVm.KnittingElementRegionViewModels.FirstOrDefault(itm => itm.Id == regionId);

@@ -308,7 +308,7 @@ namespace Lanvemex.Components.UI.UserControls
 
             if (changedRowRangeMarkGroup != null)
             {
-                // Only a change in the First group narrows the others: every other group is
+                // Only a change in the first (header) group narrows the others: every other group is
                 // filtered to the sub keys the grouper allows for the chosen key.
                 if (changedRowRangeMarkGroup.GroupItem.ItemType == TableItemRowRangeMarkType.Header)
                 {

@@ -21,7 +21,7 @@ namespace Lanvemex.Components.Data
 
          if (configuration.IsYgnfConfiguration)
          {
-            // Each changed item is passed back to Add while the table itself is being enumerated.
+            // Each changed item is passed back to Set while the table itself is being enumerated.
             foreach (ITableItemYcRw item in tableYc.Select(x => x))
             {
                item.PrecisionRight = configuration.CommonInfo.ShawlRight;
