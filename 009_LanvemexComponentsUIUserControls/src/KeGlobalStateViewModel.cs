@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
+using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using Lanvemex.Components.Business;
@@ -854,7 +855,7 @@ namespace Lanvemex.Components.UI.UserControls
 				// Checked only for a straight stepping direction with the Above look. A left or
 				// right Above setting leaves this entry unchecked and checks the matching left or
 				// right entry instead.
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.Straight && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Above;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.Automatic && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Overlying;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
@@ -877,7 +878,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 			// Reached when no ribbon parameter was passed or no item view model is selected. Then
 			// the supported looks list alone decides, and a null list disables the command.
-			return shapeNarrowingLooksInKe != null && shapeNarrowingLooksInKe.Contains(ShapeNarrowingLook.Above);
+			return shapeNarrowingLooksInKe != null && shapeNarrowingLooksInKe.Contains(ShapeNarrowingLook.Overlying);
 		}
 
 		/// <summary>
@@ -888,7 +889,7 @@ namespace Lanvemex.Components.UI.UserControls
 			// The stepping direction is set first and the look is applied on top of the result, so
 			// both parts change in one CheckAndSetShapeFlags call. Requires shape needle data to
 			// be present in the drawing state.
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Straight), ShapeNarrowingLook.Above));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Automatic), ShapeNarrowingLook.Overlying));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -906,7 +907,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.Left && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Above;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.ToLeft && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Overlying;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
@@ -919,7 +920,7 @@ namespace Lanvemex.Components.UI.UserControls
 				if (shapeNeedleData?.KnittingElementHost != null && KnittingElementItemViewModel != null && KnittingElementItemViewModel.KnittingElementType == KnittingElementTypes.FlyingTechnic)
 				{
 					// change narrowing above straight to left on the fly
-					if (shapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Above && shapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.Straight)
+					if (shapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Overlying && shapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.Automatic)
 					{
 						// This writes to the drawing state from inside CanExecute. The write
 						// raises a change event and leads to a new query, but the condition is
@@ -931,7 +932,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 			// Unlike the auto variant, the supported looks list decides here even for flying
 			// technic.
-			return shapeNarrowingLooksInKe != null && shapeNarrowingLooksInKe.Contains(ShapeNarrowingLook.Above);
+			return shapeNarrowingLooksInKe != null && shapeNarrowingLooksInKe.Contains(ShapeNarrowingLook.Overlying);
 		}
 
 		/// <summary>
@@ -939,7 +940,7 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingAboveLeftCommand_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Left), ShapeNarrowingLook.Above));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.ToLeft), ShapeNarrowingLook.Overlying));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -957,7 +958,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.Right && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Above;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.ToRight && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Overlying;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
@@ -965,7 +966,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 			// Enabled when the element supports the Above look, whatever the current stepping
 			// direction is.
-			return shapeNarrowingLooksInKe != null && shapeNarrowingLooksInKe.Contains(ShapeNarrowingLook.Above);
+			return shapeNarrowingLooksInKe != null && shapeNarrowingLooksInKe.Contains(ShapeNarrowingLook.Overlying);
 		}
 
 		/// <summary>
@@ -973,7 +974,7 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingAboveRightCommand_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Right), ShapeNarrowingLook.Above));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.ToRight), ShapeNarrowingLook.Overlying));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1228,7 +1229,7 @@ namespace Lanvemex.Components.UI.UserControls
 			{
 				// Checked only for straight stepping with the Behind look, which this ribbon
 				// labels as underneath.
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.Straight && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Behind;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.Automatic && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Underlying;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
@@ -1248,7 +1249,7 @@ namespace Lanvemex.Components.UI.UserControls
 				}
 			}
 
-			return shapeNarrowingLooksInKe != null && shapeNarrowingLooksInKe.Contains(ShapeNarrowingLook.Behind);
+			return shapeNarrowingLooksInKe != null && shapeNarrowingLooksInKe.Contains(ShapeNarrowingLook.Underlying);
 		}
 
 		/// <summary>
@@ -1256,7 +1257,7 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingUnderneathAutoCommand_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Straight), ShapeNarrowingLook.Behind));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Automatic), ShapeNarrowingLook.Underlying));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1274,7 +1275,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.Left && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Behind;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.ToLeft && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Underlying;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
@@ -1286,7 +1287,7 @@ namespace Lanvemex.Components.UI.UserControls
 				if (shapeNeedleData?.KnittingElementHost != null && KnittingElementItemViewModel != null && KnittingElementItemViewModel.KnittingElementType == KnittingElementTypes.FlyingTechnic)
 				{
 					// change narrowing underneath straight to left on the fly
-					if (shapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Behind && shapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.Straight)
+					if (shapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Underlying && shapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.Automatic)
 					{
 						NarrowingUnderneathLeftCommand_Executed();
 					}
@@ -1294,7 +1295,7 @@ namespace Lanvemex.Components.UI.UserControls
 			}
 
 			// Enabled when the element supports the Behind look.
-			return shapeNarrowingLooksInKe != null && shapeNarrowingLooksInKe.Contains(ShapeNarrowingLook.Behind);
+			return shapeNarrowingLooksInKe != null && shapeNarrowingLooksInKe.Contains(ShapeNarrowingLook.Underlying);
 		}
 
 		/// <summary>
@@ -1303,7 +1304,7 @@ namespace Lanvemex.Components.UI.UserControls
 		private void NarrowingUnderneathLeftCommand_Executed()
 		{
 			// The stepping direction is set before the look, in one flags update.
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Left), ShapeNarrowingLook.Behind));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.ToLeft), ShapeNarrowingLook.Underlying));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1321,14 +1322,14 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.Right && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Behind;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingSteppingDirection() == ShapeSteppingDirection.ToRight && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetNarrowingLook() == ShapeNarrowingLook.Underlying;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
 			}
 
 			// Right Behind has no flying technic handling; only the supported looks list decides.
-			return shapeNarrowingLooksInKe != null && shapeNarrowingLooksInKe.Contains(ShapeNarrowingLook.Behind);
+			return shapeNarrowingLooksInKe != null && shapeNarrowingLooksInKe.Contains(ShapeNarrowingLook.Underlying);
 		}
 
 		/// <summary>
@@ -1336,7 +1337,7 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void NarrowingUnderneathRightCommand_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Right), ShapeNarrowingLook.Behind));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetNarrowingLook(ShapeFlagsEncoder.SetNarrowingSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.ToRight), ShapeNarrowingLook.Underlying));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1684,7 +1685,7 @@ namespace Lanvemex.Components.UI.UserControls
 			{
 				// Widening has no look, so only the stepping direction decides the check state.
 				// Straight is shown as auto.
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetWideningSteppingDirection() == ShapeSteppingDirection.Straight;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetWideningSteppingDirection() == ShapeSteppingDirection.Automatic;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
@@ -1716,7 +1717,7 @@ namespace Lanvemex.Components.UI.UserControls
 		private void WideningAutoCommand_Executed()
 		{
 			// Only the widening stepping direction changes; the widening overlap width is kept.
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Straight));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Automatic));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1732,7 +1733,7 @@ namespace Lanvemex.Components.UI.UserControls
 			var ribbonParameter = obj as ICheckableCommandParameter;
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetWideningSteppingDirection() == ShapeSteppingDirection.Left;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetWideningSteppingDirection() == ShapeSteppingDirection.ToLeft;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
@@ -1745,7 +1746,7 @@ namespace Lanvemex.Components.UI.UserControls
 				if (shapeNeedleData?.KnittingElementHost != null && KnittingElementItemViewModel != null && KnittingElementItemViewModel.KnittingElementType == KnittingElementTypes.BeehiveNepProduction)
 				{
 					// change widening straight to left on the fly
-					if (shapeNeedleData.ShapeFlags.GetWideningSteppingDirection() == ShapeSteppingDirection.Straight)
+					if (shapeNeedleData.ShapeFlags.GetWideningSteppingDirection() == ShapeSteppingDirection.Automatic)
 					{
 						WideningLeftCommand_Executed();
 					}
@@ -1761,7 +1762,7 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void WideningLeftCommand_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Left));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.ToLeft));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1777,7 +1778,7 @@ namespace Lanvemex.Components.UI.UserControls
 			var ribbonParameter = obj as ICheckableCommandParameter;
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetWideningSteppingDirection() == ShapeSteppingDirection.Right;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetWideningSteppingDirection() == ShapeSteppingDirection.ToRight;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
@@ -1792,7 +1793,7 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void WideningRightCommand_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.Right));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningSteppingDirection(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeSteppingDirection.ToRight));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1811,7 +1812,7 @@ namespace Lanvemex.Components.UI.UserControls
 			if (ribbonParameter != null)
 			{
 				// Checked only when the stored widening overlap width is exactly width 1.
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetWideningOverlapWidth() == ShapeOverlapWidthWidening.OverlapWidth1;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetWideningOverlapWidth() == ShapeOverlapWidthWidening.One;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
@@ -1819,7 +1820,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 			// Enabled only when the form module lists this widening width. The list is null until
 			// a form module has been selected.
-			return shapeWideningOverlapWidthsInKe != null && shapeWideningOverlapWidthsInKe.Contains(ShapeOverlapWidthWidening.OverlapWidth1);
+			return shapeWideningOverlapWidthsInKe != null && shapeWideningOverlapWidthsInKe.Contains(ShapeOverlapWidthWidening.One);
 		}
 
 		/// <summary>
@@ -1828,7 +1829,7 @@ namespace Lanvemex.Components.UI.UserControls
 		private void WideningCoverWidth1Command_Executed()
 		{
 			// Only the widening overlap width bits change.
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthWidening.OverlapWidth1));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthWidening.One));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1846,14 +1847,14 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetWideningOverlapWidth() == ShapeOverlapWidthWidening.OverlapWidth2;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetWideningOverlapWidth() == ShapeOverlapWidthWidening.Two;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
 			}
 
 			// Enabled only when the form module lists widening width 2.
-			return shapeWideningOverlapWidthsInKe != null && shapeWideningOverlapWidthsInKe.Contains(ShapeOverlapWidthWidening.OverlapWidth2);
+			return shapeWideningOverlapWidthsInKe != null && shapeWideningOverlapWidthsInKe.Contains(ShapeOverlapWidthWidening.Two);
 		}
 
 		/// <summary>
@@ -1861,7 +1862,7 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void WideningCoverWidth2Command_Executed()
 		{
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthWidening.OverlapWidth2));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthWidening.Two));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);
@@ -1879,7 +1880,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 			if (ribbonParameter != null)
 			{
-				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetWideningOverlapWidth() == ShapeOverlapWidthWidening.Auto;
+				ribbonParameter.IsChecked = GsDrawingAttributeShapeNeedleData != null && GsDrawingAttributeShapeNeedleData.ShapeFlags.GetWideningOverlapWidth() == ShapeOverlapWidthWidening.Automatic;
 
 				// Do not allow the command execution switching to an invalid element
 				ribbonParameter.Handled = true;
@@ -1899,7 +1900,7 @@ namespace Lanvemex.Components.UI.UserControls
 		{
 			// Requires shape needle data in the drawing state. Re-adding it raises the change
 			// event.
-			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthWidening.Auto));
+			GsDrawingAttributeShapeNeedleData.CheckAndSetShapeFlags(ShapeFlagsEncoder.SetWideningOverlapWidth(GsDrawingAttributeShapeNeedleData.ShapeFlags, ShapeOverlapWidthWidening.Automatic));
 
 			// update GlobalStatus
 			globalStatus.DrawingAttributes.Add(DrawingAttributeKind.ShapeAttribute, GsDrawingAttributeShapeNeedleData);

@@ -74,7 +74,10 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         BackgroundRight = 0x20000000000,
         FrameLeft = 0x40000000000,
         FrameRight = 0x80000000000,
-        StitchPattern = 0x100000000000
+        StitchPattern = 0x100000000000,
+        // The flying technic and beehive nep elements, whose shape commands the knitting element state switches off (added at the end).
+        FlyingTechnic = 0x200000000000,
+        BeehiveNepProduction = 0x400000000000
     }
 
     /// <summary>
