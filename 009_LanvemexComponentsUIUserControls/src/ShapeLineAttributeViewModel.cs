@@ -50,7 +50,7 @@ namespace Lanvemex.Components.UI.UserControls
 						{
 							SelectedTableItemShapeLineViewModel.FadeOutViewModel.Width = value;
 
-							StartBusinessCalculation(TableItemShapeLineViewModelProperties.FadeOutWidth);
+							StartBusinessCalculation(TableItemShapeLineViewModelProperties.FadeOut);
 						});
 			}
 		}
@@ -82,7 +82,7 @@ namespace Lanvemex.Components.UI.UserControls
 						{
 							SelectedTableItemShapeLineViewModel.MultiStepNarrowingViewModel.PleatDistance = value;
 
-							StartBusinessCalculation(TableItemShapeLineViewModelProperties.MultiStepNarrowingPleatsProperty);
+							StartBusinessCalculation(TableItemShapeLineViewModelProperties.MultiStepNarrowing);
 						});
 			}
 		}
@@ -98,7 +98,7 @@ namespace Lanvemex.Components.UI.UserControls
 						{
 							SelectedTableItemShapeLineViewModel.MultiStepNarrowingViewModel.PleatNumber = value;
 
-							StartBusinessCalculation(TableItemShapeLineViewModelProperties.MultiStepNarrowingPleatsProperty);
+							StartBusinessCalculation(TableItemShapeLineViewModelProperties.MultiStepNarrowing);
 						});
 			}
 		}
@@ -114,7 +114,7 @@ namespace Lanvemex.Components.UI.UserControls
 						{
 							SelectedTableItemShapeLineViewModel.MultiStepNarrowingViewModel.PleatOverlap = value;
 
-							StartBusinessCalculation(TableItemShapeLineViewModelProperties.MultiStepNarrowingPleatsProperty);
+							StartBusinessCalculation(TableItemShapeLineViewModelProperties.MultiStepNarrowing);
 						});
 			}
 		}
@@ -130,7 +130,7 @@ namespace Lanvemex.Components.UI.UserControls
 						{
 							SelectedTableItemShapeLineViewModel.MultiStepNarrowingViewModel.SpikeDistance = value;
 
-							StartBusinessCalculation(TableItemShapeLineViewModelProperties.MultiStepNarrowingPleatsProperty);
+							StartBusinessCalculation(TableItemShapeLineViewModelProperties.MultiStepNarrowing);
 						});
 			}
 		}
@@ -146,7 +146,7 @@ namespace Lanvemex.Components.UI.UserControls
 						{
 							SelectedTableItemShapeLineViewModel.MultiStepNarrowingViewModel.SpikeRibWidth = value;
 
-							StartBusinessCalculation(TableItemShapeLineViewModelProperties.MultiStepNarrowingPleatsProperty);
+							StartBusinessCalculation(TableItemShapeLineViewModelProperties.MultiStepNarrowing);
 						});
 			}
 		}
@@ -162,7 +162,7 @@ namespace Lanvemex.Components.UI.UserControls
 						{
 							SelectedTableItemShapeLineViewModel.NarrowingViewModel.Increase = value;
 
-							StartBusinessCalculation(TableItemShapeLineViewModelProperties.NarrowingIncrease);
+							StartBusinessCalculation(TableItemShapeLineViewModelProperties.Narrowing);
 						});
 			}
 		}
@@ -182,7 +182,7 @@ namespace Lanvemex.Components.UI.UserControls
 						{
 							SelectedTableItemShapeLineViewModel.NarrowingViewModel.ShapeNarrowingLook = value;
 
-							StartBusinessCalculation(TableItemShapeLineViewModelProperties.NarrowingIncrease);
+							StartBusinessCalculation(TableItemShapeLineViewModelProperties.Narrowing);
 						});
 			}
 		}
@@ -198,7 +198,7 @@ namespace Lanvemex.Components.UI.UserControls
 						{
 							SelectedTableItemShapeLineViewModel.NarrowingViewModel.Width = value;
 
-							StartBusinessCalculation(TableItemShapeLineViewModelProperties.NarrowingIncrease);
+							StartBusinessCalculation(TableItemShapeLineViewModelProperties.Narrowing);
 						});
 			}
 		}
@@ -282,7 +282,7 @@ namespace Lanvemex.Components.UI.UserControls
 						{
 							SelectedTableItemShapeLineViewModel.WideningViewModel.Increase = value;
 
-							StartBusinessCalculation(TableItemShapeLineViewModelProperties.WideningIncrease);
+							StartBusinessCalculation(TableItemShapeLineViewModelProperties.Widening);
 						});
 			}
 		}
@@ -298,7 +298,7 @@ namespace Lanvemex.Components.UI.UserControls
 						{
 							SelectedTableItemShapeLineViewModel.WideningViewModel.Width = value;
 
-							StartBusinessCalculation(TableItemShapeLineViewModelProperties.WideningIncrease);
+							StartBusinessCalculation(TableItemShapeLineViewModelProperties.Widening);
 						});
 			}
 		}
@@ -318,7 +318,7 @@ namespace Lanvemex.Components.UI.UserControls
 							{
 								SelectedTableItemShapeLineViewModel.ShapeMainLineType = value.Value;
 
-								StartBusinessCalculation(TableItemShapeLineViewModelProperties.ShapeLineType);
+								StartBusinessCalculation(TableItemShapeLineViewModelProperties.ShapeMainLineType);
 							});
 			}
 		}
@@ -577,9 +577,9 @@ namespace Lanvemex.Components.UI.UserControls
 					// A sub line has only the shape line tab, so a sub line selection forces that
 					// tab. A main line keeps whatever tab was open.
 					if (!SelectedTableItemShapeLineViewModel.IsMainLine &&
-						ShapeLineAttributeCurrentTab != ShapeLineAttributeCurrentTab.ShapeLine)
+						ShapeLineAttributeCurrentTab != ShapeLineAttributeCurrentTab.Attribute)
 					{
-						ShapeLineAttributeCurrentTab = ShapeLineAttributeCurrentTab.ShapeLine;
+						ShapeLineAttributeCurrentTab = ShapeLineAttributeCurrentTab.Attribute;
 					}
 
 					// This runs before the handlers are attached. It pulls the new line's filling
@@ -838,6 +838,42 @@ namespace Lanvemex.Components.UI.UserControls
 
 		#region Private Methods
 
+		/// <summary>
+		/// Called by the setters inside their transaction, after the new value has been written (the
+		/// curve parameter control does the same). In TELROZO mode only the line geometry is updated;
+		/// otherwise the attributes are copied to the mirrored line of a mirrored element and the
+		/// curve of the line is calculated again.
+		/// </summary>
+		private void StartBusinessCalculation(TableItemShapeLineViewModelProperties property)
+		{
+			if (IsTelrozo)
+			{
+				DependencyInjectionFactory.GetInstance<IShaping>().SingleShapeBusiness.UpdateShapeLineGeometry(
+					SelectedTableItemShapeLineViewModel, false);
+				return;
+			}
+
+			IShapeElement theShapeElement = SelectedTableItemShapeLineViewModel.ShapeElementViewModel.ShapeElement;
+			ISingleShape theSingleShape = SelectedTableItemShapeLineViewModel.SingleShapeViewModel.SingleShape;
+			ITableRefShapeLine tableRefShapeLine = theSingleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
+
+			if (theShapeElement.MirrorType != ShapeMirrorType.NotMirrored)
+			{
+				ShapeLinesBusiness.CopyAttributesToMirroredLine(theShapeElement, tableRefShapeLine, SelectedTableItemShapeLineViewModel.Key);
+			}
+
+			IShapeLineParameter shapeLineParameter = ShapeLinesBusiness.GetShapeLineParameter(
+				theSingleShape, theShapeElement, tableRefShapeLine[SelectedTableItemShapeLineViewModel.Key]);
+
+			ShapeLinesBusiness.CalculateCurve(
+				theSingleShape,
+				theShapeElement,
+				tableRefShapeLine,
+				SelectedTableItemShapeLineViewModel.Key,
+				SelectedTableItemShapeLineViewModel.ShapeCurveTypeForMainLine,
+				shapeLineParameter);
+		}
+
 		private void SelectedShapeLineChanged(object sender, EventArgs<IEnumerable<ITableItemShapeLineViewModel>> e)
 		{
 			SynchronizeSelectedShapeLineWithGlobalStatus();
@@ -903,7 +939,7 @@ namespace Lanvemex.Components.UI.UserControls
 					() =>
 					{
 						SelectedTableItemShapeLineViewModel.BindOffViewModel.FillingUnionKeyOrId = BindOffKeComboBoxController.KeyOrId;
-						StartBusinessCalculation(TableItemShapeLineViewModelProperties.BindOffFilling);
+						StartBusinessCalculation(TableItemShapeLineViewModelProperties.BindOffViewModel);
 					});
 			}
 		}
@@ -920,7 +956,7 @@ namespace Lanvemex.Components.UI.UserControls
 					() =>
 					{
 						SelectedTableItemShapeLineViewModel.FadeOutViewModel.FillingUnionKeyOrId = FadeOutKeComboBoxController.KeyOrId;
-						StartBusinessCalculation(TableItemShapeLineViewModelProperties.FadeOutWidth);
+						StartBusinessCalculation(TableItemShapeLineViewModelProperties.FadeOut);
 					});
 			}
 		}
@@ -940,7 +976,7 @@ namespace Lanvemex.Components.UI.UserControls
 						SelectedTableItemShapeLineViewModel.MultiStepNarrowingViewModel.FillingUnionKeyOrId =
 							MultiStepNarrowingKeComboBoxController.KeyOrId;
 
-						StartBusinessCalculation(TableItemShapeLineViewModelProperties.MultiStepNarrowingPleatsProperty);
+						StartBusinessCalculation(TableItemShapeLineViewModelProperties.MultiStepNarrowing);
 					});
 			}
 		}
@@ -959,7 +995,7 @@ namespace Lanvemex.Components.UI.UserControls
 						SelectedTableItemShapeLineViewModel.MultiStepWideningViewModel.FillingUnionKeyOrId =
 							MultiStepWideningKeComboBoxController.KeyOrId;
 
-						StartBusinessCalculation(TableItemShapeLineViewModelProperties.MultiStepWideningPleatsMaterialKey);
+						StartBusinessCalculation(TableItemShapeLineViewModelProperties.MultiStepWidening);
 					});
 			}
 		}
@@ -985,7 +1021,7 @@ namespace Lanvemex.Components.UI.UserControls
 					() =>
 					{
 						SelectedTableItemShapeLineViewModel.NarrowingViewModel.FillingUnionKeyOrId = NarrowingKeComboBoxController.KeyOrId;
-						StartBusinessCalculation(TableItemShapeLineViewModelProperties.NarrowingIncrease);
+						StartBusinessCalculation(TableItemShapeLineViewModelProperties.Narrowing);
 					});
 			}
 		}
@@ -1188,7 +1224,7 @@ namespace Lanvemex.Components.UI.UserControls
 		{
 			switch (e.Argument)
 			{
-				case TableItemShapeLineViewModelProperties.ShapeLineType:
+				case TableItemShapeLineViewModelProperties.ShapeMainLineType:
 				{
 					OnPropertyChanged(() => ShapeLineFunctionType);
 				}
@@ -1262,7 +1298,7 @@ namespace Lanvemex.Components.UI.UserControls
 					() =>
 					{
 						SelectedTableItemShapeLineViewModel.WideningViewModel.FillingUnionKeyOrId = WideningKeComboBoxController.KeyOrId;
-						StartBusinessCalculation(TableItemShapeLineViewModelProperties.WideningIncrease);
+						StartBusinessCalculation(TableItemShapeLineViewModelProperties.Widening);
 					});
 			}
 		}

@@ -24,6 +24,12 @@ namespace Lanvemex.Components.Data
         /// </summary>
         internal const TransactionId TransactionIdWhenChangeYarnOrBackgroundImageOrSinglshape = TransactionId.ChangeYarnOrBackgroundImageOrSingleShape;
 
+        /// <summary>
+        /// The id of a shape line attribute change and the curve calculation that follows it, one undo
+        /// step (the curve parameters record the same write and calculation as a ContainerStart).
+        /// </summary>
+        internal const TransactionId CalculateTransactionId = TransactionId.ContainerStart;
+
         private TransactionTask m_currentTransaction;
         private readonly WeakEvent m_transactionStarted = new WeakEvent();
         private readonly WeakEvent m_transactionClosed = new WeakEvent();

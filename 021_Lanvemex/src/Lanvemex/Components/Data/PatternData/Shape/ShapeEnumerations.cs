@@ -535,7 +535,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		None,
 		LittleRCurve,
 		BigRCurve,
-		Predefined
+		Predefined,
+		// The imitated neck curve, whose sub lines the shape line attributes let edit in TELROZO (added at the end).
+		ImitatedNeck
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -801,7 +803,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Fill,
 		Unknown,
 		Filigran,
-		DirectAssignment
+		DirectAssignment,
+
+		// The arm scye element, whose fade out the shape line attributes lock in TELROZO (added at the end).
+		ArmScye
 	}
 
 	/// <summary>
@@ -1067,6 +1072,19 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		KwRemainNarrowing,
 		WidenBase,
 		NarrowBase,
-		BindOffBase
+		BindOffBase,
+		// The line functions the shape line attributes offer (General ... Neckline) or hold back
+		// (Thread, Sleeve, InsetOpening), added at the end.
+		General,
+		ShoulderOrStraightSide,
+		ArmScye,
+		OpeningAtSideLaterally,
+		OpeningCenterBack,
+		OpeningCenterFrontOrPlacketFront,
+		OpeningAtSideLongitudinal,
+		Neckline,
+		Thread,
+		Sleeve,
+		InsetOpening
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape
