@@ -137,7 +137,7 @@ namespace Lanvemex.Components.UI.Tables.ShapeMark
                 {
                     // The value is written and the calculation started inside one transaction so
                     // they form one modifiable table item step.
-                    TransactionManagerHelper.UseTransaction(Transactions.ModifyTableItem, () =>
+                    TransactionManagerHelper.UseTransaction(TransactionId.Table_ShapeMark_ItemChanged, () =>
                     {
                         this.ItemViewModel.KnittingElementAlignment = value;
                         this.parentViewModel.StartBusinessCalculation(TableItemRefShapeMarkProperties.KnittingElementAlignment, this.ItemViewModel);
@@ -161,7 +161,7 @@ namespace Lanvemex.Components.UI.Tables.ShapeMark
                 // Unlike the other getters, this one has no null fallback and needs an item.
                 if (this.MarkContentKind != value)
                 {
-                    TransactionManagerHelper.UseTransaction(Transactions.ModifyTableItem, () =>
+                    TransactionManagerHelper.UseTransaction(TransactionId.Table_ShapeMark_ItemChanged, () =>
                     {
                         this.ItemViewModel.MarkContentKind = value;
                         this.parentViewModel.StartBusinessCalculation(TableItemRefShapeMarkProperties.MarkContentKind, this.ItemViewModel);
@@ -182,7 +182,7 @@ namespace Lanvemex.Components.UI.Tables.ShapeMark
             {
                 if (this.NumberOfKnittingElements != value)
                 {
-                    TransactionManagerHelper.UseTransaction(Transactions.ModifyTableItem, () =>
+                    TransactionManagerHelper.UseTransaction(TransactionId.Table_ShapeMark_ItemChanged, () =>
                     {
                         this.ItemViewModel.NumberOfKnittingElements = value;
                         this.parentViewModel.StartBusinessCalculation(TableItemRefShapeMarkProperties.NumberOfKnittingElements, this.ItemViewModel);
@@ -203,10 +203,10 @@ namespace Lanvemex.Components.UI.Tables.ShapeMark
             {
                 if (this.OffsetXInStitchesAtShapeLine != value)
                 {
-                    TransactionManagerHelper.UseTransaction(Transactions.ModifyTableItem, () =>
+                    TransactionManagerHelper.UseTransaction(TransactionId.Table_ShapeMark_ItemChanged, () =>
                     {
                         this.ItemViewModel.OffsetXInStitchesAtShapeLine = value;
-                        this.parentViewModel.StartBusinessCalculation(TableItemRefShapeMarkProperties.OffsetXInStitchesAtShapeLine, this.ItemViewModel);
+                        this.parentViewModel.StartBusinessCalculation(TableItemRefShapeMarkProperties.OffsetInStitchesAtShapeLine, this.ItemViewModel);
                     });
 
                     EventAggregator.Publish(new ShapeEditorChangeInfoMessage(this.parentViewModel.SingleShapeViewModel.SingleShape), false, "OffsetXInStitchesAtShapeLine");
@@ -226,7 +226,7 @@ namespace Lanvemex.Components.UI.Tables.ShapeMark
                 // and starts a calculation.
                 if (!this.OffsetXInUnitAtShapeLine.Equals(value))
                 {
-                    TransactionManagerHelper.UseTransaction(Transactions.ModifyTableItem, () =>
+                    TransactionManagerHelper.UseTransaction(TransactionId.Table_ShapeMark_ItemChanged, () =>
                     {
                         this.ItemViewModel.OffsetXInUnitAtShapeLine = value;
                         this.parentViewModel.StartBusinessCalculation(TableItemRefShapeMarkProperties.OffsetInUnitAtShapeLine, this.ItemViewModel);
@@ -247,12 +247,12 @@ namespace Lanvemex.Components.UI.Tables.ShapeMark
             {
                 if (this.OffsetYInStitchesAtShapeLine != value)
                 {
-                    TransactionManagerHelper.UseTransaction(Transactions.ModifyTableItem, () =>
+                    TransactionManagerHelper.UseTransaction(TransactionId.Table_ShapeMark_ItemChanged, () =>
                     {
                         this.ItemViewModel.OffsetYInStitchesAtShapeLine = value;
                         // The Y offset reuses the X stitches calculation id, so ItemOnItemChanged
                         // refreshes both offsets for that id.
-                        this.parentViewModel.StartBusinessCalculation(TableItemRefShapeMarkProperties.OffsetXInStitchesAtShapeLine, this.ItemViewModel);
+                        this.parentViewModel.StartBusinessCalculation(TableItemRefShapeMarkProperties.OffsetInStitchesAtShapeLine, this.ItemViewModel);
                     });
 
                     EventAggregator.Publish(new ShapeEditorChangeInfoMessage(this.parentViewModel.SingleShapeViewModel.SingleShape), false, "OffsetYInStitchesAtShapeLine");
@@ -270,7 +270,7 @@ namespace Lanvemex.Components.UI.Tables.ShapeMark
             {
                 if (!this.OffsetYInUnitAtShapeLine.Equals(value))
                 {
-                    TransactionManagerHelper.UseTransaction(Transactions.ModifyTableItem, () =>
+                    TransactionManagerHelper.UseTransaction(TransactionId.Table_ShapeMark_ItemChanged, () =>
                     {
                         this.ItemViewModel.OffsetYInUnitAtShapeLine = value;
                         // The X and Y unit offsets share one calculation id, so both are refreshed
@@ -299,7 +299,7 @@ namespace Lanvemex.Components.UI.Tables.ShapeMark
             {
                 if (this.PatternElementAlignment != value)
                 {
-                    TransactionManagerHelper.UseTransaction(Transactions.ModifyTableItem, () =>
+                    TransactionManagerHelper.UseTransaction(TransactionId.Table_ShapeMark_ItemChanged, () =>
                     {
                         this.ItemViewModel.PatternElementAlignment = value;
                         this.parentViewModel.StartBusinessCalculation(TableItemRefShapeMarkProperties.PatternElementAlignment, this.ItemViewModel);
@@ -314,16 +314,16 @@ namespace Lanvemex.Components.UI.Tables.ShapeMark
         {
             get
             {
-                return this.ItemViewModel?.PositionAtShapeLine ?? ShapeMarkLinePos.Left;
+                return this.ItemViewModel?.PositionAtShapeLine ?? ShapeMarkLinePos.AtStartPosition;
             }
             set
             {
                 if (this.PositionAtShapeLine != value)
                 {
-                    TransactionManagerHelper.UseTransaction(Transactions.ModifyTableItem, () =>
+                    TransactionManagerHelper.UseTransaction(TransactionId.Table_ShapeMark_ItemChanged, () =>
                     {
                         this.ItemViewModel.PositionAtShapeLine = value;
-                        this.parentViewModel.StartBusinessCalculation(TableItemRefShapeMarkProperties.PosAtShapeLine, this.ItemViewModel);
+                        this.parentViewModel.StartBusinessCalculation(TableItemRefShapeMarkProperties.PositionAtShapeLine, this.ItemViewModel);
                     });
 
                     EventAggregator.Publish(new ShapeEditorChangeInfoMessage(this.parentViewModel.SingleShapeViewModel.SingleShape), false, "PositionAtShapeLine");
@@ -369,11 +369,11 @@ namespace Lanvemex.Components.UI.Tables.ShapeMark
             {
                 // An object presenter that is not pattern data falls back to the shape data
                 // itself.
-                return this.ParentViewModel.SingleShape.ShapeData.Presenter as IPatternData ?? this.ParentViewModel.SingleShape.ShapeData;
+                return (IPatternElementsDataPresenter)(this.ParentViewModel.SingleShape.ShapeData.Presenter as IPatternData) ?? this.ParentViewModel.SingleShape.ShapeData;
             }
             else
             {
-                return this.ParentViewModel.ShapeDataViewModel.ShapeData.Presenter as IPatternData ?? this.ParentViewModel.ShapeDataViewModel.ShapeData;
+                return (IPatternElementsDataPresenter)(this.ParentViewModel.ShapeDataViewModel.ShapeData.Presenter as IPatternData) ?? this.ParentViewModel.ShapeDataViewModel.ShapeData;
             }
         }
 
@@ -406,7 +406,7 @@ namespace Lanvemex.Components.UI.Tables.ShapeMark
                 case TableItemRefShapeMarkProperties.PatternElement:
                     this.OnPropertyChanged(() => this.Content);
                     break;
-                case TableItemRefShapeMarkProperties.OffsetXInStitchesAtShapeLine:
+                case TableItemRefShapeMarkProperties.OffsetInStitchesAtShapeLine:
                     // Both offsets are refreshed because one calculation id covers both X and Y.
                     this.OnPropertyChanged(() => this.OffsetYInStitchesAtShapeLine);
                     this.OnPropertyChanged(() => this.OffsetXInStitchesAtShapeLine);
@@ -415,7 +415,7 @@ namespace Lanvemex.Components.UI.Tables.ShapeMark
                     this.OnPropertyChanged(() => this.OffsetYInUnitAtShapeLine);
                     this.OnPropertyChanged(() => this.OffsetXInUnitAtShapeLine);
                     break;
-                case TableItemRefShapeMarkProperties.PosAtShapeLine:
+                case TableItemRefShapeMarkProperties.PositionAtShapeLine:
                     this.OnPropertyChanged(() => this.PositionAtShapeLine);
                     break;
                 case TableItemRefShapeMarkProperties.MarkContentKind:
