@@ -2,8 +2,6 @@ using ActiproSoftware.Windows.Controls.Ribbon.Controls;
 
 using System.Windows;
 
-// Constants and Variables
-using Properties = Lanvemex.Components.UI.MainWindow.Resources.Constants;
 
 
 namespace Lanvemex.Components.UI.MainWindow

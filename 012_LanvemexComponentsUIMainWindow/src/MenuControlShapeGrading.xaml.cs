@@ -4,8 +4,6 @@ using Lanvemex.Components.Infrastructure;
 
 using System.Windows;
 
-// Constants and Variables
-using Properties = Lanvemex.Components.UI.MainWindow.Resources.Constants;
 
 
 namespace Lanvemex.Components.UI.MainWindow

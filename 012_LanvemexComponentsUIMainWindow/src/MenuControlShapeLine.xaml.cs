@@ -3,7 +3,6 @@ using Lanvemex.Components.Infrastructure;
 
 using System.Windows;
 
-using Properties = Lanvemex.Components.UI.MainWindow.Resources.Constants;
 
 
 namespace Lanvemex.Components.UI.MainWindow

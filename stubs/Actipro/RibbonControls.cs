@@ -63,7 +63,14 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 
 		public event EventHandler<ExecuteRoutedEventArgs> Execute;
 
-		public ICommand Command { get; set; }
+		public static readonly DependencyProperty CommandProperty = DependencyProperty.Register(nameof(Command), typeof(ICommand), typeof(Button));
+
+		/// <summary>The command the button runs (bound from a view model in XAML).</summary>
+		public ICommand Command
+		{
+			get { return (ICommand)GetValue(CommandProperty); }
+			set { SetValue(CommandProperty, value); }
+		}
 
 		public bool? IsChecked { get; set; }
 
