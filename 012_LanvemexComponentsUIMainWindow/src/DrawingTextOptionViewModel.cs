@@ -344,21 +344,21 @@ namespace Lanvemex.Components.UI.MainWindow
             {
                 // A GapX change also refreshes GapY so both spacing fields stay consistent on the
                 // panel.
-                case DrawingProperty.GapX:
+                case DrawingProperty.DrawingRasterKeGap:
                     OnPropertyChanged(() => GapX);
                     OnPropertyChanged(() => GapY);
                     break;
-                case DrawingProperty.DrawingText:
+                case DrawingProperty.DrawingTextText:
                     OnPropertyChanged(() => InputText);
                     break;
-                case DrawingProperty.KeepAspectRatio:
+                case DrawingProperty.DrawingTextIsKeepAspectRatio:
                     OnPropertyChanged(() => IsAspectRatioKeeped);
                     break;
-                case DrawingProperty.DoublingWidth:
+                case DrawingProperty.DrawingTextIsDoublingWidth:
                     OnPropertyChanged(() => DoublingWidth);
                     break;
                 // One alignment value drives four bindings: the enum and the three toggle flags.
-                case DrawingProperty.HorizontalTextAlignment:
+                case DrawingProperty.DrawingTextHorizontalTextAlignment:
                     OnPropertyChanged(() => HorizontalTextAlignment);
                     OnPropertyChanged(() => IsAlignmentLeft);
                     OnPropertyChanged(() => IsAlignmentCenter);
@@ -366,8 +366,8 @@ namespace Lanvemex.Components.UI.MainWindow
                     break;
                 // The bold and italic flags, weight and style are all derived from the typeface.
                 // Either change must refresh all of them.
-                case DrawingProperty.FontTypeFace:
-                case DrawingProperty.FontSpecification:
+                case DrawingProperty.DrawingTextFontTypeFace:
+                case DrawingProperty.DrawingTextFontSpecification:
                     OnPropertyChanged(() => SelectedFontFamily);
                     OnPropertyChanged(() => IsBold);
                     OnPropertyChanged(() => IsItalic);
@@ -378,8 +378,8 @@ namespace Lanvemex.Components.UI.MainWindow
                 // them.
                 case DrawingProperty.IsStroke:
                 case DrawingProperty.SerrationFactor:
-                case DrawingProperty.ScaleX:
-                case DrawingProperty.ScaleY:
+                case DrawingProperty.DrawingTextScaleX:
+                case DrawingProperty.DrawingTextScaleY:
                 case DrawingProperty.AutomaticRotation:
                 case DrawingProperty.ManualRotation:
                 case DrawingProperty.SvgDefaultFillType:

@@ -152,6 +152,17 @@ namespace Lanvemex.Components.Business.Drawing
         DrawingTextEndGrasper,
         /// <summary>The half gauge type of columns and rows together, and the thickness's dot and dash pattern (the drawing options' change kinds).</summary>
         HalfGaugeType,
-        ThicknessDotDash
+        ThicknessDotDash,
+        /// <summary>Text tool settings of the text option view model that need no refresh of their own (the drawing options' change kinds).</summary>
+        IsStroke,
+        SerrationFactor,
+        AutomaticRotation,
+        ManualRotation,
+        SvgDefaultFillType,
+        SvgFillTypeTagName,
+        SvgBaseShpFile,
+        AutomaticCutSequence,
+        MaterialThickness,
+        MaterialSpeedModifier
     }
 }

@@ -21,4 +21,11 @@ namespace Lanvemex.Components.Business.Drawing
     public interface IDrawingFillingLine : IDrawingFilling
     {
     }
+
+    /// <summary>
+    /// The tool that moves a drawn shape; its options control knows it by its type.
+    /// </summary>
+    public interface IDrawingMoveShape : IDrawing
+    {
+    }
 }
