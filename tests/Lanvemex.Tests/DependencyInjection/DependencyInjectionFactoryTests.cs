@@ -2,6 +2,7 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Infrastructure;
 using Xunit;
 
@@ -27,6 +28,19 @@ namespace Lanvemex.Tests.DependencyInjection
             ICardLoader loader = DependencyInjectionFactory.GetInstance<ICardLoader>();
             Assert.Equal("SmartcardLoader", loader.GetType().Name);
             Assert.Same(loader, DependencyInjectionFactory.GetInstance<ICardLoader>());
+        }
+
+        // The control data view models' find and replace lists (018 GetEditAbleItems) take one new
+        // control data per value from the factory and set it: each call must give its own item.
+        [Fact]
+        public void AControlDataKindResolvesToANewItemEachTime()
+        {
+            IControlDataCombRw open = DependencyInjectionFactory.GetInstance<IControlDataCombRw>();
+            IControlDataCombRw top = DependencyInjectionFactory.GetInstance<IControlDataCombRw>();
+            open.CombInstruction = IControlDataEnums.Comb.Open;
+            top.CombInstruction = IControlDataEnums.Comb.Top;
+            Assert.Equal(IControlDataEnums.Comb.Open, open.CombInstruction);
+            Assert.Equal(IControlDataEnums.Comb.Top, top.CombInstruction);
         }
 
         [Fact]
