@@ -74,19 +74,19 @@ namespace Lanvemex.Components.Data
 
 			// Every row gets a bit array, even rows outside the element, so callers can index by
 			// any row of the state.
-			var result = new BitArray[state.RowCount];
+			var result = new BitArray[state.NrOfRows];
 
-			for (var i = 0; i < state.RowCount; i++)
+			for (var i = 0; i < state.NrOfRows; i++)
 			{
-				result[i] = new BitArray(state.NeedleCount);
+				result[i] = new BitArray(state.NrOfNeedles);
 			}
 
 			// The bounds start at the clicked cell and are only widened by matching cells.
 			EncirclingRectangleFirstNeedle = _encirclingRectangleLastNeedle = needleNo;
 			EncirclingRectangleLastRow = EncirclingRectangleFirstRow = rowNo;
 			result[rowNo].Set(needleNo, true);
-			var searchRow = state.Rows[rowNo];
-			var searchTarget = searchRow.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey).GetOrDefault(needleNo, false);
+			var searchRow = state.GetRowByIndex(rowNo);
+			var searchTarget = searchRow.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).GetAt(needleNo, false);
 
 			// invalid key -> do nothing
 			if (searchTarget.Key == 0 || searchTarget.Key == Key16.Empty.Key)
@@ -97,31 +97,31 @@ namespace Lanvemex.Components.Data
 
 			// The offsets give the clicked cell's position inside the element, so rowNo -
 			// centerOffsetY and needleNo - centerOffsetX locate the element's origin.
-			var centerOffsetX = searchRow.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX).GetOrDefault(needleNo, false);
-			var centerOffsetY = searchRow.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetY).GetOrDefault(needleNo, false);
+			var centerOffsetX = searchRow.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).GetAt(needleNo, false);
+			var centerOffsetY = searchRow.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).GetAt(needleNo, false);
 
 			// The search window is the element's size placed at that origin and clipped to the
 			// state.
-			int firstRowNo = Math.Max(rowNo - centerOffsetY, 0), lastRowNo = Math.Min(rowNo - centerOffsetY + knittingElement.State.RowCount, state.RowCount);
-			int firstNeedleNo = Math.Max(needleNo - centerOffsetX, 0), lastNeedleNo = Math.Min(needleNo - centerOffsetX + knittingElement.State.NeedleCount, state.NeedleCount);
+			int firstRowNo = Math.Max(rowNo - centerOffsetY, 0), lastRowNo = Math.Min(rowNo - centerOffsetY + knittingElement.StateData.NrOfRows, state.NrOfRows);
+			int firstNeedleNo = Math.Max(needleNo - centerOffsetX, 0), lastNeedleNo = Math.Min(needleNo - centerOffsetX + knittingElement.StateData.NrOfNeedles, state.NrOfNeedles);
             bool foundRectangleCorner = true;
 
             for (var rowIndex = firstRowNo; rowIndex < lastRowNo; ++rowIndex)
             {
-                var row = state.Rows[rowIndex];
-                var row_NeedleKey = row.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey);
-                var row_NeedleOffsetX = row.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX);
-                var row_NeedleOffsetY = row.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetY);
+                var row = state.GetRowByIndex(rowIndex);
+                var row_NeedleKey = row.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
+                var row_NeedleOffsetX = row.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX);
+                var row_NeedleOffsetY = row.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY);
 
 				for (var needleIndex = firstNeedleNo; needleIndex < lastNeedleNo; ++needleIndex)
 				{
-					var searchObjectKey = row_NeedleKey[needleIndex];
+					var searchObjectKey = row_NeedleKey.GetAt(needleIndex);
 					// A cell belongs to the same placement only if it has the same key and its own
 					// offsets lead back to the same origin; this keeps apart adjacent copies of
 					// one element.
 					if (searchObjectKey.Key == searchTarget.Key &&
-						needleNo - centerOffsetX == needleIndex - row_NeedleOffsetX[needleIndex] &&
-						rowNo - centerOffsetY == rowIndex - row_NeedleOffsetY[needleIndex])
+						needleNo - centerOffsetX == needleIndex - row_NeedleOffsetX.GetAt(needleIndex) &&
+						rowNo - centerOffsetY == rowIndex - row_NeedleOffsetY.GetAt(needleIndex))
 					{
 						result[rowIndex].Set(needleIndex, true);
 						if (needleIndex < EncirclingRectangleFirstNeedle)
