@@ -13,5 +13,6 @@ namespace Lanvemex.Components.Data.PatternData
 		WideningRef,
 		CombAndClampData,
 		GradingPointDependencyRef,
+		MachineDefinitionDataContract,
 	}
 }

@@ -16,7 +16,11 @@ namespace Lanvemex.Components.Data.PatternData.Machine
     public enum SupportedYcProperties
     {
         HasClientData,
-        IntarsiaYarnCarrierDriveType
+        IntarsiaYarnCarrierDriveType,
+        /// <summary>
+        /// The drive type was set through the property (saved only then; added at the end).
+        /// </summary>
+        AutoMove
     }
 
     /// <summary>
@@ -26,6 +30,13 @@ namespace Lanvemex.Components.Data.PatternData.Machine
     {
         NoIntarsiaYarnCarrierDrive = 0,
         IntarsiaYarnCarrierDriveType1 = 1,
-        IntarsiaYarnCarrierDriveType2 = 2
+        IntarsiaYarnCarrierDriveType2 = 2,
+        /// <summary>
+        /// The drives the supported yarn carrier types give (added at the end): an autarkic carrier, a
+        /// swivelling autarkic carrier, else a mechanically driven one.
+        /// </summary>
+        AutarcDrive = 3,
+        SwivelAutarcDrive = 4,
+        Mechanic = 5
     } // Lenkung Träger intarsiafähig
 }

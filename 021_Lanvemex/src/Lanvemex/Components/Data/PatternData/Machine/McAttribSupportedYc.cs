@@ -3,6 +3,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,8 +35,8 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             // get records, that belong to dc-machine-13138:
             string IYN = "SELECT * FROM McAttribSupportedYc WHERE MachineGeometryID = " + McID;
             // The result is enumerated several times (Any, Count, First), so each call may run the
-            // query again unless ExecuteSQL returns a materialized collection.
-            IEnumerable<DatabaseRecord> ReDcMachine = dbMachine.ExecuteSQL(IYN);
+            // query again unless Execute returns a materialized collection.
+            IEnumerable<DatabaseRecord> ReDcMachine = dbMachine.Execute(IYN);
             // Exactly one row per machine geometry is required: zero rows and more than one row
             // both throw.
             if (!ReDcMachine.Any())
@@ -51,21 +52,21 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             DatabaseRecord RsDcMachine = ReDcMachine.First();
 
             // supportedYC
-            int SupportedYcId = (int)RsDcMachine.GetField("SupportedYc_Id");
+            int SupportedYcId = RsDcMachine.GetInt("SupportedYc_Id");
             string minLen = "Select * from [SupportedYcProperties] where _id=" + SupportedYcId;
-            IEnumerable<DatabaseRecord> reMinLen = dbMachine.ExecuteSQL(minLen);
+            IEnumerable<DatabaseRecord> reMinLen = dbMachine.Execute(minLen);
             if (!reMinLen.Any())
             {
                 throw new ArgumentException("There is no Record for foreignKey " + SupportedYcId + ".");
             }
             // Every id here equals the SupportedYc_Id used in the filter, so the loop below looks
             // up that same id once for each matching row.
-            List<int> supportedYcTypeIdList = reMinLen.Select(r => (int)r.GetField("_id")).ToList();
+            List<int> supportedYcTypeIdList = reMinLen.Select(r => r.GetInt("_id")).ToList();
             foreach (int idYcType in supportedYcTypeIdList)
             {
                 // all supported YcTypes are in a different table
                 string supportedYcType = "Select * from [SupportedYcType] where _id=" + idYcType;
-                IEnumerable<DatabaseRecord> repossibleYcType = dbMachine.ExecuteSQL(supportedYcType);
+                IEnumerable<DatabaseRecord> repossibleYcType = dbMachine.Execute(supportedYcType);
                 // A carrier type id that matches no row, or more than one row, is skipped silently
                 // instead of throwing.
                 if (repossibleYcType.Count() == 1)
@@ -74,7 +75,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
 
                     PossibleYcTypeIedit ycTypes = new PossibleYcTypeIedit
                     {
-                        YcTypeId = (int)record.GetField("_id"),
+                        YcTypeId = record.GetInt("_id"),
                         Width = record.GetDouble("Width"),
                         MinWidth = record.GetDouble("MinWidth"),
                         MaxWidth = record.GetDouble("MaxWidth"),
@@ -106,7 +107,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             }
 
             // is one of Autarcdrive?
-            if (PossibleYcTypes.Any(x => x.YcType == YcType.AutarcDrive))
+            if (PossibleYcTypes.Any(x => x.YcType == YcType.Autarkic))
             {
                 // This branch writes the backing field directly, so the first branch records no
                 // transaction entry, raises no DataChanged and leaves AutoMove false. The other
@@ -160,7 +161,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                 // Listeners also run before the field is updated, so reading the property in a
                 // handler still returns the previous value.
                 ApplyChangeToTransaction(driveDataContract.intarsiaYarnCarrierDriveType, value, SupportedYcProperties.IntarsiaYarnCarrierDriveType);
-                _dataChanged.Raise(this, new EventArgs<SupportedYcProperties>(SupportedYcProperties.IntarsiaYarnCarrierDriveType));
+                _dataChanged.FireEvent(this, new EventArgs<SupportedYcProperties>(SupportedYcProperties.IntarsiaYarnCarrierDriveType));
 
                 driveDataContract.intarsiaYarnCarrierDriveType = value;
                 // Marks the drive type as set through the property. Save writes the attribute only
@@ -181,7 +182,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                 // AutoMove gets its own transaction entry, so undoing the first drive type change
                 // also turns saving off again.
                 ApplyChangeToTransaction(_autoMove, value, SupportedYcProperties.AutoMove);
-                _dataChanged.Raise(this, new EventArgs<SupportedYcProperties>(SupportedYcProperties.AutoMove));
+                _dataChanged.FireEvent(this, new EventArgs<SupportedYcProperties>(SupportedYcProperties.AutoMove));
                 _autoMove = value;
             }
         }
@@ -192,7 +193,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         public bool IsYcTypeAutarc
         {
             // Only YcType.AutarcDrive counts here, not SwivelAutarcDrive.
-            get { return PossibleYcTypes.Any(x => x.YcType == YcType.AutarcDrive); }
+            get { return PossibleYcTypes.Any(x => x.YcType == YcType.Autarkic); }
         }
 
         /// <summary>
@@ -213,7 +214,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
             // Tasks that carry some other property enum are ignored.
-            SupportedYcProperties? supportedYcProperty = dataTaskRef.RevealChangedDataCore() as SupportedYcProperties?;
+            SupportedYcProperties? supportedYcProperty = dataTaskRef.Property as SupportedYcProperties?;
             if (!supportedYcProperty.HasValue)
                 return;
 
@@ -222,13 +223,13 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                 case SupportedYcProperties.AutoMove:
                     // Undo restores OldVal and redo applies NewVal. Going through the setters
                     // means replaying also records entries if a transaction is open.
-                    AutoMove = processType == ProcessType.Do ? ((IDataTaskRef<bool>)dataTaskRef).NewVal : ((IDataTaskRef<bool>)dataTaskRef).OldVal;
+                    AutoMove = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                     break;
                 case SupportedYcProperties.IntarsiaYarnCarrierDriveType:
-                    IntarsiaYarnCarrierDriveType = (processType == ProcessType.Do) ? ((IDataTaskRef<IntarsiaYarnCarrierDriveType>)dataTaskRef).NewVal : ((IDataTaskRef<IntarsiaYarnCarrierDriveType>)dataTaskRef).OldVal;
+                    IntarsiaYarnCarrierDriveType = (processType == ProcessType.Redo) ? ((IDataTaskRef<IntarsiaYarnCarrierDriveType>)dataTaskRef).NewValue : ((IDataTaskRef<IntarsiaYarnCarrierDriveType>)dataTaskRef).OldValue;
                     break;
                 default:
-                    throw new LanvemexUnreachableCodeExecutedException();
+                    throw new NotSupportedException();
             }
         }
 
@@ -242,7 +243,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         protected void ApplyChangeToTransaction<TCorrespondentData>(TCorrespondentData oldData, TCorrespondentData newData, Enum enumerationRef)
         {
             // Without a transaction manager the change is applied but cannot be undone.
-            ITransactionManager transactionManager = DataTaskManager.Instance;
+            ITransactionManager transactionManager = TransactionManager.Instance;
 
             if (transactionManager == null)
                 return;
@@ -258,7 +259,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         /// <returns></returns>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int storageId = schema.GetContractIdByType(StorageContractType.MachineDefinitionDataContract);
+            int storageId = schema.GetVersion(StorageComponent.MachineDefinitionDataContract);
 
             // Storage id 0 means this contract is not saved at all. Id 1 is the only supported
             // format, and any other id throws.
@@ -269,8 +270,8 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             {
                 if (_autoMove)
                 {
-                    targetNode.SetAttribute(IntarsiaDrive.v, storageId);
-                    targetNode.SetAttribute(IntarsiaDrive.a0, driveDataContract.intarsiaYarnCarrierDriveType);
+                    targetNode.SetAttributeValue(IntarsiaDrive.v.ToString(), storageId);
+                    targetNode.SetAttributeValue(IntarsiaDrive.a0.ToString(), driveDataContract.intarsiaYarnCarrierDriveType);
                 }
             }
             else { throw new NotSupportedException(GetType().Name + ": saving not supported for storage version " + storageId); }
@@ -292,7 +293,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         {
             // A node without the version attribute is accepted as is, and the drive type keeps its
             // current value.
-            int? storageContractId = node.GetAttribute(IntarsiaDrive.v);
+            int? storageContractId = node.ReadVersion(IntarsiaDrive.v);
             if (!storageContractId.HasValue)
                 return true;
 

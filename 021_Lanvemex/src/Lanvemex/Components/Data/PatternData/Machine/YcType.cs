@@ -102,5 +102,10 @@ public enum YcType : byte
     /// <summary>
     /// No yarn carrier (a colour parameter row without one; added at the end).
     /// </summary>
-    None = 26
+    None = 26,
+
+    /// <summary>
+    /// A swivelling autarkic yarn carrier (the supported yarn carriers' drive; added at the end).
+    /// </summary>
+    SwivelAutarcDrive = 27
 }
