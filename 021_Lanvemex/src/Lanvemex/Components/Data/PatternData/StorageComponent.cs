@@ -14,5 +14,6 @@ namespace Lanvemex.Components.Data.PatternData
 		CombAndClampData,
 		GradingPointDependencyRef,
 		MachineDefinitionDataContract,
+		KnittingRangePlacementRasterData,
 	}
 }

@@ -9,6 +9,7 @@ using System.Xml.Linq;
 
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
@@ -219,7 +220,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <param name="p">Property that changed.</param>
         private void OnChanged(KnittingRangePlacementRasterDataProperties p)
         {
-            this.changedEvent.Raise(this, p);
+            this.changedEvent.FireEvent(this, new System.EventArgs<KnittingRangePlacementRasterDataProperties>(p));
         }
 
         /// <summary>
@@ -251,7 +252,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             // A tag that is not a KnittingRangePlacementRasterDataProperties value is ignored. A
             // tag that matches but carries a task of a different value type makes the cast below
             // throw.
-            KnittingRangePlacementRasterDataProperties? p = dataTaskRef.Tag as KnittingRangePlacementRasterDataProperties?;
+            KnittingRangePlacementRasterDataProperties? p = dataTaskRef.Property as KnittingRangePlacementRasterDataProperties?;
             if (p == null)
             {
                 return;
@@ -295,13 +296,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>XElement node if data saved successfully, otherwise null.</returns>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            switch (schema.SchemaVersion)
+            int version = schema.GetVersion(StorageComponent.KnittingRangePlacementRasterData);
+            switch (version)
             {
-                // Schema version 10 stores nothing for this table and returns null.
-                case StorageSchema.Version10:
+                // Version 0 (the schema doesn't name this part) stores nothing and returns null.
+                case 0:
                     return null;
 
-                case StorageSchema.Version11:
+                case 1:
                     // Null arrays and zero positions are omitted. Load leaves fields untouched for
                     // missing attributes, so they come back as null or zero only when loading into
                     // a fresh or cleared instance.
@@ -309,17 +311,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     {
                         // Items are joined with '~', for example keys a and b give "a~b". Load
                         // splits on the same character.
-                        targetNode.SetAttributeValue("TableItemKeys", this.knittingRangeTableItemKeys.ConcatenateToString(CharConstants.Tilde));
+                        targetNode.SetAttributeValue("TableItemKeys", this.knittingRangeTableItemKeys.ToString('~'));
                     }
 
                     if (this.ySteppingsInCm != null)
                     {
-                        targetNode.SetAttributeValue("YSteppingsInCm", this.ySteppingsInCm.ConcatenateToString(CharConstants.Tilde));
+                        targetNode.SetAttributeValue("YSteppingsInCm", this.ySteppingsInCm.ToString('~'));
                     }
 
                     if (this.ySteppingsInStitches != null)
                     {
-                        targetNode.SetAttributeValue("YSteppingsInStitches", this.ySteppingsInStitches.ConcatenateToString(CharConstants.Tilde));
+                        targetNode.SetAttributeValue("YSteppingsInStitches", this.ySteppingsInStitches.ToString('~'));
                     }
 
                     if (this.yPositionInCm != 0.0)
@@ -336,7 +338,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     // all-default data therefore stays empty and Save returns null.
                     if (targetNode.HasAttributes)
                     {
-                        targetNode.SetAttributeValue("Version", schema.SchemaVersion);
+                        targetNode.SetAttributeValue("Version", version);
                     }
 
                     break;
@@ -344,7 +346,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 default:
                     // Any other schema version throws, so a newly added version needs its own case
                     // here.
-                    throw new InvalidOperationException($"{this.GetType().Name}, unknown storage schema \"{schema.SchemaVersion}\" found!");
+                    throw new InvalidOperationException($"{this.GetType().Name}, unknown storage schema \"{version}\" found!");
             }
 
             return targetNode.HasAttributes ? targetNode : null;
@@ -362,16 +364,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             Debug.Assert(node != null, "node is null!");
 
             // A node without a readable version is reported as corrupt and nothing is read.
-            int? version = StorageSchema.LoadVersion(node);
+            int? version = node.ReadVersion("Version");
             if (version == null)
             {
-                FileReport.AddError(node.Name.ToInternal(), node.Name.ToString(), FileReport.ErrorType.CorruptData);
+                FileReport.AddError(node.Name.LocalName, node.Name.ToString(), FileReport.ErrorType.CorruptData);
                 return false;
             }
 
             switch (version.Value)
             {
-                // Stored version 1 is the one written under schema Version11. Attributes are
+                // Stored version 1 is the one Save writes. Attributes are
                 // matched by name and may appear in any order.
                 case 1:
                     // Loading writes the fields directly, so it raises no Changed event and
@@ -379,15 +381,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     // from the node keep their current state.
                     foreach (XAttribute attribute in node.Attributes())
                     {
-                        string name = attribute.Name.ToInternal();
+                        string name = attribute.Name.LocalName;
                         if (string.Equals(name, "TableItemKeys"))
                         {
                             // A value that fails to parse is reported and the loop moves on to the
                             // next attribute. Load still returns true, so callers must consult the
                             // file report to detect bad data.
-                            if (!ArrayExtension.TryParse<Key16>(attribute.Value, '~', ref this.knittingRangeTableItemKeys))
+                            if (!ArrayExtension.TryParse<Key16>(attribute.Value, '~', out this.knittingRangeTableItemKeys))
                             {
-                                FileReport.AddError(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.ErrorType.InvalidAttributeValue);
+                                FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidAttributeValue);
                             }
 
                             continue;
@@ -395,9 +397,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
                         if (string.Equals(name, "YSteppingsInCm"))
                         {
-                            if (!ArrayExtension.TryParse<double>(attribute.Value, '~', ref this.ySteppingsInCm))
+                            if (!ArrayExtension.TryParse<double>(attribute.Value, '~', out this.ySteppingsInCm))
                             {
-                                FileReport.AddError(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.ErrorType.InvalidAttributeValue);
+                                FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidAttributeValue);
                             }
 
                             continue;
@@ -405,9 +407,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
                         if (string.Equals(name, "YSteppingsInStitches"))
                         {
-                            if (!ArrayExtension.TryParse<int>(attribute.Value, '~', ref this.ySteppingsInStitches))
+                            if (!ArrayExtension.TryParse<int>(attribute.Value, '~', out this.ySteppingsInStitches))
                             {
-                                FileReport.AddError(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.ErrorType.InvalidAttributeValue);
+                                FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidAttributeValue);
                             }
 
                             continue;
@@ -420,7 +422,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                             // which then holds 0.
                             if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out this.yPositionInCm))
                             {
-                                FileReport.AddError(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.ErrorType.InvalidAttributeValue);
+                                FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidAttributeValue);
                             }
 
                             continue;
@@ -429,9 +431,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                         if (string.Equals(name, "YPositionInStitches"))
                         {
                             // A failed parse still assigns the out field.
-                            if (!attribute.Value.TryParse(out this.yPositionInStitches))
+                            if (!int.TryParse(attribute.Value, out this.yPositionInStitches))
                             {
-                                FileReport.AddWarning(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.WarningType.UnknownAttribute);
+                                FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, FileReport.WarningType.UnknownAttribute);
                             }
 
                             continue;
@@ -446,7 +448,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
                         // Unrecognized attributes are reported as warnings and do not stop
                         // loading.
-                        FileReport.AddWarning(node.Name.ToInternal(), attribute.Name.ToInternal(), FileReport.WarningType.UnknownAttribute);
+                        FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, FileReport.WarningType.UnknownAttribute);
                     }
 
                     return true;
@@ -454,7 +456,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 default:
                     // A version this code does not know is reported as coming from a newer schema,
                     // and loading stops.
-                    FileReport.AddError(node.Name.ToInternal(), "Schema version", FileReport.ErrorType.FutureStorageSchemaVersionDiscovered);
+                    FileReport.AddError(node.Name.LocalName, "Schema version", FileReport.ErrorType.FutureStorageSchemaVersionDiscovered);
                     return false;
             }
         }
