@@ -51,5 +51,6 @@ namespace A
 		KnittingElementModificationHistoryItem,
 		Shapes,
 		ShapeElementFillOptions,
+		Machine,
 	}
 }

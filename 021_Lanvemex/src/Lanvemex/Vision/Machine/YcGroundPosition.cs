@@ -84,7 +84,7 @@ namespace Lanvemex.Vision.Machine
         /// </summary>
         public System.Xml.Linq.XElement Save(Lanvemex.Components.Data.PatternData.IStorageSchema schema, System.Xml.Linq.XElement targetNode)
 		{
-			int version = schema.GetVersion(StorageSchemaComponent.Machine);
+			int version = schema.GetVersion(A.UOV.Machine);
 			if (version == Lanvemex.Components.Data.StorageSchemaVersion.Version1)
 			{
 				return null;
@@ -102,11 +102,11 @@ namespace Lanvemex.Vision.Machine
 			}
             // The version is written first, and Load reads it back to pick the format. A node
             // without it is skipped when loading.
-            XmlAttributeHelper.Set(targetNode, YcGroundPosition.XmlKey.v, (object)version);
-            XmlAttributeHelper.Set(targetNode, YcGroundPosition.XmlKey.a0, (object)this.YcType);
-            XmlAttributeHelper.Set(targetNode, YcGroundPosition.XmlKey.a1, (object)this.YarnID);
-            XmlAttributeHelper.Set(targetNode, YcGroundPosition.XmlKey.a2, (object)this.YcID);
-            XmlAttributeHelper.Set(targetNode, YcGroundPosition.XmlKey.a3, (object)this.YcGroundPositionID);
+            targetNode.SetAttributeValue(YcGroundPosition.XmlKey.v.ToString(), version);
+            targetNode.SetAttributeValue(YcGroundPosition.XmlKey.a0.ToString(), this.YcType);
+            targetNode.SetAttributeValue(YcGroundPosition.XmlKey.a1.ToString(), this.YarnID);
+            targetNode.SetAttributeValue(YcGroundPosition.XmlKey.a2.ToString(), this.YcID);
+            targetNode.SetAttributeValue(YcGroundPosition.XmlKey.a3.ToString(), this.YcGroundPositionID);
 
 			// Returning null tells the caller that there is nothing to add. Once the attributes
 			// above are written, this only happens if the node stayed empty.
@@ -121,7 +121,7 @@ namespace Lanvemex.Vision.Machine
 		{
 			// A missing version attribute is not an error. The current values stay as they are and
 			// loading counts as successful.
-			System.Nullable<int> num = XmlAttributeHelper.Get(node,
+			System.Nullable<int> num = node.ReadVersion(
                 YcGroundPosition.XmlKey.v);
 			if (num == null)
 			{
