@@ -903,7 +903,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		One,
 
 		/// <summary>Second needle depth.</summary>
-		Two
+		Two,
+
+		/// <summary>The default needle depth a multi-step widening item names (another build's name, no member of the same meaning).</summary>
+		MBot
 	} //enum ShapeOverlapWidthWidening
 
 	/// <summary>Specifies the behaviour of the rib on narrowing and widening.</summary>

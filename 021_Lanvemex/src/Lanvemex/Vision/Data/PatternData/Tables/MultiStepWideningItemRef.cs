@@ -71,7 +71,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
                     distance = value;
                     // Dirty marking comes after the field is updated, so the modifier sees the new
                     // state.
-                    modifier?.SetIsDirty();
+                    modifier?.SetModified();
                     CallPropertyChanged(MultiStepWideningItemRefProperties.Distance);
                 }
             }
@@ -86,7 +86,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
                 {
                     AddDataTask(shapeOverlapWidthWidening, value, MultiStepWideningItemRefProperties.ShapeOverlapWidthWidening);
                     shapeOverlapWidthWidening = value;
-                    modifier?.SetIsDirty();
+                    modifier?.SetModified();
                     CallPropertyChanged(MultiStepWideningItemRefProperties.ShapeOverlapWidthWidening);
                 }
             }
@@ -101,7 +101,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
                 {
                     AddDataTask(side, value, MultiStepWideningItemRefProperties.Side);
                     side = value;
-                    modifier?.SetIsDirty();
+                    modifier?.SetModified();
                     CallPropertyChanged(MultiStepWideningItemRefProperties.Side);
                 }
             }
@@ -116,7 +116,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
                 {
                     AddDataTask(index, value, MultiStepWideningItemRefProperties.Index);
                     index = value;
-                    modifier?.SetIsDirty();
+                    modifier?.SetModified();
                     CallPropertyChanged(MultiStepWideningItemRefProperties.Index);
                 }
             }
@@ -124,7 +124,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
 
         private void CallPropertyChanged(MultiStepWideningItemRefProperties propertyId)
         {
-            changedEvent.Invoke(this, new EventArgs<MultiStepWideningItemRefProperties>(propertyId));
+            changedEvent.FireEvent(this, new EventArgs<MultiStepWideningItemRefProperties>(propertyId));
         }
 
         private void AddDataTask<T>(T oldValue, T newValue, Enum propertyId)
@@ -143,9 +143,9 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         /// </summary>
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
-            if (dataTaskRef.GetPropertyId() is MultiStepWideningItemRefProperties)
+            if (dataTaskRef.Property is MultiStepWideningItemRefProperties)
             {
-                switch ((MultiStepWideningItemRefProperties)dataTaskRef.GetPropertyId())
+                switch ((MultiStepWideningItemRefProperties)dataTaskRef.Property)
                 {
                     case MultiStepWideningItemRefProperties.Distance:
                         Distance = processType == ProcessType.Redo ? ((IDataTaskRef<short>)dataTaskRef).NewValue : ((IDataTaskRef<short>)dataTaskRef).OldValue;
@@ -171,25 +171,25 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
 
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int version = schema.GetVersion(UOV.MultiStepWidening);
+            int version = schema.GetVersion(A.UOV.MultiStepWidening);
             // Version 0 means this data is not part of the schema, so nothing is written and null
             // is returned.
             if (version != 0)
             {
-                targetNode.SetAttributeValue(AttributeName.v, version);
+                targetNode.SetAttributeValue(AttributeName.v.ToString(), version);
                 // Only version 1 is known; any other non-zero version throws.
                 if (version == 1)
                 {
                     // Default values are not written to keep the file small; e.g. distance 0,
                     // MBot, index 0 and Left give a node with only the version attribute.
                     if (distance != 0)
-                        targetNode.SetAttributeValue(AttributeName.s0, distance);
+                        targetNode.SetAttributeValue(AttributeName.s0.ToString(), distance);
                     if (shapeOverlapWidthWidening != ShapeOverlapWidthWidening.MBot)
-                        targetNode.SetAttributeValue(AttributeName.s3, shapeOverlapWidthWidening);
+                        targetNode.SetAttributeValue(AttributeName.s3.ToString(), shapeOverlapWidthWidening);
                     if (index != 0)
-                        targetNode.SetAttributeValue(AttributeName.s4, index);
+                        targetNode.SetAttributeValue(AttributeName.s4.ToString(), index);
                     if (side != MultiStepSide.Left)
-                        targetNode.SetAttributeValue(AttributeName.s5, side);
+                        targetNode.SetAttributeValue(AttributeName.s5.ToString(), side);
                 }
                 else
                     throw schema.CreateInvalidVersionException("MultiStepWidening", version);
@@ -203,7 +203,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         {
             // A missing or unreadable version falls through to the version error, and false is
             // returned.
-            int? nullable = node.GetAttributeValueAs<int>(AttributeName.v);
+            int? nullable = node.ReadVersion(AttributeName.v);
             if (nullable.HasValue)
             {
                 int num = nullable.Value;
