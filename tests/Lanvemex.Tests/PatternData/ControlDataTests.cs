@@ -73,5 +73,27 @@ namespace Lanvemex.Tests.PatternData
             // a node without a version is not loaded
             Assert.False(loaded.Load(new XElement("Comb", new XAttribute("D", "1"))));
         }
+
+        [Fact]
+        public void AKnittingWayLayerIsSavedUnderItsSchemaVersionAndLoadedBackEqual()
+        {
+            Type kwLayer = typeof(FileReport).Assembly.GetType("Lanvemex.Vision.CommandData.ControlDataKwLayer", true);
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            IControlDataKwLayerRw saved = (IControlDataKwLayerRw)Activator.CreateInstance(kwLayer);
+            Assert.Equal(IControlDataEnums.KwLayer.Rear, saved.KwLayer);
+            saved.KwLayer = IControlDataEnums.KwLayer.L0L1;
+
+            XElement node = saved.Save(schema, new XElement("KwLayer"));
+            Assert.Equal("5", (string)node.Attribute("SchemaType"));
+
+            IControlDataKwLayerRw loaded = (IControlDataKwLayerRw)Activator.CreateInstance(kwLayer);
+            loaded.Load(node);
+            Assert.Equal(saved, loaded);
+            // an empty layer writes nothing
+            IControlDataBaseRw empty = (IControlDataBaseRw)Activator.CreateInstance(kwLayer);
+            empty.IsEmpty = true;
+            Assert.Null(empty.Save(schema, new XElement("KwLayer")));
+        }
     }
 }

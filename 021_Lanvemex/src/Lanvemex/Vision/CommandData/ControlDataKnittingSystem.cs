@@ -64,7 +64,7 @@ namespace Lanvemex.Vision.CommandData
         {
             get
             {
-                return ControlDataKind.knittingsystem;
+                return ControlDataKind.KnittingSystem;
             }
         }
 

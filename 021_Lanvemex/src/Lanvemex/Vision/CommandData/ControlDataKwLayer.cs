@@ -10,7 +10,7 @@ namespace Lanvemex.Vision.CommandData
 
     /// <summary>
     /// Holds one layer value. Both constructors pass false to the base, and the default layer is
-    /// KwLayer.R, not the first enum member.
+    /// KwLayer.Rear, not the first enum member.
     /// </summary>
     internal sealed class ControlDataKwLayer : ControlDataBase, IControlDataKwLayer, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKwLayerRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
@@ -18,7 +18,7 @@ namespace Lanvemex.Vision.CommandData
 
         public ControlDataKwLayer() : base(false)
         {
-            this.kwLayer = IControlDataEnums.KwLayer.R;
+            this.kwLayer = IControlDataEnums.KwLayer.Rear;
         }
 
         public ControlDataKwLayer(IControlDataEnums.KwLayer ee) : base(false)
@@ -58,7 +58,7 @@ namespace Lanvemex.Vision.CommandData
         {
             get
             {
-                return ControlDataKind.kwlayer;
+                return ControlDataKind.KwLayer;
             }
         }
 
