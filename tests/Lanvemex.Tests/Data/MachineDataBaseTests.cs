@@ -3,6 +3,7 @@ using System.Data.SqlServerCe;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Xunit;
@@ -17,6 +18,9 @@ namespace Lanvemex.Tests.Data
         public MachineDataBaseTests()
         {
             Directory.CreateDirectory(folder);
+            // The factory loads the library that the binding data names from the current folder (the program's own,
+            // where it starts), once: it is loaded before the folder changes.
+            DependencyInjectionFactory.GetInstance<IStorageSchema>();
             Environment.CurrentDirectory = folder;
         }
 
@@ -149,6 +153,59 @@ namespace Lanvemex.Tests.Data
 
             Assert.IsType<ArgumentException>(missing.InnerException);
             Assert.IsType<ArgumentException>(twice.InnerException);
+        }
+
+        // The supported yarn carrier of a machine geometry is read from the machine database and decides the intarsia
+        // drive: an autarkic carrier gives the autarkic drive as the database's own (not saved), another one a mechanic
+        // drive, which is saved; a changed drive is undone.
+        [Fact]
+        public void TheSupportedYarnCarrierDecidesTheDriveAndOnlyAChosenDriveIsSaved()
+        {
+            const string type = "(_id integer, Width real, MinWidth real, MaxWidth real, OverRunPathStraight real, OverRunPathSwivel real, "
+                                + "WidthOffset real, WidthOffsetNegativ real, WidthOffsetLR real, EngagingWidth integer, EngagingWidthMin integer, "
+                                + "EngagingWidthMax integer, BoltDropWidth integer, RequiredYcDrive integer, Comment text, SwivelArea real, "
+                                + "SwivelAreaOffsetKnit real, SwivelAreaOffsetSplit real, AutarkicMovementsPossible integer)";
+            CreateDatabase(
+                "create table McAttribSupportedYc (MachineGeometryID integer, SupportedYc_Id integer)",
+                "insert into McAttribSupportedYc values (1, 81)",
+                "insert into McAttribSupportedYc values (2, 21)",
+                "create table SupportedYcProperties (_id integer)",
+                "insert into SupportedYcProperties values (81)",
+                "insert into SupportedYcProperties values (21)",
+                "create table SupportedYcType " + type,
+                "insert into SupportedYcType values (81, 12.5, 10, 15, 1, 2, 0, 0, 0, 4, 2, 6, 3, 1, 'autarkic', 0, 0, 0, 1)",
+                "insert into SupportedYcType values (21, 9, 8, 10, 1, 2, 0, 0, 0, 4, 2, 6, 3, 0, 'intarsia', 0, 0, 0, 0)");
+            Type supportedYc = typeof(FileReport).Assembly.GetType("Lanvemex.Components.Data.PatternData.Machine.McAttribSupportedYc", true);
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            var manager = DependencyInjectionFactory.GetInstance<Lanvemex.Components.Data.ITransactionManager>();
+            manager.Reset();
+
+            var db = new MachineDataBase();
+            db.Open();
+            var autarkic = (IMcAttribSupportedYc)Activator.CreateInstance(supportedYc, db, 1);
+            var intarsia = (IMcAttribSupportedYc)Activator.CreateInstance(supportedYc, db, 2);
+            db.Close();
+
+            var carrier = Assert.Single(autarkic.PossibleYcTypes);
+            Assert.Equal(YcType.Autarkic, carrier.YcType);
+            Assert.Equal(12.5, carrier.Width);
+            Assert.Equal("autarkic", carrier.Comment);
+            Assert.True(carrier.AutarkicMovementsPossible);
+            Assert.True(autarkic.IsYcTypeAutarc);
+            Assert.Equal(IntarsiaYarnCarrierDriveType.AutarcDrive, autarkic.IntarsiaYarnCarrierDriveType);
+            Assert.Null(autarkic.Save(schema, new XElement("SupportedYc")));
+            Assert.True(intarsia.YcTypeOption(YcType.Intarsia1));
+            Assert.Equal(IntarsiaYarnCarrierDriveType.Mechanic, intarsia.IntarsiaYarnCarrierDriveType);
+            Assert.Equal("Mechanic", (string)intarsia.Save(schema, new XElement("SupportedYc")).Attribute("a0"));
+
+            using (new Lanvemex.Components.Data.TransactionUnit(Lanvemex.Components.Data.TransactionId.Table_ItemChanged))
+                autarkic.IntarsiaYarnCarrierDriveType = IntarsiaYarnCarrierDriveType.AutarcDrive;
+            using (new Lanvemex.Components.Data.TransactionUnit(Lanvemex.Components.Data.TransactionId.Table_ItemChanged))
+                autarkic.IntarsiaYarnCarrierDriveType = IntarsiaYarnCarrierDriveType.SwivelAutarcDrive;
+            Assert.Equal("SwivelAutarcDrive", (string)autarkic.Save(schema, new XElement("SupportedYc")).Attribute("a0"));
+            manager.Undo();
+            Assert.Equal(IntarsiaYarnCarrierDriveType.AutarcDrive, autarkic.IntarsiaYarnCarrierDriveType);
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
-using System.Xml.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
@@ -11,85 +9,78 @@ using Xunit;
 namespace Lanvemex.Tests.ViewModels
 {
     /// <summary>
-    /// The shape line's gore data view model (the view models on RepositoryBase and the control-data
-    /// items hold WPF colours, which don't load under Mono). The gore data's own class isn't built
-    /// yet, so the data is a recording double.
+    /// The shape line's gore data view model over the gore data of a shape line (the view models on RepositoryBase and
+    /// the control-data items hold WPF colours, which don't load under Mono). The owner that the gore data marks as
+    /// changed is the shape line's table, which doesn't build: here it only counts its marks.
     /// </summary>
     public class GoreDataRefViewModelTests
     {
-        private sealed class GoreData : IGoreDataRef
+        private sealed class Owner : IModifyEnqueue
         {
-            public readonly List<bool> WritesInTransaction = new List<bool>();
-            private short rowsInGore;
+            public int Modified;
 
-            public event EventHandler<EventArgs<GoreDataRefProperties>> Changed;
+            public void SetModified() => Modified++;
+        }
 
-            public short NumberOfRowsInGore
-            {
-                get
-                {
-                    return rowsInGore;
-                }
+        private static IGoreDataRef NewGoreData(IModifyEnqueue owner)
+        {
+            Type type = typeof(IGoreDataRef).Assembly.GetType("Lanvemex.Vision.Models.DataTasks.PatternData.Tables.GoreDataRef", true);
+            return (IGoreDataRef)Activator.CreateInstance(type, owner);
+        }
 
-                set
-                {
-                    WritesInTransaction.Add(DependencyInjectionFactory.GetInstance<ITransactionManager>().IsTransactionOpened);
-                    rowsInGore = value;
-                    Changed?.Invoke(this, new EventArgs<GoreDataRefProperties>(GoreDataRefProperties.NumberOfRowsInGore));
-                }
-            }
-
-            public bool IsBare => false;
-
-            public bool IsBindOff { get; set; }
-
-            public bool IsAlignNumberOfRows { get; set; }
-
-            public short NumberOfRowsAdditional { get; set; }
-
-            public void CopyTo(IGoreDataRef target)
-            {
-            }
-
-            public XElement Save(IStorageSchema schema, XElement targetNode) => targetNode;
-
-            public bool Load(XElement node) => true;
-
-            public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
-            {
-            }
+        private static ITransactionManager NewManager()
+        {
+            var manager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
+            manager.Reset();
+            return manager;
         }
 
         [Fact]
-        public void AChangeIsWrittenInATransactionAndTheDataChangeIsShownUntilCleanup()
+        public void AChangeIsShownMarksTheOwnerAndIsUndoneAndRedone()
         {
-            var data = new GoreData();
-            var viewModel = new GoreDataRefViewModel(data);
+            var manager = NewManager();
+            var owner = new Owner();
+            // the first step, which the manager never undoes
+            var viewModel = new GoreDataRefViewModel(NewGoreData(owner)) { IsBindOff = true };
             // The view model raises PropertyChanged on a pool task.
             var shown = new BlockingCollection<string>();
             viewModel.PropertyChanged += (sender, e) => shown.Add(e.PropertyName);
 
             viewModel.NumberOfRowsInGore = 4;
 
-            Assert.Equal(4, data.NumberOfRowsInGore);
-            Assert.Equal(new[] { true }, data.WritesInTransaction);
-            Assert.True(shown.TryTake(out string name, 5000));
+            Assert.Equal(2, owner.Modified);
+            string name;
+            while (shown.TryTake(out name, 5000) && name != "NumberOfRowsInGore")
+            {
+            }
+
             Assert.Equal("NumberOfRowsInGore", name);
+            manager.Undo();
+            Assert.Equal(0, viewModel.NumberOfRowsInGore);
+            manager.Redo();
+            Assert.Equal(4, viewModel.NumberOfRowsInGore);
 
             viewModel.Cleanup();
-            data.NumberOfRowsInGore = 5;
+            while (shown.TryTake(out name, 200))
+            {
+            }
+
+            viewModel.GoreData.NumberOfRowsInGore = 5;
             Assert.False(shown.TryTake(out name, 200));
         }
 
         [Fact]
-        public void SettingTheValueItHoldsWritesNothing()
+        public void SettingTheValueItHoldsAddsNoUndoStep()
         {
-            var data = new GoreData();
-            var viewModel = new GoreDataRefViewModel(data) { NumberOfRowsInGore = 2 };
+            var manager = NewManager();
+            var owner = new Owner();
+            var viewModel = new GoreDataRefViewModel(NewGoreData(owner)) { IsBindOff = true };
+            manager.Reset();
 
-            viewModel.NumberOfRowsInGore = 2;
+            viewModel.IsBindOff = true;
 
-            Assert.Single(data.WritesInTransaction);
+            Assert.Equal(1, owner.Modified);
+            Assert.False(manager.CanUndo);
         }
     }
 }
