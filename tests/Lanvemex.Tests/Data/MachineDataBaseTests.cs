@@ -207,5 +207,31 @@ namespace Lanvemex.Tests.Data
             manager.Undo();
             Assert.Equal(IntarsiaYarnCarrierDriveType.AutarcDrive, autarkic.IntarsiaYarnCarrierDriveType);
         }
+
+        // The system function combinations of a machine geometry are read from the machine database (the KC and AS
+        // entries left out): a set of functions is possible when one combination holds them all.
+        [Fact]
+        public void ASetOfSystemFunctionsIsPossibleWhenOneCombinationOfTheGeometryHoldsIt()
+        {
+            Func<SysFunction, SysFunction, string> row = (first, third) => "insert into McAttribSysFuncComb values (5, " + (int)first + ", 0, " + (int)third + ")";
+            CreateDatabase(
+                "create table McAttribSysFuncCombination (_id integer, MachineGeometry_Id integer)",
+                "insert into McAttribSysFuncCombination values (5, 3)",
+                "create table McAttribSysFuncComb (_id integer, SysFunc0 integer, SysFunc1 integer, SysFunc2 integer)",
+                row(SysFunction.Tuck, SysFunction.Stitch),
+                row(SysFunction.KC, SysFunction.ShortTuck));
+
+            var db = new MachineDataBase();
+            db.Open();
+            var functions = (IMcAttribSystemFunction)Activator.CreateInstance(
+                typeof(FileReport).Assembly.GetType("Lanvemex.Components.Data.PatternData.Machine.McAttribSystemFunction", true), db, 3);
+            db.Close();
+
+            Func<SysFunction[], bool> possible = set => functions.CheckSysFktKomb(Array.AsReadOnly(set));
+            Assert.True(possible(new[] { SysFunction.Stitch, SysFunction.Tuck }));
+            Assert.True(possible(new[] { SysFunction.ShortTuck }));
+            Assert.False(possible(new[] { SysFunction.Tuck, SysFunction.ShortTuck }));
+            Assert.False(possible(new[] { SysFunction.KC }));
+        }
     }
 }
