@@ -306,7 +306,7 @@ namespace Lanvemex.Components.UI.UserControls
         }
 
         /// <summary />
-        public bool IsShowKnittingElementGuids => AccessSecurity.IsRightGranted( SecurityRights.KnittingElementAdminMode );
+        public bool IsShowKnittingElementGuids => AccessSecurity.IsRightGranted( SecurityRights.ShowKnittingElementGuids );
 
         /// <summary />
         public bool IsSupportedInV1 => false;
@@ -416,7 +416,7 @@ namespace Lanvemex.Components.UI.UserControls
                 if ( keMetaData != null )
                 {
                     retVal = knittingElement.MetaData.Name;
-                    if ( AccessSecurity.IsRightGranted( SecurityRights.KnittingElementAdminMode ) )
+                    if ( AccessSecurity.IsRightGranted( SecurityRights.ShowKnittingElementGuids ) )
                     {
                         retVal = retVal + " (" + knittingElement.MetaData.Id.ToString().ToUpper() + ")";
                         retVal += string.Format( "  |  KeKey: {0}", knittingElement.MetaData.Key.Key );

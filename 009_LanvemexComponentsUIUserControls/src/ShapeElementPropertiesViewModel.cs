@@ -356,7 +356,7 @@ namespace Lanvemex.Components.UI.UserControls
 
         /// <summary>Gets a value indicating whether this instance is selectable rastering.</summary>
         /// <value><c>true</c> if this instance is selectable rastering; otherwise, <c>false</c>.</value>
-        public bool IsSelectableRastering => AccessSecurity.IsRightGranted(SecurityRights.ShapeRasterEditing);
+        public bool IsSelectableRastering => AccessSecurity.IsRightGranted(SecurityRights.SelectableRastering);
 
         /// <summary>Gets or sets a value indicating whether this instance is working with yarn.</summary>
         /// <value><c>true</c> if this instance is working with yarn; otherwise, <c>false</c>.</value>

@@ -95,7 +95,7 @@ namespace Lanvemex.Components.UI.Tables {
         }
 
         /// <summary>Gets a value indicating whether 'knit without yarn definition' is allowed.</summary>
-        public bool IsKwEnabled => AccessSecurity.IsRightGranted(SecurityRights.KnitWithoutYarn);
+        public bool IsKwEnabled => AccessSecurity.IsRightGranted(SecurityRights.Kw);
         /// <summary>Gets a <see cref="ListCollectionView"/> over the view model items of this view model.</summary>
         public ListCollectionView ListCollectionView { get; }
         /// <summary>Gets the paste as new sub item command.</summary>

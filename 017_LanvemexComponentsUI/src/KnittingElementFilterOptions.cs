@@ -236,7 +236,7 @@ namespace Lanvemex.Components.UI
 
             // Region A is added to the filter only if the element really has a region A. Otherwise
             // the region filter is switched on with an empty list.
-            SourceRegion defaultRegion = SourceRegion.A;
+            SourceRegion defaultRegion = SourceRegion.RegionStandardLeft;
             if (existingRegions.Any(e => e.RegionName == defaultRegion))
             {
                 regions.Add(defaultRegion);

@@ -49,11 +49,11 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             get
             {
-                var containsForm = this.Regions.Contains(SourceRegion.Form);
-                var containsPattern = this.Regions.Contains(SourceRegion.Pattern);
+                var containsForm = this.Regions.Contains(SourceRegion.RegionStandardLeft);
+                var containsPattern = this.Regions.Contains(SourceRegion.RegionStandardRight);
 
-                var containsFormM1 = this.Regions.Contains(SourceRegion.FormM1);
-                var containsPatternM1 = this.Regions.Contains(SourceRegion.PatternM1);
+                var containsFormM1 = this.Regions.Contains(SourceRegion.Region1x1L1Left);
+                var containsPatternM1 = this.Regions.Contains(SourceRegion.Region1x1L1Right);
 
                 return containsFormM1 && containsForm || containsPatternM1 && containsPattern;
             }
@@ -85,21 +85,21 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             get
             {
-                var containsFormM1 = this.Regions.Contains(SourceRegion.FormM1) ||
-                                     this.Regions.Contains(SourceRegion.PatternM1);
-                var containsPattern = this.Regions.Contains(SourceRegion.Form) ||
-                                      this.Regions.Contains(SourceRegion.Pattern);
+                var containsFormM1 = this.Regions.Contains(SourceRegion.Region1x1L1Left) ||
+                                     this.Regions.Contains(SourceRegion.Region1x1L1Right);
+                var containsPattern = this.Regions.Contains(SourceRegion.RegionStandardLeft) ||
+                                      this.Regions.Contains(SourceRegion.RegionStandardRight);
 
                 var technologies = new List<KnittingTechnology?>();
 
                 if (containsFormM1)
                 {
-                    technologies.Add(KnittingTechnology.M1);
+                    technologies.Add(KnittingTechnology.OneXOne);
                 }
 
                 if (containsPattern)
                 {
-                    technologies.Add(KnittingTechnology.M2);
+                    technologies.Add(KnittingTechnology.AllNeedles);
                 }
 
                 return technologies;
@@ -169,28 +169,28 @@ namespace Lanvemex.Components.ViewModelFactory
 
             switch (knittingTechnology)
             {
-                case KnittingTechnology.M1:
-                    containsLB = this.Regions.Contains(SourceRegion.FormM1);
-                    containsLK = this.Regions.Contains(SourceRegion.PatternM1);
+                case KnittingTechnology.OneXOne:
+                    containsLB = this.Regions.Contains(SourceRegion.Region1x1L1Left);
+                    containsLK = this.Regions.Contains(SourceRegion.Region1x1L1Right);
                     break;
-                case KnittingTechnology.M2:
-                    containsLB = this.Regions.Contains(SourceRegion.Form);
-                    containsLK = this.Regions.Contains(SourceRegion.Pattern);
+                case KnittingTechnology.AllNeedles:
+                    containsLB = this.Regions.Contains(SourceRegion.RegionStandardLeft);
+                    containsLK = this.Regions.Contains(SourceRegion.RegionStandardRight);
                     break;
                 case null:
-                    containsLB = this.Regions.Contains(SourceRegion.FormM1) && this.Regions.Contains(SourceRegion.Form);
-                    containsLK = this.Regions.Contains(SourceRegion.PatternM1) && this.Regions.Contains(SourceRegion.Pattern);
+                    containsLB = this.Regions.Contains(SourceRegion.Region1x1L1Left) && this.Regions.Contains(SourceRegion.RegionStandardLeft);
+                    containsLK = this.Regions.Contains(SourceRegion.Region1x1L1Right) && this.Regions.Contains(SourceRegion.RegionStandardRight);
                     break;
             }
 
             if (containsLB)
             {
-                techKinds.Add(MirrorKind.Lb);
+                techKinds.Add(MirrorKind.NotMirrored);
             }
 
             if (containsLK)
             {
-                techKinds.Add(MirrorKind.Lk);
+                techKinds.Add(MirrorKind.Mirrored);
             }
 
             return techKinds;
@@ -208,15 +208,15 @@ namespace Lanvemex.Components.ViewModelFactory
 
             switch (knittingTechnology)
             {
-                case KnittingTechnology.M1:
-                    result = this.Regions.Contains(SourceRegion.FormM1) && this.Regions.Contains(SourceRegion.PatternM1);
+                case KnittingTechnology.OneXOne:
+                    result = this.Regions.Contains(SourceRegion.Region1x1L1Left) && this.Regions.Contains(SourceRegion.Region1x1L1Right);
                     break;
-                case KnittingTechnology.M2:
-                    result = this.Regions.Contains(SourceRegion.Form) && this.Regions.Contains(SourceRegion.Pattern);
+                case KnittingTechnology.AllNeedles:
+                    result = this.Regions.Contains(SourceRegion.RegionStandardLeft) && this.Regions.Contains(SourceRegion.RegionStandardRight);
                     break;
                 case null:
-                    result = this.Regions.Contains(SourceRegion.FormM1) && this.Regions.Contains(SourceRegion.PatternM1);
-                    result &= this.Regions.Contains(SourceRegion.Form) && this.Regions.Contains(SourceRegion.Pattern);
+                    result = this.Regions.Contains(SourceRegion.Region1x1L1Left) && this.Regions.Contains(SourceRegion.Region1x1L1Right);
+                    result &= this.Regions.Contains(SourceRegion.RegionStandardLeft) && this.Regions.Contains(SourceRegion.RegionStandardRight);
                     break;
             }
 

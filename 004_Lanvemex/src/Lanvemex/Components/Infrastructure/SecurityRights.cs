@@ -137,16 +137,13 @@ namespace Lanvemex.Components.Infrastructure
     IdentifyIdent,                          // 39
     ItemKey,                                // 40
     KERepair,                               // 41
-    KnitWithoutYarn,                        // 42
-    KnittingElementAdminMode,               // 43
-    KnittingElementEditAllKnittingElements, // 44
-    MoFBpPatternKnittingWidth,              // 45
-    MoFBpShowTechnicalBanksInKeDlg,         // 46
-    MxccTableSecurityRight,                 // 47
-    PersistentStorageWrite,                 // 48
-    ResourceAdmin,                          // 49
-    Service,                                // 50
-    ShapeRasterEditing,                     // 51
-    DownloadItem                            // 52
+    KnittingElementEditAllKnittingElements, // 42
+    MoFBpPatternKnittingWidth,              // 43
+    MoFBpShowTechnicalBanksInKeDlg,         // 44
+    MxccTableSecurityRight,                 // 45
+    PersistentStorageWrite,                 // 46
+    ResourceAdmin,                          // 47
+    Service,                                // 48
+    DownloadItem                            // 49
   }
 }

@@ -61,6 +61,5 @@ namespace Lanvemex.Components.UI
         TextZoomIn,
         TextZoomOut,
         Save,
-        ShowHelp,
     }
 }

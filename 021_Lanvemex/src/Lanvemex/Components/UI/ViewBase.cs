@@ -111,7 +111,7 @@ namespace Lanvemex.Components.UI
             }
 
             var action = config.GetHotKey(this, e);
-            if (action == HotkeyActions.ShowHelp)
+            if (action == HotkeyActions.OpenHelp)
             {
                 // Throws when the DataContext is not a ViewModelBase.
                 this.ViewModel.ShowHelp();

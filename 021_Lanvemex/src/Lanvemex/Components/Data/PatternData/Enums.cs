@@ -10,9 +10,7 @@ namespace Lanvemex.Components.Data.PatternData
    public enum MirrorKind : byte
    {
       NotMirrored = 0x00,
-      Mirrored = 0x01,
-      Lb = 0x02,
-      Lk = 0x03
+      Mirrored = 0x01
    }
 
    /// <summary>
@@ -63,8 +61,6 @@ namespace Lanvemex.Components.Data.PatternData
       /// </summary>
       [M1PlusRelevant]
       OneXOne = 0x1,
-      M1 = 0x2,
-      M2 = 0x3,
       Prd = 0x4
    }
 

@@ -408,16 +408,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// AllRegions is the field mask and has the same value as RegionFreeRight, so 0xE000 matches
     /// either name.
     /// </summary>
-    AllRegions = 0xe000,
-    /// <summary>
-    /// The names of a knitting element's regions (held in lists, never combined as bits), in
-    /// values of the low part that no member above uses.
-    /// </summary>
-    Form = 1,
-    Pattern = 2,
-    FormM1 = 3,
-    PatternM1 = 4,
-    A = 5
+    AllRegions = 0xe000
   }
 
   /// <summary>Describes the direction in which a needle shall be inserted or removed.</summary>
