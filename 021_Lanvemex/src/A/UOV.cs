@@ -52,5 +52,6 @@ namespace A
 		Shapes,
 		ShapeElementFillOptions,
 		Machine,
+		YarnConsumption,
 	}
 }

@@ -99,28 +99,28 @@ namespace Lanvemex.Vision.Atom
         {
             // Version 0 means the schema does not store this record, and null is returned so no
             // node is written.
-            int version = schema.AttributeReferenceVersion(SchemaElement.YarnConsumption);
+            int version = schema.GetVersion(A.UOV.YarnConsumption);
             if (version == 0)
             {
                 return (null);
             }
 
-            targetNode.SetAttributeValue(StorageNames.v, version);
+            targetNode.SetAttributeValue(StorageNames.v.ToString(), version);
             if (version == 1)
             {
                 // Numbers are written with the invariant culture so the file reads back the same
                 // under any regional setting, for example 12.5 rather than 12,5.
-                targetNode.SetAttributeValue(StorageNames.s0,
+                targetNode.SetAttributeValue(StorageNames.s0.ToString(),
                     weight.ToString(CultureInfo.InvariantCulture));
-                targetNode.SetAttributeValue(StorageNames.s1, isWeightSetByUser);
-                targetNode.SetAttributeValue(StorageNames.n1, stitchCount);
+                targetNode.SetAttributeValue(StorageNames.s1.ToString(), isWeightSetByUser);
+                targetNode.SetAttributeValue(StorageNames.n1.ToString(), stitchCount);
                 // Each yarn becomes a child element holding its key and share; the order follows
                 // dictionary enumeration.
                 foreach (var keyValuePair in yarnNumberAndInKnitDictionary)
                 {
                     var yarnXml = new XElement(StorageNames.s2.ToString());
-                    yarnXml.SetAttributeValue(StorageNames.n0, keyValuePair.Key);
-                    yarnXml.SetAttributeValue(StorageNames.s3,
+                    yarnXml.SetAttributeValue(StorageNames.n0.ToString(), keyValuePair.Key);
+                    yarnXml.SetAttributeValue(StorageNames.s3.ToString(),
                         keyValuePair.Value.ToString(CultureInfo.InvariantCulture));
                     targetNode.Add(yarnXml);
                 }
@@ -138,7 +138,7 @@ namespace Lanvemex.Vision.Atom
         {
             Double percentValue;
             // A node without a version attribute loads nothing and still reports success.
-            int? version = node.Attribute(StorageNames.v);
+            int? version = node.ReadVersion(StorageNames.v);
             if (version.HasValue)
             {
                 switch (version.Value)
@@ -153,7 +153,7 @@ namespace Lanvemex.Vision.Atom
                             {
                                 // An attribute whose name is not a known storage name is reported
                                 // and skipped; reading goes on with the rest.
-                                node.Name.LocalName.SkipReadingElements(name, ErrorType.UnknownAttribute, false);
+                                node.Name.LocalName.AddError(name, ErrorType.UnknownAttribute, false);
                                 continue;
                             }
 
@@ -165,21 +165,21 @@ namespace Lanvemex.Vision.Atom
                                 case StorageNames.s0:
                                     // On a failed parse the field is left as the parser's out
                                     // value, not its previous value.
-                                    if (!Parser.TryParseDouble(attribute.Value,
+                                    if (!double.TryParse(attribute.Value,
                                         NumberStyles.Float,
                                         CultureInfo.InvariantCulture, out weight))
                                     {
                                         node.Name.LocalName
-                                            .SkipReadingElements(name, ErrorType.InvalidValue, false);
+                                            .AddError(name, ErrorType.InvalidValue, false);
                                     }
 
                                     break;
 
                                 case StorageNames.s1:
-                                    if (!Parser.TryParseBoolean(attribute.Value, out isWeightSetByUser))
+                                    if (!bool.TryParse(attribute.Value, out isWeightSetByUser))
                                     {
                                         node.Name.LocalName
-                                            .SkipReadingElements(name, ErrorType.InvalidValue, false);
+                                            .AddError(name, ErrorType.InvalidValue, false);
                                     }
 
                                     break;
@@ -188,14 +188,14 @@ namespace Lanvemex.Vision.Atom
                                     if (!Int32.TryParse(attribute.Value, out stitchCount))
                                     {
                                         node.Name.LocalName
-                                            .SkipReadingElements(name, ErrorType.InvalidValue, false);
+                                            .AddError(name, ErrorType.InvalidValue, false);
                                     }
 
                                     break;
 
                                 default:
                                     node.Name.LocalName
-                                        .SkipReadingAttributes(name.ToString(), WarningType.UnknownAttribute);
+                                        .AddWarning(name.ToString(), WarningType.UnknownAttribute);
                                     break;
                             }
                         }
@@ -208,7 +208,7 @@ namespace Lanvemex.Vision.Atom
                             if (!System.Enum.TryParse<StorageNames>(element.Name.LocalName, out elementName))
                             {
                                 node.Name.LocalName
-                                    .SkipReadingAttributes(element.Name.LocalName, WarningType.UnknownElement);
+                                    .AddWarning(element.Name.LocalName, WarningType.UnknownElement);
                             }
                             else if (elementName == StorageNames.s2)
                             {
@@ -221,19 +221,19 @@ namespace Lanvemex.Vision.Atom
                                 if (keyAttribute == null || valueAttribute == null)
                                 {
                                     node.Name.LocalName
-                                        .SkipReadingAttributes(element.Name.LocalName, WarningType.MissingAttribute);
+                                        .AddWarning(element.Name.LocalName, WarningType.MissingAttribute);
                                 }
-                                else if (!Key16Helper.TryParse(keyAttribute.Value, out Key16 yarnKey))
+                                else if (!Key16.TryParse(keyAttribute.Value, out Key16 yarnKey))
                                 {
                                     element.Name.LocalName
-                                        .SkipReadingAttributes(keyAttribute.Name.LocalName, WarningType.InvalidValue);
+                                        .AddWarning(keyAttribute.Name.LocalName, WarningType.InvalidValue);
                                 }
-                                else if (!Parser.TryParseDouble(valueAttribute.Value,
+                                else if (!double.TryParse(valueAttribute.Value,
                                     NumberStyles.Float,
                                     CultureInfo.InvariantCulture, out percentValue))
                                 {
                                     element.Name.LocalName
-                                        .SkipReadingAttributes(valueAttribute.Name.LocalName, WarningType.InvalidValue);
+                                        .AddWarning(valueAttribute.Name.LocalName, WarningType.InvalidValue);
                                 }
                                 else //нет ошибки
                                 {
@@ -244,7 +244,7 @@ namespace Lanvemex.Vision.Atom
                             else
                             {
                                 node.Name.LocalName
-                                    .SkipReadingAttributes(elementName.ToString(), WarningType.UnknownElement);
+                                    .AddWarning(elementName.ToString(), WarningType.UnknownElement);
                             }
                         }
 
@@ -254,7 +254,7 @@ namespace Lanvemex.Vision.Atom
                     // returns true.
                     default:
                         node.Name.LocalName
-                            .SkipReadingElements($"version = {version.Value}", ErrorType.UnknownVersion, false);
+                            .AddError($"version = {version.Value}", ErrorType.UnknownVersion, false);
                         break;
                 }
             }
@@ -304,7 +304,7 @@ namespace Lanvemex.Vision.Atom
                 // Assigning through the dictionary indexer adds or replaces, so a yarn key is
                 // never stored twice.
                 yarnNumberAndInKnitDictionary[yarnKey] = value;
-                modifyEnqueue?.Modified();
+                modifyEnqueue?.SetModified();
                 OnChanged(YarnConsumptionProperties.YarnNumbersAndValues);
             }
         }
@@ -316,7 +316,7 @@ namespace Lanvemex.Vision.Atom
             CreateDataTask(default(KeyValuePair<Key16, Double>), new KeyValuePair<Key16, Double>(yarnKey, percentValue),
                 YarnConsumptionProperties.YarnNumbersAndValues);
             yarnNumberAndInKnitDictionary[yarnKey] = percentValue;
-            modifyEnqueue?.Modified();
+            modifyEnqueue?.SetModified();
             OnChanged(YarnConsumptionProperties.YarnNumbersAndValues);
         }
 
@@ -330,7 +330,7 @@ namespace Lanvemex.Vision.Atom
                 CreateDataTask(new KeyValuePair<Key16, Double>(key, yarnNumberAndInKnitDictionary[key]),
                     default(KeyValuePair<Key16, Double>), YarnConsumptionProperties.YarnNumbersAndValues);
                 yarnNumberAndInKnitDictionary.Remove(key);
-                modifyEnqueue?.Modified();
+                modifyEnqueue?.SetModified();
                 OnChanged(YarnConsumptionProperties.YarnNumbersAndValues);
             }
         }
@@ -350,7 +350,7 @@ namespace Lanvemex.Vision.Atom
                 {
                     CreateDataTask((weight), value, YarnConsumptionProperties.Weight);
                     weight = value;
-                    modifyEnqueue?.Modified();
+                    modifyEnqueue?.SetModified();
                     OnChanged(YarnConsumptionProperties.Weight);
                 }
             }
@@ -366,7 +366,7 @@ namespace Lanvemex.Vision.Atom
                 {
                     CreateDataTask((isWeightSetByUser), value, YarnConsumptionProperties.IsWeightSetByUser);
                     (this).isWeightSetByUser = value;
-                    modifyEnqueue?.Modified();
+                    modifyEnqueue?.SetModified();
                     OnChanged(YarnConsumptionProperties.IsWeightSetByUser);
                 }
             }
@@ -382,7 +382,7 @@ namespace Lanvemex.Vision.Atom
                 {
                     CreateDataTask((stitchCount), value, (YarnConsumptionProperties.StitchCount));
                     stitchCount = value;
-                    modifyEnqueue?.Modified();
+                    modifyEnqueue?.SetModified();
                     OnChanged((YarnConsumptionProperties.StitchCount));
                 }
             }
@@ -407,7 +407,7 @@ namespace Lanvemex.Vision.Atom
         }
         void OnChanged(YarnConsumptionProperties eventArgsItem)
         {
-            changedEvent.Raise(this, new EventArgs<YarnConsumptionProperties>(eventArgsItem));
+            changedEvent.FireEvent(this, new EventArgs<YarnConsumptionProperties>(eventArgsItem));
         }
 
         /// <summary>
