@@ -13,5 +13,7 @@ namespace Lanvemex.Components.Data.PatternData
 		WideningRef,
 		CombAndClampData,
 		GradingPointDependencyRef,
+		MachineDefinitionDataContract,
+		KnittingRangePlacementRasterData,
 	}
 }
