@@ -53,5 +53,6 @@ namespace A
 		ShapeElementFillOptions,
 		FileRepresentation,
 		Machine,
+		YarnConsumption,
 	}
 }
