@@ -15,7 +15,7 @@ namespace Lanvemex.Tests.CpsScripting
     /// </summary>
     public class PromptTests
     {
-        private static string Prompt(string line, string expected)
+        private static string Prompt(string line, string expected, params string[] args)
         {
             var input = new StringReader(line + Environment.NewLine + "!exit" + Environment.NewLine);
             var output = new StringWriter();
@@ -25,7 +25,7 @@ namespace Lanvemex.Tests.CpsScripting
             Console.SetOut(TextWriter.Synchronized(output));
             try
             {
-                Task.Run(() => typeof(global::Cps.Scripting.Program).GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] })).Wait();
+                Task.Run(() => typeof(global::Cps.Scripting.Program).GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args })).Wait();
                 var clock = Stopwatch.StartNew();
                 while (!output.ToString().Contains(expected) && clock.Elapsed < TimeSpan.FromSeconds(60))
                 {
@@ -49,13 +49,13 @@ namespace Lanvemex.Tests.CpsScripting
         /// <summary>
         /// Repeats a command until its output holds what is expected (a script file runs without printing).
         /// </summary>
-        private static string Until(string line, string expected)
+        private static string Until(string line, string expected, params string[] args)
         {
             var clock = Stopwatch.StartNew();
             string output;
             do
             {
-                output = Prompt(line, expected);
+                output = Prompt(line, expected, args);
             }
             while (!output.Contains(expected) && clock.Elapsed < TimeSpan.FromSeconds(60));
             return output;
@@ -82,6 +82,25 @@ namespace Lanvemex.Tests.CpsScripting
             {
                 File.Delete(script);
             }
+        }
+
+        // CpsScripting.exe [script]: a script file given at the start runs before the first prompt; a script file
+        // that isn't there is reported.
+        [Fact]
+        public void AScriptGivenAtTheStartRunsFirstAndAMissingScriptIsReported()
+        {
+            string script = Path.GetTempFileName();
+            File.WriteAllLines(script, new[] { "var startDepth = 7;" });
+            try
+            {
+                Assert.Contains("startDepth = 7 of type System.Int32", Until("!trace", "startDepth = 7", script));
+            }
+            finally
+            {
+                File.Delete(script);
+            }
+
+            Assert.Contains("Script file not found", Prompt("!run " + script, "Script file not found"));
         }
     }
 }
