@@ -12,6 +12,7 @@ namespace Lanvemex.Components.UI.Dialogs
         public ColorSelectionDialog()
         {
             this.InitializeComponent();
+            this.InitViewModel();
         }
 
         public ColorSelectionDialogViewModel ViewModel
