@@ -52,5 +52,7 @@ namespace A
 		Shapes,
 		ShapeElementFillOptions,
 		FileRepresentation,
+		Machine,
+		YarnConsumption,
 	}
 }
