@@ -15,7 +15,7 @@ namespace Lanvemex.Components.UI
         /// <summary>
         /// Returns the command registered under <paramref name="index"/>; on the first call for an index,
         /// registers <paramref name="command"/> there with its label id and, after it, the tooltip (+1) and
-        /// tooltip header (+2) ids.
+        /// tooltip header (+2) ids, its tag holding its (unset) image names.
         /// </summary>
         private static CommandTranslationReference GetRegisteredHelpCommand(TranslationCommandIds labelId, int index, RibbonCommand command)
         {
@@ -31,6 +31,8 @@ namespace Lanvemex.Components.UI
                         ToolTipHeader = labelId + 2,
                         Command = command
                     };
+                    // The main window reads a command's image names from its tag, as the other pieces set it.
+                    command.Tag = new Business.LanvemexCommandTag(reference.ImageSourceSmallKey, reference.ImageSourceLargeKey);
                     registeredHelpCommands.Add(index, reference);
                 }
 
