@@ -51,5 +51,7 @@ namespace A
 		KnittingElementModificationHistoryItem,
 		Shapes,
 		ShapeElementFillOptions,
+		FileRepresentation,
+		Machine,
 	}
 }
