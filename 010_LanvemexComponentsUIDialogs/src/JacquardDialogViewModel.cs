@@ -153,7 +153,7 @@ namespace Lanvemex.Components.UI.Dialogs
                 {
                     // An item error takes precedence over the region check; a non-empty text
                     // disables the create command.
-                    if (this.CurrentItem.ErrorState != JacquardErrorState.None)
+                    if (this.CurrentItem.ErrorState != JacquardErrorState.NoError)
                     {
                         return this.CurrentItem.JacquardStatusText;
                     }
@@ -343,10 +343,10 @@ namespace Lanvemex.Components.UI.Dialogs
             // event aggregator.
             if (message.StateData == this.StateData)
             {
-                if (message.Kind.HasFlag(StateDataChangedMessage.ChangeKind.ChangeWorkingArea)
+                if (message.Kind.HasFlag(StateDataChangedMessage.ChangeKind.NeedleDataChanged)
                     || message.Kind.HasFlag(StateDataChangedMessage.ChangeKind.Refresh))
                 {
-                    List<Key16> currentColors = new List<Key16>(this.jacquardBusiness.GetColorsFromWorkingArea(this.CurrentItem.ColorUsage == JacquardUseColors.UseAllColorsInWorkingArea));
+                    List<Key16> currentColors = new List<Key16>(this.jacquardBusiness.GetColorsFromWorkingArea(this.CurrentItem.ColorUsage == JacquardUseColors.Suited));
 
                     if (currentColors != null)
                     {
@@ -381,12 +381,12 @@ namespace Lanvemex.Components.UI.Dialogs
             // Init the Business layer
             this.JacquardBusiness.Init(this.StateData);
 
-            ITableJacquard jacquardTable = this.PatternData.Tables.TableOf<ITableJacquard>(TableKind.PatternJacquard);
+            ITableJacquard jacquardTable = this.PatternData.Tables.TableOf<ITableJacquard>(TableKind.Jacquard);
 
             // For a pattern element the presenter's own jacquard table replaces the pattern table.
             if (this.StateData is IPatternElementStateData)
             {
-                jacquardTable = (this.StateData as IPatternElementStateData).Presenter.Tables.TableOf<ITableJacquard>(TableKind.PatternJacquard);
+                jacquardTable = (this.StateData as IPatternElementStateData).Presenter.Tables.TableOf<ITableJacquard>(TableKind.Jacquard);
             }
 
             this.JacquardUseColorsViewModel = ViewModel.Factory.GetJacquardUseColorsViewModel();
@@ -409,17 +409,17 @@ namespace Lanvemex.Components.UI.Dialogs
             // The first controller offers only selectable colours and the second only required
             // colours; both share the same item.
             this.FirstColorSequenceController = DependencyInjectionFactory.GetInstance<IJacquardColorSequenceController>();
-            this.FirstColorSequenceController.Init(this.PatternData.Tables, this.CurrentItem, JacquardColorSequenceControlMode.OnlySelectableColors);
+            this.FirstColorSequenceController.Init(this.PatternData.Tables, this.CurrentItem, JacquardColorSequenceControlMode.FirstColorSequence);
 
             this.SecondColorSequenceController = DependencyInjectionFactory.GetInstance<IJacquardColorSequenceController>();
-            this.SecondColorSequenceController.Init(this.PatternData.Tables, this.CurrentItem, JacquardColorSequenceControlMode.RequiredColorsOnly);
+            this.SecondColorSequenceController.Init(this.PatternData.Tables, this.CurrentItem, JacquardColorSequenceControlMode.SecondColorSequence);
 
             // Register events
             EventAggregator.Subscribe(this);
 
             // Colours are read only after subscribing, so a working area change that arrives now
             // triggers a further refresh.
-            Key16[] currentColors = this.jacquardBusiness.GetColorsFromWorkingArea(this.CurrentItem.ColorUsage == JacquardUseColors.UseAllColorsInWorkingArea).ToArray(); 
+            Key16[] currentColors = this.jacquardBusiness.GetColorsFromWorkingArea(this.CurrentItem.ColorUsage == JacquardUseColors.Suited).ToArray(); 
             this.InitColorsFromSelection(currentColors);
 
             this.FirstColorSequenceController.UpdateColorsOutOfSelection(currentColors);
@@ -580,7 +580,7 @@ namespace Lanvemex.Components.UI.Dialogs
             // working area colours and the selection.
             if (Property.ChangedValidation(e.PropertyName, Property.NameOf(() => this.dummyJacquardItem.ColorUsage)))
             {
-                var newColors = this.jacquardBusiness.GetColorsFromWorkingArea(this.CurrentItem.ColorUsage == JacquardUseColors.UseAllColorsInWorkingArea);
+                var newColors = this.jacquardBusiness.GetColorsFromWorkingArea(this.CurrentItem.ColorUsage == JacquardUseColors.Suited);
                 this.InitColorsFromSelection(newColors);
             }
         }

@@ -94,7 +94,9 @@ namespace Lanvemex.Components.Data.PatternData.Pattern
             DefaultControlDataOfRegionChanged = 512,
             FloatingShapeChanged = 1024,
             IsStartOfCnC = 2048,
-            ParameterChanged = 4096
+            ParameterChanged = 4096,
+            /// <summary>The whole state data is to be read again (the jacquard dialog rereads its working area's colours).</summary>
+            Refresh = 8192
         }
     }
 }
