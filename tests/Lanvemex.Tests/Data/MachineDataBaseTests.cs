@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
+using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Xunit;
@@ -178,7 +179,7 @@ namespace Lanvemex.Tests.Data
             Type supportedYc = typeof(FileReport).Assembly.GetType("Lanvemex.Components.Data.PatternData.Machine.McAttribSupportedYc", true);
             IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
             Assert.True(schema.LoadLatestSchema());
-            var manager = DependencyInjectionFactory.GetInstance<Lanvemex.Components.Data.ITransactionManager>();
+            var manager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
             manager.Reset();
 
             var db = new MachineDataBase();
@@ -199,9 +200,10 @@ namespace Lanvemex.Tests.Data
             Assert.Equal(IntarsiaYarnCarrierDriveType.Mechanic, intarsia.IntarsiaYarnCarrierDriveType);
             Assert.Equal("Mechanic", (string)intarsia.Save(schema, new XElement("SupportedYc")).Attribute("a0"));
 
-            using (new Lanvemex.Components.Data.TransactionUnit(Lanvemex.Components.Data.TransactionId.Table_ItemChanged))
+            // choosing the drive it has is a step too (the first, which the manager never undoes)
+            using (new TransactionUnit(TransactionId.Table_ItemChanged))
                 autarkic.IntarsiaYarnCarrierDriveType = IntarsiaYarnCarrierDriveType.AutarcDrive;
-            using (new Lanvemex.Components.Data.TransactionUnit(Lanvemex.Components.Data.TransactionId.Table_ItemChanged))
+            using (new TransactionUnit(TransactionId.Table_ItemChanged))
                 autarkic.IntarsiaYarnCarrierDriveType = IntarsiaYarnCarrierDriveType.SwivelAutarcDrive;
             Assert.Equal("SwivelAutarcDrive", (string)autarkic.Save(schema, new XElement("SupportedYc")).Attribute("a0"));
             manager.Undo();
