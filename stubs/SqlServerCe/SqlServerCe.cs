@@ -2,6 +2,7 @@
 // file and the connection to it hand their work on to SQLite (Microsoft.Data.Sqlite). The connection
 // string keeps the SQL Compact form ("Data Source=file;Password=..."); only the file is handed on, as
 // this SQLite has no encryption. As with SQL Compact, a connection opens only a file that exists.
+// Commands hand SQL Compact's binary literals on in SQLite's form.
 using System;
 using System.Data.Common;
 using Microsoft.Data.Sqlite;
@@ -37,11 +38,26 @@ namespace System.Data.SqlServerCe
 			}
 		}
 
+		public override SqliteCommand CreateCommand()
+		{
+			return new SqlCeCommand { Connection = this, Transaction = Transaction };
+		}
+
 		/// <summary>The SQLite connection string for the file named in a SQL Compact one.</summary>
 		internal static string ToSqlite(string connectionString, SqliteOpenMode mode = SqliteOpenMode.ReadWrite)
 		{
 			var builder = new DbConnectionStringBuilder { ConnectionString = connectionString };
 			return new SqliteConnectionStringBuilder { DataSource = (string)builder["Data Source"], Mode = mode }.ToString();
+		}
+	}
+
+	/// <summary>A command: SQL Compact's binary literals (0x0A1F) are handed on in SQLite's form (X'0A1F').</summary>
+	public sealed class SqlCeCommand : SqliteCommand
+	{
+		public override string CommandText
+		{
+			get { return base.CommandText; }
+			set { base.CommandText = value == null ? null : Text.RegularExpressions.Regex.Replace(value, @"\b0x([0-9A-Fa-f]*)(?![0-9A-Za-z_])", "X'$1'"); }
 		}
 	}
 

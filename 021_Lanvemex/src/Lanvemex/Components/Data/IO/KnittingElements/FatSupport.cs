@@ -74,7 +74,16 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             while (reader.Read())
             {
                 for (int i = 0; i < reader.FieldCount; i++)
-                    result[reader.GetName(i)].Add(reader.GetValue(i));
+                {
+                    // The store keeps counts as 64-bit numbers and ids as text; callers read them as
+                    // int and Guid, as the database engine hands them back.
+                    object value = reader.GetValue(i);
+                    if (value is long number && number >= int.MinValue && number <= int.MaxValue)
+                        value = (int)number;
+                    else if (value is string text && text.Length == 36 && Guid.TryParse(text, out Guid id))
+                        value = id;
+                    result[reader.GetName(i)].Add(value);
+                }
             }
             return result;
         }

@@ -26,7 +26,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         public const string Sql_SizePlaceholder = "{IdSize}";
         public const string Sql_SizeValue = "36";
         public const string TableExists_CreateTable_Fat = "CREATE TABLE [Fat] (";
-        public const string TableExists_Column_Id = "[ID] {IdType}({IdSize}) NOT NULL, ";
+        public const string TableExists_Column_Id = "[ID] {IdType}({IdSize}) NOT NULL COLLATE NOCASE, ";
         public const string TableExists_Fat_Columns = "[ParentID] {IdType}({IdSize}) NULL, ";
         public const string TableExists_Fat_Xml = "[Xml] ntext NULL";
         public const string TableExists_Fat_Constraint = "";
@@ -35,7 +35,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         public const string TableExists_FatElements_Columns = "[ParentID] {IdType}({IdSize}) NULL, [Thumbnail] image NULL, ";
         public const string TableExists_FatElements_Xml = "[KEData] ntext NULL";
         public const string TableExists_FatElements_End = ")";
-        public const string TableExists_AlterTable_Fat = "CREATE TABLE [Substitutes] ([ID] {IdType}({IdSize}) NOT NULL, [Thumbnail] image NULL); ";
+        public const string TableExists_AlterTable_Fat = "CREATE TABLE [Substitutes] ([ID] {IdType}({IdSize}) NOT NULL, [Thumbnail] image NULL); CREATE TABLE [Gallery] ([ID] int NOT NULL, [Image] image NULL); ";
         public const string TableExists_AlterTable_PrimFat = "CREATE UNIQUE INDEX [PK_Fat] ON [Fat] ([ID]); ";
         public const string TableExists_AlterTable_PrimFatElements = "CREATE UNIQUE INDEX [PK_KnittingElements] ON [KnittingElements] ([ID]); ";
         public const string TableExists_AlterTable_ForeignFat_FatElements = "CREATE INDEX [FK_Fat_Parent] ON [Fat] ([ParentID]); ";

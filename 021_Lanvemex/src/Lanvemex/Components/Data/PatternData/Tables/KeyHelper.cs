@@ -52,19 +52,20 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         }
 
         /// <summary>
-        /// Gets the index of a key in a table numbered by index.
+        /// Gets the index of a key in a table numbered by index (key 1 is index 0).
         /// </summary>
         public static ushort GetTableIndex(Key16 key)
         {
-            return key.Key;
+            return (ushort)(key.Key - 1);
         }
 
         /// <summary>
-        /// Gets the key of an index in a table numbered by index.
+        /// Gets the key of an index in a table numbered by index; key 0 stays the empty key, as for
+        /// the manual tensioning ranges.
         /// </summary>
         public static Key16 GetKeyForTableIndex(ushort tableIndex)
         {
-            return new Key16(tableIndex);
+            return new Key16((ushort)(tableIndex + 1));
         }
 
         /// <summary>
