@@ -158,7 +158,7 @@ namespace Lanvemex.Tests.Data
 
         // The supported yarn carrier of a machine geometry is read from the machine database and decides the intarsia
         // drive: an autarkic carrier gives the autarkic drive as the database's own (not saved), another one a mechanic
-        // drive, which is saved; a changed drive is undone.
+        // drive, which is saved and loaded back; a changed drive is undone.
         [Fact]
         public void TheSupportedYarnCarrierDecidesTheDriveAndOnlyAChosenDriveIsSaved()
         {
@@ -198,7 +198,11 @@ namespace Lanvemex.Tests.Data
             Assert.Null(autarkic.Save(schema, new XElement("SupportedYc")));
             Assert.True(intarsia.YcTypeOption(YcType.Intarsia1));
             Assert.Equal(IntarsiaYarnCarrierDriveType.Mechanic, intarsia.IntarsiaYarnCarrierDriveType);
-            Assert.Equal("Mechanic", (string)intarsia.Save(schema, new XElement("SupportedYc")).Attribute("a0"));
+            XElement saved = intarsia.Save(schema, new XElement("SupportedYc"));
+            Assert.Equal("Mechanic", (string)saved.Attribute("a0"));
+            var loaded = (IMcAttribSupportedYc)Activator.CreateInstance(supportedYc);
+            Assert.True(loaded.Load(saved));
+            Assert.Equal(IntarsiaYarnCarrierDriveType.Mechanic, loaded.IntarsiaYarnCarrierDriveType);
 
             // choosing the drive it has is a step too (the first, which the manager never undoes)
             using (new TransactionUnit(TransactionId.Table_ItemChanged))

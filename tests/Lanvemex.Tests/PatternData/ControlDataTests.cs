@@ -88,8 +88,13 @@ namespace Lanvemex.Tests.PatternData
             Assert.Equal("5", (string)node.Attribute("SchemaType"));
 
             IControlDataKwLayerRw loaded = (IControlDataKwLayerRw)Activator.CreateInstance(kwLayer);
-            loaded.Load(node);
+            Assert.True(loaded.Load(node));
             Assert.Equal(saved, loaded);
+            // a knitting system loads back too: a row stops loading at a control data whose Load fails
+            Type knittingSystem = typeof(FileReport).Assembly.GetType("Lanvemex.Vision.CommandData.ControlDataKnittingSystem", true);
+            IControlDataBaseRw system = (IControlDataBaseRw)Activator.CreateInstance(knittingSystem);
+            Assert.True(system.Parse("S1"));
+            Assert.True(((IControlDataBaseRw)Activator.CreateInstance(knittingSystem)).Load(system.Save(schema, new XElement("KnittingSystem"))));
             // an empty layer writes nothing
             IControlDataBaseRw empty = (IControlDataBaseRw)Activator.CreateInstance(kwLayer);
             empty.IsEmpty = true;

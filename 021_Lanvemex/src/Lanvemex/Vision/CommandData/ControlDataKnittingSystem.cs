@@ -151,9 +151,7 @@ namespace Lanvemex.Vision.CommandData
             {
                 TCY.J(node.Name.LocalName, "The version is not specified.", ErrorType.UnsupportedVersion, false);
             }
-            // Load always returns false, even on success. Problems are only passed on through
-            // TCY.J and EZQ.J.
-            return false;
+            return true;
         }
 
         public override bool Parse(string text)

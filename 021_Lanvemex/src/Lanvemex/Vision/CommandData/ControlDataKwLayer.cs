@@ -143,8 +143,7 @@ namespace Lanvemex.Vision.CommandData
             {
                 TCY.J(node.Name.LocalName, "The version is not specified.", ErrorType.UnsupportedVersion, false);
             }
-            // Always returns false. Errors and warnings are only reported as side effects.
-            return false;
+            return true;
         }
 
         public override bool Parse(string text)

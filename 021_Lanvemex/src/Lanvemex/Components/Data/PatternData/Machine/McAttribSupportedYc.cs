@@ -322,11 +322,13 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                             case IntarsiaDrive.a0:
                                 {
                                     IntarsiaYarnCarrierDriveType drive;
-                                    // The parsed value is only validated and never assigned, so
-                                    // loading does not change the drive type.
                                     if (!Enum.TryParse(attrib.Value, out drive))
                                     {
                                         FileReport.AddError(node.Name.LocalName, attributeId.ToString(), ErrorType.InvalidValue, isFatal: false);
+                                    }
+                                    else
+                                    {
+                                        IntarsiaYarnCarrierDriveType = drive;
                                     }
                                     break;
                                 }
