@@ -106,7 +106,7 @@ namespace Lanvemex.Components.UI.Tables
         private void OnCopyItemCommandExecute()
         {
             this.copiedItems.Clear();
-            this.copiedItems.AddRange(this.DataGrid.SelectedItems.OfType<ITableItemKnittingRangeViewModel>().Select(itm => itm.DataItem));
+            this.copiedItems.AddRange(this.DataGrid.SelectedItems.OfType<ITableItemKnittingRangeViewModel>().Select(itm => itm.DataItem.LanvemexClone()));
         }
 
         /// <summary>

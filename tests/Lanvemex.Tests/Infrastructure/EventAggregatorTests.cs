@@ -9,11 +9,11 @@ namespace Lanvemex.Tests.Infrastructure
 {
     public class EventAggregatorTests
     {
-        public class CoinSubscriber
+        public class CoinSubscriber : IEventAggregatorConsumer<CoinChangedMessage>
         {
             public readonly List<int> Values = new List<int>();
 
-            public void OnMessage(CoinChangedMessage message)
+            void IEventAggregatorConsumer<CoinChangedMessage>.Handle(CoinChangedMessage message)
             {
                 Values.Add(message.Value);
             }

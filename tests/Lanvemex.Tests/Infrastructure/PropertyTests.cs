@@ -20,6 +20,7 @@ namespace Lanvemex.Tests.Infrastructure
             Assert.Equal("Item.Distance", Property.NameOf(() => dummyItem.Item.Distance));
             Assert.True(Property.ChangedValidation("Distance", Property.NameOf(() => dummyItem.Distance)));
             Assert.False("Item".ChangedValidation(Property.NameOf(() => dummyItem.Distance)));
+            Assert.True("Distance".ChangedValidation(Property.NameOf(() => dummyItem.Item.Distance)));
             Assert.True(string.Empty.ChangedValidation("Distance"));
         }
     }

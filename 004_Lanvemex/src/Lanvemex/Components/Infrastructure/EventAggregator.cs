@@ -52,10 +52,16 @@ namespace Lanvemex.Components.Infrastructure
             int subscriberId = GetUniqueId(subscriber, true);
 
             var reflectionMethods = subscriber.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance);
+            // The consumers' Handle methods (IEventAggregatorConsumer<T>, implemented openly or
+            // explicitly) are subscribed beside the methods named for messages.
+            var handleMethods = subscriber.GetType().GetInterfaces()
+                                          .Where(t => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(IEventAggregatorConsumer<>))
+                                          .SelectMany(t => subscriber.GetType().GetInterfaceMap(t).TargetMethods).ToList();
+            reflectionMethods = reflectionMethods.Except(handleMethods).Concat(handleMethods).ToArray();
             for (int i = 0; i < reflectionMethods.Length; i++)
             {
                 MethodInfo member = reflectionMethods[i];
-                if (!member.Name.Contains(@"OnMessage") && !member.Name.Contains(@"Subscribe"))
+                if (!handleMethods.Contains(member) && !member.Name.Contains(@"OnMessage") && !member.Name.Contains(@"Subscribe"))
                     continue;
 
                 Type msgType = member.GetParameters().Select(p => p.ParameterType).First();

@@ -28,12 +28,14 @@ namespace Lanvemex.Components.Infrastructure
         }
 
         /// <summary>
-        /// Whether a PropertyChanged notification for changedPropertyName concerns propertyName.
-        /// An empty or null name announces that all properties changed.
+        /// Whether a PropertyChanged notification for changedPropertyName concerns propertyName, a
+        /// name or a path whose last property is the one the notifying object raises (as NameOf
+        /// gives "ColorItem.ItemColor" for ColorItem's ItemColor). An empty or null name announces
+        /// that all properties changed.
         /// </summary>
         public static bool ChangedValidation(this string changedPropertyName, string propertyName)
         {
-            return string.IsNullOrEmpty(changedPropertyName) || changedPropertyName == propertyName;
+            return string.IsNullOrEmpty(changedPropertyName) || changedPropertyName == propertyName.Substring(propertyName.LastIndexOf('.') + 1);
         }
     }
 }
