@@ -566,7 +566,7 @@ namespace Lanvemex.Components.UI.UserControls
         {
             switch (e.Argument)
             {
-                case GradingPropertiesDataProperties.IsInputInCm:
+                case GradingPropertiesDataProperties.UserInputUnit:
                     this.OnPropertyChanged(() => this.IsInputInCm);
                     this.OnPropertyChanged(() => this.DecimalPlacesInputUnit);
                     this.OnPropertyChanged(() => this.MaximumValueDeviation);

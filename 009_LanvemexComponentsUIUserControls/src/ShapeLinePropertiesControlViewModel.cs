@@ -326,7 +326,7 @@ namespace Lanvemex.Components.UI.UserControls
             {
                 // A unit switch changes the text of the effective length even though the length
                 // itself did not change.
-                case GradingPropertiesDataProperties.IsInputInCm:
+                case GradingPropertiesDataProperties.UserInputUnit:
                     this.OnPropertyChanged(() => this.EffectiveCurveLength);
                     break;
                 default:

@@ -44,7 +44,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case Clamp.Clamp:
                     translationId = "YarnCarrierDialog_FPM_ClampImmediately";
                     break;
-                case Clamp.ClampAfterRows:
+                case Clamp.ClampAfterDesignRows:
                     translationId = "YarnCarrierDialog_FPM_ClampInXRows";
                     break;
                 case Clamp.NotClamp:
@@ -78,7 +78,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case Clamp.Clamp:
                     IndicatorIconResource = "ClampImmediate16";
                     break;
-                case Clamp.ClampAfterRows:
+                case Clamp.ClampAfterDesignRows:
                     // The "X rows" options need a number from the user, so they show an input
                     // instead of an icon and start at 1.
                     HasAdditionalValue = true;

@@ -19,7 +19,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
             InternalItems.Add(CreateNewItem(Clamp.Automatic));
             InternalItems.Add(CreateNewItem(Clamp.Clamp));
-            InternalItems.Add(CreateNewItem(Clamp.ClampAfterRows));
+            InternalItems.Add(CreateNewItem(Clamp.ClampAfterDesignRows));
             InternalItems.Add(CreateNewItem(Clamp.ClampAfterTechnicRows));
             InternalItems.Add(CreateNewItem(Clamp.ClampEndPattern));
             InternalItems.Add(CreateNewItem(Clamp.ClampOnStartEnd));

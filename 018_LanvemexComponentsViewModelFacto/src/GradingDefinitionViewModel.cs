@@ -467,7 +467,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => Customer);
                     break;
 
-                case GradingDefinitionProperties.Art:
+                case GradingDefinitionProperties.ArticleDescription:
                     OnPropertyChanged(() => ArticleDescription);
                     break;
 

@@ -354,7 +354,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 
          switch (item)
          {
-            case GradingPropertiesDataProperties.IsCentimeterMeasurement:
+            case GradingPropertiesDataProperties.UserInputUnit:
                // Switching units changes how the line length total is shown, so both bound values
                // are raised again without recalculating.
                OnPropertyChanged(() => IsInputInCm);

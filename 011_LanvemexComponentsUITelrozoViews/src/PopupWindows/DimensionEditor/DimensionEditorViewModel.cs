@@ -52,7 +52,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.DimensionEdito
             {
                 // Switching units changes the converters, so all unit-dependent bindings are
                 // re-read even though the stored values in cm did not change.
-                case GradingPropertiesDataProperties.IsInputInCm:
+                case GradingPropertiesDataProperties.UserInputUnit:
                     this.OnPropertyChanged(() => this.CorrectionInCm); // refresh binding that uses converter based on IsInputInCm value
                     this.OnPropertyChanged(() => this.CorrectionInStitches);// refresh binding that uses converter based on IsInputInCm value
                     this.OnPropertyChanged(() => this.SizeSpecificDimensioningLengthInCm);// refresh binding that uses converter based on IsInputInCm value

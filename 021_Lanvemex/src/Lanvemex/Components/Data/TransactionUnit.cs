@@ -51,7 +51,7 @@ namespace Lanvemex.Components.Data
             // marked so the coming changes merge into it. A finished task is left alone.
             if (this.transactionManager.Current == null)
                 this.transactionManager.StartTask();
-            else if (!this.transactionManager.Current.IsSealed)
+            else if (this.transactionManager.Current.IsOpened)
                 this.transactionManager.UseMergedTransaction = true;
         }
 

@@ -26,7 +26,7 @@ namespace Lanvemex.Components.Data
             {
                 transactionManager.StartTask();
             }
-            else if (!transactionManager.Current.IsSealed)
+            else if (transactionManager.Current.IsOpened)
             {
                 transactionManager.UseMergedTransaction = true;
             }

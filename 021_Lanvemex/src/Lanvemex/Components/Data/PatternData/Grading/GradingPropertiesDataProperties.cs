@@ -40,8 +40,6 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
 
     // Names the grading view uses beside the members above.
     GroupingKnittingRanges,
-    IsCentimeterMeasurement,
-    IsInputInCm,
     KnittingRangeLength
   }
 }
