@@ -150,7 +150,7 @@ namespace Lanvemex.Components.UI.UserControls
             {
               if (rowMarkings[rowIdx].Get(needleIdx))
               {
-                sel[needleIdx] |= SelectionKind.LoadQueryResult;
+                sel[needleIdx] |= SelectionKind.SearchResult;
                 // Only the first match that is not already visible scrolls the view; once it has
                 // centred, marginOnce stops any further jumping for that query.
                 if (marginOnce && activeView != null)
@@ -200,7 +200,7 @@ namespace Lanvemex.Components.UI.UserControls
               {
                 if (rowMarkings[rowIdx].Get(needleIdx))
                 {
-                  sel[needleIdx] |= SelectionKind.LoadQueryResult;
+                  sel[needleIdx] |= SelectionKind.SearchResult;
                   if (marginOnce && activeView != null)
                   {
                     if (!activeView.IsPositionVisible(row.RowId, needleIdx))

@@ -87,6 +87,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <param name="isRacking"></param>
     void SetAt ( int pos, T value, bool isRacking = false );
     /// <summary>
+    /// Reads and writes by raw array index, as the needle data's own indexer does.
+    /// </summary>
+    T this[int index] { get; set; }
+    /// <summary>
     /// Copy lock the stored data independently from compression, so that the data can be accessed in raw form. This can only be called once at a time.
     /// Must not be called if a <see cref="DirectData"/> is open.
     /// </summary>
