@@ -1510,7 +1510,7 @@ namespace Lanvemex.Components.Business
                 var outputAction = DependencyInjectionFactory.GetInstance<IOutputControl>();
                 if (outputAction != null)
                 {
-                    outputAction.OutputMessages(message);
+                    outputAction.RefreshList();
                 }
             }
         }
