@@ -681,6 +681,8 @@ namespace Lanvemex.Components.UI
                     newCommand.Suggestions.Add(new RibbonCommandSuggestion("LB_AUSGABEANZEIGEN", ""));
                     newCommand.Suggestions.Add(new RibbonCommandSuggestion("LB_OUTPUT ANZEIGEN", ""));
                     newCommand.Suggestions.Add(new RibbonCommandSuggestion("LB_OUTPUTANZEIGEN", ""));
+                    // The main window reads the output tool window's image name from the tag, as the other pieces set it.
+                    newCommand.Tag = new Business.LanvemexCommandTag(retval.ImageSourceSmallKey, retval.ImageSourceLargeKey);
                  
                     retval.Command = newCommand;
 
