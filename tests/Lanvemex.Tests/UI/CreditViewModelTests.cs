@@ -30,6 +30,8 @@ namespace Lanvemex.Tests.UI
             finally
             {
                 viewModel.Cleanup();
+                // The view model subscribes to the coins message, which other tests publish.
+                EventAggregator.Unsubscribe(viewModel);
                 ApplicationSettings.ApplicationConfiguration.CurrentCoins = 0;
             }
         }
