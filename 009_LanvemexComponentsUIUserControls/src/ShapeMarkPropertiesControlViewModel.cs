@@ -12,19 +12,18 @@ using Lanvemex.Components.ViewModelFactory;
 namespace Lanvemex.Components.UI.UserControls
 {
     /// <summary>
-    /// View model of the mark properties tool window: the properties of the one selected shape
-    /// mark (free or line dependent), edited through the shape mark table's row wrapper.
+    /// View model of the mark properties tool window: the properties of the one selected line
+    /// dependent shape mark, edited through the shape mark table's row wrapper (which calculates
+    /// the mark's line again after a change; a free mark has no line, so it is not taken).
     /// </summary>
     public class ShapeMarkPropertiesControlViewModel : ViewModelBase
     {
         private TableItemShapeMarkWrapperViewModel selectedShapeMark;
-        private bool isFreeShapeMark;
 
         public ShapeMarkPropertiesControlViewModel()
         {
             var patternData = this.GlobalStatus.TopLevelDataPresenter as IShapeData;
             this.ShapeDataViewModel = ViewModel.Factory.GetShapeDataViewModel(patternData);
-            this.GlobalStatus.TelrozoSelectionService.SelectedFreeShapeMarkViewModels.SelectedItemsChanged += this.OnSelectedShapeMarksChanged;
             this.GlobalStatus.TelrozoSelectionService.SelectedLineDependentShapeMarkViewModels.SelectedItemsChanged += this.OnSelectedShapeMarksChanged;
             this.SynchronizeSelectedShapeMarkWithGlobalStatus();
         }
@@ -37,7 +36,7 @@ namespace Lanvemex.Components.UI.UserControls
         public IShapeDataViewModel ShapeDataViewModel { get; }
 
         /// <summary>
-        /// Gets the selected shape mark, or null when none or several are selected.
+        /// Gets the selected line dependent shape mark, or null when none or several are selected.
         /// </summary>
         public TableItemShapeMarkWrapperViewModel SelectedShapeMark
         {
@@ -59,9 +58,7 @@ namespace Lanvemex.Components.UI.UserControls
         {
             get
             {
-                return this.isFreeShapeMark
-                    ? this.GlobalStatus.TelrozoSelectionService.ApplyShapeMarkFreeInOtherSizesCommand
-                    : this.GlobalStatus.TelrozoSelectionService.ApplyShapeMarkLineDependedInOtherSizesCommand;
+                return this.GlobalStatus.TelrozoSelectionService.ApplyShapeMarkLineDependedInOtherSizesCommand;
             }
         }
 
@@ -69,9 +66,7 @@ namespace Lanvemex.Components.UI.UserControls
         {
             get
             {
-                return this.isFreeShapeMark
-                    ? this.GlobalStatus.TelrozoSelectionService.CopyShapeMarkFreeAttributesToMirroredShapeMarkCommand
-                    : this.GlobalStatus.TelrozoSelectionService.CopyShapeMarkLineDependedToMirroredShapeLineCommand;
+                return this.GlobalStatus.TelrozoSelectionService.CopyShapeMarkLineDependedToMirroredShapeLineCommand;
             }
         }
 
@@ -89,7 +84,6 @@ namespace Lanvemex.Components.UI.UserControls
         public override void Cleanup()
         {
             this.selectedShapeMark?.Cleanup();
-            this.GlobalStatus.TelrozoSelectionService.SelectedFreeShapeMarkViewModels.SelectedItemsChanged -= this.OnSelectedShapeMarksChanged;
             this.GlobalStatus.TelrozoSelectionService.SelectedLineDependentShapeMarkViewModels.SelectedItemsChanged -= this.OnSelectedShapeMarksChanged;
             base.Cleanup();
         }
@@ -113,24 +107,20 @@ namespace Lanvemex.Components.UI.UserControls
 
         private void SynchronizeSelectedShapeMarkWithGlobalStatus()
         {
-            var freeShapeMarks = this.GlobalStatus.TelrozoSelectionService.SelectedFreeShapeMarkViewModels.SelectedItems.ToList();
             var lineDependentShapeMarks = this.GlobalStatus.TelrozoSelectionService.SelectedLineDependentShapeMarkViewModels.SelectedItems.ToList();
-            var shapeMark = freeShapeMarks.Count + lineDependentShapeMarks.Count == 1 ? freeShapeMarks.Concat(lineDependentShapeMarks).First() : null;
+            var shapeMark = lineDependentShapeMarks.Count == 1 ? lineDependentShapeMarks[0] : null;
             if (this.selectedShapeMark?.ItemViewModel != shapeMark)
             {
                 this.selectedShapeMark?.Cleanup();
                 this.selectedShapeMark = null;
                 if (shapeMark != null)
                 {
-                    this.isFreeShapeMark = freeShapeMarks.Count == 1;
                     var parentViewModel = new TableShapeMarkControlViewModel(this.ShapeDataViewModel, shapeMark.TableItemShapeLineViewModel, true);
                     this.selectedShapeMark = new TableItemShapeMarkWrapperViewModel(parentViewModel, shapeMark);
                 }
 
                 this.OnPropertyChanged(() => this.SelectedShapeMark);
                 this.OnPropertyChanged(() => this.IsShapeMarkSelected);
-                this.OnPropertyChanged(() => this.UpdateShapeMarkInOtherSizesCommand);
-                this.OnPropertyChanged(() => this.CopyAttributesToMirroredShapeMarkCommand);
             }
 
             this.OnTitleChanged();
