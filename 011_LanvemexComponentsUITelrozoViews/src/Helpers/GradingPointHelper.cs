@@ -89,12 +89,12 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
 
             if (isPositionXFixed)
             {
-                return FixedDirectionType.FixedInX;
+                return FixedDirectionType.Horizontal;
             }
 
             if (isPositionYFixed)
             {
-                return FixedDirectionType.FixedInY;
+                return FixedDirectionType.Vertical;
             }
 
             return FixedDirectionType.None;

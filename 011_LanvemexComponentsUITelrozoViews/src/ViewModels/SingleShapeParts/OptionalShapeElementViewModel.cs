@@ -150,13 +150,13 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
             // This flag is true when a point is Both, which then forbids moving the whole
             // element.
             bool isHorizontalForbidden = shapeLinePoints.Any(mainShapeLineViewModel => mainShapeLineViewModel.FixedDirectionTypeOfPoint.Equals(FixedDirectionType.Both));
-            bool isVerticalForbidden = shapeLinePoints.Any(gradingPoint => gradingPoint.FixedDirectionTypeOfPoint.Equals(FixedDirectionType.IsVerticalForbidden));
+            bool isVerticalForbidden = shapeLinePoints.Any(gradingPoint => gradingPoint.FixedDirectionTypeOfPoint.Equals(FixedDirectionType.Vertical));
             bool isMovingForbidden = false;
 
-            // This loop sets isMovingForbidden when any point has IsHorizontalForbidden.
+            // This loop sets isMovingForbidden when any point is fixed horizontally (Horizontal).
             foreach (var mainShapeLine in shapeLinePoints)
             {
-                if (mainShapeLine.FixedDirectionTypeOfPoint.Equals(FixedDirectionType.IsHorizontalForbidden))
+                if (mainShapeLine.FixedDirectionTypeOfPoint.Equals(FixedDirectionType.Horizontal))
                 {
                     isMovingForbidden = true;
                     break;
@@ -173,13 +173,13 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
             {
                 // When both the vertical and the horizontal constraint are present, no direction
                 // is left, so the element cannot move at all.
-                MovingFixedDirectionType = isMovingForbidden ? FixedDirectionType.Both : FixedDirectionType.IsVerticalForbidden;
+                MovingFixedDirectionType = isMovingForbidden ? FixedDirectionType.Both : FixedDirectionType.Vertical;
                 return;
             }
 
             if (isMovingForbidden)
             {
-                MovingFixedDirectionType = FixedDirectionType.IsHorizontalForbidden;
+                MovingFixedDirectionType = FixedDirectionType.Horizontal;
                 return;
             }
         }

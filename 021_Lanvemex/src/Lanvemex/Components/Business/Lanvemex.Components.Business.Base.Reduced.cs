@@ -969,10 +969,6 @@ namespace Lanvemex.Components.Business
 		// Names the grading view and the grading point business use beside the four above.
 		Diagonal,
 		Independent,
-		IsHorizontalForbidden,
-		IsVerticalForbidden,
-		FixedInX,
-		FixedInY,
 		Box,
 		Fixed,
 		FreelyMoveable,
