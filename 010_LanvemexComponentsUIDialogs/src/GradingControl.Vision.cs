@@ -174,7 +174,7 @@ namespace Lanvemex.Components.UI.Dialogs
                                                          ? ShapeInputUnit.cm
                                                          : ShapeInputUnit.inch;
 
-        // Point deviations do not depend on length units, so only millimetre deviations are
+        // Stitch deviations do not depend on length units, so only linear deviations are
         // converted.
         if (GradingPropertiesDataViewModel.DeviationMeasuringUnitMonitoring
             != DeviationMeasuringUnitMonitoring.Linear)
@@ -254,7 +254,7 @@ namespace Lanvemex.Components.UI.Dialogs
         {
           case DeviationMeasuringUnitMonitoring.Stitches:
 
-            // Point deviation is limited to 1..50 in steps of 1, whatever the input unit.
+            // Stitch deviation is limited to 1..50 in steps of 1, whatever the input unit.
             return 50.0;
 
           case DeviationMeasuringUnitMonitoring.Linear:

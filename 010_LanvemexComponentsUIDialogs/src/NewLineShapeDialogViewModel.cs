@@ -451,8 +451,8 @@ namespace Lanvemex.Components.UI.Dialogs
             SelectedInputType = (ShapeInputType)System.Enum.Parse(typeof(ShapeInputType), keyValue[1]);
             break;
           case "SelectedUnit":
-            // Both "cm" and the enum name "Centimeter" are read as centimeters; any other value,
-            // including a malformed one, becomes inch.
+            // Only "cm" is read as centimeters; any other value, including a malformed one,
+            // becomes inch.
             SelectedUnit = keyValue[1] == "cm" || keyValue[1] == ShapeInputUnit.cm.ToString() ? ShapeInputUnit.cm : ShapeInputUnit.inch;
             break;
           // Setting this flag writes steppingLogic directly, so whichever of "IsFirstWiden" and

@@ -103,7 +103,7 @@ namespace Lanvemex.Components.UI.MainWindow
                         brush = GetImageSourceFromLibrary("FillAllToolOption16");
                         break;
 
-                    // Mixed flag values such as Left with Above have no icon and leave brush null.
+                    // Mixed flag values such as Left with Up have no icon and leave brush null.
                     case SearchDirectionType.Left | SearchDirectionType.Up:
                     case SearchDirectionType.Left | SearchDirectionType.Down:
                     case SearchDirectionType.Left | SearchDirectionType.Up | SearchDirectionType.Down:

@@ -563,7 +563,7 @@ namespace Lanvemex.Components.UI.Tables
 		/// <param name="droppedElements">The dropped elements in drag and drop syntax</param>
 		/// <param name="localKeId">would be set to the KeId, that was dropped</param>
 		/// <returns>An knitting element that got from a drag and drop operation. return null, if no data was found</returns>
-		/// <exception cref="NotSupportedException">Dropping from DataSource FilesSystem currently not supported</exception>
+		/// <exception cref="NotSupportedException">Dropping from DataSource.FileSystem is not supported</exception>
 		internal static IFatElementBase GetKeInfoByDrop(IEnumerable<string> droppedElements, out FKey16 localKeId)
 		{
 			var knittingElements = new List<IFatElementBase>();

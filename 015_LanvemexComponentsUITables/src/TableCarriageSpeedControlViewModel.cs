@@ -19,7 +19,7 @@ namespace Lanvemex.Components.UI.Tables
     /// <summary>
     /// Edits carriage speed table items through two views over the same InternalItems.
     /// ListCollectionView shows either the Index or the Direct items, depending on
-    /// SelectedItemType. SpezialItemsView always shows the Cancel and Restore items.
+    /// SelectedItemType. SpezialItemsView always shows the MSEC0 and MSEC1 items.
     /// </summary>
     [HelpTopic(HelpTopicId.TableControl_CarriageSpeed)]
     public class TableCarriageSpeedControlViewModel : TableBaseControlViewModel<ITableRefCarriageSpeed, ITableItemRefCarriageSpeed, ITableItemCarriageSpeedViewModel, ITableItemRefNodeCarriageSpeed, ITableItemNodeCarriageSpeedViewModel, TableItemCarriageSpeedsWrapperViewModel>
@@ -63,7 +63,7 @@ namespace Lanvemex.Components.UI.Tables
             }
 
             // This view reads the same InternalItems as the main view, so both grids show the same
-            // wrapper instances. Only the filter differs: Cancel and Restore here, Index or Direct
+            // wrapper instances. Only the filter differs: MSEC0 and MSEC1 here, Index or Direct
             // there.
             SpezialItemsView = new ListCollectionView(InternalItems);
             SpezialItemsView.Filter = SpezialItemsFilter;
@@ -408,7 +408,7 @@ namespace Lanvemex.Components.UI.Tables
             {
                 if ((CarriageSpeedColumns)col.ColumnIdentification == CarriageSpeedColumns.MsecIndex)
                 {
-                    // Cancel and Restore items show IndicatorText in the MSEC column in place of
+                    // MSEC0 and MSEC1 items show IndicatorText in the MSEC column in place of
                     // an editable number.
                     SpezialItemsColumnsSource.Add(new TextColumnPropertyWrapper(CarriageSpeedColumns.MsecIndex)
                     {
@@ -497,7 +497,7 @@ namespace Lanvemex.Components.UI.Tables
 
         /// <summary>
         /// Uses the same condition as the active main filter: visible and of the selected type.
-        /// Cancel and Restore items are never included.
+        /// MSEC0 and MSEC1 items are never included.
         /// </summary>
         protected override IList<TableItemCarriageSpeedsWrapperViewModel> GetVisibleItems()
         {

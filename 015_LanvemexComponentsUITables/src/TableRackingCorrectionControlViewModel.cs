@@ -116,7 +116,7 @@ namespace Lanvemex.Components.UI.Tables
             // of the same wrappers that GetVisibleItems reads.
             this.ListCollectionView = new ListCollectionView(this.InternalItems);
 
-            // The initial filter must match the default selectedItemType, IndexValues. If it did
+            // The initial filter must match the default selectedItemType, Index. If it did
             // not, the grid would show the other item type until the property is first changed.
             this.ListCollectionView.Filter = new Predicate<object>(ItemsFilterIndex);
             // Rows are ordered by the item's SortIndex and then by design region index. Region

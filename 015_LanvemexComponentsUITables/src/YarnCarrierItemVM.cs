@@ -209,7 +209,7 @@ namespace Lanvemex.Components.UI.Tables
 					}
 					else
 					{
-						// Clearing sets DoNotClampOrOpen, not the previous mode.
+						// Clearing sets DontClamp, not the previous mode.
 						ItemRw.Clamp = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.DontClamp;
 					}
 					ApplyItemToSource();
@@ -423,7 +423,7 @@ namespace Lanvemex.Components.UI.Tables
 			{
 				if (IsNotSwing != value)
 				{
-					// Clearing sets Not_Defined rather than Swing, so IsSwing and IsNotSwing can
+					// Clearing sets Undefined rather than Swing, so IsSwing and IsNotSwing can
 					// both be false. IsSwing is re-notified for that reason.
 					ItemRw.Swing = value ? Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing.Not : Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing.Undefined;
 					ApplyItemToSource();
@@ -473,7 +473,7 @@ namespace Lanvemex.Components.UI.Tables
 			{
 				if (IsSenEdge != value)
 				{
-					// Edge position follows the same pattern: clearing gives Not_Defined, so
+					// Edge position follows the same pattern: clearing gives Undefined, so
 					// IsSenEdge and IsWPos can both be false. WPosValue is re-notified because it
 					// reads as 0 unless W pos is set.
 					ItemRw.BorderPos = value ? Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCBorderPos.SenPos : Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCBorderPos.Undefined;
@@ -774,7 +774,7 @@ namespace Lanvemex.Components.UI.Tables
 				Lanvemex.Components.Data.PatternData.Tables.ITableItemYc yarnCarrierItem = getTableDelegate().TableOf<Lanvemex.Components.Data.PatternData.Tables.ITableYc>(Lanvemex.Components.Data.PatternData.Tables.TableKind.Yc).Get(this.Item.Key);
 
 				// Returns an empty string when the carrier has no mapping entry or its base
-				// position is Not_Defined. Otherwise it returns the track followed by the enum
+				// position is Undefined. Otherwise it returns the track followed by the enum
 				// name of the base position.
 				if (yarnCarrierItem != null && yarnCarrierItem.BasePosition != Lanvemex.Components.Data.PatternData.Tables.ITableItemYcEnums.Baseposition.Undefined)
 				{

@@ -742,7 +742,7 @@ namespace Lanvemex.Components.UI
             localFolderItem.UpdateKeyOrId((UnionKeyOrId)localFolder.Id);
 
             // Type and subtype lists are passed to the local folder entry only when they are
-            // narrowed; Unknown is left out of the type list.
+            // narrowed; Undefined is left out of the type list.
             if (!IsAllowedTypesAllTypes())
             {
                 var knittingElementTypes = this.AllowedKnittingElementTypes.Where(itm => itm != KnittingElementTypes.Undefined);
@@ -957,7 +957,7 @@ namespace Lanvemex.Components.UI
 
         /// <summary>
         /// With all types allowed everything passes; otherwise M1 substitutes always pass, and
-        /// others need an allowed type plus an allowed or NotDefined subtype.
+        /// others need an allowed type plus an allowed or Undefined subtype.
         /// </summary>
         private bool ShouldAddKnittingElement(IKnittingElementItemViewModel knittingElementItem)
         {

@@ -13,7 +13,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
         public ClampingItemViewModel(Clamp clamp)
         {
-            // Bounds for the editable row count that the ClampInXRows and ClampInXTechnicRows
+            // Bounds for the editable row count that the design-row and technic-row clamp
             // entries expose.
             Minimum = 1;
             Maximum = 999;

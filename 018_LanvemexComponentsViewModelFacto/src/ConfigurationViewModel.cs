@@ -656,8 +656,8 @@ namespace Lanvemex.Components.ViewModelFactory
         public bool IsModified => ConfigurationData.IsModified;
 
         /// <summary>
-        /// The enum member for this property is spelled IsStitchLengthInMm, while the property is
-        /// spelled IsStitchLengthInMM. The mapping between the two is made by hand in
+        /// The enum member for this property is StitchLengthInMM, without the property's "Is"
+        /// prefix. The mapping between the two is made by hand in
         /// OnConfigurationChanged and must be kept that way.
         /// </summary>
         public bool IsStitchLengthInMM
@@ -1655,7 +1655,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     // a property updates the name passed here. Renaming the enum member does not.
                     OnPropertyChanged(() => YDF);
                     break;
-                // The enum member and the property differ only in the case of "Mm". The lambda
+                // The enum member lacks the property's "Is" prefix. The lambda
                 // names the property, so the binding receives IsStitchLengthInMM.
                 case ConfigurationProperties.StitchLengthInMM:
                     OnPropertyChanged(() => IsStitchLengthInMM);

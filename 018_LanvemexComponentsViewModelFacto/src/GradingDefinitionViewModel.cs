@@ -434,8 +434,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <param name="e">Event argument with argument.</param>
         private void OnGradingDefinitionChanged(object sender, EventArgs<GradingDefinitionProperties> e)
         {
-            // The enum names do not always match the property names: Gauge maps to GaugeId,
-            // StyleNo to StyleNumber, CustomerNo to CustomerNumber and Art to ArticleDescription.
+            // Each case raises PropertyChanged for the property of the same name.
             // Values without a case raise no PropertyChanged but are still forwarded below.
             switch (e.Argument)
             {

@@ -85,7 +85,7 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 if (KindAxisGradingPoint1 != null)
                 {
-                    // The cache is cleared only when the record reports AxisGradingPoint1. If the
+                    // The cache is cleared only when the record reports KindAxisGradingPoint1. If the
                     // point table changes without that notice, a stale instance can be returned.
                     if (this.kindAxisGradingPoint1ViewModel == null)
                         this.kindAxisGradingPoint1ViewModel = this.ParentViewModel.ParentViewModel.Items.FirstOrDefault(itm => itm.Key.Equals(this.KindAxisGradingPoint1.Value));
@@ -143,7 +143,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
         /// <summary>
         /// Cached like KindAxisGradingPoint1ViewModel and reset only on a
-        /// MirrorGradingPointMirrored notice.
+        /// KindMirrorGradingPointMirrored notice.
         /// </summary>
         public ITableItemGradingPointViewModel KindMirrorGradingPointMirroredViewModel
         {
@@ -175,7 +175,7 @@ namespace Lanvemex.Components.ViewModelFactory
         }
 
         /// <summary>
-        /// Cached and reset only on a PositionGradingPoint notice.
+        /// Cached and reset only on a KindPositionGradingPoint notice.
         /// </summary>
         public ITableItemGradingPointViewModel KindPositionGradingPointViewModel
         {

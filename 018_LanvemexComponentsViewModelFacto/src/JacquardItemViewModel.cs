@@ -924,7 +924,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 {
                     var message = JacquardStatusText;
 
-                    // For InvalidKnittingElement the status text is shown by itself. Every other
+                    // For NoKnittingElement the status text is shown by itself. Every other
                     // error state gets the knitting element error prefix.
                     if (ErrorState != JacquardErrorState.NoKnittingElement)
                     {

@@ -29,7 +29,7 @@ namespace Lanvemex.Components.ViewModelFactory
             string resDisplayName = string.Empty;
             switch (Value)
             {
-                // None, BigRCurve and InverseJCurve fall through with an empty key, so they are
+                // None, BigRCurve and JCurveMirrored fall through with an empty key, so they are
                 // still looked up in Translation with an empty string.
                 case ShapeCurveType.None:
                 case ShapeCurveType.BigRCurve:
@@ -72,7 +72,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     resDisplayName = @"ShapeLineCommands_UserdefinedCurve";
                     break;
 
-                // NotDefined is listed explicitly so it reaches the lookup instead of the default
+                // Undefined is listed explicitly so it reaches the lookup instead of the default
                 // throw.
                 case ShapeCurveType.Undefined:
                     {
@@ -100,7 +100,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// </summary>
         protected sealed override void SetIndicator()
         {
-            // Values without a case, such as None, BigRCurve and InverseJCurve, leave
+            // Values without a case, such as None, BigRCurve and JCurveMirrored, leave
             // IndicatorIconResource unassigned.
             switch (Value)
             {

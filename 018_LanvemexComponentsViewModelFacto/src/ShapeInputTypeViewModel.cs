@@ -15,7 +15,7 @@ namespace Lanvemex.Components.ViewModelFactory
         public ShapeInputTypeViewModel()
         {
             InternalItems = new AsyncObservableCollection<IShapeInputTypeItemViewModel>();
-            // Listed explicitly in this order, Gen, Stc, Stp, Handknitting, which differs from the
+            // Listed explicitly in this order, Lines, Stitches, Steps, HandKnitting, which differs from the
             // order of the item's switch; only these four values are offered.
             InternalItems.Add(CreateNewItem(ShapeInputType.Lines));
             InternalItems.Add(CreateNewItem(ShapeInputType.Stitches));

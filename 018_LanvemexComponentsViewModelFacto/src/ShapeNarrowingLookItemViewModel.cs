@@ -25,7 +25,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// </summary>
         protected override sealed void SetDisplayName()
         {
-            // Key starts empty; only BelowWidth and AboveWidth map to labels, any other value is
+            // Key starts empty; only Underlying and Overlying map to labels, any other value is
             // looked up with an empty key.
             string key = string.Empty;
             switch (Value)

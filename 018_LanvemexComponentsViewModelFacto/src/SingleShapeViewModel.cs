@@ -500,7 +500,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 {
                     foreach (var itm in e.NewItems.OfType<ITableItemShapeMarkViewModel>())
                     {
-                        // A mark counts as free only when its kind is FreeShapeMark and it is not
+                        // A mark counts as free only when its kind is Free and it is not
                         // the all-sizes origin point. That origin point is exposed separately
                         // through OriginShapeMarkPointViewModel.
                         if (itm.ShapeMarkKind == ShapeMarkKind.Free &&

@@ -384,7 +384,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <param name="e">The e.</param>
         private void OnMultiStepNarrowingCollectionChanged(object sender, EventArgs<MultiStepNarrowingItemsChangeType, IMultiStepNarrowingItemRef> e)
         {
-            // Add and Delete both refresh the whole MultiStepNarrowingItems binding; any other
+            // Added and Removed both refresh the whole MultiStepNarrowingItems binding; any other
             // change type raises no property change here but is still forwarded below.
             switch (e.FirstArgument)
             {
@@ -407,7 +407,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <param name="e">The e.</param>
         private void OnMultiStepWideningCollectionChanged(object sender, EventArgs<MultiStepWideningItemsChangeType, IMultiStepWideningItemRef> e)
         {
-            // Same rule as the narrowing handler: only Add and Delete refresh the
+            // Same rule as the narrowing handler: only Added and Removed refresh the
             // MultiStepWideningItems binding.
             switch (e.FirstArgument)
             {

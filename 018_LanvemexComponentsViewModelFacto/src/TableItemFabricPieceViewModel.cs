@@ -197,7 +197,7 @@ namespace Lanvemex.Components.ViewModelFactory
 			{
                 if ( IsShowAndUseShape != value)
                 {
-                    // This change is recorded under the Renamefabricpiece transaction id, unlike
+                    // This change is recorded under the TMG_FabricPiece_Rename transaction id, unlike
                     // the other layout settings, which use ModifyEntityInPattern.
                     TransactionManagerHelper.UseTransaction( TransactionId.TMG_FabricPiece_Rename, () =>  DataItem.IsShowAndUseShape = value);
                 }   

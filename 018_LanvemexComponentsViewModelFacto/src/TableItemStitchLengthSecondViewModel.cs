@@ -167,7 +167,6 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => IsUsedForSave);
                     break;
                 case TableItemRefStitchLengthSecondProperties.ItemColor:
-                    // The data property DataColor maps to ItemColor.
                     OnPropertyChanged(() => ItemColor);
                     break;
                 case TableItemRefStitchLengthSecondProperties.IsFavorite:

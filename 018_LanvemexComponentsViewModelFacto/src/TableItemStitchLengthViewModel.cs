@@ -224,7 +224,6 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => IsUsedForSave);
                     break;
                 case TableItemRefStitchLengthProperties.ItemColor:
-                    // The data property DataColor maps to the view property ItemColor.
                     OnPropertyChanged(() => ItemColor);
                     break;
                 case TableItemRefStitchLengthProperties.IsFavorite:

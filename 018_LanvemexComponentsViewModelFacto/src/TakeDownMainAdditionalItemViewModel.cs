@@ -88,7 +88,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 {
                     ControlData.Value = value;
                     // The text is refreshed before the notification, so listeners see the updated
-                    // text. The indicator is not refreshed, so a TableIndex indicator keeps the
+                    // text. The indicator is not refreshed, so an Index indicator keeps the
                     // number it showed at construction.
                     SetDisplayTextWithValue();
                     OnAutoPropertyChanged();
@@ -132,7 +132,7 @@ namespace Lanvemex.Components.ViewModelFactory
             switch (TakeDownMainInstruction)
             {
                 case IControlDataEnums.TakeDownMain.Index:
-                    // TableIndex shows the raw number on a transparent background. For example,
+                    // Index shows the raw number on a transparent background. For example,
                     // Value 7 gives "7".
                     IndicatorText = Value.ToString(CultureInfo.InvariantCulture);
                     IndicatorColor = Colors.Transparent;

@@ -215,7 +215,7 @@ namespace Lanvemex.Components.ViewModelFactory
 				case TransferMultiSystem.FirstFromLeftToFirstRow:
 					IndicatorIconResource = "TransferOrderLeft2Before1Cd16";
 					// Each option uses its own block of colours, indexed as MaxDistance plus an
-					// offset of 1, 11, 21, 31 or 41. Example: SecondNeedleFromLeft with
+					// offset of 1, 11, 21, 31 or 41. Example: FirstFromLeftToSecondRow with
 					// MaxDistance 3 uses index 14.
 					IndicatorColor = ApplicationSettings.DefaultColors.TransferMultiSystem[(byte)(ControlData.MaxDistance + 1)];
 					break;

@@ -294,7 +294,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
             // When no key was set for the instruction, the lookup uses an empty key.
             this.DisplayText = this.Translation[displayTextId].ToString();
-            // For example, AfterHeader with 2 rows gives the translated label, four spaces and
+            // For example, ClampAfterDesignRows with 2 rows gives the translated label, four spaces and
             // "2".
             this.DisplayTextWithValue = string.IsNullOrEmpty(displayTextWithValueId)
                 ? displayTextWithValueId

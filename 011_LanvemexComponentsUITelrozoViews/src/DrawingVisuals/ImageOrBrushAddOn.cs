@@ -103,7 +103,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
 
         /// <summary>
         /// Returns the shift from the mark point to the image's top-left corner. For a 4 x 2 image,
-        /// MidCenter gives (-2, -1) and BottomRight gives (-4, -2). Unknown anchors get no shift.
+        /// CenterCenter gives (-2, -1) and RightBottom gives (-4, -2). Unknown anchors get no shift.
         /// </summary>
         public Point CalculateAnchorAlignmentOffset()
         {

@@ -122,7 +122,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
             sb.AppendLine($"X: {Math.Round(dimensionalValue, roundValue)} {unitTooltip}   Y: {Math.Round(dimensionalValue2, roundValue)} {unitTooltip}");
             if (mainShapeLinePointViewModel.FixedDirectionTypeOfPoint != FixedDirectionType.None)
             {
-                // The key is built from the enum name, so every FixedDirectionType except NotFixed
+                // The key is built from the enum name, so every FixedDirectionType except None
                 // needs a "FixedDirection_" translation.
                 string name = "FixedDirection_" + mainShapeLinePointViewModel.FixedDirectionTypeOfPoint;
                 sb.AppendFormat(TranslationManager.Translation["ShapePointVectorTelrozo_Fixed"].ToString(), TranslationManager.Translation[name]);

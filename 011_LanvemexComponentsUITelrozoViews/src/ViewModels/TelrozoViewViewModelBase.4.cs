@@ -741,7 +741,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
         {
             using (new TransactionUnit(TransactionId.TMG_FabricPiece_CopyAndDivide, true))
             {
-                // All selected pieces are divided within one DivideShape transaction, so a single
+                // All selected pieces are divided within one TMG_FabricPiece_CopyAndDivide transaction, so a single
                 // undo restores every piece.
                 foreach (TelrozoFabricPieceViewModel fabricPieceViewModel in MixedItems.OfType<TelrozoFabricPieceViewModel>().Where(c => c.IsSelected).ToList())
                 {

@@ -597,7 +597,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
             using (new TransactionUnit(TransactionId.ToggleStatusIsMasterMeasurementFlag))
             {
                 // SetMasterDimensioning runs inside a transaction, and the resulting
-                // MasterDimension change triggers the refresh flag in
+                // IsMasterDimension change triggers the refresh flag in
                 // ConcreteDimensioningViewModelOnItemChanged.
                 Shaping.MeasurementBusiness.SetMasterDimensioning(ConcreteDimensioningViewModel);
             }

@@ -21,7 +21,7 @@ namespace Lanvemex.Components.Business
 		/// <returns>Validation result</returns>
 		public ErrorState Validate(string text)
 		{
-			// With no rules, the result is Passed.
+			// With no rules, the result is NoError.
 			ErrorState result = ErrorState.NoError;
 			foreach (var rule in this.rules)
 			{

@@ -48,7 +48,7 @@ namespace Lanvemex.Components.Data
                 return;
 
             // Outside commit mode, or with withTask false, beginCommitedTransaction stays false.
-            // Dispose will then never call CommitTask.
+            // Dispose will then never call CloseTask.
             if (this.transactionManager.Mode == TransactionMode.Commit && this.performTransaction)
             {
                 this.beginCommitedTransaction = true;
@@ -123,7 +123,7 @@ namespace Lanvemex.Components.Data
         /// <param name="executeTransaction">Indicates if the task commit should be executed.</param>
         private void DisposeInternal(bool executeTransaction)
         {
-            // A second Dispose or Close returns here, so CommitTask runs at most once per block.
+            // A second Dispose or Close returns here, so CloseTask runs at most once per block.
             if (this.openedCloseHandled)
                 return;
             if (transactionManager == null) return;

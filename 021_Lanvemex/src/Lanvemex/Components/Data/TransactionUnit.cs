@@ -37,7 +37,7 @@ namespace Lanvemex.Components.Data
 
             if (this.performTransaction)
             {
-                // Unlike TransactionBlock, the return of AddTransaction is ignored. Whether this
+                // Unlike TransactionBlock, the return of StartTransaction is ignored. Whether this
                 // unit commits depends only on whether the manager is in a transaction afterwards.
                 this.transactionManager.StartTransaction(transactionId);
                 performTransaction = this.transactionManager.IsTransactionOpened;

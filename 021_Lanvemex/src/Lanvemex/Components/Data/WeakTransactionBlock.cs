@@ -64,11 +64,11 @@ namespace Lanvemex.Components.Data
 
             if (this.performTransaction)
             {
-                // AddTransaction's return value decides whether this block commits on close. A
+                // StartTransaction's return value decides whether this block commits on close. A
                 // false result keeps the block from committing even though it asked to start the
                 // transaction.
                 this.commitTransaction = this.transactionManager.StartTransaction(transactionId);
-                // This is read again after AddTransaction. If the manager did not actually enter a
+                // This is read again after StartTransaction. If the manager did not actually enter a
                 // transaction, the block will not commit.
                 performTransaction = this.transactionManager.IsTransactionOpened;
             }

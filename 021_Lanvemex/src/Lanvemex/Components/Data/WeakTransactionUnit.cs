@@ -15,7 +15,7 @@ namespace Lanvemex.Components.Data
             this.transactionManager = (IInternalTransactionManager)DependencyInjectionFactory.GetInstance<ITransactionManager>();
 
             // Outside commit mode, this unit always tries to start a transaction and opens a new
-            // task. The result of AddTransaction decides whether it commits on close.
+            // task. The result of StartTransaction decides whether it commits on close.
             if (this.transactionManager.Mode != TransactionMode.Commit)
             {
                 this.performTransaction = this.transactionManager.StartTransaction(transactionid);
@@ -33,7 +33,7 @@ namespace Lanvemex.Components.Data
             else
             {
                 // Once the active task is committed or rolled back, nothing merges into it. The
-                // closing CommitTask is therefore skipped.
+                // closing CloseTask is therefore skipped.
                 mergedTask = false;
             }
         }
@@ -59,7 +59,7 @@ namespace Lanvemex.Components.Data
             if (executeTransaction && !transactionManager.IsTransactionOpened)
             {
                 // A unit that started its own transaction commits it fully. Otherwise a merged or
-                // new task is committed with CommitTask.
+                // new task is committed with CloseTask.
                 if (this.performTransaction)
                 {
                     this.transactionManager.CloseTransaction();

@@ -415,7 +415,7 @@ namespace Lanvemex.Components.UI
 
         /// <summary>
         /// Called after the value of a property is changed.
-        /// Note: Uses MainDispatcher. Use sparingly with care!
+        /// Note: Uses ApplicationSettings.UIDispatcher. Use sparingly with care!
         /// </summary>
         /// <param name="propertyExtension">Expression defining an anonymous property.</param>
         [ThreadSafe]
@@ -443,7 +443,7 @@ namespace Lanvemex.Components.UI
 
         /// <summary>
         /// Called after the value of a property is changed.
-        /// Note: Uses MainDispatcher. Use sparingly with care!
+        /// Note: Uses ApplicationSettings.UIDispatcher. Use sparingly with care!
         /// </summary>
         /// <param name="propertyName">The name of the property.</param>
         protected void OnPropertyChanged(string propertyName) {
@@ -465,14 +465,14 @@ namespace Lanvemex.Components.UI
 
         /// <summary>
         /// Called after the value of a property is changed with autopropertyname.
-        /// Note: Uses MainDispatcher. Use sparingly with care!
+        /// Note: Uses ApplicationSettings.UIDispatcher. Use sparingly with care!
         /// </summary>
         /// <param name="propertyName">The name of the property.</param>
         protected void OnAutoPropertyChanged([CallerMemberName] string propertyName = "") {
             // The property name comes from CallerMemberName, so this must be called directly from
             // the property's setter for the name to match.
             if(PropertyChangedHandler != null) {
-                // Only this method accepts a null MainDispatcher; in that case it raises the event
+                // Only this method accepts a null UIDispatcher; in that case it raises the event
                 // synchronously on the calling thread. Off the UI thread, it queues at SystemIdle,
                 // the lowest priority, which runs only once the dispatcher has nothing else to do.
                 if(ApplicationSettings.UIDispatcher is null || ApplicationSettings.UIDispatcher.CheckAccess()) {

@@ -300,7 +300,7 @@ namespace Lanvemex.Components.UI
                         TranslationCmdId = TranslationCommandIds.cmdId_ShowTooltip,
                         ToolTip = TranslationCommandIds.tp_ShowTooltip
                     };
-                    // With no ImageSmallSource or ImageLargeSource set, this command has only the
+                    // With no ImageSourceSmall or ImageSourceLarge set, this command has only the
                     // image properties the footer needs.
                     RibbonCommand ribbonCommand = new RibbonCommand("ShowTooltip", typeof(LanvemexCommands))
                     {

@@ -164,8 +164,8 @@ namespace Lanvemex.Components.UI
         /// <summary>
         /// The edging and alignment commands occupy Ctrl+F4 through Ctrl+F10 in order, with no
         /// Shift. Unlike the filling commands, they also carry a Summary and repeat the icon key on
-        /// the RibbonCommand. The outer IconKey, the LargeIconKey and the inner IconKey must name
-        /// the same resource, or different surfaces show different icons.
+        /// the RibbonCommand. The ImageSourceSmallKey, the ImageSourceLargeKey and the Command's
+        /// IconKey must name the same resource, or different surfaces show different icons.
         /// </summary>
         public static CommandTranslationReference SetEdgingFree { get; }
           = new CommandTranslationReference

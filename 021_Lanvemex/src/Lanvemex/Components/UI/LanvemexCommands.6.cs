@@ -154,9 +154,8 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
-                    // Redo, Save and SaveAs take their texts from TranslationCommandIds.Commands,
-                    // while the other commands here use TranslationCommandIds.Vision_ Their member
-                    // names also carry no underscore before "Description".
+                    // Redo, Save and SaveAs take the Commands_ ids, the others here the Vision_ ids.
+                    // The Commands_ names carry no underscore before "Description".
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Commands_RedoDescription;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Commands_RedoToolTipLongTranslationCommandId;
                     retval.ToolTip = TranslationCommandIds.Commands_RedoToolTipTranslationCommandId;

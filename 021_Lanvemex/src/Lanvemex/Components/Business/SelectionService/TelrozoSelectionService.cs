@@ -282,7 +282,7 @@ namespace Lanvemex.Components.Business.SelectionService
             if (_selectedLineDependentShapeMarkViewModels.SelectedItems.Count() == 1)
             {
                 var selectedShapeMark = _selectedLineDependentShapeMarkViewModels.SelectedItems.First();
-                // Marks reach their shape through MainShapeRef, not through ShapeRef as lines do.
+                // Marks reach their shape directly, not through their ShapeElementViewModel as lines do.
                 var singleShapeViewModel = selectedShapeMark.SingleShapeViewModel;
 
                 var currentMirroredShapeMark = _shaping.SingleShapeBusiness.GetMirroredOverOriginShapeMarkVm(selectedShapeMark);
@@ -743,7 +743,7 @@ namespace Lanvemex.Components.Business.SelectionService
 
             var previewOrNextMainShapeLine = NavigateShapeLine(shapeData, selectedShapePoint.DataItem, navigateBackward);
             // The neighbour found in the pattern is mapped back to the view model whose
-            // RefShapeLine equals it.
+            // DataItem equals it.
             var destinationShapePoint = selectedShapePoint.ShapeElementViewModel.TableItemShapeLineCollection.FirstOrDefault(sl => Equals(sl.DataItem, previewOrNextMainShapeLine));
             _selectedShapeLinePointViewModels.SelectedItems = new[] { destinationShapePoint };
         }

@@ -204,7 +204,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         /// <summary>
         /// Recomputed by the table on every read. GuidPath differs only in passing
-        /// useAllDictionaries: true.
+        /// true to FullTreeViewName.
         /// </summary>
         public string Path
         {

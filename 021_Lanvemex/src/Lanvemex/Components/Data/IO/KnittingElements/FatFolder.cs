@@ -1131,8 +1131,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         #region Internal Methods - MIGRATION zone !!!
 
         /// <summary>
-        /// Returns false with ElementWithSameGuidAlreadyExist when the guid is already known and
-        /// overwriting is not allowed, and with ElementWithSameGuidAlreadyMatchingName when the
+        /// Returns false with KeAlreadyExists when the guid is already known and
+        /// overwriting is not allowed, and with CantOverwriteExistingKe when the
         /// existing element lives in another folder. Otherwise the element is overwritten in place
         /// or created here.
         /// </summary>

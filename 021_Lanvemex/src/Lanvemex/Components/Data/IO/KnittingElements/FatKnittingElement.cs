@@ -247,7 +247,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             this.Write(fileSemantic, fatTag);
 
             // The knitting-specific attributes are only written when the minimum semantic equals
-            // the subtype semantic. Otherwise only the base attributes from SaveExtended are
+            // the subtype semantic. Otherwise only the base attributes from Write are
             // present.
             if (minFileSemantic == SEMANTIC_INTRODUCE_KNITTING_ELEMENT_SUBTYPE)
             {
@@ -715,7 +715,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             byte[] buffer = KnittingElementUtils.StreamToBytes(knittingElementDataToSave, dataSchema);
 
             // The database write runs on a background task, so the caller returns before the row
-            // exists. The lock is on the same ReadOnlyConnection object that LoadThumbnail locks,
+            // exists. The lock is on the same DbConnectionDalranixDb object that LoadThumbnail locks,
             // so a thumbnail read and this write never overlap.
             Task.Factory.StartNew(() =>
             {
@@ -733,7 +733,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         }
                     }
 
-                    // ReadColumns returns lists keyed by column name. An empty "ID" list means no
+                    // CreateVariableDictionary returns lists keyed by column name. An empty "ID" list means no
                     // row matched the ID.
                     bool isMissing = rows["ID"].Count == 0;
 

@@ -215,7 +215,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 return this.XmlNode;
             }
 
-            // Both indices come from the FatType column; the value written under typeString is the
+            // Both indices come from the FatType column; the value written under XTagNames.Link is the
             // one Load later reads back as the link type.
             int colIndex = schema.GetVersion(BuiltInStorageColumns.FatType);
             int rowIndex = schema.GetVersion(BuiltInStorageColumns.FatType);

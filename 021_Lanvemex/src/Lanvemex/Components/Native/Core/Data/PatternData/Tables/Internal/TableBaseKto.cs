@@ -141,7 +141,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                     }
                 }
                 // Downloading is attempted only when security allows it and never for the session
-                // table; every other miss falls through to the NoAccess message.
+                // table; every other miss falls through to the NonExistingItem message.
                 if (AccessSecurity.IsRightGranted(SecurityRights.DownloadItem))
                 {
                     if (Kind != TableKind.SessionTable)
@@ -359,9 +359,8 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                         }
                         // Combine Itemmodified with ItemColorChanged!
                         var set = transaction.CreateDataSetElement(this);
-                        // The change sets are added to the transaction's set for this table, so
-                        // several modifications made in one transaction are combined into one undo
-                        // step.
+                        // Each modification is added to the transaction as a set of its own; undo
+                        // reverts them in reverse order.
                         set.ChangeSet = changeSets;
                         transaction.Add(set);
                     }
@@ -565,7 +564,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
         /// <returns>True if the key could successfully be generated or false if the maximum key limit for the specific table type was reached.</returns>
         public bool GenerateKey(ref Key16 newKey)
         {
-            // newkeycurrent is modified with WithMainNumber, so the parts of the key that are not
+            // newkeycurrent is modified with SetTableMainNumber, so the parts of the key that are not
             // reset keep the values from this initial key.
             Key16 newkeycurrent = new Key16(1);
             switch (Kind)
@@ -1041,7 +1040,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                         {
                             var inserted = (ITableItem)taskItem.Parameters[0];
                             // A user-defined inserted item is never removed by undo; a
-                            // NotRemovable error is published and the table stays unchanged.
+                            // RemovingUsedItemInUndo error is published and the table stays unchanged.
                             if (_items[inserted.Key].IsUserDefined())
                             {
                                 if (EventAggregator.HasHandlers)
