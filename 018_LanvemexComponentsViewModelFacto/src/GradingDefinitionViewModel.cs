@@ -466,7 +466,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => Customer);
                     break;
 
-                case GradingDefinitionProperties.Art:
+                case GradingDefinitionProperties.ArticleDescription:
                     OnPropertyChanged(() => ArticleDescription);
                     break;
 
