@@ -21,6 +21,17 @@ namespace Lanvemex.Components.Infrastructure
 
         #endregion Fields
 
+        /// <summary>
+        /// The log targets the options page stored are switched on at the log's first use.
+        /// </summary>
+        static Log()
+        {
+            if (ApplicationSettings.Registry.IsLogTargetFile)
+                EnableLogTargetFile();
+            if (ApplicationSettings.Registry.IsLogTargetUpd)
+                EnableLogTargetUdp();
+        }
+
         #region Methods
 
         public static TraceSource GetLogger()
