@@ -37,15 +37,16 @@ namespace Lanvemex.Components.Data.PatternData
         private const ushort SpecialShapeFlagsMask = 0xF000;
 
         /// <summary>
-        /// Bits 9 and 10. Set writes (value &lt;&lt; 9): a value of 3 gives 0x0600, and Get reverses
+        /// Bits 9 to 11. Set writes (value &lt;&lt; 9): a value of 3 gives 0x0600, and Get reverses
         /// it with the same mask and shift.
         /// </summary>
-        private const ushort ShapeNarrowingOverlapMask = 0x0600;
+        private const ushort ShapeNarrowingOverlapMask = 0x0E00;
 
         private const int ShapeNarrowingOverlapWidthIndex = 9;
 
         /// <summary>
-        /// Bits 11 and 12.
+        /// Bits 11 and 12. Bit 11 is also the top bit of the narrowing overlap field, so writing
+        /// either field can change the other.
         /// </summary>
         private const ushort ShapeNarrowingSteppingDirectionMask = 0x1800;
 
@@ -278,7 +279,7 @@ namespace Lanvemex.Components.Data.PatternData
             ShapeOverlapWidthNarrowing overlapWidth)
         {
             // Only the target field is cleared. The shifted value is not masked, so a value wider
-            // than the field spills into higher bits. Callers must pass values that fit: 0 to 3
+            // than the field spills into higher bits. Callers must pass values that fit: 0 to 7
             // here.
             int code = (ushort) flags & ~ShapeNarrowingOverlapMask;
             int of = (byte) overlapWidth;
@@ -300,7 +301,8 @@ namespace Lanvemex.Components.Data.PatternData
         /// </summary>
         public static ShapeFlags SetNarrowingSteppingDirection(this ShapeFlags flags, ShapeSteppingDirection direction)
         {
-            // Fits 0 to 3.
+            // Fits 0 to 3. Bit 11 is shared with the overlap width, so the order of the two Set
+            // calls decides bit 11.
             int code = (ushort) flags & ~ShapeNarrowingSteppingDirectionMask;
             int of = (byte) direction;
             return (ShapeFlags) (ushort) (code | of << ShapeNarrowingSteppingDirectionIndex);
