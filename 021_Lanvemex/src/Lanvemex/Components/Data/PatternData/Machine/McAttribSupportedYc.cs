@@ -192,7 +192,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         /// </summary>
         public bool IsYcTypeAutarc
         {
-            // Only YcType.AutarcDrive counts here, not SwivelAutarcDrive.
+            // Only YcType.Autarkic (the autarkic drive) counts here, not SwivelAutarcDrive.
             get { return PossibleYcTypes.Any(x => x.YcType == YcType.Autarkic); }
         }
 
