@@ -79,12 +79,12 @@ namespace Lanvemex.Components.UI.UserControls
         public bool IsVisibleContextMenu => 
             this.WorkMode == JacquardColorSequenceControlMode.OrnamentEditor ||
             this.WorkMode == JacquardColorSequenceControlMode.Pattern ||
-            this.WorkMode == JacquardColorSequenceControlMode.PatternTemplate;
+            this.WorkMode == JacquardColorSequenceControlMode.FirstColorSequence;
 
         public bool IsVisibleNewColor =>
             this.WorkMode == JacquardColorSequenceControlMode.OrnamentEditor ||
             this.WorkMode == JacquardColorSequenceControlMode.Pattern ||
-            this.WorkMode == JacquardColorSequenceControlMode.PatternTemplate;
+            this.WorkMode == JacquardColorSequenceControlMode.FirstColorSequence;
 
         public ListCollectionView JacquardColorCollectionView { get; private set; }
 
@@ -234,8 +234,8 @@ namespace Lanvemex.Components.UI.UserControls
         {
             if (this.CurrentItem != null)
             {
-                // AssistantDesigner edits the second sequence. Every other mode edits the first.
-                var jacquardColorSequenceNumber = this.WorkMode == JacquardColorSequenceControlMode.AssistantDesigner ? JacquardColorSequenceNumber.Second : JacquardColorSequenceNumber.First;
+                // SecondColorSequence edits the second sequence. Every other mode edits the first.
+                var jacquardColorSequenceNumber = this.WorkMode == JacquardColorSequenceControlMode.SecondColorSequence ? JacquardColorSequenceNumber.Second : JacquardColorSequenceNumber.First;
 
                 // remove the color sequence from the item
                 if (this.CurrentItem.RemoveColorSequenceItem(jacquardColorSequenceNumber, item.JacquardColorSequenceItemViewModel))
@@ -324,9 +324,9 @@ namespace Lanvemex.Components.UI.UserControls
             }
             if (Property.ChangedValidation(e.PropertyName, Property.NameOf<bool>(() => this.dummyJacquardItem.UseSecondColorSequence)))
             {
-                // The second sequence and its switch only matter in AssistantDesigner mode. The
+                // The second sequence and its switch only matter in SecondColorSequence mode. The
                 // other modes show the first sequence.
-                if (this.WorkMode == JacquardColorSequenceControlMode.AssistantDesigner)
+                if (this.WorkMode == JacquardColorSequenceControlMode.SecondColorSequence)
                 {
                     this.UpdateColorSequence();
                     this.UpdateRelief();
@@ -334,8 +334,8 @@ namespace Lanvemex.Components.UI.UserControls
             }
             if (Property.ChangedValidation(e.PropertyName, Property.NameOf<IEnumerable<IJacquardColorSequenceItemViewModel>>(() => this.dummyJacquardItem.FirstColorSequence)))
             {
-                // FirstColorSequence replacements are rebuilt only in PatternTemplate mode.
-                if (this.WorkMode == JacquardColorSequenceControlMode.PatternTemplate)
+                // FirstColorSequence replacements are rebuilt only in FirstColorSequence mode.
+                if (this.WorkMode == JacquardColorSequenceControlMode.FirstColorSequence)
                 {
                     this.UpdateColorSequence();
                     this.UpdateRelief();
@@ -343,7 +343,7 @@ namespace Lanvemex.Components.UI.UserControls
             }
             if (Property.ChangedValidation(e.PropertyName, Property.NameOf<IEnumerable<IJacquardColorSequenceItemViewModel>>(() => this.dummyJacquardItem.SecondColorSequence)))
             {
-                if (this.WorkMode == JacquardColorSequenceControlMode.AssistantDesigner)
+                if (this.WorkMode == JacquardColorSequenceControlMode.SecondColorSequence)
                 {
                     this.UpdateColorSequence();
                     this.UpdateRelief();
@@ -362,7 +362,7 @@ namespace Lanvemex.Components.UI.UserControls
                 {
                     // The drop targets the same sequence that UpdateColorSequence displays for
                     // this mode.
-                    var jacquardColorSequenceNumber = this.WorkMode == JacquardColorSequenceControlMode.AssistantDesigner ? JacquardColorSequenceNumber.Second : JacquardColorSequenceNumber.First;
+                    var jacquardColorSequenceNumber = this.WorkMode == JacquardColorSequenceControlMode.SecondColorSequence ? JacquardColorSequenceNumber.Second : JacquardColorSequenceNumber.First;
                     this.CurrentItem.MoveJacquardSequence(jacquardColorSequenceNumber, sourceItem.JacquardColorSequenceItemViewModel, tagetItem.JacquardColorSequenceItemViewModel);
 
                     // The move changes Position values, so the view is re-sorted explicitly.
@@ -392,10 +392,10 @@ namespace Lanvemex.Components.UI.UserControls
                 {
                     case JacquardColorSequenceControlMode.OrnamentEditor:
                     case JacquardColorSequenceControlMode.Pattern:
-                    case JacquardColorSequenceControlMode.PatternTemplate:
+                    case JacquardColorSequenceControlMode.FirstColorSequence:
                         colorSequence = CurrentItem.FirstColorSequence;
                         break;
-                    case JacquardColorSequenceControlMode.AssistantDesigner:
+                    case JacquardColorSequenceControlMode.SecondColorSequence:
                         colorSequence = CurrentItem.SecondColorSequence;
                         break;
                 }
@@ -443,7 +443,7 @@ namespace Lanvemex.Components.UI.UserControls
                 // remove existing relief colors
                 this.JacquardColorItems.ForEach(itm => itm.IsRelief = false);
 
-                if (this.WorkMode != JacquardColorSequenceControlMode.AssistantDesigner)
+                if (this.WorkMode != JacquardColorSequenceControlMode.SecondColorSequence)
                 {
                     // set relief color for this pattern or ornament
                     var colorSequenceItemByIndex = this.JacquardColorItems.FirstOrDefault(itm => itm.JacquardColorSequenceItemViewModel.Position == this.CurrentItem.IndexOfReliefColor);

@@ -337,7 +337,7 @@ namespace Lanvemex.Components.UI.UserControls
                     var selectionStartPos = this.SelectionStartPosition;
                     this.FormulaExpression = this.FormulaExpression.Remove(selectionStartPos, this.SelectedFormulaText.Length);
                     this.FormulaExpression = this.FormulaExpression.Insert(selectionStartPos, "[" + this.SelectedMeasurementItem.Description + "] ");
-                    this.CaretPosition = selectionStartPos + this.SelectedMeasurementItem.Description.Length;
+                    this.CaretPosition = selectionStartPos + this.SelectedMeasurementItem.Description.Length + 3;
                 }
                 else
                 {

@@ -354,9 +354,9 @@ namespace Lanvemex.Components.UI.UserControls
                     {
                         int xOffset, yOffset, newWidth, newHeight;
                         //calculate offset and new height/width of the picture
-                        if (tempBitmap.Height > tempBitmap.Width)
+                        if (tempBitmap.Height * MAX_IMAGE_WIDTH > tempBitmap.Width * MAX_IMAGE_HEIGHT)
                         {
-                            // Taller-than-wide pictures are fitted to the height. For 400 by 800
+                            // Pictures taller than the 300 by 200 frame's shape are fitted to the height. For 400 by 800
                             // that gives 400 * 200 / 800 = 100 wide, centred with xOffset (300 -
                             // 100) / 2 = 100.
                             newWidth = tempBitmap.Width * MAX_IMAGE_HEIGHT / tempBitmap.Height;
@@ -406,7 +406,7 @@ namespace Lanvemex.Components.UI.UserControls
                 {
                     int xOffset, yOffset, newWidth, newHeight;
                     //calculate offset and new height/width of the picture
-                    if (origBitmap.Height > origBitmap.Width)
+                    if (origBitmap.Height * MAX_IMAGE_WIDTH > origBitmap.Width * MAX_IMAGE_HEIGHT)
                     {
                         newWidth = origBitmap.Width * MAX_IMAGE_HEIGHT / origBitmap.Height;
                         newHeight = MAX_IMAGE_HEIGHT;

@@ -358,7 +358,7 @@ namespace Lanvemex.Components.UI.UserControls
                                 // becomes 4.
                                 if (newNarrowingItem.Index != referenceNarrowItem.Index + 1)
                                 {
-                                    var beforeNarrowingReferenceItem = MultiNarrowItems.FirstOrDefault(itm => itm.Index == referenceNarrowItem.Index + 1);
+                                    var beforeNarrowingReferenceItem = MultiNarrowItems.FirstOrDefault(itm => itm.Index == referenceNarrowItem.Index + 1 && itm.Side == side);
                                     OnDragDropRowCommandExecute(new DropParameter(sourceNarrowItem, beforeNarrowingReferenceItem));
                                 }
                             }
@@ -386,7 +386,7 @@ namespace Lanvemex.Components.UI.UserControls
                             {
                                 if (newWideningItem.Index != referenceWidenItem.Index + 1)
                                 {
-                                    var beforeWideningReferenceItem = MultiWidenItems.First(itm => itm.Index == referenceWidenItem.Index + 1);
+                                    var beforeWideningReferenceItem = MultiWidenItems.First(itm => itm.Index == referenceWidenItem.Index + 1 && itm.Side == side);
                                     OnDragDropRowCommandExecute(new DropParameter(sourceWidenItem, beforeWideningReferenceItem));
                                 }
                                 if (newWideningItem.Index < referenceWidenItem.Index)

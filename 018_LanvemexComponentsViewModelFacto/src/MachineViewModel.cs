@@ -16,7 +16,7 @@ namespace Lanvemex.Components.ViewModelFactory
     /// Exposes the capabilities of the current machine, mostly read-only, and relays machine-change
     /// messages as a weak UI event.
     /// </summary>
-    public class MachineViewModel : RepositoryBase, IMachineViewModel
+    public class MachineViewModel : RepositoryBase, IMachineViewModel, IEventAggregatorConsumer<MachineChangedMessage>
     {
         private IMachineData machineData;
         /// <summary>

@@ -80,6 +80,8 @@ namespace Lanvemex
 			{
 				ApplicationModel.AppIsStarting = true;
 			}
+
+			EventAggregator.Subscribe(this);
 		}
 
 		#endregion

@@ -40,6 +40,14 @@ namespace Lanvemex.Tests.CpsScripting
             }
         }
 
+        // The licence step before the prompt: with no serial number stored and no card checker that
+        // answers yes, the console does not start.
+        [Fact]
+        public void WithoutSerialNumberOrCardCheckTheConsoleDoesNotStart()
+        {
+            Assert.False((bool)typeof(global::Cps.Scripting.Program).GetMethod("SmartcardInit", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
+        }
+
         [Fact]
         public void HelpListsTheCommands()
         {

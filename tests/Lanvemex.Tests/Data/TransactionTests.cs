@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Lanvemex.Components.Data;
 using Xunit;
@@ -55,22 +56,31 @@ namespace Lanvemex.Tests.Data
         }
 
         // A unit or block opened inside a running transaction joins it: only the outermost closes it,
-        // so both changes are one undo step.
+        // so both changes are one undo step, and the grading views, which rebuild when a transaction
+        // closes, hear of it once, with the outer id.
         [Fact]
         public void NestedUnitsAndBlocksJoinTheOpenTransaction()
         {
             var manager = NewManager();
             var client = new ValueClient();
+            var events = new List<string>();
             using (new TransactionUnit(TransactionId.Table_ItemAdd)) client.Change(manager, 1);
+            EventHandler<EventArgs<TransactionId>> started = (sender, e) => events.Add("started " + e.Argument);
+            EventHandler<EventArgs<TransactionId>> closed = (sender, e) => events.Add("closed " + e.Argument);
+            manager.TransactionStarted += started;
+            manager.TransactionClosed += closed;
             using (new TransactionUnit(TransactionId.Table_ItemChanged))
             {
                 client.Change(manager, 2);
-                using (new TransactionBlock(TransactionId.Table_ItemChanged))
-                using (new TransactionUnit(TransactionId.Table_ItemChanged))
+                using (new TransactionBlock(TransactionId.Table_ItemAdd))
+                using (new TransactionUnit(TransactionId.Table_ItemAdd))
                     client.Change(manager, 3);
                 Assert.True(manager.IsTransactionOpened);
             }
+            manager.TransactionStarted -= started;
+            manager.TransactionClosed -= closed;
             Assert.False(manager.IsTransactionOpened);
+            Assert.Equal(new[] { "started Table_ItemChanged", "closed Table_ItemChanged" }, events);
 
             manager.Undo();
             Assert.Equal(1, client.Value);

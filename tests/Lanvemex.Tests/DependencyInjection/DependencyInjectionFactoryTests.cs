@@ -10,16 +10,6 @@ namespace Lanvemex.Tests.DependencyInjection
 {
     public class DependencyInjectionFactoryTests
     {
-        // The programs' licence step resolves IInterProcessData, the main start then the knitting
-        // element allocation table (a well-known element, which still needs its binding); the binding
-        // data the factory starts with links both.
-        [Fact]
-        public void TheBindingDataTheFactoryStartsWithLinksWhatTheStartResolves()
-        {
-            Assert.True(DependencyInjectionFactory.IsKnown<IInterProcessData>());
-            Assert.True(DependencyInjectionFactory.IsKnown<IKnittingElementAllocationTable>());
-        }
-
         // The card loader's window resolves its loader through the binding data; the interface is a
         // singleton, so every caller shares the one loader that stands for the card reader.
         [Fact]

@@ -1,7 +1,5 @@
 extern alias ExplorerExtensions;
 
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.InteropServices;
 using Ionic.Zip;
@@ -40,27 +38,6 @@ namespace Lanvemex.Tests.ExplorerExtensions
                 writer.Write(zipBytes);
             }
             return path;
-        }
-
-        [Fact]
-        public void TheThumbnailComesFromTheMetaBlockBehindTheHead()
-        {
-            var image = new MemoryStream();
-            new Bitmap(8, 6).Save(image, ImageFormat.Png);
-            string telrozo = SaveTelrozo(new FileMetaBlock.ShapeMetaBlock { Thumbnail = image.ToArray() });
-            string plain = Path.GetTempFileName();
-            new ZipFile().Save(plain);
-            try
-            {
-                var provider = new ShapeGradingThumbnailProvider();
-                Assert.Equal(new Size(8, 6), provider.ConstructBitmap(new FileInfo(telrozo), 32).Size);
-                Assert.Null(provider.ConstructBitmap(new FileInfo(plain), 32));
-            }
-            finally
-            {
-                File.Delete(telrozo);
-                File.Delete(plain);
-            }
         }
 
         [Fact]

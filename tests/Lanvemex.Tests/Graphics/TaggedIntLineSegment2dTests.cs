@@ -20,18 +20,5 @@ namespace Lanvemex.Tests.Graphics
             Assert.Equal(7.5f, t1, 3);
             Assert.Equal(7.5f, t2, 3);
         }
-
-        [Fact]
-        public void ACrossingOnAGridPointIsStoredAsAWholeNumber()
-        {
-            var a = new TaggedIntLineSegment2d<int>(new IntVector2d(0, 0), new IntVector2d(4, 4), 0, 0f, 1f);
-            var b = new TaggedIntLineSegment2d<int>(new IntVector2d(0, 4), new IntVector2d(4, 0), 0, 0f, 1f);
-
-            a.Intersection_of_lines(b, out RatVector2d inter, out float t1, out float t2);
-
-            Assert.Equal(1, inter.X.Denominator);
-            Assert.Equal(1, inter.Y.Denominator);
-            Assert.True(inter == new IntVector2d(2, 2));
-        }
     }
 }

@@ -280,11 +280,11 @@ namespace Lanvemex.Components.Data
             {
                 if (subColorIndex >= 18 && subColorIndex <= 64)
                 {
-                    subColorPaletteIndex = 50 - subColorIndex / 50d;
+                    subColorPaletteIndex = (50 - subColorIndex) / 50d;
                 }
                 else
                 {
-                    subColorPaletteIndex = 50 - subColorIndex / 50d;
+                    subColorPaletteIndex = (50 - subColorIndex) / 50d;
                 }
             }
             #endregion
@@ -313,7 +313,7 @@ namespace Lanvemex.Components.Data
                     subColorPaletteIndex = index;
                 }
                 else
-                    subColorPaletteIndex = 50 - subColorIndex / 50d;
+                    subColorPaletteIndex = (50 - subColorIndex) / 50d;
             }
             #endregion
             #endregion

@@ -14,8 +14,6 @@ namespace Lanvemex.Components.UI.UserControls
         // The modes the colour sequence view model and its dialogs are opened in.
         OrnamentEditor,
         Pattern,
-        PatternTemplate,
-        AssistantDesigner,
 
         // The modes the jacquard colour selection dialog opens its controller in: a colour design or a pattern.
         ColorBoard,
