@@ -740,8 +740,9 @@ namespace Lanvemex.Components.UI.Views
       {
         // RatioPoint holds percentages (0..100) of the drawing size, with Y measured from the
         // bottom. For example, a 200 x 100 size with ratio (25, 40) gives (50, 60) before the
-        // margin is added. Non-straight lines are mirrored in X, giving (150, 60).
-        if (this.MainTableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.Straight)
+        // margin is added. Lines other than a left half are mirrored in X, giving (150, 60), as
+        // ShapeLineDetailsHelper stores them.
+        if (this.MainTableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.LeftHalf)
         {
           predefinedStepPoint.UiCenterPoint = new Point(predefinedStepPoint.RatioPoint.X * drawingPanelDim.X / 100, drawingPanelDim.Y - (predefinedStepPoint.RatioPoint.Y * drawingPanelDim.Y / 100))
             .Addition(ShapeLineDetailsHelper.MarginFactor * Zoom);

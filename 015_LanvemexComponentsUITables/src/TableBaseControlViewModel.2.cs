@@ -693,21 +693,18 @@ namespace Lanvemex.Components.UI.Tables
 						// it would reach the clipboard count, so a single clipboard item is pasted
 						// into every selected row.
 						var clipboardItem = copyPasteItem.Items[pasteCount];
-						pasteCount = pasteCount + 1 < copyPasteItem.Items.Count ? ++pasteCount : 0;
 						switch (copyPasteItem.WrapperType)
 						{
 							case WrapperType.MainItem:
 								this.CopyItemToMainItem(clipboardItem, wrapperItem);
 								break;
 							case WrapperType.RegionItem:
-								// pasteCount has already been advanced above, so the region key is
-								// read at the next index, not at the index of the clipboard item
-								// just taken; with 2 items the first row gets item 0 with key 1
-								// and the second row gets item 1 with key 0.
+								// The region key stands at the clipboard item's own index.
 								ushort regionKey = copyPasteItem.CurrentRegionNode[pasteCount];
 								this.CopyItemToRegionItem(clipboardItem, wrapperItem, regionKey);
 								break;
 						}
+						pasteCount = pasteCount + 1 < copyPasteItem.Items.Count ? ++pasteCount : 0;
 					}
 				}
 			}

@@ -110,30 +110,30 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Actions
         {
             switch (this.DrawingVisual.GradingPointGroupingGrasperPosition)
             {
-                case GradingPointGroupingGrasperPositions.TopMiddle:
+                case GradingPointGroupingGrasperPositions.BottomMiddle:
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.TopLeft, this.OriginGroupBoundingRect.BottomRight.Addition(this.newAbsolutePosition));
                     break;
-                case GradingPointGroupingGrasperPositions.TopLeft:
+                case GradingPointGroupingGrasperPositions.BottomLeft:
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.TopRight, this.OriginGroupBoundingRect.BottomLeft.Addition(this.newAbsolutePosition));
                     break;
                 case GradingPointGroupingGrasperPositions.MiddleLeft:
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.BottomRight, this.OriginGroupBoundingRect.TopLeft.Addition(this.newAbsolutePosition));
                     break;
-                case GradingPointGroupingGrasperPositions.BottomLeft:
+                case GradingPointGroupingGrasperPositions.TopLeft:
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.BottomRight, this.OriginGroupBoundingRect.TopLeft.Addition(this.newAbsolutePosition));
                     break;
-                case GradingPointGroupingGrasperPositions.BottomMiddle:
+                case GradingPointGroupingGrasperPositions.TopMiddle:
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.BottomLeft, this.OriginGroupBoundingRect.TopRight.Addition(this.newAbsolutePosition));
                     break;
-                case GradingPointGroupingGrasperPositions.BottomRight:
+                case GradingPointGroupingGrasperPositions.TopRight:
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.BottomLeft, this.OriginGroupBoundingRect.TopRight.Addition(this.newAbsolutePosition));
                     break;
                 case GradingPointGroupingGrasperPositions.MiddleRight:
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.BottomLeft, this.OriginGroupBoundingRect.TopRight.Addition(this.newAbsolutePosition));
                     break;
-                case GradingPointGroupingGrasperPositions.TopRight:
-                    // Example: with original bounds (0,0)-(10,5) and a displacement of (2,-1),
-                    // this gives (0,0)-(12,4), a 12 x 4 rectangle.
+                case GradingPointGroupingGrasperPositions.BottomRight:
+                    // Example: with original bounds (0,0)-(10,5) and a displacement of (2,1),
+                    // this gives (0,0)-(12,6), a 12 x 6 rectangle.
                     this.CorrespondingGradingPointsGroupRectVisual.boundingRect = new Rect(this.OriginGroupBoundingRect.TopLeft, this.OriginGroupBoundingRect.BottomRight.Addition(this.newAbsolutePosition));
                     break;
             }

@@ -595,7 +595,6 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Right side of an element.</summary>
 		RightElement,
-		Straight,
 
 		// Names the grading view uses beside the members above.
 		Top,
