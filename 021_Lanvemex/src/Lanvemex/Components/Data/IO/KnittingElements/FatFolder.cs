@@ -880,6 +880,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     transactionElement = transaction.CreateElement();
                     transactionElement.Type = FatTransactionModification.Removed;
                     transactionElement.Reference = FAT;
+                    transactionElement.AddParameter(Id);
                     transactionElement.AddParameter(child.Id);
                 }
 

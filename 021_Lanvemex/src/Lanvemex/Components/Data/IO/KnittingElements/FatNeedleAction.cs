@@ -270,7 +270,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// </summary>
         internal override bool Load(System.Xml.Linq.XElement fatXmlElement)
         {
-            var fatElementKey = fatXmlElement.GetIntAttribute(XTagNames.FatElementKey);
+            var fatElementKey = fatXmlElement.GetIntAttribute(FatTagNames.FileType);
             var fatTag = FatUtils.GetFatTagRowIndex(fatXmlElement);
             if (!fatElementKey.HasValue)
             {
@@ -307,7 +307,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
             else
             {
-                Lanvemex.Components.Data.PatternData.FileReport.AddError(XTagFatTypes.FatNeedleAction.ToString(), nameof(XTagNames.FatElementKey), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatNoProblem);
+                Lanvemex.Components.Data.PatternData.FileReport.AddError(XTagFatTypes.FatNeedleAction.ToString(), nameof(FatTagNames.FileType), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.FatNoProblem);
             }
 
             return (true);
