@@ -47,6 +47,7 @@ namespace Lanvemex.Components.UI.MainWindow
     public abstract class MainWindowBaseViewModel : ViewModelBase,
         IEventAggregatorConsumer<CoinChangedMessage>,
         IEventAggregatorConsumer<OutputWindowMessage>,
+        IEventAggregatorConsumer<ActivateHelpMessage>,
         IToolWindowManagerService,
         IToolWindowHost
     {
@@ -1192,6 +1193,21 @@ namespace Lanvemex.Components.UI.MainWindow
         public void Handle(OutputWindowMessage message)
         {
             ToolWindowManagerService.GetToolWindowOutput()?.Open();
+        }
+
+        /// <summary>
+        /// The help system's requests open the help window on a message's help, a topic or the start page.
+        /// </summary>
+        public void Handle(ActivateHelpMessage message)
+        {
+            ToolWindowWebBrowserControl.Open();
+            IWebControl webControl = ToolWindowWebBrowserControl.InnerContent;
+            if (message.EvidenceMessage != null)
+                webControl.Navigate2Message(message.EvidenceMessage);
+            else if (message.TopicId.HasValue)
+                webControl.Navigate2Topic(message.TopicId.Value);
+            else
+                webControl.Navigate2Default();
         }
 
         /// <summary>

@@ -49,6 +49,7 @@ namespace Lanvemex.Tests.Data
 
             manager.Undo();
             Assert.Equal(1, client.Value);
+            Assert.False(manager.CanUndo); // the oldest step is never undone
             Assert.True(manager.CanRedo);
             manager.Redo();
             Assert.Equal(2, client.Value);

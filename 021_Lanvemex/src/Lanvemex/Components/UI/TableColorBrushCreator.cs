@@ -33,9 +33,9 @@ namespace Lanvemex.Components.UI
                 AddColorUsedArtWork(ref drawingGroup, item.IsUsed, isSelected);
             }
 
-            // The marker is drawn only when the item reports no sub-colours, and never for the
-            // SEMS default kind.
-            if(showContainsSubColors && !item.HasSubItems)
+            // The marker is drawn only when the item has sub-colours, and never for the SEMS
+            // default kind.
+            if(showContainsSubColors && item.HasSubItems)
             {
             if (item.ColorType != TableColorTypes.SEMSDefault)
             {

@@ -209,8 +209,9 @@ namespace Lanvemex.Components.Data
                     return false;
                 }
                 // Undo needs at least two history entries, and is refused while the current entry
-                // is the first one, so the oldest recorded transaction is never undone.
-                return m_currentTransaction != m_taskHistory.First() && IsUndoRedoState == false;
+                // is the second one (Undo steps back before it reverts), so the oldest recorded
+                // transaction is never undone.
+                return m_currentTransaction != m_taskHistory[1] && IsUndoRedoState == false;
             }
         }
 

@@ -997,7 +997,7 @@ namespace Lanvemex.Components.Business.SelectionService
         }
 
         /// <summary>
-        /// Copies shape line properties only, from the selected line or sub line.
+        /// Copies the line-dependent marks' points, from the selected line or sub line.
         /// </summary>
         private void CopyShapeMarkLineDependedToMirroredShapeLine()
         {
@@ -1006,13 +1006,13 @@ namespace Lanvemex.Components.Business.SelectionService
             {
                 using (new TransactionUnit(TransactionId.Copy))
                 {
-                    _shaping.SingleShapeBusiness.CopyShapeLineDataToMirrorredSideOrToAllSizes(CopyShapeLineDataKind.CopyShapeLineAttributesToMirroredLine, selectedShapeLine);
+                    _shaping.SingleShapeBusiness.CopyShapeLineDataToMirrorredSideOrToAllSizes(CopyShapeLineDataKind.CopyShapeMarkLinePointsToMirroredShapeLine, selectedShapeLine);
                 }
             }
         }
 
         /// <summary>
-        /// Despite the attributes name, this copies the points kind of data.
+        /// Copies the shape line's attributes.
         /// </summary>
         private void CopyShapeLineAttributesToMirroredShapeLine()
         {
@@ -1022,7 +1022,7 @@ namespace Lanvemex.Components.Business.SelectionService
             {
                 using (new TransactionUnit(TransactionId.Copy))
                 {
-                    _shaping.SingleShapeBusiness.CopyShapeLineDataToMirrorredSideOrToAllSizes(CopyShapeLineDataKind.CopyShapeMarkLinePointsToMirroredShapeLine, selectedOutline);
+                    _shaping.SingleShapeBusiness.CopyShapeLineDataToMirrorredSideOrToAllSizes(CopyShapeLineDataKind.CopyShapeLineAttributesToMirroredLine, selectedOutline);
                 }
             }
         }

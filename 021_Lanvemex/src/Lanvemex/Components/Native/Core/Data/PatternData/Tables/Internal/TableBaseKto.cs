@@ -245,10 +245,9 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                 var mainNumber = item.MainIndex;
                 lock (_items)
                 {
-                    // Only used rows count, and the row for the given key itself satisfies the
-                    // test when it is used. For example, keys 5/0 and 5/1 with 5/1 used:
-                    // HasSubItems(5/0) is true.
-                    if (_items.Any(it => it.Value.MainIndex == mainNumber && it.Value.IsUsed))
+                    // Only used rows other than the given key's count. For example, keys 5/0 and
+                    // 5/1 with 5/1 used: HasSubItems(5/0) is true.
+                    if (_items.Any(it => it.Key != key && it.Value.MainIndex == mainNumber && it.Value.IsUsed))
                     {
                         return true;
                     }
