@@ -685,8 +685,8 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
                         control.StepSize = (double) stepSizeRule.StepSize;
                     }
 
-                    // The control may be empty unless the validation carries a deny-values rule.
-                    control.CanBeNull = validation.GetRule<IDenyValuesRule>() == null;
+                    // The control may be empty unless the validation refuses an empty value.
+                    control.CanBeNull = validation.GetRule<IDenyEmptyValueRule>() == null;
                     control.textBox?.SetValue(TextBoxBehavior.ValidationProperty, validation);
                 }
             }

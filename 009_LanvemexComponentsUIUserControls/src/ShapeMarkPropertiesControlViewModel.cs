@@ -58,7 +58,7 @@ namespace Lanvemex.Components.UI.UserControls
         {
             get
             {
-                return this.GlobalStatus.TelrozoSelectionService.ApplyShapeMarkLineDependedInOtherSizesCommand;
+                return this.GlobalStatus.TelrozoSelectionService.ApplyShapeMarkFreeInOtherSizesCommand;
             }
         }
 
@@ -66,7 +66,7 @@ namespace Lanvemex.Components.UI.UserControls
         {
             get
             {
-                return this.GlobalStatus.TelrozoSelectionService.CopyShapeMarkLineDependedToMirroredShapeLineCommand;
+                return this.GlobalStatus.TelrozoSelectionService.CopyShapeMarkFreeAttributesToMirroredShapeMarkCommand;
             }
         }
 

@@ -570,7 +570,7 @@ namespace Lanvemex.Components.UI.Dialogs
       {
         for (int i = 0; i < numberOfLinesToCreate; i++)
         {
-          Key16 createdkey = shapeLines.InsertMainLine(shapeElement, singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine), Key16.Empty, true, LineLocation.Top, true);
+          Key16 createdkey = shapeLines.InsertMainLine(shapeElement, singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine), Key16.Empty, true, LineLocation.RightHalf, true);
           if (i == 0)
           {
             // The first line is looked up by the key returned from the insert, so it is found even

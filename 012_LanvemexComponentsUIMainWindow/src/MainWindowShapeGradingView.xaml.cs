@@ -18,6 +18,10 @@ namespace Lanvemex.Components.UI.MainWindow
             this.ViewModel.BaseDockSite = this.dockSite;
             this.dockSite.WindowActivated += this.ViewModel.DockSite_WindowActivated;
             this.dockSite.WindowClosed += this.ViewModel.DockSite_WindowClosed;
+            // The tool windows hear of their own opening and closing (the yarn consumption window
+            // calculates again each time it opens).
+            this.dockSite.WindowOpened += (sender, e) => (e.Window as ToolWindowBase)?.OnOpened(e);
+            this.dockSite.WindowClosed += (sender, e) => (e.Window as ToolWindowBase)?.OnClosed(e);
         }
 
         /// <summary>

@@ -41,6 +41,7 @@ namespace ActiproSoftware.Windows.Controls.Docking
 		public void Open()
 		{
 			IsOpen = true;
+			DockSite?.RaiseWindowOpened(this);
 		}
 
 		public void Close()
@@ -150,6 +151,14 @@ namespace ActiproSoftware.Windows.Controls.Docking
 
 		/// <summary>Raised when a window of the site is closed.</summary>
 		public event EventHandler<DockingWindowEventArgs> WindowClosed;
+
+		/// <summary>Raised when a window of the site is opened.</summary>
+		public event EventHandler<DockingWindowEventArgs> WindowOpened;
+
+		internal void RaiseWindowOpened(DockingWindow window)
+		{
+			WindowOpened?.Invoke(this, new DockingWindowEventArgs { Window = window });
+		}
 
 		internal void RaiseWindowEvent(DockingWindow window, bool isClosed)
 		{

@@ -321,9 +321,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers {
                     fieldHead = CreateRightArrowDimensionHeadPoints(endPoint, currentVerticalEndlineLentgh, arrowHeadSize).ToList();
                     shiftHead = CreateLeftArrowDimensionHeadPoints(startPoint, currentVerticalEndlineLentgh, arrowHeadSize).ToList();
                     outSideStartPoint = endPoint.SubtractX(arrowHeadWidthX2);
-                    // In this branch both leader lines go in the same direction, unlike the other
-                    // three branches.
-                    insideStartPoint = startPoint.SubtractX(arrowHeadWidthX2);
+                    insideStartPoint = startPoint.AdditionX(arrowHeadWidthX2);
                 } else
                 if (startPoint.Y < endPoint.Y) {
                     fieldHead = CreateDownArrowDimensionHeadPoints(startPoint, currentVerticalEndlineLentgh, arrowHeadSize).ToList();

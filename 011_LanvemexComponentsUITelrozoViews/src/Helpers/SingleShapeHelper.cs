@@ -271,7 +271,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         internal static IEnumerable<MainShapeLineViewModel> GetBodyMainLineViewModels(IEnumerable<MainShapeLineViewModel> mainLineViewModels)
         {
             return mainLineViewModels
-                        .Where(c => c.ShapeElement.ShapeElementType.Equals(ShapeElementType.MainPiece))
+                        .Where(c => c.ShapeElement.ShapeElementType.Equals(ShapeElementType.Base))
                         .ToList()
                         .Where(item => !item.IsStartGeometry);
         }
@@ -282,7 +282,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         /// </summary>
         internal static IEnumerable<MainShapeLineViewModel> GetStartupMainLineViewModels(IReadOnlyCollection<MainShapeLineViewModel> mainLineViewModels)
         {
-            var mainShapeLineViewModelsMainPiece = mainLineViewModels.Where(c => c.ShapeElement.ShapeElementType.Equals(ShapeElementType.MainPiece)).ToList();
+            var mainShapeLineViewModelsMainPiece = mainLineViewModels.Where(c => c.ShapeElement.ShapeElementType.Equals(ShapeElementType.Base)).ToList();
             var bodyMainLines = mainShapeLineViewModelsMainPiece.Where(item => item.IsLocationLeftHalf).ToList();
             var bodyMainLinesRight = mainShapeLineViewModelsMainPiece.Where(item => item.IsLocationRightHalf).ToList();
             var startupLeft = bodyMainLines.Where(item => item.IsStartGeometry).ToList();

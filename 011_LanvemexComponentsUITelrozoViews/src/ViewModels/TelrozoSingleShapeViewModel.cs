@@ -1310,8 +1310,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
                 // Primary lines go in sort order, followed by the secondary or V-neck lines in
                 // reverse sort order, so the lines of each element follow the contour in one
                 // direction.
-                IOrderedEnumerable<ITableItemShapeLineViewModel> originShapeLineTableItemViewModels = mainShapeLineTableItemViewModels.Where(item => item.LineLocationForMainLine == LineLocation.Primary).OrderBy(c => c.SortIndex);
-                IEnumerable<ITableItemShapeLineViewModel> reverseShapeLineTableItemViewModels = mainShapeLineTableItemViewModels.Where(item => item.LineLocationForMainLine == LineLocation.SecondaryOrVNeck).OrderBy(c => c.SortIndex).Reverse();
+                IOrderedEnumerable<ITableItemShapeLineViewModel> originShapeLineTableItemViewModels = mainShapeLineTableItemViewModels.Where(item => item.LineLocationForMainLine == LineLocation.LeftHalf).OrderBy(c => c.SortIndex);
+                IEnumerable<ITableItemShapeLineViewModel> reverseShapeLineTableItemViewModels = mainShapeLineTableItemViewModels.Where(item => item.LineLocationForMainLine == LineLocation.RightHalf).OrderBy(c => c.SortIndex).Reverse();
 
                 List<MainShapeLineViewModel> singleMainShapeLines = originShapeLineTableItemViewModels.Concat(reverseShapeLineTableItemViewModels).ToList().Select(tableItem => new MainShapeLineViewModel(this, tableItem))
                     .ToList();

@@ -20,14 +20,14 @@ namespace Lanvemex.Tests.Business
             deniedValues.DeniedValues = new List<string> { "Front" };
             validation.AddRule(deniedValues);
 
-            Assert.Equal(ErrorState.Error, validation.Validate(""));
-            Assert.Equal(ErrorState.Error, validation.Validate("Back(1)"));
-            Assert.Equal(ErrorState.Error, validation.Validate("Front"));
+            Assert.Equal(ErrorState.EmptyInput, validation.Validate(""));
+            Assert.Equal(ErrorState.ValueInvalid, validation.Validate("Back(1)"));
+            Assert.Equal(ErrorState.ValueInvalid, validation.Validate("Front"));
             Assert.Equal(ErrorState.NoError, validation.Validate("Back"));
         }
 
         // A numeric field (yarn carrier and colour parameter tables) takes a range and a step
-        // size; the first rule that fails decides, and a field with such rules counts as numeric.
+        // size; the first rule that fails decides (its state names the fault the input box shows), and a field with such rules counts as numeric.
         [Fact]
         public void ANumberMustLieInItsRangeAndOnItsStep()
         {
@@ -42,8 +42,8 @@ namespace Lanvemex.Tests.Business
 
             Assert.True(validation.IsNumericValue());
             Assert.Equal(ErrorState.NoError, validation.Validate("4"));
-            Assert.Equal(ErrorState.Error, validation.Validate("12"));
-            Assert.Equal(ErrorState.Error, validation.Validate("3"));
+            Assert.Equal(ErrorState.ValueExceedsMaximum, validation.Validate("12"));
+            Assert.Equal(ErrorState.ValueBetweenSteppingRange, validation.Validate("3"));
             Assert.Same(step, validation.GetRule<IStepSizeRule>());
 
             validation.RemoveRule<IStepSizeRule>();

@@ -71,7 +71,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
       }
 
       // First throws if the shape has no element of type Normal.
-      Text = GetStartDescriptionInfo(TelrozoSingleShapeViewModel.SingleShapeViewModel.ShapeElementViewModelCollection.First(c => c.ShapeElementType.Equals(ShapeElementType.Normal)));
+      Text = GetStartDescriptionInfo(TelrozoSingleShapeViewModel.SingleShapeViewModel.ShapeElementViewModelCollection.First(c => c.ShapeElementType.Equals(ShapeElementType.Base)));
     }
 
     /// <summary>
@@ -147,14 +147,14 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
                     .Where(c => c.IsMainLine
                                 && c.IsStartGeometry
                                 && c.LineSizeYInStitches > 0
-                                && c.LineLocationForMainLine.Equals(LineLocation.Bottom))
+                                && c.LineLocationForMainLine.Equals(LineLocation.LeftHalf))
                     .Sum(c => c.LineSizeYInStitches);
 
       Int32 maxHeightTop = shapeElementViewModel.TableItemShapeLineCollection
         .Where(c => c.IsMainLine
                     && c.IsStartGeometry
                     && c.LineSizeYInStitches > 0
-                    && c.LineLocationForMainLine.Equals(LineLocation.Top))
+                    && c.LineLocationForMainLine.Equals(LineLocation.RightHalf))
         .Sum(c => c.LineSizeYInStitches);
 
       return Math.Max(maxHeightBottom, maxHeightTop);
@@ -167,9 +167,9 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
     private Int32 GetStartWidthInStitches(IShapeElementViewModel shapeElementViewModel)
     {
       return shapeElementViewModel.TableItemShapeLineCollection.Where(c =>
-                   c.IsMainLine && c.IsStartGeometry && c.LineLocationForMainLine.Equals(LineLocation.Bottom)).Sum(c =>
+                   c.IsMainLine && c.IsStartGeometry && c.LineLocationForMainLine.Equals(LineLocation.LeftHalf)).Sum(c =>
           c.LineSizeXInStitches) + shapeElementViewModel.TableItemShapeLineCollection.Where(c =>
-          c.IsMainLine && c.IsStartGeometry && c.LineLocationForMainLine.Equals(LineLocation.Top)).Sum(c =>
+          c.IsMainLine && c.IsStartGeometry && c.LineLocationForMainLine.Equals(LineLocation.RightHalf)).Sum(c =>
           c.LineSizeXInStitches);
     }
 

@@ -69,7 +69,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
 
       // First throws if the collection holds no element of type Normal, so every shape is expected
       // to carry one.
-      Text = GetSummaryInfo(TelrozoSingleShapeViewModel.SingleShapeViewModel.ShapeElementViewModelCollection.First(c => c.ShapeElementType.Equals(ShapeElementType.Normal)));
+      Text = GetSummaryInfo(TelrozoSingleShapeViewModel.SingleShapeViewModel.ShapeElementViewModelCollection.First(c => c.ShapeElementType.Equals(ShapeElementType.Base)));
     }
 
     /// <summary>
@@ -117,7 +117,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
         // counted here.
         if (mainLine.IsMainLine && !mainLine.IsStartForMainLine)
         {
-          if (mainLine.LineLocationForMainLine == LineLocation.Bottom)
+          if (mainLine.LineLocationForMainLine == LineLocation.LeftHalf)
           {
             mainBottomHeight = mainBottomHeight + mainLine.LineSizeYInStitches;
             maxHeightBottom = Math.Max(maxHeightBottom, mainBottomHeight);
@@ -162,7 +162,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
       {
         if (mainLine.IsMainLine)
         {
-          if (mainLine.LineLocationForMainLine == LineLocation.Bottom)
+          if (mainLine.LineLocationForMainLine == LineLocation.LeftHalf)
           {
             currentMaxDoublingLeftTemp = currentMaxDoublingLeftTemp + mainLine.LineSizeXInStitches;
             currentMaxDoublingLeft = Math.Max(currentMaxDoublingLeft, currentMaxDoublingLeftTemp);
@@ -235,11 +235,11 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
 
       // Sub-lines that mark a stitch-density transition are counted together with the main lines.
       var leftBottomMainLines = shapeElementViewModel.TableItemShapeLineCollection.Where(c =>
-              c.LineLocationForMainLine.Equals(LineLocation.Bottom)
+              c.LineLocationForMainLine.Equals(LineLocation.LeftHalf)
               && (c.IsMainLine || c.IsStitchDensityTransitionForSubLine)).OrderBy(c => c.SortIndex).ToList();
 
       var rightBottomMainLines = shapeElementViewModel.TableItemShapeLineCollection.Where(c =>
-                c.LineLocationForMainLine.Equals(LineLocation.Top)
+                c.LineLocationForMainLine.Equals(LineLocation.RightHalf)
                 && (c.IsMainLine || c.IsStitchDensityTransitionForSubLine)).OrderBy(c => c.SortIndex).ToList();
 
       // Picks the first line with the greatest AbsolutePositionYInCm. On ties the earliest line by

@@ -59,7 +59,7 @@ namespace Lanvemex.Components.Business
 			// A null text throws here; an empty text passes because no character is checked.
 			if (text.Any(IsDenied))
 			{
-				return ErrorState.Error;
+				return ErrorState.ValueInvalid;
 			}
 
 			return ErrorState.NoError;

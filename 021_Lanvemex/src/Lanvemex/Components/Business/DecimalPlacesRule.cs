@@ -74,12 +74,12 @@ namespace Lanvemex.Components.Business
 				}
 				else
 				{
-					return ErrorState.Error;
+					return ErrorState.ExceedsNumberOfDecimalDigits;
 				}
 			}
 			else
 			{
-				return ErrorState.Error;
+				return ErrorState.ValueInvalid;
 			}
 		}
 

@@ -35,13 +35,13 @@ namespace Lanvemex.Components.Business
 			// Null and empty text fail here before Trim could throw on null.
 			if (string.IsNullOrEmpty(text))
 			{
-				return ErrorState.Error;
+				return ErrorState.EmptyInput;
 			}
 
 			// Text made only of whitespace, such as "   ", also fails.
 			if (text.Trim().Length <= 0)
 			{
-				return ErrorState.Error;
+				return ErrorState.EmptyInput;
 			}
 
 			return ErrorState.NoError;

@@ -35,7 +35,7 @@ namespace Lanvemex.Components.Business
 			// Empty text fails, so this rule also requires a value.
 			if (string.IsNullOrEmpty(text))
 			{
-				return ErrorState.Error;
+				return ErrorState.ValueInvalid;
 			}
 
 			int resultInt;
@@ -43,13 +43,13 @@ namespace Lanvemex.Components.Business
 			// decimal check alone.
 			if (int.TryParse(text.Trim(), out resultInt))
 			{
-				return ErrorState.Error;
+				return ErrorState.ValueInvalid;
 			}
 
 			decimal resultDecimal;
 			if (decimal.TryParse(text.Trim(), out resultDecimal))
 			{
-				return ErrorState.Error;
+				return ErrorState.ValueInvalid;
 			}
 
 			return ErrorState.NoError;

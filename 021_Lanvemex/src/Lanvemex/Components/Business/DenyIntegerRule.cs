@@ -35,14 +35,14 @@ namespace Lanvemex.Components.Business
 			// Empty text fails, so this rule also requires a value.
 			if (string.IsNullOrEmpty(text))
 			{
-				return ErrorState.Error;
+				return ErrorState.ValueInvalid;
 			}
 
 			// Convert.ToDecimal throws on text that is not a number instead of failing. Only
 			// values equal to zero pass, such as "0" or "0.00".
 			if (Convert.ToDecimal(text.Trim()) != 0)
 			{
-				return ErrorState.Error;
+				return ErrorState.ValueInvalid;
 			}
 
 			return ErrorState.NoError;

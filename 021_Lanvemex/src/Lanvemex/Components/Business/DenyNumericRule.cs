@@ -35,7 +35,7 @@ namespace Lanvemex.Components.Business
 			// Empty text fails, so this rule also requires a value.
 			if (string.IsNullOrEmpty(text))
 			{
-				return ErrorState.Error;
+				return ErrorState.ValueInvalid;
 			}
 
 			decimal result;
@@ -43,7 +43,7 @@ namespace Lanvemex.Components.Business
 			// " after trimming.
 			if (decimal.TryParse(text.Trim(), out result))
 			{
-				return ErrorState.Error;
+				return ErrorState.ValueInvalid;
 			}
 
 			return ErrorState.NoError;

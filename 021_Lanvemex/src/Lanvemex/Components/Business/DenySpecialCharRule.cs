@@ -36,7 +36,7 @@ namespace Lanvemex.Components.Business
 			// throws.
 			if (new Regex("[öüäÖÜÄ]").IsMatch(text))
 			{
-				return ErrorState.Error;
+				return ErrorState.ValueInvalid;
 			}
 
 			return ErrorState.NoError;

@@ -54,7 +54,7 @@ namespace Lanvemex.Components.Business
 			// match "abc". DeniedValues must be set before this runs.
 			if (this.DeniedValues.Any(a => a.Equals(text)))
 			{
-				return ErrorState.Error;
+				return ErrorState.ValueInvalid;
 			}
 
 			return ErrorState.NoError;

@@ -26,11 +26,6 @@ namespace Lanvemex.Components.Business
 		/// </summary>
 		ValueBetweenSteppingRange,
 
-		/// <summary>
-		/// The value fails a rule that gives no more precise state.
-		/// </summary>
-		Error,
-
 		#endregion
 
 	}

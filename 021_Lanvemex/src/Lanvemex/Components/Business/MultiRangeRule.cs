@@ -69,7 +69,7 @@ namespace Lanvemex.Components.Business
 			}
 
 			// Text that is not a number also lands here and fails.
-			return ErrorState.Error;
+			return ErrorState.ValueExceedsMaximum;
 		}
 
 		/// <summary>

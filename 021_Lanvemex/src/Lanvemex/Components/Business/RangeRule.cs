@@ -80,12 +80,12 @@ namespace Lanvemex.Components.Business
 				int result = this.CompareToRange(value, this.Minimum, this.Maximum);
 				if (result < 0)
 				{
-					return ErrorState.Error;
+					return ErrorState.ValueExceedsMinimum;
 				}
 
 				if (result > 0)
 				{
-					return ErrorState.Error;
+					return ErrorState.ValueExceedsMaximum;
 				}
 				else
 				{
@@ -94,7 +94,7 @@ namespace Lanvemex.Components.Business
 			}
 
 			// Text that does not parse as a decimal fails.
-			return ErrorState.Error;
+			return ErrorState.ValueInvalid;
 		}
 
 		/// <summary>

@@ -56,12 +56,12 @@ namespace Lanvemex.Components.Business
 				return ErrorState.NoError;
 			}
 
-			// Text that is not a number throws FormatException here instead of returning Error.
+			// Text that is not a number throws FormatException here instead of returning a state.
 			decimal value = Convert.ToDecimal(text);
 
 			if (this.IsOffStep(value, this.StepSize))
 			{
-				return ErrorState.Error;
+				return ErrorState.ValueBetweenSteppingRange;
 			}
 
 			return ErrorState.NoError;

@@ -30,7 +30,7 @@ namespace Lanvemex.Components.Business
 		{
 			if (!IsValidOrder(text))
 			{
-				return ErrorState.Error;
+				return ErrorState.ValueInvalid;
 			}
 
 			return ErrorState.NoError;

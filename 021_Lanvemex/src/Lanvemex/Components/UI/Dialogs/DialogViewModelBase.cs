@@ -21,8 +21,9 @@ namespace Lanvemex.Components.UI.Dialogs
             // Handlers are kept weakly, so a subscriber that is only referenced from this event
             // can be collected and then gets no close request.
             this.closeRequest = new WeakEvent();
-            // The third argument is false for both commands.
-            this.OkCommand = new ActionCommand(this.OnOkCommandExecute, this.OnOkCommandCanExecute, false);
+            // OK is asked again whenever the command manager requeries, as its check follows the
+            // dialog's input; Cancel, always available, is not registered.
+            this.OkCommand = new ActionCommand(this.OnOkCommandExecute, this.OnOkCommandCanExecute);
             this.CancelCommand = new ActionCommand(this.OnCancel, null, false);
         }
 

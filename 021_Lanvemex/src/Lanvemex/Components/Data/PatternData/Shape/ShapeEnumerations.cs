@@ -595,12 +595,6 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Right side of an element.</summary>
 		RightElement,
-
-		// Names the grading view uses beside the members above.
-		Top,
-		Bottom,
-		Primary,
-		SecondaryOrVNeck
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -786,8 +780,6 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		ShapeBorder,
 		ShapeContour,
 		ShapeFoldingLine,
-		MainPiece,
-		Normal,
 		RegularShapeElement,
 		PointElement,
 
