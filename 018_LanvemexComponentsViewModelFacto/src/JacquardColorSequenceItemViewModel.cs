@@ -48,12 +48,12 @@ namespace Lanvemex.Components.ViewModelFactory
 
       // Every usage starts at Key16.Empty, so the getters' indexer lookups find a key for any of
       // these three usages.
-      this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.LacesUpStichLength] = Key16.Empty;
+      this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.FromPattern] = Key16.Empty;
       this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.FromKe] = Key16.Empty;
-      this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.LongerStitchLength] = Key16.Empty;
-      this.stitchLengthRearDictionary[JacquardUseOfStitchLength.LacesUpStichLength] = Key16.Empty;
+      this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.UserDefined] = Key16.Empty;
+      this.stitchLengthRearDictionary[JacquardUseOfStitchLength.FromPattern] = Key16.Empty;
       this.stitchLengthRearDictionary[JacquardUseOfStitchLength.FromKe] = Key16.Empty;
-      this.stitchLengthRearDictionary[JacquardUseOfStitchLength.LongerStitchLength] = Key16.Empty;
+      this.stitchLengthRearDictionary[JacquardUseOfStitchLength.UserDefined] = Key16.Empty;
 
       // Only the current usage is filled from the data item; the other usages stay empty until
       // set.
@@ -242,11 +242,11 @@ namespace Lanvemex.Components.ViewModelFactory
 
         var oldValue = this.StitchLengthFront;
 
-        // Writes only the LongerStitchLength slot. When another usage is active, the getter still
+        // Writes only the UserDefined slot. When another usage is active, the getter still
         // returns the old value. The rear value is copied into the same slot so both sides stay
         // paired.
-        this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.LongerStitchLength] = value;
-        this.stitchLengthRearDictionary[JacquardUseOfStitchLength.LongerStitchLength] = this.StitchLengthRear;
+        this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.UserDefined] = value;
+        this.stitchLengthRearDictionary[JacquardUseOfStitchLength.UserDefined] = this.StitchLengthRear;
 
         this.OnApplyItemToData(oldValue, value, Property.NameOf(() => this.StitchLengthFront));
         this.OnAutoPropertyChanged();
@@ -269,10 +269,10 @@ namespace Lanvemex.Components.ViewModelFactory
 
         var oldValue = this.StitchLengthRear;
 
-        // Writes only the LongerStitchLength slot. The front value is copied alongside it, the
+        // Writes only the UserDefined slot. The front value is copied alongside it, the
         // same way as in the front setter.
-        this.stitchLengthRearDictionary[JacquardUseOfStitchLength.LongerStitchLength] = value;
-        this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.LongerStitchLength] = this.StitchLengthFront;
+        this.stitchLengthRearDictionary[JacquardUseOfStitchLength.UserDefined] = value;
+        this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.UserDefined] = this.StitchLengthFront;
 
         this.OnApplyItemToData(oldValue, value, Property.NameOf(() => this.StitchLengthRear));
         this.OnAutoPropertyChanged();
@@ -368,10 +368,10 @@ namespace Lanvemex.Components.ViewModelFactory
     /// <summary>Sets the stitch length front and rear to user defined.</summary>
     public void SetStitchLengthToUserDefined()
     {
-      // Copies the values of the active usage into the LongerStitchLength slots, then refreshes
+      // Copies the values of the active usage into the UserDefined slots, then refreshes
       // the bindings.
-      this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.LongerStitchLength] = this.StitchLengthFront;
-      this.stitchLengthRearDictionary[JacquardUseOfStitchLength.LongerStitchLength] = this.StitchLengthRear;
+      this.stitchLengthFrontDictionary[JacquardUseOfStitchLength.UserDefined] = this.StitchLengthFront;
+      this.stitchLengthRearDictionary[JacquardUseOfStitchLength.UserDefined] = this.StitchLengthRear;
       this.UpdateStitchLength();
     }
 

@@ -44,10 +44,9 @@ namespace Lanvemex.Components.ViewModelFactory
                 {
                     ItemRw.ColorUsage = value;
 
-                    // Any usage other than UseAnyColor turns off the second sequence, and that
-                    // setter writes the item back itself. Only the UseAnyColor branch has to call
-                    // ApplyItemToData here.
-                    if (ColorUsage != JacquardUseColors.UseAnyColor)
+                    // Any usage other than UseAnyColor turns off a second sequence that is on, and
+                    // that setter writes the item back itself; otherwise ApplyItemToData writes it.
+                    if (ColorUsage != JacquardUseColors.UseAnyColor && UseSecondColorSequence)
                     {
                         UseSecondColorSequence = false;
                     }
@@ -75,7 +74,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 var colorCount = FirstColorSequence.Count(itm => !itm.ColorIndex.Equals(Key16.Empty));
                 var haveMinimalColorCountSet = MinimalColorsCount <= colorCount;
                 var haveSecondColorCountSet = MaximalColorsCount >= colorCount;
-                var haveAdditionalColors = FirstColorSequence.Any(itm => itm.ColorIndex.GetTableColorType() == TableColorTypes.AdditionalColor);
+                var haveAdditionalColors = FirstColorSequence.Any(itm => itm.ColorIndex.GetTableColorType() == TableColorTypes.MultiSystemColor);
 
                 if (!haveAssignedKnittingElement)
                 {
@@ -1001,9 +1000,9 @@ namespace Lanvemex.Components.ViewModelFactory
                             itmFirst.SetKnittingElementStitchLength(item.StitchLengthFront, item.StitchLengthRear);
 
                             // The knitting element's stitch length replaces the item data only
-                            // when the usage is StitchLength. Otherwise it is only recorded as the
+                            // when the usage is FromKe. Otherwise it is only recorded as the
                             // knitting element value.
-                            if (StitchLengthUsage == JacquardUseOfStitchLength.StitchLength)
+                            if (StitchLengthUsage == JacquardUseOfStitchLength.FromKe)
                             {
                                 itmFirst.Item = item;
                             }
@@ -1047,10 +1046,10 @@ namespace Lanvemex.Components.ViewModelFactory
 
                 if (e.ChangedProperty == Property.NameOf(() => item.StitchLengthFront) || e.ChangedProperty == Property.NameOf(() => item.StitchLengthRear))
                 {
-                    // A manual stitch length edit under StitchLength or Unknown switches the whole
+                    // A manual stitch length edit under FromPattern or FromKe switches the whole
                     // sequence to UserDefined. The field is set directly so the StitchLengthUsage
                     // setter does not run its own recalculation.
-                    if (StitchLengthUsage == JacquardUseOfStitchLength.StitchLength || StitchLengthUsage == JacquardUseOfStitchLength.Unknown)
+                    if (StitchLengthUsage == JacquardUseOfStitchLength.FromPattern || StitchLengthUsage == JacquardUseOfStitchLength.FromKe)
                     {
                         foreach (var itm in internalColorSequence)
                         {

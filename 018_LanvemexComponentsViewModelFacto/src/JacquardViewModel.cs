@@ -112,7 +112,7 @@ namespace Lanvemex.Components.ViewModelFactory
             return new JacquardItemViewModel(this, this.DataTable, (ITableItemJacquard)this.DataTable.CreateItem())
             {
                 IsJacquardItemContainer = true,
-                StitchLengthUsage = JacquardUseOfStitchLength.StitchLengthForAllColors
+                StitchLengthUsage = JacquardUseOfStitchLength.FromPattern
             };
         }
 

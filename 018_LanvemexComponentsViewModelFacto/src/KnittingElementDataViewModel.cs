@@ -16,7 +16,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// The knitting element data.
         /// </param>
         public KnittingElementDataViewModel(IKnittingElementData knittingElementData)
-            : base(knittingElementData, TableDataPresenterType.AllAttributes, true)
+            : base(knittingElementData, TableDataPresenterType.KnittingElementData, true)
         {
             // The same data is also handed to the base table presenter, which shows all
             // attributes.

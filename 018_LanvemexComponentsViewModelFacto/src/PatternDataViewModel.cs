@@ -25,7 +25,7 @@ namespace Lanvemex.Components.ViewModelFactory
         private readonly UiWeakEvent startDataChangedUiWeakEvent = new UiWeakEvent();
 
         public PatternDataViewModel(IPatternData patternData)
-            : base(patternData, TableDataPresenterType.None, false)
+            : base(patternData, TableDataPresenterType.PatternData, false)
         {
             PatternData = patternData;
 

@@ -94,9 +94,9 @@ namespace Lanvemex.Components.ViewModelFactory
 
       protected void InitTables()
       {
-         // A shape pattern gets both shape tables up front, and this works only if the presenter
+         // A single shape gets both shape tables up front, and this works only if the presenter
          // is a SingleShapeViewModel, otherwise the cast throws.
-         if (TableDataPresenterType == TableDataPresenterType.ShapePattern)
+         if (TableDataPresenterType == TableDataPresenterType.SingleShape)
          {
             // special because of multiple TableRefTypes
             var tableShapeMarkViewModel = new TableShapeMarkViewModel((SingleShapeViewModel)this, Tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark));

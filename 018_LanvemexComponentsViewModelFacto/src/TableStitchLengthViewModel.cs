@@ -45,9 +45,9 @@ namespace Lanvemex.Components.ViewModelFactory
             : base(parentViewModel, table)
         {
             ParentViewModel = parentViewModel;
-            // Only a pattern-data merge cache presenter gets the machine hook. For any other
+            // Only a pattern data presenter gets the machine hook. For any other
             // presenter type PatternDataViewModel stays null, and Cleanup checks for that.
-            if (ParentViewModel.TableDataPresenterType == TableDataPresenterType.PatternDataMergeCache)
+            if (ParentViewModel.TableDataPresenterType == TableDataPresenterType.PatternData)
             {
                 PatternDataViewModel = (PatternDataViewModel)ParentViewModel;
                 // Unsubscribed in Cleanup; otherwise the machine view model keeps this table

@@ -33,5 +33,23 @@ namespace Lanvemex.Tests.Graphics
                 "(4, 2)-(4, 4) 2,3",
             }, found);
         }
+
+        // Many overlapping pairs side by side: the sweep's event queue must keep handing out the
+        // next event in order.
+        [Fact]
+        public void SeventeenOverlappingPairsGiveFourEdgesEach()
+        {
+            var segments = new IntPolygons.PolygonSegmentList();
+            int id = 0;
+            for (int pair = 0; pair < 17; pair++)
+            {
+                AddSquare(segments, ref id, 2, pair * 10, 0, 4);
+                AddSquare(segments, ref id, 3, pair * 10 + 2, 2, 4);
+            }
+
+            new IntPolygons().CalculateOverlapps(segments, out var overlaps);
+
+            Assert.Equal(68, overlaps.Count());
+        }
     }
 }

@@ -28,5 +28,20 @@ namespace Lanvemex.Tests.Graphics
             Assert.Equal("(2000, 2000)", intersections[0].Pos.ToString());
             Assert.Equal(new[] { 1, 2 }, new[] { intersections[0].SegId1, intersections[0].SegId2 });
         }
+
+        // A crossing found while the event queue is empty is queued too, so the lines swap there and
+        // the crossings after it are found.
+        [Fact]
+        public void EveryCrossingOfThreeTagsIsReported()
+        {
+            var segments = new List<TaggedIntLineSegment2d<int>>
+            {
+                Segment(1000, 10000, 4000, 0, 1),
+                Segment(0, 3000, 9000, 2000, 2),
+                Segment(2000, 8000, 3000, 2000, 3),
+            };
+
+            Assert.Equal(3, CalculateTaggedIntersectionsFast.CalculateAllIntersections(segments, out var intersections, null));
+        }
     }
 }

@@ -75,5 +75,46 @@ namespace Lanvemex.Tests.Infrastructure
             var e = Assert.Throws<InvalidOperationException>(() => queue.Root);
             Assert.StartsWith("Root", e.Message);
         }
+
+        // The polygon sweep's event queue: through insertions, deletions and lowered keys it keeps
+        // handing out its smallest key.
+        [Fact]
+        public void TheFibonacciHeapKeepsItsSmallestKeyThroughDeletionsAndLoweredKeys()
+        {
+            var random = new Random(5);
+            for (int trial = 0; trial < 50; trial++)
+            {
+                var heap = new PriorityQueueFHeap<int, int>();
+                var live = new Dictionary<PriorityQueueFHeap<int, int>.ElementID, int>();
+                for (int step = 0; step < 100; step++)
+                {
+                    int operation = random.Next(3);
+                    if (live.Count == 0 || operation == 0)
+                    {
+                        int key = random.Next(1000);
+                        live[heap.Insert(key, step)] = key;
+                    }
+                    else if (operation == 1)
+                    {
+                        live.Remove(heap.FindMin());
+                        heap.DelMin();
+                    }
+                    else
+                    {
+                        var item = new List<PriorityQueueFHeap<int, int>.ElementID>(live.Keys)[random.Next(live.Count)];
+                        live[item] -= random.Next(1, 300);
+                        heap.DecreasePriority(item, live[item]);
+                    }
+
+                    if (live.Count > 0)
+                    {
+                        int smallest = int.MaxValue;
+                        foreach (int key in live.Values)
+                            smallest = Math.Min(smallest, key);
+                        Assert.Equal(smallest, heap.Priority(heap.FindMin()));
+                    }
+                }
+            }
+        }
     }
 }

@@ -15,10 +15,6 @@ namespace Lanvemex.Components.ViewModelFactory
     SingleShape,
     GradingData,
     KnittingElementData,
-    PatternElementData,
-    None,
-    AllAttributes,
-    ShapePattern,
-    PatternDataMergeCache
+    PatternElementData
   }
 }

@@ -65,9 +65,9 @@ namespace Lanvemex.Infrastructure.Datastructures
 
             protected internal void Cut(ElementID m_ptr)
             {
-                // When the parent has rank 1, this is its only child, so the child ring becomes
-                // empty.
-                if (Parent.Rank == 1)
+                // A rank is 2 * children + 1: when the parent has rank 3, this is its only child,
+                // so the child ring becomes empty.
+                if (Parent.Rank == 3)
                 {
                     Parent.Children = null;
                 }
@@ -94,7 +94,8 @@ namespace Lanvemex.Infrastructure.Datastructures
 
         public PriorityQueueFHeap()
         {
-            // The rank table grows no further. MaxRank and the doubled ranks must stay below 100.
+            // The rank table grows no further. MaxRank and the child counts that index it must stay
+            // below 100.
             A = new ElementID[100];
         }
 
@@ -169,7 +170,7 @@ namespace Lanvemex.Infrastructure.Datastructures
 
             for (cont_ptr = MinPtr.Right, ret_ptr = cont_ptr, ptr = cont_ptr; cont_ptr != MinPtr; ptr = cont_ptr)
             {
-                rank = ptr.Rank;
+                rank = ptr.Rank / 2;
                 cont_ptr = cont_ptr.Right;
                 l_ptr = A[rank];
                 while (l_ptr != null)

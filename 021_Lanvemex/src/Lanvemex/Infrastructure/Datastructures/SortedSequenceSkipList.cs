@@ -496,7 +496,7 @@ namespace Lanvemex.Infrastructure.Datastructures
             ElementID p = header;
             ElementID c = null;
             int i;
-            int comp_value = 0;
+            int comp_value = 1;
             for (i = level; i >= 0; --i)
             {
                 c = p.Forward[i]; // current element

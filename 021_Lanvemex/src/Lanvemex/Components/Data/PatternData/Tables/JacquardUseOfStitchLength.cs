@@ -12,10 +12,5 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         FromPattern = 0,
         FromKe = 1,
         UserDefined = 2,
-        StitchLength = 3,
-        LongerStitchLength = 4,
-        LacesUpStichLength = 5,
-        StitchLengthForAllColors = 6,
-        Unknown = 7
     }
 }

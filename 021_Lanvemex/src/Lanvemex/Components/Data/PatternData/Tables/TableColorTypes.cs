@@ -20,7 +20,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         JacquardColor = 8,
         DefinitionColor = 9,
         NeedleData = 10,
-        AdditionalColor = 11,
         FixedColor = 12,
         AccessoryPlating = 13,
         AccessoryColor = 14,
