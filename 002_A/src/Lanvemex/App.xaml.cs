@@ -358,9 +358,10 @@ namespace Lanvemex
 								}));
 					});
 
-				// Only the first command line argument is opened; the rest are ignored. Help and
-				// pattern generator options take precedence over files.
-				var fileNamesToLoad = Environment.GetCommandLineArgs().Skip(1);
+				// Only the first file of the command line is opened (its first entry is the program);
+				// the start switches are not files. Help and pattern generator options take
+				// precedence over files.
+				var fileNamesToLoad = StartupArguments.Files.Skip(1);
 
 				if ((ApplicationModel.StartOptions & StartOptions.Help) != 0)
 				{

@@ -62,6 +62,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 			try
 			{
 				InfoTipRegistration.UnregisterCOMClassAsInfoTip(".telrozo");
+				InfoTipRegistration.UnregisterCOMClassAsInfoTip(".gksx");
 				var log = new EventLog("Registration");
 				log.WriteEntry("Unregister: " + type);
 				log.WriteEntry("OnUnregister", EventLogEntryType.Information);
