@@ -939,7 +939,7 @@ namespace Lanvemex.Components.UI.UserControls
 					() =>
 					{
 						SelectedTableItemShapeLineViewModel.BindOffViewModel.FillingUnionKeyOrId = BindOffKeComboBoxController.KeyOrId;
-						StartBusinessCalculation(TableItemShapeLineViewModelProperties.BindOffViewModel);
+						StartBusinessCalculation(TableItemShapeLineViewModelProperties.BindOffKnittingElement);
 					});
 			}
 		}

@@ -81,7 +81,7 @@ namespace Lanvemex.Components.UI.Tables
             : base(tableBaseViewModel)
         {
             // Two views share InternalItems and differ only in their filter, so an item with
-            // ItemType TableValue appears in this view and one with Calibration in
+            // ItemType Index appears in this view and one with Calibration in
             // SpezialItemsView. An item of any other type appears in neither.
             this.ListCollectionView = new ListCollectionView(this.InternalItems) { Filter = new Predicate<object>(this.ItemsFilter) };
             // The primary sort is SortIndex and the secondary is the design region index. Rows of
@@ -513,9 +513,9 @@ namespace Lanvemex.Components.UI.Tables
         protected override void OnAddItemCommandExecute()
         {
             var parameter = this.TableBaseViewModel.CreateItem();
-            // Rows added through the add command are always regular TableValue entries.
+            // Rows added through the add command are always regular Index entries.
             // Calibration entries are never created this way.
-            parameter.ItemType = TableItemYpiType.TableValue;
+            parameter.ItemType = TableItemYpiType.Index;
             this.TableBaseViewModel.AddItem(parameter);
         }
 
@@ -584,7 +584,7 @@ namespace Lanvemex.Components.UI.Tables
         {
             TableItemYpisWrapperViewModel tableItem = o as TableItemYpisWrapperViewModel;
 
-            return tableItem != null && tableItem.IsVisible && tableItem.ItemViewModel.ItemType == TableItemYpiType.TableValue;
+            return tableItem != null && tableItem.IsVisible && tableItem.ItemViewModel.ItemType == TableItemYpiType.Index;
         }
     }
 }

@@ -82,7 +82,7 @@ namespace Lanvemex.Components.ViewModelFactory
             get
             {
                 // The value is read from and written to the parent's data item. A change arrives
-                // as the parent's BindOffViewModel notification, not as an event of this class.
+                // as the parent's BindOffKnittingElement notification, not as an event of this class.
                 return this.ParentViewModel.DataItem.BindOffKnittingElement;
             }
 
@@ -154,7 +154,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (e.Argument)
             {
-                case TableItemShapeLineViewModelProperties.BindOffViewModel:
+                case TableItemShapeLineViewModelProperties.BindOffKnittingElement:
                     // A main-line change matters only while this line's own filling is null.
                     if (this.ShouldPropertyChangedByMainLineChanged(this.FillingUnionKeyOrId, () => this.OnPropertyChanged(() => this.DefaultFillingUnionKeyOrId)))
                     {
@@ -171,7 +171,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (e.Argument)
             {
-                case TableItemShapeLineViewModelProperties.BindOffViewModel:
+                case TableItemShapeLineViewModelProperties.BindOffKnittingElement:
                     // A change made on the parent's own data is always raised. No default or
                     // main-line check applies here.
                     this.OnPropertyChanged(() => this.FillingUnionKeyOrId);

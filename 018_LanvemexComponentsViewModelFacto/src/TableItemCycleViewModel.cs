@@ -85,12 +85,12 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             get
             {
-                // RSIndex items show the index or "?" when it is null, counters show their name,
-                // Empty shows an empty string, and any other type shows no indicator (null).
+                // CycleSwitch items show their RSIndex or "?" when it is null, counters show their name,
+                // Direct shows an empty string, and any other type shows no indicator (null).
                 switch (ItemType)
                 {
                     // intensity cycle or intensity counter
-                    case TableItemCycleType.RSIndex:
+                    case TableItemCycleType.CycleSwitch:
                         if (RSIndex != null) return RSIndex.ToString();
                         else return "?";
 
@@ -98,7 +98,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     case TableItemCycleType.Counter: return CounterName;
 
                     // empty
-                    case TableItemCycleType.Empty: return string.Empty;
+                    case TableItemCycleType.Direct: return string.Empty;
 
                     // no indicator
                     default: return null;
@@ -168,7 +168,7 @@ namespace Lanvemex.Components.ViewModelFactory
         }
 
         /// <summary>
-        /// Items of different types sort RSIndex first, then Counter, then Empty; items of the same
+        /// Items of different types sort CycleSwitch first, then Counter, then Direct; items of the same
         /// type, or other types, fall back to the base comparison.
         /// </summary>
         public override int CompareTo(object obj)
@@ -180,12 +180,12 @@ namespace Lanvemex.Components.ViewModelFactory
                 // different type
                 if (ItemType != itm.ItemType)
                 {
-                    // Returning -1 for RSIndex and 1 for Empty is only consistent because the
+                    // Returning -1 for CycleSwitch and 1 for Direct is only consistent because the
                     // types already differ; two items of the same type never reach this switch.
                     switch (ItemType)
                     {
                         // self is RS
-                        case TableItemCycleType.RSIndex: return -1;
+                        case TableItemCycleType.CycleSwitch: return -1;
 
                         // self is counter
                         case TableItemCycleType.Counter:
@@ -193,10 +193,10 @@ namespace Lanvemex.Components.ViewModelFactory
                             switch (itm.ItemType)
                             {
                                 // obj is empty
-                                case TableItemCycleType.Empty: return -1;
+                                case TableItemCycleType.Direct: return -1;
 
                                 // obj is RS
-                                case TableItemCycleType.RSIndex: return 1;
+                                case TableItemCycleType.CycleSwitch: return 1;
                             }
 
                             // A counter compared with a type not listed here falls through to the
@@ -204,7 +204,7 @@ namespace Lanvemex.Components.ViewModelFactory
                             break;
 
                         // self is empty
-                        case TableItemCycleType.Empty: return 1;
+                        case TableItemCycleType.Direct: return 1;
                     }
                 }
             }

@@ -139,7 +139,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     break;
                 // A change to the key list triggers a rebuild of the membership diff rather than a
                 // property notice.
-                case TableItemRefGradingPointGroupingProperties.RStructureKeys:
+                case TableItemRefGradingPointGroupingProperties.GradingPointKeys:
                     UpdateGradingPointItems();
                     break;
                 case TableItemRefGradingPointGroupingProperties.IsAbsolutePositionXFixedForMove:

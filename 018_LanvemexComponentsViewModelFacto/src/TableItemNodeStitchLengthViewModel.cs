@@ -205,7 +205,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             switch (e.Argument)
             {
-                case TableItemRefNodeStitchLengthProperties.Name:
+                case TableItemRefNodeStitchLengthProperties.Description:
                     OnPropertyChanged(() => Description);
                     break;
                 case TableItemRefNodeStitchLengthProperties.PowerTensionSettings:

@@ -107,10 +107,10 @@ namespace Lanvemex.Components.ViewModelFactory
             EventArgs<TableItemRefNodeTakeDownAuxiliaryProperties> e)
         {
             // Turns a node property change into a property change notice for the matching bound
-            // property; IsDisplayedInDescription refreshes Description.
+            // property.
             switch (e.Argument)
             {
-                case TableItemRefNodeTakeDownAuxiliaryProperties.IsDisplayedInDescription:
+                case TableItemRefNodeTakeDownAuxiliaryProperties.Description:
                     this.OnPropertyChanged(() => this.Description);
                     break;
                 case TableItemRefNodeTakeDownAuxiliaryProperties.TakeDownAuxiliaryOpenInstruction:

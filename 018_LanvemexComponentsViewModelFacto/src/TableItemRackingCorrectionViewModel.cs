@@ -40,7 +40,7 @@ namespace Lanvemex.Components.ViewModelFactory
         }
 
         /// <summary>
-        /// Marker text shown next to the entry: the VCI index for VCI entries, "?" when that index
+        /// Marker text shown next to the entry: the VCI index for Index entries, "?" when that index
         /// is not set yet, and an empty string for every other type.
         /// </summary>
         public override string IndicatorText
@@ -49,7 +49,7 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 switch (ItemType)
                 {
-                    case TableItemRackingCorrectionType.RackingCorrectionVci:
+                    case TableItemRackingCorrectionType.Index:
                         if (VciIndex != null)
                         {
                             return VciIndex.ToString();
@@ -79,7 +79,7 @@ namespace Lanvemex.Components.ViewModelFactory
         }
 
         /// <summary>
-        /// Null means no index is assigned; the indicator then shows "?" for VCI entries.
+        /// Null means no index is assigned; the indicator then shows "?" for Index entries.
         /// </summary>
         public ushort? VciIndex
         {

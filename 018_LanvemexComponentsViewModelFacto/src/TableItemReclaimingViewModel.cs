@@ -36,7 +36,7 @@ namespace Lanvemex.Components.ViewModelFactory
         }
 
         /// <summary>
-        /// Marker text: empty for Normal, the PNP index for PNP entries, "?" when that index is
+        /// Marker text: empty for Direct, the PNP index for Index entries, "?" when that index is
         /// unset, and null for any other type value.
         /// </summary>
         public override string IndicatorText
@@ -45,9 +45,9 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 switch (ItemType)
                 {
-                    case TableItemReclaimingType.Normal:
+                    case TableItemReclaimingType.Direct:
                         return string.Empty;
-                    case TableItemReclaimingType.ReclaimingPnp:
+                    case TableItemReclaimingType.Index:
                         if (PnpIndex != null)
                         {
                             return PnpIndex.ToString();
@@ -114,9 +114,9 @@ namespace Lanvemex.Components.ViewModelFactory
         #region Methods
 
         /// <summary>
-        /// Orders PNP entries before Normal ones; entries of the same type, or a comparison with
-        /// another kind of object, fall back to the base ordering. Example: a PNP entry compared
-        /// with a Normal one returns -1.
+        /// Orders Index entries before Direct ones; entries of the same type, or a comparison with
+        /// another kind of object, fall back to the base ordering. Example: an Index entry compared
+        /// with a Direct one returns -1.
         /// </summary>
         public override int CompareTo(object obj)
         {
@@ -129,9 +129,9 @@ namespace Lanvemex.Components.ViewModelFactory
                 }
                 switch (ItemType)
                 {
-                    case TableItemReclaimingType.Normal:
+                    case TableItemReclaimingType.Direct:
                         return 1;
-                    case TableItemReclaimingType.ReclaimingPnp:
+                    case TableItemReclaimingType.Index:
                         return -1;
                 }
             }

@@ -569,7 +569,7 @@ namespace Lanvemex.Components.ViewModelFactory
 					OnPropertyChanged(() => IsRelativeMovingInsideGroupFixedY);
 					break;
 
-				case TableItemRefShapeMarkProperties.GroupPosition:
+				case TableItemRefShapeMarkProperties.GroupPositionInPercentage:
 					OnPropertyChanged(() => GroupPositionInPercentage);
 					break;
 			}

@@ -54,11 +54,11 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             get
             {
-                // Only Nps entries show an indicator: their Nps index, or "?" while it is unset.
+                // Only Index entries show an indicator: their Nps index, or "?" while it is unset.
                 // Every other type shows an empty string, never null.
                 switch (this.ItemType)
                 {
-                    case TableItemStitchLengthSecondType.Nps:
+                    case TableItemStitchLengthSecondType.Index:
                         if (NpsIndex != null)
                             return NpsIndex.ToString();
                         return "?";
@@ -181,8 +181,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case TableItemRefStitchLengthSecondProperties.IsUsedInSintralFunction:
                     OnPropertyChanged(() => IsUsedInSintralFunction);
                     break;
-                case TableItemRefStitchLengthSecondProperties.SortFactory:
-                    // The data property SortFactory maps to SortIndex.
+                case TableItemRefStitchLengthSecondProperties.SortIndex:
                     OnPropertyChanged(() => SortIndex);
                     break;
                 case TableItemRefStitchLengthSecondProperties.ItemType:

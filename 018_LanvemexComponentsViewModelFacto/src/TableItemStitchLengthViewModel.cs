@@ -78,13 +78,13 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             get
             {
-                // Np entries show no indicator. Intarsia entries show their Np index, or "?" while
+                // Direct entries show no indicator. Index entries show their Np index, or "?" while
                 // it is unset. Any other type returns null, not an empty string.
                 switch (this.ItemType)
                 {
-                    case TableItemStitchLengthType.Np:
+                    case TableItemStitchLengthType.Direct:
                         return string.Empty;
-                    case TableItemStitchLengthType.Intarsia:
+                    case TableItemStitchLengthType.Index:
                         if (this.NpIndex != null)
                             return this.NpIndex.ToString();
                         return "?";
@@ -129,8 +129,8 @@ namespace Lanvemex.Components.ViewModelFactory
         #region members
 
         /// <summary>
-        /// Entries of equal type are ordered by the base comparison. Otherwise Intarsia sorts
-        /// before Np. A type other than these two, or a different object type, falls through to the
+        /// Entries of equal type are ordered by the base comparison. Otherwise Index sorts
+        /// before Direct. A type other than these two, or a different object type, falls through to the
         /// base comparison.
         /// </summary>
         public override int CompareTo(object obj)
@@ -144,9 +144,9 @@ namespace Lanvemex.Components.ViewModelFactory
                     return base.CompareTo(obj);
                 switch (ItemType)
                 {
-                    case TableItemStitchLengthType.Np:
+                    case TableItemStitchLengthType.Direct:
                         return 1;
-                    case TableItemStitchLengthType.Intarsia:
+                    case TableItemStitchLengthType.Index:
                         return -1;
                 }
             }
@@ -232,8 +232,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 case TableItemRefStitchLengthProperties.IsOverwritable:
                     OnPropertyChanged(() => IsOverwritable);
                     break;
-                case TableItemRefStitchLengthProperties.SortFactory:
-                    // The data property SortFactory maps to the view property SortIndex.
+                case TableItemRefStitchLengthProperties.SortIndex:
                     OnPropertyChanged(() => SortIndex);
                     break;
                 case TableItemRefStitchLengthProperties.ItemType:

@@ -35,8 +35,8 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 switch (this.ItemType)
                 {
-                    case TableItemTakeDownAuxiliaryType.UserDefined:
-                        // Only user-defined entries show an indicator, namely their WPFIndex, for
+                    case TableItemTakeDownAuxiliaryType.Index:
+                        // Only Index entries show an indicator, namely their WPFIndex, for
                         // example "3", or "?" while no index is set; all other types show an empty
                         // text.
                         return this.WPFIndex.HasValue ? this.WPFIndex.ToString() : "?";
@@ -63,7 +63,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
 
         /// <summary>
-        /// A null value means no index is set; for user-defined entries the indicator then shows
+        /// A null value means no index is set; for Index entries the indicator then shows
         /// "?".
         /// </summary>
         public ushort? WPFIndex

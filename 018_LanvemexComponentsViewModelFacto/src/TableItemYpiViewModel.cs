@@ -36,11 +36,11 @@ namespace Lanvemex.Components.ViewModelFactory
 		{
 			get
 			{
-				// A Ypi entry shows its index, or "?" while the index is unset; Q shows "Q"; any
+				// An Index entry shows its Ypi index, or "?" while the index is unset; Q shows "Q"; any
 				// other type gives null.
 				switch (this.ItemType)
 				{
-					case TableItemYpiType.Ypi:
+					case TableItemYpiType.Index:
 						if (this.YpiIndex != null)
 						{
 							return this.YpiIndex.ToString();
@@ -95,7 +95,7 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// <inheritdoc />
 		public override int CompareTo(object obj)
 		{
-			// Q entries sort before Ypi entries, and entries of one type use the base order. Other
+			// Q entries sort before Index entries, and entries of one type use the base order. Other
 			// type pairs also fall back to the base order.
 			if (obj is TableItemYpiViewModel)
 			{
@@ -107,10 +107,10 @@ namespace Lanvemex.Components.ViewModelFactory
 
 				switch (this.ItemType)
 				{
-					case TableItemYpiType.Ypi:
+					case TableItemYpiType.Index:
 						if (model.ItemType == TableItemYpiType.Q)
 						{
-							// Ypi after Q gives 1; a Ypi entry against a different type that is
+							// Index after Q gives 1; an Index entry against a different type that is
 							// not Q falls through to the base order.
 							return 1;
 						}
@@ -204,15 +204,15 @@ namespace Lanvemex.Components.ViewModelFactory
 					this.OnPropertyChanged(() => this.IsFavorite);
 					break;
 
-				case TableItemRefYpiProperties.Ckn:
+				case TableItemRefYpiProperties.IsOverwritable:
 					this.OnPropertyChanged(() => this.IsOverwritable);
 					break;
 
-				case TableItemRefYpiProperties.ParaInSetup:
+				case TableItemRefYpiProperties.IsInSetup:
 					this.OnPropertyChanged(() => this.IsInSetup);
 					break;
 
-				case TableItemRefYpiProperties.Suo:
+				case TableItemRefYpiProperties.IsUsedInSintralFunction:
 					this.OnPropertyChanged(() => this.IsUsedInSintralFunction);
 					break;
 
@@ -220,7 +220,7 @@ namespace Lanvemex.Components.ViewModelFactory
 					this.OnPropertyChanged(() => this.SortIndex);
 					break;
 
-				case TableItemRefYpiProperties.YpiQType:
+				case TableItemRefYpiProperties.ItemType:
 					this.OnPropertyChanged(() => this.ItemType);
 					break;
 

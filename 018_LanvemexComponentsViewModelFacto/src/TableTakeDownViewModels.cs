@@ -105,12 +105,12 @@ namespace Lanvemex.Components.ViewModelFactory
 
         public override string IndicatorText
         {
-            // Only WMF-type items show an indicator: the WMF index, or "?" when none is set. Every
+            // Only Index items show an indicator: the WMF index, or "?" when none is set. Every
             // other type shows an empty string.
             get
             {
                 var itemType = ItemType;
-                if (itemType == TableItemTakeDownMainType.Wmf)
+                if (itemType == TableItemTakeDownMainType.Index)
                 {
                     return WMFIndex.HasValue
                         ? WMFIndex.ToString()

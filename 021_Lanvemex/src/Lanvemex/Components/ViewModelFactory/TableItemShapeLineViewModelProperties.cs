@@ -106,7 +106,6 @@ namespace Lanvemex.Components.ViewModelFactory
     /// value.
     /// </summary>
     SortIndex,
-    BindOffViewModel,
 
     // Names the grading view uses beside the members above.
     ChildKeys,

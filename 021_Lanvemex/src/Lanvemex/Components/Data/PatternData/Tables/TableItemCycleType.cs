@@ -12,8 +12,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Direct = 1,
         CycleSwitch = 2,
         Counter = 3,
-        Empty = 4,
-        RSIndex = 5,
         LineElement = 6,
         PointElement = 7,
         Comment = 8

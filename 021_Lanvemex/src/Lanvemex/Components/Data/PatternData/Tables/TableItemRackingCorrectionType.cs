@@ -11,6 +11,5 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Undefined = 0,
         Direct = 1,
         Index = 2,
-        RackingCorrectionVci = 3
     }
 }

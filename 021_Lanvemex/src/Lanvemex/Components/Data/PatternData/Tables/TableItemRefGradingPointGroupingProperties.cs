@@ -14,7 +14,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         GradingPointKeys = 3,
         IsAbsolutePositionXFixedForMove = 4,
         IsAbsolutePositionYFixedForMove = 5,
-        RStructureKeys = 6,
 
         // Names the grading view uses beside the members above.
         Name = 7,

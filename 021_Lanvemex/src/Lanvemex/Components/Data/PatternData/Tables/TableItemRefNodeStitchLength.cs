@@ -9,7 +9,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     Description,
     PowerTensionSettings,
     CorrectionRightCarriage,
-    Name
   }
 
   /// <summary>

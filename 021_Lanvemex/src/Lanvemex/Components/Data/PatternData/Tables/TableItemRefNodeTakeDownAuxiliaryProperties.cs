@@ -15,6 +15,5 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Pressure,
         // S_HASY 
         SystemNumber,
-        IsDisplayedInDescription
   }
 }

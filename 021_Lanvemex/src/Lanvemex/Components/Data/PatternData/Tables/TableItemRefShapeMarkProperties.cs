@@ -23,7 +23,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     OffsetInUnitAtShapeLine, OffsetInStitchesAtShapeLine
             ,
     ZIndex, Name,
-    GroupPosition,
 
     // Names the grading view uses beside the members above.
     HasIndependentXPosOffsetValue,

@@ -5,7 +5,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
   public enum TableItemRefStitchLengthProperties {
     Key, IsUsed, IsUsedForSave,
     ItemColor, IsFavorite, IsOverwritable, IsInSetup, IsUsedInSintralFunction, SortIndex, ItemType,
-    NpIndex,
-    SortFactory
+    NpIndex
   }
 }

@@ -5,10 +5,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
   public enum TableItemRefYpiProperties {
     Key, IsUsed, IsUsedForSave,
     ItemColor, IsFavorite, IsOverwritable, IsInSetup, IsUsedInSintralFunction, SortIndex, ItemType,
-    YpiIndex,
-    Ckn,
-    ParaInSetup,
-    Suo,
-    YpiQType
+    YpiIndex
   }
 }

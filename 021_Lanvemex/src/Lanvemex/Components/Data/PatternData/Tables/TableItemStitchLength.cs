@@ -8,8 +8,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
         Undefined,
         Direct,
         Index,
-        Np,
-        Intarsia
     }
 
     public enum TableItemStitchLengthSecondType : byte {

@@ -6,7 +6,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Undefined,
     Direct,
     Index,
-    UserDefined
   }
 
   public enum TakeDownAuxiliaryOpenInstruction : byte {

@@ -6,7 +6,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Undefined,
     Direct,
     Index,
-    Wmf
   }
 
   public enum WMNType {

@@ -8,9 +8,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     Undefined,
     Index,
     Q,
-    Ypi,
     Rule,
-    TableValue,
     Calibration
   }
 }
