@@ -965,7 +965,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                     IsPictureSideFrontEnable = pictureSideList.Contains(JacquardPictureSide.Front);
                     IsPictureSideBackEnable = pictureSideList.Contains(JacquardPictureSide.Back);
-                    IsPictureSideFrontAndBackEnable = pictureSideList.Contains(JacquardPictureSide.FrontAndBackSimple);
+                    IsPictureSideFrontAndBackEnable = pictureSideList.Contains(JacquardPictureSide.FrontAndBack);
 
                     // SelectedPictureSideItem is looked up from the factory list. This assumes the
                     // current PictureSide is in that list, or Value would be read on null.

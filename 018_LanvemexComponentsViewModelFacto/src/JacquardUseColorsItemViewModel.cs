@@ -30,8 +30,7 @@ namespace Lanvemex.Components.ViewModelFactory {
         case JacquardUseColors.Suited:
           gid = "JacquardUseColors_Suited";
           break;
-        // Undefined is shown under the Similar text and indicator.
-        case JacquardUseColors.Undefined:
+        case JacquardUseColors.Similar:
           gid = "JacquardUseColors_Similar";
           break;
       }
@@ -51,7 +50,7 @@ namespace Lanvemex.Components.ViewModelFactory {
         case JacquardUseColors.Suited:
           this.IndicatorText = "Suited";
           break;
-        case JacquardUseColors.Undefined:
+        case JacquardUseColors.Similar:
           this.IndicatorText = "Similar";
           break;
       }

@@ -204,7 +204,7 @@ namespace Lanvemex.Components.ViewModelFactory
                             case ToolTipConfigurationControlKind.PresserFoot:
                                 return ViewModel.Factory.GetPresserFootViewModel().GetEditAbleItems().First().IndicatorText;
 
-                            case ToolTipConfigurationControlKind.WMMode:
+                            case ToolTipConfigurationControlKind.TakeDownMain:
                                 if (!parentViewModelIsNull && !tablePresenterViewModelNull)
                                 {
                                     var takeDownMainViewModel = ParentViewModel.ParentViewModel.TablePresenterViewModel.TableTakeDownMainViewModel;
@@ -223,7 +223,7 @@ namespace Lanvemex.Components.ViewModelFactory
                             case ToolTipConfigurationControlKind.TakeDownMainOpen:
                                 return ViewModel.Factory.GetTakeDownMainOpenViewModel().GetEditAbleItems().First().IndicatorText;
 
-                            case ToolTipConfigurationControlKind.WPlusMode:
+                            case ToolTipConfigurationControlKind.TakeDownAuxiliary:
                                 if (!parentViewModelIsNull && !tablePresenterViewModelNull)
                                 {
                                     var takeDownAuxiliaryViewModel = ParentViewModel.ParentViewModel.TablePresenterViewModel.TableTakeDownAuxiliaryViewModel;
@@ -239,10 +239,10 @@ namespace Lanvemex.Components.ViewModelFactory
 
                                 break;
 
-                            case ToolTipConfigurationControlKind.BreadthOfComb:
+                            case ToolTipConfigurationControlKind.Comb:
                                 return ViewModel.Factory.GetCombViewModel().GetEditAbleItems().First().IndicatorText;
 
-                            case ToolTipConfigurationControlKind.VCIndex:
+                            case ToolTipConfigurationControlKind.CarriageSpeed:
                                 if (!parentViewModelIsNull && !tablePresenterViewModelNull)
                                 {
                                     var carriageSpeedViewModel = ParentViewModel.ParentViewModel.TablePresenterViewModel.TableCarriageSpeedViewModel;
@@ -256,10 +256,10 @@ namespace Lanvemex.Components.ViewModelFactory
 
                                 break;
 
-                            case ToolTipConfigurationControlKind.NPIndex:
+                            case ToolTipConfigurationControlKind.StitchLengthRear:
                                 if (!parentViewModelIsNull && !tablePresenterViewModelNull)
                                 {
-                                    // The main bed and additional bed kinds both read the first
+                                    // The rear and front kinds both read the first
                                     // row of the same stitch length table, so their previews are
                                     // identical.
                                     var stitchLengthViewModel = ParentViewModel.ParentViewModel.TablePresenterViewModel.TableStitchLengthViewModel;
@@ -273,7 +273,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                                 break;
 
-                            case ToolTipConfigurationControlKind.NPIndexAdditionalBed:
+                            case ToolTipConfigurationControlKind.StitchLengthFront:
                                 if (!parentViewModelIsNull && !tablePresenterViewModelNull)
                                 {
                                     var stitchLengthViewModel = ParentViewModel.ParentViewModel.TablePresenterViewModel.TableStitchLengthViewModel;
@@ -287,10 +287,10 @@ namespace Lanvemex.Components.ViewModelFactory
 
                                 break;
 
-                            case ToolTipConfigurationControlKind.ASPIndexMainBed:
+                            case ToolTipConfigurationControlKind.StitchLengthSecondRear:
                                 if (!parentViewModelIsNull && !tablePresenterViewModelNull)
                                 {
-                                    // Both ASP bed kinds read the first row of the second stitch
+                                    // Both second stitch length kinds read the first row of the second stitch
                                     // length table and give the same text.
                                     var stitchLengthSecondViewModel = ParentViewModel.ParentViewModel.TablePresenterViewModel.TableStitchLengthSecondViewModel;
 
@@ -303,7 +303,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                                 break;
 
-                            case ToolTipConfigurationControlKind.ASPIndexAdditionalBed:
+                            case ToolTipConfigurationControlKind.StitchLengthSecondFront:
                                 if (!parentViewModelIsNull && !tablePresenterViewModelNull)
                                 {
                                     var stitchLengthSecondViewModel = ParentViewModel.ParentViewModel.TablePresenterViewModel.TableStitchLengthSecondViewModel;
@@ -317,10 +317,10 @@ namespace Lanvemex.Components.ViewModelFactory
 
                                 break;
 
-                            case ToolTipConfigurationControlKind.REIndexMainBed:
+                            case ToolTipConfigurationControlKind.ReclaimingRear:
                                 if (!parentViewModelIsNull && !tablePresenterViewModelNull)
                                 {
-                                    // Both RE bed kinds read the first reclaiming row and give the
+                                    // Both reclaiming kinds read the first reclaiming row and give the
                                     // same text.
                                     var reclaimingViewModel = ParentViewModel.ParentViewModel.TablePresenterViewModel.TableReclaimingViewModel;
 
@@ -333,7 +333,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                                 break;
 
-                            case ToolTipConfigurationControlKind.REIndexAdditionalBed:
+                            case ToolTipConfigurationControlKind.ReclaimingFront:
                                 if (!parentViewModelIsNull && !tablePresenterViewModelNull)
                                 {
                                     var reclaimingViewModel = ParentViewModel.ParentViewModel.TablePresenterViewModel.TableReclaimingViewModel;
@@ -347,7 +347,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                                 break;
 
-                            case ToolTipConfigurationControlKind.CYIndex:
+                            case ToolTipConfigurationControlKind.Cycles:
                                 if (!parentViewModelIsNull && !tablePresenterViewModelNull)
                                 {
                                     var cycleViewModel = ParentViewModel.ParentViewModel.TablePresenterViewModel.TableCycleViewModel;
@@ -361,7 +361,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                                 break;
 
-                            case ToolTipConfigurationControlKind.CUIndexRear:
+                            case ToolTipConfigurationControlKind.RackingCorrection:
                                 if (!parentViewModelIsNull && !tablePresenterViewModelNull)
                                 {
                                     var rackingCorrectionViewModel = ParentViewModel.ParentViewModel.TablePresenterViewModel.TableRackingCorrectionViewModel;
@@ -378,7 +378,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                                 break;
 
-                            case ToolTipConfigurationControlKind.CUIndexRearAdditionalBedFront:
+                            case ToolTipConfigurationControlKind.RackingCorrectionAdditionalFront:
                                 if (!parentViewModelIsNull && !tablePresenterViewModelNull)
                                 {
                                     var rackingCorrectionViewModel = ParentViewModel.ParentViewModel.TablePresenterViewModel.TableRackingCorrectionViewModel;
@@ -392,7 +392,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                                 break;
 
-                            case ToolTipConfigurationControlKind.CUIndexRearAdditionalBedRear:
+                            case ToolTipConfigurationControlKind.RackingCorrectionAdditionalRear:
                                 if (!parentViewModelIsNull && !tablePresenterViewModelNull)
                                 {
                                     var rackingCorrectionViewModel = ParentViewModel.ParentViewModel.TablePresenterViewModel.TableRackingCorrectionViewModel;
@@ -406,22 +406,22 @@ namespace Lanvemex.Components.ViewModelFactory
 
                                 break;
 
-                            case ToolTipConfigurationControlKind.CDCarriageConditionRearBedValue:
+                            case ToolTipConfigurationControlKind.RackingAdditionalRearValue:
                                 return ViewModel.Factory.GetRackingAdditionalRearValueViewModel().GetEditAbleItems().First().IndicatorText;
 
-                            case ToolTipConfigurationControlKind.CDCarriageConditionFrontBedValue:
+                            case ToolTipConfigurationControlKind.RackingAdditionalFrontValue:
                                 return ViewModel.Factory.GetRackingAdditionalFrontValueViewModel().GetEditAbleItems().Last().IndicatorText;
 
-                            case ToolTipConfigurationControlKind.CDCarriageConditionLeftSideValue:
+                            case ToolTipConfigurationControlKind.RackingAdditionalLeftValue:
                                 return ViewModel.Factory.GetRackingAdditionalLeftValueViewModel().GetEditAbleItems().First().IndicatorText;
 
-                            case ToolTipConfigurationControlKind.CDCarriageConditionRightSideValue:
+                            case ToolTipConfigurationControlKind.RackingAdditionalRightValue:
                                 return ViewModel.Factory.GetRackingAdditionalRightValueViewModel().GetEditAbleItems().Last().IndicatorText;
 
                             case ToolTipConfigurationControlKind.CDYCPreset:
                                 return ViewModel.Factory.GetYcPresetViewModel().GetEditAbleItems().First().IndicatorText;
 
-                            case ToolTipConfigurationControlKind.YPIIndex:
+                            case ToolTipConfigurationControlKind.Ypi:
                                 if (!parentViewModelIsNull && !tablePresenterViewModelNull)
                                 {
                                     var ypiViewModel = ParentViewModel.ParentViewModel.TablePresenterViewModel.TableYpiViewModel;

@@ -12,6 +12,5 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Front = 0,
         Back = 1,
         FrontAndBack = 2,
-        FrontAndBackSimple = 3
     }
 }

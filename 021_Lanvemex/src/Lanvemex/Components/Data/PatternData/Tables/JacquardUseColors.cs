@@ -12,7 +12,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Similar = 0,
         MinimumPerRow = 1,
         Suited = 2,
-        Undefined = 3,
         UseAnyColor = 4,
         UseJacquardColor = 5
     }
