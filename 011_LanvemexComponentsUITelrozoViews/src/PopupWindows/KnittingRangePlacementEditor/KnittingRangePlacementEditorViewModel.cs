@@ -105,7 +105,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.KnittingRangeP
 					using (new Data.TransactionUnit(Data.TransactionId.KnittingRangePlacement))
 					{
 						KnittingRangeViewModel.KnittingRangePlacementDataViewModel.KnittingRangePlacementData.KnittingRangeTableItemKey = selectedTableItemKnittingRangeViewModel.Key;
-						KnittingRangeViewModel.Shaping.KnittingRangePlacementBusiness.UpdateKnittingRangePlacement(KnittingRangeViewModel.KnittingRangePlacementDataViewModel, KnittingRangePlacementDataProperties.KnittingRangeKey);
+						KnittingRangeViewModel.Shaping.KnittingRangePlacementBusiness.UpdateKnittingRangePlacement(KnittingRangeViewModel.KnittingRangePlacementDataViewModel, KnittingRangePlacementDataProperties.KnittingRangeTableItemKey);
 					}
 
 					
@@ -138,7 +138,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.KnittingRangeP
 				using (new Data.TransactionUnit(Data.TransactionId.KnittingRangePlacement))
 				{
 					KnittingRangeViewModel.KnittingRangePlacementDataViewModel.OffsetToReferencePoint = value;
-					KnittingRangeViewModel.Shaping.KnittingRangePlacementBusiness.UpdateKnittingRangePlacement(KnittingRangeViewModel.KnittingRangePlacementDataViewModel, KnittingRangePlacementDataProperties.Offset);
+					KnittingRangeViewModel.Shaping.KnittingRangePlacementBusiness.UpdateKnittingRangePlacement(KnittingRangeViewModel.KnittingRangePlacementDataViewModel, KnittingRangePlacementDataProperties.OffsetToReferencePoint);
 				}
 
 				OnAutoPropertyChanged();
@@ -198,7 +198,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.KnittingRangeP
 		{
 			switch (eventArgs.Argument)
 			{
-				case KnittingRangePlacementDataProperties.Offset:
+				case KnittingRangePlacementDataProperties.OffsetToReferencePoint:
 				// A location change moves the offset too, so both offset views refresh.
 				case KnittingRangePlacementDataProperties.Location:
 					OnPropertyChanged(() => OffsetToReferencePointInCm);

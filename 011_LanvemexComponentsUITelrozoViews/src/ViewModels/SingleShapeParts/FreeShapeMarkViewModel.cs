@@ -136,8 +136,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
           break;
 
         // Flags changed.
-        case TableItemRefShapeMarkProperties.IsYFixInAllSizesValue:
-        case TableItemRefShapeMarkProperties.IsXFixInAllSizesValue:
+        case TableItemRefShapeMarkProperties.IsAbsolutePositionYFixedAllSizes:
+        case TableItemRefShapeMarkProperties.IsAbsolutePositionXFixedAllSizes:
         case TableItemRefShapeMarkProperties.IsXReductionRedundantValue:
         case TableItemRefShapeMarkProperties.IsPairingValue:
         case TableItemRefShapeMarkProperties.IsYUnevenSizesExceptionValue:

@@ -164,7 +164,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
                 // Name, membership and position changes of the group flag the group for refresh;
                 // other properties are ignored.
                 case TableItemRefGradingPointGroupingProperties.Name:
-                case TableItemRefGradingPointGroupingProperties.TableItemRefGradingPointGroupingGradingPointCollection:
+                case TableItemRefGradingPointGroupingProperties.GradingPointKeys:
                 case TableItemRefGradingPointGroupingProperties.PositionInfoInTableItemGradingPointGroup:
                     TelrozoSingleShapeViewModel.UpdateKindAfterTransaction |= UpdateKindAfterTransaction.GradingPointsGroups;
                     break;

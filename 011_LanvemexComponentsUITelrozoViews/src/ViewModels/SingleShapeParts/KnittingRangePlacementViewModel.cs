@@ -136,8 +136,8 @@ public class KnittingRangePlacementViewModel : SingleShapePartViewModel
     // until the transaction ends. Other properties are ignored.
     switch (eventArgs.Argument)
     {
-      case KnittingRangePlacementDataProperties.DataId:
-      case KnittingRangePlacementDataProperties.KnittingRangeId:
+      case KnittingRangePlacementDataProperties.Id:
+      case KnittingRangePlacementDataProperties.KnittingRangeTableItemKey:
       case KnittingRangePlacementDataProperties.KnittingRangePlacementRasterDataId:
       case KnittingRangePlacementDataProperties.YarnId:
       case KnittingRangePlacementDataProperties.IsInside:

@@ -24,12 +24,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         IsHeightNegativeError = 11,
 
         // Names the grading view uses beside the members above.
-        DataId = 12,
-        KnittingRangeId = 13,
-        KnittingRangeKey = 14,
         KnittingRangePlacementRasterDataId = 15,
         Location = 16,
-        Offset = 17,
         YarnColor = 18,
         YarnComposition = 19,
         YarnId = 20,

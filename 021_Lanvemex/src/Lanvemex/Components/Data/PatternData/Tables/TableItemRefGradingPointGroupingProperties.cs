@@ -17,7 +17,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // Names the grading view uses beside the members above.
         Name = 7,
-        PositionInfoInTableItemGradingPointGroup = 8,
-        TableItemRefGradingPointGroupingGradingPointCollection = 9
+        PositionInfoInTableItemGradingPointGroup = 8
     }
 }
