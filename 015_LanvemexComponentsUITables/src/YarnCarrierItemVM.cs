@@ -236,7 +236,7 @@ namespace Lanvemex.Components.UI.Tables
 		{
 			get
 			{
-				return (ItemRw.Clamp == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.ClampAfterOffsetRow);
+				return (ItemRw.Clamp == Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.ClampAfterDesignRows);
 			}
 			set
 			{
@@ -246,7 +246,7 @@ namespace Lanvemex.Components.UI.Tables
 					{
 						// Entering this mode guarantees an offset of at least one row, so a stored
 						// 0 becomes 1. A non-zero offset left by an earlier mode is kept.
-						ItemRw.Clamp = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.ClampAfterOffsetRow;
+						ItemRw.Clamp = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp.ClampAfterDesignRows;
 						if (ItemRw.ClampOffsetRow == 0)
 						{
 							ItemRw.ClampOffsetRow = 1;

@@ -190,7 +190,6 @@ namespace Lanvemex.Components.Data.PatternData.State
             ClampOpenAfterRows = 8,
             ClampOpen = 9,
             ClampDoNotOpen = 10,
-            ClampAfterOffsetRow = 11,
         };
     }
 
