@@ -619,7 +619,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 var data = ParentViewModel.PatternData;
                 // The existence check concatenates the working directory and the returned name
                 // directly, so the file name must be relative to that directory.
-                var fileName = RegionData.GetSintralFileName(data.WorkingDirectory, SintralScope.RegionSynthesizedPattern);
+                var fileName = RegionData.GetSintralFileName(data.WorkingDirectory, SintralScope.TechnicOrDesign);
                 return System.IO.File.Exists(data.WorkingDirectory + fileName);
             }
         }
@@ -627,7 +627,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary>
         /// Only meaningful when output exists; without a file this is always false.
         /// </summary>
-        public bool IsSintralOutOfDate => HasSintralData && (RegionData.IsSintralOutOfDate(SintralScope.WorkingState));
+        public bool IsSintralOutOfDate => HasSintralData && (RegionData.IsSintralOutOfDate(SintralScope.TechnicOrDesign));
 
         public void HandleSintralDataChangeMessage(SintralDataChangedMessage message)
         {

@@ -336,7 +336,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
                 fillingUnion.Append("\n");
                 // Symbol order shows whether the marker sits before or after the line; a second
                 // indented line gives its stitch offset.
-                fillingUnion.Append(shapeMarkViewModel.PositionAtShapeLine.Equals(ShapeMarkLinePos.Before) ? "●→  " : "→●  ");
+                fillingUnion.Append(shapeMarkViewModel.PositionAtShapeLine.Equals(ShapeMarkLinePos.AtStartPosition) ? "●→  " : "→●  ");
                 fillingUnion.Append(GetModuleName(shapeMarkViewModel.KnittingElement));
                 fillingUnion.Append("\n  ");
                 fillingUnion.AppendFormat("X: {0}  Y:{1}", shapeMarkViewModel.OffsetInStitchesAtShapeLine.X, shapeMarkViewModel.OffsetInStitchesAtShapeLine.Y);

@@ -423,9 +423,6 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Associat synhro mark with end point of line.</summary>
 		AtEndPosition,
-
-		// Names the grading view uses beside the members above.
-		Before
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
