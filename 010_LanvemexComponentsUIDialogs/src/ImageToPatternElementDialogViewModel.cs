@@ -219,7 +219,7 @@ namespace Lanvemex.Components.UI.Dialogs
                 }
             });
             //all color types
-            Columns.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.MultilineComboBoxTemplate)
+            Columns.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
             {
                 Binding = Property.NameOf(() => dummyItem.SelectedColorTypes),
                 ComboBoxIsDropDownOpenBindingPath = Property.NameOf(() => dummyItem.SelectedColorTypes.ViewModel.IsDropDownOpen),

@@ -14,9 +14,6 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
         ImageTemplate = 6,
         CustomTemplate = 7,
         ShowSubItemsTemplate = 8,
-        PopupButtonTemplate = 9,
-        MultilineComboBoxTemplate = 10,
-        KeyContent = 11,
-        GenericSelectionBox = 12
+        PopupButtonTemplate = 9
     }
 }

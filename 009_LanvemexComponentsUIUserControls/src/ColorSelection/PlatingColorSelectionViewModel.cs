@@ -232,7 +232,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             // The key is read only and cannot be copied or pasted. The column is shown only to
             // users who hold the right to view keys.
             this.ColumnsSource.Add(
-                new TextColumnPropertyWrapper(DataGridCellTemplate.KeyContent)
+                new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                 {
                     Binding = Property.NameOf(() => dummyItem.MainItem.Key),
                     CanBeNull = false,
@@ -270,7 +270,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             // The four slot columns differ only in their slot letter. Copy and paste go through
             // the selected key rather than the slot object.
             this.ColumnsSource.Add(
-                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.GenericSelectionBox)
+                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
                 {
                     Binding = Property.NameOf(() => dummyItem.SlotA),
                     ComboBoxIsDropDownOpenBindingPath = Property.NameOf(() => dummyItem.SlotA.ViewModel.IsDropDownOpen),
@@ -286,7 +286,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                 });
 
             this.ColumnsSource.Add(
-                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.GenericSelectionBox)
+                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
                 {
                     Binding = Property.NameOf(() => dummyItem.SlotB),
                     ComboBoxIsDropDownOpenBindingPath = Property.NameOf(() => dummyItem.SlotB.ViewModel.IsDropDownOpen),
@@ -302,7 +302,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                 });
 
             this.ColumnsSource.Add(
-                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.GenericSelectionBox)
+                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
                 {
                     Binding = Property.NameOf(() => dummyItem.SlotC),
                     ComboBoxIsDropDownOpenBindingPath = Property.NameOf(() => dummyItem.SlotC.ViewModel.IsDropDownOpen),
@@ -318,7 +318,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                 });
 
             this.ColumnsSource.Add(
-                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.GenericSelectionBox)
+                new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
                 {
                     Binding = Property.NameOf(() => dummyItem.SlotD),
                     ComboBoxIsDropDownOpenBindingPath = Property.NameOf(() => dummyItem.SlotD.ViewModel.IsDropDownOpen),
