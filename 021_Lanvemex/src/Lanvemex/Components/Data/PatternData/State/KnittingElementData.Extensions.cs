@@ -328,9 +328,11 @@ namespace Lanvemex.Components.Data.PatternData.State {
                 if (rowData5.RowIndex > toRowIndex)
                   break;
                 var symbolId1 = rowData5.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
-                // Closing symbols finish the tile at once, and the closing row itself is not added
-                // to RowList.
+                // Closing symbols finish the tile at once; a closing Hake row is the tile's last
+                // row, whose attributes HakeRangeMarkRanges reads.
                 if (symbolId1.GetAt(num1) == SymbolId.Hake || symbolId1.GetAt(num1) == SymbolId.GapPattern || symbolId1.GetAt(num1) == SymbolId.Skip) {
+                  if (symbolId1.GetAt(num1) == SymbolId.Hake)
+                    keTile2.RowList.Add(new KeTile.RowData { RowIndex = rowData5.RowIndex, SymbolId = SymbolId.Hake, RangeMarkRanges = GetHiddenRanges(rowData5, keTile2.FromNeedle, keTile2.ToNeedle) });
                   var needleRange = new Span<int>(num1, toNeedle - num1 + 1);
                   keTile2.RepeatRowRanges = row.GetRepeatRowSegmentRanges(needleRange).ToList();
                   if (rowData1 != null)
