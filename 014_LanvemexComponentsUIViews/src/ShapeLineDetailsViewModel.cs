@@ -387,7 +387,7 @@ namespace Lanvemex.Components.UI.Views
       }
     }
 
-    public bool IsLineInPredefinedMode => MainTableItemShapeLineViewModel.ShapeCurveTypeForMainLine.Equals(ShapeCurveType.Predefined);
+    public bool IsLineInPredefinedMode => MainTableItemShapeLineViewModel.ShapeCurveTypeForMainLine.Equals(ShapeCurveType.PresetStepping);
 
     private bool ShowGridCommand_CanExecute(object obj)
     {
@@ -760,7 +760,7 @@ namespace Lanvemex.Components.UI.Views
 
       this.PredefinedConnectionLine = new Polyline();
 
-      if (this.MainTableItemShapeLineViewModel.ShapeCurveTypeForMainLine.Equals(ShapeCurveType.Predefined))
+      if (this.MainTableItemShapeLineViewModel.ShapeCurveTypeForMainLine.Equals(ShapeCurveType.PresetStepping))
       {
         this.PredefinedStepPoints = currentAbsPredefinedStepPoints.ToList();
         this.CreatePredefinedConnectionLine(this.PredefinedStepPoints);

@@ -532,7 +532,6 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		None,
 		LittleRCurve,
 		BigRCurve,
-		Predefined,
 		// The imitated neck curve, whose sub lines the shape line attributes let edit in TELROZO (added at the end).
 		ImitatedNeck
 	} //enum ShapeCurveType
