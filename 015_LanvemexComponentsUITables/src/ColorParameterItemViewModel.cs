@@ -3200,9 +3200,9 @@ namespace Lanvemex.Components.UI.Tables
                                     {
                                         IconResource = "PatternRow16",
                                         TranslationKey = "YarnCarrierDialog_FPM_KnitInRowPlacementPatternRow",
-                                        Value = ItemRw.KnitInRowOffset ?? 0,
-                                        MinValue = this.valueRanges.Table_ColorParameter_KnitInRowOffset_MinValue,
-                                        MaxValue = this.valueRanges.Table_ColorParameter_KnitInRowOffset_MaxValue,
+                                        Value = (knitIn ? ItemRw.KnitInRowOffset : ItemRw.KnitOutRowOffset) ?? 0,
+                                        MinValue = knitIn ? this.valueRanges.Table_ColorParameter_KnitInRowOffset_MinValue : this.valueRanges.Table_ColorParameter_KnitOutRowOffset_MinValue,
+                                        MaxValue = knitIn ? this.valueRanges.Table_ColorParameter_KnitInRowOffset_MaxValue : this.valueRanges.Table_ColorParameter_KnitOutRowOffset_MaxValue,
                                         HasValue = true
                                     },
                                 new ComboBoxHelperItemViewModel(KnittingRowPlacement.ExtraRow)

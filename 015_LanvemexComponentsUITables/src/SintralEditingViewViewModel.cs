@@ -192,8 +192,8 @@ public abstract class SintralEditingViewViewModel<T> : TableDataBaseViewModel<T>
 
                 if ( messageBox != null )
                 {
-                    if ( messageBox.Show( Translation[ "Table_Sintral_MsgBox_ShouldSave_Title" ].ToString(),
-                                          Translation[ "Table_Sintral_MsgBox_ShouldSave_Text" ].ToString(), MessageBoxButton.YesNo,
+                    if ( messageBox.Show( Translation[ "Table_Sintral_MsgBox_ShouldSave_Text" ].ToString(),
+                                          Translation[ "Table_Sintral_MsgBox_ShouldSave_Title" ].ToString(), MessageBoxButton.YesNo,
                                           MessageBoxImage.Question ) == MessageBoxResult.Yes )
                     {
                         // Saving or cancelling must happen before UpdateSelectedItem, otherwise

@@ -577,7 +577,7 @@ namespace Lanvemex.Components.UI.Tables
 						  itm => Equals(itm.ItemViewModel.Key, newItem.Key));
 					if (existingItem != null)
 					{
-						existingItem.Rows = newItem.Rows;
+						existingItem.Rows = ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.IsHandKnittingMethod ? newItem.Rows / 2 : newItem.Rows;
 						existingItem.Needles = newItem.Needles;
 						existingItem.ItemViewModel.ItemColor = newItem.ItemColor;
 						existingItem.ItemViewModel.Description = newItem.Description;
@@ -627,7 +627,7 @@ namespace Lanvemex.Components.UI.Tables
 							item.ItemViewModel.Description = copyItem.Description;
 							item.ItemViewModel.NeedlesAfterKnitForChecking = copyItem.NeedlesAfterKnitForChecking;
 							item.ItemViewModel.RowsAfterKnitForChecking = copyItem.RowsAfterKnitForChecking;
-							item.Rows = copyItem.Rows;
+							item.Rows = ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.IsHandKnittingMethod ? copyItem.Rows / 2 : copyItem.Rows;
 							item.Needles = copyItem.Needles;
 						}
 						// The clipboard index wraps to 0, so clipboard rows repeat over a larger

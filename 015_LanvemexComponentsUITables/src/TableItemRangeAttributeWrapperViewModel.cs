@@ -261,6 +261,7 @@ namespace Lanvemex.Components.UI.Tables
         case TableItemRefRangeAttributeProperties.Description:
           OnPropertyChanged(() => Description);
           break;
+        case TableItemRefRangeAttributeProperties.TargetRowKind:
         case TableItemRefRangeAttributeProperties.SpecificRows:
           OnPropertyChanged(() => IsEnabledInputFirstAndLastSpecifiedRow);
           break;
