@@ -564,7 +564,7 @@ namespace Lanvemex.Components.UI.Dialogs
     private void CreateFirstShapelinesForNewShape(ISingleShape singleShape, int numberOfLinesToCreate = 1)
     {
       var shapeLines = DependencyInjectionFactory.GetInstance<IShapeLines>();
-      // Every shape element gets numberOfLinesToCreate new top main lines, but only the first of
+      // Every shape element gets numberOfLinesToCreate new main lines, but only the first of
       // them gets the default width and computed coordinates.
       foreach (IShapeElement shapeElement in singleShape.AllShapeElements)
       {

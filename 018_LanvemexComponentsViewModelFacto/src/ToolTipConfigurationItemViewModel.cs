@@ -369,7 +369,7 @@ namespace Lanvemex.Components.ViewModelFactory
                                     if (rackingCorrectionViewModel.Items.Any())
                                     {
                                         var rackingCorrectionItemViewModel = rackingCorrectionViewModel.Items.First();
-                                        // The three CU kinds share the first racking correction
+                                        // The three racking correction kinds share the first racking correction
                                         // row. Each one picks its own bed's direction text and
                                         // correction value.
                                         return $"{rackingCorrectionItemViewModel.VciIndex} \t{rackingCorrectionItemViewModel.MainNodeViewModel.DirectionNeedleBedRearViewModel.DisplayText} \t{rackingCorrectionItemViewModel.MainNodeViewModel.CorrectionNeedleBedRear} \t{rackingCorrectionItemViewModel.MainNodeViewModel.Description}";

@@ -40,8 +40,11 @@ namespace ActiproSoftware.Windows.Controls.Docking
 
 		public void Open()
 		{
-			IsOpen = true;
-			DockSite?.RaiseWindowOpened(this);
+			if (!IsOpen)
+			{
+				IsOpen = true;
+				DockSite?.RaiseWindowOpened(this);
+			}
 		}
 
 		public void Close()

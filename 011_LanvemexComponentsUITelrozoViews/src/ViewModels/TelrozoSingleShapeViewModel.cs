@@ -1307,9 +1307,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
             foreach (IShapeElementViewModel elementViewModel in SingleShapeViewModel.ShapeElementViewModelCollection)
             {
                 var mainShapeLineTableItemViewModels = elementViewModel.TableItemShapeLineCollection.Where(c => c.IsMainLine).ToList();
-                // Primary lines go in sort order, followed by the secondary or V-neck lines in
-                // reverse sort order, so the lines of each element follow the contour in one
-                // direction.
+                // Left half lines go in sort order, followed by the right half lines in reverse
+                // sort order, so the lines of each element follow the contour in one direction.
                 IOrderedEnumerable<ITableItemShapeLineViewModel> originShapeLineTableItemViewModels = mainShapeLineTableItemViewModels.Where(item => item.LineLocationForMainLine == LineLocation.LeftHalf).OrderBy(c => c.SortIndex);
                 IEnumerable<ITableItemShapeLineViewModel> reverseShapeLineTableItemViewModels = mainShapeLineTableItemViewModels.Where(item => item.LineLocationForMainLine == LineLocation.RightHalf).OrderBy(c => c.SortIndex).Reverse();
 

@@ -70,7 +70,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
         return;
       }
 
-      // First throws if the shape has no element of type Normal.
+      // First throws if the shape has no base element.
       Text = GetStartDescriptionInfo(TelrozoSingleShapeViewModel.SingleShapeViewModel.ShapeElementViewModelCollection.First(c => c.ShapeElementType.Equals(ShapeElementType.Base)));
     }
 

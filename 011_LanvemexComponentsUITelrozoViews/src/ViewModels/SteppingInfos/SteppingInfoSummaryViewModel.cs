@@ -67,7 +67,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
         return;
       }
 
-      // First throws if the collection holds no element of type Normal, so every shape is expected
+      // First throws if the collection holds no base element, so every shape is expected
       // to carry one.
       Text = GetSummaryInfo(TelrozoSingleShapeViewModel.SingleShapeViewModel.ShapeElementViewModelCollection.First(c => c.ShapeElementType.Equals(ShapeElementType.Base)));
     }

@@ -33,8 +33,8 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 		#region P/Invoke
 
 		/// <summary>
-		/// Registers the same handler for both .telrozo and .gksx. Unregister removes only the .telrozo
-		/// association.
+		/// Registers the same handler for both .telrozo and .gksx; Unregister removes both
+		/// associations.
 		/// </summary>
 		[ComRegisterFunction]
 		public static void Register(Type type)

@@ -30,9 +30,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     HelpValue,
     IsIdentRelevantValue,
     IsPairingValue,
-    IsXFixInAllSizesValue,
     IsXReductionRedundantValue,
-    IsYFixInAllSizesValue,
     IsYUnevenSizesExceptionValue,
     ShapeMarkDefinitionId,
 
