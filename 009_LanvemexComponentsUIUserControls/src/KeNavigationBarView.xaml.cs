@@ -283,7 +283,7 @@ namespace Lanvemex.Components.UI.UserControls
                                     string btnLabelCancel = TranslationManager.Translation["MessageBox_Duplicate_Ke_In_Db_Button_Cancel"].ToString();
 
                                     IMultipleChoiceMessageDialog dialog = DependencyInjectionFactory.GetInstance<IMultipleChoiceMessageDialog>();
-                                    string dialogResult = dialog.Show(TranslationManager.Translation["MessageBox_Duplicate_Ke_In_Db"].ToString(), TranslationManager.Translation["MessageBox_Duplicate_Ke_In_Db_Title"].ToString(), MessageBoxImage.Question, new List<string> { btnLabelAsNew, btnLabelAsOverwrite, btnLabelCancel });
+                                    string dialogResult = dialog.Show(TranslationManager.Translation["MessageBox_Duplicate_Ke_In_Db_Title"].ToString(), TranslationManager.Translation["MessageBox_Duplicate_Ke_In_Db"].ToString(), MessageBoxImage.Question, new List<string> { btnLabelAsNew, btnLabelAsOverwrite, btnLabelCancel });
 
                                     if (dialogResult == btnLabelAsNew)
                                     {
