@@ -29,10 +29,10 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.DimensionEdito
 
         public void Init(IShapeDataViewModel shapeDataViewModel)
         {
-            // The stitch control takes the cm correction limits whatever the input unit is, and
+            // The stitch control takes the stitch correction limits whatever the input unit is, and
             // its DecimalPlaces and StepSize are left as they are.
-            this.CorrectionInStitchUnitNumberControl.Minimum = this.valueRanges.Table_ShapeMeasure_GroupValue_CorrectionInLinearUnit_MinValue_cm;
-            this.CorrectionInStitchUnitNumberControl.Maximum = this.valueRanges.Table_ShapeMeasure_GroupValue_CorrectionInLinearUnit_MaxValue_cm;
+            this.CorrectionInStitchUnitNumberControl.Minimum = this.valueRanges.Table_ShapeMeasure_GroupValue_CorrectionInStitchUnit_MinValue_cm;
+            this.CorrectionInStitchUnitNumberControl.Maximum = this.valueRanges.Table_ShapeMeasure_GroupValue_CorrectionInStitchUnit_MaxValue_cm;
 
             // Units are chosen only once; if IsInputInCm changes while the editor is open, the
             // bindings refresh but these limits and precision stay.
