@@ -58,8 +58,7 @@ namespace Lanvemex.Components.ViewModelFactory
     {
       get
       {
-        // The widening distance takes its bound from the narrowing range setting.
-        return valueRanges.Table_ShapeLine_MultiStepNarrowing_Distance_MaxValue;
+        return valueRanges.Table_ShapeLine_MultiStepWidening_Distance_MaxValue;
       }
     }
 

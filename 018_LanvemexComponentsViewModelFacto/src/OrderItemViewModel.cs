@@ -141,6 +141,8 @@ namespace Lanvemex.Components.ViewModelFactory
                         this.ApplyItemToData();
 
                         this.OnAutoPropertyChanged(Property.NameOf(() => this.Name));
+                        // The other rows' name checks hold this row's name.
+                        this.orderViewModel.OnOrderDescriptionChanged();
                     }
                     else
                     {
