@@ -22,6 +22,16 @@ namespace Lanvemex.Components.UI.MainWindow
             // calculates again each time it opens).
             this.dockSite.WindowOpened += (sender, e) => (e.Window as ToolWindowBase)?.OnOpened(e);
             this.dockSite.WindowClosed += (sender, e) => (e.Window as ToolWindowBase)?.OnClosed(e);
+            // A closed document window cleans its view up (the grading view saves its options
+            // there) and leaves the site.
+            this.dockSite.WindowClosed += (sender, e) =>
+            {
+                if (e.Window is DocumentWindowBase documentWindow && documentWindow.View != null)
+                {
+                    documentWindow.OnCloseWindow();
+                    this.dockSite.DocumentWindows.Remove(documentWindow);
+                }
+            };
         }
 
         /// <summary>

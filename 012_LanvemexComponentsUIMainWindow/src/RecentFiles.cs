@@ -79,7 +79,7 @@ namespace Lanvemex.Components.UI.MainWindow
       }
 
       /// <summary>
-      /// Does nothing when the store is empty, when the name is not an absolute URI string, or when
+      /// Does nothing when the store is empty, when the name is not an absolute path or URI, or when
       /// no entry has the same location.
       /// </summary>
       public static void Remove (string filename)
@@ -89,9 +89,8 @@ namespace Lanvemex.Components.UI.MainWindow
          {
             var recentDocuments = new RecentDocumentManager();
             recentDocuments.Deserialize (recentDocumentsString);
-            if (Uri.IsWellFormedUriString(filename, UriKind.Absolute))
+            if (Uri.TryCreate(filename, UriKind.Absolute, out Uri fileUri))
             {
-               var fileUri = new Uri (filename);
                var doc = recentDocuments.Documents.FirstOrDefault (document => document.Location == fileUri);
                if (doc != null)
                {

@@ -54,7 +54,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.DimensionEdito
                 // re-read even though the stored values in cm did not change.
                 case GradingPropertiesDataProperties.UserInputUnit:
                     this.OnPropertyChanged(() => this.CorrectionInCm); // refresh binding that uses converter based on IsInputInCm value
-                    this.OnPropertyChanged(() => this.CorrectionInStitches);// refresh binding that uses converter based on IsInputInCm value
+                    this.OnPropertyChanged(() => this.CorrectionInStitches);
                     this.OnPropertyChanged(() => this.SizeSpecificDimensioningLengthInCm);// refresh binding that uses converter based on IsInputInCm value
                     this.OnPropertyChanged(() => this.SizeSpecificMeasurementLengthInCm);// refresh binding that uses converter based on IsInputInCm value
                     break;
