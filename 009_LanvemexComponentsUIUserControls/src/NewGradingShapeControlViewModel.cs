@@ -796,16 +796,16 @@ namespace Lanvemex.Components.UI.UserControls
                 }
             }
 
-            // With no remembered settings the first type is selected, even in adjust mode, and no
+            // In adjust mode the shape's current type overrides the remembered one.
+            selectedId = this.UseAsAdjustShapeType ? this.ShapeData.Grading.GradingConfiguration.ShapeId : selectedId;
+
+            // With no remembered settings (and not adjusting) the first type is selected, and no
             // control values are restored. The list must not be empty here.
             if (selectedId.Equals(Guid.Empty))
             {
                 this.SelectedShapeType = this.ShapeTypes[0];
                 return;
             }
-
-            // In adjust mode the shape's current type overrides the remembered one.
-            selectedId = this.UseAsAdjustShapeType ? this.ShapeData.Grading.GradingConfiguration.ShapeId : selectedId;
 
             if (this.shapeTypes.Any(c => c.Guid.Equals(selectedId)))
             {
