@@ -249,6 +249,7 @@ namespace Lanvemex.Components.UI
             this.IsRowRangeMarkFilterActive = false;
             this.ShowDesignRows = true;
             this.ShowTechnicRows = true;
+            this.RowRangeMarks = rowRangeMarks;
             this.Regions = regions;
         }
 

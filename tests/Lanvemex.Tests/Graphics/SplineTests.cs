@@ -48,16 +48,15 @@ namespace Lanvemex.Tests.Graphics
         }
 
         [Fact]
-        public void AKochanekBartelsSplineOfTensionZeroSamplesTheEndsOfEachStep()
+        public void AKochanekBartelsSplineRunsThroughEachOfItsPoints()
         {
             var input = new[] { V(0, 0), V(2, 1), V(4, 0), V(6, 2) };
 
             FloatVector2d[] output = AllSplines.CalculateSpline(AllSplines.SplineType.KochanekBartels, input, 0f);
 
-            // one step takes three points: the first runs from the first point to the second,
-            // the next starts on the fourth
+            // each step runs from one point to the next; the last ends on the repeated end point
             Assert.Equal(input.Length * 16, output.Length);
-            Assert.Equal(new[] { V(0, 0), V(2, 1), V(6, 2), V(6, 2), V(0, 0) }, output.Take(5));
+            Assert.Equal(new[] { V(0, 0), V(2, 1), V(2, 1), V(4, 0), V(4, 0), V(6, 2), V(6, 2), V(6, 2) }, output.Take(8));
         }
 
         [Fact]

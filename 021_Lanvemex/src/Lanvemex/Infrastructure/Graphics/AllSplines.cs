@@ -120,7 +120,7 @@ namespace Lanvemex.Infrastructure.Graphics
 						box.Fu = f * new Vector4(2 * c0, -6 - 2 * c0 + 2 * c1 + c2, 6 - 2 * c1 - c2 + c3, -c3);
 						box.Fv = f * new Vector4(-c0, c0 - c1, c1, 0.0f);
 						box.Fw = f * new Vector4(0.0f, 2.0f, 0.0f, 0.0f);
-						box.NStep = 3;
+						box.NStep = 1;
 						break;
 					}
 
