@@ -35,6 +35,7 @@ namespace Lanvemex.Components.Infrastructure
 
         public static void StartKeExplorer()
         {
+            StartKeExplorer(null);
         }
 
         public static void StartKeExplorer(string arguments)
