@@ -1,6 +1,5 @@
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.RefAdapter;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -522,7 +521,7 @@ namespace A
 
         protected void RecordTransaction<T>(T oldValue, T newValue, Enum key)
         {
-            ITransactionManager transactionManager = FOV.Instance;
+            ITransactionManager transactionManager = TransactionManager.Instance;
             if (transactionManager == null)
             {
                 return;

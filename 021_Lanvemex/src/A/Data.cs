@@ -1,0 +1,13 @@
+using Lanvemex.Components.Data.PatternData.PatternElement;
+
+namespace A
+{
+	/// <summary>
+	/// The data of a created form: OVV.floatFormInfo casts CurrentForm to it and reads its
+	/// floating form information. Declared nowhere in the tree.
+	/// </summary>
+	internal sealed class Data : Form
+	{
+		internal IFloatingFormInfoCenter floatInfo;
+	}
+}

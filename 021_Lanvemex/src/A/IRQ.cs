@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using Lanvemex.Components.Data.PatternData;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: IRQ.J(metaData, key, value) is the indexer set metaData[key] =
+	/// value. MetaDataRefBase (M1J.cs) calls it in SetMetaData, where the readable copy of the same
+	/// store, Vision/Data/PatternData/MetaData.cs, sets generalProperties[key] = value.
+	/// </summary>
+	internal static class IRQ
+	{
+		public static void J(ObservableDictionary<Enum, object> metaData, Enum key, object value)
+		{
+			metaData[key] = value;
+		}
+	}
+}
