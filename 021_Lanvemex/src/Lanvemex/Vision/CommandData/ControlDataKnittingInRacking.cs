@@ -57,7 +57,7 @@ namespace Lanvemex.Vision.CommandData
         {
             get
             {
-                return ControlDataKind.kiar;
+                return ControlDataKind.KnittingInRacking;
             }
         }
 
@@ -68,7 +68,7 @@ namespace Lanvemex.Vision.CommandData
         {
             get
             {
-                return TJB.WH(this);
+                return base.IsEmpty;
             }
             set
             {
@@ -76,7 +76,7 @@ namespace Lanvemex.Vision.CommandData
                 {
                     this.isVjaV = false;
                 }
-                ZJB.J(this, value);
+                base.IsEmpty = value;
             }
         }
 
@@ -161,8 +161,7 @@ namespace Lanvemex.Vision.CommandData
             {
                 TCY.J(node.Name.LocalName, "The version is not specified.", ErrorType.UnsupportedVersion, false);
             }
-            // Load always returns false. Failures are only reported through TCY.J.
-            return false;
+            return true;
         }
 
         public override bool Parse(string text)

@@ -58,7 +58,7 @@ namespace Lanvemex.Vision.CommandData
         {
             get
             {
-                return ControlDataKind.koif;
+                return ControlDataKind.KnittingOut;
             }
         }
 
@@ -146,9 +146,7 @@ namespace Lanvemex.Vision.CommandData
             {
                 TCY.J(node.Name.LocalName, "The version is not specified.", ErrorType.UnsupportedVersion, false);
             }
-            // This returns false on every path. Callers must look at the reported errors to find
-            // out whether loading worked.
-            return false;
+            return true;
         }
 
         public override bool Parse(string text)

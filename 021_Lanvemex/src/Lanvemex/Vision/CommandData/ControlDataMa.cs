@@ -33,7 +33,7 @@ namespace Lanvemex.Vision.CommandData
 
         public ControlDataMa(FKey16 w5h) : base(false)
         {
-            this.maInstruction = IControlDataEnums.MA.Main;
+            this.maInstruction = IControlDataEnums.MA.MA;
             // The instruction is set before ZIB.J, so the key applied there is paired with Main.
             ZIB.J(this, w5h);
         }
@@ -71,7 +71,7 @@ namespace Lanvemex.Vision.CommandData
         {
             get
             {
-                return ControlDataKind.teknikstruct;
+                return ControlDataKind.MA;
             }
         }
 
@@ -85,7 +85,7 @@ namespace Lanvemex.Vision.CommandData
             {
                 // Any instruction other than Main drops the current key, so only Main carries a
                 // key.
-                if (value != IControlDataEnums.MA.Main)
+                if (value != IControlDataEnums.MA.MA)
                 {
                     this.key = IQR.J();
                 }
@@ -105,7 +105,7 @@ namespace Lanvemex.Vision.CommandData
                 // Key 0 keeps the current instruction. Any non-zero key switches it to Main.
                 if (value.Key != 0)
                 {
-                    this.maInstruction = IControlDataEnums.MA.Main;
+                    this.maInstruction = IControlDataEnums.MA.MA;
                 }
                 this.key = value;
                 ZJB.WH(this, false);
@@ -188,8 +188,7 @@ namespace Lanvemex.Vision.CommandData
             {
                 TCY.J(node.Name.LocalName, "The version is not specified.", ErrorType.UnsupportedVersion, false);
             }
-            // Load always returns false. The outcome is given only through TCY.J and EZQ.J.
-            return false;
+            return true;
         }
 
         public override bool Parse(string text)
