@@ -96,7 +96,7 @@ namespace A
 		{
 			get
 			{
-				return (TItem)((object)BMU.J(this, key));
+				return (TItem)((object)base[key]);
 			}
 		}
 
@@ -142,7 +142,7 @@ namespace A
 				SPY.J(syncRoot, ref lockTaken);
 				if (YDU.WH(this) != null)
 				{
-					fjd.MC(this);
+					fjd.SetTable(this);
 				}
 				OMU.J(this.items, item.Key, fjd);
 			}

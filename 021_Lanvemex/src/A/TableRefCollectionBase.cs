@@ -141,7 +141,7 @@ namespace A
 			IKnittingElementData knittingElementData = YDU.WH(this) as IKnittingElementData;
 			if (knittingElementData != null)
 			{
-				RMU.J(((PHD)XMU.J(knittingElementData)).get_HH(), TMU.J(this));
+				RMU.J(((KnittingElementModificationInfo)XMU.J(knittingElementData)).GetModifiedTables(), TMU.J(this));
 			}
 		}
 
@@ -191,7 +191,7 @@ namespace A
 					this.EnqueueDataTask<FJD>(fjd, null, (RAD)CUJ.J(377176));
 					NMU.J(this.items, key);
 					this.RaiseTableCollectionChanged((TableChangeType)CUJ.J(377180), fjd);
-					fjd.MC(null);
+					fjd.SetTable(null);
 					result = (CUJ.J(377184) != 0);
 					Lanvemex.Components.Data.PatternData.Tables.ITableDataPresenter presenter = YDU.WH(this);
 					if (presenter != null)
@@ -423,8 +423,8 @@ namespace A
 		/// </summary>
 		protected void EnqueueDataTask<T>(T oldValue, T newValue, Enum changeType)
 		{
-			FOV instance;
-			if (YDU.WH(this) != null && (instance = FOV.Instance) != null)
+			ITransactionManager instance;
+			if (YDU.WH(this) != null && (instance = TransactionManager.Instance) != null)
 			{
 				instance.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, changeType);
 			}

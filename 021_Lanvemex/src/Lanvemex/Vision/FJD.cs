@@ -34,7 +34,7 @@ namespace Lanvemex.Vision
         /// </summary>
         public ITableItemRefBase LanvemexClone()
         {
-            return Clone();
+            return QC();
         }
         #endregion
 
@@ -80,16 +80,16 @@ namespace Lanvemex.Vision
             {
                 if (_key.Key != value.Key)
                 {
-                    _table?.CheckKey(_key, value);
+                    _table?.ChangeKey(_key, value);
 
                     // record the task only if a transaction is in progress
                     this.RecordTaskIfTransactionIsOpen(_key, value, TableItemRefBaseProperty.Key);
 
                     _key = value;
-                    _table?.OnItemChanged();
+                    _table?.SetModified();
                     // Subclass hook runs after the key is stored and the table is told, and before
                     // the generic property notification.
-                    OnKeyChanged();
+                    GC();
                     OnPropertyChanged(TableItemRefBaseProperty.Key);
                 }
             }
@@ -124,7 +124,7 @@ namespace Lanvemex.Vision
                     this.RecordTaskIfTransactionIsOpen(_isUsed, value, TableItemRefBaseProperty.IsUsed);
 
                     _isUsed = value;
-                    _table?.OnItemChanged();
+                    _table?.SetModified();
                     OnPropertyChanged(TableItemRefBaseProperty.IsUsed);
                 }
             }
@@ -150,7 +150,7 @@ namespace Lanvemex.Vision
                     this.RecordTaskIfTransactionIsOpen(_isUsedForSave, value, TableItemRefBaseProperty.IsUsedForSave);
 
                     _isUsedForSave = value;
-                    _table?.OnItemChanged();
+                    _table?.SetModified();
                     OnPropertyChanged(TableItemRefBaseProperty.IsUsedForSave);
                 }
             }
@@ -194,7 +194,7 @@ namespace Lanvemex.Vision
         /// <summary>
         /// Returns a copy of this item
         /// </summary>
-        public abstract ITableItemRefBase Clone();
+        public abstract ITableItemRefBase QC();
 
         /// <summary>
         /// Changes only the owner reference; the table is not told, and IsBare follows the new
@@ -256,13 +256,13 @@ namespace Lanvemex.Vision
                         // Normal replays the change (redo) and any other process type restores the
                         // old value (undo). Going through the setter means the replay is itself
                         // recorded if a transaction is open, and the table is notified again.
-                        Key = processType == ProcessType.Normal ? ((IDataTaskRef<Key16>)dataTaskRef).NewValue : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
+                        Key = processType == ProcessType.Redo ? ((IDataTaskRef<Key16>)dataTaskRef).NewValue : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
                         break;
                     case TableItemRefBaseProperty.IsUsed:
-                        IsUsed = processType == ProcessType.Normal ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+                        IsUsed = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         break;
                     case TableItemRefBaseProperty.IsUsedForSave:
-                        IsUsedForSave = (processType == ProcessType.Normal ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue);
+                        IsUsedForSave = (processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue);
                         break;
                     default:
                         throw new ArgumentNullException();
@@ -280,7 +280,7 @@ namespace Lanvemex.Vision
         /// <param name="targetNode">xml data node</param>
         public virtual XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int schemaVersion = schema.SchemaVersion;
+            int schemaVersion = schema.GetVersion(global::A.UOV.TableItemRef);
             switch (schemaVersion)
             {
                 case 0:
@@ -321,7 +321,7 @@ namespace Lanvemex.Vision
         public virtual bool Load(XElement node)
         {
             // Get the version info
-            int? schemaVersion = node.GetLoadSchemaVersion();
+            int? schemaVersion = node.ReadVersion(XInnerName.SchemaVersion);
             if (schemaVersion != null)
             {
                 switch (schemaVersion)
@@ -335,7 +335,7 @@ namespace Lanvemex.Vision
                             if (name == XInnerName.Key)
                             {
                                 Key16 keyData;
-                                if (attribute.IsValue(out keyData))
+                                if (Key16.TryParse(attribute.Value, out keyData))
                                 {
                                     // The key goes through the setter, so the table checks it and
                                     // a change is recorded if a transaction is open.
@@ -343,14 +343,14 @@ namespace Lanvemex.Vision
                                 }
                                 else
                                 {
-                                    node.Document.ReportWarningIfErrorIsOff(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Hexadecimal);
+                                    node.Document.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Hexadecimal);
                                     return false;
                                 }
                             }
                             else if (name == XInnerName.IsUsed)
                             {
                                 bool used;
-                                if (attribute.IsValue(out used))
+                                if (bool.TryParse(attribute.Value, out used))
                                 {
                                     // The used flag is set on the field directly, so no table
                                     // notification, property event or undo task follows from
@@ -359,7 +359,7 @@ namespace Lanvemex.Vision
                                 }
                                 else
                                 {
-                                    node.Document.ReportWarningIfErrorIsOff(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Boolean);
+                                    node.Document.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Boolean);
                                     return false;
                                 }
                             }
@@ -372,14 +372,14 @@ namespace Lanvemex.Vision
                     default:
                         // An unknown version is reported but still returns true, with nothing read
                         // from the node.
-                        node.Document.ReportWarningIfErrorIsOff(@"FJD", @"version", ErrorType.SchemaVersion);
+                        node.Document.AddError(@"FJD", @"version", ErrorType.SchemaVersion);
                         break;
                 }
             }
             else
             {
                 // A node without version info cannot be read at all and the load fails.
-                node.Document.ReportWarningIfErrorIsOff(node.Name.LocalName, node.Name.ToString(), ErrorType.SchemaVersion);
+                node.Document.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.SchemaVersion);
                 return false;
             }
             return true;
@@ -391,7 +391,7 @@ namespace Lanvemex.Vision
         /// <summary>
         /// Method called when properties value change: Key
         /// </summary>
-        protected virtual void OnKeyChanged()
+        protected virtual void GC()
         {
         }
 
@@ -408,10 +408,21 @@ namespace Lanvemex.Vision
             // Only items that belong to a table take part in undo recording.
             if (!IsBare)
             {
-                DataTaskManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, property);
+                TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, property);
             }
         }
 
         #endregion
+
+        /// <summary>
+        /// The attribute names of an item's stored form; the version is the attribute that the
+        /// tree's readable data write their version in (TransactionClient.TemplateAttribute).
+        /// </summary>
+        private static class XInnerName
+        {
+            public const string Key = "Key";
+            public const string IsUsed = "IsUsed";
+            public const string SchemaVersion = TransactionClient.TemplateAttribute;
+        }
     }
 }
