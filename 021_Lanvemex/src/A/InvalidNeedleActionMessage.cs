@@ -25,12 +25,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return XWCH.J(this);
+				return rowNumberValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				NWCH.J(this, value);
+				rowNumberValue = value;
 			}
 		}
 
@@ -41,7 +41,7 @@ namespace A
 			object[] array = new object[CUJ.J(434532)];
 			array[CUJ.J(434536)] = rowNumber;
 			WNWH.J(message, array);
-			PSWH.J(this, rowNumber);
+			RowNumber = rowNumber;
 			GXWH.J(this, HUJ.J(249986));
 			KXWH.J(this, CUJ.J(434540) != 0);
 			// Because the source is referenced weakly, it can be collected independently of this
@@ -60,7 +60,7 @@ namespace A
 			object[] array = new object[CUJ.J(434548)];
 			array[CUJ.J(434552)] = rowNumber;
 			WNWH.J(message, array);
-			PSWH.J(this, rowNumber);
+			RowNumber = rowNumber;
 			GXWH.J(this, HUJ.J(249986));
 			KXWH.J(this, CUJ.J(434556) != 0);
 			MXWH.J(this, new WeakReference<object>(source));

@@ -22,12 +22,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return FBHH.J(this);
+				return idValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				SBHH.J(this, value);
+				idValue = value;
 			}
 		}
 
@@ -38,7 +38,7 @@ namespace A
 			object[] array = new object[CUJ.J(434188)];
 			array[CUJ.J(434192)] = id;
 			WNWH.J(message, array);
-			IFWH.J(this, id);
+			Id = id;
 			GXWH.J(this, HUJ.J(247256));
 			KXWH.J(this, CUJ.J(434196) != 0);
 		}

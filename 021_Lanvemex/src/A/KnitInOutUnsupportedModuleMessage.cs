@@ -23,12 +23,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return LBHH.J(this);
+				return substitudeValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				IBHH.J(this, value);
+				substitudeValue = value;
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace A
 			object[] array = new object[CUJ.J(434228)];
 			array[CUJ.J(434232)] = substitude;
 			WNWH.J(message, array);
-			QFWH.J(this, substitude);
+			Substitude = substitude;
 			GXWH.J(this, HUJ.J(239996));
 			KXWH.J(this, CUJ.J(434236) != 0);
 		}

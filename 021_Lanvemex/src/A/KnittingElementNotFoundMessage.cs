@@ -22,12 +22,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return QBHH.J(this);
+				return idValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				MBHH.J(this, value);
+				idValue = value;
 			}
 		}
 
@@ -38,7 +38,7 @@ namespace A
 			object[] array = new object[CUJ.J(434304)];
 			array[CUJ.J(434308)] = id;
 			WNWH.J(message, array);
-			MFWH.J(this, id);
+			Id = id;
 			GXWH.J(this, HUJ.J(248664));
 			KXWH.J(this, CUJ.J(434312) != 0);
 		}

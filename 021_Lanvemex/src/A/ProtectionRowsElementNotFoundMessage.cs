@@ -22,12 +22,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return VWCH.J(this);
+				return idValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				DWCH.J(this, value);
+				idValue = value;
 			}
 		}
 
@@ -38,7 +38,7 @@ namespace A
 			object[] array = new object[CUJ.J(434396)];
 			array[CUJ.J(434400)] = id;
 			WNWH.J(message, array);
-			WSWH.J(this, id);
+			Id = id;
 			GXWH.J(this, HUJ.J(238997));
 			KXWH.J(this, CUJ.J(434404) != 0);
 		}

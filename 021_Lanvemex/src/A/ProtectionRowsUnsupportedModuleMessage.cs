@@ -23,12 +23,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return JWCH.J(this);
+				return substitudeValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				YWCH.J(this, value);
+				substitudeValue = value;
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace A
 			object[] array = new object[CUJ.J(434436)];
 			array[CUJ.J(434440)] = substitude;
 			WNWH.J(message, array);
-			HSWH.J(this, substitude);
+			Substitude = substitude;
 			GXWH.J(this, HUJ.J(239996));
 			KXWH.J(this, CUJ.J(434444) != 0);
 		}

@@ -25,12 +25,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return RWCH.J(this);
+				return rowNumberValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				TWCH.J(this, value);
+				rowNumberValue = value;
 			}
 		}
 
@@ -41,7 +41,7 @@ namespace A
 			object[] array = new object[CUJ.J(434500)];
 			array[CUJ.J(434504)] = rowNumber;
 			WNWH.J(message, array);
-			CSWH.J(this, rowNumber);
+			RowNumber = rowNumber;
 			GXWH.J(this, HUJ.J(249861));
 			KXWH.J(this, CUJ.J(434508) != 0);
 			// Holding the source weakly keeps the message from keeping the source alive. The
@@ -60,7 +60,7 @@ namespace A
 			object[] array = new object[CUJ.J(434516)];
 			array[CUJ.J(434520)] = rowNumber;
 			WNWH.J(message, array);
-			CSWH.J(this, rowNumber);
+			RowNumber = rowNumber;
 			GXWH.J(this, HUJ.J(249861));
 			KXWH.J(this, CUJ.J(434524) != 0);
 			MXWH.J(this, new WeakReference<object>(source));

@@ -23,12 +23,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return JBHH.J(this);
+				return keNameValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				YBHH.J(this, value);
+				keNameValue = value;
 			}
 		}
 
@@ -40,7 +40,7 @@ namespace A
 			object[] array = new object[CUJ.J(434028)];
 			array[CUJ.J(434032)] = elementName;
 			WNWH.J(message, array);
-			EFWH.J(this, elementName);
+			keName = elementName;
 			GXWH.J(this, HUJ.J(244311));
 			KXWH.J(this, CUJ.J(434036) != 0);
 		}

@@ -23,12 +23,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return ZBHH.J(this);
+				return substitudeValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				EBHH.J(this, value);
+				substitudeValue = value;
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace A
 			object[] array = new object[CUJ.J(434172)];
 			array[CUJ.J(434176)] = substitude;
 			WNWH.J(message, array);
-			LFWH.J(this, substitude);
+			Substitude = substitude;
 			GXWH.J(this, HUJ.J(239996));
 			KXWH.J(this, CUJ.J(434180) != 0);
 		}

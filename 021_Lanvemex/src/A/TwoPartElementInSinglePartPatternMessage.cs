@@ -22,12 +22,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return RBHH.J(this);
+				return keNameValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				TBHH.J(this, value);
+				keNameValue = value;
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace A
 			object[] array = new object[CUJ.J(434044)];
 			array[CUJ.J(434048)] = elementName;
 			WNWH.J(message, array);
-			FFWH.J(this, elementName);
+			keName = elementName;
 			GXWH.J(this, HUJ.J(244573));
 			KXWH.J(this, CUJ.J(434052) != 0);
 		}

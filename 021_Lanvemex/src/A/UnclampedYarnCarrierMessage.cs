@@ -26,12 +26,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return HWCH.J(this);
+				return yarnCarrierValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				CWCH.J(this, value);
+				yarnCarrierValue = value;
 			}
 		}
 
@@ -40,12 +40,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return PWCH.J(this);
+				return rowNumberValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				AWCH.J(this, value);
+				rowNumberValue = value;
 			}
 		}
 
@@ -58,8 +58,8 @@ namespace A
 			array[CUJ.J(434360)] = yarnCarrier;
 			array[CUJ.J(434364)] = rowNumber;
 			WNWH.J(message, array);
-			BFWH.J(this, yarnCarrier);
-			OFWH.J(this, rowNumber);
+			YarnCarrier = yarnCarrier;
+			RowNumber = rowNumber;
 			GXWH.J(this, HUJ.J(248890));
 			KXWH.J(this, CUJ.J(434368) != 0);
 			// Because the source is held through a WeakReference, the message does not keep that
@@ -79,8 +79,8 @@ namespace A
 			array[CUJ.J(434380)] = yarnCarrier;
 			array[CUJ.J(434384)] = rowNumber;
 			WNWH.J(message, array);
-			BFWH.J(this, yarnCarrier);
-			OFWH.J(this, rowNumber);
+			YarnCarrier = yarnCarrier;
+			RowNumber = rowNumber;
 			GXWH.J(this, HUJ.J(248890));
 			KXWH.J(this, CUJ.J(434388) != 0);
 			MXWH.J(this, new WeakReference<object>(source));

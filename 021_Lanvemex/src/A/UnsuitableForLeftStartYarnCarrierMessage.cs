@@ -23,12 +23,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return VBHH.J(this);
+				return keNameValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				DBHH.J(this, value);
+				keNameValue = value;
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace A
 			object[] array = new object[CUJ.J(434012)];
 			array[CUJ.J(434016)] = elementName;
 			WNWH.J(message, array);
-			ZFWH.J(this, elementName);
+			keName = elementName;
 			GXWH.J(this, HUJ.J(244043));
 			KXWH.J(this, CUJ.J(434020) != 0);
 		}

@@ -23,12 +23,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return XBHH.J(this);
+				return keNameValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				NBHH.J(this, value);
+				keNameValue = value;
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace A
 			object[] array = new object[CUJ.J(434060)];
 			array[CUJ.J(434064)] = elementName;
 			WNWH.J(message, array);
-			SFWH.J(this, elementName);
+			keName = elementName;
 			GXWH.J(this, HUJ.J(244835));
 			KXWH.J(this, CUJ.J(434068) != 0);
 		}

@@ -25,12 +25,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return KBHH.J(this);
+				return yarnCarrier1Value;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				GBHH.J(this, value);
+				yarnCarrier1Value = value;
 			}
 		}
 
@@ -39,12 +39,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return UBHH.J(this);
+				return yarnCarrier2Value;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				OBHH.J(this, value);
+				yarnCarrier2Value = value;
 			}
 		}
 
@@ -57,8 +57,8 @@ namespace A
 			array[CUJ.J(434324)] = yarnCarrier1;
 			array[CUJ.J(434328)] = yarnCarrier2;
 			WNWH.J(message, array);
-			GFWH.J(this, yarnCarrier1);
-			KFWH.J(this, yarnCarrier2);
+			YarnCarrier1 = yarnCarrier1;
+			YarnCarrier2 = yarnCarrier2;
 			GXWH.J(this, HUJ.J(248725));
 			KXWH.J(this, CUJ.J(434332) != 0);
 		}

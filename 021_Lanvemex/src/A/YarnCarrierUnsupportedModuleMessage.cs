@@ -23,12 +23,12 @@ namespace A
 			[CompilerGenerated]
 			get
 			{
-				return BBHH.J(this);
+				return substitudeValue;
 			}
 			[CompilerGenerated]
 			private set
 			{
-				WWCH.J(this, value);
+				substitudeValue = value;
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace A
 			object[] array = new object[CUJ.J(434340)];
 			array[CUJ.J(434344)] = substitude;
 			WNWH.J(message, array);
-			UFWH.J(this, substitude);
+			Substitude = substitude;
 			GXWH.J(this, HUJ.J(239996));
 			KXWH.J(this, CUJ.J(434348) != 0);
 		}
