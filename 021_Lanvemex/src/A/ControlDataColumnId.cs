@@ -6,6 +6,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Vision;
 
 namespace A
 {
@@ -79,7 +80,7 @@ namespace A
 		/// </summary>
 		public override ControlDataKind Kind
 		{
-			get { return ControlDataKind.ColumnId; }
+			get { return ControlDataKind.CA; }
 		}
 
 		/// <summary>
@@ -102,7 +103,7 @@ namespace A
 			const ControlDataToken MyToken = ControlDataToken.Id;
             // A base transaction of -1 means this token is not stored in the schema, so nothing is
             // saved. Only version 0 is supported, and any other version throws.
-            int templ = schema.GetBaseTransaction(MyToken);
+            int templ = schema.GetVersion(MyToken);
             switch (templ)
             {
                 case -1:
@@ -131,7 +132,7 @@ namespace A
 		{
 		// A node without a transaction value is skipped entirely, and the instance keeps its
 		// previous state.
-		int ? t  =  node.GetTransaction(null);
+		int ? t  =  node.ReadVersion((Enum)null);
 			if (t.HasValue)
 			{
 				switch (t)
@@ -149,7 +150,7 @@ namespace A
 								case AttributeNameId:
 									// On a parse failure the error is reported, but Load still
 									// returns true.
-									if (NumberUtils.TryParse(a.Value, out _key) == false)
+									if (FKey16.TryParse(a.Value, out _key) == false)
 										FileReport.AddError(node.Name.LocalName, a.Name.LocalName, ErrorType.XML_AttributeNotFKey, false);
 									break;
 								case TransactionClient.TemplateAttribute:
@@ -182,7 +183,7 @@ namespace A
 		public override bool Parse(string text)
 		{
 			// Parses into _key directly but does not change IsEmpty.
-			return NumberUtils.TryParse(text, out _key);
+			return FKey16.TryParse(text, out _key);
 		}
 
 		/// <summary>

@@ -3,6 +3,7 @@ using System.IO;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Vision;
 using ErrorType = Lanvemex.Components.Data.PatternData.FileReport.ErrorType;
 using WarningType = Lanvemex.Components.Data.PatternData.FileReport.WarningType;
 
@@ -30,7 +31,7 @@ namespace A
 
         public IControlDataSintralRowNoRw GetWriteable()
         {
-            if (IsReadOnly)
+            if (IsWriteable)
             {
                 return (IControlDataSintralRowNoRw)LanvemexClone();
             }
@@ -85,7 +86,7 @@ namespace A
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            switch (schema.Version)
+            switch ((PatternVersion)schema.GetVersion(Kind))
             {
                 case PatternVersion.UNKNOWN:
                     return null;
@@ -93,14 +94,14 @@ namespace A
                     {
                         if (!IsEmpty)
                         {
-                            base.SaveTemplateAttributes(schema.Version, targetNode);
+                            base.SaveTemplateAttributes(schema.GetVersion(Kind), targetNode);
                             // The value goes into an attribute, not a child element.
                             targetNode.SetAttributeValue("SintralRowNo", this.number);
                         }
                     }
                     break;
                 default:
-                    throw new InvalidDataException(string.Concat(GetType().Name, ": Unknown pattern data Version ", (int)schema.Version));
+                    throw new InvalidDataException(string.Concat(GetType().Name, ": Unknown pattern data Version ", schema.GetVersion(Kind)));
             }
             // Only child elements count, and the row number is written as an attribute, so this
             // returns null even after a non-empty save.
@@ -113,7 +114,7 @@ namespace A
 
         public override bool Load(XElement node)
         {
-            int? version = LoadBase(node);
+            int? version = node.ReadVersion((Enum)null);
             if (!version.HasValue)
             {
                 return false;

@@ -138,6 +138,10 @@ namespace A
 				return (object)new NeedleDataShapeLineKeyTop((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.NeedleRangeMarks:
 				return (object)new NeedleDataRangeMarks((object)values as NeedleRangeMark[], (NeedleRangeMark)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.ColorIndexesFront:
+				return (object)new NeedleDataColorIndexFrontSparseArray((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
+			case NeedleDataKind.ColorIndexesRear:
+				return (object)new NeedleDataColorIndexRearSparseArray((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.ColorAssignmentKeys:
 				return (object)new NeedleDataColorAssignmentKeySparseArray((object)values as Key16[], (Key16)(object)empty) as NeedleData<T>;
 			case NeedleDataKind.RasterReferenceKeys:

@@ -28,15 +28,15 @@ namespace A
         }
 
         /// <summary>
-        /// A position is judged empty by its key. The WH key and key 0 both skip the
+        /// A position is judged empty by its key. The empty key and key 0 both skip the
         /// colour-definition tests, so only other keys reach them.
         /// </summary>
         public override bool IsEmptyAt(int position)
         {
-            // This first read only screens against the WH key. Each later test reads the slot
+            // This first read only screens against the empty key. Each later test reads the slot
             // again, not reusing this local.
             Lanvemex.Components.Data.Key16 key = EFB.J(this, position);
-            if (key.Key != WH.Key)
+            if (key.Key != emptyValue.Key)
             {
                 Lanvemex.Components.Data.Key16 keyAtPosition = EFB.J(this, position);
                 // A zero key is never passed to the colour-definition tests.
@@ -52,7 +52,7 @@ namespace A
                     }
                 }
             }
-            // Shared result for the WH key, key 0 and keys matching the first definition. The
+            // Shared result for the empty key, key 0 and keys matching the first definition. The
             // value comes from the CUJ lookup, not from the slot.
             return CUJ.J(423040) != 0;
         }

@@ -28,13 +28,13 @@ namespace A
         }
 
         /// <summary>
-        /// The WH key and key 0 skip the colour-definition tests and go straight to the common
+        /// The empty key and key 0 skip the colour-definition tests and go straight to the common
         /// result.
         /// </summary>
         public override bool IsEmptyAt(int position)
         {
             Lanvemex.Components.Data.Key16 key = EFB.J(this, position);
-            if (key.Key != WH.Key)
+            if (key.Key != emptyValue.Key)
             {
                 Lanvemex.Components.Data.Key16 keyAtPosition = EFB.J(this, position);
                 // A zero key never reaches the colour-definition tests.

@@ -14,5 +14,11 @@ namespace Lanvemex.Components.Data
         /// Holds whether the control data was empty when written.
         /// </summary>
         public const string EmptyAttribute = "IsEmpty";
+
+        /// <summary>
+        /// An attribute that the column control data passes over when it reads its node (its value
+        /// is read elsewhere); this tree writes it nowhere.
+        /// </summary>
+        public const string AttributeNameTransaction = "Transaction";
     }
 }
