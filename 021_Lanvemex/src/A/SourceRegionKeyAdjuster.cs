@@ -1,4 +1,5 @@
 using Lanvemex.Components.Data.PatternData;
+using State = Lanvemex.Components.Data.PatternData.State;
 
 namespace A
 {

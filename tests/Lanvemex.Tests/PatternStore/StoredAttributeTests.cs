@@ -1,0 +1,52 @@
+using System;
+using System.Xml.Linq;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.State;
+using Xunit;
+
+namespace Lanvemex.Tests.PatternStore
+{
+    // The lock-rearrange-row control data (A's RUD) writes its version and value through A's
+    // XmlAttributeExtensions.SetAttribute and reads its version back with GetIntAttribute.
+    public class StoredAttributeTests
+    {
+        private static readonly Type LockRearrangeRow = typeof(FileReport).Assembly.GetType("A.RUD", true);
+
+        private static IStorageSchema LatestSchema()
+        {
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            return schema;
+        }
+
+        [Fact]
+        public void ALockRearrangeRowIsSavedUnderTheProMasterVersionAndLoadedBack()
+        {
+            IControlDataLockRearrangeRowRw saved = (IControlDataLockRearrangeRowRw)Activator.CreateInstance(LockRearrangeRow);
+            saved.IsLockRearrangeRow = true;
+
+            XElement node = saved.Save(LatestSchema(), new XElement("LockRearrangeRow"));
+            Assert.Equal("1", (string)node.Attribute("v"));
+            Assert.Equal("True", (string)node.Attribute("lockrearrangerow"));
+
+            IControlDataLockRearrangeRowRw loaded = (IControlDataLockRearrangeRowRw)Activator.CreateInstance(LockRearrangeRow);
+            loaded.Load(node);
+            Assert.True(loaded.IsLockRearrangeRow);
+            Assert.False(loaded.IsEmpty);
+        }
+
+        [Fact]
+        public void TheVersionIsFoundUnderItsUpperCaseSpelling()
+        {
+            IControlDataLockRearrangeRowRw loaded = (IControlDataLockRearrangeRowRw)Activator.CreateInstance(LockRearrangeRow);
+            loaded.Load(new XElement("LockRearrangeRow", new XAttribute("V", "1"), new XAttribute("SchemaType", "1"), new XAttribute("lockrearrangerow", "true")));
+            Assert.True(loaded.IsLockRearrangeRow);
+
+            // another version: nothing is read
+            IControlDataLockRearrangeRowRw other = (IControlDataLockRearrangeRowRw)Activator.CreateInstance(LockRearrangeRow);
+            other.Load(new XElement("LockRearrangeRow", new XAttribute("v", "2"), new XAttribute("lockrearrangerow", "true")));
+            Assert.False(other.IsLockRearrangeRow);
+            FileReport.Init();
+        }
+    }
+}
