@@ -465,5 +465,22 @@ namespace System
             return text.TrimEnd(character);
         }
 
+        /// <summary>
+        /// The text read as a GUID (the form new Guid(text) takes); the shape file import keys its
+        /// element id maps by the GUIDs it reads this way.
+        /// </summary>
+        public static Guid AsGuid(this string text)
+        {
+            return new Guid(text);
+        }
+
+        /// <summary>
+        /// The lines of the file at the path, as File.ReadAllLines.
+        /// </summary>
+        public static string[] FileReadAllLines(this string path)
+        {
+            return IO.File.ReadAllLines(path);
+        }
+
     }
 }

@@ -36,7 +36,7 @@ namespace A
 		/// <summary>
 		/// FH*Module形状の種類の対応表
 		/// </summary>
-		private static readonly Dictionary<int, ShapeElementType> elementTypes = new Dictionary<int, ShapeElementType> { { 1, ShapeElementType.Normal }, { 2, ShapeElementType.Older }, { 3, ShapeElementType.Younger }, { 4, ShapeElementType.Alloy }, { 5, ShapeElementType.Silk }, { 6, ShapeElementType.TwoWayFabric }, { 7, ShapeElementType.Floating } };
+		private static readonly Dictionary<int, ShapeElementType> elementTypes = new Dictionary<int, ShapeElementType> { { 1, ShapeElementType.Base }, { 2, ShapeElementType.Older }, { 3, ShapeElementType.Younger }, { 4, ShapeElementType.Alloy }, { 5, ShapeElementType.Silk }, { 6, ShapeElementType.TwoWayFabric }, { 7, ShapeElementType.Floating } };
 
 		/// <summary>数値変換時の書式</summary>
 		private const NumberStyles ParseNumberStyles = NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite | NumberStyles.AllowLeadingSign | NumberStyles.AllowTrailingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands | NumberStyles.AllowCurrencySymbol;
@@ -248,52 +248,52 @@ namespace A
 			if (shapeData == null)
 			{
 				IShapeData workShapeData = DependencyInjectionFactory.GetInstance<IShapeData>();
-				workShapeData.InitValues();
+				workShapeData.CreateGradientShape();
 				// The returned size is unused. The call is made so that Sizes has an entry for
 				// First() on the next line. If Sizes is empty, First() throws.
-				_ = workShapeData.GetShapeSize(EnumResource.CommonlyUsedString_tmp_0097);
-				workShapeData.GetTable().BaseSize = workShapeData.Sizes.First().Key;
-				workShapeData.GetTable().ShapeSettings.InputUnit = this.inputUnit;
-				workShapeData.GetTable().ShapeSettings.SteppingWidth = 1d;
-				workShapeData.GetTable().DefaultShapeLineValues.ShapePatternId = new UnionKeyOrId(IoConstants.DefaultNeedleActionId);
+				_ = workShapeData.CreateShapeSize(EnumResource.CommonlyUsedString_tmp_0097);
+				workShapeData.ShapeSizes.First().IsBase = true;
+				workShapeData.Grading.GradingProperties.UserInputUnit = this.inputUnit;
+				workShapeData.Grading.GradingProperties.SteppingWidth = 1d;
+				workShapeData.Grading.GradingConfiguration.FillElement = new UnionKeyOrId(IoConstants.DefaultNeedleActionId);
 
 				// Hand-knitting shapes are created with stitch counting turned off. All other
 				// input types keep the template value.
 				if (this.inputType == ShapeInputType.HandKnitting)
 				{
-					workShapeData.GetTable().ShapeSettings.CountStitches = false;
+					workShapeData.Grading.GradingProperties.CountStitches = false;
 				}
 
-				_ = templateManager.ApplyDefaultTemplate(workShapeData);
+				_ = templateManager.LoadTemplates(workShapeData);
 
-				this.shapeDataViewModel = ShapeDataViewModelServices.Instance.CreateShapeDataViewModelFrom(workShapeData);
+				this.shapeDataViewModel = new ShapeDataViewModel(workShapeData);
 
 				// 糸情報を取得
 				Guid destinationKey = new Guid(EnumResource.CommonlyUsedString_L_0729);
 				IShapeData strandData = DependencyInjectionFactory.GetInstance<IShapeData>();
-				bool applied = templateManager.ApplyStrandTemplate(strandData, FabricType.CommonKnit, destinationKey, new Dictionary<Guid, Guid>(), EnumFactory.CreateEmptyReadOnlyList<IKnittingElementsDataPresenter>());
+				bool applied = templateManager.LoadTelrozoTemplate(strandData, FabricType.Plain, destinationKey, new Dictionary<Guid, Guid>(), new Guid[0]);
 				// Strand measurements and formulas are copied only when the strand template was
 				// applied. Otherwise the new shape keeps its name empty here and gets the
 				// file-based name only on the fabric piece.
 				if (strandData != null & applied)
 				{
 					// 寸法を設定する
-					ITableMeasurementViewModel centerMeasurementTable = this.shapeDataViewModel.TableData.Measurements;
-					using (IEnumerator<ITableItemRefMeasurement> enumerator = strandData.GetTable().MeasurementItems.GetEnumerator())
+					ITableMeasurementViewModel centerMeasurementTable = this.shapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel;
+					using (IEnumerator<ITableItemRefMeasurement> enumerator = strandData.Grading.TableMeasurement.GetEnumerator())
 					{
 						while (enumerator.MoveNext())
 						{
 							ITableItemRefMeasurement tableItemRefMeasurement = enumerator.Current;
-							ITableItemRefMeasurement needleTableItem = centerMeasurementTable.NewItem();
+							ITableItemRefMeasurement needleTableItem = centerMeasurementTable.CreateItem();
 							needleTableItem.ConnectedByString = tableItemRefMeasurement.ConnectedByString;
-							needleTableItem.Key16 = tableItemRefMeasurement.Key16;
+							needleTableItem.Key = tableItemRefMeasurement.Key;
 							needleTableItem.Calculated = tableItemRefMeasurement.Calculated;
-							_ = centerMeasurementTable.Add(needleTableItem);
+							_ = centerMeasurementTable.AddItem(needleTableItem);
 							// Only the first size-specific entry of the source is read. Its
 							// GUILineCount is copied to every size of the new item. First() throws
 							// if the source item has no size-specific data.
-							ISizeSpecificMeasurementOrFormulaData specificData = tableItemRefMeasurement.SizeSpecific.First();
-							using (IEnumerator<ISizeSpecificMeasurementOrFormulaData> enumerator2 = needleTableItem.SizeSpecific.GetEnumerator())
+							ISizeSpecificMeasurementOrFormulaData specificData = tableItemRefMeasurement.SizeSpecificMeasurementOrFormulaDataCollection.First();
+							using (IEnumerator<ISizeSpecificMeasurementOrFormulaData> enumerator2 = needleTableItem.SizeSpecificMeasurementOrFormulaDataCollection.GetEnumerator())
 							{
 								while (enumerator2.MoveNext())
 								{
@@ -303,20 +303,20 @@ namespace A
 						}
 					}
 
-					ITableFormulaViewModel centerFormulaTable = this.shapeDataViewModel.TableData.Formulas;
-					using (IEnumerator<ITableItemRefFormula> enumerator3 = strandData.GetTable().Formulas.GetEnumerator())
+					ITableFormulaViewModel centerFormulaTable = this.shapeDataViewModel.GradingDataViewModel.TableFormulaViewModel;
+					using (IEnumerator<ITableItemRefFormula> enumerator3 = strandData.Grading.TableFormula.GetEnumerator())
 					{
 						while (enumerator3.MoveNext())
 						{
 							ITableItemRefFormula tableItemRefFormula = enumerator3.Current;
-							ITableItemRefFormula refObj = centerFormulaTable.NewItem();
+							ITableItemRefFormula refObj = centerFormulaTable.CreateItem();
 							refObj.ConnectedByString = tableItemRefFormula.ConnectedByString;
-							refObj.Key16 = tableItemRefFormula.Key16;
-							refObj.Value = tableItemRefFormula.Value;
+							refObj.Key = tableItemRefFormula.Key;
+							refObj.FormulaExpression = tableItemRefFormula.FormulaExpression;
 							refObj.Calculated = tableItemRefFormula.Calculated;
-							_ = centerFormulaTable.Add(refObj);
-							ISizeSpecificMeasurementOrFormulaData specificData2 = tableItemRefFormula.SizeSpecific.First();
-							using (IEnumerator<ISizeSpecificMeasurementOrFormulaData> enumerator4 = refObj.SizeSpecific.GetEnumerator())
+							_ = centerFormulaTable.AddItem(refObj);
+							ISizeSpecificMeasurementOrFormulaData specificData2 = tableItemRefFormula.SizeSpecificMeasurementOrFormulaDataCollection.First();
+							using (IEnumerator<ISizeSpecificMeasurementOrFormulaData> enumerator4 = refObj.SizeSpecificMeasurementOrFormulaDataCollection.GetEnumerator())
 							{
                                 while (enumerator4.MoveNext())
                                 {
@@ -328,8 +328,8 @@ namespace A
 
 					// strandData is disposed only on the copy path, after its tables are no longer
 					// read.
-					strandData.Dispose();
-					this.shapeDataViewModel.Properties.Name = stringBuilder.ToString();
+					strandData.Cleanup();
+					this.shapeDataViewModel.ShapeMetaDataViewModel.Name = stringBuilder.ToString();
 				}
 			}
 			else
@@ -338,18 +338,18 @@ namespace A
 			}
 
 			IShapeData shapeData2 = DependencyInjectionFactory.GetInstance<IShapeData>();
-			_ = templateManager.ApplyDefaultTemplate(shapeData2);
+			_ = templateManager.LoadTemplates(shapeData2);
 
 			// This is a separate scratch shape data. Elements and marks are built here, then
 			// handed to the shape importer for the new fabric piece.
-			IShapeSize size = shapeData2.GetShapeSize("tmp_0098");
-			ISingleShape shape = shapeData2.CreateShape(size);
-			shape.InputType = this.inputType;
+			IShapeSize size = shapeData2.CreateShapeSize("tmp_0098");
+			ISingleShape shape = shapeData2.CreateSingleShape(size);
+			shape.ShapeInputType = this.inputType;
 			this.CreateShapeElements(shape);
 
 			// A shape left without a name by element creation aborts the import before any marks
 			// or fabric piece are added, so the view model is not changed.
-			if (shape.Name == null)
+			if (shape.MetaData.Name == null)
 			{
 				return false;
 			}
@@ -357,11 +357,11 @@ namespace A
 			this.CreateMarks(shape);
 
 			// 生地位置
-			ITableRefFabricPiece tableFabricPiece = this.shapeDataViewModel.TableData.FabricPieces.Table;
-			ITableItemRefFabricPiece newFabricPiece = tableFabricPiece.GetNewItem();
+			ITableRefFabricPiece tableFabricPiece = this.shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.DataTable;
+			ITableItemRefFabricPiece newFabricPiece = (ITableItemRefFabricPiece)tableFabricPiece.CreateItemFromBase();
 			// The fabric piece gets its key before it is added, so the lookup by key after Add can
 			// find its view model.
-			newFabricPiece.Key16 = tableFabricPiece.NextKey16;
+			newFabricPiece.Key = tableFabricPiece.GetNextFreeMainKey();
 
 			// ファイル名の形状名が重複しないよう接尾辞を付ける
 			string suffix = string.Empty;
@@ -370,7 +370,7 @@ namespace A
 			// duplicate an existing one.
 			for (var suffixNumber = (ushort)0; suffixNumber < 5; ++suffixNumber)
 			{
-				if (tableFabricPiece.Any(itemViewmodel => itemViewmodel.Name == stringBuilder.ToString() + suffix))
+				if (tableFabricPiece.Any(itemViewmodel => itemViewmodel.Description == stringBuilder.ToString() + suffix))
 				{
 					suffix = "_" + suffixNumber;
 				}
@@ -381,32 +381,32 @@ namespace A
 				}
 			}
 
-			newFabricPiece.Name = stringBuilder.ToString();
-			newFabricPiece.SingleShapeKind = SingleShapeKind.Normal;
-			newFabricPiece.EditEntry = this.shapeDataViewModel.TableData.EditEntries.CurrentEntry;
-			newFabricPiece.BackgroundColor = ColorCode.DefaultColor.ColorCode;
+			newFabricPiece.Description = stringBuilder.ToString();
+			newFabricPiece.ShapeKind = SingleShapeKind.Normal;
+			newFabricPiece.EditEntry = this.shapeDataViewModel.ShapeMetaDataViewModel.ModificationHistory.LastOrDefault();
+			newFabricPiece.ItemColor = DataColor.Empty;
 
 			// 生地位置の打込み密度
-			ITableRefStitchDensity stitchDensityTable = this.shapeDataViewModel.TableData.StitchDensities.Table;
+			ITableRefStitchDensity stitchDensityTable = this.shapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel.DataTable;
 			// A density item that is not in this shape's table is deep-copied under a new key. The
 			// fabric piece then references the copy rather than the caller's item.
-			if (!stitchDensityTable.ContainsKey(stitchDensityTableItem.Key16))
+			if (!stitchDensityTable.ContainsKey(stitchDensityTableItem.Key))
 			{
-				ITableItemRefStitchDensity needleTableItem = stitchDensityTable.NewItem();
-				needleTableItem.Key16 = stitchDensityTable.NextKey16;
-				stitchDensityTableItem.InheritableValuesTo(needleTableItem, deepCopy: true);
+				ITableItemRefStitchDensity needleTableItem = (ITableItemRefStitchDensity)stitchDensityTable.CreateItemFromBase();
+				needleTableItem.Key = stitchDensityTable.GetNextFreeMainKey();
+				stitchDensityTableItem.CopyTo(needleTableItem, false);
 				_ = stitchDensityTable.Add(needleTableItem);
 				stitchDensityTableItem = needleTableItem;
 			}
 
-			newFabricPiece.StitchDensityKey = stitchDensityTableItem.Key16;
-			newFabricPiece.DisplayedStitchDensityKey = stitchDensityTableItem.Key16;
+			newFabricPiece.StitchDensityPatternKey = stitchDensityTableItem.Key;
+			newFabricPiece.DisplayedStitchDensityKey = stitchDensityTableItem.Key;
 
 			_ = tableFabricPiece.Add(newFabricPiece);
 
 			// The view model is looked up again after Add, because the importer needs the
 			// view-model wrapper, not the table item.
-			ITableItemFabricPieceViewModel fabricPieceViewModel = this.shapeDataViewModel.TableData.FabricPieces.Items.FirstOrDefault(item => item.Key16.Key == newFabricPiece.Key16.Key);
+			ITableItemFabricPieceViewModel fabricPieceViewModel = this.shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.FirstOrDefault(item => item.Key.Key == newFabricPiece.Key.Key);
 			if (fabricPieceViewModel == null)
 			{
 				return false;
@@ -809,8 +809,8 @@ namespace A
 		{
 			foreach (var elementRow in this.elementRows)
 			{
-				var shapeElementType = ShapeElementType.Normal;
-				var mirrorKind = MirrorKind.LR;
+				var shapeElementType = ShapeElementType.Base;
+				var mirrorKind = MirrorKind.Mirrored;
 				var supressElement = false;
 				var rotation = 0;
 				var translationX = 0;
@@ -847,12 +847,12 @@ namespace A
 						}
 						else
 						{
-							shapeElementType = ShapeElementType.Normal;
+							shapeElementType = ShapeElementType.Base;
 						}
 					}
 					else if (rowKind == "MirrorKindLR")
 					{
-						mirrorKind = (rowValue == HUJ.J(66254)) ? MirrorKind.LR : MirrorKind.Normal;
+						mirrorKind = (rowValue == HUJ.J(66254)) ? MirrorKind.Mirrored : MirrorKind.NotMirrored;
 					}
 					else if (rowKind == "Rotation")
 					{
@@ -883,9 +883,9 @@ namespace A
 				}
 
 				IShapeElement shapeElement;
-				if (shapeElementType == ShapeElementType.Normal)
+				if (shapeElementType == ShapeElementType.Base)
 				{
-					shapeElement = s.AddNormalShapeElement();
+					shapeElement = s.CreateBaseShapeElement();
 					shapeElement.SetBaseUniform(3);
 					// A repeat count of 0 is stored as RepeatsOffset -1 instead of a count. Other
 					// values are cast to ushort, so a negative count wraps around.
@@ -900,11 +900,11 @@ namespace A
 				}
 				else
 				{
-					shapeElement = s.AddShapeElementWithoutMeasurements(shapeElementType);
+					shapeElement = s.CreateAdditionalShapeElement(shapeElementType);
 					shapeElement.UTensionRatio = this.shaping.ElementDefaults.GetUTensionRatio(s, shapeElementType);
 				}
 
-				shapeElement.MirrorType = ShapeMirrorType.Normal;
+				shapeElement.MirrorType = ShapeMirrorType.NotMirrored;
 				// stepping is the running sum of line stepping on one side. maxStepping keeps the
 				// largest running sum over both sides and is used to place the element below its
 				// translation.
@@ -913,11 +913,11 @@ namespace A
 
 				foreach (var leftLineElements in elementRow.LeftLines)
 				{
-					ITableItemRefShapeLine refShapeLine = this.CreateShapeLine(leftLineElements, LineLocation.Left, s.InputType, false, s, out var lineKey);
-					stepping += refShapeLine.TotalStepping();
+					ITableItemRefShapeLine refShapeLine = this.CreateShapeLine(leftLineElements, LineLocation.LeftHalf, s.ShapeInputType, false, s, out var lineKey);
+					stepping += refShapeLine.LineSizeYInStitches;
 					maxStepping = Math.Max(maxStepping, stepping);
-					_ = s.ShapeLines.Add(refShapeLine);
-					shapeElement.AddLine(lineKey);
+					_ = s.TableShapeLine.Add(refShapeLine);
+					shapeElement.ShapeLineKeys = (shapeElement.ShapeLineKeys ?? new Key16[0]).Concat(new[] { lineKey }).ToArray();
 				}
 
 				// 左右で別の要素にする設定の処理
@@ -925,25 +925,25 @@ namespace A
 				// A second element with reversed mirroring is created only for non-normal types
 				// that have a rotation and at least one right line. Otherwise the right lines join
 				// the same element.
-				if (shapeElementType != ShapeElementType.Normal && rotation != 0 && elementRow.RightLines.Any())
+				if (shapeElementType != ShapeElementType.Base && rotation != 0 && elementRow.RightLines.Any())
 				{
-					mirroredElement = s.AddShapeElementWithoutMeasurements(shapeElementType);
+					mirroredElement = s.CreateAdditionalShapeElement(shapeElementType);
 					mirroredElement.UTensionRatio = this.shaping.ElementDefaults.GetUTensionRatio(s, shapeElementType);
 					mirroredElement.MirrorType = ShapeMirrorType.Reverse;
 					stepping = 0;
 					foreach (var rightLineElements in elementRow.RightLines)
 					{
-						ITableItemRefShapeLine refShapeLine2 = this.CreateShapeLine(rightLineElements, LineLocation.Right, s.InputType, false, s, out var lineKey2);
-						stepping += refShapeLine2.TotalStepping();
+						ITableItemRefShapeLine refShapeLine2 = this.CreateShapeLine(rightLineElements, LineLocation.RightHalf, s.ShapeInputType, false, s, out var lineKey2);
+						stepping += refShapeLine2.LineSizeYInStitches;
 						maxStepping = Math.Max(maxStepping, stepping);
-						_ = s.ShapeLines.Add(refShapeLine2);
-						mirroredElement.AddLine(lineKey2);
+						_ = s.TableShapeLine.Add(refShapeLine2);
+						mirroredElement.ShapeLineKeys = (mirroredElement.ShapeLineKeys ?? new Key16[0]).Concat(new[] { lineKey2 }).ToArray();
 					}
 				}
 				else
 				{
 					// The file's left-right mirror flag only affects the single-element case.
-					if (mirrorKind == MirrorKind.LR)
+					if (mirrorKind == MirrorKind.Mirrored)
 					{
 						shapeElement.MirrorType = ShapeMirrorType.AlternatelyConnected;
 					}
@@ -951,16 +951,16 @@ namespace A
 					stepping = 0;
 					foreach (var rightLineElements2 in elementRow.RightLines)
 					{
-						ITableItemRefShapeLine refShapeLine3 = this.CreateShapeLine(rightLineElements2, LineLocation.Right, s.InputType, false, s, out var lineKey3);
-						stepping += refShapeLine3.TotalStepping();
+						ITableItemRefShapeLine refShapeLine3 = this.CreateShapeLine(rightLineElements2, LineLocation.RightHalf, s.ShapeInputType, false, s, out var lineKey3);
+						stepping += refShapeLine3.LineSizeYInStitches;
 						maxStepping = Math.Max(maxStepping, stepping);
-						_ = s.ShapeLines.Add(refShapeLine3);
-						shapeElement.AddLine(lineKey3);
+						_ = s.TableShapeLine.Add(refShapeLine3);
+						shapeElement.ShapeLineKeys = (shapeElement.ShapeLineKeys ?? new Key16[0]).Concat(new[] { lineKey3 }).ToArray();
 					}
 				}
 
 				// 要素の配置
-				if (shapeElementType != ShapeElementType.Normal)
+				if (shapeElementType != ShapeElementType.Base)
 				{
 					// For example, with translation (10, 0), rotation 3 and maxStepping 20, the
 					// element is placed at (7, -20) and the mirrored one at (13, -20). Normal
@@ -1005,9 +1005,9 @@ namespace A
 
 			// Any ID that does not resolve to a fat knitting element yields the default value,
 			// which callers test through an empty Key.
-			if (DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>().GetKnittingElement(guid) is IFatKnittingElement)
+			if (DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>().GetFatElement(guid) is IFatKnittingElement)
 			{
-				return new UnionKeyOrId(guid, KnittingTechnology.FatElement, mirrored ? MirrorKind.LR : MirrorKind.Normal);
+				return new UnionKeyOrId(guid, KnittingTechnology.FatElement, mirrored ? MirrorKind.Mirrored : MirrorKind.NotMirrored);
 			}
 
 			return default(UnionKeyOrId);
@@ -1208,13 +1208,13 @@ namespace A
 				}
 			}
 
-			ITableRefShapeLine lineTable = baseShape.ShapeLines;
-			ITableItemRefShapeLine tableItemRefShapeLine = lineTable.NewItem();
+			ITableRefShapeLine lineTable = baseShape.TableShapeLine;
+			ITableItemRefShapeLine tableItemRefShapeLine = (ITableItemRefShapeLine)lineTable.CreateItemFromBase();
 			// The key comes from NextKey16 before the caller adds the item. Every line created for
 			// one shape must be added before the next one is created, or keys repeat.
-			tableItemRefShapeLine.Key16 = lineTable.NextKey16;
-			key = tableItemRefShapeLine.Key16;
-			tableItemRefShapeLine.Location = lineLocation;
+			tableItemRefShapeLine.Key = lineTable.GetFreeMainKey();
+			key = tableItemRefShapeLine.Key;
+			tableItemRefShapeLine.LineLocationForMainLine = lineLocation;
 			// Settings start at the first line-setting keyword, or at the range start if there is
 			// none.
 			_ = this.ApplyLineSettings(new Range<long>(settingsFrom, range.To), tableItemRefShapeLine, baseShape);
@@ -1237,7 +1237,7 @@ namespace A
 			}
 
 			// Left lines run in the negative direction. Setting reverse flips this.
-			int direction = (lineLocation == LineLocation.Left) ^ reverse ? -1 : 1;
+			int direction = (lineLocation == LineLocation.LeftHalf) ^ reverse ? -1 : 1;
 			if (segments.Any())
 			{
 				int num24 = 0;
@@ -1258,33 +1258,33 @@ namespace A
 					num25 += item.SteppingHeight * item.Factor * dictionary[item.GroupFactorId];
 				}
 
-				tableItemRefShapeLine.TotalWidth = num24;
-				tableItemRefShapeLine.TotalHeight = num25;
+				tableItemRefShapeLine.LineSizeXInStitches = num24;
+				tableItemRefShapeLine.LineSizeYInStitches = num25;
 			}
 			else
 			{
 				switch (inputType)
 				{
 					case ShapeInputType.Steps:
-						tableItemRefShapeLine.StepWidth = stepWidth * direction;
-						tableItemRefShapeLine.StepHeight = stepHeight;
+						tableItemRefShapeLine.LineSteppingXInStitches = stepWidth * direction;
+						tableItemRefShapeLine.LineSteppingYInStitches = stepHeight;
 						tableItemRefShapeLine.StepsCount = stepsCount;
-						tableItemRefShapeLine.TotalWidth = stepWidth * stepsCount * direction;
-						tableItemRefShapeLine.TotalHeight = stepHeight * stepsCount;
+						tableItemRefShapeLine.LineSizeXInStitches = stepWidth * stepsCount * direction;
+						tableItemRefShapeLine.LineSizeYInStitches = stepHeight * stepsCount;
 						break;
 					case ShapeInputType.Stitches:
-						tableItemRefShapeLine.TotalWidth = stitchesWidth * direction;
-						tableItemRefShapeLine.TotalHeight = stitchesHeight;
+						tableItemRefShapeLine.LineSizeXInStitches = stitchesWidth * direction;
+						tableItemRefShapeLine.LineSizeYInStitches = stitchesHeight;
 						break;
 					case ShapeInputType.HandKnitting:
-						tableItemRefShapeLine.HandKnittingStepWidth = stepWidth * direction;
+						tableItemRefShapeLine.LineHandKnittingXInStitches = stepWidth * direction;
 						// The hand-knitting step height is the file value divided by 5.04. For
 						// example, 10 becomes about 1.98. The total height still uses the
 						// undivided value.
-						tableItemRefShapeLine.HandKnittingStepHeight = stepHeight / 5.04;
+						tableItemRefShapeLine.LineHandKnittingYInCourses = stepHeight / 5.04;
 						tableItemRefShapeLine.HandKnittingStepsCount = stepsCount;
-						tableItemRefShapeLine.TotalWidth = stepWidth * stepsCount * direction;
-						tableItemRefShapeLine.TotalHeight = stepHeight * stepsCount;
+						tableItemRefShapeLine.LineSizeXInStitches = stepWidth * stepsCount * direction;
+						tableItemRefShapeLine.LineSizeYInStitches = stepHeight * stepsCount;
 						break;
 				}
 			}
@@ -1293,7 +1293,7 @@ namespace A
 			// itself is not written to the line here.
 			if (mainLineType == ShapeMainLineType.TwoPointInlay)
 			{
-				tableItemRefShapeLine.CurveType = ShapeCurveType.Normal;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Normal;
 			}
 
 			return tableItemRefShapeLine;
@@ -1314,10 +1314,10 @@ namespace A
 			var isFairIsle = false;
 			var kind = LineSettingKind.None;
 
-			IDefaultShapeLineValues defaultShapeLineValues = this.shapeDataViewModel.TableData.DefaultShapeLineValues.GetCenterTableItemDefaultShapeLineValues();
-			IKnittingElementsDataPresenter knittingElementsDataPresenter = this.shapeDataViewModel.ShapeData.BaseShapeData as IKnittingElementsDataPresenter;
+			IDefaultShapeLineValues defaultShapeLineValues = this.shapeDataViewModel.ShapeData.Grading.GradingProperties.DefaultShapeLineValues;
+			IKnittingElementsDataPresenter knittingElementsDataPresenter = this.shapeDataViewModel.ShapeData as IKnittingElementsDataPresenter;
 			// The default bind-off step width is used when a setting omits it or cannot be parsed.
-			ushort num = this.shapeDataViewModel.TableData.DefaultShapeLineValues.GetCenterTableItemDefaultShapeLineValues().BindingOffFromStepWidth;
+			ushort num = this.shapeDataViewModel.ShapeData.Grading.GradingProperties.DefaultShapeLineValues.BindingOffFromStepWidth;
 			ushort bindingOffFromStepWidth = num;
 			var settings = new Dictionary<LineSettingKind, LineSetting>();
 			for (long j = range.From; j <= range.To; j += 1)
@@ -1436,21 +1436,21 @@ namespace A
 				if (shapeSpecificData.ID != Guid.Empty)
 				{
 					var unionKeyOrId = this.ResolveShapeId(shapeSpecificData.ID, knittingElementsDataPresenter);
-					if (unionKeyOrId.Key != Guid.Empty)
+					if (unionKeyOrId.Id != Guid.Empty)
 					{
-						if (!defaultShapeLineValues.FadeOutShapePatternId.Equals(unionKeyOrId))
+						if (!defaultShapeLineValues.FadeOutFillingUnionKeyOrId.Equals(unionKeyOrId))
 						{
-							tableItemRefShapeLine.FadeOut.ShapePatternId = unionKeyOrId;
+							tableItemRefShapeLine.FadeOut.FillingUnionKeyOrId = unionKeyOrId;
 						}
 					}
 					else
 					{
-						tableItemRefShapeLine.FadeOut.ShapePatternId = default(UnionKeyOrId);
+						tableItemRefShapeLine.FadeOut.FillingUnionKeyOrId = default(UnionKeyOrId);
 					}
 				}
 				else
 				{
-					tableItemRefShapeLine.FadeOut.ShapePatternId = default(UnionKeyOrId);
+					tableItemRefShapeLine.FadeOut.FillingUnionKeyOrId = default(UnionKeyOrId);
 				}
 
 				// A width equal to the default is left untouched, so the line keeps following the
@@ -1460,7 +1460,7 @@ namespace A
 					tableItemRefShapeLine.FadeOut.Width = (ushort)shapeSpecificData.Width;
 				}
 
-				tableItemRefShapeLine.FadeOut.DisableJacquard = shapeSpecificData.DoNotFadeOutJacquard;
+				tableItemRefShapeLine.FadeOut.IsNoFadeOutInJacquards = shapeSpecificData.DoNotFadeOutJacquard;
 			}
 
 			if (settings.ContainsKey(LineSettingKind.Narrowing))
@@ -1470,28 +1470,28 @@ namespace A
 				// this line.
 				if (shapeSpecificData.IsFairIsle)
 				{
-					tableItemRefShapeLine.MainLineType = ShapeMainLineType.TwoPointInlay;
-					tableItemRefShapeLine.CurveType = ShapeCurveType.Normal;
+					tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.TwoPointInlay;
+					tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Normal;
 				}
 
 				if (shapeSpecificData.ID != Guid.Empty)
 				{
 					var unionKeyOrId2 = this.ResolveShapeId(shapeSpecificData.ID, knittingElementsDataPresenter);
-					if (unionKeyOrId2.Key != Guid.Empty)
+					if (unionKeyOrId2.Id != Guid.Empty)
 					{
-						if (!defaultShapeLineValues.NarrowingShapePatternId.Equals(unionKeyOrId2))
+						if (!defaultShapeLineValues.NarrowingFillingUnionKeyOrId.Equals(unionKeyOrId2))
 						{
-							tableItemRefShapeLine.Narrowing.ShapePatternId = unionKeyOrId2;
+							tableItemRefShapeLine.Narrowing.FillingUnionKeyOrId = unionKeyOrId2;
 						}
 					}
 					else
 					{
-						tableItemRefShapeLine.Narrowing.ShapePatternId = default(UnionKeyOrId);
+						tableItemRefShapeLine.Narrowing.FillingUnionKeyOrId = default(UnionKeyOrId);
 					}
 				}
 				else
 				{
-					tableItemRefShapeLine.Narrowing.ShapePatternId = default(UnionKeyOrId);
+					tableItemRefShapeLine.Narrowing.FillingUnionKeyOrId = default(UnionKeyOrId);
 				}
 
 				if ((ushort)shapeSpecificData.Width != defaultShapeLineValues.NarrowingWidth)
@@ -1509,21 +1509,21 @@ namespace A
 				if (shapeSpecificData.ID != Guid.Empty)
 				{
 					UnionKeyOrId unionKeyOrId3 = this.ResolveShapeId(shapeSpecificData.ID, knittingElementsDataPresenter);
-					if (unionKeyOrId3.Key != Guid.Empty)
+					if (unionKeyOrId3.Id != Guid.Empty)
 					{
-						if (!defaultShapeLineValues.WideningShapePatternId.Equals(unionKeyOrId3))
+						if (!defaultShapeLineValues.WideningFillingUnionKeyOrId.Equals(unionKeyOrId3))
 						{
-							tableItemRefShapeLine.Widening.ShapePatternId = unionKeyOrId3;
+							tableItemRefShapeLine.Widening.FillingUnionKeyOrId = unionKeyOrId3;
 						}
 					}
 					else
 					{
-						tableItemRefShapeLine.Widening.ShapePatternId = default(UnionKeyOrId);
+						tableItemRefShapeLine.Widening.FillingUnionKeyOrId = default(UnionKeyOrId);
 					}
 				}
 				else
 				{
-					tableItemRefShapeLine.Widening.ShapePatternId = default(UnionKeyOrId);
+					tableItemRefShapeLine.Widening.FillingUnionKeyOrId = default(UnionKeyOrId);
 				}
 
 				if ((ushort)shapeSpecificData.Width != defaultShapeLineValues.WideningWidth)
@@ -1538,21 +1538,21 @@ namespace A
 				if (shapeSpecificData.ID != Guid.Empty)
 				{
 					var unionKeyOrId4 = this.ResolveShapeId(shapeSpecificData.ID, knittingElementsDataPresenter);
-					if (unionKeyOrId4.Key != Guid.Empty)
+					if (unionKeyOrId4.Id != Guid.Empty)
 					{
-						if (!defaultShapeLineValues.BindingOffShapePatternId.Equals(unionKeyOrId4))
+						if (!defaultShapeLineValues.BindOffKnittingElement.Equals(unionKeyOrId4))
 						{
-							tableItemRefShapeLine.BindingOffShapePatternId = unionKeyOrId4;
+							tableItemRefShapeLine.BindOffKnittingElement = unionKeyOrId4;
 						}
 					}
 					else
 					{
-						tableItemRefShapeLine.BindingOffShapePatternId = default(UnionKeyOrId);
+						tableItemRefShapeLine.BindOffKnittingElement = default(UnionKeyOrId);
 					}
 				}
 				else
 				{
-					tableItemRefShapeLine.BindingOffShapePatternId = default(UnionKeyOrId);
+					tableItemRefShapeLine.BindOffKnittingElement = default(UnionKeyOrId);
 				}
 			}
 
@@ -1564,19 +1564,19 @@ namespace A
 		/// </summary>
 		private Key16 GetStitchLengthKey(int courseHeight, ushort? key)
 		{
-			ITableStitchLengthViewModel specifiedTable = this.shapeDataViewModel.StitchLengths;
+			ITableStitchLengthViewModel specifiedTable = this.shapeDataViewModel.TableStitchLengthViewModel;
 			Key16 result = Key16.Empty;
 			// An existing defined center item whose initial value matches is reused. A null value
 			// matches an item whose initial value is also null.
-			foreach (ITableItemStitchLengthViewModel centerStitchLength in specifiedTable.GetCenterStitchLengths())
+			foreach (ITableItemStitchLengthViewModel centerStitchLength in specifiedTable.Items.Where(item => item.ItemType == TableItemStitchLengthType.CenterTableItem))
 			{
-				int? initialValue = centerStitchLength.InitialValue;
+				int? initialValue = centerStitchLength.NpIndex;
 				int? expectedValue = key;
 				if (initialValue == expectedValue)
 				{
-					if (centerStitchLength.TableItemType != TableItemStitchLengthType.Undefined)
+					if (centerStitchLength.ItemType != TableItemStitchLengthType.Undefined)
 					{
-						result = centerStitchLength.Key16;
+						result = centerStitchLength.Key;
 						break;
 					}
 				}
@@ -1589,18 +1589,18 @@ namespace A
 
 			// When no item matches, a new center item is created and every gauge value gets the
 			// course count. The cast to ushort wraps for values outside its range.
-			ITableItemRefStitchLength tableItemRefStitchLength = specifiedTable.GetNewItem();
-			tableItemRefStitchLength.Key16 = specifiedTable.Table.NextKey16;
-			tableItemRefStitchLength.TableItemType = TableItemStitchLengthType.CenterTableItem;
-			tableItemRefStitchLength.InitialValue = key;
-			tableItemRefStitchLength.GetDGaugeNpMmValues().Name = EnumResource.EnumResource_ModifierType_07;
-			foreach (IStitchLengthGaugeNpMmValue gaugeNpMmValue in tableItemRefStitchLength.GetDGaugeNpMmValues().Values)
+			ITableItemRefStitchLength tableItemRefStitchLength = specifiedTable.CreateItem();
+			tableItemRefStitchLength.Key = specifiedTable.DataTable.GetNextFreeKey();
+			tableItemRefStitchLength.ItemType = TableItemStitchLengthType.CenterTableItem;
+			tableItemRefStitchLength.NpIndex = key;
+			tableItemRefStitchLength.MainNode.Description = EnumResource.EnumResource_ModifierType_07;
+			foreach (IStitchLengthGaugeNpMmValue gaugeNpMmValue in tableItemRefStitchLength.MainNode.GaugeNpMmValues)
 			{
 				gaugeNpMmValue.GUILineCount = (ushort)courseHeight;
 			}
 
-			_ = specifiedTable.Table.Add(tableItemRefStitchLength);
-			return tableItemRefStitchLength.Key16;
+			_ = specifiedTable.DataTable.Add(tableItemRefStitchLength);
+			return tableItemRefStitchLength.Key;
 		}
 
 		/// <summary>左右の行範囲リストを使って対象印を設定する</summary>
@@ -1609,12 +1609,12 @@ namespace A
 			// Left marks are created before right marks, so mark keys follow that order.
 			foreach (Range<long> range in this.leftMarkRanges)
 			{
-				this.CreateMark(range, ss.Marks);
+				this.CreateMark(range, ss.TableShapeMark);
 			}
 
 			foreach (Range<long> range2 in this.rightMarkRanges)
 			{
-				this.CreateMark(range2, ss.Marks);
+				this.CreateMark(range2, ss.TableShapeMark);
 			}
 		}
 
@@ -1625,7 +1625,7 @@ namespace A
 		/// <param name="marks">対象印のテーブル</param>
 		private void CreateMark(Range<long> markElements, ITableRefShapeMark marks)
 		{
-			var knittingElementsDataPresenter = this.shapeDataViewModel.ShapeData.BaseShapeData as IKnittingElementsDataPresenter;
+			var knittingElementsDataPresenter = this.shapeDataViewModel.ShapeData as IKnittingElementsDataPresenter;
 			var shapeItem = Guid.Empty;
 			var markX = 0;
 			var markY = 0;
@@ -1678,20 +1678,20 @@ namespace A
 				}
 			}
 
-			ITableItemRefShapeMark tableItemRefShapeMark = marks.NewItem();
-			tableItemRefShapeMark.Key16 = marks.NextKey16;
+			ITableItemRefShapeMark tableItemRefShapeMark = (ITableItemRefShapeMark)marks.CreateItemFromBase();
+			tableItemRefShapeMark.Key = marks.GetNextFreeKey();
 			// The mark is added to the table before its fields are set. A row range without usable
 			// rows still adds a mark at (0, 0).
 			_ = marks.Add(tableItemRefShapeMark);
-			tableItemRefShapeMark.ShapeMarkKind = ShapeMarkKind.WithCharacter;
-			tableItemRefShapeMark.Position = new Position<int>(markX, markY);
+			tableItemRefShapeMark.ShapeMarkKind = ShapeMarkKind.Free;
+			tableItemRefShapeMark.AbsolutePositionInStitches = new Position<int>(markX, markY);
 			// An empty or unresolved ID leaves the mark without a target shape.
 			if (shapeItem != Guid.Empty)
 			{
 				UnionKeyOrId id = this.ResolveShapeId(shapeItem, knittingElementsDataPresenter);
-				if (id.Key != Guid.Empty)
+				if (id.Id != Guid.Empty)
 				{
-					tableItemRefShapeMark.TargetShape = id;
+					tableItemRefShapeMark.KnittingElement = id;
 				}
 			}
 		}
@@ -1701,7 +1701,7 @@ namespace A
 		/// </summary>
 		private void CreateLineMark(Range<long> a, ITableItemRefShapeLine b, ISingleShape c)
 		{
-			var knittingElementsDataPresenter = this.shapeDataViewModel.ShapeData.BaseShapeData as IKnittingElementsDataPresenter;
+			var knittingElementsDataPresenter = this.shapeDataViewModel.ShapeData as IKnittingElementsDataPresenter;
 			var guid = Guid.Empty;
 			var num = 0;
 			var num2 = 0;
@@ -1755,31 +1755,31 @@ namespace A
 				}
 				else if (text == "circle")
 				{
-					ITableItemRefShapeMark tableItemRefShapeMark = c.Marks.NewItem();
-					tableItemRefShapeMark.Key16 = c.Marks.NextKey16;
-					tableItemRefShapeMark.ShapeMarkKind = ShapeMarkKind.WithLines;
-					tableItemRefShapeMark.MarkContentKindFlags = MarkContentKind.All;
-					tableItemRefShapeMark.PositionHorizontalVertical = new Position<int>(num, num2);
+					ITableItemRefShapeMark tableItemRefShapeMark = (ITableItemRefShapeMark)c.TableShapeMark.CreateItemFromBase();
+					tableItemRefShapeMark.Key = c.TableShapeMark.GetNextFreeKey();
+					tableItemRefShapeMark.ShapeMarkKind = ShapeMarkKind.LineDependend;
+					tableItemRefShapeMark.MarkContentKind = MarkContentKind.All;
+					tableItemRefShapeMark.OffsetInStitchesAtShapeLine = new Position<int>(num, num2);
 					// The side follows the line's location, not the "W" value.
-					tableItemRefShapeMark.TargetShapeSideKind = b.Location == LineLocation.Left ? ShapeSide.Left : ShapeSide.Right;
-					tableItemRefShapeMark.LinePos = linePos;
-					_ = c.Marks.Add(tableItemRefShapeMark);
+					tableItemRefShapeMark.KnittingElementAlignment = b.LineLocationForMainLine == LineLocation.LeftHalf ? Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left : Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Right;
+					tableItemRefShapeMark.PositionAtShapeLine = linePos;
+					_ = c.TableShapeMark.Add(tableItemRefShapeMark);
 					if (guid != Guid.Empty)
 					{
 						UnionKeyOrId id = this.ResolveShapeId(guid, knittingElementsDataPresenter);
-						if (id.Key != Guid.Empty)
+						if (id.Id != Guid.Empty)
 						{
-							tableItemRefShapeMark.TargetShape = id;
+							tableItemRefShapeMark.KnittingElement = id;
 						}
 						else
 						{
-							tableItemRefShapeMark.TargetShape = default(UnionKeyOrId);
+							tableItemRefShapeMark.KnittingElement = default(UnionKeyOrId);
 						}
 					}
 
 					// The mark is linked to the line by key after it has been added to the shape's
 					// mark table.
-					b.AddMark(tableItemRefShapeMark.Key16);
+					b.AddShapeMarkKey(tableItemRefShapeMark.Key);
 					created = true;
 				}
 

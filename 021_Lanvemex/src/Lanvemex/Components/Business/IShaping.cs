@@ -189,5 +189,15 @@ namespace Lanvemex.Components.Business
         /// </param>
         void UpdateTelrozoTemplates(IShapeDataViewModel shapeDataViewModel, IShapeDataViewModel shapeDataChange);
         #endregion
+
+        /// <summary>
+        /// The defaults of shape elements by type (their tension ratio).
+        /// </summary>
+        IShapeElementDefaults ElementDefaults { get; }
+
+        /// <summary>
+        /// The importer that takes the shapes of imported shape data into a fabric piece.
+        /// </summary>
+        IShapeImporter ShapeImporter { get; }
     }
 }

@@ -61,7 +61,8 @@ namespace Lanvemex.Components.Data.PatternData
       /// </summary>
       [M1PlusRelevant]
       OneXOne = 0x1,
-      Prd = 0x4
+      Prd = 0x4,
+      FatElement = 0x5
    }
 
    /// <summary>

@@ -51,5 +51,15 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     [NotNull]
     IDefaultShapeLineValues DefaultShapeLineValues {get;}
     event EventHandler<EventArgs<GradingPropertiesDataProperties>> Changed;
+
+    /// <summary>
+    /// The stepping width of the shape.
+    /// </summary>
+    double SteppingWidth { get; set; }
+
+    /// <summary>
+    /// Whether the stitches of the shape are counted.
+    /// </summary>
+    bool CountStitches { get; set; }
   }
 }

@@ -235,4 +235,19 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     /// </summary>
     void SetThumbnail([NotNull] byte[] newThumbnail, bool isFixed);
     event EventHandler<EventArgs<ShapeElementProperties>> Changed;
+
+    /// <summary>
+    /// Sets the base element's uniform value.
+    /// </summary>
+    void SetBaseUniform(int uniform);
+
+    /// <summary>
+    /// The tension ratio of the element.
+    /// </summary>
+    double UTensionRatio { get; set; }
+
+    /// <summary>
+    /// The positions at which the element is placed, in stitches.
+    /// </summary>
+    System.Collections.Generic.IList<Position<int>> Positions { get; }
 }

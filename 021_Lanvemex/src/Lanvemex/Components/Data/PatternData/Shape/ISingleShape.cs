@@ -234,5 +234,15 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Key16 FillColorKey { get; set; }
 		event EventHandler<EventArgs<SingleShapeProperties>> Changed;
 		event EventHandler<EventArgs<SingleShapeShapeElementsChangeType, IShapeElement>> ShapeElementsCollectionChanged;
+
+		/// <summary>
+		/// The offset of the repeats of the shape; -1 where the shape has no repeat count.
+		/// </summary>
+		int RepeatsOffset { get; set; }
+
+		/// <summary>
+		/// The count of repeats of the shape.
+		/// </summary>
+		ushort RepeatsCount { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -423,6 +423,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Associat synhro mark with end point of line.</summary>
 		AtEndPosition,
+		Left = 2,
+		Right = 3,
+		Valid = 4
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -486,6 +489,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Mirrored on the element's vertical axis, its main lines split into left and right halves (named by the anchor points dialog).</summary>
 		MirrorOnVerticalAxis,
+		Reverse = 5,
+		AlternatelyConnected = 6
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -533,7 +538,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		LittleRCurve,
 		BigRCurve,
 		// The imitated neck curve, whose sub lines the shape line attributes let edit in TELROZO (added at the end).
-		ImitatedNeck
+		ImitatedNeck,
+		Normal = 17
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -649,6 +655,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Inches.</summary>
 		inch,
+		Stitch = 2,
+		Row = 3
 	} //enum ShapeInputUnit
 
 	/// <summary>
@@ -793,7 +801,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		DirectAssignment,
 
 		// The arm scye element, whose fade out the shape line attributes lock in TELROZO (added at the end).
-		ArmScye
+		ArmScye,
+		Older = 26,
+		Younger = 27,
+		Alloy = 28,
+		Silk = 29,
+		TwoWayFabric = 30,
+		Floating = 31
 	}
 
 	/// <summary>
@@ -1075,6 +1089,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Neckline,
 		Thread,
 		Sleeve,
-		InsetOpening
+		InsetOpening,
+		Normal = 25,
+		TripleFabric = 26,
+		FatFabric = 27,
+		TwoWayFabric = 28,
+		TwoPointInlay = 29
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -10,5 +10,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         double LengthInCm { get; set; }
         event EventHandler<EventArgs<SizeSpecificMeasurementOrFormulaDataProperties>> Changed;
+
+        /// <summary>
+        /// The count of lines the value takes in the user interface.
+        /// </summary>
+        ushort GUILineCount { get; set; }
     }
 }

@@ -19,5 +19,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         ushort? MmValue { get; set; }
         event EventHandler<EventArgs<StitchLengthGaugeNpMmValueProperties>> Changed;
+
+        /// <summary>
+        /// The count of courses (lines) the gauge value is used for.
+        /// </summary>
+        ushort GUILineCount { get; set; }
     }
 }

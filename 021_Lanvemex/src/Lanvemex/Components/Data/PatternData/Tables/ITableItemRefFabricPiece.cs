@@ -144,5 +144,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         #endregion
         event EventHandler<EventArgs<TableItemRefFabricPieceProperties>> TableItemChanged;
+
+        /// <summary>
+        /// The edit entry (modification history item) of the shape in which the fabric piece was added.
+        /// </summary>
+        IShapeModificationHistoryItem EditEntry { get; set; }
+
+        /// <summary>
+        /// The key of the stitch density shown for the fabric piece.
+        /// </summary>
+        Key16 DisplayedStitchDensityKey { get; set; }
     }
 }

@@ -64,5 +64,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		#pragma warning restore 1591
 		event EventHandler<EventArgs<SizeSpecificMeasurementOrFormulaDataChangeType, ISizeSpecificMeasurementOrFormulaData>> SizeSpecificMeasurementOrFormulaDataCollectionChanged;
+
+		/// <summary>
+		/// The text by which the measurement or formula is connected.
+		/// </summary>
+		string ConnectedByString { get; set; }
+
+		/// <summary>
+		/// Whether the measurement or formula is calculated.
+		/// </summary>
+		bool Calculated { get; set; }
 	}
 }

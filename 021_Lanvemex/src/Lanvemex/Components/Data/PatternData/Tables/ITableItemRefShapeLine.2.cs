@@ -367,5 +367,40 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         [System.Diagnostics.Contracts.Pure]
         bool Load([NotNull]System.Xml.Linq.XElement node, [CanBeNull]ITableDataPresenter presenter);
         event EventHandler<EventArgs<TableItemRefShapeLineProperties>> TableItemChanged;
+
+        /// <summary>
+        /// The count of steps of a line entered in steps (the shape file import sets it).
+        /// </summary>
+        ushort StepsCount { get; set; }
+
+        /// <summary>
+        /// The count of hand-knitting steps of a line entered for hand knitting (the shape file import sets it).
+        /// </summary>
+        ushort HandKnittingStepsCount { get; set; }
+
+        /// <summary>
+        /// The consecutive shift of the line: flat courses before and after the shift and its start and end amounts.
+        /// </summary>
+        IConsecutiveShift ConsecutiveShift { get; }
+
+        /// <summary>
+        /// The least total height of the line in courses.
+        /// </summary>
+        ushort MinTotalHeight { get; set; }
+
+        /// <summary>
+        /// The greatest total height of the line in courses.
+        /// </summary>
+        ushort MaxTotalHeight { get; set; }
+
+        /// <summary>
+        /// The key of the stitch length item of the line's courses.
+        /// </summary>
+        Key16 StitchLengthKey { get; set; }
+
+        /// <summary>
+        /// The key of the stitch length item of the line's second courses.
+        /// </summary>
+        Key16 SecondStitchLengthKey { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -12,6 +12,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         PatternElement = 1,
 
         // Names the grading view uses beside the members above.
-        None = 2
+        None = 2,
+        All = 3
     }
 }

@@ -17,6 +17,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Bindoff = 4,
         Tubesock = 5,
         RegularShape = 6,
-        WatermarkLine = 7
+        WatermarkLine = 7,
+        Normal = 8
     }
 }

@@ -8,6 +8,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
         Undefined,
         Direct,
         Index,
+        CenterTableItem = 3
     }
 
     public enum TableItemStitchLengthSecondType : byte {

@@ -1,0 +1,19 @@
+namespace System
+{
+    /// <summary>
+    /// Comparisons of read numbers, declared nowhere in the first commit and written from their
+    /// calls (the shape file import's density reading).
+    /// </summary>
+    public static class DoubleExtensions
+    {
+        /// <summary>
+        /// Whether the value equals <paramref name="other"/>, a value of zero (never assigned)
+        /// counting as equal too: the shape file import replaces a density equal to 1.0, like one
+        /// that was never set, by its default.
+        /// </summary>
+        public static bool EqualsAssignZeroInstead(this double value, double other)
+        {
+            return value == 0d || value == other;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace Lanvemex.Components.Business
+{
+    /// <summary>
+    /// Value corrections of the shape logic, declared nowhere in the first commit and written from
+    /// their calls (the shape file import's element rotation and translation).
+    /// </summary>
+    internal static class CustomLogicUtil
+    {
+        /// <summary>
+        /// The value corrected to the nearest whole number: the shape file import reads rotation
+        /// and translation as decimals and places elements on whole stitches.
+        /// </summary>
+        internal static int IntegerCorrection(double value)
+        {
+            return (int)Math.Round(value);
+        }
+    }
+}

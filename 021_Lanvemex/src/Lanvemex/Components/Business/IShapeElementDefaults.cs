@@ -1,0 +1,17 @@
+using Lanvemex.Components.Data.PatternData.Shape;
+
+namespace Lanvemex.Components.Business
+{
+    /// <summary>
+    /// The defaults of shape elements by type (IShaping.ElementDefaults). Declared nowhere in the
+    /// first commit; the shape file import reads the tension ratio of each additional element from
+    /// it.
+    /// </summary>
+    public interface IShapeElementDefaults
+    {
+        /// <summary>
+        /// The default tension ratio of an element of the type in the single shape.
+        /// </summary>
+        double GetUTensionRatio(ISingleShape singleShape, ShapeElementType shapeElementType);
+    }
+}
