@@ -407,6 +407,12 @@ namespace Lanvemex.Components.Data
 
         #region Property Color
         public M.Color Color => M.Color.FromArgb(alpha,red, green, blue);
+
+        /// <summary>The colour as one 32-bit ARGB value (alpha in the high byte), as the table items store it.</summary>
+        public int Argb => (alpha << 24) | (red << 16) | (green << 8) | blue;
+
+        /// <summary>The colour of a 32-bit ARGB value (alpha in the high byte), as <see cref="Argb"/> gives it.</summary>
+        public static explicit operator DataColor(int argb) => new DataColor((byte)(argb >> 24), (byte)(argb >> 16), (byte)(argb >> 8), (byte)argb);
         #endregion
 
         #region Property Brush

@@ -103,6 +103,24 @@ namespace Lanvemex.Components.Data
             return false;
         }
 
+        /// <summary>
+        /// Parses the stored form of a knitting element reference, a key or a GUID id
+        /// (<see cref="UnionKeyOrId.TryParse"/>), as the colour parameter item reads its element keys.
+        /// </summary>
+        public static bool TryParseGuidString(string source, out UnionKeyOrId keyOrId)
+        {
+            return UnionKeyOrId.TryParse(source, out keyOrId);
+        }
+
+        /// <summary>
+        /// Parses a key stored beside the element references (<see cref="TryParse"/>), as the colour
+        /// parameter item reads its ypi index.
+        /// </summary>
+        public static bool TryParseGuidString(string source, out Key16 key)
+        {
+            return TryParse(source, out key);
+        }
+
         #endregion
 
         #region Comparison Support

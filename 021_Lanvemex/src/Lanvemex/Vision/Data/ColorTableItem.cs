@@ -24,7 +24,7 @@ namespace Lanvemex.Vision.Data
         /// <summary> вид таблицы </summary>
         public override TableKind Kind
         {
-            get { return TableKind.Colors; }
+            get { return TableKind.Color; }
         }
 
         /// <summary> получить записываемую копию объекта </summary>
@@ -36,7 +36,7 @@ namespace Lanvemex.Vision.Data
         /// <summary> запись данных в XML </summary>
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int version = schema.GetContractVersion(DataContractImpl.ColorTableItem);
+            int version = schema.GetVersion(DataContractImpl.ColorTableItem);
             if (version == 0)
                 return null;
             // Here the version attribute is written before the check, unlike the base Save, so an

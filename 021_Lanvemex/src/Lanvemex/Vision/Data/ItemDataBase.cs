@@ -62,7 +62,7 @@ namespace Lanvemex.Vision.Data
         // базовый конструктор объекта
         protected ItemDataBase()
         {
-            _itemColor = DataColor.DefaultColor;
+            _itemColor = DataColor.Empty;
             _description = String.Empty;
             _isOverwritable = true;
         }
@@ -70,7 +70,7 @@ namespace Lanvemex.Vision.Data
         // конструктор с выделением идентификатора
         protected ItemDataBase(Key16 key, DataColor itemColor, string description)
         {
-            _itemColor = DataColor.DefaultColor;
+            _itemColor = DataColor.Empty;
             _description = String.Empty;
             _isOverwritable = true;
             _key = key;
@@ -114,11 +114,11 @@ namespace Lanvemex.Vision.Data
             // IsReadOnly are not compared.
             ItemDataBase nValue = (ItemDataBase)newValue;
             if (_key.Key != nValue.Key.Key)
-                res.Add(TableItemBaseProperties.ItemId);
+                res.Add(TableItemBaseProperties.Key);
             if (_itemColor != nValue._itemColor)
                 res.Add(TableItemBaseProperties.ItemColor);
             if (_description != nValue._description)
-                res.Add(TableItemBaseProperties.ItemDescription);
+                res.Add(TableItemBaseProperties.Description);
             if (_isUsed != nValue._isUsed)
                 res.Add(TableItemBaseProperties.IsUsed);
             if (_isFavorite != nValue._isFavorite)
@@ -162,7 +162,7 @@ namespace Lanvemex.Vision.Data
         {
             // If TableItemChangeInfo is a struct, Reset must change the field in place, not a
             // copy; _properties is cleared separately by ClearChangeInfo.
-            _changeInfo.Reset();
+            _changeInfo.SetEmpty();
         }
 
         #endregion
@@ -181,9 +181,9 @@ namespace Lanvemex.Vision.Data
                 // 0) and only when no colour was given, so a chosen colour is never overwritten.
                 if (_key.Key == 0)
                     if (_itemColor == DataColor.Empty)
-                        _itemColor = value.GetColor();
+                        _itemColor = value.ToColor();
                 _key = value;
-                _properties |= TableItemBaseProperties.ItemId;
+                _properties |= TableItemBaseProperties.Key;
             }
         }
 
@@ -200,7 +200,7 @@ namespace Lanvemex.Vision.Data
                 if ((_itemColor != value))
                 {
                     _itemColor = value;
-                    _changeInfo.IsColorChanged = true;
+                    _changeInfo.IsColor = true;
                     _properties |= TableItemBaseProperties.ItemColor;
                 }
             }
@@ -339,8 +339,8 @@ namespace Lanvemex.Vision.Data
                 if ((_description != value))
                 {
                     _description = value;
-                    _changeInfo.IsDescriptionChanged = true;
-                    _properties |= TableItemBaseProperties.ItemDescription;
+                    _changeInfo.IsDescription = true;
+                    _properties |= TableItemBaseProperties.Description;
                 }
             }
         }
@@ -355,7 +355,7 @@ namespace Lanvemex.Vision.Data
                 if (_isUsed != value)
                 {
                     _isUsed = value;
-                    _changeInfo.IsUsedChanged = true;
+                    _changeInfo.IsUsed = true;
                     _properties |= TableItemBaseProperties.IsUsed;
                 }
             }
@@ -372,7 +372,7 @@ namespace Lanvemex.Vision.Data
                 if (_isFavorite != value)
                 {
                     _isFavorite = value;
-                    _changeInfo.IsInfoChanged = true;
+                    _changeInfo.IsFlag = true;
                     _properties |= TableItemBaseProperties.IsFavorite;
                 }
             }
@@ -389,7 +389,7 @@ namespace Lanvemex.Vision.Data
                 if (_isOverwritable != value)
                 {
                     _isOverwritable = value;
-                    _changeInfo.IsInfoChanged = true;
+                    _changeInfo.IsFlag = true;
                     _properties |= TableItemBaseProperties.IsOverwritable;
                 }
             }
@@ -406,7 +406,7 @@ namespace Lanvemex.Vision.Data
                 if (_isAutomatic != value)
                 {
                     _isAutomatic = value;
-                    _changeInfo.IsInfoChanged = true;
+                    _changeInfo.IsFlag = true;
                     _properties |= TableItemBaseProperties.IsAutomatic;
                 }
             }
@@ -423,7 +423,7 @@ namespace Lanvemex.Vision.Data
                 if (_isSintral != value)
                 {
                     _isSintral = value;
-                    _changeInfo.IsInfoChanged = true;
+                    _changeInfo.IsFlag = true;
                     _properties |= TableItemBaseProperties.IsSintral;
                 }
             }
@@ -442,7 +442,7 @@ namespace Lanvemex.Vision.Data
                     // Read-only changes mark the info as changed but set no property flag, so
                     // SaveChangeSet never logs them.
                     _isReadOnly = value;
-                    _changeInfo.IsInfoChanged = true;
+                    _changeInfo.IsFlag = true;
                 }
             }
         }
@@ -478,7 +478,7 @@ namespace Lanvemex.Vision.Data
         {
             // Contract version 0 means this record is not stored in the schema, so nothing is
             // written and null is returned.
-            int num = schema.GetContractVersion(DataContractImpl.ContractId);
+            int num = schema.GetVersion(DataContractImpl.ContractId);
             if (num == 0)
                 return null;
             if (num != 1)
@@ -660,7 +660,7 @@ namespace Lanvemex.Vision.Data
 
         internal virtual void ClearChangeInfo()
         {
-            _properties = TableItemBaseProperties.None;
+            _properties = TableItemBaseProperties.Empty;
         }
 
         /// <summary> сохранить изменения с файле журнала </summary>
@@ -680,7 +680,7 @@ namespace Lanvemex.Vision.Data
                         object obj2 = null;
                         switch (tableItemBaseProperties)
                         {
-                            case TableItemBaseProperties.ItemId:
+                            case TableItemBaseProperties.Key:
                                 obj1 = newValue.Key;
                                 // obj1 comes from newValue and is stored as OldValue, obj2 from
                                 // this as NewValue, so this instance is treated as the newer
@@ -691,7 +691,7 @@ namespace Lanvemex.Vision.Data
                                 obj1 = newValue.ItemColor;
                                 obj2 = this.ItemColor;
                                 break;
-                            case TableItemBaseProperties.ItemDescription:
+                            case TableItemBaseProperties.Description:
                                 obj1 = newValue.Description;
                                 obj2 = this.Description;
                                 break;

@@ -197,6 +197,16 @@ namespace Lanvemex.Components.Data.PatternData
       FileReport.AddWarning(node.Name.LocalName, tag, type);
     }
 
+    public static void BadParamWarning(this XElement node, string tag)
+    {
+      FileReport.AddWarning(node.Name.LocalName, tag, FileReport.WarningType.ValueIgnored);
+    }
+
+    public static void BadParamWarning(this XElement node, Enum tag)
+    {
+      FileReport.AddWarning(node.Name.LocalName, tag.ToString(), FileReport.WarningType.ValueIgnored);
+    }
+
     public static void BadParamError(this XElement node, string tag, FileReport.ErrorType type)
     {
       FileReport.AddError(node.Name.LocalName, tag, type);

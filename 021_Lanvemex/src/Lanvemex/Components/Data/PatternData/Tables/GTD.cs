@@ -67,6 +67,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         private Multigauge? multiGaugeSetting_;
         private Key16? ypiIndex_;
 
+        /// <summary>
+        /// Marks the item's values as changed (its change info), as every setter does.
+        /// </summary>
+        private bool SaveErrorFlag
+        {
+            get { return _changeInfo.IsValue; }
+            set { _changeInfo.IsValue = value; }
+        }
+
         #endregion
 
         #region Constructors
@@ -81,7 +90,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Identifies this item as the graphical round color table kind. Save also uses it in the
         /// unsupported-version message.
         /// </summary>
-        public override TableKind Kind => TableKind.GraphicalRoundColor;
+        public override TableKind Kind => TableKind.ColorParameter;
 
         #region ITableItemYarnCarrier
 
@@ -420,7 +429,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             // off.
             set
             {
-                UnionKeyOrId keyValue = Key16.Empty;
+                UnionKeyOrId keyValue = Key16.Empty.Key;
                 if (value)
                 {
                     // Assigning true replaces any correcting element chosen earlier with the
@@ -463,7 +472,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             // and the getter still returns false for it.
             set
             {
-                UnionKeyOrId keyValue = Key16.Empty;
+                UnionKeyOrId keyValue = Key16.Empty.Key;
                 if (value)
                 {
                     // Assigning true overwrites any right correcting element chosen earlier with
@@ -540,7 +549,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public ITableItemColorParameterRw GetWriteable()
         {
-            return (ITableItemColorParameterRw)this.Clone();
+            return (ITableItemColorParameterRw)this.LanvemexClone();
         }
         #endregion
 
@@ -632,7 +641,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int version = schema.Version(XmlVersionDataModel.Default);
+            int version = schema.GetVersion(XmlVersionDataModel.Default);
 
             // With SchemaV0 nothing is written and null is returned. Callers must handle the null.
             if (version != (int)SchemaVersions.SchemaV0)
@@ -712,8 +721,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                         version);
                 }
                 // The hook children go into a child element named b after the attributes. Load
-                // reads them back through SchemaV1_ReadChildHook.
-                targetNode.Add(this.Write_Hooks(schema, new XElement(XmlKey.b.ToString())));
+                // reads them back through base.Load.
+                targetNode.Add(base.Save(schema, new XElement(XmlKey.b.ToString())));
                 return targetNode;
             }
             else
@@ -1212,12 +1221,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                     case XmlKey.clampSetting:
                                         if (Enum.TryParse(att.Value, out Clamp clampSetting))
                                         {
-                                            // A stored Clamp.V0 is read back as Clamp.V1, so V0
-                                            // never survives a load. A save followed by a load
-                                            // turns V0 into V1.
-                                            if (clampSetting == Clamp.V0)
+                                            // A stored Clamp.ClampAfterRows (obsolete) is read back
+                                            // as Clamp.ClampAfterDesignRows, so it never survives a
+                                            // load: a save followed by a load turns the one into the
+                                            // other.
+                                            if (clampSetting == Clamp.ClampAfterRows)
                                             {
-                                                clampSetting = Clamp.V1;
+                                                clampSetting = Clamp.ClampAfterDesignRows;
                                             }
                                             this.clampSetting_ = clampSetting;
                                         }
@@ -1444,7 +1454,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                 case XmlKey.b:
                                     // A failing hook child aborts the whole load with false.
                                     // Attributes read before it stay assigned on this item.
-                                    if (!this.SchemaV1_ReadChildHook(child)) { return false; }
+                                    if (!base.Load(child)) { return false; }
                                     break;
                                 default:
                                     // Known XmlKey names other than b are not valid as children.

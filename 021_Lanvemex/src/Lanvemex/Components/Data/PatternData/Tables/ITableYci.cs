@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public partial interface ITableItemYci : ITableItemBase { }
 
     /// <summary> Строка таблицы YCI для записи </summary>
-    public partial interface ITableItemYciRw : ITableItemBase { }
+    public partial interface ITableItemYciRw : ITableItemBaseRw { }
 
     /// <summary> Таблица </summary>
     internal sealed class TableYci : TypedTable<ITableItemYci, ITableItemYciRw>, ITableYci
@@ -14,16 +14,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public TableYci(ITableDataPresenter dataPresenter) : base(dataPresenter) { }
 
         /// <summary>
-        /// Placeholder row for a missing key, with an empty name and a Transparent colour.
+        /// Placeholder row for a missing key, with an empty name and the empty (transparent) colour.
         /// </summary>
         public override ITableItemBase CreateDefaultItem(Key16 key)
         {
-            return new TableItemYci { Name = string.Empty, Color = System.Drawing.Color.Transparent, Key = key };
+            return new YXD { Name = string.Empty, ItemColor = DataColor.Empty, Key = key };
         }
 
         public override TableKind Kind
         {
-            get { return TableKind.YarnControlItem; }
+            get { return TableKind.Yci; }
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public override ITableItemYciRw CreateItem()
         {
-            return new TableItemYci();
+            return new YXD();
         }
     }
 }

@@ -112,5 +112,22 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     PeriodTableItem,
     // The prefeeder table the yarn carrier table view model names; no table of this tree has it
     Prefeeder,
+    // The macro, Sintral and outstation table kinds whose keys ItemDataBase unpacks into a main and
+    // a sub index, and the vocabulary and station kinds it counts direct values of; no table of
+    // this tree has them
+    Actions,
+    MacroActions,
+    SintralActions,
+    MacroLines,
+    MacroCycles,
+    MacroInquiries,
+    MacroExceptions,
+    MacroConditions,
+    MacroVariables,
+    OutstationModules,
+    TimedCommands,
+    Vocabulary,
+    Stations,
+    ExternalStations,
   }
 }

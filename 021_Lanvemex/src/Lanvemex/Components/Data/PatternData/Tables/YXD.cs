@@ -4,6 +4,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
   using static Lanvemex.Components.Data.PatternData.FileReport;
   using System;
   using System.Collections.Generic;
+  using A;
 
   internal sealed class YXD : Lanvemex.Vision.Data.ItemDataBase, ITableItemYci, ITableItemYciRw
   {
@@ -58,7 +59,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
       set
       {
         engagingWidth = value;
-        HRU.J(ref cij, true);
+        HRU.J(ref _changeInfo, true);
       }
     }
 
@@ -72,7 +73,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
       set
       {
         heightOffset = value;
-        HRU.J(ref cij, true);
+        HRU.J(ref _changeInfo, true);
       }
     }
 
@@ -94,7 +95,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
       set
       {
         ka = value;
-        HRU.J(ref cij, true);
+        HRU.J(ref _changeInfo, true);
       }
     }
 
@@ -108,7 +109,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
       set
       {
         kb = value;
-        HRU.J(ref cij, true);
+        HRU.J(ref _changeInfo, true);
       }
     }
 
@@ -122,7 +123,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
       set
       {
         kIa = value;
-        HRU.J(ref cij, true);
+        HRU.J(ref _changeInfo, true);
       }
     }
 
@@ -136,7 +137,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
       set
       {
         kIb = value;
-        HRU.J(ref cij, true);
+        HRU.J(ref _changeInfo, true);
       }
     }
 
@@ -144,7 +145,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     {
       get
       {
-        return TableKind.YC;
+        return TableKind.Yci;
       }
     }
 
@@ -158,7 +159,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
       set
       {
         msec = value;
-        HRU.J(ref cij, true);
+        HRU.J(ref _changeInfo, true);
       }
     }
 
@@ -172,7 +173,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
       set
       {
         name = value;
-        HRU.J(ref cij, true);
+        HRU.J(ref _changeInfo, true);
       }
     }
 
@@ -186,7 +187,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
       set
       {
         v = value;
-        HRU.J(ref cij, true);
+        HRU.J(ref _changeInfo, true);
       }
     }
 
@@ -287,8 +288,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
           throw new LanvemexPatternDataException(GetType().Name + ": Invalid schema version " + version);
         }
 
-        // Base-class data is nested as a child element named "b", and Load hands it back to JRU.J.
-        targetNode.AddElement(DRU.J(this, schema, XmlKey.b.ToString()));
+        // Base-class data is nested as a child element named "b", and Load hands it back to base.Load.
+        targetNode.AddElement(base.Save(schema, new XElement(XmlKey.b.ToString())));
         return targetNode;
       }
 
@@ -443,7 +444,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
           // This is the only path that makes Load return false. Fields set from attributes before
           // this point keep their new values.
-          if (!JRU.J(this, item2))
+          if (!base.Load(item2))
           {
             return false;
           }

@@ -1,0 +1,16 @@
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: GQU.J(item, value) sets item.MSEC. YXD.CopyTo copies the Yci values
+	/// through pairs of these in the order they are declared and stored (t1 to t6), after the name.
+	/// </summary>
+	internal static class GQU
+	{
+		public static void J(ITableItemYciRw item, ushort? value)
+		{
+			item.MSEC = value;
+		}
+	}
+}

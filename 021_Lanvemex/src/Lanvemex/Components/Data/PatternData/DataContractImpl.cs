@@ -1,0 +1,13 @@
+namespace Lanvemex.Components.Data.PatternData
+{
+    /// <summary>
+    /// The data contracts whose version the table items of ItemDataBase's build ask the storage
+    /// schema for (IStorageSchema.GetVersion; the schema names them by these member names): the
+    /// base record's own contract and the colour table item's.
+    /// </summary>
+    internal enum DataContractImpl
+    {
+        ContractId,
+        ColorTableItem,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Lanvemex.Components.Data.PatternData.Outstation
+{
+    /// <summary>
+    /// The location of an outstation record, which ItemDataBase.HandleOutstationLocationArgs hands
+    /// back; base records have none, and no record of the tree gives one.
+    /// </summary>
+    internal sealed class OutstationLocation
+    {
+    }
+}
