@@ -1,5 +1,6 @@
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Processing;
 using Lanvemex.Components.Data.PatternData.Tables;
 
 namespace Vision.Tables
@@ -11,7 +12,7 @@ namespace Vision.Tables
 		}
 		public override ITableItemBase CreateDefaultItem(Key16 key)
 		{
-			return new TableItemColorParameter
+			return new GTD
 			{
 				Name = string.Empty,
 				Description = Strings.vision_FED_FED_EDS_AutomaticColor4319,
@@ -27,7 +28,7 @@ namespace Vision.Tables
 		}
 		public override ITableItemColorParameterRw CreateItem()
 		{
-			return new TableItemColorParameter();
+			return new GTD();
 		}
 		/// <summary>
 		/// Returns null unless both the requested entry and the entry at key 0 exist, since key 0
@@ -35,15 +36,15 @@ namespace Vision.Tables
 		/// </summary>
 		public ITableItemColorParameter GetWithDefaults(Key16 key)
 		{
-			// The "as" cast also yields null for an item that is not a TableItemColorParameter,
+			// The "as" cast also yields null for an item that is not a GTD,
 			// and the method then returns null.
-			var item = Get(key) as TableItemColorParameter;
+			var item = Get(key) as GTD;
 			ITableItemColorParameter defaults = Get(new Key16(0));
 			if (item == null || defaults == null)
 			{
 				return null;
 			}
-			return new TableItemColorParameterWithDefaults(item, defaults);
+			return new STD(item, defaults);
 		}
 	}
 }

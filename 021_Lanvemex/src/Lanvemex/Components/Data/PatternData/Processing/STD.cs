@@ -32,7 +32,7 @@ namespace Lanvemex.Components.Data.PatternData.Processing
         {
             get
             {
-                return TableKind.Processing_Colour_Parameters;
+                return TableKind.ColorParameter;
             }
         }
 
@@ -505,6 +505,45 @@ namespace Lanvemex.Components.Data.PatternData.Processing
         public override bool Load(XElement node)
         {
             throw pGetInvalidCall(true);
+        }
+
+        /// <summary>The node names of the processing colour parameters' stored form.</summary>
+        private enum EProcessingColIoTags
+        {
+            C_XPath,
+        }
+
+        /// <summary>The node the view is saved into, named by its tag.</summary>
+        private static XElement pGetXmlNode(EProcessingColIoTags tag)
+        {
+            return new XElement(tag.ToString());
+        }
+
+        /// <summary>
+        /// Saves a colour parameter item as an entry (GTD) holding the values the item reads, so a
+        /// view saves its resolved values in the entry's stored form.
+        /// </summary>
+        private static XElement pSave(ITableItemColorParameter item, IStorageSchema schema, XElement targetNode)
+        {
+            var entry = new GTD();
+            entry.Key = item.Key;
+            entry.Description = item.Description;
+            foreach (var property in typeof(ITableItemColorParameterRw).GetProperties())
+            {
+                var source = typeof(ITableItemColorParameter).GetProperty(property.Name);
+                if (property.CanWrite && source != null && source.PropertyType == property.PropertyType)
+                {
+                    property.SetValue(entry, source.GetValue(item));
+                }
+            }
+
+            return entry.Save(schema, targetNode);
+        }
+
+        /// <summary>The exception of a call the read-only view refuses (Load).</summary>
+        private static Exception pGetInvalidCall(bool readOnly)
+        {
+            return new InvalidOperationException(readOnly ? "The colour parameter view with defaults is read-only." : "Invalid call.");
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// Table item holding the yarn carrier, knit-in, knit-out, binding, border,
     /// clamp and gauge parameters of a color.
     /// </summary>
-    internal sealed class GTD : Lanvemex.Vision.Data.ItemDataBase, ITableItemColorParameterRw
+    internal sealed class GTD : Lanvemex.Vision.Data.ItemDataBase, ITableItemColorParameter, ITableItemColorParameterRw
     {
         #region Fields
 
@@ -66,6 +66,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         private YcInSystem? yarnCarrierInSystem_;
         private Multigauge? multiGaugeSetting_;
         private Key16? ypiIndex_;
+
+        /// <summary>
+        /// The item's name, which the colour parameter table gives its default items.
+        /// </summary>
+        public string Name { get; set; }
 
         /// <summary>
         /// Marks the item's values as changed (its change info), as every setter does.

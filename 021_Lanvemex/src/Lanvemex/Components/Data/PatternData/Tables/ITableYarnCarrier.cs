@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public partial interface ITableItemYarnCarrier : ITableItemBase { }
 
     /// <summary> Строка таблицы носиков для записи </summary>
-    public partial interface ITableItemYarnCarrierRw : ITableItemBase { }
+    public partial interface ITableItemYarnCarrierRw : ITableItemBaseRw { }
 
     /// <summary> Таблица носиков </summary>
     internal sealed class TableYarnCarrier : TypedTable<ITableItemYarnCarrier, ITableItemYarnCarrierRw>, ITableYarnCarrier

@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public partial interface ITableItemYarnToColorAssignment : ITableItemBase { }
 
     /// <summary> Строка таблицы движений для записи</summary>
-    public partial interface ITableItemYarnToColorAssignmentRw : ITableItemBase { }
+    public partial interface ITableItemYarnToColorAssignmentRw : ITableItemBaseRw { }
 
     /// <summary> Таблица движений </summary>
     internal sealed class TableYarnToColorAssignment : TypedTable<ITableItemYarnToColorAssignment, ITableItemYarnToColorAssignmentRw>, ITableYarnToColorAssignment

@@ -9,7 +9,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public partial interface ITableItemYc : ITableItemBase { }
 
     /// <summary> Строка таблицы YC для записи </summary>
-    public partial interface ITableItemYcRw : ITableItemBase { }
+    public partial interface ITableItemYcRw : ITableItemBaseRw { }
 
     /// <summary> Таблица </summary>
     internal sealed class TableYc : TypedTable<ITableItemYc, ITableItemYcRw>, ITableYc

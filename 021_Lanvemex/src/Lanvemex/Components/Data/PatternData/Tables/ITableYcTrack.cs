@@ -9,7 +9,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public partial interface ITableItemYcTrack : ITableItemBase { }
 
     /// <summary> Строка таблицы динамики YC для записи </summary>
-    public partial interface ITableItemYcTrackRw : ITableItemBase { }
+    public partial interface ITableItemYcTrackRw : ITableItemBaseRw { }
 
     /// <summary> Таблица </summary>
     internal sealed class TableYcTrack : TypedTable<ITableItemYcTrack, ITableItemYcTrackRw>, ITableYcTrack

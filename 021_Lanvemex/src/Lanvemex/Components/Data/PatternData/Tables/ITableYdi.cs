@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     public partial interface ITableItemYdi : ITableItemBase { }
 
     /// <summary> Строка таблицы YDI для записи </summary>
-    public partial interface ITableItemYdiRw : ITableItemBase { }
+    public partial interface ITableItemYdiRw : ITableItemBaseRw { }
 
     /// <summary> Таблица </summary>
     internal sealed class TableYdi : TypedTable<ITableItemYdi, ITableItemYdiRw>, ITableYdi
