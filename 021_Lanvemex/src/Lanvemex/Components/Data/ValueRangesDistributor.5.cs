@@ -45,7 +45,7 @@ namespace Lanvemex.Components.Data
         /// throws. An entry value that is not numeric throws on conversion, as does one outside the
         /// target type, such as 40000 for short or -1 for UInt16.
         /// </summary>
-        private readonly IEnumerable<XElement> _ValueRanges;
+        private IEnumerable<XElement> _ValueRanges => ValueRangesCollection;
 
 
 
@@ -57,7 +57,7 @@ namespace Lanvemex.Components.Data
         /// Der Minimalwert für die Optimierung des logarithmischen Maßstabes des Fenster-/Messkreises.
         /// </summary>
         public short ConfigurationData_WmKP_MinValue =>
-          Convert.ToInt16(this._ValueRanges.First(entry => entry.Attribute("Name").Value.EndsWith("MinValue")).Value);
+          Convert.ToInt16(this._ValueRanges.First(entry => entry.Attribute("Name").Value.EndsWith(nameof(ConfigurationData_WmKP_MinValue))).Value);
 
 
 
@@ -65,7 +65,7 @@ namespace Lanvemex.Components.Data
         /// Der Maximalwert für die Optimierung des logarithmischen Maßstabes des Fenster-/Messkreises.
         /// </summary>
         public short ConfigurationData_WmKP_MaxValue =>
-          Convert.ToInt16(this._ValueRanges.First(entry => entry.Attribute("Name").Value.EndsWith("MaxValue")).Value);
+          Convert.ToInt16(this._ValueRanges.First(entry => entry.Attribute("Name").Value.EndsWith(nameof(ConfigurationData_WmKP_MaxValue))).Value);
 
 
 
@@ -73,7 +73,7 @@ namespace Lanvemex.Components.Data
         /// Der Minimalwert für die Optimierung des Messkreises.
         /// </summary>
         public UInt16 ConfigurationData_YdOptPositions_MinValue =>
-          Convert.ToUInt16(this._ValueRanges.First(entry => entry.Attribute("Name").Value.EndsWith("MinValue")).Value);
+          Convert.ToUInt16(this._ValueRanges.First(entry => entry.Attribute("Name").Value.EndsWith(nameof(ConfigurationData_YdOptPositions_MinValue))).Value);
 
 
 
@@ -81,6 +81,6 @@ namespace Lanvemex.Components.Data
         /// Der Maximalwert für die Optimierung des Messkreises.
         /// </summary>
         public UInt16 ConfigurationData_YdOptPositions_MaxValue =>
-          Convert.ToUInt16(this._ValueRanges.First(entry => entry.Attribute("Name").Value.EndsWith("MaxValue")).Value);
+          Convert.ToUInt16(this._ValueRanges.First(entry => entry.Attribute("Name").Value.EndsWith(nameof(ConfigurationData_YdOptPositions_MaxValue))).Value);
     }
 }
