@@ -195,6 +195,30 @@ namespace Lanvemex.Components.ViewModelFactory
             }
         }
 
+        public short DefaultId
+        {
+            get { return Item.DefaultId; }
+            set
+            {
+                if (DefaultId == value) return;
+                ItemRw.DefaultId = value;
+                ApplyItemToData();
+                OnAutoPropertyChanged();
+            }
+        }
+
+        public short ActualId
+        {
+            get { return Item.ActualId; }
+            set
+            {
+                if (ActualId == value) return;
+                ItemRw.ActualId = value;
+                ApplyItemToData();
+                OnAutoPropertyChanged();
+            }
+        }
+
         public bool IsForceUseForMachine
         {
             get { return Item.IsForceUseForMachine; }

@@ -133,6 +133,15 @@ namespace Lanvemex.Vision
             get { return dataMembers.IsSplitDoubleJersey; }
         }
 
+        /// <summary>
+        /// Whether the systems sit on two cam plates; the system record holds no such column, so a
+        /// machine read from it has one.
+        /// </summary>
+        public bool HasTwoCamPlates
+        {
+            get { return false; }
+        }
+
 
         #region IDataContract Member
         /// <summary>

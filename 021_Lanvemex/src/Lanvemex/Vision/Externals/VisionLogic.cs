@@ -42,15 +42,15 @@ namespace Lanvemex.Vision.Externals
 
         private static readonly TableKind[] TablesWithMachineDependentTemplates = new[]
                                                                       {
-                                                                        TableKind.STRICKLAENGE,
-                                                                        TableKind.YAR,
-                                                                        TableKind.YCI,
+                                                                        TableKind.StitchLength,
+                                                                        TableKind.Yc,
+                                                                        TableKind.Yci,
                                                                       };
 
         private static readonly TableKind[] TablesAdjustSegmentTableToGauge = new[]
                                                                       {
                                                                         TableKind.SEGMENT,
-                                                                        TableKind.GSTA,
+                                                                        TableKind.StitchDensity,
                                                                   };
 
         public VisionLogic()
@@ -109,22 +109,22 @@ namespace Lanvemex.Vision.Externals
 
             // fix problems with shapedata created in templates
 
-            List<Key16> lineIds = (List<Key16>)shapeData.ShapeParameter[""].Value;
-            var measurementTable = shapeData.Grading.MTRM;
-            var formulaTable = shapeData.Grading.MTRF;
+            List<Key16> lineIds = shapeData.Grading.TableMeasurementSequence.ToList();
+            var measurementTable = shapeData.Grading.TableMeasurement;
+            var formulaTable = shapeData.Grading.TableFormula;
 
             foreach (var key in lineIds)
             {
-                if (measurementTable.Exists(key))
+                if (measurementTable.ContainsKey(key))
                 {
                     // The position of each key in the line list becomes its value id. IndexOf
                     // returns the first position, so a duplicated key gets the index of its first
                     // occurrence.
-                    measurementTable[key].ValueId = lineIds.IndexOf(key);
+                    measurementTable[key].Index = lineIds.IndexOf(key);
                 }
-                else if (formulaTable.Exists(key))
+                else if (formulaTable.ContainsKey(key))
                 {
-                    formulaTable[key].ValueId = lineIds.IndexOf(key);
+                    formulaTable[key].Index = lineIds.IndexOf(key);
                 }
             }
 
@@ -132,71 +132,71 @@ namespace Lanvemex.Vision.Externals
             int tempId = 0;
             // After renumbering, the value ids are 0..n-1 in their old order; for example ids 3,
             // 7, 9 become 0, 1, 2.
-            foreach (var line in measurementTable.OrderBy(m => m.ValueId))
+            foreach (var line in measurementTable.OrderBy(m => m.Index))
             {
-                line.ValueId = tempId;
+                line.Index = tempId;
                 tempId++;
             }
 
             tempId = 0;
-            foreach (var f in formulaTable.OrderBy(f => f.ValueId))
+            foreach (var f in formulaTable.OrderBy(f => f.Index))
             {
-                f.ValueId = tempId;
+                f.Index = tempId;
                 tempId++;
             }
 
-            shapeData.ShapeParameter.Remove("");
+            shapeData.Grading.TableMeasurementSequence = new Key16[0];
 
             // remove dimensionings that refer to lines, measurements, formulas or points that no longer exist
-            var dimensioningTable = shapeData.Grading.Dimensioning;
-            var measurements = shapeData.Grading.MTRM;
-            var formulas = shapeData.Grading.MTRF;
-            var gradingPoints = shapeData.Grading.GradingPoints;
+            var dimensioningTable = shapeData.Grading.TableDimensioning;
+            var measurements = shapeData.Grading.TableMeasurement;
+            var formulas = shapeData.Grading.TableFormula;
+            var gradingPoints = shapeData.Grading.TableGradingPoint;
 
             // The loop runs over a copy of the table, so rows can be removed while iterating.
             foreach (var dimensioning in dimensioningTable.ToList())
             {
-                if (!shapeData.Grading.ShapeLines.Exists(dimensioning.ReferenceShapeLineRef))
+                if (!shapeData.Grading.TableFabricPiece.ContainsKey(dimensioning.FabricPieceKey))
                 {
-                    dimensioningTable.Remove(dimensioning.IdAsKey16);
+                    dimensioningTable.Remove(dimensioning.Key);
                 }
                 else
                 {
-                    if (dimensioning.IdMeasurement.HasValue && !measurements.Exists(dimensioning.IdMeasurement.Value))
+                    if (dimensioning.MeasurementKey.HasValue && !measurements.ContainsKey(dimensioning.MeasurementKey.Value))
                     {
-                        dimensioningTable.Remove(dimensioning.IdAsKey16);
+                        dimensioningTable.Remove(dimensioning.Key);
                         continue;
                     }
 
-                    if (dimensioning.IdFormula.HasValue && !formulas.Exists(dimensioning.IdFormula.Value))
+                    if (dimensioning.FormulaKey.HasValue && !formulas.ContainsKey(dimensioning.FormulaKey.Value))
                     {
-                        dimensioningTable.Remove(dimensioning.IdAsKey16);
+                        dimensioningTable.Remove(dimensioning.Key);
                         continue;
                     }
 
-                    foreach (var limit in dimensioning.ConcreteDimensionings.ToList())
+                    foreach (var limit in dimensioning.ConcreteDimensioningDataCollection.ToList())
                     {
-                        if (!gradingPoints.Exists(limit.FirstPointRef) || !gradingPoints.Exists(limit.SecondPointRef))
+                        if (!gradingPoints.ContainsKey(limit.StartGradingPointKey) || !gradingPoints.ContainsKey(limit.EndGradingPointKey))
                         {
-                            dimensioning.Remove(limit);
+                            dimensioning.RemoveConcreteDimensioningData(limit);
                         }
                         else
                         {
                             // Only the first remaining limit is active. The index is taken from a
                             // fresh list, so limits that were removed earlier do not count.
-                            limit.IsActive = dimensioning.ConcreteDimensionings.ToList().IndexOf(limit) == 0;
+                            limit.IsMasterDimension = dimensioning.ConcreteDimensioningDataCollection.ToList().IndexOf(limit) == 0;
                         }
                     }
 
-                    if (!dimensioning.ConcreteDimensionings.Any())
+                    if (!dimensioning.ConcreteDimensioningDataCollection.Any())
                     {
                         dimensioningTable.Remove(dimensioning);
                     }
                 }
             }
 
-            shapeData.Grading.GradingParameter.FabricType = fabricType;
-            shapeData.Grading.GradingParameter.ShapeId = shapeId;
+            shapeData.Grading.GradingConfiguration.FabricType = fabricType;
+            shapeData.Grading.GradingConfiguration.ShapeId = shapeId;
 
             Guid neckShapeId = new Guid(@"0D43101C-782F-491A-AC87-DA2C54227CE4");
             Guid neckId = new Guid(@"423EC54D-B7F0-4171-97B8-A11100DF7BCA");
@@ -205,28 +205,28 @@ namespace Lanvemex.Vision.Externals
             // the parts with keys 0 and 1.
             if (idMapping.Keys.Contains(neckShapeId))
             {
-                var shapes = shapeData.Shapes.First();
+                var shapes = shapeData.ShapeSizes.First();
                 if (shapes != null)
                 {
-                    var singleShapes = shapes.Shapes.Where(s => s.IdAsKey16.Key == 0 || s.IdAsKey16.Key == 1);
+                    var singleShapes = shapes.SingleShapes.Where(s => s.MetaData.Key.Key == 0 || s.MetaData.Key.Key == 1);
 
                     foreach (var part in singleShapes)
                     {
-                        var shapeLineTable = part.Tables.TableOfRef<ITableRefShapeLine>(TableKind.LINE);
+                        var shapeLineTable = part.TableShapeLine;
                         if (shapeLineTable != null)
                         {
                             foreach (var l in shapeLineTable.Where(a =>
-                              a.LineData.MainLineType == ShapeMainLineType.untouchable &&
-                              shapeData.Grading.GradingPoints[a.MeasurementSyntheticBlockRef].Id == neckId &&
+                              a.ShapeMainLineType == ShapeMainLineType.untouchable &&
+                              shapeData.Grading.TableGradingPoint[a.GradingPointKey].ShapeTypeControlId == neckId &&
                               a.LineData.Size == 0 &&
                               a.LineData.CloseTo == false))
                             {
-                                l.LineData.MainLineType = ShapeMainLineType.recalcXY;
+                                l.ShapeMainLineType = ShapeMainLineType.recalcXY;
                             }
 
                             foreach (ITableItemRefShapeLine segment in shapeLineTable.Where(a =>
-                              a.LineData.MainLineType == ShapeMainLineType.untouchable &&
-                              shapeData.Grading.GradingPoints[a.MeasurementSyntheticBlockRef].Id != neckId &&
+                              a.ShapeMainLineType == ShapeMainLineType.untouchable &&
+                              shapeData.Grading.TableGradingPoint[a.GradingPointKey].ShapeTypeControlId != neckId &&
                               a.LineData.Size > 0 &&
                               a.LineData.CloseTo == true))
                             {
@@ -253,7 +253,7 @@ namespace Lanvemex.Vision.Externals
             //set table references
             foreach (var toRef in idMapping)
             {
-                shapeData.Grading.GradingParameter.ReferenceShapexAndChangeReferences(toRef.Key, toRef.Value);
+                shapeData.Grading.GradingConfiguration.SetShapeTypeControlValue(toRef.Key, toRef.Value);
             }
 
             return true;
@@ -277,11 +277,11 @@ namespace Lanvemex.Vision.Externals
             var setter = Activator.CreateInstance(setterType) as ITelrozoTemplateSetter;
             if (setter == null)
             {
-                AvRepository.Instance.CurrentRepository.ErrorReporter.Show("unknown template for file identifier." + setterType.FullName);
+                System.Diagnostics.Trace.TraceError("unknown template for file identifier." + setterType.FullName);
                 return false;
             }
 
-            setter.Apply(shapeData);
+            setter.SetTemplateData(shapeData);
             return true;
         }
 
@@ -296,19 +296,19 @@ namespace Lanvemex.Vision.Externals
 
             // These fields must be set before the file search, because GetTemplateFilePathAndName
             // builds the candidate names from them.
-            actTechnology = region.GetAssignedKnittingTechnology();
-            actGaugeId = region.GetDesignRegion().Parent.MachineData.McAttributeConfiguration.Gauge.GaugeId;
-            actRowsPerCam = (ushort)region.GetDesignRegion().Parent.MachineData.McAttributeConfiguration.CamConfiguration.RowsPerCam;
+            actTechnology = region.KnittingTechnology;
+            actGaugeId = region.SourceState.FindMachineData().Attrib.Gauges.GaugeId;
+            actRowsPerCam = (ushort)region.SourceState.FindMachineData().Attrib.CamConfiguration.RowsPerCam;
 
-            actAdjustRack = region.GetDesignRegion().Parent.MachineData.McAttributeConfiguration.CarriageConfiguration.AdjustRackDefault;
+            actAdjustRack = region.SourceState.FindMachineData().Attrib.CarriageConfiguration.AdjustRackDefault;
 
-            mcType = GetTemplateType(region.GetDesignRegion().Parent.MachineData);
+            mcType = GetTemplateType(region.SourceState.FindMachineData());
 
-            actSingleDouble = region.GetDesignRegion().Parent.PatternSettings.AdjustSingleToDouble == 1;
+            actSingleDouble = region.Configuration.AdjustSingleToDouble == 1;
 
             var templateFile = this.GetTemplateFilePathAndName(PathManager.TemplateDirectory, string.Empty, "x2", TemplateType.typePattern);
 
-            if (templateFile.IsNullOrWhiteSpace() || !controlData.ReadXml(XDocument.Load(ReadTemplateFile(templateFile)).Root))
+            if (string.IsNullOrWhiteSpace(templateFile) || !controlData.Load(XDocument.Load(ReadTemplateFile(templateFile)).Root))
             {
                 MockableCodeHelper.RunCodeThatOnlyWorksInTheMainThread = runMainThreadCode;
                 return false;
@@ -328,10 +328,10 @@ namespace Lanvemex.Vision.Externals
             {
                 var templateFile = this.GetTemplateFilePathAndName(PathManager.TemplateDirectory, string.Empty, "x2", type);
 
-                if (!templateFile.IsNullOrWhiteSpace())
+                if (!string.IsNullOrWhiteSpace(templateFile))
                 {
                     // copy it to the pattern
-                    return controlData.ReadXml(XDocument.Load(ReadTemplateFile(templateFile)).Root);
+                    return controlData.Load(XDocument.Load(ReadTemplateFile(templateFile)).Root);
                 }
 
                 return false;
@@ -351,26 +351,26 @@ namespace Lanvemex.Vision.Externals
             // table the tables object does not have, is skipped without an error.
             foreach (ControlDataKind kind in Enum.GetValues(typeof(ControlDataKind)))
             {
-                if (controlData.Contains(kind) && !controlData[kind].IsEmpty)
+                if (controlData.ContainsKind(kind) && !controlData.Get(kind).IsEmpty)
                 {
                     switch (kind)
                     {
                         case ControlDataKind.CarriageSpeed:
-                            var controlDataSpeed = (IControlDataCarriageSpeed)controlData[kind];
-                            var spd = tables.TableOfRef<ITableRefCarriageSpeed>(TableKind.CONTROL_SPEED);
-                            if (spd != null && spd.Exists(controlDataSpeed.IdCarriageSpeedCurveRef))
+                            var controlDataSpeed = (IControlDataCarriageSpeed)controlData.Get(kind);
+                            var spd = tables.TableOfRef<ITableRefCarriageSpeed>(TableKind.CarriageSpeed);
+                            if (spd != null && spd.ContainsKey(controlDataSpeed.Key))
                             {
-                                spd[controlDataSpeed.IdCarriageSpeedCurveRef].IsActual = true;
+                                spd[controlDataSpeed.Key].IsUsed = true;
                             }
 
                             break;
 
                         case ControlDataKind.RackingCorrection:
-                            var controlDataRacking = (IControlDataRackingCorrection)controlData[kind];
-                            var rackCorrect = tables.TableOfRef<ITableRefRackingCorrection>(TableKind.RACK_CORRECTION);
-                            if (rackCorrect != null && rackCorrect.Exists(controlDataRacking.IdRackingCorrectionRef))
+                            var controlDataRacking = (IControlDataRackingCorrection)controlData.Get(kind);
+                            var rackCorrect = tables.TableOfRef<ITableRefRackingCorrection>(TableKind.RackingCorrection);
+                            if (rackCorrect != null && rackCorrect.ContainsKey(controlDataRacking.Key))
                             {
-                                rackCorrect[controlDataRacking.IdRackingCorrectionRef].IsActual = true;
+                                rackCorrect[controlDataRacking.Key].IsUsed = true;
                             }
 
                             break;
@@ -378,45 +378,45 @@ namespace Lanvemex.Vision.Externals
                         // The front and rear reclaiming entries both point into the WENDEL table,
                         // so either one can activate the same row.
                         case ControlDataKind.ReclaimingFront:
-                            var controlDataReclaimingFront = (IControlDataReclaimingFront)controlData[kind];
-                            var wendel = tables.TableOfRef<ITableRefReclaiming>(TableKind.WENDEL);
-                            if (wendel != null && wendel.Exists(controlDataReclaimingFront.IdReclaimingRef))
+                            var controlDataReclaimingFront = (IControlDataReclaimingFront)controlData.Get(kind);
+                            var wendel = tables.TableOfRef<ITableRefReclaiming>(TableKind.Reclaiming);
+                            if (wendel != null && wendel.ContainsKey(controlDataReclaimingFront.Key))
                             {
-                                wendel[controlDataReclaimingFront.IdReclaimingRef].IsActual = true;
+                                wendel[controlDataReclaimingFront.Key].IsUsed = true;
                             }
 
                             break;
 
                         case ControlDataKind.ReclaimingRear:
-                            var controlDataReclaimingRear = (IControlDataReclaimingRear)controlData[kind];
-                            var wendelRear = tables.TableOfRef<ITableRefReclaiming>(TableKind.WENDEL);
-                            if (wendelRear != null && wendelRear.Exists(controlDataReclaimingRear.IdReclaimingRef))
+                            var controlDataReclaimingRear = (IControlDataReclaimingRear)controlData.Get(kind);
+                            var wendelRear = tables.TableOfRef<ITableRefReclaiming>(TableKind.Reclaiming);
+                            if (wendelRear != null && wendelRear.ContainsKey(controlDataReclaimingRear.Key))
                             {
-                                wendelRear[controlDataReclaimingRear.IdReclaimingRef].IsActual = true;
+                                wendelRear[controlDataReclaimingRear.Key].IsUsed = true;
                             }
 
                             break;
 
                         case ControlDataKind.SintralFunction:
-                            var controlDataSintral = (IControlDataSintralFunction)controlData[kind];
-                            var tableSint = tables.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.SINTRAL_FUNCTION);
-                            if (tableSint != null && tableSint.Exists(controlDataSintral.IdSintralFunctionCallRef))
+                            var controlDataSintral = (IControlDataSintralFunction)controlData.Get(kind);
+                            var tableSint = tables.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.RowSintralFunctionCall);
+                            if (tableSint != null && tableSint.ContainsKey(controlDataSintral.Key))
                             {
-                                tableSint[controlDataSintral.IdSintralFunctionCallRef].IsActual = true;
+                                tableSint[controlDataSintral.Key].IsUsed = true;
                             }
 
                             break;
 
                         case ControlDataKind.SintralPrint:
-                            var controlDataSintralPrint = (IControlDataSintralPrint)controlData[kind];
-                            var tableSintPrint = tables.TableOfRef<ITableRefSintralPrint>(TableKind.PRINTSPECIAL_GSN);
+                            var controlDataSintralPrint = (IControlDataSintralPrint)controlData.Get(kind);
+                            var tableSintPrint = tables.TableOfRef<ITableRefSintralPrint>(TableKind.SintralPrint);
                             if (tableSintPrint != null)
                             {
-                                foreach (var key in controlDataSintralPrint.Ref)
+                                foreach (var key in controlDataSintralPrint.Keys)
                                 {
-                                    if (tableSintPrint.Exists(key))
+                                    if (tableSintPrint.ContainsKey(key))
                                     {
-                                        tableSintPrint[key].IsActual = true;
+                                        tableSintPrint[key].IsUsed = true;
                                     }
                                 }
                             }
@@ -424,97 +424,97 @@ namespace Lanvemex.Vision.Externals
                             break;
 
                         case ControlDataKind.StitchLengthFront:
-                            var controlDataStitchFront = (IControlDataStitchLengthFront)controlData[kind];
-                            var stichLength = tables.TableOfRef<ITableRefStitchLength>(TableKind.STRICKLAENGE);
-                            if (stichLength != null && stichLength.Exists(controlDataStitchFront.StitchLengthRef))
+                            var controlDataStitchFront = (IControlDataStitchLengthFront)controlData.Get(kind);
+                            var stichLength = tables.TableOfRef<ITableRefStitchLength>(TableKind.StitchLength);
+                            if (stichLength != null && stichLength.ContainsKey(controlDataStitchFront.Key))
                             {
-                                stichLength[controlDataStitchFront.StitchLengthRef].IsActual = true;
+                                stichLength[controlDataStitchFront.Key].IsUsed = true;
                             }
 
                             break;
 
                         case ControlDataKind.StitchLengthRear:
-                            var controlDataStitchRear = (IControlDataStitchLengthRear)controlData[kind];
-                            var stichLength2 = tables.TableOfRef<ITableRefStitchLength>(TableKind.STRICKLAENGE);
-                            if (stichLength2 != null && stichLength2.Exists(controlDataStitchRear.StitchLengthRef))
+                            var controlDataStitchRear = (IControlDataStitchLengthRear)controlData.Get(kind);
+                            var stichLength2 = tables.TableOfRef<ITableRefStitchLength>(TableKind.StitchLength);
+                            if (stichLength2 != null && stichLength2.ContainsKey(controlDataStitchRear.Key))
                             {
-                                stichLength2[controlDataStitchRear.StitchLengthRef].IsActual = true;
+                                stichLength2[controlDataStitchRear.Key].IsUsed = true;
                             }
 
                             break;
 
                         case ControlDataKind.StitchLengthSecondFront:
-                            var controlDataStitchSecondFront = (IControlDataStitchLengthSecondFront)controlData[kind];
-                            var stichLength3 = tables.TableOfRef<ITableRefStitchLengthSecond>(TableKind.STRICKLAENGE2);
-                            if (stichLength3 != null && stichLength3.Exists(controlDataStitchSecondFront.StitchLengthRef))
+                            var controlDataStitchSecondFront = (IControlDataStitchLengthSecondFront)controlData.Get(kind);
+                            var stichLength3 = tables.TableOfRef<ITableRefStitchLengthSecond>(TableKind.StitchLengthSecond);
+                            if (stichLength3 != null && stichLength3.ContainsKey(controlDataStitchSecondFront.Key))
                             {
-                                stichLength3[controlDataStitchSecondFront.StitchLengthRef].IsActual = true;
+                                stichLength3[controlDataStitchSecondFront.Key].IsUsed = true;
                             }
 
                             break;
 
                         case ControlDataKind.StitchLengthSecondRear:
-                            var controlDataStitchSecondRear = (IControlDataStitchLengthSecondRear)controlData[kind];
-                            var stichLength4 = tables.TableOfRef<ITableRefStitchLengthSecond>(TableKind.STRICKLAENGE2);
-                            if (stichLength4 != null && stichLength4.Exists(controlDataStitchSecondRear.StitchLengthRef))
+                            var controlDataStitchSecondRear = (IControlDataStitchLengthSecondRear)controlData.Get(kind);
+                            var stichLength4 = tables.TableOfRef<ITableRefStitchLengthSecond>(TableKind.StitchLengthSecond);
+                            if (stichLength4 != null && stichLength4.ContainsKey(controlDataStitchSecondRear.Key))
                             {
-                                stichLength4[controlDataStitchSecondRear.StitchLengthRef].IsActual = true;
+                                stichLength4[controlDataStitchSecondRear.Key].IsUsed = true;
                             }
 
                             break;
 
                         case ControlDataKind.TakeDownAuxiliary:
-                            var controlDataAux = (IControlDataTakeDownAuxiliary)controlData[kind];
-                            var takeDownAux = tables.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.RUEGE);
-                            if (takeDownAux != null && takeDownAux.Exists(controlDataAux.IdTakeDownAuxiliaryRef))
+                            var controlDataAux = (IControlDataTakeDownAuxiliary)controlData.Get(kind);
+                            var takeDownAux = tables.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.TakeDownAuxiliary);
+                            if (takeDownAux != null && takeDownAux.ContainsKey(controlDataAux.Key))
                             {
-                                takeDownAux[controlDataAux.IdTakeDownAuxiliaryRef].IsActual = true;
+                                takeDownAux[controlDataAux.Key].IsUsed = true;
                             }
 
                             break;
 
                         case ControlDataKind.TakeDownMain:
-                            var controlDataMain = (IControlDataTakeDownMain)controlData[kind];
-                            var takeDownRear = tables.TableOfRef<ITableRefTakeDownMain>(TableKind.RUECKSEITE);
-                            if (takeDownRear != null && takeDownRear.Exists(controlDataMain.IdTakeDownMainRef))
+                            var controlDataMain = (IControlDataTakeDownMain)controlData.Get(kind);
+                            var takeDownRear = tables.TableOfRef<ITableRefTakeDownMain>(TableKind.TakeDownMain);
+                            if (takeDownRear != null && takeDownRear.ContainsKey(new Key16(controlDataMain.Value)))
                             {
-                                takeDownRear[controlDataMain.IdTakeDownMainRef].IsActual = true;
+                                takeDownRear[new Key16(controlDataMain.Value)].IsUsed = true;
                             }
 
                             break;
 
-                        // Yci and Ydi entries clear IsEmpty on writable copies and write them back
-                        // with SetRow instead of setting IsActual directly.
+                        // Yci and Ydi entries mark writable copies used and write them back with
+                        // Set instead of marking the item directly.
                         case ControlDataKind.Yci:
-                            var controlDataYci = (IControlDataYci)controlData[kind];
-                            var tableYc = tables.TableOf<ITableYci>(TableKind.YAR);
-                            if (tableYc != null && tableYc.Exists(controlDataYci.KeyNo))
+                            var controlDataYci = (IControlDataYci)controlData.Get(kind);
+                            var tableYc = tables.TableOf<ITableYci>(TableKind.Yci);
+                            if (tableYc != null && tableYc.ContainsKey(controlDataYci.Key))
                             {
-                                var rw = tableYc[controlDataYci.KeyNo].GetWritable();
-                                rw.IsEmpty = false;
-                                tableYc.SetRow(rw);
+                                var rw = tableYc.GetCopy(controlDataYci.Key);
+                                ((ITableItemBaseRw)rw).IsUsed = true;
+                                tableYc.Set(rw);
                             }
 
                             break;
 
                         case ControlDataKind.Ydi:
-                            var controlDataYdi = (IControlDataYdi)controlData[kind];
-                            var tableYdi = tables.TableOf<ITableYdi>(TableKind.YCI);
-                            if (tableYdi != null && tableYdi.Exists(controlDataYdi.KeyNo))
+                            var controlDataYdi = (IControlDataYdi)controlData.Get(kind);
+                            var tableYdi = tables.TableOf<ITableYdi>(TableKind.Ydi);
+                            if (tableYdi != null && tableYdi.ContainsKey(controlDataYdi.Key))
                             {
-                                var ydiRw = tableYdi[controlDataYdi.KeyNo].GetWritable();
-                                ydiRw.IsEmpty = false;
-                                tableYdi.SetRow(ydiRw);
+                                var ydiRw = tableYdi.GetCopy(controlDataYdi.Key);
+                                ((ITableItemBaseRw)ydiRw).IsUsed = true;
+                                tableYdi.Set(ydiRw);
                             }
 
                             break;
 
                         case ControlDataKind.Ypi:
-                            var controlDataYpi = (IControlDataYpi)controlData[kind];
-                            var table = tables.TableOfRef<ITableRefYpi>(TableKind.DRA);
-                            if (table != null && table.Exists(controlDataYpi.KeyNo))
+                            var controlDataYpi = (IControlDataYpi)controlData.Get(kind);
+                            var table = tables.TableOfRef<ITableRefYpi>(TableKind.Ypi);
+                            if (table != null && table.ContainsKey(controlDataYpi.Key))
                             {
-                                table[controlDataYpi.KeyNo].IsActual = true;
+                                table[controlDataYpi.Key].IsUsed = true;
                             }
 
                             break;
@@ -535,25 +535,25 @@ namespace Lanvemex.Vision.Externals
             bool runMainThreadCode = MockableCodeHelper.RunCodeThatOnlyWorksInTheMainThread;
             MockableCodeHelper.RunCodeThatOnlyWorksInTheMainThread = false;
 
-            actGaugeId = pattern.MachineData.McAttributeConfiguration.Gauge.GaugeId;
-            actRowsPerCam = (ushort)pattern.MachineData.McAttributeConfiguration.CamConfiguration.RowsPerCam;
-            actAdjustRack = pattern.MachineData.McAttributeConfiguration.CarriageConfiguration.AdjustRackDefault;
+            actGaugeId = pattern.MachineData.Attrib.Gauges.GaugeId;
+            actRowsPerCam = (ushort)pattern.MachineData.Attrib.CamConfiguration.RowsPerCam;
+            actAdjustRack = pattern.MachineData.Attrib.CarriageConfiguration.AdjustRackDefault;
             mcType = GetTemplateType(pattern.MachineData);
 
             // The result is true as soon as any one of the table, control data or configuration
             // loads succeeds; the plating and multi-system color updates run either way.
             bool result = false;
 
-            actSingleDouble = pattern.PatternSettings.AdjustSingleToDouble == 1;
+            actSingleDouble = pattern.Configuration.AdjustSingleToDouble == 1;
             if (this.LoadTableTemplate(pattern.Tables, TemplateType.typePattern))
             {
                 result = true;
             }
 
-            if (this.LoadControlDataForRegion(pattern.DesignRegions.ControlData, TemplateType.typeKnittingelement))
+            if (this.LoadControlDataForRegion(pattern.DesignStateData.DefaultControlData, TemplateType.typeKnittingelement))
             {
                 result = true;
-                ActivateControlDataReferences(pattern.Tables, pattern.DesignRegions.ControlData);
+                ActivateControlDataReferences(pattern.Tables, pattern.DesignStateData.DefaultControlData);
             }
 
             if (this.LoadConfigurationTemplate(pattern.Configuration))
@@ -562,7 +562,7 @@ namespace Lanvemex.Vision.Externals
             }
 
             // Yarn carrier defaults are built only when the pattern has design regions.
-            if (pattern.DesignRegions.Items.Any())
+            if (pattern.DesignStateData.Regions.Any())
             {
                 this.postProcessAfterMachineTemplate(pattern.Tables, pattern.MachineData);
             }
@@ -600,9 +600,9 @@ namespace Lanvemex.Vision.Externals
                 this.actRowsPerCam = 8;
                 this.actGaugeId = gaugeId ?? 0;
 
-                bool result = this.LoadControlDataForRegion(patternElement.DesignRegions.ControlData, TemplateType.typeKnittingelement);
+                bool result = this.LoadControlDataForRegion(patternElement.StateData.DefaultControlData, TemplateType.typeKnittingelement);
 
-                this.actSingleDouble = patternElement.GetDesignRegion().AdjustSingleToDouble == 1;
+                this.actSingleDouble = patternElement.GetDesignRegion().Configuration.AdjustSingleToDouble == 1;
                 if (this.LoadTableTemplate(patternElement.Tables, TemplateType.typeKnittingelement))
                 {
                     result = true;
@@ -637,9 +637,9 @@ namespace Lanvemex.Vision.Externals
             this.actRowsPerCam = 8;
             this.actGaugeId = 0;
 
-            bool result = this.LoadControlDataForRegion(knittingElement.DesignRegions.ControlData, TemplateType.typeKnittingelement);
+            bool result = this.LoadControlDataForRegion(knittingElement.StateData.DefaultControlData, TemplateType.typeKnittingelement);
 
-            this.actSingleDouble = knittingElement.Settings.AdjustSingleToDouble == 1;
+            this.actSingleDouble = knittingElement.MetaData.AdjustSingleToDouble == 1;
             if (this.LoadTableTemplate(knittingElement.Tables, TemplateType.typeKnittingelement))
             {
                 result = true;
@@ -675,15 +675,15 @@ namespace Lanvemex.Vision.Externals
                 {
                     string filePath = this.GetTemplateFilePathAndName(PathManager.TemplateDirectory, tableKind.ToString(), this.GetTemplateFileExtension(tableKind), TemplateType.typeShape);
 
-                    if (!filePath.IsNullOrWhiteSpace())
+                    if (!string.IsNullOrWhiteSpace(filePath))
                     {
                         var xDoc = XDocument.Load(ReadTemplateFile(filePath));
-                        result &= grading.Tables.LoadTemplate(xDoc.Root, true);
+                        result &= grading.Tables.LoadTemplate(xDoc.Root, true, this.actGaugeId);
                     }
                 }
             }
 
-            this.actSingleDouble = shapeData.ShapeParameter.AdjustSingleToDouble == 1;
+            this.actSingleDouble = shapeData.MetaData.AdjustSingleToDouble == 1;
             result &= this.LoadTableTemplate(shapeData.Tables, TemplateType.typeShape);
             MockableCodeHelper.RunCodeThatOnlyWorksInTheMainThread = runMainThreadCode;
             return result;
@@ -693,15 +693,15 @@ namespace Lanvemex.Vision.Externals
         {
             // A missing color file is not an error: the colors stay as they are and true is
             // returned.
-            var filePath = this.GetTemplateFilePathAndName(PathManager.TemplateDirectory, TableKind.COL.ToString(), "ReloadFromPatternElement", TemplateType.typeShape);
+            var filePath = this.GetTemplateFilePathAndName(PathManager.TemplateDirectory, TableKind.Color.ToString(), "ReloadFromPatternElement", TemplateType.typeShape);
 
-            if (filePath.IsNullOrWhiteSpace())
+            if (string.IsNullOrWhiteSpace(filePath))
             {
                 return true;
             }
 
             ITableData tables = DependencyInjectionFactory.GetInstance<ITableData>();
-            if (!tables.ReadXml(XDocument.Load(ReadTemplateFile(filePath)).Root))
+            if (!tables.Load(XDocument.Load(ReadTemplateFile(filePath)).Root))
             {
                 // file could not be read
                 return false;
@@ -709,16 +709,16 @@ namespace Lanvemex.Vision.Externals
 
             // Only RGB values of colors that already exist are updated; no rows are added, and
             // unchanged rows are not written back.
-            foreach (var tn in tables.TableOf<ITableColor>(TableKind.COL))
+            foreach (var tn in tables.TableOf<ITableColor>(TableKind.Color))
             {
                 // update the RGB values for existing keys
-                if (tableColor.Exists(tn.IdAsKey16))
+                if (tableColor.ContainsKey(tn.Key))
                 {
-                    var row = tableColor.GetWritable(tn.IdAsKey16);
-                    if (row.Rgb != tn.Rgb)
+                    var row = tableColor.GetCopy(tn.Key);
+                    if (row.ItemColor != tn.ItemColor)
                     {
-                        row.Rgb = tn.Rgb;
-                        tableColor.SetRow(row);
+                        row.ItemColor = tn.ItemColor;
+                        tableColor.Set(row);
                     }
                 }
             }
@@ -737,13 +737,13 @@ namespace Lanvemex.Vision.Externals
             // gauges the pattern lacks.
             var originalTables = DependencyInjectionFactory.GetInstance<ITableData>();
 
-            this.LoadSpezificTemplate(originalTables, TableKind.STRICKLAENGE);
+            this.LoadSpezificTemplate(originalTables, TableKind.StitchLength);
 
-            var refs = originalTables.TableOfRef<ITableRefStitchLength>(TableKind.STRICKLAENGE);
-            var patternDataInterface = patternTables.Owner as IPatternData;
-            var stitchLength = patternDataInterface == null ? null : patternDataInterface.MachineData.McAttributeConfiguration.StitchLength;
+            var refs = originalTables.TableOfRef<ITableRefStitchLength>(TableKind.StitchLength);
+            var patternDataInterface = patternTables.Presenter as IPatternData;
+            var stitchLength = patternDataInterface == null ? null : patternDataInterface.MachineData.Attrib.StitchLength;
 
-            var current = patternTables.TableOfRef<ITableRefStitchLength>(TableKind.STRICKLAENGE);
+            var current = patternTables.TableOfRef<ITableRefStitchLength>(TableKind.StitchLength);
 
             if (current != null)
             {
@@ -752,7 +752,7 @@ namespace Lanvemex.Vision.Externals
                 // create a 50/50 default.
                 foreach (var currSl in current)
                 {
-                    IStitchLengthGaugeNpMmValue gaugedValue = currSl.SlRefs
+                    IStitchLengthGaugeNpMmValue gaugedValue = currSl.MainNode.GaugeNpMmValues
                         .FirstOrDefault(d => d.GaugeId == newGaugeId);
 
                     if (gaugedValue != null)
@@ -761,17 +761,17 @@ namespace Lanvemex.Vision.Externals
                     }
                     else
                     {
-                        if (refs.Exists(currSl.IdAsKey16))
+                        if (refs.ContainsKey(currSl.Key))
                         {
-                            var origValue = refs[currSl.IdAsKey16].SlRefs
+                            var origValue = refs[currSl.Key].MainNode.GaugeNpMmValues
                                 .FirstOrDefault(d => d.GaugeId == newGaugeId);
 
                             if (origValue != null)
                             {
-                                var newSlGaugeValue = currSl.SlRefs.AddNew(newGaugeId);
+                                var newSlGaugeValue = currSl.MainNode.CreateGaugeNpMmValue(newGaugeId);
                                 origValue.CopyTo(newSlGaugeValue);
 
-                                currSl.SlRefs.Add(newSlGaugeValue);
+                                currSl.MainNode.AddGaugeNpMmValue(newSlGaugeValue);
                                 currSl.MakeActual(newGaugeId);
 
                                 if (stitchLength == null)
@@ -779,8 +779,8 @@ namespace Lanvemex.Vision.Externals
                                     continue;
                                 }
 
-                                var firstGaugeValue = currSl.SlRefs.First();
-                                if (!firstGaugeValue.X.HasValue)
+                                var firstGaugeValue = currSl.MainNode.GaugeNpMmValues.First();
+                                if (!firstGaugeValue.NpValue.HasValue)
                                 {
                                     continue;
                                 }
@@ -788,39 +788,39 @@ namespace Lanvemex.Vision.Externals
                                 // The template branch converts the first value's X by gauge pitch
                                 // and continues, so the common conversion at the end of the loop
                                 // is not applied a second time.
-                                firstGaugeValue.X = stitchLength.GetByGaugePitch(firstGaugeValue.X.Value).Value;
+                                firstGaugeValue.NpValue = stitchLength.SearchWithNp(firstGaugeValue.NpValue.Value).NP;
                                 continue;
                             }
                         }
 
-                        IStitchLengthGaugeNpMmValue first = currSl.SlRefs.FirstOrDefault();
+                        IStitchLengthGaugeNpMmValue first = currSl.MainNode.GaugeNpMmValues.FirstOrDefault();
                         if (first == null)
                         {
                             // Create a new gauge value for the default stitchLength
-                            var defaultSlGaugeValue = currSl.SlRefs.AddNew(newGaugeId);
+                            var defaultSlGaugeValue = currSl.MainNode.CreateGaugeNpMmValue(newGaugeId);
                             // The 50/50 default is added without MakeActual, unlike the other
                             // branches.
-                            defaultSlGaugeValue.X = 50;
-                            defaultSlGaugeValue.Y = 50;
+                            defaultSlGaugeValue.NpValue = 50;
+                            defaultSlGaugeValue.MmValue = 50;
 
-                            currSl.SlRefs.Add(defaultSlGaugeValue);
+                            currSl.MainNode.AddGaugeNpMmValue(defaultSlGaugeValue);
                         }
                         else
                         {
-                            var newSlGaugeValue = currSl.SlRefs.AddNew(newGaugeId);
+                            var newSlGaugeValue = currSl.MainNode.CreateGaugeNpMmValue(newGaugeId);
                             first.CopyTo(newSlGaugeValue);
 
-                            currSl.SlRefs.Add(newSlGaugeValue);
+                            currSl.MainNode.AddGaugeNpMmValue(newSlGaugeValue);
                             currSl.MakeActual(newGaugeId);
                         }
                     }
 
                     if (stitchLength != null)
                     {
-                        var firstGaugeValue = currSl.SlRefs.First();
-                        if (firstGaugeValue.X.HasValue)
+                        var firstGaugeValue = currSl.MainNode.GaugeNpMmValues.First();
+                        if (firstGaugeValue.NpValue.HasValue)
                         {
-                            firstGaugeValue.X = stitchLength.GetByGaugePitch(firstGaugeValue.X.Value).Value;
+                            firstGaugeValue.NpValue = stitchLength.SearchWithNp(firstGaugeValue.NpValue.Value).NP;
                         }
                     }
                 }
@@ -833,8 +833,8 @@ namespace Lanvemex.Vision.Externals
 
         public void InitYCTableMachineDependentData(ITableData tables, IMachineData machineData)
         {
-            var pattern = machineData.Owner as IPatternData;
-            var tableYc = (tables != null ? tables.TableOf(TableKind.YAR) : null) as ITableYc;
+            var pattern = machineData.Presenter as IPatternData;
+            var tableYc = tables != null ? tables.TableOf<ITableYc>(TableKind.Yc) : null;
 
             if (tableYc != null && pattern != null)
             {
@@ -845,25 +845,25 @@ namespace Lanvemex.Vision.Externals
 
                 foreach (var r in tableYc)
                 {
-                    var row = r.GetWritable();
-                    row.IsEmpty = this.IsYarnCarrierUnavailable(machineData, defaultTensionCam, defaultSyringeTension, r);
+                    var row = tableYc.GetCopy(r.Key);
+                    row.IsValidForCurrentMachine = !this.IsYarnCarrierUnavailable(machineData, defaultTensionCam, defaultSyringeTension, r);
 
                     // The first supported item of the standard or retrofit kind, depending on the
                     // machine, gives every row its default type and width.
-                    var dk = machineData.McAttributeConfiguration.SupportedYcItems.Items.FirstOrDefault(k => !machineData.McAttributeConfiguration.SupportedYcItems.IsRetrofit
-                        ? k.YcType == YcType.Standard
+                    var dk = machineData.Attrib.SupportedYc.PossibleYcTypes.FirstOrDefault(k => !machineData.Attrib.SupportedYc.IsRetrofit
+                        ? k.YcType == YcType.Normal
                         : k.YcType == YcType.Retrofit);
                     if (dk != null)
                     {
-                        row.SetYcType(
-                            machineData.McAttributeConfiguration.SupportedYcItems.IsRetrofit ? YcType.Retrofit : YcType.Standard,
-                            (int)Math.Round(dk.NumericValue * 10.0, MidpointRounding.AwayFromZero));
-                        short defaultId = (short)(dk.KeyNo ?? 0);
+                        row.SetTypeAndCabinetWidth(
+                            machineData.Attrib.SupportedYc.IsRetrofit ? YcType.Retrofit : YcType.Normal,
+                            (int)Math.Round(dk.Width * 10.0, MidpointRounding.AwayFromZero));
+                        short defaultId = (short)dk.YcTypeId;
                         row.DefaultId = defaultId;
                         row.ActualId = defaultId;
                     }
 
-                    tableYc.SetRow(row);
+                    tableYc.Set(row);
                 }
 
                 // A second pass overrides the defaults with the machine's per-carrier
@@ -871,21 +871,21 @@ namespace Lanvemex.Vision.Externals
                 var descriptions = machineData.GetYarnCarrierDescriptions(this.actSingleDouble).ToList();
                 foreach (var ro in tableYc)
                 {
-                    var ycSettings = descriptions.FirstOrDefault(y => ro.Number == y.Number && ro.Kind == y.Kind);
+                    var ycSettings = descriptions.FirstOrDefault(y => ro.MainIndex == y.Number && (McAttributeValueKeys)ro.Key.Key == y.Kind);
                     if (ycSettings != null)
                     {
-                        var row = ro.GetWritable();
-                        row.ColorRef = ycSettings.ColorRef;
+                        var row = tableYc.GetCopy(ro.Key);
+                        row.AssignedYarnColor = ycSettings.ColorRef;
 
-                        var supportedItem = machineData.McAttributeConfiguration.SupportedYcItems.Items.FirstOrDefault(k => k.YcType == ycSettings.YcType);
-                        int width = supportedItem != null ? (int)Math.Round(supportedItem.NumericValue * 10.0, MidpointRounding.AwayFromZero) : 0;
-                        row.SetYcType(ycSettings.YcType, width);
+                        var supportedItem = machineData.Attrib.SupportedYc.PossibleYcTypes.FirstOrDefault(k => k.YcType == ycSettings.YcType);
+                        int width = supportedItem != null ? (int)Math.Round(supportedItem.Width * 10.0, MidpointRounding.AwayFromZero) : 0;
+                        row.SetTypeAndCabinetWidth(ycSettings.YcType, width);
 
                         // A missing supported item gives width 0 and id 0.
-                        short defaultId = (short)((supportedItem != null ? supportedItem.KeyNo : null) ?? 0);
+                        short defaultId = (short)(supportedItem != null ? supportedItem.YcTypeId : 0);
                         row.DefaultId = defaultId;
                         row.ActualId = defaultId;
-                        tableYc.SetRow(row);
+                        tableYc.Set(row);
                     }
                 }
             }
@@ -895,7 +895,7 @@ namespace Lanvemex.Vision.Externals
         {
             string filePath = this.GetTemplateFilePathAndName(PathManager.TemplateDirectory, kind.ToString(), this.GetTemplateFileExtension(kind), TemplateType.typeShape);
 
-            if (!filePath.IsNullOrWhiteSpace())
+            if (!string.IsNullOrWhiteSpace(filePath))
             {
                 var xDoc = XDocument.Load(ReadTemplateFile(filePath));
                 if (xDoc.Root == null)
@@ -905,39 +905,39 @@ namespace Lanvemex.Vision.Externals
 
                 // then load the templates into one temporary tables object
                 var temporaryTables = DependencyInjectionFactory.GetInstance<ITableData>();
-                if (temporaryTables.ReadXml(xDoc.Root))
+                if (temporaryTables.Load(xDoc.Root))
                 {
                     // Reference tables get only the rows missing in the target; existing rows are
                     // never overwritten.
-                    if (kind == TableKind.STRICKLAENGE ||
-                        kind == TableKind.STRICKLAENGE2 ||
+                    if (kind == TableKind.StitchLength ||
+                        kind == TableKind.StitchLengthSecond ||
                         kind == TableKind.LGS ||
                         kind == TableKind.LGS2 ||
                         kind == TableKind.RUEGE_YCIS ||
                         kind == TableKind.YCIS_BASISPOSI ||
-                        kind == TableKind.RUEGE)
+                        kind == TableKind.TakeDownAuxiliary)
                     {
                         var temporaryTable = temporaryTables.TableOfRef<ITableRefBase>(kind);
                         var table = targetTables.TableOfRef<ITableRefBase>(kind);
                         temporaryTable.Keys.ForEach(r =>
                             {
-                                if (!table.Exists(r))
+                                if (!table.ContainsKey(r))
                                 {
-                                    table.Add(temporaryTable[r].Clone());
+                                    table.Add(temporaryTable[r].LanvemexClone());
                                 }
                             });
                     }
                     else
                     {
                         // then copy the tables from the template object to the desired table
-                        var temporaryTable = temporaryTables.TableOf(kind);
-                        var table = targetTables.TableOf(kind);
+                        var temporaryTable = temporaryTables.TableOf<ITable>(kind);
+                        var table = targetTables.TableOf<ITable>(kind);
 
                         temporaryTable.Keys.ForEach(k =>
                             {
-                                if (!table.Exists(k))
+                                if (!table.ContainsKey(k))
                                 {
-                                    table.Add(temporaryTable.RowAt(k).Clone());
+                                    table.CopyItemTo(k, temporaryTable.Get(k));
                                 }
                             });
                     }
@@ -977,16 +977,16 @@ namespace Lanvemex.Vision.Externals
 
             var originalTables = DependencyInjectionFactory.GetInstance<ITableData>();
 
-            this.actGaugeId = machineData.McAttributeConfiguration.Gauge.GaugeId;
-            this.actRowsPerCam = (ushort)machineData.McAttributeConfiguration.CamConfiguration.RowsPerCam;
-            this.actAdjustRack = machineData.McAttributeConfiguration.CarriageConfiguration.AdjustRackDefault;
+            this.actGaugeId = machineData.Attrib.Gauges.GaugeId;
+            this.actRowsPerCam = (ushort)machineData.Attrib.CamConfiguration.RowsPerCam;
+            this.actAdjustRack = machineData.Attrib.CarriageConfiguration.AdjustRackDefault;
             this.mcType = GetTemplateType(machineData);
 
             // Kinds with a second variant are skipped here; only the primary tables are updated.
             foreach (var kind in TablesWithMachineDependentTemplates)
             {
                 if (kind == TableKind.SCHLAUFENLAENGE2 ||
-                    kind == TableKind.STRICKLAENGE2 ||
+                    kind == TableKind.StitchLengthSecond ||
                     kind == TableKind.LGS2 ||
                     kind == TableKind.RUECKSEITE2 ||
                     kind == TableKind.CONTROL_SPEED2 ||
@@ -1001,21 +1001,21 @@ namespace Lanvemex.Vision.Externals
                       this.GetTemplateFileExtension(kind),
                       TemplateType.typeShape);
 
-                if (filePath.IsNullOrWhiteSpace())
+                if (string.IsNullOrWhiteSpace(filePath))
                 {
                     continue;
                 }
 
                 bool runMainThreadCode = MockableCodeHelper.RunCodeThatOnlyWorksInTheMainThread;
                 MockableCodeHelper.RunCodeThatOnlyWorksInTheMainThread = false;
-                originalTables.ReadXml(XDocument.Load(ReadTemplateFile(filePath)).Root);
+                originalTables.Load(XDocument.Load(ReadTemplateFile(filePath)).Root);
                 MockableCodeHelper.RunCodeThatOnlyWorksInTheMainThread = runMainThreadCode;
 
-                var tableRef = tables.TableRefs.FirstOrDefault(reference => reference.KindOf() == kind);
+                var tableRef = tables.TablesRef.FirstOrDefault(reference => reference.Kind == kind);
 
                 if (tableRef != null)
                 {
-                    var tableReferencedRef = originalTables.TableRefs.FirstOrDefault(reference => reference.KindOf() == kind);
+                    var tableReferencedRef = originalTables.TablesRef.FirstOrDefault(reference => reference.Kind == kind);
                     if (tableReferencedRef != null)
                     {
                         // Keys that exist only in the pattern are recorded before template rows
@@ -1024,24 +1024,24 @@ namespace Lanvemex.Vision.Externals
 
                         foreach (var k in tableReferencedRef.Keys)
                         {
-                            if (tableRef.Exists(k))
+                            if (tableRef.ContainsKey(k))
                             {
                                 // Rows with a stiff value key keep their values; all other rows
                                 // are overwritten from the template.
-                                if (!tableRef[k].IsStiffValueKey())
+                                if (!(tableRef[k] is ITableItemRefParameterBase { IsDirectValue: true }))
                                 {
                                     tableReferencedRef[k].CopyTo(tableRef[k], true);
                                 }
                             }
                             else
                             {
-                                var newRow = tableRef.AddNew();
+                                var newRow = tableRef.CreateItemFromBase();
                                 tableReferencedRef[k].CopyTo(newRow, true);
                                 tableRef.Add(newRow);
                             }
                         }
 
-                        foreach (var s in allKeys.Where(id => tableRef.Exists(id)))
+                        foreach (var s in allKeys.Where(id => tableRef.ContainsKey(id)))
                         {
                             var param = tableRef[s] as ITableItemRefParameterBase;
 
@@ -1050,12 +1050,12 @@ namespace Lanvemex.Vision.Externals
                                 // Among the keys found only in the pattern, parameter rows are
                                 // removed only when they are coverage rows; other rows are removed
                                 // unless their value key is stiff.
-                                if (param.IsCoverange)
+                                if (param.IsOverwritable)
                                 {
                                     tableRef.Remove(s);
                                 }
                             }
-                            else if (!tableRef[s].IsStiffValueKey())
+                            else if (!(tableRef[s] is ITableItemRefParameterBase { IsDirectValue: true }))
                             {
                                 tableRef.Remove(s);
                             }
@@ -1065,18 +1065,18 @@ namespace Lanvemex.Vision.Externals
                 else
                 {
                     // fill non-machine dependend tables
-                    var table = tables.TableOf(kind);
-                    var tableFromTemplate = originalTables.TableOf(kind);
+                    var table = tables.TableOf<ITable>(kind);
+                    var tableFromTemplate = originalTables.TableOf<ITable>(kind);
 
                     // Non-actual rows are removed first, then missing template rows are added and
                     // the table is sorted.
                     foreach (var k in table.Keys)
                     {
-                        var row = table.RowAt(k);
+                        var row = table.Get(k);
 
-                        if (!row.IsActual)
+                        if (!row.IsUsed)
                         {
-                            table.Remove(row.IdAsKey16);
+                            table.Remove(row.Key);
                         }
                     }
 
@@ -1085,8 +1085,8 @@ namespace Lanvemex.Vision.Externals
                     {
                         if (!tableKeys.Contains(k))
                         {
-                            var row = tableFromTemplate.RowAt(k);
-                            table.Add(row.Clone());
+                            var row = tableFromTemplate.Get(k);
+                            table.CopyItemTo(k, row);
                         }
                     }
 
@@ -1107,14 +1107,14 @@ namespace Lanvemex.Vision.Externals
             {
                 case TableKind.SCHLAUFENLAENGE: return "";
                 case TableKind.SCHLAUFENLAENGE2: return "ReloadFromPatternElement";
-                case TableKind.STRICKLAENGE: return "";
-                case TableKind.STRICKLAENGE2: return "";
+                case TableKind.StitchLength: return "";
+                case TableKind.StitchLengthSecond: return "";
                 case TableKind.STRICKLAENGE_LIMIT: return "";
                 case TableKind.STRICKLAENGE_LIMIT2: return "";
                 case TableKind.LGS: return "";
                 case TableKind.LGS2: return "";
-                case TableKind.RUEGE: return "";
-                case TableKind.RUECKSEITE: return "";
+                case TableKind.TakeDownAuxiliary: return "";
+                case TableKind.TakeDownMain: return "";
                 case TableKind.RUECKSEITE2: return "";
                 case TableKind.DMP: return "";
                 case TableKind.DMS: return "";
@@ -1138,17 +1138,17 @@ namespace Lanvemex.Vision.Externals
         /// <param name="tables"></param>
         private static void AddMissingPlatingColors(ITableData tables)
         {
-            var tablePlatingColor = tables.TableOf<ITablePlatingColor>(TableKind.PLATTIERING_COL_TABLE);
-            var tableColors = tables.TableOf<ITableColor>(TableKind.COL);
+            var tablePlatingColor = tables.TableOf<ITablePlatingColor>(TableKind.PlatingColor);
+            var tableColors = tables.TableOf<ITableColor>(TableKind.Color);
             // Only plating colors get a plating row, with a new key made from the same key number.
-            var items = tableColors.Where(c => c.IdAsKey16.KeyType == Key16Type.Plating);
+            var items = tableColors.Where(c => c.Key.GetTableColorType() == TableColorTypes.PlatingColor);
             foreach (var item in items)
             {
-                if (!tablePlatingColor.Exists(item.IdAsKey16))
+                if (!tablePlatingColor.ContainsKey(item.Key))
                 {
-                    var newRow = tablePlatingColor.CreateRow();
-                    newRow.IdAsKey16 = new Key16(item.IdAsKey16.Key);
-                    tablePlatingColor.Add(newRow);
+                    var newRow = tablePlatingColor.CreateItem();
+                    newRow.Key = new Key16(item.Key.Key);
+                    tablePlatingColor.Set(newRow);
                 }
             }
         }
@@ -1159,9 +1159,9 @@ namespace Lanvemex.Vision.Externals
         /// <param name="tables"></param>
         private static void UpdateMultiSystemColors(ITableData tables)
         {
-            var tableMultiSystemColor = tables.TableOf<ITableMultiSystemColor>(TableKind.PRINTTEXT_TABELLE);
-            var color = tables.TableOf<ITableColor>(TableKind.COL);
-            tableMultiSystemColor.SynchronizeWith(color);
+            var tableMultiSystemColor = tables.TableOf<ITableMultiSystemColor>(TableKind.MultiSystemColor);
+            var color = tables.TableOf<ITableColor>(TableKind.Color);
+            tableMultiSystemColor.InitializeMultiSystemTable(color);
         }
 
         /// <summary>
@@ -1171,29 +1171,29 @@ namespace Lanvemex.Vision.Externals
         /// </summary>
         private static McTemplateType GetTemplateType(IMachineData db)
         {
-            var mc = McTemplateType.Shima;
+            var mc = McTemplateType.unspecific;
 
-            if (db.McAttributeConfiguration.Rack.IsRightRack)
+            if (db.Attrib.Rack.IsRightRack)
             {
-                mc = McTemplateType.Santoni;
+                mc = McTemplateType.type_a;
             }
 
-            if (db.McAttributeConfiguration.SupportedYcItems.IsRetrofit)
+            if (db.Attrib.SupportedYc.IsRetrofit)
             {
-                mc = McTemplateType.SantoniBoardCam;
+                mc = McTemplateType.type_r;
             }
 
-            if (db.McAttributeConfiguration.SystemConfiguration.SystemCount > 2)
+            if (db.Attrib.System.SysCount > 2)
             {
-                var pitch = db.McAttributeConfiguration.SystemConfiguration.SystemPitch;
+                var pitch = db.Attrib.System.SysDistance;
 
-                if (db.McAttributeConfiguration.SystemConfiguration.HasTwoCamPlates)
+                if (db.Attrib.System.HasTwoCamPlates)
                 {
-                    mc = McTemplateType.Shima2Cam;
+                    mc = McTemplateType.type_s;
                 }
                 else if (pitch > 3)
                 {
-                    mc = McTemplateType.ShimaHBPitch3;
+                    mc = McTemplateType.type_t;
                 }
             }
 
@@ -1207,7 +1207,7 @@ namespace Lanvemex.Vision.Externals
         /// <param name="machineData"> The machine config.</param>
         private void postProcessAfterMachineTemplate(ITableData tables, IMachineData machineData)
         {
-            var ydi = tables.TableOf<ITableYc>(TableKind.YAR);
+            var ydi = tables.TableOf<ITableYc>(TableKind.Yc);
 
             // The carrier table is built only when it is empty, so existing rows are never
             // replaced.
@@ -1215,9 +1215,9 @@ namespace Lanvemex.Vision.Externals
             {
                 for (var i = (ushort)McAttributeValueKeys.YCI_Speed1; i <= (ushort)McAttributeValueKeys.YCI_TensionWidth; i += 1)
                 {
-                    var row = ydi.CreateRow();
-                    row.IdAsKey16 = new Key16(i);
-                    row.IsEmpty = false;
+                    var row = ydi.CreateItem();
+                    row.Key = new Key16(i);
+                    row.IsValidForCurrentMachine = true;
 
                     // The position within each group of five sets the base position: 1 gives SP, 2
                     // gives MP, 3 gives BC and 0 gives BCS; a remainder of 4 keeps the row's
@@ -1225,33 +1225,33 @@ namespace Lanvemex.Vision.Externals
                     int remainder = i - (ushort)McAttributeValueKeys.YCI_Speed1 + 1;
                     if (remainder % 5 == 0)
                     {
-                        row.Baseposition = ITableItemYcEnums.Baseposition.BCS;
+                        row.BasePosition = ITableItemYcEnums.Baseposition.BCS;
                     }
 
                     if (remainder % 5 == 1)
                     {
-                        row.Baseposition = ITableItemYcEnums.Baseposition.SP;
+                        row.BasePosition = ITableItemYcEnums.Baseposition.SP;
                     }
 
                     if (remainder % 5 == 2)
                     {
-                        row.Baseposition = ITableItemYcEnums.Baseposition.MP;
+                        row.BasePosition = ITableItemYcEnums.Baseposition.MP;
                     }
 
                     if (remainder % 5 == 3)
                     {
-                        row.Baseposition = ITableItemYcEnums.Baseposition.BC;
+                        row.BasePosition = ITableItemYcEnums.Baseposition.BC;
                     }
 
-                    ydi.SetRow(row);
+                    ydi.Set(row);
                 }
 
                 for (var i = (ushort)McAttributeValueKeys.KnittingFinger1PositionValuesGaugeRelative; i <= (ushort)McAttributeValueKeys.KnittingFinger13PositionValuesGaugeRelativeDynamicBand; i += 1)
                 {
-                    var t = ydi.CreateRow();
-                    t.IdAsKey16 = new Key16(i);
+                    var t = ydi.CreateItem();
+                    t.Key = new Key16(i);
 
-                    ydi.SetRow(t);
+                    ydi.Set(t);
                 }
 
                 // Machine data may be null here from the element path; the called method then
@@ -1280,8 +1280,8 @@ namespace Lanvemex.Vision.Externals
                 {
                     case TemplateType.typeKnittingelement:
                         if (tableKind == TableKind.ABSCHREIBUNG ||
-                            tableKind == TableKind.YAR ||
-                            tableKind == TableKind.YCI)
+                            tableKind == TableKind.Yc ||
+                            tableKind == TableKind.Yci)
                         {
                             continue;
                         }
@@ -1293,14 +1293,14 @@ namespace Lanvemex.Vision.Externals
                         {
                             case TableKind.SCHLAUFENLAENGE:
                             case TableKind.SCHLAUFENLAENGE2:
-                            case TableKind.STRICKLAENGE:
-                            case TableKind.STRICKLAENGE2:
+                            case TableKind.StitchLength:
+                            case TableKind.StitchLengthSecond:
                             case TableKind.STRICKLAENGE_LIMIT:
                             case TableKind.STRICKLAENGE_LIMIT2:
                             case TableKind.LGS:
                             case TableKind.LGS2:
-                            case TableKind.RUEGE:
-                            case TableKind.RUECKSEITE:
+                            case TableKind.TakeDownAuxiliary:
+                            case TableKind.TakeDownMain:
                             case TableKind.RUECKSEITE2:
                             case TableKind.DMP:
                             case TableKind.DMS:
@@ -1314,11 +1314,11 @@ namespace Lanvemex.Vision.Externals
                             case TableKind.GRA3:
                             case TableKind.GRAC:
                             case TableKind.GRAS:
-                            case TableKind.GSTA:
-                            case TableKind.DRA:
-                            case TableKind.PRINTSPECIAL_GSN:
-                            case TableKind.RACK_CORRECTION:
-                            case TableKind.SINTRAL_FUNCTION:
+                            case TableKind.StitchDensity:
+                            case TableKind.Ypi:
+                            case TableKind.SintralPrint:
+                            case TableKind.RackingCorrection:
+                            case TableKind.RowSintralFunctionCall:
                             case TableKind.Rotation:
                             case TableKind.BACKING:
                             case TableKind.STRICKLAENGE_ADD: continue;
@@ -1337,18 +1337,18 @@ namespace Lanvemex.Vision.Externals
 
                 string filePath = this.GetTemplateFilePathAndName(PathManager.TemplateDirectory, tableKind.ToString(), this.GetTemplateFileExtension(tableKind), type);
 
-                if (!filePath.IsNullOrWhiteSpace())
+                if (!string.IsNullOrWhiteSpace(filePath))
                 {
                     var xDoc = XDocument.Load(ReadTemplateFile(filePath));
                     // Segment norm tables for shapes and knitting elements are scaled to the
                     // current gauge while they load; pattern templates load them unchanged.
                     if (tableKind == TableKind.SEGMEA_NORMIERT && (byte)type != (byte)TemplateType.typePattern)
                     {
-                        result = targetTables.LoadSegmeaNormiertTable(xDoc.Root, true, this.actGaugeId);
+                        result = targetTables.LoadTemplate(xDoc.Root, true, this.actGaugeId);
                     }
                     else
                     {
-                        result = targetTables.LoadTemplate(xDoc.Root, true);
+                        result = targetTables.LoadTemplate(xDoc.Root, true, this.actGaugeId);
                     }
                 }
             }
@@ -1374,10 +1374,10 @@ namespace Lanvemex.Vision.Externals
                 technologyString = "";
             }
 
-            GaugeElement gaugePart = GaugeElement.FromId(this.actGaugeId);
+            GaugeElement gaugePart = GaugeDefinition.Find(this.actGaugeId);
             if (gaugePart != null)
             {
-                gaugeString = gaugePart.Name;
+                gaugeString = gaugePart.Gauge;
             }
 
             var backingFileIdentifier = string.Empty;
@@ -1586,10 +1586,10 @@ namespace Lanvemex.Vision.Externals
             string gaugeString = "";
             string result;
             TemplateFileName match;
-            GaugeElement gaugePart = GaugeElement.FromId(this.actGaugeId);
+            GaugeElement gaugePart = GaugeDefinition.Find(this.actGaugeId);
             if (gaugePart != null)
             {
-                gaugeString = "" + gaugePart.Name;
+                gaugeString = "" + gaugePart.Gauge;
             }
 
             if (type == TemplateType.typePattern)
@@ -1837,10 +1837,10 @@ namespace Lanvemex.Vision.Externals
         /// </summary>
         private bool IsYarnCarrierUnavailable(IMachineData db, long neddleCount, long camCount, ITableItemYc yc)
         {
-            var isRetrofit = db.McAttributeConfiguration.SupportedYcItems.IsRetrofit;
+            var isRetrofit = db.Attrib.SupportedYc.IsRetrofit;
             if (isRetrofit)
             {
-                if (yc.Kind == McAttributeValueKeys.YCI_Color_System2 || yc.Kind == McAttributeValueKeys.YCI_Color_System3)
+                if ((McAttributeValueKeys)yc.Key.Key == McAttributeValueKeys.YCI_Color_System2 || (McAttributeValueKeys)yc.Key.Key == McAttributeValueKeys.YCI_Color_System3)
                 {
                     return true;
                 }
@@ -1848,28 +1848,28 @@ namespace Lanvemex.Vision.Externals
 
             if (!isRetrofit)
             {
-                if (yc.Number > db.McAttributeConfiguration.YarnCarrierConfiguration.Count)
+                if (yc.MainIndex > db.Attrib.YarnCarrierConfiguration.Count)
                 {
                     return true;
                 }
             }
 
-            if (yc.Number > db.McAttributeConfiguration.YarnCarrierConfiguration.Count || yc.Number == 0)
+            if (yc.MainIndex > db.Attrib.YarnCarrierConfiguration.Count || yc.MainIndex == 0)
             {
                 return true;
             }
 
-            if (yc.Kind == McAttributeValueKeys.YCI_CountTensionCam && neddleCount == 0)
+            if ((McAttributeValueKeys)yc.Key.Key == McAttributeValueKeys.YCI_CountTensionCam && neddleCount == 0)
             {
                 return true;
             }
 
-            if (yc.Kind == McAttributeValueKeys.YCI_CountTensionCamSystem1 && neddleCount <= 0)
+            if ((McAttributeValueKeys)yc.Key.Key == McAttributeValueKeys.YCI_CountTensionCamSystem1 && neddleCount <= 0)
             {
                 return true;
             }
 
-            if (yc.Kind == McAttributeValueKeys.YCI_CountTensionCamSystem2 && camCount <= 0)
+            if ((McAttributeValueKeys)yc.Key.Key == McAttributeValueKeys.YCI_CountTensionCamSystem2 && camCount <= 0)
             {
                 return true;
             }
@@ -1881,9 +1881,9 @@ namespace Lanvemex.Vision.Externals
         {
             // The carrier count times the system count, integer-divided by ten; for example 16
             // carriers and 4 systems give 6.
-            long systemCount = machineData.McAttributeConfiguration.YarnCarrierConfiguration.Count * machineData.McAttributeConfiguration.YarnCarrierConfiguration.SystemCount / 10;
+            long systemCount = machineData.Attrib.YarnCarrierConfiguration.Count * machineData.Attrib.YarnCarrierConfiguration.SystemCount / 10;
 
-            var clampData = machineData.McAttributeConfiguration.CarriageConfiguration.ClampConfiguration;
+            var clampData = machineData.Attrib.CarriageConfiguration.ClampConfiguration;
 
             // Clamp counts are used only when the clamp configuration is enabled and has a cam or
             // syringe count; a split clamp halves them with integer division, so 5 gives 2.
@@ -1910,12 +1910,12 @@ namespace Lanvemex.Vision.Externals
 
         private void InitializeMultiShapeTables(IConfigurationData configuration)
         {
-            var pattern = (configuration != null ? configuration.Owner : null) as IPatternData;
+            var pattern = (configuration != null ? configuration.Presenter : null) as IPatternData;
             if (pattern != null)
             {
                 // Stitch width is ten times the gauge minus one; gauge 12 gives 119.
-                configuration.StitchWidth = (ushort)(pattern.MachineData.McAttributeConfiguration.Gauge.GaugeValue * 10.0 - 1.0);
-                pattern.DesignRegions.Items.ForEach(region => region.Configuration.RaisePropertyChanged(ConfigurationProperties.Gauge));
+                configuration.StitchWidth = (ushort)(pattern.MachineData.Attrib.Gauges.Density * 10.0 - 1.0);
+                pattern.DesignStateData.Regions.OfType<IDesignRegionData>().ForEach(region => region.Configuration.RaisePropertyChanged(ConfigurationProperties.Gauge));
             }
         }
     }

@@ -61,7 +61,12 @@ namespace Lanvemex.Components.Data.PatternData
       /// </summary>
       [M1PlusRelevant]
       OneXOne = 0x1,
-      Prd = 0x4
+      Prd = 0x4,
+
+      /// <summary>
+      /// Intarsia, whose templates the template manager looks up by their own names (added at the end).
+      /// </summary>
+      Intarsia = 0x8
    }
 
    /// <summary>

@@ -522,5 +522,10 @@ namespace Lanvemex.Components.Data.PatternData.Config {
     /// </summary>
     JacquardBlockStartKe,
     JacquardBlockEndKe,
+    /// <summary>
+    ///   The machine's gauge, which the template manager tells the regions of after it set the stitch
+    ///   width (added at the end).
+    /// </summary>
+    Gauge,
   }
 }

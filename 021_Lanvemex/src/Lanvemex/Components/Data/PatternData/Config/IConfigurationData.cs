@@ -689,6 +689,27 @@ namespace Lanvemex.Components.Data.PatternData.Config {
     /// </summary>
     ushort IkatNeedleCountForSystemSplit { get; set; }
 
+    /// <summary>
+    ///   1 where the single bed templates are adjusted to double bed ones, as the template manager
+    ///   reads it.
+    /// </summary>
+    byte AdjustSingleToDouble { get; set; }
+
+    /// <summary>
+    ///   Whether the yarn carriers' tensions follow the machine's clamp configuration.
+    /// </summary>
+    bool UseClampConfiguration { get; set; }
+
+    /// <summary>
+    ///   The stitch width, in tenths, the template manager sets from the machine's gauge.
+    /// </summary>
+    ushort StitchWidth { get; set; }
+
+    /// <summary>
+    ///   Raises <see cref="Changed"/> for the given property.
+    /// </summary>
+    void RaisePropertyChanged(ConfigurationProperties property);
+
     event EventHandler<EventArgs<ConfigurationProperties>> Changed;
   }
 }

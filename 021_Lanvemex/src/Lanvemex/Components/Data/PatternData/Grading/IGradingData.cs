@@ -103,6 +103,13 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     /// </summary>
     [NotNull]
     ITableRefDimensioning TableDimensioning { get; }
+
+    /// <summary>
+    /// The gauge the shape is graded for, which the template manager loads the gauge dependent
+    /// tables by.
+    /// </summary>
+    [NotNull]
+    Machine.IMcAttribGauges Gauge { get; }
     event EventHandler<EventArgs<GradingDataProperties>> Changed;
   }
 }

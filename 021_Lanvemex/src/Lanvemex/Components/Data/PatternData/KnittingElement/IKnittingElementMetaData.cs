@@ -43,6 +43,10 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         bool    IsValid { get; set; }
         bool    CanMirrorToRight { get; set; }
         bool    HasConnections { get; set; }
+        /// <summary>
+        /// 1 where the element's single bed templates are adjusted to double bed ones.
+        /// </summary>
+        byte    AdjustSingleToDouble { get; set; }
         System.Collections.Generic.IEnumerable<IKnittingElementModificationHistoryItem> ModificationHistory { get; }
         string  Description { get; set; }
         /// <summary>

@@ -23,6 +23,12 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         /// Copies its state from another machine data instance.
         /// </summary>
         void Init(IMachineData data);
+
+        /// <summary>
+        /// Describes the machine's yarn carriers (number, kind, colour and type) for the template
+        /// manager's yarn carrier table, for single or double bed templates.
+        /// </summary>
+        IEnumerable<YarnCarrierDescription> GetYarnCarrierDescriptions(bool adjustSingleToDouble);
         IMcAttrib Attrib { get; }
     }
 }

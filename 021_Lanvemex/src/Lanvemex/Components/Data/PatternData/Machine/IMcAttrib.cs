@@ -34,5 +34,11 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         IMcAttribYarnMeasuring YarnMeasuring { get; }
         IMcAttribSintral Sintral { get; }
         IMcAttribServo Servo { get; }
+
+        // The sections the template manager chooses its template files and yarn carrier defaults by.
+        IMcAttribCamConfiguration CamConfiguration { get; }
+        IMcAttribCarriageConfiguration CarriageConfiguration { get; }
+        IMcAttribRack Rack { get; }
+        IMcAttribYarnCarrierConfiguration YarnCarrierConfiguration { get; }
     }
 }

@@ -11,6 +11,11 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         IEnumerable<IMcAttribSupportedYcItem>? PossibleYcTypes { get; }
         bool IsYcTypeAutarc { get; }
         bool YcTypeOption(YcType x);
+
+        /// <summary>
+        /// Whether the machine carries retrofitted yarn carriers.
+        /// </summary>
+        bool IsRetrofit { get; }
     }
 
     public enum SupportedYcProperties

@@ -19,5 +19,10 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         /// </summary>
         bool IsSplit { get; }
         bool IsSplitDoubleJersey { get; }
+
+        /// <summary>
+        /// Whether the systems sit on two cam plates.
+        /// </summary>
+        bool HasTwoCamPlates { get; }
     }
 }

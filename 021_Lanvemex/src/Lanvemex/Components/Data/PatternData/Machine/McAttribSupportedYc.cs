@@ -207,6 +207,14 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         }
 
         /// <summary>
+        /// Whether the machine carries retrofitted yarn carriers: one of its supported types is one.
+        /// </summary>
+        public bool IsRetrofit
+        {
+            get { return YcTypeOption(YcType.Retrofit); }
+        }
+
+        /// <summary>
         /// Process changes
         /// </summary>
         /// <param name="dataTaskRef"></param>

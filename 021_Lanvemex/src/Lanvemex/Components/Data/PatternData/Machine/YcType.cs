@@ -107,5 +107,10 @@ public enum YcType : byte
     /// <summary>
     /// A swivelling autarkic yarn carrier (the supported yarn carriers' drive; added at the end).
     /// </summary>
-    SwivelAutarcDrive = 27
+    SwivelAutarcDrive = 27,
+
+    /// <summary>
+    /// A retrofitted yarn carrier (the template manager's yarn carrier defaults; added at the end).
+    /// </summary>
+    Retrofit = 28
 }

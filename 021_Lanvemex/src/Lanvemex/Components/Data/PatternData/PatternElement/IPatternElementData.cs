@@ -64,6 +64,11 @@ ICleanup, IModifyEnqueue, ITableDataPresenter, IKnittingElementsDataPresenter, I
     /// <param name="nrOfRows">Number of rows.</param>
     void CreatePatternElement(int nrOfNeedles, int nrOfRows);
 
+    /// <summary>
+    /// Gets the design region the pattern element belongs to.
+    /// </summary>
+    IDesignRegionData GetDesignRegion();
+
     #region Recolor Properties
     /// <summary>
     /// Gets or sets a value indicating whether all regions should be recolored.

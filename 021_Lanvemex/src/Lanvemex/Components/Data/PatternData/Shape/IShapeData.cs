@@ -44,6 +44,11 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     void CreateShape();
 
     /// <summary>
+    /// Creates the grading data where the shape has none yet; the template setters write into it.
+    /// </summary>
+    void EnsureGradingData();
+
+    /// <summary>
     /// Create a Graded Shape with empty data.
     /// </summary>
     void CreateGradientShape();

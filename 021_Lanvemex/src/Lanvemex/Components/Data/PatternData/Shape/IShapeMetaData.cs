@@ -72,5 +72,10 @@ public interface IShapeMetaData : IMetaDataRef
     /// Saved window layout.
     /// </summary>
     string[] DocumentWindowsLayout { get; set; }
+
+    /// <summary>
+    /// 1 where the shape's single bed templates are adjusted to double bed ones.
+    /// </summary>
+    byte AdjustSingleToDouble { get; set; }
     event EventHandler<EventArgs<ShapeMetaDataValuesProperties>> Changed;
 }

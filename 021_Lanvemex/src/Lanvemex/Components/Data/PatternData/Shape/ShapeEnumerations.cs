@@ -860,6 +860,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// side on even rows.
 		/// </summary>
 		OnLeftOddOnRightEvenNumberedRows,
+
+		/// <summary>
+		/// Closed: the stepping height the template manager gives the closed segments of a neck.
+		/// </summary>
+		close,
 	} //enum SteppingHeight
 
 	/// <summary>Define the widening logic for a shape.</summary>
@@ -1075,6 +1080,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Neckline,
 		Thread,
 		Sleeve,
-		InsetOpening
+		InsetOpening,
+		// The line types the template manager sets on a neck's lines after a template load: lines
+		// kept as the template drew them, and lines whose coordinates are calculated again.
+		untouchable,
+		recalcXY
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -255,6 +255,11 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         /// <exception cref="InvalidOperationException"></exception>
         void RemoveRecolorPatternElement();
+
+        /// <summary>
+        /// Gets the state of the region's pattern: plain, or delivered with the machine's templates.
+        /// </summary>
+        PatternState State { get; }
         event EventHandler<EventArgs<DesignRegionDataProperties>> Changed;
     }
 }

@@ -124,6 +124,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool Remove(Key16 key);
 
         /// <summary>
+        /// Orders the items by their keys.
+        /// </summary>
+        void Sort();
+
+        /// <summary>
         /// Gets number of values in list.
         /// </summary>
         [ThreadSafe]

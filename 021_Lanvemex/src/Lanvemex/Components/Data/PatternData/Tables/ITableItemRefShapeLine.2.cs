@@ -208,6 +208,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ShapeMainLineType ShapeMainLineType { get; set; }
 
         /// <summary>
+        /// The line's segment data that the template manager reads and sets after a template load.
+        /// </summary>
+        ShapeLineData LineData { get; }
+
+        /// <summary>
         /// Whether the entry is a shape line or a free point of its shape element.
         /// </summary>
         TableOfShapePointsKind ShapePointKind { get; }

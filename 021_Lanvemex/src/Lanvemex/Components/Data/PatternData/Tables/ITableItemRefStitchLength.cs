@@ -36,6 +36,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         void ClearNpMmPairs();
 
         /// <summary>
+        /// Makes the np/mm pair of the given gauge the actual one.
+        /// </summary>
+        void MakeActual(byte gaugeId);
+
+        /// <summary>
         /// Node holding the item's main values, as opposed to per-region ones.
         /// </summary>
         ITableItemRefNodeStitchLength MainNode { get; }

@@ -17,6 +17,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Returns true if the YC type is valid for current machine
         /// </summary>
         Boolean IsValidForCurrentMachine { get; }
+
+        /// <summary>
+        /// Gets the id of the carrier's default type setting, and the id of the actual one.
+        /// </summary>
+        short DefaultId { get; }
+
+        short ActualId { get; }
         /// <summary>
         /// Read-only; YarnCarrierType and CabinetWidth are set together through
         /// SetTypeAndCabinetWidth on the writable form.
@@ -266,7 +273,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             /// <summary>
             /// Value 10, the highest defined value.
             /// </summary>
-            RRRR  // V2 only
+            RRRR,  // V2 only
+            // The base positions the template manager gives the yarn carrier table's value rows
+            // (added at the end).
+            BCS,
+            SP,
+            MP,
+            BC
         }
 
         /// <summary>
@@ -298,6 +311,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Resets the carrier's state.
         /// </summary>
         void Reset();
+
+        /// <summary>
+        /// Gets or sets the id of the carrier's default type setting, and the id of the actual one.
+        /// </summary>
+        short DefaultId { get; set; }
+
+        short ActualId { get; set; }
 
         /// <summary>
         /// Returns <c>true</c> if y.c. is used

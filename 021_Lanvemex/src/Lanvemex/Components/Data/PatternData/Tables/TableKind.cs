@@ -112,5 +112,35 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     PeriodTableItem,
     // The prefeeder table the yarn carrier table view model names; no table of this tree has it
     Prefeeder,
+    // The template tables the template manager (VisionLogic) loads by their template file names and
+    // that no table of this tree has: loop lengths, stitch length limits and additions, take-down
+    // and yarn carrier base positions, the grading and segment templates, backing and rotation
+    SCHLAUFENLAENGE,
+    SCHLAUFENLAENGE2,
+    STRICKLAENGE_LIMIT,
+    STRICKLAENGE_LIMIT2,
+    STRICKLAENGE_ADD,
+    LGS,
+    LGS2,
+    RUECKSEITE2,
+    RUEGE_YCIS,
+    YCIS_BASISPOSI,
+    DMP,
+    DMS,
+    DMF,
+    LAB,
+    FAB,
+    GRA,
+    GRA2,
+    GRA3,
+    GRAC,
+    GRAS,
+    ABSCHREIBUNG,
+    SEGMENT,
+    SEGMEA_NORMIERT,
+    Rotation,
+    BACKING,
+    CONTROL_SPEED2,
+    STITCHLENGTHSEC2,
   }
 }

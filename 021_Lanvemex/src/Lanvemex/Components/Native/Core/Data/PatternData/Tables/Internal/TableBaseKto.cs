@@ -862,6 +862,22 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             lock (_items)
                 return _items.Values.ToList().GetEnumerator();
         }
+
+        /// <summary>
+        /// Orders the items by their keys, so they enumerate in key order. Threadsafe.
+        /// </summary>
+        public void Sort()
+        {
+            lock (_items)
+            {
+                var sorted = _items.OrderBy(a => a.Key.Key).ToList();
+                _items.Clear();
+                foreach (var item in sorted)
+                {
+                    _items.Add(item.Key, item.Value);
+                }
+            }
+        }
         #endregion
 
         #region Save / Load
