@@ -1,7 +1,6 @@
 using System;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Primitives;
 using System.Runtime.InteropServices;
 
 
@@ -25,40 +24,39 @@ namespace Lanvemex.Components.Data.Templates
         /// </summary>
         public void SetTemplateData(IShapeData shapeData)
         {
-            shapeData.SetShapeName("Loopcraft");
-            var dimensioningTable = shapeData.GetDimensioningTableRef();
-            var dimensioningTableItem = dimensioningTable.NewTableItemRef();
+            shapeData.MetaData.Name = "Loopcraft";
+            var dimensioningTable = shapeData.Grading.TableDimensioning;
+            var dimensioningTableItem = dimensioningTable.CreateItem();
             dimensioningTableItem.IsOrzSensitive = false;
-            dimensioningTableItem.SetName("Grundmaß");
+            dimensioningTableItem.Description = "Grundmaß";
             dimensioningTableItem.UnitName = "NmbTot";
-            // NmbSize 13384 is the key that formula items in the other templates pass to Key16
+            // key 13384 is the key that formula items in the other templates pass to Key16
             // when they reference this item.
-            dimensioningTableItem.NmbSize = 13384;
-            var seundheitsSensitiveValueData = dimensioningTableItem.NewSizeSpecificMeasurementOrFormulaData();
+            dimensioningTableItem.Key = new Key16(13384);
+            var seundheitsSensitiveValueData = dimensioningTableItem.CreateSizeSpecificDimensioningData();
             // The all-zero Guid is used as the size list key for every default value in these
             // templates.
-            seundheitsSensitiveValueData.SizeListKey = new System.Guid("00000000-0000-0000-0000-000000000000");
-            seundheitsSensitiveValueData.Value = 64;
+            seundheitsSensitiveValueData.ShapeSizeId = new System.Guid("00000000-0000-0000-0000-000000000000");
+            seundheitsSensitiveValueData.CorrectionInStitches = 64;
             dimensioningTableItem.AddSizeSpecificDimensioningData(seundheitsSensitiveValueData);
             // The item is added only after all of its fields and its size-specific value are set.
-            dimensioningTable.AddTableItem(dimensioningTableItem);
-            var packageDataTable = shapeData.GetFormulaTableRef();
-            var packageDataTableItem = packageDataTable.NewTableItemRef();
-            packageDataTableItem.SetName("Endabnahme andere Stulpe");
+            dimensioningTable.Add(dimensioningTableItem);
+            var packageDataTable = shapeData.Grading.TableFormula;
+            var packageDataTableItem = packageDataTable.CreateItem();
+            packageDataTableItem.Description = "Endabnahme andere Stulpe";
             // Both references point to key 64 with the same flag, so the same item is referenced
             // twice.
-            packageDataTableItem.SetUsedMeasurementOrFormulaReferences(
-                new UsedMeasurementOrFormulaReference(true, new Key16((ushort)64)), 
-                new UsedMeasurementOrFormulaReference(true, new Key16((ushort)64)));
+            packageDataTableItem.UsedMeasurementOrFormula = new[] { new UsedMeasurementOrFormulaReference(true, new Key16((ushort)64)), 
+                new UsedMeasurementOrFormulaReference(true, new Key16((ushort)64)) };
             packageDataTableItem.IsOrzSensitive = false;
             packageDataTableItem.UnitName = "NmbTot";
-            packageDataTableItem.NmbSize = 50298;
-            var sizeSensitiveValue = packageDataTableItem.NewSizeSpecificMeasurementOrFormulaData();
-            sizeSensitiveValue.SizeListKey = new System.Guid("00000000-0000-0000-0000-000000000000");
+            packageDataTableItem.Key = new Key16(50298);
+            var sizeSensitiveValue = packageDataTableItem.CreateSizeSpecificMeasurementOrFormulaData();
+            sizeSensitiveValue.ShapeSizeId = new System.Guid("00000000-0000-0000-0000-000000000000");
             // A negative default value is allowed here: the formula item starts at -32.
-            sizeSensitiveValue.Value = -32;
-            packageDataTableItem.AddSizeSpecificDimensioningData(sizeSensitiveValue);
-            packageDataTable.AddTableItem(packageDataTableItem);
+            sizeSensitiveValue.LengthInCm = -32;
+            packageDataTableItem.AddSizeSpecificMeasurementOrFormulaData(sizeSensitiveValue);
+            packageDataTable.Add(packageDataTableItem);
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Primitives;
 using System.Runtime.InteropServices;
 
 
@@ -23,39 +22,38 @@ namespace Lanvemex.Components.Data.Templates
         /// </summary>
         public void SetTemplateData(IShapeData shapeData)
         {
-            shapeData.SetShapeName("Loopcraft");
-            var dimensioningTable = shapeData.GetDimensioningTableRef();
-            var dimensioningTableItem = dimensioningTable.NewTableItemRef();
+            shapeData.MetaData.Name = "Loopcraft";
+            var dimensioningTable = shapeData.Grading.TableDimensioning;
+            var dimensioningTableItem = dimensioningTable.CreateItem();
             dimensioningTableItem.IsOrzSensitive = true;
-            dimensioningTableItem.SetName("Grundmaß");
+            dimensioningTableItem.Description = "Grundmaß";
             dimensioningTableItem.UnitName = "NmbTot";
-            dimensioningTableItem.NmbSize = 13384;
-            var seundheitsSensitiveValueData = dimensioningTableItem.NewSizeSpecificMeasurementOrFormulaData();
-            seundheitsSensitiveValueData.SizeListKey = new System.Guid("00000000-0000-0000-0000-000000000000");
-            seundheitsSensitiveValueData.Value = 128;
+            dimensioningTableItem.Key = new Key16(13384);
+            var seundheitsSensitiveValueData = dimensioningTableItem.CreateSizeSpecificDimensioningData();
+            seundheitsSensitiveValueData.ShapeSizeId = new System.Guid("00000000-0000-0000-0000-000000000000");
+            seundheitsSensitiveValueData.CorrectionInStitches = 128;
             dimensioningTableItem.AddSizeSpecificDimensioningData(seundheitsSensitiveValueData);
-            dimensioningTable.AddTableItem(dimensioningTableItem);
-            var packageDataTable = shapeData.GetFormulaTableRef();
-            var packageDataTableItem = packageDataTable.NewTableItemRef();
-            packageDataTableItem.SetName("Berechnung Herzchen");
+            dimensioningTable.Add(dimensioningTableItem);
+            var packageDataTable = shapeData.Grading.TableFormula;
+            var packageDataTableItem = packageDataTable.CreateItem();
+            packageDataTableItem.Description = "Berechnung Herzchen";
             // The references are passed in this order: 12, 15, 13384, 9, 13416, 10. Only 13384
-            // matches an NmbSize set in this template, and all six carry the flag true.
-            packageDataTableItem.SetUsedMeasurementOrFormulaReferences(
-                new UsedMeasurementOrFormulaReference(true, new Key16((ushort)12)), 
+            // matches a key set in this template, and all six carry the flag true.
+            packageDataTableItem.UsedMeasurementOrFormula = new[] { new UsedMeasurementOrFormulaReference(true, new Key16((ushort)12)), 
                 new UsedMeasurementOrFormulaReference(true, new Key16((ushort)15)), 
                 new UsedMeasurementOrFormulaReference(true, new Key16((ushort)13384)), 
                 new UsedMeasurementOrFormulaReference(true, new Key16((ushort)9)), 
                 new UsedMeasurementOrFormulaReference(true, new Key16((ushort)13416)), 
-                new UsedMeasurementOrFormulaReference(true, new Key16((ushort)10)));
+                new UsedMeasurementOrFormulaReference(true, new Key16((ushort)10)) };
             packageDataTableItem.IsOrzSensitive = false;
             packageDataTableItem.UnitName = "NmbTot";
-            // NmbSize 60746 is not used by any other item shown here.
-            packageDataTableItem.NmbSize = 60746;
-            var sizeSensitiveValue = packageDataTableItem.NewSizeSpecificMeasurementOrFormulaData();
-            sizeSensitiveValue.SizeListKey = new System.Guid("00000000-0000-0000-0000-000000000000");
-            sizeSensitiveValue.Value = 12;
-            packageDataTableItem.AddSizeSpecificDimensioningData(sizeSensitiveValue);
-            packageDataTable.AddTableItem(packageDataTableItem);
+            // key 60746 is not used by any other item shown here.
+            packageDataTableItem.Key = new Key16(60746);
+            var sizeSensitiveValue = packageDataTableItem.CreateSizeSpecificMeasurementOrFormulaData();
+            sizeSensitiveValue.ShapeSizeId = new System.Guid("00000000-0000-0000-0000-000000000000");
+            sizeSensitiveValue.LengthInCm = 12;
+            packageDataTableItem.AddSizeSpecificMeasurementOrFormulaData(sizeSensitiveValue);
+            packageDataTable.Add(packageDataTableItem);
         }
     }
 }

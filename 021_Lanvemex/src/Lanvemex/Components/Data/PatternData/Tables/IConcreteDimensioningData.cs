@@ -19,6 +19,23 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double Offset { get; set; }
 
         bool IsMasterDimension { get; set; }
+
+        /// <summary>
+        /// Gets or sets the column and the row of the outline position the dimensioning is drawn at.
+        /// </summary>
+        int X { get; set; }
+
+        int Y { get; set; }
+
+        /// <summary>
+        /// Gets or sets the position relative to the outline position.
+        /// </summary>
+        int RelativePosition { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the position lies on the shape's outline.
+        /// </summary>
+        bool IsOutline { get; set; }
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

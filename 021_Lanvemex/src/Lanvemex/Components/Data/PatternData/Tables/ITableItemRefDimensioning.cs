@@ -68,6 +68,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool IsHorizontal { get; set; }
 
         /// <summary>
+        /// Gets or sets the name of the dimensioning, as its measurement and formula siblings carry it.
+        /// </summary>
+        string Description { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the value is ORZ sensitive, as the grading shape templates set it.
+        /// </summary>
+        bool IsOrzSensitive { get; set; }
+
+        /// <summary>
+        /// Gets or sets the name of the value's unit (e.g. NmbTot, a total number).
+        /// </summary>
+        string UnitName { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }

@@ -29,6 +29,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		bool IsPrintOut { get; set; }
 
 		/// <summary>
+		/// Gets or sets whether the value is ORZ sensitive, as the grading shape templates set it.
+		/// </summary>
+		bool IsOrzSensitive { get; set; }
+
+		/// <summary>
+		/// Gets or sets the name of the value's unit (e.g. NmbTot, a total number).
+		/// </summary>
+		string UnitName { get; set; }
+
+		/// <summary>
 		/// Read-only sequence; callers add and remove entries only through the methods below.
 		/// </summary>
 		[NotNull]
