@@ -48,6 +48,14 @@ namespace Lanvemex
         #region Methods
 
         /// <summary>
+        /// Gets the translation of a key, as the indexer does.
+        /// </summary>
+        public ResourceString GetText(string key)
+        {
+            return this[key];
+        }
+
+        /// <summary>
         /// Intentionally does nothing; clearing happens only through the base Clear in the preview
         /// handler.
         /// </summary>

@@ -186,9 +186,9 @@ namespace Lanvemex.Components.Technic
 
 			List<ControlDataKind> controlDataKindList = new List<ControlDataKind>();
 			// Bit i of the mask stands for the kind JacquardNumber + i, covering every kind up to
-			// VirtualDesignStroke inclusive; for example, mask 0x5 yields JacquardNumber and
+			// the last, RegionInfo, inclusive; for example, mask 0x5 yields JacquardNumber and
 			// JacquardNumber + 2.
-			for (int i = 0; i < (int)ControlDataKind.VirtualDesignStroke - (int)ControlDataKind.JacquardNumber + 1; i += 1)
+			for (int i = 0; i < (int)ControlDataKind.RegionInfo - (int)ControlDataKind.JacquardNumber + 1; i += 1)
 			{
 				// The shift count is masked to 0..63, so a kind more than 63 above JacquardNumber
 				// would wrap onto a low bit instead of being dropped.
@@ -234,10 +234,9 @@ namespace Lanvemex.Components.Technic
 				return null;
 
 			List<NeedleDataKind> needleDataKindList = new List<NeedleDataKind>();
-			// Unlike the control kinds, the loop index is a bit position: it starts at the bit
-			// number held in SymbolId and ends at the one held in SimulationOutLength, so both
-			// enum values are read as positions, not as masks.
-			for (int i = (int)NeedleDataKind.SymbolId; i < (int)NeedleDataKind.SimulationOutLength + 1; i += 1)
+			// Unlike the control kinds, the loop index is a bit position: it runs from the bit of
+			// SymbolId to the bit of the last kind, SingleShapeKey.
+			for (int i = 0; (1L << i) <= (long)NeedleDataKind.SingleShapeKey; i += 1)
 			{
 				if ((needleDataKindMask & (1L << (i & (64 - 1)))) != 0)
 					needleDataKindList.Add((NeedleDataKind)(1L << (i & (64-1))));

@@ -33,7 +33,7 @@ namespace Lanvemex.Components.Business.Deployment
         static CopyDeployment()
         {
             // The marker path is built the same way in Done(), so both places must keep producing
-            // the same path. Otherwise Done() would delete a different file than the one that
+            // the same path. Otherwise Done() would write a different file than the one that
             // decided IsFirst.
             string markerPath = POJ.J(AXT.J(), HUJ.J(64251));
             // This is evaluated once per process, in the static constructor. Creating or deleting
@@ -581,8 +581,8 @@ namespace Lanvemex.Components.Business.Deployment
         /// </summary>
         public void Done()
         {
-            // The marker is removed only when this process started as the first run. Any failure
-            // to delete it is ignored, so Done() never throws.
+            // The marker is written only when this process started as the first run. Any failure
+            // to write it is ignored, so Done() never throws.
             if (isFirst == true)
             {
                 string a = POJ.J(AXT.J(), HUJ.J(64251));

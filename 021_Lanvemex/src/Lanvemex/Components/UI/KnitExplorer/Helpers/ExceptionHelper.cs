@@ -12,7 +12,7 @@ namespace Lanvemex.Components.UI.KnitExplorer.Helpers
         public static void SaveExceptionInfo(Exception e)
         {
             string path = Path.Combine(Directory.Exists("PrimaryLogFolder") ? "PrimaryLogFolder" : Directory.Exists("SecondaryLogFolder") ? "SecondaryLogFolder" : "FallbackLogFolder", @"DalranixCps.KnitViewer.log.txt");
-            StreamWriter writer = FileUtilty.Exists(path) ? File.AppendText(path) : File.CreateText(path);
+            StreamWriter writer = File.Exists(path) ? File.AppendText(path) : File.CreateText(path);
 
             if (writer != null)
             {
