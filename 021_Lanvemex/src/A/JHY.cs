@@ -1,8 +1,9 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JHY.J(text, separators) is text.Split(separators): WMV counts
-	/// entries, CopyDeployment splits version texts into their parts.
+	/// Call proxy of the obfuscator: JHY.J(text, separators) is text.Split(separators); every caller
+	/// gives a string and a char array and takes a string array (WindowExtension: "split on a
+	/// single separator character").
 	/// </summary>
 	internal static class JHY
 	{

@@ -1,9 +1,8 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YHY.J(text) is string.IsNullOrEmpty(text): an empty read ends
-	/// ConsoleWindow's listening, an empty folder ends CopyDeployment's printing service start, an
-	/// empty attribute value is skipped on load.
+	/// Call proxy of the obfuscator: YHY.J(text) is string.IsNullOrEmpty(text). WindowExtension
+	/// returns early "with no stored string", and BMV writes a comment only where it is not empty.
 	/// </summary>
 	internal static class YHY
 	{
