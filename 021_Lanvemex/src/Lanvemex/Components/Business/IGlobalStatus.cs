@@ -36,6 +36,11 @@ namespace Lanvemex.Components.Business
       IStateDataBase CurrentDrawingStateForSearchAndReplace { get; set; }
 
       /// <summary>
+      ///    Creates the options of the parallel loops a drawing tool runs over the rows it changes.
+      /// </summary>
+      System.Threading.Tasks.ParallelOptions CreateParallelOptions();
+
+      /// <summary>
       ///    Gets or sets the current edging type.
       /// </summary>
       EdgingType CurrentEdgingType { get; set; }

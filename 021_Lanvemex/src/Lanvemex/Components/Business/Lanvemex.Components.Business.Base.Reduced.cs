@@ -329,6 +329,26 @@ namespace Lanvemex.Components.Business
 
 		Lanvemex.Components.Data.PatternData.KnittingElement.IRegionizedKnittingElementData RegionizedKnittingElementWithRepetitions { get; set; }
 
+		/// <summary>
+		/// The knitting data inserted in place of the element's own; set, it switches on the
+		/// needle-action insert mode of the knitting element insert.
+		/// </summary>
+		Lanvemex.Components.Data.PatternData.KnittingElement.IRegionizedKnittingElementData ReplacementKnittingElementData { get; set; }
+
+		/// <summary>
+		/// Whether the insert writes the source offsets (X, Y) of the element into the needle data.
+		/// </summary>
+		bool WriteXYSrcOffsetDataActive { get; set; }
+
+		#endregion
+
+		#region methods
+
+		/// <summary>
+		/// The element's own knitting data: that of the selected region of its host.
+		/// </summary>
+		Lanvemex.Components.Data.PatternData.KnittingElement.IRegionizedKnittingElementData ToKnittingData();
+
 		#endregion
 
 	}

@@ -6,5 +6,25 @@ namespace Lanvemex.Components.Data
         /// File name of the data components' assembly, which DependencyInjectionFactory doesn't bind to.
         /// </summary>
         public const string phxasm = "Lanvemex.Components.Data.dll";
+
+        /// <summary>
+        /// Knitting system numbers of the technique engine's yarn carrier states
+        /// (<c>MovedYcType.System</c>): system n is n, and no system is -1.
+        /// </summary>
+        public const int SystemNone = -1;
+
+        public const int System0 = 0;
+
+        public const int System1 = 1;
+
+        public const int System2 = 2;
+
+        public const int System3 = 3;
+
+        public const int System4 = 4;
+
+        public const int System5 = 5;
+
+        public const int System6 = 6;
     }
 }
