@@ -34,16 +34,16 @@ namespace Lanvemex.Components.Business
         /// </summary>
         public IList<NoiseReducedPixelInformation> ImageAllocationClustering(IList<NoiseReducedPixelInformation> reducedImagePixelInformation, Action<double, int> progressAction, Dictionary<Color, PatternColorDetail> patternColorMap)
         {
-            progressAction.Report(0.0, 30);
+            progressAction(0.0, 30);
 
             // Each iteration writes only to its own element, so the parallel loop does not race on
             // the list.
             Parallel.For(0, reducedImagePixelInformation.Count, i =>
                 {
-                    var mappingInfo = patternColorMap[Helper.GetPixelColor(reducedImagePixelInformation[i])];
+                    var mappingInfo = patternColorMap[reducedImagePixelInformation[i].PixelColor];
                     var pc = new Color();
-                    bool usePresetColors = mappingInfo.NeedleAction == ColoringMode.ColoringModeActionNeedle;
-                    bool useNoActionColor = mappingInfo.NeedleAction == ColoringMode.ColoringModeNoActionNeedle;
+                    bool usePresetColors = mappingInfo.NeedleState == NeedleAssignmentState.Transparent;
+                    bool useNoActionColor = mappingInfo.NeedleState == NeedleAssignmentState.NoAction;
 
                     // Needle-action entries take a fixed helper colour instead of their
                     // NeedleColor.
@@ -57,14 +57,14 @@ namespace Lanvemex.Components.Business
                         pc.R = usePresetColors ? Helper.TransparentNeedleActionColor.R : (useNoActionColor ? Helper.NoActionNeedleActionColor.R : r);
                         pc.G = usePresetColors ? Helper.TransparentNeedleActionColor.G : (useNoActionColor ? Helper.NoActionNeedleActionColor.G : g);
                         pc.B = usePresetColors ? Helper.TransparentNeedleActionColor.B : (useNoActionColor ? Helper.NoActionNeedleActionColor.B : b);
-                        reducedImagePixelInformation[i].Pixel = pc;
+                        reducedImagePixelInformation[i].PixelColor = pc;
 
                     }
                     else
-                        reducedImagePixelInformation[i].Pixel=mappingInfo.NeedleColor;
+                        reducedImagePixelInformation[i].PixelColor=mappingInfo.MappedPatternColor;
                 });
 
-            progressAction.Report(50.0, 30);
+            progressAction(50.0, 30);
             // The pixels are changed in place, and the returned list is the same instance that was
             // passed in.
             return reducedImagePixelInformation;
@@ -80,7 +80,7 @@ namespace Lanvemex.Components.Business
             var colorInfo = new ConcurrentDictionary<Color, int>();
             // Counts how many pixels carry each exact colour, alpha included. AddOrUpdate keeps
             // the parallel counting consistent.
-            Parallel.ForEach(reducedImagePixelInformation, rip => colorInfo.AddOrUpdate(Helper.GetPixelColor(rip), 1, (color, i) => i + 1));
+            Parallel.ForEach(reducedImagePixelInformation, rip => colorInfo.AddOrUpdate(rip.PixelColor, 1, (color, i) => i + 1));
             // Most frequent colours come first. The order among equal counts is not fixed, so
             // which colours become clusters can vary on ties.
             var tmp = colorInfo.OrderByDescending(i => i.Value).ToDictionary(pair => pair.Key, pair => pair.Value);
@@ -97,7 +97,7 @@ namespace Lanvemex.Components.Business
         {
             var patternMapping = new Dictionary<Color, PatternColorDetail>();
             var leftOverColors = new Dictionary<Color, PatternColorDetail>();
-            progressAction.Report(50.0, 10);
+            progressAction(50.0, 10);
 
             foreach (var color in colorList)
             {
@@ -106,7 +106,7 @@ namespace Lanvemex.Components.Business
 
                 for (var i = 0; i < patternColorDetail.Count; i++)
                 {
-                    var mappingColor = patternColorDetail[i].NeedleColor;
+                    var mappingColor = patternColorDetail[i].MappedPatternColor;
                     // Squared distance over all four channels, alpha included. For (10,20,30,255)
                     // against (12,20,26,255) it is 4+0+16+0 = 20. The largest possible value is
                     // 4*255*255 = 260100. If no candidate beats 9999, index stays 0 and the first
@@ -165,7 +165,7 @@ namespace Lanvemex.Components.Business
                 patternMapping.Add(key, finalColor);
 
             }
-            progressAction.Report(100, 10);
+            progressAction(100, 10);
             return patternMapping;
         }
 
@@ -175,14 +175,14 @@ namespace Lanvemex.Components.Business
         /// <param name="reducedImagePixelInformation">The reduced image pixel information.</param>
         private static IList<NoiseReducedPixelInformation> ImageClusteringInformation(IList<NoiseReducedPixelInformation> reducedImagePixelInformation, Dictionary<Color, PatternColorDetail> patternColorMap, Action<double, int> progressAction)
         {
-            progressAction.Report(70.0, 30);
+            progressAction(70.0, 30);
 
             for (int i = 0; i < reducedImagePixelInformation.Count; i++)
             {
-                var mappingInfo = patternColorMap[Helper.GetPixelColor(reducedImagePixelInformation[i])];
+                var mappingInfo = patternColorMap[reducedImagePixelInformation[i].PixelColor];
                 var pc = new Color();
-                bool usePresetColors = mappingInfo.NeedleAction == ColoringMode.ColoringModeActionNeedle;
-                bool useNoActionColor = mappingInfo.NeedleAction == ColoringMode.ColoringModeNoActionNeedle;
+                bool usePresetColors = mappingInfo.NeedleState == NeedleAssignmentState.Transparent;
+                bool useNoActionColor = mappingInfo.NeedleState == NeedleAssignmentState.NoAction;
 
                 if (usePresetColors || useNoActionColor)
                 {
@@ -195,13 +195,13 @@ namespace Lanvemex.Components.Business
                     pc.R = usePresetColors ? Helper.TransparentNeedleActionColor.R : (useNoActionColor ? Helper.NoActionNeedleActionColor.R : r);
                     pc.G = usePresetColors ? Helper.TransparentNeedleActionColor.G : (useNoActionColor ? Helper.NoActionNeedleActionColor.G : g);
                     pc.B = usePresetColors ? Helper.TransparentNeedleActionColor.B : (useNoActionColor ? Helper.NoActionNeedleActionColor.B : b);
-                    reducedImagePixelInformation[i].Pixel = pc;
+                    reducedImagePixelInformation[i].PixelColor = pc;
                         
                 }
                 else
-                    reducedImagePixelInformation[i].Pixel=mappingInfo.NeedleColor;
+                    reducedImagePixelInformation[i].PixelColor=mappingInfo.MappedPatternColor;
             }
-            progressAction.Report(100.0, 30);
+            progressAction(100.0, 30);
             return reducedImagePixelInformation;
         }
 

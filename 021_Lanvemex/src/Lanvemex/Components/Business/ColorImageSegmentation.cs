@@ -45,8 +45,8 @@ namespace Lanvemex.Components.Business
                 if (pixelArrayIndex % 4 == 0)
                 {
                     var noiseReducer = new NoiseReducer();
-                    noiseReducer.FillPixels(pixelByteArray, pixelArrayIndex, stride);
-                    var color = noiseReducer.CalculateAverageColor(thresholdValue);
+                    noiseReducer.MatrixFormation(pixelByteArray, pixelArrayIndex, stride);
+                    var color = noiseReducer.CalculatePeerGroupSize(thresholdValue);
                     // The cache is keyed by the averaged colour, so each distinct average runs the
                     // linear palette search only once. GetOrAdd may call the factory more than
                     // once under contention, but the result is the same every time.
@@ -67,7 +67,7 @@ namespace Lanvemex.Components.Business
             // Clustering.
             var clusterInformation = new ClusterInformation();
 
-            var colorInformation = clusterInformation.DoKmeansClustering(
+            var colorInformation = clusterInformation.ImageClustering(
                                                         noiseReducedPixelInformation.ToList(), 
                                                         numberOfClusters, 
                                                         patternColorDetail, 
@@ -120,8 +120,8 @@ namespace Lanvemex.Components.Business
                 if (pixelArrayIndex % 4 == 0)
                 {
                     var noiseReducer = new NoiseReducer();
-                    noiseReducer.FillPixels(pixelByteArray, pixelArrayIndex, stride);
-                    var color = noiseReducer.CalculateAverageColor(thresholdValue);
+                    noiseReducer.MatrixFormation(pixelByteArray, pixelArrayIndex, stride);
+                    var color = noiseReducer.CalculatePeerGroupSize(thresholdValue);
                     var averageColor = nearestColorDictionary.GetOrAdd(color,
                         c => this.NearestColor(c, patternColorMap.Keys.ToList()));
 
@@ -140,7 +140,7 @@ namespace Lanvemex.Components.Business
             // Clustering.
             var clusterInformation = new ClusterInformation();
 
-            var colorInformation = clusterInformation.DoKmeansClustering(
+            var colorInformation = clusterInformation.ImageAllocationClustering(
                                         noiseReducedPixelInformation.ToList(), 
                                         progressAction, 
                                         patternColorMap);
@@ -222,7 +222,7 @@ namespace Lanvemex.Components.Business
             {
                 if (bitmapImage.DpiY != 96)
                 {
-                    bitmapImage = new WriteableBitmap(bitmapImage.PixelWidth, bitmapImage.PixelHeight, 96, 96,
+                    bitmapImage = BitmapSource.Create(bitmapImage.PixelWidth, bitmapImage.PixelHeight, 96, 96,
                         PixelFormats.Bgra32, null, pixelByteArray, stride);
                 }
             }

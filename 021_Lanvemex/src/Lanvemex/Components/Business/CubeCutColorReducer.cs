@@ -34,13 +34,13 @@ namespace Lanvemex.Components.Business
             progressAction(0, 50);
             for (int i = 0; i < cubes.Count; i++)
             {
-                foreach (var item in cubes[i].GetColorCounts())
+                foreach (var item in cubes[i].ColorInfos)
                 {
                     // If a colour shows up in more than one cube, the first cube to contain it
                     // decides the average it maps to.
                     if (!result.ContainsKey(item.Key))
                     {
-                        result.Add(item.Key, cubes[i].GetAverageColor());
+                        result.Add(item.Key, cubes[i].CubeColor);
                     }
                 }
                 progressAction((i * 100) / interval, 50);
@@ -53,12 +53,12 @@ namespace Lanvemex.Components.Business
             List<ICube> cubes = new List<ICube>();
             switch (this._type)
             {
-                case ColorReductionType.Median:
-                    cubes.Add(new MedianBlockCube(totalColors));
+                case ColorReductionType.MedianCutColorReducer:
+                    cubes.Add(new TypeDefinition.MedianBasedCube(totalColors));
                     break;
 
-                case ColorReductionType.Average:
-                    cubes.Add(new VarianceBasedCube(totalColors));
+                case ColorReductionType.MostRankedCutColorReducer:
+                    cubes.Add(new TypeDefinition.RankBasedCube(totalColors));
                     break;
 
                 default:
@@ -72,7 +72,7 @@ namespace Lanvemex.Components.Business
         {
             // Only cubes holding more than one colour can be split; -1 ends the loop early when
             // none remain.
-            int colorToCut = cubes.FindIndex(c => c.GetColorCounts().Count() > 1);
+            int colorToCut = cubes.FindIndex(c => c.ColorInfos.Count() > 1);
 
             while (cubes.Count < numberOfColors && colorToCut > -1)
             {
@@ -88,9 +88,9 @@ namespace Lanvemex.Components.Business
                 cubes.Insert(colorToCut, child2);
                 // Moves back two places to the cube in front of the new children; when there is
                 // none, or it cannot be split, the list is searched again from the start.
-                if ((colorToCut -= 2) < 0 || cubes[colorToCut].GetColorCounts().Count() <= 1)
+                if ((colorToCut -= 2) < 0 || cubes[colorToCut].ColorInfos.Count() <= 1)
                 {
-                    colorToCut = cubes.FindIndex(c => c.GetColorCounts().Count() > 1);
+                    colorToCut = cubes.FindIndex(c => c.ColorInfos.Count() > 1);
                 }
             }
         }

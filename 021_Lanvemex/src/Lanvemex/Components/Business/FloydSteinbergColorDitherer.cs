@@ -36,9 +36,9 @@ namespace Lanvemex.Components.Business
             int height = image.PixelHeight;
             byte[][] pixelColor;
             byte[][] pixelalpha;
-            multipixel(image, progressAction, out pixelColor, out pixelalpha);
+            TypeDefinition.Helper.GetMatrix(image, progressAction, out pixelColor, out pixelalpha);
             var pixelList = new List<byte>();
-            List<Color> colors = colorMap.Values.Select(color => color.Color).Distinct().ToList();
+            List<Color> colors = colorMap.Values.Select(color => color.ReducedOriginalColor).Distinct().ToList();
             for (int y = 0; y < pixelColor.Length; y += 1)
             {
                 byte[] colorTable = pixelColor[y];
@@ -60,8 +60,8 @@ namespace Lanvemex.Components.Business
                     // share that colour, the alpha-buffer colour picks among their keys.
                     if (!colorMap.TryGetValue(initialcolor, out adjustColor))
                     {
-                        var nearestColor = GetNearestColor(initialcolor, colors);
-                        var matchingColors = colorMap.Where(kv => kv.Value.Color == nearestColor).ToList();
+                        var nearestColor = TypeDefinition.Helper.GetNearestColor(initialcolor, colors);
+                        var matchingColors = colorMap.Where(kv => kv.Value.ReducedOriginalColor == nearestColor).ToList();
                         if (matchingColors.Count == 1)
                         {
                             var newcolormap = colorMap;
@@ -71,39 +71,39 @@ namespace Lanvemex.Components.Business
                         {
                             var alpha_colors = matchingColors.Select(kv => kv.Key).ToList();
                             nearestColor
-                              = GetNearestColor(Color.FromArgb(alpha[bytePtr + 3], alpha[bytePtr + 2], alpha[bytePtr + 1], alpha[bytePtr]), alpha_colors);
+                              = TypeDefinition.Helper.GetNearestColor(Color.FromArgb(alpha[bytePtr + 3], alpha[bytePtr + 2], alpha[bytePtr + 1], alpha[bytePtr]), alpha_colors);
                             adjustColor = colorMap[nearestColor];
                         }
                     }
-                    bool isTransparentNeedleAction = adjustColor.Id.Key == NeedleActionIds.Transparent;
-                    bool isNoActionNeedleAction = adjustColor.Id.Key == NeedleActionIds.NoAction;
+                    bool isTransparentNeedleAction = adjustColor.NeedleState == TypeDefinition.NeedleAssignmentState.Transparent;
+                    bool isNoActionNeedleAction = adjustColor.NeedleState == TypeDefinition.NeedleAssignmentState.NoAction;
                     // Each channel is overwritten in both branches below, so the 55 starting value
                     // never reaches the output.
                     byte blueColor = 55, greenColor = 55, redColor = 55, alphaColor = 55;
                     if (!isOriginalColor)
                     {
-                        blueColor = adjustColor.NewColor.B;
-                        greenColor = adjustColor.NewColor.G;
-                        redColor = adjustColor.NewColor.R;
-                        alphaColor = adjustColor.NewColor.A;
+                        blueColor = adjustColor.MappedPatternColor.B;
+                        greenColor = adjustColor.MappedPatternColor.G;
+                        redColor = adjustColor.MappedPatternColor.R;
+                        alphaColor = adjustColor.MappedPatternColor.A;
                     }
                     else
                     {
-                        blueColor = adjustColor.Color.B;
-                        greenColor = adjustColor.Color.G;
-                        redColor = adjustColor.Color.R;
-                        alphaColor = adjustColor.Color.A;
+                        blueColor = adjustColor.ReducedOriginalColor.B;
+                        greenColor = adjustColor.ReducedOriginalColor.G;
+                        redColor = adjustColor.ReducedOriginalColor.R;
+                        alphaColor = adjustColor.ReducedOriginalColor.A;
                     }
                     //Assign new colors into Buffer Table
                     colorTable[bytePtr + 0] = isTransparentNeedleAction ? TypeDefinition.Helper.TransparentNeedleActionColor.B : (isNoActionNeedleAction ? TypeDefinition.Helper.NoActionNeedleActionColor.B : blueColor);
                     colorTable[bytePtr + 1] = isTransparentNeedleAction ? TypeDefinition.Helper.TransparentNeedleActionColor.G : (isNoActionNeedleAction ? TypeDefinition.Helper.NoActionNeedleActionColor.G : greenColor);
                     colorTable[bytePtr + 2] = isTransparentNeedleAction ? TypeDefinition.Helper.TransparentNeedleActionColor.R : (isNoActionNeedleAction ? TypeDefinition.Helper.NoActionNeedleActionColor.R : redColor);
                     colorTable[bytePtr + 3] = isTransparentNeedleAction ? TypeDefinition.Helper.TransparentNeedleActionColor.A : (isNoActionNeedleAction ? TypeDefinition.Helper.NoActionNeedleActionColor.A : alphaColor);
-                    // The error is taken against Color, not NewColor, so diffusion follows the
-                    // matched colour even when NewColor is drawn.
-                    var blueError = blue - adjustColor.Color.B;
-                    var greenError = Green - adjustColor.Color.G;
-                    var redError = Red - adjustColor.Color.R;
+                    // The error is taken against ReducedOriginalColor, not MappedPatternColor, so
+                    // diffusion follows the matched colour even when MappedPatternColor is drawn.
+                    var blueError = blue - adjustColor.ReducedOriginalColor.B;
+                    var greenError = Green - adjustColor.ReducedOriginalColor.G;
+                    var redError = Red - adjustColor.ReducedOriginalColor.R;
                     int rightBytePtr = bytePtr + 4;
                     // Byte offset of the pixel one to the left, used for the below-left neighbour.
                     int underRow = bytePtr - 4;

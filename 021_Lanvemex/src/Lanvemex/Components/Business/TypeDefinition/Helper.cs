@@ -20,6 +20,12 @@ namespace Lanvemex.Components.Business.TypeDefinition
         public static readonly Color NoActionNeedleActionColor = (Color)ColorConverter.ConvertFromString("#FF0000");
 
         /// <summary>
+        /// Message of the NotSupportedException a colour reducer throws for a reduction type it has
+        /// no cube for.
+        /// </summary>
+        public const string NotSupportedType = "The type is not supported.";
+
+        /// <summary>
         /// ConvertAlpha blends partly transparent colours toward the channels of this value.
         /// </summary>
         private static readonly Color defaultColor = default(Color);

@@ -14,6 +14,7 @@ namespace Lanvemex.Components.Business.TypeDefinition
         private Color patternColor;
         private Color reducedOriginalColor;
         private NeedleAssignmentState needleState;
+        private readonly System.Collections.Generic.List<Color> segments = new System.Collections.Generic.List<Color>();
 
         public PatternColorDetail()
         {
@@ -32,6 +33,14 @@ namespace Lanvemex.Components.Business.TypeDefinition
         public Color ReducedOriginalColor { get { return reducedOriginalColor; } set { reducedOriginalColor = value; } }
 
         public NeedleAssignmentState NeedleState { get { return needleState; } set { needleState = value; } }
+
+        /// <summary>
+        /// Adds an image colour (a segment of the image) that the clustering maps to this pattern colour.
+        /// </summary>
+        public void AddSegment(Color color)
+        {
+            segments.Add(color);
+        }
 
         /// <summary>
         /// Calling this with a null other throws.
