@@ -7,7 +7,6 @@ using System.Xml.Linq;
 using System.Linq;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
-using Lanvemex.Components.Exceptions;
 using Lanvemex.Components.Infrastructure;
 
 namespace Lanvemex.Vision
@@ -27,11 +26,11 @@ namespace Lanvemex.Vision
         {
             add
             {
-                WeakEvent.OnAdd(this.weakEvent, value);
+                this.weakEvent.Add(value);
             }
             remove
             {
-                WeakEvent.OnRemove(this.weakEvent, value);
+                this.weakEvent.Remove(value);
             }
         }
         #endregion
@@ -142,7 +141,7 @@ namespace Lanvemex.Vision
                 // the property during the event still see the old value.
                 AddDataTaskElement(dataRefsMemberValues.isEnabled, value, TandemProperties.IsEnabled);
 
-                this.weakEvent.Raise(this, new EventArgs<TandemProperties>(TandemProperties.IsEnabled));
+                this.weakEvent.FireEvent(this, new EventArgs<TandemProperties>(TandemProperties.IsEnabled));
                 dataRefsMemberValues.isEnabled = value;
                 ModifiedOfStorageMemberRef = true;
             }
@@ -161,7 +160,7 @@ namespace Lanvemex.Vision
 
                 AddDataTaskElement(dataRefsMemberValues.isAsynchron, value, TandemProperties.IsAsynchron);
 
-                this.weakEvent.Raise(this, new EventArgs<TandemProperties>(TandemProperties.IsAsynchron));
+                this.weakEvent.FireEvent(this, new EventArgs<TandemProperties>(TandemProperties.IsAsynchron));
                 dataRefsMemberValues.isAsynchron = value;
                 ModifiedOfStorageMemberRef = true;
             }
@@ -185,7 +184,7 @@ namespace Lanvemex.Vision
 
                 AddDataTaskElement(dataRefsMemberValues.couplingWidth, value, TandemProperties.CouplingWidth);
 
-                this.weakEvent.Raise(this, new EventArgs<TandemProperties>(TandemProperties.CouplingWidth));
+                this.weakEvent.FireEvent(this, new EventArgs<TandemProperties>(TandemProperties.CouplingWidth));
                 dataRefsMemberValues.couplingWidth = value;
                 ModifiedOfStorageMemberRef = true;
             }
@@ -206,7 +205,7 @@ namespace Lanvemex.Vision
 
                 AddDataTaskElement(dataRefsMemberValues.asynchronCouplingWidth, value, TandemProperties.AsynchronCouplingWidth);
 
-                this.weakEvent.Raise(this, new EventArgs<TandemProperties>(TandemProperties.AsynchronCouplingWidth));
+                this.weakEvent.FireEvent(this, new EventArgs<TandemProperties>(TandemProperties.AsynchronCouplingWidth));
                 dataRefsMemberValues.asynchronCouplingWidth = value;
                 ModifiedOfStorageMemberRef = true;
             }
@@ -224,9 +223,9 @@ namespace Lanvemex.Vision
                 if (this.dataMembersModified == value)
                     return;
 
-                AddDataTaskElement(this.dataMembersModified, value, AuxTakeDownProperties.HasClientData);
+                AddDataTaskElement(this.dataMembersModified, value, TandemProperties.HasClientData);
 
-                this.weakEvent.Raise(this, new EventArgs<AuxTakeDownProperties>(AuxTakeDownProperties.DataChangedEx));
+                this.weakEvent.FireEvent(this, new EventArgs<TandemProperties>(TandemProperties.HasClientData));
 
                 this.dataMembersModified = value;
             }
@@ -290,7 +289,7 @@ namespace Lanvemex.Vision
              // Replays undo or redo through the public setters, so each replay also raises events
              // and records again if a transaction is open. Members that are not TandemProperties
              // are ignored.
-             if (dataTaskRef.MemberName is TandemProperties tandemProperties)
+             if (dataTaskRef.Property is TandemProperties tandemProperties)
             {
                 switch (tandemProperties)
                 {
@@ -327,10 +326,10 @@ namespace Lanvemex.Vision
         /// </summary>
         protected void AddDataTaskElement<A>(A oldValue, A newValue, Enum memberName)
         {
-            if (Lanvemex.Vision.DataTransaction.Manager.Instance == null)
+            if (TransactionManager.Instance == null)
                 return;
 
-            Lanvemex.Vision.DataTransaction.Manager.Instance.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, memberName);
+            TransactionManager.Instance.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, memberName);
         }
        
         //******************************************************************************************
@@ -339,7 +338,7 @@ namespace Lanvemex.Vision
         #region IDataContract Member
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int vers = schema.GetVersion(this);
+            int vers = schema.GetVersion(StorageComponent.MachineDefinitionDataContract);
 
             // Version 0 means this object is not written at all.
             if (vers == 0)
@@ -351,20 +350,20 @@ namespace Lanvemex.Vision
                // defaults.
                if(ModifiedOfStorageMemberRef)
                 {
-                    targetNode.EIxSetValue(Tags.v, vers);
+                    targetNode.SetAttributeValue(nameof(Tags.v), vers);
 
-                    targetNode.EIxSetValue(Tags.a0, dataRefsMemberValues.isEnabled);
-                    targetNode.EIxSetValue(Tags.a1, dataRefsMemberValues.isAsynchron);
-                    targetNode.EIxSetValue(Tags.a2, dataRefsMemberValues.couplingWidth);
-                    targetNode.EIxSetValue(Tags.a3, dataRefsMemberValues.asynchronCouplingWidth);
+                    targetNode.SetAttributeValue(nameof(Tags.a0), dataRefsMemberValues.isEnabled);
+                    targetNode.SetAttributeValue(nameof(Tags.a1), dataRefsMemberValues.isAsynchron);
+                    targetNode.SetAttributeValue(nameof(Tags.a2), dataRefsMemberValues.couplingWidth);
+                    targetNode.SetAttributeValue(nameof(Tags.a3), dataRefsMemberValues.asynchronCouplingWidth);
                 }
             }
            else
-                throw new MissingVersionInFormatException(this.GetType().Name + " Unsupported version=" + vers.ToString());
+                throw new NotSupportedException(this.GetType().Name + " Unsupported version=" + vers.ToString());
 
 
             // Returns null so that an empty node is removed instead of being stored.
-            if (!targetNode.EIxHasChildNodes() && !targetNode.HasAttributes)  // if Node without child, node is empty, return null to remove empty node
+            if (!targetNode.HasElements && !targetNode.HasAttributes)  // if Node without child, node is empty, return null to remove empty node
                 return null;
 
             return targetNode;
@@ -374,7 +373,7 @@ namespace Lanvemex.Vision
         public bool Load(XElement node) // load
         {
             //Check the file report for version error to prevent crash
-            int? vers = node.EIxValue<int>(Tags.v);
+            int? vers = node.ReadVersion(Tags.v);
             // A node without a version attribute is rejected with false and no values are applied.
             if (!vers.HasValue)
                 return false;
@@ -403,7 +402,7 @@ namespace Lanvemex.Vision
 
                             case Tags.a0:
                                 bool isEbl;
-                                if (!attr.TryConvert<bool>(out isEbl))
+                                if (!bool.TryParse(attr.Value, out isEbl))
                                     FileReport.AddError(node.Name.LocalName, tags.ToString(),
                                                                          ErrorType.OutOfRange);
                                 else
@@ -411,7 +410,7 @@ namespace Lanvemex.Vision
                                 break;
                             case Tags.a1:
                                 bool isAsyn;
-                                if (!attr.TryConvert<bool>(out isAsyn))
+                                if (!bool.TryParse(attr.Value, out isAsyn))
                                     FileReport.AddError(node.Name.LocalName, tags.ToString(),
                                                                          ErrorType.OutOfRange);
                                 else
@@ -420,7 +419,7 @@ namespace Lanvemex.Vision
 
                             case Tags.a2:
                                 int onCouplWdth;
-                                if (!attr.TryConvert<int>(out onCouplWdth))
+                                if (!int.TryParse(attr.Value, out onCouplWdth))
                                     FileReport.AddError(node.Name.LocalName, tags.ToString(),
                                                                          ErrorType.OutOfRange);
                                 else
@@ -428,7 +427,7 @@ namespace Lanvemex.Vision
                                 break;
                             case Tags.a3:
                                 int cWdth;
-                                if (!attr.TryConvert<int>(out cWdth))
+                                if (!int.TryParse(attr.Value, out cWdth))
                                     FileReport.AddError(node.Name.LocalName, tags.ToString(),
                                                                          ErrorType.OutOfRange);
                                 else

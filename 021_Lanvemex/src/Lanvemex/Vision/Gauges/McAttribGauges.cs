@@ -5,7 +5,6 @@ namespace Lanvemex.Vision.Gauges
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.Machine;
     using Lanvemex.Components.Infrastructure;
-    using Lanvemex.Serialization;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -48,6 +47,7 @@ namespace Lanvemex.Vision.Gauges
         {
             // Load possible gauges
             string query = @"SELECT " +
+                            @"  KALIBRIERTE_AGTYPEN.[DALRANIX_MACHINE_ID], " +
                             @"  KALIBRIERTE_AGTYPEN.[KALIBRIERTE_AGTYPEN_ID], " +
                             @"  KALIBRIERTE_AGTYPEN.[AGTYPEN_ID], " +
                             @"  KALIBRIERTE_AGTYPEN.[NEEDLES_QTY], " +
@@ -55,7 +55,7 @@ namespace Lanvemex.Vision.Gauges
                             @"FROM KALIBRIERTE_AGTYPEN " +
                             @"WHERE KALIBRIERTE_AGTYPEN.DALRANIX_MACHINE_ID = " + dalranixMachineId + @" ";
 
-            var records = dbMachineDef.ExecuteDataReader(query);
+            var records = dbMachineDef.Execute(query);
             // The later queries build IN lists from this result, and the default selection below
             // calls First on it, so an empty result must stop construction here.
             if (!records.Any())
@@ -67,12 +67,11 @@ namespace Lanvemex.Vision.Gauges
             {
                 McAttribGaugesItem gaugeItem = new McAttribGaugesItem();
 
-                // DALRANIX_MACHINE_ID is read here although the query above does not select it.
-                gaugeItem.DalranixMachineId = record.GetInt32(@"DALRANIX_MACHINE_ID");
-                gaugeItem.MachineGaugeId = record.GetInt32(@"KALIBRIERTE_AGTYPEN_ID");
-                gaugeItem.GaugeId = record.GetInt32(@"AGTYPEN_ID");
-                gaugeItem.NeedleCount = record.GetInt32(@"NEEDLES_QTY");
-                gaugeItem.NeedleCountABLeft = record.GetInt32(@"NEEDLES_AB_LEFT");
+                gaugeItem.DalranixMachineId = record.GetInt(@"DALRANIX_MACHINE_ID");
+                gaugeItem.MachineGaugeId = record.GetInt(@"KALIBRIERTE_AGTYPEN_ID");
+                gaugeItem.GaugeId = record.GetInt(@"AGTYPEN_ID");
+                gaugeItem.NeedleCount = record.GetInt(@"NEEDLES_QTY");
+                gaugeItem.NeedleCountABLeft = record.GetInt(@"NEEDLES_AB_LEFT");
 
                 mActual.gaugesList.Add(gaugeItem);
             }
@@ -89,13 +88,13 @@ namespace Lanvemex.Vision.Gauges
                                 @"FROM KALIBRIERTE_PLATINENAGTYPEN " +
                                 @"WHERE KALIBRIERTE_PLATINENAGTYPEN.KALIBRIERTE_AGTYPEN_ID IN (" + string.Join(@",", mActual.gaugesList.Select(a => a.MachineGaugeId).ToArray()) + @") ");
 
-            foreach (var record in dbMachineDef.ExecuteDataReader(queryBuilder.ToString()))
+            foreach (var record in dbMachineDef.Execute(queryBuilder.ToString()))
             {
                 McAttribGaugesNeedleHookItem needleHookGaugeItem = new McAttribGaugesNeedleHookItem();
 
-                needleHookGaugeItem.NeedleHookGaugeId = record.GetInt32(@"KALIBRIERTE_PLATINENAGTYPEN_ID");
-                needleHookGaugeItem.MachineGaugeId = record.GetInt32(@"KALIBRIERTE_AGTYPEN_ID");
-                needleHookGaugeItem.GaugeId = record.GetInt32(@"AGTYPEN_ID");
+                needleHookGaugeItem.NeedleHookGaugeId = record.GetInt(@"KALIBRIERTE_PLATINENAGTYPEN_ID");
+                needleHookGaugeItem.MachineGaugeId = record.GetInt(@"KALIBRIERTE_AGTYPEN_ID");
+                needleHookGaugeItem.GaugeId = record.GetInt(@"AGTYPEN_ID");
                 needleHookGaugeItem.StitchLength = record.GetString(@"STICHLÄNGE");
 
                 mActual.gaugesNeedleHookList.Add(needleHookGaugeItem);
@@ -114,14 +113,14 @@ namespace Lanvemex.Vision.Gauges
                                  @"WHERE AGTYPEN.AGTYPEN_ID IN (" + string.Join(@",", mActual.gaugesList.Select(a => a.GaugeId).ToArray()) + @") " +
                                  @"ORDER BY SORT ASC");
 
-            foreach (var record in dbMachineDef.ExecuteDataReader(queryBuilder2.ToString()))
+            foreach (var record in dbMachineDef.Execute(queryBuilder2.ToString()))
             {
                 McAttribGaugesDensityItem gaugeDensityItem = new McAttribGaugesDensityItem();
 
-                gaugeDensityItem.GaugeId = record.GetInt32(@"AGTYPEN_ID");
+                gaugeDensityItem.GaugeId = record.GetInt(@"AGTYPEN_ID");
                 gaugeDensityItem.Gauge = record.GetString(@"AGTYPEN");
                 gaugeDensityItem.NeedleDensity = record.GetDouble(@"NADELDICHTE_ge");
-                gaugeDensityItem.SortOrderId = record.GetInt32(@"SORT");
+                gaugeDensityItem.SortOrderId = record.GetInt(@"SORT");
 
                 mActual.gaugesDensityList.Add(gaugeDensityItem);
             }
@@ -136,7 +135,7 @@ namespace Lanvemex.Vision.Gauges
                                      @" [NPresolution] " +
                                      @"FROM [MASCHINENDATEN] " +
                                      @"WHERE MASCHINENDATEN.DALRANIX_MACHINE_ID = " + dalranixMachineId + @" ";
-            IEnumerable<DatabaseRecord> resolutionRecords = dbMachineDef.ExecuteDataReader(resolutionQuery);
+            IEnumerable<DatabaseRecord> resolutionRecords = dbMachineDef.Execute(resolutionQuery);
             if (!resolutionRecords.Any())
             {
                 throw new ArgumentException(@"For DALRANIX machine " + dalranixMachineId + @" no possible gauges could be found!");
@@ -198,7 +197,7 @@ namespace Lanvemex.Vision.Gauges
                 // The old value is recorded in the transaction before the field changes, so undo
                 // restores the value that was held before the set.
                 HandleChanges(mUnmodified.gaugeId, (int)value, GaugeProperties.GaugeId);
-                mDataChanged.Raise(this, new EventArgs<GaugeProperties>(GaugeProperties.GaugeId));
+                mDataChanged.FireEvent(this, new EventArgs<GaugeProperties>(GaugeProperties.GaugeId));
 
                 mUnmodified.gaugeId = value;
                 // Set after the value, so the HasClientData change becomes a separate undo step
@@ -216,10 +215,8 @@ namespace Lanvemex.Vision.Gauges
                 // transactions nor raise events.
                 if (mIsDirty == value)
                     return;
-                HandleChanges(mIsDirty, value, AuxTakeDownProperties.HasClientData);
-                // The event argument here uses AuxTakeDownProperties, not GaugeProperties as the
-                // other setters do.
-                mDataChanged.Raise(this, new EventArgs<AuxTakeDownProperties>(AuxTakeDownProperties.HasClientData));
+                HandleChanges(mIsDirty, value, GaugeProperties.HasClientData);
+                mDataChanged.FireEvent(this, new EventArgs<GaugeProperties>(GaugeProperties.HasClientData));
                 mIsDirty = value;
             }
         }
@@ -241,7 +238,7 @@ namespace Lanvemex.Vision.Gauges
                 }
 
                 HandleChanges(mUnmodified.needleHookGaugeId, value, GaugeProperties.NeedleHookGaugeId);
-                mDataChanged.Raise(this, new EventArgs<GaugeProperties>(GaugeProperties.NeedleHookGaugeId));
+                mDataChanged.FireEvent(this, new EventArgs<GaugeProperties>(GaugeProperties.NeedleHookGaugeId));
 
                 mUnmodified.needleHookGaugeId = value;
                 HasClientData = true;
@@ -345,23 +342,21 @@ namespace Lanvemex.Vision.Gauges
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
             // References that are not GaugeProperties are ignored without an error.
-            var taskRef = dataTaskRef.TaskReference as GaugeProperties?;
+            var taskRef = dataTaskRef.Property as GaugeProperties?;
             if (taskRef.HasValue)
             {
                 switch (taskRef.Value)
                 {
                     case GaugeProperties.HasClientData:
-                        // The cast has to match the type given to HandleChanges for that property:
-                        // bool, byte or int.
-                        HasClientData = (processType == ProcessType.Execute) ? ((IDataTaskRef<bool>)dataTaskRef).ExecuteValue : ((IDataTaskRef<bool>)dataTaskRef).UndoValue;
+                        HasClientData = (processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         break;
 
                     case GaugeProperties.GaugeId:
-                        GaugeId = (processType == ProcessType.Execute) ? ((IDataTaskRef<byte>)dataTaskRef).ExecuteValue : ((IDataTaskRef<byte>)dataTaskRef).UndoValue;
+                        GaugeId = (byte)((processType == ProcessType.Redo) ? ((IDataTaskRef<int>)dataTaskRef).NewValue : ((IDataTaskRef<int>)dataTaskRef).OldValue);
                         break;
 
                     case GaugeProperties.NeedleHookGaugeId:
-                        NeedleHookGaugeId = (processType == ProcessType.Execute) ? ((IDataTaskRef<int>)dataTaskRef).ExecuteValue : ((IDataTaskRef<int>)dataTaskRef).UndoValue;
+                        NeedleHookGaugeId = (processType == ProcessType.Redo) ? ((IDataTaskRef<int>)dataTaskRef).NewValue : ((IDataTaskRef<int>)dataTaskRef).OldValue;
                         break;
 
                     default:
@@ -388,6 +383,15 @@ namespace Lanvemex.Vision.Gauges
 
         #region Save & Load
 
+        /// <summary>
+        /// The machine attributes' schema entry: 0 writes nothing, 1 the client's choice.
+        /// </summary>
+        private enum StorageSchemaType
+        {
+            Legacy = 0,
+            v1 = 1,
+        }
+
         private enum ToSchemaXmlTags
         {
             a0 = 0,
@@ -401,7 +405,7 @@ namespace Lanvemex.Vision.Gauges
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            switch (schema.StorageSchemaType)
+            switch ((StorageSchemaType)schema.GetVersion(StorageComponent.MachineDefinitionDataContract))
             {
                 case StorageSchemaType.Legacy:
                     return null;
@@ -410,14 +414,14 @@ namespace Lanvemex.Vision.Gauges
                     break;
 
                 default:
-                    throw new NotSupportedException(@"Schema " + schema.StorageSchemaType + @" is not supported by DataContract " + GetType().Name + @"!");
+                    throw new NotSupportedException(@"Schema " + schema.GetVersion(StorageComponent.MachineDefinitionDataContract) + @" is not supported by DataContract " + GetType().Name + @"!");
             }
 
             if (HasClientData)
             {
-                targetNode.SetElement(ToSchemaXmlTags.v, (int)schema.StorageSchemaType);
-                targetNode.SetElement(ToSchemaXmlTags.a0, mUnmodified.gaugeId);
-                targetNode.SetElement(ToSchemaXmlTags.a1, mUnmodified.needleHookGaugeId);
+                targetNode.SetAttributeValue(nameof(ToSchemaXmlTags.v), (int)StorageSchemaType.v1);
+                targetNode.SetAttributeValue(nameof(ToSchemaXmlTags.a0), mUnmodified.gaugeId);
+                targetNode.SetAttributeValue(nameof(ToSchemaXmlTags.a1), mUnmodified.needleHookGaugeId);
             }
 
             // A node with no elements and no attributes returns null, so nothing is written when
@@ -432,7 +436,7 @@ namespace Lanvemex.Vision.Gauges
         {
             // A node without v is accepted and leaves the defaults chosen at construction in
             // place.
-            int? version = node.GetInt(ToSchemaXmlTags.v);
+            int? version = node.ReadVersion(ToSchemaXmlTags.v);
             if (!version.HasValue)
             {
                 return true;
@@ -441,8 +445,6 @@ namespace Lanvemex.Vision.Gauges
             switch (version.Value)
             {
                 case (int)StorageSchemaType.v1:
-                    // The values are read from the attributes, while Save writes them with
-                    // SetElement.
                     foreach (var attr in node.Attributes())
                     {
                         ToSchemaXmlTags xmlTag;
@@ -462,7 +464,7 @@ namespace Lanvemex.Vision.Gauges
                                     byte val;
                                     // A value that does not parse as a byte is reported as an
                                     // error and skipped, so the current gauge stays unchanged.
-                                    if (!attr.Value.TryParse(out val))
+                                    if (!byte.TryParse(attr.Value, out val))
                                     {
                                         FileReport.AddError(node.Name.LocalName, xmlTag.ToString(), ErrorType.ValueParsingFailed, true);
                                         continue;
@@ -476,7 +478,7 @@ namespace Lanvemex.Vision.Gauges
                             case ToSchemaXmlTags.a1:
                                 {
                                     int val;
-                                    if (!attr.Value.TryParse(out val))
+                                    if (!int.TryParse(attr.Value, out val))
                                     {
                                         FileReport.AddError(node.Name.LocalName, xmlTag.ToString(), ErrorType.ValueParsingFailed, true);
                                         continue;

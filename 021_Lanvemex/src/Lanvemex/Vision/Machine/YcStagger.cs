@@ -82,7 +82,7 @@ namespace Lanvemex.Vision.Machine
                 // DataChanged handler that reads YDF still sees the old value.
                 this.RecordChange(this.data.ydf, value, 
                     Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YDF);
-                this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YDF));
+                this.dataChanged.FireEvent(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YDF));
                 this.data.ydf = value;
                 this.HasClientData = true;
             }
@@ -104,7 +104,7 @@ namespace Lanvemex.Vision.Machine
                 }
                 this.RecordChange(this.hasClientData, value, 
                     Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.HasClientData);
-                this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.HasClientData));
+                this.dataChanged.FireEvent(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.HasClientData));
                 this.hasClientData = value;
             }
         }
@@ -116,7 +116,7 @@ namespace Lanvemex.Vision.Machine
         public YcStagger(Lanvemex.Components.Data.PatternData.Machine.MachineDataBase db, int setting)
         {
             string cmd = "select * from YcStagger where YarnCarrierGroupSetting=" + setting;
-            IEnumerable<Lanvemex.Components.Data.PatternData.Machine.DatabaseRecord> enumerable = db.Fetch(cmd);
+            IEnumerable<Lanvemex.Components.Data.PatternData.Machine.DatabaseRecord> enumerable = db.Execute(cmd);
             // Exactly one row must match the setting. Zero rows or several rows both throw, with
             // the same "No YarnCarrierGroupSetting" message.
             if (enumerable.Count<Lanvemex.Components.Data.PatternData.Machine.DatabaseRecord>() != 1)
@@ -124,7 +124,7 @@ namespace Lanvemex.Vision.Machine
                 throw new System.ArgumentException("No YarnCarrierGroupSetting with ID " + setting + ".");
             }
             Lanvemex.Components.Data.PatternData.Machine.DatabaseRecord databaseRecord = enumerable.First();
-            this.data.ydf = (int)databaseRecord["FeederNo"];
+            this.data.ydf = databaseRecord.GetInt("FeederNo");
             // Tracks 0 to 4 inclusive give five items. Each reads columns named by suffixing the
             // track number, for example track 3 reads CarrierLeft3 and CarrierRight3. The track
             // range checks in the getters and setters depend on exactly these five tracks
@@ -133,15 +133,15 @@ namespace Lanvemex.Vision.Machine
             {
                 YcStaggerItem newItem = new YcStaggerItem();
                 newItem.Track = i;
-                newItem.StaggerLeft = (int)databaseRecord["CarrierLeft" + i];
-                newItem.StaggerRight = (int)databaseRecord["CarrierRight" + i];
+                newItem.StaggerLeft = databaseRecord.GetInt("CarrierLeft" + i);
+                newItem.StaggerRight = databaseRecord.GetInt("CarrierRight" + i);
                 // Clamp and knock-over offsets come from the ClampLeft/ClampRight and
                 // KnockOverLeft/KnockOverRight columns with the same track suffix, so track 2
                 // reads ClampLeft2 and KnockOverRight2.
-                newItem.ClampLeft = (int)databaseRecord["ClampLeft" + i];
-                newItem.ClampRight = (int)databaseRecord["ClampRight" + i];
-                newItem.KawLeft = (int)databaseRecord["KnockOverLeft" + i];
-                newItem.KawRight = (int)databaseRecord["KnockOverRight" + i];
+                newItem.ClampLeft = databaseRecord.GetInt("ClampLeft" + i);
+                newItem.ClampRight = databaseRecord.GetInt("ClampRight" + i);
+                newItem.KawLeft = databaseRecord.GetInt("KnockOverLeft" + i);
+                newItem.KawRight = databaseRecord.GetInt("KnockOverRight" + i);
                 // The same item object goes into both lists, so a later SetStagger,
                 // SetStaggerClamp or SetStaggerKaw on the working list also changes the entry kept
                 // in the database list.
@@ -176,7 +176,7 @@ namespace Lanvemex.Vision.Machine
             // is open.
             this.RecordChange(new System.Tuple<int, int, int>(track, left, right), new System.Tuple<int, int, int>(track, item.StaggerLeft, item.StaggerRight), 
                 Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger);
-            this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger));
+            this.dataChanged.FireEvent(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger));
             item.StaggerLeft = left;
             item.StaggerRight = right;
             this.HasClientData = true;
@@ -202,7 +202,7 @@ namespace Lanvemex.Vision.Machine
             YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
             this.RecordChange(new System.Tuple<int, int, int>(track, left, right), new System.Tuple<int, int, int>(track, item.ClampLeft, item.ClampRight), 
                 Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerClamp);
-            this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerClamp));
+            this.dataChanged.FireEvent(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerClamp));
             item.ClampLeft = left;
             item.ClampRight = right;
             this.HasClientData = true;
@@ -228,7 +228,7 @@ namespace Lanvemex.Vision.Machine
             YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
             this.RecordChange(new System.Tuple<int, int, int>(track, left, right), new System.Tuple<int, int, int>(track, item.KawLeft, item.KawRight), 
                 Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerKaw);
-            this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerKaw));
+            this.dataChanged.FireEvent(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerKaw));
             item.KawLeft = left;
             item.KawRight = right;
             this.HasClientData = true;
@@ -240,7 +240,7 @@ namespace Lanvemex.Vision.Machine
             // Only tasks whose target is a YcStaggerProperties value are handled here; any other
             // target is ignored. Redo applies NewValue and undo applies OldValue through the
             // public setters, so replaying a change raises DataChanged as a live edit does.
-            Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties? property = dataTaskRef.Target as Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties?;
+            Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties? property = dataTaskRef.Property as Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties?;
             if (property == null)
             {
                 return;
@@ -253,7 +253,7 @@ namespace Lanvemex.Vision.Machine
                     this.HasClientData = ((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef).NewValue;
                     return;
                 case Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YDF:
-                    this.YDF = ((Lanvemex.Components.Data.IDataTaskRef<byte>)dataTaskRef).NewValue;
+                    this.YDF = ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).NewValue;
                     return;
                 case Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger:
                 {
@@ -286,7 +286,7 @@ namespace Lanvemex.Vision.Machine
                     this.HasClientData = ((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef).OldValue;
                     return;
                 case Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YDF:
-                    this.YDF = ((Lanvemex.Components.Data.IDataTaskRef<byte>)dataTaskRef).OldValue;
+                    this.YDF = ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).OldValue;
                     return;
                 case Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger:
                 {
@@ -316,7 +316,7 @@ namespace Lanvemex.Vision.Machine
         {
             // With no transaction manager, a change is applied and announced but nothing is
             // recorded for undo.
-            Lanvemex.Components.Data.ITransactionManager instance = TransactionManagerProvider.Instance;
+            Lanvemex.Components.Data.ITransactionManager instance = TransactionManager.Instance;
             if (instance == null)
             {
                 return;
@@ -326,7 +326,7 @@ namespace Lanvemex.Vision.Machine
 
         public System.Xml.Linq.XElement Save(Lanvemex.Components.Data.PatternData.IStorageSchema schema, System.Xml.Linq.XElement targetNode)
 		{
-			int version = schema.GetVersion(StorageSchemaComponent.Machine);
+			int version = schema.GetVersion(A.UOV.Machine);
 			if (version == Lanvemex.Components.Data.StorageSchemaVersion.Version1)
 			{
 				return null;
@@ -346,8 +346,8 @@ namespace Lanvemex.Vision.Machine
             // Values that came only from the database are therefore not saved.
             if (this.hasClientData)
             {
-                XmlAttributeHelper.Set(targetNode, YcStagger.XmlKey.v, (object)version);
-                XmlAttributeHelper.Set(targetNode, YcStagger.XmlKey.a0, (object)this.data.ydf);
+                targetNode.SetAttributeValue(YcStagger.XmlKey.v.ToString(), version);
+                targetNode.SetAttributeValue(YcStagger.XmlKey.a0.ToString(), this.data.ydf);
                 using (List<YcStaggerItem>.Enumerator enumerator = this.data.ycStaggerList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
@@ -369,7 +369,7 @@ namespace Lanvemex.Vision.Machine
 		{
 			// A node without a version attribute is accepted unchanged: it counts as success and
 			// keeps the database values.
-			System.Nullable<int> num = XmlAttributeHelper.Get(node, 
+			System.Nullable<int> num = node.ReadVersion(
                 YcStagger.XmlKey.v);
 			if (num == null)
 			{
@@ -434,6 +434,7 @@ namespace Lanvemex.Vision.Machine
 								{
 									return false;
 								}
+								this.data.ycStaggerList.RemoveAll(k => k.Track == item.Track);
 								this.data.ycStaggerList.Add(item);
 								// The backing field is set directly, so loading items does not
 								// record an undo step or raise an event for the flag.

@@ -83,7 +83,7 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 		public McAttribCombAdapter(MachineDataBase machineDataBase, int number)
 		{
 			string queryString = "select * from CombConfig where Number=" + number;
-			System.Collections.Generic.IEnumerable<DatabaseRecord> records = machineDataBase.QueryDatabase(queryString);
+			System.Collections.Generic.IEnumerable<DatabaseRecord> records = machineDataBase.Execute(queryString);
 			if (!records.Any())
 			{
 				throw new ArgumentException("Error creating clamp config from machine definition, number:" + number);
@@ -92,9 +92,9 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 			{
 				throw new ArgumentException("Error creating clamp config from machine definition, number: " + number + " more than one element with same number");
 			}
-			machineConfig.isAvailable = records.First()["IsAvailable"];
-			machineConfig.typeId = (CombType)records.First()["TypeId"];
-			machineConfig.check = records.First()["Check"];
+			machineConfig.isAvailable = records.First().GetBool("IsAvailable");
+			machineConfig.typeId = (CombType)records.First().GetInt("TypeId");
+			machineConfig.check = records.First().GetBool("Check");
 			// The comb starts enabled exactly when the machine provides it.
 			userConfig.isEnabled = machineConfig.isAvailable;
 		}
@@ -103,11 +103,11 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 		{
 			add
 			{
-				dataChanged.Subscribe(value);
+				dataChanged.Add(value);
 			}
 			remove
 			{
-				dataChanged.Unsubscribe(value);
+				dataChanged.Remove(value);
 			}
 		}
 
@@ -137,10 +137,10 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 						return;
 					}
 				}
-				AddDataTask(userConfig.isEnabled, value, CombProperties.isEnabled);
+				AddDataTask(userConfig.isEnabled, value, CombProperties.IsEnabled);
 				WeakEvent handler = dataChanged;
-				object[] args = new object[2] { this, CombProperties.isEnabled.ToString() };
-				handler.Handle(args);
+				object[] args = new object[2] { this, new EventArgs<CombProperties>(CombProperties.IsEnabled) };
+				handler.FireEvent(args);
 				userConfig.isEnabled = value;
 				Changed = true;
 			}
@@ -156,10 +156,10 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 			{
 				if (isChanged != value)
 				{
-					AddDataTask(isChanged, value, AuxTakeDownProperties.changed);
+					AddDataTask(isChanged, value, CombProperties.HasClientData);
 					WeakEvent handler = dataChanged;
-					object[] args = new object[2] { this, AuxTakeDownProperties.changed.ToString() };
-					handler.Handle(args);
+					object[] args = new object[2] { this, new EventArgs<CombProperties>(CombProperties.HasClientData) };
+					handler.FireEvent(args);
 					isChanged = value;
 				}
 			}
@@ -171,18 +171,18 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 
 		public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			CombProperties? propertyId = dataTaskRef.PropertyId as CombProperties?;
+			CombProperties? propertyId = dataTaskRef.Property as CombProperties?;
 			if (propertyId.HasValue)
 			{
 				switch (propertyId.GetValueOrDefault())
 				{
-				case CombProperties.changed:
-					Changed = ((processType == ProcessType.Forward) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue);
+				case CombProperties.HasClientData:
+					Changed = ((processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue);
 					break;
-				case CombProperties.isEnabled:
+				case CombProperties.IsEnabled:
 					// Replays through the public setter, so undo and redo also record tasks and
 					// raise DataChanged.
-					IsEnabled = ((processType == ProcessType.Forward) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue);
+					IsEnabled = ((processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue);
 					break;
 				default:
 					throw new ArgumentOutOfRangeException();
@@ -192,7 +192,7 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 
 		protected void AddDataTask<T>(T oldValue, T newValue, Enum propertyId)
 		{
-			ITransactionManager instance = TransactionManagerProvider.Instance;
+			ITransactionManager instance = TransactionManager.Instance;
 			if (instance != null)
 			{
 				instance.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, propertyId);
@@ -201,7 +201,7 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 
 		public XElement? Save(IStorageSchema schema, XElement targetNode)
 		{
-			int version = schema.GetVersion(SchemaSection.Machine);
+			int version = schema.GetVersion(A.UOV.Machine);
 			switch (version)
 			{
 			default:
@@ -209,12 +209,12 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 			case 2:
 				if (Changed)
 				{
-					targetNode.SetAttribute(StorageKey.v, version);
+					targetNode.SetAttributeValue(StorageKey.v.ToString(), version);
 					// Only true is written; an absent a0 leaves IsEnabled at its default on load,
 					// which is the machine's availability.
 					if (userConfig.isEnabled)
 					{
-						targetNode.SetAttribute(StorageKey.a0, userConfig.isEnabled);
+						targetNode.SetAttributeValue(StorageKey.a0.ToString(), userConfig.isEnabled);
 					}
 				}
 				// A node that gets no attributes or elements returns null so nothing is written
@@ -234,7 +234,7 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 		{
 			// No version attribute means nothing was saved, and loading succeeds with the machine
 			// defaults.
-			XAttribute xAttribute = node.GetAttribute(StorageKey.v);
+			XAttribute xAttribute = node.Attribute(StorageKey.v.ToString());
 			if (xAttribute == null)
 			{
 				return true;

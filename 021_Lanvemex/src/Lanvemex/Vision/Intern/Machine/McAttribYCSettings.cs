@@ -6,11 +6,7 @@ using System.Xml.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Machine;
-using Lanvemex.Vision.Enums;
-using Lanvemex.Vision.General;
 using Lanvemex.Vision.Models;
-using Lanvemex.Vision.Native;
-using Lanvemex.Vision.Producer.Machine;
 
 namespace Lanvemex.Vision.Intern.Machine
 {
@@ -36,7 +32,7 @@ namespace Lanvemex.Vision.Intern.Machine
         {
             string query =
                 @"SELECT McMinDistMissingFeeder, McMinDistMissingContractAct, McMinDistMissingAux, IsStixxFeederFixed FROM Mctype WHERE McTypeId=" + mcTypeId;
-            IEnumerable<DatabaseRecord> minDistAttribDbRecord = machineDataBase.GetDataRecords(query);
+            IEnumerable<DatabaseRecord> minDistAttribDbRecord = machineDataBase.Execute(query);
             if (!minDistAttribDbRecord.Any())
             {
                 throw new ArgumentException("McTypeId=" + mcTypeId + " not found");
@@ -44,7 +40,7 @@ namespace Lanvemex.Vision.Intern.Machine
 
             // True when McMinDistMissingFeeder is greater than zero. It decides whether the Clamp
             // level (index 1) is read.
-            bool isStixxFeederFixed = minDistAttribDbRecord.First().GetInt32("McMinDistMissingFeeder") > 0;
+            bool isStixxFeederFixed = minDistAttribDbRecord.First().GetInt("McMinDistMissingFeeder") > 0;
 
             bool isStixxFeeder = minDistAttribDbRecord.First().GetBool("IsStixxFeederFixed");
 
@@ -60,7 +56,7 @@ namespace Lanvemex.Vision.Intern.Machine
                 {
                     string query2 = "SELECT Id FROM McTypeLevelPosStxNKC WHERE Spool='" + stixxFeederLevelLabels[i] + "' AND McTypeId=" + mcTypeId;
 
-                    IEnumerable<DatabaseRecord> levelPosAttribDbRecords = machineDataBase.GetDataRecords(query2);
+                    IEnumerable<DatabaseRecord> levelPosAttribDbRecords = machineDataBase.Execute(query2);
                     // A level that is read must have at least one row for this machine type.
                     // Otherwise construction throws.
                     if (!levelPosAttribDbRecords.Any())
@@ -68,18 +64,18 @@ namespace Lanvemex.Vision.Intern.Machine
                         throw new ArgumentException("McTypeId=" + mcTypeId + " not found");
                     }
 
-                    int[] levelPosIds = levelPosAttribDbRecords.Select(d => d.GetInt32("Id")).ToArray();
+                    int[] levelPosIds = levelPosAttribDbRecords.Select(d => d.GetInt("Id")).ToArray();
 
                     StringBuilder settingsQuery = new StringBuilder();
                     settingsQuery.Append("SELECT LevelPos, YcTypeId, PlysMin, ClampingRange FROM McTypeLevelPosStxNKC WHERE Id IN (").Append(string.Join(",", levelPosIds)).Append(")");
 
-                    foreach (DatabaseRecord d in machineDataBase.GetDataRecords(settingsQuery.ToString()))
+                    foreach (DatabaseRecord d in machineDataBase.Execute(settingsQuery.ToString()))
                     {
                         McAttribYcSettingItem attribData = new McAttribYcSettingItem();
-                        attribData.LevelPos = d.GetInt32("LevelPos");
-                        attribData.YcTypeId = (YcType)d.GetInt32("YcTypeId");
-                        attribData.PlysMin = d.GetInt32("PlysMin");
-                        attribData.ClampingRange = d.GetInt32("ClampingRange");
+                        attribData.LevelPos = d.GetInt("LevelPos");
+                        attribData.YcTypeId = (YcType)d.GetInt("YcTypeId");
+                        attribData.PlysMin = d.GetInt("PlysMin");
+                        attribData.ClampingRange = d.GetInt("ClampingRange");
 
                         switch (i)
                         {

@@ -4,15 +4,10 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Vision.Enums;
-using Lanvemex.Vision.Native;
-using Lanvemex.Vision.Models.ArticleData;
-using Lanvemex.Vision.Producer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lanvemex.Vision.Models;
-using Lanvemex.Vision.Producer.Machine;
 using NCalc;
 
 namespace Lanvemex.Vision.Intern.Machine
@@ -52,11 +47,11 @@ namespace Lanvemex.Vision.Intern.Machine
         {
             add
             {
-                dataChangedEvent.AddHandlerWeak(value);
+                dataChangedEvent.Add(value);
             }
             remove
             {
-                dataChangedEvent.RemoveHandlerWeak(value);
+                dataChangedEvent.Remove(value);
             }
         }
 
@@ -78,7 +73,7 @@ namespace Lanvemex.Vision.Intern.Machine
             // The first matching row is used. Zero rows throws, so an unknown machine type never
             // gets an instance with all-default values.
             string query = "SELECT StixxOption, StixxTypeId, FournisseurTypeId FROM McTypeYarnMeasuring WHERE McTypeId=" + mcTypeId;
-            IEnumerable<DatabaseRecord> defaultAttribDbRecord = machineDataBase.GetDataRecords(query);
+            IEnumerable<DatabaseRecord> defaultAttribDbRecord = machineDataBase.Execute(query);
             if (!defaultAttribDbRecord.Any())
             {
                 throw new ArgumentException("McTypeId=" + mcTypeId + " not found");
@@ -86,8 +81,8 @@ namespace Lanvemex.Vision.Intern.Machine
             DatabaseRecord dbRecord = defaultAttribDbRecord.First();
 
             this.mainState.stixxOption = dbRecord.GetBool("StixxOption");
-            this.mainState.stixxTypeId = (StixxExtensionType)dbRecord.GetInt32("StixxTypeId");
-            this.mainState.fournisseurTypeId = (FournisseurType)dbRecord.GetInt32("FournisseurTypeId");
+            this.mainState.stixxTypeId = (StixxExtensionType)dbRecord.GetInt("StixxTypeId");
+            this.mainState.fournisseurTypeId = (FournisseurType)dbRecord.GetInt("FournisseurTypeId");
 
             this.dataRef.stixxOption = this.mainState.stixxOption;
             this.dataRef.stixxTypeId = this.mainState.stixxTypeId;
@@ -115,7 +110,7 @@ namespace Lanvemex.Vision.Intern.Machine
                 // The undo entry is added before the field changes, so it captures the old value.
                 // Handlers run before the new value is stored and still read the old one.
                 this.AddTaskItem(this.dataRef.stixxOption, value, YarnMeasuringProperties.StixxOption);
-                this.dataChangedEvent.Invoke(this, EventArgs.Create(YarnMeasuringProperties.StixxOption));
+                this.dataChangedEvent.FireEvent(this, new EventArgs<YarnMeasuringProperties>(YarnMeasuringProperties.StixxOption));
                 this.dataRef.stixxOption = value;
 
                 this.HasClientData = true;
@@ -141,7 +136,7 @@ namespace Lanvemex.Vision.Intern.Machine
                 }
 
                 this.AddTaskItem(this.dataRef.stixxTypeId, value, YarnMeasuringProperties.StixxTypeId);
-                this.dataChangedEvent.Invoke(this, EventArgs.Create(YarnMeasuringProperties.StixxTypeId));
+                this.dataChangedEvent.FireEvent(this, new EventArgs<YarnMeasuringProperties>(YarnMeasuringProperties.StixxTypeId));
                 this.dataRef.stixxTypeId = value;
 
                 this.HasClientData = true;
@@ -160,7 +155,7 @@ namespace Lanvemex.Vision.Intern.Machine
                 }
 
                 this.AddTaskItem(this.dataRef.fournisseurTypeId, value, YarnMeasuringProperties.FournisseurTypeId);
-                this.dataChangedEvent.Invoke(this, EventArgs.Create(YarnMeasuringProperties.FournisseurTypeId));
+                this.dataChangedEvent.FireEvent(this, new EventArgs<YarnMeasuringProperties>(YarnMeasuringProperties.FournisseurTypeId));
                 this.dataRef.fournisseurTypeId = value;
 
                 this.HasClientData = true;
@@ -179,7 +174,7 @@ namespace Lanvemex.Vision.Intern.Machine
                 }
 
                 this.AddTaskItem(this.dataRef.yarnMeasuringMountingTypeId, value, YarnMeasuringProperties.YarnMeasuringMountingTypeId);
-                this.dataChangedEvent.Invoke(this, EventArgs.Create(YarnMeasuringProperties.YarnMeasuringMountingTypeId));
+                this.dataChangedEvent.FireEvent(this, new EventArgs<YarnMeasuringProperties>(YarnMeasuringProperties.YarnMeasuringMountingTypeId));
                 this.dataRef.yarnMeasuringMountingTypeId = value;
 
                 this.HasClientData = true;
@@ -206,7 +201,7 @@ namespace Lanvemex.Vision.Intern.Machine
                 }
 
                 this.AddTaskItem(this.hasClientData, value, YarnMeasuringProperties.HasClientData);
-                this.dataChangedEvent.Invoke(this, EventArgs.Create(YarnMeasuringProperties.HasClientData));
+                this.dataChangedEvent.FireEvent(this, new EventArgs<YarnMeasuringProperties>(YarnMeasuringProperties.HasClientData));
                 this.hasClientData = value;
             }
         }
@@ -218,7 +213,7 @@ namespace Lanvemex.Vision.Intern.Machine
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
             // Tasks whose reference id is not a YarnMeasuringProperties value are ignored.
-            var propertyRefId = dataTaskRef.GetDataTaskElementRefId() as YarnMeasuringProperties?;
+            var propertyRefId = dataTaskRef.Property as YarnMeasuringProperties?;
             if (!propertyRefId.HasValue)
             {
                 return;
@@ -229,27 +224,27 @@ namespace Lanvemex.Vision.Intern.Machine
                 case YarnMeasuringProperties.HasClientData:
                     // Undo/redo go through the public setters. They fire DataChanged again and add
                     // undo entries only if a transaction is open at that moment.
-                    this.HasClientData = processType == ProcessType.Undo ? ((IDataTaskRef<bool>)dataTaskRef).Undo() : ((IDataTaskRef<bool>)dataTaskRef).Redo();
+                    this.HasClientData = processType == ProcessType.Undo ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue;
                     break;
 
                 case YarnMeasuringProperties.StixxOption:
                     this.StixxOption = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<bool>)dataTaskRef).Undo() : ((IDataTaskRef<bool>)dataTaskRef).Redo();
+                        ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue;
                     break;
 
                 case YarnMeasuringProperties.StixxTypeId:
                     this.StixxTypeId = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<StixxExtensionType>)dataTaskRef).Undo() : ((IDataTaskRef<StixxExtensionType>)dataTaskRef).Redo();
+                        ? ((IDataTaskRef<StixxExtensionType>)dataTaskRef).OldValue : ((IDataTaskRef<StixxExtensionType>)dataTaskRef).NewValue;
                     break;
 
                 case YarnMeasuringProperties.FournisseurTypeId:
                     this.FournisseurTypeId = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<FournisseurType>)dataTaskRef).Undo() : ((IDataTaskRef<FournisseurType>)dataTaskRef).Redo();
+                        ? ((IDataTaskRef<FournisseurType>)dataTaskRef).OldValue : ((IDataTaskRef<FournisseurType>)dataTaskRef).NewValue;
                     break;
 
                 case YarnMeasuringProperties.YarnMeasuringMountingTypeId:
                     this.YarnMeasuringMountingTypeId = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<YarnMeasuringMountingType>)dataTaskRef).Undo() : ((IDataTaskRef<YarnMeasuringMountingType>)dataTaskRef).Redo();
+                        ? ((IDataTaskRef<YarnMeasuringMountingType>)dataTaskRef).OldValue : ((IDataTaskRef<YarnMeasuringMountingType>)dataTaskRef).NewValue;
                     break;
 
                 default:
@@ -278,7 +273,7 @@ namespace Lanvemex.Vision.Intern.Machine
         {
             // Version 0 means this element is not part of the target schema. Any version other
             // than 0 and the current one throws.
-            int version = schema.GetVersion(SchemaElement.AttribYarnMeasuring);
+            int version = schema.GetVersion(StorageComponent.MachineDefinitionDataContract);
             switch (version)
             {
                 case 0:
@@ -289,15 +284,15 @@ namespace Lanvemex.Vision.Intern.Machine
                         // the database defaults.
                         if (this.hasClientData)
                         {
-                            targetNode.SetAttributeValueEx(Attributes.SchemaVersion, version);
-                            targetNode.SetAttributeValueEx(Attributes.StixxOption, this.dataRef.stixxOption);
-                            targetNode.SetAttributeValueEx(Attributes.StixxTypeId, this.dataRef.stixxTypeId);
-                            targetNode.SetAttributeValueEx(Attributes.FounisseurTypeId, this.dataRef.fournisseurTypeId);
-                            targetNode.SetAttributeValueEx(Attributes.YarnMeasuringMountingTypeId, this.dataRef.yarnMeasuringMountingTypeId);
+                            targetNode.SetAttributeValue(nameof(Attributes.SchemaVersion), version);
+                            targetNode.SetAttributeValue(nameof(Attributes.StixxOption), this.dataRef.stixxOption);
+                            targetNode.SetAttributeValue(nameof(Attributes.StixxTypeId), this.dataRef.stixxTypeId);
+                            targetNode.SetAttributeValue(nameof(Attributes.FounisseurTypeId), this.dataRef.fournisseurTypeId);
+                            targetNode.SetAttributeValue(nameof(Attributes.YarnMeasuringMountingTypeId), this.dataRef.yarnMeasuringMountingTypeId);
                         }
                         break;
                     }
-                default: throw new SchemaException(this.GetType().FullName + " - input schema is of version " + version);
+                default: throw new NotSupportedException(this.GetType().FullName + " - input schema is of version " + version);
             }
 
             // An empty node returns null so that no empty element is stored. Attributes or
@@ -314,7 +309,7 @@ namespace Lanvemex.Vision.Intern.Machine
         {
             // A node without a schema version is treated as "no client data". Nothing is changed
             // and loading counts as successful.
-            int? schemaValue = node.GetInt32Attribute(Attributes.SchemaVersion);
+            int? schemaValue = node.ReadVersion(Attributes.SchemaVersion);
             if (!schemaValue.HasValue) return true;
 
             switch (schemaValue.Value)
@@ -338,7 +333,7 @@ namespace Lanvemex.Vision.Intern.Machine
                                         break;
 
                                     case Attributes.StixxOption:
-                                        if (!xAttribute.Value.TryParseBool(out value))
+                                        if (!bool.TryParse(xAttribute.Value, out value))
                                             FileReport.AddError(node.Name.LocalName, attribute.ToString(), ErrorType.WrongFormat);
                                         else
                                             this.StixxOption = value;
@@ -457,29 +452,29 @@ namespace Lanvemex.Vision.Intern.Machine
         {
             //get list of all possible YC-Types for Yarn Compatibility
             const string mcTypeIdQuery = @"SELECT McTypeId FROM McType WHERE McNoDefPlateObsolete = 0";
-            IEnumerable<DatabaseRecord> possibleMcTypeIdDbRecords = machineDataBase.GetDataRecords(mcTypeIdQuery);
+            IEnumerable<DatabaseRecord> possibleMcTypeIdDbRecords = machineDataBase.Execute(mcTypeIdQuery);
             // An empty McType table throws instead of producing an empty matrix.
             if (!possibleMcTypeIdDbRecords.Any())
             {
                 throw new ArgumentException("no records found in table McType");
             }
 
-            List<int> mcTypeIds = possibleMcTypeIdDbRecords.Select(d => d.GetInt32("McTypeId")).ToList();
+            List<int> mcTypeIds = possibleMcTypeIdDbRecords.Select(d => d.GetInt("McTypeId")).ToList();
 
             foreach (var mcType1Id in mcTypeIds)
             {
-                // Every pair is first set to Incompatible, so pairs without a table row stay
+                // Every pair is first set to NotCompatible, so pairs without a table row stay
                 // incompatible.
                 this.ycCompatibleTypeMapping.Add(mcType1Id, new Dictionary<int, YcCompatibility>());
 
                 foreach (var mcType2Id in mcTypeIds)
                 {
-                    this.ycCompatibleTypeMapping[mcType1Id][mcType2Id] = YcCompatibility.Incompatible;
+                    this.ycCompatibleTypeMapping[mcType1Id][mcType2Id] = YcCompatibility.NotCompatible;
                 }
             }
 
             const string query = @"SELECT YcType1Id, YcType2Id, Compatible FROM YCTypeCompatibility";
-            IEnumerable<DatabaseRecord> ycCompatibleAttribDbRecords = machineDataBase.GetDataRecords(query);
+            IEnumerable<DatabaseRecord> ycCompatibleAttribDbRecords = machineDataBase.Execute(query);
             if (!ycCompatibleAttribDbRecords.Any())
             {
                 throw new ArgumentException("no records found in table YCTypeCompatibility");
@@ -487,9 +482,9 @@ namespace Lanvemex.Vision.Intern.Machine
 
             foreach (DatabaseRecord d in ycCompatibleAttribDbRecords)
             {
-                var ycType1Id = d.GetInt32("YcType1Id");
-                var ycType2Id = d.GetInt32("YcType2Id");
-                var comp = d.GetInt32("Compatible");
+                var ycType1Id = d.GetInt("YcType1Id");
+                var ycType2Id = d.GetInt("YcType2Id");
+                var comp = d.GetInt("Compatible");
 
                 // McTypeId is stored in a 'byte YCType1' value, so for all McTpes with McTypeId div 256 = YcType1Id div 256 , do add 
                 var ycType1 = mcTypeIds.Where(i => i / 256 == ycType1Id / 256).ToList();

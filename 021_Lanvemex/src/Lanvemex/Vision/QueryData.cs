@@ -1,0 +1,14 @@
+namespace Lanvemex.Vision
+{
+    /// <summary>
+    /// The machine query data that the tandem attributes (McAttribTandem) are given beside the
+    /// machine database: the gauge they turn the coupled needle bed width into a needle count with.
+    /// </summary>
+    internal sealed class QueryData
+    {
+        /// <summary>
+        /// Needles per 10 cm of the machine's gauge.
+        /// </summary>
+        public int GaugePer10cm { get; set; }
+    }
+}
