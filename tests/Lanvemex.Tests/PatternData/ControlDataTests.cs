@@ -100,5 +100,44 @@ namespace Lanvemex.Tests.PatternData
             empty.IsEmpty = true;
             Assert.Null(empty.Save(schema, new XElement("KwLayer")));
         }
+            // The knitting out, knitting in racking and MA kinds of Vision's CommandData: parsed from text, saved under
+        // their schema version and loaded back equal; a value that doesn't parse is reported.
+        [Theory]
+        [InlineData("ControlDataKnittingOut", "true", "vjav")]
+        [InlineData("ControlDataKnittingInRacking", "true", "vjav")]
+        [InlineData("ControlDataMa", "7|NarrowWithTransfer", "key")]
+        public void TheCommandDataKindsAreParsedSavedAndLoadedBackEqual(string name, string text, string attribute)
+        {
+            Type kind = typeof(FileReport).Assembly.GetType("Lanvemex.Vision.CommandData." + name, true);
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            IControlDataBaseRw saved = (IControlDataBaseRw)Activator.CreateInstance(kind);
+            Assert.True(saved.Parse(text));
+            Assert.False(((IControlDataBaseRw)Activator.CreateInstance(kind)).Parse("x"));
+
+            XElement node = saved.Save(schema, new XElement(name));
+            IControlDataBaseRw loaded = (IControlDataBaseRw)Activator.CreateInstance(kind);
+            Assert.True(loaded.Load(node));
+            Assert.Equal(saved, loaded);
+
+            FileReport.Init();
+            node.SetAttributeValue(attribute, "x");
+            ((IControlDataBaseRw)Activator.CreateInstance(kind)).Load(node);
+            Assert.False(FileReport.CreateErrorReport(out string report));
+            Assert.Contains("InvalidValue", report);
+            FileReport.Init();
+        }
+
+        // A key other than 0 sets the MA instruction to the one that carries a key; another instruction drops the key.
+        [Fact]
+        public void AnMaKeyAndItsInstructionStayConsistent()
+        {
+            var ma = (IControlDataMaRw)Activator.CreateInstance(typeof(FileReport).Assembly.GetType("Lanvemex.Vision.CommandData.ControlDataMa", true));
+            ma.MaInstruction = IControlDataEnums.MA.NarrowAfterTransfer;
+            ma.Key = new Lanvemex.Components.Data.FKey16(9);
+            Assert.Equal(IControlDataEnums.MA.MA, ma.MaInstruction);
+            ma.MaInstruction = IControlDataEnums.MA.NarrowBeforeTransfer;
+            Assert.Equal(0, ma.Key.Key);
+        }
     }
 }

@@ -210,12 +210,7 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 				if (Changed)
 				{
 					targetNode.SetAttributeValue(StorageKey.v.ToString(), version);
-					// Only true is written; an absent a0 leaves IsEnabled at its default on load,
-					// which is the machine's availability.
-					if (userConfig.isEnabled)
-					{
-						targetNode.SetAttributeValue(StorageKey.a0.ToString(), userConfig.isEnabled);
-					}
+					targetNode.SetAttributeValue(StorageKey.a0.ToString(), userConfig.isEnabled);
 				}
 				// A node that gets no attributes or elements returns null so nothing is written
 				// for an unchanged comb.
