@@ -203,5 +203,30 @@ namespace Lanvemex.Tests.Data
             comb.IsEnabled = false;
             Assert.False(SavedAndLoaded(comb, read, "Comb").IsEnabled);
         }
+            [Fact]
+        public void TheClampConfigurationsAreReadAndAChosenOneIsSavedAndLoadedBack()
+        {
+            const string columns = "(Number integer, ClampTypeId integer, PossibleConfigs integer, IsClampDelay integer, ClampLengthSide real, "
+                                   + "ClampLengthLower real, ClampLengthUpper real, ClampFlagLength real, ClampYposMin real, ClampYposMax real, "
+                                   + "StrokeClampType integer, WithFlag integer, ClampY0 real, XPos1Landscape real, XPos2Landscape real, "
+                                   + "XPos3Landscape real, OriginalNumber integer)";
+            CreateDatabase("create table ClampConfig " + columns,
+                           "insert into ClampConfig values (1, 5, 5, 1, 10.5, 2, 3, 4, 5, 6, 1, 1, 7, 8, 9, 10, 1)",
+                           "insert into ClampConfig values (2, 5, 5, 0, 12.5, 2, 3, 4, 5, 6, 2, 0, 7, 8, 9, 10, 2)");
+            Func<IMcAttribClamp> read = () => (IMcAttribClamp)Create("AdapterClasses.V2.McAttribClampAdapter", db, 1);
+
+            IMcAttribClamp clamp = read();
+            Assert.Equal(new[] { 1, 2 }, clamp.PossibleConfigurations.Select(c => c.ConfigID));
+            Assert.Equal(StrokeClampType.ClampAdditionalStroke, clamp.UsedConfig.StrokeClampSettingsID);
+            Assert.True(clamp.IsClampDelay && clamp.IsClampPossible);
+            clamp.UsedConfigId = 7;
+            Assert.Equal(1, clamp.UsedConfigId);
+            Assert.Null(clamp.Save(schema, new XElement("Clamp")));
+
+            clamp.UsedConfigId = 2;
+            IMcAttribClamp loaded = SavedAndLoaded(clamp, read, "Clamp");
+            Assert.Equal(2, loaded.UsedConfigId);
+            Assert.Equal(StrokeClampType.ClampKnitStroke, loaded.UsedConfig.StrokeClampSettingsID);
+        }
     }
 }

@@ -33,7 +33,7 @@ namespace Lanvemex.Vision
                 // read.
                 if (!ZipFile.IsZipFile(filename))
                 {
-                    return ImportSetupResult.InvalidFileFormaret;
+                    return ImportSetupResult.InvalidFormat;
                 }
                 using (ZipFile zipFile = ZipFile.Read(filename))
                 {
@@ -57,7 +57,7 @@ namespace Lanvemex.Vision
 
                 if (otsStream == null)
                 {
-                    return ImportSetupResult.UnknownFileContent;
+                    return ImportSetupResult.InvalidFormat;
                 }
                 // An extracted archive is handled exactly like a plain text setup file from here
                 // on.

@@ -23,7 +23,7 @@ namespace Lanvemex.Vision
             // being a setup file.
             if (string.IsNullOrEmpty(inPath) || !File.Exists(filename))
             {
-                result = ImportSetupResult.NotSetupFile;
+                result = ImportSetupResult.FileReadFailed;
                 return null;
             }
 
@@ -36,7 +36,7 @@ namespace Lanvemex.Vision
                 case ".zip":
                     type = SetupType.Binary; break;
                 default:
-                    result = ImportSetupResult.UnknownFileFormate;
+                    result = ImportSetupResult.InvalidFormat;
                     return null;
             }
        
@@ -45,7 +45,7 @@ namespace Lanvemex.Vision
             VisionSetupYarnCarriers.Load(patternData);
             VisionSetupFile file = new VisionSetupFile(patternData);
             result = file.Load(filename, type);
-            return (result != ImportSetupResult.Succeeded) 
+            return (result != ImportSetupResult.Success) 
                 ? null 
                 : file;
         }

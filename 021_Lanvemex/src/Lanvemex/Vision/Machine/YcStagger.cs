@@ -7,6 +7,7 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Machine;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision.DataContracts.Machine.Advanced;
 
 namespace Lanvemex.Vision.Machine
 {
@@ -22,7 +23,7 @@ namespace Lanvemex.Vision.Machine
         /// </summary>
         private sealed class DatabaseData
         {
-            public List<YcStaggerItem> ycStaggerList = new List<YcStaggerItem>();
+            public List<LID> ycStaggerList = new List<LID>();
         }
         private readonly YcStagger.DatabaseData databaseData = new YcStagger.DatabaseData();
 
@@ -30,7 +31,7 @@ namespace Lanvemex.Vision.Machine
         {
             public int ydf;
 
-            public List<YcStaggerItem> ycStaggerList = new List<YcStaggerItem>();
+            public List<LID> ycStaggerList = new List<LID>();
         }
 
         private readonly YcStagger.Data data = new YcStagger.Data();
@@ -131,10 +132,10 @@ namespace Lanvemex.Vision.Machine
             // existing.
             for (int i = 0; i <= 4; i++)
             {
-                YcStaggerItem newItem = new YcStaggerItem();
-                newItem.Track = i;
-                newItem.StaggerLeft = databaseRecord.GetInt("CarrierLeft" + i);
-                newItem.StaggerRight = databaseRecord.GetInt("CarrierRight" + i);
+                LID newItem = new LID();
+                newItem.TrackNumber = i;
+                newItem.NormalLeft = databaseRecord.GetInt("CarrierLeft" + i);
+                newItem.NormalRight = databaseRecord.GetInt("CarrierRight" + i);
                 // Clamp and knock-over offsets come from the ClampLeft/ClampRight and
                 // KnockOverLeft/KnockOverRight columns with the same track suffix, so track 2
                 // reads ClampLeft2 and KnockOverRight2.
@@ -145,7 +146,7 @@ namespace Lanvemex.Vision.Machine
                 // The same item object goes into both lists, so a later SetStagger,
                 // SetStaggerClamp or SetStaggerKaw on the working list also changes the entry kept
                 // in the database list.
-                YcStaggerItem item = newItem;
+                LID item = newItem;
                 this.databaseData.ycStaggerList.Add(item);
                 this.data.ycStaggerList.Add(item);
             }
@@ -159,9 +160,9 @@ namespace Lanvemex.Vision.Machine
             }
             // First throws if the list holds no item for the track, which can happen on an
             // instance built with the parameterless constructor before anything is loaded.
-            YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
-            left = item.StaggerLeft;
-            right = item.StaggerRight;
+            LID item = this.data.ycStaggerList.First((LID k) => k.TrackNumber == track);
+            left = item.NormalLeft;
+            right = item.NormalRight;
         }
 
         public void SetStagger(int track, int left, int right)
@@ -170,15 +171,15 @@ namespace Lanvemex.Vision.Machine
             {
                 throw new System.ArgumentOutOfRangeException("Track " + track + " is not supported.");
             }
-            YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
+            LID item = this.data.ycStaggerList.First((LID k) => k.TrackNumber == track);
             // The undo entry stores the track with both value pairs, so Process can replay either
             // pair through this same method. The replay records again, but only if a transaction
             // is open.
-            this.RecordChange(new System.Tuple<int, int, int>(track, left, right), new System.Tuple<int, int, int>(track, item.StaggerLeft, item.StaggerRight), 
+            this.RecordChange(new System.Tuple<int, int, int>(track, left, right), new System.Tuple<int, int, int>(track, item.NormalLeft, item.NormalRight), 
                 Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger);
             this.dataChanged.FireEvent(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger));
-            item.StaggerLeft = left;
-            item.StaggerRight = right;
+            item.NormalLeft = left;
+            item.NormalRight = right;
             this.HasClientData = true;
         }
 
@@ -188,7 +189,7 @@ namespace Lanvemex.Vision.Machine
             {
                 throw new System.ArgumentOutOfRangeException("Track " + track + " is not supported.");
             }
-            YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
+            LID item = this.data.ycStaggerList.First((LID k) => k.TrackNumber == track);
             left = item.ClampLeft;
             right = item.ClampRight;
         }
@@ -199,7 +200,7 @@ namespace Lanvemex.Vision.Machine
             {
                 throw new System.ArgumentOutOfRangeException("Track " + track + " is not supported.");
             }
-            YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
+            LID item = this.data.ycStaggerList.First((LID k) => k.TrackNumber == track);
             this.RecordChange(new System.Tuple<int, int, int>(track, left, right), new System.Tuple<int, int, int>(track, item.ClampLeft, item.ClampRight), 
                 Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerClamp);
             this.dataChanged.FireEvent(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerClamp));
@@ -214,7 +215,7 @@ namespace Lanvemex.Vision.Machine
             {
                 throw new System.ArgumentOutOfRangeException("Track " + track + " is not supported.");
             }
-            YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
+            LID item = this.data.ycStaggerList.First((LID k) => k.TrackNumber == track);
             left = item.KawLeft;
             right = item.KawRight;
         }
@@ -225,7 +226,7 @@ namespace Lanvemex.Vision.Machine
             {
                 throw new System.ArgumentOutOfRangeException("Track " + track + " is not supported.");
             }
-            YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
+            LID item = this.data.ycStaggerList.First((LID k) => k.TrackNumber == track);
             this.RecordChange(new System.Tuple<int, int, int>(track, left, right), new System.Tuple<int, int, int>(track, item.KawLeft, item.KawRight), 
                 Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerKaw);
             this.dataChanged.FireEvent(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerKaw));
@@ -348,11 +349,11 @@ namespace Lanvemex.Vision.Machine
             {
                 targetNode.SetAttributeValue(YcStagger.XmlKey.v.ToString(), version);
                 targetNode.SetAttributeValue(YcStagger.XmlKey.a0.ToString(), this.data.ydf);
-                using (List<YcStaggerItem>.Enumerator enumerator = this.data.ycStaggerList.GetEnumerator())
+                using (List<LID>.Enumerator enumerator = this.data.ycStaggerList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
-                        YcStaggerItem current = enumerator.Current;
+                        LID current = enumerator.Current;
                         // Each track item is saved as its own n0 child element, in list order.
                         targetNode.Add(current.Save(schema, new System.Xml.Linq.XElement(YcStagger.XmlKey.n0.ToString())));
                     }
@@ -427,14 +428,14 @@ namespace Lanvemex.Vision.Machine
 							}
 							else
 							{
-								YcStaggerItem item = new YcStaggerItem();
+								LID item = new LID();
 								// A failing item aborts the whole load with false. Items read
 								// before it stay in the list.
 								if (!item.Load(current))
 								{
 									return false;
 								}
-								this.data.ycStaggerList.RemoveAll(k => k.Track == item.Track);
+								this.data.ycStaggerList.RemoveAll(k => k.TrackNumber == item.TrackNumber);
 								this.data.ycStaggerList.Add(item);
 								// The backing field is set directly, so loading items does not
 								// record an undo step or raise an event for the flag.

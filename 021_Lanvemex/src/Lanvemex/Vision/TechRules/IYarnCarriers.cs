@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData.Common;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.State;
 using static Lanvemex.Components.Data.PatternData.State.IControlDataEnums;

@@ -51,7 +51,7 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 		public McAttribClampAdapter(MachineDataBase machineDataBase, int number)
 		{
 			string queryString = "SELECT * FROM ClampConfig WHERE Number=" + number;
-			IEnumerable<DatabaseRecord> records = machineDataBase.QueryDatabase(queryString);
+			IEnumerable<DatabaseRecord> records = machineDataBase.Execute(queryString);
 			if (!records.Any())
 			{
 				throw new ArgumentException("Error creating clamp config from machine definition, number:" + number);
@@ -60,48 +60,48 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 			{
 				throw new ArgumentException("Error creating clamp config from machine definition, number: " + number + " more than one element with same number");
 			}
-			int clampTypeId = records.First()["ClampTypeId"];
-			int configId = records.First()["Number"];
+			int clampTypeId = records.First().GetInt("ClampTypeId");
+			int configId = records.First().GetInt("Number");
 			string typeQueryString = "SELECT * FROM ClampConfig WHERE PossibleConfigs=" + clampTypeId;
-			IEnumerable<DatabaseRecord> typeRecords = machineDataBase.QueryDatabase(typeQueryString);
+			IEnumerable<DatabaseRecord> typeRecords = machineDataBase.Execute(typeQueryString);
 			if (!typeRecords.Any())
 			{
 				throw new ArgumentException("Error creating clamp config possible configurations from machine definition, ClampTypeId:" + clampTypeId);
 			}
 			// Every row whose PossibleConfigs equals this config's ClampTypeId becomes a choice; a
 			// number matching zero or several rows is skipped rather than failing.
-			foreach (int possibleNumber in typeRecords.Select((DatabaseRecord x) => x["Number"]).ToList())
+			foreach (int possibleNumber in typeRecords.Select((DatabaseRecord x) => x.GetInt("Number")).ToList())
 			{
 				string numberQueryString = "SELECT * FROM ClampConfig WHERE Number=" + possibleNumber;
-				IEnumerable<DatabaseRecord> configRecords = machineDataBase.QueryDatabase(numberQueryString);
+				IEnumerable<DatabaseRecord> configRecords = machineDataBase.Execute(numberQueryString);
 				if (configRecords.Count() != 1)
 				{
 					continue;
 				}
 				DatabaseRecord databaseRecord = configRecords.First();
 				McAttribClampItem clampItem = new McAttribClampItem();
-				clampItem.Number = databaseRecord["Number"];
-				clampItem.ClampLengthSide = databaseRecord["ClampLengthSide"];
-				clampItem.ClampLengthLower = databaseRecord["ClampLengthLower"];
-				clampItem.ClampLengthUpper = databaseRecord["ClampLengthUpper"];
-				clampItem.ClampFlagLength = databaseRecord["ClampFlagLength"];
-				clampItem.ClampYposMin = databaseRecord["ClampYposMin"];
-				clampItem.ClampYposMax = databaseRecord["ClampYposMax"];
-				clampItem.StrokeClampType = (StrokeClampType)databaseRecord["StrokeClampType"];
-				clampItem.WithFlag = databaseRecord["WithFlag"];
-				clampItem.ClampY0 = databaseRecord["ClampY0"];
-				clampItem.XPos1Landscape = databaseRecord["XPos1Landscape"];
-				clampItem.XPos2Landscape = databaseRecord["XPos2Landscape"];
-				clampItem.XPos3Landscape = databaseRecord["XPos3Landscape"];
-				clampItem.ClampTypeId = databaseRecord["ClampTypeId"];
-				clampItem.OriginalNumber = databaseRecord["OriginalNumber"];
+				clampItem.Number = databaseRecord.GetInt("Number");
+				clampItem.ClampLengthSide = databaseRecord.GetDouble("ClampLengthSide");
+				clampItem.ClampLengthLower = databaseRecord.GetDouble("ClampLengthLower");
+				clampItem.ClampLengthUpper = databaseRecord.GetDouble("ClampLengthUpper");
+				clampItem.ClampFlagLength = databaseRecord.GetDouble("ClampFlagLength");
+				clampItem.ClampYposMin = databaseRecord.GetDouble("ClampYposMin");
+				clampItem.ClampYposMax = databaseRecord.GetDouble("ClampYposMax");
+				clampItem.StrokeClampType = (StrokeClampType)databaseRecord.GetInt("StrokeClampType");
+				clampItem.WithFlag = databaseRecord.GetBool("WithFlag");
+				clampItem.ClampY0 = databaseRecord.GetDouble("ClampY0");
+				clampItem.XPos1Landscape = databaseRecord.GetDouble("XPos1Landscape");
+				clampItem.XPos2Landscape = databaseRecord.GetDouble("XPos2Landscape");
+				clampItem.XPos3Landscape = databaseRecord.GetDouble("XPos3Landscape");
+				clampItem.ClampTypeId = databaseRecord.GetInt("ClampTypeId");
+				clampItem.OriginalNumber = databaseRecord.GetInt("OriginalNumber");
 				IMcAttribClampItem value = clampItem;
 				machineConfig.possibleConfigurations.Add(value);
 			}
 			// The machine default and the user's choice start equal, so UsedConfig resolves only
 			// if the default number is itself among the possible configurations.
 			machineConfig.configId = configId;
-			machineConfig.isClampDelay = records.First()["IsClampDelay"];
+			machineConfig.isClampDelay = records.First().GetBool("IsClampDelay");
 			userConfig.usedConfigId = configId;
 		}
 
@@ -109,11 +109,11 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 		{
 			add
 			{
-				dataChanged.Subscribe(value);
+				dataChanged.Add(value);
 			}
 			remove
 			{
-				dataChanged.Unsubscribe(value);
+				dataChanged.Remove(value);
 			}
 		}
 
@@ -127,7 +127,7 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 			{
 				// Ids that are not the Number of a loaded possible configuration are silently
 				// ignored, so a file value unknown to this machine leaves the selection unchanged.
-				if (machineConfig.possibleConfigurations == null || !machineConfig.possibleConfigurations.Any((IMcAttribClampItem x) => x.Number == value))
+				if (machineConfig.possibleConfigurations == null || !machineConfig.possibleConfigurations.Any((IMcAttribClampItem x) => x.ConfigID == value))
 				{
 					return;
 				}
@@ -143,10 +143,10 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 				}
 				// The undo step is recorded with the old value before the field is overwritten;
 				// DataChanged is raised before the new value is stored.
-				AddDataTask(userConfig.usedConfigId, value, ClampProperties.usedConfigId);
+				AddDataTask(userConfig.usedConfigId, value, ClampProperties.UsedConfigId);
 				WeakEvent handler = dataChanged;
-				object[] args = new object[2] { this, ClampProperties.usedConfigId.ToString() };
-				handler.Handle(args);
+				object[] args = new object[2] { this, new EventArgs<ClampProperties>(ClampProperties.UsedConfigId) };
+				handler.FireEvent(args);
 				userConfig.usedConfigId = value;
 				Changed = true;
 			}
@@ -160,7 +160,7 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 				// Before any user change the machine's configId is used, after one the user's
 				// usedConfigId; First throws if neither matches an item in possibleConfigurations.
 				int clampConfigId = ((!flag) ? machineConfig.configId : userConfig.usedConfigId);
-				return machineConfig.possibleConfigurations.First((IMcAttribClampItem x) => x.Number == clampConfigId);
+				return machineConfig.possibleConfigurations.First((IMcAttribClampItem x) => x.ConfigID == clampConfigId);
 			}
 		}
 
@@ -176,10 +176,10 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 				{
 					// Changed is itself recorded as a data task so undo can return the adapter to
 					// its unmodified state.
-					AddDataTask(isChanged, value, AuxTakeDownProperties.changed);
+					AddDataTask(isChanged, value, ClampProperties.HasClientData);
 					WeakEvent handler = dataChanged;
-					object[] args = new object[2] { this, AuxTakeDownProperties.changed.ToString() };
-					handler.Handle(args);
+					object[] args = new object[2] { this, new EventArgs<ClampProperties>(ClampProperties.HasClientData) };
+					handler.FireEvent(args);
 					isChanged = value;
 				}
 			}
@@ -192,24 +192,24 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 		/// <summary>
 		/// Clamping counts as possible when at least one configuration has a nonzero ClampTypeId.
 		/// </summary>
-		public bool IsClampPossible => PossibleConfigurations.Any((IMcAttribClampItem a) => a.ClampTypeId != 0);
+		public bool IsClampPossible => PossibleConfigurations.Any((IMcAttribClampItem a) => ((McAttribClampItem)a).ClampTypeId != 0);
 
 		public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			ClampProperties? propertyId = dataTaskRef.PropertyId as ClampProperties?;
+			ClampProperties? propertyId = dataTaskRef.Property as ClampProperties?;
 			if (!propertyId.HasValue)
 			{
 				return;
 			}
 			switch (propertyId.GetValueOrDefault())
 			{
-			case ClampProperties.changed:
-				Changed = ((processType == ProcessType.Forward) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue);
+			case ClampProperties.HasClientData:
+				Changed = ((processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue);
 				break;
-			case ClampProperties.usedConfigId:
+			case ClampProperties.UsedConfigId:
 				// Undo and redo go through the public setter, so they record data tasks of their
 				// own and raise DataChanged like a user edit.
-				UsedConfigId = ((processType == ProcessType.Forward) ? ((IDataTaskRef<int>)dataTaskRef).NewValue : ((IDataTaskRef<int>)dataTaskRef).OldValue);
+				UsedConfigId = ((processType == ProcessType.Redo) ? ((IDataTaskRef<int>)dataTaskRef).NewValue : ((IDataTaskRef<int>)dataTaskRef).OldValue);
 				break;
 			default:
 				throw new ArgumentOutOfRangeException();
@@ -218,7 +218,7 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 
 		protected void AddDataTask<T>(T oldValue, T newValue, Enum propertyId)
 		{
-			ITransactionManager instance = TransactionManagerProvider.Instance;
+			ITransactionManager instance = TransactionManager.Instance;
 			if (instance != null)
 			{
 				instance.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, propertyId);
@@ -231,7 +231,7 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 		/// </summary>
 		public XElement? Save(IStorageSchema schema, XElement targetNode)
 		{
-			int version = schema.GetVersion(SchemaSection.Machine);
+			int version = schema.GetVersion(A.UOV.Machine);
 			switch (version)
 			{
 			default:
@@ -239,9 +239,9 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 			case 2:
 				if (Changed)
 				{
-					targetNode.SetAttribute(StorageKey.v, version);
-					targetNode.SetAttribute(StorageKey.a0, UsedConfigId);
-					targetNode.SetElement(((McAttribClampItem)UsedConfig).Save(schema, StorageKey.n0.ToString().ToCamelCase()));
+					targetNode.SetAttributeValue(StorageKey.v.ToString(), version);
+					targetNode.SetAttributeValue(StorageKey.a0.ToString(), UsedConfigId);
+					targetNode.Add(((McAttribClampItem)UsedConfig).Save(schema, StorageKey.n0.ToString()));
 				}
 				if (targetNode.HasAttributes || targetNode.HasElements)
 				{
@@ -260,7 +260,7 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 		/// </summary>
 		public bool Load(XElement node)
 		{
-			XAttribute xAttribute = node.GetAttribute(StorageKey.v);
+			XAttribute xAttribute = node.Attribute(StorageKey.v.ToString());
 			if (xAttribute == null)
 			{
 				return true;

@@ -24,6 +24,9 @@ namespace Lanvemex.Components.Data.PatternData.Machine
     {
         Undefined,
         Setup1,
-        Setup2
+        Setup2,
+        Text,
+        Binary,
+        BinaryOnly
     }
 }

@@ -15,7 +15,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 	/// Holds a sorted, duplicate-free set of print keys as a handle into a shared static table, so
 	/// patterns with the same set share one array.
 	/// </summary>
-	internal sealed class ControlDataSintralPrint : VisionDataContract, IControlDataSintralPrint, IControlDataSintralPrintRw
+	internal sealed class ControlDataSintralPrint : ControlDataBase, IControlDataSintralPrint, IControlDataSintralPrintRw
 	{
 		#region Private Type
 		private enum Root
@@ -97,9 +97,9 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// <inheritdoc />
 		public IControlDataSintralPrintRw GetWriteable()
 		{
-			if (IsReadOnly == true)
+			if (IsWriteable == true)
 			{
-				return (IControlDataSintralPrintRw)this.Clone();
+				return (IControlDataSintralPrintRw)this.LanvemexClone();
 			}
 
 			return this;
@@ -112,7 +112,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 		{
 			get
 			{
-				return ControlDataKind.KanalPrintControl;
+				return ControlDataKind.SintralPrint;
 			}
 		}
 
@@ -135,15 +135,15 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// <returns>Returns null if the control data should not be saved to the file.</returns>
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int version = schema.TryGetSchemaFor(UnderlyingDataType.ControlPositions);
+			int version = schema.GetVersion(StorageComponent.State);
 			if (version != 0)
 			{
-				targetNode.SetAttributeValue(Root.c0, version);
+				targetNode.SetAttributeValue(Root.c0.ToString(), version);
 
 				if(version == 1)
 				{
-					AddVersion(version, targetNode);
-					if(!IsUnknown)
+					SaveTemplateAttributes(version, targetNode);
+					if(!IsEmpty)
 					{
 						int i = 0;
 						Key16[] keyArray = keys[cup];
@@ -168,15 +168,15 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// <returns>Returns <c>true</c> if the data could be read successfully; <c>false</c> otherwise.</returns>
 		public override bool Load(XElement node)
 		{
-			int? nullableVersion = node.GetAttributeValueOrNull(Root.c0);
+			int? nullableVersion = node.ReadVersion(Root.c0);
 			if (nullableVersion.HasValue)
 			{
 				var version = nullableVersion.Value;
 				switch (version)
 				{
 					case 0:
-						AddVersion(version, node);
-						if (!IsUnknown)
+						LoadTemplateAttributes(version, node);
+						if (!IsEmpty)
 						{
 							foreach (var attribute in node.Attributes())
 							{
@@ -186,7 +186,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 									// read as keys; c0 is skipped.
 									if(root >= Root.key)
 									{
-										if (attribute.Value.ReadKey16(out Key16 key) == false)
+										if (Key16.TryParse(attribute.Value, out Key16 key) == false)
 										{
 											AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
 										}
@@ -198,7 +198,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 								}
 								else if (attribute.Name.LocalName.StartsWith(Root.v.ToString()) == true)
 								{
-									if (attribute.Value.ReadKey16(out Key16 key))
+									if (Key16.TryParse(attribute.Value, out Key16 key))
 									{
 										this.Add(key);
 									}
@@ -213,15 +213,15 @@ namespace Lanvemex.Vision.Data.Types.Control
 						return true;
 
 					case 1:
-						AddVersion(version, node);
-						if (!IsUnknown)
+						LoadTemplateAttributes(version, node);
+						if (!IsEmpty)
 						{
 							foreach (var attribute in node.Attributes())
 							{
 								var name = attribute.Name.LocalName;
 								if (name == Root.key.ToString())
 								{
-									if (attribute.Value.ReadKey16(out Key16 key) == false)
+									if (Key16.TryParse(attribute.Value, out Key16 key) == false)
 									{
 										AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
 									}
@@ -232,7 +232,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 								}
 								else if (name.StartsWith(Root.v.ToString()) == true)
 								{
-									if (attribute.Value.ReadKey16(out Key16 key) == false)
+									if (Key16.TryParse(attribute.Value, out Key16 key) == false)
 									{
 										AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
 									}
@@ -245,7 +245,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 						return true;
 
 					default:
-						throw ThrowHelper.FromArgumentOutOfRangeException(nameof(version));
+						throw new ArgumentOutOfRangeException(nameof(version));
 				}
 			}
 
@@ -263,7 +263,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 			string[] stringKeys = text.Split(new char[] { ';' });
 			for (int i = 0; i < stringKeys.Length; i++)
 			{
-				if (stringKeys[i].ReadKey16(out Key16 charKey) == false)
+				if (Key16.TryParse(stringKeys[i], out Key16 charKey) == false)
 				{
 					return false;
 				}
@@ -306,7 +306,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 						keys.Add(keys.Count + 1, newKeys.ToArray());
 						cup = keys.Count;
 					}
-					ControlDataBase.SetDirty(this, true);
+					IsEmpty = false;
 				}
 			}
 		}
@@ -382,7 +382,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// </summary>
 		/// <param name="key">Key to compare to this instance.</param>
 		/// <returns>true if this instance equals the specified Key; otherwise, false.</returns>
-		public override bool Equals(int key)
+		public override bool EqualsValue(int key)
 		{
 			// A set of keys cannot equal one key, so comparing with an int always throws.
 			throw new Exception(nameof(ControlDataSintralPrint) + " cannot equal a key as it may represent multiple keys");
@@ -394,7 +394,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// <returns>Returns the hashcode for this instance.</returns>
 		public override int GetHashCode()
 		{
-			if(IsUnknown == true)
+			if(IsEmpty == true)
             {
 				return Constants.UnknownControlDataGetHashCodeValue;
             }

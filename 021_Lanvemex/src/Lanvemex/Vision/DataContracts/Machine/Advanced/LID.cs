@@ -71,21 +71,21 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            var schemaVersion = schema.GetSchemaVersion(DataContractGroup.Machine);
+            var schemaVersion = schema.GetVersion(A.UOV.Machine);
             switch (schemaVersion)
             {
                 // Only Xml1 produces output. The names written here must match the SID cases in
                 // Load, or the values are read back as unknown content.
                 case (int)StorageSchemaType.Xml1:
 
-                    targetNode.AddAttribute(SID.v, schemaVersion);
-                    targetNode.AddAttribute(SID.a0, TrackNumber);
-                    targetNode.AddAttribute(SID.a1, NormalLeft);
-                    targetNode.AddAttribute(SID.a2, NormalRight);
-                    targetNode.AddAttribute(SID.a3, ClampLeft);
-                    targetNode.AddAttribute(SID.a4, ClampRight);
-                    targetNode.AddAttribute(SID.a5, KawLeft);
-                    targetNode.AddAttribute(SID.a6, KawRight);
+                    targetNode.SetAttributeValue(SID.v.ToString(), schemaVersion);
+                    targetNode.SetAttributeValue(SID.a0.ToString(), TrackNumber);
+                    targetNode.SetAttributeValue(SID.a1.ToString(), NormalLeft);
+                    targetNode.SetAttributeValue(SID.a2.ToString(), NormalRight);
+                    targetNode.SetAttributeValue(SID.a3.ToString(), ClampLeft);
+                    targetNode.SetAttributeValue(SID.a4.ToString(), ClampRight);
+                    targetNode.SetAttributeValue(SID.a5.ToString(), KawLeft);
+                    targetNode.SetAttributeValue(SID.a6.ToString(), KawRight);
 
                     break;
                 // CSV has no place for these settings, so the contract is simply left out of the
@@ -107,12 +107,12 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
         }
 
         /// <summary>
-        /// Always returns true. Problems are reported to BlackBoard and never abort the caller's
+        /// Always returns true. Problems are reported to the file report and never abort the caller's
         /// load, and properties without a valid attribute keep their current values.
         /// </summary>
         public bool Load(XElement node)
         {
-            var schemaVersion = node.GetAttributeAsInt(SID.v);
+            var schemaVersion = node.ReadVersion(SID.v);
             // A node without a version attribute is taken as empty, and nothing is read from it.
             if (schemaVersion == null)
                 return true;
@@ -121,7 +121,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
             // field.
             if (schemaVersion.Value != (int)StorageSchemaType.Xml1)
             {
-                BlackBoard.ReportFileIncompatibleSchemaVersionError(node.Name.ToString(), schemaVersion.ToString());
+                FileReport.AddError(node.Name.ToString(), schemaVersion.ToString(), FileReport.ErrorType.UnsupportedVersion, true);
                 return true;
             }
 
@@ -132,7 +132,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
                 // unknown additions in a file do not stop the load.
                 if (!Enum.TryParse(attribute.Name.ToString(), out id))
                 {
-                    BlackBoard.ReportUnknownContentWarning(node.Name.ToString(), attribute.Name.ToString());
+                    FileReport.AddWarning(node.Name.ToString(), attribute.Name.ToString(), FileReport.WarningType.UnknownAttribute);
                     continue;
                 }
 
@@ -148,52 +148,52 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
                         if (int.TryParse(attribute.Value, out value0))
                             TrackNumber = value0;
                         else
-                            BlackBoard.ReportFileFormatError(node.Name.ToString(), id.ToString());
+                            FileReport.AddError(node.Name.ToString(), id.ToString(), FileReport.ErrorType.InvalidValue, true);
                         break;
                     case SID.a1:
                         int value1;
                         if (int.TryParse(attribute.Value, out value1))
                             NormalLeft = value1;
                         else
-                            BlackBoard.ReportFileFormatError(node.Name.ToString(), id.ToString());
+                            FileReport.AddError(node.Name.ToString(), id.ToString(), FileReport.ErrorType.InvalidValue, true);
                         break;
                     case SID.a2:
                         int value2;
                         if (int.TryParse(attribute.Value, out value2))
                             NormalRight = value2;
                         else
-                            BlackBoard.ReportFileFormatError(node.Name.ToString(), id.ToString());
+                            FileReport.AddError(node.Name.ToString(), id.ToString(), FileReport.ErrorType.InvalidValue, true);
                         break;
                     case SID.a3:
                         int value3;
                         if (int.TryParse(attribute.Value, out value3))
                             ClampLeft = value3;
                         else
-                            BlackBoard.ReportFileFormatError(node.Name.ToString(), id.ToString());
+                            FileReport.AddError(node.Name.ToString(), id.ToString(), FileReport.ErrorType.InvalidValue, true);
                         break;
                     case SID.a4:
                         int value4;
                         if (int.TryParse(attribute.Value, out value4))
                             ClampRight = value4;
                         else
-                            BlackBoard.ReportFileFormatError(node.Name.ToString(), id.ToString());
+                            FileReport.AddError(node.Name.ToString(), id.ToString(), FileReport.ErrorType.InvalidValue, true);
                         break;
                     case SID.a5:
                         int value5;
                         if (int.TryParse(attribute.Value, out value5))
                             KawLeft = value5;
                         else
-                            BlackBoard.ReportFileFormatError(node.Name.ToString(), id.ToString());
+                            FileReport.AddError(node.Name.ToString(), id.ToString(), FileReport.ErrorType.InvalidValue, true);
                         break;
                     case SID.a6:
                         int value6;
                         if (int.TryParse(attribute.Value, out value6))
                             KawRight = value6;
                         else
-                            BlackBoard.ReportFileFormatError(node.Name.ToString(), id.ToString());
+                            FileReport.AddError(node.Name.ToString(), id.ToString(), FileReport.ErrorType.InvalidValue, true);
                         break;
                     default:
-                        BlackBoard.ReportUnknownContentWarning(node.Name.ToString(), attribute.Name.ToString());
+                        FileReport.AddWarning(node.Name.ToString(), attribute.Name.ToString(), FileReport.WarningType.UnknownAttribute);
                         break;
                 }
             }
