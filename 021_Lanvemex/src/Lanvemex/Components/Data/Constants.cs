@@ -26,5 +26,16 @@ namespace Lanvemex.Components.Data
         public const int System5 = 5;
 
         public const int System6 = 6;
+
+        /// <summary>
+        /// Handle of the empty set of Sintral print keys, the entry that ControlDataSintralPrint's
+        /// shared table starts with (no other set is stored under it).
+        /// </summary>
+        public const int EmptySintralPrintKey = 0;
+
+        /// <summary>
+        /// Hash code of a control data that holds no value (empty).
+        /// </summary>
+        public const int UnknownControlDataGetHashCodeValue = 0;
     }
 }
