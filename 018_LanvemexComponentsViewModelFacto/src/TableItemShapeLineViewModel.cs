@@ -281,6 +281,11 @@ namespace Lanvemex.Components.ViewModelFactory
 		public IShapeElementViewModel ShapeElementViewModel { get; private set; }
 
 		/// <summary>
+		/// Gets the shape line table the line is placed in.
+		/// </summary>
+		public ITableShapeLineViewModel ParentTableItemShapesViewModel => this.ParentViewModel;
+
+		/// <summary>
 		/// Gets or sets the value of the item.
 		/// </summary>
 		public override ISingleShapeViewModel SingleShapeViewModel

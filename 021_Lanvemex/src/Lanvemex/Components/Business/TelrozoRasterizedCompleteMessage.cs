@@ -22,7 +22,7 @@ namespace Lanvemex.Components.Business
 			{
 				return _singleShape;
 			}
-			private set
+			internal set
 			{
 				_singleShape = value;
 			}

@@ -75,6 +75,11 @@ namespace Lanvemex.Components.ViewModelFactory
         [CanBeNull]
         ITableItemShapeLineViewModel GetMainLine();
 
+        /// <summary>
+        /// Gets the shapes table (the shape line table view model) the line is placed in.
+        /// </summary>
+        ITableShapeLineViewModel ParentTableItemShapesViewModel { get; }
+
         /// <summary> Removes an item from the list of line mark items. </summary>
         void RemoveTableItemShapeMark(ITableItemShapeMarkViewModel item);
 

@@ -1,5 +1,4 @@
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.TranslationMemory;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.Business;
 using System.Linq;
@@ -8,6 +7,8 @@ using System;
 
 namespace Lanvemex.Vision.Business.Shape
 {
+    using PatternBusiness = Lanvemex.Components.Business.PatternBusiness;
+
     /// <summary>
     /// Keeps shape marks in step with the shape lines they belong to, working through the shared
     /// pattern business.
@@ -44,7 +45,7 @@ namespace Lanvemex.Vision.Business.Shape
             if (tableItemShapeMarkViewModel.TableItemShapeLineViewModel.ParentTableItemShapesViewModel == null)
                 return;
 
-            pb.ShapesBusiness.UpdateShapeMarkPositions(tableItemShapeMarkViewModel);
+            pb.ShapesBusiness.UpdateGradingPointMarks(tableItemShapeMarkViewModel.TableItemShapeLineViewModel.SingleShapeViewModel);
         }
 
         public void DeleteLineDependentShapeMarks(IEnumerable<ITableItemShapeMarkViewModel> tableItemShapeMarkViewModels)
@@ -76,8 +77,8 @@ namespace Lanvemex.Vision.Business.Shape
             if (shapeLine == null)
                 return;
 
-            // The mark is removed from its line's collection by its translation memory key.
-            bool result = shapeLine.ShapeMarkCollection.Remove(shapeTick.TranslationMemoryKey);
+            // The mark is removed from its line's collection.
+            shapeLine.RemoveTableItemShapeMark(shapeTick);
         }
 
 

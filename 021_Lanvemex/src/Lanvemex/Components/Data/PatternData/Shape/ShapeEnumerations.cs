@@ -433,6 +433,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Relative position of synchro stitch count is free.</summary>
 		Free,
+
+		/// <summary>A copy of a mark, placed on a line by another mark.</summary>
+		COPY_MARKS,
 	} //enum ShapeMarkKind
 
 	#region local input values

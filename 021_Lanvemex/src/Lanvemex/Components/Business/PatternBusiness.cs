@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using Lanvemex.Components.ViewModelFactory;
+
+namespace Lanvemex.Components.Business
+{
+    /// <summary>
+    /// The shaping hub (<see cref="IShaping"/>, bound in the binding data): the pattern business that
+    /// hands out the business classes of a grading shape, each created once with this hub as its owner,
+    /// as the business classes take it (ShapeMarkBusiness(PatternBusiness pb), ...).
+    /// </summary>
+    internal sealed class PatternBusiness : IShaping
+    {
+        public PatternBusiness()
+        {
+            ShapeMarkBusiness = new Lanvemex.Vision.Business.Shape.ShapeMarkBusiness(this);
+        }
+
+        #region IShaping Members
+
+        public IGradingPointBusiness GradingPointBusiness { get; }
+
+        public IGradingPointGroupingBusiness GradingPointGroupingBusiness { get; }
+
+        public IRearrangeBusiness RearrangeBusiness { get; }
+
+        public IGradingPropertiesBusiness GradingPropertiesBusiness { get; }
+
+        public IMeasurementBusiness MeasurementBusiness { get; }
+
+        public IShapeMarkBusiness ShapeMarkBusiness { get; }
+
+        public ISingleShapeBusiness SingleShapeBusiness { get; }
+
+        public ISteppingInfoBusiness SteppingInfoBusiness { get; }
+
+        public IStitchDensityBusiness StitchDensityBusiness { get; }
+
+        public IFabricPieceBusiness FabricPieceBusiness { get; }
+
+        public IShapeSizeBusiness ShapeSizeBusiness { get; }
+
+        public IControlDimensioningBusiness ControlDimensioningBusiness { get; }
+
+        public IKnittingRangeBusiness KnittingRangeBusiness { get; }
+
+        public IKnittingRangePlacementBusiness KnittingRangePlacementBusiness { get; }
+
+        /// <summary>
+        /// A new grading shape built from its template gets the marks of its grading points placed on
+        /// every single shape of every size.
+        /// </summary>
+        public void InitNewGradingShape(IShapeDataViewModel shapeDataViewModel)
+        {
+            UpdateGradingPointMarksOfAllShapes(shapeDataViewModel);
+        }
+
+        /// <summary>
+        /// The shape's used flags are checked by the used flag checker of the binding data.
+        /// </summary>
+        public void RunUsedFlagChecker(IShapeDataViewModel shapeDataViewModel)
+        {
+            DependencyInjectionFactory.GetInstance<IUsedFlagChecker>().CheckGradingShapeData(shapeDataViewModel);
+        }
+
+        /// <summary>
+        /// After loading, the shape points (cm) are converted to stitch points: the single shape
+        /// business places the grading point marks of every single shape of every size again.
+        /// </summary>
+        public void FileConversion(IShapeDataViewModel shapeDataViewModel)
+        {
+            UpdateGradingPointMarksOfAllShapes(shapeDataViewModel);
+        }
+
+        /// <summary>
+        /// Merging the telrozo templates of another shape is template work the tree shows nowhere.
+        /// </summary>
+        public void UpdateTelrozoTemplates(IShapeDataViewModel shapeDataViewModel, IShapeDataViewModel shapeDataChange, Dictionary<Guid, Guid> changedVariations, IList<Guid> sortOrder)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void UpdateTelrozoTemplates(IShapeDataViewModel shapeDataViewModel, IShapeDataViewModel shapeDataChange)
+        {
+            UpdateTelrozoTemplates(shapeDataViewModel, shapeDataChange, new Dictionary<Guid, Guid>(), new List<Guid>());
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Gets the business of the single shapes (the shape lines and marks of a shape).
+        /// </summary>
+        internal ISingleShapeBusiness ShapesBusiness => SingleShapeBusiness;
+
+        /// <summary>
+        /// Gets the business of the global status.
+        /// </summary>
+        internal GlobalStatusBusiness GlobalStatusBusiness { get; } = new GlobalStatusBusiness();
+
+        private void UpdateGradingPointMarksOfAllShapes(IShapeDataViewModel shapeDataViewModel)
+        {
+            foreach (var singleShape in shapeDataViewModel.ShapeData.GetSingleShapesOfAllGroups())
+            {
+                SingleShapeBusiness.UpdateGradingPointMarks(shapeDataViewModel.GetSingleShapeViewModel(singleShape));
+            }
+        }
+    }
+}
