@@ -37,25 +37,38 @@ namespace ExplorerExtensionsExample
 
             // .spef: PatternElement's archive with the meta block in its "Data" entry.
             var patternElement = new PatternElementMetaBlock { Width = 40, Height = 30, LastProcessor = "example", Thumbnail = png };
-            ShowThumbnail(new PatternElementThumbnailProvider(), Zip(folder, "Example.spef", "Data", patternElement));
+            string spef = Zip(folder, "Example.spef", "Data", patternElement);
+            ShowThumbnail(new PatternElementThumbnailProvider(), spef);
+            var patternElementTip = new PatternElementInfoTipProvider();
+            ShowInfoTip(patternElementTip, patternElementTip.GetInfoTip, spef);
 
             // .spf: PatternDocument.SaveFile packs its meta block as MetaBlock.xml.
             var pattern = new PatternMetaBlock { MachineName = "example", Width = 200, Height = 400, Thumbnail = png };
-            ShowThumbnail(new PatternThumbnailProvider(), Zip(folder, "Example.spf", "MetaBlock.xml", pattern));
+            string spf = Zip(folder, "Example.spf", "MetaBlock.xml", pattern);
+            ShowThumbnail(new PatternThumbnailProvider(), spf);
+            var patternTip = new PatternInfoTipProvider();
+            ShowInfoTip(patternTip, patternTip.GetInfoTip, spf);
 
             // .smf: KnittingElementData.SaveFile packs its meta block as contents.xml.
             var knittingElement = new KnittingElementMetaBlock { Width = 8, Height = 4, Description = "example", Thumbnail = png };
-            ShowThumbnail(new KeThumbnailProvider(), Zip(folder, "Example.smf", "contents.xml", knittingElement));
+            string smf = Zip(folder, "Example.smf", "contents.xml", knittingElement);
+            ShowThumbnail(new KeThumbnailProvider(), smf);
+            var knittingElementTip = new KeInfoTipProvider();
+            ShowInfoTip(knittingElementTip, knittingElementTip.GetInfoTip, smf);
 
             // .ssf and .telrozo: ShapeData.SaveFile writes the native head, the meta block and the zip.
             var shape = new ShapeMetaBlock { Description = "Example pullover", LastProcessor = "example", LastTimestamp = DateTime.Today, Thumbnail = png };
             shape.AddSingleShapeMetaNode("Front", "M", 520, 680);
             shape.AddSingleShapeMetaNode("Back", "M", 520, 700);
             shape.AddSingleShapeMetaNode("Front", "L", 560, 710);
-            ShowThumbnail(new ShapeThumbnailProvider(), Shape(folder, "Example.ssf", shape));
+            string ssf = Shape(folder, "Example.ssf", shape);
+            ShowThumbnail(new ShapeThumbnailProvider(), ssf);
+            var shapeTip = new ShapeInfoTipProvider();
+            ShowInfoTip(shapeTip, shapeTip.GetInfoTip, ssf);
             string telrozo = Shape(folder, "Example.telrozo", shape);
             ShowThumbnail(new ShapeGradingThumbnailProvider(), telrozo);
-            ShowInfoTip(new ShapeGradingInfoTipProvider(), telrozo);
+            var shapeGradingTip = new ShapeGradingInfoTipProvider();
+            ShowInfoTip(shapeGradingTip, shapeGradingTip.GetInfoTip, telrozo);
             return 0;
         }
 
@@ -73,12 +86,21 @@ namespace ExplorerExtensionsExample
             }
         }
 
-        private static void ShowInfoTip(ShapeGradingInfoTipProvider provider, string file)
+        private static void ShowInfoTip(System.Runtime.InteropServices.ComTypes.IPersistFile provider, Func<uint, string> getInfoTip, string file)
         {
             // Explorer hands the file through IPersistFile.Load, then asks IQueryInfo for the tip.
-            provider.Load(file, 0);
-            Console.WriteLine(provider.GetType().Name + " " + Path.GetFileName(file) + ": info tip");
-            Console.WriteLine(provider.GetInfoTip(0));
+            string name = provider.GetType().Name + " " + Path.GetFileName(file) + ": ";
+            try
+            {
+                provider.Load(file, 0);
+                string tip = getInfoTip(0);
+                Console.WriteLine(name + "info tip");
+                Console.WriteLine(tip);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(name + "info tip fails, " + e.GetType().Name + ": " + e.Message);
+            }
         }
 
         private static string Zip(string folder, string fileName, string entry, MetaBlockBase meta)

@@ -18,10 +18,10 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 	[Guid("F91F3142-A639-400F-8B71-0B5F735C7D80")]
 	[ClassInterface(ClassInterfaceType.None)]
 	[ComVisible(true)]
-	public class KeInfoTipProvider : IPersistFile, A.DL
+	public class KeInfoTipProvider : IPersistFile, IQueryInfo
 	{
 		private string fileName;
-		private readonly A.RL assemblyResolver = new A.RL();
+		private readonly LocalHelper assemblyResolver = new LocalHelper();
 		private readonly AppDomain domain = A.ZI.J();
 
 		/// <summary>
@@ -106,7 +106,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 		public void Load(string pszFileName, int dwMode)
 		{
 			// Hooks assembly resolution into the domain before any tooltip work that needs it.
-			A.MI.J(domain, assemblyResolver.J);
+			A.MI.J(domain, assemblyResolver.OnResolveAssemblyEvent);
 			fileName = pszFileName;
 		}
 
@@ -134,7 +134,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 			try
 			{
 				var binary = File.ReadAllBytes(file);
-				KnittingElementMetaBlock metaBlock = KnittingElementMetaBlock.Default();
+				KnittingElementMetaBlock metaBlock = new KnittingElementMetaBlock();
 				// Starting value of the result flag. When the zip branch is skipped, it alone
 				// decides the output.
 				bool success = (byte)ConstantTable.GetInt32(212) != 0;
@@ -142,7 +142,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 				if (binary[ConstantTable.GetInt32(216)] != ConstantTable.GetInt32(220) ||
 					binary[ConstantTable.GetInt32(224)] != ConstantTable.GetInt32(228))
 				{
-					using (var zip = ZipFile.Read(binary))
+					using (var zip = ZipFile.Read(new MemoryStream(binary)))
 					{
 						var metaEntry = zip.FirstOrDefault(entry => entry.FileName.EndsWith(StringTable.Get(492)));
 
@@ -159,7 +159,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 							}
 							// The path overload is used here. The temp file is removed only after
 							// parsing returns.
-							success = metaBlock.ParseFromXml(xmlPath);
+							success = metaBlock.Load(xmlPath);
 							File.Delete(xmlPath);
 						}
 						else
@@ -178,11 +178,11 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 				}
 
 				var sb = new StringBuilder();
-				sb.AppendLine((byte)metaBlock.KnitElementKind == 0 ? A.WQ.J(StringTable.Get(1698)) : A.WQ.J(StringTable.Get(1657)));
-				sb.AppendLine((byte)metaBlock.KnitElementNumber == 0 ? A.WQ.J(StringTable.Get(2721)) : A.WQ.J(StringTable.Get(2654)));
-				if (metaBlock.KnitElementType != 0)
+				sb.AppendLine((byte)metaBlock.FabricType == 0 ? A.WQ.J(StringTable.Get(1698)) : A.WQ.J(StringTable.Get(1657)));
+				sb.AppendLine((byte)metaBlock.Technology == 0 ? A.WQ.J(StringTable.Get(2721)) : A.WQ.J(StringTable.Get(2654)));
+				if (metaBlock.Type != 0)
 				{
-					var elementType = metaBlock.KnitElementType;
+					var elementType = metaBlock.Type;
 					// The element type is shifted by a table constant so that four consecutive
 					// values map to cases 0 to 3. Other values fall to default.
 					switch ((int)elementType - ConstantTable.GetInt32(236))
@@ -245,9 +245,9 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 					}
 				}
 
-				if (!string.IsNullOrEmpty(metaBlock.AuthorCommentary))
+				if (!string.IsNullOrEmpty(metaBlock.Description))
 				{
-					sb.AppendLine(metaBlock.AuthorCommentary);
+					sb.AppendLine(metaBlock.Description);
 					commentAdded = (byte)ConstantTable.GetInt32(260) != 0;
 				}
 
@@ -256,13 +256,13 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 					sb.AppendLine();
 				}
 
-				// The creator block is keyed on ApplicationUsed being set, even though it also
-				// prints CreatedBy and the date.
-				if (!string.IsNullOrEmpty(metaBlock.ApplicationUsed))
+				// The creator block is keyed on LastVersion being set, even though it also
+				// prints LastProcessor and the date.
+				if (!string.IsNullOrEmpty(metaBlock.LastVersion))
 				{
-					sb.AppendLine(string.Format(StringTable.Get(567), A.WQ.J(StringTable.Get(584)), metaBlock.CreatedBy));
-					sb.AppendLine(metaBlock.DateTimeCreated.ToString());
-					sb.AppendLine(string.Format(StringTable.Get(567), A.WQ.J(StringTable.Get(619)), metaBlock.ApplicationUsed));
+					sb.AppendLine(string.Format(StringTable.Get(567), A.WQ.J(StringTable.Get(584)), metaBlock.LastProcessor));
+					sb.AppendLine(metaBlock.LastTimestamp.ToString());
+					sb.AppendLine(string.Format(StringTable.Get(567), A.WQ.J(StringTable.Get(619)), metaBlock.LastVersion));
 				}
 
 				return sb.ToString();

@@ -49,7 +49,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 		[ComRegisterFunction]
 		public static void Register(Type type)
 		{
-			var log = new EventLog("Registration");
+			var log = new EventLog("Registration") { Source = "Registration" };
 			log.WriteEntry("Register");
 			var eventLog = log;
 			EventLog eventLog1 = eventLog;
@@ -71,13 +71,13 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 			try
 			{
 				InfoTipRegistration.UnregisterCOMClassAsInfoTip(".spef");
-				var log = new EventLog("Registration");
+				var log = new EventLog("Registration") { Source = "Registration" };
 				log.WriteEntry("Unregister: " + type);
 				log.WriteEntry("OnUnregister", EventLogEntryType.Information);
 			}
 			catch (Exception e)
 			{
-				var log = new EventLog("Registration");
+				var log = new EventLog("Registration") { Source = "Registration" };
 				log.WriteEntry("Register");
 				log.WriteEntry("Exception " + e, EventLogEntryType.Error);
 				throw;
@@ -151,7 +151,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 						// after reading.
 						var file_name = Path.GetTempPath();
 						entry.Extract(file_name, ExtractExistingFileAction.OverwriteSilently);
-						retVal = meta.TryReadMetaData(file_name + "Data");
+						retVal = meta.Load(file_name + "Data");
 
 						File.Delete(file_name + "Data");
 					}
@@ -182,20 +182,20 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 					sb.AppendLine();
 
 				// Company, change date and user appear only when a user is recorded.
-				if (!string.IsNullOrEmpty(meta.User))
+				if (!string.IsNullOrEmpty(meta.LastProcessor))
 				{
 					sb.AppendFormat("{0}: {1}", "Company".Translate(), meta.Company);
 
-					sb.Append(meta.LastChanged.ToString());
+					sb.Append(meta.LastTimestamp.ToString());
 
-					sb.AppendFormat("{0}: {1}", "User".Translate(), meta.User);
+					sb.AppendFormat("{0}: {1}", "User".Translate(), meta.LastProcessor);
 				}
 
 				return sb.ToString();
 			}
 			catch (Exception e)
 			{
-				var log = new EventLog("Registration");
+				var log = new EventLog("Registration") { Source = "Registration" };
 				log.WriteEntry("Register");
 				log.WriteEntry("PatternElement.ConstructBitmap " + e, EventLogEntryType.Error);
 			}

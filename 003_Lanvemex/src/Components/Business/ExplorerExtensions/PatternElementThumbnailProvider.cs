@@ -66,7 +66,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 			}
 			catch (Exception e)
 			{
-				var log = new EventLog("Registration");
+				var log = new EventLog("Registration") { Source = "Registration" };
 				log.WriteEntry("PatternElement.ConstructBitmap");
 				log.WriteEntry("Exception " + e, EventLogEntryType.Error);
 			}

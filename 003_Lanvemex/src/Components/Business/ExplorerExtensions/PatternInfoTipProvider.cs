@@ -17,10 +17,10 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 	[Guid("FD1C745E-B3E0-4FD2-876F-EDC83631895E")]
 	[ClassInterface(ClassInterfaceType.None)]
 	[ComVisible(true)]
-	public class PatternInfoTipProvider : IPersistFile, A.DL
+	public class PatternInfoTipProvider : IPersistFile, IQueryInfo
 	{
 		private string fileName;
-		private readonly A.RL assemblyResolver = new A.RL();
+		private readonly LocalHelper assemblyResolver = new LocalHelper();
 		private readonly AppDomain domain = A.ZI.J();
 
 		/// <summary>
@@ -100,7 +100,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 		/// </summary>
 		public void Load(string pszFileName, int dwMode)
 		{
-			A.MI.J(domain, assemblyResolver.J);
+			A.MI.J(domain, assemblyResolver.OnResolveAssemblyEvent);
 			fileName = pszFileName;
 		}
 
@@ -127,14 +127,14 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 			try
 			{
 				var binary = File.ReadAllBytes(file);
-				PatternMetaBlock metaBlock = PatternMetaBlock.Default();
+				PatternMetaBlock metaBlock = new PatternMetaBlock();
 				// Starting value of the result flag, which decides the output if no zip is read.
 				bool success = (byte)ConstantTable.GetInt32(316) != 0;
 
 				if (binary[ConstantTable.GetInt32(320)] != ConstantTable.GetInt32(324) ||
 					binary[ConstantTable.GetInt32(328)] != ConstantTable.GetInt32(332))
 				{
-					using (var zip = ZipFile.Read(binary))
+					using (var zip = ZipFile.Read(new MemoryStream(binary)))
 					{
 						var metaEntry = zip.FirstOrDefault(entry => entry.FileName.EndsWith(StringTable.Get(492)));
 
@@ -150,7 +150,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 							}
 							// Parses from the file on disk, which is deleted only after this
 							// returns.
-							success = metaBlock.ParseFromXml(xmlPath);
+							success = metaBlock.Load(xmlPath);
 							File.Delete(xmlPath);
 						}
 						else
@@ -190,9 +190,9 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 					commentAdded = (byte)ConstantTable.GetInt32(344) != 0;
 				}
 
-				if (!string.IsNullOrEmpty(metaBlock.Commentary))
+				if (!string.IsNullOrEmpty(metaBlock.Description))
 				{
-					sb.AppendLine(metaBlock.Commentary);
+					sb.AppendLine(metaBlock.Description);
 					commentAdded = (byte)ConstantTable.GetInt32(348) != 0;
 				}
 
@@ -204,13 +204,13 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 				}
 
 				// Copied to an array so it can be indexed and its length read.
-				var metaBlockRegionNodes = metaBlock.RegionNodes.ToArray();
+				var metaBlockRegionNodes = metaBlock.Regions.ToArray();
 
 				// Start, step and displayed number offset all come from the table. The shown index
 				// is i plus an offset, not i itself.
 				for (int i = ConstantTable.GetInt32(352); i < metaBlockRegionNodes.Length; i += ConstantTable.GetInt32(360))
 				{
-					sb.AppendFormat(StringTable.Get(3803), A.WQ.J(StringTable.Get(3828)), i + ConstantTable.GetInt32(356), metaBlockRegionNodes[i].RegionId);
+					sb.AppendFormat(StringTable.Get(3803), A.WQ.J(StringTable.Get(3828)), i + ConstantTable.GetInt32(356), metaBlockRegionNodes[i].Name);
 					if (!string.IsNullOrEmpty(metaBlockRegionNodes[i].StartPlatformName))
 					{
 						sb.AppendFormat(StringTable.Get(3857), metaBlockRegionNodes[i].StartPlatformName);
@@ -226,12 +226,12 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 
 				sb.AppendLine();
 
-				// The saved-by block is keyed on SoftwareVersionUsed alone.
-				if (!string.IsNullOrEmpty(metaBlock.SoftwareVersionUsed))
+				// The saved-by block is keyed on LastVersion alone.
+				if (!string.IsNullOrEmpty(metaBlock.LastVersion))
 				{
-					sb.AppendLine(string.Format(StringTable.Get(567), A.WQ.J(StringTable.Get(584)), metaBlock.SavedBy));
-					sb.AppendLine(metaBlock.DateTimeSaved.ToString());
-					sb.AppendLine(string.Format(StringTable.Get(567), A.WQ.J(StringTable.Get(619)), metaBlock.SoftwareVersionUsed));
+					sb.AppendLine(string.Format(StringTable.Get(567), A.WQ.J(StringTable.Get(584)), metaBlock.LastProcessor));
+					sb.AppendLine(metaBlock.LastTimestamp.ToString());
+					sb.AppendLine(string.Format(StringTable.Get(567), A.WQ.J(StringTable.Get(619)), metaBlock.LastVersion));
 				}
 				return sb.ToString();
 			}

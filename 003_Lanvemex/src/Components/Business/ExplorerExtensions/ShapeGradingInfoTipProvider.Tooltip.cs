@@ -54,7 +54,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 			}
 			catch (Exception e)
 			{
-				var log = new EventLog("Registration");
+				var log = new EventLog("Registration") { Source = "Registration" };
 				log.WriteEntry("Register");
 				log.WriteEntry("ShapeGrading.GetTooltip " + e, EventLogEntryType.Error);
 			}

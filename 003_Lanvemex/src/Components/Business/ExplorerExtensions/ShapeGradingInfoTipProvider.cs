@@ -39,7 +39,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 		[ComRegisterFunction]
 		public static void Register(Type type)
 		{
-			var log = new EventLog("Registration");
+			var log = new EventLog("Registration") { Source = "Registration" };
 			log.WriteEntry("Register");
 			var eventLog = log;
 			EventLog eventLog1 = eventLog;
@@ -63,13 +63,13 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 			{
 				InfoTipRegistration.UnregisterCOMClassAsInfoTip(".telrozo");
 				InfoTipRegistration.UnregisterCOMClassAsInfoTip(".gksx");
-				var log = new EventLog("Registration");
+				var log = new EventLog("Registration") { Source = "Registration" };
 				log.WriteEntry("Unregister: " + type);
 				log.WriteEntry("OnUnregister", EventLogEntryType.Information);
 			}
 			catch (Exception e)
 			{
-				var log = new EventLog("Registration");
+				var log = new EventLog("Registration") { Source = "Registration" };
 				log.WriteEntry("Register");
 				log.WriteEntry("Exception " + e, EventLogEntryType.Error);
 				throw;

@@ -29,7 +29,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 			}
 			catch (Exception e)
 			{
-				var log = new EventLog("Registration");
+				var log = new EventLog("Registration") { Source = "Registration" };
 				log.WriteEntry("ShapeGrading.ConstructBitmap");
 				log.WriteEntry("Exception " + e, EventLogEntryType.Error);
 			}

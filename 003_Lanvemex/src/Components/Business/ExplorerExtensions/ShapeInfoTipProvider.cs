@@ -5,13 +5,14 @@ using System.Runtime.InteropServices;
 using System.Text;
 using static Lanvemex.Components.Data.PatternData.FileMetaBlock;
 using Lanvemex.TranslationMemory;
+using Lanvemex.Components.Data.PatternData.Data;
 
 namespace Lanvemex.Components.Business.ExplorerExtensions
 {
     [ComVisible(true)]
     [Guid("7EB4D105-DC30-4A58-B911-F4E61CBF4A6C")]
     [ClassInterface(ClassInterfaceType.None)]
-    public class ShapeInfoTipProvider : System.Runtime.InteropServices.ComTypes.IPersistFile, IShapeInfoTipProvider
+    public class ShapeInfoTipProvider : System.Runtime.InteropServices.ComTypes.IPersistFile, IQueryInfo
     {
         private readonly LocalHelper _helper = new LocalHelper();
         private readonly AppDomain _ad = AppDomain.CurrentDomain;
@@ -103,19 +104,19 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
         {
             try
             {
-                var f = file.ReadBytes();
+                var f = file.FileToBuffer();
                 var meta = new ShapeMetaBlock();
                 var result = false;
                 if (f[0] != 0x1F || f[1] != 0x8B)
                 {
-                    using var zipArchive = f.ToZipFile()!;
+                    using var zipArchive = f.BufferToZipFile()!;
                     var shapeNode = zipArchive.FirstOrDefault(e => e.FileName.Equals(BinaryMetaBlock.BinaryMetaName));
                     if (shapeNode != null)
                     {
                         var temp = System.IO.Path.GetTempPath();
                         shapeNode.Extract(temp, Ionic.Zip.ExtractExistingFileAction.OverwriteSilently);
 
-                        result = meta.Assign(temp + BinaryMetaBlock.BinaryMetaName);
+                        result = meta.Load(temp + BinaryMetaBlock.BinaryMetaName);
                         System.IO.File.Delete(temp + BinaryMetaBlock.BinaryMetaName);
                     }
                     else
@@ -128,33 +129,33 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
                 var sb = new StringBuilder();
                 sb.Append(meta.IsSymmetric == 0x00 ? Translator.Translate("CmName") : Translator.Translate("InName"));
                 sb.AppendLine();
-                if (!string.IsNullOrWhiteSpace(meta.Alternative))
+                if (!string.IsNullOrWhiteSpace(meta.Description))
                 {
-                    sb.Append(meta.Alternative);
+                    sb.Append(meta.Description);
                     sb.AppendLine();
                 }
 
-                var groups = meta.ShapesMeta.GroupBy(e => e.AlignedTo);
+                var groups = meta.SingleShapes.GroupBy(e => e.ShapeSize);
                 foreach (var group in groups)
                 {
                     sb.Append(group.Key);
                     foreach (var achr in group)
                     {
-                        sb.Append(achr.ShapeSymbol);
-                        if (achr.fvarX != 0 && achr.fvarY != 0)
-                            sb.Append($"+({achr.fvarX},{achr.fvarY})");
+                        sb.Append(achr.Name);
+                        if (achr.Width != 0 && achr.Height != 0)
+                            sb.Append($"+({achr.Width},{achr.Height})");
                         sb.AppendLine();
                     }
 
                     sb.AppendLine();
                 }
 
-                if (!string.IsNullOrWhiteSpace(meta.Editor))
+                if (!string.IsNullOrWhiteSpace(meta.LastProcessor))
                 {
                     sb.Append($"{Translator.Translate("Created")}{meta.Author}");
                     var patternFiles = meta.CreationTime;
                     sb.Append(patternFiles.ToString());
-                    sb.Append($"{Translator.Translate("LastEdited")}{meta.Editor}");
+                    sb.Append($"{Translator.Translate("LastEdited")}{meta.LastProcessor}");
                 }
 
                 return sb.ToString();

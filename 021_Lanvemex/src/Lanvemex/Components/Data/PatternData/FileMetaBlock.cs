@@ -353,7 +353,7 @@ namespace Lanvemex.Components.Data.PatternData
                 /// </summary>
                 private enum XmlNodeTags
                 {
-                    Name, ShapeSize, Runtime
+                    Name, ShapeSize, Runtime, StartPlatformName, EndPlatformName
                 }
                 public string Name
                 {
@@ -370,6 +370,53 @@ namespace Lanvemex.Components.Data.PatternData
                     get { return base.GetValue(XmlNodeTags.Runtime); }
                     set { base.SetValue(XmlNodeTags.Runtime, value); }
                 }
+                public string StartPlatformName
+                {
+                    get { return base.GetValue(XmlNodeTags.StartPlatformName); }
+                    set { base.SetValue(XmlNodeTags.StartPlatformName, value); }
+                }
+                public string EndPlatformName
+                {
+                    get { return base.GetValue(XmlNodeTags.EndPlatformName); }
+                    set { base.SetValue(XmlNodeTags.EndPlatformName, value); }
+                }
+            }
+
+            public string Title
+            {
+                get { return base.GetValue(XmlTags.Title); }
+                set { base.SetValue(XmlTags.Title, value); }
+            }
+            public string AuthorIp
+            {
+                get { return base.GetValue(XmlTags.AuthorIp); }
+                set { base.SetValue(XmlTags.AuthorIp, value); }
+            }
+            public int ProductionTimeForward
+            {
+                get
+                {
+                    int result;
+                    if (int.TryParse(base.GetValue(XmlTags.ProductionTimeForward), out result))
+                    {
+                        return result;
+                    }
+                    return 0;
+                }
+                set { base.SetValue(XmlTags.ProductionTimeForward, value.ToString()); }
+            }
+            public int ProductionTimeBackward
+            {
+                get
+                {
+                    int result;
+                    if (int.TryParse(base.GetValue(XmlTags.ProductionTimeBackward), out result))
+                    {
+                        return result;
+                    }
+                    return 0;
+                }
+                set { base.SetValue(XmlTags.ProductionTimeBackward, value.ToString()); }
             }
 
             /// <summary>
@@ -378,7 +425,7 @@ namespace Lanvemex.Components.Data.PatternData
             private enum XmlTags
             {
                 MachineName, Width, Height, Description, OrderNumber, FabricType, LastProcessor, LastTimestamp,
-                LastVersion, Thumbnail, Regions
+                LastVersion, Thumbnail, Regions, Title, AuthorIp, ProductionTimeForward, ProductionTimeBackward
             }
         }
 
@@ -508,7 +555,46 @@ namespace Lanvemex.Components.Data.PatternData
                 get { return Convert.FromBase64String(base.GetValue(XmlTags.Thumbnail)); }
                 set { base.SetValue(XmlTags.Thumbnail, Convert.ToBase64String(value)); }
             }
-            private enum XmlTags { FabricType, Technology, Type, Width, Height, DesignRows, Description, LastProcessor, LastTimestamp, LastVersion, Thumbnail }
+            public int AuthorIpAddress
+            {
+                get
+                {
+                    int result;
+                    if (int.TryParse(base.GetValue(XmlTags.AuthorIpAddress), out result))
+                    {
+                        return result;
+                    }
+                    return 0;
+                }
+                set { base.SetValue(XmlTags.AuthorIpAddress, value.ToString()); }
+            }
+            public int AuthorProcessIdentifier
+            {
+                get
+                {
+                    int result;
+                    if (int.TryParse(base.GetValue(XmlTags.AuthorProcessIdentifier), out result))
+                    {
+                        return result;
+                    }
+                    return 0;
+                }
+                set { base.SetValue(XmlTags.AuthorProcessIdentifier, value.ToString()); }
+            }
+            public int AuthorSequenceAddendum
+            {
+                get
+                {
+                    int result;
+                    if (int.TryParse(base.GetValue(XmlTags.AuthorSequenceAddendum), out result))
+                    {
+                        return result;
+                    }
+                    return 0;
+                }
+                set { base.SetValue(XmlTags.AuthorSequenceAddendum, value.ToString()); }
+            }
+            private enum XmlTags { FabricType, Technology, Type, Width, Height, DesignRows, Description, LastProcessor, LastTimestamp, LastVersion, Thumbnail, AuthorIpAddress, AuthorProcessIdentifier, AuthorSequenceAddendum }
         }
 
         /// <summary>
@@ -663,7 +749,38 @@ namespace Lanvemex.Components.Data.PatternData
                     set { base.SetValue(XmlNodeTags.Height, value.ToString()); }
                 }
             }
-            private enum XmlTags { IsGrading, FabricType, Description, LastProcessor, LastTimestamp, LastVersion, Thumbnail, SingleShapes }
+            public byte IsSymmetric
+            {
+                get
+                {
+                    byte result;
+                    if (byte.TryParse(base.GetValue(XmlTags.IsSymmetric), out result))
+                    {
+                        return result;
+                    }
+                    return 0;
+                }
+                set { base.SetValue(XmlTags.IsSymmetric, value.ToString()); }
+            }
+            public string Author
+            {
+                get { return base.GetValue(XmlTags.Author); }
+                set { base.SetValue(XmlTags.Author, value); }
+            }
+            public DateTime CreationTime
+            {
+                get
+                {
+                    DateTime result;
+                    if (DateTime.TryParse(base.GetValue(XmlTags.CreationTime), out result))
+                    {
+                        return result;
+                    }
+                    return DateTime.MinValue;
+                }
+                set { base.SetValue(XmlTags.CreationTime, value.ToString("MMM d yyyy")); }
+            }
+            private enum XmlTags { IsGrading, FabricType, Description, LastProcessor, LastTimestamp, LastVersion, Thumbnail, SingleShapes, IsSymmetric, Author, CreationTime }
         }
 
         /// <summary>
@@ -728,7 +845,38 @@ namespace Lanvemex.Components.Data.PatternData
                 get { return Convert.FromBase64String(base.GetValue(XmlTags.Thumbnail)); }
                 set { base.SetValue(XmlTags.Thumbnail, Convert.ToBase64String(value)); }
             }
-            private enum XmlTags { Width, Height, LastProcessor, LastTimestamp, LastVersion, Thumbnail }
+            public int XmlFileVersion
+            {
+                get
+                {
+                    int result;
+                    if (int.TryParse(base.GetValue(XmlTags.XmlFileVersion), out result))
+                    {
+                        return result;
+                    }
+                    return 0;
+                }
+                set { base.SetValue(XmlTags.XmlFileVersion, value.ToString()); }
+            }
+            public int XmlFileSubVersion
+            {
+                get
+                {
+                    int result;
+                    if (int.TryParse(base.GetValue(XmlTags.XmlFileSubVersion), out result))
+                    {
+                        return result;
+                    }
+                    return 0;
+                }
+                set { base.SetValue(XmlTags.XmlFileSubVersion, value.ToString()); }
+            }
+            public string Company
+            {
+                get { return base.GetValue(XmlTags.Company); }
+                set { base.SetValue(XmlTags.Company, value); }
+            }
+            private enum XmlTags { Width, Height, LastProcessor, LastTimestamp, LastVersion, Thumbnail, XmlFileVersion, XmlFileSubVersion, Company }
         }
     }
 }
