@@ -46,6 +46,10 @@ namespace Lanvemex.Components.Business
 
         public IKnittingRangePlacementBusiness KnittingRangePlacementBusiness { get; }
 
+        public IShapeElementDefaults ElementDefaults { get; }
+
+        public IShapeImporter ShapeImporter { get; }
+
         /// <summary>
         /// A new grading shape built from its template gets the marks of its grading points placed on
         /// every single shape of every size.
