@@ -7,6 +7,7 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Machine;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision.DataContracts.Machine.Advanced;
 
 namespace Lanvemex.Vision.Machine
 {
@@ -22,7 +23,7 @@ namespace Lanvemex.Vision.Machine
         /// </summary>
         private sealed class DatabaseData
         {
-            public List<YcStaggerItem> ycStaggerList = new List<YcStaggerItem>();
+            public List<LID> ycStaggerList = new List<LID>();
         }
         private readonly YcStagger.DatabaseData databaseData = new YcStagger.DatabaseData();
 
@@ -30,7 +31,7 @@ namespace Lanvemex.Vision.Machine
         {
             public int ydf;
 
-            public List<YcStaggerItem> ycStaggerList = new List<YcStaggerItem>();
+            public List<LID> ycStaggerList = new List<LID>();
         }
 
         private readonly YcStagger.Data data = new YcStagger.Data();
@@ -82,7 +83,7 @@ namespace Lanvemex.Vision.Machine
                 // DataChanged handler that reads YDF still sees the old value.
                 this.RecordChange(this.data.ydf, value, 
                     Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YDF);
-                this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YDF));
+                this.dataChanged.FireEvent(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YDF));
                 this.data.ydf = value;
                 this.HasClientData = true;
             }
@@ -104,7 +105,7 @@ namespace Lanvemex.Vision.Machine
                 }
                 this.RecordChange(this.hasClientData, value, 
                     Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.HasClientData);
-                this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.HasClientData));
+                this.dataChanged.FireEvent(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.HasClientData));
                 this.hasClientData = value;
             }
         }
@@ -116,7 +117,7 @@ namespace Lanvemex.Vision.Machine
         public YcStagger(Lanvemex.Components.Data.PatternData.Machine.MachineDataBase db, int setting)
         {
             string cmd = "select * from YcStagger where YarnCarrierGroupSetting=" + setting;
-            IEnumerable<Lanvemex.Components.Data.PatternData.Machine.DatabaseRecord> enumerable = db.Fetch(cmd);
+            IEnumerable<Lanvemex.Components.Data.PatternData.Machine.DatabaseRecord> enumerable = db.Execute(cmd);
             // Exactly one row must match the setting. Zero rows or several rows both throw, with
             // the same "No YarnCarrierGroupSetting" message.
             if (enumerable.Count<Lanvemex.Components.Data.PatternData.Machine.DatabaseRecord>() != 1)
@@ -124,28 +125,28 @@ namespace Lanvemex.Vision.Machine
                 throw new System.ArgumentException("No YarnCarrierGroupSetting with ID " + setting + ".");
             }
             Lanvemex.Components.Data.PatternData.Machine.DatabaseRecord databaseRecord = enumerable.First();
-            this.data.ydf = (int)databaseRecord["FeederNo"];
+            this.data.ydf = databaseRecord.GetInt("FeederNo");
             // Tracks 0 to 4 inclusive give five items. Each reads columns named by suffixing the
             // track number, for example track 3 reads CarrierLeft3 and CarrierRight3. The track
             // range checks in the getters and setters depend on exactly these five tracks
             // existing.
             for (int i = 0; i <= 4; i++)
             {
-                YcStaggerItem newItem = new YcStaggerItem();
-                newItem.Track = i;
-                newItem.StaggerLeft = (int)databaseRecord["CarrierLeft" + i];
-                newItem.StaggerRight = (int)databaseRecord["CarrierRight" + i];
+                LID newItem = new LID();
+                newItem.TrackNumber = i;
+                newItem.NormalLeft = databaseRecord.GetInt("CarrierLeft" + i);
+                newItem.NormalRight = databaseRecord.GetInt("CarrierRight" + i);
                 // Clamp and knock-over offsets come from the ClampLeft/ClampRight and
                 // KnockOverLeft/KnockOverRight columns with the same track suffix, so track 2
                 // reads ClampLeft2 and KnockOverRight2.
-                newItem.ClampLeft = (int)databaseRecord["ClampLeft" + i];
-                newItem.ClampRight = (int)databaseRecord["ClampRight" + i];
-                newItem.KawLeft = (int)databaseRecord["KnockOverLeft" + i];
-                newItem.KawRight = (int)databaseRecord["KnockOverRight" + i];
+                newItem.ClampLeft = databaseRecord.GetInt("ClampLeft" + i);
+                newItem.ClampRight = databaseRecord.GetInt("ClampRight" + i);
+                newItem.KawLeft = databaseRecord.GetInt("KnockOverLeft" + i);
+                newItem.KawRight = databaseRecord.GetInt("KnockOverRight" + i);
                 // The same item object goes into both lists, so a later SetStagger,
                 // SetStaggerClamp or SetStaggerKaw on the working list also changes the entry kept
                 // in the database list.
-                YcStaggerItem item = newItem;
+                LID item = newItem;
                 this.databaseData.ycStaggerList.Add(item);
                 this.data.ycStaggerList.Add(item);
             }
@@ -159,9 +160,9 @@ namespace Lanvemex.Vision.Machine
             }
             // First throws if the list holds no item for the track, which can happen on an
             // instance built with the parameterless constructor before anything is loaded.
-            YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
-            left = item.StaggerLeft;
-            right = item.StaggerRight;
+            LID item = this.data.ycStaggerList.First((LID k) => k.TrackNumber == track);
+            left = item.NormalLeft;
+            right = item.NormalRight;
         }
 
         public void SetStagger(int track, int left, int right)
@@ -170,15 +171,15 @@ namespace Lanvemex.Vision.Machine
             {
                 throw new System.ArgumentOutOfRangeException("Track " + track + " is not supported.");
             }
-            YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
+            LID item = this.data.ycStaggerList.First((LID k) => k.TrackNumber == track);
             // The undo entry stores the track with both value pairs, so Process can replay either
             // pair through this same method. The replay records again, but only if a transaction
             // is open.
-            this.RecordChange(new System.Tuple<int, int, int>(track, left, right), new System.Tuple<int, int, int>(track, item.StaggerLeft, item.StaggerRight), 
+            this.RecordChange(new System.Tuple<int, int, int>(track, left, right), new System.Tuple<int, int, int>(track, item.NormalLeft, item.NormalRight), 
                 Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger);
-            this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger));
-            item.StaggerLeft = left;
-            item.StaggerRight = right;
+            this.dataChanged.FireEvent(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger));
+            item.NormalLeft = left;
+            item.NormalRight = right;
             this.HasClientData = true;
         }
 
@@ -188,7 +189,7 @@ namespace Lanvemex.Vision.Machine
             {
                 throw new System.ArgumentOutOfRangeException("Track " + track + " is not supported.");
             }
-            YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
+            LID item = this.data.ycStaggerList.First((LID k) => k.TrackNumber == track);
             left = item.ClampLeft;
             right = item.ClampRight;
         }
@@ -199,10 +200,10 @@ namespace Lanvemex.Vision.Machine
             {
                 throw new System.ArgumentOutOfRangeException("Track " + track + " is not supported.");
             }
-            YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
+            LID item = this.data.ycStaggerList.First((LID k) => k.TrackNumber == track);
             this.RecordChange(new System.Tuple<int, int, int>(track, left, right), new System.Tuple<int, int, int>(track, item.ClampLeft, item.ClampRight), 
                 Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerClamp);
-            this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerClamp));
+            this.dataChanged.FireEvent(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerClamp));
             item.ClampLeft = left;
             item.ClampRight = right;
             this.HasClientData = true;
@@ -214,7 +215,7 @@ namespace Lanvemex.Vision.Machine
             {
                 throw new System.ArgumentOutOfRangeException("Track " + track + " is not supported.");
             }
-            YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
+            LID item = this.data.ycStaggerList.First((LID k) => k.TrackNumber == track);
             left = item.KawLeft;
             right = item.KawRight;
         }
@@ -225,10 +226,10 @@ namespace Lanvemex.Vision.Machine
             {
                 throw new System.ArgumentOutOfRangeException("Track " + track + " is not supported.");
             }
-            YcStaggerItem item = this.data.ycStaggerList.First((YcStaggerItem k) => k.Track == track);
+            LID item = this.data.ycStaggerList.First((LID k) => k.TrackNumber == track);
             this.RecordChange(new System.Tuple<int, int, int>(track, left, right), new System.Tuple<int, int, int>(track, item.KawLeft, item.KawRight), 
                 Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerKaw);
-            this.dataChanged.Raise(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerKaw));
+            this.dataChanged.FireEvent(this, new System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties>(Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStaggerKaw));
             item.KawLeft = left;
             item.KawRight = right;
             this.HasClientData = true;
@@ -240,7 +241,7 @@ namespace Lanvemex.Vision.Machine
             // Only tasks whose target is a YcStaggerProperties value are handled here; any other
             // target is ignored. Redo applies NewValue and undo applies OldValue through the
             // public setters, so replaying a change raises DataChanged as a live edit does.
-            Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties? property = dataTaskRef.Target as Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties?;
+            Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties? property = dataTaskRef.Property as Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties?;
             if (property == null)
             {
                 return;
@@ -253,7 +254,7 @@ namespace Lanvemex.Vision.Machine
                     this.HasClientData = ((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef).NewValue;
                     return;
                 case Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YDF:
-                    this.YDF = ((Lanvemex.Components.Data.IDataTaskRef<byte>)dataTaskRef).NewValue;
+                    this.YDF = ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).NewValue;
                     return;
                 case Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger:
                 {
@@ -286,7 +287,7 @@ namespace Lanvemex.Vision.Machine
                     this.HasClientData = ((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef).OldValue;
                     return;
                 case Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YDF:
-                    this.YDF = ((Lanvemex.Components.Data.IDataTaskRef<byte>)dataTaskRef).OldValue;
+                    this.YDF = ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).OldValue;
                     return;
                 case Lanvemex.Components.Data.PatternData.Machine.YcStaggerProperties.YcStagger:
                 {
@@ -316,7 +317,7 @@ namespace Lanvemex.Vision.Machine
         {
             // With no transaction manager, a change is applied and announced but nothing is
             // recorded for undo.
-            Lanvemex.Components.Data.ITransactionManager instance = TransactionManagerProvider.Instance;
+            Lanvemex.Components.Data.ITransactionManager instance = TransactionManager.Instance;
             if (instance == null)
             {
                 return;
@@ -326,7 +327,7 @@ namespace Lanvemex.Vision.Machine
 
         public System.Xml.Linq.XElement Save(Lanvemex.Components.Data.PatternData.IStorageSchema schema, System.Xml.Linq.XElement targetNode)
 		{
-			int version = schema.GetVersion(StorageSchemaComponent.Machine);
+			int version = schema.GetVersion(A.UOV.Machine);
 			if (version == Lanvemex.Components.Data.StorageSchemaVersion.Version1)
 			{
 				return null;
@@ -346,13 +347,13 @@ namespace Lanvemex.Vision.Machine
             // Values that came only from the database are therefore not saved.
             if (this.hasClientData)
             {
-                XmlAttributeHelper.Set(targetNode, YcStagger.XmlKey.v, (object)version);
-                XmlAttributeHelper.Set(targetNode, YcStagger.XmlKey.a0, (object)this.data.ydf);
-                using (List<YcStaggerItem>.Enumerator enumerator = this.data.ycStaggerList.GetEnumerator())
+                targetNode.SetAttributeValue(YcStagger.XmlKey.v.ToString(), version);
+                targetNode.SetAttributeValue(YcStagger.XmlKey.a0.ToString(), this.data.ydf);
+                using (List<LID>.Enumerator enumerator = this.data.ycStaggerList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
-                        YcStaggerItem current = enumerator.Current;
+                        LID current = enumerator.Current;
                         // Each track item is saved as its own n0 child element, in list order.
                         targetNode.Add(current.Save(schema, new System.Xml.Linq.XElement(YcStagger.XmlKey.n0.ToString())));
                     }
@@ -369,7 +370,7 @@ namespace Lanvemex.Vision.Machine
 		{
 			// A node without a version attribute is accepted unchanged: it counts as success and
 			// keeps the database values.
-			System.Nullable<int> num = XmlAttributeHelper.Get(node, 
+			System.Nullable<int> num = node.ReadVersion(
                 YcStagger.XmlKey.v);
 			if (num == null)
 			{
@@ -427,13 +428,14 @@ namespace Lanvemex.Vision.Machine
 							}
 							else
 							{
-								YcStaggerItem item = new YcStaggerItem();
+								LID item = new LID();
 								// A failing item aborts the whole load with false. Items read
 								// before it stay in the list.
 								if (!item.Load(current))
 								{
 									return false;
 								}
+								this.data.ycStaggerList.RemoveAll(k => k.TrackNumber == item.TrackNumber);
 								this.data.ycStaggerList.Add(item);
 								// The backing field is set directly, so loading items does not
 								// record an undo step or raise an event for the flag.
