@@ -19,7 +19,7 @@ namespace A
 		{
 			get
 			{
-				return ControlDataKind.PresserFootInstruction;
+				return ControlDataKind.PresserFoot;
 			}
 		}
 
