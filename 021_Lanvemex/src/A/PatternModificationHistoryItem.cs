@@ -23,7 +23,7 @@ namespace A
             PatternModificationHistoryItem clone = new PatternModificationHistoryItem();
 
             // Copies every field. The item holds no other state.
-            UC(clone);
+            CopyMetaDataTo(clone);
 
             return clone;
         }
@@ -47,15 +47,15 @@ namespace A
 
         public string Processor
         {
-            get { return this.ZA((Enum)HistoryItemElement.Processor) ? this.ZA<string>((Enum)HistoryItemElement.Processor) : string.Empty; }
-            set { this.ZA<string>((Enum)HistoryItemElement.Processor, value, CUJ.J(336240) != 0, HUJ.J(188799)); }
+            get { return this.HasMetaData((Enum)HistoryItemElement.Processor) ? this.GetMetaData<string>((Enum)HistoryItemElement.Processor) : string.Empty; }
+            set { this.SetMetaData<string>((Enum)HistoryItemElement.Processor, value, CUJ.J(336240) != 0, HUJ.J(188799)); }
         }
 
         public DateTime Timestamp
         {
             // An unset timestamp reads as DateTime.MinValue.
-            get { return this.ZA((Enum)HistoryItemElement.Timestamp) ? this.ZA<DateTime>((Enum)HistoryItemElement.Timestamp) : DateTime.MinValue; }
-            set { this.ZA<DateTime>((Enum)HistoryItemElement.Timestamp, value, CUJ.J(336256) != 0, HUJ.J(188818)); }
+            get { return this.HasMetaData((Enum)HistoryItemElement.Timestamp) ? this.GetMetaData<DateTime>((Enum)HistoryItemElement.Timestamp) : DateTime.MinValue; }
+            set { this.SetMetaData<DateTime>((Enum)HistoryItemElement.Timestamp, value, CUJ.J(336256) != 0, HUJ.J(188818)); }
         }
 
         public string TimestampAsText
@@ -63,26 +63,26 @@ namespace A
             get
             {
                 // An unset timestamp gives an empty string, not the text of MinValue.
-                if (!this.ZA((Enum)(HistoryItemElement)CUJ.J(336260)))
+                if (!this.HasMetaData((Enum)(HistoryItemElement)CUJ.J(336260)))
                 {
                     return string.Empty;
                 }
 
                 // Invariant culture keeps the text the same on every machine locale.
-                return this.ZA<DateTime>((Enum)(HistoryItemElement)CUJ.J(336264)).ToString(HUJ.J(188837), System.Globalization.CultureInfo.InvariantCulture);
+                return this.GetMetaData<DateTime>((Enum)(HistoryItemElement)CUJ.J(336264)).ToString(HUJ.J(188837), System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 
         public string Version
         {
-            get { return this.ZA((Enum)HistoryItemElement.Version) ? this.ZA<string>((Enum)HistoryItemElement.Version) : string.Empty; }
-            set { this.ZA<string>((Enum)HistoryItemElement.Version, value, true, HUJ.J(181130)); }
+            get { return this.HasMetaData((Enum)HistoryItemElement.Version) ? this.GetMetaData<string>((Enum)HistoryItemElement.Version) : string.Empty; }
+            set { this.SetMetaData<string>((Enum)HistoryItemElement.Version, value, true, HUJ.J(181130)); }
         }
 
         public HistoryClassification Modification
         {
-            get { return this.ZA((Enum)HistoryItemElement.Modification) ? this.ZA<HistoryClassification>((Enum)HistoryItemElement.Modification) : (HistoryClassification)CUJ.J(336288); }
-            set { this.ZA<HistoryClassification>((Enum)HistoryItemElement.Modification, value, CUJ.J(336300) != 0, HUJ.J(188840)); }
+            get { return this.HasMetaData((Enum)HistoryItemElement.Modification) ? this.GetMetaData<HistoryClassification>((Enum)HistoryItemElement.Modification) : (HistoryClassification)CUJ.J(336288); }
+            set { this.SetMetaData<HistoryClassification>((Enum)HistoryItemElement.Modification, value, CUJ.J(336300) != 0, HUJ.J(188840)); }
         }
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
@@ -101,14 +101,14 @@ namespace A
             }
 
             // Only set fields are written, so an unset field stays unset after a save and load.
-            if (this.ZA((Enum)(HistoryItemElement)CUJ.J(336320)))
+            if (this.HasMetaData((Enum)(HistoryItemElement)CUJ.J(336320)))
             {
                 XElement xProcessor = new XElement(((HistoryItemElement)CUJ.J(336324)).ToString());
                 xProcessor.Add(this.Processor);
                 targetNode.Add(xProcessor);
             }
 
-            if (this.ZA((Enum)(HistoryItemElement)CUJ.J(336328)))
+            if (this.HasMetaData((Enum)(HistoryItemElement)CUJ.J(336328)))
             {
                 XElement xTimestamp = new XElement(((HistoryItemElement)CUJ.J(336332)).ToString());
                 // Stored as ticks, with no time zone kind, so Load rebuilds it with an unspecified
@@ -117,14 +117,14 @@ namespace A
                 targetNode.Add(xTimestamp);
             }
 
-            if (this.ZA((Enum)(HistoryItemElement)CUJ.J(336336)))
+            if (this.HasMetaData((Enum)(HistoryItemElement)CUJ.J(336336)))
             {
                 XElement xTPVersion = new XElement(((HistoryItemElement)CUJ.J(336340)).ToString());
                 xTPVersion.Add(this.Version);
                 targetNode.Add(xTPVersion);
             }
 
-            if (this.ZA((Enum)(HistoryItemElement)CUJ.J(336344)))
+            if (this.HasMetaData((Enum)(HistoryItemElement)CUJ.J(336344)))
             {
                 XElement xHistoryClassification = new XElement(((HistoryItemElement)CUJ.J(336348)).ToString());
                 xHistoryClassification.Add(this.Modification.ToString());
