@@ -1,6 +1,7 @@
 using System;
 using A;
 using Lanvemex.Components.Data.IO.KnittingElements;
+using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
@@ -171,7 +172,7 @@ namespace A
         {
             if (this.modifyEnqueue != null)
             {
-                FOV.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, property);
+                TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, property);
             }
         }
 
@@ -187,19 +188,19 @@ namespace A
                 switch (QQG.J(ref multiStepNarrowingItemRefProperties))
                 {
                 case MultiStepNarrowingItemRefProperties.Distance:
-                    IQG.J(this, (processType == ProcessType.RedoOperation) ? LKM.J((Lanvemex.Components.Data.IDataTaskRef<short>)(object)dataTaskRef) : IKM.J((Lanvemex.Components.Data.IDataTaskRef<short>)(object)dataTaskRef));
+                    IQG.J(this, (processType == ProcessType.Undo) ? LKM.J((Lanvemex.Components.Data.IDataTaskRef<short>)(object)dataTaskRef) : IKM.J((Lanvemex.Components.Data.IDataTaskRef<short>)(object)dataTaskRef));
                     return;
                 case MultiStepNarrowingItemRefProperties.ShapeNarrowingLook:
-                    LQG.J(this, (processType == ProcessType.RedoOperation) ? QDK.J((Lanvemex.Components.Data.IDataTaskRef<ShapeNarrowingLook>)(object)dataTaskRef) : MDK.J((Lanvemex.Components.Data.IDataTaskRef<ShapeNarrowingLook>)(object)dataTaskRef));
+                    LQG.J(this, (processType == ProcessType.Undo) ? QDK.J((Lanvemex.Components.Data.IDataTaskRef<ShapeNarrowingLook>)(object)dataTaskRef) : MDK.J((Lanvemex.Components.Data.IDataTaskRef<ShapeNarrowingLook>)(object)dataTaskRef));
                     return;
                 case MultiStepNarrowingItemRefProperties.ShapeOverlapWidthNarrowing:
-                    EQG.J(this, (processType == ProcessType.RedoOperation) ? FQG.J((Lanvemex.Components.Data.IDataTaskRef<ShapeOverlapWidthNarrowing>)(object)dataTaskRef) : SQG.J((Lanvemex.Components.Data.IDataTaskRef<ShapeOverlapWidthNarrowing>)(object)dataTaskRef));
+                    EQG.J(this, (processType == ProcessType.Undo) ? FQG.J((Lanvemex.Components.Data.IDataTaskRef<ShapeOverlapWidthNarrowing>)(object)dataTaskRef) : SQG.J((Lanvemex.Components.Data.IDataTaskRef<ShapeOverlapWidthNarrowing>)(object)dataTaskRef));
                     return;
                 case MultiStepNarrowingItemRefProperties.Index:
-                    ZQG.J(this, (processType == ProcessType.RedoOperation) ? KXQ.J((Lanvemex.Components.Data.IDataTaskRef<ushort>)(object)dataTaskRef) : GXQ.J((Lanvemex.Components.Data.IDataTaskRef<ushort>)(object)dataTaskRef));
+                    ZQG.J(this, (processType == ProcessType.Undo) ? KXQ.J((Lanvemex.Components.Data.IDataTaskRef<ushort>)(object)dataTaskRef) : GXQ.J((Lanvemex.Components.Data.IDataTaskRef<ushort>)(object)dataTaskRef));
                     return;
                 case MultiStepNarrowingItemRefProperties.Side:
-                    NQG.J(this, (processType == ProcessType.RedoOperation) ? LIG.J((Lanvemex.Components.Data.IDataTaskRef<MultiStepSide>)(object)dataTaskRef) : IIG.J((Lanvemex.Components.Data.IDataTaskRef<MultiStepSide>)(object)dataTaskRef));
+                    NQG.J(this, (processType == ProcessType.Undo) ? LIG.J((Lanvemex.Components.Data.IDataTaskRef<MultiStepSide>)(object)dataTaskRef) : IIG.J((Lanvemex.Components.Data.IDataTaskRef<MultiStepSide>)(object)dataTaskRef));
                     return;
                 default:
                     throw PYX.J();

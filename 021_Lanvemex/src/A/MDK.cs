@@ -1,0 +1,17 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Shape;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: MDK.J(dataTaskRef) is dataTaskRef.NewValue, the value that redo puts
+	/// back, beside QDK.J's old value for undo (the table items' Process, JDD and ODD).
+	/// </summary>
+	internal static class MDK
+	{
+		public static ShapeNarrowingLook J(IDataTaskRef<ShapeNarrowingLook> dataTaskRef)
+		{
+			return dataTaskRef.NewValue;
+		}
+	}
+}

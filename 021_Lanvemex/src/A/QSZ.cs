@@ -1,0 +1,18 @@
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: QSZ.J(target, value) is target.ShapeNarrowingLook = value on an
+	/// IMultiStepNarrowingItemRef: MultiStepNarrowingItemRef.CopyTo "copies values through the target's
+	/// setters", the shape rasterizer (EVV) fills the narrowing items it makes.
+	/// </summary>
+	internal static class QSZ
+	{
+		public static void J(IMultiStepNarrowingItemRef target, ShapeNarrowingLook value)
+		{
+			target.ShapeNarrowingLook = value;
+		}
+	}
+}
