@@ -4,10 +4,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Loom.Diagnostics;
-using Lanvemex.Loom.Data.PatternData;
-using Lanvemex.Loom.Data.PatternData.State;
-using Lanvemex.Serialize;
 
 namespace A;
 
@@ -121,9 +117,9 @@ internal sealed class CommentData : ICommentData, IDataContract
 		if (CKY.J(ref num) == CUJ.J(408072))
 		{
 			string value = ECY.J(FCY.J(node, JCY.J(((CommentElement)CUJ.J(408080)).ToString())));
-			// Text is accepted only when the check passes; otherwise the old text stays and an
+			// Text is accepted only when it is not empty; otherwise the old text stays and an
 			// error is reported.
-			if (YHY.J(value))
+			if (!YHY.J(value))
 			{
 				text = value;
 			}
