@@ -74,11 +74,11 @@ namespace A
                 // event and records no step.
                 if (yarnCarrierKey.Key != value.Key)
                 {
-                    // ZA is called before the field is assigned so it gets both the old and the
+                    // The task is recorded before the field is assigned so it gets both the old and the
                     // new value.
-                    ZA(yarnCarrierKey, value, (Enum)(TableItemRefYarnMeasureWheelProperties)CUJ.J(355328));
+                    RecordTaskIfTransactionIsOpen(yarnCarrierKey, value, (Enum)(TableItemRefYarnMeasureWheelProperties)CUJ.J(355328));
                     yarnCarrierKey = value;
-                    TableRefCollectionBase cap = base.cap;
+                    TableRefCollectionBase cap = base._table;
                     // The owner is called only while the item is attached; clones have none.
                     if (cap != null)
                     {
@@ -99,9 +99,9 @@ namespace A
             {
                 if (correction != value)
                 {
-                    ZA(correction, value, (Enum)(TableItemRefYarnMeasureWheelProperties)CUJ.J(355336));
+                    RecordTaskIfTransactionIsOpen(correction, value, (Enum)(TableItemRefYarnMeasureWheelProperties)CUJ.J(355336));
                     correction = value;
-                    TableRefCollectionBase cap = base.cap;
+                    TableRefCollectionBase cap = base._table;
                     if (cap != null)
                     {
                         QYK.J(cap);
@@ -123,9 +123,9 @@ namespace A
                 // a difference.
                 if (HPY.J(description, value))
                 {
-                    ZA(description, value, (Enum)(TableItemRefYarnMeasureWheelProperties)CUJ.J(355344));
+                    RecordTaskIfTransactionIsOpen(description, value, (Enum)(TableItemRefYarnMeasureWheelProperties)CUJ.J(355344));
                     description = value;
-                    TableRefCollectionBase cap = base.cap;
+                    TableRefCollectionBase cap = base._table;
                     if (cap != null)
                     {
                         QYK.J(cap);
@@ -146,7 +146,7 @@ namespace A
         /// </summary>
         public void UC(JDD target, bool withKey = false)
         {
-            base.UC(target, withKey);
+            base.CopyBaseTo(target, withKey);
             LBK.J(target, yarnCarrierKey);
             SBK.J(target, correction);
             FBK.J(target, description);
@@ -170,7 +170,7 @@ namespace A
         /// </summary>
         public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
-            JSK.J(this, dataTaskRef, processType);
+            base.Process(dataTaskRef, processType);
             TableItemRefYarnMeasureWheelProperties? tableItemRefYarnMeasureWheelProperties = (object)STQ.J(dataTaskRef) as TableItemRefYarnMeasureWheelProperties?;
             if (MBK.J(ref tableItemRefYarnMeasureWheelProperties))
             {
@@ -222,7 +222,7 @@ namespace A
                 {
                     DCY.J(targetNode, JCY.J(HUJ.J(187202)), description);
                 }
-                KQR.J(targetNode, YSK.J(this, schema, OQR.J(JCY.J(HUJ.J(187295)))));
+                KQR.J(targetNode, base.Save(schema, OQR.J(JCY.J(HUJ.J(187295)))));
                 // The version attribute is written only when this check passes, so an entry with
                 // nothing else stored produces no element at all.
                 if (CZL.J(targetNode) || SUI.J(targetNode))
@@ -344,7 +344,7 @@ namespace A
                             {
                                 // A child that fails to load ends the load with false; the
                                 // children read before it stay applied.
-                                if (!RSK.J(this, item))
+                                if (!base.Load(item))
                                 {
                                     return CUJ.J(355448) != 0;
                                 }
