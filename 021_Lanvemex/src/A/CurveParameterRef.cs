@@ -75,7 +75,7 @@ namespace A {
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType) {
             // A task with no reference property, or one that is not a CurveParameterRefProperties
             // value, is ignored silently.
-            var z = dataTaskRef.ReferenceProperty as CurveParameterRefProperties?;
+            var z = dataTaskRef.Property as CurveParameterRefProperties?;
             if (!z.HasValue)
                 return;
 
@@ -84,119 +84,119 @@ namespace A {
                 // task whose generic type differs from its property throws InvalidCastException
                 // here.
                 case CurveParameterRefProperties.BindOffWidthInStitches:
-                    BindOffWidthInStitches = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<int>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<int>) dataTaskRef)).UndoData;
+                    BindOffWidthInStitches = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<int>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<int>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.HeightCalculationKind:
-                    HeightCalculationKind = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<HeightCalculationKind>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<HeightCalculationKind>) dataTaskRef)).UndoData;
+                    HeightCalculationKind = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<HeightCalculationKind>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<HeightCalculationKind>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.HeightFactor:
-                    HeightFactor = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<byte>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<byte>) dataTaskRef)).UndoData;
+                    HeightFactor = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<byte>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<byte>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.HeightOffset:
-                    HeightOffset = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<byte>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<byte>) dataTaskRef)).UndoData;
+                    HeightOffset = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<byte>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<byte>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.CountStepMarksFairIsle:
-                    CountStepMarksFairIsle = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<int>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<int>) dataTaskRef)).UndoData;
+                    CountStepMarksFairIsle = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<int>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<int>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.CountStepsFairIsle:
-                    CountStepsFairIsle = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<int>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<int>) dataTaskRef)).UndoData;
+                    CountStepsFairIsle = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<int>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<int>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.IsBindOffAndNarrowingInOneRow:
-                    IsBindOffAndNarrowingInOneRow = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<bool>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<bool>) dataTaskRef)).UndoData;
+                    IsBindOffAndNarrowingInOneRow = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<bool>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<bool>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.IsCurveBindOffAllowed:
-                    IsCurveBindOffAllowed = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<bool>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<bool>) dataTaskRef)).UndoData;
+                    IsCurveBindOffAllowed = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<bool>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<bool>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.MinStepHeightAtEnd:
-                    MinStepHeightAtEnd = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<int>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<int>) dataTaskRef)).UndoData;
+                    MinStepHeightAtEnd = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<int>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<int>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.MinStepHeightNarrowing:
-                    MinStepHeightNarrowing = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<int>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<int>) dataTaskRef)).UndoData;
+                    MinStepHeightNarrowing = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<int>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<int>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.MinStepHeightWidening:
-                    MinStepHeightWidening = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<int>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<int>) dataTaskRef)).UndoData;
+                    MinStepHeightWidening = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<int>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<int>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.PercentualBindOffWidth:
-                    PercentualBindOffWidth = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<double>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<double>) dataTaskRef)).UndoData;
+                    PercentualBindOffWidth = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<double>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<double>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.IsFixedBindOffWidthInStitches:
-                    IsFixedBindOffWidthInStitches = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<bool>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<bool>) dataTaskRef)).UndoData;
+                    IsFixedBindOffWidthInStitches = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<bool>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<bool>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.PredefinedStepsBasePoints:
-                    PredefinedStepsBasePoints = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<Position<int>[]>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<Position<int>[]>) dataTaskRef)).UndoData;
+                    PredefinedStepsBasePoints = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<Position<int>[]>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<Position<int>[]>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.RibType:
-                    RibType = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<RibType>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<RibType>) dataTaskRef)).UndoData;
+                    RibType = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<RibType>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<RibType>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.StepWidthNarrowing:
-                    StepWidthNarrowing = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<int>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<int>) dataTaskRef)).UndoData;
+                    StepWidthNarrowing = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<int>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<int>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.StepWidthNarrowingMax:
-                    StepWidthNarrowingMax = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<int>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<int>) dataTaskRef)).UndoData;
+                    StepWidthNarrowingMax = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<int>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<int>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.StepWidthNarrowingUpperLimit:
-                    StepWidthNarrowingUpperLimit = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<int>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<int>) dataTaskRef)).UndoData;
+                    StepWidthNarrowingUpperLimit = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<int>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<int>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.StepWidthWidening:
-                    StepWidthWidening = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<int>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<int>) dataTaskRef)).UndoData;
+                    StepWidthWidening = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<int>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<int>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.StepWidthWideningMax:
-                    StepWidthWideningMax = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<int>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<int>) dataTaskRef)).UndoData;
+                    StepWidthWideningMax = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<int>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<int>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.StepWidthWideningUpperLimit:
-                    StepWidthWideningUpperLimit = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<int>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<int>) dataTaskRef)).UndoData;
+                    StepWidthWideningUpperLimit = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<int>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<int>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.SteppingHeightOption:
-                    SteppingHeightOption = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<SteppingHeight>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<SteppingHeight>) dataTaskRef)).UndoData;
+                    SteppingHeightOption = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<SteppingHeight>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<SteppingHeight>) dataTaskRef)).OldValue;
                     break;
                 case CurveParameterRefProperties.CountTypeFairIsle:
-                    CountTypeFairIsle = processType == ProcessType.Execute
-                        ? (((IDataTaskRef<ShapeMultiStepCountType>) dataTaskRef)).ExecuteData
-                        : (((IDataTaskRef<ShapeMultiStepCountType>) dataTaskRef)).UndoData;
+                    CountTypeFairIsle = processType == ProcessType.Redo
+                        ? (((IDataTaskRef<ShapeMultiStepCountType>) dataTaskRef)).NewValue
+                        : (((IDataTaskRef<ShapeMultiStepCountType>) dataTaskRef)).OldValue;
                     break;
                 // A property value with no case here throws, so every new member of
                 // CurveParameterRefProperties needs a case.
@@ -206,7 +206,7 @@ namespace A {
         }
 
         private void OnChanged(CurveParameterRefProperties property) {
-            changed.Raise(this, new EventArgs<CurveParameterRefProperties>(property));
+            changed.FireEvent(this, new EventArgs<CurveParameterRefProperties>(property));
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace A {
                 return;
             // This adds nothing when no transaction manager exists or when no transaction is open.
             // The change still happens, it just cannot be undone.
-            DataTransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
+            TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
         }
 
         /// <summary>
@@ -236,7 +236,7 @@ namespace A {
                     ProcessData(heightCalculationKind, value, CurveParameterRefProperties.HeightCalculationKind);
                     heightCalculationKind = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.HeightCalculationKind);
                 }
             }
@@ -249,7 +249,7 @@ namespace A {
                     ProcessData(heightFactor, value, CurveParameterRefProperties.HeightFactor);
                     heightFactor = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.HeightFactor);
                 }
             }
@@ -262,7 +262,7 @@ namespace A {
                     ProcessData(heightOffset, value, CurveParameterRefProperties.HeightOffset);
                     heightOffset = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.HeightOffset);
                 }
             }
@@ -275,7 +275,7 @@ namespace A {
                     ProcessData(countStepMarksFairIsle, value, CurveParameterRefProperties.CountStepMarksFairIsle);
                     countStepMarksFairIsle = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.CountStepMarksFairIsle);
                 }
             }
@@ -288,7 +288,7 @@ namespace A {
                     ProcessData(countStepsFairIsle, value, CurveParameterRefProperties.CountStepsFairIsle);
                     countStepsFairIsle = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.CountStepsFairIsle);
                 }
             }
@@ -301,7 +301,7 @@ namespace A {
                     ProcessData(countTypeFairIsle, value, CurveParameterRefProperties.CountTypeFairIsle);
                     countTypeFairIsle = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.CountTypeFairIsle);
                 }
             }
@@ -314,7 +314,7 @@ namespace A {
                     ProcessData(isBindOffAndNarrowingInOneRow, value, CurveParameterRefProperties.IsBindOffAndNarrowingInOneRow);
                     isBindOffAndNarrowingInOneRow = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.IsBindOffAndNarrowingInOneRow);
                 }
             }
@@ -327,7 +327,7 @@ namespace A {
                     ProcessData(isCurveBindOffAllowed, value, CurveParameterRefProperties.IsCurveBindOffAllowed);
                     isCurveBindOffAllowed = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.IsCurveBindOffAllowed);
                 }
             }
@@ -340,7 +340,7 @@ namespace A {
                     ProcessData(minStepHeightAtEnd, value, CurveParameterRefProperties.MinStepHeightAtEnd);
                     minStepHeightAtEnd = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.MinStepHeightAtEnd);
                 }
             }
@@ -353,7 +353,7 @@ namespace A {
                     ProcessData(minStepHeightNarrowing, value, CurveParameterRefProperties.MinStepHeightNarrowing);
                     minStepHeightNarrowing = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.MinStepHeightNarrowing);
                 }
             }
@@ -366,7 +366,7 @@ namespace A {
                     ProcessData(minStepHeightWidening, value, CurveParameterRefProperties.MinStepHeightWidening);
                     minStepHeightWidening = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.MinStepHeightWidening);
                 }
             }
@@ -383,7 +383,7 @@ namespace A {
                     ProcessData(percentualBindOffWidth, value, CurveParameterRefProperties.PercentualBindOffWidth);
                     percentualBindOffWidth = value;
                     var z2 = modifyEnqueue;
-                    z2?.Updated();
+                    z2?.SetModified();
                     OnChanged(CurveParameterRefProperties.PercentualBindOffWidth);
                 }
             }
@@ -396,7 +396,7 @@ namespace A {
                     ProcessData(bindOffWidthInStitches, value, CurveParameterRefProperties.BindOffWidthInStitches);
                     bindOffWidthInStitches = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.BindOffWidthInStitches);
                 }
             }
@@ -409,7 +409,7 @@ namespace A {
                     ProcessData(isFixedBindOffWidthInStitches, value, CurveParameterRefProperties.IsFixedBindOffWidthInStitches);
                     isFixedBindOffWidthInStitches = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.IsFixedBindOffWidthInStitches);
                 }
             }
@@ -426,7 +426,7 @@ namespace A {
                     ProcessData(predefinedStepsBasePoints, value, CurveParameterRefProperties.PredefinedStepsBasePoints);
                     predefinedStepsBasePoints = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.PredefinedStepsBasePoints);
                 }
             }
@@ -444,7 +444,7 @@ namespace A {
                     ProcessData(ribType, value, CurveParameterRefProperties.RibType);
                     ribType = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.RibType);
                     // This second notification has no matching undo step. Only the RibType change
                     // itself is recorded.
@@ -491,7 +491,7 @@ namespace A {
                     ProcessData(stepWidthNarrowing, value, CurveParameterRefProperties.StepWidthNarrowing);
                     stepWidthNarrowing = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.StepWidthNarrowing);
                 }
             }
@@ -504,7 +504,7 @@ namespace A {
                     ProcessData(stepWidthNarrowingMax, value, CurveParameterRefProperties.StepWidthNarrowingMax);
                     stepWidthNarrowingMax = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.StepWidthNarrowingMax);
                 }
             }
@@ -517,7 +517,7 @@ namespace A {
                     ProcessData(stepWidthNarrowingUpperLimit, value, CurveParameterRefProperties.StepWidthNarrowingUpperLimit);
                     stepWidthNarrowingUpperLimit = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.StepWidthNarrowingUpperLimit);
                 }
             }
@@ -530,7 +530,7 @@ namespace A {
                     ProcessData(stepWidthWidening, value, CurveParameterRefProperties.StepWidthWidening);
                     stepWidthWidening = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.StepWidthWidening);
                 }
             }
@@ -543,7 +543,7 @@ namespace A {
                     ProcessData(stepWidthWideningMax, value, CurveParameterRefProperties.StepWidthWideningMax);
                     stepWidthWideningMax = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.StepWidthWideningMax);
                 }
             }
@@ -556,7 +556,7 @@ namespace A {
                     ProcessData(stepWidthWideningUpperLimit, value, CurveParameterRefProperties.StepWidthWideningUpperLimit);
                     stepWidthWideningUpperLimit = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.StepWidthWideningUpperLimit);
                 }
             }
@@ -569,7 +569,7 @@ namespace A {
                     ProcessData(steppingHeight, value, CurveParameterRefProperties.SteppingHeightOption);
                     steppingHeight = value;
                     var z = modifyEnqueue;
-                    z?.Updated();
+                    z?.SetModified();
                     OnChanged(CurveParameterRefProperties.SteppingHeightOption);
                 }
             }
@@ -616,46 +616,46 @@ namespace A {
         /// null. Any version other than 0 or 1 throws.
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode) {
-            var num = schema.GetVersion(DataElement.CurveParameterRef);
+            var num = schema.GetVersion(UOV.CurveParameterRef);
             if (num == 0)
                 return null;
             // The version is written first, because Load returns false for a node without it.
-            targetNode.AddAttribute(AttributeName.v, num);
+            targetNode.SetAttribute(AttributeName.v, num);
             if (num == 1) {
                 if (stepWidthNarrowing != 0)
-                    targetNode.AddAttribute(AttributeName.c1, stepWidthNarrowing);
+                    targetNode.SetAttribute(AttributeName.c1, stepWidthNarrowing);
                 // This reads the property rather than the field. Both hold the same value, because
                 // the getter just returns the field.
                 if (StepWidthNarrowingUpperLimit != 0)
-                    targetNode.AddAttribute(AttributeName.c2, stepWidthNarrowingUpperLimit);
+                    targetNode.SetAttribute(AttributeName.c2, stepWidthNarrowingUpperLimit);
                 // The defaults are 1 for c3 and 10 for c6, not 0. Load on a fresh object restores
                 // these values when the attributes are missing.
                 if (stepWidthNarrowingMax != 1)
-                    targetNode.AddAttribute(AttributeName.c3, stepWidthNarrowingMax);
+                    targetNode.SetAttribute(AttributeName.c3, stepWidthNarrowingMax);
                 if (stepWidthWidening != 0)
-                    targetNode.AddAttribute(AttributeName.c4, stepWidthWidening);
+                    targetNode.SetAttribute(AttributeName.c4, stepWidthWidening);
                 if (stepWidthWideningUpperLimit != 0)
-                    targetNode.AddAttribute(AttributeName.c5, stepWidthWideningUpperLimit);
+                    targetNode.SetAttribute(AttributeName.c5, stepWidthWideningUpperLimit);
                 if (stepWidthWideningMax != 10)
-                    targetNode.AddAttribute(AttributeName.c6, stepWidthWideningMax);
+                    targetNode.SetAttribute(AttributeName.c6, stepWidthWideningMax);
                 if (isCurveBindOffAllowed)
-                    targetNode.AddAttribute(AttributeName.c9, isCurveBindOffAllowed);
+                    targetNode.SetAttribute(AttributeName.c9, isCurveBindOffAllowed);
                 if (minStepHeightNarrowing != 0)
-                    targetNode.AddAttribute(AttributeName.d1, minStepHeightNarrowing);
+                    targetNode.SetAttribute(AttributeName.d1, minStepHeightNarrowing);
                 if (minStepHeightWidening != 0)
-                    targetNode.AddAttribute(AttributeName.d2, minStepHeightWidening);
+                    targetNode.SetAttribute(AttributeName.d2, minStepHeightWidening);
                 // Enums are written through AddAttribute and read back with Enum.TryParse, which
                 // accepts either a member name or a number.
                 if (ribType != 0)
-                    targetNode.AddAttribute(AttributeName.d3, ribType);
+                    targetNode.SetAttribute(AttributeName.d3, ribType);
                 if (minStepHeightAtEnd != 0)
-                    targetNode.AddAttribute(AttributeName.d4, minStepHeightAtEnd);
+                    targetNode.SetAttribute(AttributeName.d4, minStepHeightAtEnd);
                 if (!percentualBindOffWidth.Equals(0.0))
-                    targetNode.AddAttribute(AttributeName.d5, percentualBindOffWidth);
+                    targetNode.SetAttribute(AttributeName.d5, percentualBindOffWidth);
                 if (bindOffWidthInStitches != 1)
-                    targetNode.AddAttribute(AttributeName.d6, bindOffWidthInStitches);
+                    targetNode.SetAttribute(AttributeName.d6, bindOffWidthInStitches);
                 if (isBindOffAndNarrowingInOneRow)
-                    targetNode.AddAttribute(AttributeName.d7, isBindOffAndNarrowingInOneRow);
+                    targetNode.SetAttribute(AttributeName.d7, isBindOffAndNarrowingInOneRow);
                 // Each base point becomes its own d8 child element with d8X and d8Y attributes, in
                 // array order. Load rebuilds the array in the same order. An empty array writes no
                 // children, so it loads back as "unchanged" rather than as empty.
@@ -664,30 +664,30 @@ namespace A {
                     for (var i = 0; i < xpositions.Length; i++) {
                         var position = xpositions[i];
                         var xelement1 = new XElement(AttributeName.d8.ToString());
-                        xelement1.AddAttribute(AttributeName.d8X, position.X);
-                        xelement1.AddAttribute(AttributeName.d8Y, position.Y);
+                        xelement1.SetAttribute(AttributeName.d8X, position.X);
+                        xelement1.SetAttribute(AttributeName.d8Y, position.Y);
                         targetNode.Add(xelement1);
                     }
                 }
                 if (countStepsFairIsle != 3)
-                    targetNode.AddAttribute(AttributeName.d9, countStepsFairIsle);
+                    targetNode.SetAttribute(AttributeName.d9, countStepsFairIsle);
                 if (countStepMarksFairIsle != 1)
-                    targetNode.AddAttribute(AttributeName.e1, countStepMarksFairIsle);
+                    targetNode.SetAttribute(AttributeName.e1, countStepMarksFairIsle);
                 if (countTypeFairIsle != 0)
-                    targetNode.AddAttribute(AttributeName.e5, countTypeFairIsle);
+                    targetNode.SetAttribute(AttributeName.e5, countTypeFairIsle);
                 if (isFixedBindOffWidthInStitches)
-                    targetNode.AddAttribute(AttributeName.e7, isFixedBindOffWidthInStitches);
+                    targetNode.SetAttribute(AttributeName.e7, isFixedBindOffWidthInStitches);
                 // In the current format the stepping height goes under e9. Old files used e6,
                 // which only the version 0 reader understands.
                 if (steppingHeight != SteppingHeight.TimesOne)
-                    targetNode.AddAttribute(AttributeName.e9, steppingHeight);
+                    targetNode.SetAttribute(AttributeName.e9, steppingHeight);
                 if (heightCalculationKind != HeightCalculationKind.ByHeight)
-                    targetNode.AddAttribute(AttributeName.f0, heightCalculationKind);
+                    targetNode.SetAttribute(AttributeName.f0, heightCalculationKind);
                 // The default is 8, not 0. The value is a byte, so Load accepts only 0 to 255.
                 if (heightFactor != 8)
-                    targetNode.AddAttribute(AttributeName.f1, heightFactor);
+                    targetNode.SetAttribute(AttributeName.f1, heightFactor);
                 if (heightOffset != 0)
-                    targetNode.AddAttribute(AttributeName.f2, heightOffset);
+                    targetNode.SetAttribute(AttributeName.f2, heightOffset);
             } else
                 throw ExceptionCreator.NotImplementedSchemaVersion(GetType().Name, num);
             // Returns null when the node ends up with neither attributes nor child elements.

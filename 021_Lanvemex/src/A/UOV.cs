@@ -54,5 +54,6 @@ namespace A
 		FileRepresentation,
 		Machine,
 		YarnConsumption,
+		CurveParameterRef,
 	}
 }

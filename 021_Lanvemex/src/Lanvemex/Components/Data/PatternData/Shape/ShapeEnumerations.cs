@@ -874,6 +874,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// side on even rows.
 		/// </summary>
 		OnLeftOddOnRightEvenNumberedRows,
+		TimesOne = 5
 	} //enum SteppingHeight
 
 	/// <summary>Define the widening logic for a shape.</summary>

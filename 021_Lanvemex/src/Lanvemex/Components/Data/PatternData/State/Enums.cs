@@ -552,7 +552,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         LineHeightWithHeightFactor = 2,
         LooseNumberOfSteps = 3,
         AutomaticUseOfSteps = 4,
-        AutomaticWidthTimesHeight = 5
+        AutomaticWidthTimesHeight = 5,
+        ByHeight = 6,
+        ByTable = 7
     }
     #endregion
 
