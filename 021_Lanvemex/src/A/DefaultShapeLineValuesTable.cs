@@ -180,7 +180,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     // Raised last, so handlers reading the property see the new value.
                     OnChanged(DefaultShapeLineValuesProperties.BindOffKnittingElement);
@@ -203,7 +203,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.FadeOutWidth);
                 }
@@ -225,7 +225,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.FadeOutFillingUnionKeyOrId);
                 }
@@ -247,7 +247,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.NarrowingShapeNarrowingLook);
                 }
@@ -269,7 +269,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.NarrowingWidth);
                 }
@@ -291,7 +291,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.NarrowingIncrease);
                 }
@@ -313,7 +313,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.NarrowingFillingUnionKeyOrId);
                 }
@@ -335,7 +335,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.WideningShapeOverlapWidthWidening);
                 }
@@ -357,7 +357,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.WideningWidth);
                 }
@@ -379,7 +379,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.WideningIncrease);
                 }
@@ -401,7 +401,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.WideningFillingUnionKeyOrId);
                 }
@@ -423,7 +423,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.MultiStepNarrowingFillingUnionKeyOrId);
                 }
@@ -445,7 +445,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.MultiStepWideningFillingUnionKeyOrId);
                 }
@@ -469,7 +469,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.RangeAttributeTableItemKey);
                 }
@@ -491,7 +491,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.BindingOffFromStepWidth);
                 }
@@ -513,7 +513,7 @@ namespace A
 
                     // Запустить
                     if (_ModifyEnqueue != null)
-                        _ModifyEnqueue.Enqueue();
+                        _ModifyEnqueue.SetModified();
 
                     OnChanged(DefaultShapeLineValuesProperties.RibType);
                 }
@@ -527,7 +527,7 @@ namespace A
         {
             // Allocates new event args on each call; the argument names only the single property
             // that changed.
-            _Changed.Raise(this, new EventArgs<DefaultShapeLineValuesProperties>(properties));
+            _Changed.FireEvent(this, new EventArgs<DefaultShapeLineValuesProperties>(properties));
         }
         /// <summary>
         /// Обработать.
@@ -537,7 +537,7 @@ namespace A
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
             // Получить изменённое свойство
-            var property = dataTaskRef.Tag as DefaultShapeLineValuesProperties?;
+            var property = dataTaskRef.Property as DefaultShapeLineValuesProperties?;
 
             // A Tag that is missing or not a DefaultShapeLineValuesProperties gives null here, and
             // the call does nothing.
@@ -600,7 +600,7 @@ namespace A
         private void OnChanging<T>(T oldValue, T newValue, Enum tagValue)
         {
             // Получите интерфейс для управления транзакциями и добавьте его операцию в таблицу отмены, если он открыт
-            var transactionManager = GlobalTransactionManager.Instance;
+            var transactionManager = TransactionManager.Instance;
             // With no global transaction manager, the change is applied but nothing is recorded
             // for undo.
             if (transactionManager == null) return;
@@ -617,11 +617,11 @@ namespace A
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
             // Если версия формата файла устарела
-            if (schema.ExtendedVersionNumberForReadingPatternData == PatternDataSchema.None) return null;
+            if ((PatternDataSchema)schema.GetVersion(UOV.DefaultShapeLineValues) == PatternDataSchema.None) return null;
             // The version is written before any values, so Load can choose how to parse the node.
-            targetNode.SetElementValue(TAG.SchemaVersion, schema.ExtendedVersionNumberForReadingPatternData);
+            targetNode.SetElementValue(TAG.SchemaVersion.ToString(), (PatternDataSchema)schema.GetVersion(UOV.DefaultShapeLineValues));
             // Действительный формат файла
-            switch (schema.ExtendedVersionNumberForReadingPatternData)
+            switch ((PatternDataSchema)schema.GetVersion(UOV.DefaultShapeLineValues))
             {
                 // Save only handles this one version. Any other non-None version reaches the
                 // default branch and throws.
@@ -631,17 +631,17 @@ namespace A
                     {
                         // Only non-empty values are written. Load calls Clear first, so an absent
                         // tag reads back as the default.
-                        targetNode.SetElementValue(TAG.BindOffKnittingElement, _BindOffKnittingElement);
+                        targetNode.SetElementValue(TAG.BindOffKnittingElement.ToString(), _BindOffKnittingElement);
                         // Получить таблицу управления элементами вязания
                         var knittingElementAllocationTable = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
                         // Найдите идентификатор типа элемента вязания из элементов вязания по умолчанию
-                        UnionKeyOrId? unionKeyOrId = knittingElementAllocationTable?.Find(_BindOffKnittingElement);
+                        UnionKeyOrId? unionKeyOrId = knittingElementAllocationTable?.ResolveUnionKeyOrId(_BindOffKnittingElement);
                         // Если '' unionKeyOrId.HasValue '' истинно
                         if (unionKeyOrId.HasValue)
                         {
                             // The old unique ID from the allocation table is stored next to the
                             // current value when the lookup finds one. Load skips these tags.
-                            targetNode.SetElementValue(TAG.BindOffKnittingElementOldUniqueId, unionKeyOrId.Value);
+                            targetNode.SetElementValue(TAG.BindOffKnittingElementOldUniqueId.ToString(), unionKeyOrId.Value);
                         }
                     }
                     // если '' _RangeAttributeTableItemKey.Key '' не равно '' 0 ''
@@ -649,130 +649,130 @@ namespace A
                     {
                         // Key 0 is the cleared value and is left out, the same rule the setter
                         // uses when it compares Key only.
-                        targetNode.SetElementValue(TAG.RangeAttributeTableItemKey, _RangeAttributeTableItemKey);
+                        targetNode.SetElementValue(TAG.RangeAttributeTableItemKey.ToString(), _RangeAttributeTableItemKey);
                     }
                     // если '' _FadeOutWidth '' составляет не '' 0 ''
                     if (_FadeOutWidth != 0)
                     {
                         // Each value is written only when it differs from the value Clear sets.
                         // Changing a default in Clear means changing the matching check here.
-                        targetNode.SetElementValue(TAG.FadeOutWidth, _FadeOutWidth);
+                        targetNode.SetElementValue(TAG.FadeOutWidth.ToString(), _FadeOutWidth);
                     }
                     // Если значение не пустое
                     if (!_FadeOutFillingUnionKeyOrId.IsEmpty)
                     {
-                        targetNode.SetElementValue(TAG.FadeOutFillingUnionKeyOrId, _FadeOutFillingUnionKeyOrId);
+                        targetNode.SetElementValue(TAG.FadeOutFillingUnionKeyOrId.ToString(), _FadeOutFillingUnionKeyOrId);
                         // Получить таблицу управления элементами вязания
                         var knittingElementAllocationTable = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
                         // Найдите идентификатор типа элемента вязания из элементов вязания по умолчанию
-                        UnionKeyOrId? unionKeyOrId = knittingElementAllocationTable?.Find(_FadeOutFillingUnionKeyOrId);
+                        UnionKeyOrId? unionKeyOrId = knittingElementAllocationTable?.ResolveUnionKeyOrId(_FadeOutFillingUnionKeyOrId);
                         // Если '' unionKeyOrId.HasValue '' истинно
                         if (unionKeyOrId.HasValue)
                         {
-                            targetNode.SetElementValue(TAG.FadeOutFillingUnionKeyOrIdOldUniqueId, unionKeyOrId.Value);
+                            targetNode.SetElementValue(TAG.FadeOutFillingUnionKeyOrIdOldUniqueId.ToString(), unionKeyOrId.Value);
                         }
                     }
                     // если '' _NarrowingShapeNarrowingLook '' не '' ShapeNarrowingLook.Off ''
                     if (_NarrowingShapeNarrowingLook != ShapeNarrowingLook.Off)
                     {
-                        targetNode.SetElementValue(TAG.NarrowingShapeNarrowingLook, _NarrowingShapeNarrowingLook);
+                        targetNode.SetElementValue(TAG.NarrowingShapeNarrowingLook.ToString(), _NarrowingShapeNarrowingLook);
                     }
                     // если '' _RibType '' не '' RibType.Normal ''
                     if (_RibType != RibType.Normal)
                     {
-                        targetNode.SetElementValue(TAG.RibType, _RibType);
+                        targetNode.SetElementValue(TAG.RibType.ToString(), _RibType);
                     }
                     // если '' _NarrowingWidth '' не '' 0 ''
                     if (_NarrowingWidth != 0)
                     {
-                        targetNode.SetElementValue(TAG.NarrowingWidth, _NarrowingWidth);
+                        targetNode.SetElementValue(TAG.NarrowingWidth.ToString(), _NarrowingWidth);
                     }
                     // если '' _NarrowingIncrease '' не '' 0 ''
                     if (_NarrowingIncrease != 0)
                     {
-                        targetNode.SetElementValue(TAG.NarrowingIncrease, _NarrowingIncrease);
+                        targetNode.SetElementValue(TAG.NarrowingIncrease.ToString(), _NarrowingIncrease);
                     }
                     // Если значение не пустое
                     if (!_NarrowingFillingUnionKeyOrId.IsEmpty)
                     {
-                        targetNode.SetElementValue(TAG.NarrowingFillingUnionKeyOrId, _NarrowingFillingUnionKeyOrId);
+                        targetNode.SetElementValue(TAG.NarrowingFillingUnionKeyOrId.ToString(), _NarrowingFillingUnionKeyOrId);
                         // Получить таблицу управления элементами вязания
                         var knittingElementAllocationTable = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
                         // Найдите идентификатор типа элемента вязания из элементов вязания по умолчанию
-                        UnionKeyOrId? unionKeyOrId = knittingElementAllocationTable?.Find(_NarrowingFillingUnionKeyOrId);
+                        UnionKeyOrId? unionKeyOrId = knittingElementAllocationTable?.ResolveUnionKeyOrId(_NarrowingFillingUnionKeyOrId);
                         // Если '' unionKeyOrId.HasValue '' истинно
                         if (unionKeyOrId.HasValue)
                         {
-                            targetNode.SetElementValue(TAG.NarrowingFillingUnionKeyOrIdOldUniqueId, unionKeyOrId.Value);
+                            targetNode.SetElementValue(TAG.NarrowingFillingUnionKeyOrIdOldUniqueId.ToString(), unionKeyOrId.Value);
                         }
                     }
                     // если '' _WideningShapeOverlapWidthWidening '' не '' ShapeOverlapWidthWidening.Off ''
                     if (_WideningShapeOverlapWidthWidening != ShapeOverlapWidthWidening.Off)
                     {
-                        targetNode.SetElementValue(TAG.WideningShapeOverlapWidthWidening, _WideningShapeOverlapWidthWidening);
+                        targetNode.SetElementValue(TAG.WideningShapeOverlapWidthWidening.ToString(), _WideningShapeOverlapWidthWidening);
                     }
                     // если '' _WideningWidth '' не '' 0 ''
                     if (_WideningWidth != 0)
                     {
-                        targetNode.SetElementValue(TAG.WideningWidth, _WideningWidth);
+                        targetNode.SetElementValue(TAG.WideningWidth.ToString(), _WideningWidth);
                     }
                     // если '' _WideningIncrease '' не '' 0 ''
                     if (_WideningIncrease != 0)
                     {
-                        targetNode.SetElementValue(TAG.WideningIncrease, _WideningIncrease);
+                        targetNode.SetElementValue(TAG.WideningIncrease.ToString(), _WideningIncrease);
                     }
                     // Если значение не пустое
                     if (!_WideningFillingUnionKeyOrId.IsEmpty)
                     {
-                        targetNode.SetElementValue(TAG.WideningFillingUnionKeyOrId, _WideningFillingUnionKeyOrId);
+                        targetNode.SetElementValue(TAG.WideningFillingUnionKeyOrId.ToString(), _WideningFillingUnionKeyOrId);
                         // Получить таблицу управления элементами вязания
                         var knittingElementAllocationTable = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
                         // Найдите идентификатор типа элемента вязания из элементов вязания по умолчанию
-                        UnionKeyOrId? unionKeyOrId = knittingElementAllocationTable?.Find(_WideningFillingUnionKeyOrId);
+                        UnionKeyOrId? unionKeyOrId = knittingElementAllocationTable?.ResolveUnionKeyOrId(_WideningFillingUnionKeyOrId);
                         // Если '' unionKeyOrId.HasValue '' истинно
                         if (unionKeyOrId.HasValue)
                         {
-                            targetNode.SetElementValue(TAG.WideningFillingUnionKeyOrIdOldUniqueId, unionKeyOrId.Value);
+                            targetNode.SetElementValue(TAG.WideningFillingUnionKeyOrIdOldUniqueId.ToString(), unionKeyOrId.Value);
                         }
                     }
                     // Если значение не пустое
                     if (!_MultiStepNarrowingFillingUnionKeyOrId.IsEmpty)
                     {
-                        targetNode.SetElementValue(TAG.MultiStepNarrowingFillingUnionKeyOrId, _MultiStepNarrowingFillingUnionKeyOrId);
+                        targetNode.SetElementValue(TAG.MultiStepNarrowingFillingUnionKeyOrId.ToString(), _MultiStepNarrowingFillingUnionKeyOrId);
                         // Получить таблицу управления элементами вязания
                         var knittingElementAllocationTable = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
                         // Найдите идентификатор типа элемента вязания из элементов вязания по умолчанию
-                        UnionKeyOrId? unionKeyOrId = knittingElementAllocationTable?.Find(_MultiStepNarrowingFillingUnionKeyOrId);
+                        UnionKeyOrId? unionKeyOrId = knittingElementAllocationTable?.ResolveUnionKeyOrId(_MultiStepNarrowingFillingUnionKeyOrId);
                         // Если '' unionKeyOrId.HasValue '' истинно
                         if (unionKeyOrId.HasValue)
                         {
-                            targetNode.SetElementValue(TAG.MultiStepNarrowingFillingUnionKeyOrIdOldUniqueId, unionKeyOrId.Value);
+                            targetNode.SetElementValue(TAG.MultiStepNarrowingFillingUnionKeyOrIdOldUniqueId.ToString(), unionKeyOrId.Value);
                         }
                     }
                     // Если значение не пустое
                     if (!_MultiStepWideningFillingUnionKeyOrId.IsEmpty)
                     {
-                        targetNode.SetElementValue(TAG.MultiStepWideningFillingUnionKeyOrId, _MultiStepWideningFillingUnionKeyOrId);
+                        targetNode.SetElementValue(TAG.MultiStepWideningFillingUnionKeyOrId.ToString(), _MultiStepWideningFillingUnionKeyOrId);
                         // Получить таблицу управления элементами вязания
                         var knittingElementAllocationTable = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
                         // Найдите идентификатор типа элемента вязания из элементов вязания по умолчанию
-                        UnionKeyOrId? unionKeyOrId = knittingElementAllocationTable?.Find(_MultiStepWideningFillingUnionKeyOrId);
+                        UnionKeyOrId? unionKeyOrId = knittingElementAllocationTable?.ResolveUnionKeyOrId(_MultiStepWideningFillingUnionKeyOrId);
                         // Если '' unionKeyOrId.HasValue '' истинно
                         if (unionKeyOrId.HasValue)
                         {
-                            targetNode.SetElementValue(TAG.MultiStepWideningFillingUnionKeyOrIdOldUniqueId, unionKeyOrId.Value);
+                            targetNode.SetElementValue(TAG.MultiStepWideningFillingUnionKeyOrIdOldUniqueId.ToString(), unionKeyOrId.Value);
                         }
                     }
                     // Если '' _BindingOffFromStepWidth '' не '' 0 ''
                     if (_BindingOffFromStepWidth != 0)
                     {
-                        targetNode.SetElementValue(TAG.BindingOffFromStepWidth, _BindingOffFromStepWidth);
+                        targetNode.SetElementValue(TAG.BindingOffFromStepWidth.ToString(), _BindingOffFromStepWidth);
                     }
                     // Every field in CopyTo and Clear has a write here. A new field needs a write
                     // here too, or it is lost when saved.
                     break;
                 // неверные данные
-                default: throw new ArgumentException(string.Format("{0}に間違ってるデータが渡された。{1}", GetType(), schema.ExtendedVersionNumberForReadingPatternData));
+                default: throw new ArgumentException(string.Format("{0}に間違ってるデータが渡された。{1}", GetType(), (PatternDataSchema)schema.GetVersion(UOV.DefaultShapeLineValues)));
             }
             // Вернуть узел, только если в нём есть данные
             if (targetNode.HasElements || targetNode.HasAttributes) return targetNode;
@@ -792,7 +792,7 @@ namespace A
         public bool Load(XElement node)
         {
             // Если это проблема с версией формата файла
-            var schemaVersion_tmp = node.GetElementValue<int?>(TAG.SchemaVersion);
+            var schemaVersion_tmp = (int?)node.Element(TAG.SchemaVersion.ToString());
             // A missing or non-integer version is reported as an invalid version, and false is
             // returned without touching the current values.
             if (schemaVersion_tmp.HasValue)
@@ -809,8 +809,8 @@ namespace A
                 {
                     // Сбросить значения по умолчанию
                     Clear();
-                    // Перебор атрибутов узла
-                    foreach (var element in node.Attributes())
+                    // Перебор элементов узла
+                    foreach (var element in node.Elements())
                     {
                         // Tag names are matched case-sensitively against the TAG member names. The
                         // numbers assigned to the members are not used for matching, but they must
@@ -854,7 +854,7 @@ namespace A
                                 case TAG.FadeOutWidth:
                                     // A value that does not parse as UInt16, including one above
                                     // 65535 or below 0, is reported as an invalid property.
-                                    if (element.Value.ToUInt16(out _FadeOutWidth) == false)
+                                    if (ushort.TryParse(element.Value, out _FadeOutWidth) == false)
                                     {
                                         // сообщение об ошибке
                                         FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
@@ -885,7 +885,7 @@ namespace A
                                     }
                                     break;
                                 case TAG.NarrowingWidth:
-                                    if (element.Value.ToUInt16(out _NarrowingWidth) == false)
+                                    if (ushort.TryParse(element.Value, out _NarrowingWidth) == false)
                                     {
                                         // сообщение об ошибке
                                         FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
@@ -894,14 +894,14 @@ namespace A
                                 case TAG.NarrowingIncrease:
                                     // The Increase values are Int32, so negative numbers are
                                     // accepted here.
-                                    if (element.Value.ToInt32(out _NarrowingIncrease) == false)
+                                    if (int.TryParse(element.Value, out _NarrowingIncrease) == false)
                                     {
                                         // сообщение об ошибке
                                         FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.BindingOffFromStepWidth:
-                                    if (element.Value.ToUInt16(out _BindingOffFromStepWidth) == false)
+                                    if (ushort.TryParse(element.Value, out _BindingOffFromStepWidth) == false)
                                     {
                                         // сообщение об ошибке
                                         FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
@@ -922,14 +922,14 @@ namespace A
                                     }
                                     break;
                                 case TAG.WideningWidth:
-                                    if (element.Value.ToUInt16(out _WideningWidth) == false)
+                                    if (ushort.TryParse(element.Value, out _WideningWidth) == false)
                                     {
                                         // сообщение об ошибке
                                         FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
                                     }
                                     break;
                                 case TAG.WideningIncrease:
-                                    if (element.Value.ToInt32(out _WideningIncrease) == false)
+                                    if (int.TryParse(element.Value, out _WideningIncrease) == false)
                                     {
                                         // сообщение об ошибке
                                         FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.Invalid_Property);
@@ -963,9 +963,9 @@ namespace A
                         }
                         else
                         {
-                            // Reached for attribute names that are not TAG members. The version is
+                            // Reached for element names that are not TAG members. The version is
                             // read again here to decide whether to warn.
-                            var unknownLakeVersion = node.GetElementValue<int?>(TAG.SchemaVersion);
+                            var unknownLakeVersion = (int?)node.Element(TAG.SchemaVersion.ToString());
                             // Если данные из будущей версии не могут быть прочитаны, не регистрируйте предупреждение.
                             if (unknownLakeVersion < (int)PatternDataSchema.D1_20120702_03_00_00_00 || !unknownLakeVersion.HasValue)
                             {
@@ -981,7 +981,7 @@ namespace A
                 {
                     // A version that is present but not in the list is not reported to the file
                     // report; it throws with the type, method and version number.
-                    throw new ArgumentException(string.Format("{0}.{1} : {2}", HelpersEx.GetRootTypeName(this), MethodInfo.GetCurrentMethod().Name, schemaVersion));
+                    throw new ArgumentException(string.Format("{0}.{1} : {2}", GetType().Name, MethodInfo.GetCurrentMethod().Name, schemaVersion));
                 }
                 #endregion
             }

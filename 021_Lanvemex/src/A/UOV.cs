@@ -55,5 +55,6 @@ namespace A
 		Machine,
 		YarnConsumption,
 		CurveParameterRef,
+		DefaultShapeLineValues,
 	}
 }

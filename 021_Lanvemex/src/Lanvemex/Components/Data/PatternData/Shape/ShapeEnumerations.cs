@@ -691,7 +691,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Overlying,
 
 		// Names the grading view uses beside the members above.
-		V
+		V,
+		Off = 3
 	}
 
 	/// <summary>
@@ -913,7 +914,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Two,
 
 		/// <summary>The default needle depth a multi-step widening item names (another build's name, no member of the same meaning).</summary>
-		MBot
+		MBot,
+		Off = 4
 	} //enum ShapeOverlapWidthWidening
 
 	/// <summary>Specifies the behaviour of the rib on narrowing and widening.</summary>
@@ -937,7 +939,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Rib2x3,
 		/// <summary>3 x 3 rib.</summary>
 		Rib3x3,
-		NoneInside
+		NoneInside,
+		Normal = 10
 	} //enum RibType
 
 	/// <summary>
