@@ -436,6 +436,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Relative position of synchro stitch count is free.</summary>
 		Free,
+
+		/// <summary>A copy of a mark, placed on a line by another mark.</summary>
+		COPY_MARKS,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -875,7 +878,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// side on even rows.
 		/// </summary>
 		OnLeftOddOnRightEvenNumberedRows,
-		TimesOne = 5
+
+		/// <summary>
+		/// Closed: the stepping height the template manager gives the closed segments of a neck.
+		/// </summary>
+		close,
+		TimesOne = 6
 	} //enum SteppingHeight
 
 	/// <summary>Define the widening logic for a shape.</summary>
@@ -1098,6 +1106,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		TripleFabric = 26,
 		FatFabric = 27,
 		TwoWayFabric = 28,
-		TwoPointInlay = 29
+		TwoPointInlay = 29,
+		// The line types the template manager sets on a neck's lines after a template load: lines
+		// kept as the template drew them, and lines whose coordinates are calculated again.
+		untouchable,
+		recalcXY
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape
