@@ -694,7 +694,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Overlying,
 
 		// Names the grading view uses beside the members above.
-		V
+		V,
+		Off = 3
 	}
 
 	/// <summary>
@@ -882,6 +883,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Closed: the stepping height the template manager gives the closed segments of a neck.
 		/// </summary>
 		close,
+		TimesOne = 6
 	} //enum SteppingHeight
 
 	/// <summary>Define the widening logic for a shape.</summary>
@@ -920,7 +922,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Two,
 
 		/// <summary>The default needle depth a multi-step widening item names (another build's name, no member of the same meaning).</summary>
-		MBot
+		MBot,
+		Off = 4
 	} //enum ShapeOverlapWidthWidening
 
 	/// <summary>Specifies the behaviour of the rib on narrowing and widening.</summary>
@@ -944,7 +947,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Rib2x3,
 		/// <summary>3 x 3 rib.</summary>
 		Rib3x3,
-		NoneInside
+		NoneInside,
+		Normal = 10
 	} //enum RibType
 
 	/// <summary>
