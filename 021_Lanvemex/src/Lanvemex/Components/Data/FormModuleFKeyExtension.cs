@@ -20,8 +20,8 @@ namespace Lanvemex.Components.Data
             Key16 aRef = (Key16)(key.Key & mFormModuleFKeyConstants.CoreStyleMask);
             if (mFormModules.TryGetValue(aRef.Key, out aFormModKind))
             { return aFormModKind; }
-            // A key that has not been registered yields None.
-            return FormModuleKind.None;
+            // A key that has not been registered yields Undefined.
+            return FormModuleKind.Undefined;
         }
 
         internal static void AddFormModuleKind(this FKey16 keyref, FormModuleKind fmoduleKind)

@@ -11,6 +11,9 @@ namespace Lanvemex.Components.Data.PatternData
 
     public bool IsSerializeable { get; set; }
 
+    /// <summary>Where the metadata comes from, as a context's meta information names it.</summary>
+    public string Source { get; set; }
+
     /// <summary>
     /// Shallow copy: Value is a shared reference, so a mutable object inside it is common to the
     /// original and the clone.

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {
-	public class ContextMetaInformation : Lanvemex.Components.Data.PatternData.State.CustomMetaData
+	public class ContextMetaInformation : Lanvemex.Components.Data.PatternData.CustomMetaData
 	{
 		private string name;
 
