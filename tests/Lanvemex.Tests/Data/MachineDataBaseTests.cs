@@ -239,5 +239,51 @@ namespace Lanvemex.Tests.Data
             Assert.False(possible(new[] { SysFunction.Tuck, SysFunction.ShortTuck }));
             Assert.False(possible(new[] { SysFunction.KC }));
         }
+
+        private static T ReadMachineAttribute<T>(string name, MachineDataBase db, int modelId)
+        {
+            return (T)Activator.CreateInstance(typeof(FileReport).Assembly.GetType("Lanvemex.Components.Data.PatternData.Machine." + name, true), db, modelId);
+        }
+
+        // A machine model's auxiliary and band take-down are read from its row of the machine models: the auxiliary
+        // one is enabled where the model has one, the band one where it is available; a switched setting is saved
+        // and loaded back, and a model with no row is refused.
+        [Fact]
+        public void TheTakeDownsOfAMachineModelAreReadFromTheDatabase()
+        {
+            CreateDatabase(
+                "create table Machines (MachineModelId integer, AuxTakeDownType integer, AuxTakeDownHasPressureOption integer, "
+                + "BandTakeDownType integer, BandTakeDownAvailable integer)",
+                "insert into Machines values (3, 2, 1, 5, 0)",
+                "insert into Machines values (4, 4, 0, 1, 1)");
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            DependencyInjectionFactory.GetInstance<ITransactionManager>().Reset();
+
+            var db = new MachineDataBase();
+            db.Open();
+            var aux = ReadMachineAttribute<IMcAttribAuxTakeDown>("McAttribAuxTakeDown", db, 3);
+            var band = ReadMachineAttribute<IMcAttribBandTakeDown>("McAttribBandTakeDown", db, 3);
+            var noAux = ReadMachineAttribute<IMcAttribAuxTakeDown>("McAttribAuxTakeDown", db, 4);
+            var reloaded = ReadMachineAttribute<IMcAttribAuxTakeDown>("McAttribAuxTakeDown", db, 3);
+            var missing = Assert.Throws<TargetInvocationException>(() => ReadMachineAttribute<IMcAttribAuxTakeDown>("McAttribAuxTakeDown", db, 9));
+            db.Close();
+
+            Assert.Equal(AuxTakeDownType.id2, aux.TypeId);
+            Assert.True(aux.HasTakeDownPressureOption);
+            Assert.True(aux.IsEnabled);
+            Assert.Equal(5, band.TypeId);
+            Assert.False(band.IsAvailable);
+            Assert.False(band.IsEnabled);
+            Assert.False(noAux.IsEnabled);
+            noAux.IsEnabled = true;
+            Assert.False(noAux.IsEnabled);
+            Assert.IsType<ArgumentException>(missing.InnerException);
+
+            Assert.Null(aux.Save(schema, new XElement("AuxTakeDown")));
+            aux.IsEnabled = false;
+            Assert.True(reloaded.Load(aux.Save(schema, new XElement("AuxTakeDown"))));
+            Assert.False(reloaded.IsEnabled);
+        }
     }
 }

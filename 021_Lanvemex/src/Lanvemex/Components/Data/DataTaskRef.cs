@@ -25,6 +25,15 @@ namespace Lanvemex.Components.Data
         }
 
         /// <summary>
+        /// The task reference as the task of this value type that it is (an undo or redo hands the
+        /// recorded task back as an IDataTaskRef).
+        /// </summary>
+        public static DataTaskRef<T> Cast(PatternData.IDataTaskRef dataTaskRef)
+        {
+            return (DataTaskRef<T>)dataTaskRef;
+        }
+
+        /// <summary>
         /// This returns the declared type argument, not the runtime type of OldValue or NewValue.
         /// It is still valid when both are null.
         /// </summary>

@@ -49,6 +49,17 @@ namespace Lanvemex.Components.Data.PatternData
       element.SetAttributeValue(name.ToString(), value);
     }
 
+    public static void SetEnumAttributeValue(this XElement element, Enum name, object value)
+    {
+      element.SetAttributeValue(name.ToString(), value);
+    }
+
+    /// <summary>The whole number an attribute named by an enum member holds, null where it is absent or no number.</summary>
+    public static int? GetEnumAttributeValue(this XElement element, Enum name)
+    {
+      return element.GetXAttribute<int>(name);
+    }
+
     public static void AddElement(this XElement element, XElement child)
     {
       element.Add(child);

@@ -16,7 +16,9 @@ namespace Lanvemex.Components.Data.PatternData.Machine
     public enum AuxTakeDownProperties
     {
         HasClientData,
-        IsEnabled
+        IsEnabled,
+        // The modified flag, recorded as its own undo step
+        IsModified,
     }
 
     public enum AuxTakeDownType
@@ -24,6 +26,8 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         id0 = 0,
         id1,
         id2,
-        id3
+        id3,
+        // No auxiliary take-down on the machine model (McAttribAuxTakeDown then ignores every set)
+        None,
     }
 }

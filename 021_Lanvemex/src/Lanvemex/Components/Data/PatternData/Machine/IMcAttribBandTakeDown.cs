@@ -13,6 +13,8 @@ namespace Lanvemex.Components.Data.PatternData.Machine
     public enum BandTakeDownProperties
     {
         HasClientData,
-        IsEnabled
+        IsEnabled,
+        // The modified flag, recorded as its own undo step
+        IsModified,
     }
 }

@@ -119,6 +119,15 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             return this.Execute("SELECT * FROM " + tableAndCondition);
         }
 
+        /// <summary>
+        /// Reads the rows of the machine models that meet the condition (Lang.Machine's filters):
+        /// the machine models table, one row per model.
+        /// </summary>
+        public IEnumerable<DatabaseRecord> GetMachinesWhere(string condition)
+        {
+            return this.QuerySingleTable("Machines WHERE " + condition);
+        }
+
         //! \brief Closes the database connection.
         //!
         public void Close()

@@ -101,8 +101,8 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             }
 
             // определение параметров по умолчанию
-            _params.typeId = (AuxTakeDownType)aMachines.First()[Lang.Machine.AuxTakeDownType];
-            _params.hasTakeDownPressureOption = (bool)aMachines.First()[Lang.Machine.AuxTakeDownHasPressureOption];
+            _params.typeId = (AuxTakeDownType)aMachines.First().GetInt(Lang.Machine.AuxTakeDownType);
+            _params.hasTakeDownPressureOption = aMachines.First().GetBool(Lang.Machine.AuxTakeDownHasPressureOption);
 
             // The feature is on by default whenever the machine has any auxiliary take-down type.
             _settings.isEnabled = _params.typeId != AuxTakeDownType.None;
@@ -159,7 +159,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                 _AddDataTaskElementIfTransactionIsOpen(_settings.isEnabled, value, AuxTakeDownProperties.IsEnabled);
 
                 // Уведомление об событии
-                _dataChanged.Fire(this, new EventArgs<AuxTakeDownProperties>(AuxTakeDownProperties.IsEnabled));
+                _dataChanged.FireEvent(this, new EventArgs<AuxTakeDownProperties>(AuxTakeDownProperties.IsEnabled));
 
                 // Handlers run before the field is written, so a handler that reads IsEnabled sees
                 // the previous value.
@@ -192,7 +192,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                 _AddDataTaskElementIfTransactionIsOpen(_isModified, value, AuxTakeDownProperties.IsModified);
 
                 // Уведомление об событии
-                _dataChanged.Fire(this, new EventArgs<AuxTakeDownProperties>(AuxTakeDownProperties.IsModified));
+                _dataChanged.FireEvent(this, new EventArgs<AuxTakeDownProperties>(AuxTakeDownProperties.IsModified));
 
                 _isModified = value;
             }
@@ -223,9 +223,9 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         {
             // Task items for other property enums are silently ignored, so this is safe to call
             // with any task reference.
-            if (dataTaskRef.ObjectRef is AuxTakeDownProperties?)
+            if (dataTaskRef.Property is AuxTakeDownProperties?)
             {
-                switch ((AuxTakeDownProperties)dataTaskRef.ObjectRef)
+                switch ((AuxTakeDownProperties)dataTaskRef.Property)
                 {
                     case AuxTakeDownProperties.IsModified:
                         // Redo applies the new value and every other process type applies the old
@@ -252,12 +252,12 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         protected void _AddDataTaskElementIfTransactionIsOpen<T>(T oldValue, T newValue, Enum objectType)
         {
             // With no transaction manager, changes are applied without any undo record.
-            if (DefaultTransactionManager.Instance == null)
+            if (TransactionManager.Instance == null)
             {
                 return;
             }
 
-            DefaultTransactionManager.Instance.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, objectType);
+            TransactionManager.Instance.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, objectType);
         }
 
         /// <summary>
@@ -270,7 +270,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         {
             // Version 0 stores nothing for this object. Versions above 1 are rejected rather than
             // written in an old layout.
-            switch ((int)schema.Version)
+            switch (schema.GetVersion(StorageComponent.MachineDefinitionDataContract))
             {
                 case 0:
                     return null;
@@ -279,13 +279,13 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                     // next load.
                     if (_isModified)
                     {
-                        targetNode.SetEnumAttributeValue(XmlAttributeName.v, (int)schema.Version);
+                        targetNode.SetEnumAttributeValue(XmlAttributeName.v, schema.GetVersion(StorageComponent.MachineDefinitionDataContract));
                         targetNode.SetEnumAttributeValue(XmlAttributeName.a0, _settings.isEnabled);
                     }
                     break;
 
                 default:
-                    throw WrongIfElseValueException.New(GetType().Name + ": unknown storage schema version ({0}).", (int)schema.Version);
+                    throw WrongIfElseValueException.New(GetType().Name + ": unknown storage schema version ({0}).", schema.GetVersion(StorageComponent.MachineDefinitionDataContract));
             }
 
             // Returns null for an untouched node so that the caller can omit it. Attributes
@@ -453,8 +453,8 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             }
 
             // определение параметров по умолчанию
-            _params.typeId = (int)aMachines.First()[Lang.Machine.BandTakeDownType];
-            _params.isAvailable = (bool)aMachines.First()[Lang.Machine.BandtakedownAvailable];
+            _params.typeId = aMachines.First().GetInt(Lang.Machine.BandTakeDownType);
+            _params.isAvailable = aMachines.First().GetBool(Lang.Machine.BandtakedownAvailable);
 
             // The feature is on by default exactly when the machine has the device.
             _settings.isEnabled = _params.isAvailable;
@@ -519,7 +519,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                 _AddDataTaskElementIfTransactionIsOpen(_settings.isEnabled, value, BandTakeDownProperties.IsEnabled);
 
                 // Уведомление об событии
-                _dataChanged.Fire(this, new EventArgs<BandTakeDownProperties>(BandTakeDownProperties.IsEnabled));
+                _dataChanged.FireEvent(this, new EventArgs<BandTakeDownProperties>(BandTakeDownProperties.IsEnabled));
 
                 // Handlers fire before this write and still see the previous value.
                 _settings.isEnabled = value;
@@ -549,7 +549,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                 _AddDataTaskElementIfTransactionIsOpen(_isModified, value, BandTakeDownProperties.IsModified);
 
                 // Уведомление об событии
-                _dataChanged.Fire(this, new EventArgs<BandTakeDownProperties>(BandTakeDownProperties.IsModified));
+                _dataChanged.FireEvent(this, new EventArgs<BandTakeDownProperties>(BandTakeDownProperties.IsModified));
 
                 _isModified = value;
             }
@@ -571,9 +571,9 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         public void Process(Lanvemex.Components.Data.PatternData.IDataTaskRef dataTaskRef, Lanvemex.Components.Data.PatternData.ProcessType processType)
         {
             // Task items for other property enums are silently ignored.
-            if (dataTaskRef.ObjectRef is BandTakeDownProperties?)
+            if (dataTaskRef.Property is BandTakeDownProperties?)
             {
-                switch ((BandTakeDownProperties)dataTaskRef.ObjectRef)
+                switch ((BandTakeDownProperties)dataTaskRef.Property)
                 {
                     case BandTakeDownProperties.IsModified:
                         // Redo applies the new value and other process types apply the old one,
@@ -598,12 +598,12 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         protected void _AddDataTaskElementIfTransactionIsOpen<T>(T oldValue, T newValue, Enum objectType)
         {
             // With no transaction manager, changes are applied without any undo record.
-            if (DefaultTransactionManager.Instance == null)
+            if (TransactionManager.Instance == null)
             {
                 return;
             }
 
-            DefaultTransactionManager.Instance.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, objectType);
+            TransactionManager.Instance.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, objectType);
         }
 
         /// <summary>
@@ -615,20 +615,20 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
             // Version 0 stores nothing for this object. Versions above 1 are rejected.
-            switch ((int)schema.Version)
+            switch (schema.GetVersion(StorageComponent.MachineDefinitionDataContract))
             {
                 case 0:
                     return null;
                 case 1:
                     if (_isModified)
                     {
-                        targetNode.SetEnumAttributeValue(XmlAttributeName.v, (int)schema.Version);
+                        targetNode.SetEnumAttributeValue(XmlAttributeName.v, schema.GetVersion(StorageComponent.MachineDefinitionDataContract));
                         targetNode.SetEnumAttributeValue(XmlAttributeName.a0, _settings.isEnabled);
                     }
                     break;
 
                 default:
-                    throw WrongIfElseValueException.New(GetType().Name + ": unknown storage schema version ({0}).", (int)schema.Version);
+                    throw WrongIfElseValueException.New(GetType().Name + ": unknown storage schema version ({0}).", schema.GetVersion(StorageComponent.MachineDefinitionDataContract));
             }
 
             // Returns null for an untouched node so that the caller can omit it.
