@@ -1,0 +1,17 @@
+using Lanvemex.Components.Data.Vectors;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: HZI.WH(combination) is combination.MiddleHorizontal: ViewMode.SetViewModeParameter
+	/// "splits the combination into its three parts" (background, foreground, middle horizontal) and
+	/// hands them to SetViewModeParameters in that order.
+	/// </summary>
+	internal static class HZI
+	{
+		public static ViewModeParameter WH(ViewModeParameterCombination combination)
+		{
+			return combination.MiddleHorizontal;
+		}
+	}
+}
