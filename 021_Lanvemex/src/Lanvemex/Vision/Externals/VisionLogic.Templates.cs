@@ -35,19 +35,9 @@ namespace Lanvemex.Vision.Externals
 
         private static Dictionary<string, string> FindTelrozoTemplateSetters()
         {
-            Type[] types;
-            try
-            {
-                types = typeof(ITelrozoTemplateSetter).Assembly.GetTypes();
-            }
-            catch (ReflectionTypeLoadException e)
-            {
-                types = e.Types.Where(t => t != null).ToArray();
-            }
-
             var setterNames = new Dictionary<string, string>();
-            foreach (var type in types.Where(t => t.IsClass && !t.IsAbstract && typeof(ITelrozoTemplateSetter).IsAssignableFrom(t)
-                                                  && t.Namespace == typeof(ITelrozoTemplateSetter).Namespace)
+            foreach (var type in LoadableTypes(typeof(ITelrozoTemplateSetter).Assembly).Where(t => t.Namespace == typeof(ITelrozoTemplateSetter).Namespace
+                                                  && t.IsClass && !t.IsAbstract && typeof(ITelrozoTemplateSetter).IsAssignableFrom(t))
                                       .OrderBy(t => t.Name, StringComparer.Ordinal))
             {
                 var guid = Attribute.GetCustomAttribute(type, typeof(GuidAttribute), false) as GuidAttribute;
@@ -64,6 +54,41 @@ namespace Lanvemex.Vision.Externals
             }
 
             return setterNames;
+        }
+
+        /// <summary>
+        /// Gets the types of the assembly that load; those that fail to load (their members need an
+        /// assembly that is absent) are skipped.
+        /// </summary>
+        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
+            }
+            catch (TypeLoadException)
+            {
+                // The runtime gave up on the whole list: the types are resolved one by one.
+                var types = new List<Type>();
+                for (int row = 1; ; row++)
+                {
+                    try
+                    {
+                        types.Add(assembly.ManifestModule.ResolveType(0x02000000 + row));
+                    }
+                    catch (TypeLoadException)
+                    {
+                    }
+                    catch (ArgumentException)
+                    {
+                        return types;
+                    }
+                }
+            }
         }
 
         /// <summary>
