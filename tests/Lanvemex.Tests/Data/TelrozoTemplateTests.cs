@@ -26,7 +26,8 @@ namespace Lanvemex.Tests.Data
         [Fact]
         public void ASegmentTemplateIdFindsItsSetterAndAnUnknownIdLoadsNothing()
         {
-            // setter 40's id, in the form the manager is given it (Guid.ToString)
+            // the id of segment templates 40, 85 and 126 (the first by name, 126, is taken), in the form the
+            // manager is given it (Guid.ToString)
             var setterRan = Assert.Throws<TargetInvocationException>(() => LoadTableTemplate("578113d9-f756-493b-b246-6e97a0bd3cc6"));
             // (a type name that doesn't resolve would fail in Activator.CreateInstance instead)
             Assert.IsNotType<ArgumentNullException>(setterRan.InnerException);

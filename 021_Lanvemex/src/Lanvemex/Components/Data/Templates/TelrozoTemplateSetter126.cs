@@ -19,27 +19,27 @@ namespace Lanvemex.Components.Data.Templates
         public void SetTemplateData(IShapeData shapeData)
         {
             // Set shape comment
-            shapeData.TELROZOProperties.Comment = "TELROZO";
+            shapeData.Grading.GradingDefinition.Comment = "TELROZO";
 
             // Set initial measurement
-            ITableRefMeasurement measurements = shapeData.TELROZOProperties.GetMeasurements();
-            ITableItemRefMeasurement measurement = measurements.Add();
+            ITableRefMeasurement measurements = shapeData.Grading.TableMeasurement;
+            ITableItemRefMeasurement measurement = measurements.CreateItem();
             measurement.IsCustom = false;
             measurement.Comment = "TELROZO";
             measurement.Expression = "TELROZO";
-            measurement.Annotation = "TELROZOExpr";
-            ISizeSpecificMeasurementOrFormulaData measurementSizeSpecificData = measurement.Add();
-            measurementSizeSpecificData.SizeType = new Guid("578113d9-f756-493b-b246-6e97a0bd3cc6");
-            measurementSizeSpecificData.Value = 75.0D;
-            // The edited size entry is written back at its own Index, and then the measurement at
-            // its Index, so the table holds the filled-in values.
-            measurement.Item[measurementSizeSpecificData.Index] = measurementSizeSpecificData;
-            measurements.Item[measurement.Index] = measurement;
+            measurement.Description = "TELROZOExpr";
+            ISizeSpecificMeasurementOrFormulaData measurementSizeSpecificData = measurement.CreateSizeSpecificMeasurementOrFormulaData();
+            measurementSizeSpecificData.ShapeSizeId = new Guid("578113d9-f756-493b-b246-6e97a0bd3cc6");
+            measurementSizeSpecificData.LengthInCm = 75.0D;
+            // The edited size entry is added to the measurement, and then the measurement to the
+            // table, so the table holds the filled-in values.
+            measurement.AddSizeSpecificMeasurementOrFormulaData(measurementSizeSpecificData);
+            measurements.Add(measurement);
 
             // Set initial formula
-            ITableRefFormula formulas = shapeData.TELROZOProperties.GetFormulas();
-            ITableItemRefFormula formula = formulas.Add();
-            formula.FormulaText = "45*2";
+            ITableRefFormula formulas = shapeData.Grading.TableFormula;
+            ITableItemRefFormula formula = formulas.CreateItem();
+            formula.FormulaExpression = "45*2";
             ITableItemRefFormula f = formula;
             // The formula lists two used references, keys 0 and 1, each flagged true; they refer
             // to table entries by key, not to numbers in the formula text.
@@ -49,16 +49,16 @@ namespace Lanvemex.Components.Data.Templates
                 new UsedMeasurementOrFormulaReference(true, new Key16(1))
             };
             // Used is set through the alias f, which is the same object as formula.
-            f.Used = array;
+            f.UsedMeasurementOrFormula = array;
             formula.Comment = "TELROZO";
             formula.Expression = "TELROZO";
-            formula.Annotation = "TELROZOFormula";
-            ISizeSpecificMeasurementOrFormulaData formulaSizeSpecificData = formula.Add();
-            formulaSizeSpecificData.SizeType = new Guid("578113d9-f756-493b-b246-6e97a0bd3cc6");
+            formula.Description = "TELROZOFormula";
+            ISizeSpecificMeasurementOrFormulaData formulaSizeSpecificData = formula.CreateSizeSpecificMeasurementOrFormulaData();
+            formulaSizeSpecificData.ShapeSizeId = new Guid("578113d9-f756-493b-b246-6e97a0bd3cc6");
             // The stored size value 90 matches the formula text: 45*2 = 90.
-            formulaSizeSpecificData.Value = 90.0D;
-            formula.Item[formulaSizeSpecificData.Index] = formulaSizeSpecificData;
-            formulas.Item[formula.Index] = formula;
+            formulaSizeSpecificData.LengthInCm = 90.0D;
+            formula.AddSizeSpecificMeasurementOrFormulaData(formulaSizeSpecificData);
+            formulas.Add(formula);
         }
     }
 }

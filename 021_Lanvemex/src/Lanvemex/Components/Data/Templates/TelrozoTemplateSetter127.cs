@@ -19,43 +19,43 @@ namespace Lanvemex.Components.Data.Templates
         public void SetTemplateData(IShapeData shapeData)
         {
             // Set shape comment
-            shapeData.TELROZOProperties.Comment = "TELROZO";
+            shapeData.Grading.GradingDefinition.Comment = "TELROZO";
 
             // Set initial measurement
-            ITableRefMeasurement measurements = shapeData.TELROZOProperties.GetMeasurements();
-            ITableItemRefMeasurement measurement = measurements.Add();
+            ITableRefMeasurement measurements = shapeData.Grading.TableMeasurement;
+            ITableItemRefMeasurement measurement = measurements.CreateItem();
             measurement.IsCustom = false;
             measurement.Comment = "TELROZO";
             measurement.Expression = "TELROZO";
-            measurement.Annotation = "TELROZO";
-            ISizeSpecificMeasurementOrFormulaData measurementSizeSpecificData = measurement.Add();
-            measurementSizeSpecificData.SizeType = new Guid("59e31d3d-cbb5-4df7-9a8e-69bd1b383cf7");
-            measurementSizeSpecificData.Value = 75.0;
-            measurement.Item[measurementSizeSpecificData.Index] = measurementSizeSpecificData;
-            // Writing the measurement back at its own Index stores the edited entry in the table.
-            measurements.Item[measurement.Index] = measurement;
+            measurement.Description = "TELROZO";
+            ISizeSpecificMeasurementOrFormulaData measurementSizeSpecificData = measurement.CreateSizeSpecificMeasurementOrFormulaData();
+            measurementSizeSpecificData.ShapeSizeId = new Guid("59e31d3d-cbb5-4df7-9a8e-69bd1b383cf7");
+            measurementSizeSpecificData.LengthInCm = 75.0;
+            measurement.AddSizeSpecificMeasurementOrFormulaData(measurementSizeSpecificData);
+            // Adding the measurement stores the edited entry in the table.
+            measurements.Add(measurement);
 
             // Set initial formula
-            ITableRefFormula formulas = shapeData.TELROZOProperties.GetFormulas();
-            ITableItemRefFormula formula = formulas.Add();
-            formula.FormulaText = "45*2";
+            ITableRefFormula formulas = shapeData.Grading.TableFormula;
+            ITableItemRefFormula formula = formulas.CreateItem();
+            formula.FormulaExpression = "45*2";
             ITableItemRefFormula f = formula;
             // Only one used reference, key 0, is recorded here, unlike the two-key variant.
             UsedMeasurementOrFormulaReference[] array = new UsedMeasurementOrFormulaReference[1]
             {
                 new UsedMeasurementOrFormulaReference(true, new Key16(0))
             };
-            f.Used = array;
+            f.UsedMeasurementOrFormula = array;
             formula.Comment = "TELROZO";
             formula.Expression = "TELROZO";
-            formula.Annotation = "TELROZO";
-            ISizeSpecificMeasurementOrFormulaData formulaSizeSpecificData = formula.Add();
-            formulaSizeSpecificData.SizeType = new Guid("59e31d3d-cbb5-4df7-9a8e-69bd1b383cf7");
+            formula.Description = "TELROZO";
+            ISizeSpecificMeasurementOrFormulaData formulaSizeSpecificData = formula.CreateSizeSpecificMeasurementOrFormulaData();
+            formulaSizeSpecificData.ShapeSizeId = new Guid("59e31d3d-cbb5-4df7-9a8e-69bd1b383cf7");
             // 90 is the value of the formula text: 45*2 = 90.
-            formulaSizeSpecificData.Value = 90.0;
-            formula.Item[formulaSizeSpecificData.Index] = formulaSizeSpecificData;
-            // The formula is written back at its own Index so the table keeps the edited entry.
-            formulas.Item[formula.Index] = formula;
+            formulaSizeSpecificData.LengthInCm = 90.0;
+            formula.AddSizeSpecificMeasurementOrFormulaData(formulaSizeSpecificData);
+            // The formula is added so the table keeps the edited entry.
+            formulas.Add(formula);
         }
     }
 }

@@ -18,27 +18,27 @@ namespace Lanvemex.Components.Data.Templates
         public void SetTemplateData(IShapeData shapeData)
         {
             // Set shape comment
-            shapeData.TELROZOProperties.Comment = "TELROZO";
+            shapeData.Grading.GradingDefinition.Comment = "TELROZO";
 
             // Set initial measurement
-            ITableRefMeasurement measurements = shapeData.TELROZOProperties.GetMeasurements();
-            ITableItemRefMeasurement measurement = measurements.Add();
+            ITableRefMeasurement measurements = shapeData.Grading.TableMeasurement;
+            ITableItemRefMeasurement measurement = measurements.CreateItem();
             measurement.IsCustom = false;
             measurement.Comment = "TELROZO";
             measurement.Expression = "TELROZO";
-            measurement.Annotation = "TELROZO";
-            ISizeSpecificMeasurementOrFormulaData measurementSizeSpecificData = measurement.Add();
-            measurementSizeSpecificData.SizeType = new Guid("b0211b6e-4fb1-4927-aa18-ad7e6c9c7093");
-            measurementSizeSpecificData.Value = 75.0D;
-            measurement.Item[measurementSizeSpecificData.Index] = measurementSizeSpecificData;
-            measurements.Item[measurement.Index] = measurement;
+            measurement.Description = "TELROZO";
+            ISizeSpecificMeasurementOrFormulaData measurementSizeSpecificData = measurement.CreateSizeSpecificMeasurementOrFormulaData();
+            measurementSizeSpecificData.ShapeSizeId = new Guid("b0211b6e-4fb1-4927-aa18-ad7e6c9c7093");
+            measurementSizeSpecificData.LengthInCm = 75.0D;
+            measurement.AddSizeSpecificMeasurementOrFormulaData(measurementSizeSpecificData);
+            measurements.Add(measurement);
 
             // Set initial formula
-            ITableRefFormula formulas = shapeData.TELROZOProperties.GetFormulas();
-            ITableItemRefFormula formula = formulas.Add();
+            ITableRefFormula formulas = shapeData.Grading.TableFormula;
+            ITableItemRefFormula formula = formulas.CreateItem();
             // Worked value: 45-44 = 1, 1*2 = 2, 45*2 = 90, which matches the stored size value
             // below.
-            formula.FormulaText = "45*((45-44)*2)";
+            formula.FormulaExpression = "45*((45-44)*2)";
             ITableItemRefFormula f = formula;
             // Three used references with keys 0, 1 and 2, each flagged true.
             UsedMeasurementOrFormulaReference[] array = new UsedMeasurementOrFormulaReference[3]
@@ -47,17 +47,17 @@ namespace Lanvemex.Components.Data.Templates
                 new UsedMeasurementOrFormulaReference(true, new Key16(1)),
                 new UsedMeasurementOrFormulaReference(true, new Key16(2))
             };
-            f.Used = array;
+            f.UsedMeasurementOrFormula = array;
             formula.Comment = "TELROZO";
             formula.Expression = "TELROZO";
-            formula.Annotation = "TELROZO";
-            ISizeSpecificMeasurementOrFormulaData formulaSizeSpecificData = formula.Add();
-            formulaSizeSpecificData.SizeType = new Guid("b0211b6e-4fb1-4927-aa18-ad7e6c9c7093");
+            formula.Description = "TELROZO";
+            ISizeSpecificMeasurementOrFormulaData formulaSizeSpecificData = formula.CreateSizeSpecificMeasurementOrFormulaData();
+            formulaSizeSpecificData.ShapeSizeId = new Guid("b0211b6e-4fb1-4927-aa18-ad7e6c9c7093");
             // Stored result of the formula text: 90.
-            formulaSizeSpecificData.Value = 90.0D;
-            formula.Item[formulaSizeSpecificData.Index] = formulaSizeSpecificData;
-            // The entry is written back at its own Index so the edits are kept in the table.
-            formulas.Item[formula.Index] = formula;
+            formulaSizeSpecificData.LengthInCm = 90.0D;
+            formula.AddSizeSpecificMeasurementOrFormulaData(formulaSizeSpecificData);
+            // The entry is added so the edits are kept in the table.
+            formulas.Add(formula);
         }
     }
 }

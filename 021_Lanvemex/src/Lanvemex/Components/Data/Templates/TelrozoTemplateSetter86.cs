@@ -29,16 +29,16 @@ namespace Lanvemex.Components.Data.Templates
 
             // This template adds only a single formula row and no measurement row. [TELROZO_Breite_ZD]
             // is therefore expected to already exist in the shape piece.
-            ITableRefFormula formulaTableReferenz = shapeData.GetOrCreateFormulaTableReference();                                // Referenz auf die Berchnungstabelle ermitteln (ggf. erstellen falls dieses im Schnitteil noch nicht vorhanden).
+            ITableRefFormula formulaTableReferenz = shapeData.Grading.TableFormula;                                // Referenz auf die Berchnungstabelle ermitteln (ggf. erstellen falls dieses im Schnitteil noch nicht vorhanden).
 
             // The row is filled in completely before AddItem adds it to the table.
-            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz.AddNewItem();                                         // Neue Zeile in dieser Berechnungstabelle anlegen.
+            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz.CreateItem();                                         // Neue Zeile in dieser Berechnungstabelle anlegen.
             // The variable name differs from TELROZO_Breite_ZD, so this row sits beside the width row
             // instead of overwriting it.
-            formulaTableLine_0.VariableName = "TELROZO_Breit2_ZD";                                                                   // Namen des zu erstellenden Maßes setzen.
+            formulaTableLine_0.Description = "TELROZO_Breit2_ZD";                                                                   // Namen des zu erstellenden Maßes setzen.
 
             // ################################## Referenzen anlegen                                                                 // Zwischenüberschrift, ohne direkte Auswirkung auf die Datenstruktur!
-            formulaTableLine_0.MeasurementOrFormulaReferences = new[]                                                            // Referenzen auf verwendete Messungen/Berechnungen in der Formel (wie im NCalc-Ausdruck definiert) setzen.
+            formulaTableLine_0.UsedMeasurementOrFormula = new[]                                                            // Referenzen auf verwendete Messungen/Berechnungen in der Formel (wie im NCalc-Ausdruck definiert) setzen.
             {
                 new UsedMeasurementOrFormulaReference(true, new Key16(354)),                                                     // Hardkodierte Referenz auf "Brustweite_ZD_Zuschlag"
                 new UsedMeasurementOrFormulaReference(true, new Key16(336))                                                      // Hardkodierte Referenz auf "FBrustbogen_ZD"
@@ -46,22 +46,22 @@ namespace Lanvemex.Components.Data.Templates
 
             // The divisor is 2.5 instead of 2. Example: (100 - (8 + 40) / 4) / 2.5 = 88 / 2.5 =
             // 35.2.
-            formulaTableLine_0.Formula = "([TELROZO_Breite_ZD] - ([Brustweite_ZD_Zuschlag] + [FBrustbogen_ZD]) / 4) / 2.5";         // Formel auf die oben referenzierten Messungen/Berchnungen setzen. 
+            formulaTableLine_0.FormulaExpression = "([TELROZO_Breite_ZD] - ([Brustweite_ZD_Zuschlag] + [FBrustbogen_ZD]) / 4) / 2.5";         // Formel auf die oben referenzierten Messungen/Berchnungen setzen. 
 
             // ################################## Wert für die Basisgröße als Laufvariable definieren                                // Zwischenüberschrift, ohne direkte Auswirkung auf die Datenstruktur!
             formulaTableLine_0.MarkerForMarkerLines = true;                                                                      // Namen des zu erstellenden Maßes nicht in der Tabellenreferenz in der Musterzeichnung wiederholen; daher Anlegen des notwendigen Schlüsselwerts.
             // Without this flag the row stays in the table but is inactive.
-            formulaTableLine_0.Active = true;                                                                                    // Formelzeile als Aktiv markieren.
+            formulaTableLine_0.IsUsed = true;                                                                                    // Formelzeile als Aktiv markieren.
             // The identifier is set independently of VariableName.
             formulaTableLine_0.Identifier = "TELROZO_Breite_ZD";                                                                     // Bezeichnung der Berchnung setzen.
             // One value is created per size, here only for the base size.
-            ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurement_0 = formulaTableLine_0.CreateAndSetNewMeasurementOrFormula(); // Anlegen der Berechnung.
+            ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurement_0 = formulaTableLine_0.CreateSizeSpecificMeasurementOrFormulaData(); formulaTableLine_0.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificMeasurement_0); // Anlegen der Berechnung.
             // This is the same base-size Guid as in the other templates of the group.
-            sizeSpecificMeasurement_0.BaseSize = new Guid("579F1864-94DA-48b6-AFE9-549F3F5B8431");                               // Referenz auf die Basisgröße im Datenmodel erstellen und Guid der Basisgröße setzen.
+            sizeSpecificMeasurement_0.ShapeSizeId = new Guid("579F1864-94DA-48b6-AFE9-549F3F5B8431");                               // Referenz auf die Basisgröße im Datenmodel erstellen und Guid der Basisgröße setzen.
             // The start value is zero until the calculation produces a result.
-            sizeSpecificMeasurement_0.Value = 0;                                                                                 // Den Wert der Berchnung auf 0 setzen.
+            sizeSpecificMeasurement_0.LengthInCm = 0;                                                                                 // Den Wert der Berchnung auf 0 setzen.
             // The row becomes part of the table only with this call.
-            formulaTableReferenz.AddItem(formulaTableLine_0);                                                                    // Fertige Zeile in Berechnungstabelle S_RE_AUS aufnehmen.
+            formulaTableReferenz.Add(formulaTableLine_0);                                                                    // Fertige Zeile in Berechnungstabelle S_RE_AUS aufnehmen.
             #endregion Neue AUS-Zeile in Berechnungstabelle S_RE_AUS definieren
             #endregion Vorgehen für bestimmtes Musterteil
         }

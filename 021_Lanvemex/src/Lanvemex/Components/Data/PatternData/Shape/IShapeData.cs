@@ -49,6 +49,12 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     void EnsureGradingData();
 
     /// <summary>
+    /// Makes the ids that the template of the given id needs unique in the shape, before the template
+    /// writes into it.
+    /// </summary>
+    void GuaranteeUniqueIds(string templateId);
+
+    /// <summary>
     /// Create a Graded Shape with empty data.
     /// </summary>
     void CreateGradientShape();

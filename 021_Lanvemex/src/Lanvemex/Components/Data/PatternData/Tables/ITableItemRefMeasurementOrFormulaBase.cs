@@ -39,6 +39,38 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		string UnitName { get; set; }
 
 		/// <summary>
+		/// Gets or sets the item's identifier, which a template sets beside its name.
+		/// </summary>
+		string Identifier { get; set; }
+
+		/// <summary>
+		/// Gets or sets whether the item's name is kept out of the table reference of the pattern drawing
+		/// (a key value marks the marker lines instead).
+		/// </summary>
+		bool MarkerForMarkerLines { get; set; }
+
+		/// <summary>
+		/// Gets or sets the item's comment.
+		/// </summary>
+		string Comment { get; set; }
+
+		/// <summary>
+		/// Gets or sets the expression the item stands for.
+		/// </summary>
+		string Expression { get; set; }
+
+		/// <summary>
+		/// Gets or sets whether the user made the item (a template's items are not).
+		/// </summary>
+		bool IsCustom { get; set; }
+
+		/// <summary>
+		/// Gets or sets whether the item's name was not taken from the table reference of the pattern
+		/// drawing (so the item needs a key value of its own).
+		/// </summary>
+		bool IsUserDefinedTag { get; set; }
+
+		/// <summary>
 		/// Read-only sequence; callers add and remove entries only through the methods below.
 		/// </summary>
 		[NotNull]
