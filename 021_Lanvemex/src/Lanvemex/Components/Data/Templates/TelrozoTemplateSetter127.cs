@@ -23,7 +23,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Set initial measurement
             ITableRefMeasurement measurements = shapeData.Grading.TableMeasurement;
-            ITableItemRefMeasurement measurement = measurements.CreateItem();
+            ITableItemRefMeasurement measurement = measurements.CreateItem(measurements.GetNextFreeMainKey());
             measurement.IsCustom = false;
             measurement.Comment = "TELROZO";
             measurement.Expression = "TELROZO";
@@ -37,7 +37,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Set initial formula
             ITableRefFormula formulas = shapeData.Grading.TableFormula;
-            ITableItemRefFormula formula = formulas.CreateItem();
+            ITableItemRefFormula formula = formulas.CreateItem(formulas.GetNextFreeMainKey());
             formula.FormulaExpression = "45*2";
             ITableItemRefFormula f = formula;
             // Only one used reference, key 0, is recorded here, unlike the two-key variant.

@@ -22,7 +22,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Set initial measurement
             ITableRefMeasurement measurements = shapeData.Grading.TableMeasurement;
-            ITableItemRefMeasurement measurement = measurements.CreateItem();
+            ITableItemRefMeasurement measurement = measurements.CreateItem(measurements.GetNextFreeMainKey());
             measurement.IsCustom = false;
             measurement.Comment = "TELROZO";
             measurement.Expression = "TELROZO";
@@ -35,7 +35,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Set initial formula
             ITableRefFormula formulas = shapeData.Grading.TableFormula;
-            ITableItemRefFormula formula = formulas.CreateItem();
+            ITableItemRefFormula formula = formulas.CreateItem(formulas.GetNextFreeMainKey());
             // Worked value: 45-44 = 1, 1*2 = 2, 45*2 = 90, which matches the stored size value
             // below.
             formula.FormulaExpression = "45*((45-44)*2)";

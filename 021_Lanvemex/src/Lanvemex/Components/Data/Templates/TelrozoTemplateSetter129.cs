@@ -21,7 +21,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Set initial measurement
             ITableRefMeasurement measurements = shapeData.Grading.TableMeasurement;
-            ITableItemRefMeasurement measurement = measurements.CreateItem();
+            ITableItemRefMeasurement measurement = measurements.CreateItem(measurements.GetNextFreeMainKey());
             measurement.IsCustom = false;
             measurement.Comment = "TELROZO";
             measurement.Expression = "TELROZO";
@@ -34,7 +34,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Set initial formula
             ITableRefFormula formulas = shapeData.Grading.TableFormula;
-            ITableItemRefFormula formula = formulas.CreateItem();
+            ITableItemRefFormula formula = formulas.CreateItem(formulas.GetNextFreeMainKey());
             // Worked value: 45-44 = 1, 5-1 = 4, 1*4 = 4, 45*4 = 180, which differs from the stored
             // value of 90 below.
             formula.FormulaExpression = "45*((45-44)*(5-1))";

@@ -35,7 +35,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // AddNewItem only hands back a row object to fill in. The row reaches the table only
             // through AddItem at the end of this block, so every property is set before that call.
-            ITableItemRefMeasurement measurementTableLine_0 = measurementTableReference_0.CreateItem();                           // Neue Zeile in dieser Messtabelle anlegen.
+            ITableItemRefMeasurement measurementTableLine_0 = measurementTableReference_0.CreateItem(measurementTableReference_0.GetNextFreeMainKey());                           // Neue Zeile in dieser Messtabelle anlegen.
             // Because the tag is user-defined, the measurement name comes from VariableName and
             // Identifier below rather than from the table reference in the pattern drawing.
             measurementTableLine_0.IsUserDefinedTag = true;                                                                       // Namen des zu erstellenden Maßes wurde nicht aus der Tabellenreferenzierung in der Musterzeichnung übernommen, daher: Anlegen des notwendigen Schlüsselwerts.
@@ -60,7 +60,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // As with the measurement row, nothing is added to the table until AddItem at the end
             // of this block.
-            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz0.CreateItem();                                        // Neue Zeile in dieser Medingsliste anlegen.
+            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz0.CreateItem(formulaTableReferenz0.GetNextFreeMainKey());                                        // Neue Zeile in dieser Medingsliste anlegen.
             formulaTableLine_0.Description = "TELROZO_Laenge_ZD";                                                                   // Namen des zu erstellenden Maßes setzen.
             // ################################## Referenzen anlegen                                                                 // Zwischenüberschrift, ohne direkte Auswirkung auf die Datenstruktur!
             formulaTableLine_0.UsedMeasurementOrFormula = new[]                                                            // Referenzen auf verwendete Messungen/Berechnungen in der Formel (wie im NCalc-Ausdruck definiert) setzen.
@@ -104,7 +104,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // This is a second formula row in the same table. Its variable name differs from the
             // length row so the two entries do not collide.
-            ITableItemRefFormula formulaTableLine_1 = formulaTableReferenz1.CreateItem();                                        // Neue Zeile in dieser Berechnungstabelle anlegen.
+            ITableItemRefFormula formulaTableLine_1 = formulaTableReferenz1.CreateItem(formulaTableReferenz1.GetNextFreeMainKey());                                        // Neue Zeile in dieser Berechnungstabelle anlegen.
             formulaTableLine_1.Description = "TELROZO_Breite_ZD";                                                                   // Namen des zu erstellenden Maßes setzen.
 
             // ################################## Referenzen anlegen                                                                 // Zwischenüberschrift, ohne direkte Auswirkung auf die Datenstruktur!         

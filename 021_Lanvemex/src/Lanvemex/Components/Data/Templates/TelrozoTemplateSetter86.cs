@@ -32,7 +32,7 @@ namespace Lanvemex.Components.Data.Templates
             ITableRefFormula formulaTableReferenz = shapeData.Grading.TableFormula;                                // Referenz auf die Berchnungstabelle ermitteln (ggf. erstellen falls dieses im Schnitteil noch nicht vorhanden).
 
             // The row is filled in completely before AddItem adds it to the table.
-            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz.CreateItem();                                         // Neue Zeile in dieser Berechnungstabelle anlegen.
+            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz.CreateItem(formulaTableReferenz.GetNextFreeMainKey());                                         // Neue Zeile in dieser Berechnungstabelle anlegen.
             // The variable name differs from TELROZO_Breite_ZD, so this row sits beside the width row
             // instead of overwriting it.
             formulaTableLine_0.Description = "TELROZO_Breit2_ZD";                                                                   // Namen des zu erstellenden Maßes setzen.

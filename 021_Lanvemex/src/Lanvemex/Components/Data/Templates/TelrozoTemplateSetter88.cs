@@ -32,7 +32,7 @@ namespace Lanvemex.Components.Data.Templates
             ITableRefFormula formulaTableReferenz = shapeData.Grading.TableFormula;                                // Referenz auf die Berchnungstabelle ermitteln (ggf. erstellen falls dieses im Schnitteil noch nicht vorhanden).
 
             // The row is filled in completely before AddItem.
-            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz.CreateItem();                                         // Neue Zeile in dieser Berechnungstabelle anlegen.
+            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz.CreateItem(formulaTableReferenz.GetNextFreeMainKey());                                         // Neue Zeile in dieser Berechnungstabelle anlegen.
             // This variable name is distinct from TELROZO_Breite_ZD and from TELROZO_Breit2_ZD.
             formulaTableLine_0.Description = "TELROZO_Breit4_ZD";                                                                   // Namen des zu erstellenden Maßes setzen.
 
