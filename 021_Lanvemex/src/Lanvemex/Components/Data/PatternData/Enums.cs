@@ -62,6 +62,7 @@ namespace Lanvemex.Components.Data.PatternData
       [M1PlusRelevant]
       OneXOne = 0x1,
       Prd = 0x4,
+      FatElement = 0x5,
 
       /// <summary>
       /// Intarsia, whose templates the template manager looks up by their own names (added at the end).
