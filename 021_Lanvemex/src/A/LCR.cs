@@ -1,0 +1,16 @@
+using System;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: LCR.J(a, b) is Math.Max(a, b): a count kept at least 1 before a
+	/// division (EVV, CFV) and the last of two indices (EVV's Last).
+	/// </summary>
+	internal static class LCR
+	{
+		public static int J(int a, int b)
+		{
+			return Math.Max(a, b);
+		}
+	}
+}
