@@ -62,6 +62,49 @@ namespace Lanvemex.Components.Infrastructure
         }
 
         /// <summary>
+        /// The object the message refers to, as the technique messages name it: its Source.
+        /// </summary>
+        public WeakReference<object> Subject
+        {
+            get => Source;
+            protected set => Source = value;
+        }
+
+        /// <summary>
+        /// The message's text, as the technique messages name it: its development message, whose
+        /// placeholders take the message's arguments.
+        /// </summary>
+        public string Body
+        {
+            get => DevelopmentMessage;
+            protected set => DevelopmentMessage = value;
+        }
+
+        /// <summary>
+        /// Whether the message can be selected to lead back to its subject.
+        /// </summary>
+        public bool SelectableMessage { get; protected set; }
+
+        /// <summary>
+        /// The lines a technique message adds to its text: one text or an array of them.
+        /// </summary>
+        protected object extensions;
+
+        /// <summary>
+        /// Short sign of the technique messages, which tell their kind by their class.
+        /// </summary>
+        protected const string ErrorId = "ERROR";
+
+        /// <summary>
+        /// Kinds of the technique messages, passed as their message number.
+        /// </summary>
+        protected enum ErrorType
+        {
+            /// <summary>An error.</summary>
+            E
+        }
+
+        /// <summary>
         /// Identifier of the affected item within the object the message refers to.
         /// </summary>
         public string TechnicalModuleId { get; protected internal set; }
@@ -333,7 +376,7 @@ namespace Lanvemex.Components.Infrastructure
         /// Keeps the values of the fault as the message's parameters, with the message's own text
         /// (its private constant MessageFormat) as the development message.
         /// </summary>
-        protected void SetArguments(object[] values)
+        protected void SetArguments(params object[] values)
         {
             SetOwnText("MessageFormat", values);
         }
