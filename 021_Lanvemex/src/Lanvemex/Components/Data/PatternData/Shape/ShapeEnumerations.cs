@@ -423,6 +423,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Associat synhro mark with end point of line.</summary>
 		AtEndPosition,
+		Left = 2,
+		Right = 3,
+		Valid = 4
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -433,6 +436,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Relative position of synchro stitch count is free.</summary>
 		Free,
+
+		/// <summary>A copy of a mark, placed on a line by another mark.</summary>
+		COPY_MARKS,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -486,6 +492,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Mirrored on the element's vertical axis, its main lines split into left and right halves (named by the anchor points dialog).</summary>
 		MirrorOnVerticalAxis,
+		Reverse = 5,
+		AlternatelyConnected = 6
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -533,7 +541,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		LittleRCurve,
 		BigRCurve,
 		// The imitated neck curve, whose sub lines the shape line attributes let edit in TELROZO (added at the end).
-		ImitatedNeck
+		ImitatedNeck,
+		Normal = 17
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -649,6 +658,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Inches.</summary>
 		inch,
+		Stitch = 2,
+		Row = 3
 	} //enum ShapeInputUnit
 
 	/// <summary>
@@ -793,7 +804,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		DirectAssignment,
 
 		// The arm scye element, whose fade out the shape line attributes lock in TELROZO (added at the end).
-		ArmScye
+		ArmScye,
+		Older = 26,
+		Younger = 27,
+		Alloy = 28,
+		Silk = 29,
+		TwoWayFabric = 30,
+		Floating = 31
 	}
 
 	/// <summary>
@@ -860,6 +877,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// side on even rows.
 		/// </summary>
 		OnLeftOddOnRightEvenNumberedRows,
+
+		/// <summary>
+		/// Closed: the stepping height the template manager gives the closed segments of a neck.
+		/// </summary>
+		close,
 	} //enum SteppingHeight
 
 	/// <summary>Define the widening logic for a shape.</summary>
@@ -1075,6 +1097,15 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Neckline,
 		Thread,
 		Sleeve,
-		InsetOpening
+		InsetOpening,
+		Normal = 25,
+		TripleFabric = 26,
+		FatFabric = 27,
+		TwoWayFabric = 28,
+		TwoPointInlay = 29,
+		// The line types the template manager sets on a neck's lines after a template load: lines
+		// kept as the template drew them, and lines whose coordinates are calculated again.
+		untouchable,
+		recalcXY
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape
