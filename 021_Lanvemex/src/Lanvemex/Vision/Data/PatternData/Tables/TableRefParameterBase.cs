@@ -25,10 +25,10 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         {
             for (ushort i = 0; i < ushort.MaxValue; i++)
             {
-                if (!this.Contains(new Key16(i)))
+                if (!this.ContainsKey(new Key16(i)))
                     return new Key16(i);
             }
-            throw new InvalidOperationException(Translator.Get(TranslationKey.TM_VISION_COMMON_MSG_013));
+            throw new InvalidOperationException(Lanvemex.Translation.TranslationManager.Translation.GetText("TM_VISION_COMMON_MSG_013").ToString());
         }
     }
 }
