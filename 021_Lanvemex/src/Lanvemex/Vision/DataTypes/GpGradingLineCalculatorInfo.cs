@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Xml.Linq;
 
-using Lanvemex.Components.Core.Contracts;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
@@ -282,7 +281,7 @@ namespace Lanvemex.Vision.DataTypes
             deviationStitchesX = 0;
             deviationStitchesY = 0;
 
-            shapelineErrorState = ShapeLineErrorState.eNoError;
+            shapelineErrorState = ShapeLineErrorState.None;
 
             effectiveCurveLengthInCm = 0.0;
 
@@ -314,7 +313,7 @@ namespace Lanvemex.Vision.DataTypes
             DeviationStitchesX = 0;
             DeviationStitchesY = 0;
 
-            ShapelineErrorState = ShapeLineErrorState.eNoError;
+            ShapelineErrorState = ShapeLineErrorState.None;
         }
 
         public void PostResetForUpdateCalculation()
@@ -737,43 +736,43 @@ namespace Lanvemex.Vision.DataTypes
         {
             // A schema value of 0 means this type is not saved at all, and the method returns null
             // without touching the node.
-            var schemaType = schema.GetPropertyValues(GradingLineCalculatorInfoType.GpGradingLineCalculatorInfo);
+            var schemaType = schema.GetVersion(GradingLineCalculatorInfoType.GpGradingLineCalculatorInfo);
 
             if (schemaType != (int) 0)
             {
-                targetNode.SetEnumElementValue(PropertyKey.v, (int) schemaType);
+                targetNode.SetAttributeValue(PropertyKey.v.ToString(), (int) schemaType);
 
                 // Only this one schema layout can be written. Any other non-zero value throws,
                 // after the version attribute has already been set on the node.
                 if (schemaType == (int) GradingCalculatorSaveSchemaType.Version_2_3_16_0)
                 {
-                    targetNode.SetEnumElementValue(PropertyKey.Xa, absPosX);
-                    targetNode.SetEnumElementValue(PropertyKey.Ya, absPosY);
+                    targetNode.SetAttributeValue(PropertyKey.Xa.ToString(), absPosX);
+                    targetNode.SetAttributeValue(PropertyKey.Ya.ToString(), absPosY);
 
-                    targetNode.SetEnumElementValue(PropertyKey.Xr, absPosAfterRasterizeX);
-                    targetNode.SetEnumElementValue(PropertyKey.Yr, absPosAfterRasterizeY);
+                    targetNode.SetAttributeValue(PropertyKey.Xr.ToString(), absPosAfterRasterizeX);
+                    targetNode.SetAttributeValue(PropertyKey.Yr.ToString(), absPosAfterRasterizeY);
 
-                    targetNode.SetEnumElementValue(PropertyKey.Xm, isAbsPosMovedX);
-                    targetNode.SetEnumElementValue(PropertyKey.Ym, isAbsPosMovedY);
+                    targetNode.SetAttributeValue(PropertyKey.Xm.ToString(), isAbsPosMovedX);
+                    targetNode.SetAttributeValue(PropertyKey.Ym.ToString(), isAbsPosMovedY);
 
-                    targetNode.SetEnumElementValue(PropertyKey.Xb, absPosBeforeUpdateX);
-                    targetNode.SetEnumElementValue(PropertyKey.Yb, absPosBeforeUpdateY);
+                    targetNode.SetAttributeValue(PropertyKey.Xb.ToString(), absPosBeforeUpdateX);
+                    targetNode.SetAttributeValue(PropertyKey.Yb.ToString(), absPosBeforeUpdateY);
 
-                    targetNode.SetEnumElementValue(PropertyKey.Xf, isAbsPosFixedX);
-                    targetNode.SetEnumElementValue(PropertyKey.Yf, isAbsPosFixedY);
+                    targetNode.SetAttributeValue(PropertyKey.Xf.ToString(), isAbsPosFixedX);
+                    targetNode.SetAttributeValue(PropertyKey.Yf.ToString(), isAbsPosFixedY);
 
-                    targetNode.SetEnumElementValue(PropertyKey.Tx, targetStitchesX);
-                    targetNode.SetEnumElementValue(PropertyKey.Ty, targetStitchesY);
+                    targetNode.SetAttributeValue(PropertyKey.Tx.ToString(), targetStitchesX);
+                    targetNode.SetAttributeValue(PropertyKey.Ty.ToString(), targetStitchesY);
 
-                    targetNode.SetEnumElementValue(PropertyKey.OD, isMonitoringDistanceExceed);
-                    targetNode.SetEnumElementValue(PropertyKey.DX, deviationStitchesX);
-                    targetNode.SetEnumElementValue(PropertyKey.DY, deviationStitchesY);
+                    targetNode.SetAttributeValue(PropertyKey.OD.ToString(), isMonitoringDistanceExceed);
+                    targetNode.SetAttributeValue(PropertyKey.DX.ToString(), deviationStitchesX);
+                    targetNode.SetAttributeValue(PropertyKey.DY.ToString(), deviationStitchesY);
 
-                    targetNode.SetEnumElementValue(PropertyKey.ES, shapelineErrorState);
+                    targetNode.SetAttributeValue(PropertyKey.ES.ToString(), shapelineErrorState);
 
                     // Keys and the before-rasterize backup are not saved, so after Load they keep
                     // whatever they held before.
-                    targetNode.SetEnumElementValue(PropertyKey.CL, effectiveCurveLengthInCm);
+                    targetNode.SetAttributeValue(PropertyKey.CL.ToString(), effectiveCurveLengthInCm);
                 }
                 else
                 {
@@ -793,11 +792,11 @@ namespace Lanvemex.Vision.DataTypes
 
             // The lower-case version key comes first and the upper-case one is the fallback. A
             // node with neither fails with a schema error.
-            tempSchemaType = node.GetEnumElementValueIfExists(PropertyKey.v);
+            tempSchemaType = node.ReadVersion(PropertyKey.v);
 
             if (!tempSchemaType.HasValue)
             {
-                tempSchemaType = node.GetEnumElementValueIfExists(PropertyKey.V);
+                tempSchemaType = node.ReadVersion(PropertyKey.V);
             }
 
             if (!tempSchemaType.HasValue)
@@ -874,7 +873,7 @@ namespace Lanvemex.Vision.DataTypes
 
                         case PropertyKey.Xm:
                             {
-                                if (!targetAttribute.Value.GetBoolIfIsCorrect(out isAbsPosMovedX))
+                                if (!bool.TryParse(targetAttribute.Value, out isAbsPosMovedX))
                                 {
                                     FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
@@ -884,7 +883,7 @@ namespace Lanvemex.Vision.DataTypes
 
                         case PropertyKey.Ym:
                             {
-                                if (!targetAttribute.Value.GetBoolIfIsCorrect(out isAbsPosMovedY))
+                                if (!bool.TryParse(targetAttribute.Value, out isAbsPosMovedY))
                                 {
                                     FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
@@ -914,7 +913,7 @@ namespace Lanvemex.Vision.DataTypes
 
                         case PropertyKey.Xf:
                             {
-                                if (!targetAttribute.Value.GetBoolIfIsCorrect(out isAbsPosFixedX))
+                                if (!bool.TryParse(targetAttribute.Value, out isAbsPosFixedX))
                                 {
                                     FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
@@ -924,7 +923,7 @@ namespace Lanvemex.Vision.DataTypes
 
                         case PropertyKey.Yf:
                             {
-                                if (!targetAttribute.Value.GetBoolIfIsCorrect(out isAbsPosFixedY))
+                                if (!bool.TryParse(targetAttribute.Value, out isAbsPosFixedY))
                                 {
                                     FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
@@ -936,7 +935,7 @@ namespace Lanvemex.Vision.DataTypes
                         // carries on and returns true.
                         case PropertyKey.Tx:
                             {
-                                if (!targetAttribute.Value.GetIntIfIsCorrect(out targetStitchesX))
+                                if (!int.TryParse(targetAttribute.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out targetStitchesX))
                                 {
                                     FileReport.AddError(node.Name.LocalName, tempEnum, ErrorType.eConvertLoadData, true);
                                 }
@@ -946,7 +945,7 @@ namespace Lanvemex.Vision.DataTypes
 
                         case PropertyKey.Ty:
                             {
-                                if (!targetAttribute.Value.GetIntIfIsCorrect(out targetStitchesY))
+                                if (!int.TryParse(targetAttribute.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out targetStitchesY))
                                 {
                                     FileReport.AddError(node.Name.LocalName, tempEnum, ErrorType.eConvertLoadData, true);
                                 }
@@ -956,7 +955,7 @@ namespace Lanvemex.Vision.DataTypes
 
                         case PropertyKey.OD:
                             {
-                                if (!targetAttribute.Value.GetBoolIfIsCorrect(out isMonitoringDistanceExceed))
+                                if (!bool.TryParse(targetAttribute.Value, out isMonitoringDistanceExceed))
                                 {
                                     FileReport.AddWarning(node.Name.LocalName, targetAttribute.Name.LocalName, WarningType.eConvertLoadData);
                                 }
@@ -966,7 +965,7 @@ namespace Lanvemex.Vision.DataTypes
 
                         case PropertyKey.DX:
                             {
-                                if (!targetAttribute.Value.GetIntIfIsCorrect(out deviationStitchesX))
+                                if (!int.TryParse(targetAttribute.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out deviationStitchesX))
                                 {
                                     FileReport.AddError(node.Name.LocalName, tempEnum, ErrorType.eConvertLoadData, true);
                                 }
@@ -976,7 +975,7 @@ namespace Lanvemex.Vision.DataTypes
 
                         case PropertyKey.DY:
                             {                               
-                                if (!targetAttribute.Value.GetIntIfIsCorrect(out deviationStitchesY))
+                                if (!int.TryParse(targetAttribute.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out deviationStitchesY))
                                 {
                                     FileReport.AddError(node.Name.LocalName, tempEnum, ErrorType.eConvertLoadData, true);
                                 }
