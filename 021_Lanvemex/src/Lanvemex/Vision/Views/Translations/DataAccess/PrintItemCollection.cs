@@ -76,7 +76,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
                 // below filter in the same way.
                 foreach (Lanvemex.Vision.PrintItem.BasePrintItem item in items)
                 {
-                    WWD text = item as WWD;
+                    Lanvemex.Vision.PrintItem.BasePrintItemText text = item as Lanvemex.Vision.PrintItem.BasePrintItemText;
                     if (text != null)
                     {
                         yield return text;
@@ -91,7 +91,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
             {
                 foreach (Lanvemex.Vision.PrintItem.BasePrintItem item in items)
                 {
-                    LBV image = item as LBV;
+                    Lanvemex.Vision.Model.PrintData.CustomizablePrintItem image = item as Lanvemex.Vision.Model.PrintData.CustomizablePrintItem;
                     if (image != null)
                     {
                         yield return image;
@@ -121,7 +121,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
             {
                 foreach (Lanvemex.Vision.PrintItem.BasePrintItem item in items)
                 {
-                    OBV shape = item as OBV;
+                    Lanvemex.Vision.PrintItem.OutlineBaseVectorShape shape = item as Lanvemex.Vision.PrintItem.OutlineBaseVectorShape;
                     if (shape != null)
                     {
                         yield return shape;
@@ -136,7 +136,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
             {
                 foreach (Lanvemex.Vision.PrintItem.BasePrintItem item in items)
                 {
-                    BBV arrow = item as BBV;
+                    Lanvemex.Vision.PrintItem.BasePrintItemArrow arrow = item as Lanvemex.Vision.PrintItem.BasePrintItemArrow;
                     if (arrow != null)
                     {
                         yield return arrow;
@@ -151,12 +151,12 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
         /// </summary>
         public Lanvemex.Components.Data.PatternData.PrintData.IPrintItemTextRw CreateNewText(bool isCustomized = false)
         {
-            return new WWD(this, isCustomized);
+            return new Lanvemex.Vision.PrintItem.BasePrintItemText(this, isCustomized);
         }
 
         public Lanvemex.Components.Data.PatternData.PrintData.IPrintItemImageRw CreateNewImage(bool isCustomized = false)
         {
-            return new LBV(this, isCustomized);
+            return new Lanvemex.Vision.Model.PrintData.CustomizablePrintItem(this, isCustomized);
         }
 
         public Lanvemex.Components.Data.PatternData.PrintData.IPrintItemTableRw CreateNewTable(bool isCustomized = false)
@@ -166,12 +166,12 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
 
         public Lanvemex.Components.Data.PatternData.PrintData.IPrintItemSingleShapeRw CreateNewSingleShape(bool isCustomized = false)
         {
-            return new OBV(this, isCustomized);
+            return new Lanvemex.Vision.PrintItem.OutlineBaseVectorShape(this, isCustomized);
         }
 
         public Lanvemex.Components.Data.PatternData.PrintData.IPrintItemArrowRw CreateArrow(bool isCustomized = false)
         {
-            return new BBV(this, isCustomized);
+            return new Lanvemex.Vision.PrintItem.BasePrintItemArrow(this, isCustomized);
         }
 
         public void Remove(Lanvemex.Components.Data.PatternData.PrintData.IPrintItemBase item)
@@ -225,11 +225,11 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
                     {
                         // The checks are not exclusive, so an item matching more than one type
                         // would be written once for each type it matches.
-                        if (item is WWD)
+                        if (item is Lanvemex.Vision.PrintItem.BasePrintItemText)
                         {
                             KQR.J(targetNode, DQQ.WH(item, schema, new XElement(HUJ.J(187042))));
                         }
-                        if (item is LBV)
+                        if (item is Lanvemex.Vision.Model.PrintData.CustomizablePrintItem)
                         {
                             KQR.J(targetNode, DQQ.WH(item, schema, new XElement(HUJ.J(187047))));
                         }
@@ -237,11 +237,11 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
                         {
                             KQR.J(targetNode, DQQ.WH(item, schema, new XElement(HUJ.J(187052))));
                         }
-                        if (item is OBV)
+                        if (item is Lanvemex.Vision.PrintItem.OutlineBaseVectorShape)
                         {
                             KQR.J(targetNode, DQQ.WH(item, schema, new XElement(HUJ.J(187057))));
                         }
-                        if (item is BBV)
+                        if (item is Lanvemex.Vision.PrintItem.BasePrintItemArrow)
                         {
                             KQR.J(targetNode, DQQ.WH(item, schema, new XElement(HUJ.J(187062))));
                         }
@@ -289,7 +289,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
                     // the same item type.
                     if (name == HUJ.J(187886) || name == HUJ.J(187042))
                     {
-                        WWD text = new WWD(this, CUJ.J(334880) != 0);
+                        Lanvemex.Vision.PrintItem.BasePrintItemText text = new Lanvemex.Vision.PrintItem.BasePrintItemText(this, CUJ.J(334880) != 0);
                         // A child that fails to load stops the whole load immediately; items
                         // already added from earlier children stay in the list.
                         if (!JQQ.WH(text, child))
@@ -300,7 +300,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
                     }
                     else if (name == HUJ.J(187889) || name == HUJ.J(187047))
                     {
-                        LBV image = new LBV(this, CUJ.J(334888) != 0);
+                        Lanvemex.Vision.Model.PrintData.CustomizablePrintItem image = new Lanvemex.Vision.Model.PrintData.CustomizablePrintItem(this, CUJ.J(334888) != 0);
                         if (!JQQ.WH(image, child))
                         {
                             return CUJ.J(334892) != 0;
@@ -318,7 +318,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
                     }
                     else if (name == HUJ.J(187895) || name == HUJ.J(187057))
                     {
-                        OBV shape = new OBV(this, CUJ.J(334904) != 0);
+                        Lanvemex.Vision.PrintItem.OutlineBaseVectorShape shape = new Lanvemex.Vision.PrintItem.OutlineBaseVectorShape(this, CUJ.J(334904) != 0);
                         if (!JQQ.WH(shape, child))
                         {
                             return CUJ.J(334908) != 0;
@@ -327,7 +327,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
                     }
                     else if (name == HUJ.J(187898) || name == HUJ.J(187062))
                     {
-                        BBV arrow = new BBV(this, CUJ.J(334912) != 0);
+                        Lanvemex.Vision.PrintItem.BasePrintItemArrow arrow = new Lanvemex.Vision.PrintItem.BasePrintItemArrow(this, CUJ.J(334912) != 0);
                         if (!JQQ.WH(arrow, child))
                         {
                             return CUJ.J(334916) != 0;
