@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Linq.Expressions;
+using System.Linq;
 using System.Windows.Media;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
@@ -182,6 +183,13 @@ namespace Lanvemex.Components.ViewModelFactory
 
 
         public ITableStitchDensityViewModel TableStitchDensityViewModel => ParentViewModel;
+
+        public bool IsSecondaryToPrimaryAssignment()
+        {
+            var gradingData = ShapeDataViewModel.GradingDataViewModel;
+            return gradingData.TableFabricPieceViewModel.Items.Any(piece => piece.StitchDensityPatternViewModel == this || piece.StitchDensityStartViewModel == this)
+                || gradingData.TableKnittingRangeViewModel.Items.Any(range => range.StitchDensityViewModel == this);
+        }
 
 
         /// <summary>

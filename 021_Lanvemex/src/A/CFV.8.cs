@@ -795,6 +795,11 @@ namespace A
             }
         }
 
+        public void UpdateShapeLine(ISingleShapeViewModel singleShapeVm, bool behaviorChanged, bool updateDependencies, bool resetPositions, ITableItemGradingPointViewModel modifiedGradingPoint)
+        {
+            J(singleShapeVm, behaviorChanged, updateDependencies, resetPositions, modifiedGradingPoint);
+        }
+
         public void UpdateGradingPointMarks(ISingleShapeViewModel singleShapeVm)
         {
             aud = singleShapeVm;

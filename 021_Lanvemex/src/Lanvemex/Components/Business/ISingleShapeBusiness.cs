@@ -141,6 +141,12 @@ namespace Lanvemex.Components.Business
         bool SetPredefinedStepSublinesAndBasePoints(ITableItemShapeLineViewModel shapeLine, KeyValuePair<IList<ILineObject>, IList<Data.Position<int>>> predefinedSteppings);
 
         /// <summary>
+        /// Updates the shape lines of a single shape: their geometry (with a changed behavior), the
+        /// dependent grading points and, where asked, their positions, after a grading point changed.
+        /// </summary>
+        void UpdateShapeLine(ISingleShapeViewModel singleShapeVm, bool behaviorChanged, bool updateDependencies, bool resetPositions, ITableItemGradingPointViewModel modifiedGradingPoint);
+
+        /// <summary>
         /// Updates the geometry of the shape line after it is changed; behaviorChanged says whether
         /// its behavior changed as well as its values.
         /// </summary>

@@ -14,6 +14,7 @@ namespace Lanvemex.Components.Business
         public PatternBusiness()
         {
             ShapeMarkBusiness = new Lanvemex.Vision.Business.Shape.ShapeMarkBusiness(this);
+            StitchDensityBusiness = new Lanvemex.Vision.Business.StitchDensity.StitchDensityBusiness(this);
         }
 
         #region IShaping Members
@@ -96,6 +97,18 @@ namespace Lanvemex.Components.Business
         /// Gets the business of the global status.
         /// </summary>
         internal GlobalStatusBusiness GlobalStatusBusiness { get; } = new GlobalStatusBusiness();
+
+        /// <summary>
+        /// After a stitch density changed, the shape lines of every single shape follow it (in
+        /// stitches), with their dependent grading points.
+        /// </summary>
+        internal void UpdateFabricPiecesSizeShapeKnittingForStitchDensity(IShapeDataViewModel shapeDataViewModel)
+        {
+            foreach (var singleShape in shapeDataViewModel.ShapeData.GetSingleShapesOfAllGroups())
+            {
+                ShapesBusiness.UpdateShapeLine(shapeDataViewModel.GetSingleShapeViewModel(singleShape), false, true, false, null);
+            }
+        }
 
         private void UpdateGradingPointMarksOfAllShapes(IShapeDataViewModel shapeDataViewModel)
         {

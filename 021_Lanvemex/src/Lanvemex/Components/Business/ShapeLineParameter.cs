@@ -28,12 +28,11 @@ namespace Lanvemex.Components.Business
         #region Ctors
 
         /// <summary>
-        /// Stitch density settings are taken from the shape, while the input type is taken from the
-        /// element.
+        /// Stitch density settings and the input type are taken from the shape.
         /// </summary>
         public ShapeLineParameter(ISingleShape shape, IShapeElement part)
         {
-            this.ShapeInputType = part.ShapeInputType;
+            this.ShapeInputType = shape.ShapeInputType;
             this.StitchDensityX = shape.StitchDensityX;
             this.StitchDensityY = shape.StitchDensityY;
             this.StitchDensityTo = shape.StitchDensityTo;

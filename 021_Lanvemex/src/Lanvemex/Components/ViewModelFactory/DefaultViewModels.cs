@@ -566,6 +566,11 @@ namespace Lanvemex.Components.ViewModelFactory
 		private IShapeDataViewModel _shapeDataViewModel =
 			default(IShapeDataViewModel);
 
+		public bool IsSecondaryToPrimaryAssignment()
+		{
+			return false;
+		}
+
 		public ITableStitchDensityViewModel TableStitchDensityViewModel
 		{
 			get

@@ -38,6 +38,12 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary> Übergeordnete Stichdichten-Tabelle. </summary>
         ITableStitchDensityViewModel TableStitchDensityViewModel { get; }
 
+        /// <summary>
+        /// Whether the density is assigned to a fabric piece (as its pattern or start density) or to a
+        /// knitting range of its shape, whose values follow it.
+        /// </summary>
+        bool IsSecondaryToPrimaryAssignment();
+
         /// <summary> Haupttabellen Index. Tabellenbezug.  </summary>
         int MainIndex { get; }
 

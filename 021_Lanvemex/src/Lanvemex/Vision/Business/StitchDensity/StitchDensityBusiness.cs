@@ -3,13 +3,13 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 using System.Collections.Generic;
 using System.Linq;
-using Lanvemex.Components.Data.PatternData.FabricRules;
-using Lanvemex.Components.TranslationMemory;
 using Lanvemex.Vision.Business.Shape;
 using Lanvemex.Components.Data.PatternData.Shape;
 
 namespace Lanvemex.Vision.Business.StitchDensity
 {
+    using PatternBusiness = Lanvemex.Components.Business.PatternBusiness;
+
     /// <summary>
     /// Carries stitch density changes through to the fabric pieces, fabric rules, knitting ranges
     /// and shape lines that use the density.
@@ -28,8 +28,8 @@ namespace Lanvemex.Vision.Business.StitchDensity
         {
             // Only the two stitch count properties affect dependent items; changes to any other
             // property are ignored.
-            if (changedValue == TableItemRefStitchDensityProperties.StitchesPerCentimeter ||
-                changedValue == TableItemRefStitchDensityProperties.StitchesPerByIndividualStretch)
+            if (changedValue == TableItemRefStitchDensityProperties.Needles ||
+                changedValue == TableItemRefStitchDensityProperties.Rows)
             {
                 if (changedTableItemStitchDensityViewModel.IsSecondaryToPrimaryAssignment())
                     this.updateSecondarys(changedTableItemStitchDensityViewModel, false);
@@ -42,30 +42,30 @@ namespace Lanvemex.Vision.Business.StitchDensity
         /// </summary>
         internal void updateSecondarys(ITableItemStitchDensityViewModel stitchDensityItemForRelatedUpdates, bool updateAlsoLines)
         {
-            IShapeDataViewModel shapeData = stitchDensityItemForRelatedUpdates.GetShapeData();
+            IShapeDataViewModel shapeData = stitchDensityItemForRelatedUpdates.ShapeDataViewModel;
 
             pb.UpdateFabricPiecesSizeShapeKnittingForStitchDensity(shapeData);
-            foreach (ITableItemFabricPieceViewModel FabricPiece in shapeData.FabricPieceSizeCollection.SelectMany(FPSIVM => FPSIVM.FabricPieceCollection))
+            foreach (ITableItemFabricPieceViewModel FabricPiece in shapeData.GradingDataViewModel.TableFabricPieceViewModel.Items)
             {
                 // A piece is affected if it uses this density as either its primary or its
                 // secondary one.
-                if (FabricPiece.PrimaryStitchDensity == stitchDensityItemForRelatedUpdates ||
-                    FabricPiece.SecondaryStitchDensity == stitchDensityItemForRelatedUpdates)
-                    pb.FabricRuleBusiness.UpdateFabricRule(FabricPiece, FabricRulesTransferProperties.NONE);
+                if (FabricPiece.StitchDensityPatternViewModel == stitchDensityItemForRelatedUpdates ||
+                    FabricPiece.StitchDensityStartViewModel == stitchDensityItemForRelatedUpdates)
+                    pb.FabricPieceBusiness.UpdateFabricPieceProperty(FabricPiece, TableItemRefFabricPieceProperties.StitchDensityPatternKey);
             }
 
             //update KnittingRanges
-            foreach (ITableItemKnittingRangeViewModel item in pb.GetKnittingRangeItemForShape(shapeData))
+            foreach (ITableItemKnittingRangeViewModel item in shapeData.GradingDataViewModel.TableKnittingRangeViewModel.Items)
 	        {
-                    if (item.KnittingRangeStitchDesign == stitchDensityItemForRelatedUpdates)
-                        pb.KnittingRangeBusiness.UpdateKnittingRange(item, false);
+                    if (item.StitchDensityViewModel == stitchDensityItemForRelatedUpdates)
+                        pb.KnittingRangeBusiness.UpdateKnittingRange(item, TableItemRefKnittingRangeProperties.StitchDensityKey);
 	        }
 
             // Every shape line of every size is redrawn only when the caller asks for it; the
             // stitch count path above never does.
             if (updateAlsoLines)
             {
-                IEnumerable<ISingleShapeViewModel> singleShapeViewModels = shapeData.ShapeSizeCollection.SelectMany(ssvm => ssvm);
+                IEnumerable<ISingleShapeViewModel> singleShapeViewModels = shapeData.ShapeData.GetSingleShapesOfAllGroups().Select(shapeData.GetSingleShapeViewModel);
                 foreach (ISingleShapeViewModel singleShapeViewModel in singleShapeViewModels)
                 {
                     pb.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);

@@ -548,6 +548,14 @@ namespace Lanvemex.Vision.PatternData.Shape
             }
         }
 
+        /// Gets and Sets the key of the stitch density of this piece.
+        [XmlIgnore]
+        public Key16 StitchDensityKey { get; set; }
+
+        /// Gets and Sets the view model of the stitch density of this piece.
+        [XmlIgnore]
+        public Lanvemex.Components.ViewModelFactory.ITableItemStitchDensityViewModel StitchDensityViewModel { get; set; }
+
         /// Gets and Sets the stitch density for this piece per inch.
         [XmlIgnore]
         public double CalculatedStitchDensityToInch

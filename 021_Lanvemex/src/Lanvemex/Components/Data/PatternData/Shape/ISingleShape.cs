@@ -192,6 +192,16 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		double StitchDensityTo { get; set; }
 
 		/// <summary>
+		/// The key of the shape's stitch density in the stitch density table.
+		/// </summary>
+		Key16 StitchDensityKey { get; set; }
+
+		/// <summary>
+		/// The view model of the shape's stitch density.
+		/// </summary>
+		Lanvemex.Components.ViewModelFactory.ITableItemStitchDensityViewModel StitchDensityViewModel { get; set; }
+
+		/// <summary>
 		/// The calculated stitch density in stitches per inch.
 		/// </summary>
 		double CalculatedStitchDensityToInch { get; set; }

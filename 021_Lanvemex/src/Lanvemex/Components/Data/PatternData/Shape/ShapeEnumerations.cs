@@ -536,7 +536,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		LittleRCurve,
 		BigRCurve,
 		// The imitated neck curve, whose sub lines the shape line attributes let edit in TELROZO (added at the end).
-		ImitatedNeck
+		ImitatedNeck,
+		// The 2x2 curve, with which a new shape line parameter starts (added at the end).
+		TwoXTwo
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
