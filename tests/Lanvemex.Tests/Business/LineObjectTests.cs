@@ -27,6 +27,45 @@ namespace Lanvemex.Tests.Business
             Assert.Equal(stitchY, line.StitchY);
         }
 
+        // A line given in cm is stepped through its parameter's stitch density (30 stitches and 40 rows per 10 cm);
+        // one too flat for the largest narrowing step (two stitches a row) fails to reach its width.
+        [Fact]
+        public void ALineInCmIsSteppedThroughTheStitchDensityAndTheNarrowingStepLimitsIt()
+        {
+            var parameter = new Density { StitchDensityX = 30, StitchDensityY = 40, StitchDensityTo = 10, MaxNarrowingStep = 2 };
+            ILineObject line = DependencyInjectionFactory.GetInstance<ILineObject>();
+            line.LineX = 5;
+            line.LineY = 10;
+
+            Assert.False(line.CalculateCoordinates(CoordinateType.Line, null, parameter));
+            Assert.Equal(new[] { 15, 40, 1, 2, 15, 10 }, new[] { line.StitchX, line.StitchY, line.StepX, line.StepY, line.StepRepeat, line.StepYRest });
+
+            line.LineX = 20;
+            line.LineY = 2.5;
+            Assert.True(line.CalculateCoordinates(CoordinateType.Line));
+            Assert.Equal(2, line.StepX);
+            Assert.Equal(20, line.LineX);
+        }
+
+        // The densities of a shape line (the library's ShapeLineParameter holds a Key16, which needs
+        // PresentationCore under Mono).
+        private sealed class Density : IShapeLineParameter
+        {
+            public double StitchDensityX { get; set; }
+            public double StitchDensityY { get; set; }
+            public double StitchDensityTo { get; set; }
+            public int MaxNarrowingStep { get; set; }
+            public Components.Data.PatternData.Shape.ShapeCurveType CurveType { get; set; }
+            public ShapeLineFunction LineFunction { get; set; }
+            public Components.Data.PatternData.Shape.ShapeOverlapWidthNarrowing OverlapWidthFairIsle { get; set; }
+            public Components.Data.PatternData.Shape.ShapeInputType ShapeInputType { get; set; }
+            public Components.Data.PatternData.Tables.ISteppingPresetRef Stepping { get; set; }
+            public Components.Data.PatternData.Shape.SteppingLogic SteppingLogic { get; set; }
+            public Components.ViewModelFactory.ITableItemStitchDensityViewModel StitchDensityViewModel { get; set; }
+            public Key16 StitchDensityKey { get => throw new System.NotSupportedException(); set { } }
+            public IShapeLineParameter LanvemexClone() => this;
+        }
+
         // The curve proposals of the curve parameters' command: after the bind off, every proposal ends at
         // the line's end; the straight line of narrowing width one is one stitch every two rows, that of
         // width two two stitches every four rows; no proposal comes twice.
