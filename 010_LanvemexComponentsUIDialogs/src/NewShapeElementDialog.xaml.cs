@@ -19,6 +19,7 @@ namespace Lanvemex.Components.UI.Dialogs
     {
       GenericLoader.Load();
 
+      this.DataContext = new NewShapeElementDialogViewModel();
       InitializeComponent();
     }
 
@@ -57,7 +58,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
       // The key-designation hotkey is consumed even without the right, so it never reaches the
       // base handler.
-      if (hotkeyAction == HotkeyActions.ShowKeyDesignation)
+      if (hotkeyAction == HotkeyActions.ToggleResources)
       {
         if (AccessSecurity.IsRightGranted(SecurityRights.ToggleVisualTextResources))
         {

@@ -15,6 +15,7 @@ namespace Lanvemex.Components.UI.Dialogs
         /// </summary>
         public ShapeEditorDialog()
         {
+            this.DataContext = new ShapeEditorDialogViewModel();
             InitializeComponent();
 
         }
