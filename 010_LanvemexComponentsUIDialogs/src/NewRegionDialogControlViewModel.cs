@@ -18,6 +18,8 @@ using Lanvemex.Components.UI.UserControls;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
+    using KnittingTechnology = Lanvemex.Components.Data.PatternData.KnittingTechnology;
+
     [HelpTopic(HelpTopicId.NewRegion)]
     public class NewRegionDialogControlViewModel : DialogViewModelBase
     {
@@ -87,7 +89,7 @@ namespace Lanvemex.Components.UI.Dialogs
                 for (ushort colorIndex = 1; colorIndex < 12; colorIndex++)
                 {
                     var key = ColorTableKeyExtension.CreateColorKey(Key16.Empty, colorIndex, (UInt16)0);
-                    var color = patternData?.Tables.TableOf<ITableColor>().Get(key);
+                    var color = patternData?.Tables.TableOf<ITableColor>(TableKind.Color).Get(key);
                     if (color != null)
                     {
                         list.Add(color);
@@ -110,7 +112,7 @@ namespace Lanvemex.Components.UI.Dialogs
             }
         }
 
-        public bool IsOneXOne => KnittingTechnology == KnittingTechnology.IlmcardOneBedL1;
+        public bool IsOneXOne => KnittingTechnology == KnittingTechnology.OneXOne;
 
         public KnittingTechnology KnittingTechnology
         {
@@ -174,7 +176,7 @@ namespace Lanvemex.Components.UI.Dialogs
         public ActionCommand<ITableItemColor> SelectColorCommand =>
             new ActionCommand<ITableItemColor>(OnSelectColorCommandExecute);
 
-        public System.Windows.Controls.UserControl StartConfigControl => startConfigControl.View;
+        public System.Windows.Controls.UserControl StartConfigControl => (System.Windows.Controls.UserControl)startConfigControl.View;
 
         public override void Cleanup()
         {
@@ -270,25 +272,25 @@ namespace Lanvemex.Components.UI.Dialogs
 
                 // Append on the right before inserting on the left, so the index NrOfNeedles - 1
                 // still points at the old last needle and is not shifted by the left insert.
-                patternData.DesignStateData.InsertNeedles(patternData.DesignStateData.NrOfNeedles - 1, rest, true);
-                patternData.DesignStateData.InsertNeedles(0, halfWidth);
+                patternData.DesignStateData.InsertNeedles(patternData.DesignStateData.NrOfNeedles - 1, rest, true, false);
+                patternData.DesignStateData.InsertNeedles(0, halfWidth, false, false);
 
                 foreach (var row in patternData.DesignStateData.Rows)
                 {
                     // Global Need Action Front
-                    var writeableList = row.GetOrDefault(NeedleDataKind.NeedleActionFront).GetWriteable();
-                    // Newly inserted needles on existing rows are set to MissC on both sides, so
+                    INeedleDataNeedleActionRw writeableList = row.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+                    // Newly inserted needles on existing rows are set to Float on both sides, so
                     // old rows do not knit on the added columns. After widening, the right block
                     // starts at regionWidth - rest, which is the new width minus the right insert.
-                    writeableList.Fill(0, halfWidth, NeedleActionId.MissC);
-                    writeableList.Fill(regionWidth - rest, rest, NeedleActionId.MissC);
-                    row.Set(NeedleDataKind.NeedleActionFront, writeableList);
+                    writeableList.Fill(0, halfWidth, NeedleActionId.Float);
+                    writeableList.Fill(regionWidth - rest, rest, NeedleActionId.Float);
+                    row.Set(NeedleDataKind.NeedleActionsFront, writeableList);
 
                     // Global Need Action Rear
-                    writeableList = row.GetOrDefault(NeedleDataKind.NeedleActionRear).GetWriteable();
-                    writeableList.Fill(0, halfWidth, NeedleActionId.MissC);
-                    writeableList.Fill(regionWidth - rest, rest, NeedleActionId.MissC);
-                    row.Set(NeedleDataKind.NeedleActionRear, writeableList);
+                    writeableList = row.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
+                    writeableList.Fill(0, halfWidth, NeedleActionId.Float);
+                    writeableList.Fill(regionWidth - rest, rest, NeedleActionId.Float);
+                    row.Set(NeedleDataKind.NeedleActionsRear, writeableList);
                 }
             }
             else
@@ -336,10 +338,10 @@ namespace Lanvemex.Components.UI.Dialogs
                 if (fillKeController.KeyOrId.Value.KnittingTechnology != null)
                 {
                     // Pattern has IlmCard 1x1
-                    if (fillKeController.KeyOrId.Value.KnittingTechnology == KnittingTechnology.IlmcardOneBedL1)
+                    if (fillKeController.KeyOrId.Value.KnittingTechnology == KnittingTechnology.OneXOne)
                     {
                         regionId = KnittingElementRegions.RegionId1x1L1Left;
-                        if (fillKeController.KeyOrId.Value.MirrorKind == MirrorKind.Y)
+                        if (fillKeController.KeyOrId.Value.MirrorKind == MirrorKind.Mirrored)
                         {
                             // 1x1 Technic in 1x1 structure
                             regionId = KnittingElementRegions.RegionId1x1L1Right;
@@ -349,7 +351,7 @@ namespace Lanvemex.Components.UI.Dialogs
                     {
                         // Special Technic in standard pattern
                         regionId = KnittingElementRegions.RegionIdStandardLeft;
-                        if (fillKeController.KeyOrId.Value.MirrorKind == MirrorKind.Y)
+                        if (fillKeController.KeyOrId.Value.MirrorKind == MirrorKind.Mirrored)
                         {
                             regionId = KnittingElementRegions.RegionIdStandardRight;
                         }
@@ -386,14 +388,14 @@ namespace Lanvemex.Components.UI.Dialogs
                 var nrOfColumns = Math.Max(regionWidth, nrNeedles);
 
                 // Set default yarn color
-                var listColor = row.GetOrDefault(NeedleDataKind.ColorIndexFront).GetWriteable();
+                INeedleDataColorIndexRw listColor = row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).GetWriteable();
                 // The whole row is cleared to the empty colour first, so only the region span
                 // carries the selected yarn colour.
                 listColor.Fill(0, nrOfColumns, Key16.Empty);
                 listColor.Fill(xColumnOffset + column, RegionWidth, AllColorTypesColorSelectionController.SelectedColor.Key);
-                row.Set(NeedleDataKind.ColorIndexFront, listColor);
+                row.Set(NeedleDataKind.ColorIndexesFront, listColor);
 
-                var yarnColorTbl = patternData?.Tables.TableOf<ITableColor>();
+                var yarnColorTbl = patternData?.Tables.TableOf<ITableColor>(TableKind.Color);
                 // The chosen colour is flagged as used in the colour table. This runs once per
                 // row, though the result is the same each time.
                 if (yarnColorTbl != null && yarnColorTbl.ContainsKey(AllColorTypesColorSelectionController.SelectedColor.Key))
@@ -403,20 +405,20 @@ namespace Lanvemex.Components.UI.Dialogs
                     yarnColorTbl.Set(writeableYarnColor);
                 }
 
-                listColor = row.GetOrDefault(NeedleDataKind.ColorIndexRear).GetWriteable();
+                listColor = row.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).GetWriteable();
                 listColor.Fill(0, nrOfColumns, Key16.Empty);
                 listColor.Fill(xColumnOffset + column, RegionWidth, AllColorTypesColorSelectionController.SelectedColor.Key);
-                row.Set(NeedleDataKind.ColorIndexRear, listColor);
+                row.Set(NeedleDataKind.ColorIndexesRear, listColor);
 
-                var list = row.GetOrDefault(NeedleDataKind.NeedleActionFront).GetWriteable();
-                // Every new row starts with MissC on both beds. The filling element then
+                var list = row.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+                // Every new row starts with Float on both beds. The filling element then
                 // overwrites only the region span.
-                list.Fill(0, nrOfColumns, NeedleActionId.MissC);
-                row.Set(NeedleDataKind.NeedleActionFront, list);
+                list.Fill(0, nrOfColumns, NeedleActionId.Float);
+                row.Set(NeedleDataKind.NeedleActionsFront, list);
 
-                var list2 = row.GetOrDefault(NeedleDataKind.NeedleActionRear).GetWriteable();
-                list2.Fill(0, nrOfColumns, NeedleActionId.MissC);
-                row.Set(NeedleDataKind.NeedleActionRear, list2);
+                var list2 = row.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
+                list2.Fill(0, nrOfColumns, NeedleActionId.Float);
+                row.Set(NeedleDataKind.NeedleActionsRear, list2);
 
                 if (fatNa != null)
                 {
@@ -425,13 +427,13 @@ namespace Lanvemex.Components.UI.Dialogs
                     var rearNeedleAction = fatNa.RearNeedleAction;
 
                     // Set global
-                    var writeableList = row.GetOrDefault(NeedleDataKind.NeedleActionFront).GetWriteable();
+                    INeedleDataNeedleActionRw writeableList = row.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
                     writeableList.Fill(xColumnOffset + column, RegionWidth, frontNeedleAction);
-                    row.Set(NeedleDataKind.NeedleActionFront, writeableList);
+                    row.Set(NeedleDataKind.NeedleActionsFront, writeableList);
 
-                    writeableList = row.GetOrDefault(NeedleDataKind.NeedleActionRear).GetWriteable();
+                    writeableList = row.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
                     writeableList.Fill(xColumnOffset + column, RegionWidth, rearNeedleAction);
-                    row.Set(NeedleDataKind.NeedleActionRear, writeableList);
+                    row.Set(NeedleDataKind.NeedleActionsRear, writeableList);
                 }
                 else if (regionizedKE != null)
                 {
@@ -459,7 +461,7 @@ namespace Lanvemex.Components.UI.Dialogs
                         ike.InsertTo(
                             copy1,
                             (int)Math.Ceiling(RegionWidth / (double)regionizedKE.StateData.NrOfNeedles),
-                            NeedleDataKind.AnyNeedleAction | NeedleDataKind.AnyColorIndex);
+                            NeedleDataKind.NeedleActionsFront | NeedleDataKind.NeedleActionsRear | NeedleDataKind.ColorIndexesFront | NeedleDataKind.ColorIndexesRear);
                         zeroBasedRowFromDesignRowIndex += regionizedKE.StateData.NrOfDesignRows;
                     }
                 }
@@ -484,7 +486,7 @@ namespace Lanvemex.Components.UI.Dialogs
                     replaceStart.StateData = patternData.DesignStateData;
                     replaceStart.StartKeyOrId = startConfigControl.DirectValues.PickupAfterPressOffKnittingElement;
                     replaceStart.InsertKeys = new List<Key16>();
-                    replaceStart.Kind = StartKind.UnderPickup;
+                    replaceStart.Kind = StartKind.PickingUp;
                     replaceStart.RegionIndex = patternData.DesignStateData.IndexOfRegion(region);
                     replaceStart.FromPos = 0;
                     if (startConfigControl.StartDataRef.UseDoubling)
@@ -522,15 +524,15 @@ namespace Lanvemex.Components.UI.Dialogs
             }
 
             // Technic1x1, Jaquard, etc
-            if (KnittingTechnology == KnittingTechnology.IlmcardOneBedL1)
+            if (KnittingTechnology == KnittingTechnology.OneXOne)
             {
                 var stateData = patternData.DesignStateData.Regions.Last();
                 var createTechnic1x1 = DependencyInjectionFactory.GetInstance<ITechnic1x1>();
                 createTechnic1x1.Pattern = patternData;
                 createTechnic1x1.IsOverwriteRegion = true;
-                createTechnic1x1.Execute(stateData, stateData.KnittingTechnology == KnittingTechnology.IlmcardTwoBed ?
-                    KnittingTechnology.IlmcardOneBedL1 :
-                    KnittingTechnology.IlmcardTwoBed);
+                createTechnic1x1.Execute(stateData, stateData.KnittingTechnology == KnittingTechnology.AllNeedles ?
+                    KnittingTechnology.OneXOne :
+                    KnittingTechnology.AllNeedles);
             }
 
             // Row numbering is re-enabled before the transaction is closed, so numbering updates
@@ -571,7 +573,7 @@ namespace Lanvemex.Components.UI.Dialogs
             replaceStart.StateData = patternData.DesignStateData;
             replaceStart.StartKeyOrId = startConfigControl.StartDataRef.StartElementKeyOrId;
             replaceStart.InsertKeys = insertKeys;
-            replaceStart.Kind = StartKind.Normal;
+            replaceStart.Kind = StartKind.Start;
             replaceStart.RegionIndex = regionIndex;
             replaceStart.UseDoubling = startConfigControl.StartDataRef.UseDoubling;
             replaceStart.UseInverseDoubling = startConfigControl.StartDataRef.UseInverseDoubling;
@@ -632,7 +634,7 @@ namespace Lanvemex.Components.UI.Dialogs
                             break;
                         case LoadSaveAttribute.YarnColorItem:
                             var reference = Key16.Parse(setting[1]);
-                            AllColorTypesColorSelectionController.SelectedColor = patternData.Tables.TableOf<ITableColor>().Get(reference);
+                            AllColorTypesColorSelectionController.SelectedColor = patternData.Tables.TableOf<ITableColor>(TableKind.Color).Get(reference);
                             break;
                         case LoadSaveAttribute.FillKnittingElementKeyOrId:
                             var uKeyOrId = UnionKeyOrId.Parse(setting[1]);
@@ -823,7 +825,7 @@ namespace Lanvemex.Components.UI.Dialogs
             // as the filling element.
             if (AllColorTypesColorSelectionController.SelectedColor == null)
             {
-                AllColorTypesColorSelectionController.SelectedColor = patternData.Tables.TableOf<ITableColor>().Get(new Key16(4));
+                AllColorTypesColorSelectionController.SelectedColor = patternData.Tables.TableOf<ITableColor>(TableKind.Color).Get(new Key16(4));
             }
 
             if (fillKeController.KeyOrId == null)

@@ -20,6 +20,12 @@ namespace Lanvemex.Components.Data.PatternData.Config
       /// routine is checked by setting the bit within APT, overwrites any other option
       /// </summary>
       SintralFunction,
+      /// <summary>
+      /// The comb thread of the comb thread module, and the four-thread comb thread without it, as the
+      /// new region dialog sets them on the pattern (added at the end).
+      /// </summary>
+      Module,
+      FourThread,
    }
 
    /// <summary>

@@ -77,7 +77,10 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         StitchPattern = 0x100000000000,
         // The flying technic and beehive nep elements, whose shape commands the knitting element state switches off (added at the end).
         FlyingTechnic = 0x200000000000,
-        BeehiveNepProduction = 0x400000000000
+        BeehiveNepProduction = 0x400000000000,
+        // The needle and regionized elements that the new region dialog offers as filling (added at the end).
+        Needle = 0x800000000000,
+        Regionized = 0x1000000000000
     }
 
     /// <summary>
