@@ -754,7 +754,7 @@ namespace Lanvemex.Components.UI.UserControls
       get
       {
         return (this.IsClockWiseTurning ^ this.IsLineSizeHigherThan0) ^
-          (this.TableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.KnittingPlaneLeft);
+          (this.TableItemShapeLineViewModel.LineLocationForMainLine == LineLocation.LeftHalf);
       }
     }
 
@@ -1551,10 +1551,10 @@ namespace Lanvemex.Components.UI.UserControls
         // the right-lines flag. Any other location counts as not clockwise.
         switch (this.TableItemShapeLineViewModel.LineLocationForMainLine)
         {
-          case LineLocation.KnittingPlaneLeft:
+          case LineLocation.LeftHalf:
           case LineLocation.KnittingPlaneTop:
             return this.TableItemShapeLineViewModel.ShapeElementViewModel.ShapeElement.IsClockwiseTurningForLeftLines;
-          case LineLocation.KnittingPlaneRight:
+          case LineLocation.RightHalf:
           case LineLocation.KnittingPlaneBottom:
             return this.TableItemShapeLineViewModel.ShapeElementViewModel.ShapeElement.IsClockwiseTurningForRightLines;
           default:
@@ -1797,7 +1797,7 @@ namespace Lanvemex.Components.UI.UserControls
       dlg.DoModal(Application.Current.MainWindow);
 
       // Only a normal exit applies the selection. Any other exit leaves the line untouched.
-      if (dlg.ExitState == DialogExitState.Normal)
+      if (dlg.ExitState == DialogExitState.OK)
       {
         // The selected curve's sublines and base points are written inside a single CurveProposals
         // transaction that closes when the using block ends.
@@ -1903,7 +1903,7 @@ namespace Lanvemex.Components.UI.UserControls
       // For mirrored elements the attributes are copied to the mirrored line before the parameters
       // are read and the curve is calculated. This keeps the mirrored line in step with this one
       // for the same recalculation.
-      if (theShapeElement.MirrorType == ShapeMirrorType.Mirror)
+      if (theShapeElement.MirrorType == ShapeMirrorType.LinesMirrored)
       {
         this.shapeLinesBusiness.CopyAttributesToMirroredLine(
           theShapeElement,

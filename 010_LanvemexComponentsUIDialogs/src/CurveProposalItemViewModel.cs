@@ -111,8 +111,8 @@ namespace Lanvemex.Components.UI.Dialogs
         {
           // Left locations step towards positive x, right ones towards negative x, before the
           // whole curve is mirrored below.
-          if (lineLocation == LineLocation.BottomLeft ||
-              lineLocation == LineLocation.TopLeft)
+          if (lineLocation == LineLocation.LeftHalf ||
+              lineLocation == LineLocation.LeftElement)
           {
             x += item.StepX;
           }

@@ -68,7 +68,7 @@ namespace Lanvemex.Components.UI.Dialogs
       // matches what SteppingInfo prints in each mode.
       if (isHandKnittingMode)
       {
-        ColumnSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.Text)
+        ColumnSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
         {
           Binding = Property.NameOf(() => dummyItem.HandKnittingY),
           CellProperties =
@@ -82,7 +82,7 @@ namespace Lanvemex.Components.UI.Dialogs
                             TranslationHeaderNameKey = "StepHandKnittingHeaderTables"
                         }
         });
-        ColumnSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.Text)
+        ColumnSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
         {
           Binding = Property.NameOf(() => dummyItem.HandKnittingX),
           CellProperties =
@@ -96,7 +96,7 @@ namespace Lanvemex.Components.UI.Dialogs
                             TranslationHeaderNameKey = "StepHandKnittingHeaderTables"
                         }
         });
-        ColumnSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.Text)
+        ColumnSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
         {
           Binding = Property.NameOf(() => dummyItem.HandKnittingRepeat),
           CellProperties =
@@ -113,7 +113,7 @@ namespace Lanvemex.Components.UI.Dialogs
       }
       else
       {
-        ColumnSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.Text)
+        ColumnSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
         {
           Binding = Property.NameOf(() => dummyItem.StepY),
           CellProperties =
@@ -126,7 +126,7 @@ namespace Lanvemex.Components.UI.Dialogs
             TranslationHeaderNameKey = "StepHeaderTables"
                         }
         });
-        ColumnSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.Text)
+        ColumnSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
         {
           Binding = Property.NameOf(() => dummyItem.StepX),
           CellProperties =
@@ -140,7 +140,7 @@ namespace Lanvemex.Components.UI.Dialogs
             TranslationHeaderNameKey = "StepHeaderTables"
                         }
         });
-        ColumnSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.Text)
+        ColumnSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
         {
           Binding = Property.NameOf(() => dummyItem.StepRepeat),
           CellProperties =

@@ -542,7 +542,15 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		BigRCurve,
 		// The imitated neck curve, whose sub lines the shape line attributes let edit in TELROZO (added at the end).
 		ImitatedNeck,
-		Normal = 17
+		Normal = 17,
+		// The curve types the curve parameters offer (another build's names, no member of the same meaning; added at the end).
+		Standard = 20,
+		Magic = 21,
+		Classic = 22,
+		Alternative = 23,
+		Sphere = 24,
+		Ellipse = 25,
+		TighteningCurve = 26
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -600,6 +608,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Right side of an element.</summary>
 		RightElement,
+		/// <summary>Top and bottom side of the knitting plane, as the curve parameters turn them with the left and right lines (added at the end).</summary>
+		KnittingPlaneTop,
+		KnittingPlaneBottom,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -944,7 +955,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Rib2x3,
 		/// <summary>3 x 3 rib.</summary>
 		Rib3x3,
-		NoneInside
+		NoneInside,
+		/// <summary>The rib's standard behaviour, and every step of width 1, between which the curve parameters' rib width option switches (added at the end).</summary>
+		StandardBehavior,
+		AllStep1
 	} //enum RibType
 
 	/// <summary>
@@ -1106,6 +1120,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The line types the template manager sets on a neck's lines after a template load: lines
 		// kept as the template drew them, and lines whose coordinates are calculated again.
 		untouchable,
-		recalcXY
+		recalcXY,
+		// The main line types the curve parameters show their options for (another build's names; added at the end).
+		Front,
+		SingleSockSole,
+		SingleSockVamp,
+		RibNeck,
+		KnitPattern,
+		GravityFree
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape
