@@ -5,6 +5,8 @@ using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Data;
+using Lanvemex.Vision.Data.PatternData.Tables;
 
 namespace A
 {
@@ -89,13 +91,24 @@ namespace A
             {
                 return this.fillingUnionKeyOrId;
             }
+            set
+            {
+                // Recorded and announced as the item changes are; Process replays it through here.
+                this.AddDataTask<UnionKeyOrId?>(this.fillingUnionKeyOrId, value, MultiStepWideningRefProperties.FillingUnionKeyOrId);
+                this.fillingUnionKeyOrId = value;
+                if (this.modifyEnqueue != null)
+                {
+                    LOX.J(this.modifyEnqueue);
+                }
+                this.OnChanged(MultiStepWideningRefProperties.FillingUnionKeyOrId);
+            }
         }
 
         public IEnumerable<IMultiStepWideningItemRef> MultiStepWideningItems
         {
             get
             {
-                return System.Linq.Enumerable.AsEnumerable<AYD>(this.items);
+                return System.Linq.Enumerable.AsEnumerable<MultiStepWideningItemRef>(this.items);
             }
         }
 
@@ -105,19 +118,19 @@ namespace A
         /// </summary>
         public IMultiStepWideningItemRef CreateMultiStepWideningItem()
         {
-            return new AYD(null);
+            return new MultiStepWideningItemRef(null);
         }
 
         /// <summary>
-        /// The item must be an AYD; any other implementation fails the cast with an
+        /// The item must be a MultiStepWideningItemRef (Vision); any other implementation fails the cast with an
         /// InvalidCastException. The undo task is recorded before the list changes, and the event
         /// fires last, so listeners see the final state.
         /// </summary>
         public void AddMultiStepWideningItem(IMultiStepWideningItemRef item)
         {
-            AYD widening = (AYD)item;
-            widening.MC(this.modifyEnqueue);
-            this.AddDataTask<AYD>(null, widening, (MultiStepWideningItemsChangeType)CUJ.J(363864));
+            MultiStepWideningItemRef widening = (MultiStepWideningItemRef)item;
+            widening.SetModifier(this.modifyEnqueue);
+            this.AddDataTask<MultiStepWideningItemRef>(null, widening, (MultiStepWideningItemsChangeType)CUJ.J(363864));
             FZQ.J(this.items, widening);
             if (this.modifyEnqueue != null)
             {
@@ -135,10 +148,10 @@ namespace A
         {
             if (System.Linq.Enumerable.Contains<IMultiStepWideningItemRef>(this.items, item))
             {
-                AYD widening = (AYD)item;
+                MultiStepWideningItemRef widening = (MultiStepWideningItemRef)item;
                 OZQ.J(this.items, widening);
-                this.AddDataTask<AYD>(widening, null, (MultiStepWideningItemsChangeType)CUJ.J(363872));
-                widening.MC(null);
+                this.AddDataTask<MultiStepWideningItemRef>(widening, null, (MultiStepWideningItemsChangeType)CUJ.J(363872));
+                widening.SetModifier(null);
                 if (this.modifyEnqueue != null)
                 {
                     LOX.J(this.modifyEnqueue);
@@ -154,13 +167,13 @@ namespace A
         internal void SetModifyEnqueue(IModifyEnqueue modifyEnqueue)
         {
             this.modifyEnqueue = modifyEnqueue;
-            List<AYD>.Enumerator enumerator = DZQ.J(this.items);
+            List<MultiStepWideningItemRef>.Enumerator enumerator = DZQ.J(this.items);
             try
             {
                 while (PZQ.J(ref enumerator))
                 {
-                    AYD current = VZQ.J(ref enumerator);
-                    current.MC(this.modifyEnqueue);
+                    MultiStepWideningItemRef current = VZQ.J(ref enumerator);
+                    current.SetModifier(this.modifyEnqueue);
                 }
             }
             finally
@@ -187,7 +200,7 @@ namespace A
         {
             if (this.modifyEnqueue != null)
             {
-                FOV.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, property);
+                TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, property);
             }
         }
 
@@ -208,7 +221,7 @@ namespace A
                 {
                     throw PYX.J();
                 }
-                DQG.J(this, (processType == ProcessType.RedoOperation) ? JQG.J((Lanvemex.Components.Data.IDataTaskRef<UnionKeyOrId?>)(object)dataTaskRef) : YQG.J((Lanvemex.Components.Data.IDataTaskRef<UnionKeyOrId?>)(object)dataTaskRef));
+                DQG.J(this, (processType == ProcessType.Redo) ? JQG.J((Lanvemex.Components.Data.IDataTaskRef<UnionKeyOrId?>)(object)dataTaskRef) : YQG.J((Lanvemex.Components.Data.IDataTaskRef<UnionKeyOrId?>)(object)dataTaskRef));
             }
             else
             {
@@ -216,15 +229,15 @@ namespace A
                 if (HZQ.J(ref multiStepWideningItemsChangeType))
                 {
                     MultiStepWideningItemsChangeType changeType = WZQ.J(ref multiStepWideningItemsChangeType);
-                    if (changeType == MultiStepWideningItemsChangeType.ItemAdded)
+                    if (changeType == MultiStepWideningItemsChangeType.Added)
                     {
-                        AYD item = BNQ.J((Lanvemex.Components.Data.IDataTaskRef<AYD>)(object)dataTaskRef);
+                        MultiStepWideningItemRef item = BNQ.J((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItemRef>)(object)dataTaskRef);
                         // A null item payload is skipped rather than treated as an error.
                         if (item == null)
                         {
                             return;
                         }
-                        if (processType == ProcessType.RedoOperation)
+                        if (processType == ProcessType.Redo)
                         {
                             AQG.J(this, item);
                             return;
@@ -233,12 +246,12 @@ namespace A
                     }
                     else if ((int)changeType == CUJ.J(363904))
                     {
-                        AYD item = UNQ.J((Lanvemex.Components.Data.IDataTaskRef<AYD>)(object)dataTaskRef);
+                        MultiStepWideningItemRef item = UNQ.J((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItemRef>)(object)dataTaskRef);
                         if (item == null)
                         {
                             return;
                         }
-                        if (processType == ProcessType.RedoOperation)
+                        if (processType == ProcessType.Redo)
                         {
                             VQG.J(this, item);
                             return;
@@ -281,12 +294,12 @@ namespace A
                         EIA.J(targetNode, (StorageKey)CUJ.J(363928), (object)AMX.J(ref allocatedKey));
                     }
                 }
-                List<AYD>.Enumerator enumerator = DZQ.J(this.items);
+                List<MultiStepWideningItemRef>.Enumerator enumerator = DZQ.J(this.items);
                 try
                 {
                     while (PZQ.J(ref enumerator))
                     {
-                        AYD item = VZQ.J(ref enumerator);
+                        MultiStepWideningItemRef item = VZQ.J(ref enumerator);
                         // Each item is saved as a child element named after its storage key, in
                         // list order. Load appends items in the same order, so the sequence
                         // survives a round trip.
@@ -383,7 +396,7 @@ namespace A
                         {
                             // Each loaded item shares this object's queue, so later edits to it
                             // are recorded.
-                            AYD item = new AYD(this.modifyEnqueue);
+                            MultiStepWideningItemRef item = new MultiStepWideningItemRef(this.modifyEnqueue);
                             if (!SZQ.J(item, xelement))
                             {
                                 return CUJ.J(363972) != 0;
@@ -409,7 +422,7 @@ namespace A
 
         private readonly WeakEvent itemsCollectionChangedEvent = new WeakEvent();
 
-        private readonly List<AYD> items = new List<AYD>();
+        private readonly List<MultiStepWideningItemRef> items = new List<MultiStepWideningItemRef>();
 
         private Lanvemex.Components.Data.PatternData.IModifyEnqueue modifyEnqueue;
 
