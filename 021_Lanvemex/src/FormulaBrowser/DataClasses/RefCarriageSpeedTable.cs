@@ -1,6 +1,7 @@
 namespace FormulaBrowser.DataClasses
 {
 	using System.Diagnostics.CodeAnalysis;
+	using JetBrains.Annotations;
 	using System.Linq;
 	using System.Runtime.CompilerServices;
 
@@ -34,7 +35,7 @@ namespace FormulaBrowser.DataClasses
 		/// <returns>Returns the new item in the table.</returns>
 		public override ITableItemRefCarriageSpeed CreateItem()
 		{
-			return new RefCarriageSpeedItem(null);
+			return new Lanvemex.Vision.JobHandling.DataModel.CarriageSpeed(null);
 		}
 
 		#endregion
@@ -48,13 +49,13 @@ namespace FormulaBrowser.DataClasses
 		{
 			get
 			{
-				return TableKind.RefCarriageSpeed;
+				return TableKind.CarriageSpeed;
 			}
 		}
 
-		private RefCarriageSpeedItem msec0;
+		private Lanvemex.Vision.JobHandling.DataModel.CarriageSpeed msec0;
 
-		private RefCarriageSpeedItem msec1;
+		private Lanvemex.Vision.JobHandling.DataModel.CarriageSpeed msec1;
 
 		/// <summary>
 		/// Gets the next free MSEC index.
@@ -130,9 +131,9 @@ namespace FormulaBrowser.DataClasses
 				// refresh it.
 				if (this.msec0 == null)
 				{
-					// First throws InvalidOperationException when no PredefinedMSEC50 item exists.
-					// Cast throws if any item is not a RefCarriageSpeedItem.
-					this.msec0 = this.Cast<RefCarriageSpeedItem>().First(a => a.ItemType == TableItemCarriageSpeedType.PredefinedMSEC50);
+					// First throws InvalidOperationException when no MSEC0 item exists.
+					// Cast throws if any item is not a CarriageSpeed item.
+					this.msec0 = this.Cast<Lanvemex.Vision.JobHandling.DataModel.CarriageSpeed>().First(a => a.ItemType == TableItemCarriageSpeedType.MSEC0);
 				}
 
 				return this.msec0;
@@ -148,9 +149,9 @@ namespace FormulaBrowser.DataClasses
 			{
 				if (this.msec1 == null)
 				{
-					// First throws InvalidOperationException when no PredefinedMSEC25 item exists.
+					// First throws InvalidOperationException when no MSEC1 item exists.
 					// The result is cached like MSEC0.
-					this.msec1 = this.Cast<RefCarriageSpeedItem>().First(a => a.ItemType == TableItemCarriageSpeedType.PredefinedMSEC25);
+					this.msec1 = this.Cast<Lanvemex.Vision.JobHandling.DataModel.CarriageSpeed>().First(a => a.ItemType == TableItemCarriageSpeedType.MSEC1);
 				}
 
 				return this.msec1;

@@ -1,6 +1,7 @@
 namespace FormulaBrowser.DataClasses
 {
 	using System.Diagnostics.CodeAnalysis;
+	using JetBrains.Annotations;
 	using System.Runtime.CompilerServices;
 
 	using Lanvemex.Components.Data;
@@ -33,7 +34,7 @@ namespace FormulaBrowser.DataClasses
 		/// <returns>Returns the new item in the table.</returns>
 		public override ITableItemRefFormula CreateItem()
 		{
-			return new RefFormulaItem(null);
+			return new CJD(null);
 		}
 
 		#endregion
@@ -47,7 +48,7 @@ namespace FormulaBrowser.DataClasses
 		{
 			get
 			{
-				return TableKind.RefFormula;
+				return TableKind.Formula;
 			}
 		}
 

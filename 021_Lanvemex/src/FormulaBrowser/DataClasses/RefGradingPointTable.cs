@@ -1,6 +1,7 @@
 namespace FormulaBrowser.DataClasses
 {
 	using System.Diagnostics.CodeAnalysis;
+	using JetBrains.Annotations;
 	using System.Runtime.CompilerServices;
 
 	using Lanvemex.Components.Data;
@@ -33,7 +34,7 @@ namespace FormulaBrowser.DataClasses
 		/// <returns>Returns the new item in the table.</returns>
 		public override ITableItemRefGradingPoint CreateItem()
 		{
-			return new RefGradingPointItem(null);
+			return new EJD(null);
 		}
 
 		#endregion
@@ -47,7 +48,7 @@ namespace FormulaBrowser.DataClasses
 		{
 			get
 			{
-				return TableKind.RefGradingPoint;
+				return TableKind.GradingPoint;
 			}
 		}
 

@@ -1,6 +1,7 @@
 namespace FormulaBrowser.DataClasses
 {
 	using System.Diagnostics.CodeAnalysis;
+	using JetBrains.Annotations;
 	using System.Runtime.CompilerServices;
 
 	using Lanvemex.Components.Data;
@@ -38,7 +39,7 @@ namespace FormulaBrowser.DataClasses
 		/// <returns>Returns the new item in the table.</returns>
 		public override ITableItemRefKnittingRange CreateItem()
 		{
-			return new RefKnittingRangeItem(null);
+			return new AJD(null);
 		}
 
 		#endregion
@@ -52,7 +53,7 @@ namespace FormulaBrowser.DataClasses
 		{
 			get
 			{
-				return TableKind.RefKnittingRange;
+				return TableKind.KnittingRangeType;
 			}
 		}
 

@@ -57,6 +57,14 @@ namespace Lanvemex.Components.Data
         public static Key16 Empty { get { return _emptyKey; } }
 
         /// <summary>
+        /// The main number of a table key (<see cref="TableKeyExtension.GetTableMainNumber"/>).
+        /// </summary>
+        public ushort MainKey
+        {
+            get { return this.GetTableMainNumber(); }
+        }
+
+        /// <summary>
         /// converts Key16 to FKey16
         /// </summary>
         /// <returns></returns>

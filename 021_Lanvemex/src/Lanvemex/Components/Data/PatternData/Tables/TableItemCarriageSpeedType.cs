@@ -14,5 +14,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Index = 2,
         MSEC0 = 3,
         MSEC1 = 4,
+        /// <summary>
+        /// Predefined items numbered among themselves (the carriage speed table's sort index).
+        /// </summary>
+        PredefinedGeneric,
     }
 }

@@ -42,5 +42,38 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             key.Key = (ushort)((key.Key & 0x00FF) | (subNumber << 8));
             return key;
         }
+    
+
+        /// <summary>
+        /// Gets the key of the given main number with no sub number (the formula table's keys).
+        /// </summary>
+        public static Key16 CreateKey16FromMainKey(this Key16 key, ushort mainNumber)
+        {
+            return new Key16(0).SetTableMainNumber(mainNumber);
+        }
+
+        /// <summary>
+        /// Gets the key with the given main and sub number (the knitting range table's keys).
+        /// </summary>
+        public static Key16 CreateKey16FromMainAndSubKey(this Key16 key, ushort mainNumber, ushort subNumber)
+        {
+            return new Key16(0).SetTableSubNumber(subNumber).SetTableMainNumber(mainNumber);
+        }
+
+        /// <summary>
+        /// Gets this key with the given main number (<see cref="SetTableMainNumber"/>).
+        /// </summary>
+        public static Key16 CreateKey16ButMainKey(this Key16 key, ushort mainNumber)
+        {
+            return key.SetTableMainNumber(mainNumber);
+        }
+
+        /// <summary>
+        /// Gets this key with the given sub number (<see cref="SetTableSubNumber"/>).
+        /// </summary>
+        public static Key16 CreateKey16ButSubKey(this Key16 key, ushort subNumber)
+        {
+            return key.SetTableSubNumber(subNumber);
+        }
     }
 }
