@@ -139,5 +139,32 @@ namespace Lanvemex.Tests.PatternData
             ma.MaInstruction = IControlDataEnums.MA.NarrowBeforeTransfer;
             Assert.Equal(0, ma.Key.Key);
         }
-    }
+    
+
+        // The row state's racking, swing stroke and take-down kinds: set from their text, saved under the state's
+        // schema version and loaded back equal (the racking kinds read their values after the template attributes);
+        // a text that doesn't parse is refused. The kinds that hold a Key16 (racking correction, reclaiming,
+        // auxiliary take-down) don't load under Mono.
+        [Theory]
+        [InlineData("ControlDataRackingAdditionalRightValue", "-3")]
+        [InlineData("ControlDataRackingRearType", "Half")]
+        [InlineData("ControlDataRackingRearValue", "-5 RMax Relative")]
+        [InlineData("ControlDataSwingStroke", "true")]
+        [InlineData("ControlDataTakeDownFabricSensor", "On")]
+        [InlineData("ControlDataTakeDownMain", "120 W0")]
+        [InlineData("ControlDataTakeDownMainOpen", "OpenAndClose 3")]
+        public void TheRowStateKindsAreSetSavedAndLoadedBackEqual(string name, string text)
+        {
+            Type kind = typeof(FileReport).Assembly.GetType("Lanvemex.Components.Data.PatternData.State." + name, true);
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            IControlDataBaseRw saved = (IControlDataBaseRw)Activator.CreateInstance(kind);
+            Assert.True(saved.Parse(text));
+            Assert.False(((IControlDataBaseRw)Activator.CreateInstance(kind)).Parse("x"));
+
+            IControlDataBaseRw loaded = (IControlDataBaseRw)Activator.CreateInstance(kind);
+            Assert.True(loaded.Load(saved.Save(schema, new XElement(name))));
+            Assert.Equal(saved, loaded);
+        }
+}
 }

@@ -140,6 +140,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                     // The type is read only for non-default instances, which keeps it consistent
                     // with Save skipping value for defaults.
                     if (!this.IsEmpty)
+                    {
                         //bug 18957 if this is Default, no need to load me
                         //load attributes from node, and put errors or warnings into context
                         //if there is extraneous attributes, put warnings into context
@@ -166,6 +167,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                         FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
                                         break;
                                 }
+                    }
                     else
                         break;
                     break;

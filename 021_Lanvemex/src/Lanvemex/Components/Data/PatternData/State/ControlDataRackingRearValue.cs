@@ -145,6 +145,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                     // three fields.
                     LoadTemplateAttributes(nVersion.GetValueOrDefault(), node);
                     if (!this.IsEmpty)
+                    {
                         //bug 18957 if this is Default, no need to load me
                         //load attributes from node, and put errors or warnings into context
                         //if there is extraneous attributes, put warnings into context
@@ -192,6 +193,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                         FileReport.AddWarning(node.Name.LocalName, attr.Name.LocalName, WarningType.PropertyXmlAttributeUnknown);
                                         break;
                                 }
+                    }
                     else
                         break;
                     break;
