@@ -37,7 +37,7 @@ namespace Vision.Patterndata.Data
 			v
 		}
 
-		readonly NBV m_dataContract;
+		readonly Lanvemex.Vision.Data.PatternData.Grading.GradingData m_dataContract;
 		readonly IStartDataRef m_refBody;
 		readonly IStartDataRef m_refSleeve;
 		readonly IStartDataRef m_refCollarAndBlend;
@@ -53,7 +53,7 @@ namespace Vision.Patterndata.Data
 		/// <summary>
 		/// Each start data link gets this object as its owner.
 		/// </summary>
-		public TBV(NBV dataContract)
+		public TBV(Lanvemex.Vision.Data.PatternData.Grading.GradingData dataContract)
 		{
 			m_dataContract = dataContract;
 			m_refBody = new Lanvemex.Cms.Cofa.StartData(this);

@@ -88,7 +88,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         private readonly WeakEvent _knittingElementsCollectionChangeEvent = new();
         private readonly WeakEvent _shapeSizesCollectionChangeEvent = new();
         private readonly HashSet<Key16> _singleShapeIndexes = [];
-        private readonly List<PrintLayout> _printLayouts = [];
+        private readonly List<A.KBV> _printLayouts = [];
         private bool _isTelrozoImport;
         private bool _isModified;
         private GradingData _gradingData;
@@ -648,7 +648,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         /// <returns></returns>
         public IDefaultLayout CreatePrintLayout()
         {
-            var result = new PrintLayout(this);
+            var result = new A.KBV(this);
             _printLayouts.Add(result);
             return result;
         }
@@ -1559,7 +1559,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
                         case TagNames.s5:
                         {
-                            var printLayout = new PrintLayout(this);
+                            var printLayout = new A.KBV(this);
                             if (!printLayout.Load(subNode)) { _isLoading = wasLoading; return false; }
                             _printLayouts.Add(printLayout);
                             continue;

@@ -28,9 +28,9 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 		/// </summary>
 		public event EventHandler<EventArgs<GradingDataProperties>> Changed { add { changed.Add(value); } remove { changed.Remove(value); }  }
 		private readonly TableData dataTables;
-		private readonly GradingConfigurationData gradingConfiguration;
+		private readonly global::Vision.Patterndata.Data.TBV gradingConfiguration;
 		private readonly GradingPropertiesData gradingProperties;
-		private readonly GradingDefinitionData gradingDefinition;
+		private readonly Lanvemex.Vision.GradingSpecificationData.GradingDefinitionItem gradingDefinition;
 		private readonly WeakEvent changed = new WeakEvent();
 
 		private IShapeData shapeData;
@@ -48,9 +48,9 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 			// The tables and the grading parts are built with this as their owner. For that reason
 			// they are readonly and are never replaced when loading.
 			this.dataTables = new TableData((ITableDataPresenter)this);
-			this.gradingConfiguration = new GradingConfigurationData(this);
+			this.gradingConfiguration = new global::Vision.Patterndata.Data.TBV(this);
 			this.gradingProperties = new GradingPropertiesData(this);
-			this.gradingDefinition = new GradingDefinitionData(this);
+			this.gradingDefinition = new Lanvemex.Vision.GradingSpecificationData.GradingDefinitionItem(this);
 		}
 
 		public void SaveFile(string fileName)
