@@ -1,11 +1,7 @@
 using System;
-using Lanvemex.Components.Data.Common;
-using Lanvemex.Components.Data.GraphicData;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Patterns;
-using Lanvemex.Components.Data.PatternTemplates;
 
 using Lanvemex.TranslationMemory;
 
@@ -25,46 +21,46 @@ namespace Lanvemex.Components.Data.Templates
 		{
 			// The size table is taken from the body component, and both custom size items below
 			// refer to it.
-			var sizeTableGuid = shapeData.GetBodyComponent().SizeTableNewData.SizeTableGuid;
+			var sizeTableGuid = shapeData.Grading.SelectedShapeSizeId;
 			// The table is made active before any entry is built.
-			shapeData.GetTables().SetActiveSizeTable(sizeTableGuid);
+			shapeData.Grading.SelectedShapeSizeId = sizeTableGuid;
 			
-			var backLengthTable = shapeData.GetTables().GetMeasurementTable();
-			var measurementItem = backLengthTable.StandardItem;
+			var backLengthTable = shapeData.Grading.TableMeasurement;
+			var measurementItem = backLengthTable.CreateItem();
 			
 			measurementItem.IsHidden = true;
 			measurementItem.MeasurementType = Guid.Parse("");
 			measurementItem.Key = Key16.Parse("");
-			measurementItem.Name =  "";
+			measurementItem.Description =  "";
 			
 			// The measurement's size-specific value begins at zero.
-			var sizeSpecificMeasurement = measurementItem.CreateSizeSpecificItem();
-			sizeSpecificMeasurement.SizeTableGuid = sizeTableGuid;
-			sizeSpecificMeasurement.Value = 0d;
-			measurementItem.CustomSizeItem = sizeSpecificMeasurement;
+			var sizeSpecificMeasurement = measurementItem.CreateSizeSpecificMeasurementOrFormulaData();
+			sizeSpecificMeasurement.ShapeSizeId = sizeTableGuid;
+			sizeSpecificMeasurement.LengthInCm = 0d;
+			measurementItem.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificMeasurement);
 			
-			backLengthTable.AddTableItem(measurementItem);
+			backLengthTable.Add(measurementItem);
 			
-			var formulaTable = shapeData.GetTables().GetFormulaTable();
-			var formulaItem = formulaTable.StandardItem;
+			var formulaTable = shapeData.Grading.TableFormula;
+			var formulaItem = formulaTable.CreateItem();
 			
-			formulaItem.Formula = "";
+			formulaItem.FormulaExpression = "";
 			// This formula has exactly one reference, to key 15335.
-			formulaItem.UsedReferences = new UsedMeasurementOrFormulaReference[]
+			formulaItem.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
 			{
 				new UsedMeasurementOrFormulaReference(false, new Key16((ushort)15335))
 			};
 			formulaItem.MeasurementType = Guid.Parse("");
 			formulaItem.Key = Key16.Parse("");
-			formulaItem.Name =  "";
+			formulaItem.Description =  "";
 			
 			// The formula's size-specific value also begins at zero for the same size table.
-			var sizeSpecificFormula = formulaItem.CreateSizeSpecificItem();
-			sizeSpecificFormula.SizeTableGuid = sizeTableGuid;
-			sizeSpecificFormula.Value = 0d;
-			formulaItem.CustomSizeItem = sizeSpecificFormula;
+			var sizeSpecificFormula = formulaItem.CreateSizeSpecificMeasurementOrFormulaData();
+			sizeSpecificFormula.ShapeSizeId = sizeTableGuid;
+			sizeSpecificFormula.LengthInCm = 0d;
+			formulaItem.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificFormula);
 			
-			formulaTable.AddTableItem(formulaItem);
+			formulaTable.Add(formulaItem);
 		}
 	}
 }

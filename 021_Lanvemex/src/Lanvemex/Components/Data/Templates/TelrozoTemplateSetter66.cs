@@ -1,11 +1,7 @@
 using System;
-using Lanvemex.Components.Data.Common;
-using Lanvemex.Components.Data.GraphicData;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Patterns;
-using Lanvemex.Components.Data.PatternTemplates;
 
 using Lanvemex.TranslationMemory;
 
@@ -24,47 +20,47 @@ namespace Lanvemex.Components.Data.Templates
 		public void SetTemplateData(IShapeData shapeData)
 		{
 			// Both size-specific items below are bound to the body component's size table.
-			var sizeTableGuid = shapeData.GetBodyComponent().SizeTableNewData.SizeTableGuid;
+			var sizeTableGuid = shapeData.Grading.SelectedShapeSizeId;
 			// The table is made active first, so entries are created against it.
-			shapeData.GetTables().SetActiveSizeTable(sizeTableGuid);
+			shapeData.Grading.SelectedShapeSizeId = sizeTableGuid;
 			
-			var backWidthTable = shapeData.GetTables().GetMeasurementTable();
-			var measurementItem = backWidthTable.StandardItem;
+			var backWidthTable = shapeData.Grading.TableMeasurement;
+			var measurementItem = backWidthTable.CreateItem();
 			
 			measurementItem.IsHidden = true;
 			measurementItem.MeasurementType = Guid.Parse("");
 			measurementItem.Key = Key16.Parse("");
-			measurementItem.Name =  "";
+			measurementItem.Description =  "";
 			
 			// The measurement value starts at zero for this size table.
-			var sizeSpecificMeasurement = measurementItem.CreateSizeSpecificItem();
-			sizeSpecificMeasurement.SizeTableGuid = sizeTableGuid;
-			sizeSpecificMeasurement.Value = 0d;
-			measurementItem.CustomSizeItem = sizeSpecificMeasurement;
+			var sizeSpecificMeasurement = measurementItem.CreateSizeSpecificMeasurementOrFormulaData();
+			sizeSpecificMeasurement.ShapeSizeId = sizeTableGuid;
+			sizeSpecificMeasurement.LengthInCm = 0d;
+			measurementItem.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificMeasurement);
 			
-			backWidthTable.AddTableItem(measurementItem);
+			backWidthTable.Add(measurementItem);
 			
-			var formulaTable = shapeData.GetTables().GetFormulaTable();
-			var formulaItem = formulaTable.StandardItem;
+			var formulaTable = shapeData.Grading.TableFormula;
+			var formulaItem = formulaTable.CreateItem();
 			
-			formulaItem.Formula = "";
+			formulaItem.FormulaExpression = "";
 			// There are two reference slots in fixed order: key 15335 first, then one empty key.
-			formulaItem.UsedReferences = new UsedMeasurementOrFormulaReference[]
+			formulaItem.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
 			{
 				new UsedMeasurementOrFormulaReference(false, new Key16((ushort)15335)),
 				new UsedMeasurementOrFormulaReference(false, Key16.Empty)
 			};
 			formulaItem.MeasurementType = Guid.Parse("");
 			formulaItem.Key = Key16.Parse("");
-			formulaItem.Name =  "";
+			formulaItem.Description =  "";
 			
 			// The formula value starts at zero for the same size table.
-			var sizeSpecificFormula = formulaItem.CreateSizeSpecificItem();
-			sizeSpecificFormula.SizeTableGuid = sizeTableGuid;
-			sizeSpecificFormula.Value = 0d;
-			formulaItem.CustomSizeItem = sizeSpecificFormula;
+			var sizeSpecificFormula = formulaItem.CreateSizeSpecificMeasurementOrFormulaData();
+			sizeSpecificFormula.ShapeSizeId = sizeTableGuid;
+			sizeSpecificFormula.LengthInCm = 0d;
+			formulaItem.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificFormula);
 			
-			formulaTable.AddTableItem(formulaItem);
+			formulaTable.Add(formulaItem);
 		}
 	}
 }

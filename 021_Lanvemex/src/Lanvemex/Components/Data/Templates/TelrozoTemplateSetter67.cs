@@ -1,11 +1,7 @@
 using System;
-using Lanvemex.Components.Data.Common;
-using Lanvemex.Components.Data.GraphicData;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Patterns;
-using Lanvemex.Components.Data.PatternTemplates;
 
 using Lanvemex.TranslationMemory;
 
@@ -24,33 +20,33 @@ namespace Lanvemex.Components.Data.Templates
 		public void SetTemplateData(IShapeData shapeData)
 		{
 			// Both size-specific items below are bound to this body component's size table.
-			var sizeTableGuid = shapeData.GetBodyComponent().SizeTableNewData.SizeTableGuid;
+			var sizeTableGuid = shapeData.Grading.SelectedShapeSizeId;
 			// The table is made active before the entries are created from it.
-			shapeData.GetTables().SetActiveSizeTable(sizeTableGuid);
+			shapeData.Grading.SelectedShapeSizeId = sizeTableGuid;
 			
-			var centralFrontTable = shapeData.GetTables().GetMeasurementTable();
-			var measurementItem = centralFrontTable.StandardItem;
+			var centralFrontTable = shapeData.Grading.TableMeasurement;
+			var measurementItem = centralFrontTable.CreateItem();
 			
 			measurementItem.IsHidden = true;
 			measurementItem.MeasurementType = Guid.Parse("");
 			measurementItem.Key = Key16.Parse("");
-			measurementItem.Name =  "";
+			measurementItem.Description =  "";
 			
 			// The measurement's custom size value starts at zero for the active size table.
-			var sizeSpecificMeasurement = measurementItem.CreateSizeSpecificItem();
-			sizeSpecificMeasurement.SizeTableGuid = sizeTableGuid;
-			sizeSpecificMeasurement.Value = 0d;
-			measurementItem.CustomSizeItem = sizeSpecificMeasurement;
+			var sizeSpecificMeasurement = measurementItem.CreateSizeSpecificMeasurementOrFormulaData();
+			sizeSpecificMeasurement.ShapeSizeId = sizeTableGuid;
+			sizeSpecificMeasurement.LengthInCm = 0d;
+			measurementItem.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificMeasurement);
 			
-			centralFrontTable.AddTableItem(measurementItem);
+			centralFrontTable.Add(measurementItem);
 			
-			var formulaTable = shapeData.GetTables().GetFormulaTable();
-			var formulaItem = formulaTable.StandardItem;
+			var formulaTable = shapeData.Grading.TableFormula;
+			var formulaItem = formulaTable.CreateItem();
 			
-			formulaItem.Formula = "";
+			formulaItem.FormulaExpression = "";
 			// There are seven reference slots: key 15335 comes first, followed by six empty keys,
 			// and their order is kept.
-			formulaItem.UsedReferences = new UsedMeasurementOrFormulaReference[]
+			formulaItem.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
 			{
 				new UsedMeasurementOrFormulaReference(false, new Key16((ushort)15335)),
 				new UsedMeasurementOrFormulaReference(false, Key16.Empty),
@@ -62,16 +58,16 @@ namespace Lanvemex.Components.Data.Templates
 			};
 			formulaItem.MeasurementType = Guid.Parse("");
 			formulaItem.Key = Key16.Parse("");
-			formulaItem.Name =  "";
+			formulaItem.Description =  "";
 			
 			// The formula's own custom size value also starts at zero for the same size table.
-			var sizeSpecificFormula = formulaItem.CreateSizeSpecificItem();
-			sizeSpecificFormula.SizeTableGuid = sizeTableGuid;
-			sizeSpecificFormula.Value = 0d;
-			formulaItem.CustomSizeItem = sizeSpecificFormula;
+			var sizeSpecificFormula = formulaItem.CreateSizeSpecificMeasurementOrFormulaData();
+			sizeSpecificFormula.ShapeSizeId = sizeTableGuid;
+			sizeSpecificFormula.LengthInCm = 0d;
+			formulaItem.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificFormula);
 			
 			// The formula entry is added after the measurement entry.
-			formulaTable.AddTableItem(formulaItem);
+			formulaTable.Add(formulaItem);
 		}
 	}
 }

@@ -1,11 +1,7 @@
 using System;
-using Lanvemex.Components.Data.Common;
-using Lanvemex.Components.Data.GraphicData;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Patterns;
-using Lanvemex.Components.Data.PatternTemplates;
 
 using Lanvemex.TranslationMemory;
 
@@ -26,37 +22,37 @@ namespace Lanvemex.Components.Data.Templates
 		{
 			// The size table comes from the shape's body component, so every size-specific value
 			// below belongs to that table.
-			var sizeTableGuid = shapeData.GetBodyComponent().SizeTableNewData.SizeTableGuid;
+			var sizeTableGuid = shapeData.Grading.SelectedShapeSizeId;
 			// The table is made active before any entry is built, so the entries are created while
 			// this table is active.
-			shapeData.GetTables().SetActiveSizeTable(sizeTableGuid);
+			shapeData.Grading.SelectedShapeSizeId = sizeTableGuid;
 			
-			var centralBackTable = shapeData.GetTables().GetMeasurementTable();
-			var measurementItem = centralBackTable.StandardItem;
+			var centralBackTable = shapeData.Grading.TableMeasurement;
+			var measurementItem = centralBackTable.CreateItem();
 			
 			// The entry is hidden, so it serves as data for the formula rather than as a visible
 			// row.
 			measurementItem.IsHidden = true;
 			measurementItem.MeasurementType = Guid.Parse("");
 			measurementItem.Key = Key16.Parse("");
-			measurementItem.Name =  "";
+			measurementItem.Description =  "";
 			
 			// The custom size value is bound to the same size table that was just made active and
 			// starts at zero.
-			var sizeSpecificMeasurement = measurementItem.CreateSizeSpecificItem();
-			sizeSpecificMeasurement.SizeTableGuid = sizeTableGuid;
-			sizeSpecificMeasurement.Value = 0d;
-			measurementItem.CustomSizeItem = sizeSpecificMeasurement;
+			var sizeSpecificMeasurement = measurementItem.CreateSizeSpecificMeasurementOrFormulaData();
+			sizeSpecificMeasurement.ShapeSizeId = sizeTableGuid;
+			sizeSpecificMeasurement.LengthInCm = 0d;
+			measurementItem.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificMeasurement);
 			
-			centralBackTable.AddTableItem(measurementItem);
+			centralBackTable.Add(measurementItem);
 			
-			var formulaTable = shapeData.GetTables().GetFormulaTable();
-			var formulaItem = formulaTable.StandardItem;
+			var formulaTable = shapeData.Grading.TableFormula;
+			var formulaItem = formulaTable.CreateItem();
 			
-			formulaItem.Formula = "";
+			formulaItem.FormulaExpression = "";
 			// References keep their array order: the first points to key 15335 and the three after
 			// it are empty keys, four slots in all.
-			formulaItem.UsedReferences = new UsedMeasurementOrFormulaReference[]
+			formulaItem.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
 			{
 				new UsedMeasurementOrFormulaReference(false, new Key16((ushort)15335)),
 				new UsedMeasurementOrFormulaReference(false, Key16.Empty),
@@ -65,14 +61,14 @@ namespace Lanvemex.Components.Data.Templates
 			};
 			formulaItem.MeasurementType = Guid.Parse("");
 			formulaItem.Key = Key16.Parse("");
-			formulaItem.Name =  "";
+			formulaItem.Description =  "";
 			
-			var sizeSpecificFormula = formulaItem.CreateSizeSpecificItem();
-			sizeSpecificFormula.SizeTableGuid = sizeTableGuid;
-			sizeSpecificFormula.Value = 0d;
-			formulaItem.CustomSizeItem = sizeSpecificFormula;
+			var sizeSpecificFormula = formulaItem.CreateSizeSpecificMeasurementOrFormulaData();
+			sizeSpecificFormula.ShapeSizeId = sizeTableGuid;
+			sizeSpecificFormula.LengthInCm = 0d;
+			formulaItem.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificFormula);
 			
-			formulaTable.AddTableItem(formulaItem);
+			formulaTable.Add(formulaItem);
 		}
 	}
 }

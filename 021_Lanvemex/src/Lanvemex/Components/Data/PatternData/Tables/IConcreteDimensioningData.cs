@@ -36,6 +36,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Gets or sets whether the position lies on the shape's outline.
         /// </summary>
         bool IsOutline { get; set; }
+
+        /// <summary>
+        /// Gets or sets the keys of the shapes the start and the end grading point belong to (empty for
+        /// the shape of the dimensioning).
+        /// </summary>
+        Key16 StartShapeReference { get; set; }
+
+        Key16 EndShapeReference { get; set; }
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

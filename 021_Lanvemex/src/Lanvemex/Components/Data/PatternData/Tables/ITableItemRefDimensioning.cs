@@ -83,6 +83,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string UnitName { get; set; }
 
         /// <summary>
+        /// Gets or sets whether the dimensioning is hidden in the grading view.
+        /// </summary>
+        bool IsHidden { get; set; }
+
+        /// <summary>
+        /// Gets or sets the key of the physical length unit the value is given in.
+        /// </summary>
+        Key16 PhysicalLengthUnitType { get; set; }
+
+        /// <summary>
+        /// Gets or sets the id of the decimal places the value shows independently of its measurement.
+        /// </summary>
+        System.Guid MeasurementIndependentDecimalPlaces { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }

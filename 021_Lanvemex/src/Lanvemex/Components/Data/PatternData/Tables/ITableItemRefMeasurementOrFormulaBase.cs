@@ -71,6 +71,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		bool IsUserDefinedTag { get; set; }
 
 		/// <summary>
+		/// Gets or sets whether the item is hidden in the grading view.
+		/// </summary>
+		bool IsHidden { get; set; }
+
+		/// <summary>
+		/// Gets or sets the id of the item's measurement type.
+		/// </summary>
+		Guid MeasurementType { get; set; }
+
+		/// <summary>
 		/// Read-only sequence; callers add and remove entries only through the methods below.
 		/// </summary>
 		[NotNull]
