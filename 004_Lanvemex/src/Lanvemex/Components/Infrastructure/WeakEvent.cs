@@ -131,6 +131,14 @@ namespace Lanvemex.Components.Infrastructure
                 });
             }
         }
+        /// <summary>
+        /// Raises the event to its living listeners, under the listeners' lock (as FireEvent does).
+        /// </summary>
+        public void LockedRaise(params object[] parameters)
+        {
+            FireEvent(parameters);
+        }
+
         public void FireEvent(params object[] parameters)
         {
             lock (m_valueList)

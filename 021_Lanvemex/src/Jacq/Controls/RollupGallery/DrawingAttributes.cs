@@ -168,8 +168,8 @@ namespace Jacq.Controls.RollupGallery
             // dropped, and the changed event is still raised.
             if (key == DrawingAttributeKind.KnittingElement)
             {
-                var attr = ((IDrawingAttributeKnittingElement)value).Element.Definition;
-                if (attr.Kind != KnittingElement.MfrgNoTransfer && !attr.IsTransfer() && attr.Kind != KnittingElement.DwMarkerPik)
+                var attr = ((IDrawingAttributeKnittingElement)value).KnittingElementHost.KnittingElement;
+                if (attr.KnittingElementType != Lanvemex.Components.Data.PatternData.KnittingElement.KnittingElementTypes.MfrgNoTransfer && !attr.KnittingElementType.HasFlag(Lanvemex.Components.Data.PatternData.KnittingElement.KnittingElementTypes.KnitTransfer) && attr.KnittingElementType != Lanvemex.Components.Data.PatternData.KnittingElement.KnittingElementTypes.DwMarkerPik)
                 {
                     attributes.Remove(key);
                 }
@@ -187,7 +187,7 @@ namespace Jacq.Controls.RollupGallery
             owner.OnPreviewDrawingAttributesChange(owner, key);
             RemoveConflictingAttributes(key, true);
 
-            if (key == DrawingAttributeKind.KnittingElement && ((IDrawingAttributeKnittingElement)value).Element.Definition.Kind == KnittingElement.MfrgTransferLeft)
+            if (key == DrawingAttributeKind.KnittingElement && ((IDrawingAttributeKnittingElement)value).KnittingElementHost.KnittingElement.KnittingElementType == Lanvemex.Components.Data.PatternData.KnittingElement.KnittingElementTypes.MfrgTransferLeft)
                 attributes.Add(key, value);
             else
                 attributes.Add(key, value);
@@ -220,6 +220,14 @@ namespace Jacq.Controls.RollupGallery
         /// OnAttributeChanging is raised even when the key is absent. OnAttributeChanged is raised
         /// only when something was removed.
         /// </summary>
+        /// <summary>
+        /// Removes the stored delete needle element (with the preview and changed events).
+        /// </summary>
+        public void ResetDeleteNeedleElement()
+        {
+            Remove(DrawingAttributeKind.DeleteNeedle);
+        }
+
         public bool Remove(DrawingAttributeKind key)
         {
             owner.OnPreviewDrawingAttributesChange(owner, key);
@@ -368,7 +376,7 @@ namespace Jacq.Controls.RollupGallery
                             }
                             else
                             {
-                                ((IControlDataCyclesRw)value).Add(item.RealItem);
+                                ((IControlDataCyclesRw)value).Add(item.Key);
                             }
                         }
                     }
@@ -388,7 +396,7 @@ namespace Jacq.Controls.RollupGallery
                             }
                             else
                             {
-                                ((IControlDataRowRangeMarksRw)value).Add(item.RealItem);
+                                ((IControlDataRowRangeMarksRw)value).Add(item.Key);
                             }
                         }
                     }
@@ -425,7 +433,7 @@ namespace Jacq.Controls.RollupGallery
                             }
                             else
                             {
-                                ((IControlDataSintralPrintRw)value).Add(item.RealItem);
+                                ((IControlDataSintralPrintRw)value).Add(item.Key);
                             }
                         }
                     }

@@ -133,6 +133,12 @@ namespace Lanvemex.Components.Business
         /// The constructor subscribes to three sources: the event aggregator, inter-process data
         /// and the knitting element allocation table. Dispose undoes the last two.
         /// </summary>
+        /// <inheritdoc/>
+        public System.Threading.Tasks.ParallelOptions CreateParallelOptions()
+        {
+            return new System.Threading.Tasks.ParallelOptions();
+        }
+
         public GlobalDataServices()
         {
             this.outputMessageQueue = new Queue<OutputWindowMessage>();
@@ -144,18 +150,18 @@ namespace Lanvemex.Components.Business
 
             // From here on, every OutputWindowMessage published on the aggregator reaches Handle
             // and is queued.
-            EventAggregator.Subscribe<OutputWindowMessage>(this);
+            EventAggregator.Subscribe(this);
 
             #endregion LANVEMEX-7105 : Scroll window scrolls buggy
 
             IInterProcessData interProcessData = DependencyInjectionFactory.GetInstance<IInterProcessData>();
             // This handler is detached again in Dispose with the same key. Changing the key here
             // without changing it there leaves the handler attached.
-            interProcessData.ValueChanged[IPKeyVersionIndependent.Changed] += this.InterProcessValueChanged;
+            interProcessData[IPKeyVersionIndependent.KeDbDataChanged] += this.InterProcessValueChanged;
             this.knittingElementAllocationTable = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
             // Dispose detaches this handler with an equal delegate. It must keep pointing at
             // OnKeTableChanged.
-            this.knittingElementAllocationTable.Changed += new EventHandler<KeDbDataMultiChangedMessage>(this.OnKeTableChanged);
+            this.knittingElementAllocationTable.KedbDataChanged += new EventHandler<KeDbDataMultiChangedMessage>(this.OnKeTableChanged);
         }
 
         #endregion Constructr
@@ -167,12 +173,12 @@ namespace Lanvemex.Components.Business
                 // The command is built on first access and cached, so the ribbon and all callers
                 // share one instance and one tooltip setup.
                 return this.currentDrawingToolEchoModeCommand ?? (this.currentDrawingToolEchoModeCommand = new ActionRibbonCommand(
-                    execute: this.ToggleDrawingToolEchoMode,
-                    canExecute: this.OnEchoToolCommandCanExecute,
-                    initialIsCommandEnabled: true)
+                    this.ToggleDrawingToolEchoMode,
+                    this.OnEchoToolCommandCanExecute,
+                    true)
                         .SetTooltip(
-                            Localizer.Instance.ApplicationLocalizer.GetLocalizedString("RUDrawingToolEchoModeCommandLabel", ignoreCase: true, trimEndings: true),
-                            Localizer.Instance.ApplicationLocalizer.GetLocalizedString("RUDrawingToolEchoModeCommandDescription", ignoreCase: true, trimEndings: true),
+                            Lanvemex.Translation.TranslationManager.Translation["RUDrawingToolEchoModeCommandLabel"].ToString(),
+                            Lanvemex.Translation.TranslationManager.Translation["RUDrawingToolEchoModeCommandDescription"].ToString(),
                             (ImageSource)new BitmapImage(new Uri("Resources/EchoModeLarge.png", UriKind.Relative)))
                         .SetTag(DescriptionNameManager.EchoToolCommandTag));
             }
@@ -1439,7 +1445,7 @@ namespace Lanvemex.Components.Business
                 // afterwards.
                 if (this.selectionService == null)
                 {
-                    this.selectionService = Business.Utilities.IocContainer.Instance.GetInstance<ITelrozoSelectionService>();
+                    this.selectionService = DependencyInjectionFactory.GetInstance<ITelrozoSelectionService>();
                 }
 
                 return this.selectionService;
@@ -1488,7 +1494,7 @@ namespace Lanvemex.Components.Business
                 this.topLevelDataPresenter = value;
 
                 TopLevelDataPresenterChangedMessage message = new TopLevelDataPresenterChangedMessage();
-                message.DataPresenter = value;
+                message.NewTopLevelPresenter = value;
                 EventAggregator.Publish(message);
             }
         }
@@ -1633,14 +1639,14 @@ namespace Lanvemex.Components.Business
                 if (disposing)
                 {
                     var interProcessData = DependencyInjectionFactory.GetInstance<IInterProcessData>();
-                    interProcessData.ValueChanged[IPKeyVersionIndependent.Changed] -= this.InterProcessValueChanged;
+                    interProcessData[IPKeyVersionIndependent.KeDbDataChanged] -= this.InterProcessValueChanged;
                     this.StateMachine.Dispose();
                 }
 
                 // Tell the knitting element allocation table, that it doesn't have to report changes anymore.
                 if (this.knittingElementAllocationTable != null)
                 {
-                    this.knittingElementAllocationTable.Changed -= new EventHandler<KeDbDataMultiChangedMessage>(this.OnKeTableChanged);
+                    this.knittingElementAllocationTable.KedbDataChanged -= new EventHandler<KeDbDataMultiChangedMessage>(this.OnKeTableChanged);
                 }
             }
 
@@ -1681,7 +1687,7 @@ namespace Lanvemex.Components.Business
                     // delegate runs, not when the change was reported.
                     Application.Current.InvokeAction(delegate
                     {
-                        if (!(DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>()[drawingAttribute.KnittingElementHost.KnittingElement.Parameter.Id] is IFatKnittingElement))
+                        if (!(DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>().GetFatElement(drawingAttribute.KnittingElementHost.KnittingElement.Parameter.Id) is IFatKnittingElement))
                         {
                             // The attribute is removed when its id no longer resolves to an
                             // IFatKnittingElement, including when the table returns null for it.
@@ -1731,18 +1737,18 @@ namespace Lanvemex.Components.Business
             Guid id;
             // The GUID of the selected knitting element is stored inside the InterprocessData object
             // by the colorizer control.
-            if (!Guid.TryParse(DependencyInjectionFactory.GetInstance<IInterProcessData>().SelectedKnittingElement, out id))
+            if (!Guid.TryParse(DependencyInjectionFactory.GetInstance<IInterProcessData>().GetExplorerSelectedKe(), out id))
             {
                 return;
             }
 
-            var knittingElement = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>()[id] as IFatKnittingElement;
+            var knittingElement = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>().GetFatElement(id) as IFatKnittingElement;
             if (knittingElement == null)
             {
                 return;
             }
 
-            var iknitting = knittingElement.KeData;
+            var iknitting = knittingElement.KnittingElementData;
             if (iknitting == null)
             {
                 return;
@@ -1751,7 +1757,7 @@ namespace Lanvemex.Components.Business
             // Each element type writes a different attribute key. Intarsia and squares write their
             // design kinds, all shape types write ShapeNeedleData, jacquard writes
             // JacquardPicture, and everything else writes KnittingElement.
-            switch (iknitting.ElementType)
+            switch (iknitting.KnittingElementType)
             {
                 case KnittingElementTypes.DesignIntarsia:
                 case KnittingElementTypes.DesignSquares:
@@ -1761,7 +1767,7 @@ namespace Lanvemex.Components.Business
                         cdInformation.KnittingElementHost = DependencyInjectionFactory.GetInstance<IKnittingElementHost>();
                         cdInformation.KnittingElementHost.KnittingElement = iknitting;
                         // Intarsia gets the IControlDataCARw editor; squares get IControlDataMaRw.
-                        cdInformation.ControlDataEditor = iknitting.ElementType != KnittingElementTypes.DesignIntarsia
+                        cdInformation.ControlData = iknitting.KnittingElementType != KnittingElementTypes.DesignIntarsia
                                                            ? (IControlDataBaseRw)DependencyInjectionFactory.GetInstance<IControlDataMaRw>()
                                                            : (IControlDataBaseRw)DependencyInjectionFactory.GetInstance<IControlDataCARw>();
                         // This writes the region into the element's own parameter object, which
@@ -1770,7 +1776,7 @@ namespace Lanvemex.Components.Business
                         // Assigning through the indexer replaces any attribute already stored
                         // under this key.
                         this.DrawingAttributes[
-                                              iknitting.ElementType == KnittingElementTypes.DesignIntarsia
+                                              iknitting.KnittingElementType == KnittingElementTypes.DesignIntarsia
                                               ? DrawingAttributeKind.DesignIntarsia
                                               : DrawingAttributeKind.DesignSquares
                                              ] = cdInformation;
@@ -1786,12 +1792,12 @@ namespace Lanvemex.Components.Business
                         IDrawingAttributeShapeNeedleData shapeNeedleData = DependencyInjectionFactory.GetInstance<IDrawingAttributeShapeNeedleData>();
                         // The needle count is taken from the element's width parameter.
                         shapeNeedleData.NeedleCount = iknitting.Parameter.Width;
-                        shapeNeedleData.SetShape(shapeNeedleData.Shape.WithNarrowingLook(ShapeNarrowingLook.Standard), iknitting.ElementType);
+                        shapeNeedleData.CheckAndSetShapeFlags(shapeNeedleData.ShapeFlags.SetNarrowingLook(ShapeNarrowingLook.Standard), iknitting.KnittingElementType);
                         shapeNeedleData.KnittingElementHost = DependencyInjectionFactory.GetInstance<IKnittingElementHost>();
                         shapeNeedleData.KnittingElementHost.KnittingElement = iknitting;
                         // The host is refreshed after its element is set, before the attribute is
                         // stored.
-                        shapeNeedleData.KnittingElementHost.Refresh();
+                        shapeNeedleData.KnittingElementHost.Update();
                         this.DrawingAttributes[DrawingAttributeKind.ShapeNeedleData] = shapeNeedleData;
                         break;
                     }

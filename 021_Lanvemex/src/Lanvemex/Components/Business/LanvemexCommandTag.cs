@@ -43,6 +43,12 @@ namespace Lanvemex.Components.Business {
             get { return param2; }
             set { param2 = value; }
         }
+
+        /// <summary>
+        /// The drawing tool (an IDrawing) the global status creates when the command becomes the
+        /// active drawing tool; null for a command that is no drawing tool.
+        /// </summary>
+        public System.Type TypeToExecute { get; set; }
         #endregion
     }
 }

@@ -28,15 +28,15 @@ namespace Lanvemex.Components.Data
             switch (tableKind)
             {
                 case TableKind.CarriageSpeed:
-                    ((IControlDataCarriageSpeedRw)instanceControlData).Key = (Key16)tableItem;
+                    ((IControlDataCarriageSpeedRw)instanceControlData).Key = tableItem.Key;
                     return instanceControlData;
 
-                case TableKind.Cycles:
-                    ((IControlDataCyclesRw)instanceControlData).Key = (Key16)tableItem;
+                case TableKind.Cycle:
+                    ((IControlDataCyclesRw)instanceControlData).Add(tableItem.Key);
                     return instanceControlData;
 
                 case TableKind.RackingCorrection:
-                    ((IControlDataRackingCorrectionRw)instanceControlData).Key = (Key16)tableItem;
+                    ((IControlDataRackingCorrectionRw)instanceControlData).Key = tableItem.Key;
                     return instanceControlData;
 
                 case TableKind.Reclaiming:
@@ -45,11 +45,11 @@ namespace Lanvemex.Components.Data
                     // returned with its key left unset.
                     if (instanceControlData is IControlDataReclaimingFrontRw dataFront)
                     {
-                        dataFront.Key = (Key16)tableItem;
+                        dataFront.Key = tableItem.Key;
                     }
                     else if (instanceControlData is IControlDataReclaimingRearRw dataRear)
                     {
-                        dataRear.Key = (Key16)tableItem;
+                        dataRear.Key = tableItem.Key;
                     }
 
                     return instanceControlData;
@@ -57,11 +57,11 @@ namespace Lanvemex.Components.Data
                 case TableKind.StitchLength:
                     if (instanceControlData is IControlDataStitchLengthFrontRw dataFront2)
                     {
-                        dataFront2.Key = (Key16)tableItem;
+                        dataFront2.Key = tableItem.Key;
                     }
                     else if (instanceControlData is IControlDataStitchLengthRearRw dataRear)
                     {
-                        dataRear.Key = (Key16)tableItem;
+                        dataRear.Key = tableItem.Key;
                     }
 
                     return instanceControlData;
@@ -70,17 +70,17 @@ namespace Lanvemex.Components.Data
 
                     if (instanceControlData is IControlDataStitchLengthSecondFrontRw dataFront3)
                     {
-                        dataFront3.Key = (Key16)tableItem;
+                        dataFront3.Key = tableItem.Key;
                     }
                     else if (instanceControlData is IControlDataStitchLengthSecondRearRw dataRear)
                     {
-                        dataRear.Key = (Key16)tableItem;
+                        dataRear.Key = tableItem.Key;
                     }
 
                     return instanceControlData;
 
                 case TableKind.TakeDownAuxiliary:
-                    ((IControlDataTakeDownAuxiliaryRw)instanceControlData).Key = (Key16)tableItem;
+                    ((IControlDataTakeDownAuxiliaryRw)instanceControlData).Key = tableItem.Key;
                     return instanceControlData;
 
                 // Main take-down stores the raw key value with type Tubular. The reverse
@@ -88,33 +88,33 @@ namespace Lanvemex.Components.Data
                 // Tubular, so this round-trips.
                 case TableKind.TakeDownMain:
                     IControlDataTakeDownMainRw dataFront5 = (IControlDataTakeDownMainRw)instanceControlData;
-                    dataFront5.TakeDownType = IControlDataEnums.TakeDownMain.Tubular;
-                    Key16 key2 = (Key16)tableItem;
-                    dataFront5.TakeDown = key2.Key;
+                    dataFront5.TakeDownMainInstruction = IControlDataEnums.TakeDownMain.Tubular;
+                    Key16 key2 = tableItem.Key;
+                    dataFront5.Value = key2.Key;
                     return instanceControlData;
 
                 case TableKind.Yci:
-                    ((IControlDataYciRw)instanceControlData).Key = (Key16)tableItem;
+                    ((IControlDataYciRw)instanceControlData).Key = tableItem.Key;
                     return instanceControlData;
 
                 case TableKind.Ydi:
-                    ((IControlDataYdiRw)instanceControlData).Key = (Key16)tableItem;
+                    ((IControlDataYdiRw)instanceControlData).Key = tableItem.Key;
                     return instanceControlData;
 
                 case TableKind.Ypi:
-                    ((IControlDataYpiRw)instanceControlData).Key = (Key16)tableItem;
+                    ((IControlDataYpiRw)instanceControlData).Key = tableItem.Key;
                     return instanceControlData;
 
-                case TableKind.SintralFunction:
-                    ((IControlDataSintralFunctionRw)instanceControlData).Key = (Key16)tableItem;
+                case TableKind.RowSintralFunctionCall:
+                    ((IControlDataSintralFunctionRw)instanceControlData).Key = tableItem.Key;
                     return instanceControlData;
 
                 case TableKind.SintralPrint:
-                    ((IControlDataSintralPrintRw)instanceControlData).Key = (Key16)tableItem;
+                    ((IControlDataSintralPrintRw)instanceControlData).Add(tableItem.Key);
                     return instanceControlData;
 
-                case TableKind.RowRangeMarks:
-                    ((IControlDataRowRangeMarksRw)instanceControlData).Key = (Key16)tableItem;
+                case TableKind.RowRangeMark:
+                    ((IControlDataRowRangeMarksRw)instanceControlData).Add(tableItem.Key);
                     return instanceControlData;
 
                 // Table kinds not listed give default(T), which is null for reference types. The
@@ -139,16 +139,16 @@ namespace Lanvemex.Components.Data
 
             switch (tableKind)
             {
-                case TableKind.Cycles:
-                    ((IControlDataCyclesRw)instanceControlData).Key = (Key16)tableItem;
+                case TableKind.Cycle:
+                    ((IControlDataCyclesRw)instanceControlData).Add(tableItem.Key);
                     return instanceControlData;
 
                 case TableKind.RackingCorrection:
-                    ((IControlDataRackingCorrectionRw)instanceControlData).Key = (Key16)tableItem;
+                    ((IControlDataRackingCorrectionRw)instanceControlData).Key = tableItem.Key;
                     return instanceControlData;
 
                 case TableKind.CarriageSpeed:
-                    ((IControlDataCarriageSpeedRw)instanceControlData).Key = (Key16)tableItem;
+                    ((IControlDataCarriageSpeedRw)instanceControlData).Key = tableItem.Key;
                     return instanceControlData;
 
                 case TableKind.Reclaiming:
@@ -156,11 +156,11 @@ namespace Lanvemex.Components.Data
                     // with no key set.
                     if (instanceControlData is IControlDataReclaimingFrontRw dataFront)
                     {
-                        dataFront.Key = (Key16)tableItem;
+                        dataFront.Key = tableItem.Key;
                     }
                     else if (instanceControlData is IControlDataReclaimingRearRw dataRear)
                     {
-                        dataRear.Key = (Key16)tableItem;
+                        dataRear.Key = tableItem.Key;
                     }
 
                     return instanceControlData;
@@ -168,11 +168,11 @@ namespace Lanvemex.Components.Data
                 case TableKind.StitchLength:
                     if (instanceControlData is IControlDataStitchLengthFrontRw dataFront2)
                     {
-                        dataFront2.Key = (Key16)tableItem;
+                        dataFront2.Key = tableItem.Key;
                     }
                     else if (instanceControlData is IControlDataStitchLengthRearRw dataRear)
                     {
-                        dataRear.Key = (Key16)tableItem;
+                        dataRear.Key = tableItem.Key;
                     }
 
                     return instanceControlData;
@@ -181,17 +181,17 @@ namespace Lanvemex.Components.Data
 
                     if (instanceControlData is IControlDataStitchLengthSecondFrontRw dataFront3)
                     {
-                        dataFront3.Key = (Key16)tableItem;
+                        dataFront3.Key = tableItem.Key;
                     }
                     else if (instanceControlData is IControlDataStitchLengthSecondRearRw dataRear)
                     {
-                        dataRear.Key = (Key16)tableItem;
+                        dataRear.Key = tableItem.Key;
                     }
 
                     return instanceControlData;
 
                 case TableKind.TakeDownAuxiliary:
-                    ((IControlDataTakeDownAuxiliaryRw)instanceControlData).Key = (Key16)tableItem;
+                    ((IControlDataTakeDownAuxiliaryRw)instanceControlData).Key = tableItem.Key;
                     return instanceControlData;
 
                 // The reference overload marks main take-down as Rim. ConvertControlData2TableItem
@@ -199,33 +199,33 @@ namespace Lanvemex.Components.Data
                 // so data built here does not map back to a table entry.
                 case TableKind.TakeDownMain:
                     IControlDataTakeDownMainRw dataFront5 = (IControlDataTakeDownMainRw)instanceControlData;
-                    dataFront5.TakeDownType = IControlDataEnums.TakeDownMain.Rim;
-                    Key16 key2 = (Key16)tableItem;
-                    dataFront5.TakeDown = key2.Key;
+                    dataFront5.TakeDownMainInstruction = IControlDataEnums.TakeDownMain.Rim;
+                    Key16 key2 = tableItem.Key;
+                    dataFront5.Value = key2.Key;
                     return instanceControlData;
 
                 case TableKind.Yci:
-                    ((IControlDataYciRw)instanceControlData).Key = (Key16)tableItem;
+                    ((IControlDataYciRw)instanceControlData).Key = tableItem.Key;
                     return instanceControlData;
 
                 case TableKind.Ydi:
-                    ((IControlDataYdiRw)instanceControlData).Key = (Key16)tableItem;
+                    ((IControlDataYdiRw)instanceControlData).Key = tableItem.Key;
                     return instanceControlData;
 
                 case TableKind.Ypi:
-                    ((IControlDataYpiRw)instanceControlData).Key = (Key16)tableItem;
+                    ((IControlDataYpiRw)instanceControlData).Key = tableItem.Key;
                     return instanceControlData;
 
-                case TableKind.SintralFunction:
-                    ((IControlDataSintralFunctionRw)instanceControlData).Key = (Key16)tableItem;
+                case TableKind.RowSintralFunctionCall:
+                    ((IControlDataSintralFunctionRw)instanceControlData).Key = tableItem.Key;
                     return instanceControlData;
 
                 case TableKind.SintralPrint:
-                    ((IControlDataSintralPrintRw)instanceControlData).Key = (Key16)tableItem;
+                    ((IControlDataSintralPrintRw)instanceControlData).Add(tableItem.Key);
                     return instanceControlData;
 
-                case TableKind.RowRangeMarks:
-                    ((IControlDataRowRangeMarksRw)instanceControlData).Key = (Key16)tableItem;
+                case TableKind.RowRangeMark:
+                    ((IControlDataRowRangeMarksRw)instanceControlData).Add(tableItem.Key);
                     return instanceControlData;
 
                 // Unlisted kinds give default(T). The created instance is dropped.
@@ -245,7 +245,7 @@ namespace Lanvemex.Components.Data
         {
             // Null control data gives null before controlDataKind is looked at, so no cast below
             // sees null.
-            if (controlData.IsNull())
+            if (controlData.IsEmpty)
             {
                 return null;
             }
@@ -255,7 +255,7 @@ namespace Lanvemex.Components.Data
             switch (controlDataKind)
             {
                 case ControlDataKind.CarriageSpeed:
-                    return tables.Table(TableKind.CarriageSpeed).Item(((IControlDataCarriageSpeed)controlData).Key);
+                    return tables.TableOf<ITable>(TableKind.CarriageSpeed)[((IControlDataCarriageSpeed)controlData).Key];
 
                 // These kinds have no parameter table, so there is no entry to return.
                 case ControlDataKind.SoftKeysDevice1:
@@ -264,31 +264,31 @@ namespace Lanvemex.Components.Data
                     return null;
 
                 case ControlDataKind.RackingCorrection:
-                    return tables.Table(TableKind.RackingCorrection).Item(((IControlDataRackingCorrection)controlData).Key);
+                    return tables.TableOf<ITable>(TableKind.RackingCorrection)[((IControlDataRackingCorrection)controlData).Key];
 
                 case ControlDataKind.ReclaimingFront:
-                    return tables.Table(TableKind.Reclaiming).Item(((IControlDataReclaimingFront)controlData).Key);
+                    return tables.TableOf<ITable>(TableKind.Reclaiming)[((IControlDataReclaimingFront)controlData).Key];
 
                 case ControlDataKind.ReclaimingRear:
-                    return tables.Table(TableKind.Reclaiming).Item(((IControlDataReclaimingRear)controlData).Key);
+                    return tables.TableOf<ITable>(TableKind.Reclaiming)[((IControlDataReclaimingRear)controlData).Key];
 
                 case ControlDataKind.StitchLengthFront:
-                    return tables.Table(TableKind.StitchLength).Item(((IControlDataStitchLengthFront)controlData).Key);
+                    return tables.TableOf<ITable>(TableKind.StitchLength)[((IControlDataStitchLengthFront)controlData).Key];
 
                 case ControlDataKind.StitchLengthRear:
-                    return tables.Table(TableKind.StitchLength).Item(((IControlDataStitchLengthRear)controlData).Key);
+                    return tables.TableOf<ITable>(TableKind.StitchLength)[((IControlDataStitchLengthRear)controlData).Key];
 
                 case ControlDataKind.StitchLengthSecondFront:
-                    return tables.Table(TableKind.StitchLengthSecond).Item(((IControlDataStitchLengthSecondFront)controlData).Key);
+                    return tables.TableOf<ITable>(TableKind.StitchLengthSecond)[((IControlDataStitchLengthSecondFront)controlData).Key];
 
                 case ControlDataKind.StitchLengthSecondRear:
-                    return tables.Table(TableKind.StitchLengthSecond).Item(((IControlDataStitchLengthSecondRear)controlData).Key);
+                    return tables.TableOf<ITable>(TableKind.StitchLengthSecond)[((IControlDataStitchLengthSecondRear)controlData).Key];
 
                 case ControlDataKind.Ydi:
-                    return tables.Table(TableKind.Ydi).Item(((IControlDataYdi)controlData).Key);
+                    return tables.TableOf<ITable>(TableKind.Ydi)[((IControlDataYdi)controlData).Key];
 
-                case ControlDataKind.SintralFunctionCall:
-                    return tables.Table(TableKind.SintralFunction).Item(((IControlDataSintralFunction)controlData).Key);
+                case ControlDataKind.SintralFunction:
+                    return tables.TableOf<ITable>(TableKind.RowSintralFunctionCall)[((IControlDataSintralFunction)controlData).Key];
 
                 // Yco and Cycles give null from this single-item conversion. Cycles entries come
                 // from ConvertControlData2TableItems, which yields one entry per id.
@@ -299,23 +299,23 @@ namespace Lanvemex.Components.Data
                     return null;
 
                 case ControlDataKind.TakeDownAuxiliary:
-                    return tables.Table(TableKind.TakeDownAuxiliary).Item(((IControlDataTakeDownAuxiliary)controlData).Key);
+                    return tables.TableOf<ITable>(TableKind.TakeDownAuxiliary)[((IControlDataTakeDownAuxiliary)controlData).Key];
 
                 case ControlDataKind.TakeDownMain:
                     // Only Tubular main take-down has a table entry here. Any other type gives
                     // null.
                     IControlDataTakeDownMain dataFront0 = (IControlDataTakeDownMain)controlData;
-                    if (dataFront0.TakeDownType != IControlDataEnums.TakeDownMain.Tubular)
+                    if (dataFront0.TakeDownMainInstruction != IControlDataEnums.TakeDownMain.Tubular)
                     {
                         return null;
                     }
 
                     // Main take-down keeps a plain value rather than a Key16, so the key is
                     // rebuilt from it for the lookup.
-                    return tables.Table(TableKind.TakeDownMain).Item(new Key16(dataFront0.TakeDown));
+                    return tables.TableOf<ITable>(TableKind.TakeDownMain)[new Key16(dataFront0.Value)];
 
                 case ControlDataKind.Yci:
-                    return tables.Table(TableKind.Yci).Item(((IControlDataYci)controlData).Key);
+                    return tables.TableOf<ITable>(TableKind.Yci)[((IControlDataYci)controlData).Key];
 
                 default:
                     return null;
@@ -331,7 +331,7 @@ namespace Lanvemex.Components.Data
         /// <returns> converted table item reference </returns>
         public static ITableItemRefBase ConvertControlData2TableItemRef(ControlDataKind controlDataKind, IControlDataBase controlData, ITableData tables)
         {
-            if (controlData.IsNull())
+            if (controlData.IsEmpty)
             {
                 return null;
             }
@@ -341,56 +341,56 @@ namespace Lanvemex.Components.Data
             switch (controlDataKind)
             {
                 case ControlDataKind.StitchLengthFront:
-                    return tables.TableOfRef<ITableRefStitchLength>(TableKind.StitchLength).Item(((IControlDataStitchLengthFront)controlData).Key);
+                    return tables.TableOfRef<ITableRefStitchLength>(TableKind.StitchLength)[((IControlDataStitchLengthFront)controlData).Key];
 
                 case ControlDataKind.StitchLengthRear:
-                    return tables.TableOfRef<ITableRefStitchLength>(TableKind.StitchLength).Item(((IControlDataStitchLengthRear)controlData).Key);
+                    return tables.TableOfRef<ITableRefStitchLength>(TableKind.StitchLength)[((IControlDataStitchLengthRear)controlData).Key];
 
                 case ControlDataKind.RackingCorrection:
-                    return tables.TableOfRef<ITableRefRackingCorrection>(TableKind.RackingCorrection).Item(((IControlDataRackingCorrection)controlData).Key);
+                    return tables.TableOfRef<ITableRefRackingCorrection>(TableKind.RackingCorrection)[((IControlDataRackingCorrection)controlData).Key];
 
                 case ControlDataKind.StitchLengthSecondFront:
-                    return tables.TableOfRef<ITableRefStitchLengthSecond>(TableKind.StitchLengthSecond).Item(((IControlDataStitchLengthSecondFront)controlData).Key);
+                    return tables.TableOfRef<ITableRefStitchLengthSecond>(TableKind.StitchLengthSecond)[((IControlDataStitchLengthSecondFront)controlData).Key];
 
                 case ControlDataKind.StitchLengthSecondRear:
-                    return tables.TableOfRef<ITableRefStitchLengthSecond>(TableKind.StitchLengthSecond).Item(((IControlDataStitchLengthSecondRear)controlData).Key);
+                    return tables.TableOfRef<ITableRefStitchLengthSecond>(TableKind.StitchLengthSecond)[((IControlDataStitchLengthSecondRear)controlData).Key];
 
                 case ControlDataKind.ReclaimingFront:
-                    return tables.TableOfRef<ITableRefReclaiming>(TableKind.Reclaiming).Item(((IControlDataReclaimingFront)controlData).Key);
+                    return tables.TableOfRef<ITableRefReclaiming>(TableKind.Reclaiming)[((IControlDataReclaimingFront)controlData).Key];
 
                 case ControlDataKind.ReclaimingRear:
-                    return tables.TableOfRef<ITableRefReclaiming>(TableKind.Reclaiming).Item(((IControlDataReclaimingRear)controlData).Key);
+                    return tables.TableOfRef<ITableRefReclaiming>(TableKind.Reclaiming)[((IControlDataReclaimingRear)controlData).Key];
 
                 case ControlDataKind.TakeDownMain:
                     // As in the table item overload, only Tubular main take-down maps to a
                     // reference. Other types give null.
                     IControlDataTakeDownMain dataFront0 = (IControlDataTakeDownMain)controlData;
-                    if (dataFront0.TakeDownType != IControlDataEnums.TakeDownMain.Tubular)
+                    if (dataFront0.TakeDownMainInstruction != IControlDataEnums.TakeDownMain.Tubular)
                     {
                         return null;
                     }
 
-                    return tables.TableOfRef<ITableRefTakeDownMain>(TableKind.TakeDownMain).Item(((IControlDataTakeDownMain)controlData).Key);
+                    return tables.TableOfRef<ITableRefTakeDownMain>(TableKind.TakeDownMain)[((IControlDataTakeDownMain)controlData).Key];
 
                 case ControlDataKind.TakeDownAuxiliary:
-                    return tables.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.TakeDownAuxiliary).Item(((IControlDataTakeDownAuxiliary)controlData).Key);
+                    return tables.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.TakeDownAuxiliary)[((IControlDataTakeDownAuxiliary)controlData).Key];
 
                 case ControlDataKind.CarriageSpeed:
-                    return tables.TableOfRef<ITableRefCarriageSpeed>(TableKind.CarriageSpeed).Item(((IControlDataCarriageSpeed)controlData).Key);
+                    return tables.TableOfRef<ITableRefCarriageSpeed>(TableKind.CarriageSpeed)[((IControlDataCarriageSpeed)controlData).Key];
 
                 case ControlDataKind.SoftKeysDevice1:
                 case ControlDataKind.SoftKeysDevice2:
                 case ControlDataKind.GaugePart:
                     return null;
 
-                case ControlDataKind.SintralFunctionCall:
-                    return tables.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.SintralFunctionCall).Item(((IControlDataSintralFunction)controlData).Key);
+                case ControlDataKind.SintralFunction:
+                    return tables.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.RowSintralFunctionCall)[((IControlDataSintralFunction)controlData).Key];
 
                 case ControlDataKind.Yco:
                     return null;
 
                 case ControlDataKind.Ypi:
-                    return tables.TableOfRef<ITableRefYpi>(TableKind.Ypi).Item(((IControlDataYpi)controlData).Key);
+                    return tables.TableOfRef<ITableRefYpi>(TableKind.Ypi)[((IControlDataYpi)controlData).Key];
 
                 default:
                     return null;
@@ -408,7 +408,7 @@ namespace Lanvemex.Components.Data
         {
             // This is an iterator, so nothing here runs until the sequence is enumerated,
             // including the null check. Null control data yields an empty sequence.
-            if (controlData.IsNull())
+            if (controlData.IsEmpty)
             {
                 yield break;
             }
@@ -420,34 +420,34 @@ namespace Lanvemex.Components.Data
                 case ControlDataKind.Cycles:
                     // Ids are yielded in array order, one table lookup per id. An empty array
                     // yields nothing, and a repeated id yields the same entry again.
-                    Key16[] idsCycle = ((IControlDataCycles)controlData).GetCycles();
+                    Key16[] idsCycle = ((IControlDataCycles)controlData).Keys;
                     for (int index = 0; index < idsCycle.Length; index++)
                     {
                         Key16 id = idsCycle[index];
                         // The table is looked up again for every id, so a table changed during
                         // enumeration is seen by later ids.
-                        yield return tables.Table(TableKind.Cycles).Item(id);
+                        yield return tables.TableOf<ITable>(TableKind.Cycle)[id];
                     }
 
                     break;
 
                 case ControlDataKind.RowRangeMarks:
-                    Key16[] idsRowRange = ((IControlDataRowRangeMarks)controlData).GetRowRangeMarks();
+                    Key16[] idsRowRange = ((IControlDataRowRangeMarks)controlData).Keys;
                     for (int index = 0; index < idsRowRange.Length; index++)
                     {
                         Key16 id = idsRowRange[index];
-                        yield return tables.Table(TableKind.RowRangeMarks).Item(id);
+                        yield return tables.TableOf<ITable>(TableKind.RowRangeMark)[id];
                     }
 
                     break;
 
                 case ControlDataKind.SintralPrint:
                     // Each image id becomes one SintralPrint table entry, in array order.
-                    Key16[] pict = ((IControlDataSintralPrint)controlData).GetImageIds();
+                    Key16[] pict = ((IControlDataSintralPrint)controlData).Keys;
                     for (int index = 0; index < pict.Length; index++)
                     {
                         Key16 id = pict[index];
-                        yield return tables.Table(TableKind.SintralPrint).Item(id);
+                        yield return tables.TableOf<ITable>(TableKind.SintralPrint)[id];
                     }
 
                     break;
@@ -465,7 +465,7 @@ namespace Lanvemex.Components.Data
         {
             // Deferred like ConvertControlData2TableItems: the null check and lookups run only on
             // enumeration. Null input gives an empty sequence.
-            if (controlData.IsNull())
+            if (controlData.IsEmpty)
             {
                 yield break;
             }
@@ -474,23 +474,23 @@ namespace Lanvemex.Components.Data
             switch (controlDataKind)
             {
                 case ControlDataKind.Cycles:
-                    Key16[] idsCycle = ((IControlDataCycles)controlData).GetCycles();
+                    Key16[] idsCycle = ((IControlDataCycles)controlData).Keys;
                     for (int index = 0; index < idsCycle.Length; index++)
                     {
                         Key16 id = idsCycle[index];
-                        yield return tableData.TableOfRef<ITableRefCycle>(TableKind.Cycles).Item(id);
+                        yield return tableData.TableOfRef<ITableRefCycle>(TableKind.Cycle)[id];
                     }
 
                     break;
 
                 case ControlDataKind.RowRangeMarks:
-                    Key16[] idsRowRange = ((IControlDataRowRangeMarks)controlData).GetRowRangeMarks();
+                    Key16[] idsRowRange = ((IControlDataRowRangeMarks)controlData).Keys;
                     for (int index = 0; index < idsRowRange.Length; index++)
                     {
                         Key16 id = idsRowRange[index];
                         // With the null-conditional, a missing row range mark reference table
                         // yields one null per id instead of throwing.
-                        yield return tableData.TableOfRef<ITableRefRowRangeMark>(TableKind.RowRangeMarks)?.Item(id);
+                        yield return tableData.TableOfRef<ITableRefRowRangeMark>(TableKind.RowRangeMark)?[id];
                     }
 
                     break;
@@ -508,7 +508,7 @@ namespace Lanvemex.Components.Data
         {
             // This overload works on a dictionary of tables and covers fewer kinds than the
             // ITableData overload.
-            if (controlData.IsNull())
+            if (controlData.IsEmpty)
             {
                 return null;
             }
@@ -516,13 +516,13 @@ namespace Lanvemex.Components.Data
             switch (controlDataKind)
             {
                 case ControlDataKind.Ydi:
-                    return tables.Table(TableKind.Ydi).Item(((IControlDataYdi)controlData).Key);
+                    return tables[TableKind.Ydi][((IControlDataYdi)controlData).Key];
 
                 case ControlDataKind.ReclaimingFront:
-                    return tables.Table(TableKind.Reclaiming).Item(((IControlDataReclaimingFront)controlData).Key);
+                    return tables[TableKind.Reclaiming][((IControlDataReclaimingFront)controlData).Key];
 
                 case ControlDataKind.ReclaimingRear:
-                    return tables.Table(TableKind.Reclaiming).Item(((IControlDataReclaimingRear)controlData).Key);
+                    return tables[TableKind.Reclaiming][((IControlDataReclaimingRear)controlData).Key];
 
                 // Stitch length and main or auxiliary take-down kinds give null in this dictionary
                 // overload, although the ITableData overload resolves them.
@@ -531,20 +531,20 @@ namespace Lanvemex.Components.Data
                     return null;
 
                 case ControlDataKind.StitchLengthSecondFront:
-                    return tables.Table(TableKind.StitchLengthSecond).Item(((IControlDataStitchLengthSecondFront)controlData).Key);
+                    return tables[TableKind.StitchLengthSecond][((IControlDataStitchLengthSecondFront)controlData).Key];
 
                 case ControlDataKind.StitchLengthSecondRear:
-                    return tables.Table(TableKind.StitchLengthSecond).Item(((IControlDataStitchLengthSecondRear)controlData).Key);
+                    return tables[TableKind.StitchLengthSecond][((IControlDataStitchLengthSecondRear)controlData).Key];
 
                 case ControlDataKind.TakeDownMain:
                 case ControlDataKind.TakeDownAuxiliary:
                     return null;
 
                 case ControlDataKind.Yci:
-                    return tables.Table(TableKind.Yci).Item(((IControlDataYci)controlData).Key);
+                    return tables[TableKind.Yci][((IControlDataYci)controlData).Key];
 
                 case ControlDataKind.Ypi:
-                    return tables.Table(TableKind.Ypi).Item(((IControlDataYpi)controlData).Key);
+                    return tables[TableKind.Ypi][((IControlDataYpi)controlData).Key];
 
                 default:
                     return null;
@@ -560,7 +560,7 @@ namespace Lanvemex.Components.Data
         /// <returns> converted table item reference for selected calculation kind</returns>
         public static ITableItemRefBase ConvertControlData2TableItemRef(ControlDataKind controlDataKind, IControlDataBase controlData, IDictionary<TableKind, ITable> tables)
         {
-            if (controlData.IsNull())
+            if (controlData.IsEmpty)
             {
                 return null;
             }
@@ -581,7 +581,7 @@ namespace Lanvemex.Components.Data
                 case ControlDataKind.Ydi:
                     return null;
 
-                case ControlDataKind.SintralFunctionCall:
+                case ControlDataKind.SintralFunction:
                 case ControlDataKind.Ypi:
                     return null;
 

@@ -186,8 +186,8 @@ namespace Lanvemex.Components.Technic
 
 			List<ControlDataKind> controlDataKindList = new List<ControlDataKind>();
 			// Bit i of the mask stands for the kind JacquardNumber + i, covering every kind up to
-			// the last, RegionInfo, inclusive; for example, mask 0x5 yields JacquardNumber and
-			// JacquardNumber + 2.
+			// RegionInfo, the last of this tree's own kinds, inclusive; for example, mask 0x5
+			// yields JacquardNumber and JacquardNumber + 2.
 			for (int i = 0; i < (int)ControlDataKind.RegionInfo - (int)ControlDataKind.JacquardNumber + 1; i += 1)
 			{
 				// The shift count is masked to 0..63, so a kind more than 63 above JacquardNumber

@@ -331,6 +331,32 @@ namespace Lanvemex.Components.UI
 			}
 		}
 
+		/// <summary>
+		/// Gets or sets an object that tells the command apart (the global status's echo mode
+		/// command carries its description name).
+		/// </summary>
+		public object Tag { get; set; }
+
+		/// <summary>
+		/// Sets the screen tip's header, description and image; returns this command.
+		/// </summary>
+		public ActionRibbonCommand SetTooltip(object header, object description, ImageSource image)
+		{
+			ScreenTipHeader = header;
+			ScreenTipDescription = description;
+			ScreenTipImageSource = image;
+			return this;
+		}
+
+		/// <summary>
+		/// Sets the tag; returns this command.
+		/// </summary>
+		public ActionRibbonCommand SetTag(object tag)
+		{
+			Tag = tag;
+			return this;
+		}
+
 		public ActionRibbonCommand(Action actionHandler, Predicate<object> canExecuteHandler = null, bool registerToCommandManager = true)
 			: base(actionHandler, canExecuteHandler, registerToCommandManager)
 		{

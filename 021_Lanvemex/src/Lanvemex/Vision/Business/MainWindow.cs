@@ -72,5 +72,12 @@ namespace Lanvemex.Vision.Business
                 return this._mws;
             }
         }
+
+        /// <summary>
+        /// The state machine holds only its editor counters, so there is nothing to release.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 }

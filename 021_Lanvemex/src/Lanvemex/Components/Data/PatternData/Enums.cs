@@ -94,7 +94,9 @@ namespace Lanvemex.Components.Data.PatternData
       Free = 0x00,
       Exact = 0x01,
       Overlaid = 0x02,
-      Single = 0x03
+      Single = 0x03,
+      // The global status's initial edging type (added at the end).
+      Top = 0x04
    }
 
    /// <summary>

@@ -188,5 +188,16 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
     ITableRefRowSintralFunctionCall TableRowSintralFunctionCall {get;}
 
     event EventHandler<KnittingElementDataChangedEvent> Changed;
+
+    /// <summary>
+    /// Whether the element is a temporary one (not kept in the knitting element database); the
+    /// global status checks only the others against the allocation table.
+    /// </summary>
+    bool IsTemporary { get; }
+
+    /// <summary>
+    /// The element's parameters: its id, its width and the region it is placed in.
+    /// </summary>
+    IKnittingElementParameter Parameter { get; }
   }
 }

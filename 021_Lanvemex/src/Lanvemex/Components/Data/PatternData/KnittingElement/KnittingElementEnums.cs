@@ -77,7 +77,19 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         StitchPattern = 0x100000000000,
         // The flying technic and beehive nep elements, whose shape commands the knitting element state switches off (added at the end).
         FlyingTechnic = 0x200000000000,
-        BeehiveNepProduction = 0x400000000000
+        BeehiveNepProduction = 0x400000000000,
+        // The element kinds the global status and its attribute dictionary name (added at the end).
+        DesignIntarsia = 0x800000000000,
+        DesignSquares = 0x1000000000000,
+        JacquardPattern = 0x2000000000000,
+        ShapeBindOff = 0x4000000000000,
+        ShapeCastOn = 0x8000000000000,
+        ShapeNarrowing = 0x10000000000000,
+        ShapeSelvedge = 0x20000000000000,
+        ShapeWidening = 0x40000000000000,
+        MfrgNoTransfer = 0x80000000000000,
+        MfrgTransferLeft = 0x100000000000000,
+        DwMarkerPik = 0x200000000000000
     }
 
     /// <summary>

@@ -694,7 +694,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Overlying,
 
 		// Names the grading view uses beside the members above.
-		V
+		V,
+		// The look the global status gives a shape element's narrowing (added at the end).
+		Standard
 	}
 
 	/// <summary>

@@ -210,8 +210,8 @@ namespace Lanvemex.Components.Data.PatternData.State {
 	public enum ControlDataKind {
 		/// <summary>
 		/// The kinds take implicit int values from 0 in declaration order, so None is 0 and is what
-		/// an unset ControlDataKind reads as. ControlDataKindCount.NumComtrolDataKinds is 62, which
-		/// matches the 62 members from None to RegionInfo, None included. Adding, removing or
+		/// an unset ControlDataKind reads as. ControlDataKindCount.NumComtrolDataKinds is 143, which
+		/// matches the 143 members, None included. Adding, removing or
 		/// inserting a member means that constant must be changed too, and an insert shifts the
 		/// value of every later kind.
 		/// </summary>
@@ -298,10 +298,93 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		SintralRowNo,
 		CheckAreaYcOffset,
 		/// <summary>
-		/// RegionInfo is the last member, with value 61. It is one less than NumComtrolDataKinds,
-		/// and any member added after it raises that count.
+		/// RegionInfo, with value 61, is the last of this tree's own kinds; the kinds after it raise
+		/// NumComtrolDataKinds.
 		/// </summary>
-		RegionInfo
+		RegionInfo,
+		// The kinds the table to control data conversion names, which have no table item (added at the end; no state of this tree has a column for them).
+		SoftKeysDevice1,
+		SoftKeysDevice2,
+		GaugePart,
+		Yco,
+		// The kinds the global status's drawing attribute mappings name (another data model's kinds); no state of this tree has a column for them.
+		ActionCode,
+		BackDensity,
+		BackDesign,
+		BackDrawingDots,
+		BackInsertYn,
+		BackNarrowColumn,
+		BackNeedle,
+		BackNeedleOverlay,
+		BackRow,
+		BackYarn,
+		BearbKenn,
+		Brush,
+		CadNumber,
+		CarriageProgram,
+		ChangeJacquard,
+		CutLine,
+		Cycle,
+		Density1,
+		Density2,
+		Density3,
+		Density4,
+		DesignModuleOffset1,
+		DesignModuleOffset2,
+		DesignName,
+		EditDesign,
+		EquipmentNumber,
+		FrontDesign,
+		FrontDrawingDots,
+		FrontInsertYn,
+		FrontNeedle,
+		FrontNeedleOverlay,
+		FrontYarn,
+		JacquardBrush,
+		JacquardColorVariation,
+		JacquardDots,
+		JacquardElement,
+		JacquardFillIn,
+		JacquardPicture1,
+		JacquardPicture2,
+		JacquardPicture3,
+		JacquardPictureBetweenDots,
+		JacquardPictureRepeatA,
+		JacquardPictureRepeatB,
+		JacquardPictureUnderDots,
+		JacquardYarn,
+		KnittingElement,
+		Level,
+		Mask,
+		NeedleRangeMarks,
+		Parameter,
+		PasteInvert,
+		PasteRotation,
+		Pattern,
+		PatternAddDotsBack,
+		PatternAddDotsFront,
+		PatternB1,
+		PatternB2,
+		PatternLength,
+		PatternWidth,
+		Prnr,
+		PunchPositionOther,
+		Repeat,
+		Row,
+		RowLength,
+		SecondFabric,
+		SecondInsertYn,
+		SecondNeedle,
+		SecondYarn,
+		SizeX,
+		SizeY,
+		SpecialTransfer,
+		StandardizedBrush,
+		Start,
+		TbLength,
+		TbWidth,
+		Weft,
+		ZoomFactor
 	} //enum ControlDataKind
 
 	/// <summary>
@@ -309,7 +392,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
 	/// </summary>
 	public static class ControlDataKindCount {
 		/// <summary>The count of control data kinds.</summary>
-		public const int NumComtrolDataKinds = 62;
+		public const int NumComtrolDataKinds = 143;
 	} //class ControlDataKindCount
 
 	/// <summary>Attribute groups.</summary>

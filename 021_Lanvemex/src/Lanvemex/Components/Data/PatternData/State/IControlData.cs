@@ -117,7 +117,10 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             Index,
             W0,
-            Off
+            Off,
+            // The main take-down types the table to control data conversion names: a tubular one keeps its table key as its value, a rim one refers to its table item (added at the end).
+            Tubular,
+            Rim
         };
 
         /// <summary>

@@ -423,6 +423,8 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>Down.</summary>
     Down,
     Rows,
+    // The global status's initial insert direction (added at the end).
+    Forward
   }
 
   /// <summary>The kind of the state data object</summary>
