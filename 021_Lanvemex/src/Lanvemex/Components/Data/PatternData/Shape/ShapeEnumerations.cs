@@ -708,7 +708,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// Names the grading view uses beside the members above.
 		V,
-		Off = 3
+		Off = 3,
+		// The look the global status gives a shape element's narrowing (added at the end).
+		Standard
 	}
 
 	/// <summary>
