@@ -11,6 +11,7 @@ using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.Serialization;
+using A;
 
 namespace Lanvemex.Vision.Data {
     /// <summary>
@@ -78,14 +79,14 @@ namespace Lanvemex.Vision.Data {
         }
 
         public override TableKind Kind {
-            get { return TableKind.PartOfSize; }
+            get { return TableKind.SintralPrint; }
         }
 
         protected override void GC() {
             // Only an item still holding the default colour gets one derived from its unique key,
             // so a colour set by the user or loaded from file is never replaced.
             if (itemColor == new DataColor()) {
-                Key16 t = this.GetUniqueRepresentation();
+                Key16 t = this.Key;
                 itemColor = t.ToColor();
             }
         }
@@ -97,12 +98,12 @@ namespace Lanvemex.Vision.Data {
             get { return itemColor; }
             set {
                 if (itemColor != value) {
-                    // The undo step is recorded while the field still holds the old value, so From
+                    // The undo step is recorded while the field still holds the old value, so OldValue
                     // keeps the value from before the change; the event is raised last, after the
                     // field is already updated.
-                    ZA(this.itemColor, value, TableItemRefSintralPrintProperties.ItemColor);
+                    RecordTaskIfTransactionIsOpen(this.itemColor, value, TableItemRefSintralPrintProperties.ItemColor);
                     itemColor = value;
-                    if (cap != null) cap.HasChanges = true;
+                    if (_table != null) _table.SetModified();
                     OnTableItemChanged(TableItemRefSintralPrintProperties.ItemColor);
                 }
             }
@@ -115,9 +116,9 @@ namespace Lanvemex.Vision.Data {
             get { return isFavorite; }
             set {
                 if (isFavorite != value) {
-                    ZA(this.isFavorite, value, TableItemRefSintralPrintProperties.IsFavorite);
+                    RecordTaskIfTransactionIsOpen(this.isFavorite, value, TableItemRefSintralPrintProperties.IsFavorite);
                     isFavorite = value;
-                    if (cap != null) cap.HasChanges = true;
+                    if (_table != null) _table.SetModified();
                     OnTableItemChanged(TableItemRefSintralPrintProperties.IsFavorite);
                 }
             }
@@ -130,10 +131,10 @@ namespace Lanvemex.Vision.Data {
             get { return isOverwritable; }
             set {
                 if (isOverwritable != value) {
-                    ZA(this.isOverwritable, value, TableItemRefSintralPrintProperties.Overwritable);
+                    RecordTaskIfTransactionIsOpen(this.isOverwritable, value, TableItemRefSintralPrintProperties.IsOverwritable);
                     isOverwritable = value;
-                    if (cap != null) cap.HasChanges = true;
-                    OnTableItemChanged(TableItemRefSintralPrintProperties.Overwritable);
+                    if (_table != null) _table.SetModified();
+                    OnTableItemChanged(TableItemRefSintralPrintProperties.IsOverwritable);
                 }
             }
         }
@@ -145,9 +146,9 @@ namespace Lanvemex.Vision.Data {
             get { return description; }
             set {
                 if (description != value) {
-                    ZA(this.description, value, TableItemRefSintralPrintProperties.Description);
+                    RecordTaskIfTransactionIsOpen(this.description, value, TableItemRefSintralPrintProperties.Description);
                     description = value;
-                    if (cap != null) cap.HasChanges = true;
+                    if (_table != null) _table.SetModified();
                     OnTableItemChanged(TableItemRefSintralPrintProperties.Description);
                 }
             }
@@ -161,10 +162,10 @@ namespace Lanvemex.Vision.Data {
             get { return sortIndex; }
             set {
                 if (sortIndex != value) {
-                    ZA(this.sortIndex, value, TableItemRefSintralPrintProperties.DefinitionOrder);
+                    RecordTaskIfTransactionIsOpen(this.sortIndex, value, TableItemRefSintralPrintProperties.SortIndex);
                     sortIndex = value;
-                    if (cap != null) cap.HasChanges = true;
-                    OnTableItemChanged(TableItemRefSintralPrintProperties.DefinitionOrder);
+                    if (_table != null) _table.SetModified();
+                    OnTableItemChanged(TableItemRefSintralPrintProperties.SortIndex);
                 }
             }
         }
@@ -176,9 +177,9 @@ namespace Lanvemex.Vision.Data {
             set {
                 if (instruction != value) {
                     {
-                        ZA(this.instruction, value, TableItemRefSintralPrintProperties.Instruction);
+                        RecordTaskIfTransactionIsOpen(this.instruction, value, TableItemRefSintralPrintProperties.Instruction);
                         instruction = value;
-                        if (cap != null) cap.HasChanges = true;
+                        if (_table != null) _table.SetModified();
                         OnTableItemChanged(TableItemRefSintralPrintProperties.Instruction);
                     }
                 }
@@ -192,9 +193,9 @@ namespace Lanvemex.Vision.Data {
             set {
                 if (command != value) {
                     {
-                        ZA(this.command, value, TableItemRefSintralPrintProperties.Command);
+                        RecordTaskIfTransactionIsOpen(this.command, value, TableItemRefSintralPrintProperties.Command);
                         command = value;
-                        if (cap != null) cap.HasChanges = true;
+                        if (_table != null) _table.SetModified();
                         OnTableItemChanged(TableItemRefSintralPrintProperties.Command);
                     }
                 }
@@ -208,9 +209,9 @@ namespace Lanvemex.Vision.Data {
             set {
                 if (executionDefinition != value) {
                     {
-                        ZA(this.executionDefinition, value, TableItemRefSintralPrintProperties.ExecutionDefinition);
+                        RecordTaskIfTransactionIsOpen(this.executionDefinition, value, TableItemRefSintralPrintProperties.ExecutionDefinition);
                         executionDefinition = value;
-                        if (cap != null) cap.HasChanges = true;
+                        if (_table != null) _table.SetModified();
                         OnTableItemChanged(TableItemRefSintralPrintProperties.ExecutionDefinition);
                     }
                 }
@@ -229,7 +230,7 @@ namespace Lanvemex.Vision.Data {
         /// withKey is true. The sort index is not part of the copy.
         /// </summary>
         public void CopyTo(SintralPrintTableItemRef target, bool withKey = false) {
-            base.UC(target, withKey);
+            base.CopyBaseTo(target, withKey);
             target.itemColor = this.itemColor;
             target.isFavorite = this.isFavorite;
             target.isOverwritable = this.isOverwritable;
@@ -246,11 +247,11 @@ namespace Lanvemex.Vision.Data {
         }
 
         private void OnTableItemChanged(TableItemRefSintralPrintProperties property) {
-            tableItemChanged.Raise(this, new EventArgs<TableItemRefSintralPrintProperties>(property));
+            tableItemChanged.FireEvent(this, new EventArgs<TableItemRefSintralPrintProperties>(property));
         }
 
         /// <summary>
-        /// Applies an undo or redo step: redo takes the step's To value, undo its From value. The
+        /// Applies an undo or redo step: redo takes the step's NewValue, undo its OldValue. The
         /// field is set without raising an event, which stops another undo step from being
         /// recorded.
         /// </summary>
@@ -264,37 +265,35 @@ namespace Lanvemex.Vision.Data {
                 TableItemRefSintralPrintProperties property = a.Value;
                 switch (property) {
                     case TableItemRefSintralPrintProperties.ItemColor:
-                        itemColor = processType == ProcessType.Redo ? ((IDataTaskRef<DataColor>)dataTaskRef).To : ((IDataTaskRef<DataColor>)dataTaskRef).From;
+                        itemColor = processType == ProcessType.Redo ? ((IDataTaskRef<DataColor>)dataTaskRef).NewValue : ((IDataTaskRef<DataColor>)dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefSintralPrintProperties.IsFavorite:
-                        isFavorite = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).To : ((IDataTaskRef<bool>)dataTaskRef).From;
+                        isFavorite = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         return;
 
-                    case TableItemRefSintralPrintProperties.Overwritable:
-                        isOverwritable = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).To : ((IDataTaskRef<bool>)dataTaskRef).From;
+                    case TableItemRefSintralPrintProperties.IsOverwritable:
+                        isOverwritable = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefSintralPrintProperties.Description:
-                        description = processType == ProcessType.Redo ? ((IDataTaskRef<string>)dataTaskRef).To : ((IDataTaskRef<string>)dataTaskRef).From;
+                        description = processType == ProcessType.Redo ? ((IDataTaskRef<string>)dataTaskRef).NewValue : ((IDataTaskRef<string>)dataTaskRef).OldValue;
                         return;
 
-                    // SortIndex records its steps under DefinitionOrder, so both names refer to
-                    // the same value.
-                    case TableItemRefSintralPrintProperties.DefinitionOrder:
-                        sortIndex = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).To : ((IDataTaskRef<ushort>)dataTaskRef).From;
+                    case TableItemRefSintralPrintProperties.SortIndex:
+                        sortIndex = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).NewValue : ((IDataTaskRef<ushort>)dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefSintralPrintProperties.Instruction:
-                        instruction = processType == ProcessType.Redo ? ((IDataTaskRef<string>)dataTaskRef).To : ((IDataTaskRef<string>)dataTaskRef).From;
+                        instruction = processType == ProcessType.Redo ? ((IDataTaskRef<string>)dataTaskRef).NewValue : ((IDataTaskRef<string>)dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefSintralPrintProperties.Command:
-                        command = processType == ProcessType.Redo ? ((IDataTaskRef<string>)dataTaskRef).To : ((IDataTaskRef<string>)dataTaskRef).From;
+                        command = processType == ProcessType.Redo ? ((IDataTaskRef<string>)dataTaskRef).NewValue : ((IDataTaskRef<string>)dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefSintralPrintProperties.ExecutionDefinition:
-                        executionDefinition = processType == ProcessType.Redo ? ((IDataTaskRef<SintralExecutionDefinitionType>)dataTaskRef).To : ((IDataTaskRef<SintralExecutionDefinitionType>)dataTaskRef).From;
+                        executionDefinition = processType == ProcessType.Redo ? ((IDataTaskRef<SintralExecutionDefinitionType>)dataTaskRef).NewValue : ((IDataTaskRef<SintralExecutionDefinitionType>)dataTaskRef).OldValue;
                         return;
 
                     default:
@@ -310,7 +309,7 @@ namespace Lanvemex.Vision.Data {
         /// output.
         /// </summary>
         public override XElement Save(IStorageSchema schema, XElement targetNode) {
-            int version = schema.GetStorageSchemaIdentifier(UOV.TableItemRef);
+            int version = schema.GetVersion(SchemaEntry.SintralPrintTableItemRef);
             switch (version) {
                 // Version 8 can be read but not written; null tells the caller that nothing was
                 // saved.
@@ -321,7 +320,7 @@ namespace Lanvemex.Vision.Data {
                     // Each value is written only when it differs from the constructor's default,
                     // so Load, which leaves missing attributes alone, restores the same state on a
                     // fresh item.
-                    if (itemColor != new DataColor()) targetNode.Add(new XAttribute(StorageKey.t0.ToString(), itemColor.ToArgb()));
+                    if (itemColor != new DataColor()) targetNode.Add(new XAttribute(StorageKey.t0.ToString(), itemColor.ToHex()));
                     if (!String.IsNullOrWhiteSpace(description)) targetNode.Add(new XAttribute(StorageKey.t1.ToString(), description));
                     if (sortIndex != 0) targetNode.Add(new XAttribute(StorageKey.t2.ToString(), sortIndex));
                     if (!String.IsNullOrWhiteSpace(instruction)) targetNode.Add(new XAttribute(StorageKey.t3.ToString(), instruction));
@@ -333,7 +332,7 @@ namespace Lanvemex.Vision.Data {
                     break;
                 }
                 default: {
-                    throw new StorageException(
+                    throw new NotSupportedException(
                         String.Format(CultureInfo.InvariantCulture, "Unbekannte Speicher-Schema-Nummer {0}", version));
                 }
             }
@@ -393,7 +392,7 @@ namespace Lanvemex.Vision.Data {
                                 // only reported.
                                 return false;
                             }
-                            SetKeyInternal(k);
+                            Key = k;
                         } else if (name == ShortName2) {
                             try { itemColor = DataColor.Parse(attr.Value); }
                             catch (Exception ex) { AddError(node.Name.LocalName, name, ErrorType.InvalidValue, string.Concat(attr.Value, InvalidValueText, typeof(DataColor), MessageSeparator, ex.Message), false); }
@@ -406,7 +405,7 @@ namespace Lanvemex.Vision.Data {
                                 return false;
                             }
                             // Unlike the other values, a bad active flag aborts the whole load.
-                            IsActive = flag;
+                            IsUsed = flag;
                         } else if (name == ShortName6) {
                             // bool.TryParse sets the out field to false when it fails, so a bad
                             // value leaves the flag false even though IsOverwritable normally
@@ -506,6 +505,14 @@ namespace Lanvemex.Vision.Data {
         /// The names of these members are written to file as XML attribute and element names, so
         /// renaming one breaks existing files.
         /// </summary>
+        /// <summary>
+        /// Its storage schema entry (the schema reads an entry by its name): version 9 is written,
+        /// 8 is read.
+        /// </summary>
+        private enum SchemaEntry {
+            SintralPrintTableItemRef,
+        }
+
         private enum StorageKey : int {
             t0 = 0,
             t1 = 1,
