@@ -3,9 +3,9 @@ using System.Xml.Linq;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: CZL.J(node) is node.HasAttributes. The control data's Save
-	/// returns null for a node it wrote no attribute to, and JDD and XMD test it beside SUI.J
-	/// (HasElements) to drop a node with neither.
+	/// Call proxy of the obfuscator: CZL.J(node) is node.HasAttributes. The control data Save methods
+	/// return null for a node "rejected by CZL.J": one that got no attributes (an empty value
+	/// writes none).
 	/// </summary>
 	internal static class CZL
 	{
