@@ -63,6 +63,16 @@ namespace Lanvemex.TechnicEngine
             return false;
         }
 
+        public void SetPattern(Components.Data.PatternData.Pattern.IPatternData patternData)
+        {
+        }
+
+        /// <summary>No start is inserted, so there are no rows to give.</summary>
+        public bool CalculateRpForNewFormItem(FKey16 keKeyStart, ref int startRow, ref int endRow)
+        {
+            return false;
+        }
+
         public IEnumerable<ControlDataRange> GetMarkRowRangesToInsert(IList<Key16> insertKeys, IRegionizedKnittingElementData regionizedKe, bool is1x1)
         {
             return Enumerable.Empty<ControlDataRange>();

@@ -33,5 +33,30 @@ namespace Lanvemex.TechnicEngine
         {
             return false;
         }
+
+        public void SetInstanceIdentification(string identification)
+        {
+        }
+
+        public void SetTargetDirectory(string targetDirectory)
+        {
+        }
+
+        public void AddToScript(string filename, string colorCode)
+        {
+        }
+
+        public void AddToScript(string filename, string colorCode, string name, string orderNumber)
+        {
+        }
+
+        public void AddContentToScript(string sequenceDirectory, string sequenceVersion, string orderNumber, string extension)
+        {
+        }
+
+        public bool ExtractOrder(string sequenceDirectory, string orderNumber, string orderDirectory, ref string targetDirectory)
+        {
+            return false;
+        }
     }
 }

@@ -26,5 +26,17 @@ namespace Lanvemex.TechnicEngine
         {
             return false;
         }
+
+        public void SetPattern(IPatternData patternData)
+        {
+            Pattern = patternData;
+        }
+
+        public bool InvertTechnic { get; set; }
+
+        public bool ApplyKnittingTechnology(IDesignRegionData regionData, Components.Data.PatternData.KnittingTechnology knittingTechnology, bool duplicate)
+        {
+            return false;
+        }
     }
 }

@@ -171,6 +171,12 @@ namespace Lanvemex.Components.Business
         /// <param name="regionizedKe">The regionized ke.</param>
         /// <param name="is1x1">if set to <c>true</c> [is1x1].</param>
         /// <returns></returns>
+        /// <summary>Sets the pattern the start is replaced in.</summary>
+        void SetPattern(Data.PatternData.Pattern.IPatternData patternData);
+
+        /// <summary>Gives the rows of the start element for a new form item; false where it has none.</summary>
+        bool CalculateRpForNewFormItem(FKey16 keKeyStart, ref int startRow, ref int endRow);
+
         IEnumerable<Data.PatternData.State.ControlDataRange> GetMarkRowRangesToInsert(IList<Data.Key16> insertKeys, Data.PatternData.KnittingElement.IRegionizedKnittingElementData regionizedKe, bool is1x1);
     }
 

@@ -36,5 +36,14 @@ namespace Lanvemex.Components.Business
         /// Update the function for the RowSintralCall Table
         /// </summary>
         bool LoadRowFunction(ITableItemRefRowSintralFunctionCall tableItem);
+
+        /// <summary>Checks whether the forms of a region must be resized for its Sintral functions.</summary>
+        bool CheckFormForResize([NotNull] IDesignRegionData region);
+
+        /// <summary>Clears the loaded Sintral functions (or their copy).</summary>
+        void ClearFunctions(bool useCopy);
+
+        /// <summary>Adds the Sintral functions that a design region of the pattern calls.</summary>
+        void AddSintralFunctionsFromDesign(Data.PatternData.Pattern.IPatternData patternData, IDesignRegionData region);
     }
 }

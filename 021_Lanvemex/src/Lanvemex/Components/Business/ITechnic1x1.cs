@@ -28,5 +28,14 @@ namespace Lanvemex.Components.Business
         /// passed by the caller.
         /// </summary>
         bool ExecuteKe(IKnittingElementData ke, Guid regionGuid, Guid orgGuid);
+
+        /// <summary>Sets the pattern the technique works on.</summary>
+        void SetPattern(IPatternData patternData);
+
+        /// <summary>Whether the technique is applied inverted.</summary>
+        bool InvertTechnic { get; set; }
+
+        /// <summary>Applies a knitting technology to a design region (to its duplicate where asked).</summary>
+        bool ApplyKnittingTechnology(IDesignRegionData regionData, Data.PatternData.KnittingTechnology knittingTechnology, bool duplicate);
     }
 }

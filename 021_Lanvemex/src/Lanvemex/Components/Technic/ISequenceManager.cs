@@ -40,5 +40,23 @@ namespace Lanvemex.Components.Technic
         /// <param name="targetName"> le nom des fichiers workflow avec lesquels on a initialisé le setupManager </param>
         /// <param name="targetFolder"> le dosser contenant les fichiers workflow </param>
         bool ExportSequence(IPatternData patternData, Key16 orderKey, string targetname, ref string targetFolder);
+
+        /// <summary>Names the instance that builds the script (shown in its messages).</summary>
+        void SetInstanceIdentification(string identification);
+
+        /// <summary>Sets the folder the script is written to.</summary>
+        void SetTargetDirectory(string targetDirectory);
+
+        /// <summary>Adds a sequence file with its colour code to the script.</summary>
+        void AddToScript(string filename, string colorCode);
+
+        /// <summary>Adds a sequence file of an order with its colour code and its name in the script.</summary>
+        void AddToScript(string filename, string colorCode, string name, string orderNumber);
+
+        /// <summary>Adds the content of the sequence folder of an order to the script.</summary>
+        void AddContentToScript(string sequenceDirectory, string sequenceVersion, string orderNumber, string extension);
+
+        /// <summary>Extracts an order from the sequence folder into the order folder; the target folder may change.</summary>
+        bool ExtractOrder(string sequenceDirectory, string orderNumber, string orderDirectory, ref string targetDirectory);
     }
 }
