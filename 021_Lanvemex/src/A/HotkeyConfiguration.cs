@@ -118,7 +118,7 @@ namespace A
                         // A scope with no match falls through to the following siblings rather
                         // than ending the search.
                         action = this.FindHotkeyAction(element, sender, senderType, e, modifiers);
-                        if (action != HotkeyActions.None)
+                        if (action != HotkeyActions.Empty)
                         {
                             return action;
                         }
