@@ -115,7 +115,7 @@ namespace A
 				// With no per-pattern value stored, this reads the shared IInterProcessData
 				// setting on every call, so changes there show up until the pattern stores its own
 				// value. The grid colours, steps and module-border colour fall back the same way.
-				return DependencyInjectionFactory.GetInstance<IInterProcessData>().IsHelpingGridVisible;
+				return DependencyInjectionFactory.GetInstance<IInterProcessData>().GetHelpingGridVisible();
 			}
 			set
 			{
@@ -131,7 +131,7 @@ namespace A
 				{
 					return this.ZA<bool>(DataKey.IsIntermediateGridVisible);
 				}
-				return DependencyInjectionFactory.GetInstance<IInterProcessData>().IsIntermediateGridVisible;
+				return DependencyInjectionFactory.GetInstance<IInterProcessData>().GetIntermediateGridVisible();
 			}
 			set
 			{
@@ -147,7 +147,7 @@ namespace A
 				{
 					return this.ZA<bool>(DataKey.IsMainGridVisible);
 				}
-				return DependencyInjectionFactory.GetInstance<IInterProcessData>().IsMainGridVisible;
+				return DependencyInjectionFactory.GetInstance<IInterProcessData>().GetMainGridVisible();
 			}
 			set
 			{
@@ -163,7 +163,7 @@ namespace A
 				{
 					return this.ZA<bool>(DataKey.IsGridVisible);
 				}
-				return DependencyInjectionFactory.GetInstance<IInterProcessData>().IsGridVisible;
+				return DependencyInjectionFactory.GetInstance<IInterProcessData>().GetGridVisible();
 			}
 			set
 			{
@@ -179,7 +179,7 @@ namespace A
 				{
 					return this.ZA<DataColor>(DataKey.ColorHelpingGrid);
 				}
-				return DependencyInjectionFactory.GetInstance<IInterProcessData>().ColorHelpingGrid;
+				return DependencyInjectionFactory.GetInstance<IInterProcessData>().GetColorHelpingGrid();
 			}
 			set
 			{
@@ -195,7 +195,7 @@ namespace A
 				{
 					return this.ZA<DataColor>(DataKey.ColorIntermediateGrid);
 				}
-				return DependencyInjectionFactory.GetInstance<IInterProcessData>().ColorIntermediateGrid;
+				return DependencyInjectionFactory.GetInstance<IInterProcessData>().GetColorIntermediateGrid();
 			}
 			set
 			{
@@ -211,7 +211,7 @@ namespace A
 				{
 					return this.ZA<DataColor>(DataKey.ColorMainGrid);
 				}
-				return DependencyInjectionFactory.GetInstance<IInterProcessData>().ColorMainGrid;
+				return DependencyInjectionFactory.GetInstance<IInterProcessData>().GetColorMainGrid();
 			}
 			set
 			{
@@ -229,7 +229,7 @@ namespace A
 				}
 				// The shared step value is narrowed to short by an unchecked cast. Values outside
 				// -32768..32767 wrap around, for example 40000 becomes -25536.
-				return (short)DependencyInjectionFactory.GetInstance<IInterProcessData>().StepHelpingGrid;
+				return (short)DependencyInjectionFactory.GetInstance<IInterProcessData>().GetStepHelpingGrid();
 			}
 			set
 			{
@@ -245,7 +245,7 @@ namespace A
 				{
 					return this.ZA<short>(DataKey.StepIntermediateGrid);
 				}
-				return (short)DependencyInjectionFactory.GetInstance<IInterProcessData>().StepIntermediateGrid;
+				return (short)DependencyInjectionFactory.GetInstance<IInterProcessData>().GetStepIntermediateGrid();
 			}
 			set
 			{
@@ -261,7 +261,7 @@ namespace A
 				{
 					return this.ZA<short>(DataKey.StepMainGrid);
 				}
-				return (short)DependencyInjectionFactory.GetInstance<IInterProcessData>().StepMainGrid;
+				return (short)DependencyInjectionFactory.GetInstance<IInterProcessData>().GetStepMainGrid();
 			}
 			set
 			{
@@ -309,7 +309,7 @@ namespace A
 				{
 					return this.ZA<DataColor>(DataKey.ColorModuleFrontiers);
 				}
-				return DependencyInjectionFactory.GetInstance<IInterProcessData>().ColorModuleFrontiers;
+				return DependencyInjectionFactory.GetInstance<IInterProcessData>().GetDefaultColorModuleFrontier();
 			}
 			set
 			{
@@ -447,7 +447,7 @@ namespace A
 		/// </summary>
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int num = schema.GetStorageVersion(UOV.TechnicStateData);
+			int num = schema.GetVersion(UOV.TechnicStateData);
 			if (num == 0)
 			{
 				return null;
@@ -607,7 +607,7 @@ namespace A
 		/// </summary>
 		public override bool Load(XElement node)
 		{
-			int? version = node.GetAttributeInt(DataKey.v);
+			int? version = node.GetIntAttribute(DataKey.v);
 			if (!version.HasValue)
 			{
 				return true;

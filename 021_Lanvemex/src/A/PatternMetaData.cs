@@ -17,7 +17,7 @@ namespace A
     /// </summary>
     internal sealed class PatternMetaData : Lanvemex.Vision.Data.PatternData.MetaData, IPatternMetaData, IMetaData, IDataContract, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.Pattern.IPatternMetaData>
     {
-        private UWD presenter;
+        private IPatternData presenter;
         private List<PatternModificationHistoryItem> modificationHistory = new List<PatternModificationHistoryItem>();
 
         public PatternMetaData()
@@ -46,7 +46,7 @@ namespace A
             return clone;
         }
 
-        internal UWD Presenter
+        internal IPatternData Presenter
         {
             get { return this.presenter; }
             set { this.presenter = value; }

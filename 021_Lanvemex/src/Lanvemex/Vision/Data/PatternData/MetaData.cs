@@ -306,6 +306,51 @@ namespace Lanvemex.Vision.Data.PatternData
         }
         #endregion
 
+        /// <summary>
+        /// Whether a value is stored under the key: the name by which A's metadata of another build
+        /// (PatternMetaData, BHJ) call HasMetaData.
+        /// </summary>
+        protected bool ZA(Enum key) => HasMetaData(key);
+
+        /// <summary>
+        /// The value stored under the key: the name by which A's metadata call GetMetaData.
+        /// </summary>
+        protected T ZA<T>(Enum key) => GetMetaData<T>(key);
+
+        /// <summary>
+        /// Stores the value under the key: the name by which A's metadata call SetMetaData.
+        /// </summary>
+        protected void ZA<T>(Enum key, T value, bool SetModified = true, string propertyName = "") => SetMetaData(key, value, SetModified, propertyName);
+
+        /// <summary>
+        /// The element of a stored value: the name by which A's metadata call SerializeProperty.
+        /// </summary>
+        protected XElement acxe(Enum key) => SerializeProperty(key);
+
+        /// <summary>
+        /// Copies the stored values to the other metadata: the name by which A's metadata call
+        /// CopyMetaDataTo.
+        /// </summary>
+        protected void UC(MetaData other) => CopyMetaDataTo(other);
+
+        /// <summary>
+        /// Whether custom metadata is to be saved: the name by which A's metadata call
+        /// HasCustomMetaData.
+        /// </summary>
+        protected bool EA => HasCustomMetaData;
+
+        /// <summary>
+        /// Saves the custom metadata into the node: the name by which A's metadata call
+        /// SerializeCustomMetaData.
+        /// </summary>
+        protected XElement ZA(IStorageSchema schema, XElement customMetaDataNode) => SerializeCustomMetaData(schema, customMetaDataNode);
+
+        /// <summary>
+        /// Loads the custom metadata of the node: the name by which A's metadata call
+        /// DeSerializeCustomMetaData.
+        /// </summary>
+        protected bool ZA(XElement customMetaDataNode) => DeSerializeCustomMetaData(customMetaDataNode);
+
         public abstract XElement Save(IStorageSchema schema, XElement targetNode);
         public abstract bool Load(XElement node);
     }
