@@ -182,6 +182,64 @@ namespace A
                 _writeable = value;
             }
         }
+        /// <summary>
+        /// The empty flag under the name the control data kinds of another build give it (the Yci,
+        /// Yc combine and transfer surrounding kinds of Vision/Data): set by their constructor,
+        /// compared by their equality, skipping their values on save and load.
+        /// </summary>
+        protected bool ReadOnly
+        {
+            get { return this._isEmpty; }
+        }
+
+        /// <summary>
+        /// A copy of the control data (<see cref="LanvemexClone"/>), as those kinds name it.
+        /// </summary>
+        protected IControlDataBaseRw Clone()
+        {
+            return this.LanvemexClone();
+        }
+
+        /// <summary>
+        /// A value was set: the control data is no longer empty, as a setter of this build's kinds
+        /// marks it.
+        /// </summary>
+        protected void NotifyModify()
+        {
+            this._isEmpty = false;
+        }
+
+        /// <summary>
+        /// Those kinds report every error of a node and load on: no error they meet is fatal.
+        /// </summary>
+        protected static bool CheckAllErrorThenStop
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// Writes the base attributes of those kinds: the version index V, which their Load reads
+        /// first, and the empty flag ROnly.
+        /// </summary>
+        protected void Save(int version, XElement targetNode)
+        {
+            targetNode.SetAttributeValue("V", version);
+            targetNode.SetAttributeValue("ROnly", this._isEmpty);
+        }
+
+        /// <summary>
+        /// Reads back the base attributes that <see cref="Save(int, XElement)"/> wrote for the
+        /// version: the empty flag.
+        /// </summary>
+        protected void RecordVersion(int version, XElement node)
+        {
+            XAttribute readOnly = node.Attribute("ROnly");
+            if (readOnly != null && !bool.TryParse(readOnly.Value, out this._isEmpty))
+            {
+                FileReport.AddError(node.Name.LocalName, readOnly.Name.LocalName, ErrorType.XML_AttributeNotBool, false);
+            }
+        }
+
         XElement IDataContract.Save(IStorageSchema schema, XElement targetNode)
         {
             return Save(schema, targetNode);

@@ -141,8 +141,9 @@ namespace Lanvemex.Tests.PatternData
         }
     
 
-        // The row state's racking, swing stroke and take-down kinds: set from their text, saved under the state's
-        // schema version and loaded back equal (the racking kinds read their values after the template attributes);
+        // The row state's racking, swing stroke and take-down kinds, and Vision's Yc combine and transfer surrounding
+        // kinds: set from their text, saved under their schema version and loaded back equal (the racking kinds read
+        // their values after the template attributes);
         // a text that doesn't parse is refused. The kinds that hold a Key16 (racking correction, reclaiming,
         // auxiliary take-down) don't load under Mono.
         [Theory]
@@ -153,9 +154,11 @@ namespace Lanvemex.Tests.PatternData
         [InlineData("ControlDataTakeDownFabricSensor", "On")]
         [InlineData("ControlDataTakeDownMain", "120 W0")]
         [InlineData("ControlDataTakeDownMainOpen", "OpenAndClose 3")]
+        [InlineData("Vision.Data.YcCombineInstructionControl", "SecureYarnInsert")]
+        [InlineData("Vision.Data.TransactionSurroundingBytesControl", "12,ToRear")]
         public void TheRowStateKindsAreSetSavedAndLoadedBackEqual(string name, string text)
         {
-            Type kind = typeof(FileReport).Assembly.GetType("Lanvemex.Components.Data.PatternData.State." + name, true);
+            Type kind = typeof(FileReport).Assembly.GetType(name.Contains(".") ? name : "Lanvemex.Components.Data.PatternData.State." + name, true);
             IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
             Assert.True(schema.LoadLatestSchema());
             IControlDataBaseRw saved = (IControlDataBaseRw)Activator.CreateInstance(kind);

@@ -9,7 +9,7 @@ using A;
 namespace Vision.Data
 {
     /// <summary>Implements <see cref="IControlDataTransferSurrounding"/>.</summary>
-    internal sealed class TransactionSurroundingBytesControl : ControlDataBase, IControlDataTransferSurrounding
+    internal sealed class TransactionSurroundingBytesControl : ControlDataBase, IControlDataTransferSurrounding, IControlDataTransferSurroundingRw
     {
         #region Storage schema
 

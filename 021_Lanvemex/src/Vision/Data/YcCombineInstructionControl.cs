@@ -10,10 +10,10 @@ using A;
 namespace Vision.Data
 {
     /// <summary>Implements <see cref="IControlDataYcCombine"/> interface.</summary>
-    internal sealed class YcCombineInstructionControl : ControlDataBase, IControlDataYcCombine
+    internal sealed class YcCombineInstructionControl : ControlDataBase, IControlDataYcCombine, IControlDataYcCombineRw
     {
         /// <summary>[0]</summary>
-        private IControlDataEnums.YcCombine ycCombineInstruction = IControlDataEnums.YcCombine.None;
+        private IControlDataEnums.YcCombine ycCombineInstruction = IControlDataEnums.YcCombine.Off;
 
         /// <summary>Create an instance of control data.</summary>
         public YcCombineInstructionControl() { }
@@ -131,7 +131,7 @@ namespace Vision.Data
                                 case "c0":
                                     // On a parse failure the error is reported, and the field
                                     // holds the default that TryParse assigned.
-                                    if (!Enum<IControlDataEnums.YcCombine>.TryParse(att.Value, out this.ycCombineInstruction))
+                                    if (!Enum.TryParse(att.Value, out this.ycCombineInstruction))
                                     {
                                         node.Document.AddFileReport(node.Name.LocalName, att.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.YcCombineInstruction, !CheckAllErrorThenStop);
                                     }

@@ -9,7 +9,7 @@ using A;
 namespace Vision.Data
 {
     /// <summary>Implements <seealso cref="IControlDataYci"/> interface.</summary>
-    internal sealed class YciControl : ControlDataBase, IControlDataYci
+    internal sealed class YciControl : ControlDataBase, IControlDataYci, IControlDataYciRw
     {
         /// <summary>[0]</summary>
         private Key16 key;

@@ -197,6 +197,12 @@ namespace Lanvemex.Components.Data.PatternData
       FileReport.AddWarning(node.Name.LocalName, tag, type);
     }
 
+    /// <summary>Reports an attribute of the item that its reader doesn't know (the document, null for a node on its own, is not read).</summary>
+    public static void AddFileReport(this XDocument document, string item, string tag)
+    {
+      FileReport.AddWarning(item, tag, FileReport.WarningType.AttributeUnknown);
+    }
+
     public static void BadParamWarning(this XElement node, string tag)
     {
       FileReport.AddWarning(node.Name.LocalName, tag, FileReport.WarningType.ValueIgnored);

@@ -60,6 +60,11 @@ namespace Lanvemex.Components.Data.PatternData
       return element.GetXAttribute<int>(name);
     }
 
+    public static void SetAttributeValue(this XElement element, Enum name, object value)
+    {
+      element.SetAttributeValue(name.ToString(), value);
+    }
+
     public static void AddElement(this XElement element, XElement child)
     {
       element.Add(child);

@@ -1057,6 +1057,10 @@ namespace Lanvemex.Components.Data.PatternData.State
             Off,
             ToFront,
             ToRear,
+            // The transfer surrounding control data's states of another build: no instruction, and
+            // its byte value given
+            Skip,
+            UseValue,
         }
     }
 
