@@ -129,6 +129,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Vocabulary,
     Stations,
     ExternalStations,
+    // The label table's kind, as the label table names it; no other table of this tree has it
+    kLabels,
     // The template tables the template manager (VisionLogic) loads by their template file names and
     // that no table of this tree has: loop lengths, stitch length limits and additions, take-down
     // and yarn carrier base positions, the grading and segment templates, backing and rotation
