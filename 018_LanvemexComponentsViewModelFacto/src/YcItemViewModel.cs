@@ -70,6 +70,18 @@ namespace Lanvemex.Components.ViewModelFactory
             }
         }
 
+        public bool PrecisionRight
+        {
+            get { return Item.PrecisionRight; }
+            set
+            {
+                if (PrecisionRight == value) return;
+                ItemRw.PrecisionRight = value;
+                ApplyItemToData();
+                OnAutoPropertyChanged();
+            }
+        }
+
         public Key16 TechnicColorPreset
         {
             get { return Item.TechnicColorPreset; }

@@ -26,6 +26,17 @@ namespace Lanvemex.Components.Data.PatternData.Config {
     bool IsConfigurationInitialized {get;}
 
     /// <summary>
+    ///   Whether the configuration is a Ygnf one, whose yarn carriers take their right precision
+    ///   from <see cref="CommonInfo"/> (ConfigurationDependency.UpdateYcTableForYgnf).
+    /// </summary>
+    bool IsYgnfConfiguration { get; }
+
+    /// <summary>
+    ///   The settings the configuration shares with every yarn carrier.
+    /// </summary>
+    IConfigurationCommonInfo CommonInfo { get; }
+
+    /// <summary>
     ///   Create a configuration value instance which is initialized with parent values.
     /// </summary>
     /// <returns>Configuration value instance</returns>

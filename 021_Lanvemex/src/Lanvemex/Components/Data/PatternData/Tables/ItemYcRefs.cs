@@ -144,6 +144,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Returns the editable form of this carrier.
         /// </summary>
         ITableItemYcRw GetWriteable();
+
+        /// <summary>
+        /// Whether the carrier runs with the right precision (a Ygnf configuration's shawl setting).
+        /// </summary>
+        bool PrecisionRight { get; }
     }
 
     /// <summary>
@@ -472,5 +477,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Ids of every region this carrier is used in.
         /// </summary>
         IEnumerable<Guid> GetUsedRegionIds();
+
+        /// <summary>
+        /// Gets or sets whether the carrier runs with the right precision.
+        /// </summary>
+        bool PrecisionRight { get; set; }
     }
 } // ns
