@@ -54,5 +54,7 @@ namespace A
 		FileRepresentation,
 		Machine,
 		YarnConsumption,
+		CurveParameterRef,
+		DefaultShapeLineValues,
 	}
 }
