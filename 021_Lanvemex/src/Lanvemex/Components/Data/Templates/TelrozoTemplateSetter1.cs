@@ -122,7 +122,7 @@ namespace Lanvemex.Components.Data.Templates
                 // AddDependency returns the dependency object. It is set up and then assigned back
                 // to gradingItem.Dependency before the row is added.
                 IGradingPointDependencyRef dependency=gradingItem.AddDependency(GradingPointDependendyKind.Standard);
-                dependency.Orientation=GradingPointDependencyOrientation.Horizontal;
+                dependency.Orientation=GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependency.RelatedKey="A001";
                 gradingItem.Dependency=dependency;
                 gradingItem.IdNameMapTo="f277c4c5-576e-4367-ab69-38bdb3d04fdf";
@@ -131,7 +131,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingItem=gradingTable.NewItem();
                 gradingItem.PropertyName="Brust";
                 dependency=gradingItem.AddDependency(GradingPointDependendyKind.Standard);
-                dependency.Orientation=GradingPointDependencyOrientation.Vertical;
+                dependency.Orientation=GradingPointDependencyOrientation.OnVerticalAxis;
                 dependency.RelatedKey="A201";
                 gradingItem.Dependency=dependency;
                 gradingItem.IdNameMapTo="f277c4c5-576e-4367-ab69-38bdb3d04fdf";
@@ -140,7 +140,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingItem=gradingTable.NewItem();
                 gradingItem.PropertyName="Hüft";
                 dependency=gradingItem.AddDependency(GradingPointDependendyKind.Standard);
-                dependency.Orientation=GradingPointDependencyOrientation.Horizontal;
+                dependency.Orientation=GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependency.RelatedKey="AA02";
                 gradingItem.Dependency=dependency;
                 gradingItem.IdNameMapTo="f277c4c5-576e-4367-ab69-38bdb3d04fdf";
@@ -149,7 +149,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingItem=gradingTable.NewItem();
                 gradingItem.PropertyName="Hüft";
                 dependency=gradingItem.AddDependency(GradingPointDependendyKind.Standard);
-                dependency.Orientation=GradingPointDependencyOrientation.Vertical;
+                dependency.Orientation=GradingPointDependencyOrientation.OnVerticalAxis;
                 dependency.RelatedKey="DA";
                 gradingItem.Dependency=dependency;
                 gradingItem.IdNameMapTo="f277c4c5-576e-4367-ab69-38bdb3d04fdf";
@@ -158,7 +158,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingItem=gradingTable.NewItem();
                 gradingItem.PropertyName="Hüft";
                 dependency=gradingItem.AddDependency(GradingPointDependendyKind.Standard);
-                dependency.Orientation=GradingPointDependencyOrientation.Vertical;
+                dependency.Orientation=GradingPointDependencyOrientation.OnVerticalAxis;
                 dependency.RelatedKey="AA77";
                 gradingItem.Dependency=dependency;
                 gradingItem.IdNameMapTo="f277c4c5-576e-4367-ab69-38bdb3d04fdf";
@@ -167,7 +167,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingItem=gradingTable.NewItem();
                 gradingItem.PropertyName="Hüft";
                 dependency=gradingItem.AddDependency(GradingPointDependendyKind.Standard);
-                dependency.Orientation=GradingPointDependencyOrientation.Horizontal;
+                dependency.Orientation=GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependency.RelatedKey="HP";
                 gradingItem.Dependency=dependency;
                 gradingItem.IdNameMapTo="f277c4c5-576e-4367-ab69-38bdb3d04fdf";
@@ -176,7 +176,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Finds the size whose SizeIndependentId matches the text used above.
                 // FirstOrDefault returns null when there is none, and the block below then creates
                 // it.
-                IEnumerable<IShapeSize> shapeSizes=shapeData.Sizes;
+                IEnumerable<IShapeSize> shapeSizes=shapeData.ShapeSizes;
                 Func<IShapeSize,bool> evaluator = delegate(IShapeSize s){return s.SizeIndependentId=="94fc0e31-0da5-4cac-a57d-5f82f68aa288";};
                 shapeSize=shapeSizes.FirstOrDefault(evaluator);
                 // declare new shape size
@@ -193,15 +193,15 @@ namespace Lanvemex.Components.Data.Templates
                 // The chest shape is looked up by its Key16 value. When it is absent, a new one is
                 // built with two keys and two matching shape lines.
                 Func<ISingleShape,bool> evaluator1 = delegate(ISingleShape ss){Key16 k=ss.Key;return k.Key==27039;};
-                if (!shapeSize.Shapes.Any(evaluator1))
+                if (!shapeSize.SingleShapes.Any(evaluator1))
                 {
                 ISingleShape singleShape=shapeData.AddSingleShape(shapeSize);
                 singleShape.CreateElement();
                 singleShape.SetKind(0, 0);
-                singleShape.InputType=ShapeInputType.Manual;
+                singleShape.ShapeInputType=ShapeInputType.Manual;
                 singleShape.FirstHalfOrigin="Brust";
                 IShapeElement shapeElement=singleShape.Element;
-                shapeElement.MirrorType=ShapeMirrorType.None;
+                shapeElement.MirrorType=ShapeMirrorType.NotMirrored;
                 // Two keys are added, matching the two shape lines added below.
                 shapeElement.AddKey(new Key16((ushort)10));
                 shapeElement.AddKey(new Key16((ushort)10));
@@ -210,7 +210,7 @@ namespace Lanvemex.Components.Data.Templates
                 // lines to resolve.
                 ITableRefShapeLine shapeLineTable=singleShape.ShapeLines;
                 shapeLine=shapeLineTable.NewItem();
-                shapeLine.CurveType=ShapeCurveType.Straight;
+                shapeLine.ShapeCurveTypeForMainLine=ShapeCurveType.Line;
                 shapeLine.CurveDepth=90;
                 shapeLine.Width=0;
                 shapeLine.Height=0;
@@ -218,7 +218,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.StartRatio=-1.57;
                 shapeLine.EndRatio=0.9018;
                 shapeLine.Angle=(ushort)0;
-                shapeLine.MainLineType=ShapeMainLineType.Secondary;
+                shapeLine.ShapeMainLineType=ShapeMainLineType.Secondary;
                 shapeLine.StartKey="A201";
                 shapeLine.Rotation.Direction=1;
                 shapeLine.Rotation.Shift=1;
@@ -226,8 +226,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Reference="";
                 shapeLineTable.Add(shapeLine);
                 shapeLine=shapeLineTable.NewItem();
-                shapeLine.CurveType=ShapeCurveType.Straight;
-                shapeLine.LineLocation=LineLocation.Inside;
+                shapeLine.ShapeCurveTypeForMainLine=ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine=LineLocation.Inside;
                 shapeLine.CurveDepth=90;
                 shapeLine.Width=2;
                 shapeLine.Height=0;
@@ -235,7 +235,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.StartRatio=0;
                 shapeLine.EndRatio=-1;
                 shapeLine.Angle=(ushort)0;
-                shapeLine.MainLineType=ShapeMainLineType.Main;
+                shapeLine.ShapeMainLineType=ShapeMainLineType.Main;
                 shapeLine.StartKey="A001";
                 shapeLine.Rotation.Direction=0;
                 shapeLine.Rotation.Shift=0;
@@ -247,7 +247,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                 // This branch updates a shape that is already there. It adds the same two lines as
                 // the new-shape branch, so both paths end with the same chest lines.
-                ISingleShape existingShape=shapeSize.Shapes.FirstOrDefault(delegate(ISingleShape ss){Key16 k=ss.Key;return k.Key==27034;});
+                ISingleShape existingShape=shapeSize.SingleShapes.FirstOrDefault(delegate(ISingleShape ss){Key16 k=ss.Key;return k.Key==27034;});
                 IShapeElement existingElement=existingShape.Element;
                 // The anchor is the first existing key whose value modulo 4 is 3. For keys 10, 7
                 // and 14 the anchor is 7, because 7 % 4 = 3. The new key 7 is inserted relative to
@@ -257,7 +257,7 @@ namespace Lanvemex.Components.Data.Templates
                 existingElement.AddKey(new Key16((ushort)14));
                 ITableRefShapeLine existingLineTable=existingShape.ShapeLines;
                 shapeLine=existingLineTable.NewItem();
-                shapeLine.CurveType=ShapeCurveType.Straight;
+                shapeLine.ShapeCurveTypeForMainLine=ShapeCurveType.Line;
                 shapeLine.CurveDepth=90;
                 shapeLine.Width=0;
                 shapeLine.Height=0;
@@ -265,7 +265,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.StartRatio=-1.57;
                 shapeLine.EndRatio=0.9018;
                 shapeLine.Angle=(ushort)0;
-                shapeLine.MainLineType=ShapeMainLineType.Secondary;
+                shapeLine.ShapeMainLineType=ShapeMainLineType.Secondary;
                 shapeLine.StartKey="A201";
                 shapeLine.Rotation.Direction=1;
                 shapeLine.Rotation.Shift=1;
@@ -273,8 +273,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Reference="";
                 existingLineTable.Add(shapeLine);
                 shapeLine=existingLineTable.NewItem();
-                shapeLine.CurveType=ShapeCurveType.Straight;
-                shapeLine.LineLocation=LineLocation.Inside;
+                shapeLine.ShapeCurveTypeForMainLine=ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine=LineLocation.Inside;
                 shapeLine.CurveDepth=90;
                 shapeLine.Width=2;
                 shapeLine.Height=0;
@@ -282,7 +282,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.StartRatio=0;
                 shapeLine.EndRatio=-1;
                 shapeLine.Angle=(ushort)0;
-                shapeLine.MainLineType=ShapeMainLineType.Main;
+                shapeLine.ShapeMainLineType=ShapeMainLineType.Main;
                 shapeLine.StartKey="A001";
                 shapeLine.Rotation.Direction=0;
                 shapeLine.Rotation.Shift=0;
@@ -293,15 +293,15 @@ namespace Lanvemex.Components.Data.Templates
                 // The hip shape has four keys and four lines, with one line starting from each of
                 // DA, HP, AA02 and AA77.
                 Func<ISingleShape,bool> evaluator2 = delegate(ISingleShape ss){Key16 k=ss.Key;return k.Key==27035;};
-                if (!shapeSize.Shapes.Any(evaluator2))
+                if (!shapeSize.SingleShapes.Any(evaluator2))
                 {
                 ISingleShape singleShape=shapeData.AddSingleShape(shapeSize);
                 singleShape.CreateElement();
                 singleShape.SetKind(0, 0);
-                singleShape.InputType=ShapeInputType.Manual;
+                singleShape.ShapeInputType=ShapeInputType.Manual;
                 singleShape.FirstHalfOrigin="Hüft";
                 IShapeElement shapeElement=singleShape.Element;
-                shapeElement.MirrorType=ShapeMirrorType.None;
+                shapeElement.MirrorType=ShapeMirrorType.NotMirrored;
                 shapeElement.AddKey(new Key16((ushort)10));
                 shapeElement.AddKey(new Key16((ushort)10));
                 shapeElement.AddKey(new Key16((ushort)10));
@@ -312,7 +312,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Line four ends at -1, which is where line one starts. If one of these values
                 // changes, its partner value may need to change as well.
                 shapeLine=shapeLineTable.NewItem();
-                shapeLine.CurveType=ShapeCurveType.Straight;
+                shapeLine.ShapeCurveTypeForMainLine=ShapeCurveType.Line;
                 shapeLine.CurveDepth=90;
                 shapeLine.Width=0;
                 shapeLine.Height=0;
@@ -325,7 +325,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Reference="";
                 shapeLineTable.Add(shapeLine);
                 shapeLine=shapeLineTable.NewItem();
-                shapeLine.CurveType=ShapeCurveType.Straight;
+                shapeLine.ShapeCurveTypeForMainLine=ShapeCurveType.Line;
                 shapeLine.CurveDepth=90;
                 shapeLine.Width=0;
                 // Only the second and fourth hip lines set Steps to 1 and clear EndReference. The
@@ -336,15 +336,15 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.StartRatio=0.9018;
                 shapeLine.EndRatio=-1.57;
                 shapeLine.Angle=(ushort)0;
-                shapeLine.MainLineType=ShapeMainLineType.Main;
+                shapeLine.ShapeMainLineType=ShapeMainLineType.Main;
                 shapeLine.StartKey="HP";
                 shapeLine.EndReference="";
                 shapeLine.Key="";
                 shapeLine.Reference="";
                 shapeLineTable.Add(shapeLine);
                 shapeLine=shapeLineTable.NewItem();
-                shapeLine.CurveType=ShapeCurveType.Straight;
-                shapeLine.LineLocation=LineLocation.Inside;
+                shapeLine.ShapeCurveTypeForMainLine=ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine=LineLocation.Inside;
                 shapeLine.CurveDepth=90;
                 shapeLine.Width=0;
                 shapeLine.Height=0;
@@ -357,8 +357,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Reference="";
                 shapeLineTable.Add(shapeLine);
                 shapeLine=shapeLineTable.NewItem();
-                shapeLine.CurveType=ShapeCurveType.Straight;
-                shapeLine.LineLocation=LineLocation.Inside;
+                shapeLine.ShapeCurveTypeForMainLine=ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine=LineLocation.Inside;
                 shapeLine.CurveDepth=90;
                 shapeLine.Width=0;
                 shapeLine.Steps=(ushort)1;
@@ -367,7 +367,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.StartRatio=1.57;
                 shapeLine.EndRatio=-1;
                 shapeLine.Angle=(ushort)0;
-                shapeLine.MainLineType=ShapeMainLineType.Secondary;
+                shapeLine.ShapeMainLineType=ShapeMainLineType.Secondary;
                 shapeLine.StartKey="AA77";
                 shapeLine.EndReference="";
                 shapeLine.Key="";
@@ -379,7 +379,7 @@ namespace Lanvemex.Components.Data.Templates
                 }
                 // This path mirrors the creation branch for an existing shape: it adds keys first,
                 // then the same four hip lines.
-                ISingleShape lastShape=shapeSize.Shapes.FirstOrDefault(delegate(ISingleShape ss){Key16 k=ss.Key;return k.Key==27031;});
+                ISingleShape lastShape=shapeSize.SingleShapes.FirstOrDefault(delegate(ISingleShape ss){Key16 k=ss.Key;return k.Key==27031;});
                 IShapeElement lastElement=lastShape.Element;
                 Key16 lastAnchorKey=lastElement.Keys.FirstOrDefault(delegate(Key16 k){return k.Key%4==3;});
                 // Both new keys are inserted using the same anchor, which is the first key with
@@ -394,7 +394,7 @@ namespace Lanvemex.Components.Data.Templates
                 // These four lines repeat the new-shape hip lines value for value. An existing hip
                 // shape ends with the same lines as a newly created one.
                 ITableItemRefShapeLine lastLine=lastLineTable.NewItem();
-                lastLine.CurveType=ShapeCurveType.Straight;
+                lastLine.ShapeCurveTypeForMainLine=ShapeCurveType.Line;
                 lastLine.CurveDepth=90;
                 lastLine.Width=0;
                 lastLine.Height=0;
@@ -407,7 +407,7 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.Reference="";
                 lastLineTable.Add(lastLine);
                 lastLine=lastLineTable.NewItem();
-                lastLine.CurveType=ShapeCurveType.Straight;
+                lastLine.ShapeCurveTypeForMainLine=ShapeCurveType.Line;
                 lastLine.CurveDepth=90;
                 lastLine.Width=0;
                 lastLine.Steps=(ushort)1;
@@ -416,15 +416,15 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.StartRatio=0.9018;
                 lastLine.EndRatio=-1.57;
                 lastLine.Angle=(ushort)0;
-                lastLine.MainLineType=ShapeMainLineType.Main;
+                lastLine.ShapeMainLineType=ShapeMainLineType.Main;
                 lastLine.StartKey="HP";
                 lastLine.EndReference="";
                 lastLine.Key="";
                 lastLine.Reference="";
                 lastLineTable.Add(lastLine);
                 lastLine=lastLineTable.NewItem();
-                lastLine.CurveType=ShapeCurveType.Straight;
-                lastLine.LineLocation=LineLocation.Inside;
+                lastLine.ShapeCurveTypeForMainLine=ShapeCurveType.Line;
+                lastLine.LineLocationForMainLine=LineLocation.Inside;
                 lastLine.CurveDepth=90;
                 lastLine.Width=0;
                 lastLine.Height=0;
@@ -437,8 +437,8 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.Reference="";
                 lastLineTable.Add(lastLine);
                 lastLine=lastLineTable.NewItem();
-                lastLine.CurveType=ShapeCurveType.Straight;
-                lastLine.LineLocation=LineLocation.Inside;
+                lastLine.ShapeCurveTypeForMainLine=ShapeCurveType.Line;
+                lastLine.LineLocationForMainLine=LineLocation.Inside;
                 lastLine.CurveDepth=90;
                 lastLine.Width=0;
                 lastLine.Steps=(ushort)1;
@@ -447,7 +447,7 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.StartRatio=1.57;
                 lastLine.EndRatio=-1;
                 lastLine.Angle=(ushort)0;
-                lastLine.MainLineType=ShapeMainLineType.Secondary;
+                lastLine.ShapeMainLineType=ShapeMainLineType.Secondary;
                 lastLine.StartKey="AA77";
                 lastLine.EndReference="";
                 lastLine.Key="";

@@ -23,7 +23,7 @@ namespace Lanvemex.Components.Data.Templates
             // refer to one size key.
             shapeData.ShapeUsageType = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
             
-            var measurementRef/* : ITableRefMeasurement */ = shapeData.TableRefMeasurement
+            var measurementRef/* : ITableRefMeasurement */ = shapeData.Grading.TableMeasurement
                /* : ITableRefMeasurement */;
             
             var tableItemRefMeasurement/* : ITableItemRefMeasurement */ = measurementRef.CreateTableItemRefMeasurement() /* : ITableItemRefMeasurement */;
@@ -40,7 +40,7 @@ namespace Lanvemex.Components.Data.Templates
             
             measurementRef.AddMeasurement(tableItemRefMeasurement);
             
-            var formulaRef/* : ITableRefFormula */ = shapeData.TableRefFormula
+            var formulaRef/* : ITableRefFormula */ = shapeData.Grading.TableFormula
                /* : ITableRefFormula */;
             
             var tableItemRefFormula/* : ITableItemRefFormula */ = formulaRef.CreateTableItemRefFormula() /* : ITableItemRefFormula */;
@@ -66,7 +66,7 @@ namespace Lanvemex.Components.Data.Templates
             formulaRef.AddFormula(tableItemRefFormula);
             
             
-            var dimensioningRef/* : ITableRefDimensioning */ = shapeData.TableRefDimensioning
+            var dimensioningRef/* : ITableRefDimensioning */ = shapeData.Grading.TableDimensioning
                /* : ITableRefDimensioning */;
             
             var tableItemRefDimensioning/* : ITableItemRefDimensioning */ = dimensioningRef.CreateTableItemRefDimensioning() /* : ITableItemRefDimensioning */;

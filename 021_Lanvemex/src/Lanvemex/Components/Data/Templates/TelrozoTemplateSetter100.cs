@@ -57,7 +57,7 @@ namespace Lanvemex.Components.Data.Templates
 			tblMeaData.MeasurementName = (0);
 			ISizeSpecificMeasurementOrFormulaData tblMeaSizeSpecificData0;
 			tblMeaSizeSpecificData0 = tblMeaData.AddNew();
-			tblMeaSizeSpecificData0.SizeListKey = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
+			tblMeaSizeSpecificData0.ShapeSizeId = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
 			tblMeaSizeSpecificData0.DecimalPlaces = (0);
 			tblMeaData.SizeSpecificData.Add(tblMeaSizeSpecificData0);
 			tblMeaRefsData.TableData.Add(tblMeaData);
@@ -83,7 +83,7 @@ namespace Lanvemex.Components.Data.Templates
 			tblForData0.Is_single_factor_fixable = (0);
 			ISizeSpecificMeasurementOrFormulaData tblForSizeSpecificData0;
 			tblForSizeSpecificData0 = tblForData0.AddNew();
-			tblForSizeSpecificData0.SizeListKey = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
+			tblForSizeSpecificData0.ShapeSizeId = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
 			tblForSizeSpecificData0.DecimalPlaces = (0);
 			tblForData0.SizeSpecificData.Add(tblForSizeSpecificData0);
 			tblForRef0RefsData.TableData.Add(tblForData0);

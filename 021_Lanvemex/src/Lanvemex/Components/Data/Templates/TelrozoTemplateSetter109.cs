@@ -56,7 +56,7 @@ namespace Lanvemex.Components.Data.Templates {
             ITableItemRefFormula formulaItem;
 
             formulaItem = formulasTable.CreateItem();
-            formulaItem.Name = "総ヒダ少数";
+            formulaItem.Description = "総ヒダ少数";
             // The references are Key16 keys 8, 9 and 1, each flagged true. The set of keys is
             // independent of the formula text, so if the formula changes to read other values,
             // this list has to be updated by hand.
@@ -78,7 +78,7 @@ namespace Lanvemex.Components.Data.Templates {
             formulasTable.AddItem(formulaItem);
 
             formulaItem = formulasTable.CreateItem();
-            formulaItem.Name = "総ヒダ";
+            formulaItem.Description = "総ヒダ";
             // Only keys 16 and 9 are referenced, while the formula at line 60 names only ⑯. Keep
             // the reference list in step with whatever the formula reads.
             formulaItem.UsedMeasurementOrFormulaReferences = new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference[] {
@@ -96,7 +96,7 @@ namespace Lanvemex.Components.Data.Templates {
             formulasTable.AddItem(formulaItem);
 
             formulaItem = formulasTable.CreateItem();
-            formulaItem.Name = "総ヒダall";
+            formulaItem.Description = "総ヒダall";
             // This formula references key 16 alone, which matches the ⑯ used in its formula text.
             formulaItem.UsedMeasurementOrFormulaReferences = new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference[] {
                 new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference(true, new Key16((ushort)16)),
@@ -398,7 +398,7 @@ namespace Lanvemex.Components.Data.Templates {
             // The size is found by LinkId equal to the class Guid. Only when none exists is a
             // "標準サイズ" size created, made active and given that LinkId, so repeat runs reuse one
             // size instead of adding more.
-            var firstOrDefault = Enumerable.FirstOrDefault(shapeData.Sizes, v => v.LinkId == new System.Guid("82032a1c-ab9b-49ce-ade3-73a4b1ea1235"));
+            var firstOrDefault = Enumerable.FirstOrDefault(shapeData.ShapeSizes, v => v.LinkId == new System.Guid("82032a1c-ab9b-49ce-ade3-73a4b1ea1235"));
             if (firstOrDefault == null) {
                 firstOrDefault = shapeData.AddSize("標準サイズ");
                 firstOrDefault.IsActive = true;
@@ -419,7 +419,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // The note text is stored as written, with its option list separated by commas.
                 singleShape.CustomNoteText = "all_calc: [t19] v=1,n=1,c=red,l=0.5,s=-0.5";
                 var shapeElement2 = singleShape.ShapeElement;
-                shapeElement2.MirrorType = ShapeMirrorType.None;
+                shapeElement2.MirrorType = ShapeMirrorType.NotMirrored;
                 // Only tags 10 and 12 are added to the new shape's element. The existing shapes in
                 // the else branch get tags 1 through 5 instead.
                 shapeElement2.AddTag(new Key16((ushort)10));
@@ -503,7 +503,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // The lines that follow alternate Left and Right curve lines of type C. Their mark
                 // type pairs (80/81, 81/80, 84/80, 84/83) link each line's ends to its neighbours.
                 tableItemRefShapeLine2.Type = ShapeCurveType.C;
-                tableItemRefShapeLine2.PointLocation = LineLocation.Left;
+                tableItemRefShapeLine2.PointLocation = LineLocation.LeftHalf;
                 tableItemRefShapeLine2.MarkType1 = 80;
                 tableItemRefShapeLine2.MarkType2 = 81;
                 tableItemRefShapeLine2.LineStyle = 1;
@@ -522,7 +522,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.ShapeLine;
                 tableItemRefShapeLine2.Type = ShapeCurveType.C;
-                tableItemRefShapeLine2.PointLocation = LineLocation.Right;
+                tableItemRefShapeLine2.PointLocation = LineLocation.RightHalf;
                 tableItemRefShapeLine2.MarkType1 = 81;
                 tableItemRefShapeLine2.MarkType2 = 80;
                 tableItemRefShapeLine2.LineStyle = 1;
@@ -539,7 +539,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.ShapeLine;
                 tableItemRefShapeLine2.Type = ShapeCurveType.C;
-                tableItemRefShapeLine2.PointLocation = LineLocation.Left;
+                tableItemRefShapeLine2.PointLocation = LineLocation.LeftHalf;
                 tableItemRefShapeLine2.MarkType1 = 84;
                 tableItemRefShapeLine2.MarkType2 = 80;
                 tableItemRefShapeLine2.LineStyle = 1;
@@ -556,7 +556,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.ShapeLine;
                 tableItemRefShapeLine2.Type = ShapeCurveType.C;
-                tableItemRefShapeLine2.PointLocation = LineLocation.Right;
+                tableItemRefShapeLine2.PointLocation = LineLocation.RightHalf;
                 tableItemRefShapeLine2.MarkType1 = 84;
                 tableItemRefShapeLine2.MarkType2 = 83;
                 tableItemRefShapeLine2.LineStyle = 1;
@@ -573,7 +573,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.ShapeLine;
                 tableItemRefShapeLine2.Type = ShapeCurveType.C;
-                tableItemRefShapeLine2.PointLocation = LineLocation.Left;
+                tableItemRefShapeLine2.PointLocation = LineLocation.LeftHalf;
                 // From here, lines start at mark type 0 and end at 148 to 152, and carry no
                 // GenericProperties2 text.
                 tableItemRefShapeLine2.MarkType1 = 0;
@@ -611,7 +611,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.ShapeLine;
                 tableItemRefShapeLine2.Type = ShapeCurveType.Z;
-                tableItemRefShapeLine2.PointLocation = LineLocation.Right;
+                tableItemRefShapeLine2.PointLocation = LineLocation.RightHalf;
                 tableItemRefShapeLine2.MarkType1 = 0;
                 tableItemRefShapeLine2.MarkType2 = 150;
                 tableItemRefShapeLine2.LineStyle = 1;
@@ -644,7 +644,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.ShapeLine;
                 tableItemRefShapeLine2.Type = ShapeCurveType.C;
-                tableItemRefShapeLine2.PointLocation = LineLocation.Right;
+                tableItemRefShapeLine2.PointLocation = LineLocation.RightHalf;
                 tableItemRefShapeLine2.MarkType1 = 0;
                 tableItemRefShapeLine2.MarkType2 = 152;
                 tableItemRefShapeLine2.LineStyle = 1;

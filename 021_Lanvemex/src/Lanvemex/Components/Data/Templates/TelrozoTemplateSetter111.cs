@@ -31,7 +31,7 @@ namespace Lanvemex.Components.Data.Templates
             ITableRefMeasurement refMeasurement = tables.AddTableRefMeasurement();
             ITableItemRefMeasurement refMeasurementItem = refMeasurement.AddTableItemRefMeasurement();
             refMeasurementItem.Enabled = true;
-            refMeasurementItem.Name = "Standard Measurements";
+            refMeasurementItem.Description = "Standard Measurements";
             refMeasurementItem.Description = "Set of measurement values used in patterns";
             refMeasurementItem.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             // The entry comes from the item, and Id and Value are filled in before
@@ -49,7 +49,7 @@ namespace Lanvemex.Components.Data.Templates
             // formula.
             ITableRefFormula refFormula = tables.AddTableRefFormula();
             ITableItemRefFormula formula = refFormula.AddTableItemRefFormula();
-            formula.Name = "Angle90ToRad";
+            formula.Description = "Angle90ToRad";
             // The array size must equal the number of references filled in. Here there are three,
             // keys 2000, 3000 and 2700, each built with true as the first argument.
             formula.Variables = new UsedMeasurementOrFormulaReference[3];
@@ -66,7 +66,7 @@ namespace Lanvemex.Components.Data.Templates
             formulaKey.Value = 1.5707963267948966;
             refFormula.SetSizeSpecificMeasurementOrFormulaData(formulaKey);
             formula = refFormula.AddTableItemRefFormula();
-            formula.Name = "StraightPartNeededForCutting";
+            formula.Description = "StraightPartNeededForCutting";
             // Four variables: 1100, 1050, 2300 and 1400. Key 1100 is also the junction edge of the
             // first fabric piece.
             formula.Variables = new UsedMeasurementOrFormulaReference[4];
@@ -83,7 +83,7 @@ namespace Lanvemex.Components.Data.Templates
             formulaKey.Value = 73.00673398775622;
             refFormula.SetSizeSpecificMeasurementOrFormulaData(formulaKey);
             formula = refFormula.AddTableItemRefFormula();
-            formula.Name = "CutPointFoldlength";
+            formula.Description = "CutPointFoldlength";
             // A single variable, key 2100.
             formula.Variables = new UsedMeasurementOrFormulaReference[1];
             formula.Variables[0] = new UsedMeasurementOrFormulaReference(true, new Key16(2100));
@@ -96,7 +96,7 @@ namespace Lanvemex.Components.Data.Templates
             formulaKey.Value = 8000;
             refFormula.SetSizeSpecificMeasurementOrFormulaData(formulaKey);
             formula = refFormula.AddTableItemRefFormula();
-            formula.Name = "RadialPartLength";
+            formula.Description = "RadialPartLength";
             // Two variables, keys 1200 and 3100.
             formula.Variables = new UsedMeasurementOrFormulaReference[2];
             formula.Variables[0] = new UsedMeasurementOrFormulaReference(true, new Key16(1200));
@@ -116,7 +116,7 @@ namespace Lanvemex.Components.Data.Templates
             ITableRefDimensioning refDimensioning = tables.AddTableRefDimensioning();
             ITableItemRefDimensioning dimensioning = refDimensioning.AddTableItemRefDimensioning();
             dimensioning.Enabled = true;
-            dimensioning.Name = "View";
+            dimensioning.Description = "View";
             dimensioning.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             var dimensioningKey = dimensioning.AddSizeSpecificDimensioningData();
             dimensioningKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
@@ -140,7 +140,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimensioning.AddTableItemRefDimensioning(dimensioning);
             dimensioning = refDimensioning.AddTableItemRefDimensioning();
             dimensioning.Enabled = true;
-            dimensioning.Name = "Construction";
+            dimensioning.Description = "Construction";
             dimensioning.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey = dimensioning.AddSizeSpecificDimensioningData();
             dimensioningKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
@@ -161,7 +161,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimensioning.AddTableItemRefDimensioning(dimensioning);
             dimensioning = refDimensioning.AddTableItemRefDimensioning();
             dimensioning.Enabled = true;
-            dimensioning.Name = "Notes";
+            dimensioning.Description = "Notes";
             dimensioning.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey = dimensioning.AddSizeSpecificDimensioningData();
             dimensioningKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
@@ -185,7 +185,7 @@ namespace Lanvemex.Components.Data.Templates
             // Autoangle 90 and 3 decimal places, and it has three concrete entries.
             dimensioning = refDimensioning.AddTableItemRefDimensioning();
             dimensioning.Enabled = true;
-            dimensioning.Name = "Construction";
+            dimensioning.Description = "Construction";
             dimensioning.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey = dimensioning.AddSizeSpecificDimensioningData();
             dimensioningKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
@@ -215,7 +215,7 @@ namespace Lanvemex.Components.Data.Templates
             // entry.
             dimensioning = refDimensioning.AddTableItemRefDimensioning();
             dimensioning.Enabled = true;
-            dimensioning.Name = "External Lines";
+            dimensioning.Description = "External Lines";
             dimensioning.NumberOfDecimalPlaces = 6;
             dimensioning.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey = dimensioning.AddSizeSpecificDimensioningData();
@@ -288,7 +288,7 @@ namespace Lanvemex.Components.Data.Templates
             // "Angle Connection" has a single concrete entry, 65005/71003.
             dimensioning = refDimensioning.AddTableItemRefDimensioning();
             dimensioning.Enabled = true;
-            dimensioning.Name = "Angle Connection";
+            dimensioning.Description = "Angle Connection";
             dimensioning.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey = dimensioning.AddSizeSpecificDimensioningData();
             dimensioningKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
@@ -306,7 +306,7 @@ namespace Lanvemex.Components.Data.Templates
             dimensioning.DimensioningType = 3;
             dimensioning.DimensioningTypeEnabled = true;
             dimensioning.Enabled = true;
-            dimensioning.Name = "Seam Allowance";
+            dimensioning.Description = "Seam Allowance";
             dimensioning.NumberOfDecimalPlaces = 2;
             dimensioning.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey = dimensioning.AddSizeSpecificDimensioningData();

@@ -794,7 +794,7 @@ namespace Lanvemex.Components.Data.Templates
                     shapeLine.SetOrigin( ShapeCurveType.Line);
                     // Lines with an associated left line alternate with unassociated ones. The
                     // pairs share variation lines "136345" and "136375".
-                    shapeLine.SetAssociatedLine( LineLocation.Left);
+                    shapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     shapeLine.SetDisplayColorIndex( 265676);
                     shapeLine.SetRedIn15( 265680);
                     shapeLine.SetGreenIn15( 265684);
@@ -831,7 +831,7 @@ namespace Lanvemex.Components.Data.Templates
                     shapeLines.AddShapeLineRow(shapeLine);
                     shapeLine = shapeLines.NewShapeLineRow;
                     shapeLine.SetOrigin( ShapeCurveType.Line);
-                    shapeLine.SetAssociatedLine( LineLocation.Left);
+                    shapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     shapeLine.SetDisplayColorIndex( 265788);
                     shapeLine.SetRedIn15( 265792);
                     shapeLine.SetGreenIn15( 265796);
@@ -887,7 +887,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingShapeLines.AddShapeLineRow(existingShapeLine);
                     existingShapeLine = existingShapeLines.NewShapeLineRow;
                     existingShapeLine.SetOrigin( ShapeCurveType.Line);
-                    existingShapeLine.SetAssociatedLine( LineLocation.Left);
+                    existingShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingShapeLine.SetDisplayColorIndex( 265924);
                     existingShapeLine.SetRedIn15( 265928);
                     existingShapeLine.SetGreenIn15( 265932);
@@ -922,7 +922,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingShapeLines.AddShapeLineRow(existingShapeLine);
                     existingShapeLine = existingShapeLines.NewShapeLineRow;
                     existingShapeLine.SetOrigin( ShapeCurveType.Line);
-                    existingShapeLine.SetAssociatedLine( LineLocation.Left);
+                    existingShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingShapeLine.SetDisplayColorIndex( 266036);
                     existingShapeLine.SetRedIn15( 266040);
                     existingShapeLine.SetGreenIn15( 266044);
@@ -993,7 +993,7 @@ namespace Lanvemex.Components.Data.Templates
                     secondShapeLines.AddShapeLineRow(secondShapeLine);
                     secondShapeLine = secondShapeLines.NewShapeLineRow;
                     secondShapeLine.SetOrigin( ShapeCurveType.Line);
-                    secondShapeLine.SetAssociatedLine( LineLocation.Left);
+                    secondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     secondShapeLine.SetDisplayColorIndex( 266212);
                     secondShapeLine.SetRedIn15( 266216);
                     secondShapeLine.SetGreenIn15( 266220);
@@ -1007,7 +1007,7 @@ namespace Lanvemex.Components.Data.Templates
                     secondShapeLines.AddShapeLineRow(secondShapeLine);
                     secondShapeLine = secondShapeLines.NewShapeLineRow;
                     secondShapeLine.SetOrigin( ShapeCurveType.Line);
-                    secondShapeLine.SetAssociatedLine( LineLocation.Left);
+                    secondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     secondShapeLine.SetDisplayColorIndex( 266256);
                     secondShapeLine.SetRedIn15( 266260);
                     secondShapeLine.SetGreenIn15( 266264);
@@ -1035,7 +1035,7 @@ namespace Lanvemex.Components.Data.Templates
                     secondShapeLines.AddShapeLineRow(secondShapeLine);
                     secondShapeLine = secondShapeLines.NewShapeLineRow;
                     secondShapeLine.SetOrigin( ShapeCurveType.Line);
-                    secondShapeLine.SetAssociatedLine( LineLocation.Left);
+                    secondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     secondShapeLine.SetDisplayColorIndex( 266344);
                     secondShapeLine.SetRedIn15( 266348);
                     secondShapeLine.SetGreenIn15( 266352);
@@ -1066,7 +1066,7 @@ namespace Lanvemex.Components.Data.Templates
                     secondShapeLines.AddShapeLineRow(secondShapeLine);
                     secondShapeLine = secondShapeLines.NewShapeLineRow;
                     secondShapeLine.SetOrigin( ShapeCurveType.Line);
-                    secondShapeLine.SetAssociatedLine( LineLocation.Left);
+                    secondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     secondShapeLine.SetDisplayColorIndex( 266436);
                     secondShapeLine.SetRedIn15( 266440);
                     secondShapeLine.SetGreenIn15( 266444);
@@ -1152,7 +1152,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingSecondShapeLines.AddShapeLineRow(existingSecondShapeLine);
                     existingSecondShapeLine = existingSecondShapeLines.NewShapeLineRow;
                     existingSecondShapeLine.SetOrigin( ShapeCurveType.Line);
-                    existingSecondShapeLine.SetAssociatedLine( LineLocation.Left);
+                    existingSecondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingSecondShapeLine.SetDisplayColorIndex( 266664);
                     existingSecondShapeLine.SetRedIn15( 266668);
                     existingSecondShapeLine.SetGreenIn15( 266672);
@@ -1166,7 +1166,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingSecondShapeLines.AddShapeLineRow(existingSecondShapeLine);
                     existingSecondShapeLine = existingSecondShapeLines.NewShapeLineRow;
                     existingSecondShapeLine.SetOrigin( ShapeCurveType.Line);
-                    existingSecondShapeLine.SetAssociatedLine( LineLocation.Left);
+                    existingSecondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingSecondShapeLine.SetDisplayColorIndex( 266708);
                     existingSecondShapeLine.SetRedIn15( 266712);
                     existingSecondShapeLine.SetGreenIn15( 266716);
@@ -1194,7 +1194,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingSecondShapeLines.AddShapeLineRow(existingSecondShapeLine);
                     existingSecondShapeLine = existingSecondShapeLines.NewShapeLineRow;
                     existingSecondShapeLine.SetOrigin( ShapeCurveType.Line);
-                    existingSecondShapeLine.SetAssociatedLine( LineLocation.Left);
+                    existingSecondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingSecondShapeLine.SetDisplayColorIndex( 266796);
                     existingSecondShapeLine.SetRedIn15( 266800);
                     existingSecondShapeLine.SetGreenIn15( 266804);
@@ -1223,7 +1223,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingSecondShapeLines.AddShapeLineRow(existingSecondShapeLine);
                     existingSecondShapeLine = existingSecondShapeLines.NewShapeLineRow;
                     existingSecondShapeLine.SetOrigin( ShapeCurveType.Line);
-                    existingSecondShapeLine.SetAssociatedLine( LineLocation.Left);
+                    existingSecondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingSecondShapeLine.SetDisplayColorIndex( 266888);
                     existingSecondShapeLine.SetRedIn15( 266892);
                     existingSecondShapeLine.SetGreenIn15( 266896);
@@ -1309,7 +1309,7 @@ namespace Lanvemex.Components.Data.Templates
                     thirdShapeLines.AddShapeLineRow(thirdShapeLine);
                     thirdShapeLine = thirdShapeLines.NewShapeLineRow;
                     thirdShapeLine.SetOrigin( ShapeCurveType.Line);
-                    thirdShapeLine.SetAssociatedLine( LineLocation.Left);
+                    thirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     thirdShapeLine.SetDisplayColorIndex( 267116);
                     thirdShapeLine.SetRedIn15( 267120);
                     thirdShapeLine.SetGreenIn15( 267124);
@@ -1323,7 +1323,7 @@ namespace Lanvemex.Components.Data.Templates
                     thirdShapeLines.AddShapeLineRow(thirdShapeLine);
                     thirdShapeLine = thirdShapeLines.NewShapeLineRow;
                     thirdShapeLine.SetOrigin( ShapeCurveType.Line);
-                    thirdShapeLine.SetAssociatedLine( LineLocation.Left);
+                    thirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     thirdShapeLine.SetDisplayColorIndex( 267160);
                     thirdShapeLine.SetRedIn15( 267164);
                     thirdShapeLine.SetGreenIn15( 267168);
@@ -1351,7 +1351,7 @@ namespace Lanvemex.Components.Data.Templates
                     thirdShapeLines.AddShapeLineRow(thirdShapeLine);
                     thirdShapeLine = thirdShapeLines.NewShapeLineRow;
                     thirdShapeLine.SetOrigin( ShapeCurveType.Line);
-                    thirdShapeLine.SetAssociatedLine( LineLocation.Left);
+                    thirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     thirdShapeLine.SetDisplayColorIndex( 267248);
                     thirdShapeLine.SetRedIn15( 267252);
                     thirdShapeLine.SetGreenIn15( 267256);
@@ -1380,7 +1380,7 @@ namespace Lanvemex.Components.Data.Templates
                     thirdShapeLines.AddShapeLineRow(thirdShapeLine);
                     thirdShapeLine = thirdShapeLines.NewShapeLineRow;
                     thirdShapeLine.SetOrigin( ShapeCurveType.Line);
-                    thirdShapeLine.SetAssociatedLine( LineLocation.Left);
+                    thirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     thirdShapeLine.SetDisplayColorIndex( 267340);
                     thirdShapeLine.SetRedIn15( 267344);
                     thirdShapeLine.SetGreenIn15( 267348);
@@ -1464,7 +1464,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingThirdShapeLines.AddShapeLineRow(existingThirdShapeLine);
                     existingThirdShapeLine = existingThirdShapeLines.NewShapeLineRow;
                     existingThirdShapeLine.SetOrigin( ShapeCurveType.Line);
-                    existingThirdShapeLine.SetAssociatedLine( LineLocation.Left);
+                    existingThirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingThirdShapeLine.SetDisplayColorIndex( 267568);
                     existingThirdShapeLine.SetRedIn15( 267572);
                     existingThirdShapeLine.SetGreenIn15( 267576);
@@ -1478,7 +1478,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingThirdShapeLines.AddShapeLineRow(existingThirdShapeLine);
                     existingThirdShapeLine = existingThirdShapeLines.NewShapeLineRow;
                     existingThirdShapeLine.SetOrigin( ShapeCurveType.Line);
-                    existingThirdShapeLine.SetAssociatedLine( LineLocation.Left);
+                    existingThirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingThirdShapeLine.SetDisplayColorIndex( 267612);
                     existingThirdShapeLine.SetRedIn15( 267616);
                     existingThirdShapeLine.SetGreenIn15( 267620);
@@ -1506,7 +1506,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingThirdShapeLines.AddShapeLineRow(existingThirdShapeLine);
                     existingThirdShapeLine = existingThirdShapeLines.NewShapeLineRow;
                     existingThirdShapeLine.SetOrigin( ShapeCurveType.Line);
-                    existingThirdShapeLine.SetAssociatedLine( LineLocation.Left);
+                    existingThirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingThirdShapeLine.SetDisplayColorIndex( 267700);
                     existingThirdShapeLine.SetRedIn15( 267704);
                     existingThirdShapeLine.SetGreenIn15( 267708);
@@ -1535,7 +1535,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingThirdShapeLines.AddShapeLineRow(existingThirdShapeLine);
                     existingThirdShapeLine = existingThirdShapeLines.NewShapeLineRow;
                     existingThirdShapeLine.SetOrigin( ShapeCurveType.Line);
-                    existingThirdShapeLine.SetAssociatedLine( LineLocation.Left);
+                    existingThirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingThirdShapeLine.SetDisplayColorIndex( 267792);
                     existingThirdShapeLine.SetRedIn15( 267796);
                     existingThirdShapeLine.SetGreenIn15( 267800);

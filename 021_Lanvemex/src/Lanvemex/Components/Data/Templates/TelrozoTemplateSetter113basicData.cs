@@ -60,7 +60,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1004 takes 22.5. The formula "b/2" further down depends on this value and stores
             // half of it, 11.25.
-            sizeSpecificMeasurement.Value = 22.5;
+            sizeSpecificMeasurement.LengthInCm = 22.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             // The variable is reused for each new row. This is safe only because the previous row
@@ -74,7 +74,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1006 is the only measurement that the "b/2" formula marks with true in its
             // reference list.
-            sizeSpecificMeasurement.Value = 4;
+            sizeSpecificMeasurement.LengthInCm = 4;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -84,7 +84,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1009);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 0.75;
+            sizeSpecificMeasurement.LengthInCm = 0.75;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -94,7 +94,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1011);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 2.5;
+            sizeSpecificMeasurement.LengthInCm = 2.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -104,7 +104,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1013);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 6.5;
+            sizeSpecificMeasurement.LengthInCm = 6.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -114,7 +114,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1015);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 0.5;
+            sizeSpecificMeasurement.LengthInCm = 0.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -124,7 +124,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1017);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 12.5;
+            sizeSpecificMeasurement.LengthInCm = 12.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -134,7 +134,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1019);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 7.5;
+            sizeSpecificMeasurement.LengthInCm = 7.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -144,7 +144,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1021);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 14;
+            sizeSpecificMeasurement.LengthInCm = 14;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -155,7 +155,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1022 holds the largest base value in the table, 179.
-            sizeSpecificMeasurement.Value = 179;
+            sizeSpecificMeasurement.LengthInCm = 179;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -165,7 +165,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1025);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 20.5;
+            sizeSpecificMeasurement.LengthInCm = 20.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -175,7 +175,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1027);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 20.5;
+            sizeSpecificMeasurement.LengthInCm = 20.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -185,7 +185,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1029);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 13.5;
+            sizeSpecificMeasurement.LengthInCm = 13.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -195,7 +195,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1031);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 3.5;
+            sizeSpecificMeasurement.LengthInCm = 3.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -207,7 +207,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1032 takes 35.5 and is the single input of the formula printed as "g". That
             // formula stores its own base value of 58.
-            sizeSpecificMeasurement.Value = 35.5;
+            sizeSpecificMeasurement.LengthInCm = 35.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -218,7 +218,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1034 takes 6. Every formula that prints h' lists this key among its inputs.
-            sizeSpecificMeasurement.Value = 6;
+            sizeSpecificMeasurement.LengthInCm = 6;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -229,7 +229,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1036 takes 83.5 and is the input of "s_2/2", which stores 41.75 (83.5 / 2).
-            sizeSpecificMeasurement.Value = 83.5;
+            sizeSpecificMeasurement.LengthInCm = 83.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -240,7 +240,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1038 takes 19.5 and is the input of "s_1/2", which stores 9.75 (19.5 / 2).
-            sizeSpecificMeasurement.Value = 19.5;
+            sizeSpecificMeasurement.LengthInCm = 19.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -250,7 +250,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1041);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 7.5;
+            sizeSpecificMeasurement.LengthInCm = 7.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -261,7 +261,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1042 takes 19. It appears only in the formulas whose printed text ends in "+h*".
-            sizeSpecificMeasurement.Value = 19;
+            sizeSpecificMeasurement.LengthInCm = 19;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -271,7 +271,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1045);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 20;
+            sizeSpecificMeasurement.LengthInCm = 20;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -282,7 +282,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1046 takes 0.5. It is used only by the formula that begins with "(d/4)".
-            sizeSpecificMeasurement.Value = 0.5;
+            sizeSpecificMeasurement.LengthInCm = 0.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -294,7 +294,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1048 takes 5. Every formula containing (h'-h"-h*) lists it, together with 1034
             // and 1064.
-            sizeSpecificMeasurement.Value = 5;
+            sizeSpecificMeasurement.LengthInCm = 5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -304,7 +304,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1051);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 9.3;
+            sizeSpecificMeasurement.LengthInCm = 9.3;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -314,7 +314,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1053);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 9.2;
+            sizeSpecificMeasurement.LengthInCm = 9.2;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -325,7 +325,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1054 takes 128.5. It is used only by the formula containing tan(alpha_1).
-            sizeSpecificMeasurement.Value = 128.5;
+            sizeSpecificMeasurement.LengthInCm = 128.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -335,7 +335,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1057);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 10.5;
+            sizeSpecificMeasurement.LengthInCm = 10.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -345,7 +345,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1059);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 22.25;
+            sizeSpecificMeasurement.LengthInCm = 22.25;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -355,7 +355,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1061);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 48.25;
+            sizeSpecificMeasurement.LengthInCm = 48.25;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -365,7 +365,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1063);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 6.25;
+            sizeSpecificMeasurement.LengthInCm = 6.25;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -376,7 +376,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1064 takes 65. It is the third input of the (h'-h"-h*) group.
-            sizeSpecificMeasurement.Value = 65;
+            sizeSpecificMeasurement.LengthInCm = 65;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -386,7 +386,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1067);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 51.25;
+            sizeSpecificMeasurement.LengthInCm = 51.25;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -396,7 +396,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1069);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 5.75;
+            sizeSpecificMeasurement.LengthInCm = 5.75;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -408,7 +408,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1070 takes 57.75. Its number matches the CanBeFittedAfterStyleReceipt key given
             // to most of the dimensioning rows below.
-            sizeSpecificMeasurement.Value = 57.75;
+            sizeSpecificMeasurement.LengthInCm = 57.75;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -420,7 +420,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1072 takes 3.75. Its number matches the CanBeFittedAfterStyleReceipt key on
             // dimensioning rows 1105 and 1108.
-            sizeSpecificMeasurement.Value = 3.75;
+            sizeSpecificMeasurement.LengthInCm = 3.75;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -432,7 +432,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1074 takes 4.15. Its number matches the CanBeFittedAfterStyleReceipt key on
             // dimensioning row 1111, and also the ShapeReferenceId set on every grading point.
-            sizeSpecificMeasurement.Value = 4.15;
+            sizeSpecificMeasurement.LengthInCm = 4.15;
             refMeasurement.AddItem(refMeasurementItem1);
 
             // The last five measurement rows are not printed and have no basic-name key, only a
@@ -447,7 +447,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1085);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 20.5;
+            sizeSpecificMeasurement.LengthInCm = 20.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -458,7 +458,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1083);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 20.5;
+            sizeSpecificMeasurement.LengthInCm = 20.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -469,7 +469,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1079);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 5.5;
+            sizeSpecificMeasurement.LengthInCm = 5.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -480,7 +480,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1081);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 2;
+            sizeSpecificMeasurement.LengthInCm = 2;
             refMeasurement.AddItem(refMeasurementItem1);
 
             refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
@@ -491,7 +491,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetRefHeaderName(1077);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
             sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            sizeSpecificMeasurement.Value = 0.5;
+            sizeSpecificMeasurement.LengthInCm = 0.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
             // Reference formulas follow. Each formula row holds a display string in PrintInfo, the
@@ -517,7 +517,7 @@ namespace Lanvemex.Components.Data.Templates
             ISizeSpecificMeasurementOrFormulaData sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 11.25 is 22.5 / 2, the value of key 1004 halved, as printed.
-            sizeSpecific.Value = 11.25;
+            sizeSpecific.LengthInCm = 11.25;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
@@ -537,7 +537,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // This is the stored base value for (h'-h"-h*)*aspect_ratio. No aspect-ratio value is
             // set in this method, so the number is taken as given.
-            sizeSpecific.Value = 1130.2536928860953;
+            sizeSpecific.LengthInCm = 1130.2536928860953;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
@@ -557,7 +557,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The stored value is taken as given. It is not derived from the measurements in this
             // method.
-            sizeSpecific.Value = 1138.0050192731145;
+            sizeSpecific.LengthInCm = 1138.0050192731145;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
@@ -572,7 +572,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 41.75 = 83.5 / 2.
-            sizeSpecific.Value = 41.75;
+            sizeSpecific.LengthInCm = 41.75;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
@@ -587,7 +587,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 9.75 = 19.5 / 2.
-            sizeSpecific.Value = 9.75;
+            sizeSpecific.LengthInCm = 9.75;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
@@ -603,7 +603,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 51.5 = 41.75 + 9.75, the two half values stored just above.
-            sizeSpecific.Value = 51.5;
+            sizeSpecific.LengthInCm = 51.5;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
@@ -619,7 +619,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 32 = 41.75 - 9.75, the difference of the same two stored half values.
-            sizeSpecific.Value = 32;
+            sizeSpecific.LengthInCm = 32;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
@@ -635,7 +635,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The formulas that print "g" below are consistent with this stored 58 rather than
             // with key 1032's measurement.
-            sizeSpecific.Value = 58;
+            sizeSpecific.LengthInCm = 58;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
@@ -652,7 +652,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 109.5 = 51.5 + 58, the stored sum of halves plus the stored "g" value.
-            sizeSpecific.Value = 109.5;
+            sizeSpecific.LengthInCm = 109.5;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
@@ -669,7 +669,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The stored value is kept exactly as written.
-            sizeSpecific.Value = 38.25;
+            sizeSpecific.LengthInCm = 38.25;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
@@ -688,7 +688,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The stored base value is taken as given.
-            sizeSpecific.Value = 84.34079045501237;
+            sizeSpecific.LengthInCm = 84.34079045501237;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
@@ -707,7 +707,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The stored base value for the ratio multiplied by (h'-h"-h*).
-            sizeSpecific.Value = 78.61377294415971;
+            sizeSpecific.LengthInCm = 78.61377294415971;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
@@ -727,7 +727,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The row above plus h*. Its inputs add key 1042.
-            sizeSpecific.Value = 91.22848474643608;
+            sizeSpecific.LengthInCm = 91.22848474643608;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
@@ -747,7 +747,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The ratio term scaled by d/4. Key 1046 is the extra input.
-            sizeSpecific.Value = 17.652696923218843;
+            sizeSpecific.LengthInCm = 17.652696923218843;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
@@ -768,7 +768,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
             sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The largest derived value. It reads seven keys, including 1054 for the angle term.
-            sizeSpecific.Value = 229.48604857823006;
+            sizeSpecific.LengthInCm = 229.48604857823006;
             refFormula.AddItem(refFormulaItem1);
 
             // Dimensioning rows measure between two reference points for the base size. Each row
@@ -1228,7 +1228,7 @@ namespace Lanvemex.Components.Data.Templates
             gpItem.SetIsUsedForPanorama(126929);
             // A negative vertical dependency on a horizontal reference line, relative to 1079.
             gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.Horizontal;
+            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnHorizontalAxis;
             gpDependency.ReferenceId = new Key16(1079);
             gpItem.AddDependency(gpDependency);
             gpItem.SetId(1131);
@@ -1240,7 +1240,7 @@ namespace Lanvemex.Components.Data.Templates
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
             gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.Horizontal;
+            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnHorizontalAxis;
             gpDependency.ReferenceId = new Key16(1081);
             gpItem.AddDependency(gpDependency);
             gpItem.SetId(1132);
@@ -1252,7 +1252,7 @@ namespace Lanvemex.Components.Data.Templates
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
             gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.Horizontal;
+            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnHorizontalAxis;
             gpDependency.ReferenceId = new Key16(1083);
             gpItem.AddDependency(gpDependency);
             gpItem.SetId(1133);
@@ -1264,7 +1264,7 @@ namespace Lanvemex.Components.Data.Templates
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
             gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.Horizontal;
+            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnHorizontalAxis;
             gpDependency.ReferenceId = new Key16(1085);
             gpItem.AddDependency(gpDependency);
             gpItem.SetId(1134);
@@ -1289,7 +1289,7 @@ namespace Lanvemex.Components.Data.Templates
             gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
             // A vertical reference line with a negative sign. Grading points 1136 to 1138 and 1140
             // follow this pattern.
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.Vertical;
+            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnVerticalAxis;
             gpDependency.ReferenceId = new Key16(1093);
             gpItem.AddDependency(gpDependency);
             gpItem.SetId(1136);
@@ -1301,7 +1301,7 @@ namespace Lanvemex.Components.Data.Templates
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
             gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.Vertical;
+            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnVerticalAxis;
             gpDependency.ReferenceId = new Key16(1095);
             gpItem.AddDependency(gpDependency);
             gpItem.SetId(1137);
@@ -1313,7 +1313,7 @@ namespace Lanvemex.Components.Data.Templates
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
             gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.Vertical;
+            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnVerticalAxis;
             gpDependency.ReferenceId = new Key16(1097);
             gpItem.AddDependency(gpDependency);
             gpItem.SetId(1138);
@@ -1326,7 +1326,7 @@ namespace Lanvemex.Components.Data.Templates
             gpItem.SetIsUsedForPanorama(126929);
             gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Positive);
             // Points 1139 and 1140 both reference 1099 on a vertical line but with opposite signs.
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.Vertical;
+            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnVerticalAxis;
             gpDependency.ReferenceId = new Key16(1099);
             gpItem.AddDependency(gpDependency);
             gpItem.SetId(1139);
@@ -1338,7 +1338,7 @@ namespace Lanvemex.Components.Data.Templates
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
             gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.Vertical;
+            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnVerticalAxis;
             gpDependency.ReferenceId = new Key16(1099);
             gpItem.AddDependency(gpDependency);
             gpItem.SetId(1140);
@@ -1560,7 +1560,7 @@ namespace Lanvemex.Components.Data.Templates
                     IShapeElement shapeElement = geometry.AddNewElement();
 
                     geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Shape.SingleShapeKind.Outline;
-                    idleShape.InputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
+                    idleShape.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
                     // The id comes from NameKey("idle") cast to ushort. The guard above and the
                     // lookup below use 124004, so this block's shape takes part in the later
                     // top-up only if that derived id is 124004.
@@ -1723,7 +1723,7 @@ namespace Lanvemex.Components.Data.Templates
                 // First-time creation. The shape gets one line whose EndPoint is a single point,
                 // not a segment pair. The top-up loop fills in the 17 segments on a later call.
                 idleShape112 = idle.AddNewSingleShape();
-                idleShape112.InputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Line;
+                idleShape112.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Line;
                 idleShape112.Id = new Key16(124004);
                 // The mirror group key is set only when a base size was found before this method
                 // created "idle" and that size is natural. In every other case it is Guid.Empty.
@@ -1783,7 +1783,7 @@ namespace Lanvemex.Components.Data.Templates
             if (idleShape113 == null)
             {
                 idleShape113 = idle.AddNewSingleShape();
-                idleShape113.InputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Line;
+                idleShape113.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Line;
                 idleShape113.Id = new Key16(124006);
                 idleShape113.RefMirrorPieceShapeGroupKey = basicSize != null && basicSize.NaturalSize ? new Guid("c51d1e00-136e-458c-9017-9325c28fae66") : Guid.Empty;
 
@@ -1887,7 +1887,7 @@ namespace Lanvemex.Components.Data.Templates
                     geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Shape.SingleShapeKind.Outline;
                     // FullOutline input type. Unlike the 124004 block, these items get no bulge
                     // parameters and no mark.
-                    idleShape.InputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.FullOutline;
+                    idleShape.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.FullOutline;
                     idleShape.Id = new Key16((ushort)(new NameKey(shape_name, 'v').Id));
 
                     ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
@@ -2009,7 +2009,7 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // Unlike 124004, this shape gets no mirror group key and no mark.
                 idleShapeVer2 = idle.AddNewSingleShape();
-                idleShapeVer2.InputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.FullOutline;
+                idleShapeVer2.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.FullOutline;
                 idleShapeVer2.Id = new Key16(124020);
 
                 IShapeGeometry geometry = idleShapeVer2.AddNewShapeGeometry();
@@ -2051,7 +2051,7 @@ namespace Lanvemex.Components.Data.Templates
             if (idleShapeVer3 == null)
             {
                 idleShapeVer3 = idle.AddNewSingleShape();
-                idleShapeVer3.InputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Center;
+                idleShapeVer3.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Center;
                 idleShapeVer3.Id = new Key16(124022);
 
                 IShapeGeometry geometry = idleShapeVer3.AddNewShapeGeometry();
@@ -2120,7 +2120,7 @@ namespace Lanvemex.Components.Data.Templates
                     IShapeElement shapeElement = geometry.AddNewElement();
 
                     geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Shape.SingleShapeKind.Outline;
-                    idleShape.InputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
+                    idleShape.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
                     idleShape.Id = new Key16((ushort)(new NameKey(shape_name, 'w').Id));
                     // In this block, the mirror group key is set in the first-create path only, by
                     // the same rule as above.
@@ -2232,7 +2232,7 @@ namespace Lanvemex.Components.Data.Templates
                 // First-time creation with a single point line. The top-up loop later adds ten
                 // segments.
                 idleShapeVer4 = idle.AddNewSingleShape();
-                idleShapeVer4.InputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
+                idleShapeVer4.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
                 idleShapeVer4.Id = new Key16(124128);
                 idleShapeVer4.RefMirrorPieceShapeGroupKey = basicSize != null && basicSize.NaturalSize ? new Guid("c51d1e00-136e-458c-9017-9325c28fae66") : Guid.Empty;
 
@@ -2276,7 +2276,7 @@ namespace Lanvemex.Components.Data.Templates
             if (idleShapeVer5 == null)
             {
                 idleShapeVer5 = idle.AddNewSingleShape();
-                idleShapeVer5.InputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
+                idleShapeVer5.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
                 idleShapeVer5.Id = new Key16(124030);
 
                 IShapeGeometry geometry = idleShapeVer5.AddNewShapeGeometry();

@@ -78,7 +78,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine.Slot5Number = 4.0;
                 itemRefShapeLine.Slot6Number = 4.8;
                 itemRefShapeLine.Slot7Index = (ushort)32;
-                itemRefShapeLine.CurveType = (ShapeMainLineType)5;
+                itemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
                 itemRefShapeLine.LineStart = 3;
                 // 1L != 0L is a constant true; the same form sets ShowNumInPattern below.
                 itemRefShapeLine.IsCPVisible = 1L != 0L;
@@ -107,7 +107,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine = refShapeLine.AddNewRefShapeLine();
 
                 itemRefShapeLine.LineType = (ShapeCurveType)5;
-                itemRefShapeLine.LineLocation = (LineLocation)0;
+                itemRefShapeLine.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine.Slot1Number = 3L;
                 itemRefShapeLine.Slot2Number = 5L;
                 itemRefShapeLine.Slot2Index = (byte)0;
@@ -116,7 +116,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine.Slot5Number = 4.25;
                 itemRefShapeLine.Slot6Number = 5.4000000000000004;
                 itemRefShapeLine.Slot7Index = (ushort)32;
-                itemRefShapeLine.CurveType = (ShapeMainLineType)5;
+                itemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
                 itemRefShapeLine.LineStart = 3;
                 itemRefShapeLine.IsCPVisible = 1L != 0L;
                 itemRefShapeLine.SortOrder = 2147483648u;
@@ -125,7 +125,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine = refShapeLine.AddNewRefShapeLine();
 
                 itemRefShapeLine.LineType = (ShapeCurveType)5;
-                itemRefShapeLine.LineLocation = (LineLocation)0;
+                itemRefShapeLine.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine.Slot1Number = 4L;
                 itemRefShapeLine.Slot2Number = 5L;
                 itemRefShapeLine.Slot3Number = 6L;
@@ -172,7 +172,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine2.Slot5Number = 4.0;
                 itemRefShapeLine2.Slot6Number = 4.8;
                 itemRefShapeLine2.Slot7Index = (ushort)32;
-                itemRefShapeLine2.CurveType = (ShapeMainLineType)5;
+                itemRefShapeLine2.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
                 itemRefShapeLine2.LineStart = 3;
                 itemRefShapeLine2.IsCPVisible = 1L != 0L;
                 itemRefShapeLine2.SortOrder = 2147483648u;
@@ -196,7 +196,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine2 = refShapeLine2.AddNewRefShapeLine();
 
                 itemRefShapeLine2.LineType = (ShapeCurveType)5;
-                itemRefShapeLine2.LineLocation = (LineLocation)0;
+                itemRefShapeLine2.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine2.Slot1Number = 3L;
                 itemRefShapeLine2.Slot2Number = 5L;
                 itemRefShapeLine2.Slot2Index = (byte)0;
@@ -205,7 +205,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine2.Slot5Number = 4.25;
                 itemRefShapeLine2.Slot6Number = 5.4000000000000004;
                 itemRefShapeLine2.Slot7Index = (ushort)32;
-                itemRefShapeLine2.CurveType = (ShapeMainLineType)5;
+                itemRefShapeLine2.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
                 itemRefShapeLine2.LineStart = 3;
                 itemRefShapeLine2.IsCPVisible = 1L != 0L;
                 itemRefShapeLine2.SortOrder = 2147483648u;
@@ -214,7 +214,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine2 = refShapeLine2.AddNewRefShapeLine();
 
                 itemRefShapeLine2.LineType = (ShapeCurveType)5;
-                itemRefShapeLine2.LineLocation = (LineLocation)0;
+                itemRefShapeLine2.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine2.Slot1Number = 4L;
                 itemRefShapeLine2.Slot2Number = 5L;
                 itemRefShapeLine2.Slot3Number = 6L;
@@ -270,7 +270,7 @@ namespace Lanvemex.Components.Data.Templates
                 // 5.1.
                 itemRefShapeLine3.Slot6Number = 4.5999999999999996;
                 itemRefShapeLine3.Slot7Index = (ushort)20;
-                itemRefShapeLine3.CurveType = (ShapeMainLineType)5;
+                itemRefShapeLine3.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
                 itemRefShapeLine3.LineStart = 3;
                 itemRefShapeLine3.IsCPVisible = 1L != 0L;
                 itemRefShapeLine3.SortOrder = 2147483648u;
@@ -294,7 +294,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine3 = refShapeLine3.AddNewRefShapeLine();
 
                 itemRefShapeLine3.LineType = (ShapeCurveType)5;
-                itemRefShapeLine3.LineLocation = (LineLocation)0;
+                itemRefShapeLine3.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine3.Slot1Number = 3L;
                 itemRefShapeLine3.Slot2Number = 5L;
                 itemRefShapeLine3.Slot2Index = (byte)0;
@@ -303,7 +303,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine3.Slot5Number = 4.25;
                 itemRefShapeLine3.Slot6Number = 5.0999999999999996;
                 itemRefShapeLine3.Slot7Index = (ushort)31;
-                itemRefShapeLine3.CurveType = (ShapeMainLineType)5;
+                itemRefShapeLine3.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
                 itemRefShapeLine3.LineStart = 3;
                 itemRefShapeLine3.IsCPVisible = 1L != 0L;
                 itemRefShapeLine3.SortOrder = 2147483648u;
@@ -312,7 +312,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine3 = refShapeLine3.AddNewRefShapeLine();
 
                 itemRefShapeLine3.LineType = (ShapeCurveType)5;
-                itemRefShapeLine3.LineLocation = (LineLocation)0;
+                itemRefShapeLine3.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine3.Slot1Number = 4L;
                 itemRefShapeLine3.Slot2Number = 5L;
                 itemRefShapeLine3.Slot3Number = 6L;
@@ -353,7 +353,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine4.Slot5Number = 4L;
                 itemRefShapeLine4.Slot6Number = 4.5999999999999996;
                 itemRefShapeLine4.Slot7Index = (ushort)20;
-                itemRefShapeLine4.CurveType = (ShapeMainLineType)5;
+                itemRefShapeLine4.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
                 itemRefShapeLine4.LineStart = 3;
                 itemRefShapeLine4.IsCPVisible = 1L != 0L;
                 itemRefShapeLine4.SortOrder = 2147483648u;
@@ -377,7 +377,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine4 = refShapeLine4.AddNewRefShapeLine();
 
                 itemRefShapeLine4.LineType = (ShapeCurveType)5;
-                itemRefShapeLine4.LineLocation = (LineLocation)0;
+                itemRefShapeLine4.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine4.Slot1Number = 3L;
                 itemRefShapeLine4.Slot2Number = 5L;
                 itemRefShapeLine4.Slot2Index = (byte)0;
@@ -386,7 +386,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine4.Slot5Number = 4.25;
                 itemRefShapeLine4.Slot6Number = 5.0999999999999996;
                 itemRefShapeLine4.Slot7Index = (ushort)31;
-                itemRefShapeLine4.CurveType = (ShapeMainLineType)5;
+                itemRefShapeLine4.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
                 itemRefShapeLine4.LineStart = 3;
                 itemRefShapeLine4.IsCPVisible = 1L != 0L;
                 itemRefShapeLine4.SortOrder = 2147483648u;
@@ -395,7 +395,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine4 = refShapeLine4.AddNewRefShapeLine();
 
                 itemRefShapeLine4.LineType = (ShapeCurveType)5;
-                itemRefShapeLine4.LineLocation = (LineLocation)0;
+                itemRefShapeLine4.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine4.Slot1Number = 4L;
                 itemRefShapeLine4.Slot2Number = 5L;
                 itemRefShapeLine4.Slot3Number = 6L;

@@ -27,7 +27,7 @@ namespace Lanvemex.Components.Data.Templates
         public void SetTemplateData(IShapeData shapeData)
         {
             // sizing table 1
-            ITableRefDimensioning tableRefDimensioning = shapeData.TableRefDimensioning;
+            ITableRefDimensioning tableRefDimensioning = shapeData.Grading.TableDimensioning;
             // Item numbers 1 to 12 are assigned in ascending order, matching the order in which
             // the items are appended.
             ITableItemRefDimensioning tableItemRefDimensioning = tableRefDimensioning.AddTableItemRef();
@@ -44,7 +44,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefDimensioning.GradingPointTableNumber = 1;
             // The name is stored exactly as written, including the German wording and the umlaut.
             // Its text is data only, and no code path in this method reads it back.
-            tableItemRefDimensioning.Name = "Fläche 1 / GV+3.0-KGV Seite links oben";
+            tableItemRefDimensioning.Description = "Fläche 1 / GV+3.0-KGV Seite links oben";
             tableItemRefDimensioning.MaterialNumberInternal = 2;
             ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning.CreateSizeSpecificDimensioningData();
             // This GUID is the same one as in the class's Guid attribute. It is also used below as
@@ -80,7 +80,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefDimensioning.Number = 2;
             tableItemRefDimensioning.SizeTableGuid = new Guid("8FB04F45-B99C-40E7-A8BA-5AFA51E1A898");
             tableItemRefDimensioning.GradingPointTableNumber = 2;
-            tableItemRefDimensioning.Name = "Fläche 2 / GV+3.0-KGV Seite links unten";
+            tableItemRefDimensioning.Description = "Fläche 2 / GV+3.0-KGV Seite links unten";
             tableItemRefDimensioning.MaterialNumberInternal = 2;
             // Even-numbered items also set a material consumption factor of 2 and an upper
             // tolerance of 10 on their size-specific data. Odd-numbered items leave both at
@@ -109,7 +109,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefDimensioning.Number = 3;
             tableItemRefDimensioning.SizeTableGuid = new Guid("4A643E2F-2786-4E58-9EE4-279E0EC293AB");
             tableItemRefDimensioning.GradingPointTableNumber = 2;
-            tableItemRefDimensioning.Name = "Fläche 1 / GV+3.0-KGV Seite rechts oben";
+            tableItemRefDimensioning.Description = "Fläche 1 / GV+3.0-KGV Seite rechts oben";
             tableItemRefDimensioning.MaterialNumberInternal = 3;
             // From item 3 on, the right-hand entries ("rechts") also set an additional material
             // number of 1 and a pattern piece group of 1. The left-hand entries ("links") never
@@ -139,7 +139,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefDimensioning.Number = 4;
             tableItemRefDimensioning.SizeTableGuid = new Guid("8FB04F45-B99C-40E7-A8BA-5AFA51E1A898");
             tableItemRefDimensioning.GradingPointTableNumber = 2;
-            tableItemRefDimensioning.Name = "Fläche 2 / GV+3.0-KGV Seite rechts unten";
+            tableItemRefDimensioning.Description = "Fläche 2 / GV+3.0-KGV Seite rechts unten";
             tableItemRefDimensioning.MaterialNumberInternal = 3;
             tableItemRefDimensioning.MaterialNumberInternalAdditional = 1;
             tableItemRefDimensioning.PatternPieceGroupNumberInternal = 1;
@@ -169,7 +169,7 @@ namespace Lanvemex.Components.Data.Templates
             // range over 4 and 5.
             tableItemRefDimensioning.SizeTableGuid = new Guid("4A643E2F-2786-4E58-9EE4-279E0EC293AB");
             tableItemRefDimensioning.GradingPointTableNumber = 3;
-            tableItemRefDimensioning.Name = "Fläche 1 / Ende KGV - NK Seite links oben";
+            tableItemRefDimensioning.Description = "Fläche 1 / Ende KGV - NK Seite links oben";
             tableItemRefDimensioning.MaterialNumberInternal = 4;
             sizeSpecificDimensioningData = tableItemRefDimensioning.CreateSizeSpecificDimensioningData();
             sizeSpecificDimensioningData.Guid = new Guid("354E1283-D72B-4725-A406-380192C1AB52");
@@ -193,7 +193,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefDimensioning.Number = 6;
             tableItemRefDimensioning.SizeTableGuid = new Guid("8FB04F45-B99C-40E7-A8BA-5AFA51E1A898");
             tableItemRefDimensioning.GradingPointTableNumber = 3;
-            tableItemRefDimensioning.Name = "Fläche 2 / Ende KGV - NK Seite links unten";
+            tableItemRefDimensioning.Description = "Fläche 2 / Ende KGV - NK Seite links unten";
             tableItemRefDimensioning.MaterialNumberInternal = 4;
             sizeSpecificDimensioningData = tableItemRefDimensioning.CreateSizeSpecificDimensioningData();
             sizeSpecificDimensioningData.Guid = new Guid("354E1283-D72B-4725-A406-380192C1AB52");
@@ -220,7 +220,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefDimensioning.Number = 7;
             tableItemRefDimensioning.SizeTableGuid = new Guid("4A643E2F-2786-4E58-9EE4-279E0EC293AB");
             tableItemRefDimensioning.GradingPointTableNumber = 3;
-            tableItemRefDimensioning.Name = "Fläche 1 / Ende KGV - NK Seite rechts oben";
+            tableItemRefDimensioning.Description = "Fläche 1 / Ende KGV - NK Seite rechts oben";
             tableItemRefDimensioning.MaterialNumberInternal = 5;
             tableItemRefDimensioning.MaterialNumberInternalAdditional = 1;
             tableItemRefDimensioning.PatternPieceGroupNumberInternal = 1;
@@ -239,7 +239,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefDimensioning.Number = 8;
             tableItemRefDimensioning.SizeTableGuid = new Guid("8FB04F45-B99C-40E7-A8BA-5AFA51E1A898");
             tableItemRefDimensioning.GradingPointTableNumber = 3;
-            tableItemRefDimensioning.Name = "Fläche 2 / Ende KGV - NK Seite rechts unten";
+            tableItemRefDimensioning.Description = "Fläche 2 / Ende KGV - NK Seite rechts unten";
             tableItemRefDimensioning.MaterialNumberInternal = 5;
             tableItemRefDimensioning.MaterialNumberInternalAdditional = 1;
             tableItemRefDimensioning.PatternPieceGroupNumberInternal = 1;
@@ -262,7 +262,7 @@ namespace Lanvemex.Components.Data.Templates
             // and material are set.
             tableItemRefDimensioning.Number = 9;
             tableItemRefDimensioning.GradingPointTableNumber = 3;
-            tableItemRefDimensioning.Name = "Spiegelnaht Fläche 1 / NK innen links";
+            tableItemRefDimensioning.Description = "Spiegelnaht Fläche 1 / NK innen links";
             tableItemRefDimensioning.MaterialNumberInternal = 5;
             sizeSpecificDimensioningData = tableItemRefDimensioning.CreateSizeSpecificDimensioningData();
             sizeSpecificDimensioningData.Guid = new Guid("354E1283-D72B-4725-A406-380192C1AB52");
@@ -278,7 +278,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefDimensioning = tableRefDimensioning.AddTableItemRef();
             tableItemRefDimensioning.Number = 10;
             tableItemRefDimensioning.GradingPointTableNumber = 3;
-            tableItemRefDimensioning.Name = "Spiegelnaht Fläche 2 / NK innen links";
+            tableItemRefDimensioning.Description = "Spiegelnaht Fläche 2 / NK innen links";
             tableItemRefDimensioning.MaterialNumberInternal = 5;
             sizeSpecificDimensioningData = tableItemRefDimensioning.CreateSizeSpecificDimensioningData();
             sizeSpecificDimensioningData.Guid = new Guid("354E1283-D72B-4725-A406-380192C1AB52");
@@ -297,7 +297,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefDimensioning.Number = 11;
             tableItemRefDimensioning.SizeTableGuid = new Guid("4A643E2F-2786-4E58-9EE4-279E0EC293AB");
             tableItemRefDimensioning.GradingPointTableNumber = 4;
-            tableItemRefDimensioning.Name = "Fläche 1 / NK - unterer Abschluss Seite links oben";
+            tableItemRefDimensioning.Description = "Fläche 1 / NK - unterer Abschluss Seite links oben";
             tableItemRefDimensioning.MaterialNumberInternal = 6;
             sizeSpecificDimensioningData = tableItemRefDimensioning.CreateSizeSpecificDimensioningData();
             sizeSpecificDimensioningData.Guid = new Guid("354E1283-D72B-4725-A406-380192C1AB52");
@@ -314,7 +314,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefDimensioning.Number = 12;
             tableItemRefDimensioning.SizeTableGuid = new Guid("8FB04F45-B99C-40E7-A8BA-5AFA51E1A898");
             tableItemRefDimensioning.GradingPointTableNumber = 4;
-            tableItemRefDimensioning.Name = "Fläche 2 / NK - unterer Abschluss Seite links unten";
+            tableItemRefDimensioning.Description = "Fläche 2 / NK - unterer Abschluss Seite links unten";
             tableItemRefDimensioning.MaterialNumberInternal = 6;
             sizeSpecificDimensioningData = tableItemRefDimensioning.CreateSizeSpecificDimensioningData();
             sizeSpecificDimensioningData.Guid = new Guid("354E1283-D72B-4725-A406-380192C1AB52");
@@ -560,7 +560,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.ExactLength = false;
                 tableItemRefShapeLine.EndTolerance = 0;
                 tableItemRefShapeLine.Color = 0;
-                tableItemRefShapeLine.MainLineType = ShapeMainLineType.MainLine;
+                tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.MainLine;
                 // The GradingPointMainFunction values differ from line to line. Lines with the
                 // same main line type do not always share the same value.
                 tableItemRefShapeLine.GradingPointMainFunction = 5;
@@ -580,7 +580,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.ExactLength = false;
                 tableItemRefShapeLine.EndTolerance = 0;
                 tableItemRefShapeLine.Color = 0;
-                tableItemRefShapeLine.MainLineType = ShapeMainLineType.MainLine;
+                tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.MainLine;
                 tableItemRefShapeLine.GradingPointMainFunction = 7;
                 tableItemRefShapeLine.ConnectionNumber = 1;
                 tableItemRefShapeLine.DxfAttributes = "BEZIER=0;0";
@@ -597,7 +597,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.Color = 0;
                 // This line and the two vertical lines below are marked as seam allowance, while
                 // the remaining lines are main lines.
-                tableItemRefShapeLine.MainLineType = ShapeMainLineType.HorzSeamAllowance;
+                tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.HorzSeamAllowance;
                 // The name matches the "Slave=" entry in this line's own DxfAttributes. The other
                 // lines of this outline set no name.
                 tableItemRefShapeLine.Name = "Labels 13.01.2016-15_07_11";
@@ -615,7 +615,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.ExactLength = false;
                 tableItemRefShapeLine.EndTolerance = 0;
                 tableItemRefShapeLine.Color = 0;
-                tableItemRefShapeLine.MainLineType = ShapeMainLineType.VertSeamAllowance;
+                tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.VertSeamAllowance;
                 tableItemRefShapeLine.GradingPointMainFunction = 3;
                 tableItemRefShapeLine.ConnectionNumber = 1;
                 tableItemRefShapeLine.DxfAttributes = "BEZIER=0;0";
@@ -630,7 +630,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.ExactLength = false;
                 tableItemRefShapeLine.EndTolerance = 0;
                 tableItemRefShapeLine.Color = 0;
-                tableItemRefShapeLine.MainLineType = ShapeMainLineType.VertSeamAllowance;
+                tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.VertSeamAllowance;
                 tableItemRefShapeLine.GradingPointMainFunction = 2;
                 tableItemRefShapeLine.ConnectionNumber = 1;
                 tableItemRefShapeLine.DxfAttributes = "BEZIER=0;0";
@@ -645,7 +645,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.ExactLength = false;
                 tableItemRefShapeLine.EndTolerance = 0;
                 tableItemRefShapeLine.Color = 0;
-                tableItemRefShapeLine.MainLineType = ShapeMainLineType.MainLine;
+                tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.MainLine;
                 tableItemRefShapeLine.GradingPointMainFunction = 6;
                 tableItemRefShapeLine.ConnectionNumber = 1;
                 tableItemRefShapeLine.DxfAttributes = "Slave=Bottom Labels,BEZIER=0;0";
@@ -686,7 +686,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.MainLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.MainLine;
                 tableItemRefShapeLine2.Name = "Labels 05.01.2016-09_45_59";
                 tableItemRefShapeLine2.GradingPointMainFunction = 1;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
@@ -702,7 +702,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.MainLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.MainLine;
                 tableItemRefShapeLine2.GradingPointMainFunction = 7;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "Slave=Labels 07.01.2016-10_22_09,BEZIER=0;0";
@@ -718,7 +718,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.Color = 0;
                 // The two lines that end at 16 and 21 are notch lines, a type the first outline
                 // does not use.
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.NotchLines;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.NotchLines;
                 tableItemRefShapeLine2.GradingPointMainFunction = 5;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "Slave=Labels 04.01.2016-07_54_39,BEZIER=0;0";
@@ -732,7 +732,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.HorzSeamAllowance;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.HorzSeamAllowance;
                 tableItemRefShapeLine2.GradingPointMainFunction = 1;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "BEZIER=0;0";
@@ -746,7 +746,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.VertSeamAllowance;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.VertSeamAllowance;
                 tableItemRefShapeLine2.GradingPointMainFunction = 3;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "BEZIER=0;0";
@@ -760,7 +760,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.VertSeamAllowance;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.VertSeamAllowance;
                 tableItemRefShapeLine2.GradingPointMainFunction = 2;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 // A DxfAttributes value can list several "Slave=" entries before the BEZIER entry.
@@ -776,7 +776,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.MainLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.MainLine;
                 tableItemRefShapeLine2.GradingPointMainFunction = 6;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "Slave=Labels 07.01.2016-10_28_30,Slave=Labels 06.01.2016-06_32_26,BEZIER=0;0";
@@ -790,7 +790,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.NotchLines;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.NotchLines;
                 tableItemRefShapeLine2.GradingPointMainFunction = 5;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "Slave=Labels 04.01.2016-07_54_39,BEZIER=0;0";
@@ -804,7 +804,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.MainLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.MainLine;
                 tableItemRefShapeLine2.GradingPointMainFunction = 6;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "Slave=Labels 02.01.2016-11_06_26,Slave=Labels 06.01.2016-06_32_26,BEZIER=0;0";
@@ -818,7 +818,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.MainLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.MainLine;
                 tableItemRefShapeLine2.GradingPointMainFunction = 7;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "Slave=Labels 02.01.2016-10_53_38,Slave=Labels 06.01.2016-06_32_26,BEZIER=0;0";
@@ -862,7 +862,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.MainLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.MainLine;
                 tableItemRefShapeLine2.GradingPointMainFunction = 1;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "Slave=Labels 02.01.2016-12_56_57,BEZIER=0;0";
@@ -876,7 +876,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.MainLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.MainLine;
                 // This is the only named line in this branch. Its name repeats the first "Slave="
                 // entry of its DxfAttributes.
                 tableItemRefShapeLine2.Name = "Labels 13.01.2016-15_07_11";
@@ -895,7 +895,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.Color = 0;
                 // As in the build branch, the lines toward 14, 18 and 22 are notch lines and share
                 // GradingPointMainFunction 5.
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.NotchLines;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.NotchLines;
                 tableItemRefShapeLine2.GradingPointMainFunction = 5;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "Slave=Labels 04.01.2016-07_54_39,Slave=Labels 07.01.2016-09_48_47,BEZIER=0;0";
@@ -912,7 +912,7 @@ namespace Lanvemex.Components.Data.Templates
                 // One horizontal and two vertical seam allowance lines follow, with main functions
                 // 1, 3 and 2. These are the same values that the build branch gives to its seam
                 // allowance lines.
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.HorzSeamAllowance;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.HorzSeamAllowance;
                 tableItemRefShapeLine2.GradingPointMainFunction = 1;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "BEZIER=0;0";
@@ -926,7 +926,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.VertSeamAllowance;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.VertSeamAllowance;
                 tableItemRefShapeLine2.GradingPointMainFunction = 3;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "BEZIER=0;0";
@@ -940,7 +940,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.VertSeamAllowance;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.VertSeamAllowance;
                 tableItemRefShapeLine2.GradingPointMainFunction = 2;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "Slave=Labels 04.01.2016-07_20_16,Slave=Labels 07.01.2016-09_53_21,BEZIER=0;0";
@@ -954,7 +954,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.MainLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.MainLine;
                 tableItemRefShapeLine2.GradingPointMainFunction = 6;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "Slave=Labels 04.01.2016-07_20_16,Slave=Labels 07.01.2016-09_53_21,BEZIER=0;0";
@@ -968,7 +968,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.NotchLines;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.NotchLines;
                 tableItemRefShapeLine2.GradingPointMainFunction = 5;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "Slave=Labels 04.01.2016-07_54_39,BEZIER=0;0";
@@ -982,7 +982,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.MainLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.MainLine;
                 tableItemRefShapeLine2.GradingPointMainFunction = 6;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "Slave=Labels 04.01.2016-07_54_39,Slave=Labels 07.01.2016-09_53_21,BEZIER=0;0";
@@ -996,7 +996,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.NotchLines;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.NotchLines;
                 tableItemRefShapeLine2.GradingPointMainFunction = 5;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "Slave=Labels 04.01.2016-07_54_39,BEZIER=0;0";
@@ -1010,7 +1010,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.MainLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.MainLine;
                 tableItemRefShapeLine2.GradingPointMainFunction = 7;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "BEZIER=0;0";
@@ -1024,7 +1024,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.ExactLength = false;
                 tableItemRefShapeLine2.EndTolerance = 0;
                 tableItemRefShapeLine2.Color = 0;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.MainLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.MainLine;
                 tableItemRefShapeLine2.GradingPointMainFunction = 7;
                 tableItemRefShapeLine2.ConnectionNumber = 2;
                 tableItemRefShapeLine2.DxfAttributes = "Slave=Labels 02.01.2016-10_35_42,Slave=Labels 07.01.2016-09_53_21,BEZIER=0;0";

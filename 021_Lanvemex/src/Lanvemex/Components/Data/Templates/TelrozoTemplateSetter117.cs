@@ -37,7 +37,7 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRef.IsAutomaticTableItem = true;
 			tableItemRef.Description = "TELROZO";
 			tableItemRef.LinkReferenceGuid = new Guid( "B9596960-6B6B-4E4B-9A2A-27DF22121EBD" );
-			tableItemRef.Name = "Streifen-Knopf-Leiste Klein";
+			tableItemRef.Description = "Streifen-Knopf-Leiste Klein";
 			tableItemRef.VisibilityDependency = new Key16( 52 );
 			//
 			// SizeRef
@@ -70,7 +70,7 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRef.IsAutomaticTableItem = true;
 			tableItemRef.Description = "location";
 			tableItemRef.LinkReferenceGuid = new Guid( "B9596960-6B6B-4E4B-9A2A-27DF22121EBD" );
-			tableItemRef.Name = "Streifen-Knopf-Leiste Klein";
+			tableItemRef.Description = "Streifen-Knopf-Leiste Klein";
 			tableItemRef.VisibilityDependency = new Key16( 52 );
 			//
 			// LocationRef
@@ -170,16 +170,16 @@ namespace Lanvemex.Components.Data.Templates
 				// The key given here is what later runs search for. Changing it makes every run
 				// create a new leg instead of extending the existing one.
 				shapex.SetIdentifier( 17176, 16 );
-				shapex.InputType = ShapeInputType.Angle;
+				shapex.ShapeInputType = ShapeInputType.Angle;
 				shapex.Description = "TELROZO";
 				// The shape element exists only because CreateShapeElement was called just before.
 				IShapeElement shapeElement2 = shapex.ShapeElement;
-				shapeElement2.MirrorType = ShapeMirrorType.None;
+				shapeElement2.MirrorType = ShapeMirrorType.NotMirrored;
 				shapeElement2.AddRelativeId( new Key16( 160 ) );
 				shapeElement2.AddRelativeId( new Key16( 168 ) );
 				ITableRefShapeLine tableRefShapeLine = shapex.TableItemRefs;
 				ITableItemRefShapeLine tableItemRefShapeLine = new TableItemRefShapeLine( tableRefShapeLine );
-				tableItemRefShapeLine.CurveType = ShapeCurveType.None;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 				// The two lines added here differ only in curve type, curve location and first and
 				// second offsets. Everything else is shared.
 				tableItemRefShapeLine.CurveRadius = 200;
@@ -196,7 +196,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine.VisibilityDependency = 51;
 				tableRefShapeLine.Add( tableItemRefShapeLine );
 				tableItemRefShapeLine = new TableItemRefShapeLine( tableRefShapeLine );
-				tableItemRefShapeLine.CurveType = ShapeCurveType.Arc;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 				tableItemRefShapeLine.CurveLocation = LineLocation.Start;
 				tableItemRefShapeLine.CurveRadius = 200;
 				tableItemRefShapeLine.SecondLengthOffset = 204;
@@ -228,7 +228,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeElement3.AddRelativeId( new Key16( 188 ) );
 				ITableRefShapeLine tableRefShapeLine2 = singleShapeBend1.TableItemRefs;
 				ITableItemRefShapeLine tableItemRefShapeLine2 = new TableItemRefShapeLine( tableRefShapeLine2 );
-				tableItemRefShapeLine2.CurveType = ShapeCurveType.None;
+				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 				// Compared with the creation path, this path uses a different curve radius, a
 				// different second length offset, and a centred arc on the second line.
 				tableItemRefShapeLine2.CurveRadius = 204;
@@ -244,7 +244,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine2.VisibilityDependency = 51;
 				tableRefShapeLine2.Add( tableItemRefShapeLine2 );
 				tableItemRefShapeLine2 = new TableItemRefShapeLine( tableRefShapeLine2 );
-				tableItemRefShapeLine2.CurveType = ShapeCurveType.Arc;
+				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 				tableItemRefShapeLine2.CurveLocation = LineLocation.Center;
 				tableItemRefShapeLine2.CurveRadius = 204;
 				tableItemRefShapeLine2.SecondLengthOffset = 208;
@@ -269,17 +269,17 @@ namespace Lanvemex.Components.Data.Templates
 				// As with the first leg, this key must match the Any check above and the lookup
 				// after the return.
 				shapex2.SetIdentifier( 17180, 16 );
-				shapex2.InputType = ShapeInputType.Angle;
+				shapex2.ShapeInputType = ShapeInputType.Angle;
 				// This leg belongs to the location entries, so its lines hang on grading point HA2
 				// rather than KP50_4.
 				shapex2.Description = "location";
 				IShapeElement shapeElement5 = shapex2.ShapeElement;
-				shapeElement5.MirrorType = ShapeMirrorType.None;
+				shapeElement5.MirrorType = ShapeMirrorType.NotMirrored;
 				shapeElement5.AddRelativeId( new Key16( 232 ) );
 				shapeElement5.AddRelativeId( new Key16( 240 ) );
 				ITableRefShapeLine tableRefShapeLine3 = shapex2.TableItemRefs;
 				ITableItemRefShapeLine tableItemRefShapeLine3 = new TableItemRefShapeLine( tableRefShapeLine3 );
-				tableItemRefShapeLine3.CurveType = ShapeCurveType.None;
+				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 				tableItemRefShapeLine3.CurveRadius = 244;
 				tableItemRefShapeLine3.SecondLengthOffset = 248;
 				tableItemRefShapeLine3.FirstLengthOffset = 256;
@@ -295,7 +295,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine3 = new TableItemRefShapeLine( tableRefShapeLine3 );
 				// Both lines of a newly created second leg use curve type None. In the extend path
 				// below, the second line is an arc.
-				tableItemRefShapeLine3.CurveType = ShapeCurveType.None;
+				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 				tableItemRefShapeLine3.CurveLocation = LineLocation.End;
 				tableItemRefShapeLine3.CurveRadius = 244;
 				tableItemRefShapeLine3.SecondLengthOffset = 248;
@@ -328,7 +328,7 @@ namespace Lanvemex.Components.Data.Templates
 			shapeElement6.AddRelativeId( new Key16( 196 ) );
 			ITableRefShapeLine tableRefShapeLine4 = singleShapeBend2.TableItemRefs;
 			ITableItemRefShapeLine tableItemRefShapeLine4 = new TableItemRefShapeLine( tableRefShapeLine4 );
-			tableItemRefShapeLine4.CurveType = ShapeCurveType.None;
+			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 			tableItemRefShapeLine4.CurveRadius = 244;
 			tableItemRefShapeLine4.SecondLengthOffset = 248;
 			tableItemRefShapeLine4.FirstLengthOffset = 256;
@@ -342,7 +342,7 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefShapeLine4.VisibilityDependency = 51;
 			tableRefShapeLine4.Add( tableItemRefShapeLine4 );
 			tableItemRefShapeLine4 = new TableItemRefShapeLine( tableRefShapeLine4 );
-			tableItemRefShapeLine4.CurveType = ShapeCurveType.Arc;
+			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 			tableItemRefShapeLine4.CurveLocation = LineLocation.End;
 			tableItemRefShapeLine4.CurveRadius = 244;
 			tableItemRefShapeLine4.SecondLengthOffset = 248;

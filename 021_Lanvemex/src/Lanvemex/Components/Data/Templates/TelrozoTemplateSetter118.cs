@@ -136,7 +136,7 @@ namespace Lanvemex.Components.Data.Templates
             #region Epsilons
             // Only a size whose Kind equals SG118 is reused. With no such size, a new one is made
             // from DistanceData with a non-static epsilon.
-            var shapeSize = shapeData.Sizes.FirstOrDefault(size => size.Kind == TelrozoTemplates.SG118);
+            var shapeSize = shapeData.ShapeSizes.FirstOrDefault(size => size.Kind == TelrozoTemplates.SG118);
 
             if (shapeSize == null)
             {
@@ -166,7 +166,7 @@ namespace Lanvemex.Components.Data.Templates
                 edge1.MirrorTripleId = new Key16(1);
                 ITableRefShapeLine lineRefShape = edge.LineRef;
                 ITableItemRefShapeLine lineElement = lineRefShape.NewTableItemRefShapeLine();
-                lineElement.CurveType = ShapeCurveType.Line;
+                lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineElement.Radius = 0.0f;
                 lineElement.RightAngleDegrees = 0.0f;
                 lineElement.RoundBoardLineEdge = (UInt16)0;
@@ -185,7 +185,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
                 lineElement = lineRefShape.NewTableItemRefShapeLine();
-                lineElement.CurveType = ShapeCurveType.Line;
+                lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 // Only the second line of each pair sets MainLineLocation to Up. The first line
                 // keeps whatever default the factory gives.
                 lineElement.MainLineLocation = LineLocation.Up;
@@ -219,7 +219,7 @@ namespace Lanvemex.Components.Data.Templates
                 edgeShape.MirrorTripleId = new Key16(35);
                 ITableRefShapeLine lineRefShape = edge.LineRef;
                 ITableItemRefShapeLine lineElement = lineRefShape.NewTableItemRefShapeLine();
-                lineElement.CurveType = ShapeCurveType.Arc;
+                lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 // The two arcs carry opposite radii, -3 here and 3 on the second line. With the
                 // same transitional radius of 2 on both, they form a mirrored pair.
                 lineElement.Radius = -3.0f;
@@ -235,7 +235,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
                 lineElement = lineRefShape.NewTableItemRefShapeLine();
-                lineElement.CurveType = ShapeCurveType.Arc;
+                lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 lineElement.MainLineLocation = LineLocation.Up;
                 lineElement.Radius = 3.0f;
                 lineElement.RightAngleDegrees = 0.0f;
@@ -270,7 +270,7 @@ namespace Lanvemex.Components.Data.Templates
                 edge1.MirrorTripleId = new Key16(1);
                 ITableRefShapeLine lineRefShape = edge.LineRef;
                 ITableItemRefShapeLine lineElement = lineRefShape.NewTableItemRefShapeLine();
-                lineElement.CurveType = ShapeCurveType.Line;
+                lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineElement.Radius = 0.0f;
                 lineElement.RightAngleDegrees = 0.0f;
                 lineElement.RoundBoardLineEdge = (UInt16)0;
@@ -284,7 +284,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
                 lineElement = lineRefShape.NewTableItemRefShapeLine();
-                lineElement.CurveType = ShapeCurveType.Line;
+                lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineElement.MainLineLocation = LineLocation.Up;
                 lineElement.Radius = 0.0f;
                 lineElement.RightAngleDegrees = 0.0f;
@@ -309,7 +309,7 @@ namespace Lanvemex.Components.Data.Templates
                 edgeShape.MirrorTripleId = new Key16(35);
                 ITableRefShapeLine lineRefShape = edge.LineRef;
                 ITableItemRefShapeLine lineElement = lineRefShape.NewTableItemRefShapeLine();
-                lineElement.CurveType = ShapeCurveType.Arc;
+                lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 lineElement.Radius = -3.0f;
                 lineElement.RightAngleDegrees = 0.0f;
                 lineElement.RoundBoardLineEdge = (UInt16)0;
@@ -323,7 +323,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
                 lineElement = lineRefShape.NewTableItemRefShapeLine();
-                lineElement.CurveType = ShapeCurveType.Arc;
+                lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 lineElement.MainLineLocation = LineLocation.Up;
                 lineElement.Radius = 3.0f;
                 lineElement.RightAngleDegrees = 0.0f;

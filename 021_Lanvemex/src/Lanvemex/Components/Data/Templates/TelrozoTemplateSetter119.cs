@@ -187,7 +187,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // The size is found by its size table id. If no size matches, a new non-default size
             // is created, so later steps always have a size to work with.
-            IShapeSize size = shapeData.Sizes.FirstOrDefault(shapeSize => shapeSize.SizeTableId == Guid.Parse("abc7d08d-a624-4577-942c-122802aec00c"));
+            IShapeSize size = shapeData.ShapeSizes.FirstOrDefault(shapeSize => shapeSize.SizeTableId == Guid.Parse("abc7d08d-a624-4577-942c-122802aec00c"));
             if (size == null)
             {
                 // The size is made non-default and bound to the same table id used for the lookup.
@@ -199,7 +199,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // The front outline is identified by Id.Key 1. If it is missing it is created. If it
             // exists, its point keys are rebound and its lines and marks are appended.
-            if (!size.Shapes.Any(singleShape => singleShape.Id.Key == 1))
+            if (!size.SingleShapes.Any(singleShape => singleShape.Id.Key == 1))
             {
                 // NewSingleShape is called on shapeData with the size. The new outline is expected
                 // to receive Id.Key 1 here, and the else branch looks it up by that key.
@@ -210,13 +210,13 @@ namespace Lanvemex.Components.Data.Templates
                 // A layout position of (-1, -1) is used for the front, while the second outline is
                 // placed at (3, 1).
                 shape.SetLayoutPosition(-1, -1);
-                shape.InputType = ShapeInputType.Points;
+                shape.ShapeInputType = ShapeInputType.Points;
                 // This ShapeKey must equal the ShapeKey of the first measurement entry and of the
                 // first four grading items.
                 shape.ShapeKey = "tableItemRefDimensioning";
                 IShapeElement element = shape.Element;
                 // The front outline has no mirroring. The second outline is mirrored vertically.
-                element.MirrorType = ShapeMirrorType.None;
+                element.MirrorType = ShapeMirrorType.NotMirrored;
                 // Four point keys, 1 to 4, are added in order.
                 element.AddPointKey(new Key16(1));
                 element.AddPointKey(new Key16(2));
@@ -227,7 +227,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Four edges are added, alternating straight and elliptical arc. The first two
                 // carry MainLineType and LinkedKey. The last two carry JoinKey 1 instead.
                 ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.NewItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.PenStyle = 0;
                 tableItemRefShapeLine.PenColor = 0;
                 tableItemRefShapeLine.LayerKey = 0;
@@ -238,7 +238,7 @@ namespace Lanvemex.Components.Data.Templates
                 // A Repetitions value of 1 draws the edge once. This value is the same on every
                 // edge in both outlines.
                 tableItemRefShapeLine.Repetitions = 1;
-                tableItemRefShapeLine.MainLineType = ShapeMainLineType.LeftOpenLine;
+                tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.LeftOpenLine;
                 tableItemRefShapeLine.PointKey = "47669c40-78d2-4f81-fb5e-df67c0d04d3c";
                 // Both main lines share this LinkedKey, so the left and right open lines are
                 // linked together.
@@ -250,7 +250,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine = tableRefShapeLine.NewItem();
                 // The two arcs differ only in Location (Outside here, Inside below), in their
                 // point and item keys, and in which main line they continue.
-                tableItemRefShapeLine.CurveType = ShapeCurveType.EllipticalArc;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.EllipticalArc;
                 tableItemRefShapeLine.Location = LineLocation.Outside;
                 tableItemRefShapeLine.PenStyle = 0;
                 tableItemRefShapeLine.PenColor = 0;
@@ -260,7 +260,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.StartOffset = 0.0;
                 tableItemRefShapeLine.EndOffset = 0.0;
                 tableItemRefShapeLine.Repetitions = 1;
-                tableItemRefShapeLine.MainLineType = ShapeMainLineType.RightOpenLine;
+                tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.RightOpenLine;
                 tableItemRefShapeLine.PointKey = "2946325a-78d2-4aec-fb5f-32faf6a26b7c";
                 tableItemRefShapeLine.LinkedKey = "0186abed-66d2-34a6-fb56-1cfc7c4a188a";
                 tableItemRefShapeLine.ItemKey = "6a95b8b9-38ba-3fae-9f19-6451d750f219";
@@ -268,7 +268,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLine.Add(tableItemRefShapeLine);
 
                 tableItemRefShapeLine = tableRefShapeLine.NewItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.PenStyle = 0;
                 tableItemRefShapeLine.PenColor = 0;
                 tableItemRefShapeLine.LayerKey = 0;
@@ -287,7 +287,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLine.Add(tableItemRefShapeLine);
 
                 tableItemRefShapeLine = tableRefShapeLine.NewItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.EllipticalArc;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.EllipticalArc;
                 tableItemRefShapeLine.Location = LineLocation.Inside;
                 tableItemRefShapeLine.PenStyle = 0;
                 tableItemRefShapeLine.PenColor = 0;
@@ -337,7 +337,7 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // This branch runs only when Any found an outline with Id.Key 1, so the outline
                 // found here exists.
-                ISingleShape shape = size.Shapes.FirstOrDefault(singleShape => singleShape.Id.Key == 1);
+                ISingleShape shape = size.SingleShapes.FirstOrDefault(singleShape => singleShape.Id.Key == 1);
                 IShapeElement element = shape.Element;
                 // The first point key with an odd value is taken. FirstOrDefault returns
                 // default(Key16) if none is odd.
@@ -354,7 +354,7 @@ namespace Lanvemex.Components.Data.Templates
                 // with the same ItemKeys and styles. Any edit to one branch has to be made in the
                 // other as well.
                 ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.NewItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.PenStyle = 0;
                 tableItemRefShapeLine.PenColor = 0;
                 tableItemRefShapeLine.LayerKey = 0;
@@ -363,7 +363,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.StartOffset = 0.0;
                 tableItemRefShapeLine.EndOffset = 0.0;
                 tableItemRefShapeLine.Repetitions = 1;
-                tableItemRefShapeLine.MainLineType = ShapeMainLineType.LeftOpenLine;
+                tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.LeftOpenLine;
                 tableItemRefShapeLine.PointKey = "47669c40-78d2-4f81-fb5e-df67c0d04d3c";
                 tableItemRefShapeLine.LinkedKey = "0186abed-66d2-34a6-fb56-1cfc7c4a188a";
                 tableItemRefShapeLine.ItemKey = "236007ac-66d3-4e96-f8f6-ef60b26220f6";
@@ -371,7 +371,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLine.Add(tableItemRefShapeLine);
 
                 tableItemRefShapeLine = tableRefShapeLine.NewItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.EllipticalArc;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.EllipticalArc;
                 tableItemRefShapeLine.Location = LineLocation.Outside;
                 tableItemRefShapeLine.PenStyle = 0;
                 tableItemRefShapeLine.PenColor = 0;
@@ -381,7 +381,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.StartOffset = 0.0;
                 tableItemRefShapeLine.EndOffset = 0.0;
                 tableItemRefShapeLine.Repetitions = 1;
-                tableItemRefShapeLine.MainLineType = ShapeMainLineType.RightOpenLine;
+                tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.RightOpenLine;
                 tableItemRefShapeLine.PointKey = "2946325a-78d2-4aec-fb5f-32faf6a26b7c";
                 tableItemRefShapeLine.LinkedKey = "0186abed-66d2-34a6-fb56-1cfc7c4a188a";
                 tableItemRefShapeLine.ItemKey = "6a95b8b9-38ba-3fae-9f19-6451d750f219";
@@ -389,7 +389,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLine.Add(tableItemRefShapeLine);
 
                 tableItemRefShapeLine = tableRefShapeLine.NewItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.PenStyle = 0;
                 tableItemRefShapeLine.PenColor = 0;
                 tableItemRefShapeLine.LayerKey = 0;
@@ -405,7 +405,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLine.Add(tableItemRefShapeLine);
 
                 tableItemRefShapeLine = tableRefShapeLine.NewItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.EllipticalArc;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.EllipticalArc;
                 tableItemRefShapeLine.Location = LineLocation.Inside;
                 tableItemRefShapeLine.PenStyle = 0;
                 tableItemRefShapeLine.PenColor = 0;
@@ -450,14 +450,14 @@ namespace Lanvemex.Components.Data.Templates
 
             // The second outline is identified by Id.Key 2 and is handled the same way as the
             // front outline, using its own keys.
-            if (!size.Shapes.Any(singleShape => singleShape.Id.Key == 2))
+            if (!size.SingleShapes.Any(singleShape => singleShape.Id.Key == 2))
             {
                 ISingleShape shape2 = shapeData.NewSingleShape(size);
                 IShapeElement template = shape2.NewShapeElementFromTemplate();
                 // The layout position (3, 1) places this outline apart from the front outline at
                 // (-1, -1).
                 shape2.SetLayoutPosition(3, 1);
-                shape2.InputType = ShapeInputType.Points;
+                shape2.ShapeInputType = ShapeInputType.Points;
                 // This ShapeKey must equal the ShapeKey of the "Theta_points" measurement entry
                 // and of the last four grading items.
                 shape2.ShapeKey = "Theta_points";
@@ -471,7 +471,7 @@ namespace Lanvemex.Components.Data.Templates
                 ITableRefShapeLine tableRefShapeLine2 = shape2.Lines;
 
                 ITableItemRefShapeLine tableItemRefShapeLine2 = tableRefShapeLine2.NewItem();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine2.PenStyle = 0;
                 tableItemRefShapeLine2.PenColor = 0;
                 tableItemRefShapeLine2.LayerKey = 0;
@@ -483,7 +483,7 @@ namespace Lanvemex.Components.Data.Templates
                 // apart from the point keys.
                 tableItemRefShapeLine2.EndOffset = 1.0;
                 tableItemRefShapeLine2.Repetitions = 1;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.LeftOpenLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.LeftOpenLine;
                 // Edge point keys here come from the Theta_points grading pairs, not from the
                 // front outline's pairs.
                 tableItemRefShapeLine2.PointKey = "d3f3cf55-78d2-4195-fb5e-eca7d33f341b";
@@ -495,7 +495,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLine2.Add(tableItemRefShapeLine2);
 
                 tableItemRefShapeLine2 = tableRefShapeLine2.NewItem();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.EllipticalArc;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.EllipticalArc;
                 tableItemRefShapeLine2.Location = LineLocation.Outside;
                 tableItemRefShapeLine2.PenStyle = 0;
                 tableItemRefShapeLine2.PenColor = 0;
@@ -505,7 +505,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.StartOffset = 0.0;
                 tableItemRefShapeLine2.EndOffset = 1.0;
                 tableItemRefShapeLine2.Repetitions = 1;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.RightOpenLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.RightOpenLine;
                 tableItemRefShapeLine2.PointKey = "8933770a-78d2-4310-fb5f-899968e94275";
                 tableItemRefShapeLine2.LinkedKey = "0186abed-66d2-34a6-fb56-1cfc7c4a188a";
                 tableItemRefShapeLine2.ItemKey = "6a95b8b9-38ba-3fae-9f19-6451d750f219";
@@ -513,7 +513,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLine2.Add(tableItemRefShapeLine2);
 
                 tableItemRefShapeLine2 = tableRefShapeLine2.NewItem();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine2.PenStyle = 0;
                 tableItemRefShapeLine2.PenColor = 0;
                 tableItemRefShapeLine2.LayerKey = 0;
@@ -529,7 +529,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLine2.Add(tableItemRefShapeLine2);
 
                 tableItemRefShapeLine2 = tableRefShapeLine2.NewItem();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.EllipticalArc;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.EllipticalArc;
                 tableItemRefShapeLine2.Location = LineLocation.Inside;
                 tableItemRefShapeLine2.PenStyle = 0;
                 tableItemRefShapeLine2.PenColor = 0;
@@ -575,7 +575,7 @@ namespace Lanvemex.Components.Data.Templates
             else
             {
                 // This branch runs only when an outline with Id.Key 2 exists.
-                ISingleShape shape2 = size.Shapes.FirstOrDefault(singleShape => singleShape.Id.Key == 2);
+                ISingleShape shape2 = size.SingleShapes.FirstOrDefault(singleShape => singleShape.Id.Key == 2);
                 IShapeElement element2 = shape2.Element;
                 // As in the front branch, keys 1 and 2 are collapsed onto the first odd point key,
                 // and keys 3 and 4 are then added.
@@ -589,7 +589,7 @@ namespace Lanvemex.Components.Data.Templates
                 // This must match the creation branch for the second outline, including EndOffset
                 // 1.0.
                 ITableItemRefShapeLine tableItemRefShapeLine2 = tableRefShapeLine2.NewItem();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine2.PenStyle = 0;
                 tableItemRefShapeLine2.PenColor = 0;
                 tableItemRefShapeLine2.LayerKey = 0;
@@ -598,7 +598,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.StartOffset = 0.0;
                 tableItemRefShapeLine2.EndOffset = 1.0;
                 tableItemRefShapeLine2.Repetitions = 1;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.LeftOpenLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.LeftOpenLine;
                 tableItemRefShapeLine2.PointKey = "d3f3cf55-78d2-4195-fb5e-eca7d33f341b";
                 tableItemRefShapeLine2.LinkedKey = "0186abed-66d2-34a6-fb56-1cfc7c4a188a";
                 tableItemRefShapeLine2.ItemKey = "236007ac-66d3-4e96-f8f6-ef60b26220f6";
@@ -606,7 +606,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLine2.Add(tableItemRefShapeLine2);
 
                 tableItemRefShapeLine2 = tableRefShapeLine2.NewItem();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.EllipticalArc;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.EllipticalArc;
                 tableItemRefShapeLine2.Location = LineLocation.Outside;
                 tableItemRefShapeLine2.PenStyle = 0;
                 tableItemRefShapeLine2.PenColor = 0;
@@ -616,7 +616,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.StartOffset = 0.0;
                 tableItemRefShapeLine2.EndOffset = 1.0;
                 tableItemRefShapeLine2.Repetitions = 1;
-                tableItemRefShapeLine2.MainLineType = ShapeMainLineType.RightOpenLine;
+                tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.RightOpenLine;
                 tableItemRefShapeLine2.PointKey = "8933770a-78d2-4310-fb5f-899968e94275";
                 tableItemRefShapeLine2.LinkedKey = "0186abed-66d2-34a6-fb56-1cfc7c4a188a";
                 tableItemRefShapeLine2.ItemKey = "6a95b8b9-38ba-3fae-9f19-6451d750f219";
@@ -624,7 +624,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLine2.Add(tableItemRefShapeLine2);
 
                 tableItemRefShapeLine2 = tableRefShapeLine2.NewItem();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine2.PenStyle = 0;
                 tableItemRefShapeLine2.PenColor = 0;
                 tableItemRefShapeLine2.LayerKey = 0;
@@ -640,7 +640,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLine2.Add(tableItemRefShapeLine2);
 
                 tableItemRefShapeLine2 = tableRefShapeLine2.NewItem();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.EllipticalArc;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.EllipticalArc;
                 tableItemRefShapeLine2.Location = LineLocation.Inside;
                 tableItemRefShapeLine2.PenStyle = 0;
                 tableItemRefShapeLine2.PenColor = 0;

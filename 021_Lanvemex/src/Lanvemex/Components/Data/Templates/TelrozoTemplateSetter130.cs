@@ -28,9 +28,9 @@ namespace Lanvemex.Components.Data.Templates
             dimension1.DontAllowModifications = false;
             dimension1.Tag = new Guid("8f733c3f-8d67-42e2-864b-cce25e912cbc");
             dimension1.Comment = "TELROZO";
-            dimension1.Name = "TELROZO30";
+            dimension1.Description = "TELROZO30";
             ISizeSpecificDimensioningData dimension1SizeSpecificData = dimension1.Add();
-            dimension1SizeSpecificData.SizeType = new Guid("8f733c3f-8d67-42e2-864b-cce25e912cbc");
+            dimension1SizeSpecificData.ShapeSizeId = new Guid("8f733c3f-8d67-42e2-864b-cce25e912cbc");
             // Each size entry is written back at its own Index before rows are added.
             dimension1.Item[dimension1SizeSpecificData.Index] = dimension1SizeSpecificData;
             // Rows are created by AddRowData and attached by Add; a row configured but never
@@ -50,9 +50,9 @@ namespace Lanvemex.Components.Data.Templates
             dimension2.DontAllowModifications = false;
             dimension2.Tag = new Guid("8f733c3f-8d67-42e2-864b-cce25e912cbc");
             dimension2.Comment = "TELROZO";
-            dimension2.Name = "TELROZO";
+            dimension2.Description = "TELROZO";
             ISizeSpecificDimensioningData dimension2SizeSpecificData = dimension2.Add();
-            dimension2SizeSpecificData.SizeType = new Guid("8f733c3f-8d67-42e2-864b-cce25e912cbc");
+            dimension2SizeSpecificData.ShapeSizeId = new Guid("8f733c3f-8d67-42e2-864b-cce25e912cbc");
             dimension2.Item[dimension2SizeSpecificData.Index] = dimension2SizeSpecificData;
             IConcreteDimensioningData dimension21 = dimension2.AddRowData();
             dimension21.NameOrFunction = "TELROZO1";
@@ -68,9 +68,9 @@ namespace Lanvemex.Components.Data.Templates
             dimension3.Tag = new Guid("8f733c3f-8d67-42e2-864b-cce25e912cbc");
             dimension3.Comment = "TELROZO";
             // The three rows TELROZO3, TELROZO4 and TELROZO5 are locked against being added or removed.
-            dimension3.Name = "TELROZO-Carrier";
+            dimension3.Description = "TELROZO-Carrier";
             ISizeSpecificDimensioningData dimension3SizeSpecificData = dimension3.Add();
-            dimension3SizeSpecificData.SizeType = new Guid("8f733c3f-8d67-42e2-864b-cce25e912cbc");
+            dimension3SizeSpecificData.ShapeSizeId = new Guid("8f733c3f-8d67-42e2-864b-cce25e912cbc");
             dimension3.Item[dimension3SizeSpecificData.Index] = dimension3SizeSpecificData;
             IConcreteDimensioningData dimension31 = dimension3.AddRowData();
             dimension31.NameOrFunction = "TELROZO3";
@@ -98,9 +98,9 @@ namespace Lanvemex.Components.Data.Templates
             dimension4.Tag = new Guid("8f733c3f-8d67-42e2-864b-cce25e912cbc");
             dimension4.Comment = "TELROZO";
             // This table holds TELROZO3 alone, the first row of the TELROZO-Carrier table.
-            dimension4.Name = "TELROZO-CarrierEx";
+            dimension4.Description = "TELROZO-CarrierEx";
             ISizeSpecificDimensioningData dimension4SizeSpecificData = dimension4.Add();
-            dimension4SizeSpecificData.SizeType = new Guid("8f733c3f-8d67-42e2-864b-cce25e912cbc");
+            dimension4SizeSpecificData.ShapeSizeId = new Guid("8f733c3f-8d67-42e2-864b-cce25e912cbc");
             dimension4.Item[dimension4SizeSpecificData.Index] = dimension4SizeSpecificData;
             IConcreteDimensioningData dimension41 = dimension4.AddRowData();
             dimension41.NameOrFunction = "TELROZO3";
@@ -117,9 +117,9 @@ namespace Lanvemex.Components.Data.Templates
             dimension5.Comment = "TELROZO";
             // The first three rows repeat the locked TELROZO-Carrier rows; the fourth row repeats TELROZO4
             // but may be added or removed.
-            dimension5.Name = "TELROZO-CarrierSG";
+            dimension5.Description = "TELROZO-CarrierSG";
             ISizeSpecificDimensioningData dimension5SizeSpecificData = dimension5.Add();
-            dimension5SizeSpecificData.SizeType = new Guid("8f733c3f-8d67-42e2-864b-cce25e912cbc");
+            dimension5SizeSpecificData.ShapeSizeId = new Guid("8f733c3f-8d67-42e2-864b-cce25e912cbc");
             dimension5.Item[dimension5SizeSpecificData.Index] = dimension5SizeSpecificData;
             IConcreteDimensioningData dimension51 = dimension5.AddRowData();
             dimension51.NameOrFunction = "TELROZO3";

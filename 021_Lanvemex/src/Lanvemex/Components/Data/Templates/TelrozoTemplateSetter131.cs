@@ -28,9 +28,9 @@ namespace Lanvemex.Components.Data.Templates
             dimension1.DontAllowModifications = false;
             dimension1.Tag = new Guid("a9d8144d-d70e-4e92-b18a-d4fbbe04b9e9");
             dimension1.Comment = "TELROZO";
-            dimension1.Name = "TELROZO30";
+            dimension1.Description = "TELROZO30";
             ISizeSpecificDimensioningData dimension1SizeSpecificData = dimension1.Add();
-            dimension1SizeSpecificData.SizeType = new Guid("a9d8144d-d70e-4e92-b18a-d4fbbe04b9e9");
+            dimension1SizeSpecificData.ShapeSizeId = new Guid("a9d8144d-d70e-4e92-b18a-d4fbbe04b9e9");
             // The size entry is stored at its own Index before any rows are attached.
             dimension1.Item[dimension1SizeSpecificData.Index] = dimension1SizeSpecificData;
             // Rows exist in the table only after being passed to Add; AddRowData alone does not
@@ -49,9 +49,9 @@ namespace Lanvemex.Components.Data.Templates
             dimension2.Tag = new Guid("a9d8144d-d70e-4e92-b18a-d4fbbe04b9e9");
             dimension2.Comment = "TELROZO";
             // This table holds a single locked TELROZO3 row.
-            dimension2.Name = "TELROZO-Double";
+            dimension2.Description = "TELROZO-Double";
             ISizeSpecificDimensioningData dimension2SizeSpecificData = dimension2.Add();
-            dimension2SizeSpecificData.SizeType = new Guid("a9d8144d-d70e-4e92-b18a-d4fbbe04b9e9");
+            dimension2SizeSpecificData.ShapeSizeId = new Guid("a9d8144d-d70e-4e92-b18a-d4fbbe04b9e9");
             dimension2.Item[dimension2SizeSpecificData.Index] = dimension2SizeSpecificData;
             IConcreteDimensioningData dimension21 = dimension2.AddRowData();
             dimension21.NameOrFunction = "TELROZO3";
@@ -68,9 +68,9 @@ namespace Lanvemex.Components.Data.Templates
             dimension3.Comment = "TELROZO";
             // The rows run TELROZO3, TELROZO4, TELROZO5 and then TELROZO3 again, so the name TELROZO3 appears twice,
             // and all four rows are locked.
-            dimension3.Name = "TELROZO-Triple";
+            dimension3.Description = "TELROZO-Triple";
             ISizeSpecificDimensioningData dimension3SizeSpecificData = dimension3.Add();
-            dimension3SizeSpecificData.SizeType = new Guid("a9d8144d-d70e-4e92-b18a-d4fbbe04b9e9");
+            dimension3SizeSpecificData.ShapeSizeId = new Guid("a9d8144d-d70e-4e92-b18a-d4fbbe04b9e9");
             dimension3.Item[dimension3SizeSpecificData.Index] = dimension3SizeSpecificData;
             IConcreteDimensioningData dimension31 = dimension3.AddRowData();
             dimension31.NameOrFunction = "TELROZO3";
@@ -104,9 +104,9 @@ namespace Lanvemex.Components.Data.Templates
             dimension4.Tag = new Guid("a9d8144d-d70e-4e92-b18a-d4fbbe04b9e9");
             dimension4.Comment = "TELROZO";
             // The rows are the same three locked rows as the first three of TELROZO-Triple.
-            dimension4.Name = "TELROZO-Carrier";
+            dimension4.Description = "TELROZO-Carrier";
             ISizeSpecificDimensioningData dimension4SizeSpecificData = dimension4.Add();
-            dimension4SizeSpecificData.SizeType = new Guid("a9d8144d-d70e-4e92-b18a-d4fbbe04b9e9");
+            dimension4SizeSpecificData.ShapeSizeId = new Guid("a9d8144d-d70e-4e92-b18a-d4fbbe04b9e9");
             dimension4.Item[dimension4SizeSpecificData.Index] = dimension4SizeSpecificData;
             IConcreteDimensioningData dimension41 = dimension4.AddRowData();
             dimension41.NameOrFunction = "TELROZO3";
@@ -135,9 +135,9 @@ namespace Lanvemex.Components.Data.Templates
             dimension5.DontAllowModifications = false;
             dimension5.Tag = new Guid("a9d8144d-d70e-4e92-b18a-d4fbbe04b9e9");
             dimension5.Comment = "TELROZO";
-            dimension5.Name = "TELROZO-CarrierSG";
+            dimension5.Description = "TELROZO-CarrierSG";
             ISizeSpecificDimensioningData dimension5SizeSpecificData = dimension5.Add();
-            dimension5SizeSpecificData.SizeType = new Guid("a9d8144d-d70e-4e92-b18a-d4fbbe04b9e9");
+            dimension5SizeSpecificData.ShapeSizeId = new Guid("a9d8144d-d70e-4e92-b18a-d4fbbe04b9e9");
             dimension5.Item[dimension5SizeSpecificData.Index] = dimension5SizeSpecificData;
             IConcreteDimensioningData dimension51 = dimension5.AddRowData();
             dimension51.NameOrFunction = "TELROZO4";

@@ -48,8 +48,8 @@ namespace Lanvemex.Components.Data.Templates
 				// Size-specific values hang off Data.Value. Each entry is created, filled and
 				// added the same way as the parent row.
 				Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificMeasurementOrFormulaData data270 = tableItemRefMeasurement269.Data.Value.SizeSpecificData.AddNew();
-				data270.SizeGuid = new System.Guid("135272");
-				data270.Value = 281352;
+				data270.ShapeSizeId = new System.Guid("135272");
+				data270.LengthInCm = 281352;
 				tableItemRefMeasurement269.Data.Value.SizeSpecificData.Add(data270);
 				// The row is added before the variable is reused, so the reassignment on the next
 				// line does not lose the first measurement.
@@ -62,15 +62,15 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefMeasurement269.ID = Key16.Parse("143370");
 				tableItemRefMeasurement269.FullName = "143379";
 				Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificMeasurementOrFormulaData data271 = tableItemRefMeasurement269.Data.Value.SizeSpecificData.AddNew();
-				data271.SizeGuid = new System.Guid("135272");
-				data271.Value = 281364;
+				data271.ShapeSizeId = new System.Guid("135272");
+				data271.LengthInCm = 281364;
 				tableItemRefMeasurement269.Data.Value.SizeSpecificData.Add(data271);
 				tableRefMeasurement267.Measurements.Add(tableItemRefMeasurement269);
 				// Formula rows follow the measurement rows. Their references point to measurement
 				// or formula entries by key.
 				Lanvemex.Components.Data.PatternData.Tables.ITableRefFormula tableRefFormula286 = shapeData.Tables.TableRefFormula;
 				Lanvemex.Components.Data.PatternData.Tables.ITableItemRefFormula tableItemRefFormula287 = tableRefFormula286.Formulas.AddNew();
-				tableItemRefFormula287.Formula = "143464";
+				tableItemRefFormula287.FormulaExpression = "143464";
 				// The array length and the index written on the next line are both constants. If
 				// the index is not below the length, the write throws IndexOutOfRangeException at
 				// run time. Slots that are not written stay null.
@@ -85,8 +85,8 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefFormula287.ID = Key16.Parse("143483");
 				tableItemRefFormula287.FullName = "143494";
 				Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificMeasurementOrFormulaData data288 = tableItemRefFormula287.Data.Value.SizeSpecificData.AddNew();
-				data288.SizeGuid = new System.Guid("135272");
-				data288.Value = 281388;
+				data288.ShapeSizeId = new System.Guid("135272");
+				data288.LengthInCm = 281388;
 				tableItemRefFormula287.Data.Value.SizeSpecificData.Add(data288);
 				tableRefFormula286.Formulas.Add(tableItemRefFormula287);
 				// Dimension rows. Each one has one size-specific value and two concrete start/end
@@ -104,7 +104,7 @@ namespace Lanvemex.Components.Data.Templates
 				// shape IDs.
 				tableItemRefDimensioning290.ParentDimensionID = new System.Nullable<Key16>(Key16.Parse("137458"));
 				Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificDimensioningData data291 = tableItemRefDimensioning290.Data.Value.SizeSpecificData.AddNew();
-				data291.SizeGuid = new System.Guid("135272");
+				data291.ShapeSizeId = new System.Guid("135272");
 				data291.Value = 281400;
 				// The cast is to short. Under unchecked, a constant outside the short range is
 				// truncated.
@@ -132,7 +132,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefDimensioning290.ID = Key16.Parse("137449");
 				tableItemRefDimensioning290.ParentDimensionID = new System.Nullable<Key16>(Key16.Parse("137458"));
 				Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificDimensioningData data294 = tableItemRefDimensioning290.Data.Value.SizeSpecificData.AddNew();
-				data294.SizeGuid = new System.Guid("135272");
+				data294.ShapeSizeId = new System.Guid("135272");
 				data294.Value = 281448;
 				data294.Precision = ((short)281456);
 				tableItemRefDimensioning290.Data.Value.SizeSpecificData.Add(data294);
@@ -158,7 +158,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefDimensioning290.ID = Key16.Parse("143633");
 				tableItemRefDimensioning290.ParentDimensionID = new System.Nullable<Key16>(Key16.Parse("138685"));
 				Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificDimensioningData data297 = tableItemRefDimensioning290.Data.Value.SizeSpecificData.AddNew();
-				data297.SizeGuid = new System.Guid("135272");
+				data297.ShapeSizeId = new System.Guid("135272");
 				tableItemRefDimensioning290.Data.Value.SizeSpecificData.Add(data297);
 				Lanvemex.Components.Data.PatternData.Tables.IConcreteDimensioningData data298 = tableItemRefDimensioning290.Data.Value.ConcreteData.AddNew();
 				// Both concrete pairs of this row start at the same point and end at different
@@ -181,7 +181,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefDimensioning290.ID = Key16.Parse("143579");
 				tableItemRefDimensioning290.ParentDimensionID = new System.Nullable<Key16>(Key16.Parse("138685"));
 				Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificDimensioningData data300 = tableItemRefDimensioning290.Data.Value.SizeSpecificData.AddNew();
-				data300.SizeGuid = new System.Guid("135272");
+				data300.ShapeSizeId = new System.Guid("135272");
 				tableItemRefDimensioning290.Data.Value.SizeSpecificData.Add(data300);
 				Lanvemex.Components.Data.PatternData.Tables.IConcreteDimensioningData data301 = tableItemRefDimensioning290.Data.Value.ConcreteData.AddNew();
 				data301.StartPointID = Key16.Parse("143597");
@@ -207,7 +207,7 @@ namespace Lanvemex.Components.Data.Templates
 				// changing this line too.
 				tableItemRefDimensioning290.ReferenceDimensionID = new System.Nullable<Key16>(Key16.Parse("143483"));
 				Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificDimensioningData data303 = tableItemRefDimensioning290.Data.Value.SizeSpecificData.AddNew();
-				data303.SizeGuid = new System.Guid("135272");
+				data303.ShapeSizeId = new System.Guid("135272");
 				tableItemRefDimensioning290.Data.Value.SizeSpecificData.Add(data303);
 				Lanvemex.Components.Data.PatternData.Tables.IConcreteDimensioningData data304 = tableItemRefDimensioning290.Data.Value.ConcreteData.AddNew();
 				data304.StartPointID = Key16.Parse("143671");
@@ -230,7 +230,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefDimensioning290.ID = Key16.Parse("143715");
 				tableItemRefDimensioning290.ParentDimensionID = new System.Nullable<Key16>(Key16.Parse("143370"));
 				Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificDimensioningData data306 = tableItemRefDimensioning290.Data.Value.SizeSpecificData.AddNew();
-				data306.SizeGuid = new System.Guid("135272");
+				data306.ShapeSizeId = new System.Guid("135272");
 				tableItemRefDimensioning290.Data.Value.SizeSpecificData.Add(data306);
 				Lanvemex.Components.Data.PatternData.Tables.IConcreteDimensioningData data307 = tableItemRefDimensioning290.Data.Value.ConcreteData.AddNew();
 				data307.StartPointID = Key16.Parse("143671");
@@ -459,7 +459,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeMetaData.SetCustomMetaData(metaDataKey, updatedMetaData);
 				// The size is found by the same Guid that is set on SizeGuid at the top. If it is
 				// missing, it is created with that Guid so later lookups find it.
-				Lanvemex.Components.Data.PatternData.Shape.IShapeSize shapeSize = shapeData.Sizes.FirstOrDefault((size) => (size.SizeGuid == (new System.Guid("135272"))));
+				Lanvemex.Components.Data.PatternData.Shape.IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault((size) => (size.SizeGuid == (new System.Guid("135272"))));
 				if ((shapeSize == null))
 				{
 					shapeSize = shapeData.AddSize("74325");
@@ -474,7 +474,7 @@ namespace Lanvemex.Components.Data.Templates
 					// checked just above.
 					Lanvemex.Components.Data.PatternData.Shape.ISingleShape singleShape329 = shapeData.AddSingleShape(shapeSize);
 					singleShape329.SetSize(281788, 281792);
-					singleShape329.InputType = ((Lanvemex.Components.Data.PatternData.Shape.ShapeInputType)(281796));
+					singleShape329.ShapeInputType = ((Lanvemex.Components.Data.PatternData.Shape.ShapeInputType)(281796));
 					singleShape329.ShapeID = Key16.Parse("135345");
 					Lanvemex.Components.Data.PatternData.Shape.IShapeElement shapeElement331 = singleShape329.Elements;
 					shapeElement331.MirrorType = ((Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType)(281800));
@@ -628,7 +628,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					Lanvemex.Components.Data.PatternData.Shape.ISingleShape singleShape339 = shapeData.AddSingleShape(shapeSize);
 					singleShape339.SetSize(282196, 282200);
-					singleShape339.InputType = ((Lanvemex.Components.Data.PatternData.Shape.ShapeInputType)(282204));
+					singleShape339.ShapeInputType = ((Lanvemex.Components.Data.PatternData.Shape.ShapeInputType)(282204));
 					singleShape339.ShapeID = Key16.Parse("74527");
 					Lanvemex.Components.Data.PatternData.Shape.IShapeElement shapeElement340 = singleShape339.Elements;
 					shapeElement340.MirrorType = ((Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType)(282208));
@@ -771,7 +771,7 @@ namespace Lanvemex.Components.Data.Templates
 					// mark items.
 					Lanvemex.Components.Data.PatternData.Shape.ISingleShape singleShape348 = shapeData.AddSingleShape(shapeSize);
 					singleShape348.SetSize(282604, 282608);
-					singleShape348.InputType = ((Lanvemex.Components.Data.PatternData.Shape.ShapeInputType)(282612));
+					singleShape348.ShapeInputType = ((Lanvemex.Components.Data.PatternData.Shape.ShapeInputType)(282612));
 					singleShape348.ShapeID = Key16.Parse("74354");
 					Lanvemex.Components.Data.PatternData.Shape.IShapeElement shapeElement350 = singleShape348.Elements;
 					shapeElement350.MirrorType = ((Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType)(282616));

@@ -339,7 +339,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint1 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint1.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 135345"));
       IGradingPointDependencyRef dependencyRef1 = tableItemRefGradingPoint1.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef1.SetDependingOnAxis(GradingPointDependencyOrientation.Vertical);
+      dependencyRef1.SetDependingOnAxis(GradingPointDependencyOrientation.OnVerticalAxis);
       dependencyRef1.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165523")));
       tableItemRefGradingPoint1.AddDependencyRef(dependencyRef1);
       tableItemRefGradingPoint1.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -348,7 +348,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint2 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint2.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 135345"));
       IGradingPointDependencyRef dependencyRef2 = tableItemRefGradingPoint2.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef2.SetDependingOnAxis(GradingPointDependencyOrientation.Vertical);
+      dependencyRef2.SetDependingOnAxis(GradingPointDependencyOrientation.OnVerticalAxis);
       dependencyRef2.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166164")));
       tableItemRefGradingPoint2.AddDependencyRef(dependencyRef2);
       tableItemRefGradingPoint2.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -357,7 +357,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint3 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint3.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 135345"));
       IGradingPointDependencyRef dependencyRef3 = tableItemRefGradingPoint3.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef3.SetDependingOnAxis(GradingPointDependencyOrientation.Vertical);
+      dependencyRef3.SetDependingOnAxis(GradingPointDependencyOrientation.OnVerticalAxis);
       dependencyRef3.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165514")));
       tableItemRefGradingPoint3.AddDependencyRef(dependencyRef3);
       tableItemRefGradingPoint3.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -366,7 +366,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint4 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint4.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 135345"));
       IGradingPointDependencyRef dependencyRef4 = tableItemRefGradingPoint4.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef4.SetDependingOnAxis(GradingPointDependencyOrientation.Vertical);
+      dependencyRef4.SetDependingOnAxis(GradingPointDependencyOrientation.OnVerticalAxis);
       dependencyRef4.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165505")));
       tableItemRefGradingPoint4.AddDependencyRef(dependencyRef4);
       tableItemRefGradingPoint4.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -375,7 +375,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint5 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint5.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 135345"));
       IGradingPointDependencyRef dependencyRef5 = tableItemRefGradingPoint5.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef5.SetDependingOnAxis(GradingPointDependencyOrientation.Vertical);
+      dependencyRef5.SetDependingOnAxis(GradingPointDependencyOrientation.OnVerticalAxis);
       dependencyRef5.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166316")));
       tableItemRefGradingPoint5.AddDependencyRef(dependencyRef5);
       tableItemRefGradingPoint5.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -384,7 +384,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint6 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint6.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 135345"));
       IGradingPointDependencyRef dependencyRef6 = tableItemRefGradingPoint6.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef6.SetDependingOnAxis(GradingPointDependencyOrientation.Vertical);
+      dependencyRef6.SetDependingOnAxis(GradingPointDependencyOrientation.OnVerticalAxis);
       dependencyRef6.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165928")));
       tableItemRefGradingPoint6.AddDependencyRef(dependencyRef6);
       tableItemRefGradingPoint6.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -395,7 +395,7 @@ namespace Lanvemex.Components.Data.Templates
       // first six, but the pairing is the same.
       tableItemRefGradingPoint7.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 74527"));
       IGradingPointDependencyRef dependencyRef7 = tableItemRefGradingPoint7.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef7.SetDependingOnAxis(GradingPointDependencyOrientation.Vertical);
+      dependencyRef7.SetDependingOnAxis(GradingPointDependencyOrientation.OnVerticalAxis);
       dependencyRef7.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164356")));
       tableItemRefGradingPoint7.AddDependencyRef(dependencyRef7);
       tableItemRefGradingPoint7.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -404,7 +404,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint8 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint8.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 74527"));
       IGradingPointDependencyRef dependencyRef8 = tableItemRefGradingPoint8.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef8.SetDependingOnAxis(GradingPointDependencyOrientation.Vertical);
+      dependencyRef8.SetDependingOnAxis(GradingPointDependencyOrientation.OnVerticalAxis);
       dependencyRef8.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164327")));
       tableItemRefGradingPoint8.AddDependencyRef(dependencyRef8);
       tableItemRefGradingPoint8.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -413,7 +413,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint9 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint9.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 74527"));
       IGradingPointDependencyRef dependencyRef9 = tableItemRefGradingPoint9.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef9.SetDependingOnAxis(GradingPointDependencyOrientation.Vertical);
+      dependencyRef9.SetDependingOnAxis(GradingPointDependencyOrientation.OnVerticalAxis);
       dependencyRef9.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164336")));
       tableItemRefGradingPoint9.AddDependencyRef(dependencyRef9);
       tableItemRefGradingPoint9.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -422,7 +422,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint10 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint10.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 74527"));
       IGradingPointDependencyRef dependencyRef10 = tableItemRefGradingPoint10.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef10.SetDependingOnAxis(GradingPointDependencyOrientation.Vertical);
+      dependencyRef10.SetDependingOnAxis(GradingPointDependencyOrientation.OnVerticalAxis);
       dependencyRef10.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164318")));
       tableItemRefGradingPoint10.AddDependencyRef(dependencyRef10);
       tableItemRefGradingPoint10.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -431,7 +431,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint11 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint11.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 74527"));
       IGradingPointDependencyRef dependencyRef11 = tableItemRefGradingPoint11.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef11.SetDependingOnAxis(GradingPointDependencyOrientation.Vertical);
+      dependencyRef11.SetDependingOnAxis(GradingPointDependencyOrientation.OnVerticalAxis);
       dependencyRef11.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166307")));
       tableItemRefGradingPoint11.AddDependencyRef(dependencyRef11);
       tableItemRefGradingPoint11.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -440,7 +440,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint12 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint12.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 74527"));
       IGradingPointDependencyRef dependencyRef12 = tableItemRefGradingPoint12.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef12.SetDependingOnAxis(GradingPointDependencyOrientation.Vertical);
+      dependencyRef12.SetDependingOnAxis(GradingPointDependencyOrientation.OnVerticalAxis);
       dependencyRef12.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165937")));
       tableItemRefGradingPoint12.AddDependencyRef(dependencyRef12);
       tableItemRefGradingPoint12.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -463,7 +463,7 @@ namespace Lanvemex.Components.Data.Templates
       // This point has two dependency refs: a horizontal axis dependency and an Origin on the
       // point added just above.
       IGradingPointDependencyRef dependencyRef14 = tableItemRefGradingPoint14.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef14.SetDependingOnAxis(GradingPointDependencyOrientation.Horizontal);
+      dependencyRef14.SetDependingOnAxis(GradingPointDependencyOrientation.OnHorizontalAxis);
       dependencyRef14.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 146039")));
       tableItemRefGradingPoint14.AddDependencyRef(dependencyRef14);
       tableItemRefGradingPoint14.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -477,7 +477,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint15 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint15.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 142851"));
       IGradingPointDependencyRef dependencyRef16 = tableItemRefGradingPoint15.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef16.SetDependingOnAxis(GradingPointDependencyOrientation.Horizontal);
+      dependencyRef16.SetDependingOnAxis(GradingPointDependencyOrientation.OnHorizontalAxis);
       dependencyRef16.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 146006")));
       tableItemRefGradingPoint15.AddDependencyRef(dependencyRef16);
       tableItemRefGradingPoint15.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -486,7 +486,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint16 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint16.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 142851"));
       IGradingPointDependencyRef dependencyRef17 = tableItemRefGradingPoint16.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef17.SetDependingOnAxis(GradingPointDependencyOrientation.Horizontal);
+      dependencyRef17.SetDependingOnAxis(GradingPointDependencyOrientation.OnHorizontalAxis);
       dependencyRef17.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 146028")));
       tableItemRefGradingPoint16.AddDependencyRef(dependencyRef17);
       tableItemRefGradingPoint16.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -495,7 +495,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint17 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint17.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 142851"));
       IGradingPointDependencyRef dependencyRef18 = tableItemRefGradingPoint17.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef18.SetDependingOnAxis(GradingPointDependencyOrientation.Horizontal);
+      dependencyRef18.SetDependingOnAxis(GradingPointDependencyOrientation.OnHorizontalAxis);
       dependencyRef18.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 146050")));
       tableItemRefGradingPoint17.AddDependencyRef(dependencyRef18);
       tableItemRefGradingPoint17.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -504,7 +504,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint18 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint18.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 142851"));
       IGradingPointDependencyRef dependencyRef19 = tableItemRefGradingPoint18.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef19.SetDependingOnAxis(GradingPointDependencyOrientation.Vertical);
+      dependencyRef19.SetDependingOnAxis(GradingPointDependencyOrientation.OnVerticalAxis);
       dependencyRef19.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143242")));
       tableItemRefGradingPoint18.AddDependencyRef(dependencyRef19);
       tableItemRefGradingPoint18.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -513,7 +513,7 @@ namespace Lanvemex.Components.Data.Templates
       ITableItemRefGradingPoint tableItemRefGradingPoint19 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint19.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 142851"));
       IGradingPointDependencyRef dependencyRef20 = tableItemRefGradingPoint19.SetDependencyRef(GradingPointDependendyKind.Dependency);
-      dependencyRef20.SetDependingOnAxis(GradingPointDependencyOrientation.Vertical);
+      dependencyRef20.SetDependingOnAxis(GradingPointDependencyOrientation.OnVerticalAxis);
       dependencyRef20.SetDependencyToIndex(new Key16?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 142951")));
       tableItemRefGradingPoint19.AddDependencyRef(dependencyRef20);
       tableItemRefGradingPoint19.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -622,7 +622,7 @@ namespace Lanvemex.Components.Data.Templates
         // entries that set LineLocation.Right mirror the preceding left entry and use the partner
         // start point.
         ITableItemRefShapeLine item1 = partSpecificLines1.GetItem();
-        item1.SetCurveType(ShapeCurveType.Straight);
+        item1.SetCurveType(ShapeCurveType.Line);
         item1.SetCPstart(137800);
         item1.SetCPend(137835);
         item1.SetStart(137870);
@@ -636,8 +636,8 @@ namespace Lanvemex.Components.Data.Templates
         item1.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136345"));
         partSpecificLines1.Add(item1);
         ITableItemRefShapeLine item2 = partSpecificLines1.GetItem();
-        item2.SetCurveType(ShapeCurveType.Straight);
-        item2.SetStartLocation(LineLocation.Right);
+        item2.SetCurveType(ShapeCurveType.Line);
+        item2.SetStartLocation(LineLocation.RightHalf);
         item2.SetCPstart(138129);
         item2.SetCPend(138164);
         item2.SetStart(138197);
@@ -672,7 +672,7 @@ namespace Lanvemex.Components.Data.Templates
         partSpecificLines1.Add(item3);
         ITableItemRefShapeLine item4 = partSpecificLines1.GetItem();
         item4.SetCurveType(ShapeCurveType.Curve);
-        item4.SetStartLocation(LineLocation.Right);
+        item4.SetStartLocation(LineLocation.RightHalf);
         item4.SetCPstart(138824);
         item4.SetCPend(138859);
         item4.SetStartAngle((ushort) 270);
@@ -690,7 +690,7 @@ namespace Lanvemex.Components.Data.Templates
         item4.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136315"));
         partSpecificLines1.Add(item4);
         ITableItemRefShapeLine item5 = partSpecificLines1.GetItem();
-        item5.SetCurveType(ShapeCurveType.Straight);
+        item5.SetCurveType(ShapeCurveType.Line);
         item5.SetCPstart(139147);
         item5.SetCPend(139181);
         item5.SetStart(139216);
@@ -706,8 +706,8 @@ namespace Lanvemex.Components.Data.Templates
         item5.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136345"));
         partSpecificLines1.Add(item5);
         ITableItemRefShapeLine item6 = partSpecificLines1.GetItem();
-        item6.SetCurveType(ShapeCurveType.Straight);
-        item6.SetStartLocation(LineLocation.Right);
+        item6.SetCurveType(ShapeCurveType.Line);
+        item6.SetStartLocation(LineLocation.RightHalf);
         item6.SetCPstart(139475);
         item6.SetCPend(139510);
         item6.SetStart(139544);
@@ -740,7 +740,7 @@ namespace Lanvemex.Components.Data.Templates
         shapeElement1.AddPlot(new Key16((ushort) 25));
         ITableRefShapeLine partSpecificLines1 = singleShape1.GetPartSpecificLines();
         ITableItemRefShapeLine tableItemRefShapeLine = partSpecificLines1.GetItem();
-        tableItemRefShapeLine.SetCurveType(ShapeCurveType.Straight);
+        tableItemRefShapeLine.SetCurveType(ShapeCurveType.Line);
         tableItemRefShapeLine.SetCPstart(141237);
         tableItemRefShapeLine.SetCPend(141259);
         tableItemRefShapeLine.SetStart(141281);
@@ -754,8 +754,8 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136345"));
         partSpecificLines1.Add(tableItemRefShapeLine);
         ITableItemRefShapeLine item1 = partSpecificLines1.GetItem();
-        item1.SetCurveType(ShapeCurveType.Straight);
-        item1.SetStartLocation(LineLocation.Right);
+        item1.SetCurveType(ShapeCurveType.Line);
+        item1.SetStartLocation(LineLocation.RightHalf);
         item1.SetCPstart(141496);
         item1.SetCPend(141518);
         item1.SetStart(141540);
@@ -788,7 +788,7 @@ namespace Lanvemex.Components.Data.Templates
         partSpecificLines1.Add(item2);
         ITableItemRefShapeLine item3 = partSpecificLines1.GetItem();
         item3.SetCurveType(ShapeCurveType.Curve);
-        item3.SetStartLocation(LineLocation.Right);
+        item3.SetStartLocation(LineLocation.RightHalf);
         item3.SetCPstart(141970);
         item3.SetCPend(141990);
         item3.SetStartAngle((ushort) 270);
@@ -806,7 +806,7 @@ namespace Lanvemex.Components.Data.Templates
         item3.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136315"));
         partSpecificLines1.Add(item3);
         ITableItemRefShapeLine item4 = partSpecificLines1.GetItem();
-        item4.SetCurveType(ShapeCurveType.Straight);
+        item4.SetCurveType(ShapeCurveType.Line);
         item4.SetCPstart(142241);
         item4.SetCPend(142263);
         item4.SetStart(142285);
@@ -821,8 +821,8 @@ namespace Lanvemex.Components.Data.Templates
         item4.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136345"));
         partSpecificLines1.Add(item4);
         ITableItemRefShapeLine item5 = partSpecificLines1.GetItem();
-        item5.SetCurveType(ShapeCurveType.Straight);
-        item5.SetStartLocation(LineLocation.Right);
+        item5.SetCurveType(ShapeCurveType.Line);
+        item5.SetStartLocation(LineLocation.RightHalf);
         item5.SetCPstart(142381);
         item5.SetCPend(142403);
         item5.SetStart(142425);
@@ -856,7 +856,7 @@ namespace Lanvemex.Components.Data.Templates
         singleShape2.AddPlot(new Key16((ushort) 35));
         ITableRefShapeLine partSpecificLines1 = singleShape1.GetPartSpecificLines();
         ITableItemRefShapeLine item1 = partSpecificLines1.GetItem();
-        item1.SetCurveType(ShapeCurveType.Straight);
+        item1.SetCurveType(ShapeCurveType.Line);
         item1.SetCPstart(142417);
         item1.SetCPend(142439);
         item1.SetStart(142461);
@@ -888,7 +888,7 @@ namespace Lanvemex.Components.Data.Templates
         item2.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136285"));
         partSpecificLines1.Add(item2);
         ITableItemRefShapeLine item3 = partSpecificLines1.GetItem();
-        item3.SetCurveType(ShapeCurveType.Straight);
+        item3.SetCurveType(ShapeCurveType.Line);
         item3.SetCPstart(142844);
         item3.SetCPend(142867);
         item3.SetStart(142890);
@@ -903,8 +903,8 @@ namespace Lanvemex.Components.Data.Templates
         item3.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136345"));
         partSpecificLines1.Add(item3);
         ITableItemRefShapeLine item4 = partSpecificLines1.GetItem();
-        item4.SetCurveType(ShapeCurveType.Straight);
-        item4.SetStartLocation(LineLocation.Right);
+        item4.SetCurveType(ShapeCurveType.Line);
+        item4.SetStartLocation(LineLocation.RightHalf);
         item4.SetCPstart(143089);
         item4.SetCPend(143112);
         item4.SetStart(143134);
@@ -919,7 +919,7 @@ namespace Lanvemex.Components.Data.Templates
         partSpecificLines1.Add(item4);
         ITableItemRefShapeLine item5 = partSpecificLines1.GetItem();
         item5.SetCurveType(ShapeCurveType.Curve);
-        item5.SetStartLocation(LineLocation.Right);
+        item5.SetStartLocation(LineLocation.RightHalf);
         item5.SetCPstart(143341);
         item5.SetCPend(143363);
         item5.SetStartAngle((ushort) 270);
@@ -937,8 +937,8 @@ namespace Lanvemex.Components.Data.Templates
         item5.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136315"));
         partSpecificLines1.Add(item5);
         ITableItemRefShapeLine item6 = partSpecificLines1.GetItem();
-        item6.SetCurveType(ShapeCurveType.Straight);
-        item6.SetStartLocation(LineLocation.Right);
+        item6.SetCurveType(ShapeCurveType.Line);
+        item6.SetStartLocation(LineLocation.RightHalf);
         item6.SetCPstart(143551);
         item6.SetCPend(143573);
         item6.SetStart(143595);
@@ -969,7 +969,7 @@ namespace Lanvemex.Components.Data.Templates
         shapeElement1.AddPlot(new Key16((ushort) 45));
         ITableRefShapeLine partSpecificLines1 = singleShape1.GetPartSpecificLines();
         ITableItemRefShapeLine tableItemRefShapeLine = partSpecificLines1.GetItem();
-        tableItemRefShapeLine.SetCurveType(ShapeCurveType.Straight);
+        tableItemRefShapeLine.SetCurveType(ShapeCurveType.Line);
         tableItemRefShapeLine.SetCPstart(142648);
         tableItemRefShapeLine.SetCPend(142670);
         tableItemRefShapeLine.SetStart(142692);
@@ -1001,7 +1001,7 @@ namespace Lanvemex.Components.Data.Templates
         item1.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136285"));
         partSpecificLines1.Add(item1);
         ITableItemRefShapeLine item2 = partSpecificLines1.GetItem();
-        item2.SetCurveType(ShapeCurveType.Straight);
+        item2.SetCurveType(ShapeCurveType.Line);
         item2.SetCPstart(143113);
         item2.SetCPend(143137);
         item2.SetStart(143158);
@@ -1016,8 +1016,8 @@ namespace Lanvemex.Components.Data.Templates
         item2.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136345"));
         partSpecificLines1.Add(item2);
         ITableItemRefShapeLine item3 = partSpecificLines1.GetItem();
-        item3.SetCurveType(ShapeCurveType.Straight);
-        item3.SetStartLocation(LineLocation.Right);
+        item3.SetCurveType(ShapeCurveType.Line);
+        item3.SetStartLocation(LineLocation.RightHalf);
         item3.SetCPstart(143359);
         item3.SetCPend(143379);
         item3.SetStart(143403);
@@ -1032,7 +1032,7 @@ namespace Lanvemex.Components.Data.Templates
         partSpecificLines1.Add(item3);
         ITableItemRefShapeLine item4 = partSpecificLines1.GetItem();
         item4.SetCurveType(ShapeCurveType.Curve);
-        item4.SetStartLocation(LineLocation.Right);
+        item4.SetStartLocation(LineLocation.RightHalf);
         item4.SetCPstart(143601);
         item4.SetCPend(143623);
         item4.SetStartAngle((ushort) 270);
@@ -1050,8 +1050,8 @@ namespace Lanvemex.Components.Data.Templates
         item4.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136315"));
         partSpecificLines1.Add(item4);
         ITableItemRefShapeLine item5 = partSpecificLines1.GetItem();
-        item5.SetCurveType(ShapeCurveType.Straight);
-        item5.SetStartLocation(LineLocation.Right);
+        item5.SetCurveType(ShapeCurveType.Line);
+        item5.SetStartLocation(LineLocation.RightHalf);
         item5.SetCPstart(143811);
         item5.SetCPend(143833);
         item5.SetStart(143855);
@@ -1088,7 +1088,7 @@ namespace Lanvemex.Components.Data.Templates
         singleShape2.AddPlot(new Key16((ushort) 58));
         ITableRefShapeLine partSpecificLines1 = singleShape1.GetPartSpecificLines();
         ITableItemRefShapeLine item1 = partSpecificLines1.GetItem();
-        item1.SetCurveType(ShapeCurveType.Straight);
+        item1.SetCurveType(ShapeCurveType.Line);
         item1.SetCPstart(144201);
         item1.SetCPend(144223);
         item1.SetStart(144245);
@@ -1102,7 +1102,7 @@ namespace Lanvemex.Components.Data.Templates
         item1.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 141905"));
         partSpecificLines1.Add(item1);
         ITableItemRefShapeLine item2 = partSpecificLines1.GetItem();
-        item2.SetCurveType(ShapeCurveType.Straight);
+        item2.SetCurveType(ShapeCurveType.Line);
         item2.SetCPstart(144341);
         item2.SetCPend(144363);
         item2.SetStart(144385);
@@ -1116,8 +1116,8 @@ namespace Lanvemex.Components.Data.Templates
         item2.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 141965"));
         partSpecificLines1.Add(item2);
         ITableItemRefShapeLine item3 = partSpecificLines1.GetItem();
-        item3.SetCurveType(ShapeCurveType.Straight);
-        item3.SetStartLocation(LineLocation.Right);
+        item3.SetCurveType(ShapeCurveType.Line);
+        item3.SetStartLocation(LineLocation.RightHalf);
         item3.SetCPstart(144501);
         item3.SetCPend(144523);
         item3.SetStart(144545);
@@ -1130,8 +1130,8 @@ namespace Lanvemex.Components.Data.Templates
         item3.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 141946"));
         partSpecificLines1.Add(item3);
         ITableItemRefShapeLine item4 = partSpecificLines1.GetItem();
-        item4.SetCurveType(ShapeCurveType.Straight);
-        item4.SetStartLocation(LineLocation.Right);
+        item4.SetCurveType(ShapeCurveType.Line);
+        item4.SetStartLocation(LineLocation.RightHalf);
         item4.SetCPstart(144641);
         item4.SetCPend(144663);
         item4.SetStart(144685);
@@ -1145,7 +1145,7 @@ namespace Lanvemex.Components.Data.Templates
         item4.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 141946"));
         partSpecificLines1.Add(item4);
         ITableItemRefShapeLine item5 = partSpecificLines1.GetItem();
-        item5.SetCurveType(ShapeCurveType.Straight);
+        item5.SetCurveType(ShapeCurveType.Line);
         item5.SetCPstart(144801);
         item5.SetCPend(144823);
         item5.SetStart(144845);
@@ -1158,8 +1158,8 @@ namespace Lanvemex.Components.Data.Templates
         item5.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 135659"));
         partSpecificLines1.Add(item5);
         ITableItemRefShapeLine item6 = partSpecificLines1.GetItem();
-        item6.SetCurveType(ShapeCurveType.Straight);
-        item6.SetStartLocation(LineLocation.Right);
+        item6.SetCurveType(ShapeCurveType.Line);
+        item6.SetStartLocation(LineLocation.RightHalf);
         item6.SetCPstart(144941);
         item6.SetCPend(144963);
         item6.SetStart(144985);
@@ -1172,7 +1172,7 @@ namespace Lanvemex.Components.Data.Templates
         item6.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 135719"));
         partSpecificLines1.Add(item6);
         ITableItemRefShapeLine item7 = partSpecificLines1.GetItem();
-        item7.SetCurveType(ShapeCurveType.Straight);
+        item7.SetCurveType(ShapeCurveType.Line);
         item7.SetCPstart(145081);
         item7.SetCPend(145103);
         item7.SetStart(145125);
@@ -1188,8 +1188,8 @@ namespace Lanvemex.Components.Data.Templates
         item7.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136345"));
         partSpecificLines1.Add(item7);
         ITableItemRefShapeLine item8 = partSpecificLines1.GetItem();
-        item8.SetCurveType(ShapeCurveType.Straight);
-        item8.SetStartLocation(LineLocation.Right);
+        item8.SetCurveType(ShapeCurveType.Line);
+        item8.SetStartLocation(LineLocation.RightHalf);
         item8.SetCPstart(145221);
         item8.SetCPend(145243);
         item8.SetStart(145265);
@@ -1203,8 +1203,8 @@ namespace Lanvemex.Components.Data.Templates
         item8.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136375"));
         partSpecificLines1.Add(item8);
         ITableItemRefShapeLine item9 = partSpecificLines1.GetItem();
-        item9.SetCurveType(ShapeCurveType.Straight);
-        item9.SetStartLocation(LineLocation.Right);
+        item9.SetCurveType(ShapeCurveType.Line);
+        item9.SetStartLocation(LineLocation.RightHalf);
         item9.SetCPstart(145361);
         item9.SetCPend(145383);
         item9.SetStart(145405);
@@ -1271,7 +1271,7 @@ namespace Lanvemex.Components.Data.Templates
         shapeElement1.AddPlot(new Key16((ushort) 79));
         ITableRefShapeLine partSpecificLines1 = singleShape1.GetPartSpecificLines();
         ITableItemRefShapeLine tableItemRefShapeLine = partSpecificLines1.GetItem();
-        tableItemRefShapeLine.SetCurveType(ShapeCurveType.Straight);
+        tableItemRefShapeLine.SetCurveType(ShapeCurveType.Line);
         tableItemRefShapeLine.SetCPstart(145601);
         tableItemRefShapeLine.SetCPend(145623);
         tableItemRefShapeLine.SetStart(145645);
@@ -1283,7 +1283,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 141905"));
         partSpecificLines1.Add(tableItemRefShapeLine);
         ITableItemRefShapeLine item1 = partSpecificLines1.GetItem();
-        item1.SetCurveType(ShapeCurveType.Straight);
+        item1.SetCurveType(ShapeCurveType.Line);
         item1.SetCPstart(145741);
         item1.SetCPend(145763);
         item1.SetStart(145785);
@@ -1296,8 +1296,8 @@ namespace Lanvemex.Components.Data.Templates
         item1.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 141965"));
         partSpecificLines1.Add(item1);
         ITableItemRefShapeLine item2 = partSpecificLines1.GetItem();
-        item2.SetCurveType(ShapeCurveType.Straight);
-        item2.SetStartLocation(LineLocation.Right);
+        item2.SetCurveType(ShapeCurveType.Line);
+        item2.SetStartLocation(LineLocation.RightHalf);
         item2.SetCPstart(145901);
         item2.SetCPend(145923);
         item2.SetStart(145945);
@@ -1310,8 +1310,8 @@ namespace Lanvemex.Components.Data.Templates
         item2.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 141946"));
         partSpecificLines1.Add(item2);
         ITableItemRefShapeLine item3 = partSpecificLines1.GetItem();
-        item3.SetCurveType(ShapeCurveType.Straight);
-        item3.SetStartLocation(LineLocation.Right);
+        item3.SetCurveType(ShapeCurveType.Line);
+        item3.SetStartLocation(LineLocation.RightHalf);
         item3.SetCPstart(146041);
         item3.SetCPend(146063);
         item3.SetStart(146085);
@@ -1325,7 +1325,7 @@ namespace Lanvemex.Components.Data.Templates
         item3.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 141946"));
         partSpecificLines1.Add(item3);
         ITableItemRefShapeLine item4 = partSpecificLines1.GetItem();
-        item4.SetCurveType(ShapeCurveType.Straight);
+        item4.SetCurveType(ShapeCurveType.Line);
         item4.SetCPstart(146201);
         item4.SetCPend(146223);
         item4.SetStart(146245);
@@ -1338,8 +1338,8 @@ namespace Lanvemex.Components.Data.Templates
         item4.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 135659"));
         partSpecificLines1.Add(item4);
         ITableItemRefShapeLine item5 = partSpecificLines1.GetItem();
-        item5.SetCurveType(ShapeCurveType.Straight);
-        item5.SetStartLocation(LineLocation.Right);
+        item5.SetCurveType(ShapeCurveType.Line);
+        item5.SetStartLocation(LineLocation.RightHalf);
         item5.SetCPstart(146341);
         item5.SetCPend(146363);
         item5.SetStart(146385);
@@ -1352,7 +1352,7 @@ namespace Lanvemex.Components.Data.Templates
         item5.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 135719"));
         partSpecificLines1.Add(item5);
         ITableItemRefShapeLine item6 = partSpecificLines1.GetItem();
-        item6.SetCurveType(ShapeCurveType.Straight);
+        item6.SetCurveType(ShapeCurveType.Line);
         item6.SetCPstart(146481);
         item6.SetCPend(146503);
         item6.SetStart(146525);
@@ -1367,8 +1367,8 @@ namespace Lanvemex.Components.Data.Templates
         item6.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136345"));
         partSpecificLines1.Add(item6);
         ITableItemRefShapeLine item7 = partSpecificLines1.GetItem();
-        item7.SetCurveType(ShapeCurveType.Straight);
-        item7.SetStartLocation(LineLocation.Right);
+        item7.SetCurveType(ShapeCurveType.Line);
+        item7.SetStartLocation(LineLocation.RightHalf);
         item7.SetCPstart(146621);
         item7.SetCPend(146643);
         item7.SetStart(146665);
@@ -1382,8 +1382,8 @@ namespace Lanvemex.Components.Data.Templates
         item7.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136375"));
         partSpecificLines1.Add(item7);
         ITableItemRefShapeLine item8 = partSpecificLines1.GetItem();
-        item8.SetCurveType(ShapeCurveType.Straight);
-        item8.SetStartLocation(LineLocation.Right);
+        item8.SetCurveType(ShapeCurveType.Line);
+        item8.SetStartLocation(LineLocation.RightHalf);
         item8.SetCPstart(146761);
         item8.SetCPend(146783);
         item8.SetStart(146805);

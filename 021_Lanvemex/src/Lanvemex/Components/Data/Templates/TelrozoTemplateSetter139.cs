@@ -1540,7 +1540,7 @@ namespace Lanvemex.Components.Data.Templates
             grd2.GradingRule = (135345);
             var grd2_1 = grd2.CreateRef();
 
-            grd2_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd2_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd2_1.GradingPointIndex = 165523;
@@ -1574,7 +1574,7 @@ namespace Lanvemex.Components.Data.Templates
             grd4.GradingRule = 135345;
             var grd4_1 = grd4.CreateRef();
 
-            grd4_1.GradingPointOrientation = GradingPointDependencyOrientation.Vertical;
+            grd4_1.GradingPointOrientation = GradingPointDependencyOrientation.OnVerticalAxis;
 
 
             grd4_1.GradingPointIndex = 165514;
@@ -1591,7 +1591,7 @@ namespace Lanvemex.Components.Data.Templates
             grd5.GradingRule = 135345;
             var grd5_1 = grd5.CreateRef();
 
-            grd5_1.GradingPointOrientation = GradingPointDependencyOrientation.Vertical;
+            grd5_1.GradingPointOrientation = GradingPointDependencyOrientation.OnVerticalAxis;
 
 
             grd5_1.GradingPointIndex = 165505;
@@ -1625,7 +1625,7 @@ namespace Lanvemex.Components.Data.Templates
             grd7.GradingRule = 135345;
             var grd7_1 = grd7.CreateRef();
 
-            grd7_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd7_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd7_1.GradingPointIndex = 165928;
@@ -1645,7 +1645,7 @@ namespace Lanvemex.Components.Data.Templates
             grd8.GradingRule = 74527;
             var grd8_1 = grd8.CreateRef();
 
-            grd8_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd8_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd8_1.GradingPointIndex = 164327;
@@ -1662,7 +1662,7 @@ namespace Lanvemex.Components.Data.Templates
             grd9.GradingRule = 74527;
             var grd9_1 = grd9.CreateRef();
 
-            grd9_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd9_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd9_1.GradingPointIndex = 164318;
@@ -1694,7 +1694,7 @@ namespace Lanvemex.Components.Data.Templates
             grd10.AddDependency(grd10_1);
             var grd10_2 = grd10.CreateRef();
 
-            grd10_2.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd10_2.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd10_2.GradingPointIndex = 164327;
@@ -1712,7 +1712,7 @@ namespace Lanvemex.Components.Data.Templates
             grd11.GradingRule = 74527;
             var grd11_1 = grd11.CreateRef();
 
-            grd11_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd11_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd11_1.GradingPointIndex = 164356;
@@ -1729,7 +1729,7 @@ namespace Lanvemex.Components.Data.Templates
             grd12.GradingRule = 74527;
             var grd12_1 = grd12.CreateRef();
 
-            grd12_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd12_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd12_1.GradingPointIndex = 164336;
@@ -1757,7 +1757,7 @@ namespace Lanvemex.Components.Data.Templates
             grd13.AddDependency(grd13_1);
             var grd13_2 = grd13.CreateRef();
 
-            grd13_2.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd13_2.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd13_2.GradingPointIndex = 135585;
@@ -1772,7 +1772,7 @@ namespace Lanvemex.Components.Data.Templates
             grd14.GradingRule = 74527;
             var grd14_1 = grd14.CreateRef();
 
-            grd14_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd14_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd14_1.GradingPointIndex = 166307;
@@ -1789,7 +1789,7 @@ namespace Lanvemex.Components.Data.Templates
             grd15.GradingRule = 74527;
             var grd15_1 = grd15.CreateRef();
 
-            grd15_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd15_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd15_1.GradingPointIndex = 165937;
@@ -1825,7 +1825,7 @@ namespace Lanvemex.Components.Data.Templates
             grd17.GradingRule = 143017;
             var grd17_1 = grd17.CreateRef();
 
-            grd17_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd17_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd17_1.GradingPointIndex = 143055;
@@ -1847,7 +1847,7 @@ namespace Lanvemex.Components.Data.Templates
             grd18.GradingRule = 143017;
             var grd18_1 = grd18.CreateRef();
 
-            grd18_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd18_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd18_1.GradingPointIndex = 143077;
@@ -1864,7 +1864,7 @@ namespace Lanvemex.Components.Data.Templates
             grd19.GradingRule = 143017;
             var grd19_1 = grd19.CreateRef();
 
-            grd19_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd19_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd19_1.GradingPointIndex = 143044;
@@ -1881,7 +1881,7 @@ namespace Lanvemex.Components.Data.Templates
             grd20.GradingRule = 143017;
             var grd20_1 = grd20.CreateRef();
 
-            grd20_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd20_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd20_1.GradingPointIndex = 143066;
@@ -1898,7 +1898,7 @@ namespace Lanvemex.Components.Data.Templates
             grd21.GradingRule = 143017;
             var grd21_1 = grd21.CreateRef();
 
-            grd21_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd21_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd21_1.GradingPointIndex = 143099;
@@ -1915,7 +1915,7 @@ namespace Lanvemex.Components.Data.Templates
             grd22.GradingRule = 143017;
             var grd22_1 = grd22.CreateRef();
 
-            grd22_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd22_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd22_1.GradingPointIndex = 143088;
@@ -1932,7 +1932,7 @@ namespace Lanvemex.Components.Data.Templates
             grd23.GradingRule = 143017;
             var grd23_1 = grd23.CreateRef();
 
-            grd23_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd23_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd23_1.GradingPointIndex = 143132;
@@ -1968,7 +1968,7 @@ namespace Lanvemex.Components.Data.Templates
             grd25.GradingRule = 66262;
             var grd25_1 = grd25.CreateRef();
 
-            grd25_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd25_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd25_1.GradingPointIndex = 143165;
@@ -1990,7 +1990,7 @@ namespace Lanvemex.Components.Data.Templates
             grd26.GradingRule = 66262;
             var grd26_1 = grd26.CreateRef();
 
-            grd26_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd26_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd26_1.GradingPointIndex = 143187;
@@ -2007,7 +2007,7 @@ namespace Lanvemex.Components.Data.Templates
             grd27.GradingRule = 66262;
             var grd27_1 = grd27.CreateRef();
 
-            grd27_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd27_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd27_1.GradingPointIndex = 143154;
@@ -2024,7 +2024,7 @@ namespace Lanvemex.Components.Data.Templates
             grd28.GradingRule = 66262;
             var grd28_1 = grd28.CreateRef();
 
-            grd28_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd28_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd28_1.GradingPointIndex = 143176;
@@ -2041,7 +2041,7 @@ namespace Lanvemex.Components.Data.Templates
             grd29.GradingRule = 66262;
             var grd29_1 = grd29.CreateRef();
 
-            grd29_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd29_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd29_1.GradingPointIndex = 143209;
@@ -2058,7 +2058,7 @@ namespace Lanvemex.Components.Data.Templates
             grd30.GradingRule = 66262;
             var grd30_1 = grd30.CreateRef();
 
-            grd30_1.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd30_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd30_1.GradingPointIndex = 143198;
@@ -2077,7 +2077,7 @@ namespace Lanvemex.Components.Data.Templates
             // depends on 143220 and produces 143286. 143220 reappears as pts30's MainLine_Color.
             var grd31 = grd32.CreateRef();
 
-            grd31.GradingPointOrientation = GradingPointDependencyOrientation.Horizontal;
+            grd31.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
             grd31.GradingPointIndex = 143220;
@@ -2144,7 +2144,7 @@ namespace Lanvemex.Components.Data.Templates
             // example, 165928 is grd6's NewComponentIndex and 166316 is grd7's. Renumbering a
             // grading point does not carry over to these literals.
             ITableItemRefShapeLine pts1 = shapeData.CreateLineShapeData();
-            pts1.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts1.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts1.MainLine_Color = (165928);
@@ -2153,10 +2153,10 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts1);
 
             ITableItemRefShapeLine pts2 = shapeData.CreateLineShapeData();
-            pts2.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts2.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts2.LineLocation = LineLocation.OppositeEdge;
+            pts2.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts2.MainLine_Color = (166316);
             pts2.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
@@ -2164,7 +2164,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts2);
 
             ITableItemRefShapeLine pts3 = shapeData.CreateLineShapeData();
-            pts3.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts3.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts3.SecondControlPoint_Placement = 51;
@@ -2173,10 +2173,10 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts3);
 
             ITableItemRefShapeLine pts4 = shapeData.CreateLineShapeData();
-            pts4.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts4.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts4.LineLocation = LineLocation.OppositeEdge;
+            pts4.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts4.MainLine_Color = (165514);
             pts4.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
@@ -2184,7 +2184,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts4);
 
             ITableItemRefShapeLine pts5 = shapeData.CreateLineShapeData();
-            pts5.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts5.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts5.MainLine_Color = (165937);
@@ -2194,10 +2194,10 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts5);
 
             ITableItemRefShapeLine pts6 = shapeData.CreateLineShapeData();
-            pts6.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts6.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts6.LineLocation = LineLocation.OppositeEdge;
+            pts6.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts6.MainLine_Color = (166307);
             pts6.MainLine_Width = (166337);
@@ -2206,7 +2206,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts6);
 
             ITableItemRefShapeLine pts7 = shapeData.CreateLineShapeData();
-            pts7.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts7.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts7.MainLine_Color = (143044);
@@ -2216,7 +2216,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts7);
 
             ITableItemRefShapeLine pts8 = shapeData.CreateLineShapeData();
-            pts8.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts8.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts8.MainLine_Color = (143066);
@@ -2227,10 +2227,10 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts8);
 
             ITableItemRefShapeLine pts9 = shapeData.CreateLineShapeData();
-            pts9.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts9.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts9.LineLocation = LineLocation.OppositeEdge;
+            pts9.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts9.MainLine_Color = (143055);
             pts9.MainLine_Width = (141935);
@@ -2240,10 +2240,10 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts9);
 
             ITableItemRefShapeLine pts10 = shapeData.CreateLineShapeData();
-            pts10.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts10.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts10.LineLocation = LineLocation.OppositeEdge;
+            pts10.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts10.MainLine_Color = (143077);
             pts10.VisibleLine_YesNo = (true);
@@ -2254,7 +2254,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts10);
 
             ITableItemRefShapeLine pts11 = shapeData.CreateLineShapeData();
-            pts11.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts11.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts11.MainLine_Color = (143088);
@@ -2265,10 +2265,10 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts11);
 
             ITableItemRefShapeLine pts12 = shapeData.CreateLineShapeData();
-            pts12.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts12.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts12.LineLocation = LineLocation.OppositeEdge;
+            pts12.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts12.MainLine_Color = (143099);
             pts12.MainLine_Width = (144203);
@@ -2278,7 +2278,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts12);
 
             ITableItemRefShapeLine pts13 = shapeData.CreateLineShapeData();
-            pts13.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts13.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts13.MainLine_LineType = new UnionKeyOrId(143132);
@@ -2290,7 +2290,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts13);
 
             ITableItemRefShapeLine pts14 = shapeData.CreateLineShapeData();
-            pts14.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts14.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts14.MainLine_Color = (147408);
@@ -2300,10 +2300,10 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts14);
 
             ITableItemRefShapeLine pts15 = shapeData.CreateLineShapeData();
-            pts15.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts15.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts15.LineLocation = LineLocation.OppositeEdge;
+            pts15.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts15.MainLine_Color = (143165);
             pts15.MinLengths_Both = (145686);
@@ -2314,7 +2314,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts15);
 
             ITableItemRefShapeLine pts16 = shapeData.CreateLineShapeData();
-            pts16.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts16.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts16.Guid = new Guid("7be6b89f-c72d-4c5c-841d-069c64d67fcd");
@@ -2332,12 +2332,12 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts16);
 
             ITableItemRefShapeLine pts17 = shapeData.CreateLineShapeData();
-            pts17.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts17.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts17.Guid = new Guid("0985e973-d879-443d-8ac9-f9957fad94f4");
 
-            pts17.LineLocation = LineLocation.OppositeEdge;
+            pts17.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts17.MainLine_Color = (143187);
 
@@ -2348,7 +2348,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts17);
 
             ITableItemRefShapeLine pts18 = shapeData.CreateLineShapeData();
-            pts18.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts18.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts18.Guid = new Guid("e9f72fa8-72d7-4985-87b8-2ca0cb53d959");
@@ -2364,10 +2364,10 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts18);
 
             ITableItemRefShapeLine pts19 = shapeData.CreateLineShapeData();
-            pts19.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts19.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts19.LineLocation = LineLocation.OppositeEdge;
+            pts19.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts19.MainLine_Color = (143209);
 
@@ -2378,7 +2378,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts19);
 
             ITableItemRefShapeLine pts20 = shapeData.CreateLineShapeData();
-            pts20.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts20.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts20.MainLine_Color = (143154);
@@ -2390,12 +2390,12 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts20);
 
             ITableItemRefShapeLine pts21 = shapeData.CreateLineShapeData();
-            pts21.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts21.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts21.Guid = new Guid("14d55d50-b1b6-43ad-9e93-672fc93ecd10");
 
-            pts21.LineLocation = LineLocation.OppositeEdge;
+            pts21.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts21.MainLine_Color = (141619);
 
@@ -2404,7 +2404,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts21);
 
             ITableItemRefShapeLine pts22 = shapeData.CreateLineShapeData();
-            pts22.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts22.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts22.Guid = new Guid("46e00694-ab0c-490f-bc46-688b907c746c");
@@ -2418,12 +2418,12 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts22);
 
             ITableItemRefShapeLine pts23 = shapeData.CreateLineShapeData();
-            pts23.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts23.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts23.Guid = new Guid("c179fb07-ca90-46f1-89cf-806e01c075cc");
 
-            pts23.LineLocation = LineLocation.OppositeEdge;
+            pts23.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts23.MainLine_Color = (135585);
 
@@ -2432,7 +2432,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts23);
 
             ITableItemRefShapeLine pts24 = shapeData.CreateLineShapeData();
-            pts24.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts24.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts24.Guid = new Guid("3f2225be-fb66-4954-9e2c-b5ee8185e8f8");
@@ -2446,12 +2446,12 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts24);
 
             ITableItemRefShapeLine pts25 = shapeData.CreateLineShapeData();
-            pts25.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts25.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts25.Guid = new Guid("05298f34-d3d9-43c1-921c-abe7aecc4869");
 
-            pts25.LineLocation = LineLocation.OppositeEdge;
+            pts25.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts25.MainLine_Color = (135594);
 
@@ -2460,7 +2460,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts25);
 
             ITableItemRefShapeLine pts26 = shapeData.CreateLineShapeData();
-            pts26.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts26.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts26.Guid = new Guid("4e159dad-5a6c-401e-8ceb-850d0d1d4dfa");
@@ -2474,12 +2474,12 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts26);
 
             ITableItemRefShapeLine pts27 = shapeData.CreateLineShapeData();
-            pts27.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts27.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts27.Guid = new Guid("f45e84f7-9e56-4c12-b991-b6834ab40f55");
 
-            pts27.LineLocation = LineLocation.OppositeEdge;
+            pts27.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts27.MainLine_Color = (164356);
 
@@ -2488,7 +2488,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts27);
 
             ITableItemRefShapeLine pts28 = shapeData.CreateLineShapeData();
-            pts28.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts28.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts28.Guid = new Guid("ae478ed7-dafb-4baf-8426-d85e52194160");
@@ -2500,12 +2500,12 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.AddLine(pts28);
 
             ITableItemRefShapeLine pts29 = shapeData.CreateLineShapeData();
-            pts29.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts29.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
             pts29.Guid = new Guid("b53145f9-13ea-4124-965c-ecaf2270aff3");
 
-            pts29.LineLocation = LineLocation.OppositeEdge;
+            pts29.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts29.MainLine_Color = (164336);
 
@@ -2515,7 +2515,7 @@ namespace Lanvemex.Components.Data.Templates
 
             ITableItemRefShapeLine pts30 = shapeData.CreateLineShapeData();
 
-            pts30.CurveType = ShapeCurveType.AccordingToQuadrants;
+            pts30.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
             pts30.Guid = new Guid("f6061f8e-828d-4cf7-ab75-d6c3f052e562");
 
@@ -2531,11 +2531,11 @@ namespace Lanvemex.Components.Data.Templates
 
             // pts31 is the only line with ShapeCurveType.ElasticConnection. Every other line uses
             // AccordingToQuadrants, and all of them set CCWAngleCalc.
-            pts31.CurveType = ShapeCurveType.ElasticConnection;
+            pts31.ShapeCurveTypeForMainLine = ShapeCurveType.ElasticConnection;
 
             pts31.Guid = new Guid("8e372ffb-096d-463a-9e5c-22b75097b0c4");
 
-            pts31.LineLocation = LineLocation.OppositeEdge;
+            pts31.LineLocationForMainLine = LineLocation.OppositeEdge;
 
             pts31.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
@@ -2597,7 +2597,7 @@ namespace Lanvemex.Components.Data.Templates
             // used above as GradingRule or RelevantRefInRule. Rules 74527 and 66262 are not in the
             // list. LeftDownPartner 143297 is the RelevantRefInRule shared by most grading
             // entries.
-            shapeData.AddShapeSize(new ShapeSize(shapeData.Sizes[0])
+            shapeData.AddShapeSize(new ShapeSize(shapeData.ShapeSizes[0])
             {
 
                 RefGradingPoints = new Key16[]{new Key16(126929U),new Key16(135345U),new Key16(143017U),new Key16(143296U),new Key16(165342U)},

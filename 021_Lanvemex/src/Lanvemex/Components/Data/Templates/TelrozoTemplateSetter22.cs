@@ -601,7 +601,7 @@ namespace Lanvemex.Components.Data.Templates
                 // below adds just the last three of these rows, keyed line number times 10 plus 1,
                 // 2 and 3, so for line 9 the keys are 11, 12 and 13.
                 var lineData1 = lineShape1.AddLineData();
-                lineData1.Curve = ShapeCurveType.Straight;
+                lineData1.Curve = ShapeCurveType.Line;
                 lineData1.Priority = 181;
                 lineData1.CategoryKey = 443;
                 lineData1.Weight = 1;
@@ -613,7 +613,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData1.LineConditionKey = new Key16((ushort)2036);
 
                 var lineData1Line22 = lineShape1.AddLineData();
-                lineData1Line22.Curve = ShapeCurveType.Straight;
+                lineData1Line22.Curve = ShapeCurveType.Line;
                 lineData1Line22.Priority = 182;
                 lineData1Line22.CategoryKey = 3;
                 lineData1Line22.Weight = 1;
@@ -625,7 +625,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData1Line22.LineConditionKey = new Key16((ushort)1034);
 
                 var lineData1Line33 = lineShape1.AddLineData();
-                lineData1Line33.Curve = ShapeCurveType.Straight;
+                lineData1Line33.Curve = ShapeCurveType.Line;
                 lineData1Line33.Priority = 25;
                 lineData1Line33.CategoryKey = 1;
                 lineData1Line33.Weight = 150;
@@ -637,7 +637,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData1Line33.LineConditionKey = new Key16((ushort)1037);
 
                 var lineData1Line44 = lineShape1.AddLineData();
-                lineData1Line44.Curve = ShapeCurveType.Straight;
+                lineData1Line44.Curve = ShapeCurveType.Line;
                 lineData1Line44.Priority = 183;
                 lineData1Line44.CategoryKey = 3;
                 lineData1Line44.Weight = 1;
@@ -679,7 +679,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine1 = lineShape1.AddLineData();
                     dataSetLine1.Key = new Key16(11);
-                    dataSetLine1.Curve = ShapeCurveType.Straight;
+                    dataSetLine1.Curve = ShapeCurveType.Line;
                     dataSetLine1.Priority = 182;
                     dataSetLine1.CategoryKey = 3;
                     dataSetLine1.Weight = 1;
@@ -694,7 +694,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine1 = lineShape1.AddLineData();
                     dataSetLine1.Key = new Key16(12);
-                    dataSetLine1.Curve = ShapeCurveType.Straight;
+                    dataSetLine1.Curve = ShapeCurveType.Line;
                     dataSetLine1.Priority = 25;
                     dataSetLine1.CategoryKey = 1;
                     dataSetLine1.Weight = 150;
@@ -709,7 +709,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine1 = lineShape1.AddLineData();
                     dataSetLine1.Key = new Key16(13);
-                    dataSetLine1.Curve = ShapeCurveType.Straight;
+                    dataSetLine1.Curve = ShapeCurveType.Line;
                     dataSetLine1.Priority = 183;
                     dataSetLine1.CategoryKey = 3;
                     dataSetLine1.Weight = 1;
@@ -738,7 +738,7 @@ namespace Lanvemex.Components.Data.Templates
 
 
                 var lineData2 = lineShape2.AddLineData();
-                lineData2.Curve = ShapeCurveType.Straight;
+                lineData2.Curve = ShapeCurveType.Line;
                 lineData2.Priority = 181;
                 lineData2.CategoryKey = 443;
                 lineData2.Weight = 1;
@@ -750,7 +750,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData2.LineConditionKey = new Key16((ushort)1035);
 
                 var lineData2Line22 = lineShape2.AddLineData();
-                lineData2Line22.Curve = ShapeCurveType.Straight;
+                lineData2Line22.Curve = ShapeCurveType.Line;
                 lineData2Line22.Priority = 182;
                 lineData2Line22.CategoryKey = 3;
                 lineData2Line22.Weight = 1;
@@ -762,7 +762,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData2Line22.LineConditionKey = new Key16((ushort)1034);
 
                 var lineData2Line33 = lineShape2.AddLineData();
-                lineData2Line33.Curve = ShapeCurveType.Straight;
+                lineData2Line33.Curve = ShapeCurveType.Line;
                 lineData2Line33.Priority = 25;
                 lineData2Line33.CategoryKey = 1;
                 lineData2Line33.Weight = 150;
@@ -774,7 +774,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData2Line33.LineConditionKey = new Key16((ushort)1038);
 
                 var lineData2Line44 = lineShape2.AddLineData();
-                lineData2Line44.Curve = ShapeCurveType.Straight;
+                lineData2Line44.Curve = ShapeCurveType.Line;
                 lineData2Line44.Priority = 183;
                 lineData2Line44.CategoryKey = 3;
                 lineData2Line44.Weight = 1;
@@ -806,7 +806,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine2 = lineShape2.AddLineData();
                     dataSetLine2.Key = new Key16(21);
-                    dataSetLine2.Curve = ShapeCurveType.Straight;
+                    dataSetLine2.Curve = ShapeCurveType.Line;
                     dataSetLine2.Priority = 182;
                     dataSetLine2.CategoryKey = 3;
                     dataSetLine2.Weight = 1;
@@ -821,7 +821,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine2 = lineShape2.AddLineData();
                     dataSetLine2.Key = new Key16(22);
-                    dataSetLine2.Curve = ShapeCurveType.Straight;
+                    dataSetLine2.Curve = ShapeCurveType.Line;
                     dataSetLine2.Priority = 25;
                     dataSetLine2.CategoryKey = 1;
                     dataSetLine2.Weight = 150;
@@ -836,7 +836,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine2 = lineShape2.AddLineData();
                     dataSetLine2.Key = new Key16(23);
-                    dataSetLine2.Curve = ShapeCurveType.Straight;
+                    dataSetLine2.Curve = ShapeCurveType.Line;
                     dataSetLine2.Priority = 183;
                     dataSetLine2.CategoryKey = 3;
                     dataSetLine2.Weight = 1;
@@ -867,7 +867,7 @@ namespace Lanvemex.Components.Data.Templates
 
 
                 var lineData3 = lineShape3.AddLineData();
-                lineData3.Curve = ShapeCurveType.Straight;
+                lineData3.Curve = ShapeCurveType.Line;
                 lineData3.Priority = 181;
                 lineData3.CategoryKey = 443;
                 lineData3.Weight = 1;
@@ -879,7 +879,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData3.LineConditionKey = new Key16((ushort)1037);
 
                 var lineData3Line22 = lineShape3.AddLineData();
-                lineData3Line22.Curve = ShapeCurveType.Straight;
+                lineData3Line22.Curve = ShapeCurveType.Line;
                 lineData3Line22.Priority = 182;
                 lineData3Line22.CategoryKey = 3;
                 lineData3Line22.Weight = 1;
@@ -891,7 +891,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData3Line22.LineConditionKey = new Key16((ushort)1034);
 
                 var lineData3Line33 = lineShape3.AddLineData();
-                lineData3Line33.Curve = ShapeCurveType.Straight;
+                lineData3Line33.Curve = ShapeCurveType.Line;
                 lineData3Line33.Priority = 25;
                 lineData3Line33.CategoryKey = 1;
                 lineData3Line33.Weight = 150;
@@ -903,7 +903,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData3Line33.LineConditionKey = new Key16((ushort)1038);
 
                 var lineData3Line44 = lineShape3.AddLineData();
-                lineData3Line44.Curve = ShapeCurveType.Straight;
+                lineData3Line44.Curve = ShapeCurveType.Line;
                 lineData3Line44.Priority = 183;
                 lineData3Line44.CategoryKey = 3;
                 lineData3Line44.Weight = 1;
@@ -939,7 +939,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine3 = lineShape3.AddLineData();
                     dataSetLine3.Key = new Key16(31);
-                    dataSetLine3.Curve = ShapeCurveType.Straight;
+                    dataSetLine3.Curve = ShapeCurveType.Line;
                     dataSetLine3.Priority = 182;
                     dataSetLine3.CategoryKey = 3;
                     dataSetLine3.Weight = 1;
@@ -954,7 +954,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine3 = lineShape3.AddLineData();
                     dataSetLine3.Key = new Key16(32);
-                    dataSetLine3.Curve = ShapeCurveType.Straight;
+                    dataSetLine3.Curve = ShapeCurveType.Line;
                     dataSetLine3.Priority = 25;
                     dataSetLine3.CategoryKey = 1;
                     dataSetLine3.Weight = 150;
@@ -969,7 +969,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine3 = lineShape3.AddLineData();
                     dataSetLine3.Key = new Key16(33);
-                    dataSetLine3.Curve = ShapeCurveType.Straight;
+                    dataSetLine3.Curve = ShapeCurveType.Line;
                     dataSetLine3.Priority = 183;
                     dataSetLine3.CategoryKey = 3;
                     dataSetLine3.Weight = 1;
@@ -1000,7 +1000,7 @@ namespace Lanvemex.Components.Data.Templates
 
 
                 var lineData4 = lineShape4.AddLineData();
-                lineData4.Curve = ShapeCurveType.Straight;
+                lineData4.Curve = ShapeCurveType.Line;
                 lineData4.Priority = 181;
                 lineData4.CategoryKey = 443;
                 lineData4.Weight = 1;
@@ -1012,7 +1012,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData4.LineConditionKey = new Key16((ushort)1045);
 
                 var lineData4Line22 = lineShape4.AddLineData();
-                lineData4Line22.Curve = ShapeCurveType.Straight;
+                lineData4Line22.Curve = ShapeCurveType.Line;
                 lineData4Line22.Priority = 182;
                 lineData4Line22.CategoryKey = 3;
                 lineData4Line22.Weight = 1;
@@ -1024,7 +1024,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData4Line22.LineConditionKey = new Key16((ushort)1034);
 
                 var lineData4Line33 = lineShape4.AddLineData();
-                lineData4Line33.Curve = ShapeCurveType.Straight;
+                lineData4Line33.Curve = ShapeCurveType.Line;
                 lineData4Line33.Priority = 25;
                 lineData4Line33.CategoryKey = 1;
                 lineData4Line33.Weight = 150;
@@ -1036,7 +1036,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData4Line33.LineConditionKey = new Key16((ushort)1040);
 
                 var lineData4Line44 = lineShape4.AddLineData();
-                lineData4Line44.Curve = ShapeCurveType.Straight;
+                lineData4Line44.Curve = ShapeCurveType.Line;
                 lineData4Line44.Priority = 183;
                 lineData4Line44.CategoryKey = 3;
                 lineData4Line44.Weight = 1;
@@ -1070,7 +1070,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine4 = lineShape4.AddLineData();
                     dataSetLine4.Key = new Key16(41);
-                    dataSetLine4.Curve = ShapeCurveType.Straight;
+                    dataSetLine4.Curve = ShapeCurveType.Line;
                     dataSetLine4.Priority = 182;
                     dataSetLine4.CategoryKey = 3;
                     dataSetLine4.Weight = 1;
@@ -1085,7 +1085,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine4 = lineShape4.AddLineData();
                     dataSetLine4.Key = new Key16(42);
-                    dataSetLine4.Curve = ShapeCurveType.Straight;
+                    dataSetLine4.Curve = ShapeCurveType.Line;
                     dataSetLine4.Priority = 25;
                     dataSetLine4.CategoryKey = 1;
                     dataSetLine4.Weight = 150;
@@ -1100,7 +1100,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine4 = lineShape4.AddLineData();
                     dataSetLine4.Key = new Key16(43);
-                    dataSetLine4.Curve = ShapeCurveType.Straight;
+                    dataSetLine4.Curve = ShapeCurveType.Line;
                     dataSetLine4.Priority = 183;
                     dataSetLine4.CategoryKey = 3;
                     dataSetLine4.Weight = 1;
@@ -1131,7 +1131,7 @@ namespace Lanvemex.Components.Data.Templates
 
 
                 var lineData5 = lineShape5.AddLineData();
-                lineData5.Curve = ShapeCurveType.Straight;
+                lineData5.Curve = ShapeCurveType.Line;
                 lineData5.Priority = 181;
                 lineData5.CategoryKey = 443;
                 lineData5.Weight = 1;
@@ -1143,7 +1143,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData5.LineConditionKey = new Key16((ushort)1046);
 
                 var lineData5Line22 = lineShape5.AddLineData();
-                lineData5Line22.Curve = ShapeCurveType.Straight;
+                lineData5Line22.Curve = ShapeCurveType.Line;
                 lineData5Line22.Priority = 182;
                 lineData5Line22.CategoryKey = 3;
                 lineData5Line22.Weight = 1;
@@ -1155,7 +1155,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData5Line22.LineConditionKey = new Key16((ushort)1034);
 
                 var lineData5Line33 = lineShape5.AddLineData();
-                lineData5Line33.Curve = ShapeCurveType.Straight;
+                lineData5Line33.Curve = ShapeCurveType.Line;
                 lineData5Line33.Priority = 25;
                 lineData5Line33.CategoryKey = 1;
                 lineData5Line33.Weight = 150;
@@ -1167,7 +1167,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData5Line33.LineConditionKey = new Key16((ushort)1042);
 
                 var lineData5Line44 = lineShape5.AddLineData();
-                lineData5Line44.Curve = ShapeCurveType.Straight;
+                lineData5Line44.Curve = ShapeCurveType.Line;
                 lineData5Line44.Priority = 183;
                 lineData5Line44.CategoryKey = 3;
                 lineData5Line44.Weight = 1;
@@ -1199,7 +1199,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine5 = lineShape5.AddLineData();
                     dataSetLine5.Key = new Key16(51);
-                    dataSetLine5.Curve = ShapeCurveType.Straight;
+                    dataSetLine5.Curve = ShapeCurveType.Line;
                     dataSetLine5.Priority = 182;
                     dataSetLine5.CategoryKey = 3;
                     dataSetLine5.Weight = 1;
@@ -1214,7 +1214,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine5 = lineShape5.AddLineData();
                     dataSetLine5.Key = new Key16(52);
-                    dataSetLine5.Curve = ShapeCurveType.Straight;
+                    dataSetLine5.Curve = ShapeCurveType.Line;
                     dataSetLine5.Priority = 25;
                     dataSetLine5.CategoryKey = 1;
                     dataSetLine5.Weight = 150;
@@ -1229,7 +1229,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine5 = lineShape5.AddLineData();
                     dataSetLine5.Key = new Key16(53);
-                    dataSetLine5.Curve = ShapeCurveType.Straight;
+                    dataSetLine5.Curve = ShapeCurveType.Line;
                     dataSetLine5.Priority = 183;
                     dataSetLine5.CategoryKey = 3;
                     dataSetLine5.Weight = 1;
@@ -1259,7 +1259,7 @@ namespace Lanvemex.Components.Data.Templates
 
 
                 var lineData6 = lineShape6.AddLineData();
-                lineData6.Curve = ShapeCurveType.Straight;
+                lineData6.Curve = ShapeCurveType.Line;
                 lineData6.Priority = 181;
                 lineData6.CategoryKey = 443;
                 lineData6.Weight = 1;
@@ -1271,7 +1271,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData6.LineConditionKey = new Key16((ushort)1045);
 
                 var lineData6Line22 = lineShape6.AddLineData();
-                lineData6Line22.Curve = ShapeCurveType.Straight;
+                lineData6Line22.Curve = ShapeCurveType.Line;
                 lineData6Line22.Priority = 182;
                 lineData6Line22.CategoryKey = 3;
                 lineData6Line22.Weight = 1;
@@ -1283,7 +1283,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData6Line22.LineConditionKey = new Key16((ushort)1036);
 
                 var lineData6Line33 = lineShape6.AddLineData();
-                lineData6Line33.Curve = ShapeCurveType.Straight;
+                lineData6Line33.Curve = ShapeCurveType.Line;
                 lineData6Line33.Priority = 25;
                 lineData6Line33.CategoryKey = 1;
                 lineData6Line33.Weight = 150;
@@ -1295,7 +1295,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData6Line33.LineConditionKey = new Key16((ushort)1044);
 
                 var lineData6Line44 = lineShape6.AddLineData();
-                lineData6Line44.Curve = ShapeCurveType.Straight;
+                lineData6Line44.Curve = ShapeCurveType.Line;
                 lineData6Line44.Priority = 183;
                 lineData6Line44.CategoryKey = 3;
                 lineData6Line44.Weight = 1;
@@ -1327,7 +1327,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine6 = lineShape6.AddLineData();
                     dataSetLine6.Key = new Key16(61);
-                    dataSetLine6.Curve = ShapeCurveType.Straight;
+                    dataSetLine6.Curve = ShapeCurveType.Line;
                     dataSetLine6.Priority = 182;
                     dataSetLine6.CategoryKey = 3;
                     dataSetLine6.Weight = 1;
@@ -1342,7 +1342,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine6 = lineShape6.AddLineData();
                     dataSetLine6.Key = new Key16(62);
-                    dataSetLine6.Curve = ShapeCurveType.Straight;
+                    dataSetLine6.Curve = ShapeCurveType.Line;
                     dataSetLine6.Priority = 25;
                     dataSetLine6.CategoryKey = 1;
                     dataSetLine6.Weight = 150;
@@ -1357,7 +1357,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine6 = lineShape6.AddLineData();
                     dataSetLine6.Key = new Key16(63);
-                    dataSetLine6.Curve = ShapeCurveType.Straight;
+                    dataSetLine6.Curve = ShapeCurveType.Line;
                     dataSetLine6.Priority = 183;
                     dataSetLine6.CategoryKey = 3;
                     dataSetLine6.Weight = 1;
@@ -1389,7 +1389,7 @@ namespace Lanvemex.Components.Data.Templates
 
 
                 var lineData7 = lineShape7.AddLineData();
-                lineData7.Curve = ShapeCurveType.Straight;
+                lineData7.Curve = ShapeCurveType.Line;
                 lineData7.Priority = 181;
                 lineData7.CategoryKey = 443;
                 lineData7.Weight = 1;
@@ -1401,7 +1401,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData7.LineConditionKey = new Key16((ushort)1043);
 
                 var lineData7Line22 = lineShape7.AddLineData();
-                lineData7Line22.Curve = ShapeCurveType.Straight;
+                lineData7Line22.Curve = ShapeCurveType.Line;
                 lineData7Line22.Priority = 182;
                 lineData7Line22.CategoryKey = 3;
                 lineData7Line22.Weight = 1;
@@ -1413,7 +1413,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData7Line22.LineConditionKey = new Key16((ushort)1034);
 
                 var lineData7Line33 = lineShape7.AddLineData();
-                lineData7Line33.Curve = ShapeCurveType.Straight;
+                lineData7Line33.Curve = ShapeCurveType.Line;
                 lineData7Line33.Priority = 25;
                 lineData7Line33.CategoryKey = 1;
                 lineData7Line33.Weight = 150;
@@ -1425,7 +1425,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData7Line33.LineConditionKey = new Key16((ushort)1043);
 
                 var lineData7Line44 = lineShape7.AddLineData();
-                lineData7Line44.Curve = ShapeCurveType.Straight;
+                lineData7Line44.Curve = ShapeCurveType.Line;
                 lineData7Line44.Priority = 183;
                 lineData7Line44.CategoryKey = 3;
                 lineData7Line44.Weight = 1;
@@ -1486,7 +1486,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine7 = lineShape7.AddLineData();
                     dataSetLine7.Key = new Key16(71);
-                    dataSetLine7.Curve = ShapeCurveType.Straight;
+                    dataSetLine7.Curve = ShapeCurveType.Line;
                     dataSetLine7.Priority = 182;
                     dataSetLine7.CategoryKey = 3;
                     dataSetLine7.Weight = 1;
@@ -1501,7 +1501,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine7 = lineShape7.AddLineData();
                     dataSetLine7.Key = new Key16(72);
-                    dataSetLine7.Curve = ShapeCurveType.Straight;
+                    dataSetLine7.Curve = ShapeCurveType.Line;
                     dataSetLine7.Priority = 25;
                     dataSetLine7.CategoryKey = 1;
                     dataSetLine7.Weight = 150;
@@ -1516,7 +1516,7 @@ namespace Lanvemex.Components.Data.Templates
                 {
                     dataSetLine7 = lineShape7.AddLineData();
                     dataSetLine7.Key = new Key16(73);
-                    dataSetLine7.Curve = ShapeCurveType.Straight;
+                    dataSetLine7.Curve = ShapeCurveType.Line;
                     dataSetLine7.Priority = 183;
                     dataSetLine7.CategoryKey = 3;
                     dataSetLine7.Weight = 1;

@@ -36,7 +36,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // formula, grading-point, fabric-piece and line entries further down refer to them
                 // by name, so renaming either one means updating every Key16 that repeats the
                 // name.
-                ITableRefMeasurement tableRefMeasurement = shapeData.TableRefMeasurement;
+                ITableRefMeasurement tableRefMeasurement = shapeData.Grading.TableMeasurement;
                 {
                     var tableData = tableRefMeasurement.CreateTableItemRef();
                     // "I".Length != 0 is always true, so this row is marked as used.
@@ -76,7 +76,7 @@ namespace Lanvemex.Components.Data.Templates {
             #region HL Formula Values
 
             // Formula Table
-            ITableRefFormula tableRefFormula= shapeData.TableRefFormula;
+            ITableRefFormula tableRefFormula= shapeData.Grading.TableFormula;
 
             // Each formula row gets a Name2, a list of source references, ChangeState "B", a
             // description and one size-specific cell. None of these cells is given a Value, unlike
@@ -245,7 +245,7 @@ namespace Lanvemex.Components.Data.Templates {
         		// Five dimensioning rows all point at tag BA_MES-D32-C176. They differ in
         		// IsFromNature, TypeOfChange, the increments, the upper limit and Precision, so
         		// the position of each row in the table is the only thing that tells them apart.
-        		ITableRefDimensioning tableRef1AF = shapeData.TableRefDimensioning;
+        		ITableRefDimensioning tableRef1AF = shapeData.Grading.TableDimensioning;
         		
         		ITableItemRefDimensioning tableItemRef1AF1 = tableRef1AF.CreateTableItemRef();
         			// Always false. The second row is the only one set to true, and the fifth row
@@ -362,7 +362,7 @@ namespace Lanvemex.Components.Data.Templates {
         		
         			tableItemRef1H2.NameGradingPoint = ShapeUnit.InchAsTenthOfMillimeter;
         		
-        			IGradingPointDependencyRef dependenceRef1H3 = tableItemRef1H2.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.Horizontal);
+        			IGradingPointDependencyRef dependenceRef1H3 = tableItemRef1H2.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.OnHorizontalAxis);
         			dependenceRef1H3.Numerator = new Key16("BA_MES-D32-U346");
         			tableItemRef1H2.AddGradingPointDependency(dependenceRef1H3);
 
@@ -375,7 +375,7 @@ namespace Lanvemex.Components.Data.Templates {
 
         			tableItemRef1H4.NameGradingPoint = new Key16("BA_GK_HL1_1");
         		
-        			IGradingPointDependencyRef dependenceRef1H5 = tableItemRef1H4.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.Horizontal);
+        			IGradingPointDependencyRef dependenceRef1H5 = tableItemRef1H4.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.OnHorizontalAxis);
         			dependenceRef1H5.Numerator = new Key16("BA_MES-D32-U346");
         			tableItemRef1H4.AddGradingPointDependency(dependenceRef1H5);
 
@@ -386,7 +386,7 @@ namespace Lanvemex.Components.Data.Templates {
 
         			tableItemRef1H6.NameGradingPoint = new Key16("BA_GK_HL1_2");
         		
-        			IGradingPointDependencyRef dependenceRef1H7 = tableItemRef1H6.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.Horizontal);
+        			IGradingPointDependencyRef dependenceRef1H7 = tableItemRef1H6.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.OnHorizontalAxis);
         			dependenceRef1H7.Numerator = new Key16("BA_MES-D32-U346");
         			tableItemRef1H6.AddGradingPointDependency(dependenceRef1H7);
 
@@ -397,7 +397,7 @@ namespace Lanvemex.Components.Data.Templates {
 
         			tableItemRef1H8.NameGradingPoint = new Key16("-H");
         		
-        			IGradingPointDependencyRef dependenceRef1H9 = tableItemRef1H8.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.Horizontal);
+        			IGradingPointDependencyRef dependenceRef1H9 = tableItemRef1H8.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.OnHorizontalAxis);
         			dependenceRef1H9.Numerator = new Key16("BA_GK_HL1_1");
         			tableItemRef1H8.AddGradingPointDependency(dependenceRef1H9);
 
@@ -407,20 +407,20 @@ namespace Lanvemex.Components.Data.Templates {
         			ITableItemRefGradingPoint tableItemRefH10 = tableRef1H.CreateTableItemRef();
         			tableItemRefH10.NameGradingPoint = new Key16("-H");
         		
-        			IGradingPointDependencyRef dependenceRefH11 = tableItemRefH10.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.Horizontal);
+        			IGradingPointDependencyRef dependenceRefH11 = tableItemRefH10.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.OnHorizontalAxis);
         			dependenceRefH11.Numerator = new Key16("BA_GK_HL1_2");
         			tableItemRefH10.AddGradingPointDependency(dependenceRefH11);
 
         			ITableItemRefGradingPoint tableItemRef1H12 = tableRef1H.CreateTableItemRef();
         			tableItemRef1H12.NameGradingPoint = new Key16("HU_BW.ALL");
         		
-        			IGradingPointDependencyRef dependenceRef1H13 = tableItemRef1H12.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.Horizontal);
+        			IGradingPointDependencyRef dependenceRef1H13 = tableItemRef1H12.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.OnHorizontalAxis);
         			dependenceRef1H13.Denominator = new Key16("BA_GK_HL1_2");
         			tableItemRef1H12.AddGradingPointDependency(dependenceRef1H13); 			
         			
         			// HU_BW.ALL gets two separate denominator-only dependencies, one for each HL
         			// measurement, rather than a single dependency holding both.
-        			IGradingPointDependencyRef dependenceRefH14 = tableItemRef1H12.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.Horizontal);
+        			IGradingPointDependencyRef dependenceRefH14 = tableItemRef1H12.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.OnHorizontalAxis);
         			dependenceRefH14.Denominator = new Key16("BA_GK_HL1_1");
         			tableItemRef1H12.AddGradingPointDependency(dependenceRefH14);
         			
@@ -434,14 +434,14 @@ namespace Lanvemex.Components.Data.Templates {
 
         			tableItemRef1H15.NameGradingPoint = new Key16("-H");
         		
-        			IGradingPointDependencyRef dependenceRef1H16 = tableItemRef1H15.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.Horizontal);
+        			IGradingPointDependencyRef dependenceRef1H16 = tableItemRef1H15.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.OnHorizontalAxis);
         			dependenceRef1H16.Numerator = new Key16("BA_GK_HL1_1");
         			tableItemRef1H15.AddGradingPointDependency(dependenceRef1H16);
 
         			ITableItemRefGradingPoint tableItemRef1H17 = tableRef1H.CreateTableItemRef();
         			tableItemRef1H17.NameGradingPoint = new Key16("-H");
         		
-        			IGradingPointDependencyRef dependenceRef1H18 = tableItemRef1H17.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.Horizontal);
+        			IGradingPointDependencyRef dependenceRef1H18 = tableItemRef1H17.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.OnHorizontalAxis);
         			dependenceRef1H18.Numerator = new Key16("BA_GK_HL1_2");
         			tableItemRef1H17.AddGradingPointDependency(dependenceRef1H18); 			
         			
@@ -453,14 +453,14 @@ namespace Lanvemex.Components.Data.Templates {
 
         			tableItemRef1H19.NameGradingPoint = new Key16("-H");
         		
-        			IGradingPointDependencyRef dependenceRef1H20 = tableItemRef1H19.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.Horizontal);
+        			IGradingPointDependencyRef dependenceRef1H20 = tableItemRef1H19.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.OnHorizontalAxis);
         			dependenceRef1H20.Numerator = new Key16("BA_GK_HL1_2");
         			tableItemRef1H19.AddGradingPointDependency(dependenceRef1H20); 			
         			
         			ITableItemRefGradingPoint tableItemRef1H21 = tableRef1H.CreateTableItemRef();
         			tableItemRef1H21.NameGradingPoint = new Key16("-H");
         		
-        			IGradingPointDependencyRef dependenceRef1H22 = tableItemRef1H21.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.Horizontal);
+        			IGradingPointDependencyRef dependenceRef1H22 = tableItemRef1H21.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.OnHorizontalAxis);
         			dependenceRef1H22.Numerator = new Key16("BA_GK_HL1_1");
         			tableItemRef1H21.AddGradingPointDependency(dependenceRef1H22); 			
         			
@@ -471,7 +471,7 @@ namespace Lanvemex.Components.Data.Templates {
 
         			tableItemRef1H23.NameGradingPoint = new Key16("-H");
         		
-        			IGradingPointDependencyRef dependenceRef1H24 = tableItemRef1H23.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.Horizontal);
+        			IGradingPointDependencyRef dependenceRef1H24 = tableItemRef1H23.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.OnHorizontalAxis);
         			// This row refers to HU_BW.ALL, so it depends on row 1H12 having been added
         			// earlier in this table.
         			dependenceRef1H24.Numerator = new Key16("HU_BW.ALL");
@@ -479,7 +479,7 @@ namespace Lanvemex.Components.Data.Templates {
 
         			// The variable is reused. The first dependency has already been added, so this
         			// creates and adds a second, separate one.
-        			dependenceRef1H24 = tableItemRef1H23.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.Horizontal);
+        			dependenceRef1H24 = tableItemRef1H23.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.OnHorizontalAxis);
         			dependenceRef1H24.Denominator = new Key16("BA_GK_HL1_2");
         			tableItemRef1H23.AddGradingPointDependency(dependenceRef1H24);   			
         		tableRef1H.AddTableItemRef(tableItemRef1H23);
@@ -487,7 +487,7 @@ namespace Lanvemex.Components.Data.Templates {
 
         			tableItemRef1H25.NameGradingPoint = new Key16("-H");
         		
-        			IGradingPointDependencyRef dependenceRef1H26 = tableItemRef1H25.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.Horizontal);
+        			IGradingPointDependencyRef dependenceRef1H26 = tableItemRef1H25.CreateGradingPointDependency(GradingPointDependendyKind.Variable, GradingPointDependencyOrientation.OnHorizontalAxis);
         			// This is the only dependency that sets both Numerator and Denominator in a
         			// single object.
         			dependenceRef1H26.Numerator = new Key16("BA_GK_HL1_2");
@@ -719,14 +719,14 @@ namespace Lanvemex.Components.Data.Templates {
                 var l = b.LineReference;
                 {
                     ITableItemRefShapeLine lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     // Within each shape, only the first line sets KeyOfRelatedVariation.
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.KeyOfRelatedVariation = new Key16("BA_GK_HL1_2");
@@ -734,21 +734,21 @@ namespace Lanvemex.Components.Data.Templates {
                     l.AddLine(lineTableItemRef225);
 
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = ShapeMainLineType.Striped126;
+                    lineTableItemRef225.ShapeMainLineType = ShapeMainLineType.Striped126;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
 
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.KeyOfStyle = (ushort)0;
@@ -756,13 +756,13 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.KeyOfStyle = (ushort)0;
@@ -770,13 +770,13 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
 
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
@@ -786,7 +786,7 @@ namespace Lanvemex.Components.Data.Templates {
                     // Only the last line of each shape sets KeyOfGraphicalObject and uses
                     // Striped126 together with it.
                     lineTableItemRef225.KeyOfGraphicalObject = new Position<double>(22, 37);
-                    lineTableItemRef225.MainLineType = ShapeMainLineType.Striped126;
+                    lineTableItemRef225.ShapeMainLineType = ShapeMainLineType.Striped126;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
@@ -852,35 +852,35 @@ namespace Lanvemex.Components.Data.Templates {
                 var l = b.LineReference;
                 {
                     ITableItemRefShapeLine lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.KeyOfRelatedVariation = new Key16("BA_GK_HL1_2");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
 
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = ShapeMainLineType.Striped126;
+                    lineTableItemRef225.ShapeMainLineType = ShapeMainLineType.Striped126;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
 
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.KeyOfStyle = (ushort)0;
@@ -888,13 +888,13 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.KeyOfStyle = (ushort)0;
@@ -902,13 +902,13 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
 
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
@@ -916,7 +916,7 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
                     lineTableItemRef225.KeyOfGraphicalObject = new Position<double>(22, 37);
-                    lineTableItemRef225.MainLineType = ShapeMainLineType.Striped126;
+                    lineTableItemRef225.ShapeMainLineType = ShapeMainLineType.Striped126;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
@@ -937,14 +937,14 @@ namespace Lanvemex.Components.Data.Templates {
                 var l = b.LineReference;
                 {
                     ITableItemRefShapeLine lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-D346");
                     // Shape 101 uses "I" as the change type for its lines, except the last one,
@@ -952,20 +952,20 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.KeyOfStyle = (ushort)0;
@@ -973,13 +973,13 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D48-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.KeyOfStyle = (ushort)0;
@@ -987,13 +987,13 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D48-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
@@ -1001,7 +1001,7 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
                     lineTableItemRef225.KeyOfGraphicalObject = new Position<double>(22, 37);
-                    lineTableItemRef225.MainLineType = ShapeMainLineType.Striped126;
+                    lineTableItemRef225.ShapeMainLineType = ShapeMainLineType.Striped126;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D48-U346");
                     // The last line of shape 101 switches back to "MES", unlike the four lines
                     // before it.
@@ -1061,33 +1061,33 @@ namespace Lanvemex.Components.Data.Templates {
                 var l = b.LineReference;
                 {
                     ITableItemRefShapeLine lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.KeyOfStyle = (ushort)0;
@@ -1095,13 +1095,13 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D48-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.KeyOfStyle = (ushort)0;
@@ -1109,7 +1109,7 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D48-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
@@ -1128,33 +1128,33 @@ namespace Lanvemex.Components.Data.Templates {
                 var l = b.LineReference;
                 {
                     ITableItemRefShapeLine lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.KeyOfStyle = (ushort)0;
@@ -1162,13 +1162,13 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.KeyOfStyle = (ushort)0;
@@ -1176,13 +1176,13 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.KeyOfStyle = (ushort)0;
@@ -1191,7 +1191,7 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
                     lineTableItemRef225.KeyOfGraphicalObject = new Position<double>(22, 37);
-                    lineTableItemRef225.MainLineType = ShapeMainLineType.Striped126;
+                    lineTableItemRef225.ShapeMainLineType = ShapeMainLineType.Striped126;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
@@ -1249,33 +1249,33 @@ namespace Lanvemex.Components.Data.Templates {
                 var l = b.LineReference;
                 {
                     ITableItemRefShapeLine lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.KeyOfStyle = (ushort)0;
@@ -1283,13 +1283,13 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.KeyOfStyle = (ushort)0;
@@ -1297,13 +1297,13 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.MainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.CurveType = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocation = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
+                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.KeyOfStyle = (ushort)0;
@@ -1312,7 +1312,7 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.TextStyleNumber = (ushort)0;
                     lineTableItemRef225.KeyOfGraphicalObject = new Position<double>(22, 37);
-                    lineTableItemRef225.MainLineType = ShapeMainLineType.Striped126;
+                    lineTableItemRef225.ShapeMainLineType = ShapeMainLineType.Striped126;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);

@@ -127,7 +127,7 @@ namespace Lanvemex.Components.Data.Templates
                     // The dependency is created from the item and then added to it. It holds
                     // nothing until AddDependency is called.
                     IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.CreateGradingPonitDependencyData( GradingPointDependendyKind.GradingPoint );
-                    gradingPointDependencyRef.OrientationDependency = GradingPointDependencyOrientation.Horizontal;
+                    gradingPointDependencyRef.OrientationDependency = GradingPointDependencyOrientation.OnHorizontalAxis;
                     gradingPointDependencyRef.GradingPonitId = new Nullable<Key16>( new Key16( 59512 ) );
                     tableItemRefGradingPoint.AddDependency( gradingPointDependencyRef );
                     // All four points use this group key, which keeps them together as one group.
@@ -139,7 +139,7 @@ namespace Lanvemex.Components.Data.Templates
                     ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoint.AddNewItemRef();
                     tableItemRefGradingPoint.TypeId = new Key16( ( UInt16 )Enums.Pattern.LayerTypeLibrary.InsureContourGradingPonit );
                     IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.CreateGradingPonitDependencyData( GradingPointDependendyKind.GradingPoint );
-                    gradingPointDependencyRef.OrientationDependency = GradingPointDependencyOrientation.Vertical;
+                    gradingPointDependencyRef.OrientationDependency = GradingPointDependencyOrientation.OnVerticalAxis;
                     gradingPointDependencyRef.GradingPonitId = new Nullable<Key16>( new Key16( 59510 ) );
                     tableItemRefGradingPoint.AddDependency( gradingPointDependencyRef );
                     tableItemRefGradingPoint.GroupKey = new Guid( "DCAF4BD8-E235-493E-A50A-494DCC62EE95" );
@@ -150,7 +150,7 @@ namespace Lanvemex.Components.Data.Templates
                     ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoint.AddNewItemRef();
                     tableItemRefGradingPoint.TypeId = new Key16( ( UInt16 )Enums.Pattern.LayerTypeLibrary.InsureContourGradingPonit );
                     IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.CreateGradingPonitDependencyData( GradingPointDependendyKind.GradingPoint );
-                    gradingPointDependencyRef.OrientationDependency = GradingPointDependencyOrientation.Horizontal;
+                    gradingPointDependencyRef.OrientationDependency = GradingPointDependencyOrientation.OnHorizontalAxis;
                     gradingPointDependencyRef.GradingPonitId = new Nullable<Key16>( new Key16( 59511 ) );
                     tableItemRefGradingPoint.AddDependency( gradingPointDependencyRef );
                     tableItemRefGradingPoint.GroupKey = new Guid( "DCAF4BD8-E235-493E-A50A-494DCC62EE95" );
@@ -161,7 +161,7 @@ namespace Lanvemex.Components.Data.Templates
                     ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoint.AddNewItemRef();
                     tableItemRefGradingPoint.TypeId = new Key16( ( UInt16 )Enums.Pattern.LayerTypeLibrary.InsureContourGradingPonit );
                     IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.CreateGradingPonitDependencyData( GradingPointDependendyKind.GradingPoint );
-                    gradingPointDependencyRef.OrientationDependency = GradingPointDependencyOrientation.Vertical;
+                    gradingPointDependencyRef.OrientationDependency = GradingPointDependencyOrientation.OnVerticalAxis;
                     gradingPointDependencyRef.GradingPonitId = new Nullable<Key16>( new Key16( 59509 ) );
                     tableItemRefGradingPoint.AddDependency( gradingPointDependencyRef );
                     tableItemRefGradingPoint.GroupKey = new Guid( "DCAF4BD8-E235-493E-A50A-494DCC62EE95" );
@@ -196,7 +196,7 @@ namespace Lanvemex.Components.Data.Templates
                     // The rectangle uses 59508 and 59509. 59508 is the ParentId of lines 59514 and
                     // 59516, and 59509 is a grading point and an other key of the mirror rule.
                     singleShape.SetIdentityRectangle( 59508, 59509 );
-                    singleShape.InputType = ShapeInputType.Manual;
+                    singleShape.ShapeInputType = ShapeInputType.Manual;
                     singleShape.TypeId = new Key16( ( UInt16 )Enums.Pattern.LayerTypeLibrary.InsureContourGradingPonit );
                     IShapeElement ruleForShapeElements = singleShape.GetShapeRuleForShapeElement();
                     // The rule mirrors the shape vertically. The other keys listed below are the
@@ -216,7 +216,7 @@ namespace Lanvemex.Components.Data.Templates
                     ITableRefShapeLine tableRefShapeLine = singleShape.GetTableRefShapeLine();
                     {
                         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.CreateNewTableItemRef();
-                        tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                         tableItemRefShapeLine.AngleParameter = 90;
                         tableItemRefShapeLine.RadiusParameter = 0;
                         // Grading period 1 and attribute type 5 are set only on the two base lines
@@ -227,7 +227,7 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.LengthParameterDirectory = 0f;
                         tableItemRefShapeLine.PatternDataLibraryOriginSizeId = ( UInt16 )0;
-                        tableItemRefShapeLine.MainLineType = ShapeMainLineType.BaseLine;
+                        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.BaseLine;
                         tableItemRefShapeLine.GradingPointId = new Key16( 59509 );
                         tableItemRefShapeLine.Attributes.TypeId = 5;
                         tableItemRefShapeLine.Attributes.IsUse = false;
@@ -241,7 +241,7 @@ namespace Lanvemex.Components.Data.Templates
                     }
                     {
                         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.CreateNewTableItemRef();
-                        tableItemRefShapeLine.MainLineType = ShapeMainLineType.BaseLine;
+                        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.BaseLine;
                         tableItemRefShapeLine.AngleParameter = 90;
                         tableItemRefShapeLine.RadiusParameter = 0;
                         tableItemRefShapeLine.LayerId = 0;
@@ -259,11 +259,11 @@ namespace Lanvemex.Components.Data.Templates
                     }
                     {
                         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.CreateNewTableItemRef();
-                        tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                         // This is the Right counterpart of line 59513. Apart from Location,
                         // grading point and Id, its settings must stay the same as 59513 for the
                         // mirror to match.
-                        tableItemRefShapeLine.Location = LineLocation.Right;
+                        tableItemRefShapeLine.Location = LineLocation.RightHalf;
                         tableItemRefShapeLine.AngleParameter = 90;
                         tableItemRefShapeLine.RadiusParameter = 0;
                         tableItemRefShapeLine.GradingPeriodId = ( UInt16 )1;
@@ -272,7 +272,7 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.LengthParameterDirectory = 0f;
                         tableItemRefShapeLine.PatternDataLibraryOriginSizeId = ( UInt16 )0;
-                        tableItemRefShapeLine.MainLineType = ShapeMainLineType.BaseLine;
+                        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.BaseLine;
                         tableItemRefShapeLine.GradingPointId = new Key16( 59510 );
                         tableItemRefShapeLine.Attributes.TypeId = 5;
                         tableItemRefShapeLine.Attributes.IsUse = false;
@@ -284,8 +284,8 @@ namespace Lanvemex.Components.Data.Templates
                     }
                     {
                         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.CreateNewTableItemRef();
-                        tableItemRefShapeLine.Location = LineLocation.Right;
-                        tableItemRefShapeLine.MainLineType = ShapeMainLineType.BaseLine;
+                        tableItemRefShapeLine.Location = LineLocation.RightHalf;
+                        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.BaseLine;
                         tableItemRefShapeLine.AngleParameter = 90;
                         tableItemRefShapeLine.RadiusParameter = 0;
                         tableItemRefShapeLine.LayerId = 0;
@@ -303,7 +303,7 @@ namespace Lanvemex.Components.Data.Templates
                         // No MainLineType and no attributes are set for 59517 and 59518. Only
                         // their curve, location and grading point tie them to the shape.
                         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.CreateNewTableItemRef();
-                        tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                         tableItemRefShapeLine.AngleParameter = 90;
                         tableItemRefShapeLine.RadiusParameter = 0;
                         tableItemRefShapeLine.LayerId = 0;
@@ -318,8 +318,8 @@ namespace Lanvemex.Components.Data.Templates
                     }
                     {
                         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.CreateNewTableItemRef();
-                        tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                        tableItemRefShapeLine.Location = LineLocation.Right;
+                        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                        tableItemRefShapeLine.Location = LineLocation.RightHalf;
                         tableItemRefShapeLine.AngleParameter = 90;
                         tableItemRefShapeLine.RadiusParameter = 0;
                         tableItemRefShapeLine.LayerId = 0;
@@ -357,7 +357,7 @@ namespace Lanvemex.Components.Data.Templates
                     ITableRefShapeLine tableRefShapeLine = singleShape.GetTableRefShapeLine();
                     {
                         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.CreateNewTableItemRef();
-                        tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                         tableItemRefShapeLine.AngleParameter = 90;
                         tableItemRefShapeLine.RadiusParameter = 0;
                         tableItemRefShapeLine.GradingPeriodId = ( UInt16 )1;
@@ -366,7 +366,7 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.LengthParameterDirectory = 0f;
                         tableItemRefShapeLine.PatternDataLibraryOriginSizeId = ( UInt16 )0;
-                        tableItemRefShapeLine.MainLineType = ShapeMainLineType.BaseLine;
+                        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.BaseLine;
                         tableItemRefShapeLine.GradingPointId = new Key16( 59509 );
                         tableItemRefShapeLine.Attributes.TypeId = 5;
                         tableItemRefShapeLine.Attributes.IsUse = false;
@@ -378,7 +378,7 @@ namespace Lanvemex.Components.Data.Templates
                     }
                     {
                         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.CreateNewTableItemRef();
-                        tableItemRefShapeLine.MainLineType = ShapeMainLineType.BaseLine;
+                        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.BaseLine;
                         tableItemRefShapeLine.AngleParameter = 90;
                         tableItemRefShapeLine.RadiusParameter = 0;
                         tableItemRefShapeLine.LayerId = 0;
@@ -394,8 +394,8 @@ namespace Lanvemex.Components.Data.Templates
                     }
                     {
                         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.CreateNewTableItemRef();
-                        tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                        tableItemRefShapeLine.Location = LineLocation.Right;
+                        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                        tableItemRefShapeLine.Location = LineLocation.RightHalf;
                         tableItemRefShapeLine.AngleParameter = 90;
                         tableItemRefShapeLine.RadiusParameter = 0;
                         tableItemRefShapeLine.GradingPeriodId = ( UInt16 )1;
@@ -404,7 +404,7 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.LengthParameterDirectory = 0f;
                         tableItemRefShapeLine.PatternDataLibraryOriginSizeId = ( UInt16 )0;
-                        tableItemRefShapeLine.MainLineType = ShapeMainLineType.BaseLine;
+                        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.BaseLine;
                         tableItemRefShapeLine.GradingPointId = new Key16( 59510 );
                         tableItemRefShapeLine.Attributes.TypeId = 5;
                         tableItemRefShapeLine.Attributes.IsUse = false;
@@ -416,8 +416,8 @@ namespace Lanvemex.Components.Data.Templates
                     }
                     {
                         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.CreateNewTableItemRef();
-                        tableItemRefShapeLine.Location = LineLocation.Right;
-                        tableItemRefShapeLine.MainLineType = ShapeMainLineType.BaseLine;
+                        tableItemRefShapeLine.Location = LineLocation.RightHalf;
+                        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.BaseLine;
                         tableItemRefShapeLine.AngleParameter = 90;
                         tableItemRefShapeLine.RadiusParameter = 0;
                         tableItemRefShapeLine.LayerId = 0;
@@ -433,7 +433,7 @@ namespace Lanvemex.Components.Data.Templates
                     }
                     {
                         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.CreateNewTableItemRef();
-                        tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                         tableItemRefShapeLine.AngleParameter = 90;
                         tableItemRefShapeLine.RadiusParameter = 0;
                         tableItemRefShapeLine.LayerId = 0;
@@ -448,8 +448,8 @@ namespace Lanvemex.Components.Data.Templates
                     }
                     {
                         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.CreateNewTableItemRef();
-                        tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                        tableItemRefShapeLine.Location = LineLocation.Right;
+                        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                        tableItemRefShapeLine.Location = LineLocation.RightHalf;
                         tableItemRefShapeLine.AngleParameter = 90;
                         tableItemRefShapeLine.RadiusParameter = 0;
                         tableItemRefShapeLine.LayerId = 0;

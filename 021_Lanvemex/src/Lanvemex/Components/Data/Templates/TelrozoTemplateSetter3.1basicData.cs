@@ -42,7 +42,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155380) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(135432));
-      measurementItem.Name = A.HUJ.J(137611);
+      measurementItem.Description = A.HUJ.J(137611);
       // Value() returns the language-specific value. It is changed and then written back through
       // Value(measurementValue). If the write-back is left out, the LanguageId and RawText set
       // here are not kept.
@@ -56,7 +56,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155392) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(136129));
-      measurementItem.Name = A.HUJ.J(137696);
+      measurementItem.Description = A.HUJ.J(137696);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155396);
@@ -67,7 +67,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155404) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(137781));
-      measurementItem.Name = A.HUJ.J(137790);
+      measurementItem.Description = A.HUJ.J(137790);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155408);
@@ -78,7 +78,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155416) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(137875));
-      measurementItem.Name = A.HUJ.J(137884);
+      measurementItem.Description = A.HUJ.J(137884);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155420);
@@ -89,7 +89,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155428) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(136403));
-      measurementItem.Name = A.HUJ.J(137969);
+      measurementItem.Description = A.HUJ.J(137969);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155432);
@@ -100,7 +100,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155440) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(138054));
-      measurementItem.Name = A.HUJ.J(138063);
+      measurementItem.Description = A.HUJ.J(138063);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155444);
@@ -111,7 +111,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155452) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(137458));
-      measurementItem.Name = A.HUJ.J(138148);
+      measurementItem.Description = A.HUJ.J(138148);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155456);
@@ -122,7 +122,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155464) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(138233));
-      measurementItem.Name = A.HUJ.J(138242);
+      measurementItem.Description = A.HUJ.J(138242);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155468);
@@ -133,7 +133,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155476) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(138327));
-      measurementItem.Name = A.HUJ.J(138336);
+      measurementItem.Description = A.HUJ.J(138336);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155480);
@@ -144,7 +144,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155488) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(135777));
-      measurementItem.Name = A.HUJ.J(138421);
+      measurementItem.Description = A.HUJ.J(138421);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155492);
@@ -155,7 +155,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155500) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(138506));
-      measurementItem.Name = A.HUJ.J(138515);
+      measurementItem.Description = A.HUJ.J(138515);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155504);
@@ -166,7 +166,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155512) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(135531));
-      measurementItem.Name = A.HUJ.J(138600);
+      measurementItem.Description = A.HUJ.J(138600);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155516);
@@ -177,7 +177,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155524) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(138685));
-      measurementItem.Name = A.HUJ.J(138694);
+      measurementItem.Description = A.HUJ.J(138694);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155528);
@@ -188,7 +188,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155536) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(138779));
-      measurementItem.Name = A.HUJ.J(138788);
+      measurementItem.Description = A.HUJ.J(138788);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155540);
@@ -199,7 +199,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem.IsCalculated = A.CUJ.J(155548) != 0;
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(148348));
-      measurementItem.Name = A.HUJ.J(148357);
+      measurementItem.Description = A.HUJ.J(148357);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155552);
@@ -211,7 +211,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem = measurementTable.Append();
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(148442));
-      measurementItem.Name = A.HUJ.J(148451);
+      measurementItem.Description = A.HUJ.J(148451);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155560);
@@ -221,7 +221,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem = measurementTable.Append();
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(135876));
-      measurementItem.Name = A.HUJ.J(139155);
+      measurementItem.Description = A.HUJ.J(139155);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155568);
@@ -231,7 +231,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem = measurementTable.Append();
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(139616));
-      measurementItem.Name = A.HUJ.J(139625);
+      measurementItem.Description = A.HUJ.J(139625);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155576);
@@ -241,7 +241,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem = measurementTable.Append();
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(139710));
-      measurementItem.Name = A.HUJ.J(139719);
+      measurementItem.Description = A.HUJ.J(139719);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155584);
@@ -251,7 +251,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem = measurementTable.Append();
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(139804));
-      measurementItem.Name = A.HUJ.J(139813);
+      measurementItem.Description = A.HUJ.J(139813);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155592);
@@ -261,7 +261,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem = measurementTable.Append();
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(139898));
-      measurementItem.Name = A.HUJ.J(139907);
+      measurementItem.Description = A.HUJ.J(139907);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155600);
@@ -271,7 +271,7 @@ namespace Lanvemex.Components.Data.Templates
       measurementItem = measurementTable.Append();
       measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
       measurementItem.Number = A.MXI.J(A.HUJ.J(135630));
-      measurementItem.Name = A.HUJ.J(139992);
+      measurementItem.Description = A.HUJ.J(139992);
       measurementValue = measurementItem.Value();
       measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
       measurementValue.RawText = A.CUJ.acqt(155608);
@@ -286,7 +286,7 @@ namespace Lanvemex.Components.Data.Templates
       ISizeSpecificMeasurementOrFormulaData formulaValue;
 
       formulaItem = formulaTable.Append();
-      formulaItem.Formula = A.HUJ.J(140077);
+      formulaItem.FormulaExpression = A.HUJ.J(140077);
       // Three inputs are listed for this formula. The Used array must be kept in step with the
       // Formula text that names them.
       formulaItem.Used(new[]
@@ -298,7 +298,7 @@ namespace Lanvemex.Components.Data.Templates
       );
       formulaItem.Kind = A.NPY.J(A.HUJ.J(106879));
       formulaItem.Number = A.MXI.J(A.HUJ.J(135905));
-      formulaItem.Name = A.HUJ.J(140128);
+      formulaItem.Description = A.HUJ.J(140128);
       formulaValue = formulaItem.Value();
       formulaValue.LanguageId = new Guid(A.HUJ.J(135272));
       formulaValue.RawText = A.CUJ.acqt(155656);
@@ -306,7 +306,7 @@ namespace Lanvemex.Components.Data.Templates
       formulaTable.Append(formulaItem);
 
       formulaItem = formulaTable.Append();
-      formulaItem.Formula = A.HUJ.J(140213);
+      formulaItem.FormulaExpression = A.HUJ.J(140213);
       // Two inputs are listed for this formula.
       formulaItem.Used(new[]
         {
@@ -316,7 +316,7 @@ namespace Lanvemex.Components.Data.Templates
       );
       formulaItem.Kind = A.NPY.J(A.HUJ.J(106879));
       formulaItem.Number = A.MXI.J(A.HUJ.J(136230));
-      formulaItem.Name = A.HUJ.J(137238);
+      formulaItem.Description = A.HUJ.J(137238);
       formulaValue = formulaItem.Value();
       formulaValue.LanguageId = new Guid(A.HUJ.J(135272));
       formulaValue.RawText = A.CUJ.acqt(155692);
@@ -324,7 +324,7 @@ namespace Lanvemex.Components.Data.Templates
       formulaTable.Append(formulaItem);
 
       formulaItem = formulaTable.Append();
-      formulaItem.Formula = A.HUJ.J(148536);
+      formulaItem.FormulaExpression = A.HUJ.J(148536);
       formulaItem.Used(new[]
         {
           new UsedMeasurementOrFormulaReference(A.CUJ.J(155708) != 0, new Key16((ushort)A.CUJ.J(155712))),
@@ -332,7 +332,7 @@ namespace Lanvemex.Components.Data.Templates
       );
       formulaItem.Kind = A.NPY.J(A.HUJ.J(106879));
       formulaItem.Number = A.MXI.J(A.HUJ.J(148565));
-      formulaItem.Name = A.HUJ.J(148576);
+      formulaItem.Description = A.HUJ.J(148576);
       formulaValue = formulaItem.Value();
       formulaValue.LanguageId = new Guid(A.HUJ.J(135272));
       formulaValue.RawText = A.CUJ.acqt(155716);
@@ -340,7 +340,7 @@ namespace Lanvemex.Components.Data.Templates
       formulaTable.Append(formulaItem);
 
       formulaItem = formulaTable.Append();
-      formulaItem.Formula = A.HUJ.J(140661);
+      formulaItem.FormulaExpression = A.HUJ.J(140661);
       formulaItem.Used(new[]
         {
           new UsedMeasurementOrFormulaReference(A.CUJ.J(155732) != 0, new Key16((ushort)A.CUJ.J(155736))),
@@ -348,7 +348,7 @@ namespace Lanvemex.Components.Data.Templates
       );
       formulaItem.Kind = A.NPY.J(A.HUJ.J(106879));
       formulaItem.Number = A.MXI.J(A.HUJ.J(140690));
-      formulaItem.Name = A.HUJ.J(140701);
+      formulaItem.Description = A.HUJ.J(140701);
       formulaValue = formulaItem.Value();
       formulaValue.LanguageId = new Guid(A.HUJ.J(135272));
       formulaValue.RawText = A.CUJ.acqt(155740);
@@ -356,7 +356,7 @@ namespace Lanvemex.Components.Data.Templates
       formulaTable.Append(formulaItem);
 
       formulaItem = formulaTable.Append();
-      formulaItem.Formula = A.HUJ.J(140786);
+      formulaItem.FormulaExpression = A.HUJ.J(140786);
       formulaItem.Used(new[]
         {
           new UsedMeasurementOrFormulaReference(A.CUJ.J(155756) != 0, new Key16((ushort)A.CUJ.J(155760))),
@@ -364,7 +364,7 @@ namespace Lanvemex.Components.Data.Templates
       );
       formulaItem.Kind = A.NPY.J(A.HUJ.J(106879));
       formulaItem.Number = A.MXI.J(A.HUJ.J(140811));
-      formulaItem.Name = A.HUJ.J(140822);
+      formulaItem.Description = A.HUJ.J(140822);
       formulaValue = formulaItem.Value();
       formulaValue.LanguageId = new Guid(A.HUJ.J(135272));
       formulaValue.RawText = A.CUJ.acqt(155764);
@@ -372,7 +372,7 @@ namespace Lanvemex.Components.Data.Templates
       formulaTable.Append(formulaItem);
 
       formulaItem = formulaTable.Append();
-      formulaItem.Formula = A.HUJ.J(148661);
+      formulaItem.FormulaExpression = A.HUJ.J(148661);
       // Five inputs are listed for this formula, the most of any formula in the template.
       formulaItem.Used(new[]
         {
@@ -385,7 +385,7 @@ namespace Lanvemex.Components.Data.Templates
       );
       formulaItem.Kind = A.NPY.J(A.HUJ.J(106879));
       formulaItem.Number = A.MXI.J(A.HUJ.J(136637));
-      formulaItem.Name = A.HUJ.J(148053);
+      formulaItem.Description = A.HUJ.J(148053);
       formulaValue = formulaItem.Value();
       formulaValue.LanguageId = new Guid(A.HUJ.J(135272));
       formulaValue.RawText = A.CUJ.acqt(155836);
@@ -393,7 +393,7 @@ namespace Lanvemex.Components.Data.Templates
       formulaTable.Append(formulaItem);
 
       formulaItem = formulaTable.Append();
-      formulaItem.Formula = A.HUJ.J(141041);
+      formulaItem.FormulaExpression = A.HUJ.J(141041);
       formulaItem.Used(new[]
         {
           new UsedMeasurementOrFormulaReference(A.CUJ.J(155852) != 0, new Key16((ushort)A.CUJ.J(155856))),
@@ -401,7 +401,7 @@ namespace Lanvemex.Components.Data.Templates
       );
       formulaItem.Kind = A.NPY.J(A.HUJ.J(106879));
       formulaItem.Number = A.MXI.J(A.HUJ.J(141074));
-      formulaItem.Name = A.HUJ.J(141085);
+      formulaItem.Description = A.HUJ.J(141085);
       formulaValue = formulaItem.Value();
       formulaValue.LanguageId = new Guid(A.HUJ.J(135272));
       formulaValue.RawText = A.CUJ.acqt(155860);
@@ -980,7 +980,7 @@ namespace Lanvemex.Components.Data.Templates
         // The body model identifier pair and the input type are set before the secondary section,
         // which the lines below build on.
         shape1A.AppendBodyModelIdentifier(A.CUJ.J(156636), A.CUJ.J(156640));
-        shape1A.InputType = (ShapeInputType)(byte)A.CUJ.J(156644);
+        shape1A.ShapeInputType = (ShapeInputType)(byte)A.CUJ.J(156644);
         // This is set to the first fabric piece's number, which links this shape to that piece.
         shape1A.CommonWidth = A.MXI.J(A.HUJ.J(135345));
 
@@ -999,7 +999,7 @@ namespace Lanvemex.Components.Data.Templates
         ITableRefShapeLine shape1ALines = shape1A.Lines();
         ITableItemRefShapeLine shape1ALine1;
         shape1ALine1 = shape1ALines.Append();
-        shape1ALine1.CurveType = (ShapeCurveType)(byte)A.CUJ.J(156668);
+        shape1ALine1.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156668);
         shape1ALine1.CurrentPosition = A.CUJ.J(156672);
         shape1ALine1.CurrentNumber = A.CUJ.J(156676);
         shape1ALine1.CurrentLength = A.CUJ.J(156680);
@@ -1016,7 +1016,7 @@ namespace Lanvemex.Components.Data.Templates
         // This is the second line. Only the alternating lines set MainLinePosition; the others
         // keep its default.
         shape1ALine1 = shape1ALines.Append();
-        shape1ALine1.CurveType = (ShapeCurveType)(byte)A.CUJ.J(156708);
+        shape1ALine1.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156708);
         shape1ALine1.MainLinePosition = (LineLocation)(byte)A.CUJ.J(156712);
         shape1ALine1.CurrentPosition = A.CUJ.J(156716);
         shape1ALine1.CurrentNumber = A.CUJ.J(156720);
@@ -1030,7 +1030,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine1.Direction = A.PCI.J(A.HUJ.J(141946));
         shape1ALines.Append(shape1ALine1);
         shape1ALine1 = shape1ALines.Append();
-        shape1ALine1.CurveType = (ShapeCurveType)(byte)A.CUJ.J(156752);
+        shape1ALine1.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156752);
         shape1ALine1.CurrentPosition = A.CUJ.J(156756);
         shape1ALine1.CurrentNumber = A.CUJ.J(156760);
         shape1ALine1.CurrentLength = A.CUJ.J(156764);
@@ -1045,7 +1045,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine1.Direction = A.PCI.J(A.HUJ.J(141916));
         shape1ALines.Append(shape1ALine1);
         shape1ALine1 = shape1ALines.Append();
-        shape1ALine1.CurveType = (ShapeCurveType)(byte)A.CUJ.J(156796);
+        shape1ALine1.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156796);
         shape1ALine1.MainLinePosition = (LineLocation)(byte)A.CUJ.J(156800);
         shape1ALine1.CurrentPosition = A.CUJ.J(156804);
         shape1ALine1.CurrentNumber = A.CUJ.J(156808);
@@ -1097,7 +1097,7 @@ namespace Lanvemex.Components.Data.Templates
         ITableRefShapeLine shape1ALines = shape1A.Lines();
         ITableItemRefShapeLine shape1ALine2;
         shape1ALine2 = shape1ALines.Append();
-        shape1ALine2.CurveType = (ShapeCurveType)(byte)A.CUJ.J(156880);
+        shape1ALine2.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156880);
         shape1ALine2.CurrentPosition = A.CUJ.J(156884);
         shape1ALine2.CurrentNumber = A.CUJ.J(156888);
         shape1ALine2.CurrentLength = A.CUJ.J(156892);
@@ -1110,7 +1110,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine2.Direction = A.PCI.J(A.HUJ.J(141916));
         shape1ALines.Append(shape1ALine2);
         shape1ALine2 = shape1ALines.Append();
-        shape1ALine2.CurveType = (ShapeCurveType)(byte)A.CUJ.J(156920);
+        shape1ALine2.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156920);
         shape1ALine2.MainLinePosition = (LineLocation)(byte)A.CUJ.J(156924);
         shape1ALine2.CurrentPosition = A.CUJ.J(156928);
         shape1ALine2.CurrentNumber = A.CUJ.J(156932);
@@ -1124,7 +1124,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine2.Direction = A.PCI.J(A.HUJ.J(141946));
         shape1ALines.Append(shape1ALine2);
         shape1ALine2 = shape1ALines.Append();
-        shape1ALine2.CurveType = (ShapeCurveType)(byte)A.CUJ.J(156964);
+        shape1ALine2.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156964);
         shape1ALine2.CurrentPosition = A.CUJ.J(156968);
         shape1ALine2.CurrentNumber = A.CUJ.J(156972);
         shape1ALine2.CurrentLength = A.CUJ.J(156976);
@@ -1138,7 +1138,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine2.Direction = A.PCI.J(A.HUJ.J(141916));
         shape1ALines.Append(shape1ALine2);
         shape1ALine2 = shape1ALines.Append();
-        shape1ALine2.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157008);
+        shape1ALine2.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157008);
         shape1ALine2.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157012);
         shape1ALine2.CurrentPosition = A.CUJ.J(157016);
         shape1ALine2.CurrentNumber = A.CUJ.J(157020);
@@ -1174,7 +1174,7 @@ namespace Lanvemex.Components.Data.Templates
         IShapeElement shape1BSection = shape1B.Section();
 
         shape1B.AppendBodyModelIdentifier(A.CUJ.J(157068), A.CUJ.J(157072));
-        shape1B.InputType = (ShapeInputType)(byte)A.CUJ.J(157076);
+        shape1B.ShapeInputType = (ShapeInputType)(byte)A.CUJ.J(157076);
         // This links the shape to the second fabric piece.
         shape1B.CommonWidth = A.MXI.J(A.HUJ.J(74527));
         IShapeElement shape1BSecondarySections = shape1B.SecondarySection();
@@ -1186,7 +1186,7 @@ namespace Lanvemex.Components.Data.Templates
         ITableRefShapeLine shape1BLines = shape1B.Lines();
         ITableItemRefShapeLine shape1BLine21;
         shape1BLine21 = shape1BLines.Append();
-        shape1BLine21.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157100);
+        shape1BLine21.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157100);
         shape1BLine21.CurrentPosition = A.CUJ.J(157104);
         shape1BLine21.CurrentNumber = A.CUJ.J(157108);
         shape1BLine21.CurrentLength = A.CUJ.J(157112);
@@ -1200,7 +1200,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine21.Direction = A.PCI.J(A.HUJ.J(141916));
         shape1BLines.Append(shape1BLine21);
         shape1BLine21 = shape1BLines.Append();
-        shape1BLine21.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157140);
+        shape1BLine21.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157140);
         shape1BLine21.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157144);
         shape1BLine21.CurrentPosition = A.CUJ.J(157148);
         shape1BLine21.CurrentNumber = A.CUJ.J(157152);
@@ -1214,7 +1214,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine21.Direction = A.PCI.J(A.HUJ.J(141946));
         shape1BLines.Append(shape1BLine21);
         shape1BLine21 = shape1BLines.Append();
-        shape1BLine21.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157184);
+        shape1BLine21.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157184);
         shape1BLine21.CurrentPosition = A.CUJ.J(157188);
         shape1BLine21.CurrentNumber = A.CUJ.J(157192);
         shape1BLine21.CurrentLength = A.CUJ.J(157196);
@@ -1228,7 +1228,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine21.Direction = A.PCI.J(A.HUJ.J(141916));
         shape1BLines.Append(shape1BLine21);
         shape1BLine21 = shape1BLines.Append();
-        shape1BLine21.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157228);
+        shape1BLine21.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157228);
         shape1BLine21.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157232);
         shape1BLine21.CurrentPosition = A.CUJ.J(157236);
         shape1BLine21.CurrentNumber = A.CUJ.J(157240);
@@ -1274,7 +1274,7 @@ namespace Lanvemex.Components.Data.Templates
         ITableRefShapeLine shape1BLines = shape1B.Lines();
         ITableItemRefShapeLine shape1BLine22;
         shape1BLine22 = shape1BLines.Append();
-        shape1BLine22.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157312);
+        shape1BLine22.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157312);
         shape1BLine22.CurrentPosition = A.CUJ.J(157316);
         shape1BLine22.CurrentNumber = A.CUJ.J(157320);
         shape1BLine22.CurrentLength = A.CUJ.J(157324);
@@ -1287,7 +1287,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine22.Direction = A.PCI.J(A.HUJ.J(141916));
         shape1BLines.Append(shape1BLine22);
         shape1BLine22 = shape1BLines.Append();
-        shape1BLine22.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157352);
+        shape1BLine22.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157352);
         shape1BLine22.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157356);
         shape1BLine22.CurrentPosition = A.CUJ.J(157360);
         shape1BLine22.CurrentNumber = A.CUJ.J(157364);
@@ -1301,7 +1301,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine22.Direction = A.PCI.J(A.HUJ.J(141946));
         shape1BLines.Append(shape1BLine22);
         shape1BLine22 = shape1BLines.Append();
-        shape1BLine22.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157396);
+        shape1BLine22.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157396);
         shape1BLine22.CurrentPosition = A.CUJ.J(157400);
         shape1BLine22.CurrentNumber = A.CUJ.J(157404);
         shape1BLine22.CurrentLength = A.CUJ.J(157408);
@@ -1315,7 +1315,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine22.Direction = A.PCI.J(A.HUJ.J(141916));
         shape1BLines.Append(shape1BLine22);
         shape1BLine22 = shape1BLines.Append();
-        shape1BLine22.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157440);
+        shape1BLine22.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157440);
         shape1BLine22.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157444);
         shape1BLine22.CurrentPosition = A.CUJ.J(157448);
         shape1BLine22.CurrentNumber = A.CUJ.J(157452);
@@ -1350,7 +1350,7 @@ namespace Lanvemex.Components.Data.Templates
         IShapeElement shape1CSection = shape1C.Section();
 
         shape1C.AppendBodyModelIdentifier(A.CUJ.J(157500), A.CUJ.J(157504));
-        shape1C.InputType = (ShapeInputType)(byte)A.CUJ.J(157508);
+        shape1C.ShapeInputType = (ShapeInputType)(byte)A.CUJ.J(157508);
         // This links the shape to the third fabric piece, the only piece with row and height data.
         shape1C.CommonWidth = A.MXI.J(A.HUJ.J(136733));
         IShapeElement shape1CSecondarySections = shape1C.SecondarySection();
@@ -1366,7 +1366,7 @@ namespace Lanvemex.Components.Data.Templates
         ITableRefShapeLine shape1CLines = shape1C.Lines();
         ITableItemRefShapeLine shape1CLine26;
         shape1CLine26 = shape1CLines.Append();
-        shape1CLine26.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157548);
+        shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157548);
         shape1CLine26.CurrentPosition = A.CUJ.J(157552);
         shape1CLine26.CurrentNumber = A.CUJ.J(157556);
         // LengthType is set only on some lines of this shape. Lines that skip it keep the default
@@ -1382,7 +1382,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.Direction = A.PCI.J(A.HUJ.J(141916));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
-        shape1CLine26.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157592);
+        shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157592);
         shape1CLine26.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157596);
         shape1CLine26.CurrentPosition = A.CUJ.J(157600);
         shape1CLine26.CurrentNumber = A.CUJ.J(157604);
@@ -1397,7 +1397,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.Direction = A.PCI.J(A.HUJ.J(141946));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
-        shape1CLine26.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157640);
+        shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157640);
         shape1CLine26.CurrentPosition = A.CUJ.J(157644);
         shape1CLine26.CurrentNumber = A.CUJ.J(157648);
         shape1CLine26.LengthType = (ushort)A.CUJ.J(157652);
@@ -1412,7 +1412,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.Direction = A.PCI.J(A.HUJ.J(141916));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
-        shape1CLine26.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157688);
+        shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157688);
         shape1CLine26.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157692);
         shape1CLine26.CurrentPosition = A.CUJ.J(157696);
         shape1CLine26.CurrentNumber = A.CUJ.J(157700);
@@ -1427,7 +1427,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.Direction = A.PCI.J(A.HUJ.J(141946));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
-        shape1CLine26.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157736);
+        shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157736);
         shape1CLine26.CurrentPosition = A.CUJ.J(157740);
         shape1CLine26.CurrentNumber = A.CUJ.J(157744);
         shape1CLine26.CurrentLength = A.CUJ.J(157748);
@@ -1442,7 +1442,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.Direction = A.PCI.J(A.HUJ.J(135659));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
-        shape1CLine26.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157776);
+        shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157776);
         shape1CLine26.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157780);
         shape1CLine26.CurrentPosition = A.CUJ.J(157784);
         shape1CLine26.CurrentNumber = A.CUJ.J(157788);
@@ -1457,7 +1457,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.Direction = A.PCI.J(A.HUJ.J(135719));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
-        shape1CLine26.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157824);
+        shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157824);
         shape1CLine26.CurrentPosition = A.CUJ.J(157828);
         shape1CLine26.CurrentNumber = A.CUJ.J(157832);
         shape1CLine26.LengthType = (ushort)A.CUJ.J(157836);
@@ -1473,7 +1473,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.Direction = A.PCI.J(A.HUJ.J(136345));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
-        shape1CLine26.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157872);
+        shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157872);
         shape1CLine26.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157876);
         shape1CLine26.CurrentPosition = A.CUJ.J(157880);
         shape1CLine26.CurrentNumber = A.CUJ.J(157884);
@@ -1524,7 +1524,7 @@ namespace Lanvemex.Components.Data.Templates
         ITableRefShapeLine shape1CLines = shape1C.Lines();
         ITableItemRefShapeLine shape1CLine27;
         shape1CLine27 = shape1CLines.Append();
-        shape1CLine27.CurveType = (ShapeCurveType)(byte)A.CUJ.J(157984);
+        shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157984);
         shape1CLine27.CurrentPosition = A.CUJ.J(157988);
         shape1CLine27.CurrentNumber = A.CUJ.J(157992);
         shape1CLine27.LengthType = (ushort)A.CUJ.J(157996);
@@ -1538,7 +1538,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.Direction = A.PCI.J(A.HUJ.J(141916));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
-        shape1CLine27.CurveType = (ShapeCurveType)(byte)A.CUJ.J(158028);
+        shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158028);
         shape1CLine27.MainLinePosition = (LineLocation)(byte)A.CUJ.J(158032);
         shape1CLine27.CurrentPosition = A.CUJ.J(158036);
         shape1CLine27.CurrentNumber = A.CUJ.J(158040);
@@ -1553,7 +1553,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.Direction = A.PCI.J(A.HUJ.J(141946));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
-        shape1CLine27.CurveType = (ShapeCurveType)(byte)A.CUJ.J(158076);
+        shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158076);
         shape1CLine27.CurrentPosition = A.CUJ.J(158080);
         shape1CLine27.CurrentNumber = A.CUJ.J(158084);
         shape1CLine27.LengthType = (ushort)A.CUJ.J(158088);
@@ -1568,7 +1568,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.Direction = A.PCI.J(A.HUJ.J(141916));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
-        shape1CLine27.CurveType = (ShapeCurveType)(byte)A.CUJ.J(158124);
+        shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158124);
         shape1CLine27.MainLinePosition = (LineLocation)(byte)A.CUJ.J(158128);
         shape1CLine27.CurrentPosition = A.CUJ.J(158132);
         shape1CLine27.CurrentNumber = A.CUJ.J(158136);
@@ -1583,7 +1583,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.Direction = A.PCI.J(A.HUJ.J(141946));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
-        shape1CLine27.CurveType = (ShapeCurveType)(byte)A.CUJ.J(158172);
+        shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158172);
         shape1CLine27.CurrentPosition = A.CUJ.J(158176);
         shape1CLine27.CurrentNumber = A.CUJ.J(158180);
         shape1CLine27.CurrentLength = A.CUJ.J(158184);
@@ -1596,7 +1596,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.Direction = A.PCI.J(A.HUJ.J(135659));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
-        shape1CLine27.CurveType = (ShapeCurveType)(byte)A.CUJ.J(158212);
+        shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158212);
         shape1CLine27.MainLinePosition = (LineLocation)(byte)A.CUJ.J(158216);
         shape1CLine27.CurrentPosition = A.CUJ.J(158220);
         shape1CLine27.CurrentNumber = A.CUJ.J(158224);
@@ -1611,7 +1611,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.Direction = A.PCI.J(A.HUJ.J(135719));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
-        shape1CLine27.CurveType = (ShapeCurveType)(byte)A.CUJ.J(158260);
+        shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158260);
         shape1CLine27.CurrentPosition = A.CUJ.J(158264);
         shape1CLine27.CurrentNumber = A.CUJ.J(158268);
         shape1CLine27.LengthType = (ushort)A.CUJ.J(158272);
@@ -1626,7 +1626,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.Direction = A.PCI.J(A.HUJ.J(136345));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
-        shape1CLine27.CurveType = (ShapeCurveType)(byte)A.CUJ.J(158308);
+        shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158308);
         shape1CLine27.MainLinePosition = (LineLocation)(byte)A.CUJ.J(158312);
         shape1CLine27.CurrentPosition = A.CUJ.J(158316);
         shape1CLine27.CurrentNumber = A.CUJ.J(158320);

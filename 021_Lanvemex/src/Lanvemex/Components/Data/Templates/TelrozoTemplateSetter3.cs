@@ -358,7 +358,7 @@ namespace Lanvemex.Components.Data.Templates
 			{
 				// The main line is detected by its header key. If it exists, the else branch
 				// extends it in place rather than adding a duplicate shape.
-				var hasMainLineA = currentElementRef_IShapeSize.Shapes.Any(a => a.HeaderKey().Key == 0x39c);
+				var hasMainLineA = currentElementRef_IShapeSize.SingleShapes.Any(a => a.HeaderKey().Key == 0x39c);
 				if (!hasMainLineA)
 				{
 					// The new single shape is created under the size shape found or created above.
@@ -453,7 +453,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					// This lookup cannot return null, because the Any check above has just found a
 					// match.
-					var currentElementRef_ISingleShape = currentElementRef_IShapeSize.Shapes.FirstOrDefault(a => a.HeaderKey().Key == 0x39c);
+					var currentElementRef_ISingleShape = currentElementRef_IShapeSize.SingleShapes.FirstOrDefault(a => a.HeaderKey().Key == 0x39c);
 					var currentElementRef_IShapeElement = currentElementRef_ISingleShape.Geometry;
 					// This picks the first geometry key that is a multiple of 16 (for example
 					// 0x2300 % 16 == 0) as the anchor for the inserts. If no key qualifies, the
@@ -533,7 +533,7 @@ namespace Lanvemex.Components.Data.Templates
 				}
 				// Main line B is checked on the same size shape after main line A has been
 				// handled, so a shape created for A can already be in Shapes at this point.
-				var hasMainLineB = currentElementRef_IShapeSize.Shapes.Any(a => a.HeaderKey().Key == 0x84E);
+				var hasMainLineB = currentElementRef_IShapeSize.SingleShapes.Any(a => a.HeaderKey().Key == 0x84E);
 				if (!hasMainLineB)
 				{
 					var currentElementRef_ISingleShape = shapeData.CreateShape(currentElementRef_IShapeSize);
@@ -617,7 +617,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					// This cannot be null after the Any check. If several shapes match, only the
 					// first is extended.
-					var currentElementRef_ISingleShape = currentElementRef_IShapeSize.Shapes.FirstOrDefault(a => a.HeaderKey().Key == 0x84E);
+					var currentElementRef_ISingleShape = currentElementRef_IShapeSize.SingleShapes.FirstOrDefault(a => a.HeaderKey().Key == 0x84E);
 					var currentElementRef_IShapeElement = currentElementRef_ISingleShape.Geometry;
 					// This uses the same rule as for main line A: the anchor is the first geometry
 					// key divisible by 16, or null if there is none.

@@ -104,7 +104,7 @@ namespace Lanvemex.Components.Data.Templates
             // as a NameId. The next row in turn depends on this row's NameId (b8f5abc9…).
             var gradingPointTableDependendy = gradingPointTable.AddDependency(
                 GradingPointDependendyKind.Reference,
-                GradingPointDependencyOrientation.Horizontal,
+                GradingPointDependencyOrientation.OnHorizontalAxis,
                 new Guid("547be4d3-2ba0-4ce3-83da-06519dfbb49e"));
             gradingPointTable.SetDependency(gradingPointTableDependendy);
 
@@ -122,7 +122,7 @@ namespace Lanvemex.Components.Data.Templates
 
             gradingPointTableDependendy = gradingPointTable.AddDependency(
                 GradingPointDependendyKind.Reference,
-                GradingPointDependencyOrientation.Horizontal,
+                GradingPointDependencyOrientation.OnHorizontalAxis,
                 new Guid("b8f5abc9-ecfc-4e2a-8aa5-af50980a4ce5"));
             gradingPointTable.SetDependency(gradingPointTableDependendy);
 
@@ -139,7 +139,7 @@ namespace Lanvemex.Components.Data.Templates
             // depends on 25d2f957… (g1). Change both GUIDs together.
             gradingPointTableDependendy = gradingPointTable.AddDependency(
                 GradingPointDependendyKind.Reference,
-                GradingPointDependencyOrientation.Horizontal,
+                GradingPointDependencyOrientation.OnHorizontalAxis,
                 new Guid("b6315bcf-17d6-48fa-849d-7b6aaf9b077d"));
             gradingPointTable.SetDependency(gradingPointTableDependendy);
 
@@ -154,7 +154,7 @@ namespace Lanvemex.Components.Data.Templates
 
             gradingPointTableDependendy = gradingPointTable.AddDependency(
                 GradingPointDependendyKind.Reference,
-                GradingPointDependencyOrientation.Horizontal,
+                GradingPointDependencyOrientation.OnHorizontalAxis,
                 new Guid("25d2f957-69e1-41c7-b4da-d3afedaa936b"));
             gradingPointTable.SetDependency(gradingPointTableDependendy);
 
@@ -170,7 +170,7 @@ namespace Lanvemex.Components.Data.Templates
             // a5d8e626… (g3).
             gradingPointTableDependendy = gradingPointTable.AddDependency(
                 GradingPointDependendyKind.Reference,
-                GradingPointDependencyOrientation.Horizontal,
+                GradingPointDependencyOrientation.OnHorizontalAxis,
                 new Guid("a54522c8-a528-4766-a3a1-0b9bab5b327c"));
             gradingPointTable.SetDependency(gradingPointTableDependendy);
 
@@ -184,7 +184,7 @@ namespace Lanvemex.Components.Data.Templates
 
             gradingPointTableDependendy = gradingPointTable.AddDependency(
                 GradingPointDependendyKind.Reference,
-                GradingPointDependencyOrientation.Horizontal,
+                GradingPointDependencyOrientation.OnHorizontalAxis,
                 new Guid("a5d8e626-09e7-4274-b528-9494d5e42a4e"));
             gradingPointTable.SetDependency(gradingPointTableDependendy);
 
@@ -257,7 +257,7 @@ namespace Lanvemex.Components.Data.Templates
                 // alongside the first curve's 221, 512 and 323.
                 curve = tableRefShapeLine.AddRowItem();
                 curve.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
-                curve.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.Left;
+                curve.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
                 curve.ObservationsArrow = 1077;
                 curve.ObservationsArrowheadOne = 1079;
                 curve.ObservationsArrowheadTwo = 1081;
@@ -311,7 +311,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 curve = tableRefShapeLine.AddRowItem();
                 curve.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
-                curve.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.Left;
+                curve.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
                 curve.ObservationsArrow = 953;
                 curve.ObservationsArrowheadOne = 958;
                 curve.ObservationsArrowheadTwo = 960;
@@ -368,7 +368,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 curve = tableRefShapeLine.AddRowItem();
                 curve.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
-                curve.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.Left;
+                curve.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
                 curve.ObservationsArrow = 955;
                 curve.ObservationsArrowheadOne = 961;
                 curve.ObservationsArrowheadTwo = 963;
@@ -402,7 +402,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 line = tableRefShapeLine.AddRowItem();
                 line.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line;
-                line.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.Left;
+                line.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
                 line.ObservationsPosX = 526;
                 line.ObservationsPosY = 528;
                 line.ObservationsPosZ = 530;
@@ -453,7 +453,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 curve = tableRefShapeLine.AddRowItem();
                 curve.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
-                curve.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.Left;
+                curve.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
                 curve.ObservationsArrow = 953;
                 curve.ObservationsArrowheadOne = 958;
                 curve.ObservationsArrowheadTwo = 960;
@@ -483,7 +483,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 line = tableRefShapeLine.AddRowItem();
                 line.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line;
-                line.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.Left;
+                line.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
                 line.ObservationsPosX = 526;
                 line.ObservationsPosY = 528;
                 line.ObservationsPosZ = 530;

@@ -200,7 +200,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
         var tableItemRefGradingPoint = tableRefGradingPoint.NewItem();
         tableItemRefGradingPoint.IsVariable(ModelTypes.Basic.Height);
         var vector = tableItemRefGradingPoint.NewVector(GradingPointDependendyKind.Coordinate, 
-                                                        GradingPointDependencyOrientation.Vertical, 
+                                                        GradingPointDependencyOrientation.OnVerticalAxis, 
                                                         GarmentAspectIds.Low2Cp);
         tableItemRefGradingPoint.AddVector(vector);
         tableItemRefGradingPoint.Visualizer(1);
@@ -210,7 +210,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
         tableItemRefGradingPoint = tableRefGradingPoint.NewItem();
         tableItemRefGradingPoint.IsVariable(ModelTypes.Basic.Height);
         vector = tableItemRefGradingPoint.NewVector(GradingPointDependendyKind.Coordinate, 
-                                                    GradingPointDependencyOrientation.Vertical, 
+                                                    GradingPointDependencyOrientation.OnVerticalAxis, 
                                                     GarmentAspectIds.Nape2Cp);
         tableItemRefGradingPoint.AddVector(vector);
         tableItemRefGradingPoint.Visualizer(1);
@@ -220,7 +220,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
         tableItemRefGradingPoint = tableRefGradingPoint.NewItem();
         tableItemRefGradingPoint.IsVariable(ModelTypes.Basic.Height);
         vector = tableItemRefGradingPoint.NewVector(GradingPointDependendyKind.Coordinate, 
-                                                    GradingPointDependencyOrientation.Vertical, 
+                                                    GradingPointDependencyOrientation.OnVerticalAxis, 
                                                     GarmentAspectIds.Front2Cp);
         tableItemRefGradingPoint.AddVector(vector);
         tableItemRefGradingPoint.Visualizer(1);
@@ -230,7 +230,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
         tableItemRefGradingPoint = tableRefGradingPoint.NewItem();
         tableItemRefGradingPoint.IsVariable(ModelTypes.Basic.Height);
         vector = tableItemRefGradingPoint.NewVector(GradingPointDependendyKind.Coordinate, 
-                                                    GradingPointDependencyOrientation.Vertical, 
+                                                    GradingPointDependencyOrientation.OnVerticalAxis, 
                                                     GarmentAspectIds.Hip);
         tableItemRefGradingPoint.AddVector(vector);
         tableItemRefGradingPoint.Visualizer(1);
@@ -240,7 +240,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
         tableItemRefGradingPoint = tableRefGradingPoint.NewItem();
         tableItemRefGradingPoint.IsVariable(74527);
         vector = tableItemRefGradingPoint.NewVector(GradingPointDependendyKind.Coordinate, 
-                                                    GradingPointDependencyOrientation.Vertical, 
+                                                    GradingPointDependencyOrientation.OnVerticalAxis, 
                                                     GarmentAspectIds.Back2Cp);
         tableItemRefGradingPoint.AddVector(vector);
         tableItemRefGradingPoint.Visualizer(1);
@@ -252,7 +252,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
         tableItemRefGradingPoint = tableRefGradingPoint.NewItem();
         tableItemRefGradingPoint.IsVariable(74527);
         vector = tableItemRefGradingPoint.NewVector(GradingPointDependendyKind.Coordinate, 
-                                                    GradingPointDependencyOrientation.Horizontal, 
+                                                    GradingPointDependencyOrientation.OnHorizontalAxis, 
                                                     GarmentAspectIds.High);
         tableItemRefGradingPoint.AddVector(vector);
         tableItemRefGradingPoint.Visualizer(1);
@@ -262,7 +262,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
         tableItemRefGradingPoint = tableRefGradingPoint.NewItem();
         tableItemRefGradingPoint.IsVariable(74527);
         vector = tableItemRefGradingPoint.NewVector(GradingPointDependendyKind.Coordinate, 
-                                                    GradingPointDependencyOrientation.Horizontal, 
+                                                    GradingPointDependencyOrientation.OnHorizontalAxis, 
                                                     GarmentAspectIds.Hip);
         tableItemRefGradingPoint.AddVector(vector);
         tableItemRefGradingPoint.Visualizer(1);
@@ -273,7 +273,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
         tableItemRefGradingPoint = tableRefGradingPoint.NewItem();
         tableItemRefGradingPoint.IsVariable(74527);
         vector = tableItemRefGradingPoint.NewVector(GradingPointDependendyKind.Coordinate, 
-                                                    GradingPointDependencyOrientation.Horizontal, 
+                                                    GradingPointDependencyOrientation.OnHorizontalAxis, 
                                                     GarmentAspectIds.Back);
         tableItemRefGradingPoint.AddVector(vector);
         tableItemRefGradingPoint.Visualizer(1);

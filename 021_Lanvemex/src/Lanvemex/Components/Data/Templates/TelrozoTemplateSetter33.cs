@@ -438,7 +438,7 @@ namespace Lanvemex.Components.Data.Templates
             // The dependency is created from the grading-point item and then added back to it.
             // Creating it alone does not attach it.
             IGradingPointDependencyRef dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP12";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -450,7 +450,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP10";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -462,7 +462,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP04";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -473,7 +473,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP02";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -483,7 +483,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP11";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -494,7 +494,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP09";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -504,7 +504,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP03";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -514,7 +514,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP01";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -526,7 +526,7 @@ namespace Lanvemex.Components.Data.Templates
             // GP16.
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP16";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -536,7 +536,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP14";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -546,7 +546,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP08";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -556,7 +556,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP06";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -566,7 +566,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP15";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -576,7 +576,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP13";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -586,7 +586,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP07";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -596,7 +596,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencePointKey = "GP05";
             gradingPoint.AddDependency(dependency);
             gradingPoint.SizeId = "SIZE_REF";
@@ -610,7 +610,7 @@ namespace Lanvemex.Components.Data.Templates
             // The size is looked up by the same id that was written to ActiveSizeId at the start.
             // Running the template again therefore reuses this size instead of adding a second
             // one.
-            IShapeSize shapeSize = shapeData.Sizes.FirstOrDefault(size => size.Id == "354e1283-d72b-4725-a406-380192c1ab52");
+            IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(size => size.Id == "354e1283-d72b-4725-a406-380192c1ab52");
             // Only a newly created size gets the name "34", the base-size flag and the id. An
             // existing size keeps whatever base-size flag it already has.
             if (shapeSize == null)
@@ -636,13 +636,13 @@ namespace Lanvemex.Components.Data.Templates
                 shape1.CreateShapeElement();
                 // A new shape starts at the origin with manual input and no mirroring.
                 shape1.SetOrigin(0, 0);
-                shape1.InputType = ShapeInputType.Manual;
+                shape1.ShapeInputType = ShapeInputType.Manual;
                 // The label is the string used as ShapeLabel on the measurement and grading-point
                 // entries for this shape.
                 shape1.ShapeLabel = "SHAPE_1";
 
                 IShapeElement shape1Element = shape1.ShapeElement;
-                shape1Element.MirrorType = ShapeMirrorType.None;
+                shape1Element.MirrorType = ShapeMirrorType.NotMirrored;
                 // Keys 1 to 8 are added in order, so line indexes 0 to 7 refer to keys 1 to 8 in a
                 // newly created shape.
                 shape1Element.AddPointKey(new Key16(1));
@@ -654,7 +654,7 @@ namespace Lanvemex.Components.Data.Templates
                 shape1Element.AddPointKey(new Key16(7));
                 shape1Element.AddPointKey(new Key16(8));
 
-                ITableRefShapeLine shape1Lines = shape1.TableRefShapeLine;
+                ITableRefShapeLine shape1Lines = shape1.TableShapeLine;
                 // Lines are added in both branches. An existing shape receives all eight lines on
                 // top of the lines it already has.
                 AddShape1Lines(shape1Lines);
@@ -679,7 +679,7 @@ namespace Lanvemex.Components.Data.Templates
                 shape1Element.AddPointKey(new Key16(7));
                 shape1Element.AddPointKey(new Key16(8));
 
-                ITableRefShapeLine shape1Lines = shape1.TableRefShapeLine;
+                ITableRefShapeLine shape1Lines = shape1.TableShapeLine;
                 AddShape1Lines(shape1Lines);
             }
 
@@ -694,11 +694,11 @@ namespace Lanvemex.Components.Data.Templates
                 ISingleShape shape2 = shapeData.AddSingleShape(shapeSize);
                 shape2.CreateShapeElement();
                 shape2.SetOrigin(0, 0);
-                shape2.InputType = ShapeInputType.Manual;
+                shape2.ShapeInputType = ShapeInputType.Manual;
                 shape2.ShapeLabel = "SHAPE_2";
 
                 IShapeElement shape2Element = shape2.ShapeElement;
-                shape2Element.MirrorType = ShapeMirrorType.None;
+                shape2Element.MirrorType = ShapeMirrorType.NotMirrored;
                 // The second shape uses point keys 9 to 16, so its keys do not overlap keys 1 to 8
                 // of the first shape.
                 shape2Element.AddPointKey(new Key16(9));
@@ -710,7 +710,7 @@ namespace Lanvemex.Components.Data.Templates
                 shape2Element.AddPointKey(new Key16(15));
                 shape2Element.AddPointKey(new Key16(16));
 
-                ITableRefShapeLine shape2Lines = shape2.TableRefShapeLine;
+                ITableRefShapeLine shape2Lines = shape2.TableShapeLine;
                 AddShape2Lines(shape2Lines);
             }
             else
@@ -732,7 +732,7 @@ namespace Lanvemex.Components.Data.Templates
                 shape2Element.AddPointKey(new Key16(15));
                 shape2Element.AddPointKey(new Key16(16));
 
-                ITableRefShapeLine shape2Lines = shape2.TableRefShapeLine;
+                ITableRefShapeLine shape2Lines = shape2.TableShapeLine;
                 AddShape2Lines(shape2Lines);
             }
 
@@ -752,7 +752,7 @@ namespace Lanvemex.Components.Data.Templates
             // The first four lines form a closed outer loop, with indexes 0 to 1, 1 to 2, 2 to 3
             // and back to 0. Straight and curved lines alternate around it.
             ITableItemRefShapeLine line = lines.Create();
-            line.CurveType = ShapeCurveType.Straight;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
             line.StartIndex = 0;
             line.EndIndex = 1;
             // Straight lines set PointCount to 2 and the Contour main line type. Curved lines
@@ -763,7 +763,7 @@ namespace Lanvemex.Components.Data.Templates
             line.StartOffset = 0;
             line.EndOffset = 0;
             line.PenNumber = 1;
-            line.MainLineType = ShapeMainLineType.Contour;
+            line.ShapeMainLineType = ShapeMainLineType.Contour;
             // The outer lines end on GP11, GP09, GP03 and GP01. These are the first point of each
             // horizontal grading pair.
             line.EndPointKey = "GP11";
@@ -773,7 +773,7 @@ namespace Lanvemex.Components.Data.Templates
 
             line = lines.Create();
             // A curved line sets no PointCount and no main line type.
-            line.CurveType = ShapeCurveType.Curved;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Curved;
             line.StartIndex = 1;
             line.EndIndex = 2;
             line.Color = 0;
@@ -787,7 +787,7 @@ namespace Lanvemex.Components.Data.Templates
             lines.AddItem(line);
 
             line = lines.Create();
-            line.CurveType = ShapeCurveType.Straight;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
             line.StartIndex = 2;
             line.EndIndex = 3;
             line.PointCount = 2;
@@ -796,7 +796,7 @@ namespace Lanvemex.Components.Data.Templates
             line.StartOffset = 0;
             line.EndOffset = 0;
             line.PenNumber = 1;
-            line.MainLineType = ShapeMainLineType.Contour;
+            line.ShapeMainLineType = ShapeMainLineType.Contour;
             line.EndPointKey = "GP03";
             // Only the third and seventh lines get a notch count of 1.
             line.Notch.Count = 1;
@@ -805,7 +805,7 @@ namespace Lanvemex.Components.Data.Templates
             lines.AddItem(line);
 
             line = lines.Create();
-            line.CurveType = ShapeCurveType.Curved;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Curved;
             line.StartIndex = 3;
             // EndIndex 0 joins the last outer line back to the first point, which closes the loop.
             line.EndIndex = 0;
@@ -821,7 +821,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Lines 5 to 8 form a second closed loop over indexes 4 to 7, marked as inside lines.
             line = lines.Create();
-            line.CurveType = ShapeCurveType.Straight;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
             line.Location = LineLocation.Inside;
             line.StartIndex = 4;
             line.EndIndex = 5;
@@ -831,7 +831,7 @@ namespace Lanvemex.Components.Data.Templates
             line.StartOffset = 0;
             line.EndOffset = 0;
             line.PenNumber = 1;
-            line.MainLineType = ShapeMainLineType.Contour;
+            line.ShapeMainLineType = ShapeMainLineType.Contour;
             // The inside lines end on GP12, GP10, GP04 and GP02, the horizontal partners of the
             // outer lines' end points.
             line.EndPointKey = "GP12";
@@ -840,7 +840,7 @@ namespace Lanvemex.Components.Data.Templates
             lines.AddItem(line);
 
             line = lines.Create();
-            line.CurveType = ShapeCurveType.Curved;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Curved;
             line.Location = LineLocation.Inside;
             line.StartIndex = 5;
             line.EndIndex = 6;
@@ -855,7 +855,7 @@ namespace Lanvemex.Components.Data.Templates
             lines.AddItem(line);
 
             line = lines.Create();
-            line.CurveType = ShapeCurveType.Straight;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
             line.Location = LineLocation.Inside;
             line.StartIndex = 6;
             line.EndIndex = 7;
@@ -865,7 +865,7 @@ namespace Lanvemex.Components.Data.Templates
             line.StartOffset = 0;
             line.EndOffset = 0;
             line.PenNumber = 1;
-            line.MainLineType = ShapeMainLineType.Contour;
+            line.ShapeMainLineType = ShapeMainLineType.Contour;
             line.EndPointKey = "GP04";
             line.Notch.Count = 1;
             line.TemplateString = "LINE_7";
@@ -873,7 +873,7 @@ namespace Lanvemex.Components.Data.Templates
             lines.AddItem(line);
 
             line = lines.Create();
-            line.CurveType = ShapeCurveType.Curved;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Curved;
             line.Location = LineLocation.Inside;
             line.StartIndex = 7;
             // EndIndex 4 closes the inside loop back to its first point.
@@ -898,7 +898,7 @@ namespace Lanvemex.Components.Data.Templates
             // This outline has the same layout as the first shape's. Its end points are GP15,
             // GP13, GP07 and GP05 on the outside, and their partners on the inside.
             ITableItemRefShapeLine line = lines.Create();
-            line.CurveType = ShapeCurveType.Straight;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
             line.StartIndex = 0;
             line.EndIndex = 1;
             line.PointCount = 2;
@@ -907,7 +907,7 @@ namespace Lanvemex.Components.Data.Templates
             line.StartOffset = 0;
             line.EndOffset = 0;
             line.PenNumber = 1;
-            line.MainLineType = ShapeMainLineType.Contour;
+            line.ShapeMainLineType = ShapeMainLineType.Contour;
             // GP15 is paired horizontally with GP16, which ends line 5 below.
             line.EndPointKey = "GP15";
             line.TemplateString = "LINE_1";
@@ -915,7 +915,7 @@ namespace Lanvemex.Components.Data.Templates
             lines.AddItem(line);
 
             line = lines.Create();
-            line.CurveType = ShapeCurveType.Curved;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Curved;
             line.StartIndex = 1;
             line.EndIndex = 2;
             line.Color = 0;
@@ -929,7 +929,7 @@ namespace Lanvemex.Components.Data.Templates
             lines.AddItem(line);
 
             line = lines.Create();
-            line.CurveType = ShapeCurveType.Straight;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
             line.StartIndex = 2;
             line.EndIndex = 3;
             line.PointCount = 2;
@@ -938,7 +938,7 @@ namespace Lanvemex.Components.Data.Templates
             line.StartOffset = 0;
             line.EndOffset = 0;
             line.PenNumber = 1;
-            line.MainLineType = ShapeMainLineType.Contour;
+            line.ShapeMainLineType = ShapeMainLineType.Contour;
             line.EndPointKey = "GP07";
             line.Notch.Count = 1;
             line.TemplateString = "LINE_3";
@@ -946,7 +946,7 @@ namespace Lanvemex.Components.Data.Templates
             lines.AddItem(line);
 
             line = lines.Create();
-            line.CurveType = ShapeCurveType.Curved;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Curved;
             line.StartIndex = 3;
             // EndIndex 0 closes the outer loop of the second shape.
             line.EndIndex = 0;
@@ -961,7 +961,7 @@ namespace Lanvemex.Components.Data.Templates
             lines.AddItem(line);
 
             line = lines.Create();
-            line.CurveType = ShapeCurveType.Straight;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
             line.Location = LineLocation.Inside;
             line.StartIndex = 4;
             line.EndIndex = 5;
@@ -971,7 +971,7 @@ namespace Lanvemex.Components.Data.Templates
             line.StartOffset = 0;
             line.EndOffset = 0;
             line.PenNumber = 1;
-            line.MainLineType = ShapeMainLineType.Contour;
+            line.ShapeMainLineType = ShapeMainLineType.Contour;
             // Each inside line ends on the horizontal partner of the matching outside line: GP16
             // with GP15, GP14 with GP13, GP08 with GP07, and GP06 with GP05.
             line.EndPointKey = "GP16";
@@ -980,7 +980,7 @@ namespace Lanvemex.Components.Data.Templates
             lines.AddItem(line);
 
             line = lines.Create();
-            line.CurveType = ShapeCurveType.Curved;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Curved;
             line.Location = LineLocation.Inside;
             line.StartIndex = 5;
             line.EndIndex = 6;
@@ -995,7 +995,7 @@ namespace Lanvemex.Components.Data.Templates
             lines.AddItem(line);
 
             line = lines.Create();
-            line.CurveType = ShapeCurveType.Straight;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
             line.Location = LineLocation.Inside;
             line.StartIndex = 6;
             line.EndIndex = 7;
@@ -1005,7 +1005,7 @@ namespace Lanvemex.Components.Data.Templates
             line.StartOffset = 0;
             line.EndOffset = 0;
             line.PenNumber = 1;
-            line.MainLineType = ShapeMainLineType.Contour;
+            line.ShapeMainLineType = ShapeMainLineType.Contour;
             line.EndPointKey = "GP08";
             line.Notch.Count = 1;
             line.TemplateString = "LINE_7";
@@ -1013,7 +1013,7 @@ namespace Lanvemex.Components.Data.Templates
             lines.AddItem(line);
 
             line = lines.Create();
-            line.CurveType = ShapeCurveType.Curved;
+            line.ShapeCurveTypeForMainLine = ShapeCurveType.Curved;
             line.Location = LineLocation.Inside;
             line.StartIndex = 7;
             // EndIndex 4 closes the inside loop of the second shape.

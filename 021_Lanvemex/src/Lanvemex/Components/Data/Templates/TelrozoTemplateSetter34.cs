@@ -115,7 +115,7 @@ namespace Lanvemex.Components.Data.Templates {
 					// and item 102 vertical mirroring; RelevantShapeKey holds the other item, so
 					// each item points at the partner whose key it shares the role with.
 					IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.NewGradingPointDependencyRef(GradingPointDependendyKind.FromMirroredGradingPoint);
-					gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+					gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 					gradingPointDependencyRef.RelevantShapeKey = new Key16(102);
 					tableItemRefGradingPoint.AddGradingPointDependencyRef(gradingPointDependencyRef);
 				}
@@ -128,7 +128,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefGradingPoint.SingleShapeKey = new Key16(100);
 				{
 					IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.NewGradingPointDependencyRef(GradingPointDependendyKind.FromMirroredGradingPoint);
-					gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Vertical;
+					gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
 					gradingPointDependencyRef.RelevantShapeKey = new Key16(100);
 					tableItemRefGradingPoint.AddGradingPointDependencyRef(gradingPointDependencyRef);
 				}
@@ -143,7 +143,7 @@ namespace Lanvemex.Components.Data.Templates {
 					// Shape 101 uses reference-based grading points instead of mirrored ones,
 					// pairing items 101 and 103 the same way as 100 and 102.
 					IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.NewGradingPointDependencyRef(GradingPointDependendyKind.FromReferenceGradingPoint);
-					gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+					gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 					gradingPointDependencyRef.RelevantShapeKey = new Key16(103);
 					tableItemRefGradingPoint.AddGradingPointDependencyRef(gradingPointDependencyRef);
 				}
@@ -156,7 +156,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefGradingPoint.SingleShapeKey = new Key16(101);
 				{
 					IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.NewGradingPointDependencyRef(GradingPointDependendyKind.FromReferenceGradingPoint);
-					gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Vertical;
+					gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
 					gradingPointDependencyRef.RelevantShapeKey = new Key16(101);
 					tableItemRefGradingPoint.AddGradingPointDependencyRef(gradingPointDependencyRef);
 				}
@@ -192,7 +192,7 @@ namespace Lanvemex.Components.Data.Templates {
 				ITableRefShapeLine tableRefShapeLine = singleShape.NewTableRefShapeLine;
 				{
 					ITableItemRefShapeLine line = tableRefShapeLine.NewTableItemRefShapeLine;
-					line.CurveType = ShapeCurveType.None;
+					line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 					line.AngleZ2 = 173;
 					line.AngleZ1 = 181;
 					line.LineWidthZ2 = 5;
@@ -212,8 +212,8 @@ namespace Lanvemex.Components.Data.Templates {
 				}
 				{
 					ITableItemRefShapeLine line = tableRefShapeLine.NewTableItemRefShapeLine;
-					line.CurveType = ShapeCurveType.None;
-					line.LineLocation = LineLocation.Left;
+					line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
+					line.LineLocationForMainLine = LineLocation.LeftHalf;
 					line.AngleZ2 = 0;
 					line.AngleZ1 = 0;
 					line.LineWidthZ2 = 5;
@@ -242,7 +242,7 @@ namespace Lanvemex.Components.Data.Templates {
 				ITableRefShapeLine tableRefShapeLine = singleShape.NewTableRefShapeLine;
 				{
 					ITableItemRefShapeLine line = tableRefShapeLine.NewTableItemRefShapeLine;
-					line.CurveType = ShapeCurveType.None;
+					line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 					// Unlike the new-shape branch, the angles are swapped to 179 and 174 against
 					// 173 and 181, and X2 is 0.0 instead of 135.0, so an existing shape 100 gets a
 					// different first line.
@@ -261,8 +261,8 @@ namespace Lanvemex.Components.Data.Templates {
 				}
 				{
 					ITableItemRefShapeLine line = tableRefShapeLine.NewTableItemRefShapeLine;
-					line.CurveType = ShapeCurveType.None;
-					line.LineLocation = LineLocation.Left;
+					line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
+					line.LineLocationForMainLine = LineLocation.LeftHalf;
 					line.AngleZ2 = 0;
 					line.AngleZ1 = 0;
 					line.LineWidthZ2 = 5;
@@ -293,7 +293,7 @@ namespace Lanvemex.Components.Data.Templates {
 				ITableRefShapeLine tableRefShapeLine = singleShape.NewTableRefShapeLine;
 				{
 					ITableItemRefShapeLine line = tableRefShapeLine.NewTableItemRefShapeLine;
-					line.CurveType = ShapeCurveType.None;
+					line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 					line.AngleZ2 = 194;
 					line.AngleZ1 = 188;
 					line.LineWidthZ2 = 5;
@@ -309,8 +309,8 @@ namespace Lanvemex.Components.Data.Templates {
 				}
 				{
 					ITableItemRefShapeLine line = tableRefShapeLine.NewTableItemRefShapeLine;
-					line.CurveType = ShapeCurveType.None;
-					line.LineLocation = LineLocation.Left;
+					line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
+					line.LineLocationForMainLine = LineLocation.LeftHalf;
 					line.AngleZ2 = 0;
 					line.AngleZ1 = 0;
 					line.LineWidthZ2 = 5;
@@ -339,7 +339,7 @@ namespace Lanvemex.Components.Data.Templates {
 			ITableRefShapeLine tableRefShapeLine_ = singleShape_.NewTableRefShapeLine;
 			{
 				ITableItemRefShapeLine line = tableRefShapeLine_.NewTableItemRefShapeLine;
-				line.CurveType = ShapeCurveType.None;
+				line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 				// Same endpoint as the line added to a new shape 101, but with AngleZ1 and AngleZ2
 				// swapped (194 and 188).
 				line.AngleZ2 = 188;
@@ -357,8 +357,8 @@ namespace Lanvemex.Components.Data.Templates {
 			}
 			{
 				ITableItemRefShapeLine line = tableRefShapeLine_.NewTableItemRefShapeLine;
-				line.CurveType = ShapeCurveType.None;
-				line.LineLocation = LineLocation.Left;
+				line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
+				line.LineLocationForMainLine = LineLocation.LeftHalf;
 				line.AngleZ2 = 0;
 				line.AngleZ1 = 0;
 				line.LineWidthZ2 = 5;

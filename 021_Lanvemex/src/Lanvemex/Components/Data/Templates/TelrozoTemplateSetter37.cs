@@ -284,7 +284,7 @@ namespace Lanvemex.Components.Data.Templates
 
 			// An existing sample size with the base id is reused, so this can run on a pattern
 			// that already has the base size without adding a second one.
-			IShapeSize ss = shapeData.Sizes.FirstOrDefault(a => a.Id == Guid.Parse("c51c967b-f2f4-493e-9b5e-7c8e9ceb44a3"));
+			IShapeSize ss = shapeData.ShapeSizes.FirstOrDefault(a => a.Id == Guid.Parse("c51c967b-f2f4-493e-9b5e-7c8e9ceb44a3"));
 			if (ss == null)
 			{
 				// A new size is only made when none matches. It is marked as base
@@ -298,7 +298,7 @@ namespace Lanvemex.Components.Data.Templates
 
 			// 'А' here and 'Б' below are Cyrillic characters. A Latin 'A' looks the same but has a
 			// different code, so it would not match, and a second piece would be created.
-			if (!ss.Shapes.Any(a => a.KChar.Key == 'А'))
+			if (!ss.SingleShapes.Any(a => a.KChar.Key == 'А'))
 			{
 				// NewShape is given ss, so the piece belongs to the base size checked above.
 				ISingleShape s = shapeData.NewShape(ss);
@@ -310,7 +310,7 @@ namespace Lanvemex.Components.Data.Templates
 					Convert.ToByte('a'),
 					Convert.ToInt16('0'));
 				// The enum is converted to byte and back, so the value stays StandardShape.
-				s.InputType = (ShapeInputType)Convert.ToByte(ShapeInputType.StandardShape);
+				s.ShapeInputType = (ShapeInputType)Convert.ToByte(ShapeInputType.StandardShape);
 				s.UIndex = Key16.Parse("0");
 				
 				IShapeElement el2 = s.Element;
@@ -344,7 +344,7 @@ namespace Lanvemex.Components.Data.Templates
 				line.AddRow(l);
 				l = line.Add();
 				l.CurveId = (ShapeCurveType)Convert.ToByte('5');
-				l.LineLocation = LineLocation.Center;
+				l.LineLocationForMainLine = LineLocation.Center;
 				// Convert.ToInt16('H') is 72, the character code of 'H'.
 				l.LineId = Convert.ToInt16('H');
 				l.EndLineId = System.Convert.ToInt16("0");
@@ -376,7 +376,7 @@ namespace Lanvemex.Components.Data.Templates
 				line.AddRow(l);
 				l = line.Add();
 				l.CurveId = (ShapeCurveType)Convert.ToByte('5');
-				l.LineLocation = LineLocation.Center;
+				l.LineLocationForMainLine = LineLocation.Center;
 				l.LineId = Convert.ToInt16('H');
 				l.EndLineId = System.Convert.ToInt16("0");
 				l.ConnectedLineId = (ushort)Convert.ToUInt32("0");
@@ -421,7 +421,7 @@ namespace Lanvemex.Components.Data.Templates
 			{
 				// This branch only runs when Any found the piece, so FirstOrDefault returns it
 				// here and not null.
-				ISingleShape shape = ss.Shapes.FirstOrDefault(a => a.KChar.Key == 'А');
+				ISingleShape shape = ss.SingleShapes.FirstOrDefault(a => a.KChar.Key == 'А');
 				// This branch uses Element, while the creating branch reads both ShapeElement and
 				// Element.
 				IShapeElement el = shape.Element;
@@ -452,7 +452,7 @@ namespace Lanvemex.Components.Data.Templates
 				line.AddRow(l);
 				l = line.Add();
 				l.CurveId = (ShapeCurveType)Convert.ToByte('5');
-				l.LineLocation = LineLocation.Center;
+				l.LineLocationForMainLine = LineLocation.Center;
 				l.LineId = Convert.ToInt16('H');
 				l.EndLineId = System.Convert.ToInt16("0");
 				l.StartLineId = System.Convert.ToInt16("0");
@@ -482,7 +482,7 @@ namespace Lanvemex.Components.Data.Templates
 				line.AddRow(l);
 				l = line.Add();
 				l.CurveId = (ShapeCurveType)Convert.ToByte('5');
-				l.LineLocation = LineLocation.Center;
+				l.LineLocationForMainLine = LineLocation.Center;
 				l.LineId = Convert.ToInt16('H');
 				l.EndLineId = System.Convert.ToInt16("0");
 				l.ConnectedLineId = (ushort)Convert.ToUInt32("0");
@@ -525,7 +525,7 @@ namespace Lanvemex.Components.Data.Templates
 
 			// 'Б' is Cyrillic. This piece follows the same create-or-extend pattern as 'А', using
 			// line ids 3 to 6.
-			if (!ss.Shapes.Any(a => a.KChar.Key == 'Б'))
+			if (!ss.SingleShapes.Any(a => a.KChar.Key == 'Б'))
 			{
 				ISingleShape s = shapeData.NewShape(ss);
 				
@@ -536,7 +536,7 @@ namespace Lanvemex.Components.Data.Templates
 					Convert.ToByte('a'),
 					Convert.ToInt16('1'));
 				// The enum is converted to byte and back, so the value stays InPnt.
-				s.InputType = (ShapeInputType)Convert.ToByte(ShapeInputType.InPnt);
+				s.ShapeInputType = (ShapeInputType)Convert.ToByte(ShapeInputType.InPnt);
 				s.UIndex = Key16.Parse("0");
 				
 				IShapeElement el2 = s.Element;
@@ -567,7 +567,7 @@ namespace Lanvemex.Components.Data.Templates
 				line.AddRow(l);
 				l = line.Add();
 				l.CurveId = (ShapeCurveType)Convert.ToByte('5');
-				l.LineLocation = LineLocation.Center;
+				l.LineLocationForMainLine = LineLocation.Center;
 				l.LineId = Convert.ToInt16('H');
 				l.EndLineId = System.Convert.ToInt16("0");
 				l.StartLineId = System.Convert.ToInt16("0");
@@ -597,7 +597,7 @@ namespace Lanvemex.Components.Data.Templates
 				line.AddRow(l);
 				l = line.Add();
 				l.CurveId = (ShapeCurveType)Convert.ToByte('5');
-				l.LineLocation = LineLocation.Center;
+				l.LineLocationForMainLine = LineLocation.Center;
 				l.LineId = Convert.ToInt16('H');
 				l.EndLineId = System.Convert.ToInt16("0");
 				l.ConnectedLineId = (ushort)Convert.ToUInt32("0");
@@ -639,7 +639,7 @@ namespace Lanvemex.Components.Data.Templates
 			else
 			{
 				// This branch only runs when Any found the piece, so it is not null here.
-				ISingleShape shape = ss.Shapes.FirstOrDefault(a => a.KChar.Key == 'Б');
+				ISingleShape shape = ss.SingleShapes.FirstOrDefault(a => a.KChar.Key == 'Б');
 				IShapeElement el = shape.Element;
 				// Takes the first key that leaves remainder 11 when divided by 99, such as 11, 110
 				// or 209. If none matches, the default Key16 is used.
@@ -666,7 +666,7 @@ namespace Lanvemex.Components.Data.Templates
 				line.AddRow(l);
 				l = line.Add();
 				l.CurveId = (ShapeCurveType)Convert.ToByte('5');
-				l.LineLocation = LineLocation.Center;
+				l.LineLocationForMainLine = LineLocation.Center;
 				l.LineId = Convert.ToInt16('H');
 				l.EndLineId = System.Convert.ToInt16("0");
 				l.StartLineId = System.Convert.ToInt16("0");
@@ -696,7 +696,7 @@ namespace Lanvemex.Components.Data.Templates
 				line.AddRow(l);
 				l = line.Add();
 				l.CurveId = (ShapeCurveType)Convert.ToByte('5');
-				l.LineLocation = LineLocation.Center;
+				l.LineLocationForMainLine = LineLocation.Center;
 				l.LineId = Convert.ToInt16('H');
 				l.EndLineId = System.Convert.ToInt16("0");
 				l.ConnectedLineId = (ushort)Convert.ToUInt32("0");

@@ -129,7 +129,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingTItemRef = gradingRef.AddGradingPointTableItemRef();
 			gradingTItemRef.ShapeCodeRef = shapeCodeRef;
 			grRef = gradingTItemRef.AddGradingPointDependencyRef(GradingPointDependendyKind.Relative);
-			grRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+			grRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 			grRef.SecondPointRefKey = new Key16(2); //optional
 			gradingTItemRef.AddGradingPointDependencyRef_Item(grRef);
 			gradingTItemRef.ShapeCodeId = shapeCodeId;
@@ -139,7 +139,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingTItemRef = gradingRef.AddGradingPointTableItemRef();
 			gradingTItemRef.ShapeCodeRef = shapeCodeRef;
 			grRef = gradingTItemRef.AddGradingPointDependencyRef(GradingPointDependendyKind.Absolute);
-			grRef.Orientation = GradingPointDependencyOrientation.Vertical;
+			grRef.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
 			grRef.SecondPointRefKey = new Key16(3); //optional
 			gradingTItemRef.AddGradingPointDependencyRef_Item(grRef);
 			gradingTItemRef.ShapeCodeId = shapeCodeId;
@@ -215,7 +215,7 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.StartOffset_UM = 0;
 				sdr.EndOffset_UM = 0;
 				sdr.InclineAngle_Degree_TablesRef = 0;
-				sdr.MainLineType = ShapeMainLineType.MainLine;
+				sdr.ShapeMainLineType = ShapeMainLineType.MainLine;
 				// The segments that set GradingPointRefKey use 1 to 4 in order. Those are the
 				// point keys that appear in the grading point tables.
 				sdr.GradingPointRefKey = new Key16(1);
@@ -229,7 +229,7 @@ namespace Lanvemex.Components.Data.Templates
 
 				//<--------------------------------Segment 1->>>-------------------------------- >//
 				sdr = shapeLineRef.AddSegmentDescriptor();
-				sdr.MainLineType = ShapeMainLineType.MainLine;
+				sdr.ShapeMainLineType = ShapeMainLineType.MainLine;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
 				sdr.StartPointRefKey = 2; //StartPoint_Ref_Key
@@ -246,7 +246,7 @@ namespace Lanvemex.Components.Data.Templates
 				//<<<------------------------------Segment 2->>>------------------------------------ >//
 				sdr = shapeLineRef.AddSegmentDescriptor();
 				sdr.BehaviourType = ShapeCurveType.Line;
-				sdr.LineLocation = LineLocation.Center;
+				sdr.LineLocationForMainLine = LineLocation.Center;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
 				sdr.Radius_UM = 0;
@@ -255,7 +255,7 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.StartOffset_UM = 0;
 				sdr.EndOffset_UM = 0;
 				sdr.InclineAngle_Degree_TablesRef = 0;
-				sdr.MainLineType = ShapeMainLineType.MainLine;
+				sdr.ShapeMainLineType = ShapeMainLineType.MainLine;
 				sdr.GradingPointRefKey = new Key16(2);
 				sdr.Attributes.TableRefKey_SI = 0; //"TableRefKey_SI"
 				sdr.Attributes.RabatType = false; // "Flag_Rabat"
@@ -267,8 +267,8 @@ namespace Lanvemex.Components.Data.Templates
 
 				//<--------------------------Segment 3 >>>------------------------------------ >//
 				sdr = shapeLineRef.AddSegmentDescriptor();
-				sdr.LineLocation = LineLocation.Center;
-				sdr.MainLineType = ShapeMainLineType.MainLine;
+				sdr.LineLocationForMainLine = LineLocation.Center;
+				sdr.ShapeMainLineType = ShapeMainLineType.MainLine;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
 				sdr.StartPointRefKey = 4; //StartPoint_Ref_Key
@@ -300,7 +300,7 @@ namespace Lanvemex.Components.Data.Templates
 				//<--------------------------Segment 5 >>>------------------------------------ >//
 				sdr = shapeLineRef.AddSegmentDescriptor();
 				sdr.BehaviourType = ShapeCurveType.Line;
-				sdr.LineLocation = LineLocation.Center;
+				sdr.LineLocationForMainLine = LineLocation.Center;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
 				sdr.StartPointRefKey = 6; //StartPoint_Ref_Key
@@ -349,7 +349,7 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.StartOffset_UM = 0;
 				sdr.EndOffset_UM = 0;
 				sdr.InclineAngle_Degree_TablesRef = 0;
-				sdr.MainLineType = ShapeMainLineType.MainLine;
+				sdr.ShapeMainLineType = ShapeMainLineType.MainLine;
 				sdr.GradingPointRefKey = new Key16(1);
 				sdr.Attributes.TableRefKey_SI = 0; //"TableRefKey_SI"
 				sdr.Attributes.RabatType = false; // "Flag_Rabat"
@@ -361,7 +361,7 @@ namespace Lanvemex.Components.Data.Templates
 
 				//<<<------------------------------  Segment 1 >>>------------------------------------ >//
 				sdr = shapeLineRef.AddSegmentDescriptor();
-				sdr.MainLineType = ShapeMainLineType.MainLine;
+				sdr.ShapeMainLineType = ShapeMainLineType.MainLine;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
 				sdr.StartPointRefKey = 2; //StartPoint_Ref_Key
@@ -378,7 +378,7 @@ namespace Lanvemex.Components.Data.Templates
 				//<<<------------------------------  Segment 2 >>>------------------------------------ >//
 				sdr = shapeLineRef.AddSegmentDescriptor();
 				sdr.BehaviourType = ShapeCurveType.Line;
-				sdr.LineLocation = LineLocation.Center;
+				sdr.LineLocationForMainLine = LineLocation.Center;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
 				sdr.Radius_UM = 0;
@@ -387,7 +387,7 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.StartOffset_UM = 0;
 				sdr.EndOffset_UM = 0;
 				sdr.InclineAngle_Degree_TablesRef = 0;
-				sdr.MainLineType = ShapeMainLineType.MainLine;
+				sdr.ShapeMainLineType = ShapeMainLineType.MainLine;
 				sdr.GradingPointRefKey = new Key16(2);
 				sdr.Attributes.TableRefKey_SI = 0; //"TableRefKey_SI"
 				sdr.Attributes.RabatType = false; // "Flag_Rabat"
@@ -399,8 +399,8 @@ namespace Lanvemex.Components.Data.Templates
 
 				//<<<------------------------------  Segment 3 >>>------------------------------------ >//
 				sdr = shapeLineRef.AddSegmentDescriptor();
-				sdr.LineLocation = LineLocation.Center;
-				sdr.MainLineType = ShapeMainLineType.MainLine;
+				sdr.LineLocationForMainLine = LineLocation.Center;
+				sdr.ShapeMainLineType = ShapeMainLineType.MainLine;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
 				sdr.StartPointRefKey = 4; //StartPoint_Ref_Key
@@ -432,7 +432,7 @@ namespace Lanvemex.Components.Data.Templates
 				//<<<------------------------------  Segment 5 >>>------------------------------------ >//
 				sdr = shapeLineRef.AddSegmentDescriptor();
 				sdr.BehaviourType = ShapeCurveType.Line;
-				sdr.LineLocation = LineLocation.Center;
+				sdr.LineLocationForMainLine = LineLocation.Center;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
 				sdr.StartPointRefKey = 6; //StartPoint_Ref_Key

@@ -226,7 +226,7 @@ namespace Lanvemex.Components.Data.Templates
                 singleShapeCornerPoint.SetShapeOfType(Extensions.GetInt32(153960), Extensions.GetInt32(153964));
                 // The value is cast to byte first and then to the enum, so any value above 255 is
                 // truncated before the enum conversion.
-                singleShapeCornerPoint.InputType = (ShapeInputType)(byte)Extensions.GetInt32(153968);
+                singleShapeCornerPoint.ShapeInputType = (ShapeInputType)(byte)Extensions.GetInt32(153968);
                 singleShapeCornerPoint.Position = Extensions.GetString(74527);
 
                 // The six key points are set in this order, so their order in the sub-element
@@ -260,7 +260,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLineCornerPoint.StartLine = Extensions.GetDecimal(154024);
                 tableItemRefShapeLineCornerPoint.EndLine = Extensions.GetDecimal(154032);
                 tableItemRefShapeLineCornerPoint.CutKeyPoint = (ushort)Extensions.GetInt32(154040);
-                tableItemRefShapeLineCornerPoint.MainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154044);
+                tableItemRefShapeLineCornerPoint.ShapeMainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154044);
                 // CornerLineApproximation reuses the same four string ids as the dimensioning
                 // coefficients, one for each curve line, in the order 136183, 136192, 136201,
                 // 136210.
@@ -276,7 +276,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLineCornerPoint.Add(tableItemRefShapeLineCornerPoint);
 
                 tableItemRefShapeLineCornerPoint = tableRefShapeLineCornerPoint.NewItem();
-                tableItemRefShapeLineCornerPoint.MainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154064);
+                tableItemRefShapeLineCornerPoint.ShapeMainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154064);
                 tableItemRefShapeLineCornerPoint.LegPoint = Extensions.GetInt32(154068);
                 tableItemRefShapeLineCornerPoint.CornerPointType = Extensions.GetInt32(154072);
                 tableItemRefShapeLineCornerPoint.Angle1 = Extensions.GetInt32(154076);
@@ -292,7 +292,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 tableItemRefShapeLineCornerPoint = tableRefShapeLineCornerPoint.NewItem();
                 tableItemRefShapeLineCornerPoint.Type = (ShapeCurveType)(byte)Extensions.GetInt32(154108);
-                tableItemRefShapeLineCornerPoint.LineLocation = (LineLocation)(byte)Extensions.GetInt32(154112);
+                tableItemRefShapeLineCornerPoint.LineLocationForMainLine = (LineLocation)(byte)Extensions.GetInt32(154112);
                 tableItemRefShapeLineCornerPoint.LegPoint = Extensions.GetInt32(154116);
                 tableItemRefShapeLineCornerPoint.CornerPointType = Extensions.GetInt32(154120);
                 tableItemRefShapeLineCornerPoint.CornerPointMirroring = (ushort)Extensions.GetInt32(154124);
@@ -301,7 +301,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLineCornerPoint.StartLine = Extensions.GetDecimal(154136);
                 tableItemRefShapeLineCornerPoint.EndLine = Extensions.GetDecimal(154144);
                 tableItemRefShapeLineCornerPoint.CutKeyPoint = (ushort)Extensions.GetInt32(154152);
-                tableItemRefShapeLineCornerPoint.MainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154156);
+                tableItemRefShapeLineCornerPoint.ShapeMainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154156);
                 tableItemRefShapeLineCornerPoint.CornerLineApproximation = Extensions.GetString(136192);
                 tableItemRefShapeLineCornerPoint.MainLine.VertexPointType = Extensions.GetInt32(154160);
                 tableItemRefShapeLineCornerPoint.MainLine.IsClosedLine = Extensions.GetInt32(154164) != 0;
@@ -312,8 +312,8 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLineCornerPoint.Add(tableItemRefShapeLineCornerPoint);
 
                 tableItemRefShapeLineCornerPoint = tableRefShapeLineCornerPoint.NewItem();
-                tableItemRefShapeLineCornerPoint.LineLocation = (LineLocation)(byte)Extensions.GetInt32(154176);
-                tableItemRefShapeLineCornerPoint.MainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154180);
+                tableItemRefShapeLineCornerPoint.LineLocationForMainLine = (LineLocation)(byte)Extensions.GetInt32(154176);
+                tableItemRefShapeLineCornerPoint.ShapeMainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154180);
                 tableItemRefShapeLineCornerPoint.LegPoint = Extensions.GetInt32(154184);
                 tableItemRefShapeLineCornerPoint.CornerPointType = Extensions.GetInt32(154188);
                 tableItemRefShapeLineCornerPoint.Angle1 = Extensions.GetInt32(154192);
@@ -343,7 +343,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 tableItemRefShapeLineCornerPoint = tableRefShapeLineCornerPoint.NewItem();
                 tableItemRefShapeLineCornerPoint.Type = (ShapeCurveType)(byte)Extensions.GetInt32(154264);
-                tableItemRefShapeLineCornerPoint.LineLocation = (LineLocation)(byte)Extensions.GetInt32(154268);
+                tableItemRefShapeLineCornerPoint.LineLocationForMainLine = (LineLocation)(byte)Extensions.GetInt32(154268);
                 tableItemRefShapeLineCornerPoint.LegPoint = Extensions.GetInt32(154272);
                 tableItemRefShapeLineCornerPoint.CornerPointType = Extensions.GetInt32(154276);
                 tableItemRefShapeLineCornerPoint.Angle1 = Extensions.GetInt32(154280);
@@ -396,7 +396,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLineEndPoint.StartLine = Extensions.GetDecimal(154368);
             tableItemRefShapeLineEndPoint.EndLine = Extensions.GetDecimal(154376);
             tableItemRefShapeLineEndPoint.CutKeyPoint = (ushort)Extensions.GetInt32(154384);
-            tableItemRefShapeLineEndPoint.MainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154388);
+            tableItemRefShapeLineEndPoint.ShapeMainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154388);
             tableItemRefShapeLineEndPoint.CornerLineApproximation = Extensions.GetString(136183);
             tableItemRefShapeLineEndPoint.MainLine.VertexPointType = Extensions.GetInt32(154392);
             tableItemRefShapeLineEndPoint.MainLine.IsClosedLine = Extensions.GetInt32(154396) != 0;
@@ -409,7 +409,7 @@ namespace Lanvemex.Components.Data.Templates
             tableRefShapeLineEndPoint.Add(tableItemRefShapeLineEndPoint);
 
             tableItemRefShapeLineEndPoint = tableRefShapeLineEndPoint.NewItem();
-            tableItemRefShapeLineEndPoint.MainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154408);
+            tableItemRefShapeLineEndPoint.ShapeMainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154408);
             tableItemRefShapeLineEndPoint.LegPoint = Extensions.GetInt32(154412);
             tableItemRefShapeLineEndPoint.CornerPointType = Extensions.GetInt32(154416);
             tableItemRefShapeLineEndPoint.Angle1 = Extensions.GetInt32(154420);
@@ -425,7 +425,7 @@ namespace Lanvemex.Components.Data.Templates
 
             tableItemRefShapeLineEndPoint = tableRefShapeLineEndPoint.NewItem();
             tableItemRefShapeLineEndPoint.Type = (ShapeCurveType)(byte)Extensions.GetInt32(154452);
-            tableItemRefShapeLineEndPoint.LineLocation = (LineLocation)(byte)Extensions.GetInt32(154456);
+            tableItemRefShapeLineEndPoint.LineLocationForMainLine = (LineLocation)(byte)Extensions.GetInt32(154456);
             tableItemRefShapeLineEndPoint.LegPoint = Extensions.GetInt32(154460);
             tableItemRefShapeLineEndPoint.CornerPointType = Extensions.GetInt32(154464);
             tableItemRefShapeLineEndPoint.CornerPointMirroring = (ushort)Extensions.GetInt32(154468);
@@ -434,7 +434,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLineEndPoint.StartLine = Extensions.GetDecimal(154480);
             tableItemRefShapeLineEndPoint.EndLine = Extensions.GetDecimal(154488);
             tableItemRefShapeLineEndPoint.CutKeyPoint = (ushort)Extensions.GetInt32(154496);
-            tableItemRefShapeLineEndPoint.MainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154500);
+            tableItemRefShapeLineEndPoint.ShapeMainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154500);
             tableItemRefShapeLineEndPoint.CornerLineApproximation = Extensions.GetString(136192);
             tableItemRefShapeLineEndPoint.MainLine.VertexPointType = Extensions.GetInt32(154504);
             tableItemRefShapeLineEndPoint.MainLine.IsClosedLine = Extensions.GetInt32(154508) != 0;
@@ -445,8 +445,8 @@ namespace Lanvemex.Components.Data.Templates
             tableRefShapeLineEndPoint.Add(tableItemRefShapeLineEndPoint);
 
             tableItemRefShapeLineEndPoint = tableRefShapeLineEndPoint.NewItem();
-            tableItemRefShapeLineEndPoint.LineLocation = (LineLocation)(byte)Extensions.GetInt32(154520);
-            tableItemRefShapeLineEndPoint.MainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154524);
+            tableItemRefShapeLineEndPoint.LineLocationForMainLine = (LineLocation)(byte)Extensions.GetInt32(154520);
+            tableItemRefShapeLineEndPoint.ShapeMainLineType = (ShapeMainLineType)(byte)Extensions.GetInt32(154524);
             tableItemRefShapeLineEndPoint.LegPoint = Extensions.GetInt32(154528);
             tableItemRefShapeLineEndPoint.CornerPointType = Extensions.GetInt32(154532);
             tableItemRefShapeLineEndPoint.Angle1 = Extensions.GetInt32(154536);
@@ -476,7 +476,7 @@ namespace Lanvemex.Components.Data.Templates
 
             tableItemRefShapeLineEndPoint = tableRefShapeLineEndPoint.NewItem();
             tableItemRefShapeLineEndPoint.Type = (ShapeCurveType)(byte)Extensions.GetInt32(154608);
-            tableItemRefShapeLineEndPoint.LineLocation = (LineLocation)(byte)Extensions.GetInt32(154612);
+            tableItemRefShapeLineEndPoint.LineLocationForMainLine = (LineLocation)(byte)Extensions.GetInt32(154612);
             tableItemRefShapeLineEndPoint.LegPoint = Extensions.GetInt32(154616);
             tableItemRefShapeLineEndPoint.CornerPointType = Extensions.GetInt32(154620);
             tableItemRefShapeLineEndPoint.Angle1 = Extensions.GetInt32(154624);

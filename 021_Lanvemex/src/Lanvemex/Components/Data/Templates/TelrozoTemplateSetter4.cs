@@ -403,7 +403,7 @@ namespace Lanvemex.Components.Data.Templates
             // Points 17 to 20 use Vertical or Horizontal orientation. Points 1 to 4 mix Vertical
             // with None, and all of points 5 to 8 and 21 to 24 use None.
             var dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
-            dependency.Orientation = GradingPointDependencyOrientation.Vertical;
+            dependency.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency.ReferencedPointId = (Key16?)(new Key16(20));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
@@ -416,7 +416,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild = gradingPointTable.AddNew();
             gradingChild.Description = "Funktionskoten Variable bis mV S-Schlag e < 1078";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencedPointId = (Key16?)(new Key16(18));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
@@ -427,7 +427,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild = gradingPointTable.AddNew();
             gradingChild.Description = "Funktionskoten Variable bis mV S-Schlag e < 1078";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
-            dependency.Orientation = GradingPointDependencyOrientation.Vertical;
+            dependency.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency.ReferencedPointId = (Key16?)(new Key16(4));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
@@ -438,7 +438,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild = gradingPointTable.AddNew();
             gradingChild.Description = "Funktionskoten Variable bis mV S-Schlag e < 1078";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
-            dependency.Orientation = GradingPointDependencyOrientation.Vertical;
+            dependency.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency.ReferencedPointId = (Key16?)(new Key16(2));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
@@ -449,7 +449,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild = gradingPointTable.AddNew();
             gradingChild.Description = "Funktionskoten Variable bis mV S-Schlag e < 1078";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
-            dependency.Orientation = GradingPointDependencyOrientation.Horizontal;
+            dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency.ReferencedPointId = (Key16?)(new Key16(19));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
@@ -460,7 +460,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild = gradingPointTable.AddNew();
             gradingChild.Description = "Funktionskoten Variable bis mV S-Schlag e < 1078";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
-            dependency.Orientation = GradingPointDependencyOrientation.Vertical;
+            dependency.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency.ReferencedPointId = (Key16?)(new Key16(17));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));

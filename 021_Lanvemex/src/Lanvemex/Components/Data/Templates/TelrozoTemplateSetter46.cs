@@ -27,7 +27,7 @@ namespace Lanvemex.Components.Data.Templates
                 return;
             // Every row below is added to this one table instance, in the order a through i.
             // Anything that reads rows by position depends on that order.
-            ITableRefDimensioning tableRef1 = shapeData.TableRefDimensioning;
+            ITableRefDimensioning tableRef1 = shapeData.Grading.TableDimensioning;
             ITableItemRefDimensioning tableItemRef1 = tableRef1.NewItem();
             // Convert.ToInt32("0") is 0, so this evaluates to false and the row starts disabled.
             // Writing "1" here would enable it.

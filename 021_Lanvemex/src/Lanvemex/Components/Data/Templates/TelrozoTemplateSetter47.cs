@@ -24,7 +24,7 @@ namespace Lanvemex.Components.Data.Templates
                 return;
             // All rows go into this one table, appended after any rows it already holds, in the
             // order a through i.
-            ITableRefDimensioning tableRef1 = shapeData.TableRefDimensioning;
+            ITableRefDimensioning tableRef1 = shapeData.Grading.TableDimensioning;
             ITableItemRefDimensioning tableItemRef1 = tableRef1.NewItem();
             // Convert.ToInt32("0") != 0 is false, so every row here starts disabled.
             tableItemRef1.IsEnabled = Convert.ToInt32("0") != 0;

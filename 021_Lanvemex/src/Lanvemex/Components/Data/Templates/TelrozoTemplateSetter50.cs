@@ -477,7 +477,7 @@ namespace Lanvemex.Components.Data.Templates
 				// All lines in this table are auxiliary master or switch lines drawn in white.
 				// Each one runs from ShapePoint (0, 0) to XShapePoint (3, 3) or (6, 9), over
 				// ConstructionKey range 0 to 1.
-				oneLine.CurveType = ShapeCurveType.MasterLine;
+				oneLine.ShapeCurveTypeForMainLine = ShapeCurveType.MasterLine;
 				oneLine.NewLineValue = ResourcesTelrozoAuxGeoType.CustomerValue;
 				oneLine.Grading = ResourcesTelrozoAuxGeoType.Substract;
 				oneLine.GradingKey = new Key16(145096);
@@ -493,7 +493,7 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine.IntersectionKey = new Position<int>(143242, 143224);
 
 				oneLine = lineRef.AddItem();
-				oneLine.CurveType = ShapeCurveType.MasterLine;
+				oneLine.ShapeCurveTypeForMainLine = ShapeCurveType.MasterLine;
 				oneLine.NewLineValue = ResourcesTelrozoAuxGeoType.CCW;
 				oneLine.Grading = ResourcesTelrozoAuxGeoType.Add;
 				oneLine.GradingKey = new Key16(145169);
@@ -507,7 +507,7 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine.IntersectionKey = new Position<int>(143242, 143214);
 
 				oneLine = lineRef.AddItem();
-				oneLine.CurveType = ShapeCurveType.MasterLine;
+				oneLine.ShapeCurveTypeForMainLine = ShapeCurveType.MasterLine;
 				oneLine.NewLineValue = ResourcesTelrozoAuxGeoType.Substract;
 				oneLine.ShapePoint = new Position<int>(0, 0);
 				oneLine.XShapePoint = new Position<int>(3, 3);
@@ -526,7 +526,7 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine.ElementKey = new Key16(143473);
 
 				oneLine = lineRef.AddItem();
-				oneLine.CurveType = ShapeCurveType.MasterLine;
+				oneLine.ShapeCurveTypeForMainLine = ShapeCurveType.MasterLine;
 				oneLine.NewLineValue = ResourcesTelrozoAuxGeoType.Add;
 				oneLine.ShapePoint = new Position<int>(0, 0);
 				oneLine.XShapePoint = new Position<int>(6, 9);
@@ -563,7 +563,7 @@ namespace Lanvemex.Components.Data.Templates
 				ITableRefShapeLine lineRef = singleShape.AddShapeLineRef();
 
 				ITableItemRefShapeLine oneLine = lineRef.AddItem();
-				oneLine.CurveType = ShapeCurveType.MasterLine;
+				oneLine.ShapeCurveTypeForMainLine = ShapeCurveType.MasterLine;
 				oneLine.NewLineValue = ResourcesTelrozoAuxGeoType.CustomerValue;
 				oneLine.Grading = ResourcesTelrozoAuxGeoType.Substract;
 				oneLine.GradingKey = new Key16(144088);
@@ -577,7 +577,7 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine.IntersectionKey = new Position<int>(143651, 143224);
 
 				oneLine = lineRef.AddItem();
-				oneLine.CurveType = ShapeCurveType.MasterLine;
+				oneLine.ShapeCurveTypeForMainLine = ShapeCurveType.MasterLine;
 				oneLine.NewLineValue = ResourcesTelrozoAuxGeoType.CCW;
 				oneLine.Grading = ResourcesTelrozoAuxGeoType.Add;
 				oneLine.GradingKey = new Key16(144099);
@@ -593,7 +593,7 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine = lineRef.AddItem();
 				// The last two lines are Switch lines and share range value 145485. They differ in
 				// GradingKey and IntersectionKey.
-				oneLine.CurveType = ShapeCurveType.Switch;
+				oneLine.ShapeCurveTypeForMainLine = ShapeCurveType.Switch;
 				oneLine.NewLineValue = ResourcesTelrozoAuxGeoType.Add;
 				oneLine.Grading = ResourcesTelrozoAuxGeoType.PrintingAdd;
 				oneLine.GradingKey = new Key16(144110);
@@ -608,7 +608,7 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine.IntersectionKey = new Position<int>(143642, 144099);
 
 				oneLine = lineRef.AddItem();
-				oneLine.CurveType = ShapeCurveType.Switch;
+				oneLine.ShapeCurveTypeForMainLine = ShapeCurveType.Switch;
 				oneLine.NewLineValue = ResourcesTelrozoAuxGeoType.Add;
 				oneLine.Grading = ResourcesTelrozoAuxGeoType.PrintingAdd;
 				oneLine.GradingKey = new Key16(144121);
@@ -646,7 +646,7 @@ namespace Lanvemex.Components.Data.Templates
 				ITableRefShapeLine lineRef = singleShape.AddShapeLineRef();
 
 				ITableItemRefShapeLine refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.MasterLine;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.MasterLine;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.CustomerValue;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.Substract;
 				refLine.GradingKey = new Key16(141905);
@@ -662,7 +662,7 @@ namespace Lanvemex.Components.Data.Templates
 				// Lines with LineDistance set are always Switch lines, each following a master
 				// line with the same IntersectionKey.
 				refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.Switch;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.Switch;
 				// This NewLineValue uses Subtract, while other lines use Substract. These are
 				// separate resource members, taken as they stand.
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.Subtract;
@@ -679,7 +679,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.IntersectionKey = new Position<int>(143028, 143018);
 
 				refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.MasterLine;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.MasterLine;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.CCW;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.Add;
 				refLine.GradingKey = new Key16(141935);
@@ -693,7 +693,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.IntersectionKey = new Position<int>(143028, 141946);
 
 				refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.Switch;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.Switch;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.Add;
 				refLine.LineDistance = true;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.PrintingAdd;
@@ -708,7 +708,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.IntersectionKey = new Position<int>(143028, 141946); 
 
 				refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.MasterLine;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.MasterLine;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.CCW;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.Add;
 				refLine.GradingKey = new Key16(144173);
@@ -722,7 +722,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.IntersectionKey = new Position<int>(143050, 135659);
 
 				refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.Switch;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.Switch;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.Add;
 				refLine.LineDistance = true;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.PrintingAdd;
@@ -739,7 +739,7 @@ namespace Lanvemex.Components.Data.Templates
 				// The last two lines are identical except for GradingKey, 145664 and 145675, and
 				// both take range value 145653.
 				refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.Switch;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.Switch;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.Add;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.PrintingAdd;
 				refLine.GradingKey = new Key16(145664);
@@ -754,7 +754,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.IntersectionKey = new Position<int>(143062, 135719); 
 
 				refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.Switch;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.Switch;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.Add;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.PrintingAdd;
 				refLine.GradingKey = new Key16(145675);
@@ -839,7 +839,7 @@ namespace Lanvemex.Components.Data.Templates
 				// The line table repeats the eight lines of the creation branch with the same
 				// keys. As a result, the existing shape and a new one end up with matching lines.
 				ITableItemRefShapeLine refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.MasterLine;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.MasterLine;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.CustomerValue;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.Substract;
 				refLine.GradingKey = new Key16(141905);
@@ -853,7 +853,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.IntersectionKey = new Position<int>(143028, 143018);
 
 				refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.Switch;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.Switch;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.Subtract;
 				refLine.LineDistance = true;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.PrintingSubstract;
@@ -868,7 +868,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.IntersectionKey = new Position<int>(143028, 143018);
 
 				refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.MasterLine;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.MasterLine;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.CCW;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.Add;
 				refLine.GradingKey = new Key16(141935);
@@ -882,7 +882,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.IntersectionKey = new Position<int>(143028, 141946);
 
 				refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.Switch;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.Switch;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.Add;
 				refLine.LineDistance = true;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.PrintingAdd;
@@ -897,7 +897,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.IntersectionKey = new Position<int>(143028, 141946);
 
 				refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.MasterLine;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.MasterLine;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.CCW;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.Add;
 				refLine.GradingKey = new Key16(144173);
@@ -911,7 +911,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.IntersectionKey = new Position<int>(143050, 135659);
 
 				refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.Switch;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.Switch;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.Add;
 				refLine.LineDistance = true;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.PrintingAdd;
@@ -926,7 +926,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.IntersectionKey = new Position<int>(143050, 135719);
 
 				refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.Switch;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.Switch;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.Add;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.PrintingAdd;
 				refLine.GradingKey = new Key16(145664);
@@ -941,7 +941,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.IntersectionKey = new Position<int>(143062, 135719);
 
 				refLine = lineRef.AddItem();
-				refLine.CurveType = ShapeCurveType.Switch;
+				refLine.ShapeCurveTypeForMainLine = ShapeCurveType.Switch;
 				refLine.NewLineValue = ResourcesTelrozoAuxGeoType.Add;
 				refLine.Grading = ResourcesTelrozoAuxGeoType.PrintingAdd;
 				refLine.GradingKey = new Key16(145675);

@@ -26,7 +26,7 @@ namespace Lanvemex.Components.Data.Templates {
             ITableRefMeasurement measurements = shapeData.GetMeasurements();
             ITableItemRefMeasurement measurement = measurements.AddNew(false);
             measurement.Note = "BUE";
-            measurement.Name = "__1E-BUE";
+            measurement.Description = "__1E-BUE";
             measurement.Id = 4;
             // The size-specific data is read out, edited and then written back through SetSpec.
             // The item only holds the edited kind id once SetSpec runs.
@@ -38,7 +38,7 @@ namespace Lanvemex.Components.Data.Templates {
             measurements.AddOrSetReference(measurement);
             ITableRefFormula formulas = shapeData.GetFormulas();
             ITableItemRefFormula formula1 = formulas.AddNew();
-            formula1.Formula = "__1E-BESOD";
+            formula1.FormulaExpression = "__1E-BESOD";
             // Every formula lists the measurement or formula keys it reads, and the array length
             // must match the number of entries filled in. This one reads keys 3 and 5.
             UsedMeasurementOrFormulaReference[] usedMeasurements1 = new UsedMeasurementOrFormulaReference[2];
@@ -46,7 +46,7 @@ namespace Lanvemex.Components.Data.Templates {
             usedMeasurements1[1] = new UsedMeasurementOrFormulaReference(true, new Key16(5));
             formula1.SetUsedMeasurements(usedMeasurements1);
             formula1.Note = "BUE";
-            formula1.Name = "formula02";
+            formula1.Description = "formula02";
             formula1.Id = 6;
             ISizeSpecificMeasurementOrFormulaData formulaSpec1 = formula1.GetSizeSpecificData();
             formulaSpec1.SetEntityKindId(new Guid(EntityKindIdsV50.ShapeByKind));
@@ -55,7 +55,7 @@ namespace Lanvemex.Components.Data.Templates {
             formula1.SetSpec(formulaSpec1);
             formulas.AddOrSetReference(formula1);
             ITableItemRefFormula formula2 = formulas.AddNew();
-            formula2.Formula = "__1E-RUNDUMFAW";
+            formula2.FormulaExpression = "__1E-RUNDUMFAW";
             // Reads four keys, 3, 5, 7 and 1, in this order. formula3 below uses the same set.
             UsedMeasurementOrFormulaReference[] usedMeasurements2 = new UsedMeasurementOrFormulaReference[4];
             usedMeasurements2[0] = new UsedMeasurementOrFormulaReference(true, new Key16(3));
@@ -64,7 +64,7 @@ namespace Lanvemex.Components.Data.Templates {
             usedMeasurements2[3] = new UsedMeasurementOrFormulaReference(true, new Key16(1));
             formula2.SetUsedMeasurements(usedMeasurements2);
             formula2.Note = "BUE";
-            formula2.Name = "formula51";
+            formula2.Description = "formula51";
             formula2.Id = 8;
             ISizeSpecificMeasurementOrFormulaData formulaSpec2 = formula2.GetSizeSpecificData();
             formulaSpec2.SetEntityKindId(new Guid(EntityKindIdsV50.ShapeByKind));
@@ -72,7 +72,7 @@ namespace Lanvemex.Components.Data.Templates {
             formula2.SetSpec(formulaSpec2);
             formulas.AddOrSetReference(formula2);
             ITableItemRefFormula formula3 = formulas.AddNew();
-            formula3.Formula = "__1E-RUNDUMFAW1";
+            formula3.FormulaExpression = "__1E-RUNDUMFAW1";
             UsedMeasurementOrFormulaReference[] usedMeasurements3 = new UsedMeasurementOrFormulaReference[4];
             usedMeasurements3[0] = new UsedMeasurementOrFormulaReference(true, new Key16(3));
             usedMeasurements3[1] = new UsedMeasurementOrFormulaReference(true, new Key16(5));
@@ -80,7 +80,7 @@ namespace Lanvemex.Components.Data.Templates {
             usedMeasurements3[3] = new UsedMeasurementOrFormulaReference(true, new Key16(1));
             formula3.SetUsedMeasurements(usedMeasurements3);
             formula3.Note = "BUE";
-            formula3.Name = "formula512";
+            formula3.Description = "formula512";
             formula3.Id = 10;
             ISizeSpecificMeasurementOrFormulaData formulaSpec3 = formula3.GetSizeSpecificData();
             formulaSpec3.SetEntityKindId(new Guid(EntityKindIdsV50.ShapeByKind));
@@ -88,13 +88,13 @@ namespace Lanvemex.Components.Data.Templates {
             formula3.SetSpec(formulaSpec3);
             formulas.AddOrSetReference(formula3);
             ITableItemRefFormula formula4 = formulas.AddNew();
-            formula4.Formula = "__1E-SAEULE-SAEUM";
+            formula4.FormulaExpression = "__1E-SAEULE-SAEUM";
             UsedMeasurementOrFormulaReference[] usedMeasurements4 = new UsedMeasurementOrFormulaReference[2];
             usedMeasurements4[0] = new UsedMeasurementOrFormulaReference(true, new Key16(3));
             usedMeasurements4[1] = new UsedMeasurementOrFormulaReference(true, new Key16(5));
             formula4.SetUsedMeasurements(usedMeasurements4);
             formula4.Note = "BUE";
-            formula4.Name = "formula27";
+            formula4.Description = "formula27";
             formula4.Id = 12;
             ISizeSpecificMeasurementOrFormulaData formulaSpec4 = formula4.GetSizeSpecificData();
             formulaSpec4.SetEntityKindId(new Guid(EntityKindIdsV50.ShapeByKind));
@@ -106,7 +106,7 @@ namespace Lanvemex.Components.Data.Templates {
             dimensioning1.HorizontalRotateText = false;
             dimensioning1.RotateDegrees = 0;
             dimensioning1.LayerNameEngineering = "Default";
-            dimensioning1.Name = "";
+            dimensioning1.Description = "";
             dimensioning1.Note = "BUE";
             dimensioning1.SegmentColor = new Key16(5);
             ISizeSpecificDimensioningData dimensioningSpec1 = dimensioning1.AddNewSpec();
@@ -117,7 +117,7 @@ namespace Lanvemex.Components.Data.Templates {
             ITableItemRefDimensioning dimensioning2 = dimensionings.AddNew();
             dimensioning2.RotateDegrees = 0;
             dimensioning2.LayerNameEngineering = "Default";
-            dimensioning2.Name = "";
+            dimensioning2.Description = "";
             dimensioning2.Note = "BUE";
             dimensioning2.SegmentColor = new Key16(5);
             ISizeSpecificDimensioningData dimensioningSpec2 = dimensioning2.AddNewSpec();
@@ -133,7 +133,7 @@ namespace Lanvemex.Components.Data.Templates {
             ITableItemRefDimensioning dimensioning3 = dimensionings.AddNew();
             dimensioning3.RotateDegrees = 0;
             dimensioning3.LayerNameEngineering = "Default";
-            dimensioning3.Name = "";
+            dimensioning3.Description = "";
             dimensioning3.Note = "BUE";
             dimensioning3.Words = "BUE";
             dimensioning3.SegmentColor = new Key16(3);
@@ -144,7 +144,7 @@ namespace Lanvemex.Components.Data.Templates {
             dimensioning4.HorizontalRotateText = false;
             dimensioning4.RotateDegrees = 0;
             dimensioning4.LayerNameEngineering = "Default";
-            dimensioning4.Name = "";
+            dimensioning4.Description = "";
             dimensioning4.Note = "BUE";
             dimensioning4.Words = "BUE";
             dimensioning4.SegmentColor = new Key16(5);
@@ -154,7 +154,7 @@ namespace Lanvemex.Components.Data.Templates {
             ITableItemRefDimensioning dimensioning5 = dimensionings.AddNew();
             dimensioning5.RotateDegrees = 0;
             dimensioning5.LayerNameEngineering = "Default";
-            dimensioning5.Name = "";
+            dimensioning5.Description = "";
             dimensioning5.Note = "BUE";
             dimensioning5.SegmentColor = new Key16(5);
             ISizeSpecificDimensioningData dimensioningSpec5 = dimensioning5.AddNewSpec();
@@ -177,7 +177,7 @@ namespace Lanvemex.Components.Data.Templates {
             dimensioning6.HorizontalRotateText = false;
             dimensioning6.RotateDegrees = 0;
             dimensioning6.LayerNameEngineering = "Default";
-            dimensioning6.Name = "";
+            dimensioning6.Description = "";
             dimensioning6.Note = "BUE";
             dimensioning6.Words = "BUE";
             dimensioning6.SegmentColor = new Key16(5);
@@ -187,7 +187,7 @@ namespace Lanvemex.Components.Data.Templates {
             ITableItemRefDimensioning dimensioning7 = dimensionings.AddNew();
             dimensioning7.RotateDegrees = 0;
             dimensioning7.LayerNameEngineering = "Default";
-            dimensioning7.Name = "";
+            dimensioning7.Description = "";
             dimensioning7.Note = "BUE";
             dimensioning7.SegmentColor = new Key16(5);
             ISizeSpecificDimensioningData dimensioningSpec7 = dimensioning7.AddNewSpec();
@@ -209,7 +209,7 @@ namespace Lanvemex.Components.Data.Templates {
             dimensioning8.HorizontalRotateText = false;
             dimensioning8.RotateDegrees = 0;
             dimensioning8.LayerNameEngineering = "Default";
-            dimensioning8.Name = "";
+            dimensioning8.Description = "";
             dimensioning8.Note = "BUE";
             dimensioning8.Words = "BUE";
             dimensioning8.SegmentColor = new Key16(5);
@@ -219,7 +219,7 @@ namespace Lanvemex.Components.Data.Templates {
             ITableItemRefDimensioning dimensioning9 = dimensionings.AddNew();
             dimensioning9.RotateDegrees = 0;
             dimensioning9.LayerNameEngineering = "Default";
-            dimensioning9.Name = "";
+            dimensioning9.Description = "";
             dimensioning9.Note = "BUE";
             dimensioning9.SegmentColor = new Key16(3);
             ISizeSpecificDimensioningData dimensioningSpec9 = dimensioning9.AddNewSpec();
@@ -235,7 +235,7 @@ namespace Lanvemex.Components.Data.Templates {
             dimensioning10.HorizontalRotateText = false;
             dimensioning10.RotateDegrees = 0;
             dimensioning10.LayerNameEngineering = "Default";
-            dimensioning10.Name = "";
+            dimensioning10.Description = "";
             dimensioning10.Note = "BUE";
             dimensioning10.Words = "BUE";
             dimensioning10.SegmentColor = new Key16(5);
@@ -245,7 +245,7 @@ namespace Lanvemex.Components.Data.Templates {
             ITableItemRefDimensioning dimensioning11 = dimensionings.AddNew();
             dimensioning11.RotateDegrees = 0;
             dimensioning11.LayerNameEngineering = "Default";
-            dimensioning11.Name = "";
+            dimensioning11.Description = "";
             dimensioning11.Note = "BUE";
             dimensioning11.SegmentColor = new Key16(5);
             ISizeSpecificDimensioningData dimensioningSpec11 = dimensioning11.AddNewSpec();
@@ -264,7 +264,7 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint.Id = 1;
             // Absolute dependency on the horizontal axis, pointing at DependencyId 2.
             IGradingPointDependencyRef dependency1 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency1.ApplyDependencies = GradingPointDependencyOrientation.Horizontal;
+            dependency1.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency1.DependencyId = 2;
             gradingPoint.Add(dependency1);
             gradingPoint.GradingPolicyId = 72;
@@ -273,7 +273,7 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint = gradingPoints.AddNew();
             gradingPoint.Id = 3;
             IGradingPointDependencyRef dependency2 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency2.ApplyDependencies = GradingPointDependencyOrientation.Horizontal;
+            dependency2.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency2.DependencyId = 4;
             gradingPoint.Add(dependency2);
             gradingPoint.GradingPolicyId = 83;
@@ -282,7 +282,7 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint = gradingPoints.AddNew();
             gradingPoint.Id = 5;
             IGradingPointDependencyRef dependency3 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency3.ApplyDependencies = GradingPointDependencyOrientation.Horizontal;
+            dependency3.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency3.DependencyId = 2;
             gradingPoint.Add(dependency3);
             gradingPoint.GradingPolicyId = 72;
@@ -291,7 +291,7 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint = gradingPoints.AddNew();
             gradingPoint.Id = 7;
             IGradingPointDependencyRef dependency4 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency4.ApplyDependencies = GradingPointDependencyOrientation.Horizontal;
+            dependency4.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency4.DependencyId = 3;
             gradingPoint.Add(dependency4);
             gradingPoint.GradingPolicyId = 76;
@@ -300,7 +300,7 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint = gradingPoints.AddNew();
             gradingPoint.Id = 4;
             IGradingPointDependencyRef dependency5 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency5.ApplyDependencies = GradingPointDependencyOrientation.Horizontal;
+            dependency5.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency5.DependencyId = 7;
             gradingPoint.Add(dependency5);
             gradingPoint.GradingPolicyId = 79;
@@ -309,7 +309,7 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint = gradingPoints.AddNew();
             gradingPoint.Id = 2;
             IGradingPointDependencyRef dependency6 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency6.ApplyDependencies = GradingPointDependencyOrientation.Horizontal;
+            dependency6.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency6.DependencyId = 3;
             gradingPoint.Add(dependency6);
             gradingPoint.GradingPolicyId = 76;
@@ -320,35 +320,35 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint = gradingPoints.AddNew();
             gradingPoint.Id = 1;
             IGradingPointDependencyRef dependency7 = gradingPoint.AddNew(GradingPointDependendyKind.Relative);
-            dependency7.ApplyDependencies = GradingPointDependencyOrientation.Horizontal;
+            dependency7.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency7.DependencyId = 12;
             gradingPoint.Add(dependency7);
             IGradingPointDependencyRef dependency8 = gradingPoint.AddNew(GradingPointDependendyKind.Relative);
-            dependency8.ApplyDependencies = GradingPointDependencyOrientation.Vertical;
+            dependency8.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency8.DependencyId = 11;
             gradingPoint.Add(dependency8);
             IGradingPointDependencyRef dependency9 = gradingPoint.AddNew(GradingPointDependendyKind.Relative);
-            dependency9.ApplyDependencies = GradingPointDependencyOrientation.Horizontal;
+            dependency9.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency9.DependencyId = 9;
             gradingPoint.Add(dependency9);
             IGradingPointDependencyRef dependency10 = gradingPoint.AddNew(GradingPointDependendyKind.Relative);
-            dependency10.ApplyDependencies = GradingPointDependencyOrientation.Vertical;
+            dependency10.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency10.DependencyId = 8;
             gradingPoint.Add(dependency10);
             IGradingPointDependencyRef dependency11 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency11.ApplyDependencies = GradingPointDependencyOrientation.Vertical;
+            dependency11.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency11.DependencyId = 8;
             gradingPoint.Add(dependency11);
             IGradingPointDependencyRef dependency12 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency12.ApplyDependencies = GradingPointDependencyOrientation.Vertical;
+            dependency12.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency12.DependencyId = 12;
             gradingPoint.Add(dependency12);
             IGradingPointDependencyRef dependency13 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency13.ApplyDependencies = GradingPointDependencyOrientation.Horizontal;
+            dependency13.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency13.DependencyId = 9;
             gradingPoint.Add(dependency13);
             IGradingPointDependencyRef dependency14 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency14.ApplyDependencies = GradingPointDependencyOrientation.Vertical;
+            dependency14.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency14.DependencyId = 11;
             gradingPoint.Add(dependency14);
             // A Combined dependency takes its ids through AddDependencyId and gets no
@@ -363,7 +363,7 @@ namespace Lanvemex.Components.Data.Templates {
             dependency16.DependencyId = 14;
             gradingPoint.Add(dependency16);
             IGradingPointDependencyRef dependency17 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency17.ApplyDependencies = GradingPointDependencyOrientation.Horizontal;
+            dependency17.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency17.DependencyId = 15;
             gradingPoint.Add(dependency17);
             gradingPoint.GradingPolicyId = 82;
@@ -374,27 +374,27 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint = gradingPoints.AddNew();
             gradingPoint.Id = 2;
             IGradingPointDependencyRef dependency18 = gradingPoint.AddNew(GradingPointDependendyKind.Relative);
-            dependency18.ApplyDependencies = GradingPointDependencyOrientation.Vertical;
+            dependency18.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency18.DependencyId = 13;
             gradingPoint.Add(dependency18);
             IGradingPointDependencyRef dependency19 = gradingPoint.AddNew(GradingPointDependendyKind.Relative);
-            dependency19.ApplyDependencies = GradingPointDependencyOrientation.Horizontal;
+            dependency19.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency19.DependencyId = 9;
             gradingPoint.Add(dependency19);
             IGradingPointDependencyRef dependency20 = gradingPoint.AddNew(GradingPointDependendyKind.Relative);
-            dependency20.ApplyDependencies = GradingPointDependencyOrientation.Vertical;
+            dependency20.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency20.DependencyId = 8;
             gradingPoint.Add(dependency20);
             IGradingPointDependencyRef dependency21 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency21.ApplyDependencies = GradingPointDependencyOrientation.Vertical;
+            dependency21.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency21.DependencyId = 8;
             gradingPoint.Add(dependency21);
             IGradingPointDependencyRef dependency22 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency22.ApplyDependencies = GradingPointDependencyOrientation.Vertical;
+            dependency22.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency22.DependencyId = 13;
             gradingPoint.Add(dependency22);
             IGradingPointDependencyRef dependency23 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency23.ApplyDependencies = GradingPointDependencyOrientation.Horizontal;
+            dependency23.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency23.DependencyId = 9;
             gradingPoint.Add(dependency23);
             IGradingPointDependencyRef dependency24 = gradingPoint.AddNew(GradingPointDependendyKind.Combined);
@@ -405,7 +405,7 @@ namespace Lanvemex.Components.Data.Templates {
             dependency25.DependencyId = 16;
             gradingPoint.Add(dependency25);
             IGradingPointDependencyRef dependency26 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency26.ApplyDependencies = GradingPointDependencyOrientation.Horizontal;
+            dependency26.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
             dependency26.DependencyId = 17;
             gradingPoint.Add(dependency26);
             gradingPoint.GradingPolicyId = 83;
@@ -478,7 +478,7 @@ namespace Lanvemex.Components.Data.Templates {
                 singleShape.SetInputType(ShapeInputType.Derived);
                 singleShape.SetLastUpdateStamp(18);
                 IShapeElement shapeElement = singleShape.GetShapeElement();
-                shapeElement.SetShapeMirrorType(ShapeMirrorType.None);
+                shapeElement.SetShapeMirrorType(ShapeMirrorType.NotMirrored);
                 shapeElement.AddShapePoint(new Key16(15));
                 shapeElement.AddShapePoint(new Key16(19));
                 shapeElement.AddShapePoint(new Key16(20));
@@ -489,7 +489,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // distance mode 14 and layer "Schnitteile". They differ only in location, kind,
                 // text, label and point.
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -516,8 +516,8 @@ namespace Lanvemex.Components.Data.Templates {
                 // The upper line at the end has no ShapePointId. In each shape, the second line of
                 // this kind is left without one.
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.End;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.End;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -539,7 +539,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.Note = "BUE";
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -557,8 +557,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(19);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.Start;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.Start;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -588,7 +588,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeElement.AddShapePoint(new Key16(18));
                 ITableRefShapeLine shapeLines = singleShape.GetCurves();
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -611,8 +611,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(17);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.End;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.End;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -634,7 +634,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.Note = "BUE";
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -652,8 +652,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(19);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.Start;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.Start;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -681,7 +681,7 @@ namespace Lanvemex.Components.Data.Templates {
                 singleShape.SetInputType(ShapeInputType.Derived);
                 singleShape.SetLastUpdateStamp(18);
                 IShapeElement shapeElement = singleShape.GetShapeElement();
-                shapeElement.SetShapeMirrorType(ShapeMirrorType.None);
+                shapeElement.SetShapeMirrorType(ShapeMirrorType.NotMirrored);
                 shapeElement.AddShapePoint(new Key16(27));
                 shapeElement.AddShapePoint(new Key16(29));
                 shapeElement.AddShapePoint(new Key16(30));
@@ -693,7 +693,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeElement.AddShapePoint(new Key16(37));
                 ITableRefShapeLine shapeLines = singleShape.GetCurves();
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -718,7 +718,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(31);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -740,8 +740,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.Note = "BUE";
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.End;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.End;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -766,7 +766,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(29);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -790,7 +790,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(33);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -813,7 +813,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(32);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -853,7 +853,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeElement.AddShapePoint(new Key16(37));
                 ITableRefShapeLine shapeLines = singleShape.GetCurves();
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -878,7 +878,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(31);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -900,8 +900,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.Note = "BUE";
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.End;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.End;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -924,7 +924,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(29);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -948,7 +948,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(33);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -971,7 +971,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(32);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1004,7 +1004,7 @@ namespace Lanvemex.Components.Data.Templates {
                 singleShape.SetInputType(ShapeInputType.Constructed);
                 singleShape.SetLastUpdateStamp(18);
                 IShapeElement shapeElement = singleShape.GetShapeElement();
-                shapeElement.SetShapeMirrorType(ShapeMirrorType.None);
+                shapeElement.SetShapeMirrorType(ShapeMirrorType.NotMirrored);
                 shapeElement.AddShapePoint(new Key16(39));
                 shapeElement.AddShapePoint(new Key16(43));
                 shapeElement.AddShapePoint(new Key16(44));
@@ -1017,7 +1017,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeElement.AddShapePoint(new Key16(53));
                 ITableRefShapeLine shapeLines = singleShape.GetCurves();
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1040,7 +1040,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(45);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1062,8 +1062,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.Note = "BUE";
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.End;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.End;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1086,7 +1086,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(47);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1110,7 +1110,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(48);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1133,8 +1133,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(49);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.Start;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.Start;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1158,7 +1158,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(50);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1182,8 +1182,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(52);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.End;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.End;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1257,7 +1257,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeElement.AddShapePoint(new Key16(53));
                 ITableRefShapeLine shapeLines = singleShape.GetCurves();
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1280,7 +1280,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(45);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1302,8 +1302,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.Note = "BUE";
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.End;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.End;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1326,7 +1326,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(47);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1350,7 +1350,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(48);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1373,8 +1373,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(49);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.Start;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.Start;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1398,7 +1398,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(50);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1422,8 +1422,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(52);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.End;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.End;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1507,7 +1507,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // Shape 4 gets twelve lines. Each label TextId used on shapes 2 and 3 appears
                 // here, mostly paired as a lower and an upper line.
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1529,7 +1529,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(25);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1550,8 +1550,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.Note = "BUE";
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.End;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.End;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1574,7 +1574,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(14);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1596,8 +1596,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(16);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.End;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.End;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1620,7 +1620,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(25);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1640,8 +1640,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.Note = "BUE";
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.End;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.End;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1664,7 +1664,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(11);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1687,8 +1687,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(13);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.End;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.End;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1710,8 +1710,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(19);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.Start;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.Start;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1734,7 +1734,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(20);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1755,8 +1755,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(21);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.Start;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.Start;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1777,8 +1777,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(22);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.End;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.End;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1801,7 +1801,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(23);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;
@@ -1822,8 +1822,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(27);
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.CutLine;
-                shapeLine.LineLocation = LineLocation.Start;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CutLine;
+                shapeLine.LineLocationForMainLine = LineLocation.Start;
                 shapeLine.CurveStyle = 96;
                 shapeLine.CurveColor = 26;
                 shapeLine.PenNumber = 11;

@@ -175,7 +175,7 @@ namespace Lanvemex.Components.Data.Templates
                 pos1.SetShapeInputType(ShapeInputType.AbsoluteRelativeToDimensioningPoint);
                 pos1.SetShapeElementId(new("135345"));
                 var loc1 = pos1.ShapeElement;
-                loc1.SetMirrorType(ShapeMirrorType.None);
+                loc1.SetMirrorType(ShapeMirrorType.NotMirrored);
                 loc1.AddAttachment(new Key16(1112));
                 loc1.AddAttachment(new Key16(1098));
                 loc1.AddAttachment(new Key16(1212));
@@ -230,7 +230,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 lseg1 = line1.ShapeLineSegmentRel;
                 lseg1.SetShapeCurveType(ShapeCurveType.Curve);
-                lseg1.SetLocation(LineLocation.Right);
+                lseg1.SetLocation(LineLocation.RightHalf);
                 lseg1.SetStretchFirst(160);
                 lseg1.SetStretchLast(168);
                 lseg1.SetGradingAccuracy(3041);
@@ -250,7 +250,7 @@ namespace Lanvemex.Components.Data.Templates
                 line1.InsertTableItemRef(lseg1);
 
                 lseg1 = line1.ShapeLineSegmentRel;
-                lseg1.SetLocation(LineLocation.Right);
+                lseg1.SetLocation(LineLocation.RightHalf);
                 lseg1.SetShapeMainLineType(ShapeMainLineType.Universal);
                 lseg1.SetStretchFirst(176);
                 lseg1.SetStretchLast(184);
@@ -282,7 +282,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 lseg1 = line1.ShapeLineSegmentRel;
                 lseg1.SetShapeCurveType(ShapeCurveType.LengthLine);
-                lseg1.SetLocation(LineLocation.Right);
+                lseg1.SetLocation(LineLocation.RightHalf);
                 lseg1.SetStretchFirst(208);
                 lseg1.SetStretchLast(216);
                 lseg1.SetGradingAccuracy(3041);
@@ -364,7 +364,7 @@ namespace Lanvemex.Components.Data.Templates
 
             lseg = line.ShapeLineSegmentRel;
             lseg.SetShapeCurveType(ShapeCurveType.Curve);
-            lseg.SetLocation(LineLocation.Right);
+            lseg.SetLocation(LineLocation.RightHalf);
             lseg.SetStretchFirst(160);
             lseg.SetStretchLast(168);
             lseg.SetGradingAccuracy(3041);
@@ -384,7 +384,7 @@ namespace Lanvemex.Components.Data.Templates
             line.InsertTableItemRef(lseg);
 
             lseg = line.ShapeLineSegmentRel;
-            lseg.SetLocation(LineLocation.Right);
+            lseg.SetLocation(LineLocation.RightHalf);
             lseg.SetShapeMainLineType(ShapeMainLineType.Universal);
             lseg.SetStretchFirst(176);
             lseg.SetStretchLast(184);
@@ -416,7 +416,7 @@ namespace Lanvemex.Components.Data.Templates
 
             lseg = line.ShapeLineSegmentRel;
             lseg.SetShapeCurveType(ShapeCurveType.LengthLine);
-            lseg.SetLocation(LineLocation.Right);
+            lseg.SetLocation(LineLocation.RightHalf);
             lseg.SetStretchFirst(208);
             lseg.SetStretchLast(216);
             lseg.SetGradingAccuracy(3041);

@@ -166,13 +166,13 @@ namespace Lanvemex.Components.Data.Templates
                 elements.AddMirroredElement(new Key16((ushort)Number("370_15")));
                 elements.AddMirroredElement(new Key16((ushort)Number("370_16")));
                 elements.AddMirroredElement(new Key16((ushort)Number("370_17")));
-                ITableRefShapeLine tableRefShapeLine = shapeLeft.TableRefShapeLine;
+                ITableRefShapeLine tableRefShapeLine = shapeLeft.TableShapeLine;
                 // The six lines alternate between a curve line carrying a colour buffer and a line
                 // that offsets from 108_27. The first two use points 108_4 and 108_5 in the
                 // dimensioning rows. The later curve lines drop the colour buffer and take HGrad
                 // 108_7 and 108_8.
                 ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.AddTableItemRef();
-                tableItemRefShapeLine.CurveType = (ShapeCurveType)Number("365_19");
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)Number("365_19");
                 tableItemRefShapeLine.P2X = Number("365_25");
                 tableItemRefShapeLine.P2Y = Number("365_28");
                 tableItemRefShapeLine.RX = (ushort)Number("365_31");
@@ -210,10 +210,10 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.RefGradeRule = Text("138_52");
                 tableRefShapeLine.AddTableItemRef(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.AddTableItemRef();
-                tableItemRefShapeLine.CurveType = (ShapeCurveType)Number("365_57");
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)Number("365_57");
                 // From this third line onward, every line with an odd position in the list gets a
                 // horizontal start correction. The first two lines keep the default location.
-                tableItemRefShapeLine.LineLocation = LineLocation.HorizontalStartCorrection;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.HorizontalStartCorrection;
                 tableItemRefShapeLine.P2X = Number("365_63");
                 tableItemRefShapeLine.P2Y = Number("365_66");
                 tableItemRefShapeLine.RX = (ushort)Number("365_69");
@@ -232,7 +232,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.RefGradeRule = Text("108_49");
                 tableRefShapeLine.AddTableItemRef(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.AddTableItemRef();
-                tableItemRefShapeLine.LineLocation = LineLocation.HorizontalStartCorrection;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.HorizontalStartCorrection;
                 tableItemRefShapeLine.LineType = (ShapeMainLineType)Number("365_91");
                 tableItemRefShapeLine.P2X = Number("370_5");
                 tableItemRefShapeLine.P2Y = Number("370_6");
@@ -247,7 +247,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.RefGradeRule = Text("365_97");
                 tableRefShapeLine.AddTableItemRef(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.AddTableItemRef();
-                tableItemRefShapeLine.CurveType = (ShapeCurveType)Number("365_100");
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)Number("365_100");
                 tableItemRefShapeLine.P2X = Number("365_106");
                 tableItemRefShapeLine.P2Y = Number("365_109");
                 tableItemRefShapeLine.P3X = Number("365_116");
@@ -260,8 +260,8 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.RefGradeRule = Text("108_65");
                 tableRefShapeLine.AddTableItemRef(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.AddTableItemRef();
-                tableItemRefShapeLine.CurveType = (ShapeCurveType)Number("365_129");
-                tableItemRefShapeLine.LineLocation = LineLocation.HorizontalStartCorrection;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)Number("365_129");
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.HorizontalStartCorrection;
                 tableItemRefShapeLine.P2X = Number("365_135");
                 tableItemRefShapeLine.P2Y = Number("365_138");
                 tableItemRefShapeLine.P3X = Number("365_145");
@@ -301,9 +301,9 @@ namespace Lanvemex.Components.Data.Templates
             // 138_52 for the second, and so on. Their coordinates, colours and offset flags come
             // from their own entries. These paired lines should be kept aligned when either set is
             // changed.
-            ITableRefShapeLine tableRefShapeLineMirrored = shapeRight.TableRefShapeLine;
+            ITableRefShapeLine tableRefShapeLineMirrored = shapeRight.TableShapeLine;
             ITableItemRefShapeLine tableItemRefShapeLineMirrored = tableRefShapeLineMirrored.AddTableItemRef();
-            tableItemRefShapeLineMirrored.CurveType = (ShapeCurveType)Number("366_11");
+            tableItemRefShapeLineMirrored.ShapeCurveTypeForMainLine = (ShapeCurveType)Number("366_11");
             tableItemRefShapeLineMirrored.P2X = Number("366_17");
             tableItemRefShapeLineMirrored.P2Y = Number("366_20");
             tableItemRefShapeLineMirrored.RX = (ushort)Number("366_23");
@@ -336,8 +336,8 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLineMirrored.RefGradeRule = Text("138_52");
             tableRefShapeLineMirrored.AddTableItemRef(tableItemRefShapeLineMirrored);
             tableItemRefShapeLineMirrored = tableRefShapeLineMirrored.AddTableItemRef();
-            tableItemRefShapeLineMirrored.CurveType = (ShapeCurveType)Number("366_49");
-            tableItemRefShapeLineMirrored.LineLocation = LineLocation.HorizontalStartCorrection;
+            tableItemRefShapeLineMirrored.ShapeCurveTypeForMainLine = (ShapeCurveType)Number("366_49");
+            tableItemRefShapeLineMirrored.LineLocationForMainLine = LineLocation.HorizontalStartCorrection;
             tableItemRefShapeLineMirrored.P2X = Number("366_55");
             tableItemRefShapeLineMirrored.P2Y = Number("366_58");
             tableItemRefShapeLineMirrored.RX = (ushort)Number("366_61");
@@ -356,7 +356,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLineMirrored.RefGradeRule = Text("108_49");
             tableRefShapeLineMirrored.AddTableItemRef(tableItemRefShapeLineMirrored);
             tableItemRefShapeLineMirrored = tableRefShapeLineMirrored.AddTableItemRef();
-            tableItemRefShapeLineMirrored.LineLocation = LineLocation.HorizontalStartCorrection;
+            tableItemRefShapeLineMirrored.LineLocationForMainLine = LineLocation.HorizontalStartCorrection;
             tableItemRefShapeLineMirrored.LineType = (ShapeMainLineType)Number("366_83");
             tableItemRefShapeLineMirrored.P2X = Number("371_7");
             tableItemRefShapeLineMirrored.P2Y = Number("371_8");
@@ -371,7 +371,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLineMirrored.RefGradeRule = Text("365_97");
             tableRefShapeLineMirrored.AddTableItemRef(tableItemRefShapeLineMirrored);
             tableItemRefShapeLineMirrored = tableRefShapeLineMirrored.AddTableItemRef();
-            tableItemRefShapeLineMirrored.CurveType = (ShapeCurveType)Number("366_94");
+            tableItemRefShapeLineMirrored.ShapeCurveTypeForMainLine = (ShapeCurveType)Number("366_94");
             tableItemRefShapeLineMirrored.P2X = Number("366_100");
             tableItemRefShapeLineMirrored.P2Y = Number("366_103");
             tableItemRefShapeLineMirrored.P3X = Number("366_110");
@@ -384,8 +384,8 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLineMirrored.RefGradeRule = Text("108_65");
             tableRefShapeLineMirrored.AddTableItemRef(tableItemRefShapeLineMirrored);
             tableItemRefShapeLineMirrored = tableRefShapeLineMirrored.AddTableItemRef();
-            tableItemRefShapeLineMirrored.CurveType = (ShapeCurveType)Number("366_123");
-            tableItemRefShapeLineMirrored.LineLocation = LineLocation.HorizontalStartCorrection;
+            tableItemRefShapeLineMirrored.ShapeCurveTypeForMainLine = (ShapeCurveType)Number("366_123");
+            tableItemRefShapeLineMirrored.LineLocationForMainLine = LineLocation.HorizontalStartCorrection;
             tableItemRefShapeLineMirrored.P2X = Number("366_127");
             tableItemRefShapeLineMirrored.P2Y = Number("366_130");
             tableItemRefShapeLineMirrored.P3X = Number("366_137");

@@ -1238,7 +1238,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeline = table0.GetNumber(Guid.Parse("b051a6b7-a33c-465d-b716-e81dd3865b95"));
             // LineLocation is set only on some lines. Those that leave it out keep whatever value
             // GetNumber gives.
-            shapeline.LineLocation = LineLocation.TOTHEBOTTOM;
+            shapeline.LineLocationForMainLine = LineLocation.TOTHEBOTTOM;
             shapeline.ShapeCurve = ShapeCurveType.NORMAL;
             shapeline.Red = 255;
             shapeline.Green = 0;
@@ -1271,7 +1271,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 21
             shapeline = table0.GetNumber(Guid.Parse("ffa1c248-c3ff-4166-91fb-bbd0326f749d"));
-            shapeline.LineLocation = LineLocation.TOTHEBOTTOM;
+            shapeline.LineLocationForMainLine = LineLocation.TOTHEBOTTOM;
             shapeline.ShapeCurve = ShapeCurveType.NORMAL;
             shapeline.Red = 0;
             shapeline.Green = 255;
@@ -1319,7 +1319,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 24
             shapeline = table0.GetNumber(Guid.Parse("7127d239-c074-4e46-83a2-3fd356b453d1"));
-            shapeline.LineLocation = LineLocation.TOTHEBOTTOM;
+            shapeline.LineLocationForMainLine = LineLocation.TOTHEBOTTOM;
             shapeline.ShapeCurve = ShapeCurveType.NORMAL;
             shapeline.Red = 0;
             shapeline.Green = 255;
@@ -1335,7 +1335,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 25
             shapeline = table0.GetNumber(Guid.Parse("a3828e45-90ab-4635-9db8-a4f04eff6b1d"));
-            shapeline.LineLocation = LineLocation.TOTHEBOTTOM;
+            shapeline.LineLocationForMainLine = LineLocation.TOTHEBOTTOM;
             shapeline.ShapeCurve = ShapeCurveType.NORMAL;
             shapeline.Red = 0;
             shapeline.Green = 255;
@@ -1351,7 +1351,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 26
             shapeline = table0.GetNumber(Guid.Parse("27901f1a-6800-464d-9ce9-d2b3a84fb464"));
-            shapeline.LineLocation = LineLocation.TOTHEBOTTOM;
+            shapeline.LineLocationForMainLine = LineLocation.TOTHEBOTTOM;
             shapeline.ShapeCurve = ShapeCurveType.TOTHEBOTTOM;
             shapeline.Red = 255;
             shapeline.Green = 0;
@@ -1405,7 +1405,7 @@ namespace Lanvemex.Components.Data.Templates
             // Shape line 29
             shapeline = table0.GetNumber(Guid.Parse("e913cfca-68d6-4bc1-8a14-e13820a1aa69"));
             // LineLocation NO is used on codes 15, 18 and 19 only.
-            shapeline.LineLocation = LineLocation.NO;
+            shapeline.LineLocationForMainLine = LineLocation.NO;
             shapeline.ShapeCurve = ShapeCurveType.NORMAL;
             shapeline.Red = 0;
             shapeline.Green = 255;
@@ -1422,7 +1422,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 30
             shapeline = table0.GetNumber(Guid.Parse("ec04ac50-d8f5-4a97-9d1f-a562c62f016d"));
-            shapeline.LineLocation = LineLocation.TOTHEBOTTOM;
+            shapeline.LineLocationForMainLine = LineLocation.TOTHEBOTTOM;
             shapeline.ShapeCurve = ShapeCurveType.NORMAL;
             shapeline.Red = 0;
             shapeline.Green = 255;
@@ -1456,7 +1456,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 32
             shapeline = table0.GetNumber(Guid.Parse("cf8267ba-262f-43f4-a58f-98ef40c940ba"));
-            shapeline.LineLocation = LineLocation.NO;
+            shapeline.LineLocationForMainLine = LineLocation.NO;
             shapeline.ShapeCurve = ShapeCurveType.NORMAL;
             shapeline.Red = 255;
             shapeline.Green = 0;
@@ -1472,7 +1472,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 33
             shapeline = table0.GetNumber(Guid.Parse("98a4c8aa-c455-453c-a948-293020b831de"));
-            shapeline.LineLocation = LineLocation.NO;
+            shapeline.LineLocationForMainLine = LineLocation.NO;
             shapeline.ShapeCurve = ShapeCurveType.NORMAL;
             shapeline.Red = 0;
             shapeline.Green = 255;
@@ -1488,7 +1488,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 34
             shapeline = table0.GetNumber(Guid.Parse("439d875a-5f2b-4738-a8e3-1e13eeade3a4"));
-            shapeline.LineLocation = LineLocation.TOTHEBOTTOM;
+            shapeline.LineLocationForMainLine = LineLocation.TOTHEBOTTOM;
             shapeline.ShapeCurve = ShapeCurveType.TOTHEBOTTOM;
             shapeline.Red = 255;
             shapeline.Green = 0;

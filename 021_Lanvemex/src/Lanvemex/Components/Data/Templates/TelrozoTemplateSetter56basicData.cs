@@ -58,7 +58,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
             // Values are stored as computed doubles, so float noise such as ...99994 is kept
             // exactly as given.
-            sizeValue.Value = 57.599999999999994;
+            sizeValue.LengthInCm = 57.599999999999994;
             measurement.SetSizeSpecificValue(sizeValue);
             // Row order in the measurement table follows the order of AddRow calls here.
             measurements.AddRow(measurement);
@@ -71,7 +71,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"40d07aa1-7093-4572-ae74-f0eb797a2f6a";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 58.4;
+            sizeValue.LengthInCm = 58.4;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -81,7 +81,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"31a71ca4-a757-4e36-90b0-0a0a0c5f5d2a";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 126.4;
+            sizeValue.LengthInCm = 126.4;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -91,7 +91,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"077cc8b2-5a4f-49b4-829d-c2a2a2929e94";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 45.6;
+            sizeValue.LengthInCm = 45.6;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -101,7 +101,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"d1ee0f34-e505-4b2b-b540-0b738c123b01";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 3.1999999999999993;
+            sizeValue.LengthInCm = 3.1999999999999993;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -111,7 +111,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"9f3d1152-004b-425c-939d-18f391adf891";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 37.8;
+            sizeValue.LengthInCm = 37.8;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -121,7 +121,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"67b02679-41f2-408e-9af1-bb25080094cc";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 22.799999999999997;
+            sizeValue.LengthInCm = 22.799999999999997;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -131,7 +131,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"10aae74a-21f7-483a-8919-5ddf024c3e30";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 20.400000000000006;
+            sizeValue.LengthInCm = 20.400000000000006;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -141,7 +141,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"aee15a38-cde5-4117-99f2-fd16737d4cc4";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 4.800000000000001;
+            sizeValue.LengthInCm = 4.800000000000001;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -151,7 +151,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"a2e351d5-0bf8-4ac1-9b0e-7a12bb8b57e6";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 3.5999999999999996;
+            sizeValue.LengthInCm = 3.5999999999999996;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -161,7 +161,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"2a2250b9-8b19-40ef-a080-db2d8b6a8de0";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 12.6;
+            sizeValue.LengthInCm = 12.6;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -171,7 +171,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"9c9a863b-5547-4009-ad90-e82e6fc39abc";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 7.199999999999999;
+            sizeValue.LengthInCm = 7.199999999999999;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -181,7 +181,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"f82510db-e359-498e-b3d9-038b31eeca52";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 8.000000000000002;
+            sizeValue.LengthInCm = 8.000000000000002;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -191,7 +191,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"27a3050d-2eb2-4f95-b3ed-363f5b6b6223";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 0.8000000000000023;
+            sizeValue.LengthInCm = 0.8000000000000023;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -201,7 +201,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"279028b1-0fb0-49e6-8e84-e622112517bb";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 1.5999999999999996;
+            sizeValue.LengthInCm = 1.5999999999999996;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -211,7 +211,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"ac0728e7-64b1-4f5d-b363-e998a60115a5";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 1.5999999999999996;
+            sizeValue.LengthInCm = 1.5999999999999996;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -221,7 +221,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"74b723c2-c19f-4eb0-8a98-20c704469679";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 16.400000000000002;
+            sizeValue.LengthInCm = 16.400000000000002;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -231,7 +231,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"af3e83c4-efd3-4f74-a3a9-ab403639e68e";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 37.39999999999999;
+            sizeValue.LengthInCm = 37.39999999999999;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -241,7 +241,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"e558fb9e-fd82-4b59-9302-c3190461b14a";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 49.400000000000006;
+            sizeValue.LengthInCm = 49.400000000000006;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -251,7 +251,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"0979d7fc-e913-49c3-a372-46f04c9c918c";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 47.6;
+            sizeValue.LengthInCm = 47.6;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -261,7 +261,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"5674e3ba-b23a-429d-8c9d-0a926574b4f8";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 53.400000000000006;
+            sizeValue.LengthInCm = 53.400000000000006;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -271,7 +271,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"309b8732-9c8c-4e77-9c7d-769c51e43b87";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 53.199999999999996;
+            sizeValue.LengthInCm = 53.199999999999996;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -281,7 +281,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"c169e6ae-5500-4f32-ae2d-bb4bce172007";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 45.4;
+            sizeValue.LengthInCm = 45.4;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -291,7 +291,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"d963be29-000a-49f6-bef4-8325e1b1f60e";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 40.19999999999999;
+            sizeValue.LengthInCm = 40.19999999999999;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -301,7 +301,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"ede999a0-cfd0-4df9-9b76-58770438ab68";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 11.1;
+            sizeValue.LengthInCm = 11.1;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -311,7 +311,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"57b3a3cd-6e09-4287-8e60-48ccb649e3f3";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 2.0999999999999996;
+            sizeValue.LengthInCm = 2.0999999999999996;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -321,7 +321,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"bda3a778-fd26-4497-8aba-b38f9e14ed11";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 2.9000000000000012;
+            sizeValue.LengthInCm = 2.9000000000000012;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -331,7 +331,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"fffa540c-256d-4e35-b917-3058a912c58d";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 53.599999999999994;
+            sizeValue.LengthInCm = 53.599999999999994;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -341,7 +341,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"fa3f802f-a5ef-4752-ade7-fc40f23a2eba";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 53.599999999999994;
+            sizeValue.LengthInCm = 53.599999999999994;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -351,7 +351,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"f2aa3529-ffba-4f38-94ab-3e52d2806b3c";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 41.19999999999999;
+            sizeValue.LengthInCm = 41.19999999999999;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -361,7 +361,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"308d6043-f588-46d7-8bec-67780cb2cb1a";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 14.999999999999998;
+            sizeValue.LengthInCm = 14.999999999999998;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -371,7 +371,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"2a0cdf5a-8971-4fe8-8e4c-f96749b7eb7a";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 1.4000000000000008;
+            sizeValue.LengthInCm = 1.4000000000000008;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -381,7 +381,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"15c5209f-36ba-4fe8-89b6-325ea285ff59";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 1.5999999999999996;
+            sizeValue.LengthInCm = 1.5999999999999996;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -391,7 +391,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"7efa6e1d-d98b-4850-b9a7-13ff5e21cc41";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 41.19999999999999;
+            sizeValue.LengthInCm = 41.19999999999999;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -401,7 +401,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"040b8da2-e8e7-404c-b1c2-d3573c969c93";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 40.99999999999999;
+            sizeValue.LengthInCm = 40.99999999999999;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -411,7 +411,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"06306ffc-969d-457e-a781-6905bb4e627f";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 23.199999999999996;
+            sizeValue.LengthInCm = 23.199999999999996;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -421,7 +421,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"48226f05-4232-4e76-9313-ec30d87f54fd";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 26.599999999999998;
+            sizeValue.LengthInCm = 26.599999999999998;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -431,7 +431,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"2af7d7f1-a09b-4da8-8561-aa10d8c92ea1";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 13.999999999999998;
+            sizeValue.LengthInCm = 13.999999999999998;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -441,7 +441,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"b309f9e6-8493-44e7-88e1-a5871af0f910";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 45.4;
+            sizeValue.LengthInCm = 45.4;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -451,7 +451,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"1d2bc3f2-6e00-49d0-9860-362b38493360";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 6.7999999999999945;
+            sizeValue.LengthInCm = 6.7999999999999945;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -461,7 +461,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"c4c6ce09-890b-4b0f-9d43-7e9028a1eebc";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 2.6999999999999957;
+            sizeValue.LengthInCm = 2.6999999999999957;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -471,7 +471,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"2621fc9b-2ec2-4688-8906-6b7e20e8eb87";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 2.6000000000000014;
+            sizeValue.LengthInCm = 2.6000000000000014;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -481,7 +481,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"6f6508fb-e287-459f-9d86-1c9286649432";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 78.00000000000001;
+            sizeValue.LengthInCm = 78.00000000000001;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -491,7 +491,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"f267d81a-ca1f-4d1f-a416-d17b21de204e";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 29.599999999999994;
+            sizeValue.LengthInCm = 29.599999999999994;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -501,7 +501,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"3f3a3cc0-1a6c-4ca6-9056-41ce19f311c6";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 13.599999999999998;
+            sizeValue.LengthInCm = 13.599999999999998;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -511,7 +511,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"1ea2afee-b8cf-47c2-a0be-1a6960247fc3";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 10.499999999999998;
+            sizeValue.LengthInCm = 10.499999999999998;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -521,7 +521,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"7bc58dc1-16d0-4eb3-b9f5-17e575c35cd1";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 11.1;
+            sizeValue.LengthInCm = 11.1;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -531,7 +531,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"f95e6417-c356-41ef-8279-0da5a3a0b684";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 42.2;
+            sizeValue.LengthInCm = 42.2;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -541,7 +541,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"6d395ada-7039-4877-a4c9-a4a3b5a09abf";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 42.8;
+            sizeValue.LengthInCm = 42.8;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -551,7 +551,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"61050152-8790-4530-ae09-880fe7fcde25";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 44.400000000000006;
+            sizeValue.LengthInCm = 44.400000000000006;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -561,7 +561,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"d87bd5a9-b0cd-4742-bd51-979445b5c567";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 14.999999999999998;
+            sizeValue.LengthInCm = 14.999999999999998;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -571,7 +571,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"61c0b347-ae8f-4ff7-aa4a-3e287092837f";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 46.6;
+            sizeValue.LengthInCm = 46.6;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -581,7 +581,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"f0b48b49-0df6-4c48-80be-0e14dd09ab39";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 18.599999999999998;
+            sizeValue.LengthInCm = 18.599999999999998;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -591,7 +591,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"2503cd3f-395b-4359-98b2-2b2240325c27";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 29.599999999999994;
+            sizeValue.LengthInCm = 29.599999999999994;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -601,7 +601,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"c620279e-8bfa-4c98-b40c-3be5122f93ac";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 7.1999999999999975;
+            sizeValue.LengthInCm = 7.1999999999999975;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -611,7 +611,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"5306d15f-27d8-42d8-864b-35e5e31fa9c7";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 21.999999999999996;
+            sizeValue.LengthInCm = 21.999999999999996;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -621,7 +621,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"ef95380d-1f29-48bc-9a64-aa3c2d4652e9";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 22.400000000000002;
+            sizeValue.LengthInCm = 22.400000000000002;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -631,7 +631,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"74456aef-b89a-4ddc-8c23-637b16f46d6a";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 19.000000000000004;
+            sizeValue.LengthInCm = 19.000000000000004;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -641,7 +641,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"30cead22-46f1-499c-9b6a-7e0dab34ee40";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 21.199999999999996;
+            sizeValue.LengthInCm = 21.199999999999996;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -651,7 +651,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"44c9a794-bb90-4b98-9af1-f1adade301b5";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 20.4;
+            sizeValue.LengthInCm = 20.4;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -661,7 +661,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"9d125c53-d4e3-4071-9276-a4006b751f74";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 17.00000000000001;
+            sizeValue.LengthInCm = 17.00000000000001;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -671,7 +671,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"4cd78ec8-c04c-4a20-9da7-3bb707027b08";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 31.600000000000005;
+            sizeValue.LengthInCm = 31.600000000000005;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -681,7 +681,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"9038fd94-bff6-4ee2-b56e-831a3b2b666d";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 8.800000000000004;
+            sizeValue.LengthInCm = 8.800000000000004;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -691,7 +691,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"47716e74-e276-4545-b67b-bee48ed3f524";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 20.4;
+            sizeValue.LengthInCm = 20.4;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -701,7 +701,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"0499f913-266e-4278-8ac4-0e1a972a5f15";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 3.5999999999999996;
+            sizeValue.LengthInCm = 3.5999999999999996;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -711,7 +711,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"1fb5968d-cab2-40cb-b4c7-079eaf6926c2";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 18.599999999999998;
+            sizeValue.LengthInCm = 18.599999999999998;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -721,7 +721,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"b1b4f030-20bc-400c-b13b-b533de733209";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 9.6;
+            sizeValue.LengthInCm = 9.6;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             // From here on the flag turns false for two rows, so these measurements are not marked
@@ -734,7 +734,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
             // An integer literal; it converts to double implicitly.
-            sizeValue.Value = 209;
+            sizeValue.LengthInCm = 209;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -744,7 +744,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"41e41386-5911-4537-9db1-6feb550e441e";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 19.399999999999995;
+            sizeValue.LengthInCm = 19.399999999999995;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -754,7 +754,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"6c151fa7-efb8-4715-9385-ede49c28919b";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 7.6000000000000005;
+            sizeValue.LengthInCm = 7.6000000000000005;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -766,7 +766,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"b68fd68d-accb-47ab-92fa-8ef09aeced80";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 42.99999999999999;
+            sizeValue.LengthInCm = 42.99999999999999;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -776,7 +776,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"cb69c720-c23b-4b28-ad8c-d452af72a665";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 3.3999999999999995;
+            sizeValue.LengthInCm = 3.3999999999999995;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -786,7 +786,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"5603a712-d5af-4029-8429-ff6db2aa156a";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 91.80000000000001;
+            sizeValue.LengthInCm = 91.80000000000001;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -796,7 +796,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"df44110f-65bd-46e9-addb-44e4b1008a7d";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 26.200000000000003;
+            sizeValue.LengthInCm = 26.200000000000003;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -806,7 +806,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"4c76f586-6f74-48f4-9815-51ffd58c2113";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 97.99999999999999;
+            sizeValue.LengthInCm = 97.99999999999999;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -816,7 +816,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"137cbeed-64fc-4534-8319-133b94a6c36c";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 1.200000000000012;
+            sizeValue.LengthInCm = 1.200000000000012;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             measurement = measurements.NewItem();
@@ -826,7 +826,7 @@ namespace Lanvemex.Components.Data.Templates
             measurement.UserKey = @"5f4cca4f-ff3d-45ca-905f-3e69eb58fe72";
             sizeValue = measurement.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 56.00000000000001;
+            sizeValue.LengthInCm = 56.00000000000001;
             measurement.SetSizeSpecificValue(sizeValue);
             measurements.AddRow(measurement);
             // Formulas come after every measurement, so the names they use (Q_b, Q_e, ...) already
@@ -849,7 +849,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
             // A precomputed result for the template size, stored next to the expression.
-            sizeValue.Value = 4.6;
+            sizeValue.LengthInCm = 4.6;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -861,7 +861,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Shrink Width Back";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 4.2;
+            sizeValue.LengthInCm = 4.2;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -875,7 +875,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_53";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 3.675000000000006;
+            sizeValue.LengthInCm = 3.675000000000006;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -889,7 +889,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_54";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 3.95;
+            sizeValue.LengthInCm = 3.95;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -901,7 +901,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_55";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 3.199999999999999;
+            sizeValue.LengthInCm = 3.199999999999999;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -913,7 +913,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_56";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 4.2;
+            sizeValue.LengthInCm = 4.2;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -927,7 +927,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_57";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 9.999999999999998;
+            sizeValue.LengthInCm = 9.999999999999998;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -941,7 +941,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_58";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 0.10000000000000053;
+            sizeValue.LengthInCm = 0.10000000000000053;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -956,7 +956,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_59";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = -29.499999999999996;
+            sizeValue.LengthInCm = -29.499999999999996;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -972,7 +972,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_60";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 25.99999999999999;
+            sizeValue.LengthInCm = 25.99999999999999;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -985,7 +985,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_61";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 42.89999999999999;
+            sizeValue.LengthInCm = 42.89999999999999;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1004,7 +1004,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_62";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 30.36966350446656;
+            sizeValue.LengthInCm = 30.36966350446656;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1021,7 +1021,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_63";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 34.74847599631127;
+            sizeValue.LengthInCm = 34.74847599631127;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1036,7 +1036,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_64";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 24;
+            sizeValue.LengthInCm = 24;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1051,7 +1051,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_65";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 28.796527051872232;
+            sizeValue.LengthInCm = 28.796527051872232;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1067,7 +1067,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_66";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 30.23615501857366;
+            sizeValue.LengthInCm = 30.23615501857366;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1086,7 +1086,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_67";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 26.74649356350123;
+            sizeValue.LengthInCm = 26.74649356350123;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1103,7 +1103,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_68";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 19.263692533993622;
+            sizeValue.LengthInCm = 19.263692533993622;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1118,7 +1118,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_69";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 36.91978099053205;
+            sizeValue.LengthInCm = 36.91978099053205;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1136,7 +1136,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_70";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 32.124370417233006;
+            sizeValue.LengthInCm = 32.124370417233006;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1158,7 +1158,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_71";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 28.67091782464847;
+            sizeValue.LengthInCm = 28.67091782464847;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1180,7 +1180,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_72";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 19.727015734762604;
+            sizeValue.LengthInCm = 19.727015734762604;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1197,7 +1197,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_73";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 16.025929248298957;
+            sizeValue.LengthInCm = 16.025929248298957;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1210,7 +1210,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_74";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 0.0999999999999999;
+            sizeValue.LengthInCm = 0.0999999999999999;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1225,7 +1225,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_75";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = -30.499999999999996;
+            sizeValue.LengthInCm = -30.499999999999996;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             formula = formulas.NewItem();
@@ -1239,7 +1239,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.UICaption = @"Value_76";
             sizeValue = formula.NewSizeSpecificValue();
             sizeValue.Size = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
-            sizeValue.Value = 5.8100000000000005;
+            sizeValue.LengthInCm = 5.8100000000000005;
             formula.SetSizeSpecificValue(sizeValue);
             formulas.AddRow(formula);
             // Dimensionings use Key16 handles for offset, limits, tolerance and nominal value
@@ -1638,7 +1638,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Binds grading point slot 14. The right-hand outline below binds a different
                 // handle, and the other two reuse this one.
                 singleShape.SetGradingPointBinding(14, 143668);
-                singleShape.InputType = default(ShapeInputType);
+                singleShape.ShapeInputType = default(ShapeInputType);
                 singleShape.TopologicalAnchor = new Key16(unchecked((ushort) 135345));
                 // Horizontal mirroring is used here and in the type 21 and 25 blocks. The type 17
                 // block uses the default mirror type.
@@ -1651,7 +1651,7 @@ namespace Lanvemex.Components.Data.Templates
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
                 // The four lines form a loop over grading points 83 -> 65 -> 82, then 65 -> 84 ->
                 // 65. UnitLength always repeats EndGP.
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 83);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -1661,7 +1661,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135540));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -1672,7 +1672,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 82);
@@ -1680,7 +1680,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135549));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -1693,7 +1693,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine = shapeLines.NewItem();
                 // The only straight segment in each outline. It is also the only one that sets
                 // RightSideOfArrow.
-                shapeLine.CurveType = ShapeCurveType.Straight;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 84);
@@ -1702,7 +1702,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135558));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
                 shapeLine.RightSideOfArrow = true;
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -1713,7 +1713,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 84);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -1721,7 +1721,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135567));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -1779,7 +1779,7 @@ namespace Lanvemex.Components.Data.Templates
                 element.Add(new Key16(unchecked((ushort) 119682)));
                 ITableRefShapeLine shapeLines = singleShape.AccessShapeLines();
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 83);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -1787,7 +1787,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135540));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -1798,7 +1798,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 82);
@@ -1806,7 +1806,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135549));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -1817,7 +1817,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Straight;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 84);
@@ -1826,7 +1826,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135558));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
                 shapeLine.RightSideOfArrow = true;
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -1837,7 +1837,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 84);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -1845,7 +1845,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135567));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -1888,7 +1888,7 @@ namespace Lanvemex.Components.Data.Templates
                 ISingleShape singleShape = shapeData.NewSingleShape(shapeSize);
                 IShapeElement element = singleShape.Element;
                 singleShape.SetGradingPointBinding(14, 149845);
-                singleShape.InputType = default(ShapeInputType);
+                singleShape.ShapeInputType = default(ShapeInputType);
                 singleShape.TopologicalAnchor = new Key16(unchecked((ushort) 74527));
                 element.MirrorType = default(ShapeMirrorType);
                 element.Add(new Key16(unchecked((ushort) 119585)));
@@ -1897,7 +1897,7 @@ namespace Lanvemex.Components.Data.Templates
                 element.Add(new Key16(unchecked((ushort) 140950)));
                 ITableRefShapeLine shapeLines = singleShape.AccessShapeLines();
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 83);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -1905,7 +1905,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135585));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -1916,7 +1916,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 82);
@@ -1924,7 +1924,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135594));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -1935,7 +1935,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Straight;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 84);
@@ -1944,7 +1944,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135603));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
                 shapeLine.RightSideOfArrow = false;
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -1955,7 +1955,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 84);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -1963,7 +1963,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135612));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2012,7 +2012,7 @@ namespace Lanvemex.Components.Data.Templates
                 element.Add(new Key16(unchecked((ushort) 119654)));
                 ITableRefShapeLine shapeLines = singleShape.AccessShapeLines();
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 83);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -2020,7 +2020,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135585));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2031,7 +2031,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 82);
@@ -2039,7 +2039,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135594));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2050,7 +2050,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Straight;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 84);
@@ -2059,7 +2059,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135603));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
                 shapeLine.RightSideOfArrow = false;
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2070,7 +2070,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 84);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -2078,7 +2078,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135612));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2121,7 +2121,7 @@ namespace Lanvemex.Components.Data.Templates
                 ISingleShape singleShape = shapeData.NewSingleShape(shapeSize);
                 IShapeElement element = singleShape.Element;
                 singleShape.SetGradingPointBinding(14, 143668);
-                singleShape.InputType = default(ShapeInputType);
+                singleShape.ShapeInputType = default(ShapeInputType);
                 singleShape.TopologicalAnchor = new Key16(unchecked((ushort) 136733));
                 element.MirrorType = ShapeMirrorType.Horizontal;
                 element.Add(new Key16(unchecked((ushort) 119693)));
@@ -2130,7 +2130,7 @@ namespace Lanvemex.Components.Data.Templates
                 element.Add(new Key16(unchecked((ushort) 141114)));
                 ITableRefShapeLine shapeLines = singleShape.AccessShapeLines();
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 83);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -2138,7 +2138,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135749));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2149,7 +2149,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 82);
@@ -2157,7 +2157,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 141483));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2168,7 +2168,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Straight;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 84);
@@ -2177,7 +2177,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Fabric = new Key16(unchecked((ushort) 141512));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
                 shapeLine.RightSideOfArrow = true;
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2188,7 +2188,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 84);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -2196,7 +2196,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 141492));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2229,7 +2229,7 @@ namespace Lanvemex.Components.Data.Templates
                 element.Add(new Key16(unchecked((ushort) 119722)));
                 ITableRefShapeLine shapeLines = singleShape.AccessShapeLines();
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 83);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -2237,7 +2237,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 135749));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2248,7 +2248,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 82);
@@ -2256,7 +2256,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 141483));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2267,7 +2267,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Straight;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 84);
@@ -2276,7 +2276,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Fabric = new Key16(unchecked((ushort) 141512));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
                 shapeLine.RightSideOfArrow = true;
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2287,7 +2287,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 84);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -2295,7 +2295,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 141492));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2321,7 +2321,7 @@ namespace Lanvemex.Components.Data.Templates
                 ISingleShape singleShape = shapeData.NewSingleShape(shapeSize);
                 IShapeElement element = singleShape.Element;
                 singleShape.SetGradingPointBinding(14, 143668);
-                singleShape.InputType = default(ShapeInputType);
+                singleShape.ShapeInputType = default(ShapeInputType);
                 singleShape.TopologicalAnchor = new Key16(unchecked((ushort) 74537));
                 element.MirrorType = ShapeMirrorType.Horizontal;
                 element.Add(new Key16(unchecked((ushort) 119931)));
@@ -2331,7 +2331,7 @@ namespace Lanvemex.Components.Data.Templates
                 element.Add(new Key16(unchecked((ushort) 138657)));
                 ITableRefShapeLine shapeLines = singleShape.AccessShapeLines();
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 83);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -2339,7 +2339,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 136740));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2350,7 +2350,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 82);
@@ -2358,7 +2358,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 151618));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2369,7 +2369,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Straight;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 84);
@@ -2378,7 +2378,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Fabric = new Key16(unchecked((ushort) 138648));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
                 shapeLine.RightSideOfArrow = true;
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2389,7 +2389,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 84);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -2397,7 +2397,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 138657));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2430,7 +2430,7 @@ namespace Lanvemex.Components.Data.Templates
                 element.Add(new Key16((ushort) 11976));
                 ITableRefShapeLine shapeLines = singleShape.AccessShapeLines();
                 ITableItemRefShapeLine shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 83);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -2438,7 +2438,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 136740));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2449,7 +2449,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 82);
@@ -2457,7 +2457,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 151618));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2468,7 +2468,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Straight;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 65);
                 shapeLine.EndGP = new Key16((ushort) 84);
@@ -2477,7 +2477,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Fabric = new Key16(unchecked((ushort) 138648));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
                 shapeLine.RightSideOfArrow = true;
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);
@@ -2488,7 +2488,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UICaption = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
-                shapeLine.CurveType = ShapeCurveType.Spline;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Spline;
                 shapeLine.IntermediateGP = new Key16((ushort) 13);
                 shapeLine.StartGP = new Key16((ushort) 84);
                 shapeLine.EndGP = new Key16((ushort) 65);
@@ -2496,7 +2496,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.CurveDegree = 120;
                 shapeLine.Fabric = new Key16(unchecked((ushort) 138657));
                 shapeLine.Thread = new Key16(unchecked((ushort) 127632));
-                shapeLine.LineLocation = default(LineLocation);
+                shapeLine.LineLocationForMainLine = default(LineLocation);
                 shapeLine.LineThickness = new Key16((ushort) 2789);
                 shapeLine.Alignment = new Key16(unchecked((ushort) 123618));
                 shapeLine.Width = new Key16((ushort) 33);

@@ -283,7 +283,7 @@ namespace Lanvemex.Components.Data.Templates
           // The dependency is read, filled and written back through SetGradingPointDependencyRef.
           // All of them are Relative and Horizontal.
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
-          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
           gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36165 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
@@ -297,7 +297,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefGradingPoint.Dimensioning = new Key16( 40299 );
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
-          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
           gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36147 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
@@ -309,7 +309,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefGradingPoint.Dimensioning = new Key16( 40299 );
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
-          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
           gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36156 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
@@ -321,7 +321,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefGradingPoint.Dimensioning = new Key16( 40299 );
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
-          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
           gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36138 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
@@ -335,7 +335,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefGradingPoint.Dimensioning = new Key16( 40307 );
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
-          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
           gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36210 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
@@ -347,7 +347,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefGradingPoint.Dimensioning = new Key16( 40307 );
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
-          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
           gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36192 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
@@ -359,7 +359,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefGradingPoint.Dimensioning = new Key16( 40307 );
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
-          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
           gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36201 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
@@ -371,7 +371,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefGradingPoint.Dimensioning = new Key16( 40307 );
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
-          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
           gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36183 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
@@ -385,7 +385,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefGradingPoint.Dimensioning = new Key16( 40299 );
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
-          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
           gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 51453 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
@@ -397,7 +397,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefGradingPoint.Dimensioning = new Key16( 40299 );
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
-          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
           gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 51218 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
@@ -409,7 +409,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefGradingPoint.Dimensioning = new Key16( 40307 );
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
-          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
           gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 51462 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
@@ -421,7 +421,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefGradingPoint.Dimensioning = new Key16( 40307 );
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
-          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Horizontal;
+          gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
           gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 51227 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
@@ -467,10 +467,10 @@ namespace Lanvemex.Components.Data.Templates
         // Six contour lines follow. They come in three pairs with offsets of +25000 and -25000,
         // then -10000 and -10000, then 0 and 0. Their Colintp keys are 36156, 36165, 36138 and
         // 36147, all grading points with Dimensioning 40299.
-        ITableRefShapeLine tableRefShapeLine = singleShape.TableRefShapeLine;
+        ITableRefShapeLine tableRefShapeLine = singleShape.TableShapeLine;
 
         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
         // Every line in this file uses the same LineAngle, LineAngleOffset and Weight. Only the
         // offsets, keys, Colintp and inclusion angles change from one line to the next.
         tableItemRefShapeLine.LineAngle = 47563.0;
@@ -511,8 +511,8 @@ namespace Lanvemex.Components.Data.Templates
         // A Parallel line drawn Inside with CenterLineCount 1 is paired below with an Outside line
         // that uses the same -10000 offset.
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.CurveType = ShapeCurveType.Parallel;
-        tableItemRefShapeLine.LineLocation = LineLocation.Inside;
+        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Parallel;
+        tableItemRefShapeLine.LineLocationForMainLine = LineLocation.Inside;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Color = 32767;
@@ -532,7 +532,7 @@ namespace Lanvemex.Components.Data.Templates
         tableRefShapeLine.Add( tableItemRefShapeLine );
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.LineLocation = LineLocation.Outside;
+        tableItemRefShapeLine.LineLocationForMainLine = LineLocation.Outside;
         tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
@@ -548,7 +548,7 @@ namespace Lanvemex.Components.Data.Templates
         tableRefShapeLine.Add( tableItemRefShapeLine );
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Weight = 50.0;
@@ -563,8 +563,8 @@ namespace Lanvemex.Components.Data.Templates
         tableRefShapeLine.Add( tableItemRefShapeLine );
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.CurveType = ShapeCurveType.Parallel;
-        tableItemRefShapeLine.LineLocation = LineLocation.Inside;
+        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Parallel;
+        tableItemRefShapeLine.LineLocationForMainLine = LineLocation.Inside;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Weight = 50.0;
@@ -598,12 +598,12 @@ namespace Lanvemex.Components.Data.Templates
         basicElement.AddPoint( new Key16( 39 ) );
         basicElement.AddPoint( new Key16( 40 ) );
         basicElement.AddPoint( new Key16( 41 ) );
-        ITableRefShapeLine tableRefShapeLine = singleShape.TableRefShapeLine;
+        ITableRefShapeLine tableRefShapeLine = singleShape.TableShapeLine;
 
         // The same six lines as in the new-shape branch are added here. This shape ends up with
         // the same set of lines whether it was just created or already existed.
         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Color = 32767;
@@ -638,8 +638,8 @@ namespace Lanvemex.Components.Data.Templates
         tableRefShapeLine.Add( tableItemRefShapeLine );
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.CurveType = ShapeCurveType.Parallel;
-        tableItemRefShapeLine.LineLocation = LineLocation.Inside;
+        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Parallel;
+        tableItemRefShapeLine.LineLocationForMainLine = LineLocation.Inside;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Color = 32767;
@@ -659,7 +659,7 @@ namespace Lanvemex.Components.Data.Templates
         tableRefShapeLine.Add( tableItemRefShapeLine );
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.LineLocation = LineLocation.Outside;
+        tableItemRefShapeLine.LineLocationForMainLine = LineLocation.Outside;
         tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
@@ -675,7 +675,7 @@ namespace Lanvemex.Components.Data.Templates
         tableRefShapeLine.Add( tableItemRefShapeLine );
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Weight = 50.0;
@@ -690,8 +690,8 @@ namespace Lanvemex.Components.Data.Templates
         tableRefShapeLine.Add( tableItemRefShapeLine );
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.CurveType = ShapeCurveType.Parallel;
-        tableItemRefShapeLine.LineLocation = LineLocation.Inside;
+        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Parallel;
+        tableItemRefShapeLine.LineLocationForMainLine = LineLocation.Inside;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Weight = 50.0;
@@ -724,13 +724,13 @@ namespace Lanvemex.Components.Data.Templates
         basicElement.AddPoint( new Key16( 38 ) );
         basicElement.AddPoint( new Key16( 39 ) );
         basicElement.AddPoint( new Key16( 41 ) );
-        ITableRefShapeLine tableRefShapeLine = singleShape.TableRefShapeLine;
+        ITableRefShapeLine tableRefShapeLine = singleShape.TableShapeLine;
 
         // These lines have the same layout as the first shape's lines, but their Colintp keys are
         // 36201, 36210, 36183 and 36192, the grading points with Dimensioning 40307. The line Keys
         // repeat those of the first shape, so each key is unique only within its own shape.
         ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Color = 32767;
@@ -765,8 +765,8 @@ namespace Lanvemex.Components.Data.Templates
         tableRefShapeLine.Add( tableItemRefShapeLine );
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.CurveType = ShapeCurveType.Parallel;
-        tableItemRefShapeLine.LineLocation = LineLocation.Inside;
+        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Parallel;
+        tableItemRefShapeLine.LineLocationForMainLine = LineLocation.Inside;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Color = 32767;
@@ -786,7 +786,7 @@ namespace Lanvemex.Components.Data.Templates
         tableRefShapeLine.Add( tableItemRefShapeLine );
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.LineLocation = LineLocation.Outside;
+        tableItemRefShapeLine.LineLocationForMainLine = LineLocation.Outside;
         tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
@@ -802,7 +802,7 @@ namespace Lanvemex.Components.Data.Templates
         tableRefShapeLine.Add( tableItemRefShapeLine );
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Weight = 50.0;
@@ -817,8 +817,8 @@ namespace Lanvemex.Components.Data.Templates
         tableRefShapeLine.Add( tableItemRefShapeLine );
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.CurveType = ShapeCurveType.Parallel;
-        tableItemRefShapeLine.LineLocation = LineLocation.Inside;
+        tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Parallel;
+        tableItemRefShapeLine.LineLocationForMainLine = LineLocation.Inside;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Weight = 50.0;
@@ -850,12 +850,12 @@ namespace Lanvemex.Components.Data.Templates
       elementToUpdate.AddPoint( new Key16( 38 ) );
       elementToUpdate.AddPoint( new Key16( 39 ) );
       elementToUpdate.AddPoint( new Key16( 40 ) );
-      ITableRefShapeLine shapeLines = shapeToUpdate.TableRefShapeLine;
+      ITableRefShapeLine shapeLines = shapeToUpdate.TableShapeLine;
 
       // The same six lines are added as in the create branch of the second shape, with Colintp
       // keys from the 40307 grading-point group.
       ITableItemRefShapeLine shapeLine = shapeLines.NewItemRef();
-      shapeLine.CurveType = ShapeCurveType.Straight;
+      shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
       shapeLine.LineAngle = 47563.0;
       shapeLine.LineAngleOffset = 34916.0;
       shapeLine.Color = 32767;
@@ -890,8 +890,8 @@ namespace Lanvemex.Components.Data.Templates
       shapeLines.Add( shapeLine );
 
       shapeLine = shapeLines.NewItemRef();
-      shapeLine.CurveType = ShapeCurveType.Parallel;
-      shapeLine.LineLocation = LineLocation.Inside;
+      shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Parallel;
+      shapeLine.LineLocationForMainLine = LineLocation.Inside;
       shapeLine.LineAngle = 47563.0;
       shapeLine.LineAngleOffset = 34916.0;
       shapeLine.Color = 32767;
@@ -911,7 +911,7 @@ namespace Lanvemex.Components.Data.Templates
       shapeLines.Add( shapeLine );
 
       shapeLine = shapeLines.NewItemRef();
-      shapeLine.LineLocation = LineLocation.Outside;
+      shapeLine.LineLocationForMainLine = LineLocation.Outside;
       shapeLine.LineType = ShapeMainLineType.Contour;
       shapeLine.LineAngle = 47563.0;
       shapeLine.LineAngleOffset = 34916.0;
@@ -927,7 +927,7 @@ namespace Lanvemex.Components.Data.Templates
       shapeLines.Add( shapeLine );
 
       shapeLine = shapeLines.NewItemRef();
-      shapeLine.CurveType = ShapeCurveType.Straight;
+      shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
       shapeLine.LineAngle = 47563.0;
       shapeLine.LineAngleOffset = 34916.0;
       shapeLine.Weight = 50.0;
@@ -942,8 +942,8 @@ namespace Lanvemex.Components.Data.Templates
       shapeLines.Add( shapeLine );
 
       shapeLine = shapeLines.NewItemRef();
-      shapeLine.CurveType = ShapeCurveType.Parallel;
-      shapeLine.LineLocation = LineLocation.Inside;
+      shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Parallel;
+      shapeLine.LineLocationForMainLine = LineLocation.Inside;
       shapeLine.LineAngle = 47563.0;
       shapeLine.LineAngleOffset = 34916.0;
       shapeLine.Weight = 50.0;

@@ -534,7 +534,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoints.SetItem(gradingPoint);
 
 			// Shape
-			IShapeSize shapeSize = shapeData.Sizes.FirstOrDefault(s => s.SizeId == new Guid("354E1283-D72B-4725-a406-380192C1AB52"));
+			IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(s => s.SizeId == new Guid("354E1283-D72B-4725-a406-380192C1AB52"));
 
 			if (shapeSize == null)
 			{
@@ -558,10 +558,10 @@ namespace Lanvemex.Components.Data.Templates
 				// values of this line's segments, which step by 4 within a segment and by 24
 				// between segments.
 				line.Initialize(446856, 446860);
-				line.InputType = ShapeInputType.Manual;
+				line.ShapeInputType = ShapeInputType.Manual;
 				line.Layer = new Key16(1);
 				IShapeElement shape = line.Shape_P;
-				shape.ProportionalChange = ShapeMirrorType.None;
+				shape.ProportionalChange = ShapeMirrorType.NotMirrored;
 				// A new line clears all eight end-node slots, 11–18, before any segments are
 				// added.
 				shape.ClearEnode(new Key16(11));
@@ -579,7 +579,7 @@ namespace Lanvemex.Components.Data.Templates
 				// (494300, 202070) is the start of the next segment, and the third segment ends at
 				// (721620, 308200), which is this segment's start. Editing one coordinate means
 				// editing the matching one as well.
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.CurveX = 446908;
 				item.CurveY = 446912;
 				// Enode is set only on Line segments; Bezier segments leave it unset. Nodes 1–6
@@ -590,7 +590,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 494300m;
 				item.EnodeY = 202070m;
 				item.Node = 1;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				// NodeId attaches the segment to a grading point, so the segment follows that
 				// point when the size is graded. The eight segments use all eight layer-1 keys
 				// 1011–1034, once each.
@@ -603,7 +603,7 @@ namespace Lanvemex.Components.Data.Templates
 
 				item = lineTable.AddItem();
 
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.CurveX = 446936;
 				item.CurveY = 446940;
 				item.NodeX = 494300;
@@ -618,7 +618,7 @@ namespace Lanvemex.Components.Data.Templates
 
 				item = lineTable.AddItem();
 
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.CurveX = 446960;
 				item.CurveY = 446964;
 				item.Enode = 3;
@@ -627,7 +627,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 721620m;
 				item.EnodeY = 308200m;
 				item.Node = 1;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1013);
 				// Width 2 is set only on segments 303 and 307 of each line.
 				item.Style.Width = 2;
@@ -636,7 +636,7 @@ namespace Lanvemex.Components.Data.Templates
 				lineTable.SetItem(item);
 
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.CurveX = 446984;
 				item.CurveY = 446988;
 				item.NodeX = 441840;
@@ -650,7 +650,7 @@ namespace Lanvemex.Components.Data.Templates
 				lineTable.SetItem(item);
 
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				// The last four segments are split Lateral and Medial. Segments 305/306 and
 				// 307/308 start from the same points, (184380, 371980) and (689060, 213950), so
 				// the two sides share their end points.
@@ -663,14 +663,14 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 193360m;
 				item.EnodeY = 132990m;
 				item.Node = 4;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1034);
 				item.Key = new Key16(305);
 				item.Grain = new Key32(405);
 				lineTable.SetItem(item);
 
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.Location = LineLocation.Lateral;
 				item.CurveX = 447040;
 				item.CurveY = 447044;
@@ -685,7 +685,7 @@ namespace Lanvemex.Components.Data.Templates
 				lineTable.SetItem(item);
 
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.Location = LineLocation.Medial;
 				item.CurveX = 447064;
 				item.CurveY = 447068;
@@ -695,7 +695,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 463280m;
 				item.EnodeY = 132990m;
 				item.Node = 4;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1014);
 				item.Style.Width = 2;
 				item.Key = new Key16(307);
@@ -703,7 +703,7 @@ namespace Lanvemex.Components.Data.Templates
 				lineTable.SetItem(item);
 
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.Location = LineLocation.Medial;
 				item.CurveX = 447092;
 				item.CurveY = 447096;
@@ -740,7 +740,7 @@ namespace Lanvemex.Components.Data.Templates
 				// line's item table. The values here must be kept identical to those above.
 				ITableRefShapeLine lineTable = line.Items;
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.CurveX = 446908;
 				item.CurveY = 446912;
 				item.Enode = 2;
@@ -749,13 +749,13 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 494300m;
 				item.EnodeY = 202070m;
 				item.Node = 1;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1033);
 				item.Key = new Key16(301);
 				item.Grain = new Key32(401);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.CurveX = 446936;
 				item.CurveY = 446940;
 				item.NodeX = 494300;
@@ -768,7 +768,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.Grain = new Key32(402);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.CurveX = 446960;
 				item.CurveY = 446964;
 				item.Enode = 3;
@@ -777,14 +777,14 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 721620m;
 				item.EnodeY = 308200m;
 				item.Node = 1;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1013);
 				item.Style.Width = 2;
 				item.Key = new Key16(303);
 				item.Grain = new Key32(403);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.CurveX = 446984;
 				item.CurveY = 446988;
 				item.NodeX = 441840;
@@ -797,7 +797,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.Grain = new Key32(404);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.Location = LineLocation.Lateral;
 				item.CurveX = 447012;
 				item.CurveY = 447016;
@@ -807,13 +807,13 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 193360m;
 				item.EnodeY = 132990m;
 				item.Node = 4;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1034);
 				item.Key = new Key16(305);
 				item.Grain = new Key32(405);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.Location = LineLocation.Lateral;
 				item.CurveX = 447040;
 				item.CurveY = 447044;
@@ -827,7 +827,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.Grain = new Key32(406);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.Location = LineLocation.Medial;
 				item.CurveX = 447064;
 				item.CurveY = 447068;
@@ -837,14 +837,14 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 463280m;
 				item.EnodeY = 132990m;
 				item.Node = 4;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1014);
 				item.Style.Width = 2;
 				item.Key = new Key16(307);
 				item.Grain = new Key32(407);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.Location = LineLocation.Medial;
 				item.CurveX = 447092;
 				item.CurveY = 447096;
@@ -866,10 +866,10 @@ namespace Lanvemex.Components.Data.Templates
 				ISingleShape line = shapeData.AddLine(shapeSize);
 				IShapeElement element = line.Shape;
 				line.Initialize(447168, 447172);
-				line.InputType = ShapeInputType.Manual;
+				line.ShapeInputType = ShapeInputType.Manual;
 				line.Layer = new Key16(2);
 				IShapeElement shape = line.Shape_P;
-				shape.ProportionalChange = ShapeMirrorType.None;
+				shape.ProportionalChange = ShapeMirrorType.NotMirrored;
 				// The same set of eight end-node slots, offset into the 20s for this line.
 				shape.ClearEnode(new Key16(21));
 				shape.ClearEnode(new Key16(22));
@@ -885,7 +885,7 @@ namespace Lanvemex.Components.Data.Templates
 				// This chains the segments the same way: the end (777820, 183640) is the start of
 				// the next segment, and the third segment ends at (972260, 285080), which is this
 				// segment's start.
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.CurveX = 447220;
 				item.CurveY = 447224;
 				item.Enode = 2;
@@ -894,7 +894,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 777820m;
 				item.EnodeY = 183640m;
 				item.Node = 1;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1043);
 				item.Key = new Key16(301);
 				item.Grain = new Key32(401);
@@ -902,7 +902,7 @@ namespace Lanvemex.Components.Data.Templates
 
 				item = lineTable.AddItem();
 
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.CurveX = 447244;
 				item.CurveY = 447248;
 				item.NodeX = 777820;
@@ -917,7 +917,7 @@ namespace Lanvemex.Components.Data.Templates
 
 				item = lineTable.AddItem();
 
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.CurveX = 447268;
 				item.CurveY = 447272;
 				item.Enode = 3;
@@ -926,7 +926,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 972260m;
 				item.EnodeY = 285080m;
 				item.Node = 1;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1023);
 				item.Style.Width = 2;
 				item.Key = new Key16(303);
@@ -934,7 +934,7 @@ namespace Lanvemex.Components.Data.Templates
 				lineTable.SetItem(item);
 
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.CurveX = 447292;
 				item.CurveY = 447296;
 				item.NodeX = 365800;
@@ -948,7 +948,7 @@ namespace Lanvemex.Components.Data.Templates
 				lineTable.SetItem(item);
 
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.Location = LineLocation.Lateral;
 				item.CurveX = 447320;
 				item.CurveY = 447324;
@@ -960,14 +960,14 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 375980m;
 				item.EnodeY = 308190m;
 				item.Node = 4;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1044);
 				item.Key = new Key16(305);
 				item.Grain = new Key32(405);
 				lineTable.SetItem(item);
 
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.Location = LineLocation.Lateral;
 				item.CurveX = 447348;
 				item.CurveY = 447352;
@@ -982,7 +982,7 @@ namespace Lanvemex.Components.Data.Templates
 				lineTable.SetItem(item);
 
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.Location = LineLocation.Medial;
 				item.CurveX = 447372;
 				item.CurveY = 447376;
@@ -992,7 +992,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 377160m;
 				item.EnodeY = 307710m;
 				item.Node = 4;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1024);
 				item.Style.Width = 2;
 				item.Key = new Key16(307);
@@ -1000,7 +1000,7 @@ namespace Lanvemex.Components.Data.Templates
 				lineTable.SetItem(item);
 
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.Location = LineLocation.Medial;
 				item.CurveX = 447400;
 				item.CurveY = 447404;
@@ -1033,7 +1033,7 @@ namespace Lanvemex.Components.Data.Templates
 				// The segment values must stay identical to the new-line branch for line 446828.
 				ITableRefShapeLine lineTable = line.Items;
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.CurveX = 447220;
 				item.CurveY = 447224;
 				item.Enode = 2;
@@ -1042,13 +1042,13 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 777820m;
 				item.EnodeY = 183640m;
 				item.Node = 1;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1043);
 				item.Key = new Key16(301);
 				item.Grain = new Key32(401);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.CurveX = 447244;
 				item.CurveY = 447248;
 				item.NodeX = 777820;
@@ -1061,7 +1061,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.Grain = new Key32(402);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.CurveX = 447268;
 				item.CurveY = 447272;
 				item.Enode = 3;
@@ -1070,14 +1070,14 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 972260m;
 				item.EnodeY = 285080m;
 				item.Node = 1;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1023);
 				item.Style.Width = 2;
 				item.Key = new Key16(303);
 				item.Grain = new Key32(403);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.CurveX = 447292;
 				item.CurveY = 447296;
 				item.NodeX = 365800;
@@ -1090,7 +1090,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.Grain = new Key32(404);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.Location = LineLocation.Lateral;
 				item.CurveX = 447320;
 				item.CurveY = 447324;
@@ -1100,13 +1100,13 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 375980m;
 				item.EnodeY = 308190m;
 				item.Node = 4;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1044);
 				item.Key = new Key16(305);
 				item.Grain = new Key32(405);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.Location = LineLocation.Lateral;
 				item.CurveX = 447348;
 				item.CurveY = 447352;
@@ -1120,7 +1120,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.Grain = new Key32(406);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Line;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.Location = LineLocation.Medial;
 				item.CurveX = 447372;
 				item.CurveY = 447376;
@@ -1130,14 +1130,14 @@ namespace Lanvemex.Components.Data.Templates
 				item.EnodeX = 377160m;
 				item.EnodeY = 307710m;
 				item.Node = 4;
-				item.MainLineType = ShapeMainLineType.Contour;
+				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1024);
 				item.Style.Width = 2;
 				item.Key = new Key16(307);
 				item.Grain = new Key32(407);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
-				item.CurveType = ShapeCurveType.Bezier;
+				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
 				item.Location = LineLocation.Medial;
 				item.CurveX = 447400;
 				item.CurveY = 447404;

@@ -214,7 +214,7 @@ namespace Lanvemex.Components.Data.Templates
 			tableRefGradingPoint.SetRecord(tableItemRefGradingPoint);
 			// The size is found by article code. It is created only when no size with that code
 			// exists, so repeated runs reuse one size rather than adding duplicates.
-			IShapeSize shapeSize = shapeData.Sizes.FirstOrDefault((IShapeSize size) => size.ArticleCode == "135272");
+			IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault((IShapeSize size) => size.ArticleCode == "135272");
 			if (shapeSize == null)
 			{
 				// The new size gets the article code below, which keeps the lookup above matching
@@ -225,14 +225,14 @@ namespace Lanvemex.Components.Data.Templates
 			}
 			// The shape is identified by SubKey.Key 112682. This check decides between creating
 			// the shape and updating the existing one.
-			if (!shapeSize.Shapes.Any((ISingleShape single) => single.SubKey.Key == 112682))
+			if (!shapeSize.SingleShapes.Any((ISingleShape single) => single.SubKey.Key == 112682))
 			{
 				ISingleShape singleShape = shapeData.AddShape(shapeSize);
 				IShapeElement shapeElement = singleShape.ShapeElement;
 				// CreateDefaultValues runs before the input type, article code, flags and lines
 				// are set, so those later values stand over the defaults.
 				singleShape.CreateDefaultValues(112686, 112688);
-				singleShape.InputType = ShapeInputType.AllInputsByUser;
+				singleShape.ShapeInputType = ShapeInputType.AllInputsByUser;
 				// The article code matches the Bounds of the grading points this shape's lines use
 				// ("136138" to "136165").
 				singleShape.ShapeArticleCode = "135345";
@@ -247,7 +247,7 @@ namespace Lanvemex.Components.Data.Templates
 				// point keys differ.
 				ITableRefShapeLine tableRefShapeLine = singleShape.ShapeLines;
 				ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.Add();
-				tableItemRefShapeLine.CurveType = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
 				tableItemRefShapeLine.XBeginning = 16;
 				tableItemRefShapeLine.YBeginning = 416;
 				tableItemRefShapeLine.Radius = 158;
@@ -256,16 +256,16 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine.XLength = 317L;
 				tableItemRefShapeLine.YLength = 0L;
 				tableItemRefShapeLine.StartAngle = 270;
-				tableItemRefShapeLine.MainLineType = ShapeMainLineType.Normal;
+				tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Normal;
 				tableItemRefShapeLine.GradingPointKey = "136138";
 				tableItemRefShapeLine.KeywordKey = "136274";
 				tableItemRefShapeLine.Name = "143234";
 				tableRefShapeLine.SetRecord(tableItemRefShapeLine);
 				tableItemRefShapeLine = tableRefShapeLine.Add();
-				tableItemRefShapeLine.CurveType = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
 				// LineLocation is set only on the two arcs marked BottomLeft and BottomRight. The
 				// other lines keep whatever the row holds by default.
-				tableItemRefShapeLine.LineLocation = LineLocation.BottomLeft;
+				tableItemRefShapeLine.LineLocationForMainLine = LineLocation.BottomLeft;
 				tableItemRefShapeLine.XBeginning = 16;
 				tableItemRefShapeLine.YBeginning = 416;
 				tableItemRefShapeLine.Radius = 17;
@@ -274,14 +274,14 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine.XLength = -16L;
 				tableItemRefShapeLine.YLength = -16L;
 				tableItemRefShapeLine.StartAngle = 180;
-				tableItemRefShapeLine.MainLineType = ShapeMainLineType.Normal;
+				tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Normal;
 				tableItemRefShapeLine.GradingPointKey = "136147";
 				tableItemRefShapeLine.KeywordKey = "136304";
 				tableItemRefShapeLine.Name = "143247";
 				tableRefShapeLine.SetRecord(tableItemRefShapeLine);
 				tableItemRefShapeLine = tableRefShapeLine.Add();
 				// The straight line has no Radius, and its only extent is a YLength of 16.
-				tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				tableItemRefShapeLine.XBeginning = -1;
 				tableItemRefShapeLine.YBeginning = 400;
 				tableItemRefShapeLine.XCenter = 0;
@@ -294,8 +294,8 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine.Name = "143260";
 				tableRefShapeLine.SetRecord(tableItemRefShapeLine);
 				tableItemRefShapeLine = tableRefShapeLine.Add();
-				tableItemRefShapeLine.CurveType = ShapeCurveType.CircularArc;
-				tableItemRefShapeLine.LineLocation = LineLocation.BottomRight;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine.LineLocationForMainLine = LineLocation.BottomRight;
 				tableItemRefShapeLine.XBeginning = 16;
 				tableItemRefShapeLine.YBeginning = 400;
 				tableItemRefShapeLine.XCenter = 0;
@@ -312,7 +312,7 @@ namespace Lanvemex.Components.Data.Templates
 			{
 				// The Any check above used the same SubKey predicate, so this lookup finds a shape
 				// on this path.
-				ISingleShape singleShape2 = shapeSize.Shapes.FirstOrDefault((ISingleShape single) => single.SubKey.Key == 112682);
+				ISingleShape singleShape2 = shapeSize.SingleShapes.FirstOrDefault((ISingleShape single) => single.SubKey.Key == 112682);
 				IShapeElement shapeElement3 = singleShape2.ShapeElement;
 				// Takes the first indent key whose Key leaves remainder 4000 when divided by 5000.
 				// For example, 114000 % 5000 = 4000 matches and 113000 does not. The same key is
@@ -326,7 +326,7 @@ namespace Lanvemex.Components.Data.Templates
 				// values are the same as in the creation branch above.
 				ITableRefShapeLine tableRefShapeLine2 = singleShape2.ShapeLines;
 				ITableItemRefShapeLine tableItemRefShapeLine2 = tableRefShapeLine2.Add();
-				tableItemRefShapeLine2.CurveType = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
 				tableItemRefShapeLine2.XBeginning = 16;
 				tableItemRefShapeLine2.YBeginning = 416;
 				tableItemRefShapeLine2.Radius = 158;
@@ -335,14 +335,14 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine2.XLength = 317L;
 				tableItemRefShapeLine2.YLength = 0L;
 				tableItemRefShapeLine2.StartAngle = 270;
-				tableItemRefShapeLine2.MainLineType = ShapeMainLineType.Normal;
+				tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.Normal;
 				tableItemRefShapeLine2.GradingPointKey = "136138";
 				tableItemRefShapeLine2.KeywordKey = "136274";
 				tableItemRefShapeLine2.Name = "143234";
 				tableRefShapeLine2.SetRecord(tableItemRefShapeLine2);
 				tableItemRefShapeLine2 = tableRefShapeLine2.Add();
-				tableItemRefShapeLine2.CurveType = ShapeCurveType.CircularArc;
-				tableItemRefShapeLine2.LineLocation = LineLocation.BottomLeft;
+				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine2.LineLocationForMainLine = LineLocation.BottomLeft;
 				tableItemRefShapeLine2.XBeginning = 16;
 				tableItemRefShapeLine2.YBeginning = 416;
 				tableItemRefShapeLine2.Radius = 17;
@@ -351,13 +351,13 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine2.XLength = -16L;
 				tableItemRefShapeLine2.YLength = -16L;
 				tableItemRefShapeLine2.StartAngle = 180;
-				tableItemRefShapeLine2.MainLineType = ShapeMainLineType.Normal;
+				tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.Normal;
 				tableItemRefShapeLine2.GradingPointKey = "136147";
 				tableItemRefShapeLine2.KeywordKey = "136304";
 				tableItemRefShapeLine2.Name = "143247";
 				tableRefShapeLine2.SetRecord(tableItemRefShapeLine2);
 				tableItemRefShapeLine2 = tableRefShapeLine2.Add();
-				tableItemRefShapeLine2.CurveType = ShapeCurveType.Straight;
+				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				tableItemRefShapeLine2.XBeginning = -1;
 				tableItemRefShapeLine2.YBeginning = 400;
 				tableItemRefShapeLine2.XCenter = 0;
@@ -370,8 +370,8 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine2.Name = "143260";
 				tableRefShapeLine2.SetRecord(tableItemRefShapeLine2);
 				tableItemRefShapeLine2 = tableRefShapeLine2.Add();
-				tableItemRefShapeLine2.CurveType = ShapeCurveType.CircularArc;
-				tableItemRefShapeLine2.LineLocation = LineLocation.BottomRight;
+				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine2.LineLocationForMainLine = LineLocation.BottomRight;
 				tableItemRefShapeLine2.XBeginning = 16;
 				tableItemRefShapeLine2.YBeginning = 400;
 				tableItemRefShapeLine2.XCenter = 0;
@@ -386,12 +386,12 @@ namespace Lanvemex.Components.Data.Templates
 			}
 			// Second shape, identified by SubKey.Key 112714. It follows the same create-or-update
 			// rule as the first shape, but with its own default keys, flags and grading points.
-			if (!shapeSize.Shapes.Any((ISingleShape single) => single.SubKey.Key == 112714))
+			if (!shapeSize.SingleShapes.Any((ISingleShape single) => single.SubKey.Key == 112714))
 			{
 				ISingleShape singleShape3 = shapeData.AddShape(shapeSize);
 				IShapeElement shapeElement4 = singleShape3.ShapeElement;
 				singleShape3.CreateDefaultValues(112718, 112720);
-				singleShape3.InputType = ShapeInputType.AllInputsByUser;
+				singleShape3.ShapeInputType = ShapeInputType.AllInputsByUser;
 				// This article code matches the Bounds "74527" of the grading points "136183" to
 				// "136210" used by the lines below.
 				singleShape3.ShapeArticleCode = "74527";
@@ -403,7 +403,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeElement5.AddFlag(new Key16(112736));
 				ITableRefShapeLine tableRefShapeLine3 = singleShape3.ShapeLines;
 				ITableItemRefShapeLine tableItemRefShapeLine3 = tableRefShapeLine3.Add();
-				tableItemRefShapeLine3.CurveType = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
 				tableItemRefShapeLine3.XBeginning = 16;
 				tableItemRefShapeLine3.YBeginning = 416;
 				tableItemRefShapeLine3.Radius = 158;
@@ -412,14 +412,14 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine3.XLength = 317L;
 				tableItemRefShapeLine3.YLength = 0L;
 				tableItemRefShapeLine3.StartAngle = 270;
-				tableItemRefShapeLine3.MainLineType = ShapeMainLineType.Normal;
+				tableItemRefShapeLine3.ShapeMainLineType = ShapeMainLineType.Normal;
 				tableItemRefShapeLine3.GradingPointKey = "136183";
 				tableItemRefShapeLine3.KeywordKey = "136274";
 				tableItemRefShapeLine3.Name = "143234";
 				tableRefShapeLine3.SetRecord(tableItemRefShapeLine3);
 				tableItemRefShapeLine3 = tableRefShapeLine3.Add();
-				tableItemRefShapeLine3.CurveType = ShapeCurveType.CircularArc;
-				tableItemRefShapeLine3.LineLocation = LineLocation.BottomLeft;
+				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine3.LineLocationForMainLine = LineLocation.BottomLeft;
 				tableItemRefShapeLine3.XBeginning = 16;
 				tableItemRefShapeLine3.YBeginning = 416;
 				tableItemRefShapeLine3.Radius = 17;
@@ -428,13 +428,13 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine3.XLength = -16L;
 				tableItemRefShapeLine3.YLength = -16L;
 				tableItemRefShapeLine3.StartAngle = 180;
-				tableItemRefShapeLine3.MainLineType = ShapeMainLineType.Normal;
+				tableItemRefShapeLine3.ShapeMainLineType = ShapeMainLineType.Normal;
 				tableItemRefShapeLine3.GradingPointKey = "136192";
 				tableItemRefShapeLine3.KeywordKey = "136304";
 				tableItemRefShapeLine3.Name = "143247";
 				tableRefShapeLine3.SetRecord(tableItemRefShapeLine3);
 				tableItemRefShapeLine3 = tableRefShapeLine3.Add();
-				tableItemRefShapeLine3.CurveType = ShapeCurveType.Straight;
+				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				tableItemRefShapeLine3.XBeginning = -1;
 				tableItemRefShapeLine3.YBeginning = 400;
 				tableItemRefShapeLine3.XCenter = 0;
@@ -447,8 +447,8 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine3.Name = "143260";
 				tableRefShapeLine3.SetRecord(tableItemRefShapeLine3);
 				tableItemRefShapeLine3 = tableRefShapeLine3.Add();
-				tableItemRefShapeLine3.CurveType = ShapeCurveType.CircularArc;
-				tableItemRefShapeLine3.LineLocation = LineLocation.BottomRight;
+				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine3.LineLocationForMainLine = LineLocation.BottomRight;
 				tableItemRefShapeLine3.XBeginning = 16;
 				tableItemRefShapeLine3.YBeginning = 400;
 				tableItemRefShapeLine3.XCenter = 0;
@@ -466,7 +466,7 @@ namespace Lanvemex.Components.Data.Templates
 				return;
 			}
 			// The Any check above found a matching shape, so this lookup returns one.
-			ISingleShape singleShape4 = shapeSize.Shapes.FirstOrDefault((ISingleShape single) => single.SubKey.Key == 112714);
+			ISingleShape singleShape4 = shapeSize.SingleShapes.FirstOrDefault((ISingleShape single) => single.SubKey.Key == 112714);
 			IShapeElement shapeElement6 = singleShape4.ShapeElement;
 			// Same selection as for the first shape, but on remainder 3000. For example, 113000 %
 			// 5000 = 3000.
@@ -479,7 +479,7 @@ namespace Lanvemex.Components.Data.Templates
 			// point keys.
 			ITableRefShapeLine tableRefShapeLine4 = singleShape4.ShapeLines;
 			ITableItemRefShapeLine tableItemRefShapeLine4 = tableRefShapeLine4.Add();
-			tableItemRefShapeLine4.CurveType = ShapeCurveType.CircularArc;
+			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
 			tableItemRefShapeLine4.XBeginning = 16;
 			tableItemRefShapeLine4.YBeginning = 416;
 			tableItemRefShapeLine4.Radius = 158;
@@ -488,14 +488,14 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefShapeLine4.XLength = 317L;
 			tableItemRefShapeLine4.YLength = 0L;
 			tableItemRefShapeLine4.StartAngle = 270;
-			tableItemRefShapeLine4.MainLineType = ShapeMainLineType.Normal;
+			tableItemRefShapeLine4.ShapeMainLineType = ShapeMainLineType.Normal;
 			tableItemRefShapeLine4.GradingPointKey = "136183";
 			tableItemRefShapeLine4.KeywordKey = "136274";
 			tableItemRefShapeLine4.Name = "143234";
 			tableRefShapeLine4.SetRecord(tableItemRefShapeLine4);
 			tableItemRefShapeLine4 = tableRefShapeLine4.Add();
-			tableItemRefShapeLine4.CurveType = ShapeCurveType.CircularArc;
-			tableItemRefShapeLine4.LineLocation = LineLocation.BottomLeft;
+			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+			tableItemRefShapeLine4.LineLocationForMainLine = LineLocation.BottomLeft;
 			tableItemRefShapeLine4.XBeginning = 16;
 			tableItemRefShapeLine4.YBeginning = 416;
 			tableItemRefShapeLine4.Radius = 17;
@@ -504,13 +504,13 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefShapeLine4.XLength = -16L;
 			tableItemRefShapeLine4.YLength = -16L;
 			tableItemRefShapeLine4.StartAngle = 180;
-			tableItemRefShapeLine4.MainLineType = ShapeMainLineType.Normal;
+			tableItemRefShapeLine4.ShapeMainLineType = ShapeMainLineType.Normal;
 			tableItemRefShapeLine4.GradingPointKey = "136192";
 			tableItemRefShapeLine4.KeywordKey = "136304";
 			tableItemRefShapeLine4.Name = "143247";
 			tableRefShapeLine4.SetRecord(tableItemRefShapeLine4);
 			tableItemRefShapeLine4 = tableRefShapeLine4.Add();
-			tableItemRefShapeLine4.CurveType = ShapeCurveType.Straight;
+			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 			tableItemRefShapeLine4.XBeginning = -1;
 			tableItemRefShapeLine4.YBeginning = 400;
 			tableItemRefShapeLine4.XCenter = 0;
@@ -523,8 +523,8 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefShapeLine4.Name = "143260";
 			tableRefShapeLine4.SetRecord(tableItemRefShapeLine4);
 			tableItemRefShapeLine4 = tableRefShapeLine4.Add();
-			tableItemRefShapeLine4.CurveType = ShapeCurveType.CircularArc;
-			tableItemRefShapeLine4.LineLocation = LineLocation.BottomRight;
+			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+			tableItemRefShapeLine4.LineLocationForMainLine = LineLocation.BottomRight;
 			tableItemRefShapeLine4.XBeginning = 16;
 			tableItemRefShapeLine4.YBeginning = 400;
 			tableItemRefShapeLine4.XCenter = 0;

@@ -44,7 +44,7 @@ namespace Lanvemex.Components.Data.Templates
             // This size-specific entry sets only the size system. Unlike the second record it gets
             // no horizontal size range and no order number.
             ISizeSpecificDimensioningData tbleDatInnenbeinVrneDimensioningsInnenbeinVorneRefItem00 = dimensionsInnenbeinVorneRefItem00.AddSizeSpecificDimensioningData();
-            tbleDatInnenbeinVrneDimensioningsInnenbeinVorneRefItem00.SizeSystem = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
+            tbleDatInnenbeinVrneDimensioningsInnenbeinVorneRefItem00.ShapeSizeId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
             // The concrete dimensionings are added to the record itself, not to the size-specific
             // entry. Their order is Diamond, Onso, Normshape, and the second record repeats the
             // same sequence with different values.
@@ -77,7 +77,7 @@ namespace Lanvemex.Components.Data.Templates
             dimensionsInnenbeinVorneRefItem01.DimensioningFunction = "51540111";
 
             ISizeSpecificDimensioningData tbleDatInnenbeinVrneDimensioningsInnenbeinVorneRefItem01 = dimensionsInnenbeinVorneRefItem01.AddSizeSpecificDimensioningData();
-            tbleDatInnenbeinVrneDimensioningsInnenbeinVorneRefItem01.SizeSystem = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
+            tbleDatInnenbeinVrneDimensioningsInnenbeinVorneRefItem01.ShapeSizeId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
             // Only the second record carries a horizontal size range and an order number (214).
             tbleDatInnenbeinVrneDimensioningsInnenbeinVorneRefItem01.SizeRangeHorizontal = "A3b";
             tbleDatInnenbeinVrneDimensioningsInnenbeinVorneRefItem01.OrderNo = 214;
@@ -199,7 +199,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLineElement1.ExportMode = "2";
                 ITableItemRefShapeLine refShapeLineElement2 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem.AddTableItemRefShapeLine();
                 refShapeLineElement2.Curve = (ShapeCurveType)0;
-                refShapeLineElement2.LineLocation = (LineLocation)2;
+                refShapeLineElement2.LineLocationForMainLine = (LineLocation)2;
                 refShapeLineElement2.Width = 1.7m;
                 refShapeLineElement2.StartSlope = 0;
                 refShapeLineElement2.EndSlope = 0;
@@ -246,7 +246,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLineElement1.ExportMode = "2";
                 ITableItemRefShapeLine refShapeLineElement2 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem0.AddTableItemRefShapeLine();
                 refShapeLineElement2.Curve = (ShapeCurveType)0;
-                refShapeLineElement2.LineLocation = (LineLocation)2;
+                refShapeLineElement2.LineLocationForMainLine = (LineLocation)2;
                 refShapeLineElement2.Width = 1.7m;
                 refShapeLineElement2.StartSlope = 0;
                 refShapeLineElement2.EndSlope = 0;
@@ -291,7 +291,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLineElement1.ExportMode = "2";
                 ITableItemRefShapeLine refShapeLineElement2 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem1.AddTableItemRefShapeLine();
                 refShapeLineElement2.Curve = (ShapeCurveType)0;
-                refShapeLineElement2.LineLocation = (LineLocation)2;
+                refShapeLineElement2.LineLocationForMainLine = (LineLocation)2;
                 refShapeLineElement2.Width = 1.7m;
                 refShapeLineElement2.StartSlope = 0;
                 refShapeLineElement2.EndSlope = 0;
@@ -329,7 +329,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLineElement1.ExportMode = "2";
                 ITableItemRefShapeLine refShapeLineElement2 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem1.AddTableItemRefShapeLine();
                 refShapeLineElement2.Curve = (ShapeCurveType)0;
-                refShapeLineElement2.LineLocation = (LineLocation)2;
+                refShapeLineElement2.LineLocationForMainLine = (LineLocation)2;
                 refShapeLineElement2.Width = 1.7m;
                 refShapeLineElement2.StartSlope = 0;
                 refShapeLineElement2.EndSlope = 0;

@@ -29,13 +29,13 @@ namespace Lanvemex.Components.Data.Templates
             // measurement.
             formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.CheckGrading = 1 == 0;
             formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.ExportMode = "2";
-            formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.Name = "Innenbein vorne";
+            formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.Description = "Innenbein vorne";
             formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.Description = "Innenbein vorne";
 
             ISizeSpecificMeasurementOrFormulaData formulasLaengeDesInnenbeinVorneSSizeItem = formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.AddSizeSpecificFormula();
-            formulasLaengeDesInnenbeinVorneSSizeItem.SizeSystem = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
+            formulasLaengeDesInnenbeinVorneSSizeItem.ShapeSizeId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
             // The size-specific measurement value starts at 0.
-            formulasLaengeDesInnenbeinVorneSSizeItem.Value = 0;
+            formulasLaengeDesInnenbeinVorneSSizeItem.LengthInCm = 0;
 
             ITableRefFormula formulasLaengeDesInnenbeinVorneRecordRecord = shapeData.Shape.TableRefFormula();
             ITableItemRefFormula ttmpFormlaItem = formulasLaengeDesInnenbeinVorneRecordRecord.AddTableFormulaRefItem();
@@ -50,12 +50,12 @@ namespace Lanvemex.Components.Data.Templates
             ttmpFormlaItem.ExportMode = "2";
             // The formula is referenced by this exact name string from both dimensionings below,
             // so renaming it here means updating FormulaReference there too.
-            ttmpFormlaItem.Name = "Länge des Innenbein vorne";
+            ttmpFormlaItem.Description = "Länge des Innenbein vorne";
             ttmpFormlaItem.Description = "Länge des Innenbein vorne";
 
             ISizeSpecificMeasurementOrFormulaData formulasLaengeDesInnenbeinVorneRecordSSizeItem = ttmpFormlaItem.AddSizeSpecificFormula();
-            formulasLaengeDesInnenbeinVorneRecordSSizeItem.SizeSystem = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
-            formulasLaengeDesInnenbeinVorneRecordSSizeItem.Value = 0;
+            formulasLaengeDesInnenbeinVorneRecordSSizeItem.ShapeSizeId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
+            formulasLaengeDesInnenbeinVorneRecordSSizeItem.LengthInCm = 0;
 
             // Dimensions for Inneneinbein vorne
             ITableRefDimensioning dimensionsInneneinbeinVorneRef = shapeData.Shape.TableRefDimensioning();
@@ -71,7 +71,7 @@ namespace Lanvemex.Components.Data.Templates
             dimensionsInneneinbeinVorneRecord.FormulaReference = "Länge des Innenbein vorne";
 
             ISizeSpecificDimensioningData dimensionsInneneinbeinVorneSSizeItem = dimensionsInneneinbeinVorneRecord.AddSizeSpecificDimensioningData();
-            dimensionsInneneinbeinVorneSSizeItem.SizeSystem = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
+            dimensionsInneneinbeinVorneSSizeItem.ShapeSizeId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
             IConcreteDimensioningData dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond = dimensionsInneneinbeinVorneRecord.AddConcreteDimensioning();
             dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond.LabelName = "Diamond";
             dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond.WorldSheet = true;
@@ -88,7 +88,7 @@ namespace Lanvemex.Components.Data.Templates
             dimensionsLaengeRecord.FormulaReference = "Länge des Innenbein vorne";
 
             ISizeSpecificDimensioningData dimensionsLaengeSSizeItem = dimensionsLaengeRecord.AddSizeSpecificDimensioningData();
-            dimensionsLaengeSSizeItem.SizeSystem = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
+            dimensionsLaengeSSizeItem.ShapeSizeId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
 
             IConcreteDimensioningData dimensionsLaengeCConcreteDimensionItem = dimensionsLaengeRecord.AddConcreteDimensioning();
             dimensionsLaengeCConcreteDimensionItem.LabelName = "Diamond";

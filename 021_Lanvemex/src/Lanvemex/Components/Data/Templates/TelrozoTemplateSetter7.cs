@@ -160,7 +160,7 @@ namespace Lanvemex.Components.Data.Templates
             ITableItemRefGradingPoint gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "135345";
             IGradingPointDependencyRef gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
-            gpd.Orientation = GradingPointDependencyOrientation.Horizontal;
+            gpd.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             gpd.GradePtSymbol = "136147";
             gp.AddGradingPointDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
@@ -170,7 +170,7 @@ namespace Lanvemex.Components.Data.Templates
             gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "135345";
             gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
-            gpd.Orientation = GradingPointDependencyOrientation.Vertical;
+            gpd.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
             gpd.GradePtSymbol = "136165";
             gp.AddGradingPointDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
@@ -180,7 +180,7 @@ namespace Lanvemex.Components.Data.Templates
             gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "135345";
             gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
-            gpd.Orientation = GradingPointDependencyOrientation.Horizontal;
+            gpd.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             gpd.GradePtSymbol = "136138";
             gp.AddGradingPointDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
@@ -190,7 +190,7 @@ namespace Lanvemex.Components.Data.Templates
             gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "135345";
             gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
-            gpd.Orientation = GradingPointDependencyOrientation.Vertical;
+            gpd.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
             gpd.GradePtSymbol = "136156";
             gp.AddGradingPointDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
@@ -203,7 +203,7 @@ namespace Lanvemex.Components.Data.Templates
             gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "74527";
             gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
-            gpd.Orientation = GradingPointDependencyOrientation.Horizontal;
+            gpd.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             gpd.GradePtSymbol = "136192";
             gp.AddGradingPointDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
@@ -213,7 +213,7 @@ namespace Lanvemex.Components.Data.Templates
             gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "74527";
             gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
-            gpd.Orientation = GradingPointDependencyOrientation.Vertical;
+            gpd.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
             gpd.GradePtSymbol = "136210";
             gp.AddGradingPointDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
@@ -223,7 +223,7 @@ namespace Lanvemex.Components.Data.Templates
             gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "74527";
             gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
-            gpd.Orientation = GradingPointDependencyOrientation.Horizontal;
+            gpd.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
             gpd.GradePtSymbol = "136183";
             gp.AddGradingPointDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
@@ -233,7 +233,7 @@ namespace Lanvemex.Components.Data.Templates
             gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "74527";
             gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
-            gpd.Orientation = GradingPointDependencyOrientation.Vertical;
+            gpd.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
             gpd.GradePtSymbol = "136201";
             gp.AddGradingPointDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
@@ -267,7 +267,7 @@ namespace Lanvemex.Components.Data.Templates
                 pointShape.SetFormulaId("135345");
 
                 Lanvemex.Components.Data.PatternData.Shape.IShapeElement circleShapeElement = pointShape.GetRootShapeElement();
-                circleShapeElement.SetMirrorType(PatternData.Shape.ShapeMirrorType.None);
+                circleShapeElement.SetMirrorType(PatternData.Shape.ShapeMirrorType.NotMirrored);
                 // A new point shape gets connectors 1 to 4, one for each line added below. Type
                 // numbers 1 to 4 on the lines match these connector keys.
                 circleShapeElement.AddConnector(new Key16((ushort)0x1U));
@@ -455,7 +455,7 @@ namespace Lanvemex.Components.Data.Templates
                 rectShape.SetFormulaId("74527");
 
                 Lanvemex.Components.Data.PatternData.Shape.IShapeElement rectSquareShapeElement = rectShape.GetRootShapeElement();
-                rectSquareShapeElement.SetMirrorType(PatternData.Shape.ShapeMirrorType.None);
+                rectSquareShapeElement.SetMirrorType(PatternData.Shape.ShapeMirrorType.NotMirrored);
                 rectSquareShapeElement.AddConnector(new Key16((ushort)0x1U));
                 rectSquareShapeElement.AddConnector(new Key16((ushort)0x2U));
                 // The rectangle uses connectors 1, 2, 5 and 6 rather than 1 to 4.

@@ -49,7 +49,7 @@ namespace Lanvemex.Components.Data.Templates
             // references are resolved.
             ITableRefFormula formulaTable = shapeData.Tables.FormulaTable;
             ITableItemRefFormula formulaItemTiefe = formulaTable.New();
-            formulaItemTiefe.Name = StringPool.Get(151776);
+            formulaItemTiefe.Description = StringPool.Get(151776);
             // Each reference pairs a flag with a 16-bit key. The int from the pool is cast to
             // ushort, so only its low 16 bits make up the key.
             formulaItemTiefe.UsedMeasurementOrFormulaReferences = new[]
@@ -70,7 +70,7 @@ namespace Lanvemex.Components.Data.Templates
             // The formula item variable is reused for each new formula. Each block must call New()
             // before setting fields, or it would overwrite a row that is already in the table.
             formulaItemTiefe = formulaTable.New();
-            formulaItemTiefe.Name = StringPool.Get(151841);
+            formulaItemTiefe.Description = StringPool.Get(151841);
             formulaItemTiefe.UsedMeasurementOrFormulaReferences = new[]
                                     {
                                         new UsedMeasurementOrFormulaReference(ConstantPool.Int32(188216) != 0, new Key16((ushort)ConstantPool.Int32(188220))),
@@ -90,7 +90,7 @@ namespace Lanvemex.Components.Data.Templates
             formulaTable.Add(formulaItemTiefe);
 
             formulaItemTiefe = formulaTable.New();
-            formulaItemTiefe.Name = StringPool.Get(152015);
+            formulaItemTiefe.Description = StringPool.Get(152015);
             // This formula refers to just one measurement or formula, while the others refer to
             // three or six.
             formulaItemTiefe.UsedMeasurementOrFormulaReferences = new[]
@@ -107,7 +107,7 @@ namespace Lanvemex.Components.Data.Templates
             formulaTable.Add(formulaItemTiefe);
 
             formulaItemTiefe = formulaTable.New();
-            formulaItemTiefe.Name = StringPool.Get(152050);
+            formulaItemTiefe.Description = StringPool.Get(152050);
             formulaItemTiefe.UsedMeasurementOrFormulaReferences = new[]
                                     {
                                         new UsedMeasurementOrFormulaReference(ConstantPool.Int32(188324) != 0, new Key16((ushort)ConstantPool.Int32(188328))),
@@ -733,7 +733,7 @@ namespace Lanvemex.Components.Data.Templates
             // The size is looked up by the same GUID used above. A new size is created only when
             // the pattern does not already have one, so running this again reuses the size instead
             // of adding a second one.
-            IShapeSize shapeSize = shapeData.Sizes.FirstOrDefault(size => size.SizeKey == SizeKey.Parse("4B12C687-CF3B-49f8-B11E-CC9030976195"));
+            IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(size => size.SizeKey == SizeKey.Parse("4B12C687-CF3B-49f8-B11E-CC9030976195"));
             if (shapeSize == null)
             {
                 // A newly created size has its base-size flag and key set right after creation.
@@ -747,13 +747,13 @@ namespace Lanvemex.Components.Data.Templates
             // exists, a new one is built with all of its dependencies and lines. Otherwise the
             // existing shape gets updated dependency references, extra dependencies and its lines
             // added again.
-            if (!shapeSize.Shapes.Any(s => s.Key.Key == ConstantPool.Int32(446976)))
+            if (!shapeSize.SingleShapes.Any(s => s.Key.Key == ConstantPool.Int32(446976)))
             {
                 ISingleShape shape = shapeData.NewShape(shapeSize);
                 // The shape element has to exist before GetShapeElement is called two lines below.
                 shape.EnsureShapeElement();
                 shape.SetPosition(ConstantPool.Int32(189008), ConstantPool.Int32(189012));
-                shape.InputType = (ShapeInputType)ConstantPool.Int32(189016);
+                shape.ShapeInputType = (ShapeInputType)ConstantPool.Int32(189016);
                 shape.ShapeKey = Key16.Parse(StringPool.Get(74527));
                 IShapeElement shapeElement = shape.GetShapeElement();
                 shapeElement.MirrorType = (ShapeMirrorType)ConstantPool.Int32(189020);
@@ -772,7 +772,7 @@ namespace Lanvemex.Components.Data.Templates
                 // The shape lines refer to grading points of shape 74527 through ReferenceKey.
                 // Points defined only for other shapes should not be used here.
                 ITableItemRefShapeLine shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189056);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189056);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189060);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189064);
                 // A corner index is set only on the lines that also define a seam, which are the
@@ -783,7 +783,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189080);
                 shapeLine.SecondTension = ConstantPool.Double(189088);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189096);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(189100);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189100);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144774));
                 // The seam width, corner type and offset are integers from the pool.
                 shapeLine.Seam.Width = ConstantPool.Int32(189104);
@@ -794,7 +794,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189116);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189116);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189120);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189124);
                 shapeLine.FirstDirection = ConstantPool.Int32(189128);
@@ -802,7 +802,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189136);
                 shapeLine.SecondTension = ConstantPool.Double(189144);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189152);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(189156);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189156);
                 // LinkedRow takes a UnionKeyOrId parsed from a string. The lines keyed 144110 and
                 // 144121 share one linked row, and 144132 and 144143 share another.
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145569));
@@ -812,7 +812,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189160);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189160);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189164);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189168);
                 shapeLine.FirstDirection = ConstantPool.Int32(189172);
@@ -826,7 +826,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189200);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189200);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189204);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189208);
                 shapeLine.FirstDirection = ConstantPool.Int32(189212);
@@ -834,7 +834,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189220);
                 shapeLine.SecondTension = ConstantPool.Double(189228);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189236);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(189240);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189240);
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145485));
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(143744));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144132));
@@ -842,7 +842,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189244);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189244);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(189248);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189252);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189256);
@@ -852,7 +852,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189272);
                 shapeLine.SecondTension = ConstantPool.Double(189280);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189288);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(189292);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189292);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144783));
                 shapeLine.Seam.Width = ConstantPool.Int32(189296);
                 shapeLine.Seam.CornerType = ConstantPool.Int32(189300);
@@ -862,7 +862,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189308);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189308);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(189312);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189316);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189320);
@@ -871,7 +871,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189332);
                 shapeLine.SecondTension = ConstantPool.Double(189340);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189348);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(189352);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189352);
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145569));
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144801));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144121));
@@ -879,7 +879,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189356);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189356);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(189360);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189364);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189368);
@@ -894,7 +894,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189400);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189400);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(189404);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189408);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189412);
@@ -903,7 +903,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189424);
                 shapeLine.SecondTension = ConstantPool.Double(189432);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189440);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(189444);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189444);
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145485));
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(143597));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144143));
@@ -915,7 +915,7 @@ namespace Lanvemex.Components.Data.Templates
                 // In the update path the shape is looked up again by key, and GetShapeElement is
                 // called on the result directly. A shape with that key must therefore be present
                 // in this size.
-                ISingleShape shape = shapeSize.Shapes.FirstOrDefault(s => s.Key.Key == ConstantPool.Int32(446980));
+                ISingleShape shape = shapeSize.SingleShapes.FirstOrDefault(s => s.Key.Key == ConstantPool.Int32(446980));
                 IShapeElement shapeElement = shape.GetShapeElement();
                 // This picks the first existing dependency whose key leaves a given remainder
                 // against a pool divisor. The chosen key becomes the target of each
@@ -938,7 +938,7 @@ namespace Lanvemex.Components.Data.Templates
                 // the lines in the create path. Either path therefore leaves the same set of line
                 // keys on the shape.
                 ITableItemRefShapeLine shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189496);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189496);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189500);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189504);
                 shapeLine.CornerIndex = (ushort)ConstantPool.Int32(189508);
@@ -947,7 +947,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189520);
                 shapeLine.SecondTension = ConstantPool.Double(189528);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189536);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(189540);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189540);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144774));
                 shapeLine.Seam.Width = ConstantPool.Int32(189544);
                 shapeLine.Seam.CornerType = ConstantPool.Int32(189548);
@@ -957,7 +957,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189556);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189556);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189560);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189564);
                 shapeLine.FirstDirection = ConstantPool.Int32(189568);
@@ -965,7 +965,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189576);
                 shapeLine.SecondTension = ConstantPool.Double(189584);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189592);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(189596);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189596);
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145569));
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144819));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144110));
@@ -973,7 +973,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189600);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189600);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189604);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189608);
                 shapeLine.FirstDirection = ConstantPool.Int32(189612);
@@ -987,7 +987,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189640);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189640);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189644);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189648);
                 shapeLine.FirstDirection = ConstantPool.Int32(189652);
@@ -995,7 +995,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189660);
                 shapeLine.SecondTension = ConstantPool.Double(189668);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189676);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(189680);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189680);
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145485));
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(143744));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144132));
@@ -1003,7 +1003,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189684);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189684);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(189688);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189692);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189696);
@@ -1013,7 +1013,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189712);
                 shapeLine.SecondTension = ConstantPool.Double(189720);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189728);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(189732);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189732);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144783));
                 shapeLine.Seam.Width = ConstantPool.Int32(189736);
                 shapeLine.Seam.CornerType = ConstantPool.Int32(189740);
@@ -1023,7 +1023,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189748);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189748);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(189752);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189756);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189760);
@@ -1032,7 +1032,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189772);
                 shapeLine.SecondTension = ConstantPool.Double(189780);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189788);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(189792);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189792);
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145569));
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144801));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144121));
@@ -1040,7 +1040,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189796);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189796);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(189800);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189804);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189808);
@@ -1055,7 +1055,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189840);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189840);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(189844);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189848);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189852);
@@ -1064,7 +1064,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189864);
                 shapeLine.SecondTension = ConstantPool.Double(189872);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189880);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(189884);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189884);
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145485));
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(143597));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144143));
@@ -1072,12 +1072,12 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
             }
 
-            if (!shapeSize.Shapes.Any(s => s.Key.Key == ConstantPool.Int32(446992)))
+            if (!shapeSize.SingleShapes.Any(s => s.Key.Key == ConstantPool.Int32(446992)))
             {
                 ISingleShape shape = shapeData.NewShape(shapeSize);
                 shape.EnsureShapeElement();
                 shape.SetPosition(ConstantPool.Int32(189888), ConstantPool.Int32(189892));
-                shape.InputType = (ShapeInputType)ConstantPool.Int32(189896);
+                shape.ShapeInputType = (ShapeInputType)ConstantPool.Int32(189896);
                 // This shape's key 144837 matches the dimensioning rows, the grading points and
                 // the first fabric piece that use 144837.
                 shape.ShapeKey = Key16.Parse(StringPool.Get(144837));
@@ -1098,7 +1098,7 @@ namespace Lanvemex.Components.Data.Templates
                 ITableRefShapeLine shapeLineTable = shape.ShapeLineTable;
 
                 ITableItemRefShapeLine shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189952);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189952);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189956);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189960);
                 shapeLine.FirstDirection = ConstantPool.Int32(189964);
@@ -1111,7 +1111,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(189992);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189992);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(189996);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190000);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190004);
@@ -1126,7 +1126,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190036);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190036);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190040);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190044);
                 shapeLine.FirstDirection = ConstantPool.Int32(190048);
@@ -1142,7 +1142,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190080);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190080);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(190084);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190088);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190092);
@@ -1158,7 +1158,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190128);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190128);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190132);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190136);
                 shapeLine.FirstDirection = ConstantPool.Int32(190140);
@@ -1172,7 +1172,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190168);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190168);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(190172);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190176);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190180);
@@ -1187,7 +1187,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190212);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190212);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190216);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190220);
                 shapeLine.FirstDirection = ConstantPool.Int32(190224);
@@ -1195,7 +1195,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190232);
                 shapeLine.SecondTension = ConstantPool.Double(190240);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190248);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(190252);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(190252);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144864));
                 // A control point key is set only on the four curve lines that refer to 144864,
                 // 144886, 152226 and 145063.
@@ -1205,7 +1205,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190260);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190260);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(190264);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190268);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190272);
@@ -1214,7 +1214,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190284);
                 shapeLine.SecondTension = ConstantPool.Double(190292);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190300);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(190304);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(190304);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144886));
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(190308));
                 shapeLine.Key = Key16.Parse(StringPool.Get(145664));
@@ -1222,7 +1222,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190312);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190312);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190316);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190320);
                 shapeLine.FirstDirection = ConstantPool.Int32(190324);
@@ -1230,7 +1230,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190332);
                 shapeLine.SecondTension = ConstantPool.Double(190340);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190348);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(190352);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(190352);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(152226));
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(190356));
                 shapeLine.Key = Key16.Parse(StringPool.Get(152270));
@@ -1238,7 +1238,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190360);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190360);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(190364);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190368);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190372);
@@ -1247,7 +1247,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190384);
                 shapeLine.SecondTension = ConstantPool.Double(190392);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190400);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(190404);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(190404);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145063));
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(190408));
                 shapeLine.Key = Key16.Parse(StringPool.Get(145675));
@@ -1255,7 +1255,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190412);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190412);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190416);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190420);
                 shapeLine.FirstDirection = ConstantPool.Int32(190424);
@@ -1263,14 +1263,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190432);
                 shapeLine.SecondTension = ConstantPool.Double(190440);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190448);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(190452);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(190452);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(152237));
                 shapeLine.Key = Key16.Parse(StringPool.Get(152281));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190456);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190456);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(190460);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190464);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190468);
@@ -1279,7 +1279,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190480);
                 shapeLine.SecondTension = ConstantPool.Double(190488);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190496);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(190500);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(190500);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(152259));
                 shapeLine.Key = Key16.Parse(StringPool.Get(152292));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
@@ -1350,7 +1350,7 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                ISingleShape shape = shapeSize.Shapes.FirstOrDefault(s => s.Key.Key == ConstantPool.Int32(446996));
+                ISingleShape shape = shapeSize.SingleShapes.FirstOrDefault(s => s.Key.Key == ConstantPool.Int32(446996));
                 IShapeElement shapeElement = shape.GetShapeElement();
                 // As in the first shape, the target dependency is the first one whose key leaves a
                 // given remainder against a pool divisor.
@@ -1372,7 +1372,7 @@ namespace Lanvemex.Components.Data.Templates
                 ITableRefShapeLine shapeLineTable = shape.ShapeLineTable;
 
                 ITableItemRefShapeLine shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190732);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190732);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190736);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190740);
                 shapeLine.FirstDirection = ConstantPool.Int32(190744);
@@ -1385,7 +1385,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190772);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190772);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(190776);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190780);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190784);
@@ -1400,7 +1400,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190816);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190816);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190820);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190824);
                 shapeLine.FirstDirection = ConstantPool.Int32(190828);
@@ -1414,7 +1414,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190860);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190860);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(190864);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190868);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190872);
@@ -1430,7 +1430,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190908);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190908);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190912);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190916);
                 shapeLine.FirstDirection = ConstantPool.Int32(190920);
@@ -1444,7 +1444,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190948);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190948);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(190952);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190956);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190960);
@@ -1459,7 +1459,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(190992);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190992);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190996);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191000);
                 shapeLine.FirstDirection = ConstantPool.Int32(191004);
@@ -1467,7 +1467,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191012);
                 shapeLine.SecondTension = ConstantPool.Double(191020);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191028);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(191032);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191032);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144864));
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(191036));
                 shapeLine.Key = Key16.Parse(StringPool.Get(145653));
@@ -1475,7 +1475,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(191040);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(191040);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(191044);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191048);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191052);
@@ -1484,7 +1484,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191064);
                 shapeLine.SecondTension = ConstantPool.Double(191072);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191080);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(191084);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191084);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144886));
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(191088));
                 shapeLine.Key = Key16.Parse(StringPool.Get(145664));
@@ -1492,7 +1492,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(191092);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(191092);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191096);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191100);
                 shapeLine.FirstDirection = ConstantPool.Int32(191104);
@@ -1500,7 +1500,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191112);
                 shapeLine.SecondTension = ConstantPool.Double(191120);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191128);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(191132);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191132);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(152226));
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(191136));
                 shapeLine.Key = Key16.Parse(StringPool.Get(152270));
@@ -1508,7 +1508,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(191140);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(191140);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(191144);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191148);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191152);
@@ -1517,7 +1517,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191164);
                 shapeLine.SecondTension = ConstantPool.Double(191172);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191180);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(191184);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191184);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145063));
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(191188));
                 shapeLine.Key = Key16.Parse(StringPool.Get(145675));
@@ -1525,7 +1525,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(191192);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(191192);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191196);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191200);
                 shapeLine.FirstDirection = ConstantPool.Int32(191204);
@@ -1533,14 +1533,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191212);
                 shapeLine.SecondTension = ConstantPool.Double(191220);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191228);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(191232);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191232);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(152237));
                 shapeLine.Key = Key16.Parse(StringPool.Get(152281));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.CurveType = (ShapeCurveType)ConstantPool.Int32(191236);
+                shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(191236);
                 shapeLine.Location = (LineLocation)ConstantPool.Int32(191240);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191244);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191248);
@@ -1549,7 +1549,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191260);
                 shapeLine.SecondTension = ConstantPool.Double(191268);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191276);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(191280);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191280);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(152259));
                 shapeLine.Key = Key16.Parse(StringPool.Get(152292));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
@@ -1611,12 +1611,12 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMarkTable.Add(shapeMark);
             }
 
-            if (!shapeSize.Shapes.Any(s => s.Key.Key == ConstantPool.Int32(447008)))
+            if (!shapeSize.SingleShapes.Any(s => s.Key.Key == ConstantPool.Int32(447008)))
             {
                 ISingleShape shape = shapeData.NewShape(shapeSize);
                 shape.EnsureShapeElement();
                 shape.SetPosition(ConstantPool.Int32(191440), ConstantPool.Int32(191444));
-                shape.InputType = (ShapeInputType)ConstantPool.Int32(191448);
+                shape.ShapeInputType = (ShapeInputType)ConstantPool.Int32(191448);
                 // This shape's key 66413 matches the second fabric piece and the grading points
                 // defined for 66413.
                 shape.ShapeKey = Key16.Parse(StringPool.Get(66413));
@@ -1693,7 +1693,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191648);
                 shapeLine.SecondTension = ConstantPool.Double(191656);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191664);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(191668);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191668);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145001));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144173));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(144184));
@@ -1708,7 +1708,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191692);
                 shapeLine.SecondTension = ConstantPool.Double(191700);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191708);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(191712);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191712);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145085));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144203));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(144214));
@@ -1728,7 +1728,7 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                ISingleShape shape = shapeSize.Shapes.FirstOrDefault(s => s.Key.Key == ConstantPool.Int32(447012));
+                ISingleShape shape = shapeSize.SingleShapes.FirstOrDefault(s => s.Key.Key == ConstantPool.Int32(447012));
                 IShapeElement shapeElement = shape.GetShapeElement();
                 // This picks the first dependency whose key leaves a given remainder against a
                 // pool divisor, then redirects three references to it.
@@ -1802,7 +1802,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191932);
                 shapeLine.SecondTension = ConstantPool.Double(191940);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191948);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(191952);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191952);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145001));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144173));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(144184));
@@ -1817,7 +1817,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191976);
                 shapeLine.SecondTension = ConstantPool.Double(191984);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191992);
-                shapeLine.MainLineType = (ShapeMainLineType)ConstantPool.Int32(191996);
+                shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191996);
                 shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145085));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144203));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(144214));

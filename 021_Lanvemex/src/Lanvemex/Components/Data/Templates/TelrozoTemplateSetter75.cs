@@ -51,7 +51,7 @@ namespace Lanvemex.Components.Data.Templates
             // size key used here must therefore be both a valid Guid and the key registered at the
             // top.
             sizeSpecificData.Size = new Guid(A.HUJ.J(135272));
-            sizeSpecificData.Value = A.CUJ.acqt(194328);
+            sizeSpecificData.LengthInCm = A.CUJ.acqt(194328);
             measurement.SizeSpecificData = sizeSpecificData;
             measurementTable.CreateTableRow(measurement);
             ITableRefFormula formulaTable;
@@ -77,7 +77,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.Id = A.HUJ.J(143494);
             sizeSpecificData = formula.CreateSizeSpecificData();
             sizeSpecificData.Size = new Guid(A.HUJ.J(135272));
-            sizeSpecificData.Value = A.CUJ.acqt(194376);
+            sizeSpecificData.LengthInCm = A.CUJ.acqt(194376);
             formula.SizeSpecificData = sizeSpecificData;
             formulaTable.CreateTableRow(formula);
             formula = formulaTable.CreateTableItem();
@@ -96,7 +96,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.Id = A.HUJ.J(144430);
             sizeSpecificData = formula.CreateSizeSpecificData();
             sizeSpecificData.Size = new Guid(A.HUJ.J(135272));
-            sizeSpecificData.Value = A.CUJ.acqt(194448);
+            sizeSpecificData.LengthInCm = A.CUJ.acqt(194448);
             formula.SizeSpecificData = sizeSpecificData;
             formulaTable.CreateTableRow(formula);
             formula = formulaTable.CreateTableItem();
@@ -111,7 +111,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.Id = A.HUJ.J(144649);
             sizeSpecificData = formula.CreateSizeSpecificData();
             sizeSpecificData.Size = new Guid(A.HUJ.J(135272));
-            sizeSpecificData.Value = A.CUJ.acqt(194472);
+            sizeSpecificData.LengthInCm = A.CUJ.acqt(194472);
             formula.SizeSpecificData = sizeSpecificData;
             formulaTable.CreateTableRow(formula);
             formula = formulaTable.CreateTableItem();
@@ -127,7 +127,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.Id = A.HUJ.J(152141);
             sizeSpecificData = formula.CreateSizeSpecificData();
             sizeSpecificData.Size = new Guid(A.HUJ.J(135272));
-            sizeSpecificData.Value = A.CUJ.acqt(194520);
+            sizeSpecificData.LengthInCm = A.CUJ.acqt(194520);
             formula.SizeSpecificData = sizeSpecificData;
             formulaTable.CreateTableRow(formula);
             ITableRefDimensioning dimensionTable;
@@ -489,7 +489,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Cast through byte first. An integer outside 0 to 255 is cut to its low 8 bits
                 // before it becomes the enum value, for example 257 becomes 1. The same applies to
                 // every (byte) enum cast below.
-                singleShape.InputType = (ShapeInputType)(byte)A.CUJ.J(194848);
+                singleShape.ShapeInputType = (ShapeInputType)(byte)A.CUJ.J(194848);
                 singleShape.ConstructionInfoId = A.MXI.J(A.HUJ.J(74527));
                 shapeElement = singleShape.ShapeElementListMirror;
                 // The mirror method is set before any shape id references are added.
@@ -517,7 +517,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.EndDirection = A.CUJ.acqt(194904);
                 // The close point id is also cut to 16 bits by the cast.
                 line.ClosePointId = (ushort)A.CUJ.J(194912);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(194916);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(194916);
                 // The increment id names one of the first four grading points. Each line here
                 // names a different point of that ring.
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(143651));
@@ -543,7 +543,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(194960);
                 line.EndDirection = A.CUJ.acqt(194968);
                 line.ClosePointId = (ushort)A.CUJ.J(194976);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(194980);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(194980);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(143588));
                 line.Reference.LabelText = A.CUJ.J(194984);
                 line.Reference.FormsetId = A.CUJ.J(194988);
@@ -560,7 +560,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(195016);
                 line.EndDirection = A.CUJ.acqt(195024);
                 line.ClosePointId = (ushort)A.CUJ.J(195032);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195036);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195036);
                 // The third and fourth lines share one grading reference id and differ in their
                 // increment point.
                 line.GradingReferenceId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(145485));
@@ -578,7 +578,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(195064);
                 line.EndDirection = A.CUJ.acqt(195072);
                 line.ClosePointId = (ushort)A.CUJ.J(195080);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195084);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195084);
                 line.GradingReferenceId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(145485));
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(143597));
                 line.Symbol = A.MXI.J(A.HUJ.J(144143));
@@ -617,7 +617,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(195136);
                 line.EndDirection = A.CUJ.acqt(195144);
                 line.ClosePointId = (ushort)A.CUJ.J(195152);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195156);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195156);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(143651));
                 line.Reference.LabelText = A.CUJ.J(195160);
                 line.Reference.FormsetId = A.CUJ.J(195164);
@@ -636,7 +636,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(195200);
                 line.EndDirection = A.CUJ.acqt(195208);
                 line.ClosePointId = (ushort)A.CUJ.J(195216);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195220);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195220);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(143588));
                 line.Reference.LabelText = A.CUJ.J(195224);
                 line.Reference.FormsetId = A.CUJ.J(195228);
@@ -653,7 +653,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(195256);
                 line.EndDirection = A.CUJ.acqt(195264);
                 line.ClosePointId = (ushort)A.CUJ.J(195272);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195276);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195276);
                 line.GradingReferenceId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(145485));
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(143744));
                 line.Symbol = A.MXI.J(A.HUJ.J(144132));
@@ -669,7 +669,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(195304);
                 line.EndDirection = A.CUJ.acqt(195312);
                 line.ClosePointId = (ushort)A.CUJ.J(195320);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195324);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195324);
                 line.GradingReferenceId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(145485));
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(143597));
                 line.Symbol = A.MXI.J(A.HUJ.J(144143));
@@ -685,7 +685,7 @@ namespace Lanvemex.Components.Data.Templates
                 singleShape = shapeData.CreateSingleShape(shapeSize);
                 shapeElement = singleShape.ShapeElementListContour;
                 singleShape.SetGenerationStep(A.CUJ.J(195328), A.CUJ.J(195332));
-                singleShape.InputType = (ShapeInputType)(byte)A.CUJ.J(195336);
+                singleShape.ShapeInputType = (ShapeInputType)(byte)A.CUJ.J(195336);
                 singleShape.ConstructionInfoId = A.MXI.J(A.HUJ.J(142851));
                 shapeElement = singleShape.ShapeElementListMirror;
                 shapeElement.Method = (ShapeMirrorType)(byte)A.CUJ.J(195340);
@@ -796,7 +796,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(195668);
                 line.EndDirection = A.CUJ.acqt(195676);
                 line.ClosePointId = (ushort)A.CUJ.J(195684);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195688);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195688);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(142962));
                 // ConstructionLineId is set only on lines that also set a main line type and use
                 // the shared tag id.
@@ -814,7 +814,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(195720);
                 line.EndDirection = A.CUJ.acqt(195728);
                 line.ClosePointId = (ushort)A.CUJ.J(195736);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195740);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195740);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(143006));
                 line.Symbol = A.MXI.J(A.HUJ.J(145664));
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136375));
@@ -828,7 +828,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(195764);
                 line.EndDirection = A.CUJ.acqt(195772);
                 line.ClosePointId = (ushort)A.CUJ.J(195780);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195784);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195784);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(151765));
                 line.ConstructionLineId = new Key16((ushort)A.CUJ.J(195788));
                 line.Symbol = A.MXI.J(A.HUJ.J(152270));
@@ -844,7 +844,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(195816);
                 line.EndDirection = A.CUJ.acqt(195824);
                 line.ClosePointId = (ushort)A.CUJ.J(195832);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195836);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195836);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(142995));
                 line.ConstructionLineId = new Key16((ushort)A.CUJ.J(195840));
                 line.Symbol = A.MXI.J(A.HUJ.J(145675));
@@ -860,7 +860,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(195868);
                 line.EndDirection = A.CUJ.acqt(195876);
                 line.ClosePointId = (ushort)A.CUJ.J(195884);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195888);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195888);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(151732));
                 line.ConstructionLineId = new Key16((ushort)A.CUJ.J(195892));
                 line.Symbol = A.MXI.J(A.HUJ.J(152292));
@@ -1039,7 +1039,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(196396);
                 line.EndDirection = A.CUJ.acqt(196404);
                 line.ClosePointId = (ushort)A.CUJ.J(196412);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(196416);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(196416);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(142962));
                 line.ConstructionLineId = new Key16((ushort)A.CUJ.J(196420));
                 line.Symbol = A.MXI.J(A.HUJ.J(145653));
@@ -1055,7 +1055,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(196448);
                 line.EndDirection = A.CUJ.acqt(196456);
                 line.ClosePointId = (ushort)A.CUJ.J(196464);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(196468);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(196468);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(143006));
                 line.Symbol = A.MXI.J(A.HUJ.J(145664));
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136375));
@@ -1069,7 +1069,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(196492);
                 line.EndDirection = A.CUJ.acqt(196500);
                 line.ClosePointId = (ushort)A.CUJ.J(196508);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(196512);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(196512);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(151765));
                 line.ConstructionLineId = new Key16((ushort)A.CUJ.J(196516));
                 line.Symbol = A.MXI.J(A.HUJ.J(152270));
@@ -1085,7 +1085,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(196544);
                 line.EndDirection = A.CUJ.acqt(196552);
                 line.ClosePointId = (ushort)A.CUJ.J(196560);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(196564);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(196564);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(142995));
                 line.ConstructionLineId = new Key16((ushort)A.CUJ.J(196568));
                 line.Symbol = A.MXI.J(A.HUJ.J(145675));
@@ -1101,7 +1101,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.StartDirection = A.CUJ.acqt(196596);
                 line.EndDirection = A.CUJ.acqt(196604);
                 line.ClosePointId = (ushort)A.CUJ.J(196612);
-                line.MainLineType = (ShapeMainLineType)(byte)A.CUJ.J(196616);
+                line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(196616);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(151732));
                 line.ConstructionLineId = new Key16((ushort)A.CUJ.J(196620));
                 line.Symbol = A.MXI.J(A.HUJ.J(152292));

@@ -898,7 +898,7 @@ namespace Lanvemex.Components.Data.Templates
                 singleShape.SetInputType(ShapeInputType.PointedWithMismatches);
                 singleShape.SetDependingOn(new Key16(0));
                 IShapeElement shapeElement = singleShape.SetNewShapeElement();
-                shapeElement.SetMirrorType(ShapeMirrorType.None);
+                shapeElement.SetMirrorType(ShapeMirrorType.NotMirrored);
                 // The points are numbered 0 to 5, and the outline lines below go round them in
                 // order back to 0. Every From/To key must be one of these points.
                 shapeElement.SetPointKeys(new Key16(0), new Key16(1), new Key16(2), new Key16(3), new Key16(4), new Key16(5));
@@ -1072,7 +1072,7 @@ namespace Lanvemex.Components.Data.Templates
                 singleShape.SetDependingOn(new Key16(18024));
                 
                 IShapeElement shapeElement = singleShape.SetNewShapeElement();
-                shapeElement.SetMirrorType(ShapeMirrorType.None);
+                shapeElement.SetMirrorType(ShapeMirrorType.NotMirrored);
                 shapeElement.SetPointKeys(new Key16(0), new Key16(1), new Key16(2), new Key16(3), new Key16(4), new Key16(5), new Key16(6), new Key16(7), new Key16(8), new Key16(9), new Key16(10), new Key16(11));
 
                 var shapelineContent = singleShape.GetContentReference();
@@ -1304,7 +1304,7 @@ namespace Lanvemex.Components.Data.Templates
                 singleShape.SetDependingOn(new Key16(18024));
 
                 IShapeElement shapeElement = singleShape.SetNewShapeElement();
-                shapeElement.SetMirrorType(ShapeMirrorType.None);
+                shapeElement.SetMirrorType(ShapeMirrorType.NotMirrored);
                 shapeElement.SetPointKeys(new Key16(0), new Key16(1), new Key16(2), new Key16(3), new Key16(4), new Key16(5), new Key16(6), new Key16(7), new Key16(8), new Key16(9));
 
                 var shapelineContent = singleShape.GetContentReference();
@@ -1518,7 +1518,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Marks sit on points 6 to 9, the collinear points of the new 73904 outline.
                 shapeMark.SetPointKey(new Key16(6));
                 shapeMark.SetShapeSheetReference(new Key16(10142));
-                shapeMark.SetMirrorType(ShapeMirrorType.None);
+                shapeMark.SetMirrorType(ShapeMirrorType.NotMirrored);
                 shapeMark.SetMarkContent("ZENROVIA3");
                 shapeMark.SetLineType(MarkContentKind.CurveControl);
                 shapeMark.SetMarkKind(ShapeMarkKind.Mark_ProtectionStandard);
@@ -1535,7 +1535,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMark = markContent.CreateTableItem();
                 shapeMark.SetPointKey(new Key16(7));
                 shapeMark.SetShapeSheetReference(new Key16(10142));
-                shapeMark.SetMirrorType(ShapeMirrorType.None);
+                shapeMark.SetMirrorType(ShapeMirrorType.NotMirrored);
                 shapeMark.SetMarkContent("ZENROVIA3");
                 shapeMark.SetLineType(MarkContentKind.CurveControl);
                 shapeMark.SetMarkKind(ShapeMarkKind.Mark_ProtectionStandard);
@@ -1550,7 +1550,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMark = markContent.CreateTableItem();
                 shapeMark.SetPointKey(new Key16(8));
                 shapeMark.SetShapeSheetReference(new Key16(10142));
-                shapeMark.SetMirrorType(ShapeMirrorType.None);
+                shapeMark.SetMirrorType(ShapeMirrorType.NotMirrored);
                 shapeMark.SetMarkContent("ZENROVIA3");
                 shapeMark.SetLineType(MarkContentKind.CurveControl);
                 shapeMark.SetMarkKind(ShapeMarkKind.Mark_ProtectionStandard);
@@ -1565,7 +1565,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMark = markContent.CreateTableItem();
                 shapeMark.SetPointKey(new Key16(9));
                 shapeMark.SetShapeSheetReference(new Key16(10142));
-                shapeMark.SetMirrorType(ShapeMirrorType.None);
+                shapeMark.SetMirrorType(ShapeMirrorType.NotMirrored);
                 shapeMark.SetMarkContent("ZENROVIA3");
                 shapeMark.SetLineType(MarkContentKind.CurveControl);
                 shapeMark.SetMarkKind(ShapeMarkKind.Mark_ProtectionStandard);
@@ -1588,7 +1588,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMark = markContent.CreateTableItem();
                 shapeMark.SetPointKey(new Key16(11));
                 shapeMark.SetShapeSheetReference(new Key16(10142));
-                shapeMark.SetMirrorType(ShapeMirrorType.None);
+                shapeMark.SetMirrorType(ShapeMirrorType.NotMirrored);
                 shapeMark.SetMarkContent("ZENROVIA3");
                 shapeMark.SetLineType(MarkContentKind.CurveControl);
                 shapeMark.SetMarkKind(ShapeMarkKind.Mark_ProtectionStandard);
@@ -1602,7 +1602,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMark = markContent.CreateTableItem();
                 shapeMark.SetPointKey(new Key16(12));
                 shapeMark.SetShapeSheetReference(new Key16(10142));
-                shapeMark.SetMirrorType(ShapeMirrorType.None);
+                shapeMark.SetMirrorType(ShapeMirrorType.NotMirrored);
                 shapeMark.SetMarkContent("ZENROVIA3");
                 shapeMark.SetLineType(MarkContentKind.CurveControl);
                 shapeMark.SetMarkKind(ShapeMarkKind.Mark_ProtectionStandard);
@@ -1617,7 +1617,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMark = markContent.CreateTableItem();
                 shapeMark.SetPointKey(new Key16(13));
                 shapeMark.SetShapeSheetReference(new Key16(10142));
-                shapeMark.SetMirrorType(ShapeMirrorType.None);
+                shapeMark.SetMirrorType(ShapeMirrorType.NotMirrored);
                 shapeMark.SetMarkContent("ZENROVIA3");
                 shapeMark.SetLineType(MarkContentKind.CurveControl);
                 shapeMark.SetMarkKind(ShapeMarkKind.Mark_ProtectionStandard);
@@ -1632,7 +1632,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMark = markContent.CreateTableItem();
                 shapeMark.SetPointKey(new Key16(14));
                 shapeMark.SetShapeSheetReference(new Key16(10142));
-                shapeMark.SetMirrorType(ShapeMirrorType.None);
+                shapeMark.SetMirrorType(ShapeMirrorType.NotMirrored);
                 shapeMark.SetMarkContent("ZENROVIA3");
                 shapeMark.SetLineType(MarkContentKind.CurveControl);
                 shapeMark.SetMarkKind(ShapeMarkKind.Mark_ProtectionStandard);
@@ -1663,7 +1663,7 @@ namespace Lanvemex.Components.Data.Templates
                 protectionRow1.SetFormula(String.Empty);
                 protectionRow1.SetPositionX((decimal)0);
                 protectionRow1.SetPositionY((decimal)0);
-                protectionRow1.SetMirrorType(ShapeMirrorType.None);
+                protectionRow1.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow1Content.AddTableItem(protectionRow1);
 
                 var protectRow2Content = singleShape.GetContentProtectionRow2();
@@ -1673,7 +1673,7 @@ namespace Lanvemex.Components.Data.Templates
                 protectionRow2.SetConstructionLine(false);
                 protectionRow2.SetPositionX((decimal)0);
                 protectionRow2.SetPositionY((decimal)0);
-                protectionRow2.SetMirrorType(ShapeMirrorType.None);
+                protectionRow2.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow2Content.AddTableItem(protectionRow2);
             }
             else
@@ -1698,7 +1698,7 @@ namespace Lanvemex.Components.Data.Templates
                 protectRow2.SetConstructionLine(false);
                 protectRow2.SetPositionX((decimal)0);
                 protectRow2.SetPositionY((decimal)0);
-                protectRow2.SetMirrorType(ShapeMirrorType.None);
+                protectRow2.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow2Content.AddTableItem(protectRow2);
             }
 
@@ -1718,7 +1718,7 @@ namespace Lanvemex.Components.Data.Templates
                 protectionRow1.SetPositionY((decimal)0);
                 protectionRow1.SetShieldType(ShapeProtectionLineShield.NoShield);
                 protectionRow1.SetConstructionLine(false);
-                protectionRow1.SetMirrorType(ShapeMirrorType.None);
+                protectionRow1.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow1Content.AddTableItem(protectionRow1);
 
                 var protectRow2Content = singleShape.GetContentProtectionRow2();
@@ -1730,7 +1730,7 @@ namespace Lanvemex.Components.Data.Templates
                 protectionRow2.SetConstructionLine(false);
                 protectionRow2.SetPositionX((decimal)0);
                 protectionRow2.SetPositionY((decimal)0);
-                protectionRow2.SetMirrorType(ShapeMirrorType.None);
+                protectionRow2.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow2Content.AddTableItem(protectionRow2);
             }
             else
@@ -1754,7 +1754,7 @@ namespace Lanvemex.Components.Data.Templates
                 protectRow2.SetConstructionLine(false);
                 protectRow2.SetPositionX((decimal)0);
                 protectRow2.SetPositionY((decimal)0);
-                protectRow2.SetMirrorType(ShapeMirrorType.None);
+                protectRow2.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow2Content.AddTableItem(protectRow2);
             }
 
@@ -1772,7 +1772,7 @@ namespace Lanvemex.Components.Data.Templates
                 protectionRow1.SetFormula(String.Empty);
                 protectionRow1.SetPositionX((decimal)0);
                 protectionRow1.SetPositionY((decimal)0);
-                protectionRow1.SetMirrorType(ShapeMirrorType.None);
+                protectionRow1.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow1Content.AddTableItem(protectionRow1);
 
                 var protectRow2Content = singleShape.GetContentProtectionRow2();
@@ -1782,7 +1782,7 @@ namespace Lanvemex.Components.Data.Templates
                 protectionRow2.SetConstructionLine(false);
                 protectionRow2.SetPositionX((decimal)0);
                 protectionRow2.SetPositionY((decimal)0);
-                protectionRow2.SetMirrorType(ShapeMirrorType.None);
+                protectionRow2.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow2Content.AddTableItem(protectionRow2);
             }
             else
@@ -1805,7 +1805,7 @@ namespace Lanvemex.Components.Data.Templates
                 protectRow2.SetConstructionLine(false);
                 protectRow2.SetPositionX((decimal)0);
                 protectRow2.SetPositionY((decimal)0);
-                protectRow2.SetMirrorType(ShapeMirrorType.None);
+                protectRow2.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow2Content.AddTableItem(protectRow2);
             }
 

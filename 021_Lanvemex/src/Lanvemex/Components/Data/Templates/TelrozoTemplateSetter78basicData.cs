@@ -60,7 +60,7 @@ namespace Lanvemex.Components.Data.Templates
 						// the default shape size. The values only line up with that size as long
 						// as both Gids match.
 						sizeSpecificMeasurementOrFormulaDataCs_0.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_0.Value = SystemSettel.SystemSettel64;
+						sizeSpecificMeasurementOrFormulaDataCs_0.LengthInCm = SystemSettel.SystemSettel64;
 						// Only one size-specific value is added, so until other sizes are filled,
 						// the measurement holds data for the default size only.
 						itemRefMeasurementBs_0.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_0);
@@ -80,7 +80,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_1 = itemRefMeasurementBs_1.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_1.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_1.Value = SystemSettel.SystemSettel66;
+						sizeSpecificMeasurementOrFormulaDataCs_1.LengthInCm = SystemSettel.SystemSettel66;
 						itemRefMeasurementBs_1.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_1);
 					}
 
@@ -96,7 +96,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_2 = itemRefMeasurementBs_2.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_2.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_2.Value = SystemSettel.SystemSettel68;
+						sizeSpecificMeasurementOrFormulaDataCs_2.LengthInCm = SystemSettel.SystemSettel68;
 						itemRefMeasurementBs_2.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_2);
 					}
 
@@ -112,7 +112,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_3 = itemRefMeasurementBs_3.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_3.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_3.Value = SystemSettel.SystemSettel70;
+						sizeSpecificMeasurementOrFormulaDataCs_3.LengthInCm = SystemSettel.SystemSettel70;
 						itemRefMeasurementBs_3.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_3);
 					}
 
@@ -128,7 +128,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_4 = itemRefMeasurementBs_4.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_4.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_4.Value = SystemSettel.SystemSettel72;
+						sizeSpecificMeasurementOrFormulaDataCs_4.LengthInCm = SystemSettel.SystemSettel72;
 						itemRefMeasurementBs_4.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_4);
 					}
 
@@ -144,7 +144,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_5 = itemRefMeasurementBs_5.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_5.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_5.Value = SystemSettel.SystemSettel74;
+						sizeSpecificMeasurementOrFormulaDataCs_5.LengthInCm = SystemSettel.SystemSettel74;
 						itemRefMeasurementBs_5.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_5);
 					}
 
@@ -160,7 +160,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_6 = itemRefMeasurementBs_6.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_6.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_6.Value = SystemSettel.SystemSettel76;
+						sizeSpecificMeasurementOrFormulaDataCs_6.LengthInCm = SystemSettel.SystemSettel76;
 						itemRefMeasurementBs_6.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_6);
 					}
 
@@ -176,7 +176,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_7 = itemRefMeasurementBs_7.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_7.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_7.Value = SystemSettel.SystemSettel78;
+						sizeSpecificMeasurementOrFormulaDataCs_7.LengthInCm = SystemSettel.SystemSettel78;
 						itemRefMeasurementBs_7.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_7);
 					}
 
@@ -192,7 +192,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_8 = itemRefMeasurementBs_8.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_8.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_8.Value = SystemSettel.SystemSettel80;
+						sizeSpecificMeasurementOrFormulaDataCs_8.LengthInCm = SystemSettel.SystemSettel80;
 						itemRefMeasurementBs_8.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_8);
 					}
 
@@ -208,7 +208,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_9 = itemRefMeasurementBs_9.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_9.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_9.Value = SystemSettel.SystemSettel82;
+						sizeSpecificMeasurementOrFormulaDataCs_9.LengthInCm = SystemSettel.SystemSettel82;
 						itemRefMeasurementBs_9.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_9);
 					}
 
@@ -224,7 +224,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_10 = itemRefMeasurementBs_10.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_10.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_10.Value = SystemSettel.SystemSettel84;
+						sizeSpecificMeasurementOrFormulaDataCs_10.LengthInCm = SystemSettel.SystemSettel84;
 						itemRefMeasurementBs_10.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_10);
 					}
 
@@ -240,7 +240,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_11 = itemRefMeasurementBs_11.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_11.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_11.Value = SystemSettel.SystemSettel86;
+						sizeSpecificMeasurementOrFormulaDataCs_11.LengthInCm = SystemSettel.SystemSettel86;
 						itemRefMeasurementBs_11.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_11);
 					}
 
@@ -256,7 +256,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_12 = itemRefMeasurementBs_12.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_12.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_12.Value = SystemSettel.SystemSettel88;
+						sizeSpecificMeasurementOrFormulaDataCs_12.LengthInCm = SystemSettel.SystemSettel88;
 						itemRefMeasurementBs_12.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_12);
 					}
 
@@ -272,7 +272,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_13 = itemRefMeasurementBs_13.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_13.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_13.Value = SystemSettel.SystemSettel90;
+						sizeSpecificMeasurementOrFormulaDataCs_13.LengthInCm = SystemSettel.SystemSettel90;
 						itemRefMeasurementBs_13.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_13);
 					}
 
@@ -288,7 +288,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_14 = itemRefMeasurementBs_14.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_14.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_14.Value = SystemSettel.SystemSettel92;
+						sizeSpecificMeasurementOrFormulaDataCs_14.LengthInCm = SystemSettel.SystemSettel92;
 						itemRefMeasurementBs_14.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_14);
 					}
 
@@ -304,7 +304,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_15 = itemRefMeasurementBs_15.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_15.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_15.Value = SystemSettel.SystemSettel94;
+						sizeSpecificMeasurementOrFormulaDataCs_15.LengthInCm = SystemSettel.SystemSettel94;
 						itemRefMeasurementBs_15.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_15);
 					}
 
@@ -320,7 +320,7 @@ namespace Lanvemex.Components.Data.Templates
 					{
 						ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_16 = itemRefMeasurementBs_16.CreateSizeSpecificMeasurementOrFormulaData();
 						sizeSpecificMeasurementOrFormulaDataCs_16.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-						sizeSpecificMeasurementOrFormulaDataCs_16.Value = SystemSettel.SystemSettel96;
+						sizeSpecificMeasurementOrFormulaDataCs_16.LengthInCm = SystemSettel.SystemSettel96;
 						itemRefMeasurementBs_16.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_16);
 					}
 
@@ -365,7 +365,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_17 = itemRefFormulaBs_0.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_17.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_17.Value = SystemSettel.SystemSettel182;
+					sizeSpecificMeasurementOrFormulaDataCs_17.LengthInCm = SystemSettel.SystemSettel182;
 					itemRefFormulaBs_0.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_17);
 				}
 
@@ -393,7 +393,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_18 = itemRefFormulaBs_1.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_18.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_18.Value = SystemSettel.SystemSettel184;
+					sizeSpecificMeasurementOrFormulaDataCs_18.LengthInCm = SystemSettel.SystemSettel184;
 					itemRefFormulaBs_1.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_18);
 				}
 
@@ -421,7 +421,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_19 = itemRefFormulaBs_2.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_19.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_19.Value = SystemSettel.SystemSettel187;
+					sizeSpecificMeasurementOrFormulaDataCs_19.LengthInCm = SystemSettel.SystemSettel187;
 					itemRefFormulaBs_2.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_19);
 				}
 
@@ -450,7 +450,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_20 = itemRefFormulaBs_3.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_20.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_20.Value = SystemSettel.SystemSettel190;
+					sizeSpecificMeasurementOrFormulaDataCs_20.LengthInCm = SystemSettel.SystemSettel190;
 					itemRefFormulaBs_3.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_20);
 				}
 
@@ -478,7 +478,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_21 = itemRefFormulaBs_4.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_21.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_21.Value = SystemSettel.SystemSettel193;
+					sizeSpecificMeasurementOrFormulaDataCs_21.LengthInCm = SystemSettel.SystemSettel193;
 					itemRefFormulaBs_4.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_21);
 				}
 
@@ -506,7 +506,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_22 = itemRefFormulaBs_5.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_22.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_22.Value = SystemSettel.SystemSettel196;
+					sizeSpecificMeasurementOrFormulaDataCs_22.LengthInCm = SystemSettel.SystemSettel196;
 					itemRefFormulaBs_5.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_22);
 				}
 
@@ -535,7 +535,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_23 = itemRefFormulaBs_6.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_23.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_23.Value = SystemSettel.SystemSettel199;
+					sizeSpecificMeasurementOrFormulaDataCs_23.LengthInCm = SystemSettel.SystemSettel199;
 					itemRefFormulaBs_6.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_23);
 				}
 
@@ -563,7 +563,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_24 = itemRefFormulaBs_7.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_24.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_24.Value = SystemSettel.SystemSettel202;
+					sizeSpecificMeasurementOrFormulaDataCs_24.LengthInCm = SystemSettel.SystemSettel202;
 					itemRefFormulaBs_7.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_24);
 				}
 
@@ -591,7 +591,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_25 = itemRefFormulaBs_8.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_25.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_25.Value = SystemSettel.SystemSettel205;
+					sizeSpecificMeasurementOrFormulaDataCs_25.LengthInCm = SystemSettel.SystemSettel205;
 					itemRefFormulaBs_8.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_25);
 				}
 
@@ -619,7 +619,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_26 = itemRefFormulaBs_9.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_26.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_26.Value = SystemSettel.SystemSettel208;
+					sizeSpecificMeasurementOrFormulaDataCs_26.LengthInCm = SystemSettel.SystemSettel208;
 					itemRefFormulaBs_9.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_26);
 				}
 
@@ -667,7 +667,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_27 = itemRefFormulaBs_10.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_27.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_27.Value = SystemSettel.SystemSettel217;
+					sizeSpecificMeasurementOrFormulaDataCs_27.LengthInCm = SystemSettel.SystemSettel217;
 					itemRefFormulaBs_10.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_27);
 				}
 
@@ -720,7 +720,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_28 = itemRefFormulaBs_11.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_28.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_28.Value = SystemSettel.SystemSettel228;
+					sizeSpecificMeasurementOrFormulaDataCs_28.LengthInCm = SystemSettel.SystemSettel228;
 					itemRefFormulaBs_11.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_28);
 				}
 
@@ -763,7 +763,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_29 = itemRefFormulaBs_12.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_29.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_29.Value = SystemSettel.SystemSettel236;
+					sizeSpecificMeasurementOrFormulaDataCs_29.LengthInCm = SystemSettel.SystemSettel236;
 					itemRefFormulaBs_12.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_29);
 				}
 
@@ -803,7 +803,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_31 = itemRefFormulaBs_13.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_31.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_31.Value = SystemSettel.SystemSettel242;
+					sizeSpecificMeasurementOrFormulaDataCs_31.LengthInCm = SystemSettel.SystemSettel242;
 					itemRefFormulaBs_13.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_31);
 				}
 
@@ -844,7 +844,7 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaDataCs_32 = itemRefFormulaBs_15.CreateSizeSpecificMeasurementOrFormulaData();
 					sizeSpecificMeasurementOrFormulaDataCs_32.Gid = new Guid("97FA0115EA274528A3AB801056BBADED");
-					sizeSpecificMeasurementOrFormulaDataCs_32.Value = SystemSettel.SystemSettel248;
+					sizeSpecificMeasurementOrFormulaDataCs_32.LengthInCm = SystemSettel.SystemSettel248;
 					itemRefFormulaBs_15.Items.Add(sizeSpecificMeasurementOrFormulaDataCs_32);
 				}
 
@@ -1803,14 +1803,14 @@ namespace Lanvemex.Components.Data.Templates
 			// Each of the four blocks below checks whether a single shape with a given input type
 			// already exists. If not, it builds the shape in full; otherwise it extends the
 			// existing one.
-			if (!shapeSizeBs_0.SingleShapes.Any(singleShape => singleShape.InputType.Key == X.TelrozoTempMdlCsRes_2834))
+			if (!shapeSizeBs_0.SingleShapes.Any(singleShape => singleShape.ShapeInputType.Key == X.TelrozoTempMdlCsRes_2834))
 			{
 				// New single shape attached to the default size. InputType is set below so that
 				// the next call finds it through the check above.
 				ISingleShape singleShapeBs_0 = shapeData.AddNewSingleShape(shapeSizeBs_0);
 				IShapeElement shapeElementCs_0 = singleShapeBs_0.ShapeElement;
 				singleShapeBs_0.SetBorderHighlighting(X.TelrozoTempMdlCsRes_1104, X.TelrozoTempMdlCsRes_1107);
-				singleShapeBs_0.InputType = (ShapeInputType)((byte)X.TelrozoTempMdlCsRes_1110);
+				singleShapeBs_0.ShapeInputType = (ShapeInputType)((byte)X.TelrozoTempMdlCsRes_1110);
 				singleShapeBs_0.ShapeName = SystemSettel.SystemSettel441;
 				// A second shape element is created and configured. The element read just before
 				// it is not used further.
@@ -1824,7 +1824,7 @@ namespace Lanvemex.Components.Data.Templates
 				// in the later blocks, and the third and fourth lines are dotted between points.
 				ITableRefShapeLine refShapeLinesBs_0 = singleShapeBs_0.RefShapeLine;
 				ITableItemRefShapeLine itemRefShapeLinesBs_0 = refShapeLinesBs_0.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_0.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1136);
+				itemRefShapeLinesBs_0.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1136);
 				itemRefShapeLinesBs_0.ColorIndex = X.TelrozoTempMdlCsRes_1140;
 				itemRefShapeLinesBs_0.BorderLineKindIndex = X.TelrozoTempMdlCsRes_1144;
 				itemRefShapeLinesBs_0.BorderSizeIndex = X.TelrozoTempMdlCsRes_1148;
@@ -1837,7 +1837,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesBs_0.SetNameValue(X.TelrozoTempMdlCsRes_1163);
 				refShapeLinesBs_0.Items.Add(itemRefShapeLinesBs_0);
 				itemRefShapeLinesBs_0 = refShapeLinesBs_0.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_0.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1166);
+				itemRefShapeLinesBs_0.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1166);
 				itemRefShapeLinesBs_0.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_1170);
 				itemRefShapeLinesBs_0.ColorIndex = X.TelrozoTempMdlCsRes_1174;
 				itemRefShapeLinesBs_0.BorderLineKindIndex = X.TelrozoTempMdlCsRes_1178;
@@ -1849,7 +1849,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesBs_0.SetNameValue(X.TelrozoTempMdlCsRes_1197);
 				refShapeLinesBs_0.Items.Add(itemRefShapeLinesBs_0);
 				itemRefShapeLinesBs_0 = refShapeLinesBs_0.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_0.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1200);
+				itemRefShapeLinesBs_0.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1200);
 				itemRefShapeLinesBs_0.ColorIndex = X.TelrozoTempMdlCsRes_1204;
 				itemRefShapeLinesBs_0.BorderLineKindIndex = X.TelrozoTempMdlCsRes_1208;
 				itemRefShapeLinesBs_0.BorderSizeIndex = X.TelrozoTempMdlCsRes_1212;
@@ -1861,7 +1861,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesBs_0.SetNameValue(X.TelrozoTempMdlCsRes_1227);
 				refShapeLinesBs_0.Items.Add(itemRefShapeLinesBs_0);
 				itemRefShapeLinesBs_0 = refShapeLinesBs_0.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_0.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1230);
+				itemRefShapeLinesBs_0.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1230);
 				itemRefShapeLinesBs_0.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_1234);
 				itemRefShapeLinesBs_0.ColorIndex = X.TelrozoTempMdlCsRes_1238;
 				itemRefShapeLinesBs_0.BorderLineKindIndex = X.TelrozoTempMdlCsRes_1242;
@@ -1911,7 +1911,7 @@ namespace Lanvemex.Components.Data.Templates
 				// This branch runs when the shape already exists, so FirstOrDefault is expected to
 				// find it. The key here comes from a constant other than the one in the check, and
 				// both must name the same input type.
-				ISingleShape singleShapeCsBs_0 = shapeSizeBs_0.SingleShapes.FirstOrDefault(singleShape => singleShape.InputType.Key == X.TelrozoTempMdlCsRes_2838);
+				ISingleShape singleShapeCsBs_0 = shapeSizeBs_0.SingleShapes.FirstOrDefault(singleShape => singleShape.ShapeInputType.Key == X.TelrozoTempMdlCsRes_2838);
 				IShapeElement shapeElementBs_0 = singleShapeCsBs_0.ShapeElement;
 				// Picks the first colour whose key leaves a given remainder. If none matches, the
 				// default Key16 is passed on.
@@ -1928,7 +1928,7 @@ namespace Lanvemex.Components.Data.Templates
 				// them, so every call on an existing shape adds another set.
 				ITableRefShapeLine refShapeLinesCsBs_0 = singleShapeCsBs_0.RefShapeLine;
 				ITableItemRefShapeLine itemRefShapeLinesCsBs_0 = refShapeLinesCsBs_0.CreateItemRefShapeLine();
-				itemRefShapeLinesCsBs_0.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1395);
+				itemRefShapeLinesCsBs_0.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1395);
 				itemRefShapeLinesCsBs_0.ColorIndex = X.TelrozoTempMdlCsRes_1399;
 				itemRefShapeLinesCsBs_0.BorderLineKindIndex = X.TelrozoTempMdlCsRes_1403;
 				itemRefShapeLinesCsBs_0.BorderSizeIndex = X.TelrozoTempMdlCsRes_1407;
@@ -1939,7 +1939,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesCsBs_0.SetNameValue(X.TelrozoTempMdlCsRes_1422);
 				refShapeLinesCsBs_0.Items.Add(itemRefShapeLinesCsBs_0);
 				itemRefShapeLinesCsBs_0 = refShapeLinesCsBs_0.CreateItemRefShapeLine();
-				itemRefShapeLinesCsBs_0.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1425);
+				itemRefShapeLinesCsBs_0.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1425);
 				itemRefShapeLinesCsBs_0.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_1429);
 				itemRefShapeLinesCsBs_0.ColorIndex = X.TelrozoTempMdlCsRes_1433;
 				itemRefShapeLinesCsBs_0.BorderLineKindIndex = X.TelrozoTempMdlCsRes_1437;
@@ -1951,7 +1951,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesCsBs_0.SetNameValue(X.TelrozoTempMdlCsRes_1456);
 				refShapeLinesCsBs_0.Items.Add(itemRefShapeLinesCsBs_0);
 				itemRefShapeLinesCsBs_0 = refShapeLinesCsBs_0.CreateItemRefShapeLine();
-				itemRefShapeLinesCsBs_0.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1459);
+				itemRefShapeLinesCsBs_0.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1459);
 				itemRefShapeLinesCsBs_0.ColorIndex = X.TelrozoTempMdlCsRes_1463;
 				itemRefShapeLinesCsBs_0.BorderLineKindIndex = X.TelrozoTempMdlCsRes_1467;
 				itemRefShapeLinesCsBs_0.BorderSizeIndex = X.TelrozoTempMdlCsRes_1471;
@@ -1963,7 +1963,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesCsBs_0.SetNameValue(X.TelrozoTempMdlCsRes_1486);
 				refShapeLinesCsBs_0.Items.Add(itemRefShapeLinesCsBs_0);
 				itemRefShapeLinesCsBs_0 = refShapeLinesCsBs_0.CreateItemRefShapeLine();
-				itemRefShapeLinesCsBs_0.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1489);
+				itemRefShapeLinesCsBs_0.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1489);
 				itemRefShapeLinesCsBs_0.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_1493);
 				itemRefShapeLinesCsBs_0.ColorIndex = X.TelrozoTempMdlCsRes_1497;
 				itemRefShapeLinesCsBs_0.BorderLineKindIndex = X.TelrozoTempMdlCsRes_1501;
@@ -2007,12 +2007,12 @@ namespace Lanvemex.Components.Data.Templates
 
 			// Second single shape, using the same pattern of checking for it and then creating or
 			// extending it.
-			if (!shapeSizeBs_0.SingleShapes.Any(singleShape => singleShape.InputType.Key == X.TelrozoTempMdlCsRes_2850))
+			if (!shapeSizeBs_0.SingleShapes.Any(singleShape => singleShape.ShapeInputType.Key == X.TelrozoTempMdlCsRes_2850))
 			{
 				ISingleShape singleShapeBs_1 = shapeData.AddNewSingleShape(shapeSizeBs_0);
 				IShapeElement shapeElementCs_2 = singleShapeBs_1.ShapeElement;
 				singleShapeBs_1.SetBorderHighlighting(X.TelrozoTempMdlCsRes_1642, X.TelrozoTempMdlCsRes_1645);
-				singleShapeBs_1.InputType = (ShapeInputType)((byte)X.TelrozoTempMdlCsRes_1648);
+				singleShapeBs_1.ShapeInputType = (ShapeInputType)((byte)X.TelrozoTempMdlCsRes_1648);
 				singleShapeBs_1.ShapeName = SystemSettel.SystemSettel667;
 				IShapeElement shapeElementCs_3 = singleShapeBs_1.CreateShapeElement();
 				shapeElementCs_3.MirrorType = (ShapeMirrorType)((byte)X.TelrozoTempMdlCsRes_1654);
@@ -2022,7 +2022,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeElementCs_3.ShapeColors.Add(new Key16((ushort)SystemSettel.SystemSettel671));
 				ITableRefShapeLine refShapeLinesBs_1 = singleShapeBs_1.RefShapeLine;
 				ITableItemRefShapeLine itemRefShapeLinesBs_1 = refShapeLinesBs_1.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_1.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1670);
+				itemRefShapeLinesBs_1.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1670);
 				itemRefShapeLinesBs_1.ColorIndex = SystemSettel.SystemSettel672;
 				itemRefShapeLinesBs_1.BorderLineKindIndex = SystemSettel.SystemSettel673;
 				itemRefShapeLinesBs_1.BorderSizeIndex = SystemSettel.SystemSettel674;
@@ -2033,7 +2033,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesBs_1.SetNameValue(SystemSettel.SystemSettel676);
 				refShapeLinesBs_1.Items.Add(itemRefShapeLinesBs_1);
 				itemRefShapeLinesBs_1 = refShapeLinesBs_1.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_1.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1681);
+				itemRefShapeLinesBs_1.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1681);
 				itemRefShapeLinesBs_1.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_1685);
 				itemRefShapeLinesBs_1.ColorIndex = SystemSettel.SystemSettel677;
 				itemRefShapeLinesBs_1.BorderLineKindIndex = SystemSettel.SystemSettel678;
@@ -2047,7 +2047,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesBs_1.SetNameValue(SystemSettel.SystemSettel680);
 				refShapeLinesBs_1.Items.Add(itemRefShapeLinesBs_1);
 				itemRefShapeLinesBs_1 = refShapeLinesBs_1.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_1.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1696);
+				itemRefShapeLinesBs_1.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1696);
 				itemRefShapeLinesBs_1.ColorIndex = SystemSettel.SystemSettel681;
 				itemRefShapeLinesBs_1.BorderLineKindIndex = SystemSettel.SystemSettel682;
 				itemRefShapeLinesBs_1.BorderSizeIndex = SystemSettel.SystemSettel683;
@@ -2059,7 +2059,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesBs_1.SetNameValue(SystemSettel.SystemSettel684);
 				refShapeLinesBs_1.Items.Add(itemRefShapeLinesBs_1);
 				itemRefShapeLinesBs_1 = refShapeLinesBs_1.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_1.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1708);
+				itemRefShapeLinesBs_1.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1708);
 				itemRefShapeLinesBs_1.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_1712);
 				itemRefShapeLinesBs_1.ColorIndex = SystemSettel.SystemSettel685;
 				itemRefShapeLinesBs_1.BorderLineKindIndex = SystemSettel.SystemSettel686;
@@ -2104,14 +2104,14 @@ namespace Lanvemex.Components.Data.Templates
 			{
 				// Existing second shape, extended with two border highlights and a new set of
 				// lines and marks. This branch adds no colours.
-				ISingleShape singleShapeCsBs_1 = shapeSizeBs_0.SingleShapes.FirstOrDefault(singleShape => singleShape.InputType.Key == X.TelrozoTempMdlCsRes_2854);
+				ISingleShape singleShapeCsBs_1 = shapeSizeBs_0.SingleShapes.FirstOrDefault(singleShape => singleShape.ShapeInputType.Key == X.TelrozoTempMdlCsRes_2854);
 				IShapeElement shapeElementBs_1 = singleShapeCsBs_1.ShapeElement;
 				Key16 keyBs_1 = shapeElementBs_1.ShapeColors.FirstOrDefault(color => color.Key % X.TelrozoTempMdlCsRes_2858 == X.TelrozoTempMdlCsRes_2862);
 				shapeElementBs_1.SetBorderHighlighting(new Key16((ushort)SystemSettel.SystemSettel711), keyBs_1, X.TelrozoTempMdlCsRes_1787 != SystemSettel.SystemSettel676);
 				shapeElementBs_1.SetBorderHighlighting(new Key16((ushort)SystemSettel.SystemSettel712), keyBs_1, X.TelrozoTempMdlCsRes_1788 != SystemSettel.SystemSettel676);
 				ITableRefShapeLine refShapeLinesCsBs_1 = singleShapeCsBs_1.RefShapeLine;
 				ITableItemRefShapeLine itemRefShapeLinesCsBs_1 = refShapeLinesCsBs_1.CreateItemRefShapeLine();
-				itemRefShapeLinesCsBs_1.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1789);
+				itemRefShapeLinesCsBs_1.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1789);
 				itemRefShapeLinesCsBs_1.ColorIndex = SystemSettel.SystemSettel713;
 				itemRefShapeLinesCsBs_1.BorderLineKindIndex = SystemSettel.SystemSettel714;
 				itemRefShapeLinesCsBs_1.BorderSizeIndex = SystemSettel.SystemSettel715;
@@ -2122,7 +2122,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesCsBs_1.SetNameValue(SystemSettel.SystemSettel717);
 				refShapeLinesCsBs_1.Items.Add(itemRefShapeLinesCsBs_1);
 				itemRefShapeLinesCsBs_1 = refShapeLinesCsBs_1.CreateItemRefShapeLine();
-				itemRefShapeLinesCsBs_1.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1798);
+				itemRefShapeLinesCsBs_1.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1798);
 				itemRefShapeLinesCsBs_1.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_1802);
 				itemRefShapeLinesCsBs_1.ColorIndex = SystemSettel.SystemSettel718;
 				itemRefShapeLinesCsBs_1.BorderLineKindIndex = SystemSettel.SystemSettel719;
@@ -2134,7 +2134,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesCsBs_1.SetNameValue(SystemSettel.SystemSettel721);
 				refShapeLinesCsBs_1.Items.Add(itemRefShapeLinesCsBs_1);
 				itemRefShapeLinesCsBs_1 = refShapeLinesCsBs_1.CreateItemRefShapeLine();
-				itemRefShapeLinesCsBs_1.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1813);
+				itemRefShapeLinesCsBs_1.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1813);
 				itemRefShapeLinesCsBs_1.ColorIndex = SystemSettel.SystemSettel722;
 				itemRefShapeLinesCsBs_1.BorderLineKindIndex = SystemSettel.SystemSettel723;
 				itemRefShapeLinesCsBs_1.BorderSizeIndex = SystemSettel.SystemSettel724;
@@ -2146,7 +2146,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesCsBs_1.SetNameValue(SystemSettel.SystemSettel725);
 				refShapeLinesCsBs_1.Items.Add(itemRefShapeLinesCsBs_1);
 				itemRefShapeLinesCsBs_1 = refShapeLinesCsBs_1.CreateItemRefShapeLine();
-				itemRefShapeLinesCsBs_1.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1824);
+				itemRefShapeLinesCsBs_1.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1824);
 				itemRefShapeLinesCsBs_1.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_1828);
 				itemRefShapeLinesCsBs_1.ColorIndex = SystemSettel.SystemSettel726;
 				itemRefShapeLinesCsBs_1.BorderLineKindIndex = SystemSettel.SystemSettel727;
@@ -2189,12 +2189,12 @@ namespace Lanvemex.Components.Data.Templates
 			}
 
 			// Third single shape. It gets six colours when it is created.
-			if (!shapeSizeBs_0.SingleShapes.Any(singleShape => singleShape.InputType.Key == X.TelrozoTempMdlCsRes_2866))
+			if (!shapeSizeBs_0.SingleShapes.Any(singleShape => singleShape.ShapeInputType.Key == X.TelrozoTempMdlCsRes_2866))
 			{
 				ISingleShape singleShapeBs_2 = shapeData.AddNewSingleShape(shapeSizeBs_0);
 				IShapeElement shapeElementCs_4 = singleShapeBs_2.ShapeElement;
 				singleShapeBs_2.SetBorderHighlighting(X.TelrozoTempMdlCsRes_1952, X.TelrozoTempMdlCsRes_1955);
-				singleShapeBs_2.InputType = (ShapeInputType)((byte)X.TelrozoTempMdlCsRes_1958);
+				singleShapeBs_2.ShapeInputType = (ShapeInputType)((byte)X.TelrozoTempMdlCsRes_1958);
 				singleShapeBs_2.ShapeName = SystemSettel.SystemSettel807;
 				IShapeElement shapeElementCs_5 = singleShapeBs_2.CreateShapeElement();
 				shapeElementCs_5.MirrorType = (ShapeMirrorType)((byte)X.TelrozoTempMdlCsRes_1964);
@@ -2206,7 +2206,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeElementCs_5.ShapeColors.Add(new Key16((ushort)SystemSettel.SystemSettel813));
 				ITableRefShapeLine refShapeLinesBs_2 = singleShapeBs_2.RefShapeLine;
 				ITableItemRefShapeLine itemRefShapeLinesBs_2 = refShapeLinesBs_2.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_2.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1980);
+				itemRefShapeLinesBs_2.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1980);
 				itemRefShapeLinesBs_2.ColorIndex = SystemSettel.SystemSettel814;
 				itemRefShapeLinesBs_2.BorderLineKindIndex = SystemSettel.SystemSettel815;
 				itemRefShapeLinesBs_2.BorderSizeIndex = SystemSettel.SystemSettel816;
@@ -2217,7 +2217,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesBs_2.SetNameValue(SystemSettel.SystemSettel817);
 				refShapeLinesBs_2.Items.Add(itemRefShapeLinesBs_2);
 				itemRefShapeLinesBs_2 = refShapeLinesBs_2.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_2.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1987);
+				itemRefShapeLinesBs_2.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_1987);
 				itemRefShapeLinesBs_2.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_1991);
 				itemRefShapeLinesBs_2.ColorIndex = SystemSettel.SystemSettel818;
 				itemRefShapeLinesBs_2.BorderLineKindIndex = SystemSettel.SystemSettel819;
@@ -2229,7 +2229,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesBs_2.SetNameValue(SystemSettel.SystemSettel821);
 				refShapeLinesBs_2.Items.Add(itemRefShapeLinesBs_2);
 				itemRefShapeLinesBs_2 = refShapeLinesBs_2.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_2.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2002);
+				itemRefShapeLinesBs_2.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2002);
 				itemRefShapeLinesBs_2.ColorIndex = SystemSettel.SystemSettel822;
 				itemRefShapeLinesBs_2.BorderLineKindIndex = SystemSettel.SystemSettel823;
 				itemRefShapeLinesBs_2.BorderSizeIndex = SystemSettel.SystemSettel824;
@@ -2241,7 +2241,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesBs_2.SetNameValue(SystemSettel.SystemSettel825);
 				refShapeLinesBs_2.Items.Add(itemRefShapeLinesBs_2);
 				itemRefShapeLinesBs_2 = refShapeLinesBs_2.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_2.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2013);
+				itemRefShapeLinesBs_2.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2013);
 				itemRefShapeLinesBs_2.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_2017);
 				itemRefShapeLinesBs_2.ColorIndex = SystemSettel.SystemSettel826;
 				itemRefShapeLinesBs_2.BorderLineKindIndex = SystemSettel.SystemSettel827;
@@ -2285,7 +2285,7 @@ namespace Lanvemex.Components.Data.Templates
 			else
 			{
 				// Existing third shape, extended with three border highlights and three colours.
-				ISingleShape singleShapeCsBs_2 = shapeSizeBs_0.SingleShapes.FirstOrDefault(singleShape => singleShape.InputType.Key == X.TelrozoTempMdlCsRes_2870);
+				ISingleShape singleShapeCsBs_2 = shapeSizeBs_0.SingleShapes.FirstOrDefault(singleShape => singleShape.ShapeInputType.Key == X.TelrozoTempMdlCsRes_2870);
 				IShapeElement shapeElementBs_2 = singleShapeCsBs_2.ShapeElement;
 				Key16 keyBs_2 = shapeElementBs_2.ShapeColors.FirstOrDefault(color => color.Key % X.TelrozoTempMdlCsRes_2874 == X.TelrozoTempMdlCsRes_2878);
 				shapeElementBs_2.SetBorderHighlighting(new Key16((ushort)X.TelrozoTempMdlCsRes_2141), keyBs_2, X.TelrozoTempMdlCsRes_2145 != SystemSettel.SystemSettel810);
@@ -2296,7 +2296,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeElementBs_2.ShapeColors.Add(new Key16((ushort)X.TelrozoTempMdlCsRes_2164));
 				ITableRefShapeLine refShapeLinesCsBs_2 = singleShapeCsBs_2.RefShapeLine;
 				ITableItemRefShapeLine itemRefShapeLinesCsBs_2 = refShapeLinesCsBs_2.CreateItemRefShapeLine();
-				itemRefShapeLinesCsBs_2.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2166);
+				itemRefShapeLinesCsBs_2.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2166);
 				itemRefShapeLinesCsBs_2.ColorIndex = X.TelrozoTempMdlCsRes_2170;
 				itemRefShapeLinesCsBs_2.BorderLineKindIndex = X.TelrozoTempMdlCsRes_2174;
 				itemRefShapeLinesCsBs_2.BorderSizeIndex = X.TelrozoTempMdlCsRes_2178;
@@ -2307,7 +2307,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesCsBs_2.SetNameValue(SystemSettel.SystemSettel831);
 				refShapeLinesCsBs_2.Items.Add(itemRefShapeLinesCsBs_2);
 				itemRefShapeLinesCsBs_2 = refShapeLinesCsBs_2.CreateItemRefShapeLine();
-				itemRefShapeLinesCsBs_2.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2193);
+				itemRefShapeLinesCsBs_2.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2193);
 				itemRefShapeLinesCsBs_2.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_2197);
 				itemRefShapeLinesCsBs_2.ColorIndex = X.TelrozoTempMdlCsRes_2201;
 				itemRefShapeLinesCsBs_2.BorderLineKindIndex = X.TelrozoTempMdlCsRes_2205;
@@ -2319,7 +2319,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesCsBs_2.SetNameValue(SystemSettel.SystemSettel832);
 				refShapeLinesCsBs_2.Items.Add(itemRefShapeLinesCsBs_2);
 				itemRefShapeLinesCsBs_2 = refShapeLinesCsBs_2.CreateItemRefShapeLine();
-				itemRefShapeLinesCsBs_2.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2220);
+				itemRefShapeLinesCsBs_2.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2220);
 				itemRefShapeLinesCsBs_2.ColorIndex = X.TelrozoTempMdlCsRes_2224;
 				itemRefShapeLinesCsBs_2.BorderLineKindIndex = X.TelrozoTempMdlCsRes_2228;
 				itemRefShapeLinesCsBs_2.BorderSizeIndex = X.TelrozoTempMdlCsRes_2232;
@@ -2331,7 +2331,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesCsBs_2.SetNameValue(SystemSettel.SystemSettel833);
 				refShapeLinesCsBs_2.Items.Add(itemRefShapeLinesCsBs_2);
 				itemRefShapeLinesCsBs_2 = refShapeLinesCsBs_2.CreateItemRefShapeLine();
-				itemRefShapeLinesCsBs_2.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2243);
+				itemRefShapeLinesCsBs_2.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2243);
 				itemRefShapeLinesCsBs_2.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_2247);
 				itemRefShapeLinesCsBs_2.ColorIndex = X.TelrozoTempMdlCsRes_2251;
 				itemRefShapeLinesCsBs_2.BorderLineKindIndex = X.TelrozoTempMdlCsRes_2255;
@@ -2375,12 +2375,12 @@ namespace Lanvemex.Components.Data.Templates
 
 			// Fourth single shape. The create branch returns at its end, so the code after this
 			// block runs only when the shape already exists.
-			if (!shapeSizeBs_0.SingleShapes.Any(singleShape => singleShape.InputType.Key == X.TelrozoTempMdlCsRes_2882))
+			if (!shapeSizeBs_0.SingleShapes.Any(singleShape => singleShape.ShapeInputType.Key == X.TelrozoTempMdlCsRes_2882))
 			{
 				ISingleShape singleShapeBs_3 = shapeData.AddNewSingleShape(shapeSizeBs_0);
 				IShapeElement shapeElementCs_6 = singleShapeBs_3.ShapeElement;
 				singleShapeBs_3.SetBorderHighlighting(X.TelrozoTempMdlCsRes_2383, X.TelrozoTempMdlCsRes_2386);
-				singleShapeBs_3.InputType = (ShapeInputType)((byte)X.TelrozoTempMdlCsRes_2389);
+				singleShapeBs_3.ShapeInputType = (ShapeInputType)((byte)X.TelrozoTempMdlCsRes_2389);
 				singleShapeBs_3.ShapeName = SystemSettel.SystemSettel863;
 				IShapeElement shapeElementCs_7 = singleShapeBs_3.CreateShapeElement();
 				shapeElementCs_7.MirrorType = (ShapeMirrorType)((byte)X.TelrozoTempMdlCsRes_2395);
@@ -2392,7 +2392,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeElementCs_7.ShapeColors.Add(new Key16((ushort)SystemSettel.SystemSettel869));
 				ITableRefShapeLine refShapeLinesBs_3 = singleShapeBs_3.RefShapeLine;
 				ITableItemRefShapeLine itemRefShapeLinesBs_3 = refShapeLinesBs_3.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_3.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2411);
+				itemRefShapeLinesBs_3.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2411);
 				itemRefShapeLinesBs_3.ColorIndex = SystemSettel.SystemSettel870;
 				itemRefShapeLinesBs_3.BorderLineKindIndex = SystemSettel.SystemSettel871;
 				itemRefShapeLinesBs_3.BorderSizeIndex = SystemSettel.SystemSettel872;
@@ -2403,7 +2403,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesBs_3.SetNameValue(SystemSettel.SystemSettel874);
 				refShapeLinesBs_3.Items.Add(itemRefShapeLinesBs_3);
 				itemRefShapeLinesBs_3 = refShapeLinesBs_3.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_3.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2418);
+				itemRefShapeLinesBs_3.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2418);
 				itemRefShapeLinesBs_3.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_2422);
 				itemRefShapeLinesBs_3.ColorIndex = SystemSettel.SystemSettel875;
 				itemRefShapeLinesBs_3.BorderLineKindIndex = SystemSettel.SystemSettel876;
@@ -2415,7 +2415,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesBs_3.SetNameValue(SystemSettel.SystemSettel878);
 				refShapeLinesBs_3.Items.Add(itemRefShapeLinesBs_3);
 				itemRefShapeLinesBs_3 = refShapeLinesBs_3.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_3.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2433);
+				itemRefShapeLinesBs_3.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2433);
 				itemRefShapeLinesBs_3.ColorIndex = SystemSettel.SystemSettel879;
 				itemRefShapeLinesBs_3.BorderLineKindIndex = SystemSettel.SystemSettel880;
 				itemRefShapeLinesBs_3.BorderSizeIndex = SystemSettel.SystemSettel881;
@@ -2427,7 +2427,7 @@ namespace Lanvemex.Components.Data.Templates
 				itemRefShapeLinesBs_3.SetNameValue(SystemSettel.SystemSettel882);
 				refShapeLinesBs_3.Items.Add(itemRefShapeLinesBs_3);
 				itemRefShapeLinesBs_3 = refShapeLinesBs_3.CreateItemRefShapeLine();
-				itemRefShapeLinesBs_3.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2444);
+				itemRefShapeLinesBs_3.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2444);
 				itemRefShapeLinesBs_3.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_2448);
 				itemRefShapeLinesBs_3.ColorIndex = SystemSettel.SystemSettel883;
 				itemRefShapeLinesBs_3.BorderLineKindIndex = SystemSettel.SystemSettel884;
@@ -2474,7 +2474,7 @@ namespace Lanvemex.Components.Data.Templates
 
 			// Reached only when the fourth shape already exists. It is extended with three border
 			// highlights and one more set of lines and marks.
-			ISingleShape singleShapeCsBs_3 = shapeSizeBs_0.SingleShapes.FirstOrDefault(singleShape => singleShape.InputType.Key == X.TelrozoTempMdlCsRes_2886);
+			ISingleShape singleShapeCsBs_3 = shapeSizeBs_0.SingleShapes.FirstOrDefault(singleShape => singleShape.ShapeInputType.Key == X.TelrozoTempMdlCsRes_2886);
 			IShapeElement shapeElementBs_3 = singleShapeCsBs_3.ShapeElement;
 			Key16 keyBs_3 = shapeElementBs_3.ShapeColors.FirstOrDefault(color => color.Key % X.TelrozoTempMdlCsRes_2890 == X.TelrozoTempMdlCsRes_2894);
 			shapeElementBs_3.SetBorderHighlighting(new Key16((ushort)X.TelrozoTempMdlCsRes_2555), keyBs_3, X.TelrozoTempMdlCsRes_2559 != SystemSettel.SystemSettel865);
@@ -2482,7 +2482,7 @@ namespace Lanvemex.Components.Data.Templates
 			shapeElementBs_3.SetBorderHighlighting(new Key16((ushort)X.TelrozoTempMdlCsRes_2566), keyBs_3, X.TelrozoTempMdlCsRes_2567 != SystemSettel.SystemSettel865);
 			ITableRefShapeLine refShapeLinesCsBs_3 = singleShapeCsBs_3.RefShapeLine;
 			ITableItemRefShapeLine itemRefShapeLinesCsBs_3 = refShapeLinesCsBs_3.CreateItemRefShapeLine();
-			itemRefShapeLinesCsBs_3.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2570);
+			itemRefShapeLinesCsBs_3.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2570);
 			itemRefShapeLinesCsBs_3.ColorIndex = SystemSettel.SystemSettel890;
 			itemRefShapeLinesCsBs_3.BorderLineKindIndex = SystemSettel.SystemSettel891;
 			itemRefShapeLinesCsBs_3.BorderSizeIndex = SystemSettel.SystemSettel892;
@@ -2495,7 +2495,7 @@ namespace Lanvemex.Components.Data.Templates
 			itemRefShapeLinesCsBs_3.SetNameValue(SystemSettel.SystemSettel893);
 			refShapeLinesCsBs_3.Items.Add(itemRefShapeLinesCsBs_3);
 			itemRefShapeLinesCsBs_3 = refShapeLinesCsBs_3.CreateItemRefShapeLine();
-			itemRefShapeLinesCsBs_3.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2581);
+			itemRefShapeLinesCsBs_3.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2581);
 			itemRefShapeLinesCsBs_3.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_2585);
 			itemRefShapeLinesCsBs_3.ColorIndex = SystemSettel.SystemSettel894;
 			itemRefShapeLinesCsBs_3.BorderLineKindIndex = SystemSettel.SystemSettel895;
@@ -2507,7 +2507,7 @@ namespace Lanvemex.Components.Data.Templates
 			itemRefShapeLinesCsBs_3.SetNameValue(SystemSettel.SystemSettel897);
 			refShapeLinesCsBs_3.Items.Add(itemRefShapeLinesCsBs_3);
 			itemRefShapeLinesCsBs_3 = refShapeLinesCsBs_3.CreateItemRefShapeLine();
-			itemRefShapeLinesCsBs_3.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2596);
+			itemRefShapeLinesCsBs_3.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2596);
 			itemRefShapeLinesCsBs_3.ColorIndex = SystemSettel.SystemSettel898;
 			itemRefShapeLinesCsBs_3.BorderLineKindIndex = SystemSettel.SystemSettel899;
 			itemRefShapeLinesCsBs_3.BorderSizeIndex = SystemSettel.SystemSettel900;
@@ -2519,7 +2519,7 @@ namespace Lanvemex.Components.Data.Templates
 			itemRefShapeLinesCsBs_3.SetNameValue(SystemSettel.SystemSettel901);
 			refShapeLinesCsBs_3.Items.Add(itemRefShapeLinesCsBs_3);
 			itemRefShapeLinesCsBs_3 = refShapeLinesCsBs_3.CreateItemRefShapeLine();
-			itemRefShapeLinesCsBs_3.CurveType = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2607);
+			itemRefShapeLinesCsBs_3.ShapeCurveTypeForMainLine = (ShapeCurveType)((byte)X.TelrozoTempMdlCsRes_2607);
 			itemRefShapeLinesCsBs_3.LinePosition = (LineLocation)((byte)X.TelrozoTempMdlCsRes_2611);
 			itemRefShapeLinesCsBs_3.ColorIndex = SystemSettel.SystemSettel902;
 			itemRefShapeLinesCsBs_3.BorderLineKindIndex = SystemSettel.SystemSettel903;

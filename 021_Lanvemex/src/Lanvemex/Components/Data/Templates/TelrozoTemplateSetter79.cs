@@ -533,7 +533,7 @@ namespace Lanvemex.Components.Data.Templates
             // The template size is looked up by the shared dimension key. When no size has that
             // key, a new default size is created with that key, so that a second run finds it and
             // does not add another one.
-            var shapeSizes = shapeData.Sizes;
+            var shapeSizes = shapeData.ShapeSizes;
             IShapeSize oldSize = shapeSizes.FirstOrDefault(item => item.DimensionRefKey == new Guid("{d3ebdb74-c807-4923-9d95-242f6814a105}"));
             if (oldSize == null)
             {
@@ -547,7 +547,7 @@ namespace Lanvemex.Components.Data.Templates
             // The shape is found by the element key 11280, not by name. When it is missing, the
             // full shape is built. When it exists, mirror targets are replaced or added and the
             // outline lines are appended to the shape that is already there.
-            if (!oldSize.Shapes.Any(item => item.ShapeElement.GlShapeElement.Key == 11280))
+            if (!oldSize.SingleShapes.Any(item => item.ShapeElement.GlShapeElement.Key == 11280))
             {
                 // The new shape belongs to the size found or created above. Its Unit of 135345
                 // matches the grading points its lines use.
@@ -779,7 +779,7 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // This branch runs only when Any found the shape with key 11280, so FirstOrDefault
                 // returns that shape here.
-                var index = oldSize.Shapes.FirstOrDefault(item => item.ShapeElement.GlShapeElement.Key == 11280);
+                var index = oldSize.SingleShapes.FirstOrDefault(item => item.ShapeElement.GlShapeElement.Key == 11280);
                 var shape1 = index.ShapeElement;
                 // The anchor is the first mirror target whose key ends in 0. For a shape this
                 // method built, the targets are 7060 to 7069, so the anchor is 7060.
@@ -994,7 +994,7 @@ namespace Lanvemex.Components.Data.Templates
             // The second section follows the same pattern as the first, keyed by element 7070 and
             // using Unit 74527. It is checked independently, so one shape can be created while the
             // other is updated.
-            if (!oldSize.Shapes.Any(item => item.ShapeElement.GlShapeElement.Key == 7070))
+            if (!oldSize.SingleShapes.Any(item => item.ShapeElement.GlShapeElement.Key == 7070))
             {
                 var index = shapeData.Add(oldSize);
                 var element = index.Element;
@@ -1130,7 +1130,7 @@ namespace Lanvemex.Components.Data.Templates
             else
             {
                 // Any has already confirmed that shape 7070 exists, so this lookup finds it.
-                var index = oldSize.Shapes.FirstOrDefault(item => item.ShapeElement.GlShapeElement.Key == 7070);
+                var index = oldSize.SingleShapes.FirstOrDefault(item => item.ShapeElement.GlShapeElement.Key == 7070);
                 var shape1 = index.ShapeElement;
                 // For a shape built by this method, this picks 7080, the first target whose key is
                 // a multiple of 10.

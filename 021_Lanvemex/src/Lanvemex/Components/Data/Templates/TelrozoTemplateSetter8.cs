@@ -20,7 +20,7 @@ namespace Lanvemex.Components.Data.Templates
             // size-specific rows point at the same key.
             shapeData.ShapeUsageType = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
             
-            var measurementRef/* : ITableRefMeasurement */ = shapeData.TableRefMeasurement
+            var measurementRef/* : ITableRefMeasurement */ = shapeData.Grading.TableMeasurement
                /* : ITableRefMeasurement */;
             
             var tableItemRefMeasurement/* : ITableItemRefMeasurement */ = measurementRef.CreateTableItemRefMeasurement() /* : ITableItemRefMeasurement */;
@@ -42,7 +42,7 @@ namespace Lanvemex.Components.Data.Templates
             
             measurementRef.AddMeasurement(tableItemRefMeasurement);
             
-            var formulaRef/* : ITableRefFormula */ = shapeData.TableRefFormula
+            var formulaRef/* : ITableRefFormula */ = shapeData.Grading.TableFormula
                /* : ITableRefFormula */;
             
             var tableItemRefFormula/* : ITableItemRefFormula */ = formulaRef.CreateTableItemRefFormula() /* : ITableItemRefFormula */;
@@ -69,7 +69,7 @@ namespace Lanvemex.Components.Data.Templates
             formulaRef.AddFormula(tableItemRefFormula);
             
             
-            var dimensioningRef/* : ITableRefDimensioning */ = shapeData.TableRefDimensioning
+            var dimensioningRef/* : ITableRefDimensioning */ = shapeData.Grading.TableDimensioning
                /* : ITableRefDimensioning */;
             
             var tableItemRefDimensioning/* : ITableItemRefDimensioning */ = dimensioningRef.CreateTableItemRefDimensioning() /* : ITableItemRefDimensioning */;

@@ -22,7 +22,7 @@ namespace Lanvemex.Components.Data.Templates
 			// The template type is set first and unconditionally, so an existing pattern is
 			// retyped even when its shapes are only extended.
 			shapeData.TemplateType = TemplateType.KorpusMerkmalliste;
-			ITableRefDimensioning tableRefDimensioning = shapeData.TableRefDimensioning;
+			ITableRefDimensioning tableRefDimensioning = shapeData.Grading.TableDimensioning;
 			ITableItemRefDimensioning tableItemRefDimensioning = tableRefDimensioning.NewTableItemRefDimensioning();
 			tableItemRefDimensioning.ConsiderMeasures = true;
 			tableItemRefDimensioning.MeasureOffset = new DoubleValue(0.0);
@@ -250,14 +250,14 @@ namespace Lanvemex.Components.Data.Templates
 			// Shape key 1 decides between two paths. If it is missing, a full shape is built. If
 			// it is present, the existing shape only gets proportional points, two more Fcn
 			// entries and the four lines, and its mirror and input settings stay as they were.
-			if (!shapeSize.Shapes.Any((ISingleShape arg) => arg.Guid.Key == 1))
+			if (!shapeSize.SingleShapes.Any((ISingleShape arg) => arg.Guid.Key == 1))
 			{
 				ISingleShape singleShape = shapeData.NewSingleShape(shapeSize);
 				IShapeElement shapeElement = singleShape.ShapeElement;
 				// The curve constraints 3 and 4 match the main and distance line keys of the first
 				// double line below. Change them together.
 				singleShape.SetConstraintsOfTwoPoint2DCurve(3, 4);
-				singleShape.InputType = ShapeInputType.Silhouette;
+				singleShape.ShapeInputType = ShapeInputType.Silhouette;
 				singleShape.Mirror = true;
 				IShapeElement shapeElement2 = singleShape.StandardShapeElement;
 				shapeElement2.MirrorType = ShapeMirrorType.AxisYDiameter;
@@ -269,7 +269,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeElement2.AddFcn(26);
 				ITableRefShapeLine shapeLineTable = singleShape.ShapeLineTable;
 				ITableItemRefShapeLine tableItemRefShapeLine = shapeLineTable.NewTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = ShapeCurveType.DoubleLine;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
 				tableItemRefShapeLine.MainLineTableLocalKey = 3;
 				tableItemRefShapeLine.DistLineTableLocalKey = 4;
 				tableItemRefShapeLine.IndLocalKey = 1;
@@ -284,7 +284,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine.NewPoints(new Y1(-2), new X2());
 				shapeLineTable.Add(tableItemRefShapeLine);
 				tableItemRefShapeLine = shapeLineTable.NewTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = ShapeCurveType.DoubleLine;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
 				tableItemRefShapeLine.MainLineTableLocalKey = 5;
 				tableItemRefShapeLine.DistLineTableLocalKey = 6;
 				tableItemRefShapeLine.WidthMeasurementId = 31;
@@ -292,10 +292,10 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine.NewPoints(new X1(-2), new X2());
 				shapeLineTable.Add(tableItemRefShapeLine);
 				tableItemRefShapeLine = shapeLineTable.NewTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = ShapeCurveType.DoubleLine;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
 				// Lines three and four are split by location: the front line uses main/distance
 				// keys 7/8, and the back line uses 9/10.
-				tableItemRefShapeLine.LineLocation = LineLocation.Front;
+				tableItemRefShapeLine.LineLocationForMainLine = LineLocation.Front;
 				tableItemRefShapeLine.MainLineTableLocalKey = 7;
 				tableItemRefShapeLine.DistLineTableLocalKey = 8;
 				tableItemRefShapeLine.IndLocalKey = 1;
@@ -306,8 +306,8 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine.NewPoints(new de.dalranix.disys.axes.Pcy1V(-4), new X1(-2));
 				shapeLineTable.Add(tableItemRefShapeLine);
 				tableItemRefShapeLine = shapeLineTable.NewTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = ShapeCurveType.DoubleLine;
-				tableItemRefShapeLine.LineLocation = LineLocation.Back;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
+				tableItemRefShapeLine.LineLocationForMainLine = LineLocation.Back;
 				tableItemRefShapeLine.MainLineTableLocalKey = 9;
 				tableItemRefShapeLine.DistLineTableLocalKey = 10;
 				tableItemRefShapeLine.WidthMeasurementId = 41;
@@ -319,7 +319,7 @@ namespace Lanvemex.Components.Data.Templates
 			{
 				// This lookup cannot return null, because the Any check above has just failed for
 				// key 1.
-				ISingleShape singleShape2 = shapeSize.Shapes.FirstOrDefault((ISingleShape arg) => 1 == arg.Guid.Key);
+				ISingleShape singleShape2 = shapeSize.SingleShapes.FirstOrDefault((ISingleShape arg) => 1 == arg.Guid.Key);
 				IShapeElement shapeElement3 = singleShape2.StandardShapeElement;
 				// The first proportional point with an even key is used as the anchor for both new
 				// points 16 and 17. The two calls differ only in their last flag.
@@ -330,7 +330,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeElement3.AddFcn(26);
 				ITableRefShapeLine shapeLineTable2 = singleShape2.ShapeLineTable;
 				ITableItemRefShapeLine tableItemRefShapeLine2 = shapeLineTable2.NewTableItemRefShapeLine();
-				tableItemRefShapeLine2.CurveType = ShapeCurveType.DoubleLine;
+				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
 				tableItemRefShapeLine2.MainLineTableLocalKey = 3;
 				tableItemRefShapeLine2.DistLineTableLocalKey = 4;
 				tableItemRefShapeLine2.IndLocalKey = 1;
@@ -341,7 +341,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine2.NewPoints(new Y1(-2), new X2());
 				shapeLineTable2.Add(tableItemRefShapeLine2);
 				tableItemRefShapeLine2 = shapeLineTable2.NewTableItemRefShapeLine();
-				tableItemRefShapeLine2.CurveType = ShapeCurveType.DoubleLine;
+				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
 				tableItemRefShapeLine2.MainLineTableLocalKey = 5;
 				tableItemRefShapeLine2.DistLineTableLocalKey = 6;
 				tableItemRefShapeLine2.WidthMeasurementId = 31;
@@ -349,8 +349,8 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine2.NewPoints(new X1(-2), new X2());
 				shapeLineTable2.Add(tableItemRefShapeLine2);
 				tableItemRefShapeLine2 = shapeLineTable2.NewTableItemRefShapeLine();
-				tableItemRefShapeLine2.CurveType = ShapeCurveType.DoubleLine;
-				tableItemRefShapeLine2.LineLocation = LineLocation.Front;
+				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
+				tableItemRefShapeLine2.LineLocationForMainLine = LineLocation.Front;
 				tableItemRefShapeLine2.MainLineTableLocalKey = 7;
 				tableItemRefShapeLine2.DistLineTableLocalKey = 8;
 				tableItemRefShapeLine2.IndLocalKey = 1;
@@ -361,8 +361,8 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine2.NewPoints(new de.dalranix.disys.axes.Pcy1V(-4), new X1(-2));
 				shapeLineTable2.Add(tableItemRefShapeLine2);
 				tableItemRefShapeLine2 = shapeLineTable2.NewTableItemRefShapeLine();
-				tableItemRefShapeLine2.CurveType = ShapeCurveType.DoubleLine;
-				tableItemRefShapeLine2.LineLocation = LineLocation.Back;
+				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
+				tableItemRefShapeLine2.LineLocationForMainLine = LineLocation.Back;
 				tableItemRefShapeLine2.MainLineTableLocalKey = 9;
 				tableItemRefShapeLine2.DistLineTableLocalKey = 10;
 				tableItemRefShapeLine2.WidthMeasurementId = 41;
@@ -374,12 +374,12 @@ namespace Lanvemex.Components.Data.Templates
 			// 275, and the same points. Only its width measurement ids change, from 31/32/41/42 to
 			// 33/34/43/44. These are the grade and dimension points of the circle-based
 			// dimensioning items.
-			if (!shapeSize.Shapes.Any((ISingleShape arg) => arg.Guid.Key == 2))
+			if (!shapeSize.SingleShapes.Any((ISingleShape arg) => arg.Guid.Key == 2))
 			{
 				ISingleShape singleShape3 = shapeData.NewSingleShape(shapeSize);
 				IShapeElement shapeElement4 = singleShape3.ShapeElement;
 				singleShape3.SetConstraintsOfTwoPoint2DCurve(3, 4);
-				singleShape3.InputType = ShapeInputType.Silhouette;
+				singleShape3.ShapeInputType = ShapeInputType.Silhouette;
 				// Shape 2 is not mirrored, while shape 1 is. Both still get the AxisYDiameter
 				// mirror type on their standard element.
 				singleShape3.Mirror = false;
@@ -391,7 +391,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeElement5.AddFcn(26);
 				ITableRefShapeLine shapeLineTable3 = singleShape3.ShapeLineTable;
 				ITableItemRefShapeLine tableItemRefShapeLine3 = shapeLineTable3.NewTableItemRefShapeLine();
-				tableItemRefShapeLine3.CurveType = ShapeCurveType.DoubleLine;
+				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
 				tableItemRefShapeLine3.MainLineTableLocalKey = 3;
 				tableItemRefShapeLine3.DistLineTableLocalKey = 4;
 				tableItemRefShapeLine3.IndLocalKey = 1;
@@ -402,7 +402,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine3.NewPoints(new Y1(-2), new X2());
 				shapeLineTable3.Add(tableItemRefShapeLine3);
 				tableItemRefShapeLine3 = shapeLineTable3.NewTableItemRefShapeLine();
-				tableItemRefShapeLine3.CurveType = ShapeCurveType.DoubleLine;
+				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
 				tableItemRefShapeLine3.MainLineTableLocalKey = 5;
 				tableItemRefShapeLine3.DistLineTableLocalKey = 6;
 				tableItemRefShapeLine3.WidthMeasurementId = 33;
@@ -410,8 +410,8 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine3.NewPoints(new X1(-2), new X2());
 				shapeLineTable3.Add(tableItemRefShapeLine3);
 				tableItemRefShapeLine3 = shapeLineTable3.NewTableItemRefShapeLine();
-				tableItemRefShapeLine3.CurveType = ShapeCurveType.DoubleLine;
-				tableItemRefShapeLine3.LineLocation = LineLocation.Front;
+				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
+				tableItemRefShapeLine3.LineLocationForMainLine = LineLocation.Front;
 				tableItemRefShapeLine3.MainLineTableLocalKey = 7;
 				tableItemRefShapeLine3.DistLineTableLocalKey = 8;
 				tableItemRefShapeLine3.IndLocalKey = 1;
@@ -422,8 +422,8 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine3.NewPoints(new de.dalranix.disys.axes.Pcy1V(-4), new X1(-2));
 				shapeLineTable3.Add(tableItemRefShapeLine3);
 				tableItemRefShapeLine3 = shapeLineTable3.NewTableItemRefShapeLine();
-				tableItemRefShapeLine3.CurveType = ShapeCurveType.DoubleLine;
-				tableItemRefShapeLine3.LineLocation = LineLocation.Back;
+				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
+				tableItemRefShapeLine3.LineLocationForMainLine = LineLocation.Back;
 				tableItemRefShapeLine3.MainLineTableLocalKey = 9;
 				tableItemRefShapeLine3.DistLineTableLocalKey = 10;
 				tableItemRefShapeLine3.WidthMeasurementId = 43;
@@ -436,7 +436,7 @@ namespace Lanvemex.Components.Data.Templates
 			}
 			// Reached only when shape 2 already exists, because the creation branch returns. As
 			// with shape 1, the lookup is non-null here.
-			ISingleShape singleShape4 = shapeSize.Shapes.FirstOrDefault((ISingleShape arg) => 2 == arg.Guid.Key);
+			ISingleShape singleShape4 = shapeSize.SingleShapes.FirstOrDefault((ISingleShape arg) => 2 == arg.Guid.Key);
 			IShapeElement shapeElement6 = singleShape4.StandardShapeElement;
 			// This is the same even-key anchor rule as for shape 1, applied to shape 2's own
 			// proportional points.
@@ -447,7 +447,7 @@ namespace Lanvemex.Components.Data.Templates
 			shapeElement6.AddFcn(26);
 			ITableRefShapeLine shapeLineTable4 = singleShape4.ShapeLineTable;
 			ITableItemRefShapeLine tableItemRefShapeLine4 = shapeLineTable4.NewTableItemRefShapeLine();
-			tableItemRefShapeLine4.CurveType = ShapeCurveType.DoubleLine;
+			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
 			tableItemRefShapeLine4.MainLineTableLocalKey = 3;
 			tableItemRefShapeLine4.DistLineTableLocalKey = 4;
 			tableItemRefShapeLine4.IndLocalKey = 1;
@@ -458,7 +458,7 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefShapeLine4.NewPoints(new Y1(-2), new X2());
 			shapeLineTable4.Add(tableItemRefShapeLine4);
 			tableItemRefShapeLine4 = shapeLineTable4.NewTableItemRefShapeLine();
-			tableItemRefShapeLine4.CurveType = ShapeCurveType.DoubleLine;
+			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
 			tableItemRefShapeLine4.MainLineTableLocalKey = 5;
 			tableItemRefShapeLine4.DistLineTableLocalKey = 6;
 			tableItemRefShapeLine4.WidthMeasurementId = 33;
@@ -466,8 +466,8 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefShapeLine4.NewPoints(new X1(-2), new X2());
 			shapeLineTable4.Add(tableItemRefShapeLine4);
 			tableItemRefShapeLine4 = shapeLineTable4.NewTableItemRefShapeLine();
-			tableItemRefShapeLine4.CurveType = ShapeCurveType.DoubleLine;
-			tableItemRefShapeLine4.LineLocation = LineLocation.Front;
+			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
+			tableItemRefShapeLine4.LineLocationForMainLine = LineLocation.Front;
 			tableItemRefShapeLine4.MainLineTableLocalKey = 7;
 			tableItemRefShapeLine4.DistLineTableLocalKey = 8;
 			tableItemRefShapeLine4.IndLocalKey = 1;
@@ -478,8 +478,8 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefShapeLine4.NewPoints(new de.dalranix.disys.axes.Pcy1V(-4), new X1(-2));
 			shapeLineTable4.Add(tableItemRefShapeLine4);
 			tableItemRefShapeLine4 = shapeLineTable4.NewTableItemRefShapeLine();
-			tableItemRefShapeLine4.CurveType = ShapeCurveType.DoubleLine;
-			tableItemRefShapeLine4.LineLocation = LineLocation.Back;
+			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
+			tableItemRefShapeLine4.LineLocationForMainLine = LineLocation.Back;
 			tableItemRefShapeLine4.MainLineTableLocalKey = 9;
 			tableItemRefShapeLine4.DistLineTableLocalKey = 10;
 			tableItemRefShapeLine4.WidthMeasurementId = 43;

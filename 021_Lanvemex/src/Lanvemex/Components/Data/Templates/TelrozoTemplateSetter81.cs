@@ -423,7 +423,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // The polyline gets eight vectors in a fixed order. The order is the path of the
                 // marker, so reordering the keys changes the outline.
                 var polyline = shapeElement.AddPolylineVector();
-                polyline.MirrorType = ShapeMirrorType.None;
+                polyline.MirrorType = ShapeMirrorType.NotMirrored;
                 polyline.AddVector(new Key16(80));
                 polyline.AddVector(new Key16(176));
                 polyline.AddVector(new Key16(96));
@@ -437,7 +437,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // every row.
                 var tableRefShapeLine = line.ReferenceTable;
                 var tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 // BeginPoint and EndPoint are stored values with no arithmetic in this method.
                 // Values just above 100 sit next to values near 1 or 0, and sometimes slightly
                 // negative values.
@@ -451,7 +451,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 269;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 0.91652478093305312d;
                 tableItemRefShapeLine.EndPoint = 0.65081746393583007d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -462,7 +462,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 332;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 99.998100144672492d;
                 tableItemRefShapeLine.EndPoint = 0.65419047189944925d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -476,10 +476,10 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 54;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 // GroupLocation is left at its default on the first three rows, Left on the next
                 // two and Right on the last two.
-                tableItemRefShapeLine.GroupLocation = LineLocation.Left;
+                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 99.999688049313783d;
                 tableItemRefShapeLine.EndPoint = 1.0000619513706183d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -490,8 +490,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 85;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                tableItemRefShapeLine.GroupLocation = LineLocation.Left;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 0.078528881964863575d;
                 tableItemRefShapeLine.EndPoint = 0.077462537814402281d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -502,8 +502,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 328;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                tableItemRefShapeLine.GroupLocation = LineLocation.Right;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.GroupLocation = LineLocation.RightHalf;
                 tableItemRefShapeLine.BeginPoint = 100.99967359671587d;
                 tableItemRefShapeLine.EndPoint = 0.98909331452851101d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -514,8 +514,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 78;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                tableItemRefShapeLine.GroupLocation = LineLocation.Right;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.GroupLocation = LineLocation.RightHalf;
                 tableItemRefShapeLine.BeginPoint = 100.00025057974853d;
                 tableItemRefShapeLine.EndPoint = 0.99912560566574038d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -548,7 +548,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // 340 vs 332, 86 vs 85, 332 vs 328. Keep each value paired with its path.
                 var tableRefShapeLine = shape.ReferenceTable;
                 var tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 100.99875746196326000d;
                 tableItemRefShapeLine.EndPoint = -0.99987305355892404d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -559,7 +559,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 268;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 0.91652478093305312d;
                 tableItemRefShapeLine.EndPoint = 0.65081746393583007d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -570,7 +570,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 340;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 99.998100144672492d;
                 tableItemRefShapeLine.EndPoint = 0.65419047189944925d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -582,8 +582,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 54;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                tableItemRefShapeLine.GroupLocation = LineLocation.Left;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 99.999688049313783d;
                 tableItemRefShapeLine.EndPoint = 1.0000619513706183d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -594,8 +594,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 86;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                tableItemRefShapeLine.GroupLocation = LineLocation.Left;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 0.078528881964863575d;
                 tableItemRefShapeLine.EndPoint = 0.077462537814402281d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -606,8 +606,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 332;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                tableItemRefShapeLine.GroupLocation = LineLocation.Right;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.GroupLocation = LineLocation.RightHalf;
                 tableItemRefShapeLine.BeginPoint = 100.00025057974853d;
                 tableItemRefShapeLine.EndPoint = 0.99912560566574038d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -630,7 +630,7 @@ namespace Lanvemex.Components.Data.Templates {
                 line.ShapeType = ShapeInputType.Marker;
                 line.Name = new I18NString(@"EndMarker");
                 var polyline = shapeElement.AddPolylineVector();
-                polyline.MirrorType = ShapeMirrorType.None;
+                polyline.MirrorType = ShapeMirrorType.NotMirrored;
                 // The end marker uses its own eight vector keys, and its reference rows use vertex
                 // keys in the 355–399 range, not the start marker's.
                 polyline.AddVector(new Key16(94));
@@ -643,7 +643,7 @@ namespace Lanvemex.Components.Data.Templates {
                 polyline.AddVector(new Key16(53));
                 var tableRefShapeLine = line.ReferenceTable;
                 var tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 102.98302578021707d;
                 tableItemRefShapeLine.EndPoint = -0.98025196198144936d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -654,7 +654,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 272;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 0.93543094537262981d;
                 tableItemRefShapeLine.EndPoint = 0.66475325801326808d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -665,7 +665,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 336;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 101.35915044751853d;
                 tableItemRefShapeLine.EndPoint = 0.58289228028045141d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -677,8 +677,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 58;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                tableItemRefShapeLine.GroupLocation = LineLocation.Left;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 101.70332422436106d;
                 tableItemRefShapeLine.EndPoint = 0.55820493096580794d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -689,8 +689,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 93;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                tableItemRefShapeLine.GroupLocation = LineLocation.Left;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 0.089189925273238067d;
                 tableItemRefShapeLine.EndPoint = 0.084275338857324225d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -701,8 +701,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 344;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                tableItemRefShapeLine.GroupLocation = LineLocation.Right;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.GroupLocation = LineLocation.RightHalf;
                 tableItemRefShapeLine.BeginPoint = 103.50592790653498d;
                 tableItemRefShapeLine.EndPoint = 1.0663928107204607d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -713,8 +713,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 106;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                tableItemRefShapeLine.GroupLocation = LineLocation.Right;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.GroupLocation = LineLocation.RightHalf;
                 tableItemRefShapeLine.BeginPoint = 102.29882417032666d;
                 tableItemRefShapeLine.EndPoint = 1.0587984752420747d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -747,7 +747,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // 103.
                 var tableRefShapeLine = shape.ReferenceTable;
                 var tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 102.98302578021707d;
                 tableItemRefShapeLine.EndPoint = -0.98025196198144936d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -758,7 +758,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 271;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 0.93543094537262981d;
                 tableItemRefShapeLine.EndPoint = 0.66475325801326808d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -769,7 +769,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 396;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 101.35915044751853d;
                 tableItemRefShapeLine.EndPoint = 0.58289228028045141d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -781,8 +781,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 58;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                tableItemRefShapeLine.GroupLocation = LineLocation.Left;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 101.70332422436106d;
                 tableItemRefShapeLine.EndPoint = 0.55820493096580794d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -793,8 +793,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 94;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                tableItemRefShapeLine.GroupLocation = LineLocation.Left;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 0.089189925273238067d;
                 tableItemRefShapeLine.EndPoint = 0.084275338857324225d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -805,8 +805,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 336;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Straight;
-                tableItemRefShapeLine.GroupLocation = LineLocation.Right;
+                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.GroupLocation = LineLocation.RightHalf;
                 tableItemRefShapeLine.BeginPoint = 102.29882417032666d;
                 tableItemRefShapeLine.EndPoint = 1.0587984752420747d;
                 tableItemRefShapeLine.CustomCurve = 0d;

@@ -28,7 +28,7 @@ namespace Lanvemex.Components.Data.Templates
          // Dimensionings and grading points are appended on every call with no presence check.
          // Only the shapes below are guarded, so calling this twice on the same shape data adds
          // these entries twice.
-         var tableRefDimensioning = shapeData.TableRefDimensioning;
+         var tableRefDimensioning = shapeData.Grading.TableDimensioning;
          // Each dimensioning item is filled completely, including its size-specific and concrete
          // data, before it is added to the table.
          var tableItemRefDimensioning = tableRefDimensioning.NewTableItemRefDimensioning();
@@ -166,7 +166,7 @@ namespace Lanvemex.Components.Data.Templates
          // Shape 139049 is created on the first call and extended on later calls. Creation and
          // extension use different point and line keys, so both branches can apply to the same
          // shape across two calls.
-         if (!shapeSize.Shapes.Any((ISingleShape shape) => shape.Id.Key == 139049))
+         if (!shapeSize.SingleShapes.Any((ISingleShape shape) => shape.Id.Key == 139049))
          {
             var singleShape = shapeData.AppendInitialShape(shapeSize);
             var shapeElement = singleShape.ShapeElement;
@@ -224,7 +224,7 @@ namespace Lanvemex.Components.Data.Templates
          {
             // This lookup cannot return null, because the Any check above has just found a shape
             // with this key.
-            var shape = shapeSize.Shapes.FirstOrDefault((ISingleShape s) => s.Id.Key == 139049);
+            var shape = shapeSize.SingleShapes.FirstOrDefault((ISingleShape s) => s.Id.Key == 139049);
             var shapeElement3 = shape.BaseShape;
             // The new point 139091 is placed relative to the existing point 139081. The false
             // argument selects the side of it that InsertShapePoint uses. Point 139092 is then
@@ -273,7 +273,7 @@ namespace Lanvemex.Components.Data.Templates
 
          // Shape 139050 follows the same create-or-extend rule as shape 139049. It has its own
          // point keys, line keys and TableKey 139119.
-         if (!shapeSize.Shapes.Any((ISingleShape shape) => shape.Id.Key == 139050))
+         if (!shapeSize.SingleShapes.Any((ISingleShape shape) => shape.Id.Key == 139050))
          {
             var singleShape2 = shapeData.AppendInitialShape(shapeSize);
             var shapeElement4 = singleShape2.ShapeElement;
@@ -321,7 +321,7 @@ namespace Lanvemex.Components.Data.Templates
          {
             // This lookup cannot return null, because the Any check above has just found a shape
             // with this key.
-            var shape2 = shapeSize.Shapes.FirstOrDefault((ISingleShape s) => s.Id.Key == 139050);
+            var shape2 = shapeSize.SingleShapes.FirstOrDefault((ISingleShape s) => s.Id.Key == 139050);
             var shapeElement6 = shape2.BaseShape;
             // The new point 139135 is placed relative to the existing point 139124, and point
             // 139136 is appended after it. The call order fixes the point order, as for the first

@@ -37,7 +37,7 @@ namespace Lanvemex.Components.Data.Templates
 
             ITableRefFormula sizeSpecMeasurementOrFormulaTable2 = globalShape.SizeSpecificFormulas;
             ITableItemRefFormula bellyRef = sizeSpecMeasurementOrFormulaTable2.Create();
-            bellyRef.Formula = "152894";
+            bellyRef.FormulaExpression = "152894";
             // The array holds exactly six entries. Only the fourth is flagged true, and the last
             // two refer to key 0. The first four keys are the same ones the dimensionings below
             // use as sources and targets.
@@ -283,7 +283,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine = refShapeLine.Create();
                 // LineLocation is set only on the second, fourth and sixth lines (Bottom, Left and
                 // Right). The others keep whatever value Create gives them.
-                itemRefShapeLine.LineLocation = LineLocation.Bottom;
+                itemRefShapeLine.LineLocationForMainLine = LineLocation.Bottom;
                 itemRefShapeLine.GUIDKey = 153340;
                 itemRefShapeLine.PatternNameKey = 153348;
                 itemRefShapeLine.ColorGUIDKey = 153253;
@@ -311,7 +311,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLine.Add(itemRefShapeLine);
 
                 itemRefShapeLine = refShapeLine.Create();
-                itemRefShapeLine.LineLocation = LineLocation.Left;
+                itemRefShapeLine.LineLocationForMainLine = LineLocation.LeftHalf;
                 itemRefShapeLine.GUIDKey = 153379;
                 itemRefShapeLine.PatternNameKey = 153388;
                 itemRefShapeLine.DashLengthAsUInt16 = 8;
@@ -340,7 +340,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLine.Add(itemRefShapeLine);
 
                 itemRefShapeLine = refShapeLine.Create();
-                itemRefShapeLine.LineLocation = LineLocation.Right;
+                itemRefShapeLine.LineLocationForMainLine = LineLocation.RightHalf;
                 itemRefShapeLine.GUIDKey = 153421;
                 itemRefShapeLine.PatternNameKey = 153430;
                 itemRefShapeLine.DashLengthAsUInt16 = 8;
@@ -405,7 +405,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLine.Add(itemRefShapeLine);
 
                 itemRefShapeLine = refShapeLine.Create();
-                itemRefShapeLine.LineLocation = LineLocation.Bottom;
+                itemRefShapeLine.LineLocationForMainLine = LineLocation.Bottom;
                 itemRefShapeLine.GUIDKey = 153340;
                 itemRefShapeLine.PatternNameKey = 153348;
                 itemRefShapeLine.ColorGUIDKey = 153253;
@@ -433,7 +433,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLine.Add(itemRefShapeLine);
 
                 itemRefShapeLine = refShapeLine.Create();
-                itemRefShapeLine.LineLocation = LineLocation.Left;
+                itemRefShapeLine.LineLocationForMainLine = LineLocation.LeftHalf;
                 itemRefShapeLine.GUIDKey = 153379;
                 itemRefShapeLine.PatternNameKey = 153388;
                 itemRefShapeLine.DashLengthAsUInt16 = 8;
@@ -462,7 +462,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLine.Add(itemRefShapeLine);
 
                 itemRefShapeLine = refShapeLine.Create();
-                itemRefShapeLine.LineLocation = LineLocation.Right;
+                itemRefShapeLine.LineLocationForMainLine = LineLocation.RightHalf;
                 itemRefShapeLine.GUIDKey = 153421;
                 itemRefShapeLine.PatternNameKey = 153430;
                 itemRefShapeLine.DashLengthAsUInt16 = 8;

@@ -24,7 +24,7 @@ namespace Lanvemex.Components.Data.Templates
 		measurementSizeData.SizeSeriesUserId = new Guid("4a7e52e5-0610-4607-bfe0-3fd83e683b04");
 		// Values are stored as strings, not numbers. "147.8" is kept with a dot as the decimal
 		// separator.
-		measurementSizeData.Value = "147.8";
+		measurementSizeData.LengthInCm = "147.8";
 		measurementItem.SizeSpecificMeasurementOrFormulaData.Add(measurementSizeData);
 		measurementsTable.MeasurementsTableItemRefs.Add(measurementItem);
 
@@ -49,7 +49,7 @@ namespace Lanvemex.Components.Data.Templates
 		formulaSizeData.SizeSeriesUserId = new Guid("4a7e52e5-0610-4607-bfe0-3fd83e683b04");
 		// The formula text is kept in string form. F[27v] appears twice, so it is counted twice in
 		// the sum.
-		formulaSizeData.Value = "F[23v]+F[25v]+F[27v]+F[27v]";
+		formulaSizeData.LengthInCm = "F[23v]+F[25v]+F[27v]+F[27v]";
 		formulaItem.SizeSpecificMeasurementOrFormulaData.Add(formulaSizeData);
 		formulasTable.FormulaTableItemRefs.Add(formulaItem);
 
@@ -242,7 +242,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeLine.CorrectionLeft = new Measurement(57.85683f, 3.755147f);
 				shapeLinesTable.ShapeLinesTableItemRefs.Add(shapeLine);
 				shapeLine = shapeLinesTable.CreateShapeLinesTableItemRef();
-				shapeLine.LineLocation = LineLocation.Right;
+				shapeLine.LineLocationForMainLine = LineLocation.RightHalf;
 				shapeLine.RGBColorRed = (byte) 0;
 				shapeLine.RGBColorGreen = (byte) 0;
 				shapeLine.RGBColorBlue = (byte) 0;
@@ -274,7 +274,7 @@ namespace Lanvemex.Components.Data.Templates
 				// The two closing lines, 131 to 136 and 136 to 133, are border lines drawn
 				// CircleDashLong. They use a relative width of 0 and an absolute width of 1, while
 				// the solid lines use 1 and 0.2.
-				shapeLine.LineLocation = LineLocation.Left;
+				shapeLine.LineLocationForMainLine = LineLocation.LeftHalf;
 				shapeLine.RGBColorRed = (byte) 0;
 				shapeLine.RGBColorGreen = (byte) 0;
 				shapeLine.LineId = (byte) 3;
@@ -289,7 +289,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeLine.CorrectionLeft = new Measurement(57.85683f, 3.755782f);
 				shapeLinesTable.ShapeLinesTableItemRefs.Add(shapeLine);
 				shapeLine = shapeLinesTable.CreateShapeLinesTableItemRef();
-				shapeLine.LineLocation = LineLocation.Right;
+				shapeLine.LineLocationForMainLine = LineLocation.RightHalf;
 				shapeLine.RGBColorRed = (byte) 0;
 				shapeLine.RGBColorGreen = (byte) 0;
 				shapeLine.LineId = (byte) 4;
@@ -353,7 +353,7 @@ namespace Lanvemex.Components.Data.Templates
 				existingLine.CorrectionLeft = new Measurement(57.85683f, 3.755147f);
 				existingLinesTable.ShapeLinesTableItemRefs.Add(existingLine);
 				existingLine = existingLinesTable.CreateShapeLinesTableItemRef();
-				existingLine.LineLocation = LineLocation.Right;
+				existingLine.LineLocationForMainLine = LineLocation.RightHalf;
 				existingLine.RGBColorRed = (byte) 0;
 				existingLine.RGBColorGreen = (byte) 0;
 				existingLine.RGBColorBlue = (byte) 0;
@@ -380,7 +380,7 @@ namespace Lanvemex.Components.Data.Templates
 				existingLine.CorrectionLeft = new Measurement(57.85683f, 3.755417f);
 				existingLinesTable.ShapeLinesTableItemRefs.Add(existingLine);
 				existingLine = existingLinesTable.CreateShapeLinesTableItemRef();
-				existingLine.LineLocation = LineLocation.Left;
+				existingLine.LineLocationForMainLine = LineLocation.LeftHalf;
 				existingLine.RGBColorRed = (byte) 0;
 				existingLine.RGBColorGreen = (byte) 0;
 				existingLine.LineId = (byte) 3;
@@ -395,7 +395,7 @@ namespace Lanvemex.Components.Data.Templates
 				existingLine.CorrectionLeft = new Measurement(57.85683f, 3.755782f);
 				existingLinesTable.ShapeLinesTableItemRefs.Add(existingLine);
 				existingLine = existingLinesTable.CreateShapeLinesTableItemRef();
-				existingLine.LineLocation = LineLocation.Right;
+				existingLine.LineLocationForMainLine = LineLocation.RightHalf;
 				existingLine.RGBColorRed = (byte) 0;
 				existingLine.RGBColorGreen = (byte) 0;
 				existingLine.LineId = (byte) 4;

@@ -50,7 +50,7 @@ namespace Lanvemex.Components.Data.Templates
 
             ITableItemRefFormula tableItemRefFormula = tableRefFormula.SetItem();
             // The formula text is stored as it is and is not parsed here.
-            tableItemRefFormula.Formula = "184E5CB3EA75D17A";
+            tableItemRefFormula.FormulaExpression = "184E5CB3EA75D17A";
             ITableItemRefFormula tableItemRefFormula2 = tableItemRefFormula;
             // The array must hold exactly five references. All five use key 0 and are not marked
             // constant.
@@ -199,7 +199,7 @@ namespace Lanvemex.Components.Data.Templates
                 // horizontal (Hline).
                 ITableRefShapeLine shapeElements = singleShape2.LineForShapeMeasurementAndFormulaReferences;
                 ITableItemRefShapeLine tableItemRefShapeLine = shapeElements.SetItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.MType = MeasurementType.PiecePath;
                 tableItemRefShapeLine.Option = 3;
                 tableItemRefShapeLine.Property = 4;
@@ -210,7 +210,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.MrkIndex = 222.0;
                 tableItemRefShapeLine.EndMarker = 8333;
                 tableItemRefShapeLine.AddStrection = 34;
-                tableItemRefShapeLine.MainLineType = ShapeMainLineType.CutMarkL;
+                tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.CutMarkL;
                 tableItemRefShapeLine.MDepKey = 116;
                 // The line-code keys also have their low bit cleared when stored.
                 tableItemRefShapeLine.LineCode.ShapeCode.AddKeyWithLowBitRemoved(777);
@@ -223,7 +223,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Only the first line sets AddStrection and line codes, and only the second sets
                 // Location.
                 tableItemRefShapeLine = shapeElements.SetItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.Location = LineLocation.BacksideR;
                 tableItemRefShapeLine.MType = MeasurementType.PiecePath;
                 tableItemRefShapeLine.Option = 9;
@@ -234,7 +234,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.AverageCount = 13;
                 tableItemRefShapeLine.MrkIndex = 333.0;
                 tableItemRefShapeLine.EndMarker = 777;
-                tableItemRefShapeLine.MainLineType = ShapeMainLineType.CutMarkL;
+                tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.CutMarkL;
                 tableItemRefShapeLine.MDepKey = 125;   
                 tableItemRefShapeLine.LineKind = ShapeLineKind.StraightLine; 
                 tableItemRefShapeLine.RefVal = ShapeRefValue.Hline;
@@ -270,7 +270,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElement.RefKeys.AddKeyWithLowBitRemoved(108);
                 ITableRefShapeLine shapeElements = singleShape2.LineForShapeMeasurementAndFormulaReferences;
                 ITableItemRefShapeLine tableItemRefShapeLine = shapeElements.SetItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.MType = MeasurementType.PiecePath;
                 tableItemRefShapeLine.Option = 13;
                 tableItemRefShapeLine.Property = 14;
@@ -283,7 +283,7 @@ namespace Lanvemex.Components.Data.Templates
                 // becomes 13 and MrkIndex 333 becomes 1333.
                 tableItemRefShapeLine.EndMarker = 16777;
                 tableItemRefShapeLine.AddStrection = 134;
-                tableItemRefShapeLine.MainLineType = ShapeMainLineType.CutMarkL;
+                tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.CutMarkL;
                 tableItemRefShapeLine.MDepKey = 108;
                 tableItemRefShapeLine.LineCode.ShapeCode.AddKeyWithLowBitRemoved(1777);
                 tableItemRefShapeLine.LineCode.PointKeys.AddKeyWithLowBitRemoved(1888);
@@ -293,7 +293,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElements.SetItem(tableItemRefShapeLine);
             
                 tableItemRefShapeLine = shapeElements.SetItem();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.Location = LineLocation.Front;
                 tableItemRefShapeLine.MType = MeasurementType.PiecePath;
                 tableItemRefShapeLine.Option = 19;
@@ -304,7 +304,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.AverageCount = 23;
                 tableItemRefShapeLine.MrkIndex = 2333.0;
                 tableItemRefShapeLine.EndMarker = 20777;
-                tableItemRefShapeLine.MainLineType = ShapeMainLineType.CutMarkL;
+                tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.CutMarkL;
                 tableItemRefShapeLine.MDepKey = 109;   
                 tableItemRefShapeLine.LineKind = ShapeLineKind.StraightLine;
                 tableItemRefShapeLine.RefVal = ShapeRefValue.Hline;     

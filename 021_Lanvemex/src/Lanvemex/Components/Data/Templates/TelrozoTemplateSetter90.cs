@@ -192,14 +192,14 @@ namespace Lanvemex.Components.Data.Templates
                 // Basic information is set before the element and its line styles are added.
                 tmShapesSpecifiedByShapeLine.SetBasicInformation(0, 0x17D, Visibility.ALWAYS, ShapeInputType.STANDARD, 0x009F7F00);
                 var tmShapesSpecifiedByShapeLineElement = tmShapesSpecifiedByShapeLine.CreateShapeElement();
-                tmShapesSpecifiedByShapeLineElement.MirrorType = ShapeMirrorType.None;
+                tmShapesSpecifiedByShapeLineElement.MirrorType = ShapeMirrorType.NotMirrored;
                 // The four ids added here are the outline's variables.
                 tmShapesSpecifiedByShapeLineElement.AddVar(136227);
                 tmShapesSpecifiedByShapeLineElement.AddVar(136622);
                 tmShapesSpecifiedByShapeLineElement.AddVar(136581);
                 tmShapesSpecifiedByShapeLineElement.AddVar(136704);
 
-                var shapeStyleConnector = tmShapesSpecifiedByShapeLine.TableRefShapeLine;
+                var shapeStyleConnector = tmShapesSpecifiedByShapeLine.TableShapeLine;
 
                 // Four line styles are added in this order. The second and fourth are Separated
                 // lines. The third and fourth point to shape reference 0x38 instead of carrying

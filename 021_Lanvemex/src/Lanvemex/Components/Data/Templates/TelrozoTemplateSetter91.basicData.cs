@@ -111,7 +111,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Checked by identifier. A pattern with no outer fabric line gets a new shape, and one
             // that has it gets the shape extended in the else branch.
-            if (shapeSize.Shapes.Any(x => x.Identifier == Identifiers.ShapeFabricPieceOuterLine) == false)
+            if (shapeSize.SingleShapes.Any(x => x.Identifier == Identifiers.ShapeFabricPieceOuterLine) == false)
             {
                 // The new shape is added to the representative size on the pattern page given by
                 // Identifiers.PatternPageId.
@@ -119,7 +119,7 @@ namespace Lanvemex.Components.Data.Templates
                 IShapeElement shapeElement = singleShape.Outline;
                 // A zero offset places the shape at the origin of its page.
                 singleShape.OffsetPoint = new Vector2D(0.0f, 0.0f);
-                singleShape.InputType = ShapeInputType.Fabric;
+                singleShape.ShapeInputType = ShapeInputType.Fabric;
                 // Each of the three shapes gets its own mirror position. The inner line and the
                 // control point lines use different values from this one.
                 singleShape.MirrorLocationX = 135345;
@@ -144,7 +144,7 @@ namespace Lanvemex.Components.Data.Templates
                 // the table only through AddToTable, so a line that is created but never passed to
                 // AddToTable is not stored.
                 shapeLine = shapeLineTable.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 // The grey colour and full opacity are the same for all lines of all three shapes,
                 // so changing one usually means changing all 48 line blocks.
                 shapeLine.Red = 150;
@@ -169,8 +169,8 @@ namespace Lanvemex.Components.Data.Templates
                 // The second line sets its location to Left. The first and third lines leave the
                 // location at whatever AddShapeLine gives them.
                 shapeLine = shapeLineTable.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
-                shapeLine.LineLocation = ShapeLocation.Left;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine = ShapeLocation.Left;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -188,7 +188,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UiResourceName = 141935;
                 shapeLineTable.AddToTable(shapeLine);
                 shapeLine = shapeLineTable.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -210,8 +210,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineTable.AddToTable(shapeLine);
                 // The fourth line is the Right counterpart of the second line's Left.
                 shapeLine = shapeLineTable.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
-                shapeLine.LineLocation = ShapeLocation.Right;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine = ShapeLocation.Right;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -232,7 +232,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Lines five to eight use a second set of style formulas and resource names, again
                 // arranged unset, Left, unset, Right.
                 shapeLine = shapeLineTable.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -252,8 +252,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UiResourceName = 135678;
                 shapeLineTable.AddToTable(shapeLine);
                 shapeLine = shapeLineTable.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
-                shapeLine.LineLocation = ShapeLocation.Left;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine = ShapeLocation.Left;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -273,7 +273,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Lines seven and eight use a third pair of formulas, which the inner shape shares
                 // and the control point shape does not.
                 shapeLine = shapeLineTable.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -291,8 +291,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UiResourceName = 136274;
                 shapeLineTable.AddToTable(shapeLine);
                 shapeLine = shapeLineTable.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
-                shapeLine.LineLocation = ShapeLocation.Right;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine = ShapeLocation.Right;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -329,7 +329,7 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // Any() on line 72 found this shape, so FirstOrDefault returns it and not null. If
                 // several shapes share the identifier, only the first one is extended.
-                ISingleShape singleShape2 = shapeSize.Shapes.FirstOrDefault(x => x.Identifier == Identifiers.ShapeFabricPieceOuterLine);
+                ISingleShape singleShape2 = shapeSize.SingleShapes.FirstOrDefault(x => x.Identifier == Identifiers.ShapeFabricPieceOuterLine);
                 IShapeElement shapeElement2 = singleShape2.Fold;
                 // The anchor is the first fold node whose Key equals 8. If no node has key 8, this
                 // is the default Key16, and InsertNode receives that default as its anchor.
@@ -353,7 +353,7 @@ namespace Lanvemex.Components.Data.Templates
                 // New local variables are used in this branch, but each block still stores its
                 // line only through AddToTable.
                 ITableItemRefShapeLine tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.Red = 150;
                 tableItemRefShapeLine.Green = 150;
                 tableItemRefShapeLine.Blue = 150;
@@ -371,8 +371,8 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.UiResourceName = 141905;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.LineLocation = ShapeLocation.Left;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = ShapeLocation.Left;
                 tableItemRefShapeLine.Red = 150;
                 tableItemRefShapeLine.Green = 150;
                 tableItemRefShapeLine.Blue = 150;
@@ -390,7 +390,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.UiResourceName = 141935;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.Red = 150;
                 tableItemRefShapeLine.Green = 150;
                 tableItemRefShapeLine.Blue = 150;
@@ -411,8 +411,8 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.UiResourceName = 141965;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.LineLocation = ShapeLocation.Right;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = ShapeLocation.Right;
                 tableItemRefShapeLine.Red = 150;
                 tableItemRefShapeLine.Green = 150;
                 tableItemRefShapeLine.Blue = 150;
@@ -431,7 +431,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.UiResourceName = 141976;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.Red = 150;
                 tableItemRefShapeLine.Green = 150;
                 tableItemRefShapeLine.Blue = 150;
@@ -449,8 +449,8 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.UiResourceName = 135678;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.LineLocation = ShapeLocation.Left;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = ShapeLocation.Left;
                 tableItemRefShapeLine.Red = 150;
                 tableItemRefShapeLine.Green = 150;
                 tableItemRefShapeLine.Blue = 150;
@@ -468,7 +468,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.UiResourceName = 135738;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.Red = 150;
                 tableItemRefShapeLine.Green = 150;
                 tableItemRefShapeLine.Blue = 150;
@@ -486,8 +486,8 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.UiResourceName = 136274;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.LineLocation = ShapeLocation.Right;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = ShapeLocation.Right;
                 tableItemRefShapeLine.Red = 150;
                 tableItemRefShapeLine.Green = 150;
                 tableItemRefShapeLine.Blue = 150;
@@ -520,13 +520,13 @@ namespace Lanvemex.Components.Data.Templates
             }
             // The inner fabric line is handled independently of the outer one. Any mix of present
             // and missing shapes is possible, and each one takes its own branch.
-            if (shapeSize.Shapes.Any(x => x.Identifier == Identifiers.ShapeFabricPieceInnerLine) == false)
+            if (shapeSize.SingleShapes.Any(x => x.Identifier == Identifiers.ShapeFabricPieceInnerLine) == false)
             {
                 // Created on the same size and page as the outer shape.
                 ISingleShape singleShape3 = shapeSize.AddSingleShape(shapeData, Identifiers.ShapeFabricPieceInnerLine, Identifiers.PatternPageId);
                 IShapeElement shapeElement3 = singleShape3.Outline;
                 singleShape3.OffsetPoint = new Vector2D(0.0f, 0.0f);
-                singleShape3.InputType = ShapeInputType.Fabric;
+                singleShape3.ShapeInputType = ShapeInputType.Fabric;
                 // The inner shape's mirror position differs from the outer shape's. All other
                 // shape-level settings are the same.
                 singleShape3.MirrorLocationX = 74527;
@@ -543,7 +543,7 @@ namespace Lanvemex.Components.Data.Templates
                 fold2.Nodes.Add(new Key16(8));
                 ITableRefShapeLine shapeLineTable3 = singleShape3.ShapeLineTable;
                 shapeLine = shapeLineTable3.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -565,8 +565,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UiResourceName = 141905;
                 shapeLineTable3.AddToTable(shapeLine);
                 shapeLine = shapeLineTable3.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
-                shapeLine.LineLocation = ShapeLocation.Left;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine = ShapeLocation.Left;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -584,7 +584,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UiResourceName = 141935;
                 shapeLineTable3.AddToTable(shapeLine);
                 shapeLine = shapeLineTable3.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -603,8 +603,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UiResourceName = 141965;
                 shapeLineTable3.AddToTable(shapeLine);
                 shapeLine = shapeLineTable3.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
-                shapeLine.LineLocation = ShapeLocation.Right;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine = ShapeLocation.Right;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -623,7 +623,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UiResourceName = 141976;
                 shapeLineTable3.AddToTable(shapeLine);
                 shapeLine = shapeLineTable3.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -643,8 +643,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UiResourceName = 135678;
                 shapeLineTable3.AddToTable(shapeLine);
                 shapeLine = shapeLineTable3.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
-                shapeLine.LineLocation = ShapeLocation.Left;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine = ShapeLocation.Left;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -662,7 +662,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UiResourceName = 135738;
                 shapeLineTable3.AddToTable(shapeLine);
                 shapeLine = shapeLineTable3.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -682,8 +682,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UiResourceName = 136274;
                 shapeLineTable3.AddToTable(shapeLine);
                 shapeLine = shapeLineTable3.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
-                shapeLine.LineLocation = ShapeLocation.Right;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine = ShapeLocation.Right;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -717,7 +717,7 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // The explicit parameter type in this lambda makes no difference. It finds the
                 // first inner line shape, which the Any() check on line 424 guarantees exists.
-                ISingleShape singleShape4 = shapeSize.Shapes.FirstOrDefault((ISingleShape x) => x.Identifier == Identifiers.ShapeFabricPieceInnerLine);
+                ISingleShape singleShape4 = shapeSize.SingleShapes.FirstOrDefault((ISingleShape x) => x.Identifier == Identifiers.ShapeFabricPieceInnerLine);
                 IShapeElement shapeElement4 = singleShape4.Fold;
                 // The same rule applies as for the outer shape: the anchor is the first node with
                 // Key 8, or the default Key16 if there is none.
@@ -735,7 +735,7 @@ namespace Lanvemex.Components.Data.Templates
                 // branch, including the inner descriptions.
                 ITableRefShapeLine shapeLineTable4 = singleShape4.ShapeLineTable;
                 ITableItemRefShapeLine tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine2.Red = 150;
                 tableItemRefShapeLine2.Green = 150;
                 tableItemRefShapeLine2.Blue = 150;
@@ -753,8 +753,8 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.UiResourceName = 141905;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine2.LineLocation = ShapeLocation.Left;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine2.LineLocationForMainLine = ShapeLocation.Left;
                 tableItemRefShapeLine2.Red = 150;
                 tableItemRefShapeLine2.Green = 150;
                 tableItemRefShapeLine2.Blue = 150;
@@ -772,7 +772,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.UiResourceName = 141935;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine2.Red = 150;
                 tableItemRefShapeLine2.Green = 150;
                 tableItemRefShapeLine2.Blue = 150;
@@ -791,8 +791,8 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.UiResourceName = 141965;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine2.LineLocation = ShapeLocation.Right;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine2.LineLocationForMainLine = ShapeLocation.Right;
                 tableItemRefShapeLine2.Red = 150;
                 tableItemRefShapeLine2.Green = 150;
                 tableItemRefShapeLine2.Blue = 150;
@@ -811,7 +811,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.UiResourceName = 141976;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine2.Red = 150;
                 tableItemRefShapeLine2.Green = 150;
                 tableItemRefShapeLine2.Blue = 150;
@@ -829,8 +829,8 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.UiResourceName = 135678;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine2.LineLocation = ShapeLocation.Left;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine2.LineLocationForMainLine = ShapeLocation.Left;
                 tableItemRefShapeLine2.Red = 150;
                 tableItemRefShapeLine2.Green = 150;
                 tableItemRefShapeLine2.Blue = 150;
@@ -848,7 +848,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.UiResourceName = 135738;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine2.Red = 150;
                 tableItemRefShapeLine2.Green = 150;
                 tableItemRefShapeLine2.Blue = 150;
@@ -866,8 +866,8 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.UiResourceName = 136274;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
-                tableItemRefShapeLine2.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine2.LineLocation = ShapeLocation.Right;
+                tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine2.LineLocationForMainLine = ShapeLocation.Right;
                 tableItemRefShapeLine2.Red = 150;
                 tableItemRefShapeLine2.Green = 150;
                 tableItemRefShapeLine2.Blue = 150;
@@ -897,13 +897,13 @@ namespace Lanvemex.Components.Data.Templates
             }
             // The control point lines are checked last. The creation branch returns at its end, so
             // the extension code after this if block runs only when the shape already existed.
-            if (shapeSize.Shapes.Any(x => x.Identifier == Identifiers.ShapeControlPointLines) == false)
+            if (shapeSize.SingleShapes.Any(x => x.Identifier == Identifiers.ShapeControlPointLines) == false)
             {
                 // Created on the representative size and page, the same as the fabric lines.
                 ISingleShape singleShape5 = shapeSize.AddSingleShape(shapeData, Identifiers.ShapeControlPointLines, Identifiers.PatternPageId);
                 IShapeElement shapeElement5 = singleShape5.Outline;
                 singleShape5.OffsetPoint = new Vector2D(0.0f, 0.0f);
-                singleShape5.InputType = ShapeInputType.Fabric;
+                singleShape5.ShapeInputType = ShapeInputType.Fabric;
                 // The control point shape's mirror position differs from the outer and inner
                 // shapes'.
                 singleShape5.MirrorLocationX = 136733;
@@ -920,7 +920,7 @@ namespace Lanvemex.Components.Data.Templates
                 fold3.Nodes.Add(new Key16(8));
                 ITableRefShapeLine shapeLineTable5 = singleShape5.ShapeLineTable;
                 shapeLine = shapeLineTable5.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -940,8 +940,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UiResourceName = 141905;
                 shapeLineTable5.AddToTable(shapeLine);
                 shapeLine = shapeLineTable5.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
-                shapeLine.LineLocation = ShapeLocation.Left;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine = ShapeLocation.Left;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -959,7 +959,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UiResourceName = 141935;
                 shapeLineTable5.AddToTable(shapeLine);
                 shapeLine = shapeLineTable5.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -978,8 +978,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.UiResourceName = 141965;
                 shapeLineTable5.AddToTable(shapeLine);
                 shapeLine = shapeLineTable5.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
-                shapeLine.LineLocation = ShapeLocation.Right;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine = ShapeLocation.Right;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -1000,7 +1000,7 @@ namespace Lanvemex.Components.Data.Templates
                 // The fifth line differs from the fabric shapes. Its formula is 135938 instead of
                 // 135659, and its location is left unset.
                 shapeLine = shapeLineTable5.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -1020,7 +1020,7 @@ namespace Lanvemex.Components.Data.Templates
                 // The sixth line has no location set. In the fabric shapes the sixth line is Left.
                 // Its formula, 136285, is also used by none of the fabric shapes.
                 shapeLine = shapeLineTable5.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -1040,8 +1040,8 @@ namespace Lanvemex.Components.Data.Templates
                 // The seventh line is Left here, where the seventh fabric line has no location
                 // set. Its resource name matches the fabric shapes' sixth line.
                 shapeLine = shapeLineTable5.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
-                shapeLine.LineLocation = ShapeLocation.Left;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine = ShapeLocation.Left;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -1061,8 +1061,8 @@ namespace Lanvemex.Components.Data.Templates
                 // The eighth line stays Right, as in the fabric shapes, but its formula, 136315,
                 // is used only by this shape.
                 shapeLine = shapeLineTable5.AddShapeLine();
-                shapeLine.CurveType = ShapeCurveType.Line;
-                shapeLine.LineLocation = ShapeLocation.Right;
+                shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                shapeLine.LineLocationForMainLine = ShapeLocation.Right;
                 shapeLine.Red = 150;
                 shapeLine.Green = 150;
                 shapeLine.Blue = 150;
@@ -1096,7 +1096,7 @@ namespace Lanvemex.Components.Data.Templates
             }
             // Reached only when the Any() check on line 776 found the shape, so this lookup is not
             // null.
-            ISingleShape singleShape6 = shapeSize.Shapes.FirstOrDefault(x => x.Identifier == Identifiers.ShapeControlPointLines);
+            ISingleShape singleShape6 = shapeSize.SingleShapes.FirstOrDefault(x => x.Identifier == Identifiers.ShapeControlPointLines);
             IShapeElement shapeElement6 = singleShape6.Fold;
             // As for the fabric shapes, a missing key 8 leaves the anchor at the default Key16.
             Key16 node3 = shapeElement6.Nodes.FirstOrDefault(x => x.Key == 8);
@@ -1114,7 +1114,7 @@ namespace Lanvemex.Components.Data.Templates
             // order of locations for lines five to eight.
             ITableRefShapeLine shapeLineTable6 = singleShape6.ShapeLineTable;
             ITableItemRefShapeLine tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
-            tableItemRefShapeLine3.CurveType = ShapeCurveType.Line;
+            tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
             tableItemRefShapeLine3.Red = 150;
             tableItemRefShapeLine3.Green = 150;
             tableItemRefShapeLine3.Blue = 150;
@@ -1132,8 +1132,8 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLine3.UiResourceName = 141905;
             shapeLineTable6.AddToTable(tableItemRefShapeLine3);
             tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
-            tableItemRefShapeLine3.CurveType = ShapeCurveType.Line;
-            tableItemRefShapeLine3.LineLocation = ShapeLocation.Left;
+            tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+            tableItemRefShapeLine3.LineLocationForMainLine = ShapeLocation.Left;
             tableItemRefShapeLine3.Red = 150;
             tableItemRefShapeLine3.Green = 150;
             tableItemRefShapeLine3.Blue = 150;
@@ -1151,7 +1151,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLine3.UiResourceName = 141935;
             shapeLineTable6.AddToTable(tableItemRefShapeLine3);
             tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
-            tableItemRefShapeLine3.CurveType = ShapeCurveType.Line;
+            tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
             tableItemRefShapeLine3.Red = 150;
             tableItemRefShapeLine3.Green = 150;
             tableItemRefShapeLine3.Blue = 150;
@@ -1170,8 +1170,8 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLine3.UiResourceName = 141965;
             shapeLineTable6.AddToTable(tableItemRefShapeLine3);
             tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
-            tableItemRefShapeLine3.CurveType = ShapeCurveType.Line;
-            tableItemRefShapeLine3.LineLocation = ShapeLocation.Right;
+            tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+            tableItemRefShapeLine3.LineLocationForMainLine = ShapeLocation.Right;
             tableItemRefShapeLine3.Red = 150;
             tableItemRefShapeLine3.Green = 150;
             tableItemRefShapeLine3.Blue = 150;
@@ -1190,7 +1190,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLine3.UiResourceName = 141976;
             shapeLineTable6.AddToTable(tableItemRefShapeLine3);
             tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
-            tableItemRefShapeLine3.CurveType = ShapeCurveType.Line;
+            tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
             tableItemRefShapeLine3.Red = 150;
             tableItemRefShapeLine3.Green = 150;
             tableItemRefShapeLine3.Blue = 150;
@@ -1210,7 +1210,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLine3.UiResourceName = 135678;
             shapeLineTable6.AddToTable(tableItemRefShapeLine3);
             tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
-            tableItemRefShapeLine3.CurveType = ShapeCurveType.Line;
+            tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
             tableItemRefShapeLine3.Red = 150;
             tableItemRefShapeLine3.Green = 150;
             tableItemRefShapeLine3.Blue = 150;
@@ -1230,8 +1230,8 @@ namespace Lanvemex.Components.Data.Templates
             // Left on the seventh line, matching this shape's creation branch and not the fabric
             // shapes.
             tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
-            tableItemRefShapeLine3.CurveType = ShapeCurveType.Line;
-            tableItemRefShapeLine3.LineLocation = ShapeLocation.Left;
+            tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+            tableItemRefShapeLine3.LineLocationForMainLine = ShapeLocation.Left;
             tableItemRefShapeLine3.Red = 150;
             tableItemRefShapeLine3.Green = 150;
             tableItemRefShapeLine3.Blue = 150;
@@ -1249,8 +1249,8 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLine3.UiResourceName = 135738;
             shapeLineTable6.AddToTable(tableItemRefShapeLine3);
             tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
-            tableItemRefShapeLine3.CurveType = ShapeCurveType.Line;
-            tableItemRefShapeLine3.LineLocation = ShapeLocation.Right;
+            tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+            tableItemRefShapeLine3.LineLocationForMainLine = ShapeLocation.Right;
             tableItemRefShapeLine3.Red = 150;
             tableItemRefShapeLine3.Green = 150;
             tableItemRefShapeLine3.Blue = 150;

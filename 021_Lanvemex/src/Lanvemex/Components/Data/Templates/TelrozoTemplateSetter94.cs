@@ -39,7 +39,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.SubvertBaseID(new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797"));
 
             //Required, MeasurementFormula
-            ITableRefFormula RefFormula = shapeData.TableRefFormula;
+            ITableRefFormula RefFormula = shapeData.Grading.TableFormula;
             // The variable is reused for all 28 formulas. Each block reassigns it from
             // AppendFormula first and then sets every property it needs, so nothing is meant to
             // carry over through the variable.
@@ -68,7 +68,7 @@ namespace Lanvemex.Components.Data.Templates
             // value is defined for this one size only.
             subsubitem.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
             // The base-size value may be negative. BrW below also uses a negative value, -4.0.
-            subsubitem.Value = -2.0;
+            subsubitem.LengthInCm = -2.0;
             // The item goes into the table only after its label, keys and size value are set.
             RefFormula.Append(item);
 
@@ -90,7 +90,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem1 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem1.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem1.Value = 16.9;
+            subsubitem1.LengthInCm = 16.9;
             RefFormula.Append(item);
 
             // Formular-Wert für BBC
@@ -108,7 +108,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem2 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem2.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem2.Value = 36.4;
+            subsubitem2.LengthInCm = 36.4;
             RefFormula.Append(item);
 
             // Formular-Wert für BBLE
@@ -126,7 +126,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem3 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem3.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem3.Value = 62.0;
+            subsubitem3.LengthInCm = 62.0;
             RefFormula.Append(item);
 
             // Formular-Wert für BShL
@@ -141,7 +141,7 @@ namespace Lanvemex.Components.Data.Templates
             subsubitem4.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
             // This is the same value, 11.6, as the ShL formula below. They are separate entries,
             // so each must be edited on its own.
-            subsubitem4.Value = 11.6;
+            subsubitem4.LengthInCm = 11.6;
             RefFormula.Append(item);
 
             // Formular-Wert für ASh
@@ -159,7 +159,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem5 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem5.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem5.Value = 41.7;
+            subsubitem5.LengthInCm = 41.7;
             RefFormula.Append(item);
 
             // Formular-Wert für FBLE
@@ -174,7 +174,7 @@ namespace Lanvemex.Components.Data.Templates
             subsubitem6.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
             // This is the same value, 62.0, as BBLE above. They are separate entries with their
             // own size data.
-            subsubitem6.Value = 62.0;
+            subsubitem6.LengthInCm = 62.0;
             RefFormula.Append(item);
 
             // Formular-Wert für AshL
@@ -187,7 +187,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem7 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem7.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem7.Value = 20.0;
+            subsubitem7.LengthInCm = 20.0;
             RefFormula.Append(item);
 
             // Formular-Wert für BFC
@@ -200,7 +200,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem8 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem8.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem8.Value = 17.4;
+            subsubitem8.LengthInCm = 17.4;
             RefFormula.Append(item);
 
             // Formular-Wert für FBW
@@ -217,7 +217,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem9 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem9.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem9.Value = 17.0;
+            subsubitem9.LengthInCm = 17.0;
             RefFormula.Append(item);
 
             // Formular-Wert für BrL
@@ -230,7 +230,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem10 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem10.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem10.Value = 7.6;
+            subsubitem10.LengthInCm = 7.6;
             RefFormula.Append(item);
 
             // Formular-Wert für BV
@@ -249,7 +249,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem11 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem11.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem11.Value = 4.5;
+            subsubitem11.LengthInCm = 4.5;
             RefFormula.Append(item);
 
             // Formular-Wert für BrW
@@ -262,7 +262,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem12 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem12.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem12.Value = -4.0;
+            subsubitem12.LengthInCm = -4.0;
             RefFormula.Append(item);
 
             // Formular-Wert für NeckC
@@ -280,7 +280,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem13 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem13.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem13.Value = 40.3;
+            subsubitem13.LengthInCm = 40.3;
             RefFormula.Append(item);
 
             // Formular-Wert für NeckRL
@@ -293,7 +293,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem14 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem14.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem14.Value = 14.8;
+            subsubitem14.LengthInCm = 14.8;
             RefFormula.Append(item);
 
             // Formular-Wert für NeckW
@@ -308,7 +308,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem15 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem15.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem15.Value = 4.5;
+            subsubitem15.LengthInCm = 4.5;
             RefFormula.Append(item);
 
             // Formular-Wert für NeckL
@@ -321,7 +321,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem16 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem16.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem16.Value = 6.5;
+            subsubitem16.LengthInCm = 6.5;
             RefFormula.Append(item);
 
             // Formular-Wert für NeckVL
@@ -334,7 +334,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem17 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem17.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem17.Value = 12.3;
+            subsubitem17.LengthInCm = 12.3;
             RefFormula.Append(item);
 
             // Formular-Wert für FSh
@@ -353,7 +353,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem18 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem18.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem18.Value = 14.4;
+            subsubitem18.LengthInCm = 14.4;
             RefFormula.Append(item);
 
             // Formular-Wert für ShL
@@ -366,7 +366,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem19 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem19.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem19.Value = 11.6;
+            subsubitem19.LengthInCm = 11.6;
             RefFormula.Append(item);
 
             // Formular-Wert für BSt
@@ -379,7 +379,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem20 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem20.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem20.Value = 0.7;
+            subsubitem20.LengthInCm = 0.7;
             RefFormula.Append(item);
 
             // Formular-Wert für FNL
@@ -394,7 +394,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem21 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem21.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem21.Value = 20.2;
+            subsubitem21.LengthInCm = 20.2;
             RefFormula.Append(item);
 
             // Formular-Wert für FNLt2
@@ -407,7 +407,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem22 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem22.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem22.Value = 15.0;
+            subsubitem22.LengthInCm = 15.0;
             RefFormula.Append(item);
 
             // Formular-Wert für FNW
@@ -420,7 +420,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem23 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem23.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem23.Value = 4.7;
+            subsubitem23.LengthInCm = 4.7;
             RefFormula.Append(item);
 
             // Formular-Wert für FNL
@@ -435,7 +435,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem24 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem24.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem24.Value = 7.3;
+            subsubitem24.LengthInCm = 7.3;
             RefFormula.Append(item);
 
             // Formular-Wert für FDL
@@ -448,7 +448,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem25 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem25.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem25.Value = 55.0;
+            subsubitem25.LengthInCm = 55.0;
             RefFormula.Append(item);
 
             // Formular-Wert für FSt
@@ -461,7 +461,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem26 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem26.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem26.Value = 1.0;
+            subsubitem26.LengthInCm = 1.0;
             RefFormula.Append(item);
 
             // Formular-Wert für StL
@@ -474,7 +474,7 @@ namespace Lanvemex.Components.Data.Templates
             item.BaseMeasurementKey = new Key16(unchecked((ushort)66254));
             ISizeSpecificMeasurementOrFormulaData subsubitem27 = item.AppendSizeSpecificMeasurementOrFormulaData();
             subsubitem27.Size = new System.Guid("bf5c992a-ab76-48c0-87c7-228cec613797");
-            subsubitem27.Value = 2.0;
+            subsubitem27.LengthInCm = 2.0;
             RefFormula.Append(item);
 
             // Required, ConcreteDimensionings

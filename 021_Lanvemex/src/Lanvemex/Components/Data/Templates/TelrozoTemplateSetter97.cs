@@ -234,7 +234,7 @@ namespace Lanvemex.Components.Data.Templates
             // Overlocking with vertical orientation couples this point to the point in row
             // SetDependentRowIdx, here row 2.
             dependency.SetDependent = (int)GradingPointDependendyKind.Overlocking;
-            dependency.SetDependendOrientation = (int)GradingPointDependencyOrientation.Vertical;
+            dependency.SetDependendOrientation = (int)GradingPointDependencyOrientation.OnVerticalAxis;
             dependency.SetDependentRowIdx = 2;
             gradeTableItem.Dependents.Add(dependency);
             gradeTableItem.ColIndex = 1;
@@ -246,7 +246,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradeTableItem.Description = "TELROZO1";
 			dependency = gradeTableItem.Create();
             dependency.SetDependent = (int)GradingPointDependendyKind.Overlocking;
-            dependency.SetDependendOrientation = (int)GradingPointDependencyOrientation.Vertical;
+            dependency.SetDependendOrientation = (int)GradingPointDependencyOrientation.OnVerticalAxis;
             dependency.SetDependentRowIdx = 3;
             gradeTableItem.Dependents.Add(dependency);
             gradeTableItem.ColIndex = 1;
@@ -258,7 +258,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradeTableItem.Description = "TELROZO2";
 			dependency = gradeTableItem.Create();
             dependency.SetDependent = (int)GradingPointDependendyKind.Overlocking;
-            dependency.SetDependendOrientation = (int)GradingPointDependencyOrientation.Vertical;
+            dependency.SetDependendOrientation = (int)GradingPointDependencyOrientation.OnVerticalAxis;
             // Point 3 is the first of the TELROZO2 pair and links to row 4, matching the TELROZO2
             // description of the HB dimension.
             dependency.SetDependentRowIdx = 4;
@@ -272,7 +272,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradeTableItem.Description = "TELROZO2";
 			dependency = gradeTableItem.Create();
             dependency.SetDependent = (int)GradingPointDependendyKind.Overlocking;
-            dependency.SetDependendOrientation = (int)GradingPointDependencyOrientation.Vertical;
+            dependency.SetDependendOrientation = (int)GradingPointDependencyOrientation.OnVerticalAxis;
             dependency.SetDependentRowIdx = 5;
             gradeTableItem.Dependents.Add(dependency);
             gradeTableItem.ColIndex = 1;
@@ -367,7 +367,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeline.CurveType = ShapeCurveType.Line;
                 // Only the third line of each new primitive is placed on the left; the matching
                 // lines in the else branches are added without a location.
-                shapeline.SetLocation(LineLocation.Left);
+                shapeline.SetLocation(LineLocation.LeftHalf);
                 shapeline.CurviveFactor = 0.0;
 				shapeline.Tension = 0.0;
                 shapeline.ToleranceTension = 0.5;
@@ -504,7 +504,7 @@ namespace Lanvemex.Components.Data.Templates
 				prim.TableShapeLines.Add(shapeline);
 				shapeline = prim.TableShapeLines.Create();
 				shapeline.CurveType = ShapeCurveType.Line;
-                shapeline.SetLocation(LineLocation.Left);
+                shapeline.SetLocation(LineLocation.LeftHalf);
                 shapeline.CurviveFactor = 0.0;
 				shapeline.Tension = 0.0;
                 shapeline.ToleranceTension = 0.5;

@@ -740,21 +740,21 @@ namespace Lanvemex.Components.Data.Templates {
 				// uses 44839 and 44840, and both parts share direction 74527.
 				singleShape.AddSpecificControlPoint(GemStrFunc.fnGemStr(44835), GemStrFunc.fnGemStr(44836));
 				// Both parts use input type 47 and mirror type 0, whether created or updated.
-				singleShape.InputType = (ShapeInputType)47;
+				singleShape.ShapeInputType = (ShapeInputType)47;
 				singleShape.Direction = GemStrFunc.fnGemStr(74527);
 				IShapeElement shapeElement = singleShape.ShapeElement;
 				shapeElement.MirrorType = (ShapeMirrorType)0;
 				// Eight main line tags. Their order is kept as written, and only the first of them
 				// is checked by the presence tests.
 				shapeElement.MainLineTags = new Key16[] { new Key16((ushort)2021), new Key16((ushort)2002), new Key16((ushort)8560), new Key16((ushort)8563), new Key16((ushort)8561), new Key16((ushort)8562), new Key16((ushort)8541), new Key16((ushort)8510) };
-				ITableRefShapeLine tableRefShapeLine1 = singleShape.TableRefShapeLine;
+				ITableRefShapeLine tableRefShapeLine1 = singleShape.TableShapeLine;
 				// Eight lines numbered 1 to 8, added in that order. Keys 8181 to 8184 go to lines
 				// 1 to 4 and 8191 to 8194 to lines 5 to 8. The update path writes the same lines
 				// to an existing part.
 				tableItemRefShapeLine = tableRefShapeLine1.AddTableItemRefShapeLine();
 				// Curve type 9 on line 1 and 32 on lines 2 and 4 go with RadiusX and RadiusY of
 				// zero. Type 0 lines do not set a radius at all.
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)9;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)9;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -766,7 +766,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 12;
 				tableItemRefShapeLine.LineNumber = 1;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				// DxMin values are single-precision roundings. 12.66999969482422 is the float
 				// nearest 12.67, and 13.130000305175779 is the float nearest 13.13.
 				tableItemRefShapeLine.DxMin = 12.66999969482422;
@@ -774,7 +774,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine1.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)32;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)32;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -784,13 +784,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 25;
 				tableItemRefShapeLine.LineNumber = 2;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 13.130000305175779;
 				tableItemRefShapeLine.Key16 = new Key16(8182);
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine1.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
 				// Line 3 alone sets LineType 2 through GetKey8LineDataLine and has no
 				// LineLocation. Lines 5 to 8 set LineLocation instead.
 				tableItemRefShapeLine.GetKey8LineDataLine().LineType = 2;
@@ -801,13 +801,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 25;
 				tableItemRefShapeLine.LineNumber = 3;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 14.130000305175779;
 				tableItemRefShapeLine.Key16 = new Key16(8183);
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine1.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)32;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)32;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -817,16 +817,16 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 12;
 				tableItemRefShapeLine.LineNumber = 4;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 15.13000011444092;
 				tableItemRefShapeLine.Key16 = new Key16(8184);
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine1.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
 				// LineLocation runs 4, 3, 1, 1 over lines 5 to 8 in both parts. These are cast
 				// from plain integers, like the other enum values here.
-				tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)4;
+				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)4;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -834,14 +834,14 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 12;
 				tableItemRefShapeLine.LineNumber = 5;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 12.17000007629395;
 				tableItemRefShapeLine.Key16 = new Key16(8191);
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine1.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-				tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)3;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)3;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -849,14 +849,14 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 25;
 				tableItemRefShapeLine.LineNumber = 6;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 15.130000305175779;
 				tableItemRefShapeLine.Key16 = new Key16(8192);
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine1.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-				tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -864,14 +864,14 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 25;
 				tableItemRefShapeLine.LineNumber = 7;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 16.13000106811523;
 				tableItemRefShapeLine.Key16 = new Key16(8193);
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine1.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-				tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -879,7 +879,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 12;
 				tableItemRefShapeLine.LineNumber = 8;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 13.17000007629395;
 				tableItemRefShapeLine.Key16 = new Key16(8194);
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
@@ -905,13 +905,13 @@ namespace Lanvemex.Components.Data.Templates {
 				// Keeps only the last six tags of the create path's list. 2021 and 2002 appear
 				// only when the part is newly created.
 				shapeElement1.MainLineTags = new Key16[] { new Key16((ushort)8560), new Key16((ushort)8563), new Key16((ushort)8561), new Key16((ushort)8562), new Key16((ushort)8541), new Key16((ushort)8510) };
-				ITableRefShapeLine tableRefShapeLine2 = singleShape1.TableRefShapeLine;
+				ITableRefShapeLine tableRefShapeLine2 = singleShape1.TableShapeLine;
 				// The update path writes the same eight lines as the create path: the same curve
 				// types, end points, DxMin values and keys 8181 to 8184 and 8191 to 8194. A change
 				// to one path has to be made in the other as well, or the part will differ
 				// depending on whether it already existed.
 				tableItemRefShapeLine = tableRefShapeLine2.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)9;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)9;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -921,13 +921,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 12;
 				tableItemRefShapeLine.LineNumber = 1;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 12.66999969482422;
 				tableItemRefShapeLine.Key16 = new Key16(8181);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine2.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)32;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)32;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -937,13 +937,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 25;
 				tableItemRefShapeLine.LineNumber = 2;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 13.130000305175779;
 				tableItemRefShapeLine.Key16 = new Key16(8182);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine2.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
 				tableItemRefShapeLine.GetKey8LineDataLine().LineType = 2;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -952,13 +952,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 25;
 				tableItemRefShapeLine.LineNumber = 3;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 14.130000305175779;
 				tableItemRefShapeLine.Key16 = new Key16(8183);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine2.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)32;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)32;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -968,14 +968,14 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 12;
 				tableItemRefShapeLine.LineNumber = 4;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 15.13000011444092;
 				tableItemRefShapeLine.Key16 = new Key16(8184);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine2.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-				tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)4;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)4;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -983,14 +983,14 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 12;
 				tableItemRefShapeLine.LineNumber = 5;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 12.17000007629395;
 				tableItemRefShapeLine.Key16 = new Key16(8191);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine2.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-				tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)3;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)3;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -998,14 +998,14 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 25;
 				tableItemRefShapeLine.LineNumber = 6;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 15.130000305175779;
 				tableItemRefShapeLine.Key16 = new Key16(8192);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine2.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-				tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -1013,14 +1013,14 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 25;
 				tableItemRefShapeLine.LineNumber = 7;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 16.13000106811523;
 				tableItemRefShapeLine.Key16 = new Key16(8193);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine2.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-				tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -1028,7 +1028,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 12;
 				tableItemRefShapeLine.LineNumber = 8;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 13.17000007629395;
 				tableItemRefShapeLine.Key16 = new Key16(8194);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
@@ -1040,7 +1040,7 @@ namespace Lanvemex.Components.Data.Templates {
 				ISingleShape singleShape2 = shapeData.AddGraphicsPrimShape(myShape);
 				IShapeElement item1 = singleShape2.ShapeElement;
 				singleShape2.AddSpecificControlPoint(GemStrFunc.fnGemStr(44839), GemStrFunc.fnGemStr(44840));
-				singleShape2.InputType = (ShapeInputType)47;
+				singleShape2.ShapeInputType = (ShapeInputType)47;
 				singleShape2.Direction = GemStrFunc.fnGemStr(74527);
 				IShapeElement shapeElement2 = singleShape2.ShapeElement;
 				shapeElement2.MirrorType = (ShapeMirrorType)0;
@@ -1048,9 +1048,9 @@ namespace Lanvemex.Components.Data.Templates {
 				// position. For example, 2037 is 2021 + 16, 8570 is 8560 + 10, 8543 is 8541 + 2
 				// and 8512 is 8510 + 2. Keep the two lists in step when editing either.
 				shapeElement2.MainLineTags = new Key16[] { new Key16((ushort)2037), new Key16((ushort)2004), new Key16((ushort)8570), new Key16((ushort)8573), new Key16((ushort)8571), new Key16((ushort)8572), new Key16((ushort)8543), new Key16((ushort)8512) };
-				ITableRefShapeLine tableRefShapeLine3 = singleShape2.TableRefShapeLine;
+				ITableRefShapeLine tableRefShapeLine3 = singleShape2.TableShapeLine;
 				tableItemRefShapeLine = tableRefShapeLine3.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)9;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)9;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -1060,7 +1060,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 12;
 				tableItemRefShapeLine.LineNumber = 1;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				// The DxMin values of the second part are those of the first part raised by about
 				// 1.01, line for line. For example, 12.67 becomes 13.68 and 15.13 becomes 16.14.
 				// Line 3 rises by 1.00, from 14.13 to 15.13.
@@ -1071,7 +1071,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine3.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)32;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)32;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -1081,13 +1081,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 25;
 				tableItemRefShapeLine.LineNumber = 2;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 14.140000343322754;
 				tableItemRefShapeLine.Key16 = new Key16(8198);
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine3.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
 				tableItemRefShapeLine.GetKey8LineDataLine().LineType = 2;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -1096,13 +1096,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 25;
 				tableItemRefShapeLine.LineNumber = 3;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 15.13000011444092;
 				tableItemRefShapeLine.Key16 = new Key16(8199);
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine3.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)32;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)32;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -1112,14 +1112,14 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 12;
 				tableItemRefShapeLine.LineNumber = 4;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 16.14000129699707;
 				tableItemRefShapeLine.Key16 = new Key16(8200);
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine3.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-				tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)4;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)4;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -1127,14 +1127,14 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 12;
 				tableItemRefShapeLine.LineNumber = 5;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 13.180000305175779;
 				tableItemRefShapeLine.Key16 = new Key16(8207);
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine3.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-				tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)3;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)3;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -1142,14 +1142,14 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 25;
 				tableItemRefShapeLine.LineNumber = 6;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 16.14000129699707;
 				tableItemRefShapeLine.Key16 = new Key16(8208);
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine3.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-				tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -1157,14 +1157,14 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 25;
 				tableItemRefShapeLine.LineNumber = 7;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 17.14000129699707;
 				tableItemRefShapeLine.Key16 = new Key16(8209);
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine3.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-				tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
@@ -1172,7 +1172,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.EndPoint.X = 1;
 				tableItemRefShapeLine.EndPoint.Y = 12;
 				tableItemRefShapeLine.LineNumber = 8;
-				tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 14.18000030517578;
 				tableItemRefShapeLine.Key16 = new Key16(8210);
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
@@ -1197,11 +1197,11 @@ namespace Lanvemex.Components.Data.Templates {
 			// Keeps only the last six tags of the second part's create-path list. 2037 and 2004
 			// appear only when the part is new.
 			shapeElement3.MainLineTags = new Key16[] { new Key16((ushort)8570), new Key16((ushort)8573), new Key16((ushort)8571), new Key16((ushort)8572), new Key16((ushort)8543), new Key16((ushort)8512) };
-			ITableRefShapeLine tableRefShapeLine4 = singleShape3.TableRefShapeLine;
+			ITableRefShapeLine tableRefShapeLine4 = singleShape3.TableShapeLine;
 			// Same eight lines as the create path for the second part, from 939 to 1060, including
 			// DxMin 13.68 on line 1 through 14.18 on line 8.
 			tableItemRefShapeLine = tableRefShapeLine4.AddTableItemRefShapeLine();
-			tableItemRefShapeLine.CurveType = (ShapeCurveType)9;
+			tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)9;
 			tableItemRefShapeLine.Length = 0;
 			tableItemRefShapeLine.Height = 0;
 			tableItemRefShapeLine.Angle = 0;
@@ -1211,13 +1211,13 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.EndPoint.X = 1;
 			tableItemRefShapeLine.EndPoint.Y = 12;
 			tableItemRefShapeLine.LineNumber = 1;
-			tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 13.680000305175781;
 			tableItemRefShapeLine.Key16 = new Key16(8197);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);
 
 			tableItemRefShapeLine = tableRefShapeLine4.AddTableItemRefShapeLine();
-			tableItemRefShapeLine.CurveType = (ShapeCurveType)32;
+			tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)32;
 			tableItemRefShapeLine.Length = 0;
 			tableItemRefShapeLine.Height = 0;
 			tableItemRefShapeLine.Angle = 0;
@@ -1227,13 +1227,13 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.EndPoint.X = 1;
 			tableItemRefShapeLine.EndPoint.Y = 25;
 			tableItemRefShapeLine.LineNumber = 2;
-			tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 14.140000343322754;
 			tableItemRefShapeLine.Key16 = new Key16(8198);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);
 
 			tableItemRefShapeLine = tableRefShapeLine4.AddTableItemRefShapeLine();
-			tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
+			tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
 			tableItemRefShapeLine.GetKey8LineDataLine().LineType = 2;
 			tableItemRefShapeLine.Length = 0;
 			tableItemRefShapeLine.Height = 0;
@@ -1242,13 +1242,13 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.EndPoint.X = 1;
 			tableItemRefShapeLine.EndPoint.Y = 25;
 			tableItemRefShapeLine.LineNumber = 3;
-			tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 15.13000011444092;
 			tableItemRefShapeLine.Key16 = new Key16(8199);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);
 
 			tableItemRefShapeLine = tableRefShapeLine4.AddTableItemRefShapeLine();
-			tableItemRefShapeLine.CurveType = (ShapeCurveType)32;
+			tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)32;
 			tableItemRefShapeLine.Length = 0;
 			tableItemRefShapeLine.Height = 0;
 			tableItemRefShapeLine.Angle = 0;
@@ -1258,14 +1258,14 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.EndPoint.X = 1;
 			tableItemRefShapeLine.EndPoint.Y = 12;
 			tableItemRefShapeLine.LineNumber = 4;
-			tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 16.14000129699707;
 			tableItemRefShapeLine.Key16 = new Key16(8200);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);
 
 			tableItemRefShapeLine = tableRefShapeLine4.AddTableItemRefShapeLine();
-			tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-			tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)4;
+			tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+			tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)4;
 			tableItemRefShapeLine.Length = 0;
 			tableItemRefShapeLine.Height = 0;
 			tableItemRefShapeLine.Angle = 0;
@@ -1273,14 +1273,14 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.EndPoint.X = 1;
 			tableItemRefShapeLine.EndPoint.Y = 12;
 			tableItemRefShapeLine.LineNumber = 5;
-			tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 13.180000305175779;
 			tableItemRefShapeLine.Key16 = new Key16(8207);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);
 
 			tableItemRefShapeLine = tableRefShapeLine4.AddTableItemRefShapeLine();
-			tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-			tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)3;
+			tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+			tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)3;
 			tableItemRefShapeLine.Length = 0;
 			tableItemRefShapeLine.Height = 0;
 			tableItemRefShapeLine.Angle = 0;
@@ -1288,14 +1288,14 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.EndPoint.X = 1;
 			tableItemRefShapeLine.EndPoint.Y = 25;
 			tableItemRefShapeLine.LineNumber = 6;
-			tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 16.14000129699707;
 			tableItemRefShapeLine.Key16 = new Key16(8208);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);
 
 			tableItemRefShapeLine = tableRefShapeLine4.AddTableItemRefShapeLine();
-			tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-			tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
+			tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+			tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 			tableItemRefShapeLine.Length = 0;
 			tableItemRefShapeLine.Height = 0;
 			tableItemRefShapeLine.Angle = 0;
@@ -1303,14 +1303,14 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.EndPoint.X = 1;
 			tableItemRefShapeLine.EndPoint.Y = 25;
 			tableItemRefShapeLine.LineNumber = 7;
-			tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 17.14000129699707;
 			tableItemRefShapeLine.Key16 = new Key16(8209);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);
 
 			tableItemRefShapeLine = tableRefShapeLine4.AddTableItemRefShapeLine();
-			tableItemRefShapeLine.CurveType = (ShapeCurveType)0;
-			tableItemRefShapeLine.LineLocation = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
+			tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+			tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 			tableItemRefShapeLine.Length = 0;
 			tableItemRefShapeLine.Height = 0;
 			tableItemRefShapeLine.Angle = 0;
@@ -1318,7 +1318,7 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.EndPoint.X = 1;
 			tableItemRefShapeLine.EndPoint.Y = 12;
 			tableItemRefShapeLine.LineNumber = 8;
-			tableItemRefShapeLine.MainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 14.18000030517578;
 			tableItemRefShapeLine.Key16 = new Key16(8210);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);

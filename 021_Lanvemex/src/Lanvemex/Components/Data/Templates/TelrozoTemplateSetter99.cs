@@ -70,7 +70,7 @@ namespace Lanvemex.Components.Data.Templates
 			// Each AddNew here creates an item that is only part of the table once the matching
 			// Add call runs. If the Add is skipped, the item is built but never stored.
 			tblDim0SizeSpecificData0 = tblDim0Data.AddNew();
-			tblDim0SizeSpecificData0.SizeListKey = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
+			tblDim0SizeSpecificData0.ShapeSizeId = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
 			tblDim0Data.SizeSpecificData.Add(tblDim0SizeSpecificData0);
 			// The three concrete rows differ only in TextSize, which runs 1, 2, 3. Their order in
 			// ConcreteDimensioningData follows the order of these Add calls.
@@ -105,7 +105,7 @@ namespace Lanvemex.Components.Data.Templates
 			ISizeSpecificDimensioningData tblDim0SizeSpecificData1;
 			IConcreteDimensioningData tblDim0SizeSpecificConDimData1;
 			tblDim0SizeSpecificData1 = tblDim0Data.AddNew();
-			tblDim0SizeSpecificData1.SizeListKey = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
+			tblDim0SizeSpecificData1.ShapeSizeId = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
 			// The second row also sets NumberDimensioningInformation and RotationInDegree to zero,
 			// which the first row leaves at whatever AddNew gives it.
 			tblDim0SizeSpecificData1.NumberDimensioningInformation = (0);
@@ -145,7 +145,7 @@ namespace Lanvemex.Components.Data.Templates
 			IGradingPointDependencyRef tblRefGPDepRef0Data;
 			tblRefGPDepRef0Data = tblRefGP0Data.TableDependencyData.AddNew();
 			tblRefGPDepRef0Data.DependencyKind = (GradingPointDependendyKind.UsedGra);
-			tblRefGPDepRef0Data.DependencyOrientation = (GradingPointDependencyOrientation.Horizontal);
+			tblRefGPDepRef0Data.DependencyOrientation = (GradingPointDependencyOrientation.OnHorizontalAxis);
 			tblRefGPDepRef0Data.ReferencedPointId = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
 			tblRefGP0Data.Dependencies.Add(tblRefGPDepRef0Data);
 			tblRefGP0Data.IsCommented = (false);
@@ -156,7 +156,7 @@ namespace Lanvemex.Components.Data.Templates
 			tblRefGP0Data.PointId = new Guid("1191e72e-3fd0-4abd-a858-fd7b56daa9dd");
 			tblRefGPDepRef0Data = tblRefGP0Data.TableDependencyData.AddNew();
 			tblRefGPDepRef0Data.DependencyKind = (GradingPointDependendyKind.UsedGra);
-			tblRefGPDepRef0Data.DependencyOrientation = (GradingPointDependencyOrientation.Horizontal);
+			tblRefGPDepRef0Data.DependencyOrientation = (GradingPointDependencyOrientation.OnHorizontalAxis);
 			tblRefGPDepRef0Data.ReferencedPointId = (new Guid("1191e72e-3fd0-4abd-a858-fd7b56daa9dd"));
 			tblRefGP0Data.Dependencies.Add(tblRefGPDepRef0Data);
 			tblRefGP0Data.IsCommented = (false);
@@ -167,7 +167,7 @@ namespace Lanvemex.Components.Data.Templates
 			tblRefGP0Data.PointId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
 			tblRefGPDepRef0Data = tblRefGP0Data.TableDependencyData.AddNew();
 			tblRefGPDepRef0Data.DependencyKind = (GradingPointDependendyKind.UsedGra);
-			tblRefGPDepRef0Data.DependencyOrientation = (GradingPointDependencyOrientation.Vertical);
+			tblRefGPDepRef0Data.DependencyOrientation = (GradingPointDependencyOrientation.OnVerticalAxis);
 			tblRefGPDepRef0Data.ReferencedPointId = (new Guid("1191e72e-3fd0-4abd-a858-fd7b56daa9dd"));
 			tblRefGP0Data.Dependencies.Add(tblRefGPDepRef0Data);
 			tblRefGP0Data.IsCommented = (false);
@@ -178,7 +178,7 @@ namespace Lanvemex.Components.Data.Templates
 			tblRefGP0Data.PointId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
 			tblRefGPDepRef0Data = tblRefGP0Data.TableDependencyData.AddNew();
 			tblRefGPDepRef0Data.DependencyKind = (GradingPointDependendyKind.DistanceHor);
-			tblRefGPDepRef0Data.DependencyOrientation = (GradingPointDependencyOrientation.Horizontal);
+			tblRefGPDepRef0Data.DependencyOrientation = (GradingPointDependencyOrientation.OnHorizontalAxis);
 			tblRefGPDepRef0Data.ReferencedPointId = (new Guid("1191e72e-3fd0-4abd-a858-fd7b56daa9dd"));
 			tblRefGP0Data.Dependencies.Add(tblRefGPDepRef0Data);
 			tblRefGP0Data.IsCommented = (false);
@@ -186,7 +186,7 @@ namespace Lanvemex.Components.Data.Templates
 
 			// The lookup goes by Guid, so a second size with the same key would be ignored and
 			// only the first match would be used.
-			IShapeSize shapeSize0 = shapeData.Sizes.FirstOrDefault(x => x.SizeKey.Keys.Size == new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
+			IShapeSize shapeSize0 = shapeData.ShapeSizes.FirstOrDefault(x => x.SizeKey.Keys.Size == new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
 			if (null == shapeSize0)
 			{
 				// Size does not exist, create a new one
@@ -214,7 +214,7 @@ namespace Lanvemex.Components.Data.Templates
 			ITableRefShapeLine tableRefShapeLine0 = singleShape0.Set<ITableRefShapeLine>();
 			ITableItemRefShapeLine shapeLineItemData0;
 			shapeLineItemData0 = tableRefShapeLine0.TableData.AddNew();
-			shapeLineItemData0.CurveType = (ShapeCurveType.KnotNameLine);
+			shapeLineItemData0.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
 			shapeLineItemData0.SizeCorrectX = (0);
 			shapeLineItemData0.SizeCorrectY = (0);
 			shapeLineItemData0.SizeCorrectLength = (0);
@@ -232,8 +232,8 @@ namespace Lanvemex.Components.Data.Templates
 			shapeLineItemData0.AnnotationElementKey = (new Key16(1272));
 			tableRefShapeLine0.TableData.Add(shapeLineItemData0);
 			shapeLineItemData0 = tableRefShapeLine0.TableData.AddNew();
-			shapeLineItemData0.CurveType = (ShapeCurveType.KnotNameLine);
-			shapeLineItemData0.LineLocation = (LineLocation.MiddleLine);
+			shapeLineItemData0.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
+			shapeLineItemData0.LineLocationForMainLine = (LineLocation.MiddleLine);
 			shapeLineItemData0.SizeCorrectX = (0);
 			shapeLineItemData0.SizeCorrectY = (0);
 			shapeLineItemData0.SizeCorrectLength = (0);
@@ -265,7 +265,7 @@ namespace Lanvemex.Components.Data.Templates
 			// The update branch appends the same two lines as the create branch. It does not
 			// remove earlier lines, so each run adds two more lines to the existing part.
 			existingLineItemData0 = existingShapeLine0.TableData.AddNew();
-			existingLineItemData0.CurveType = (ShapeCurveType.KnotNameLine);
+			existingLineItemData0.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
 			existingLineItemData0.SizeCorrectX = (0);
 			existingLineItemData0.SizeCorrectY = (0);
 			existingLineItemData0.SizeCorrectLength = (0);
@@ -280,8 +280,8 @@ namespace Lanvemex.Components.Data.Templates
 			existingLineItemData0.AnnotationElementKey = (new Key16(1272));
 			existingShapeLine0.TableData.Add(existingLineItemData0);
 			existingLineItemData0 = existingShapeLine0.TableData.AddNew();
-			existingLineItemData0.CurveType = (ShapeCurveType.KnotNameLine);
-			existingLineItemData0.LineLocation = (LineLocation.MiddleLine);
+			existingLineItemData0.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
+			existingLineItemData0.LineLocationForMainLine = (LineLocation.MiddleLine);
 			existingLineItemData0.SizeCorrectX = (0);
 			existingLineItemData0.SizeCorrectY = (0);
 			existingLineItemData0.SizeCorrectLength = (0);
@@ -315,7 +315,7 @@ namespace Lanvemex.Components.Data.Templates
 			ITableRefShapeLine tableRefShapeLine1 = singleShape1.Set<ITableRefShapeLine>();
 			ITableItemRefShapeLine shapeLineItemData1;
 			shapeLineItemData1 = tableRefShapeLine1.TableData.AddNew();
-			shapeLineItemData1.CurveType = (ShapeCurveType.KnotNameLine);
+			shapeLineItemData1.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
 			shapeLineItemData1.SizeCorrectX = (0);
 			shapeLineItemData1.SizeCorrectY = (0);
 			shapeLineItemData1.SizeCorrectLength = (0);
@@ -330,8 +330,8 @@ namespace Lanvemex.Components.Data.Templates
 			shapeLineItemData1.AnnotationElementKey = (new Key16(1272));
 			tableRefShapeLine1.TableData.Add(shapeLineItemData1);
 			shapeLineItemData1 = tableRefShapeLine1.TableData.AddNew();
-			shapeLineItemData1.CurveType = (ShapeCurveType.KnotNameLine);
-			shapeLineItemData1.LineLocation = (LineLocation.MiddleLine);
+			shapeLineItemData1.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
+			shapeLineItemData1.LineLocationForMainLine = (LineLocation.MiddleLine);
 			shapeLineItemData1.SizeCorrectX = (0);
 			shapeLineItemData1.SizeCorrectY = (0);
 			shapeLineItemData1.SizeCorrectLength = (0);
@@ -361,7 +361,7 @@ namespace Lanvemex.Components.Data.Templates
 			ITableRefShapeLine existingShapeLine1 = existingShape1.Set<ITableRefShapeLine>();
 			ITableItemRefShapeLine existingLineItemData1;
 			existingLineItemData1 = existingShapeLine1.TableData.AddNew();
-			existingLineItemData1.CurveType = (ShapeCurveType.KnotNameLine);
+			existingLineItemData1.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
 			existingLineItemData1.SizeCorrectX = (0);
 			existingLineItemData1.SizeCorrectY = (0);
 			existingLineItemData1.SizeCorrectLength = (0);
@@ -376,8 +376,8 @@ namespace Lanvemex.Components.Data.Templates
 			existingLineItemData1.AnnotationElementKey = (new Key16(1272));
 			existingShapeLine1.TableData.Add(existingLineItemData1);
 			existingLineItemData1 = existingShapeLine1.TableData.AddNew();
-			existingLineItemData1.CurveType = (ShapeCurveType.KnotNameLine);
-			existingLineItemData1.LineLocation = (LineLocation.MiddleLine);
+			existingLineItemData1.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
+			existingLineItemData1.LineLocationForMainLine = (LineLocation.MiddleLine);
 			existingLineItemData1.SizeCorrectX = (0);
 			existingLineItemData1.SizeCorrectY = (0);
 			existingLineItemData1.SizeCorrectLength = (0);

@@ -354,7 +354,7 @@ namespace Lanvemex.Components.Data.Templates
             // ConcreteDimensioning(VerticalEasy) reaches the sub-entry of that type inside the
             // size entry, and its value is set to zero.
             Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificDimensioningData isd1 = item1.NewSizeSpecificDimensioning();
-            isd1.SizeType = Lanvemex.Components.Data.WellKnownData.SizeType.Body;
+            isd1.ShapeSizeId = Lanvemex.Components.Data.WellKnownData.SizeType.Body;
             isd1.ConcreteDimensioning(Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType.VerticalEasy).DimensionValue = (double)0;
             item1.AddSizeSpecificDimensioning(isd1);
 
@@ -427,7 +427,7 @@ namespace Lanvemex.Components.Data.Templates
             // This size entry matches the one in setter 124, with VerticalEasy set to zero for the
             // Body size.
             Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificDimensioningData isd2 = firstItem.NewSizeSpecificDimensioning();
-            isd2.SizeType = Lanvemex.Components.Data.WellKnownData.SizeType.Body;
+            isd2.ShapeSizeId = Lanvemex.Components.Data.WellKnownData.SizeType.Body;
             isd2.ConcreteDimensioning(Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType.VerticalEasy).DimensionValue = (double)0;
             firstItem.AddSizeSpecificDimensioning(isd2);
 
@@ -472,7 +472,7 @@ namespace Lanvemex.Components.Data.Templates
             // Unlike the first item, this size entry gets no VerticalEasy value. Only its SizeType
             // is set before it is attached.
             Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificDimensioningData isd = item.NewSizeSpecificDimensioning();
-            isd.SizeType = Lanvemex.Components.Data.WellKnownData.SizeType.Body;
+            isd.ShapeSizeId = Lanvemex.Components.Data.WellKnownData.SizeType.Body;
             item.AddSizeSpecificDimensioning(isd);
 
             Lanvemex.Components.Data.PatternData.Tables.IConcreteDimensioningData cd2 = item.NewConcreteDimensioning();
