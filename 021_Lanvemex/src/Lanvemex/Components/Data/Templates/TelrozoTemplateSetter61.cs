@@ -19,12 +19,12 @@ namespace Lanvemex.Components.Data.Templates
         public void SetTemplateData(IShapeData shapeData)
         {
             // Check base shape
-            shapeData.Shape.CheckInputBaseShape(new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
+            shapeData.Grading.SelectedShapeSizeId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
 
             // Formula for Länge des Innenbein vorne
-            ITableRefMeasurement formulasLaengeDesInnenbeinVorneRef = shapeData.Shape.TableRefMeasurement();
+            ITableRefMeasurement formulasLaengeDesInnenbeinVorneRef = shapeData.Grading.TableMeasurement;
 
-            ITableItemRefMeasurement formulasLaengeDesInnenbeinVorneRecordDescriptionBegin = formulasLaengeDesInnenbeinVorneRef.AddTableItemRefMeasurement();
+            ITableItemRefMeasurement formulasLaengeDesInnenbeinVorneRecordDescriptionBegin = formulasLaengeDesInnenbeinVorneRef.CreateItem(formulasLaengeDesInnenbeinVorneRef.GetNextFreeMainKey()); formulasLaengeDesInnenbeinVorneRef.Add(formulasLaengeDesInnenbeinVorneRecordDescriptionBegin);
             // The expression 1 == 0 is always false, so grading checks are off for this
             // measurement.
             formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.CheckGrading = 1 == 0;
@@ -32,17 +32,17 @@ namespace Lanvemex.Components.Data.Templates
             formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.Description = "Innenbein vorne";
             formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.Description = "Innenbein vorne";
 
-            ISizeSpecificMeasurementOrFormulaData formulasLaengeDesInnenbeinVorneSSizeItem = formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.AddSizeSpecificFormula();
+            ISizeSpecificMeasurementOrFormulaData formulasLaengeDesInnenbeinVorneSSizeItem = formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.CreateSizeSpecificMeasurementOrFormulaData(); formulasLaengeDesInnenbeinVorneRecordDescriptionBegin.AddSizeSpecificMeasurementOrFormulaData(formulasLaengeDesInnenbeinVorneSSizeItem);
             formulasLaengeDesInnenbeinVorneSSizeItem.ShapeSizeId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
             // The size-specific measurement value starts at 0.
             formulasLaengeDesInnenbeinVorneSSizeItem.LengthInCm = 0;
 
-            ITableRefFormula formulasLaengeDesInnenbeinVorneRecordRecord = shapeData.Shape.TableRefFormula();
-            ITableItemRefFormula ttmpFormlaItem = formulasLaengeDesInnenbeinVorneRecordRecord.AddTableFormulaRefItem();
+            ITableRefFormula formulasLaengeDesInnenbeinVorneRecordRecord = shapeData.Grading.TableFormula;
+            ITableItemRefFormula ttmpFormlaItem = formulasLaengeDesInnenbeinVorneRecordRecord.CreateItem(formulasLaengeDesInnenbeinVorneRecordRecord.GetNextFreeMainKey()); formulasLaengeDesInnenbeinVorneRecordRecord.Add(ttmpFormlaItem);
             ttmpFormlaItem.Comment = "Länge des Innenbein vorne";
             // The formula reads two items, keys 655 and 562. The first argument 1 == 2 is always
             // false for both.
-            ttmpFormlaItem.UsedMeasurementsOrFormulas = new[]
+            ttmpFormlaItem.UsedMeasurementOrFormula = new[]
             {
                 new UsedMeasurementOrFormulaReference(1 == 2, new Key16(655)),
                 new UsedMeasurementOrFormulaReference(1 == 2, new Key16(562)),
@@ -53,26 +53,26 @@ namespace Lanvemex.Components.Data.Templates
             ttmpFormlaItem.Description = "Länge des Innenbein vorne";
             ttmpFormlaItem.Description = "Länge des Innenbein vorne";
 
-            ISizeSpecificMeasurementOrFormulaData formulasLaengeDesInnenbeinVorneRecordSSizeItem = ttmpFormlaItem.AddSizeSpecificFormula();
+            ISizeSpecificMeasurementOrFormulaData formulasLaengeDesInnenbeinVorneRecordSSizeItem = ttmpFormlaItem.CreateSizeSpecificMeasurementOrFormulaData(); ttmpFormlaItem.AddSizeSpecificMeasurementOrFormulaData(formulasLaengeDesInnenbeinVorneRecordSSizeItem);
             formulasLaengeDesInnenbeinVorneRecordSSizeItem.ShapeSizeId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
             formulasLaengeDesInnenbeinVorneRecordSSizeItem.LengthInCm = 0;
 
             // Dimensions for Inneneinbein vorne
-            ITableRefDimensioning dimensionsInneneinbeinVorneRef = shapeData.Shape.TableRefDimensioning();
+            ITableRefDimensioning dimensionsInneneinbeinVorneRef = shapeData.Grading.TableDimensioning;
 
-            ITableItemRefDimensioning dimensionsInneneinbeinVorneRecord = dimensionsInneneinbeinVorneRef.AddTableItemRefDimensioning();
+            ITableItemRefDimensioning dimensionsInneneinbeinVorneRecord = dimensionsInneneinbeinVorneRef.CreateItem(dimensionsInneneinbeinVorneRef.GetNextFreeMainKey()); dimensionsInneneinbeinVorneRef.Add(dimensionsInneneinbeinVorneRecord);
             // The dimensionings in this template set no CheckGrading and no function code. They
             // take their value through FormulaReference instead.
             dimensionsInneneinbeinVorneRecord.ExportMode = "2";
             // The name "Inneneinbein" differs from "Innenbein" used elsewhere, and it must stay as
             // written wherever this record is referenced by name.
             dimensionsInneneinbeinVorneRecord.Comment = "Inneneinbein vorne";
-            dimensionsInneneinbeinVorneRecord.DimensioningName = "Inneneinbein vorne";
+            dimensionsInneneinbeinVorneRecord.Description = "Inneneinbein vorne";
             dimensionsInneneinbeinVorneRecord.FormulaReference = "Länge des Innenbein vorne";
 
-            ISizeSpecificDimensioningData dimensionsInneneinbeinVorneSSizeItem = dimensionsInneneinbeinVorneRecord.AddSizeSpecificDimensioningData();
+            ISizeSpecificDimensioningData dimensionsInneneinbeinVorneSSizeItem = dimensionsInneneinbeinVorneRecord.CreateSizeSpecificDimensioningData(); dimensionsInneneinbeinVorneRecord.AddSizeSpecificDimensioningData(dimensionsInneneinbeinVorneSSizeItem);
             dimensionsInneneinbeinVorneSSizeItem.ShapeSizeId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
-            IConcreteDimensioningData dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond = dimensionsInneneinbeinVorneRecord.AddConcreteDimensioning();
+            IConcreteDimensioningData dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond = dimensionsInneneinbeinVorneRecord.CreateConcreteDimensioningData(); dimensionsInneneinbeinVorneRecord.AddConcreteDimensioningData(dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond);
             dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond.LabelName = "Diamond";
             dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond.WorldSheet = true;
             dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond.ValueIsNegative = false;
@@ -81,16 +81,16 @@ namespace Lanvemex.Components.Data.Templates
             dimensionsInneneinbeinVorneCConcreteDimensionItemDiamond.Value = 410;
 
             // Dimensions for Laenge
-            ITableItemRefDimensioning dimensionsLaengeRecord = dimensionsInneneinbeinVorneRef.AddTableItemRefDimensioning();
+            ITableItemRefDimensioning dimensionsLaengeRecord = dimensionsInneneinbeinVorneRef.CreateItem(dimensionsInneneinbeinVorneRef.GetNextFreeMainKey()); dimensionsInneneinbeinVorneRef.Add(dimensionsLaengeRecord);
             dimensionsLaengeRecord.ExportMode = "2";
             dimensionsLaengeRecord.Comment = "Laenge";
-            dimensionsLaengeRecord.DimensioningName = "Laenge";
+            dimensionsLaengeRecord.Description = "Laenge";
             dimensionsLaengeRecord.FormulaReference = "Länge des Innenbein vorne";
 
-            ISizeSpecificDimensioningData dimensionsLaengeSSizeItem = dimensionsLaengeRecord.AddSizeSpecificDimensioningData();
+            ISizeSpecificDimensioningData dimensionsLaengeSSizeItem = dimensionsLaengeRecord.CreateSizeSpecificDimensioningData(); dimensionsLaengeRecord.AddSizeSpecificDimensioningData(dimensionsLaengeSSizeItem);
             dimensionsLaengeSSizeItem.ShapeSizeId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
 
-            IConcreteDimensioningData dimensionsLaengeCConcreteDimensionItem = dimensionsLaengeRecord.AddConcreteDimensioning();
+            IConcreteDimensioningData dimensionsLaengeCConcreteDimensionItem = dimensionsLaengeRecord.CreateConcreteDimensioningData(); dimensionsLaengeRecord.AddConcreteDimensioningData(dimensionsLaengeCConcreteDimensionItem);
             dimensionsLaengeCConcreteDimensionItem.LabelName = "Diamond";
             dimensionsLaengeCConcreteDimensionItem.WorldSheet = true;
             dimensionsLaengeCConcreteDimensionItem.ValueIsNegative = true;
@@ -98,7 +98,7 @@ namespace Lanvemex.Components.Data.Templates
             // 40 flagged positive. A lookup by label alone cannot tell them apart.
             dimensionsLaengeCConcreteDimensionItem.Value = 20;
 
-            IConcreteDimensioningData dimensionsLaengeCConcreteDimensionItem0 = dimensionsLaengeRecord.AddConcreteDimensioning();
+            IConcreteDimensioningData dimensionsLaengeCConcreteDimensionItem0 = dimensionsLaengeRecord.CreateConcreteDimensioningData(); dimensionsLaengeRecord.AddConcreteDimensioningData(dimensionsLaengeCConcreteDimensionItem0);
             dimensionsLaengeCConcreteDimensionItem0.LabelName = "Diamond";
             dimensionsLaengeCConcreteDimensionItem0.WorldSheet = true;
             dimensionsLaengeCConcreteDimensionItem0.ValueIsNegative = false;

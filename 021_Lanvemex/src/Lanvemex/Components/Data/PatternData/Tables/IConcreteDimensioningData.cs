@@ -44,6 +44,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 StartShapeReference { get; set; }
 
         Key16 EndShapeReference { get; set; }
+
+        /// <summary>
+        /// Gets or sets the value the dimensioning shows, whether it counts as negative, the label it
+        /// is shown with, and whether it is drawn on the world sheet.
+        /// </summary>
+        double Value { get; set; }
+
+        bool ValueIsNegative { get; set; }
+
+        string LabelName { get; set; }
+
+        bool WorldSheet { get; set; }
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

@@ -98,6 +98,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         System.Guid MeasurementIndependentDecimalPlaces { get; set; }
 
         /// <summary>
+        /// Gets or sets the dimensioning's comment, its export mode, and the name of the formula it
+        /// shows.
+        /// </summary>
+        string Comment { get; set; }
+
+        string ExportMode { get; set; }
+
+        string FormulaReference { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }

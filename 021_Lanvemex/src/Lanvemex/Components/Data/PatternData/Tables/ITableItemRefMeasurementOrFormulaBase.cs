@@ -81,6 +81,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		Guid MeasurementType { get; set; }
 
 		/// <summary>
+		/// Gets or sets the item's export mode, and whether its grading is checked.
+		/// </summary>
+		string ExportMode { get; set; }
+
+		bool CheckGrading { get; set; }
+
+		/// <summary>
 		/// Read-only sequence; callers add and remove entries only through the methods below.
 		/// </summary>
 		[NotNull]
