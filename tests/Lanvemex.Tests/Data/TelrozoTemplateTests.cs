@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using System.Reflection;
+using System.Xml.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Xunit;
@@ -24,13 +26,20 @@ namespace Lanvemex.Tests.Data
         }
 
         [Fact]
-        public void ASegmentTemplateIdFindsItsSetterAndAnUnknownIdLoadsNothing()
+        public void EveryShapeTypeOfTheNewShapeDialogFindsItsSetterAndAnUnknownIdLoadsNothing()
         {
-            // the id of segment templates 40, 85 and 126 (the first by name, 126, is taken), in the form the
-            // manager is given it (Guid.ToString)
-            var setterRan = Assert.Throws<TargetInvocationException>(() => LoadTableTemplate("578113d9-f756-493b-b246-6e97a0bd3cc6"));
-            // (a type name that doesn't resolve would fail in Activator.CreateInstance instead)
-            Assert.IsNotType<ArgumentNullException>(setterRan.InnerException);
+            // The shape types the new grading shape control offers, whose Guid it hands to the manager.
+            var shapeTypes = XDocument.Load(typeof(ITemplateManager).Assembly.GetManifestResourceStream(
+                "Lanvemex.Components.UI.UserControls.ShapeGradingProperties.NewGradingShapeTemplate.xml"));
+            var ids = shapeTypes.Root.Elements().Elements().Select(e => new Guid(e.Attribute("Id").Value.Replace("gid:{", string.Empty).Replace("}", string.Empty)));
+
+            Assert.NotEmpty(ids);
+            foreach (var id in ids)
+            {
+                var setterRan = Assert.Throws<TargetInvocationException>(() => LoadTableTemplate(id.ToString()));
+                // (a type name that doesn't resolve would fail in Activator.CreateInstance instead)
+                Assert.IsNotType<ArgumentNullException>(setterRan.InnerException);
+            }
 
             Assert.False(LoadTableTemplate(Guid.NewGuid().ToString()));
         }
