@@ -68,18 +68,56 @@ namespace Lanvemex.Tests.Data
             return loaded;
         }
 
+        private static readonly string[] Tandem =
+        {
+            "create table MACH_BAS_Attribut_Tandem (Ident_Attribut_Tandem integer, Aktiv integer, Turbo_Moeglich integer, Mindestsystemabstand real, ZS_Turbo integer)",
+            "insert into MACH_BAS_Attribut_Tandem values (3, 1, 0, 12.5, 40)",
+            "create table MACH_BAS_Attribut_Tandem_ZS (Ident_Attribut_Tandem integer, Ident_Attribut_Tandem_ZS integer, ZS real, Nadelbettflaeche real)",
+            "insert into MACH_BAS_Attribut_Tandem_ZS values (3, 1, 60, 50.5)",
+            "insert into MACH_BAS_Attribut_Tandem_ZS values (3, 2, 80, 70.5)"
+        };
+
+        private static readonly string[] Stagger =
+        {
+            "create table YcStagger (YarnCarrierGroupSetting integer, FeederNo integer"
+            + string.Concat(Enumerable.Range(0, 5).Select(i => $", CarrierLeft{i} integer, CarrierRight{i} integer, ClampLeft{i} integer, ClampRight{i} integer, KnockOverLeft{i} integer, KnockOverRight{i} integer")) + ")",
+            "insert into YcStagger values (6, 16" + string.Concat(Enumerable.Range(0, 5).Select(i => $", {i}, {10 + i}, {20 + i}, {30 + i}, {40 + i}, {50 + i}")) + ")"
+        };
+
+        private IMcAttribTandem ReadTandem()
+        {
+            var query = Create("QueryData");
+            query.GetType().GetProperty("GaugePer10cm").SetValue(query, 2);
+            return (IMcAttribTandem)Create("McAttribTandem", db, 3, query);
+        }
+
+        // A change made in a transaction is undone through the attribute's own undo records: the tandem's coupling, the
+        // stagger's feeder number (recorded as a whole number).
+        [Fact]
+        public void AChangedTandemAndStaggerAreUndone()
+        {
+            CreateDatabase(Tandem.Concat(Stagger).ToArray());
+            var manager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
+            manager.Reset();
+            IMcAttribTandem tandem = ReadTandem();
+            var stagger = (IMcAttribYcStagger)Create("Machine.YcStagger", db, 6);
+            using (new TransactionUnit(TransactionId.Table_ItemAdd)) stagger.YDF = 17;
+            using (new TransactionUnit(TransactionId.Table_ItemChanged))
+            {
+                tandem.CouplingWidth = 80;
+                stagger.YDF = 20;
+            }
+
+            manager.Undo();
+            Assert.Equal(60, tandem.CouplingWidth);
+            Assert.Equal(17, stagger.YDF);
+        }
+
         [Fact]
         public void TheTandemCouplingIsReadAndAChosenCouplingIsSavedAndLoadedBack()
         {
-            CreateDatabase(
-                "create table MACH_BAS_Attribut_Tandem (Ident_Attribut_Tandem integer, Aktiv integer, Turbo_Moeglich integer, Mindestsystemabstand real, ZS_Turbo integer)",
-                "insert into MACH_BAS_Attribut_Tandem values (3, 1, 0, 12.5, 40)",
-                "create table MACH_BAS_Attribut_Tandem_ZS (Ident_Attribut_Tandem integer, Ident_Attribut_Tandem_ZS integer, ZS real, Nadelbettflaeche real)",
-                "insert into MACH_BAS_Attribut_Tandem_ZS values (3, 1, 60, 50.5)",
-                "insert into MACH_BAS_Attribut_Tandem_ZS values (3, 2, 80, 70.5)");
-            var query = Create("QueryData");
-            query.GetType().GetProperty("GaugePer10cm").SetValue(query, 2);
-            Func<IMcAttribTandem> read = () => (IMcAttribTandem)Create("McAttribTandem", db, 3, query);
+            CreateDatabase(Tandem);
+            Func<IMcAttribTandem> read = ReadTandem;
 
             IMcAttribTandem tandem = read();
             Assert.True(tandem.IsAvailable && tandem.IsEnabled);
@@ -90,7 +128,7 @@ namespace Lanvemex.Tests.Data
             Assert.Null(tandem.Save(schema, new XElement("Tandem")));
             tandem.AsynchronCouplingWidth = 10;
             Assert.Equal(40, tandem.AsynchronCouplingWidth);
-            Assert.IsType<ArgumentException>(Assert.Throws<System.Reflection.TargetInvocationException>(() => Create("McAttribTandem", db, 4, query)).InnerException);
+            Assert.IsType<ArgumentException>(Assert.Throws<System.Reflection.TargetInvocationException>(() => Create("McAttribTandem", db, 4, Create("QueryData"))).InnerException);
 
             tandem.CouplingWidth = 80;
             IMcAttribTandem loaded = SavedAndLoaded(tandem, read, "Tandem");
@@ -169,10 +207,7 @@ namespace Lanvemex.Tests.Data
         [Fact]
         public void TheStaggerOfEachTrackIsReadAndAChangedTrackIsLoadedBack()
         {
-            var columns = string.Concat(Enumerable.Range(0, 5).Select(i => $", CarrierLeft{i} integer, CarrierRight{i} integer, ClampLeft{i} integer, ClampRight{i} integer, KnockOverLeft{i} integer, KnockOverRight{i} integer"));
-            var values = string.Concat(Enumerable.Range(0, 5).Select(i => $", {i}, {10 + i}, {20 + i}, {30 + i}, {40 + i}, {50 + i}"));
-            CreateDatabase("create table YcStagger (YarnCarrierGroupSetting integer, FeederNo integer" + columns + ")",
-                           "insert into YcStagger values (6, 16" + values + ")");
+            CreateDatabase(Stagger);
             Func<IMcAttribYcStagger> read = () => (IMcAttribYcStagger)Create("Machine.YcStagger", db, 6);
 
             IMcAttribYcStagger stagger = read();
