@@ -80,7 +80,19 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         BeehiveNepProduction = 0x400000000000,
         // The needle and regionized elements that the new region dialog offers as filling (added at the end).
         Needle = 0x800000000000,
-        Regionized = 0x1000000000000
+        Regionized = 0x1000000000000,
+        // The element kinds the global status and its attribute dictionary name (added at the end).
+        DesignIntarsia = 0x2000000000000,
+        DesignSquares = 0x4000000000000,
+        JacquardPattern = 0x8000000000000,
+        ShapeBindOff = 0x10000000000000,
+        ShapeCastOn = 0x20000000000000,
+        ShapeNarrowing = 0x40000000000000,
+        ShapeSelvedge = 0x80000000000000,
+        ShapeWidening = 0x100000000000000,
+        MfrgNoTransfer = 0x200000000000000,
+        MfrgTransferLeft = 0x400000000000000,
+        DwMarkerPik = 0x800000000000000
     }
 
     /// <summary>
