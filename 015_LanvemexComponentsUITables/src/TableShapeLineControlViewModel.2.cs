@@ -71,7 +71,7 @@ namespace Lanvemex.Components.UI.Tables
 			{
 				#region Column A
 
-				columnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextTemplate)
+				columnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
 				{
 					Binding = Property.NameOf(() => dummyItem.ItemViewModel.SortIndex),
 					CellProperties =
@@ -91,7 +91,7 @@ namespace Lanvemex.Components.UI.Tables
 
 				#region Column I
 
-				columnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextTemplate)
+				columnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
 				{
 					Binding = Property.NameOf(() => dummyItem.ItemViewModel.LineLocationForMainLine),
 					CellProperties =
@@ -108,7 +108,7 @@ namespace Lanvemex.Components.UI.Tables
 
 				#region Column K
 
-				columnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextTemplate)
+				columnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
 				{
 					Binding = Property.NameOf(() => dummyItem.ItemViewModel.Key),
 					CellProperties =
@@ -134,7 +134,7 @@ namespace Lanvemex.Components.UI.Tables
 			// This colour column has no Binding of its own; its templates draw the cell. It sorts
 			// by IsUsed, not by colour, and it is enabled only on main lines. The fixed 34 px
 			// width fits the swatch, which is why CanUserResize is off.
-			columnsSource.Add(new PopupButtonColumnPropertyWrapper(DataGridCellTemplate.PopupTemplate)
+			columnsSource.Add(new PopupButtonColumnPropertyWrapper(DataGridCellTemplate.PopupButtonTemplate)
 			{
 				CustomDataTemplateRef = PopupButtonResource.ColorMeasurementTableDataTemplate,
 				PopupTemplateRef = PopupButtonResource.ColorPickerParameterPopupDataTemplate,
@@ -222,7 +222,7 @@ namespace Lanvemex.Components.UI.Tables
 			{
 				#region Column E
 
-				columnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+				columnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 				{
 					Binding = Property.NameOf(() => dummyItem.GroupFactor),
 					CellProperties =
@@ -240,7 +240,7 @@ namespace Lanvemex.Components.UI.Tables
 
 				#region Column F
 
-				columnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextTemplate)
+				columnsSource.Add(new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
 				{
 					Binding = Property.NameOf(() => dummyItem.ItemViewModel.GroupFactorId),
 					CellProperties =
@@ -264,9 +264,9 @@ namespace Lanvemex.Components.UI.Tables
 			// The cm, inch, stitch and stepping column pairs share the CoordinateY and CoordinateX
 			// ranges. So one change to ValueRanges affects all of them. CanBeNull is false, so a
 			// cell cannot be cleared to empty.
-			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
-				ShapeInputType = ShapeInputType.Cm,
+				ShapeInputType = ShapeInputType.Lines,
 				ShapeInputUnit = ShapeInputUnit.cm,
 				Binding = Property.NameOf(() => dummyItem.LineSizeYInCm),
 				DecimalPlaces = 1,
@@ -293,9 +293,9 @@ namespace Lanvemex.Components.UI.Tables
 
 			#region Column H
 
-			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
-				ShapeInputType = ShapeInputType.Cm,
+				ShapeInputType = ShapeInputType.Lines,
 				ShapeInputUnit = ShapeInputUnit.cm,
 				Binding = Property.NameOf(() => dummyItem.LineSizeXInCm),
 				DecimalPlaces = 1,
@@ -326,9 +326,9 @@ namespace Lanvemex.Components.UI.Tables
 			// the same range as the cm columns. They use two decimal places with a 0.01 step,
 			// where cm uses one place with a 0.1 step; 0.01 inch is about 0.0254 cm, so inch input
 			// is finer.
-			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
-				ShapeInputType = ShapeInputType.Cm,
+				ShapeInputType = ShapeInputType.Lines,
 				ShapeInputUnit = ShapeInputUnit.inch,
 				Binding = Property.NameOf(() => dummyItem.LineSizeYInInch),
 				DecimalPlaces = 2,
@@ -355,9 +355,9 @@ namespace Lanvemex.Components.UI.Tables
 
 			#region Column BB
 
-			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
-				ShapeInputType = ShapeInputType.Cm,
+				ShapeInputType = ShapeInputType.Lines,
 				ShapeInputUnit = ShapeInputUnit.inch,
 				Binding = Property.NameOf(() => dummyItem.LineSizeXInInch),
 				DecimalPlaces = 2,
@@ -389,9 +389,9 @@ namespace Lanvemex.Components.UI.Tables
 			// The stitch columns are whole numbers, with DecimalPlaces 0 and StepSize 1. They are
 			// enabled by IsEnabledStitch, not by the IsEnabledLine flag that the cm and inch
 			// columns use.
-			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
-				ShapeInputType = ShapeInputType.Stitch,
+				ShapeInputType = ShapeInputType.Stitches,
 				Binding = Property.NameOf(() => dummyItem.LineSizeYInStitches),
 				MinValue = ValueRanges.Table_ShapeLine_CoordinateY_MinValue,
 				MaxValue = ValueRanges.Table_ShapeLine_CoordinateY_MaxValue,
@@ -417,9 +417,9 @@ namespace Lanvemex.Components.UI.Tables
 
 			#region Column M
 
-			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
-				ShapeInputType = ShapeInputType.Stitch,
+				ShapeInputType = ShapeInputType.Stitches,
 				Binding = Property.NameOf(() => dummyItem.LineSizeXInStitches),
 				MinValue = ValueRanges.Table_ShapeLine_CoordinateX_MinValue,
 				MaxValue = ValueRanges.Table_ShapeLine_CoordinateX_MaxValue,
@@ -451,9 +451,9 @@ namespace Lanvemex.Components.UI.Tables
 
 			// The stepping height and width are whole stitches. They are enabled separately
 			// through IsEnabledStepping and have their own stepping factor in column Z.
-			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
-				ShapeInputType = ShapeInputType.Stepping,
+				ShapeInputType = ShapeInputType.Steps,
 				Binding = Property.NameOf(() => dummyItem.LineSteppingYInStitches),
 				MinValue = ValueRanges.Table_ShapeLine_CoordinateY_MinValue,
 				MaxValue = ValueRanges.Table_ShapeLine_CoordinateY_MaxValue,
@@ -479,9 +479,9 @@ namespace Lanvemex.Components.UI.Tables
 
 			#region Column O
 
-			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
-				ShapeInputType = ShapeInputType.Stepping,
+				ShapeInputType = ShapeInputType.Steps,
 				Binding = Property.NameOf(() => dummyItem.LineSteppingXInStitches),
 				MinValue = ValueRanges.Table_ShapeLine_CoordinateX_MinValue,
 				MaxValue = ValueRanges.Table_ShapeLine_CoordinateX_MaxValue,
@@ -509,7 +509,7 @@ namespace Lanvemex.Components.UI.Tables
 
 			// IsHandKnittingFactor false marks this as the machine stepping factor. Column BE is
 			// the hand-knitting one, and it has a different range.
-			columnsSource.Add(new FactorColumnColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+			columnsSource.Add(new FactorColumnColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
 				IsHandKnittingFactor = false,
 				Binding = Property.NameOf(() => dummyItem.SteppingFactor),
@@ -543,7 +543,7 @@ namespace Lanvemex.Components.UI.Tables
 
 			// Hand-knitting height is counted in courses and steps by 0.5, so half courses such as
 			// 2.5 can be entered. The matching width in column BD is whole stitches only.
-			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
 				ShapeInputType = ShapeInputType.HandKnitting,
 				Binding = Property.NameOf(() => dummyItem.LineHandKnittingYInCourses),
@@ -571,7 +571,7 @@ namespace Lanvemex.Components.UI.Tables
 
 			#region Column BD
 
-			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
 				ShapeInputType = ShapeInputType.HandKnitting,
 				Binding = Property.NameOf(() => dummyItem.LineHandKnittingXInStitches),
@@ -601,7 +601,7 @@ namespace Lanvemex.Components.UI.Tables
 
 			// The minimum is hard-coded to 1, so the factor cannot be zero. Its maximum is
 			// borrowed from the Y coordinate range, not from a factor range.
-			columnsSource.Add(new FactorColumnColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+			columnsSource.Add(new FactorColumnColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
 				IsHandKnittingFactor = true,
 				Binding = Property.NameOf(() => dummyItem.SteppingFactorHandKnitting),
@@ -633,7 +633,7 @@ namespace Lanvemex.Components.UI.Tables
 			// header is a plain, untranslated name.
 			if (hasMxccSecurityRight)
 			{
-				columnsSource.Add(new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.BooleanTemplate)
+				columnsSource.Add(new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBoxCellTemplate)
 				{
 					Binding = Property.NameOf(() => dummyItem.IsHandKnittingSuppressFirstYForSubLine),
 					CellProperties =
@@ -660,7 +660,7 @@ namespace Lanvemex.Components.UI.Tables
 			// The remaining-stepping columns are read-only results and are omitted for TELROZO tables.
 			if (!IsTelrozo)
 			{
-				columnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+				columnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 				{
 					Binding = Property.NameOf(() => dummyItem.LineSteppingRemainingYInStitches),
 					CellProperties =
@@ -684,7 +684,7 @@ namespace Lanvemex.Components.UI.Tables
 
 			if (!IsTelrozo)
 			{
-				columnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+				columnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 				{
 					Binding = Property.NameOf(() => dummyItem.LineSteppingRemainingXInStitches),
 					CellProperties =
@@ -723,7 +723,7 @@ namespace Lanvemex.Components.UI.Tables
 
 			#region Column S
 
-			columnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxTemplate)
+			columnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
 			{
 				Binding = Property.NameOf(() => dummyItem.ShapeLineType),
 				ComboBoxItemTemplateSelectorRef = ComboBoxSelectorResource.ShapeLineFunctionTemplateSelector,
@@ -747,7 +747,7 @@ namespace Lanvemex.Components.UI.Tables
 
 			// FunctionWidth may be null. When it is, the cell falls back to DefaultFunctionWidth
 			// through DefaultValueBindingPath. Its limits reuse the narrowing-width range.
-			columnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+			columnsSource.Add(new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
 				Binding = Property.NameOf(() => dummyItem.FunctionWidth),
 				DecimalPlaces = 0,
@@ -778,7 +778,7 @@ namespace Lanvemex.Components.UI.Tables
 			// The stored value is the item's KeyOrId, not the item itself. Copy and paste go
 			// through the same FunctionKeAssignment path, so a pasted value must be a valid
 			// KeyOrId.
-			columnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxTemplate)
+			columnsSource.Add(new ComboBoxColumnPropertyWrapper(DataGridCellTemplate.ComboBoxCellTemplate)
 			{
 				Binding = Property.NameOf(() => dummyItem.FunctionKeAssignment),
 				ComboBoxItemContainerStyleSelectorRef = KnittingElementComboBoxSelectorResource.KnittingElementContainerTemplateSelector,
@@ -811,7 +811,7 @@ namespace Lanvemex.Components.UI.Tables
 
 				// The narrowing increment is an optional attribute. It accepts null, and it can be
 				// defined through the default row.
-				columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+				columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 				{
 					IsAttribute = true,
 					IsOptionalAttribute = true,
@@ -841,7 +841,7 @@ namespace Lanvemex.Components.UI.Tables
 				#region Column W
 
 				ShapeNarrowingLookItemWrapperViewModel dummy3 = null;
-				columnsSource.Add(new ShapeLineComboBoxColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+				columnsSource.Add(new ShapeLineComboBoxColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 				{
 					IsAttribute = true,
 					Binding = Property.NameOf(() => dummyItem.NarrowingShapeNarrowingLook),
@@ -869,7 +869,7 @@ namespace Lanvemex.Components.UI.Tables
 
 				// Unlike column V, CanBeNull is not set here, so whether an empty cell is allowed
 				// depends on the wrapper's default.
-				columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+				columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 				{
 					IsAttribute = true,
 					IsOptionalAttribute = true,
@@ -903,7 +903,7 @@ namespace Lanvemex.Components.UI.Tables
 
 			// Fade-out appears in every table, TELROZO included. When empty, it shows the fade-out
 			// view model's DefaultWidth.
-			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+			columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 			{
 				IsAttribute = true,
 				IsOptionalAttribute = true,
@@ -943,7 +943,7 @@ namespace Lanvemex.Components.UI.Tables
 				// Front and rear stitch length share StitchLengthItems and store the item Key. The
 				// head line binds to the table-wide stitch length view model through
 				// ParentViewModel, so that chain must be set for the header to render.
-				columnsSource.Add(new ShapeLineHeadLineComboBoxColumnPropertyWrapper(DataGridCellTemplate.HeadLineComboBoxTemplate)
+				columnsSource.Add(new ShapeLineHeadLineComboBoxColumnPropertyWrapper(DataGridCellTemplate.HeadLineComboBoxCellTemplate)
 				{
 					IsAttribute = true,
 					Binding = Property.NameOf(() => dummyItem.StitchLengthBorderKeyFront),
@@ -972,7 +972,7 @@ namespace Lanvemex.Components.UI.Tables
 
 				#region Column AB
 
-				columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+				columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 				{
 					IsAttribute = true,
 					Binding = Property.NameOf(() => dummyItem.StitchLengthBorderWidthFront),
@@ -1000,7 +1000,7 @@ namespace Lanvemex.Components.UI.Tables
 
 				#region Column AC
 
-				columnsSource.Add(new ShapeLineHeadLineComboBoxColumnPropertyWrapper(DataGridCellTemplate.HeadLineComboBoxTemplate)
+				columnsSource.Add(new ShapeLineHeadLineComboBoxColumnPropertyWrapper(DataGridCellTemplate.HeadLineComboBoxCellTemplate)
 				{
 					IsAttribute = true,
 					Binding = Property.NameOf(() => dummyItem.StitchLengthBorderKeyRear),
@@ -1029,7 +1029,7 @@ namespace Lanvemex.Components.UI.Tables
 
 				#region Column AD
 
-				columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+				columnsSource.Add(new ShapeLineNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 				{
 					IsAttribute = true,
 					Binding = Property.NameOf(() => dummyItem.StitchLengthBorderWidthRear),
@@ -1061,7 +1061,7 @@ namespace Lanvemex.Components.UI.Tables
 				ITableItemRangeAttributeViewModel dummy5 = null;
 				// A TELROZO table never gets this column. The value stored is the range attribute
 				// item's Key.
-				columnsSource.Add(new ShapeLineComboBoxColumnPropertyWrapper(DataGridCellTemplate.NumericTemplate)
+				columnsSource.Add(new ShapeLineComboBoxColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
 				{
 					IsAttribute = true,
 					Binding = Property.NameOf(() => dummyItem.RangeAttributeKey),

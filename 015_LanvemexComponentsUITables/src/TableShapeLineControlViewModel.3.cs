@@ -53,7 +53,7 @@ namespace Lanvemex.Components.UI.Tables
 					{
 						foreach (XElement item2 in root.Elements())
 						{
-							ITableItemRefShapeLine item = ((ITableRefBase<ITableItemRefShapeLine>)((ITableDataPresenter)base.SingleShapeViewModel.SingleShape).Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine)).CreateItem();
+							ITableItemRefShapeLine item = ((ITableRefBase<ITableItemRefShapeLine>)((ITableDataPresenter)this.SingleShapeViewModel.SingleShape).Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine)).CreateItem();
 							((IDataContract)item).Load(item2);
 							list.Add(item);
 						}
@@ -123,8 +123,8 @@ namespace Lanvemex.Components.UI.Tables
 			// from this control instead of a row.
 			Key16 key2 = Key16.Empty;
 			bool isMirrored = this.IsMirrored;
-			ISingleShape singleShape2 = base.SingleShapeViewModel.SingleShape;
-			IShapeElement shapeElement2 = base.ShapeElementViewModel.ShapeElement;
+			ISingleShape singleShape2 = this.SingleShapeViewModel.SingleShape;
+			IShapeElement shapeElement2 = this.ShapeElementViewModel.ShapeElement;
 			ITableRefShapeLine tableRefShapeLine = ((ITableDataPresenter)singleShape2).Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 			LineLocation lineLocation = this.SideFilter.HasFlag(LineSideFilter.RightSide) ? LineLocation.RightHalf : LineLocation.LeftHalf;
 			using (new TransactionUnit(TransactionId.Table_ShapeLine_AddMainLine, true))

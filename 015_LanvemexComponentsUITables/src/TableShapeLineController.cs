@@ -25,6 +25,7 @@ namespace Lanvemex.Components.UI.Tables
             this.viewModel = new TableShapeLineControlViewModel(shapeDataViewModel, singleShapeViewModel,
                 shapeElementViewModel);
             this.view.DataContext = viewModel;
+            this.viewModel.DataGrid = this.view.DataGrid;
         }
 
         public void Init(IShapeDataViewModel shapeDataViewModel, ISingleShapeViewModel singleShapeViewModel,
@@ -34,6 +35,7 @@ namespace Lanvemex.Components.UI.Tables
             this.viewModel = new TableShapeLineControlViewModel(shapeDataViewModel, singleShapeViewModel,
                 tableItemShapeLineViewModel);
             this.view.DataContext = viewModel;
+            this.viewModel.DataGrid = this.view.DataGrid;
         }
 
         public void SetParentShapeElement(IShapeElementViewModel shapeElementViewModel)
