@@ -543,6 +543,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The imitated neck curve, whose sub lines the shape line attributes let edit in TELROZO (added at the end).
 		ImitatedNeck,
 		Normal = 17,
+		// The 2x2 curve, with which a new shape line parameter starts (added at the end).
+		TwoXTwo,
 		// The curve types the curve parameters offer (another build's names, no member of the same meaning; added at the end).
 		Standard = 20,
 		Magic = 21,
@@ -705,7 +707,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Overlying,
 
 		// Names the grading view uses beside the members above.
-		V
+		V,
+		Off = 3
 	}
 
 	/// <summary>
@@ -893,6 +896,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Closed: the stepping height the template manager gives the closed segments of a neck.
 		/// </summary>
 		close,
+		TimesOne = 6
 	} //enum SteppingHeight
 
 	/// <summary>Define the widening logic for a shape.</summary>
@@ -931,7 +935,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Two,
 
 		/// <summary>The default needle depth a multi-step widening item names (another build's name, no member of the same meaning).</summary>
-		MBot
+		MBot,
+		Off = 4
 	} //enum ShapeOverlapWidthWidening
 
 	/// <summary>Specifies the behaviour of the rib on narrowing and widening.</summary>
@@ -956,6 +961,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>3 x 3 rib.</summary>
 		Rib3x3,
 		NoneInside,
+		Normal = 10,
 		/// <summary>The rib's standard behaviour, and every step of width 1, between which the curve parameters' rib width option switches (added at the end).</summary>
 		StandardBehavior,
 		AllStep1
