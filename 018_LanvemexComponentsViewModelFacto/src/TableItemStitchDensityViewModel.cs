@@ -158,6 +158,13 @@ namespace Lanvemex.Components.ViewModelFactory
         }
 
 
+        /// <summary>
+        /// The wished and the real density that the scripting console's automation sets.
+        /// </summary>
+        public double Wish { get; set; }
+
+        public double RealValue { get; set; }
+
         public double? RowsAfterKnitForChecking
         {
             get

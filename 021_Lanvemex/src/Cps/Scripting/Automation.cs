@@ -120,7 +120,7 @@ namespace Cps.Scripting
         /// <returns></returns>
         IVersionInfoAutomation IAutomation.GetVersionInfo()
         {
-            return new VersionInfoAutomation();
+            return new A.VersionInfoAutomation();
         }
 
         /// <summary>

@@ -95,7 +95,7 @@ namespace Cps.Scripting
         {
             // Matches on the first density with this exact, case-sensitive name; a null view model
             // also yields false.
-            var stitchDensity = this.ShapeDataViewModel?.SewingTable.StitchDensities.FirstOrDefault(a => a.Name == stitchDensityName);
+            var stitchDensity = this.ShapeDataViewModel?.GradingDataViewModel.TableStitchDensityViewModel.Items.FirstOrDefault(a => a.Description == stitchDensityName);
             if (stitchDensity != null)
             {
                 stitchDensity.Wish = wish;
@@ -116,17 +116,17 @@ namespace Cps.Scripting
         {
             // Unlike the members above, there is no null check on the view model, so a non-shape
             // pool entry throws here.
-            var measurement = this.ShapeDataViewModel.MeasurementTable.Measurements.FirstOrDefault(a => a.LngMeasurement.Value == measurementName);
+            var measurement = this.ShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.FirstOrDefault(a => a.Description == measurementName);
             if (measurement != null)
             {
                 // The size must already exist on this measurement; an unknown size name returns
                 // false without changing anything.
-                var sizeMeasurement = measurement.SizeMeasurementOrFormulas.FirstOrDefault(a=>a.OwnedSize.SizeName==sizeName);
+                var sizeMeasurement = this.ShapeDataViewModel.Items.FirstOrDefault(a=>a.Name==sizeName);
                 if (sizeMeasurement != null)
                 {
                     // Delegates to IShaping, so any dependent values follow its rules rather than
                     // a plain assignment.
-                    Lanvemex.DependencyInjectionFactory.GetInstance<Lanvemex.Components.Business.IShaping>().Set(measurement, sizeMeasurement.OwnedSize, resultvalue);
+                    Lanvemex.DependencyInjectionFactory.GetInstance<Lanvemex.Components.Business.IShaping>().MeasurementBusiness.SetLengthInCm(measurement, sizeMeasurement, resultvalue);
                     return true;
                 }
             }
@@ -143,15 +143,15 @@ namespace Cps.Scripting
         /// <returns></returns>
         bool IGradingShapeAutomation.SetImageForMarking(string markingName, string fabricPieceName, string imagePath, int openCVFlag)
         {
-            var fab = this.ShapeDataViewModel.MeasurementTable.FabricOrFormulaCategories
-                .SelectMany(a => a.FabricPieces).FirstOrDefault(a => a.LngFabricPiece.Value == fabricPieceName);
+            var fab = this.ShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items
+                .FirstOrDefault(a => a.Description == fabricPieceName);
             if (fab == null)
                 return false;
             Lanvemex.Components.ViewModelFactory.ITableItemShapeMarkViewModel marking = null;
             // Takes the first marking with this name across the piece's views, in view order.
-            foreach (var view in fab.ShapeViews)
+            foreach (var view in fab.GetSingleShapeViewModels())
             {
-                marking = view.Markings.FirstOrDefault(a => a.LngMarkName.Value == markingName);
+                marking = view.FreeTableItemShapeMarkCollection.Concat(view.ShapeElementViewModelCollection.SelectMany(e => e.TableItemShapeLineCollection).SelectMany(l => l.TableItemShapeMarkCollection)).FirstOrDefault(a => a.Name == markingName);
                 if (marking != null)
                     break;
             }
@@ -168,19 +168,19 @@ namespace Cps.Scripting
 
 
             var imageToPatternElement = Lanvemex.DependencyInjectionFactory.GetInstance<Lanvemex.Components.Business.IImageToPatternElement>();
-            imageToPatternElement.DefaultValue = value;
+            imageToPatternElement.MaxColor = value;
             // Any result other than Success returns false and leaves the marking unchanged.
-            if (imageToPatternElement.Generate(imagePath) != Lanvemex.Components.Business.ImageToPatternElementResult.Success)
+            if (imageToPatternElement.LoadImage(new System.Uri(imagePath)) != Lanvemex.Components.Business.ImageToPatternElementResult.Success)
                 return false;
-            var patternElementData = imageToPatternElement.CreatedElementData;
+            var patternElementData = imageToPatternElement.ConvertImage();
             patternElementData.TurnAroundFlag = false;
             // The localization result is not checked; the marking is updated whatever it returns.
-            var result = Lanvemex.DependencyInjectionFactory.GetInstance<Lanvemex.Components.Business.ILocalizer>().LocalizeExternalElement(patternElementData, this.ShapeDataViewModel.ShapeData, false);
+            var result = Lanvemex.DependencyInjectionFactory.GetInstance<Lanvemex.Components.Business.ILocalizer>().LocalizePatternElement(patternElementData, this.ShapeDataViewModel.ShapeData, false);
             var mark = marking;
             {
-                var key = patternElementData.Key.K16;
-                // The marking stores the element's K16 key as text, not the element itself.
-                mark.PatternElement = key.ToString();
+                var key = patternElementData.MetaData.Key;
+                // The marking stores the element's key, not the element itself.
+                mark.PatternElement = new Lanvemex.Components.Data.PatternData.UnionKeyOrId(new Lanvemex.Components.Data.FKey16(key));
                 mark.MarkContentKind = Lanvemex.Components.Data.PatternData.Tables.MarkContentKind.PatternElement;
                 return true;
             }

@@ -549,6 +549,10 @@ namespace Lanvemex.Components.ViewModelFactory
 		private double? _rowsAfterKnitForChecking =
 			default(double?);
 
+		public double Wish { get; set; }
+
+		public double RealValue { get; set; }
+
 		public IShapeDataViewModel ShapeDataViewModel
 		{
 			get

@@ -31,6 +31,14 @@ namespace Lanvemex.Components.ViewModelFactory
         
         /// <summary> Stichdichte - Reihen nach dem Stricken zur Kontrolle. </summary>
         double? RowsAfterKnitForChecking { get; set; }
+
+        /// <summary>
+        /// The wished density and the real one of the scripting console's automation
+        /// (SetStitchDensity); kept as they are set.
+        /// </summary>
+        double Wish { get; set; }
+
+        double RealValue { get; set; }
         
         /// <summary> Formdaten. </summary>
         IShapeDataViewModel ShapeDataViewModel { get; }

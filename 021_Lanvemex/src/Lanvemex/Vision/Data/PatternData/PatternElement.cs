@@ -479,6 +479,8 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
     /// <summary>
     /// True by default; a file load is expected to set it to false for older files.
     /// </summary>
+    public bool TurnAroundFlag { get; set; }
+
     public bool IsRecolorAllRegions { get; set; } = true; // Load of file will set this according to file version (=> false) for older files.
 
     /// <summary>

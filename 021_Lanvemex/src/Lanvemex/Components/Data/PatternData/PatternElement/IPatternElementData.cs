@@ -77,6 +77,12 @@ ICleanup, IModifyEnqueue, ITableDataPresenter, IKnittingElementsDataPresenter, I
     /// <c>true</c> if all regions should be recolored; otherwise, <c>false</c>.
     /// </value>
     bool IsRecolorAllRegions { get; set; }
+
+    /// <summary>
+    /// Whether the element is turned around where it is placed; the scripting console's automation
+    /// clears it for an element made from an image.
+    /// </summary>
+    bool TurnAroundFlag { get; set; }
     #endregion
 
     /// <summary>
