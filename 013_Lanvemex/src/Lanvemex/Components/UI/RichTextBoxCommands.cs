@@ -1,5 +1,6 @@
 using ActiproSoftware.Windows.Controls.Ribbon;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
+using Melnoro.Localization.Application;
 
 namespace Lanvemex.Components.UI
 {
