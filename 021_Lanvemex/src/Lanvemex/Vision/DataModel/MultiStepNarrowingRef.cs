@@ -22,6 +22,23 @@ namespace Lanvemex.Vision.DataModel
         /// Each member name is written to the file as an attribute or element name, so renaming a
         /// member changes the file format. The integer values are not written.
         /// </summary>
+        /// <summary>
+        /// Its storage schema entry (the schema reads an entry by its name).
+        /// </summary>
+        private enum ChunkName
+        {
+            MultiStepNarrowingRef,
+        }
+
+        /// <summary>
+        /// The versions of its entry: 0 writes nothing, 1 is the one written and read.
+        /// </summary>
+        private enum ChunkVersion
+        {
+            NoSupport = 0,
+            MainVersion = 1,
+        }
+
         private enum XmlAttributeId
         {
             t0 = 0,     // filling union key or id
@@ -86,6 +103,21 @@ namespace Lanvemex.Vision.DataModel
             remove => this.itemsCollectionChanged.Remove(value);
         }
 
+        public UnionKeyOrId? FillingUnionKeyOrId
+        {
+            get => this.fillingUnionKeyOrId;
+            set
+            {
+                if (!Nullable.Equals(this.fillingUnionKeyOrId, value))
+                {
+                    OnStateChange(this.fillingUnionKeyOrId, value, MultiStepNarrowingRefProperties.FillingUnionKeyOrId);
+                    this.fillingUnionKeyOrId = value;
+                    this.modifyEnqueue?.SetModified();
+                    OnPropertyChanged(MultiStepNarrowingRefProperties.FillingUnionKeyOrId);
+                }
+            }
+        }
+
         public ShapeMultiStepSpikeType SpikeType
         {
             get => this.spikeType;
@@ -94,13 +126,13 @@ namespace Lanvemex.Vision.DataModel
                 if (this.spikeType != value)
                 {
                     // The old value is recorded before the field changes, so the undo entry holds
-                    // the value from before the edit and Value1 the new one. The same order is
+                    // the value from before the edit and NewValue the new one. The same order is
                     // used in every setter below.
                     OnStateChange(this.spikeType, value, MultiStepNarrowingRefProperties.SpikeType);
                     this.spikeType = value;
                     // A rebuild is queued only when a value really differs, because the equality
                     // check above skips setting the same value again.
-                    this.modifyEnqueue?.EnqueueRebuild();
+                    this.modifyEnqueue?.SetModified();
                     OnPropertyChanged(MultiStepNarrowingRefProperties.SpikeType);
                 }
             }
@@ -115,7 +147,7 @@ namespace Lanvemex.Vision.DataModel
                 {
                     OnStateChange(this.spikeRibWidth, value, MultiStepNarrowingRefProperties.SpikeRibWidth);
                     this.spikeRibWidth = value;
-                    this.modifyEnqueue?.EnqueueRebuild();
+                    this.modifyEnqueue?.SetModified();
                     OnPropertyChanged(MultiStepNarrowingRefProperties.SpikeRibWidth);
                 }
             }
@@ -130,7 +162,7 @@ namespace Lanvemex.Vision.DataModel
                 {
                     OnStateChange(this.spikeDistance, value, MultiStepNarrowingRefProperties.SpikeDistance);
                     this.spikeDistance = value;
-                    this.modifyEnqueue?.EnqueueRebuild();
+                    this.modifyEnqueue?.SetModified();
                     OnPropertyChanged(MultiStepNarrowingRefProperties.SpikeDistance);
                 }
             }
@@ -145,7 +177,7 @@ namespace Lanvemex.Vision.DataModel
                 {
                     OnStateChange(this.spikeDistanceToCenter, value, MultiStepNarrowingRefProperties.SpikeDistanceToCenter);
                     this.spikeDistanceToCenter = value;
-                    this.modifyEnqueue?.EnqueueRebuild();
+                    this.modifyEnqueue?.SetModified();
                     OnPropertyChanged(MultiStepNarrowingRefProperties.SpikeDistanceToCenter);
                 }
             }
@@ -160,7 +192,7 @@ namespace Lanvemex.Vision.DataModel
                 {
                     OnStateChange(this.pleatOverlap, value, MultiStepNarrowingRefProperties.PleatOverlap);
                     this.pleatOverlap = value;
-                    this.modifyEnqueue?.EnqueueRebuild();
+                    this.modifyEnqueue?.SetModified();
                     OnPropertyChanged(MultiStepNarrowingRefProperties.PleatOverlap);
                 }
             }
@@ -175,7 +207,7 @@ namespace Lanvemex.Vision.DataModel
                 {
                     OnStateChange(this.pleatDistance, value, MultiStepNarrowingRefProperties.PleatDistance);
                     this.pleatDistance = value;
-                    this.modifyEnqueue?.EnqueueRebuild();
+                    this.modifyEnqueue?.SetModified();
                     OnPropertyChanged(MultiStepNarrowingRefProperties.PleatDistance);
                 }
             }
@@ -190,7 +222,7 @@ namespace Lanvemex.Vision.DataModel
                 {
                     OnStateChange(this.pleatNumber, value, MultiStepNarrowingRefProperties.PleatNumber);
                     this.pleatNumber = value;
-                    this.modifyEnqueue?.EnqueueRebuild();
+                    this.modifyEnqueue?.SetModified();
                     OnPropertyChanged(MultiStepNarrowingRefProperties.PleatNumber);
                 }
             }
@@ -212,13 +244,13 @@ namespace Lanvemex.Vision.DataModel
             // item's own changes are recorded only while it has a queue.
             myItem.SetModifyEnqueue(this.modifyEnqueue);
             // A null old value with the item as the new value marks an addition. Process reads
-            // Value1 to redo it and removes that item to undo it.
-            OnStateChange((MultiStepNarrowingItemRef?)null, myItem, MultiStepNarrowingItemsChangeType.AddItem);
+            // NewValue to redo it and removes that item to undo it.
+            OnStateChange((MultiStepNarrowingItemRef?)null, myItem, MultiStepNarrowingItemsChangeType.Added);
 
             this.multiStepNarrowingItems.Add(myItem);
 
-            this.modifyEnqueue?.EnqueueRebuild();
-            OnItemsCollectionChanged(MultiStepNarrowingItemsChangeType.AddItem, myItem);
+            this.modifyEnqueue?.SetModified();
+            OnItemsCollectionChanged(MultiStepNarrowingItemsChangeType.Added, myItem);
         }
 
         public void DeleteMultiStepNarrowingItem(IMultiStepNarrowingItemRef item)
@@ -234,13 +266,13 @@ namespace Lanvemex.Vision.DataModel
                 var internalResult = this.multiStepNarrowingItems.Remove(myItem);
                 // The removed item is kept as the old value, so undo can add back the same
                 // instance.
-                OnStateChange(myItem, (MultiStepNarrowingItemRef?)null, MultiStepNarrowingItemsChangeType.RemoveItems);
+                OnStateChange(myItem, (MultiStepNarrowingItemRef?)null, MultiStepNarrowingItemsChangeType.Removed);
                 // The detached item stops queueing rebuilds and recording its own changes, because
                 // its OnStateChange-style calls depend on a non-null queue.
                 myItem.SetModifyEnqueue(null);
 
-                this.modifyEnqueue?.EnqueueRebuild();
-                OnItemsCollectionChanged(MultiStepNarrowingItemsChangeType.RemoveItems, myItem);
+                this.modifyEnqueue?.SetModified();
+                OnItemsCollectionChanged(MultiStepNarrowingItemsChangeType.Removed, myItem);
             }
         }
 
@@ -255,12 +287,12 @@ namespace Lanvemex.Vision.DataModel
 
         private void OnPropertyChanged(MultiStepNarrowingRefProperties property)
         {
-            this.changed.Raise(this, new EventArgs<MultiStepNarrowingRefProperties>(property));
+            this.changed.FireEvent(this, new EventArgs<MultiStepNarrowingRefProperties>(property));
         }
 
         private void OnItemsCollectionChanged(MultiStepNarrowingItemsChangeType changeType, IMultiStepNarrowingItemRef item)
         {
-            this.itemsCollectionChanged.Raise(this, new EventArgs<MultiStepNarrowingItemsChangeType, IMultiStepNarrowingItemRef>(changeType, item));
+            this.itemsCollectionChanged.FireEvent(this, new EventArgs<MultiStepNarrowingItemsChangeType, IMultiStepNarrowingItemRef>(changeType, item));
         }
 
         #endregion events
@@ -271,7 +303,7 @@ namespace Lanvemex.Vision.DataModel
             // Nothing is recorded while no queue is set. This is the case during Load and for
             // detached items, so those changes cannot be undone.
             if (this.modifyEnqueue != null)
-                DataTaskRefFactory.Instance
+                TransactionManager.Instance
                     ?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
         }
 
@@ -285,15 +317,15 @@ namespace Lanvemex.Vision.DataModel
             if (dataTaskRef.Property is MultiStepNarrowingRefProperties propertyElement)
                 switch (propertyElement)
                 {
-                    // Redo applies Value1, the new value, and undo applies Value0, the old value.
-                    case MultiStepNarrowingRefProperties.FillingUnionKeyOrId: FillingUnionKeyOrId = processType == ProcessType.Redo ? ((IDataTaskRef<UnionKeyOrId?>)dataTaskRef).Value1 : ((IDataTaskRef<UnionKeyOrId?>)dataTaskRef).Value0; break;
-                    case MultiStepNarrowingRefProperties.SpikeType: SpikeType = processType == ProcessType.Redo ? ((IDataTaskRef<ShapeMultiStepSpikeType>)dataTaskRef).Value1 : ((IDataTaskRef<ShapeMultiStepSpikeType>)dataTaskRef).Value0; break;
-                    case MultiStepNarrowingRefProperties.SpikeRibWidth: SpikeRibWidth = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).Value1 : ((IDataTaskRef<ushort>)dataTaskRef).Value0; break;
-                    case MultiStepNarrowingRefProperties.SpikeDistance: SpikeDistance = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).Value1 : ((IDataTaskRef<ushort>)dataTaskRef).Value0; break;
-                    case MultiStepNarrowingRefProperties.SpikeDistanceToCenter: SpikeDistanceToCenter = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).Value1 : ((IDataTaskRef<ushort>)dataTaskRef).Value0; break;
-                    case MultiStepNarrowingRefProperties.PleatOverlap: PleatOverlap = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).Value1 : ((IDataTaskRef<ushort>)dataTaskRef).Value0; break;
-                    case MultiStepNarrowingRefProperties.PleatDistance: PleatDistance = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).Value1 : ((IDataTaskRef<ushort>)dataTaskRef).Value0; break;
-                    case MultiStepNarrowingRefProperties.PleatNumber: PleatNumber = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).Value1 : ((IDataTaskRef<ushort>)dataTaskRef).Value0; break;
+                    // Redo applies NewValue, the new value, and undo applies OldValue, the old value.
+                    case MultiStepNarrowingRefProperties.FillingUnionKeyOrId: FillingUnionKeyOrId = processType == ProcessType.Redo ? ((IDataTaskRef<UnionKeyOrId?>)dataTaskRef).NewValue : ((IDataTaskRef<UnionKeyOrId?>)dataTaskRef).OldValue; break;
+                    case MultiStepNarrowingRefProperties.SpikeType: SpikeType = processType == ProcessType.Redo ? ((IDataTaskRef<ShapeMultiStepSpikeType>)dataTaskRef).NewValue : ((IDataTaskRef<ShapeMultiStepSpikeType>)dataTaskRef).OldValue; break;
+                    case MultiStepNarrowingRefProperties.SpikeRibWidth: SpikeRibWidth = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).NewValue : ((IDataTaskRef<ushort>)dataTaskRef).OldValue; break;
+                    case MultiStepNarrowingRefProperties.SpikeDistance: SpikeDistance = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).NewValue : ((IDataTaskRef<ushort>)dataTaskRef).OldValue; break;
+                    case MultiStepNarrowingRefProperties.SpikeDistanceToCenter: SpikeDistanceToCenter = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).NewValue : ((IDataTaskRef<ushort>)dataTaskRef).OldValue; break;
+                    case MultiStepNarrowingRefProperties.PleatOverlap: PleatOverlap = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).NewValue : ((IDataTaskRef<ushort>)dataTaskRef).OldValue; break;
+                    case MultiStepNarrowingRefProperties.PleatDistance: PleatDistance = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).NewValue : ((IDataTaskRef<ushort>)dataTaskRef).OldValue; break;
+                    case MultiStepNarrowingRefProperties.PleatNumber: PleatNumber = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).NewValue : ((IDataTaskRef<ushort>)dataTaskRef).OldValue; break;
                     // A property that this switch does not know about is an error and is not
                     // skipped.
                     default: throw new ArgumentOutOfRangeException(nameof(dataTaskRef));
@@ -301,19 +333,19 @@ namespace Lanvemex.Vision.DataModel
             else if (dataTaskRef.Property is MultiStepNarrowingItemsChangeType item)
                 switch (item)
                 {
-                    case MultiStepNarrowingItemsChangeType.AddItem:
-                        // An addition is stored with the item in Value1, so undoing it deletes
+                    case MultiStepNarrowingItemsChangeType.Added:
+                        // An addition is stored with the item in NewValue, so undoing it deletes
                         // that item.
-                        if (((IDataTaskRef<MultiStepNarrowingItemRef>)dataTaskRef).Value1 != null)
-                            if (processType == ProcessType.Redo) AddMultiStepNarrowingItem(((IDataTaskRef<MultiStepNarrowingItemRef>)dataTaskRef).Value1);
-                            else DeleteMultiStepNarrowingItem(((IDataTaskRef<MultiStepNarrowingItemRef>)dataTaskRef).Value1);
+                        if (((IDataTaskRef<MultiStepNarrowingItemRef>)dataTaskRef).NewValue != null)
+                            if (processType == ProcessType.Redo) AddMultiStepNarrowingItem(((IDataTaskRef<MultiStepNarrowingItemRef>)dataTaskRef).NewValue);
+                            else DeleteMultiStepNarrowingItem(((IDataTaskRef<MultiStepNarrowingItemRef>)dataTaskRef).NewValue);
                         break;
-                    case MultiStepNarrowingItemsChangeType.RemoveItems:
-                        // A removal is stored with the item in Value0, so undoing it adds that
+                    case MultiStepNarrowingItemsChangeType.Removed:
+                        // A removal is stored with the item in OldValue, so undoing it adds that
                         // item back.
-                        if (((IDataTaskRef<MultiStepNarrowingItemRef>)dataTaskRef).Value0 != null)
-                            if (processType == ProcessType.Redo) DeleteMultiStepNarrowingItem(((IDataTaskRef<MultiStepNarrowingItemRef>)dataTaskRef).Value0);
-                            else AddMultiStepNarrowingItem(((IDataTaskRef<MultiStepNarrowingItemRef>)dataTaskRef).Value0);
+                        if (((IDataTaskRef<MultiStepNarrowingItemRef>)dataTaskRef).OldValue != null)
+                            if (processType == ProcessType.Redo) DeleteMultiStepNarrowingItem(((IDataTaskRef<MultiStepNarrowingItemRef>)dataTaskRef).OldValue);
+                            else AddMultiStepNarrowingItem(((IDataTaskRef<MultiStepNarrowingItemRef>)dataTaskRef).OldValue);
                         break;
                     default: throw new ArgumentOutOfRangeException(nameof(dataTaskRef));
                 }
@@ -323,48 +355,48 @@ namespace Lanvemex.Vision.DataModel
 
         public XElement? Save(IStorageSchema schema, XElement? targetNode)
         {
-            var myVersion = schema.GetChunkVersion(ChunkName.MultiStepNarrowingRef);
+            var myVersion = schema.GetVersion(ChunkName.MultiStepNarrowingRef);
             // A schema that does not support this chunk gets no output at all. Any other version
             // than MainVersion throws below.
-            if (myVersion == ChunkVersion.NoSupport) return null;
+            if (myVersion == (int)ChunkVersion.NoSupport) return null;
 
-            targetNode.SetAttribute(XmlAttributeId.v, (int)myVersion);
+            targetNode.SetAttributeValue(XmlAttributeId.v.ToString(), (int)myVersion);
 
-            if (myVersion == ChunkVersion.MainVersion)
+            if (myVersion == (int)ChunkVersion.MainVersion)
             {
                 if (this.fillingUnionKeyOrId.HasValue)
                 {
-                    targetNode.SetAttribute(XmlAttributeId.t0, this.fillingUnionKeyOrId.Value);
+                    targetNode.SetAttributeValue(XmlAttributeId.t0.ToString(), this.fillingUnionKeyOrId.Value);
                     // The previous key is saved only when the allocation table knows it. Load
                     // skips t1, so t1 is only for other readers of the file.
-                    var oldUnionKeyOrId = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>()?.GetOldUnionKeyOrId(this.fillingUnionKeyOrId.Value);
+                    var oldUnionKeyOrId = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>()?.ResolveUnionKeyOrId(this.fillingUnionKeyOrId.Value);
                     if (oldUnionKeyOrId.HasValue)
-                        targetNode.SetAttribute(XmlAttributeId.t1, oldUnionKeyOrId.Value);
+                        targetNode.SetAttributeValue(XmlAttributeId.t1.ToString(), oldUnionKeyOrId.Value);
                 }
 
                 // Default values are left out to keep the file small. Load keeps a field's default
                 // when its attribute is absent, so the round trip is lossless. For example, a
                 // pleatNumber of 0 writes no t8, and loading gives 0 again.
                 if (this.spikeType != default(ShapeMultiStepSpikeType))
-                    targetNode.SetAttribute(XmlAttributeId.t2, this.spikeType);
+                    targetNode.SetAttributeValue(XmlAttributeId.t2.ToString(), this.spikeType);
 
                 if (this.spikeRibWidth != 0)
-                    targetNode.SetAttribute(XmlAttributeId.t3, this.spikeRibWidth);
+                    targetNode.SetAttributeValue(XmlAttributeId.t3.ToString(), this.spikeRibWidth);
 
                 if (this.spikeDistance != 0)
-                    targetNode.SetAttribute(XmlAttributeId.t4, this.spikeDistance);
+                    targetNode.SetAttributeValue(XmlAttributeId.t4.ToString(), this.spikeDistance);
 
                 if (this.spikeDistanceToCenter != 0)
-                    targetNode.SetAttribute(XmlAttributeId.t5, this.spikeDistanceToCenter);
+                    targetNode.SetAttributeValue(XmlAttributeId.t5.ToString(), this.spikeDistanceToCenter);
 
                 if (this.pleatOverlap != 0)
-                    targetNode.SetAttribute(XmlAttributeId.t6, this.pleatOverlap);
+                    targetNode.SetAttributeValue(XmlAttributeId.t6.ToString(), this.pleatOverlap);
 
                 if (this.pleatDistance != 0)
-                    targetNode.SetAttribute(XmlAttributeId.t7, this.pleatDistance);
+                    targetNode.SetAttributeValue(XmlAttributeId.t7.ToString(), this.pleatDistance);
 
                 if (this.pleatNumber != 0)
-                    targetNode.SetAttribute(XmlAttributeId.t8, this.pleatNumber);
+                    targetNode.SetAttributeValue(XmlAttributeId.t8.ToString(), this.pleatNumber);
 
                 // Each item is written as its own child element named after n0, in list order.
                 // Load restores the items in that same order.
@@ -381,7 +413,7 @@ namespace Lanvemex.Vision.DataModel
         {
             // A missing or unparsable version makes the whole load fail. The attributes are read
             // only for a version that matches.
-            var myVersionAttribute = node.GetIntAttribute(XmlAttributeId.v);
+            var myVersionAttribute = node.ReadVersion(XmlAttributeId.v);
             if (myVersionAttribute.HasValue && myVersionAttribute.Value == (int)ChunkVersion.MainVersion)
             {
                 foreach (var xAttribute in node.Attributes())
@@ -397,7 +429,7 @@ namespace Lanvemex.Vision.DataModel
                                 // A bad value is reported and the field keeps its current value.
                                 // The load goes on, because an attribute error does not return
                                 // false.
-                                if (!xAttribute.Value.TryParse(out UnionKeyOrId unionKeyOrId))
+                                if (!UnionKeyOrId.TryParse(xAttribute.Value, out UnionKeyOrId unionKeyOrId))
                                     node.Name.LocalName.ReportErrorToDocument(xAttribute.Name.LocalName, ErrorType.LoadDataError);
                                 else
                                     this.fillingUnionKeyOrId = unionKeyOrId;
@@ -413,42 +445,42 @@ namespace Lanvemex.Vision.DataModel
                                 break;
 
                             case XmlAttributeId.t3:
-                                if (!xAttribute.Value.TryParse(out ushort spikeRibWidth))
+                                if (!ushort.TryParse(xAttribute.Value, out ushort spikeRibWidth))
                                     node.Name.LocalName.ReportErrorToDocument(xAttribute.Name.LocalName, ErrorType.LoadDataError);
                                 else
                                     this.spikeRibWidth = spikeRibWidth;
                                 break;
 
                             case XmlAttributeId.t4:
-                                if (!xAttribute.Value.TryParse(out ushort spikeDistance))
+                                if (!ushort.TryParse(xAttribute.Value, out ushort spikeDistance))
                                     node.Name.LocalName.ReportErrorToDocument(xAttribute.Name.LocalName, ErrorType.LoadDataError);
                                 else
                                     this.spikeDistance = spikeDistance;
                                 break;
 
                             case XmlAttributeId.t5:
-                                if (!xAttribute.Value.TryParse(out ushort spikeDistanceToCenter))
+                                if (!ushort.TryParse(xAttribute.Value, out ushort spikeDistanceToCenter))
                                     node.Name.LocalName.ReportErrorToDocument(xAttribute.Name.LocalName, ErrorType.LoadDataError);
                                 else
                                     this.spikeDistanceToCenter = spikeDistanceToCenter;
                                 break;
 
                             case XmlAttributeId.t6:
-                                if (!xAttribute.Value.TryParse(out ushort pleatOverlap))
+                                if (!ushort.TryParse(xAttribute.Value, out ushort pleatOverlap))
                                     node.Name.LocalName.ReportErrorToDocument(xAttribute.Name.LocalName, ErrorType.LoadDataError);
                                 else
                                     this.pleatOverlap = pleatOverlap;
                                 break;
 
                             case XmlAttributeId.t7:
-                                if (!xAttribute.Value.TryParse(out ushort pleatDistance))
+                                if (!ushort.TryParse(xAttribute.Value, out ushort pleatDistance))
                                     node.Name.LocalName.ReportErrorToDocument(xAttribute.Name.LocalName, ErrorType.LoadDataError);
                                 else
                                     this.pleatDistance = pleatDistance;
                                 break;
 
                             case XmlAttributeId.t8:
-                                if (!xAttribute.Value.TryParse(out ushort pleatNumber))
+                                if (!ushort.TryParse(xAttribute.Value, out ushort pleatNumber))
                                     node.Name.LocalName.ReportErrorToDocument(xAttribute.Name.LocalName, ErrorType.LoadDataError);
                                 else
                                     this.pleatNumber = pleatNumber;
@@ -489,7 +521,7 @@ namespace Lanvemex.Vision.DataModel
             else
             {
                 // The version attribute name is reported, not the node's other content.
-                node.Name.LocalName.ReportErrorToDocument(Constants.XmlNodeVersionAttribute, ErrorType.LoadDataError);
+                node.Name.LocalName.ReportErrorToDocument(XmlAttributeId.v.ToString(), ErrorType.LoadDataError);
                 return false;
             }
             return true;
