@@ -55,9 +55,13 @@ namespace Lanvemex.Components.Data
     /// <summary>Where the data this class writes and reads back stands on disk.</summary>
     private static class DataAccessPathCalculatorData
     {
-      /// <summary>The output copy of the range file: the current user's storage of this version.</summary>
+      /// <summary>
+      /// The output copy of the range file: the current user's storage of this version, a folder
+      /// made where it doesn't stand yet, so that ExtractConfiguration can write the copy.
+      /// </summary>
       public static string GetDataAccessPath(Data data)
       {
+        Directory.CreateDirectory(ApplicationSettings.Directories.LocalUserStorage);
         return Path.Combine(ApplicationSettings.Directories.LocalUserStorage, CONFIGURATION_FILE);
       }
     }
