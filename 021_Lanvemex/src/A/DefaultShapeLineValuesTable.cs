@@ -4,6 +4,7 @@ using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using System;
@@ -99,6 +100,32 @@ namespace A
             // without a queue still stores values and raises Changed.
             _ModifyEnqueue = modifyEnqueue;
         }
+
+        /// <summary>
+        /// The grading properties' defaults of a shape line set by property (the start and kind of
+        /// its west and east side, the east side element, the maximum stitches, the step length) and
+        /// the key of its conversion table: kept as set. Their calls are the grading properties';
+        /// the table's members hold none of them.
+        /// </summary>
+        private readonly System.Collections.Generic.Dictionary<DefaultValuesShapeLineProperties, UnionKeyOrId> _KeysByProperty = new System.Collections.Generic.Dictionary<DefaultValuesShapeLineProperties, UnionKeyOrId>();
+        private readonly System.Collections.Generic.Dictionary<DefaultValuesShapeLineProperties, uint> _NumbersByProperty = new System.Collections.Generic.Dictionary<DefaultValuesShapeLineProperties, uint>();
+        private readonly System.Collections.Generic.Dictionary<DefaultValuesShapeLineProperties, ShapeNarrowingLook> _LooksByProperty = new System.Collections.Generic.Dictionary<DefaultValuesShapeLineProperties, ShapeNarrowingLook>();
+        private UnionKeyOrId _Key;
+
+        public UnionKeyOrId Key => _Key;
+
+        public void SetKey(UnionKeyOrId key) => _Key = key;
+
+        public void SetKey(DefaultValuesShapeLineProperties property, UnionKeyOrId key) => _KeysByProperty[property] = key;
+
+        public void SetUInt16Property(DefaultValuesShapeLineProperties property, uint value) => _NumbersByProperty[property] = value;
+
+        public void SetShapeNarrowingLook(DefaultValuesShapeLineProperties property, ShapeNarrowingLook look) => _LooksByProperty[property] = look;
+
+        /// <summary>
+        /// The rib end of the shape line is its rib type.
+        /// </summary>
+        public void SetRippEnd(RibType ribType) => RibType = ribType;
         /// <summary>
         /// Скопируйте и верните.
         /// </summary>

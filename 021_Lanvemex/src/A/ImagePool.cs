@@ -39,12 +39,12 @@ namespace A
 		/// </summary>
 		public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			Nullable<ImagePoolChangeType> nullable = dataTaskRef.Value as Nullable<ImagePoolChangeType>;
+			Nullable<ImagePoolChangeType> nullable = dataTaskRef.Property as Nullable<ImagePoolChangeType>;
 			if (nullable.HasValue)
 			{
 				switch (nullable.Value)
 				{
-					case ImagePoolChangeType.Remove:
+					case ImagePoolChangeType.Removed:
 					{
 						ImagePoolEntry oldValue = ((IDataTaskRef<ImagePoolEntry>)dataTaskRef).OldValue;
 						if (oldValue == null)
@@ -64,7 +64,7 @@ namespace A
 							return;
 						}
 					}
-					case ImagePoolChangeType.Add:
+					case ImagePoolChangeType.Added:
 					{
 						ImagePoolEntry newValue = ((IDataTaskRef<ImagePoolEntry>)dataTaskRef).NewValue;
 						if (newValue == null)
@@ -96,7 +96,7 @@ namespace A
 		/// </summary>
 		private void RegisterChange<T>(T a, T b, Enum c)
 		{
-			ITransactionManager transactionManager = FOV.Instance;
+			ITransactionManager transactionManager = TransactionManager.Instance;
 			if (transactionManager == null)
 			{
 				return;
@@ -140,7 +140,7 @@ namespace A
 		{
 			// A node without a version attribute is treated as empty and still counts as a
 			// successful load.
-			Nullable<int> nullable = node.GetAttributeAsNullable<int>(AttributeName.Version);
+			Nullable<int> nullable = node.GetXAttribute<int>(AttributeName.Version);
 			if (!nullable.HasValue)
 			{
 				return true;
@@ -281,7 +281,7 @@ namespace A
 		{
 			// The image is PNG-encoded before storage; a null source yields an entry with null
 			// bytes.
-			key = this.GetFreeKey();
+			key = (Key16)this.GetFreeKey();
 			this.AddEntry(new ImagePoolEntry(key, this.EncodeAsPng(imageSource), name));
 			return true;
 		}
@@ -299,7 +299,7 @@ namespace A
 				image.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Png);
 				image.Dispose();
 				byte[] array = memoryStream.ToArray();
-				key = this.GetFreeKey();
+				key = (Key16)this.GetFreeKey();
 				this.AddEntry(new ImagePoolEntry(key, array, filename));
 				return true;
 			}
@@ -314,10 +314,10 @@ namespace A
 			{
 				// The entry is recorded before removal so undo can restore the same entry with its
 				// key.
-				this.RegisterChange<ImagePoolEntry>(this.images[key], null, ImagePoolChangeType.Remove);
+				this.RegisterChange<ImagePoolEntry>(this.images[key], null, ImagePoolChangeType.Removed);
 				this.images.Remove(key);
 				this.owner.SetModified();
-				this.RaiseImagesCollectionChanged(ImagePoolChangeType.Remove, key);
+				this.RaiseImagesCollectionChanged(ImagePoolChangeType.Removed, key);
 			}
 		}
 
@@ -365,9 +365,9 @@ namespace A
 			// Add happens first so a duplicate key throws before anything is recorded or
 			// announced.
 			this.images.Add(a.Key, a);
-			this.RegisterChange<ImagePoolEntry>(null, a, ImagePoolChangeType.Add);
+			this.RegisterChange<ImagePoolEntry>(null, a, ImagePoolChangeType.Added);
 			this.owner.SetModified();
-			this.RaiseImagesCollectionChanged(ImagePoolChangeType.Add, a.Key);
+			this.RaiseImagesCollectionChanged(ImagePoolChangeType.Added, a.Key);
 		}
 
 		/// <summary>
@@ -377,7 +377,7 @@ namespace A
 		private ushort GetFreeKey()
 		{
 			ushort num = 0;
-			while (this.images.ContainsKey(num))
+			while (this.images.ContainsKey((Key16)num))
 			{
 				num = (ushort)(num + 1);
 			}
@@ -424,7 +424,7 @@ namespace A
 		{
 			WeakEvent weakEvent = this.collectionChanged;
 			object[] objArray = new object[] { this, new EventArgs<ImagePoolChangeType, Key16>(a, b) };
-			weakEvent.Raise(objArray);
+			weakEvent.FireEvent(objArray);
 		}
 
 		private enum AttributeName

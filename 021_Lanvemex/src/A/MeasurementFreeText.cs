@@ -34,12 +34,12 @@ namespace A
 		public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
 			// Tasks whose value is not a MeasurementFreeTextChangeType are ignored.
-			Nullable<MeasurementFreeTextChangeType> nullable = dataTaskRef.Value as Nullable<MeasurementFreeTextChangeType>;
+			Nullable<MeasurementFreeTextChangeType> nullable = dataTaskRef.Property as Nullable<MeasurementFreeTextChangeType>;
 			if (nullable.HasValue)
 			{
 				switch (nullable.Value)
 				{
-					case MeasurementFreeTextChangeType.Remove:
+					case MeasurementFreeTextChangeType.Removed:
 					{
 						Lanvemex.Vision.MeasurementFreeTextItem oldValue = ((IDataTaskRef<Lanvemex.Vision.MeasurementFreeTextItem>)dataTaskRef).OldValue;
 						if (oldValue == null)
@@ -57,7 +57,7 @@ namespace A
 							return;
 						}
 					}
-					case MeasurementFreeTextChangeType.Add:
+					case MeasurementFreeTextChangeType.Added:
 					{
 						Lanvemex.Vision.MeasurementFreeTextItem newValue = ((IDataTaskRef<Lanvemex.Vision.MeasurementFreeTextItem>)dataTaskRef).NewValue;
 						if (newValue == null)
@@ -85,7 +85,7 @@ namespace A
 
 		private void RegisterChange<T>(T a, T b, Enum c)
 		{
-			ITransactionManager transactionManager = FOV.Instance;
+			ITransactionManager transactionManager = TransactionManager.Instance;
 			if (transactionManager == null)
 			{
 				return;
@@ -124,7 +124,7 @@ namespace A
 
 		public bool Load(XElement node)
 		{
-			Nullable<int> nullable = node.GetAttributeAsNullable<int>(NodeName.Version);
+			Nullable<int> nullable = node.GetXAttribute<int>(NodeName.Version);
 			if (!nullable.HasValue)
 			{
 				return true;
@@ -215,14 +215,14 @@ namespace A
 			// InvalidCastException.
 			Lanvemex.Vision.MeasurementFreeTextItem jCD = (Lanvemex.Vision.MeasurementFreeTextItem)item;
 			jCD.SetParent(this);
-			this.RegisterChange<Lanvemex.Vision.MeasurementFreeTextItem>(null, jCD, MeasurementFreeTextChangeType.Add);
+			this.RegisterChange<Lanvemex.Vision.MeasurementFreeTextItem>(null, jCD, MeasurementFreeTextChangeType.Added);
 			// Adding the same item twice puts it in the list twice.
 			this.items.Add(jCD);
 			if (this.owner != null)
 			{
 				this.owner.SetModified();
 			}
-			this.RaiseItemsCollectionChanged(MeasurementFreeTextChangeType.Add, jCD);
+			this.RaiseItemsCollectionChanged(MeasurementFreeTextChangeType.Added, jCD);
 		}
 
 		public void Remove(IMeasurementFreeTextItem item)
@@ -232,14 +232,14 @@ namespace A
 			{
 				// The change is recorded before the item is detached so undo re-adds the same
 				// instance.
-				this.RegisterChange<Lanvemex.Vision.MeasurementFreeTextItem>(jCD, null, MeasurementFreeTextChangeType.Remove);
+				this.RegisterChange<Lanvemex.Vision.MeasurementFreeTextItem>(jCD, null, MeasurementFreeTextChangeType.Removed);
 				jCD.SetParent(null);
 				bool flag = this.items.Remove(jCD);
 				if (this.owner != null)
 				{
 					this.owner.SetModified();
 				}
-				this.RaiseItemsCollectionChanged(MeasurementFreeTextChangeType.Remove, jCD);
+				this.RaiseItemsCollectionChanged(MeasurementFreeTextChangeType.Removed, jCD);
 			}
 		}
 
@@ -278,7 +278,7 @@ namespace A
 		{
 			WeakEvent weakEvent = this.collectionChanged;
 			object[] objArray = new object[] { this, new EventArgs<MeasurementFreeTextChangeType, IMeasurementFreeTextItem>(a, b) };
-			weakEvent.Raise(objArray);
+			weakEvent.FireEvent(objArray);
 		}
 
 		private enum NodeName

@@ -1,32 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.ObjectExtension.HashCode64;
-using System.ObjectExtension.Helper;
 using System.Linq;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.Tables;
 using System.Collections;
-using System.ObjectExtension;
 using System.Xml.Linq;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData.Samples;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.IO.KnittingElements;
-using Lanvemex.Components.HelpersProvider;
-using Lanvemex.Components.Data.PatternData.Parameterization.ParameterCollections;
 using Lanvemex.Cms.Cofa;
-using Lanvemex.Components.Data.Parameterization;
-using Lanvemex.Cms.Cofa.Translation;
-using Lanvemex.Components.Data.PatternData.Parameterization;
-using Lanvemex.Components.Data.PatternData.Parameterization.Statements.Interpreter;
-using Lanvemex.Components.Data.PatternData.Parameterization.ParameterCollections.Constraints;
-using Lanvemex.Cms.Cofa.Parameterization;
-using Lanvemex.Components.Data.PatternData.Parameterization.Statements.Interpreter.Builtin;
-using Lanvemex.Cms.ParameterViewGeneration;
-using Lanvemex.Components.Data.PatternData.Parameterization.XmlIO;
+using MultiStepNarrowingItem = A.MultiStepNarrowingItemRef;
+using MultiStepWideningItem = Lanvemex.Vision.Data.PatternData.Tables.MultiStepWideningItemRef;
 // ReSharper disable PartialTypeWithSinglePart
 // ReSharper disable RedundantNameQualifier
 // ReSharper disable RedundantUsingDirective
@@ -70,40 +57,40 @@ namespace Lanvemex.Cms.Cofa
             // A template of the property enum sets one scalar property from the task: Data on Do
             // and Undo on undo. Going through the setters records a new task if a transaction is
             // open, and it raises Changed.
-            var value = dataTaskRef.Template as StartDataRefProperties?;
+            var value = dataTaskRef.Property as StartDataRefProperties?;
             if (value != null)
             {
                 switch (value.Value)
                 {
                     case StartDataRefProperties.StartElementKeyOrId:
-                        StartElementKeyOrId = processType == ProcessType.Do ? ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId>)dataTaskRef).Data : ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId>)dataTaskRef).Undo;
+                        StartElementKeyOrId = processType == ProcessType.Redo ? ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId>)dataTaskRef).NewValue : ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId>)dataTaskRef).OldValue;
                         return;
                     case StartDataRefProperties.StartRowRangeMarkKeys:
-                        StartRowRangeMarkKeys = processType == ProcessType.Do ? ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.Key16[]>)dataTaskRef).Data : ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.Key16[]>)dataTaskRef).Undo;
+                        StartRowRangeMarkKeys = processType == ProcessType.Redo ? ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.Key16[]>)dataTaskRef).NewValue : ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.Key16[]>)dataTaskRef).OldValue;
                         return;
                     case StartDataRefProperties.Rs1:
-                        Rs1 = processType == ProcessType.Do ? ((Lanvemex.Components.Data.IDataTaskRef<ushort>)dataTaskRef).Data : ((Lanvemex.Components.Data.IDataTaskRef<ushort>)dataTaskRef).Undo;
+                        Rs1 = processType == ProcessType.Redo ? ((Lanvemex.Components.Data.IDataTaskRef<ushort>)dataTaskRef).NewValue : ((Lanvemex.Components.Data.IDataTaskRef<ushort>)dataTaskRef).OldValue;
                         return;
                     case StartDataRefProperties.ColorKey:
-                        ColorKey = processType == ProcessType.Do ? ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.Key16>)dataTaskRef).Data : ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.Key16>)dataTaskRef).Undo;
+                        ColorKey = processType == ProcessType.Redo ? ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.Key16>)dataTaskRef).NewValue : ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.Key16>)dataTaskRef).OldValue;
                         return;
                     case StartDataRefProperties.UseDoubling:
-                        UseDoubling = processType == ProcessType.Do ? ((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef).Data : ((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef).Undo;
+                        UseDoubling = processType == ProcessType.Redo ? ((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef).NewValue : ((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef).OldValue;
                         return;
                     case StartDataRefProperties.UseInverseDoubling:
-                        UseInverseDoubling = processType == ProcessType.Do ? ((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef).Data : ((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef).Undo;
+                        UseInverseDoubling = processType == ProcessType.Redo ? ((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef).NewValue : ((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef).OldValue;
                         return;
                     case StartDataRefProperties.DoublingElementKeyOrId:
-                        DoublingElementKeyOrId = processType == ProcessType.Do ? ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId>)dataTaskRef).Data : ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId>)dataTaskRef).Undo;
+                        DoublingElementKeyOrId = processType == ProcessType.Redo ? ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId>)dataTaskRef).NewValue : ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId>)dataTaskRef).OldValue;
                         return;
                     case StartDataRefProperties.InverseDoublingElementKeyOrId:
-                        InverseDoublingElementKeyOrId = processType == ProcessType.Do ? ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId>)dataTaskRef).Data : ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId>)dataTaskRef).Undo;
+                        InverseDoublingElementKeyOrId = processType == ProcessType.Redo ? ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId>)dataTaskRef).NewValue : ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId>)dataTaskRef).OldValue;
                         return;
                     case StartDataRefProperties.DoublingExcessWidthLeft:
-                        DoublingExcessWidthLeft = processType == ProcessType.Do ? ((Lanvemex.Components.Data.IDataTaskRef<ushort>)dataTaskRef).Data : ((Lanvemex.Components.Data.IDataTaskRef<ushort>)dataTaskRef).Undo;
+                        DoublingExcessWidthLeft = processType == ProcessType.Redo ? ((Lanvemex.Components.Data.IDataTaskRef<ushort>)dataTaskRef).NewValue : ((Lanvemex.Components.Data.IDataTaskRef<ushort>)dataTaskRef).OldValue;
                         return;
                     case StartDataRefProperties.DoublingExcessWidthRight:
-                        DoublingExcessWidthRight = processType == ProcessType.Do ? ((Lanvemex.Components.Data.IDataTaskRef<ushort>)dataTaskRef).Data : ((Lanvemex.Components.Data.IDataTaskRef<ushort>)dataTaskRef).Undo;
+                        DoublingExcessWidthRight = processType == ProcessType.Redo ? ((Lanvemex.Components.Data.IDataTaskRef<ushort>)dataTaskRef).NewValue : ((Lanvemex.Components.Data.IDataTaskRef<ushort>)dataTaskRef).OldValue;
                         return;
                     default:
                         // Any other property enum value is rejected; a template of another type
@@ -119,7 +106,7 @@ namespace Lanvemex.Cms.Cofa
 
         private void ProcessMultiStepNarrowingItems(Lanvemex.Components.Data.PatternData.IDataTaskRef dataTaskRef, Lanvemex.Components.Data.PatternData.ProcessType processType) 
         {
-            var value = dataTaskRef.Template as MultiStepNarrowingItemsChangeType?;
+            var value = dataTaskRef.Property as MultiStepNarrowingItemsChangeType?;
             if (value != null)
             {
                 switch (value.Value)
@@ -127,20 +114,20 @@ namespace Lanvemex.Cms.Cofa
                     case MultiStepNarrowingItemsChangeType.Added:
                         // Added tasks keep the item in Data; undoing the add deletes that same
                         // instance. A null item is skipped silently.
-                        if ((object)((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).Data != null)
-                            if (processType == ProcessType.Do)
-                                AddMultiStepNarrowingItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).Data);
+                        if ((object)((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).NewValue != null)
+                            if (processType == ProcessType.Redo)
+                                AddMultiStepNarrowingItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).NewValue);
                             else
-                                DeleteMultiStepNarrowingItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).Data);
+                                DeleteMultiStepNarrowingItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).NewValue);
                         return;
-                    case MultiStepNarrowingItemsChangeType.Deleted:
+                    case MultiStepNarrowingItemsChangeType.Removed:
                         // Deleted tasks keep the removed item in Undo, so undoing the delete adds
                         // that same instance back at the end of the list, not at its old position.
-                        if ((object)((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).Undo != null)
-                            if (processType == ProcessType.Do)
-                                DeleteMultiStepNarrowingItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).Undo);
+                        if ((object)((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).OldValue != null)
+                            if (processType == ProcessType.Redo)
+                                DeleteMultiStepNarrowingItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).OldValue);
                             else
-                                AddMultiStepNarrowingItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).Undo);
+                                AddMultiStepNarrowingItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).OldValue);
                         return;
                     default:
                         throw new NotSupportedException();
@@ -150,24 +137,24 @@ namespace Lanvemex.Cms.Cofa
 
         private void ProcessMultiStepWideningItems(Lanvemex.Components.Data.PatternData.IDataTaskRef dataTaskRef, Lanvemex.Components.Data.PatternData.ProcessType processType)
         {
-            var value = dataTaskRef.Template as MultiStepWideningItemsChangeType?;
+            var value = dataTaskRef.Property as MultiStepWideningItemsChangeType?;
             if (value != null)
             {
                 switch (value.Value)
                 {
                     case MultiStepWideningItemsChangeType.Added:
-                        if ((object)((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).Data != null)
-                            if (processType == ProcessType.Do)
-                                AddMultiStepWideningItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).Data);
+                        if ((object)((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).NewValue != null)
+                            if (processType == ProcessType.Redo)
+                                AddMultiStepWideningItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).NewValue);
                             else
-                                DeleteMultiStepWideningItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).Data);
+                                DeleteMultiStepWideningItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).NewValue);
                         return;
-                    case MultiStepWideningItemsChangeType.Deleted:
-                        if ((object)((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).Undo != null)
-                            if (processType == ProcessType.Do)
-                                DeleteMultiStepWideningItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).Undo);
+                    case MultiStepWideningItemsChangeType.Removed:
+                        if ((object)((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).OldValue != null)
+                            if (processType == ProcessType.Redo)
+                                DeleteMultiStepWideningItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).OldValue);
                             else
-                                AddMultiStepWideningItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).Undo);
+                                AddMultiStepWideningItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).OldValue);
                         return;
                     default:
                         throw new NotSupportedException();
@@ -188,56 +175,56 @@ namespace Lanvemex.Cms.Cofa
         { 
             // A storage version of 0 means this data is not written at all and null is returned;
             // only version 1 is supported and any other version throws.
-            var value = (int)schema.GetStorageVersion(DataContractKeys.ignitionStartData);
+            var value = schema.GetVersion(StorageComponent.StartData);
             if (value != 0)
             {
-                targetNode.AddOrRemove(StorageKey.t0, value);
+                targetNode.SetAttributeValue(StorageKey.t0, value);
                 if (value == 1)
                 { 
-                    targetNode.AddOrRemove(StorageKey.v, startElementKeyOrId);
+                    targetNode.SetAttributeValue(StorageKey.v, startElementKeyOrId);
                     var table = Lanvemex.DependencyInjectionFactory.GetInstance<Lanvemex.Components.Data.IO.KnittingElements.IKnittingElementAllocationTable>();
                     #region AttributesListForSave
                     if (table != null)
                     {
-                        // When the allocation table knows the start element, its sequence index is
+                        // When the allocation table resolves the start element, the resolved key is
                         // stored instead of the key; the reference is written only as a fallback.
                         // Without a table neither is written.
-                        var startElementIndex = table.GetKnittingElementSequenceIndex(startElementKeyOrId);
+                        var startElementIndex = table.ResolveUnionKeyOrId(startElementKeyOrId);
                         if (startElementIndex.HasValue)
-                            targetNode.AddOrRemove(StorageKey.s8, startElementIndex.Value);
+                            targetNode.SetAttributeValue(StorageKey.s8, startElementIndex.Value);
                         else if (!startReferenceKeyOrId.IsEmpty)
-                            targetNode.AddOrRemove(StorageKey.s0, startReferenceKeyOrId);
+                            targetNode.SetAttributeValue(StorageKey.s0, startReferenceKeyOrId);
                     }
 
                     if (startReferenceMarkKeys != null)
-                        targetNode.AddOrRemove(StorageKey.s1, string.Join(",", startReferenceMarkKeys));
+                        targetNode.SetAttributeValue(StorageKey.s1, string.Join(",", startReferenceMarkKeys));
 
                     // Defaults such as empty links, zero widths, false flags and color key 0 are
                     // omitted, so Load must leave those fields at their defaults when the
                     // attributes are absent.
                     if (doublingKeyOrId != Guid.Empty)
-                        targetNode.AddOrRemove(StorageKey.s2, doublingKeyOrId);
+                        targetNode.SetAttributeValue(StorageKey.s2, doublingKeyOrId);
 
                     if (inverseDoublingKeyOrId != Guid.Empty)
-                        targetNode.AddOrRemove(StorageKey.t3, inverseDoublingKeyOrId);
+                        targetNode.SetAttributeValue(StorageKey.t3, inverseDoublingKeyOrId);
 
                     if (doublingExcessLeft != 0)
-                        targetNode.AddOrRemove(StorageKey.s3, doublingExcessLeft);
+                        targetNode.SetAttributeValue(StorageKey.s3, doublingExcessLeft);
 
                     if (doublingExcessRight != 0)
-                        targetNode.AddOrRemove(StorageKey.s4, doublingExcessRight);
+                        targetNode.SetAttributeValue(StorageKey.s4, doublingExcessRight);
 
                     if (useDoubling)
-                        targetNode.AddOrRemove(StorageKey.s6, useDoubling);
+                        targetNode.SetAttributeValue(StorageKey.s6, useDoubling);
 
                     if (rs1 != 0)
-                        targetNode.AddOrRemove(StorageKey.s9, rs1);
+                        targetNode.SetAttributeValue(StorageKey.s9, rs1);
 
                     if (useInverseDoubling)
-                        targetNode.AddOrRemove(StorageKey.t2, useInverseDoubling);
+                        targetNode.SetAttributeValue(StorageKey.t2, useInverseDoubling);
 
                     if (colorKey.Key != 0)
-                        targetNode.AddOrRemove(StorageKey.y1, colorKey);
+                        targetNode.SetAttributeValue(StorageKey.y1, colorKey);
 
                     #endregion
                     // Narrowing and widening items are written as child elements in list order,
@@ -249,7 +236,7 @@ namespace Lanvemex.Cms.Cofa
 
                 }
                 else {
-                    throw new NotSupportedException(LanvemexString.Format("Key = {0}, Version = {1}.", GetType().Name, value));
+                    throw new NotSupportedException(string.Format("Key = {0}, Version = {1}.", GetType().Name, value));
                 }
                 return targetNode;
             }
@@ -260,7 +247,7 @@ namespace Lanvemex.Cms.Cofa
         {
             // A missing version attribute makes this a no-op that still reports success; fields
             // keep their current values.
-            var version = node.AttributeAs<int>(StorageKey.t0);
+            var version = node.GetXAttribute<int>(StorageKey.t0);
             if (version != null)
             {
                 switch (version)
@@ -280,7 +267,7 @@ namespace Lanvemex.Cms.Cofa
                                 case StorageKey.v: 
                                     break;
                                 case StorageKey.s8: 
-                                    // The sequence index written by Save is parsed back directly
+                                    // The resolved key written by Save is parsed back directly
                                     // as the start element key or id; a failed parse leaves only a
                                     // warning and continues.
                                     if (UnionKeyOrId.TryParse(childAttribute.Value, out startElementKeyOrId)) continue;
@@ -303,7 +290,7 @@ namespace Lanvemex.Cms.Cofa
                                     // An empty attribute is accepted and leaves the mark keys as
                                     // they were, so an empty list and a missing list load the same
                                     // way.
-                                    if (String.IsNullOrEmpty(childAttribute.Value) || System.ArrayExtension.TryParse(childAttribute.Value, ',', ref startReferenceMarkKeys)) continue;
+                                    if (String.IsNullOrEmpty(childAttribute.Value) || System.ArrayExtension.TryParse(childAttribute.Value, ',', out startReferenceMarkKeys)) continue;
                                     node.AddError(key, ErrorType.NotValidArray);
                                     continue;
                                 case StorageKey.s2: 
@@ -372,7 +359,7 @@ namespace Lanvemex.Cms.Cofa
                             {
                                 case StorageKey.s7: 
                                     // Loaded items get the enqueue directly and are added without
-                                    // recording undo tasks, raising events or calling Update.
+                                    // recording undo tasks, raising events or calling SetModified.
                                     var loadedMultiStepNarrowingItem = new MultiStepNarrowingItem(modifyEnqueue);
                                     if (!loadedMultiStepNarrowingItem.Load(childElement))
                                         return false;
@@ -393,7 +380,7 @@ namespace Lanvemex.Cms.Cofa
                     default: 
                         // Any version other than 1 is recorded as a downgrade mismatch, yet Load
                         // still returns true with nothing read.
-                        node.AddError(DataContractKeys.ignitionStartData, VersionCompatibility.CorrelationVersionLevel.VersionMismatch_Downgrade);
+                        node.AddError(StorageComponent.StartData, ErrorType.VersionMismatch);
                         break;
                 }
             }
@@ -423,20 +410,20 @@ namespace Lanvemex.Cms.Cofa
 
         public event EventHandler<EventArgs<StartDataRefProperties>> Changed
         { 
-            add => changed.Register(value);
-            remove => changed.Unregister(value);
+            add => changed.Add(value);
+            remove => changed.Remove(value);
         } 
 
         public event EventHandler<EventArgs<MultiStepNarrowingItemsChangeType, Lanvemex.Components.Data.PatternData.Tables.IMultiStepNarrowingItemRef>> MultiStepNarrowingItemsCollectionChanged
         { 
-            add => multiStepNarrowingItemsChanged.Register(value);
-            remove => multiStepNarrowingItemsChanged.Unregister(value);
+            add => multiStepNarrowingItemsChanged.Add(value);
+            remove => multiStepNarrowingItemsChanged.Remove(value);
         } 
 
         public event EventHandler<EventArgs<MultiStepWideningItemsChangeType, Lanvemex.Components.Data.PatternData.Tables.IMultiStepWideningItemRef>> MultiStepWideningItemsCollectionChanged
         { 
-            add => multiStepWideningItemsChanged.Register(value);
-            remove => multiStepWideningItemsChanged.Unregister(value);
+            add => multiStepWideningItemsChanged.Add(value);
+            remove => multiStepWideningItemsChanged.Remove(value);
         } 
 
         public Lanvemex.Components.Data.PatternData.UnionKeyOrId StartElementKeyOrId 
@@ -448,7 +435,7 @@ namespace Lanvemex.Cms.Cofa
                 { 
                     AddDataTaskElementIfTransactionIsOpen(startElementKeyOrId, value, StartDataRefProperties.StartElementKeyOrId);
                     startElementKeyOrId = value;
-                    modifyEnqueue?.Update();
+                    modifyEnqueue?.SetModified();
                     OnChanged(StartDataRefProperties.StartElementKeyOrId);
                 }
             }
@@ -465,7 +452,7 @@ namespace Lanvemex.Cms.Cofa
                 { 
                     AddDataTaskElementIfTransactionIsOpen(startReferenceMarkKeys, value, StartDataRefProperties.StartRowRangeMarkKeys);
                     startReferenceMarkKeys = value;
-                    modifyEnqueue?.Update();
+                    modifyEnqueue?.SetModified();
                     OnChanged(StartDataRefProperties.StartRowRangeMarkKeys);
                 }
             }
@@ -480,7 +467,7 @@ namespace Lanvemex.Cms.Cofa
                 { 
                     AddDataTaskElementIfTransactionIsOpen(rs1, value, StartDataRefProperties.Rs1);
                     rs1 = value;
-                    modifyEnqueue?.Update();
+                    modifyEnqueue?.SetModified();
                     OnChanged(StartDataRefProperties.Rs1);
                 }
             }
@@ -497,7 +484,7 @@ namespace Lanvemex.Cms.Cofa
                 { 
                     AddDataTaskElementIfTransactionIsOpen(colorKey, value, StartDataRefProperties.ColorKey);
                     colorKey = value;
-                    modifyEnqueue?.Update();
+                    modifyEnqueue?.SetModified();
                     OnChanged(StartDataRefProperties.ColorKey);
                 }
             }
@@ -512,7 +499,7 @@ namespace Lanvemex.Cms.Cofa
                 { 
                     AddDataTaskElementIfTransactionIsOpen(useDoubling, value, StartDataRefProperties.UseDoubling);
                     useDoubling = value;
-                    modifyEnqueue?.Update();
+                    modifyEnqueue?.SetModified();
                     OnChanged(StartDataRefProperties.UseDoubling);
                 }
             }
@@ -527,7 +514,7 @@ namespace Lanvemex.Cms.Cofa
                 { 
                     AddDataTaskElementIfTransactionIsOpen(useInverseDoubling, value, StartDataRefProperties.UseInverseDoubling);
                     useInverseDoubling = value;
-                    modifyEnqueue?.Update();
+                    modifyEnqueue?.SetModified();
                     OnChanged(StartDataRefProperties.UseInverseDoubling);
                 }
             }
@@ -542,7 +529,7 @@ namespace Lanvemex.Cms.Cofa
                 { 
                     AddDataTaskElementIfTransactionIsOpen(doublingKeyOrId, value, StartDataRefProperties.DoublingElementKeyOrId);
                     doublingKeyOrId = value;
-                    modifyEnqueue?.Update();
+                    modifyEnqueue?.SetModified();
                     OnChanged(StartDataRefProperties.DoublingElementKeyOrId);
                 }
             }
@@ -557,7 +544,7 @@ namespace Lanvemex.Cms.Cofa
                 { 
                     AddDataTaskElementIfTransactionIsOpen(inverseDoublingKeyOrId, value, StartDataRefProperties.InverseDoublingElementKeyOrId);
                     inverseDoublingKeyOrId = value;
-                    modifyEnqueue?.Update();
+                    modifyEnqueue?.SetModified();
                     OnChanged(StartDataRefProperties.InverseDoublingElementKeyOrId);
                 }
             }
@@ -572,7 +559,7 @@ namespace Lanvemex.Cms.Cofa
                 { 
                     AddDataTaskElementIfTransactionIsOpen(doublingExcessLeft, value, StartDataRefProperties.DoublingExcessWidthLeft);
                     doublingExcessLeft = value;
-                    modifyEnqueue?.Update();
+                    modifyEnqueue?.SetModified();
                     OnChanged(StartDataRefProperties.DoublingExcessWidthLeft);
                 }
             }
@@ -587,7 +574,7 @@ namespace Lanvemex.Cms.Cofa
                 { 
                     AddDataTaskElementIfTransactionIsOpen(doublingExcessRight, value, StartDataRefProperties.DoublingExcessWidthRight);
                     doublingExcessRight = value;
-                    modifyEnqueue?.Update();
+                    modifyEnqueue?.SetModified();
                     OnChanged(StartDataRefProperties.DoublingExcessWidthRight);
                 }
             }
@@ -616,20 +603,20 @@ namespace Lanvemex.Cms.Cofa
             // The cast throws for any implementation other than MultiStepNarrowingItem. The same
             // instance can be added twice, since there is no duplicate check.
             var value = (MultiStepNarrowingItem)item;
-            value.SetStartDataRef(modifyEnqueue);
+            value.SetModifyEnqueue(modifyEnqueue);
             AddDataTaskElementIfTransactionIsOpen(null, value, MultiStepNarrowingItemsChangeType.Added);
             multiStepNarrowingItems.Add(value);
-            modifyEnqueue?.Update();
+            modifyEnqueue?.SetModified();
             OnMultiStepNarrowingItemsCollectionChanged(MultiStepNarrowingItemsChangeType.Added, value);
         }
 
         public void AddMultiStepWideningItem(Lanvemex.Components.Data.PatternData.Tables.IMultiStepWideningItemRef item)
         { 
             var value = (MultiStepWideningItem)item;
-            value.SetStartDataRef(modifyEnqueue);
+            value.SetModifier(modifyEnqueue);
             AddDataTaskElementIfTransactionIsOpen(null, value, MultiStepWideningItemsChangeType.Added);
             multiStepWideningItems.Add(value);
-            modifyEnqueue?.Update();
+            modifyEnqueue?.SetModified();
             OnMultiStepWideningItemsCollectionChanged(MultiStepWideningItemsChangeType.Added, value);
         }
 
@@ -641,10 +628,10 @@ namespace Lanvemex.Cms.Cofa
             { 
                 var value = (MultiStepNarrowingItem)item;
                 var result = multiStepNarrowingItems.Remove(value);
-                AddDataTaskElementIfTransactionIsOpen(value, null, MultiStepNarrowingItemsChangeType.Deleted);
-                value.SetStartDataRef(null);
-                modifyEnqueue?.Update();
-                OnMultiStepNarrowingItemsCollectionChanged(MultiStepNarrowingItemsChangeType.Deleted, value);
+                AddDataTaskElementIfTransactionIsOpen(value, null, MultiStepNarrowingItemsChangeType.Removed);
+                value.SetModifyEnqueue(null);
+                modifyEnqueue?.SetModified();
+                OnMultiStepNarrowingItemsCollectionChanged(MultiStepNarrowingItemsChangeType.Removed, value);
             }
         }
 
@@ -654,15 +641,15 @@ namespace Lanvemex.Cms.Cofa
             { 
                 var value = (MultiStepWideningItem)item;
                 var result = multiStepWideningItems.Remove(value);
-                AddDataTaskElementIfTransactionIsOpen(value, null, MultiStepWideningItemsChangeType.Deleted);
-                value.SetStartDataRef(null);
-                modifyEnqueue?.Update();
-                OnMultiStepWideningItemsCollectionChanged(MultiStepWideningItemsChangeType.Deleted, value);
+                AddDataTaskElementIfTransactionIsOpen(value, null, MultiStepWideningItemsChangeType.Removed);
+                value.SetModifier(null);
+                modifyEnqueue?.SetModified();
+                OnMultiStepWideningItemsCollectionChanged(MultiStepWideningItemsChangeType.Removed, value);
             }
         }
 
         /// <summary>
-        /// The clone has no modify enqueue, so later edits on it never call Update.
+        /// The clone has no modify enqueue, so later edits on it never call SetModified.
         /// </summary>
         public Lanvemex.Components.Data.PatternData.Start.IStartDataRef LanvemexClone()
         { 
@@ -720,17 +707,17 @@ namespace Lanvemex.Cms.Cofa
 
         private void OnChanged(StartDataRefProperties element)
 		{ 
-			changed.Raise(this, new EventArgs<StartDataRefProperties>(element));
+			changed.FireEvent(this, new EventArgs<StartDataRefProperties>(element));
 		} 
 
 		private void OnMultiStepNarrowingItemsCollectionChanged(MultiStepNarrowingItemsChangeType type, Lanvemex.Components.Data.PatternData.Tables.IMultiStepNarrowingItemRef item)
 		{ 
-			multiStepNarrowingItemsChanged.Raise(this, new EventArgs<MultiStepNarrowingItemsChangeType, Lanvemex.Components.Data.PatternData.Tables.IMultiStepNarrowingItemRef>(type, item));
+			multiStepNarrowingItemsChanged.FireEvent(this, new EventArgs<MultiStepNarrowingItemsChangeType, Lanvemex.Components.Data.PatternData.Tables.IMultiStepNarrowingItemRef>(type, item));
 		} 
 
 		private void OnMultiStepWideningItemsCollectionChanged(MultiStepWideningItemsChangeType type, Lanvemex.Components.Data.PatternData.Tables.IMultiStepWideningItemRef item)
 		{ 
-			multiStepWideningItemsChanged.Raise(this, new EventArgs<MultiStepWideningItemsChangeType, Lanvemex.Components.Data.PatternData.Tables.IMultiStepWideningItemRef>(type, item));
+			multiStepWideningItemsChanged.FireEvent(this, new EventArgs<MultiStepWideningItemsChangeType, Lanvemex.Components.Data.PatternData.Tables.IMultiStepWideningItemRef>(type, item));
 		} 
 
 	}

@@ -24,5 +24,15 @@ namespace Lanvemex.Components.Data
             { return (value.Value == invalidValue) == false; }
             return false;
         }
+
+        /// <summary>
+        /// As the UInt16 form: null and invalidValue count as invalid.
+        /// </summary>
+        public static bool IsValid(this int? value, int invalidValue = 0)
+        {
+            if (value.HasValue)
+            { return (value.Value == invalidValue) == false; }
+            return false;
+        }
     }
 }

@@ -8,7 +8,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Utilities;
+using Lanvemex.Components.Infrastructure.Versioning;
 
 using System.Xml.Linq;
 using System.Xml.Serialization;
@@ -26,7 +26,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
         private readonly WeakEvent changedHandlers = new WeakEvent();
 
         private DateTime deliverDate = DateTime.Now;
-        private KnittingTechnology knittingTechnology;
+        private Lanvemex.Components.Data.PatternData.KnittingTechnology knittingTechnology;
         private int gaugeId;
         private string season = string.Empty;
         private string styleNumber = string.Empty;
@@ -42,9 +42,9 @@ namespace Lanvemex.Vision.GradingSpecificationData
         private byte[] image2;
 
         /// <summary>
-        /// This may be null. Every setter checks it before calling MarkAsChanged.
+        /// This may be null. Every setter checks it before calling SetModified.
         /// </summary>
-        private readonly GradingDefinition gradingDefinition;
+        private readonly IModifyEnqueue gradingDefinition;
 
         /// <summary>
         /// These set the fixed preview canvas. Larger bitmaps are scaled to fit inside 300 x 200;
@@ -53,7 +53,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
         private const int PicWidth = 300;
         private const int PicHeight = 200;
 
-        public GradingDefinitionItem(GradingDefinition gradingDefinition)
+        public GradingDefinitionItem(IModifyEnqueue gradingDefinition)
         {
             this.gradingDefinition = gradingDefinition;
         }
@@ -98,7 +98,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
         {
             // The value is read as a nullable, so a task without a GradingDefinitionProperties
             // payload is ignored rather than throwing.
-            var properties = dataTaskRef.GetData<GradingDefinitionProperties>() as GradingDefinitionProperties?;
+            var properties = dataTaskRef.Property as GradingDefinitionProperties?;
 
             if (properties == null)
                 return;
@@ -107,78 +107,78 @@ namespace Lanvemex.Vision.GradingSpecificationData
             {
                 case GradingDefinitionProperties.DeliverDate:
                     DeliverDate = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<DateTime>)dataTaskRef).OldData
-                        : ((IDataTaskRef<DateTime>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<DateTime>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<DateTime>)dataTaskRef).NewValue;
                     break;
                 case GradingDefinitionProperties.KnittingTechnology:
                     KnittingTechnology = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<KnittingTechnology>)dataTaskRef).OldData
-                        : ((IDataTaskRef<KnittingTechnology>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<Lanvemex.Components.Data.PatternData.KnittingTechnology>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<Lanvemex.Components.Data.PatternData.KnittingTechnology>)dataTaskRef).NewValue;
                     break;
                 case GradingDefinitionProperties.GaugeId:
                     GaugeId = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<int>)dataTaskRef).OldData
-                        : ((IDataTaskRef<int>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<int>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<int>)dataTaskRef).NewValue;
                     break;
                 case GradingDefinitionProperties.Season:
                     Season = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<String>)dataTaskRef).OldData
-                        : ((IDataTaskRef<String>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<String>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<String>)dataTaskRef).NewValue;
                     break;
                 case GradingDefinitionProperties.StyleNumber:
                     StyleNumber = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<String>)dataTaskRef).OldData
-                        : ((IDataTaskRef<String>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<String>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<String>)dataTaskRef).NewValue;
                     break;
                 case GradingDefinitionProperties.CustomerNumber:
                     CustomerNumber = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<String>)dataTaskRef).OldData
-                        : ((IDataTaskRef<String>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<String>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<String>)dataTaskRef).NewValue;
                     break;
                 case GradingDefinitionProperties.Customer:
                     Customer = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<String>)dataTaskRef).OldData
-                        : ((IDataTaskRef<String>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<String>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<String>)dataTaskRef).NewValue;
                     break;
                 case GradingDefinitionProperties.ArticleDescription:
                     ArticleDescription = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<String>)dataTaskRef).OldData
-                        : ((IDataTaskRef<String>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<String>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<String>)dataTaskRef).NewValue;
                     break;
                 case GradingDefinitionProperties.Retailer:
                     Retailer = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<String>)dataTaskRef).OldData
-                        : ((IDataTaskRef<String>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<String>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<String>)dataTaskRef).NewValue;
                     break;
                 case GradingDefinitionProperties.Technician:
                     Technician = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<String>)dataTaskRef).OldData
-                        : ((IDataTaskRef<String>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<String>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<String>)dataTaskRef).NewValue;
                     break;
                 case GradingDefinitionProperties.LinkingGauge:
                     LinkingGauge = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<String>)dataTaskRef).OldData
-                        : ((IDataTaskRef<String>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<String>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<String>)dataTaskRef).NewValue;
                     break;
                 case GradingDefinitionProperties.LinkingMaterial:
                     LinkingMaterial = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<String>)dataTaskRef).OldData
-                        : ((IDataTaskRef<String>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<String>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<String>)dataTaskRef).NewValue;
                     break;
                 case GradingDefinitionProperties.Comment:
                     Comment = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<String>)dataTaskRef).OldData
-                        : ((IDataTaskRef<String>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<String>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<String>)dataTaskRef).NewValue;
                     break;
                 case GradingDefinitionProperties.Image1AsData:
                     Image1AsData = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<byte[]>)dataTaskRef).OldData
-                        : ((IDataTaskRef<byte[]>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<byte[]>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<byte[]>)dataTaskRef).NewValue;
                     break;
                 case GradingDefinitionProperties.Image2AsData:
                     Image2AsData = processType == ProcessType.Undo
-                        ? ((IDataTaskRef<byte[]>)dataTaskRef).OldData
-                        : ((IDataTaskRef<byte[]>)dataTaskRef).NewData;
+                        ? ((IDataTaskRef<byte[]>)dataTaskRef).OldValue
+                        : ((IDataTaskRef<byte[]>)dataTaskRef).NewValue;
                     break;
                 // Any property that is not listed here throws. A new undoable property needs its
                 // own case.
@@ -209,7 +209,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int ungradedStorageSchemaVersion = schema.GetDataByDataTag<int>(StorageSchemeDataTag.UngradedPieceDefinitionStorageSchemaVersion);
+            int ungradedStorageSchemaVersion = schema.GetVersion(StorageComponent.UngradedPieceDefinition);
             if (ungradedStorageSchemaVersion == (int)StorageSchemaVersion.None)
                 return null;
 
@@ -241,11 +241,11 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     if (image2 != null) targetNode.SetAttributeValue(XmlTag.t1, image2.ToHex());
                     break;
                 default:
-                    throw new DataLoadingException(
+                    throw new LanvemexInvalidOperationException(
                         GetType().Name + ": Unable to save GradingDefinition for unsupported StorageSchemaVersion " + ungradedStorageSchemaVersion);
             }
 
-            return targetNode.IsEmptyXNode() && targetNode.IsEmptyXAttribute() ? null : targetNode;
+            return targetNode.IsContentFree() ? null : targetNode;
         }
 
         /// <summary>
@@ -254,10 +254,10 @@ namespace Lanvemex.Vision.GradingSpecificationData
         /// </summary>
         public bool Load(XElement node)
         {
-            int? storageSchemaVersion = node.GetAttributeValueInt(XmlTag.v);
+            int? storageSchemaVersion = node.ReadVersion(XmlTag.v);
             if (!storageSchemaVersion.IsValid())
             {
-                storageSchemaVersion = node.GetAttributeValueInt(XmlTag.V);
+                storageSchemaVersion = node.ReadVersion(XmlTag.V);
             }
             if (storageSchemaVersion.IsValid())
             {
@@ -440,7 +440,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     // The parent is marked changed before listeners are told. A handler that
                     // checks the parent therefore already sees it as modified.
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.DeliverDate);
                 }
             }
@@ -449,7 +449,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
         /// <summary>
         /// Gets or sets the KnittingTechnology
         /// </summary>
-        public KnittingTechnology KnittingTechnology
+        public Lanvemex.Components.Data.PatternData.KnittingTechnology KnittingTechnology
         {
             get
             {
@@ -464,7 +464,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     knittingTechnology = value;
                     var parent = gradingDefinition;
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.KnittingTechnology);
                 }
             }
@@ -488,7 +488,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     gaugeId = value;
                     var parent = gradingDefinition;
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.GaugeId);
                 }
             }
@@ -514,7 +514,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     season = value;
                     var parent = gradingDefinition;
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.Season);
                 }
             }
@@ -538,7 +538,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     styleNumber = value;
                     var parent = gradingDefinition;
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.StyleNumber);
                 }
             }
@@ -562,7 +562,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     customerNumber = value;
                     var parent = gradingDefinition;
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.CustomerNumber);
                 }
             }
@@ -586,7 +586,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     customer = value;
                     var parent = gradingDefinition;
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.Customer);
                 }
             }
@@ -610,7 +610,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     articleDescription = value;
                     var parent = gradingDefinition;
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.ArticleDescription);
                 }
             }
@@ -634,7 +634,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     retailer = value;
                     var parent = gradingDefinition;
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.Retailer);
                 }
             }
@@ -655,7 +655,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     technician = value;
                     var parent = gradingDefinition;
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.Technician);
                 }
             }
@@ -679,7 +679,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     linkingGauge = value;
                     var parent = gradingDefinition;
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.LinkingGauge);
                 }
             }
@@ -703,7 +703,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     linkingMaterial = value;
                     var parent = gradingDefinition;
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.LinkingMaterial);
                 }
             }
@@ -727,7 +727,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     comment = value;
                     var parent = gradingDefinition;
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.Comment);
                 }
             }
@@ -788,7 +788,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     image1 = value;
                     var parent = gradingDefinition;
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.Image1AsData);
                 }
             }
@@ -855,7 +855,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     image2 = value;
                     var parent = gradingDefinition;
                     if (parent != null)
-                        parent.MarkAsChanged();
+                        parent.SetModified();
                     RaiseChanged(GradingDefinitionProperties.Image2AsData);
                 }
             }
@@ -948,7 +948,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
         /// </summary>
         private void RaiseChanged(GradingDefinitionProperties properties)
         {
-            changedHandlers.Raise(this, new EventArgs<GradingDefinitionProperties>(properties));
+            changedHandlers.FireEvent(this, new EventArgs<GradingDefinitionProperties>(properties));
         }
     }
 }

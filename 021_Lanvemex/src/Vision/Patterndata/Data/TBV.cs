@@ -68,9 +68,9 @@ namespace Vision.Patterndata.Data
 		}
 
 		/// <summary>
-		/// The data contract must also implement ITableData, or this cast throws.
+		/// The tables of the grading data that owns this configuration.
 		/// </summary>
-		public ITableData Tables => (ITableData)m_dataContract;
+		public ITableData Tables => m_dataContract.Tables;
 
 		/// <summary>
 		/// Only these three table kinds can be created from a grading configuration.
@@ -172,7 +172,7 @@ namespace Vision.Patterndata.Data
 
 		public void SetModified() => m_dataContract?.SetModified();
 
-		private void NotifyChanged(GradingConfigurationProperties type) => m_weakEvent.Raise(this, new EventArgs<GradingConfigurationProperties>(type));
+		private void NotifyChanged(GradingConfigurationProperties type) => m_weakEvent.FireEvent(this, new EventArgs<GradingConfigurationProperties>(type));
 
 		/// <summary>
 		/// Undo and redo go back through the public setters. They mark the contract modified and
@@ -180,16 +180,16 @@ namespace Vision.Patterndata.Data
 		/// </summary>
 		public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			if (dataTaskRef.ElementId is GradingConfigurationProperties propertyName)
+			if (dataTaskRef.Property is GradingConfigurationProperties propertyName)
 			{
 				switch (propertyName)
 				{
 					case GradingConfigurationProperties.FabricType:
-						FabricType = ProcessType.UndoTask == processType ? ((IDataTaskRef<FabricType>)dataTaskRef).OldValue : ((IDataTaskRef<FabricType>)dataTaskRef).NewValue;
+						FabricType = ProcessType.Undo == processType ? ((IDataTaskRef<FabricType>)dataTaskRef).OldValue : ((IDataTaskRef<FabricType>)dataTaskRef).NewValue;
 						break;
 
 					case GradingConfigurationProperties.ShapeId:
-						ShapeId = ProcessType.UndoTask == processType ? ((IDataTaskRef<Guid>)dataTaskRef).OldValue : ((IDataTaskRef<Guid>)dataTaskRef).NewValue;
+						ShapeId = ProcessType.Undo == processType ? ((IDataTaskRef<Guid>)dataTaskRef).OldValue : ((IDataTaskRef<Guid>)dataTaskRef).NewValue;
 						break;
 
 					// Adds are logged with an empty old key and removes with an empty new key.
@@ -202,7 +202,7 @@ namespace Vision.Patterndata.Data
 						// nothing here.
 						if (oldValue.Key == Guid.Empty || newValue.Key == Guid.Empty)
 						{
-							if (ProcessType.UndoTask == processType)
+							if (ProcessType.Undo == processType)
 							{
 								if (oldValue.Key != Guid.Empty)
 									SetShapeTypeControlValue(oldValue.Key, oldValue.Value);
@@ -220,7 +220,7 @@ namespace Vision.Patterndata.Data
 						break;
 
 					case GradingConfigurationProperties.FillElement:
-						FillElement = ProcessType.UndoTask == processType ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue;
+						FillElement = ProcessType.Undo == processType ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue;
 						break;
 
 					default:
@@ -235,12 +235,12 @@ namespace Vision.Patterndata.Data
 		/// </summary>
 		private void LogChange<T>(T oldValue, T newValue, Enum enumId)
 		{
-			FOV.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, enumId);
+			TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, enumId);
 		}
 
 		public XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int saveVersion = schema.CurrentVersion(StaticDataStorageSchemaVersion.CurrentVersion);
+			int saveVersion = schema.GetVersion(StorageComponent.GradingConfiguration);
 			// A version of 0 means nothing is written and null is returned.
 			if (saveVersion == 0)
 				return null;
@@ -252,13 +252,13 @@ namespace Vision.Patterndata.Data
 			if (saveVersion == 1)
 			{
 				// Default values are left out of the file.
-				if (m_fabricType != FabricType.None)
+				if (m_fabricType != default(FabricType))
 					targetNode.SetAttributeValue(FileNodeName.K, m_fabricType);
 
 				if (m_shapeId != Guid.Empty)
 					targetNode.SetAttributeValue(FileNodeName.W, m_shapeId);
 
-				if (!m_fillElement.IsNull)
+				if (!m_fillElement.IsEmpty)
 					targetNode.SetAttributeValue(FileNodeName.F, m_fillElement);
 
 				targetNode.Add(m_refBody.Save(schema, new XElement(FileNodeName.S.ToString())));
@@ -293,11 +293,11 @@ namespace Vision.Patterndata.Data
 		public bool Load(XElement node)
 		{
 			// Without a version attribute the node is rejected.
-			var loadVersion = node.GetAttributeEnum<StaticDataStorageSchemaVersion>(FileNodeName.S2);
+			var loadVersion = node.GetXAttribute<int>(FileNodeName.S2);
 			if (!loadVersion.HasValue)
 				return false;
 
-			if (loadVersion == StaticDataStorageSchemaVersion.CurrentVersion)
+			if (loadVersion == 1)
 			{
 				Guid shapeId, value;
 				// Only the control values are reset. Fabric type, shape and fill element keep

@@ -15,5 +15,10 @@ namespace Lanvemex.Components.Data.PatternData
 		GradingPointDependencyRef,
 		MachineDefinitionDataContract,
 		KnittingRangePlacementRasterData,
+		GradingData,
+		GradingConfiguration,
+		UngradedPieceDefinition,
+		GradingProperties,
+		StartData,
 	}
 }

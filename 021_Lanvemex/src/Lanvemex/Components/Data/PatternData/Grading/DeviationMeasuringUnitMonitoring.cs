@@ -15,6 +15,11 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     ///   linear.
     /// </summary>
     [LocKey(UILabelNames.ttlLinearTolerances, (TranslationKeys.UI_LABEL) )]
-    Linear = 1
+    Linear = 1,
+
+    /// <summary>
+    /// No tolerance monitoring: the grading properties leave it out of the file (added at the end).
+    /// </summary>
+    Nothing = 2
   }
 }

@@ -34,6 +34,11 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     bool IsTELROZO { get; }
 
     /// <summary>
+    /// The folder the shape's files are unpacked to and written from.
+    /// </summary>
+    string WorkingDirectory { get; }
+
+    /// <summary>
     /// Gets meta data. 
     /// </summary>
     IShapeMetaData MetaData { get; }

@@ -12,6 +12,7 @@ using Lanvemex.Components.Data.PatternData.PrintData;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Infrastructure.Development;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -176,7 +177,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
                     if (patternElementData != null)
                     {
-                        if (PlatformSupport.IsLoggedIn())
+                        if (TeamMember.CurrentTeamMember != null)
                         {
                             EventAggregator.Publish(new ShapeDataChangedMessage(this, notificationType == PatternElementsCollectionChangeType.Added ? ShapeDataChangedMessage.ChangeKind.PatternElementAdded : ShapeDataChangedMessage.ChangeKind.PatternElementRemoved, patternElementData), true, "ShapeData->Process->PublishShapeDataChangedMessage");
                         }
@@ -235,7 +236,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                     ExecuteDataTaskElement(shapeSize, null, ShapeSizesChangeType.Removed);
                     _ = _shapeSizes.Remove((ShapeSize)shapeSize);
                     foreach (var singleShape in shapeSize.SingleShapes) { _ = SingleShapeIndexes.Remove(((SingleShape)singleShape).Index); }
-                    if (PlatformSupport.IsLoggedIn())
+                    if (TeamMember.CurrentTeamMember != null)
                     {
                         EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.ShapeSizeRemoved, shapeSize), true, "ShapeData->RemoveShapeSizeWithUnsedShapes->PublishShapeDataChangedMessage");
                     }
@@ -293,7 +294,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 if (!SingleShapeIndexes.Add(((SingleShape)singleShape).Index)) { throw new InvalidOperationException("The single shape index is already in use."); }
             }
             ExecuteDataTaskElement(null, shapeSize, ShapeSizesChangeType.Added);
-            if (PlatformSupport.IsLoggedIn())
+            if (TeamMember.CurrentTeamMember != null)
             {
                 EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.ShapeSizeAdded, shapeSize), true, "ShapeData->AddShapeSize->PublishShapeDataChangedMessage");
             }
@@ -358,7 +359,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 SetModified();
 
                 ExecuteDataTaskElement(null, Tuple.Create(((PatternElementData)element).Index, element), ShapePatternElementChangeType.Added);
-                if (PlatformSupport.IsLoggedIn())
+                if (TeamMember.CurrentTeamMember != null)
                 {
                     EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.PatternElementAdded, element), true, "ShapeData->AddPatternElement->PublishShapeDataChangedMessage");
                 }
@@ -379,7 +380,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
             ExecuteDataTaskElement(Tuple.Create(key, element), null, ShapePatternElementChangeType.Removed);
             SetModified();
-            if (PlatformSupport.IsLoggedIn())
+            if (TeamMember.CurrentTeamMember != null)
             {
                 EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.PatternElementRemoved, element), true, "ShapeData->RemovePatternElement->PublishShapeDataChangedMessage");
             }
@@ -397,7 +398,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
                 ExecuteDataTaskElement(Tuple.Create(item.Key, item.Value), null, ShapePatternElementChangeType.Removed);
                 SetModified();
-                if (PlatformSupport.IsLoggedIn())
+                if (TeamMember.CurrentTeamMember != null)
                 {
                     EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.PatternElementRemoved, element), true, "ShapeData->RemovePatternElement->PublishShapeDataChangedMessage");
                 }
@@ -453,7 +454,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 else { ((IRegionizedKnittingElementData)element).UpdateThumbnail(); }
                 SetModified();
 
-                if (PlatformSupport.IsLoggedIn())
+                if (TeamMember.CurrentTeamMember != null)
                 {
                     EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.KnittingElementAdded, element), true, "ShapeData->AddKnittingElement->PublishShapeDataChangedMessage");
                 }
@@ -519,7 +520,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             IKnittingElementHost element = _knittingElementHosts[key];
             _ = _knittingElementHosts.Remove(key);
 
-            if (PlatformSupport.IsLoggedIn())
+            if (TeamMember.CurrentTeamMember != null)
             {
                 EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.KnittingElementRemoved, element.KnittingElement), true, "ShapeData->RemoveKnittingElement->PublishShapeDataChangedMessage");
             }
@@ -533,7 +534,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             {
                 if (((KnittingElementData)item.Value.KnittingElement).Id != ((KnittingElementData)element).Id) { continue; }
                 _ = _knittingElementHosts.Remove(item.Key);
-                if (PlatformSupport.IsLoggedIn())
+                if (TeamMember.CurrentTeamMember != null)
                 {
                     EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.KnittingElementRemoved, element), true, "ShapeData->RemoveKnittingElement->PublishShapeDataChangedMessage");
                 }
@@ -667,7 +668,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             // the presenter.
             if (Presenter is not null) return;
             _isModified = false;
-            if (PlatformSupport.IsLoggedIn())
+            if (TeamMember.CurrentTeamMember != null)
             {
                 EventAggregator.Publish(new InfoModifiedMessage<IShapeData>(this, false), true, "ShapeData->ResetModify->PublishInfoModifiedMessage");
             }
@@ -680,7 +681,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             // change.
             if (_isModified) return;
             _isModified = true;
-            if (PlatformSupport.IsLoggedIn())
+            if (TeamMember.CurrentTeamMember != null)
             {
                 EventAggregator.Publish(new InfoModifiedMessage<IShapeData>(this, true), true, "ShapeData->SetModified->PublishInfoModifiedMessage");
             }
@@ -818,7 +819,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         }
         private void OnMetaDataValuesChanged(Object source, EventArgs<ShapeMetaDataValuesProperties> args)
         {
-            if (PlatformSupport.IsLoggedIn())
+            if (TeamMember.CurrentTeamMember != null)
             {
                 EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.MetaDataChange, args.Argument), true, "ShapeData->OnMetaDataValuesChanged->PublishShapeDataChangedMessage");
             }

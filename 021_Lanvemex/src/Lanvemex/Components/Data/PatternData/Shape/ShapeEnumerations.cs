@@ -672,7 +672,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>Inches.</summary>
 		inch,
 		Stitch = 2,
-		Row = 3
+		Row = 3,
+		/// <summary>No unit chosen: the grading properties leave it out of the file (added at the end).</summary>
+		Undefined = 4
 	} //enum ShapeInputUnit
 
 	/// <summary>
@@ -710,7 +712,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		V,
 		Off = 3,
 		// The look the global status gives a shape element's narrowing (added at the end).
-		Standard
+		Standard,
+		// The grading properties' default look of a shape line's west side (added at the end).
+		RibEveryRow
 	}
 
 	/// <summary>
@@ -859,6 +863,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Hand knitting: widenings are knitted before narrowings (named by the new line shape dialog).</summary>
 		WidenBeforeNarrow,
+
+		/// <summary>The grading properties' initial stepping logic (added at the end).</summary>
+		Basic,
 	} //enum SteppingLogic
 
 	/// <summary>Logic how to Width/Height-Steppings are to be calculated. Used in <see cref="ISteppingPresetRef"/></summary>

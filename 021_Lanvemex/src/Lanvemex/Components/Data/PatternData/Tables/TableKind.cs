@@ -187,6 +187,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     StitchLengthFront,
     StitchLengthRear,
     StitchLengthSecondFront,
-    StitchLengthSecondRear
+    StitchLengthSecondRear,
+    Table3DGrade,
+    TableLegacyReport,
+    Table3Ddraw
   }
 }

@@ -1,15 +1,11 @@
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.FileIO;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Measurement;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.BasicTypes;
-using Lanvemex.Components.Data.ProjectData;
-using Lanvemex.Components.Data.ProjectData.Nswag;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Infrastructure.Development;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -38,6 +34,8 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 		public IGradingConfiguration GradingConfiguration { get { return gradingConfiguration; } }
 		public IGradingPropertiesData GradingProperties { get { return gradingProperties; } }
 		public IGradingDefinition GradingDefinition { get { return gradingDefinition; } }
+		/// <summary> The gauge of the grading definition, which the template manager loads the gauge dependent tables by. </summary>
+		public Lanvemex.Components.Data.PatternData.Machine.IMcAttribGauges Gauge { get { return new Lanvemex.Vision.Gauges.McAttribGauges { GaugeId = (byte)gradingDefinition.GaugeId }; } }
 		public ITableData Tables { get { return dataTables; } }
 		/// <summary> Dies ist die Referenz für welche Schnittgröße der Schnitt erzeugt wurde. </summary>
 		private Guid selectedShapeSizeId;
@@ -55,13 +53,13 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 
 		public void SaveFile(string fileName)
 		{
-			var iStorageSchema = new RecreatableItemAttribute();
-			var isInnerElement = iStorageSchema.IsInnerElementMode;
-			var doc = new XDocument(new XDeclaration(SerializationHelper.XmlVersion, SerializationHelper.XmlEncoding, SerializationHelper.XmlStandalone));
-			SerializationHelper.AppendLDLicenseData(doc);
-			// The root element name must match RootMode.GradingData for files to load back. Load
+			var iStorageSchema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+			_ = iStorageSchema.LoadLatestSchema();
+			var doc = new XDocument(new XDeclaration("1.0", "utf-8", string.Empty));
+			doc.WriteHeader();
+			// The root element name must be GradingData for files to load back. Load
 			// itself does not check the root name.
-			doc.Add(Save(iStorageSchema, new XElement(nameof(RootMode.GradingData))));
+			doc.Add(Save(iStorageSchema, new XElement(nameof(GradingData))));
 			doc.Save(fileName);
 		}
 
@@ -79,15 +77,15 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 
 		public XElement? Save(IStorageSchema schema, XElement targetNode)
 		{
-			var mode = schema.Mode;
-			if (mode == StorageSchemaMode.None)
+			var mode = schema.GetVersion(StorageComponent.GradingData);
+			if (mode == 0)
 			{
 				return null;
 			}
 			targetNode.SetAttributeValue(GradingDataMember.SchemaMode.ToString(), (int)mode);
 			switch (mode)
 			{
-				case StorageSchemaMode.Default:
+				case 1:
 					{
 						// Only the Default schema mode writes content. None writes nothing and
 						// returns null, and any other mode throws.
@@ -109,10 +107,10 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 		{
 			// Older files store the schema under the Mode attribute. SchemaMode is checked first,
 			// and Mode is only used as a fallback.
-			int? schemaMode = node.GetAttributeValue<int>(GradingDataMember.SchemaMode.ToString());
+			int? schemaMode = node.GetXAttribute<int>(GradingDataMember.SchemaMode);
 			if (schemaMode == null)
 			{
-				schemaMode = node.GetAttributeValue<int>(GradingDataMember.Mode.ToString());
+				schemaMode = node.GetXAttribute<int>(GradingDataMember.Mode);
 			}
 			switch (schemaMode)
 			{
@@ -123,14 +121,14 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 						// only the default branch exists.
 						if (schemaMode == null)
 						{
-							node.Document.WriteErrorReport(node.CreateXSource(), node.GetXPath(), ErrorType.GradingDataNotValid);
+							node.AddError(node.Name.LocalName, ErrorType.GradingDataNotValid);
 							return false;
 						}
 						foreach (XAttribute attribute in node.Attributes())
 						{
 							if (!Enum.TryParse(attribute.Name.ToString(), out GradingDataMember member))
 							{
-								node.Document.WriteWarningReport(node.CreateXSource(), attribute.Name.ToString(), WarningType.XmlValueUnknownAttributeIgnored);
+								node.AddWarning(attribute.Name.ToString(), WarningType.XmlValueUnknownAttributeIgnored);
 							}
 							else
 							{
@@ -138,7 +136,7 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 								{
 									default:
 										{
-											node.Document.WriteWarningReport(node.CreateXSource(), member.ToString(), WarningType.XmlValueUnknownAttributeIgnored);
+											node.AddWarning(member.ToString(), WarningType.XmlValueUnknownAttributeIgnored);
 										}
 										break;
 									case GradingDataMember.SelectedShapeSizeId:
@@ -149,7 +147,7 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 											// than through the property.
 											if (!Guid.TryParse(attribute.Value, out selectedShapeSizeId))
 											{
-												node.Document.WriteErrorReport(node.CreateXSource(), member, ErrorType.GradingDataNotValid);
+												node.AddError(member, ErrorType.GradingDataNotValid);
 											}
 											break;
 										}
@@ -163,7 +161,7 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 						{
 							if (!Enum.TryParse(xNode.Name.ToString(), out GradingDataMember element))
 							{
-								node.Document.WriteWarningReport(node.CreateXSource(), xNode.Name.ToString(), WarningType.XmlValueElementIgnored);
+								node.AddWarning(xNode.Name.ToString(), WarningType.XmlValueElementIgnored);
 							}
 							else
 							{
@@ -211,7 +209,7 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 												// out, so the entries after it move up one position.
 												if (!ushort.TryParse(item.Value, out ushort value))
 												{
-													node.Document.WriteErrorReport(node.CreateXSource(), element.ToString(), ErrorType.GradingDataNotValid);
+													node.AddError(element.ToString(), ErrorType.GradingDataNotValid);
 												}
 												else
 												{
@@ -240,7 +238,7 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 											break;
 										}
 									default:
-										node.Document.WriteWarningReport(node.CreateXSource(), element.ToString(), WarningType.XmlValueElementIgnored);
+										node.AddWarning(element.ToString(), WarningType.XmlValueElementIgnored);
 										break;
 								}
 							}
@@ -250,18 +248,18 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 						// clone built with a null shape never loads them.
 						if (shapeData != null)
 						{
-							var picPath = Path.Combine(shapeData.DataRootDirectory, ".gradingpictures.png");
+							var picPath = Path.Combine(shapeData.WorkingDirectory, ".gradingpictures.png");
 							if (File.Exists(picPath))
 							{
 								using FileStream stream = new FileStream(picPath, FileMode.Open);
-								dataTables.GradingPicturesTable.FontImage = new Bitmap(stream);
+								gradingDefinition.Image1 = new Bitmap(stream);
 							}
 
-							var picPath2 = Path.Combine(shapeData.DataRootDirectory, ".gradingpictures2.png");
+							var picPath2 = Path.Combine(shapeData.WorkingDirectory, ".gradingpictures2.png");
 							if (File.Exists(picPath2))
 							{
 								using FileStream stream = new FileStream(picPath2, FileMode.Open);
-								dataTables.GradingPicturesTable.BackImage = new Bitmap(stream);
+								gradingDefinition.Image2 = new Bitmap(stream);
 							}
 						}
 						break;
@@ -276,9 +274,9 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 		/// </summary>
 		IGradingData? ILanvemexCloneable<IGradingData>.LanvemexClone()
 		{
-			var iStorageSchema = new RecreatableItemAttribute();
-			var isInnerElement = iStorageSchema.IsInnerElementMode;
-			var node = new XElement(SerializationHelper.RootName);
+			var iStorageSchema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+			_ = iStorageSchema.LoadLatestSchema();
+			var node = new XElement(nameof(GradingData));
 			var xElement = Save(iStorageSchema, node);
 			GradingData g = new GradingData(null);
 			g.Load(node);
@@ -300,19 +298,19 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 		}
 
 		public ITableRefMeasurement TableMeasurement => dataTables.TableOfRef<ITableRefMeasurement>(TableKind.Measurement);
-		public ITableRefStitchDensity TableStitchDensity => dataTables.TableOfRef<ITableRefStitchDensity>(TableKind.TableRefStitchDensity);
+		public ITableRefStitchDensity TableStitchDensity => dataTables.TableOfRef<ITableRefStitchDensity>(TableKind.StitchDensity);
 
-		public ITableRefGradingPoint TableGradingPoint => dataTables.TableOfRef<ITableRefGradingPoint>(TableKind.TableRefGradingPoint);
+		public ITableRefGradingPoint TableGradingPoint => dataTables.TableOfRef<ITableRefGradingPoint>(TableKind.GradingPoint);
 
-		public ITableRefGradingPointGrouping TableGradingPointGrouping => dataTables.TableOfRef<ITableRefGradingPointGrouping>(TableKind.TableRefGradingPointGrouping);
+		public ITableRefGradingPointGrouping TableGradingPointGrouping => dataTables.TableOfRef<ITableRefGradingPointGrouping>(TableKind.GradingPointGrouping);
 
-		public ITableRefFabricPiece TableFabricPiece => dataTables.TableOfRef<ITableRefFabricPiece>(TableKind.TableRefFabricPiece);
+		public ITableRefFabricPiece TableFabricPiece => dataTables.TableOfRef<ITableRefFabricPiece>(TableKind.FabricPiece);
 
-		public ITableRefControlDimensioning TableControlDimensioning => dataTables.TableOfRef<ITableRefControlDimensioning>(TableKind.TableRefControlDimensioning);
+		public ITableRefControlDimensioning TableControlDimensioning => dataTables.TableOfRef<ITableRefControlDimensioning>(TableKind.ControlDimensioning);
 		public ITableRefKnittingRange TableKnittingRange => dataTables.TableOfRef<ITableRefKnittingRange>(TableKind.KnittingRangeType);
 		public ITableRefFormula TableFormula => dataTables.TableOfRef<ITableRefFormula>(TableKind.Formula);
 
-		public ITableRefDimensioning TableDimensioning => dataTables.TableOfRef<ITableRefDimensioning>(TableKind.TableRefDimensioning);
+		public ITableRefDimensioning TableDimensioning => dataTables.TableOfRef<ITableRefDimensioning>(TableKind.Dimensioning);
 		public Guid SelectedShapeSizeId
 		{
 			get { return selectedShapeSizeId; }
@@ -324,7 +322,7 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 					// value.
 					SetValue(selectedShapeSizeId, value, GradingDataProperties.SelectedShapeSizeId);
 					selectedShapeSizeId = value;
-					if (Application.IsLdClientInstance)
+					if (TeamMember.CurrentTeamMember != null)
 					{
 						EventAggregator.Publish(new GradingDataChangedMessage(this, GradingDataChangedMessage.ChangeKind.SelectedShapeSizeIdChanged, value));
 					}
@@ -343,7 +341,7 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 
 		private void OnChanged(GradingDataProperties value)
 		{
-			changed.Raise(this, new EventArgs<GradingDataProperties>(value));
+			changed.FireEvent(this, new EventArgs<GradingDataProperties>(value));
 		}
 
 		public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
@@ -359,7 +357,7 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 					// When the step is executed, the undo value is restored. Any other process
 					// type applies Value. The assignment goes through the setter, so undo and redo
 					// also notify and mark the shape as modified.
-					case GradingDataProperties.SelectedShapeSizeId: SelectedShapeSizeId = processType == ProcessType.Execute ? ((IDataTaskRef<Guid>)dataTaskRef).UndoValue : ((IDataTaskRef<Guid>)dataTaskRef).Value; break;
+					case GradingDataProperties.SelectedShapeSizeId: SelectedShapeSizeId = processType == ProcessType.Undo ? ((IDataTaskRef<Guid>)dataTaskRef).OldValue : ((IDataTaskRef<Guid>)dataTaskRef).NewValue; break;
 				}
 			}
 		}

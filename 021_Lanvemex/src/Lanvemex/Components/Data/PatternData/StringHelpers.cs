@@ -1,0 +1,16 @@
+using System.Globalization;
+
+namespace Lanvemex.Components.Data.PatternData
+{
+    /// <summary>
+    /// Texts of the help messages that the loaders put in their file reports, by number. The tree
+    /// declares it nowhere and holds no help message texts: the report gets the message's number.
+    /// </summary>
+    internal static class StringHelpers
+    {
+        public static string GetLocalizedHelpMessage(int number)
+        {
+            return number.ToString(CultureInfo.InvariantCulture);
+        }
+    }
+}
