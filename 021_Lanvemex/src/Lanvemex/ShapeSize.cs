@@ -80,33 +80,33 @@ namespace Lanvemex
                 switch (datTaskPropertyType.Value)
                 {
                     case ShapeSizeProperties.Name:
-                        // On Undo the value stored as ValueAfterUndo is applied, otherwise
-                        // ValueBeforeUndo. The same rule holds for every property case below.
+                        // On Undo the value stored as OldValue is applied, otherwise
+                        // NewValue. The same rule holds for every property case below.
                         // Going through the public setter records a new task element if a
                         // transaction is open and raises Changed.
                         this.Name = processType == ProcessType.Undo
-                               ? ((IDataTaskRef<string>)dataTaskRef).ValueAfterUndo
-                               : ((IDataTaskRef<string>)dataTaskRef).ValueBeforeUndo;
+                               ? ((IDataTaskRef<string>)dataTaskRef).OldValue
+                               : ((IDataTaskRef<string>)dataTaskRef).NewValue;
                         break;
                     case ShapeSizeProperties.IsBase:
                         this.IsBase = processType == ProcessType.Undo
-                               ? ((IDataTaskRef<bool>)dataTaskRef).ValueAfterUndo
-                               : ((IDataTaskRef<bool>)dataTaskRef).ValueBeforeUndo;
+                               ? ((IDataTaskRef<bool>)dataTaskRef).OldValue
+                               : ((IDataTaskRef<bool>)dataTaskRef).NewValue;
                         break;
                     case ShapeSizeProperties.Description:
                         this.Description = processType == ProcessType.Undo
-                               ? ((IDataTaskRef<string>)dataTaskRef).ValueAfterUndo
-                               : ((IDataTaskRef<string>)dataTaskRef).ValueBeforeUndo;
+                               ? ((IDataTaskRef<string>)dataTaskRef).OldValue
+                               : ((IDataTaskRef<string>)dataTaskRef).NewValue;
                         break;
                     case ShapeSizeProperties.Id:
                         this.Id = processType == ProcessType.Undo
-                               ? ((IDataTaskRef<System.Guid>)dataTaskRef).ValueAfterUndo
-                               : ((IDataTaskRef<System.Guid>)dataTaskRef).ValueBeforeUndo;
+                               ? ((IDataTaskRef<System.Guid>)dataTaskRef).OldValue
+                               : ((IDataTaskRef<System.Guid>)dataTaskRef).NewValue;
                         break;
                     case ShapeSizeProperties.Index:
                         this.Index = processType == ProcessType.Undo
-                               ? ((IDataTaskRef<int>)dataTaskRef).ValueAfterUndo
-                               : ((IDataTaskRef<int>)dataTaskRef).ValueBeforeUndo;
+                               ? ((IDataTaskRef<int>)dataTaskRef).OldValue
+                               : ((IDataTaskRef<int>)dataTaskRef).NewValue;
                         break;
                     // Print layout changes raise Changed but never record a task element, so they
                     // have no undo step to replay.
@@ -125,25 +125,25 @@ namespace Lanvemex
                 {
                     // For Add, undo removes the shape and redo adds it again. A null stored shape
                     // makes the step a no-op.
-                    case ShapeSizeSingleShapesChangeType.Add:
-                        if (((IDataTaskRef<ISingleShape>)dataTaskRef).ValueBeforeUndo != null)
+                    case ShapeSizeSingleShapesChangeType.Added:
+                        if (((IDataTaskRef<ISingleShape>)dataTaskRef).NewValue != null)
                         {
                             if (processType == ProcessType.Undo)
-                                RemoveSingleShape(((IDataTaskRef<ISingleShape>)dataTaskRef).ValueBeforeUndo);
+                                RemoveSingleShape(((IDataTaskRef<ISingleShape>)dataTaskRef).NewValue);
                             else
-                                AddSingleShape(((IDataTaskRef<ISingleShape>)dataTaskRef).ValueBeforeUndo);
+                                AddSingleShape(((IDataTaskRef<ISingleShape>)dataTaskRef).NewValue);
                         }
                         break;
 
-                    // For Remove, the shape is read from ValueAfterUndo; undo adds it back and
+                    // For Remove, the shape is read from OldValue; undo adds it back and
                     // redo removes it again.
-                    case ShapeSizeSingleShapesChangeType.Remove:
-                        if (((IDataTaskRef<ISingleShape>)dataTaskRef).ValueAfterUndo != null)
+                    case ShapeSizeSingleShapesChangeType.Removed:
+                        if (((IDataTaskRef<ISingleShape>)dataTaskRef).OldValue != null)
                         {
                             if (processType == ProcessType.Undo)
-                                AddSingleShape(((IDataTaskRef<ISingleShape>)dataTaskRef).ValueAfterUndo);
+                                AddSingleShape(((IDataTaskRef<ISingleShape>)dataTaskRef).OldValue);
                             else
-                                RemoveSingleShape(((IDataTaskRef<ISingleShape>)dataTaskRef).ValueAfterUndo);
+                                RemoveSingleShape(((IDataTaskRef<ISingleShape>)dataTaskRef).OldValue);
                         }
                         break;
                     default:
@@ -632,10 +632,10 @@ namespace Lanvemex
             // paired.
             this.shapeO.Document.RegisterKey(singleShape.Id.Key);
             // The undo entry stores null as old value and the shape as new value; Process reads
-            // the shape back from ValueBeforeUndo for an Add.
-            AddDataTaskElementIfTransactionIsOpen<ISingleShape>(null, singleShape, ShapeSizeSingleShapesChangeType.Add);
+            // the shape back from NewValue for an Add.
+            AddDataTaskElementIfTransactionIsOpen<ISingleShape>(null, singleShape, ShapeSizeSingleShapesChangeType.Added);
             this.shapeO?.SetModified();
-            OnSingleShapesCollectionChanged(ShapeSizeSingleShapesChangeType.Add, singleShape);
+            OnSingleShapesCollectionChanged(ShapeSizeSingleShapesChangeType.Added, singleShape);
 
             if (StructureUpdateLogger.IsEnabled())
             {
@@ -661,14 +661,14 @@ namespace Lanvemex
             
             // The undo entry is recorded before the removal is tried, so it is written even when
             // the shape is not in this size and the method returns false.
-            AddDataTaskElementIfTransactionIsOpen<ISingleShape>(singleShape, null, ShapeSizeSingleShapesChangeType.Remove);
+            AddDataTaskElementIfTransactionIsOpen<ISingleShape>(singleShape, null, ShapeSizeSingleShapesChangeType.Removed);
             // Only a shape actually held here unregisters its key, marks the data modified and
             // raises events.
             if (this.singeShapes.Remove((SingleShape)singleShape))
             {
                 this.shapeO.Document.UnregisterKey(singleShape.Id.Key);
                 this.shapeO?.SetModified();
-                OnSingleShapesCollectionChanged(ShapeSizeSingleShapesChangeType.Remove, singleShape);
+                OnSingleShapesCollectionChanged(ShapeSizeSingleShapesChangeType.Removed, singleShape);
                 if (StructureUpdateLogger.IsEnabled())
                 {
                     EventAggregator.Publish<ShapeSizeChangedMessage>(new ShapeSizeChangedMessage(this, ShapeSizeChangedMessage.ChangeKind.Remove, singleShape));

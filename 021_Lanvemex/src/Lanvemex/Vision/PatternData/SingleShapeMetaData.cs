@@ -4,7 +4,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.Shape;
 using Lanvemex.Components.Infrastructure;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
@@ -12,6 +11,8 @@ using System.Xml.Linq;
 
 namespace Lanvemex.Vision.PatternData
 {
+  using KnittingTechnology = Lanvemex.Components.Data.PatternData.KnittingTechnology;
+
   internal sealed class SingleShapeMetaData : global::A.MetaDataRefBase, ISingleShapeMetaData
   {
     /// <summary>
@@ -62,7 +63,7 @@ namespace Lanvemex.Vision.PatternData
     public ISingleShapeMetaData LanvemexClone()
     {
       var md = new SingleShapeMetaData();
-      CloneTo(md);
+      CopyTo(md);
       md.Id = Guid.NewGuid();
       return md;
     }
@@ -71,18 +72,18 @@ namespace Lanvemex.Vision.PatternData
     {
       get
       {
-        if (!HasValue(SingleShapeMetaDataProperties.Name))
+        if (!HasMetaData(SingleShapeMetaDataProperties.Name))
           return string.Empty;
-        return GetValue<string>(SingleShapeMetaDataProperties.Name);
+        return GetMetaData<string>(SingleShapeMetaDataProperties.Name);
       }
       set
       {
         // Assigning the same name again does nothing, so no change notification fires;
         // Description, Id, Key and the technology have no such check and set on every assignment.
-        if (HasValue(SingleShapeMetaDataProperties.Name))
-          if (GetValue<string>(SingleShapeMetaDataProperties.Name) == value)
+        if (HasMetaData(SingleShapeMetaDataProperties.Name))
+          if (GetMetaData<string>(SingleShapeMetaDataProperties.Name) == value)
             return;
-        SetValue(SingleShapeMetaDataProperties.Name, value);
+        SetMetaData(SingleShapeMetaDataProperties.Name, value);
       }
     }
 
@@ -93,47 +94,47 @@ namespace Lanvemex.Vision.PatternData
     {
       get
       {
-        if (!HasValue(SingleShapeMetaDataProperties.Description))
+        if (!HasMetaData(SingleShapeMetaDataProperties.Description))
           return string.Empty;
-        return GetValue<string>(SingleShapeMetaDataProperties.Description);
+        return GetMetaData<string>(SingleShapeMetaDataProperties.Description);
       }
-      set { SetValue(SingleShapeMetaDataProperties.Description, value); }
+      set { SetMetaData(SingleShapeMetaDataProperties.Description, value); }
     }
 
     public Guid Id
     {
       get
       {
-        if (!HasValue(SingleShapeMetaDataProperties.Id))
+        if (!HasMetaData(SingleShapeMetaDataProperties.Id))
           return Guid.Empty;
-        return GetValue<Guid>(SingleShapeMetaDataProperties.Id);
+        return GetMetaData<Guid>(SingleShapeMetaDataProperties.Id);
       }
-      set { SetValue(SingleShapeMetaDataProperties.Id, value); }
+      set { SetMetaData(SingleShapeMetaDataProperties.Id, value); }
     }
 
     public Key16 Key
     {
       get
       {
-        if (!HasValue(SingleShapeMetaDataProperties.Key))
-          return Key16.Null;
-        return GetValue<Key16>(SingleShapeMetaDataProperties.Key);
+        if (!HasMetaData(SingleShapeMetaDataProperties.Key))
+          return Key16.Empty;
+        return GetMetaData<Key16>(SingleShapeMetaDataProperties.Key);
       }
-      set { SetValue(SingleShapeMetaDataProperties.Key, value); }
+      set { SetMetaData(SingleShapeMetaDataProperties.Key, value); }
     }
 
     public bool IsChecked
     {
       get
       {
-        return HasValue(SingleShapeMetaDataProperties.IsChecked) ? GetValue<bool>(SingleShapeMetaDataProperties.IsChecked) : false;
+        return HasMetaData(SingleShapeMetaDataProperties.IsChecked) ? GetMetaData<bool>(SingleShapeMetaDataProperties.IsChecked) : false;
       }
       set
       {
         // Comparing against the getter means assigning false to an unset flag stores nothing, and
         // HasValue stays false, so Save will not write it.
         if (IsChecked != value)
-          SetValue(SingleShapeMetaDataProperties.IsChecked, value);
+          SetMetaData(SingleShapeMetaDataProperties.IsChecked, value);
       }
     }
 
@@ -141,12 +142,12 @@ namespace Lanvemex.Vision.PatternData
     {
       get
       {
-        return HasValue(SingleShapeMetaDataProperties.IsValid) ? GetValue<bool>(SingleShapeMetaDataProperties.IsValid) : false;
+        return HasMetaData(SingleShapeMetaDataProperties.IsValid) ? GetMetaData<bool>(SingleShapeMetaDataProperties.IsValid) : false;
       }
       set
       {
         if (IsValid != value)
-          SetValue(SingleShapeMetaDataProperties.IsValid, value);
+          SetMetaData(SingleShapeMetaDataProperties.IsValid, value);
       }
     }
 
@@ -154,20 +155,20 @@ namespace Lanvemex.Vision.PatternData
     {
       get
       {
-        if (!HasValue(SingleShapeMetaDataProperties.Thumbnail))
+        if (!HasMetaData(SingleShapeMetaDataProperties.Thumbnail))
           return null;
-        return GetValue<byte[]>(SingleShapeMetaDataProperties.Thumbnail);
+        return GetMetaData<byte[]>(SingleShapeMetaDataProperties.Thumbnail);
       }
       set
       {
         // Null on both sides is no change; null on exactly one side is always a change, handled
         // before the byte comparison below.
-        var os = HasValue(SingleShapeMetaDataProperties.Thumbnail) ? GetValue<byte[]>(SingleShapeMetaDataProperties.Thumbnail) : null;
+        var os = HasMetaData(SingleShapeMetaDataProperties.Thumbnail) ? GetMetaData<byte[]>(SingleShapeMetaDataProperties.Thumbnail) : null;
         if (os == null && value == null)
           return;
         if (os == null || value == null)
         {
-          SetValue(SingleShapeMetaDataProperties.Thumbnail, value);
+          SetMetaData(SingleShapeMetaDataProperties.Thumbnail, value);
           return;
         }
         // Only every fourth byte is compared, and only up to the old array's length, so two
@@ -176,7 +177,7 @@ namespace Lanvemex.Vision.PatternData
         for (int i = 0; i < os.Length; i += 4)
           if (i >= value.Length || os[i] != value[i])
           {
-            SetValue(SingleShapeMetaDataProperties.Thumbnail, value);
+            SetMetaData(SingleShapeMetaDataProperties.Thumbnail, value);
             return;
           }
       }
@@ -186,11 +187,11 @@ namespace Lanvemex.Vision.PatternData
     {
       get
       {
-        return HasValue(SingleShapeMetaDataProperties.IsThumbnailFixed) ? GetValue<bool>(SingleShapeMetaDataProperties.IsThumbnailFixed) : false;
+        return HasMetaData(SingleShapeMetaDataProperties.IsThumbnailFixed) ? GetMetaData<bool>(SingleShapeMetaDataProperties.IsThumbnailFixed) : false;
       }
       set
       {
-        SetValue(SingleShapeMetaDataProperties.IsThumbnailFixed, value);
+        SetMetaData(SingleShapeMetaDataProperties.IsThumbnailFixed, value);
       }
     }
 
@@ -208,7 +209,7 @@ namespace Lanvemex.Vision.PatternData
       {
         var arr = Thumbnail;
         if (arr != null)
-          return BitmapDecoder.Create(arr.ToMemoryStream(), BitmapCreateOptions.None, BitmapCacheOption.OnLoad).Frames[0];
+          return BitmapDecoder.Create(new System.IO.MemoryStream(arr), BitmapCreateOptions.None, BitmapCacheOption.OnLoad).Frames[0];
         return null;
       }
     }
@@ -217,16 +218,16 @@ namespace Lanvemex.Vision.PatternData
     {
       get
       {
-        if (!HasValue(SingleShapeMetaDataProperties.GradingViewPosition))
-          return Position<double>.Null;
-        return GetValue<Position<double>>(SingleShapeMetaDataProperties.GradingViewPosition);
+        if (!HasMetaData(SingleShapeMetaDataProperties.GradingViewPosition))
+          return Position<double>.Empty;
+        return GetMetaData<Position<double>>(SingleShapeMetaDataProperties.GradingViewPosition);
       }
       set
       {
-        // Position<double>.Null is returned when unset, so assigning a value equal to Null on an
+        // Position<double>.Empty is returned when unset, so assigning a value equal to Empty on an
         // unset position stores nothing.
         if (!GradingViewPosition.Equals(value))
-          SetValue(SingleShapeMetaDataProperties.GradingViewPosition, value);
+          SetMetaData(SingleShapeMetaDataProperties.GradingViewPosition, value);
       }
     }
 
@@ -236,17 +237,17 @@ namespace Lanvemex.Vision.PatternData
       {
         // An unset technology reads as Automatic, but Save writes the attribute only when a value
         // was actually stored.
-        if (!HasValue(SingleShapeMetaDataProperties.KnittingTechnology))
+        if (!HasMetaData(SingleShapeMetaDataProperties.KnittingTechnology))
           return KnittingTechnology.Automatic;
-        return GetValue<KnittingTechnology>(SingleShapeMetaDataProperties.KnittingTechnology);
+        return GetMetaData<KnittingTechnology>(SingleShapeMetaDataProperties.KnittingTechnology);
       }
-      set { SetValue(SingleShapeMetaDataProperties.KnittingTechnology, value); }
+      set { SetMetaData(SingleShapeMetaDataProperties.KnittingTechnology, value); }
     }
 
 
     public override XElement Save(IStorageSchema schema, XElement targetNode)
     {
-      var version = schema.GetValue<int>(LanvemexMemberId.SingleShapeMetaData);
+      var version = schema.GetVersion(StorageComponent.SingleShapeMetaData);
       // Version 0 from the schema means this object is not written at all and null is returned;
       // any version other than 0 or 1 throws.
       if (version != 0)
@@ -254,37 +255,37 @@ namespace Lanvemex.Vision.PatternData
         targetNode.SetAttributeValue(KnownMember.v, version);
         if (version == 1)
         {
-          if (HasValue(SingleShapeMetaDataProperties.Name))
+          if (HasMetaData(SingleShapeMetaDataProperties.Name))
             targetNode.SetAttributeValue(KnownMember.g4, Name);
-          if (HasValue(SingleShapeMetaDataProperties.Description))
+          if (HasMetaData(SingleShapeMetaDataProperties.Description))
             targetNode.SetAttributeValue(KnownMember.g5, Description);
-          if (HasValue(SingleShapeMetaDataProperties.IsChecked))
+          if (HasMetaData(SingleShapeMetaDataProperties.IsChecked))
             targetNode.SetAttributeValue(KnownMember.g3, IsChecked);
-          if (HasValue(SingleShapeMetaDataProperties.IsValid))
+          if (HasMetaData(SingleShapeMetaDataProperties.IsValid))
             targetNode.SetAttributeValue(KnownMember.g2, IsValid);
-          if (HasValue(SingleShapeMetaDataProperties.KnittingTechnology))
+          if (HasMetaData(SingleShapeMetaDataProperties.KnittingTechnology))
             targetNode.SetAttributeValue(KnownMember.g9, KnittingTechnology);
-          if (HasValue(SingleShapeMetaDataProperties.Key))
+          if (HasMetaData(SingleShapeMetaDataProperties.Key))
             targetNode.SetAttributeValue(KnownMember.g6, Key.ToString());
-          if (HasValue(SingleShapeMetaDataProperties.GradingViewPosition))
+          if (HasMetaData(SingleShapeMetaDataProperties.GradingViewPosition))
             targetNode.SetAttributeValue(KnownMember.h2, GradingViewPosition.ToString());
-          if (HasValue(SingleShapeMetaDataProperties.Id))
+          if (HasMetaData(SingleShapeMetaDataProperties.Id))
             targetNode.SetAttributeValue(KnownMember.h3, Id.ToString());
 
           // The thumbnail goes into a child element as Base64 rather than an attribute, so Load
           // reads it in the element loop, not the attribute loop.
-          if (HasValue(SingleShapeMetaDataProperties.Thumbnail))
+          if (HasMetaData(SingleShapeMetaDataProperties.Thumbnail))
           {
             var th = new XElement(KnownMember.g7.ToString());
-            th.SetValue(Thumbnail.ToBase64String());
+            th.SetValue(Convert.ToBase64String(Thumbnail));
             targetNode.Add(th);
           }
 
-          if (HasValue(SingleShapeMetaDataProperties.IsThumbnailFixed))
+          if (HasMetaData(SingleShapeMetaDataProperties.IsThumbnailFixed))
             targetNode.SetAttributeValue(KnownMember.g8, IsThumbnailFixed);
         }
         else
-          throw new System.InvalidOperationException("Invalid version {0} of the type {1}".Format(version, GetType()));
+          throw new System.InvalidOperationException(string.Format("Invalid version {0} of the type {1}", version, GetType()));
         return targetNode;
       }
       return null;
@@ -293,7 +294,7 @@ namespace Lanvemex.Vision.PatternData
     public override bool Load(XElement node)
     {
 
-      var versionValue = node.GetAttributeValue<int?>(KnownMember.v);
+      var versionValue = node.GetXAttribute<int>(KnownMember.v);
       // A missing or unparsable version attribute gives null, which is not 1, so the node is
       // reported as outdated and nothing is read; Load still returns true.
       if (versionValue == 1)
@@ -376,7 +377,7 @@ namespace Lanvemex.Vision.PatternData
           // Any failure decoding the Base64 text is caught and logged, leaving the previous
           // thumbnail in place.
           if (header == KnownMember.g7)
-            try { Thumbnail = h.Value.FromBase64().ToByteArray(); }
+            try { Thumbnail = Convert.FromBase64String(h.Value); }
             catch { AddError(node.Name.LocalName, header.ToString(), ErrorType.DebugLogEntry, true); }
         }
       }

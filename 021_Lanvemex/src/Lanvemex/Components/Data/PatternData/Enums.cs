@@ -67,7 +67,12 @@ namespace Lanvemex.Components.Data.PatternData
       /// <summary>
       /// Intarsia, whose templates the template manager looks up by their own names (added at the end).
       /// </summary>
-      Intarsia = 0x8
+      Intarsia = 0x8,
+
+      /// <summary>
+      /// No technology chosen: the single shape's technology reads so while unset (added at the end).
+      /// </summary>
+      Automatic = 0x9
    }
 
    /// <summary>

@@ -20,5 +20,7 @@ namespace Lanvemex.Components.Data.PatternData
 		UngradedPieceDefinition,
 		GradingProperties,
 		StartData,
+		ShapeElement,
+		SingleShapeMetaData,
 	}
 }

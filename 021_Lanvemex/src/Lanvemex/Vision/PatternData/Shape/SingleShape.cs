@@ -57,80 +57,80 @@ namespace Lanvemex.Vision.PatternData.Shape
                 switch (changedProperty)
                 {
                     case SingleShapeProperties.Index:
-                        Index = processType == ProcessType.Do ? ((IDataTaskRef<int>)dataTaskRef).Value : ((IDataTaskRef<int>)dataTaskRef).OldValue;
+                        Index = processType == ProcessType.Redo ? ((IDataTaskRef<int>)dataTaskRef).NewValue : ((IDataTaskRef<int>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.FabricPieceKey:
-                        FabricPieceKey = processType == ProcessType.Do ? ((IDataTaskRef<Key16>)dataTaskRef).Value : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
+                        FabricPieceKey = processType == ProcessType.Redo ? ((IDataTaskRef<Key16>)dataTaskRef).NewValue : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.ShapeInputType:
-                        ShapeInputType = processType == ProcessType.Do ? ((IDataTaskRef<ShapeInputType>)dataTaskRef).Value : ((IDataTaskRef<ShapeInputType>)dataTaskRef).OldValue;
+                        ShapeInputType = processType == ProcessType.Redo ? ((IDataTaskRef<ShapeInputType>)dataTaskRef).NewValue : ((IDataTaskRef<ShapeInputType>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.ShapeInputUnit:
-                        ShapeInputUnit = processType == ProcessType.Do ? ((IDataTaskRef<ShapeInputUnit>)dataTaskRef).Value : ((IDataTaskRef<ShapeInputUnit>)dataTaskRef).OldValue;
+                        ShapeInputUnit = processType == ProcessType.Redo ? ((IDataTaskRef<ShapeInputUnit>)dataTaskRef).NewValue : ((IDataTaskRef<ShapeInputUnit>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.SteppingLogic:
-                        SteppingLogic = processType == ProcessType.Do ? ((IDataTaskRef<SteppingLogic>)dataTaskRef).Value : ((IDataTaskRef<SteppingLogic>)dataTaskRef).OldValue;
+                        SteppingLogic = processType == ProcessType.Redo ? ((IDataTaskRef<SteppingLogic>)dataTaskRef).NewValue : ((IDataTaskRef<SteppingLogic>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.StitchDensityX:
-                        StitchDensityX = processType == ProcessType.Do ? ((IDataTaskRef<double>)dataTaskRef).Value : ((IDataTaskRef<double>)dataTaskRef).OldValue;
+                        StitchDensityX = processType == ProcessType.Redo ? ((IDataTaskRef<double>)dataTaskRef).NewValue : ((IDataTaskRef<double>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.StitchDensityY:
-                        StitchDensityY = processType == ProcessType.Do ? ((IDataTaskRef<double>)dataTaskRef).Value : ((IDataTaskRef<double>)dataTaskRef).OldValue;
+                        StitchDensityY = processType == ProcessType.Redo ? ((IDataTaskRef<double>)dataTaskRef).NewValue : ((IDataTaskRef<double>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.StitchDensityTo:
-                        StitchDensityTo = processType == ProcessType.Do ? ((IDataTaskRef<double>)dataTaskRef).Value : ((IDataTaskRef<double>)dataTaskRef).OldValue;
+                        StitchDensityTo = processType == ProcessType.Redo ? ((IDataTaskRef<double>)dataTaskRef).NewValue : ((IDataTaskRef<double>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.UnevenNumberedWidth:
-                        UnevenNumberedWidth = processType == ProcessType.Do ? ((IDataTaskRef<short>)dataTaskRef).Value : ((IDataTaskRef<short>)dataTaskRef).OldValue;
+                        UnevenNumberedWidth = processType == ProcessType.Redo ? ((IDataTaskRef<short>)dataTaskRef).NewValue : ((IDataTaskRef<short>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.DistanceLeftRight:
-                        DistanceLeftRight = processType == ProcessType.Do ? ((IDataTaskRef<ushort>)dataTaskRef).Value : ((IDataTaskRef<ushort>)dataTaskRef).OldValue;
+                        DistanceLeftRight = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).NewValue : ((IDataTaskRef<ushort>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.UseStart:
-                        UseStart = processType == ProcessType.Do ? ((IDataTaskRef<bool>)dataTaskRef).Value : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+                        UseStart = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.FillKnittingElementOrNeedleAction:
-                        FillKnittingElementOrNeedleAction = processType == ProcessType.Do ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).Value : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue;
+                        FillKnittingElementOrNeedleAction = processType == ProcessType.Redo ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.FillColorKey:
-                        FillColorKey = processType == ProcessType.Do ? ((IDataTaskRef<Key16>)dataTaskRef).Value : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
+                        FillColorKey = processType == ProcessType.Redo ? ((IDataTaskRef<Key16>)dataTaskRef).NewValue : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.IsUsed:
-                        IsUsed = processType == ProcessType.Do ? ((IDataTaskRef<bool>)dataTaskRef).Value : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+                        IsUsed = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         break;
 
                     // Width and height are always changed as a pair. Replaying one uses the
                     // current value of the other, since SetDimension records both as separate
                     // tasks.
                     case SingleShapeProperties.Width:
-                        int doWidth = processType == ProcessType.Do ? ((IDataTaskRef<int>)dataTaskRef).Value : ((IDataTaskRef<int>)dataTaskRef).OldValue;
+                        int doWidth = processType == ProcessType.Redo ? ((IDataTaskRef<int>)dataTaskRef).NewValue : ((IDataTaskRef<int>)dataTaskRef).OldValue;
                         SetDimension(doWidth, Height);
                         break;
 
                     case SingleShapeProperties.Height:
-                        int doHeight = processType == ProcessType.Do ? ((IDataTaskRef<int>)dataTaskRef).Value : ((IDataTaskRef<int>)dataTaskRef).OldValue;
+                        int doHeight = processType == ProcessType.Redo ? ((IDataTaskRef<int>)dataTaskRef).NewValue : ((IDataTaskRef<int>)dataTaskRef).OldValue;
                         SetDimension(Width, doHeight);
                         break;
 
                     case SingleShapeProperties.OffsetStitchesForStartInGradingView:
-                        OffsetStitchesForStartInGradingView = processType == ProcessType.Do ? ((IDataTaskRef<int>)dataTaskRef).Value : ((IDataTaskRef<int>)dataTaskRef).OldValue;
+                        OffsetStitchesForStartInGradingView = processType == ProcessType.Redo ? ((IDataTaskRef<int>)dataTaskRef).NewValue : ((IDataTaskRef<int>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.BaseShapeElement:
-                        BaseShapeElement = processType == ProcessType.Do ? ((IDataTaskRef<IShapeElement>)dataTaskRef).Value : ((IDataTaskRef<IShapeElement>)dataTaskRef).OldValue;
+                        BaseShapeElement = processType == ProcessType.Redo ? ((IDataTaskRef<IShapeElement>)dataTaskRef).NewValue : ((IDataTaskRef<IShapeElement>)dataTaskRef).OldValue;
                         break;
 
                     default:
@@ -150,7 +150,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                         var removedShapeElement = ((IDataTaskRef<IShapeElement>)dataTaskRef).OldValue;
                         if (removedShapeElement != null)
                         {
-                            if (processType == ProcessType.Do)
+                            if (processType == ProcessType.Redo)
                             {
                                 RemoveAdditionalShapeElement(removedShapeElement);
                             }
@@ -162,10 +162,10 @@ namespace Lanvemex.Vision.PatternData.Shape
                         break;
 
                     case SingleShapeShapeElementsChangeType.Added:
-                        var addedShapeElement = ((IDataTaskRef<IShapeElement>)dataTaskRef).Value;
+                        var addedShapeElement = ((IDataTaskRef<IShapeElement>)dataTaskRef).NewValue;
                         if (addedShapeElement != null)
                         {
-                            if (processType == ProcessType.Do)
+                            if (processType == ProcessType.Redo)
                             {
                                 AddShapeElement(addedShapeElement, false);
                             }

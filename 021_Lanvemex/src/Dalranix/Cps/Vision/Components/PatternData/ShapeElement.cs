@@ -6,8 +6,6 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.ExtensionMethods;
-using Lanvemex.ImageFilter.LIC;
-using Lanvemex.LibraryEx;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -16,6 +14,8 @@ using System.Linq;
 using System.Windows.Media.Imaging;
 using System.Xml.Linq;
 using Lanvemex.Vision.Stores.PatternStore;
+using A;
+using Lanvemex.Vision.PatternData.Shape;
 
 
 namespace Dalranix.Cps.Vision.Components.PatternData
@@ -33,11 +33,11 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 
 		private readonly global::A.APD elementAnchor;
 
-		private readonly ShapeElementFillOptionsData fillOptions;
+		private readonly ShapeElementFillOptions fillOptions;
 
 		private readonly ISteppingTextPositionsRef steppingTextPositions;
 
-		private SingleShapeData singleShape;
+		private SingleShape singleShape;
 
 		private Key16 key;
 
@@ -49,9 +49,9 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 
 		private bool isClockwiseTurningForRightLines;
 
-		private ShapeMirrorType mirrorType = ShapeMirrorType.NoMirror;
+		private ShapeMirrorType mirrorType = ShapeMirrorType.NotMirrored;
 
-		private ShapeSteppingDirection lineMirrorDirection = ShapeSteppingDirection.None;
+		private ShapeSteppingDirection lineMirrorDirection = ShapeSteppingDirection.Automatic;
 
 		private int stepWidthNarrowing;
 
@@ -93,10 +93,10 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 
 		private bool isImitatedNeckProcessing;
 
-		public ShapeElement(SingleShapeData owningSingleShape)
+		public ShapeElement(SingleShape owningSingleShape)
 		{
 			singleShape = owningSingleShape;
-			fillOptions = new ShapeElementFillOptionsData(this);
+			fillOptions = new ShapeElementFillOptions(this);
 			defaultShapeLineValues = new global::A.DefaultShapeLineValuesTable(this);
 			elementAnchor = new global::A.APD(this);
 			steppingPreset = new global::A.SteppingPresetRef(this);
@@ -111,119 +111,119 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 				switch (shapeElementProperties.Value)
 				{
 					case ShapeElementProperties.ShapeLineKeys:
-						// This is the undo/redo entry point. DoExecute restores the old value and
+						// This is the undo/redo entry point. Undo restores the old value and
 						// the other process type applies the new value. Assigning through the
 						// public setters records a new data task and raises change notifications
 						// again.
-						ShapeLineKeys = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<Key16[]>)dataTaskRef).GetOldValue() : ((IDataTaskRef<Key16[]>)dataTaskRef).GetNewValue());
+						ShapeLineKeys = ((processType == ProcessType.Undo) ? ((IDataTaskRef<Key16[]>)dataTaskRef).OldValue : ((IDataTaskRef<Key16[]>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.Key:
-						Key = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<Key16>)dataTaskRef).GetOldValue() : ((IDataTaskRef<Key16>)dataTaskRef).GetNewValue());
+						Key = ((processType == ProcessType.Undo) ? ((IDataTaskRef<Key16>)dataTaskRef).OldValue : ((IDataTaskRef<Key16>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.ShapeElementType:
-						ShapeElementType = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<ShapeElementType>)dataTaskRef).GetOldValue() : ((IDataTaskRef<ShapeElementType>)dataTaskRef).GetNewValue());
+						ShapeElementType = ((processType == ProcessType.Undo) ? ((IDataTaskRef<ShapeElementType>)dataTaskRef).OldValue : ((IDataTaskRef<ShapeElementType>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.IsClockwiseTurningForLeftLines:
-						IsClockwiseTurningForLeftLines = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<bool>)dataTaskRef).GetOldValue() : ((IDataTaskRef<bool>)dataTaskRef).GetNewValue());
+						IsClockwiseTurningForLeftLines = ((processType == ProcessType.Undo) ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.IsClockwiseTurningForRightLines:
-						IsClockwiseTurningForRightLines = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<bool>)dataTaskRef).GetOldValue() : ((IDataTaskRef<bool>)dataTaskRef).GetNewValue());
+						IsClockwiseTurningForRightLines = ((processType == ProcessType.Undo) ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.IsImitatedNeckProcessing:
-						IsImitatedNeckProcessing = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<bool>)dataTaskRef).GetOldValue() : ((IDataTaskRef<bool>)dataTaskRef).GetNewValue());
+						IsImitatedNeckProcessing = ((processType == ProcessType.Undo) ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.MirrorType:
-						MirrorType = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<ShapeMirrorType>)dataTaskRef).GetOldValue() : ((IDataTaskRef<ShapeMirrorType>)dataTaskRef).GetNewValue());
+						MirrorType = ((processType == ProcessType.Undo) ? ((IDataTaskRef<ShapeMirrorType>)dataTaskRef).OldValue : ((IDataTaskRef<ShapeMirrorType>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.LineMirrorDirection:
-						LineMirrorDirection = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<ShapeSteppingDirection>)dataTaskRef).GetOldValue() : ((IDataTaskRef<ShapeSteppingDirection>)dataTaskRef).GetNewValue());
+						LineMirrorDirection = ((processType == ProcessType.Undo) ? ((IDataTaskRef<ShapeSteppingDirection>)dataTaskRef).OldValue : ((IDataTaskRef<ShapeSteppingDirection>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.StepWidthNarrowing:
-						StepWidthNarrowing = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<int>)dataTaskRef).GetOldValue() : ((IDataTaskRef<int>)dataTaskRef).GetNewValue());
+						StepWidthNarrowing = ((processType == ProcessType.Undo) ? ((IDataTaskRef<int>)dataTaskRef).OldValue : ((IDataTaskRef<int>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.StepWidthWidening:
-						StepWidthWidening = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<int>)dataTaskRef).GetOldValue() : ((IDataTaskRef<int>)dataTaskRef).GetNewValue());
+						StepWidthWidening = ((processType == ProcessType.Undo) ? ((IDataTaskRef<int>)dataTaskRef).OldValue : ((IDataTaskRef<int>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.MinStepHeightNarrowing:
-						MinStepHeightNarrowing = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<int>)dataTaskRef).GetOldValue() : ((IDataTaskRef<int>)dataTaskRef).GetNewValue());
+						MinStepHeightNarrowing = ((processType == ProcessType.Undo) ? ((IDataTaskRef<int>)dataTaskRef).OldValue : ((IDataTaskRef<int>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.MinStepHeightWidening:
-						MinStepHeightWidening = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<int>)dataTaskRef).GetOldValue() : ((IDataTaskRef<int>)dataTaskRef).GetNewValue());
+						MinStepHeightWidening = ((processType == ProcessType.Undo) ? ((IDataTaskRef<int>)dataTaskRef).OldValue : ((IDataTaskRef<int>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.RibWidth:
-						RibWidth = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<int>)dataTaskRef).GetOldValue() : ((IDataTaskRef<int>)dataTaskRef).GetNewValue());
+						RibWidth = ((processType == ProcessType.Undo) ? ((IDataTaskRef<int>)dataTaskRef).OldValue : ((IDataTaskRef<int>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.ZIndex:
-						ZIndex = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<int>)dataTaskRef).GetOldValue() : ((IDataTaskRef<int>)dataTaskRef).GetNewValue());
+						ZIndex = ((processType == ProcessType.Undo) ? ((IDataTaskRef<int>)dataTaskRef).OldValue : ((IDataTaskRef<int>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.ZIndexFadeOut:
-						ZIndexFadeOut = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<int>)dataTaskRef).GetOldValue() : ((IDataTaskRef<int>)dataTaskRef).GetNewValue());
+						ZIndexFadeOut = ((processType == ProcessType.Undo) ? ((IDataTaskRef<int>)dataTaskRef).OldValue : ((IDataTaskRef<int>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.IsStepHeightEvenNarrowing:
-						IsStepHeightEvenNarrowing = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<bool>)dataTaskRef).GetOldValue() : ((IDataTaskRef<bool>)dataTaskRef).GetNewValue());
+						IsStepHeightEvenNarrowing = ((processType == ProcessType.Undo) ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.IsStepHeightEvenWidening:
-						IsStepHeightEvenWidening = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<bool>)dataTaskRef).GetOldValue() : ((IDataTaskRef<bool>)dataTaskRef).GetNewValue());
+						IsStepHeightEvenWidening = ((processType == ProcessType.Undo) ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.IsCurveBindOffAllowed:
-						IsCurveBindOffAllowed = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<bool>)dataTaskRef).GetOldValue() : ((IDataTaskRef<bool>)dataTaskRef).GetNewValue());
+						IsCurveBindOffAllowed = ((processType == ProcessType.Undo) ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.ShapeRasterType:
-						ShapeRasterType = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<ShapeElementRaster>)dataTaskRef).GetOldValue() : ((IDataTaskRef<ShapeElementRaster>)dataTaskRef).GetNewValue());
+						ShapeRasterType = ((processType == ProcessType.Undo) ? ((IDataTaskRef<ShapeElementRaster>)dataTaskRef).OldValue : ((IDataTaskRef<ShapeElementRaster>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.IsRasteringEnabled:
-						IsRasteringEnabled = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<bool>)dataTaskRef).GetOldValue() : ((IDataTaskRef<bool>)dataTaskRef).GetNewValue());
+						IsRasteringEnabled = ((processType == ProcessType.Undo) ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.IsVisible:
-						IsVisible = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<bool>)dataTaskRef).GetOldValue() : ((IDataTaskRef<bool>)dataTaskRef).GetNewValue());
+						IsVisible = ((processType == ProcessType.Undo) ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.IsLocked:
-						IsLocked = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<bool>)dataTaskRef).GetOldValue() : ((IDataTaskRef<bool>)dataTaskRef).GetNewValue());
+						IsLocked = ((processType == ProcessType.Undo) ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.StartHeightSteppingCalculation:
-						StartHeightSteppingCalculation = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<ShapeElementReferencePosition>)dataTaskRef).GetOldValue() : ((IDataTaskRef<ShapeElementReferencePosition>)dataTaskRef).GetNewValue());
+						StartHeightSteppingCalculation = ((processType == ProcessType.Undo) ? ((IDataTaskRef<ShapeElementReferencePosition>)dataTaskRef).OldValue : ((IDataTaskRef<ShapeElementReferencePosition>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.StartRowHeightFactor:
-						StartRowHeightFactor = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<ushort>)dataTaskRef).GetOldValue() : ((IDataTaskRef<ushort>)dataTaskRef).GetNewValue());
+						StartRowHeightFactor = ((processType == ProcessType.Undo) ? ((IDataTaskRef<ushort>)dataTaskRef).OldValue : ((IDataTaskRef<ushort>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.StartRowHeightFactorOffset:
-						StartRowHeightFactorOffset = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<ushort>)dataTaskRef).GetOldValue() : ((IDataTaskRef<ushort>)dataTaskRef).GetNewValue());
+						StartRowHeightFactorOffset = ((processType == ProcessType.Undo) ? ((IDataTaskRef<ushort>)dataTaskRef).OldValue : ((IDataTaskRef<ushort>)dataTaskRef).NewValue);
 						break;
 
-					case ShapeElementProperties.Thumbnail:
-						Thumbnail = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<byte[]>)dataTaskRef).GetOldValue() : ((IDataTaskRef<byte[]>)dataTaskRef).GetNewValue());
+					case ShapeElementProperties.ThumbnailImage:
+						Thumbnail = ((processType == ProcessType.Undo) ? ((IDataTaskRef<byte[]>)dataTaskRef).OldValue : ((IDataTaskRef<byte[]>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.IsThumbnailFixed:
-						IsThumbnailFixed = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<bool>)dataTaskRef).GetOldValue() : ((IDataTaskRef<bool>)dataTaskRef).GetNewValue());
+						IsThumbnailFixed = ((processType == ProcessType.Undo) ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue);
 						break;
 
 					case ShapeElementProperties.Name:
-						Name = ((processType == ProcessType.DoExecute) ? ((IDataTaskRef<string>)dataTaskRef).GetOldValue() : ((IDataTaskRef<string>)dataTaskRef).GetNewValue());
+						Name = ((processType == ProcessType.Undo) ? ((IDataTaskRef<string>)dataTaskRef).OldValue : ((IDataTaskRef<string>)dataTaskRef).NewValue);
 						break;
 
 					default:
@@ -280,14 +280,14 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		{
 			get
 			{
-				ITableRefShapeLine table = singleShape.TableData.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+				ITableRefShapeLine table = singleShape.TableData.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 				if (table == null)
 				{
 					yield break;
 				}
 				foreach (Key16 shapeLineKey in shapeLineKeys)
 				{
-					ITableItemRefShapeLine shapeLine = table.Find(shapeLineKey);
+					ITableItemRefShapeLine shapeLine = table.ContainsKey(shapeLineKey) ? table[shapeLineKey] : null;
 					if (shapeLine != null)
 					{
 						yield return shapeLine;
@@ -352,36 +352,34 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		{
 			ShapeElement duplicate = (ShapeElement)LanvemexClone();
 			duplicate.Key = Key16.Empty;
-			ITableRefShapeLine shapeLineTable = singleShape.TableData.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+			ITableRefShapeLine shapeLineTable = singleShape.TableData.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 			List<ITableItemRefShapeLine> list = new List<ITableItemRefShapeLine>();
 			ITableRefShapeMark shapeMarkTable = singleShape.ShapeMarkTable;
 			Key16[] duplicateShapeLineKeys = duplicate.ShapeLineKeys;
 			for (int i = 0; i < duplicateShapeLineKeys.Length; i++)
 			{
 				Key16 shapeLineKey = duplicateShapeLineKeys[i];
-				ITableItemRefShapeLine shapeLine = shapeLineTable.Find(shapeLineKey);
+				ITableItemRefShapeLine shapeLine = shapeLineTable.ContainsKey(shapeLineKey) ? shapeLineTable[shapeLineKey] : null;
 				if (shapeLine != null)
 				{
-					ShapeLineData shapeLineCopy = new ShapeLineData(null);
-					shapeLine.CopyPropertiesTo(shapeLineCopy, copyKey: true);
-					if (shapeLineCopy.MarksAssigned.Any())
+					ITableItemRefShapeLine shapeLineCopy = shapeLine.LanvemexClone();
+					if (shapeLineCopy.ShapeMarkKeys.Any())
 					{
 						List<Key16> markKeys = new List<Key16>();
-						Key16[] marksAssigned = shapeLine.MarksAssigned;
+						Key16[] marksAssigned = shapeLine.ShapeMarkKeys;
 						for (int j = 0; j < marksAssigned.Length; j++)
 						{
 							Key16 markKey = marksAssigned[j];
-							ITableItemRefShapeMark shapeMark = shapeMarkTable.Find(markKey);
-							ShapeMarkData shapeMarkCopy = new ShapeMarkData(null);
-							shapeMark.CopyPropertiesTo(shapeMarkCopy, copyKey: true);
+							ITableItemRefShapeMark shapeMark = shapeMarkTable[markKey];
+							ITableItemRefShapeMark shapeMarkCopy = shapeMark.LanvemexClone();
 							// Each mark copy takes a new free key so it can live beside its source
 							// in the same table. The copied line is then pointed at these new
 							// keys.
-							shapeMarkCopy.Key = shapeMarkTable.FreeKey;
+							shapeMarkCopy.Key = shapeMarkTable.GetNextFreeKey();
 							markKeys.Add(shapeMarkCopy.Key);
 							bool added = shapeMarkTable.Add(shapeMarkCopy);
 						}
-						shapeLineCopy.MarksAssigned = markKeys.ToArray();
+						shapeLineCopy.ShapeMarkKeys = markKeys.ToArray();
 					}
 					list.Add(shapeLineCopy);
 				}
@@ -407,7 +405,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 
 		public ISingleShape SingleShape => singleShape;
 
-		public void ReplaceSingleShape(SingleShapeData newSingleShape)
+		public void ReplaceSingleShape(SingleShape newSingleShape)
 		{
 			singleShape = newSingleShape;
 		}
@@ -927,10 +925,10 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 				// counts as a change.
 				if (thumbnail != value)
 				{
-					EnqueueDataTask(thumbnail, value, ShapeElementProperties.Thumbnail);
+					EnqueueDataTask(thumbnail, value, ShapeElementProperties.ThumbnailImage);
 					thumbnail = value;
 					singleShape?.SetModified();
-					OnChanged(ShapeElementProperties.Thumbnail);
+					OnChanged(ShapeElementProperties.ThumbnailImage);
 				}
 			}
 		}
@@ -957,6 +955,18 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		/// Sets the two values one after the other, so up to two undo entries and two Changed
 		/// events result.
 		/// </summary>
+		/// <summary>
+		/// The base uniform value, the tension ratio and the positions that the .shp import gives
+		/// the element (IShapeElement members no piece of the element holds): kept as set.
+		/// </summary>
+		private int baseUniform;
+
+		public void SetBaseUniform(int uniform) => baseUniform = uniform;
+
+		public double UTensionRatio { get; set; }
+
+		public IList<Position<int>> Positions { get; } = new List<Position<int>>();
+
 		public void SetThumbnail(byte[] newThumbnail, bool isFixed)
 		{
 			Thumbnail = newThumbnail;
@@ -1045,7 +1055,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		{
 			ShapeElement duplicateElement = (ShapeElement)duplicate.Item1;
 			ITableItemRefShapeLine[] duplicateLines = duplicate.Item2;
-			ShapeLineTableData targetShapeLineTable = singleShape.TableData.TableOfRef<ShapeLineTableData>(TableKind.ShapeLines);
+			ITableRefShapeLine targetShapeLineTable = singleShape.TableData.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 			// When no key of the duplicate is already among this element's line keys, the copied
 			// lines are added under their keys as they are. Otherwise they are re-keyed into new
 			// groups so they do not collide with the lines already in the table.
@@ -1060,7 +1070,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 			{
 				List<Key16> addedShapeLineKeys = new List<Key16>();
 				List<Key16> duplicateShapeLineKeys = duplicateLines.Select((ITableItemRefShapeLine x) => x.Key).ToList();
-				foreach (IGrouping<ushort, ITableItemRefShapeLine> group in duplicateLines.GroupBy((ITableItemRefShapeLine x) => x.StartRow))
+				foreach (IGrouping<ushort, ITableItemRefShapeLine> group in duplicateLines.GroupBy((ITableItemRefShapeLine x) => (ushort)x.LineData.RowStart))
 				{
 					IOrderedEnumerable<ITableItemRefShapeLine> orderedShapeLines = group.OrderBy((ITableItemRefShapeLine x) => x.Key.Key);
 					bool isFirst = true;
@@ -1076,14 +1086,14 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 							// the target table's free key. The lines after it keep their own index
 							// but move into that same group, so lines that shared a start row
 							// still share a group.
-							newGroup = targetShapeLineTable.FreeKey.GetGroup();
-							shapeLine.Key = shapeLine.Key.WithGroup(newGroup, 0);
+							newGroup = targetShapeLineTable.FreeKey.GetTableMainNumber();
+							shapeLine.Key = shapeLine.Key.CreateKey16FromMainAndSubKey(newGroup, 0);
 							isFirst = false;
 						}
 						else
 						{
-							bool isSplit = shapeLine.Key.Split(out ushort _, out ushort index);
-							shapeLine.Key = shapeLine.Key.WithGroup(newGroup, index);
+							ushort index = shapeLine.Key.GetTableSubNumber();
+							shapeLine.Key = shapeLine.Key.CreateKey16FromMainAndSubKey(newGroup, index);
 						}
 						bool added = targetShapeLineTable.Add(shapeLine);
 						addedShapeLineKeys.Add(shapeLine.Key);
@@ -1110,7 +1120,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		{
 			// The arguments are passed as the sender and the event args, matching the Changed
 			// handler signature.
-			changedEvent.Invoke(new object[2]
+			changedEvent.FireEvent(new object[2]
 			{
 				this,
 				new EventArgs<ShapeElementProperties>(changedProperty)
@@ -1121,20 +1131,20 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		{
 			// The message is published only when the aggregator is enabled. Listeners of the
 			// Changed event are notified regardless.
-			if (EventAggregator.IsEnabled)
+			if (EventAggregator.HasHandlers)
 			{
-				EventAggregator.Publish(new ShapeElementChangedMessage(this, change, prop), isMessageConsolidationPossible: false, "Shape Element changed");
+				EventAggregator.Publish(new ShapeElementChangedMessage(this, change, prop), false, "Shape Element changed");
 			}
 		}
 
 		public void SaveFile(string filename)
 		{
 			StorageSchema schema = new StorageSchema();
-			bool isInitialized = schema.Initialize();
+			bool isInitialized = schema.LoadLatestSchema();
 			// The XDeclaration's first argument is the version field, so this writes
 			// "ShapeElement" as the declared XML version.
 			XDocument xDocument = new XDocument(new XDeclaration("ShapeElement", "utf-8", "yes"), Array.Empty<object>());
-			xDocument.AddProgramInfo();
+			xDocument.WriteHeader();
 			xDocument.Add(Save(schema, new XElement("ShapeElement")));
 			xDocument.Save(filename);
 		}
@@ -1163,7 +1173,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		/// </summary>
 		public XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int version = schema.GetStorageVersion(StorageVersionKind.ShapeElement);
+			int version = schema.GetVersion(StorageComponent.ShapeElement);
 			XElement xElement = targetNode;
 			xElement.SetAttribute(XmlKey.e4, version);
 			if (version == 2)
@@ -1173,11 +1183,11 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 				{
 					xElement.SetAttribute(XmlKey.e2, shapeElementType);
 				}
-				if (mirrorType != ShapeMirrorType.NoMirror)
+				if (mirrorType != ShapeMirrorType.NotMirrored)
 				{
 					xElement.SetAttribute(XmlKey.e5, mirrorType);
 				}
-				if (lineMirrorDirection != ShapeSteppingDirection.None)
+				if (lineMirrorDirection != ShapeSteppingDirection.Automatic)
 				{
 					xElement.SetAttribute(XmlKey.e6, lineMirrorDirection);
 				}
@@ -1303,7 +1313,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		/// </summary>
 		public bool Load(XElement node)
 		{
-			int? version = node.GetAttributeAsInt(XmlKey.e4);
+			int? version = node.GetXAttribute<int>(XmlKey.e4);
 			if (!version.HasValue)
 			{
 				return false;

@@ -412,7 +412,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// Names the grading view uses beside the members above.
 		LockWithShapeElementLeft,
-		LockWithShapeElementRight
+		LockWithShapeElementRight,
+		// The sum of the element's stopping lines, which follows its line keys (added at the end).
+		StoppingLinesSum
 	} //enum ShapeElementProperties
 
 	/// <summary>Represents synchro point mark position of <see cref="IShapeLine"/>.</summary>
@@ -847,6 +849,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Defines property with "OutSideForm"
 		/// </summary>
 		OutSideForm,
+
+		/// <summary>The raster of the base, gore, dart and inside elements (added at the end).</summary>
+		SewingPlan,
+
+		/// <summary>The raster of the neck and hole elements (added at the end).</summary>
+		RectPoints,
 	} //enum ShapeElementRaster
 
 	/// <summary>Specifies the logic for the calculation of width and height steppings.</summary>
