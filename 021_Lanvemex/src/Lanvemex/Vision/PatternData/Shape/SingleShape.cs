@@ -17,10 +17,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Vision.Measures;
 using Lanvemex.Vision.PatternData.Shape;
-using Lanvemex.Vision.PatternData.Start;
-using Lanvemex.Vision.PatternData.Tables;
 using Lanvemex.Vision.Properties;
 using Dalranix.Cps.Vision.Components.PatternData;
 
@@ -52,7 +49,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// </summary>
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
-            if (dataTaskRef.GetChangedProperty<SingleShapeProperties?>() is SingleShapeProperties changedProperty)
+            if ((dataTaskRef.Property as SingleShapeProperties?) is SingleShapeProperties changedProperty)
             {
                 switch (changedProperty)
                 {
@@ -134,7 +131,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                         break;
 
                     default:
-                        throw Error.Unexpected();
+                        throw new InvalidOperationException();
                 }
 
                 return;
@@ -142,7 +139,7 @@ namespace Lanvemex.Vision.PatternData.Shape
 
             // For collection tasks, undoing a removal re-adds the element with its existing key,
             // and undoing an addition removes it again.
-            if (dataTaskRef.GetChangedProperty<SingleShapeShapeElementsChangeType?>() is SingleShapeShapeElementsChangeType shapeElementsChangeType)
+            if ((dataTaskRef.Property as SingleShapeShapeElementsChangeType?) is SingleShapeShapeElementsChangeType shapeElementsChangeType)
             {
                 switch (shapeElementsChangeType)
                 {
@@ -177,7 +174,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                         break;
 
                     default:
-                        throw Error.Unexpected();
+                        throw new InvalidOperationException();
                 }
             }
         }
@@ -240,14 +237,14 @@ namespace Lanvemex.Vision.PatternData.Shape
 
         public event EventHandler<EventArgs<SingleShapeProperties>> Changed
         {
-            add { changedWeakEventSource.AddEvent(value); }
-            remove { changedWeakEventSource.RemoveEvent(value); }
+            add { changedWeakEventSource.Add(value); }
+            remove { changedWeakEventSource.Remove(value); }
         }
 
         public event EventHandler<EventArgs<SingleShapeShapeElementsChangeType, IShapeElement>> ShapeElementsCollectionChanged
         {
-            add { shapeElementWeakEventSource.AddEvent(value); }
-            remove { shapeElementWeakEventSource.RemoveEvent(value); }
+            add { shapeElementWeakEventSource.Add(value); }
+            remove { shapeElementWeakEventSource.Remove(value); }
         }
 
         public int Index
@@ -294,17 +291,17 @@ namespace Lanvemex.Vision.PatternData.Shape
 
         public bool CanCreateTable(TableKind kind)
         {
-            if (kind == TableKind.ShapeLines || kind == TableKind.ShapeMarks || kind == TableKind.RangeAttributes)
+            if (kind == TableKind.ShapeLine || kind == TableKind.ShapeMark || kind == TableKind.RangeAttribute)
                 return true;
 
             return false;
         }
 
-        public ITableRefShapeLine TableShapeLine => tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+        public ITableRefShapeLine TableShapeLine => tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 
-        public ITableRefShapeMark TableShapeMark => tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMarks);
+        public ITableRefShapeMark TableShapeMark => tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark);
 
-        public ITableRefRangeAttribute TableRangeAttribute => tables.TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttributes);
+        public ITableRefRangeAttribute TableRangeAttribute => tables.TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttribute);
 
         public bool IsUsed
         {
@@ -357,14 +354,14 @@ namespace Lanvemex.Vision.PatternData.Shape
                     return true;
             }
 
-            var shapeMarkTable = Tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMarks);
+            var shapeMarkTable = Tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark);
             foreach (var shapeMark in shapeMarkTable.Where(x => x.ShapeMarkType == ShapeMarkType.Custom))
             {
                 if (shapeMark.ElementKind == ShapeMarkElementKind.PatternElement && IsPatternElement(shapeMark.PatternElement))
                     return true;
             }
 
-            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
             foreach (var shapeLine in shapeLineTable)
             {
                 // A shape line whose mark key is missing from the mark table would make the lookup
@@ -399,7 +396,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// <returns>The stitch counts per horizontal axis</returns>
         public int XValueToStitches(double value)
         {
-            if (ShapeInputUnit == ShapeInputUnit.Stitches)
+            if (ShapeInputUnit == ShapeInputUnit.Stitch)
                 return (int)Math.Round(value, MidpointRounding.AwayFromZero);
 
             // Converts a length to stitches by scaling with density per reference length, rounding
@@ -415,7 +412,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// <returns>The stitch counts per vertical axis</returns>
         public int YValueToStitches(double value)
         {
-            if (ShapeInputUnit == ShapeInputUnit.Stitches)
+            if (ShapeInputUnit == ShapeInputUnit.Stitch)
                 return (int)Math.Round(value, MidpointRounding.AwayFromZero);
 
             return (int)Math.Round(value * (StitchDensityY / StitchDensityTo), MidpointRounding.AwayFromZero);
@@ -669,7 +666,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// <param name="properties">The properties value which has changed.</param>
         private void RaisePropertyChanged(SingleShapeProperties properties)
         {
-            changedWeakEventSource.Invoke(this, new EventArgs<SingleShapeProperties>(properties));
+            changedWeakEventSource.FireEvent(this, new EventArgs<SingleShapeProperties>(properties));
         }
 
         /// <summary>
@@ -679,7 +676,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// <param name="shapeElement">Shape element that changed</param>
         private void RaisePropertyChanged(SingleShapeShapeElementsChangeType changeType, IShapeElement shapeElement)
         {
-            shapeElementWeakEventSource.Invoke(this, new EventArgs<SingleShapeShapeElementsChangeType, IShapeElement>(changeType, shapeElement));
+            shapeElementWeakEventSource.FireEvent(this, new EventArgs<SingleShapeShapeElementsChangeType, IShapeElement>(changeType, shapeElement));
         }
 
         #region save
@@ -904,7 +901,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 // flagged, which runs once after the whole node is read.
                                 if (attribute.Value.IsEqual(Labels.ShapeInputUnitInsideShape) || attribute.Value.IsEqual(Labels.ShapeInputUnit))
                                 {
-                                    shapeInputUnit = ShapeInputUnit.Stitches;
+                                    shapeInputUnit = ShapeInputUnit.Stitch;
                                     convertFromInches = true;
                                 }
                                 else if (Enum.TryParse(attribute.Value, out ShapeInputUnit shapeInputUnitEditValue))
@@ -1236,7 +1233,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                             case StorageKey.s8:
                                 if (attribute.Value.IsEqual(Labels.ShapeInputUnitInsideShape) || attribute.Value.IsEqual(Labels.ShapeInputUnit))
                                 {
-                                    shapeInputUnit = ShapeInputUnit.Stitches;
+                                    shapeInputUnit = ShapeInputUnit.Stitch;
                                     convertFromInches = true;
                                 }
                                 else if (Enum.TryParse(attribute.Value, out ShapeInputUnit shapeInputUnitEditValue))
@@ -1448,7 +1445,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// </summary>
         public void CorrectBottom()
         {
-            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 
             foreach (var shapeElement in AllShapeElements.Cast<ShapeElement>())
             {
@@ -1500,7 +1497,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// </summary>
         private void ConvertFromInches()
         {
-            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
             // adjust
             stitchDensityTo /= Unit.INCH;
 
@@ -1622,7 +1619,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         {
             if (additionalShapeElements.Contains(shapeElement))
             {
-                var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+                var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
                 foreach (var key in shapeElement.ShapeLineKeys.ToList())
                     shapeLineTable.Delete(key);
 

@@ -29,6 +29,7 @@ using String = System.String;
 using Lanvemex.Vision.Stores.PatternStore;
 using Lanvemex.Vision;
 using A;
+using Lanvemex.Vision.PatternData.Shape;
 
 namespace Lanvemex.Components.Data.PatternData.Shape
 {
@@ -54,8 +55,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             _tableData = new TableData(this);
             _measurementFreeText = new MeasurementFreeText(this);
             _currentAppImages = new ImagePool(this);
-            _metaData = new ShapeMetaData { ParentContainer = this };
-            _metaData.ValueChangedEvent += OnMetaDataValuesChanged;
+            _metaData = new WAD { Presenter = this };
+            _metaData.Changed += OnMetaDataValuesChanged;
         }
         #endregion
         #region Variables
@@ -79,12 +80,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         private static readonly String GradientFileName = String.Concat(GradientFileBaseName, XmlFileExtension);
 
         private readonly ImagePool _currentAppImages;
-        private readonly ShapeMetaData _metaData;
+        private readonly WAD _metaData;
         private readonly TableData _tableData;
         private readonly MeasurementFreeText _measurementFreeText;
         private readonly List<ShapeSize> _shapeSizes = [];
         private readonly Dictionary<Key16, IPatternElementData> _patternElements = [];
-        private readonly Dictionary<FKey16, KnittingElementHost> _knittingElementHosts = [];
+        private readonly Dictionary<FKey16, QHD> _knittingElementHosts = [];
         private readonly WeakEvent _patternElementsCollectionChangeEvent = new();
         private readonly WeakEvent _knittingElementsCollectionChangeEvent = new();
         private readonly WeakEvent _shapeSizesCollectionChangeEvent = new();
@@ -435,7 +436,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
                 DataObjectInterlinker.SetObjectListener(element, this);
 
-                KnittingElementHost host = new();
+                QHD host = new();
                 host.KnittingElement = element;
                 _knittingElementHosts[((KnittingElementData)element).Index] = host;
             }
@@ -469,7 +470,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             if (!_knittingElementHosts.Any(pair => pair.Key.Key == ((KnittingElementData)element).Index.Key)) { return false; }
 
             DataObjectInterlinker.SetObjectListener(element, this);
-            KnittingElementHost host = new();
+            QHD host = new();
             host.KnittingElement = element;
 
             _ = _knittingElementHosts.Remove(((KnittingElementData)element).Index);
@@ -692,8 +693,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         {
             return kind switch
             {
-                TableKind.RefStitchLength or TableKind.RefStitchDensity or TableKind.MachineConfig or TableKind.RefKnittingRange or TableKind.RefYarnTension or TableKind.RefShapeLine or TableKind.RefShapeMark
-              or TableKind.RefTranslationMemory or TableKind.Yarn or TableKind.StitchLength or TableKind.PreSetting or TableKind.ShapeMark or TableKind.StitchDensity or TableKind.YarnTension or TableKind.ShapeLine or TableKind.RefYarn => true,
+                TableKind.MachineConfig or TableKind.KnittingRangeType
+              or TableKind.TranslationMemory or TableKind.Yarn or TableKind.StitchLength or TableKind.PreSetting or TableKind.ShapeMark or TableKind.StitchDensity or TableKind.YarnTension or TableKind.ShapeLine => true,
                 _ => false,
             };
         }

@@ -190,6 +190,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     StitchLengthSecondRear,
     Table3DGrade,
     TableLegacyReport,
-    Table3Ddraw
+    Table3Ddraw,
+    // Tables a shape may create beside its own (ShapeData.CanCreateTable), added at the end.
+    MachineConfig,
+    YarnTension,
+    PreSetting,
+    TranslationMemory
   }
 }
