@@ -64,7 +64,7 @@ namespace A
 		public IShapeMetaData LanvemexClone()
 		{
 			WAD clone = new WAD();
-			UC(clone);
+			CopyTo(clone);
 			clone.modificationHistory = new List<ShapeModificationHistoryItem>();
 			foreach (ShapeModificationHistoryItem item in modificationHistory)
 			{
@@ -77,13 +77,13 @@ namespace A
 		{
 			Dictionary<ShapeMetaDataValuesProperties, BPD> dictionary = new Dictionary<ShapeMetaDataValuesProperties, BPD>();
 			dictionary[ShapeMetaDataValuesProperties.Name] = BPD.m0;
-			dictionary[ShapeMetaDataValuesProperties.ShapeFileVersion] = BPD.m1;
+			dictionary[ShapeMetaDataValuesProperties.LoadedSchemaVersion] = BPD.m1;
 			dictionary[ShapeMetaDataValuesProperties.FabricType] = BPD.m2;
 			dictionary[ShapeMetaDataValuesProperties.FilePath] = BPD.m4;
 			dictionary[ShapeMetaDataValuesProperties.Description] = BPD.m5;
 			dictionary[ShapeMetaDataValuesProperties.DocumentWindows] = BPD.m6;
 			dictionary[ShapeMetaDataValuesProperties.DocumentWindowsLayout] = BPD.m7;
-			dictionary[ShapeMetaDataValuesProperties.ThumbnailFromImage] = BPD.m9;
+			dictionary[ShapeMetaDataValuesProperties.Thumbnail] = BPD.m9;
 			dictionary[ShapeMetaDataValuesProperties.GradingViewZoom] = BPD.n1;
 			dictionary[ShapeMetaDataValuesProperties.GradingViewShowMarkedShapes] = BPD.n2;
 			dictionary[ShapeMetaDataValuesProperties.LinkingViewZoom] = BPD.n3;
@@ -118,7 +118,7 @@ namespace A
 		{
 			if (valueProperty is ShapeMetaDataValuesProperties)
 			{
-				changed.Raise(this, new EventArgs<ShapeMetaDataValuesProperties>((ShapeMetaDataValuesProperties)(object)valueProperty));
+				changed.FireEvent(this, new EventArgs<ShapeMetaDataValuesProperties>((ShapeMetaDataValuesProperties)(object)valueProperty));
 			}
 		}
 
@@ -138,9 +138,9 @@ namespace A
 		{
 			get
 			{
-				if (base.ZA(ShapeMetaDataValuesProperties.Name))
+				if (HasMetaData(ShapeMetaDataValuesProperties.Name))
 				{
-					return ZA<string>(ShapeMetaDataValuesProperties.Name);
+					return GetMetaData<string>(ShapeMetaDataValuesProperties.Name);
 				}
 				return string.Empty;
 			}
@@ -148,9 +148,9 @@ namespace A
 			{
 				// The value is stored only when it differs or is unset, so assigning the same name
 				// raises no change.
-				if (!base.ZA(ShapeMetaDataValuesProperties.Name) || !(ZA<string>(ShapeMetaDataValuesProperties.Name) == value))
+				if (!HasMetaData(ShapeMetaDataValuesProperties.Name) || !(GetMetaData<string>(ShapeMetaDataValuesProperties.Name) == value))
 				{
-					ZA(ShapeMetaDataValuesProperties.Name, value);
+					SetMetaData(ShapeMetaDataValuesProperties.Name, value);
 				}
 			}
 		}
@@ -159,15 +159,15 @@ namespace A
 		{
 			get
 			{
-				if (base.ZA(ShapeMetaDataValuesProperties.FilePath))
+				if (HasMetaData(ShapeMetaDataValuesProperties.FilePath))
 				{
-					return ZA<string>(ShapeMetaDataValuesProperties.FilePath);
+					return GetMetaData<string>(ShapeMetaDataValuesProperties.FilePath);
 				}
 				return string.Empty;
 			}
 			set
 			{
-				ZA(ShapeMetaDataValuesProperties.FilePath, value);
+				SetMetaData(ShapeMetaDataValuesProperties.FilePath, value);
 			}
 		}
 
@@ -175,31 +175,37 @@ namespace A
 		{
 			get
 			{
-				if (base.ZA(ShapeMetaDataValuesProperties.ShapeFileVersion))
+				if (HasMetaData(ShapeMetaDataValuesProperties.LoadedSchemaVersion))
 				{
-					return ZA<string>(ShapeMetaDataValuesProperties.ShapeFileVersion);
+					return GetMetaData<string>(ShapeMetaDataValuesProperties.LoadedSchemaVersion);
 				}
 				return string.Empty;
 			}
 			set
 			{
-				ZA(ShapeMetaDataValuesProperties.ShapeFileVersion, value);
+				SetMetaData(ShapeMetaDataValuesProperties.LoadedSchemaVersion, value);
 			}
 		}
+
+		/// <summary>
+		/// 1 where the shape's single bed templates are adjusted to double bed ones (an IShapeMetaData
+		/// member the template manager reads and no piece of the metadata holds): kept as set.
+		/// </summary>
+		public byte AdjustSingleToDouble { get; set; }
 
 		public FabricType FabricType
 		{
 			get
 			{
-				if (base.ZA(ShapeMetaDataValuesProperties.FabricType))
+				if (HasMetaData(ShapeMetaDataValuesProperties.FabricType))
 				{
-					return ZA<FabricType>(ShapeMetaDataValuesProperties.FabricType);
+					return GetMetaData<FabricType>(ShapeMetaDataValuesProperties.FabricType);
 				}
 				return FabricType.Flat;
 			}
 			set
 			{
-				ZA(ShapeMetaDataValuesProperties.FabricType, value);
+				SetMetaData(ShapeMetaDataValuesProperties.FabricType, value);
 			}
 		}
 
@@ -207,15 +213,15 @@ namespace A
 		{
 			get
 			{
-				if (base.ZA(ShapeMetaDataValuesProperties.Description))
+				if (HasMetaData(ShapeMetaDataValuesProperties.Description))
 				{
-					return ZA<string>(ShapeMetaDataValuesProperties.Description);
+					return GetMetaData<string>(ShapeMetaDataValuesProperties.Description);
 				}
 				return string.Empty;
 			}
 			set
 			{
-				ZA(ShapeMetaDataValuesProperties.Description, value);
+				SetMetaData(ShapeMetaDataValuesProperties.Description, value);
 			}
 		}
 
@@ -223,15 +229,15 @@ namespace A
 		{
 			get
 			{
-				if (base.ZA(ShapeMetaDataValuesProperties.DocumentWindows))
+				if (HasMetaData(ShapeMetaDataValuesProperties.DocumentWindows))
 				{
-					return ZA<string>(ShapeMetaDataValuesProperties.DocumentWindows);
+					return GetMetaData<string>(ShapeMetaDataValuesProperties.DocumentWindows);
 				}
 				return string.Empty;
 			}
 			set
 			{
-				ZA(ShapeMetaDataValuesProperties.DocumentWindows, value);
+				SetMetaData(ShapeMetaDataValuesProperties.DocumentWindows, value);
 			}
 		}
 
@@ -239,15 +245,15 @@ namespace A
 		{
 			get
 			{
-				if (base.ZA(ShapeMetaDataValuesProperties.DocumentWindowsLayout))
+				if (HasMetaData(ShapeMetaDataValuesProperties.DocumentWindowsLayout))
 				{
-					return ZA<string[]>(ShapeMetaDataValuesProperties.DocumentWindowsLayout);
+					return GetMetaData<string[]>(ShapeMetaDataValuesProperties.DocumentWindowsLayout);
 				}
 				return new string[0];
 			}
 			set
 			{
-				ZA(ShapeMetaDataValuesProperties.DocumentWindowsLayout, value);
+				SetMetaData(ShapeMetaDataValuesProperties.DocumentWindowsLayout, value);
 			}
 		}
 
@@ -258,9 +264,9 @@ namespace A
 		{
 			get
 			{
-				if (base.ZA(ShapeMetaDataValuesProperties.ThumbnailFromImage))
+				if (HasMetaData(ShapeMetaDataValuesProperties.Thumbnail))
 				{
-					return ZA<bool>(ShapeMetaDataValuesProperties.ThumbnailFromImage);
+					return GetMetaData<bool>(ShapeMetaDataValuesProperties.Thumbnail);
 				}
 				return false;
 			}
@@ -292,12 +298,12 @@ namespace A
 				// well as changing the flag. Presenter must be set first.
 				if (value != null)
 				{
-					ZA(ShapeMetaDataValuesProperties.ThumbnailFromImage, true);
+					SetMetaData(ShapeMetaDataValuesProperties.Thumbnail, true);
 					G.PUe.ZA(value, O.OOM(Presenter) + "\\Thumbnail.jpg");
 				}
 				else
 				{
-					ZA(ShapeMetaDataValuesProperties.ThumbnailFromImage, false);
+					SetMetaData(ShapeMetaDataValuesProperties.Thumbnail, false);
 					Error.P9S.ZA(O.OOM(Presenter) + "\\Thumbnail.jpg");
 				}
 			}
@@ -307,9 +313,9 @@ namespace A
 		{
 			get
 			{
-				if (base.ZA(ShapeMetaDataValuesProperties.GradingViewZoom))
+				if (HasMetaData(ShapeMetaDataValuesProperties.GradingViewZoom))
 				{
-					return ZA<double>(ShapeMetaDataValuesProperties.GradingViewZoom);
+					return GetMetaData<double>(ShapeMetaDataValuesProperties.GradingViewZoom);
 				}
 				// An unset zoom reads as 1.0, but Save writes the value only when it has been
 				// explicitly set.
@@ -317,7 +323,7 @@ namespace A
 			}
 			set
 			{
-				ZA(ShapeMetaDataValuesProperties.GradingViewZoom, value);
+				SetMetaData(ShapeMetaDataValuesProperties.GradingViewZoom, value);
 			}
 		}
 
@@ -325,15 +331,15 @@ namespace A
 		{
 			get
 			{
-				if (base.ZA(ShapeMetaDataValuesProperties.GradingViewScrollPosition))
+				if (HasMetaData(ShapeMetaDataValuesProperties.GradingViewScrollPosition))
 				{
-					return ZA<Position<double>>(ShapeMetaDataValuesProperties.GradingViewScrollPosition);
+					return GetMetaData<Position<double>>(ShapeMetaDataValuesProperties.GradingViewScrollPosition);
 				}
 				return default(Position<double>);
 			}
 			set
 			{
-				ZA(ShapeMetaDataValuesProperties.GradingViewScrollPosition, value);
+				SetMetaData(ShapeMetaDataValuesProperties.GradingViewScrollPosition, value);
 			}
 		}
 
@@ -341,15 +347,15 @@ namespace A
 		{
 			get
 			{
-				if (base.ZA(ShapeMetaDataValuesProperties.LinkingViewZoom))
+				if (HasMetaData(ShapeMetaDataValuesProperties.LinkingViewZoom))
 				{
-					return ZA<double>(ShapeMetaDataValuesProperties.LinkingViewZoom);
+					return GetMetaData<double>(ShapeMetaDataValuesProperties.LinkingViewZoom);
 				}
 				return 1.0;
 			}
 			set
 			{
-				ZA(ShapeMetaDataValuesProperties.LinkingViewZoom, value);
+				SetMetaData(ShapeMetaDataValuesProperties.LinkingViewZoom, value);
 			}
 		}
 
@@ -357,15 +363,15 @@ namespace A
 		{
 			get
 			{
-				if (base.ZA(ShapeMetaDataValuesProperties.LinkingViewScrollPosition))
+				if (HasMetaData(ShapeMetaDataValuesProperties.LinkingViewScrollPosition))
 				{
-					return ZA<Position<double>>(ShapeMetaDataValuesProperties.LinkingViewScrollPosition);
+					return GetMetaData<Position<double>>(ShapeMetaDataValuesProperties.LinkingViewScrollPosition);
 				}
 				return default(Position<double>);
 			}
 			set
 			{
-				ZA(ShapeMetaDataValuesProperties.LinkingViewScrollPosition, value);
+				SetMetaData(ShapeMetaDataValuesProperties.LinkingViewScrollPosition, value);
 			}
 		}
 
@@ -387,7 +393,7 @@ namespace A
 
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int num = schema.ZA(UOV.ShapeMetaData);
+			int num = schema.GetVersion(UOV.ShapeMetaData);
 			// For this schema value no element is produced, and the caller gets null instead of
 			// the target node.
 			if (num == 16643)
@@ -399,17 +405,17 @@ namespace A
 			targetNode.SetAttributeValue(BPD.m1.ToString(), num);
 			if (num == 16673)
 			{
-				targetNode.Add(acxd(ShapeMetaDataValuesProperties.Name));
+				targetNode.Add(CreateMetaDataElement(ShapeMetaDataValuesProperties.Name));
 				if (HasThumbnailImage)
 				{
-					targetNode.Add(acxd(ShapeMetaDataValuesProperties.ThumbnailFromImage));
+					targetNode.Add(CreateMetaDataElement(ShapeMetaDataValuesProperties.Thumbnail));
 				}
-				targetNode.Add(acxd(ShapeMetaDataValuesProperties.FabricType));
+				targetNode.Add(CreateMetaDataElement(ShapeMetaDataValuesProperties.FabricType));
 				if (!string.IsNullOrEmpty(Description))
 				{
-					targetNode.Add(acxd(BPD.m5));
+					targetNode.Add(CreateMetaDataElement(BPD.m5));
 				}
-				if (base.ZA(ShapeMetaDataValuesProperties.DocumentWindowsLayout))
+				if (HasMetaData(ShapeMetaDataValuesProperties.DocumentWindowsLayout))
 				{
 					XElement xElement = new XElement(BPD.m7.ToString());
 					// Only the first three layout entries are written, joined with commas. An
@@ -418,27 +424,27 @@ namespace A
 					xElement.Add(DocumentWindowsLayout[0] + "," + DocumentWindowsLayout[1] + "," + DocumentWindowsLayout[2]);
 					targetNode.Add(xElement);
 				}
-				if (base.ZA(ShapeMetaDataValuesProperties.GradingViewShowMarkedShapes))
+				if (HasMetaData(ShapeMetaDataValuesProperties.GradingViewShowMarkedShapes))
 				{
 					XElement xElement2 = new XElement(BPD.n2.ToString());
-					xElement2.Add(ZA<bool>(ShapeMetaDataValuesProperties.GradingViewShowMarkedShapes));
+					xElement2.Add(GetMetaData<bool>(ShapeMetaDataValuesProperties.GradingViewShowMarkedShapes));
 					targetNode.Add(xElement2);
 				}
-				if (base.ZA(ShapeMetaDataValuesProperties.GradingViewZoom))
+				if (HasMetaData(ShapeMetaDataValuesProperties.GradingViewZoom))
 				{
 					XElement xElement3 = new XElement(BPD.n1.ToString());
 					double gradingViewZoom = GradingViewZoom;
 					xElement3.Add(gradingViewZoom.ToString(CultureInfo.InvariantCulture));
 					targetNode.Add(xElement3);
 				}
-				if (base.ZA(ShapeMetaDataValuesProperties.LinkingViewZoom))
+				if (HasMetaData(ShapeMetaDataValuesProperties.LinkingViewZoom))
 				{
 					XElement xElement4 = new XElement(BPD.n3.ToString());
 					double linkingViewZoom = LinkingViewZoom;
 					xElement4.Add(linkingViewZoom.ToString(CultureInfo.InvariantCulture));
 					targetNode.Add(xElement4);
 				}
-				if (base.ZA(ShapeMetaDataValuesProperties.GradingViewScrollPosition))
+				if (HasMetaData(ShapeMetaDataValuesProperties.GradingViewScrollPosition))
 				{
 					XElement xElement5 = new XElement(BPD.n4.ToString());
 					xElement5.Add(GradingViewScrollPosition);
@@ -522,7 +528,7 @@ namespace A
 					case BPD.m9:
 						if (bool.TryParse(child.Value, out var result4))
 						{
-							ZA(ShapeMetaDataValuesProperties.ThumbnailFromImage, result4);
+							SetMetaData(ShapeMetaDataValuesProperties.Thumbnail, result4);
 							continue;
 						}
 						FileReport.AddError(node.Name.LocalName, result3.ToString(), ErrorType.InvalidFileFormat, isFatal: false);

@@ -41,6 +41,11 @@ namespace Lanvemex.Components.Data.PatternData
       /// The fabric a new grading shape's template is loaded for.
       /// </summary>
       Plain = 0x03,
+
+      /// <summary>
+      /// Flat knitting: the fabric a shape's metadata reads while unset (added at the end).
+      /// </summary>
+      Flat = 0x04,
    }
 
 

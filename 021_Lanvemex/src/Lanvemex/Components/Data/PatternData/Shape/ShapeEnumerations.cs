@@ -236,7 +236,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		DocumentWindows,
 
 		/// <summary>Specifies the layout of the document windows.</summary>
-		DocumentWindowsLayout
+		DocumentWindowsLayout,
+
+		/// <summary>Whether the grading view shows the marked shapes (added at the end).</summary>
+		GradingViewShowMarkedShapes
 	} //enum ShapeMetaDataValuesProperties
 
 	/// <summary>
