@@ -10,16 +10,12 @@ using ActiproSoftware.Windows.Controls.Ribbon;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.MeaningfulMultiselect;
 using Lanvemex.Components.Data.PatternData.PrintData;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.FreeTextFields;
-using Lanvemex.Components.Infrastructure.Logging;
-using Lanvemex.Components.Infrastructure.Logging.Messaging;
-using Lanvemex.Vision.Infrastructure.Util;
 using Lanvemex.Vision;
+using Lanvemex.Vision.PatternData.Shape;
 
 namespace Lanvemex
 {
@@ -35,7 +31,7 @@ namespace Lanvemex
         private readonly ShapeData shapeO;
         private readonly WeakEvent changedEvent = new WeakEvent();        
         private readonly TableData tables;
-        private readonly YarnConsumptionData yarnConsumption;
+        private readonly Lanvemex.Vision.Atom.YarnConsumption yarnConsumption;
         private readonly List<SingleShape> singeShapes = new List<SingleShape>();        
         private readonly WeakEvent singleShapesCollectionChangedEvent = new WeakEvent();
         private readonly List<IShapeSizeLayout> printLayouts = new List<IShapeSizeLayout>();
@@ -60,7 +56,7 @@ namespace Lanvemex
             // The new size gets a fresh id; Load overwrites it only when the node has an id
             // attribute.
             this.id = System.Guid.NewGuid();
-            this.yarnConsumption = new YarnConsumptionData(this);
+            this.yarnConsumption = new Lanvemex.Vision.Atom.YarnConsumption(this);
         }
 
         #region IDataContract Members
@@ -179,7 +175,7 @@ namespace Lanvemex
         {
             // A schema version of 0 means this node is not written at all; null is returned and
             // targetNode is left untouched.
-            var version = schema.GetVersion(StorageVersionOf.DATA_Shape);
+            var version = schema.GetVersion(StorageComponent.DATA_Shape);
             if (version == 0)
                 return null;
 
@@ -208,22 +204,22 @@ namespace Lanvemex
 
                         // single shapes
                         foreach (var singleShape in this.singeShapes)
-                            targetNode.AddSimpleOrCompressedNode(singleShape.Save(schema, new XElement(XmlKey.t1.ToString())));
+                            targetNode.Add(singleShape.Save(schema, new XElement(XmlKey.t1.ToString())));
                         // size table
-                        targetNode.AddSimpleOrCompressedNode(this.tables.Save(schema, new XElement(XmlKey.t2.ToString())));
+                        targetNode.Add(this.tables.Save(schema, new XElement(XmlKey.t2.ToString())));
 
-                        targetNode.AddSimpleOrCompressedNode(this.yarnConsumption.Save(schema, new XElement(XmlKey.t0.ToString())));
+                        targetNode.Add(this.yarnConsumption.Save(schema, new XElement(XmlKey.t0.ToString())));
 
                         // shape size layout(s)
                         foreach (var layout in this.printLayouts)
-                            targetNode.AddSimpleOrCompressedNode(layout.Save(schema, new XElement(XmlKey.t3.ToString())));
+                            targetNode.Add(layout.Save(schema, new XElement(XmlKey.t3.ToString())));
 
                     }
                     break;
                 default:
                     // Only version 1 can be written; any other schema version throws instead of
                     // writing a partial node.
-                    throw new FileNotSupportedException(GetType().Name + ": Version of graded shape size is not supported - " + version);
+                    throw new NotSupportedException(GetType().Name + ": Version of graded shape size is not supported - " + version);
             }
             return targetNode;
         }
@@ -235,7 +231,7 @@ namespace Lanvemex
         /// <returns>False if loading/reading this <see cref="IShapeSize" /> failed, otherwise true.</returns>
         public bool Load(XElement node)
         {
-            var version = node.AttributeInt(XmlKey.v);
+            var version = node.GetXAttribute<int>(XmlKey.v);
             // A node without a version attribute is treated as an empty size and counts as loaded.
             if (version == null)
             {
@@ -327,7 +323,7 @@ namespace Lanvemex
                             case XmlKey.t3:
                             case XmlKey.L:
                              {
-                                var layout = new ShapeSizeLayout(this);
+                                var layout = new A.PrintItemsPresenter(this);
                                     if (!layout.Load(element))
                                         return false;
                                     this.printLayouts.Add(layout);
@@ -394,7 +390,7 @@ namespace Lanvemex
                     this.AddDataTaskElementIfTransactionIsOpen(this.name, value, ShapeSizeProperties.Name);
                     this.name = value;
                     
-                    if (StructureUpdateLogger.IsEnabled())
+                    if (EventAggregator.HasHandlers)
                     {
                         EventAggregator.Publish<ShapeSizeChangedMessage>(new ShapeSizeChangedMessage(this, ShapeSizeChangedMessage.ChangeKind.Name, value));
                     }
@@ -421,7 +417,7 @@ namespace Lanvemex
                     this.AddDataTaskElementIfTransactionIsOpen(this.isBase, value, ShapeSizeProperties.IsBase);
                     this.isBase = value;
                     
-                    if (StructureUpdateLogger.IsEnabled())
+                    if (EventAggregator.HasHandlers)
                     {
                         EventAggregator.Publish<ShapeSizeChangedMessage>(new ShapeSizeChangedMessage(this, ShapeSizeChangedMessage.ChangeKind.IsBase, value));
                     }
@@ -447,7 +443,7 @@ namespace Lanvemex
                     this.AddDataTaskElementIfTransactionIsOpen(this.description, value, ShapeSizeProperties.Description);
                     this.description = value;
                    
-                    if (StructureUpdateLogger.IsEnabled())
+                    if (EventAggregator.HasHandlers)
                     {
                         EventAggregator.Publish<ShapeSizeChangedMessage>(new ShapeSizeChangedMessage(this, ShapeSizeChangedMessage.ChangeKind.Description, value));
                     }
@@ -472,7 +468,7 @@ namespace Lanvemex
                     this.AddDataTaskElementIfTransactionIsOpen(this.id, value, ShapeSizeProperties.Id);
                     this.id = value;
                    
-                    if (StructureUpdateLogger.IsEnabled())
+                    if (EventAggregator.HasHandlers)
                     {
                         EventAggregator.Publish<ShapeSizeChangedMessage>(new ShapeSizeChangedMessage(this, ShapeSizeChangedMessage.ChangeKind.Id, value));
                     }
@@ -527,13 +523,13 @@ namespace Lanvemex
         public bool CanCreateTable(TableKind kind)
         {
             // Only the background image table may be created on a size.
-            return kind == TableKind.SizeBackgroundImage;
+            return kind == TableKind.BackgroundImages;
         }
         
         /// <summary>
         /// Gets the background image of this size.
         /// </summary>
-        public ITableRefBackgroundImage TableBackgroundImage => this.tables.TableOfRef<ITableRefBackgroundImage>(TableKind.SizeBackgroundImage);
+        public ITableRefBackgroundImage TableBackgroundImage => this.tables.TableOfRef<ITableRefBackgroundImage>(TableKind.BackgroundImages);
 
         /// <summary>
         /// Sets the state of this instance to modified.
@@ -560,7 +556,7 @@ namespace Lanvemex
         /// <returns>returns the newly created print layout</returns>
         public IShapeSizeLayout CreatePrintLayout(bool addToData = true)
         {
-            var printLayout = new ShapeSizeLayout(this);
+            var printLayout = new A.PrintItemsPresenter(this);
             // With addToData false the layout is built for this size but is neither stored nor
             // announced; CopyTo uses this form.
             if (addToData)
@@ -608,20 +604,20 @@ namespace Lanvemex
             // A nonzero key must not already be registered in the document, so a shape that keeps
             // its key is refused here and only logged; the caller gets no return value to tell it
             // was skipped.
-            if (singleShape.Id.Key.Key != 0)
+            if (((SingleShape)singleShape).Index.Key != 0)
             {
                 // a duplicate key is not added
-                if (this.shapeO.Document.ContainsKey(singleShape.Id.Key))  
+                if (this.shapeO.SingleShapeIndexes.Contains(((SingleShape)singleShape).Index))  
                 {
-                    Logger.Error("Single shape add duplicate key found!");
+                    Trace.TraceError("Single shape add duplicate key found!");
                     return;
                 }
             }
 
             // apply new key 
-            if (singleShape.Id.Key.Key == 0)
+            if (((SingleShape)singleShape).Index.Key == 0)
             {
-                singleShape.Id.Key = this.shapeO.GetNextFreeiD();
+                ((SingleShape)singleShape).Index = this.shapeO.GetUniqueSingleShapeKey();
             }
 
 
@@ -630,14 +626,14 @@ namespace Lanvemex
             // The key is registered only after the list add, and RemoveSingleShape unregisters it
             // only when the list removal succeeded, so the document registry and this list stay
             // paired.
-            this.shapeO.Document.RegisterKey(singleShape.Id.Key);
+            this.shapeO.SingleShapeIndexes.Add(((SingleShape)singleShape).Index);
             // The undo entry stores null as old value and the shape as new value; Process reads
             // the shape back from NewValue for an Add.
             AddDataTaskElementIfTransactionIsOpen<ISingleShape>(null, singleShape, ShapeSizeSingleShapesChangeType.Added);
             this.shapeO?.SetModified();
             OnSingleShapesCollectionChanged(ShapeSizeSingleShapesChangeType.Added, singleShape);
 
-            if (StructureUpdateLogger.IsEnabled())
+            if (EventAggregator.HasHandlers)
             {
                EventAggregator.Publish<ShapeSizeChangedMessage>(new ShapeSizeChangedMessage(this, ShapeSizeChangedMessage.ChangeKind.Add, singleShape));
 
@@ -655,7 +651,7 @@ namespace Lanvemex
         {
             if (singleShape == null)
             {
-                Logger.Error("Single shape remove null would not be added to single shapes - single shape is NULL!");
+                Trace.TraceError("Single shape remove null would not be added to single shapes - single shape is NULL!");
                 return false;
             }
             
@@ -666,10 +662,10 @@ namespace Lanvemex
             // raises events.
             if (this.singeShapes.Remove((SingleShape)singleShape))
             {
-                this.shapeO.Document.UnregisterKey(singleShape.Id.Key);
+                this.shapeO.SingleShapeIndexes.Remove(((SingleShape)singleShape).Index);
                 this.shapeO?.SetModified();
                 OnSingleShapesCollectionChanged(ShapeSizeSingleShapesChangeType.Removed, singleShape);
-                if (StructureUpdateLogger.IsEnabled())
+                if (EventAggregator.HasHandlers)
                 {
                     EventAggregator.Publish<ShapeSizeChangedMessage>(new ShapeSizeChangedMessage(this, ShapeSizeChangedMessage.ChangeKind.Remove, singleShape));
                 }
@@ -689,7 +685,7 @@ namespace Lanvemex
             foreach (var ss in this.singeShapes.ToList())
                 RemoveSingleShape(ss);
 
-            if (StructureUpdateLogger.IsEnabled())
+            if (EventAggregator.HasHandlers)
             {
                 // One Removed message is sent after all removals, besides the Remove message for
                 // each shape.
@@ -712,15 +708,15 @@ namespace Lanvemex
             // size table background image
             var backgroundImage = targetSize.TableBackgroundImage;
             // The row ids are taken from the target table while items are being removed from it.
-            foreach (var imageKey in backgroundImage.Select(x => x.BackgroundImageRowId))
+            foreach (var imageKey in backgroundImage.Select(x => x.Key))
             {
-                backgroundImage.RemoveTableItem(imageKey);
+                backgroundImage.Remove(imageKey);
             }
             // References are added to the target, so both sizes then point at the same background
             // images.
             foreach (var memberKey in this.TableBackgroundImage)
             {
-                backgroundImage.AddTableItem(memberKey.BackgroundImageReference);
+                backgroundImage.Add(memberKey.LanvemexClone());
             }
 
             // Copied layouts are made with addToData false, so the target's layout list does not
@@ -750,7 +746,7 @@ namespace Lanvemex
         /// </summary>
         private void OnChanged(ShapeSizeProperties property)
         {
-            this.changedEvent.Raise(this, new EventArgs<ShapeSizeProperties>(property));
+            this.changedEvent.FireEvent(this, new EventArgs<ShapeSizeProperties>(property));
         }
         
         /// <summary>
@@ -758,7 +754,7 @@ namespace Lanvemex
         /// </summary>
         private void OnSingleShapesCollectionChanged(ShapeSizeSingleShapesChangeType changeType, ISingleShape singleShape)
         {
-            this.singleShapesCollectionChangedEvent.Raise(this, new EventArgs<ShapeSizeSingleShapesChangeType, ISingleShape>(changeType, singleShape));
+            this.singleShapesCollectionChangedEvent.FireEvent(this, new EventArgs<ShapeSizeSingleShapesChangeType, ISingleShape>(changeType, singleShape));
         }
 
         /// <summary>

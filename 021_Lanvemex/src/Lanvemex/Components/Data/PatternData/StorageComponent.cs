@@ -22,5 +22,6 @@ namespace Lanvemex.Components.Data.PatternData
 		StartData,
 		ShapeElement,
 		SingleShapeMetaData,
+		DATA_Shape,
 	}
 }
