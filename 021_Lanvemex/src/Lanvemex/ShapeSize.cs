@@ -604,10 +604,10 @@ namespace Lanvemex
             // A nonzero key must not already be registered in the document, so a shape that keeps
             // its key is refused here and only logged; the caller gets no return value to tell it
             // was skipped.
-            if (((SingleShape)singleShape).Index.Key != 0)
+            if (singleShape.MetaData.Key.Key != 0)
             {
                 // a duplicate key is not added
-                if (this.shapeO.SingleShapeIndexes.Contains(((SingleShape)singleShape).Index))  
+                if (this.shapeO.SingleShapeIndexes.Contains(singleShape.MetaData.Key))  
                 {
                     Trace.TraceError("Single shape add duplicate key found!");
                     return;
@@ -615,18 +615,18 @@ namespace Lanvemex
             }
 
             // apply new key 
-            if (((SingleShape)singleShape).Index.Key == 0)
+            if (singleShape.MetaData.Key.Key == 0)
             {
-                ((SingleShape)singleShape).Index = this.shapeO.GetUniqueSingleShapeKey();
+                singleShape.MetaData.Key = this.shapeO.GetUniqueSingleShapeKey();
             }
 
 
-            ((SingleShape)singleShape).ShapeO = this.shapeO;
+            ((SingleShape)singleShape).ShapeData = this.shapeO;
             this.singeShapes.Add((SingleShape)singleShape);
             // The key is registered only after the list add, and RemoveSingleShape unregisters it
             // only when the list removal succeeded, so the document registry and this list stay
             // paired.
-            this.shapeO.SingleShapeIndexes.Add(((SingleShape)singleShape).Index);
+            this.shapeO.SingleShapeIndexes.Add(singleShape.MetaData.Key);
             // The undo entry stores null as old value and the shape as new value; Process reads
             // the shape back from NewValue for an Add.
             AddDataTaskElementIfTransactionIsOpen<ISingleShape>(null, singleShape, ShapeSizeSingleShapesChangeType.Added);
@@ -662,7 +662,7 @@ namespace Lanvemex
             // raises events.
             if (this.singeShapes.Remove((SingleShape)singleShape))
             {
-                this.shapeO.SingleShapeIndexes.Remove(((SingleShape)singleShape).Index);
+                this.shapeO.SingleShapeIndexes.Remove(singleShape.MetaData.Key);
                 this.shapeO?.SetModified();
                 OnSingleShapesCollectionChanged(ShapeSizeSingleShapesChangeType.Removed, singleShape);
                 if (EventAggregator.HasHandlers)
@@ -735,9 +735,9 @@ namespace Lanvemex
             // create copy with a new key for the single shape and add it to the target shape size!
             foreach (var ss in this.singeShapes)
             {
-                // Copy() is given to AddSingleShape. If the copy keeps a nonzero key that is
+                // The clone is given to AddSingleShape. If the copy keeps a nonzero key that is
                 // already registered, it is not added.
-                targetSize.AddSingleShape(ss.Copy());
+                targetSize.AddSingleShape(ss.LanvemexClone());
             }
         }
 

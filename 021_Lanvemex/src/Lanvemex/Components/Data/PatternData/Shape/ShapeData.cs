@@ -236,7 +236,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 {
                     ExecuteDataTaskElement(shapeSize, null, ShapeSizesChangeType.Removed);
                     _ = _shapeSizes.Remove((ShapeSize)shapeSize);
-                    foreach (var singleShape in shapeSize.SingleShapes) { _ = SingleShapeIndexes.Remove(((SingleShape)singleShape).Index); }
+                    foreach (var singleShape in shapeSize.SingleShapes) { _ = SingleShapeIndexes.Remove(singleShape.MetaData.Key); }
                     if (TeamMember.CurrentTeamMember != null)
                     {
                         EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.ShapeSizeRemoved, shapeSize), true, "ShapeData->RemoveShapeSizeWithUnsedShapes->PublishShapeDataChangedMessage");
@@ -248,7 +248,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             return false;
         }
 
-        public ISingleShape GetSingleShape(Key16 key) => GetSingleShapesOfAllGroups().FirstOrDefault(shape => ((SingleShape)shape).Index.Key == key.Key);
+        public ISingleShape GetSingleShape(Key16 key) => GetSingleShapesOfAllGroups().FirstOrDefault(shape => shape.MetaData.Key.Key == key.Key);
 
         public IEnumerable<IShapeSize> ShapeSizes => _shapeSizes.AsEnumerable();
 
@@ -268,7 +268,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         /// </summary>
         public Key16 GetUniqueSingleShapeKey()
         {
-            var sortedKeys = GetSingleShapesOfAllGroups().OrderBy(shape => ((SingleShape)shape).Index).Select(shape => ((SingleShape)shape).Index).ToList();
+            var sortedKeys = GetSingleShapesOfAllGroups().OrderBy(shape => shape.MetaData.Key).Select(shape => shape.MetaData.Key).ToList();
             // The appended 0 never equals count while count is at least 1. It forces a mismatch
             // after the last real key, so the next number is returned. The exception below is
             // reached only if count wraps around past 65535.
@@ -292,7 +292,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             _shapeSizes.Add((ShapeSize)shapeSize);
             foreach (var singleShape in shapeSize.SingleShapes)
             {
-                if (!SingleShapeIndexes.Add(((SingleShape)singleShape).Index)) { throw new InvalidOperationException("The single shape index is already in use."); }
+                if (!SingleShapeIndexes.Add(singleShape.MetaData.Key)) { throw new InvalidOperationException("The single shape index is already in use."); }
             }
             ExecuteDataTaskElement(null, shapeSize, ShapeSizesChangeType.Added);
             if (TeamMember.CurrentTeamMember != null)
@@ -1464,9 +1464,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                             var correctSize = _shapeSizes.First(size => size.Id == loadingSize.Id);
                             foreach (var singleShape in loadingSize.SingleShapes.Cast<SingleShape>())
                             {
-                                if (correctSize.SingleShapes.Any(shape => shape.Index.Key == singleShape.Index.Key))
+                                if (correctSize.SingleShapes.Any(shape => shape.MetaData.Key.Key == singleShape.MetaData.Key.Key))
                                 {
-                                    var loadedSingleShape = correctSize.SingleShapes.First(shape => shape.Index.Key == singleShape.Index.Key);
+                                    var loadedSingleShape = correctSize.SingleShapes.First(shape => shape.MetaData.Key.Key == singleShape.MetaData.Key.Key);
                                     var loadingLines = singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.RefShapeLine);
                                     var loadingMarks = singleShape.Tables.TableOfRef<ITableRefShapeMark>(TableKind.RefShapeMark);
                                     var originalLines = loadedSingleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.RefShapeLine);
@@ -1536,7 +1536,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                             _singleShapeIndexes.Clear();
                             foreach (var singleShape in correctSize.SingleShapes)
                             {
-                                _ = _singleShapeIndexes.Add(((SingleShape)singleShape).Index);
+                                _ = _singleShapeIndexes.Add(singleShape.MetaData.Key);
                             }
                             continue;
                         }
