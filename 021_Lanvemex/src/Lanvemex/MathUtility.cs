@@ -14,5 +14,14 @@ namespace Lanvemex
         {
             return a.CompareTo(b) >= 0 ? a : b;
         }
+
+        /// <summary>
+        /// Whether two values are equal (the single shape compares its stitch densities with it
+        /// before it records a change).
+        /// </summary>
+        public static bool AreEqual(double a, double b)
+        {
+            return a.Equals(b);
+        }
     }
 }

@@ -17,6 +17,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Infrastructure.Development;
 using Lanvemex.Vision.PatternData.Shape;
 using Lanvemex.Vision.Properties;
 using Dalranix.Cps.Vision.Components.PatternData;
@@ -35,11 +36,11 @@ namespace Lanvemex.Vision.PatternData.Shape
         public SingleShape(IShapeData shapeData)
         {
             shapeDataRef = (ShapeData)shapeData;
-            startDataRef = new StartDataRef(this);
-            protectionRowsRef = new ProtectionRowsRef(this);
+            startDataRef = new Lanvemex.Cms.Cofa.StartData(this);
+            protectionRowsRef = new Lanvemex.Vision.Data.ProtectionRowsRef(this);
             metaData = new SingleShapeMetaData();
             metaData.Changed += OnChanged;
-            tables = new EditorOnlyTableRef(this);
+            tables = new TableData(this);
         }
 
         /// <summary>
@@ -312,7 +313,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 {
                     OnTaskChanging(isUsed, value, SingleShapeProperties.IsUsed);
                     isUsed = value;
-                    if (ApplicationMode.IsProphet)
+                    if (TeamMember.CurrentTeamMember != null)
                         EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.IsUsedChanged, value));
 
                     SetModified();
@@ -333,7 +334,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 OnTaskChanging(height, newHeight, SingleShapeProperties.Height);
                 width = newWidth;
                 height = newHeight;
-                if (ApplicationMode.IsProphet)
+                if (TeamMember.CurrentTeamMember != null)
                     EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.DimensionChanged, null));
 
                 RaisePropertyChanged(SingleShapeProperties.Width);
@@ -366,7 +367,7 @@ namespace Lanvemex.Vision.PatternData.Shape
             {
                 // A shape line whose mark key is missing from the mark table would make the lookup
                 // return null here.
-                foreach (var line in shapeLine.ShapeMarkKeys.Select(key => shapeMarkTable.TableItemOf(key)))
+                foreach (var line in shapeLine.ShapeMarkKeys.Select(key => shapeMarkTable[key]))
                 {
                     if (line.ElementKind == ShapeMarkElementKind.PatternElement && IsPatternElement(line.PatternElement))
                         return true;
@@ -453,7 +454,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 {
                     OnTaskChanging(shapeInputType, value, SingleShapeProperties.ShapeInputType);
                     shapeInputType = value;
-                    if (ApplicationMode.IsProphet)
+                    if (TeamMember.CurrentTeamMember != null)
                         EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeInputTypeChanged, value));
 
                     SetModified();
@@ -472,7 +473,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 {
                     OnTaskChanging(shapeInputUnit, value, SingleShapeProperties.ShapeInputUnit);
                     shapeInputUnit = value;
-                    if (ApplicationMode.IsProphet)
+                    if (TeamMember.CurrentTeamMember != null)
                         EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeInputUnitChanged, value));
 
                     SetModified();
@@ -587,7 +588,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 {
                     OnTaskChanging(distanceLeftRight, value, SingleShapeProperties.DistanceLeftRight);
                     distanceLeftRight = value;
-                    if (ApplicationMode.IsProphet)
+                    if (TeamMember.CurrentTeamMember != null)
                         EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.DistanceLeftRightChanged, value));
 
                     SetModified();
@@ -608,7 +609,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 {
                     OnTaskChanging(isStartInPattern, value, SingleShapeProperties.UseStart);
                     isStartInPattern = value;
-                    if (ApplicationMode.IsProphet)
+                    if (TeamMember.CurrentTeamMember != null)
                         EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.IsStartInPatternChanged, value));
 
                     SetModified();
@@ -654,8 +655,8 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// </summary>
         private void OnChanged(object sender, EventArgs<SingleShapeMetaDataProperties> e)
         {
-            if (ApplicationMode.IsProphet)
-                EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.MetaDataChanged, e.Arg));
+            if (TeamMember.CurrentTeamMember != null)
+                EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.MetaDataChanged, e.Argument));
 
             SetModified();
         }
@@ -695,81 +696,81 @@ namespace Lanvemex.Vision.PatternData.Shape
 
             // v is written before the mode check, so an unsupported mode leaves the target node
             // partly filled when the exception is raised.
-            targetNode.AddValue(StorageKey.v, savingMode);
+            targetNode.SetAttributeValue(StorageKey.v, savingMode);
 
             if (savingMode != (int)SavingMode.EditorApplication)
                 throw new NotSupportedException(GetType().Name + Resources.SavingModeNotSupported + savingMode);
 
             if (index != 0)
-                targetNode.AddValue(StorageKey.s1, index);
+                targetNode.SetAttributeValue(StorageKey.s1, index);
 
             if (width != 0)
-                targetNode.AddValue(StorageKey.s4, width);
+                targetNode.SetAttributeValue(StorageKey.s4, width);
 
             if (height != 0)
-                targetNode.AddValue(StorageKey.s5, height);
+                targetNode.SetAttributeValue(StorageKey.s5, height);
 
             if (shapeInputType != default(ShapeInputType))
-                targetNode.AddValue(StorageKey.s7, shapeInputType);
+                targetNode.SetAttributeValue(StorageKey.s7, shapeInputType);
 
             if (shapeInputUnit != default(ShapeInputUnit))
-                targetNode.AddValue(StorageKey.s8, shapeInputUnit);
+                targetNode.SetAttributeValue(StorageKey.s8, shapeInputUnit);
 
             if (steppingLogic != SteppingLogic.NoGrading)
-                targetNode.AddValue(StorageKey.t1, steppingLogic);
+                targetNode.SetAttributeValue(StorageKey.t1, steppingLogic);
 
             if (!MathUtility.AreEqual(stitchDensityX, Unit.STANDARD_STITCH_DENSITY))
-                targetNode.AddValue(StorageKey.t2, stitchDensityX);
+                targetNode.SetAttributeValue(StorageKey.t2, stitchDensityX);
 
             if (!MathUtility.AreEqual(stitchDensityY, Unit.STANDARD_STITCH_DENSITY))
-                targetNode.AddValue(StorageKey.t3, stitchDensityY);
+                targetNode.SetAttributeValue(StorageKey.t3, stitchDensityY);
 
             if (!MathUtility.AreEqual(stitchDensityTo, Unit.STANDARD_STITCH_DENSITY))
-                targetNode.AddValue(StorageKey.t4, stitchDensityTo);
+                targetNode.SetAttributeValue(StorageKey.t4, stitchDensityTo);
 
             if (unevenNumberedWidth != 0)
-                targetNode.AddValue(StorageKey.t5, unevenNumberedWidth);
+                targetNode.SetAttributeValue(StorageKey.t5, unevenNumberedWidth);
 
             if (distanceLeftRight != 0)
-                targetNode.AddValue(StorageKey.t6, distanceLeftRight);
+                targetNode.SetAttributeValue(StorageKey.t6, distanceLeftRight);
 
             if (isUsed)
-                targetNode.AddValue(StorageKey.t7, isUsed);
+                targetNode.SetAttributeValue(StorageKey.t7, isUsed);
 
             if (fabricPieceKey.Key != 0)
-                targetNode.AddValue(StorageKey.t8, fabricPieceKey);
+                targetNode.SetAttributeValue(StorageKey.t8, fabricPieceKey);
 
             // When a fill element is set, the allocation table's secondary-key lookup is saved as
             // u5. Only when that lookup fails is the loaded fallback u6 written back, so a
             // fallback read from the file survives a save.
             if (!Equals(fillKnittingElementOrNeedleAction, default(UnionKeyOrId)))
             {
-                targetNode.AddValue(StorageKey.t9, fillKnittingElementOrNeedleAction);
+                targetNode.SetAttributeValue(StorageKey.t9, fillKnittingElementOrNeedleAction);
                 var knittingElementAllocationTable = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
                 if (knittingElementAllocationTable != null)
                 {
                     var key = knittingElementAllocationTable.GetBySecondaryKey(fillKnittingElementOrNeedleAction);
                     if (key.HasValue)
                     {
-                        targetNode.AddValue(StorageKey.u5, key.Value);
+                        targetNode.SetAttributeValue(StorageKey.u5, key.Value);
                     }
                     else
                     if (!Equals(fillKnittingElementFallback, default(UnionKeyOrId)))
                     {
-                        targetNode.AddValue(StorageKey.u6, fillKnittingElementFallback);
+                        targetNode.SetAttributeValue(StorageKey.u6, fillKnittingElementFallback);
                     }
                 }
             }
 
             if (fillColorKey.Key != 0)
-                targetNode.AddValue(StorageKey.u0, fillColorKey);
+                targetNode.SetAttributeValue(StorageKey.u0, fillColorKey);
 
             if (offsetStitchesForStartInGradingView != 0)
-                targetNode.AddValue(StorageKey.u1, offsetStitchesForStartInGradingView);
+                targetNode.SetAttributeValue(StorageKey.u1, offsetStitchesForStartInGradingView);
 
             // isStartInPattern defaults to true, so only false is persisted.
             if (!isStartInPattern)
-                targetNode.AddValue(StorageKey.u2, isStartInPattern);
+                targetNode.SetAttributeValue(StorageKey.u2, isStartInPattern);
 
             // save shape elements
             foreach (var shapeElement in AllShapeElements.Cast<ShapeElement>())
@@ -807,7 +808,7 @@ namespace Lanvemex.Vision.PatternData.Shape
             var convertFromInches = false;
             isLoading = true;
 
-            var savingMode = node.GetInt32Value(StorageKey.v);
+            var savingMode = node.GetXAttribute<int>(StorageKey.v);
             if (!savingMode.HasValue)
             {
                 isLoading = false;
@@ -844,7 +845,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 break;
 
                             case StorageKey.s4:
-                                if (attribute.Value.IsNaN())
+                                if (attribute.Value == double.NaN.ToString(CultureInfo.InvariantCulture))
                                     width = 0;
                                 else
                                 {
@@ -860,7 +861,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 break;
 
                             case StorageKey.s5:
-                                if (attribute.Value.IsNaN())
+                                if (attribute.Value == double.NaN.ToString(CultureInfo.InvariantCulture))
                                     height = 0;
                                 else
                                 {
@@ -1181,7 +1182,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 break;
 
                             case StorageKey.s4:
-                                if (attribute.Value.IsNaN())
+                                if (attribute.Value == double.NaN.ToString(CultureInfo.InvariantCulture))
                                     width = 0;
                                 else
                                 {
@@ -1197,7 +1198,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 break;
 
                             case StorageKey.s5:
-                                if (attribute.Value.IsNaN())
+                                if (attribute.Value == double.NaN.ToString(CultureInfo.InvariantCulture))
                                     height = 0;
                                 else
                                 {
@@ -1452,7 +1453,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 if (shapeElement.ShapeElementType != ShapeElementType.Base)
                     continue;
 
-                foreach (var shapeLineItem in shapeElement.ShapeLineKeys.Select(i => shapeLineTable.TableItemOf(i)))
+                foreach (var shapeLineItem in shapeElement.ShapeLineKeys.Select(i => shapeLineTable[i]))
                 {
                     // check bottom
                     var lineKey = FindOppositeKey(shapeLineItem, shapeElement.ShapeLineKeys);
@@ -1514,7 +1515,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 }
 
                 // process shape lines
-                foreach (var shapeLineItem in shapeElement.ShapeLineKeys.Select(i => shapeLineTable.TableItemOf(i)))
+                foreach (var shapeLineItem in shapeElement.ShapeLineKeys.Select(i => shapeLineTable[i]))
                 {
                     // convert sizes into inches
                     shapeLineItem.Width = shapeLineItem.Width / Unit.INCH;
@@ -1538,7 +1539,7 @@ namespace Lanvemex.Vision.PatternData.Shape
             {
                 baseShapeElement.MakeMeCored(ShapeElementType.Base);
 
-                if (ApplicationMode.IsProphet)
+                if (TeamMember.CurrentTeamMember != null)
                     EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeElementsCollectionChanged, baseShapeElement));
 
                 shapeDataRef?.SetModified();
@@ -1558,7 +1559,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                     baseShapeElement = (ShapeElement)value;
                     if (!isLoading)
                     {
-                        if (ApplicationMode.IsProphet)
+                        if (TeamMember.CurrentTeamMember != null)
                             EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeElementsCollectionChanged, baseShapeElement));
                     }
 
@@ -1621,13 +1622,13 @@ namespace Lanvemex.Vision.PatternData.Shape
             {
                 var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
                 foreach (var key in shapeElement.ShapeLineKeys.ToList())
-                    shapeLineTable.Delete(key);
+                    shapeLineTable.Remove(key);
 
                 OnTaskChanging(shapeElement, (IShapeElement)null, SingleShapeShapeElementsChangeType.Removed);
 
                 additionalShapeElements.Remove((ShapeElement)shapeElement);
 
-                if (ApplicationMode.IsProphet)
+                if (TeamMember.CurrentTeamMember != null)
                     EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeElementsCollectionChanged, shapeElement));
 
                 SetModified();
@@ -1660,7 +1661,7 @@ namespace Lanvemex.Vision.PatternData.Shape
             {
                 OnTaskChanging((IShapeElement)null, (IShapeElement)cle, SingleShapeShapeElementsChangeType.Added);
 
-                if (ApplicationMode.IsProphet)
+                if (TeamMember.CurrentTeamMember != null)
                     EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeElementsCollectionChanged, cle));
 
                 SetModified();
@@ -1678,15 +1679,22 @@ namespace Lanvemex.Vision.PatternData.Shape
 
         private ShapeData shapeDataRef;
 
-        /// Represents the start data.
-        private readonly StartDataRef startDataRef;
+        /// <summary>
+        /// The repeats of the shape (ISingleShape members no piece of the shape holds): kept as set.
+        /// </summary>
+        public int RepeatsOffset { get; set; }
 
-        private readonly ProtectionRowsRef protectionRowsRef;
+        public ushort RepeatsCount { get; set; }
+
+        /// Represents the start data.
+        private readonly Lanvemex.Cms.Cofa.StartData startDataRef;
+
+        private readonly Lanvemex.Vision.Data.ProtectionRowsRef protectionRowsRef;
 
         /// <summary>
         /// Holds the range attribute and shape mark data.
         /// </summary>
-        private readonly EditorOnlyTableRef tables;
+        private readonly TableData tables;
 
         /// <summary>
         /// This event is fired every time a property has changed.

@@ -666,6 +666,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Mixed,
 
 		Oversize,
+
+		/// <summary>Anchor positions given as absolute coordinates, converted from inches on load (added at the end).</summary>
+		AbsoluteCoordinates,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -835,7 +838,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Alloy = 28,
 		Silk = 29,
 		TwoWayFabric = 30,
-		Floating = 31
+		Floating = 31,
+		// The seal element a single shape loads beside its base (added at the end).
+		Seal = 32
 	}
 
 	/// <summary>
@@ -877,6 +882,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>The grading properties' initial stepping logic (added at the end).</summary>
 		Basic,
+
+		/// <summary>A single shape's stepping logic while none is chosen, left out of its file (added at the end).</summary>
+		NoGrading,
 	} //enum SteppingLogic
 
 	/// <summary>Logic how to Width/Height-Steppings are to be calculated. Used in <see cref="ISteppingPresetRef"/></summary>
