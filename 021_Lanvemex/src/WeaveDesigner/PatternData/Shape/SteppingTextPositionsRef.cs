@@ -35,7 +35,7 @@ namespace WeaveDesigner.PatternData.Shape
             // The task data is read as a nullable enum; a task whose data is not a
             // SteppingTextPositionsRefProperties gives null and is ignored here rather than
             // rejected.
-            var properties = dataTaskRef.GetData() as SteppingTextPositionsRefProperties?;
+            var properties = dataTaskRef.Property as SteppingTextPositionsRefProperties?;
 
             if (properties.HasValue)
             {
@@ -43,26 +43,26 @@ namespace WeaveDesigner.PatternData.Shape
                 switch (properties)
                 {
                     case (SteppingTextPositionsRefProperties.StartPosition):
-                        // Source applies the task's stored value and any other process type
-                        // applies its target value; assigning through the property records the
+                        // Undo applies the task's old value and any other process type
+                        // applies its new value; assigning through the property records the
                         // change again and raises the usual notifications.
-                        StartPosition = processType == ProcessType.Source ? ((IDataTaskRef<Position<int>>)dataTaskRef).GetData() : ((IDataTaskRef<Position<int>>)dataTaskRef).GetTargetData();
+                        StartPosition = processType == ProcessType.Undo ? ((IDataTaskRef<Position<int>>)dataTaskRef).OldValue : ((IDataTaskRef<Position<int>>)dataTaskRef).NewValue;
                         break;
 
                     case (SteppingTextPositionsRefProperties.GeometryPosition):
-                        GeometryPosition = processType == ProcessType.Source ? ((IDataTaskRef<Position<int>>)dataTaskRef).GetData() : ((IDataTaskRef<Position<int>>)dataTaskRef).GetTargetData();
+                        GeometryPosition = processType == ProcessType.Undo ? ((IDataTaskRef<Position<int>>)dataTaskRef).OldValue : ((IDataTaskRef<Position<int>>)dataTaskRef).NewValue;
                         break;
 
                     case (SteppingTextPositionsRefProperties.EndPosition):
-                        EndPosition = processType == ProcessType.Source ? ((IDataTaskRef<Position<int>>)dataTaskRef).GetData() : ((IDataTaskRef<Position<int>>)dataTaskRef).GetTargetData();
+                        EndPosition = processType == ProcessType.Undo ? ((IDataTaskRef<Position<int>>)dataTaskRef).OldValue : ((IDataTaskRef<Position<int>>)dataTaskRef).NewValue;
                         break;
 
                     case (SteppingTextPositionsRefProperties.ShapeMarkPosition):
-                        ShapeMarkPosition = processType == ProcessType.Source ? ((IDataTaskRef<Position<int>>)dataTaskRef).GetData() : ((IDataTaskRef<Position<int>>)dataTaskRef).GetTargetData();
+                        ShapeMarkPosition = processType == ProcessType.Undo ? ((IDataTaskRef<Position<int>>)dataTaskRef).OldValue : ((IDataTaskRef<Position<int>>)dataTaskRef).NewValue;
                         break;
 
                     case (SteppingTextPositionsRefProperties.KnittingRangePosition):
-                        KnittingRangePosition = processType == ProcessType.Source ? ((IDataTaskRef<Position<int>>)dataTaskRef).GetData() : ((IDataTaskRef<Position<int>>)dataTaskRef).GetTargetData();
+                        KnittingRangePosition = processType == ProcessType.Undo ? ((IDataTaskRef<Position<int>>)dataTaskRef).OldValue : ((IDataTaskRef<Position<int>>)dataTaskRef).NewValue;
                         break;
 
                     // Reached only for an enum value with no matching case.
@@ -184,7 +184,7 @@ namespace WeaveDesigner.PatternData.Shape
         {
             // Listeners are held through WeakEvent, so a subscriber does not keep itself alive
             // only by being attached here.
-            weakEvent.Raise(this, new EventArgs<SteppingTextPositionsRefProperties>(property));
+            weakEvent.FireEvent(this, new EventArgs<SteppingTextPositionsRefProperties>(property));
         }
 
         public event EventHandler<EventArgs<SteppingTextPositionsRefProperties>> Changed { add { weakEvent.Add(value); } remove { weakEvent.Remove(value); } }
@@ -200,7 +200,7 @@ namespace WeaveDesigner.PatternData.Shape
         {
             // None writes nothing and returns null; any storage type other than None or Native
             // throws.
-            var storageType = schema.GetStorageType(SchemaType.PatternData);
+            var storageType = (StorageType)schema.GetVersion(StorageComponent.SteppingTextPositions);
             if (storageType == StorageType.None)
             {
                 return null;
@@ -211,29 +211,29 @@ namespace WeaveDesigner.PatternData.Shape
                 // field already held.
                 if (startPosition != null)
                 {
-                    targetNode.SetAttributeOrElementValue(nameof(StartPosition), startPosition);
+                    targetNode.SetAttributeValue(nameof(StartPosition), startPosition);
                 }
                 if (geometryPosition != null)
                 {
-                    targetNode.SetAttributeOrElementValue(nameof(GeometryPosition), geometryPosition);
+                    targetNode.SetAttributeValue(nameof(GeometryPosition), geometryPosition);
                 }
                 if (endPosition != null)
                 {
-                    targetNode.SetAttributeOrElementValue(nameof(EndPosition), endPosition);
+                    targetNode.SetAttributeValue(nameof(EndPosition), endPosition);
                 }
                 if (shapeMarkPosition != null)
                 {
-                    targetNode.SetAttributeOrElementValue(nameof(ShapeMarkPosition), shapeMarkPosition);
+                    targetNode.SetAttributeValue(nameof(ShapeMarkPosition), shapeMarkPosition);
                 }
                 if (knittingRangePosition != null)
                 {
-                    targetNode.SetAttributeOrElementValue(nameof(KnittingRangePosition), knittingRangePosition);
+                    targetNode.SetAttributeValue(nameof(KnittingRangePosition), knittingRangePosition);
                 }
                 // The storage type attribute is added only when at least one position was written,
                 // so an all-null set of positions leaves the node without attributes and Save
                 // returns null.
                 if (targetNode.HasAttributes)
-                    targetNode.SetAttributeOrElementValue(nameof(StorageType), storageType);
+                    targetNode.SetAttributeValue(nameof(StorageType), storageType);
                     
             }
             else
@@ -247,7 +247,7 @@ namespace WeaveDesigner.PatternData.Shape
 
         public bool Load(XElement node)
         {
-            var type = node.GetStorageType();
+            StorageType? type = Enum.TryParse(node.Attribute(nameof(StorageType))?.Value, out StorageType storedType) ? storedType : (StorageType?)null;
             // A node without a readable storage type is reported as not loaded; every other case
             // returns true, even when errors were reported.
             if (type is null)
@@ -263,26 +263,26 @@ namespace WeaveDesigner.PatternData.Shape
                     switch (qName)
                     {
                         case (nameof(StartPosition)):
-                            // TryGetData writes straight into the field, so loading bypasses the
+                            // TryParse writes straight into the field, so loading bypasses the
                             // setter: nothing is recorded for undo, the parent shape is not
                             // notified and Changed is not raised.
-                            if (!attribute.Value.TryGetData(out startPosition))
+                            if (!Position<int>.TryParse(attribute.Value, out startPosition))
                                 FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
                             break;
                         case (nameof(GeometryPosition)):
-                            if (!attribute.Value.TryGetData(out geometryPosition))
+                            if (!Position<int>.TryParse(attribute.Value, out geometryPosition))
                                 FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
                             break;
                         case (nameof(EndPosition)):
-                            if (!attribute.Value.TryGetData(out endPosition))
+                            if (!Position<int>.TryParse(attribute.Value, out endPosition))
                                 FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
                             break;
                         case (nameof(ShapeMarkPosition)):
-                            if (!attribute.Value.TryGetData(out shapeMarkPosition))
+                            if (!Position<int>.TryParse(attribute.Value, out shapeMarkPosition))
                                 FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
                             break;
                         case (nameof(KnittingRangePosition)):
-                            if (!attribute.Value.TryGetData(out knittingRangePosition))
+                            if (!Position<int>.TryParse(attribute.Value, out knittingRangePosition))
                                 FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, FileReport.ErrorType.InvalidValueInvalidAlpha, true);
                             break;
 

@@ -23,5 +23,6 @@ namespace Lanvemex.Components.Data.PatternData
 		ShapeElement,
 		SingleShapeMetaData,
 		DATA_Shape,
+		SteppingTextPositions,
 	}
 }
