@@ -351,7 +351,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         {
             foreach (var shapeElement in AllShapeElements.Cast<ShapeElement>())
             {
-                if (IsPatternElement(shapeElement.Fill.PatternElement))
+                if (IsPatternElement(shapeElement.FillOptionsRef.FillPatternElement))
                     return true;
             }
 
@@ -1099,7 +1099,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                     // Elements read without a key get a generated one, so each
                                     // additional element can later be found and removed by key.
                                     if (sealShapeElement.Key.Key == 0)
-                                        sealShapeElement.Key = sealShapeElement.GenerateKey();
+                                        sealShapeElement.Key = sealShapeElement.FindFreeKey();
                                 }
 
                                 break;
@@ -1113,8 +1113,8 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 // A loaded key that already belongs to a single shape in the
                                 // parent is replaced by a fresh unique key, so pasted or cloned
                                 // pieces never share a key.
-                                if (shapeDataRef.FindSingleShape(metaData.Key) != null)
-                                    metaData.Key = shapeDataRef.CreateUniqueKey();
+                                if (shapeDataRef.GetSingleShape(metaData.Key) != null)
+                                    metaData.Key = shapeDataRef.GetUniqueSingleShapeKey();
 
                                 break;
 
@@ -1148,7 +1148,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                     // In this format the stored s1 index is not read. Instead the piece is indexed
                     // by the current count of single shapes in the parent, so a piece loaded into
                     // a collection of 3 gets index 3.
-                    index = shapeDataRef.SingleShapes.Count();
+                    index = shapeDataRef.GetSingleShapesOfAllGroups().Count();
                     break;
 
                 case (int)SavingMode.LanvemexFramework:
@@ -1378,7 +1378,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                     }
 
                                     if (shapeElement.Key.Key == 0)
-                                        shapeElement.Key = shapeElement.GenerateKey();
+                                        shapeElement.Key = shapeElement.FindFreeKey();
                                 }
 
                                 break;
@@ -1387,8 +1387,8 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (!metaData.Load(element))
                                     return false;
 
-                                if (shapeDataRef.FindSingleShape(metaData.Key) != null)
-                                    metaData.Key = shapeDataRef.CreateUniqueKey();
+                                if (shapeDataRef.GetSingleShape(metaData.Key) != null)
+                                    metaData.Key = shapeDataRef.GetUniqueSingleShapeKey();
 
                                 break;
 
@@ -1509,9 +1509,9 @@ namespace Lanvemex.Vision.PatternData.Shape
                 // input type the anchor is left as it was read.
                 if (shapeInputType == ShapeInputType.AbsoluteCoordinates)
                 {
-                    var anchor = shapeElement.Anchor;
-                    var position = shapeElement.Anchor.Position;
-                    anchor.Position = new Lanvemex.Components.Data.Position<double>(position.X / Unit.INCH, shapeElement.Anchor.Position.Y / Unit.INCH);
+                    var anchor = shapeElement.ElementAnchorRef;
+                    var position = shapeElement.ElementAnchorRef.PositionElement;
+                    anchor.PositionElement = new Lanvemex.Components.Data.Position<double>(position.X / Unit.INCH, shapeElement.ElementAnchorRef.PositionElement.Y / Unit.INCH);
                 }
 
                 // process shape lines
@@ -1537,7 +1537,7 @@ namespace Lanvemex.Vision.PatternData.Shape
             baseShapeElement = new ShapeElement(this);
             if (!isLoading)
             {
-                baseShapeElement.MakeMeCored(ShapeElementType.Base);
+                baseShapeElement.ShapeElementType = ShapeElementType.Base;
 
                 if (TeamMember.CurrentTeamMember != null)
                     EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeElementsCollectionChanged, baseShapeElement));
@@ -1572,7 +1572,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         public IShapeElement CreateAdditionalShapeElement(ShapeElementType shapeElementType)
         {
             var shapeElement = new ShapeElement(this);
-            shapeElement.MakeMeCored(shapeElementType);
+            shapeElement.ShapeElementType = shapeElementType;
             AddShapeElement(shapeElement, assignNewKey: false);
             return shapeElement;
         }
@@ -1589,8 +1589,8 @@ namespace Lanvemex.Vision.PatternData.Shape
         public void PasteForDuplicate(Tuple<IShapeElement, ITableItemRefShapeLine[]> shapeElementTuple)
         {
             var shapeElement = (ShapeElement)shapeElementTuple.Item1;
-            shapeElement.SingleShape = this;
-            shapeElement.Paste(shapeElementTuple);
+            shapeElement.ReplaceSingleShape(this);
+            shapeElement.ReplaceWithDuplicate(shapeElementTuple);
         }
 
         public IEnumerable<IShapeElement> AdditionalShapeElements => additionalShapeElements.AsEnumerable();
@@ -1651,9 +1651,9 @@ namespace Lanvemex.Vision.PatternData.Shape
         internal void AddShapeElement([NotNull] IShapeElement shapeElement, bool assignNewKey)
         {
             var cle = (ShapeElement)shapeElement;
-            cle.SingleShape = this;
+            cle.ReplaceSingleShape(this);
             if (assignNewKey)
-                cle.Key = cle.GenerateKey();
+                cle.Key = cle.FindFreeKey();
 
             additionalShapeElements.Add(cle);
 

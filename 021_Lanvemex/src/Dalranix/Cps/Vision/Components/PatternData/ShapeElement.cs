@@ -280,7 +280,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		{
 			get
 			{
-				ITableRefShapeLine table = singleShape.TableData.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
+				ITableRefShapeLine table = singleShape.TableShapeLine;
 				if (table == null)
 				{
 					yield break;
@@ -352,9 +352,9 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		{
 			ShapeElement duplicate = (ShapeElement)LanvemexClone();
 			duplicate.Key = Key16.Empty;
-			ITableRefShapeLine shapeLineTable = singleShape.TableData.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
+			ITableRefShapeLine shapeLineTable = singleShape.TableShapeLine;
 			List<ITableItemRefShapeLine> list = new List<ITableItemRefShapeLine>();
-			ITableRefShapeMark shapeMarkTable = singleShape.ShapeMarkTable;
+			ITableRefShapeMark shapeMarkTable = singleShape.TableShapeMark;
 			Key16[] duplicateShapeLineKeys = duplicate.ShapeLineKeys;
 			for (int i = 0; i < duplicateShapeLineKeys.Length; i++)
 			{
@@ -1031,9 +1031,9 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 			for (; num < ushort.MaxValue; num++)
 			{
 				bool flag = true;
-				foreach (IShapeElement shapeElement in singleShape.ShapeElementsRef)
+				foreach (IShapeElement shapeElement in singleShape.AllShapeElements)
 				{
-					if (shapeElement != singleShape.CurrentShapeElement)
+					if (shapeElement != this)
 					{
 						Key16 elementKey = shapeElement.Key;
 						if (elementKey.Key == num)
@@ -1055,7 +1055,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		{
 			ShapeElement duplicateElement = (ShapeElement)duplicate.Item1;
 			ITableItemRefShapeLine[] duplicateLines = duplicate.Item2;
-			ITableRefShapeLine targetShapeLineTable = singleShape.TableData.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
+			ITableRefShapeLine targetShapeLineTable = singleShape.TableShapeLine;
 			// When no key of the duplicate is already among this element's line keys, the copied
 			// lines are added under their keys as they are. Otherwise they are re-keyed into new
 			// groups so they do not collide with the lines already in the table.
@@ -1113,7 +1113,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 				});
 				duplicateElement.ShapeLineKeys = tmpShapeLineKeys.ToArray();
 			}
-			singleShape.ReplaceShapeElement(duplicateElement);
+			singleShape.AddShapeElement(duplicateElement);
 		}
 
 		private void OnChanged(ShapeElementProperties changedProperty)
