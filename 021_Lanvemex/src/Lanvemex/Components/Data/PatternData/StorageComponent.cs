@@ -24,5 +24,6 @@ namespace Lanvemex.Components.Data.PatternData
 		SingleShapeMetaData,
 		DATA_Shape,
 		SteppingTextPositions,
+		SingleShape,
 	}
 }

@@ -192,22 +192,19 @@ namespace Lanvemex.Vision.PatternData.Shape
 
         /// <summary>
         /// Clones by saving to XML and loading it into a new instance that shares the same parent
-        /// ShapeData. The clone context set here controls the saving mode that Save reads, and it
-        /// is reset afterwards with the clone.
+        /// ShapeData. The latest storage schema gives the saving mode that Save reads.
         /// </summary>
         public ISingleShape LanvemexClone()
         {
-            var context = new CloneContext();
-
-            bool isDefaultCell = CloneContext.SetClone(context);
-            var shapeElements = new XElement(Log.GetFileString(DebugFileNames.patternNamespace));
+            var context = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            bool isDefaultCell = context.LoadLatestSchema();
+            var shapeElements = new XElement(nameof(SingleShape));
             var xSingleShape = this.Save(context, shapeElements);
             // isLoading is set so that creating shape elements during Load records no undo tasks
             // and publishes no change messages for the clone.
             var clone = new SingleShape(shapeDataRef) { isLoading = true };
             clone.Load(shapeElements);
             clone.isLoading = false;
-            CloneContext.ResetClone(clone);
 
             return clone;
         }
@@ -689,7 +686,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            var savingMode = schema.GetValue<int>(CloneContext.ModelSavingMode);
+            var savingMode = schema.GetVersion(StorageComponent.SingleShape);
 
             if (savingMode == (int)SavingMode.IgnoreContent)
                 return null;
