@@ -200,7 +200,7 @@ namespace A
 
         public override System.Xml.Linq.XElement Save(Lanvemex.Components.Data.PatternData.IStorageSchema schema,System.Xml.Linq.XElement targetNode)
         {
-            var a=schema.GetVersion(StorageType.TransferMultiSystem);
+            var a=schema.GetVersion(UOV.TransferMultiSystem);
             if((a!=0))
             {
                 targetNode.SetAttribute(AttributeName.v,a);
@@ -241,7 +241,7 @@ namespace A
             // These hold the parsed numbers only so the order values can be checked; the field
             // keeps the original text.
             uint HtHash=default(uint),VlHash=default(uint);
-            int? VVersion=node.GetAttributeInt32(AttributeName.v);
+            int? VVersion=node.GetIntAttribute(AttributeName.v);
             if(!VVersion.HasValue)
             {
                 return true;

@@ -56,5 +56,6 @@ namespace A
 		YarnConsumption,
 		CurveParameterRef,
 		DefaultShapeLineValues,
+		TransferMultiSystem,
 	}
 }
