@@ -137,12 +137,12 @@ namespace A
                 if (needleActionFrontRw[k] != null)
                 {
                     JBZ.J(needleActionFrontRw[k], true);
-                    YET.J(row, NeedleDataKind.NeedleActionFront, needleActionFrontRw[k]);
+                    YET.J(row, NeedleDataKind.NeedleActionsFront, needleActionFrontRw[k]);
                 }
                 if (needleActionRearRw[k] != null)
                 {
                     JBZ.J(needleActionRearRw[k], true);
-                    YET.J(row, NeedleDataKind.NeedleActionRear, needleActionRearRw[k]);
+                    YET.J(row, NeedleDataKind.NeedleActionsRear, needleActionRearRw[k]);
                 }
                 if (symbolIdRw[k] != null)
                 {
@@ -152,17 +152,17 @@ namespace A
                 if (keKeyRw[k] != null)
                 {
                     CBZ.J(keKeyRw[k], true);
-                    YET.J(row, NeedleDataKind.KeKey, keKeyRw[k]);
+                    YET.J(row, NeedleDataKind.KeKeys, keKeyRw[k]);
                 }
                 if (keOffsetXRw[k] != null)
                 {
                     VBZ.J(keOffsetXRw[k], true);
-                    YET.J(row, NeedleDataKind.KeOffsetX, keOffsetXRw[k]);
+                    YET.J(row, NeedleDataKind.KeOffsetsX, keOffsetXRw[k]);
                 }
                 if (keOffsetYRw[k] != null)
                 {
                     VBZ.J(keOffsetYRw[k], true);
-                    YET.J(row, NeedleDataKind.KeOffsetY, keOffsetYRw[k]);
+                    YET.J(row, NeedleDataKind.KeOffsetsY, keOffsetYRw[k]);
                 }
                 if (shapeFlagsRw[k] != null)
                 {
@@ -189,22 +189,22 @@ namespace A
                 if (colorIndexFrontRw[k] != null)
                 {
                     AYX.J(colorIndexFrontRw[k], true);
-                    YET.J(row, NeedleDataKind.ColorIndexFront, colorIndexFrontRw[k]);
+                    YET.J(row, NeedleDataKind.ColorIndexesFront, colorIndexFrontRw[k]);
                 }
                 if (colorIndexRearRw[k] != null)
                 {
                     AYX.J(colorIndexRearRw[k], true);
-                    YET.J(row, NeedleDataKind.ColorIndexRear, colorIndexRearRw[k]);
+                    YET.J(row, NeedleDataKind.ColorIndexesRear, colorIndexRearRw[k]);
                 }
                 if (stitchLengthIndexFrontRw[k] != null)
                 {
                     AYX.J(stitchLengthIndexFrontRw[k], true);
-                    YET.J(row, NeedleDataKind.StitchLengthIndexFront, stitchLengthIndexFrontRw[k]);
+                    YET.J(row, NeedleDataKind.StitchLengthIndexesFront, stitchLengthIndexFrontRw[k]);
                 }
                 if (stitchLengthIndexRearRw[k] != null)
                 {
                     AYX.J(stitchLengthIndexRearRw[k], true);
-                    YET.J(row, NeedleDataKind.StitchLengthIndexRear, stitchLengthIndexRearRw[k]);
+                    YET.J(row, NeedleDataKind.StitchLengthIndexesRear, stitchLengthIndexRearRw[k]);
                 }
                 if (stitchLengthSecondFrontRw[k] != null)
                 {
@@ -219,7 +219,7 @@ namespace A
                 if (rasterReferenceKeyRw[k] != null)
                 {
                     AYX.J(rasterReferenceKeyRw[k], true);
-                    YET.J(row, NeedleDataKind.RasterReferenceKey, rasterReferenceKeyRw[k]);
+                    YET.J(row, NeedleDataKind.RasterReferenceKeys, rasterReferenceKeyRw[k]);
                 }
                 if (jacquardKeyRw[k] != null)
                 {
@@ -344,7 +344,7 @@ namespace A
         {
             if (needleActionFrontRw[rowIndex] == null)
             {
-                needleActionFrontRw[rowIndex] = LET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront));
+                needleActionFrontRw[rowIndex] = LET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront));
             }
 
             return ZBZ.J(needleActionFrontRw[rowIndex]);
@@ -354,7 +354,7 @@ namespace A
         {
             if (needleActionRearRw[rowIndex] == null)
             {
-                needleActionRearRw[rowIndex] = SET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear));
+                needleActionRearRw[rowIndex] = SET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear));
             }
 
             return ZBZ.J(needleActionRearRw[rowIndex]);
@@ -380,7 +380,7 @@ namespace A
         {
             if (keKeyRw[rowIndex] == null)
             {
-                keKeyRw[rowIndex] = KET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey));
+                keKeyRw[rowIndex] = KET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys));
             }
 
             return EBZ.J(keKeyRw[rowIndex]);
@@ -393,7 +393,7 @@ namespace A
         {
             if (keOffsetXRw[rowIndex] == null)
             {
-                keOffsetXRw[rowIndex] = MET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX));
+                keOffsetXRw[rowIndex] = MET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX));
             }
 
             return FBZ.J(keOffsetXRw[rowIndex]);
@@ -403,7 +403,7 @@ namespace A
         {
             if (keOffsetYRw[rowIndex] == null)
             {
-                keOffsetYRw[rowIndex] = QET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetY));
+                keOffsetYRw[rowIndex] = QET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY));
             }
 
             return FBZ.J(keOffsetYRw[rowIndex]);
@@ -416,7 +416,7 @@ namespace A
         {
             if (colorIndexFrontRw[rowIndex] == null)
             {
-                colorIndexFrontRw[rowIndex] = ZUT.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront));
+                colorIndexFrontRw[rowIndex] = ZUT.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront));
             }
 
             return DYX.J(colorIndexFrontRw[rowIndex]);
@@ -426,7 +426,7 @@ namespace A
         {
             if (colorIndexRearRw[rowIndex] == null)
             {
-                colorIndexRearRw[rowIndex] = NUT.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear));
+                colorIndexRearRw[rowIndex] = NUT.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear));
             }
 
             return DYX.J(colorIndexRearRw[rowIndex]);
@@ -499,7 +499,7 @@ namespace A
         {
             if (rasterReferenceKeyRw[rowIndex] == null)
             {
-                rasterReferenceKeyRw[rowIndex] = QBZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataRasterReferenceKey>(NeedleDataKind.RasterReferenceKey));
+                rasterReferenceKeyRw[rowIndex] = QBZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataRasterReferenceKey>(NeedleDataKind.RasterReferenceKeys));
             }
 
             return DYX.J(rasterReferenceKeyRw[rowIndex]);
@@ -513,7 +513,7 @@ namespace A
         {
             if (stitchLengthIndexFrontRw[rowIndex] == null)
             {
-                stitchLengthIndexFrontRw[rowIndex] = SMT.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexFront));
+                stitchLengthIndexFrontRw[rowIndex] = SMT.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront));
             }
 
             return DYX.J(stitchLengthIndexFrontRw[rowIndex]);
@@ -523,7 +523,7 @@ namespace A
         {
             if (stitchLengthIndexRearRw[rowIndex] == null)
             {
-                stitchLengthIndexRearRw[rowIndex] = FMT.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexRear));
+                stitchLengthIndexRearRw[rowIndex] = FMT.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear));
             }
 
             return DYX.J(stitchLengthIndexRearRw[rowIndex]);

@@ -1,0 +1,17 @@
+using Lanvemex.Components.Data.PatternData.State;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: AYX.J(data, true) is data.CloseDirectData(wasModified):
+	/// RowNeedleDataCache.UpdateKey closes the array that OpenDirectData opened, as changed, before
+	/// it stores the data back in its row.
+	/// </summary>
+	internal static class AYX
+	{
+		public static void J<T>(INeedleDataBaseRw<T> data, bool wasModified) where T : struct
+		{
+			data.CloseDirectData(wasModified);
+		}
+	}
+}

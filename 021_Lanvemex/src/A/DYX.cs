@@ -1,0 +1,17 @@
+using Lanvemex.Components.Data.PatternData.State;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: DYX.J(data) is data.OpenDirectData(), the array of the
+	/// writable row data (INeedleDataBaseRw<T>.OpenDirectData gives the only T[] of it):
+	/// RowNeedleDataCache reads and changes the row's values in it until UpdateKey closes it.
+	/// </summary>
+	internal static class DYX
+	{
+		public static T[] J<T>(INeedleDataBaseRw<T> data) where T : struct
+		{
+			return data.OpenDirectData();
+		}
+	}
+}

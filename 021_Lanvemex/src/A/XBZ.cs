@@ -1,0 +1,17 @@
+using Lanvemex.Components.Data.PatternData.State;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: XBZ.J(data) is data.GetWriteable(): RowNeedleDataCache (and
+	/// CPV) wrap a row's stored INeedleDataShapeLineKeyBottom into its writable form before they
+	/// read or change it.
+	/// </summary>
+	internal static class XBZ
+	{
+		public static INeedleDataShapeLineKeyBottomRw J(INeedleDataShapeLineKeyBottom data)
+		{
+			return data.GetWriteable();
+		}
+	}
+}
