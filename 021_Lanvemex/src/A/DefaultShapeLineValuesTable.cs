@@ -152,6 +152,56 @@ namespace A
             _RibType = RibType.Normal;
         }
         /// <summary>
+        /// The values the grading properties set by their key (the sides' start values, looks and
+        /// elements, the maximum stitches and the step length), which none of the values above holds,
+        /// and the key of the values' own element.
+        /// </summary>
+        private readonly System.Collections.Generic.Dictionary<Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties, UnionKeyOrId> _Keys = new System.Collections.Generic.Dictionary<Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties, UnionKeyOrId>();
+        private readonly System.Collections.Generic.Dictionary<Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties, ushort> _UInt16Values = new System.Collections.Generic.Dictionary<Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties, ushort>();
+        private readonly System.Collections.Generic.Dictionary<Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties, ShapeNarrowingLook> _Looks = new System.Collections.Generic.Dictionary<Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties, ShapeNarrowingLook>();
+        private UnionKeyOrId _Key = (UnionKeyOrId)Guid.Empty;
+
+        /// <summary>
+        /// Sets the key of the values' own element.
+        /// </summary>
+        public void SetKey(UnionKeyOrId key)
+        {
+            _Key = key;
+        }
+
+        /// <summary>
+        /// Sets the element key of the given value.
+        /// </summary>
+        public void SetKey(Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties property, UnionKeyOrId key)
+        {
+            _Keys[property] = key;
+        }
+
+        /// <summary>
+        /// Sets the number of the given value.
+        /// </summary>
+        public void SetUInt16Property(Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties property, uint value)
+        {
+            _UInt16Values[property] = (ushort)value;
+        }
+
+        /// <summary>
+        /// Sets the narrowing look of the given value.
+        /// </summary>
+        public void SetShapeNarrowingLook(Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties property, ShapeNarrowingLook look)
+        {
+            _Looks[property] = look;
+        }
+
+        /// <summary>
+        /// Sets the rib the line ends with: the values' rib type.
+        /// </summary>
+        public void SetRippEnd(RibType ribType)
+        {
+            RibType = ribType;
+        }
+
+        /// <summary>
         /// Делегат события, вызванного изменением значения атрибута по умолчанию в форме вязания.
         /// </summary>
         public event EventHandler<EventArgs<DefaultShapeLineValuesProperties>> Changed

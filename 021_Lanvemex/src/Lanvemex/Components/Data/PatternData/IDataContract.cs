@@ -77,6 +77,11 @@ namespace Lanvemex.Components.Data.PatternData
       int GetVersion(Enum id);
 
       /// <summary>
+      /// Gets the kind of storage the schema writes (the given kind where it names none).
+      /// </summary>
+      StorageSchemaKind GetStorageSchemaKind(StorageSchemaKind defaultKind);
+
+      /// <summary>
       /// the storage version of a specific property, as GetVersion
       /// </summary>
       int this[Enum id] { get; }

@@ -111,6 +111,14 @@ namespace Lanvemex.Vision.Stores.PatternStore
             return this[id];
         }
 
+        /// <summary>
+        /// The stores write their data as exchange data, the one kind this schema knows.
+        /// </summary>
+        public StorageSchemaKind GetStorageSchemaKind(StorageSchemaKind defaultKind)
+        {
+            return StorageSchemaKind.ExchangeBinary;
+        }
+
         public bool IsShortName
         {
             get

@@ -15,6 +15,11 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     ///   linear.
     /// </summary>
     [LocKey(UILabelNames.ttlLinearTolerances, (TranslationKeys.UI_LABEL) )]
-    Linear = 1
+    Linear = 1,
+
+    /// <summary>
+    ///   no monitoring (added at the end).
+    /// </summary>
+    Nothing = 2
   }
 }

@@ -11,6 +11,7 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Infrastructure;
+using A;
 
 
 namespace Lanvemex.Components.Data.PatternData.Grading
@@ -42,12 +43,12 @@ namespace Lanvemex.Components.Data.PatternData.Grading
         /// <summary>
         /// Owned by this instance and never replaced, so Load edits the existing defaults in place.
         /// </summary>
-        private readonly DefaultShapeLineValues sheetLinie;
+        private readonly DefaultShapeLineValuesTable sheetLinie;
         /// <summary>
         /// Null when the parameterless constructor is used, which is why every SetModified call on
         /// it uses ?.
         /// </summary>
-        private readonly PatternDataModel mutterteil;
+        private readonly IModifyEnqueue mutterteil;
 
         /// <summary>
         /// A weak event lets subscribers be collected without unsubscribing first.
@@ -69,12 +70,12 @@ namespace Lanvemex.Components.Data.PatternData.Grading
         /// <summary>
         /// Both constructors build the same default shape-line values. Keep the two blocks in step.
         /// </summary>
-        public GradingPropertiesData(PatternDataModel teil)
+        public GradingPropertiesData(IModifyEnqueue teil)
         {
             mutterteil = teil;
 
             // The defaults get this instance as their owner.
-            DefaultShapeLineValues daten = new DefaultShapeLineValues(this);
+            DefaultShapeLineValuesTable daten = new DefaultShapeLineValuesTable(this);
             daten.SetKey(new UnionKeyOrId(new Guid(ShapeConversionTable.TableGuidName), null, null));
             daten.SetUInt16Property(DefaultValuesShapeLineProperties.WestSideStart, 6u);
             daten.SetShapeNarrowingLook(DefaultValuesShapeLineProperties.WestSideKind, ShapeNarrowingLook.RibEveryRow);
@@ -100,7 +101,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
             maximaleAbweichungBreite = 10;
             steppingLogic = SteppingLogic.Basic;
 
-            DefaultShapeLineValues daten = new DefaultShapeLineValues(this);
+            DefaultShapeLineValuesTable daten = new DefaultShapeLineValuesTable(this);
             daten.SetKey(new UnionKeyOrId(new Guid(ShapeConversionTable.TableGuidName), null, null));
             daten.SetUInt16Property(DefaultValuesShapeLineProperties.WestSideStart, 6u);
             daten.SetShapeNarrowingLook(DefaultValuesShapeLineProperties.WestSideKind, ShapeNarrowingLook.RibEveryRow);
@@ -121,81 +122,81 @@ namespace Lanvemex.Components.Data.PatternData.Grading
         /// </summary>
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
-            var eigenschaft = dataTaskRef.Node as GradingPropertiesDataProperties?;
+            var eigenschaft = dataTaskRef.Property as GradingPropertiesDataProperties?;
             if (eigenschaft != null)
             {
                 switch (eigenschaft.Value)
                 {
                     case GradingPropertiesDataProperties.UserInputUnit:
-                        // Do applies the recorded new value. Any other process type restores the
+                        // Redo applies the recorded new value. Any other process type restores the
                         // old value.
-                        if (processType == ProcessType.Do)
+                        if (processType == ProcessType.Redo)
                         {
-                            UserInputUnit = ((IDataTaskRef<ShapeInputUnit>)dataTaskRef).GetValue();
+                            UserInputUnit = ((IDataTaskRef<ShapeInputUnit>)dataTaskRef).NewValue;
                         }
                         else
                         {
-                            UserInputUnit = ((IDataTaskRef<ShapeInputUnit>)dataTaskRef).GetOldValue();
+                            UserInputUnit = ((IDataTaskRef<ShapeInputUnit>)dataTaskRef).OldValue;
                         }
                         break;
                     case GradingPropertiesDataProperties.StitchDensityTo:
-                        if (processType == ProcessType.Do)
+                        if (processType == ProcessType.Redo)
                         {
-                            StitchDensityTo = ((IDataTaskRef<double>)dataTaskRef).GetValue();
+                            StitchDensityTo = ((IDataTaskRef<double>)dataTaskRef).NewValue;
                         }
                         else
                         {
-                            StitchDensityTo = ((IDataTaskRef<double>)dataTaskRef).GetOldValue();
+                            StitchDensityTo = ((IDataTaskRef<double>)dataTaskRef).OldValue;
                         }
                         break;
                     case GradingPropertiesDataProperties.IsHandKnittingMethod:
-                        if (processType == ProcessType.Do)
+                        if (processType == ProcessType.Redo)
                         {
-                            IsHandKnittingMethod = ((IDataTaskRef<bool>)dataTaskRef).GetValue();
+                            IsHandKnittingMethod = ((IDataTaskRef<bool>)dataTaskRef).NewValue;
                         }
                         else
                         {
-                            IsHandKnittingMethod = ((IDataTaskRef<bool>)dataTaskRef).GetOldValue();
+                            IsHandKnittingMethod = ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         }
                         break;
                     case GradingPropertiesDataProperties.SteppingLogic:
-                        if (processType == ProcessType.Do)
+                        if (processType == ProcessType.Redo)
                         {
-                            SteppingLogic = ((IDataTaskRef<SteppingLogic>)dataTaskRef).GetValue();
+                            SteppingLogic = ((IDataTaskRef<SteppingLogic>)dataTaskRef).NewValue;
                         }
                         else
                         {
-                            SteppingLogic = ((IDataTaskRef<SteppingLogic>)dataTaskRef).GetOldValue();
+                            SteppingLogic = ((IDataTaskRef<SteppingLogic>)dataTaskRef).OldValue;
                         }
                         break;
                     case GradingPropertiesDataProperties.DeviationMeasuringUnitMonitoring:
-                        if (processType == ProcessType.Do)
+                        if (processType == ProcessType.Redo)
                         {
-                            DeviationMeasuringUnitMonitoring = ((IDataTaskRef<DeviationMeasuringUnitMonitoring>)dataTaskRef).GetValue();
+                            DeviationMeasuringUnitMonitoring = ((IDataTaskRef<DeviationMeasuringUnitMonitoring>)dataTaskRef).NewValue;
                         }
                         else
                         {
-                            DeviationMeasuringUnitMonitoring = ((IDataTaskRef<DeviationMeasuringUnitMonitoring>)dataTaskRef).GetOldValue();
+                            DeviationMeasuringUnitMonitoring = ((IDataTaskRef<DeviationMeasuringUnitMonitoring>)dataTaskRef).OldValue;
                         }
                         break;
                     case GradingPropertiesDataProperties.MaximumDeviationLength:
-                        if (processType == ProcessType.Do)
+                        if (processType == ProcessType.Redo)
                         {
-                            MaximumDeviationLength = ((IDataTaskRef<double>)dataTaskRef).GetValue();
+                            MaximumDeviationLength = ((IDataTaskRef<double>)dataTaskRef).NewValue;
                         }
                         else
                         {
-                            MaximumDeviationLength = ((IDataTaskRef<double>)dataTaskRef).GetOldValue();
+                            MaximumDeviationLength = ((IDataTaskRef<double>)dataTaskRef).OldValue;
                         }
                         break;
                     case GradingPropertiesDataProperties.MaximumDeviationWidth:
-                        if (processType == ProcessType.Do)
+                        if (processType == ProcessType.Redo)
                         {
-                            MaximumDeviationWidth = ((IDataTaskRef<double>)dataTaskRef).GetValue();
+                            MaximumDeviationWidth = ((IDataTaskRef<double>)dataTaskRef).NewValue;
                         }
                         else
                         {
-                            MaximumDeviationWidth = ((IDataTaskRef<double>)dataTaskRef).GetOldValue();
+                            MaximumDeviationWidth = ((IDataTaskRef<double>)dataTaskRef).OldValue;
                         }
                         break;
                     default:
@@ -230,40 +231,40 @@ namespace Lanvemex.Components.Data.PatternData.Grading
             {
                 // The schema kind is always written first, so Load can choose how to read the
                 // rest.
-                targetNode.SetEnumAttributeValue(StorageKind.v, (int)schemaArt);
+                targetNode.SetAttributeValue(StorageKind.v.ToString(), (int)schemaArt);
                 if (schemaArt == StorageSchemaKind.ExchangeBinary)
                 {
                     // Only values that differ from their defaults are written. A missing attribute
                     // therefore means the default, and Load leaves the field at its initial value.
                     if (this.userEingabeEinheit != ShapeInputUnit.Undefined)
                     {
-                        targetNode.SetEnumAttributeValue(StorageKind.U, userEingabeEinheit);
+                        targetNode.SetAttributeValue(StorageKind.U.ToString(), userEingabeEinheit);
                     }
                     // double.Equals treats NaN as equal to NaN, so a NaN density is written like
                     // any other non-default value.
                     if (!stitchDensityNachher.Equals(10))
                     {
-                        targetNode.SetEnumAttributeValue(StorageKind.S, stitchDensityNachher);
+                        targetNode.SetAttributeValue(StorageKind.S.ToString(), stitchDensityNachher);
                     }
                     if (isMassregelnHand == true)
                     {
-                        targetNode.SetEnumAttributeValue(StorageKind.H, isMassregelnHand);
+                        targetNode.SetAttributeValue(StorageKind.H.ToString(), isMassregelnHand);
                     }
                     if (abweichungMassregelnUeberwachung != DeviationMeasuringUnitMonitoring.Nothing)
                     {
-                        targetNode.SetEnumAttributeValue(StorageKind.M, abweichungMassregelnUeberwachung);
+                        targetNode.SetAttributeValue(StorageKind.M.ToString(), abweichungMassregelnUeberwachung);
                     }
                     if (!maximaleAbweichungLange.Equals(10))
                     {
-                        targetNode.SetEnumAttributeValue(StorageKind.L, maximaleAbweichungLange);
+                        targetNode.SetAttributeValue(StorageKind.L.ToString(), maximaleAbweichungLange);
                     }
                     if (!maximaleAbweichungBreite.Equals(10))
                     {
-                        targetNode.SetEnumAttributeValue(StorageKind.W, maximaleAbweichungBreite);
+                        targetNode.SetAttributeValue(StorageKind.W.ToString(), maximaleAbweichungBreite);
                     }
                     if (steppingLogic != SteppingLogic.Basic)
                     {
-                        targetNode.SetEnumAttributeValue(StorageKind.t1, steppingLogic);
+                        targetNode.SetAttributeValue(StorageKind.t1.ToString(), steppingLogic);
                     }
                     // The default shape-line values are always written as a child element, even
                     // when they are unchanged.
@@ -290,10 +291,10 @@ namespace Lanvemex.Components.Data.PatternData.Grading
         public bool Load(XElement node)
         {
             // The lower-case name is tried first. The upper-case one is a fallback.
-            int? schemaArt = node.GetIntAttributeValue(StorageKind.v);
+            int? schemaArt = (int?)node.Attribute(StorageKind.v.ToString());
             if (!schemaArt.HasValue)
             {
-                schemaArt = node.GetIntAttributeValue(StorageKind.V);
+                schemaArt = (int?)node.Attribute(StorageKind.V.ToString());
             }
             if (!schemaArt.HasValue)
             {
@@ -316,7 +317,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                 // On failure, TryParse writes the type's default into the out
                                 // field. A bad value therefore resets the setting to 0, false or
                                 // the first enum member, not to the initial 10 or Basic.
-                                if (!Enum.TryParse(attribut.GetStringValue(), out userEingabeEinheit))
+                                if (!Enum.TryParse(attribut.Value, out userEingabeEinheit))
                                 {
                                     FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                 }
@@ -324,19 +325,19 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                             case "var2":
                                 // NumberStyles.Any permits thousands separators. Under
                                 // InvariantCulture, "1,5" parses as 15, not 1.5.
-                                if (!double.TryParse(attribut.GetStringValue(), NumberStyles.Any, CultureInfo.InvariantCulture, out stitchDensityNachher))
+                                if (!double.TryParse(attribut.Value, NumberStyles.Any, CultureInfo.InvariantCulture, out stitchDensityNachher))
                                 {
                                     FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case "var3":
-                                if (!(bool.TryParse(attribut.GetStringValue(), out isMassregelnHand)))
+                                if (!(bool.TryParse(attribut.Value, out isMassregelnHand)))
                                 {
                                     FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case "var4":
-                                if (!(Enum.TryParse(attribut.GetStringValue(), out abweichungMassregelnUeberwachung)))
+                                if (!(Enum.TryParse(attribut.Value, out abweichungMassregelnUeberwachung)))
                                 {
                                     FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                     // A bad monitoring value is put back explicitly to Nothing
@@ -345,19 +346,19 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                 }
                                 break;
                             case "var5":
-                                if (!double.TryParse(attribut.GetStringValue(), NumberStyles.Any, CultureInfo.InvariantCulture, out maximaleAbweichungLange))
+                                if (!double.TryParse(attribut.Value, NumberStyles.Any, CultureInfo.InvariantCulture, out maximaleAbweichungLange))
                                 {
                                     FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case "var6":
-                                if (!double.TryParse(attribut.GetStringValue(), NumberStyles.Any, CultureInfo.InvariantCulture, out maximaleAbweichungBreite))
+                                if (!double.TryParse(attribut.Value, NumberStyles.Any, CultureInfo.InvariantCulture, out maximaleAbweichungBreite))
                                 {
                                     FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case "var7":
-                                if (!(Enum.TryParse(attribut.GetStringValue(), out steppingLogic)))
+                                if (!(Enum.TryParse(attribut.Value, out steppingLogic)))
                                 {
                                     FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                 }
@@ -381,7 +382,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         // A value that fails to parse keeps the constructor
                                         // default already stored in the shape-line values.
                                         UnionKeyOrId idCount;
-                                        if (!(UnionKeyOrId.TryParse(attribut.GetStringValue(), out idCount)))
+                                        if (!(UnionKeyOrId.TryParse(attribut.Value, out idCount)))
                                         {
                                             FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
@@ -393,7 +394,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         continue;
                                     case "var21":
                                         ushort prop1;
-                                        if (!(ushort.TryParse(attribut.GetStringValue(), out prop1)))
+                                        if (!(ushort.TryParse(attribut.Value, out prop1)))
                                         {
                                             FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
@@ -404,7 +405,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         continue;
                                     case "var22":
                                         ShapeNarrowingLook kind;
-                                        if (!(Enum.TryParse(attribut.GetStringValue(), out kind)))
+                                        if (!(Enum.TryParse(attribut.Value, out kind)))
                                         {
                                             FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
@@ -415,7 +416,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         continue;
                                     case "var23":
                                         UnionKeyOrId idArt;
-                                        if (!(UnionKeyOrId.TryParse(attribut.GetStringValue(), out idArt)))
+                                        if (!(UnionKeyOrId.TryParse(attribut.Value, out idArt)))
                                         {
                                             FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
@@ -426,7 +427,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         continue;
                                     case "var24":
                                         UnionKeyOrId id;
-                                        if (!(UnionKeyOrId.TryParse(attribut.GetStringValue(), out id)))
+                                        if (!(UnionKeyOrId.TryParse(attribut.Value, out id)))
                                         {
                                             FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
@@ -437,7 +438,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         continue;
                                     case "var25":
                                         ushort prop2;
-                                        if (!(ushort.TryParse(attribut.GetStringValue(), out prop2)))
+                                        if (!(ushort.TryParse(attribut.Value, out prop2)))
                                         {
                                             FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
@@ -448,7 +449,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         continue;
                                     case "var26":
                                         UnionKeyOrId idEnd;
-                                        if (!(UnionKeyOrId.TryParse(attribut.GetStringValue(), out idEnd)))
+                                        if (!(UnionKeyOrId.TryParse(attribut.Value, out idEnd)))
                                         {
                                             FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
@@ -459,7 +460,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         continue;
                                     case "var27":
                                         ushort max;
-                                        if (!(ushort.TryParse(attribut.GetStringValue(), out max)))
+                                        if (!(ushort.TryParse(attribut.Value, out max)))
                                         {
                                             FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
@@ -470,7 +471,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         continue;
                                     case "var28":
                                         RibType prop3;
-                                        if (!(Enum.TryParse(attribut.GetStringValue(), out prop3)))
+                                        if (!(Enum.TryParse(attribut.Value, out prop3)))
                                         {
                                             FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
@@ -481,7 +482,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                                         continue;
                                     case "var29":
                                         ushort prop4;
-                                        if (!(ushort.TryParse(attribut.GetStringValue(), out prop4)))
+                                        if (!(ushort.TryParse(attribut.Value, out prop4)))
                                         {
                                             FileReport.AddError(node.Name.ToString(), attribut.Name.ToString(), ErrorType.ValueNotValid, false);
                                         }
@@ -519,44 +520,44 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                             case StorageKind.v:
                                 continue;
                             case StorageKind.U:
-                                if (!Enum.TryParse(attribut.GetStringValue(), out userEingabeEinheit))
+                                if (!Enum.TryParse(attribut.Value, out userEingabeEinheit))
                                 {
                                     FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case StorageKind.S:
-                                if (!double.TryParse(attribut.GetStringValue(), NumberStyles.Any, CultureInfo.InvariantCulture, out stitchDensityNachher))
+                                if (!double.TryParse(attribut.Value, NumberStyles.Any, CultureInfo.InvariantCulture, out stitchDensityNachher))
                                 {
                                     FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case StorageKind.H:
-                                if (!(bool.TryParse(attribut.GetStringValue(), out isMassregelnHand)))
+                                if (!(bool.TryParse(attribut.Value, out isMassregelnHand)))
                                 {
                                     FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case StorageKind.t1:
-                                if (!(Enum.TryParse(attribut.GetStringValue(), out steppingLogic)))
+                                if (!(Enum.TryParse(attribut.Value, out steppingLogic)))
                                 {
                                     FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case StorageKind.M:
-                                if (!(Enum.TryParse(attribut.GetStringValue(), out abweichungMassregelnUeberwachung)))
+                                if (!(Enum.TryParse(attribut.Value, out abweichungMassregelnUeberwachung)))
                                 {
                                     FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                     this.abweichungMassregelnUeberwachung = DeviationMeasuringUnitMonitoring.Nothing;
                                 }
                                 break;
                             case StorageKind.L:
-                                if (!double.TryParse(attribut.GetStringValue(), NumberStyles.Any, CultureInfo.InvariantCulture, out maximaleAbweichungLange))
+                                if (!double.TryParse(attribut.Value, NumberStyles.Any, CultureInfo.InvariantCulture, out maximaleAbweichungLange))
                                 {
                                     FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                 }
                                 break;
                             case StorageKind.W:
-                                if (!double.TryParse(attribut.GetStringValue(), NumberStyles.Any, CultureInfo.InvariantCulture, out maximaleAbweichungBreite))
+                                if (!double.TryParse(attribut.Value, NumberStyles.Any, CultureInfo.InvariantCulture, out maximaleAbweichungBreite))
                                 {
                                     FileReport.AddError(node.Name.ToString(), storageEigeschaft, ErrorType.ValueNotValid, false);
                                 }
@@ -629,7 +630,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
 
                     // Only user input unit, hand knitting and stepping logic are also published
                     // through the event aggregator, and only while it is enabled.
-                    if (EventAggregator.IsEnabled())
+                    if (EventAggregator.HasHandlers)
                     {
                         EventAggregator.Publish(new GradingPropertiesChangedMessage(this, GradingPropertiesChangedMessage.ChangeKind.userInputUnit, value));
                     }
@@ -675,7 +676,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                     OnPropertyChanged(this.isMassregelnHand, value, GradingPropertiesDataProperties.IsHandKnittingMethod);
                     isMassregelnHand = value;
 
-                    if (EventAggregator.IsEnabled())
+                    if (EventAggregator.HasHandlers)
                     {
                         EventAggregator.Publish(new GradingPropertiesChangedMessage(this, GradingPropertiesChangedMessage.ChangeKind.isHandKnittingMethod, value));
                     }
@@ -699,7 +700,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                     OnPropertyChanged(this.steppingLogic, value, GradingPropertiesDataProperties.SteppingLogic);
                     steppingLogic = value;
 
-                    if (EventAggregator.IsEnabled())
+                    if (EventAggregator.HasHandlers)
                     {
                         EventAggregator.Publish(new GradingPropertiesChangedMessage(this, GradingPropertiesChangedMessage.ChangeKind.steppingLogic, value));
                     }
@@ -775,6 +776,14 @@ namespace Lanvemex.Components.Data.PatternData.Grading
 
         public IDefaultShapeLineValues DefaultShapeLineValues => sheetLinie;
 
+        /// <summary>
+        /// The stepping width of the shape, and whether its stitches are counted (the shape file
+        /// import sets them).
+        /// </summary>
+        public double SteppingWidth { get; set; }
+
+        public bool CountStitches { get; set; }
+
         #endregion IGradingPropertiesData-Implementierung
 
         /// <summary>
@@ -782,7 +791,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
         /// </summary>
         private void NotifyChanged(GradingPropertiesDataProperties id)
         {
-            eventChanged.Raise(this, new EventArgs<GradingPropertiesDataProperties>(id));
+            eventChanged.FireEvent(this, new EventArgs<GradingPropertiesDataProperties>(id));
         }
     }
 }

@@ -672,7 +672,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>Inches.</summary>
 		inch,
 		Stitch = 2,
-		Row = 3
+		Row = 3,
+
+		/// <summary>No unit chosen yet: the grading properties' initial user input unit (added at the end).</summary>
+		Undefined = 4
 	} //enum ShapeInputUnit
 
 	/// <summary>
@@ -710,7 +713,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		V,
 		Off = 3,
 		// The look the global status gives a shape element's narrowing (added at the end).
-		Standard
+		Standard,
+		// The rib in every row, the default shape line values' west side look (added at the end).
+		RibEveryRow
 	}
 
 	/// <summary>
@@ -859,6 +864,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Hand knitting: widenings are knitted before narrowings (named by the new line shape dialog).</summary>
 		WidenBeforeNarrow,
+
+		/// <summary>The basic stepping logic a shape's grading properties start with (added at the end).</summary>
+		Basic,
 	} //enum SteppingLogic
 
 	/// <summary>Logic how to Width/Height-Steppings are to be calculated. Used in <see cref="ISteppingPresetRef"/></summary>
