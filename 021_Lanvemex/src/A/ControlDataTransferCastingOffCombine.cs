@@ -10,7 +10,7 @@ namespace A
     /// Holds one casting-off combine transfer instruction; it compares, copies and stores itself as
     /// versioned XML attributes.
     /// </summary>
-    internal sealed class ControlDataTransferCastingOffCombine: ControlDataEnumBase,Lanvemex.Components.Data.PatternData.State.IControlDataTransferCastingOffCombine,Lanvemex.Components.Data.PatternData.State.IControlDataTransferCastingOffCombineRw
+    internal sealed class ControlDataTransferCastingOffCombine: ControlDataBase,Lanvemex.Components.Data.PatternData.State.IControlDataTransferCastingOffCombine,Lanvemex.Components.Data.PatternData.State.IControlDataTransferCastingOffCombineRw
     {
         #region CONSTANTS
 
@@ -76,9 +76,9 @@ namespace A
         {
             // A read-only instance is never handed out for writing; the caller gets a clone, and
             // changes to it do not reach this object.
-            if(this.IsReadOnly)
+            if(this.IsWriteable)
             {
-                return ((Lanvemex.Components.Data.PatternData.State.IControlDataTransferCastingOffCombineRw)((object)this.Clone()));
+                return ((Lanvemex.Components.Data.PatternData.State.IControlDataTransferCastingOffCombineRw)((object)this.LanvemexClone()));
             }
 
             return this;
@@ -104,7 +104,7 @@ namespace A
             set
             {
                 this._instruction=value;
-                this.OnDataChanged(true);
+                this.IsEmpty = false;
             }
         }
         #endregion
@@ -123,7 +123,7 @@ namespace A
                 targetNode.SetAttribute(AttributeName.v,a);
                 if((a==98))
                 {
-                    this.SaveBase(a,targetNode);
+                    this.SaveTemplateAttributes(a,targetNode);
                     // An empty item keeps only the base attributes, so Load finds no instruction
                     // and leaves the field as it is.
                     if(this.IsEmpty==false)
@@ -140,7 +140,7 @@ namespace A
 
         public override bool Load(System.Xml.Linq.XElement node)
         {
-            int? VVersion=node.GetAttributeInt32(AttributeName.v);
+            int? VVersion=node.GetIntAttribute(AttributeName.v);
             // A node without a version attribute counts as nothing to load and still succeeds.
             if(!VVersion.HasValue)
             {
@@ -149,7 +149,7 @@ namespace A
 
             if(VVersion.Value==98)
             {
-                this.LoadBase(VVersion.Value,node);
+                this.LoadTemplateAttributes(VVersion.Value,node);
                 if(this.IsEmpty==false)
                 {
                     foreach(var VAttribute in node.Attributes())

@@ -10,7 +10,7 @@ namespace A
     /// Holds one separate transfer instruction. Unlike the other two types it has no constructor
     /// that takes the instruction.
     /// </summary>
-    internal sealed class ControlDataTransferSeparateKw: ControlDataEnumBase,Lanvemex.Components.Data.PatternData.State.IControlDataTransferSeparateKw,Lanvemex.Components.Data.PatternData.State.IControlDataTransferSeparateKwRw
+    internal sealed class ControlDataTransferSeparateKw: ControlDataBase,Lanvemex.Components.Data.PatternData.State.IControlDataTransferSeparateKw,Lanvemex.Components.Data.PatternData.State.IControlDataTransferSeparateKwRw
     {
         #region CONSTANTS
 
@@ -69,9 +69,9 @@ namespace A
         {
             // Callers that change the returned object are changing a clone whenever this instance
             // is read-only.
-            if(this.IsReadOnly)
+            if(this.IsWriteable)
             {
-                return ((Lanvemex.Components.Data.PatternData.State.IControlDataTransferSeparateKwRw)((object)this.Clone()));
+                return ((Lanvemex.Components.Data.PatternData.State.IControlDataTransferSeparateKwRw)((object)this.LanvemexClone()));
             }
 
             return this;
@@ -97,7 +97,7 @@ namespace A
             set
             {
                 this._instruction=value;
-                this.OnDataChanged(true);
+                this.IsEmpty = false;
             }
         }
         #endregion
@@ -114,7 +114,7 @@ namespace A
                 targetNode.SetAttribute(AttributeName.v,a);
                 if((a==96))
                 {
-                    this.SaveBase(a,targetNode);
+                    this.SaveTemplateAttributes(a,targetNode);
                     // Empty items store only their base attributes.
                     if(this.IsEmpty==false)
                     {
@@ -130,7 +130,7 @@ namespace A
 
         public override bool Load(System.Xml.Linq.XElement node)
         {
-            int? VVersion=node.GetAttributeInt32(AttributeName.v);
+            int? VVersion=node.GetIntAttribute(AttributeName.v);
             if(!VVersion.HasValue)
             {
                 return true;
@@ -139,7 +139,7 @@ namespace A
             // Only version 96 is read; other versions are reported and leave the fields unchanged.
             if(VVersion.Value==96)
             {
-                this.LoadBase(VVersion.Value,node);
+                this.LoadTemplateAttributes(VVersion.Value,node);
                 if(this.IsEmpty==false)
                 {
                     foreach(var VAttribute in node.Attributes())
