@@ -1,7 +1,6 @@
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Vision.PatternSaveFormatVersion;
 using YCBorderPos = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCBorderPos;
 using Clamp = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.Clamp;
 using YCSwing = Lanvemex.Components.Data.PatternData.State.IControlDataEnums.YCSwing;
