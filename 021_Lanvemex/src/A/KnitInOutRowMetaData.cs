@@ -6,6 +6,7 @@ using Lanvemex.Components.Data.PatternData.State;
 using System;
 using System.Linq;
 using System.Xml.Linq;
+using Lanvemex.Vision;
 
 namespace A
 {
@@ -22,9 +23,9 @@ namespace A
 
         public IRowMetaData LanvemexClone()
         {
-            // Copies the stored values into a new instance through the base CloneTo.
+            // Copies the stored values into a new instance through the base CopyMetaDataTo.
             var clone = new KnitInOutRowMetaData();
-            this.CloneTo(clone);
+            this.CopyMetaDataTo(clone);
             return clone;
         }
 
@@ -33,14 +34,14 @@ namespace A
         public KnitInAndOutInfo[] KnitOutInfos
         {
             // Reads null, not an empty array, when nothing is stored under this key.
-            get => this.Has(Keys.t2) ? this.Get<KnitInAndOutInfo[]>(Keys.t2) : null;
-            set => this.Set<KnitInAndOutInfo[]>(Keys.t2, value, true, 0);
+            get => this.HasMetaData(Keys.t2) ? this.GetMetaData<KnitInAndOutInfo[]>(Keys.t2) : null;
+            set => this.SetMetaData<KnitInAndOutInfo[]>(Keys.t2, value, true);
         }
 
         public KnitInAndOutInfo[] KnitInInfos
         {
-            get => this.Has(Keys.t3) ? this.Get<KnitInAndOutInfo[]>(Keys.t3) : null;
-            set => this.Set<KnitInAndOutInfo[]>(Keys.t3, value, true, 0);
+            get => this.HasMetaData(Keys.t3) ? this.GetMetaData<KnitInAndOutInfo[]>(Keys.t3) : null;
+            set => this.SetMetaData<KnitInAndOutInfo[]>(Keys.t3, value, true);
         }
 
 
@@ -74,7 +75,7 @@ namespace A
                 case 1:
                     bool changed = false;
 
-                    if (this.Has(Keys.t2))
+                    if (this.HasMetaData(Keys.t2))
                     {
                         // An empty array is not written, so on reload the property reads null
                         // rather than an empty array.
@@ -85,7 +86,7 @@ namespace A
                         }
                     }
 
-                    if (this.Has(Keys.t3))
+                    if (this.HasMetaData(Keys.t3))
                     {
                         if (this.KnitInInfos.Length > 0)
                         {
@@ -96,7 +97,7 @@ namespace A
 
                     if (this.HasCustomMetaData)
                     {
-                        targetNode.Add(this.SaveCustomMetaData(schema, Keys.t4.ToString().DJY()));
+                        targetNode.Add(this.SerializeCustomMetaData(schema, new XElement(Keys.t4.ToString())));
                         changed = true;
                     }
 
@@ -113,7 +114,7 @@ namespace A
 
             // Returns null when nothing was written, so a row with no stored details adds no node;
             // version 0 always ends here with an empty node.
-            return targetNode.HasAnyContent() ? targetNode : null;
+            return (targetNode.HasAttributes || targetNode.HasElements) ? targetNode : null;
         }
 
         public override bool Load(XElement node)
@@ -122,7 +123,7 @@ namespace A
             // as loaded.
             if (node.HasElements || node.Attributes().Count() > 0)
             {
-                var version = node.GetAttributeValueAsInt(Keys.v.ToString());
+                var version = node.ReadVersion(Keys.v.ToString());
 
                 // A node without a version attribute is treated as carrying no details and counts
                 // as loaded.
@@ -139,17 +140,17 @@ namespace A
 
                         // Attributes whose names are not in Keys are skipped silently; the default
                         // branch below never receives one.
-                        if (Enum.TryParse(attribute.Name.AsString(), false, out key))
+                        if (Enum.TryParse(attribute.Name.LocalName, false, out key))
                         {
                             switch (key)
                             {
                                 case Keys.v:
                                     break;
                                 case Keys.t2:
-                                    if (!attribute.Value.IsStringNullOrEmpty())
+                                    if (!string.IsNullOrEmpty(attribute.Value))
                                     {
                                         KnitInAndOutInfo[] knitOutInfos = null;
-                                        if (attribute.Value.TryParse(',', ref knitOutInfos))
+                                        if (ArrayExtension.TryParse(attribute.Value, ',', out knitOutInfos))
                                         {
                                             this.KnitOutInfos = knitOutInfos;
                                             // Leaves the switch on success; reaching the next line
@@ -157,27 +158,27 @@ namespace A
                                             break;
                                         }
 
-                                        node.Name.AsString().AddError(key, ErrorType.FailedOperation, false);
+                                        node.Name.LocalName.AddError(key, ErrorType.FailedOperation, false);
                                     }
 
                                     break;
 
                                 case Keys.t3:
-                                    if (!attribute.Value.IsStringNullOrEmpty())
+                                    if (!string.IsNullOrEmpty(attribute.Value))
                                     {
                                         KnitInAndOutInfo[] knitInInfos = null;
-                                        if (attribute.Value.TryParse(',', ref knitInInfos))
+                                        if (ArrayExtension.TryParse(attribute.Value, ',', out knitInInfos))
                                         {
                                             this.KnitInInfos = knitInInfos;
                                             break;
                                         }
 
-                                        node.Name.AsString().AddError(key, ErrorType.FailedOperation, false);
+                                        node.Name.LocalName.AddError(key, ErrorType.FailedOperation, false);
                                     }
                                     break;
 
                                 default:
-                                    node.Name.AsString().AddWarning(attribute.Name.AsString(), WarningType.Import);
+                                    node.Name.LocalName.AddWarning(attribute.Name.LocalName, WarningType.Import);
                                     break;
                             }
                         }
@@ -194,19 +195,19 @@ namespace A
                             {
                                 // A failure to read custom data stops the load and returns false,
                                 // unlike attribute errors, which are only reported.
-                                if (!this.LoadCustomMetaData(element))
+                                if (!this.DeSerializeCustomMetaData(element))
                                     return false;
                             }
                             else
                             {
-                                node.Name.AsString().AddWarning(key, WarningType.Import);
+                                node.Name.LocalName.AddWarning(key, WarningType.Import);
                             }
                         }
                     }
                 }
                 else
                 {
-                    node.Name.AsString().AddError("version", ErrorType.FailedOperation, false);
+                    node.Name.LocalName.AddError("version", ErrorType.FailedOperation, false);
                 }
             }
             return true;
