@@ -68,7 +68,7 @@ namespace Lanvemex.Components.UI.Dialogs
          regionCombAndClampData.UseClamp = startConfigControl.DirectValues.UseClamp;
          region.Configuration.SetCombAndClampData(regionCombAndClampData);
 
-         patternData.Configuration.UsedCombThreadType = startConfigControl.DirectValues.IsCombThreadModule ? CombThreadType.Use : CombThreadType.NotUse;
+         patternData.Configuration.UsedCombThreadType = startConfigControl.DirectValues.IsCombThreadModule ? CombThreadType.Module : CombThreadType.FourThread;
 
          ConfigurationDependency.UpdateYcTableForYgnf(region.Configuration, patternData.Tables.TableOf<ITableYc>(TableKind.Yc));
 
@@ -82,7 +82,7 @@ namespace Lanvemex.Components.UI.Dialogs
             {
                // A failed removal shows an error and blocks all insertion below, but the
                // configuration updates still run.
-               if (replaceStart.RemoveStart(regionCombAndClampData.PickupAfterPressOffKnittingElement.Key, StartKind.PickupAfterPressOff, regionIndex) == false)
+               if (replaceStart.RemoveStart(regionCombAndClampData.PickupAfterPressOffKnittingElement.Key, StartKind.PickingUp, regionIndex) == false)
                {
                   Show(TranslationManager.Translation["ReplaceStartDialog_MsgBox_ErrorDeletePickingUp"].ToString(), TranslationManager.Translation["Error"].ToString(), MessageBoxButton.OK, MessageBoxImage.Hand);
                   abort = true;
@@ -137,7 +137,7 @@ namespace Lanvemex.Components.UI.Dialogs
                   replaceStart.StartKeyOrId = pickupAfterPressingOffId;
                   replaceStart.StartKeyOrId = this.startConfigControl.DirectValues.PickupAfterPressOffKnittingElement;
                   replaceStart.InsertKeys = new Key16[0];
-                  replaceStart.Kind = StartKind.PickupAfterPressOff;
+                  replaceStart.Kind = StartKind.PickingUp;
                   replaceStart.RegionIndex = regionIndex;
                   replaceStart.DoReplace = true;
                   replaceStart.InsertStart();
@@ -148,7 +148,7 @@ namespace Lanvemex.Components.UI.Dialogs
                replaceStart.StateData = patternData.DesignStateData;
                replaceStart.StartKeyOrId = this.startConfigControl.DirectValues.PickupAfterPressOffKnittingElement;
                replaceStart.InsertKeys = new Key16[0];
-               replaceStart.Kind = StartKind.PickupAfterPressOff;
+               replaceStart.Kind = StartKind.PickingUp;
                replaceStart.RegionIndex = regionIndex;
                replaceStart.DoReplace = true;
                replaceStart.InsertStart();
@@ -252,7 +252,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
             this.patternData = (IPatternData) store.TopLevelDataPresenter;
 
-            PatternDataViewModel = Factory.GetPatternDataViewModel(this.patternData);
+            PatternDataViewModel = ViewModel.Factory.GetPatternDataViewModel(this.patternData);
             // Preselects the current region; if no id matches, the selection stays null.
             this.selectedRegionViewModel = PatternDataViewModel.DesignRegionViewModelCollection.FirstOrDefault(itm => itm.Id == this.patternData.DesignStateData.CurrentRegionId);
 
