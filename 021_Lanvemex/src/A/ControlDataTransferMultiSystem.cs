@@ -11,7 +11,7 @@ namespace A
     /// Holds a multi-system transfer instruction together with its direction, left and right order
     /// values, maximum distance and distance from racking.
     /// </summary>
-    internal sealed class ControlDataTransferMultiSystem: ControlDataEnumBase,Lanvemex.Components.Data.PatternData.State.IControlDataTransferMultiSystem,Lanvemex.Components.Data.PatternData.State.IControlDataTransferMultiSystemRw
+    internal sealed class ControlDataTransferMultiSystem: ControlDataBase,Lanvemex.Components.Data.PatternData.State.IControlDataTransferMultiSystem,Lanvemex.Components.Data.PatternData.State.IControlDataTransferMultiSystemRw
     {
         #region CONSTANTS
 
@@ -98,9 +98,9 @@ namespace A
 
         public Lanvemex.Components.Data.PatternData.State.IControlDataTransferMultiSystemRw GetWriteable()
         {
-            if(this.IsReadOnly)
+            if(this.IsWriteable)
             {
-                return ((Lanvemex.Components.Data.PatternData.State.IControlDataTransferMultiSystemRw)((object)this.Clone()));
+                return ((Lanvemex.Components.Data.PatternData.State.IControlDataTransferMultiSystemRw)((object)this.LanvemexClone()));
             }
 
             return this;
@@ -126,7 +126,7 @@ namespace A
             set
             {
                 this._instruction=value;
-                this.OnDataChanged(true);
+                this.IsEmpty = false;
             }
         }
 
@@ -139,7 +139,7 @@ namespace A
             set
             {
                 this._freeDefinedOrderValueLeft=value;
-                this.OnDataChanged(true);
+                this.IsEmpty = false;
             }
         }
 
@@ -152,7 +152,7 @@ namespace A
             set
             {
                 this._freeDefinedOrderValueRight=value;
-                this.OnDataChanged(true);
+                this.IsEmpty = false;
             }
         }
 
@@ -165,7 +165,7 @@ namespace A
             set
             {
                 this._maxDistance=value;
-                this.OnDataChanged(true);
+                this.IsEmpty = false;
             }
         }
 
@@ -178,7 +178,7 @@ namespace A
             set
             {
                 this._distanceFromRacking=value;
-                this.OnDataChanged(true);
+                this.IsEmpty = false;
             }
         }
 
@@ -191,7 +191,7 @@ namespace A
             set
             {
                 this._directionInstruction=value;
-                this.OnDataChanged(true);
+                this.IsEmpty = false;
             }
         }
         #endregion
@@ -208,7 +208,7 @@ namespace A
                 // never writes it.
                 if((a==82))
                 {
-                    this.SaveBase(a,targetNode);
+                    this.SaveTemplateAttributes(a,targetNode);
                     if(this.IsEmpty==false)
                     {
                         targetNode.SetAttribute(AttributeName.transfermultisysteminstruction,this._instruction);
@@ -251,7 +251,7 @@ namespace A
             // stored as an empty string, so "0" and a missing attribute behave alike after a save.
             if(VVersion.Value==82)
             {
-                this.LoadBase(VVersion.Value,node);
+                this.LoadTemplateAttributes(VVersion.Value,node);
                 if(this.IsEmpty==false)
                 {
                     foreach(var VAttribute in node.Attributes())
@@ -359,7 +359,7 @@ namespace A
             }
             else if(VVersion.Value==76)
             {
-                this.LoadBase(VVersion.Value,node);
+                this.LoadTemplateAttributes(VVersion.Value,node);
                 if(this.IsEmpty==false)
                 {
                     foreach(var VAttribute in node.Attributes())
