@@ -9,12 +9,10 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Errors;
+using Lanvemex.Vision;
 using Lanvemex.Components.Native;
-using Lanvemex.Components.Native.HostApplicationInstances;
 
 
-using Dalranix.Cps.Logging;
 
 namespace A
 {
@@ -106,8 +104,8 @@ namespace A
 
                 // The undo step is recorded and the event raised before the field is updated, so
                 // handlers still see the old ID.
-                AddDataTask(selectionData.usedUpgradeId, value, MemoryUpgradeProperties.UpgradeID);
-                dataChanged.Invoke(this, new EventArgs<MemoryUpgradeProperties>(MemoryUpgradeProperties.UpgradeID));
+                AddDataTask(selectionData.usedUpgradeId, value, MemoryUpgradeProperties.UsedUpgradeId);
+                dataChanged.FireEvent(this, new EventArgs<MemoryUpgradeProperties>(MemoryUpgradeProperties.UsedUpgradeId));
                 selectionData.usedUpgradeId = value;
                 IsModified = true;
             }
@@ -127,10 +125,10 @@ namespace A
                     return;
                 }
 
-                // The undo entry and event use AuxTakeDownProperties.IsAvailable as the key, while
+                // The undo entry and event use AuxTakeDownProperties.IsModified as the key, while
                 // Process handles MemoryUpgradeProperties.
-                AddDataTask(isModified, value, AuxTakeDownProperties.IsAvailable);
-                dataChanged.Invoke(this, new EventArgs<AuxTakeDownProperties>(AuxTakeDownProperties.IsAvailable));
+                AddDataTask(isModified, value, AuxTakeDownProperties.IsModified);
+                dataChanged.FireEvent(this, new EventArgs<AuxTakeDownProperties>(AuxTakeDownProperties.IsModified));
                 isModified = value;
             }
         }
@@ -145,7 +143,7 @@ namespace A
         /// </summary>
         protected void AddDataTask<T>(T oldValue, T newValue, Enum property)
         {
-            FOV.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
+            TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
         }
 
 
@@ -156,20 +154,20 @@ namespace A
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
             // Steps keyed with another enum type give null here and are ignored without error.
-            MemoryUpgradeProperties? property = dataTaskRef.DataTaskValue as MemoryUpgradeProperties?;
+            MemoryUpgradeProperties? property = dataTaskRef.Property as MemoryUpgradeProperties?;
             if (property.HasValue)
             {
                 switch (property.Value)
                 {
-                    case MemoryUpgradeProperties.IsAvailable:
+                    case MemoryUpgradeProperties.HasClientData:
                         IsModified = processType == ProcessType.Undo
-                            ? ((IDataTaskRef<bool>)dataTaskRef).UndoDataTaskValue
-                            : ((IDataTaskRef<bool>)dataTaskRef).RedoDataTaskValue;
+                            ? ((IDataTaskRef<bool>)dataTaskRef).OldValue
+                            : ((IDataTaskRef<bool>)dataTaskRef).NewValue;
                         return;
-                    case MemoryUpgradeProperties.UpgradeID:
+                    case MemoryUpgradeProperties.UsedUpgradeId:
                         MemoryID = processType == ProcessType.Undo
-                            ? ((IDataTaskRef<int>)dataTaskRef).UndoDataTaskValue
-                            : ((IDataTaskRef<int>)dataTaskRef).RedoDataTaskValue;
+                            ? ((IDataTaskRef<int>)dataTaskRef).OldValue
+                            : ((IDataTaskRef<int>)dataTaskRef).NewValue;
                         return;
                     default:
                         throw PYX.J();
@@ -183,7 +181,7 @@ namespace A
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int num = schema.SchemaVersion(AuxTakeDownProperties.IsAvailable);
+            int num = schema.GetVersion(StorageComponent.MachineDefinitionDataContract);
             if (num != 0)
             {
                 if (num != 1)
@@ -220,33 +218,33 @@ namespace A
         public bool Load(XElement node)
         {
             // When the v attribute is missing, nothing is loaded and the default selection stays.
-            int? num = node.AttributeAsInt32(StorageAttribute.v.ToString());
+            int? num = node.ReadVersion(StorageAttribute.v.ToString());
             if (num.HasValue)
             {
                 if (num == 1)
                 {
-                    foreach (XAttribute item in node.AttributesList())
+                    foreach (XAttribute item in node.Attributes())
                     {
-                        if (!Enum.TryParse<StorageAttribute>(item.NameAsString(), out var result))
+                        if (!Enum.TryParse<StorageAttribute>(item.Name.LocalName, out var result))
                         {
                             // Unknown attribute names produce a warning, and the rest of the node
                             // is still read.
-                            FileReport.AddWarning(node.SourceLocation().FileName, item.NameAsString(), WarningType.XmlElement);
+                            FileReport.AddWarning(node.Name.LocalName, item.Name.LocalName, WarningType.XmlElement);
                             continue;
                         }
 
                         switch (result)
                         {
                             default:
-                                FileReport.AddWarning(node.SourceLocation().FileName, item.NameAsString(), WarningType.XmlElement);
+                                FileReport.AddWarning(node.Name.LocalName, item.Name.LocalName, WarningType.XmlElement);
                                 continue;
                             case StorageAttribute.v:
                                 continue;
                             case StorageAttribute.a0:
                                 {
-                                    if (!item.ValueAsInt32(out var value))
+                                    if (!int.TryParse(item.Value, out var value))
                                     {
-                                        FileReport.AddError(node.SourceLocation().FileName, result.ToString(), ErrorType.InvalidValue, isFatal: false);
+                                        FileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, isFatal: false);
                                         continue;
                                     }
 
@@ -261,7 +259,7 @@ namespace A
                 }
                 else
                 {
-                    FileReport.AddError(node.SourceLocation().FileName, HUJ.J(305), ErrorType.XmlSchemaVersion, isFatal: false);
+                    FileReport.AddError(node.Name.LocalName, HUJ.J(305), ErrorType.XmlSchemaVersion, isFatal: false);
                 }
             }
 

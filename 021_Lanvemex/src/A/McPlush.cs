@@ -8,10 +8,8 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Errors;
+using Lanvemex.Vision;
 using Lanvemex.Components.Native;
-using Lanvemex.Components.Native.HostApplicationInstances;
-using Dalranix.Cps.Logging;
 
 namespace A
 {
@@ -124,7 +122,7 @@ namespace A
                     if (!IsModified || stateData.isEnabled != value)
                     {
                         this.AddDataTask(stateData.isEnabled, value, PlushProperties.IsEnabled);
-                        dataChanged.Invoke(this, new EventArgs<PlushProperties>(PlushProperties.IsEnabled));
+                        dataChanged.FireEvent(this, new EventArgs<PlushProperties>(PlushProperties.IsEnabled));
                         stateData.isEnabled = value;
                         IsModified = true;
                     }
@@ -145,10 +143,10 @@ namespace A
             {
                 if (isModified != value)
                 {
-                    // Like McMemoryUpgrade, the key is AuxTakeDownProperties.IsAvailable, while
+                    // Like McMemoryUpgrade, the key is AuxTakeDownProperties.IsModified, while
                     // Process matches PlushProperties.
-                    this.AddDataTask(isModified, value, AuxTakeDownProperties.IsAvailable);
-                    dataChanged.Invoke(this, new EventArgs<AuxTakeDownProperties>(AuxTakeDownProperties.IsAvailable));
+                    this.AddDataTask(isModified, value, AuxTakeDownProperties.IsModified);
+                    dataChanged.FireEvent(this, new EventArgs<AuxTakeDownProperties>(AuxTakeDownProperties.IsModified));
                     isModified = value;
                 }
             }
@@ -171,20 +169,20 @@ namespace A
         /// </summary>
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
-            PlushProperties? property = dataTaskRef.DataTaskValue as PlushProperties?;
+            PlushProperties? property = dataTaskRef.Property as PlushProperties?;
             if (property.HasValue)
             {
                 switch (property.Value)
                 {
-                    case PlushProperties.IsAvailable:
+                    case PlushProperties.HasClientData:
                         IsModified = processType == ProcessType.Undo
-                            ? ((IDataTaskRef<bool>)dataTaskRef).UndoDataTaskValue
-                            : ((IDataTaskRef<bool>)dataTaskRef).RedoDataTaskValue;
+                            ? ((IDataTaskRef<bool>)dataTaskRef).OldValue
+                            : ((IDataTaskRef<bool>)dataTaskRef).NewValue;
                         return;
                     case PlushProperties.IsEnabled:
                         IsEnabled = processType == ProcessType.Undo
-                            ? ((IDataTaskRef<bool>)dataTaskRef).UndoDataTaskValue
-                            : ((IDataTaskRef<bool>)dataTaskRef).RedoDataTaskValue;
+                            ? ((IDataTaskRef<bool>)dataTaskRef).OldValue
+                            : ((IDataTaskRef<bool>)dataTaskRef).NewValue;
                         return;
                     default:
                         throw PYX.J();
@@ -197,7 +195,7 @@ namespace A
 
         protected void AddDataTask<T>(T oldValue, T newValue, Enum property)
         {
-            FOV.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
+            TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
         }
 
         #region IDataContract
@@ -207,7 +205,7 @@ namespace A
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int num = schema.SchemaVersion(AuxTakeDownProperties.IsAvailable);
+            int num = schema.GetVersion(StorageComponent.MachineDefinitionDataContract);
             if (num != 0)
             {
                 if (num != 1)
@@ -245,31 +243,31 @@ namespace A
         /// </summary>
         public bool Load(XElement node)
         {
-            int? num = node.AttributeAsInt32(StorageAttribute.v.ToString());
+            int? num = node.ReadVersion(StorageAttribute.v.ToString());
             if (num.HasValue)
             {
                 if (num == 1)
                 {
-                    foreach (XAttribute item in node.AttributesList())
+                    foreach (XAttribute item in node.Attributes())
                     {
-                        if (!Enum.TryParse<StorageAttribute>(item.NameAsString(), out var result))
+                        if (!Enum.TryParse<StorageAttribute>(item.Name.LocalName, out var result))
                         {
-                            FileReport.AddWarning(node.SourceLocation().FileName, item.NameAsString(), WarningType.XmlElement);
+                            FileReport.AddWarning(node.Name.LocalName, item.Name.LocalName, WarningType.XmlElement);
                             continue;
                         }
 
                         switch (result)
                         {
                             default:
-                                FileReport.AddWarning(node.SourceLocation().FileName, item.NameAsString(), WarningType.XmlElement);
+                                FileReport.AddWarning(node.Name.LocalName, item.Name.LocalName, WarningType.XmlElement);
                                 continue;
                             case StorageAttribute.v:
                                 continue;
                             case StorageAttribute.a0:
                                 {
-                                    if (!item.ValueAsBoolean(out var value))
+                                    if (!bool.TryParse(item.Value, out var value))
                                     {
-                                        FileReport.AddError(node.SourceLocation().FileName, result.ToString(), ErrorType.InvalidValue, isFatal: false);
+                                        FileReport.AddError(node.Name.LocalName, result.ToString(), ErrorType.InvalidValue, isFatal: false);
                                         continue;
                                     }
                                     IsEnabled = value;
@@ -280,7 +278,7 @@ namespace A
                 }
                 else
                 {
-                    FileReport.AddError(node.SourceLocation().FileName, HUJ.J(305), ErrorType.XmlSchemaVersion, isFatal: false);
+                    FileReport.AddError(node.Name.LocalName, HUJ.J(305), ErrorType.XmlSchemaVersion, isFatal: false);
                 }
             }
 
