@@ -1792,7 +1792,7 @@ namespace Lanvemex.Components.Business
                         IDrawingAttributeShapeNeedleData shapeNeedleData = DependencyInjectionFactory.GetInstance<IDrawingAttributeShapeNeedleData>();
                         // The needle count is taken from the element's width parameter.
                         shapeNeedleData.NeedleCount = iknitting.Parameter.Width;
-                        shapeNeedleData.CheckAndSetShapeFlags(shapeNeedleData.ShapeFlags.SetNarrowingLook(ShapeNarrowingLook.Standard), iknitting.KnittingElementType);
+                        shapeNeedleData.CheckAndSetShapeFlags(shapeNeedleData.ShapeFlags.SetNarrowingLook(ShapeNarrowingLook.Underlying), iknitting.KnittingElementType);
                         shapeNeedleData.KnittingElementHost = DependencyInjectionFactory.GetInstance<IKnittingElementHost>();
                         shapeNeedleData.KnittingElementHost.KnittingElement = iknitting;
                         // The host is refreshed after its element is set, before the attribute is
