@@ -14,6 +14,18 @@ namespace Lanvemex.Infrastructure.Graphics
 		public int ID_Number;
 
 		/// <summary>
+		/// Tags of the segments the intersection sweep makes itself (its enclosing lines and the
+		/// remaining parts of overlapping segments): the end a segment runs up to, and the end it
+		/// runs down to.
+		/// </summary>
+		public static class TaggedIntentTypes
+		{
+			public const float Up = 1f;
+
+			public const float Down = -1f;
+		}
+
+		/// <summary>
 		/// The d field caches End minus Start, and the Start and End setters recompute it, so any
 		/// new write to p or q has to recompute d as well.
 		/// </summary>

@@ -54,40 +54,40 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                         cb(count, i);
                 }
                 TaggedIntLineSegment2d<int> s = lineSegments[i];
-                while (Math.Abs((long)s.StartVert.X) > enlargeConst
-                    || Math.Abs((long)s.StartVert.Y) > enlargeConst
-                    || Math.Abs((long)s.EndVert.X) > enlargeConst
-                    || Math.Abs((long)s.EndVert.Y) > enlargeConst)
+                while (Math.Abs((long)s.Start.X) > enlargeConst
+                    || Math.Abs((long)s.Start.Y) > enlargeConst
+                    || Math.Abs((long)s.End.X) > enlargeConst
+                    || Math.Abs((long)s.End.Y) > enlargeConst)
                 {
                     enlargeConst *= 2;
                 }
 
                 // Both endpoints are queued as events before the degenerate check, so even a point
                 // segment gets an event position.
-                SortedSequenceSkipList<RatVector2d, object>.ElementID v1 = endpoints.AddNewOrExisting(s.StartVert, null);
-                SortedSequenceSkipList<RatVector2d, object>.ElementID v2 = endpoints.AddNewOrExisting(s.EndVert, null);
+                SortedSequenceSkipList<RatVector2d, object>.ElementID v1 = endpoints.Lookup((RatVector2d)s.Start) ?? endpoints.Insert((RatVector2d)s.Start, null);
+                SortedSequenceSkipList<RatVector2d, object>.ElementID v2 = endpoints.Lookup((RatVector2d)s.End) ?? endpoints.Insert((RatVector2d)s.End, null);
                 // Equal handles mean both endpoints are the same point; no segment is built for
                 // it.
                 if (v1 == v2)
                     continue; // is a point
-                IntVector2d start = s.StartVert;
-                IntVector2d end = s.EndVert;
+                IntVector2d start = s.Start;
+                IntVector2d end = s.End;
                 // Orient each segment so its start is the smaller point by CompareTo. The start
                 // and end tags are swapped with the vertices so they stay with the same physical
                 // end.
                 if (start.CompareTo(end) > 0)
                 {
-                    var s2 = TaggedIntLineSegment2d<int>.ConstructSegment(end, start, ref nextId, s.Tag, s.EndTag, s.StartTag);
+                    var s2 = new TaggedIntLineSegment2d<int>(end, start, ref nextId, s.Tag, s.EndTag, s.StartTag);
                     minCoord = Math.Min(minCoord, end.X);
                     maxCoord = Math.Max(maxCoord, start.X);
-                    pQ.Insert(s2.StartVert, s2);
+                    pQ.Insert(s2.Start, s2);
                 }
                 else
                 {
-                    var s2 = TaggedIntLineSegment2d<int>.ConstructSegment(start, end, ref nextId, s.Tag, s.StartTag, s.EndTag);
+                    var s2 = new TaggedIntLineSegment2d<int>(start, end, ref nextId, s.Tag, s.StartTag, s.EndTag);
                     minCoord = Math.Min(minCoord, start.X);
                     maxCoord = Math.Max(maxCoord, end.X);
-                    pQ.Insert(s2.StartVert, s2);
+                    pQ.Insert(s2.Start, s2);
                 }
             }
             // From here on, progress is reported over the x-range of the input rather than over
@@ -112,33 +112,33 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                 TaggedIntLineSegment2d<int>.TaggedIntentTypes.Up);
 
             // insert these 2 lines into the status structure
-            comp.P_sweep = bottomLine.StartVert;
-            Q.AddNewOrExisting(topLine, null);
-            Q.AddNewOrExisting(bottomLine, null);
+            comp.P_sweep = (RatVector2d)bottomLine.Start;
+            if (Q.Lookup(topLine) == null) Q.Insert(topLine, null);
+            if (Q.Lookup(bottomLine) == null) Q.Insert(bottomLine, null);
 
             // initialize the segment queue with a sentinel
             IntVector2d pos = new IntVector2d(enlargeConst, enlargeConst); // very top right corner
             // The sentinel starts at the corner no real endpoint exceeds. It stays in the segment
             // queue after all real segments are popped, so event0Element is never read from an
             // empty queue.
-            TaggedIntLineSegment2d<int> sL2 = TaggedIntLineSegment2d<int>.ConstructSegment(pos, pos, ref nextId, 4, TaggedIntLineSegment2d<int>.TaggedIntentTypes.Up, TaggedIntLineSegment2d<int>.TaggedIntentTypes.Down);
+            TaggedIntLineSegment2d<int> sL2 = new TaggedIntLineSegment2d<int>(pos, pos, ref nextId, 4, TaggedIntLineSegment2d<int>.TaggedIntentTypes.Up, TaggedIntLineSegment2d<int>.TaggedIntentTypes.Down);
 
             pQ.Insert(pos, sL2);
 
-            TaggedIntLineSegment2d<int> event0Element = pQ.GetElementValue(pQ.FindMinimum());
+            TaggedIntLineSegment2d<int> event0Element = pQ.Value(pQ.FindMin());
 
             // statistics variables
             int segmentCount = sL2.ID_Number;
             int tmp = 0;
 
             // Proceed with the plane sweeping
-            while (!endpoints.IsEmpty)
+            while (!endpoints.IsEmpty())
             {
                 // Set the current sweep-line position.
-                SortedSequenceSkipList<RatVector2d, object>.ElementID theEvent = endpoints.GetMinimum();
+                SortedSequenceSkipList<RatVector2d, object>.ElementID theEvent = endpoints.Min();
                 // The comparer reads P_sweep, so it must be set before any status structure
                 // operation for this event.
-                comp.P_sweep = endpoints.GetElementKey(theEvent);
+                comp.P_sweep = endpoints.Key(theEvent);
 
                 // Update the progress status bar.
                 tmp += 1;
@@ -150,7 +150,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                 }
 
                 // Process the current event in the event queue.
-                SortedSequenceSkipList<TaggedIntLineSegment2d<int>, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID qIt = (SortedSequenceSkipList<TaggedIntLineSegment2d<int>, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID)endpoints.GetElementValue(theEvent);
+                SortedSequenceSkipList<TaggedIntLineSegment2d<int>, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID qIt = (SortedSequenceSkipList<TaggedIntLineSegment2d<int>, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID)endpoints.Value(theEvent);
                 // The event value is the status item of a segment ending here (set on insertion)
                 // or of the lower segment of an intersection. If it is null, the event is only a
                 // start point, so a segment passing through the point is looked up instead.
@@ -164,19 +164,19 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                 if (qIt != null)
                 {
                     // walk up to the topmost segment passing through the event
-                    while (Q.GetElementValue(qIt) == theEvent)
+                    while (Q.Value(qIt) == theEvent)
                     {
-                        qIt = Q.NextElement(qIt);
+                        qIt = Q.Succ(qIt);
                     }
-                    succ = Q.NextElement(qIt);
-                    SortedSequenceSkipList<RatVector2d, object>.ElementID predEventIt = Q.GetElementValue(qIt);
+                    succ = Q.Succ(qIt);
+                    SortedSequenceSkipList<RatVector2d, object>.ElementID predEventIt = Q.Value(qIt);
                     // The topmost segment through the event has a pending event with its
                     // successor. It is parked in intersectionItems so ComputeIntersection can
                     // restore it later instead of recomputing it.
                     if (predEventIt != null)
                     {
-                        TaggedIntLineSegment2d<int> s = Q.GetElementKey(qIt);
-                        TaggedIntLineSegment2d<int> sSucc = Q.GetElementKey(succ);
+                        TaggedIntLineSegment2d<int> s = Q.Key(qIt);
+                        TaggedIntLineSegment2d<int> sSucc = Q.Key(succ);
 
                         long pairKey = PairKey(s, sSucc, segmentCount);
                         if (intersectionItems.ContainsKey(pairKey))
@@ -192,38 +192,38 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                     // cleared because their neighbours are about to change.
                     do
                     {
-                        TaggedIntLineSegment2d<int> s = Q.GetElementKey(qIt);
-                        if (comp.AreEqual(comp.P_sweep, s.EndVert))
+                        TaggedIntLineSegment2d<int> s = Q.Key(qIt);
+                        if (comp.AreEqual(comp.P_sweep, s.End))
                         {
-                            SortedSequenceSkipList<TaggedIntLineSegment2d<int>, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID previous = Q.PreviousElement(qIt);
-                            Q.Remove(qIt);
+                            SortedSequenceSkipList<TaggedIntLineSegment2d<int>, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID previous = Q.Pred(qIt);
+                            Q.DelItem(qIt);
                             qIt = previous;
                         }
                         else
                         {
-                            Q.SetElementValue(qIt, null);
-                            qIt = Q.PreviousElement(qIt);
+                            Q.ChangeValue(qIt, null);
+                            qIt = Q.Pred(qIt);
                         }
-                        qItEvent = Q.GetElementValue(qIt);
+                        qItEvent = Q.Value(qIt);
                     } while (qItEvent == theEvent);
                     pred = qIt;
-                    first = Q.NextElement(pred);
+                    first = Q.Succ(pred);
                     // first equal to succ means no segment continues through the event.
                     if (first != succ)
                     {
                         // the segments passing through the event change their order
-                        SortedSequenceSkipList<TaggedIntLineSegment2d<int>, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID last = Q.PreviousElement(succ);
+                        SortedSequenceSkipList<TaggedIntLineSegment2d<int>, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID last = Q.Pred(succ);
                         // Segments crossing at one point swap their order once the sweep passes
                         // it, so their block is reversed in place.
-                        Q.Reverse(first, last);
+                        Q.ReverseItems(first, last);
                     }
                 }
 
                 // insert all segments starting at the event
-                while (comp.AreEqual(comp.P_sweep, event0Element.StartVert))
+                while (comp.AreEqual(comp.P_sweep, event0Element.Start))
                 {
                     qIt = Q.Locate(event0Element);
-                    TaggedIntLineSegment2d<int> located = Q.GetElementKey(qIt);
+                    TaggedIntLineSegment2d<int> located = Q.Key(qIt);
 
                     // A comparison result of zero means a collinear segment with the same start is
                     // already present.
@@ -231,45 +231,45 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                     {
                         // insert into Q
                         qIt = Q.InsertAt(qIt, event0Element, null);
-                        endpoints.AddNewOrExisting(event0Element.EndVert, qIt);
+                        if (endpoints.Lookup((RatVector2d)event0Element.End) == null) endpoints.Insert((RatVector2d)event0Element.End, qIt);
 
                         // With no segment passing through the event, the neighbours of the first
                         // inserted segment define the range to test.
                         if (succ == null)
                         {
                             // initialize
-                            succ = Q.NextElement(qIt);
-                            pred = Q.PreviousElement(qIt);
+                            succ = Q.Succ(qIt);
+                            pred = Q.Pred(qIt);
                             first = succ;
                         }
                     }
                     else
                     {
                         // overlapping segments: only the remaining part is kept
-                        IntVector2d locatedEnd = located.EndVert;
-                        IntVector2d end = event0Element.EndVert;
+                        IntVector2d locatedEnd = located.End;
+                        IntVector2d end = event0Element.End;
                         // Only the part of the overlap reaching past the located segment's end is
                         // re-queued as a new segment, starting at that end and keeping
                         // event0Element's tag.
                         if (locatedEnd.CompareTo(end) < 0)
                         {
-                            pQ.Insert(locatedEnd, TaggedIntLineSegment2d<int>.ConstructSegment(locatedEnd, end, ref nextId, event0Element.Tag, TaggedIntLineSegment2d<int>.TaggedIntentTypes.Up, TaggedIntLineSegment2d<int>.TaggedIntentTypes.Down));
+                            pQ.Insert(locatedEnd, new TaggedIntLineSegment2d<int>(locatedEnd, end, ref nextId, event0Element.Tag, TaggedIntLineSegment2d<int>.TaggedIntentTypes.Up, TaggedIntLineSegment2d<int>.TaggedIntentTypes.Down));
                         }
                     }
-                    pQ.PopMinimum();
-                    event0Element = pQ.GetElementValue(pQ.FindMinimum());
+                    pQ.DelMin();
+                    event0Element = pQ.Value(pQ.FindMin());
                 }
 
                 // Compute all critical intersections.
                 if (pred != null)
                 {
-                    SortedSequenceSkipList<RatVector2d, object>.ElementID predEvent = Q.GetElementValue(pred);
+                    SortedSequenceSkipList<RatVector2d, object>.ElementID predEvent = Q.Value(pred);
                     // Before pred gets a new neighbour, its pending event is stored under the old
                     // pair so it can be restored if that pair becomes adjacent again.
                     if (predEvent != null)
                     {
-                        TaggedIntLineSegment2d<int> ti1 = Q.GetElementKey(pred);
-                        TaggedIntLineSegment2d<int> ti2 = Q.GetElementKey(first);
+                        TaggedIntLineSegment2d<int> ti1 = Q.Key(pred);
+                        TaggedIntLineSegment2d<int> ti2 = Q.Key(first);
 
                         long pairKey = PairKey(ti1, ti2, segmentCount);
                         if (intersectionItems.ContainsKey(pairKey))
@@ -277,12 +277,12 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                             intersectionItems.Remove(pairKey);
                         }
                         intersectionItems.Add(pairKey, predEvent);
-                        Q.SetElementValue(pred, null);
+                        Q.ChangeValue(pred, null);
                     }
                     // Only the two new adjacencies need testing: pred with the lowest segment of
                     // the range, and the highest segment of the range with succ.
                     ComputeIntersection(endpoints, Q, intersectionItems, pred, comp, segmentCount, ref intersections);
-                    qIt = Q.PreviousElement(succ);
+                    qIt = Q.Pred(succ);
                     if (qIt != pred)
                     {
                         ComputeIntersection(endpoints, Q, intersectionItems, qIt, comp, segmentCount, ref intersections);
@@ -290,7 +290,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                 }
                 // The event is removed last because theEvent is compared against stored values
                 // throughout the handling above.
-                endpoints.Remove(theEvent);
+                endpoints.DelItem(theEvent);
             }
 
             return intersections.LongCount();
@@ -325,17 +325,17 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
             int segmentCount,
             ref List<TaggedRatIntersection2d> intersections)
         {
-            SortedSequenceSkipList<TaggedIntLineSegment2d<int>, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID succ = Q.NextElement(item);
-            TaggedIntLineSegment2d<int> s1 = Q.GetElementKey(item);
-            TaggedIntLineSegment2d<int> s2 = Q.GetElementKey(succ);
+            SortedSequenceSkipList<TaggedIntLineSegment2d<int>, SortedSequenceSkipList<RatVector2d, object>.ElementID>.ElementID succ = Q.Succ(item);
+            TaggedIntLineSegment2d<int> s1 = Q.Key(item);
+            TaggedIntLineSegment2d<int> s2 = Q.Key(succ);
             RatVector2d intPoint = new RatVector2d();
             float param1 = 0, param2 = 0;
 
             // Both orientation tests must hold before the pair is intersected. These are the only
             // pairs whose crossing gets registered as an event.
-            if (comp.Orientation(s1, s2.EndVert) <= 0)
+            if (comp.Orientation(s1, s2.End) <= 0)
             {
-                if (comp.Orientation(s2, s1.EndVert) >= 0)
+                if (comp.Orientation(s2, s1.End) >= 0)
                 {
                     long pairKey = PairKey(s1, s2, segmentCount);
                     if (intersectionItems.ContainsKey(pairKey)) // is the Pairing already there?
@@ -343,12 +343,12 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                         // The pair had already been computed while it was adjacent earlier. Its
                         // event is reattached instead of the point being computed and reported a
                         // second time.
-                        Q.SetElementValue(item, intersectionItems[pairKey]);
+                        Q.ChangeValue(item, intersectionItems[pairKey]);
                         intersectionItems.Remove(pairKey);
                         return;
                     }
 
-                    SegmentIntersectionCalculator.Calcuate2SegmentIntersectionAsRat(s1, s2, ref intPoint, ref param1, ref param2);
+                    s1.Intersection_of_lines(s2, out intPoint, out param1, out param2);
                     // Crossings within the same tag are never reported, but the event is still
                     // registered below so the status order stays consistent.
                     if (s1.Tag != s2.Tag)
@@ -357,24 +357,24 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                         bool isIntersection = true;
                         // A point shared by an endpoint of each segment is a touch rather than a
                         // crossing and is not reported.
-                        if (intPoint == s1.EndVert)
+                        if (intPoint == s1.End)
                         {
-                            if (intPoint == s2.EndVert)
+                            if (intPoint == s2.End)
                             {
                                 isIntersection = false;
                             }
-                            else if (intPoint == s2.StartVert)
+                            else if (intPoint == s2.Start)
                             {
                                 isIntersection = false;
                             }
                         }
-                        else if (intPoint == s1.StartVert)
+                        else if (intPoint == s1.Start)
                         {
-                            if (intPoint == s2.EndVert)
+                            if (intPoint == s2.End)
                             {
                                 isIntersection = false;
                             }
-                            else if (intPoint == s2.StartVert)
+                            else if (intPoint == s2.Start)
                             {
                                 isIntersection = false;
                             }
@@ -391,7 +391,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                     // The point is queued with the lower segment's item as its value, which the
                     // main loop uses to find the segments through it. The returned handle marks
                     // that item as having a pending event.
-                    Q.SetElementValue(item, endpoints.AddNewOrExisting(intPoint, item));
+                    Q.ChangeValue(item, endpoints.Lookup(intPoint) ?? endpoints.Insert(intPoint, item));
                 }
             }
         }
@@ -440,8 +440,8 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
             {
                 // This is the sign of a cross product: the side of segment a's line on which b
                 // lies. The long casts keep the products from overflowing int.
-                long c = (long)DeltaY(a) * (long)(a.StartVert.X - b.X);
-                long d = (long)DeltaX(a) * (long)(a.StartVert.Y - b.Y);
+                long c = (long)DeltaY(a) * (long)(a.Start.X - b.X);
+                long d = (long)DeltaX(a) * (long)(a.Start.Y - b.Y);
                 if (c < d)
                 {
                     return -1;
@@ -457,8 +457,8 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
             {
                 // This is the same test as the integer version, carried out exactly in rationals
                 // for intersection points.
-                Rational c = (Rational)a.StartVert.X - b.X;
-                Rational d = (Rational)a.StartVert.Y - b.Y;
+                Rational c = (Rational)a.Start.X - b.X;
+                Rational d = (Rational)a.Start.Y - b.Y;
                 Rational e = (Rational)DeltaY(a) * c;
                 Rational f = (Rational)DeltaX(a) * d;
                 if (e < f)
@@ -496,18 +496,18 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
             /// </summary>
             public int Compare(TaggedIntLineSegment2d<int> s1, TaggedIntLineSegment2d<int> s2)
             {
-                if (AreEqual(P_sweep, s1.StartVert))
+                if (AreEqual(P_sweep, s1.Start))
                 {
-                    int a = Orientation(s2, s1.StartVert);
+                    int a = Orientation(s2, s1.Start);
                     if (a == 0)
                     {
                         return CompareSlopes(s1, s2);
                     }
                     return a;
                 }
-                if (AreEqual(P_sweep, s2.StartVert))
+                if (AreEqual(P_sweep, s2.Start))
                 {
-                    int b = Orientation(s1, s2.StartVert);
+                    int b = Orientation(s1, s2.Start);
                     if (b == 0)
                     {
                         return CompareSlopes(s1, s2);
@@ -530,12 +530,12 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 
             private static int DeltaX(TaggedIntLineSegment2d<int> s)
             {
-                return s.EndVert.X - s.StartVert.X;
+                return s.End.X - s.Start.X;
             }
 
             private static int DeltaY(TaggedIntLineSegment2d<int> s)
             {
-                return s.EndVert.Y - s.StartVert.Y;
+                return s.End.Y - s.Start.Y;
             }
         }
 
