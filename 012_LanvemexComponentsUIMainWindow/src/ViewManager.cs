@@ -149,6 +149,13 @@ namespace Lanvemex.Components.UI.MainWindow
                     docWin => docWin.View).ToArray();
         }
 
+        public void ActivateDesignState(IDesignStateData designState)
+        {
+            var documentWindow = this.BaseDockSite.DocumentWindows.ToArray().OfType<DocumentWindowBase>().FirstOrDefault(
+                docWin => docWin.View.Data == designState);
+            documentWindow?.Activate();
+        }
+
         public IViewBase[] GetAllViews(ViewType viewType)
         {
             return this.BaseDockSite.DocumentWindows.ToArray().Select(documentWindow => documentWindow as DocumentWindowBase).Where(

@@ -36,6 +36,10 @@ namespace Lanvemex.Components.ViewModelFactory
 
         #region Properties
 
+        public string OrderNumber => this.MainIndex.ToString(System.Globalization.CultureInfo.InvariantCulture);
+
+        public string SpaSequenceDestination { get; set; }
+
         /// <summary>
         /// Gets/sets the item's description value.
         /// </summary>

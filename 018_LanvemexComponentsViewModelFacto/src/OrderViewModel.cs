@@ -43,6 +43,11 @@ namespace Lanvemex.Components.ViewModelFactory
         /// Adds a sub-item under mainItem that points at the given design region. Returns null when
         /// the table's base item is not writable, and nothing is written in that case.
         /// </summary>
+        public System.Collections.Generic.IEnumerable<IOrderItemViewModel> GetRegionsInSampleBlock(IOrderItemViewModel mainItem)
+        {
+            return this.Items.Where(item => item.IsSubItem && item.MainIndex == mainItem.MainIndex).ToList();
+        }
+
         public IOrderItemViewModel AddRegionToOrder([NotNull] IOrderItemViewModel mainItem, [NotNull]IDesignRegionViewModel designRegionViewModel, ushort forcedSubNumber = 0)
         {
             var key = mainItem.Key;

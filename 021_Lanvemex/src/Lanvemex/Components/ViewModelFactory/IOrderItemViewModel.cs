@@ -7,6 +7,16 @@ namespace Lanvemex.Components.ViewModelFactory {
   /// </summary>
   public interface IOrderItemViewModel : ITableRepositoryItem, ITableItemOrderRw {
     /// <summary>
+    /// The order's number (its main index) as the sequence script names it.
+    /// </summary>
+    string OrderNumber { get; }
+
+    /// <summary>
+    /// The folder the order's sequence script is written to.
+    /// </summary>
+    string SpaSequenceDestination { get; set; }
+
+    /// <summary>
     /// Gets the order name validation.
     /// </summary>
     /// <value>The order name validation.</value>

@@ -11,5 +11,10 @@ namespace Lanvemex.Components.ViewModelFactory {
     /// </summary>
     [CanBeNull]
     IOrderItemViewModel AddRegionToOrder(IOrderItemViewModel mainItem, IDesignRegionViewModel designRegionViewModel, ushort forcedSubNumber=0);
+
+    /// <summary>
+    /// The sub-items of an order (its regions, each under the order's main index).
+    /// </summary>
+    System.Collections.Generic.IEnumerable<IOrderItemViewModel> GetRegionsInSampleBlock(IOrderItemViewModel mainItem);
   }
 }

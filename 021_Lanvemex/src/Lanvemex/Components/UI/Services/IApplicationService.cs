@@ -464,6 +464,12 @@ namespace Lanvemex.Components.UI.Services
         void ExportMachineData(IPatternData patternData, IDesignRegionData regionData);
 
         /// <summary>
+        /// Brings the view of a design state (of a multi design pattern) to the front, where one is
+        /// open.
+        /// </summary>
+        void ActivateDesignState(IDesignStateData designState);
+
+        /// <summary>
         /// The event arguments carry the view being closed as IViewBase.
         /// </summary>
         event EventHandler<System.EventArgs<IViewBase>> DocumentWindowClose;

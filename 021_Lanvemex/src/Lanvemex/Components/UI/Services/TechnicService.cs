@@ -66,14 +66,14 @@ namespace Lanvemex.Components.UI.Services
             {
                 // Region columns are 12 wide, but the header columns before them are wider than
                 // the 5-character row cells, so the rows do not line up under the header.
-                AddMidSections(region.RowIndex.ToString(), 12, ref sb);
+                AddMidSections(region.Index.ToString(), 12, ref sb);
             }
 
             var builder = sb.Append(Environment.NewLine);
 
             foreach (var ycItem in yc)
             {
-                AddMidSections(ycItem.ItemNumber.ToString(), 5, ref sb);
+                AddMidSections(ycItem.MainIndex.ToString(), 5, ref sb);
                 AddMidSections(ycItem.X.ToString(), 5, ref sb);
                 AddMidSections(ycItem.Y.ToString(), 5, ref sb);
                 AddMidSections(ycItem.W.ToString(), 5, ref sb);
@@ -84,7 +84,7 @@ namespace Lanvemex.Components.UI.Services
                 
                 foreach (var region in regions)
                 {
-                    b = ycItem.IsAssociatedWith(region.RowIndex);
+                    b = ycItem.IsAssociatedWith(region.Index);
                     AddMidSections(b.ToString(), 12, ref sb);
                 }
 
@@ -114,9 +114,9 @@ namespace Lanvemex.Components.UI.Services
 
         public bool CreateSequenceFromOrder(IDesignStateData designState, Key16 orderKey)
         {
-            var order = designState.TableOf<ITableOrder>(TableKind.Order);
-            var orderViewModel = ViewModelFactory.Factory.GetOrderViewModel(order, designState);
-            var mainOrderItem = orderViewModel.FirstOrDefault(el => el.OrderKey == orderKey);
+            var order = designState.Presenter.Tables.TableOf<ITableOrder>(TableKind.Order);
+            var orderViewModel = ViewModel.Factory.GetOrderViewModel(order, designState);
+            var mainOrderItem = orderViewModel.Items.FirstOrDefault(el => el.Key == orderKey);
             if (mainOrderItem == null)
                 return false;
 
@@ -138,35 +138,35 @@ namespace Lanvemex.Components.UI.Services
                 // is added.
                 if (mainOrderItem.RegionKey.Key != 0)
                 {
-                    var mainRegion = designState.DesignRegions.FirstOrDefault(el => el.RegionKey == mainOrderItem.RegionKey);
+                    var mainRegion = designState.Regions.FirstOrDefault(el => el.Key == mainOrderItem.RegionKey);
                     if (mainRegion == null)
                         return false;
 
-                    var mainSeqFilename = mainRegion.GetSpaSequenceFilename(spaSequenceDir, SintralScope.Template);
+                    var mainSeqFilename = mainRegion.GetSintralFileName(spaSequenceDir, SintralScope.Design);
 
                     if (mainSeqFilename.IsNullOrEmpty())
                         return false;
 
                     var mainmainSeqFilenameExtensionLess = Path.ChangeExtension(mainSeqFilename, Lanvemex.Properties.Text.spa_seq_ext_sptx);
-                    builder.AddToScript(mainmainSeqFilenameExtensionLess, mainRegion.GetColorCode(spaSequenceDir, SintralScope.Template));
+                    builder.AddToScript(mainmainSeqFilenameExtensionLess, mainRegion.GetJacquardFileName(spaSequenceDir, SintralScope.Design));
                 }
             }
 
             foreach (var orderItemViewModel in items)
             {
-                var region = designState.DesignRegions.FirstOrDefault(el => el.RegionKey == orderItemViewModel.RegionKey);
+                var region = designState.Regions.FirstOrDefault(el => el.Key == orderItemViewModel.RegionKey);
                 // Any missing region or sequence file name stops the build and returns false,
                 // leaving the script partly filled.
                 if (region == null)
                     return false;
 
-                var filename = region.GetSpaSequenceFilename(spaSequenceDir, SintralScope.Prod);
+                var filename = region.GetSintralFileName(spaSequenceDir, SintralScope.Technic);
                 if (filename.IsNullOrEmpty())
                     return false;
 
                 var filenameExtensionless = isCreatingSpaSequence ? Path.ChangeExtension(filename, Lanvemex.Properties.Text.spa_seq_ext_sptx) : Path.GetFileNameWithoutExtension(filename);
 
-                builder.AddToScript(filename, region.GetColorCode(spaSequenceDir, SintralScope.Prod), filenameExtensionless, orderItemViewModel.OrderNumber);
+                builder.AddToScript(filename, region.GetJacquardFileName(spaSequenceDir, SintralScope.Technic), filenameExtensionless, orderItemViewModel.OrderNumber);
             }
 
             //Finish creating Sequence spa files
@@ -177,23 +177,23 @@ namespace Lanvemex.Components.UI.Services
             }
             else
             {
-                builder.AddContentToScript(designState.GetSpaSequenceDirectory(), designState.GetSpaSequenceVersion(), mainOrderItem.OrderNumber, Path.GetExtension(mainOrderItem.OrderCode));
+                builder.AddContentToScript(designState.GetSpaSequenceDirectory(), designState.GetSpaSequenceVersion(), mainOrderItem.OrderNumber, Path.GetExtension(mainOrderItem.Name));
             }
             return true;
         }
 
         public bool ExtractOrder(IDesignStateData designState, Key16 orderKey, string targetDirectory, out string orderDirectory)
         {
-            var order = designState.TableOf<ITableOrder>(TableKind.Order);
-            var orderViewModel = ViewModelFactory.Factory.GetOrderViewModel(order, designState);
-            var mainOrderItem = orderViewModel.FirstOrDefault(el => el.OrderKey == orderKey);
+            var order = designState.Presenter.Tables.TableOf<ITableOrder>(TableKind.Order);
+            var orderViewModel = ViewModel.Factory.GetOrderViewModel(order, designState);
+            var mainOrderItem = orderViewModel.Items.FirstOrDefault(el => el.Key == orderKey);
             if (mainOrderItem == null)
             {
                 orderDirectory = string.Empty;
                 return false;
             }
 
-            var orderCode = mainOrderItem.OrderCode;
+            var orderCode = mainOrderItem.Name;
             // A missing order code falls back to a name built from the order number; for example,
             // order number 7 gives "OrderNumber 7".
             if (orderCode.IsNullOrEmpty())
@@ -219,20 +219,20 @@ namespace Lanvemex.Components.UI.Services
                 // The isProcessing flag is checked and set inside the task without a lock, so two
                 // tasks started at the same moment can both get past the check.
                 if (isProcessing)
-                    return AsynchronousResult.AlreadyRunning;
+                    return AsynchronousResult.InProgress;
 
                 isProcessing = true;
                 var processProvider = Lanvemex.DependencyInjectionFactory.GetInstance<ITechnicProcessProvider>();
                 // When no provider is found, this returns before isProcessing is cleared, so later
                 // calls report AlreadyRunning.
-                if (processProvider == null) return AsynchronousResult.Failure;
+                if (processProvider == null) return AsynchronousResult.Failed;
 
                 // The true argument asks for the two-part sequence build named in the summary.
-                var tr = processProvider.BeginProcess(technicState.GetSpaSequenceVersion(), technicState, technicState.DesignRegion, true);
+                var tr = processProvider.BeginProcess(technicState.ParentRegion.SourceState.GetSpaSequenceVersion(), technicState, technicState.ParentRegion, true);
 
                 isProcessing = false;
                 if (!tr)
-                    return AsynchronousResult.Failure;
+                    return AsynchronousResult.Failed;
 
                 return AsynchronousResult.Success;
             });
@@ -243,11 +243,11 @@ namespace Lanvemex.Components.UI.Services
             return Task.Factory.StartNew(() =>
             {
                 if (isProcessing)
-                    return AsynchronousResult.AlreadyRunning;
+                    return AsynchronousResult.InProgress;
 
                 isProcessing = true;
                 var processProvider = Lanvemex.DependencyInjectionFactory.GetInstance<ITechnicProcessProvider>();
-                if (processProvider == null) return AsynchronousResult.Failure;
+                if (processProvider == null) return AsynchronousResult.Failed;
 
                 // Passes false, so no two-part build is asked for, unlike the technic-state
                 // overload.
@@ -255,7 +255,7 @@ namespace Lanvemex.Components.UI.Services
 
                 isProcessing = false;
                 if (!tr)
-                    return AsynchronousResult.Failure;
+                    return AsynchronousResult.Failed;
 
                 return AsynchronousResult.Success;
             });
@@ -264,10 +264,10 @@ namespace Lanvemex.Components.UI.Services
         public Task<AsynchronousResult> BeginStartTechnicProcess(IDesignRegionData region, bool twoParts)
         {
             //if this is a multi design pattern, then make the selected region visible
-            var viewManager = Lanvemex.DependencyInjectionFactory.GetInstance<IApplicationService>().GetViewManager();
+            var viewManager = Lanvemex.DependencyInjectionFactory.GetInstance<IApplicationService>().ViewManagerService;
             // Activates the linked design state of every region that has one, before the
             // background task starts.
-            foreach (var regionToSelect in region.OwnerDesignState().DesignRegions)
+            foreach (var regionToSelect in region.SourceState.Regions)
             {
                 if (regionToSelect.LinkedDesignState != null)
                 {
@@ -280,7 +280,7 @@ namespace Lanvemex.Components.UI.Services
                 // A non-null cts means a fill run is still waiting for its completion message; the
                 // same field backs IsTechnicProcessInProgress.
                 if (cts != null)
-                    return AsynchronousResult.AlreadyRunning;
+                    return AsynchronousResult.InProgress;
 
                 // The service subscribes and resets the flag before the process starts, so a
                 // Completed message sent early is not missed.
@@ -289,7 +289,7 @@ namespace Lanvemex.Components.UI.Services
                 isCompletedSuccesfully = false;
 
                 var processProvider = Lanvemex.DependencyInjectionFactory.GetInstance<ITechnicProcessProvider>();
-                processProvider.BeginProcess(region.OwnerDesignState().GetSintralRegion(), ScriptSchema.GetRegionFillScriptItems(region));
+                processProvider.BeginProcess(region.SourceState.GetSintralRegion(), ScriptSchema.GetRegionFillScriptItems(region));
 
                 // Blocks this worker thread until the Completed message arrives; if none comes,
                 // cts stays set and later calls report AlreadyRunning.
@@ -299,7 +299,7 @@ namespace Lanvemex.Components.UI.Services
 
                 EventAggregator.Unsubscribe(this);
 
-                if (!isCompletedSuccesfully) return AsynchronousResult.Failure;
+                if (!isCompletedSuccesfully) return AsynchronousResult.Failed;
 
                 return AsynchronousResult.Success;
             });

@@ -260,6 +260,19 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// Gets the state of the region's pattern: plain, or delivered with the machine's templates.
         /// </summary>
         PatternState State { get; }
+
+        /// <summary>
+        /// The state the region's Sintral is generated from: its technic state where it has one,
+        /// else its design state.
+        /// </summary>
+        IStateDataBase GetSintralRegion();
+
+        /// <summary>
+        /// The design state of another design that the region links to (multi design patterns); null
+        /// where it links to none.
+        /// </summary>
+        [CanBeNull]
+        IDesignStateData LinkedDesignState { get; }
         event EventHandler<EventArgs<DesignRegionDataProperties>> Changed;
     }
 }

@@ -66,5 +66,20 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// Moves the region to newIndex. It takes IRegionDataBase rather than IDesignRegionData.
         /// </summary>
         void MoveRegion(IRegionDataBase region, int newIndex);
+
+        /// <summary>
+        /// The folder of the state's SPA sequence files (the script of an order is built there).
+        /// </summary>
+        string GetSpaSequenceDirectory();
+
+        /// <summary>
+        /// The version of the SPA sequence format the state writes.
+        /// </summary>
+        string GetSpaSequenceVersion();
+
+        /// <summary>
+        /// The region the state's Sintral is generated for (its Sintral position).
+        /// </summary>
+        IDesignRegionData GetSintralRegion();
     }
 }

@@ -149,6 +149,22 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Whether the carrier runs with the right precision (a Ygnf configuration's shawl setting).
         /// </summary>
         bool PrecisionRight { get; }
+
+        /// <summary>
+        /// The carrier's field in the regions it knits: position (X, Y), width and height, whether
+        /// it runs on the borderline, and its priority (the technic service lists them per carrier).
+        /// </summary>
+        int X { get; }
+        int Y { get; }
+        int W { get; }
+        int H { get; }
+        bool Borderline { get; }
+        int Priority { get; }
+
+        /// <summary>
+        /// Whether the carrier knits in the region of this index (<see cref="State.IRegionDataBase.Index"/>).
+        /// </summary>
+        bool IsAssociatedWith(int regionIndex);
     }
 
     /// <summary>
