@@ -58,5 +58,13 @@ namespace Lanvemex
         /// Start of a local help address; the local help folder follows it.
         /// </summary>
         public const string ProtocolUrl = "file:///";
+
+        /// <summary>
+        /// Extensions of the shape files the shape service imports: a stitch shape (SHP) and a
+        /// drawing interchange file (DXF).
+        /// </summary>
+        public const string ExtensionShp = ".shp";
+
+        public const string ExtensionDxf = ".dxf";
     }
 }

@@ -498,6 +498,19 @@ namespace Lanvemex.Components.Data.PatternData
 
       public string Text { get; set; }
 
+      /// <summary>
+      /// The error's number where a reader gives one (the shape service looks for an empty DXF file by it).
+      /// </summary>
+      public D1007? ErrorNumber { get; set; }
+
+      /// <summary>
+      /// The number of the error as shown to the user; empty where it has none.
+      /// </summary>
+      public static string GetErrorNumberText(ErrorItem error)
+      {
+        return error.ErrorNumber.HasValue ? ((int)error.ErrorNumber.Value).ToString(System.Globalization.CultureInfo.InvariantCulture) : string.Empty;
+      }
+
       public override string ToString()
       {
         var s = "TypeOfError:" + TypeOfError + ", IsFatal:" + IsFatal + ", Text:" + Text;

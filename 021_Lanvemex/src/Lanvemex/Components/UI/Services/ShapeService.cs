@@ -11,6 +11,8 @@ using System.Linq;
 using System.Windows;
 using Lanvemex.Components.UI.Dialogs;
 using Lanvemex.Components.Business.Importers;
+using Lanvemex.Components.Data.PatternData;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace Lanvemex.Components.UI.Services
 {
@@ -28,7 +30,7 @@ namespace Lanvemex.Components.UI.Services
             // Returns null when the pattern has no single shape data; otherwise the size comes
             // from AddShapeSizeKey, which per the summary returns the existing entry for a
             // duplicate key.
-            var shapeData = patternData.GetSingleShapeData();
+            var shapeData = patternData.Shapes;
 
             if (shapeData == null)
                 return null;
@@ -43,7 +45,7 @@ namespace Lanvemex.Components.UI.Services
         /// </summary>
         public bool RemoveShapeSize(Data.PatternData.Pattern.IPatternData patternData, Data.PatternData.Shape.IShapeSize shapeSize)
         {
-            var shapeData = patternData.GetSingleShapeData();
+            var shapeData = patternData.Shapes;
 
             if (shapeData == null)
                 return false;
@@ -56,12 +58,12 @@ namespace Lanvemex.Components.UI.Services
         /// </summary>
         public void RemoveFloatingSingleShapeFromRegion(IPatternData patternData, IDesignRegionData designRegionData, ISingleShape singleShape)
         {
-            var singleShapeKey = singleShape.ShapeData.SingleShapeKey;
+            var singleShapeKey = singleShape.MetaData.Key;
             // The matches are copied with ToList before removal, because removing from
             // FloatingItems while enumerating it directly would invalidate the enumerator.
-            foreach (var singleShapef in designRegionData.FloatingItems.Where(el => el.SingleShapeKey == singleShapeKey).ToList())
+            foreach (var singleShapef in designRegionData.FloatingShapeItems.Where(el => el.SingleShapeKey == singleShapeKey).ToList())
             {
-                designRegionData.RemoveFloatingItem(singleShapef);
+                designRegionData.RemoveFloatingShape(singleShapef);
             }
         }
 
@@ -70,7 +72,7 @@ namespace Lanvemex.Components.UI.Services
         /// </summary>
         public void RemoveFloatingSingleShapeFromRegions(IPatternData patternData, ISingleShape singleShape)
         {
-            foreach (var designRegionData in patternData.DesignState.DesignRegions)
+            foreach (var designRegionData in patternData.DesignStateData.Regions)
             {
                 RemoveFloatingSingleShapeFromRegion(patternData, designRegionData, singleShape);
             }
@@ -85,9 +87,9 @@ namespace Lanvemex.Components.UI.Services
             // The shape is delocalized first and the copy is what gets saved, so the stored file
             // name is only the file part of the target path.
             IShapeData delocalized;
-            Lanvemex.DependencyInjectionFactory.GetInstance<Business.IDelocalizer>().Delocalize(singleShape, out delocalized);
-            delocalized.FileInfo.Filename = Path.GetFileName(filename);
-            return delocalized.SaveShpFile(filename);
+            Lanvemex.DependencyInjectionFactory.GetInstance<Business.IDelocalizer>().ExportSingleShape(singleShape, out delocalized);
+            delocalized.MetaData.FilePath = Path.GetFileName(filename);
+            return delocalized.SaveFile(filename);
         }
 
         /// <summary>
@@ -102,7 +104,7 @@ namespace Lanvemex.Components.UI.Services
             var dlg = new CommonOpenFileDialog();
             dlg.Multiselect = false;
             dlg.AddPlace((ShellContainer)KnownFolders.Desktop, FileDialogAddPlaceLocation.Bottom);
-            dlg.InitialDirectory = Lanvemex.DependencyInjectionFactory.GetInstance<IInterProcessData>().ShapeLib;
+            dlg.InitialDirectory = Lanvemex.DependencyInjectionFactory.GetInstance<IInterProcessData>().GetLastDirectory();
 
             dlg.Filters.Add(new CommonFileDialogFilter("Import files (*.shp, *.dxf)", Constants.ExtensionShp + ";" + Constants.ExtensionDxf));
             dlg.Filters.Add(new CommonFileDialogFilter("SHP file (*.shp)", Constants.ExtensionShp));
@@ -112,7 +114,7 @@ namespace Lanvemex.Components.UI.Services
             var filename = dlg.FileName;
             // The chosen folder is stored before the import runs, so the next dialog opens there
             // even if this import fails.
-            Lanvemex.DependencyInjectionFactory.GetInstance<IInterProcessData>().ShapeLib = Path.GetDirectoryName(filename); //store the new shape location
+            Lanvemex.DependencyInjectionFactory.GetInstance<IInterProcessData>().SetLastDirectory(Path.GetDirectoryName(filename)); //store the new shape location
 
             var extTarget = Path.GetExtension(filename);
             if (extTarget == null) return; //no file extension
@@ -130,34 +132,34 @@ namespace Lanvemex.Components.UI.Services
                 double w; double h;
                 // The dialog takes height before width, while the importer returns width before
                 // height, so the order of h and w here is deliberate.
-                importSHP.GetShapeSHPDimentionsMillimeters(filename, out w, out h);
+                importSHP.GetStitchDensityValues(filename, 10d, out w, out h);
 
                 //Import to request a stitchdensity if the shp is a fill
                 var importShpDialog = Lanvemex.DependencyInjectionFactory.GetInstance<IImportSHPShapeDialog>();
-                importShpDialog.InitializeWidthAndHeight(
+                importShpDialog.Init(
                     targetShapeData,
                     h, w);
-                importShpDialog.SetOwnerWindow(Application.Current.MainWindow);
+                importShpDialog.DoModal(Application.Current.MainWindow);
 
                 // The import runs only when the dialog is confirmed and a stitch density was
                 // chosen; otherwise res stays false and the error path below runs.
-                if (importShpDialog.ShowDialog() == true 
-                    && importShpDialog.StitchDensityKey != Key16.Null 
+                if (importShpDialog.ExitState == DialogExitState.Ok 
+                    && importShpDialog.SelectedStitchDensityKey != Key16.Empty 
                     )
                 {
                     var stitchDensityVM =
-                        targetShapeData.StitchDensityViewModels.FirstOrDefault(
-                            el => el.StitchDensityKey ==
-                                  importShpDialog.StitchDensityKey);
+                        targetShapeData.GradingDataViewModel.TableStitchDensityViewModel.Items.FirstOrDefault(
+                            el => el.Key ==
+                                  importShpDialog.SelectedStitchDensityKey);
 
                     //invalid but not null values
                     if (stitchDensityVM != null)
                     {
                         // Each import runs inside its own undo transaction, so one import can be
                         // undone as a single step.
-                        using (var transaction = TransactionServices.BeginUndoTransaction(TransactionId.ShapeService_ImportShape, true))
+                        using (var transaction = new TransactionUnit(TransactionId.ShapeService_ImportShape, true))
                         {
-                            res = importSHP.Import(ref targetShapeData, filename, stitchDensityVM.ToStitchDensityData());
+                            res = importSHP.ImportM1ShpShape(ref targetShapeData, filename, stitchDensityVM.DataItem);
                         }
                     }
                 }
@@ -167,9 +169,9 @@ namespace Lanvemex.Components.UI.Services
             else if (ext == Constants.ExtensionDxf)
             {
                 // Import a DXF region shape (contains multiple shapes)
-                using (var transaction = TransactionServices.BeginUndoTransaction(TransactionId.ShapeService_ImportShape2, true))
+                using (var transaction = new TransactionUnit(TransactionId.ShapeService_ImportShape2, true))
                 {
-                    res = Lanvemex.DependencyInjectionFactory.GetInstance<IImportDxf>().Import(
+                    res = Lanvemex.DependencyInjectionFactory.GetInstance<IImportDxf>().ImportDxfAama(
                     ref targetShapeData,
                         filename,
                         out e);
@@ -180,7 +182,7 @@ namespace Lanvemex.Components.UI.Services
             // own message with the error number.
             if (!res)
             {
-                var error = Lanvemex.SystemTools.InfrastructureServices.FileReport.Items.FirstOrDefault(el => el.ErrorNumber == D1007.DXFFileIsEmpty);
+                var error = FileReport.Errors.FirstOrDefault(el => el.ErrorNumber == D1007.DXFFileIsEmpty);
                 if (error != null)
                 {
                     var taskDialog = new TaskDialog();
@@ -201,7 +203,7 @@ namespace Lanvemex.Components.UI.Services
                 taskDialog2.Caption = GlobalizationHelper.GetTranslatedString(Lanvemex.Components.Properties.Text.msgbx_err_one_only);
                 taskDialog2.InstructionText = GlobalizationHelper.GetTranslatedString(Lanvemex.Components.Properties.Text.ShapeService_ImportShape3);
                 // The first FileReport entry takes precedence over the importer's message text.
-                taskDialog2.Text = Lanvemex.SystemTools.InfrastructureServices.FileReport.Items.Any() ? Lanvemex.SystemTools.InfrastructureServices.FileReport.Items.First().ToString() : errMsg;
+                taskDialog2.Text = FileReport.Errors.Any() ? FileReport.Errors.First().ToString() : errMsg;
                 TaskDialogResult result2 = taskDialog2.Show();
                 return;
             }

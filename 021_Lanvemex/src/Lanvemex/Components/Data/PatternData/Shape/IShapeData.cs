@@ -118,6 +118,11 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     IShapeSize CreateShapeSize(string name = null);
 
     /// <summary>
+    /// Adds a size of this name; where the shape holds one of that name already, returns that one.
+    /// </summary>
+    IShapeSize AddShapeSizeKey(string name);
+
+    /// <summary>
     /// Remove a ShapeSize with its single shapes that are not used by a pattern element anymore.
     /// </summary>
     bool RemoveShapeSizeWithUnsedShapes(IShapeSize size);

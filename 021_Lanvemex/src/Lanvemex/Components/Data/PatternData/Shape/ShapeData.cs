@@ -214,6 +214,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             return result;
         }
 
+        public IShapeSize AddShapeSizeKey(String name)
+        {
+            return (String.IsNullOrEmpty(name) ? null : ShapeSizes.FirstOrDefault(size => size.Name == name)) ?? CreateShapeSize(name);
+        }
+
         public IShapeSize CreateShapeSize(String name = null)
         {
             var result = new ShapeSize(this);
