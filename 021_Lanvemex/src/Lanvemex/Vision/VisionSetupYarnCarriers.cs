@@ -63,13 +63,13 @@ namespace Lanvemex.Vision
 
         private static void CalculateMappings(IPatternData target)
         {
-            ITableYc table = target.TableOf<ITableYc>(TableKind.Yc);
+            ITableYc table = target.Tables.TableOf<ITableYc>(TableKind.Yc);
             // The map is static and shared, so each load replaces every mapping left by the
             // previous pattern.
             Track2CarrierNameMapping.Clear();
 
             // Track runs up to and including NeedleBedSidesLength.
-            for (int track = 0; track <= target.Model.NeedleBedSidesLength; track++)
+            for (int track = 0; track <= target.MachineData.Attrib.TrackYcConfig.TrackCount; track++)
             {
                 ITableItemYc[] carriers = new ITableItemYc[4];
                 ITableItemYc[] guides = new ITableItemYc[4];

@@ -149,6 +149,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Whether the carrier runs with the right precision (a Ygnf configuration's shawl setting).
         /// </summary>
         bool PrecisionRight { get; }
+
+        /// <summary>
+        /// Whether the carrier is a system carrier, and whether it is a cast-off carrier (the
+        /// Vision setup import maps neither).
+        /// </summary>
+        bool IsSystemCarrier { get; }
+        bool IsCastOff { get; }
+
+        /// <summary>
+        /// The key the Vision setup import maps to this carrier's name: the carrier's key.
+        /// </summary>
+        Key16 VisionKey { get; }
     }
 
     /// <summary>
@@ -284,7 +296,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             BCS,
             SP,
             MP,
-            BC
+            BC,
+            // The Vision setup's carrier and guide positions (16 to 19, 20 to 23).
+            Carrier16 = 16, Carrier17, Carrier18, Carrier19,
+            Guide20, Guide21, Guide22, Guide23
         }
 
         /// <summary>
@@ -481,6 +496,5 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <summary>
         /// Gets or sets whether the carrier runs with the right precision.
         /// </summary>
-        bool PrecisionRight { get; set; }
-    }
+        bool PrecisionRight { get; set; }    }
 } // ns

@@ -165,6 +165,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal
             }
         }
 
+        public bool IsSystemCarrier { get; set; }
+
+        public bool IsCastOff { get; set; }
+
+        public Key16 VisionKey
+        {
+            get { return this.Key; }
+        }
+
         public bool IsFromSintralFunction
         {
             get

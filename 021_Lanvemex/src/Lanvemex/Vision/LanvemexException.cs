@@ -1,0 +1,15 @@
+using System;
+
+namespace Lanvemex
+{
+    /// <summary>
+    /// The product's general exception: the Vision setup import throws it for a carrier key of an
+    /// unknown side letter. The tree declares it nowhere; written from its thrower.
+    /// </summary>
+    public class LanvemexException : Exception
+    {
+        public LanvemexException()
+        {
+        }
+    }
+}
