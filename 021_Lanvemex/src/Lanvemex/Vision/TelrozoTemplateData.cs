@@ -10,8 +10,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.ExtensionMethods;
-using Lanvemex.UIControls;
-using Lanvemex.UIControls.Commands;
 using Lanvemex.Vision.Properties;
 
 #endregion
@@ -115,7 +113,7 @@ namespace Lanvemex.Vision
             // order; MC1 stays when none match.
             foreach (McTemplateType templateType in Enum.GetValues(typeof(McTemplateType)))
             {
-                if (templateType != McTemplateType.Unknown)
+                if (templateType != McTemplateType.unspecific)
                 {
                     if (Zstring.Contains(fileName, templateType.ToString()))
                     {

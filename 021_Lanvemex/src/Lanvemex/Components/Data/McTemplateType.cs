@@ -13,4 +13,8 @@ internal enum McTemplateType : byte
     type_r = 2,
     type_s = 3,
     type_t = 4,
+    /// <summary>
+    /// The template group's machine type when its file name names none (the Telrozo templates).
+    /// </summary>
+    MC1 = 5,
 }

@@ -1,0 +1,31 @@
+using System;
+
+namespace Lanvemex.Common
+{
+    /// <summary>
+    /// String helpers. The tree declares the class nowhere; written from the Telrozo template
+    /// names, which it searches beside plain ordinal <c>string.Contains</c> calls: its search
+    /// ignores case.
+    /// </summary>
+    internal static class Zstring
+    {
+        public static bool Contains(string text, string value)
+        {
+            return text.IndexOf(value, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+    }
+}
+
+namespace Lanvemex.Actions.OpenPattern
+{
+    /// <summary>
+    /// The open-pattern command's names: the text that marks a template's place in its group's
+    /// sequence in a template file name, which the template data strips. The tree declares
+    /// neither the command nor the text; written in the form of the other template name
+    /// prefixes.
+    /// </summary>
+    internal static class OpenPatternCommand
+    {
+        public const string TemplateGroupFileNameSequence = "Sequence=";
+    }
+}
