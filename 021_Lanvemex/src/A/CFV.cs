@@ -17,6 +17,12 @@ namespace A
     internal sealed partial class CFV : ISingleShapeBusiness
     {
         /// <summary>
+        /// The single shape that the running call works on: each entry (MoveGradingPoints, the
+        /// dependency collection, the shape update) sets it from its single shape argument.
+        /// </summary>
+        private ISingleShapeViewModel aud;
+
+        /// <summary>
         /// Mirrors the shape element's lines across a centre line, horizontally or, when isVertical
         /// is set, vertically. Positions are turned back by the rotation before the mirror step and
         /// forward by it afterwards, so the flip happens along the element's own axes rather than

@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: HWS.J(source, value) is source.Offset = value. Its call (CFV.cs)
+	/// passes an ITableItemControlDimensioningViewModel; no other member of that type fits every call's
+	/// argument and result types.
+	/// </summary>
+	internal static class HWS
+	{
+		public static void J(ITableItemControlDimensioningViewModel source, double value)
+		{
+			source.Offset = value;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: IBT.J(source) is source.BaseShapeElementViewModel. Its 2 calls
+	/// (CFV.5.cs, Lanvemex.Vision006747.cs) pass an ISingleShapeViewModel and take an
+	/// IShapeElementViewModel; no other member of that type fits every call's argument and result
+	/// types.
+	/// </summary>
+	internal static class IBT
+	{
+		public static IShapeElementViewModel J(ISingleShapeViewModel source)
+		{
+			return source.BaseShapeElementViewModel;
+		}
+	}
+}
