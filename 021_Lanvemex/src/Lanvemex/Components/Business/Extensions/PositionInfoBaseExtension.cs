@@ -27,7 +27,7 @@ namespace Lanvemex.Components.Business.Extensions
         {
             // Builds a new Position from the coordinates, so later assignments to Target leave
             // this copy as it was.
-            refPosition.TargetBefoteRasterization = new Position<double>(refPosition.Target.X, refPosition.Target.Y);
+            refPosition.TargetBefoteRasterization = new Position<double>(refPosition.TargetPositionInCm.X, refPosition.TargetPositionInCm.Y);
         }
 
         // Нужно откатить на исходное значение.
@@ -35,18 +35,18 @@ namespace Lanvemex.Components.Business.Extensions
         {
             // Writes the saved coordinates straight back, skipping the bound check, and leaves
             // every moved and fixed flag as it is.
-            refPosition.Target = new Position<double>(refPosition.TargetBefoteRasterization.X, refPosition.TargetBefoteRasterization.Y);
+            refPosition.TargetPositionInCm = new Position<double>(refPosition.TargetBefoteRasterization.X, refPosition.TargetBefoteRasterization.Y);
         }
 
         public static void InitBasePosition([NotNull] this ITableItemRefPositionInfoBase refPosition)
         {
-            refPosition.IsMovedX = false;
-            refPosition.IsFixedX = false;
-            refPosition.IsMovedY = false;
-            refPosition.IsFixedY = false;
+            refPosition.IsAbsolutePositionXMovedInternal = false;
+            refPosition.IsAbsolutePositionXFixedAllSizes = false;
+            refPosition.IsAbsolutePositionYMovedInternal = false;
+            refPosition.IsAbsolutePositionYFixedAllSizes = false;
             refPosition.InitialTarget = new Position<double>(0.0, 0.0);
             refPosition.TargetBefoteRasterization = new Position<double>(0.0, 0.0);
-            refPosition.Target = new Position<double>(0.0, 0.0);
+            refPosition.TargetPositionInCm = new Position<double>(0.0, 0.0);
             refPosition.PostPositionX = new Position<double>(0.0, 0.0);
             refPosition.SetHorizontalByRasterization = false;
             refPosition.SetVerticalByRasterization = false;
@@ -58,16 +58,16 @@ namespace Lanvemex.Components.Business.Extensions
             refLinePosition.VertHorizLine = false;
             // This end point sits exactly on the outer bounds used for targets.
             refLinePosition.LineEndPoint = new Position<int>(10000, 10000);
-            refLinePosition.LineErrorState = ShapeLineErrorState.NoError;
+            refLinePosition.ErrorState = ShapeLineErrorState.None;
         }
 
         public static void PreResetForUpdateCalculation([NotNull] this ITableItemRefPositionInfoBase refPosition)
         {
-            refPosition.IsFixedX = false;
-            refPosition.IsFixedY = false;
+            refPosition.IsAbsolutePositionXFixedAllSizes = false;
+            refPosition.IsAbsolutePositionYFixedAllSizes = false;
             // Records the current Target as the starting point of the new calculation. The moved
             // flags stay set until PostResetForUpdateCalculation clears them.
-            refPosition.InitialTarget = new Position<double>(refPosition.Target.X, refPosition.Target.Y);
+            refPosition.InitialTarget = new Position<double>(refPosition.TargetPositionInCm.X, refPosition.TargetPositionInCm.Y);
             refPosition.PostPositionX = new Position<double>(0.0, 0.0);
             refPosition.SetHorizontalByRasterization = false;
             refPosition.SetVerticalByRasterization = false;
@@ -75,90 +75,90 @@ namespace Lanvemex.Components.Business.Extensions
 
         public static void PostResetForUpdateCalculation([NotNull] this ITableItemRefPositionInfoBase refPosition)
         {
-            refPosition.IsMovedX = false;
-            refPosition.IsMovedY = false;
+            refPosition.IsAbsolutePositionXMovedInternal = false;
+            refPosition.IsAbsolutePositionYMovedInternal = false;
         }
 
         public static void SetAndMoveTargetX([NotNull] this ITableItemRefPositionInfoBase refPosition, double val, bool fix = false, bool moved = false)
         {
             // When the value is unchanged, nothing here touches IsMovedX, so an earlier move stays
             // recorded.
-            if (refPosition.Target.X != val)
+            if (refPosition.TargetPositionInCm.X != val)
             {
                 // An out-of-range value leaves Target as it is, yet IsMovedX is still cleared
                 // below.
                 if (val > XLeftMargin && val < XRightMargin)
                 {
-                    refPosition.Target = new Position<double>(val, refPosition.Target.Y);
+                    refPosition.TargetPositionInCm = new Position<double>(val, refPosition.TargetPositionInCm.Y);
                 }
-                refPosition.IsMovedX = false;
+                refPosition.IsAbsolutePositionXMovedInternal = false;
             }
             // The moved and fixed arguments can only raise their flags. Passing false never clears
             // a flag set earlier.
             if (moved)
             {
-                refPosition.IsMovedX = true;
+                refPosition.IsAbsolutePositionXMovedInternal = true;
             }
             if (fix)
             {
-                refPosition.IsFixedX = true;
+                refPosition.IsAbsolutePositionXFixedAllSizes = true;
             }
         }
 
         public static void SetAndMoveTargetY([NotNull] this ITableItemRefPositionInfoBase refPosition, double val, bool fix = false, bool moved = false)
         {
-            if (refPosition.Target.Y != val)
+            if (refPosition.TargetPositionInCm.Y != val)
             {
                 if (val > YBottomMargin && val < YTopMargin)
                 {
-                    refPosition.Target = new Position<double>(refPosition.Target.X, val);
+                    refPosition.TargetPositionInCm = new Position<double>(refPosition.TargetPositionInCm.X, val);
                 }
-                refPosition.IsMovedY = false;
+                refPosition.IsAbsolutePositionYMovedInternal = false;
             }
             if (moved)
             {
-                refPosition.IsMovedY = true;
+                refPosition.IsAbsolutePositionYMovedInternal = true;
             }
             if (fix)
             {
-                refPosition.IsFixedY = true;
+                refPosition.IsAbsolutePositionYFixedAllSizes = true;
             }
         }
 
         public static void SetAndMoveTargetPoint([NotNull] this ITableItemRefPositionInfoBase refPosition, Position<double> val, bool fix = false, bool moved = false)
         {
             // X is handled in full before Y, so the Y step builds its Target from the X just set.
-            if (refPosition.Target.X != val.X)
+            if (refPosition.TargetPositionInCm.X != val.X)
             {
                 if (val.X > XLeftMargin && val.X < XRightMargin)
                 {
-                    refPosition.Target = new Position<double>(val.X, refPosition.Target.Y);
+                    refPosition.TargetPositionInCm = new Position<double>(val.X, refPosition.TargetPositionInCm.Y);
                 }
-                refPosition.IsMovedX = false;
+                refPosition.IsAbsolutePositionXMovedInternal = false;
             }
             if (moved)
             {
-                refPosition.IsMovedX = true;
+                refPosition.IsAbsolutePositionXMovedInternal = true;
             }
             if (fix)
             {
-                refPosition.IsFixedX = true;
+                refPosition.IsAbsolutePositionXFixedAllSizes = true;
             }
-            if (refPosition.Target.Y != val.Y)
+            if (refPosition.TargetPositionInCm.Y != val.Y)
             {
                 if (val.Y > YBottomMargin && val.Y < YTopMargin)
                 {
-                    refPosition.Target = new Position<double>(refPosition.Target.X, val.Y);
+                    refPosition.TargetPositionInCm = new Position<double>(refPosition.TargetPositionInCm.X, val.Y);
                 }
-                refPosition.IsMovedY = false;
+                refPosition.IsAbsolutePositionYMovedInternal = false;
             }
             if (moved)
             {
-                refPosition.IsMovedY = true;
+                refPosition.IsAbsolutePositionYMovedInternal = true;
             }
             if (fix)
             {
-                refPosition.IsFixedY = true;
+                refPosition.IsAbsolutePositionYFixedAllSizes = true;
             }
         }
 
@@ -167,7 +167,7 @@ namespace Lanvemex.Components.Business.Extensions
             // Bound check only. The moved and fixed flags are not touched.
             if (val > XLeftMargin && val < XRightMargin)
             {
-                refPosition.Target = new Position<double>(val, refPosition.Target.Y);
+                refPosition.TargetPositionInCm = new Position<double>(val, refPosition.TargetPositionInCm.Y);
             }
         }
 
@@ -175,7 +175,7 @@ namespace Lanvemex.Components.Business.Extensions
         {
             if (val > YBottomMargin && val < YTopMargin)
             {
-                refPosition.Target = new Position<double>(refPosition.Target.X, val);
+                refPosition.TargetPositionInCm = new Position<double>(refPosition.TargetPositionInCm.X, val);
             }
         }
 
@@ -185,7 +185,7 @@ namespace Lanvemex.Components.Business.Extensions
             {
                 // Target and InitialTarget change together, or neither changes when the value is
                 // out of range.
-                refPosition.Target = new Position<double>(val, refPosition.Target.Y);
+                refPosition.TargetPositionInCm = new Position<double>(val, refPosition.TargetPositionInCm.Y);
                 refPosition.InitialTarget = new Position<double>(val, refPosition.InitialTarget.Y);
             }
         }
@@ -194,7 +194,7 @@ namespace Lanvemex.Components.Business.Extensions
         {
             if (val > YBottomMargin && val < YTopMargin)
             {
-                refPosition.Target = new Position<double>(refPosition.Target.X, val);
+                refPosition.TargetPositionInCm = new Position<double>(refPosition.TargetPositionInCm.X, val);
                 refPosition.InitialTarget = new Position<double>(refPosition.InitialTarget.X, val);
             }
         }
@@ -230,20 +230,20 @@ namespace Lanvemex.Components.Business.Extensions
         {
             if (rotationAngle == 0)
             {
-                return positionRight.Target.X - refPosition.Target.X;
+                return positionRight.TargetPositionInCm.X - refPosition.TargetPositionInCm.X;
             }
             // With zero rotation the result is a signed difference. With any other angle the
             // helper returns its magnitude.
-            return GetRotatedPointsHorizDistanceHelper(refPosition.Target, positionRight.Target, rotationAngle);
+            return GetRotatedPointsHorizDistanceHelper(refPosition.TargetPositionInCm, positionRight.TargetPositionInCm, rotationAngle);
         }
 
         public static double GetVerticalDistance([NotNull] this ITableItemRefPositionInfoBase refPosition, [NotNull] ITableItemRefPositionInfoBase positionTop, int rotationAngle)
         {
             if (rotationAngle == 0)
             {
-                return positionTop.Target.Y - refPosition.Target.Y;
+                return positionTop.TargetPositionInCm.Y - refPosition.TargetPositionInCm.Y;
             }
-            return GetRotatedPointsVertDistanceHelper(refPosition.Target, positionTop.Target, rotationAngle);
+            return GetRotatedPointsVertDistanceHelper(refPosition.TargetPositionInCm, positionTop.TargetPositionInCm, rotationAngle);
         }
 
         private static double GetRotatedPointsHorizDistanceHelper(Position<double> firstPoint, Position<double> secondPoint, int rotationAngle)
@@ -273,7 +273,7 @@ namespace Lanvemex.Components.Business.Extensions
         public static void SetHorizontalTargetPosAgainstVerticalAxis(this ITableItemRefPositionInfoBase refPosition, double distance, int rotationAngle, bool fix = false, bool setFixMoved = false)
         {
             // For example, at 90 degrees a target of (0,5) with distance 3 becomes (0,3).
-            Position<double> posPointUnrot = GetUnrotatedPoint(refPosition.Target, rotationAngle, distance);
+            Position<double> posPointUnrot = GetUnrotatedPoint(refPosition.TargetPositionInCm, rotationAngle, distance);
             // Only the X step receives fix and setFixMoved. The Y step below uses the defaults, so
             // it can clear IsMovedY but never raise a flag.
             refPosition.SetAndMoveTargetX(posPointUnrot.X, fix, setFixMoved);
@@ -286,7 +286,7 @@ namespace Lanvemex.Components.Business.Extensions
 
         public static void SetHorizontalTargetPosAgainstVerticalAxisWithoutMovedFlag(this ITableItemRefPositionInfoBase refPosition, double distance, int rotationAngle)
         {
-            Position<double> posPointUnrot = GetUnrotatedPoint(refPosition.Target, rotationAngle, distance);
+            Position<double> posPointUnrot = GetUnrotatedPoint(refPosition.TargetPositionInCm, rotationAngle, distance);
             // The same placement as SetHorizontalTargetPosAgainstVerticalAxis, but no moved or
             // fixed flag changes.
             refPosition.SetTargetWithoutMovedFlagX(posPointUnrot.X);
@@ -300,7 +300,7 @@ namespace Lanvemex.Components.Business.Extensions
         public static void SetVerticalTargetPosAgainstHorizontalAxis(this ITableItemRefPositionInfoBase refPosition, double distance, int rotationAngle, bool fix = false, bool setFixMoved = false)
         {
             // Y is set first here, with the flags. The other coordinate follows without them.
-            Position<double> posPointUnrot = GetUnrotatedPoint2(new Position<double>(refPosition.Target.X, refPosition.Target.Y), rotationAngle, distance);
+            Position<double> posPointUnrot = GetUnrotatedPoint2(new Position<double>(refPosition.TargetPositionInCm.X, refPosition.TargetPositionInCm.Y), rotationAngle, distance);
             refPosition.SetAndMoveTargetY(posPointUnrot.Y, fix, setFixMoved);
             // Нужно повернуть и вторую коорд.
             if (rotationAngle != 0)
@@ -311,7 +311,7 @@ namespace Lanvemex.Components.Business.Extensions
 
         public static void SetVerticalTargetPosAgainstHorizontalAxisWithoutMovedFlag(this ITableItemRefPositionInfoBase refPosition, double distance, int rotationAngle)
         {
-            Position<double> posPointUnrot = GetUnrotatedPoint2(new Position<double>(refPosition.Target.X, refPosition.Target.Y), rotationAngle, distance);
+            Position<double> posPointUnrot = GetUnrotatedPoint2(new Position<double>(refPosition.TargetPositionInCm.X, refPosition.TargetPositionInCm.Y), rotationAngle, distance);
             refPosition.SetTargetWithoutMovedFlagY(posPointUnrot.Y);
             // Нужно повернуть и вторую коорд.
             if (rotationAngle != 0)

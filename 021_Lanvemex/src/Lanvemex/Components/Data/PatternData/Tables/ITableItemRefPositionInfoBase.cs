@@ -72,6 +72,22 @@ public interface ITableItemRefPositionInfoBase : ITableItemRefBase, ILanvemexClo
     /// </summary>
     Position<double> GroupPositionInPercentage { get; set; }
 
+    /// <summary>
+    /// The rasterization and update-calculation state that the position extensions keep
+    /// (Business/Extensions/PositionInfoBaseExtension): the target as the calculation began, the
+    /// target saved before a rasterization, the position after it on X, and whether the
+    /// rasterization set the position on each axis.
+    /// </summary>
+    Position<double> InitialTarget { get; set; }
+
+    Position<double> TargetBefoteRasterization { get; set; }
+
+    Position<double> PostPositionX { get; set; }
+
+    bool SetHorizontalByRasterization { get; set; }
+
+    bool SetVerticalByRasterization { get; set; }
+
     void AddKnittingRangePlacementData([NotNull]IKnittingRangePlacementData knittingRangePlacementData);
     /// <summary>
     /// Adds several placements in one call; the array itself must not be null.

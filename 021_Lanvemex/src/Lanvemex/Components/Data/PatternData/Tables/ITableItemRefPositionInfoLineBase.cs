@@ -39,6 +39,16 @@ public interface ITableItemRefPositionInfoLineBase : ITableItemRefPositionInfoBa
 
     Position<int> TargetPositionInStitches { get; set; }
 
+    /// <summary>
+    /// The line's start and end points in stitches and whether it runs vertically or
+    /// horizontally, as the position extensions initialise them (InitLinePosition).
+    /// </summary>
+    Position<int> StartPoint { get; set; }
+
+    Position<int> LineEndPoint { get; set; }
+
+    bool VertHorizLine { get; set; }
+
     #endregion
     #pragma warning restore 1591
 }

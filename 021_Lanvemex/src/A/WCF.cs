@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: WCF.J(groupings, grouping) is groupings.Add(grouping): CFV.8.cs
+	/// calls it where HCF (Contains) finds the grouping missing, so each grouping is reset once.
+	/// </summary>
+	internal static class WCF
+	{
+		public static void J(List<ITableItemGradingPointGroupingViewModel> groupings, ITableItemGradingPointGroupingViewModel grouping)
+		{
+			groupings.Add(grouping);
+		}
+	}
+}
