@@ -1,0 +1,19 @@
+using Lanvemex.Components.Business.Extensions;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: ANS.J(item, rotationAngle, fix, moved) is
+	/// item.SetOnVerticalAxis(rotationAngle, fix, moved): CFV.11.cs puts a centre-edge line
+	/// (FabricEdgeType.Center) on it, and CFV.8.cs calls it for a dependency's second direction where
+	/// VNS serves the first (the dependency orientations run horizontal axis, vertical axis, both).
+	/// </summary>
+	internal static class ANS
+	{
+		public static void J(ITableItemRefPositionInfoBase item, int rotationAngle, bool fix, bool moved)
+		{
+			item.SetOnVerticalAxis(rotationAngle, fix, moved);
+		}
+	}
+}
