@@ -89,7 +89,7 @@ namespace Lanvemex.Components.UI.Dialogs
         /// <summary>
         /// The selected knitting technology for KW.
         /// </summary>
-        private KnittingTechnology selectedKnittingTechnologyForKw = KnittingTechnology.N1x1;
+        private KnittingTechnology selectedKnittingTechnologyForKw = KnittingTechnology.OneXOne;
 
         #endregion
 
@@ -128,7 +128,7 @@ namespace Lanvemex.Components.UI.Dialogs
                 // Load is filled.
                 DependencyInjectionFactory.GetInstance<ITemplateManager>()!.LoadSpezificTemplate(
                     this.knittingElementData!.Tables,
-                    TableKind.KETables);
+                    TableKind.Color);
 
                 this.IsLocal = isLocal;
 
@@ -136,7 +136,7 @@ namespace Lanvemex.Components.UI.Dialogs
                 if (this.IsLocal == false)
                 {
                     DependencyInjectionFactory.GetInstance<IGlobalStatus>()!.TopLevelDataPresenter =
-                        this.knittingElementData;
+                        (ITopLevelDataPresenter)this.knittingElementData;
                 }
 
                 // The fill selector is limited to the filling-element folder.
@@ -195,7 +195,7 @@ namespace Lanvemex.Components.UI.Dialogs
                         Key16 key =
                             Key16.Empty.CreateColorKey(colorIndex, 0);
                         ITableItemColor? pixmap =
-                            this.knittingElementData.Tables.TableOf<ITableColor>(TableKind.KETables)!.Get(key);
+                            this.knittingElementData.Tables.TableOf<ITableColor>(TableKind.Color)!.Get(key);
                         if (pixmap != null)
                         {
                             patches.Add(pixmap);
@@ -220,7 +220,7 @@ namespace Lanvemex.Components.UI.Dialogs
         /// Gets the information-icon image.
         /// </summary>
         public ImageSource DialogImage =>
-            ImageLibrary.LoadVectorGraphic("KnittingElementBlue16").CreateBitmap();
+            ImageLibrary.LoadVectorGraphic("KnittingElementBlue16").CreateBitmap(16, 16);
 
         /// <summary>
         /// Gets or sets the height of the element.
@@ -292,7 +292,7 @@ namespace Lanvemex.Components.UI.Dialogs
         /// </summary>
         public bool IsFullyFashion1x1
         {
-            get => this.selectedKnittingTechnologyForFf == KnittingTechnology.N1x1
+            get => this.selectedKnittingTechnologyForFf == KnittingTechnology.OneXOne
                    && this.selectedFabricType == FabricType.FullyFashion;
             set
             {
@@ -300,7 +300,7 @@ namespace Lanvemex.Components.UI.Dialogs
                 // their own true setters.
                 if (value)
                 {
-                    this.selectedKnittingTechnologyForFf = KnittingTechnology.N1x1;
+                    this.selectedKnittingTechnologyForFf = KnittingTechnology.OneXOne;
                     this.selectedFabricType = FabricType.FullyFashion;
 
                     this.OnPropertyChanged(() => this.IsFullyFashion);
@@ -316,13 +316,13 @@ namespace Lanvemex.Components.UI.Dialogs
         /// </summary>
         public bool IsFullyFashionAllNeedles
         {
-            get => this.selectedKnittingTechnologyForFf == KnittingTechnology.Standard
+            get => this.selectedKnittingTechnologyForFf == KnittingTechnology.AllNeedles
                    && this.selectedFabricType == FabricType.FullyFashion;
             set
             {
                 if (value)
                 {
-                    this.selectedKnittingTechnologyForFf = KnittingTechnology.Standard;
+                    this.selectedKnittingTechnologyForFf = KnittingTechnology.AllNeedles;
                     this.selectedFabricType = FabricType.FullyFashion;
 
                     this.OnPropertyChanged(() => this.IsFullyFashion);
@@ -358,13 +358,13 @@ namespace Lanvemex.Components.UI.Dialogs
         /// </summary>
         public bool IsKw1x1
         {
-            get => this.selectedKnittingTechnologyForKw == KnittingTechnology.N1x1
+            get => this.selectedKnittingTechnologyForKw == KnittingTechnology.OneXOne
                    && this.selectedFabricType == FabricType.Kw;
             set
             {
                 if (value)
                 {
-                    this.selectedKnittingTechnologyForKw = KnittingTechnology.N1x1;
+                    this.selectedKnittingTechnologyForKw = KnittingTechnology.OneXOne;
                     this.selectedFabricType = FabricType.Kw;
 
                     this.OnPropertyChanged(() => this.IsFullyFashion);
@@ -380,13 +380,13 @@ namespace Lanvemex.Components.UI.Dialogs
         /// </summary>
         public bool IsKwAllNeedles
         {
-            get => this.selectedKnittingTechnologyForKw == KnittingTechnology.Standard
+            get => this.selectedKnittingTechnologyForKw == KnittingTechnology.AllNeedles
                    && this.selectedFabricType == FabricType.Kw;
             set
             {
                 if (value)
                 {
-                    this.selectedKnittingTechnologyForKw = KnittingTechnology.Standard;
+                    this.selectedKnittingTechnologyForKw = KnittingTechnology.AllNeedles;
                     this.selectedFabricType = FabricType.Kw;
 
                     this.OnPropertyChanged(() => this.IsFullyFashion);
@@ -573,12 +573,12 @@ namespace Lanvemex.Components.UI.Dialogs
             // Both 1x1 radio states map to N1x1 and every other state maps to Standard, so only
             // the technology of the active fabric type counts.
             KnittingTechnology technology = this.IsFullyFashion1x1 || this.IsKw1x1
-                ? KnittingTechnology.N1x1
-                : KnittingTechnology.Standard;
+                ? KnittingTechnology.OneXOne
+                : KnittingTechnology.AllNeedles;
 
             // In 1x1 the element gets two needles per entered width unit, so a width of 100
             // becomes 200 needles; Standard uses the width as entered.
-            int nrOfNeedles = technology == KnittingTechnology.Standard
+            int nrOfNeedles = technology == KnittingTechnology.AllNeedles
                 ? this.ElementWidth
                 : this.ElementWidth * 2;
 
@@ -606,7 +606,7 @@ namespace Lanvemex.Components.UI.Dialogs
                  .DefaultColorIndexFrontValue;
 
             // The chosen default color is marked used in the element's color table.
-            this.knittingElementData.Tables.TableOf<ITableColor>(TableKind.KETables)!.SetUsed(
+            this.knittingElementData.Tables.TableOf<ITableColor>(TableKind.Color)!.SetUsed(
                 this.allColorTypesColorSelectionController.SelectedColor.Key,
                 true);
 
@@ -622,11 +622,11 @@ namespace Lanvemex.Components.UI.Dialogs
             // Design symbols are determined only when a needle-action fill was applied to a
             // Design-type element.
             if (fillKe is IFatNeedleAction &&
-                this.KnittingElementType == KnittingElementTypes.Design)
+                this.KnittingElementType == KnittingElementTypes.DrawingModule)
             {
                 IDetermineDesignSymbols ds = DependencyInjectionFactory.GetInstance<IDetermineDesignSymbols>()!;
                 ds.KnittingElement = ((IRegionizedKnittingElementData)this.knittingElementData!).StateData.Presenter;
-                ds.Determine();
+                ds.Determine(false);
             }
 
             return true;
@@ -640,7 +640,7 @@ namespace Lanvemex.Components.UI.Dialogs
             _ = DependencyInjectionFactory.GetInstance<IHelpSystem>()
                                           ?? throw StandardExceptions.ContractFailure<IHelpSystem>();
 
-            _ = ProcessStarter
+            ProcessStarter
                 .StartBrowser(HelpUriBuilder.ToTopic(this.GetHelpTopic().TopicId));
         }
 
@@ -692,26 +692,26 @@ namespace Lanvemex.Components.UI.Dialogs
                                                         .ToList())
                             {
                                 INeedleDataNeedleActionFrontRw nfaNda = row
-                                    .GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront)!
+                                    .GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront)!
                                     .GetWriteable()!;
                                 INeedleDataNeedleActionRearRw nraNda = row
-                                    .GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear)!
+                                    .GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear)!
                                     .GetWriteable()!;
 
                                 // Even needles take the selected front and rear actions and odd
-                                // needles get Loop on both beds, so the pattern alternates across
+                                // needles get Stitch on both beds, so the pattern alternates across
                                 // the row. The step of 2 writes index i + 1 on every pass.
                                 for (int i = 0; i < nfaNda!.Length; i += 2)
                                 {
                                     nfaNda[i] = fatSelectedNa.FrontNeedleAction;
                                     nraNda[i] = fatSelectedNa.RearNeedleAction;
-                                    nfaNda[i + 1] = nraNda[i + 1] = NeedleActionId.Loop;
+                                    nfaNda[i + 1] = nraNda[i + 1] = NeedleActionId.Stitch;
                                 }
 
                                 // The writeable copies are set back on the row so the changed
                                 // actions are stored.
-                                row.Set(NeedleDataKind.NeedleActionFront, nfaNda);
-                                row.Set(NeedleDataKind.NeedleActionRear, nraNda);
+                                row.Set(NeedleDataKind.NeedleActionsFront, nfaNda);
+                                row.Set(NeedleDataKind.NeedleActionsRear, nraNda);
                             }
                         }
                     }
@@ -735,7 +735,7 @@ namespace Lanvemex.Components.UI.Dialogs
                     // the right side when mirrored and on the left otherwise.
                     if (keyOrId.Value.KnittingTechnology.HasValue)
                     {
-                        if (keyOrId.Value.KnittingTechnology == KnittingTechnology.N1x1)
+                        if (keyOrId.Value.KnittingTechnology == KnittingTechnology.OneXOne)
                         {
                             destRegion = KnittingElementRegions.RegionId1x1L1Left;
                             if (keyOrId.Value.MirrorKind == MirrorKind.Mirrored)
@@ -782,7 +782,7 @@ namespace Lanvemex.Components.UI.Dialogs
                             info,
                             (int)Math.Ceiling(
                                 (double)this.ElementWidth / keSource.StateData.NrOfNeedles),
-                            KeStateDataKinds.DesignElement);
+                            NeedleDataKind.NeedleActionsFront | NeedleDataKind.NeedleActionsRear | NeedleDataKind.ColorIndexesFront | NeedleDataKind.ColorIndexesRear);
                     }
 
                     // The source region is flagged as used once it has been inserted.
@@ -845,7 +845,7 @@ namespace Lanvemex.Components.UI.Dialogs
                     case "YarnColorItem":
                         var colorIndex = Key16.Parse(itm[1]);
                         var colorTable = this.knittingElementData!.Tables.TableOf<ITableColor>
-                            (TableKind.KETables);
+                            (TableKind.Color);
                         // An empty key leaves the current selection in place, and the default
                         // color below applies.
                         if (colorIndex.Equals(Key16.Empty) == false)

@@ -123,7 +123,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
       public BitmapSource DialogImage
       {
-         get { return ImageLibrary.LoadVectorGraphic("PatternRed16").CreateBitmap(); }
+         get { return ImageLibrary.LoadVectorGraphic("PatternRed16").CreateBitmap(16, 16); }
       }
 
       public DrawingBrush FfImage
@@ -240,7 +240,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
       public BitmapSource KeDropImage
       {
-         get { return ImageLibrary.LoadVectorGraphic("KnittingElementDrop16").CreateBitmap(); }
+         get { return ImageLibrary.LoadVectorGraphic("KnittingElementDrop16").CreateBitmap(16, 16); }
       }
 
       public DrawingBrush KwImage
@@ -267,7 +267,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
       public BitmapSource McSelectImage
       {
-         get { return ImageLibrary.LoadVectorGraphic("SelectMachine16").CreateBitmap(); }
+         get { return ImageLibrary.LoadVectorGraphic("SelectMachine16").CreateBitmap(16, 16); }
       }
 
       public IPatternData PatternData
@@ -390,7 +390,7 @@ namespace Lanvemex.Components.UI.Dialogs
             // Color and yarn carrier tables depend on the machine, so they are reloaded and the
             // start control gets the new comb and clamp setup.
             templateManager.LoadSpezificTemplate(PatternData.Tables, TableKind.Color);
-            templateManager.LoadSpezificTemplate(PatternData.Tables, TableKind.YarnCarrierDevices);
+            templateManager.LoadSpezificTemplate(PatternData.Tables, TableKind.Yc);
             startConfigControl.SetMachineConfiguration(patternData.MachineData.Attrib.Clamp.UsedConfig, patternData.MachineData.Attrib.Comb.TypeId);
             OnPropertyChanged(() => MachineDataFullName);
             IsFullyFashionFocused = true;
@@ -528,7 +528,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
          combAndClampData.UsePickupAfterPressOff = startConfigControl.DirectValues.UsePickupAfterPressOff;
 
-         patternData.Configuration.UsedCombThreadType = startConfigControl.DirectValues.IsCombThreadModule ? CombThreadType.CombThreadModuleYarn : CombThreadType.RollProt;
+         patternData.Configuration.UsedCombThreadType = startConfigControl.DirectValues.IsCombThreadModule ? CombThreadType.Module : CombThreadType.FourThread;
          combAndClampData.IsCombthreadModule = startConfigControl.DirectValues.IsCombThreadModule;
 
          if (!startConfigControl.DirectValues.IsCombThreadModule)
@@ -549,7 +549,7 @@ namespace Lanvemex.Components.UI.Dialogs
          // the pattern is complete.
          PatternData.DesignStateData.IsUndoAbility = false;
 
-         ConfigurationDependency.UpdateYcTableForYgnf(configuration, patternData.Tables.TableOf<ITableYc>(TableKind.YarnCarrierDevices));
+         ConfigurationDependency.UpdateYcTableForYgnf(configuration, patternData.Tables.TableOf<ITableYc>(TableKind.Yc));
       }
 
       private void CreatePatternInsertFillingKnittingElement([CanBeNull] IFatElementBase fillingFatElement)
@@ -571,7 +571,7 @@ namespace Lanvemex.Components.UI.Dialogs
                leftRegionId = fillElementId.Value.KnittingTechnology == KnittingTechnology.OneXOne
                                  ? KnittingElementRegions.RegionId1x1L1Left
                                  : KnittingElementRegions.RegionIdStandardLeft;
-               if (fillElementId.Value.MirrorKind == MirrorKind.HorizontalMirrored)
+               if (fillElementId.Value.MirrorKind == MirrorKind.Mirrored)
                {
                   leftRegionId = fillElementId.Value.KnittingTechnology == KnittingTechnology.OneXOne
                                     ? KnittingElementRegions.RegionId1x1L1Right
@@ -605,7 +605,7 @@ namespace Lanvemex.Components.UI.Dialogs
             for (var y = 0; y < patternHeight; y += regionized.StateData.NrOfDesignRows)
             {
                struc.XYTo = new Position<int>(x, y);
-               insert.InsertTo(struc, (int)Math.Ceiling((double)PatternWidth / regionized.StateData.NrOfNeedles), NeedleDataKind.FrontAndRear);
+               insert.InsertTo(struc, (int)Math.Ceiling((double)PatternWidth / regionized.StateData.NrOfNeedles), NeedleDataKind.NeedleActionsFront | NeedleDataKind.NeedleActionsRear | NeedleDataKind.ColorIndexesFront | NeedleDataKind.ColorIndexesRear);
             }
 
             regionized.MetaData.IsUsed = true;
@@ -662,7 +662,7 @@ namespace Lanvemex.Components.UI.Dialogs
                replaceStart.StateData = PatternData.DesignStateData;
                replaceStart.StartKeyOrId = startConfigControl.DirectValues.PickupAfterPressOffKnittingElement;
                replaceStart.InsertKeys = new List<Key16>();
-               replaceStart.Kind = StartKind.PickUp;
+               replaceStart.Kind = StartKind.PickingUp;
                // Inserts across the first row's first inside-shape span. First() throws if that
                // row has no span.
                var span = PatternData.DesignStateData.Rows.First().GetInsideShapeSpans(false).First();
@@ -776,7 +776,7 @@ namespace Lanvemex.Components.UI.Dialogs
             replaceStart.DoublingKeId = startConfigControl.StartDataRef.InverseDoublingElementKeyOrId;
          }
 
-         Span<int> span = PatternData.DesignStateData.Rows.First().GetInsideShapeSpans(false).First();
+         Lanvemex.Components.Data.Span<int> span = PatternData.DesignStateData.Rows.First().GetInsideShapeSpans(false).First();
          replaceStart.FromPos = span.Start;
          replaceStart.Length = span.Count;
          replaceStart.InsertStart();
@@ -786,7 +786,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
       private bool ValidateMachineData()
       {
-         MachineId machineId = patternData.MachineData.Attrib.BaseData.DalranixMcId;
+         int machineId = patternData.MachineData.Attrib.BaseData.DalranixMcId;
          // A machine id of 0 or an empty type name counts as no machine selected.
          if (machineId == 0 || string.IsNullOrEmpty(patternData.MachineData.Attrib.BaseData.TypeName))
          {
@@ -1259,19 +1259,20 @@ namespace Lanvemex.Components.UI.Dialogs
                   System.Diagnostics.Trace.TraceError(builder.ToString());
                   // A failed load falls back to the default machine after the errors are traced,
                   // so the dialog always opens with some machine.
-                  machineData.Init(MachineId.St8B, 8, 8);
+                  // The default machine, as the shape-to-pattern dialog sets it.
+                  machineData.Init(174, 8, 8, SetupType.Setup2, false, 0, true);
                }
             }
             else
             {
-               machineData.Init(MachineId.St8B, 8, 8);
+               machineData.Init(174, 8, 8, SetupType.Setup2, false, 0, true);
             }
 
             OnPropertyChanged(() => MachineDataFullName);
          }
          else
          {
-            machineData.Init(MachineId.St8B, 8, 8);
+            machineData.Init(174, 8, 8, SetupType.Setup2, false, 0, true);
          }
       }
 

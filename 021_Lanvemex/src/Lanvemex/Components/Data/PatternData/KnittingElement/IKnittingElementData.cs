@@ -47,6 +47,11 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
     void InvalidateLastID();
 
     /// <summary>
+    /// Marks a standalone element unmodified (as Vision KnittingElementData does it).
+    /// </summary>
+    void ResetModify();
+
+    /// <summary>
     ///   Makes a duplication of this instance saving all data and giving this new instance a random color.
     /// </summary>
     /// <returns>Duplicated instance of <see cref="IKnittingElementData" />.</returns>

@@ -166,7 +166,10 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         YarnCarrierPathLeftSide,
         YarnCarrierPathRightSide,
         YarnCarrierPathBorderCorrectingLeft,
-        YarnCarrierPathBorderCorrectingRight
+        YarnCarrierPathBorderCorrectingRight,
+        // The standard sub type and the new set colour element that the new knitting element dialog offers (added at the end).
+        Standard,
+        NewSetColor
     }
 
     public enum KnittingElementsCollectionChangeType

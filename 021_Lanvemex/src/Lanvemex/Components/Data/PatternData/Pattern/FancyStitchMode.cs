@@ -11,4 +11,7 @@ public enum FancyStitchMode
     BehindBasicColor,
 
     NotDistinguish,
+
+    // Recolouring by filling, which the new pattern dialog sets on a new pattern (added at the end).
+    ByFilling,
 }
