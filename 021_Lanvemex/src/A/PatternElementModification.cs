@@ -11,12 +11,12 @@ namespace A
     /// Implements an element of a job's modification history list.
     /// </summary>
     [global::System.Diagnostics.DebuggerDisplayAttribute( "PatternElementModification: {Processor}, {Timestamp}: {Modification}" )]
-    sealed class PatternElementModification : Lanvemex.Vision.Data.PatternData.MetaData, IPatternElementModificationHistoryItem
+    sealed class PatternElementModificationHistoryItem : Lanvemex.Vision.Data.PatternData.MetaData, IPatternElementModificationHistoryItem
     {
         /// <summary>
-        /// Initializes a new instance of the <see cref="PatternElementModification"/> class.
+        /// Initializes a new instance of the <see cref="PatternElementModificationHistoryItem"/> class.
         /// </summary>
-        public PatternElementModification()
+        public PatternElementModificationHistoryItem()
             : base()
         {
         }
@@ -27,9 +27,9 @@ namespace A
         /// <returns>The replica.</returns>
         public IPatternElementModificationHistoryItem LanvemexClone()
         {
-            var result = new PatternElementModification();
-            // The clone starts as an empty instance and DeepClone fills it from this one.
-            this.DeepClone( result );
+            var result = new PatternElementModificationHistoryItem();
+            // The clone starts as an empty instance and CopyMetaDataTo fills it from this one.
+            this.CopyMetaDataTo( result );
             return result;
         }
         #region -----Members-----
@@ -41,9 +41,9 @@ namespace A
                 // Each getter returns a fixed default when the property was never set, so callers
                 // never see a missing value; HasProperty distinguishes unset from a value equal to
                 // that default.
-                if( this.HasProperty( PropertyName.Processor ) )
+                if( this.HasMetaData( PropertyName.Processor ) )
                 {
-                    return this.GetValue<string>( PropertyName.Processor );
+                    return this.GetMetaData<string>( PropertyName.Processor );
                 }
 
                 return string.Empty;
@@ -51,7 +51,7 @@ namespace A
 
             set
             {
-                this.SetValue<string>( PropertyName.Processor, value, true, ComponentData.UnknownText );
+                this.SetMetaData<string>( PropertyName.Processor, value, true );
             }
         }
 
@@ -62,9 +62,9 @@ namespace A
         {
             get
             {
-                if( this.HasProperty( PropertyName.Timestamp ) )
+                if( this.HasMetaData( PropertyName.Timestamp ) )
                 {
-                    return this.GetValue<DateTime>( PropertyName.Timestamp );
+                    return this.GetMetaData<DateTime>( PropertyName.Timestamp );
                 }
 
                 return System.DateTime.MinValue;
@@ -74,7 +74,7 @@ namespace A
             {
                 // The last argument is the text used when the value is unknown; for the timestamp
                 // it depends on the current culture.
-                this.SetValue<DateTime>( PropertyName.Timestamp, value, true, DateTime.MinValue.ToString( CultureInfo.CurrentCulture ) );
+                this.SetMetaData<DateTime>( PropertyName.Timestamp, value, true );
             }
         }
 
@@ -82,9 +82,9 @@ namespace A
         {
             get
             {
-                if( this.HasProperty( PropertyName.Timestamp ) )
+                if( this.HasMetaData( PropertyName.Timestamp ) )
                 {
-                    var ret = this.GetValue<DateTime>( PropertyName.Timestamp );
+                    var ret = this.GetMetaData<DateTime>( PropertyName.Timestamp );
                     // The "G" format uses the current culture, so this text is for display only
                     // and is not the stored form.
                     return ret.ToString( "G", CultureInfo.CurrentCulture );
@@ -98,9 +98,9 @@ namespace A
         {
             get
             {
-                if( this.HasProperty( PropertyName.Version ) )
+                if( this.HasMetaData( PropertyName.Version ) )
                 {
-                    return this.GetValue<string>( PropertyName.Version );
+                    return this.GetMetaData<string>( PropertyName.Version );
                 }
 
                 return string.Empty;
@@ -108,7 +108,7 @@ namespace A
 
             set
             {
-                this.SetValue<string>( PropertyName.Version, value, true, "1.0.0.0" );
+                this.SetMetaData<string>( PropertyName.Version, value, true );
             }
         }
 
@@ -116,17 +116,17 @@ namespace A
         {
             get
             {
-                if( this.HasProperty( PropertyName.Modification ) )
+                if( this.HasMetaData( PropertyName.Modification ) )
                 {
-                    return this.GetValue<HistoryClassification>( PropertyName.Modification );
+                    return this.GetMetaData<HistoryClassification>( PropertyName.Modification );
                 }
 
-                return HistoryClassification.Unknown;
+                return HistoryClassification.None;
             }
 
             set
             {
-                this.SetValue<HistoryClassification>( PropertyName.Modification, value, true, HistoryClassification.Unknown.ToString() );
+                this.SetMetaData<HistoryClassification>( PropertyName.Modification, value, true );
             }
         }
 
@@ -146,26 +146,26 @@ namespace A
         {
             // A version of DataContractAbsent means the schema has no contract for this type, so
             // nothing is written and null is returned.
-            int schemaVersion = schema.GetDataContractVersion( DataContractType.LanvemexModificationItem );
+            int schemaVersion = schema.GetVersion( DataContractType.LanvemexModificationItem );
             if( schemaVersion != DataContractAbsent )
             {
                 // The contract version is stored on the node itself as an attribute or value,
                 // separate from the Version child element that holds the program version.
-                targetNode.Set( PropertyName.Version, schemaVersion );
+                targetNode.SetAttribute( PropertyName.Version, schemaVersion );
 
                 if( schemaVersion == ModificationHistoryItemVersion )
                 {
                     // Each property is written only when it has been set, so an unset property
                     // stays unset after a save and load round trip rather than taking its getter
                     // default.
-                    if( this.HasProperty( PropertyName.Processor ) )
+                    if( this.HasMetaData( PropertyName.Processor ) )
                     {
                         var subNode = new XElement( ( PropertyName.Processor ).ToString() );
                         subNode.Add( this.Processor );
                         targetNode.Add( subNode );
                     }
 
-                    if( this.HasProperty( PropertyName.Timestamp ) )
+                    if( this.HasMetaData( PropertyName.Timestamp ) )
                     {
                         var subNode = new XElement( ( PropertyName.Timestamp ).ToString() );
                         // The timestamp is stored as raw ticks, so the text is culture
@@ -175,14 +175,14 @@ namespace A
                         targetNode.Add( subNode );
                     }
 
-                    if( this.HasProperty( PropertyName.Version ) )
+                    if( this.HasMetaData( PropertyName.Version ) )
                     {
                         var subNode = new XElement( ( PropertyName.Version ).ToString() );
                         subNode.Add( this.Version );
                         targetNode.Add( subNode );
                     }
 
-                    if( this.HasProperty( PropertyName.Modification ) )
+                    if( this.HasMetaData( PropertyName.Modification ) )
                     {
                         var subNode = new XElement( ( PropertyName.Modification ).ToString() );
                         // The enum is written by name, so renaming a HistoryClassification member
@@ -214,7 +214,7 @@ namespace A
         /// </returns>
         public override bool Load( XElement node )
         {
-            var version = node.GetInt( PropertyName.Version );
+            var version = node.GetIntAttribute( PropertyName.Version );
             // A missing version, or any version other than ModificationHistoryItemVersion, is
             // reported as a missing schema and no properties are read.
             if( version.HasValue && version.Value == ModificationHistoryItemVersion )
@@ -227,7 +227,7 @@ namespace A
                     // still load.
                     if( !Enum.TryParse( subNode.Name.LocalName, out PropertyName prop ) )
                     {
-                        _ = node.Name.LocalName.WARN( subNode.Name.LocalName, WarningType.UnknownProperty );
+                        node.Name.LocalName.AddWarning( subNode.Name.LocalName, WarningType.UnknownProperty );
                         continue;
                     }
 
@@ -251,12 +251,12 @@ namespace A
                                 }
                                 catch
                                 {
-                                    _ = node.Name.LocalName.ERR( prop.ToString(), ErrorType.InvalidValue, Exception.Continue );
+                                    node.Name.LocalName.AddError( prop.ToString(), ErrorType.InvalidValue, false );
                                 }
                             }
                             else
                             {
-                                _ = node.Name.LocalName.ERR( prop.ToString(), ErrorType.InvalidValue, Exception.Continue );
+                                node.Name.LocalName.AddError( prop.ToString(), ErrorType.InvalidValue, false );
                             }
 
                             break;
@@ -272,7 +272,7 @@ namespace A
                             }
                             else
                             {
-                                _ = node.Name.LocalName.ERR( prop.ToString(), ErrorType.InvalidValue, Exception.Continue );
+                                node.Name.LocalName.AddError( prop.ToString(), ErrorType.InvalidValue, false );
                             }
 
                             break;
@@ -280,14 +280,14 @@ namespace A
                         default:
                             // Reached for Count, which is a PropertyName member but not a stored
                             // property.
-                            _ = node.Name.LocalName.WARN( prop.ToString(), WarningType.UnknownProperty );
+                            node.Name.LocalName.AddWarning( prop.ToString(), WarningType.UnknownProperty );
                             break;
                     }
                 }
             }
             else
             {
-                _ = node.Name.LocalName.ERR( "schema", ErrorType.SchemaMissing, Exception.Continue );
+                node.Name.LocalName.AddError( "schema", ErrorType.SchemaMissing, false );
             }
 
             // The result is true even when errors or warnings were reported; problems reach the
@@ -295,6 +295,14 @@ namespace A
             return true;
         }
         #endregion
+
+        /// <summary>
+        /// The schema's version when it holds no entry for the history item, and the one version
+        /// this item writes and reads.
+        /// </summary>
+        private const int DataContractAbsent = 0;
+
+        private const int ModificationHistoryItemVersion = 1;
 
         enum PropertyName
         {

@@ -48,5 +48,28 @@ namespace Lanvemex.Tests.PatternStore
             Assert.False(other.IsLockRearrangeRow);
             FileReport.Init();
         }
+
+        // A's pattern element history item writes its version with SetAttribute and reads it back
+        // with GetIntAttribute, its values as child elements.
+        [Fact]
+        public void APatternElementHistoryItemIsSavedUnderItsSchemaVersionAndLoadedBack()
+        {
+            Type itemType = typeof(FileReport).Assembly.GetType("A.PatternElementModificationHistoryItem", true);
+            object saved = Activator.CreateInstance(itemType);
+            itemType.GetProperty("Processor").SetValue(saved, "Anna");
+            itemType.GetProperty("Timestamp").SetValue(saved, new DateTime(2020, 5, 4, 3, 2, 1));
+            itemType.GetProperty("Modification").SetValue(saved, HistoryClassification.Changed);
+
+            XElement node = ((IDataContract)saved).Save(LatestSchema(), new XElement("Item"));
+            Assert.Equal("1", (string)node.Attribute("Version"));
+
+            IModificationHistoryItem loaded = (IModificationHistoryItem)Activator.CreateInstance(itemType);
+            Assert.True(loaded.Load(node));
+            Assert.Equal("Anna", loaded.Processor);
+            Assert.Equal(new DateTime(2020, 5, 4, 3, 2, 1), loaded.Timestamp);
+            Assert.Equal(HistoryClassification.Changed, loaded.Modification);
+            // a value never set stays unset
+            Assert.Equal(string.Empty, loaded.Version);
+        }
     }
 }
