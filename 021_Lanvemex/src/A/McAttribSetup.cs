@@ -8,6 +8,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision;
 
 namespace A
 {
@@ -40,13 +41,13 @@ namespace A
 				if (isSetupSet == value)
 					return;
 
-				// The undo entry is tagged with AuxTakeDownProperties.BufferBottomSetup, but
+				// The undo entry is tagged with AuxTakeDownProperties.HasClientData, but
 				// Process only handles SetupProperties tags.
-				this.AddDataTask(oldValue: isSetupSet, newValue: value, tag: AuxTakeDownProperties.BufferBottomSetup);
+				this.AddDataTask(oldValue: isSetupSet, newValue: value, tag: AuxTakeDownProperties.HasClientData);
 
 				// Listeners are told before the field changes, so a handler still reads the old
 				// value.
-				dataChanged.DynamicInvoke(this, EventArgs.Create(prop: AuxTakeDownProperties.BufferBottomSetup));
+				dataChanged.FireEvent(this, new EventArgs<SetupProperties>(SetupProperties.HasClientData));
 				isSetupSet = value;
 			}
 		}
@@ -66,7 +67,7 @@ namespace A
 		{
 			var predicate = Generator.J(70770) + HFA.Filter(id);
 
-			var enumerable = machineData.SelectFrom(predicate);
+			var enumerable = machineData.QuerySingleTable(predicate);
 
 			if (!(enumerable.Any()))
 				throw new ArgumentException(message: HFA.ErrorNotFound(id));
@@ -74,13 +75,13 @@ namespace A
 			if (enumerable.Count() > 1)
 				throw new ArgumentException(message: HFA.ErrorMultpleInstances(id));
 
-			capabilities.isSetup1 = enumerable.First().ReadBool(column: HFA.Identifier(217));
-			capabilities.isSetup2 = enumerable.First().ReadBool(column: HFA.Identifier(218));
+			capabilities.isSetup1 = enumerable.First().GetBool(HFA.Identifier(217));
+			capabilities.isSetup2 = enumerable.First().GetBool(HFA.Identifier(218));
 
 			// Default type: the second buffer setup when allowed, otherwise the first, otherwise
 			// None. Assigning the field directly records no undo entry and leaves IsSetupSet
 			// false.
-			setup.type = capabilities.isSetup2 ? SetupType.Buffer_POB568 : capabilities.isSetup1 ? SetupType.Buffer_POB56 : SetupType.None;
+			setup.type = capabilities.isSetup2 ? SetupType.Setup2 : capabilities.isSetup1 ? SetupType.Setup1 : SetupType.Undefined;
 		}
 
 		public SetupType Type
@@ -92,8 +93,8 @@ namespace A
 				// IsSetupSet becomes true and the type is saved.
 				if (IsSetupSet && setup.type == value) return;
 
-				this.AddDataTask(oldValue: setup.type, newValue: value, tag: SetupProperties.Setup);
-				dataChanged.DynamicInvoke(this, EventArgs.Create(prop: SetupProperties.Setup));
+				this.AddDataTask(oldValue: setup.type, newValue: value, tag: SetupProperties.Type);
+				dataChanged.FireEvent(this, new EventArgs<SetupProperties>(SetupProperties.Type));
 
 				setup.type = value;
 
@@ -112,10 +113,10 @@ namespace A
 				var result = new List<SetupType>();
 
 				if (capabilities.isSetup1)
-					result.Add(SetupType.Buffer_POB56);
+					result.Add(SetupType.Setup1);
 
 				if (capabilities.isSetup2)
-					result.Add(SetupType.Buffer_POB568);
+					result.Add(SetupType.Setup2);
 
 				return result.ToArray();
 			}
@@ -127,24 +128,24 @@ namespace A
 		/// </summary>
 		public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			var tag = dataTaskRef.Tag as SetupProperties?;
+			var tag = dataTaskRef.Property as SetupProperties?;
 
 			if (tag == null)
 				return;
 
 			switch(tag.Value)
 			{
-				case SetupProperties.BufferBottomSetup:
+				case SetupProperties.HasClientData:
 					// Setting the properties here records new undo entries only if a transaction
 					// is open at this time.
-					IsSetupSet = (processType == ProcessType.Process ?
-						DataManager.GetValueNow(taskRef: (IDataTaskRef<bool>)dataTaskRef) :
-						((IDataTaskRef<bool>)dataTaskRef).GetOldValue());
+					IsSetupSet = (processType == ProcessType.Redo ?
+						((IDataTaskRef<bool>)dataTaskRef).NewValue :
+						((IDataTaskRef<bool>)dataTaskRef).OldValue);
 					break;
-				case SetupProperties.Setup:
-					Type = (processType == ProcessType.Process
-						? DataManager.GetValueNow(taskRef: (IDataTaskRef<SetupType>)dataTaskRef)
-						: ((IDataTaskRef<SetupType>)dataTaskRef).GetOldValue());
+				case SetupProperties.Type:
+					Type = (processType == ProcessType.Redo
+						? ((IDataTaskRef<SetupType>)dataTaskRef).NewValue
+						: ((IDataTaskRef<SetupType>)dataTaskRef).OldValue);
 					break;
 				default:
 					throw new InvalidOperationException();
@@ -157,12 +158,12 @@ namespace A
 		/// </summary>
 		protected void AddDataTask<T>(T oldValue, T newValue, Enum tag)
 		{
-			var dataService = TransactionService.Instance;
+			var dataService = TransactionManager.Instance;
 
 			if (dataService == null)
 				return;
 
-			dataService.AddDataTaskElementIfTransactionIsOpen(valueHolder: this, oldValue: oldValue, newValue: newValue, tag: tag);
+			dataService.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, tag);
 		}
 
 		internal sealed class SetupData
@@ -188,7 +189,7 @@ namespace A
 		/// </summary>
 		public XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			var fileVersion = schema.GetFileVersion(StorageVersionKey.Setup);
+			var fileVersion = schema.GetVersion(StorageComponent.MachineDefinitionDataContract);
 
 			switch(fileVersion)
 			{
@@ -198,14 +199,14 @@ namespace A
 				{
 					if (isSetupSet)
 					{
-						targetNode.SetAttributeEnumValue(attribute: SetupAttribute.v, value: fileVersion);
-						targetNode.SetAttributeEnumValue(attribute: SetupAttribute.a0, value: setup.type);
+						targetNode.SetAttributeValue(SetupAttribute.v.ToString(), fileVersion);
+						targetNode.SetAttributeValue(SetupAttribute.a0.ToString(), setup.type);
 					}
 
 					break;
 				}
 				default:
-					throw Error.InvalidFileVersion(src: this, msg: Generator.VAK(24164) + fileVersion);
+					throw new NotSupportedException(Generator.VAK(24164) + fileVersion);
 			}
 
 			// An empty node is returned as null, so no empty element is written.
@@ -225,7 +226,7 @@ namespace A
 		/// </summary>
 		public bool Load(XElement node)
 		{
-			var fileVersion = node.GetAttributeIntValue(attribute: SetupAttribute.v);
+			var fileVersion = node.ReadVersion(SetupAttribute.v);
 
 			if (fileVersion != null)
 			{

@@ -24,7 +24,7 @@ namespace A
 		{
 			var predicate = Generator.J(70811) + HFA.Filter(id);
 
-			var enumerable = machineData.SelectFrom(predicate);
+			var enumerable = machineData.QuerySingleTable(predicate);
 
 			if (!(enumerable.Any()))
 				throw new ArgumentException(message: HFA.ErrorNotFound(id));
@@ -32,12 +32,12 @@ namespace A
 			if (enumerable.Count() > 1)
 				throw new ArgumentException(message: HFA.ErrorMultpleInstances(id));
 
-			data.TypeNameSintral = enumerable.First().ReadString(column: HFA.Identifier(270));
-			data.JacLineCount = enumerable.First().ReadInt(column: HFA.Identifier(271));
-			data.SintralLineCount = enumerable.First().ReadInt(column: HFA.Identifier(272));
-			data.PABufferWidth = enumerable.First().ReadInt(column: HFA.Identifier(273));
-			data.PANPBufferWidth = enumerable.First().ReadInt(column: HFA.Identifier(274));
-			data.SintralLinesWidth = enumerable.First().ReadInt(column: HFA.Identifier(275));
+			data.TypeNameSintral = enumerable.First().GetString(HFA.Identifier(270));
+			data.JacLineCount = enumerable.First().GetInt(HFA.Identifier(271));
+			data.SintralLineCount = enumerable.First().GetInt(HFA.Identifier(272));
+			data.PABufferWidth = enumerable.First().GetInt(HFA.Identifier(273));
+			data.PANPBufferWidth = enumerable.First().GetInt(HFA.Identifier(274));
+			data.SintralLinesWidth = enumerable.First().GetInt(HFA.Identifier(275));
 		}
 
 		public string TypeNameSintral

@@ -25,7 +25,7 @@ namespace A
 		{
 			var predicate = Generator.J(71108) + HFA.FilterJaquardFabricPickChain(id, pickChainIndex);
 
-			var enumerable = machineData.SelectFrom(predicate).ToArray();
+			var enumerable = machineData.QuerySingleTable(predicate).ToArray();
 
 			if (enumerable.Length == 0)
 				throw new ArgumentException(message: HFA.SintralErrorNotFound(id, pickChainIndex));
@@ -33,11 +33,11 @@ namespace A
 			if (enumerable.Length > 1)
 				throw new ArgumentException(message: HFA.SintralErrorMultpleInstances(id, pickChainIndex));
 
-			var mcAttribId = enumerable[0].ReadInt(column: HFA.Identifier(140));
+			var mcAttribId = enumerable[0].GetInt(HFA.Identifier(140));
 
 			predicate = Generator.J(71133) + HFA.FilterMachineAttribute(mcAttribId);
 
-			enumerable = machineData.SelectFrom(predicate).ToArray();
+			enumerable = machineData.QuerySingleTable(predicate).ToArray();
 
 			if (enumerable.Length == 0)
 				throw new ArgumentException(message: HFA.SintralErrorNotFound(id, mcAttribId));
@@ -48,36 +48,36 @@ namespace A
 			// When several attribute rows exist, the query is narrowed by gauge and the first
 			// match is used.
 			if (enumerable.Length == 1)
-				tableString = enumerable[0].ReadString(column: HFA.Identifier(172));
+				tableString = enumerable[0].GetString(HFA.Identifier(172));
 			else
 			{
 				predicate = Generator.J(71133) + HFA.FilterMachineAttribute(mcAttribId) + Generator.J(71189) + gauge + Generator.J(71205) + gauge + Generator.J(71211);
 
-				enumerable = machineData.SelectFrom(predicate).ToArray();
+				enumerable = machineData.QuerySingleTable(predicate).ToArray();
 
 				if (enumerable.Length == 0)
 					throw new ArgumentException(message: HFA.SintralErrorNotFound(id, mcAttribId));
 
-				tableString = enumerable[0].ReadString(column: HFA.Identifier(172));
+				tableString = enumerable[0].GetString(HFA.Identifier(172));
 			}
 
 
 			predicate = Generator.J(71234) + tableString + Generator.J(71284);
 
-			enumerable = machineData.SelectFrom(predicate).ToArray();
+			enumerable = machineData.QuerySingleTable(predicate).ToArray();
 
 			if (enumerable.Length != 1)
 				throw new ArgumentException(message: HFA.SintralErrorNotFound(id, pickChainIndex));
 
-			var lowerColumn = enumerable[0].ReadInt(column: tableString);
-			var upperColumn = enumerable[0].ReadInt(column: tableString);
+			var lowerColumn = enumerable[0].GetInt(tableString);
+			var upperColumn = enumerable[0].GetInt(tableString);
 
 			lowerColumn++;
 			upperColumn--;
 
 			predicate = Generator.J(71306) + tableString + Generator.J(71367) + Generator.J(71420) + lowerColumn + Generator.J(71433) + upperColumn + Generator.J(71437);
 
-			enumerable = machineData.SelectFrom(predicate).ToArray();
+			enumerable = machineData.QuerySingleTable(predicate).ToArray();
 
 			if (enumerable.Length == 0)
 				throw new ArgumentException(message: HFA.SintralErrorNotFound(id, pickChainIndex));
@@ -88,8 +88,8 @@ namespace A
 
 				// Both values are scaled and cast to ushort. Products outside 0 to 65535 wrap
 				// around without an error.
-				scm.Np = (ushort)(dt.ReadInt(column: tableString) * Generator.DUK(15282));
-				scm.Millimeter = (ushort)(dt.ReadInt(column: HFA.Identifier(215)) * Generator.DUK(15296));
+				scm.Np = (ushort)(dt.GetInt(tableString) * Generator.DUK(15282));
+				scm.Millimeter = (ushort)(dt.GetInt(HFA.Identifier(215)) * Generator.DUK(15296));
 
 				items.Add(item: scm);
 			}

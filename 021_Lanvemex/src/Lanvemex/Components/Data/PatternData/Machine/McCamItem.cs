@@ -14,6 +14,16 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         /// Страна кулачка MM
         /// </summary>
         public ushort MM { get; set; }
+
+        /// <summary>
+        /// The needle position under the name the machine attribute reads use (NP).
+        /// </summary>
+        public ushort Np { get { return NP; } set { NP = value; } }
+
+        /// <summary>
+        /// The millimetres under the name the machine attribute reads use (MM).
+        /// </summary>
+        public ushort Millimeter { get { return MM; } set { MM = value; } }
     }
 
     /// <summary>
