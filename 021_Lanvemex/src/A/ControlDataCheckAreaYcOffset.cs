@@ -5,6 +5,7 @@ using System.Linq;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Vision;
 using ControlDataKind = Lanvemex.Components.Data.PatternData.State.ControlDataKind;
 using ErrorType = Lanvemex.Components.Data.PatternData.FileReport.ErrorType;
 using WarningType = Lanvemex.Components.Data.PatternData.FileReport.WarningType;
@@ -28,7 +29,7 @@ namespace A
         }
 
         /// <summary>
-        /// Two objects are equal when every kind in a is also in b with the same Mode and both have
+        /// Two objects are equal when every kind in a is also in b with the same OffsetNeedles and both have
         /// the same empty flag. Kinds present only in b are not checked, so this is not symmetric
         /// when b has extra entries.
         /// </summary>
@@ -38,9 +39,9 @@ namespace A
                 return true;
             if (ReferenceEquals(a, null) || ReferenceEquals(b, null))
                 return false;
-            // Only Mode is compared; entries with the same kind and Mode count as equal whatever
+            // Only OffsetNeedles is compared; entries with the same kind and OffsetNeedles count as equal whatever
             // else they hold.
-            if (a.checkAreaYcOffsetDataDictionary.All(x => b.checkAreaYcOffsetDataDictionary.ContainsKey(x.Key) && b.checkAreaYcOffsetDataDictionary[x.Key].Mode == x.Value.Mode))
+            if (a.checkAreaYcOffsetDataDictionary.All(x => b.checkAreaYcOffsetDataDictionary.ContainsKey(x.Key) && b.checkAreaYcOffsetDataDictionary[x.Key].OffsetNeedles == x.Value.OffsetNeedles))
             {
                 return a.IsEmpty == b.IsEmpty;
             }
@@ -63,15 +64,15 @@ namespace A
 
         public override bool IsEmpty
         {
-            get { return base.ValuesEmpty; }
+            get { return base.IsEmpty; }
             // Setting true clears all entries, so an empty object never carries stale entries into
             // Save. Setting false keeps the entries as they are.
             set
             {
-                if (base.ValuesEmpty != value)
+                if (base.IsEmpty != value)
                 {
-                    base.ValuesEmpty = value;
-                    if (base.ValuesEmpty)
+                    base.IsEmpty = value;
+                    if (base.IsEmpty)
                     {
                         checkAreaYcOffsetDataDictionary.Clear();
                     }
@@ -84,7 +85,7 @@ namespace A
         /// </summary>
         public IControlDataCheckAreaYcOffsetRw GetWriteable()
         {
-            if (IsReadOnly)
+            if (IsWriteable)
             {
                 return (IControlDataCheckAreaYcOffsetRw)LanvemexClone();
             }
@@ -105,16 +106,16 @@ namespace A
         public void Add(CheckAreaYcOffsetData checkAreaYcOffsetData)
         {
             // An Unknown entry first drops every other entry, so it ends up as the only one.
-            if (checkAreaYcOffsetData.Type == IControlDataEnums.CheckAreaYcOffsetKind.Unknown)
+            if (checkAreaYcOffsetData.CheckAreaYcOffsetKind == IControlDataEnums.CheckAreaYcOffsetKind.Unknown)
             {
                 checkAreaYcOffsetDataDictionary.Clear();
             }
-            else if (checkAreaYcOffsetData.Type != IControlDataEnums.CheckAreaYcOffsetKind.Plus)
+            else if (checkAreaYcOffsetData.CheckAreaYcOffsetKind != IControlDataEnums.CheckAreaYcOffsetKind.Plus)
             {
                 checkAreaYcOffsetDataDictionary.Remove(IControlDataEnums.CheckAreaYcOffsetKind.Minus);
             }
 
-            checkAreaYcOffsetDataDictionary[checkAreaYcOffsetData.Type] = checkAreaYcOffsetData;
+            checkAreaYcOffsetDataDictionary[checkAreaYcOffsetData.CheckAreaYcOffsetKind] = checkAreaYcOffsetData;
             // Comes after the store, because setting IsEmpty to true would have cleared the
             // dictionary.
             IsEmpty = false;
@@ -126,7 +127,7 @@ namespace A
         /// </summary>
         public bool Remove(CheckAreaYcOffsetData checkAreaYcOffsetData)
         {
-            return checkAreaYcOffsetDataDictionary.Remove(checkAreaYcOffsetData.Type);
+            return checkAreaYcOffsetDataDictionary.Remove(checkAreaYcOffsetData.CheckAreaYcOffsetKind);
         }
 
         public IEnumerable<CheckAreaYcOffsetData> Values
@@ -137,7 +138,7 @@ namespace A
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            switch (schema.Version)
+            switch ((PatternVersion)schema.GetVersion(Kind))
             {
                 // An UNKNOWN schema writes nothing, and null means no node.
                 case PatternVersion.UNKNOWN:
@@ -147,7 +148,7 @@ namespace A
                         // An empty object adds no child elements and so yields null below.
                         if (!IsEmpty)
                         {
-                            base.SaveTemplateAttributes(schema.Version, targetNode);
+                            base.SaveTemplateAttributes(schema.GetVersion(Kind), targetNode);
                             foreach (var checkAreaYcOffsetData in checkAreaYcOffsetDataDictionary.Values)
                             {
                                 var paramNode = SaveParam(schema, new XElement("CheckAreaYcOffsetParam"), checkAreaYcOffsetData);
@@ -162,7 +163,7 @@ namespace A
                 default:
                     // Any version without a case here is a hard failure on save. Load only reports
                     // an error instead.
-                    throw new InvalidDataException(string.Concat(GetType().Name, ": Unknown pattern data Version ", (int)schema.Version));
+                    throw new InvalidDataException(string.Concat(GetType().Name, ": Unknown pattern data Version ", schema.GetVersion(Kind)));
             }
             // Only child elements count, so a node carrying base attributes but no param children
             // is dropped.
@@ -177,7 +178,7 @@ namespace A
         {
             // A null version means the base header could not be read and the node is rejected.
             // Every other path returns true, even after errors are reported.
-            int? version = LoadBase(node);
+            int? version = node.ReadVersion((Enum)null);
             if (!version.HasValue)
             {
                 return false;
@@ -268,19 +269,19 @@ namespace A
         }
 
         /// <summary>
-        /// Writes one entry as a param element, with Type and Mode as attributes.
+        /// Writes one entry as a param element, with the kind and OffsetNeedles as attributes.
         /// </summary>
         internal XElement SaveParam(IStorageSchema schema, XElement paramNode, CheckAreaYcOffsetData data)
         {
-            switch (schema.Version)
+            switch ((PatternVersion)schema.GetVersion(Kind))
             {
                 case PatternVersion.UNKNOWN:
                     return null;
                 case PatternVersion.VERSION015:
                     {
-                        base.SaveTemplateAttributes(schema.Version, paramNode);
-                        paramNode.SetAttributeValue("CheckAreaYcOffset", data.Type);
-                        paramNode.SetAttributeValue("IsOffsetYc", data.Mode);
+                        base.SaveTemplateAttributes(schema.GetVersion(Kind), paramNode);
+                        paramNode.SetAttributeValue("CheckAreaYcOffset", data.CheckAreaYcOffsetKind);
+                        paramNode.SetAttributeValue("IsOffsetYc", data.OffsetNeedles);
                     }
                     // Versions other than UNKNOWN and VERSION015 return the node without any param
                     // attributes.
@@ -295,7 +296,7 @@ namespace A
         /// </summary>
         internal CheckAreaYcOffsetData? LoadParam(XElement paramNode)
         {
-            int? version = LoadBase(paramNode);
+            int? version = paramNode.ReadVersion((Enum)null);
             if (!version.HasValue)
             {
                 return null;

@@ -157,6 +157,11 @@ namespace Lanvemex.Components.Data.PatternData.State
             KnitOverYcBack          = 0x04,
             TransferFloatingYcOffset = 0x08,
             TransferFloatingYcBack   = 0x10,
+            // The entry kinds of A's ControlDataCheckAreaYcOffset: an unknown entry (no bit) and
+            // the plus and minus offset entries.
+            Unknown                  = 0x00,
+            Plus                     = 0x20,
+            Minus                    = 0x40,
         }
 
         /// <summary>
