@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: DDT.J(gradingData) is gradingData.GradingPropertiesDataViewModel:
+	/// CFV.cs hands it to FME (the grading properties' DefaultShapeLineValues) and CFV.6.cs and
+	/// CFV.7.cs to VDT.
+	/// </summary>
+	internal static class DDT
+	{
+		public static IGradingPropertiesDataViewModel J(IGradingDataViewModel gradingData)
+		{
+			return gradingData.GradingPropertiesDataViewModel;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: YKE.J(density) is density.Rows: the vertical partner of XKE
+	/// (Needles); CFV.5.cs takes it as a knitting range's density to count rows over a height, and
+	/// CFV.7.cs divides a vertical tolerance by it.
+	/// </summary>
+	internal static class YKE
+	{
+		public static double J(ITableItemStitchDensityViewModel density)
+		{
+			return density.Rows;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: YYE.J(gradingData) is
+	/// gradingData.TableControlDimensioningViewModel: CFV.cs and CFV.11.cs enumerate the control
+	/// dimensionings of its items (JYE) as ITableItemControlDimensioningViewModel.
+	/// </summary>
+	internal static class YYE
+	{
+		public static ITableControlDimensioningViewModel J(IGradingDataViewModel gradingData)
+		{
+			return gradingData.TableControlDimensioningViewModel;
+		}
+	}
+}
