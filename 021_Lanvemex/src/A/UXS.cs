@@ -1,0 +1,17 @@
+using Lanvemex.Components.Infrastructure;
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: UXS.J(messages) is messages.GetEnumerator(): CFV.8.cs takes an
+	/// IEnumerator<IEvidenceMessageBase> of the form creation's errors (OXS) and walks it with MUJ.
+	/// </summary>
+	internal static class UXS
+	{
+		public static IEnumerator<IEvidenceMessageBase> J(IEnumerable<IEvidenceMessageBase> messages)
+		{
+			return messages.GetEnumerator();
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System.Diagnostics;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: XRN.J(stopwatch) is stopwatch.Start(): CFV.8.cs calls it on the
+	/// new stopwatch (ZRN) before the form rebuild that it wraps.
+	/// </summary>
+	internal static class XRN
+	{
+		public static void J(Stopwatch stopwatch)
+		{
+			stopwatch.Start();
+		}
+	}
+}
