@@ -13,6 +13,15 @@ namespace A
     internal sealed partial class CFV : ISingleShapeBusiness
     {
         /// <summary>
+        /// The readable name under which MoveGradingPoints (CFV.9.cs) collects the dependent points;
+        /// hands on to J below.
+        /// </summary>
+        internal void AddDependentGradingPoints(ISingleShapeViewModel a, IList<ITableItemGradingPointViewModel> b, bool c, IList<ITableItemGradingPointViewModel> d, bool e = false, ITableItemGradingPointGroupingViewModel f = null)
+        {
+            J(a, b, c, d, e, f);
+        }
+
+        /// <summary>
         /// Grows b in place with every grading point linked to its points through dimensions,
         /// symmetry, parallel, distribution or group links for one axis, and recurses until a pass
         /// adds nothing new. c picks the axis: true for horizontal, false for vertical. Points in d

@@ -562,6 +562,14 @@ namespace A
         }
 
         /// <summary>
+        /// The readable name under which MoveGradingPoints (CFV.9.cs) moves the points; hands on to J below.
+        /// </summary>
+        internal void MoveGradingPointsBy(ISingleShapeViewModel shape, IList<ITableItemGradingPointViewModel> points, double deltaX, double deltaY, bool moveAttachments)
+        {
+            this.J(shape, points, deltaX, deltaY, moveAttachments);
+        }
+
+        /// <summary>
         /// 调整指定形状上的格点
         /// </summary>
         /// <param name="shape">形状视图模型</param>

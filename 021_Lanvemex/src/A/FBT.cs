@@ -1,0 +1,19 @@
+using Lanvemex.Components.ViewModelFactory;
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: FBT.J(source) is source.GetEnumerator(). Its 3 calls (CFV.8.cs,
+	/// Lanvemex.Vision006747.cs, MDV.cs) pass a ReadOnlyObservableCollection<IShapeElementViewModel>
+	/// and take an IEnumerator<IShapeElementViewModel>; no other member of that type fits every call's
+	/// argument and result types.
+	/// </summary>
+	internal static class FBT
+	{
+		public static IEnumerator<IShapeElementViewModel> J(IEnumerable<IShapeElementViewModel> source)
+		{
+			return source.GetEnumerator();
+		}
+	}
+}

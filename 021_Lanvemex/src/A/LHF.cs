@@ -1,0 +1,16 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: LHF.J(dependency) is dependency.KindAxisGradingPoint2ViewModel:
+	/// the second point of the two-point dependency whose first IHF gives (CFV.11.cs).
+	/// </summary>
+	internal static class LHF
+	{
+		public static ITableItemGradingPointViewModel J(IGradingPointDependencyViewModel dependency)
+		{
+			return dependency.KindAxisGradingPoint2ViewModel;
+		}
+	}
+}

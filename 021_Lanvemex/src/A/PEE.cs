@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: PEE.J(dependency) is dependency.KindPositionGradingPointViewModel:
+	/// the point that RRV.2.cs and CFV.8.cs link or put on an axis by the dependency's orientation
+	/// (FXE), one point per dependency.
+	/// </summary>
+	internal static class PEE
+	{
+		public static ITableItemGradingPointViewModel J(IGradingPointDependencyViewModel dependency)
+		{
+			return dependency.KindPositionGradingPointViewModel;
+		}
+	}
+}
