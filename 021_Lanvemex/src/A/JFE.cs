@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+using System.Collections.ObjectModel;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: JFE.J(table) is table.Items: CFV.11.cs takes the maximum and
+	/// minimum of its line view models' TableItemFabricEdgeVerticalPositionValue.
+	/// </summary>
+	internal static class JFE
+	{
+		public static ReadOnlyObservableCollection<ITableItemShapeLineViewModel> J(ITableShapeLineViewModel table)
+		{
+			return table.Items;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: QLE.J() is new List<ITableItemGradingPointViewModel>(): CFV.11.cs
+	/// and CFV.7.cs start their point lists with it ("a null d is replaced by a fresh empty list").
+	/// </summary>
+	internal static class QLE
+	{
+		public static List<ITableItemGradingPointViewModel> J()
+		{
+			return new List<ITableItemGradingPointViewModel>();
+		}
+	}
+}

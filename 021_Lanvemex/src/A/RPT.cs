@@ -1,0 +1,17 @@
+using Lanvemex.Components.Data;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: RPT.J() is Key16.Empty: CFV.cs keeps it as "emptyKey", CFV.8.cs
+	/// and AAV.2.cs compare a key's Key with its Key to find an unset key, and EVV.4.cs clears a key
+	/// with it.
+	/// </summary>
+	internal static class RPT
+	{
+		public static Key16 J()
+		{
+			return Key16.Empty;
+		}
+	}
+}
