@@ -15,6 +15,11 @@ namespace Lanvemex.Components.Data.PatternData
     public string Source { get; set; }
 
     /// <summary>
+    /// Whether the keys the meta data holds are the only ones it stands for (a template's own list).
+    /// </summary>
+    public bool IsExclusive { get; set; }
+
+    /// <summary>
     /// Shallow copy: Value is a shared reference, so a mutable object inside it is common to the
     /// original and the clone.
     /// </summary>

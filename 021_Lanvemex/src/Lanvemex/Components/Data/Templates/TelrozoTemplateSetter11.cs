@@ -26,30 +26,30 @@ namespace Lanvemex.Components.Data.Templates
             var measurementRef/* : ITableRefMeasurement */ = shapeData.Grading.TableMeasurement
                /* : ITableRefMeasurement */;
             
-            var tableItemRefMeasurement/* : ITableItemRefMeasurement */ = measurementRef.CreateTableItemRefMeasurement() /* : ITableItemRefMeasurement */;
-            tableItemRefMeasurement.IsActive = true;
+            var tableItemRefMeasurement/* : ITableItemRefMeasurement */ = measurementRef.CreateItem() /* : ITableItemRefMeasurement */;
+            tableItemRefMeasurement.IsHidden = false;
             tableItemRefMeasurement.UsageType = @"discretionary";
             tableItemRefMeasurement.Kind = @"+";
             tableItemRefMeasurement.Context = @"";
             
             var sizeSpecificMeasurementOrFormulaData/* : ISizeSpecificMeasurementOrFormulaData */ = tableItemRefMeasurement.CreateSizeSpecificMeasurementOrFormulaData() /* : ISizeSpecificMeasurementOrFormulaData */;
-            sizeSpecificMeasurementOrFormulaData.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            sizeSpecificMeasurementOrFormulaData.ShapeSizeId = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
             // The active measurement reference is 5e-3, on the same scale as the tolerances below.
-            sizeSpecificMeasurementOrFormulaData.Reference = 5e-3;
-            tableItemRefMeasurement.SetSizeSpecificMeasurementOrFormula(sizeSpecificMeasurementOrFormulaData);
+            sizeSpecificMeasurementOrFormulaData.LengthInCm = 5e-3;
+            tableItemRefMeasurement.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificMeasurementOrFormulaData);
             
-            measurementRef.AddMeasurement(tableItemRefMeasurement);
+            measurementRef.Add(tableItemRefMeasurement);
             
             var formulaRef/* : ITableRefFormula */ = shapeData.Grading.TableFormula
                /* : ITableRefFormula */;
             
-            var tableItemRefFormula/* : ITableItemRefFormula */ = formulaRef.CreateTableItemRefFormula() /* : ITableItemRefFormula */;
+            var tableItemRefFormula/* : ITableItemRefFormula */ = formulaRef.CreateItem() /* : ITableItemRefFormula */;
             // NCalc divides before adding, so only s_seg is halved. For example, b_seg = 4e-3 and
             // s_seg = 2e-3 gives 5e-3.
-            tableItemRefFormula.Expression = @"b_seg + s_seg / 2";
+            tableItemRefFormula.FormulaExpression = @"b_seg + s_seg / 2";
             // Three references are listed, with the glass thickness segment key appearing twice.
             // All entries pass true to the constructor.
-            tableItemRefFormula.UsedMeasurements = new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference[]
+            tableItemRefFormula.UsedMeasurementOrFormula = new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference[]
             {
                 new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference(true, ToDo.KeyshapeGlassThicknessSegment16),
                 new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference(true, ToDo.KeyshapeGlueThicknessSegment16),
@@ -60,49 +60,49 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefFormula.Context = @"";
             
             var sizeSpecificMeasurementOrFormulaData2/* : ISizeSpecificMeasurementOrFormulaData */ = tableItemRefFormula.CreateSizeSpecificMeasurementOrFormulaData() /* : ISizeSpecificMeasurementOrFormulaData */;
-            sizeSpecificMeasurementOrFormulaData2.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            sizeSpecificMeasurementOrFormulaData2.ShapeSizeId = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
             // The formula reference is a stored 1.8e-3, set independently of what the expression
             // evaluates to.
-            sizeSpecificMeasurementOrFormulaData2.Reference = 1.8e-3;
-            tableItemRefFormula.SetSizeSpecificMeasurementOrFormula(sizeSpecificMeasurementOrFormulaData2);
+            sizeSpecificMeasurementOrFormulaData2.LengthInCm = 1.8e-3;
+            tableItemRefFormula.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificMeasurementOrFormulaData2);
             
-            formulaRef.AddFormula(tableItemRefFormula);
+            formulaRef.Add(tableItemRefFormula);
             
             
             var dimensioningRef/* : ITableRefDimensioning */ = shapeData.Grading.TableDimensioning
                /* : ITableRefDimensioning */;
             
-            var tableItemRefDimensioning/* : ITableItemRefDimensioning */ = dimensioningRef.CreateTableItemRefDimensioning() /* : ITableItemRefDimensioning */;
+            var tableItemRefDimensioning/* : ITableItemRefDimensioning */ = dimensioningRef.CreateItem() /* : ITableItemRefDimensioning */;
             tableItemRefDimensioning.Context = @"";
             tableItemRefDimensioning.Kind = @"U";
             tableItemRefDimensioning.UsageType = @"discretionary";
             // The base measurement is the same segment key as the lower bound of both ranges.
-            tableItemRefDimensioning.BaseMeasurement = ToDo.KeyshapeGlassThicknessSegment16;
+            tableItemRefDimensioning.MeasurementKey = ToDo.KeyshapeGlassThicknessSegment16;
             
             var sizeSpecificDimensioningData/* : ISizeSpecificDimensioningData */ = tableItemRefDimensioning.CreateSizeSpecificDimensioningData() /* : ISizeSpecificDimensioningData */;
-            sizeSpecificDimensioningData.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
             // The size-specific dimensioning row carries only the size GUID and has no reference
             // value.
-            tableItemRefDimensioning.SetSizeSpecificDimensioningData(sizeSpecificDimensioningData);
+            tableItemRefDimensioning.AddSizeSpecificDimensioningData(sizeSpecificDimensioningData);
             
-            var concreteDimensioningData/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensions() /* : IConcreteDimensioningData */;
-            concreteDimensioningData.MinRef = ToDo.KeyshapeGlassThicknessSegment16;
-            concreteDimensioningData.MaxRef = ToDo.KeyshapeGlassRebateSegment16;
+            var concreteDimensioningData/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensioningData() /* : IConcreteDimensioningData */;
+            concreteDimensioningData.StartGradingPointKey = ToDo.KeyshapeGlassThicknessSegment16;
+            concreteDimensioningData.EndGradingPointKey = ToDo.KeyshapeGlassRebateSegment16;
             // The tolerance allows 4e-3 below and 3e-3 above, identical in both ranges.
             concreteDimensioningData.ToleranceMinus = -4e-3;
             concreteDimensioningData.TolerancePlus = 3e-3;
-            tableItemRefDimensioning.AddConcreteDimensioning(concreteDimensioningData);
+            tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
             
             // The second range changes only MaxRef, to the max-rebate segment key.
-            var concreteDimensioningData2/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensions() /* : IConcreteDimensioningData */;
-            concreteDimensioningData2.MinRef = ToDo.KeyshapeGlassThicknessSegment16;
-            concreteDimensioningData2.MaxRef = ToDo.KeyshapeGlassMaxRebateSegment16;
+            var concreteDimensioningData2/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensioningData() /* : IConcreteDimensioningData */;
+            concreteDimensioningData2.StartGradingPointKey = ToDo.KeyshapeGlassThicknessSegment16;
+            concreteDimensioningData2.EndGradingPointKey = ToDo.KeyshapeGlassMaxRebateSegment16;
             concreteDimensioningData2.ToleranceMinus = -4e-3;
             concreteDimensioningData2.TolerancePlus = 3e-3;
-            tableItemRefDimensioning.AddConcreteDimensioning(concreteDimensioningData2);
+            tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData2);
             
             // The dimensioning item goes into the table once both ranges are attached to it.
-            dimensioningRef.AddDimensioning(tableItemRefDimensioning);
+            dimensioningRef.Add(tableItemRefDimensioning);
         }
     }
 }

@@ -34,10 +34,10 @@ namespace Lanvemex.Components.Data.Templates
 			// Size 10005 is set only on this item, and the entry is marked active; the second item
 			// below leaves both unset.
 			ISizeSpecificDimensioningData sizeSpecificData_Dimension = CreateSizeSpecificData(tableItem_Dimension);
-			sizeSpecificData_Dimension.OwnerItemGuid = new Guid("55c27fcb-4696-4040-914c-709ce14e0a73");
+			sizeSpecificData_Dimension.ShapeSizeId = new Guid("55c27fcb-4696-4040-914c-709ce14e0a73");
 			sizeSpecificData_Dimension.Size = 10005;
 			sizeSpecificData_Dimension.IsActive = true;
-			tableItem_Dimension.SizeSpecificData.Add(sizeSpecificData_Dimension);
+			tableItem_Dimension.AddSizeSpecificDimensioningData(sizeSpecificData_Dimension);
 			IConcreteDimensioningData concreteData_Dimension;
 
 			// A new concrete entry is created for each code and name pair, so no instance is added
@@ -47,22 +47,22 @@ namespace Lanvemex.Components.Data.Templates
 			concreteData_Dimension.Tolerance = 1;
 			concreteData_Dimension.ConcreteName = 10002;
 			concreteData_Dimension.ConcreteCode = 10001;
-			tableItem_Dimension.Data.Add(concreteData_Dimension);
+			tableItem_Dimension.AddConcreteDimensioningData(concreteData_Dimension);
 			concreteData_Dimension = CreateConcreteData(tableItem_Dimension);
 			concreteData_Dimension.Value = 5;
 			concreteData_Dimension.Tolerance = 1;
 			concreteData_Dimension.ConcreteName = 10004;
 			concreteData_Dimension.ConcreteCode = 10003;
-			tableItem_Dimension.Data.Add(concreteData_Dimension);
+			tableItem_Dimension.AddConcreteDimensioningData(concreteData_Dimension);
 			concreteData_Dimension = CreateConcreteData(tableItem_Dimension);
 			concreteData_Dimension.Value = 5;
 			concreteData_Dimension.Tolerance = 1;
 			concreteData_Dimension.ConcreteName = 30032;
 			concreteData_Dimension.ConcreteCode = 30031;
-			tableItem_Dimension.Data.Add(concreteData_Dimension);
+			tableItem_Dimension.AddConcreteDimensioningData(concreteData_Dimension);
 			// Adding merges into an existing template when the GUID is already present; see
 			// AddTableItem.
-			table_Dimension.AddTableItem(tableItem_Dimension);
+			table_Dimension.Add(tableItem_Dimension);
 
 			// The second item uses a different first value, sets its flag to true, and carries a
 			// single concrete entry.
@@ -73,15 +73,15 @@ namespace Lanvemex.Components.Data.Templates
 			tableItem_Dimension.VerticalMode = DimensioningVerticalMode.BelowTopOfRow;
 			tableItem_Dimension.VerticalValue = 10;
 			sizeSpecificData_Dimension = CreateSizeSpecificData(tableItem_Dimension);
-			sizeSpecificData_Dimension.OwnerItemGuid = new Guid("55c27fcb-4696-4040-914c-709ce14e0a73");
-			tableItem_Dimension.SizeSpecificData.Add(sizeSpecificData_Dimension);
+			sizeSpecificData_Dimension.ShapeSizeId = new Guid("55c27fcb-4696-4040-914c-709ce14e0a73");
+			tableItem_Dimension.AddSizeSpecificDimensioningData(sizeSpecificData_Dimension);
 			concreteData_Dimension = CreateConcreteData(tableItem_Dimension);
 			concreteData_Dimension.Value = 5;
 			concreteData_Dimension.Tolerance = 1;
 			concreteData_Dimension.ConcreteName = 139224;
 			concreteData_Dimension.ConcreteCode = 139222;
-			tableItem_Dimension.Data.Add(concreteData_Dimension);
-			table_Dimension.AddTableItem(tableItem_Dimension);
+			tableItem_Dimension.AddConcreteDimensioningData(concreteData_Dimension);
+			table_Dimension.Add(tableItem_Dimension);
 		}
 	}
 }

@@ -25,10 +25,10 @@ namespace Lanvemex.Components.Data.Templates
 			tableItem_Dimension.VerticalValue = 10;
 			// Matches setter 140 except for size 10009 here.
 			ISizeSpecificDimensioningData sizeSpecificData_Dimension = CreateSizeSpecificData(tableItem_Dimension);
-			sizeSpecificData_Dimension.OwnerItemGuid = new Guid("55c27fcb-4696-4040-914c-709ce14e0a73");
+			sizeSpecificData_Dimension.ShapeSizeId = new Guid("55c27fcb-4696-4040-914c-709ce14e0a73");
 			sizeSpecificData_Dimension.Size = 10009;
 			sizeSpecificData_Dimension.IsActive = true;
-			tableItem_Dimension.SizeSpecificData.Add(sizeSpecificData_Dimension);
+			tableItem_Dimension.AddSizeSpecificDimensioningData(sizeSpecificData_Dimension);
 			IConcreteDimensioningData concreteData_Dimension;
 
 			concreteData_Dimension = CreateConcreteData(tableItem_Dimension);
@@ -36,13 +36,13 @@ namespace Lanvemex.Components.Data.Templates
 			concreteData_Dimension.Tolerance = 1;
 			concreteData_Dimension.ConcreteName = 10002;
 			concreteData_Dimension.ConcreteCode = 10001;
-			tableItem_Dimension.Data.Add(concreteData_Dimension);
+			tableItem_Dimension.AddConcreteDimensioningData(concreteData_Dimension);
 			concreteData_Dimension = CreateConcreteData(tableItem_Dimension);
 			concreteData_Dimension.Value = 5;
 			concreteData_Dimension.Tolerance = 1;
 			concreteData_Dimension.ConcreteName = 10004;
 			concreteData_Dimension.ConcreteCode = 10003;
-			tableItem_Dimension.Data.Add(concreteData_Dimension);
+			tableItem_Dimension.AddConcreteDimensioningData(concreteData_Dimension);
 			concreteData_Dimension = CreateConcreteData(tableItem_Dimension);
 			concreteData_Dimension.Value = 5;
 			concreteData_Dimension.Tolerance = 1;
@@ -50,16 +50,16 @@ namespace Lanvemex.Components.Data.Templates
 			// of the Add calls.
 			concreteData_Dimension.ConcreteName = 139224;
 			concreteData_Dimension.ConcreteCode = 139222;
-			tableItem_Dimension.Data.Add(concreteData_Dimension);
+			tableItem_Dimension.AddConcreteDimensioningData(concreteData_Dimension);
 			concreteData_Dimension = CreateConcreteData(tableItem_Dimension);
 			concreteData_Dimension.Value = 5;
 			concreteData_Dimension.Tolerance = 1;
 			concreteData_Dimension.ConcreteName = 30032;
 			concreteData_Dimension.ConcreteCode = 30031;
-			tableItem_Dimension.Data.Add(concreteData_Dimension);
+			tableItem_Dimension.AddConcreteDimensioningData(concreteData_Dimension);
 			// An item whose GUID is already in the table takes the template's values instead of
 			// being added as a new entry.
-			table_Dimension.AddTableItem(tableItem_Dimension);
+			table_Dimension.Add(tableItem_Dimension);
 		}
 	}
 }

@@ -23,7 +23,7 @@ namespace Lanvemex.Components.Data.Templates
             // String equality with == is ordinal and case-sensitive, so "telrozo_46" does not match. A
             // null name simply fails the test and returns. A null shapeData or Template throws
             // NullReferenceException before any row is touched.
-            if (!(shapeData.Template.Name == "TELROZO_46"))
+            if (!(shapeData.MetaData.Name == "TELROZO_46"))
                 return;
             // Every row below is added to this one table instance, in the order a through i.
             // Anything that reads rows by position depends on that order.
@@ -38,14 +38,14 @@ namespace Lanvemex.Components.Data.Templates
             // named member has that number. A non-numeric string that is not a member name throws
             // ArgumentException when the setter runs.
             tableItemRef1.BigDiameterType = (DimensioningType)Enum.Parse(typeof(DimensioningType), "2");
-            tableItemRef1.BigDiameterTolerance = new Key16?("KU");
+            tableItemRef1.BigDiameterTolerance = new Key16?(Key16.Parse("KU"));
             // The size-specific entry is created from this row and attached with SetItem before
             // the thickness entries are added. This keeps each row fully built before the table
             // receives it.
             ISizeSpecificDimensioningData specificDimensioningData1 = tableItemRef1.NewItem();
-            specificDimensioningData1.Designation = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
+            specificDimensioningData1.ShapeSizeId = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
             tableItemRef1.SetItem(specificDimensioningData1);
-            IConcreteDimensioningData concreteDimensioningData1 = tableItemRef1.New();
+            IConcreteDimensioningData concreteDimensioningData1 = tableItemRef1.CreateConcreteDimensioningData();
             concreteDimensioningData1.Thickness = "t1";
             concreteDimensioningData1.HoleValue = "AD-1";
             concreteDimensioningData1.Diameter = Convert.ToDouble("0");
@@ -53,7 +53,7 @@ namespace Lanvemex.Components.Data.Templates
             // Entries are added to the row in thickness order, t1 then t2. Both share hole value
             // AD-1 and length 90 here.
             tableItemRef1.Add(concreteDimensioningData1);
-            IConcreteDimensioningData concreteDimensioningData2 = tableItemRef1.New();
+            IConcreteDimensioningData concreteDimensioningData2 = tableItemRef1.CreateConcreteDimensioningData();
             concreteDimensioningData2.Thickness = "t2";
             concreteDimensioningData2.HoleValue = "AD-1";
             concreteDimensioningData2.Diameter = Convert.ToDouble("0");
@@ -66,17 +66,17 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRef2.CoordinationPoint = "b";
             tableItemRef2.Description = "U-PROFIL";
             tableItemRef2.BigDiameterType = (DimensioningType)Enum.Parse(typeof(DimensioningType), "3");
-            tableItemRef2.BigDiameterTolerance = new Key16?("SU");
+            tableItemRef2.BigDiameterTolerance = new Key16?(Key16.Parse("SU"));
             ISizeSpecificDimensioningData specificDimensioningData2 = tableItemRef2.NewItem();
-            specificDimensioningData2.Designation = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
+            specificDimensioningData2.ShapeSizeId = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
             tableItemRef2.SetItem(specificDimensioningData2);
-            IConcreteDimensioningData concreteDimensioningData3 = tableItemRef2.New();
+            IConcreteDimensioningData concreteDimensioningData3 = tableItemRef2.CreateConcreteDimensioningData();
             concreteDimensioningData3.Thickness = "t1";
             concreteDimensioningData3.HoleValue = "AD-1";
             concreteDimensioningData3.Diameter = Convert.ToDouble("0");
             concreteDimensioningData3.Length = Convert.ToDouble("90");
             tableItemRef2.Add(concreteDimensioningData3);
-            IConcreteDimensioningData concreteDimensioningData4 = tableItemRef2.New();
+            IConcreteDimensioningData concreteDimensioningData4 = tableItemRef2.CreateConcreteDimensioningData();
             concreteDimensioningData4.Thickness = "t2";
             // Row b differs from row a in its second entry: t2 uses hole value AD-2 and length
             // 110, where t1 uses AD-1 and 90.
@@ -92,17 +92,17 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRef3.CoordinationPoint = "c";
             tableItemRef3.Description = "U-PROFIL 450";
             tableItemRef3.BigDiameterType = (DimensioningType)Enum.Parse(typeof(DimensioningType), "3");
-            tableItemRef3.BigDiameterTolerance = new Key16?("SU");
+            tableItemRef3.BigDiameterTolerance = new Key16?(Key16.Parse("SU"));
             ISizeSpecificDimensioningData specificDimensioningData3 = tableItemRef3.NewItem();
-            specificDimensioningData3.Designation = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
+            specificDimensioningData3.ShapeSizeId = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
             tableItemRef3.SetItem(specificDimensioningData3);
-            IConcreteDimensioningData concreteDimensioningData5 = tableItemRef3.New();
+            IConcreteDimensioningData concreteDimensioningData5 = tableItemRef3.CreateConcreteDimensioningData();
             concreteDimensioningData5.Thickness = "t1";
             concreteDimensioningData5.HoleValue = "AD-1";
             concreteDimensioningData5.Diameter = Convert.ToDouble("0");
             concreteDimensioningData5.Length = Convert.ToDouble("90");
             tableItemRef3.Add(concreteDimensioningData5);
-            IConcreteDimensioningData concreteDimensioningData6 = tableItemRef3.New();
+            IConcreteDimensioningData concreteDimensioningData6 = tableItemRef3.CreateConcreteDimensioningData();
             concreteDimensioningData6.Thickness = "t2";
             concreteDimensioningData6.HoleValue = "AD-1";
             concreteDimensioningData6.Diameter = Convert.ToDouble("0");
@@ -114,17 +114,17 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRef4.CoordinationPoint = "d";
             tableItemRef4.Description = "U-PROFIL 450";
             tableItemRef4.BigDiameterType = (DimensioningType)Enum.Parse(typeof(DimensioningType), "3");
-            tableItemRef4.BigDiameterTolerance = new Key16?("SU");
+            tableItemRef4.BigDiameterTolerance = new Key16?(Key16.Parse("SU"));
             ISizeSpecificDimensioningData specificDimensioningData4 = tableItemRef4.NewItem();
-            specificDimensioningData4.Designation = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
+            specificDimensioningData4.ShapeSizeId = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
             tableItemRef4.SetItem(specificDimensioningData4);
-            IConcreteDimensioningData concreteDimensioningData7 = tableItemRef4.New();
+            IConcreteDimensioningData concreteDimensioningData7 = tableItemRef4.CreateConcreteDimensioningData();
             concreteDimensioningData7.Thickness = "t1";
             concreteDimensioningData7.HoleValue = "AD-1";
             concreteDimensioningData7.Diameter = Convert.ToDouble("0");
             concreteDimensioningData7.Length = Convert.ToDouble("90");
             tableItemRef4.Add(concreteDimensioningData7);
-            IConcreteDimensioningData concreteDimensioningData8 = tableItemRef4.New();
+            IConcreteDimensioningData concreteDimensioningData8 = tableItemRef4.CreateConcreteDimensioningData();
             concreteDimensioningData8.Thickness = "t2";
             concreteDimensioningData8.HoleValue = "AD-1";
             concreteDimensioningData8.Diameter = Convert.ToDouble("0");
@@ -138,17 +138,17 @@ namespace Lanvemex.Components.Data.Templates
             // Row e uses dimensioning type value 2 with tolerance SU. Row a is the other row using
             // value 2, and it pairs it with KU. The remaining rows use value 3 with SU.
             tableItemRef5.BigDiameterType = (DimensioningType)Enum.Parse(typeof(DimensioningType), "2");
-            tableItemRef5.BigDiameterTolerance = new Key16?("SU");
+            tableItemRef5.BigDiameterTolerance = new Key16?(Key16.Parse("SU"));
             ISizeSpecificDimensioningData specificDimensioningData5 = tableItemRef5.NewItem();
-            specificDimensioningData5.Designation = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
+            specificDimensioningData5.ShapeSizeId = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
             tableItemRef5.SetItem(specificDimensioningData5);
-            IConcreteDimensioningData concreteDimensioningData9 = tableItemRef5.New();
+            IConcreteDimensioningData concreteDimensioningData9 = tableItemRef5.CreateConcreteDimensioningData();
             concreteDimensioningData9.Thickness = "t1";
             concreteDimensioningData9.HoleValue = "AD-1";
             concreteDimensioningData9.Diameter = Convert.ToDouble("0");
             concreteDimensioningData9.Length = Convert.ToDouble("90");
             tableItemRef5.Add(concreteDimensioningData9);
-            IConcreteDimensioningData concreteDimensioningData10 = tableItemRef5.New();
+            IConcreteDimensioningData concreteDimensioningData10 = tableItemRef5.CreateConcreteDimensioningData();
             concreteDimensioningData10.Thickness = "t2";
             concreteDimensioningData10.HoleValue = "AD-1";
             concreteDimensioningData10.Diameter = Convert.ToDouble("0");
@@ -160,17 +160,17 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRef6.CoordinationPoint = "f";
             tableItemRef6.Description = "HE-B/180";
             tableItemRef6.BigDiameterType = (DimensioningType)Enum.Parse(typeof(DimensioningType), "3");
-            tableItemRef6.BigDiameterTolerance = new Key16?("SU");
+            tableItemRef6.BigDiameterTolerance = new Key16?(Key16.Parse("SU"));
             ISizeSpecificDimensioningData specificDimensioningData6 = tableItemRef6.NewItem();
-            specificDimensioningData6.Designation = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
+            specificDimensioningData6.ShapeSizeId = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
             tableItemRef6.SetItem(specificDimensioningData6);
-            IConcreteDimensioningData concreteDimensioningData11 = tableItemRef6.New();
+            IConcreteDimensioningData concreteDimensioningData11 = tableItemRef6.CreateConcreteDimensioningData();
             concreteDimensioningData11.Thickness = "t1";
             concreteDimensioningData11.HoleValue = "AD-1";
             concreteDimensioningData11.Diameter = Convert.ToDouble("0");
             concreteDimensioningData11.Length = Convert.ToDouble("90");
             tableItemRef6.Add(concreteDimensioningData11);
-            IConcreteDimensioningData concreteDimensioningData12 = tableItemRef6.New();
+            IConcreteDimensioningData concreteDimensioningData12 = tableItemRef6.CreateConcreteDimensioningData();
             concreteDimensioningData12.Thickness = "t2";
             // Row f's t2 entry uses hole value AD-2 but keeps length 90, unlike row b, where AD-2
             // comes with 110.
@@ -184,17 +184,17 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRef7.CoordinationPoint = "g";
             tableItemRef7.Description = "HEB 180";
             tableItemRef7.BigDiameterType = (DimensioningType)Enum.Parse(typeof(DimensioningType), "3");
-            tableItemRef7.BigDiameterTolerance = new Key16?("SU");
+            tableItemRef7.BigDiameterTolerance = new Key16?(Key16.Parse("SU"));
             ISizeSpecificDimensioningData specificDimensioningData7 = tableItemRef7.NewItem();
-            specificDimensioningData7.Designation = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
+            specificDimensioningData7.ShapeSizeId = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
             tableItemRef7.SetItem(specificDimensioningData7);
-            IConcreteDimensioningData concreteDimensioningData13 = tableItemRef7.New();
+            IConcreteDimensioningData concreteDimensioningData13 = tableItemRef7.CreateConcreteDimensioningData();
             concreteDimensioningData13.Thickness = "t1";
             concreteDimensioningData13.HoleValue = "AD-1";
             concreteDimensioningData13.Diameter = Convert.ToDouble("0");
             concreteDimensioningData13.Length = Convert.ToDouble("90");
             tableItemRef7.Add(concreteDimensioningData13);
-            IConcreteDimensioningData concreteDimensioningData14 = tableItemRef7.New();
+            IConcreteDimensioningData concreteDimensioningData14 = tableItemRef7.CreateConcreteDimensioningData();
             concreteDimensioningData14.Thickness = "t2";
             concreteDimensioningData14.HoleValue = "AD-1";
             concreteDimensioningData14.Diameter = Convert.ToDouble("0");
@@ -206,17 +206,17 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRef8.CoordinationPoint = "h";
             tableItemRef8.Description = "HEB 200";
             tableItemRef8.BigDiameterType = (DimensioningType)Enum.Parse(typeof(DimensioningType), "3");
-            tableItemRef8.BigDiameterTolerance = new Key16?("SU");
+            tableItemRef8.BigDiameterTolerance = new Key16?(Key16.Parse("SU"));
             ISizeSpecificDimensioningData specificDimensioningData8 = tableItemRef8.NewItem();
-            specificDimensioningData8.Designation = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
+            specificDimensioningData8.ShapeSizeId = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
             tableItemRef8.SetItem(specificDimensioningData8);
-            IConcreteDimensioningData concreteDimensioningData15 = tableItemRef8.New();
+            IConcreteDimensioningData concreteDimensioningData15 = tableItemRef8.CreateConcreteDimensioningData();
             concreteDimensioningData15.Thickness = "t1";
             concreteDimensioningData15.HoleValue = "AD-1";
             concreteDimensioningData15.Diameter = Convert.ToDouble("0");
             concreteDimensioningData15.Length = Convert.ToDouble("90");
             tableItemRef8.Add(concreteDimensioningData15);
-            IConcreteDimensioningData concreteDimensioningData16 = tableItemRef8.New();
+            IConcreteDimensioningData concreteDimensioningData16 = tableItemRef8.CreateConcreteDimensioningData();
             concreteDimensioningData16.Thickness = "t2";
             concreteDimensioningData16.HoleValue = "AD-1";
             concreteDimensioningData16.Diameter = Convert.ToDouble("0");
@@ -228,17 +228,17 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRef9.CoordinationPoint = "i";
             tableItemRef9.Description = "IPE 180";
             tableItemRef9.BigDiameterType = (DimensioningType)Enum.Parse(typeof(DimensioningType), "3");
-            tableItemRef9.BigDiameterTolerance = new Key16?("SU");
+            tableItemRef9.BigDiameterTolerance = new Key16?(Key16.Parse("SU"));
             ISizeSpecificDimensioningData specificDimensioningData9 = tableItemRef9.NewItem();
-            specificDimensioningData9.Designation = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
+            specificDimensioningData9.ShapeSizeId = new Guid("bb28ebe6-8ab7-404c-8fac-40e945b1a192");
             tableItemRef9.SetItem(specificDimensioningData9);
-            IConcreteDimensioningData concreteDimensioningData17 = tableItemRef9.New();
+            IConcreteDimensioningData concreteDimensioningData17 = tableItemRef9.CreateConcreteDimensioningData();
             concreteDimensioningData17.Thickness = "t1";
             concreteDimensioningData17.HoleValue = "AD-1";
             concreteDimensioningData17.Diameter = Convert.ToDouble("0");
             concreteDimensioningData17.Length = Convert.ToDouble("90");
             tableItemRef9.Add(concreteDimensioningData17);
-            IConcreteDimensioningData concreteDimensioningData18 = tableItemRef9.New();
+            IConcreteDimensioningData concreteDimensioningData18 = tableItemRef9.CreateConcreteDimensioningData();
             concreteDimensioningData18.Thickness = "t2";
             concreteDimensioningData18.HoleValue = "AD-1";
             concreteDimensioningData18.Diameter = Convert.ToDouble("0");

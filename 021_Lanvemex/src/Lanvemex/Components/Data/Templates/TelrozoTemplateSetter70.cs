@@ -31,9 +31,9 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(142851.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(151743.Translate());
-            // The translated text is wrapped as a nullable Key16. That only compiles if a
-            // conversion from the translated value to Key16 exists.
-            tableCell.SetAltKey(new Key16?(151754.Translate()));
+            // The translated text is parsed as a key and wrapped as a nullable Key16; text
+            // that is not a number throws FormatException.
+            tableCell.SetAltKey(new Key16?(Key16.Parse(151754.Translate())));
             Tables.ISizeSpecificDimensioningData tableSizeData = tableCell.New();
             // new Guid parses the translated text and throws FormatException if it is not in GUID
             // form. That would stop the template partway, with earlier rows already added.
@@ -66,7 +66,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(142851.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(142973.Translate());
-            tableCell.SetAltKey(new Key16?(142984.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(142984.Translate())));
             tableSizeData = tableCell.New();
             // Every row uses the same size-specific ID as the first row, so all rows share one
             // size entry ID.
@@ -84,7 +84,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(142851.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(142929.Translate());
-            tableCell.SetAltKey(new Key16?(142940.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(142940.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);
@@ -102,7 +102,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(143017.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(143110.Translate());
-            tableCell.SetAltKey(new Key16?(143121.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(143121.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);
@@ -139,7 +139,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(66262.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(143231.Translate());
-            tableCell.SetAltKey(new Key16?(143033.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(143033.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);
@@ -168,7 +168,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(143143.Translate());
             // This alternative key is the same as the one used by the fourth row.
-            tableCell.SetAltKey(new Key16?(143121.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(143121.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);

@@ -28,7 +28,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(142851.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(142929.Translate());
-            tableCell.SetAltKey(new Key16?(142940.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(142940.Translate())));
             Tables.ISizeSpecificDimensioningData tableSizeData = tableCell.New();
             // The Guid constructor throws FormatException if the translated text is not a valid
             // GUID, which would leave the table partly filled.
@@ -58,7 +58,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(142851.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(151743.Translate());
-            tableCell.SetAltKey(new Key16?(151754.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(151754.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);
@@ -84,7 +84,7 @@ namespace Lanvemex.Components.Data.Templates
             // Rows three and four share alternative key 143264 but have different alignment
             // functions.
             tableCell.SetHorAlignFunction(143253.Translate());
-            tableCell.SetAltKey(new Key16?(143264.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(143264.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);
@@ -113,7 +113,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(66262.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(143275.Translate());
-            tableCell.SetAltKey(new Key16?(143264.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(143264.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);
@@ -143,7 +143,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(143017.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(143110.Translate());
-            tableCell.SetAltKey(new Key16?(143121.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(143121.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);
@@ -162,7 +162,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(66262.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(143143.Translate());
-            tableCell.SetAltKey(new Key16?(143121.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(143121.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);

@@ -30,7 +30,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(142851.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(151743.Translate());
-            tableCell.SetAltKey(new Key16?(151754.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(151754.Translate())));
             // A size-specific entry is created and added in every row before any concrete entry.
             Tables.ISizeSpecificDimensioningData tableSizeData = tableCell.New();
             // If the translated text is not in GUID form, this constructor throws FormatException
@@ -59,7 +59,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(142851.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(142973.Translate());
-            tableCell.SetAltKey(new Key16?(142984.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(142984.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);
@@ -77,7 +77,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(142851.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(142929.Translate());
-            tableCell.SetAltKey(new Key16?(142940.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(142940.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);
@@ -95,7 +95,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(143017.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(143253.Translate());
-            tableCell.SetAltKey(new Key16?(143264.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(143264.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);
@@ -125,7 +125,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(66262.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(143275.Translate());
-            tableCell.SetAltKey(new Key16?(143264.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(143264.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);
@@ -154,7 +154,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(143017.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(143110.Translate());
-            tableCell.SetAltKey(new Key16?(143121.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(143121.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);
@@ -172,7 +172,7 @@ namespace Lanvemex.Components.Data.Templates
             tableCell.SetFuncReference(66262.Translate());
             tableCell.SetAltText(142856.Translate());
             tableCell.SetHorAlignFunction(143143.Translate());
-            tableCell.SetAltKey(new Key16?(143121.Translate()));
+            tableCell.SetAltKey(new Key16?(Key16.Parse(143121.Translate())));
             tableSizeData = tableCell.New();
             tableSizeData.SetID(new Guid(135272.Translate()));
             tableCell.Add(tableSizeData);

@@ -23,34 +23,34 @@ namespace Lanvemex.Components.Data.Templates
             var measurementRef/* : ITableRefMeasurement */ = shapeData.Grading.TableMeasurement
                /* : ITableRefMeasurement */;
             
-            var tableItemRefMeasurement/* : ITableItemRefMeasurement */ = measurementRef.CreateTableItemRefMeasurement() /* : ITableItemRefMeasurement */;
+            var tableItemRefMeasurement/* : ITableItemRefMeasurement */ = measurementRef.CreateItem() /* : ITableItemRefMeasurement */;
             // This measurement entry is added inactive, unlike the otherwise identical entries in
             // the other templates.
-            tableItemRefMeasurement.IsActive = false;
+            tableItemRefMeasurement.IsHidden = true;
             tableItemRefMeasurement.UsageType = @"discretionary";
             tableItemRefMeasurement.Kind = @"+";
             tableItemRefMeasurement.Context = @"";
             
             var sizeSpecificMeasurementOrFormulaData/* : ISizeSpecificMeasurementOrFormulaData */ = tableItemRefMeasurement.CreateSizeSpecificMeasurementOrFormulaData() /* : ISizeSpecificMeasurementOrFormulaData */;
-            sizeSpecificMeasurementOrFormulaData.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            sizeSpecificMeasurementOrFormulaData.ShapeSizeId = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
             // The reference value is 5e-3, in the same unit scale as the tolerances below (e.g.
             // 5e-3 is five thousandths).
-            sizeSpecificMeasurementOrFormulaData.Reference = 5e-3;
+            sizeSpecificMeasurementOrFormulaData.LengthInCm = 5e-3;
             // The size-specific data is created through the item and then attached to it, so each
             // item carries its own row for this size GUID.
-            tableItemRefMeasurement.SetSizeSpecificMeasurementOrFormula(sizeSpecificMeasurementOrFormulaData);
+            tableItemRefMeasurement.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificMeasurementOrFormulaData);
             
-            measurementRef.AddMeasurement(tableItemRefMeasurement);
+            measurementRef.Add(tableItemRefMeasurement);
             
             var formulaRef/* : ITableRefFormula */ = shapeData.Grading.TableFormula
                /* : ITableRefFormula */;
             
-            var tableItemRefFormula/* : ITableItemRefFormula */ = formulaRef.CreateTableItemRefFormula() /* : ITableItemRefFormula */;
+            var tableItemRefFormula/* : ITableItemRefFormula */ = formulaRef.CreateItem() /* : ITableItemRefFormula */;
             // NCalc evaluates this as a plain sum. For example, b = 4e-3 and s = 1e-3 gives 5e-3.
-            tableItemRefFormula.Expression = @"b + s";
+            tableItemRefFormula.FormulaExpression = @"b + s";
             // Each identifier in the expression is backed by one entry here, and the constructor
             // flag is true for every entry.
-            tableItemRefFormula.UsedMeasurements = new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference[]
+            tableItemRefFormula.UsedMeasurementOrFormula = new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference[]
             {
                 new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference(true, ToDo.KeyshapeGlassThickness16),
                 new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference(true, ToDo.KeyshapeGlueThickness16),
@@ -60,53 +60,53 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefFormula.Context = @"";
             
             var sizeSpecificMeasurementOrFormulaData2/* : ISizeSpecificMeasurementOrFormulaData */ = tableItemRefFormula.CreateSizeSpecificMeasurementOrFormulaData() /* : ISizeSpecificMeasurementOrFormulaData */;
-            sizeSpecificMeasurementOrFormulaData2.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            sizeSpecificMeasurementOrFormulaData2.ShapeSizeId = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
             // This is the formula's stored reference for the size, 1.8e-3. It is set on its own
             // and is not computed from the expression.
-            sizeSpecificMeasurementOrFormulaData2.Reference = 1.8e-3;
-            tableItemRefFormula.SetSizeSpecificMeasurementOrFormula(sizeSpecificMeasurementOrFormulaData2);
+            sizeSpecificMeasurementOrFormulaData2.LengthInCm = 1.8e-3;
+            tableItemRefFormula.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificMeasurementOrFormulaData2);
             
-            formulaRef.AddFormula(tableItemRefFormula);
+            formulaRef.Add(tableItemRefFormula);
             
             
             var dimensioningRef/* : ITableRefDimensioning */ = shapeData.Grading.TableDimensioning
                /* : ITableRefDimensioning */;
             
-            var tableItemRefDimensioning/* : ITableItemRefDimensioning */ = dimensioningRef.CreateTableItemRefDimensioning() /* : ITableItemRefDimensioning */;
+            var tableItemRefDimensioning/* : ITableItemRefDimensioning */ = dimensioningRef.CreateItem() /* : ITableItemRefDimensioning */;
             tableItemRefDimensioning.Context = @"";
             tableItemRefDimensioning.Kind = @"U";
             tableItemRefDimensioning.UsageType = @"discretionary";
             // The base measurement is the same key as MinRef in both ranges below, so each range
             // starts from that measurement.
-            tableItemRefDimensioning.BaseMeasurement = ToDo.KeyshapeGlassThickness16;
+            tableItemRefDimensioning.MeasurementKey = ToDo.KeyshapeGlassThickness16;
             
             var sizeSpecificDimensioningData/* : ISizeSpecificDimensioningData */ = tableItemRefDimensioning.CreateSizeSpecificDimensioningData() /* : ISizeSpecificDimensioningData */;
-            sizeSpecificDimensioningData.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
             // The size-specific dimensioning row carries only the size GUID. Unlike the
             // measurement and formula rows, it has no Reference value.
-            tableItemRefDimensioning.SetSizeSpecificDimensioningData(sizeSpecificDimensioningData);
+            tableItemRefDimensioning.AddSizeSpecificDimensioningData(sizeSpecificDimensioningData);
             
-            var concreteDimensioningData/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensions() /* : IConcreteDimensioningData */;
-            concreteDimensioningData.MinRef = ToDo.KeyshapeGlassThickness16;
-            concreteDimensioningData.MaxRef = ToDo.KeyshapeGlassRebate16;
+            var concreteDimensioningData/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensioningData() /* : IConcreteDimensioningData */;
+            concreteDimensioningData.StartGradingPointKey = ToDo.KeyshapeGlassThickness16;
+            concreteDimensioningData.EndGradingPointKey = ToDo.KeyshapeGlassRebate16;
             // The tolerance is asymmetric: 4e-3 below and 3e-3 above the range, a total band of
             // 7e-3.
             concreteDimensioningData.ToleranceMinus = -4e-3;
             concreteDimensioningData.TolerancePlus = 3e-3;
-            tableItemRefDimensioning.AddConcreteDimensioning(concreteDimensioningData);
+            tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
             
             // The second range shares its lower bound and tolerances with the first and differs
             // only in its upper bound reference.
-            var concreteDimensioningData2/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensions() /* : IConcreteDimensioningData */;
-            concreteDimensioningData2.MinRef = ToDo.KeyshapeGlassThickness16;
-            concreteDimensioningData2.MaxRef = ToDo.KeyshapeGlassMaxRebate16;
+            var concreteDimensioningData2/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensioningData() /* : IConcreteDimensioningData */;
+            concreteDimensioningData2.StartGradingPointKey = ToDo.KeyshapeGlassThickness16;
+            concreteDimensioningData2.EndGradingPointKey = ToDo.KeyshapeGlassMaxRebate16;
             concreteDimensioningData2.ToleranceMinus = -4e-3;
             concreteDimensioningData2.TolerancePlus = 3e-3;
-            tableItemRefDimensioning.AddConcreteDimensioning(concreteDimensioningData2);
+            tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData2);
             
             // The dimensioning item is added to the table only after both ranges are attached, so
             // it enters the table complete.
-            dimensioningRef.AddDimensioning(tableItemRefDimensioning);
+            dimensioningRef.Add(tableItemRefDimensioning);
         }
     }
 }

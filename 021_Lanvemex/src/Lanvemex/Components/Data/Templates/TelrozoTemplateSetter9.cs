@@ -26,33 +26,33 @@ namespace Lanvemex.Components.Data.Templates
             var measurementRef/* : ITableRefMeasurement */ = shapeData.Grading.TableMeasurement
                /* : ITableRefMeasurement */;
             
-            var tableItemRefMeasurement/* : ITableItemRefMeasurement */ = measurementRef.CreateTableItemRefMeasurement() /* : ITableItemRefMeasurement */;
+            var tableItemRefMeasurement/* : ITableItemRefMeasurement */ = measurementRef.CreateItem() /* : ITableItemRefMeasurement */;
             // The measurement is added active, so it takes part wherever active entries are
             // considered.
-            tableItemRefMeasurement.IsActive = true;
+            tableItemRefMeasurement.IsHidden = false;
             tableItemRefMeasurement.UsageType = @"discretionary";
             tableItemRefMeasurement.Kind = @"+";
             tableItemRefMeasurement.Context = @"";
             
             var sizeSpecificMeasurementOrFormulaData/* : ISizeSpecificMeasurementOrFormulaData */ = tableItemRefMeasurement.CreateSizeSpecificMeasurementOrFormulaData() /* : ISizeSpecificMeasurementOrFormulaData */;
-            sizeSpecificMeasurementOrFormulaData.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            sizeSpecificMeasurementOrFormulaData.ShapeSizeId = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
             // The measurement reference is 5e-3, on the same scale as the 1.8e-3 formula reference
             // and the tolerances.
-            sizeSpecificMeasurementOrFormulaData.Reference = 5e-3;
-            tableItemRefMeasurement.SetSizeSpecificMeasurementOrFormula(sizeSpecificMeasurementOrFormulaData);
+            sizeSpecificMeasurementOrFormulaData.LengthInCm = 5e-3;
+            tableItemRefMeasurement.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificMeasurementOrFormulaData);
             
-            measurementRef.AddMeasurement(tableItemRefMeasurement);
+            measurementRef.Add(tableItemRefMeasurement);
             
             var formulaRef/* : ITableRefFormula */ = shapeData.Grading.TableFormula
                /* : ITableRefFormula */;
             
-            var tableItemRefFormula/* : ITableItemRefFormula */ = formulaRef.CreateTableItemRefFormula() /* : ITableItemRefFormula */;
+            var tableItemRefFormula/* : ITableItemRefFormula */ = formulaRef.CreateItem() /* : ITableItemRefFormula */;
             // NCalc sums the two segment values. For example, b_seg = 4e-3 and s_seg = 1e-3 yields
             // 5e-3.
-            tableItemRefFormula.Expression = @"b_seg + s_seg";
+            tableItemRefFormula.FormulaExpression = @"b_seg + s_seg";
             // The list holds seven references and repeats the glass and glue segment keys. The
             // expression itself names only b_seg and s_seg.
-            tableItemRefFormula.UsedMeasurements = new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference[]
+            tableItemRefFormula.UsedMeasurementOrFormula = new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference[]
             {
                 new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference(true, ToDo.KeyshapeGlassThicknessSegment16),
                 new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference(true, ToDo.KeyshapeGlueThicknessSegment16),
@@ -67,52 +67,52 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefFormula.Context = @"";
             
             var sizeSpecificMeasurementOrFormulaData2/* : ISizeSpecificMeasurementOrFormulaData */ = tableItemRefFormula.CreateSizeSpecificMeasurementOrFormulaData() /* : ISizeSpecificMeasurementOrFormulaData */;
-            sizeSpecificMeasurementOrFormulaData2.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            sizeSpecificMeasurementOrFormulaData2.ShapeSizeId = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
             // The formula's size-specific reference is stored as a fixed 1.8e-3. It is not the
             // result of evaluating the expression.
-            sizeSpecificMeasurementOrFormulaData2.Reference = 1.8e-3;
-            tableItemRefFormula.SetSizeSpecificMeasurementOrFormula(sizeSpecificMeasurementOrFormulaData2);
+            sizeSpecificMeasurementOrFormulaData2.LengthInCm = 1.8e-3;
+            tableItemRefFormula.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificMeasurementOrFormulaData2);
             
-            formulaRef.AddFormula(tableItemRefFormula);
+            formulaRef.Add(tableItemRefFormula);
             
             
             var dimensioningRef/* : ITableRefDimensioning */ = shapeData.Grading.TableDimensioning
                /* : ITableRefDimensioning */;
             
-            var tableItemRefDimensioning/* : ITableItemRefDimensioning */ = dimensioningRef.CreateTableItemRefDimensioning() /* : ITableItemRefDimensioning */;
+            var tableItemRefDimensioning/* : ITableItemRefDimensioning */ = dimensioningRef.CreateItem() /* : ITableItemRefDimensioning */;
             tableItemRefDimensioning.Context = @"";
             tableItemRefDimensioning.Kind = @"U";
             tableItemRefDimensioning.UsageType = @"discretionary";
             // Both ranges below take the same key as this base measurement for their MinRef, so
             // the base and the lower bounds stay aligned.
-            tableItemRefDimensioning.BaseMeasurement = ToDo.KeyshapeGlassThicknessSegment16;
+            tableItemRefDimensioning.MeasurementKey = ToDo.KeyshapeGlassThicknessSegment16;
             
             var sizeSpecificDimensioningData/* : ISizeSpecificDimensioningData */ = tableItemRefDimensioning.CreateSizeSpecificDimensioningData() /* : ISizeSpecificDimensioningData */;
-            sizeSpecificDimensioningData.SizeGuid = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid(@"E2500001-F5D7-11DB-A171-000111222013");
             // This row sets only the size GUID. The actual limits live in the concrete
             // dimensionings added afterwards.
-            tableItemRefDimensioning.SetSizeSpecificDimensioningData(sizeSpecificDimensioningData);
+            tableItemRefDimensioning.AddSizeSpecificDimensioningData(sizeSpecificDimensioningData);
             
-            var concreteDimensioningData/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensions() /* : IConcreteDimensioningData */;
-            concreteDimensioningData.MinRef = ToDo.KeyshapeGlassThicknessSegment16;
-            concreteDimensioningData.MaxRef = ToDo.KeyshapeGlassRebateSegment16;
+            var concreteDimensioningData/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensioningData() /* : IConcreteDimensioningData */;
+            concreteDimensioningData.StartGradingPointKey = ToDo.KeyshapeGlassThicknessSegment16;
+            concreteDimensioningData.EndGradingPointKey = ToDo.KeyshapeGlassRebateSegment16;
             // With ToleranceMinus = -4e-3 and TolerancePlus = 3e-3, a value may fall up to 4e-3
             // below or 3e-3 above the referenced bounds.
             concreteDimensioningData.ToleranceMinus = -4e-3;
             concreteDimensioningData.TolerancePlus = 3e-3;
-            tableItemRefDimensioning.AddConcreteDimensioning(concreteDimensioningData);
+            tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
             
             // The second range differs from the first only by its MaxRef, which points at the
             // max-rebate segment key instead of the rebate key.
-            var concreteDimensioningData2/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensions() /* : IConcreteDimensioningData */;
-            concreteDimensioningData2.MinRef = ToDo.KeyshapeGlassThicknessSegment16;
-            concreteDimensioningData2.MaxRef = ToDo.KeyshapeGlassMaxRebateSegment16;
+            var concreteDimensioningData2/* : IConcreteDimensioningData */ = tableItemRefDimensioning.CreateConcreteDimensioningData() /* : IConcreteDimensioningData */;
+            concreteDimensioningData2.StartGradingPointKey = ToDo.KeyshapeGlassThicknessSegment16;
+            concreteDimensioningData2.EndGradingPointKey = ToDo.KeyshapeGlassMaxRebateSegment16;
             concreteDimensioningData2.ToleranceMinus = -4e-3;
             concreteDimensioningData2.TolerancePlus = 3e-3;
-            tableItemRefDimensioning.AddConcreteDimensioning(concreteDimensioningData2);
+            tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData2);
             
             // The item is added to the table after both ranges are attached to it.
-            dimensioningRef.AddDimensioning(tableItemRefDimensioning);
+            dimensioningRef.Add(tableItemRefDimensioning);
         }
     }
 }

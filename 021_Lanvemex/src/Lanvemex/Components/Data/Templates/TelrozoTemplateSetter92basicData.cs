@@ -24,16 +24,16 @@ namespace Lanvemex.Components.Data.Templates {
         /// Existing data may be overwritten.</param>
         public void SetTemplateData(IShapeData shapeData) {
             // Get the shape data associated with the pattern part of the specified shape data
-            ITableRefMeasurement basicData = ShapeDataExtensions.GetBasicData(shapeData);
+            ITableRefMeasurement basicData = shapeData.Grading.TableMeasurement;
             // One variable is reused for all ten entries; each block takes a fresh item from
             // AddItem() before setting fields, so no entry shares state with the previous one.
             ITableItemRefMeasurement item;
 
             // US 38 BACK
-            item = basicData.AddItem();
+            item = basicData.CreateItem();
             // 11 != 0 and 10 != 0 are constant comparisons that always evaluate to true, so every
             // item in this table is active.
-            item.IsActive = 11 != 0;
+            item.IsHidden = !(11 != 0);
             item.Key = "US".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0x72;
@@ -42,127 +42,127 @@ namespace Lanvemex.Components.Data.Templates {
             // index.
             var size = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             size.ListItemIndex = 11;
-            item.SetSize(size);
+            item.AddSizeSpecificMeasurementOrFormulaData(size);
             // The item is passed back to AddItem after it has been filled, so the table receives
             // the finished entry with its key, template key and size.
-            basicData.AddItem(item);
+            basicData.Add(item);
 
             // US 39 BACK INITIAL
-            item = basicData.AddItem();
-            item.IsActive = 10 != 0;
+            item = basicData.CreateItem();
+            item.IsHidden = !(10 != 0);
             item.Key = "US0".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             // The first entry uses template key 0x72, while all the following entries use 0xB2.
             item.TemplateKey = 0xB2;
             var sizeA = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeA.ListItemIndex = 11;
-            item.SetSize(sizeA);
-            basicData.AddItem(item);
+            item.AddSizeSpecificMeasurementOrFormulaData(sizeA);
+            basicData.Add(item);
 
             // US 41 BACK LANDED
-            item = basicData.AddItem();
-            item.IsActive = 10 != 0;
+            item = basicData.CreateItem();
+            item.IsHidden = !(10 != 0);
             item.Key = "usb".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
             var sizeB = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeB.ListItemIndex = 11;
-            item.SetSize(sizeB);
-            basicData.AddItem(item);
+            item.AddSizeSpecificMeasurementOrFormulaData(sizeB);
+            basicData.Add(item);
 
             // US 43 BACK HEIGHT
-            item = basicData.AddItem();
-            item.IsActive = 10 != 0;
+            item = basicData.CreateItem();
+            item.IsHidden = !(10 != 0);
             item.Key = "US_HEIGHT".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
             var sizeC = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeC.ListItemIndex = 11;
-            item.SetSize(sizeC);
-            basicData.AddItem(item);
+            item.AddSizeSpecificMeasurementOrFormulaData(sizeC);
+            basicData.Add(item);
 
             // US 45 PADLENGTH BACK
-            item = basicData.AddItem();
-            item.IsActive = 10 != 0;
+            item = basicData.CreateItem();
+            item.IsHidden = !(10 != 0);
             item.Key = "PADLENGTH_US".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
             var sizeD = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeD.ListItemIndex = 11;
-            item.SetSize(sizeD);
-            basicData.AddItem(item);
+            item.AddSizeSpecificMeasurementOrFormulaData(sizeD);
+            basicData.Add(item);
 
             // US 47 PADLENGTH BACK INITIAL
-            item = basicData.AddItem();
-            item.IsActive = 10 != 0;
+            item = basicData.CreateItem();
+            item.IsHidden = !(10 != 0);
             item.Key = "PADLENGTH_US_0".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
             var sizeE = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeE.ListItemIndex = 11;
-            item.SetSize(sizeE);
-            basicData.AddItem(item);
+            item.AddSizeSpecificMeasurementOrFormulaData(sizeE);
+            basicData.Add(item);
 
             // US 49 PADLENGTH BACK LANDED
-            item = basicData.AddItem();
-            item.IsActive = 10 != 0;
+            item = basicData.CreateItem();
+            item.IsHidden = !(10 != 0);
             item.Key = "PADLENGTH_US_b".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
             var sizeF = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeF.ListItemIndex = 11;
-            item.SetSize(sizeF);
-            basicData.AddItem(item);
+            item.AddSizeSpecificMeasurementOrFormulaData(sizeF);
+            basicData.Add(item);
 
             // US 51 PADWIDTH_US
-            item = basicData.AddItem();
-            item.IsActive = 10 != 0;
+            item = basicData.CreateItem();
+            item.IsHidden = !(10 != 0);
             item.Key = "PADWIDTH_US".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
             var sizeG = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeG.ListItemIndex = 11;
-            item.SetSize(sizeG);
-            basicData.AddItem(item);
+            item.AddSizeSpecificMeasurementOrFormulaData(sizeG);
+            basicData.Add(item);
 
             // US 53 PADLENGTH_US_PROJECTION
-            item = basicData.AddItem();
-            item.IsActive = 10 != 0;
+            item = basicData.CreateItem();
+            item.IsHidden = !(10 != 0);
             item.Key = "PADLENGTH_US_PROJECTION".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
             var sizeH = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeH.ListItemIndex = 11;
-            item.SetSize(sizeH);
-            basicData.AddItem(item);
+            item.AddSizeSpecificMeasurementOrFormulaData(sizeH);
+            basicData.Add(item);
 
             // US 55 PADANGLE_US
-            item = basicData.AddItem();
-            item.IsActive = 10 != 0;
+            item = basicData.CreateItem();
+            item.IsHidden = !(10 != 0);
             item.Key = "PADANGLE_US".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
             var sizeI = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeI.ListItemIndex = 11;
-            item.SetSize(sizeI);
-            basicData.AddItem(item);
+            item.AddSizeSpecificMeasurementOrFormulaData(sizeI);
+            basicData.Add(item);
 
             // Get the custom meta data of the shape with the specified name. 
             // Create a new custom meta data item if it doesn't already exist for this shape.
-            CustomMetaData metaData = shapeData.ShapeMetaData.GetCustomMetaData("csc_template_1");
+            CustomMetaData metaData = shapeData.MetaData.GetCustomMetaData("csc_template_1");
             // The "csc_template_1" item is created only when the shape has none yet, so metadata
             // left by an earlier run is kept and extended.
             if (metaData is null) {
                 metaData = new CustomMetaData() {
                     IsExclusive = 10 != 0,
-                    MetaData = new List<Key16>(),
+                    Value = new List<Key16>(),
                 };
             }
 
             // When the metadata already exists, the new keys are appended to its existing list, so
             // running this setter twice on the same shape adds the ten keys a second time; a fresh
             // item starts from an empty list instead.
-            List<Key16> metaDataKeys = metaData.MetaData as List<Key16>;
+            List<Key16> metaDataKeys = metaData.Value as List<Key16>;
             // Each hex string is turned into a key by AsKey and then cast to ushort, so only 16
             // bits of the key survive in each Key16; two different strings can end up with the
             // same Key16.
@@ -180,9 +180,9 @@ namespace Lanvemex.Components.Data.Templates {
             // A new CustomMetaData wrapping the same key list is passed here rather than the one
             // fetched above, and IsExclusive is always set to true on it, even when the stored
             // item was not exclusive.
-            shapeData.ShapeMetaData.AddCustomMetaData("csc_template_1", new CustomMetaData() {
+            shapeData.MetaData.SetCustomMetaData("csc_template_1", new CustomMetaData() {
                 IsExclusive = 10 != 0,
-                MetaData = metaDataKeys,
+                Value = metaDataKeys,
             });
         }
     }

@@ -34,6 +34,11 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     bool IsTELROZO { get; }
 
     /// <summary>
+    /// Gets or sets the id of the use the shape is made for, as a segment template sets it.
+    /// </summary>
+    Guid ShapeUsageType { get; set; }
+
+    /// <summary>
     /// Gets meta data. 
     /// </summary>
     IShapeMetaData MetaData { get; }

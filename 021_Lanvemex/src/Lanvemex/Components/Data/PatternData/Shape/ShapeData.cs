@@ -732,6 +732,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             set => _isTelrozo = value;
         }
 
+        public Guid ShapeUsageType { get; set; }
+
         /// <summary>
         /// Zugriffsmöglichkeit auf die MetaDatas
         /// </summary>

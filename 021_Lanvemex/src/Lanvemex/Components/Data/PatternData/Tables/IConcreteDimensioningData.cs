@@ -56,6 +56,46 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string LabelName { get; set; }
 
         bool WorldSheet { get; set; }
+
+        /// <summary>
+        /// Gets or sets the tolerance below and above the value that the range allows.
+        /// </summary>
+        double ToleranceMinus { get; set; }
+
+        double TolerancePlus { get; set; }
+
+        /// <summary>
+        /// Gets or sets the tolerance on both sides of the value, and the numbers of the range's name
+        /// and code, as the grading shape templates set them.
+        /// </summary>
+        double Tolerance { get; set; }
+
+        int ConcreteName { get; set; }
+
+        int ConcreteCode { get; set; }
+
+        /// <summary>
+        /// Gets or sets the range's name or function and its values as text, and whether a range can
+        /// be added beside it or it can be removed.
+        /// </summary>
+        string NameOrFunction { get; set; }
+
+        string Values { get; set; }
+
+        bool CanBeAdded { get; set; }
+
+        bool CanBeRemoved { get; set; }
+
+        /// <summary>
+        /// Gets or sets the range's thickness and hole value names, and its diameter and length.
+        /// </summary>
+        string Thickness { get; set; }
+
+        string HoleValue { get; set; }
+
+        double Diameter { get; set; }
+
+        double Length { get; set; }
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

@@ -15,6 +15,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Correction is held both in centimetres and in stitches for each size.
         /// </summary>
         short CorrectionInStitches {get; set; } 
+
+        /// <summary>
+        /// Gets or sets the number of the size the entry is written for and whether the entry is
+        /// active, as the grading shape templates set them.
+        /// </summary>
+        int Size { get; set; }
+
+        bool IsActive { get; set; }
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

@@ -15,5 +15,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The count of lines the value takes in the user interface.
         /// </summary>
         ushort GUILineCount { get; set; }
+
+        /// <summary>
+        /// Gets or sets the index of the entry in the size list it is chosen from.
+        /// </summary>
+        int ListItemIndex { get; set; }
     }
 }

@@ -108,6 +108,43 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string FormulaReference { get; set; }
 
         /// <summary>
+        /// Gets or sets how the dimensioning is used, its kind and its context, as the measurement and
+        /// formula items carry them.
+        /// </summary>
+        string UsageType { get; set; }
+
+        string Kind { get; set; }
+
+        string Context { get; set; }
+
+        /// <summary>
+        /// Gets or sets where the dimensioning stands vertically and how far from there.
+        /// </summary>
+        DimensioningVerticalMode VerticalMode { get; set; }
+
+        double VerticalValue { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the dimensioning's name and description can be edited, and whether
+        /// the dimensioning refuses any change, as the templates set them.
+        /// </summary>
+        bool IsBasicInfoEditable { get; set; }
+
+        bool DontAllowModifications { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the dimensioning is enabled, the point it is coordinated at, and the
+        /// type and tolerance key of its large diameter, as the pipe and profile templates set them.
+        /// </summary>
+        bool IsEnabled { get; set; }
+
+        string CoordinationPoint { get; set; }
+
+        DimensioningType BigDiameterType { get; set; }
+
+        Key16? BigDiameterTolerance { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }

@@ -133,5 +133,23 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// Whether the measurement or formula is calculated.
 		/// </summary>
 		bool Calculated { get; set; }
+
+		/// <summary>
+		/// Gets or sets how the item is used (e.g. "discretionary"), its kind (the sign or letter a
+		/// template gives it) and the context it stands in, as the grading shape templates set them.
+		/// </summary>
+		string UsageType { get; set; }
+
+		string Kind { get; set; }
+
+		string Context { get; set; }
+
+		/// <summary>
+		/// Gets or sets how the item's value is given (by its template) and the key of the template
+		/// entry it comes from, as the basic-data templates set them.
+		/// </summary>
+		InputKeys InputKey { get; set; }
+
+		int TemplateKey { get; set; }
 	}
 }
