@@ -29,7 +29,7 @@ namespace Lanvemex.Components.Data.Templates
         {
             // Checks the shape id before anything is created, so a shape with another id fails
             // here and gets no table.
-            Arguments.RequireEqual(shapeData.Id, ShapeIds.D02);
+            Arguments.RequireEqual(shapeData.Grading.GradingConfiguration.ShapeId, ShapeIds.D02);
             // Every row below is created by and added to this one table. The table belongs to the
             // shape it was created from.
             ITableRefDimensioning defaultTable = shapeData.CreateTableRefDimensioning();
@@ -42,7 +42,7 @@ namespace Lanvemex.Components.Data.Templates
             // TelrozoTemplateSetter105 uses the same expression strings with IsHorizontal set to
             // false.
             tableItem.IsHorizontal = true;
-            tableItem.LabelFormula = "LengthInMillimeter";
+            tableItem.FormulaReference = "LengthInMillimeter";
             tableItem.RowCaption = "$(pattern.coordinate.x)";
 
             // Scale factors are expressions, not numbers. For example, with Rows = 3 and Columns =
@@ -55,7 +55,7 @@ namespace Lanvemex.Components.Data.Templates
             ISizeSpecificDimensioningData sizeData = tableItem.CreateSizeSpecificData();
             // Each row gets exactly one size reference, built from the shared constant rather than
             // a per-shape id.
-            sizeData.SizeRefGuid = new Guid(StringConstants.GuidZeroBraces);
+            sizeData.ShapeSizeId = new Guid(StringConstants.GuidZeroBraces);
             // The size entry is added before any concrete entries, so it is in place when the row
             // is added.
             tableItem.AddSizeData(sizeData);
@@ -92,7 +92,7 @@ namespace Lanvemex.Components.Data.Templates
             // {A}{Spalte} - {Zeile}: A = Blotter
             tableItem = defaultTable.CreateTableItem();
             tableItem.IsHorizontal = true;
-            tableItem.LabelFormula = "LengthInMillimeter";
+            tableItem.FormulaReference = "LengthInMillimeter";
             tableItem.RowCaption = "$(pattern.coordinate.x)";
 
             tableItem.ScaleFactorX = "Rows * 120 mm";
@@ -101,7 +101,7 @@ namespace Lanvemex.Components.Data.Templates
 
             //Tabelle bekommt Systemmodule als Referenz.
             sizeData = tableItem.CreateSizeSpecificData();
-            sizeData.SizeRefGuid = new Guid(StringConstants.GuidZeroBraces);
+            sizeData.ShapeSizeId = new Guid(StringConstants.GuidZeroBraces);
             tableItem.AddSizeData(sizeData);
 
             //= 12 mm Strahlungsabschirmung + (64 * 12mm) Winkel + (63 * 0,3 mm) Abstandshalter + 12 mm Strahlungsabschirmung 
@@ -121,7 +121,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItem.AddConcreteData(concreteData);
             // TableKey is set after the concrete entries but before AddTableItem. D_1 never sets a
             // key.
-            tableItem.TableKey = 2;
+            tableItem.Key = (Key16)2;
 
             //schreibt den Eintrag in das Tabellenkonzept
             defaultTable.AddTableItem(tableItem);
@@ -132,7 +132,7 @@ namespace Lanvemex.Components.Data.Templates
             // {A}{Spalte} - {Zeile}: a = Nilgrund
             tableItem = defaultTable.CreateTableItem();
             tableItem.IsHorizontal = true;
-            tableItem.LabelFormula = "LengthInMillimeter";
+            tableItem.FormulaReference = "LengthInMillimeter";
             tableItem.RowCaption = "$(pattern.coordinate.x)";
 
             tableItem.ScaleFactorX = "Rows * 120 mm";
@@ -141,7 +141,7 @@ namespace Lanvemex.Components.Data.Templates
 
             //Tabelle bekommt Systemmodule als Referenz.
             sizeData = tableItem.CreateSizeSpecificData();
-            sizeData.SizeRefGuid = new Guid(StringConstants.GuidZeroBraces);
+            sizeData.ShapeSizeId = new Guid(StringConstants.GuidZeroBraces);
             tableItem.AddSizeData(sizeData);
 
             //Blechhöhe (D_2) = 12 mm Strahlungsabschirmung + (8 * 12mm) Winkel + (7 * 0,3 mm) Abstandshalter + 12 mm Strahlungsabschirmung = 112,1 mm
@@ -163,7 +163,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItem.AddConcreteData(concreteData);
 
             // The keys in this method run 3, 5, 4, 5. D_6 and D_8 share key 5.
-            tableItem.TableKey = 3;
+            tableItem.Key = (Key16)3;
 
             //schreibt den Eintrag in das Tabellenkonzept
             defaultTable.AddTableItem(tableItem);
@@ -174,7 +174,7 @@ namespace Lanvemex.Components.Data.Templates
             // {A}{Spalte} - {Zeile}: A = Nilgrund
             tableItem = defaultTable.CreateTableItem();
             tableItem.IsHorizontal = true;
-            tableItem.LabelFormula = "LengthInMillimeter";
+            tableItem.FormulaReference = "LengthInMillimeter";
             tableItem.RowCaption = "$(pattern.coordinate.x)";
 
             tableItem.ScaleFactorX = "Rows * 120 mm";
@@ -183,7 +183,7 @@ namespace Lanvemex.Components.Data.Templates
 
             //Tabelle bekommt Systemmodule als Referenz.
             sizeData = tableItem.CreateSizeSpecificData();
-            sizeData.SizeRefGuid = new Guid(StringConstants.GuidZeroBraces);
+            sizeData.ShapeSizeId = new Guid(StringConstants.GuidZeroBraces);
             tableItem.AddSizeData(sizeData);
 
             //Blechhöhe (D_2) = 12 mm Strahlungsabschirmung + (8 * 12mm) Winkel + (7 * 0,3 mm) Abstandshalter + 12 mm Strahlungsabschirmung = 112,1 mm
@@ -228,7 +228,7 @@ namespace Lanvemex.Components.Data.Templates
             concreteData.ScaleKey95349 = 10;
             tableItem.AddConcreteData(concreteData);
 
-            tableItem.TableKey = 5;
+            tableItem.Key = (Key16)5;
 
             //schreibt den Eintrag in das Tabellenkonzept
             defaultTable.AddTableItem(tableItem);
@@ -239,7 +239,7 @@ namespace Lanvemex.Components.Data.Templates
             // {A}{Spalte} - {Zeile}: A = Nilgrund
             tableItem = defaultTable.CreateTableItem();
             tableItem.IsHorizontal = true;
-            tableItem.LabelFormula = "LengthInMillimeter";
+            tableItem.FormulaReference = "LengthInMillimeter";
             tableItem.RowCaption = "$(pattern.coordinate.x)";
 
             tableItem.ScaleFactorX = "Rows * 120 mm";
@@ -248,7 +248,7 @@ namespace Lanvemex.Components.Data.Templates
 
             //Tabelle bekommt Systemmodule als Referenz.
             sizeData = tableItem.CreateSizeSpecificData();
-            sizeData.SizeRefGuid = new Guid(StringConstants.GuidZeroBraces);
+            sizeData.ShapeSizeId = new Guid(StringConstants.GuidZeroBraces);
             tableItem.AddSizeData(sizeData);
 
             //Blechhöhe (D_2) = 12 mm Strahlungsabschirmung + (8 * 12mm) Winkel + (7 * 0,3 mm) Abstandshalter + 12 mm Strahlungsabschirmung = 112,1 mm
@@ -291,7 +291,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItem.AddConcreteData(concreteData);
 
             // Setting the key before adding the row is what ties D_7 to key 4.
-            tableItem.TableKey = 4;
+            tableItem.Key = (Key16)4;
 
             //schreibt den Eintrag in das Tabellenkonzept
             defaultTable.AddTableItem(tableItem);
@@ -302,7 +302,7 @@ namespace Lanvemex.Components.Data.Templates
             // {A}{Spalte} - {Zeile}: A = Nilgrund
             tableItem = defaultTable.CreateTableItem();
             tableItem.IsHorizontal = true;
-            tableItem.LabelFormula = "LengthInMillimeter";
+            tableItem.FormulaReference = "LengthInMillimeter";
             tableItem.RowCaption = "$(pattern.coordinate.x)";
 
             tableItem.ScaleFactorX = "Rows * 120 mm";
@@ -311,7 +311,7 @@ namespace Lanvemex.Components.Data.Templates
 
             //Tabelle bekommt Systemmodule als Referenz.
             sizeData = tableItem.CreateSizeSpecificData();
-            sizeData.SizeRefGuid = new Guid(StringConstants.GuidZeroBraces);
+            sizeData.ShapeSizeId = new Guid(StringConstants.GuidZeroBraces);
             tableItem.AddSizeData(sizeData);
 
             //Blechhöhe (D_2) = 12 mm Strahlungsabschirmung + (8 * 12mm) Winkel + (7 * 0,3 mm) Abstandshalter + 12 mm Strahlungsabschirmung = 112,1 mm
@@ -352,7 +352,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItem.AddConcreteData(concreteData);
 
             // D_8 reuses key 5, the same as D_6.
-            tableItem.TableKey = 5;
+            tableItem.Key = (Key16)5;
 
             //schreibt den Eintrag in das Tabellenkonzept
             defaultTable.AddTableItem(tableItem);

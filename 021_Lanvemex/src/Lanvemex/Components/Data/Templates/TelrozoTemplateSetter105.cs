@@ -28,7 +28,7 @@ namespace Lanvemex.Components.Data.Templates
         public void SetTemplateData(IShapeData shapeData)
         {
             // Checks the same shape id as the horizontal template, before any table is created.
-            Arguments.RequireEqual(shapeData.Id, ShapeIds.D02);
+            Arguments.RequireEqual(shapeData.Grading.GradingConfiguration.ShapeId, ShapeIds.D02);
             // All six rows below go into this single table, in the order they are added.
             ITableRefDimensioning defaultTable = shapeData.CreateTableRefDimensioning();
 
@@ -39,7 +39,7 @@ namespace Lanvemex.Components.Data.Templates
             // Every row in this method is vertical. Their captions still alternate between the y
             // and the x coordinate: D_1, D_3 and D_5 use y, and D_2, D_4 and D_6 use x.
             tableItem.IsHorizontal = false;
-            tableItem.LabelFormula = "LengthInMillimeter";
+            tableItem.FormulaReference = "LengthInMillimeter";
             tableItem.RowCaption = "$(pattern.coordinate.y)";
 
             // The scale factors are the same as in the horizontal template. With Rows = 2 and
@@ -52,7 +52,7 @@ namespace Lanvemex.Components.Data.Templates
             ISizeSpecificDimensioningData sizeData = tableItem.CreateSizeSpecificData();
             // Each row gets a single size reference from the shared constant, as in
             // TelrozoTemplateSetter104.
-            sizeData.SizeRefGuid = new Guid(StringConstants.GuidZeroBraces);
+            sizeData.ShapeSizeId = new Guid(StringConstants.GuidZeroBraces);
             tableItem.AddSizeData(sizeData);
 
             // 12 mm
@@ -83,7 +83,7 @@ namespace Lanvemex.Components.Data.Templates
             // {A}{Spalte} - {Zeile}: A = Blotter
             tableItem = defaultTable.CreateTableItem();
             tableItem.IsHorizontal = false;
-            tableItem.LabelFormula = "LengthInMillimeter";
+            tableItem.FormulaReference = "LengthInMillimeter";
             // This row uses the x coordinate although it is vertical, which breaks the y/x pattern
             // in both directions.
             tableItem.RowCaption = "$(pattern.coordinate.x)";
@@ -94,7 +94,7 @@ namespace Lanvemex.Components.Data.Templates
 
             //Tabelle bekommt Systemmodule als Referenz.
             sizeData = tableItem.CreateSizeSpecificData();
-            sizeData.SizeRefGuid = new Guid(StringConstants.GuidZeroBraces);
+            sizeData.ShapeSizeId = new Guid(StringConstants.GuidZeroBraces);
             tableItem.AddSizeData(sizeData);
 
             //= 12 mm Strahlungsabschirmung + (64 * 12mm) Winkel + (63 * 0,3 mm) Abstandshalter + 12 mm Strahlungsabschirmung = 968.2
@@ -117,7 +117,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItem.AddConcreteData(concreteData);
             // As in the horizontal template, the key is set just before the row is added. D_1 has
             // none.
-            tableItem.TableKey = 2;
+            tableItem.Key = (Key16)2;
 
             //schreibt den Eintrag in das Tabellenkonzept
             defaultTable.AddTableItem(tableItem);
@@ -128,7 +128,7 @@ namespace Lanvemex.Components.Data.Templates
             // {A}{Spalte} - {Zeile}: a = Nilgrund
             tableItem = defaultTable.CreateTableItem();
             tableItem.IsHorizontal = false;
-            tableItem.LabelFormula = "LengthInMillimeter";
+            tableItem.FormulaReference = "LengthInMillimeter";
             tableItem.RowCaption = "$(pattern.coordinate.y)";
 
             tableItem.ScaleFactorX = "Rows * 120 mm";
@@ -137,7 +137,7 @@ namespace Lanvemex.Components.Data.Templates
 
             //Tabelle bekommt Systemmodule als Referenz.
             sizeData = tableItem.CreateSizeSpecificData();
-            sizeData.SizeRefGuid = new Guid(StringConstants.GuidZeroBraces);
+            sizeData.ShapeSizeId = new Guid(StringConstants.GuidZeroBraces);
             tableItem.AddSizeData(sizeData);
 
             //Blechbreite = 12 mm Strahlungsabschirmung + (8 * 12mm) Winkel + (7 * 0,3 mm) Abstandshalter + 12 mm Strahlungsabschirmung = 112,1 mm
@@ -161,7 +161,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItem.AddConcreteData(concreteData);
 
             // Keys in this method run 2, 3, 5, 4, 5. Rows D_4 and D_6 share key 5.
-            tableItem.TableKey = 3;
+            tableItem.Key = (Key16)3;
 
             //schreibt den Eintrag in das Tabellenkonzept
             defaultTable.AddTableItem(tableItem);
@@ -172,7 +172,7 @@ namespace Lanvemex.Components.Data.Templates
             // {A}{Spalte} - {Zeile}: A = Nilgrund
             tableItem = defaultTable.CreateTableItem();
             tableItem.IsHorizontal = false;
-            tableItem.LabelFormula = "LengthInMillimeter";
+            tableItem.FormulaReference = "LengthInMillimeter";
             tableItem.RowCaption = "$(pattern.coordinate.x)";
 
             tableItem.ScaleFactorX = "Rows * 120 mm";
@@ -181,7 +181,7 @@ namespace Lanvemex.Components.Data.Templates
 
             //Tabelle bekommt Systemmodule als Referenz.
             sizeData = tableItem.CreateSizeSpecificData();
-            sizeData.SizeRefGuid = new Guid(StringConstants.GuidZeroBraces);
+            sizeData.ShapeSizeId = new Guid(StringConstants.GuidZeroBraces);
             tableItem.AddSizeData(sizeData);
 
             //Blechhöhe (D_4) = 12 mm Strahlungsabschirmung + (8 * 12mm) Winkel + (7 * 0,3 mm) Abstandshalter + 12 mm Strahlungsabschirmung = 112,1 mm
@@ -226,7 +226,7 @@ namespace Lanvemex.Components.Data.Templates
             concreteData.ScaleKey95349 = 10;
             tableItem.AddConcreteData(concreteData);
 
-            tableItem.TableKey = 5;
+            tableItem.Key = (Key16)5;
 
             //schreibt den Eintrag in das Tabellenkonzept
             defaultTable.AddTableItem(tableItem);
@@ -237,7 +237,7 @@ namespace Lanvemex.Components.Data.Templates
             // {A}{Spalte} - {Zeile}: A = Nilgrund
             tableItem = defaultTable.CreateTableItem();
             tableItem.IsHorizontal = false;
-            tableItem.LabelFormula = "LengthInMillimeter";
+            tableItem.FormulaReference = "LengthInMillimeter";
             tableItem.RowCaption = "$(pattern.coordinate.y)";
 
             tableItem.ScaleFactorX = "Rows * 120 mm";
@@ -246,7 +246,7 @@ namespace Lanvemex.Components.Data.Templates
 
             //Tabelle bekommt Systemmodule als Referenz.
             sizeData = tableItem.CreateSizeSpecificData();
-            sizeData.SizeRefGuid = new Guid(StringConstants.GuidZeroBraces);
+            sizeData.ShapeSizeId = new Guid(StringConstants.GuidZeroBraces);
             tableItem.AddSizeData(sizeData);
 
             //Blechhöhe (D_2) = 12 mm Strahlungsabschirmung + (8 * 12mm) Winkel + (7 * 0,3 mm) Abstandshalter + 12 mm Strahlungsabschirmung = 112,1 mm
@@ -291,7 +291,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItem.AddConcreteData(concreteData);
 
             // The vertical D_5 gets key 4, matching the horizontal D_7.
-            tableItem.TableKey = 4;
+            tableItem.Key = (Key16)4;
 
             //schreibt den Eintrag in das Tabellenkonzept
             defaultTable.AddTableItem(tableItem);
@@ -302,7 +302,7 @@ namespace Lanvemex.Components.Data.Templates
             // {A}{Spalte} - {Zeile}: A = Nilgrund
             tableItem = defaultTable.CreateTableItem();
             tableItem.IsHorizontal = false;
-            tableItem.LabelFormula = "LengthInMillimeter";
+            tableItem.FormulaReference = "LengthInMillimeter";
             tableItem.RowCaption = "$(pattern.coordinate.x)";
 
             tableItem.ScaleFactorX = "Rows * 120 mm";
@@ -311,7 +311,7 @@ namespace Lanvemex.Components.Data.Templates
 
             //Tabelle bekommt Systemmodule als Referenz.
             sizeData = tableItem.CreateSizeSpecificData();
-            sizeData.SizeRefGuid = new Guid(StringConstants.GuidZeroBraces);
+            sizeData.ShapeSizeId = new Guid(StringConstants.GuidZeroBraces);
             tableItem.AddSizeData(sizeData);
 
             //Blechhöhe (D_6) = 12 mm Strahlungsabschirmung + (8 * 12mm) Winkel + (7 * 0,3 mm) Abstandshalter + 12 mm Strahlungsabschirmung = 112,1 mm
@@ -366,7 +366,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // This key is shared with D_4. The row is added last, which finishes the table for
             // this shape.
-            tableItem.TableKey = 5;
+            tableItem.Key = (Key16)5;
 
             //schreibt den Eintrag in das Tabellenkonzept
             defaultTable.AddTableItem(tableItem);

@@ -1,3 +1,5 @@
+using Lanvemex.Components.Data.PatternData.Grading;
+using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 
 namespace Lanvemex.Components.Data.Templates
@@ -11,6 +13,25 @@ namespace Lanvemex.Components.Data.Templates
         internal static T NewItem<T>(this ITableRefBase<T> table) where T : ITableItemRefBase => table.CreateItem();
 
         internal static bool AddItem<T>(this ITableRefBase<T> table, T item) where T : ITableItemRefBase => table.Add(item);
+
+        internal static T CreateTableItem<T>(this ITableRefBase<T> table) where T : ITableItemRefBase => table.CreateItem();
+
+        internal static bool AddTableItem<T>(this ITableRefBase<T> table, T item) where T : ITableItemRefBase => table.Add(item);
+
+        /// <summary>
+        /// The shape's tables (its grading data) and its dimensioning table.
+        /// </summary>
+        internal static IGradingData GetTables(this IShapeData shapeData) => shapeData.Grading;
+
+        internal static ITableRefDimensioning CreateTableRefDimensioning(this IShapeData shapeData) => shapeData.Grading.TableDimensioning;
+
+        internal static ISizeSpecificDimensioningData CreateSizeSpecificData(this ITableItemRefDimensioning item) => item.CreateSizeSpecificDimensioningData();
+
+        internal static void AddSizeData(this ITableItemRefDimensioning item, ISizeSpecificDimensioningData data) => item.AddSizeSpecificDimensioningData(data);
+
+        internal static IConcreteDimensioningData CreateConcreteData(this ITableItemRefDimensioning item) => item.CreateConcreteDimensioningData();
+
+        internal static void AddConcreteData(this ITableItemRefDimensioning item, IConcreteDimensioningData data) => item.AddConcreteDimensioningData(data);
 
         internal static ISizeSpecificDimensioningData NewItem(this ITableItemRefDimensioning item) => item.CreateSizeSpecificDimensioningData();
 

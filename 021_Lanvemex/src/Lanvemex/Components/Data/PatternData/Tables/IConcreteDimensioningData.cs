@@ -96,6 +96,20 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double Diameter { get; set; }
 
         double Length { get; set; }
+
+        /// <summary>
+        /// Gets or sets the range's height and depth, each as a formula and as a number, and its
+        /// scale key.
+        /// </summary>
+        string HeightFormula { get; set; }
+
+        string DepthFormula { get; set; }
+
+        double HeightDecimal { get; set; }
+
+        double DepthDecimal { get; set; }
+
+        int ScaleKey95349 { get; set; }
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

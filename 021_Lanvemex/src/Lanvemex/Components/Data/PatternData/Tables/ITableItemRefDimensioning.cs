@@ -145,6 +145,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16? BigDiameterTolerance { get; set; }
 
         /// <summary>
+        /// Gets or sets the caption of the dimensioning's row, the formulas of its horizontal and
+        /// vertical scale, and its scale key, as the default dimensioning templates set them.
+        /// </summary>
+        string RowCaption { get; set; }
+
+        string ScaleFactorX { get; set; }
+
+        string ScaleFactorY { get; set; }
+
+        int ScaleKey95337 { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }
