@@ -57,6 +57,12 @@ namespace Lanvemex.Components.Data
         public static Key16 Empty { get { return _emptyKey; } }
 
         /// <summary>
+        /// The type of a parameter dimensioning row that joins its texts, as the reference dimension
+        /// templates set it. The tree gives it no number of its own: it is key 0.
+        /// </summary>
+        public static readonly Key16 TEXT_CONC = new Key16(0);
+
+        /// <summary>
         /// The main number of a table key (<see cref="TableKeyExtension.GetTableMainNumber"/>).
         /// </summary>
         public ushort MainKey

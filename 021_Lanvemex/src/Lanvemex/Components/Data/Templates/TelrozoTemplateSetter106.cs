@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Native.LibraryEx;
 
 namespace Lanvemex.Components.Data.Templates
 {

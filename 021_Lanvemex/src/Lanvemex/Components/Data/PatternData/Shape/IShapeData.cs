@@ -39,6 +39,11 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     Guid ShapeUsageType { get; set; }
 
     /// <summary>
+    /// Gets the shape's parameter dimensionings, which the reference dimension templates write.
+    /// </summary>
+    ParDimensioning ParDimensioning { get; }
+
+    /// <summary>
     /// Gets meta data. 
     /// </summary>
     IShapeMetaData MetaData { get; }

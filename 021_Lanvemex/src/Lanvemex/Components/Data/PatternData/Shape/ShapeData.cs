@@ -739,6 +739,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
         public Guid ShapeUsageType { get; set; }
 
+        public ParDimensioning ParDimensioning { get; } = new ParDimensioning();
+
         /// <summary>
         /// Zugriffsmöglichkeit auf die MetaDatas
         /// </summary>
