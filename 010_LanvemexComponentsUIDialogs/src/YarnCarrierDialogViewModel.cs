@@ -628,7 +628,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
                 if (tableColor != null && tableColParam != null)
                 {
-                    var service = DependencyInjectionFactory.GetInstance<IUpdateColorParameterTable>();
+                    var service = DependencyInjectionFactory.GetInstance<ITableColorParameterUpdater>();
                     service.Update(tableColor, tableColParam);
                 }
             }

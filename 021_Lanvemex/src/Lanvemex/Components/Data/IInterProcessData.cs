@@ -173,6 +173,16 @@ namespace Lanvemex.Components.Data
         void SetWindowStateMainWindowKnittingElement(WindowState value);
         #endregion
 
+        #region YarnCarrierDialog Position
+        /// <summary>
+        /// The yarn carrier dialog's last place (Top in X, Left in Y); fields of int.MaxValue when
+        /// none is stored.
+        /// </summary>
+        Int32Rect GetWindowPositionYarnCarrierDialog();
+
+        void SetWindowPositionYarnCarrierDialog(Int32Rect value);
+        #endregion
+
         #region TemplateEditor Position / WindowState
         Int32Rect GetWindowPositionTemplateEditor();
 

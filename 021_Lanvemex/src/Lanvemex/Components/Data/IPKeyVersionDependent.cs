@@ -119,7 +119,7 @@ namespace Lanvemex.Components.Data
 
 
         /// <summary>
-        /// Values continue from 40100 upward; the next new member takes 40105 or higher.
+        /// Values continue from 40100 upward; the next new member takes 40106 or higher.
         /// </summary>
         GradingViewSettings = 40101,
         /// <summary>
@@ -130,5 +130,6 @@ namespace Lanvemex.Components.Data
         NewShapeSizeDialogPosition = 40102,
         NewShapeSizesDialogPosition = 40103,
         ShapeSizesRemoveDialogPosition = 40104,
+        WindowPositionYarnCarrierDialog = 40105,
     }
 }

@@ -72,6 +72,15 @@ namespace Lanvemex.Components.Infrastructure
             }
 
             /// <summary>
+            /// Gets the folder of the technical processing workflows (Update.xml and the like), in
+            /// the application's folder.
+            /// </summary>
+            public static string TechnicalWorkflowDirectory
+            {
+                get { return Path.Combine(ApplicationDirectory, "Workflows") + Path.DirectorySeparatorChar; }
+            }
+
+            /// <summary>
             /// Gets the storage of the current user that every version shares.
             /// </summary>
             public static string LocalUserStorageIndepended

@@ -10,6 +10,9 @@ namespace Lanvemex.Components.Technic
         AutoExpand,
 
         /// <summary> Process control. </summary>
-        ProcessControl
+        ProcessControl,
+
+        // The yarn carrier dialog, which expands a region through the update workflow (added at the end).
+        YarnCarriersDialog
     }
 }

@@ -2530,6 +2530,26 @@ namespace Lanvemex.Vision.Infrastructure.Data
         (flag == false) ? 0 : 1);
     }
 
+    public Int32Rect GetWindowPositionYarnCarrierDialog()
+    {
+      Data(IPKeyVersionDependent.WindowPositionYarnCarrierDialog, out String value);
+      if (String.IsNullOrEmpty(value))
+      {
+        return new Int32Rect(int.MaxValue, int.MaxValue, int.MaxValue, int.MaxValue);
+      }
+
+      return Int32Rect.Parse(value);
+    }
+
+    public void SetWindowPositionYarnCarrierDialog(Int32Rect value)
+    {
+      SendData(
+        IPKeyVersionDependent.WindowPositionYarnCarrierDialog,
+        PipeMessageType.TransferData,
+        value.ToString(CultureInfo.InvariantCulture),
+        false);
+    }
+
     public Int32Rect GetWindowPositionTemplateEditor()
     {
       Data(IPKeyVersionDependent.WindowPositionTemplateEditor, out String value);
