@@ -71,6 +71,23 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		bool IsUserDefinedTag { get; set; }
 
 		/// <summary>
+		/// Gets or sets whether the item is hidden in the grading view.
+		/// </summary>
+		bool IsHidden { get; set; }
+
+		/// <summary>
+		/// Gets or sets the id of the item's measurement type.
+		/// </summary>
+		Guid MeasurementType { get; set; }
+
+		/// <summary>
+		/// Gets or sets the item's export mode, and whether its grading is checked.
+		/// </summary>
+		string ExportMode { get; set; }
+
+		bool CheckGrading { get; set; }
+
+		/// <summary>
 		/// Read-only sequence; callers add and remove entries only through the methods below.
 		/// </summary>
 		[NotNull]

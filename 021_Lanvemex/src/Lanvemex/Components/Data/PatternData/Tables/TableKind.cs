@@ -129,6 +129,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Vocabulary,
     Stations,
     ExternalStations,
+    // The label table's kind, as the label table names it; no other table of this tree has it
+    kLabels,
     // The template tables the template manager (VisionLogic) loads by their template file names and
     // that no table of this tree has: loop lengths, stitch length limits and additions, take-down
     // and yarn carrier base positions, the grading and segment templates, backing and rotation
@@ -159,5 +161,32 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     BACKING,
     CONTROL_SPEED2,
     STITCHLENGTHSEC2,
+    // The table kinds the global status's drawing attribute mappings name (another data model's tables); no table of this tree has them
+    ApiControlData,
+    ApiInterpolationParameter,
+    Design,
+    Drawing,
+    FitData,
+    FitKennLengthUnderThread,
+    FitNeedle,
+    FitRgn,
+    FitRowHeight,
+    GlobalNeedle,
+    Insert,
+    Jacquard1,
+    Jacquard2,
+    Jacquard3,
+    KnittingElement,
+    Needle,
+    Needle1,
+    Needle2,
+    Point,
+    ReclaimingFront,
+    ReclaimingRear,
+    SintralFunction,
+    StitchLengthFront,
+    StitchLengthRear,
+    StitchLengthSecondFront,
+    StitchLengthSecondRear
   }
 }
