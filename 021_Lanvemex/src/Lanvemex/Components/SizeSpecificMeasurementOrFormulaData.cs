@@ -9,6 +9,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using System.Xml.Linq;
 using System.Globalization;
 using static Lanvemex.Components.Data.PatternData.FileReport;
+using MaterialDataRef = Lanvemex.Components.Data.PatternData.IModifyEnqueue;
 
 namespace Lanvemex.Components
 {
@@ -35,10 +36,10 @@ namespace Lanvemex.Components
         /// </summary>
         public XElement Save( IStorageSchema schema, XElement targetNode )
         {
-            switch ( schema.GetCurrentVersion( StorageSchemaKind.LanvemexStorageSchemaBaseVersion ) )
+            switch ( schema.GetVersion( StorageSchemaKind.LanvemexStorageSchemaBaseVersion ) )
             {
                 default:
-                    throw new NotSupportedException( GetType().ToString() + ": Version=" + ( schema.GetCurrentVersion( StorageSchemaKind.LanvemexStorageSchemaBaseVersion ).ToString() ) );
+                    throw new NotSupportedException( GetType().ToString() + ": Version=" + ( schema.GetVersion( StorageSchemaKind.LanvemexStorageSchemaBaseVersion ).ToString() ) );
                 case LanvemexStorageSchemaVersion.Version_1_1:
                     return null;
                 case LanvemexStorageSchemaVersion.Version_1_2:
@@ -48,17 +49,17 @@ namespace Lanvemex.Components
                     // and the TopCollection itself will have a typeVersion attribute as well as this type have a custom
                     // class name that's explicit.
 
-                    targetNode.AddAttribute( SizeSpecificMeasurementOrFormulaDataFileAttributes.v, LanvemexStorageSchemaVersion.Version_1_2 );
+                    targetNode.SetAttributeValue( SizeSpecificMeasurementOrFormulaDataFileAttributes.v, LanvemexStorageSchemaVersion.Version_1_2 );
 
                     // An empty size id is left out of the file. Load then keeps the field at its
                     // default, which is also an empty id, so the value survives a round trip.
                     if ( shapeSizeId.NotEquals( Guid.Empty ) )
-                        targetNode.AddAttribute( SizeSpecificMeasurementOrFormulaDataFileAttributes.t0, shapeSizeId );
+                        targetNode.SetAttributeValue( SizeSpecificMeasurementOrFormulaDataFileAttributes.t0, shapeSizeId );
 
                     // A zero length is left out in the same way. A missing t1 loads as the field
                     // default of 0.
                     if ( lengthInCm.NotEquals( ( double ) 0 ) )
-                        targetNode.AddAttribute( SizeSpecificMeasurementOrFormulaDataFileAttributes.t1, lengthInCm );
+                        targetNode.SetAttributeValue( SizeSpecificMeasurementOrFormulaDataFileAttributes.t1, lengthInCm );
 
                     // Returns null when the node turned out empty, so the caller adds no child
                     // element.
@@ -73,7 +74,7 @@ namespace Lanvemex.Components
         /// </summary>
         public bool Load( XElement node )
         {
-            var version = node.GetVersion( SizeSpecificMeasurementOrFormulaDataFileAttributes.v );
+            var version = node.GetEnumAttributeValue( SizeSpecificMeasurementOrFormulaDataFileAttributes.v );
 
             if ( version.HasValue )
             {
@@ -139,16 +140,16 @@ namespace Lanvemex.Components
         {
             // The cast yields null when the task belongs to another property enum, and such tasks
             // are ignored here.
-            var changeDataProperty = dataTaskRef.ChangeDataProperty as SizeSpecificMeasurementOrFormulaDataProperties?;
+            var changeDataProperty = dataTaskRef.Property as SizeSpecificMeasurementOrFormulaDataProperties?;
 
             if ( changeDataProperty.HasValue )
             {
                 switch ( changeDataProperty.Value )
                 {
-                    case SizeSpecificMeasurementOrFormulaDataProperties.SizeId:
+                    case SizeSpecificMeasurementOrFormulaDataProperties.ShapeSizeId:
                         ShapeSizeId = processType == ProcessType.Redo ? ( ( IDataTaskRef<Guid> ) dataTaskRef ).NewValue : ( ( IDataTaskRef<Guid> ) dataTaskRef ).OldValue;
                         break;
-                    case SizeSpecificMeasurementOrFormulaDataProperties.Length:
+                    case SizeSpecificMeasurementOrFormulaDataProperties.LengthInCm:
                         LengthInCm = processType == ProcessType.Redo ? ( ( IDataTaskRef<double> ) dataTaskRef ).NewValue : ( ( IDataTaskRef<double> ) dataTaskRef ).OldValue;
                         break;
                     default:
@@ -174,10 +175,10 @@ namespace Lanvemex.Components
                 // value, and it must be captured before the field is overwritten.
                 if ( shapeSizeId != value )
                 {
-                    RecordChange( shapeSizeId, value, SizeSpecificMeasurementOrFormulaDataProperties.SizeId );
+                    RecordChange( shapeSizeId, value, SizeSpecificMeasurementOrFormulaDataProperties.ShapeSizeId );
                     shapeSizeId = value;
-                    database?.SetChangeDataIndicatorDirty();
-                    SignalThat( SizeSpecificMeasurementOrFormulaDataProperties.SizeId );
+                    database?.SetModified();
+                    SignalThat( SizeSpecificMeasurementOrFormulaDataProperties.ShapeSizeId );
                 }
             }
         }
@@ -197,15 +198,20 @@ namespace Lanvemex.Components
                 // therefore records no undo step and raises no event.
                 if ( lengthInCm.NotEquals( value ) )
                 {
-                    RecordChange( lengthInCm, value, SizeSpecificMeasurementOrFormulaDataProperties.Length );
+                    RecordChange( lengthInCm, value, SizeSpecificMeasurementOrFormulaDataProperties.LengthInCm );
                     lengthInCm = value;
-                    database?.SetChangeDataIndicatorDirty();
-                    SignalThat( SizeSpecificMeasurementOrFormulaDataProperties.Length );
+                    database?.SetModified();
+                    SignalThat( SizeSpecificMeasurementOrFormulaDataProperties.LengthInCm );
                 }
             }
         }
 
         #endregion
+
+        /// <summary>
+        /// The number of lines the size's row takes in the measurement table (kept as set).
+        /// </summary>
+        public ushort GUILineCount { get; set; }
 
         #endregion
 
@@ -260,14 +266,14 @@ namespace Lanvemex.Components
 
         private void SignalThat( SizeSpecificMeasurementOrFormulaDataProperties property )
         {
-            changed.Notify( this, new EventArgs<SizeSpecificMeasurementOrFormulaDataProperties>( property ) );
+            changed.FireEvent( this, new EventArgs<SizeSpecificMeasurementOrFormulaDataProperties>( property ) );
         }
 
         private void RecordChange<T>( T oldValue, T newValue, Enum property )
         {
             // Loose items, created with a null database, never enter the undo history.
             if ( database != null )
-                UndoRedoManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>( this, oldValue, newValue, property );
+                TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>( this, oldValue, newValue, property );
         }
 
         /// <summary>

@@ -88,6 +88,24 @@ namespace Lanvemex.Components.Business
         /// </summary>
         public IRegionizedKnittingElementData RegionizedKnittingElementWithRepetitions { get; set; }
 
+        /// <summary>
+        /// Gets or sets the knitting data inserted in place of the element's own.
+        /// </summary>
+        public IRegionizedKnittingElementData ReplacementKnittingElementData { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the insert writes the element's source offsets.
+        /// </summary>
+        public bool WriteXYSrcOffsetDataActive { get; set; }
+
+        /// <summary>
+        /// The element's own knitting data: that of the selected region of its host.
+        /// </summary>
+        public IRegionizedKnittingElementData ToKnittingData()
+        {
+            return GetRegionizedKnittingElementOfSelectedRegion();
+        }
+
 
         /// <summary>
         /// Gets or sets the guid of the selected region.
@@ -109,7 +127,7 @@ namespace Lanvemex.Components.Business
                 // must handle a null result.
                 return null;
             }
-            return tmp.GetRegionizedKnittingElementData(GuidOfSelectedRegion);
+            return tmp.GetRegionizedKnittingElement(GuidOfSelectedRegion);
         }
         /// <summary>
         /// Gets or sets a value indicating whether this instance is insert mode colors.
@@ -228,6 +246,11 @@ namespace Lanvemex.Components.Business
         public ShapeFlags ShapeFlagsL1 { get; set; }
 
         /// <summary>
+        /// Gets or sets the number of needles the shape element spans.
+        /// </summary>
+        public int NeedleCount { get; set; }
+
+        /// <summary>
         /// Gets or sets a value indicating whether this element is to be deleted.
         /// </summary>
         /// <value><c>true</c> if [do delete]; otherwise, <c>false</c>.</value>
@@ -242,12 +265,12 @@ namespace Lanvemex.Components.Business
         {
             // NCell is the fallback type when there is no host, which leaves the flags unadjusted
             // because only StandardJacquard and BasicStructure are treated specially.
-            KnittingElementTypes ketype = KnittingElementTypes.NCell;
+            KnittingElementTypes ketype = KnittingElementTypes.Needle;
             if (this.KnittingElementHost != null)
             {
                 // KnittingElement is read without a null check, so a host must always carry a
                 // knitting element here.
-                ketype = this.KnittingElementHost.KnittingElement.ElementType;
+                ketype = this.KnittingElementHost.KnittingElement.KnittingElementType;
             }
             CheckAndSetShapeFlags(newShapeFlags, ketype);
         }
@@ -260,20 +283,20 @@ namespace Lanvemex.Components.Business
         {
             // For StandardJacquard a narrowing overlap of No is raised to Normal; any other
             // narrowing value is kept as given.
-            if (ketype == KnittingElementTypes.StandardJacquard)
+            if (ketype == KnittingElementTypes.JacquardElement)
             {
-                if (newShapeFlags.ShapeOverlapWidthNarrowingValue() == ShapeOverlapWidthNarrowing.No)
+                if (newShapeFlags.GetNarrowingOverlapWidth() == ShapeOverlapWidthNarrowing.No)
                 {
-                    newShapeFlags = newShapeFlags.SetShapeOverlapWidthNarrowing(ShapeOverlapWidthNarrowing.Normal);
+                    newShapeFlags = newShapeFlags.SetNarrowingOverlapWidth(ShapeOverlapWidthNarrowing.Automatic);
                 }
             }
-            else if (ketype == KnittingElementTypes.BasicStructure)
+            else if (ketype == KnittingElementTypes.StitchPattern)
             {
                 // For BasicStructure only the widening overlap is corrected, from No to Normal;
                 // narrowing is left untouched.
-                if (newShapeFlags.GetShapeOverlapWidthWideningValue() == ShapeOverlapWidthWidening.No)
+                if (newShapeFlags.GetWideningOverlapWidth() == ShapeOverlapWidthWidening.Off)
                 {
-                    newShapeFlags = newShapeFlags.SetShapeOverlapWidthWidening(ShapeOverlapWidthWidening.Normal);
+                    newShapeFlags = newShapeFlags.SetWideningOverlapWidth(ShapeOverlapWidthWidening.Automatic);
                 }
             }
             // The possibly adjusted flags are stored and the host notified even when nothing

@@ -10,5 +10,9 @@ namespace Lanvemex.Components.Data.PatternData
         Myself = 1,
         ExchangeBinary = 2,
         Clipboard = 3,
+
+        // The schema entry whose version the measurement and formula items are written in (added
+        // at the end).
+        LanvemexStorageSchemaBaseVersion = 4,
     }
 }

@@ -67,6 +67,12 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
     IRegionizedKnittingElementData GetRegionizedKnittingElement(Guid id, bool updateThumbnail);
 
     /// <summary>
+    ///   Tells the host that a drawing attribute changed its knitting element of the given region
+    ///   (the shape needle data's flags).
+    /// </summary>
+    void RegionizedKnittingElementChanged(Guid? regionId, Lanvemex.Components.Business.IDrawingAttributeKnittingElement drawingAttribute);
+
+    /// <summary>
     ///   Checks if region for given id is existing.
     /// </summary>
     /// <param name="id">Region id to check.</param>

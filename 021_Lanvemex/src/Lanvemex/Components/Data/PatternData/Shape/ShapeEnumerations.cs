@@ -757,6 +757,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Defines property with sixth needle depth.
 		/// </summary>
 		Six,
+		// No overlap: the drawing attributes of a standard jacquard raise it to the automatic width (added at the end).
+		No = 7,
 	}
 
 	/// <summary>
