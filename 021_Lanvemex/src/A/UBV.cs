@@ -6,6 +6,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.PrintData;
 using Lanvemex.ExtensionMethods;
+using Lanvemex.Vision;
 using Lanvemex.Vision.Views.Translations.DataAccess;
 
 namespace A
@@ -59,7 +60,7 @@ namespace A
                 if (columnWidthPositions != value)
                 {
                     columnWidthPositions = value;
-                    Parent.Refresh();
+                    Presenter.Refresh();
                 }
             }
         }
@@ -72,7 +73,7 @@ namespace A
                 if (rowHeightPositions != value)
                 {
                     rowHeightPositions = value;
-                    Parent.Refresh();
+                    Presenter.Refresh();
                 }
             }
         }
@@ -183,7 +184,7 @@ namespace A
             {
                 writable.cellContents.Add(row.ToList());
             }
-            writable.IsWritable = true;
+            writable.IsCustomized = true;
             return writable;
         }
 
@@ -204,11 +205,11 @@ namespace A
             {
                 if (columnWidthPositions != null)
                 {
-                    targetNode.SetAttributeValue(ColumnWidthsAttribute, columnWidthPositions.ToSeparatedString(SaveColumnSeparator));
+                    targetNode.SetAttributeValue(ColumnWidthsAttribute, columnWidthPositions.ToString(SaveColumnSeparator));
                 }
                 if (rowHeightPositions != null)
                 {
-                    targetNode.SetAttributeValue(RowHeightsAttribute, rowHeightPositions.ToSeparatedString(SaveRowSeparator));
+                    targetNode.SetAttributeValue(RowHeightsAttribute, rowHeightPositions.ToString(SaveRowSeparator));
                 }
                 foreach (List<byte[]> row in cellContents)
                 {
@@ -241,7 +242,7 @@ namespace A
 
         public override bool Load(XElement node)
         {
-            int? version = node.GetVersion();
+            int? version = node.ReadVersion(VersionAttribute);
             if (!version.HasValue)
             {
                 FileReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.MissingVersion, false);
@@ -259,14 +260,14 @@ namespace A
                     {
                         // A failed parse is reported without failing the load; the array passed by
                         // ref keeps whatever TryParse leaves in it.
-                        if (!ArrayExtension.TryParse<double>(attribute.Value, LoadColumnSeparator, ref columnWidthPositions))
+                        if (!ArrayExtension.TryParse<double>(attribute.Value, LoadColumnSeparator, out columnWidthPositions))
                         {
                             FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValue, false);
                         }
                     }
                     else if (name == RowHeightsAttribute)
                     {
-                        if (!ArrayExtension.TryParse<double>(attribute.Value, LoadRowSeparator, ref rowHeightPositions))
+                        if (!ArrayExtension.TryParse<double>(attribute.Value, LoadRowSeparator, out rowHeightPositions))
                         {
                             FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValue, false);
                         }

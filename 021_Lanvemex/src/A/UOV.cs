@@ -56,5 +56,8 @@ namespace A
 		YarnConsumption,
 		CurveParameterRef,
 		DefaultShapeLineValues,
+		PrintItem,
+		PrintItemImage,
+		CustomerLayout,
 	}
 }

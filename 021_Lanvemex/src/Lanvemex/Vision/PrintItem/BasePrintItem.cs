@@ -164,13 +164,13 @@ namespace Lanvemex.Vision.PrintItem
         /// </summary>
         public virtual XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            StorageSchemaVersion schemaVersion = schema.SchemaVersion;
+            RelevantVersion schemaVersion = (RelevantVersion)schema.GetVersion(A.UOV.PrintItem);
             // Version 1 files store no print items, so nothing is written for them.
-            if (schemaVersion == StorageSchemaVersion.v1)
+            if (schemaVersion == RelevantVersion.v1)
             {
                 return null;
             }
-            if (schemaVersion != StorageSchemaVersion.v2)
+            if (schemaVersion != RelevantVersion.v2)
             {
                 throw new InvalidOperationException(this.GetType().Name + " unknown " + schemaVersion);
             }
@@ -204,7 +204,7 @@ namespace Lanvemex.Vision.PrintItem
             // values leaves no node.
             if (targetNode.HasAttributes)
             {
-                targetNode.SetAttributeValue("vers", schemaVersion);
+                targetNode.SetAttributeValue("vers", (int)schemaVersion);
             }
             if (!targetNode.HasAttributes)
             {
@@ -238,7 +238,7 @@ namespace Lanvemex.Vision.PrintItem
                 {
                     case "v2id":
                         Guid loadedId;
-                        if (!attribute.Value.TryLoadGuidFromHexString(out loadedId))
+                        if (!Guid.TryParse(attribute.Value, out loadedId))
                         {
                             new ErrorAndWarningLog(node.Name.LocalName)
                             {
@@ -251,7 +251,7 @@ namespace Lanvemex.Vision.PrintItem
                     case "customized":
                         // These cases read straight into the fields, so no change notice goes to
                         // the presenter while loading.
-                        if (!attribute.Value.TryGetBool(out this.isCustomized))
+                        if (!bool.TryParse(attribute.Value, out this.isCustomized))
                         {
                             new ErrorAndWarningLog(node.Name.LocalName)
                             {
@@ -260,7 +260,7 @@ namespace Lanvemex.Vision.PrintItem
                         }
                         break;
                     case "p":
-                        if (!attribute.Value.Position(out this.position))
+                        if (!Position<double>.TryParse(attribute.Value, out this.position))
                         {
                             new ErrorAndWarningLog(node.Name.LocalName)
                             {
@@ -269,7 +269,7 @@ namespace Lanvemex.Vision.PrintItem
                         }
                         break;
                     case "s":
-                        if (!attribute.Value.TryGetDouble(NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out this.scaling))
+                        if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out this.scaling))
                         {
                             new ErrorAndWarningLog(node.Name.LocalName)
                             {
@@ -278,7 +278,7 @@ namespace Lanvemex.Vision.PrintItem
                         }
                         break;
                     case "r":
-                        if (!attribute.Value.TryGetDouble(NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out this.rotation))
+                        if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out this.rotation))
                         {
                             new ErrorAndWarningLog(node.Name.LocalName)
                             {
@@ -287,7 +287,7 @@ namespace Lanvemex.Vision.PrintItem
                         }
                         break;
                     case "hidden":
-                        if (!attribute.Value.TryGetBool(out this.isHidden))
+                        if (!bool.TryParse(attribute.Value, out this.isHidden))
                         {
                             new ErrorAndWarningLog(node.Name.LocalName)
                             {

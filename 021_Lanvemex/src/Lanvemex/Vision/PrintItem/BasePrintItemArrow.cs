@@ -61,12 +61,12 @@ namespace Lanvemex.Vision.PrintItem
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            StorageSchemaVersion schemaVersion = schema.SchemaVersion;
-            if (schemaVersion == StorageSchemaVersion.v1)
+            RelevantVersion schemaVersion = (RelevantVersion)schema.GetVersion(A.UOV.PrintItem);
+            if (schemaVersion == RelevantVersion.v1)
             {
                 return null;
             }
-            if (schemaVersion != StorageSchemaVersion.v2)
+            if (schemaVersion != RelevantVersion.v2)
             {
                 throw new InvalidOperationException(this.GetType().Name + " unknown " + schemaVersion);
             }
@@ -82,7 +82,7 @@ namespace Lanvemex.Vision.PrintItem
             // attribute was written; a base-only child still keeps the node.
             if (targetNode.HasAttributes)
             {
-                targetNode.SetAttributeValue("vers", schemaVersion);
+                targetNode.SetAttributeValue("vers", (int)schemaVersion);
             }
             // When the base writes nothing, base.Save returns null and adding null does nothing.
             targetNode.Add(base.Save(schema, new XElement("innerContent")));
@@ -128,7 +128,7 @@ namespace Lanvemex.Vision.PrintItem
                 else if (localName == "e")
                 {
                     Position<double> posD;
-                    if (attribute.Value.Position(out posD))
+                    if (Position<double>.TryParse(attribute.Value, out posD))
                     {
                         this.endPosition = posD;
                         continue;

@@ -66,12 +66,12 @@ namespace Lanvemex.Vision.PrintItem
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            StorageSchemaVersion schemaVersion = schema.SchemaVersion;
-            if (schemaVersion == StorageSchemaVersion.v1)
+            RelevantVersion schemaVersion = (RelevantVersion)schema.GetVersion(A.UOV.PrintItem);
+            if (schemaVersion == RelevantVersion.v1)
             {
                 return null;
             }
-            if (schemaVersion != StorageSchemaVersion.v2)
+            if (schemaVersion != RelevantVersion.v2)
             {
                 throw new InvalidOperationException(this.GetType().Name + " unknown " + schemaVersion);
             }
@@ -89,7 +89,7 @@ namespace Lanvemex.Vision.PrintItem
             // child element and not an attribute.
             if (targetNode.HasAttributes || targetNode.HasElements)
             {
-                targetNode.SetAttributeValue("vers", schemaVersion);
+                targetNode.SetAttributeValue("vers", (int)schemaVersion);
             }
             targetNode.Add(base.Save(schema, new XElement("innerContent")));
             if (!targetNode.HasAttributes && !targetNode.HasElements)
@@ -118,7 +118,7 @@ namespace Lanvemex.Vision.PrintItem
                 if (localName == "widthCorrection")
                 {
                     double num;
-                    if (attribute.Value.TryGetDouble(NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out num))
+                    if (double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out num))
                     {
                         this.widthCorrection = num;
                         continue;

@@ -173,12 +173,12 @@ namespace Lanvemex.Vision.PrintItem {
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            StorageSchemaVersion schemaVersion = schema.SchemaVersion;
-            if (schemaVersion == StorageSchemaVersion.v1)
+            RelevantVersion schemaVersion = (RelevantVersion)schema.GetVersion(A.UOV.PrintItem);
+            if (schemaVersion == RelevantVersion.v1)
             {
                 return null;
             }
-            if (schemaVersion != StorageSchemaVersion.v2)
+            if (schemaVersion != RelevantVersion.v2)
             {
                 throw new InvalidOperationException(GetType().Name + " unknown " + schemaVersion);
             }
@@ -194,7 +194,7 @@ namespace Lanvemex.Vision.PrintItem {
             // and does not count toward it.
             if (targetNode.HasElements)
             {
-                targetNode.SetAttributeValue("vers", schemaVersion);
+                targetNode.SetAttributeValue("vers", (int)schemaVersion);
             }
             targetNode.Add(base.Save(schema, new XElement("innerContent")));
             if (!targetNode.HasAttributes && !targetNode.HasElements)

@@ -3,6 +3,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.PrintData;
+using Lanvemex.Vision.Views.Translations.DataAccess;
 using System;
 using System.IO;
 using System.Linq;
@@ -16,9 +17,9 @@ namespace Lanvemex.Vision.Model.PrintData
 
         private string _id;
 
-        private PrintItems _printItemsHeader;
-        private PrintItems _printItemsFooter;
-        private PrintItems _printItems;
+        private PrintItemCollection _printItemsHeader;
+        private PrintItemCollection _printItemsFooter;
+        private PrintItemCollection _printItems;
 
         private bool _isModified;
         private bool _isCustomized;
@@ -35,9 +36,9 @@ namespace Lanvemex.Vision.Model.PrintData
         public void Create(string id)
         {
             _id = id;
-            _printItems = new PrintItems(this);
-            _printItemsHeader = new PrintItems(this);
-            _printItemsFooter = new PrintItems(this);
+            _printItems = new PrintItemCollection(this);
+            _printItemsHeader = new PrintItemCollection(this);
+            _printItemsFooter = new PrintItemCollection(this);
         }
 
         public string PaperId => _id;
@@ -87,9 +88,9 @@ namespace Lanvemex.Vision.Model.PrintData
         public void Scale(string newPaperId, double xScale, double yScale)
         {
             _id = newPaperId;
-            _printItems.SetScaling(xScale, yScale);
-            _printItemsFooter.SetScaling(xScale, yScale);
-            _printItemsHeader.SetScaling(xScale, yScale);
+            _printItems.Scale(xScale, yScale);
+            _printItemsFooter.Scale(xScale, yScale);
+            _printItemsHeader.Scale(xScale, yScale);
         }
 
         public bool SaveFile(string filename)
@@ -105,13 +106,11 @@ namespace Lanvemex.Vision.Model.PrintData
 
             XDocument document = new XDocument(new XDeclaration("1.0", "utf-8", "yes"));
 
-            document.InitializeNamespaces();
-
             // The root element is named after IBV.Layout, so renaming that enum member changes the
             // file format.
             document.Add(Save(schema, new XElement(Enum.GetName(typeof(IBV), IBV.Layout))));
 
-            document.SaveImportant(filename);
+            document.Save(filename);
 
             // Modified is cleared only after the file has been written.
             _isModified = false;
@@ -132,7 +131,7 @@ namespace Lanvemex.Vision.Model.PrintData
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int schemaVersion = schema.CompareVersion(StorageVersion.A170529);
+            int schemaVersion = schema.GetVersion(A.UOV.CustomerLayout);
 
             // An incompatible schema writes no attributes and returns null.
             if (schemaVersion == (int)StorageVersion.A100425)
@@ -144,8 +143,8 @@ namespace Lanvemex.Vision.Model.PrintData
                 // These attribute names come from the IBV member names, so renaming a member
                 // breaks reading of existing files.
                 targetNode.SetAttributeValue(IBV.schema, schemaVersion);
-                targetNode.SetAttributeValue(IBV.mssv, schema.MinimumSupportedVersion);
-                targetNode.SetAttributeValue(IBV.v, schema.Version);
+                targetNode.SetAttributeValue(IBV.mssv, schema.MinimalSupportedSoftwareVersion);
+                targetNode.SetAttributeValue(IBV.v, schema.SchemaVersion);
                 targetNode.SetAttributeValue(IBV.customized, _isCustomized);
 
                 if (schemaVersion == (int)StorageVersion.A170529)
@@ -283,21 +282,21 @@ namespace Lanvemex.Vision.Model.PrintData
                         case IBV.e0:
                             // Each list found replaces the current one; a failing list load aborts
                             // the whole layout load.
-                            _printItemsHeader = new PrintItems(this);
+                            _printItemsHeader = new PrintItemCollection(this);
                             if (_printItemsHeader.Load(childNode) == false)
                                 return false;
 
                             break;
 
                         case IBV.e1:
-                            _printItemsFooter = new PrintItems(this);
+                            _printItemsFooter = new PrintItemCollection(this);
                             if (_printItemsFooter.Load(childNode) == false)
                                 return false;
 
                             break;
 
                         case IBV.e2:
-                            _printItems = new PrintItems(this);
+                            _printItems = new PrintItemCollection(this);
                             if (_printItems.Load(childNode) == false)
                                 return false;
 
@@ -317,13 +316,13 @@ namespace Lanvemex.Vision.Model.PrintData
             // Lists missing from the file are created empty, so callers never see null after a
             // successful load.
             if (_printItemsHeader == null)
-                _printItemsHeader = new PrintItems(this);
+                _printItemsHeader = new PrintItemCollection(this);
 
             if (_printItemsFooter == null)
-                _printItemsFooter = new PrintItems(this);
+                _printItemsFooter = new PrintItemCollection(this);
 
             if (_printItems == null)
-                _printItems = new PrintItems(this);
+                _printItems = new PrintItemCollection(this);
 
             return true;
         }
@@ -343,24 +342,36 @@ namespace Lanvemex.Vision.Model.PrintData
             if (_printItemsHeader != null)
             {
                 // ToList takes a snapshot so items can be removed while iterating.
-                foreach (var item in _printItemsHeader.ToList())
+                foreach (var item in _printItemsHeader.Items.ToList())
                 {
-                    if (item is CustomizablePrintItem cpi && cpi.Image.Source == PrintItemImageSource.Invalid)
+                    if (item is CustomizablePrintItem cpi && cpi.Image.Key == 0)
                         _printItemsHeader.Remove(cpi);
                 }
 
-                foreach (var item in _printItemsFooter.ToList())
+                foreach (var item in _printItemsFooter.Items.ToList())
                 {
-                    if (item is CustomizablePrintItem cpi && cpi.Image.Source == PrintItemImageSource.Invalid)
+                    if (item is CustomizablePrintItem cpi && cpi.Image.Key == 0)
                         _printItemsFooter.Remove(cpi);
                 }
 
-                foreach (var item in _printItems.ToList())
+                foreach (var item in _printItems.Items.ToList())
                 {
-                    if (item is CustomizablePrintItem cpi && cpi.Image.Source == PrintItemImageSource.Invalid)
+                    if (item is CustomizablePrintItem cpi && cpi.Image.Key == 0)
                         _printItems.Remove(cpi);
                 }
             }
+        }
+
+
+        /// <summary>
+        /// Whether any item of the header, footer or body was customised (written for the save,
+        /// which the tree shows nowhere else).
+        /// </summary>
+        private bool IsLayoutCustomized()
+        {
+            return new[] { _printItemsHeader, _printItemsFooter, _printItems }
+                .Where(items => items != null)
+                .Any(items => items.Items.Any(item => item.IsCustomized));
         }
 
         #endregion

@@ -8,11 +8,11 @@ using Lanvemex.Components.Data.PatternData;
 
 namespace Lanvemex.Vision.Model.PrintData
 {
-    internal sealed class CustomizablePrintItem : PrintItemBase, IPrintItemImage
+    internal sealed class CustomizablePrintItem : Lanvemex.Vision.PrintItem.BasePrintItem, IPrintItemImage, IPrintItemImageRw
     {
         private Key16 _imageHash;
 
-        public CustomizablePrintItem(PrintItems parent, bool isSimulationPrinting = false)
+        public CustomizablePrintItem(Lanvemex.Vision.Views.Translations.DataAccess.PrintItemCollection parent, bool isSimulationPrinting = false)
             : base(parent, isSimulationPrinting)
         {
         }
@@ -30,7 +30,7 @@ namespace Lanvemex.Vision.Model.PrintData
                 // Every image change asks the owning PrintItems to rebuild its cache; Parent must
                 // be a PrintItems or this throws.
                 _imageHash = value;
-                (Parent as PrintItems).NotifyCacheRequired();
+                Presenter.Refresh();
             }
         }
 
@@ -41,7 +41,7 @@ namespace Lanvemex.Vision.Model.PrintData
         public new IPrintItemImageRw GetWritable()
         {
             CustomizablePrintItem item = MemberwiseClone() as CustomizablePrintItem;
-            item.SetModified(true);
+            item.IsCustomized = true;
             return item;
         }
 
@@ -53,7 +53,7 @@ namespace Lanvemex.Vision.Model.PrintData
         {
             XElement objectNode = null;
 
-            int schemaVersion = schema.CompareVersion(StorageVersion.A160630);
+            int schemaVersion = schema.GetVersion(A.UOV.PrintItemImage);
 
             // An old schema cannot hold this item, so nothing is written and null is returned.
             if (schemaVersion == (int)StorageVersion.A100425)
@@ -83,7 +83,7 @@ namespace Lanvemex.Vision.Model.PrintData
             }
 
 
-            targetNode.AddAndReturnParentIfRoot(SaveLayoutData(schema, new XElement("layoutdata")));
+            targetNode.AddAndReturnParentIfRoot(base.Save(schema, new XElement("layoutdata")));
 
             // A non-root node with no child elements yields null, so an item with no layout data
             // adds nothing to its parent.
@@ -138,7 +138,7 @@ namespace Lanvemex.Vision.Model.PrintData
                                 {
                                     // Faulty layout data stops the whole item load; other unknown
                                     // children are only warned about.
-                                    if (!LoadLayoutData(childNode))
+                                    if (!base.Load(childNode))
                                         return false;
 
                                     continue;

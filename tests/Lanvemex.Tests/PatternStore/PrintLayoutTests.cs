@@ -1,0 +1,60 @@
+using System;
+using System.Xml.Linq;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.PrintData;
+using Xunit;
+
+namespace Lanvemex.Tests.PatternStore
+{
+    /// <summary>
+    /// The customer print layout (.phxdl) and its text item: the item's text and placement saved
+    /// under the storage schema and loaded back; a damaged layout refused.
+    /// </summary>
+    public class PrintLayoutTests
+    {
+        private static ICustomerLayout NewLayout()
+        {
+            ICustomerLayout layout = DependencyInjectionFactory.GetInstance<ICustomerLayout>();
+            layout.Create("A4");
+            return layout;
+        }
+
+        [Fact]
+        public void ATextItemIsSavedAndLoadedBackAndOneWithoutVersionIsRefused()
+        {
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            ICustomerLayout layout = NewLayout();
+            IPrintItemTextRw text = layout.PrintItems.CreateNewText(true);
+            text.Content = new byte[] { 1, 2, 3 };
+            text.WidthCorrection = 0.5;
+            text.Position = new Position<double>(10, 4);
+            text.Scaling = 2;
+
+            XElement node = ((IDataContract)text).Save(schema, new XElement("Text"));
+            var loaded = (IPrintItemTextRw)layout.PrintItems.CreateNewText();
+            Assert.True(((IDataContract)loaded).Load(node));
+            Assert.Equal(new byte[] { 1, 2, 3 }, loaded.Content);
+            Assert.Equal(0.5, loaded.WidthCorrection);
+            Assert.Equal(new Position<double>(10, 4), loaded.Position);
+            Assert.Equal(2, loaded.Scaling);
+            Assert.Equal(text.Id, loaded.Id);
+
+            FileReport.Init();
+            node.Attribute("vers").Remove();
+            Assert.False(((IDataContract)layout.PrintItems.CreateNewText()).Load(node));
+            FileReport.Init();
+        }
+
+        [Fact]
+        public void ADamagedLayoutIsRefused()
+        {
+            FileReport.Init();
+            // No schema version, and one written by a build this one cannot read.
+            Assert.False(NewLayout().Load(new XElement("Layout", new XAttribute("a0", "A4"))));
+            Assert.False(NewLayout().Load(new XElement("Layout", new XAttribute("schema", 2), new XAttribute("mssv", "9999"))));
+            FileReport.Init();
+        }
+    }
+}
