@@ -56,6 +56,7 @@ namespace A
 		YarnConsumption,
 		CurveParameterRef,
 		DefaultShapeLineValues,
+		TransferMultiSystem,
 		PrintItem,
 		PrintItemImage,
 		CustomerLayout,
