@@ -218,6 +218,18 @@ namespace A
         }
 
         /// <summary>
+        /// The attributes the Vision control data kinds skip without a warning when they load: the
+        /// template attributes that <see cref="SaveTemplateAttributes"/> writes.
+        /// </summary>
+        protected static readonly string[] IGNORED_ATTRIBUTES = { TransactionClient.TemplateAttribute, TransactionClient.EmptyAttribute };
+
+        /// <summary>
+        /// The string pool id of the version attribute's name, under which those kinds report a
+        /// node without a version (<see cref="ObscuredString.Get"/>). No file holds its value.
+        /// </summary>
+        protected static readonly int outStringID_version;
+
+        /// <summary>
         /// Writes the base attributes of those kinds: the version index V, which their Load reads
         /// first, and the empty flag ROnly.
         /// </summary>

@@ -169,5 +169,21 @@ namespace Lanvemex.Tests.PatternData
             Assert.True(loaded.Load(saved.Save(schema, new XElement(name))));
             Assert.Equal(saved, loaded);
         }
+
+        [Fact]
+        public void ADesignRowIdIsSavedUnderTheStateVersionAndLoadedBackEqual()
+        {
+            Type kind = typeof(FileReport).Assembly.GetType("Lanvemex.Vision.Data.Types.Control.ControlDataRowUid", true);
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            var saved = (IControlDataBaseRw)Activator.CreateInstance(kind, new Lanvemex.Components.Data.Key32(70000));
+            Assert.Null(((IControlDataBaseRw)Activator.CreateInstance(kind)).Save(schema, new XElement("uid")));
+
+            XElement node = saved.Save(schema, new XElement("uid"));
+            var loaded = (IControlDataBaseRw)Activator.CreateInstance(kind);
+            Assert.True(loaded.Load(node));
+            Assert.False(loaded.IsEmpty);
+            Assert.Equal(saved, loaded);
+        }
 }
 }

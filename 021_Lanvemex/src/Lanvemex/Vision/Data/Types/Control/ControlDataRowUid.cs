@@ -15,7 +15,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 	/// Implements the design row identifier control data type in vision patterns.
 	/// </summary>
 	[DebuggerDisplay("ControlDataRowUid (Uid = {RowUid})")]
-	internal sealed class ControlDataRowUid : VisionDataContract, IControlDataRowUid, IControlDataRowUidRw
+	internal sealed class ControlDataRowUid : ControlDataBase, IControlDataRowUid, IControlDataRowUidRw
 	{
 		#region Private Fields
 		private Key32 rowUid;
@@ -26,6 +26,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// Initializes a new instance of the <see cref="ControlDataRowUid"/> class that is unknown.
 		/// </summary>
 		public ControlDataRowUid()
+			: base(true)
 		{
 		}
 
@@ -34,7 +35,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// </summary>
 		/// <param name="index">The design row index.</param>
 		public ControlDataRowUid(Key32 index)
-			: base(true)
+			: base(false)
 		{
 			rowUid = index;
 		}
@@ -43,9 +44,9 @@ namespace Lanvemex.Vision.Data.Types.Control
 		#region IControlDataRowUid
 		public IControlDataRowUidRw GetWriteable()
 		{
-            if (IsReadOnly)
+            if (IsWriteable)
             {
-				return (IControlDataRowUidRw) this.Clone();
+				return (IControlDataRowUidRw) this.LanvemexClone();
 			}
 
 			return this;
@@ -59,7 +60,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 		{
 			get
 			{
-				return ControlDataKind.AB_Pattern;
+				return ControlDataKind.RowUid;
 			}
 		}
 
@@ -76,7 +77,7 @@ namespace Lanvemex.Vision.Data.Types.Control
             set
             {
 				rowUid = value;
-				ControlDataBase.SetDirty(this, true);
+				IsEmpty = false;
             }
 		}
 		#endregion IControlDataBase
@@ -102,7 +103,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 
 			if (first.rowUid.Key == second.rowUid.Key)
 			{
-				return first.IsUnknown == second.IsUnknown;
+				return first.IsEmpty == second.IsEmpty;
 			}
 
 			return false;
@@ -125,15 +126,15 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// <returns>Returns null if the control data should not be saved to the file.</returns>
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int version = schema.TryGetSchemaFor(UnderlyingDataType.ControlPositions);
+			int version = schema.GetVersion(StorageComponent.State);
 			if(version != 0)
             {
 				if (version == 1)
 				{
 					// Some data types express themselve via attributes.
-					if (!IsUnknown)
+					if (!IsEmpty)
 					{
-						AddVersion(version, targetNode);
+						SaveTemplateAttributes(version, targetNode);
 						// Only known instances write attributes; an unknown one leaves the node
 						// empty and Save returns null for it.
 						targetNode.SetAttributeValue("ControlPositionUid", rowUid);
@@ -143,7 +144,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 				{
 					// Unlike the other control types, unsupported versions throw here when saving,
 					// not only when loading.
-					throw ThrowHelper.FromArgumentException(GetType().Name + ": Unsupported major version for storing " + version);
+					throw new System.ArgumentException(GetType().Name + ": Unsupported major version for storing " + version);
 				}
 
 				// A node with no attributes means nothing worth storing, so null tells the caller
@@ -160,15 +161,15 @@ namespace Lanvemex.Vision.Data.Types.Control
 		{
             // The version is looked up with a null name, so which attribute holds it depends on
             // GetAttributeValueOrNull.
-            int? nullableVersion = node.GetAttributeValueOrNull(null);
+            int? nullableVersion = node.ReadVersion((System.Enum)null);
 			if(nullableVersion.HasValue)
 			{
 				var version = nullableVersion.Value;
 				if (version == 1)
 				{
-					AddVersion(version, node);
+					LoadTemplateAttributes(version, node);
 
-					if (!IsUnknown)
+					if (!IsEmpty)
 					{
 						foreach (var attribute in node.Attributes())
 						{
@@ -177,7 +178,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 							{
 								// Reads straight into the field; on failure the error is logged
 								// and Load still returns true.
-								if (attribute.Value.ReadKey32(out this.rowUid) == false)
+								if (Key32.TryParse(attribute.Value, out this.rowUid) == false)
 								{
 									AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
 								}
@@ -192,7 +193,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 				else
 				{
 					// Versions other than 1 throw rather than being reported as a load error.
-					throw ThrowHelper.FromArgumentOutOfRangeException("version");
+					throw new System.ArgumentOutOfRangeException("version");
 				}
 
 				return true;
@@ -240,7 +241,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// </summary>
 		/// <param name="key">Key to compare to this instance.</param>
 		/// <returns>true if this instance equals the specified Key; otherwise, false.</returns>
-		public override bool Equals(int key)
+		public override bool EqualsValue(int key)
         {
 			return key == this.rowUid.Key;
         }

@@ -10,7 +10,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 	using System.Xml.Linq;
 	using A;
 
-	internal sealed class ControlDataSintralFunction : VisionDataContract, IControlDataSintralFunction, IControlDataSintralFunctionRw
+	internal sealed class ControlDataSintralFunction : ControlDataBase, IControlDataSintralFunction, IControlDataSintralFunctionRw
 	{
 		#region Private Fields
 		private Key16 key;
@@ -21,6 +21,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// Initializes a new instance of the <see cref="ControlDataSintralFunction"/> class that is unknown.
 		/// </summary>
 		public ControlDataSintralFunction()
+			: base(true)
 		{
 		}
 
@@ -29,9 +30,9 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// </summary>
 		/// <param name="sintralFunctionUid">The sintral function uid.</param>
 		public ControlDataSintralFunction(Key16 sintralFunctionUid)
-			: base(true)
+			: base(false)
 		{
-			// Calls base(true); the parameterless constructor leaves the instance unknown.
+			// Calls base(false), known; the parameterless constructor leaves the instance unknown.
 			key = sintralFunctionUid;
 		}
 		#endregion Constructor / Destructor
@@ -41,9 +42,9 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// <inheritdoc />
 		public IControlDataSintralFunctionRw GetWriteable()
 		{
-			if (IsReadOnly == true)
+			if (IsWriteable == true)
 			{
-				return (IControlDataSintralFunctionRw)this.Clone();
+				return (IControlDataSintralFunctionRw)this.LanvemexClone();
 			}
 
 			return this;
@@ -74,7 +75,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 			set
 			{
 				key = value;
-				ControlDataBase.SetDirty(this, true);
+				IsEmpty = false;
 			}
 		}
 
@@ -102,7 +103,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 			if (first.key.Key == second.key.Key)
 			{
 				// Equal keys still compare unequal if only one of the two instances is unknown.
-				return first.IsUnknown == second.IsUnknown;
+				return first.IsEmpty == second.IsEmpty;
 			}
 
 			return false;
@@ -125,15 +126,15 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// <returns>Returns null if the control data should not be saved to the file.</returns>
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int version = schema.TryGetSchemaFor(UnderlyingDataType.ControlPositions);
+			int version = schema.GetVersion(StorageComponent.State);
 			if(version != 0)
             {
 				if (version == 1)
 				{
 					// Some data types express themselve via attributes.
-					if (!IsUnknown)
+					if (!IsEmpty)
 					{
-						AddVersion(version, targetNode);
+						SaveTemplateAttributes(version, targetNode);
 						// Stored under the same attribute name as the row identifier; the node's
 						// kind tells the two apart.
 						targetNode.SetAttributeValue("ControlPositionUid", key);
@@ -142,7 +143,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 				else
 				{
 					// Versions other than 0 and 1 throw on save instead of being skipped.
-					throw ThrowHelper.FromArgumentException(GetType().Name + ": Unsupported major version for storing " + version);
+					throw new System.ArgumentException(GetType().Name + ": Unsupported major version for storing " + version);
 				}
 
 				// Null tells the caller that the instance was unknown and nothing was written.
@@ -158,15 +159,15 @@ namespace Lanvemex.Vision.Data.Types.Control
 		{
 			// The version is looked up with a null name, so which attribute holds it depends on
 			// GetAttributeValueOrNull.
-			int? nullableVersion = node.GetAttributeValueOrNull(null);
+			int? nullableVersion = node.ReadVersion((System.Enum)null);
 			if (nullableVersion.HasValue)
 			{
 				var version = nullableVersion.Value;
 				if (version == 1)
 				{
-					AddVersion(version, node);
+					LoadTemplateAttributes(version, node);
 
-					if (!IsUnknown)
+					if (!IsEmpty)
 					{
 						foreach (var attribute in node.Attributes())
 						{
@@ -174,7 +175,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 							if (attributeName == "ControlPositionUid")
 							{
 								// A failed read is logged but does not make Load return false.
-								if (attribute.Value.ReadKey16(out this.key) == false)
+								if (Key16.TryParse(attribute.Value, out this.key) == false)
 								{
 									AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
 								}
@@ -189,7 +190,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 				else
 				{
 					// Unsupported versions throw instead of returning false.
-					throw ThrowHelper.FromArgumentOutOfRangeException(nameof(version));
+					throw new ArgumentOutOfRangeException(nameof(version));
 				}
 
 				return true;
@@ -205,7 +206,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 		public override bool Parse(string text)
         {
 			// The whole text must read as a single Key16.
-			return text.ReadKey16(out key);
+			return Key16.TryParse(text, out key);
 		}
 
 		#endregion VisionDataContract
@@ -237,7 +238,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// </summary>
 		/// <param name="key">Key to compare to this instance.</param>
 		/// <returns>true if this instance equals the specified Key; otherwise, false.</returns>
-		public override bool Equals(int key)
+		public override bool EqualsValue(int key)
 		{
 			return key == this.key.Key;
 		}
@@ -248,9 +249,9 @@ namespace Lanvemex.Vision.Data.Types.Control
         /// <returns>Return UId, as it is the fastest one in this case</returns>
         public override int GetHashCode()
         {
-            if(IsUnknown)
+            if(IsEmpty)
             {
-                // All unknown instances share one hash, in line with equality checking IsUnknown.
+                // All unknown instances share one hash, in line with equality checking IsEmpty.
                 return Constants.UnknownControlDataGetHashCodeValue;
             }
 

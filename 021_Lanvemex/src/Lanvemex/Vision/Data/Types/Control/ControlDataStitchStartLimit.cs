@@ -12,7 +12,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 	/// <summary>
 	/// Implements a slowly increasing stitching length limitng position control data type in vision patterns.
 	/// </summary>
-	internal sealed class ControlDataStitchStartLimit : VisionDataContract, IControlDataStitchLengthFront, IControlDataStitchLengthFrontRw
+	internal sealed class ControlDataStitchStartLimit : ControlDataBase, IControlDataStitchLengthFront, IControlDataStitchLengthFrontRw
 	{
 		#region Private Type
 		/// <summary>
@@ -36,6 +36,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// Initializes a new instance of the <see cref="ControlDataStitchStartLimit"/> class that is unknown.
 		/// </summary>
 		public ControlDataStitchStartLimit()
+			: base(true)
 		{
 		}
 
@@ -44,9 +45,9 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// </summary>
 		/// <param name="stitchStartLimit">The stitch length limiting position.</param>
 		public ControlDataStitchStartLimit(Key16 stitchStartLimit)
-			: base(true)
+			: base(false)
 		{
-			// Calls base(true), unlike the parameterless constructor, which leaves the instance
+			// Calls base(false), known, unlike the parameterless constructor, which leaves the instance
 			// unknown.
 			key = stitchStartLimit;
 		}
@@ -75,7 +76,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 			// compare unequal.
 			if (first.Key.Key == second.Key.Key)
 			{
-				return first.IsUnknown == second.IsUnknown;
+				return first.IsEmpty == second.IsEmpty;
 			}
 
 			return false;
@@ -98,11 +99,11 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// <inheritdoc />
 		public IControlDataStitchLengthFrontRw GetWriteable()
 		{
-			if (IsReadOnly == true)
+			if (IsWriteable == true)
 			{
 				// A read-only instance is cloned so the caller can edit the copy; a writable one
 				// is returned as is.
-				return (IControlDataStitchLengthFrontRw)this.Clone();
+				return (IControlDataStitchLengthFrontRw)this.LanvemexClone();
 			}
 
 			return this;
@@ -115,7 +116,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 		{
 			get
 			{
-				return ControlDataKind.YCO_StitchLengthFrontMM;
+				return ControlDataKind.StitchLengthFront;
 			}
 		}
 
@@ -134,7 +135,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 				key = value;
 				// Every assignment marks the instance dirty, even when the new key equals the old
 				// one.
-				ControlDataBase.SetDirty(this, true);
+				IsEmpty = false;
 			}
 		}
 		#endregion IControlDataBase
@@ -144,20 +145,20 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// <returns>Returns null if the control data should not be saved to the file.</returns>
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int version = schema.TryGetSchemaFor(UnderlyingDataType.ControlPositions);
+			int version = schema.GetVersion(StorageComponent.State);
 			if (version != 0)
 			{
 				// The version attribute is written before the version check, so a schema version
 				// other than 1 still returns a node carrying only c0.
-				targetNode.SetAttributeValue(Root.c0, version);
+				targetNode.SetAttributeValue(Root.c0.ToString(), version);
 				if (version == 1)
 				{
-					base.AddVersion(version, targetNode);
-					if (IsUnknown == false)
+					SaveTemplateAttributes(version, targetNode);
+					if (IsEmpty == false)
 					{
 						// An unknown instance is saved with its version but no key, so Load leaves
 						// key at its default value.
-						targetNode.SetAttributeValue(Root.key, key);
+						targetNode.SetAttributeValue(Root.key.ToString(), key);
 					}
 				}
 
@@ -173,14 +174,14 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// <returns>Returns <c>true</c> if the data could be read successfully; <c>false</c> otherwise.</returns>
 		public override bool Load(XElement node)
 		{
-			int? nullable = node.GetAttributeValueOrNull(Root.c0);
+			int? nullable = node.ReadVersion(Root.c0);
 			if (nullable != null)
 			{
 				int version = nullable.Value;
 				if (version == 1)
 				{
-					base.AddVersion(version, node);
-					if (!IsUnknown)
+					LoadTemplateAttributes(version, node);
+					if (!IsEmpty)
 					{
 						foreach (XAttribute attribute in node.Attributes())
 						{
@@ -192,7 +193,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 								{
 									// On a failed read the error is recorded but loading goes on
 									// and still returns true.
-									if (attribute.Value.ReadKey16(out key) == false)
+									if (Key16.TryParse(attribute.Value, out key) == false)
 									{
 										AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Occured);
 									}
@@ -211,7 +212,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 				{
 					// Any version other than 1 throws instead of returning false, so callers must
 					// be ready for the exception.
-					throw ThrowHelper.FromArgumentOutOfRangeException(nameof(version));
+					throw new ArgumentOutOfRangeException(nameof(version));
 				}
 
 				return true;
@@ -229,7 +230,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 		public override bool Parse(string text)
 		{
 			// Text holds exactly one key; the whole string must read as a Key16.
-			return text.ReadKey16(out key);
+			return Key16.TryParse(text, out key);
 		}
 		#endregion VisionDataContract
 
@@ -255,7 +256,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// </summary>
 		/// <param name="key">Key to compare to this instance.</param>
 		/// <returns>true if this instance equals the specified Key; otherwise, false.</returns>
-		public override bool Equals(int key)
+		public override bool EqualsValue(int key)
 		{
 			return key == this.key.Key;
 		}
@@ -267,8 +268,8 @@ namespace Lanvemex.Vision.Data.Types.Control
 		public override int GetHashCode()
 		{
 			// All unknown instances share one hash value, which agrees with the equality operator
-			// comparing IsUnknown.
-			if (IsUnknown)
+			// comparing IsEmpty.
+			if (IsEmpty)
 			{
 				return Constants.UnknownControlDataGetHashCodeValue;
 			}
