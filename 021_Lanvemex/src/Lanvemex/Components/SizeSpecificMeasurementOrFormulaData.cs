@@ -213,6 +213,11 @@ namespace Lanvemex.Components
         /// </summary>
         public ushort GUILineCount { get; set; }
 
+        /// <summary>
+        /// The index of the entry in the size list it is chosen from (kept as set).
+        /// </summary>
+        public int ListItemIndex { get; set; }
+
         #endregion
 
         #region Implementation of IDataContractRef
