@@ -737,6 +737,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             set => _isTelrozo = value;
         }
 
+        public Guid ShapeUsageType { get; set; }
+
+        public ParDimensioning ParDimensioning { get; } = new ParDimensioning();
+
         /// <summary>
         /// Zugriffsmöglichkeit auf die MetaDatas
         /// </summary>
