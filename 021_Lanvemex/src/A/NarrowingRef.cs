@@ -38,7 +38,7 @@ namespace A
         public void Process(Lanvemex.Components.Data.PatternData.IDataTaskRef dataTaskRef, Lanvemex.Components.Data.PatternData.ProcessType processType)
         {
             // Tasks whose Element is not a NarrowingRefProperties value are ignored without error.
-            var property = dataTaskRef.Element as Lanvemex.Components.Data.PatternData.Tables.NarrowingRefProperties?;
+            var property = dataTaskRef.Property as Lanvemex.Components.Data.PatternData.Tables.NarrowingRefProperties?;
             if (property != null)
             {
                 switch (property.Value)
@@ -47,21 +47,21 @@ namespace A
                         // The cast type must match the type AddUndoStep recorded for this property
                         // (a nullable ShapeNarrowingLook), or the cast throws
                         // InvalidCastException.
-                        this.ShapeNarrowingLook = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.Shape.ShapeNarrowingLook?>)dataTaskRef).OldData : ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.Shape.ShapeNarrowingLook?>)dataTaskRef).NewData;
+                        this.ShapeNarrowingLook = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.Shape.ShapeNarrowingLook?>)dataTaskRef).OldValue : ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.Shape.ShapeNarrowingLook?>)dataTaskRef).NewValue;
                         break;
                     case Lanvemex.Components.Data.PatternData.Tables.NarrowingRefProperties.Width:
                         // Width is recorded as ushort?, so the task must be read back as
                         // IDataTaskRef<ushort?>.
-                        this.Width = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<ushort?>)dataTaskRef).OldData : ((Lanvemex.Components.Data.IDataTaskRef<ushort?>)dataTaskRef).NewData;
+                        this.Width = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<ushort?>)dataTaskRef).OldValue : ((Lanvemex.Components.Data.IDataTaskRef<ushort?>)dataTaskRef).NewValue;
                         break;
                     case Lanvemex.Components.Data.PatternData.Tables.NarrowingRefProperties.Increase:
                         // Increase is recorded as int?.
-                        this.Increase = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<int?>)dataTaskRef).OldData : ((Lanvemex.Components.Data.IDataTaskRef<int?>)dataTaskRef).NewData;
+                        this.Increase = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<int?>)dataTaskRef).OldValue : ((Lanvemex.Components.Data.IDataTaskRef<int?>)dataTaskRef).NewValue;
                         break;
                     // This class's own FillingUnionKeyOrId exposes only a getter, so the value is
                     // assigned through the INarrowingRef interface member.
                     case Lanvemex.Components.Data.PatternData.Tables.NarrowingRefProperties.FillingUnionKeyOrId:
-                        ((Lanvemex.Components.Data.PatternData.Tables.INarrowingRef)this).FillingUnionKeyOrId = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId?>)dataTaskRef).OldData : ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId?>)dataTaskRef).NewData;
+                        ((Lanvemex.Components.Data.PatternData.Tables.INarrowingRef)this).FillingUnionKeyOrId = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId?>)dataTaskRef).OldValue : ((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.PatternData.UnionKeyOrId?>)dataTaskRef).NewValue;
                         break;
                     default:
                         // A NarrowingRefProperties value with no case here is treated as a
@@ -165,7 +165,7 @@ namespace A
                                 {
                                     // A bad value is reported and the previous field value is
                                     // kept; loading continues with the next attribute.
-                                    node.ParentDocument().DefaultReport.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect, true);
+                                    node.Document.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect, true);
                                 }
                                 else
                                 {
@@ -176,7 +176,7 @@ namespace A
                                 {
                                     if (!(ushort.TryParse(attribute.Value, out var parsedWidth)))
                                     {
-                                        node.ParentDocument().DefaultReport.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect);
+                                        node.Document.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect);
                                     }
                                     else
                                     {
@@ -188,7 +188,7 @@ namespace A
                                 {
                                     if (!(int.TryParse(attribute.Value, out var parsedIncrease)))
                                     {
-                                        node.ParentDocument().DefaultReport.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect);
+                                        node.Document.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect);
                                     }
                                     else
                                     {
@@ -200,7 +200,7 @@ namespace A
                                 {
                                     if (!(Lanvemex.Components.Data.PatternData.UnionKeyOrId.TryParse(attribute.Value, out var parsedFillingUnionKeyOrId)))
                                     {
-                                        node.ParentDocument().DefaultReport.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect);
+                                        node.Document.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect);
                                     }
                                     else
                                     {
@@ -211,20 +211,20 @@ namespace A
                             default:
                                 // A name that parses but has no case here produces a warning, not
                                 // a failure.
-                                node.ParentDocument().DefaultReport.AddWarning(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.not_supported_In_this_version_of_the_application);
+                                node.Document.AddWarning(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.not_supported_In_this_version_of_the_application);
                                 break;
                         }
                     }
                     else
                     {
-                        node.ParentDocument().DefaultReport.AddWarning(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.After_update);
+                        node.Document.AddWarning(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.After_update);
                     }
                 }
 
                 return true;
             }
 
-            node.ParentDocument().DefaultReport.AddError("Version", Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_node_is_missing);
+            node.Document.AddError("Version", Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_node_is_missing);
 
             return false;
         }
@@ -277,7 +277,7 @@ namespace A
                     this.shapeNarrowingLook = value;
                     if (this.modifyEnqueue != null)
                     {
-                        this.modifyEnqueue.EnqueueWorkingSchemeChanged();
+                        this.modifyEnqueue.SetModified();
                     }
 
                     this.NotifyChanged(Lanvemex.Components.Data.PatternData.Tables.NarrowingRefProperties.ShapeNarrowingLook);
@@ -301,7 +301,7 @@ namespace A
                     this.width = value;
                     if (this.modifyEnqueue != null)
                     {
-                        this.modifyEnqueue.EnqueueWorkingSchemeChanged();
+                        this.modifyEnqueue.SetModified();
                     }
 
                     this.NotifyChanged(Lanvemex.Components.Data.PatternData.Tables.NarrowingRefProperties.Width);
@@ -325,7 +325,7 @@ namespace A
                     this.increase = value;
                     if (this.modifyEnqueue != null)
                     {
-                        this.modifyEnqueue.EnqueueWorkingSchemeChanged();
+                        this.modifyEnqueue.SetModified();
                     }
 
                     this.NotifyChanged(Lanvemex.Components.Data.PatternData.Tables.NarrowingRefProperties.Increase);
@@ -342,6 +342,33 @@ namespace A
         }
 
         /// <summary>
+        /// The setter the interface asks for, through which Process and CopyTo write the value: recorded,
+        /// enqueued and announced as the other values are.
+        /// </summary>
+        System.Nullable<Lanvemex.Components.Data.PatternData.UnionKeyOrId> Lanvemex.Components.Data.PatternData.Tables.INarrowingRef.FillingUnionKeyOrId
+        {
+            get
+            {
+                return this.fillingUnionKeyOrId;
+            }
+
+            set
+            {
+                if (this.fillingUnionKeyOrId != value)
+                {
+                    this.AddUndoStep(this.fillingUnionKeyOrId, value, Lanvemex.Components.Data.PatternData.Tables.NarrowingRefProperties.FillingUnionKeyOrId);
+                    this.fillingUnionKeyOrId = value;
+                    if (this.modifyEnqueue != null)
+                    {
+                        this.modifyEnqueue.SetModified();
+                    }
+
+                    this.NotifyChanged(Lanvemex.Components.Data.PatternData.Tables.NarrowingRefProperties.FillingUnionKeyOrId);
+                }
+            }
+        }
+
+        /// <summary>
         /// Lets the owner attach or detach the modify queue after construction. Passing null turns
         /// off undo recording and change enqueuing.
         /// </summary>
@@ -352,7 +379,7 @@ namespace A
 
         private void NotifyChanged(Lanvemex.Components.Data.PatternData.Tables.NarrowingRefProperties property)
         {
-            this.changed.Notify(this, Lanvemex.Components.Infrastructure.WeakEvent.EventArgs.Create(property));
+            this.changed.FireEvent(this, new EventArgs<NarrowingRefProperties>(property));
         }
 
         /// <summary>
@@ -363,7 +390,7 @@ namespace A
         {
             if (this.modifyEnqueue != null)
             {
-                Lanvemex.Undo.PatternDataUndoManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
+                global::Lanvemex.Components.Data.TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
             }
         }
 

@@ -36,7 +36,7 @@ namespace A
         public void Process(Lanvemex.Components.Data.PatternData.IDataTaskRef dataTaskRef, Lanvemex.Components.Data.PatternData.ProcessType processType)
         {
             // Tasks whose Element is not a SteppingPresetRefProperties value are ignored.
-            var property = dataTaskRef.Element as Lanvemex.Components.Data.PatternData.Tables.SteppingPresetRefProperties?;
+            var property = dataTaskRef.Property as Lanvemex.Components.Data.PatternData.Tables.SteppingPresetRefProperties?;
             if (property != null)
             {
                 switch (property.Value)
@@ -44,16 +44,16 @@ namespace A
                     case Lanvemex.Components.Data.PatternData.Tables.SteppingPresetRefProperties.StepWidthNarrowing:
                         // These properties are recorded as plain int, so the task must be read
                         // back as IDataTaskRef<int>.
-                        this.StepWidthNarrowing = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).OldData : ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).NewData;
+                        this.StepWidthNarrowing = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).OldValue : ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).NewValue;
                         break;
                     case Lanvemex.Components.Data.PatternData.Tables.SteppingPresetRefProperties.StepHeightNarrowing:
-                        this.StepHeightNarrowing = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).OldData : ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).NewData;
+                        this.StepHeightNarrowing = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).OldValue : ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).NewValue;
                         break;
                     case Lanvemex.Components.Data.PatternData.Tables.SteppingPresetRefProperties.StepWidthWidening:
-                        this.StepWidthWidening = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).OldData : ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).NewData;
+                        this.StepWidthWidening = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).OldValue : ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).NewValue;
                         break;
                     case Lanvemex.Components.Data.PatternData.Tables.SteppingPresetRefProperties.StepHeightWidening:
-                        this.StepHeightWidening = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).OldData : ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).NewData;
+                        this.StepHeightWidening = processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo ? ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).OldValue : ((Lanvemex.Components.Data.IDataTaskRef<int>)dataTaskRef).NewValue;
                         break;
                     default:
                         // An unhandled property value is treated as a malformed task.
@@ -143,7 +143,7 @@ namespace A
                                     // stepWidthNarrowing at 0, and Save then omits it.
                                     if (!(int.TryParse(attribute.Value, out this.stepWidthNarrowing)))
                                     {
-                                        node.ParentDocument().DefaultReport.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect);
+                                        node.Document.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect);
                                     }
                                     break;
                                 }
@@ -151,7 +151,7 @@ namespace A
                                 {
                                     if (!(int.TryParse(attribute.Value, out this.stepHeightNarrowing)))
                                     {
-                                        node.ParentDocument().DefaultReport.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect);
+                                        node.Document.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect);
                                     }
                                     break;
                                 }
@@ -159,7 +159,7 @@ namespace A
                                 {
                                     if (!(int.TryParse(attribute.Value, out this.stepWidthWidening)))
                                     {
-                                        node.ParentDocument().DefaultReport.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect);
+                                        node.Document.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect);
                                     }
                                     break;
                                 }
@@ -167,26 +167,26 @@ namespace A
                                 {
                                     if (!(int.TryParse(attribute.Value, out this.stepHeightWidening)))
                                     {
-                                        node.ParentDocument().DefaultReport.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect);
+                                        node.Document.AddError(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_value_is_incorrect);
                                     }
                                     break;
                                 }
                             default:
                                 // A known name without a case here produces a warning only.
-                                node.ParentDocument().DefaultReport.AddWarning(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.not_supported_In_this_version_of_the_application);
+                                node.Document.AddWarning(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.not_supported_In_this_version_of_the_application);
                                 break;
                         }
                     }
                     else
                     {
-                        node.ParentDocument().DefaultReport.AddWarning(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.After_update);
+                        node.Document.AddWarning(attribute.Name.LocalName, Lanvemex.Components.Data.PatternData.FileReport.WarningType.After_update);
                     }
                 }
 
                 return true;
             }
 
-            node.ParentDocument().DefaultReport.AddError("Version", Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_node_is_missing);
+            node.Document.AddError("Version", Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Attribute_node_is_missing);
 
             return false;
         }
@@ -237,7 +237,7 @@ namespace A
                     this.stepWidthNarrowing = value;
                     if (this.modifyEnqueue != null)
                     {
-                        this.modifyEnqueue.EnqueueWorkingSchemeChanged();
+                        this.modifyEnqueue.SetModified();
                     }
 
                     this.NotifyChanged(Lanvemex.Components.Data.PatternData.Tables.SteppingPresetRefProperties.StepWidthNarrowing);
@@ -261,7 +261,7 @@ namespace A
                     this.stepHeightNarrowing = value;
                     if (this.modifyEnqueue != null)
                     {
-                        this.modifyEnqueue.EnqueueWorkingSchemeChanged();
+                        this.modifyEnqueue.SetModified();
                     }
 
                     this.NotifyChanged(Lanvemex.Components.Data.PatternData.Tables.SteppingPresetRefProperties.StepHeightNarrowing);
@@ -285,7 +285,7 @@ namespace A
                     this.stepWidthWidening = value;
                     if (this.modifyEnqueue != null)
                     {
-                        this.modifyEnqueue.EnqueueWorkingSchemeChanged();
+                        this.modifyEnqueue.SetModified();
                     }
 
                     this.NotifyChanged(Lanvemex.Components.Data.PatternData.Tables.SteppingPresetRefProperties.StepWidthWidening);
@@ -309,7 +309,7 @@ namespace A
                     this.stepHeightWidening = value;
                     if (this.modifyEnqueue != null)
                     {
-                        this.modifyEnqueue.EnqueueWorkingSchemeChanged();
+                        this.modifyEnqueue.SetModified();
                     }
 
                     this.NotifyChanged(Lanvemex.Components.Data.PatternData.Tables.SteppingPresetRefProperties.StepHeightWidening);
@@ -327,7 +327,7 @@ namespace A
 
         private void NotifyChanged(Lanvemex.Components.Data.PatternData.Tables.SteppingPresetRefProperties property)
         {
-            this.changed.Notify(this, Lanvemex.Components.Infrastructure.WeakEvent.EventArgs.Create(property));
+            this.changed.FireEvent(this, new EventArgs<SteppingPresetRefProperties>(property));
         }
 
         /// <summary>
@@ -338,7 +338,7 @@ namespace A
         {
             if (this.modifyEnqueue != null)
             {
-                Lanvemex.Undo.PatternDataUndoManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
+                global::Lanvemex.Components.Data.TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
             }
         }
 

@@ -286,7 +286,7 @@ namespace A
 
                 // The base entry data is appended after all line-specific values, as its own child
                 // element.
-                targetNode.Add(this.ToXElement(schema, GYD.JZD.ToString().ToCamelCase()));
+                targetNode.Add(base.Save(schema, new XElement(GYD.JZD.ToString().ToCamelCase())));
 
                 return targetNode;
             }

@@ -2,53 +2,62 @@ namespace A;
 
 using System;
 using System.Collections.Generic;
+using System.Xml.Linq;
 using Lanvemex;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Bands;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using HYD = A.CurveParameterRef;
+using XYD = Lanvemex.Vision.Models.DataTasks.PatternData.Tables.GoreDataRef;
+using RYD = Lanvemex.Vision.Models.DataTasks.PatternData.Tables.FadeOutRef;
+using FYD = A.NarrowingRef;
+using WRD = Lanvemex.Components.Data.PatternData.Tables.WideningRef;
+using LYD = A.SteppingPresetRef;
+using ZYD = Lanvemex.Vision.DataModel.MultiStepNarrowingRef;
+using DYD = A.MultiStepWideningRef;
+using CYD = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
 
 [ZAD] internal sealed partial class UYD : QYD, ITableItemRefShapeLine, ILanvemexCloneable<ITableItemRefBase>
 {
-    private HYD curveParameterForMainLine;
+    private HYD cei;
 
     private XYD cej;
 
-    private RYD fadeOut;
+    private RYD cek;
 
-    private FYD narrowing;
+    private FYD cel;
 
-    private WRD widening;
+    private WRD cem;
 
-    private LYD steppingPreset;
+    private LYD cen;
 
-    private ZYD multiStepNarrowing;
+    private ZYD ceo;
 
-    private DYD multiStepWidening;
+    private DYD cep;
 
     private CYD ceq;
 
-    private UnionKeyOrId? bindOffKnittingElement;
+    private UnionKeyOrId? ces;
 
-    private double lineHandKnittingXInStitches;
+    private double cet;
 
-    private double lineHandKnittingYInCourses;
+    private double WH;
 
-    private double lineSizeXInCm;
+    private double HH;
 
-    private double lineSizeYInCm;
+    private double CH;
 
-    private int lineSteppingXInStitches;
+    private int ceu;
 
-    private int lineSteppingYInStitches;
+    private int cev;
 
-    private int lineSizeXInStitches;
+    private int cew;
 
-    private int lineSizeYInStitches;
+    private int cex;
 
-    private ShapeCurveType shapeCurveTypeForMainLine;
+    private ShapeCurveType cey;
 
     private ushort cfc;
 
@@ -100,13 +109,13 @@ using Lanvemex.Components.Infrastructure;
 
     private Key16 cfr;
 
-    private bool isMultiStep;
+    private bool XH;
 
-    private List<Key16> shapeMarkKeys = [];
+    private List<Key16> J = [];
 
-    private readonly WeakEvent tableItemChanged = new(HUJ.J(195860));
+    private readonly WeakEvent ceh = new(HUJ.J(195860));
 
-    private DataColor itemColor = EFK.J();
+    private DataColor cer = EFK.J();
 
     private ushort cez = (ushort)CUJ.J(368156);
 
@@ -124,13 +133,13 @@ using Lanvemex.Components.Infrastructure;
     /// </summary>
     public Key16[] ShapeMarkKeys
     {
-        get => SPE.J(shapeMarkKeys);
+        get => SPE.J(J);
         set
         {
             // The old value is recorded before the field is overwritten; reversing these two steps
             // would record the new value as the old one, and reverting would then do nothing.
-            this.ZA(SPE.J(shapeMarkKeys), value, (TableItemRefShapeLineProperties)CUJ.J(365408));
-            shapeMarkKeys = QZZ.J(value);
+            this.ZA(SPE.J(J), value, (TableItemRefShapeLineProperties)CUJ.J(365408));
+            J = QZZ.J(value);
             // An item cloned through QC has no table, so the table is only told of the change when
             // one is attached.
             if (cap != null)
@@ -189,11 +198,11 @@ using Lanvemex.Components.Infrastructure;
     /// </summary>
     public void AddShapeMarkKey(Key16 key)
     {
-        if (!ZTT.J(shapeMarkKeys, key))
+        if (!ZTT.J(J, key))
         {
             // The key is added to the list returned by QZZ.J, and that list is then handed to
             // QQM.WH. The field is only replaced through that call, never edited in place here.
-            List<Key16> keys = QZZ.J(shapeMarkKeys);
+            List<Key16> keys = QZZ.J(J);
             STT.J(keys, key);
             QQM.WH(this, SPE.J(keys));
         }
@@ -217,12 +226,12 @@ using Lanvemex.Components.Infrastructure;
         }
 
         ITableDataPresenter? presenter = result;
-        if (presenter != null && ZTT.J(shapeMarkKeys, markKey))
+        if (presenter != null && ZTT.J(J, markKey))
         {
             // The key is removed from this line first, then the mark is deleted from the mark
             // table. The results of both calls are not used; the returned value comes from a fixed
             // constant.
-            List<Key16> keys = QZZ.J(shapeMarkKeys);
+            List<Key16> keys = QZZ.J(J);
             bool removed = VPF.J(keys, markKey);
             QQM.WH(this, SPE.J(keys));
             bool deleted = HZZ.J(CZR.J(presenter).TableOfRef<ITableRefShapeMark>((TableKind)CUJ.J(365428)), markKey);
@@ -239,7 +248,7 @@ using Lanvemex.Components.Infrastructure;
     /// </summary>
     public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
     {
-        UOG.J(this, dataTaskRef, processType);
+        base.Process(dataTaskRef, processType);
         // A task that carries no property of this type is left to the shared handling above and
         // ends here.
         TableItemRefShapeLineProperties? changed = STQ.J(dataTaskRef) as TableItemRefShapeLineProperties?;
@@ -430,8 +439,8 @@ using Lanvemex.Components.Infrastructure;
     /// </summary>
     public event EventHandler<EventArgs<TableItemRefShapeLineProperties>> TableItemChanged
     {
-        add => TNR.J(tableItemChanged, value);
-        remove => XNR.J(tableItemChanged, value);
+        add => TNR.J(ceh, value);
+        remove => XNR.J(ceh, value);
     }
 
     public override TableKind Kind => (TableKind)CUJ.J(365448);
@@ -464,15 +473,15 @@ using Lanvemex.Components.Infrastructure;
 
     public DataColor ItemColor
     {
-        get => itemColor;
+        get => cer;
         set
         {
             // The edit is recorded and the change is signalled only when OJR.J reports a
             // difference, so setting the same colour again does nothing.
-            if (OJR.J(itemColor, value))
+            if (OJR.J(cer, value))
             {
-                this.ZA(itemColor, value, (TableItemRefShapeLineProperties)CUJ.J(365456));
-                itemColor = value;
+                this.ZA(cer, value, (TableItemRefShapeLineProperties)CUJ.J(365456));
+                cer = value;
                 if (cap != null)
                 {
                     QYK.J(cap);
@@ -486,19 +495,42 @@ using Lanvemex.Components.Infrastructure;
     /// <summary>
     /// This value has no setter; it changes only when an edit is replayed in Process.
     /// </summary>
-    public UnionKeyOrId? BindOffKnittingElement => bindOffKnittingElement;
+    public UnionKeyOrId? BindOffKnittingElement => ces;
+
+    /// <summary>
+    /// The interface's setter, through which the replay and the copies write the value; it records
+    /// and signals the change as the other setters do.
+    /// </summary>
+    UnionKeyOrId? ITableItemRefShapeLine.BindOffKnittingElement
+    {
+        get => ces;
+        set
+        {
+            if (ces != value)
+            {
+                this.ZA(ces, value, TableItemRefShapeLineProperties.BindOffKnittingElement);
+                ces = value;
+                if (cap != null)
+                {
+                    QYK.J(cap);
+                }
+
+                KC(TableItemRefShapeLineProperties.BindOffKnittingElement);
+            }
+        }
+    }
 
     public double LineHandKnittingXInStitches
     {
-        get => lineHandKnittingXInStitches;
+        get => cet;
         set
         {
             // The double sizes are compared through NNE.J rather than with !=, and a change is
             // recorded only when that comparison fails.
-            if (!NNE.J(ref lineHandKnittingXInStitches, value))
+            if (!NNE.J(ref cet, value))
             {
-                this.ZA(lineHandKnittingXInStitches, value, (TableItemRefShapeLineProperties)CUJ.J(365480));
-                lineHandKnittingXInStitches = value;
+                this.ZA(cet, value, (TableItemRefShapeLineProperties)CUJ.J(365480));
+                cet = value;
                 if (cap != null)
                 {
                     QYK.J(cap);
@@ -511,13 +543,13 @@ using Lanvemex.Components.Infrastructure;
 
     public double LineHandKnittingYInCourses
     {
-        get => lineHandKnittingYInCourses;
+        get => WH;
         set
         {
-            if (!NNE.J(ref lineHandKnittingYInCourses, value))
+            if (!NNE.J(ref WH, value))
             {
-                this.ZA(lineHandKnittingYInCourses, value, (TableItemRefShapeLineProperties)CUJ.J(365488));
-                lineHandKnittingYInCourses = value;
+                this.ZA(WH, value, (TableItemRefShapeLineProperties)CUJ.J(365488));
+                WH = value;
                 if (cap != null)
                 {
                     QYK.J(cap);
@@ -530,13 +562,13 @@ using Lanvemex.Components.Infrastructure;
 
     public double LineSizeXInCm
     {
-        get => lineSizeXInCm;
+        get => HH;
         set
         {
-            if (!NNE.J(ref lineSizeXInCm, value))
+            if (!NNE.J(ref HH, value))
             {
-                this.ZA(lineSizeXInCm, value, (TableItemRefShapeLineProperties)CUJ.J(365496));
-                lineSizeXInCm = value;
+                this.ZA(HH, value, (TableItemRefShapeLineProperties)CUJ.J(365496));
+                HH = value;
                 if (cap != null)
                 {
                     QYK.J(cap);
@@ -549,13 +581,13 @@ using Lanvemex.Components.Infrastructure;
 
     public double LineSizeYInCm
     {
-        get => lineSizeYInCm;
+        get => CH;
         set
         {
-            if (!NNE.J(ref lineSizeYInCm, value))
+            if (!NNE.J(ref CH, value))
             {
-                this.ZA(lineSizeYInCm, value, (TableItemRefShapeLineProperties)CUJ.J(365504));
-                lineSizeYInCm = value;
+                this.ZA(CH, value, (TableItemRefShapeLineProperties)CUJ.J(365504));
+                CH = value;
                 if (cap != null)
                 {
                     QYK.J(cap);
@@ -568,15 +600,15 @@ using Lanvemex.Components.Infrastructure;
 
     public int LineSteppingXInStitches
     {
-        get => lineSteppingXInStitches;
+        get => ceu;
         set
         {
             // Integer values are compared exactly, so setting the current value again records no
             // edit and raises no event.
-            if (lineSteppingXInStitches != value)
+            if (ceu != value)
             {
-                this.ZA(lineSteppingXInStitches, value, (TableItemRefShapeLineProperties)CUJ.J(365512));
-                lineSteppingXInStitches = value;
+                this.ZA(ceu, value, (TableItemRefShapeLineProperties)CUJ.J(365512));
+                ceu = value;
                 if (cap != null)
                 {
                     QYK.J(cap);
@@ -589,13 +621,13 @@ using Lanvemex.Components.Infrastructure;
 
     public int LineSteppingYInStitches
     {
-        get => lineSteppingYInStitches;
+        get => cev;
         set
         {
-            if (lineSteppingYInStitches != value)
+            if (cev != value)
             {
-                this.ZA(lineSteppingYInStitches, value, (TableItemRefShapeLineProperties)CUJ.J(365520));
-                lineSteppingYInStitches = value;
+                this.ZA(cev, value, (TableItemRefShapeLineProperties)CUJ.J(365520));
+                cev = value;
                 if (cap != null)
                 {
                     QYK.J(cap);
@@ -608,13 +640,13 @@ using Lanvemex.Components.Infrastructure;
 
     public int LineSizeXInStitches
     {
-        get => lineSizeXInStitches;
+        get => cew;
         set
         {
-            if (lineSizeXInStitches != value)
+            if (cew != value)
             {
-                this.ZA(lineSizeXInStitches, value, (TableItemRefShapeLineProperties)CUJ.J(365528));
-                lineSizeXInStitches = value;
+                this.ZA(cew, value, (TableItemRefShapeLineProperties)CUJ.J(365528));
+                cew = value;
                 if (cap != null)
                 {
                     QYK.J(cap);
@@ -627,13 +659,13 @@ using Lanvemex.Components.Infrastructure;
 
     public int LineSizeYInStitches
     {
-        get => lineSizeYInStitches;
+        get => cex;
         set
         {
-            if (lineSizeYInStitches != value)
+            if (cex != value)
             {
-                this.ZA(lineSizeYInStitches, value, (TableItemRefShapeLineProperties)CUJ.J(365536));
-                lineSizeYInStitches = value;
+                this.ZA(cex, value, (TableItemRefShapeLineProperties)CUJ.J(365536));
+                cex = value;
                 if (cap != null)
                 {
                     QYK.J(cap);
@@ -651,13 +683,13 @@ using Lanvemex.Components.Infrastructure;
         // attached keeps a null table reference.
         get
         {
-            if (curveParameterForMainLine == null)
+            if (cei == null)
             {
-                curveParameterForMainLine = new HYD(cap);
+                cei = new HYD(cap);
                 KC((TableItemRefShapeLineProperties)CUJ.J(365544));
             }
 
-            return curveParameterForMainLine;
+            return cei;
         }
     }
 
@@ -665,30 +697,30 @@ using Lanvemex.Components.Infrastructure;
     {
         get
         {
-            if (fadeOut == null)
+            if (cek == null)
             {
-                fadeOut = new RYD(cap);
+                cek = new RYD(cap);
                 KC((TableItemRefShapeLineProperties)CUJ.J(365548));
             }
 
-            return fadeOut;
+            return cek;
         }
     }
 
-    public bool IsMultiStep => isMultiStep;
+    public bool IsMultiStep => XH;
 
     /// <summary>
     /// This setter is private; it records the change like the public setters do, so an edit to it
     /// can still be undone.
     /// </summary>
-    private bool MultiStepState
+    internal bool MultiStepState
     {
         set
         {
-            if (isMultiStep != value)
+            if (XH != value)
             {
-                this.ZA(isMultiStep, value, (TableItemRefShapeLineProperties)CUJ.J(365552));
-                isMultiStep = value;
+                this.ZA(XH, value, (TableItemRefShapeLineProperties)CUJ.J(365552));
+                XH = value;
                 if (cap != null)
                 {
                     QYK.J(cap);
@@ -701,16 +733,16 @@ using Lanvemex.Components.Infrastructure;
 
     public override Key16 Key
     {
-        get => MQM.WH(this);
+        get => base.Key;
         // The key is stored first. If the item colour is still the default from EFK.J, a colour is
         // then derived from the new key. A colour that was already set is kept, and this
         // assignment records no edit and raises no event.
         set
         {
-            KQM.WH(this, value);
-            if (RDM.J(itemColor, EFK.J()))
+            base.Key = value;
+            if (RDM.J(cer, EFK.J()))
             {
-                itemColor = OFK.J(ref value);
+                cer = OFK.J(ref value);
             }
         }
     }
@@ -721,13 +753,13 @@ using Lanvemex.Components.Infrastructure;
         {
             // The same lazy rule applies here: the first read creates the part with the current
             // table reference and raises a change event.
-            if (narrowing == null)
+            if (cel == null)
             {
-                narrowing = new FYD(cap);
+                cel = new FYD(cap);
                 KC((TableItemRefShapeLineProperties)CUJ.J(365560));
             }
 
-            return narrowing;
+            return cel;
         }
     }
 
@@ -735,13 +767,13 @@ using Lanvemex.Components.Infrastructure;
     {
         get
         {
-            if (multiStepNarrowing == null)
+            if (ceo == null)
             {
-                multiStepNarrowing = new ZYD(cap);
+                ceo = new ZYD(cap);
                 KC((TableItemRefShapeLineProperties)CUJ.J(365564));
             }
 
-            return multiStepNarrowing;
+            return ceo;
         }
     }
 
@@ -749,13 +781,13 @@ using Lanvemex.Components.Infrastructure;
     {
         get
         {
-            if (widening == null)
+            if (cem == null)
             {
-                widening = new WRD(cap);
+                cem = new WRD(cap);
                 KC((TableItemRefShapeLineProperties)CUJ.J(365568));
             }
 
-            return widening;
+            return cem;
         }
     }
 
@@ -763,13 +795,13 @@ using Lanvemex.Components.Infrastructure;
     {
         get
         {
-            if (multiStepWidening == null)
+            if (cep == null)
             {
-                multiStepWidening = new DYD(cap);
+                cep = new DYD(cap);
                 KC((TableItemRefShapeLineProperties)CUJ.J(365572));
             }
 
-            return multiStepWidening;
+            return cep;
         }
     }
 
@@ -777,13 +809,13 @@ using Lanvemex.Components.Infrastructure;
     {
         get
         {
-            if (steppingPreset == null)
+            if (cen == null)
             {
-                steppingPreset = new LYD(cap);
+                cen = new LYD(cap);
                 KC((TableItemRefShapeLineProperties)CUJ.J(365576));
             }
 
-            return steppingPreset;
+            return cen;
         }
     }
 
@@ -793,13 +825,13 @@ using Lanvemex.Components.Infrastructure;
     /// </summary>
     public ShapeCurveType ShapeCurveTypeForMainLine
     {
-        get => shapeCurveTypeForMainLine;
+        get => cey;
         set
         {
-            if (shapeCurveTypeForMainLine != value)
+            if (cey != value)
             {
-                this.ZA(shapeCurveTypeForMainLine, value, (TableItemRefShapeLineProperties)CUJ.J(365580));
-                shapeCurveTypeForMainLine = value;
+                this.ZA(cey, value, (TableItemRefShapeLineProperties)CUJ.J(365580));
+                cey = value;
                 if (cap != null)
                 {
                     QYK.J(cap);
@@ -808,5 +840,221 @@ using Lanvemex.Components.Infrastructure;
                 KC((TableItemRefShapeLineProperties)CUJ.J(365584));
             }
         }
+    }
+
+    /// <summary>
+    /// An entry without a key (key 0): its Save leaves out the gore data part.
+    /// </summary>
+    private bool IsEmpty => base.Key.Key == 0;
+
+    private ShapeLineData lineData;
+
+    private readonly ConsecutiveShift consecutiveShift = new();
+
+    public ShapeLineData LineData => lineData ??= new ShapeLineData();
+
+    public IConsecutiveShift ConsecutiveShift => consecutiveShift;
+
+    public DataColor MainLineColor { get; set; }
+
+    public int MainLineThickness { get; set; }
+
+    public ushort StepsCount { get; set; }
+
+    public ushort HandKnittingStepsCount { get; set; }
+
+    public ushort MinTotalHeight { get; set; }
+
+    public ushort MaxTotalHeight { get; set; }
+
+    public Key16 StitchLengthKey { get; set; }
+
+    public Key16 SecondStitchLengthKey { get; set; }
+
+    public bool Load(XElement node, ITableDataPresenter presenter) => LoadElement(node, presenter);
+
+    /// <summary>
+    /// Reads what Save writes: the line's values from the attributes of its type's layout (a value
+    /// that doesn't parse is reported and stops the load), its parts from the child elements named
+    /// after them, and the base entry from its own child element.
+    /// </summary>
+    public bool LoadElement(XElement node, ITableDataPresenter presenter)
+    {
+        string Text(GYD name) => (string)node.Attribute(name.ToString());
+        bool Fail(GYD name)
+        {
+            node.Document?.AddError(node.Name.LocalName, name.ToString(), FileReport.ErrorType.AttributeHasInvalidValue);
+            return false;
+        }
+
+        if (!int.TryParse(Text(GYD.Type), out int type) || (GYD)type != GYD.TableItemMergeLine)
+        {
+            return Fail(GYD.Type);
+        }
+
+        foreach (XAttribute attribute in node.Attributes())
+        {
+            if (!Enum.TryParse(attribute.Name.LocalName, out GYD name))
+            {
+                continue;
+            }
+
+            string text = attribute.Value;
+            bool ok = true;
+            switch (name)
+            {
+                case GYD.Size:
+                    ok = UnionKeyOrId.TryParse(text, out UnionKeyOrId size);
+                    ces = size;
+                    break;
+                case GYD.PositionInfo:
+                    ok = Position<double>.TryParse(text, out Position<double> position);
+                    (cet, WH) = (position.X, position.Y);
+                    break;
+                case GYD.ToPositionInfo:
+                    ok = Position<double>.TryParse(text, out Position<double> toPosition);
+                    (HH, CH) = (toPosition.X, toPosition.Y);
+                    break;
+                case GYD.GridNumber:
+                    ok = Position<int>.TryParse(text, out Position<int> grid);
+                    (ceu, cev) = (grid.X, grid.Y);
+                    break;
+                case GYD.VGridNumber:
+                    ok = Position<int>.TryParse(text, out Position<int> vGrid);
+                    (cew, cex) = (vGrid.X, vGrid.Y);
+                    break;
+                case GYD.HGridNumber:
+                    ok = Position<int>.TryParse(text, out Position<int> hGrid);
+                    (cfk, cfl) = (hGrid.X, hGrid.Y);
+                    break;
+                case GYD.CurveType:
+                    ok = Enum.TryParse(text, out cey);
+                    break;
+                case GYD.CurveFirstPointLocation:
+                    ok = ushort.TryParse(text, out cez);
+                    break;
+                case GYD.FirstGrid:
+                    ok = ushort.TryParse(text, out cfa);
+                    break;
+                case GYD.EndGrid:
+                    ok = ushort.TryParse(text, out cfb);
+                    break;
+                case GYD.Thickness:
+                    ok = ushort.TryParse(text, out cfc);
+                    break;
+                case GYD.TertiaryFromLinkGroup:
+                    ok = ushort.TryParse(text, out cfo);
+                    break;
+                case GYD.TertiaryToLinkGroup:
+                    ok = ushort.TryParse(text, out cfp);
+                    break;
+                case GYD.ClosedCurve:
+                    ok = bool.TryParse(text, out cfd);
+                    break;
+                case GYD.BlackLine:
+                    ok = bool.TryParse(text, out cfe);
+                    break;
+                case GYD.GrayLine:
+                    ok = bool.TryParse(text, out cff);
+                    break;
+                case GYD.RedLine:
+                    ok = bool.TryParse(text, out cfg);
+                    break;
+                case GYD.MainLine:
+                    ok = bool.TryParse(text, out PH);
+                    break;
+                case GYD.SubLine:
+                    ok = bool.TryParse(text, out AH);
+                    break;
+                case GYD.AddLine:
+                    ok = bool.TryParse(text, out VH);
+                    break;
+                case GYD.ShortRowsDirection:
+                    ok = bool.TryParse(text, out DH);
+                    break;
+                case GYD.InvisibleLine:
+                    ok = bool.TryParse(text, out JH);
+                    break;
+                case GYD.InvisibleLineForSample:
+                    ok = bool.TryParse(text, out YH);
+                    break;
+                case GYD.InvisibleFirstOrEndLines:
+                    ok = bool.TryParse(text, out RH);
+                    break;
+                case GYD.NumberOrCertificationMark:
+                    ok = bool.TryParse(text, out TH);
+                    break;
+                case GYD.FromStartNeedle:
+                    ok = bool.TryParse(text, out XH);
+                    break;
+                case GYD.LineLocation:
+                    ok = Enum.TryParse(text, out cfh);
+                    break;
+                case GYD.MainLineTypeK3:
+                    ok = Enum.TryParse(text, out cfi);
+                    break;
+                case GYD.MainLineTypeK3Id:
+                    ok = Key16.TryParse(text, out Key16 rangeKey);
+                    cfj = rangeKey;
+                    break;
+                case GYD.ToLink3:
+                    ok = Key16.TryParse(text, out cfm);
+                    break;
+                case GYD.FromLink3:
+                    ok = Key16.TryParse(text, out cfn);
+                    break;
+                case GYD.LinkRow3:
+                    ok = Key16.TryParse(text, out cfq);
+                    break;
+                case GYD.CommandTableIdLine3:
+                    ok = Key16.TryParse(text, out cfr);
+                    break;
+                case GYD.ElementGroups:
+                    J = [];
+                    foreach (string part in text.Split(','))
+                    {
+                        ok &= Key16.TryParse(part, out Key16 key);
+                        J.Add(key);
+                    }
+                    break;
+                case GYD.DataColor:
+                    ok = int.TryParse(text, out int argb);
+                    cer = (DataColor)argb;
+                    break;
+            }
+
+            if (!ok)
+            {
+                return Fail(name);
+            }
+        }
+
+        foreach (XElement child in node.Elements())
+        {
+            if (!Enum.TryParse(child.Name.LocalName, true, out GYD part))
+            {
+                continue;
+            }
+
+            bool ok = part switch
+            {
+                GYD.NYD => ((IDataContract)CurveParameterForMainLine).Load(child),
+                GYD.FYD => (cej ??= new XYD(cap)).Load(child),
+                GYD.LYD => ((IDataContract)FadeOut).Load(child),
+                GYD.IYD => ((IDataContract)Narrowing).Load(child),
+                GYD.GYD => ((IDataContract)Widening).Load(child),
+                GYD.PYD => ((IDataContract)SteppingPreset).Load(child),
+                GYD.QYD => ((IDataContract)MultiStepNarrowing).Load(child),
+                GYD.NZD => ((IDataContract)MultiStepWidening).Load(child),
+                GYD.JZD => base.Load(child),
+                _ => true,
+            };
+            if (!ok)
+            {
+                return false;
+            }
+        }
+
+        return true;
     }
 }

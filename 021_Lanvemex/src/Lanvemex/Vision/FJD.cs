@@ -412,6 +412,22 @@ namespace Lanvemex.Vision
             }
         }
 
+        /// <summary>
+        /// The owning table under the name the table items of the other build read it by (cap).
+        /// </summary>
+        protected global::A.TableRefCollectionBase cap
+        {
+            get { return _table; }
+        }
+
+        /// <summary>
+        /// The other build's name of RecordTaskIfTransactionIsOpen, which its table items call (ZA).
+        /// </summary>
+        protected void ZA<T>(T oldValue, T newValue, Enum property)
+        {
+            RecordTaskIfTransactionIsOpen(oldValue, newValue, property);
+        }
+
         #endregion
 
         /// <summary>

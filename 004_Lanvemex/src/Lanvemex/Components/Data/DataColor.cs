@@ -37,6 +37,9 @@ namespace Lanvemex.Components.Data
 
         #region Property Empty
         public static DataColor Empty => empty;
+
+        /// <summary>Light grey (#D3D3D3), the shape line's default line colour.</summary>
+        public static DataColor LightGray => new DataColor(211, 211, 211);
         #endregion
         #endregion
         #endregion

@@ -15,6 +15,8 @@ namespace Lanvemex.Components.Data
 	{
 		public T X;
 		public T Y;
+		/// <summary>The position (0, 0), a position's default.</summary>
+		public static readonly Position<T> Zero = default(Position<T>);
 		public Position(T xPos, T yPos)
 		{
 			X = xPos;

@@ -1,6 +1,6 @@
 #pragma warning disable 0108
 #pragma warning disable 1591
-namespace Lanvemex.Components.Data.PatternData.Tables
+namespace A
 {
     using System;
     using Lanvemex.Components.Data.PatternData.Tables;
@@ -8,6 +8,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     using Lanvemex.Components.Data.PatternData;
     using Lanvemex.Components.Data.PatternData.Shape;
     using Lanvemex.Components.Infrastructure;
+    using HYD = A.CurveParameterRef;
+    using XYD = Lanvemex.Vision.Models.DataTasks.PatternData.Tables.GoreDataRef;
+    using RYD = Lanvemex.Vision.Models.DataTasks.PatternData.Tables.FadeOutRef;
+    using FYD = A.NarrowingRef;
+    using WRD = Lanvemex.Components.Data.PatternData.Tables.WideningRef;
+    using LYD = A.SteppingPresetRef;
+    using ZYD = Lanvemex.Vision.DataModel.MultiStepNarrowingRef;
+    using DYD = A.MultiStepWideningRef;
+    using CYD = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
+    using XZD = Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine;
 
     /// <summary>
     /// Shape line item of a pattern table.
@@ -480,6 +490,32 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             }
         }
 
+        /// <summary>
+        /// The setter through which UC and CopyAttributesTo write the key into the target.
+        /// </summary>
+        Key16? ITableItemRefShapeLine.RangeAttributeKey
+        {
+            get
+            {
+                return this.cfj;
+            }
+
+            set
+            {
+                if (this.cfj != value)
+                {
+                    this.ZA(this.cfj, value, TableItemRefShapeLineProperties.RangeAttributeKey);
+                    this.cfj = value;
+                    if (this.cap != null)
+                    {
+                        QYK.J(this.cap);
+                    }
+
+                    this.KC(TableItemRefShapeLineProperties.RangeAttributeKey);
+                }
+            }
+        }
+
         public int LineSteppingRemainingXInStitches
         {
             get
@@ -720,20 +756,20 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             get { return this.ceq ?? (this.ceq = new CYD()); }
         }
 
-        internal override void MC(global::A.TableRefCollectionBase table)
+        internal override void SetTable(global::A.TableRefCollectionBase table)
         {
             // The base is rebound first. The sub-objects are then given this.cap rather than the
             // table argument. Sub-objects that are still null are skipped and bind to cap when
             // they are created later.
-            base.MC(table);
-            if (this.cei != null) this.cei.MC(this.cap);
-            if (this.cek != null) this.cek.MC(this.cap);
-            if (this.cej != null) this.cej.MC(this.cap);
-            if (this.ceo != null) this.ceo.MC(this.cap);
-            if (this.cep != null) this.cep.MC(this.cap);
-            if (this.cel != null) this.cel.MC(this.cap);
-            if (this.cen != null) this.cen.MC(this.cap);
-            if (this.cem != null) this.cem.MC(this.cap);
+            base.SetTable(table);
+            if (this.cei != null) this.cei.SetModifyEnqueue(this.cap);
+            if (this.cek != null) this.cek.SetModifyEnqueue(this.cap);
+            if (this.cej != null) this.cej.SetModifyEnqueue(this.cap);
+            if (this.ceo != null) this.ceo.SetModifyEnqueue(this.cap);
+            if (this.cep != null) this.cep.SetModifyEnqueue(this.cap);
+            if (this.cel != null) this.cel.SetModifyEnqueue(this.cap);
+            if (this.cen != null) this.cen.SetModifyEnqueue(this.cap);
+            if (this.cem != null) this.cem.SetDataInstance(this.cap);
         }
 
         public override void CopyTo(ITableItemRefBase item, bool withKey)
@@ -745,7 +781,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public void UC(UYD target, bool withKey = false)
         {
             // withKey reaches only the base copy. The fields below are always copied.
-            base.UC(target, withKey);
+            base.CopyBaseTo(target, withKey);
             QOG.WH(target, this.ces);
             IOG.WH(target, this.cet);
             LOG.WH(target, this.WH);

@@ -1,0 +1,21 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: HXL.J(line, value) is line.StitchLengthBorderWidthRear = value: the
+	/// shape line item's copies (CopySteppingsTo, CopyCoordinatesTo, CopyBehaviourTo, CopyAttributesTo in
+	/// Lanvemex/Components/Data/PatternData/Tables/UYD.cs) write the field that its
+	/// StitchLengthBorderWidthRear getter reads into the target line with it.
+	/// </summary>
+	internal static class HXL
+	{
+		public static void J(ITableItemRefShapeLine line, ushort value)
+		{
+			line.StitchLengthBorderWidthRear = value;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace A
+{
+	/// <summary>
+	/// The obfuscator's marker on the shape line table item UYD ([ZAD]); nothing in the tree reads it.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class)]
+	internal sealed class ZADAttribute : Attribute
+	{
+	}
+}

@@ -1,0 +1,20 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: ZBG.J(source, target) is source.CopyTo(target): the shape line item
+	/// copies each part it holds onto the target line's part of the same kind (UC, CopySteppingsTo,
+	/// CopyAttributesTo), and the part's CopyTo takes that interface.
+	/// </summary>
+	internal static class ZBG
+	{
+		public static void J(Lanvemex.Vision.Models.DataTasks.PatternData.Tables.FadeOutRef source, IFadeOutRef target)
+		{
+			source.CopyTo(target);
+		}
+	}
+}
