@@ -1,7 +1,6 @@
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Infrastructure.IO;
 using System;
 using System.ComponentModel.Composition;
 using System.Linq;
@@ -30,20 +29,20 @@ namespace Lanvemex.Components.Data.Templates
 
             // The shape is built only when no shape has size key 1. The 1 passed to CreateShape
             // below is that same key.
-            if (!shapeData.Shapes.Any(s => s.Size.RefKey.Key == 1))
+            if (!shapeData.GetSingleShapesOfAllGroups().Any(s => s.Index == 1))
             {
                 ISingleShape shape =shapeData.CreateShape(100, 1);
 
-                var shapeElement = shape.Element;
+                var shapeElement = shape.BaseShapeElement;
 
                 shape.SetAreaLabels(1, 2);
                 shape.AreaLabelText = "$SETUP";
                 shape.SectionNameMap = SectionNameMap.Unknown;
 
-                var shapeElement1 = shape.Element;
+                var shapeElement1 = shape.BaseShapeElement;
 
 
-                shapeElement1.MirrorType = ShapeMirrorType.MirrorY;
+                shapeElement1.MirrorType = ShapeMirrorType.MirrorOnVerticalAxis;
                 // Every protect line reference uses 75. They are added in the listed order, which
                 // is not numeric, and keys 1 and 9 are not among them.
                 shapeElement1.AddProtectLineRef(2, 75);

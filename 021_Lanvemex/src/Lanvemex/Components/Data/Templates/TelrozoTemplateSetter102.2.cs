@@ -26,20 +26,20 @@ namespace Lanvemex.Components.Data.Templates
             // Same fixed GUID as in the other templates, so all of them share one "Sample Size".
             var shapeSize = shapeData.ShapeSizes.FirstOrDefault(a => a.Id == new Guid("7dc9f8be-d92a-4ff0-8ab2-a8c12f664f32") /*"Sample Size"*/) ?? shapeData.CreateShapeSize("Sample Size", false, new System.Guid("7dc9f8be-d92a-4ff0-8ab2-a8c12f664f32"));
 
-            if (!shapeData.Shapes.Any(s => s.Size.RefKey.Key == 1))
+            if (!shapeData.GetSingleShapesOfAllGroups().Any(s => s.Index == 1))
             {
                 ISingleShape shape = shapeData.CreateShape(201102, 1);
 
-                var shapeElement = shape.Element;
+                var shapeElement = shape.BaseShapeElement;
 
                 shape.SetAreaLabels(1, 1);
                 shape.AreaLabelText = "$SETUP";
                 shape.SectionNameMap = SectionNameMap.Unknown;
 
-                var shapeElement1 = shape.Element;
+                var shapeElement1 = shape.BaseShapeElement;
 
 
-                shapeElement1.MirrorType = ShapeMirrorType.MirrorNone;
+                shapeElement1.MirrorType = ShapeMirrorType.NotMirrored;
 
                 var shapeLine = shape.ShapeLine;
 
@@ -54,8 +54,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.ToleranceMode = ShapeLineToleranceMode.Domain;
                 // The tolerance domain key 8051 is used again for DgLength below. Shrink and limit
                 // take 8052 and 8054.
-                shapeLine.ToleranceDomainRef = new UnionKeyOrId(8051);
-                shapeLine.MainLineType = ShapeMainLineType.Blocked;
+                shapeLine.ToleranceDomainRef = new UnionKeyOrId((FKey16)8051);
+                shapeLine.MainLineType = ShapeMainLineType.untouchable;
                 var shapeRule = shapeLine.FigureRule;
 
                 // Rule type 2 with a variable adjustment and reference length 10 on the left
@@ -65,14 +65,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeRule.FixLength = 0;
                 shapeRule.SectionNameMap = SectionNameMap.LeftVolume;
                 shapeRule.IsDgLength = false;
-                shapeRule.DgLength = new UnionKeyOrId(8051);
+                shapeRule.DgLength = new UnionKeyOrId((FKey16)8051);
                 shapeRule.AdjustmentTypeValue = ShapeAdjustmentTypeValue.Variable;
                 shapeRule.AdjustAmount = 0;
                 shapeRule.Tolerance = 0.2;
-                shapeRule.ShrinkDgRef = new UnionKeyOrId(8052);
+                shapeRule.ShrinkDgRef = new UnionKeyOrId((FKey16)8052);
                 shapeRule.ShrinkValue = 1000;
                 shapeRule.ShrinkDoRounding = false;
-                shapeRule.LimitDgRef = new UnionKeyOrId(8054);
+                shapeRule.LimitDgRef = new UnionKeyOrId((FKey16)8054);
                 shapeRule.LimitValue = 2;
                 shapeRule.LimitDoRounding = false;
                 var shapeMarkB = shape.ShapeMarkB;
@@ -98,7 +98,7 @@ namespace Lanvemex.Components.Data.Templates
                 inputLine.LinePos = 1;
                 inputLine.MarkText = "Code";
                 inputLine.Default = "100";
-                inputLine.InputRuleRef = new UnionKeyOrId(8001);
+                inputLine.InputRuleRef = new UnionKeyOrId((FKey16)8001);
             }
 
             ISingleInputLine inputLine1 = shapeData.DesignViewModel.InputLines.FirstOrDefault(d => d.LinePos == 2 /*Length*/);
@@ -109,7 +109,7 @@ namespace Lanvemex.Components.Data.Templates
                 inputLine1.LinePos = 2;
                 inputLine1.MarkText = "Length";
                 inputLine1.Default = "1";
-                inputLine1.InputRuleRef = new UnionKeyOrId(8015);
+                inputLine1.InputRuleRef = new UnionKeyOrId((FKey16)8015);
             }
 
             ISingleInputLine inputLine2 = shapeData.DesignViewModel.InputLines.FirstOrDefault(d => d.LinePos == 3 /*Width*/);
@@ -120,7 +120,7 @@ namespace Lanvemex.Components.Data.Templates
                 inputLine2.LinePos = 3;
                 inputLine2.MarkText = "Width";
                 inputLine2.Default = "2";
-                inputLine2.InputRuleRef = new UnionKeyOrId(8030);
+                inputLine2.InputRuleRef = new UnionKeyOrId((FKey16)8030);
             }
 
             // Positions 1 to 4 each carry their own input rule key: 8001, 8015, 8030 and 8045.
@@ -132,7 +132,7 @@ namespace Lanvemex.Components.Data.Templates
                 inputLine3.LinePos = 4;
                 inputLine3.MarkText = "Angle";
                 inputLine3.Default = "90";
-                inputLine3.InputRuleRef = new UnionKeyOrId(8045);
+                inputLine3.InputRuleRef = new UnionKeyOrId((FKey16)8045);
             }
 
         }

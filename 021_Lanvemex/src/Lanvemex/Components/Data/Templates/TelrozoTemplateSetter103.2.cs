@@ -27,20 +27,20 @@ namespace Lanvemex.Components.Data.Templates
 
             var shapeSize = shapeData.ShapeSizes.FirstOrDefault(a => a.Id == new Guid("7dc9f8be-d92a-4ff0-8ab2-a8c12f664f32") /*"Sample Size"*/) ?? shapeData.CreateShapeSize("Sample Size",false, new System.Guid("7dc9f8be-d92a-4ff0-8ab2-a8c12f664f32"));
 
-            if (!shapeData.Shapes.Any(s => s.Size.RefKey.Key == 1))
+            if (!shapeData.GetSingleShapesOfAllGroups().Any(s => s.Index == 1))
             {
                 ISingleShape shape = shapeData.CreateShape(20103, 1);
 
-                var shapeElement = shape.Element;
+                var shapeElement = shape.BaseShapeElement;
 
                 shape.SetAreaLabels(1, 2);
                 shape.AreaLabelText = "$SETUP";
                 shape.SectionNameMap = SectionNameMap.Unknown;
 
-                var shapeElement1 = shape.Element;
+                var shapeElement1 = shape.BaseShapeElement;
 
 
-                shapeElement1.MirrorType = ShapeMirrorType.MirrorNone;
+                shapeElement1.MirrorType = ShapeMirrorType.NotMirrored;
 
                 var shapeLine = shape.ShapeLine;
 
@@ -54,8 +54,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineWidth = 0;
                 shapeLine.ToleranceMode = ShapeLineToleranceMode.Domain;
                 // Tolerance domain key 8086 sits next to the vort key 8085.
-                shapeLine.ToleranceDomainRef = new UnionKeyOrId(8086);
-                shapeLine.MainLineType = ShapeMainLineType.Blocked;
+                shapeLine.ToleranceDomainRef = new UnionKeyOrId((FKey16)8086);
+                shapeLine.MainLineType = ShapeMainLineType.untouchable;
 
                 var shapeRule = shapeLine.FigureRule;
                 // Rule type 3 carries a height value and four vort references. Only WgRuleVort is
@@ -75,7 +75,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeRule.LimitDoRounding = false;
                 shapeRule.DuRuleVort = null;
                 shapeRule.DlRuleVort = null;
-                shapeRule.WgRuleVort = new UnionKeyOrId(8085);
+                shapeRule.WgRuleVort = new UnionKeyOrId((FKey16)8085);
                 shapeRule.OgRuleVort = null;
                 shapeRule.HightValue = 24;
                 shapeRule.HightDoRounding = false;
@@ -99,7 +99,7 @@ namespace Lanvemex.Components.Data.Templates
                 inputLine.LinePos = 1;
                 inputLine.MarkText = "Code";
                 inputLine.Default = "201103";
-                inputLine.InputRuleRef = new UnionKeyOrId(8063);
+                inputLine.InputRuleRef = new UnionKeyOrId((FKey16)8063);
             }
 
             // The lookup uses LinePos 2 only, not the MarkText, so changing the label does not
@@ -112,7 +112,7 @@ namespace Lanvemex.Components.Data.Templates
                 inputLine1.LinePos = 2;
                 inputLine1.MarkText = "Pastate";
                 inputLine1.Default = "25";
-                inputLine1.InputRuleRef = new UnionKeyOrId(8070);
+                inputLine1.InputRuleRef = new UnionKeyOrId((FKey16)8070);
             }
 
             ISingleInputLine inputLine2 = shapeData.DesignViewModel.InputLines.FirstOrDefault(d => d.LinePos == 3 /*Width*/);
@@ -123,7 +123,7 @@ namespace Lanvemex.Components.Data.Templates
                 inputLine2.LinePos = 3;
                 inputLine2.MarkText = "Width";
                 inputLine2.Default = "24";
-                inputLine2.InputRuleRef = new UnionKeyOrId(8085);
+                inputLine2.InputRuleRef = new UnionKeyOrId((FKey16)8085);
             }
 
 

@@ -27,20 +27,20 @@ namespace Lanvemex.Components.Data.Templates
 
             var shapeSize = shapeData.ShapeSizes.FirstOrDefault(a => a.Id == new Guid("7dc9f8be-d92a-4ff0-8ab2-a8c12f664f32") /*"Sample Size"*/) ?? shapeData.CreateShapeSize("Sample Size",false, new System.Guid("7dc9f8be-d92a-4ff0-8ab2-a8c12f664f32"));
 
-            if (!shapeData.Shapes.Any(s => s.Size.RefKey.Key == 1))
+            if (!shapeData.GetSingleShapesOfAllGroups().Any(s => s.Index == 1))
             {
                 ISingleShape shape = shapeData.CreateShape(201114, 1);
 
-                var shapeElement = shape.Element;
+                var shapeElement = shape.BaseShapeElement;
 
                 shape.SetAreaLabels(1, 1);
                 shape.AreaLabelText = "$SETUP";
                 shape.SectionNameMap = SectionNameMap.Unknown;
 
-                var shapeElement1 = shape.Element;
+                var shapeElement1 = shape.BaseShapeElement;
 
 
-                shapeElement1.MirrorType = ShapeMirrorType.MirrorNone;
+                shapeElement1.MirrorType = ShapeMirrorType.NotMirrored;
 
                 var shapeLine = shape.ShapeLine;
 
@@ -54,8 +54,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineWidth = 0;
                 shapeLine.ToleranceMode = ShapeLineToleranceMode.Domain;
                 // Tolerance domain key 8607 sits next to the vort key 8606.
-                shapeLine.ToleranceDomainRef = new UnionKeyOrId(8607);
-                shapeLine.MainLineType = ShapeMainLineType.Blocked;
+                shapeLine.ToleranceDomainRef = new UnionKeyOrId((FKey16)8607);
+                shapeLine.MainLineType = ShapeMainLineType.untouchable;
 
                 var shapeRule = shapeLine.FigureRule;
                 shapeRule.RuleType = 3;
@@ -75,7 +75,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeRule.OgRuleVort = null;
                 // WgRuleVort is the only vort reference set. It uses 8606, the same key as the
                 // Width input rule.
-                shapeRule.WgRuleVort = new UnionKeyOrId(8606);
+                shapeRule.WgRuleVort = new UnionKeyOrId((FKey16)8606);
 
                 shapeRule.HightValue = 24;
                 shapeRule.HightDoRounding = false;
@@ -100,7 +100,7 @@ namespace Lanvemex.Components.Data.Templates
                 inputLine.MarkText = "Code";
                 // The default code is the same number passed to CreateShape above.
                 inputLine.Default = "201114";
-                inputLine.InputRuleRef = new UnionKeyOrId(8584);
+                inputLine.InputRuleRef = new UnionKeyOrId((FKey16)8584);
             }
 
             ISingleInputLine inputLine1 = shapeData.DesignViewModel.InputLines.FirstOrDefault(d => d.LinePos == 2 /*Pastate*/);
@@ -111,7 +111,7 @@ namespace Lanvemex.Components.Data.Templates
                 inputLine1.LinePos = 2;
                 inputLine1.MarkText = "Pastate";
                 inputLine1.Default = "25";
-                inputLine1.InputRuleRef = new UnionKeyOrId(8591);
+                inputLine1.InputRuleRef = new UnionKeyOrId((FKey16)8591);
             }
 
             ISingleInputLine inputLine2 = shapeData.DesignViewModel.InputLines.FirstOrDefault(d => d.LinePos == 3 /*Width*/);
@@ -122,7 +122,7 @@ namespace Lanvemex.Components.Data.Templates
                 inputLine2.LinePos = 3;
                 inputLine2.MarkText = "Width";
                 inputLine2.Default = "24";
-                inputLine2.InputRuleRef = new UnionKeyOrId(8606);
+                inputLine2.InputRuleRef = new UnionKeyOrId((FKey16)8606);
             }
 
 

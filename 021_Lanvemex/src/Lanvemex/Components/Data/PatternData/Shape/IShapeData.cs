@@ -44,6 +44,11 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     ParDimensioning ParDimensioning { get; }
 
     /// <summary>
+    /// Gets the shape's design inputs, which the parametric templates write.
+    /// </summary>
+    ShapeDesign DesignViewModel { get; }
+
+    /// <summary>
     /// Gets meta data. 
     /// </summary>
     IShapeMetaData MetaData { get; }

@@ -101,5 +101,15 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		ITableRefBackgroundImage TableBackgroundImage { get; }
 		event EventHandler<EventArgs<ShapeSizeProperties>> Changed;
 		event EventHandler<EventArgs<ShapeSizeSingleShapesChangeType, ISingleShape>> SingleShapesCollectionChanged;
+
+		/// <summary>
+		/// Gets the size's marks (one on each side, which show its length and width) and creates the
+		/// mark of a side, which the size then holds.
+		/// </summary>
+		[NotNull]
+		IEnumerable<SingleShapeMark> ShapeMarks { get; }
+
+		[NotNull]
+		SingleShapeMark CreateShapeMark(ShapeSide side);
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

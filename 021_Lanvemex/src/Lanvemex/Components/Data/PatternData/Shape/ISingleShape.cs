@@ -239,6 +239,26 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		IProtectionRowsRef ProtectionRowsRef { get; }
 
 		/// <summary>
+		/// Gets or sets the text of the shape's area labels and the region they belong to, as the
+		/// parametric templates set them.
+		/// </summary>
+		string AreaLabelText { get; set; }
+
+		SectionNameMap SectionNameMap { get; set; }
+
+		/// <summary>
+		/// Gets the parametric shape's outline line and its marks along the length (X), the width (Y)
+		/// and at its figure rule (B).
+		/// </summary>
+		SingleShapeLine ShapeLine { get; }
+
+		SingleShapeMark ShapeMarkX { get; }
+
+		SingleShapeMark ShapeMarkY { get; }
+
+		SingleShapeMark ShapeMarkB { get; }
+
+		/// <summary>
 		/// Global color key which represents filling of knitting structure 
 		/// </summary>
 		Key16 FillColorKey { get; set; }

@@ -741,6 +741,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
         public ParDimensioning ParDimensioning { get; } = new ParDimensioning();
 
+        public ShapeDesign DesignViewModel { get; } = new ShapeDesign();
+
         /// <summary>
         /// Zugriffsmöglichkeit auf die MetaDatas
         /// </summary>

@@ -425,7 +425,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		AtEndPosition,
 		Left = 2,
 		Right = 3,
-		Valid = 4
+		Valid = 4,
+		// A mark at both the start and the end of its line (the parametric templates' size marks).
+		StartEnd = 20
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -661,6 +663,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Mixed,
 
 		Oversize,
+		// The value kinds of a parametric shape's input lines: a text and a number.
+		String = 20,
+		Float = 21,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>

@@ -13,6 +13,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // Names the grading view uses beside the members above.
         None = 2,
-        All = 3
+        All = 3,
+        // A mark showing its own text, or its shape's figure rule (the parametric templates' marks).
+        StandardText = 20,
+        FigureRule = 21
     }
 }
