@@ -33,6 +33,36 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static void AddConcreteData(this ITableItemRefDimensioning item, IConcreteDimensioningData data) => item.AddConcreteDimensioningData(data);
 
+        internal static bool Append<T>(this ITableRefBase<T> table, T item) where T : ITableItemRefBase => table.Add(item);
+
+        internal static ITableItemRefFormula AppendFormula(this ITableRefFormula table) => table.CreateItem();
+
+        internal static ITableItemRefDimensioning AppendDimensioning(this ITableRefDimensioning table) => table.CreateItem();
+
+        internal static ITableItemRefGradingPoint AppendRef(this ITableRefGradingPoint table) => table.CreateItem();
+
+        /// <summary>
+        /// Creates an entry of the item and adds it; the caller fills it in.
+        /// </summary>
+        internal static ISizeSpecificMeasurementOrFormulaData AppendSizeSpecificMeasurementOrFormulaData(this ITableItemRefMeasurementOrFormulaBase item)
+        {
+            var data = item.CreateSizeSpecificMeasurementOrFormulaData();
+            item.AddSizeSpecificMeasurementOrFormulaData(data);
+            return data;
+        }
+
+        internal static ISizeSpecificDimensioningData Append(this ITableItemRefDimensioning item)
+        {
+            var data = item.CreateSizeSpecificDimensioningData();
+            item.AddSizeSpecificDimensioningData(data);
+            return data;
+        }
+
+        /// <summary>
+        /// Sets the id of the shape the template is the base of (the id its grading configuration keeps).
+        /// </summary>
+        internal static void SubvertBaseID(this IShapeData shapeData, System.Guid id) => shapeData.Grading.GradingConfiguration.ShapeId = id;
+
         internal static ISizeSpecificDimensioningData NewItem(this ITableItemRefDimensioning item) => item.CreateSizeSpecificDimensioningData();
 
         internal static void SetItem(this ITableItemRefDimensioning item, ISizeSpecificDimensioningData data) => item.AddSizeSpecificDimensioningData(data);

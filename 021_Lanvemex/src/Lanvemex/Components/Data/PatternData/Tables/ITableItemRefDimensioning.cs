@@ -157,6 +157,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int ScaleKey95337 { get; set; }
 
         /// <summary>
+        /// Gets or sets the dimensioning's identifier (an abbreviation, as its measurement and formula
+        /// siblings carry it) and the abbreviation of the measurement it was first made for.
+        /// </summary>
+        string Identifier { get; set; }
+
+        string OriginalMeasureAbbreviation { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }

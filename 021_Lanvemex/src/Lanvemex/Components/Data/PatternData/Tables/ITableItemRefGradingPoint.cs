@@ -36,6 +36,18 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// </summary>
 	IEnumerable<IGradingPointDependencyRef> Dependencies { get; }
 
+	/// <summary>
+	/// Gets or sets whether the grading point is hidden, its identifier (an abbreviation) and
+	/// description, and the key of the measurement it is based on, as the templates set them.
+	/// </summary>
+	bool IsHidden { get; set; }
+
+	string Identifier { get; set; }
+
+	string Description { get; set; }
+
+	Key16 BaseMeasurementKey { get; set; }
+
 	#endregion
 	#region Methods
 

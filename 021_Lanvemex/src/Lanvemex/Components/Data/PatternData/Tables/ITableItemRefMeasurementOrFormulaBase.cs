@@ -151,5 +151,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		InputKeys InputKey { get; set; }
 
 		int TemplateKey { get; set; }
+
+		/// <summary>
+		/// Gets or sets the key of the measurement the item is based on.
+		/// </summary>
+		Key16 BaseMeasurementKey { get; set; }
 	}
 }
