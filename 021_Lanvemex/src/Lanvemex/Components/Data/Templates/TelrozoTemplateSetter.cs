@@ -38,10 +38,7 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static void AddItem(ITableRefDimensioning table, ITableItemRefDimensioning item) => table.Add(item);
 
-        /// <summary>
-        /// An inactive dimensioning is one the grading view hides.
-        /// </summary>
-        internal static void SetActive(ITableItemRefDimensioning item, bool active) => item.IsHidden = !active;
+        internal static void SetActive(ITableItemRefDimensioning item, bool active) => item.IsUsed = active;
 
         internal static void SetKey(ITableItemRefDimensioning item, Key16 key) => item.Key = key;
 

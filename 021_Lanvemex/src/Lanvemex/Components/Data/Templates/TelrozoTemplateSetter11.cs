@@ -27,7 +27,7 @@ namespace Lanvemex.Components.Data.Templates
                /* : ITableRefMeasurement */;
             
             var tableItemRefMeasurement/* : ITableItemRefMeasurement */ = measurementRef.CreateItem() /* : ITableItemRefMeasurement */;
-            tableItemRefMeasurement.IsHidden = false;
+            tableItemRefMeasurement.IsUsed = true;
             tableItemRefMeasurement.UsageType = @"discretionary";
             tableItemRefMeasurement.Kind = @"+";
             tableItemRefMeasurement.Context = @"";

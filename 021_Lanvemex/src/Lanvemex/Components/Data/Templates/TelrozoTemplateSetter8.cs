@@ -26,7 +26,7 @@ namespace Lanvemex.Components.Data.Templates
             var tableItemRefMeasurement/* : ITableItemRefMeasurement */ = measurementRef.CreateItem() /* : ITableItemRefMeasurement */;
             // This measurement entry is added inactive, unlike the otherwise identical entries in
             // the other templates.
-            tableItemRefMeasurement.IsHidden = true;
+            tableItemRefMeasurement.IsUsed = false;
             tableItemRefMeasurement.UsageType = @"discretionary";
             tableItemRefMeasurement.Kind = @"+";
             tableItemRefMeasurement.Context = @"";

@@ -29,7 +29,7 @@ namespace Lanvemex.Components.Data.Templates
             var tableItemRefMeasurement/* : ITableItemRefMeasurement */ = measurementRef.CreateItem() /* : ITableItemRefMeasurement */;
             // The measurement is added active, so it takes part wherever active entries are
             // considered.
-            tableItemRefMeasurement.IsHidden = false;
+            tableItemRefMeasurement.IsUsed = true;
             tableItemRefMeasurement.UsageType = @"discretionary";
             tableItemRefMeasurement.Kind = @"+";
             tableItemRefMeasurement.Context = @"";

@@ -33,7 +33,7 @@ namespace Lanvemex.Components.Data.Templates {
             item = basicData.CreateItem();
             // 11 != 0 and 10 != 0 are constant comparisons that always evaluate to true, so every
             // item in this table is active.
-            item.IsHidden = !(11 != 0);
+            item.IsUsed = 11 != 0;
             item.Key = "US".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0x72;
@@ -49,7 +49,7 @@ namespace Lanvemex.Components.Data.Templates {
 
             // US 39 BACK INITIAL
             item = basicData.CreateItem();
-            item.IsHidden = !(10 != 0);
+            item.IsUsed = 10 != 0;
             item.Key = "US0".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             // The first entry uses template key 0x72, while all the following entries use 0xB2.
@@ -61,7 +61,7 @@ namespace Lanvemex.Components.Data.Templates {
 
             // US 41 BACK LANDED
             item = basicData.CreateItem();
-            item.IsHidden = !(10 != 0);
+            item.IsUsed = 10 != 0;
             item.Key = "usb".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
@@ -72,7 +72,7 @@ namespace Lanvemex.Components.Data.Templates {
 
             // US 43 BACK HEIGHT
             item = basicData.CreateItem();
-            item.IsHidden = !(10 != 0);
+            item.IsUsed = 10 != 0;
             item.Key = "US_HEIGHT".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
@@ -83,7 +83,7 @@ namespace Lanvemex.Components.Data.Templates {
 
             // US 45 PADLENGTH BACK
             item = basicData.CreateItem();
-            item.IsHidden = !(10 != 0);
+            item.IsUsed = 10 != 0;
             item.Key = "PADLENGTH_US".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
@@ -94,7 +94,7 @@ namespace Lanvemex.Components.Data.Templates {
 
             // US 47 PADLENGTH BACK INITIAL
             item = basicData.CreateItem();
-            item.IsHidden = !(10 != 0);
+            item.IsUsed = 10 != 0;
             item.Key = "PADLENGTH_US_0".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
@@ -105,7 +105,7 @@ namespace Lanvemex.Components.Data.Templates {
 
             // US 49 PADLENGTH BACK LANDED
             item = basicData.CreateItem();
-            item.IsHidden = !(10 != 0);
+            item.IsUsed = 10 != 0;
             item.Key = "PADLENGTH_US_b".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
@@ -116,7 +116,7 @@ namespace Lanvemex.Components.Data.Templates {
 
             // US 51 PADWIDTH_US
             item = basicData.CreateItem();
-            item.IsHidden = !(10 != 0);
+            item.IsUsed = 10 != 0;
             item.Key = "PADWIDTH_US".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
@@ -127,7 +127,7 @@ namespace Lanvemex.Components.Data.Templates {
 
             // US 53 PADLENGTH_US_PROJECTION
             item = basicData.CreateItem();
-            item.IsHidden = !(10 != 0);
+            item.IsUsed = 10 != 0;
             item.Key = "PADLENGTH_US_PROJECTION".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;
@@ -138,7 +138,7 @@ namespace Lanvemex.Components.Data.Templates {
 
             // US 55 PADANGLE_US
             item = basicData.CreateItem();
-            item.IsHidden = !(10 != 0);
+            item.IsUsed = 10 != 0;
             item.Key = "PADANGLE_US".AsKey();
             item.InputKey = InputKeys.TemplateDriven;
             item.TemplateKey = 0xB2;

@@ -77,13 +77,13 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// An item's flag (an inactive item is hidden), type list, keys and text.
+    /// An item's flag (whether it is used), type list, keys and text.
     /// </summary>
     internal static class TableItemAccessor
     {
-        internal static void SetMeasurementFlag(ITableItemRefMeasurement item, bool active) => item.IsHidden = !active;
+        internal static void SetMeasurementFlag(ITableItemRefMeasurement item, bool active) => item.IsUsed = active;
 
-        internal static void SetDimensioningFlag(ITableItemRefDimensioning item, bool active) => item.IsHidden = !active;
+        internal static void SetDimensioningFlag(ITableItemRefDimensioning item, bool active) => item.IsUsed = active;
 
         internal static void SetList(ITableItemRefMeasurementOrFormulaBase item, Guid list) => item.ShapeTypeControlId = list;
 
