@@ -319,7 +319,7 @@ namespace Lanvemex.Components.Data.Templates
 
                     var shapeElementRef = shape.GetShapeRef();
 
-                    shapeElementRef.SetMirrorType(ShapeMirrorType.No);
+                    shapeElementRef.SetMirrorType(ShapeMirrorType.NotMirrored);
                     // A new shape gets category keys 203 to 208 directly. In the other branch, 203
                     // to 205 become key refs copied from key 128, and only 206 to 208 are added as
                     // categories.

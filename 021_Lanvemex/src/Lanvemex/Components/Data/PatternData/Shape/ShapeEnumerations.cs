@@ -554,7 +554,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Alternative = 23,
 		Sphere = 24,
 		Ellipse = 25,
-		TighteningCurve = 26
+		TighteningCurve = 26,
+		// The curve at the begin and at the end of a connection line (the grading template's names; added at the end).
+		Begin = 30,
+		End = 31
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -615,6 +618,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>Top and bottom side of the knitting plane, as the curve parameters turn them with the left and right lines (added at the end).</summary>
 		KnittingPlaneTop,
 		KnittingPlaneBottom,
+		// The line on the negative side of its axis (the grading template's; added at the end).
+		Negative = 20,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -666,6 +671,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The value kinds of a parametric shape's input lines: a text and a number.
 		String = 20,
 		Float = 21,
+		// Input in both directions (the grading template's).
+		InputBoth = 22,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1148,6 +1155,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		SingleSockVamp,
 		RibNeck,
 		KnitPattern,
-		GravityFree
+		GravityFree,
+		// A line that connects two main lines (the grading template's; added at the end).
+		ConnectionLine = 50
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -712,7 +712,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Position = 2,
 
         // Names the grading view uses beside the members above.
-        Orientation = 3
+        Orientation = 3,
+
+        // A point that takes its value from the grading table's value B (the grading template's).
+        GradingTableValueB = 20
     }
     #endregion
 
@@ -722,6 +725,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         OnHorizontalAxis = 0,
         OnVerticalAxis = 1,
         OnBothAxis = 2,
+
+        // The positive and the negative direction of the dependency (the grading template's).
+        Positive = 20,
+        Negative = 21,
     }
     #endregion
 
