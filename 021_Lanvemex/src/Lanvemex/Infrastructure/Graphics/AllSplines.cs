@@ -700,11 +700,11 @@ namespace Lanvemex.Infrastructure.Graphics
 		public int CompareTo( BigRatVector2d other )
 		{
 			// Uses the same X-then-Y order as the < and > operators, so sorting agrees with them.
-			int result = this.X.CompareTo( other.X );
+			int result = BigRational.Compare( this.X, other.X );
 			if ( result != 0 )
 				return result;
 			else
-				return this.Y.CompareTo( other.Y );
+				return BigRational.Compare( this.Y, other.Y );
 		}
 	}
 

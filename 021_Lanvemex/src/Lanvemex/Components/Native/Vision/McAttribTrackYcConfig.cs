@@ -82,7 +82,7 @@ namespace Lanvemex.Components.Native.Vision
       // The ID is appended unquoted; it is an int, so the query text holds only digits and an
       // optional minus sign.
       string query = GetTrackYcConfigQuery + RestrictToIdExpression + aTrackYcId;
-      IEnumerable<DatabaseRecord> loadedTrackYcConfig = aDatabase.GetRecords(query);
+      IEnumerable<DatabaseRecord> loadedTrackYcConfig = aDatabase.Execute(query);
       if (!loadedTrackYcConfig.Any())
         throw new ArgumentException("TrackYcConfig data for ID >" + aTrackYcId + "< could not be found.");
       // Exactly one record must match the ID; zero or several records abort construction with an
@@ -92,19 +92,19 @@ namespace Lanvemex.Components.Native.Vision
 
       DatabaseRecord tryCfg = loadedTrackYcConfig.First();
       // read track based config
-      data.trackCount = tryCfg.GetInt32(CnstDbColumnName.cTrackYcConfig_MachCountTracks);
-      data.ycCountPerSystem = tryCfg.GetInt32(CnstDbColumnName.cTrackYcConfig_MachCountYcSystem);
-      data.ycCountPerTrack = tryCfg.GetInt32(CnstDbColumnName.cTrackYcConfig_MachCountYcTracks);
-      data.ycCountPerTrackKaW = tryCfg.GetInt32(CnstDbColumnName.cTrackYcConfig_MachCountYcTrackInMps);
-      data.ycCountPerTrackClamp = tryCfg.GetInt32(CnstDbColumnName.cTrackYcConfig_MachCountYcTrackInClampDirection);
+      data.trackCount = tryCfg.GetInt(CnstDbColumnName.cTrackYcConfig_MachCountTracks);
+      data.ycCountPerSystem = tryCfg.GetInt(CnstDbColumnName.cTrackYcConfig_MachCountYcSystem);
+      data.ycCountPerTrack = tryCfg.GetInt(CnstDbColumnName.cTrackYcConfig_MachCountYcTracks);
+      data.ycCountPerTrackKaW = tryCfg.GetInt(CnstDbColumnName.cTrackYcConfig_MachCountYcTrackInMps);
+      data.ycCountPerTrackClamp = tryCfg.GetInt(CnstDbColumnName.cTrackYcConfig_MachCountYcTrackInClampDirection);
       // read YC system based config
-      data.configListId = tryCfg.GetInt32(CnstDbColumnName.cTrackYcConfig_MachTrackYcConfigListId);
+      data.configListId = tryCfg.GetInt(CnstDbColumnName.cTrackYcConfig_MachTrackYcConfigListId);
 
       string cfgListQuery = GetTrackYcConfigItemsQuery + " WHERE MachTrackYcConfigListTableId=" + data.configListId;
-      IEnumerable<DatabaseRecord> cfgList = aDatabase.GetRecords(cfgListQuery);
+      IEnumerable<DatabaseRecord> cfgList = aDatabase.Execute(cfgListQuery);
       if (!cfgList.Any())
         throw new ArgumentException("TrackYcConfig list items for ID >" + data.configListId + "< could not be found.");
-      int[] configIds = cfgList.Select(d => d.GetInt32(CnstDbColumnName.cTrackYcConfigLists_TrackYcConfigId)).ToArray();
+      int[] configIds = cfgList.Select(d => d.GetInt(CnstDbColumnName.cTrackYcConfigLists_TrackYcConfigId)).ToArray();
       // The first list item becomes the initial selection, so a freshly loaded configuration
       // always has a used config ID.
       pData.usedConfigId = configIds[0];
@@ -116,7 +116,7 @@ namespace Lanvemex.Components.Native.Vision
       query2.Append(string.Join(",", configIds));
       query2.Append(")");
 
-      IEnumerable<DatabaseRecord> cfgList2 = aDatabase.GetRecords(query2.ToString());
+      IEnumerable<DatabaseRecord> cfgList2 = aDatabase.Execute(query2.ToString());
       if (!cfgList2.Any())
         throw new ArgumentException("TrackYcConfig data for ID >" + aTrackYcId + "< could not be found.");
 
@@ -127,13 +127,13 @@ namespace Lanvemex.Components.Native.Vision
       {
         var configItem = new McAttribTrackYcConfigItem
         {
-          YcSupportedTypesLL = rec.GetInt32(CnstDbColumnName.cTrackYcConfigs_YcTypesLeftLeftCount),
-          YcSupportedTypesL = rec.GetInt32(CnstDbColumnName.cTrackYcConfigs_YcTypesLeftCount),
-          YcSupportedTypesR = rec.GetInt32(CnstDbColumnName.cTrackYcConfigs_YcTypesRightCount),
-          YcSupportedTypesRR = rec.GetInt32(CnstDbColumnName.cTrackYcConfigs_YcTypesRightRightCount),
-          Track = rec.GetInt32(CnstDbColumnName.cTrackYcConfigs_Track),
-          YcCount = rec.GetInt32(CnstDbColumnName.cTrackYcConfigs_YcCount),
-          ConfigId = rec.GetInt32(CnstDbColumnName.cTrackYcConfigs_MachTrackYcConfigTableId)
+          YcSupportedTypesLL = rec.GetInt(CnstDbColumnName.cTrackYcConfigs_YcTypesLeftLeftCount),
+          YcSupportedTypesL = rec.GetInt(CnstDbColumnName.cTrackYcConfigs_YcTypesLeftCount),
+          YcSupportedTypesR = rec.GetInt(CnstDbColumnName.cTrackYcConfigs_YcTypesRightCount),
+          YcSupportedTypesRR = rec.GetInt(CnstDbColumnName.cTrackYcConfigs_YcTypesRightRightCount),
+          Track = rec.GetInt(CnstDbColumnName.cTrackYcConfigs_Track),
+          YcCount = rec.GetInt(CnstDbColumnName.cTrackYcConfigs_YcCount),
+          ConfigId = rec.GetInt(CnstDbColumnName.cTrackYcConfigs_MachTrackYcConfigTableId)
         };
         assignedSystemConfigId.Add(configItem.YcSupportedTypesLL);
         assignedSystemConfigId.Add(configItem.YcSupportedTypesL);
@@ -148,10 +148,10 @@ namespace Lanvemex.Components.Native.Vision
       foreach (int configId in assignedSystemConfigId)
       {
         string systemConfigTrackQuery = GetMachTrackYcConfigSystemTrackAssignmentQuery + " WHERE MachTrackYcSystemTableId=" + configId;
-        IEnumerable<DatabaseRecord> systemConfigTrackAssignments = aDatabase.GetRecords(systemConfigTrackQuery);
+        IEnumerable<DatabaseRecord> systemConfigTrackAssignments = aDatabase.Execute(systemConfigTrackQuery);
         // A system with no track assignment rows maps to an empty list, not a missing key, so the
         // lookups below cannot fail for IDs collected above.
-        systemIdtoTracks.Add(configId, new List<int>(systemConfigTrackAssignments.Select(d => d.GetInt32(CnstDbColumnName.cSystemAvailability_Track))));
+        systemIdtoTracks.Add(configId, new List<int>(systemConfigTrackAssignments.Select(d => d.GetInt(CnstDbColumnName.cSystemAvailability_Track))));
         foreach (int track in systemIdtoTracks[configId])
           assignedTracks.Add(track);
       }
@@ -169,8 +169,8 @@ namespace Lanvemex.Components.Native.Vision
 
     public event EventHandler<EventArgs<TrackYcConfigProperties>> DataChanged
     {
-      add { pEvDataChanged.Register(value); }
-      remove { pEvDataChanged.Unregister(value); }
+      add { pEvDataChanged.Add(value); }
+      remove { pEvDataChanged.Remove(value); }
     }
 
     #region IMcAttribTrackYcConfig Members
@@ -213,8 +213,8 @@ namespace Lanvemex.Components.Native.Vision
             return;
 
         // Report track config change
-        ReportChange(pData.usedConfigId, value, TrackYcConfigProperties.UsedTrackYcConfigId);
-        pEvDataChanged.Raise(this, new EventArgs<TrackYcConfigProperties>(TrackYcConfigProperties.UsedTrackYcConfigId));
+        ReportChange(pData.usedConfigId, value, TrackYcConfigProperties.UsedConfigId);
+        pEvDataChanged.FireEvent(this, new EventArgs<TrackYcConfigProperties>(TrackYcConfigProperties.UsedConfigId));
         pData.usedConfigId = value;
         // The first explicit selection switches the invoker on, which is also the condition for
         // saving the value.
@@ -230,8 +230,8 @@ namespace Lanvemex.Components.Native.Vision
         if (pEnableInvoker == value)
           return;
 
-        ReportChange(pEnableInvoker, value, TrackYcConfigProperties.EnableInvoker);
-        pEvDataChanged.Raise(this, new EventArgs<TrackYcConfigProperties>(TrackYcConfigProperties.EnableInvoker));
+        ReportChange(pEnableInvoker, value, TrackYcConfigProperties.HasClientData);
+        pEvDataChanged.FireEvent(this, new EventArgs<TrackYcConfigProperties>(TrackYcConfigProperties.HasClientData));
         pEnableInvoker = value;
       }
     }
@@ -251,21 +251,21 @@ namespace Lanvemex.Components.Native.Vision
     /// </summary>
     public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
     {
-      switch ((dataTaskRef.Element as TrackYcConfigProperties?))
+      switch ((dataTaskRef.Property as TrackYcConfigProperties?))
       {
         // Elements that are not TrackYcConfigProperties are ignored.
         case null:
           break;
-        case TrackYcConfigProperties.EnableInvoker:
+        case TrackYcConfigProperties.HasClientData:
           // Redo assigns the task's Undo value and undo assigns its Redo value; the pair is
           // deliberately crossed, so changing it reverses undo/redo behaviour.
-          EnableInvoker = (processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).Undo : ((IDataTaskRef<bool>)dataTaskRef).Redo;
+          EnableInvoker = (processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
           break;
-        case TrackYcConfigProperties.UsedTrackYcConfigId:
-          UsedConfigId = (processType == ProcessType.Redo) ? ((IDataTaskRef<int>)dataTaskRef).Undo : ((IDataTaskRef<int>)dataTaskRef).Redo;
+        case TrackYcConfigProperties.UsedConfigId:
+          UsedConfigId = (processType == ProcessType.Redo) ? ((IDataTaskRef<int>)dataTaskRef).NewValue : ((IDataTaskRef<int>)dataTaskRef).OldValue;
           break;
         default:
-          throw new UnreachableException();
+          throw new InvalidOperationException();
       }
     }
 
@@ -297,16 +297,16 @@ namespace Lanvemex.Components.Native.Vision
           // persisted.
           if (pEnableInvoker)
           {
-            targetNode.SetElementValue(CnstTrackYcConfig.v, version);
-            targetNode.SetElementValue(CnstTrackYcConfig.a0, pData.usedConfigId);
+            targetNode.SetAttributeValue(CnstTrackYcConfig.v, version);
+            targetNode.SetAttributeValue(CnstTrackYcConfig.a0, pData.usedConfigId);
           }
           break;
         default:
-          throw new UnreachableException(XmlHelper.ErrorId(this) + " received unsupported schema version '" + version + "'.");
+          throw new InvalidOperationException(GetType().Name + " received unsupported schema version '" + version + "'.");
       }
 
       // Null tells the caller that the node holds nothing to store.
-      if (targetNode.ExistElements() || targetNode.ExistAttributes())
+      if (targetNode.HasElements || targetNode.HasAttributes)
         return targetNode;
       else
         return null;
@@ -315,7 +315,7 @@ namespace Lanvemex.Components.Native.Vision
     public bool Load(XElement node)
     {
       StorageVersion? version;
-      version = node.Attribute(CnstTrackYcConfig.v).TryParseEnumAttribute<StorageVersion>();
+      version = (StorageVersion?)node.GetEnumAttributeValue(CnstTrackYcConfig.v);
       // A node without a version attribute is skipped silently and still counts as loaded.
       if (version != null)
       {
@@ -328,32 +328,32 @@ namespace Lanvemex.Components.Native.Vision
               CnstTrackYcConfig attrName;
               // Unknown attribute names produce a warning and are skipped instead of failing the
               // load.
-              bool b = Enum.TryParse(attr.AttributeName(), out attrName);
+              bool b = Enum.TryParse(attr.NameAsString(), out attrName);
               if (!b)
               {
-                LoadWarnings.AddWarning(node.LineInfo().LineNumber, attr.AttributeName().ToString(), WarningType.ElementWarning);
+                FileReport.AddWarning(node.Name.LocalName, attr.NameAsString(), WarningType.ElementWarning);
                 continue;
               }
               switch (attrName)
               {
                 case CnstTrackYcConfig.a0:
                   //read attr
-                  if (attr.TryGetInt(out tmpValue))
+                  if (int.TryParse(attr.Value, out tmpValue))
                     UsedConfigId = tmpValue;
                   else
-                    LoadWarnings.AddError(node.LineInfo().LineNumber, attrName.ToString(), ErrorType.ReadError, true);
+                    FileReport.AddError(node.Name.LocalName, attrName.ToString(), ErrorType.ReadError, true);
                   break;
                 case CnstTrackYcConfig.v:
                   // The version was already read above.
                   break;
                 default:
-                  LoadWarnings.AddWarning(node.LineInfo().LineNumber, attr.AttributeName().ToString(), WarningType.ElementWarning);
+                  FileReport.AddWarning(node.Name.LocalName, attr.NameAsString(), WarningType.ElementWarning);
                   break;
               }
             }
             break;
           default:
-            LoadWarnings.AddError(node.LineInfo().LineNumber, "v", ErrorType.ReadError, true);
+            FileReport.AddError(node.Name.LocalName, "v", ErrorType.ReadError, true);
             break;
         }
       }

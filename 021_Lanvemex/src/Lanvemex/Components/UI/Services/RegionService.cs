@@ -15,6 +15,7 @@ using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.Dialogs;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.ExtensionMethods;
+using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI.Services {
    public partial class RegionService : IRegionService {
@@ -25,7 +26,7 @@ namespace Lanvemex.Components.UI.Services {
       /// technique is never inverted here.
       /// </summary>
       public void ChangeKnittingTechnologyTo(IPatternData patternData, IDesignRegionData regionData, Data.PatternData.KnittingTechnology knittingTechnology) {
-         using (new UndoRedoManager().OpenTransaction(TransactionId.StateData_ChangeKnittingTechnologyOfRegion)) {
+         using (new TransactionUnit(TransactionId.StateData_ChangeKnittingTechnologyOfRegion)) {
             var technic = DependencyInjectionFactory.GetInstance<ITechnic1x1>();
             technic.SetPattern(patternData);
             technic.InvertTechnic = false;
@@ -41,9 +42,9 @@ namespace Lanvemex.Components.UI.Services {
       }
       public void CheckYcDependencies(IPatternData patternData, IEnumerable<Key16> ycKeys) {
          if (patternData != null) {
-            ycKeys.ForEach(a => ((ITableItemYc)patternData.TableOf(TableKind.Yc).ItemByKey(a)).RegionIds()
+            ycKeys.ForEach(a => ((ITableItemYc)patternData.Tables.TableOf<ITable>(TableKind.Yc)[a]).GetUsedRegionIds()
                .ForEach(regionId => {
-                  var designRegion = patternData.DesignRegions().FirstOrDefault(b => b.DesignRegionId.Equals(regionId));
+                  var designRegion = patternData.DesignStateData.Regions.FirstOrDefault(b => b.Id.Equals(regionId));
                   if (designRegion != null && designRegion.TechnicState != null && !designRegion.TechnicState.IsYdAndYgInvalid()) {
                      designRegion.TechnicState.ShapeAdaptationDone = true;
                   }
@@ -56,15 +57,15 @@ namespace Lanvemex.Components.UI.Services {
       /// </summary>
       public void CheckYcTrackDependencies(IPatternData patternData, IEnumerable<Key16> keys) {
          if (patternData != null) {
-            var ycTrackTable = (ITableYcTrack)patternData.TableOf(TableKind.YcTrack);
-            var ycTable = (ITableYc)patternData.TableOf(TableKind.Yc);
+            var ycTrackTable = patternData.Tables.TableOf<ITableYcTrack>(TableKind.YcTrack);
+            var ycTable = patternData.Tables.TableOf<ITableYc>(TableKind.Yc);
             var ycKeys = new HashSet<Key16>();
             ycTrackTable.Where(a => a.IsUsed && a.Attributes == ItemYcTrackAttribute.Wide).ForEach(b => {
                var ycKeysOfTrack = ycTable.Where(a => a.KeyOfTrack == b.KeyOfLeftTrack
                   || a.KeyOfTrack == b.KeyOfRightTrack
                   ).Select(a => a.Key);
                if (ycKeysOfTrack.Any()) {
-                  ycKeys.AddRange(ycKeysOfTrack);
+                  ycKeys.UnionWith(ycKeysOfTrack);
                }
             });
             if (ycKeys.Any()) {
@@ -80,14 +81,14 @@ namespace Lanvemex.Components.UI.Services {
       public void CheckYdDependencies(IPatternData patternData, IEnumerable<Key16> ydiKeys) {
          if (patternData != null) {
             var inValidDesignRegions = new List<IDesignRegionData>();
-            foreach (var designRegionData in patternData.DesignRegions()) {
+            foreach (var designRegionData in patternData.DesignStateData.Regions) {
                if (designRegionData.TechnicState != null) {
                   if (!designRegionData.TechnicState.IsYdAndYgInvalid()) {
-                     var firstRow = patternData.RowOf(designRegionData.HgFirstRowDc);
-                     var rowCount = patternData.RowOf(designRegionData.HgLastRowDc).RowDc - firstRow.RowDc + 1;
+                     var firstRow = patternData.DesignStateData.GetRowByUid(designRegionData.AssociatedStartRowId);
+                     var rowCount = patternData.DesignStateData.FindIndexOfRow(patternData.DesignStateData.GetRowByUid(designRegionData.AssociatedEndRowId)) - patternData.DesignStateData.FindIndexOfRow(firstRow) + 1;
                      for (var i = 0; i < rowCount; i++) {
-                        var ydi = ((ISimpleRowData)patternData.Row(firstRow.RowDc + i)).GetOrDefault<IControlDataYdi>(ControlDataKind.Ydi);
-                        if (ydiKeys.Contains(ydi.KeyOfSelectedHF)) {
+                        var ydi = ((ISimpleRowData)patternData.DesignStateData.GetRowByIndex(patternData.DesignStateData.FindIndexOfRow(firstRow) + i)).GetOrDefault<IControlDataYdi>(ControlDataKind.Ydi);
+                        if (ydiKeys.Contains(ydi.Key)) {
                            inValidDesignRegions.Add(designRegionData);
                            break;
                         }
@@ -103,25 +104,25 @@ namespace Lanvemex.Components.UI.Services {
          }
       }
       public void DuplicateRegion(IPatternData patternData, IDesignRegionData regionData) {
-         using (new UndoRedoManager().OpenTransaction(TransactionId.StateData_DuplicateRegion)) {
+         using (new TransactionUnit(TransactionId.StateData_DuplicateRegion)) {
             // The copy is found as the region whose AlternativRegionId is the source's id; without
             // one, nothing is copied.
-            var newRegion = patternData.DesignRegions().FirstOrDefault(a => a.AlternativRegionId == regionData.DesignRegionId);
+            var newRegion = patternData.DesignStateData.Regions.FirstOrDefault(a => a.AlternativRegionId == regionData.Id);
             if (newRegion != null) {
-               var oldOffset = patternData.RowOf(regionData.HgFirstRowDc).RowDc;
-               var floatingItems = regionData.FloatingFormItems().ToArray();
+               var oldOffset = patternData.DesignStateData.FindIndexOfRow(patternData.DesignStateData.GetRowByUid(regionData.AssociatedStartRowId));
+               var floatingItems = regionData.FloatingShapeItems.ToArray();
                for (var index = 0; index < floatingItems.Length; index++) {
                   var floatingItem = floatingItems[index];
                   // Items whose template has no knitting element are not copied.
-                  var knittingElement = floatingItem.PatternElement.Template().TemplateElement();
+                  var knittingElement = floatingItem.Form;
                   if (knittingElement != null) {
-                     var knittingElementViewModel = knittingElement.ViewModel();
-                     var templateGuid = patternData.Shapes().FirstOrDefault(a => a.Key == floatingItem.ShapeKey);
+                     var knittingElementViewModel = knittingElement;
+                     var templateGuid = patternData.Shapes.GetSingleShapesOfAllGroups().FirstOrDefault(a => a.MetaData.Key == floatingItem.SingleShapeKey);
                      // Keeps each item's offset from its region's first row. Example: source
                      // starts at row 10 and the item is at row 14, so in a copy starting at row 30
                      // it goes to row 34.
-                     var row = patternData.RowOf(newRegion.HgFirstRowDc).RowDc + floatingItem.Row - oldOffset;
-                     newRegion.AddFloatingFormItem(templateGuid.ShapeDataGuid().Key, knittingElementViewModel, floatingItem.Number, row);
+                     var row = patternData.DesignStateData.FindIndexOfRow(patternData.DesignStateData.GetRowByUid(newRegion.AssociatedStartRowId)) + floatingItem.RowIndexOfAnchor - oldOffset;
+                     newRegion.AddFloatingShape(templateGuid.MetaData.Key, knittingElementViewModel, floatingItem.ColumnIndexOfAnchor, row);
                   }
                }
             }
@@ -132,19 +133,20 @@ namespace Lanvemex.Components.UI.Services {
       /// with the duplicate flag set.
       /// </summary>
       public void DuplicateRegionAndChangeKnittingTechnology(IPatternData patternData, IDesignRegionData regionData) {
-         if (!regionData.ReplaceStart.KnittingElementId.IsEmpty()) {
-            var statusPresenter = DependencyInjectionFactory.GetInstance<IGlobalStatus>().CurrentPresenter as IKnittingElementsDataPresenter;
-            if (statusPresenter != null && !regionData.ReplaceStart.KnittingElementId.IsEmpty()) {
-               var regionModel = statusPresenter.KnittingElementsDataPresenter(regionData.ReplaceStart.KnittingElementId);
+         if (!regionData.StartDataRef.StartElementKeyOrId.IsEmpty) {
+            var statusPresenter = DependencyInjectionFactory.GetInstance<IGlobalStatus>().TopLevelDataPresenter as IKnittingElementsDataPresenter;
+            if (statusPresenter != null && !regionData.StartDataRef.StartElementKeyOrId.IsEmpty) {
+               var regionModel = statusPresenter.GetKnittingElementHost(regionData.StartDataRef.StartElementKeyOrId);
                // The dialog is shown only when the replace-start element has no region for the
                // target technique. Cancel stops before any transaction is opened.
                if (regionModel != null
-                   && ((regionData.KnittingTechnology == KnittingTechnology.Standard && !regionModel.HasRegion(KnittingElementRegions.RegionId1x1L1Left))
-                       || (regionData.KnittingTechnology == KnittingTechnology.Technic1X1 && !regionModel.HasRegion(KnittingElementRegions.RegionIdStandardLeft)))) {
+                   && ((regionData.KnittingTechnology == Data.PatternData.KnittingTechnology.AllNeedles && !regionModel.IsRegionAvailable(KnittingElementRegions.RegionId1x1L1Left))
+                       || (regionData.KnittingTechnology == Data.PatternData.KnittingTechnology.OneXOne && !regionModel.IsRegionAvailable(KnittingElementRegions.RegionIdStandardLeft)))) {
                   var dlg = DependencyInjectionFactory.GetInstance<IReplaceStartDialog>();
                   var noReplace = dlg.NoReplaceStart;
                   dlg.SetFound(NoReplaceStartFound.BothFound);
-                  if (dlg.ShowDialog() == System.Windows.MessageBoxResult.Cancel) {
+                  dlg.DoModal();
+                  if (dlg.ExitState == DialogExitState.Cancel) {
                      dlg.Close();
                      return;
                   }
@@ -152,45 +154,45 @@ namespace Lanvemex.Components.UI.Services {
                }
             }
          }
-         using (new UndoRedoManager().OpenTransaction(TransactionId.RegionDuplicateAndChangeKnittingTechnology)) {
+         using (new TransactionUnit(TransactionId.RegionDuplicateAndChangeKnittingTechnology)) {
             var technic = DependencyInjectionFactory.GetInstance<ITechnic1x1>();
             technic.SetPattern(patternData);
             technic.InvertTechnic = false;
-            technic.ApplyKnittingTechnology(regionData, regionData.KnittingTechnology == KnittingTechnology.Standard ? KnittingTechnology.Technic1X1 : KnittingTechnology.Standard, true);
+            technic.ApplyKnittingTechnology(regionData, regionData.KnittingTechnology == Data.PatternData.KnittingTechnology.AllNeedles ? Data.PatternData.KnittingTechnology.OneXOne : Data.PatternData.KnittingTechnology.AllNeedles, true);
          }
       }
       public void MoveRegionAfter(IPatternData patternData, IRegionDataBase source, IRegionDataBase target) {
-         using (new UndoRedoManager().OpenTransaction(TransactionId.RegionMoveAfter)) {
-            patternData.DesignRegions().MoveRegionAfter(source, patternData.DesignRegions().RowOf(target));
+         using (new TransactionUnit(TransactionId.RegionMoveAfter)) {
+            patternData.DesignStateData.MoveRegion(source, patternData.DesignStateData.IndexOfRegion(target) + 1);
          }
       }
       public bool RemoveRegion(IPatternData patternData, IDesignRegionData regionData) {
-         var orderTable = patternData.TableOf<ITableOrder>(TableKind.Order);
-         var orderItems = orderTable.Where(a => a.KeyOfRegion == regionData.Key).ToList();
+         var orderTable = patternData.Tables.TableOf<ITableOrder>(TableKind.Order);
+         var orderItems = orderTable.Where(a => a.RegionKey == regionData.Key).ToList();
          // Asks only when the region has order items or is referenced by another order. Answering
          // No cancels the removal but still returns true, the same value as a completed removal.
-         if (orderItems.Any() || orderTable.Any(a => a.KeyOfReferencedRegion == regionData.Key)) {
+         if (orderItems.Any() || orderTable.Any(a => a.MasterSetupRegionKey == regionData.Key)) {
             var samelyNamed = new List<ITableItemOrder>();
             foreach (var tableItemOrder in orderItems) {
                // For each order item, the first non-empty order with the same part name is
                // collected. Duplicates are skipped so each pattern name is listed once in the
                // message.
-               var order = orderTable.FirstOrDefault(a => !a.IsEmpty() && a.PartName == tableItemOrder.PartName);
+               var order = orderTable.FirstOrDefault(a => !string.IsNullOrEmpty(a.Name) && a.Name == tableItemOrder.Name);
                if (!samelyNamed.Contains(order)) {
                   samelyNamed.Add(order);
                }
             }
-            var regionDataToPatternReferences = orderTable.Where(a => a.KeyOfReferencedRegion == regionData.Key);
+            var regionDataToPatternReferences = orderTable.Where(a => a.MasterSetupRegionKey == regionData.Key);
             foreach (var item in regionDataToPatternReferences) {
                if (!samelyNamed.Contains(item)) {
                   samelyNamed.Add(item);
                }
             }
-            var boxMessageStandDelete = Core.Language.Translator.Translate("MessageWindow", "MessageUncommitedChangesInPattern").ToString();
-            var regionOutput = Core.Language.Translator.Translate("LocalizationOutputWindow", "RegionInPattern").ToString();
-            var question = Core.Language.Translator.Translate("LocalizationOutputWindow", "RegionInfoRemove").ToString();
+            var boxMessageStandDelete = TranslationManager.Translation["MessageUncommitedChangesInPattern"].ToString();
+            var regionOutput = TranslationManager.Translation["RegionInPattern"].ToString();
+            var question = TranslationManager.Translation["RegionInfoRemove"].ToString();
             var content = regionOutput + Environment.NewLine;
-            samelyNamed.ForEach(a => content = content + a.PatternName + Environment.NewLine);
+            samelyNamed.ForEach(a => content = content + a.Name + Environment.NewLine);
             content = content + question;
             if (System.Windows.MessageBox.Show(content, boxMessageStandDelete, System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Question) == System.Windows.MessageBoxResult.No) {
                return true;
@@ -203,23 +205,23 @@ namespace Lanvemex.Components.UI.Services {
          if (regionData.TechnicState != null) {
             thumbnailWindow.ClearPreview(regionData.TechnicState);
          }
-         using (new UndoRedoManager().OpenTransaction(TransactionId.StateData_RemoveRegion)) {
+         using (new TransactionUnit(TransactionId.StateData_RemoveRegion)) {
             // Runs inside the same transaction as the order and region removal, so undo restores
             // the reference tables together with the region.
             InvalidateTableRefReferencesTo(patternData, regionData);
             orderItems.ForEach(a => orderTable.Remove(a.Key));
             // References from other orders are kept but pointed at Key16.Empty, while the region's
             // own order items were removed on the line above.
-            foreach (var reference in orderTable.Where(a => a.KeyOfReferencedRegion == regionData.Key)) {
-               var writableReference = reference.AsWritable();
-               writableReference.KeyOfReferencedRegion = Key16.Empty;
-               orderTable.Update(writableReference);
+            foreach (var reference in orderTable.Where(a => a.MasterSetupRegionKey == regionData.Key)) {
+               var writableReference = reference.GetWriteable();
+               writableReference.MasterSetupRegionKey = Key16.Empty;
+               orderTable.Set(writableReference);
             }
-            var firstRow = patternData.RowOf(regionData.HgFirstRowDc);
-            var lastRow = patternData.RowOf(regionData.HgLastRowDc);
+            var firstRow = patternData.DesignStateData.GetRowByUid(regionData.AssociatedStartRowId);
+            var lastRow = patternData.DesignStateData.GetRowByUid(regionData.AssociatedEndRowId);
             var jacKeys = new HashSet<Key16>();
-            for (var dcRow = firstRow.RowDc; dcRow <= lastRow.RowDc; dcRow++) {
-               ((ISimpleRowData)patternData.Row(dcRow)).GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.NeedleDataJacquardKey16).Keys.ForEach(a => jacKeys.Add(new Key16(a.Key)));
+            for (var dcRow = patternData.DesignStateData.FindIndexOfRow(firstRow); dcRow <= patternData.DesignStateData.FindIndexOfRow(lastRow); dcRow++) {
+               ((ISimpleRowData)patternData.DesignStateData.GetRowByIndex(dcRow)).GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).GetKeyUsed().ForEach(a => jacKeys.Add(new Key16(a.Key)));
                // Removing the empty key after each row keeps it out of the set handed to
                // RemoveCompleteReferencesToKeysBut, so only real jacquard keys found in the
                // region's rows are treated as still in use.
@@ -229,23 +231,23 @@ namespace Lanvemex.Components.UI.Services {
             // When the removed region holds the Sintral position, the position moves to the first
             // other region. If there is none, the id becomes Guid.Empty. A region that has a view
             // model is updated through it, otherwise the pattern data is set directly.
-            if (patternData.SintralPositionRegionId() == regionData.DesignRegionId) {
-               var alternativRegionId = patternData.DesignRegions().FirstOrDefault(pos => pos.DesignRegionId != patternData.SintralPositionRegionId())?.DesignRegionId ?? Guid.Empty;
-               var alternativRegion = ViewModelProvider.Instance.PatternViewModel(patternData).DesignRegions.FirstOrDefault(a => a.DesignRegionData.DesignRegionId == alternativRegionId);
+            if (patternData.SintralPositionRegionId() == regionData.Id) {
+               var alternativRegionId = patternData.DesignStateData.Regions.FirstOrDefault(pos => pos.Id != patternData.SintralPositionRegionId())?.Id ?? Guid.Empty;
+               var alternativRegion = ViewModelProvider.Instance.PatternViewModel(patternData).DesignRegions.FirstOrDefault(a => a.DesignRegionData.Id == alternativRegionId);
                if (alternativRegion != null) {
                   alternativRegion.SetSintralPosition(false);
                } else {
                   patternData.SetSintralPosition(alternativRegionId);
                }
             }
-            var isRemoved = patternData.RemoveDesignRegion(regionData.DesignRegionId);
+            var isRemoved = patternData.DesignStateData.RemoveRegion(regionData.Id);
             var jacquardsTable = patternData.Parent().TableOf<ITableJacquard>(TableKind.Jacquards);
             // Runs after the region is removed and is given only the jacquard keys collected from
             // the region's rows before removal; the jacquard table sits on the pattern's parent,
             // not on the pattern itself.
             ViewModelProvider.Instance.JacquardTable(jacquardsTable, patternData).RemoveCompleteReferencesToKeysBut(jacKeys);
 
-            DependencyInjectionFactory.GetInstance<IUsedFlagChecker>().PutFlagAsUnused(patternData);
+            DependencyInjectionFactory.GetInstance<IUsedFlagChecker>().CheckState(patternData);
          }
          return true;
       }
@@ -256,8 +258,8 @@ namespace Lanvemex.Components.UI.Services {
       public void RemoveTechnicState(IPatternData patternData, IDesignRegionData regionData) {
          var technicState = regionData.TechnicState;
          DependencyInjectionFactory.GetInstance<IApplicationService>().ThumbnailWindow().ClearPreview(technicState);
-         regionData.ClearTechnicState();
-         DependencyInjectionFactory.GetInstance<IUsedFlagChecker>().PutFlagAsUnused(patternData);
+         regionData.UnloadTechnicState();
+         DependencyInjectionFactory.GetInstance<IUsedFlagChecker>().CheckState(patternData);
       }
 
       /// <summary>
@@ -266,10 +268,10 @@ namespace Lanvemex.Components.UI.Services {
       /// evidences or cannot be placed.
       /// </summary>
       public async Task<bool> AddSingleShapeToRegion(ISingleShape singleShape, IDesignRegionData designRegionData) {
-         if (designRegionData.FloatingFormItems().Any(a => a.ShapeKey == singleShape.ShapeDataGuid().Key)) {
+         if (designRegionData.FloatingShapeItems.Any(a => a.SingleShapeKey == singleShape.MetaData.Key)) {
             return false;
          }
-         var patternDataPresenter = singleShape.ShapeData()?.Presenter() as IPatternData;
+         var patternDataPresenter = singleShape.ShapeData?.Presenter as IPatternData;
          if (patternDataPresenter == null) {
             return false;
          }
@@ -277,33 +279,33 @@ namespace Lanvemex.Components.UI.Services {
          var shapeToForm = DependencyInjectionFactory.GetInstance<IShapeToForm>();
          // The element is built for standard knitting exactly when the region's technique is
          // Standard.
-         if (await shapeToForm.CreatePatternElement(singleShape, patternElement, patternDataPresenter, designRegionData.KnittingTechnology == KnittingTechnology.Standard, FormCreationWorkingMode.ChangingToArrayPatternElement)) {
+         if (await shapeToForm.BeginCreateFloatingForm(singleShape, patternElement, patternDataPresenter, designRegionData.KnittingTechnology != Data.PatternData.KnittingTechnology.AllNeedles, FormCreationWorkingMode.ChangingToArrayPatternElement)) {
             // The technique check comes only after creation, so a mismatch is rejected after the
             // conversion work has been done.
-            if (designRegionData.KnittingTechnology != singleShape.ShapeDataGuid().HgKnittingTechnology) {
+            if (designRegionData.KnittingTechnology != singleShape.MetaData.KnittingTechnology) {
                return false;
             }
             // Error evidences are published before returning false, so the user sees why placement
             // failed.
-            if (shapeToForm.Evidences().Any(a => a.IsError)) {
-               foreach (var evidenceMessage in shapeToForm.Evidences().Where(a => a.IsError)) {
+            if (shapeToForm.Errors.Any(a => a.IsCritical)) {
+               foreach (var evidenceMessage in shapeToForm.Errors.Where(a => a.IsCritical)) {
                   EventAggregator.Publish(new OutputWindowMessage(evidenceMessage), false, "ShapeToFormCreationOutputName");
                }
                return false;
             }
-            var newRow = patternDataPresenter.RowOf(designRegionData.HgFirstRowDc).RowDc;
-            var lastRow = patternDataPresenter.RowOf(designRegionData.HgLastRowDc).RowDc;
+            var newRow = patternDataPresenter.DesignStateData.FindIndexOfRow(patternDataPresenter.DesignStateData.GetRowByUid(designRegionData.AssociatedStartRowId));
+            var lastRow = patternDataPresenter.DesignStateData.FindIndexOfRow(patternDataPresenter.DesignStateData.GetRowByUid(designRegionData.AssociatedEndRowId));
             // By default the element goes at the region's first row. A replace start that computes
             // a range moves it to that range's end row.
             var y = newRow;
-            if (!designRegionData.ReplaceStart.KnittingElementId.IsEmpty()) {
-               var replaceStartKey = designRegionData.ReplaceStart.KnittingElementId.Key;
+            if (!designRegionData.StartDataRef.StartElementKeyOrId.IsEmpty) {
+               var replaceStartKey = designRegionData.StartDataRef.StartElementKeyOrId.Key;
                // When the replace start is given by id, the key of the matching knitting element
                // is used if one is found; otherwise the original key is kept.
-               if (designRegionData.ReplaceStart.KnittingElementId.IsId()) {
-                  var knittingElementHost = patternDataPresenter.KnittingElements().FirstOrDefault(a => a.KnittingElement.Data.Id == designRegionData.ReplaceStart.KnittingElementId.Id);
+               if (designRegionData.StartDataRef.StartElementKeyOrId.IsId) {
+                  var knittingElementHost = patternDataPresenter.KnittingElementHosts.FirstOrDefault(a => a.Id == designRegionData.StartDataRef.StartElementKeyOrId.Id);
                   if (knittingElementHost != null) {
-                     replaceStartKey = knittingElementHost.KnittingElement.Data.Key;
+                     replaceStartKey = patternDataPresenter.FindKnittingElement(knittingElementHost.KnittingElement);
                   }
                }
                var replaceStart = DependencyInjectionFactory.GetInstance<IReplaceStart>();
@@ -317,29 +319,29 @@ namespace Lanvemex.Components.UI.Services {
             var resizer = DependencyInjectionFactory.GetInstance<IResizeStateFromShape>();
             // Centres the form horizontally. Example: pattern width 200 and form width 50 give x =
             // 75.
-            var xTmpReset = (patternDataPresenter.PatternWidth() - patternElement.FormWidth()) / 2;
-            if (!designRegionData.ReplaceStart.KnittingElementId.IsEmpty()) {
-               if (designRegionData.ReplaceStart.IsYdAndYgInvalid()) {
-                  var isRefRow = designRegionData.KnittingTechnology == KnittingTechnology.Standard;
+            var xTmpReset = (patternDataPresenter.DesignStateData.NrOfNeedles - patternElement.StateData.NrOfNeedles) / 2;
+            if (!designRegionData.StartDataRef.StartElementKeyOrId.IsEmpty) {
+               if (designRegionData.StartDataRef.IsYdAndYgInvalid()) {
+                  var isRefRow = designRegionData.KnittingTechnology == Data.PatternData.KnittingTechnology.AllNeedles;
                   // With invalid YD/YG, room for rapport and repeat margins is reserved and the
                   // form is centred in what is left. Example (Standard): rapport 10 and repeat 5
                   // give maxY 30 and minY 20, so width 200 and form 50 give x = (200-30-20-50)/2 +
                   // 30 = 80.
-                  var maxY = designRegionData.ReplaceStart.YPatternRapport * (isRefRow ? 3 : 2);
-                  var minY = designRegionData.ReplaceStart.YRepeat * (isRefRow ? 4 : 3);
-                  xTmpReset = (((patternDataPresenter.PatternWidth() - maxY - minY - patternElement.FormWidth()) / 2) + maxY);
+                  var maxY = designRegionData.StartDataRef.YPatternRapport * (isRefRow ? 3 : 2);
+                  var minY = designRegionData.StartDataRef.YRepeat * (isRefRow ? 4 : 3);
+                  xTmpReset = (((patternDataPresenter.DesignStateData.NrOfNeedles - maxY - minY - patternElement.StateData.NrOfNeedles) / 2) + maxY);
                }
             }
             var xReset = xTmpReset;
-            var customFormPoint = patternElement.CustomFormPoint().Position;
+            var customFormPoint = patternElement.FormInfoCenter.FixPoint;
             // The position is shifted by the form's custom point. The placement check may move it
             // through the ref argument before the item is added.
             var btmRightPosition = new Position<int>(xReset + customFormPoint.X, y + customFormPoint.Y);
 
-            if (!resizer.IsPatternElementPlaceable(patternDataPresenter, designRegionData, patternElement, ref btmRightPosition)) {
+            if (!resizer.Resize(patternDataPresenter, designRegionData, patternElement, ref btmRightPosition)) {
                return false;
             }
-            var newFloatingFormItem = designRegionData.AddFloatingFormItem(singleShape.ShapeDataGuid().Key, patternElement, btmRightPosition.X, btmRightPosition.Y);
+            var newFloatingFormItem = designRegionData.AddFloatingShape(singleShape.MetaData.Key, patternElement, btmRightPosition.X, btmRightPosition.Y);
             singleShape.SetInPlace(false);
 
             // The resize check is skipped for regions whose technic state forces radial knitting.
@@ -347,9 +349,9 @@ namespace Lanvemex.Components.UI.Services {
                var doResize = DependencyInjectionFactory.GetInstance<ISintralFunctions>().CheckFormForResize(designRegionData);
             }
 
-            patternDataPresenter.SetDirty();
+            patternDataPresenter.SetModified();
             // On success every evidence, warnings included, is published to the output window.
-            foreach (var evidenceMessage in shapeToForm.Evidences()) {
+            foreach (var evidenceMessage in shapeToForm.Errors) {
                EventAggregator.Publish(new OutputWindowMessage(evidenceMessage), false, "ShapeToFormCreationOutputName");
             }
 
@@ -363,38 +365,38 @@ namespace Lanvemex.Components.UI.Services {
       /// auxiliary, carriage speed, both stitch lengths, racking correction and YPI.
       /// </summary>
       private void InvalidateTableRefReferencesTo(IPatternData pattern, IDesignRegionData designRegionData) {
-         var tableRefCycle = pattern.TableOfRef<ITableRefCycle>(TableKind.RefCycle);
-         var tableRefCarriageSpeed = pattern.TableOfRef<ITableRefCarriageSpeed>(TableKind.RefCarriageSpeed);
-         var tableRefTakeDownMain = pattern.TableOfRef<ITableRefTakeDownMain>(TableKind.RefTakeDownMain);
-         var tableRefTakeDownAuxiliary = pattern.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.RefTakeDownAuxiliary);
-         var tableRefStitchLength = pattern.TableOfRef<ITableRefStitchLength>(TableKind.RefStitchLength);
-         var tableRefRackingCorrection = pattern.TableOfRef<ITableRefRackingCorrection>(TableKind.RefRackingCorrection);
-         var tableRefStitchLengthSecond = pattern.TableOfRef<ITableRefStitchLengthSecond>(TableKind.RefStitchLengthSecond);
-         var tableRefYpi = pattern.TableOfRef<ITableRefYpi>(TableKind.RefYpi);
+         var tableRefCycle = pattern.TableCycle;
+         var tableRefCarriageSpeed = pattern.TableCarriageSpeed;
+         var tableRefTakeDownMain = pattern.TableTakeDownMain;
+         var tableRefTakeDownAuxiliary = pattern.TableTakeDownAuxiliary;
+         var tableRefStitchLength = pattern.TableStitchLength;
+         var tableRefRackingCorrection = pattern.TableRackingCorrection;
+         var tableRefStitchLengthSecond = pattern.TableStitchLengthSecond;
+         var tableRefYpi = pattern.TableYpi;
 
          foreach (var item in tableRefCycle) {
-            item.RemoveReferencesToDesignRegionData(designRegionData);
+            item.RemoveNode(designRegionData);
          }
          foreach (var item in tableRefTakeDownMain) {
-            item.RemoveReferencesToDesignRegionData(designRegionData);
+            item.RemoveNode(designRegionData);
          }
          foreach (var item in tableRefTakeDownAuxiliary) {
-            item.RemoveReferencesToDesignRegionData(designRegionData);
+            item.RemoveNode(designRegionData);
          }
          foreach (var item in tableRefCarriageSpeed) {
-            item.RemoveReferencesToDesignRegionData(designRegionData);
+            item.RemoveNode(designRegionData);
          }
          foreach (var item in tableRefStitchLength) {
-            item.RemoveReferencesToDesignRegionData(designRegionData);
+            item.RemoveNode(designRegionData);
          }
          foreach (var item in tableRefRackingCorrection) {
-            item.RemoveReferencesToDesignRegionData(designRegionData);
+            item.RemoveNode(designRegionData);
          }
          foreach (var item in tableRefStitchLengthSecond) {
-            item.RemoveReferencesToDesignRegionData(designRegionData);
+            item.RemoveNode(designRegionData);
          }
          foreach (var item in tableRefYpi) {
-            item.RemoveReferencesToDesignRegionData(designRegionData);
+            item.RemoveNode(designRegionData);
          }
       }
    }

@@ -32,14 +32,14 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
             public int PointSegmComp(TaggedBigRatLineSegment2d<int> si, BigRatVector2d p)
             {
                 //  Compute cross products
-                BigRational x0 = si.P0.X - p.X;
-                BigRational y0 = si.P0.Y - p.Y;
+                BigRational x0 = si.Start.X - p.X;
+                BigRational y0 = si.Start.Y - p.Y;
 
                 // Compares the cross product of the segment direction (A, B) with the vector from
                 // p to the segment start; the sign gives which side of the line through the
                 // segment p lies on, and 0 means p is on that line.
-                BigRational cs1 = si.A * x0;
-                BigRational cs2 = si.B * y0;
+                BigRational cs1 = si.Dy * x0;
+                BigRational cs2 = si.Dx * y0;
                 if (cs1 < cs2)
                 {
                     return 1;
@@ -57,10 +57,10 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
             {
                 try
                 {
-                    BigRational Ai = si.A;
-                    BigRational Aj = sj.A;
-                    BigRational Bi = si.B;
-                    BigRational Bj = sj.B;
+                    BigRational Ai = si.Dy;
+                    BigRational Aj = sj.Dy;
+                    BigRational Bi = si.Dx;
+                    BigRational Bj = sj.Dx;
 
                     // Orders two segments through the same point by slope, cross-multiplying A and
                     // B so that no division is done and vertical segments still compare.
@@ -78,7 +78,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                 }
                 catch (OverflowException ex)
                 {
-                    Lanvemex.Infrastructure.System.Logging.FileLogger.Instance.Write("Overflow in SegmentALTB: ", ex);
+                    Helper.WriteMessage("Overflow in SegmentALTB: " + ex);
                 }
                 // After an overflow the two segments are treated as equal in slope.
                 return 0;
@@ -91,9 +91,9 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
             /// </summary>
             public int Compare(TaggedBigRatLineSegment2d<int> s1, TaggedBigRatLineSegment2d<int> s2)
             {
-                if (PointsEqual(this.P_sweep, s1.P0))
+                if (PointsEqual(this.P_sweep, s1.Start))
                 {
-                    int value2 = PointSegmComp(s2, s1.P0);
+                    int value2 = PointSegmComp(s2, s1.Start);
                     if (value2 == 0)
                     {
                         return SegmentALTB(s1, s2);
@@ -103,9 +103,9 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                         return value2;
                     }
                 }
-                else if (PointsEqual(this.P_sweep, s2.P0))
+                else if (PointsEqual(this.P_sweep, s2.Start))
                 {
-                    int value2 = PointSegmComp(s1, s2.P0);
+                    int value2 = PointSegmComp(s1, s2.Start);
                     if (value2 == 0)
                     {
                         return SegmentALTB(s1, s2);
@@ -248,10 +248,10 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                 TaggedBigRatLineSegment2d<int> test = lineSegments[i];
                 // Zero-length segments make no events and get no Id; skippedSegments counts only
                 // the segments that are kept, so the Ids stay dense from 0.
-                if (test.P0 == test.P1) //special case: zero length
+                if (test.Start == test.End) //special case: zero length
                     continue;
                 skippedSegments++;
-                BigRatVector2d minp = test.P0, maxp = test.P1;
+                BigRatVector2d minp = test.Start, maxp = test.End;
                 // A segment that starts where the previous one ended shares that event point
                 // instead of adding a duplicate; merging after the sort catches every other
                 // duplicate.
@@ -264,12 +264,11 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                 numevents++;
                 lastEvent = maxp;
                 // Segments are stored with P0 as the smaller point, so a reversed input is rebuilt
-                // with its ends and tags swapped. Each segment is listed only at its end event
-                // here and is moved to its start point by the merge below.
+                // with its ends and tags swapped. Each segment is listed at its start event.
                 if (minp.CompareTo(maxp) > 0)
                 {
-                    var newSeg = new TaggedBigRatLineSegment2d<int>(maxp, minp, ref nextSegmentId, test.Payload, test.EndTag, test.StartTag);
-                    newSeg.Id = skippedSegments - 1;
+                    var newSeg = new TaggedBigRatLineSegment2d<int>(maxp, minp, ref nextSegmentId, test.Tag, test.EndTag, test.StartTag);
+                    newSeg.ID_Number = skippedSegments - 1;
                     Xmin = BigRational.Min(Xmin, maxp.X);
                     Xmax = BigRational.Max(Xmax, minp.X);
                     if (eventSegments[numevents - 1] == null)
@@ -280,12 +279,12 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                 else
                 {
                     var newSeg = test;
-                    newSeg.Id = skippedSegments - 1;
+                    newSeg.ID_Number = skippedSegments - 1;
                     Xmin = BigRational.Min(Xmin, minp.X);
                     Xmax = BigRational.Max(Xmax, maxp.X);
-                    if (eventSegments[numevents - 1] == null)
-                        eventSegments[numevents - 1] = new List<TaggedBigRatLineSegment2d<int>>();
-                    eventSegments[numevents - 1].Add(newSeg);//the segment is going in the correct order
+                    if (eventSegments[numevents - 2] == null)
+                        eventSegments[numevents - 2] = new List<TaggedBigRatLineSegment2d<int>>();
+                    eventSegments[numevents - 2].Add(newSeg);//the segment is going in the correct order
 
                 }
                 Ymin = BigRational.Min(Ymin, minp.Y);
@@ -347,7 +346,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
             StatusElementID[] eventStatusElements = new StatusElementID[numevents];
 
             if (cb != null)
-                cb((int)(float)BigRational.ToFloat(Xmax - Xmin), 0);
+                cb((int)(float)(Xmax - Xmin), 0);
 
             //initialization of the sentinel segments 1 and 2
             TaggedBigRatLineSegment2d<int> s1 = new TaggedBigRatLineSegment2d<int>(
@@ -359,7 +358,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 
             // The sweep starts at the lower-left corner of the sentinels, which comes before every
             // real event, so both inserts can be ordered.
-            comp.P_sweep = s1.P0;
+            comp.P_sweep = s1.Start;
 
             //insertion of segments 1 and 2
             LSS.Insert(s2, null);
@@ -369,12 +368,12 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 
             counter = 0;
             int currentTimeQueueEvent = 0;
-            while ((currentTimeQueueEvent < numevents) || (!EQdata_struc.Empty))
+            while ((currentTimeQueueEvent < numevents) || (!EQdata_struc.IsEmpty()))
             {
                 currentSegmentsToInsert = null;
                 // Each pass handles the smaller of the next input point and the first queued
                 // intersection; when they are equal, both are handled in one pass.
-                EventElementID currentLSSElementIDToRemove = EQdata_struc.FindMin;
+                EventElementID currentLSSElementIDToRemove = EQdata_struc.Min();
                 bool needRevisit = false;
 
                 //get the current point
@@ -383,7 +382,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                     BigRatVector2d event1Point = eventPoints[currentTimeQueueEvent];
                     if (currentLSSElementIDToRemove != null)
                     {
-                        BigRatVector2d min_node = EQdata_struc.GetKey(currentLSSElementIDToRemove);
+                        BigRatVector2d min_node = EQdata_struc.Key(currentLSSElementIDToRemove);
                         if (event1Point.CompareTo(min_node) < 0)
                         {
                             comp.P_sweep = event1Point;//the next event
@@ -409,7 +408,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                 }
                 else
                 {
-                    comp.P_sweep = EQdata_struc.GetKey(currentLSSElementIDToRemove);//the next event
+                    comp.P_sweep = EQdata_struc.Key(currentLSSElementIDToRemove);//the next event
                     needRevisit = true;
                 }
 
@@ -418,13 +417,13 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                 {
                     counter = 0;
                     if (cb != null)
-                        cb((int)(float)BigRational.ToFloat(Xmax - Xmin),
-                                (int)(float)BigRational.ToFloat(comp.P_sweep.X - Xmin));
+                        cb((int)(float)(Xmax - Xmin),
+                                (int)(float)(comp.P_sweep.X - Xmin));
                 }
 
                 if (needRevisit)
                 {
-                    before = (StatusElementID)EQdata_struc.GetElementPayload(currentLSSElementIDToRemove);
+                    before = (StatusElementID)EQdata_struc.Value(currentLSSElementIDToRemove);
                 }
                 else
                 {
@@ -448,17 +447,17 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                     if (needRevisit)
                     {
                         //advance to get the top.
-                        while (LSS.GetElementPayload(before) == currentLSSElementIDToRemove)
+                        while (LSS.Value(before) == currentLSSElementIDToRemove)
                         {
-                            before = LSS.GetElementIDMaxToPerfromCompareAgainst(before);
+                            before = LSS.Succ(before);
                         }
                     }
-                    before_before = LSS.GetElementIDMaxToPerfromCompareAgainst(before);
-                    EventElementID pendingEvent = LSS.GetElementPayload(before);
+                    before_before = LSS.Succ(before);
+                    EventElementID pendingEvent = LSS.Value(before);
                     if (pendingEvent != null)
                     {
-                        TaggedBigRatLineSegment2d<int> SegBe = LSS.GetKey(before);
-                        TaggedBigRatLineSegment2d<int> SegBb = LSS.GetKey(before_before);
+                        TaggedBigRatLineSegment2d<int> SegBe = LSS.Key(before);
+                        TaggedBigRatLineSegment2d<int> SegBb = LSS.Key(before_before);
                         // The pending event of the entry being left is parked under its segment
                         // pair, so that when the same two segments meet as neighbours again the
                         // event is reused instead of being computed and reported a second time.
@@ -472,31 +471,31 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                     bool again;
                     do
                     {
-                        TaggedBigRatLineSegment2d<int> seg = LSS.GetKey(before);
+                        TaggedBigRatLineSegment2d<int> seg = LSS.Key(before);
                         // Segments ending at the sweep point are deleted; those passing through
                         // have their payload cleared, since their neighbours will change.
-                        if (comp.PointsEqual(comp.P_sweep, seg.P1))//the segment ends here
+                        if (comp.PointsEqual(comp.P_sweep, seg.End))//the segment ends here
                         {
-                            StatusElementID toDel = LSS.GetMinElementIDToPerfromCompareAgainst(before);
-                            LSS.DeleteNode(before);
+                            StatusElementID toDel = LSS.Pred(before);
+                            LSS.DelItem(before);
                             before = toDel;
                         }
                         else
                         {
-                            LSS.SetElementPayload(before, null);
-                            before = LSS.GetMinElementIDToPerfromCompareAgainst(before);
+                            LSS.ChangeValue(before, null);
+                            before = LSS.Pred(before);
                         }
-                        again = needRevisit && (LSS.GetElementPayload(before) == currentLSSElementIDToRemove);
+                        again = needRevisit && (LSS.Value(before) == currentLSSElementIDToRemove);
                     } while (again);
                     temp = before;
-                    filamEL = LSS.GetElementIDMaxToPerfromCompareAgainst(temp);
+                    filamEL = LSS.Succ(temp);
                     // If the bundle below the removed or reset entries now has a new upper
                     // neighbour, that neighbour is reinserted so the status order matches the
                     // sweep point again.
                     if (filamEL != before_before)
                     {
-                        StatusElementID collidingFilamEL = LSS.GetMinElementIDToPerfromCompareAgainst(before_before);
-                        LSS.DeleteAndReinsertWithNewPayload(filamEL, collidingFilamEL);
+                        StatusElementID collidingFilamEL = LSS.Pred(before_before);
+                        LSS.ReverseItems(filamEL, collidingFilamEL);
                     }
                 }
                 if (currentSegmentsToInsert != null)
@@ -511,12 +510,12 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                         // that fails.
                         if (temp != null)
                         {
-                            StatusElementID beforeNext = LSS.GetElementIDMaxToPerfromCompareAgainst(temp);
-                            TaggedBigRatLineSegment2d<int> nextSegment = LSS.GetKey(beforeNext);
+                            StatusElementID beforeNext = LSS.Succ(temp);
+                            TaggedBigRatLineSegment2d<int> nextSegment = LSS.Key(beforeNext);
                             int sn1 = comp.Compare(segment, nextSegment);
                             if (sn1 <= 0)
                             {
-                                TaggedBigRatLineSegment2d<int> compSeg2 = LSS.GetKey(temp);
+                                TaggedBigRatLineSegment2d<int> compSeg2 = LSS.Key(temp);
                                 int sn2 = comp.Compare(segment, compSeg2);
                                 if (sn2 == 0)
                                 {
@@ -528,38 +527,38 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                         if (before == null)
                         {
                             before = LSS.Locate(segment);
-                            compSegment = LSS.GetKey(before);
+                            compSegment = LSS.Key(before);
                         }
 
                         // A segment that compares equal to the one at its insert position lies
                         // along the same line through this point and is not inserted.
                         if (comp.Compare(segment, compSegment) != 0)
                         {
-                            before = LSS.Insert(before, segment, null);
+                            before = LSS.InsertAt(before, segment, null);
 
                             // The index of the end event is kept so that the entry can be found
                             // again there without a search.
-                            int r = Array.BinarySearch<BigRatVector2d>(eventPoints, currentTimeQueueEvent, numevents - currentTimeQueueEvent, segment.P1);
+                            int r = Array.BinarySearch<BigRatVector2d>(eventPoints, currentTimeQueueEvent, numevents - currentTimeQueueEvent, segment.End);
                             eventStatusElements[r] = before;
                             if (before_before == null)
                             {
-                                before_before = LSS.GetElementIDMaxToPerfromCompareAgainst(before);
-                                temp = LSS.GetMinElementIDToPerfromCompareAgainst(before);
+                                before_before = LSS.Succ(before);
+                                temp = LSS.Pred(before);
                                 filamEL = before_before;
                             }
                         }
                         else
                         {
                             // collinear overlap: keep the part that goes beyond the existing segment
-                            BigRatVector2d INP1 = compSegment.P1;
-                            BigRatVector2d INP2 = segment.P1;
+                            BigRatVector2d INP1 = compSegment.End;
+                            BigRatVector2d INP2 = segment.End;
                             // Only the part beyond the existing segment's end is kept, as a new
                             // untagged segment that starts at that end event. It is only picked up
                             // if that event has not been processed yet.
                             if (INP1.CompareTo(INP2) < 0)
                             {
                                 int r2 = Array.BinarySearch<BigRatVector2d>(eventPoints, currentTimeQueueEvent, numevents - currentTimeQueueEvent, INP1);
-                                TaggedBigRatLineSegment2d<int> newEventSegment = new TaggedBigRatLineSegment2d<int>(INP1, INP2, ref nextSegmentId, segment.Payload, LineSegmentTag.None, LineSegmentTag.None);
+                                TaggedBigRatLineSegment2d<int> newEventSegment = new TaggedBigRatLineSegment2d<int>(INP1, INP2, ref nextSegmentId, segment.Tag, LineSegmentTag.None, LineSegmentTag.None);
                                 if (eventSegments[r2] == null)
                                     eventSegments[r2] = new List<TaggedBigRatLineSegment2d<int>>();
                                 eventSegments[r2].Add(newEventSegment);
@@ -573,25 +572,25 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                 {
                     // An old event on the lower entry is parked before it is recomputed with its
                     // new neighbour, so it can be reused if the same pair is found again.
-                    EventElementID pendingEvent = LSS.GetElementPayload(temp);
+                    EventElementID pendingEvent = LSS.Value(temp);
                     if (pendingEvent != null)
                     {
-                        TaggedBigRatLineSegment2d<int> SegBe = LSS.GetKey(temp);
-                        TaggedBigRatLineSegment2d<int> SegBb = LSS.GetKey(filamEL);
+                        TaggedBigRatLineSegment2d<int> SegBe = LSS.Key(temp);
+                        TaggedBigRatLineSegment2d<int> SegBb = LSS.Key(filamEL);
                         long key_intersectionswl = CompKEY(SegBe, SegBb, skippedSegments);
                         if (ITtable.ContainsKey(key_intersectionswl))
                         {
                             ITtable.Remove(key_intersectionswl);
                         }
                         ITtable.Add(key_intersectionswl, pendingEvent);
-                        LSS.SetElementPayload(temp, null);
+                        LSS.ChangeValue(temp, null);
                     }
                     Interect_process_segments(EQdata_struc, LSS, ITtable, temp, comp,
                         skippedSegments, ref intersections);
 
                     // Both the lowest and the highest new neighbour pairs around the point get
                     // tested; when they are the same entry, it is tested only once.
-                    before = LSS.GetMinElementIDToPerfromCompareAgainst(before_before);
+                    before = LSS.Pred(before_before);
 
                     if (before != temp)
                     {
@@ -604,11 +603,11 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                 {
                     // An input point equal to this intersection was merged into this pass and is
                     // consumed here too, so it is not processed a second time.
-                    if (currentTimeQueueEvent < numevents && eventPoints[currentTimeQueueEvent] == EQdata_struc.GetKey(currentLSSElementIDToRemove))
+                    if (currentTimeQueueEvent < numevents && eventPoints[currentTimeQueueEvent] == EQdata_struc.Key(currentLSSElementIDToRemove))
                     {
                         currentTimeQueueEvent += 1;
                     }
-                    EQdata_struc.DeleteNode(currentLSSElementIDToRemove);
+                    EQdata_struc.DelItem(currentLSSElementIDToRemove);
                 }
                 else
                 {
@@ -624,7 +623,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
             // Packs the pair into one key as a.Id * numberOfSegments + b.Id; with 10 segments, ids
             // 3 and 7 give 37. The key is unique only while every Id is below numberOfSegments,
             // and (3,7) and (7,3) give different keys.
-            return ((long)a.Id) * numberOfSegments + b.Id;//uniquely identifies the pair of segments
+            return ((long)a.ID_Number) * numberOfSegments + b.ID_Number;//uniquely identifies the pair of segments
         }
 
         // Intersects the segment of the given status entry with its neighbour and schedules the intersection event
@@ -637,9 +636,9 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
         int numberOfSegments,
         ref List<TaggedBigRatIntersection2d> list)
         {
-            StatusElementID Ins_nerp1 = Stat.GetElementIDMaxToPerfromCompareAgainst(current);
-            TaggedBigRatLineSegment2d<int> SegBe = Stat.GetKey(current);
-            TaggedBigRatLineSegment2d<int> SegBb = Stat.GetKey(Ins_nerp1);
+            StatusElementID Ins_nerp1 = Stat.Succ(current);
+            TaggedBigRatLineSegment2d<int> SegBe = Stat.Key(current);
+            TaggedBigRatLineSegment2d<int> SegBb = Stat.Key(Ins_nerp1);
             EventElementID key_pre;
             BigRatVector2d intersectionPoint = new BigRatVector2d();
             float t1 = 0, t2 = 0;
@@ -647,9 +646,9 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
             // The two cross-product tests check that each segment's end lies on or past the
             // other's line in sweep order; only then can the pair meet at or beyond the sweep
             // point.
-            if (comparer.PointSegmComp(SegBe, SegBb.P1) <= 0)
+            if (comparer.PointSegmComp(SegBe, SegBb.End) <= 0)
             {
-                if (comparer.PointSegmComp(SegBb, SegBe.P1) >= 0)
+                if (comparer.PointSegmComp(SegBb, SegBe.End) >= 0)
                 {
                     long key = CompKEY(SegBe, SegBb, numberOfSegments);
                     // A pair already in the table has its event in the queue, so the entry only
@@ -659,45 +658,45 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                     {
                         // the intersection was already found before, reuse its event
                         key_pre = IT[key];
-                        Stat.SetElementPayload(current, key_pre);
+                        Stat.ChangeValue(current, key_pre);
                         IT.Remove(key);
                         return;
                     }
-                    SegBe.Intersect(SegBb, ref intersectionPoint, ref t1, ref t2);
+                    SegBe.Intersection_of_lines(SegBb, out intersectionPoint, out t1, out t2);
                     // Crossings are only reported between segments whose payloads differ, but the
                     // event is still queued below for equal payloads, because the sweep has to
                     // pass that point to keep the status order right.
-                    if (SegBe.Payload != SegBb.Payload)
+                    if (SegBe.Tag != SegBb.Tag)
                     {
                         bool isCrossing = true;
                         // A meeting where an endpoint of one segment lies on an endpoint of the
                         // other is a touch and is not reported; an endpoint lying inside the other
                         // segment still counts.
-                        if (intersectionPoint == SegBe.P1)
+                        if (intersectionPoint == SegBe.End)
                         {
-                            if (intersectionPoint == SegBb.P1)
+                            if (intersectionPoint == SegBb.End)
                             {
                                 isCrossing = false;
                             }
-                            else if (intersectionPoint == SegBb.P0)
+                            else if (intersectionPoint == SegBb.Start)
                             {
                                 isCrossing = false;
                             }
                         }
-                        else if (intersectionPoint == SegBe.P0)
+                        else if (intersectionPoint == SegBe.Start)
                         {
-                            if (intersectionPoint == SegBb.P1)
+                            if (intersectionPoint == SegBb.End)
                             {
                                 isCrossing = false;
                             }
-                            else if (intersectionPoint == SegBb.P0)
+                            else if (intersectionPoint == SegBb.Start)
                             {
                                 isCrossing = false;
                             }
                         }
                         if (isCrossing)
                         {
-                            list.Add(new TaggedBigRatIntersection2d(intersectionPoint, SegBe.Payload, SegBb.Payload, t1, t2));
+                            list.Add(new TaggedBigRatIntersection2d(intersectionPoint, SegBe.Tag, SegBb.Tag, t1, t2));
                         }
                     }
                     if (intersectionPoint.X < comparer.P_sweep.X)
@@ -707,7 +706,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                     // The new event carries the status entry that produced it, and that entry
                     // holds the event, so each can be found from the other when the event is
                     // reached.
-                    Stat.SetElementPayload(current, Sklip.Insert(intersectionPoint, current));
+                    Stat.ChangeValue(current, Sklip.Insert(intersectionPoint, current));
                 }
             }
         }
