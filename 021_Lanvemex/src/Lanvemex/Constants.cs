@@ -12,6 +12,12 @@ namespace Lanvemex
         public const string INJECTTOPRIOR = "DynamicBinding.xml";
 
         /// <summary>
+        /// The numbers one and zero, as the area measurements count rows and columns with them.
+        /// </summary>
+        public const int One = 1;
+        public const int Zero = 0;
+
+        /// <summary>
         /// Root element of the dynamic binding data; each child binds one IID to a Type and Assembly.
         /// </summary>
         public const string INJECTROOT = "DynamicBinding";

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Infrastructure.Infrastructure;
 using Lanvemex.ExtensionMethods;
 
 namespace Lanvemex.Vision
@@ -16,8 +15,8 @@ namespace Lanvemex.Vision
         /// </summary>
         internal static CartesianRectangle RectangleFor(IStateDataBase stateDataWithDisplayRegions, NeedleRangeMark needleRangeMark)
         {
-            IRowData firstRow = stateDataWithDisplayRegions.RowDatas().FirstOrDefault(row => row.GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.RangeMarker).Contains(needleRangeMark));
-            IRowData lastRow = stateDataWithDisplayRegions.RowDatas().LastOrDefault(row => row.GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.RangeMarker).Contains(needleRangeMark));
+            IRowData firstRow = stateDataWithDisplayRegions.Rows.FirstOrDefault(row => row.GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.NeedleRangeMarks).Contains(needleRangeMark));
+            IRowData lastRow = stateDataWithDisplayRegions.Rows.LastOrDefault(row => row.GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.NeedleRangeMarks).Contains(needleRangeMark));
 
             if (firstRow == null || lastRow == null)
             {
@@ -27,15 +26,15 @@ namespace Lanvemex.Vision
 
             // The first row fixes the column span, from the first to the last index holding the
             // mark. Every row up to the last must match it exactly.
-            var needleBackStartNrs = firstRow.GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.RangeMarker)
-                .FindIndex(r => r == needleRangeMark);
-            var needleFrontEndNrs = firstRow.GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.RangeMarker)
-                .FindLastIndex(r => r == needleRangeMark);
-            int lastYCoord = lastRow.YCoordinate();
-            int rowIdx = firstRow.YCoordinate();
+            var needleBackStartNrs = firstRow.GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.NeedleRangeMarks)
+                .IndexOf(r => r == needleRangeMark);
+            var needleFrontEndNrs = firstRow.GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.NeedleRangeMarks)
+                .LastIndexOf(r => r == needleRangeMark);
+            int lastYCoord = stateDataWithDisplayRegions.FindIndexOfRow(lastRow);
+            int rowIdx = stateDataWithDisplayRegions.FindIndexOfRow(firstRow);
             while (rowIdx <= lastYCoord)
             {
-                List<NeedleRangeMark> subsequentRanges = stateDataWithDisplayRegions.RowData(rowIdx).GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.RangeMarker).ToList();
+                List<NeedleRangeMark> subsequentRanges = stateDataWithDisplayRegions.GetRowByIndex(rowIdx).GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.NeedleRangeMarks).ToList();
                 int currentNrs = subsequentRanges.IndexOf(needleRangeMark);
                 int currentNre = subsequentRanges.LastIndexOf(needleRangeMark);
                 // A row whose span starts or ends differently, including a row without the mark
@@ -59,7 +58,7 @@ namespace Lanvemex.Vision
 
             // Width and height are inclusive. Columns 2 to 5 over rows 10 to 12 give a width of 4
             // and a height of 3.
-            return new CartesianRectangle(needleBackStartNrs, firstRow.YCoordinate(), (needleFrontEndNrs - needleBackStartNrs + Constants.One), (lastRow.YCoordinate() - firstRow.YCoordinate() + Constants.One));
+            return new CartesianRectangle(needleBackStartNrs, stateDataWithDisplayRegions.FindIndexOfRow(firstRow), (needleFrontEndNrs - needleBackStartNrs + Constants.One), (stateDataWithDisplayRegions.FindIndexOfRow(lastRow) - stateDataWithDisplayRegions.FindIndexOfRow(firstRow) + Constants.One));
         }
 
 
@@ -70,15 +69,15 @@ namespace Lanvemex.Vision
         internal static Dictionary<NeedleRangeMark, List<CartesianRectangle>> RectanglesForAll(IStateDataBase stateDataWithDisplayRegions, NeedleRangeMark needleRangeMark)
         {
             var areas = new Dictionary<NeedleRangeMark, List<CartesianRectangle>>();
-            for (var rowIdx = 0; rowIdx < stateDataWithDisplayRegions.RowCount(); rowIdx++)
+            for (var rowIdx = 0; rowIdx < stateDataWithDisplayRegions.NrOfRows; rowIdx++)
             {
                 RowRange<NeedleRangeMark>[] rowRangesForRow =
-                        stateDataWithDisplayRegions.RowData(rowIdx).GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.RangeMarker).GetRangeTokens().ToArray();
+                        stateDataWithDisplayRegions.GetRowByIndex(rowIdx).GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.NeedleRangeMarks).GetRanges().ToArray();
                 for (var rowRangeIdx = 0; rowRangeIdx < rowRangesForRow.Length; rowRangeIdx++)
                 {
                     RowRange<NeedleRangeMark> rangeMark = rowRangesForRow[rowRangeIdx];
 
-                    NeedleRangeMark keyForNeedleRangeMark = rangeMark.Token;
+                    NeedleRangeMark keyForNeedleRangeMark = rangeMark.Value;
                     if (!areas.ContainsKey(keyForNeedleRangeMark))
                     {
                         areas.Add(keyForNeedleRangeMark, new List<CartesianRectangle>());
@@ -116,7 +115,7 @@ namespace Lanvemex.Vision
                         }
 
                         //avoid multiple rectangles
-                        HashSet<CartesianRectangle> rectsToRemove = areas[keyForNeedleRangeMark].ToHashSet();
+                        HashSet<CartesianRectangle> rectsToRemove = Enumerable.ToHashSet(areas[keyForNeedleRangeMark]);
                         // Extending rectangles can make entries identical. The duplicates are
                         // collapsed through the set, and because the list is rebuilt from it, the
                         // order of the list may change.

@@ -110,6 +110,22 @@ namespace Lanvemex.Components.Data
          return ((((rect.X < (X + Width)) && (X < (rect.X + rect.Width))) && (rect.Y < (Y + Height))) && (Y < (rect.Y + rect.Height)));
       }
 
+      /// <summary>
+      /// Whether the given rectangle lies wholly inside this one (edges as in IntersectsWith).
+      /// </summary>
+      public bool Contains(CartesianRectangle rect)
+      {
+         return X <= rect.X && (rect.X + rect.Width) <= (X + Width) && Y <= rect.Y && (rect.Y + rect.Height) <= (Y + Height);
+      }
+
+      /// <summary>
+      /// The union with another rectangle, as <see cref="Union(CartesianRectangle, CartesianRectangle)"/>.
+      /// </summary>
+      public CartesianRectangle Union(CartesianRectangle b)
+      {
+         return Union(this, b);
+      }
+
       public static bool operator ==(CartesianRectangle first, CartesianRectangle second)
       {
          return first.Equals(second);
