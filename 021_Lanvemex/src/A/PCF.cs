@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: PCF.J() is new List<ITableItemGradingPointGroupingViewModel>():
+	/// CFV.8.cs starts the list of groupings it has seen with it (HCF asks it, WCF adds to it).
+	/// </summary>
+	internal static class PCF
+	{
+		public static List<ITableItemGradingPointGroupingViewModel> J()
+		{
+			return new List<ITableItemGradingPointGroupingViewModel>();
+		}
+	}
+}

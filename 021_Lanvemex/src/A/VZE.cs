@@ -1,0 +1,18 @@
+using Lanvemex.Components.ViewModelFactory;
+using System.Collections.ObjectModel;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: VZE.J(dimensioning) is
+	/// dimensioning.ConcreteDimensioningCollection: CFV.11.cs and CFV.cs enumerate it as the
+	/// dimensioning's IConcreteDimensioningViewModel items.
+	/// </summary>
+	internal static class VZE
+	{
+		public static ReadOnlyObservableCollection<IConcreteDimensioningViewModel> J(ITableItemDimensioningViewModel dimensioning)
+		{
+			return dimensioning.ConcreteDimensioningCollection;
+		}
+	}
+}
