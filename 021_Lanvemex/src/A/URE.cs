@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: URE.J(gradingData) is gradingData.TableDimensioningViewModel:
+	/// CFV.cs and RRV.2.cs take the dimensionings (ITableItemDimensioningViewModel) of its items (QEE)
+	/// from the grading data (XBJ).
+	/// </summary>
+	internal static class URE
+	{
+		public static ITableDimensioningViewModel J(IGradingDataViewModel gradingData)
+		{
+			return gradingData.TableDimensioningViewModel;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using Lanvemex.Components.ViewModelFactory;
+using System.Collections.ObjectModel;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: VFE.J(position) is position.KnittingRangePlacementCollection:
+	/// CFV.6.cs, CFV.8.cs and Lanvemex.Vision006747.cs enumerate a line's or mark's knitting range
+	/// placements (IKnittingRangePlacementDataViewModel, through ZIE).
+	/// </summary>
+	internal static class VFE
+	{
+		public static ReadOnlyObservableCollection<IKnittingRangePlacementDataViewModel> J(ITableItemRefPositionInfoBaseViewModel position)
+		{
+			return position.KnittingRangePlacementCollection;
+		}
+	}
+}

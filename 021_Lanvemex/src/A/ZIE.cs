@@ -1,0 +1,18 @@
+using Lanvemex.Components.ViewModelFactory;
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: ZIE.J(placements) is placements.GetEnumerator(): CFV.8.cs and
+	/// Lanvemex.Vision006747.cs take an IEnumerator<IKnittingRangePlacementDataViewModel> of a
+	/// position's placements (VFE).
+	/// </summary>
+	internal static class ZIE
+	{
+		public static IEnumerator<IKnittingRangePlacementDataViewModel> J(IEnumerable<IKnittingRangePlacementDataViewModel> placements)
+		{
+			return placements.GetEnumerator();
+		}
+	}
+}
