@@ -1,0 +1,17 @@
+using Lanvemex.Components.Data;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: KBJ.J(ref key) is key.ConvertToFKey16(): EVV.4.cs stores its
+	/// result as an FKey16, and CFV.cs turns it into the anchor's line key (MBJ); the Key16 comes by
+	/// reference as the obfuscator passes a struct's receiver.
+	/// </summary>
+	internal static class KBJ
+	{
+		public static FKey16 J(ref Key16 key)
+		{
+			return key.ConvertToFKey16();
+		}
+	}
+}
