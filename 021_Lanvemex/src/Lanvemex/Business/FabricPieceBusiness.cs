@@ -11,6 +11,7 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
+using A;
 
 namespace Lanvemex.Business
 {
