@@ -4,7 +4,6 @@ using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using System;
@@ -100,32 +99,6 @@ namespace A
             // without a queue still stores values and raises Changed.
             _ModifyEnqueue = modifyEnqueue;
         }
-
-        /// <summary>
-        /// The grading properties' defaults of a shape line set by property (the start and kind of
-        /// its west and east side, the east side element, the maximum stitches, the step length) and
-        /// the key of its conversion table: kept as set. Their calls are the grading properties';
-        /// the table's members hold none of them.
-        /// </summary>
-        private readonly System.Collections.Generic.Dictionary<DefaultValuesShapeLineProperties, UnionKeyOrId> _KeysByProperty = new System.Collections.Generic.Dictionary<DefaultValuesShapeLineProperties, UnionKeyOrId>();
-        private readonly System.Collections.Generic.Dictionary<DefaultValuesShapeLineProperties, uint> _NumbersByProperty = new System.Collections.Generic.Dictionary<DefaultValuesShapeLineProperties, uint>();
-        private readonly System.Collections.Generic.Dictionary<DefaultValuesShapeLineProperties, ShapeNarrowingLook> _LooksByProperty = new System.Collections.Generic.Dictionary<DefaultValuesShapeLineProperties, ShapeNarrowingLook>();
-        private UnionKeyOrId _Key;
-
-        public UnionKeyOrId Key => _Key;
-
-        public void SetKey(UnionKeyOrId key) => _Key = key;
-
-        public void SetKey(DefaultValuesShapeLineProperties property, UnionKeyOrId key) => _KeysByProperty[property] = key;
-
-        public void SetUInt16Property(DefaultValuesShapeLineProperties property, uint value) => _NumbersByProperty[property] = value;
-
-        public void SetShapeNarrowingLook(DefaultValuesShapeLineProperties property, ShapeNarrowingLook look) => _LooksByProperty[property] = look;
-
-        /// <summary>
-        /// The rib end of the shape line is its rib type.
-        /// </summary>
-        public void SetRippEnd(RibType ribType) => RibType = ribType;
         /// <summary>
         /// Скопируйте и верните.
         /// </summary>
@@ -178,6 +151,56 @@ namespace A
             _BindingOffFromStepWidth = 0;
             _RibType = RibType.Normal;
         }
+        /// <summary>
+        /// The values the grading properties set by their key (the sides' start values, looks and
+        /// elements, the maximum stitches and the step length), which none of the values above holds,
+        /// and the key of the values' own element.
+        /// </summary>
+        private readonly System.Collections.Generic.Dictionary<Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties, UnionKeyOrId> _Keys = new System.Collections.Generic.Dictionary<Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties, UnionKeyOrId>();
+        private readonly System.Collections.Generic.Dictionary<Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties, ushort> _UInt16Values = new System.Collections.Generic.Dictionary<Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties, ushort>();
+        private readonly System.Collections.Generic.Dictionary<Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties, ShapeNarrowingLook> _Looks = new System.Collections.Generic.Dictionary<Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties, ShapeNarrowingLook>();
+        private UnionKeyOrId _Key = (UnionKeyOrId)Guid.Empty;
+
+        /// <summary>
+        /// Sets the key of the values' own element.
+        /// </summary>
+        public void SetKey(UnionKeyOrId key)
+        {
+            _Key = key;
+        }
+
+        /// <summary>
+        /// Sets the element key of the given value.
+        /// </summary>
+        public void SetKey(Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties property, UnionKeyOrId key)
+        {
+            _Keys[property] = key;
+        }
+
+        /// <summary>
+        /// Sets the number of the given value.
+        /// </summary>
+        public void SetUInt16Property(Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties property, uint value)
+        {
+            _UInt16Values[property] = (ushort)value;
+        }
+
+        /// <summary>
+        /// Sets the narrowing look of the given value.
+        /// </summary>
+        public void SetShapeNarrowingLook(Lanvemex.Components.Data.PatternData.Grading.DefaultValuesShapeLineProperties property, ShapeNarrowingLook look)
+        {
+            _Looks[property] = look;
+        }
+
+        /// <summary>
+        /// Sets the rib the line ends with: the values' rib type.
+        /// </summary>
+        public void SetRippEnd(RibType ribType)
+        {
+            RibType = ribType;
+        }
+
         /// <summary>
         /// Делегат события, вызванного изменением значения атрибута по умолчанию в форме вязания.
         /// </summary>

@@ -56,5 +56,9 @@ namespace A
 		YarnConsumption,
 		CurveParameterRef,
 		DefaultShapeLineValues,
+		TransferMultiSystem,
+		PrintItem,
+		PrintItemImage,
+		CustomerLayout,
 	}
 }

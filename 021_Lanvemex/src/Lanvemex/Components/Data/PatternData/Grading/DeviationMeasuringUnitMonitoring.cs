@@ -18,7 +18,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     Linear = 1,
 
     /// <summary>
-    /// No tolerance monitoring: the grading properties leave it out of the file (added at the end).
+    ///   no monitoring (added at the end).
     /// </summary>
     Nothing = 2
   }

@@ -3,32 +3,32 @@ using Lanvemex.Components.Infrastructure;
 namespace Lanvemex.Components.Data.PatternData.Grading
 {
     /// <summary>
-    /// Event-aggregator message raised when a grading property that the views follow changes. The
-    /// tree declares it nowhere: written from GradingPropertiesData, which publishes it, as
-    /// ShapeDataChangedMessage is for the shape data.
+    /// Tells the subscribers that a grading property changed: which grading properties, which
+    /// property and its new value.
     /// </summary>
     public sealed class GradingPropertiesChangedMessage : IEventAggregatorMessage
     {
-        public GradingPropertiesChangedMessage(IGradingPropertiesData properties, GradingPropertiesChangedMessage.ChangeKind kind, object value)
-        {
-            this.Properties = properties;
-            this.Kind = kind;
-            this.Value = value;
-        }
-
-        public GradingPropertiesChangedMessage.ChangeKind Kind { get; private set; }
-
-        public IGradingPropertiesData Properties { get; private set; }
-
-        public object Value { get; private set; }
-
+        /// <summary>
+        /// The grading properties whose change is told.
+        /// </summary>
         public enum ChangeKind
         {
             userInputUnit,
-
             isHandKnittingMethod,
-
             steppingLogic,
         }
+
+        public GradingPropertiesChangedMessage(IGradingPropertiesData sender, ChangeKind kind, object value)
+        {
+            Sender = sender;
+            Kind = kind;
+            Value = value;
+        }
+
+        public IGradingPropertiesData Sender { get; }
+
+        public ChangeKind Kind { get; }
+
+        public object Value { get; }
     }
 }

@@ -11,7 +11,7 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Vision;
+using A;
 
 
 namespace Lanvemex.Components.Data.PatternData.Grading
@@ -43,7 +43,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
         /// <summary>
         /// Owned by this instance and never replaced, so Load edits the existing defaults in place.
         /// </summary>
-        private readonly A.DefaultShapeLineValuesTable sheetLinie;
+        private readonly DefaultShapeLineValuesTable sheetLinie;
         /// <summary>
         /// Null when the parameterless constructor is used, which is why every SetModified call on
         /// it uses ?.
@@ -75,7 +75,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
             mutterteil = teil;
 
             // The defaults get this instance as their owner.
-            A.DefaultShapeLineValuesTable daten = new A.DefaultShapeLineValuesTable(this);
+            DefaultShapeLineValuesTable daten = new DefaultShapeLineValuesTable(this);
             daten.SetKey(new UnionKeyOrId(new Guid(ShapeConversionTable.TableGuidName), null, null));
             daten.SetUInt16Property(DefaultValuesShapeLineProperties.WestSideStart, 6u);
             daten.SetShapeNarrowingLook(DefaultValuesShapeLineProperties.WestSideKind, ShapeNarrowingLook.RibEveryRow);
@@ -101,7 +101,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
             maximaleAbweichungBreite = 10;
             steppingLogic = SteppingLogic.Basic;
 
-            A.DefaultShapeLineValuesTable daten = new A.DefaultShapeLineValuesTable(this);
+            DefaultShapeLineValuesTable daten = new DefaultShapeLineValuesTable(this);
             daten.SetKey(new UnionKeyOrId(new Guid(ShapeConversionTable.TableGuidName), null, null));
             daten.SetUInt16Property(DefaultValuesShapeLineProperties.WestSideStart, 6u);
             daten.SetShapeNarrowingLook(DefaultValuesShapeLineProperties.WestSideKind, ShapeNarrowingLook.RibEveryRow);
@@ -128,7 +128,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                 switch (eigenschaft.Value)
                 {
                     case GradingPropertiesDataProperties.UserInputUnit:
-                        // Do applies the recorded new value. Any other process type restores the
+                        // Redo applies the recorded new value. Any other process type restores the
                         // old value.
                         if (processType == ProcessType.Redo)
                         {
@@ -226,45 +226,45 @@ namespace Lanvemex.Components.Data.PatternData.Grading
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            StorageSchemaKind schemaArt = (StorageSchemaKind)schema.GetVersion(StorageComponent.GradingProperties);
+            StorageSchemaKind schemaArt = schema.GetStorageSchemaKind(StorageSchemaKind.Undefined);
             if (schemaArt != StorageSchemaKind.Myself)
             {
                 // The schema kind is always written first, so Load can choose how to read the
                 // rest.
-                targetNode.SetEnumAttributeValue(StorageKind.v, (int)schemaArt);
+                targetNode.SetAttributeValue(StorageKind.v.ToString(), (int)schemaArt);
                 if (schemaArt == StorageSchemaKind.ExchangeBinary)
                 {
                     // Only values that differ from their defaults are written. A missing attribute
                     // therefore means the default, and Load leaves the field at its initial value.
                     if (this.userEingabeEinheit != ShapeInputUnit.Undefined)
                     {
-                        targetNode.SetEnumAttributeValue(StorageKind.U, userEingabeEinheit);
+                        targetNode.SetAttributeValue(StorageKind.U.ToString(), userEingabeEinheit);
                     }
                     // double.Equals treats NaN as equal to NaN, so a NaN density is written like
                     // any other non-default value.
                     if (!stitchDensityNachher.Equals(10))
                     {
-                        targetNode.SetEnumAttributeValue(StorageKind.S, stitchDensityNachher);
+                        targetNode.SetAttributeValue(StorageKind.S.ToString(), stitchDensityNachher);
                     }
                     if (isMassregelnHand == true)
                     {
-                        targetNode.SetEnumAttributeValue(StorageKind.H, isMassregelnHand);
+                        targetNode.SetAttributeValue(StorageKind.H.ToString(), isMassregelnHand);
                     }
                     if (abweichungMassregelnUeberwachung != DeviationMeasuringUnitMonitoring.Nothing)
                     {
-                        targetNode.SetEnumAttributeValue(StorageKind.M, abweichungMassregelnUeberwachung);
+                        targetNode.SetAttributeValue(StorageKind.M.ToString(), abweichungMassregelnUeberwachung);
                     }
                     if (!maximaleAbweichungLange.Equals(10))
                     {
-                        targetNode.SetEnumAttributeValue(StorageKind.L, maximaleAbweichungLange);
+                        targetNode.SetAttributeValue(StorageKind.L.ToString(), maximaleAbweichungLange);
                     }
                     if (!maximaleAbweichungBreite.Equals(10))
                     {
-                        targetNode.SetEnumAttributeValue(StorageKind.W, maximaleAbweichungBreite);
+                        targetNode.SetAttributeValue(StorageKind.W.ToString(), maximaleAbweichungBreite);
                     }
                     if (steppingLogic != SteppingLogic.Basic)
                     {
-                        targetNode.SetEnumAttributeValue(StorageKind.t1, steppingLogic);
+                        targetNode.SetAttributeValue(StorageKind.t1.ToString(), steppingLogic);
                     }
                     // The default shape-line values are always written as a child element, even
                     // when they are unchanged.
@@ -291,10 +291,10 @@ namespace Lanvemex.Components.Data.PatternData.Grading
         public bool Load(XElement node)
         {
             // The lower-case name is tried first. The upper-case one is a fallback.
-            int? schemaArt = node.ReadVersion(StorageKind.v);
+            int? schemaArt = (int?)node.Attribute(StorageKind.v.ToString());
             if (!schemaArt.HasValue)
             {
-                schemaArt = node.ReadVersion(StorageKind.V);
+                schemaArt = (int?)node.Attribute(StorageKind.V.ToString());
             }
             if (!schemaArt.HasValue)
             {
@@ -777,7 +777,8 @@ namespace Lanvemex.Components.Data.PatternData.Grading
         public IDefaultShapeLineValues DefaultShapeLineValues => sheetLinie;
 
         /// <summary>
-        /// The stepping width and the stitch count flag that the .shp import sets: kept as set.
+        /// The stepping width of the shape, and whether its stitches are counted (the shape file
+        /// import sets them).
         /// </summary>
         public double SteppingWidth { get; set; }
 

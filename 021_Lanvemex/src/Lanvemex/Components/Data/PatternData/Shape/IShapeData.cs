@@ -39,6 +39,21 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     string WorkingDirectory { get; }
 
     /// <summary>
+    /// Gets or sets the id of the use the shape is made for, as a segment template sets it.
+    /// </summary>
+    Guid ShapeUsageType { get; set; }
+
+    /// <summary>
+    /// Gets the shape's parameter dimensionings, which the reference dimension templates write.
+    /// </summary>
+    ParDimensioning ParDimensioning { get; }
+
+    /// <summary>
+    /// Gets the shape's design inputs, which the parametric templates write.
+    /// </summary>
+    ShapeDesign DesignViewModel { get; }
+
+    /// <summary>
     /// Gets meta data. 
     /// </summary>
     IShapeMetaData MetaData { get; }
@@ -121,6 +136,11 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     /// The name is optional, and null is allowed.
     /// </summary>
     IShapeSize CreateShapeSize(string name = null);
+
+    /// <summary>
+    /// Adds a size of this name; where the shape holds one of that name already, returns that one.
+    /// </summary>
+    IShapeSize AddShapeSizeKey(string name);
 
     /// <summary>
     /// Remove a ShapeSize with its single shapes that are not used by a pattern element anymore.

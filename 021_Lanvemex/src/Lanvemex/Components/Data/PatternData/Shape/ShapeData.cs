@@ -216,6 +216,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             return result;
         }
 
+        public IShapeSize AddShapeSizeKey(String name)
+        {
+            return (String.IsNullOrEmpty(name) ? null : ShapeSizes.FirstOrDefault(size => size.Name == name)) ?? CreateShapeSize(name);
+        }
+
         public IShapeSize CreateShapeSize(String name = null)
         {
             var result = new ShapeSize(this);
@@ -733,6 +738,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             get => _isTelrozo;
             set => _isTelrozo = value;
         }
+
+        public Guid ShapeUsageType { get; set; }
+
+        public ParDimensioning ParDimensioning { get; } = new ParDimensioning();
+
+        public ShapeDesign DesignViewModel { get; } = new ShapeDesign();
 
         /// <summary>
         /// Zugriffsmöglichkeit auf die MetaDatas

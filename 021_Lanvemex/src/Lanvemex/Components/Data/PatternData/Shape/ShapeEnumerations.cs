@@ -430,7 +430,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		AtEndPosition,
 		Left = 2,
 		Right = 3,
-		Valid = 4
+		Valid = 4,
+		// A mark at both the start and the end of its line (the parametric templates' size marks).
+		StartEnd = 20
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -557,7 +559,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Alternative = 23,
 		Sphere = 24,
 		Ellipse = 25,
-		TighteningCurve = 26
+		TighteningCurve = 26,
+		// The curve at the begin and at the end of a connection line (the grading template's names; added at the end).
+		Begin = 30,
+		End = 31
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -618,6 +623,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>Top and bottom side of the knitting plane, as the curve parameters turn them with the left and right lines (added at the end).</summary>
 		KnittingPlaneTop,
 		KnittingPlaneBottom,
+		// The line on the negative side of its axis (the grading template's; added at the end).
+		Negative = 20,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -666,6 +673,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Mixed,
 
 		Oversize,
+		// The value kinds of a parametric shape's input lines: a text and a number.
+		String = 20,
+		Float = 21,
+		// Input in both directions (the grading template's).
+		InputBoth = 22,
 
 		/// <summary>Anchor positions given as absolute coordinates, converted from inches on load (added at the end).</summary>
 		AbsoluteCoordinates,
@@ -681,7 +693,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		inch,
 		Stitch = 2,
 		Row = 3,
-		/// <summary>No unit chosen: the grading properties leave it out of the file (added at the end).</summary>
+
+		/// <summary>No unit chosen yet: the grading properties' initial user input unit (added at the end).</summary>
 		Undefined = 4
 	} //enum ShapeInputUnit
 
@@ -721,7 +734,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Off = 3,
 		// The look the global status gives a shape element's narrowing (added at the end).
 		Standard,
-		// The grading properties' default look of a shape line's west side (added at the end).
+		// The rib in every row, the default shape line values' west side look (added at the end).
 		RibEveryRow
 	}
 
@@ -764,6 +777,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Defines property with sixth needle depth.
 		/// </summary>
 		Six,
+		// No overlap: the drawing attributes of a standard jacquard raise it to the automatic width (added at the end).
+		No = 7,
 	}
 
 	/// <summary>
@@ -880,7 +895,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>Hand knitting: widenings are knitted before narrowings (named by the new line shape dialog).</summary>
 		WidenBeforeNarrow,
 
-		/// <summary>The grading properties' initial stepping logic (added at the end).</summary>
+		/// <summary>The basic stepping logic a shape's grading properties start with (added at the end).</summary>
 		Basic,
 
 		/// <summary>A single shape's stepping logic while none is chosen, left out of its file (added at the end).</summary>
@@ -1161,6 +1176,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		SingleSockVamp,
 		RibNeck,
 		KnitPattern,
-		GravityFree
+		GravityFree,
+		// A line that connects two main lines (the grading template's; added at the end).
+		ConnectionLine = 50
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -1,10 +1,8 @@
-using System;
-
 namespace Lanvemex.Components.Data.PatternData.Grading
 {
     /// <summary>
-    /// The shape line defaults that the grading properties set by property. Declared nowhere in the
-    /// tree: written with the members GradingPropertiesData names.
+    /// The default shape line values: the values the grading properties set them with, keyed by
+    /// the side of the line and the value.
     /// </summary>
     public enum DefaultValuesShapeLineProperties
     {
@@ -16,20 +14,29 @@ namespace Lanvemex.Components.Data.PatternData.Grading
         StepLength,
     }
 
+    // The tables the default shape line values' elements are taken from. The tree names no id of
+    // them, so each stands for no element (the empty id, as the default shape line values' own
+    // defaults).
+
     /// <summary>
-    /// The tables whose ids the grading properties give a shape line's default keys. Declared
-    /// nowhere and their ids shown nowhere in the tree: plainest form, the empty id.
+    /// The conversion table the default shape line values' start elements are taken from.
     /// </summary>
     internal static class ShapeConversionTable
     {
         public const string TableGuidName = "00000000-0000-0000-0000-000000000000";
     }
 
+    /// <summary>
+    /// The narrowing table the default shape line values' west side element is taken from.
+    /// </summary>
     internal static class ShapeNarrowingTable
     {
         public const string TableGuidName = "00000000-0000-0000-0000-000000000000";
     }
 
+    /// <summary>
+    /// The bind-off table the default shape line values' east side element is taken from.
+    /// </summary>
     internal static class BindTableEnum
     {
         public const string TableGuidName = "00000000-0000-0000-0000-000000000000";
