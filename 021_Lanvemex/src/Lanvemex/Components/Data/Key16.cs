@@ -71,6 +71,15 @@ namespace Lanvemex.Components.Data
         }
 
         /// <summary>
+        /// The key of the given main number with no sub number
+        /// (<see cref="TableKeyExtension.CreateKey16FromMainKey"/>).
+        /// </summary>
+        public static Key16 CreateMainKey(ushort mainNumber)
+        {
+            return Empty.CreateKey16FromMainKey(mainNumber);
+        }
+
+        /// <summary>
         /// converts Key16 to FKey16
         /// </summary>
         /// <returns></returns>

@@ -3,7 +3,7 @@ namespace Lanvemex.Components.Data.PatternData.Properties
     using global::System.Resources;
 
     /// <summary>
-    /// The texts of the yarn carrier and yarn distributor index key extensions, read from Resources.resx.
+    /// The texts of the yarn carrier and yarn distributor index key extensions and of the reference tables, read from Resources.resx.
     /// </summary>
     internal static class Resources
     {
@@ -19,5 +19,6 @@ namespace Lanvemex.Components.Data.PatternData.Properties
         internal static string YarnCarrierType_Tuck => ResourceManager.GetString("YarnCarrierType_Tuck");
         internal static string YarnCarrierType_Reverse => ResourceManager.GetString("YarnCarrierType_Reverse");
         internal static string YarnCarrierType_PileLevel => ResourceManager.GetString("YarnCarrierType_PileLevel");
+        internal static string TableRefFull => ResourceManager.GetString("TableRefFull");
     }
 }

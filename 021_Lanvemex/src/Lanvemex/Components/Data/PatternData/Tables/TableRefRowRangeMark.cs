@@ -28,7 +28,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>An instance of a new item</returns>
         public override ITableItemRefRowRangeMark CreateItem()
         {
-            return new TableItemRefRowRangeMark();
+            return new BJD(null);
         }
 
         /// <summary>
@@ -46,14 +46,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>next free sub key</returns>
         public Key16 GetNextFreeSubKey(Key16 mainKey)
         {
-            var newKey = Key16.Invalid;
+            var newKey = Key16.Empty;
             // Only the major part of the given key is used.
-            var main = mainKey.MajorKey;
+            var main = mainKey.MainKey;
 
             // At most 9 sub keys per main key; the lowest free one is returned.
             for (ushort sub = 1; sub <= 9; ++sub)
             {
-                if (this.ContainsKey(newKey = Key16.CreateFromKeys(main, sub)))
+                if (this.ContainsKey(newKey = Key16.Empty.CreateKey16FromMainAndSubKey(main, sub)))
                 {
                     continue;
                 }
@@ -62,7 +62,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             }
 
             // Invalid means sub keys 1 to 9 are all used under this major.
-            return Key16.Invalid;
+            return Key16.Empty;
         }
 
         /// <summary>
@@ -77,14 +77,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             for (ushort major = 1; major <= 250; major += 20)
             {
                 // A main key is free when its sub key 1 is unused.
-                if (!this.ContainsKey(newKey = Key16.CreateFromKeys(major, 1)))
+                if (!this.ContainsKey(newKey = Key16.Empty.CreateKey16FromMainAndSubKey(major, 1)))
                 {
                     return newKey;
                 }
             }
 
             // Invalid means sub key 1 is taken under all 13 majors.
-            return Key16.Invalid;
+            return Key16.Empty;
         }
     }
 }

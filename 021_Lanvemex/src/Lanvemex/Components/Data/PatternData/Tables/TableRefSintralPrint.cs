@@ -4,6 +4,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     using System.Linq;
     using Lanvemex.Components.Data.PatternData;
     using A;
+    using Lanvemex.Components.Data.PatternData.Properties;
+    using Lanvemex.Vision.Data;
 
     /// <summary>
     /// The item ref sintral printer table definition.
@@ -25,7 +27,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>An instance of a new item</returns>
         public override ITableItemRefSintralPrint CreateItem()
         {
-            return new TableItemRefSintralPrint();
+            return new SintralPrintTableItemRef(null);
         }
 
         /// <summary>
