@@ -35,6 +35,7 @@ namespace Lanvemex
         private readonly List<SingleShape> singeShapes = new List<SingleShape>();        
         private readonly WeakEvent singleShapesCollectionChangedEvent = new WeakEvent();
         private readonly List<IShapeSizeLayout> printLayouts = new List<IShapeSizeLayout>();
+        private readonly List<SingleShapeMark> shapeMarks = new List<SingleShapeMark>();
         [NotNull]
         private string name = String.Empty;
         [NotNull]
@@ -538,6 +539,24 @@ namespace Lanvemex
         {
             this.shapeO?.SetModified();
         }
+        /// <summary>
+        /// Gets the size's marks, as the templates create them.
+        /// </summary>
+        public IEnumerable<SingleShapeMark> ShapeMarks
+        {
+            get { return this.shapeMarks; }
+        }
+
+        /// <summary>
+        /// Creates the mark of a side, which the size then holds.
+        /// </summary>
+        public SingleShapeMark CreateShapeMark(ShapeSide side)
+        {
+            var mark = new SingleShapeMark { ShapeSide = side };
+            this.shapeMarks.Add(mark);
+            return mark;
+        }
+
         #endregion
         #region IPrintShape
 
