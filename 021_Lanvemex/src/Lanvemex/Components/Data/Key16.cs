@@ -57,6 +57,12 @@ namespace Lanvemex.Components.Data
         public static Key16 Empty { get { return _emptyKey; } }
 
         /// <summary>
+        /// The key that the tables hand back when they have no free key left: the highest value,
+        /// which their key schemes don't give an item.
+        /// </summary>
+        public static readonly Key16 Invalid = new Key16(ushort.MaxValue);
+
+        /// <summary>
         /// The type of a parameter dimensioning row that joins its texts, as the reference dimension
         /// templates set it. The tree gives it no number of its own: it is key 0.
         /// </summary>

@@ -1,16 +1,18 @@
 using System;
 using System.Collections.Generic;
-using LanvemexS=Lanvemex.Components.Native.Strings;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Infrastructure;
+using System.Globalization;
 using System.Xml.Linq;
+using A;
+using Lanvemex.Vision;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
-	internal sealed class TableItemRefGradingPointGrouping : TableItemRefBase<TableItemRefGradingPointGrouping, TableItemRefGradingPointGroupingProperties>, ITableItemRefGradingPointGrouping
+	internal sealed class TableItemRefGradingPointGrouping : FJD, ITableItemRefGradingPointGrouping
 	{
 		private enum XmlAttributes
 		{
@@ -29,12 +31,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		#region ctor ////////////////////////////////////////////////////////////////////////
 
-		public TableItemRefGradingPointGrouping(DataDocument cap)
+		public TableItemRefGradingPointGrouping(TableRefCollectionBase cap)
 			: base(cap)
 		{
 		}
 
-		public override ITableItemRefBase Clone()
+		public override ITableItemRefBase QC()
 		{
 			var newItem = new TableItemRefGradingPointGrouping(null);
 			CopyTo(newItem, true);
@@ -43,7 +45,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		ITableItemRefGradingPointGrouping ITableItemRefGradingPointGrouping.LanvemexClone()
 		{
-			return (ITableItemRefGradingPointGrouping)Clone();
+			return (ITableItemRefGradingPointGrouping)QC();
 		}
 
 		#endregion
@@ -60,7 +62,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		#region Properties ////////////////////////////////////////////////////////////////////////
 
-		public override TableKind Kind { get { return TableKind.TableItemRefGradingPointGrouping; } }
+		public override TableKind Kind { get { return TableKind.GradingPointGrouping; } }
 
 		public Key16[] GradingPointKeys
 		{
@@ -74,12 +76,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 				{ 
 					// The change is recorded before the field is written, so the task holds the
 					// old value and undo can restore it.
-					this.VerifiableParameterChange(itemKeys, value, TableItemRefGradingPointGroupingProperties.GradingPointKeys);
+					RecordTaskIfTransactionIsOpen(itemKeys, value, TableItemRefGradingPointGroupingProperties.GradingPointKeys);
 					itemKeys = value;
 					// Items made by Clone have no document, so edits on them mark nothing as
 					// unsaved.
 					if(cap!=null)
-						cap.hasUnsavedEdits = true;
+						cap.SetModified();
 					this.OnTableItemChanged(TableItemRefGradingPointGroupingProperties.GradingPointKeys);
 				}
 			}
@@ -92,10 +94,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			{
 				if(isAbsolutePositionXFixedForMove != value)
 				{ 
-					this.VerifiableParameterChange(isAbsolutePositionXFixedForMove, value, TableItemRefGradingPointGroupingProperties.IsAbsolutePositionXFixedForMove);
+					RecordTaskIfTransactionIsOpen(isAbsolutePositionXFixedForMove, value, TableItemRefGradingPointGroupingProperties.IsAbsolutePositionXFixedForMove);
 					isAbsolutePositionXFixedForMove = value;
 					if(cap!=null)
-						cap.hasUnsavedEdits = true;
+						cap.SetModified();
 					this.OnTableItemChanged(TableItemRefGradingPointGroupingProperties.IsAbsolutePositionXFixedForMove);
 				}
 			}
@@ -108,10 +110,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			{
 				if(isAbsolutePositionYFixedForMove != value)
 				{
-					this.VerifiableParameterChange(isAbsolutePositionYFixedForMove, value, TableItemRefGradingPointGroupingProperties.IsAbsolutePositionYFixedForMove);
+					RecordTaskIfTransactionIsOpen(isAbsolutePositionYFixedForMove, value, TableItemRefGradingPointGroupingProperties.IsAbsolutePositionYFixedForMove);
 					isAbsolutePositionYFixedForMove = value;
 					if(cap!=null)
-						cap.hasUnsavedEdits = true;
+						cap.SetModified();
 					this.OnTableItemChanged(TableItemRefGradingPointGroupingProperties.IsAbsolutePositionYFixedForMove);
 				}
 			}
@@ -129,7 +131,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		public void CopyTo(TableItemRefGradingPointGrouping newItem, bool withKey = false)
 		{
-			base.CopyTo(newItem, withKey);
+			base.CopyBaseTo(newItem, withKey);
 			// The array reference is shared, not copied, so the clone and the source hold the same
 			// keys array; replacing the array through the setter is what keeps them apart, while
 			// changing its elements in place changes both.
@@ -143,7 +145,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		#region Cut/copy/paste/undo/redo - Data task functions ////////////////////////////////////////////////////////////////////////
 
-		protected override void OnTableItemChanged(EnumBase property)
+		protected override void OnPropertyChanged(TableItemRefBaseProperty property)
 		{
 			// Maps a base enum value to this class's enum by name, so every property name raised
 			// through the base must also exist in TableItemRefGradingPointGroupingProperties, or
@@ -153,27 +155,27 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		private void OnTableItemChanged(TableItemRefGradingPointGroupingProperties property)
 		{
-			_tableItemChanged.Raise(this, new EventArgs<TableItemRefGradingPointGroupingProperties>(property));
+			_tableItemChanged.FireEvent(this, new EventArgs<TableItemRefGradingPointGroupingProperties>(property));
 		}
 
 		public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			StaticOperators.Process(this, dataTaskRef, processType);
+			base.Process(dataTaskRef, processType);
 
-			if (dataTaskRef.GetProperty() is TableItemRefGradingPointGroupingProperties)
+			if (dataTaskRef.Property is TableItemRefGradingPointGroupingProperties)
 			{
-				switch ((TableItemRefGradingPointGroupingProperties)dataTaskRef.GetProperty())
+				switch ((TableItemRefGradingPointGroupingProperties)dataTaskRef.Property)
 				{
 					case TableItemRefGradingPointGroupingProperties.GradingPointKeys:
 						// Do applies the new value and any other process type applies the old one;
 						// the setter then records the change and raises the event again.
-						GradingPointKeys = processType == ProcessType.Do ? ((IDataTaskRef<Key16[]>)dataTaskRef).NewValue : ((IDataTaskRef<Key16[]>)dataTaskRef).OldValue;
+						GradingPointKeys = processType == ProcessType.Redo ? ((IDataTaskRef<Key16[]>)dataTaskRef).NewValue : ((IDataTaskRef<Key16[]>)dataTaskRef).OldValue;
 						break;
 					case TableItemRefGradingPointGroupingProperties.IsAbsolutePositionXFixedForMove:
-						IsAbsolutePositionXFixedForMove = processType == ProcessType.Do ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+						IsAbsolutePositionXFixedForMove = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
 						break;
 					case TableItemRefGradingPointGroupingProperties.IsAbsolutePositionYFixedForMove:
-						IsAbsolutePositionYFixedForMove = processType == ProcessType.Do ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+						IsAbsolutePositionYFixedForMove = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
 						break;
 				}
 			}
@@ -186,28 +188,28 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			switch (schema.Version)
+			switch (schema.GetVersion(Kind))
 			{
-				case StorageVersion.VersionZero: return null; //function will not be called since it was unused in version 0
-				case StorageVersion.VersionOne:
+				case 0: return null; //function will not be called since it was unused in version 0
+				case 1:
 					// An empty key list and false flags are not written, and loading leaves the
 					// defaults (empty array, false) in place when the attribute is absent.
 					if (itemKeys.Length > 0)
-						targetNode.SetAttribute(XmlAttributes.TableKey16Keys, itemKeys.ToString('&'));
+						targetNode.SetAttribute(XmlAttributes.TableKey16Keys, itemKeys.ToCs16('&'));
 					if (isAbsolutePositionXFixedForMove)
 						targetNode.SetAttribute(XmlAttributes.IsAbsolutePositionXFixedForMove, isAbsolutePositionXFixedForMove);
 					if (isAbsolutePositionYFixedForMove)
 						targetNode.SetAttribute(XmlAttributes.IsAbsolutePositionYFixedForMove, isAbsolutePositionYFixedForMove);
 					// The version attribute is always written, because Load rejects a node that
 					// has none.
-					targetNode.SetAttribute(XmlAttributes.VersionKey, (int)schema.Version);
+					targetNode.SetAttribute(XmlAttributes.VersionKey, schema.GetVersion(Kind));
 					break;
-				default: throw new InvalidOperationException(string.Format(cap.Culture, "", (int)schema.Version));
+				default: throw new InvalidOperationException(string.Format(CultureInfo.InvariantCulture, "", schema.GetVersion(Kind)));
 			}
 
 			// The base data goes into a child element named after TableKey16Keys, and Load finds
 			// it by that same element name.
-			targetNode.Add(SaveTableItemBase(schema, new XElement(XmlAttributes.TableKey16Keys.ToString())));
+			targetNode.Add(base.Save(schema, new XElement(XmlAttributes.TableKey16Keys.ToString())));
 			return targetNode;
 		}
 
@@ -215,10 +217,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		{
 			// A missing version is a document error and stops loading before any attribute is
 			// read.
-			int? version = node.GetVersion(XmlAttributes.VersionKey);
+			int? version = (int?)node.Attribute(XmlAttributes.VersionKey.ToString());
 			if (!version.HasValue)
 			{
-				cap.DocumentError(node.Name.LocalName, node.Name.ToString(), ErrorType.VersionError);
+				AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.VersionError);
 				return false;
 			}
 			switch (version.Value)
@@ -231,7 +233,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 						XmlAttributes attributeUsed; //optimize string to enum conversion by local caching
 						if (!Enum.TryParse(a.Name.LocalName, out attributeUsed))
 						{
-							cap.Warning(node.Name.LocalName, a.Name.LocalName, WarningType.InvalidAttribute);
+							AddWarning(node.Name.LocalName, a.Name.LocalName, WarningType.InvalidAttribute);
 							continue;
 						}
 
@@ -243,20 +245,20 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 								// the field; the error is reported and loading goes on with the
 								// next attribute.
 								if (!a.Value.TryParse(out itemKeys))
-									cap.AttributeError(node.Name.LocalName, attributeUsed, ErrorType.ValueCastError);
+									AddError(node.Name.LocalName, attributeUsed, ErrorType.ValueCastError);
 								continue;
 							case XmlAttributes.IsAbsolutePositionXFixedForMove:
-								if (!a.Value.TryParse(out isAbsolutePositionXFixedForMove))
-									cap.AttributeError(node.Name.LocalName, attributeUsed, ErrorType.ValueCastError);
+								if (!bool.TryParse(a.Value, out isAbsolutePositionXFixedForMove))
+									AddError(node.Name.LocalName, attributeUsed, ErrorType.ValueCastError);
 								continue;
 							case XmlAttributes.IsAbsolutePositionYFixedForMove:
-								if (!a.Value.TryParse(out isAbsolutePositionYFixedForMove))
-									cap.AttributeError(node.Name.LocalName, attributeUsed, ErrorType.ValueCastError);
+								if (!bool.TryParse(a.Value, out isAbsolutePositionYFixedForMove))
+									AddError(node.Name.LocalName, attributeUsed, ErrorType.ValueCastError);
 								continue;
 							// Names that parse but have no case here, such as XDist_Deprecated,
 							// give only a warning.
 							default:
-								cap.Warning(node.Name.LocalName, attributeUsed.ToString(), WarningType.InvalidAttribute);
+								AddWarning(node.Name.LocalName, attributeUsed.ToString(), WarningType.InvalidAttribute);
 								continue;
 						}
 					}
@@ -267,23 +269,23 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 					{
 						XmlAttributes xmlElementType; //optimize string to enum conversion by local caching
 						if (!Enum.TryParse(n.Name.LocalName, out xmlElementType))
-							cap.Warning(node.Name.LocalName, n.Name.LocalName, WarningType.InvalidAttribute);
+							AddWarning(node.Name.LocalName, n.Name.LocalName, WarningType.InvalidAttribute);
 						else switch (xmlElementType)
 						{
 							case XmlAttributes.TableKey16Keys:
 								// A failed base load ends the whole load with false, while unknown
 								// elements only give warnings.
-								if (!LoadTableItemBase(n))
+								if (!base.Load(n))
 									return false;
 								break;
 							default:
-								cap.Warning(node.Name.LocalName, xmlElementType.ToString(), WarningType.InvalidAttribute);
+								AddWarning(node.Name.LocalName, xmlElementType.ToString(), WarningType.InvalidAttribute);
 								break;
 						}
 					}
 					break;
 				default:
-					cap.DocumentError(node.Name.LocalName, "", ErrorType.VersionError);
+					AddError(node.Name.LocalName, "", ErrorType.VersionError);
 					return false;
 			}
 			return true;

@@ -1,3 +1,5 @@
+using System;
+
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
@@ -75,5 +77,20 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             return key.SetTableSubNumber(subNumber);
         }
-    }
+            /// <summary>
+        /// Reads the keys of a text that lists them separated by '&amp;', as a grouping item writes
+        /// them (<see cref="A.GYDStorageExtensions.ToCs16"/>); false when one isn't a key.
+        /// </summary>
+        public static bool TryParse(this string text, out Key16[] keys)
+        {
+            string[] parts = text.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries);
+            keys = new Key16[parts.Length];
+            for (int i = 0; i < parts.Length; i++)
+            {
+                if (!Key16.TryParse(parts[i], out keys[i]))
+                    return false;
+            }
+            return true;
+        }
+}
 }

@@ -22,7 +22,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>An instance of a new item</returns>
         public override ITableItemRefGradingPointGrouping CreateItem()
         {
-            return new TableItemRefGradingPointGrouping();
+            return new TableItemRefGradingPointGrouping(null);
         }
 
         /// <summary>

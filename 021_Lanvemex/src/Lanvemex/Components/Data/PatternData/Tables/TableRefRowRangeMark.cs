@@ -46,7 +46,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>next free sub key</returns>
         public Key16 GetNextFreeSubKey(Key16 mainKey)
         {
-            var newKey = Key16.Empty;
+            var newKey = Key16.Invalid;
             // Only the major part of the given key is used.
             var main = mainKey.MainKey;
 
@@ -62,7 +62,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             }
 
             // Invalid means sub keys 1 to 9 are all used under this major.
-            return Key16.Empty;
+            return Key16.Invalid;
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             }
 
             // Invalid means sub key 1 is taken under all 13 majors.
-            return Key16.Empty;
+            return Key16.Invalid;
         }
     }
 }
