@@ -25,5 +25,6 @@ namespace Lanvemex.Components.Data.PatternData
 		DATA_Shape,
 		SteppingTextPositions,
 		SingleShape,
+		TableItemRefNodeTakeDownMain,
 	}
 }

@@ -26,7 +26,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <summary>
         /// The parent
         /// </summary>
-        private ITableRefNode parent;
+        private ITableItemRefBase parent;
         /// <summary>
         /// The description
         /// </summary>
@@ -85,7 +85,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         /// <param name="parent">The parent.</param>
         /// <param name="key16">The key16.</param>
-        public TableItemRefNodeTakeDownMain(ITableRefNode parent, Key16 key16)
+        public TableItemRefNodeTakeDownMain(ITableItemRefBase parent, Key16 key16)
         {
             // The parent may be null. The setters and FindDesignRegionData allow for that with
             // null-conditional access.
@@ -127,7 +127,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     // The table is marked changed before handlers run, so a NodeChanged handler
                     // already sees the table as modified. With no parent the change is stored but
                     // the table is not marked.
-                    parent?.MasterTable.MarkChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeTakeDownMainProperties.Description);
                 }
             }
@@ -150,7 +150,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(type, value, TableItemRefNodeTakeDownMainProperties.Type);
                     type = value;
-                    parent?.MasterTable.MarkChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeTakeDownMainProperties.Type);
                 }
             }
@@ -173,7 +173,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(this.value, value, TableItemRefNodeTakeDownMainProperties.Value);
                     this.value = value;
-                    parent?.MasterTable.MarkChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeTakeDownMainProperties.Value);
                 }
             }
@@ -194,7 +194,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(minValue, value, TableItemRefNodeTakeDownMainProperties.MinValue);
                     minValue = value;
-                    parent?.MasterTable.MarkChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeTakeDownMainProperties.MinValue);
                 }
             }
@@ -215,7 +215,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(maxValue, value, TableItemRefNodeTakeDownMainProperties.MaxValue);
                     maxValue = value;
-                    parent?.MasterTable.MarkChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeTakeDownMainProperties.MaxValue);
                 }
             }
@@ -236,7 +236,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(minNeedles, value, TableItemRefNodeTakeDownMainProperties.MinNeedles);
                     minNeedles = value;
-                    parent?.MasterTable.MarkChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeTakeDownMainProperties.MinNeedles);
                 }
             }
@@ -257,7 +257,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(maxNeedles, value, TableItemRefNodeTakeDownMainProperties.MaxNeedles);
                     maxNeedles = value;
-                    parent?.MasterTable.MarkChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeTakeDownMainProperties.MaxNeedles);
                 }
             }
@@ -278,7 +278,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(impulse, value, TableItemRefNodeTakeDownMainProperties.Impulse);
                     impulse = value;
-                    parent?.MasterTable.MarkChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeTakeDownMainProperties.Impulse);
                 }
             }
@@ -299,7 +299,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(turnBack, value, TableItemRefNodeTakeDownMainProperties.TurnBack);
                     turnBack = value;
-                    parent?.MasterTable.MarkChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeTakeDownMainProperties.TurnBack);
                 }
             }
@@ -320,7 +320,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(stopMotionControl, value, TableItemRefNodeTakeDownMainProperties.StopMotionControl);
                     stopMotionControl = value;
-                    parent?.MasterTable.MarkChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeTakeDownMainProperties.StopMotionControl);
                 }
             }
@@ -341,7 +341,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(blockingControl, value, TableItemRefNodeTakeDownMainProperties.BlockingControl);
                     blockingControl = value;
-                    parent?.MasterTable.MarkChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeTakeDownMainProperties.BlockingControl);
                 }
             }
@@ -362,7 +362,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(combControl, value, TableItemRefNodeTakeDownMainProperties.CombControl);
                     combControl = value;
-                    parent?.MasterTable.MarkChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeTakeDownMainProperties.CombControl);
                 }
             }
@@ -385,8 +385,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             // Returns null when there is no parent, no master table, a presenter that is not
             // IPatternData, or no matching region. When several regions match, the first one is
             // returned.
-            IPatternData pat = parent?.MasterTable?.Presenter as IPatternData;
-            return pat?.DesignState.DesignRegions.FirstOrDefault(CheckRegion);
+            IPatternData pat = parent?.Table?.Presenter as IPatternData;
+            return pat?.DesignStateData.Regions.FirstOrDefault(CheckRegion);
         }
 
         /// <summary>
@@ -416,7 +416,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Sets the parent.
         /// </summary>
         /// <param name="value">The value.</param>
-        internal void SetParent(ITableRefNode value)
+        internal void SetParent(ITableItemRefBase value)
         {
             // Setting only the reference does not mark any table or raise an event. Once a parent
             // is set, later edits are recorded for undo.
@@ -431,7 +431,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             // Handlers are held by WeakEvent, so a subscriber that is no longer referenced
             // elsewhere stops receiving notifications without unsubscribing.
-            weakEvent.Invoke(this, new EventArgs<TableItemRefNodeTakeDownMainProperties>(tabToolsProp));
+            weakEvent.FireEvent(this, new EventArgs<TableItemRefNodeTakeDownMainProperties>(tabToolsProp));
         }
 
         /// <summary>
@@ -448,7 +448,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             // either.
             if (this.parent != null)
             {
-                OperationManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
+                TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
             }
         }
 
@@ -467,50 +467,50 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 switch (key)
                 {
                     case TableItemRefNodeTakeDownMainProperties.Description:
-                        // DoProcess writes OldValue and any other processType writes NewValue. The
+                        // Undo writes OldValue and any other processType writes NewValue. The
                         // value goes through the public setter, so the table is marked changed and
                         // NodeChanged fires as for a user edit. The cast must match the type
                         // stored by the setter, here string; a mismatch throws
                         // InvalidCastException.
-                        Description = processType == ProcessType.DoProcess ? ((IDataTaskRef<string>) dataTaskRef).OldValue : ((IDataTaskRef<string>) dataTaskRef).NewValue;
+                        Description = processType == ProcessType.Undo ? ((IDataTaskRef<string>) dataTaskRef).OldValue : ((IDataTaskRef<string>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefNodeTakeDownMainProperties.Type:
                         // WMNType? must match the T recorded by the Type setter, or the cast
                         // fails.
-                        Type = processType == ProcessType.DoProcess ? ((IDataTaskRef<WMNType?>) dataTaskRef).OldValue : ((IDataTaskRef<WMNType?>) dataTaskRef).NewValue;
+                        Type = processType == ProcessType.Undo ? ((IDataTaskRef<WMNType?>) dataTaskRef).OldValue : ((IDataTaskRef<WMNType?>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefNodeTakeDownMainProperties.Value:
-                        Value = processType == ProcessType.DoProcess ? ((IDataTaskRef<ushort?>) dataTaskRef).OldValue : ((IDataTaskRef<ushort?>) dataTaskRef).NewValue;
+                        Value = processType == ProcessType.Undo ? ((IDataTaskRef<ushort?>) dataTaskRef).OldValue : ((IDataTaskRef<ushort?>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefNodeTakeDownMainProperties.MinValue:
-                        MinValue = processType == ProcessType.DoProcess ? ((IDataTaskRef<ushort?>) dataTaskRef).OldValue : ((IDataTaskRef<ushort?>) dataTaskRef).NewValue;
+                        MinValue = processType == ProcessType.Undo ? ((IDataTaskRef<ushort?>) dataTaskRef).OldValue : ((IDataTaskRef<ushort?>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefNodeTakeDownMainProperties.MaxValue:
-                        MaxValue = processType == ProcessType.DoProcess ? ((IDataTaskRef<ushort?>) dataTaskRef).OldValue : ((IDataTaskRef<ushort?>) dataTaskRef).NewValue;
+                        MaxValue = processType == ProcessType.Undo ? ((IDataTaskRef<ushort?>) dataTaskRef).OldValue : ((IDataTaskRef<ushort?>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefNodeTakeDownMainProperties.MinNeedles:
-                        MinNeedles = processType == ProcessType.DoProcess ? ((IDataTaskRef<ushort?>) dataTaskRef).OldValue : ((IDataTaskRef<ushort?>) dataTaskRef).NewValue;
+                        MinNeedles = processType == ProcessType.Undo ? ((IDataTaskRef<ushort?>) dataTaskRef).OldValue : ((IDataTaskRef<ushort?>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefNodeTakeDownMainProperties.MaxNeedles:
-                        MaxNeedles = processType == ProcessType.DoProcess ? ((IDataTaskRef<ushort?>) dataTaskRef).OldValue : ((IDataTaskRef<ushort?>) dataTaskRef).NewValue;
+                        MaxNeedles = processType == ProcessType.Undo ? ((IDataTaskRef<ushort?>) dataTaskRef).OldValue : ((IDataTaskRef<ushort?>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefNodeTakeDownMainProperties.Impulse:
                         // Impulse and the three control flags are recorded as byte?, and the other
                         // numeric settings as ushort?. Each cast in this switch must use the same
                         // type as its setter.
-                        Impulse = processType == ProcessType.DoProcess ? ((IDataTaskRef<byte?>) dataTaskRef).OldValue : ((IDataTaskRef<byte?>) dataTaskRef).NewValue;
+                        Impulse = processType == ProcessType.Undo ? ((IDataTaskRef<byte?>) dataTaskRef).OldValue : ((IDataTaskRef<byte?>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefNodeTakeDownMainProperties.TurnBack:
-                        TurnBack = processType == ProcessType.DoProcess ? ((IDataTaskRef<ushort?>) dataTaskRef).OldValue : ((IDataTaskRef<ushort?>) dataTaskRef).NewValue;
+                        TurnBack = processType == ProcessType.Undo ? ((IDataTaskRef<ushort?>) dataTaskRef).OldValue : ((IDataTaskRef<ushort?>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefNodeTakeDownMainProperties.StopMotionControl:
-                        StopMotionControl = processType == ProcessType.DoProcess ? ((IDataTaskRef<byte?>) dataTaskRef).OldValue : ((IDataTaskRef<byte?>) dataTaskRef).NewValue;
+                        StopMotionControl = processType == ProcessType.Undo ? ((IDataTaskRef<byte?>) dataTaskRef).OldValue : ((IDataTaskRef<byte?>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefNodeTakeDownMainProperties.BlockingControl:
-                        BlockingControl = processType == ProcessType.DoProcess ? ((IDataTaskRef<byte?>) dataTaskRef).OldValue : ((IDataTaskRef<byte?>) dataTaskRef).NewValue;
+                        BlockingControl = processType == ProcessType.Undo ? ((IDataTaskRef<byte?>) dataTaskRef).OldValue : ((IDataTaskRef<byte?>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefNodeTakeDownMainProperties.CombControl:
-                        CombControl = processType == ProcessType.DoProcess ? ((IDataTaskRef<byte?>) dataTaskRef).OldValue : ((IDataTaskRef<byte?>) dataTaskRef).NewValue;
+                        CombControl = processType == ProcessType.Undo ? ((IDataTaskRef<byte?>) dataTaskRef).OldValue : ((IDataTaskRef<byte?>) dataTaskRef).NewValue;
                         break;
                     default:
                         throw new ArgumentOutOfRangeException();
@@ -529,7 +529,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
             // Only schema v2 is written, and any other version throws before anything is returned.
             // The attributes may be written in any order, because Load matches them by name.
-            if (schema.PatternVersion == Schema.v2)
+            if (schema.GetVersion(StorageComponent.TableItemRefNodeTakeDownMain) == Schema.v2)
             {
                 targetNode.SetAttributeValue(TableItemRefNodeTakeDownMainPropertiesElements.Version, Schema.v2);
                 // A key of 0 is not written. A node saved with key 0 loads without Key16 and keeps
@@ -553,7 +553,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             else
             {
                 // The message names this type, this method and the rejected schema version.
-                throw new ArgumentOutOfRangeException($"{GetType().Name}.{MethodBase.GetCurrentMethod().Name}:Schema:{schema.PatternVersion}");
+                throw new ArgumentOutOfRangeException($"{GetType().Name}.{MethodBase.GetCurrentMethod().Name}:Schema:{schema.GetVersion(StorageComponent.TableItemRefNodeTakeDownMain)}");
             }
 
             // null signals that nothing was written. The version attribute is always set in the v2
@@ -570,7 +570,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             // A missing or unparsable Version attribute gives a value that differs from v2, so the
             // whole node is rejected and no field is touched.
-            int? version = node.GetAttributeValue<int>(TableItemRefNodeTakeDownMainPropertiesElements.Version);
+            int? version = (int?)node.Attribute(TableItemRefNodeTakeDownMainPropertiesElements.Version.ToString());
             if (version == Schema.v2)
             {
                 // Load writes the fields directly and does not use the setters. It records no undo
@@ -581,7 +581,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     // Enum.TryParse matches attribute names to member names case-sensitively. A
                     // name that matches nothing is reported as NotRecognized, and the loop goes on
                     // with the next attribute.
-                    if (Enum.TryParse(attribute.GetName(), out TableItemRefNodeTakeDownMainPropertiesElements savedPropertiesElements))
+                    if (Enum.TryParse(attribute.Name.LocalName, out TableItemRefNodeTakeDownMainPropertiesElements savedPropertiesElements))
                     {
                         switch (savedPropertiesElements)
                         {
@@ -591,14 +591,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                             case TableItemRefNodeTakeDownMainPropertiesElements.Key16:
                                 // key16 is the out target, so it is written whether or not the
                                 // parse succeeds.
-                                if (!Key16.TryParse(attribute.GetValue(), out key16)) _ = node.Error(attribute.GetName(), ErrorType.WrongValue);
+                                if (!Key16.TryParse(attribute.Value, out key16)) _ = node.Error(attribute.Name.LocalName, ErrorType.WrongValue);
                                 break;
                             case TableItemRefNodeTakeDownMainPropertiesElements.Type:
                                 // A bad value is reported on the node and the field keeps its
                                 // earlier value. The later attributes are still read.
-                                if (!Enum.TryParse(attribute.GetValue(), out WMNType localType))
+                                if (!Enum.TryParse(attribute.Value, out WMNType localType))
                                 {
-                                    _ = node.Error(attribute.GetName(), ErrorType.WrongValue);
+                                    _ = node.Error(attribute.Name.LocalName, ErrorType.WrongValue);
                                     break;
                                 }
                                 type = localType;
@@ -607,55 +607,55 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                 // Description is taken as written, with no check. Save leaves out
                                 // an empty description, so an empty value in the file loads the
                                 // same as a missing one.
-                                description = attribute.GetValue();
+                                description = attribute.Value;
                                 break;
                             case TableItemRefNodeTakeDownMainPropertiesElements.Value:
                                 // ushort.TryParse fails on negative numbers, on values above 65535
                                 // and on empty text, so each of these is reported as WrongValue
                                 // and not clamped.
-                                if (!ushort.TryParse(attribute.GetValue(), out ushort localValue))
+                                if (!ushort.TryParse(attribute.Value, out ushort localValue))
                                 {
-                                    _ = node.Error(attribute.GetName(), ErrorType.WrongValue);
+                                    _ = node.Error(attribute.Name.LocalName, ErrorType.WrongValue);
                                     break;
                                 }
                                 value = localValue;
                                 break;
                             case TableItemRefNodeTakeDownMainPropertiesElements.MinValue:
-                                if (!ushort.TryParse(attribute.GetValue(), out ushort localMinValue))
+                                if (!ushort.TryParse(attribute.Value, out ushort localMinValue))
                                 {
-                                    _ = node.Error(attribute.GetName(), ErrorType.WrongValue);
+                                    _ = node.Error(attribute.Name.LocalName, ErrorType.WrongValue);
                                     break;
                                 }
                                 minValue = localMinValue;
                                 break;
                             case TableItemRefNodeTakeDownMainPropertiesElements.MaxValue:
-                                if (!ushort.TryParse(attribute.GetValue(), out ushort localMaxValue))
+                                if (!ushort.TryParse(attribute.Value, out ushort localMaxValue))
                                 {
-                                    _ = node.Error(attribute.GetName(), ErrorType.WrongValue);
+                                    _ = node.Error(attribute.Name.LocalName, ErrorType.WrongValue);
                                     break;
                                 }
                                 maxValue = localMaxValue;
                                 break;
                             case TableItemRefNodeTakeDownMainPropertiesElements.MinNeedles:
-                                if (!ushort.TryParse(attribute.GetValue(), out ushort localMin))
+                                if (!ushort.TryParse(attribute.Value, out ushort localMin))
                                 {
-                                    _ = node.Error(attribute.GetName(), ErrorType.WrongValue);
+                                    _ = node.Error(attribute.Name.LocalName, ErrorType.WrongValue);
                                     break;
                                 }
                                 minNeedles = localMin;
                                 break;
                             case TableItemRefNodeTakeDownMainPropertiesElements.MaxNeedles:
-                                if (!ushort.TryParse(attribute.GetValue(), out ushort localMax))
+                                if (!ushort.TryParse(attribute.Value, out ushort localMax))
                                 {
-                                    _ = node.Error(attribute.GetName(), ErrorType.WrongValue);
+                                    _ = node.Error(attribute.Name.LocalName, ErrorType.WrongValue);
                                     break;
                                 }
                                 maxNeedles = localMax;
                                 break;
                             case TableItemRefNodeTakeDownMainPropertiesElements.TurnBack:
-                                if (!ushort.TryParse(attribute.GetValue(), out ushort localNeedle))
+                                if (!ushort.TryParse(attribute.Value, out ushort localNeedle))
                                 {
-                                    _ = node.Error(attribute.GetName(), ErrorType.WrongValue);
+                                    _ = node.Error(attribute.Name.LocalName, ErrorType.WrongValue);
                                     break;
                                 }
                                 turnBack = localNeedle;
@@ -663,33 +663,33 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                             case TableItemRefNodeTakeDownMainPropertiesElements.Impulse:
                                 // byte.TryParse accepts only 0 to 255; 256 or more is reported as
                                 // WrongValue.
-                                if (!byte.TryParse(attribute.GetValue(), out byte localImpulse))
+                                if (!byte.TryParse(attribute.Value, out byte localImpulse))
                                 {
-                                    _ = node.Error(attribute.GetName(), ErrorType.WrongValue);
+                                    _ = node.Error(attribute.Name.LocalName, ErrorType.WrongValue);
                                     break;
                                 }
                                 impulse = localImpulse;
                                 break;
                             case TableItemRefNodeTakeDownMainPropertiesElements.StopMotionControl:
-                                if (!byte.TryParse(attribute.GetValue(), out byte localStopMotionControl))
+                                if (!byte.TryParse(attribute.Value, out byte localStopMotionControl))
                                 {
-                                    _ = node.Error(attribute.GetName(), ErrorType.WrongValue);
+                                    _ = node.Error(attribute.Name.LocalName, ErrorType.WrongValue);
                                     break;
                                 }
                                 stopMotionControl = localStopMotionControl;
                                 break;
                             case TableItemRefNodeTakeDownMainPropertiesElements.BlockingControl:
-                                if (!byte.TryParse(attribute.GetValue(), out byte localBlockingControl))
+                                if (!byte.TryParse(attribute.Value, out byte localBlockingControl))
                                 {
-                                    _ = node.Error(attribute.GetName(), ErrorType.WrongValue);
+                                    _ = node.Error(attribute.Name.LocalName, ErrorType.WrongValue);
                                     break;
                                 }
                                 blockingControl = localBlockingControl;
                                 break;
                             case TableItemRefNodeTakeDownMainPropertiesElements.CombControl:
-                                if (!byte.TryParse(attribute.GetValue(), out byte localCombControl))
+                                if (!byte.TryParse(attribute.Value, out byte localCombControl))
                                 {
-                                    _ = node.Error(attribute.GetName(), ErrorType.WrongValue);
+                                    _ = node.Error(attribute.Name.LocalName, ErrorType.WrongValue);
                                     break;
                                 }
                                 combControl = localCombControl;
@@ -697,13 +697,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                             default:
                                 // This covers members of the enum that have no case of their own;
                                 // at present every member has one.
-                                _ = node.Warning(attribute.GetName(), WarningType.NotTreated);
+                                _ = node.Warning(attribute.Name.LocalName, WarningType.NotTreated);
                                 break;
                         }
                     }
                     else
                     {
-                        _ = node.Warning(attribute.GetName(), WarningType.NotRecognized);
+                        _ = node.Warning(attribute.Name.LocalName, WarningType.NotRecognized);
                     }
                 }
             }
@@ -724,9 +724,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             // Only the Key parts of the two Key16 values are compared, so any other data they hold
             // does not affect the match.
-            var regionKey = region.GetKey16();
+            var regionKey = region.Key;
             return regionKey.Key == key16.Key;
         }
+
+		/// <summary>
+		/// The storage schema versions the node is written in (the schema's
+		/// TableItemRefNodeTakeDownMain entry). Declared nowhere: v2 is the one its Save writes.
+		/// </summary>
+		private static class Schema
+		{
+			public const int v2 = 2;
+		}
 
 		/// <summary>
 		/// The table item ref node take down main properties save
