@@ -14,7 +14,7 @@ namespace A
     /// </summary>
     [DebuggerDisplay("Key = {Key}")]
     internal sealed class ColorOrderData : Lanvemex.Vision.Data.ItemDataBase, 
-        ITableItemColorAssignmentRw
+        ITableItemColorAssignmentRw, ITableItemColorAssignment
     {
         /// <summary>
         /// The color mappings
@@ -31,7 +31,7 @@ namespace A
             this.colorMappings = new ObservableDictionary<Key16, Key16>();
             // Re-subscribe whenever colorMappings is replaced; a dictionary without this handler
             // would change without setting the changed flag.
-            this.colorMappings.CollectionChanged += this.OnColorMappingsChanged;
+            this.colorMappings.Changed += this.OnColorMappingsChanged;
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace A
         /// <value>
         /// The 'Kind' of the item.
         /// </value>
-        public override TableKind Kind => TableKind.ColorOrder;
+        public override TableKind Kind => TableKind.ColorAssignment;
 
         /// <summary>
         /// Gets the colors being mapped.
@@ -48,7 +48,7 @@ namespace A
         /// <value>
         /// The color mappings.
         /// </value>
-        ReadOnlyDictionary<Key16, Key16> ITableItemColorAssignment.ColorMappings => this.colorMappings.AsReadOnly();
+        ReadOnlyDictionary<Key16, Key16> ITableItemColorAssignment.ColorMappings => new ReadOnlyDictionary<Key16, Key16>(this.colorMappings);
 
         /// <summary>
         /// Gets the color mappings.
@@ -76,7 +76,7 @@ namespace A
             // Adding a source key that already exists throws from the dictionary, so a file with a
             // repeated source color fails while loading.
             this.colorMappings.Add(sourceKey, mappedKey);
-            this.cij = true;
+            this._changeInfo.IsValue = true;
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace A
         {
             // A schema id of zero means this table is not part of the output; Save then writes
             // nothing and returns null.
-            int version = schema.GetSchemaId(BC.Nodes.Patterndata.SchemaName);
+            int version = schema.GetVersion(BC.Nodes.Patterndata.SchemaName);
             if (version != 0)
             {
                 targetNode.SetAttributeValue(SerializedName.v, version);
@@ -136,7 +136,7 @@ namespace A
 
                 // Base-table data is saved in its own child element, which Load hands back to the
                 // base reader.
-                targetNode.Add(this.YU(schema, new System.Xml.Linq.XElement(SerializedName.b.ToString())));
+                targetNode.Add(base.Save(schema, new System.Xml.Linq.XElement(SerializedName.b.ToString())));
 
                 return targetNode;
             }
@@ -151,13 +151,13 @@ namespace A
         /// <returns><c>true</c> if successful, <c>false</c> otherwise.</returns>
         public override bool Load(System.Xml.Linq.XElement node)
         {
-            int? fileVersion = node.AttributeValue(SerializedName.v);
+            int? fileVersion = node.GetEnumAttributeValue(SerializedName.v);
             // A node without a version attribute is reported as a fatal format error and nothing
             // is loaded.
             if (!fileVersion.HasValue)
             {
                 node.Document.AddFileReporting(
-                    node.NodeFullName(), 
+                    node.Name.ToString(), 
                     BC.Reporting.PatternDataXml.SerializeDataFormatError, 
                     Lanvemex.Components.Data.PatternData.FileReport.ErrorType.MissingInformation, 
                     true);
@@ -173,11 +173,11 @@ namespace A
                     foreach (var item in node.Descendants())
                     {
                         SerializedName localType;
-                        if (!System.Enum.TryParse(item.NodeFullName(), out localType))
+                        if (!System.Enum.TryParse(item.Name.ToString(), out localType))
                         {
                             node.Document.AddFileReporting(
-                                node.NodeFullName(), 
-                                item.NodeFullName(), 
+                                node.Name.ToString(), 
+                                item.Name.ToString(), 
                                 Lanvemex.Components.Data.PatternData.FileReport.WarningType.UnexpectedContent);
                             continue;
                         }
@@ -194,15 +194,15 @@ namespace A
                                     SerializedName attribType;
                                     // Attribute names are matched ignoring case, while element
                                     // names above are matched case-sensitively.
-                                    if (System.Enum.TryParse(itemAttribute.NodeFullName(), true, out attribType))
+                                    if (System.Enum.TryParse(itemAttribute.Name.ToString(), true, out attribType))
                                     {
                                         switch (attribType)
                                         {
                                             case SerializedName.t0:
                                                 {
-                                                    if (!itemAttribute.AttributeValue().TryTo(out source))
+                                                    if (!Key16.TryParse(itemAttribute.Value, out source))
                                                     {
-                                                        node.Document.AddFileReporting(node.NodeFullName(), attribType, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.WrongTypeInformation);
+                                                        node.Document.AddFileReporting(node.Name.ToString(), attribType, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.WrongTypeInformation);
                                                     }
 
                                                     break;
@@ -210,16 +210,16 @@ namespace A
 
                                             case SerializedName.n0:
                                                 {
-                                                    if (!itemAttribute.AttributeValue().TryTo(out mapped))
+                                                    if (!Key16.TryParse(itemAttribute.Value, out mapped))
                                                     {
-                                                        node.Document.AddFileReporting(node.NodeFullName(), attribType, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.WrongTypeInformation);
+                                                        node.Document.AddFileReporting(node.Name.ToString(), attribType, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.WrongTypeInformation);
                                                     }
 
                                                     break;
                                                 }
 
                                             default:
-                                                node.Document.AddFileReporting(node.NodeFullName(), itemAttribute.NodeFullName(), Lanvemex.Components.Data.PatternData.FileReport.WarningType.UnexpectedContent);
+                                                node.Document.AddFileReporting(node.Name.ToString(), itemAttribute.Name.ToString(), Lanvemex.Components.Data.PatternData.FileReport.WarningType.UnexpectedContent);
                                                 break;
                                         }
                                     }
@@ -231,7 +231,7 @@ namespace A
                             case SerializedName.b:
                                 // A failure in the base data aborts the whole load, unlike the
                                 // content warnings, which only report and continue.
-                                if (!this.d(item))
+                                if (!base.Load(item))
                                 {
                                     return false;
                                 }
@@ -239,7 +239,7 @@ namespace A
                                 break;
 
                             default:
-                                node.Document.AddFileReporting(node.NodeFullName(), localType.ToString(), Lanvemex.Components.Data.PatternData.FileReport.WarningType.UnexpectedContent);
+                                node.Document.AddFileReporting(node.Name.ToString(), localType.ToString(), Lanvemex.Components.Data.PatternData.FileReport.WarningType.UnexpectedContent);
                                 break;
                         }
                     }
@@ -249,7 +249,7 @@ namespace A
                 default:
                     // An unknown version is reported as fatal, yet the method still returns true
                     // with no data loaded.
-                    node.Document.AddFileReporting(node.NodeFullName(), BC.Reporting.PatternDataXml.SerializeVersionUnsupported, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.MissingInformation, true);
+                    node.Document.AddFileReporting(node.Name.ToString(), BC.Reporting.PatternDataXml.SerializeVersionUnsupported, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.MissingInformation, true);
                     break;
             }
 
@@ -263,7 +263,7 @@ namespace A
         /// <param name="e">The <see cref="ObservableEventArgs"/> instance containing the event data.</param>
         private void OnColorMappingsChanged(object sender, System.Collections.ObjectModel.ObservableEventArgs e)
         {
-            this.cij = true;
+            this._changeInfo.IsValue = true;
         }
 
         /// <summary>

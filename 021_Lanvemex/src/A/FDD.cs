@@ -7,10 +7,10 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Dalranix.Logging;
-using Dalranix.Utils;
+using System.Globalization;
+using Lanvemex.Vision;
 
-internal sealed class FDD : ISizeSpecificControlDimensioningData, IDataContractRef, IDataContract
+internal sealed class SizeSpecificControlDimensioningData : ISizeSpecificControlDimensioningData, IDataContractRef, IDataContract
 {
     private TableRefCollectionBase parent;
 
@@ -21,9 +21,9 @@ internal sealed class FDD : ISizeSpecificControlDimensioningData, IDataContractR
     private int lengthInStitches;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="T:A.FDD" /> class.
+    /// Initializes a new instance of the <see cref="T:A.SizeSpecificControlDimensioningData" /> class.
     /// </summary>
-    public FDD(TableRefCollectionBase parent)
+    public SizeSpecificControlDimensioningData(TableRefCollectionBase parent)
     {
         this.parent = parent;
     }
@@ -39,7 +39,7 @@ internal sealed class FDD : ISizeSpecificControlDimensioningData, IDataContractR
                 UndoMechanismForValueType(shapeSizeId, value, Lanvemex.Components.Data.PatternData.Tables.SizeSpecificControlDimensioningDataProperties.ShapeSizeId);
                 shapeSizeId = value;
                 TableRefCollectionBase parent2 = parent;
-                parent2?.UpdateModifiedTimestamp();
+                parent2?.SetModified();
                 OnPropertyChanged(Lanvemex.Components.Data.PatternData.Tables.SizeSpecificControlDimensioningDataProperties.ShapeSizeId);
             }
         }
@@ -56,7 +56,7 @@ internal sealed class FDD : ISizeSpecificControlDimensioningData, IDataContractR
                 UndoMechanismForValueType(lengthInStitches, value, Lanvemex.Components.Data.PatternData.Tables.SizeSpecificControlDimensioningDataProperties.LengthInStitches);
                 lengthInStitches = value;
                 TableRefCollectionBase parent2 = parent;
-                parent2?.UpdateModifiedTimestamp();
+                parent2?.SetModified();
                 OnPropertyChanged(Lanvemex.Components.Data.PatternData.Tables.SizeSpecificControlDimensioningDataProperties.LengthInStitches);
             }
         }
@@ -87,34 +87,34 @@ internal sealed class FDD : ISizeSpecificControlDimensioningData, IDataContractR
 
     private void OnPropertyChanged(SizeSpecificControlDimensioningDataProperties p)
     {
-        weakEvent.Invoke(this, new EventArgs<SizeSpecificControlDimensioningDataProperties>(p));
+        weakEvent.FireEvent(this, new EventArgs<SizeSpecificControlDimensioningDataProperties>(p));
     }
 
     private void UndoMechanismForValueType<T>(T oldValue, T newValue, Enum propertyID)
     {
         if (parent != null)
         {
-            FOV.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, propertyID);
+            TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, propertyID);
         }
     }
 
     /// <inheritdocfrom="!:Lanvemex.Components.Data.PatternData.IDataContractRef" />
     public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
     {
-        if (!(dataTaskRef.DataTaskInfo.Property is SizeSpecificControlDimensioningDataProperties propertyId))
+        if (!(dataTaskRef.Property is SizeSpecificControlDimensioningDataProperties propertyId))
         {
             return;
         }
         switch (propertyId)
         {
             case Lanvemex.Components.Data.PatternData.Tables.SizeSpecificControlDimensioningDataProperties.ShapeSizeId:
-                ShapeSizeId = ((processType != ProcessType.Undo) ? ((IDataTaskRef<Guid>)dataTaskRef).RedoValue : ((IDataTaskRef<Guid>)dataTaskRef).UndoValue);
+                ShapeSizeId = ((processType != ProcessType.Undo) ? ((IDataTaskRef<Guid>)dataTaskRef).NewValue : ((IDataTaskRef<Guid>)dataTaskRef).OldValue);
                 break;
             case Lanvemex.Components.Data.PatternData.Tables.SizeSpecificControlDimensioningDataProperties.LengthInStitches:
-                LengthInStitches = ((processType != ProcessType.Undo) ? ((IDataTaskRef<int>)dataTaskRef).RedoValue : ((IDataTaskRef<int>)dataTaskRef).UndoValue);
+                LengthInStitches = ((processType != ProcessType.Undo) ? ((IDataTaskRef<int>)dataTaskRef).NewValue : ((IDataTaskRef<int>)dataTaskRef).OldValue);
                 break;
             default:
-                throw InvalidIdException.CreateDataPropertyException(dataTaskRef.DataTaskInfo.Property);
+                throw new NotSupportedException(dataTaskRef.Property.ToString());
         }
     }
 
@@ -128,7 +128,7 @@ internal sealed class FDD : ISizeSpecificControlDimensioningData, IDataContractR
     /// <inheritdocfrom="!:Lanvemex.Components.Data.PatternData.IDataContractRef" />
     public XElement Save(IStorageSchema schema, XElement targetNode)
     {
-        int version = schema.GetSchemaVersion(UOV.SizeSpecificControlDimensioningData);
+        int version = schema.GetVersion(UOV.SizeSpecificControlDimensioningData);
         switch (version)
         {
             case 0:
@@ -145,49 +145,49 @@ internal sealed class FDD : ISizeSpecificControlDimensioningData, IDataContractR
                 }
                 break;
             default:
-                throw InvalidStorageSchemaException.Create(this.LogToString(), string.Format(Invariant.Culture, "Save failed in FacetedSizeSizeSpecificControlDimensioningData.", version));
+                throw new NotSupportedException(string.Format(CultureInfo.InvariantCulture, "Save failed in FacetedSizeSizeSpecificControlDimensioningData.", version));
         }
-        return targetNode.ContainsParsableData() ? targetNode : null;
+        return targetNode.HasAttributes || targetNode.HasElements ? targetNode : null;
     }
 
     /// <inheritdocfrom="!:Lanvemex.Components.Data.PatternData.IDataContractRef" />
     public bool Load(XElement node)
     {
-        int? version = node.GetIntAttributeValue(EDD.v);
+        int? version = node.GetEnumAttributeValue(EDD.v);
         if (version.HasValue && version.Value == 1)
         {
             foreach (XAttribute item in node.Attributes())
             {
-                if (Enum.TryParse<EDD>(item.Name.LogToString(), true, out EDD attribute))
+                if (Enum.TryParse<EDD>(item.Name.ToString(), true, out EDD attribute))
                 {
                     switch (attribute)
                     {
                         case EDD.v:
                             continue;
                         case EDD.t0:
-                            if (item.Value.TryParse(ref shapeSizeId))
+                            if (Guid.TryParse(item.Value, out shapeSizeId))
                             {
                                 continue;
                             }
-                            FileReport.AddError(node.Name.LogToString(), item.Name.LogToString(), ErrorType.InvalidValue, false);
+                            FileReport.AddError(node.Name.ToString(), item.Name.ToString(), ErrorType.InvalidValue, false);
                             continue;
                         case EDD.t1:
-                            if (item.Value.TryParse(ref lengthInStitches))
+                            if (int.TryParse(item.Value, out lengthInStitches))
                             {
                                 continue;
                             }
-                            FileReport.AddError(node.Name.LogToString(), item.Name.LogToString(), ErrorType.InvalidValue, false);
+                            FileReport.AddError(node.Name.ToString(), item.Name.ToString(), ErrorType.InvalidValue, false);
                             continue;
                         default:
-                            FileReport.AddWarning(node.Name.LogToString(), item.Name.LogToString(), WarningType.UnhandledAttribute);
+                            FileReport.AddWarning(node.Name.ToString(), item.Name.ToString(), WarningType.UnhandledAttribute);
                             continue;
                     }
                 }
-                FileReport.AddWarning(node.Name.LogToString(), item.Name.LogToString(), WarningType.UnknownAttribute);
+                FileReport.AddWarning(node.Name.ToString(), item.Name.ToString(), WarningType.UnknownAttribute);
             }
             return true;
         }
-        FileReport.AddError(node.Name.LogToString(), StringLiterals.Version, ErrorType.InvalidVersion, false);
+        FileReport.AddError(node.Name.ToString(), EDD.v.ToString(), ErrorType.InvalidVersion, false);
         return false;
     }
 

@@ -14,7 +14,7 @@ namespace A
     /// </summary>
     [DebuggerDisplay("Key = {Key}")]
     internal sealed class RegionData : Lanvemex.Vision.Data.ItemDataBase,
-        ITableItemOrderRw
+        ITableItemOrderRw, ITableItemOrder
     {
         /// <summary>
         /// The item change marker
@@ -47,7 +47,7 @@ namespace A
         /// <value>
         /// The 'Kind' of the item.
         /// </value>
-        public override TableKind Kind => TableKind.Region;
+        public override TableKind Kind => TableKind.Order;
 
         /// <summary>
         /// Gets the factor.
@@ -66,7 +66,7 @@ namespace A
                 if (this.factor != value)
                 {
                     this.factor = value;
-                    this.cij = true;
+                    this._changeInfo.IsValue = true;
                     this.changedProperties |= TableItemOrderProperties.Factor;
                 }
             }
@@ -89,7 +89,7 @@ namespace A
                 if (this.masterSetupRegionKey.Key != value.Key)
                 {
                     this.masterSetupRegionKey = value;
-                    this.cij = true;
+                    this._changeInfo.IsValue = true;
                     this.changedProperties |= TableItemOrderProperties.MasterSetupRegionKey;
                 }
             }
@@ -112,7 +112,7 @@ namespace A
                 if (!string.Equals(this.name, value))
                 {
                     this.name = value;
-                    this.cij = true;
+                    this._changeInfo.IsValue = true;
                     this.changedProperties |= TableItemOrderProperties.Name;
                 }
             }
@@ -133,7 +133,7 @@ namespace A
                 if (this.regionKey.Key != value.Key)
                 {
                     this.regionKey = value;
-                    this.cij = true;
+                    this._changeInfo.IsValue = true;
                     this.changedProperties |= TableItemOrderProperties.RegionKey;
                 }
             }
@@ -179,7 +179,7 @@ namespace A
         /// <returns>The node to which the serialization was done.</returns>
         public override System.Xml.Linq.XElement Save(IStorageSchema schema, System.Xml.Linq.XElement targetNode)
         {
-            int version = schema.GetSchemaId(BC.Nodes.Patterndata.SchemaName);
+            int version = schema.GetVersion(BC.Nodes.Patterndata.SchemaName);
             // A schema id of zero means this table is not saved and null is returned.
             if (version != 0)
             {
@@ -199,7 +199,7 @@ namespace A
                     throw BYO.J(this.GetType().Name + $"Complex local data scenario not supported. Local data version - {version}");
                 }
 
-                targetNode.Add(this.YU(schema, new System.Xml.Linq.XElement(SerializedName.b.ToString())));
+                targetNode.Add(base.Save(schema, new System.Xml.Linq.XElement(SerializedName.b.ToString())));
 
                 return targetNode;
             }
@@ -214,11 +214,11 @@ namespace A
         /// <returns><c>true</c> if successful, <c>false</c> otherwise.</returns>
         public override bool Load(System.Xml.Linq.XElement node)
         {
-            int? fileVersion = node.AttributeValue(SerializedName.v);
+            int? fileVersion = node.GetEnumAttributeValue(SerializedName.v);
             if (!fileVersion.HasValue)
             {
                 node.Document.AddFileReporting(
-                    node.NodeFullName(),
+                    node.Name.ToString(),
                     BC.Reporting.PatternDataXml.SerializeDataFormatError,
                     Lanvemex.Components.Data.PatternData.FileReport.ErrorType.MissingInformation,
                     true);
@@ -234,7 +234,7 @@ namespace A
                     foreach (var itemAttribute in node.Attributes())
                     {
                         SerializedName attribType;
-                        if (System.Enum.TryParse(itemAttribute.NodeFullName(), true, out attribType))
+                        if (System.Enum.TryParse(itemAttribute.Name.ToString(), true, out attribType))
                         {
                             switch (attribType)
                             {
@@ -244,36 +244,36 @@ namespace A
                                 case SerializedName.t0:
                                     // A value that fails to parse is reported and leaves whatever
                                     // the field held before, here possibly the default factor.
-                                    if (!itemAttribute.AttributeValue().TryTo(out this.factor))
+                                    if (!ushort.TryParse(itemAttribute.Value, out this.factor))
                                     {
-                                        node.Document.AddFileReporting(node.NodeFullName(), attribType, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.WrongTypeInformation);
+                                        node.Document.AddFileReporting(node.Name.ToString(), attribType, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.WrongTypeInformation);
                                     }
 
                                     break;
 
                                 case SerializedName.t1:
-                                    if (!itemAttribute.AttributeValue().TryTo(out this.masterSetupRegionKey))
+                                    if (!Key16.TryParse(itemAttribute.Value, out this.masterSetupRegionKey))
                                     {
-                                        node.Document.AddFileReporting(node.NodeFullName(), attribType, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.WrongTypeInformation);
+                                        node.Document.AddFileReporting(node.Name.ToString(), attribType, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.WrongTypeInformation);
                                     }
 
                                     break;
 
                                 case SerializedName.t2:
                                     // The name is taken as plain text, so it needs no parse check.
-                                    this.name = itemAttribute.AttributeValue();
+                                    this.name = itemAttribute.Value;
                                     break;
 
                                 case SerializedName.t3:
-                                    if (!itemAttribute.AttributeValue().TryTo(out this.regionKey))
+                                    if (!Key16.TryParse(itemAttribute.Value, out this.regionKey))
                                     {
-                                        node.Document.AddFileReporting(node.NodeFullName(), attribType, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.WrongTypeInformation);
+                                        node.Document.AddFileReporting(node.Name.ToString(), attribType, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.WrongTypeInformation);
                                     }
 
                                     break;
 
                                 default:
-                                    node.Document.AddFileReporting(node.NodeFullName(), itemAttribute.NodeFullName(), Lanvemex.Components.Data.PatternData.FileReport.WarningType.UnexpectedContent);
+                                    node.Document.AddFileReporting(node.Name.ToString(), itemAttribute.Name.ToString(), Lanvemex.Components.Data.PatternData.FileReport.WarningType.UnexpectedContent);
                                     break;
                             }
                         }
@@ -284,11 +284,11 @@ namespace A
                     foreach (var item in node.Descendants())
                     {
                         SerializedName localType;
-                        if (!System.Enum.TryParse(item.NodeFullName(), out localType))
+                        if (!System.Enum.TryParse(item.Name.ToString(), out localType))
                         {
                             node.Document.AddFileReporting(
-                                node.NodeFullName(),
-                                item.NodeFullName(),
+                                node.Name.ToString(),
+                                item.Name.ToString(),
                                 Lanvemex.Components.Data.PatternData.FileReport.WarningType.UnexpectedContent);
                             continue;
                         }
@@ -297,7 +297,7 @@ namespace A
                         {
                             case SerializedName.b:
                                 // A failure in the base data stops the load and returns false.
-                                if (!this.d(item))
+                                if (!base.Load(item))
                                 {
                                     return false;
                                 }
@@ -305,7 +305,7 @@ namespace A
                                 break;
 
                             default:
-                                node.Document.AddFileReporting(node.NodeFullName(), localType.ToString(), Lanvemex.Components.Data.PatternData.FileReport.WarningType.UnexpectedContent);
+                                node.Document.AddFileReporting(node.Name.ToString(), localType.ToString(), Lanvemex.Components.Data.PatternData.FileReport.WarningType.UnexpectedContent);
                                 break;
                         }
                     }
@@ -315,7 +315,7 @@ namespace A
                 default:
                     // An unknown version is reported as fatal but still returns true with no
                     // fields loaded.
-                    node.Document.AddFileReporting(node.NodeFullName(), BC.Reporting.PatternDataXml.SerializeVersionUnsupported, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.MissingInformation, true);
+                    node.Document.AddFileReporting(node.Name.ToString(), BC.Reporting.PatternDataXml.SerializeVersionUnsupported, Lanvemex.Components.Data.PatternData.FileReport.ErrorType.MissingInformation, true);
                     break;
             }
 
@@ -329,7 +329,7 @@ namespace A
         {
             // Clear this item's markers before the base reset so that both levels start the next
             // change cycle empty.
-            this.changedProperties = TableItemOrderProperties.None;
+            this.changedProperties = TableItemOrderProperties.Empty;
             base.ClearChangeInfo();
         }
 
@@ -346,7 +346,7 @@ namespace A
             {
                 // A null result from the base comparison means no change set is produced for this
                 // item.
-                var itemChangeSet = this.ZA(otherItem);
+                var itemChangeSet = this.SaveChangeSet(otherItem);
                 if (itemChangeSet != null)
                 {
                     // Every enum value is tested against the markers; a None value of zero always

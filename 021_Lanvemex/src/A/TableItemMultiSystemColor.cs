@@ -22,7 +22,7 @@ namespace A
             ITableItemMultiSystemColor
     {
         /// <summary>
-        /// Mode for multi-system knitting; a new item starts at MultiSystem.One and only the
+        /// Mode for multi-system knitting; a new item starts at MultiSystem.Even (the default mode) and only the
         /// property setter marks the item dirty.
         /// </summary>
         private MultiSystem multiSystemKnitting;
@@ -36,12 +36,12 @@ namespace A
 
         public TableItemMultiSystemColor()
         {
-            multiSystemKnitting = MultiSystem.One;
+            multiSystemKnitting = MultiSystem.Even;
         }
 
         public override TableKind Kind
         {
-            get { return TableKind.MultiKnitYarnCarrier; }
+            get { return TableKind.MultiSystemColor; }
         }
 
         public override ITableItemBaseRw LanvemexClone()
@@ -60,7 +60,7 @@ namespace A
             set
             {
                 multiSystemKnitting = value;
-                SetDirty(true);
+                _changeInfo.IsValue = true;
             }
         }
 
@@ -111,7 +111,7 @@ namespace A
             // the carrier drops out of GetYcColors.
             ycd[index] = new YcData();
 
-            SetDirty();
+            _changeInfo.IsValue = true;
         }
 
         public void SetYcColor(int index, Key16 colorKey)
@@ -119,19 +119,19 @@ namespace A
             // YcData entries are replaced whole, and the current last direction is carried into
             // the new entry so only the colour changes.
             ycd[index] = new YcData(colorKey, ycd[index].LastDirection);
-            SetDirty();
+            _changeInfo.IsValue = true;
         }
 
         public void SetLastDirection(int index, CarriageDirection? lastDirection)
         {
             ycd[index] = new YcData(ycd[index].ColorKey, lastDirection);
-            SetDirty();
+            _changeInfo.IsValue = true;
         }
 
         public void SetYcColorAndLastDirection(int index, Key16 colorKey, CarriageDirection? lastDirection)
         {
             ycd[index] = new YcData(colorKey, lastDirection);
-            SetDirty();
+            _changeInfo.IsValue = true;
         }
 
         public ITableItemMultiSystemColorRw GetWriteable()
@@ -146,7 +146,7 @@ namespace A
             if (s != null)
             {
                 // copy base item data
-                BaseCopyTo(this, item);
+                base.CopyTo(item);
 
                 // item data of this table item
                 s.multiSystemKnitting = multiSystemKnitting;
@@ -176,7 +176,7 @@ namespace A
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
             // Save the last used version. Consider Storage Schema.
-            int v = schema.GetVersion(TableSaveFormatKnownVersion.MultiSystemKnitting);
+            int v = schema.GetVersion(DataContractImpl.MultiSystemKnitting);
             // Returning null tells the caller that this schema writes no node for this item.
             if (v == TableSaveFormatKnownVersion.Unknown)
             {
@@ -186,25 +186,25 @@ namespace A
             else
             {
                 // Save version.
-                targetNode.SetOptAttributeValue(XmlNames.v, v);
+                targetNode.SetAttributeValue(XmlNames.v, v);
 
                 // Save data, if the schema requested it.
 
                 if (v == TableSaveFormatKnownVersion.MultiSystemKnitting)
                 {
-                    targetNode.SetOptAttributeValue(XmlNames.MultiSystemKnitting, multiSystemKnitting);
+                    targetNode.SetAttributeValue(XmlNames.MultiSystemKnitting, multiSystemKnitting);
 
                     // Slot 0 is skipped, so the file holds attributes such as YcColorKeys1,
                     // YcColorKeys2 and so on. Load reads them back in sequence starting at 1.
                     for (int ycIndex = 1; ycIndex < MaxYcListInternalConvertedIndex; ycIndex++)
                     {
-                        targetNode.SetOptAttributeValue(XmlNames.YcColorKeys.ToString() + ycIndex, ycd[ycIndex].ColorKey);
+                        targetNode.SetAttributeValue(XmlNames.YcColorKeys.ToString() + ycIndex, ycd[ycIndex].ColorKey);
 
                         // A null direction writes no attribute, and Load then leaves the direction
                         // null.
                         if (ycd[ycIndex].LastDirection != null)
                         {
-                            targetNode.SetOptAttributeValue(XmlNames.LastDirections.ToString() + ycIndex, ycd[ycIndex].LastDirection);
+                            targetNode.SetAttributeValue(XmlNames.LastDirections.ToString() + ycIndex, ycd[ycIndex].LastDirection);
                         }
                     }
                 }
@@ -212,11 +212,11 @@ namespace A
                 {
                     // Any known version other than MultiSystemKnitting has no writer, so saving
                     // fails instead of producing a file Load cannot read.
-                    throw new DataContractException(GetType().Name + ".Save(): requested version: " + v);
+                    throw new NotSupportedException(GetType().Name + ".Save(): requested version: " + v);
                 }
 
                 // tableItemBase
-                targetNode.Add(BaseDataContractGetXElements(schema, new XElement(XmlNames.b.ToString())));
+                targetNode.Add(base.Save(schema, new XElement(XmlNames.b.ToString())));
 
                 return targetNode;
             }
@@ -224,7 +224,7 @@ namespace A
 
         public override bool Load(XElement node)
         {
-            int? intVersion = node.GetOptAttributeValueInt32(XmlNames.v);
+            int? intVersion = node.GetEnumAttributeValue(XmlNames.v);
             if (!intVersion.HasValue)
             {
                 // Without a version attribute nothing can be interpreted, so loading this node
@@ -344,7 +344,7 @@ namespace A
                         case XmlNames.b:
                             // A failed base load makes the whole Load fail. Every other element is
                             // only warned about.
-                            if (BaseDataContractLoad(e) == false) return false;
+                            if (base.Load(e) == false) return false;
                             break;
                         default:
                             AddWarning(node.Name.ToString(), en.ToString(), WarningType.Unknown);

@@ -31,7 +31,7 @@ namespace A
 
         public override TableKind Kind
         {
-            get { return TableKind.Plating; }
+            get { return TableKind.PlatingColor; }
         }
 
         public override ITableItemBaseRw LanvemexClone()
@@ -88,26 +88,26 @@ namespace A
         {
             _d[index] = new PlatingYcData();
 
-            SetDirty();
+            _changeInfo.IsValue = true;
         }
 
         public void SetYcColor(int index, Key16 colorKey)
         {
             // The existing plating key is kept and only the colour changes.
             _d[index] = new PlatingYcData(colorKey, _d[index].YpiKey);
-            SetDirty();
+            _changeInfo.IsValue = true;
         }
 
         public void SetYpiKey(int index, Key16 ypiKey)
         {
             _d[index] = new PlatingYcData(_d[index].ColorKey, ypiKey);
-            SetDirty();
+            _changeInfo.IsValue = true;
         }
 
         public void SetYcColorAndYpiKey(int index, Key16 colorKey, Key16 ypiKey)
         {
             _d[index] = new PlatingYcData(colorKey, ypiKey);
-            SetDirty();
+            _changeInfo.IsValue = true;
         }
 
         public ITableItemPlatingColorRw GetWriteable()
@@ -121,7 +121,7 @@ namespace A
             if (s != null)
             {
                 // copy base item data
-                BaseCopyTo(this, item);
+                base.CopyTo(item);
 
                 // item data of this table item
                 s._d = (PlatingYcData[])_d.Clone();
@@ -146,7 +146,7 @@ namespace A
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
             // Save the last used version. Consider Storage Schema.
-            var v = schema.GetVersion(TableSaveFormatKnownVersion.Plating);
+            var v = schema.GetVersion(DataContractImpl.Plating);
             if (v == TableSaveFormatKnownVersion.Unknown)
             {
                 // This storage schema does not support this item.
@@ -155,24 +155,24 @@ namespace A
             else
             {
                 // Save version.
-                targetNode.SetOptAttributeValue(XmlNames.v, v);
+                targetNode.SetAttributeValue(XmlNames.v, v);
 
                 if (v == TableSaveFormatKnownVersion.Plating)
                 {
                     // Save data, if the schema requested it.
                     for (int currYc = GroupIterator; currYc < MaxYcListInternalConvertedIndex + MaxYcListInternalConvertedIndex; currYc += GroupIterator)
                     {
-                        targetNode.SetOptAttributeValue(XmlNames.ycColorKeys.ToString() + currYc, _d[currYc].ColorKey);
-                        targetNode.SetOptAttributeValue(XmlNames.ypiKeys.ToString() + currYc, _d[currYc].YpiKey);
+                        targetNode.SetAttributeValue(XmlNames.ycColorKeys.ToString() + currYc, _d[currYc].ColorKey);
+                        targetNode.SetAttributeValue(XmlNames.ypiKeys.ToString() + currYc, _d[currYc].YpiKey);
                     }
                 }
                 else
                 {
-                    throw new DataContractException(GetType().Name + ".DataContractSave(): Requested Version " + v);
+                    throw new NotSupportedException(GetType().Name + ".DataContractSave(): Requested Version " + v);
                 }
 
                 // tableItemBase
-                targetNode.Add(BaseDataContractGetXElements(schema, new XElement(XmlNames.b.ToString())));
+                targetNode.Add(base.Save(schema, new XElement(XmlNames.b.ToString())));
 
 
                 return targetNode;
@@ -181,7 +181,7 @@ namespace A
 
         public override bool Load(XElement node)
         {
-            int? intVersion = node.GetOptAttributeValueInt32(XmlNames.v);
+            int? intVersion = node.GetEnumAttributeValue(XmlNames.v);
             if (intVersion.HasValue)
             {
                 int version = intVersion.Value;
@@ -246,7 +246,7 @@ namespace A
                             case XmlNames.b:
                                 // A failed base load aborts with false; other unknown elements are
                                 // only warned about.
-                                if (BaseDataContractLoad(e) == false) return false;
+                                if (base.Load(e) == false) return false;
                                 break;
                             default:
                                 AddWarning(node.Name.ToString(), en.ToString(), WarningType.Unknown);

@@ -1,4 +1,5 @@
 using System;
+using A;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -656,6 +657,39 @@ namespace Lanvemex.Vision.Data
         internal virtual OutstationLocation HandleOutstationLocationArgs(ItemDataBase item)
         {
             return null;
+        }
+
+        /// <summary>
+        /// The largest factor of an order item (a region's share of the master setup: whole numbers
+        /// from 1 to 100, as the order table takes them); a new region item starts at it.
+        /// </summary>
+        protected const ushort MaxFactor = 100;
+
+        /// <summary>
+        /// The length of the per yarn carrier lists of the multi-system and plating colour items, slot
+        /// 0 unused: the four slots their selection controls show, and the unused one.
+        /// </summary>
+        protected const int MaxYcListInternalConvertedIndex = 5;
+
+        /// <summary>
+        /// The step between two yarn carrier slots of the plating colour item: one.
+        /// </summary>
+        protected const int GroupIterator = 1;
+
+        /// <summary>
+        /// The most changes one item's change set holds (the tree sets no limit).
+        /// </summary>
+        protected const int MaxChangeSetCount = int.MaxValue;
+
+        /// <summary>
+        /// The change set of this item against the copy given (the base properties that changed),
+        /// null where nothing changed; items with properties of their own override it (A's
+        /// RegionData). Nothing of the tree asks for it yet.
+        /// </summary>
+        internal virtual ChangeSetTableItem HP(ItemDataBase otherItem)
+        {
+            List<ChangeSet> changes = SaveChangeSet(otherItem);
+            return changes != null && changes.Count > 0 ? ChangeSetTableItem.Create(Kind, Key, changes) : null;
         }
 
         internal virtual void ClearChangeInfo()

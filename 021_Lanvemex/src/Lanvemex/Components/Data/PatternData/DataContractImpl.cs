@@ -9,5 +9,11 @@ namespace Lanvemex.Components.Data.PatternData
     {
         ContractId,
         ColorTableItem,
+        // The pattern's own version (the schema's Pattern entry), under which A's RegionData and
+        // ColorOrderData save.
+        Pattern,
+        // The multi-system and plating colour items (A's TableItemMultiSystemColor, TableItemPlatingColor).
+        MultiSystemKnitting,
+        Plating,
     }
 }

@@ -210,8 +210,8 @@ namespace Lanvemex.Components.Data.PatternData.State {
 	public enum ControlDataKind {
 		/// <summary>
 		/// The kinds take implicit int values from 0 in declaration order, so None is 0 and is what
-		/// an unset ControlDataKind reads as. ControlDataKindCount.NumComtrolDataKinds is 143, which
-		/// matches the 143 members, None included. Adding, removing or
+		/// an unset ControlDataKind reads as. ControlDataKindCount.NumComtrolDataKinds is 201, which
+		/// matches the 201 members, None included. Adding, removing or
 		/// inserting a member means that constant must be changed too, and an insert shifts the
 		/// value of every later kind.
 		/// </summary>
@@ -384,7 +384,67 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		TbLength,
 		TbWidth,
 		Weft,
-		ZoomFactor
+		ZoomFactor,
+		// The kinds A's ControlDataTypeFactory creates control data for, which the tree names nowhere else
+		// (added at the end; no state of this tree has a column for them).
+		AlignmentPosition,
+		Alphabet,
+		AlphabetBarcode,
+		AlphabetBarcodePosition,
+		AlphabetPosition,
+		AngleDistribution,
+		AutoDummyRequest,
+		AutomaticTensionSetValue,
+		AutomaticTension,
+		Barcode,
+		BoundaryCheck,
+		BoundaryCheckCat2,
+		BoundaryCutReplaceCat2,
+		CheckAreaInfo,
+		CheckAreaMarkSpeech,
+		CheckAreaPrint,
+		Clip,
+		Comment,
+		Corrugate,
+		CorrugatePosition,
+		CPoint,
+		CustomBarcode,
+		CutPosition,
+		CutQueue,
+		Cut,
+		DensityExtent,
+		DensityPatch,
+		DensityPatchCheck,
+		DensityPatchMask,
+		DensityPatchPosition,
+		DensityQueue,
+		Density,
+		DimensionalStabilizationPatchPosition,
+		DimensionalStabilizationPatch,
+		DotCorrection,
+		DotPosition,
+		DotQueue,
+		EasyInkAdjustAutomaticWhiteColumn,
+		EasyInkAdjustBarDataCommon,
+		EasyInkAdjustBarData,
+		EasyInkAdjustInkFeedingAmount,
+		EasyInkAdjust,
+		LastMountGap,
+		FixedInkDensity,
+		Jinken,
+		Joint,
+		MeasurementPatch,
+		MeasurementQueue,
+		NGW,
+		OriginPosition,
+		OriginQueue,
+		Origin,
+		PlateCylinderPhase,
+		PrintDataExtent,
+		PrintDataMask,
+		RegPositionPatternData,
+		RegPositionPatternDataPosition,
+		ScanningDeviationCheckPosition
 	} //enum ControlDataKind
 
 	/// <summary>
@@ -392,7 +452,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
 	/// </summary>
 	public static class ControlDataKindCount {
 		/// <summary>The count of control data kinds.</summary>
-		public const int NumComtrolDataKinds = 143;
+		public const int NumComtrolDataKinds = 201;
 	} //class ControlDataKindCount
 
 	/// <summary>Attribute groups.</summary>
