@@ -77,7 +77,7 @@ namespace A
 				{
 					ZA(itemType, value, TableItemRefRowRangeMarkProperties.ItemType);
 					itemType = value;
-					cap?.OC();
+					cap?.SetModified();
 					KC(TableItemRefRowRangeMarkProperties.ItemType);
 				}
 			}
@@ -96,7 +96,7 @@ namespace A
 				{
 					ZA(isEmptyItemPossible, value, TableItemRefRowRangeMarkProperties.IsEmptyItemPossible);
 					isEmptyItemPossible = value;
-					cap?.OC();
+					cap?.SetModified();
 					KC(TableItemRefRowRangeMarkProperties.IsEmptyItemPossible);
 				}
 			}
@@ -157,7 +157,7 @@ namespace A
 				{
 					ZA(itemColor, value, TableItemRefRowRangeMarkProperties.ItemColor);
 					itemColor = value;
-					cap?.OC();
+					cap?.SetModified();
 					KC(TableItemRefRowRangeMarkProperties.ItemColor);
 				}
 			}
@@ -176,7 +176,7 @@ namespace A
 				{
 					ZA(description, value, TableItemRefRowRangeMarkProperties.Description);
 					description = value;
-					cap?.OC();
+					cap?.SetModified();
 					KC(TableItemRefRowRangeMarkProperties.Description);
 				}
 			}
@@ -193,7 +193,7 @@ namespace A
 		/// </summary>
 		public void UC(BJD tableItemDef, bool withKey = false)
 		{
-			base.UC(tableItemDef, withKey);
+			base.CopyBaseTo(tableItemDef, withKey);
 			tableItemDef.ItemType = itemType;
 			tableItemDef.ItemColor = itemColor;
 			tableItemDef.Description = description;
@@ -220,8 +220,8 @@ namespace A
 		/// </summary>
 		public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			JSK.J(this, dataTaskRef, processType);
-			TableItemRefRowRangeMarkProperties? property = dataTaskRef.Id as TableItemRefRowRangeMarkProperties?;
+			base.Process(dataTaskRef, processType);
+			TableItemRefRowRangeMarkProperties? property = dataTaskRef.Property as TableItemRefRowRangeMarkProperties?;
 			if (property.HasValue)
 			{
 				switch (property.Value)
@@ -229,16 +229,16 @@ namespace A
 				case TableItemRefRowRangeMarkProperties.ItemColor:
 					// Redo applies the value after the change and undo the value before it; the
 					// setter raises the change event again.
-					ItemColor = (processType == ProcessType.Redo) ? ((IDataTaskRef<DataColor>)dataTaskRef).AfterValue : ((IDataTaskRef<DataColor>)dataTaskRef).BeforeValue;
+					ItemColor = (processType == ProcessType.Redo) ? ((IDataTaskRef<DataColor>)dataTaskRef).NewValue : ((IDataTaskRef<DataColor>)dataTaskRef).OldValue;
 					return;
 				case TableItemRefRowRangeMarkProperties.Description:
-					Description = (processType == ProcessType.Redo) ? ((IDataTaskRef<string>)dataTaskRef).AfterValue : ((IDataTaskRef<string>)dataTaskRef).BeforeValue;
+					Description = (processType == ProcessType.Redo) ? ((IDataTaskRef<string>)dataTaskRef).NewValue : ((IDataTaskRef<string>)dataTaskRef).OldValue;
 					return;
 				case TableItemRefRowRangeMarkProperties.ItemType:
-					ItemType = (processType == ProcessType.Redo) ? ((IDataTaskRef<TableItemRowRangeMarkType>)dataTaskRef).AfterValue : ((IDataTaskRef<TableItemRowRangeMarkType>)dataTaskRef).BeforeValue;
+					ItemType = (processType == ProcessType.Redo) ? ((IDataTaskRef<TableItemRowRangeMarkType>)dataTaskRef).NewValue : ((IDataTaskRef<TableItemRowRangeMarkType>)dataTaskRef).OldValue;
 					return;
 				case TableItemRefRowRangeMarkProperties.IsEmptyItemPossible:
-					IsEmptyItemPossible = (processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).AfterValue : ((IDataTaskRef<bool>)dataTaskRef).BeforeValue;
+					IsEmptyItemPossible = (processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
 					return;
 				default:
 					throw PYX.J();
@@ -248,7 +248,7 @@ namespace A
 
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int patternVersion = schema.PatternVersion;
+			int patternVersion = schema.GetVersion(Kind);
 			// One schema version saves nothing at all; any version other than the two handled here
 			// throws.
 			if (patternVersion == CUJ.J(362516))
@@ -277,7 +277,7 @@ namespace A
 			{
 				targetNode.SetAttributeValue(HUJ.J(187207), isEmptyItemPossible);
 			}
-			targetNode.Add(YSK.J(this, schema, new XElement(HUJ.J(187295))));
+			targetNode.Add(base.Save(schema, new XElement(HUJ.J(187295))));
 			// The version attribute is written only when something else was written, so a mark
 			// with all defaults and no child data saves nothing.
 			if (targetNode.HasAttributes || targetNode.HasElements)
@@ -434,7 +434,7 @@ namespace A
 				{
 					if (element.Name.LocalName == HUJ.J(187295))
 					{
-						if (!RSK.J(this, element))
+						if (!base.Load(element))
 						{
 							return false;
 						}

@@ -1,0 +1,17 @@
+using Lanvemex.Vision;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: DNK.J(item, flag) is item.IsUsed = flag: the legacy loads of the row
+	/// range mark (A/BJD.cs), the ODD item ("showAndUseShape") and the parameter item QAD set the one flag
+	/// their base, the table item base FJD, holds for it.
+	/// </summary>
+	internal static class DNK
+	{
+		public static void J(FJD item, bool flag)
+		{
+			item.IsUsed = flag;
+		}
+	}
+}
