@@ -10,6 +10,7 @@ using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Vision;
+using FPD = Lanvemex.Vision.Data.ProtectionRowsRef;
 
 namespace A
 {
@@ -241,7 +242,7 @@ namespace A
 			// Renaming a member breaks reading files already written.
 			KQR.J(targetNode, NHK.J(startDataRef, schema, OQR.J(JCY.J(((XmlName)CUJ.J(357604)).ToString()))));
 			KQR.J(targetNode, XHK.J(protectionRowsRef, schema, OQR.J(JCY.J(((XmlName)CUJ.J(357608)).ToString()))));
-			KQR.J(targetNode, YSK.J(this, schema, OQR.J(JCY.J(((XmlName)CUJ.J(357612)).ToString()))));
+			KQR.J(targetNode, base.Save(schema, OQR.J(JCY.J(((XmlName)CUJ.J(357612)).ToString()))));
 			return targetNode;
 		}
 
@@ -954,7 +955,7 @@ namespace A
 						}
 						if ((int)name == CUJ.J(358212))
 						{
-							if (RSK.J(this, element))
+							if (base.Load(element))
 							{
 								continue;
 							}
@@ -1160,6 +1161,10 @@ namespace A
 				return protectionRowsRef;
 			}
 		}
+
+		public IShapeModificationHistoryItem EditEntry { get; set; }
+
+		public Key16 DisplayedStitchDensityKey { get; set; }
 
 		public Key16 StitchDensityStartKey
 		{
@@ -1481,7 +1486,7 @@ namespace A
 		/// </summary>
 		public void UC(ODD a, bool b = false)
 		{
-			base.UC(a, b);
+			base.CopyBaseTo(a, b);
 			IAG.J(a, itemColor);
 			OPG.WH(a, description);
 			LAG.J(a, shapeKind);
@@ -1555,7 +1560,7 @@ namespace A
 		/// </summary>
 		public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			JSK.J(this, dataTaskRef, processType);
+			base.Process(dataTaskRef, processType);
 			// Steps that carry no property of this kind are handled only by the base processing
 			// above.
 			TableItemRefFabricPieceProperties? property = (object)STQ.J(dataTaskRef) as TableItemRefFabricPieceProperties?;

@@ -1,0 +1,18 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: BXQ.J(dataTaskRef) is dataTaskRef.OldValue, the value that undo puts
+	/// back: the fabric piece item's Process (A/ODD.cs) takes it when the process type is 0 (Undo), its
+	/// partner WNQ.J the new value on redo, as JNQ/YNQ do for a key.
+	/// </summary>
+	internal static class BXQ
+	{
+		public static UnionKeyOrId J(IDataTaskRef<UnionKeyOrId> dataTaskRef)
+		{
+			return dataTaskRef.OldValue;
+		}
+	}
+}

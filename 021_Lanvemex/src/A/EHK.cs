@@ -1,0 +1,18 @@
+using System.Xml.Linq;
+using FPD = Lanvemex.Vision.Data.ProtectionRowsRef;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: EHK.J(protectionRows, element) is protectionRows.Load(element): the
+	/// fabric piece item's Load (A/ODD.cs) hands the child element its Save wrote with XHK.J to its
+	/// protection rows and stops when that load fails.
+	/// </summary>
+	internal static class EHK
+	{
+		public static bool J(FPD protectionRows, XElement element)
+		{
+			return protectionRows.Load(element);
+		}
+	}
+}

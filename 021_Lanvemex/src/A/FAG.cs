@@ -1,0 +1,24 @@
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: FAG.J(item, value) and FAG.WH(item, value) are item.YarnPatternKey =
+	/// value: the fabric piece item (A/ODD.cs) copies its YarnPatternKey into the target through them in UC
+	/// and puts the recorded value back through them in Process, as its comments say ("copies every stored
+	/// field into the target through its setters").
+	/// </summary>
+	internal static class FAG
+	{
+		public static void J(ITableItemRefFabricPiece item, Key16 value)
+		{
+			item.YarnPatternKey = value;
+		}
+
+		public static void WH(ITableItemRefFabricPiece item, Key16 value)
+		{
+			item.YarnPatternKey = value;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using Lanvemex.Components.Data;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: GAG.J(dataTaskRef) is dataTaskRef.OldValue, the value that undo puts
+	/// back: the fabric piece item's Process (A/ODD.cs) takes it when the process type is 0 (Undo), its
+	/// partner UAG.J the new value on redo, as JNQ/YNQ do for a key.
+	/// </summary>
+	internal static class GAG
+	{
+		public static byte J(IDataTaskRef<byte> dataTaskRef)
+		{
+			return dataTaskRef.OldValue;
+		}
+	}
+}
