@@ -57,5 +57,8 @@ namespace A
 		CurveParameterRef,
 		DefaultShapeLineValues,
 		TransferMultiSystem,
+		PrintItem,
+		PrintItemImage,
+		CustomerLayout,
 	}
 }
