@@ -218,6 +218,11 @@ namespace Lanvemex.Components
         /// </summary>
         public int ListItemIndex { get; set; }
 
+        /// <summary>
+        /// The count of decimal places the value is shown with (kept as set).
+        /// </summary>
+        public int DecimalPlaces { get; set; }
+
         #endregion
 
         #region Implementation of IDataContractRef

@@ -2,27 +2,11 @@ using System;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Lanvemex;
-using Lanvemex.Units;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.Core;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.AA;
-using Lanvemex.Components.Data.PatternData.L04;
-using Lanvemex.Components.Data.PatternData.Material;
-using Lanvemex.Components.Data.PatternData.Measurements;
-using Lanvemex.Components.Data.PatternData.MeasurementsComposer;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Translations;
-using Lanvemex.Components.Data.PatternData.Vision;
-using Lanvemex.Components.Data.Tasks;
-using Lanvemex.Components.Data.Vision;
 using Lanvemex.TranslationMemory;
-using Dalranix.Cps.Data.PatternData.Shape;
-using Dalranix.Cps.Infrastructure;
-using Dalranix.Cps.Infrastructure.Aop;
-using Dalranix.Cps.ScriptForms.Srv4;
-using Dalranix.Cps.Shape;
 
 namespace Lanvemex.Components.Data.Templates
 {
@@ -37,10 +21,9 @@ namespace Lanvemex.Components.Data.Templates
 		/// <inheritdoc />
 		public void SetTemplateData(IShapeData shapeData)
 		{
-			System.Diagnostics.Debug.Assert(shapeData.ShapeKey.Keys.SingleShape == 0);
 			// Both the measurement and the formula rows below carry this size key. A shape with
 			// any other size would hold rows that point to a size it does not have.
-			System.Diagnostics.Debug.Assert(shapeData.ShapeKey.Keys.Size == (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd")));
+			System.Diagnostics.Debug.Assert(shapeData.Grading.SelectedShapeSizeId == (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd")));
 
 			ITableRefMeasurement tblMeaRefsData = shapeData.Set<ITableRefMeasurement>();
 			ITableItemRefMeasurement tblMeaData;
@@ -48,7 +31,7 @@ namespace Lanvemex.Components.Data.Templates
 			// Table 3.513 Measurements 
 
 			// Item 1: Waist [11]
-			tblMeaData = tblMeaRefsData.TableData.AddNew();
+			tblMeaData = tblMeaRefsData.NewItem();
 			tblMeaData.IsCommented = (false);
 			tblMeaData.MeasurementTypeInfo = (MeasurementTypeKind.Formula);
 			// RelatedMeasurementRef must equal the FormulaId set further down. This is how the
@@ -59,15 +42,15 @@ namespace Lanvemex.Components.Data.Templates
 			tblMeaSizeSpecificData0 = tblMeaData.AddNew();
 			tblMeaSizeSpecificData0.ShapeSizeId = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
 			tblMeaSizeSpecificData0.DecimalPlaces = (0);
-			tblMeaData.SizeSpecificData.Add(tblMeaSizeSpecificData0);
-			tblMeaRefsData.TableData.Add(tblMeaData);
+			tblMeaData.AddSizeSpecificMeasurementOrFormulaData(tblMeaSizeSpecificData0);
+			tblMeaRefsData.Add(tblMeaData);
 
 			ITableRefFormula tblForRef0RefsData = shapeData.Set<ITableRefFormula>();
 			ITableItemRefFormula tblForData0;
 
 			// Item 1: Waist [11] 
-			tblForData0 = tblForRef0RefsData.TableData.AddNew();
-			tblForData0.ResultLanguageDependentString.SetVal(161383);
+			tblForData0 = tblForRef0RefsData.NewItem();
+			tblForData0.SetNameID(161383);
 			// The array is filled with two variable references, in order. Since the flag is 0,
 			// each ternary always picks the fixed key (1311, then 1295) and the first argument is
 			// always false.
@@ -75,7 +58,7 @@ namespace Lanvemex.Components.Data.Templates
 			    default(UsedMeasurementOrFormulaReference), 2).ToArray();
 			tblFor0VarsData0 [0] = (new UsedMeasurementOrFormulaReference((0) != (0), (0) != 0 ? (new Key16((0))) : (new Key16(1311))));
 			tblFor0VarsData0 [1] = (new UsedMeasurementOrFormulaReference((0) != (0), (0) != 0 ? (new Key16((0))) : (new Key16(1295))));
-			tblForData0.UsedMeasReferences = (tblFor0VarsData0);
+			tblForData0.UsedMeasurementOrFormula = (tblFor0VarsData0);
 			tblForData0.DecimalPlaces = (0);
 			tblForData0.IsCommented = (false);
 			tblForData0.FormulaId = (new Guid("f83d1cab-d053-45df-9043-147d7a39873d"));
@@ -85,8 +68,8 @@ namespace Lanvemex.Components.Data.Templates
 			tblForSizeSpecificData0 = tblForData0.AddNew();
 			tblForSizeSpecificData0.ShapeSizeId = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
 			tblForSizeSpecificData0.DecimalPlaces = (0);
-			tblForData0.SizeSpecificData.Add(tblForSizeSpecificData0);
-			tblForRef0RefsData.TableData.Add(tblForData0);
+			tblForData0.AddSizeSpecificMeasurementOrFormulaData(tblForSizeSpecificData0);
+			tblForRef0RefsData.Add(tblForData0);
 		}
 	}
 }

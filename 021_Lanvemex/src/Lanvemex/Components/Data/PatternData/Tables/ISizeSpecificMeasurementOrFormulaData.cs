@@ -20,5 +20,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Gets or sets the index of the entry in the size list it is chosen from.
         /// </summary>
         int ListItemIndex { get; set; }
+
+        /// <summary>
+        /// Gets or sets the count of decimal places the value is shown with.
+        /// </summary>
+        int DecimalPlaces { get; set; }
     }
 }

@@ -156,5 +156,25 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// Gets or sets the key of the measurement the item is based on.
 		/// </summary>
 		Key16 BaseMeasurementKey { get; set; }
+
+		/// <summary>
+		/// Gets or sets whether the item is commented out, the kind of its value (a measurement
+		/// computed by a formula), the id of the formula that computes a measurement (the formula's
+		/// <see cref="FormulaId"/>), its name's text id, the decimal places it is shown with and
+		/// whether a single factor may fix it, as the templates 100 and 101 set them.
+		/// </summary>
+		bool IsCommented { get; set; }
+
+		MeasurementTypeKind MeasurementTypeInfo { get; set; }
+
+		Guid RelatedMeasurementRef { get; set; }
+
+		int MeasurementName { get; set; }
+
+		int DecimalPlaces { get; set; }
+
+		Guid FormulaId { get; set; }
+
+		int Is_single_factor_fixable { get; set; }
 	}
 }
