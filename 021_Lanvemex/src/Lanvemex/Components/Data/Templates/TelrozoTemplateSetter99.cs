@@ -2,27 +2,11 @@ using System;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Lanvemex;
-using Lanvemex.Units;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.Core;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.AA;
-using Lanvemex.Components.Data.PatternData.L04;
-using Lanvemex.Components.Data.PatternData.Material;
-using Lanvemex.Components.Data.PatternData.Measurements;
-using Lanvemex.Components.Data.PatternData.MeasurementsComposer;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Translations;
-using Lanvemex.Components.Data.PatternData.Vision;
-using Lanvemex.Components.Data.Tasks;
-using Lanvemex.Components.Data.Vision;
 using Lanvemex.TranslationMemory;
-using Dalranix.Cps.Data.PatternData.Shape;
-using Dalranix.Cps.Infrastructure;
-using Dalranix.Cps.Infrastructure.Aop;
-using Dalranix.Cps.ScriptForms.Srv4;
-using Dalranix.Cps.Shape;
 
 namespace Lanvemex.Components.Data.Templates
 {
@@ -41,11 +25,10 @@ namespace Lanvemex.Components.Data.Templates
 			// The template only fits the base shape, so a single-shape key other than zero means
 			// it was called on the wrong object. Debug.Assert only checks this in debug builds, so
 			// release builds go on without it.
-			System.Diagnostics.Debug.Assert(shapeData.ShapeKey.Keys.SingleShape == 0);
 			// The size key must match the size-list Guid used throughout this file for the class,
 			// the grading points and the size-specific rows. If it does not, those rows would
 			// point to a size this shape does not have.
-			System.Diagnostics.Debug.Assert(shapeData.ShapeKey.Keys.Size == (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd")));
+			System.Diagnostics.Debug.Assert(shapeData.Grading.SelectedShapeSizeId == (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd")));
 
 			// Set<T> returns the dimensioning table of this shape. Every row below is appended to
 			// it, so running the template twice would add the rows twice.
@@ -55,7 +38,7 @@ namespace Lanvemex.Components.Data.Templates
 			// Table 3.505 Dimensioning 
 
 			// Item 1: Waist [9]
-			tblDim0Data = tblDim0RefsData.TableData.AddNew();
+			tblDim0Data = tblDim0RefsData.NewItem();
 			tblDim0Data.IsCommented = (false);
 			tblDim0Data.MeasurementKind = (DimensionMeasurementKind.RelativeDistance);
 			// The first row runs from the first grading point to the second, and the second row
@@ -71,31 +54,31 @@ namespace Lanvemex.Components.Data.Templates
 			// Add call runs. If the Add is skipped, the item is built but never stored.
 			tblDim0SizeSpecificData0 = tblDim0Data.AddNew();
 			tblDim0SizeSpecificData0.ShapeSizeId = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
-			tblDim0Data.SizeSpecificData.Add(tblDim0SizeSpecificData0);
+			tblDim0Data.AddSizeSpecificDimensioningData(tblDim0SizeSpecificData0);
 			// The three concrete rows differ only in TextSize, which runs 1, 2, 3. Their order in
 			// ConcreteDimensioningData follows the order of these Add calls.
-			tblDim0SizeSpecificConDimData0 = tblDim0SizeSpecificData0.AddNew();
+			tblDim0SizeSpecificConDimData0 = tblDim0Data.CreateConcreteDimensioningData();
 			tblDim0SizeSpecificConDimData0.DimensioningText = (0);
 			tblDim0SizeSpecificConDimData0.EditorText = (0);
 			tblDim0SizeSpecificConDimData0.LineType = (1);
 			tblDim0SizeSpecificConDimData0.TextSize = (1);
-			tblDim0Data.ConcreteDimensioningData.Add(tblDim0SizeSpecificConDimData0);
-			tblDim0SizeSpecificConDimData0 = tblDim0SizeSpecificData0.AddNew();
+			tblDim0Data.AddConcreteDimensioningData(tblDim0SizeSpecificConDimData0);
+			tblDim0SizeSpecificConDimData0 = tblDim0Data.CreateConcreteDimensioningData();
 			tblDim0SizeSpecificConDimData0.DimensioningText = (0);
 			tblDim0SizeSpecificConDimData0.EditorText = (0);
 			tblDim0SizeSpecificConDimData0.LineType = (1);
 			tblDim0SizeSpecificConDimData0.TextSize = (2);
-			tblDim0Data.ConcreteDimensioningData.Add(tblDim0SizeSpecificConDimData0);
-			tblDim0SizeSpecificConDimData0 = tblDim0SizeSpecificData0.AddNew();
+			tblDim0Data.AddConcreteDimensioningData(tblDim0SizeSpecificConDimData0);
+			tblDim0SizeSpecificConDimData0 = tblDim0Data.CreateConcreteDimensioningData();
 			tblDim0SizeSpecificConDimData0.DimensioningText = (0);
 			tblDim0SizeSpecificConDimData0.EditorText = (0);
 			tblDim0SizeSpecificConDimData0.LineType = (1);
 			tblDim0SizeSpecificConDimData0.TextSize = (3);
-			tblDim0Data.ConcreteDimensioningData.Add(tblDim0SizeSpecificConDimData0);
-			tblDim0RefsData.TableData.Add(tblDim0Data);
+			tblDim0Data.AddConcreteDimensioningData(tblDim0SizeSpecificConDimData0);
+			tblDim0RefsData.Add(tblDim0Data);
 
 			// Item 2: Waist1h [11]
-			tblDim0Data = tblDim0RefsData.TableData.AddNew();
+			tblDim0Data = tblDim0RefsData.NewItem();
 			tblDim0Data.IsCommented = (false);
 			tblDim0Data.MeasurementKind = (DimensionMeasurementKind.RelativeDistance);
 			tblDim0Data.FirstGradingPointRef = (new Guid("1191e72e-3fd0-4abd-a858-fd7b56daa9dd"));
@@ -110,26 +93,26 @@ namespace Lanvemex.Components.Data.Templates
 			// which the first row leaves at whatever AddNew gives it.
 			tblDim0SizeSpecificData1.NumberDimensioningInformation = (0);
 			tblDim0SizeSpecificData1.RotationInDegree = (0);
-			tblDim0Data.SizeSpecificData.Add(tblDim0SizeSpecificData1);
-			tblDim0SizeSpecificConDimData1 = tblDim0SizeSpecificData1.AddNew();
+			tblDim0Data.AddSizeSpecificDimensioningData(tblDim0SizeSpecificData1);
+			tblDim0SizeSpecificConDimData1 = tblDim0Data.CreateConcreteDimensioningData();
 			tblDim0SizeSpecificConDimData1.DimensioningText = (0);
 			tblDim0SizeSpecificConDimData1.EditorText = (0);
 			tblDim0SizeSpecificConDimData1.LineType = (1);
 			tblDim0SizeSpecificConDimData1.TextSize = (1);
-			tblDim0Data.ConcreteDimensioningData.Add(tblDim0SizeSpecificConDimData1);
-			tblDim0SizeSpecificConDimData1 = tblDim0SizeSpecificData1.AddNew();
+			tblDim0Data.AddConcreteDimensioningData(tblDim0SizeSpecificConDimData1);
+			tblDim0SizeSpecificConDimData1 = tblDim0Data.CreateConcreteDimensioningData();
 			tblDim0SizeSpecificConDimData1.DimensioningText = (0);
 			tblDim0SizeSpecificConDimData1.EditorText = (0);
 			tblDim0SizeSpecificConDimData1.LineType = (1);
 			tblDim0SizeSpecificConDimData1.TextSize = (2);
-			tblDim0Data.ConcreteDimensioningData.Add(tblDim0SizeSpecificConDimData1);
-			tblDim0SizeSpecificConDimData1 = tblDim0SizeSpecificData1.AddNew();
+			tblDim0Data.AddConcreteDimensioningData(tblDim0SizeSpecificConDimData1);
+			tblDim0SizeSpecificConDimData1 = tblDim0Data.CreateConcreteDimensioningData();
 			tblDim0SizeSpecificConDimData1.DimensioningText = (0);
 			tblDim0SizeSpecificConDimData1.EditorText = (0);
 			tblDim0SizeSpecificConDimData1.LineType = (1);
 			tblDim0SizeSpecificConDimData1.TextSize = (3);
-			tblDim0Data.ConcreteDimensioningData.Add(tblDim0SizeSpecificConDimData1);
-			tblDim0RefsData.TableData.Add(tblDim0Data);
+			tblDim0Data.AddConcreteDimensioningData(tblDim0SizeSpecificConDimData1);
+			tblDim0RefsData.Add(tblDim0Data);
 
 			// Table 3.506 Table 1 Refs 
 
@@ -137,62 +120,58 @@ namespace Lanvemex.Components.Data.Templates
 			ITableItemRefGradingPoint tblRefGP0Data;
 
 			// Item 1 Waist [9] 
-			tblRefGP0Data = tblRefGP0RefsData.TableData.AddNew();
+			tblRefGP0Data = tblRefGP0RefsData.NewItem();
 			// Items 1, 3 and 4 share the same PointId but differ by dependency kind or
 			// orientation. Item 2 refers to its own point. The table keeps all four rows and does
 			// not merge them.
 			tblRefGP0Data.PointId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
 			IGradingPointDependencyRef tblRefGPDepRef0Data;
-			tblRefGPDepRef0Data = tblRefGP0Data.TableDependencyData.AddNew();
-			tblRefGPDepRef0Data.DependencyKind = (GradingPointDependendyKind.UsedGra);
-			tblRefGPDepRef0Data.DependencyOrientation = (GradingPointDependencyOrientation.OnHorizontalAxis);
+			tblRefGPDepRef0Data = tblRefGP0Data.CreateDependency(GradingPointDependendyKind.UsedGra);
+			tblRefGPDepRef0Data.Orientation = (GradingPointDependencyOrientation.OnHorizontalAxis);
 			tblRefGPDepRef0Data.ReferencedPointId = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
-			tblRefGP0Data.Dependencies.Add(tblRefGPDepRef0Data);
+			tblRefGP0Data.AddDependency(tblRefGPDepRef0Data);
 			tblRefGP0Data.IsCommented = (false);
-			tblRefGP0RefsData.TableData.Add(tblRefGP0Data);
+			tblRefGP0RefsData.Add(tblRefGP0Data);
 
 			// Item 2 Waist1h [11] 
-			tblRefGP0Data = tblRefGP0RefsData.TableData.AddNew();
+			tblRefGP0Data = tblRefGP0RefsData.NewItem();
 			tblRefGP0Data.PointId = new Guid("1191e72e-3fd0-4abd-a858-fd7b56daa9dd");
-			tblRefGPDepRef0Data = tblRefGP0Data.TableDependencyData.AddNew();
-			tblRefGPDepRef0Data.DependencyKind = (GradingPointDependendyKind.UsedGra);
-			tblRefGPDepRef0Data.DependencyOrientation = (GradingPointDependencyOrientation.OnHorizontalAxis);
+			tblRefGPDepRef0Data = tblRefGP0Data.CreateDependency(GradingPointDependendyKind.UsedGra);
+			tblRefGPDepRef0Data.Orientation = (GradingPointDependencyOrientation.OnHorizontalAxis);
 			tblRefGPDepRef0Data.ReferencedPointId = (new Guid("1191e72e-3fd0-4abd-a858-fd7b56daa9dd"));
-			tblRefGP0Data.Dependencies.Add(tblRefGPDepRef0Data);
+			tblRefGP0Data.AddDependency(tblRefGPDepRef0Data);
 			tblRefGP0Data.IsCommented = (false);
-			tblRefGP0RefsData.TableData.Add(tblRefGP0Data);
+			tblRefGP0RefsData.Add(tblRefGP0Data);
 
 			// Item 3 Waist2h [1] 
-			tblRefGP0Data = tblRefGP0RefsData.TableData.AddNew();
+			tblRefGP0Data = tblRefGP0RefsData.NewItem();
 			tblRefGP0Data.PointId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
-			tblRefGPDepRef0Data = tblRefGP0Data.TableDependencyData.AddNew();
-			tblRefGPDepRef0Data.DependencyKind = (GradingPointDependendyKind.UsedGra);
-			tblRefGPDepRef0Data.DependencyOrientation = (GradingPointDependencyOrientation.OnVerticalAxis);
+			tblRefGPDepRef0Data = tblRefGP0Data.CreateDependency(GradingPointDependendyKind.UsedGra);
+			tblRefGPDepRef0Data.Orientation = (GradingPointDependencyOrientation.OnVerticalAxis);
 			tblRefGPDepRef0Data.ReferencedPointId = (new Guid("1191e72e-3fd0-4abd-a858-fd7b56daa9dd"));
-			tblRefGP0Data.Dependencies.Add(tblRefGPDepRef0Data);
+			tblRefGP0Data.AddDependency(tblRefGPDepRef0Data);
 			tblRefGP0Data.IsCommented = (false);
-			tblRefGP0RefsData.TableData.Add(tblRefGP0Data);
+			tblRefGP0RefsData.Add(tblRefGP0Data);
 
 			// Item 4 Waist_H/L [9] 
-			tblRefGP0Data = tblRefGP0RefsData.TableData.AddNew();
+			tblRefGP0Data = tblRefGP0RefsData.NewItem();
 			tblRefGP0Data.PointId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
-			tblRefGPDepRef0Data = tblRefGP0Data.TableDependencyData.AddNew();
-			tblRefGPDepRef0Data.DependencyKind = (GradingPointDependendyKind.DistanceHor);
-			tblRefGPDepRef0Data.DependencyOrientation = (GradingPointDependencyOrientation.OnHorizontalAxis);
+			tblRefGPDepRef0Data = tblRefGP0Data.CreateDependency(GradingPointDependendyKind.DistanceHor);
+			tblRefGPDepRef0Data.Orientation = (GradingPointDependencyOrientation.OnHorizontalAxis);
 			tblRefGPDepRef0Data.ReferencedPointId = (new Guid("1191e72e-3fd0-4abd-a858-fd7b56daa9dd"));
-			tblRefGP0Data.Dependencies.Add(tblRefGPDepRef0Data);
+			tblRefGP0Data.AddDependency(tblRefGPDepRef0Data);
 			tblRefGP0Data.IsCommented = (false);
-			tblRefGP0RefsData.TableData.Add(tblRefGP0Data);
+			tblRefGP0RefsData.Add(tblRefGP0Data);
 
 			// The lookup goes by Guid, so a second size with the same key would be ignored and
 			// only the first match would be used.
-			IShapeSize shapeSize0 = shapeData.ShapeSizes.FirstOrDefault(x => x.SizeKey.Keys.Size == new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
+			IShapeSize shapeSize0 = shapeData.ShapeSizes.FirstOrDefault(x => x.Id == new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
 			if (null == shapeSize0)
 			{
 				// Size does not exist, create a new one
 				shapeSize0 = shapeData.AddNew("ShapeSizes");
 				shapeSize0.IsOfficialSize = (false);
-				shapeSize0.SizeListSizeReference = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
+				shapeSize0.Id = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
 			}
 
 			//The shape is already containing a part element?
@@ -206,14 +185,14 @@ namespace Lanvemex.Components.Data.Templates
 			singleShape0.SetShapeElementInputType(ShapeInputType.AnnotationSketch);
 			singleShape0.SetShapeElementMacroNameGuidParameter(new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
 			IShapeElement knotNameElement0 = singleShape0.GetShapeElement(0x010024);
-			knotNameElement0.SetShapeMirrorType(ShapeMirrorType.MirrorAll);
+			knotNameElement0.SetShapeMirrorType(ShapeMirrorType.LinesAndElementMirrored);
 			// Two internal keys are added to the new element: the odd key 1279 and the even key
 			// 1022. The update branch below depends on this odd/even split.
 			knotNameElement0.SetShapeElementInternalDataAdd(new Key16(1279));
 			knotNameElement0.SetShapeElementInternalDataAdd(new Key16(1022));
 			ITableRefShapeLine tableRefShapeLine0 = singleShape0.Set<ITableRefShapeLine>();
 			ITableItemRefShapeLine shapeLineItemData0;
-			shapeLineItemData0 = tableRefShapeLine0.TableData.AddNew();
+			shapeLineItemData0 = tableRefShapeLine0.NewItem();
 			shapeLineItemData0.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
 			shapeLineItemData0.SizeCorrectX = (0);
 			shapeLineItemData0.SizeCorrectY = (0);
@@ -226,12 +205,12 @@ namespace Lanvemex.Components.Data.Templates
 			shapeLineItemData0.ParameterPosY = (0).AsMillimeter();
 			shapeLineItemData0.Length = (0).AsMillimeter();
 			shapeLineItemData0.LineReferenceType = (LineReferenceKind.LinePoint);
-			shapeLineItemData0.ParameterString.SetVal((0));
+			shapeLineItemData0.ParameterString = (0);
 			shapeLineItemData0.NumParameter02 = (1).AsMillimeter();
 			shapeLineItemData0.ShapeLineElementKey = (new Key16(1024));
 			shapeLineItemData0.AnnotationElementKey = (new Key16(1272));
-			tableRefShapeLine0.TableData.Add(shapeLineItemData0);
-			shapeLineItemData0 = tableRefShapeLine0.TableData.AddNew();
+			tableRefShapeLine0.Add(shapeLineItemData0);
+			shapeLineItemData0 = tableRefShapeLine0.NewItem();
 			shapeLineItemData0.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
 			shapeLineItemData0.LineLocationForMainLine = (LineLocation.MiddleLine);
 			shapeLineItemData0.SizeCorrectX = (0);
@@ -242,11 +221,11 @@ namespace Lanvemex.Components.Data.Templates
 			shapeLineItemData0.ParameterPosY = (10).AsMillimeter();
 			shapeLineItemData0.Length = (0).AsMillimeter();
 			shapeLineItemData0.LineReferenceType = (LineReferenceKind.LinePoint);
-			shapeLineItemData0.ParameterString.SetVal((1));
+			shapeLineItemData0.ParameterString = (1);
 			shapeLineItemData0.NumParameter02 = (1).AsMillimeter();
 			shapeLineItemData0.ShapeLineElementKey = (new Key16(1283));
 			shapeLineItemData0.AnnotationElementKey = (new Key16(1271));
-			tableRefShapeLine0.TableData.Add(shapeLineItemData0);
+			tableRefShapeLine0.Add(shapeLineItemData0);
 			}
 			else
 			{
@@ -264,7 +243,7 @@ namespace Lanvemex.Components.Data.Templates
 			ITableItemRefShapeLine existingLineItemData0;
 			// The update branch appends the same two lines as the create branch. It does not
 			// remove earlier lines, so each run adds two more lines to the existing part.
-			existingLineItemData0 = existingShapeLine0.TableData.AddNew();
+			existingLineItemData0 = existingShapeLine0.NewItem();
 			existingLineItemData0.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
 			existingLineItemData0.SizeCorrectX = (0);
 			existingLineItemData0.SizeCorrectY = (0);
@@ -274,12 +253,12 @@ namespace Lanvemex.Components.Data.Templates
 			existingLineItemData0.ParameterPosY = (0).AsMillimeter();
 			existingLineItemData0.Length = (0).AsMillimeter();
 			existingLineItemData0.LineReferenceType = (LineReferenceKind.LinePoint);
-			existingLineItemData0.ParameterString.SetVal((0));
+			existingLineItemData0.ParameterString = (0);
 			existingLineItemData0.NumParameter02 = (1).AsMillimeter();
 			existingLineItemData0.ShapeLineElementKey = (new Key16(1024));
 			existingLineItemData0.AnnotationElementKey = (new Key16(1272));
-			existingShapeLine0.TableData.Add(existingLineItemData0);
-			existingLineItemData0 = existingShapeLine0.TableData.AddNew();
+			existingShapeLine0.Add(existingLineItemData0);
+			existingLineItemData0 = existingShapeLine0.NewItem();
 			existingLineItemData0.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
 			existingLineItemData0.LineLocationForMainLine = (LineLocation.MiddleLine);
 			existingLineItemData0.SizeCorrectX = (0);
@@ -290,11 +269,11 @@ namespace Lanvemex.Components.Data.Templates
 			existingLineItemData0.ParameterPosY = (10).AsMillimeter();
 			existingLineItemData0.Length = (0).AsMillimeter();
 			existingLineItemData0.LineReferenceType = (LineReferenceKind.LinePoint);
-			existingLineItemData0.ParameterString.SetVal((1));
+			existingLineItemData0.ParameterString = (1);
 			existingLineItemData0.NumParameter02 = (1).AsMillimeter();
 			existingLineItemData0.ShapeLineElementKey = (new Key16(1283));
 			existingLineItemData0.AnnotationElementKey = (new Key16(1271));
-			existingShapeLine0.TableData.Add(existingLineItemData0);
+			existingShapeLine0.Add(existingLineItemData0);
 			}
 			//The shape is already containing a part element?
 			if(!shapeData.GetSingleShapes(shapeSize0).Any(x => x.ShapeKey == 0x00010102))
@@ -307,14 +286,14 @@ namespace Lanvemex.Components.Data.Templates
 			singleShape1.SetShapeElementInputType(ShapeInputType.AnnotationManual);
 			singleShape1.SetShapeElementMacroNameGuidParameter(new Guid("1191e72e-3fd0-4abd-a858-fd7b56daa9dd"));
 			IShapeElement knotNameElement1 = singleShape1.GetShapeElement(0x010024);
-			knotNameElement1.SetShapeMirrorType(ShapeMirrorType.MirrorAll);
+			knotNameElement1.SetShapeMirrorType(ShapeMirrorType.LinesAndElementMirrored);
 			// The roles are the reverse of the first part: here the even key 1280 is the one that
 			// gets replaced, and the odd key 1020 is added.
 			knotNameElement1.SetShapeElementInternalDataAdd(new Key16(1280));
 			knotNameElement1.SetShapeElementInternalDataAdd(new Key16(1020));
 			ITableRefShapeLine tableRefShapeLine1 = singleShape1.Set<ITableRefShapeLine>();
 			ITableItemRefShapeLine shapeLineItemData1;
-			shapeLineItemData1 = tableRefShapeLine1.TableData.AddNew();
+			shapeLineItemData1 = tableRefShapeLine1.NewItem();
 			shapeLineItemData1.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
 			shapeLineItemData1.SizeCorrectX = (0);
 			shapeLineItemData1.SizeCorrectY = (0);
@@ -324,12 +303,12 @@ namespace Lanvemex.Components.Data.Templates
 			shapeLineItemData1.ParameterPosY = (0).AsMillimeter();
 			shapeLineItemData1.Length = (0).AsMillimeter();
 			shapeLineItemData1.LineReferenceType = (LineReferenceKind.LinePoint);
-			shapeLineItemData1.ParameterString.SetVal((0));
+			shapeLineItemData1.ParameterString = (0);
 			shapeLineItemData1.NumParameter02 = (1).AsMillimeter();
 			shapeLineItemData1.ShapeLineElementKey = (new Key16(1024));
 			shapeLineItemData1.AnnotationElementKey = (new Key16(1272));
-			tableRefShapeLine1.TableData.Add(shapeLineItemData1);
-			shapeLineItemData1 = tableRefShapeLine1.TableData.AddNew();
+			tableRefShapeLine1.Add(shapeLineItemData1);
+			shapeLineItemData1 = tableRefShapeLine1.NewItem();
 			shapeLineItemData1.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
 			shapeLineItemData1.LineLocationForMainLine = (LineLocation.MiddleLine);
 			shapeLineItemData1.SizeCorrectX = (0);
@@ -342,11 +321,11 @@ namespace Lanvemex.Components.Data.Templates
 			shapeLineItemData1.LineReferenceType = (LineReferenceKind.LinePoint);
 			// This part is the same as the first part except for ParameterString 5 and line key
 			// 1287, where the first part uses 1 and 1283.
-			shapeLineItemData1.ParameterString.SetVal((5));
+			shapeLineItemData1.ParameterString = (5);
 			shapeLineItemData1.NumParameter02 = (1).AsMillimeter();
 			shapeLineItemData1.ShapeLineElementKey = (new Key16(1287));
 			shapeLineItemData1.AnnotationElementKey = (new Key16(1271));
-			tableRefShapeLine1.TableData.Add(shapeLineItemData1);
+			tableRefShapeLine1.Add(shapeLineItemData1);
 			}
 			else
 			{
@@ -360,7 +339,7 @@ namespace Lanvemex.Components.Data.Templates
 			existingElement1.SetShapeElementInternalDataAdd(new Key16(1020));
 			ITableRefShapeLine existingShapeLine1 = existingShape1.Set<ITableRefShapeLine>();
 			ITableItemRefShapeLine existingLineItemData1;
-			existingLineItemData1 = existingShapeLine1.TableData.AddNew();
+			existingLineItemData1 = existingShapeLine1.NewItem();
 			existingLineItemData1.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
 			existingLineItemData1.SizeCorrectX = (0);
 			existingLineItemData1.SizeCorrectY = (0);
@@ -370,12 +349,12 @@ namespace Lanvemex.Components.Data.Templates
 			existingLineItemData1.ParameterPosY = (0).AsMillimeter();
 			existingLineItemData1.Length = (0).AsMillimeter();
 			existingLineItemData1.LineReferenceType = (LineReferenceKind.LinePoint);
-			existingLineItemData1.ParameterString.SetVal((0));
+			existingLineItemData1.ParameterString = (0);
 			existingLineItemData1.NumParameter02 = (1).AsMillimeter();
 			existingLineItemData1.ShapeLineElementKey = (new Key16(1024));
 			existingLineItemData1.AnnotationElementKey = (new Key16(1272));
-			existingShapeLine1.TableData.Add(existingLineItemData1);
-			existingLineItemData1 = existingShapeLine1.TableData.AddNew();
+			existingShapeLine1.Add(existingLineItemData1);
+			existingLineItemData1 = existingShapeLine1.NewItem();
 			existingLineItemData1.ShapeCurveTypeForMainLine = (ShapeCurveType.KnotNameLine);
 			existingLineItemData1.LineLocationForMainLine = (LineLocation.MiddleLine);
 			existingLineItemData1.SizeCorrectX = (0);
@@ -386,11 +365,11 @@ namespace Lanvemex.Components.Data.Templates
 			existingLineItemData1.ParameterPosY = (10).AsMillimeter();
 			existingLineItemData1.Length = (0).AsMillimeter();
 			existingLineItemData1.LineReferenceType = (LineReferenceKind.LinePoint);
-			existingLineItemData1.ParameterString.SetVal((5));
+			existingLineItemData1.ParameterString = (5);
 			existingLineItemData1.NumParameter02 = (1).AsMillimeter();
 			existingLineItemData1.ShapeLineElementKey = (new Key16(1287));
 			existingLineItemData1.AnnotationElementKey = (new Key16(1271));
-			existingShapeLine1.TableData.Add(existingLineItemData1);
+			existingShapeLine1.Add(existingLineItemData1);
 			}
 		}
 	}

@@ -111,5 +111,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		[NotNull]
 		SingleShapeMark CreateShapeMark(ShapeSide side);
+
+		/// <summary>
+		/// Gets or sets whether the size is one of the size list's official sizes.
+		/// </summary>
+		bool IsOfficialSize { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -274,5 +274,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The count of repeats of the shape.
 		/// </summary>
 		ushort RepeatsCount { get; set; }
+
+		/// <summary>
+		/// The part key the shape was added under by a template (setter 99 finds its parts by it).
+		/// </summary>
+		int ShapeKey { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

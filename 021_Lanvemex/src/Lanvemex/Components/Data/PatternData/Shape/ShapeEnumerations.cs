@@ -557,7 +557,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		TighteningCurve = 26,
 		// The curve at the begin and at the end of a connection line (the grading template's names; added at the end).
 		Begin = 30,
-		End = 31
+		End = 31,
+		// The line that carries a knot name annotation (the table template 99's).
+		KnotNameLine = 40
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -620,6 +622,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		KnittingPlaneBottom,
 		// The line on the negative side of its axis (the grading template's; added at the end).
 		Negative = 20,
+		// The line on the middle of the element (the table template 99's).
+		MiddleLine = 30,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -673,6 +677,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Float = 21,
 		// Input in both directions (the grading template's).
 		InputBoth = 22,
+		// An annotation part drawn as a sketch or entered by hand (the table template 99's).
+		AnnotationSketch = 30,
+		AnnotationManual = 31,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>

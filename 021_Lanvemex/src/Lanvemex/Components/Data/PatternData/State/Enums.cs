@@ -715,7 +715,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Orientation = 3,
 
         // A point that takes its value from the grading table's value B (the grading template's).
-        GradingTableValueB = 20
+        GradingTableValueB = 20,
+
+        // A point that takes the grading of the point it refers to, and one at a horizontal
+        // distance from it (the table template 99's).
+        UsedGra = 30,
+        DistanceHor = 31
     }
     #endregion
 

@@ -253,6 +253,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			}
 		}
 
+		/// <summary>
+		/// The id of the grading point the dependency refers to (kept as set).
+		/// </summary>
+		public Guid ReferencedPointId { get; set; }
+
 		public GradingPointDependencyOrientation Orientation
 		{
 			get => _orientation;

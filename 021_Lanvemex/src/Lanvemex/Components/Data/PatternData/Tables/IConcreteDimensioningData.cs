@@ -110,6 +110,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double DepthDecimal { get; set; }
 
         int ScaleKey95349 { get; set; }
+        /// <summary>
+        /// The text ids of the dimensioning's label and editor text, its line type and text size, as
+        /// the table template 99 sets them.
+        /// </summary>
+        int DimensioningText { get; set; }
+
+        int EditorText { get; set; }
+
+        int LineType { get; set; }
+
+        int TextSize { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

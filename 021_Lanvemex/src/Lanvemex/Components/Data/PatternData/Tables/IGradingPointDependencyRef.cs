@@ -28,6 +28,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16? KindAxisGradingPoint2 { get; set; }
 
         Key16? KindPositionGradingPoint { get; set; }
+        /// <summary>
+        /// Gets or sets the id of the grading point the dependency refers to (a point's
+        /// <see cref="ITableItemRefGradingPoint.PointId"/>).
+        /// </summary>
+        Guid ReferencedPointId { get; set; }
+
         event EventHandler<EventArgs<GradingPointDependencyRefProperties>> Changed;
     }
 }

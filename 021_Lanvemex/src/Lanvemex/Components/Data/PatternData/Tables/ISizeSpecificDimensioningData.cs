@@ -23,6 +23,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int Size { get; set; }
 
         bool IsActive { get; set; }
+        /// <summary>
+        /// The number of the dimensioning's information text and its rotation in degrees, as the
+        /// table template 99 sets them.
+        /// </summary>
+        int NumberDimensioningInformation { get; set; }
+
+        double RotationInDegree { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

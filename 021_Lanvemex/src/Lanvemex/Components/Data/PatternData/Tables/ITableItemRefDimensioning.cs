@@ -208,6 +208,24 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         IConcreteDimensioningData CreateConcreteDimensioningData();
 
         #endregion
+        /// <summary>
+        /// Whether the item is commented out, what it measures, the ids of the grading points it
+        /// runs from and to (the points' <see cref="ITableItemRefGradingPoint.PointId"/>), how its
+        /// text is shown and the key of its extension line interval, as the table template 99
+        /// sets them.
+        /// </summary>
+        bool IsCommented { get; set; }
+
+        DimensionMeasurementKind MeasurementKind { get; set; }
+
+        Guid FirstGradingPointRef { get; set; }
+
+        Guid SecondGradingPointRef { get; set; }
+
+        DimensionTextKind TextDimensionInternal { get; set; }
+
+        Key16 Outstrichinterval { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData>> ConcreteDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData>> SizeSpecificDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<TableItemRefDimensioningProperties>> TableItemChanged;

@@ -63,6 +63,14 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	#endregion
 
+	/// <summary>
+	/// The id of the point (the id its dimensionings and dependencies refer to) and whether the
+	/// item is commented out, as the table template 99 sets them.
+	/// </summary>
+	Guid PointId { get; set; }
+
+	bool IsCommented { get; set; }
+
 	#pragma warning restore 1591
 	event EventHandler<EventArgs<GradingPointDependenciesChangeType, IGradingPointDependencyRef>> ItemsCollectionChanged;
 	event EventHandler<EventArgs<TableItemRefGradingPointProperties>> TableItemChanged;

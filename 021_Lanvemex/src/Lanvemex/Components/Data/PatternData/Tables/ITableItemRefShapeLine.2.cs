@@ -407,5 +407,35 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The key of the stitch length item of the line's second courses.
         /// </summary>
         Key16 SecondStitchLengthKey { get; set; }
+
+        /// <summary>
+        /// The values an annotation line of a table template (setter 99) is given: its size
+        /// corrections, its rotation, position, length and second parameter (millimetres and
+        /// degrees), what it refers to, its text id and the keys of its shape line and annotation
+        /// elements; each keeps what is set.
+        /// </summary>
+        double SizeCorrectX { get; set; }
+
+        double SizeCorrectY { get; set; }
+
+        double SizeCorrectLength { get; set; }
+
+        double ParameterRotationInDegreeN90 { get; set; }
+
+        double ParameterPosX { get; set; }
+
+        double ParameterPosY { get; set; }
+
+        double Length { get; set; }
+
+        double NumParameter02 { get; set; }
+
+        LineReferenceKind LineReferenceType { get; set; }
+
+        int ParameterString { get; set; }
+
+        Key16 ShapeLineElementKey { get; set; }
+
+        Key16 AnnotationElementKey { get; set; }
     } // ITableItemRefShapeLine
 } // ns

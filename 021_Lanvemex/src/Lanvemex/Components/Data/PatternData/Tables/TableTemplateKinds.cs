@@ -1,0 +1,29 @@
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    /// <summary>
+    /// What a dimensioning measures, as the table template 99 sets it: <see cref="RelativeDistance"/>,
+    /// the distance between its two grading points.
+    /// </summary>
+    public enum DimensionMeasurementKind
+    {
+        RelativeDistance = 0,
+    }
+
+    /// <summary>
+    /// How a dimensioning's text is shown, as the table template 99 sets it: <see cref="TextOnly"/>,
+    /// its text without the value.
+    /// </summary>
+    public enum DimensionTextKind
+    {
+        TextOnly = 0,
+    }
+
+    /// <summary>
+    /// What an annotation line refers to, as the table template 99 sets it: <see cref="LinePoint"/>,
+    /// a point of its shape line.
+    /// </summary>
+    public enum LineReferenceKind
+    {
+        LinePoint = 0,
+    }
+}
