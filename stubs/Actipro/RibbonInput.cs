@@ -35,6 +35,9 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 		/// <summary>The command's description, shown under its label.</summary>
 		public string Description { get; set; }
 
+		/// <summary>The menu path the command is listed under.</summary>
+		public string MenuPath { get; set; }
+
 		/// <summary>The header of the command's screen tip.</summary>
 		public object ScreenTipHeader { get; set; }
 

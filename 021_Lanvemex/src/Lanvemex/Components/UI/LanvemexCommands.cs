@@ -3,6 +3,8 @@ using ActiproSoftware.Windows.Controls.Ribbon.Input;
 
 namespace Lanvemex.Components.UI
 {
+    using Resources = Lanvemex.Components.UI.Properties.Resources;
+
     public partial class LanvemexCommands
     {
         /// <summary>
@@ -38,12 +40,12 @@ namespace Lanvemex.Components.UI
                 // ribbon and can be told apart only by name or by instance.
                 translationReferences[1] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Pattern", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Pattern", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -64,12 +66,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(2, out value)) return value;
                 translationReferences[2] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Ke", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Ke", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -88,12 +90,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(3, out value)) return value;
                 translationReferences[3] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Shape", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Shape", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -112,12 +114,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(4, out value)) return value;
                 translationReferences[4] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Pattern PP", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Pattern PP", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -133,12 +135,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(5, out value)) return value;
                 translationReferences[5] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Ke PP", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Ke PP", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -154,12 +156,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(6, out value)) return value;
                 translationReferences[6] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Shape PP", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Shape PP", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -180,12 +182,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(7, out value)) return value;
                 translationReferences[7] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Pattern 8.8", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Pattern 8.8", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -201,12 +203,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(8, out value)) return value;
                 translationReferences[8] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Ke 8.8", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Ke 8.8", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -222,12 +224,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(9, out value)) return value;
                 translationReferences[9] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Shape 8.8", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Shape 8.8", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -246,12 +248,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(10, out value)) return value;
                 translationReferences[10] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Pattern 8.8 PP", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Pattern 8.8 PP", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -267,12 +269,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(11, out value)) return value;
                 translationReferences[11] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Ke 8.8 PP", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Ke 8.8 PP", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -288,12 +290,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(12, out value)) return value;
                 translationReferences[12] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Shape 8.8 PP", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Shape 8.8 PP", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -313,12 +315,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(13, out value)) return value;
                 translationReferences[13] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Pattern 24.8", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Pattern 24.8", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -334,12 +336,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(14, out value)) return value;
                 translationReferences[14] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Ke 24.8", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Ke 24.8", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -355,12 +357,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(15, out value)) return value;
                 translationReferences[15] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Shape 24.8", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Shape 24.8", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -379,12 +381,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(16, out value)) return value;
                 translationReferences[16] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Pattern 24.8 PP", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Pattern 24.8 PP", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -400,12 +402,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(17, out value)) return value;
                 translationReferences[17] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Ke 24.8 PP", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Ke 24.8 PP", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -421,12 +423,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(18, out value)) return value;
                 translationReferences[18] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Shape 24.8 PP", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Shape 24.8 PP", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -446,12 +448,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(19, out value)) return value;
                 translationReferences[19] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Pattern 28.8", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Pattern 28.8", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -467,12 +469,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(20, out value)) return value;
                 translationReferences[20] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Ke 28.8", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Ke 28.8", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -488,12 +490,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(21, out value)) return value;
                 translationReferences[21] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Shape 28.8", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Shape 28.8", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -512,12 +514,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(22, out value)) return value;
                 translationReferences[22] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Pattern 28.8 PP", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Pattern 28.8 PP", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -533,12 +535,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(23, out value)) return value;
                 translationReferences[23] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Ke 28.8 PP", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Ke 28.8 PP", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -554,12 +556,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(24, out value)) return value;
                 translationReferences[24] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Shape 28.8 PP", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Shape 28.8 PP", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -580,12 +582,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(25, out value)) return value;
                 translationReferences[25] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Pattern 32.8", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Pattern 32.8", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -601,12 +603,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(26, out value)) return value;
                 translationReferences[26] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Ke 32.8", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Ke 32.8", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };
@@ -625,12 +627,12 @@ namespace Lanvemex.Components.UI
                 if (translationReferences.TryGetValue(27, out value)) return value;
                 translationReferences[27] = new CommandTranslationReference()
                 {
-                    RibbonCommand = new RibbonCommand("Test Method Shape 32.8", typeof(LanvemexCommands))
+                    Command = new RibbonCommand("Test Method Shape 32.8", typeof(LanvemexCommands))
                     {
-                        LabelTitle = Resources.Design,
-                        LabelDescription = Resources.CreatesADesignTooltip,
-                        SmallImageSource = Resources.icon_16_add,
-                        LargeImageSource = Resources.icon_32_add,
+                        Label = Resources.Design,
+                        Description = Resources.CreatesADesignTooltip,
+                        ImageSourceSmall = Resources.icon_16_add,
+                        ImageSourceLarge = Resources.icon_32_add,
                         MenuPath = Resources.Design
                     }
                 };

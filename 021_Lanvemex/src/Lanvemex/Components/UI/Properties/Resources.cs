@@ -24,5 +24,15 @@ namespace Lanvemex.Components.UI.Properties
         public const string EditBarCircle = "EditBarCircle";
 
         public const string EditBarLine = "EditBarLine";
+
+        // The label, tooltip and icons of the test method commands (LanvemexCommands.cs): the texts
+        // through the translation under their keys, the icons the image library's under theirs.
+        public const string Design = "Design";
+
+        public static string CreatesADesignTooltip => Lanvemex.Translation.TranslationManager.Translation[nameof(CreatesADesignTooltip)].ToString();
+
+        public static System.Windows.Media.ImageSource icon_16_add => WPFHelper.LoadImage(nameof(icon_16_add));
+
+        public static System.Windows.Media.ImageSource icon_32_add => WPFHelper.LoadImage(nameof(icon_32_add));
     }
 }
