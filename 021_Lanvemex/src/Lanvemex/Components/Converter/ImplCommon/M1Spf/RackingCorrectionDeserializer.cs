@@ -40,7 +40,7 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
       Debug.Assert(pattern != null, "Pattern is null");
       // Reference table looked up once and matched against each collected item by design region
       // key.
-      var rackingCorrectionTableRef = pattern.TableOfRef<ITableRefRackingCorrection>(TableKind.RefRackingCorrection);
+      var rackingCorrectionTableRef = pattern.TableRackingCorrection;
 
       // Fill data of table in file M1SPF(ファイルM1SPFのテーブルのデータを埋める)
       foreach (var item in _itemList)
@@ -53,8 +53,8 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
         }
 
         // Entries whose shift key is invalid or unknown get no per-region values.
-        if (targetItem.RackingCorrectionShiftKey == ITableItemRefRackingCorrection.InvalidShift ||
-            targetItem.RackingCorrectionShiftKey == ITableItemRefRackingCorrection.Unknown)
+        if (targetItem.RackingCorrectionShiftKey == SpfTableKeys.InvalidShift ||
+            targetItem.RackingCorrectionShiftKey == SpfTableKeys.Unknown)
         {
           continue;
         }
@@ -63,20 +63,20 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
         foreach (var region in designRegions)
         {
           // Reuse the existing node for this region so its value is shared, not recreated.
-          var nodeItem = targetItem.FirstOrDefault(i => i.DesignRegionDataKey.Key == region.Key.Key);
+          var nodeItem = targetItem.Nodes.FirstOrDefault(i => i.RegionKey.Key == region.Key.Key);
           if (nodeItem != null)
           {
-            item.Add(nodeItem.Value);
+            item.AddNode(nodeItem);
 
             continue;
           }
 
           // A missing region gets a new node, and its value goes into both the item and the table
           // entry, so the next pass finds it.
-          nodeItem = targetItem.CreateItem(region.Key);
-          item.Add(nodeItem.Value);
+          nodeItem = targetItem.CreateNode(region.Key);
+          item.AddNode(nodeItem);
 
-          targetItem.Add(nodeItem);
+          targetItem.AddNode(nodeItem);
         } // var region
       } // var item
 

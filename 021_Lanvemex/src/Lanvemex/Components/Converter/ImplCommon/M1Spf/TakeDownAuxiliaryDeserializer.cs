@@ -40,7 +40,7 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
     public override bool Serialize(IPatternData pattern, IDesignRegionData[] designRegions)
     {
       Debug.Assert(pattern != null, "Pattern is null");
-      var takeDownAssistTableRef = pattern.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.RefTakeDownAuxiliary);
+      var takeDownAssistTableRef = pattern.TableTakeDownAuxiliary;
 
       // Fill data of table in file M1SPF(ファイルM1SPFのテーブルのデータを埋める)
       foreach (var item in _itemList)
@@ -54,8 +54,8 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
 
         // The shift check reads RackingCorrectionShiftKey against this table's InvalidShift and
         // Unknown constants.
-        if (targetItem.RackingCorrectionShiftKey == ITableItemRefTakeDownAuxiliary.InvalidShift ||
-            targetItem.RackingCorrectionShiftKey == ITableItemRefTakeDownAuxiliary.Unknown)
+        if (targetItem.RackingCorrectionShiftKey == SpfTableKeys.InvalidShift ||
+            targetItem.RackingCorrectionShiftKey == SpfTableKeys.Unknown)
         {
           continue;
         }
@@ -64,20 +64,20 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
         foreach (var region in designRegions)
         {
           // Reuse the existing node for this region so no second node is made for it.
-          var nodeItem = targetItem.FirstOrDefault(i => i.DesignRegionDataKey.Key == region.Key.Key);
+          var nodeItem = targetItem.Nodes.FirstOrDefault(i => i.RegionKey.Key == region.Key.Key);
           if (nodeItem != null)
           {
-            item.Add(nodeItem.Value);
+            item.AddNode(nodeItem);
 
             continue;
           }
 
           // A missing region gets a new node, and its value goes into both the item and the table
           // entry, so each region ends with one node.
-          nodeItem = targetItem.CreateItem(region.Key);
-          item.Add(nodeItem.Value);
+          nodeItem = targetItem.CreateNode(region.Key);
+          item.AddNode(nodeItem);
 
-          targetItem.Add(nodeItem);
+          targetItem.AddNode(nodeItem);
         } // var region
       } // var item
 

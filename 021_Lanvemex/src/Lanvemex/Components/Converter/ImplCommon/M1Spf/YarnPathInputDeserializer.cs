@@ -48,7 +48,7 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
     /// <returns>Processing results. 処理結果.</returns>
     public override bool Serialize(IPatternData pattern, IDesignRegionData[] designRegions)
     {
-      var yarnPathInputTableRef = pattern.TableOfRef<ITableRefYpi>(TableKind.RefYarnPathInput);
+      var yarnPathInputTableRef = pattern.TableYpi;
 
       // Fill table data in file M1SPF(ファイルM1SPFのテーブルのデータを埋める)
       foreach (var item in _itemList)
@@ -61,8 +61,8 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
         }
 
         // Entries with an invalid or unknown shift key get no per-region nodes.
-        if (targetItem.NodeYarnPathInputShiftKey == ITableItemRefYpi.InvalidShift ||
-            targetItem.NodeYarnPathInputShiftKey == ITableItemRefYpi.Unknown)
+        if (targetItem.NodeYarnPathInputShiftKey == SpfTableKeys.InvalidShift ||
+            targetItem.NodeYarnPathInputShiftKey == SpfTableKeys.Unknown)
         {
           continue;
         }
@@ -70,20 +70,20 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
         foreach (var region in designRegions)
         {
           // Shift of design region for to compare with design region data referenced by "Yarn path input table"(ウヤ入力点テーブルが参照しているデザインリージョンデータとを比較するデザインリージョンのシフト)
-          var nodeItem = targetItem.FirstOrDefault(i => i.DesignRegionDataKey.Key == region.Key.Key);
+          var nodeItem = targetItem.Nodes.FirstOrDefault(i => i.RegionKey.Key == region.Key.Key);
           if (nodeItem != null)
           {
-            item.Add(nodeItem.Value);
+            item.AddNode(nodeItem);
 
             continue;
           }
 
           // A missing region gets a new node, added to the table after its value is copied into
           // the item.
-          nodeItem = targetItem.CreateItem(region.Key);
-          item.Add(nodeItem.Value);
+          nodeItem = targetItem.CreateNode(region.Key);
+          item.AddNode(nodeItem);
 
-          targetItem.Add(nodeItem);
+          targetItem.AddNode(nodeItem);
         } // var region
       } // var item
 

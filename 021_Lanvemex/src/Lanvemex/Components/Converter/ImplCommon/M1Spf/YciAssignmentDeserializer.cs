@@ -39,7 +39,7 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
     /// <returns>Processing results. 処理結果.</returns>
     public override bool Serialize(IPatternData pattern, IDesignRegionData[] designRegions)
     {
-      var yarnCarrierInitialDataSettingTable = pattern.TableOf<ITableYci>(TableKind.YarnCarrierInitialDataSetting);
+      var yarnCarrierInitialDataSettingTable = pattern.Tables.TableOf<ITableYci>(TableKind.Yci);
       var wasAdded = false;
 
       #region _YarnCarrierInitialData
@@ -49,7 +49,7 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
       {
         var targetItem = yarnCarrierInitialDataSettingTable.FirstOrDefault(i => i.YarnCarrierKey.Key == item.YarnCarrierKey.Key);
 
-        if (targetItem != null && targetItem.IsEnabled)
+        if (targetItem != null && targetItem.IsUsed)
         {
           // A fresh row is created from the table's own key, not the imported one, then filled
           // with the imported values.
@@ -67,12 +67,12 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
 
           // Waste and plain carriers keep the yarn key from CreateItem; only other carriers take
           // the imported one.
-          if (!(targetItem.YarnCarrierKey == ITableItemYci.WasteYarnCarrierKey || targetItem.YarnCarrierKey == ITableItemYci.PlainYarnCarrierKey))
+          if (!(targetItem.YarnCarrierKey == SpfTableKeys.WasteYarnCarrierKey || targetItem.YarnCarrierKey == SpfTableKeys.PlainYarnCarrierKey))
           {
             newItem.YarnKey = item.YarnKey;
           }
 
-          yarnCarrierInitialDataSettingTable.Insert(newItem);
+          yarnCarrierInitialDataSettingTable.Set(newItem);
           wasAdded = true;
         }
 
@@ -81,7 +81,7 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
         if (wasAdded)
         {
           // Update Index
-          yarnCarrierInitialDataSettingTable.UpdateIndexes();
+          yarnCarrierInitialDataSettingTable.Sort();
         }
       } // var item
 

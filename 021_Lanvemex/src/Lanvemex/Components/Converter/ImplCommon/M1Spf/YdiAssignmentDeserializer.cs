@@ -37,21 +37,21 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
     /// <returns>Processing results. 処理結果.</returns>
     public override bool Serialize(IPatternData pattern, IDesignRegionData[] designRegions)
     {
-      var dynamicDataSettingTable = pattern.TableOf<ITableYdi>(TableKind.YarnCarrierFeedingDataSetting);
+      var dynamicDataSettingTable = pattern.Tables.TableOf<ITableYdi>(TableKind.Ydi);
       var wasAdded = false;
 
       #region _YarnCarrierDynamicData（static catalog）
 
-      // Items are matched through Mas.YarnCarrierKey; ones without an enabled entry are skipped.
+      // Items are matched through YarnCarrierKey; ones without an enabled entry are skipped.
       foreach (var item in _itemList)
       {
-        var targetItem = dynamicDataSettingTable.FirstOrDefault(i => i.Mas.YarnCarrierKey.Key == item.YarnCarrierKey.Key);
+        var targetItem = dynamicDataSettingTable.FirstOrDefault(i => i.YarnCarrierKey.Key == item.YarnCarrierKey.Key);
 
-        if (targetItem != null && targetItem.IsEnabled)
+        if (targetItem != null && targetItem.IsUsed)
         {
           // The new row uses the table entry's key, and the imported package values are copied
           // onto it.
-          var newItem = dynamicDataSettingTable.CreateItem(targetItem.Mas.YarnCarrierKey);
+          var newItem = dynamicDataSettingTable.CreateItem(targetItem.YarnCarrierKey);
 
           newItem.CamLadingStitchPacage = item.CamLadingStitchPacage;
           newItem.CarStitchPackageOne = item.CarStitchPackageOne;
@@ -61,12 +61,12 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
 
           // These keys come from ITableItemYc, not ITableItemYci; waste and plain carriers keep
           // the yarn key from CreateItem.
-          if (!(targetItem.Mas.YarnCarrierKey == ITableItemYc.WasteYarnCarrierKey || targetItem.Mas.YarnCarrierKey == ITableItemYc.PlainYarnCarrierKey))
+          if (!(targetItem.YarnCarrierKey == SpfTableKeys.WasteYarnCarrierKey || targetItem.YarnCarrierKey == SpfTableKeys.PlainYarnCarrierKey))
           {
             newItem.YarnKey = item.YarnKey;
           }
 
-          dynamicDataSettingTable.Insert(newItem);
+          dynamicDataSettingTable.Set(newItem);
           wasAdded = true;
         }
 
@@ -74,7 +74,7 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
         if (wasAdded)
         {
           // Update Index
-          dynamicDataSettingTable.UpdateIndexes();
+          dynamicDataSettingTable.Sort();
         }
       } // var item
 

@@ -31,6 +31,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ITableItemRefNodeYpi MainNode { get; }
 
         /// <summary>
+        /// The design region the item was read for: an M1 .spf import gives its values to the table's item of the same region.
+        /// </summary>
+        Key16 DesignRegionDataKey { get; }
+
+        /// <summary>
+        /// The item's shift key; an item whose key is <c>SpfTableKeys.InvalidShift</c> or <c>Unknown</c> gets no per-region values from an import.
+        /// </summary>
+        Key16 NodeYarnPathInputShiftKey { get; }
+
+        /// <summary>
         /// The region must not be null for this getter or any below it.
         /// </summary>
         string GetDescription([NotNull]IDesignRegionData region);

@@ -3,6 +3,14 @@ using Vision.Tables;
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary> Строка таблицы YCI </summary>
+    public partial interface ITableYci
+    {
+        /// <summary>
+        /// A new row for the yarn carrier, under a free key of the table.
+        /// </summary>
+        ITableItemYciRw CreateItem(Key16 yarnCarrierKey);
+    }
+
     public partial interface ITableItemYci : ITableItemBase { }
 
     /// <summary> Строка таблицы YCI для записи </summary>
@@ -32,6 +40,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public override ITableItemYciRw CreateItem()
         {
             return new YXD();
+        }
+
+        public ITableItemYciRw CreateItem(Key16 yarnCarrierKey)
+        {
+            var key = Key16.Empty;
+            GenerateKey(ref key);
+            return new YXD { Name = string.Empty, ItemColor = DataColor.Empty, Key = key, YarnCarrierKey = yarnCarrierKey };
         }
     }
 }

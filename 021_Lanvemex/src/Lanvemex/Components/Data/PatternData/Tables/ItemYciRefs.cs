@@ -6,7 +6,7 @@ using System;
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary> Таблица YCI </summary>
-    public interface ITableYci : ITable<ITableItemYci, ITableItemYciRw> { }
+    public partial interface ITableYci : ITable<ITableItemYci, ITableItemYciRw> { }
 
     /// <summary>
     /// Read-only index item describing a yc or a yd, as IsYC says; edit through GetWriteable.
@@ -46,6 +46,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Returns the editable form of this item.
         /// </summary>
         ITableItemYciRw GetWriteable();
+
+        /// <summary>
+        /// The yarn carrier the row sets up (an M1 .spf import matches its rows by it).
+        /// </summary>
+        Key16 YarnCarrierKey { get; }
     }
 
     /// <summary>
@@ -84,5 +89,31 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Read-only; the index is not changed through this interface.
         /// </summary>
         UInt16 YCI { get; }
+
+        /// <summary>
+        /// The initial data of a yarn carrier that an M1 .spf import reads: the carrier, its yarn and
+        /// its reservoir and feeding values, each kept as set.
+        /// </summary>
+        Key16 YarnCarrierKey { get; set; }
+
+        Key16 YarnKey { get; set; }
+
+        UInt16? SpecialColorSequenceSize { get; set; }
+
+        UInt16? YarnReservoirSize { get; set; }
+
+        UInt16? YarnReservoirCapacity { get; set; }
+
+        UInt16? MaximumYarnReservoirRings { get; set; }
+
+        UInt16? MaximumYarnReservoirDiameter { get; set; }
+
+        UInt16? MaximumYarnReservoirDiameterAtMinimumLength { get; set; }
+
+        UInt16? DefaultBoost { get; set; }
+
+        UInt16? DefaultSpernrate { get; set; }
+
+        UInt16? SpernInterval { get; set; }
     }
 } // ns

@@ -6,7 +6,13 @@ using System;
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary> Таблица YDI </summary>
-    public interface ITableYdi : ITable<ITableItemYdi, ITableItemYdiRw> { }
+    public interface ITableYdi : ITable<ITableItemYdi, ITableItemYdiRw>
+    {
+        /// <summary>
+        /// A new row for the yarn carrier, under a free key of the table.
+        /// </summary>
+        ITableItemYdiRw CreateItem(Key16 yarnCarrierKey);
+    }
 
     /// <summary>
     /// Read-only yd index item; edit through GetWriteable.
@@ -43,6 +49,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Returns the editable form of this item.
         /// </summary>
         ITableItemYdiRw GetWriteable();
+
+        /// <summary>
+        /// The yarn carrier the row feeds (an M1 .spf import matches its rows by it).
+        /// </summary>
+        Key16 YarnCarrierKey { get; }
     }
 
     /// <summary>
@@ -67,5 +78,23 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         UInt16? PositionLeft { get; set; }
         UInt16? PositionRight { get; set; }
+
+        /// <summary>
+        /// The feeding data of a yarn carrier that an M1 .spf import reads: the carrier, its yarn and
+        /// its package values, each kept as set.
+        /// </summary>
+        Key16 YarnCarrierKey { get; set; }
+
+        Key16 YarnKey { get; set; }
+
+        UInt16? CamLadingStitchPacage { get; set; }
+
+        UInt16? CarStitchPackageOne { get; set; }
+
+        UInt16? CarStitchPackageTwo { get; set; }
+
+        UInt16? FeedYarnPackage { get; set; }
+
+        UInt16? WarmWaterTemperaturePackage { get; set; }
     }
 } // ns

@@ -204,6 +204,29 @@ namespace Lanvemex.Components.Data.PatternData.Tables
       return VRU.J(this);
     }
 
+    // The initial data of an M1 .spf import, kept as set.
+    public Key16 YarnCarrierKey { get; set; }
+
+    public Key16 YarnKey { get; set; }
+
+    public ushort? SpecialColorSequenceSize { get; set; }
+
+    public ushort? YarnReservoirSize { get; set; }
+
+    public ushort? YarnReservoirCapacity { get; set; }
+
+    public ushort? MaximumYarnReservoirRings { get; set; }
+
+    public ushort? MaximumYarnReservoirDiameter { get; set; }
+
+    public ushort? MaximumYarnReservoirDiameterAtMinimumLength { get; set; }
+
+    public ushort? DefaultBoost { get; set; }
+
+    public ushort? DefaultSpernrate { get; set; }
+
+    public ushort? SpernInterval { get; set; }
+
     public override void CopyTo(ITableItemBaseRw item)
     {
       // Only another YXD is accepted. For any other type the method throws before base.CopyTo
@@ -221,6 +244,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         OQU.J(yxd, BQU.J(this));
         GQU.J(yxd, UQU.J(this));
         MQU.J(yxd, KQU.J(this));
+        yxd.YarnCarrierKey = YarnCarrierKey;
+        yxd.YarnKey = YarnKey;
+        yxd.SpecialColorSequenceSize = SpecialColorSequenceSize;
+        yxd.YarnReservoirSize = YarnReservoirSize;
+        yxd.YarnReservoirCapacity = YarnReservoirCapacity;
+        yxd.MaximumYarnReservoirRings = MaximumYarnReservoirRings;
+        yxd.MaximumYarnReservoirDiameter = MaximumYarnReservoirDiameter;
+        yxd.MaximumYarnReservoirDiameterAtMinimumLength = MaximumYarnReservoirDiameterAtMinimumLength;
+        yxd.DefaultBoost = DefaultBoost;
+        yxd.DefaultSpernrate = DefaultSpernrate;
+        yxd.SpernInterval = SpernInterval;
         return;
       }
 
