@@ -60,5 +60,6 @@ namespace A
 		PrintItem,
 		PrintItemImage,
 		CustomerLayout,
+		AddNewConfigurationPropertyType,
 	}
 }

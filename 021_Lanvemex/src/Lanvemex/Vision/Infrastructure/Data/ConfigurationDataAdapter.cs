@@ -17,7 +17,7 @@ namespace Lanvemex.Vision.Infrastructure.Data
     /// Holds the configuration settings of a region. Values that are not set are inherited from the parent configuration.
     /// </summary>
     [System.Diagnostics.DebuggerDisplay("Configuration of Region: {Region.Name}")]
-    internal sealed class ConfigurationDataAdapter : IConfigurationData, IDataContract, ITransactionClient
+    internal sealed class ConfigurationDataAdapter : IConfigurationData, IDataContract, ITransactionClient, IConfigurationCommonInfo
     {
         /// <summary>
         /// The member names are written and read as XML attribute names, so renaming one changes
@@ -60,73 +60,73 @@ namespace Lanvemex.Vision.Infrastructure.Data
                 // Enum.TryParse leaves result at default when the stored string is null (unset up
                 // the whole chain) or is not a valid member name, and the getter ignores the
                 // return value.
-                Enum.TryParse(this.GetValue<string>(ConfigurationProperties.YarnLengthControlWorkingMode), out result);
+                Enum.TryParse(this.GetValue<string>(ConfigurationProperties.YlcWm), out result);
                 return result;
             }
             set
             {
-                SetValue(ConfigurationProperties.YarnLengthControlWorkingMode, value.ToString());
+                SetValue(ConfigurationProperties.YlcWm, value.ToString());
             }
         }
 
         public string YarnLengthControlWorkingModeDescription
         {
-            get { return this.GetValue<string>(ConfigurationProperties.YarnLengthControlWorkingModeDescription); }
-            set { SetValue(ConfigurationProperties.YarnLengthControlWorkingModeDescription, value); }
+            get { return this.GetValue<string>(ConfigurationProperties.YlcWmD); }
+            set { SetValue(ConfigurationProperties.YlcWmD, value); }
         }
 
         public short YarnLengthControlCorrectionAllWheels
         {
-            get { return this.GetValue<short>(ConfigurationProperties.YarnLengthControlCorrectionAllWheels); }
-            set { SetValue(ConfigurationProperties.YarnLengthControlCorrectionAllWheels, value); }
+            get { return this.GetValue<short>(ConfigurationProperties.YlcCw); }
+            set { SetValue(ConfigurationProperties.YlcCw, value); }
         }
 
         public string YarnLengthControlCorrectionAllWheelsDescription
         {
-            get { return this.GetValue<string>(ConfigurationProperties.YarnLengthControlCorrectionAllWheelsDescription); }
-            set { SetValue(ConfigurationProperties.YarnLengthControlCorrectionAllWheelsDescription, value); }
+            get { return this.GetValue<string>(ConfigurationProperties.YlcCwD); }
+            set { SetValue(ConfigurationProperties.YlcCwD, value); }
         }
 
         public ushort YarnLengthControlMaxDeviationPerRow
         {
-            get { return this.GetValue<ushort>(ConfigurationProperties.YarnLengthControlMaxDeviationPerRow); }
-            set { SetValue(ConfigurationProperties.YarnLengthControlMaxDeviationPerRow, value); }
+            get { return this.GetValue<ushort>(ConfigurationProperties.YlcMdr); }
+            set { SetValue(ConfigurationProperties.YlcMdr, value); }
         }
 
         public string YarnLengthControlMaxDeviationPerRowDescription
         {
-            get { return this.GetValue<string>(ConfigurationProperties.YarnLengthControlMaxDeviationPerRowDescription); }
-            set { SetValue(ConfigurationProperties.YarnLengthControlMaxDeviationPerRowDescription, value); }
+            get { return this.GetValue<string>(ConfigurationProperties.YlcMdrD); }
+            set { SetValue(ConfigurationProperties.YlcMdrD, value); }
         }
 
         public short YarnLengthControlCorrectionOriginal
         {
-            get { return this.GetValue<short>(ConfigurationProperties.YarnLengthControlCorrectionOriginal); }
-            set { SetValue(ConfigurationProperties.YarnLengthControlCorrectionOriginal, value); }
+            get { return this.GetValue<short>(ConfigurationProperties.YlcCo); }
+            set { SetValue(ConfigurationProperties.YlcCo, value); }
         }
 
         public string YarnLengthControlCorrectionOriginalDescription
         {
-            get { return this.GetValue<string>(ConfigurationProperties.YarnLengthControlCorrectionOriginalDescription); }
-            set { SetValue(ConfigurationProperties.YarnLengthControlCorrectionOriginalDescription, value); }
+            get { return this.GetValue<string>(ConfigurationProperties.YlcCoD); }
+            set { SetValue(ConfigurationProperties.YlcCoD, value); }
         }
 
         public short YarnLengthControlMinDistanceOriginal
         {
-            get { return this.GetValue<short>(ConfigurationProperties.YarnLengthControlMinDistanceOriginal); }
-            set { SetValue(ConfigurationProperties.YarnLengthControlMinDistanceOriginal, value); }
+            get { return this.GetValue<short>(ConfigurationProperties.YlcMdo); }
+            set { SetValue(ConfigurationProperties.YlcMdo, value); }
         }
 
         public short YarnLengthControlMinDistanceOriginalChangedNeedles
         {
-            get { return this.GetValue<short>(ConfigurationProperties.YarnLengthControlMinDistanceOriginalChangedNeedles); }
-            set { SetValue(ConfigurationProperties.YarnLengthControlMinDistanceOriginalChangedNeedles, value); }
+            get { return this.GetValue<short>(ConfigurationProperties.YlcMdoN); }
+            set { SetValue(ConfigurationProperties.YlcMdoN, value); }
         }
 
         public string YarnLengthControlMinDistanceOriginalDescription
         {
-            get { return this.GetValue<string>(ConfigurationProperties.YarnLengthControlMinDistanceOriginalDescription); }
-            set { SetValue(ConfigurationProperties.YarnLengthControlMinDistanceOriginalDescription, value); }
+            get { return this.GetValue<string>(ConfigurationProperties.YlcMdoD); }
+            set { SetValue(ConfigurationProperties.YlcMdoD, value); }
         }
 
         public byte FloatBindingDistance
@@ -140,32 +140,73 @@ namespace Lanvemex.Vision.Infrastructure.Data
 
         public bool CanPickUpOneNeedle
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.CanPickUpOneNeedle); }
-            set { SetValue(ConfigurationProperties.CanPickUpOneNeedle, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.AllowOneNeedlePickUp); }
+            set { SetValue(ConfigurationProperties.AllowOneNeedlePickUp, value); }
         }
 
         public UnionKeyOrId JacquardIntarsiaStartKe
         {
-            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.JacstartKEN); }
-            set { SetValue(ConfigurationProperties.JacstartKEN, value); }
+            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.JacquardIntarsiaStartKe); }
+            set { SetValue(ConfigurationProperties.JacquardIntarsiaStartKe, value); }
         }
 
         public UnionKeyOrId JacquardIntarsiaEndKe
         {
-            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.JacendKEN); }
-            set { SetValue(ConfigurationProperties.JacendKEN, value); }
+            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.JacquardIntarsiaEndKe); }
+            set { SetValue(ConfigurationProperties.JacquardIntarsiaEndKe, value); }
         }
 
         public UnionKeyOrId JacquardBlockStartKe
         {
-            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.JstartKEN); }
-            set { SetValue(ConfigurationProperties.JstartKEN, value); }
+            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.JacquardBlockStartKe); }
+            set { SetValue(ConfigurationProperties.JacquardBlockStartKe, value); }
         }
 
         public UnionKeyOrId JacquardBlockEndKe
         {
-            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.JendKEN); }
-            set { SetValue(ConfigurationProperties.JendKEN, value); }
+            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.JacquardBlockEndKe); }
+            set { SetValue(ConfigurationProperties.JacquardBlockEndKe, value); }
+        }
+
+        // The settings of the configuration interface that this class held in no piece: stored
+        // and inherited as its other values are.
+
+        public bool IsYgnfConfiguration
+        {
+            get { return this.GetValue<bool>(ConfigurationProperties.IsYgnfConfiguration); }
+        }
+
+        public IConfigurationCommonInfo CommonInfo
+        {
+            get { return this; }
+        }
+
+        bool IConfigurationCommonInfo.ShawlRight
+        {
+            get { return this.GetValue<bool>(ConfigurationProperties.ShawlRight); }
+        }
+
+        public byte AdjustSingleToDouble
+        {
+            get { return this.GetValue<byte>(ConfigurationProperties.AdjustSingleToDouble); }
+            set { SetValue(ConfigurationProperties.AdjustSingleToDouble, value); }
+        }
+
+        public bool UseClampConfiguration
+        {
+            get { return this.GetValue<bool>(ConfigurationProperties.UseClampConfiguration); }
+            set { SetValue(ConfigurationProperties.UseClampConfiguration, value); }
+        }
+
+        public ushort StitchWidth
+        {
+            get { return this.GetValue<ushort>(ConfigurationProperties.StitchWidth); }
+            set { SetValue(ConfigurationProperties.StitchWidth, value); }
+        }
+
+        public void RaisePropertyChanged(ConfigurationProperties property)
+        {
+            this.OnChanged(property);
         }
 
         /// <summary>
@@ -179,17 +220,17 @@ namespace Lanvemex.Vision.Infrastructure.Data
             // ConfigurationDataAdapter are handled; any other item is ignored silently.
             if (element as ITaskItemDataObject is ITaskItemDataObject currentChange)
             {
-                if (currentChange.Modification == TransactionModification.Changed)
+                if (currentChange.Type == TransactionModification.Changed)
                 {
-                    if (currentChange.Data as ConfigurationDataAdapter is ConfigurationDataAdapter configuration)
+                    if (currentChange.Reference as ConfigurationDataAdapter is ConfigurationDataAdapter configuration)
                     {
-                        var propertyChanged = (ConfigurationProperties)currentChange.OldData[AuxIdentifierForProperties];
-                        var oldValue = currentChange.OldData[AuxIdentifierForOldValue];
-                        var newValue = currentChange.OldData[AuxIdentifierForNewValue];
-                        var change = (ConfigurationDataChangedMessage.ChangeKind)currentChange.OldData[AuxIdentifierForChange];
+                        var propertyChanged = (ConfigurationProperties)currentChange.Parameters[AuxIdentifierForProperties];
+                        var oldValue = currentChange.Parameters[AuxIdentifierForOldValue];
+                        var newValue = currentChange.Parameters[AuxIdentifierForNewValue];
+                        var change = (ConfigurationDataChangedMessage.ChangeKind)currentChange.Parameters[AuxIdentifierForChange];
                         if (configuration != null)
                         {
-                            if (change == ConfigurationDataChangedMessage.ChangeKind.Added)
+                            if (change == ConfigurationDataChangedMessage.ChangeKind.ValueSetFirstTime)
                             {
                                 configuration.SetValue(propertyChanged, newValue);
                             }
@@ -211,17 +252,17 @@ namespace Lanvemex.Vision.Infrastructure.Data
         {
             if (element as ITaskItemDataObject is ITaskItemDataObject currentChange)
             {
-                if (currentChange.Modification == TransactionModification.Changed)
+                if (currentChange.Type == TransactionModification.Changed)
                 {
-                    if (currentChange.Data as ConfigurationDataAdapter is ConfigurationDataAdapter configuration)
+                    if (currentChange.Reference as ConfigurationDataAdapter is ConfigurationDataAdapter configuration)
                     {
-                        var propertyChanged = (ConfigurationProperties)currentChange.OldData[AuxIdentifierForProperties];
-                        var oldValue = currentChange.OldData[AuxIdentifierForOldValue];
-                        var newValue = currentChange.OldData[AuxIdentifierForNewValue];
-                        var change = (ConfigurationDataChangedMessage.ChangeKind)currentChange.OldData[AuxIdentifierForChange];
+                        var propertyChanged = (ConfigurationProperties)currentChange.Parameters[AuxIdentifierForProperties];
+                        var oldValue = currentChange.Parameters[AuxIdentifierForOldValue];
+                        var newValue = currentChange.Parameters[AuxIdentifierForNewValue];
+                        var change = (ConfigurationDataChangedMessage.ChangeKind)currentChange.Parameters[AuxIdentifierForChange];
                         if (configuration != null)
                         {
-                            if (change == ConfigurationDataChangedMessage.ChangeKind.Changed)
+                            if (change == ConfigurationDataChangedMessage.ChangeKind.ValueChanged)
                             {
                                 configuration.SetValue(propertyChanged, oldValue);
                             }
@@ -233,7 +274,7 @@ namespace Lanvemex.Vision.Infrastructure.Data
                                 // Design.IsModified and raises no Changed event; only the message
                                 // is published.
                                 bool isRemoved = configuration.m_propertes.Remove(propertyChanged);
-                                if (ApplicationUtil.CanPublishMessages)
+                                if (EventAggregator.HasHandlers)
                                 {
                                     EventAggregator.Publish(new ConfigurationDataChangedMessage(this, change, propertyChanged));
                                 }
@@ -258,14 +299,14 @@ namespace Lanvemex.Vision.Infrastructure.Data
 
         public bool CanReducedCombHooks
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.AKG1); }
-            set { SetValue(ConfigurationProperties.AKG1, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.ReducedCombHooks); }
+            set { SetValue(ConfigurationProperties.ReducedCombHooks, value); }
         }
 
         public bool IsClampingDisableAfterKnitIn
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.AKG2); }
-            set { SetValue(ConfigurationProperties.AKG2, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.ClampingDisableAfterKnitIn); }
+            set { SetValue(ConfigurationProperties.ClampingDisableAfterKnitIn, value); }
         }
 
         public CombThreadType UsedCombThreadType
@@ -273,47 +314,47 @@ namespace Lanvemex.Vision.Infrastructure.Data
             get
             {
                 CombThreadType result;
-                Enum.TryParse(this.GetValue<string>(ConfigurationProperties.CBSET), out result);
+                Enum.TryParse(this.GetValue<string>(ConfigurationProperties.UsedCombThreadType), out result);
                 return result;
             }
-            set { SetValue(ConfigurationProperties.CBSET, value.ToString()); }
+            set { SetValue(ConfigurationProperties.UsedCombThreadType, value.ToString()); }
         }
 
 
         public UnionKeyOrId CombThreadOnePartKe
         {
-            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.CB1KEN); }
-            set { SetValue(ConfigurationProperties.CB1KEN, value); }
+            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.CombThreadOnePartKe); }
+            set { SetValue(ConfigurationProperties.CombThreadOnePartKe, value); }
         }
 
         public UnionKeyOrId CombThreadTwoPartsKe
         {
-            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.CB2KEN); }
-            set { SetValue(ConfigurationProperties.CB2KEN, value); }
+            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.CombThreadTwoPartsKe); }
+            set { SetValue(ConfigurationProperties.CombThreadTwoPartsKe, value); }
         }
 
         public bool IsKnitInBeforeStart
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.EVIN); }
-            set { SetValue(ConfigurationProperties.EVIN, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.KnitInBeforeStart); }
+            set { SetValue(ConfigurationProperties.KnitInBeforeStart, value); }
         }
 
         public UnionKeyOrId KnitInOnePartKe
         {
-            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.EV1KEN); }
-            set { SetValue(ConfigurationProperties.EV1KEN, value); }
+            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.KnitInOnePartKe); }
+            set { SetValue(ConfigurationProperties.KnitInOnePartKe, value); }
         }
 
         public UnionKeyOrId KnitInTwoPartsKe
         {
-            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.EV2KEN); }
-            set { SetValue(ConfigurationProperties.EV2KEN, value); }
+            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.KnitInTwoPartsKe); }
+            set { SetValue(ConfigurationProperties.KnitInTwoPartsKe, value); }
         }
 
         public UnionKeyOrId KnitInBetweenPartsKe
         {
-            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.EKEN); }
-            set { SetValue(ConfigurationProperties.EKEN, value); }
+            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.KnitInBetweenPartsKe); }
+            set { SetValue(ConfigurationProperties.KnitInBetweenPartsKe, value); }
         }
 
         public bool UseComb
@@ -363,20 +404,20 @@ namespace Lanvemex.Vision.Infrastructure.Data
 
         public bool UseCombFromSintralPrint
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.UseCombFromSintralPrint); }
-            set { SetValue(ConfigurationProperties.UseCombFromSintralPrint, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.CombBySintralPrint); }
+            set { SetValue(ConfigurationProperties.CombBySintralPrint, value); }
         }
 
         public bool CanKnitInOverwidth
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.CanKnitInOverwidth); }
-            set { SetValue(ConfigurationProperties.CanKnitInOverwidth, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.KnitInOverwidth); }
+            set { SetValue(ConfigurationProperties.KnitInOverwidth, value); }
         }
 
         public bool DoKnitInUpToCenter
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.DoKnitInUpToCenter); }
-            set { SetValue(ConfigurationProperties.DoKnitInUpToCenter, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.KnitInUpToCenter); }
+            set { SetValue(ConfigurationProperties.KnitInUpToCenter, value); }
         }
 
         public uint KnitInNeedles
@@ -396,28 +437,28 @@ namespace Lanvemex.Vision.Infrastructure.Data
             get
             {
                 SeparatePatternAreasInstruction result;
-                Enum.TryParse(this.GetValue<string>(ConfigurationProperties.SepGFEK), out result);
+                Enum.TryParse(this.GetValue<string>(ConfigurationProperties.SeparatePatternAreasInstruction), out result);
                 return result;
             }
-            set { SetValue(ConfigurationProperties.SepGFEK, value.ToString()); }
+            set { SetValue(ConfigurationProperties.SeparatePatternAreasInstruction, value.ToString()); }
         }
 
         public bool IsSwitchOffFabriceSensorOnW0
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.IsSwitchOffFabriceSensorOnW0); }
-            set { SetValue(ConfigurationProperties.IsSwitchOffFabriceSensorOnW0, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.SwitchOfFabriceSensorOnW0); }
+            set { SetValue(ConfigurationProperties.SwitchOfFabriceSensorOnW0, value); }
         }
 
         public bool CanHaveDifferentStichLengthOnRow
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.CanHaveDifferentStichLengthOnRow); }
-            set { SetValue(ConfigurationProperties.CanHaveDifferentStichLengthOnRow, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.DifferentStichLengthOnRows); }
+            set { SetValue(ConfigurationProperties.DifferentStichLengthOnRows, value); }
         }
 
         public bool CanHaveDifferentStichLengthShapeEdge
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.CanHaveDifferentStichLengthShapeEdge); }
-            set { SetValue(ConfigurationProperties.CanHaveDifferentStichLengthShapeEdge, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.DifferentStichLengthShapeEdge); }
+            set { SetValue(ConfigurationProperties.DifferentStichLengthShapeEdge, value); }
         }
 
         public TakeDownInEmptyRows TakeDownInEmptyRows
@@ -425,12 +466,12 @@ namespace Lanvemex.Vision.Infrastructure.Data
             get
             {
                 TakeDownInEmptyRows result;
-                Enum.TryParse(this.GetValue<string>(ConfigurationProperties.TDEV), out result);
+                Enum.TryParse(this.GetValue<string>(ConfigurationProperties.TakeDownInEmptyRows), out result);
                 return result;
             }
             set
             {
-                SetValue(ConfigurationProperties.TDEV, value.ToString());
+                SetValue(ConfigurationProperties.TakeDownInEmptyRows, value.ToString());
             }
         }
 
@@ -439,18 +480,18 @@ namespace Lanvemex.Vision.Infrastructure.Data
             get
             {
                 IControlDataEnums.YcCombine result;
-                Enum.TryParse(this.GetValue<string>(ConfigurationProperties.YC_EV), out result);
+                Enum.TryParse(this.GetValue<string>(ConfigurationProperties.YcCombineInstruction), out result);
                 return result;
             }
             set
             {
-                SetValue(ConfigurationProperties.YC_EV, value.ToString());
+                SetValue(ConfigurationProperties.YcCombineInstruction, value.ToString());
             }
         }
         public ushort AdditionalDistanceForYcCorrection
         {
-            get { return this.GetValue<ushort>(ConfigurationProperties.YCAP); }
-            set { SetValue(ConfigurationProperties.YCAP, value); }
+            get { return this.GetValue<ushort>(ConfigurationProperties.AdditionalDistanceForYcCorrection); }
+            set { SetValue(ConfigurationProperties.AdditionalDistanceForYcCorrection, value); }
         }
 
         public KnittingInRackingCollect KnittingInRackingCollect
@@ -466,14 +507,14 @@ namespace Lanvemex.Vision.Infrastructure.Data
 
         public bool CanShiftNeedleActionWhileKnitInRacking
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.CanShiftNeedleActionWhileKnitInRacking); }
-            set { SetValue(ConfigurationProperties.CanShiftNeedleActionWhileKnitInRacking, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.KnittingInRackingShiftNeedleAction); }
+            set { SetValue(ConfigurationProperties.KnittingInRackingShiftNeedleAction, value); }
         }
 
         public bool UseKnittingInRacking
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.UseKnittingInRacking); }
-            set { this.SetValue(ConfigurationProperties.UseKnittingInRacking, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.KnittingInRacking); }
+            set { this.SetValue(ConfigurationProperties.KnittingInRacking, value); }
         }
 
         public ushort ValueNpjP
@@ -490,31 +531,31 @@ namespace Lanvemex.Vision.Infrastructure.Data
 
         public UnionKeyOrId MultiGaugeCoarseToFineKe
         {
-            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.CWKEN); }
-            set { SetValue(ConfigurationProperties.CWKEN, value); }
+            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.MultiGaugeCoarseToFineKe); }
+            set { SetValue(ConfigurationProperties.MultiGaugeCoarseToFineKe, value); }
         }
         public UnionKeyOrId MultiGaugeFineToCoarseKe
         {
-            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.FCKEN); }
-            set { SetValue(ConfigurationProperties.FCKEN, value); }
+            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.MultiGaugeFineToCoarseKe); }
+            set { SetValue(ConfigurationProperties.MultiGaugeFineToCoarseKe, value); }
         }
 
         public bool UseAdjustingProgram
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.UseAdjustingProgram); }
-            set { SetValue(ConfigurationProperties.UseAdjustingProgram, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.AdjustingFabric); }
+            set { SetValue(ConfigurationProperties.AdjustingFabric, value); }
         }
 
         public UnionKeyOrId AdjustingProgramKe
         {
-            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.AdjustingProgramKe); }
-            set { SetValue(ConfigurationProperties.AdjustingProgramKe, value); }
+            get { return this.GetValue<UnionKeyOrId>(ConfigurationProperties.AdjustingFabricKe); }
+            set { SetValue(ConfigurationProperties.AdjustingFabricKe, value); }
         }
 
         public bool DoKnitInWithKnot
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.DoKnitInWithKnot); }
-            set { SetValue(ConfigurationProperties.DoKnitInWithKnot, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.KnotForKnitIn); }
+            set { SetValue(ConfigurationProperties.KnotForKnitIn, value); }
         }
 
         public UnionKeyOrId IntarsiaKnitInBindingKe
@@ -531,8 +572,8 @@ namespace Lanvemex.Vision.Infrastructure.Data
 
         public bool DoKnitOutWithKnot
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.DoKnitOutWithKnot); }
-            set { SetValue(ConfigurationProperties.DoKnitOutWithKnot, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.KnotForKnitOut); }
+            set { SetValue(ConfigurationProperties.KnotForKnitOut, value); }
         }
 
         public UnionKeyOrId IntarsiaKnitOutBindingKe
@@ -593,8 +634,8 @@ namespace Lanvemex.Vision.Infrastructure.Data
 
         public bool UseProtectionRow
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.UseProtectionRow); }
-            set { SetValue(ConfigurationProperties.UseProtectionRow, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.ProtectionRowsUsed); }
+            set { SetValue(ConfigurationProperties.ProtectionRowsUsed, value); }
         }
 
         public UnionKeyOrId ProtectionRowWithCombKe
@@ -635,8 +676,8 @@ namespace Lanvemex.Vision.Infrastructure.Data
 
         public bool DoSizeCorrection
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.DoSizeCorrection); }
-            set { SetValue(ConfigurationProperties.DoSizeCorrection, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.SizeCorrection); }
+            set { SetValue(ConfigurationProperties.SizeCorrection, value); }
         }
 
         public ushort SizeCorrectionSwitchLeft
@@ -689,8 +730,8 @@ namespace Lanvemex.Vision.Infrastructure.Data
 
         public bool DoEqualizeRackingOnStroke
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.DoEqualizeRackingOnStroke); }
-            set { SetValue(ConfigurationProperties.DoEqualizeRackingOnStroke, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.EqualizeRackingOnStroke); }
+            set { SetValue(ConfigurationProperties.EqualizeRackingOnStroke, value); }
         }
 
         public bool UseMiddleRacking
@@ -701,26 +742,26 @@ namespace Lanvemex.Vision.Infrastructure.Data
 
         public bool DoEqualizeRackingOnStrokeInSingleBedKnitting
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.DoEqualizeRackingOnStrokeInSingleBedKnitting); }
-            set { SetValue(ConfigurationProperties.DoEqualizeRackingOnStrokeInSingleBedKnitting, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.EqualizeRackingOnStrokeInSingleBedKnitting); }
+            set { SetValue(ConfigurationProperties.EqualizeRackingOnStrokeInSingleBedKnitting, value); }
         }
 
         public bool DoOptimizeStrokeOnTechRun
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.DoOptimizeStrokeOnTechRun); }
-            set { SetValue(ConfigurationProperties.DoOptimizeStrokeOnTechRun, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.OptimizeStrokeOnTechRun); }
+            set { SetValue(ConfigurationProperties.OptimizeStrokeOnTechRun, value); }
         }
 
         public bool DoOptimizeStrokeOnSecondTechRun
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.DoOptimizeStrokeOnSecondTechRun); }
-            set { SetValue(ConfigurationProperties.DoOptimizeStrokeOnSecondTechRun, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.OptimizeStrokeOnSecondTechRun); }
+            set { SetValue(ConfigurationProperties.OptimizeStrokeOnSecondTechRun, value); }
         }
 
         public bool DoOptimizeYd
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.DoOptimizeYd); }
-            set { SetValue(ConfigurationProperties.DoOptimizeYd, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.YdOptimized); }
+            set { SetValue(ConfigurationProperties.YdOptimized, value); }
         }
 
         public ushort YdDistanceFirstYc
@@ -773,7 +814,7 @@ namespace Lanvemex.Vision.Infrastructure.Data
             {
                 // The version comes from the target schema, not from the data, so one object can
                 // be written in different layouts.
-                int t0 = schema.GetValueFromEnum(PatternDataSchemaVersionEnumNodes.AddNewConfigurationPropertyType);
+                int t0 = schema.GetVersion(A.UOV.AddNewConfigurationPropertyType);
                 if (t0 != 0)
                 {
                     // Written before the children so that Load can pick the layout from this
@@ -846,7 +887,7 @@ namespace Lanvemex.Vision.Infrastructure.Data
             Key16[] resultArray16Key;
 
             int? t0;
-            t0 = node.Attribute(ConfigurationAttribute.t0).GetNumericValue();
+            t0 = node.ReadVersion(ConfigurationAttribute.t0);
             if (!t0.HasValue)
             {
                 return true;
@@ -1011,7 +1052,7 @@ namespace Lanvemex.Vision.Infrastructure.Data
                                                         // including its nested node. The result of its Load
                                                         // is not checked, so the property is stored even if
                                                         // that load failed.
-                                                        var combAndClampData = this.Region.CreateCombAndClampData();
+                                                        var combAndClampData = DependencyInjectionFactory.GetInstance<ICombAndClampData>();
                                                         bool ignoreValue = combAndClampData.Load(item);
                                                         this.m_propertes.Add(typeUsed, combAndClampData);
                                                         // When the owning region is an IPatternData, having
@@ -1260,38 +1301,38 @@ namespace Lanvemex.Vision.Infrastructure.Data
         {
             // Added means the key was not local before, even if a parent supplied a value. Undo
             // uses this to decide between restoring an old value and removing the key.
-            ConfigurationDataChangedMessage.ChangeKind changeKind = ConfigurationDataChangedMessage.ChangeKind.Changed;
+            ConfigurationDataChangedMessage.ChangeKind changeKind = ConfigurationDataChangedMessage.ChangeKind.ValueChanged;
             if (!this.m_propertes.ContainsKey(input))
             {
-                changeKind = ConfigurationDataChangedMessage.ChangeKind.Added;
+                changeKind = ConfigurationDataChangedMessage.ChangeKind.ValueSetFirstTime;
             }
             // The change is recorded before the dictionary is written, because the old value has
             // to be read while it is still there.
-            var transaction = ApplicationUtil.Instance.CurrentTransactionTask;
+            var transaction = TransactionManager.Instance.Current;
             if (transaction != null)
             {
                 // When BeginChangeData refuses, the value is still applied, just without an undo
                 // entry.
-                if (transaction.BeginChangeData())
+                if (transaction.IsOpened)
                 {
-                    ITaskItemDataObject newChangeData = transaction.Create(this);
-                    newChangeData.Modification = TransactionModification.Changed;
-                    newChangeData.Data = this;
-                    newChangeData.OldData.Add(input);
-                    if (changeKind == ConfigurationDataChangedMessage.ChangeKind.Changed)
+                    ITaskItemDataObject newChangeData = transaction.CreateDataObjectElement(this);
+                    newChangeData.Type = TransactionModification.Changed;
+                    newChangeData.Reference = this;
+                    newChangeData.Parameters.Add(input);
+                    if (changeKind == ConfigurationDataChangedMessage.ChangeKind.ValueChanged)
                     {
-                        newChangeData.OldData.Add(this.m_propertes[input]);
-                        newChangeData.OldData.Add(output);
+                        newChangeData.Parameters.Add(this.m_propertes[input]);
+                        newChangeData.Parameters.Add(output);
                     }
                     else
                     {
                         // A placeholder keeps the new value at index 2 and the change kind at
                         // index 3.
-                        newChangeData.OldData.Add(null);
-                        newChangeData.OldData.Add(output);
+                        newChangeData.Parameters.Add(null);
+                        newChangeData.Parameters.Add(output);
                     }
-                    newChangeData.OldData.Add(changeKind);
-                    transaction.EndChangeData(newChangeData);
+                    newChangeData.Parameters.Add(changeKind);
+                    transaction.Add(newChangeData);
                 }
             }
 
@@ -1301,13 +1342,13 @@ namespace Lanvemex.Vision.Infrastructure.Data
             {
                 // Assumes a region that is set also has a Design; otherwise this throws after the
                 // value has already been stored.
-                this.Region.Design.IsModified = true;
+                this.Region.SetModified();
             }
 
             // The local Changed event fires first, then the application-wide message, and only
             // when publishing is currently allowed.
             this.OnChanged(input);
-            if (ApplicationUtil.CanPublishMessages)
+            if (EventAggregator.HasHandlers)
             {
                 ConfigurationDataChangedMessage sender = new ConfigurationDataChangedMessage(this, changeKind, input);
                 Lanvemex.Components.Infrastructure.EventAggregator.Publish(sender);
@@ -1327,24 +1368,24 @@ namespace Lanvemex.Vision.Infrastructure.Data
                 if (this.m_propertes.ContainsKey(input))
                 {
                     ConfigurationDataChangedMessage.ChangeKind changeKind = ConfigurationDataChangedMessage.ChangeKind.Removed;
-                    var transaction = ApplicationUtil.Instance.CurrentTransactionTask;
+                    var transaction = TransactionManager.Instance.Current;
                     if (transaction != null)
                     {
-                        if (transaction.BeginChangeData())
+                        if (transaction.IsOpened)
                         {
-                            ITaskItemDataObject newChangeData = transaction.Create(this);
-                            newChangeData.Modification = TransactionModification.Changed;
-                            newChangeData.Data = this;
-                            newChangeData.OldData.Add(input);
+                            ITaskItemDataObject newChangeData = transaction.CreateDataObjectElement(this);
+                            newChangeData.Type = TransactionModification.Changed;
+                            newChangeData.Reference = this;
+                            newChangeData.Parameters.Add(input);
                             // changeKind is always Removed here, so the old value and the null
                             // placeholder are always added.
                             if (changeKind == ConfigurationDataChangedMessage.ChangeKind.Removed)
                             {
-                                newChangeData.OldData.Add(this.m_propertes[input]);
-                                newChangeData.OldData.Add(null);
+                                newChangeData.Parameters.Add(this.m_propertes[input]);
+                                newChangeData.Parameters.Add(null);
                             }
-                            newChangeData.OldData.Add(changeKind);
-                            transaction.EndChangeData(newChangeData);
+                            newChangeData.Parameters.Add(changeKind);
+                            transaction.Add(newChangeData);
                         }
                     }
 
@@ -1352,11 +1393,11 @@ namespace Lanvemex.Vision.Infrastructure.Data
                     bool existsDataInDataBaseFormEmpty = this.m_propertes.Remove(input);
                     if (this.Region != null)
                     {
-                        this.Region.Design.IsModified = true;
+                        this.Region.SetModified();
                     }
                     // change and notify
                     this.OnChanged(input);
-                    if (ApplicationUtil.CanPublishMessages)
+                    if (EventAggregator.HasHandlers)
                     {
                         ConfigurationDataChangedMessage sender = new ConfigurationDataChangedMessage(this, changeKind, input);
                         Lanvemex.Components.Infrastructure.EventAggregator.Publish(sender);
@@ -1371,7 +1412,7 @@ namespace Lanvemex.Vision.Infrastructure.Data
         /// </summary>
         private void OnChanged(ConfigurationProperties input)
         {
-            this.m_changed.RaiseEvent(this, new EventArgs<ConfigurationProperties>(input));
+            this.m_changed.FireEvent(this, new EventArgs<ConfigurationProperties>(input));
         }
 
         #endregion
@@ -1380,20 +1421,20 @@ namespace Lanvemex.Vision.Infrastructure.Data
 
         public bool IsStitchLengthInMM
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.IsStitchLengthInMM); }
-            set { SetValue(ConfigurationProperties.IsStitchLengthInMM, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.StitchLengthInMM); }
+            set { SetValue(ConfigurationProperties.StitchLengthInMM, value); }
         }
 
         public bool DoS0YOnMcStart
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.DoS0YOnMcStart); }
-            set { SetValue(ConfigurationProperties.DoS0YOnMcStart, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.S0YOnMcStart); }
+            set { SetValue(ConfigurationProperties.S0YOnMcStart, value); }
         }
 
         public bool DoS0YBeforeMcStop
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.DoS0YBeforeMcStop); }
-            set { SetValue(ConfigurationProperties.DoS0YBeforeMcStop, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.S0YBeforeMcStop); }
+            set { SetValue(ConfigurationProperties.S0YBeforeMcStop, value); }
         }
 
         public string MessageTextMcStop
@@ -1410,20 +1451,20 @@ namespace Lanvemex.Vision.Infrastructure.Data
 
         public bool DoWriteSetupToSintral
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.DoWriteSetupToSintral); }
-            set { SetValue(ConfigurationProperties.DoWriteSetupToSintral, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.WriteSetupToSintral); }
+            set { SetValue(ConfigurationProperties.WriteSetupToSintral, value); }
         }
 
         public bool DoGroupTransferRows
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.DoGroupTransferRows); }
-            set { SetValue(ConfigurationProperties.DoGroupTransferRows, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.GroupTransferRows); }
+            set { SetValue(ConfigurationProperties.GroupTransferRows, value); }
         }
 
         public bool DoMinimizeSintralByFunction
         {
-            get { return this.GetValue<bool>(ConfigurationProperties.DoMinimizeSintralByFunction); }
-            set { SetValue(ConfigurationProperties.DoMinimizeSintralByFunction, value); }
+            get { return this.GetValue<bool>(ConfigurationProperties.MinimizeSintralByFunction); }
+            set { SetValue(ConfigurationProperties.MinimizeSintralByFunction, value); }
         }
 
         public CycleSwitchInSintral CycleSwitchInSintralSetup1

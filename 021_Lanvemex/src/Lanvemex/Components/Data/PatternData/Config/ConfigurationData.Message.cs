@@ -28,7 +28,13 @@ namespace Lanvemex.Components.Data.PatternData.Config
             /// <see cref="IConfigurationProperty{T}.ValueChanged">ValueChanged event</see> 
             /// for more infromations.
             /// </summary>
-            ValueChanged = 1
+            ValueChanged = 1,
+
+            /// <summary>
+            /// The value was removed, so the parent's value applies again (the configuration adapter's
+            /// removal; added at the end).
+            /// </summary>
+            Removed = 2
         }
 
         /// <summary>

@@ -527,5 +527,15 @@ namespace Lanvemex.Components.Data.PatternData.Config {
     ///   width (added at the end).
     /// </summary>
     Gauge,
+    /// <summary>
+    ///   The settings of the configuration interface that the configuration adapter stores under no
+    ///   other key: a Ygnf configuration and its shawl setting, the single to double bed adjustment,
+    ///   the clamp configuration switch and the stitch width (added at the end).
+    /// </summary>
+    IsYgnfConfiguration,
+    ShawlRight,
+    AdjustSingleToDouble,
+    UseClampConfiguration,
+    StitchWidth,
   }
 }
