@@ -737,6 +737,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             set => _isTelrozo = value;
         }
 
+        public Guid ShapeUsageType { get; set; }
+
+        public ParDimensioning ParDimensioning { get; } = new ParDimensioning();
+
+        public ShapeDesign DesignViewModel { get; } = new ShapeDesign();
+
         /// <summary>
         /// Zugriffsmöglichkeit auf die MetaDatas
         /// </summary>
