@@ -4,7 +4,7 @@ using System.Xml.Linq;
 
 namespace A
 {
-    internal sealed partial class UYD : QYD, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefShapeLine, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefPositionInfoLineBase,
+    internal sealed partial class UYD : Lanvemex.Vision.Data.Internal.StitchTableItemRefPositionInfo, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefShapeLine, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefPositionInfoLineBase,
     Lanvemex.Components.Data.PatternData.Tables.ITableItemRefPositionInfoBase, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefBase, Lanvemex.Components.Data.PatternData.IDataContractRef,
     Lanvemex.Components.Data.PatternData.IDataContract, Lanvemex.ILanvemexCloneable<Lanvemex.Components.Data.PatternData.Tables.ITableItemRefBase>, System.IComparable
     {

@@ -19,7 +19,7 @@ using ZYD = Lanvemex.Vision.DataModel.MultiStepNarrowingRef;
 using DYD = A.MultiStepWideningRef;
 using CYD = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
 
-[ZAD] internal sealed partial class UYD : QYD, ITableItemRefShapeLine, ILanvemexCloneable<ITableItemRefBase>
+[ZAD] internal sealed partial class UYD : Lanvemex.Vision.Data.Internal.StitchTableItemRefPositionInfo, ITableItemRefShapeLine, ILanvemexCloneable<ITableItemRefBase>
 {
     private HYD cei;
 

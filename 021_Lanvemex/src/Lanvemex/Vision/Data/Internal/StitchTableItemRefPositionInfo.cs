@@ -1,3 +1,4 @@
+using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
@@ -9,7 +10,7 @@ namespace Lanvemex.Vision.Data.Internal
 {
     /// <summary>
     /// Holds the per-entry position data of a stitch line. Every public setter records undo data,
-    /// notifies the owning line and then raises OnPatternDataChanged; Process and Clone write the
+    /// notifies the owning line and then raises OnPatternDataChanged; Process and CopyBaseTo write the
     /// same six values back.
     /// </summary>
     internal abstract class StitchTableItemRefPositionInfo : TableItemRefPositionInfoBase, ITableItemRefPositionInfoLineBase
@@ -21,7 +22,7 @@ namespace Lanvemex.Vision.Data.Internal
         private ShapeLineErrorState errorState;
         private Lanvemex.Components.Data.Position<int> targetPositionInStitches;
 
-        protected StitchTableItemRefPositionInfo(StitchLine line)
+        protected StitchTableItemRefPositionInfo(A.TableRefCollectionBase line)
             : base(line)
         {
         }
@@ -33,7 +34,7 @@ namespace Lanvemex.Vision.Data.Internal
         protected abstract void OnPatternDataChanged(TableItemRefPositionInfoLineBaseProperties property);
 
         /// <summary>
-        /// Replays a recorded change. Forward takes the new value and any other process type the
+        /// Replays a recorded change. Redo takes the new value and any other process type the
         /// old one. Assignment goes through the public setters, so the replay itself raises
         /// notifications again.
         /// </summary>
@@ -43,32 +44,32 @@ namespace Lanvemex.Vision.Data.Internal
 
             // Changes whose path carries another enum type belong to the base class and are left
             // to base.Process.
-            if (dataTaskRef.DataPath.EnumValue is TableItemRefPositionInfoLineBaseProperties labelSectionProperty)
+            if (dataTaskRef.Property is TableItemRefPositionInfoLineBaseProperties labelSectionProperty)
             {
                 switch (labelSectionProperty)
                 {
                     case TableItemRefPositionInfoLineBaseProperties.IsStartGeometry:
-                        IsStartGeometry = (processType == ProcessType.Forward) ? ((IDataTaskRef<bool>)dataTaskRef).ForwardValue : ((IDataTaskRef<bool>)dataTaskRef).InverseValue;
+                        IsStartGeometry = (processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         break;
 
                     case TableItemRefPositionInfoLineBaseProperties.DeviationPositionInStitches:
-                        DeviationPositionInStitches = (processType == ProcessType.Forward) ? ((IDataTaskRef<Lanvemex.Components.Data.Position<int>>)dataTaskRef).ForwardValue : ((IDataTaskRef<Lanvemex.Components.Data.Position<int>>)dataTaskRef).InverseValue;
+                        DeviationPositionInStitches = (processType == ProcessType.Redo) ? ((IDataTaskRef<Lanvemex.Components.Data.Position<int>>)dataTaskRef).NewValue : ((IDataTaskRef<Lanvemex.Components.Data.Position<int>>)dataTaskRef).OldValue;
                         break;
 
                     case TableItemRefPositionInfoLineBaseProperties.EffectiveCurveLengthInCm:
-                        EffectiveCurveLengthInCm = (processType == ProcessType.Forward) ? ((IDataTaskRef<double>)dataTaskRef).ForwardValue : ((IDataTaskRef<double>)dataTaskRef).InverseValue;
+                        EffectiveCurveLengthInCm = (processType == ProcessType.Redo) ? ((IDataTaskRef<double>)dataTaskRef).NewValue : ((IDataTaskRef<double>)dataTaskRef).OldValue;
                         break;
 
                     case TableItemRefPositionInfoLineBaseProperties.IsMonitoringDistanceExceed:
-                        IsMonitoringDistanceExceed = (processType == ProcessType.Forward) ? ((IDataTaskRef<bool>)dataTaskRef).ForwardValue : ((IDataTaskRef<bool>)dataTaskRef).InverseValue;
+                        IsMonitoringDistanceExceed = (processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         break;
 
                     case TableItemRefPositionInfoLineBaseProperties.ErrorState:
-                        ErrorState = (processType == ProcessType.Forward) ? ((IDataTaskRef<ShapeLineErrorState>)dataTaskRef).ForwardValue : ((IDataTaskRef<ShapeLineErrorState>)dataTaskRef).InverseValue;
+                        ErrorState = (processType == ProcessType.Redo) ? ((IDataTaskRef<ShapeLineErrorState>)dataTaskRef).NewValue : ((IDataTaskRef<ShapeLineErrorState>)dataTaskRef).OldValue;
                         break;
 
                     case TableItemRefPositionInfoLineBaseProperties.TargetPositionInStitches:
-                        TargetPositionInStitches = (processType == ProcessType.Forward) ? ((IDataTaskRef<Lanvemex.Components.Data.Position<int>>)dataTaskRef).ForwardValue : ((IDataTaskRef<Lanvemex.Components.Data.Position<int>>)dataTaskRef).InverseValue;
+                        TargetPositionInStitches = (processType == ProcessType.Redo) ? ((IDataTaskRef<Lanvemex.Components.Data.Position<int>>)dataTaskRef).NewValue : ((IDataTaskRef<Lanvemex.Components.Data.Position<int>>)dataTaskRef).OldValue;
                         break;
 
                     default:
@@ -94,12 +95,12 @@ namespace Lanvemex.Vision.Data.Internal
                 {
                     // The old value is recorded before the field is overwritten, so undo can
                     // restore it.
-                    OnPropertyChanged(isStartGeometry, value, TableItemRefPositionInfoLineBaseProperties.IsStartGeometry);
+                    RecordTaskIfTransactionIsOpen(isStartGeometry, value, TableItemRefPositionInfoLineBaseProperties.IsStartGeometry);
                     isStartGeometry = value;
                     // Line may be null, and then only the pattern-data notification is raised.
                     if (Line != null)
                     {
-                        Line.OnGeometryChanged();
+                        Line.SetModified();
                     }
                     OnPatternDataChanged(TableItemRefPositionInfoLineBaseProperties.IsStartGeometry);
                 }
@@ -116,11 +117,11 @@ namespace Lanvemex.Vision.Data.Internal
             {
                 if (deviationPositionInStitches != value)
                 {
-                    OnPropertyChanged(deviationPositionInStitches, value, TableItemRefPositionInfoLineBaseProperties.DeviationPositionInStitches);
+                    RecordTaskIfTransactionIsOpen(deviationPositionInStitches, value, TableItemRefPositionInfoLineBaseProperties.DeviationPositionInStitches);
                     deviationPositionInStitches = value;
                     if (Line != null)
                     {
-                        Line.OnGeometryChanged();
+                        Line.SetModified();
                     }
                     OnPatternDataChanged(TableItemRefPositionInfoLineBaseProperties.DeviationPositionInStitches);
                 }
@@ -139,11 +140,11 @@ namespace Lanvemex.Vision.Data.Internal
                 // the comparison treats as equal raises no notifications.
                 if (!Comparison.AreEqual(ref effectiveCurveLengthInCm, value))
                 {
-                    OnPropertyChanged(effectiveCurveLengthInCm, value, TableItemRefPositionInfoLineBaseProperties.EffectiveCurveLengthInCm);
+                    RecordTaskIfTransactionIsOpen(effectiveCurveLengthInCm, value, TableItemRefPositionInfoLineBaseProperties.EffectiveCurveLengthInCm);
                     effectiveCurveLengthInCm = value;
                     if (Line != null)
                     {
-                        Line.OnGeometryChanged();
+                        Line.SetModified();
                     }
                     OnPatternDataChanged(TableItemRefPositionInfoLineBaseProperties.EffectiveCurveLengthInCm);
                 }
@@ -160,11 +161,11 @@ namespace Lanvemex.Vision.Data.Internal
             {
                 if (isMonitoringDistanceExceed != value)
                 {
-                    OnPropertyChanged(isMonitoringDistanceExceed, value, TableItemRefPositionInfoLineBaseProperties.IsMonitoringDistanceExceed);
+                    RecordTaskIfTransactionIsOpen(isMonitoringDistanceExceed, value, TableItemRefPositionInfoLineBaseProperties.IsMonitoringDistanceExceed);
                     isMonitoringDistanceExceed = value;
                     if (Line != null)
                     {
-                        Line.OnGeometryChanged();
+                        Line.SetModified();
                     }
                     OnPatternDataChanged(TableItemRefPositionInfoLineBaseProperties.IsMonitoringDistanceExceed);
                 }
@@ -181,11 +182,11 @@ namespace Lanvemex.Vision.Data.Internal
             {
                 if (errorState != value)
                 {
-                    OnPropertyChanged(errorState, value, TableItemRefPositionInfoLineBaseProperties.ErrorState);
+                    RecordTaskIfTransactionIsOpen(errorState, value, TableItemRefPositionInfoLineBaseProperties.ErrorState);
                     errorState = value;
                     if (Line != null)
                     {
-                        Line.OnGeometryChanged();
+                        Line.SetModified();
                     }
                     OnPatternDataChanged(TableItemRefPositionInfoLineBaseProperties.ErrorState);
                 }
@@ -199,11 +200,11 @@ namespace Lanvemex.Vision.Data.Internal
             {
                 if (targetPositionInStitches != value)
                 {
-                    OnPropertyChanged(targetPositionInStitches, value, TableItemRefPositionInfoLineBaseProperties.TargetPositionInStitches);
+                    RecordTaskIfTransactionIsOpen(targetPositionInStitches, value, TableItemRefPositionInfoLineBaseProperties.TargetPositionInStitches);
                     targetPositionInStitches = value;
                     if (Line != null)
                     {
-                        Line.OnGeometryChanged();
+                        Line.SetModified();
                     }
                     OnPatternDataChanged(TableItemRefPositionInfoLineBaseProperties.TargetPositionInStitches);
                 }
@@ -213,12 +214,21 @@ namespace Lanvemex.Vision.Data.Internal
         #endregion ITableItemRefPositionInfoLineBase Members
 
         /// <summary>
+        /// The rasterizer's working values of the line (not stored, not copied).
+        /// </summary>
+        public Lanvemex.Components.Data.Position<int> StartPoint { get; set; }
+
+        public Lanvemex.Components.Data.Position<int> LineEndPoint { get; set; }
+
+        public bool VertHorizLine { get; set; }
+
+        /// <summary>
         /// Copies the fields directly and skips the setters, so copying records no undo step and
         /// raises no notifications. A target of another type only gets the base values.
         /// </summary>
-        public override void Clone(DataContractRef target, bool full)
+        public override void CopyBaseTo(FJD target, bool full)
         {
-            base.Clone(target, full);
+            base.CopyBaseTo(target, full);
 
             if (target is StitchTableItemRefPositionInfo tableItemRefPositionInfo)
             {
@@ -307,7 +317,7 @@ namespace Lanvemex.Vision.Data.Internal
 
         public override bool Load(XElement node)
         {
-            int? version = node.GetAttributeValueSafeNullable(StitchTableItemRefPositionInfoProperties.v);
+            int? version = node.GetEnumAttributeValue(StitchTableItemRefPositionInfoProperties.v);
             if (version.HasValue)
             {
                 switch (version.Value)

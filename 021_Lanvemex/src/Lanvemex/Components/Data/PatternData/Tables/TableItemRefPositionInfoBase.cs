@@ -38,6 +38,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         }
 
         /// <summary>
+        /// The owning table under the name the line position info reads it by: the line whose
+        /// entries these are, told of a geometry change through its SetModified.
+        /// </summary>
+        protected global::A.TableRefCollectionBase Line
+        {
+            get { return _table; }
+        }
+
+        /// <summary>
         /// Called after one of this base's values changed; subclasses map it onto their own property
         /// enum by name.
         /// </summary>

@@ -22,7 +22,7 @@ namespace A
     /// <summary>
     /// Shape line item of a pattern table.
     /// </summary>
-    internal sealed partial class UYD : QYD, ITableItemRefShapeLine
+    internal sealed partial class UYD : Lanvemex.Vision.Data.Internal.StitchTableItemRefPositionInfo, ITableItemRefShapeLine
     {
         public ushort SteppingFactor
         {
@@ -950,7 +950,7 @@ namespace A
             this.KC((TableItemRefShapeLineProperties)CCI.J(FOJ.J(typeof(TableItemRefShapeLineProperties).TypeHandle), property.ToString()));
         }
 
-        protected override void KC(TableItemRefPositionInfoLineBaseProperties property)
+        protected override void OnPatternDataChanged(TableItemRefPositionInfoLineBaseProperties property)
         {
             this.KC((TableItemRefShapeLineProperties)CCI.J(FOJ.J(typeof(TableItemRefShapeLineProperties).TypeHandle), property.ToString()));
         }
