@@ -1,0 +1,16 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: CWS.J(concrete, offset) sets concrete.Offset: CFV.cs writes back
+	/// the negated offset that QNE read, as HWS does for a control dimensioning.
+	/// </summary>
+	internal static class CWS
+	{
+		public static void J(IConcreteDimensioningViewModel concrete, double offset)
+		{
+			concrete.Offset = offset;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: DZE.J(dimensioning) is dimensioning.FormulaViewModel: the other
+	/// source that CFV.8.cs and RRV.2.cs take where YZE (IsDependentOnMeasurement) does not hold.
+	/// </summary>
+	internal static class DZE
+	{
+		public static ITableItemRefMeasurementOrFormulaBaseViewModel J(ITableItemDimensioningViewModel dimensioning)
+		{
+			return dimensioning.FormulaViewModel;
+		}
+	}
+}

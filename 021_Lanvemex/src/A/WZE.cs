@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: WZE.J(dimensioning) is dimensioning.IsHorizontal: CFV.cs compares
+	/// it with the flip direction as IYE does for the control dimensionings, CFV.8.cs and RRV.2.cs take
+	/// it as the dimensioning's direction.
+	/// </summary>
+	internal static class WZE
+	{
+		public static bool J(ITableItemDimensioningViewModel dimensioning)
+		{
+			return dimensioning.IsHorizontal;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: YZE.J(dimensioning) is dimensioning.IsDependentOnMeasurement:
+	/// CFV.8.cs and RRV.2.cs take the dimensioning's measurement (JZE) when it is set, else its formula
+	/// (DZE), as the grading view reads MeasurementViewModel under IsDependentOnMeasurement.
+	/// </summary>
+	internal static class YZE
+	{
+		public static bool J(ITableItemDimensioningViewModel dimensioning)
+		{
+			return dimensioning.IsDependentOnMeasurement;
+		}
+	}
+}
