@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.Components.Data.PatternData.Start;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: VYS.J(startViewModel) is startViewModel.StartDataRef: the start
+	/// data CFV.5.cs writes the direction values to.
+	/// </summary>
+	internal static class VYS
+	{
+		public static IStartDataRef J(IStartDataRefViewModel startViewModel)
+		{
+			return startViewModel.StartDataRef;
+		}
+	}
+}
