@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: IXS.J(handled, key) is handled.Contains(key): CFV.7.cs skips a
+	/// point whose (point, direction) key (QXS) is in the set of handled points, as CFV.12.cs calls
+	/// Contains on the same set.
+	/// </summary>
+	internal static class IXS
+	{
+		public static bool J(ICollection<Tuple<ITableItemGradingPointViewModel, bool>> handled, Tuple<ITableItemGradingPointViewModel, bool> key)
+		{
+			return handled.Contains(key);
+		}
+	}
+}
