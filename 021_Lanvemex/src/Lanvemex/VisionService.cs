@@ -12,10 +12,11 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Utils;
 using Key16 = Lanvemex.Components.Data.Key16;
+using Lanvemex;
 
-namespace Lanvemex
+namespace A
 {
-    internal sealed partial class VisionService : ISingleShapeBusiness
+    internal sealed partial class CFV : ISingleShapeBusiness
     {
         /// <summary>
         /// Builds a vision shape element with row, course and stepping settings. The forward and

@@ -1,8 +1,8 @@
 using Lanvemex.Components.Business;
 
-namespace Business.Shape
+namespace A
 {
-    internal sealed partial class KnittableShape : ISingleShapeBusiness
+    internal sealed partial class CFV : ISingleShapeBusiness
     {
     }
 }

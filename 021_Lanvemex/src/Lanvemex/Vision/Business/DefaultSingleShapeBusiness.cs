@@ -29,10 +29,13 @@ using Lanvemex.Infrastructure.TEC;
 using Lanvemex.Vision.Common;
 using Lanvemex.Vision.Pattern;
 using Translations = Lanvemex.Vision.Properties.Resources;
+using Lanvemex;
+using Lanvemex.Vision;
+using Lanvemex.Vision.Business;
 
-namespace Lanvemex.Vision.Business
+namespace A
 {
-    internal sealed partial class DefaultSingleShapeBusiness : ISingleShapeBusiness
+    internal sealed partial class CFV : ISingleShapeBusiness
     {
         /// <summary>
         /// True when the shape line leaving this grading point in the current table data is a

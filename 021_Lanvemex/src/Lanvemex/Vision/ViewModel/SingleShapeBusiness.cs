@@ -8,10 +8,12 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
+using Lanvemex;
+using Lanvemex.Vision;
 
-namespace Lanvemex.Vision.ViewModel
+namespace A
 {
-   internal sealed partial class SingleShapeBusiness : ISingleShapeBusiness
+   internal sealed partial class CFV : ISingleShapeBusiness
    {
       /// <summary>
       /// Copies a grading point onto every shape of the owning fabric piece, shifting each copied

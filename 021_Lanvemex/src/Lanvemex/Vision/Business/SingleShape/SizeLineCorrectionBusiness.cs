@@ -6,10 +6,13 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
+using Lanvemex;
+using Lanvemex.Vision;
+using Lanvemex.Vision.Business;
 
-namespace Lanvemex.Vision.Business.SingleShape
+namespace A
 {
-    internal sealed partial class SizeLineCorrectionBusiness : ISingleShapeBusiness
+    internal sealed partial class CFV : ISingleShapeBusiness
     {
         internal void MoveAllPoints(ISingleShapeViewModel shape, int updateDepthLevel)
         {

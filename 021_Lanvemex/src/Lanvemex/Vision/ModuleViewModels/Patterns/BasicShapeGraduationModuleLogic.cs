@@ -10,15 +10,17 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Infrastructure.Graphics;
 using Vector2d = Lanvemex.Infrastructure.Graphics.IntVector2d;
+using Lanvemex;
+using Lanvemex.Vision;
 
-namespace Lanvemex.Vision.ModuleViewModels.Patterns
+namespace A
 {
     using ViewFactory = Lanvemex.Components.ViewModelFactory.Business.ViewModelFactory;
 
     /// <summary>
     /// Implements the 'Basic' variant of shape graduation module business logic.
     /// </summary>
-    internal sealed partial class BasicShapeGraduationModuleLogic : ISingleShapeBusiness
+    internal sealed partial class CFV : ISingleShapeBusiness
     {
         #region ISingleShapeBusiness Members
 

@@ -1,12 +1,15 @@
 #region Using Directives
 
 using Lanvemex.Components.Business;
+using Lanvemex;
+using Lanvemex.Vision;
+using Lanvemex.Vision.Implementation;
 
 #endregion
 
-namespace Lanvemex.Vision.Implementation.Controller.Main
+namespace A
 {
-    internal sealed partial class ShapeController : ISingleShapeBusiness
+    internal sealed partial class CFV : ISingleShapeBusiness
     {
         #region Internal Types
 

@@ -39,10 +39,11 @@ using Lanvemex.Dialog.Vision.ViewModel.Infrastructure;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Dialog.Vision.ViewModel.Models.ViewModel;
 using Lanvemex.Components.Command;
+using Lanvemex;
 
-namespace Lanvemex.Panel.Vision.ViewModel.Models.Business
+namespace A
 {
-    internal sealed partial class CreateTableRefColor : ISingleShapeBusiness
+    internal sealed partial class CFV : ISingleShapeBusiness
     {
         /// <summary>
         /// 目付れTableOfRefから選択色のレンジを取得.
