@@ -26,7 +26,7 @@ namespace Lanvemex.Components.UI
             PrintPanel.IsEditable = true;
 
             var size = new Size(pageSize.Width, HeaderHeight);
-            var header = new PrintPanel(_layout.Header, _printContext, PrintMode.Header);
+            var header = new PrintPanel(_layout.PrintItemsHeader, _printContext, PrintMode.Header);
             header.Size = size;
             header.Name = "Header";
             _header = header;
@@ -35,13 +35,13 @@ namespace Lanvemex.Components.UI
             // gives 1000 - 120 - 80 - 10 = 790. Set once, so later height changes do not resize it
             // here.
             size = new Size(pageSize.Width, PageSize.Height - HeaderHeight - FooterHeight - BodySpacing);
-            var body = new PrintPanel(_layout.Body, _printContext, PrintMode.Body);
+            var body = new PrintPanel(_layout.PrintItems, _printContext, PrintMode.Body);
             body.Size = size;
             body.Name = "Body";
             _body = body;
 
             size = new Size(pageSize.Width, FooterHeight);
-            var footer = new PrintPanel(_layout.Footer, _printContext, PrintMode.Footer);
+            var footer = new PrintPanel(_layout.PrintItemsFooter, _printContext, PrintMode.Footer);
             footer.Size = size;
             footer.Name = "Footer";
             _footer = footer;
@@ -51,7 +51,7 @@ namespace Lanvemex.Components.UI
 
         public ActionRibbonCommand RestoreLayout
         {
-            get { return PrintCommands.RestoreLayout; }
+            get { return Printing.PrintingCommands.RestoreCustomerLayout; }
         }
 
         public void Build()

@@ -21,7 +21,7 @@ namespace Lanvemex.Components.UI
         public DefaultLayoutPage(Size pageSize, IDefaultLayout layout)
         {
             var size = new Size(pageSize.Width, layout.HeaderHeight);
-            var header = new PrintPanel(layout.Header, _printContext, PrintMode.Header);
+            var header = new PrintPanel(layout.PrintItemsHeader, _printContext, PrintMode.Header);
             header.Size = size;
             header.Name = "Header";
             header.DataContext = this;
@@ -29,7 +29,7 @@ namespace Lanvemex.Components.UI
             _header = header;
 
             size = new Size(pageSize.Width, layout.FooterHeight);
-            var footer = new PrintPanel(layout.Footer, _printContext, PrintMode.Footer);
+            var footer = new PrintPanel(layout.PrintItemsFooter, _printContext, PrintMode.Footer);
             footer.Size = size;
             footer.Name = "Footer";
             footer.DataContext = this;

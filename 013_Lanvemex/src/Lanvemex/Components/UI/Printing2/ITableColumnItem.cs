@@ -1,3 +1,5 @@
+using A;
+
 namespace Lanvemex.Components.UI.Printing2
 {
     /// <summary>

@@ -7,6 +7,10 @@ namespace Lanvemex.Components.UI.UserControls
     {
         CustomerLayout,
         DefaultLayout,
-        PrintPreview
+        PrintPreview,
+        // The parts of a layout page that a print panel shows.
+        Header = 3,
+        Body = 4,
+        Footer = 5
     }
 }

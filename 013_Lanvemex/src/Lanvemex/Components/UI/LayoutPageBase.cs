@@ -1,0 +1,58 @@
+using System.Windows;
+
+namespace Lanvemex.Components.UI
+{
+    /// <summary>
+    /// Base of the layout pages (the default and the customer layout page): a page of the paper
+    /// size it is given, with the header and footer panels of its container and a body panel
+    /// between them, which its panels draw for one print context.
+    /// </summary>
+    internal abstract class LayoutPageBase : PrintItemsContainer
+    {
+        /// <summary>
+        /// Assigned by the pages that have a body (the customer layout page); null otherwise.
+        /// </summary>
+        protected PrintPanel _body;
+
+        /// <summary>
+        /// The context the page's panels are drawn in, handed to each panel the page creates.
+        /// </summary>
+        protected readonly PrintContext _printContext = new PrintContext();
+
+        /// <summary>
+        /// The number of the page that the header and footer fields show.
+        /// </summary>
+        protected int _pageNumber;
+
+        private bool _isModified;
+        private bool _canEdit;
+
+        public Size PageSize { get; set; }
+
+        public bool CanEdit
+        {
+            get { return _canEdit; }
+            set
+            {
+                if (_canEdit != value)
+                {
+                    _canEdit = value;
+                    OnPropertyChanged(nameof(CanEdit));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Whether the page's layout was changed since it was last reset.
+        /// </summary>
+        public virtual bool IsModified
+        {
+            get { return _isModified; }
+        }
+
+        internal virtual void ResetModified()
+        {
+            _isModified = false;
+        }
+    }
+}
