@@ -28,7 +28,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>An instance of a new item</returns>
         public override ITableItemRefRangeAttribute CreateItem()
         {
-            return new TableItemRefRangeAttribute();
+            return new DDD(null);
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <value>
         /// The range table kind.
         /// </value>
-        public override TableKind Kind => TableKind.Range;
+        public override TableKind Kind => TableKind.RangeAttribute;
 
         /// <summary>
         /// Gets the next free sub key.
@@ -48,12 +48,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             var newKey = Key16.Invalid;
             // Only the major part of the given key is used; its sub part is ignored.
-            var main = mainKey.MajorKey;
+            var main = mainKey.MainKey;
 
             // Sub keys run from 1 through 125; the lowest free one for this major is returned.
             for (ushort sub = 1; sub <= 125; ++sub)
             {
-                if (this.ContainsKey(newKey = Key16.CreateFromKeys(main, sub)))
+                if (this.ContainsKey(newKey = Key16.Empty.CreateKey16FromMainAndSubKey(main, sub)))
                 {
                     continue;
                 }
@@ -78,7 +78,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             for (ushort major = 1; major <= 250; major += 2)
             {
                 // A main key counts as free when its first sub key, 1, is unused.
-                if (!this.ContainsKey(newKey = Key16.CreateFromKeys(major, 1)))
+                if (!this.ContainsKey(newKey = Key16.Empty.CreateKey16FromMainAndSubKey(major, 1)))
                 {
                     return newKey;
                 }

@@ -4,6 +4,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     using System.Linq;
     using Lanvemex.Components.Data.PatternData;
     using A;
+    using Lanvemex.Components.Data.PatternData.Properties;
+    using Melnoro.PatternData.Tables.Releasables_2_3_0;
 
     /// <summary>
     /// The item ref row sintral function call table
@@ -25,7 +27,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>An instance of a new item</returns>
         public override ITableItemRefRowSintralFunctionCall CreateItem()
         {
-            return new TableItemRefRowSintralFunctionCall();
+            return new Item_RefRow_SintralFunctionCall(null);
         }
 
         /// <summary>
