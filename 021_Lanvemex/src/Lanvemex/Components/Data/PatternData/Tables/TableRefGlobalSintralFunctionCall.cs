@@ -58,7 +58,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             for (ushort major = 1; major <= 200; major += 100)
             {
                 // A main key is free when its sub key 1 is unused.
-                if (!this.ContainsKey(newKey = Key16.CreateFromKeys(major, 1)))
+                if (!this.ContainsKey(newKey = Key16.Empty.CreateKey16FromMainAndSubKey(major, 1)))
                 {
                     return newKey;
                 }
@@ -77,12 +77,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             var newKey = Key16.Invalid;
             // Only the major part of the given key is used.
-            var major = mainKey.MajorKey;
+            var major = mainKey.MainKey;
 
             // Sub keys 1 through 100 are searched; the lowest free one is returned.
             for (ushort sub = 1; sub <= 100; ++sub)
             {
-                if (this.ContainsKey(newKey = Key16.CreateFromKeys(major, sub)))
+                if (this.ContainsKey(newKey = Key16.Empty.CreateKey16FromMainAndSubKey(major, sub)))
                 {
                     continue;
                 }
@@ -101,8 +101,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>list of items</returns>
         public IEnumerable<ITableItemRefGlobalSintralFunctionCall> GetItemsByGroup(GlobalSintralGroupMainIndex groupIndex)
         {
-            // Items with no function group never match any group.
-            return this.Where(a => a.FunctionGroup.HasValue ? groupIndex == a.FunctionGroup.Value : false);
+            return this.Where(a => groupIndex == a.GroupIndex);
         }
     }
 }

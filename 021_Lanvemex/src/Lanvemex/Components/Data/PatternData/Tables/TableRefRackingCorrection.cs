@@ -2,6 +2,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 {
     using System;
     using System.Linq;
+    using Lanvemex.Vision.Data.PatternData.Tables;
+    using A;
 
     /// <summary>
     /// The item ref racking correction table class
@@ -22,7 +24,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>An instance of a new item</returns>
         public override ITableItemRefRackingCorrection CreateItem()
         {
-            return new TableItemRefRackingCorrection();
+            return new QAD(null);
         }
 
         /// <summary>
@@ -49,7 +51,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             // is returned, so gaps left by removed items are reused first.
             for (var index = (ushort)1; index <= 50; ++index)
             {
-                if (this.Items.All(a => a.ValueIndex != index))
+                if (this.All(a => a.VciIndex != index))
                 {
                     return index;
                 }
@@ -71,7 +73,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 // An item matches when its type equals the requested type or contains all of its
                 // flag bits, so combined types count toward each single type they include.
-                var list = this.Items.Where(a => (a.CorrectionType == itemType || ((TableItemRackingCorrectionType)a.CorrectionType & (TableItemRackingCorrectionType)itemType) == (TableItemRackingCorrectionType)itemType)).ToList();
+                var list = this.Where(a => (a.ItemType == itemType || ((TableItemRackingCorrectionType)a.ItemType & (TableItemRackingCorrectionType)itemType) == (TableItemRackingCorrectionType)itemType)).ToList();
                 // A single matching item still yields 1, not its sort index plus 1.
                 if (list.Count > 1)
                 {
@@ -95,7 +97,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             if (item.SortIndex == 0)
             {
                 // Only a zero sort index is replaced; a caller-set value is passed on unchanged.
-                item.SortIndex = this.GetNextSortIndexByType(item.CorrectionType);
+                item.SortIndex = this.GetNextSortIndexByType(item.ItemType);
             }
 
             return base.Add(item);

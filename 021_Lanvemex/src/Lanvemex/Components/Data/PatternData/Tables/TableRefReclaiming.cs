@@ -2,6 +2,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 {
     using System;
     using System.Linq;
+    using Lanvemex.Vision.Data.PatternData.Tables;
 
     /// <summary>
     /// The item reference reclaiming table class
@@ -43,7 +44,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             // empty table gives 1.
             for (var index = (ushort)1; index <= 60; ++index)
             {
-                if (this.Items.All(a => a.PnpIndex != index))
+                if (this.All(a => a.PnpIndex != index))
                 {
                     return index;
                 }
@@ -65,7 +66,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 // Matches items of the same type or whose type includes every flag bit of the
                 // requested type.
-                var list = this.Items.Where(a => a.ReclaimingType == itemType || ((TableItemReclaimingType)a.ReclaimingType & (TableItemReclaimingType)itemType) == (TableItemReclaimingType)itemType).ToList();
+                var list = this.Where(a => a.ItemType == itemType || ((TableItemReclaimingType)a.ItemType & (TableItemReclaimingType)itemType) == (TableItemReclaimingType)itemType).ToList();
                 // One matching item still gives 1, so the next index is only derived from two or
                 // more matches.
                 if (list.Count > 1)
@@ -90,7 +91,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             if (item.SortIndex == 0)
             {
                 // A zero sort index is filled in per type before the base add runs.
-                item.SortIndex = this.GetNextSortIndexByType(item.ReclaimingType);
+                item.SortIndex = this.GetNextSortIndexByType(item.ItemType);
             }
 
             return base.Add(item);
