@@ -719,7 +719,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             }
         }
 
-        public ITableRefStitchLength TableStitchLength => EffectiveTables.TableOfRef<ITableRefStitchLength>(TableKind.RefStitchLength);
+        public ITableRefStitchLength TableStitchLength => EffectiveTables.TableOfRef<ITableRefStitchLength>(TableKind.StitchLength);
 
         public ITableRefYarn TableYarn => EffectiveTables.TableOfRef<ITableRefYarn>(TableKind.Yarn);
         #endregion
@@ -1478,10 +1478,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                                 if (correctSize.SingleShapes.Any(shape => shape.MetaData.Key.Key == singleShape.MetaData.Key.Key))
                                 {
                                     var loadedSingleShape = correctSize.SingleShapes.First(shape => shape.MetaData.Key.Key == singleShape.MetaData.Key.Key);
-                                    var loadingLines = singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.RefShapeLine);
-                                    var loadingMarks = singleShape.Tables.TableOfRef<ITableRefShapeMark>(TableKind.RefShapeMark);
-                                    var originalLines = loadedSingleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.RefShapeLine);
-                                    var originalMarks = loadedSingleShape.Tables.TableOfRef<ITableRefShapeMark>(TableKind.RefShapeMark);
+                                    var loadingLines = singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
+                                    var loadingMarks = singleShape.Tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark);
+                                    var originalLines = loadedSingleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
+                                    var originalMarks = loadedSingleShape.Tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark);
 
                                     foreach (var loadingLine in loadingLines)
                                     {
