@@ -51,6 +51,15 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 			this.gradingDefinition = new Lanvemex.Vision.GradingSpecificationData.GradingDefinitionItem(this);
 		}
 
+		/// <summary>
+		/// Takes the given shape as the owner of this grading data, as a shape does with the grading
+		/// it copies from a source shape.
+		/// </summary>
+		public void Fill(IShapeData shape)
+		{
+			this.shapeData = shape;
+		}
+
 		public void SaveFile(string fileName)
 		{
 			var iStorageSchema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
