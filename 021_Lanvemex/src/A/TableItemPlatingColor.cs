@@ -17,8 +17,14 @@ namespace A
     internal sealed class TableItemPlatingColor
         :
             Lanvemex.Vision.Data.ItemDataBase,
-            ITableItemPlatingColor
+            ITableItemPlatingColor,
+            ITableItemPlatingColorRw
     {
+        /// <summary>
+        /// The item's name, which the plating colour table gives its default items.
+        /// </summary>
+        public string Name { get; set; }
+
         /// <summary>
         /// Array of values for each YC index, the 0 index is dummy.
         /// </summary>
