@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.PrintData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using JetBrains.Annotations;
 using static Lanvemex.Components.Data.PatternData.FileReport;
-using Lanvemex.Components.Light.Utılıty;
+using Lanvemex.Components.Core;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -20,7 +20,7 @@ namespace A
     {
         /// <summary>
         /// The three item lists are created once here and never replaced; later calls only refill
-        /// them through ZA.
+        /// them through MergeFrom.
         /// </summary>
         public PrintItemsPresenter([NotNull] IShapeSize shapeSize)
         {
@@ -125,38 +125,38 @@ namespace A
             this.printItems.MergeFrom((PrintItemCollection)defaultLayout.PrintItems);
             // Iterates over a snapshot copy because items may be removed from the list inside the
             // loop.
-            foreach (IPrintItemBase item in this.printItemsHeader.ToList<IPrintItemBase>())
+            foreach (IPrintItemBase item in this.printItemsHeader.Items.ToList())
             {
                 // A text item whose Id is no longer in the default header is dropped entirely.
-                if (item is ITextPrintItem && defaultLayout.PrintItemsHeader.All(x => x.Id != item.Id))
+                if (item is IPrintItemText && defaultLayout.PrintItemsHeader.Items.All(x => x.Id != item.Id))
                 {
                     this.printItemsHeader.Remove(item);
                 }
                 // Other items missing from the default, except page numbers, stay in the list but
                 // lose their text flag; page number items are left untouched.
-                if (!(item is ITextPrintItem) && !(item is IPageNoPrintItem) && defaultLayout.PrintItemsHeader.All(x => x.Id != item.Id))
+                if (!(item is IPrintItemText) && !(item is IPageNoPrintItem) && defaultLayout.PrintItemsHeader.Items.All(x => x.Id != item.Id))
                 {
                     ((IPrintItemBaseRw)item).HasText = false;
                 }
             }
-            foreach (IPrintItemBase item in this.printItems.ToList<IPrintItemBase>())
+            foreach (IPrintItemBase item in this.printItems.Items.ToList())
             {
-                if (item is ITextPrintItem && defaultLayout.PrintItems.All(x => x.Id != item.Id))
+                if (item is IPrintItemText && defaultLayout.PrintItems.Items.All(x => x.Id != item.Id))
                 {
                     this.printItems.Remove(item);
                 }
-                if (!(item is ITextPrintItem) && !(item is IPageNoPrintItem) && defaultLayout.PrintItems.All(x => x.Id != item.Id))
+                if (!(item is IPrintItemText) && !(item is IPageNoPrintItem) && defaultLayout.PrintItems.Items.All(x => x.Id != item.Id))
                 {
                     ((IPrintItemBaseRw)item).HasText = false;
                 }
             }
-            foreach (IPrintItemBase item in this.printItemsFooter.ToList<IPrintItemBase>())
+            foreach (IPrintItemBase item in this.printItemsFooter.Items.ToList())
             {
-                if (item is ITextPrintItem && defaultLayout.PrintItemsFooter.All(x => x.Id != item.Id))
+                if (item is IPrintItemText && defaultLayout.PrintItemsFooter.Items.All(x => x.Id != item.Id))
                 {
                     this.printItemsFooter.Remove(item);
                 }
-                if (!(item is ITextPrintItem) && !(item is IPageNoPrintItem) && defaultLayout.PrintItemsFooter.All(x => x.Id != item.Id))
+                if (!(item is IPrintItemText) && !(item is IPageNoPrintItem) && defaultLayout.PrintItemsFooter.Items.All(x => x.Id != item.Id))
                 {
                     ((IPrintItemBaseRw)item).HasText = false;
                 }
@@ -165,7 +165,7 @@ namespace A
 
         /// <summary>
         /// The target must be a PrintItemsPresenter, or the cast throws. Scalars are copied
-        /// directly and item lists are refilled through ZA.
+        /// directly and item lists are refilled through MergeFrom.
         /// </summary>
         public void CopyTo(IShapeSizeLayout targetLayout)
         {
@@ -184,30 +184,30 @@ namespace A
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int num = schema.FileFormatVersion.Major;
+            int num = schema.GetVersion(UOV.ShapeSizeLayout);
             XElement result;
             if (num == 1)
             {
-                targetNode.SetAttributeEx("paper_id", this.paperId);
+                targetNode.SetAttributeValue("paper_id", this.paperId);
                 // Heights equal to 10.0 are left out of the file to keep it short. Because the
                 // field defaults to 0.0, a height of 10.0 is only restored on load if the reader
                 // falls back to 10.0 elsewhere.
-                if (!ScalarExtension.IsEqualTo(this.headerHeight, 10.0))
+                if (!this.headerHeight.Equals(10.0))
                 {
-                    targetNode.SetAttributeEx("header_height", this.headerHeight);
+                    targetNode.SetAttributeValue("header_height", this.headerHeight);
                 }
-                if (!ScalarExtension.IsEqualTo(this.footerHeight, 10.0))
+                if (!this.footerHeight.Equals(10.0))
                 {
-                    targetNode.SetAttributeEx("footer_height", this.footerHeight);
+                    targetNode.SetAttributeValue("footer_height", this.footerHeight);
                 }
-                targetNode.Add(this.printItemsHeader.Save(schema, "items_header"));
-                targetNode.Add(this.printItemsFooter.Save(schema, "items_footer"));
-                targetNode.Add(this.printItems.Save(schema, "items"));
+                targetNode.Add(this.printItemsHeader.Save(schema, new XElement("items_header")));
+                targetNode.Add(this.printItemsFooter.Save(schema, new XElement("items_footer")));
+                targetNode.Add(this.printItems.Save(schema, new XElement("items")));
                 // The version attribute is added only when some content was written, so an empty
                 // layout leaves the node empty.
                 if (targetNode.HasAttributes || targetNode.HasElements)
                 {
-                    targetNode.SetAttributeEx("file_format_major_version", num);
+                    targetNode.SetAttributeValue("file_format_major_version", num);
                 }
             }
             else
@@ -220,7 +220,7 @@ namespace A
             }
             // Only attributes are checked here, so a node with child elements but no attributes
             // still returns null. In practice paper_id is always written, even when empty, so this
-            // branch depends on SetAttributeEx's handling of an empty value.
+            // branch is taken only for a null paper id (SetAttributeValue writes an empty one).
             if (!targetNode.HasAttributes)
             {
                 result = null;
@@ -238,7 +238,7 @@ namespace A
         /// </summary>
         public bool Load(XElement node)
         {
-            int? attributeAsInt = node.GetAttributeAsInt32("file_format_major_version");
+            int? attributeAsInt = node.ReadAttributeInt("file_format_major_version");
             bool result;
             if (attributeAsInt == null)
             {
@@ -253,7 +253,7 @@ namespace A
                         // with the invariant culture, so "12.5" is read the same on every locale.
                         foreach (XAttribute attribute in node.Attributes())
                         {
-                            string text = attribute.LocalName();
+                            string text = attribute.Name.LocalName;
                             if (!(text == "paper_id"))
                             {
                                 if (!(text == "header_height"))
@@ -262,17 +262,17 @@ namespace A
                                     {
                                         if (!(text == "file_format_major_version"))
                                         {
-                                            FileReportProvider.WXX(node.FileName(), attribute.SourceLineNumber(), WarningType.Warning_38462);
+                                            FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.AttributeUnknown);
                                         }
                                     }
                                     else
                                     {
                                         double num;
-                                        if (!NumberExtension.TryParseEx(attribute.GetAttributeAsString(), NumberStyles.Float, NumberFormatInfo.InvariantInfo, out num))
+                                        if (!double.TryParse(attribute.Value, NumberStyles.Float, NumberFormatInfo.InvariantInfo, out num))
                                         {
                                             // On a parse error the current height is kept and an
                                             // error is reported, but loading continues.
-                                            FileReportProvider.ZXX(node.FileName(), attribute.NextLineNumber(), ErrorType.Error_116594, true);
+                                            FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.AttributeHasInvalidValue, true);
                                         }
                                         else
                                         {
@@ -283,9 +283,9 @@ namespace A
                                 else
                                 {
                                     double num;
-                                    if (!NumberExtension.TryParseEx(attribute.GetAttributeAsString(), NumberStyles.Float, NumberFormatInfo.InvariantInfo, out num))
+                                    if (!double.TryParse(attribute.Value, NumberStyles.Float, NumberFormatInfo.InvariantInfo, out num))
                                     {
-                                        FileReportProvider.ZXX(node.FileName(), attribute.NextLineNumber(), ErrorType.Error_184294, true);
+                                        FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.AttributeHasInvalidValue, true);
                                     }
                                     else
                                     {
@@ -295,21 +295,21 @@ namespace A
                             }
                             else
                             {
-                                this.paperId = attribute.GetAttributeAsString();
+                                this.paperId = attribute.Value;
                             }
                         }
                         // Each known list is cleared before it is filled, so a duplicate element
                         // replaces the earlier one rather than adding to it.
                         foreach (XElement current in node.Elements())
                         {
-                            string a = current.LocalName();
+                            string a = current.Name.LocalName;
                             if (!(a == "items_header"))
                             {
                                 if (!(a == "items_footer"))
                                 {
                                     if (!(a == "items"))
                                     {
-                                        FileReportProvider.WXX(node.FileName(), current.FirstLineNumber(), WarningType.Warning_330040);
+                                        FileReport.AddWarning(node.Name.LocalName, current.Name.LocalName, WarningType.ElementNameUnknown);
                                     }
                                     else
                                     {
@@ -342,7 +342,7 @@ namespace A
                     default:
                         // An unsupported major version is reported, yet the method still returns
                         // true with nothing loaded.
-                        FileReportProvider.ZXX(node.FileName(), node.FirstLineNumber(), ErrorType.Error_15596, true);
+                        FileReport.AddError(node.Name.LocalName, "file_format_major_version", ErrorType.VersionUnsupported, true);
                         break;
                 }
                 result = true;

@@ -60,5 +60,7 @@ namespace A
 		PrintItem,
 		PrintItemImage,
 		CustomerLayout,
+		// The print layout of one shape size (A's PrintItemsPresenter), saved in its file format's major version.
+		ShapeSizeLayout,
 	}
 }

@@ -110,6 +110,12 @@ namespace Lanvemex.Vision.PrintItem
             }
         }
 
+        /// <summary>
+        /// Keeps the value set (a shape size's layout clears it, A's PrintItemsPresenter.Update); an
+        /// item shows its text until then.
+        /// </summary>
+        public bool HasText { get; set; } = true;
+
         public Position<double> Position
         {
             get

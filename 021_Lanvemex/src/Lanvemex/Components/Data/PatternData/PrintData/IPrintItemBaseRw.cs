@@ -26,6 +26,12 @@ public interface IPrintItemBaseRw : IDataContract
     bool IsHidden { get; set; }
 
     /// <summary>
+    /// Whether the item shows its text; a shape size's layout clears it on the items that the
+    /// default layout no longer holds (A's PrintItemsPresenter.Update).
+    /// </summary>
+    bool HasText { get; set; }
+
+    /// <summary>
     /// Gets or sets the position in [mm].
     /// </summary>
     Position<double> Position { get; set; }
