@@ -32,7 +32,7 @@ namespace A
         /// </summary>
         public XMD()
         {
-            DAB.J(this, new KHD());
+            DAB.J(this, new CombAndClampData());
             startDataRef = new Lanvemex.Cms.Cofa.StartData(this);
         }
 
@@ -158,7 +158,7 @@ namespace A
                 {
                     // Values that are still at their defaults are not written, and the load keeps
                     // the field's current value when an attribute is absent.
-                    if (knittingTechnology != KnittingTechnology.None)
+                    if (knittingTechnology != KnittingTechnology.AllNeedles)
                         targetNode.SetAttributeValue("KnittingTechnology", knittingTechnology);
                     if (!JCT.J(ref fillingKnittingElement))
                         targetNode.SetAttributeValue("FillingKnittingElement", fillingKnittingElement);
