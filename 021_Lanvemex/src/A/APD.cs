@@ -170,22 +170,22 @@ internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeEle
 		switch (propertyType)
 		{
 		case ShapeElementAnchorRefProperties.LineKeyBase:
-			LineKeyBase = processType == ProcessType.UndoTask ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue;
+			LineKeyBase = processType == ProcessType.Undo ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue;
 			break;
 		case ShapeElementAnchorRefProperties.LineKeyElement:
-			LineKeyElement = processType == ProcessType.UndoTask ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue;
+			LineKeyElement = processType == ProcessType.Undo ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue;
 			break;
 		case ShapeElementAnchorRefProperties.DockingTypeBase:
-			DockingTypeBase = processType == ProcessType.UndoTask ? ((IDataTaskRef<ShapeDocking>)dataTaskRef).OldValue : ((IDataTaskRef<ShapeDocking>)dataTaskRef).NewValue;
+			DockingTypeBase = processType == ProcessType.Undo ? ((IDataTaskRef<ShapeDocking>)dataTaskRef).OldValue : ((IDataTaskRef<ShapeDocking>)dataTaskRef).NewValue;
 			break;
 		case ShapeElementAnchorRefProperties.DockingTypeElement:
-			DockingTypeElement = processType == ProcessType.UndoTask ? ((IDataTaskRef<ShapeDocking>)dataTaskRef).OldValue : ((IDataTaskRef<ShapeDocking>)dataTaskRef).NewValue;
+			DockingTypeElement = processType == ProcessType.Undo ? ((IDataTaskRef<ShapeDocking>)dataTaskRef).OldValue : ((IDataTaskRef<ShapeDocking>)dataTaskRef).NewValue;
 			break;
 		case ShapeElementAnchorRefProperties.PositionElement:
-			PositionElement = processType == ProcessType.UndoTask ? ((IDataTaskRef<Position<double>>)dataTaskRef).OldValue : ((IDataTaskRef<Position<double>>)dataTaskRef).NewValue;
+			PositionElement = processType == ProcessType.Undo ? ((IDataTaskRef<Position<double>>)dataTaskRef).OldValue : ((IDataTaskRef<Position<double>>)dataTaskRef).NewValue;
 			break;
 		case ShapeElementAnchorRefProperties.PositionElementAbsolutStitches:
-			PositionElementAbsolutStitches = processType == ProcessType.UndoTask ? ((IDataTaskRef<Position<int>>)dataTaskRef).OldValue : ((IDataTaskRef<Position<int>>)dataTaskRef).NewValue;
+			PositionElementAbsolutStitches = processType == ProcessType.Undo ? ((IDataTaskRef<Position<int>>)dataTaskRef).OldValue : ((IDataTaskRef<Position<int>>)dataTaskRef).NewValue;
 			break;
 		default:
 			throw new InvalidOperationException();
@@ -193,19 +193,19 @@ internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeEle
 	}
 
 	/// <summary>
-	/// The ?. means nothing is recorded while FOV.Instance is null, yet the setter still assigns
+	/// The ?. means nothing is recorded while TransactionManager.Instance is null, yet the setter still assigns
 	/// the value and raises Changed.
 	/// </summary>
 	private void RecordChange<T>(T oldValue, T newValue, Enum property)
 	{
-		FOV.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
+		TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
 	}
 
 	public XElement Save(IStorageSchema schema, XElement targetNode)
 	{
 		// A version of 0 means this element is not written at all, and the null result tells the
 		// caller to leave it out.
-		int num = schema.SerializerVersion(UOV.ShapeElementAnchorRef);
+		int num = schema.GetVersion(UOV.ShapeElementAnchorRef);
 		if (num == 0)
 		{
 			return null;
@@ -241,7 +241,7 @@ internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeEle
 	{
 		// A node without an integer version is treated as successfully loaded and leaves every
 		// value unchanged.
-		if (!(node.TryCastedAttributeValue(AttributeName.v) is int num))
+		if (!(node.GetEnumAttributeValue(AttributeName.v) is int num))
 		{
 			return true;
 		}
@@ -262,7 +262,7 @@ internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeEle
 				case AttributeName.v:
 					break;
 				case AttributeName.t0:
-					if (!UnionKeyOrId.TryLoad((string)attribute, out lineKeyBase))
+					if (!UnionKeyOrId.TryParse((string)attribute, out lineKeyBase))
 					{
 						// A value that fails to parse is reported and loading goes on with the
 						// next attribute, so one bad attribute does not discard the rest. The
@@ -271,7 +271,7 @@ internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeEle
 					}
 					break;
 				case AttributeName.t1:
-					if (!UnionKeyOrId.TryLoad((string)attribute, out lineKeyElement))
+					if (!UnionKeyOrId.TryParse((string)attribute, out lineKeyElement))
 					{
 						node.Document.ReportError(attribute.Name.LocalName, FileReport.ErrorType.InvalidAttribute, "Invalid LineKeyElement");
 					}
@@ -289,13 +289,13 @@ internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeEle
 					}
 					break;
 				case AttributeName.t4:
-					if (!PositionDoubleExtensions.TryLoad((string)attribute, ref positionElement))
+					if (!Position<double>.TryParse((string)attribute, out positionElement))
 					{
 						node.Document.ReportError(attribute.Name.LocalName, FileReport.ErrorType.InvalidAttribute, "Invalid PositionElement");
 					}
 					break;
 				case AttributeName.t5:
-					if (!PositionDoubleExtensions.TryLoad((string)attribute, ref positionElementAbsolutStitches))
+					if (!Position<int>.TryParse((string)attribute, out positionElementAbsolutStitches))
 					{
 						node.Document.ReportError(attribute.Name.LocalName, FileReport.ErrorType.InvalidAttribute, "Invalid PositionElementAbsolutStitches");
 					}
@@ -328,7 +328,7 @@ internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeEle
 
 	private void OnChanged(ShapeElementAnchorRefProperties property)
 	{
-		changed.Raise(this, new EventArgs<ShapeElementAnchorRefProperties>(property));
+		changed.FireEvent(this, new EventArgs<ShapeElementAnchorRefProperties>(property));
 	}
 
 	/// <summary>
