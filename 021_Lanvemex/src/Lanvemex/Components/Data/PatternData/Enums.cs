@@ -41,6 +41,11 @@ namespace Lanvemex.Components.Data.PatternData
       /// The fabric a new grading shape's template is loaded for.
       /// </summary>
       Plain = 0x03,
+
+      /// <summary>
+      /// Flat knitting: the fabric a shape's metadata reads while unset (added at the end).
+      /// </summary>
+      Flat = 0x04,
    }
 
 
@@ -67,7 +72,12 @@ namespace Lanvemex.Components.Data.PatternData
       /// <summary>
       /// Intarsia, whose templates the template manager looks up by their own names (added at the end).
       /// </summary>
-      Intarsia = 0x8
+      Intarsia = 0x8,
+
+      /// <summary>
+      /// No technology chosen: the single shape's technology reads so while unset (added at the end).
+      /// </summary>
+      Automatic = 0x9
    }
 
    /// <summary>

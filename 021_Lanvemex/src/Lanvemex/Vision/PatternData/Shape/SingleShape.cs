@@ -17,10 +17,8 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Vision.Measures;
+using Lanvemex.Components.Infrastructure.Development;
 using Lanvemex.Vision.PatternData.Shape;
-using Lanvemex.Vision.PatternData.Start;
-using Lanvemex.Vision.PatternData.Tables;
 using Lanvemex.Vision.Properties;
 using Dalranix.Cps.Vision.Components.PatternData;
 
@@ -38,11 +36,11 @@ namespace Lanvemex.Vision.PatternData.Shape
         public SingleShape(IShapeData shapeData)
         {
             shapeDataRef = (ShapeData)shapeData;
-            startDataRef = new StartDataRef(this);
-            protectionRowsRef = new ProtectionRowsRef(this);
+            startDataRef = new Lanvemex.Cms.Cofa.StartData(this);
+            protectionRowsRef = new Lanvemex.Vision.Data.ProtectionRowsRef(this);
             metaData = new SingleShapeMetaData();
             metaData.Changed += OnChanged;
-            tables = new EditorOnlyTableRef(this);
+            tables = new TableData(this);
         }
 
         /// <summary>
@@ -52,89 +50,89 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// </summary>
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
-            if (dataTaskRef.GetChangedProperty<SingleShapeProperties?>() is SingleShapeProperties changedProperty)
+            if ((dataTaskRef.Property as SingleShapeProperties?) is SingleShapeProperties changedProperty)
             {
                 switch (changedProperty)
                 {
                     case SingleShapeProperties.Index:
-                        Index = processType == ProcessType.Do ? ((IDataTaskRef<int>)dataTaskRef).Value : ((IDataTaskRef<int>)dataTaskRef).OldValue;
+                        Index = processType == ProcessType.Redo ? ((IDataTaskRef<int>)dataTaskRef).NewValue : ((IDataTaskRef<int>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.FabricPieceKey:
-                        FabricPieceKey = processType == ProcessType.Do ? ((IDataTaskRef<Key16>)dataTaskRef).Value : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
+                        FabricPieceKey = processType == ProcessType.Redo ? ((IDataTaskRef<Key16>)dataTaskRef).NewValue : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.ShapeInputType:
-                        ShapeInputType = processType == ProcessType.Do ? ((IDataTaskRef<ShapeInputType>)dataTaskRef).Value : ((IDataTaskRef<ShapeInputType>)dataTaskRef).OldValue;
+                        ShapeInputType = processType == ProcessType.Redo ? ((IDataTaskRef<ShapeInputType>)dataTaskRef).NewValue : ((IDataTaskRef<ShapeInputType>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.ShapeInputUnit:
-                        ShapeInputUnit = processType == ProcessType.Do ? ((IDataTaskRef<ShapeInputUnit>)dataTaskRef).Value : ((IDataTaskRef<ShapeInputUnit>)dataTaskRef).OldValue;
+                        ShapeInputUnit = processType == ProcessType.Redo ? ((IDataTaskRef<ShapeInputUnit>)dataTaskRef).NewValue : ((IDataTaskRef<ShapeInputUnit>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.SteppingLogic:
-                        SteppingLogic = processType == ProcessType.Do ? ((IDataTaskRef<SteppingLogic>)dataTaskRef).Value : ((IDataTaskRef<SteppingLogic>)dataTaskRef).OldValue;
+                        SteppingLogic = processType == ProcessType.Redo ? ((IDataTaskRef<SteppingLogic>)dataTaskRef).NewValue : ((IDataTaskRef<SteppingLogic>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.StitchDensityX:
-                        StitchDensityX = processType == ProcessType.Do ? ((IDataTaskRef<double>)dataTaskRef).Value : ((IDataTaskRef<double>)dataTaskRef).OldValue;
+                        StitchDensityX = processType == ProcessType.Redo ? ((IDataTaskRef<double>)dataTaskRef).NewValue : ((IDataTaskRef<double>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.StitchDensityY:
-                        StitchDensityY = processType == ProcessType.Do ? ((IDataTaskRef<double>)dataTaskRef).Value : ((IDataTaskRef<double>)dataTaskRef).OldValue;
+                        StitchDensityY = processType == ProcessType.Redo ? ((IDataTaskRef<double>)dataTaskRef).NewValue : ((IDataTaskRef<double>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.StitchDensityTo:
-                        StitchDensityTo = processType == ProcessType.Do ? ((IDataTaskRef<double>)dataTaskRef).Value : ((IDataTaskRef<double>)dataTaskRef).OldValue;
+                        StitchDensityTo = processType == ProcessType.Redo ? ((IDataTaskRef<double>)dataTaskRef).NewValue : ((IDataTaskRef<double>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.UnevenNumberedWidth:
-                        UnevenNumberedWidth = processType == ProcessType.Do ? ((IDataTaskRef<short>)dataTaskRef).Value : ((IDataTaskRef<short>)dataTaskRef).OldValue;
+                        UnevenNumberedWidth = processType == ProcessType.Redo ? ((IDataTaskRef<short>)dataTaskRef).NewValue : ((IDataTaskRef<short>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.DistanceLeftRight:
-                        DistanceLeftRight = processType == ProcessType.Do ? ((IDataTaskRef<ushort>)dataTaskRef).Value : ((IDataTaskRef<ushort>)dataTaskRef).OldValue;
+                        DistanceLeftRight = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).NewValue : ((IDataTaskRef<ushort>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.UseStart:
-                        UseStart = processType == ProcessType.Do ? ((IDataTaskRef<bool>)dataTaskRef).Value : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+                        UseStart = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.FillKnittingElementOrNeedleAction:
-                        FillKnittingElementOrNeedleAction = processType == ProcessType.Do ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).Value : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue;
+                        FillKnittingElementOrNeedleAction = processType == ProcessType.Redo ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.FillColorKey:
-                        FillColorKey = processType == ProcessType.Do ? ((IDataTaskRef<Key16>)dataTaskRef).Value : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
+                        FillColorKey = processType == ProcessType.Redo ? ((IDataTaskRef<Key16>)dataTaskRef).NewValue : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.IsUsed:
-                        IsUsed = processType == ProcessType.Do ? ((IDataTaskRef<bool>)dataTaskRef).Value : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+                        IsUsed = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         break;
 
                     // Width and height are always changed as a pair. Replaying one uses the
                     // current value of the other, since SetDimension records both as separate
                     // tasks.
                     case SingleShapeProperties.Width:
-                        int doWidth = processType == ProcessType.Do ? ((IDataTaskRef<int>)dataTaskRef).Value : ((IDataTaskRef<int>)dataTaskRef).OldValue;
+                        int doWidth = processType == ProcessType.Redo ? ((IDataTaskRef<int>)dataTaskRef).NewValue : ((IDataTaskRef<int>)dataTaskRef).OldValue;
                         SetDimension(doWidth, Height);
                         break;
 
                     case SingleShapeProperties.Height:
-                        int doHeight = processType == ProcessType.Do ? ((IDataTaskRef<int>)dataTaskRef).Value : ((IDataTaskRef<int>)dataTaskRef).OldValue;
+                        int doHeight = processType == ProcessType.Redo ? ((IDataTaskRef<int>)dataTaskRef).NewValue : ((IDataTaskRef<int>)dataTaskRef).OldValue;
                         SetDimension(Width, doHeight);
                         break;
 
                     case SingleShapeProperties.OffsetStitchesForStartInGradingView:
-                        OffsetStitchesForStartInGradingView = processType == ProcessType.Do ? ((IDataTaskRef<int>)dataTaskRef).Value : ((IDataTaskRef<int>)dataTaskRef).OldValue;
+                        OffsetStitchesForStartInGradingView = processType == ProcessType.Redo ? ((IDataTaskRef<int>)dataTaskRef).NewValue : ((IDataTaskRef<int>)dataTaskRef).OldValue;
                         break;
 
                     case SingleShapeProperties.BaseShapeElement:
-                        BaseShapeElement = processType == ProcessType.Do ? ((IDataTaskRef<IShapeElement>)dataTaskRef).Value : ((IDataTaskRef<IShapeElement>)dataTaskRef).OldValue;
+                        BaseShapeElement = processType == ProcessType.Redo ? ((IDataTaskRef<IShapeElement>)dataTaskRef).NewValue : ((IDataTaskRef<IShapeElement>)dataTaskRef).OldValue;
                         break;
 
                     default:
-                        throw Error.Unexpected();
+                        throw new InvalidOperationException();
                 }
 
                 return;
@@ -142,7 +140,7 @@ namespace Lanvemex.Vision.PatternData.Shape
 
             // For collection tasks, undoing a removal re-adds the element with its existing key,
             // and undoing an addition removes it again.
-            if (dataTaskRef.GetChangedProperty<SingleShapeShapeElementsChangeType?>() is SingleShapeShapeElementsChangeType shapeElementsChangeType)
+            if ((dataTaskRef.Property as SingleShapeShapeElementsChangeType?) is SingleShapeShapeElementsChangeType shapeElementsChangeType)
             {
                 switch (shapeElementsChangeType)
                 {
@@ -150,7 +148,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                         var removedShapeElement = ((IDataTaskRef<IShapeElement>)dataTaskRef).OldValue;
                         if (removedShapeElement != null)
                         {
-                            if (processType == ProcessType.Do)
+                            if (processType == ProcessType.Redo)
                             {
                                 RemoveAdditionalShapeElement(removedShapeElement);
                             }
@@ -162,10 +160,10 @@ namespace Lanvemex.Vision.PatternData.Shape
                         break;
 
                     case SingleShapeShapeElementsChangeType.Added:
-                        var addedShapeElement = ((IDataTaskRef<IShapeElement>)dataTaskRef).Value;
+                        var addedShapeElement = ((IDataTaskRef<IShapeElement>)dataTaskRef).NewValue;
                         if (addedShapeElement != null)
                         {
-                            if (processType == ProcessType.Do)
+                            if (processType == ProcessType.Redo)
                             {
                                 AddShapeElement(addedShapeElement, false);
                             }
@@ -177,7 +175,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                         break;
 
                     default:
-                        throw Error.Unexpected();
+                        throw new InvalidOperationException();
                 }
             }
         }
@@ -194,22 +192,19 @@ namespace Lanvemex.Vision.PatternData.Shape
 
         /// <summary>
         /// Clones by saving to XML and loading it into a new instance that shares the same parent
-        /// ShapeData. The clone context set here controls the saving mode that Save reads, and it
-        /// is reset afterwards with the clone.
+        /// ShapeData. The latest storage schema gives the saving mode that Save reads.
         /// </summary>
         public ISingleShape LanvemexClone()
         {
-            var context = new CloneContext();
-
-            bool isDefaultCell = CloneContext.SetClone(context);
-            var shapeElements = new XElement(Log.GetFileString(DebugFileNames.patternNamespace));
+            var context = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            bool isDefaultCell = context.LoadLatestSchema();
+            var shapeElements = new XElement(nameof(SingleShape));
             var xSingleShape = this.Save(context, shapeElements);
             // isLoading is set so that creating shape elements during Load records no undo tasks
             // and publishes no change messages for the clone.
             var clone = new SingleShape(shapeDataRef) { isLoading = true };
             clone.Load(shapeElements);
             clone.isLoading = false;
-            CloneContext.ResetClone(clone);
 
             return clone;
         }
@@ -240,14 +235,14 @@ namespace Lanvemex.Vision.PatternData.Shape
 
         public event EventHandler<EventArgs<SingleShapeProperties>> Changed
         {
-            add { changedWeakEventSource.AddEvent(value); }
-            remove { changedWeakEventSource.RemoveEvent(value); }
+            add { changedWeakEventSource.Add(value); }
+            remove { changedWeakEventSource.Remove(value); }
         }
 
         public event EventHandler<EventArgs<SingleShapeShapeElementsChangeType, IShapeElement>> ShapeElementsCollectionChanged
         {
-            add { shapeElementWeakEventSource.AddEvent(value); }
-            remove { shapeElementWeakEventSource.RemoveEvent(value); }
+            add { shapeElementWeakEventSource.Add(value); }
+            remove { shapeElementWeakEventSource.Remove(value); }
         }
 
         public int Index
@@ -294,17 +289,17 @@ namespace Lanvemex.Vision.PatternData.Shape
 
         public bool CanCreateTable(TableKind kind)
         {
-            if (kind == TableKind.ShapeLines || kind == TableKind.ShapeMarks || kind == TableKind.RangeAttributes)
+            if (kind == TableKind.ShapeLine || kind == TableKind.ShapeMark || kind == TableKind.RangeAttribute)
                 return true;
 
             return false;
         }
 
-        public ITableRefShapeLine TableShapeLine => tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+        public ITableRefShapeLine TableShapeLine => tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 
-        public ITableRefShapeMark TableShapeMark => tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMarks);
+        public ITableRefShapeMark TableShapeMark => tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark);
 
-        public ITableRefRangeAttribute TableRangeAttribute => tables.TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttributes);
+        public ITableRefRangeAttribute TableRangeAttribute => tables.TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttribute);
 
         public bool IsUsed
         {
@@ -315,7 +310,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 {
                     OnTaskChanging(isUsed, value, SingleShapeProperties.IsUsed);
                     isUsed = value;
-                    if (ApplicationMode.IsProphet)
+                    if (TeamMember.CurrentTeamMember != null)
                         EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.IsUsedChanged, value));
 
                     SetModified();
@@ -336,7 +331,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 OnTaskChanging(height, newHeight, SingleShapeProperties.Height);
                 width = newWidth;
                 height = newHeight;
-                if (ApplicationMode.IsProphet)
+                if (TeamMember.CurrentTeamMember != null)
                     EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.DimensionChanged, null));
 
                 RaisePropertyChanged(SingleShapeProperties.Width);
@@ -353,23 +348,23 @@ namespace Lanvemex.Vision.PatternData.Shape
         {
             foreach (var shapeElement in AllShapeElements.Cast<ShapeElement>())
             {
-                if (IsPatternElement(shapeElement.Fill.PatternElement))
+                if (IsPatternElement(shapeElement.FillOptionsRef.FillPatternElement))
                     return true;
             }
 
-            var shapeMarkTable = Tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMarks);
+            var shapeMarkTable = Tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark);
             foreach (var shapeMark in shapeMarkTable.Where(x => x.ShapeMarkType == ShapeMarkType.Custom))
             {
                 if (shapeMark.ElementKind == ShapeMarkElementKind.PatternElement && IsPatternElement(shapeMark.PatternElement))
                     return true;
             }
 
-            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
             foreach (var shapeLine in shapeLineTable)
             {
                 // A shape line whose mark key is missing from the mark table would make the lookup
                 // return null here.
-                foreach (var line in shapeLine.ShapeMarkKeys.Select(key => shapeMarkTable.TableItemOf(key)))
+                foreach (var line in shapeLine.ShapeMarkKeys.Select(key => shapeMarkTable[key]))
                 {
                     if (line.ElementKind == ShapeMarkElementKind.PatternElement && IsPatternElement(line.PatternElement))
                         return true;
@@ -399,7 +394,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// <returns>The stitch counts per horizontal axis</returns>
         public int XValueToStitches(double value)
         {
-            if (ShapeInputUnit == ShapeInputUnit.Stitches)
+            if (ShapeInputUnit == ShapeInputUnit.Stitch)
                 return (int)Math.Round(value, MidpointRounding.AwayFromZero);
 
             // Converts a length to stitches by scaling with density per reference length, rounding
@@ -415,7 +410,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// <returns>The stitch counts per vertical axis</returns>
         public int YValueToStitches(double value)
         {
-            if (ShapeInputUnit == ShapeInputUnit.Stitches)
+            if (ShapeInputUnit == ShapeInputUnit.Stitch)
                 return (int)Math.Round(value, MidpointRounding.AwayFromZero);
 
             return (int)Math.Round(value * (StitchDensityY / StitchDensityTo), MidpointRounding.AwayFromZero);
@@ -456,7 +451,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 {
                     OnTaskChanging(shapeInputType, value, SingleShapeProperties.ShapeInputType);
                     shapeInputType = value;
-                    if (ApplicationMode.IsProphet)
+                    if (TeamMember.CurrentTeamMember != null)
                         EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeInputTypeChanged, value));
 
                     SetModified();
@@ -475,7 +470,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 {
                     OnTaskChanging(shapeInputUnit, value, SingleShapeProperties.ShapeInputUnit);
                     shapeInputUnit = value;
-                    if (ApplicationMode.IsProphet)
+                    if (TeamMember.CurrentTeamMember != null)
                         EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeInputUnitChanged, value));
 
                     SetModified();
@@ -590,7 +585,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 {
                     OnTaskChanging(distanceLeftRight, value, SingleShapeProperties.DistanceLeftRight);
                     distanceLeftRight = value;
-                    if (ApplicationMode.IsProphet)
+                    if (TeamMember.CurrentTeamMember != null)
                         EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.DistanceLeftRightChanged, value));
 
                     SetModified();
@@ -611,7 +606,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 {
                     OnTaskChanging(isStartInPattern, value, SingleShapeProperties.UseStart);
                     isStartInPattern = value;
-                    if (ApplicationMode.IsProphet)
+                    if (TeamMember.CurrentTeamMember != null)
                         EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.IsStartInPatternChanged, value));
 
                     SetModified();
@@ -657,8 +652,8 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// </summary>
         private void OnChanged(object sender, EventArgs<SingleShapeMetaDataProperties> e)
         {
-            if (ApplicationMode.IsProphet)
-                EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.MetaDataChanged, e.Arg));
+            if (TeamMember.CurrentTeamMember != null)
+                EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.MetaDataChanged, e.Argument));
 
             SetModified();
         }
@@ -669,7 +664,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// <param name="properties">The properties value which has changed.</param>
         private void RaisePropertyChanged(SingleShapeProperties properties)
         {
-            changedWeakEventSource.Invoke(this, new EventArgs<SingleShapeProperties>(properties));
+            changedWeakEventSource.FireEvent(this, new EventArgs<SingleShapeProperties>(properties));
         }
 
         /// <summary>
@@ -679,7 +674,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// <param name="shapeElement">Shape element that changed</param>
         private void RaisePropertyChanged(SingleShapeShapeElementsChangeType changeType, IShapeElement shapeElement)
         {
-            shapeElementWeakEventSource.Invoke(this, new EventArgs<SingleShapeShapeElementsChangeType, IShapeElement>(changeType, shapeElement));
+            shapeElementWeakEventSource.FireEvent(this, new EventArgs<SingleShapeShapeElementsChangeType, IShapeElement>(changeType, shapeElement));
         }
 
         #region save
@@ -691,88 +686,88 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            var savingMode = schema.GetValue<int>(CloneContext.ModelSavingMode);
+            var savingMode = schema.GetVersion(StorageComponent.SingleShape);
 
             if (savingMode == (int)SavingMode.IgnoreContent)
                 return null;
 
             // v is written before the mode check, so an unsupported mode leaves the target node
             // partly filled when the exception is raised.
-            targetNode.AddValue(StorageKey.v, savingMode);
+            targetNode.SetAttributeValue(StorageKey.v, savingMode);
 
             if (savingMode != (int)SavingMode.EditorApplication)
                 throw new NotSupportedException(GetType().Name + Resources.SavingModeNotSupported + savingMode);
 
             if (index != 0)
-                targetNode.AddValue(StorageKey.s1, index);
+                targetNode.SetAttributeValue(StorageKey.s1, index);
 
             if (width != 0)
-                targetNode.AddValue(StorageKey.s4, width);
+                targetNode.SetAttributeValue(StorageKey.s4, width);
 
             if (height != 0)
-                targetNode.AddValue(StorageKey.s5, height);
+                targetNode.SetAttributeValue(StorageKey.s5, height);
 
             if (shapeInputType != default(ShapeInputType))
-                targetNode.AddValue(StorageKey.s7, shapeInputType);
+                targetNode.SetAttributeValue(StorageKey.s7, shapeInputType);
 
             if (shapeInputUnit != default(ShapeInputUnit))
-                targetNode.AddValue(StorageKey.s8, shapeInputUnit);
+                targetNode.SetAttributeValue(StorageKey.s8, shapeInputUnit);
 
             if (steppingLogic != SteppingLogic.NoGrading)
-                targetNode.AddValue(StorageKey.t1, steppingLogic);
+                targetNode.SetAttributeValue(StorageKey.t1, steppingLogic);
 
             if (!MathUtility.AreEqual(stitchDensityX, Unit.STANDARD_STITCH_DENSITY))
-                targetNode.AddValue(StorageKey.t2, stitchDensityX);
+                targetNode.SetAttributeValue(StorageKey.t2, stitchDensityX);
 
             if (!MathUtility.AreEqual(stitchDensityY, Unit.STANDARD_STITCH_DENSITY))
-                targetNode.AddValue(StorageKey.t3, stitchDensityY);
+                targetNode.SetAttributeValue(StorageKey.t3, stitchDensityY);
 
             if (!MathUtility.AreEqual(stitchDensityTo, Unit.STANDARD_STITCH_DENSITY))
-                targetNode.AddValue(StorageKey.t4, stitchDensityTo);
+                targetNode.SetAttributeValue(StorageKey.t4, stitchDensityTo);
 
             if (unevenNumberedWidth != 0)
-                targetNode.AddValue(StorageKey.t5, unevenNumberedWidth);
+                targetNode.SetAttributeValue(StorageKey.t5, unevenNumberedWidth);
 
             if (distanceLeftRight != 0)
-                targetNode.AddValue(StorageKey.t6, distanceLeftRight);
+                targetNode.SetAttributeValue(StorageKey.t6, distanceLeftRight);
 
             if (isUsed)
-                targetNode.AddValue(StorageKey.t7, isUsed);
+                targetNode.SetAttributeValue(StorageKey.t7, isUsed);
 
             if (fabricPieceKey.Key != 0)
-                targetNode.AddValue(StorageKey.t8, fabricPieceKey);
+                targetNode.SetAttributeValue(StorageKey.t8, fabricPieceKey);
 
             // When a fill element is set, the allocation table's secondary-key lookup is saved as
             // u5. Only when that lookup fails is the loaded fallback u6 written back, so a
             // fallback read from the file survives a save.
             if (!Equals(fillKnittingElementOrNeedleAction, default(UnionKeyOrId)))
             {
-                targetNode.AddValue(StorageKey.t9, fillKnittingElementOrNeedleAction);
+                targetNode.SetAttributeValue(StorageKey.t9, fillKnittingElementOrNeedleAction);
                 var knittingElementAllocationTable = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
                 if (knittingElementAllocationTable != null)
                 {
                     var key = knittingElementAllocationTable.GetBySecondaryKey(fillKnittingElementOrNeedleAction);
                     if (key.HasValue)
                     {
-                        targetNode.AddValue(StorageKey.u5, key.Value);
+                        targetNode.SetAttributeValue(StorageKey.u5, key.Value);
                     }
                     else
                     if (!Equals(fillKnittingElementFallback, default(UnionKeyOrId)))
                     {
-                        targetNode.AddValue(StorageKey.u6, fillKnittingElementFallback);
+                        targetNode.SetAttributeValue(StorageKey.u6, fillKnittingElementFallback);
                     }
                 }
             }
 
             if (fillColorKey.Key != 0)
-                targetNode.AddValue(StorageKey.u0, fillColorKey);
+                targetNode.SetAttributeValue(StorageKey.u0, fillColorKey);
 
             if (offsetStitchesForStartInGradingView != 0)
-                targetNode.AddValue(StorageKey.u1, offsetStitchesForStartInGradingView);
+                targetNode.SetAttributeValue(StorageKey.u1, offsetStitchesForStartInGradingView);
 
             // isStartInPattern defaults to true, so only false is persisted.
             if (!isStartInPattern)
-                targetNode.AddValue(StorageKey.u2, isStartInPattern);
+                targetNode.SetAttributeValue(StorageKey.u2, isStartInPattern);
 
             // save shape elements
             foreach (var shapeElement in AllShapeElements.Cast<ShapeElement>())
@@ -810,7 +805,7 @@ namespace Lanvemex.Vision.PatternData.Shape
             var convertFromInches = false;
             isLoading = true;
 
-            var savingMode = node.GetInt32Value(StorageKey.v);
+            var savingMode = node.GetXAttribute<int>(StorageKey.v);
             if (!savingMode.HasValue)
             {
                 isLoading = false;
@@ -847,7 +842,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 break;
 
                             case StorageKey.s4:
-                                if (attribute.Value.IsNaN())
+                                if (attribute.Value == double.NaN.ToString(CultureInfo.InvariantCulture))
                                     width = 0;
                                 else
                                 {
@@ -863,7 +858,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 break;
 
                             case StorageKey.s5:
-                                if (attribute.Value.IsNaN())
+                                if (attribute.Value == double.NaN.ToString(CultureInfo.InvariantCulture))
                                     height = 0;
                                 else
                                 {
@@ -904,7 +899,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 // flagged, which runs once after the whole node is read.
                                 if (attribute.Value.IsEqual(Labels.ShapeInputUnitInsideShape) || attribute.Value.IsEqual(Labels.ShapeInputUnit))
                                 {
-                                    shapeInputUnit = ShapeInputUnit.Stitches;
+                                    shapeInputUnit = ShapeInputUnit.Stitch;
                                     convertFromInches = true;
                                 }
                                 else if (Enum.TryParse(attribute.Value, out ShapeInputUnit shapeInputUnitEditValue))
@@ -1101,7 +1096,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                     // Elements read without a key get a generated one, so each
                                     // additional element can later be found and removed by key.
                                     if (sealShapeElement.Key.Key == 0)
-                                        sealShapeElement.Key = sealShapeElement.GenerateKey();
+                                        sealShapeElement.Key = sealShapeElement.FindFreeKey();
                                 }
 
                                 break;
@@ -1115,8 +1110,8 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 // A loaded key that already belongs to a single shape in the
                                 // parent is replaced by a fresh unique key, so pasted or cloned
                                 // pieces never share a key.
-                                if (shapeDataRef.FindSingleShape(metaData.Key) != null)
-                                    metaData.Key = shapeDataRef.CreateUniqueKey();
+                                if (shapeDataRef.GetSingleShape(metaData.Key) != null)
+                                    metaData.Key = shapeDataRef.GetUniqueSingleShapeKey();
 
                                 break;
 
@@ -1150,7 +1145,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                     // In this format the stored s1 index is not read. Instead the piece is indexed
                     // by the current count of single shapes in the parent, so a piece loaded into
                     // a collection of 3 gets index 3.
-                    index = shapeDataRef.SingleShapes.Count();
+                    index = shapeDataRef.GetSingleShapesOfAllGroups().Count();
                     break;
 
                 case (int)SavingMode.LanvemexFramework:
@@ -1184,7 +1179,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 break;
 
                             case StorageKey.s4:
-                                if (attribute.Value.IsNaN())
+                                if (attribute.Value == double.NaN.ToString(CultureInfo.InvariantCulture))
                                     width = 0;
                                 else
                                 {
@@ -1200,7 +1195,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 break;
 
                             case StorageKey.s5:
-                                if (attribute.Value.IsNaN())
+                                if (attribute.Value == double.NaN.ToString(CultureInfo.InvariantCulture))
                                     height = 0;
                                 else
                                 {
@@ -1236,7 +1231,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                             case StorageKey.s8:
                                 if (attribute.Value.IsEqual(Labels.ShapeInputUnitInsideShape) || attribute.Value.IsEqual(Labels.ShapeInputUnit))
                                 {
-                                    shapeInputUnit = ShapeInputUnit.Stitches;
+                                    shapeInputUnit = ShapeInputUnit.Stitch;
                                     convertFromInches = true;
                                 }
                                 else if (Enum.TryParse(attribute.Value, out ShapeInputUnit shapeInputUnitEditValue))
@@ -1380,7 +1375,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                     }
 
                                     if (shapeElement.Key.Key == 0)
-                                        shapeElement.Key = shapeElement.GenerateKey();
+                                        shapeElement.Key = shapeElement.FindFreeKey();
                                 }
 
                                 break;
@@ -1389,8 +1384,8 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 if (!metaData.Load(element))
                                     return false;
 
-                                if (shapeDataRef.FindSingleShape(metaData.Key) != null)
-                                    metaData.Key = shapeDataRef.CreateUniqueKey();
+                                if (shapeDataRef.GetSingleShape(metaData.Key) != null)
+                                    metaData.Key = shapeDataRef.GetUniqueSingleShapeKey();
 
                                 break;
 
@@ -1448,14 +1443,14 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// </summary>
         public void CorrectBottom()
         {
-            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 
             foreach (var shapeElement in AllShapeElements.Cast<ShapeElement>())
             {
                 if (shapeElement.ShapeElementType != ShapeElementType.Base)
                     continue;
 
-                foreach (var shapeLineItem in shapeElement.ShapeLineKeys.Select(i => shapeLineTable.TableItemOf(i)))
+                foreach (var shapeLineItem in shapeElement.ShapeLineKeys.Select(i => shapeLineTable[i]))
                 {
                     // check bottom
                     var lineKey = FindOppositeKey(shapeLineItem, shapeElement.ShapeLineKeys);
@@ -1500,7 +1495,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// </summary>
         private void ConvertFromInches()
         {
-            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+            var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
             // adjust
             stitchDensityTo /= Unit.INCH;
 
@@ -1511,13 +1506,13 @@ namespace Lanvemex.Vision.PatternData.Shape
                 // input type the anchor is left as it was read.
                 if (shapeInputType == ShapeInputType.AbsoluteCoordinates)
                 {
-                    var anchor = shapeElement.Anchor;
-                    var position = shapeElement.Anchor.Position;
-                    anchor.Position = new Lanvemex.Components.Data.Position<double>(position.X / Unit.INCH, shapeElement.Anchor.Position.Y / Unit.INCH);
+                    var anchor = shapeElement.ElementAnchorRef;
+                    var position = shapeElement.ElementAnchorRef.PositionElement;
+                    anchor.PositionElement = new Lanvemex.Components.Data.Position<double>(position.X / Unit.INCH, shapeElement.ElementAnchorRef.PositionElement.Y / Unit.INCH);
                 }
 
                 // process shape lines
-                foreach (var shapeLineItem in shapeElement.ShapeLineKeys.Select(i => shapeLineTable.TableItemOf(i)))
+                foreach (var shapeLineItem in shapeElement.ShapeLineKeys.Select(i => shapeLineTable[i]))
                 {
                     // convert sizes into inches
                     shapeLineItem.Width = shapeLineItem.Width / Unit.INCH;
@@ -1539,9 +1534,9 @@ namespace Lanvemex.Vision.PatternData.Shape
             baseShapeElement = new ShapeElement(this);
             if (!isLoading)
             {
-                baseShapeElement.MakeMeCored(ShapeElementType.Base);
+                baseShapeElement.ShapeElementType = ShapeElementType.Base;
 
-                if (ApplicationMode.IsProphet)
+                if (TeamMember.CurrentTeamMember != null)
                     EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeElementsCollectionChanged, baseShapeElement));
 
                 shapeDataRef?.SetModified();
@@ -1561,7 +1556,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                     baseShapeElement = (ShapeElement)value;
                     if (!isLoading)
                     {
-                        if (ApplicationMode.IsProphet)
+                        if (TeamMember.CurrentTeamMember != null)
                             EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeElementsCollectionChanged, baseShapeElement));
                     }
 
@@ -1574,7 +1569,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         public IShapeElement CreateAdditionalShapeElement(ShapeElementType shapeElementType)
         {
             var shapeElement = new ShapeElement(this);
-            shapeElement.MakeMeCored(shapeElementType);
+            shapeElement.ShapeElementType = shapeElementType;
             AddShapeElement(shapeElement, assignNewKey: false);
             return shapeElement;
         }
@@ -1591,8 +1586,8 @@ namespace Lanvemex.Vision.PatternData.Shape
         public void PasteForDuplicate(Tuple<IShapeElement, ITableItemRefShapeLine[]> shapeElementTuple)
         {
             var shapeElement = (ShapeElement)shapeElementTuple.Item1;
-            shapeElement.SingleShape = this;
-            shapeElement.Paste(shapeElementTuple);
+            shapeElement.ReplaceSingleShape(this);
+            shapeElement.ReplaceWithDuplicate(shapeElementTuple);
         }
 
         public IEnumerable<IShapeElement> AdditionalShapeElements => additionalShapeElements.AsEnumerable();
@@ -1622,15 +1617,15 @@ namespace Lanvemex.Vision.PatternData.Shape
         {
             if (additionalShapeElements.Contains(shapeElement))
             {
-                var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLines);
+                var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
                 foreach (var key in shapeElement.ShapeLineKeys.ToList())
-                    shapeLineTable.Delete(key);
+                    shapeLineTable.Remove(key);
 
                 OnTaskChanging(shapeElement, (IShapeElement)null, SingleShapeShapeElementsChangeType.Removed);
 
                 additionalShapeElements.Remove((ShapeElement)shapeElement);
 
-                if (ApplicationMode.IsProphet)
+                if (TeamMember.CurrentTeamMember != null)
                     EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeElementsCollectionChanged, shapeElement));
 
                 SetModified();
@@ -1653,9 +1648,9 @@ namespace Lanvemex.Vision.PatternData.Shape
         internal void AddShapeElement([NotNull] IShapeElement shapeElement, bool assignNewKey)
         {
             var cle = (ShapeElement)shapeElement;
-            cle.SingleShape = this;
+            cle.ReplaceSingleShape(this);
             if (assignNewKey)
-                cle.Key = cle.GenerateKey();
+                cle.Key = cle.FindFreeKey();
 
             additionalShapeElements.Add(cle);
 
@@ -1663,7 +1658,7 @@ namespace Lanvemex.Vision.PatternData.Shape
             {
                 OnTaskChanging((IShapeElement)null, (IShapeElement)cle, SingleShapeShapeElementsChangeType.Added);
 
-                if (ApplicationMode.IsProphet)
+                if (TeamMember.CurrentTeamMember != null)
                     EventAggregator.Publish(new SingleShapeChangedMessage(this, SingleShapeChangedMessage.ChangeKind.ShapeElementsCollectionChanged, cle));
 
                 SetModified();
@@ -1681,15 +1676,22 @@ namespace Lanvemex.Vision.PatternData.Shape
 
         private ShapeData shapeDataRef;
 
-        /// Represents the start data.
-        private readonly StartDataRef startDataRef;
+        /// <summary>
+        /// The repeats of the shape (ISingleShape members no piece of the shape holds): kept as set.
+        /// </summary>
+        public int RepeatsOffset { get; set; }
 
-        private readonly ProtectionRowsRef protectionRowsRef;
+        public ushort RepeatsCount { get; set; }
+
+        /// Represents the start data.
+        private readonly Lanvemex.Cms.Cofa.StartData startDataRef;
+
+        private readonly Lanvemex.Vision.Data.ProtectionRowsRef protectionRowsRef;
 
         /// <summary>
         /// Holds the range attribute and shape mark data.
         /// </summary>
-        private readonly EditorOnlyTableRef tables;
+        private readonly TableData tables;
 
         /// <summary>
         /// This event is fired every time a property has changed.

@@ -236,7 +236,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		DocumentWindows,
 
 		/// <summary>Specifies the layout of the document windows.</summary>
-		DocumentWindowsLayout
+		DocumentWindowsLayout,
+
+		/// <summary>Whether the grading view shows the marked shapes (added at the end).</summary>
+		GradingViewShowMarkedShapes
 	} //enum ShapeMetaDataValuesProperties
 
 	/// <summary>
@@ -412,7 +415,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// Names the grading view uses beside the members above.
 		LockWithShapeElementLeft,
-		LockWithShapeElementRight
+		LockWithShapeElementRight,
+		// The sum of the element's stopping lines, which follows its line keys (added at the end).
+		StoppingLinesSum
 	} //enum ShapeElementProperties
 
 	/// <summary>Represents synchro point mark position of <see cref="IShapeLine"/>.</summary>
@@ -557,7 +562,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		TighteningCurve = 26,
 		// The curve at the begin and at the end of a connection line (the grading template's names; added at the end).
 		Begin = 30,
-		End = 31
+		End = 31,
+		// The line that carries a knot name annotation (the table template 99's).
+		KnotNameLine = 40
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -620,6 +627,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		KnittingPlaneBottom,
 		// The line on the negative side of its axis (the grading template's; added at the end).
 		Negative = 20,
+		// The line on the middle of the element (the table template 99's).
+		MiddleLine = 30,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -673,6 +682,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Float = 21,
 		// Input in both directions (the grading template's).
 		InputBoth = 22,
+
+		/// <summary>Anchor positions given as absolute coordinates, converted from inches on load (added at the end).</summary>
+		AbsoluteCoordinates,
+		// An annotation part drawn as a sketch or entered by hand (the table template 99's).
+		AnnotationSketch = 30,
+		AnnotationManual = 31,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -845,7 +860,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Alloy = 28,
 		Silk = 29,
 		TwoWayFabric = 30,
-		Floating = 31
+		Floating = 31,
+		// The seal element a single shape loads beside its base (added at the end).
+		Seal = 32
 	}
 
 	/// <summary>
@@ -862,6 +879,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Defines property with "OutSideForm"
 		/// </summary>
 		OutSideForm,
+
+		/// <summary>The raster of the base, gore, dart and inside elements (added at the end).</summary>
+		SewingPlan,
+
+		/// <summary>The raster of the neck and hole elements (added at the end).</summary>
+		RectPoints,
 	} //enum ShapeElementRaster
 
 	/// <summary>Specifies the logic for the calculation of width and height steppings.</summary>
@@ -881,6 +904,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>The basic stepping logic a shape's grading properties start with (added at the end).</summary>
 		Basic,
+
+		/// <summary>A single shape's stepping logic while none is chosen, left out of its file (added at the end).</summary>
+		NoGrading,
 	} //enum SteppingLogic
 
 	/// <summary>Logic how to Width/Height-Steppings are to be calculated. Used in <see cref="ISteppingPresetRef"/></summary>
