@@ -9,6 +9,7 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Vision;
+using NJD = Lanvemex.Components.Data.PatternData.Tables.GradingPointDependencyRef;
 
 namespace A
 {
@@ -88,34 +89,34 @@ namespace A
             // Undo and redo replay a recorded task. Do applies NewValue, and any other process
             // type applies OldValue. Each setter records a new task only when the value actually
             // changes.
-            if (dataTaskRef.Value is TableItemRefGradingPointProperties property)
+            if (dataTaskRef.Property is TableItemRefGradingPointProperties property)
             {
                 switch (property)
                 {
                     case TableItemRefGradingPointProperties.ShapeTypeControlId:
                         ShapeTypeControlId =
-                            processType == ProcessType.Do
+                            processType == ProcessType.Redo
                                 ? ((IDataTaskRef<Guid>) dataTaskRef).NewValue
                                 : ((IDataTaskRef<Guid>) dataTaskRef).OldValue;
                         break;
 
                     case TableItemRefGradingPointProperties.IsOnSymmetryAxis:
                         IsOnSymmetryAxis =
-                            processType == ProcessType.Do
+                            processType == ProcessType.Redo
                                 ? ((IDataTaskRef<bool>) dataTaskRef).NewValue
                                 : ((IDataTaskRef<bool>) dataTaskRef).OldValue;
                         break;
 
                     case TableItemRefGradingPointProperties.FabricPieceKey:
                         FabricPieceKey =
-                            processType == ProcessType.Do
+                            processType == ProcessType.Redo
                                 ? ((IDataTaskRef<Key16>) dataTaskRef).NewValue
                                 : ((IDataTaskRef<Key16>) dataTaskRef).OldValue;
                         break;
 
                     case TableItemRefGradingPointProperties.IsOrigin:
                         IsOrigin =
-                            processType == ProcessType.Do
+                            processType == ProcessType.Redo
                                 ? ((IDataTaskRef<bool>) dataTaskRef).NewValue
                                 : ((IDataTaskRef<bool>) dataTaskRef).OldValue;
                         break;
@@ -132,17 +133,17 @@ namespace A
             // Dependency tasks carry the dependency itself. An add stores it in NewValue and a
             // removal stores it in OldValue, so undoing an add removes NewValue and undoing a
             // removal re-adds OldValue. A null payload is ignored.
-            if (dataTaskRef.Value is GradingPointDependenciesChangeType changeType)
+            if (dataTaskRef.Property is GradingPointDependenciesChangeType changeType)
             {
                 switch (changeType)
                 {
-                    case GradingPointDependenciesChangeType.AddDependency:
+                    case GradingPointDependenciesChangeType.Added:
                         if (((IDataTaskRef<NJD>) dataTaskRef).NewValue == null)
                         {
                             break;
                         }
 
-                        if (processType == ProcessType.Do)
+                        if (processType == ProcessType.Redo)
                         {
                             AddDependency(((IDataTaskRef<NJD>) dataTaskRef).NewValue);
                         }
@@ -153,13 +154,13 @@ namespace A
 
                         break;
 
-                    case GradingPointDependenciesChangeType.RemoveDependency:
+                    case GradingPointDependenciesChangeType.Removed:
                         if (((IDataTaskRef<NJD>) dataTaskRef).OldValue == null)
                         {
                             break;
                         }
 
-                        if (processType == ProcessType.Do)
+                        if (processType == ProcessType.Redo)
                         {
                             RemoveDependency(((IDataTaskRef<NJD>) dataTaskRef).OldValue);
                         }
@@ -182,7 +183,7 @@ namespace A
             // Only the current format is written. Version 1 means the item is not stored at all,
             // and any other version, including the legacy one, throws rather than writing a format
             // the loader would read differently.
-            int version = schema.GetSchemaVersion(XsdSchemaType.TableItem);
+            int version = schema.GetVersion(Kind);
             switch (version)
             {
                 case NotSavedVersion:
@@ -223,7 +224,7 @@ namespace A
 
                     break;
 
-                default: throw new SaveTablePatternException(LWY.WH(this) + EUJ.uB + version);
+                default: throw new NotSupportedException(LWY.WH(this) + HUJ.J(70800) + version);
             }
 
             // The base part is added last with AddFirst, so it becomes the first child element and
@@ -237,10 +238,10 @@ namespace A
         {
             // The version is looked up under D first and under b as a fallback. Both names are
             // skipped as plain attributes in the legacy branch.
-            int? version = node.TryGetEnumAttributeValue<NodeName, int?>(NodeName.D);
+            int? version = node.GetEnumAttributeValue(NodeName.D);
             if (!version.HasValue)
             {
-                version = node.TryGetEnumAttributeValue<NodeName, int?>(NodeName.b);
+                version = node.GetEnumAttributeValue(NodeName.b);
             }
 
             // With no version attribute under either name, the node counts as corrupt and loading
@@ -277,7 +278,7 @@ namespace A
 
                                 case NodeName.t2:
                                 {
-                                    if (attribute.Value.TryTo(out fabricPieceKey))
+                                    if (Key16.TryParse(attribute.Value, out fabricPieceKey))
                                     {
                                         continue;
                                     }
@@ -292,7 +293,7 @@ namespace A
                                 // attributes and elements have been read.
                                 case NodeName.pb:
                                 {
-                                    if (attribute.Value.TryTo(out contourPointKey))
+                                    if (Key16.TryParse(attribute.Value, out contourPointKey))
                                     {
                                         continue;
                                     }
@@ -304,7 +305,7 @@ namespace A
 
                                 case NodeName.t0:
                                 {
-                                    if (attribute.Value.ProcessEnumToTypeValue(ref shapeTypeControlId))
+                                    if (Guid.TryParse(attribute.Value, out shapeTypeControlId))
                                     {
                                         continue;
                                     }
@@ -316,7 +317,7 @@ namespace A
 
                                 case NodeName.t3:
                                 {
-                                    if (attribute.Value.ProcessEnumToTypeValue(ref isOrigin))
+                                    if (bool.TryParse(attribute.Value, out isOrigin))
                                     {
                                         continue;
                                     }
@@ -328,7 +329,7 @@ namespace A
 
                                 case NodeName.t1:
                                 {
-                                    if (attribute.Value.ProcessEnumToTypeValue(ref isOnSymmetryAxis))
+                                    if (bool.TryParse(attribute.Value, out isOnSymmetryAxis))
                                     {
                                         continue;
                                     }
@@ -348,10 +349,10 @@ namespace A
 
                         foreach (XElement element in node.Elements())
                         {
-                            if (!Enum.TryParse(element.Name.To<string>(), out NodeName elementName))
+                            if (!Enum.TryParse(element.Name.ToString(), out NodeName elementName))
                             {
                                 node.Document.ProcessWarningData(
-                                    element.Name.To<string>(),
+                                    element.Name.ToString(),
                                     WarningType.StringElementNameType);
                                 continue;
                             }
@@ -402,7 +403,7 @@ namespace A
                                 CreateDependency(GradingPointDependendyKind.FabricPieceContour);
                             contourDependency.DependentGradingPointKey = contourPointKey;
                             contourDependency.MainGradingPointKey = Key16.Empty;
-                            contourDependency.DependencyOrientation =
+                            contourDependency.Orientation =
                                 GradingPointDependencyOrientation.FabricPieceContourOnlyContour;
 
                             AddDependency(contourDependency);
@@ -414,10 +415,10 @@ namespace A
                         dependencies.Clear();
                         foreach (XAttribute attribute in node.Attributes())
                         {
-                            if (!Enum.TryParse(attribute.Name.To<string>(), out NodeName attributeName))
+                            if (!Enum.TryParse(attribute.Name.ToString(), out NodeName attributeName))
                             {
                                 node.Document.ProcessWarningData(
-                                    attribute.Name.To<string>(),
+                                    attribute.Name.ToString(),
                                     WarningType.StringAttributeNameType);
                                 continue;
                             }
@@ -426,7 +427,7 @@ namespace A
                             {
                                 case NodeName.t0:
                                 {
-                                    if (attribute.Value.ProcessEnumToTypeValue(ref shapeTypeControlId))
+                                    if (Guid.TryParse(attribute.Value, out shapeTypeControlId))
                                     {
                                         continue;
                                     }
@@ -438,7 +439,7 @@ namespace A
 
                                 case NodeName.t1:
                                 {
-                                    if (attribute.Value.ProcessEnumToTypeValue(ref isOnSymmetryAxis))
+                                    if (bool.TryParse(attribute.Value, out isOnSymmetryAxis))
                                     {
                                         continue;
                                     }
@@ -450,7 +451,7 @@ namespace A
 
                                 case NodeName.t2:
                                 {
-                                    if (attribute.Value.TryTo(out fabricPieceKey))
+                                    if (Key16.TryParse(attribute.Value, out fabricPieceKey))
                                     {
                                         continue;
                                     }
@@ -462,7 +463,7 @@ namespace A
 
                                 case NodeName.t3:
                                 {
-                                    if (attribute.Value.ProcessEnumToTypeValue(ref isOrigin))
+                                    if (bool.TryParse(attribute.Value, out isOrigin))
                                     {
                                         continue;
                                     }
@@ -483,10 +484,10 @@ namespace A
 
                         foreach (XElement element in node.Elements())
                         {
-                            if (!Enum.TryParse(element.Name.To<string>(), out NodeName elementName))
+                            if (!Enum.TryParse(element.Name.ToString(), out NodeName elementName))
                             {
                                 node.Document.ProcessWarningData(
-                                    element.Name.To<string>(),
+                                    element.Name.ToString(),
                                     WarningType.StringElementNameType);
                                 continue;
                             }
@@ -528,14 +529,14 @@ namespace A
                     default:
                         // The version is written into the corruption message so the report shows
                         // which value was found.
-                        node.Document.ProcessErrorDataCorruption($"{typeof(EJD).Name} == {version}");
+                        node.Document.ReportError($"{typeof(EJD).Name} == {version}", ErrorType.CorruptData);
                         break;
                 }
 
                 return true;
             }
 
-            node.Document.ProcessErrorDataCorruption(node.Name.ToString());
+            node.Document.ReportError(node.Name.ToString(), ErrorType.CorruptData);
             return false;
         }
 
@@ -563,8 +564,8 @@ namespace A
         /// </summary>
         public event EventHandler<EventArgs<TableItemRefGradingPointProperties>> TableItemChanged
         {
-            add => tableItemChanged.VC(value);
-            remove => tableItemChanged.XC(value);
+            add => tableItemChanged.Add(value);
+            remove => tableItemChanged.Remove(value);
         }
 
         /// <summary>
@@ -573,12 +574,12 @@ namespace A
         public event EventHandler<EventArgs<GradingPointDependenciesChangeType, IGradingPointDependencyRef>>
             ItemsCollectionChanged
         {
-            add => itemsCollectionChanged.VC(value);
-            remove => itemsCollectionChanged.XC(value);
+            add => itemsCollectionChanged.Add(value);
+            remove => itemsCollectionChanged.Remove(value);
         }
 
         /// <inheritdoc />
-        public override TableKind Kind => TableKind.GradingPoints;
+        public override TableKind Kind => TableKind.GradingPoint;
 
         /// <summary>
         /// Идентификатор контрола фигуры, которому принадлежит данная точка в управляющем трафарете
@@ -601,7 +602,7 @@ namespace A
                     TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
-                        cap.BR();
+                        cap.SetModified();
                     }
                     RaiseTableItemChanged(TableItemRefGradingPointProperties.ShapeTypeControlId);
                 }
@@ -626,7 +627,7 @@ namespace A
                     TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
-                        cap.BR();
+                        cap.SetModified();
                     }
                     RaiseTableItemChanged(TableItemRefGradingPointProperties.IsOnSymmetryAxis);
                 }
@@ -653,7 +654,7 @@ namespace A
                     TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
-                        cap.BR();
+                        cap.SetModified();
                     }
                     RaiseTableItemChanged(TableItemRefGradingPointProperties.FabricPieceKey);
                 }
@@ -678,7 +679,7 @@ namespace A
                     TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
-                        cap.BR();
+                        cap.SetModified();
                     }
                     RaiseTableItemChanged(TableItemRefGradingPointProperties.IsOrigin);
                 }
@@ -704,6 +705,14 @@ namespace A
         /// </summary>
         /// <param name="kind">Тип зависимости</param>
         /// <returns>Зависимость точек</returns>
+        public bool IsHidden { get; set; }
+
+        public string Identifier { get; set; }
+
+        public string Description { get; set; }
+
+        public Key16 BaseMeasurementKey { get; set; }
+
         public IGradingPointDependencyRef CreateDependency(GradingPointDependendyKind kind)
         {
             // The new dependency has no table until it is passed to AddDependency.
@@ -725,15 +734,15 @@ namespace A
             // The dependency is attached to this item's table before it is recorded and stored, so
             // it shares that table from then on. RemoveDependency detaches it again by passing
             // null.
-            item.MC(base.cap);
-            this.ZA<NJD>(null, item, GradingPointDependenciesChangeType.AddDependency);
+            item.Enqueue(base.cap);
+            this.ZA<NJD>(null, item, GradingPointDependenciesChangeType.Added);
             this.dependencies.Add(item);
             TableRefCollectionBase cap = base.cap;
             if (cap != null)
             {
-                cap.BR();
+                cap.SetModified();
             }
-            RaiseItemsCollectionChanged(GradingPointDependenciesChangeType.AddDependency, item);
+            RaiseItemsCollectionChanged(GradingPointDependenciesChangeType.Added, item);
         }
 
         /// <summary>
@@ -744,19 +753,19 @@ namespace A
         {
             // Only a dependency already in the list is removed, and removing an unknown one or a
             // null does nothing. The cast is safe because the list holds only NJD.
-            if (Enumerable.Contains(dependencies, dependency))
+            if (Enumerable.Contains<IGradingPointDependencyRef>(dependencies, dependency))
             {
                 NJD item = (NJD)dependency;
                 this.dependencies.Remove(item);
                 // Unlike AddDependency, the item leaves the list before the removal is recorded.
-                this.ZA<NJD>(item, null, GradingPointDependenciesChangeType.RemoveDependency);
-                item.MC(null);
+                this.ZA<NJD>(item, null, GradingPointDependenciesChangeType.Removed);
+                item.Enqueue(null);
                 TableRefCollectionBase cap = base.cap;
                 if (cap != null)
                 {
-                    cap.BR();
+                    cap.SetModified();
                 }
-                RaiseItemsCollectionChanged(GradingPointDependenciesChangeType.RemoveDependency, item);
+                RaiseItemsCollectionChanged(GradingPointDependenciesChangeType.Removed, item);
             }
         }
 
@@ -783,7 +792,7 @@ namespace A
         /// <param name="withKey">true - если нужно скопировать и ключ</param>
         public void UC(EJD item, bool withKey = false)
         {
-            base.UC(item, withKey);
+            base.CopyBaseTo(item, withKey);
             // Values go through the public setters, so on the target every real change records an
             // undo entry and raises TableItemChanged.
             item.ShapeTypeControlId = shapeTypeControlId;
@@ -799,7 +808,7 @@ namespace A
                 // source, so the two items never share dependency instances. Adding it binds the
                 // new object to the target's table.
                 IGradingPointDependencyRef gradingPointDependencyRef = item.CreateDependency(dependency.Kind);
-                dependency.EC(gradingPointDependencyRef);
+                dependency.CopyTo(gradingPointDependencyRef);
                 item.AddDependency(gradingPointDependencyRef);
             }
         }
@@ -821,7 +830,7 @@ namespace A
         /// <param name="property">Свойство</param>
         private void RaiseTableItemChanged(TableItemRefGradingPointProperties property)
         {
-            tableItemChanged.Raise(this, new EventArgs<TableItemRefGradingPointProperties>(property));
+            tableItemChanged.FireEvent(this, new EventArgs<TableItemRefGradingPointProperties>(property));
         }
 
         /// <summary>
@@ -831,7 +840,7 @@ namespace A
         /// <param name="dependency">Зависимость точек</param>
         private void RaiseItemsCollectionChanged(GradingPointDependenciesChangeType changeType, IGradingPointDependencyRef dependency)
         {
-            itemsCollectionChanged.Raise(
+            itemsCollectionChanged.FireEvent(
                 this,
                 new EventArgs<GradingPointDependenciesChangeType, IGradingPointDependencyRef>(changeType, dependency));
         }

@@ -715,7 +715,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Orientation = 3,
 
         // A point that takes its value from the grading table's value B (the grading template's).
-        GradingTableValueB = 20
+        GradingTableValueB = 20,
+
+        // The kind a grading point item gives a dependency it creates before the dependency's
+        // Load reads the stored kind, and the kind of a dependency on a fabric piece contour point
+        // (the grading point item's legacy load).
+        Base = 21,
+        FabricPieceContour = 22
     }
     #endregion
 
@@ -729,6 +735,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The positive and the negative direction of the dependency (the grading template's).
         Positive = 20,
         Negative = 21,
+
+        // A fabric piece contour dependency that follows the contour only (the grading point
+        // item's legacy load).
+        FabricPieceContourOnlyContour = 22,
     }
     #endregion
 

@@ -376,6 +376,23 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			}
 		}
 		#endregion
+
+		/// <summary>
+		/// The contour point and the main point of a FabricPieceContour dependency: the two shared
+		/// keys, set as they are given (the grading point item sets them on a dependency it has
+		/// just created, before adding it).
+		/// </summary>
+		public Key16 DependentGradingPointKey
+		{
+			get => _gradingPoint1;
+			set => _gradingPoint1 = value;
+		}
+
+		public Key16 MainGradingPointKey
+		{
+			get => _gradingPoint2;
+			set => _gradingPoint2 = value;
+		}
 		#endregion
 		#region Copy Overrides
 

@@ -28,6 +28,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16? KindAxisGradingPoint2 { get; set; }
 
         Key16? KindPositionGradingPoint { get; set; }
+
+        /// <summary>
+        /// The dependent and the main point of a fabric piece contour dependency (the first and
+        /// second of the shared keys).
+        /// </summary>
+        Key16 DependentGradingPointKey { get; set; }
+
+        Key16 MainGradingPointKey { get; set; }
+
         event EventHandler<EventArgs<GradingPointDependencyRefProperties>> Changed;
     }
 }
