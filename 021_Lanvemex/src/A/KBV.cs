@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
+using Lanvemex.Vision;
 using Lanvemex.Vision.Views.Translations.DataAccess;
 
 namespace A
@@ -280,7 +281,7 @@ namespace A
         /// </summary>
         public bool Load(XElement node)
         {
-            int? version = node.GetVersion(LayoutKey.v);
+            int? version = node.ReadVersion(LayoutKey.v);
             if (!version.HasValue)
             {
                 return false;

@@ -94,6 +94,14 @@ namespace Lanvemex.Vision.PrintItem
             }
         }
 
+        /// <summary>
+        /// An item holds something to print unless its kind says otherwise (text and image items).
+        /// </summary>
+        public virtual bool IsEmpty
+        {
+            get { return false; }
+        }
+
         public bool IsHidden
         {
             get

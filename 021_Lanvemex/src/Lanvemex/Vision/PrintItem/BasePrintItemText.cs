@@ -26,6 +26,14 @@ namespace Lanvemex.Vision.PrintItem
         {
         }
 
+        /// <summary>
+        /// A text item without content holds nothing to print (its Save writes no content then).
+        /// </summary>
+        public override bool IsEmpty
+        {
+            get { return this.content == null; }
+        }
+
         public byte[] Content
         {
             get

@@ -19,6 +19,14 @@ namespace Lanvemex.Vision.Model.PrintData
 
         #region IPrintItemImage
 
+        /// <summary>
+        /// An image item without image holds nothing to print (its Save writes no image then).
+        /// </summary>
+        public override bool IsEmpty
+        {
+            get { return _imageHash.Key == 0; }
+        }
+
         public Key16 Image
         {
             get

@@ -43,6 +43,12 @@ public interface IPrintItemBase : IDataContract
     double Rotation { get; }
 
     /// <summary>
+    /// Gets a value indicating whether the item holds nothing to print (a text item without text, an
+    /// image item without image): the default print layout removes such items before it saves.
+    /// </summary>
+    bool IsEmpty { get; }
+
+    /// <summary>
     /// Scales the specified x scale.
     /// </summary>
     /// <param name="xScale">The x scale.</param>
