@@ -713,6 +713,10 @@ namespace A
 
         public Key16 BaseMeasurementKey { get; set; }
 
+        public Guid PointId { get; set; }
+
+        public bool IsCommented { get; set; }
+
         public IGradingPointDependencyRef CreateDependency(GradingPointDependendyKind kind)
         {
             // The new dependency has no table until it is passed to AddDependency.

@@ -12,6 +12,7 @@ using Lanvemex.Components.Data.PatternData.PrintData;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.Infrastructure.Development;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -28,6 +29,7 @@ using String = System.String;
 using Lanvemex.Vision.Stores.PatternStore;
 using Lanvemex.Vision;
 using A;
+using Lanvemex.Vision.PatternData.Shape;
 
 namespace Lanvemex.Components.Data.PatternData.Shape
 {
@@ -53,8 +55,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             _tableData = new TableData(this);
             _measurementFreeText = new MeasurementFreeText(this);
             _currentAppImages = new ImagePool(this);
-            _metaData = new ShapeMetaData { ParentContainer = this };
-            _metaData.ValueChangedEvent += OnMetaDataValuesChanged;
+            _metaData = new WAD { Presenter = this };
+            _metaData.Changed += OnMetaDataValuesChanged;
         }
         #endregion
         #region Variables
@@ -78,12 +80,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         private static readonly String GradientFileName = String.Concat(GradientFileBaseName, XmlFileExtension);
 
         private readonly ImagePool _currentAppImages;
-        private readonly ShapeMetaData _metaData;
+        private readonly WAD _metaData;
         private readonly TableData _tableData;
         private readonly MeasurementFreeText _measurementFreeText;
         private readonly List<ShapeSize> _shapeSizes = [];
         private readonly Dictionary<Key16, IPatternElementData> _patternElements = [];
-        private readonly Dictionary<FKey16, KnittingElementHost> _knittingElementHosts = [];
+        private readonly Dictionary<FKey16, QHD> _knittingElementHosts = [];
         private readonly WeakEvent _patternElementsCollectionChangeEvent = new();
         private readonly WeakEvent _knittingElementsCollectionChangeEvent = new();
         private readonly WeakEvent _shapeSizesCollectionChangeEvent = new();
@@ -176,7 +178,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
                     if (patternElementData != null)
                     {
-                        if (PlatformSupport.IsLoggedIn())
+                        if (TeamMember.CurrentTeamMember != null)
                         {
                             EventAggregator.Publish(new ShapeDataChangedMessage(this, notificationType == PatternElementsCollectionChangeType.Added ? ShapeDataChangedMessage.ChangeKind.PatternElementAdded : ShapeDataChangedMessage.ChangeKind.PatternElementRemoved, patternElementData), true, "ShapeData->Process->PublishShapeDataChangedMessage");
                         }
@@ -239,8 +241,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 {
                     ExecuteDataTaskElement(shapeSize, null, ShapeSizesChangeType.Removed);
                     _ = _shapeSizes.Remove((ShapeSize)shapeSize);
-                    foreach (var singleShape in shapeSize.SingleShapes) { _ = SingleShapeIndexes.Remove(((SingleShape)singleShape).Index); }
-                    if (PlatformSupport.IsLoggedIn())
+                    foreach (var singleShape in shapeSize.SingleShapes) { _ = SingleShapeIndexes.Remove(singleShape.MetaData.Key); }
+                    if (TeamMember.CurrentTeamMember != null)
                     {
                         EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.ShapeSizeRemoved, shapeSize), true, "ShapeData->RemoveShapeSizeWithUnsedShapes->PublishShapeDataChangedMessage");
                     }
@@ -251,7 +253,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             return false;
         }
 
-        public ISingleShape GetSingleShape(Key16 key) => GetSingleShapesOfAllGroups().FirstOrDefault(shape => ((SingleShape)shape).Index.Key == key.Key);
+        public ISingleShape GetSingleShape(Key16 key) => GetSingleShapesOfAllGroups().FirstOrDefault(shape => shape.MetaData.Key.Key == key.Key);
 
         public IEnumerable<IShapeSize> ShapeSizes => _shapeSizes.AsEnumerable();
 
@@ -271,7 +273,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         /// </summary>
         public Key16 GetUniqueSingleShapeKey()
         {
-            var sortedKeys = GetSingleShapesOfAllGroups().OrderBy(shape => ((SingleShape)shape).Index).Select(shape => ((SingleShape)shape).Index).ToList();
+            var sortedKeys = GetSingleShapesOfAllGroups().OrderBy(shape => shape.MetaData.Key).Select(shape => shape.MetaData.Key).ToList();
             // The appended 0 never equals count while count is at least 1. It forces a mismatch
             // after the last real key, so the next number is returned. The exception below is
             // reached only if count wraps around past 65535.
@@ -295,10 +297,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             _shapeSizes.Add((ShapeSize)shapeSize);
             foreach (var singleShape in shapeSize.SingleShapes)
             {
-                if (!SingleShapeIndexes.Add(((SingleShape)singleShape).Index)) { throw new InvalidOperationException("The single shape index is already in use."); }
+                if (!SingleShapeIndexes.Add(singleShape.MetaData.Key)) { throw new InvalidOperationException("The single shape index is already in use."); }
             }
             ExecuteDataTaskElement(null, shapeSize, ShapeSizesChangeType.Added);
-            if (PlatformSupport.IsLoggedIn())
+            if (TeamMember.CurrentTeamMember != null)
             {
                 EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.ShapeSizeAdded, shapeSize), true, "ShapeData->AddShapeSize->PublishShapeDataChangedMessage");
             }
@@ -363,7 +365,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 SetModified();
 
                 ExecuteDataTaskElement(null, Tuple.Create(((PatternElementData)element).Index, element), ShapePatternElementChangeType.Added);
-                if (PlatformSupport.IsLoggedIn())
+                if (TeamMember.CurrentTeamMember != null)
                 {
                     EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.PatternElementAdded, element), true, "ShapeData->AddPatternElement->PublishShapeDataChangedMessage");
                 }
@@ -384,7 +386,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
             ExecuteDataTaskElement(Tuple.Create(key, element), null, ShapePatternElementChangeType.Removed);
             SetModified();
-            if (PlatformSupport.IsLoggedIn())
+            if (TeamMember.CurrentTeamMember != null)
             {
                 EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.PatternElementRemoved, element), true, "ShapeData->RemovePatternElement->PublishShapeDataChangedMessage");
             }
@@ -402,7 +404,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
                 ExecuteDataTaskElement(Tuple.Create(item.Key, item.Value), null, ShapePatternElementChangeType.Removed);
                 SetModified();
-                if (PlatformSupport.IsLoggedIn())
+                if (TeamMember.CurrentTeamMember != null)
                 {
                     EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.PatternElementRemoved, element), true, "ShapeData->RemovePatternElement->PublishShapeDataChangedMessage");
                 }
@@ -439,7 +441,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
                 DataObjectInterlinker.SetObjectListener(element, this);
 
-                KnittingElementHost host = new();
+                QHD host = new();
                 host.KnittingElement = element;
                 _knittingElementHosts[((KnittingElementData)element).Index] = host;
             }
@@ -458,7 +460,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 else { ((IRegionizedKnittingElementData)element).UpdateThumbnail(); }
                 SetModified();
 
-                if (PlatformSupport.IsLoggedIn())
+                if (TeamMember.CurrentTeamMember != null)
                 {
                     EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.KnittingElementAdded, element), true, "ShapeData->AddKnittingElement->PublishShapeDataChangedMessage");
                 }
@@ -473,7 +475,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             if (!_knittingElementHosts.Any(pair => pair.Key.Key == ((KnittingElementData)element).Index.Key)) { return false; }
 
             DataObjectInterlinker.SetObjectListener(element, this);
-            KnittingElementHost host = new();
+            QHD host = new();
             host.KnittingElement = element;
 
             _ = _knittingElementHosts.Remove(((KnittingElementData)element).Index);
@@ -524,7 +526,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             IKnittingElementHost element = _knittingElementHosts[key];
             _ = _knittingElementHosts.Remove(key);
 
-            if (PlatformSupport.IsLoggedIn())
+            if (TeamMember.CurrentTeamMember != null)
             {
                 EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.KnittingElementRemoved, element.KnittingElement), true, "ShapeData->RemoveKnittingElement->PublishShapeDataChangedMessage");
             }
@@ -538,7 +540,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             {
                 if (((KnittingElementData)item.Value.KnittingElement).Id != ((KnittingElementData)element).Id) { continue; }
                 _ = _knittingElementHosts.Remove(item.Key);
-                if (PlatformSupport.IsLoggedIn())
+                if (TeamMember.CurrentTeamMember != null)
                 {
                     EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.KnittingElementRemoved, element), true, "ShapeData->RemoveKnittingElement->PublishShapeDataChangedMessage");
                 }
@@ -672,7 +674,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             // the presenter.
             if (Presenter is not null) return;
             _isModified = false;
-            if (PlatformSupport.IsLoggedIn())
+            if (TeamMember.CurrentTeamMember != null)
             {
                 EventAggregator.Publish(new InfoModifiedMessage<IShapeData>(this, false), true, "ShapeData->ResetModify->PublishInfoModifiedMessage");
             }
@@ -685,7 +687,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             // change.
             if (_isModified) return;
             _isModified = true;
-            if (PlatformSupport.IsLoggedIn())
+            if (TeamMember.CurrentTeamMember != null)
             {
                 EventAggregator.Publish(new InfoModifiedMessage<IShapeData>(this, true), true, "ShapeData->SetModified->PublishInfoModifiedMessage");
             }
@@ -696,8 +698,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         {
             return kind switch
             {
-                TableKind.RefStitchLength or TableKind.RefStitchDensity or TableKind.MachineConfig or TableKind.RefKnittingRange or TableKind.RefYarnTension or TableKind.RefShapeLine or TableKind.RefShapeMark
-              or TableKind.RefTranslationMemory or TableKind.Yarn or TableKind.StitchLength or TableKind.PreSetting or TableKind.ShapeMark or TableKind.StitchDensity or TableKind.YarnTension or TableKind.ShapeLine or TableKind.RefYarn => true,
+                TableKind.MachineConfig or TableKind.KnittingRangeType
+              or TableKind.TranslationMemory or TableKind.Yarn or TableKind.StitchLength or TableKind.PreSetting or TableKind.ShapeMark or TableKind.StitchDensity or TableKind.YarnTension or TableKind.ShapeLine => true,
                 _ => false,
             };
         }
@@ -829,7 +831,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         }
         private void OnMetaDataValuesChanged(Object source, EventArgs<ShapeMetaDataValuesProperties> args)
         {
-            if (PlatformSupport.IsLoggedIn())
+            if (TeamMember.CurrentTeamMember != null)
             {
                 EventAggregator.Publish(new ShapeDataChangedMessage(this, ShapeDataChangedMessage.ChangeKind.MetaDataChange, args.Argument), true, "ShapeData->OnMetaDataValuesChanged->PublishShapeDataChangedMessage");
             }
@@ -1473,9 +1475,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                             var correctSize = _shapeSizes.First(size => size.Id == loadingSize.Id);
                             foreach (var singleShape in loadingSize.SingleShapes.Cast<SingleShape>())
                             {
-                                if (correctSize.SingleShapes.Any(shape => shape.Index.Key == singleShape.Index.Key))
+                                if (correctSize.SingleShapes.Any(shape => shape.MetaData.Key.Key == singleShape.MetaData.Key.Key))
                                 {
-                                    var loadedSingleShape = correctSize.SingleShapes.First(shape => shape.Index.Key == singleShape.Index.Key);
+                                    var loadedSingleShape = correctSize.SingleShapes.First(shape => shape.MetaData.Key.Key == singleShape.MetaData.Key.Key);
                                     var loadingLines = singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.RefShapeLine);
                                     var loadingMarks = singleShape.Tables.TableOfRef<ITableRefShapeMark>(TableKind.RefShapeMark);
                                     var originalLines = loadedSingleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.RefShapeLine);
@@ -1545,7 +1547,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                             _singleShapeIndexes.Clear();
                             foreach (var singleShape in correctSize.SingleShapes)
                             {
-                                _ = _singleShapeIndexes.Add(((SingleShape)singleShape).Index);
+                                _ = _singleShapeIndexes.Add(singleShape.MetaData.Key);
                             }
                             continue;
                         }

@@ -721,7 +721,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // Load reads the stored kind, and the kind of a dependency on a fabric piece contour point
         // (the grading point item's legacy load).
         Base = 21,
-        FabricPieceContour = 22
+        FabricPieceContour = 22,
+
+        // A point that takes the grading of the point it refers to, and one at a horizontal
+        // distance from it (the table template 99's).
+        UsedGra = 30,
+        DistanceHor = 31
     }
     #endregion
 

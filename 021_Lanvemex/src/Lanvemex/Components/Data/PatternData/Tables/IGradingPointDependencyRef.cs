@@ -37,6 +37,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         Key16 MainGradingPointKey { get; set; }
 
+        /// <summary>
+        /// Gets or sets the id of the grading point the dependency refers to (a point's
+        /// <see cref="ITableItemRefGradingPoint.PointId"/>).
+        /// </summary>
+        Guid ReferencedPointId { get; set; }
+
         event EventHandler<EventArgs<GradingPointDependencyRefProperties>> Changed;
     }
 }
