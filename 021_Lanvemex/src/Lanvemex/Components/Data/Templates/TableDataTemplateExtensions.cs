@@ -7,15 +7,17 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
-    /// The forms in which the table templates (setters 99 and 100) reach a shape's tables and create
+    /// The forms in which the table templates (setters 97, 99 and 100) reach a shape's tables and create
     /// their items' entries: <c>Set&lt;T&gt;()</c> is the shape's grading table (a single shape's shape
     /// line table) of that type, an item's <c>AddNew()</c> creates a size entry that the template
     /// fills and adds; a new size (<c>AddNew("ShapeSizes")</c>) and a new single shape are created
     /// and added; a part added under a key (<c>AddNew(key)</c>) is the single shape's base element,
     /// the shape keeping the key; its element looked up by its code is that base element; its data,
     /// macro parameter and an element's internal keys (kept in order, replaced in place) are kept in
-    /// the property bag (<see cref="TemplatePropertyBag"/>); millimetres and degrees are the numbers
-    /// given.
+    /// the property bag (<see cref="TemplatePropertyBag"/>), as are a line's start and end stamps;
+    /// millimetres and degrees are the numbers given; <c>Create()</c> creates an item of a table or
+    /// a size of the shape, a point created on a single shape joins its <c>Elements</c>; a
+    /// dimensioning's hint text is its comment.
     /// </summary>
     internal static class TableDataTemplateExtensions
     {
@@ -85,6 +87,22 @@ namespace Lanvemex.Components.Data.Templates
 
             element.SetS("ShapeElementInternalData", keys);
         }
+
+        internal static T Create<T>(this ITableRefBase<T> table) where T : ITableItemRefBase => table.CreateItem();
+
+        internal static IShapeSize Create(this IShapeData shapeData) => shapeData.CreateShapeSize();
+
+        internal static void Create(this ISingleShape shape, int id, int key, InputType inputType) => shape.Elements.Add(new ShapePoint(id, key, inputType));
+
+        internal static void SetHintText(this ITableItemRefDimensioning item, string text) => item.Comment = text;
+
+        internal static void SetMainLine(this ITableItemRefShapeLine line, ShapeMainLineType mainLineType) => line.ShapeMainLineType = mainLineType;
+
+        internal static void SetLocation(this ITableItemRefShapeLine line, LineLocation location) => line.LineLocationForMainLine = location;
+
+        internal static void SetStartLineStamp(this ITableItemRefShapeLine line, int first, int second, int third) => line.SetS("StartLineStamp", Tuple.Create(first, second, third));
+
+        internal static void SetEndLineStamp(this ITableItemRefShapeLine line, int first, int second, int third) => line.SetS("EndLineStamp", Tuple.Create(first, second, third));
 
         internal static Key16 AsKey16(this int value) => new Key16((ushort)value);
 

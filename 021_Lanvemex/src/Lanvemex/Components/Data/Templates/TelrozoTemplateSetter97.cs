@@ -3,7 +3,6 @@ using System.Linq;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PropertyListData;
 
 namespace Lanvemex.Components.Data.Templates
 {
@@ -25,218 +24,217 @@ namespace Lanvemex.Components.Data.Templates
 		{
 			// The name is always overwritten; the setter does not check whether the record already
 			// has one.
-			shapeData.Name = "Fabrikam AT-6260";
+			shapeData.MetaData.Name = "Fabrikam AT-6260";
 
 			// Each dimension is built fully, including its size-specific and concrete values,
 			// before being added to the table, so the table never holds a partly filled item.
-			var dimTable = shapeData.TableDimensioning;
+			var dimTable = shapeData.Grading.TableDimensioning;
 
             var dimTableItem = dimTable.Create();
             // The constant comparison picks Adjusting for the first row only; rows two to six
             // compare 1 to 5 with 0 and therefore always get Grading.
             dimTableItem.GradingType = 0 == 0 ? (int)GradingType.Adjusting : (int)GradingType.Grading;
-            dimTableItem.Name = "Durchzug und Bundhöhe vorne";
+            dimTableItem.Identifier = "Durchzug und Bundhöhe vorne";
             dimTableItem.Description = "Bundhöhe = 90 - 101";
             dimTableItem.SetHintText("TELROZO1");
             dimTableItem.ColIndex = 1;
             // Every dimension gets exactly one size-specific entry, bound to the template's own
             // Guid.
-            var sizeSpecData = dimTableItem.Create();
-            sizeSpecData.SizeId = new Guid("0bfae4e1-15ac-4574-a7fb-30f75dd68576");
-            dimTableItem.SizeSpecificDimensionings.Add(sizeSpecData);
-            var dimValue = dimTableItem.Create();
+            var sizeSpecData = dimTableItem.CreateSizeSpecificDimensioningData();
+            sizeSpecData.ShapeSizeId = new Guid("0bfae4e1-15ac-4574-a7fb-30f75dd68576");
+            dimTableItem.AddSizeSpecificDimensioningData(sizeSpecData);
+            var dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 1;
             // Row 1 of each dimension holds a marker rather than a number and so has zero
             // tolerance; a value starting with "=>" appears to point at another entry by name,
             // while the plain "Marker" in the two Frisurhöhe rows does not.
-            dimValue.Value = "=>Marker";
-            dimValue.IsMinusTolerance = 0;
-            dimValue.IsPlusTolerance = 0;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
-            dimValue = dimTableItem.Create();
+            dimValue.NameOrFunction = "=>Marker";
+            dimValue.ToleranceMinus = 0;
+            dimValue.TolerancePlus = 0;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 2;
-            dimValue.Value = "90";
+            dimValue.NameOrFunction = "90";
             // Tolerances are asymmetric: 90 may be 2 below or 3 above, giving an accepted range of
             // 88 to 93; for 101 the range is 98 to 105.
-            dimValue.IsMinusTolerance = 2;
-            dimValue.IsPlusTolerance = 3;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
-            dimValue = dimTableItem.Create();
+            dimValue.ToleranceMinus = 2;
+            dimValue.TolerancePlus = 3;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 3;
-            dimValue.Value = "101";
-            dimValue.IsMinusTolerance = 3;
-            dimValue.IsPlusTolerance = 4;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
+            dimValue.NameOrFunction = "101";
+            dimValue.ToleranceMinus = 3;
+            dimValue.TolerancePlus = 4;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
             dimTable.Add(dimTableItem);
 
             dimTableItem = dimTable.Create();
             dimTableItem.GradingType = 1 == 0 ? (int)GradingType.Adjusting : (int)GradingType.Grading;
-            dimTableItem.Name = "Frisurhöhe vorne";
+            dimTableItem.Identifier = "Frisurhöhe vorne";
 			dimTableItem.Description = "Frisurhöhe = 75 - 77";
 			dimTableItem.SetHintText("AT-6260");
             dimTableItem.ColIndex = 1;
-            sizeSpecData = dimTableItem.Create();
-            sizeSpecData.SizeId = new Guid("0bfae4e1-15ac-4574-a7fb-30f75dd68576");
-            dimTableItem.SizeSpecificDimensionings.Add(sizeSpecData);
-            dimValue = dimTableItem.Create();
+            sizeSpecData = dimTableItem.CreateSizeSpecificDimensioningData();
+            sizeSpecData.ShapeSizeId = new Guid("0bfae4e1-15ac-4574-a7fb-30f75dd68576");
+            dimTableItem.AddSizeSpecificDimensioningData(sizeSpecData);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
 			dimValue.RowIndex = 1;
-			dimValue.Value = "Marker";
-            dimValue.IsMinusTolerance = 0;
-            dimValue.IsPlusTolerance = 0;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
-            dimValue = dimTableItem.Create();
+			dimValue.NameOrFunction = "Marker";
+            dimValue.ToleranceMinus = 0;
+            dimValue.TolerancePlus = 0;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
 			dimValue.RowIndex = 2;
-			dimValue.Value = "75";
+			dimValue.NameOrFunction = "75";
             // With symmetric tolerance of 1, the targets 75 and 77 accept 74 to 76 and 76 to 78,
             // so the two ranges meet at 76.
-            dimValue.IsMinusTolerance = 1;
-            dimValue.IsPlusTolerance = 1;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
-            dimValue = dimTableItem.Create();
+            dimValue.ToleranceMinus = 1;
+            dimValue.TolerancePlus = 1;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
 			dimValue.RowIndex = 3;
-			dimValue.Value = "77";
-            dimValue.IsMinusTolerance = 1;
-            dimValue.IsPlusTolerance = 1;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
+			dimValue.NameOrFunction = "77";
+            dimValue.ToleranceMinus = 1;
+            dimValue.TolerancePlus = 1;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
             dimTable.Add(dimTableItem);
 
             dimTableItem = dimTable.Create();
             dimTableItem.GradingType = 2 == 0 ? (int)GradingType.Adjusting : (int)GradingType.Grading;
-            dimTableItem.Name = "Bundlänge vorne 1";
+            dimTableItem.Identifier = "Bundlänge vorne 1";
 			dimTableItem.Description = "TELROZO1";
 			dimTableItem.SetHintText("AT-6260");
             dimTableItem.ColIndex = 1;
-            sizeSpecData = dimTableItem.Create();
-            sizeSpecData.SizeId = new Guid("0bfae4e1-15ac-4574-a7fb-30f75dd68576");
-            dimTableItem.SizeSpecificDimensionings.Add(sizeSpecData);
-            dimValue = dimTableItem.Create();
+            sizeSpecData = dimTableItem.CreateSizeSpecificDimensioningData();
+            sizeSpecData.ShapeSizeId = new Guid("0bfae4e1-15ac-4574-a7fb-30f75dd68576");
+            dimTableItem.AddSizeSpecificDimensioningData(sizeSpecData);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 1;
-            dimValue.Value = "=>Marker";
-            dimValue.IsMinusTolerance = 0.0;
-            dimValue.IsPlusTolerance = 0.0;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
-            dimValue = dimTableItem.Create();
+            dimValue.NameOrFunction = "=>Marker";
+            dimValue.ToleranceMinus = 0.0;
+            dimValue.TolerancePlus = 0.0;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 2;
-            dimValue.Value = "=>FR Seite";
+            dimValue.NameOrFunction = "=>FR Seite";
             // Rows 2 and 3 of the Bundlänge dimensions reference other entries by name with a
             // tolerance of half a unit either side; renaming those entries would leave the
             // references pointing nowhere.
-            dimValue.IsMinusTolerance = 0.5;
-            dimValue.IsPlusTolerance = 0.5;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
-            dimValue = dimTableItem.Create();
+            dimValue.ToleranceMinus = 0.5;
+            dimValue.TolerancePlus = 0.5;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 3;
             // This names "Bundlänge vorne 1 Hinten/Schlaufe", which is not the name of any
             // dimension set here, so it must already exist in the record or resolve elsewhere.
-            dimValue.Value = "=>Bundlänge vorne 1 Hinten/Schlaufe";
-            dimValue.IsMinusTolerance = 0.5;
-            dimValue.IsPlusTolerance = 0.5;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
+            dimValue.NameOrFunction = "=>Bundlänge vorne 1 Hinten/Schlaufe";
+            dimValue.ToleranceMinus = 0.5;
+            dimValue.TolerancePlus = 0.5;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
             dimTable.Add(dimTableItem);
 
             dimTableItem = dimTable.Create();
             dimTableItem.GradingType = 3 == 0 ? (int)GradingType.Adjusting : (int)GradingType.Grading;
-            dimTableItem.Name = "HB und Durchzug Hinten/Schlaufe";
+            dimTableItem.Identifier = "HB und Durchzug Hinten/Schlaufe";
 			dimTableItem.Description = "Bundhöhe = 90 - 99";
 			dimTableItem.SetHintText("TELROZO2");
             dimTableItem.ColIndex = 1;
-            sizeSpecData = dimTableItem.Create();
-            sizeSpecData.SizeId = new Guid("0bfae4e1-15ac-4574-a7fb-30f75dd68576");
-            dimTableItem.SizeSpecificDimensionings.Add(sizeSpecData);
-            dimValue = dimTableItem.Create();
+            sizeSpecData = dimTableItem.CreateSizeSpecificDimensioningData();
+            sizeSpecData.ShapeSizeId = new Guid("0bfae4e1-15ac-4574-a7fb-30f75dd68576");
+            dimTableItem.AddSizeSpecificDimensioningData(sizeSpecData);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 1;
-            dimValue.Value = "=>Marker";
-            dimValue.IsMinusTolerance = 0.0;
-            dimValue.IsPlusTolerance = 0.0;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
-            dimValue = dimTableItem.Create();
+            dimValue.NameOrFunction = "=>Marker";
+            dimValue.ToleranceMinus = 0.0;
+            dimValue.TolerancePlus = 0.0;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 2;
-            dimValue.Value = "90";
-            dimValue.IsMinusTolerance = 2;
-            dimValue.IsPlusTolerance = 3;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
-            dimValue = dimTableItem.Create();
+            dimValue.NameOrFunction = "90";
+            dimValue.ToleranceMinus = 2;
+            dimValue.TolerancePlus = 3;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 3;
-            dimValue.Value = "99";
-            dimValue.IsMinusTolerance = 3;
-            dimValue.IsPlusTolerance = 4;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
+            dimValue.NameOrFunction = "99";
+            dimValue.ToleranceMinus = 3;
+            dimValue.TolerancePlus = 4;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
             dimTable.Add(dimTableItem);
 
             dimTableItem = dimTable.Create();
             dimTableItem.GradingType = 4 == 0 ? (int)GradingType.Adjusting : (int)GradingType.Grading;
-            dimTableItem.Name = "Frisurhöhe Hinten/Schlaufe";
+            dimTableItem.Identifier = "Frisurhöhe Hinten/Schlaufe";
 			dimTableItem.Description = "Frisurhöhe = 75 - 77";
 			dimTableItem.SetHintText("AT-6260");
             dimTableItem.ColIndex = 1;
-            sizeSpecData = dimTableItem.Create();
-            sizeSpecData.SizeId = new Guid("0bfae4e1-15ac-4574-a7fb-30f75dd68576");
-            dimTableItem.SizeSpecificDimensionings.Add(sizeSpecData);
-            dimValue = dimTableItem.Create();
+            sizeSpecData = dimTableItem.CreateSizeSpecificDimensioningData();
+            sizeSpecData.ShapeSizeId = new Guid("0bfae4e1-15ac-4574-a7fb-30f75dd68576");
+            dimTableItem.AddSizeSpecificDimensioningData(sizeSpecData);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 1;
-            dimValue.Value = "Marker";
-            dimValue.IsMinusTolerance = 0.0;
-            dimValue.IsPlusTolerance = 0.0;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
-            dimValue = dimTableItem.Create();
+            dimValue.NameOrFunction = "Marker";
+            dimValue.ToleranceMinus = 0.0;
+            dimValue.TolerancePlus = 0.0;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 2;
-            dimValue.Value = "75";
-            dimValue.IsMinusTolerance = 1;
-            dimValue.IsPlusTolerance = 1;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
-            dimValue = dimTableItem.Create();
+            dimValue.NameOrFunction = "75";
+            dimValue.ToleranceMinus = 1;
+            dimValue.TolerancePlus = 1;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 3;
-            dimValue.Value = "77";
-            dimValue.IsMinusTolerance = 1;
-            dimValue.IsPlusTolerance = 1;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
+            dimValue.NameOrFunction = "77";
+            dimValue.ToleranceMinus = 1;
+            dimValue.TolerancePlus = 1;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
             dimTable.Add(dimTableItem);
 
             dimTableItem = dimTable.Create();
             dimTableItem.GradingType = 5 == 0 ? (int)GradingType.Adjusting : (int)GradingType.Grading;
-            dimTableItem.Name = "Bundlänge vorne 2";
+            dimTableItem.Identifier = "Bundlänge vorne 2";
 			dimTableItem.Description = "TELROZO1";
 			dimTableItem.SetHintText("AT-6260");
             dimTableItem.ColIndex = 1;
-            sizeSpecData = dimTableItem.Create();
-            sizeSpecData.SizeId = new Guid("0bfae4e1-15ac-4574-a7fb-30f75dd68576");
-            dimTableItem.SizeSpecificDimensionings.Add(sizeSpecData);
-            dimValue = dimTableItem.Create();
+            sizeSpecData = dimTableItem.CreateSizeSpecificDimensioningData();
+            sizeSpecData.ShapeSizeId = new Guid("0bfae4e1-15ac-4574-a7fb-30f75dd68576");
+            dimTableItem.AddSizeSpecificDimensioningData(sizeSpecData);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 1;
-            dimValue.Value = "=>Marker";
-            dimValue.IsMinusTolerance = 0.0;
-            dimValue.IsPlusTolerance = 0.0;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
-            dimValue = dimTableItem.Create();
+            dimValue.NameOrFunction = "=>Marker";
+            dimValue.ToleranceMinus = 0.0;
+            dimValue.TolerancePlus = 0.0;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 2;
-            dimValue.Value = "=>FR Seite";
-            dimValue.IsMinusTolerance = 0.5;
-            dimValue.IsPlusTolerance = 0.5;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
-            dimValue = dimTableItem.Create();
+            dimValue.NameOrFunction = "=>FR Seite";
+            dimValue.ToleranceMinus = 0.5;
+            dimValue.TolerancePlus = 0.5;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
+            dimValue = dimTableItem.CreateConcreteDimensioningData();
             dimValue.RowIndex = 3;
             // As above, "Bundlänge vorne 2 Schlaufe unten" is not created by this template.
-            dimValue.Value = "=>Bundlänge vorne 2 Schlaufe unten";
-            dimValue.IsMinusTolerance = 0.5;
-            dimValue.IsPlusTolerance = 0.5;
-            dimTableItem.ConcreteDimensionings.Add(dimValue);
+            dimValue.NameOrFunction = "=>Bundlänge vorne 2 Schlaufe unten";
+            dimValue.ToleranceMinus = 0.5;
+            dimValue.TolerancePlus = 0.5;
+            dimTableItem.AddConcreteDimensioningData(dimValue);
             dimTable.Add(dimTableItem);
 
 
             // The grading points are added in row order 1 to 6; each of the first four points
             // depends vertically on the row directly after it, forming a chain from 1 to 5.
-            var gradeTable = shapeData.TableGradingPoints;
+            var gradeTable = shapeData.Grading.TableGradingPoint;
 
             var gradeTableItem = gradeTable.Create();
             gradeTableItem.GradingType = (int)GradingType.Adjusting;
 			gradeTableItem.Description = "TELROZO1";
-			var dependency = gradeTableItem.Create();
+			var dependency = gradeTableItem.CreateDependency(GradingPointDependendyKind.Overlocking);
             // Overlocking with vertical orientation couples this point to the point in row
             // SetDependentRowIdx, here row 2.
-            dependency.SetDependent = (int)GradingPointDependendyKind.Overlocking;
-            dependency.SetDependendOrientation = (int)GradingPointDependencyOrientation.OnVerticalAxis;
+            dependency.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency.SetDependentRowIdx = 2;
-            gradeTableItem.Dependents.Add(dependency);
+            gradeTableItem.AddDependency(dependency);
             gradeTableItem.ColIndex = 1;
             gradeTableItem.RowIndex = 1;
             gradeTable.Add(gradeTableItem);
@@ -244,11 +242,10 @@ namespace Lanvemex.Components.Data.Templates
             gradeTableItem = gradeTable.Create();
             gradeTableItem.GradingType = (int)GradingType.Adjusting;
 			gradeTableItem.Description = "TELROZO1";
-			dependency = gradeTableItem.Create();
-            dependency.SetDependent = (int)GradingPointDependendyKind.Overlocking;
-            dependency.SetDependendOrientation = (int)GradingPointDependencyOrientation.OnVerticalAxis;
+			dependency = gradeTableItem.CreateDependency(GradingPointDependendyKind.Overlocking);
+            dependency.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency.SetDependentRowIdx = 3;
-            gradeTableItem.Dependents.Add(dependency);
+            gradeTableItem.AddDependency(dependency);
             gradeTableItem.ColIndex = 1;
             gradeTableItem.RowIndex = 2;
             gradeTable.Add(gradeTableItem);
@@ -256,13 +253,12 @@ namespace Lanvemex.Components.Data.Templates
             gradeTableItem = gradeTable.Create();
             gradeTableItem.GradingType = (int)GradingType.Adjusting;
 			gradeTableItem.Description = "TELROZO2";
-			dependency = gradeTableItem.Create();
-            dependency.SetDependent = (int)GradingPointDependendyKind.Overlocking;
-            dependency.SetDependendOrientation = (int)GradingPointDependencyOrientation.OnVerticalAxis;
+			dependency = gradeTableItem.CreateDependency(GradingPointDependendyKind.Overlocking);
+            dependency.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
             // Point 3 is the first of the TELROZO2 pair and links to row 4, matching the TELROZO2
             // description of the HB dimension.
             dependency.SetDependentRowIdx = 4;
-            gradeTableItem.Dependents.Add(dependency);
+            gradeTableItem.AddDependency(dependency);
             gradeTableItem.ColIndex = 1;
             gradeTableItem.RowIndex = 3;
             gradeTable.Add(gradeTableItem);
@@ -270,11 +266,10 @@ namespace Lanvemex.Components.Data.Templates
             gradeTableItem = gradeTable.Create();
             gradeTableItem.GradingType = (int)GradingType.Adjusting;
 			gradeTableItem.Description = "TELROZO2";
-			dependency = gradeTableItem.Create();
-            dependency.SetDependent = (int)GradingPointDependendyKind.Overlocking;
-            dependency.SetDependendOrientation = (int)GradingPointDependencyOrientation.OnVerticalAxis;
+			dependency = gradeTableItem.CreateDependency(GradingPointDependendyKind.Overlocking);
+            dependency.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
             dependency.SetDependentRowIdx = 5;
-            gradeTableItem.Dependents.Add(dependency);
+            gradeTableItem.AddDependency(dependency);
             gradeTableItem.ColIndex = 1;
             gradeTableItem.RowIndex = 4;
             gradeTable.Add(gradeTableItem);
@@ -284,12 +279,10 @@ namespace Lanvemex.Components.Data.Templates
             gradeTableItem = gradeTable.Create();
             gradeTableItem.GradingType = (int)GradingType.Grading;
 			gradeTableItem.Description = "AT-6260";
-			dependency = gradeTableItem.Create();
-            dependency.SetDependent = (int)GradingPointDependendyKind.FrontArea;
-            gradeTableItem.Dependents.Add(dependency);
-            dependency = gradeTableItem.Create();
-            dependency.SetDependent = (int)GradingPointDependendyKind.RearArea;
-            gradeTableItem.Dependents.Add(dependency);
+			dependency = gradeTableItem.CreateDependency(GradingPointDependendyKind.FrontArea);
+            gradeTableItem.AddDependency(dependency);
+            dependency = gradeTableItem.CreateDependency(GradingPointDependendyKind.RearArea);
+            gradeTableItem.AddDependency(dependency);
             gradeTableItem.ColIndex = 1;
             gradeTableItem.RowIndex = 5;
             gradeTable.Add(gradeTableItem);
@@ -297,12 +290,10 @@ namespace Lanvemex.Components.Data.Templates
             gradeTableItem = gradeTable.Create();
             gradeTableItem.GradingType = (int)GradingType.Grading;
 			gradeTableItem.Description = "AT-6260";
-			dependency = gradeTableItem.Create();
-            dependency.SetDependent = (int)GradingPointDependendyKind.FrontArea;
-            gradeTableItem.Dependents.Add(dependency);
-            dependency = gradeTableItem.Create();
-            dependency.SetDependent = (int)GradingPointDependendyKind.RearArea;
-            gradeTableItem.Dependents.Add(dependency);
+			dependency = gradeTableItem.CreateDependency(GradingPointDependendyKind.FrontArea);
+            gradeTableItem.AddDependency(dependency);
+            dependency = gradeTableItem.CreateDependency(GradingPointDependendyKind.RearArea);
+            gradeTableItem.AddDependency(dependency);
             gradeTableItem.ColIndex = 1;
             gradeTableItem.RowIndex = 6;
             gradeTable.Add(gradeTableItem);
@@ -311,30 +302,30 @@ namespace Lanvemex.Components.Data.Templates
             // The reference shape is found by its RefId, which is the same Guid as the class
             // attribute and every SizeId above; changing one of them without the others breaks the
             // lookup that prevents a second reference shape.
-            var shape = shapeData.Shapes.FirstOrDefault(s => s.RefId == new Guid("0bfae4e1-15ac-4574-a7fb-30f75dd68576"));
+            var shape = shapeData.ShapeSizes.FirstOrDefault(s => s.Id == new Guid("0bfae4e1-15ac-4574-a7fb-30f75dd68576"));
             if (shape == null)
             {
                 shape = shapeData.Create();
                 // The constant comparison always yields true, so a newly created shape is always
                 // marked as a reference shape.
-                shape.IsRef = 0 == 0;
+                shape.IsBase = 0 == 0;
                 shape.Name = "TELROZO1";
             }
             // Only the first reference shape's existence is checked; if the TELROZO1 shape was just
             // created in the branch above, its Shapes collection is assumed empty, so this branch
             // always builds a new primitive for it.
-            if (!shape.Shapes.Any(s => s.RefType == 1))
+            if (!shape.SingleShapes.Any(s => s.ShapeKey == 1))
 			{
-				var prim = shapeData.CreatePrimitive(shape);
+				var prim = shapeData.CreateSingleShape(shape);
 				var elem = prim.Elements;
 				// Only points 1 and 2 are created here, yet lines telrozo01_02 to telrozo01_04 end at
 				// point 3, which this primitive does not define; point 3 is created only by the
 				// second primitive below, so these lines depend on ids shared across primitives.
 				prim.Create(1, 1, InputType.Point);
 				prim.Create(2, 2, InputType.Point);
-				prim.Name = "TELROZO1inline";
-				var shapeline = prim.TableShapeLines.Create();
-				shapeline.CurveType = ShapeCurveType.Line;
+				prim.MetaData.Name = "TELROZO1inline";
+				var shapeline = prim.TableShapeLine.Create();
+				shapeline.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				shapeline.CurviveFactor = 0.0;
 				shapeline.Tension = 0.0;
 				shapeline.ToleranceTension = 0.5;
@@ -348,12 +339,12 @@ namespace Lanvemex.Components.Data.Templates
 				// The comparison 0 != 0 is always false, so point-to-point transform is off for
 				// every line in this template.
 				shapeline.UseP2PTransform = 0 != 0;
-				prim.TableShapeLines.Add(shapeline);
+				prim.TableShapeLine.Add(shapeline);
 				// Unlike the other three lines, telrozo01_02 gets no main-line flag and no line
 				// stamps, and it shares LineOrder 1 with telrozo01_01; the same holds for telrozo02_02 and
 				// for the copies in both else branches.
-				shapeline = prim.TableShapeLines.Create();
-				shapeline.CurveType = ShapeCurveType.Line;
+				shapeline = prim.TableShapeLine.Create();
+				shapeline.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				shapeline.CurviveFactor = 0.0;
 				shapeline.Tension = 0.0;
 				shapeline.ToleranceTension = 0.5;
@@ -362,9 +353,9 @@ namespace Lanvemex.Components.Data.Templates
 				shapeline.LineOrder = 1;
 				shapeline.LineName = "telrozo01_02";
 				shapeline.UseP2PTransform = 0 != 0;
-				prim.TableShapeLines.Add(shapeline);
-				shapeline = prim.TableShapeLines.Create();
-				shapeline.CurveType = ShapeCurveType.Line;
+				prim.TableShapeLine.Add(shapeline);
+				shapeline = prim.TableShapeLine.Create();
+				shapeline.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 // Only the third line of each new primitive is placed on the left; the matching
                 // lines in the else branches are added without a location.
                 shapeline.SetLocation(LineLocation.LeftHalf);
@@ -379,9 +370,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeline.LineOrder = 2;
 				shapeline.LineName = "telrozo01_03";
 				shapeline.UseP2PTransform = 0 != 0;
-				prim.TableShapeLines.Add(shapeline);
-				shapeline = prim.TableShapeLines.Create();
-				shapeline.CurveType = ShapeCurveType.Line;
+				prim.TableShapeLine.Add(shapeline);
+				shapeline = prim.TableShapeLine.Create();
+				shapeline.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				shapeline.CurviveFactor = 0.0;
 				shapeline.Tension = 0.0;
                 shapeline.ToleranceTension = 0.5;
@@ -393,14 +384,14 @@ namespace Lanvemex.Components.Data.Templates
 				shapeline.LineOrder = 3;
 				shapeline.LineName = "telrozo01_04";
 				shapeline.UseP2PTransform = 0 != 0;
-				prim.TableShapeLines.Add(shapeline);
+				prim.TableShapeLine.Add(shapeline);
 			}
 			else
             {
                 // FirstOrDefault cannot return null here because the Any check above found a
                 // primitive with RefType 1; the two queries must keep the same predicate or this
                 // line can dereference null.
-                var prim = shape.Shapes.FirstOrDefault(s => s.RefType == 1);
+                var prim = shape.SingleShapes.FirstOrDefault(s => s.ShapeKey == 1);
                 var elem = prim.Elements;
                 // The first existing element serves as the style template for the appended points
                 // 1 and 2; if the primitive has no elements, this is null and is passed to Append
@@ -411,8 +402,8 @@ namespace Lanvemex.Components.Data.Templates
                 // and a second set of four lines with the same names.
                 elem.Append(styleShapeLine, 1, true);
                 elem.Append(styleShapeLine, 2, true);
-                var lastLine = prim.TableShapeLines.Create();
-                lastLine.CurveType = ShapeCurveType.Line;
+                var lastLine = prim.TableShapeLine.Create();
+                lastLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lastLine.CurviveFactor = 0.0;
                 lastLine.Tension = 0.0;
                 lastLine.ToleranceTension = 0.5;
@@ -424,9 +415,9 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.LineOrder = 1;
                 lastLine.LineName = "telrozo01_01";
                 lastLine.UseP2PTransform = 0 != 0;
-                prim.TableShapeLines.Add(lastLine);
-                lastLine = prim.TableShapeLines.Create();
-                lastLine.CurveType = ShapeCurveType.Line;
+                prim.TableShapeLine.Add(lastLine);
+                lastLine = prim.TableShapeLine.Create();
+                lastLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lastLine.CurviveFactor = 0.0;
                 lastLine.Tension = 0.0;
                 lastLine.ToleranceTension = 0.5;
@@ -435,9 +426,9 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.LineOrder = 1;
                 lastLine.LineName = "telrozo01_02";
                 lastLine.UseP2PTransform = 0 != 0;
-                prim.TableShapeLines.Add(lastLine);
-                lastLine = prim.TableShapeLines.Create();
-                lastLine.CurveType = ShapeCurveType.Line;
+                prim.TableShapeLine.Add(lastLine);
+                lastLine = prim.TableShapeLine.Create();
+                lastLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lastLine.CurviveFactor = 0.0;
                 lastLine.Tension = 0.0;
                 lastLine.ToleranceTension = 0.5;
@@ -449,9 +440,9 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.LineOrder = 2;
                 lastLine.LineName = "telrozo01_03";
                 lastLine.UseP2PTransform = 0 != 0;
-                prim.TableShapeLines.Add(lastLine);
-                lastLine = prim.TableShapeLines.Create();
-                lastLine.CurveType = ShapeCurveType.Line;
+                prim.TableShapeLine.Add(lastLine);
+                lastLine = prim.TableShapeLine.Create();
+                lastLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lastLine.CurviveFactor = 0.0;
                 lastLine.Tension = 0.0;
                 lastLine.ToleranceTension = 0.5;
@@ -463,22 +454,22 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.LineOrder = 3;
                 lastLine.LineName = "telrozo01_04";
                 lastLine.UseP2PTransform = 0 != 0;
-                prim.TableShapeLines.Add(lastLine);
+                prim.TableShapeLine.Add(lastLine);
             }
 
             // The second reference primitive is handled independently of the first, so a shape may
             // get one primitive created and the other extended in the same call.
-            if (!shape.Shapes.Any(s => s.RefType == 2))
+            if (!shape.SingleShapes.Any(s => s.ShapeKey == 2))
 			{
-				var prim = shapeData.CreatePrimitive(shape);
+				var prim = shapeData.CreateSingleShape(shape);
 				var elem = prim.Elements;
 				// Points 3 and 4 are created, but every line below ends at point 5, which neither
 				// primitive creates.
 				prim.Create(3, 3, InputType.Point);
 				prim.Create(4, 4, InputType.Point);
-				prim.Name = "TELROZO2inline";
-				var shapeline = prim.TableShapeLines.Create();
-				shapeline.CurveType = ShapeCurveType.Line;
+				prim.MetaData.Name = "TELROZO2inline";
+				var shapeline = prim.TableShapeLine.Create();
+				shapeline.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeline.CurviveFactor = 0.0;
 				shapeline.Tension = 0.0;
                 shapeline.ToleranceTension = 0.5;
@@ -490,9 +481,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeline.LineOrder = 1;
 				shapeline.LineName = "telrozo02_01";
 				shapeline.UseP2PTransform = 0 != 0;
-				prim.TableShapeLines.Add(shapeline);
-				shapeline = prim.TableShapeLines.Create();
-				shapeline.CurveType = ShapeCurveType.Line;
+				prim.TableShapeLine.Add(shapeline);
+				shapeline = prim.TableShapeLine.Create();
+				shapeline.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				shapeline.CurviveFactor = 0.0;
 				shapeline.Tension = 0.0;
 				shapeline.ToleranceTension = 0.5;
@@ -501,9 +492,9 @@ namespace Lanvemex.Components.Data.Templates
 				shapeline.LineOrder = 1;
 				shapeline.LineName = "telrozo02_02";
 				shapeline.UseP2PTransform = 0 != 0;
-				prim.TableShapeLines.Add(shapeline);
-				shapeline = prim.TableShapeLines.Create();
-				shapeline.CurveType = ShapeCurveType.Line;
+				prim.TableShapeLine.Add(shapeline);
+				shapeline = prim.TableShapeLine.Create();
+				shapeline.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeline.SetLocation(LineLocation.LeftHalf);
                 shapeline.CurviveFactor = 0.0;
 				shapeline.Tension = 0.0;
@@ -516,9 +507,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeline.LineOrder = 2;
 				shapeline.LineName = "telrozo02_03";
 				shapeline.UseP2PTransform = 0 != 0;
-				prim.TableShapeLines.Add(shapeline);
-				shapeline = prim.TableShapeLines.Create();
-				shapeline.CurveType = ShapeCurveType.Line;
+				prim.TableShapeLine.Add(shapeline);
+				shapeline = prim.TableShapeLine.Create();
+				shapeline.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				shapeline.CurviveFactor = 0.0;
 				shapeline.Tension = 0.0;
                 shapeline.ToleranceTension = 0.5;
@@ -530,20 +521,20 @@ namespace Lanvemex.Components.Data.Templates
                 shapeline.LineOrder = 3;
 				shapeline.LineName = "telrozo02_04";
 				shapeline.UseP2PTransform = 0 != 0;
-				prim.TableShapeLines.Add(shapeline);
+				prim.TableShapeLine.Add(shapeline);
 			}
 			else
 			{
 				// Safe from null for the same reason as the first branch: the Any check has just
 				// found a primitive with RefType 2.
-				var prim = shape.Shapes.FirstOrDefault(s => s.RefType == 2);
+				var prim = shape.SingleShapes.FirstOrDefault(s => s.ShapeKey == 2);
 				var elem = prim.Elements;
                 // The styling of the first existing element is reused for points 3 and 4.
                 var styleShapeLine = elem.Values.FirstOrDefault();
                 elem.Append(styleShapeLine, 3, true);
                 elem.Append(styleShapeLine, 4, true);
-                var lastLine = prim.TableShapeLines.Create();
-                lastLine.CurveType = ShapeCurveType.Line;
+                var lastLine = prim.TableShapeLine.Create();
+                lastLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lastLine.CurviveFactor = 0.0;
                 lastLine.Tension = 0.0;
                 lastLine.ToleranceTension = 0.5;
@@ -555,9 +546,9 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.LineOrder = 1;
                 lastLine.LineName = "telrozo02_01";
                 lastLine.UseP2PTransform = 0 != 0;
-                prim.TableShapeLines.Add(lastLine);
-                lastLine = prim.TableShapeLines.Create();
-                lastLine.CurveType = ShapeCurveType.Line;
+                prim.TableShapeLine.Add(lastLine);
+                lastLine = prim.TableShapeLine.Create();
+                lastLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lastLine.CurviveFactor = 0.0;
                 lastLine.Tension = 0.0;
                 lastLine.ToleranceTension = 0.5;
@@ -566,9 +557,9 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.LineOrder = 1;
                 lastLine.LineName = "telrozo02_02";
                 lastLine.UseP2PTransform = 0 != 0;
-                prim.TableShapeLines.Add(lastLine);
-                lastLine = prim.TableShapeLines.Create();
-                lastLine.CurveType = ShapeCurveType.Line;
+                prim.TableShapeLine.Add(lastLine);
+                lastLine = prim.TableShapeLine.Create();
+                lastLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lastLine.CurviveFactor = 0.0;
                 lastLine.Tension = 0.0;
                 lastLine.ToleranceTension = 0.5;
@@ -580,9 +571,9 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.LineOrder = 2;
                 lastLine.LineName = "telrozo02_03";
                 lastLine.UseP2PTransform = 0 != 0;
-                prim.TableShapeLines.Add(lastLine);
-                lastLine = prim.TableShapeLines.Create();
-                lastLine.CurveType = ShapeCurveType.Line;
+                prim.TableShapeLine.Add(lastLine);
+                lastLine = prim.TableShapeLine.Create();
+                lastLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lastLine.CurviveFactor = 0.0;
                 lastLine.Tension = 0.0;
                 lastLine.ToleranceTension = 0.5;
@@ -594,7 +585,7 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.LineOrder = 3;
                 lastLine.LineName = "telrozo02_04";
                 lastLine.UseP2PTransform = 0 != 0;
-                prim.TableShapeLines.Add(lastLine);
+                prim.TableShapeLine.Add(lastLine);
             }
 		}
 	}

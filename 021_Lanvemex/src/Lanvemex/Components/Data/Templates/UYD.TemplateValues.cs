@@ -5,7 +5,7 @@ namespace A
     using Lanvemex.Components.Data.PatternData.Tables;
 
     /// <summary>
-    /// The shape line item's values that a table template (setter 99) gives an annotation line and
+    /// The shape line item's values that a table template (setters 97 and 99) gives a line and
     /// the item holds nowhere else: each keeps what is set.
     /// </summary>
     internal sealed partial class UYD
@@ -33,5 +33,21 @@ namespace A
         public Key16 ShapeLineElementKey { get; set; }
 
         public Key16 AnnotationElementKey { get; set; }
+
+        public double CurviveFactor { get; set; }
+
+        public double Tension { get; set; }
+
+        public double ToleranceTension { get; set; }
+
+        public int StartPointId { get; set; }
+
+        public int EndPointId { get; set; }
+
+        public int LineOrder { get; set; }
+
+        public string LineName { get; set; }
+
+        public bool UseP2PTransform { get; set; }
     }
 }

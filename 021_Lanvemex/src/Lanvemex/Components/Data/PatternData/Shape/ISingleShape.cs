@@ -279,5 +279,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The part key the shape was added under by a template (setter 99 finds its parts by it).
 		/// </summary>
 		int ShapeKey { get; set; }
+
+		/// <summary>
+		/// The points a template creates on the shape by id (setter 97), in the order added.
+		/// </summary>
+		ShapePointList Elements { get; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

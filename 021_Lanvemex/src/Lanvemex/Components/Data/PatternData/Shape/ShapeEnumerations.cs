@@ -1166,6 +1166,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		KnitPattern,
 		GravityFree,
 		// A line that connects two main lines (the grading template's; added at the end).
-		ConnectionLine = 50
+		ConnectionLine = 50,
+		// A line that lies on the main line (the table template 97's).
+		OnMainLine = 60
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

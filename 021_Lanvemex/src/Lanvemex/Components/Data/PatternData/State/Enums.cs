@@ -720,7 +720,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A point that takes the grading of the point it refers to, and one at a horizontal
         // distance from it (the table template 99's).
         UsedGra = 30,
-        DistanceHor = 31
+        DistanceHor = 31,
+
+        // A point that follows the overlocking seam, and one of the front or rear area (the
+        // table template 97's).
+        Overlocking = 32,
+        FrontArea = 33,
+        RearArea = 34
     }
     #endregion
 

@@ -258,6 +258,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// </summary>
 		public Guid ReferencedPointId { get; set; }
 
+		/// <summary>
+		/// The row of the point the dependency couples to (kept as set).
+		/// </summary>
+		public int SetDependentRowIdx { get; set; }
+
 		public GradingPointDependencyOrientation Orientation
 		{
 			get => _orientation;

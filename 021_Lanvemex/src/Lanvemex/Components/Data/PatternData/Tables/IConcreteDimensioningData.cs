@@ -122,6 +122,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int TextSize { get; set; }
 
+        /// <summary>
+        /// The row of the value, as the table template 97 sets it.
+        /// </summary>
+        int RowIndex { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

@@ -34,6 +34,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         Guid ReferencedPointId { get; set; }
 
+        /// <summary>
+        /// Gets or sets the row of the point the dependency couples to (the table template 97's).
+        /// </summary>
+        int SetDependentRowIdx { get; set; }
+
         event EventHandler<EventArgs<GradingPointDependencyRefProperties>> Changed;
     }
 }

@@ -226,6 +226,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         Key16 Outstrichinterval { get; set; }
 
+        /// <summary>
+        /// Whether the item adjusts or grades (a <see cref="Tables.GradingType"/>) and its column,
+        /// as the table template 97 sets them.
+        /// </summary>
+        int GradingType { get; set; }
+
+        int ColIndex { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData>> ConcreteDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData>> SizeSpecificDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<TableItemRefDimensioningProperties>> TableItemChanged;

@@ -71,6 +71,16 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	bool IsCommented { get; set; }
 
+	/// <summary>
+	/// Whether the point adjusts or grades (a <see cref="Tables.GradingType"/>), its column and its
+	/// row, as the table template 97 sets them.
+	/// </summary>
+	int GradingType { get; set; }
+
+	int ColIndex { get; set; }
+
+	int RowIndex { get; set; }
+
 	#pragma warning restore 1591
 	event EventHandler<EventArgs<GradingPointDependenciesChangeType, IGradingPointDependencyRef>> ItemsCollectionChanged;
 	event EventHandler<EventArgs<TableItemRefGradingPointProperties>> TableItemChanged;

@@ -437,5 +437,26 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 ShapeLineElementKey { get; set; }
 
         Key16 AnnotationElementKey { get; set; }
+
+        /// <summary>
+        /// The values a line of the table template 97 is given: its curve factor, tension and
+        /// tolerance of the tension, the ids of its start and end points, its order, name and
+        /// whether it takes the point-to-point transform; each keeps what is set.
+        /// </summary>
+        double CurviveFactor { get; set; }
+
+        double Tension { get; set; }
+
+        double ToleranceTension { get; set; }
+
+        int StartPointId { get; set; }
+
+        int EndPointId { get; set; }
+
+        int LineOrder { get; set; }
+
+        string LineName { get; set; }
+
+        bool UseP2PTransform { get; set; }
     } // ITableItemRefShapeLine
 } // ns

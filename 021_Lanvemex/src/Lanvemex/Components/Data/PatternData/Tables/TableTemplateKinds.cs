@@ -26,4 +26,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     {
         LinePoint = 0,
     }
+
+    /// <summary>
+    /// Whether a dimensioning or grading point of the table template 97 adjusts the shape
+    /// (<see cref="Adjusting"/>) or grades it (<see cref="Grading"/>).
+    /// </summary>
+    public enum GradingType
+    {
+        Adjusting = 0,
+        Grading = 1,
+    }
 }
