@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
-    /// The forms in which the table templates (setters 97, 99 and 100) reach a shape's tables and create
+    /// The forms in which the table templates (setters 60, 97, 99 and 100) reach a shape's tables and create
     /// their items' entries: <c>Set&lt;T&gt;()</c> is the shape's grading table (a single shape's shape
     /// line table) of that type, an item's <c>AddNew()</c> creates a size entry that the template
     /// fills and adds; a new size (<c>AddNew("ShapeSizes")</c>) and a new single shape are created
@@ -103,6 +103,70 @@ namespace Lanvemex.Components.Data.Templates
         internal static void SetStartLineStamp(this ITableItemRefShapeLine line, int first, int second, int third) => line.SetS("StartLineStamp", Tuple.Create(first, second, third));
 
         internal static void SetEndLineStamp(this ITableItemRefShapeLine line, int first, int second, int third) => line.SetS("EndLineStamp", Tuple.Create(first, second, third));
+
+        // The segment template 60's forms: an item, entry or dependency added by Add...() is created
+        // and added; a shape's elements (and its tolerance elements) are all its elements, its base
+        // element created where it has none; an element's reference and tolerance element keys are
+        // its internal keys (as setter 99's).
+
+        internal static ITableItemRefDimensioning AddTableItemRefDimensioning(this ITableRefDimensioning table) => table.AddCreated(table.CreateItem());
+
+        internal static ITableItemRefGradingPoint AddTableItemRefGradingPoint(this ITableRefGradingPoint table) => table.AddCreated(table.CreateItem());
+
+        internal static ITableItemRefShapeLine AddTableItemRefShapeLine(this ITableRefShapeLine table) => table.AddCreated(table.CreateItem());
+
+        private static T AddCreated<T>(this ITableRefBase<T> table, T item) where T : ITableItemRefBase
+        {
+            table.Add(item);
+            return item;
+        }
+
+        internal static ISizeSpecificDimensioningData AddSizeSpecificDimensioningData(this ITableItemRefDimensioning item)
+        {
+            var data = item.CreateSizeSpecificDimensioningData();
+            item.AddSizeSpecificDimensioningData(data);
+            return data;
+        }
+
+        internal static IConcreteDimensioningData AddConcreteDimensioning(this ITableItemRefDimensioning item)
+        {
+            var data = item.CreateConcreteDimensioningData();
+            item.AddConcreteDimensioningData(data);
+            return data;
+        }
+
+        internal static IGradingPointDependencyRef AddGradingPointDependencyRef(this ITableItemRefGradingPoint item, GradingPointDependendyKind kind)
+        {
+            var dependency = item.CreateDependency(kind);
+            item.AddDependency(dependency);
+            return dependency;
+        }
+
+        internal static IShapeSize AddShapeSize(this IShapeData shapeData, string name) => shapeData.CreateShapeSize(name);
+
+        internal static IEnumerable<ISingleShape> Shapes(this IShapeSize size) => size.SingleShapes;
+
+        internal static ISingleShape AddSingleShape(this IShapeData shapeData, IShapeSize size) => shapeData.CreateSingleShape(size);
+
+        internal static IEnumerable<IShapeElement> ShapeElements(this ISingleShape shape)
+        {
+            if (shape.BaseShapeElement == null)
+            {
+                shape.CreateBaseShapeElement();
+            }
+
+            return shape.AllShapeElements;
+        }
+
+        internal static IEnumerable<IShapeElement> ToleranceShapeElements(this ISingleShape shape) => shape.ShapeElements();
+
+        internal static ITableRefShapeLine TableRefShapeLine(this ISingleShape shape) => shape.TableShapeLine;
+
+        internal static void AddReferenceShapeElement(this IShapeElement element, Key16 key) => element.SetShapeElementInternalDataAdd(key);
+
+        internal static IEnumerable<Key16> ToleranceShapeElements(this IShapeElement element) => element.GetShapeElementInternalData();
+
+        internal static void CreateToleranceElement(this IShapeElement element, Key16 key, Key16 replaced, bool addIfMissing) => element.SetShapeElementInternalDataReplace(key, replaced, addIfMissing);
 
         internal static Key16 AsKey16(this int value) => new Key16((ushort)value);
 

@@ -25,10 +25,10 @@ namespace Lanvemex.Components.Data.Templates
         public void SetTemplateData(IShapeData shapeData)
         {
             // Check base shape
-            shapeData.Shape.CheckInputBaseShape(new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
+            shapeData.Grading.SelectedShapeSizeId = (new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
 
             // Dimensions for Innenbein vorne
-            ITableRefDimensioning dimensionsInnenbeinVorneRef = shapeData.Shape.TableRefDimensioning();
+            ITableRefDimensioning dimensionsInnenbeinVorneRef = shapeData.Grading.TableDimensioning;
 
             // Both dimensioning records are named "Innenbein vorne" and use the same function
             // code, and they differ only in export mode, comment and values. Code that looks
@@ -38,8 +38,8 @@ namespace Lanvemex.Components.Data.Templates
             dimensionsInnenbeinVorneRefItem00.CheckGrading = 1 == 0;
             dimensionsInnenbeinVorneRefItem00.ExportMode = "1";
             dimensionsInnenbeinVorneRefItem00.Comment = "Innenbein vorne";
-            dimensionsInnenbeinVorneRefItem00.DimensioningName = "Innenbein vorne";
-            dimensionsInnenbeinVorneRefItem00.DimensioningFunction = "51540111";
+            dimensionsInnenbeinVorneRefItem00.Description = "Innenbein vorne";
+            dimensionsInnenbeinVorneRefItem00.FormulaReference = "51540111";
 
             // This size-specific entry sets only the size system. Unlike the second record it gets
             // no horizontal size range and no order number.
@@ -73,8 +73,8 @@ namespace Lanvemex.Components.Data.Templates
             dimensionsInnenbeinVorneRefItem01.CheckGrading = 1 == 0;
             dimensionsInnenbeinVorneRefItem01.ExportMode = "2";
             dimensionsInnenbeinVorneRefItem01.Comment = "Inside cloth length";
-            dimensionsInnenbeinVorneRefItem01.DimensioningName = "Innenbein vorne";
-            dimensionsInnenbeinVorneRefItem01.DimensioningFunction = "51540111";
+            dimensionsInnenbeinVorneRefItem01.Description = "Innenbein vorne";
+            dimensionsInnenbeinVorneRefItem01.FormulaReference = "51540111";
 
             ISizeSpecificDimensioningData tbleDatInnenbeinVrneDimensioningsInnenbeinVorneRefItem01 = dimensionsInnenbeinVorneRefItem01.AddSizeSpecificDimensioningData();
             tbleDatInnenbeinVrneDimensioningsInnenbeinVorneRefItem01.ShapeSizeId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
@@ -103,7 +103,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // GradingPoints for Innenbein vorne
 
-            ITableRefGradingPoint gradingPointsInnenbeinVorneRef = shapeData.Shape.TableRefGradingPoint();
+            ITableRefGradingPoint gradingPointsInnenbeinVorneRef = shapeData.Grading.TableGradingPoint;
 
             // Each variable name carries its own point number, but all four entries set
             // AnchorPoint to the same string "560211". Only the orientation and the anchor
@@ -118,7 +118,7 @@ namespace Lanvemex.Components.Data.Templates
             // Key 1283 is also the shape key checked in the shape section, and keys 1297 and 1275
             // below appear again as shape-line tolerance IDs. Renumbering any of them means
             // updating every place the same number is used.
-            groupAnchorPoint560401AnchorPoint560211.AnchorReference = new Key16(1283);
+            groupAnchorPoint560401AnchorPoint560211.KindPositionGradingPoint = new Key16(1283);
             gradingPointsInnenbeinVorneAnchorPoint560401.ExportMode = "2";
             gradingPointsInnenbeinVorneAnchorPoint560401.Comment = "anchorPoint560401";
 
@@ -129,7 +129,7 @@ namespace Lanvemex.Components.Data.Templates
             groupAnchorPoint560402InnenbeinVorneAnchor.Orientation = (GradingPointDependencyOrientation)4;
             // Key 450 is referenced again in the existing-shape branch, where it is passed to
             // CreateToleranceElement.
-            groupAnchorPoint560402InnenbeinVorneAnchor.AnchorReference = new Key16(450);
+            groupAnchorPoint560402InnenbeinVorneAnchor.KindPositionGradingPoint = new Key16(450);
             gradingPointsInnenbeinVorneAnchorPoint560402.ExportMode = "2";
             gradingPointsInnenbeinVorneAnchorPoint560402.Comment = "anchorPoint560402";
 
@@ -138,7 +138,7 @@ namespace Lanvemex.Components.Data.Templates
 
             IGradingPointDependencyRef groupAnchorPoint560403AnchorPoint560402 = gradingPointsInnenbeinVorneAnchorPoint560403.AddGradingPointDependencyRef((GradingPointDependendyKind)3);
             groupAnchorPoint560403AnchorPoint560402.Orientation = (GradingPointDependencyOrientation)8;
-            groupAnchorPoint560403AnchorPoint560402.AnchorReference = new Key16(1297);
+            groupAnchorPoint560403AnchorPoint560402.KindPositionGradingPoint = new Key16(1297);
             gradingPointsInnenbeinVorneAnchorPoint560403.ExportMode = "2";
             gradingPointsInnenbeinVorneAnchorPoint560403.Comment = "anchorPoint560403";
 
@@ -147,33 +147,33 @@ namespace Lanvemex.Components.Data.Templates
 
             IGradingPointDependencyRef groupAnchorPoint560404AnchorPoint560403 = gradingPointsInnenbeinVorneAnchorPoint560404.AddGradingPointDependencyRef((GradingPointDependendyKind)3);
             groupAnchorPoint560404AnchorPoint560403.Orientation = (GradingPointDependencyOrientation)10;
-            groupAnchorPoint560404AnchorPoint560403.AnchorReference = new Key16(1275);
+            groupAnchorPoint560404AnchorPoint560403.KindPositionGradingPoint = new Key16(1275);
             gradingPointsInnenbeinVorneAnchorPoint560404.ExportMode = "2";
             gradingPointsInnenbeinVorneAnchorPoint560404.Comment = "anchorPoint560404";
 
             // Shapes and shape lines for Innenbein vorne
-            IShapeSize shapeInnenbeinVorneSizeItem = shapeData.FirstOrDefault(x => x.Size.SizeSystem == new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
+            IShapeSize shapeInnenbeinVorneSizeItem = shapeData.ShapeSizes.FirstOrDefault(x => x.Id == new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
             // When no size exists for this size system, one is created and marked as being on the
             // base size. An existing size is reused without changing its IsOnBaseSize.
             if (shapeInnenbeinVorneSizeItem == null)
             {
                 shapeInnenbeinVorneSizeItem = shapeData.AddShapeSize("Innenbein vorne");
                 // The expression 0 != 1 is always true.
-                shapeInnenbeinVorneSizeItem.IsOnBaseSize = 0 != 1;
-                shapeInnenbeinVorneSizeItem.SizeSystem = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
+                shapeInnenbeinVorneSizeItem.IsBase = 0 != 1;
+                shapeInnenbeinVorneSizeItem.Id = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
             }
             // When the size has no shape with key 1283, a new shape is built from scratch.
             // Otherwise the existing shape is extended in place.
-            if (!shapeInnenbeinVorneSizeItem.Shapes().Any(x => x.IdGkShape.Key == 1283))
+            if (!shapeInnenbeinVorneSizeItem.Shapes().Any(x => x.MetaData.Key.Key == 1283))
             {
                 ISingleShape singleShape2Item = shapeData.AddSingleShape(shapeInnenbeinVorneSizeItem);
                 // This element is fetched but not used afterwards in this branch.
                 IShapeElement singleShape2ShapeElementItem = singleShape2Item.ShapeElements().First();
 
-                singleShape2Item.Label = "Innenbein vorne_";
+                singleShape2Item.MetaData.Name = "Innenbein vorne_";
                 // ShapeType 40 and MirrorType 17 are raw casts. Both new-shape branches use the
                 // same values, along with the same group reference.
-                singleShape2Item.ShapeType = (ShapeInputType)40;
+                singleShape2Item.ShapeInputType = (ShapeInputType)40;
                 singleShape2Item.ShapeGroupReference = "4811396b-d370-41e4-8a6c-a1302ecd14d4";
                 IShapeElement toleranceShapeElement2Item = singleShape2Item.ToleranceShapeElements().First();
                 toleranceShapeElement2Item.MirrorType = (ShapeMirrorType)17;
@@ -185,7 +185,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Each shape gets two lines, and only the second sets LineLocation (2). In this
                 // branch the tolerance IDs run 1275 then 1297.
                 ITableItemRefShapeLine refShapeLineElement1 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem.AddTableItemRefShapeLine();
-                refShapeLineElement1.Curve = (ShapeCurveType)0;
+                refShapeLineElement1.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
                 refShapeLineElement1.Width = 1.7m;
                 refShapeLineElement1.StartSlope = 0;
                 refShapeLineElement1.EndSlope = 0;
@@ -198,7 +198,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLineElement1.Comment = "Innenbein";
                 refShapeLineElement1.ExportMode = "2";
                 ITableItemRefShapeLine refShapeLineElement2 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem.AddTableItemRefShapeLine();
-                refShapeLineElement2.Curve = (ShapeCurveType)0;
+                refShapeLineElement2.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
                 refShapeLineElement2.LineLocationForMainLine = (LineLocation)2;
                 refShapeLineElement2.Width = 1.7m;
                 refShapeLineElement2.StartSlope = 0;
@@ -216,7 +216,7 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // This branch is only reached when the Any check found key 1283, so this lookup
                 // returns a shape. First() still throws if the shape has no elements.
-                ISingleShape singleShape2Item0 = shapeInnenbeinVorneSizeItem.Shapes().FirstOrDefault(x => x.IdGkShape.Key == 1283);
+                ISingleShape singleShape2Item0 = shapeInnenbeinVorneSizeItem.Shapes().FirstOrDefault(x => x.MetaData.Key.Key == 1283);
                 IShapeElement singleShape2ShapeElementItem0 = singleShape2Item0.ShapeElements().First();
                 // This picks the first tolerance key with an even value, and the second shape's
                 // branch picks an odd one. If there is no match, FirstOrDefault returns
@@ -232,7 +232,7 @@ namespace Lanvemex.Components.Data.Templates
                 // 1297 comes first, then 1275. Lines are appended every time the method runs, so
                 // calling it twice adds duplicate lines.
                 ITableItemRefShapeLine refShapeLineElement1 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem0.AddTableItemRefShapeLine();
-                refShapeLineElement1.Curve = (ShapeCurveType)0;
+                refShapeLineElement1.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
                 refShapeLineElement1.Width = 1.7m;
                 refShapeLineElement1.StartSlope = 0;
                 refShapeLineElement1.EndSlope = 0;
@@ -245,7 +245,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLineElement1.Comment = "Innenbein";
                 refShapeLineElement1.ExportMode = "2";
                 ITableItemRefShapeLine refShapeLineElement2 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem0.AddTableItemRefShapeLine();
-                refShapeLineElement2.Curve = (ShapeCurveType)0;
+                refShapeLineElement2.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
                 refShapeLineElement2.LineLocationForMainLine = (LineLocation)2;
                 refShapeLineElement2.Width = 1.7m;
                 refShapeLineElement2.StartSlope = 0;
@@ -259,15 +259,15 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLineElement2.Comment = "Innenbein";
                 refShapeLineElement2.ExportMode = "2";
             }
-            if (!shapeInnenbeinVorneSizeItem.Shapes().Any(x => x.IdGkShape.Key == 1297))
+            if (!shapeInnenbeinVorneSizeItem.Shapes().Any(x => x.MetaData.Key.Key == 1297))
             {
                 // The second shape is created under the same size and follows the same steps as
                 // the first, except that its label has no trailing underscore.
                 ISingleShape singleShape2Item1 = shapeData.AddSingleShape(shapeInnenbeinVorneSizeItem);
                 IShapeElement singleShape2ShapeElementItem1 = singleShape2Item1.ShapeElements().First();
 
-                singleShape2Item1.Label = "Innenbein vorne";
-                singleShape2Item1.ShapeType = (ShapeInputType)40;
+                singleShape2Item1.MetaData.Name = "Innenbein vorne";
+                singleShape2Item1.ShapeInputType = (ShapeInputType)40;
                 singleShape2Item1.ShapeGroupReference = "4811396b-d370-41e4-8a6c-a1302ecd14d4";
                 IShapeElement toleranceShapeElement2Item0 = singleShape2Item1.ToleranceShapeElements().First();
                 toleranceShapeElement2Item0.MirrorType = (ShapeMirrorType)17;
@@ -275,7 +275,7 @@ namespace Lanvemex.Components.Data.Templates
                 toleranceShapeElement2Item0.AddReferenceShapeElement(new Key16(655));
                 ITableRefShapeLine shapeInnenbeinVorneSingleShape2ShapeLineRefItem1 = singleShape2Item1.TableRefShapeLine();
                 ITableItemRefShapeLine refShapeLineElement1 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem1.AddTableItemRefShapeLine();
-                refShapeLineElement1.Curve = (ShapeCurveType)0;
+                refShapeLineElement1.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
                 refShapeLineElement1.Width = 1.7m;
                 refShapeLineElement1.StartSlope = 0;
                 refShapeLineElement1.EndSlope = 0;
@@ -290,7 +290,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLineElement1.Comment = "Innenbein";
                 refShapeLineElement1.ExportMode = "2";
                 ITableItemRefShapeLine refShapeLineElement2 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem1.AddTableItemRefShapeLine();
-                refShapeLineElement2.Curve = (ShapeCurveType)0;
+                refShapeLineElement2.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
                 refShapeLineElement2.LineLocationForMainLine = (LineLocation)2;
                 refShapeLineElement2.Width = 1.7m;
                 refShapeLineElement2.StartSlope = 0;
@@ -306,7 +306,7 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                ISingleShape singleShape2Item1 = shapeInnenbeinVorneSizeItem.Shapes().FirstOrDefault(x => x.IdGkShape.Key == 1297);
+                ISingleShape singleShape2Item1 = shapeInnenbeinVorneSizeItem.Shapes().FirstOrDefault(x => x.MetaData.Key.Key == 1297);
                 IShapeElement singleShape2ShapeElementItem1 = singleShape2Item1.ShapeElements().First();
                 // The odd-key filter here mirrors the even-key filter used for the first shape.
                 Key16 toleranceElementsSingleShape2Item1 = singleShape2ShapeElementItem1.ToleranceShapeElements().FirstOrDefault(x => x.Key % 2 == 1);
@@ -315,7 +315,7 @@ namespace Lanvemex.Components.Data.Templates
                 singleShape2ShapeElementItem1.AddReferenceShapeElement(new Key16(655));
                 ITableRefShapeLine shapeInnenbeinVorneSingleShape2ShapeLineRefItem1 = singleShape2Item1.TableRefShapeLine();
                 ITableItemRefShapeLine refShapeLineElement1 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem1.AddTableItemRefShapeLine();
-                refShapeLineElement1.Curve = (ShapeCurveType)0;
+                refShapeLineElement1.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
                 refShapeLineElement1.Width = 1.7m;
                 refShapeLineElement1.StartSlope = 0;
                 refShapeLineElement1.EndSlope = 0;
@@ -328,7 +328,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLineElement1.Comment = "Innenbein";
                 refShapeLineElement1.ExportMode = "2";
                 ITableItemRefShapeLine refShapeLineElement2 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem1.AddTableItemRefShapeLine();
-                refShapeLineElement2.Curve = (ShapeCurveType)0;
+                refShapeLineElement2.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
                 refShapeLineElement2.LineLocationForMainLine = (LineLocation)2;
                 refShapeLineElement2.Width = 1.7m;
                 refShapeLineElement2.StartSlope = 0;

@@ -5,7 +5,7 @@ namespace A
     using Lanvemex.Components.Data.PatternData.Tables;
 
     /// <summary>
-    /// The shape line item's values that a table template (setters 97 and 99) gives a line and
+    /// The shape line item's values that a table template (setters 60, 97 and 99) gives a line and
     /// the item holds nowhere else: each keeps what is set.
     /// </summary>
     internal sealed partial class UYD
@@ -49,5 +49,27 @@ namespace A
         public string LineName { get; set; }
 
         public bool UseP2PTransform { get; set; }
+
+        public decimal Width { get; set; }
+
+        public double StartSlope { get; set; }
+
+        public double EndSlope { get; set; }
+
+        public double StartSegmentLength { get; set; }
+
+        public double EndSegmentLength { get; set; }
+
+        public int Color { get; set; }
+
+        public int LineType { get; set; }
+
+        public NumberingValueFormat NumberingValueFormat { get; } = new NumberingValueFormat();
+
+        public Key16 ToleranceId { get; set; }
+
+        public string Comment { get; set; }
+
+        public string ExportMode { get; set; }
     }
 }

@@ -284,5 +284,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The points a template creates on the shape by id (setter 97), in the order added.
 		/// </summary>
 		ShapePointList Elements { get; }
+
+		/// <summary>
+		/// The id of the shape group the shape belongs to, as the segment template 60 sets it.
+		/// </summary>
+		string ShapeGroupReference { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -31,6 +31,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         double RotationInDegree { get; set; }
 
+        /// <summary>
+        /// The horizontal size range and the order number of the entry, as the segment template 60
+        /// sets them.
+        /// </summary>
+        string SizeRangeHorizontal { get; set; }
+
+        int OrderNo { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

@@ -234,6 +234,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int ColIndex { get; set; }
 
+        /// <summary>
+        /// Whether the grading of the dimensioning is checked, as the segment template 60 sets it.
+        /// </summary>
+        bool CheckGrading { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData>> ConcreteDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData>> SizeSpecificDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<TableItemRefDimensioningProperties>> TableItemChanged;

@@ -81,6 +81,16 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	int RowIndex { get; set; }
 
+	/// <summary>
+	/// The point the grading point is anchored to, its export mode and its comment, as the segment
+	/// template 60 sets them.
+	/// </summary>
+	string AnchorPoint { get; set; }
+
+	string ExportMode { get; set; }
+
+	string Comment { get; set; }
+
 	#pragma warning restore 1591
 	event EventHandler<EventArgs<GradingPointDependenciesChangeType, IGradingPointDependencyRef>> ItemsCollectionChanged;
 	event EventHandler<EventArgs<TableItemRefGradingPointProperties>> TableItemChanged;

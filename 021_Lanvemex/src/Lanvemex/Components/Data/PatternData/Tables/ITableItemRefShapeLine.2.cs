@@ -458,5 +458,33 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string LineName { get; set; }
 
         bool UseP2PTransform { get; set; }
+
+        /// <summary>
+        /// The values a line of the segment template 60 is given: its width, the slopes and
+        /// segment lengths at its start and end, its colour and line type, the format of its
+        /// numbering, the key of its tolerance element, its comment and export mode; each keeps
+        /// what is set.
+        /// </summary>
+        decimal Width { get; set; }
+
+        double StartSlope { get; set; }
+
+        double EndSlope { get; set; }
+
+        double StartSegmentLength { get; set; }
+
+        double EndSegmentLength { get; set; }
+
+        int Color { get; set; }
+
+        int LineType { get; set; }
+
+        NumberingValueFormat NumberingValueFormat { get; }
+
+        Key16 ToleranceId { get; set; }
+
+        string Comment { get; set; }
+
+        string ExportMode { get; set; }
     } // ITableItemRefShapeLine
 } // ns
