@@ -187,6 +187,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     StitchLengthFront,
     StitchLengthRear,
     StitchLengthSecondFront,
-    StitchLengthSecondRear
+    StitchLengthSecondRear,
+    Table3DGrade,
+    TableLegacyReport,
+    Table3Ddraw,
+    // Tables a shape may create beside its own (ShapeData.CanCreateTable), added at the end.
+    MachineConfig,
+    YarnTension,
+    PreSetting,
+    TranslationMemory
   }
 }
