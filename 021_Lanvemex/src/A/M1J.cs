@@ -289,6 +289,25 @@ namespace A
             return FRQ.J(metaData, key);
         }
 
+        /// <summary>
+        /// The other build's names of HasMetaData, GetMetaData and SetMetaData, which the single
+        /// shape's metadata calls.
+        /// </summary>
+        protected bool HasValue(Enum key)
+        {
+            return HasMetaData(key);
+        }
+
+        protected T GetValue<T>(Enum key)
+        {
+            return GetMetaData<T>(key);
+        }
+
+        protected void SetValue<T>(Enum key, T value)
+        {
+            SetMetaData(key, value);
+        }
+
         protected bool IsMetaDataEmpty
         {
             get

@@ -61,5 +61,6 @@ namespace A
 		PrintItemImage,
 		CustomerLayout,
 		AddNewConfigurationPropertyType,
+		SingleShapeMetaData,
 	}
 }

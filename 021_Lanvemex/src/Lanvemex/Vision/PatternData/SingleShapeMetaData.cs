@@ -4,7 +4,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.Shape;
 using Lanvemex.Components.Infrastructure;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
@@ -12,6 +11,8 @@ using System.Xml.Linq;
 
 namespace Lanvemex.Vision.PatternData
 {
+  using KnittingTechnology = Lanvemex.Components.Data.PatternData.KnittingTechnology;
+
   internal sealed class SingleShapeMetaData : global::A.MetaDataRefBase, ISingleShapeMetaData
   {
     /// <summary>
@@ -56,13 +57,13 @@ namespace Lanvemex.Vision.PatternData
     }
 
     /// <summary>
-    /// The copy gets a fresh Id after CloneTo, so a clone never shares identity with its source
+    /// The copy gets a fresh Id after CopyTo, so a clone never shares identity with its source
     /// even though every other value is carried over.
     /// </summary>
     public ISingleShapeMetaData LanvemexClone()
     {
       var md = new SingleShapeMetaData();
-      CloneTo(md);
+      CopyTo(md);
       md.Id = Guid.NewGuid();
       return md;
     }
@@ -116,7 +117,7 @@ namespace Lanvemex.Vision.PatternData
       get
       {
         if (!HasValue(SingleShapeMetaDataProperties.Key))
-          return Key16.Null;
+          return Key16.Empty;
         return GetValue<Key16>(SingleShapeMetaDataProperties.Key);
       }
       set { SetValue(SingleShapeMetaDataProperties.Key, value); }
@@ -218,12 +219,12 @@ namespace Lanvemex.Vision.PatternData
       get
       {
         if (!HasValue(SingleShapeMetaDataProperties.GradingViewPosition))
-          return Position<double>.Null;
+          return Position<double>.Empty;
         return GetValue<Position<double>>(SingleShapeMetaDataProperties.GradingViewPosition);
       }
       set
       {
-        // Position<double>.Null is returned when unset, so assigning a value equal to Null on an
+        // Position<double>.Empty is returned when unset, so assigning a value equal to Empty on an
         // unset position stores nothing.
         if (!GradingViewPosition.Equals(value))
           SetValue(SingleShapeMetaDataProperties.GradingViewPosition, value);
@@ -246,7 +247,7 @@ namespace Lanvemex.Vision.PatternData
 
     public override XElement Save(IStorageSchema schema, XElement targetNode)
     {
-      var version = schema.GetValue<int>(LanvemexMemberId.SingleShapeMetaData);
+      var version = schema.GetVersion(global::A.UOV.SingleShapeMetaData);
       // Version 0 from the schema means this object is not written at all and null is returned;
       // any version other than 0 or 1 throws.
       if (version != 0)
@@ -293,7 +294,7 @@ namespace Lanvemex.Vision.PatternData
     public override bool Load(XElement node)
     {
 
-      var versionValue = node.GetAttributeValue<int?>(KnownMember.v);
+      var versionValue = node.GetEnumAttributeValue(KnownMember.v);
       // A missing or unparsable version attribute gives null, which is not 1, so the node is
       // reported as outdated and nothing is read; Load still returns true.
       if (versionValue == 1)

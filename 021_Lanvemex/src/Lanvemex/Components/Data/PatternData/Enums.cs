@@ -67,7 +67,12 @@ namespace Lanvemex.Components.Data.PatternData
       /// <summary>
       /// Intarsia, whose templates the template manager looks up by their own names (added at the end).
       /// </summary>
-      Intarsia = 0x8
+      Intarsia = 0x8,
+
+      /// <summary>
+      /// The technology an unset shape reads as (the single shape's metadata; added at the end).
+      /// </summary>
+      Automatic = 0x9
    }
 
    /// <summary>

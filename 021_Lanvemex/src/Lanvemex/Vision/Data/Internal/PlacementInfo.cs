@@ -1,6 +1,6 @@
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
-using Lanvemex.Components.Data.PatternData.Formatter;
+using GradingLineCalculatorInfo = Lanvemex.Vision.DataTypes.GpGradingLineCalculatorInfo;
 using Lanvemex.Components.Data.PatternData.Tables;
 using System;
 using System.Collections.Generic;
@@ -109,10 +109,10 @@ namespace Lanvemex.Vision.Data.Internal
         public bool Load(XElement node)
         {
             // The upper-case V is checked before the lower-case v.
-            int? version = node.GetAttributeValueSafeNullable(PlacementInfo_Properties.V);
+            int? version = node.GetEnumAttributeValue(PlacementInfo_Properties.V);
             if (!version.HasValue)
             {
-                version = node.GetAttributeValueSafeNullable(PlacementInfo_Properties.v);
+                version = node.GetEnumAttributeValue(PlacementInfo_Properties.v);
             }
             if (version.HasValue)
             {
