@@ -61,6 +61,5 @@ namespace A
 		PrintItemImage,
 		CustomerLayout,
 		AddNewConfigurationPropertyType,
-		SingleShapeMetaData,
 	}
 }

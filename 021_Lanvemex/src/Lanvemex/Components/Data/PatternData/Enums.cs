@@ -41,6 +41,11 @@ namespace Lanvemex.Components.Data.PatternData
       /// The fabric a new grading shape's template is loaded for.
       /// </summary>
       Plain = 0x03,
+
+      /// <summary>
+      /// Flat knitting: the fabric a shape's metadata reads while unset (added at the end).
+      /// </summary>
+      Flat = 0x04,
    }
 
 
@@ -70,7 +75,7 @@ namespace Lanvemex.Components.Data.PatternData
       Intarsia = 0x8,
 
       /// <summary>
-      /// The technology an unset shape reads as (the single shape's metadata; added at the end).
+      /// No technology chosen: the single shape's technology reads so while unset (added at the end).
       /// </summary>
       Automatic = 0x9
    }
