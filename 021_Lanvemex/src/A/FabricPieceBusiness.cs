@@ -9,8 +9,9 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 using Point = System.Windows.Point;
+using A;
 
-namespace A
+namespace Lanvemex.Components.Business
 {
     internal sealed partial class FabricPieceBusiness : IFabricPieceBusiness
     {

@@ -8,14 +8,15 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 using System.Windows;
+using Vision;
 
-namespace Vision
+namespace A
 {
-    internal sealed partial class GradingPointBusiness : ISingleShapeBusiness
+    internal sealed partial class CFV : ISingleShapeBusiness
     {    
         #region Constructors
 
-        public GradingPointBusiness(
+        public CFV(
             Presenter presenter)
             : base()
         {            

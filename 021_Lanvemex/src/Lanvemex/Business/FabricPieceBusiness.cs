@@ -12,8 +12,9 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 using A;
+using Lanvemex;
 
-namespace Lanvemex.Business
+namespace Lanvemex.Components.Business
 {
     internal sealed partial class FabricPieceBusiness : IFabricPieceBusiness
     {

@@ -8,9 +8,11 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
+using Lanvemex;
+using Lanvemex.Vision;
 // ReSharper disable ConditionIsAlwaysTrueOrFalse
 
-namespace Lanvemex.Vision
+namespace Lanvemex.Components.Business
 {
     internal sealed partial class GradingPointBusiness : IGradingPointBusiness
    {

@@ -9,8 +9,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using Lanvemex;
+using Lanvemex.Components;
+using Lanvemex.Components.ViewModelFactory;
 
-namespace Lanvemex.Components.ViewModelFactory
+namespace Lanvemex.Components.Business
 {
     internal sealed partial class FabricPieceBusiness : IFabricPieceBusiness
     {

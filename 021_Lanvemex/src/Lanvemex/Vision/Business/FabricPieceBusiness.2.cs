@@ -29,8 +29,11 @@ using Lanvemex.Components.Infrastructure.Workspace.StyleInformation;
 using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace.MarkerMaking;
 using Lanvemex.Components.Infrastructure.Command;
 using Lanvemex.Components.Infrastructure.Command.MariginSetting;
+using Lanvemex;
+using Lanvemex.Vision;
+using Lanvemex.Vision.Business;
 
-namespace Lanvemex.Vision.Business
+namespace Lanvemex.Components.Business
 {
     #region CLASS
     internal sealed partial class FabricPieceBusiness : IFabricPieceBusiness

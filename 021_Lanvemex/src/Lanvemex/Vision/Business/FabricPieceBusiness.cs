@@ -15,8 +15,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using Lanvemex;
+using Lanvemex.Vision;
+using Lanvemex.Vision.Business;
 
-namespace Lanvemex.Vision.Business
+namespace Lanvemex.Components.Business
 {
     internal sealed partial class FabricPieceBusiness : IFabricPieceBusiness
     {

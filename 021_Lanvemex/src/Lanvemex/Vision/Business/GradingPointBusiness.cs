@@ -12,8 +12,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using Lanvemex;
+using Lanvemex.Vision;
+using Lanvemex.Vision.Business;
 
-namespace Lanvemex.Vision.Business
+namespace Lanvemex.Components.Business
 {
     sealed internal partial class GradingPointBusiness : IGradingPointBusiness
     {

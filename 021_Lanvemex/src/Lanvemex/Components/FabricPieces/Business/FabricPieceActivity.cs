@@ -8,10 +8,12 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
+using Lanvemex;
+using Lanvemex.Components;
 
-namespace Lanvemex.Components.FabricPieces.Business
+namespace Lanvemex.Components.Business
 {
-    internal sealed partial class FabricPieceActivity : IFabricPieceBusiness
+    internal sealed partial class FabricPieceBusiness : IFabricPieceBusiness
     {
         private void AddGradingActivityGradingPoints(NewDimensioningParameter parameter,
             Dictionary<Guid, double> maximumOfAllMarkdowns)
