@@ -103,6 +103,13 @@ namespace Lanvemex.Components.Business
         internal GlobalStatusBusiness GlobalStatusBusiness { get; } = new GlobalStatusBusiness();
 
         /// <summary>
+        /// Gets or sets which blocks of a shape update (the calculation, the rasterizing) are
+        /// switched off while a business changes many items at once: the single shape business
+        /// saves it, sets a temporary one and puts the saved one back.
+        /// </summary>
+        internal Ignore IgnoreMode { get; set; }
+
+        /// <summary>
         /// After a stitch density changed, the shape lines of every single shape follow it (in
         /// stitches), with their dependent grading points.
         /// </summary>
