@@ -50,7 +50,7 @@ namespace A
                 IList<ITableItemDimensioningViewModel> dimensioningsef0 = NZE.J(SYE.J(aub), gradingPointef0);
                 if (dimensioningsef0.Any())
                 {
-                    ITableItemRefPositionInfoBaseViewModel dimensioningControlsef0 = SYE.J(aub).J(gradingPointef0, aud);
+                    ITableItemRefPositionInfoBaseViewModel dimensioningControlsef0 = SYE.J(aub).GetRefPositionInfoBaseVm(gradingPointef0, UBT.J(aud));
 
                     // A point whose own position is already fixed on this axis by DIE or VIE is
                     // skipped entirely, so its dimensions do not pull in partners. The symmetry,
@@ -92,7 +92,7 @@ namespace A
                                     continue;
                                 }
 
-                                ITableItemRefPositionInfoBaseViewModel ps = SYE.J(aub).J(gradingPoint1ef1, aud);
+                                ITableItemRefPositionInfoBaseViewModel ps = SYE.J(aub).GetRefPositionInfoBaseVm(gradingPoint1ef1, UBT.J(aud));
                                 if (isHorizontal && DIE.J(ps) ||
                                     !isHorizontal && VIE.J(ps))
                                 {
@@ -193,7 +193,7 @@ namespace A
                         {
                             if (!FXS.J(b, gp2ef1))
                             {
-                                ITableItemRefPositionInfoBaseViewModel ps = SYE.J(aub).J(gp2ef1, aud);
+                                ITableItemRefPositionInfoBaseViewModel ps = SYE.J(aub).GetRefPositionInfoBaseVm(gp2ef1, UBT.J(aud));
                                 if (isHorizontal && !DIE.J(ps) ||
                                     !isHorizontal && !VIE.J(ps))
                                 {
@@ -210,7 +210,7 @@ namespace A
                         {
                             if (FXS.J(b, gp2ef1))
                             {
-                                ITableItemRefPositionInfoBaseViewModel ps = SYE.J(aub).J(gp1ef1, aud);
+                                ITableItemRefPositionInfoBaseViewModel ps = SYE.J(aub).GetRefPositionInfoBaseVm(gp1ef1, UBT.J(aud));
                                 if (isHorizontal && !DIE.J(ps) ||
                                     !isHorizontal && !VIE.J(ps))
                                 {
@@ -246,7 +246,7 @@ namespace A
                         {
                             if (!FXS.J(b, gp1))
                             {
-                                ITableItemRefPositionInfoBaseViewModel ps = SYE.J(aub).J(gp1, aud);
+                                ITableItemRefPositionInfoBaseViewModel ps = SYE.J(aub).GetRefPositionInfoBaseVm(gp1, UBT.J(aud));
                                 if (isHorizontal && !DIE.J(ps) ||
                                     !isHorizontal && !VIE.J(ps))
                                 {
@@ -260,7 +260,7 @@ namespace A
 
                             if (!FXS.J(b, gp2))
                             {
-                                ITableItemRefPositionInfoBaseViewModel ps = SYE.J(aub).J(gp2, aud);
+                                ITableItemRefPositionInfoBaseViewModel ps = SYE.J(aub).GetRefPositionInfoBaseVm(gp2, UBT.J(aud));
                                 if (isHorizontal && !DIE.J(ps) ||
                                     !isHorizontal && !VIE.J(ps))
                                 {
@@ -298,7 +298,7 @@ namespace A
                         {
                             if (!FXS.J(d, gradingPoint1))
                             {
-                                ITableItemRefPositionInfoBaseViewModel ps = SYE.J(aub).J(gradingPoint1, aud);
+                                ITableItemRefPositionInfoBaseViewModel ps = SYE.J(aub).GetRefPositionInfoBaseVm(gradingPoint1, UBT.J(aud));
                                 if (isHorizontal && !DIE.J(ps) ||
                                     !isHorizontal && !VIE.J(ps))
                                 {
@@ -437,8 +437,8 @@ namespace A
 
             ITableItemFabricPieceViewModel itemFabricPieceViewModelef0 = OBT.J(a);
 
-            ITableItemRefPositionInfoBaseViewModel referencePosViewModel1ef0 = SYE.J(aub).J(b, a);
-            ITableItemRefPositionInfoBaseViewModel referencePosViewModel2ef0 = SYE.J(aub).J(c, a);
+            ITableItemRefPositionInfoBaseViewModel referencePosViewModel1ef0 = SYE.J(aub).GetRefPositionInfoBaseVm(b, UBT.J(a));
+            ITableItemRefPositionInfoBaseViewModel referencePosViewModel2ef0 = SYE.J(aub).GetRefPositionInfoBaseVm(c, UBT.J(a));
 
             if (d)
             {

@@ -365,8 +365,8 @@ namespace A
                 }
             }
 
-            var parent1 = SYE.J(this.aub).J(b, this.aud);
-            var parent2 = SYE.J(this.aub).J(c, this.aud);
+            var parent1 = SYE.J(this.aub).GetRefPositionInfoBaseVm(b, UBT.J(this.aud));
+            var parent2 = SYE.J(this.aub).GetRefPositionInfoBaseVm(c, UBT.J(this.aud));
 
             if (OQE.J(parent1))
             {
@@ -653,7 +653,7 @@ namespace A
 
                                 if (neighbour1 != null)
                                 {
-                                    var neighbourParent1 = SYE.J(this.aub).J(neighbour1, this.aud);
+                                    var neighbourParent1 = SYE.J(this.aub).GetRefPositionInfoBaseVm(neighbour1, UBT.J(this.aud));
                                     var touchedValue = XCF.J(NCF.J(HFE.J(parent1)), application);
                                     var isChecked = DIE.J(parent1);
 
@@ -691,7 +691,7 @@ namespace A
 
                                 if (neighbour2 != null)
                                 {
-                                    var neighbourParent2 = SYE.J(this.aub).J(neighbour2, this.aud);
+                                    var neighbourParent2 = SYE.J(this.aub).GetRefPositionInfoBaseVm(neighbour2, UBT.J(this.aud));
                                     var touchedValue = XCF.J(NCF.J(HFE.J(parent2)), application);
                                     var isChecked = DIE.J(parent2);
 

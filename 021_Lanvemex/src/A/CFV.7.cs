@@ -21,8 +21,8 @@ namespace A
             ITableItemRefPositionInfoBaseViewModel firstRef, secondRef;
             ITableItemRefPositionInfoBaseViewModel lowerRef = null;
             ITableItemRefPositionInfoBaseViewModel upperRef = null;
-            firstRef = SYE.J(aub).J(firstPoint, aud);
-            secondRef = SYE.J(aub).J(secondPoint, aud);
+            firstRef = SYE.J(aub).GetRefPositionInfoBaseVm(firstPoint, UBT.J(aud));
+            secondRef = SYE.J(aub).GetRefPositionInfoBaseVm(secondPoint, UBT.J(aud));
             if (OQE.J(firstRef))
             {
                 firstLine = (ITableItemShapeLineViewModel)firstRef;
@@ -366,7 +366,7 @@ namespace A
                                 ITableItemGradingPointViewModel firstPartner = this.J(firstElement, firstLinePoint);
                                 if (firstPartner != null)
                                 {
-                                    ITableItemRefPositionInfoBaseViewModel firstPartnerRef = SYE.J(aub).J(firstPartner, aud);
+                                    ITableItemRefPositionInfoBaseViewModel firstPartnerRef = SYE.J(aub).GetRefPositionInfoBaseVm(firstPartner, UBT.J(aud));
                                     bool firstLinked = VIE.J(firstRef);
                                     if (RQE.J(firstPoint))
                                     {
@@ -396,7 +396,7 @@ namespace A
                                 ITableItemGradingPointViewModel secondPartner = this.J(secondElement, secondLinePoint);
                                 if (secondPartner != null)
                                 {
-                                    ITableItemRefPositionInfoBaseViewModel secondPartnerRef = SYE.J(aub).J(secondPartner, aud);
+                                    ITableItemRefPositionInfoBaseViewModel secondPartnerRef = SYE.J(aub).GetRefPositionInfoBaseVm(secondPartner, UBT.J(aud));
                                     bool secondLinked = VIE.J(secondRef);
                                     if (RQE.J(secondPoint))
                                     {
@@ -599,7 +599,7 @@ namespace A
                             continue;
                         }
                     }
-                    ITableItemRefPositionInfoBaseViewModel reference = SYE.J(aub).J(point, aud);
+                    ITableItemRefPositionInfoBaseViewModel reference = SYE.J(aub).GetRefPositionInfoBaseVm(point, UBT.J(aud));
                     if (!GYE.J(reference))
                     {
                         // A shared point that does not belong to the shape is skipped when its
@@ -695,7 +695,7 @@ namespace A
                     ITableItemGradingPointViewModel point = QZE.J(ref enumerator);
                     if (!IXS.J(auc, QXS.J(point, horizontal)))
                     {
-                        ITableItemRefPositionInfoBaseViewModel reference = SYE.J(aub).J(point, aud);
+                        ITableItemRefPositionInfoBaseViewModel reference = SYE.J(aub).GetRefPositionInfoBaseVm(point, UBT.J(aud));
                         if (reference != null)
                         {
                             // The reference is cast both ways. Only the cast that matches GYE is

@@ -203,7 +203,7 @@ namespace A
             // mark holding the point is updated directly for that direction.
             if (!secondHandled || !firstHandled)
             {
-                ITableItemRefPositionInfoBaseViewModel refPosition = SYE.J(aub).J(gradingPoint, aud);
+                ITableItemRefPositionInfoBaseViewModel refPosition = SYE.J(aub).GetRefPositionInfoBaseVm(gradingPoint, UBT.J(aud));
                 // The cast depends on this check: one branch treats the reference position as a
                 // shape line, the other as a shape mark; any other type would throw
                 // InvalidCastException.
@@ -395,7 +395,7 @@ namespace A
                 ITableItemRefPositionInfoBaseViewModel refPosition = null;
                 if (modifiedGradingPoint != null)
                 {
-                    refPosition = SYE.J(aub).J(modifiedGradingPoint, aud);
+                    refPosition = SYE.J(aub).GetRefPositionInfoBaseVm(modifiedGradingPoint, UBT.J(aud));
                 }
 
                 bool adjust = HNS.J(DDT.J(XBJ.J(AWX.J(aud))));
@@ -762,7 +762,7 @@ namespace A
                             bool updateSecond = (int)FXE.J(dependency) == CUJ.J(82724)
                                 ? CUJ.J(82732) != 0
                                 : (int)FXE.J(dependency) == CUJ.J(82728);
-                            ITableItemRefPositionInfoBaseViewModel refPosition = SYE.J(aub).J(dependentPoint, aud);
+                            ITableItemRefPositionInfoBaseViewModel refPosition = SYE.J(aub).GetRefPositionInfoBaseVm(dependentPoint, UBT.J(aud));
                             if (updateFirst)
                             {
                                 VNS.J(HFE.J(refPosition), stitchMotiveKey, CUJ.J(82736) != 0, CUJ.J(82740) != 0);

@@ -212,6 +212,13 @@ namespace Lanvemex.Components.Business
       ITableItemGradingPointViewModel GetMirroredGradingPointOfVerticalOriginAxis(ITableItemGradingPointViewModel sourceGp);
 
       /// <summary>
+      /// Gets the grading point that the given one is mirrored to through its mirroring
+      /// dependency (the fabric piece, single shape and measurement businesses call it).
+      /// </summary>
+      /// <param name="gradingPoint">The mirrored grading point.</param>
+      ITableItemGradingPointViewModel GetMirroredGradingPoint(ITableItemGradingPointViewModel gradingPoint);
+
+      /// <summary>
       /// Gets the fixed direction of grading point. Takes size from grading point viewmodel
       /// </summary>
       /// <param name="gradingPointViewModel">The grading point viewmodel.</param>

@@ -1,0 +1,18 @@
+using Lanvemex.Components.Business;
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: FTE.J(business, point) is business.GetMirroredGradingPoint(point):
+	/// CFV's pieces and RRV.2.cs take the mirrored partner of a point with a mirroring dependency
+	/// (NHX), as RRV.cs, MeasurementBusiness and CFV.10.cs call GetMirroredGradingPoint.
+	/// </summary>
+	internal static class FTE
+	{
+		public static ITableItemGradingPointViewModel J(IGradingPointBusiness business, ITableItemGradingPointViewModel point)
+		{
+			return business.GetMirroredGradingPoint(point);
+		}
+	}
+}
