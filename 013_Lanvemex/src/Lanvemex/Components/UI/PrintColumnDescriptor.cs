@@ -1,0 +1,18 @@
+using System.Windows;
+
+namespace Lanvemex.Components.UI
+{
+    /// <summary>
+    /// One printed table column: its header text, the name of the row member its cells bind to,
+    /// and the alignment of the cell text. Declared nowhere in the tree; written from
+    /// PORangePagePrintItem.Build, which fills a column layout with them.
+    /// </summary>
+    internal sealed class PrintColumnDescriptor
+    {
+        public string Header { get; set; }
+
+        public string Binding { get; set; }
+
+        public HorizontalAlignment HorizontalTextAlignment { get; set; }
+    }
+}
