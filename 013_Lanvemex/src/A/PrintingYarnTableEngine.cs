@@ -21,7 +21,7 @@ namespace A
         private List<ITableItemYarnViewModel> yarnEntries;
 
         /// <summary>
-        /// Held only for callers through Printing; nothing in this class reads it.
+        /// The print job; the pages read the printed shape size's yarn consumption through it.
         /// </summary>
         private readonly BCC printing;
 
