@@ -1,0 +1,17 @@
+namespace A
+{
+    /// <summary>
+    /// The print setup that a PrintSetupControl is attached to (its DataContext): Attach hands it
+    /// the control's settings control through ZA, which it keeps. Declared nowhere; written from
+    /// that call.
+    /// </summary>
+    internal class FAC
+    {
+        public IHC SettingsControl { get; private set; }
+
+        public void ZA(IHC settingsControl)
+        {
+            this.SettingsControl = settingsControl;
+        }
+    }
+}
