@@ -700,11 +700,6 @@ namespace A
             }
         }
 
-        /// <summary>
-        /// Создать зависимость точек
-        /// </summary>
-        /// <param name="kind">Тип зависимости</param>
-        /// <returns>Зависимость точек</returns>
         public bool IsHidden { get; set; }
 
         public string Identifier { get; set; }
@@ -717,6 +712,23 @@ namespace A
 
         public bool IsCommented { get; set; }
 
+        public int GradingType { get; set; }
+
+        public int ColIndex { get; set; }
+
+        public int RowIndex { get; set; }
+
+        public string AnchorPoint { get; set; }
+
+        public string ExportMode { get; set; }
+
+        public string Comment { get; set; }
+
+        /// <summary>
+        /// Создать зависимость точек
+        /// </summary>
+        /// <param name="kind">Тип зависимости</param>
+        /// <returns>Зависимость точек</returns>
         public IGradingPointDependencyRef CreateDependency(GradingPointDependendyKind kind)
         {
             // The new dependency has no table until it is passed to AddDependency.
