@@ -437,5 +437,54 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 ShapeLineElementKey { get; set; }
 
         Key16 AnnotationElementKey { get; set; }
+
+        /// <summary>
+        /// The values a line of the table template 97 is given: its curve factor, tension and
+        /// tolerance of the tension, the ids of its start and end points, its order, name and
+        /// whether it takes the point-to-point transform; each keeps what is set.
+        /// </summary>
+        double CurviveFactor { get; set; }
+
+        double Tension { get; set; }
+
+        double ToleranceTension { get; set; }
+
+        int StartPointId { get; set; }
+
+        int EndPointId { get; set; }
+
+        int LineOrder { get; set; }
+
+        string LineName { get; set; }
+
+        bool UseP2PTransform { get; set; }
+
+        /// <summary>
+        /// The values a line of the segment template 60 is given: its width, the slopes and
+        /// segment lengths at its start and end, its colour and line type, the format of its
+        /// numbering, the key of its tolerance element, its comment and export mode; each keeps
+        /// what is set.
+        /// </summary>
+        decimal Width { get; set; }
+
+        double StartSlope { get; set; }
+
+        double EndSlope { get; set; }
+
+        double StartSegmentLength { get; set; }
+
+        double EndSegmentLength { get; set; }
+
+        int Color { get; set; }
+
+        int LineType { get; set; }
+
+        NumberingValueFormat NumberingValueFormat { get; }
+
+        Key16 ToleranceId { get; set; }
+
+        string Comment { get; set; }
+
+        string ExportMode { get; set; }
     } // ITableItemRefShapeLine
 } // ns
