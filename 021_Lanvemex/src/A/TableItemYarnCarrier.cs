@@ -13,8 +13,16 @@ namespace A
     internal sealed class TableItemYarnCarrier
         :
             Lanvemex.Vision.Data.ItemDataBase,
-            ITableItemYarnCarrier
+            ITableItemYarnCarrier,
+            ITableItemYarnCarrierRw
     {
+        /// <summary>
+        /// The row's name and colour, which the yarn carrier table gives its placeholder rows.
+        /// </summary>
+        public string Name { get; set; }
+
+        public System.Drawing.Color Color { get; set; }
+
         private YCBorderPos _borderPos;
 
         private ushort _borderPosOffsetNeedle = 0;

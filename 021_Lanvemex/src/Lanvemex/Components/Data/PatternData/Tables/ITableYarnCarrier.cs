@@ -1,3 +1,4 @@
+using A;
 using Vision.Tables;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
