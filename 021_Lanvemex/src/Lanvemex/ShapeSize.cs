@@ -429,6 +429,11 @@ namespace Lanvemex
         }
 
         /// <summary>
+        /// Gets or sets whether the size is one of the size list's official sizes.
+        /// </summary>
+        public bool IsOfficialSize { get; set; }
+
+        /// <summary>
         /// Gets or sets the size description.
         /// </summary>
         /// <value>

@@ -1086,7 +1086,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 							// the target table's free key. The lines after it keep their own index
 							// but move into that same group, so lines that shared a start row
 							// still share a group.
-							newGroup = targetShapeLineTable.FreeKey.GetTableMainNumber();
+							newGroup = targetShapeLineTable.GetFreeMainKey().GetTableMainNumber();
 							shapeLine.Key = shapeLine.Key.CreateKey16FromMainAndSubKey(newGroup, 0);
 							isFirst = false;
 						}
