@@ -15,7 +15,7 @@ namespace A
     /// knitting element and a start data reference. Every setter raises Changed only when the value
     /// really changes.
     /// </summary>
-    internal sealed class XMD : INewRegionData, IDataContract, IModifyEnqueue
+    internal sealed class NewRegionData : INewRegionData, IDataContract, IModifyEnqueue
     {
         private readonly IStartDataRef startDataRef;
         private Lanvemex.Components.Data.Key16 color;
@@ -30,7 +30,7 @@ namespace A
         /// The start data reference is built after the helper call on this instance and is
         /// readonly, so every instance always has one.
         /// </summary>
-        public XMD()
+        public NewRegionData()
         {
             DAB.J(this, new CombAndClampData());
             startDataRef = new Lanvemex.Cms.Cofa.StartData(this);
