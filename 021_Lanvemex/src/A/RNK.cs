@@ -12,7 +12,7 @@ namespace A
 	/// </summary>
 	internal static class RNK
 	{
-		public static ITableDataPresenter J(TableRefCollectionBase table)
+		public static ITableDataPresenter J(ITableRefBase table)
 		{
 			return table.Presenter;
 		}

@@ -12,7 +12,7 @@ namespace A
     internal sealed class UVD : Lanvemex.Components.Data.PatternData.Tables.ITableItemRefNodeTakeDownAuxiliary
     {
         private Lanvemex.Components.Data.Key16 regionKey;
-        private HDD owner;
+        private Dalranix.Vision.Data.TableItemRefTakeDownAuxiliary owner;
         private string description;
         private Lanvemex.Components.Data.PatternData.Tables.TakeDownAuxiliaryOpenInstruction? openInstruction;
         private byte? rotationSpeed;
@@ -22,7 +22,7 @@ namespace A
         private readonly Lanvemex.Components.Infrastructure.WeakEvent nodeChanged = new Lanvemex.Components.Infrastructure.WeakEvent();
 
 
-        public UVD(HDD a, Lanvemex.Components.Data.Key16 b)
+        public UVD(Dalranix.Vision.Data.TableItemRefTakeDownAuxiliary a, Lanvemex.Components.Data.Key16 b)
         {
             this.owner = a;
             this.regionKey = b;
@@ -54,7 +54,7 @@ namespace A
                     // replays it from the recorded task.
                     this.RecordChange(this.description, value, Lanvemex.Components.Data.PatternData.Tables.TableItemRefNodeTakeDownAuxiliaryProperties.Description);
                     this.description = value;
-                    HDD hdd = this.owner;
+                    Dalranix.Vision.Data.TableItemRefTakeDownAuxiliary hdd = this.owner;
                     // The owner is notified before listeners run, so a handler sees the owner
                     // already updated.
                     if (hdd != null) QMK.J(hdd);
@@ -79,7 +79,7 @@ namespace A
                 {
                     this.RecordChange(this.openInstruction, value, Lanvemex.Components.Data.PatternData.Tables.TableItemRefNodeTakeDownAuxiliaryProperties.TakeDownAuxiliaryOpenInstruction);
                     this.openInstruction = value;
-                    HDD hdd = this.owner;
+                    Dalranix.Vision.Data.TableItemRefTakeDownAuxiliary hdd = this.owner;
                     if (hdd != null) QMK.J(hdd);
                     this.RaiseNodeChanged(Lanvemex.Components.Data.PatternData.Tables.TableItemRefNodeTakeDownAuxiliaryProperties.TakeDownAuxiliaryOpenInstruction);
                 }
@@ -102,7 +102,7 @@ namespace A
                 {
                     this.RecordChange(this.rotationSpeed, value, Lanvemex.Components.Data.PatternData.Tables.TableItemRefNodeTakeDownAuxiliaryProperties.RotationSpeed);
                     this.rotationSpeed = value;
-                    HDD hdd = this.owner;
+                    Dalranix.Vision.Data.TableItemRefTakeDownAuxiliary hdd = this.owner;
                     if (hdd != null) QMK.J(hdd);
                     this.RaiseNodeChanged(Lanvemex.Components.Data.PatternData.Tables.TableItemRefNodeTakeDownAuxiliaryProperties.RotationSpeed);
                 }
@@ -123,7 +123,7 @@ namespace A
                 {
                     this.RecordChange(this.pressure, value, Lanvemex.Components.Data.PatternData.Tables.TableItemRefNodeTakeDownAuxiliaryProperties.Pressure);
                     this.pressure = value;
-                    HDD hdd = this.owner;
+                    Dalranix.Vision.Data.TableItemRefTakeDownAuxiliary hdd = this.owner;
                     if (hdd != null) QMK.J(hdd);
                     this.RaiseNodeChanged(Lanvemex.Components.Data.PatternData.Tables.TableItemRefNodeTakeDownAuxiliaryProperties.Pressure);
                 }
@@ -144,7 +144,7 @@ namespace A
                 {
                     this.RecordChange(this.systemNumber, value, Lanvemex.Components.Data.PatternData.Tables.TableItemRefNodeTakeDownAuxiliaryProperties.SystemNumber);
                     this.systemNumber = value;
-                    HDD hdd = this.owner;
+                    Dalranix.Vision.Data.TableItemRefTakeDownAuxiliary hdd = this.owner;
                     if (hdd != null) QMK.J(hdd);
                     this.RaiseNodeChanged(Lanvemex.Components.Data.PatternData.Tables.TableItemRefNodeTakeDownAuxiliaryProperties.SystemNumber);
                 }
@@ -165,7 +165,7 @@ namespace A
         /// </summary>
         public Lanvemex.Components.Data.PatternData.State.IDesignRegionData FindDesignRegionData()
         {
-            HDD hdd = this.owner;
+            Dalranix.Vision.Data.TableItemRefTakeDownAuxiliary hdd = this.owner;
             Lanvemex.Components.Data.PatternData.Tables.ITableDataPresenter tableDataPresenter;
             if (hdd != null)
             {
@@ -200,7 +200,7 @@ namespace A
         /// <summary>
         /// Reattaches the node to another owner without raising change events or recording undo.
         /// </summary>
-        internal void MC(HDD a)
+        internal void MC(Dalranix.Vision.Data.TableItemRefTakeDownAuxiliary a)
         {
             this.owner = a;
         }
@@ -220,7 +220,7 @@ namespace A
             {
                 // The step is added only when a transaction is open. Edits made outside one cannot
                 // be undone.
-                FOV.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
+                Lanvemex.Components.Data.TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
             }
         }
 
@@ -375,7 +375,7 @@ namespace A
                                     // The byte values are parsed into locals first. This way a
                                     // failed parse leaves the nullable field untouched rather than
                                     // setting it to zero.
-                                    if (!ESS.J(ECY.J(attribute), ref rotationSpeedValue))
+                                    if (!ESS.J(ECY.J(attribute), out rotationSpeedValue))
                                     {
                                         TCY.J(XCY.J(NCY.J(node)), XCY.J(RVY.J(attribute)), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Default, CUJ.J(353452) != 0);
                                     }
@@ -385,7 +385,7 @@ namespace A
                                     }
                                     continue;
                                 case StorageAttribute.t4:
-                                    if (!ESS.J(ECY.J(attribute), ref pressureValue))
+                                    if (!ESS.J(ECY.J(attribute), out pressureValue))
                                     {
                                         TCY.J(XCY.J(NCY.J(node)), XCY.J(RVY.J(attribute)), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Default, CUJ.J(353460) != 0);
                                     }
@@ -395,7 +395,7 @@ namespace A
                                     }
                                     continue;
                                 case StorageAttribute.t5:
-                                    if (!ESS.J(ECY.J(attribute), ref systemNumberValue))
+                                    if (!ESS.J(ECY.J(attribute), out systemNumberValue))
                                     {
                                         TCY.J(XCY.J(NCY.J(node)), XCY.J(RVY.J(attribute)), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Default, CUJ.J(353468) != 0);
                                     }
