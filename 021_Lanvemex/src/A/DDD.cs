@@ -70,13 +70,13 @@ namespace A
             if (this.itemColor == DataColor.Empty)
             {
                 Key16 key = this.Key;
-                this.itemColor = key.ToDataColor();
+                this.itemColor = key.ToColor();
             }
         }
 
         public ushort MainIndex
         {
-            get { return this.Key.MainIndex; }
+            get { return this.Key.GetRangeAttributeMainNumber(); }
         }
 
         public ushort SubIndex
@@ -85,7 +85,7 @@ namespace A
             {
                 ushort mainIndex;
                 ushort subIndex;
-                this.Key.TrySplit(out mainIndex, out subIndex);
+                this.Key.GetRangeAttributeMainAndSubNumber(out mainIndex, out subIndex);
                 return subIndex;
             }
         }
@@ -255,10 +255,10 @@ namespace A
         {
             if (!this.controlData.ContainsKey(value.Kind))
             {
-                this.ZA<IControlDataBaseRw>(null, value, ControlDataChangeType.Add);
+                this.ZA<IControlDataBaseRw>(null, value, ControlDataChangeType.Added);
                 this.controlData[value.Kind] = (ControlDataBase) value;
                 this.cap?.SetModified();
-                this.OnControlDataCollectionChanged(ControlDataChangeType.Add, value);
+                this.OnControlDataCollectionChanged(ControlDataChangeType.Added, value);
             }
         }
 
@@ -266,9 +266,9 @@ namespace A
         {
             if (this.controlData.Remove(value.Kind))
             {
-                this.ZA<IControlDataBaseRw>(value, null, ControlDataChangeType.Remove);
+                this.ZA<IControlDataBaseRw>(value, null, ControlDataChangeType.Removed);
                 this.cap?.SetModified();
-                this.OnControlDataCollectionChanged(ControlDataChangeType.Remove, value);
+                this.OnControlDataCollectionChanged(ControlDataChangeType.Removed, value);
             }
         }
 
@@ -284,7 +284,7 @@ namespace A
 
         public void UC(DDD a, bool b = false)
         {
-            base.UC(a, b);
+            base.CopyBaseTo(a, b);
             a.ItemColor = this.itemColor;
             a.Description = this.description;
             a.TargetRowKind = this.targetRowKind;
@@ -309,12 +309,12 @@ namespace A
 
         private void OnTableItemChanged(TableItemRefRangeAttributeProperties a)
         {
-            this.tableItemChanged.Raise(new object[] { this, new EventArgs<TableItemRefRangeAttributeProperties>(a) });
+            this.tableItemChanged.FireEvent(new object[] { this, new EventArgs<TableItemRefRangeAttributeProperties>(a) });
         }
 
         private void OnControlDataCollectionChanged(ControlDataChangeType a, IControlDataBaseRw b)
         {
-            this.controlDataCollectionChanged.Raise(new object[] { this, new EventArgs<ControlDataChangeType, IControlDataBaseRw>(a, b) });
+            this.controlDataCollectionChanged.FireEvent(new object[] { this, new EventArgs<ControlDataChangeType, IControlDataBaseRw>(a, b) });
         }
 
         private void RemoveControlData(KeyValuePair<ControlDataKind, ControlDataBase> a)
@@ -325,81 +325,81 @@ namespace A
         public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
             base.Process(dataTaskRef, processType);
-            TableItemRefRangeAttributeProperties? property = dataTaskRef.Action as TableItemRefRangeAttributeProperties?;
+            TableItemRefRangeAttributeProperties? property = dataTaskRef.Property as TableItemRefRangeAttributeProperties?;
             if (property.HasValue)
             {
                 switch (property.Value)
                 {
                     case TableItemRefRangeAttributeProperties.ItemColor:
-                        this.ItemColor = (processType == ProcessType.Execute) ? ((IDataTaskRef<DataColor>) dataTaskRef).Redo : ((IDataTaskRef<DataColor>) dataTaskRef).Undo;
+                        this.ItemColor = (processType == ProcessType.Redo) ? ((IDataTaskRef<DataColor>) dataTaskRef).NewValue : ((IDataTaskRef<DataColor>) dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefRangeAttributeProperties.Description:
-                        this.Description = (processType == ProcessType.Execute) ? ((IDataTaskRef<string>) dataTaskRef).Redo : ((IDataTaskRef<string>) dataTaskRef).Undo;
+                        this.Description = (processType == ProcessType.Redo) ? ((IDataTaskRef<string>) dataTaskRef).NewValue : ((IDataTaskRef<string>) dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefRangeAttributeProperties.TargetRowKind:
-                        this.TargetRowKind = (processType == ProcessType.Execute) ? ((IDataTaskRef<TargetRowKind>) dataTaskRef).Redo : ((IDataTaskRef<TargetRowKind>) dataTaskRef).Undo;
+                        this.TargetRowKind = (processType == ProcessType.Redo) ? ((IDataTaskRef<TargetRowKind>) dataTaskRef).NewValue : ((IDataTaskRef<TargetRowKind>) dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefRangeAttributeProperties.FirstSpecificRow:
-                        this.FirstSpecificRow = (processType == ProcessType.Execute) ? ((IDataTaskRef<ushort>) dataTaskRef).Redo : ((IDataTaskRef<ushort>) dataTaskRef).Undo;
+                        this.FirstSpecificRow = (processType == ProcessType.Redo) ? ((IDataTaskRef<ushort>) dataTaskRef).NewValue : ((IDataTaskRef<ushort>) dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefRangeAttributeProperties.LastSpecificRow:
-                        this.LastSpecificRow = (processType == ProcessType.Execute) ? ((IDataTaskRef<ushort>) dataTaskRef).Redo : ((IDataTaskRef<ushort>) dataTaskRef).Undo;
+                        this.LastSpecificRow = (processType == ProcessType.Redo) ? ((IDataTaskRef<ushort>) dataTaskRef).NewValue : ((IDataTaskRef<ushort>) dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefRangeAttributeProperties.SpecificRows:
-                        this.SpecificRows = (processType == ProcessType.Execute) ? ((IDataTaskRef<Range<ushort>[]>) dataTaskRef).Redo : ((IDataTaskRef<Range<ushort>[]>) dataTaskRef).Undo;
+                        this.SpecificRows = (processType == ProcessType.Redo) ? ((IDataTaskRef<Range<ushort>[]>) dataTaskRef).NewValue : ((IDataTaskRef<Range<ushort>[]>) dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefRangeAttributeProperties.ColorKey:
-                        this.ColorKey = (processType == ProcessType.Execute) ? ((IDataTaskRef<Key16>) dataTaskRef).Redo : ((IDataTaskRef<Key16>) dataTaskRef).Undo;
+                        this.ColorKey = (processType == ProcessType.Redo) ? ((IDataTaskRef<Key16>) dataTaskRef).NewValue : ((IDataTaskRef<Key16>) dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefRangeAttributeProperties.FillElement:
-                        this.FillElement = (processType == ProcessType.Execute) ? ((IDataTaskRef<UnionKeyOrId>) dataTaskRef).Redo : ((IDataTaskRef<UnionKeyOrId>) dataTaskRef).Undo;
+                        this.FillElement = (processType == ProcessType.Redo) ? ((IDataTaskRef<UnionKeyOrId>) dataTaskRef).NewValue : ((IDataTaskRef<UnionKeyOrId>) dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefRangeAttributeProperties.KnittingRangeTypeKey:
-                        this.KnittingRangeTypeKey = (processType == ProcessType.Execute) ? ((IDataTaskRef<Key16>) dataTaskRef).Redo : ((IDataTaskRef<Key16>) dataTaskRef).Undo;
+                        this.KnittingRangeTypeKey = (processType == ProcessType.Redo) ? ((IDataTaskRef<Key16>) dataTaskRef).NewValue : ((IDataTaskRef<Key16>) dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefRangeAttributeProperties.ZIndex:
-                        this.ZIndex = (processType == ProcessType.Execute) ? ((IDataTaskRef<int>) dataTaskRef).Redo : ((IDataTaskRef<int>) dataTaskRef).Undo;
+                        this.ZIndex = (processType == ProcessType.Redo) ? ((IDataTaskRef<int>) dataTaskRef).NewValue : ((IDataTaskRef<int>) dataTaskRef).OldValue;
                         return;
 
                     default:
                         throw new ArgumentOutOfRangeException(nameof(dataTaskRef));
                 }
             }
-            ControlDataChangeType? changeType = dataTaskRef.Action as ControlDataChangeType?;
+            ControlDataChangeType? changeType = dataTaskRef.Property as ControlDataChangeType?;
             if (changeType.HasValue)
             {
                 switch (changeType.Value)
                 {
-                    case ControlDataChangeType.Add:
-                        if (((IDataTaskRef<ControlDataBase>) dataTaskRef).Redo != null)
+                    case ControlDataChangeType.Added:
+                        if (((IDataTaskRef<ControlDataBase>) dataTaskRef).NewValue != null)
                         {
-                            if (processType == ProcessType.Execute)
+                            if (processType == ProcessType.Redo)
                             {
-                                this.SetControlDataValue(((IDataTaskRef<ControlDataBase>) dataTaskRef).Redo);
+                                this.SetControlDataValue(((IDataTaskRef<ControlDataBase>) dataTaskRef).NewValue);
                                 return;
                             }
-                            this.RemoveControlDataValue(((IDataTaskRef<ControlDataBase>) dataTaskRef).Redo);
+                            this.RemoveControlDataValue(((IDataTaskRef<ControlDataBase>) dataTaskRef).NewValue);
                         }
                         return;
 
-                    case ControlDataChangeType.Remove:
-                        if (((IDataTaskRef<ControlDataBase>) dataTaskRef).Undo != null)
+                    case ControlDataChangeType.Removed:
+                        if (((IDataTaskRef<ControlDataBase>) dataTaskRef).OldValue != null)
                         {
-                            if (processType == ProcessType.Execute)
+                            if (processType == ProcessType.Redo)
                             {
-                                this.RemoveControlDataValue(((IDataTaskRef<ControlDataBase>) dataTaskRef).Undo);
+                                this.RemoveControlDataValue(((IDataTaskRef<ControlDataBase>) dataTaskRef).OldValue);
                                 return;
                             }
-                            this.SetControlDataValue(((IDataTaskRef<ControlDataBase>) dataTaskRef).Undo);
+                            this.SetControlDataValue(((IDataTaskRef<ControlDataBase>) dataTaskRef).OldValue);
                         }
                         return;
 
@@ -411,7 +411,7 @@ namespace A
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int version = schema.GetSchemaVersion(UOV.Tables);
+            int version = schema.GetVersion(Kind);
             if (version != 2)
             {
                 if (version != 3)
@@ -420,7 +420,7 @@ namespace A
                 }
                 if (this.itemColor != DataColor.Empty)
                 {
-                    targetNode.SetAttributeValue("a", this.itemColor.ToHexColorString());
+                    targetNode.SetAttributeValue("a", this.itemColor.ToHex());
                 }
                 if (!string.IsNullOrEmpty(this.description))
                 {
@@ -448,7 +448,7 @@ namespace A
                     IKnittingElementAllocationTable instance = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
                     if (instance != null)
                     {
-                        UnionKeyOrId? nullable = instance.TryGetKeyOrId(this.fillElement);
+                        UnionKeyOrId? nullable = instance.ResolveUnionKeyOrId(this.fillElement);
                         if (nullable.HasValue)
                         {
                             targetNode.SetAttributeValue("q", nullable.Value);
@@ -491,7 +491,7 @@ namespace A
 
         public override bool Load(XElement node)
         {
-            int? version = node.GetSchemaVersion(null);
+            int? version = node.ReadVersion("Version");
             if (!version.HasValue)
             {
                 FileReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.SchemaUnknown, false);
@@ -553,7 +553,7 @@ namespace A
                                     FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                     break;
                                 }
-                                this.controlData[ControlDataKind.KnittingElement] = new EOD { Key = key };
+                                this.controlData[ControlDataKind.KnittingElement] = new KnittingElementKeyControlData { Key = key };
                                 break;
                             }
 
@@ -565,7 +565,7 @@ namespace A
                                     FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                                     break;
                                 }
-                                this.controlData[ControlDataKind.Structure] = new SOD { Key = key };
+                                this.controlData[ControlDataKind.Structure] = new StructureKeyControlData { Key = key };
                                 break;
                             }
 
@@ -789,11 +789,11 @@ namespace A
                             case "a":
                                 try
                                 {
-                                    this.itemColor = DataColor.FromHexColorString(current.Value);
+                                    this.itemColor = DataColor.Parse(current.Value);
                                 }
                                 catch (Exception exception)
                                 {
-                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, string.Concat(new object[] { current.Value, " Getype: ", typeof(DataColor), " exception: ", exception.InnerExceptionMessagesX() }), false);
+                                    FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, string.Concat(new object[] { current.Value, " Getype: ", typeof(DataColor), " exception: ", exception.Message }), false);
                                 }
                                 break;
 
@@ -908,6 +908,24 @@ namespace A
             return true;
         }
 
+        /// <summary>
+        /// Saves each control data into the given element as a child named by its kind, which
+        /// LoadControlDataValues reads back; returns null when none wrote anything.
+        /// </summary>
+        private XElement SaveControlDataValues(IStorageSchema schema, XElement element)
+        {
+            foreach (ControlDataBase item in this.controlData.Values)
+            {
+                element.Add(item.Save(schema, new XElement(item.Kind.ToString())));
+            }
+            return element.HasElements ? element : null;
+        }
+
+        private bool LoadControlDataValues(XElement element)
+        {
+            return this.LoadControlDataElements(element, element);
+        }
+
         private bool LoadLegacyControlDatas(XElement node, XElement element)
         {
             foreach (XAttribute attribute in element.Attributes())
@@ -929,11 +947,11 @@ namespace A
                     case "c":
                         try
                         {
-                            this.itemColor = DataColor.FromHexColorString(attribute.Value);
+                            this.itemColor = DataColor.Parse(attribute.Value);
                         }
                         catch (Exception exception)
                         {
-                            FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, string.Concat(new object[] { attribute.Value, " Getype: ", typeof(DataColor), " exception: ", exception.InnerExceptionMessagesX() }), false);
+                            FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, string.Concat(new object[] { attribute.Value, " Getype: ", typeof(DataColor), " exception: ", exception.Message }), false);
                         }
                         break;
 
@@ -949,7 +967,7 @@ namespace A
                             FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.ValueConversionForAttributesFailed, false);
                             return false;
                         }
-                        this.IsActive = active;
+                        this.IsUsed = active;
                         break;
                     }
                 }

@@ -142,6 +142,12 @@ namespace Lanvemex.Components.Data.PatternData
         }
 
         /// <summary>
+        /// Gets or sets the source region that an old range attribute file gives its fill element (the
+        /// range attribute item's legacy load); kept as set, no part of the union's equality or text.
+        /// </summary>
+        public State.SourceRegion SourceRegion { get; set; }
+
+        /// <summary>
         /// Determines whether union contains no value.
         /// </summary>
         /// <remarks>

@@ -210,8 +210,8 @@ namespace Lanvemex.Components.Data.PatternData.State {
 	public enum ControlDataKind {
 		/// <summary>
 		/// The kinds take implicit int values from 0 in declaration order, so None is 0 and is what
-		/// an unset ControlDataKind reads as. ControlDataKindCount.NumComtrolDataKinds is 201, which
-		/// matches the 201 members, None included. Adding, removing or
+		/// an unset ControlDataKind reads as. ControlDataKindCount.NumComtrolDataKinds is 202, which
+		/// matches the 202 members, None included. Adding, removing or
 		/// inserting a member means that constant must be changed too, and an insert shifts the
 		/// value of every later kind.
 		/// </summary>
@@ -444,7 +444,10 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		PrintDataMask,
 		RegPositionPatternData,
 		RegPositionPatternDataPosition,
-		ScanningDeviationCheckPosition
+		ScanningDeviationCheckPosition,
+		// The structure a range attribute of an old file names by its key (the range attribute
+		// item's legacy load).
+		Structure
 	} //enum ControlDataKind
 
 	/// <summary>
@@ -452,7 +455,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
 	/// </summary>
 	public static class ControlDataKindCount {
 		/// <summary>The count of control data kinds.</summary>
-		public const int NumComtrolDataKinds = 201;
+		public const int NumComtrolDataKinds = 202;
 	} //class ControlDataKindCount
 
 	/// <summary>Attribute groups.</summary>
