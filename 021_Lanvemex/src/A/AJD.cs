@@ -36,7 +36,7 @@ namespace A
 
         public AJD(TableRefCollectionBase owner) : base(owner) { }
 
-        public override TableKind Kind { get => TableKind.IntarsiaKnittingRangeTable; }
+        public override TableKind Kind { get => TableKind.KnittingRangeType; }
 
 
         /// <summary>
@@ -49,66 +49,66 @@ namespace A
             base.Process(dataTaskRef, processType);
             // Tasks whose PropertyId is not a knitting-range property are handled by the base
             // class only.
-            if (dataTaskRef.PropertyId is TableItemRefKnittingRangeProperties prop)
+            if (dataTaskRef.Property is TableItemRefKnittingRangeProperties prop)
             {
                 switch (prop)
                 {
                     case TableItemRefKnittingRangeProperties.ItemColor:
-                        ItemColor = processType == ProcessType.Get ? ((IDataTaskRef<DataColor>)dataTaskRef).Get() : ((IDataTaskRef<DataColor>)dataTaskRef).Value;
+                        ItemColor = processType == ProcessType.Undo ? ((IDataTaskRef<DataColor>)dataTaskRef).OldValue : ((IDataTaskRef<DataColor>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.YarnColorKey:
-                        YarnColorKey = processType == ProcessType.Get ? ((IDataTaskRef<Key16>)dataTaskRef).Get() : ((IDataTaskRef<Key16>)dataTaskRef).Value;
+                        YarnColorKey = processType == ProcessType.Undo ? ((IDataTaskRef<Key16>)dataTaskRef).OldValue : ((IDataTaskRef<Key16>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.FillId:
-                        FillId = processType == ProcessType.Get ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).Get() : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).Value;
+                        FillId = processType == ProcessType.Undo ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.Index:
-                        Index = processType == ProcessType.Get ? ((IDataTaskRef<int>)dataTaskRef).Get() : ((IDataTaskRef<int>)dataTaskRef).Value;
+                        Index = processType == ProcessType.Undo ? ((IDataTaskRef<int>)dataTaskRef).OldValue : ((IDataTaskRef<int>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.Description:
-                        Description = processType == ProcessType.Get ? ((IDataTaskRef<string>)dataTaskRef).Get() : ((IDataTaskRef<string>)dataTaskRef).Value;
+                        Description = processType == ProcessType.Undo ? ((IDataTaskRef<string>)dataTaskRef).OldValue : ((IDataTaskRef<string>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.IsRoundedOnTours:
-                        IsRoundedOnTours = processType == ProcessType.Get ? ((IDataTaskRef<bool>)dataTaskRef).Get() : ((IDataTaskRef<bool>)dataTaskRef).Value;
+                        IsRoundedOnTours = processType == ProcessType.Undo ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.Factor:
-                        Factor = processType == ProcessType.Get ? ((IDataTaskRef<int>)dataTaskRef).Get() : ((IDataTaskRef<int>)dataTaskRef).Value;
+                        Factor = processType == ProcessType.Undo ? ((IDataTaskRef<int>)dataTaskRef).OldValue : ((IDataTaskRef<int>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.HeightInStitches:
-                        HeightInStitches = processType == ProcessType.Get ? ((IDataTaskRef<int?>)dataTaskRef).Get() : ((IDataTaskRef<int?>)dataTaskRef).Value;
+                        HeightInStitches = processType == ProcessType.Undo ? ((IDataTaskRef<int?>)dataTaskRef).OldValue : ((IDataTaskRef<int?>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.LinearHeightInCm:
-                        LinearHeightInCm = processType == ProcessType.Get ? ((IDataTaskRef<double?>)dataTaskRef).Get() : ((IDataTaskRef<double?>)dataTaskRef).Value;
+                        LinearHeightInCm = processType == ProcessType.Undo ? ((IDataTaskRef<double?>)dataTaskRef).OldValue : ((IDataTaskRef<double?>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.HeightByMeasurementKey:
-                        HeightByMeasurementKey = processType == ProcessType.Get ? ((IDataTaskRef<Key16?>)dataTaskRef).Get() : ((IDataTaskRef<Key16?>)dataTaskRef).Value;
+                        HeightByMeasurementKey = processType == ProcessType.Undo ? ((IDataTaskRef<Key16?>)dataTaskRef).OldValue : ((IDataTaskRef<Key16?>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.HeightByFormulaKey:
-                        HeightByFormulaKey = processType == ProcessType.Get ? ((IDataTaskRef<Key16?>)dataTaskRef).Get() : ((IDataTaskRef<Key16?>)dataTaskRef).Value;
+                        HeightByFormulaKey = processType == ProcessType.Undo ? ((IDataTaskRef<Key16?>)dataTaskRef).OldValue : ((IDataTaskRef<Key16?>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.StitchDensityKey:
-                        StitchDensityKey = processType == ProcessType.Get ? ((IDataTaskRef<Key16>)dataTaskRef).Get() : ((IDataTaskRef<Key16>)dataTaskRef).Value;
+                        StitchDensityKey = processType == ProcessType.Undo ? ((IDataTaskRef<Key16>)dataTaskRef).OldValue : ((IDataTaskRef<Key16>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.StitchLengthFrontKey:
-                        StitchLengthFrontKey = processType == ProcessType.Get ? ((IDataTaskRef<Key16>)dataTaskRef).Get() : ((IDataTaskRef<Key16>)dataTaskRef).Value;
+                        StitchLengthFrontKey = processType == ProcessType.Undo ? ((IDataTaskRef<Key16>)dataTaskRef).OldValue : ((IDataTaskRef<Key16>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.StitchLengthRearKey:
-                        StitchLengthRearKey = processType == ProcessType.Get ? ((IDataTaskRef<Key16>)dataTaskRef).Get() : ((IDataTaskRef<Key16>)dataTaskRef).Value;
+                        StitchLengthRearKey = processType == ProcessType.Undo ? ((IDataTaskRef<Key16>)dataTaskRef).OldValue : ((IDataTaskRef<Key16>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.KnittingRangeEnd:
-                        KnittingRangeEnd = processType == ProcessType.Get ? ((IDataTaskRef<KnittingRangeEnd?>)dataTaskRef).Get() : ((IDataTaskRef<KnittingRangeEnd?>)dataTaskRef).Value;
+                        KnittingRangeEnd = processType == ProcessType.Undo ? ((IDataTaskRef<KnittingRangeEnd?>)dataTaskRef).OldValue : ((IDataTaskRef<KnittingRangeEnd?>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.AdditionalYarnColor1Key:
-                        AdditionalYarnColor1Key = processType == ProcessType.Get ? ((IDataTaskRef<Key16>)dataTaskRef).Get() : ((IDataTaskRef<Key16>)dataTaskRef).Value;
+                        AdditionalYarnColor1Key = processType == ProcessType.Undo ? ((IDataTaskRef<Key16>)dataTaskRef).OldValue : ((IDataTaskRef<Key16>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.AdditionalYarnColor2Key:
-                        AdditionalYarnColor2Key = processType == ProcessType.Get ? ((IDataTaskRef<Key16>)dataTaskRef).Get() : ((IDataTaskRef<Key16>)dataTaskRef).Value;
+                        AdditionalYarnColor2Key = processType == ProcessType.Undo ? ((IDataTaskRef<Key16>)dataTaskRef).OldValue : ((IDataTaskRef<Key16>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.AdditionalYarnColor3Key:
-                        AdditionalYarnColor3Key = processType == ProcessType.Get ? ((IDataTaskRef<Key16>)dataTaskRef).Get() : ((IDataTaskRef<Key16>)dataTaskRef).Value;
+                        AdditionalYarnColor3Key = processType == ProcessType.Undo ? ((IDataTaskRef<Key16>)dataTaskRef).OldValue : ((IDataTaskRef<Key16>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefKnittingRangeProperties.ControlData:
-                        ControlData = processType == ProcessType.Get ? ((IDataTaskRef<IControlDataBaseRw[]>)dataTaskRef).Get() : ((IDataTaskRef<IControlDataBaseRw[]>)dataTaskRef).Value;
+                        ControlData = processType == ProcessType.Undo ? ((IDataTaskRef<IControlDataBaseRw[]>)dataTaskRef).OldValue : ((IDataTaskRef<IControlDataBaseRw[]>)dataTaskRef).NewValue;
                         break;
                     default:
                         // A knitting-range property with no case here throws, so adding an enum
@@ -119,7 +119,7 @@ namespace A
         }
 
         #region properties
-        private DataColor _itemColor = ItemColor0xAABBGGRR.Default;
+        private DataColor _itemColor = DataColor.Empty;
         /// <summary> item color </summary>
         public DataColor ItemColor
         {
@@ -131,7 +131,7 @@ namespace A
                     this.ZA(_itemColor, value, TableItemRefKnittingRangeProperties.ItemColor);
                     _itemColor = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.ItemColor);
                 }
             }
@@ -152,7 +152,7 @@ namespace A
                     this.ZA(_yarnColorKey, value, TableItemRefKnittingRangeProperties.YarnColorKey);
                     _yarnColorKey = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.YarnColorKey);
                 }
             }
@@ -170,7 +170,7 @@ namespace A
                     this.ZA(_description, value, TableItemRefKnittingRangeProperties.Description);
                     _description = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.Description);
                 }
             }
@@ -188,7 +188,7 @@ namespace A
                     this.ZA(_fillId, value, TableItemRefKnittingRangeProperties.FillId);
                     _fillId = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.FillId);
                 }
             }
@@ -206,7 +206,7 @@ namespace A
                     this.ZA(_index, value, TableItemRefKnittingRangeProperties.Index);
                     _index = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.Index);
                 }
             }
@@ -224,7 +224,7 @@ namespace A
                     this.ZA(_isRoundedOnTours, value, TableItemRefKnittingRangeProperties.IsRoundedOnTours);
                     _isRoundedOnTours = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.IsRoundedOnTours);
                 }
             }
@@ -245,7 +245,7 @@ namespace A
                     this.ZA(_factor, value, TableItemRefKnittingRangeProperties.Factor);
                     _factor = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.Factor);
                 }
             }
@@ -263,7 +263,7 @@ namespace A
                     this.ZA(_heightInStitches, value, TableItemRefKnittingRangeProperties.HeightInStitches);
                     _heightInStitches = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.HeightInStitches);
                 }
             }
@@ -281,7 +281,7 @@ namespace A
                     this.ZA(_linearHeightInCm, value, TableItemRefKnittingRangeProperties.LinearHeightInCm);
                     _linearHeightInCm = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.LinearHeightInCm);
                 }
             }
@@ -300,7 +300,7 @@ namespace A
                     this.ZA(_heightByMeasurementKey, value, TableItemRefKnittingRangeProperties.HeightByMeasurementKey);
                     _heightByMeasurementKey = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.HeightByMeasurementKey);
                 }
             }
@@ -318,7 +318,7 @@ namespace A
                     this.ZA(_heightByFormulaKey, value, TableItemRefKnittingRangeProperties.HeightByFormulaKey);
                     _heightByFormulaKey = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.HeightByFormulaKey);
                 }
             }
@@ -336,7 +336,7 @@ namespace A
                     this.ZA(_stitchDensityKey, value, TableItemRefKnittingRangeProperties.StitchDensityKey);
                     _stitchDensityKey = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.StitchDensityKey);
                 }
             }
@@ -356,7 +356,7 @@ namespace A
                     this.ZA(_stitchLengthFrontKey, value, TableItemRefKnittingRangeProperties.StitchLengthFrontKey);
                     _stitchLengthFrontKey = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.StitchLengthFrontKey);
                 }
             }
@@ -376,7 +376,7 @@ namespace A
                     this.ZA(_stitchLengthRearKey, value, TableItemRefKnittingRangeProperties.StitchLengthRearKey);
                     _stitchLengthRearKey = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.StitchLengthRearKey);
                 }
             }
@@ -398,7 +398,7 @@ namespace A
                     this.ZA(_knittingRangeEnd, value, TableItemRefKnittingRangeProperties.KnittingRangeEnd);
                     _knittingRangeEnd = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.KnittingRangeEnd);
                 }
             }
@@ -415,7 +415,7 @@ namespace A
                     this.ZA(_additionalYarnColor1Key, value, TableItemRefKnittingRangeProperties.AdditionalYarnColor1Key);
                     _additionalYarnColor1Key = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.AdditionalYarnColor1Key);
                 }
             }
@@ -433,7 +433,7 @@ namespace A
                     this.ZA(_additionalYarnColor2Key, value, TableItemRefKnittingRangeProperties.AdditionalYarnColor2Key);
                     _additionalYarnColor2Key = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.AdditionalYarnColor2Key);
                 }
             }
@@ -452,7 +452,7 @@ namespace A
                     this.ZA(_additionalYarnColor3Key, value, TableItemRefKnittingRangeProperties.AdditionalYarnColor3Key);
                     _additionalYarnColor3Key = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.AdditionalYarnColor3Key);
                 }
             }
@@ -472,7 +472,7 @@ namespace A
                     this.ZA(_controlData, value, TableItemRefKnittingRangeProperties.ControlData);
                     _controlData = value;
 
-                    cap?.asf();
+                    cap?.SetModified();
                     OnTableItemChanged(TableItemRefKnittingRangeProperties.ControlData);
                 }
             }
@@ -594,8 +594,8 @@ namespace A
                         // The colour is written only if it differs from the default. GC replaces
                         // the default colour with one derived from Key, so a saved default stays
                         // rare.
-                        if (ItemColor != ItemColor0xAABBGGRR.Default)
-                            targetNode.SetAttributeValue(XmlName.m7.ToString(), ItemColor.LanvemexSaveXml());
+                        if (ItemColor != DataColor.Empty)
+                            targetNode.SetAttributeValue(XmlName.m7.ToString(), ItemColor.ToHex());
 
                         if (Index != 0)
                             targetNode.SetAttributeValue(XmlName.m8.ToString(), Index);
@@ -608,7 +608,7 @@ namespace A
                         // hash set, not the array.
                         foreach (var item in ControlData.ToHashSet())
                         {
-                            data.Add(item.LanvemexSaveXml(schema, new XElement(item.Kind.ToString())));
+                            data.Add(item.Save(schema, new XElement(item.Kind.ToString())));
                         }
                         // The pb element is written only when at least one control-data entry
                         // exists. Load leaves ControlData untouched when pb is absent.
@@ -623,7 +623,7 @@ namespace A
             }
             // The key is written as a child element named v, beside the v version attribute. Load
             // reads it back through LoadKey.
-            targetNode.Add(SaveKey(schema, new XElement(XmlName.v.ToString())));
+            targetNode.Add(base.Save(schema, new XElement(XmlName.v.ToString())));
             return targetNode;
         }
 
@@ -665,11 +665,11 @@ namespace A
                                     // undo entry or change event is raised during load. On a parse
                                     // failure the TryParse out value (default) overwrites the
                                     // field anyway, and the failure is only logged.
-                                    if (!attribute.Value.TryGetKey16(out _yarnColorKey))
+                                    if (!Key16.TryParse(attribute.Value, out _yarnColorKey))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.K:
-                                    if (!attribute.Value.TryGetInt16(out _fillId))
+                                    if (!UnionKeyOrId.TryParse(attribute.Value, out _fillId))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.R:
@@ -698,7 +698,7 @@ namespace A
                                         LinearHeightInCm = linearHeightInCm;
                                     break;
                                 case XmlName.H:
-                                    if (!attribute.Value.TryGetKey16(out Key16 heightKey))
+                                    if (!Key16.TryParse(attribute.Value, out Key16 heightKey))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     else
                                     {
@@ -710,15 +710,15 @@ namespace A
                                     }
                                     break;
                                 case XmlName.D:
-                                    if (!attribute.Value.TryGetKey16(out _stitchDensityKey))
+                                    if (!Key16.TryParse(attribute.Value, out _stitchDensityKey))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.T:
-                                    if (!attribute.Value.TryGetKey16(out _stitchLengthFrontKey))
+                                    if (!Key16.TryParse(attribute.Value, out _stitchLengthFrontKey))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.E:
-                                    if (!attribute.Value.TryGetKey16(out _stitchLengthRearKey))
+                                    if (!Key16.TryParse(attribute.Value, out _stitchLengthRearKey))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.m2:
@@ -747,15 +747,15 @@ namespace A
                                     }
                                     break;
                                 case XmlName.m3:
-                                    if (!attribute.Value.TryGetKey16(out _additionalYarnColor1Key))
+                                    if (!Key16.TryParse(attribute.Value, out _additionalYarnColor1Key))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.m4:
-                                    if (!attribute.Value.TryGetKey16(out _additionalYarnColor2Key))
+                                    if (!Key16.TryParse(attribute.Value, out _additionalYarnColor2Key))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.m5:
-                                    if (!attribute.Value.TryGetKey16(out _additionalYarnColor3Key))
+                                    if (!Key16.TryParse(attribute.Value, out _additionalYarnColor3Key))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 default:
@@ -784,7 +784,7 @@ namespace A
                                 switch (attribute.Name.ToString())
                                 {
                                     case "designation":
-                                        if (!attribute.Value.TryGetKey16(out Key16 key))
+                                        if (!Key16.TryParse(attribute.Value, out Key16 key))
                                         {
                                             // A designation that does not parse as a Key16 aborts
                                             // the whole load with false. Any fields already read
@@ -799,7 +799,7 @@ namespace A
                                         // the load. The previous colour is kept.
                                         try
                                         {
-                                            _itemColor = attribute.Value.LanvemexLoadColor();
+                                            _itemColor = DataColor.Parse(attribute.Value);
                                         }
                                         catch (Exception ex)
                                         {
@@ -815,7 +815,7 @@ namespace A
                         // Version 1 has no index attribute, so the index is taken from the loaded
                         // key. The split yields a table key and an index, and only the index is
                         // kept. If the split fails, _index stays as it was.
-                        if (Key.TrySplit(out ushort tableKey, out ushort index))
+                        if (Key.GetKnittingRangeTypeMainAndSubNumber(out ushort tableKey, out ushort index))
                         {
                             _index = index;
                         }
@@ -838,11 +838,11 @@ namespace A
                                 case XmlName.v:
                                     break;
                                 case XmlName.t0:
-                                    if (!attribute.Value.TryGetKey16(out _yarnColorKey))
+                                    if (!Key16.TryParse(attribute.Value, out _yarnColorKey))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.t1:
-                                    if (!attribute.Value.TryGetInt16(out _fillId))
+                                    if (!UnionKeyOrId.TryParse(attribute.Value, out _fillId))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.t2:
@@ -866,21 +866,21 @@ namespace A
                                         _linearHeightInCm = linearHeightInCm;
                                     break;
                                 case XmlName.t6:
-                                    if (!attribute.Value.TryGetKey16(out Key16 heightByMeasurementKey))
+                                    if (!Key16.TryParse(attribute.Value, out Key16 heightByMeasurementKey))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     else
                                         _heightByMeasurementKey = heightByMeasurementKey;
                                     break;
                                 case XmlName.t7:
-                                    if (!attribute.Value.TryGetKey16(out _stitchDensityKey))
+                                    if (!Key16.TryParse(attribute.Value, out _stitchDensityKey))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.t8:
-                                    if (!attribute.Value.TryGetKey16(out _stitchLengthFrontKey))
+                                    if (!Key16.TryParse(attribute.Value, out _stitchLengthFrontKey))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.t9:
-                                    if (!attribute.Value.TryGetKey16(out _stitchLengthRearKey))
+                                    if (!Key16.TryParse(attribute.Value, out _stitchLengthRearKey))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.m2:
@@ -892,19 +892,19 @@ namespace A
                                         _knittingRangeEnd = knittingRangeEnd;
                                     break;
                                 case XmlName.m3:
-                                    if (!attribute.Value.TryGetKey16(out _additionalYarnColor1Key))
+                                    if (!Key16.TryParse(attribute.Value, out _additionalYarnColor1Key))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.m4:
-                                    if (!attribute.Value.TryGetKey16(out _additionalYarnColor2Key))
+                                    if (!Key16.TryParse(attribute.Value, out _additionalYarnColor2Key))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.m5:
-                                    if (!attribute.Value.TryGetKey16(out _additionalYarnColor3Key))
+                                    if (!Key16.TryParse(attribute.Value, out _additionalYarnColor3Key))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     break;
                                 case XmlName.m6:
-                                    if (!attribute.Value.TryGetKey16(out Key16 heightByFormulaKey))
+                                    if (!Key16.TryParse(attribute.Value, out Key16 heightByFormulaKey))
                                         node.Name.ToString().Log(attribute.Name.ToString(), WarningType.DataError);
                                     else
                                         _heightByFormulaKey = heightByFormulaKey;
@@ -913,7 +913,7 @@ namespace A
                                     {
                                         try
                                         {
-                                            _itemColor = attribute.Value.LanvemexLoadColor();
+                                            _itemColor = DataColor.Parse(attribute.Value);
                                         }
                                         catch (Exception ex)
                                         {
@@ -973,7 +973,7 @@ namespace A
                                             {
                                                 return false;
                                             }
-                                            controlDataList.Add(dictionaryEntry.Clone());
+                                            controlDataList.Add(dictionaryEntry.LanvemexClone());
                                         }
                                         // The array is replaced wholesale, and only when a pb
                                         // element is present. Without pb, any control data already
@@ -983,7 +983,7 @@ namespace A
                                     }
                                 case XmlName.v:
                                     // A key that fails to load aborts the whole load with false.
-                                    if (!LoadKey(childNode))
+                                    if (!base.Load(childNode))
                                     {
                                         return false;
                                     }
@@ -1030,7 +1030,7 @@ namespace A
         /// </summary>
         public void UC(AJD target, bool withKey = false)
         {
-            base.UC(target, withKey);
+            base.CopyBaseTo(target, withKey);
             target.ItemColor = _itemColor;
             target.YarnColorKey = _yarnColorKey;
             target.FillId = _fillId;
@@ -1052,7 +1052,7 @@ namespace A
             var toArray = new List<IControlDataBaseRw>();
             foreach (var controlData in _controlData)
             {
-                toArray.Add(controlData.Clone());
+                toArray.Add(((Lanvemex.ILanvemexCloneable<IControlDataBaseRw>)controlData).LanvemexClone());
             }
             target.ControlData = toArray.ToArray();
         }
@@ -1061,9 +1061,9 @@ namespace A
         {
             // Only the default colour is replaced, so a colour the user chose or loaded is kept.
             // The new colour depends on Key, so Key must be set before this runs.
-            if (_itemColor == ItemColor0xAABBGGRR.Default)
+            if (_itemColor == DataColor.Empty)
             {
-                _itemColor = ItemColor0xAABBGGRR.NewColor(Key);
+                _itemColor = Key.ToColor();
             }
         }
 
@@ -1080,7 +1080,7 @@ namespace A
         {
             // Listeners are held through a WeakEvent, so subscribing does not keep the subscriber
             // alive.
-            _tableItemChanged.Invoke(this, EventArgsBuilder.Build(property));
+            _tableItemChanged.FireEvent(this, new EventArgs<TableItemRefKnittingRangeProperties>(property));
         }
         #endregion Event Funktion
     }

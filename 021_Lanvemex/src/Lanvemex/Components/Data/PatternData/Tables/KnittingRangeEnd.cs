@@ -16,6 +16,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Literal = 5,
         Pattern = 6,
         StroqeNumbers = 7,
-        StroqeRows = 8
+        StroqeRows = 8,
+
+        // The ends an intarsia knitting range of an old file names (its legacy load keeps Static and
+        // reads Dynamic and Sleeve as Dynamic).
+        Static = 9,
+        Dynamic = 10,
+        Sleeve = 11
     }
 }
