@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 
 namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
-    /// The forms in which the table templates (setters 60, 97, 99 and 100) reach a shape's tables and create
+    /// The forms in which the table templates (setters 38, 60, 97, 99 and 100) reach a shape's tables and create
     /// their items' entries: <c>Set&lt;T&gt;()</c> is the shape's grading table (a single shape's shape
     /// line table) of that type, an item's <c>AddNew()</c> creates a size entry that the template
     /// fills and adds; a new size (<c>AddNew("ShapeSizes")</c>) and a new single shape are created
@@ -167,6 +168,29 @@ namespace Lanvemex.Components.Data.Templates
         internal static IEnumerable<Key16> ToleranceShapeElements(this IShapeElement element) => element.GetShapeElementInternalData();
 
         internal static void CreateToleranceElement(this IShapeElement element, Key16 key, Key16 replaced, bool addIfMissing) => element.SetShapeElementInternalDataReplace(key, replaced, addIfMissing);
+
+        // The segment template 38's forms: its tables are the grading's, a table's item made by
+        // Add...() is only created (the template adds it with AddTableItem); an element's index
+        // points and segment keys are its internal keys (as setter 99's); a shape's relative
+        // offset is kept in the property bag.
+
+        internal static ITableRefDimensioning AddDimensioningTableRef(this IGradingData grading) => grading.TableDimensioning;
+
+        internal static ITableRefGradingPoint AddGradingPointTableRef(this IGradingData grading) => grading.TableGradingPoint;
+
+        internal static ITableItemRefDimensioning AddDimensioningTableItemRef(this ITableRefDimensioning table) => table.CreateItem();
+
+        internal static ITableItemRefGradingPoint AddGradingPointTableItemRef(this ITableRefGradingPoint table) => table.CreateItem();
+
+        internal static ITableItemRefShapeLine AddSegmentDescriptor(this ITableRefShapeLine table) => table.CreateItem();
+
+        internal static void AddIndexPoint(this IShapeElement element, Key16 key) => element.SetShapeElementInternalDataAdd(key);
+
+        internal static IEnumerable<Key16> GetAllSegmentRefKeys(this IShapeElement element) => element.GetShapeElementInternalData();
+
+        internal static void UpdateSegmentDescriptorValue(this IShapeElement element, Key16 key, Key16 replaced, bool addIfMissing) => element.SetShapeElementInternalDataReplace(key, replaced, addIfMissing);
+
+        internal static void SetRelativeOffset(this ISingleShape shape, int x, int y) => shape.SetS("RelativeOffset", Tuple.Create(x, y));
 
         internal static Key16 AsKey16(this int value) => new Key16((ushort)value);
 

@@ -23,8 +23,8 @@ namespace Lanvemex.Components.Data.Templates
 		{
 			#region REFS
 
-			var tablesDataRef = shapeData.TablesData;
-			tablesDataRef.ShapeCodeId = new Guid("2280399c-7787-4468-8c4b-e03020f18fec");
+			var tablesDataRef = shapeData.Grading;
+			tablesDataRef.GradingConfiguration.ShapeId = new Guid("2280399c-7787-4468-8c4b-e03020f18fec");
 			var shapeCodeId = new Guid("2280399c-7787-4468-8c4b-e03020f18fec");
 			var shapeCodeRef = new Key16(38);
 
@@ -40,42 +40,42 @@ namespace Lanvemex.Components.Data.Templates
 			dimTItemRef.IsEPartTable = false;
 			dimTItemRef.ShapeCodeRef = shapeCodeRef;
 			dimTItemRef.ShapeCodeId = shapeCodeId;
-			dimTItemRef.TableItemRefKey = new Key16(11);
+			dimTItemRef.Key = new Key16(11);
 			dimTItemRef.DependentTableItemRefKey = new Key16(10);
 
 			// Sets a size value of 36 mm for this size input. Grading point key 0 is written
 			// explicitly rather than pointing at one of points 1 to 4.
-			ISizeSpecificDimensioningData tempSData = dimTItemRef.AddSizeSpecificDimensioningData();
-			tempSData.SizeInputRef = new Guid("2280399c-7787-4468-8c4b-e03020f18fec");
+			ISizeSpecificDimensioningData tempSData = dimTItemRef.CreateSizeSpecificDimensioningData();
+			tempSData.ShapeSizeId = new Guid("2280399c-7787-4468-8c4b-e03020f18fec");
 			tempSData.SizeValueInMM = 36;
 			tempSData.GradingPointRefKey = 0;
-			dimTItemRef.AddSizeSpecificDimensioningData_Item(tempSData);
+			dimTItemRef.AddSizeSpecificDimensioningData(tempSData);
 
-			IConcreteDimensioningData tempCData = dimTItemRef.AddConcreteDimensioningData();
-			tempCData.FirstPointRefKey = new Key16(1);
-			tempCData.SecondPointRefKey = new Key16(2);
+			IConcreteDimensioningData tempCData = dimTItemRef.CreateConcreteDimensioningData();
+			tempCData.StartGradingPointKey = new Key16(1);
+			tempCData.EndGradingPointKey = new Key16(2);
 			// Every concrete check in this template allows ±3 for each point pair. For example, a
 			// nominal distance of 100 is accepted from 97 to 103 if the tolerances are in the same
 			// unit.
-			tempCData.PlusTolerance = 3;
-			tempCData.MinusTolerance = 3;
+			tempCData.TolerancePlus = 3;
+			tempCData.ToleranceMinus = 3;
 			// The first item measures the point pairs 1–2, 3–4 and 5–6. Together these cover all
 			// six index points once.
-			dimTItemRef.AddConcreteDimensioningData_Item(tempCData);
+			dimTItemRef.AddConcreteDimensioningData(tempCData);
 
-			tempCData = dimTItemRef.AddConcreteDimensioningData();
-			tempCData.FirstPointRefKey = new Key16(3);
-			tempCData.SecondPointRefKey = new Key16(4);
-			tempCData.PlusTolerance = 3;
-			tempCData.MinusTolerance = 3;
-			dimTItemRef.AddConcreteDimensioningData_Item(tempCData);
+			tempCData = dimTItemRef.CreateConcreteDimensioningData();
+			tempCData.StartGradingPointKey = new Key16(3);
+			tempCData.EndGradingPointKey = new Key16(4);
+			tempCData.TolerancePlus = 3;
+			tempCData.ToleranceMinus = 3;
+			dimTItemRef.AddConcreteDimensioningData(tempCData);
 
-			tempCData = dimTItemRef.AddConcreteDimensioningData();
-			tempCData.FirstPointRefKey = new Key16(5);
-			tempCData.SecondPointRefKey = new Key16(6);
-			tempCData.PlusTolerance = 3;
-			tempCData.MinusTolerance = 3;
-			dimTItemRef.AddConcreteDimensioningData_Item(tempCData);
+			tempCData = dimTItemRef.CreateConcreteDimensioningData();
+			tempCData.StartGradingPointKey = new Key16(5);
+			tempCData.EndGradingPointKey = new Key16(6);
+			tempCData.TolerancePlus = 3;
+			tempCData.ToleranceMinus = 3;
+			dimTItemRef.AddConcreteDimensioningData(tempCData);
 
 			// The item is added only after its size and concrete data are complete, so it enters
 			// the table fully filled.
@@ -84,23 +84,23 @@ namespace Lanvemex.Components.Data.Templates
 			dimTItemRef = dimRef.AddDimensioningTableItemRef();
 			dimTItemRef.ShapeCodeRef = shapeCodeRef;
 			dimTItemRef.ShapeCodeId = shapeCodeId;
-			dimTItemRef.TableItemRefKey = new Key16(13);
+			dimTItemRef.Key = new Key16(13);
 			dimTItemRef.PlausibilityTableItemRefKey = new Key16(12);
 
 			// This size entry sets only SizeInputRef. SizeValueInMM and GradingPointRefKey keep
 			// whatever AddSizeSpecificDimensioningData starts them with.
-			tempSData = dimTItemRef.AddSizeSpecificDimensioningData();
-			tempSData.SizeInputRef = new Guid("2280399c-7787-4468-8c4b-e03020f18fec");
-			dimTItemRef.AddSizeSpecificDimensioningData_Item(tempSData);
+			tempSData = dimTItemRef.CreateSizeSpecificDimensioningData();
+			tempSData.ShapeSizeId = new Guid("2280399c-7787-4468-8c4b-e03020f18fec");
+			dimTItemRef.AddSizeSpecificDimensioningData(tempSData);
 
-			tempCData = dimTItemRef.AddConcreteDimensioningData();
+			tempCData = dimTItemRef.CreateConcreteDimensioningData();
 			// The second item reuses point 2 and pairs it with point 7. Point 7 is not among the
 			// index points 1 to 6 that the shape line registers.
-			tempCData.FirstPointRefKey = new Key16(7);
-			tempCData.SecondPointRefKey = new Key16(2);
-			tempCData.PlusTolerance = 3;
-			tempCData.MinusTolerance = 3;
-			dimTItemRef.AddConcreteDimensioningData_Item(tempCData);
+			tempCData.StartGradingPointKey = new Key16(7);
+			tempCData.EndGradingPointKey = new Key16(2);
+			tempCData.TolerancePlus = 3;
+			tempCData.ToleranceMinus = 3;
+			dimTItemRef.AddConcreteDimensioningData(tempCData);
 
 			dimRef.AddTableItem(dimTItemRef);
 
@@ -116,44 +116,44 @@ namespace Lanvemex.Components.Data.Templates
 			gradingTItemRef.ShapeCodeRef = shapeCodeRef;
 			// The dependency kind is fixed when it is created. Orientation and the second point
 			// are set afterwards, before the dependency is added to the item.
-			var grRef = gradingTItemRef.AddGradingPointDependencyRef(GradingPointDependendyKind.Absolute);
+			var grRef = gradingTItemRef.CreateDependency(GradingPointDependendyKind.Absolute);
 			grRef.Orientation = GradingPointDependencyOrientation.None;
-			grRef.SecondPointRefKey = new Key16(4); //optional
-			gradingTItemRef.AddGradingPointDependencyRef_Item(grRef);
+			grRef.KindPositionGradingPoint = new Key16(4); //optional
+			gradingTItemRef.AddDependency(grRef);
 			// ShapeCodeId and the table key are set after the dependency but before AddTableItem.
 			// Each item is only complete when it enters the table.
 			gradingTItemRef.ShapeCodeId = shapeCodeId;
-			gradingTItemRef.TableItemRefKey = new Key16(3);
+			gradingTItemRef.Key = new Key16(3);
 			gradingRef.AddTableItem(gradingTItemRef);
 
 			gradingTItemRef = gradingRef.AddGradingPointTableItemRef();
 			gradingTItemRef.ShapeCodeRef = shapeCodeRef;
-			grRef = gradingTItemRef.AddGradingPointDependencyRef(GradingPointDependendyKind.Relative);
+			grRef = gradingTItemRef.CreateDependency(GradingPointDependendyKind.Relative);
 			grRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-			grRef.SecondPointRefKey = new Key16(2); //optional
-			gradingTItemRef.AddGradingPointDependencyRef_Item(grRef);
+			grRef.KindPositionGradingPoint = new Key16(2); //optional
+			gradingTItemRef.AddDependency(grRef);
 			gradingTItemRef.ShapeCodeId = shapeCodeId;
-			gradingTItemRef.TableItemRefKey = new Key16(1);
+			gradingTItemRef.Key = new Key16(1);
 			gradingRef.AddTableItem(gradingTItemRef);
 
 			gradingTItemRef = gradingRef.AddGradingPointTableItemRef();
 			gradingTItemRef.ShapeCodeRef = shapeCodeRef;
-			grRef = gradingTItemRef.AddGradingPointDependencyRef(GradingPointDependendyKind.Absolute);
+			grRef = gradingTItemRef.CreateDependency(GradingPointDependendyKind.Absolute);
 			grRef.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
-			grRef.SecondPointRefKey = new Key16(3); //optional
-			gradingTItemRef.AddGradingPointDependencyRef_Item(grRef);
+			grRef.KindPositionGradingPoint = new Key16(3); //optional
+			gradingTItemRef.AddDependency(grRef);
 			gradingTItemRef.ShapeCodeId = shapeCodeId;
-			gradingTItemRef.TableItemRefKey = new Key16(4);
+			gradingTItemRef.Key = new Key16(4);
 			gradingRef.AddTableItem(gradingTItemRef);
 
 			gradingTItemRef = gradingRef.AddGradingPointTableItemRef();
 			gradingTItemRef.ShapeCodeRef = shapeCodeRef;
-			grRef = gradingTItemRef.AddGradingPointDependencyRef(GradingPointDependendyKind.Relative);
+			grRef = gradingTItemRef.CreateDependency(GradingPointDependendyKind.Relative);
 			grRef.Orientation = GradingPointDependencyOrientation.Diagonal;
-			grRef.SecondPointRefKey = new Key16(1); //optional
-			gradingTItemRef.AddGradingPointDependencyRef_Item(grRef);
+			grRef.KindPositionGradingPoint = new Key16(1); //optional
+			gradingTItemRef.AddDependency(grRef);
 			gradingTItemRef.ShapeCodeId = shapeCodeId;
-			gradingTItemRef.TableItemRefKey = new Key16(2);
+			gradingTItemRef.Key = new Key16(2);
 			gradingRef.AddTableItem(gradingTItemRef);
 
 			#endregion //Grading point tables
@@ -164,37 +164,37 @@ namespace Lanvemex.Components.Data.Templates
 
 			// The lookup uses the same GUID that line 151 writes into a new size. A later call
 			// therefore finds the size created here and does not add a second default.
-			IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(a => a.SizeInputRef == new Guid("2280399c-7787-4468-8c4b-e03020f18fec"));
+			IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(a => a.Id == new Guid("2280399c-7787-4468-8c4b-e03020f18fec"));
 
 			//create new default shape size
 			if (shapeSize == null)
 			{
 				// The size is only created when no size with this input reference exists, so a
 				// template normally has only one default size from this setter.
-				shapeSize = shapeData.AddShapeSize_New("Großen der Schnitttafeln definieren");
-				shapeSize.IsDefault = true;
-				shapeSize.SizeInputRef = new Guid("2280399c-7787-4468-8c4b-e03020f18fec");
+				shapeSize = shapeData.AddShapeSize("Großen der Schnitttafeln definieren");
+				shapeSize.IsBase = true;
+				shapeSize.Id = new Guid("2280399c-7787-4468-8c4b-e03020f18fec");
 			}
 
 			ITableItemRefShapeLine sdr;
 			// Key 38 matches shapeCodeRef below. Once line 162 has set it, any later call takes
 			// the update branch instead of building the shape again.
-			if (!shapeSize.SingleShapes.Any(a => a.ShapeCodeRef.Key == 38))
+			if (!shapeSize.SingleShapes.Any(a => a.MetaData.Key.Key == 38))
 			{
-				var ss = shapeData.AddTestShapeLine(shapeSize);
+				var ss = shapeData.AddSingleShape(shapeSize);
 
 				//Set InputType and CodeRef
 				ss.SetRelativeOffset(0, 0);
 				ss.ShapeInputType = ShapeInputType.External_CoreShape;
 				// Keep this in step with the 38 that lines 155 and 286 check. If it differs, the
 				// check never finds the shape and every call creates a new one.
-				ss.ShapeCodeRef = shapeCodeRef;
+				ss.MetaData.Key = shapeCodeRef;
 
 				//Set ShapeMirrorType and Indexpoints
-				var shelem = ss.ShapeElement;
+				var shelem = ss.BaseShapeElement;
 				// The six index points registered here are the start and end keys used by the six
 				// segments below.
-				shelem.MirrorType = ShapeMirrorType.Horizontal;
+				shelem.MirrorType = ShapeMirrorType.MirrorOnVerticalAxis;
 				shelem.AddIndexPoint(new Key16(1)); // Index point_1
 				shelem.AddIndexPoint(new Key16(2)); // Index point_2
 				shelem.AddIndexPoint(new Key16(3)); // Index point_3
@@ -202,11 +202,11 @@ namespace Lanvemex.Components.Data.Templates
 				shelem.AddIndexPoint(new Key16(5)); // Index point_5
 				shelem.AddIndexPoint(new Key16(6)); // Index point_6
 
-				var shapeLineRef = ss.ShapeLineTable;
+				var shapeLineRef = ss.TableShapeLine;
 
 				//<-------------------------------------Segments------------------------------------->//
 				sdr = shapeLineRef.AddSegmentDescriptor();
-				sdr.BehaviourType = ShapeCurveType.Line;
+				sdr.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
 				sdr.Radius_UM = 0;
@@ -223,7 +223,7 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.Attributes.RabatType = false; // "Flag_Rabat"
 				sdr.Attributes.RabatValue = 0; //"Value_Rabat"
 				sdr.Attributes.ShiftLock = false; // "Flag_Shift_Lock"
-				sdr.TableItemRefKey = new Key16(21);
+				sdr.Key = new Key16(21);
 				sdr.InclineAngleRef = 0m;
 				shapeLineRef.AddTableItem(sdr);
 
@@ -239,13 +239,13 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.ReferenceGradingPointRefKey = new Key16(0);
 				sdr.FlipDirection = false;
 				sdr.KeepTangent = false;
-				sdr.TableItemRefKey = new Key16(22);
+				sdr.Key = new Key16(22);
 				sdr.InclineAngleRef = 90m;
 				shapeLineRef.AddTableItem(sdr);
 
 				//<<<------------------------------Segment 2->>>------------------------------------ >//
 				sdr = shapeLineRef.AddSegmentDescriptor();
-				sdr.BehaviourType = ShapeCurveType.Line;
+				sdr.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				sdr.LineLocationForMainLine = LineLocation.Center;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
@@ -261,7 +261,7 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.Attributes.RabatType = false; // "Flag_Rabat"
 				sdr.Attributes.RabatValue = 0; //"Value_Rabat"
 				sdr.Attributes.ShiftLock = false; // "Flag_Shift_Lock"
-				sdr.TableItemRefKey = new Key16(23);
+				sdr.Key = new Key16(23);
 				sdr.InclineAngleRef = 180m;
 				shapeLineRef.AddTableItem(sdr);
 
@@ -278,13 +278,13 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.ReferenceGradingPointRefKey = new Key16(0);
 				sdr.FlipDirection = false;
 				sdr.KeepTangent = false;
-				sdr.TableItemRefKey = new Key16(24);
+				sdr.Key = new Key16(24);
 				sdr.InclineAngleRef = 270m;
 				shapeLineRef.AddTableItem(sdr);
 
 				//<--------------------------Segment 4 >>>------------------------------------ >//
 				sdr = shapeLineRef.AddSegmentDescriptor();
-				sdr.BehaviourType = ShapeCurveType.Line;
+				sdr.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
 				sdr.StartPointRefKey = 5; //StartPoint_Ref_Key
@@ -293,13 +293,13 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.EndOffset_UM = 0;
 				sdr.InclineAngle_Degree_TablesRef = 0;
 				sdr.GradingPointRefKey = new Key16(3);
-				sdr.TableItemRefKey = new Key16(25);
+				sdr.Key = new Key16(25);
 				sdr.InclineAngleRef = 45m;
 				shapeLineRef.AddTableItem(sdr);
 
 				//<--------------------------Segment 5 >>>------------------------------------ >//
 				sdr = shapeLineRef.AddSegmentDescriptor();
-				sdr.BehaviourType = ShapeCurveType.Line;
+				sdr.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				sdr.LineLocationForMainLine = LineLocation.Center;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
@@ -309,7 +309,7 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.EndOffset_UM = 0;
 				sdr.InclineAngle_Degree_TablesRef = 0;
 				sdr.GradingPointRefKey = new Key16(4);
-				sdr.TableItemRefKey = new Key16(26);
+				sdr.Key = new Key16(26);
 				sdr.InclineAngleRef = 135m;
 				shapeLineRef.AddTableItem(sdr);
 				// The creation branch ends here, so the update branch below never runs on the same
@@ -319,8 +319,8 @@ namespace Lanvemex.Components.Data.Templates
 			else
 			{
 				// This cannot return null because the Any check on the same collection was true.
-				var testShape = shapeSize.SingleShapes.FirstOrDefault(a => a.ShapeCodeRef.Key == 38);
-				var shelem = testShape.ShapeElement;
+				var testShape = shapeSize.SingleShapes.FirstOrDefault(a => a.MetaData.Key.Key == 38);
+				var shelem = testShape.BaseShapeElement;
 				var segmentkeys = shelem.GetAllSegmentRefKeys();
 
 				// Picks the first segment key with an even Key value. If there is none, sk is the
@@ -336,11 +336,11 @@ namespace Lanvemex.Components.Data.Templates
 				shelem.AddIndexPoint(new Key16(5));
 				shelem.AddIndexPoint(new Key16(6));
 
-				var shapeLineRef = testShape.ShapeLineTable;
+				var shapeLineRef = testShape.TableShapeLine;
 
 				//new Segment data element
 				sdr = shapeLineRef.AddSegmentDescriptor();
-				sdr.BehaviourType = ShapeCurveType.Line;
+				sdr.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
 				sdr.Radius_UM = 0;
@@ -355,7 +355,7 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.Attributes.RabatType = false; // "Flag_Rabat"
 				sdr.Attributes.RabatValue = 0; //"Value_Rabat"
 				sdr.Attributes.ShiftLock = false; // "Flag_Shift_Lock"
-				sdr.TableItemRefKey = new Key16(21);
+				sdr.Key = new Key16(21);
 				sdr.InclineAngleRef = 0m;
 				shapeLineRef.AddTableItem(sdr);
 
@@ -371,13 +371,13 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.ReferenceGradingPointRefKey = new Key16(0);
 				sdr.FlipDirection = false;
 				sdr.KeepTangent = false;
-				sdr.TableItemRefKey = new Key16(22);
+				sdr.Key = new Key16(22);
 				sdr.InclineAngleRef = 90m;
 				shapeLineRef.AddTableItem(sdr);
 
 				//<<<------------------------------  Segment 2 >>>------------------------------------ >//
 				sdr = shapeLineRef.AddSegmentDescriptor();
-				sdr.BehaviourType = ShapeCurveType.Line;
+				sdr.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				sdr.LineLocationForMainLine = LineLocation.Center;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
@@ -393,7 +393,7 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.Attributes.RabatType = false; // "Flag_Rabat"
 				sdr.Attributes.RabatValue = 0; //"Value_Rabat"
 				sdr.Attributes.ShiftLock = false; // "Flag_Shift_Lock"
-				sdr.TableItemRefKey = new Key16(23);
+				sdr.Key = new Key16(23);
 				sdr.InclineAngleRef = 180m;
 				shapeLineRef.AddTableItem(sdr);
 
@@ -410,13 +410,13 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.ReferenceGradingPointRefKey = new Key16(0);
 				sdr.FlipDirection = false;
 				sdr.KeepTangent = false;
-				sdr.TableItemRefKey = new Key16(24);
+				sdr.Key = new Key16(24);
 				sdr.InclineAngleRef = 270m;
 				shapeLineRef.AddTableItem(sdr);
 
 				//<<<------------------------------  Segment 4 >>>------------------------------------ >//
 				sdr = shapeLineRef.AddSegmentDescriptor();
-				sdr.BehaviourType = ShapeCurveType.Line;
+				sdr.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
 				sdr.StartPointRefKey = 5; //StartPoint_Ref_Key
@@ -425,13 +425,13 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.EndOffset_UM = 0;
 				sdr.InclineAngle_Degree_TablesRef = 0;
 				sdr.GradingPointRefKey = new Key16(3);
-				sdr.TableItemRefKey = new Key16(25);
+				sdr.Key = new Key16(25);
 				sdr.InclineAngleRef = 45m;
 				shapeLineRef.AddTableItem(sdr);
 
 				//<<<------------------------------  Segment 5 >>>------------------------------------ >//
 				sdr = shapeLineRef.AddSegmentDescriptor();
-				sdr.BehaviourType = ShapeCurveType.Line;
+				sdr.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				sdr.LineLocationForMainLine = LineLocation.Center;
 				sdr.StartAngle_Degree = 0;
 				sdr.SweepAngle_Degree = 0;
@@ -441,7 +441,7 @@ namespace Lanvemex.Components.Data.Templates
 				sdr.EndOffset_UM = 0;
 				sdr.InclineAngle_Degree_TablesRef = 0;
 				sdr.GradingPointRefKey = new Key16(4);
-				sdr.TableItemRefKey = new Key16(26);
+				sdr.Key = new Key16(26);
 				sdr.InclineAngleRef = 135m;
 				shapeLineRef.AddTableItem(sdr);
 			}

@@ -5,7 +5,7 @@ namespace A
     using Lanvemex.Components.Data.PatternData.Tables;
 
     /// <summary>
-    /// The shape line item's values that a table template (setters 60, 97 and 99) gives a line and
+    /// The shape line item's values that a table template (setters 38, 60, 97 and 99) gives a line and
     /// the item holds nowhere else: each keeps what is set.
     /// </summary>
     internal sealed partial class UYD
@@ -71,5 +71,33 @@ namespace A
         public string Comment { get; set; }
 
         public string ExportMode { get; set; }
+
+        public int StartAngle_Degree { get; set; }
+
+        public int SweepAngle_Degree { get; set; }
+
+        public int Radius_UM { get; set; }
+
+        public int StartPointRefKey { get; set; }
+
+        public int EndPointRefKey { get; set; }
+
+        public int StartOffset_UM { get; set; }
+
+        public int EndOffset_UM { get; set; }
+
+        public int InclineAngle_Degree_TablesRef { get; set; }
+
+        public decimal InclineAngleRef { get; set; }
+
+        public Key16 GradingPointRefKey { get; set; }
+
+        public Key16 ReferenceGradingPointRefKey { get; set; }
+
+        public bool FlipDirection { get; set; }
+
+        public bool KeepTangent { get; set; }
+
+        public ShapeLineAttributes Attributes { get; } = new ShapeLineAttributes();
     }
 }

@@ -629,6 +629,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Negative = 20,
 		// The line on the middle of the element (the table template 99's).
 		MiddleLine = 30,
+		// The line on the centre of its axis (the segment template 38's).
+		Center = 31,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -688,6 +690,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// An annotation part drawn as a sketch or entered by hand (the table template 99's).
 		AnnotationSketch = 30,
 		AnnotationManual = 31,
+		// A shape taken from an external core shape (the segment template 38's).
+		External_CoreShape = 32,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1187,6 +1191,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A line that connects two main lines (the grading template's; added at the end).
 		ConnectionLine = 50,
 		// A line that lies on the main line (the table template 97's).
-		OnMainLine = 60
+		OnMainLine = 60,
+		// The shape's main line (the segment template 38's).
+		MainLine = 61
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -726,7 +726,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // table template 97's).
         Overlocking = 32,
         FrontArea = 33,
-        RearArea = 34
+        RearArea = 34,
+
+        // A point placed absolutely or relative to another point (the segment template 38's).
+        Absolute = 35,
+        Relative = 36
     }
     #endregion
 
@@ -740,6 +744,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The positive and the negative direction of the dependency (the grading template's).
         Positive = 20,
         Negative = 21,
+
+        // No orientation, and the diagonal one (the segment template 38's).
+        None = 30,
+        Diagonal = 31,
     }
     #endregion
 

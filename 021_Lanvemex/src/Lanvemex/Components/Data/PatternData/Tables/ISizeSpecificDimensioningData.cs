@@ -39,6 +39,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int OrderNo { get; set; }
 
+        /// <summary>
+        /// The size's value in millimetres and the key of its grading point, as the segment
+        /// template 38 sets them.
+        /// </summary>
+        int SizeValueInMM { get; set; }
+
+        int GradingPointRefKey { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

@@ -239,6 +239,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         bool CheckGrading { get; set; }
 
+        /// <summary>
+        /// The key and id of the shape code the item belongs to, whether it is a part table's
+        /// item, and the keys of the items it depends on and is checked against, as the segment
+        /// template 38 sets them.
+        /// </summary>
+        Key16 ShapeCodeRef { get; set; }
+
+        Guid ShapeCodeId { get; set; }
+
+        bool IsEPartTable { get; set; }
+
+        Key16 DependentTableItemRefKey { get; set; }
+
+        Key16 PlausibilityTableItemRefKey { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData>> ConcreteDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData>> SizeSpecificDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<TableItemRefDimensioningProperties>> TableItemChanged;

@@ -91,6 +91,13 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	string Comment { get; set; }
 
+	/// <summary>
+	/// The key and id of the shape code the point belongs to, as the segment template 38 sets them.
+	/// </summary>
+	Key16 ShapeCodeRef { get; set; }
+
+	Guid ShapeCodeId { get; set; }
+
 	#pragma warning restore 1591
 	event EventHandler<EventArgs<GradingPointDependenciesChangeType, IGradingPointDependencyRef>> ItemsCollectionChanged;
 	event EventHandler<EventArgs<TableItemRefGradingPointProperties>> TableItemChanged;

@@ -486,5 +486,40 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string Comment { get; set; }
 
         string ExportMode { get; set; }
+
+        /// <summary>
+        /// The values a segment of the segment template 38 is given: its angles (degrees), radius
+        /// and offsets (micrometres), the keys of its start and end points, its incline angle's
+        /// table reference and value, the keys of its grading point and reference grading point,
+        /// whether its direction is flipped and its tangent kept, and its attributes; each keeps
+        /// what is set.
+        /// </summary>
+        int StartAngle_Degree { get; set; }
+
+        int SweepAngle_Degree { get; set; }
+
+        int Radius_UM { get; set; }
+
+        int StartPointRefKey { get; set; }
+
+        int EndPointRefKey { get; set; }
+
+        int StartOffset_UM { get; set; }
+
+        int EndOffset_UM { get; set; }
+
+        int InclineAngle_Degree_TablesRef { get; set; }
+
+        decimal InclineAngleRef { get; set; }
+
+        Key16 GradingPointRefKey { get; set; }
+
+        Key16 ReferenceGradingPointRefKey { get; set; }
+
+        bool FlipDirection { get; set; }
+
+        bool KeepTangent { get; set; }
+
+        ShapeLineAttributes Attributes { get; }
     } // ITableItemRefShapeLine
 } // ns
