@@ -8,7 +8,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
-    /// The forms in which the table templates (setters 38, 60, 97, 99 and 100) reach a shape's tables and create
+    /// The forms in which the table templates (setters 34, 38, 60, 97, 99 and 100) reach a shape's tables and create
     /// their items' entries: <c>Set&lt;T&gt;()</c> is the shape's grading table (a single shape's shape
     /// line table) of that type, an item's <c>AddNew()</c> creates a size entry that the template
     /// fills and adds; a new size (<c>AddNew("ShapeSizes")</c>) and a new single shape are created
@@ -191,6 +191,37 @@ namespace Lanvemex.Components.Data.Templates
         internal static void UpdateSegmentDescriptorValue(this IShapeElement element, Key16 key, Key16 replaced, bool addIfMissing) => element.SetShapeElementInternalDataReplace(key, replaced, addIfMissing);
 
         internal static void SetRelativeOffset(this ISingleShape shape, int x, int y) => shape.SetS("RelativeOffset", Tuple.Create(x, y));
+
+        // The segment template 34's forms: the template's earlier data that it removes are the
+        // dimensionings with an entry for its size; an element's basic shape part keys are its
+        // internal keys (as setter 99's); a shape's mounting point and a line's token list are kept
+        // in the property bag.
+
+        internal static void RemoveTemplateData(this IGradingData grading, Guid sizeId)
+        {
+            var table = grading.TableDimensioning;
+            foreach (var item in table.Where(i => i.SizeSpecificDimensioningDataCollection.Any(d => d.ShapeSizeId == sizeId)).ToList())
+            {
+                table.Remove(item);
+            }
+        }
+
+        internal static void AddBasicShapePartKey(this IShapeElement element, Key16 key) => element.SetShapeElementInternalDataAdd(key);
+
+        internal static void SetBasicShapePartKeyAccomodated(this IShapeElement element, Key16 key, Key16 replaced, bool addIfMissing) => element.SetShapeElementInternalDataReplace(key, replaced, addIfMissing);
+
+        internal static void NewShapeMountingPoint(this ISingleShape shape, int key, int index) => shape.SetS("ShapeMountingPoint" + key, index);
+
+        internal static ShapeLineTokenList GetTokenList(this ITableItemRefShapeLine line)
+        {
+            if (!(TemplatePropertyBag.Get(line, "TokenList") is ShapeLineTokenList tokens))
+            {
+                tokens = new ShapeLineTokenList();
+                line.SetS("TokenList", tokens);
+            }
+
+            return tokens;
+        }
 
         internal static Key16 AsKey16(this int value) => new Key16((ushort)value);
 

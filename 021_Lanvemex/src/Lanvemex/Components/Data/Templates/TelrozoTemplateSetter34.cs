@@ -16,28 +16,28 @@ namespace Lanvemex.Components.Data.Templates {
 			// Clears entries this template added before, so running the setter again replaces its
 			// tables instead of stacking duplicates; the same Guid is used as the size Guid below,
 			// which ties the tables to that size.
-			shapeData.Tables.RemoveTemplateData(new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
-			ITableRefDimensioning tableRefDimensioning = shapeData.Tables.TableRefDimensioning;
+			shapeData.Grading.RemoveTemplateData(new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
+			ITableRefDimensioning tableRefDimensioning = shapeData.Grading.TableDimensioning;
 			{
-				ITableItemRefDimensioning tableItemRefDimensioning = tableRefDimensioning.NewTableItemRefDimensioning;
+				ITableItemRefDimensioning tableItemRefDimensioning = tableRefDimensioning.CreateItem();
 				tableItemRefDimensioning.FlagAutoDimensioning = false;
 				// This entry belongs to shape 100 and shares key 100 with its base shape, so it
 				// measures the base shape itself; the second entry below uses shape 101 with base
 				// shape 100.
 				tableItemRefDimensioning.SingleShapeKey = new Key16(100);
 				tableItemRefDimensioning.BaseShapeSizeGuid = Guid.Empty;
-				tableItemRefDimensioning.TableItemKey = new Key16(100);
+				tableItemRefDimensioning.Key = new Key16(100);
 				tableItemRefDimensioning.BaseShapeKey = new Key16(100);
 				{
 					// The size data is read, changed and assigned back, so the change is stored
 					// even if the getter hands out a copy.
-					ISizeSpecificDimensioningData size = tableItemRefDimensioning.SizeSpecificDimensioningData;
-					size.ShapeSizeGuid = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
+					ISizeSpecificDimensioningData size = tableItemRefDimensioning.CreateSizeSpecificDimensioningData();
+					size.ShapeSizeId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
 					// Written back so the edited size data is stored on the entry.
-					tableItemRefDimensioning.SizeSpecificDimensioningData = size;
+					tableItemRefDimensioning.AddSizeSpecificDimensioningData(size);
 				}
 				{
-					IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData;
+					IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning.CreateConcreteDimensioningData();
 					concreteDimensioningData.Label = new Key16(100);
 					concreteDimensioningData.Comment = new Key16(102);
 					// Relative positions of the measurement labels; all three share Y -0.8, so
@@ -47,7 +47,7 @@ namespace Lanvemex.Components.Data.Templates {
 					tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
 				}
 				{
-					IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData;
+					IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning.CreateConcreteDimensioningData();
 					concreteDimensioningData.Label = new Key16(101);
 					concreteDimensioningData.Comment = new Key16(119);
 					concreteDimensioningData.RelativeX = -0.44;
@@ -55,7 +55,7 @@ namespace Lanvemex.Components.Data.Templates {
 					tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
 				}
 				{
-					IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData;
+					IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning.CreateConcreteDimensioningData();
 					concreteDimensioningData.Label = new Key16(102);
 					concreteDimensioningData.Comment = new Key16(120);
 					concreteDimensioningData.RelativeX = -0.33;
@@ -65,23 +65,23 @@ namespace Lanvemex.Components.Data.Templates {
 				tableRefDimensioning.AddTableItem(tableItemRefDimensioning);
 			}
 			{
-				ITableItemRefDimensioning tableItemRefDimensioning = tableRefDimensioning.NewTableItemRefDimensioning;
+				ITableItemRefDimensioning tableItemRefDimensioning = tableRefDimensioning.CreateItem();
 				tableItemRefDimensioning.FlagAutoDimensioning = false;
 				tableItemRefDimensioning.SingleShapeKey = new Key16(101);
 				tableItemRefDimensioning.BaseShapeSizeGuid = Guid.Empty;
-				tableItemRefDimensioning.TableItemKey = new Key16(101);
+				tableItemRefDimensioning.Key = new Key16(101);
 				tableItemRefDimensioning.BaseShapeKey = new Key16(100);
 				{
-					ISizeSpecificDimensioningData size = tableItemRefDimensioning.SizeSpecificDimensioningData;
-					size.ShapeSizeGuid = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
+					ISizeSpecificDimensioningData size = tableItemRefDimensioning.CreateSizeSpecificDimensioningData();
+					size.ShapeSizeId = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
 					// Only this entry, for shape 101, gets a movement amount and type; the entry
 					// for shape 100 keeps the size-data defaults apart from the Guid.
 					size.RelativeFirstMovementAmount = 0.28;
 					size.ShapeMovementType = 19;
-					tableItemRefDimensioning.SizeSpecificDimensioningData = size;
+					tableItemRefDimensioning.AddSizeSpecificDimensioningData(size);
 				}
 				{
-					IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData;
+					IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning.CreateConcreteDimensioningData();
 					concreteDimensioningData.Label = new Key16(101);
 					concreteDimensioningData.Comment = new Key16(103);
 					concreteDimensioningData.RelativeX = -0.17;
@@ -89,7 +89,7 @@ namespace Lanvemex.Components.Data.Templates {
 					tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
 				}
 				{
-					IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData;
+					IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning.CreateConcreteDimensioningData();
 					concreteDimensioningData.Label = new Key16(104);
 					concreteDimensioningData.Comment = new Key16(122);
 					concreteDimensioningData.RelativeX = 0.28;
@@ -97,7 +97,7 @@ namespace Lanvemex.Components.Data.Templates {
 					tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
 				}
 				{
-					IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData;
+					IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning.CreateConcreteDimensioningData();
 					concreteDimensioningData.Label = new Key16(105);
 					concreteDimensioningData.Comment = new Key16(123);
 					concreteDimensioningData.RelativeX = 0.39;
@@ -106,92 +106,92 @@ namespace Lanvemex.Components.Data.Templates {
 				}
 				tableRefDimensioning.AddTableItem(tableItemRefDimensioning);
 			}
-			ITableRefGradingPoint tableRefGradingPoint = shapeData.Tables.TableRefGradingPoint;
+			ITableRefGradingPoint tableRefGradingPoint = shapeData.Grading.TableGradingPoint;
 			{
-				ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoint.NewTableItemRefGradingPoint;
+				ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoint.CreateItem();
 				tableItemRefGradingPoint.SingleShapeKey = new Key16(100);
 				{
 					// Mirrored grading points for shape 100: item 100 takes horizontal mirroring
 					// and item 102 vertical mirroring; RelevantShapeKey holds the other item, so
 					// each item points at the partner whose key it shares the role with.
-					IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.NewGradingPointDependencyRef(GradingPointDependendyKind.FromMirroredGradingPoint);
+					IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.CreateDependency(GradingPointDependendyKind.Mirror);
 					gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 					gradingPointDependencyRef.RelevantShapeKey = new Key16(102);
-					tableItemRefGradingPoint.AddGradingPointDependencyRef(gradingPointDependencyRef);
+					tableItemRefGradingPoint.AddDependency(gradingPointDependencyRef);
 				}
 				tableItemRefGradingPoint.BaseShapeSizeGuid = Guid.Empty;
-				tableItemRefGradingPoint.TableItemKey = new Key16(100);
+				tableItemRefGradingPoint.Key = new Key16(100);
 				tableRefGradingPoint.AddTableItem(tableItemRefGradingPoint);
 			}
 			{
-				ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoint.NewTableItemRefGradingPoint;
+				ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoint.CreateItem();
 				tableItemRefGradingPoint.SingleShapeKey = new Key16(100);
 				{
-					IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.NewGradingPointDependencyRef(GradingPointDependendyKind.FromMirroredGradingPoint);
+					IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.CreateDependency(GradingPointDependendyKind.Mirror);
 					gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
 					gradingPointDependencyRef.RelevantShapeKey = new Key16(100);
-					tableItemRefGradingPoint.AddGradingPointDependencyRef(gradingPointDependencyRef);
+					tableItemRefGradingPoint.AddDependency(gradingPointDependencyRef);
 				}
 				tableItemRefGradingPoint.BaseShapeSizeGuid = Guid.Empty;
-				tableItemRefGradingPoint.TableItemKey = new Key16(102);
+				tableItemRefGradingPoint.Key = new Key16(102);
 				tableRefGradingPoint.AddTableItem(tableItemRefGradingPoint);
 			}
 			{
-				ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoint.NewTableItemRefGradingPoint;
+				ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoint.CreateItem();
 				tableItemRefGradingPoint.SingleShapeKey = new Key16(101);
 				{
 					// Shape 101 uses reference-based grading points instead of mirrored ones,
 					// pairing items 101 and 103 the same way as 100 and 102.
-					IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.NewGradingPointDependencyRef(GradingPointDependendyKind.FromReferenceGradingPoint);
+					IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.CreateDependency(GradingPointDependendyKind.FromReferenceGradingPoint);
 					gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 					gradingPointDependencyRef.RelevantShapeKey = new Key16(103);
-					tableItemRefGradingPoint.AddGradingPointDependencyRef(gradingPointDependencyRef);
+					tableItemRefGradingPoint.AddDependency(gradingPointDependencyRef);
 				}
 				tableItemRefGradingPoint.BaseShapeSizeGuid = Guid.Empty;
-				tableItemRefGradingPoint.TableItemKey = new Key16(101);
+				tableItemRefGradingPoint.Key = new Key16(101);
 				tableRefGradingPoint.AddTableItem(tableItemRefGradingPoint);
 			}
 			{
-				ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoint.NewTableItemRefGradingPoint;
+				ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoint.CreateItem();
 				tableItemRefGradingPoint.SingleShapeKey = new Key16(101);
 				{
-					IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.NewGradingPointDependencyRef(GradingPointDependendyKind.FromReferenceGradingPoint);
+					IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.CreateDependency(GradingPointDependendyKind.FromReferenceGradingPoint);
 					gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
 					gradingPointDependencyRef.RelevantShapeKey = new Key16(101);
-					tableItemRefGradingPoint.AddGradingPointDependencyRef(gradingPointDependencyRef);
+					tableItemRefGradingPoint.AddDependency(gradingPointDependencyRef);
 				}
 				tableItemRefGradingPoint.BaseShapeSizeGuid = Guid.Empty;
-				tableItemRefGradingPoint.TableItemKey = new Key16(103);
+				tableItemRefGradingPoint.Key = new Key16(103);
 				tableRefGradingPoint.AddTableItem(tableItemRefGradingPoint);
 			}
 			// Looks up the target size by the template Guid, so an existing size with that Guid is
 			// reused and its shapes are extended rather than rebuilt.
-			IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(size => size.Guid == new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
+			IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(size => size.Id == new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
 			if (shapeSize == null) {
-				shapeSize = shapeData.NewShapeSize("TELROZO-Grösse - Ausschnitt Oberhalb Elastisch - K33");
+				shapeSize = shapeData.AddShapeSize("TELROZO-Grösse - Ausschnitt Oberhalb Elastisch - K33");
 				shapeSize.FlagVisible = true;
-				shapeSize.Guid = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
+				shapeSize.Id = new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd");
 			}
 			// Shape 100 is built from scratch only when the size lacks it; an existing shape keeps
 			// its own parts and gets part 127 placed at an anchor, plus part 126 and the two
 			// lines.
-			if (!shapeSize.SingleShapes.Any(shape => shape.Key.Key == 100)) {
-				ISingleShape singleShape = shapeData.NewSingleShape(shapeSize);
-				IShapeElement shapeElement = singleShape.NewShapeElement;
+			if (!shapeSize.SingleShapes.Any(shape => shape.MetaData.Key.Key == 100)) {
+				ISingleShape singleShape = shapeData.AddSingleShape(shapeSize);
+				IShapeElement shapeElement = singleShape.CreateBaseShapeElement();
 				// The shape is keyed and given its mounting point and input type before its
 				// element is read back, and the element is fetched again from the shape so the
 				// stored one is used.
 				singleShape.NewShapeMountingPoint(123, 3);
 				singleShape.ShapeInputType = ShapeInputType.Standard;
-				singleShape.Key = new Key16(100);
-				shapeElement = singleShape.ShapeElement;
+				singleShape.MetaData.Key = new Key16(100);
+				shapeElement = singleShape.BaseShapeElement;
 				// Mirrored on both axes, so the lines below describe one quarter of the outline.
 				shapeElement.MirrorType = ShapeMirrorType.VerticalAndHorizontal;
 				shapeElement.AddBasicShapePartKey(new Key16(125));
 				shapeElement.AddBasicShapePartKey(new Key16(126));
-				ITableRefShapeLine tableRefShapeLine = singleShape.NewTableRefShapeLine;
+				ITableRefShapeLine tableRefShapeLine = singleShape.TableShapeLine;
 				{
-					ITableItemRefShapeLine line = tableRefShapeLine.NewTableItemRefShapeLine;
+					ITableItemRefShapeLine line = tableRefShapeLine.CreateItem();
 					line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 					line.AngleZ2 = 173;
 					line.AngleZ1 = 181;
@@ -204,14 +204,14 @@ namespace Lanvemex.Components.Data.Templates {
 					// uses 100 and 102, shape 101 uses 101 and 103.
 					line.GradingPointKey = new Key16(100);
 					line.GetTokenList().LineThicknessRelatedToCircumference = 1;
-					line.TableItemKey = new Key16(100);
+					line.Key = new Key16(100);
 					// The first line of each shape goes on layer 1 and the left-side line on layer
 					// 2.
 					line.LayerKey = new Key16(1);
 					tableRefShapeLine.AddTableItem(line);
 				}
 				{
-					ITableItemRefShapeLine line = tableRefShapeLine.NewTableItemRefShapeLine;
+					ITableItemRefShapeLine line = tableRefShapeLine.CreateItem();
 					line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 					line.LineLocationForMainLine = LineLocation.LeftHalf;
 					line.AngleZ2 = 0;
@@ -223,7 +223,7 @@ namespace Lanvemex.Components.Data.Templates {
 					line.ColorIndex = 0;
 					line.GradingPointKey = new Key16(102);
 					line.GetTokenList().LineThicknessRelatedToCircumference = 1;
-					line.TableItemKey = new Key16(101);
+					line.Key = new Key16(101);
 					line.LayerKey = new Key16(2);
 					tableRefShapeLine.AddTableItem(line);
 				}
@@ -231,17 +231,17 @@ namespace Lanvemex.Components.Data.Templates {
 			else {
 				// Cannot be null here, because the if branch above runs whenever no shape with key
 				// 100 exists.
-				ISingleShape singleShape = shapeSize.SingleShapes.FirstOrDefault(shape => shape.Key.Key == 100);
-				IShapeElement shapeElement = singleShape.ShapeElement;
+				ISingleShape singleShape = shapeSize.SingleShapes.FirstOrDefault(shape => shape.MetaData.Key.Key == 100);
+				IShapeElement shapeElement = singleShape.BaseShapeElement;
 				// Takes the first existing part key divisible by 15 as the anchor for the added
 				// part; if none matches, FirstOrDefault yields a default Key16 and that value is
 				// passed on as is.
-				Key16 mountingPoint = shapeElement.BasicShapePartKeys.FirstOrDefault(partKey => partKey.Key % 15 == 0);
+				Key16 mountingPoint = shapeElement.GetShapeElementInternalData().FirstOrDefault(partKey => partKey.Key % 15 == 0);
 				shapeElement.SetBasicShapePartKeyAccomodated(new Key16(127), mountingPoint, false);
 				shapeElement.AddBasicShapePartKey(new Key16(126));
-				ITableRefShapeLine tableRefShapeLine = singleShape.NewTableRefShapeLine;
+				ITableRefShapeLine tableRefShapeLine = singleShape.TableShapeLine;
 				{
-					ITableItemRefShapeLine line = tableRefShapeLine.NewTableItemRefShapeLine;
+					ITableItemRefShapeLine line = tableRefShapeLine.CreateItem();
 					line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 					// Unlike the new-shape branch, the angles are swapped to 179 and 174 against
 					// 173 and 181, and X2 is 0.0 instead of 135.0, so an existing shape 100 gets a
@@ -255,12 +255,12 @@ namespace Lanvemex.Components.Data.Templates {
 					line.ColorIndex = 0;
 					line.GradingPointKey = new Key16(100);
 					line.GetTokenList().LineThicknessRelatedToCircumference = 1;
-					line.TableItemKey = new Key16(100);
+					line.Key = new Key16(100);
 					line.LayerKey = new Key16(1);
 					tableRefShapeLine.AddTableItem(line);
 				}
 				{
-					ITableItemRefShapeLine line = tableRefShapeLine.NewTableItemRefShapeLine;
+					ITableItemRefShapeLine line = tableRefShapeLine.CreateItem();
 					line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 					line.LineLocationForMainLine = LineLocation.LeftHalf;
 					line.AngleZ2 = 0;
@@ -272,27 +272,27 @@ namespace Lanvemex.Components.Data.Templates {
 					line.ColorIndex = 0;
 					line.GradingPointKey = new Key16(102);
 					line.GetTokenList().LineThicknessRelatedToCircumference = 1;
-					line.TableItemKey = new Key16(101);
+					line.Key = new Key16(101);
 					line.LayerKey = new Key16(2);
 					tableRefShapeLine.AddTableItem(line);
 				}
 			}
 			// Same rule for shape 101: build it fully when missing, otherwise add parts 130 and
 			// 129 and the two lines to the existing shape.
-			if (!shapeSize.SingleShapes.Any(shape => shape.Key.Key == 101)) {
-				ISingleShape singleShape = shapeData.NewSingleShape(shapeSize);
-				IShapeElement shapeElement = singleShape.NewShapeElement;
+			if (!shapeSize.SingleShapes.Any(shape => shape.MetaData.Key.Key == 101)) {
+				ISingleShape singleShape = shapeData.AddSingleShape(shapeSize);
+				IShapeElement shapeElement = singleShape.CreateBaseShapeElement();
 				singleShape.NewShapeMountingPoint(124, 14);
 				// Shape 101 is marked Generated, while shape 100 is Standard.
 				singleShape.ShapeInputType = ShapeInputType.Generated;
-				singleShape.Key = new Key16(101);
-				shapeElement = singleShape.ShapeElement;
+				singleShape.MetaData.Key = new Key16(101);
+				shapeElement = singleShape.BaseShapeElement;
 				shapeElement.MirrorType = ShapeMirrorType.VerticalAndHorizontal;
 				shapeElement.AddBasicShapePartKey(new Key16(128));
 				shapeElement.AddBasicShapePartKey(new Key16(129));
-				ITableRefShapeLine tableRefShapeLine = singleShape.NewTableRefShapeLine;
+				ITableRefShapeLine tableRefShapeLine = singleShape.TableShapeLine;
 				{
-					ITableItemRefShapeLine line = tableRefShapeLine.NewTableItemRefShapeLine;
+					ITableItemRefShapeLine line = tableRefShapeLine.CreateItem();
 					line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 					line.AngleZ2 = 194;
 					line.AngleZ1 = 188;
@@ -303,12 +303,12 @@ namespace Lanvemex.Components.Data.Templates {
 					line.ColorIndex = 0;
 					line.GradingPointKey = new Key16(101);
 					line.GetTokenList().LineThicknessRelatedToCircumference = 1;
-					line.TableItemKey = new Key16(100);
+					line.Key = new Key16(100);
 					line.LayerKey = new Key16(1);
 					tableRefShapeLine.AddTableItem(line);
 				}
 				{
-					ITableItemRefShapeLine line = tableRefShapeLine.NewTableItemRefShapeLine;
+					ITableItemRefShapeLine line = tableRefShapeLine.CreateItem();
 					line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 					line.LineLocationForMainLine = LineLocation.LeftHalf;
 					line.AngleZ2 = 0;
@@ -320,7 +320,7 @@ namespace Lanvemex.Components.Data.Templates {
 					line.ColorIndex = 0;
 					line.GradingPointKey = new Key16(103);
 					line.GetTokenList().LineThicknessRelatedToCircumference = 1;
-					line.TableItemKey = new Key16(101);
+					line.Key = new Key16(101);
 					line.LayerKey = new Key16(2);
 					tableRefShapeLine.AddTableItem(line);
 				}
@@ -329,16 +329,16 @@ namespace Lanvemex.Components.Data.Templates {
 				return;
 			}
 			// Cannot be null, since the missing case returned above.
-			ISingleShape singleShape_ = shapeSize.SingleShapes.FirstOrDefault(shape => shape.Key.Key == 101);
-			IShapeElement shapeElement_ = singleShape_.ShapeElement;
+			ISingleShape singleShape_ = shapeSize.SingleShapes.FirstOrDefault(shape => shape.MetaData.Key.Key == 101);
+			IShapeElement shapeElement_ = singleShape_.BaseShapeElement;
 			// Same anchor rule as for shape 100: the first part key divisible by 15, or a default
 			// Key16 when there is none.
-			Key16 mountingPoint_ = shapeElement_.BasicShapePartKeys.FirstOrDefault(partKey => partKey.Key % 15 == 0);
+			Key16 mountingPoint_ = shapeElement_.GetShapeElementInternalData().FirstOrDefault(partKey => partKey.Key % 15 == 0);
 			shapeElement_.SetBasicShapePartKeyAccomodated(new Key16(130), mountingPoint_, false);
 			shapeElement_.AddBasicShapePartKey(new Key16(129));
-			ITableRefShapeLine tableRefShapeLine_ = singleShape_.NewTableRefShapeLine;
+			ITableRefShapeLine tableRefShapeLine_ = singleShape_.TableShapeLine;
 			{
-				ITableItemRefShapeLine line = tableRefShapeLine_.NewTableItemRefShapeLine;
+				ITableItemRefShapeLine line = tableRefShapeLine_.CreateItem();
 				line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 				// Same endpoint as the line added to a new shape 101, but with AngleZ1 and AngleZ2
 				// swapped (194 and 188).
@@ -351,12 +351,12 @@ namespace Lanvemex.Components.Data.Templates {
 				line.ColorIndex = 0;
 				line.GradingPointKey = new Key16(101);
 				line.GetTokenList().LineThicknessRelatedToCircumference = 1;
-				line.TableItemKey = new Key16(100);
+				line.Key = new Key16(100);
 				line.LayerKey = new Key16(1);
 				tableRefShapeLine_.AddTableItem(line);
 			}
 			{
-				ITableItemRefShapeLine line = tableRefShapeLine_.NewTableItemRefShapeLine;
+				ITableItemRefShapeLine line = tableRefShapeLine_.CreateItem();
 				line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 				line.LineLocationForMainLine = LineLocation.LeftHalf;
 				line.AngleZ2 = 0;
@@ -368,7 +368,7 @@ namespace Lanvemex.Components.Data.Templates {
 				line.ColorIndex = 0;
 				line.GradingPointKey = new Key16(103);
 				line.GetTokenList().LineThicknessRelatedToCircumference = 1;
-				line.TableItemKey = new Key16(101);
+				line.Key = new Key16(101);
 				line.LayerKey = new Key16(2);
 				tableRefShapeLine_.AddTableItem(line);
 			}

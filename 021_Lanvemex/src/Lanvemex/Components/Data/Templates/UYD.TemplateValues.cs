@@ -5,7 +5,7 @@ namespace A
     using Lanvemex.Components.Data.PatternData.Tables;
 
     /// <summary>
-    /// The shape line item's values that a table template (setters 38, 60, 97 and 99) gives a line and
+    /// The shape line item's values that a table template (setters 34, 38, 60, 97 and 99) gives a line and
     /// the item holds nowhere else: each keeps what is set.
     /// </summary>
     internal sealed partial class UYD
@@ -99,5 +99,21 @@ namespace A
         public bool KeepTangent { get; set; }
 
         public ShapeLineAttributes Attributes { get; } = new ShapeLineAttributes();
+
+        public int AngleZ1 { get; set; }
+
+        public int AngleZ2 { get; set; }
+
+        public int LineWidthZ1 { get; set; }
+
+        public int LineWidthZ2 { get; set; }
+
+        public double X2 { get; set; }
+
+        public double Y2 { get; set; }
+
+        public int ColorIndex { get; set; }
+
+        public Key16 LayerKey { get; set; }
     }
 }

@@ -116,5 +116,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Gets or sets whether the size is one of the size list's official sizes.
 		/// </summary>
 		bool IsOfficialSize { get; set; }
+
+		/// <summary>
+		/// Gets or sets whether the size is shown (the segment template 34's).
+		/// </summary>
+		bool FlagVisible { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -500,7 +500,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>Mirrored on the element's vertical axis, its main lines split into left and right halves (named by the anchor points dialog).</summary>
 		MirrorOnVerticalAxis,
 		Reverse = 5,
-		AlternatelyConnected = 6
+		AlternatelyConnected = 6,
+		// Mirrored on both axes (the segment template 34's).
+		VerticalAndHorizontal = 20
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -692,6 +694,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		AnnotationManual = 31,
 		// A shape taken from an external core shape (the segment template 38's).
 		External_CoreShape = 32,
+		// A shape entered as a standard one, and one generated from another (the segment template 34's).
+		Standard = 33,
+		Generated = 34,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>

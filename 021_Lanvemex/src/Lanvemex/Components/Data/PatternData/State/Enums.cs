@@ -730,7 +730,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // A point placed absolutely or relative to another point (the segment template 38's).
         Absolute = 35,
-        Relative = 36
+        Relative = 36,
+
+        // A point that follows a reference grading point (the segment template 34's).
+        FromReferenceGradingPoint = 37
     }
     #endregion
 

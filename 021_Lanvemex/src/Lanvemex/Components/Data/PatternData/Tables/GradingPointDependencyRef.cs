@@ -263,6 +263,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// </summary>
 		public int SetDependentRowIdx { get; set; }
 
+		/// <summary>
+		/// The key of the shape the dependency is relevant for (kept as set).
+		/// </summary>
+		public Key16 RelevantShapeKey { get; set; }
+
 		public GradingPointDependencyOrientation Orientation
 		{
 			get => _orientation;

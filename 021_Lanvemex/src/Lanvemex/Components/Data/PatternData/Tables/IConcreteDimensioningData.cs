@@ -127,6 +127,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         int RowIndex { get; set; }
 
+        /// <summary>
+        /// The text keys of the value's label and comment and its position relative to its points,
+        /// as the segment template 34 sets them.
+        /// </summary>
+        Key16 Label { get; set; }
+
+        Key16 Comment { get; set; }
+
+        double RelativeX { get; set; }
+
+        double RelativeY { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

@@ -39,6 +39,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         int SetDependentRowIdx { get; set; }
 
+        /// <summary>
+        /// Gets or sets the key of the shape the dependency is relevant for (the segment template 34's).
+        /// </summary>
+        Key16 RelevantShapeKey { get; set; }
+
         event EventHandler<EventArgs<GradingPointDependencyRefProperties>> Changed;
     }
 }

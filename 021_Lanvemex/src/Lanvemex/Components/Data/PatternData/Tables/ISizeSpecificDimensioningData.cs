@@ -47,6 +47,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int GradingPointRefKey { get; set; }
 
+        /// <summary>
+        /// The relative amount of the size's first movement and the type of its shape movement, as
+        /// the segment template 34 sets them.
+        /// </summary>
+        double RelativeFirstMovementAmount { get; set; }
+
+        int ShapeMovementType { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

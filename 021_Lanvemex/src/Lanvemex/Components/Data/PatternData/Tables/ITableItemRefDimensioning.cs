@@ -254,6 +254,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         Key16 PlausibilityTableItemRefKey { get; set; }
 
+        /// <summary>
+        /// Whether the item is dimensioned automatically, the keys of the single shape and base
+        /// shape it measures and the id of its base shape size, as the segment template 34 sets them.
+        /// </summary>
+        bool FlagAutoDimensioning { get; set; }
+
+        Key16 SingleShapeKey { get; set; }
+
+        Key16 BaseShapeKey { get; set; }
+
+        Guid BaseShapeSizeGuid { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData>> ConcreteDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData>> SizeSpecificDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<TableItemRefDimensioningProperties>> TableItemChanged;

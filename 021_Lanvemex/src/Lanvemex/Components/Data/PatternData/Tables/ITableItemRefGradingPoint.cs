@@ -98,6 +98,14 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	Guid ShapeCodeId { get; set; }
 
+	/// <summary>
+	/// The key of the single shape the point belongs to and the id of its base shape size, as the
+	/// segment template 34 sets them.
+	/// </summary>
+	Key16 SingleShapeKey { get; set; }
+
+	Guid BaseShapeSizeGuid { get; set; }
+
 	#pragma warning restore 1591
 	event EventHandler<EventArgs<GradingPointDependenciesChangeType, IGradingPointDependencyRef>> ItemsCollectionChanged;
 	event EventHandler<EventArgs<TableItemRefGradingPointProperties>> TableItemChanged;

@@ -521,5 +521,26 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool KeepTangent { get; set; }
 
         ShapeLineAttributes Attributes { get; }
+
+        /// <summary>
+        /// The values a line of the segment template 34 is given: its angles and line widths at
+        /// its two ends, its end point, its colour index and the key of its layer; each keeps what
+        /// is set.
+        /// </summary>
+        int AngleZ1 { get; set; }
+
+        int AngleZ2 { get; set; }
+
+        int LineWidthZ1 { get; set; }
+
+        int LineWidthZ2 { get; set; }
+
+        double X2 { get; set; }
+
+        double Y2 { get; set; }
+
+        int ColorIndex { get; set; }
+
+        Key16 LayerKey { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -15,4 +15,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         public bool ShiftLock { get; set; }
     }
+
+    /// <summary>
+    /// The token list of a shape line, as the segment template 34 sets it: the line's thickness
+    /// related to the circumference. It keeps what is set.
+    /// </summary>
+    public sealed class ShapeLineTokenList
+    {
+        public int LineThicknessRelatedToCircumference { get; set; }
+    }
 }
