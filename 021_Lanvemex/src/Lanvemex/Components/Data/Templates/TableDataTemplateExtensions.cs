@@ -8,7 +8,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
-    /// The forms in which the table templates (setters 34, 38, 60, 97, 99 and 100) reach a shape's tables and create
+    /// The forms in which the table templates (setters 34, 38, 60, 97, 99, 100 and 115) reach a shape's tables and create
     /// their items' entries: <c>Set&lt;T&gt;()</c> is the shape's grading table (a single shape's shape
     /// line table) of that type, an item's <c>AddNew()</c> creates a size entry that the template
     /// fills and adds; a new size (<c>AddNew("ShapeSizes")</c>) and a new single shape are created
@@ -222,6 +222,18 @@ namespace Lanvemex.Components.Data.Templates
 
             return tokens;
         }
+
+        // The segment template 115's forms: a line added by AddNewRefShapeLine() is created and
+        // added; an element's control points and layer ids are its internal keys (as setter 99's);
+        // a shape's input operation thickness is kept in the property bag.
+
+        internal static ITableItemRefShapeLine AddNewRefShapeLine(this ITableRefShapeLine table) => table.AddCreated(table.CreateItem());
+
+        internal static void AddNewControlPoint(this IShapeElement element, Key16 key) => element.SetShapeElementInternalDataAdd(key);
+
+        internal static void SetOperationThickness(this IShapeElement element, Key16 key, Key16 replaced, bool addIfMissing) => element.SetShapeElementInternalDataReplace(key, replaced, addIfMissing);
+
+        internal static void SetInputOperationThickness(this ISingleShape shape, int first, int second) => shape.SetS("InputOperationThickness", Tuple.Create(first, second));
 
         internal static Key16 AsKey16(this int value) => new Key16((ushort)value);
 

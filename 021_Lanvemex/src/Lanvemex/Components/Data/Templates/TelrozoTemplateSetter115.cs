@@ -20,36 +20,36 @@ namespace Lanvemex.Components.Data.Templates
             // adds a second entry for the same rule. The same literal is written again below when
             // a new entry is made; keep both in step, or a rerun will miss the entry it made
             // before and create another.
-            IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(s => s.GradingRuleId == new System.Guid("422703e2-198f-11d4-82a5-0050dab9c480"));
+            IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(s => s.Id == new System.Guid("422703e2-198f-11d4-82a5-0050dab9c480"));
 
             // A new entry is made only when no existing size has this grading rule; measurement
             // units and rule are set right after creation, so a caller reading the entry sees them
             // only once this method has run.
             if (shapeSize == null)
             {
-                shapeSize = shapeData.AddNewShapeSize("Horizontal");
+                shapeSize = shapeData.AddShapeSize("Horizontal");
                 shapeSize.MeasureInCm = true;
-                shapeSize.GradingRuleId = new System.Guid("422703e2-198f-11d4-82a5-0050dab9c480");
+                shapeSize.Id = new System.Guid("422703e2-198f-11d4-82a5-0050dab9c480");
             }
 
             // Tests for an element of type key 3 to choose between adding a new shape and updating
             // one. The update branch then looks up type key 6, not 3, so the element that is
             // tested for is not the one that gets changed.
-            if (!shapeSize.ShapeBodyElements.Any(lannotation => lannotation.ElementType.Key == 3))
+            if (!shapeSize.SingleShapes.Any(lannotation => lannotation.MetaData.Key.Key == 3))
             {
                 // New shapes are attached to the size entry found or made above, so they belong to
                 // the grading rule picked at the start.
                 ISingleShape singleShape = shapeData.AddNewSingleShape(shapeSize);
 
-                IShapeElement shapeElement = singleShape.FirstElement;
+                IShapeElement shapeElement = singleShape.ShapeElements().First();
 
                 // Input thickness order here is 13 then 17; the second shape below uses 17 then
                 // 13, giving the two shapes mirrored values.
                 singleShape.SetInputOperationThickness(13, 17);
-                singleShape.InputOperationType = (ShapeInputType)0;
+                singleShape.ShapeInputType = (ShapeInputType)0;
                 singleShape.GradingBaseLineType = (ShapeGradingBaseLineType)1;
 
-                IShapeElement shapeElementLeft = singleShape.FirstElementLeft;
+                IShapeElement shapeElementLeft = singleShape.ShapeElements().First();
 
                 // This shape's left element uses mirror type 0, while the shape added further down
                 // uses 1; the two shapes differ mainly in this setting, the thickness order and
@@ -61,7 +61,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElementLeft.AddNewControlPoint(new Key16(43));
                 shapeElementLeft.AddNewControlPoint(new Key16(63));
 
-                ITableRefShapeLine refShapeLine = singleShape.RefShapeLine;
+                ITableRefShapeLine refShapeLine = singleShape.TableShapeLine;
 
                 // Four reference lines follow, with Slot1Number 1 to 4 in creation order. They
                 // share Slot2Number 5, Slot3Number 6 and Slot4Number 7, and every one gets the
@@ -69,7 +69,7 @@ namespace Lanvemex.Components.Data.Templates
                 // only be held in the unsigned field.
                 ITableItemRefShapeLine itemRefShapeLine = refShapeLine.AddNewRefShapeLine();
 
-                itemRefShapeLine.LineType = (ShapeCurveType)5;
+                itemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine.Slot1Number = 1L;
                 itemRefShapeLine.Slot2Number = 5L;
                 itemRefShapeLine.Slot2Index = (byte)0;
@@ -78,7 +78,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine.Slot5Number = 4.0;
                 itemRefShapeLine.Slot6Number = 4.8;
                 itemRefShapeLine.Slot7Index = (ushort)32;
-                itemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
+                itemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine.LineStart = 3;
                 // 1L != 0L is a constant true; the same form sets ShowNumInPattern below.
                 itemRefShapeLine.IsCPVisible = 1L != 0L;
@@ -89,7 +89,7 @@ namespace Lanvemex.Components.Data.Templates
                 // fourth lines keep whatever defaults AddNewRefShapeLine gives them.
                 itemRefShapeLine = refShapeLine.AddNewRefShapeLine();
 
-                itemRefShapeLine.LineType = (ShapeCurveType)5;
+                itemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine.Slot1Number = 2L;
                 itemRefShapeLine.Slot2Number = 5L;
                 itemRefShapeLine.Slot3Number = 6L;
@@ -106,7 +106,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 itemRefShapeLine = refShapeLine.AddNewRefShapeLine();
 
-                itemRefShapeLine.LineType = (ShapeCurveType)5;
+                itemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine.Slot1Number = 3L;
                 itemRefShapeLine.Slot2Number = 5L;
@@ -116,7 +116,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine.Slot5Number = 4.25;
                 itemRefShapeLine.Slot6Number = 5.4000000000000004;
                 itemRefShapeLine.Slot7Index = (ushort)32;
-                itemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
+                itemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine.LineStart = 3;
                 itemRefShapeLine.IsCPVisible = 1L != 0L;
                 itemRefShapeLine.SortOrder = 2147483648u;
@@ -124,7 +124,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 itemRefShapeLine = refShapeLine.AddNewRefShapeLine();
 
-                itemRefShapeLine.LineType = (ShapeCurveType)5;
+                itemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine.Slot1Number = 4L;
                 itemRefShapeLine.Slot2Number = 5L;
@@ -142,14 +142,14 @@ namespace Lanvemex.Components.Data.Templates
                 // FirstOrDefault gives null when no element of type key 6 exists, and the next
                 // line then throws a NullReferenceException. An element of type key 3 being
                 // present does not ensure that a key 6 element is there.
-                ISingleShape singleShape2 = shapeSize.ShapeBodyElements.FirstOrDefault(lannotation => lannotation.ElementType.Key == 6);
+                ISingleShape singleShape2 = shapeSize.SingleShapes.FirstOrDefault(lannotation => lannotation.MetaData.Key.Key == 6);
 
-                IShapeElement shapeElement2 = singleShape2.FirstElementLeft;
+                IShapeElement shapeElement2 = singleShape2.ShapeElements().First();
 
                 // Picks the first reference layer with an even key. If none is even,
                 // FirstOrDefault returns default(Key16), and that value goes to both thickness
                 // calls below.
-                Key16 refLayerKey = shapeElement2.RefLayerIds.FirstOrDefault(id => id.Key % 2 == 0);
+                Key16 refLayerKey = shapeElement2.GetShapeElementInternalData().FirstOrDefault(id => id.Key % 2 == 0);
 
                 // Thickness for key 6 is set with true and for key 7 with false, both on the same
                 // reference layer.
@@ -159,11 +159,11 @@ namespace Lanvemex.Components.Data.Templates
                 // this again adds them, and the four reference lines below, a second time.
                 shapeElement2.AddNewControlPoint(new Key16(10));
                 shapeElement2.AddNewControlPoint(new Key16(14));
-                ITableRefShapeLine refShapeLine2 = singleShape2.RefShapeLine;
+                ITableRefShapeLine refShapeLine2 = singleShape2.TableShapeLine;
 
                 ITableItemRefShapeLine itemRefShapeLine2 = refShapeLine2.AddNewRefShapeLine();
 
-                itemRefShapeLine2.LineType = (ShapeCurveType)5;
+                itemRefShapeLine2.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine2.Slot1Number = 1L;
                 itemRefShapeLine2.Slot2Number = 5L;
                 itemRefShapeLine2.Slot2Index = (byte)0;
@@ -172,7 +172,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine2.Slot5Number = 4.0;
                 itemRefShapeLine2.Slot6Number = 4.8;
                 itemRefShapeLine2.Slot7Index = (ushort)32;
-                itemRefShapeLine2.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
+                itemRefShapeLine2.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine2.LineStart = 3;
                 itemRefShapeLine2.IsCPVisible = 1L != 0L;
                 itemRefShapeLine2.SortOrder = 2147483648u;
@@ -180,7 +180,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 itemRefShapeLine2 = refShapeLine2.AddNewRefShapeLine();
 
-                itemRefShapeLine2.LineType = (ShapeCurveType)5;
+                itemRefShapeLine2.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine2.Slot1Number = 2L;
                 itemRefShapeLine2.Slot2Number = 5L;
                 itemRefShapeLine2.Slot3Number = 6L;
@@ -195,7 +195,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 itemRefShapeLine2 = refShapeLine2.AddNewRefShapeLine();
 
-                itemRefShapeLine2.LineType = (ShapeCurveType)5;
+                itemRefShapeLine2.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine2.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine2.Slot1Number = 3L;
                 itemRefShapeLine2.Slot2Number = 5L;
@@ -205,7 +205,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine2.Slot5Number = 4.25;
                 itemRefShapeLine2.Slot6Number = 5.4000000000000004;
                 itemRefShapeLine2.Slot7Index = (ushort)32;
-                itemRefShapeLine2.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
+                itemRefShapeLine2.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine2.LineStart = 3;
                 itemRefShapeLine2.IsCPVisible = 1L != 0L;
                 itemRefShapeLine2.SortOrder = 2147483648u;
@@ -213,7 +213,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 itemRefShapeLine2 = refShapeLine2.AddNewRefShapeLine();
 
-                itemRefShapeLine2.LineType = (ShapeCurveType)5;
+                itemRefShapeLine2.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine2.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine2.Slot1Number = 4L;
                 itemRefShapeLine2.Slot2Number = 5L;
@@ -233,19 +233,19 @@ namespace Lanvemex.Components.Data.Templates
             // Same add-or-update choice for the second shape, testing type key 4. It runs after
             // the first block, so a shape added there is already in ShapeBodyElements during this
             // check.
-            if (!shapeSize.ShapeBodyElements.Any(lannotation => lannotation.ElementType.Key == 4))
+            if (!shapeSize.SingleShapes.Any(lannotation => lannotation.MetaData.Key.Key == 4))
             {
                 ISingleShape singleShape3 = shapeData.AddNewSingleShape(shapeSize);
 
-                IShapeElement shapeElement3 = singleShape3.FirstElement;
+                IShapeElement shapeElement3 = singleShape3.ShapeElements().First();
 
                 // Thickness order is reversed from the first shape (17, 13), and
                 // GradingBaseLineType is 0 in place of 1.
                 singleShape3.SetInputOperationThickness(17, 13);
-                singleShape3.InputOperationType = (ShapeInputType)0;
+                singleShape3.ShapeInputType = (ShapeInputType)0;
                 singleShape3.GradingBaseLineType = (ShapeGradingBaseLineType)0;
 
-                IShapeElement shapeElementLeft2 = singleShape3.FirstElementLeft;
+                IShapeElement shapeElementLeft2 = singleShape3.ShapeElements().First();
 
                 shapeElementLeft2.MirrorType = (ShapeMirrorType)1;
                 shapeElementLeft2.AddNewControlPoint(new Key16(51));
@@ -253,13 +253,13 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElementLeft2.AddNewControlPoint(new Key16(53));
                 shapeElementLeft2.AddNewControlPoint(new Key16(54));
 
-                ITableRefShapeLine refShapeLine3 = singleShape3.RefShapeLine;
+                ITableRefShapeLine refShapeLine3 = singleShape3.TableShapeLine;
 
                 ITableItemRefShapeLine itemRefShapeLine3 = refShapeLine3.AddNewRefShapeLine();
 
                 // Only this first line of the second shape uses LineType 6; all its other lines
                 // use 5.
-                itemRefShapeLine3.LineType = (ShapeCurveType)6;
+                itemRefShapeLine3.ShapeCurveTypeForMainLine = (ShapeCurveType)6;
                 itemRefShapeLine3.Slot1Number = 1L;
                 itemRefShapeLine3.Slot2Number = 5L;
                 itemRefShapeLine3.Slot2Index = (byte)0;
@@ -270,7 +270,7 @@ namespace Lanvemex.Components.Data.Templates
                 // 5.1.
                 itemRefShapeLine3.Slot6Number = 4.5999999999999996;
                 itemRefShapeLine3.Slot7Index = (ushort)20;
-                itemRefShapeLine3.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
+                itemRefShapeLine3.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine3.LineStart = 3;
                 itemRefShapeLine3.IsCPVisible = 1L != 0L;
                 itemRefShapeLine3.SortOrder = 2147483648u;
@@ -278,7 +278,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 itemRefShapeLine3 = refShapeLine3.AddNewRefShapeLine();
 
-                itemRefShapeLine3.LineType = (ShapeCurveType)5;
+                itemRefShapeLine3.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine3.Slot1Number = 2L;
                 itemRefShapeLine3.Slot2Number = 5L;
                 itemRefShapeLine3.Slot3Number = 6L;
@@ -293,7 +293,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 itemRefShapeLine3 = refShapeLine3.AddNewRefShapeLine();
 
-                itemRefShapeLine3.LineType = (ShapeCurveType)5;
+                itemRefShapeLine3.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine3.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine3.Slot1Number = 3L;
                 itemRefShapeLine3.Slot2Number = 5L;
@@ -303,7 +303,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine3.Slot5Number = 4.25;
                 itemRefShapeLine3.Slot6Number = 5.0999999999999996;
                 itemRefShapeLine3.Slot7Index = (ushort)31;
-                itemRefShapeLine3.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
+                itemRefShapeLine3.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine3.LineStart = 3;
                 itemRefShapeLine3.IsCPVisible = 1L != 0L;
                 itemRefShapeLine3.SortOrder = 2147483648u;
@@ -311,7 +311,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 itemRefShapeLine3 = refShapeLine3.AddNewRefShapeLine();
 
-                itemRefShapeLine3.LineType = (ShapeCurveType)5;
+                itemRefShapeLine3.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine3.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine3.Slot1Number = 4L;
                 itemRefShapeLine3.Slot2Number = 5L;
@@ -328,23 +328,23 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // Updates the element of type key 8 even though key 4 was what was tested. If none
                 // is present, singleShape4 is null and the next line throws.
-                ISingleShape singleShape4 = shapeSize.ShapeBodyElements.FirstOrDefault(lannotation => lannotation.ElementType.Key == 8);
+                ISingleShape singleShape4 = shapeSize.SingleShapes.FirstOrDefault(lannotation => lannotation.MetaData.Key.Key == 8);
 
-                IShapeElement shapeElement4 = singleShape4.FirstElementLeft;
+                IShapeElement shapeElement4 = singleShape4.ShapeElements().First();
 
                 // Takes the same even-key layer choice and default fallback as the first update
                 // branch.
-                Key16 refLayerKey2 = shapeElement4.RefLayerIds.FirstOrDefault(id => id.Key % 2 == 0);
+                Key16 refLayerKey2 = shapeElement4.GetShapeElementInternalData().FirstOrDefault(id => id.Key % 2 == 0);
 
                 shapeElement4.SetOperationThickness(new Key16(6), refLayerKey2, true);
                 shapeElement4.SetOperationThickness(new Key16(7), refLayerKey2, false);
                 shapeElement4.AddNewControlPoint(new Key16(10));
                 shapeElement4.AddNewControlPoint(new Key16(14));
-                ITableRefShapeLine refShapeLine4 = singleShape4.RefShapeLine;
+                ITableRefShapeLine refShapeLine4 = singleShape4.TableShapeLine;
 
                 ITableItemRefShapeLine itemRefShapeLine4 = refShapeLine4.AddNewRefShapeLine();
 
-                itemRefShapeLine4.LineType = (ShapeCurveType)6;
+                itemRefShapeLine4.ShapeCurveTypeForMainLine = (ShapeCurveType)6;
                 itemRefShapeLine4.Slot1Number = 1L;
                 itemRefShapeLine4.Slot2Number = 5L;
                 itemRefShapeLine4.Slot2Index = (byte)0;
@@ -353,7 +353,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine4.Slot5Number = 4L;
                 itemRefShapeLine4.Slot6Number = 4.5999999999999996;
                 itemRefShapeLine4.Slot7Index = (ushort)20;
-                itemRefShapeLine4.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
+                itemRefShapeLine4.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine4.LineStart = 3;
                 itemRefShapeLine4.IsCPVisible = 1L != 0L;
                 itemRefShapeLine4.SortOrder = 2147483648u;
@@ -361,7 +361,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 itemRefShapeLine4 = refShapeLine4.AddNewRefShapeLine();
 
-                itemRefShapeLine4.LineType = (ShapeCurveType)5;
+                itemRefShapeLine4.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine4.Slot1Number = 2L;
                 itemRefShapeLine4.Slot2Number = 5L;
                 itemRefShapeLine4.Slot3Number = 6L;
@@ -376,7 +376,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 itemRefShapeLine4 = refShapeLine4.AddNewRefShapeLine();
 
-                itemRefShapeLine4.LineType = (ShapeCurveType)5;
+                itemRefShapeLine4.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine4.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine4.Slot1Number = 3L;
                 itemRefShapeLine4.Slot2Number = 5L;
@@ -386,7 +386,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine4.Slot5Number = 4.25;
                 itemRefShapeLine4.Slot6Number = 5.0999999999999996;
                 itemRefShapeLine4.Slot7Index = (ushort)31;
-                itemRefShapeLine4.ShapeCurveTypeForMainLine = (ShapeMainLineType)5;
+                itemRefShapeLine4.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine4.LineStart = 3;
                 itemRefShapeLine4.IsCPVisible = 1L != 0L;
                 itemRefShapeLine4.SortOrder = 2147483648u;
@@ -394,7 +394,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 itemRefShapeLine4 = refShapeLine4.AddNewRefShapeLine();
 
-                itemRefShapeLine4.LineType = (ShapeCurveType)5;
+                itemRefShapeLine4.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine4.LineLocationForMainLine = (LineLocation)0;
                 itemRefShapeLine4.Slot1Number = 4L;
                 itemRefShapeLine4.Slot2Number = 5L;

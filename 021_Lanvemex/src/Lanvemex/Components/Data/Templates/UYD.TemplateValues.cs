@@ -5,7 +5,7 @@ namespace A
     using Lanvemex.Components.Data.PatternData.Tables;
 
     /// <summary>
-    /// The shape line item's values that a table template (setters 34, 38, 60, 97 and 99) gives a line and
+    /// The shape line item's values that a table template (setters 34, 38, 60, 97, 99 and 115) gives a line and
     /// the item holds nowhere else: each keeps what is set.
     /// </summary>
     internal sealed partial class UYD
@@ -115,5 +115,29 @@ namespace A
         public int ColorIndex { get; set; }
 
         public Key16 LayerKey { get; set; }
+
+        public double Slot1Number { get; set; }
+
+        public double Slot2Number { get; set; }
+
+        public double Slot3Number { get; set; }
+
+        public double Slot4Number { get; set; }
+
+        public double Slot5Number { get; set; }
+
+        public double Slot6Number { get; set; }
+
+        public ushort Slot2Index { get; set; }
+
+        public ushort Slot7Index { get; set; }
+
+        public int LineStart { get; set; }
+
+        public uint SortOrder { get; set; }
+
+        public bool IsCPVisible { get; set; }
+
+        public bool ShowNumInPattern { get; set; }
     }
 }

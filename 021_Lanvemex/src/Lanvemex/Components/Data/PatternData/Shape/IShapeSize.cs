@@ -121,5 +121,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Gets or sets whether the size is shown (the segment template 34's).
 		/// </summary>
 		bool FlagVisible { get; set; }
+
+		/// <summary>
+		/// Gets or sets whether the size is measured in centimetres (the segment template 115's).
+		/// </summary>
+		bool MeasureInCm { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

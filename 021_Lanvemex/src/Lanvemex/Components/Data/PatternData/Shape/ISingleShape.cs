@@ -289,5 +289,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The id of the shape group the shape belongs to, as the segment template 60 sets it.
 		/// </summary>
 		string ShapeGroupReference { get; set; }
+
+		/// <summary>
+		/// The kind of the shape's grading base line, as the segment template 115 sets it.
+		/// </summary>
+		ShapeGradingBaseLineType GradingBaseLineType { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

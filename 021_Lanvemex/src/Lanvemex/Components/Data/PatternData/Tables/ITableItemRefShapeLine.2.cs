@@ -542,5 +542,34 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int ColorIndex { get; set; }
 
         Key16 LayerKey { get; set; }
+
+        /// <summary>
+        /// The values a line of the segment template 115 is given: the numbers and indexes of its
+        /// slots, its start, sort order and whether its control points and its number in the
+        /// pattern are shown; each keeps what is set.
+        /// </summary>
+        double Slot1Number { get; set; }
+
+        double Slot2Number { get; set; }
+
+        double Slot3Number { get; set; }
+
+        double Slot4Number { get; set; }
+
+        double Slot5Number { get; set; }
+
+        double Slot6Number { get; set; }
+
+        ushort Slot2Index { get; set; }
+
+        ushort Slot7Index { get; set; }
+
+        int LineStart { get; set; }
+
+        uint SortOrder { get; set; }
+
+        bool IsCPVisible { get; set; }
+
+        bool ShowNumInPattern { get; set; }
     } // ITableItemRefShapeLine
 } // ns

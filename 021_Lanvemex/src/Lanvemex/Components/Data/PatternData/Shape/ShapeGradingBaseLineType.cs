@@ -1,0 +1,10 @@
+namespace Lanvemex.Components.Data.PatternData.Shape
+{
+    /// <summary>
+    /// The kind of a single shape's grading base line, as the segment template 115 sets it (by
+    /// number; the tree names none of its values).
+    /// </summary>
+    public enum ShapeGradingBaseLineType
+    {
+    }
+}
