@@ -5,7 +5,7 @@ namespace A
     using Lanvemex.Components.Data.PatternData.Tables;
 
     /// <summary>
-    /// The shape line item's values that a table template (setters 60, 97 and 99) gives a line and
+    /// The shape line item's values that a table template (setters 34, 38, 60, 97, 99 and 115) gives a line and
     /// the item holds nowhere else: each keeps what is set.
     /// </summary>
     internal sealed partial class UYD
@@ -71,5 +71,73 @@ namespace A
         public string Comment { get; set; }
 
         public string ExportMode { get; set; }
+
+        public int StartAngle_Degree { get; set; }
+
+        public int SweepAngle_Degree { get; set; }
+
+        public int Radius_UM { get; set; }
+
+        public int StartPointRefKey { get; set; }
+
+        public int EndPointRefKey { get; set; }
+
+        public int StartOffset_UM { get; set; }
+
+        public int EndOffset_UM { get; set; }
+
+        public int InclineAngle_Degree_TablesRef { get; set; }
+
+        public decimal InclineAngleRef { get; set; }
+
+        public Key16 GradingPointRefKey { get; set; }
+
+        public Key16 ReferenceGradingPointRefKey { get; set; }
+
+        public bool FlipDirection { get; set; }
+
+        public bool KeepTangent { get; set; }
+
+        public ShapeLineAttributes Attributes { get; } = new ShapeLineAttributes();
+
+        public int AngleZ1 { get; set; }
+
+        public int AngleZ2 { get; set; }
+
+        public int LineWidthZ1 { get; set; }
+
+        public int LineWidthZ2 { get; set; }
+
+        public double X2 { get; set; }
+
+        public double Y2 { get; set; }
+
+        public int ColorIndex { get; set; }
+
+        public Key16 LayerKey { get; set; }
+
+        public double Slot1Number { get; set; }
+
+        public double Slot2Number { get; set; }
+
+        public double Slot3Number { get; set; }
+
+        public double Slot4Number { get; set; }
+
+        public double Slot5Number { get; set; }
+
+        public double Slot6Number { get; set; }
+
+        public ushort Slot2Index { get; set; }
+
+        public ushort Slot7Index { get; set; }
+
+        public int LineStart { get; set; }
+
+        public uint SortOrder { get; set; }
+
+        public bool IsCPVisible { get; set; }
+
+        public bool ShowNumInPattern { get; set; }
     }
 }

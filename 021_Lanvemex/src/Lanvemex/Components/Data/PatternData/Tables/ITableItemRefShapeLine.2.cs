@@ -486,5 +486,90 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string Comment { get; set; }
 
         string ExportMode { get; set; }
+
+        /// <summary>
+        /// The values a segment of the segment template 38 is given: its angles (degrees), radius
+        /// and offsets (micrometres), the keys of its start and end points, its incline angle's
+        /// table reference and value, the keys of its grading point and reference grading point,
+        /// whether its direction is flipped and its tangent kept, and its attributes; each keeps
+        /// what is set.
+        /// </summary>
+        int StartAngle_Degree { get; set; }
+
+        int SweepAngle_Degree { get; set; }
+
+        int Radius_UM { get; set; }
+
+        int StartPointRefKey { get; set; }
+
+        int EndPointRefKey { get; set; }
+
+        int StartOffset_UM { get; set; }
+
+        int EndOffset_UM { get; set; }
+
+        int InclineAngle_Degree_TablesRef { get; set; }
+
+        decimal InclineAngleRef { get; set; }
+
+        Key16 GradingPointRefKey { get; set; }
+
+        Key16 ReferenceGradingPointRefKey { get; set; }
+
+        bool FlipDirection { get; set; }
+
+        bool KeepTangent { get; set; }
+
+        ShapeLineAttributes Attributes { get; }
+
+        /// <summary>
+        /// The values a line of the segment template 34 is given: its angles and line widths at
+        /// its two ends, its end point, its colour index and the key of its layer; each keeps what
+        /// is set.
+        /// </summary>
+        int AngleZ1 { get; set; }
+
+        int AngleZ2 { get; set; }
+
+        int LineWidthZ1 { get; set; }
+
+        int LineWidthZ2 { get; set; }
+
+        double X2 { get; set; }
+
+        double Y2 { get; set; }
+
+        int ColorIndex { get; set; }
+
+        Key16 LayerKey { get; set; }
+
+        /// <summary>
+        /// The values a line of the segment template 115 is given: the numbers and indexes of its
+        /// slots, its start, sort order and whether its control points and its number in the
+        /// pattern are shown; each keeps what is set.
+        /// </summary>
+        double Slot1Number { get; set; }
+
+        double Slot2Number { get; set; }
+
+        double Slot3Number { get; set; }
+
+        double Slot4Number { get; set; }
+
+        double Slot5Number { get; set; }
+
+        double Slot6Number { get; set; }
+
+        ushort Slot2Index { get; set; }
+
+        ushort Slot7Index { get; set; }
+
+        int LineStart { get; set; }
+
+        uint SortOrder { get; set; }
+
+        bool IsCPVisible { get; set; }
+
+        bool ShowNumInPattern { get; set; }
     } // ITableItemRefShapeLine
 } // ns
