@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Technic
     /// One row of pattern data being processed: its pattern spans together with their keys, knit
     /// in/out info and YcRanges, which the copy, move and remove methods keep in step.
     /// </summary>
-    public class SrcAndDestDataRow
+    public partial class SrcAndDestDataRow
     {
         public IList<BindedPatternSpan> BindedPatternSpanList;
         public bool IsInsertedRow;
@@ -127,9 +127,9 @@ namespace Lanvemex.Components.Technic
             destData.BindedPatternSpanList.Add(copySpan);
 
             // Copy the original KeKeys
-            PopulateKeys(this.GetKeKeys(), destData.GetKeKeys().ToArray(), copySpan.Span.Start, copySpan.Span.Count);
+            PopulateKeys(this.GetKeKeys(), destData.GetKeKeys(), copySpan.Span.Start, copySpan.Span.Count);
             // Copy the extra KeKeys
-            PopulateKeys(this.GetExtraKeKeys(), destData.GetExtraKeKeys().ToArray(), copySpan.Span.Start, copySpan.Span.Count);
+            PopulateKeys(this.GetExtraKeKeys(), destData.GetExtraKeKeys(), copySpan.Span.Start, copySpan.Span.Count);
 
             if (this.MetaDataKnitOutInfo != null)
             {
@@ -265,7 +265,7 @@ namespace Lanvemex.Components.Technic
                     ycRange = new YcRangeInfo(srcRange.SingleMainColor, copyFromPos, copyToPos - copyFromPos + 1);
                     destData.YcRangesOfRow.Add(ycRange);
                 }
-                srcRange.RestoreContentByCutting(ycRange, copyFromPos, copyToPos);
+                srcRange.CopyDataTo(ycRange, copyFromPos, copyToPos);
             }
 
             // 2. Update the neighbor colors of the ycRanges next to the copied part
@@ -308,7 +308,7 @@ namespace Lanvemex.Components.Technic
                 else if (removedFromPos <= ycRangeInfo.Span.Start || // Overlaps at one end only
                          ycRangeInfo.Span.Start + ycRangeInfo.Span.Count - 1 <= removedToPos)
                 {
-                    ycRangeInfo.CutYcRange(removedFromPos, removedToPos);
+                    ycRangeInfo.RemoveData(removedFromPos, removedToPos);
                 }
             }
         }
