@@ -40,7 +40,7 @@ namespace Lanvemex.Components.Vision.TakeDown
                 // Entries are matched by code alone. When several table entries share a code, only
                 // the first is updated, and a source code with no table entry is skipped without
                 // any error.
-                var targetItem = refTable.FirstOrDefault(p => p.code == sourceItem.code);
+                var targetItem = refTable.FirstOrDefault(p => p.Key == sourceItem.Key);
                 if (targetItem != null)
                 {
                     // Entries that are neither primary nor secondary are left unchanged, even when
@@ -53,81 +53,81 @@ namespace Lanvemex.Components.Vision.TakeDown
                             // key. Every region either updates its node or gets a new one, so
                             // after this loop each region has exactly one node touched by this
                             // source item.
-                            var nodeItem = targetItem.nodeItems.FirstOrDefault(p => p.nodeKey.Key == region.RegionKey.Key);
+                            var nodeItem = targetItem.Nodes.FirstOrDefault(p => p.RegionKey.Key == region.Key.Key);
 
                             if (nodeItem != null)
                             {
                                 // The mask is copied even when it is null. With a null mask the
                                 // kind, reference key and pattern id on the node keep their
-                                // earlier values, and on a new node they keep whatever NewNode
+                                // earlier values, and on a new node they keep whatever CreateNode
                                 // set.
-                                nodeItem.mask = sourceItem.setting.mask;
-                                if (sourceItem.setting.mask != null)
+                                nodeItem.mask = sourceItem.MainNode.mask;
+                                if (sourceItem.MainNode.mask != null)
                                 {
                                     // A nonzero mask value marks the node as secondary and points
                                     // it at the fixed base code. A zero value marks it as primary
                                     // and takes the pattern id from the source, leaving refKey as
                                     // it was.
-                                    if (sourceItem.setting.mask.Value != 0)
+                                    if (sourceItem.MainNode.mask.Value != 0)
                                     {
-                                        nodeItem.refKey = sourceItem.setting.refKey;
+                                        nodeItem.refKey = sourceItem.MainNode.refKey;
                                         nodeItem.refMasksPatternId = TdMaskender.SEC_MARK_BASE_CODE;
-                                        nodeItem.ini_type = WMNType.SEC;
+                                        nodeItem.Type = WMNType.SEC;
                                     }
                                     else
                                     {
-                                        nodeItem.refMasksPatternId = sourceItem.setting.refMasksPatternId;
-                                        nodeItem.ini_type = WMNType.PRI;
+                                        nodeItem.refMasksPatternId = sourceItem.MainNode.refMasksPatternId;
+                                        nodeItem.Type = WMNType.PRI;
                                     }
                                 }
-                                nodeItem.Bc = sourceItem.setting.bc;
-                                nodeItem.Cofs = sourceItem.setting.cOfs;
-                                nodeItem.eph = sourceItem.setting.eph;
-                                nodeItem.xOfs = sourceItem.setting.xOfs;
-                                nodeItem.yOfs = sourceItem.setting.yOfs;
-                                nodeItem.showFigure = sourceItem.setting.showFigure;
-                                nodeItem.waferMapVisible = sourceItem.setting.waferMapVisible;
+                                nodeItem.Bc = sourceItem.MainNode.Bc;
+                                nodeItem.Cofs = sourceItem.MainNode.Cofs;
+                                nodeItem.eph = sourceItem.MainNode.eph;
+                                nodeItem.xOfs = sourceItem.MainNode.xOfs;
+                                nodeItem.yOfs = sourceItem.MainNode.yOfs;
+                                nodeItem.showFigure = sourceItem.MainNode.showFigure;
+                                nodeItem.waferMapVisible = sourceItem.MainNode.waferMapVisible;
                                 // NaN stands for "no resistance given", so the node keeps its
                                 // current resistance instead of being overwritten.
-                                if (!double.IsNaN(sourceItem.setting.resistance))
+                                if (!double.IsNaN(sourceItem.MainNode.resistance))
                                 {
-                                    nodeItem.resistance = sourceItem.setting.resistance;
+                                    nodeItem.resistance = sourceItem.MainNode.resistance;
                                 }
                             }
                             else
                             {
                                 //添加掩膜
-                                nodeItem = targetItem.NewNode(region.RegionKey);
-                                nodeItem.mask = sourceItem.setting.mask;
-                                if (sourceItem.setting.mask != null)
+                                nodeItem = targetItem.CreateNode(region);
+                                nodeItem.mask = sourceItem.MainNode.mask;
+                                if (sourceItem.MainNode.mask != null)
                                 {
-                                    if (sourceItem.setting.mask.Value != 0)
+                                    if (sourceItem.MainNode.mask.Value != 0)
                                     {
-                                        nodeItem.refKey = sourceItem.setting.refKey;
+                                        nodeItem.refKey = sourceItem.MainNode.refKey;
                                         nodeItem.refMasksPatternId = TdMaskender.SEC_MARK_BASE_CODE;
-                                        nodeItem.ini_type = WMNType.SEC;
+                                        nodeItem.Type = WMNType.SEC;
                                     }
                                     else
                                     {
-                                        nodeItem.refMasksPatternId = sourceItem.setting.refMasksPatternId;
-                                        nodeItem.ini_type = WMNType.PRI;
+                                        nodeItem.refMasksPatternId = sourceItem.MainNode.refMasksPatternId;
+                                        nodeItem.Type = WMNType.PRI;
                                     }
                                 }
-                                nodeItem.Bc = sourceItem.setting.bc;
-                                nodeItem.Cofs = sourceItem.setting.cOfs;
-                                nodeItem.eph = sourceItem.setting.eph;
-                                nodeItem.xOfs = sourceItem.setting.xOfs;
-                                nodeItem.yOfs = sourceItem.setting.yOfs;
-                                nodeItem.showFigure = sourceItem.setting.showFigure;
-                                nodeItem.waferMapVisible = sourceItem.setting.waferMapVisible;
-                                if (!double.IsNaN(sourceItem.setting.resistance))
+                                nodeItem.Bc = sourceItem.MainNode.Bc;
+                                nodeItem.Cofs = sourceItem.MainNode.Cofs;
+                                nodeItem.eph = sourceItem.MainNode.eph;
+                                nodeItem.xOfs = sourceItem.MainNode.xOfs;
+                                nodeItem.yOfs = sourceItem.MainNode.yOfs;
+                                nodeItem.showFigure = sourceItem.MainNode.showFigure;
+                                nodeItem.waferMapVisible = sourceItem.MainNode.waferMapVisible;
+                                if (!double.IsNaN(sourceItem.MainNode.resistance))
                                 {
-                                    nodeItem.resistance = sourceItem.setting.resistance;
+                                    nodeItem.resistance = sourceItem.MainNode.resistance;
                                 }
 
-                                // NewNode only builds the node. Without this Add, the new node
+                                // CreateNode only builds the node. Without this AddNode, the new node
                                 // would never be stored on the entry.
-                                targetItem.Add(nodeItem);
+                                targetItem.AddNode(nodeItem);
                             }
                         }
                     }

@@ -37,6 +37,24 @@ namespace Lanvemex.Components.Data.PatternData.Tables
  		byte? StopMotionControl { get; set; }
  		byte? BlockingControl { get; set; }
  		byte? CombControl { get; set; }
+
+		/// <summary>
+		/// The take-down mask values that TdMaskStruct copies from an item's main node to its region
+		/// nodes: the mask (null when none is set; nonzero on a secondary one), the key and pattern id
+		/// of the mask it refers to, and its offsets, display flags and resistance (NaN when none is
+		/// given).
+		/// </summary>
+		ushort? mask { get; set; }
+		Key16 refKey { get; set; }
+		int refMasksPatternId { get; set; }
+		int Bc { get; set; }
+		int Cofs { get; set; }
+		int eph { get; set; }
+		int xOfs { get; set; }
+		int yOfs { get; set; }
+		bool showFigure { get; set; }
+		bool waferMapVisible { get; set; }
+		double resistance { get; set; }
 		#endregion
 
 		#pragma warning restore 1591

@@ -31,6 +31,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ITableItemRefNodeTakeDownMain MainNode { get; }
 
         /// <summary>
+        /// Whether the item is a primary or a secondary take-down mask; TdMaskStruct writes the masks
+        /// of those items only.
+        /// </summary>
+        bool IsPrimary { get; }
+
+        bool IsSecondary { get; }
+
+        /// <summary>
         /// The region must not be null for this getter or any below it.
         /// </summary>
         string GetDescription([NotNull]IDesignRegionData region);

@@ -12,6 +12,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     WM,
     WMN,
     A,
-    B
+    B,
+    PRI,
+    SEC
   }
 }
