@@ -17,7 +17,7 @@ namespace Lanvemex.Vision
     /// setter records an undo task, marks the parent table modified and raises TableItemChanged.
     /// Process replays those tasks.
     /// </summary>
-    internal sealed class TableItemRefBackgroundImage : TableItemRefBase, ITableItemRefBackgroundImage
+    internal sealed class TableItemRefBackgroundImage : FJD, ITableItemRefBackgroundImage
     {
         private Key16 imageKey;
         private Key16 singleShapeKey;
@@ -42,7 +42,7 @@ namespace Lanvemex.Vision
         {
         }
 
-        public override ITableItemRefBase Clone()
+        public override ITableItemRefBase QC()
         {
             // The clone has no parent, so its setters never mark a table as modified. withKey true
             // keeps the item key on the copy.
@@ -53,7 +53,7 @@ namespace Lanvemex.Vision
 
         public ITableItemRefBackgroundImage LanvemexClone()
         {
-            return (ITableItemRefBackgroundImage)Clone();
+            return (ITableItemRefBackgroundImage)QC();
         }
 
         public event EventHandler<EventArgs<TableItemRefBackgroundImageProperties>> TableItemChanged
@@ -85,14 +85,14 @@ namespace Lanvemex.Vision
                     // The undo task is recorded while the field still holds the old value. The
                     // event is raised last, so handlers read the new value and the table is
                     // already flagged as modified.
-                    SetItemValueAndRaiseTableItemChangedForVerification(imageKey, value,
+                    RecordTaskIfTransactionIsOpen(imageKey, value,
                         TableItemRefBackgroundImageProperties.ImageKey);
 
                     imageKey = value;
 
-                    if (Parent != null)
+                    if (_table != null)
                     {
-                        Parent.SetTableModified();
+                        _table.SetModified();
                     }
 
                     RaiseTableItemChanged(TableItemRefBackgroundImageProperties.ImageKey);
@@ -107,14 +107,14 @@ namespace Lanvemex.Vision
             {
                 if (position != value)
                 {
-                    SetItemValueAndRaiseTableItemChangedForVerification(position, value,
+                    RecordTaskIfTransactionIsOpen(position, value,
                         TableItemRefBackgroundImageProperties.Position);
 
                     position = value;
 
-                    if (Parent != null)
+                    if (_table != null)
                     {
-                        Parent.SetTableModified();
+                        _table.SetModified();
                     }
 
                     RaiseTableItemChanged(TableItemRefBackgroundImageProperties.Position);
@@ -132,14 +132,14 @@ namespace Lanvemex.Vision
             {
                 if (singleShapeKey.Key != value.Key)
                 {
-                    SetItemValueAndRaiseTableItemChangedForVerification(singleShapeKey, value,
+                    RecordTaskIfTransactionIsOpen(singleShapeKey, value,
                         TableItemRefBackgroundImageProperties.SingleShapeKey);
 
                     singleShapeKey = value;
 
-                    if (Parent != null)
+                    if (_table != null)
                     {
-                        Parent.SetTableModified();
+                        _table.SetModified();
                     }
 
                     RaiseTableItemChanged(TableItemRefBackgroundImageProperties.SingleShapeKey);
@@ -154,14 +154,14 @@ namespace Lanvemex.Vision
             {
                 if (midBottomOffsetToSingleShapeOriginPoint != value)
                 {
-                    SetItemValueAndRaiseTableItemChangedForVerification(midBottomOffsetToSingleShapeOriginPoint, value,
+                    RecordTaskIfTransactionIsOpen(midBottomOffsetToSingleShapeOriginPoint, value,
                         TableItemRefBackgroundImageProperties.MidBottomOffsetToSingleShapeOriginPoint);
 
                     midBottomOffsetToSingleShapeOriginPoint = value;
 
-                    if (Parent != null)
+                    if (_table != null)
                     {
-                        Parent.SetTableModified();
+                        _table.SetModified();
                     }
 
                     RaiseTableItemChanged(
@@ -179,14 +179,14 @@ namespace Lanvemex.Vision
                 // change. A plain == comparison would see every NaN assignment as a change.
                 if (!scaleX.Equals(value))
                 {
-                    SetItemValueAndRaiseTableItemChangedForVerification(scaleX, value,
+                    RecordTaskIfTransactionIsOpen(scaleX, value,
                         TableItemRefBackgroundImageProperties.ScaleX);
 
                     scaleX = value;
 
-                    if (Parent != null)
+                    if (_table != null)
                     {
-                        Parent.SetTableModified();
+                        _table.SetModified();
                     }
 
                     RaiseTableItemChanged(TableItemRefBackgroundImageProperties.ScaleX);
@@ -201,14 +201,14 @@ namespace Lanvemex.Vision
             {
                 if (!scaleY.Equals(value))
                 {
-                    SetItemValueAndRaiseTableItemChangedForVerification(scaleY, value,
+                    RecordTaskIfTransactionIsOpen(scaleY, value,
                         TableItemRefBackgroundImageProperties.ScaleY);
 
                     scaleY = value;
 
-                    if (Parent != null)
+                    if (_table != null)
                     {
-                        Parent.SetTableModified();
+                        _table.SetModified();
                     }
 
                     RaiseTableItemChanged(TableItemRefBackgroundImageProperties.ScaleY);
@@ -223,14 +223,14 @@ namespace Lanvemex.Vision
             {
                 if (rotationAngle != value)
                 {
-                    SetItemValueAndRaiseTableItemChangedForVerification(rotationAngle, value,
+                    RecordTaskIfTransactionIsOpen(rotationAngle, value,
                         TableItemRefBackgroundImageProperties.RotationAngle);
 
                     rotationAngle = value;
 
-                    if (Parent != null)
+                    if (_table != null)
                     {
-                        Parent.SetTableModified();
+                        _table.SetModified();
                     }
 
                     RaiseTableItemChanged(TableItemRefBackgroundImageProperties.RotationAngle);
@@ -245,20 +245,28 @@ namespace Lanvemex.Vision
             {
                 if (!opacity.Equals(value))
                 {
-                    SetItemValueAndRaiseTableItemChangedForVerification(opacity, value,
+                    RecordTaskIfTransactionIsOpen(opacity, value,
                         TableItemRefBackgroundImageProperties.Opacity);
 
                     opacity = value;
 
-                    if (Parent != null)
+                    if (_table != null)
                     {
-                        Parent.SetTableModified();
+                        _table.SetModified();
                     }
 
                     RaiseTableItemChanged(TableItemRefBackgroundImageProperties.Opacity);
                 }
             }
         }
+
+        /// <summary>
+        /// The decoration of a version 1 item, read from its base element (declared nowhere; kept
+        /// as loaded, written by no later version).
+        /// </summary>
+        public Key16 DecorationKey { get; set; }
+
+        public bool HasDecoration { get; set; }
 
         public override void CopyTo(ITableItemRefBase item, bool withKey)
         {
@@ -269,7 +277,7 @@ namespace Lanvemex.Vision
 
         public void CopyTo(TableItemRefBackgroundImage item, bool withKey = false)
         {
-            base.CopyTo(item, withKey);
+            base.CopyBaseTo(item, withKey);
 
             // Fields are assigned directly. The target raises no events, records no undo tasks and
             // does not mark its table as modified.
@@ -283,7 +291,7 @@ namespace Lanvemex.Vision
             item.midBottomOffsetToSingleShapeOriginPoint = midBottomOffsetToSingleShapeOriginPoint;
         }
 
-        protected override void RaiseTableItemChanged(TableItemRefBaseProperties propertyType)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty propertyType)
         {
             // The base property value is mapped to this class's enum by name. Every base property
             // that reaches this override must therefore have a member with the same name in
@@ -295,14 +303,14 @@ namespace Lanvemex.Vision
 
         private void RaiseTableItemChanged(TableItemRefBackgroundImageProperties propertyType)
         {
-            tableItemChanged.Raise(this, new EventArgs<TableItemRefBackgroundImageProperties>(propertyType));
+            tableItemChanged.FireEvent(this, new EventArgs<TableItemRefBackgroundImageProperties>(propertyType));
         }
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            if (ShouldWriteSchema(schema))
+            if (schema.GetVersion(Kind) != 0)
             {
-                var ver = GetStorageSchemaVersion(schema);
+                var ver = schema.GetVersion(Kind);
                 switch (ver)
                 {
                     case 2:
@@ -329,12 +337,12 @@ namespace Lanvemex.Vision
 
                         // Base-class data goes into its own child element. AddIfNotNull skips it
                         // when base.Save has nothing to store.
-                        targetNode.AddIfNotNull(base.Save(schema, new XElement(HFS.acqt(187292))));
+                        targetNode.Add(base.Save(schema, new XElement(HFS.acqt(187292))));
 
                         // The version attribute is added only when the node will be kept or the
                         // schema asks for it. This way an all-default item does not produce a node
                         // just for its version.
-                        if (NeedStoreNode(targetNode) || NeedAddStorageSchemaAttribute(targetNode))
+                        if (targetNode.HasAttributes || targetNode.HasElements || targetNode.Document != null)
                         {
                             targetNode.SetAttributeValue(HFS.acqt(302), ver);
                         }
@@ -348,7 +356,7 @@ namespace Lanvemex.Vision
                 }
 
                 // Null tells the caller to leave this node out entirely.
-                return NeedStoreNode(targetNode) ? targetNode : null;
+                return targetNode.HasAttributes || targetNode.HasElements ? targetNode : null;
             }
 
             return null;
@@ -357,7 +365,7 @@ namespace Lanvemex.Vision
         public override bool Load(XElement node)
         {
             // A node without a version is reported and rejected before any field is touched.
-            var version = node.GetNodeVersion();
+            var version = node.ReadVersion(HFS.acqt(302));
             if (!version.HasValue)
             {
                 AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.MissingVersion, false);
@@ -375,14 +383,14 @@ namespace Lanvemex.Vision
                             var name = attribute.Name.LocalName;
                             if (name == HFS.acqt(187192))
                             {
-                                if (!attribute.Value.TryParse(out imageKey))
+                                if (!Key16.TryParse(attribute.Value, out imageKey))
                                 {
                                     AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidKey16, false);
                                 }
                             }
                             else if (name == HFS.acqt(187197))
                             {
-                                if (!attribute.Value.TryParse(out position))
+                                if (!Position<double>.TryParse(attribute.Value, out position))
                                 {
                                     AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidPosition, false);
                                 }
@@ -428,7 +436,7 @@ namespace Lanvemex.Vision
                                     if (name == HFS.acqt(187192))
                                     {
                                         Key16 key;
-                                        if (!attribute.Value.TryParse(out key))
+                                        if (!Key16.TryParse(attribute.Value, out key))
                                         {
                                             // Inside the child element, a bad value is reported as
                                             // a critical error and the whole load fails.
@@ -469,14 +477,14 @@ namespace Lanvemex.Vision
                             var name = attribute.Name.LocalName;
                             if (name == HFS.acqt(187192))
                             {
-                                if (!attribute.Value.TryParse(out imageKey))
+                                if (!Key16.TryParse(attribute.Value, out imageKey))
                                 {
                                     AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidKey16, false);
                                 }
                             }
                             else if (name == HFS.acqt(187197))
                             {
-                                if (!attribute.Value.TryParse(out position))
+                                if (!Position<double>.TryParse(attribute.Value, out position))
                                 {
                                     AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidPosition, false);
                                 }
@@ -514,14 +522,14 @@ namespace Lanvemex.Vision
                             }
                             else if (name == HFS.acqt(187222))
                             {
-                                if (!attribute.Value.TryParse(out singleShapeKey))
+                                if (!Key16.TryParse(attribute.Value, out singleShapeKey))
                                 {
                                     AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidKey16, false);
                                 }
                             }
                             else if (name == HFS.acqt(187227))
                             {
-                                if (!attribute.Value.TryParse(out midBottomOffsetToSingleShapeOriginPoint))
+                                if (!Position<double>.TryParse(attribute.Value, out midBottomOffsetToSingleShapeOriginPoint))
                                 {
                                     AddError(node.Name.LocalName, attribute.ToString(), ErrorType.NotValidPosition, false);
                                 }
@@ -567,7 +575,7 @@ namespace Lanvemex.Vision
             base.Process(dataTaskRef, processType);
             // Undo tasks from the base item, or tasks whose ItemIndex is not this enum, give null
             // here. Those are left to base.Process and end the method early.
-            var propertyType = dataTaskRef.ItemIndex as TableItemRefBackgroundImageProperties?;
+            var propertyType = dataTaskRef.Property as TableItemRefBackgroundImageProperties?;
             if (!propertyType.HasValue)
             {
                 return;
@@ -581,43 +589,43 @@ namespace Lanvemex.Vision
                     // TableItemChanged is raised here. Redo takes the new value from the task and
                     // undo takes the old one.
                     imageKey = processType == ProcessType.Redo
-                        ? GetKey16((IDataTaskRef<Key16>)dataTaskRef)
-                        : GetOldKey16((IDataTaskRef<Key16>)dataTaskRef);
+                        ? ((IDataTaskRef<Key16>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
                     return;
                 case TableItemRefBackgroundImageProperties.Position:
                     position = processType == ProcessType.Redo
-                        ? GetPosition((IDataTaskRef<Position<double>>)dataTaskRef)
-                        : GetOldPosition((IDataTaskRef<Position<double>>)dataTaskRef);
+                        ? ((IDataTaskRef<Position<double>>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<Position<double>>)dataTaskRef).OldValue;
                     return;
                 case TableItemRefBackgroundImageProperties.ScaleX:
                     scaleX = processType == ProcessType.Redo
-                        ? GetDouble((IDataTaskRef<double>)dataTaskRef)
-                        : GetOldDouble((IDataTaskRef<double>)dataTaskRef);
+                        ? ((IDataTaskRef<double>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<double>)dataTaskRef).OldValue;
                     return;
                 case TableItemRefBackgroundImageProperties.ScaleY:
                     scaleY = processType == ProcessType.Redo
-                        ? GetDouble((IDataTaskRef<double>)dataTaskRef)
-                        : GetOldDouble((IDataTaskRef<double>)dataTaskRef);
+                        ? ((IDataTaskRef<double>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<double>)dataTaskRef).OldValue;
                     return;
                 case TableItemRefBackgroundImageProperties.Opacity:
                     opacity = processType == ProcessType.Redo
-                        ? GetDouble((IDataTaskRef<double>)dataTaskRef)
-                        : GetOldDouble((IDataTaskRef<double>)dataTaskRef);
+                        ? ((IDataTaskRef<double>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<double>)dataTaskRef).OldValue;
                     return;
                 case TableItemRefBackgroundImageProperties.RotationAngle:
                     rotationAngle = processType == ProcessType.Redo
-                        ? GetInt((IDataTaskRef<int>)dataTaskRef)
-                        : GetOldInt((IDataTaskRef<int>)dataTaskRef);
+                        ? ((IDataTaskRef<int>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<int>)dataTaskRef).OldValue;
                     return;
                 case TableItemRefBackgroundImageProperties.SingleShapeKey:
                     singleShapeKey = processType == ProcessType.Redo
-                        ? GetKey16((IDataTaskRef<Key16>)dataTaskRef)
-                        : GetOldKey16((IDataTaskRef<Key16>)dataTaskRef);
+                        ? ((IDataTaskRef<Key16>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
                     return;
                 case TableItemRefBackgroundImageProperties.MidBottomOffsetToSingleShapeOriginPoint:
                     midBottomOffsetToSingleShapeOriginPoint = processType == ProcessType.Redo
-                        ? GetPosition((IDataTaskRef<Position<double>>)dataTaskRef)
-                        : GetOldPosition((IDataTaskRef<Position<double>>)dataTaskRef);
+                        ? ((IDataTaskRef<Position<double>>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<Position<double>>)dataTaskRef).OldValue;
                     return;
                 default:
                     // Any enum member not listed above throws. A new property needs a case here as

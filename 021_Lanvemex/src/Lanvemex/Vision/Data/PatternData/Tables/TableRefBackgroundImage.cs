@@ -39,8 +39,8 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
             Key16 key = new Key16();
             for (ushort i = 0; i < ushort.MaxValue; i = (ushort)(i + 1))
             {
-                key = new Key16(i, 0);
-                if (!this.Contains(key))
+                key = Key16.Empty.CreateKey16FromMainAndSubKey(i, 0);
+                if (!this.ContainsKey(key))
                     return key;
             }
             // When every main part is taken, a default key is returned rather than an exception
