@@ -61,5 +61,7 @@ namespace A
 		PrintItemImage,
 		CustomerLayout,
 		AddNewConfigurationPropertyType,
+		// The print layout of one shape size (A's PrintItemsPresenter), saved in its file format's major version.
+		ShapeSizeLayout,
 	}
 }
