@@ -94,6 +94,14 @@ namespace Lanvemex.Vision.PrintItem
             }
         }
 
+        /// <summary>
+        /// An item holds something to print unless its kind says otherwise (text and image items).
+        /// </summary>
+        public virtual bool IsEmpty
+        {
+            get { return false; }
+        }
+
         public bool IsHidden
         {
             get
@@ -109,6 +117,12 @@ namespace Lanvemex.Vision.PrintItem
                 }
             }
         }
+
+        /// <summary>
+        /// Keeps the value set (a shape size's layout clears it, A's PrintItemsPresenter.Update); an
+        /// item shows its text until then.
+        /// </summary>
+        public bool HasText { get; set; } = true;
 
         public Position<double> Position
         {
