@@ -24,7 +24,7 @@ namespace A
 
         protected override void OnIsItemsHostChanged(bool oldIsItemsHost, bool newIsItemsHost)
         {
-            MXC.J(this, oldIsItemsHost, newIsItemsHost);
+            base.OnIsItemsHostChanged(oldIsItemsHost, newIsItemsHost);
             // When no UHC owner is found, layout keeps whatever value it had before.
             UHC owner = DCC.J<UHC>(this);
             if (owner != null)

@@ -2,10 +2,11 @@ namespace A
 {
     /// <summary>
     /// A column of a print table (the items of the table layout's column list that the row panel
-    /// <c>GHC</c> places its cells by). Declared nowhere; the table column item
-    /// (<c>ITableColumnItem.Column</c>) names it and calls none of its members.
+    /// <c>GHC</c> places its cells by, each as wide as its column, MRC). Declared nowhere; the
+    /// table column item (<c>ITableColumnItem.Column</c>) names it.
     /// </summary>
     internal sealed class OHC
     {
+        public double Width { get; set; }
     }
 }

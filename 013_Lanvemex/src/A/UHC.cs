@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+namespace A
+{
+    /// <summary>
+    /// The owner of the row panel GHC: the items control whose items host the panel is, which the
+    /// panel registers with (QXC) and whose column layout it takes (WXC). Declared nowhere; written
+    /// from the panel's calls.
+    /// </summary>
+    internal class UHC : ItemsControl
+    {
+        public GHC RowPanel { get; set; }
+
+        public IHC Layout { get; set; }
+    }
+}
