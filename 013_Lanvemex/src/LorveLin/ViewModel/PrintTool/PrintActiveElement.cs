@@ -6,6 +6,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using ActiproSoftware.Windows.Controls.Ribbon.Controls;
 using Lanvemex.Components.Data.PatternData.PrintData;
+using Lanvemex.Components.UI.CommonResources.Helpers;
 using Canvas = System.Windows.Controls.Canvas;
 
 namespace LorveLin.ViewModel.PrintTool
@@ -409,7 +410,7 @@ namespace LorveLin.ViewModel.PrintTool
 
             // Copying to item layouts is only offered when the line sits inside a
             // PrintEditChildPanel.
-            if (this.FindParent<PrintEditChildPanel>() != null)
+            if (this.FindVisualParent<PrintEditChildPanel>() != null)
             {
                 Button copydefaultlayout = new Button { Label = (LanvemexTranslation.Singleton["PrintPreview.ArrowEditControl.IDC_STATIC_COPY_TO_AVAILABLE_ITEM_LAYOUTS"]).ToString() };
                 copydefaultlayout.Execute += CopyToDefaultLayoutButtonOnClick;
@@ -441,7 +442,7 @@ namespace LorveLin.ViewModel.PrintTool
             // the view model sees this line as the source.
             var copy = CopyPasteExtensions.LastShapeMouseOver;
             CopyPasteExtensions.ShapeMouseOver(this);
-            var myarea = this.FindParent<PrintEditChildPanel>();
+            var myarea = this.FindVisualParent<PrintEditChildPanel>();
 
             if (myarea != null)
             {
