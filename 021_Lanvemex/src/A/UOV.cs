@@ -60,5 +60,8 @@ namespace A
 		PrintItem,
 		PrintItemImage,
 		CustomerLayout,
+		AddNewConfigurationPropertyType,
+		// The print layout of one shape size (A's PrintItemsPresenter), saved in its file format's major version.
+		ShapeSizeLayout,
 	}
 }

@@ -15,5 +15,16 @@ namespace Lanvemex.Components.Data.PatternData
 		GradingPointDependencyRef,
 		MachineDefinitionDataContract,
 		KnittingRangePlacementRasterData,
+		GradingData,
+		GradingConfiguration,
+		UngradedPieceDefinition,
+		GradingProperties,
+		StartData,
+		ShapeElement,
+		SingleShapeMetaData,
+		DATA_Shape,
+		SteppingTextPositions,
+		SingleShape,
+		TableItemRefNodeTakeDownMain,
 	}
 }

@@ -407,5 +407,84 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The key of the stitch length item of the line's second courses.
         /// </summary>
         Key16 SecondStitchLengthKey { get; set; }
+
+        /// <summary>
+        /// The values an annotation line of a table template (setter 99) is given: its size
+        /// corrections, its rotation, position, length and second parameter (millimetres and
+        /// degrees), what it refers to, its text id and the keys of its shape line and annotation
+        /// elements; each keeps what is set.
+        /// </summary>
+        double SizeCorrectX { get; set; }
+
+        double SizeCorrectY { get; set; }
+
+        double SizeCorrectLength { get; set; }
+
+        double ParameterRotationInDegreeN90 { get; set; }
+
+        double ParameterPosX { get; set; }
+
+        double ParameterPosY { get; set; }
+
+        double Length { get; set; }
+
+        double NumParameter02 { get; set; }
+
+        LineReferenceKind LineReferenceType { get; set; }
+
+        int ParameterString { get; set; }
+
+        Key16 ShapeLineElementKey { get; set; }
+
+        Key16 AnnotationElementKey { get; set; }
+
+        /// <summary>
+        /// The values a line of the table template 97 is given: its curve factor, tension and
+        /// tolerance of the tension, the ids of its start and end points, its order, name and
+        /// whether it takes the point-to-point transform; each keeps what is set.
+        /// </summary>
+        double CurviveFactor { get; set; }
+
+        double Tension { get; set; }
+
+        double ToleranceTension { get; set; }
+
+        int StartPointId { get; set; }
+
+        int EndPointId { get; set; }
+
+        int LineOrder { get; set; }
+
+        string LineName { get; set; }
+
+        bool UseP2PTransform { get; set; }
+
+        /// <summary>
+        /// The values a line of the segment template 60 is given: its width, the slopes and
+        /// segment lengths at its start and end, its colour and line type, the format of its
+        /// numbering, the key of its tolerance element, its comment and export mode; each keeps
+        /// what is set.
+        /// </summary>
+        decimal Width { get; set; }
+
+        double StartSlope { get; set; }
+
+        double EndSlope { get; set; }
+
+        double StartSegmentLength { get; set; }
+
+        double EndSegmentLength { get; set; }
+
+        int Color { get; set; }
+
+        int LineType { get; set; }
+
+        NumberingValueFormat NumberingValueFormat { get; }
+
+        Key16 ToleranceId { get; set; }
+
+        string Comment { get; set; }
+
+        string ExportMode { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -28,7 +28,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>An instance of a new item</returns>
         public override ITableItemRefRowRangeMark CreateItem()
         {
-            return new TableItemRefRowRangeMark();
+            return new BJD(null);
         }
 
         /// <summary>
@@ -48,12 +48,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             var newKey = Key16.Invalid;
             // Only the major part of the given key is used.
-            var main = mainKey.MajorKey;
+            var main = mainKey.MainKey;
 
             // At most 9 sub keys per main key; the lowest free one is returned.
             for (ushort sub = 1; sub <= 9; ++sub)
             {
-                if (this.ContainsKey(newKey = Key16.CreateFromKeys(main, sub)))
+                if (this.ContainsKey(newKey = Key16.Empty.CreateKey16FromMainAndSubKey(main, sub)))
                 {
                     continue;
                 }
@@ -77,7 +77,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             for (ushort major = 1; major <= 250; major += 20)
             {
                 // A main key is free when its sub key 1 is unused.
-                if (!this.ContainsKey(newKey = Key16.CreateFromKeys(major, 1)))
+                if (!this.ContainsKey(newKey = Key16.Empty.CreateKey16FromMainAndSubKey(major, 1)))
                 {
                     return newKey;
                 }
