@@ -724,6 +724,14 @@ namespace A
 
         public string Comment { get; set; }
 
+        public Key16 ShapeCodeRef { get; set; }
+
+        public Guid ShapeCodeId { get; set; }
+
+        public Key16 SingleShapeKey { get; set; }
+
+        public Guid BaseShapeSizeGuid { get; set; }
+
         /// <summary>
         /// Создать зависимость точек
         /// </summary>
