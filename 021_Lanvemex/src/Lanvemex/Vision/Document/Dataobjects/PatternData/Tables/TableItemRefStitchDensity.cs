@@ -16,7 +16,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 	/// checking, a display colour and a description. Each setter records undo data and raises
 	/// TableItemChanged.
 	/// </summary>
-	sealed class TableItemRefStitchDensity : TableItemRefBase, ITableItemRefStitchDensity
+	sealed class TableItemRefStitchDensity : FJD, ITableItemRefStitchDensity
 	{
 		private DataColor itemColor = DataColor.Empty;
 		private string description = string.Empty;
@@ -27,7 +27,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 
 		private readonly WeakEvent tableItemChanged = new WeakEvent(nameof(TableItemChanged));
 
-		public TableItemRefStitchDensity(PatternDataDocument document)
+		public TableItemRefStitchDensity(global::A.TableRefCollectionBase document)
 			: base(document)
 		{
 		}
@@ -36,7 +36,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 
 		public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			Process(this, dataTaskRef, processType);
+			base.Process(dataTaskRef, processType);
 
 			// Tasks for properties of other types end here after the shared handling above.
 			var property = dataTaskRef.Property as TableItemRefStitchDensityProperties?;
@@ -74,7 +74,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			var version = schema.Current(PatternDataDocument.KnownVersions);
+			var version = schema.GetVersion(Kind);
 			switch (version)
 			{
 				case 0:
@@ -85,24 +85,24 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 					}
 				case 01:
 					{
-						targetNode.Set(XmlNames.v, version);
+						targetNode.SetAttributeValue(XmlNames.v, version);
 						// Null after-knit values are left out rather than written empty. On load
 						// an absent attribute leaves the field null.
 						if (rowsAfterKnitForChecking.HasValue)
-							targetNode.Set(XmlNames.t0, rowsAfterKnitForChecking.Value);
+							targetNode.SetAttributeValue(XmlNames.t0, rowsAfterKnitForChecking.Value);
 						if (needlesAfterKnitForChecking.HasValue)
-							targetNode.Set(XmlNames.t1, needlesAfterKnitForChecking.Value);
+							targetNode.SetAttributeValue(XmlNames.t1, needlesAfterKnitForChecking.Value);
 						if (itemColor != DataColor.Empty)
-							targetNode.Set(XmlNames.t2, itemColor.ToArgbColor());
+							targetNode.SetAttributeValue(XmlNames.t2, itemColor.ToHex());
 						if (!string.IsNullOrWhiteSpace(description))
-							targetNode.Set(XmlNames.t3, description);
+							targetNode.SetAttributeValue(XmlNames.t3, description);
 						// Rows and needles equal to the field default of 30 are not written. Load
 						// leaves the field at 30 when the attribute is absent, so the value still
 						// round-trips.
 						if (!rows.Equals(30))
-							targetNode.Set(XmlNames.t4, rows);
+							targetNode.SetAttributeValue(XmlNames.t4, rows);
 						if (!needles.Equals(30))
-							targetNode.Set(XmlNames.t5, needles);
+							targetNode.SetAttributeValue(XmlNames.t5, needles);
 						break;
 					}
 				default:
@@ -111,14 +111,14 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 
 			// The asset reference element is added after the attributes and uses the same b name
 			// that Load looks for.
-			targetNode.Add(PatternAssetsHelper.CreateAssetReferenceNode(this, schema, XmlNames.b.ToString()));
+			targetNode.Add(base.Save(schema, new XElement(XmlNames.b.ToString())));
 			return targetNode;
 		}
 
 		public override bool Load(XElement node)
 		{
 			// A node without a version cannot be read in any layout, so the load fails outright.
-			int? version = node.GetInt(XmlNames.v);
+			int? version = node.GetEnumAttributeValue(XmlNames.v);
 			if (!version.HasValue)
 			{
 				FileReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.MissingVersion, true);
@@ -142,7 +142,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 							switch (key)
 							{
 								case XmlNames.t0:
-									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out var oldRowsAfterKnitForChecking))
+									if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var oldRowsAfterKnitForChecking))
 									{
 										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 										continue;
@@ -153,7 +153,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 									rowsAfterKnitForChecking = oldRowsAfterKnitForChecking;
 									break;
 								case XmlNames.t1:
-									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out var oldNeedlesAfterKnitForChecking))
+									if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var oldNeedlesAfterKnitForChecking))
 									{
 										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 										continue;
@@ -161,7 +161,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 									needlesAfterKnitForChecking = oldNeedlesAfterKnitForChecking;
 									break;
 								case XmlNames.R:
-									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out var oldRows))
+									if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var oldRows))
 									{
 										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 										continue;
@@ -169,7 +169,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 									Rows = oldRows;
 									break;
 								case XmlNames.Ne:
-									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out var oldNeedles))
+									if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var oldNeedles))
 									{
 										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 										continue;
@@ -217,7 +217,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 									case "ItemColor":
 										try
 										{
-											itemColor = DataColor.FromArgbColor(attribute.Value);
+											itemColor = DataColor.Parse(attribute.Value);
 										}
 										catch (Exception e)
 										{
@@ -248,7 +248,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 								case XmlNames.v:
 									break;
 								case XmlNames.t0:
-									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out var rowsAfterKnit))
+									if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var rowsAfterKnit))
 									{
 										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 										continue;
@@ -256,7 +256,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 									rowsAfterKnitForChecking = rowsAfterKnit;
 									break;
 								case XmlNames.t1:
-									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out var needlesAfterKnit))
+									if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var needlesAfterKnit))
 									{
 										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 										continue;
@@ -266,7 +266,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 								case XmlNames.t2:
 									try
 									{
-										itemColor = DataColor.FromArgbColor(attribute.Value);
+										itemColor = DataColor.Parse(attribute.Value);
 									}
 									catch (Exception e)
 									{
@@ -278,11 +278,11 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 									description = attribute.Value;
 									break;
 								case XmlNames.t4:
-									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out rows))
+									if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out rows))
 										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 									break;
 								case XmlNames.t5:
-									if (!double.TryParse(attribute.Value, NumberStyles.Float, XmlEx.DF, out needles))
+									if (!double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out needles))
 										FileReport.AddError(node.Name.LocalName, key, ErrorType.UnableToRead, false);
 									break;
 								default:
@@ -303,7 +303,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 							{
 								case XmlNames.b:
 									// A failed asset reference load fails the whole entry.
-									if (!this.LoadAssetReference(element))
+									if (!base.Load(element))
 										return false;
 									break;
 								default:
@@ -328,7 +328,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 
 		public override ITableItemRefBase QC()
 		{
-			// The copy has no document, so its setters skip the document?.Document() calls.
+			// The copy has no table, so its setters mark no table as modified.
 			var qc = new TableItemRefStitchDensity(null);
 			UC(qc);
 			return qc;
@@ -372,7 +372,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 				// before the assignment.
 				ZA(itemColor, value, TableItemRefStitchDensityProperties.ItemColor);
 				itemColor = value;
-				document?.Document();
+				_table?.SetModified();
 				KC(TableItemRefStitchDensityProperties.ItemColor);
 			}
 		}
@@ -394,7 +394,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 					return;
 				ZA(description, value, TableItemRefStitchDensityProperties.Description);
 				description = value;
-				document?.Document();
+				_table?.SetModified();
 				KC(TableItemRefStitchDensityProperties.Description);
 			}
 		}
@@ -409,7 +409,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 					return;
 				ZA(rows, value, TableItemRefStitchDensityProperties.Rows);
 				rows = value;
-				document?.Document();
+				_table?.SetModified();
 				KC(TableItemRefStitchDensityProperties.Rows);
 			}
 		}
@@ -423,7 +423,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 					return;
 				ZA(needles, value, TableItemRefStitchDensityProperties.Needles);
 				needles = value;
-				document?.Document();
+				_table?.SetModified();
 				KC(TableItemRefStitchDensityProperties.Needles);
 			}
 		}
@@ -438,7 +438,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 					return;
 				ZA(rowsAfterKnitForChecking, value, TableItemRefStitchDensityProperties.RowsAfterKnitForChecking);
 				rowsAfterKnitForChecking = value;
-				document?.Document();
+				_table?.SetModified();
 				KC(TableItemRefStitchDensityProperties.RowsAfterKnitForChecking);
 			}
 		}
@@ -451,7 +451,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 					return;
 				ZA(needlesAfterKnitForChecking, value, TableItemRefStitchDensityProperties.NeedlesAfterKnitForChecking);
 				needlesAfterKnitForChecking = value;
-				document?.Document();
+				_table?.SetModified();
 				KC(TableItemRefStitchDensityProperties.NeedlesAfterKnitForChecking);
 			}
 		}
@@ -468,7 +468,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 		/// </summary>
 		public void UC(TableItemRefStitchDensity target, bool withKey = false)
 		{
-			base.UC(target, withKey);
+			base.CopyBaseTo(target, withKey);
 			target.ItemColor = itemColor;
 			target.Description = description;
 			target.Rows = rows;
@@ -484,10 +484,10 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 			// An entry without a colour gets one derived from its Key. The field is written
 			// directly, so this records no undo data and raises no event.
 			if (itemColor == DataColor.Empty)
-				itemColor = Key.ToDataColor();
+				itemColor = Key.ToColor();
 		}
 
-		protected override void KC(XA a)
+		protected override void OnPropertyChanged(TableItemRefBaseProperty a)
 		{
 			// Maps the base property id to this type's enum by member name, so every XA value
 			// passed here needs a member of the same name in TableItemRefStitchDensityProperties,
@@ -497,7 +497,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 
 		private void KC(TableItemRefStitchDensityProperties property)
 		{
-			tableItemChanged.Handle(this, new EventArgs<TableItemRefStitchDensityProperties>(property));
+			tableItemChanged.FireEvent(this, new EventArgs<TableItemRefStitchDensityProperties>(property));
 		}
 
 		/// <summary>
