@@ -732,7 +732,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // table template 97's).
         Overlocking = 32,
         FrontArea = 33,
-        RearArea = 34
+        RearArea = 34,
+
+        // A point placed absolutely or relative to another point (the segment template 38's).
+        Absolute = 35,
+        Relative = 36,
+
+        // A point that follows a reference grading point (the segment template 34's).
+        FromReferenceGradingPoint = 37
     }
     #endregion
 
@@ -750,6 +757,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A fabric piece contour dependency that follows the contour only (the grading point
         // item's legacy load).
         FabricPieceContourOnlyContour = 22,
+
+        // No orientation, and the diagonal one (the segment template 38's).
+        None = 30,
+        Diagonal = 31,
     }
     #endregion
 
