@@ -314,22 +314,22 @@ namespace Lanvemex.Vision
             ITable table;
             switch (kind)
             {
-                case TableKind.ColorParameter:              table = new TableDataPresenter.ColorParameter(Presenter); break;
-                case TableKind.PlatingColor:                table = new TableDataPresenter.PlatingColor(Presenter); break;
-                case TableKind.Yci:                         table = new TableDataPresenter.YarnColorIndex(Presenter); break;
-                case TableKind.YcTrack:                     table = new TableDataPresenter.YarnColorPosition(Presenter); break;
-                case TableKind.Yc:                          table = new TableDataPresenter.YarnColor(Presenter); break;
-                case TableKind.Ydi:                         table = new TableDataPresenter.YarnDriveIndex(Presenter); break;
+                case TableKind.ColorParameter:              table = new global::Vision.Tables.ColorParameterTable(Presenter); break;
+                case TableKind.PlatingColor:                table = new global::Vision.Tables.PlatingColorTable(Presenter); break;
+                case TableKind.Yci:                         table = new TableYci(Presenter); break;
+                case TableKind.YcTrack:                     table = new TableYcTrack(Presenter); break;
+                case TableKind.Yc:                          table = new TableYc(Presenter); break;
+                case TableKind.Ydi:                         table = new TableYdi(Presenter); break;
                 // The default filter is reset when the table is created, and again after each load
                 // in LoadTable.
-                case TableKind.Color:                       var color = new TableDataPresenter.Color(Presenter); color.ResetDefaultFilter(); table = color; break;
-                case TableKind.YarnCarrier:                 table = new TableDataPresenter.YarnCarrier(Presenter); break;
-                case TableKind.MultiSystemColor:            table = new TableDataPresenter.MultiSystemColor(Presenter); break;
+                case TableKind.Color:                       var color = new global::Vision.Tables.ColorTable(Presenter); color.ResetDefaultFilter(); table = color; break;
+                case TableKind.YarnCarrier:                 table = new TableYarnCarrier(Presenter); break;
+                case TableKind.MultiSystemColor:            table = new global::Vision.Tables.MultiSystemColorTable(Presenter); break;
                 case TableKind.Measurement:                 table = new TableDataPresenter.Measurement(Presenter); break;
-                case TableKind.YarnToColorAssignment:       table = new TableDataPresenter.AufmachungEigen(Presenter); break;
-                case TableKind.Jacquard:                    table = new TableDataPresenter.Jacquard(Presenter); break;
-                case TableKind.Order:                       table = new TableDataPresenter.Order(Presenter); break;
-                case TableKind.ColorAssignment:             table = new TableDataPresenter.MultiSystemColorEigen(Presenter); break;
+                case TableKind.YarnToColorAssignment:       table = new TableYarnToColorAssignment(Presenter); break;
+                case TableKind.Jacquard:                    table = new global::Vision.Tables.JacquardTable(Presenter); break;
+                case TableKind.Order:                       table = new global::Vision.Tables.OrderTable(Presenter); break;
+                case TableKind.ColorAssignment:             table = new global::Vision.Tables.ColorAssignmentTable(Presenter); break;
 
                 // These kinds are valid but are not held here. They return null and nothing is
                 // cached, so the indexer will ask again each time.
@@ -872,7 +872,7 @@ namespace Lanvemex.Vision
                 // afterwards.
                 if (kind == TableKind.Color)
                 {
-                    ((TableDataPresenter.Color)table).ResetDefaultFilter();
+                    ((global::Vision.Tables.ColorTable)table).ResetDefaultFilter();
                 }
 
                 return true;
