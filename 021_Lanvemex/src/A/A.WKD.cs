@@ -4,9 +4,6 @@ using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Loom.Diagnostics;
-using Lanvemex.Loom.Data.PatternData.State;
-using Lanvemex.Serialize;
 using Lanvemex;
 
 namespace A;
