@@ -6,10 +6,6 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Loom.Diagnostics;
-using Lanvemex.Loom.Data;
-using Lanvemex.Loom.Data.PatternData;
-using Lanvemex.Serialize;
 
 namespace A;
 
@@ -226,7 +222,7 @@ internal abstract class RegionDataBase : IRegionDataBase, IDataContractRef, IDat
 	protected void RecordChange<T>(T currentValue, T newValue, Enum changeKind)
 	{
 		// Does nothing when no transaction instance exists or no transaction is open.
-		FOV.Instance?.AddDataTaskElementIfTransactionIsOpen(this, currentValue, newValue, changeKind);
+		TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, currentValue, newValue, changeKind);
 	}
 
 	public void SaveAttributes(XElement targetNode, int schemaVersion)
