@@ -717,10 +717,22 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A point that takes its value from the grading table's value B (the grading template's).
         GradingTableValueB = 20,
 
+        // The kind a grading point item gives a dependency it creates before the dependency's
+        // Load reads the stored kind, and the kind of a dependency on a fabric piece contour point
+        // (the grading point item's legacy load).
+        Base = 21,
+        FabricPieceContour = 22,
+
         // A point that takes the grading of the point it refers to, and one at a horizontal
         // distance from it (the table template 99's).
         UsedGra = 30,
-        DistanceHor = 31
+        DistanceHor = 31,
+
+        // A point that follows the overlocking seam, and one of the front or rear area (the
+        // table template 97's).
+        Overlocking = 32,
+        FrontArea = 33,
+        RearArea = 34
     }
     #endregion
 
@@ -734,6 +746,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The positive and the negative direction of the dependency (the grading template's).
         Positive = 20,
         Negative = 21,
+
+        // A fabric piece contour dependency that follows the contour only (the grading point
+        // item's legacy load).
+        FabricPieceContourOnlyContour = 22,
     }
     #endregion
 

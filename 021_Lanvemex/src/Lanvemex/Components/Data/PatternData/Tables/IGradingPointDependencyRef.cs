@@ -28,11 +28,25 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16? KindAxisGradingPoint2 { get; set; }
 
         Key16? KindPositionGradingPoint { get; set; }
+
+        /// <summary>
+        /// The dependent and the main point of a fabric piece contour dependency (the first and
+        /// second of the shared keys).
+        /// </summary>
+        Key16 DependentGradingPointKey { get; set; }
+
+        Key16 MainGradingPointKey { get; set; }
+
         /// <summary>
         /// Gets or sets the id of the grading point the dependency refers to (a point's
         /// <see cref="ITableItemRefGradingPoint.PointId"/>).
         /// </summary>
         Guid ReferencedPointId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the row of the point the dependency couples to (the table template 97's).
+        /// </summary>
+        int SetDependentRowIdx { get; set; }
 
         event EventHandler<EventArgs<GradingPointDependencyRefProperties>> Changed;
     }
