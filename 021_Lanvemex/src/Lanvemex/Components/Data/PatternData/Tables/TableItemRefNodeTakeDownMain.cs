@@ -17,7 +17,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 	/// </summary>
     /// <seealso cref="Lanvemex.Components.Data.PatternData.Tables.ITableItemRefNodeTakeDownMain" />
     /// <seealso cref="Lanvemex.Components.Data.PatternData.Tables.ITableItemRefNodeBase" />
-    sealed class TableItemRefNodeTakeDownMain : ITableItemRefNodeTakeDownMain
+    sealed partial class TableItemRefNodeTakeDownMain : ITableItemRefNodeTakeDownMain
 	{
         /// <summary>
         /// The key16
