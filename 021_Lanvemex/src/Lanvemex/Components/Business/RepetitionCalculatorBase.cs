@@ -33,56 +33,56 @@ public abstract class RepetitionCalculatorBase
         {
             this.SourceKnittingElementHost = DependencyInjectionFactory.GetInstance<IKnittingElementHost>();
 
-            this.SourceKnittingElementHost.KnittingElementData = keData;
+            this.SourceKnittingElementHost.KnittingElement = keData;
 
             // Design mode is also assumed when the parent pattern has design state data, even if
             // the caller did not request it.
             if (!isDesign)
             {
-                isDesign = (keData.Parent as IPatternData)?.DesignStateData is not null;
+                isDesign = (keData.Presenter as IPatternData)?.DesignStateData is not null;
             }
 
             this.SourceRegionizedKnittingElementData =
                 isDesign
-                    ? this.SourceKnittingElementHost?.DesignRegionizedData
-                    : this.SourceKnittingElementHost?.RegionizedData;
+                    ? this.SourceKnittingElementHost?.GetActiveRegionizedDesignKnittingElement()
+                    : this.SourceKnittingElementHost?.GetActiveRegionizedKnittingElement();
 
             // The target starts as a clone, so its properties and parent match the source. Its
             // state is rebuilt later.
-            this.TargetKnittingElement = this.SourceKnittingElementHost.KnittingElementData.Clone();
+            this.TargetKnittingElement = this.SourceKnittingElementHost.KnittingElement.LanvemexClone();
 
-            this.TargetKnittingElement.Properties.Name =
-                this.SourceRegionizedKnittingElementData.Properties.Name;
+            this.TargetKnittingElement.MetaData.Name =
+                this.SourceRegionizedKnittingElementData.MetaData.Name;
 
-            this.TargetKnittingElement.Parent =
-                this.SourceKnittingElementHost.KnittingElementData.Parent;
+            this.TargetKnittingElement.Presenter =
+                this.SourceKnittingElementHost.KnittingElement.Presenter;
 
             var keSourceState = this.SourceRegionizedKnittingElementData.StateData;
 
             // When no row carries the KeOffset kinds, each needle gets its own X index. It also
             // gets a Y value, which is the visual row number minus one for calculated rows and the
             // row index otherwise. This lets copied cells keep a link to their original position.
-            if (!keSourceState.Rows.Any(x => x.NeedleDataKinds.Contains(NeedleDataKind.KeOffsetX) ||
-                                             x.NeedleDataKinds.Contains(NeedleDataKind.KeOffsetY)))
+            if (!keSourceState.Rows.Any(x => x.UsedNeedleData.Contains(NeedleDataKind.KeOffsetsX) ||
+                                             x.UsedNeedleData.Contains(NeedleDataKind.KeOffsetsY)))
             {
-                for (ushort row = 0; row < keSourceState.Height; row++)
+                for (ushort row = 0; row < keSourceState.NrOfRows; row++)
                 {
-                    var rowData = keSourceState.GetRowData(row);
+                    var rowData = keSourceState.GetRowByIndex(row);
 
-                    var cpLaNeedle = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX).GetReadWriteStateData();
+                    var cpLaNeedle = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).GetWriteable();
 
-                    var cpTaNeedle = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetY).GetReadWriteStateData();
+                    var cpTaNeedle = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).GetWriteable();
 
-                    for (ushort needle = 0; needle < keSourceState.Width; needle++)
+                    for (ushort needle = 0; needle < keSourceState.NrOfNeedles; needle++)
                     {
-                        cpLaNeedle.WriteNeedleData(needle, needle);
+                        cpLaNeedle.SetAt(needle, needle);
 
-                        cpTaNeedle.WriteNeedleData(needle, (ushort)(rowData.IsCalculated ? ((ISimpleRowData)rowData).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).RowNumber - 1 : row));
+                        cpTaNeedle.SetAt(needle, (ushort)(rowData.IsDesignRow ? ((ISimpleRowData)rowData).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number - 1 : row));
                     }
 
-                    rowData.SetOrReplace(NeedleDataKind.KeOffsetX, cpLaNeedle);
+                    rowData.Set(NeedleDataKind.KeOffsetsX, cpLaNeedle);
 
-                    rowData.SetOrReplace(NeedleDataKind.KeOffsetY, cpTaNeedle);
+                    rowData.Set(NeedleDataKind.KeOffsetsY, cpTaNeedle);
                 }
             }
         }
@@ -94,14 +94,14 @@ public abstract class RepetitionCalculatorBase
         if (targetStateData is null)
         {
             var keHost = DependencyInjectionFactory.GetInstance<IKnittingElementHost>();
-            keHost.KnittingElementData = this.SourceKnittingElementData;
+            keHost.KnittingElement = this.SourceKnittingElementData;
             if (!isDesign)
             {
-                isDesign = (keData.Parent as IPatternData)?.DesignStateData is not null;
+                isDesign = (keData.Presenter as IPatternData)?.DesignStateData is not null;
             }
             var effectiveRKED = isDesign
-                                    ? keHost?.DesignRegionizedData?.StateData
-                                    : keHost?.RegionizedData?.StateData;
+                                    ? keHost?.GetActiveRegionizedDesignKnittingElement()?.StateData
+                                    : keHost?.GetActiveRegionizedKnittingElement()?.StateData;
             targetStateData = effectiveRKED;
         }
 
@@ -110,12 +110,12 @@ public abstract class RepetitionCalculatorBase
             // For knitting elements, only calculated rows count toward the drawn height.
             this.RepetitionElementDrawingSize =
                 new Size(
-                    targetStateData.Width,
+                    targetStateData.NrOfNeedles,
                     this.SourceKnittingElementData is null
-                        ? targetStateData.Height
+                        ? targetStateData.NrOfRows
                         : targetStateData
                             .Rows
-                            .Count(x => x.IsCalculated));
+                            .Count(x => x.IsDesignRow));
         }
     }
     #endregion Konstruktoren
@@ -193,8 +193,8 @@ public abstract class RepetitionCalculatorBase
 
         // The bounds check runs before a default repetition of (0, 0) becomes (1, 1), so in that
         // case the size of the source rectangle is not checked.
-        if (targetPosition.X + (sourceRect.Width * repetition.Width) > targetState.Width ||
-            targetPosition.Y + (sourceRect.Height * repetition.Height) > targetState.Height)
+        if (targetPosition.X + (sourceRect.Width * repetition.Width) > targetState.NrOfNeedles ||
+            targetPosition.Y + (sourceRect.Height * repetition.Height) > targetState.NrOfRows)
         {
             return;
         }
@@ -209,32 +209,32 @@ public abstract class RepetitionCalculatorBase
         {
             var srcRow = sourceRect.Top + sourceRow;
 
-            var sourceRowData = sourceState.GetRowData(srcRow);
+            var sourceRowData = sourceState.GetRowByIndex(srcRow);
 
-            var srcNeedleStates = sourceRowData.NeedleDataKinds.ToHashSet();
+            var srcNeedleStates = new HashSet<NeedleDataKind>(sourceRowData.UsedNeedleData);
 
             // lese alle Daten einer Zeile des Quellbereichs aus
             var sourceNeedleRangeMarks =
                 ((ISimpleRowData)sourceRowData)
-                    .GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.RangeMarks);
+                    .GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.NeedleRangeMarks);
 
             for (var repRow = 0; repRow < repetition.Height; repRow++)
             {
                 #region Zeilennummer und Transparenz
                 var targetRow = targetPosition.Y + sourceRow + (repRow * sourceRect.Height);
 
-                var rowData = targetState.GetRowData(targetRow);
+                var rowData = targetState.GetRowByIndex(targetRow);
 
                 var controlDataRowNumberVisualRw =
                     ((ISimpleRowData)rowData)
                         .GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual)
-                        .GetReadWriteStateData();
+                        .GetWriteable();
 
                 // The target row takes the source row's calculated flag, which keeps
                 // drawing-height counting consistent.
-                controlDataRowNumberVisualRw.Calculated = sourceRowData.IsCalculated;
+                controlDataRowNumberVisualRw.IsDesignRow = sourceRowData.IsDesignRow;
 
-                rowData.SetOrReplace(
+                rowData.Set(
                     ControlDataKind.RowNumberVisual,
                     controlDataRowNumberVisualRw);
 
@@ -242,7 +242,7 @@ public abstract class RepetitionCalculatorBase
                 var needleDataTransparencyRw =
                     ((ISimpleRowData)rowData)
                         .GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency)
-                        .GetReadWriteStateData();
+                        .GetWriteable();
 
                 // The mark index walks past the width of sourceRect when repetition.Width is
                 // greater than one.
@@ -251,15 +251,15 @@ public abstract class RepetitionCalculatorBase
                     // Only needles carrying the requested range mark become opaque; with Empty as
                     // the mark, every needle does. All other needle data is still copied for the
                     // full width, so transparency alone masks the unmarked needles.
-                    if (copyRangeMark == sourceNeedleRangeMarks[sourceRect.Left + repCol] ||
+                    if (copyRangeMark == sourceNeedleRangeMarks.GetAtIndex(sourceRect.Left + repCol) ||
                         copyRangeMark is NeedleRangeMark.Empty)
                     {
                         needleDataTransparencyRw[targetPosition.X + repCol] =
-                            NeedleTransparency.Opaque;
+                            NeedleTransparency.Off;
                     }
                 }
 
-                rowData.SetOrReplace(
+                rowData.Set(
                     NeedleDataKind.Transparency,
                     needleDataTransparencyRw);
                 #endregion Zeilennummer und Transparenz
@@ -269,7 +269,7 @@ public abstract class RepetitionCalculatorBase
                 {
                     // ausgenommen sind RangeMarken und Transparenz
                     if (srcNeedleState is
-                        NeedleDataKind.RangeMarks or
+                        NeedleDataKind.NeedleRangeMarks or
                         NeedleDataKind.Transparency)
                     {
                         continue;
@@ -279,7 +279,7 @@ public abstract class RepetitionCalculatorBase
                         ((ISimpleRowData)sourceRowData).GetOrDefault<INeedleDataBase>(srcNeedleState);
 
                     var targetNeedleDatas =
-                        ((ISimpleRowData)rowData).GetOrDefault<INeedleDataBase>(srcNeedleState).GetReadWriteStateData();
+                        ((ISimpleRowData)rowData).GetOrDefault<INeedleDataBase>(srcNeedleState).GetWriteable();
 
                     for (var repCol = 0; repCol < repetition.Width; repCol++)
                     {
@@ -291,7 +291,7 @@ public abstract class RepetitionCalculatorBase
                     }
 
                     rowData
-                        .SetOrReplace(
+                        .Set(
                             srcNeedleState,
                             targetNeedleDatas);
                 }
@@ -324,21 +324,21 @@ public abstract class RepetitionCalculatorBase
     protected static void SetAllPositionsTransparent(
         IStateDataBase targetState)
     {
-        for (var repRow = 0; repRow < targetState.Height; repRow++)
+        for (var repRow = 0; repRow < targetState.NrOfRows; repRow++)
         {
-            var rowData = targetState.GetRowData(repRow);
+            var rowData = targetState.GetRowByIndex(repRow);
 
             var targetNeedleDatasTransparencyRw = ((ISimpleRowData)rowData)
                 .GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency)
-                .GetReadWriteStateData();
+                .GetWriteable();
 
             var targetNeedleDatasNeedleActionFront = ((ISimpleRowData)rowData)
-                .GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront)
-                .GetReadWriteStateData();
+                .GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront)
+                .GetWriteable();
 
             var targetNeedleDatasNeedleActionRear = ((ISimpleRowData)rowData)
-                .GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear)
-                .GetReadWriteStateData();
+                .GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear)
+                .GetWriteable();
 
             for (var repCol = 0; repCol < targetNeedleDatasTransparencyRw.Length; repCol++)
             {
@@ -347,9 +347,9 @@ public abstract class RepetitionCalculatorBase
                 targetNeedleDatasNeedleActionRear[repCol] = NeedleActionId.None;
             }
 
-            rowData.SetOrReplace(NeedleDataKind.Transparency, targetNeedleDatasTransparencyRw);
-            rowData.SetOrReplace(NeedleDataKind.NeedleActionFront, targetNeedleDatasNeedleActionFront);
-            rowData.SetOrReplace(NeedleDataKind.NeedleActionRear, targetNeedleDatasNeedleActionRear);
+            rowData.Set(NeedleDataKind.Transparency, targetNeedleDatasTransparencyRw);
+            rowData.Set(NeedleDataKind.NeedleActionsFront, targetNeedleDatasNeedleActionFront);
+            rowData.Set(NeedleDataKind.NeedleActionsRear, targetNeedleDatasNeedleActionRear);
         }
     }
 }
