@@ -113,7 +113,7 @@ namespace A
         /// One printed page of the stitch density table; its column widths are static and shared by
         /// every page.
         /// </summary>
-        public sealed class StitchDensityTablePage : JCC
+        public sealed class StitchDensityTablePage : TablePageBase
         {
             private int stitchDensityPageNumber;
 
@@ -169,7 +169,7 @@ namespace A
             /// Returns a constant count when the entry list was never assigned, instead of
             /// throwing.
             /// </summary>
-            public int RowCount
+            public override int RowCount
             {
                 get
                 {

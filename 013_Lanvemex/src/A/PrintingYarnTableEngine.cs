@@ -6,6 +6,8 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.ViewModelFactory;
 
+using PrintingTool.Printing;
+
 using WPFSize = System.Windows.Size;
 
 namespace A
@@ -23,16 +25,16 @@ namespace A
         /// <summary>
         /// The print job; the pages read the printed shape size's yarn consumption through it.
         /// </summary>
-        private readonly BCC printing;
+        private readonly PrintingManager printing;
 
         private WPFSize printableSize;
 
-        public PrintingYarnTableEngine(BCC printing)
+        public PrintingYarnTableEngine(PrintingManager printing)
         {
             this.printing = printing;
         }
 
-        public BCC Printing
+        public PrintingManager Printing
         {
             get
             {

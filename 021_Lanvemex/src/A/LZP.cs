@@ -1,3 +1,5 @@
+using PrintingTool.Printing;
+
 namespace A
 {
 	/// <summary>
@@ -5,7 +7,7 @@ namespace A
 	/// </summary>
 	internal static class LZP
 	{
-		public static BCC J(PrintingYarnTableEngine engine)
+		public static PrintingManager J(PrintingYarnTableEngine engine)
 		{
 			return engine.Printing;
 		}

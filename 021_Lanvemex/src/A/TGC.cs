@@ -1,4 +1,5 @@
 using Lanvemex.Components.ViewModelFactory;
+using PrintingTool.Printing;
 
 namespace A
 {
@@ -7,7 +8,7 @@ namespace A
 	/// </summary>
 	internal static class TGC
 	{
-		public static IShapeSizeItemViewModel WH(BCC printing)
+		public static IShapeSizeItemViewModel WH(PrintingManager printing)
 		{
 			return printing.PrintingShapeSize;
 		}

@@ -11,6 +11,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.PrintData;
+using A;
 
 namespace PrintingTool.Printing
 {
@@ -63,9 +64,9 @@ namespace PrintingTool.Printing
 		private bool isPrintEditMode;
 		private bool isPrintTrueScaling;
 
-		private YarnTablePrintManager fabricPrintManager;
+		private PrintingYarnTableEngine fabricPrintManager;
 		private KnittingRangeTablePrintManager knittingRangePrintManager;
-		private StitchDensityTablePrintManager stitchDensityPrintManager;
+		private PrintingStitchDensityTableEngine stitchDensityPrintManager;
 		private MeasurementTablePrintManager measurementsPrintManager;
 
 		#region C'tor
@@ -95,9 +96,9 @@ namespace PrintingTool.Printing
 					ITableDimensioningViewModel dimensioningTable = this.ShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel;
 					ITableMeasurementViewModel measurementTable = this.ShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel;
 					ITableFormulaViewModel formulaTable = this.ShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel;
-					foreach (ITableItemMeasurementViewModel item in measurementTable.MeasurementTableViewModel)
+					foreach (ITableItemMeasurementViewModel item in measurementTable.Items)
 					{
-						if (item.IsUsed && item.IsVisibleForPrint)
+						if (item.IsUsed && item.IsPrintOut)
 						{
 							if (item.HasDescription)
 							{
@@ -112,9 +113,9 @@ namespace PrintingTool.Printing
 					// Sorting happens before the copy rows are inserted, so the copies keep their
 					// position next to their reference rather than being sorted.
 					dimensioningMeasurements.Sort();
-					foreach (ITableItemFormulaViewModel formula in formulaTable.FormulaTableViewModel)
+					foreach (ITableItemFormulaViewModel formula in formulaTable.Items)
 					{
-						if (formula.IsUsed && formula.IsVisibleForPrint)
+						if (formula.IsUsed && formula.IsPrintOut)
 						{
 							PrintableMeasurementItem printeVM = new PrintableMeasurementItem
 							{
@@ -126,7 +127,7 @@ namespace PrintingTool.Printing
 					otherMeasurements.Sort();
 					if (this.IsPrintTableMeasurement_WithCorrection)
 					{
-						foreach (ITableItemDimensioningViewModel dimesioning in dimensioningTable.DimensioningViewModel)
+						foreach (ITableItemDimensioningViewModel dimesioning in dimensioningTable.Items)
 						{
 							if (dimesioning.IsEnabled)
 							{
@@ -188,10 +189,10 @@ namespace PrintingTool.Printing
 					{
 						if (yarnToColorAssignment.PrintOn)
 						{
-							Key16 yarnKey = yarnToColorAssignment.Yarn;
+							Key16 yarnKey = yarnToColorAssignment.YarnKey;
 							// Assignments whose yarn key is 0 are skipped.
 							if (yarnKey.Key != 0)
-								tableItems.Add(yarnTable.ItemsOfTable.First(item => item.Key.Key == yarnToColorAssignment.Yarn.Key));
+								tableItems.Add(yarnTable.Items.First(item => item.Key.Key == yarnToColorAssignment.YarnKey.Key));
 						}
 					}
 				}
@@ -207,7 +208,7 @@ namespace PrintingTool.Printing
 				if (this.IsPrintTableStitchDensity)
 				{
 					ITableStitchDensityViewModel stitchDensityViewModel = this.ShapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel;
-					foreach (ITableItemStitchDensityViewModel stitchDensityItem in stitchDensityViewModel.TableOfStitchDensity)
+					foreach (ITableItemStitchDensityViewModel stitchDensityItem in stitchDensityViewModel.Items)
 					{
 						if (stitchDensityItem.IsVisibleForPrint)
 							yield return stitchDensityItem;
@@ -225,7 +226,7 @@ namespace PrintingTool.Printing
 					ITableKnittingRangeViewModel knittingRangeViewModel = this.ShapeDataViewModel.GradingDataViewModel.TableKnittingRangeViewModel;
 					// Rows are taken in TableItemOrderPosition order, so children follow the
 					// parent order.
-					foreach (ITableItemKnittingRangeViewModel knittingRangeItem in (from tmp in knittingRangeViewModel.TableOfKnitttingRange
+					foreach (ITableItemKnittingRangeViewModel knittingRangeItem in (from tmp in knittingRangeViewModel.Items
 																					orderby tmp.TableItemOrderPosition
 																					select tmp))
 					{
@@ -467,28 +468,28 @@ namespace PrintingTool.Printing
 						// width. For example, 300 + 250 + 30 = 580 must stay below the width.
 						// Otherwise the stitch density pages are appended after the measurement
 						// pages.
-						if (this.measurementsPrintManager.PrintablePages.First().TableWidth + this.stitchDensityPrintManager.PrintablePages.First().TableWidth + TableSpacing < this.customerPrintableAreaSize.Width)
+						if (this.measurementsPrintManager.PrintablePages.First().TableWidth + this.stitchDensityPrintManager.Pages.First().RequiredWidth + TableSpacing < this.customerPrintableAreaSize.Width)
 						{
 							for (int i = 0; i < stitchDensityPageCount; i++)
 							{
 								// Stitch density pages fill the right side of existing pages, and
 								// new pages are started when there are more of them.
 								if (this.extraPages.ContainsKey(i))
-									this.extraPages[i].RightDescription = this.stitchDensityPrintManager.PrintablePages.ElementAt(i);
+									this.extraPages[i].RightDescription = this.stitchDensityPrintManager.Pages.ElementAt(i);
 								else
-									this.extraPages.Add(i, new ExtraPageContent { RightDescription = this.stitchDensityPrintManager.PrintablePages.ElementAt(i) });
+									this.extraPages.Add(i, new ExtraPageContent { RightDescription = this.stitchDensityPrintManager.Pages.ElementAt(i) });
 							}
 						}
 						else
 						{
 							for (int i = 0; i < stitchDensityPageCount; i++)
-								this.extraPages.Add(this.extraPages.Count, new ExtraPageContent { RightDescription = this.stitchDensityPrintManager.PrintablePages.ElementAt(i) });
+								this.extraPages.Add(this.extraPages.Count, new ExtraPageContent { RightDescription = this.stitchDensityPrintManager.Pages.ElementAt(i) });
 						}
 					}
 					else
 					{
 						for (int i = 0; i < stitchDensityPageCount; i++)
-							this.extraPages.Add(i, new ExtraPageContent { RightDescription = this.stitchDensityPrintManager.PrintablePages.ElementAt(i) });
+							this.extraPages.Add(i, new ExtraPageContent { RightDescription = this.stitchDensityPrintManager.Pages.ElementAt(i) });
 					}
 				}
 			}
@@ -567,7 +568,7 @@ namespace PrintingTool.Printing
 			List<ITableItemStitchDensityViewModel> stitchDensityViewModels = this.PrintableTableStitchDensityItems.ToList(); //collect and convert to iList tables
 			if (stitchDensityViewModels.Count > 0)
 			{
-				this.stitchDensityPrintManager = new StitchDensityTablePrintManager { PrintingTables = stitchDensityViewModels, AppearancePrintSize = customerPrintableAreaSize, ShapeData = this.ShapeDataViewModel };
+				this.stitchDensityPrintManager = new PrintingStitchDensityTableEngine { StitchDensityEntries = stitchDensityViewModels, PrintableSize = customerPrintableAreaSize, ShapeDataViewModel = this.ShapeDataViewModel };
 			}
 			else
 				this.stitchDensityPrintManager = null;
@@ -585,7 +586,7 @@ namespace PrintingTool.Printing
 			List<ITableItemYarnViewModel> yarnViewModels = this.PrintableTableYarnItems.ToList(); //collect and convert to iList tables
 			if (yarnViewModels.Count > 0)
 			{
-				this.fabricPrintManager = new YarnTablePrintManager(this) { PrintingTables = yarnViewModels, AppearancePrintSize = customerPrintableAreaSize };
+				this.fabricPrintManager = new PrintingYarnTableEngine(this) { YarnEntries = yarnViewModels, PrintableSize = customerPrintableAreaSize };
 			}
 			else
 				this.fabricPrintManager = null;
@@ -611,13 +612,13 @@ namespace PrintingTool.Printing
 					PageContent extraPageContent = new PageContent();
 					// Each slot holds the concrete TablePage type of its own manager, so these
 					// casts match how SetExtraPages filled them. An empty slot stays null.
-					extraPageContent.Child = this.CreateExtraPage((MeasurementTablePrintManager.TablePage)extraPage.LeftDescription, (StitchDensityTablePrintManager.TablePage)extraPage.RightDescription, (KnittingRangeTablePrintManager.TablePage)extraPage.BottomDescription, pageNumber);
+					extraPageContent.Child = this.CreateExtraPage((MeasurementTablePrintManager.TablePage)extraPage.LeftDescription, (PrintingStitchDensityTableEngine.StitchDensityTablePage)extraPage.RightDescription, (KnittingRangeTablePrintManager.TablePage)extraPage.BottomDescription, pageNumber);
 					this.printDocument.Pages.Add(extraPageContent);
 					pageNumber += 1;
 				}
 				if (this.fabricPrintManager != null)
 				{
-					foreach (YarnTablePrintManager.TablePage item in this.fabricPrintManager.PrintablePages)
+					foreach (PrintingYarnTableEngine.YarnTablePage item in this.fabricPrintManager.Pages)
 					{
 						PageContent yarnPageContent = new PageContent();
 						yarnPageContent.Child = this.CreateExtraPage(item, pageNumber);
@@ -710,7 +711,7 @@ namespace PrintingTool.Printing
 			return pageOne;
 		}
 
-		private FixedPage CreateExtraPage(MeasurementTablePrintManager.TablePage measurementPage, StitchDensityTablePrintManager.TablePage stitchDensityPage, KnittingRangeTablePrintManager.TablePage knittingRangePage, int page)
+		private FixedPage CreateExtraPage(MeasurementTablePrintManager.TablePage measurementPage, PrintingStitchDensityTableEngine.StitchDensityTablePage stitchDensityPage, KnittingRangeTablePrintManager.TablePage knittingRangePage, int page)
 		{
 			FixedPage pageOne = new FixedPage();
 			pageOne.Width = this.printingPageSize.Width;
@@ -758,7 +759,7 @@ namespace PrintingTool.Printing
 			return pageOne;
 		}
 
-		private FixedPage CreateExtraPage(YarnTablePrintManager.TablePage tablePage, int page)
+		private FixedPage CreateExtraPage(PrintingYarnTableEngine.YarnTablePage tablePage, int page)
 		{
 			FixedPage pageOne = new FixedPage();
 			pageOne.Width = this.printingPageSize.Width;
