@@ -131,13 +131,13 @@ namespace PrintingTool.Printing
 						{
 							if (dimesioning.IsEnabled)
 							{
-								Key16? refMeasurement = dimesioning.RefMeasurement;
+								Key16? refMeasurement = dimesioning.MeasurementKey;
 								if (refMeasurement.HasValue)
 								{
 									// The reference is looked up only among used, printable
 									// measurements that have a description. If none matches, no
 									// copy row is added.
-									PrintableMeasurementItem refItem = dimensioningMeasurements.FirstOrDefault(item => item.MeasurementItem.Key.Key == dimesioning.RefMeasurement.Value.Key);
+									PrintableMeasurementItem refItem = dimensioningMeasurements.FirstOrDefault(item => item.MeasurementItem.Key.Key == dimesioning.MeasurementKey.Value.Key);
 									if (refItem != null)
 									{
 										PrintableMeasurementItem newItem = new PrintableMeasurementItem
