@@ -353,19 +353,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <value>
         /// The comb control.
         /// </value>
-        /// <summary>The take-down mask values that TdMaskStruct copies to the region nodes, kept as set.</summary>
-        public ushort? mask { get; set; }
-        public Key16 refKey { get; set; }
-        public int refMasksPatternId { get; set; }
-        public int Bc { get; set; }
-        public int Cofs { get; set; }
-        public int eph { get; set; }
-        public int xOfs { get; set; }
-        public int yOfs { get; set; }
-        public bool showFigure { get; set; }
-        public bool waferMapVisible { get; set; }
-        public double resistance { get; set; } = double.NaN;
-
         public byte? CombControl
         {
             get { return combControl; }
