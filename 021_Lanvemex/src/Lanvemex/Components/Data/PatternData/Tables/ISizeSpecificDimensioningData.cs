@@ -31,6 +31,30 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         double RotationInDegree { get; set; }
 
+        /// <summary>
+        /// The horizontal size range and the order number of the entry, as the segment template 60
+        /// sets them.
+        /// </summary>
+        string SizeRangeHorizontal { get; set; }
+
+        int OrderNo { get; set; }
+
+        /// <summary>
+        /// The size's value in millimetres and the key of its grading point, as the segment
+        /// template 38 sets them.
+        /// </summary>
+        int SizeValueInMM { get; set; }
+
+        int GradingPointRefKey { get; set; }
+
+        /// <summary>
+        /// The relative amount of the size's first movement and the type of its shape movement, as
+        /// the segment template 34 sets them.
+        /// </summary>
+        double RelativeFirstMovementAmount { get; set; }
+
+        int ShapeMovementType { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

@@ -226,6 +226,46 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         Key16 Outstrichinterval { get; set; }
 
+        /// <summary>
+        /// Whether the item adjusts or grades (a <see cref="Tables.GradingType"/>) and its column,
+        /// as the table template 97 sets them.
+        /// </summary>
+        int GradingType { get; set; }
+
+        int ColIndex { get; set; }
+
+        /// <summary>
+        /// Whether the grading of the dimensioning is checked, as the segment template 60 sets it.
+        /// </summary>
+        bool CheckGrading { get; set; }
+
+        /// <summary>
+        /// The key and id of the shape code the item belongs to, whether it is a part table's
+        /// item, and the keys of the items it depends on and is checked against, as the segment
+        /// template 38 sets them.
+        /// </summary>
+        Key16 ShapeCodeRef { get; set; }
+
+        Guid ShapeCodeId { get; set; }
+
+        bool IsEPartTable { get; set; }
+
+        Key16 DependentTableItemRefKey { get; set; }
+
+        Key16 PlausibilityTableItemRefKey { get; set; }
+
+        /// <summary>
+        /// Whether the item is dimensioned automatically, the keys of the single shape and base
+        /// shape it measures and the id of its base shape size, as the segment template 34 sets them.
+        /// </summary>
+        bool FlagAutoDimensioning { get; set; }
+
+        Key16 SingleShapeKey { get; set; }
+
+        Key16 BaseShapeKey { get; set; }
+
+        Guid BaseShapeSizeGuid { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData>> ConcreteDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData>> SizeSpecificDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<TableItemRefDimensioningProperties>> TableItemChanged;
