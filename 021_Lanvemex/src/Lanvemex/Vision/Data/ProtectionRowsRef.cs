@@ -265,5 +265,22 @@ namespace Lanvemex.Vision.Data {
             t4,
             v
         }
+
+        // The shape mark elements a single shape's older files name for its protection rows;
+        // kept as read.
+        UnionKeyOrId firstShapeMarkElementUnionKeyOrId;
+        UnionKeyOrId lastShapeMarkElementUnionKeyOrId;
+
+        public void SetFirstShapeMarkElementUnionKeyOrId(UnionKeyOrId value) {
+            this.firstShapeMarkElementUnionKeyOrId = value;
+        }
+
+        public void SetLastShapeMarkElementUnionKeyOrId(UnionKeyOrId value) {
+            this.lastShapeMarkElementUnionKeyOrId = value;
+        }
+
+        public UnionKeyOrId FillShapeMarkElementUnionKeyOrId { get; set; }
+
+        public UnionKeyOrId RepeatedShapeMarkElementUnionKeyOrId { get; set; }
     }
 }

@@ -226,11 +226,11 @@ namespace Lanvemex.Vision.PatternData.Shape
 
         public ITableData FindTableData()
         {
-            var shapeDataPresenter = shapeDataRef?.FindShapeDataPresenter();
+            var shapeDataPresenter = shapeDataRef?.Presenter;
             // When the parent has a shape data presenter, table data is taken from the parent's
             // parent. Otherwise the lookup starts from this piece.
-            var tableData = shapeDataPresenter == null ? this.FindTableDataPresenter() : shapeDataRef.FindParent() as ITableDataPresenter;
-            return tableData?.FindTableData();
+            var tableData = shapeDataPresenter == null ? this : shapeDataPresenter as ITableDataPresenter;
+            return tableData?.Tables;
         }
 
         public event EventHandler<EventArgs<SingleShapeProperties>> Changed
@@ -353,9 +353,9 @@ namespace Lanvemex.Vision.PatternData.Shape
             }
 
             var shapeMarkTable = Tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark);
-            foreach (var shapeMark in shapeMarkTable.Where(x => x.ShapeMarkType == ShapeMarkType.Custom))
+            foreach (var shapeMark in shapeMarkTable.Where(x => x.ShapeMarkKind != ShapeMarkKind.COPY_MARKS))
             {
-                if (shapeMark.ElementKind == ShapeMarkElementKind.PatternElement && IsPatternElement(shapeMark.PatternElement))
+                if (shapeMark.MarkContentKind == MarkContentKind.PatternElement && IsPatternElement(shapeMark.PatternElement))
                     return true;
             }
 
@@ -366,7 +366,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 // return null here.
                 foreach (var line in shapeLine.ShapeMarkKeys.Select(key => shapeMarkTable[key]))
                 {
-                    if (line.ElementKind == ShapeMarkElementKind.PatternElement && IsPatternElement(line.PatternElement))
+                    if (line.MarkContentKind == MarkContentKind.PatternElement && IsPatternElement(line.PatternElement))
                         return true;
                 }
             }
@@ -378,10 +378,10 @@ namespace Lanvemex.Vision.PatternData.Shape
                 if (key.IsEmpty)
                     return false;
 
-                if (key.IsKey32 && key.Key32 == patternElement.MetaData.Key32)
+                if (key.IsId && key.Id == patternElement.MetaData.Id)
                     return true;
 
-                return key.IsKey16 && key.Key16.Key == patternElement.MetaData.Key.Key;
+                return key.IsKey && key.Key.Key == patternElement.MetaData.Key.Key;
             }
         }
 
@@ -696,7 +696,7 @@ namespace Lanvemex.Vision.PatternData.Shape
             targetNode.SetAttributeValue(StorageKey.v, savingMode);
 
             if (savingMode != (int)SavingMode.EditorApplication)
-                throw new NotSupportedException(GetType().Name + Resources.SavingModeNotSupported + savingMode);
+                throw new NotSupportedException(GetType().Name + Properties.Resources.SavingModeNotSupported + savingMode);
 
             if (index != 0)
                 targetNode.SetAttributeValue(StorageKey.s1, index);
@@ -746,7 +746,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 var knittingElementAllocationTable = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
                 if (knittingElementAllocationTable != null)
                 {
-                    var key = knittingElementAllocationTable.GetBySecondaryKey(fillKnittingElementOrNeedleAction);
+                    var key = knittingElementAllocationTable.ResolveUnionKeyOrId(fillKnittingElementOrNeedleAction);
                     if (key.HasValue)
                     {
                         targetNode.SetAttributeValue(StorageKey.u5, key.Value);
@@ -1454,9 +1454,9 @@ namespace Lanvemex.Vision.PatternData.Shape
                 {
                     // check bottom
                     var lineKey = FindOppositeKey(shapeLineItem, shapeElement.ShapeLineKeys);
-                    var bottom = shapeLineItem.Bottom;
+                    var bottom = shapeLineItem.ShapeLineMirroredKey;
                     if (bottom.Key != lineKey.Key)
-                        shapeLineItem.Bottom = lineKey;
+                        shapeLineItem.ShapeLineMirroredKey = lineKey;
                 }
             }
         }
@@ -1753,5 +1753,30 @@ namespace Lanvemex.Vision.PatternData.Shape
             n0, n1, n2, n3, n4,
             v
         }
+
+        #region - Template values -
+
+        // Set by the parametric, table and segment templates; kept as set.
+        public string AreaLabelText { get; set; }
+
+        public SectionNameMap SectionNameMap { get; set; }
+
+        public SingleShapeLine ShapeLine { get; } = new SingleShapeLine();
+
+        public SingleShapeMark ShapeMarkX { get; } = new SingleShapeMark();
+
+        public SingleShapeMark ShapeMarkY { get; } = new SingleShapeMark();
+
+        public SingleShapeMark ShapeMarkB { get; } = new SingleShapeMark();
+
+        public int ShapeKey { get; set; }
+
+        public ShapePointList Elements { get; } = new ShapePointList();
+
+        public string ShapeGroupReference { get; set; }
+
+        public ShapeGradingBaseLineType GradingBaseLineType { get; set; }
+
+        #endregion
     }
 }
