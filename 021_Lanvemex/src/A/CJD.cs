@@ -10,6 +10,7 @@ namespace A
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.Components.Infrastructure;
+    using Lanvemex.Vision;
 
     /// <summary>
     /// A table entry whose value is a formula. It holds the formula text, its user-formatted form
@@ -47,7 +48,7 @@ namespace A
                     TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
-                        cap.VJK();
+                        cap.SetModified();
                     }
                     this.RaiseTableItemChanged(TableItemRefFormulaProperties.FormulaExpression);
                 }
@@ -69,7 +70,7 @@ namespace A
                     TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
-                        cap.VJK();
+                        cap.SetModified();
                     }
                     this.RaiseTableItemChanged(TableItemRefFormulaProperties.UserFormatFormulaExpression);
                 }
@@ -93,7 +94,7 @@ namespace A
                     TableRefCollectionBase cap = base.cap;
                     if (cap != null)
                     {
-                        cap.VJK();
+                        cap.SetModified();
                     }
                     this.RaiseTableItemChanged(TableItemRefFormulaProperties.UsedMeasurementOrFormula);
                 }
@@ -160,7 +161,7 @@ namespace A
 
         private void RaiseTableItemChanged(TableItemRefFormulaProperties a)
         {
-            this.tableItemChanged.Invoke(this, new EventArgs<TableItemRefFormulaProperties>(a));
+            this.tableItemChanged.FireEvent(new object[] { this, new EventArgs<TableItemRefFormulaProperties>(a) });
         }
 
         /// <summary>
@@ -184,18 +185,18 @@ namespace A
                 switch (nullable.Value)
                 {
                     case TableItemRefFormulaProperties.FormulaExpression:
-                        // Loading takes the task's Data and every other process type takes its
-                        // Result. The field is written directly, so no undo record, TableRefCollectionBase
+                        // Undo takes the task's old value and redo its new value.
+                        // The field is written directly, so no undo record, TableRefCollectionBase
                         // notification or change event is raised here.
-                        this.formulaExpression = (processType == ProcessType.Loading) ? ((IDataTaskRef<string>) dataTaskRef).Data : ((IDataTaskRef<string>) dataTaskRef).Result;
+                        this.formulaExpression = (processType == ProcessType.Undo) ? ((IDataTaskRef<string>) dataTaskRef).OldValue : ((IDataTaskRef<string>) dataTaskRef).NewValue;
                         return;
 
                     case TableItemRefFormulaProperties.UserFormatFormulaExpression:
-                        this.userFormatFormulaExpression = (processType == ProcessType.Loading) ? ((IDataTaskRef<string>) dataTaskRef).Data : ((IDataTaskRef<string>) dataTaskRef).Result;
+                        this.userFormatFormulaExpression = (processType == ProcessType.Undo) ? ((IDataTaskRef<string>) dataTaskRef).OldValue : ((IDataTaskRef<string>) dataTaskRef).NewValue;
                         return;
 
                     case TableItemRefFormulaProperties.UsedMeasurementOrFormula:
-                        this.usedMeasurementOrFormula = (processType == ProcessType.Loading) ? ((IDataTaskRef<UsedMeasurementOrFormulaReference[]>) dataTaskRef).Data : ((IDataTaskRef<UsedMeasurementOrFormulaReference[]>) dataTaskRef).Result;
+                        this.usedMeasurementOrFormula = (processType == ProcessType.Undo) ? ((IDataTaskRef<UsedMeasurementOrFormulaReference[]>) dataTaskRef).OldValue : ((IDataTaskRef<UsedMeasurementOrFormulaReference[]>) dataTaskRef).NewValue;
                         return;
 
                     // Only the three formula properties are expected here. Any other value of this
@@ -235,8 +236,8 @@ namespace A
                         foreach (UsedMeasurementOrFormulaReference reference in this.usedMeasurementOrFormula)
                         {
                             XElement content = new XElement(XmlName.t3.ToString());
-                            content.Add(new XAttribute(XmlName.n0.ToString(), reference.TableItemId));
-                            content.Add(new XAttribute(XmlName.pb.ToString(), reference.TableSubItemIndex));
+                            content.Add(new XAttribute(XmlName.n0.ToString(), reference.TableItemKey));
+                            content.Add(new XAttribute(XmlName.pb.ToString(), reference.IsMeasurement));
                             targetNode.Add(content);
                         }
                     }
@@ -258,7 +259,7 @@ namespace A
             // A missing version attribute fails the load (returns false), but an unsupported
             // version only reports an error and returns true, so the item stays in its current
             // state and none of its content is read.
-            int? nullable = node.LanvemexUInt32Attribute(XmlName.t2);
+            int? nullable = node.ReadVersion(XmlName.t2);
             if (!nullable.HasValue)
             {
                 node.Name.ToString().LanvemexComponentError(node.Name.LocalName, ErrorType.ComponentVersionNotSupported, false);
