@@ -112,6 +112,16 @@ namespace A
         bool isModified;
 
         /// <summary>
+        /// The last client id handed out; ids start at 1, as 0 is the "no id" that Save leaves out.
+        /// </summary>
+        static int lastClientMcId;
+
+        int NextClientMcId()
+        {
+            return System.Threading.Interlocked.Increment(ref lastClientMcId);
+        }
+
+        /// <summary>
         /// Leaves the database data at default values and the parent unset, so this instance relies
         /// on Load to fill the per-pattern values.
         /// </summary>
@@ -129,7 +139,7 @@ namespace A
         {
             // A few sanity checks
             var sql = string.Concat("<query>", string.Format("<condition {0}>", typeId));
-            System.Collections.Generic.IEnumerable<DatabaseRecord> recordings = machineDatabase.Query(sql);
+            System.Collections.Generic.IEnumerable<DatabaseRecord> recordings = machineDatabase.Execute(sql);
             if (!Enumerable.Any<DatabaseRecord>(recordings))
             {
                 throw new ArgumentException(string.Format("<message {0}>", typeId));
@@ -278,20 +288,20 @@ namespace A
                     {
                         // The version attribute is written first so Load knows how to read the
                         // rest.
-                        targetNode.WriteAttribute(AttributeId.v, version);
+                        targetNode.SetXAttribute(AttributeId.v, version);
                         // An id of 0 and null or empty strings are left out; on Load, the missing
                         // attributes leave the current values in place.
                         if (instanceData.ClientMcId != 0)
                         {
-                            targetNode.WriteAttribute(AttributeId.a0, instanceData.ClientMcId);
+                            targetNode.SetXAttribute(AttributeId.a0, instanceData.ClientMcId);
                         }
                         if (!string.IsNullOrEmpty(instanceData.TypeName))
                         {
-                            targetNode.WriteAttribute(AttributeId.a1, instanceData.TypeName);
+                            targetNode.SetXAttribute(AttributeId.a1, instanceData.TypeName);
                         }
                         if (!string.IsNullOrEmpty(instanceData.McOsVersion))
                         {
-                            targetNode.WriteAttribute(AttributeId.a2, instanceData.McOsVersion);
+                            targetNode.SetXAttribute(AttributeId.a2, instanceData.McOsVersion);
                         }
                     }
                     break;
@@ -312,7 +322,7 @@ namespace A
         /// </summary>
         public bool Load(XElement node)
         {
-            var dataValue = node.ReadAttribute<int>(AttributeId.v);
+            var dataValue = node.GetXAttribute<int>(AttributeId.v);
 
             // A node without a version attribute is skipped silently and keeps the current values.
             if (dataValue.HasValue)

@@ -50,29 +50,29 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
         /// </summary>
         public QID()
         {
-            _baseData = new BaseData();
-            _takeDown = new TakeDown();
-            _auxTakeDown = new AuxTakeDown();
-            _bandTakeDown = new BandTakedown();
-            _needleBed = new NeedleBed();
-            _comb = new Comb();
-            _systemConfig = new SystemConfig();
-            _systemFunction = new SystemFunction();
-            _clamp = new Clamp();
-            _supportedYc = new SupportedYc();
-            _ycCompatible = new YcCompatible();
+            _baseData = new global::A.MachineAttributes();
+            _takeDown = new McAttribTakeDown();
+            _auxTakeDown = new McAttribAuxTakeDown();
+            _bandTakeDown = new McAttribBandTakeDown();
+            _needleBed = new global::A.McNeedleBed();
+            _comb = new Lanvemex.Vision.AdapterClasses.V2.McAttribCombAdapter();
+            _systemConfig = new McAttribSystem();
+            _systemFunction = new McAttribSystemFunction();
+            _clamp = new Lanvemex.Vision.AdapterClasses.V2.McAttribClampAdapter();
+            _supportedYc = new McAttribSupportedYc();
+            _ycCompatible = new Lanvemex.Vision.Intern.Machine.McAttribYcCompatible();
             _ycStagger = new YcStagger();
-            _ycSettings = new YcSettings();
-            _gauges = new Gauges();
-            _tandem = new Tandem();
-            _plush = new Plush();
-            _memoryUpgrade = new MemoryUpgrade();
-            _trackYcConfig = new TrackYcConfig();
-            _camFunction = new CamFunction();
-            _setup = new Setup();
-            _yarnMeasuring = new YarnMeasuring();
-            _sintral = new Sintral();
-            _servo = new Servo();
+            _ycSettings = new Lanvemex.Vision.Intern.Machine.McAttribYcSettings();
+            _gauges = new Lanvemex.Vision.Gauges.McAttribGauges();
+            _tandem = new McAttribTandem();
+            _plush = new global::A.McPlush();
+            _memoryUpgrade = new global::A.McMemoryUpgrade();
+            _trackYcConfig = new Lanvemex.Components.Native.Vision.McAttribTrackYcConfig();
+            _camFunction = new global::A.McAttribCamFunction();
+            _setup = new global::A.McAttribSetup();
+            _yarnMeasuring = new Lanvemex.Vision.Intern.Machine.McAttribYarnMeasuring();
+            _sintral = new global::A.McAttribSintral();
+            _servo = new global::A.McServo();
         }
 
         /// <summary>
@@ -82,27 +82,27 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
         public QID([NotNull] MachineDataBase database, int headNumberOffset, byte version, int gauge, MachineData system)
         {
             MachineSystem = system;
-            _baseData = new BaseData(database, headNumberOffset, this);
-            _takeDown = new TakeDown(database, headNumberOffset);
-            _auxTakeDown = new AuxTakeDown(database, headNumberOffset);
-            _bandTakeDown = new BandTakedown(database, headNumberOffset);
+            _baseData = new global::A.MachineAttributes(database, headNumberOffset, this);
+            _takeDown = new McAttribTakeDown(database, headNumberOffset);
+            _auxTakeDown = new McAttribAuxTakeDown(database, headNumberOffset);
+            _bandTakeDown = new McAttribBandTakeDown(database, headNumberOffset);
             _needleBed = new global::A.McNeedleBed(database, headNumberOffset);
-            _comb = new Comb(database, headNumberOffset);
-            _systemConfig = new SystemConfig(database, headNumberOffset);
-            _systemFunction = new SystemFunction(database, headNumberOffset);
-            _clamp = new Clamp(database, headNumberOffset);
-            _supportedYc = new SupportedYc(database, headNumberOffset);
-            _ycCompatible = new YcCompatible(database);
+            _comb = new Lanvemex.Vision.AdapterClasses.V2.McAttribCombAdapter(database, headNumberOffset);
+            _systemConfig = new McAttribSystem(database, headNumberOffset);
+            _systemFunction = new McAttribSystemFunction(database, headNumberOffset);
+            _clamp = new Lanvemex.Vision.AdapterClasses.V2.McAttribClampAdapter(database, headNumberOffset);
+            _supportedYc = new McAttribSupportedYc(database, headNumberOffset);
+            _ycCompatible = new Lanvemex.Vision.Intern.Machine.McAttribYcCompatible(database);
             _ycStagger = new YcStagger(database, headNumberOffset);
-            _ycSettings = new YcSettings(database, headNumberOffset);
-            _gauges = new Gauges(database, headNumberOffset);
-            _tandem = new Tandem(database, headNumberOffset, this);
+            _ycSettings = new Lanvemex.Vision.Intern.Machine.McAttribYcSettings(database, headNumberOffset);
+            _gauges = new Lanvemex.Vision.Gauges.McAttribGauges(database, headNumberOffset);
+            _tandem = new McAttribTandem(database, headNumberOffset, this);
             _plush = new global::A.McPlush(database, headNumberOffset);
             _memoryUpgrade = new global::A.McMemoryUpgrade(database, headNumberOffset);
-            _trackYcConfig = new TrackYcConfig(database, headNumberOffset);
+            _trackYcConfig = new Lanvemex.Components.Native.Vision.McAttribTrackYcConfig(database, headNumberOffset);
             _camFunction = new global::A.McAttribCamFunction(database, headNumberOffset, this);
             _setup = new global::A.McAttribSetup(database, headNumberOffset);
-            _yarnMeasuring = new YarnMeasuring(database, headNumberOffset);
+            _yarnMeasuring = new Lanvemex.Vision.Intern.Machine.McAttribYarnMeasuring(database, headNumberOffset);
             _sintral = new global::A.McAttribSintral(database, headNumberOffset);
             _servo = new global::A.McServo(database, headNumberOffset);
 
@@ -217,7 +217,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            var schemaVersion = schema.GetSchemaVersion(DataContractGroup.Machine);
+            var schemaVersion = schema.GetVersion(global::A.UOV.Machine);
             switch (schemaVersion)
             {
                 // The IID written for each set must match the case that loads it in Load. Changing
@@ -271,7 +271,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
         public bool Load(XElement node)
         {
             // The version is read from an attribute on this node itself, not from a child element.
-            var schemaVersion = node.GetAttributeAsInt(IID.v);
+            var schemaVersion = node.ReadVersion(IID.v);
             // With no version attribute the node counts as empty, and no child is loaded.
             if (schemaVersion == null)
                 return true;
@@ -280,7 +280,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
             // true so the caller carries on.
             if (schemaVersion.Value != (int)StorageSchemaType.Xml1)
             {
-                BlackBoard.ReportFileIncompatibleSchemaVersionError(node.Name.ToString(), schemaVersion.ToString());
+                FileReport.AddError(node.Name.ToString(), schemaVersion.ToString(), FileReport.ErrorType.UnsupportedVersion, true);
                 return true;
             }
 
@@ -290,7 +290,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
                 // An element name that is not an IID member is warned about and skipped.
                 if (!Enum.TryParse(element.Name.ToString(), out id))
                 {
-                    BlackBoard.ReportUnknownContentWarning(node.Name.ToString(), element.Name.ToString());
+                    FileReport.AddWarning(node.Name.ToString(), element.Name.ToString(), FileReport.WarningType.ElementNameUnknown);
                     continue;
                 }
 
@@ -356,7 +356,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
                     // This is reached for IID.v, and for any member that has no case above, since
                     // such members appear only as child names.
                     default:
-                        BlackBoard.ReportUnknownContentWarning(node.Name.ToString(), id.ToString());
+                        FileReport.AddWarning(node.Name.ToString(), id.ToString(), FileReport.WarningType.ElementNameUnknown);
                         break;
                 }
             }
