@@ -48,8 +48,8 @@ namespace A
                 Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed needleBed = (Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed)((byte)NHO.J(databaseRecord, "NeedleBed"));
                 Lanvemex.Components.Data.PatternData.Machine.SysFunction leftDirValidMask = (Lanvemex.Components.Data.PatternData.Machine.SysFunction)NHO.J(databaseRecord, "LeftDirValidMask");
                 Lanvemex.Components.Data.PatternData.Machine.SysFunction rightDirValidMask = (Lanvemex.Components.Data.PatternData.Machine.SysFunction)((int)YCO.J(databaseRecord, "RightDirValidMask"));
-                int key = YFD.ZA(knittingSystem, needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection.Left);
-                int key2 = YFD.ZA(knittingSystem, needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection.Right);
+                int key = YFD.ZA(knittingSystem, needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection.LeftToRight);
+                int key2 = YFD.ZA(knittingSystem, needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection.RightToLeft);
                 YFD yFD;
                 // If two records give the same key, the existing entry is reused and the second
                 // mask is added to it through ACO.J, so the allowed set is built up rather than
@@ -75,7 +75,7 @@ namespace A
             this.InitCamFunctions();
         }
 
-        public event System.EventHandler<System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.GaugeProperties>> DataChanged
+        public event System.EventHandler<System.EventArgs<Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties>> DataChanged
         {
             add
             {
@@ -97,11 +97,11 @@ namespace A
             {
                 if (this.hasChanges != value)
                 {
-                    this.AddDataTask<bool>(this.hasChanges, value, Lanvemex.Components.Data.PatternData.Machine.AuxTakeDownProperties.Modified);
+                    this.AddDataTask<bool>(this.hasChanges, value, Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.HasClientData);
                     Lanvemex.Components.Infrastructure.WeakEvent changedEvent = this.dataChanged;
                     object[] array = new object[2];
                     array[0] = this;
-                    array[1] = EHO.J(Lanvemex.Components.Data.PatternData.Machine.AuxTakeDownProperties.Modified);
+                    array[1] = EHO.J(Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.HasClientData);
                     NNR.J(changedEvent, array);
                     this.hasChanges = value;
                 }
@@ -214,13 +214,13 @@ namespace A
             // and direction from the key alone.
             this.AddDataTask(
                 new System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>(key, camFunction),
-                default(System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>), Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.CamFunctionAdded);
+                default(System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>), Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.AddCamFunction);
             Lanvemex.Components.Infrastructure.WeakEvent changedEvent = this.dataChanged;
             object[] array = new object[2];
             array[0] = this;
             // Listeners are notified before the function is added to the set, so a handler reading
             // the set during the event does not see the new function yet.
-            array[1] = UCO.J(Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.CamFunctionAdded);
+            array[1] = UCO.J(Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.AddCamFunction);
             NNR.J(changedEvent, array);
             ACO.J(camFunctionSet, camFunction);
             // The property setter, not the field, is used here. That way the first edit after a
@@ -245,11 +245,11 @@ namespace A
             {
                 this.AddDataTask(
                     new System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>(key, current),
-                    default(System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>), Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.CamFunctionAdded);
+                    default(System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>), Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.AddCamFunction);
                 Lanvemex.Components.Infrastructure.WeakEvent changedEvent = this.dataChanged;
                 object[] array = new object[2];
                 array[0] = this;
-                array[1] = UCO.J(Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.CamFunctionAdded);
+                array[1] = UCO.J(Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.AddCamFunction);
                 NNR.J(changedEvent, array);
                 ACO.J(camFunctionSet, current);
             }
@@ -269,11 +269,11 @@ namespace A
                 // returns true afterwards.
                 this.AddDataTask(
                     new System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>(key, camFunction),
-                    default(System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>), Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.CamFunctionRemoved);
+                    default(System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>), Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.RemoveCamFunction);
                 Lanvemex.Components.Infrastructure.WeakEvent changedEvent = this.dataChanged;
                 object[] array = new object[2];
                 array[0] = this;
-                array[1] = UCO.J(Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.CamFunctionRemoved);
+                array[1] = UCO.J(Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.RemoveCamFunction);
                 NNR.J(changedEvent, array);
                 this.NotifyPresenter();
                 this.hasChanges = true;
@@ -294,11 +294,11 @@ namespace A
                     // presenter is told only if at least one was actually removed.
                     this.AddDataTask(
                         new System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>(key, current),
-                        default(System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>), Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.CamFunctionRemoved);
+                        default(System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>), Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.RemoveCamFunction);
                     Lanvemex.Components.Infrastructure.WeakEvent changedEvent = this.dataChanged;
                     object[] array = new object[2];
                     array[0] = this;
-                    array[1] = UCO.J(Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.CamFunctionRemoved);
+                    array[1] = UCO.J(Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.RemoveCamFunction);
                     NNR.J(changedEvent, array);
                     flag = WPO.J(yFD, current) | flag;
                 }
@@ -341,11 +341,11 @@ namespace A
             }
             if (processType == Lanvemex.Components.Data.PatternData.ProcessType.Undo)
             {
-                if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.IsModified)
+                if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.HasClientData)
                 {
                     this.HasChanges = PNQ.J((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef);
                 }
-                else if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.CamFunctionAdded || nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.CamFunctionRemoved)
+                else if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.AddCamFunction || nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.RemoveCamFunction)
                 {
                     System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction> entry = YPO.J((Lanvemex.Components.Data.IDataTaskRef<System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>>)dataTaskRef);
                     // The stored key is put into a temporary YFD only so that KCO, PPO and CPO can
@@ -356,7 +356,7 @@ namespace A
                     // Undo applies the opposite operation: an added function is removed and a
                     // removed one is set again. These calls record new tasks and events like any
                     // other edit.
-                    if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.CamFunctionAdded)
+                    if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.AddCamFunction)
                     {
                         this.RemoveCamFunction(KCO.J(keyHolder), PPO.J(keyHolder), CPO.J(keyHolder), value);
                     }
@@ -368,18 +368,18 @@ namespace A
             }
             if (processType == Lanvemex.Components.Data.PatternData.ProcessType.Redo)
             {
-                if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.IsModified)
+                if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.HasClientData)
                 {
                     this.HasChanges = PNQ.J((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef);
                 }
-                else if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.CamFunctionAdded || nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.CamFunctionRemoved)
+                else if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.AddCamFunction || nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.RemoveCamFunction)
                 {
                     System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction> entry = YPO.J((Lanvemex.Components.Data.IDataTaskRef<System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>>)dataTaskRef);
                     YFD keyHolder = new YFD();
                     DCO.J(keyHolder, entry.Key);
                     Lanvemex.Components.Data.PatternData.Machine.SysFunction value = entry.Value;
                     // Redo repeats the original operation.
-                    if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.CamFunctionAdded)
+                    if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.AddCamFunction)
                     {
                         this.SetCamFunction(KCO.J(keyHolder), PPO.J(keyHolder), CPO.J(keyHolder), value);
                     }
@@ -397,7 +397,7 @@ namespace A
         /// </summary>
         protected void AddDataTask<T>(T oldValue, T newValue, System.Enum property)
         {
-            Lanvemex.Components.Data.ITransactionManager instance = FOV.Instance;
+            Lanvemex.Components.Data.ITransactionManager instance = Lanvemex.Components.Data.TransactionManager.Instance;
             if (instance != null)
             {
                 instance.AddDataTaskElementIfTransactionIsOpen<T>(this, oldValue, newValue, property);
