@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using CamFunction = global::Vision.Models.Configuration.Machine.Cams.CamFunction;
 
 namespace A
 {
@@ -33,7 +34,7 @@ namespace A
         {
             this.interruptControlData = interruptControlData;
             // Each socket has one record per knitting system and needle bed. Each record gives two
-            // entries, one per carriage direction, keyed by YFD.ZA.
+            // entries, one per carriage direction, keyed by CamFunction.ZA.
             string text = "SELECT * FROM McAttribCamFunction WHERE SocketNumber = " + socketNumber.ToString();
             System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.Machine.DatabaseRecord> source = ZHO.J(machineData, text);
             // A socket with no records has no cam functions at all, so it is rejected rather than
@@ -48,22 +49,22 @@ namespace A
                 Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed needleBed = (Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed)((byte)NHO.J(databaseRecord, "NeedleBed"));
                 Lanvemex.Components.Data.PatternData.Machine.SysFunction leftDirValidMask = (Lanvemex.Components.Data.PatternData.Machine.SysFunction)NHO.J(databaseRecord, "LeftDirValidMask");
                 Lanvemex.Components.Data.PatternData.Machine.SysFunction rightDirValidMask = (Lanvemex.Components.Data.PatternData.Machine.SysFunction)((int)YCO.J(databaseRecord, "RightDirValidMask"));
-                int key = YFD.ZA(knittingSystem, needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection.LeftToRight);
-                int key2 = YFD.ZA(knittingSystem, needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection.RightToLeft);
-                YFD yFD;
+                int key = CamFunction.GetKey(knittingSystem, needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection.LeftToRight);
+                int key2 = CamFunction.GetKey(knittingSystem, needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection.RightToLeft);
+                CamFunction yFD;
                 // If two records give the same key, the existing entry is reused and the second
                 // mask is added to it through ACO.J, so the allowed set is built up rather than
                 // replaced.
                 if (!this.validCamFunctions.camFunctions.TryGetValue(key, out yFD))
                 {
-                    yFD = new YFD();
+                    yFD = new CamFunction();
                     DCO.J(yFD, key);
                     this.validCamFunctions.camFunctions[key] = yFD;
                 }
-                YFD yFD2;
+                CamFunction yFD2;
                 if (!this.validCamFunctions.camFunctions.TryGetValue(key2, out yFD2))
                 {
-                    yFD2 = new YFD();
+                    yFD2 = new CamFunction();
                     DCO.J(yFD2, key2);
                     this.validCamFunctions.camFunctions[key2] = yFD2;
                 }
@@ -118,7 +119,7 @@ namespace A
             // A reset always counts as a change, so Save writes the data even if nothing is edited
             // afterwards.
             this.hasChanges = true;
-            foreach (System.Collections.Generic.KeyValuePair<int, YFD> current in this.validCamFunctions.camFunctions)
+            foreach (System.Collections.Generic.KeyValuePair<int, CamFunction> current in this.validCamFunctions.camFunctions)
             {
                 this.currentCamFunctions.camFunctions.Add(current.Key, ZCO.J(current.Value));
             }
@@ -134,7 +135,7 @@ namespace A
             // The modified flag is copied through the field, so the target records no undo task
             // and raises no event.
             target.hasChanges = this.hasChanges;
-            foreach (System.Collections.Generic.KeyValuePair<int, YFD> current in this.currentCamFunctions.camFunctions)
+            foreach (System.Collections.Generic.KeyValuePair<int, CamFunction> current in this.currentCamFunctions.camFunctions)
             {
                 target.currentCamFunctions.camFunctions.Add(current.Key, ZCO.J(current.Value));
             }
@@ -146,8 +147,8 @@ namespace A
         /// </summary>
         public System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.Machine.SysFunction> PossibleCamFunctions(Lanvemex.Components.Data.PatternData.State.IControlDataEnums.KnittingSystem systemNumber, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection carriageDirection)
         {
-            int key = YFD.ZA(systemNumber, needleBed, carriageDirection);
-            YFD yFD;
+            int key = CamFunction.GetKey(systemNumber, needleBed, carriageDirection);
+            CamFunction yFD;
             if (this.currentCamFunctions.camFunctions.TryGetValue(key, out yFD))
             {
                 return QCO.J(yFD);
@@ -157,8 +158,8 @@ namespace A
 
         public System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.Machine.SysFunction> ValidCamFunctions(Lanvemex.Components.Data.PatternData.State.IControlDataEnums.KnittingSystem systemNumber, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection carriageDirection)
         {
-            int key = YFD.ZA(systemNumber, needleBed, carriageDirection);
-            YFD yFD;
+            int key = CamFunction.GetKey(systemNumber, needleBed, carriageDirection);
+            CamFunction yFD;
             if (this.validCamFunctions.camFunctions.TryGetValue(key, out yFD))
             {
                 return QCO.J(yFD);
@@ -168,7 +169,7 @@ namespace A
 
         public bool HasCamFunctions(Lanvemex.Components.Data.PatternData.State.IControlDataEnums.KnittingSystem systemNumber, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection carriageDirection)
         {
-            int key = YFD.ZA(systemNumber, needleBed, carriageDirection);
+            int key = CamFunction.GetKey(systemNumber, needleBed, carriageDirection);
             return this.currentCamFunctions.camFunctions.ContainsKey(key);
         }
 
@@ -178,7 +179,7 @@ namespace A
         /// </summary>
         public bool HasCamFunctions(Lanvemex.Components.Data.PatternData.State.IControlDataEnums.KnittingSystem systemNumber)
         {
-            foreach (System.Collections.Generic.KeyValuePair<int, YFD> current in this.currentCamFunctions.camFunctions)
+            foreach (System.Collections.Generic.KeyValuePair<int, CamFunction> current in this.currentCamFunctions.camFunctions)
             {
                 if (KCO.J(current.Value) == systemNumber)
                 {
@@ -193,20 +194,20 @@ namespace A
         /// </summary>
         public bool HasCamFunction(Lanvemex.Components.Data.PatternData.State.IControlDataEnums.KnittingSystem systemNumber, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection carriageDirection, Lanvemex.Components.Data.PatternData.Machine.SysFunction camFunction)
         {
-            int key = YFD.ZA(systemNumber, needleBed, carriageDirection);
-            YFD yFD;
-            return this.currentCamFunctions.camFunctions.TryGetValue(key, out yFD) && yFD.ZA(camFunction);
+            int key = CamFunction.GetKey(systemNumber, needleBed, carriageDirection);
+            CamFunction yFD;
+            return this.currentCamFunctions.camFunctions.TryGetValue(key, out yFD) && yFD.Contains(camFunction);
         }
 
         public void SetCamFunction(Lanvemex.Components.Data.PatternData.State.IControlDataEnums.KnittingSystem systemNumber, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection carriageDirection, Lanvemex.Components.Data.PatternData.Machine.SysFunction camFunction)
         {
-            int key = YFD.ZA(systemNumber, needleBed, carriageDirection);
-            YFD camFunctionSet;
+            int key = CamFunction.GetKey(systemNumber, needleBed, carriageDirection);
+            CamFunction camFunctionSet;
             // Setting a function on a key that has no entry yet creates the entry, so keys outside
             // the allowed settings can appear here.
             if (!this.currentCamFunctions.camFunctions.TryGetValue(key, out camFunctionSet))
             {
-                camFunctionSet = new YFD();
+                camFunctionSet = new CamFunction();
                 DCO.J(camFunctionSet, key);
                 this.currentCamFunctions.camFunctions[key] = camFunctionSet;
             }
@@ -231,11 +232,11 @@ namespace A
 
         public void SetCamFunction(Lanvemex.Components.Data.PatternData.State.IControlDataEnums.KnittingSystem systemNumber, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection carriageDirection, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.Machine.SysFunction> camFunctions)
         {
-            int key = YFD.ZA(systemNumber, needleBed, carriageDirection);
-            YFD camFunctionSet;
+            int key = CamFunction.GetKey(systemNumber, needleBed, carriageDirection);
+            CamFunction camFunctionSet;
             if (!this.currentCamFunctions.camFunctions.TryGetValue(key, out camFunctionSet))
             {
-                camFunctionSet = new YFD();
+                camFunctionSet = new CamFunction();
                 DCO.J(camFunctionSet, key);
                 this.currentCamFunctions.camFunctions[key] = camFunctionSet;
             }
@@ -259,8 +260,8 @@ namespace A
 
         public void RemoveCamFunction(Lanvemex.Components.Data.PatternData.State.IControlDataEnums.KnittingSystem systemNumber, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection carriageDirection, Lanvemex.Components.Data.PatternData.Machine.SysFunction camFunction)
         {
-            int key = YFD.ZA(systemNumber, needleBed, carriageDirection);
-            YFD yFD;
+            int key = CamFunction.GetKey(systemNumber, needleBed, carriageDirection);
+            CamFunction yFD;
             // Nothing is recorded or raised when the key has no entry or WPO.J reports that the
             // function was not removed.
             if (this.currentCamFunctions.camFunctions.TryGetValue(key, out yFD) && WPO.J(yFD, camFunction))
@@ -282,8 +283,8 @@ namespace A
 
         public void RemoveCamFunction(Lanvemex.Components.Data.PatternData.State.IControlDataEnums.KnittingSystem systemNumber, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection carriageDirection, System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.Machine.SysFunction> camFunctions)
         {
-            int key = YFD.ZA(systemNumber, needleBed, carriageDirection);
-            YFD yFD;
+            int key = CamFunction.GetKey(systemNumber, needleBed, carriageDirection);
+            CamFunction yFD;
             // Nothing happens when the key has no entry.
             if (this.currentCamFunctions.camFunctions.TryGetValue(key, out yFD))
             {
@@ -348,9 +349,9 @@ namespace A
                 else if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.AddCamFunction || nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.RemoveCamFunction)
                 {
                     System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction> entry = YPO.J((Lanvemex.Components.Data.IDataTaskRef<System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>>)dataTaskRef);
-                    // The stored key is put into a temporary YFD only so that KCO, PPO and CPO can
+                    // The stored key is put into a temporary CamFunction only so that KCO, PPO and CPO can
                     // read system, bed and direction back out of it.
-                    YFD keyHolder = new YFD();
+                    CamFunction keyHolder = new CamFunction();
                     DCO.J(keyHolder, entry.Key);
                     Lanvemex.Components.Data.PatternData.Machine.SysFunction value = entry.Value;
                     // Undo applies the opposite operation: an added function is removed and a
@@ -375,7 +376,7 @@ namespace A
                 else if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.AddCamFunction || nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.RemoveCamFunction)
                 {
                     System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction> entry = YPO.J((Lanvemex.Components.Data.IDataTaskRef<System.Collections.Generic.KeyValuePair<int, Lanvemex.Components.Data.PatternData.Machine.SysFunction>>)dataTaskRef);
-                    YFD keyHolder = new YFD();
+                    CamFunction keyHolder = new CamFunction();
                     DCO.J(keyHolder, entry.Key);
                     Lanvemex.Components.Data.PatternData.Machine.SysFunction value = entry.Value;
                     // Redo repeats the original operation.
@@ -421,12 +422,12 @@ namespace A
                         EIA.J(targetNode, McAttribCamFunction.StorageName.a0, num);
                         // Each entry becomes an n0 element. Its v attribute holds the integer key
                         // and its s0 child holds the function set.
-                        foreach (System.Collections.Generic.KeyValuePair<int, YFD> current in this.currentCamFunctions.camFunctions)
+                        foreach (System.Collections.Generic.KeyValuePair<int, CamFunction> current in this.currentCamFunctions.camFunctions)
                         {
                             System.Xml.Linq.XElement xElement = new System.Xml.Linq.XElement(JCY.J(McAttribCamFunction.StorageName.n0.ToString()));
                             EIA.J(xElement, McAttribCamFunction.StorageName.v, current.Key);
                             System.Xml.Linq.XElement content = new System.Xml.Linq.XElement(JCY.J(McAttribCamFunction.StorageName.s0.ToString()));
-                            System.Xml.Linq.XElement x = current.Value.ZA(schema, content);
+                            System.Xml.Linq.XElement x = current.Value.CreateElement(schema, content);
                             xElement.Add(content);
                             targetNode.Add(xElement);
                         }
@@ -469,11 +470,11 @@ namespace A
                         }
                         else if (storageName == McAttribCamFunction.StorageName.n0)
                         {
-                            YFD camFunctionSet = new YFD();
+                            CamFunction camFunctionSet = new CamFunction();
                             System.Xml.Linq.XElement xElement = current.Element(JCY.J(McAttribCamFunction.StorageName.s0.ToString()));
                             // A missing or unreadable s0 child stops the load and returns false.
                             // Entries read before it stay applied.
-                            if (xElement == null || !camFunctionSet.HC(xElement))
+                            if (xElement == null || !camFunctionSet.FillFrom(xElement))
                             {
                                 return false;
                             }
@@ -507,7 +508,7 @@ namespace A
         /// </summary>
         internal sealed class CurrentCamFunctionData
         {
-            public System.Collections.Generic.Dictionary<int, YFD> camFunctions = new System.Collections.Generic.Dictionary<int, YFD>();
+            public System.Collections.Generic.Dictionary<int, CamFunction> camFunctions = new System.Collections.Generic.Dictionary<int, CamFunction>();
         }
 
         /// <summary>
@@ -516,7 +517,7 @@ namespace A
         /// </summary>
         internal sealed class ValidCamFunctionData
         {
-            public System.Collections.Generic.Dictionary<int, YFD> camFunctions = new System.Collections.Generic.Dictionary<int, YFD>();
+            public System.Collections.Generic.Dictionary<int, CamFunction> camFunctions = new System.Collections.Generic.Dictionary<int, CamFunction>();
         }
     }
 }
