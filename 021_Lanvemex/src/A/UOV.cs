@@ -63,5 +63,7 @@ namespace A
 		AddNewConfigurationPropertyType,
 		// The print layout of one shape size (A's PrintItemsPresenter), saved in its file format's major version.
 		ShapeSizeLayout,
+		// The auxiliary take-down (press and roll) table item.
+		TableItemRefTakeDownPressAndRoll,
 	}
 }

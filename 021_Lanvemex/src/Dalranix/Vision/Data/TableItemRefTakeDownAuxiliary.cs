@@ -73,10 +73,10 @@ namespace Dalranix.Vision.Data
 			//
 			// main node
 			//
-			UVD t = new UVD(this, Key16.Default);
+			UVD t = new UVD(this, Key16.Empty);
 			// The empty string makes GetDescription return "" instead of null for regions without
 			// their own description.
-			t.DescriptionPressAndRoll = string.Empty;
+			t.Description = string.Empty;
 			mainNode = t;
 		}
 
@@ -108,15 +108,15 @@ namespace Dalranix.Vision.Data
 		/// <summary>Occurs when the item or a property attached to this item is changing.</summary>
 		public event EventHandler<EventArgs<TableItemRefTakeDownAuxiliaryProperties>> TableItemChanged
 		{
-			add { TableHelper.Add(this.tableItemChanged, value); }
-			remove { TableHelper.Remove(this.tableItemChanged, value); }
+			add { this.tableItemChanged.Add(value); }
+			remove { this.tableItemChanged.Remove(value); }
 		}
 
 		/// <summary>Occurs when a node will be added or removed.</summary>
 		public event EventHandler<EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeTakeDownAuxiliary>> NodesCollectionChanged
 		{
-			add { TableHelper.Add(this.nodesCollectionChanged, value); }
-			remove { TableHelper.Remove(this.nodesCollectionChanged, value); }
+			add { this.nodesCollectionChanged.Add(value); }
+			remove { this.nodesCollectionChanged.Remove(value); }
 		}
 		#endregion
 
@@ -125,7 +125,7 @@ namespace Dalranix.Vision.Data
 		/// <param name="argument">The property that has been changed.</param>
 		private void OnItemChanged(TableItemRefTakeDownAuxiliaryProperties argument)
 		{
-			this.tableItemChanged.Notify(this, new EventArgs<TableItemRefTakeDownAuxiliaryProperties>(argument));
+			this.tableItemChanged.LockedRaise(this, new EventArgs<TableItemRefTakeDownAuxiliaryProperties>(argument));
 		}
 
 		/// <summary>Handles the nodes[add/remove].</summary>
@@ -133,7 +133,7 @@ namespace Dalranix.Vision.Data
 		/// <param name="node">The node.</param>
 		private void OnNodesChanged(TableItemRefNodesChangeType tableItemRefNodesChangeType, UVD node)
 		{
-			this.nodesCollectionChanged.Notify(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeTakeDownAuxiliary>(tableItemRefNodesChangeType, node));
+			this.nodesCollectionChanged.LockedRaise(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeTakeDownAuxiliary>(tableItemRefNodesChangeType, node));
 		}
 		#endregion
 
@@ -179,8 +179,8 @@ namespace Dalranix.Vision.Data
 		/// <value>TRUE if this ITableItem has a direct value type, otherwise FALSE for reference or external reference value.</value>
 		public override bool IsDirectValue
 		{
-			// Only None counts as a direct value. Every other type is a reference.
-			get { return this.itemType == TableItemTakeDownAuxiliaryType.None; }
+			// Only Direct counts as a direct value. Every other type is a reference.
+			get { return this.itemType == TableItemTakeDownAuxiliaryType.Direct; }
 		}
 
 		/// <summary>Gets or sets the type of this tableitem.</summary>
@@ -274,6 +274,12 @@ namespace Dalranix.Vision.Data
 			}
 		}
 
+		/// <summary>Gets or sets the design region the item was read for (an M1 .spf import sets and compares it).</summary>
+		public Key16 DesignRegionDataKey { get; set; }
+
+		/// <summary>Gets or sets the item's shift key (an M1 .spf import compares it).</summary>
+		public Key16 RackingCorrectionShiftKey { get; set; }
+
 		/// <summary>Gets the node which represents the main region.</summary>
 		/// <value>The node which represents the main region.</value>
 		public ITableItemRefNodeTakeDownAuxiliary MainNode 
@@ -296,7 +302,7 @@ namespace Dalranix.Vision.Data
 		/// <returns>returns the tableItemNode</returns>
 		public ITableItemRefNodeTakeDownAuxiliary CreateNode(IDesignRegionData designRegionData)
 		{
-			return new UVD(null, designRegionData.DesignRegionKey);
+			return new UVD(null, designRegionData.Key);
 		}
 
 		/// <summary>Add the node to the collection of sub region</summary>
@@ -306,7 +312,7 @@ namespace Dalranix.Vision.Data
 			//
 			// check parameter
 			//
-			if (this.subNodes.ContainsKey(node.DesignRegionKey))
+			if (this.subNodes.ContainsKey(node.RegionKey))
 			{
 				throw new ArgumentException("The DesignRegionKey  must be unique!", "node");
 			}
@@ -327,7 +333,7 @@ namespace Dalranix.Vision.Data
 					//
 					// add to internal list
 					//
-					this.subNodes.Add(internalNode.DesignRegionKey, internalNode);
+					this.subNodes.Add(internalNode.RegionKey, internalNode);
 
 					//
 					// global dirty flag (content)
@@ -356,7 +362,7 @@ namespace Dalranix.Vision.Data
 					//
 					// remove node
 					//
-					removed = this.subNodes.Remove(internalNode.DesignRegionKey);
+					removed = this.subNodes.Remove(internalNode.RegionKey);
 				}
 
 				if (removed)
@@ -390,7 +396,7 @@ namespace Dalranix.Vision.Data
 			UVD node;
 			// The lookup runs outside the lock. The result of Remove inside the lock decides
 			// whether anything else happens.
-			if (this.subNodes.TryGetValue(region.DesignRegionKey, out node))
+			if (this.subNodes.TryGetValue(region.Key, out node))
 			{
 				bool removed;
 				lock (this.subNodes)
@@ -398,7 +404,7 @@ namespace Dalranix.Vision.Data
 					//
 					// remove node
 					//
-					removed = this.subNodes.Remove(region.DesignRegionKey);
+					removed = this.subNodes.Remove(region.Key);
 				}
 
 				if (removed)
@@ -467,18 +473,18 @@ namespace Dalranix.Vision.Data
 		public string GetDescription(IDesignRegionData region)
 		{
 			UVD node;
-			if (this.subNodes.TryGetValue(region.DesignRegionKey, out node))
+			if (this.subNodes.TryGetValue(region.Key, out node))
 			{
 				// A sub node with a null value falls back to the main node. The main node's
 				// description starts as an empty string, so an existing item returns "" rather
 				// than null unless it is set to null.
-				if (node.DescriptionPressAndRoll != null)
+				if (node.Description != null)
 				{
-					return node.DescriptionPressAndRoll;
+					return node.Description;
 				}
 			}
 
-			return this.mainNode.DescriptionPressAndRoll;
+			return this.mainNode.Description;
 		}
 
 		/// <summary>Gets the "TakeDownAuxiliaryOpenInstruction" for a specific sub region, if the value is null the value from the main region is used.</summary>
@@ -489,7 +495,7 @@ namespace Dalranix.Vision.Data
 			UVD node;
 			// A region without a sub node, or with a null value in its sub node, takes the main
 			// node's value. The same rule applies to the other getters below.
-			if (this.subNodes.TryGetValue(region.DesignRegionKey, out node))
+			if (this.subNodes.TryGetValue(region.Key, out node))
 			{
 				var d = node.TakeDownAuxiliaryOpenInstruction;
 				if (d != null)
@@ -507,7 +513,7 @@ namespace Dalranix.Vision.Data
 		public byte? GetRotationSpeed(IDesignRegionData region)
 		{
 			UVD node;
-			if (this.subNodes.TryGetValue(region.DesignRegionKey, out node))
+			if (this.subNodes.TryGetValue(region.Key, out node))
 			{
 				var d = node.RotationSpeed;
 				if (d != null)
@@ -525,7 +531,7 @@ namespace Dalranix.Vision.Data
 		public byte? GetPressure(IDesignRegionData region)
 		{
 			UVD node;
-			if (this.subNodes.TryGetValue(region.DesignRegionKey, out node))
+			if (this.subNodes.TryGetValue(region.Key, out node))
 			{
 				var d = node.Pressure;
 				if (d != null)
@@ -543,7 +549,7 @@ namespace Dalranix.Vision.Data
 		public byte? GetSystemNumber(IDesignRegionData region)
 		{
 			UVD node;
-			if (this.subNodes.TryGetValue(region.DesignRegionKey, out node))
+			if (this.subNodes.TryGetValue(region.Key, out node))
 			{
 				var d = node.SystemNumber;
 				if (d != null)
@@ -652,7 +658,7 @@ namespace Dalranix.Vision.Data
 				return false;
 			}
 
-			return o.mainNode.DescriptionPressAndRoll == this.mainNode.DescriptionPressAndRoll || o.mainNode.DescriptionPressAndRoll == this.mainNode.DescriptionPressAndRoll;
+			return o.mainNode.Description == this.mainNode.Description || o.mainNode.Description == this.mainNode.Description;
 		}
 		#endregion
 
@@ -687,7 +693,7 @@ namespace Dalranix.Vision.Data
 
 			// Item property tasks are handled and then the method returns. Any other task object
 			// is tried as a node change below.
-			var processProperties = dataTaskRef.DataTaskObject as TableItemRefTakeDownAuxiliaryProperties?;
+			var processProperties = dataTaskRef.Property as TableItemRefTakeDownAuxiliaryProperties?;
 			if (processProperties != null)
 			{
 				switch (processProperties.Value)
@@ -695,11 +701,11 @@ namespace Dalranix.Vision.Data
 					case TableItemRefTakeDownAuxiliaryProperties.ItemType:
 						// Do applies the new value and undo restores the previous value through
 						// the setter, so the setter's type rule still applies.
-						this.ItemType = processType == ProcessType.Do ? ((IDataTaskRef<TableItemTakeDownAuxiliaryType>)dataTaskRef).NewValue : ((IDataTaskRef<TableItemTakeDownAuxiliaryType>)dataTaskRef).PreviousValue;
+						this.ItemType = processType == ProcessType.Redo ? ((IDataTaskRef<TableItemTakeDownAuxiliaryType>)dataTaskRef).NewValue : ((IDataTaskRef<TableItemTakeDownAuxiliaryType>)dataTaskRef).OldValue;
 						break;
 
 					case TableItemRefTakeDownAuxiliaryProperties.WPFIndex:
-						this.WPFIndex = processType == ProcessType.Do ? ((IDataTaskRef<ushort?>)dataTaskRef).NewValue : ((IDataTaskRef<ushort?>)dataTaskRef).PreviousValue;
+						this.WPFIndex = processType == ProcessType.Redo ? ((IDataTaskRef<ushort?>)dataTaskRef).NewValue : ((IDataTaskRef<ushort?>)dataTaskRef).OldValue;
 						break;
 
 					default:
@@ -712,7 +718,7 @@ namespace Dalranix.Vision.Data
 			//
 			// Nodes
 			//
-			var processRegionProp = dataTaskRef.DataTaskObject as TableItemRefNodesChangeType?;
+			var processRegionProp = dataTaskRef.Property as TableItemRefNodesChangeType?;
 			if (processRegionProp != null)
 			{
 				switch (processRegionProp.Value)
@@ -722,7 +728,7 @@ namespace Dalranix.Vision.Data
 						// the removed node.
 						if (((IDataTaskRef<UVD>)dataTaskRef).NewValue != null)
 						{
-							if (processType == ProcessType.Do)
+							if (processType == ProcessType.Redo)
 							{
 								this.AddNode(((IDataTaskRef<UVD>)dataTaskRef).NewValue);
 							}
@@ -735,15 +741,15 @@ namespace Dalranix.Vision.Data
 						break;
 
 					case TableItemRefNodesChangeType.Removed:
-						if (((IDataTaskRef<UVD>)dataTaskRef).PreviousValue != null)
+						if (((IDataTaskRef<UVD>)dataTaskRef).OldValue != null)
 						{
-							if (processType == ProcessType.Do)
+							if (processType == ProcessType.Redo)
 							{
-								this.RemoveNode(((IDataTaskRef<UVD>)dataTaskRef).PreviousValue);
+								this.RemoveNode(((IDataTaskRef<UVD>)dataTaskRef).OldValue);
 							}
 							else
 							{
-								this.AddNode(((IDataTaskRef<UVD>)dataTaskRef).PreviousValue);
+								this.AddNode(((IDataTaskRef<UVD>)dataTaskRef).OldValue);
 							}
 						}
 
@@ -764,7 +770,7 @@ namespace Dalranix.Vision.Data
 		/// <returns>The created node element.</returns>
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int version = schema.GetVersion(TableItemXmlParameters.TableItemRefTakeDownPressAndRoll);
+			int version = schema.GetVersion(UOV.TableItemRefTakeDownPressAndRoll);
 			switch (version)
 			{
 				// Version 0 writes nothing and returns null, so neither the item data nor the base
@@ -775,18 +781,18 @@ namespace Dalranix.Vision.Data
 				case CurrentVersion:
 
 					{
-						targetNode.XmlMandatoryWrite(TableItemRefTakeDownAuxiliaryXmlParameters.v, version);
+						EIA.J(targetNode, TableItemRefTakeDownAuxiliaryXmlParameters.v, version);
 
-						// None is the default and is not written. Load then leaves the field as it
+						// Undefined is the default and is not written. Load then leaves the field as it
 						// is.
-						if (this.itemType != TableItemTakeDownAuxiliaryType.None)
+						if (this.itemType != TableItemTakeDownAuxiliaryType.Undefined)
 						{
-							targetNode.XmlMandatoryWrite(TableItemRefTakeDownAuxiliaryXmlParameters.t0, this.itemType);
+							EIA.J(targetNode, TableItemRefTakeDownAuxiliaryXmlParameters.t0, this.itemType);
 						}
 
 						if (this.wpfIndex != null)
 						{
-							targetNode.XmlMandatoryWrite(TableItemRefTakeDownAuxiliaryXmlParameters.t1, this.wpfIndex);
+							EIA.J(targetNode, TableItemRefTakeDownAuxiliaryXmlParameters.t1, this.wpfIndex);
 						}
 
 						// The main node is always written first as n0. Each sub node follows as
@@ -801,7 +807,7 @@ namespace Dalranix.Vision.Data
 					break;
 
 				default:
-					throw new WrongVersionFileVersionException(this.GetType().Name + ", actualVersion=" + version);
+					throw new NotSupportedException(this.GetType().Name + ", actualVersion=" + version);
 			}
 
 			// The base data is appended after the item data under its own pb element.
@@ -817,13 +823,13 @@ namespace Dalranix.Vision.Data
 			//
 			// version
 			//
-			int? version = node.XmlMandatoryLoad(TableItemRefTakeDownAuxiliaryXmlParameters.v);
+			int? version = EIA.J(node, TableItemRefTakeDownAuxiliaryXmlParameters.v);
 			// A missing version fails the load. An unknown version is only reported, nothing is
 			// read, and the method still returns true.
 			switch (version)
 			{
 				case null:
-					FLoaderStat.AddWarning(node.Name.LocalName, node.Name.ToString(), FileReport.ErrorType.VersionInfoIsMissing, FLoaderStat.CONTINUELOAD);
+					FileReport.AddError(node.Name.LocalName, node.Name.ToString(), FileReport.ErrorType.MissingVersion, false);
 					return false;
 				case CurrentVersion:
 					{
@@ -853,7 +859,7 @@ namespace Dalranix.Vision.Data
 											// event.
 											if (!Enum.TryParse(xe.Value, out this.itemType))
 											{
-												FLoaderStat.AddWarning(node.Name.LocalName, parameter, FileReport.ErrorType.ParameterReadWrong, FLoaderStat.CONTINUELOAD); 
+												FileReport.AddError(node.Name.LocalName, parameter, FileReport.ErrorType.UnableToRead, false); 
 											}
 										}
 
@@ -864,12 +870,12 @@ namespace Dalranix.Vision.Data
 											// An empty attribute value clears the index. An
 											// unparsable value keeps the previous one and only
 											// warns.
-											if (!xe.Value.IsValueEmpty())
+											if (!string.IsNullOrEmpty(xe.Value))
 											{
 												ushort wpfId;
-												if (!xe.Value.TryParse(out wpfId))
+												if (!ushort.TryParse(xe.Value, out wpfId))
 												{
-													FLoaderStat.AddWarning(node.Name.LocalName, parameter, FileReport.ErrorType.ParameterReadWrong, FLoaderStat.CONTINUELOAD); 
+													FileReport.AddError(node.Name.LocalName, parameter, FileReport.ErrorType.UnableToRead, false); 
 												}
 												else
 												{
@@ -885,13 +891,13 @@ namespace Dalranix.Vision.Data
 										break;
 
 									default:
-										FLoaderStat.AddWarning(node.Name.LocalName, xe.Name.LocalName, FileReport.WarningType.ParameterIsNotDefined); 
+										FileReport.AddWarning(node.Name.LocalName, xe.Name.LocalName, FileReport.WarningType.ParameterIsNotDefined); 
 										break;
 								}
 							}
 							else
 							{
-								FLoaderStat.AddWarning(node.Name.LocalName, xe.Name.LocalName, FileReport.WarningType.ParameterIsNotDefined);
+								FileReport.AddWarning(node.Name.LocalName, xe.Name.LocalName, FileReport.WarningType.ParameterIsNotDefined);
 							}
 						}
 
@@ -903,7 +909,7 @@ namespace Dalranix.Vision.Data
 							TableItemRefTakeDownAuxiliaryXmlParameters parameter;
 							if (!Enum.TryParse(xe.Name.LocalName, out parameter))
 							{
-								FLoaderStat.AddWarning(node.Name.LocalName, xe.Name.LocalName, FileReport.WarningType.ParameterIsNotDefined); 
+								FileReport.AddWarning(node.Name.LocalName, xe.Name.LocalName, FileReport.WarningType.ParameterIsNotDefined); 
 								continue;
 							}
 
@@ -942,7 +948,7 @@ namespace Dalranix.Vision.Data
 										// the same key instead of throwing as AddNode does, and it
 										// records no undo step, sets no dirty flag and raises no
 										// event.
-										this.subNodes[subNode.DesignRegionKey] = subNode;
+										this.subNodes[subNode.RegionKey] = subNode;
 									}
 
 									break;
@@ -956,7 +962,7 @@ namespace Dalranix.Vision.Data
 									break;
 
 								default:
-									FLoaderStat.AddWarning(node.Name.LocalName, parameter.ToString(), FileReport.WarningType.ParameterIsNotDefined);
+									FileReport.AddWarning(node.Name.LocalName, parameter.ToString(), FileReport.WarningType.ParameterIsNotDefined);
 									break;
 							}
 						}
@@ -965,7 +971,7 @@ namespace Dalranix.Vision.Data
 					break;
 
 				default:
-					FLoaderStat.AddWarning(node.Name.LocalName, node.FileLineInfoToString(), FileReport.ErrorType.FileVersionTooOld, FLoaderStat.CONTINUELOAD);
+					FileReport.AddError(node.Name.LocalName, node.Name.ToString(), FileReport.ErrorType.FileVersionTooOld, false);
 					break;
 			}
 
@@ -994,7 +1000,7 @@ namespace Dalranix.Vision.Data
 			// 32000 itself passes this check, since only larger values throw.
 			if (key.Key > 32000)
 			{
-				throw new FileReadWriteFailureException("Key in file isn't valid.", "Key can not be bigger than 32000");
+				throw new System.IO.InvalidDataException("Key in file isn't valid. Key can not be bigger than 32000");
 			}
 
 			// Keys from 29000 upward map to id 29000 with the remainder as day, for example 29005

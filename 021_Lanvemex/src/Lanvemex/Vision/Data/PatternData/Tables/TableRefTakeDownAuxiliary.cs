@@ -1,5 +1,6 @@
 namespace Lanvemex.Vision.Data.PatternData.Tables
 {
+    using Dalranix.Vision.Data;
     using Lanvemex;
     using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.PatternData;
@@ -40,7 +41,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         /// </summary>
         public ushort? GetNextFreeWPFIndex()
         {
-            if (base.Length == 0)
+            if (base.Count == 0)
             {
                 return 1;
             }
@@ -58,7 +59,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         /// </summary>
         public ushort GetNextSortIndexByType(TableItemTakeDownAuxiliaryType itemType)
         {
-            if (base.Length > 0)
+            if (base.Count > 0)
             {
                 List<ITableItemRefTakeDownAuxiliary> source = this.Where<ITableItemRefTakeDownAuxiliary>(item => item.ItemType == itemType).ToList<ITableItemRefTakeDownAuxiliary>();
                 if (source.Count > 0)
@@ -77,7 +78,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         {
             if (item.SortIndex == 0)
             {
-                item.SetSortIndex(this.GetNextSortIndexByType(item.ItemType));
+                item.SortIndex = this.GetNextSortIndexByType(item.ItemType);
             }
             return base.Add(item);
         }
