@@ -1470,7 +1470,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         {
             int newIndex;
             List<Key16> elementKeys = keys.ToList();
-            if (item.Side == ShapeLineSide.Left)
+            if (item.Side == ShapeSide.Left)
             {
                 newIndex = keys.Length / 2 + elementKeys.IndexOf(item.Key);
             }
@@ -1515,7 +1515,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                 foreach (var shapeLineItem in shapeElement.ShapeLineKeys.Select(i => shapeLineTable[i]))
                 {
                     // convert sizes into inches
-                    shapeLineItem.Width = shapeLineItem.Width / Unit.INCH;
+                    shapeLineItem.Width = shapeLineItem.Width / (decimal)Unit.INCH;
                     shapeLineItem.Depth = shapeLineItem.Depth / Unit.INCH;
                 }
             }

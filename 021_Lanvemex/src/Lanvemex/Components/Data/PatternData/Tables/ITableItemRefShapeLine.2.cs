@@ -571,5 +571,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool IsCPVisible { get; set; }
 
         bool ShowNumInPattern { get; set; }
+
+        /// <summary>
+        /// The side of its shape element the line lies on, and its depth, as the single shape reads
+        /// them when it pairs a line with the opposite one and converts an older file from inches;
+        /// each keeps what is set.
+        /// </summary>
+        ShapeSide Side { get; set; }
+
+        double Depth { get; set; }
     } // ITableItemRefShapeLine
 } // ns
