@@ -11,6 +11,7 @@ namespace A
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.Components.Data.PatternData.TableValue;
     using Lanvemex.Components.Infrastructure;
+    using Lanvemex.Vision.Pattern.Tables;
 
     /// <summary>
     /// Table entry for the second stitch length: one main node that always exists, plus per-region
@@ -21,12 +22,12 @@ namespace A
     {
         readonly WeakEvent tableItemChanged = new WeakEvent();
         readonly WeakEvent nodesCollectionChanged = new WeakEvent();
-        readonly BAD mainNode;
+        readonly TableItemRefNodeStitchLengthSecond mainNode;
         /// <summary>
         /// Per-region overrides, keyed by design region key. The main node is never stored here, so
         /// a key appears at most once.
         /// </summary>
-        readonly Dictionary<Key16, BAD> nodes = new Dictionary<Key16, BAD>();
+        readonly Dictionary<Key16, TableItemRefNodeStitchLengthSecond> nodes = new Dictionary<Key16, TableItemRefNodeStitchLengthSecond>();
 
         TableItemStitchLengthSecondType itemType;
         ushort? npsIndex;
@@ -36,7 +37,7 @@ namespace A
         {
             // The main node is bound to this entry from the start and carries the default value.
             // This is why GetValue has a fallback unless the main node's value is later cleared.
-            mainNode = new BAD(this, DesignRegionManager.MAIN_KEY)
+            mainNode = new TableItemRefNodeStitchLengthSecond(this, DesignRegionManager.MAIN_KEY)
             {
                 Value = TableItemRefStitchLengthSecondDefaults.VALUE,
                 Description = string.Empty
@@ -86,7 +87,7 @@ namespace A
 
             foreach (var node in nodes)
             {
-                node.Value.MC(value == null ? null : this);
+                node.Value.SetOwner(value == null ? null : this);
             }
         }
 
@@ -177,38 +178,38 @@ namespace A
         /// </summary>
         public ITableItemRefNodeStitchLengthSecond CreateNode(Key16 designRegionKey)
         {
-            return new BAD(null, designRegionKey);
+            return new TableItemRefNodeStitchLengthSecond(null, designRegionKey);
         }
 
         public ITableItemRefNodeStitchLengthSecond CreateNode(IDesignRegionData designRegionData)
         {
-            return new BAD(null, designRegionData.Key);
+            return new TableItemRefNodeStitchLengthSecond(null, designRegionData.Key);
         }
 
         /// <summary>
-        /// A duplicate region key throws before any change is made. Objects that are not BAD are
+        /// A duplicate region key throws before any change is made. Objects that are not TableItemRefNodeStitchLengthSecond are
         /// ignored without error, so no undo entry or event is produced for them.
         /// </summary>
         public void AddNode(ITableItemRefNodeStitchLengthSecond node)
         {
-            if (nodes.ContainsKey(node.DesignRegionKey))
+            if (nodes.ContainsKey(node.RegionKey))
             {
                 throw new ArgumentException(@"Table item already contains this node.", "node");
             }
 
-            var nodeImplement = node as BAD;
+            var nodeImplement = node as TableItemRefNodeStitchLengthSecond;
 
             if (nodeImplement != null)
             {
                 // The node is bound to this entry before it enters the dictionary. The undo entry
                 // is recorded under the same lock as the insert, so history and collection change
                 // together.
-                nodeImplement.MC(this);
+                nodeImplement.SetOwner(this);
 
                 lock (nodes)
                 {
-                    this.ZA<BAD>(null, nodeImplement, TableItemRefNodesChangeType.NodeAdded);
-                    nodes.Add(nodeImplement.DesignRegionKey, nodeImplement);
+                    this.ZA<TableItemRefNodeStitchLengthSecond>(null, nodeImplement, TableItemRefNodesChangeType.NodeAdded);
+                    nodes.Add(nodeImplement.RegionKey, nodeImplement);
                     this.SetModified();
                 }
 
@@ -225,7 +226,7 @@ namespace A
         /// </summary>
         public void RemoveNode(ITableItemRefNodeStitchLengthSecond node)
         {
-            var nodeImplement = node as BAD;
+            var nodeImplement = node as TableItemRefNodeStitchLengthSecond;
 
             if (nodeImplement != null)
             {
@@ -235,13 +236,13 @@ namespace A
                 {
                     // Only the removal itself is locked. The undo entry, detach and event happen
                     // only if a node was actually removed, so removing an absent node is a no-op.
-                    remove = nodes.Remove(nodeImplement.DesignRegionKey);
+                    remove = nodes.Remove(nodeImplement.RegionKey);
                 }
 
                 if (remove)
                 {
-                    this.ZA<BAD>(nodeImplement, null, TableItemRefNodesChangeType.NodeRemoved);
-                    nodeImplement.MC(null);
+                    this.ZA<TableItemRefNodeStitchLengthSecond>(nodeImplement, null, TableItemRefNodesChangeType.NodeRemoved);
+                    nodeImplement.SetOwner(null);
                     this.SetModified();
 
                     RaiseNodesCollectionChanged(TableItemRefNodesChangeType.NodeRemoved, nodeImplement);
@@ -255,7 +256,7 @@ namespace A
         /// </summary>
         public void RemoveNode(IDesignRegionData region)
         {
-            BAD node;
+            TableItemRefNodeStitchLengthSecond node;
 
             if (nodes.TryGetValue(region.Key, out node))
             {
@@ -268,8 +269,8 @@ namespace A
 
                 if (remove)
                 {
-                    this.ZA<BAD>(node, null, TableItemRefNodesChangeType.NodeRemoved);
-                    node.MC(null);
+                    this.ZA<TableItemRefNodeStitchLengthSecond>(node, null, TableItemRefNodesChangeType.NodeRemoved);
+                    node.SetOwner(null);
                     this.SetModified();
 
                     RaiseNodesCollectionChanged(TableItemRefNodesChangeType.NodeRemoved, node);
@@ -279,7 +280,7 @@ namespace A
 
         public void RemoveNode(Key16 designRegionKey)
         {
-            BAD node;
+            TableItemRefNodeStitchLengthSecond node;
 
             if (nodes.TryGetValue(designRegionKey, out node))
             {
@@ -292,8 +293,8 @@ namespace A
 
                 if (remove)
                 {
-                    this.ZA<BAD>(node, null, TableItemRefNodesChangeType.NodeRemoved);
-                    node.MC(null);
+                    this.ZA<TableItemRefNodeStitchLengthSecond>(node, null, TableItemRefNodesChangeType.NodeRemoved);
+                    node.SetOwner(null);
                     this.SetModified();
 
                     RaiseNodesCollectionChanged(TableItemRefNodesChangeType.NodeRemoved, node);
@@ -308,7 +309,7 @@ namespace A
         /// </summary>
         public string GetDescription(IDesignRegionData region)
         {
-            BAD node;
+            TableItemRefNodeStitchLengthSecond node;
 
             if (nodes.TryGetValue(region.Key, out node))
             {
@@ -325,7 +326,7 @@ namespace A
         /// </summary>
         public short GetValue(IDesignRegionData region)
         {
-            BAD node;
+            TableItemRefNodeStitchLengthSecond node;
             short? value;
 
             if (nodes.TryGetValue(region.Key, out node))
@@ -420,7 +421,7 @@ namespace A
             tableItemChanged.Invoke(this, new EventArgs<TableItemRefStitchLengthSecondProperties>(property));
         }
 
-        private void RaiseNodesCollectionChanged(TableItemRefNodesChangeType nodesCollectionChangeType, BAD nodeItem)
+        private void RaiseNodesCollectionChanged(TableItemRefNodesChangeType nodesCollectionChangeType, TableItemRefNodeStitchLengthSecond nodeItem)
         {
             nodesCollectionChanged.Invoke(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeStitchLengthSecond>(nodesCollectionChangeType, nodeItem));
         }
@@ -445,15 +446,15 @@ namespace A
                             // Going through the setter means undoing a change away from Value
                             // throws, because the setter rejects a switch back to Value.
                             ItemType = processType == ProcessType.Redo
-                                ? ((IDataTaskRef<TableItemStitchLengthSecondType>)dataTaskRef).RedoValue
-                                : ((IDataTaskRef<TableItemStitchLengthSecondType>)dataTaskRef).UndoValue;
+                                ? ((IDataTaskRef<TableItemStitchLengthSecondType>)dataTaskRef).NewValue
+                                : ((IDataTaskRef<TableItemStitchLengthSecondType>)dataTaskRef).OldValue;
                             break;
                         }
                     case TableItemRefStitchLengthSecondProperties.NpsIndex:
                         {
                             NpsIndex = processType == ProcessType.Redo
-                                ? ((IDataTaskRef<ushort?>)dataTaskRef).RedoValue
-                                : ((IDataTaskRef<ushort?>)dataTaskRef).UndoValue;
+                                ? ((IDataTaskRef<ushort?>)dataTaskRef).NewValue
+                                : ((IDataTaskRef<ushort?>)dataTaskRef).OldValue;
                             break;
                         }
                     default:
@@ -476,15 +477,15 @@ namespace A
                             {
                                 // Undoing an add removes the added node, and redoing it adds the
                                 // node back. An entry with no node does nothing.
-                                if (((IDataTaskRef<BAD>)dataTaskRef).RedoValue != null)
+                                if (((IDataTaskRef<TableItemRefNodeStitchLengthSecond>)dataTaskRef).NewValue != null)
                                 {
                                     if (processType == ProcessType.Redo)
                                     {
-                                        AddNode(((IDataTaskRef<BAD>)dataTaskRef).RedoValue);
+                                        AddNode(((IDataTaskRef<TableItemRefNodeStitchLengthSecond>)dataTaskRef).NewValue);
                                     }
                                     else
                                     {
-                                        RemoveNode((ITableItemRefNodeStitchLengthSecond)((IDataTaskRef<BAD>)dataTaskRef).RedoValue);
+                                        RemoveNode((ITableItemRefNodeStitchLengthSecond)((IDataTaskRef<TableItemRefNodeStitchLengthSecond>)dataTaskRef).NewValue);
                                     }
                                 }
                                 break;
@@ -493,15 +494,15 @@ namespace A
                             {
                                 // Undoing a removal adds the same node instance back and rebinds
                                 // it to this entry.
-                                if (((IDataTaskRef<BAD>)dataTaskRef).UndoValue != null)
+                                if (((IDataTaskRef<TableItemRefNodeStitchLengthSecond>)dataTaskRef).OldValue != null)
                                 {
                                     if (processType == ProcessType.Redo)
                                     {
-                                        RemoveNode((ITableItemRefNodeStitchLengthSecond)((IDataTaskRef<BAD>)dataTaskRef).UndoValue);
+                                        RemoveNode((ITableItemRefNodeStitchLengthSecond)((IDataTaskRef<TableItemRefNodeStitchLengthSecond>)dataTaskRef).OldValue);
                                     }
                                     else
                                     {
-                                        AddNode(((IDataTaskRef<BAD>)dataTaskRef).UndoValue);
+                                        AddNode(((IDataTaskRef<TableItemRefNodeStitchLengthSecond>)dataTaskRef).OldValue);
                                     }
                                 }
                                 break;
@@ -789,7 +790,7 @@ namespace A
                                             return false;
                                         }
 
-                                        var newNode = (BAD)CreateNode(key);
+                                        var newNode = (TableItemRefNodeStitchLengthSecond)CreateNode(key);
                                         if (!newNode.Load(element))
                                         {
                                             return false;
@@ -799,7 +800,7 @@ namespace A
                                         // so loading creates no undo entries or events. A
                                         // duplicate key throws ArgumentException. The loaded nodes
                                         // stay unbound to this entry.
-                                        nodes.Add(newNode.DesignRegionKey, newNode);
+                                        nodes.Add(newNode.RegionKey, newNode);
                                         break;
                                     }
                                 case StorageNames.pb:
@@ -902,13 +903,13 @@ namespace A
                                             return false;
                                         }
 
-                                        var newNode = (BAD)CreateNode(key);
+                                        var newNode = (TableItemRefNodeStitchLengthSecond)CreateNode(key);
                                         if (!newNode.Load(element))
                                         {
                                             return false;
                                         }
 
-                                        nodes.Add(newNode.DesignRegionKey, newNode);
+                                        nodes.Add(newNode.RegionKey, newNode);
                                         break;
                                     }
                                 case StorageNames.pb:

@@ -26,5 +26,6 @@ namespace Lanvemex.Components.Data.PatternData
 		SteppingTextPositions,
 		SingleShape,
 		TableItemRefNodeTakeDownMain,
+		TableItemRefNodeStitchLengthSecond,
 	}
 }
