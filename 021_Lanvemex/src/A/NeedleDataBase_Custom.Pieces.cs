@@ -5,33 +5,9 @@ using Lanvemex.Components.Data.PatternData.State;
 
 namespace A
 {
-	// The partial pieces of four needle data rows of NeedleDataBase_Custom.cs whose other piece the
-	// first commit doesn't hold: the constructor their ZA factories call, written as their sibling
-	// rows in the same file write theirs, and the visual symbols' own members.
-
-	internal sealed partial class NeedleDataSourceRow
-	{
-		public NeedleDataSourceRow(Key32[] values, Key32 defaultValue)
-			: base(values, defaultValue)
-		{
-		}
-	}
-
-	internal sealed partial class NeedleDataSourceNeedle
-	{
-		public NeedleDataSourceNeedle(ushort[] values, ushort defaultValue)
-			: base(values, defaultValue)
-		{
-		}
-	}
-
-	internal sealed partial class NeedleDataYarnArea
-	{
-		public NeedleDataYarnArea(ushort[] values, ushort defaultValue)
-			: base(values, defaultValue)
-		{
-		}
-	}
+	// The visual symbol row's piece whose other piece the first commit doesn't hold: the
+	// constructor its ZA factory calls and its own members (the other rows' constructors stand in
+	// NeedleDataConstructors.cs).
 
 	internal sealed partial class NeedleDataVisualSymbol
 	{

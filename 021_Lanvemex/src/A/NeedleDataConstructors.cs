@@ -1,3 +1,4 @@
+using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.State;
 
 namespace A
@@ -40,6 +41,30 @@ namespace A
 	internal sealed partial class NeedleDataRangeMarks
 	{
 		public NeedleDataRangeMarks(NeedleRangeMark[] values, NeedleRangeMark defaultValue)
+			: base(values, defaultValue)
+		{
+		}
+	}
+
+	internal sealed partial class NeedleDataSourceRow
+	{
+		public NeedleDataSourceRow(Key32[] values, Key32 defaultValue)
+			: base(values, defaultValue)
+		{
+		}
+	}
+
+	internal sealed partial class NeedleDataSourceNeedle
+	{
+		public NeedleDataSourceNeedle(ushort[] values, ushort defaultValue)
+			: base(values, defaultValue)
+		{
+		}
+	}
+
+	internal sealed partial class NeedleDataYarnArea
+	{
+		public NeedleDataYarnArea(ushort[] values, ushort defaultValue)
 			: base(values, defaultValue)
 		{
 		}
