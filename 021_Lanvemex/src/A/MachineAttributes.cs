@@ -198,7 +198,7 @@ namespace A
         /// <summary>
         /// Needs a parent; the parameterless constructor leaves it unset.
         /// </summary>
-        public string FullName => string.Format("<format {0} {1} {2}>", instanceData.TypeName, parent.Pattern.Name, parent.Id.Value);
+        public string FullName => string.Format("<format {0} {1} {2}>", instanceData.TypeName, parent.Gauges.Gauge, parent.NeedleBed.Width);
 
         public int McId
         {
@@ -258,6 +258,8 @@ namespace A
         public string CPU
         {
             get { return databaseData.CPU; }
+            // The old machine file format (MachineData's LoadVersion0) sets the controller it names.
+            set { databaseData.CPU = value; }
         }
 
         public bool IsKnitAndWear

@@ -65,5 +65,7 @@ namespace A
 		ShapeSizeLayout,
 		// The auxiliary take-down (press and roll) table item.
 		TableItemRefTakeDownPressAndRoll,
+		// The schema's own version, which a cam function set (CamFunction) chooses its format by.
+		Schema,
 	}
 }

@@ -99,6 +99,8 @@ namespace Lanvemex.Vision
             get { return dataMembers.NeedleBedMax; }
         }
 
+        public bool InUse { get; set; }
+
         #endregion
 
 

@@ -40,5 +40,9 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         IMcAttribCarriageConfiguration CarriageConfiguration { get; }
         IMcAttribRack Rack { get; }
         IMcAttribYarnCarrierConfiguration YarnCarrierConfiguration { get; }
+
+        // The yarn brake and the yarn change amount that the machine data copies and reads from its old file format.
+        IMcAttribYarnBrake YarnBrake { get; }
+        IMcAttribYarns Yarns { get; }
     }
 }

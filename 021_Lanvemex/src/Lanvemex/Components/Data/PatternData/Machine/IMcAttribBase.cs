@@ -14,7 +14,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         int ClassId { get; }
         int GenerationId { get; }
         int ComponentType { get; }
-        string CPU { get; }
+        string CPU { get; set; }
         /// <summary>
         /// Knit-and-wear machines use separate carrier counts per track, see YcCountPerTrackKaW.
         /// </summary>

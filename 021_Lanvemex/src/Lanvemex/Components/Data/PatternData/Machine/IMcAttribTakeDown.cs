@@ -6,6 +6,10 @@ namespace Lanvemex.Components.Data.PatternData.Machine
     public interface IMcAttribTakeDown : IDataContract
     {
         bool Check { get; }
+        /// <summary>
+        /// Gets or sets whether the pattern uses the take-down (the old machine file format's flag).
+        /// </summary>
+        bool InUse { get; set; }
         int RollerTypeId { get; }
         bool PressureOption { get; }
         int Sensors { get; }

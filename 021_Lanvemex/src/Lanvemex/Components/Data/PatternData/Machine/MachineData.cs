@@ -97,16 +97,16 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             this.Read(machineId, gaugeId, (byte)needleHookGaugeId);
             // The values are written back after Read, so the chosen ids are kept even where the
             // database rows hold others.
-            this.mcAttrib.Gauge.Id = gaugeId;
-            this.mcAttrib.Gauge.NeedleHookGaugeId = needleHookGaugeId;
+            this.mcAttrib.Gauges.GaugeId = gaugeId;
+            this.mcAttrib.Gauges.NeedleHookGaugeId = needleHookGaugeId;
             this.mcAttrib.Setup.Type = setupType;
-            this.mcAttrib.TandemMechanics.InUse = tandemUsed;
-            this.mcAttrib.TandemMechanics.Setting = (int)(GeometricalValues.TandemCouplingWidthTrack_M * tandemCouplingWidth);
-            this.mcAttrib.YarnFeedSystem.CombUsed = combUsed;
+            this.mcAttrib.Tandem.IsEnabled = tandemUsed;
+            this.mcAttrib.Tandem.CouplingWidth = (int)tandemCouplingWidth;
+            this.mcAttrib.Comb.IsEnabled = combUsed;
 
             if (this.Presenter != null)
             {
-                EventAggregator.Publish(new MachineChangedMessage(this, true, ChangeKind.MachineSpecificationChanged));
+                EventAggregator.Publish(new MachineChangedMessage(this));
             }
         }
 
@@ -116,19 +116,39 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         /// </summary>
         public void Init(IMachineData data)
         {
-            this.Read(data.Attrib.BaseData.Id, data.Attrib.Gauge.Id, data.Attrib.Gauge.NeedleHookGaugeId);
-            this.mcAttrib.Gauge.Id = data.Attrib.Gauge.Id;
-            this.mcAttrib.Gauge.NeedleHookGaugeId = data.Attrib.Gauge.NeedleHookGaugeId;
+            this.Read(data.Attrib.BaseData.DalranixMcId, data.Attrib.Gauges.GaugeId, data.Attrib.Gauges.NeedleHookGaugeId);
+            this.mcAttrib.Gauges.GaugeId = data.Attrib.Gauges.GaugeId;
+            this.mcAttrib.Gauges.NeedleHookGaugeId = data.Attrib.Gauges.NeedleHookGaugeId;
             this.mcAttrib.Setup.Type = data.Attrib.Setup.Type;
-            this.mcAttrib.TandemMechanics.InUse = data.Attrib.TandemMechanics.InUse;
-            this.mcAttrib.TandemMechanics.Setting = data.Attrib.TandemMechanics.Setting;
-            this.mcAttrib.YarnFeedSystem.CombUsed = data.Attrib.YarnFeedSystem.CombUsed;
-            data.Attrib.MachineOptions.AssignTo(this.mcAttrib.MachineOptions);
+            this.mcAttrib.Tandem.IsEnabled = data.Attrib.Tandem.IsEnabled;
+            this.mcAttrib.Tandem.CouplingWidth = data.Attrib.Tandem.CouplingWidth;
+            this.mcAttrib.Comb.IsEnabled = data.Attrib.Comb.IsEnabled;
+            data.Attrib.CamFunction.CopyToCamFunctions(this.mcAttrib.CamFunction);
             this.mcAttrib.Yarns.ChangeAmount = data.Attrib.Yarns.ChangeAmount;
             if (this.Presenter != null)
             {
-                EventAggregator.Publish(new MachineChangedMessage(this, true, ChangeKind.MachineSpecificationChanged));
+                EventAggregator.Publish(new MachineChangedMessage(this));
             }
+        }
+
+        /// <summary>
+        /// The machine's yarn carrier settings for its clamp and knit-and-wear use, one description
+        /// each (the same for single and double bed templates, as the settings name no bed): the
+        /// carrier's id and type; the settings hold no row kind or colour, which stay unset.
+        /// </summary>
+        public IEnumerable<YarnCarrierDescription> GetYarnCarrierDescriptions(bool adjustSingleToDouble)
+        {
+            var settings = this.mcAttrib.YcSettings.PossibleDalranixYcSettings(this.mcAttrib.Clamp.IsClampPossible, this.mcAttrib.BaseData.IsKnitAndWear);
+            var descriptions = new List<YarnCarrierDescription>();
+            if (settings != null)
+            {
+                foreach (var setting in settings)
+                {
+                    descriptions.Add(new YarnCarrierDescription { Number = setting.YcID, YcType = setting.YcType });
+                }
+            }
+
+            return descriptions;
         }
 
         /// <summary>
@@ -150,23 +170,23 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            switch (schema.NativeFormatId)
+            switch ((StorageSchemaType)schema.GetVersion(global::A.UOV.Machine))
             {
-                case LanvemexSchemaId.LanvemexSchemaV_0_0_0_0:
+                case StorageSchemaType.Legacy:
                     return null;
-                case LanvemexSchemaId.LanvemexSchemaV_0_0_2_2:
+                case StorageSchemaType.Xml1:
                     {
-                        targetNode.SetValue(NodeID.schema, (int)schema.NativeFormatId);
-                        targetNode.SetValue(NodeID.mssv, schema.MajorVersion);
-                        targetNode.SetValue(NodeID.v, schema.MinorVersion);
+                        targetNode.SetAttributeValue(NodeID.schema, schema.GetVersion(global::A.UOV.Machine));
+                        targetNode.SetAttributeValue(NodeID.mssv, schema.MinimalSupportedSoftwareVersion);
+                        targetNode.SetAttributeValue(NodeID.v, schema.SchemaVersion);
                         // The machine id is written before the attributes so that Load can find it
                         // first and reread the database before it applies them.
-                        targetNode.SetValue(NodeID.a0, this.mcAttrib.BaseData.Id.ToString());
+                        targetNode.SetAttributeValue(NodeID.a0, this.mcAttrib.BaseData.DalranixMcId.ToString());
                         this.mcAttrib?.Save(schema, targetNode);
                         break;
                     }
                 default:
-                    throw new NotSupportedException(this.GetType().FullName + " not supported Schema version = " + (int)schema.NativeFormatId);
+                    throw new NotSupportedException(this.GetType().FullName + " not supported Schema version = " + schema.GetVersion(global::A.UOV.Machine));
             }
             // Null means nothing was written, so the caller can leave out an empty node.
             return targetNode.HasElements || targetNode.HasAttributes ? targetNode : null;
@@ -201,23 +221,23 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             if (node.Element(NodeID.schema.ToString()) != null)
             {
                 var n = node.Element(NodeID.schema.ToString()).Value;
-                if (!Utils.IsNumber(n))
+                if (!int.TryParse(n, out _))
                 {
-                    XmlStreamer.Instance.SchemaErrors.Add(node.Name.LocalName, NodeID.schema.ToString(), ErrorType.InvalidXmlValue, n, false);
+                    FileReport.AddError(node.Name.LocalName, NodeID.schema.ToString(), ErrorType.InvalidXmlValue, n, false);
                     return false;
                 }
             }
-            int? schema = node.GetNullableInt(NodeID.schema);
+            int? schema = node.GetXAttribute<int>(NodeID.schema);
             if (schema.HasValue)
             {
                 switch (schema.Value)
                 {
-                    case (int)LanvemexSchemaId.LanvemexSchemaV_0_0_0_0:
+                    case (int)StorageSchemaType.Legacy:
                         {
                             return this.LoadVersion0(node);
                         }
 
-                    case (int)LanvemexSchemaId.LanvemexSchemaV_0_0_2_2:
+                    case (int)StorageSchemaType.Xml1:
                         {
                             // Stays InvalidIndex if the a0 attribute is missing or cannot be
                             // parsed, and the load is then refused.
@@ -227,19 +247,19 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                                 NodeID id;
                                 if (!Enum.TryParse(attribute.Name.LocalName, out id))
                                 {
-                                    XmlStreamer.Instance.SchemaErrors.Add(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+                                    FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
                                 }
                                 else if (id == NodeID.a0)
                                 {
                                     if (!int.TryParse(attribute.Value, out machineID))
                                     {
-                                        XmlStreamer.Instance.SchemaErrors.Add(node.Name.LocalName, id.ToString(), ErrorType.InvalidXmlValue, false);
+                                        FileReport.AddError(node.Name.LocalName, id.ToString(), ErrorType.InvalidXmlValue, false);
                                         machineID = InvalidIndex;
                                     }
                                 }
                                 else if (id < NodeID.schema || id > NodeID.v)
                                 {
-                                    XmlStreamer.Instance.SchemaErrors.Add(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
+                                    FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
                                 }
                             }
 
@@ -252,8 +272,8 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                             // needed to pick the database rows before the real load.
                             var storedAttrib = new QID();
                             storedAttrib.Load(node);
-                            byte gaugeId = storedAttrib.Gauge.Id;
-                            int needleHookGaugeId = storedAttrib.Gauge.NeedleHookGaugeId;
+                            byte gaugeId = storedAttrib.Gauges.GaugeId;
+                            int needleHookGaugeId = storedAttrib.Gauges.NeedleHookGaugeId;
 
                             var db = new MachineDataBase();
                             db.Open();
@@ -266,7 +286,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
 
                     default:
                         {
-                            XmlStreamer.Instance.SchemaErrors.Add(node.Name.LocalName, NodeID.schema.ToString(), ErrorType.UnexpectedValue, false);
+                            FileReport.AddError(node.Name.LocalName, NodeID.schema.ToString(), ErrorType.UnexpectedValue, false);
                             break;
                         }
                 }
@@ -281,7 +301,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         /// </summary>
         private bool LoadVersion0(XElement node)
         {
-            int? version = node.GetNullableInt(MID.v);
+            int? version = node.GetXAttribute<int>(MID.v);
             if (!version.HasValue || version.Value != 11)
             {
                 return false;
@@ -373,7 +393,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                             {
                                 if (double.TryParse(nodeElement.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out double couplingWidth))
                                 {
-                                    this.Attrib.TandemMechanics.Setting = (int)(GeometricalValues.TandemCouplingWidthTrack_M * couplingWidth);
+                                    this.Attrib.Tandem.CouplingWidth = (int)couplingWidth;
                                 }
 
                                 break;
@@ -383,7 +403,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                             {
                                 if (bool.TryParse(nodeElement.Value, out bool tandemUsed))
                                 {
-                                    this.Attrib.TandemMechanics.InUse = tandemUsed;
+                                    this.Attrib.Tandem.IsEnabled = tandemUsed;
                                 }
 
                                 break;
@@ -393,7 +413,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                             {
                                 if (bool.TryParse(nodeElement.Value, out bool tandemCoupled))
                                 {
-                                    this.Attrib.TandemMechanics.Coupled = tandemCoupled;
+                                    this.Attrib.Tandem.IsAsynchron = !tandemCoupled;
                                 }
 
                                 break;
@@ -403,7 +423,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                             {
                                 if (Enum.TryParse(nodeElement.Value, out YarnMeasuringMountingType mountingType))
                                 {
-                                    this.Attrib.YarnMeasuring.MountingType = mountingType;
+                                    this.Attrib.YarnMeasuring.YarnMeasuringMountingTypeId = mountingType;
                                 }
 
                                 break;
@@ -423,7 +443,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                             {
                                 if (bool.TryParse(nodeElement.Value, out bool combUsed))
                                 {
-                                    this.Attrib.YarnFeedSystem.CombUsed = combUsed;
+                                    this.Attrib.Comb.IsEnabled = combUsed;
                                 }
 
                                 break;

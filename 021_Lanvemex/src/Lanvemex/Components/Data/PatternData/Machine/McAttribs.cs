@@ -78,7 +78,12 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         DividedCam,
         InlayThreadSlaving,
         KC,
-        AS
+        AS,
+        // The stitch functions a cam function set (CamFunction) never stores, and the end of its function slots.
+        Stitch4,
+        Stitch5,
+        Stitch6,
+        AssignNWayFeeder
     }
 
     public enum StixxExtensionType

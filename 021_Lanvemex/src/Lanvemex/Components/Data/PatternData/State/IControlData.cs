@@ -51,7 +51,10 @@ namespace Lanvemex.Components.Data.PatternData.State
             Front,
             Back,
             AuxFront,
-            AuxBack
+            AuxBack,
+            // The tuck cam positions of the front and back beds that a cam function set (CamFunction) is given for.
+            FrontTuck,
+            BackTuck
         };
     }
 

@@ -10,7 +10,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
     /// <summary>
     /// Bundles all attribute sets of one machine and saves each as a child element named by IID.
     /// </summary>
-    internal sealed class QID : IMcAttrib, IDataContract
+    internal sealed class QID : QueryData, IMcAttrib, IDataContract
     {
         /// <summary>
         /// Set only by the database constructor. The default constructor leaves it at its default
@@ -43,6 +43,8 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
         private readonly IMcAttribYarnMeasuring _yarnMeasuring;
         private readonly IMcAttribSintral _sintral;
         private readonly IMcAttribServo _servo;
+        private readonly McAttribTemplateConfiguration _templateConfiguration;
+        private readonly McAttribYarns _yarns = new McAttribYarns();
 
 
         /// <summary>
@@ -73,6 +75,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
             _yarnMeasuring = new Lanvemex.Vision.Intern.Machine.McAttribYarnMeasuring();
             _sintral = new global::A.McAttribSintral();
             _servo = new global::A.McServo();
+            _templateConfiguration = new McAttribTemplateConfiguration(this);
         }
 
         /// <summary>
@@ -105,6 +108,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
             _yarnMeasuring = new Lanvemex.Vision.Intern.Machine.McAttribYarnMeasuring(database, headNumberOffset);
             _sintral = new global::A.McAttribSintral(database, headNumberOffset);
             _servo = new global::A.McServo(database, headNumberOffset);
+            _templateConfiguration = new McAttribTemplateConfiguration(this);
 
             // StitchLength is created only when both conditions hold. Otherwise the StitchLength
             // property returns null, so callers must check it.
@@ -209,6 +213,39 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
         public IMcAttribServo Servo
         {
             get { return _servo; }
+        }
+        public IMcAttribCamConfiguration CamConfiguration
+        {
+            get { return _templateConfiguration; }
+        }
+        public IMcAttribCarriageConfiguration CarriageConfiguration
+        {
+            get { return _templateConfiguration; }
+        }
+        public IMcAttribRack Rack
+        {
+            get { return _templateConfiguration; }
+        }
+        public IMcAttribYarnCarrierConfiguration YarnCarrierConfiguration
+        {
+            get { return _templateConfiguration; }
+        }
+        public IMcAttribYarnBrake YarnBrake
+        {
+            get { return _yarns; }
+        }
+        public IMcAttribYarns Yarns
+        {
+            get { return _yarns; }
+        }
+
+        /// <summary>
+        /// The tandem's query data: the machine's gauge, its needle density per 10 cm (the
+        /// density per cm the template manager scales by ten as well).
+        /// </summary>
+        public override int GaugePer10cm
+        {
+            get { return (int)(_gauges.Density * 10.0); }
         }
 
         /// <summary>

@@ -9,5 +9,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
     {
         Csv = 1,
         Xml1 = 2,
+        // The old element format that the machine data (MachineData) only reads, and saves nothing in.
+        Legacy = 0,
     }
 }

@@ -66,9 +66,9 @@ namespace Vision.Models.Configuration.Machine.Cams
             get { return _systemNumber; }
             set
             {
-                if ((value == KnittingSystem.Parent) || (value == KnittingSystem.SystemA)
-                    || (value == KnittingSystem.SystemB) || (value == KnittingSystem.SystemC)
-                    || (value == KnittingSystem.SystemD) || (value == KnittingSystem.SystemE))
+                if ((value == KnittingSystem.None) || (value == KnittingSystem.S1)
+                    || (value == KnittingSystem.S2) || (value == KnittingSystem.S3)
+                    || (value == KnittingSystem.S4) || (value == KnittingSystem.S5))
                 {
                     _systemNumber = value;
                 }
@@ -97,9 +97,9 @@ namespace Vision.Models.Configuration.Machine.Cams
             get { return _carriageDirection; }
             set
             {
-                // Only an ordering check against Right; the accepted set depends on the enum's
+                // Only an ordering check against RightToLeft; the accepted set depends on the enum's
                 // numeric values.
-                if (value <= CarriageDirection.Right)
+                if (value <= CarriageDirection.RightToLeft)
                     _carriageDirection = value;
                 else
                     throw new ArgumentOutOfRangeException("value", value, null);
@@ -114,7 +114,7 @@ namespace Vision.Models.Configuration.Machine.Cams
         {
             // None and Stitch4 to Stitch6 can never be stored. Remove and the XML reader rely on
             // the same exclusion.
-            if (((camFunction == SysFunction.None) || (camFunction == SysFunction.Stitch4)
+            if (((camFunction == SysFunction.InvalidSystemFunction) || (camFunction == SysFunction.Stitch4)
                 || (camFunction == SysFunction.Stitch5) || (camFunction == SysFunction.Stitch6)))
             {
                 return false;
@@ -128,7 +128,7 @@ namespace Vision.Models.Configuration.Machine.Cams
 
         public bool RemoveCamFunction(SysFunction camFunction)
         {
-            if (((camFunction == SysFunction.None) || (camFunction == SysFunction.Stitch4)
+            if (((camFunction == SysFunction.InvalidSystemFunction) || (camFunction == SysFunction.Stitch4)
                 || (camFunction == SysFunction.Stitch5) || (camFunction == SysFunction.Stitch6)))
             {
                 return false;
@@ -193,12 +193,12 @@ namespace Vision.Models.Configuration.Machine.Cams
         {
             switch (knittingSystem)
             {
-                case KnittingSystem.Parent:
-                case KnittingSystem.SystemA:
-                case KnittingSystem.SystemB:
-                case KnittingSystem.SystemC:
-                case KnittingSystem.SystemD:
-                case KnittingSystem.SystemE:
+                case KnittingSystem.None:
+                case KnittingSystem.S1:
+                case KnittingSystem.S2:
+                case KnittingSystem.S3:
+                case KnittingSystem.S4:
+                case KnittingSystem.S5:
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("knittingSystem", knittingSystem, null);
@@ -217,8 +217,8 @@ namespace Vision.Models.Configuration.Machine.Cams
 
             switch (carriageDirection)
             {
-                case CarriageDirection.Right:
-                case CarriageDirection.Left:
+                case CarriageDirection.RightToLeft:
+                case CarriageDirection.LeftToRight:
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("carriageDirection", carriageDirection, null);
@@ -241,12 +241,12 @@ namespace Vision.Models.Configuration.Machine.Cams
         /// </summary>
         public XElement CreateElement(IStorageSchema schema, XElement parent)
         {
-            switch (schema.Version)
+            switch (schema.GetVersion(global::A.UOV.Schema))
             {
                 case 0:
                     return null;
                 case 3:
-                    parent.Attribute(FieldTag.Version, schema.Version);
+                    parent.Attribute(FieldTag.Version, schema.GetVersion(global::A.UOV.Schema));
                     parent.Attribute(FieldTag.KnittingSystem, SystemNumber);
                     parent.Attribute(FieldTag.NeedleBed, NeedleBed);
                     parent.Attribute(FieldTag.CarriageDirection, CarriageDirection);
@@ -260,7 +260,7 @@ namespace Vision.Models.Configuration.Machine.Cams
                     parent.Add(functionsElem);
                     break;
                 default:
-                    throw new NotSupportedFileFormatException(MachineConfiguration.McAttributesFileName, schema.Version);
+                    throw new NotSupportedException(GetType().Name + " unsupported schema version " + schema.GetVersion(global::A.UOV.Schema));
             }
 
             return parent.IsEmpty || !parent.HasElements ? null : parent;
@@ -273,7 +273,7 @@ namespace Vision.Models.Configuration.Machine.Cams
         /// </summary>
         public bool FillFrom(XElement value)
         {
-            var version = value.Attribute<Int32?>(FieldTag.Version);
+            var version = value.GetXAttribute<Int32>(FieldTag.Version);
             if (version == null)
                 return false;
             switch ((Int32)version)
@@ -282,9 +282,9 @@ namespace Vision.Models.Configuration.Machine.Cams
                     foreach (var attribute in value.Attributes())
                     {
                         FieldTag fieldTag;
-                        if (!Enum.TryParse(attribute.XName(), out fieldTag))
+                        if (!Enum.TryParse(attribute.NameAsString(), out fieldTag))
                         {
-                            FileReport.AddWarning(value.FileName(), attribute.XName(), WarningType.ReadingUnknownVersionField);
+                            FileReport.AddWarning(value.NameAsString(), attribute.NameAsString(), WarningType.ReadingUnknownVersionField);
                             continue;
                         }
 
@@ -298,7 +298,7 @@ namespace Vision.Models.Configuration.Machine.Cams
                                 // what rejects undefined values.
                                 if (!Enum.TryParse(attribute.Value, out knittingSystem))
                                 {
-                                    FileReport.AddError(value.FileName(), fieldTag.ToString(), ErrorType.ReadingValueInvalid, true);
+                                    FileReport.AddError(value.NameAsString(), fieldTag.ToString(), ErrorType.ReadingValueInvalid, true);
                                     break;
                                 }
                                 SystemNumber = knittingSystem;
@@ -307,7 +307,7 @@ namespace Vision.Models.Configuration.Machine.Cams
                                 NeedleBed needleBed;
                                 if (!Enum.TryParse(attribute.Value, out needleBed))
                                 {
-                                    FileReport.AddError(value.FileName(), fieldTag.ToString(), ErrorType.ReadingValueInvalid, true);
+                                    FileReport.AddError(value.NameAsString(), fieldTag.ToString(), ErrorType.ReadingValueInvalid, true);
                                     break;
                                 }
                                 NeedleBed = needleBed;
@@ -316,13 +316,13 @@ namespace Vision.Models.Configuration.Machine.Cams
                                 CarriageDirection carriageDirection;
                                 if (!Enum.TryParse(attribute.Value, out carriageDirection))
                                 {
-                                    FileReport.AddError(value.FileName(), fieldTag.ToString(), ErrorType.ReadingValueInvalid, true);
+                                    FileReport.AddError(value.NameAsString(), fieldTag.ToString(), ErrorType.ReadingValueInvalid, true);
                                     break;
                                 }
                                 CarriageDirection = carriageDirection;
                                 break;
                             default:
-                                FileReport.AddWarning(value.FileName(), attribute.XName(), WarningType.ReadingUnknownVersionField);
+                                FileReport.AddWarning(value.NameAsString(), attribute.NameAsString(), WarningType.ReadingUnknownVersionField);
                                 break;
                         }
                     }
@@ -334,9 +334,9 @@ namespace Vision.Models.Configuration.Machine.Cams
                     foreach (var childElement in value.Elements())
                     {
                         FieldTag fieldTag;
-                        if (!Enum.TryParse(childElement.XName(), out fieldTag))
+                        if (!Enum.TryParse(childElement.NameAsString(), out fieldTag))
                         {
-                            FileReport.AddWarning(value.FileName(), childElement.XName(), WarningType.ReadingUnknownVersionField);
+                            FileReport.AddWarning(value.NameAsString(), childElement.NameAsString(), WarningType.ReadingUnknownVersionField);
                             continue;
                         }
 
@@ -346,9 +346,9 @@ namespace Vision.Models.Configuration.Machine.Cams
                                 foreach (var funcElem in childElement.Elements())
                                 {
                                     FieldTag fieldTagFunction;
-                                    if (!Enum.TryParse(funcElem.XName(), out fieldTagFunction))
+                                    if (!Enum.TryParse(funcElem.NameAsString(), out fieldTagFunction))
                                     {
-                                        FileReport.AddWarning(value.FileName(), funcElem.XName(), WarningType.ReadingUnknownVersionField);
+                                        FileReport.AddWarning(value.NameAsString(), funcElem.NameAsString(), WarningType.ReadingUnknownVersionField);
                                         continue;
                                     }
 
@@ -359,19 +359,19 @@ namespace Vision.Models.Configuration.Machine.Cams
                                             SysFunction camFunction;
                                             if (!Enum.TryParse(funcElem.Value, out camFunction))
                                             {
-                                                FileReport.AddWarning(value.FileName(), funcElem.XName(), WarningType.ReadingUnknownVersionFieldValue);
+                                                FileReport.AddWarning(value.NameAsString(), funcElem.NameAsString(), WarningType.ReadingUnknownVersionFieldValue);
                                                 break;
                                             }
                                             AddCamFunction(camFunction);
                                             break;
                                         default:
-                                            FileReport.AddWarning(value.FileName(), fieldTagFunction.ToString(), WarningType.ReadingUnknownVersionField);
+                                            FileReport.AddWarning(value.NameAsString(), fieldTagFunction.ToString(), WarningType.ReadingUnknownVersionField);
                                             break;
                                     }
                                 }
                                 break;
                             default:
-                                FileReport.AddWarning(value.FileName(), fieldTag.ToString(), WarningType.ReadingUnknownVersionField);
+                                FileReport.AddWarning(value.NameAsString(), fieldTag.ToString(), WarningType.ReadingUnknownVersionField);
                                 break;
                         }
                     }
