@@ -64,6 +64,13 @@ namespace A
 
         public abstract bool IsDirectValue { get; }
 
+        /// <summary>The locked, hidden and default flags that the stitch length items' oldest file format holds; kept as set.</summary>
+        public bool IsLocked { get; set; }
+
+        public bool IsHidden { get; set; }
+
+        public bool IsDefault { get; set; }
+
         /// <summary>Sets the owning table (the items hand it on to their nodes).</summary>
         internal virtual void MC(TableRefCollectionBase table)
         {

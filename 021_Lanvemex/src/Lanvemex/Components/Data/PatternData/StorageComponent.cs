@@ -27,5 +27,7 @@ namespace Lanvemex.Components.Data.PatternData
 		SingleShape,
 		TableItemRefNodeTakeDownMain,
 		TableItemRefNodeStitchLengthSecond,
+		// The second stitch length table item (A's PVD), written in its version 3.
+		TableItemRefStitchLengthSecond,
 	}
 }
