@@ -64,7 +64,7 @@ namespace A
         /// </summary>
         private void OnNodeChanged(TableItemRefNodeYpiProperties property)
         {
-            this.nodeChanged.Raise(new object[] { this, new EventArgs<TableItemRefNodeYpiProperties>(property) });
+            this.nodeChanged.FireEvent(this, new EventArgs<TableItemRefNodeYpiProperties>(property));
         }
 
         /// <summary>
@@ -75,30 +75,30 @@ namespace A
         {
             ITableDataPresenter presenter = this.tableItemRef?.Table?.Presenter;
             IPatternData patternData = presenter as IPatternData;
-            return ((patternData == null) ? null : patternData.DesignRegionData.FirstOrDefault<IDesignRegionData>(this.HasRegionKey));
+            return ((patternData == null) ? null : patternData.DesignStateData.Regions.FirstOrDefault<IDesignRegionData>(this.HasRegionKey));
         }
 
         /// <summary>
-        /// Undo data is recorded only while this node is attached to a table item and FOV has an
-        /// instance. FOV itself adds the element only if a transaction is open.
+        /// Undo data is recorded only while this node is attached to a table item and the transaction manager has an
+        /// instance. The manager itself adds the element only if a transaction is open.
         /// </summary>
         private void AddDataTask<T>(T a, T b, Enum c)
         {
             if (this.tableItemRef != null)
             {
-                FOV.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, a, b, c);
+                TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, a, b, c);
             }
         }
 
         /// <summary>
-        /// Do applies NewValue; any other process type applies OldValue. The value goes through the
+        /// Redo applies NewValue; Undo applies OldValue. The value goes through the
         /// property, so the table is marked dirty and listeners are notified again.
         /// </summary>
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
             // A DataStructureRef of another type gives null here and the task is ignored without
             // error.
-            TableItemRefNodeYpiProperties? dataStructureRef = dataTaskRef.DataStructureRef as TableItemRefNodeYpiProperties?;
+            TableItemRefNodeYpiProperties? dataStructureRef = dataTaskRef.Property as TableItemRefNodeYpiProperties?;
             if (dataStructureRef.HasValue)
             {
                 switch (dataStructureRef.GetValueOrDefault())
@@ -106,23 +106,23 @@ namespace A
                     case TableItemRefNodeYpiProperties.Description:
                         // The cast must match the generic type used when the task was recorded,
                         // string here, or it throws InvalidCastException.
-                        this.Description = (processType == ProcessType.Do) ? ((IDataTaskRef<string>) dataTaskRef).NewValue : ((IDataTaskRef<string>) dataTaskRef).OldValue;
+                        this.Description = (processType == ProcessType.Redo) ? ((IDataTaskRef<string>) dataTaskRef).NewValue : ((IDataTaskRef<string>) dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefNodeYpiProperties.EngagingWidthLeft:
-                        this.EngagingWidthLeft = (processType == ProcessType.Do) ? ((IDataTaskRef<short?>) dataTaskRef).NewValue : ((IDataTaskRef<short?>) dataTaskRef).OldValue;
+                        this.EngagingWidthLeft = (processType == ProcessType.Redo) ? ((IDataTaskRef<short?>) dataTaskRef).NewValue : ((IDataTaskRef<short?>) dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefNodeYpiProperties.EngagingWidthRight:
-                        this.EngagingWidthRight = (processType == ProcessType.Do) ? ((IDataTaskRef<short?>) dataTaskRef).NewValue : ((IDataTaskRef<short?>) dataTaskRef).OldValue;
+                        this.EngagingWidthRight = (processType == ProcessType.Redo) ? ((IDataTaskRef<short?>) dataTaskRef).NewValue : ((IDataTaskRef<short?>) dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefNodeYpiProperties.HeightOffsetToLeft:
-                        this.HeightOffsetToLeft = (processType == ProcessType.Do) ? ((IDataTaskRef<sbyte?>) dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>) dataTaskRef).OldValue;
+                        this.HeightOffsetToLeft = (processType == ProcessType.Redo) ? ((IDataTaskRef<sbyte?>) dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>) dataTaskRef).OldValue;
                         return;
 
                     case TableItemRefNodeYpiProperties.HeightOffsetToRight:
-                        this.HeightOffsetToRight = (processType == ProcessType.Do) ? ((IDataTaskRef<sbyte?>) dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>) dataTaskRef).OldValue;
+                        this.HeightOffsetToRight = (processType == ProcessType.Redo) ? ((IDataTaskRef<sbyte?>) dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>) dataTaskRef).OldValue;
                         return;
 
                     default:
@@ -134,49 +134,49 @@ namespace A
 
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            switch (schema.ContractSchema)
+            switch (schema.GetVersion(StorageComponent.TableItemRefNodeYpi))
             {
-                case StorageContractSchema.ProjectStorage400:
-                    targetNode.AddElement(AttributeName.v, (int) schema.ContractSchema);
+                case 0x3d:
+                    targetNode.AddAttributeElement(AttributeName.v, schema.GetVersion(StorageComponent.TableItemRefNodeYpi));
                     // A region key of 0 is not written, so on reload regionKey keeps whatever the
                     // constructor set.
                     if (this.regionKey.Key != 0)
                     {
-                        targetNode.AddElement(AttributeName.t0, this.regionKey);
+                        targetNode.AddAttributeElement(AttributeName.t0, this.regionKey);
                     }
                     // Null and empty descriptions are both omitted, so neither is written back on
                     // load.
                     if (!this.description.IsNullOrEmpty())
                     {
-                        targetNode.AddElement(AttributeName.t2, this.description);
+                        targetNode.AddAttributeElement(AttributeName.t2, this.description);
                     }
                     if (this.engagingWidthLeft.HasValue)
                     {
-                        targetNode.AddElement(AttributeName.t3, this.engagingWidthLeft);
+                        targetNode.AddAttributeElement(AttributeName.t3, this.engagingWidthLeft);
                     }
                     if (this.engagingWidthRight.HasValue)
                     {
-                        targetNode.AddElement(AttributeName.t4, this.engagingWidthRight);
+                        targetNode.AddAttributeElement(AttributeName.t4, this.engagingWidthRight);
                     }
                     if (this.heightOffsetToLeft.HasValue)
                     {
-                        targetNode.AddElement(AttributeName.t5, this.heightOffsetToLeft);
+                        targetNode.AddAttributeElement(AttributeName.t5, this.heightOffsetToLeft);
                     }
                     if (this.heightOffsetToRight.HasValue)
                     {
-                        targetNode.AddElement(AttributeName.t6, this.heightOffsetToRight);
+                        targetNode.AddAttributeElement(AttributeName.t6, this.heightOffsetToRight);
                     }
                     // The node is returned only if at least one attribute was added; otherwise the
                     // caller gets null.
                     return (targetNode.HasAttributes ? targetNode : null);
             }
             // Every schema other than ProjectStorage400 is rejected here.
-            throw new ArgumentException($"No save implementation for {this.GetType().Name} type version '{schema.ContractSchema}'.");
+            throw new ArgumentException($"No save implementation for {this.GetType().Name} type version '{schema.GetVersion(StorageComponent.TableItemRefNodeYpi)}'.");
         }
 
         public bool Load(XElement node)
         {
-            int? valueAsInt = node.GetAttributeValueAsInt(AttributeName.v);
+            int? valueAsInt = node.GetXAttribute<int>(AttributeName.v);
             // Loading only proceeds when the "v" attribute is present and equals 0x3d. If it is
             // missing or holds any other value, a corrupt "v" is reported, no field is touched,
             // and false is returned.
@@ -203,9 +203,9 @@ namespace A
                                 }
                                 case AttributeName.t0:
                                 {
-                                    if (!current.AttributeValueAsKey16(out this.regionKey))
+                                    if (!Key16.TryParse(current.Value, out this.regionKey))
                                     {
-                                        node.Document.Report().Add(node.Name.LocalName, current.Name.LocalName, ErrorType.Corrupt, false);
+                                        FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.Corrupt, false);
                                     }
                                     continue;
                                 }
@@ -220,9 +220,9 @@ namespace A
                                     // A value that does not parse, or falls outside the short
                                     // range (for example "40000"), is reported as corrupt and the
                                     // field keeps its previous value. Load still returns true.
-                                    if (!current.Value.TryParse(out result))
+                                    if (!short.TryParse(current.Value, out result))
                                     {
-                                        node.Document.Report().Add(node.Name.LocalName, current.Name.LocalName, ErrorType.Corrupt, false);
+                                        FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.Corrupt, false);
                                     }
                                     else
                                     {
@@ -233,9 +233,9 @@ namespace A
                                 case AttributeName.t4:
                                 {
                                     short num2 = 0;
-                                    if (!current.Value.TryParse(out num2))
+                                    if (!short.TryParse(current.Value, out num2))
                                     {
-                                        node.Document.Report().Add(node.Name.LocalName, current.Name.LocalName, ErrorType.Corrupt, false);
+                                        FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.Corrupt, false);
                                     }
                                     else
                                     {
@@ -248,9 +248,9 @@ namespace A
                                     sbyte num3 = 0;
                                     // The sbyte range is -128..127, so "200" is reported as
                                     // corrupt rather than truncated.
-                                    if (!current.Value.TryParse(out num3))
+                                    if (!sbyte.TryParse(current.Value, out num3))
                                     {
-                                        node.Document.Report().Add(node.Name.LocalName, current.Name.LocalName, ErrorType.Corrupt, false);
+                                        FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.Corrupt, false);
                                     }
                                     else
                                     {
@@ -261,9 +261,9 @@ namespace A
                                 case AttributeName.t6:
                                 {
                                     sbyte num4 = 0;
-                                    if (!current.Value.TryParse(out num4))
+                                    if (!sbyte.TryParse(current.Value, out num4))
                                     {
-                                        node.Document.Report().Add(node.Name.LocalName, current.Name.LocalName, ErrorType.Corrupt, false);
+                                        FileReport.AddError(node.Name.LocalName, current.Name.LocalName, ErrorType.Corrupt, false);
                                     }
                                     else
                                     {
@@ -274,15 +274,15 @@ namespace A
                             }
                             // This is reached only by a parsed value outside the named cases, for
                             // example a numeric name such as "9".
-                            node.Document.Report().Add(node.Name.LocalName, current.Name.LocalName, WarningType.UnknownAttributeName);
+                            FileReport.AddWarning(node.Name.LocalName, current.Name.LocalName, WarningType.UnknownAttributeName);
                             continue;
                         }
-                        node.Document.Report().Add(node.Name.LocalName, current.Name.LocalName, WarningType.UnknownAttributeName);
+                        FileReport.AddWarning(node.Name.LocalName, current.Name.LocalName, WarningType.UnknownAttributeName);
                     }
                 }
                 return true;
             }
-            node.Document.Report().Add(node.Name.LocalName, AIU.v, ErrorType.Corrupt, false);
+            FileReport.AddError(node.Name.LocalName, AttributeName.v, ErrorType.Corrupt, false);
             return false;
         }
 
