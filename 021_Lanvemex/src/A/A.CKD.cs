@@ -24,11 +24,11 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 		v
 	}
 
-	private YGD state;
+	private StateDataBase state;
 
 	private readonly Dictionary<ControlDataKind, ControlDataBase> controlData = new Dictionary<ControlDataKind, ControlDataBase>();
 
-	public YGD State
+	public StateDataBase State
 	{
 		get
 		{
@@ -92,7 +92,7 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 
 	public ControlDataKind[] UsedControlData => System.Linq.Enumerable.ToArray(QDB.J(controlData));
 
-	public ColumnData(YGD state)
+	public ColumnData(StateDataBase state)
 	{
 		this.state = state;
 	}

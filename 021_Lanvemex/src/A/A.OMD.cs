@@ -29,7 +29,7 @@ internal abstract class RegionDataBase : IRegionDataBase, IDataContractRef, IDat
 	/// <summary>
 	/// May be null; every path that touches it checks first, and then no state is marked modified.
 	/// </summary>
-	protected readonly YGD linkedState;
+	protected readonly StateDataBase linkedState;
 
 	protected Key32 startRowId;
 
@@ -57,7 +57,7 @@ internal abstract class RegionDataBase : IRegionDataBase, IDataContractRef, IDat
 				// value alongside the new one.
 				RecordChange(id, value, (RegionDataBaseProperties)CUJ.J(407776));
 				id = value;
-				YGD state = linkedState;
+				StateDataBase state = linkedState;
 				if (state != null)
 				{
 					RDB.J(state);
@@ -81,7 +81,7 @@ internal abstract class RegionDataBase : IRegionDataBase, IDataContractRef, IDat
 			{
 				RecordChange(startRowId, value, (RegionDataBaseProperties)CUJ.J(407784));
 				startRowId = value;
-				YGD state = linkedState;
+				StateDataBase state = linkedState;
 				if (state != null)
 				{
 					RDB.J(state);
@@ -103,7 +103,7 @@ internal abstract class RegionDataBase : IRegionDataBase, IDataContractRef, IDat
 			{
 				RecordChange(endRowId, value, (RegionDataBaseProperties)CUJ.J(407792));
 				endRowId = value;
-				YGD state = linkedState;
+				StateDataBase state = linkedState;
 				if (state != null)
 				{
 					RDB.J(state);
@@ -144,7 +144,7 @@ internal abstract class RegionDataBase : IRegionDataBase, IDataContractRef, IDat
 			{
 				RecordChange(index, value, (RegionDataBaseProperties)CUJ.J(407800));
 				index = value;
-				YGD state = linkedState;
+				StateDataBase state = linkedState;
 				if (state != null)
 				{
 					RDB.J(state);
@@ -185,7 +185,7 @@ internal abstract class RegionDataBase : IRegionDataBase, IDataContractRef, IDat
 		}
 	}
 
-	protected RegionDataBase(YGD linkedState)
+	protected RegionDataBase(StateDataBase linkedState)
 	{
 		this.linkedState = linkedState;
 	}
@@ -282,7 +282,7 @@ internal abstract class RegionDataBase : IRegionDataBase, IDataContractRef, IDat
 
 	public void SetModified()
 	{
-		YGD state = linkedState;
+		StateDataBase state = linkedState;
 		if (state != null)
 		{
 			RDB.J(state);

@@ -19,7 +19,7 @@ internal sealed class SimpleRegionData : RegionDataBase, ISimpleRegionData, IReg
 		v
 	}
 
-	public SimpleRegionData(YGD linkedState)
+	public SimpleRegionData(StateDataBase linkedState)
 		: base(linkedState)
 	{
 	}
@@ -29,7 +29,7 @@ internal sealed class SimpleRegionData : RegionDataBase, ISimpleRegionData, IReg
 	/// </summary>
 	public override IRegionDataBase LanvemexClone()
 	{
-		return new SimpleRegionData((YGD)WPB.J(this));
+		return new SimpleRegionData((StateDataBase)WPB.J(this));
 	}
 
 	protected override void OnPropertyChanged(RegionDataBaseProperties p)

@@ -16,7 +16,7 @@ namespace A
     /// State of a knitting element. The Find methods reach the pattern, machine, table and
     /// configuration data through its owner chain.
     /// </summary>
-    internal sealed class EMD : YGD, IExpandedStateData, IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>
+    internal sealed class EMD : StateDataBase, IExpandedStateData, IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>
     {
         private IDesignRegionData parentRegion;
         private bool isUpdateInProgress;

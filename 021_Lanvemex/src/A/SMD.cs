@@ -19,7 +19,7 @@ namespace A
     private Lanvemex.Components.Data.DataColor color;
     private readonly WeakEvent changed = new WeakEvent();
 
-    public SMD(YGD state)
+    public SMD(StateDataBase state)
       : base(state)
     {
       // The color starts with the value the helper returns, which the Color getter takes to mean
@@ -159,7 +159,7 @@ namespace A
     {
       // The clone shares the source's state and copies the protected fields and the own color as
       // they are.
-      return new SMD((YGD) SAB.J(this))
+      return new SMD((StateDataBase) SAB.J(this))
       {
         ctd = this.ctd,
         cte = this.cte,

@@ -10,7 +10,7 @@ namespace A
 	using System.Linq;
 	using System.Windows;
 
-	internal abstract partial class YGD
+	internal abstract partial class StateDataBase
 		: IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
 	{
 		public bool RemoveRange(StateDirection direction, Dictionary<int, List<Span<int>>> range)
@@ -83,11 +83,11 @@ namespace A
 						}
 
 						// Change Pattern.
-						this.ctm[dropAreaRow].NeedleArea.Copy(srcSpaceStart, dstSpaceStart, spaceLen);
+						this.rows[dropAreaRow].NeedleArea.Copy(srcSpaceStart, dstSpaceStart, spaceLen);
 
 						if (direction == StateDirection.LeftParallel)
 						{
-							this.EA(0, 0, rangeLen, false, needlePattern, this.ctm[dropAreaRow], false);
+							this.EA(0, 0, rangeLen, false, needlePattern, this.rows[dropAreaRow], false);
 						}
 						else
 						{
@@ -97,7 +97,7 @@ namespace A
 								rangeLen,
 								false,
 								needlePattern,
-								this.ctm[dropAreaRow],
+								this.rows[dropAreaRow],
 								false);
 						}
 					}
@@ -125,8 +125,8 @@ namespace A
 
 						while (tgtRow < this.Last)
 						{
-							var nextNeedle = this.ctm[tgtRow - rangeLen];
-							var curNeedle = this.ctm[tgtRow];
+							var nextNeedle = this.rows[tgtRow - rangeLen];
+							var curNeedle = this.rows[tgtRow];
 
 							// The sixth argument is the row being written and the fifth is where
 							// the data comes from.
@@ -138,7 +138,7 @@ namespace A
 						// freshly created row.
 						for (var clearRow = this.Last - 1; clearRow >= this.Last - rangeLen; clearRow--)
 						{
-							var curNeedle = this.ctm[clearRow];
+							var curNeedle = this.rows[clearRow];
 
 							this.EA(column, column, 1, true, needlePattern, curNeedle, false);
 						}
@@ -149,14 +149,14 @@ namespace A
 						// source row is overwritten before it is read.
 						for (var tgtRow = rangeStartIndex - 1; tgtRow >= 0; tgtRow--)
 						{
-							var nextNeedle = this.ctm[tgtRow + rangeLen];
-							var curNeedle = this.ctm[tgtRow];
+							var nextNeedle = this.rows[tgtRow + rangeLen];
+							var curNeedle = this.rows[tgtRow];
 
 							this.EA(column, column, 1, true, curNeedle, nextNeedle, false);
 						}
 						for (var tgtRow = 0; tgtRow < rangeLen; tgtRow++)
 						{
-							var curNeedle = this.ctm[tgtRow];
+							var curNeedle = this.rows[tgtRow];
 
 							this.EA(column, column, 1, true, needlePattern, curNeedle, false);
 						}
@@ -219,15 +219,15 @@ namespace A
 			}
 			foreach (var col in deleteCols)
 			{
-				var res = this.ctn.Remove((ColumnData)col);
+				var res = this.columns.Remove((ColumnData)col);
 			}
 			// WH shrinks by the number of columns removed, and the row data is trimmed to match
 			// below.
 			this.WH = this.WH - deleteCols.Count();
 
-			this.ctv.ZA(this.WH);
+			this.defaultNeedleData.ZA(this.WH);
 
-			foreach (var row in this.ctm)
+			foreach (var row in this.rows)
 			{
 				row.ZA(indexes, false);
 			}
@@ -252,7 +252,7 @@ namespace A
 			// Columns are collected from the highest index down.
 			for (var counter = remIndices.Count - 1; counter >= 0; counter--)
 			{
-				remColumns.Add(this.ctn[remIndices[counter]]);
+				remColumns.Add(this.columns[remIndices[counter]]);
 			}
 
 			this.RemoveNeedles(remColumns);
@@ -285,9 +285,9 @@ namespace A
 				// list is empty and the overload returns without changes.
 				if (rowIndex >= 0)
 				{
-					if (rowIndex + counter < this.ctm.Count)
+					if (rowIndex + counter < this.rows.Count)
 					{
-						rows.Add(this.ctm[rowIndex + counter]);
+						rows.Add(this.rows[rowIndex + counter]);
 					}
 				}
 			}
@@ -345,7 +345,7 @@ namespace A
 					if (startRow == row && endRow == row)
 					{
 						removedRegions.Add(r);
-						this.cua.Remove(r);
+						this.lstRegionData.Remove(r);
 						this.ChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.Regions;
 					}
 					else if (startRow == row)
@@ -363,7 +363,7 @@ namespace A
 								if (endRow == nextRowIndex)
 								{
 									removedRegions.Add(r);
-									this.cua.Remove(r);
+									this.lstRegionData.Remove(r);
 									this.ChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.Regions;
 									break;
 								}
@@ -406,12 +406,12 @@ namespace A
 
 			foreach (var rowckd in rows.ToList())
 			{
-				var res = this.ctm.Remove((RowData)rowckd);
-				var resvis = this.cto.Remove(rowckd.Key);
+				var res = this.rows.Remove((RowData)rowckd);
+				var resvis = this.mapControlValue2Row.Remove(rowckd.Key);
 			}
 
 			// The index is clamped to the new row count for when the deleted rows were at the end.
-			var minRow = Math.Min(rowsIndexes.ElementAt(0), this.ctm.Count);
+			var minRow = Math.Min(rowsIndexes.ElementAt(0), this.rows.Count);
 			this.SA(minRow);
 
 			if (removedRegions.Any())
@@ -429,7 +429,7 @@ namespace A
 					{
 						// The remaining regions are recorded after their bounds were changed
 						// above.
-						var removedRegionsToUnsecond = this.cua.Select(r => r as IRegionDataBase).ToList();
+						var removedRegionsToUnsecond = this.lstRegionData.Select(r => r as IRegionDataBase).ToList();
 
 						if (partTaskItemDataObject != null)
 						{
@@ -453,7 +453,7 @@ namespace A
 			var remRows = new List<IRowData>();
 			for (var counter = remIndices.Count - 1; counter >= 0; counter--)
 			{
-				remRows.Add(this.ctm[remIndices[counter]]);
+				remRows.Add(this.rows[remIndices[counter]]);
 			}
 
 			this.RemoveRows(remRows);
@@ -541,7 +541,7 @@ namespace A
 			int counter;
 			for (counter = 0; counter < this.Last; counter++)
 			{
-				var row = this.ctm[counter];
+				var row = this.rows[counter];
 				var needlRef = needlesData.WH[counter] as RowData;
 				this.ZA(columnIndex, count, considerRacking, row, ref needlRef);
 			}
@@ -567,7 +567,7 @@ namespace A
 				{
 					continue;
 				}
-				var needlThisRow = this.ctm[row];
+				var needlThisRow = this.rows[row];
 
 				// Columns are copied from position 0 of the stored data, and rowIndex is passed as
 				// the target start position.

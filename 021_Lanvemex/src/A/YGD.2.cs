@@ -10,7 +10,7 @@ using Lanvemex.Components.Data.PatternData.KnittingElement;
 using VisionApp.UserLibraries;
 
 namespace A {
-	internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient {
+	internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient {
 		#region IDataContract
 
 		/// <summary>
@@ -65,8 +65,8 @@ namespace A {
 
 			//calculated update range
 			#region Get "real" update range by adding selected control rows
-			for (int cdn = 0; cdn < ctn.RowCount; cdn++) {
-				if (ctn[cdn].IsSelected) {
+			for (int cdn = 0; cdn < columns.RowCount; cdn++) {
+				if (columns[cdn].IsSelected) {
 					// Any selected control row widens the copy to every input row. The needle
 					// range is widened to include that control row index, and every row takes the
 					// auxiliary branch below.
@@ -85,7 +85,7 @@ namespace A {
 			sNewDataFragments.Create(_cdMax - _cdMin + 1, sn_max - sn_min + 1);
 
 			/////add data
-			sNewDataFragments.Rows.ControlTable.Assign(ctv, false);
+			sNewDataFragments.Rows.ControlTable.Assign(defaultNeedleData, false);
 			sNewDataFragments.p_new_data_fragment.DataSource = PatternElementSource.Internal;
 			sNewDataFragments.p_new_data_fragment.SetCourse(_Source);
 
@@ -142,8 +142,8 @@ namespace A {
 						if (blnAuxiliaryNeeded) {
 							//mark needles of selected control rows as selected
 							INeedleDataSelectionRw neSelectionKe = affectedStitch.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).ToWritable();
-							for (int cdn = 0; cdn < ctn.RowCount; cdn++) {
-								if (((IControlDataRowNumber)ctn[cdn, ControlDataKind.AccessPlatesControlActiveVisual]).IsZero == false) {
+							for (int cdn = 0; cdn < columns.RowCount; cdn++) {
+								if (((IControlDataRowNumber)columns[cdn, ControlDataKind.AccessPlatesControlActiveVisual]).IsZero == false) {
 									neSelectionKe[cdn] |= SelectionKind.Primary;         //set primary selection
 								}
 							}
@@ -171,24 +171,24 @@ namespace A {
 									// data using the selection. The control table's default value
 									// for the kind is used as the fill.
 									byte[] byteValues = ExtractSelection<byte>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<byte>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<byte>.Create(needleDataKind, byteValues, (byte)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<byte>.Create(needleDataKind, byteValues, (byte)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									break;
 
 								case NeedleDataKind.ShapeFront:
 								case NeedleDataKind.ShapeRear:
 									ShapeFlags[] shapeValues = ExtractSelection<ShapeFlags>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<ShapeFlags>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<ShapeFlags>.Create(needleDataKind, shapeValues, (ShapeFlags)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<ShapeFlags>.Create(needleDataKind, shapeValues, (ShapeFlags)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									break;
 
 								case NeedleDataKind.StitchLengthSecondFront:
 								case NeedleDataKind.StitchLengthSecondRear:
 									StitchLengthSecondKind[] stitchLengthSecondValues = ExtractSelection<StitchLengthSecondKind>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<StitchLengthSecondKind>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<StitchLengthSecondKind>.Create(needleDataKind, stitchLengthSecondValues, (StitchLengthSecondKind)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<StitchLengthSecondKind>.Create(needleDataKind, stitchLengthSecondValues, (StitchLengthSecondKind)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Transparency:
 									NeedleTransparency[] transparencyValues = ExtractSelection<NeedleTransparency>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleTransparency>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleTransparency>.Create(needleDataKind, transparencyValues, (NeedleTransparency)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleTransparency>.Create(needleDataKind, transparencyValues, (NeedleTransparency)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									break;
 
 								case NeedleDataKind.AllocationFront:
@@ -196,7 +196,7 @@ namespace A {
 								case NeedleDataKind.AllocationFrontAux:
 								case NeedleDataKind.AllocationRearAux:
 									NeedleAllocationId[] allocationValues = ExtractSelection<NeedleAllocationId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleAllocationId>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleAllocationId>.Create(needleDataKind, allocationValues, (NeedleAllocationId)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleAllocationId>.Create(needleDataKind, allocationValues, (NeedleAllocationId)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									break;
 
 								#region State key changes mapping
@@ -217,7 +217,7 @@ namespace A {
 											}
 										}
 									}
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, stateKeys, (FKey16)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, stateKeys, (FKey16)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									break;
 								#endregion
 
@@ -225,7 +225,7 @@ namespace A {
 								case NeedleDataKind.YarnRear:
 								case NeedleDataKind.Yarn:
 									Key16[] yarnKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, yarnKeys, (Key16)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, yarnKeys, (Key16)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									CopyTableItems(TableKind.Yarn, yarnKeys, sNewDataFragments);
 									break;
 
@@ -234,7 +234,7 @@ namespace A {
 									// Jacquard needle values are FKey16, but the jacquard table is
 									// keyed by Key16.
 									Key16[] jacquardTableKeys = jacquardKeys.Select(k => k.ToKey16()).ToArray();
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, jacquardKeys, (FKey16)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, jacquardKeys, (FKey16)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									CopyTableItems(TableKind.Jacquard, jacquardTableKeys, sNewDataFragments);
 									ITableJacquard tableJacquard = sNewDataFragments.Tables.TableOf<ITableJacquard>(TableKind.Jacquard);
 									Key16[] tableJacquardKeys = tableJacquard.Keys;
@@ -252,7 +252,7 @@ namespace A {
 								case NeedleDataKind.StructureFront:
 								case NeedleDataKind.StructureRear:
 									Key16[] structureKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, structureKeys, (Key16)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, structureKeys, (Key16)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									AddTableItems(TableKind.Structure, structureKeys, sNewDataFragments);
 									break;
 
@@ -261,14 +261,14 @@ namespace A {
 								case NeedleDataKind.Carrier:
 								case NeedleDataKind.CarrierAux:
 									Key16[] carrierKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, carrierKeys, (Key16)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, carrierKeys, (Key16)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									CopyTableItems(TableKind.Carrier, carrierKeys, sNewDataFragments);
 									break;
 
 								case NeedleDataKind.ElementFront:
 								case NeedleDataKind.ElementRear:
 									FKey16[] elementKeys = ExtractSelection<FKey16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<FKey16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, elementKeys, (FKey16)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, elementKeys, (FKey16)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									break;
 
 								case NeedleDataKind.DepthFront:
@@ -276,33 +276,33 @@ namespace A {
 								case NeedleDataKind.Depth:
 								case NeedleDataKind.Counter:
 									ushort[] ushortValues = ExtractSelection<ushort>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<ushort>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<ushort>.Create(needleDataKind, ushortValues, (ushort)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<ushort>.Create(needleDataKind, ushortValues, (ushort)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Module:
 									Key32[] moduleKeys = ExtractSelection<Key32>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key32>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key32>.Create(needleDataKind, moduleKeys, (Key32)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key32>.Create(needleDataKind, moduleKeys, (Key32)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									break;
 
 								case NeedleDataKind.RangeMark:
 									NeedleRangeMark[] rangeMarks = ExtractSelection<NeedleRangeMark>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleRangeMark>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleRangeMark>.Create(needleDataKind, rangeMarks, (NeedleRangeMark)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleRangeMark>.Create(needleDataKind, rangeMarks, (NeedleRangeMark)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Sequence:
 									Key16[] sequenceKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, sequenceKeys, (Key16)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, sequenceKeys, (Key16)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									break;
 
 								case NeedleDataKind.ActionFront:
 								case NeedleDataKind.ActionRear:
 									NeedleActionId[] actionValues = ExtractSelection<NeedleActionId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleActionId>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleActionId>.Create(needleDataKind, actionValues, (NeedleActionId)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleActionId>.Create(needleDataKind, actionValues, (NeedleActionId)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Symbol:
 									SymbolId[] symbolValues = ExtractSelection<SymbolId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<SymbolId>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<SymbolId>.Create(needleDataKind, symbolValues, (SymbolId)ctv.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<SymbolId>.Create(needleDataKind, symbolValues, (SymbolId)defaultNeedleData.DefaultValueOf(needleDataKind)));
 									break;
 
 								// Every NeedleDataKind a row can carry needs a case here. An

@@ -11,7 +11,7 @@ using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Extensions;
 
-internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
 {
 	private void ResetRow(IRowData rowData)
 	{
@@ -30,7 +30,7 @@ internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPr
 				// Color and format kinds are only reset in place when the color bank holds a
 				// non-zero key or a non-default attribute; otherwise they fall through to the
 				// generic null reset below.
-				if (id == NeedleDataKind.ForegroundColor && ctv.ForegroundColor.Key != 0)
+				if (id == NeedleDataKind.ForegroundColor && defaultNeedleData.ForegroundColor.Key != 0)
 				{
 					if (!(rowData.GetValueAs(id) is INeedleDataColorIndexRw requestColorIndex))
 					{
@@ -42,7 +42,7 @@ internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPr
 					}
 					rowData.Set(id, requestColorIndex);
 				}
-				else if (id == NeedleDataKind.BackgroundColor && ctv.BackgroundColor.Key != 0)
+				else if (id == NeedleDataKind.BackgroundColor && defaultNeedleData.BackgroundColor.Key != 0)
 				{
 					if (!(rowData.GetValueAs(id) is INeedleDataColorIndexRw requestColorIndex))
 					{
@@ -54,7 +54,7 @@ internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPr
 					}
 					rowData.Set(id, requestColorIndex);
 				}
-				else if (id == NeedleDataKind.FormatAttribute && ctv.Attribute != FormatAttributeKind.Default)
+				else if (id == NeedleDataKind.FormatAttribute && defaultNeedleData.Attribute != FormatAttributeKind.Default)
 				{
 					if (!(rowData.GetValueAs(id) is INeedleDataNeedleActionRw needleActionId))
 					{
@@ -66,7 +66,7 @@ internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPr
 					}
 					rowData.Set(id, needleActionId);
 				}
-				else if (id == NeedleDataKind.FormatAttributeEx && ctv.AttributeEx != FormatAttributeExKind.None)
+				else if (id == NeedleDataKind.FormatAttributeEx && defaultNeedleData.AttributeEx != FormatAttributeExKind.None)
 				{
 					if (!(rowData.GetValueAs(id) is INeedleDataNeedleActionRw needleActionId))
 					{
@@ -238,7 +238,7 @@ internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPr
 	/// </summary>
 	public void ResetSelectionData()
 	{
-		foreach (IRowData item in ctm)
+		foreach (IRowData item in rows)
 		{
 			ResetRow(item);
 		}
@@ -252,7 +252,7 @@ internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPr
 	public Stream SaveSelection()
 	{
 		XElement xElement = new XElement(JCY.J(HUJ.J(218215)));
-		foreach (RowData item in ctm)
+		foreach (RowData item in rows)
 		{
 			XElement xElement2 = new XElement(JCY.J(HUJ.J(218234)));
 			xElement2.SetAttributeValue(JCY.J(HUJ.J(218241)), item.Key.Key);
@@ -272,7 +272,7 @@ internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPr
 		}
 		// Error entries store a 0-based index (RowNumber - 1), matching GetErrorByRowIndex on
 		// restore.
-		foreach (ColumnData error in ctn)
+		foreach (ColumnData error in columns)
 		{
 			XElement xElement3 = new XElement(JCY.J(HUJ.J(218304)));
 			xElement3.SetAttributeValue(JCY.J(HUJ.J(218317)), error.RowNumber - 1);
@@ -485,22 +485,22 @@ internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPr
 			xElement.SetAttributeValue(JCY.J(DataAttribute.Version.ToString()), data.ToString());
 			xElement.SetAttributeValue(JCY.J(DataAttribute.ColumnCount.ToString()), ColumnCount.ToString());
 			xElement.SetAttributeValue(JCY.J(DataAttribute.RowCount.ToString()), Count.ToString());
-			xElement.Add(ctr.Save(schema, new XElement(JCY.J(DataElement.TrackSpecColumn.ToString()))));
-			foreach (ICommentData comment in ctq)
+			xElement.Add(metaData.Save(schema, new XElement(JCY.J(DataElement.TrackSpecColumn.ToString()))));
+			foreach (ICommentData comment in this.comment)
 			{
 				xElement.Add(comment.Save(schema, new XElement(JCY.J(DataElement.Comment.ToString()))));
 			}
-			xElement.Add(ctw.Save(schema, new XElement(JCY.J(DataElement.SequenceSkipRowList.ToString()))));
-			xElement.Add(ctv.Save(schema, new XElement(JCY.J(DataElement.ColorBank.ToString()))));
-			foreach (RowData item in ctm)
+			xElement.Add(defaultControlData.Save(schema, new XElement(JCY.J(DataElement.SequenceSkipRowList.ToString()))));
+			xElement.Add(defaultNeedleData.Save(schema, new XElement(JCY.J(DataElement.ColorBank.ToString()))));
+			foreach (RowData item in rows)
 			{
 				xElement.Add(item.Save(schema, new XElement(JCY.J(DataElement.Row.ToString()))));
 			}
-			foreach (ColumnData error in ctn)
+			foreach (ColumnData error in columns)
 			{
 				xElement.Add(error.Save(schema, new XElement(JCY.J(DataElement.Error.ToString()))));
 			}
-			foreach (IRegionDataBase region in cua)
+			foreach (IRegionDataBase region in lstRegionData)
 			{
 				xElement.Add(region.Save(schema, new XElement(JCY.J(DataElement.Region.ToString()))));
 			}

@@ -18,7 +18,7 @@ using Lanvemex.Components.AR.Pattern.State;
 
 namespace A
 {
-    internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+    internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
     {
         #region Methoden
 
@@ -31,11 +31,11 @@ namespace A
             // The flag stays set while loading and is cleared only on the success path or after an
             // unsupported version. Early returns for bad width, height, color table or comment
             // leave it set.
-            cub = true;
+            isLoading = true;
 
             // A missing version attribute returns false at once, with no parsing error reported on
             // the node.
-            var version = node.ZH(TKD.v);
+            var version = node.ZH(Dimension.v);
             if (version == null)
             {
                 return false;
@@ -51,17 +51,17 @@ namespace A
 
                         foreach (var item in node.Attributes())
                         {
-                            // Attribute names are matched case-insensitively against TKD. A name
+                            // Attribute names are matched case-insensitively against Dimension. A name
                             // that parses but is neither v, w nor h falls through to the
                             // unknown-content warning. A name that does not parse at all is
                             // skipped without a warning.
-                            if (Enum.TryParse<TKD>(item.Name.LocalName, true, out var attribute))
+                            if (Enum.TryParse<Dimension>(item.Name.LocalName, true, out var attribute))
                             {
                                 switch (attribute)
                                 {
-                                    case TKD.v:
+                                    case Dimension.v:
                                         continue;
-                                    case TKD.w:
+                                    case Dimension.w:
                                         // A width that cannot be parsed as an int is a file error
                                         // and stops the load. A missing width stays 0 and is
                                         // rejected below.
@@ -71,7 +71,7 @@ namespace A
                                             return false;
                                         }
                                         continue;
-                                    case TKD.h:
+                                    case Dimension.h:
                                         if (!int.TryParse(item.Value, out height))
                                         {
                                             node.ProcessFileParsingError(A.j.kvv.N(32122), ErrorType.InvalidFileData);
@@ -97,13 +97,13 @@ namespace A
                         }
 
                         // The size must be applied before the children are read, because the row
-                        // and needle loaders index into ctm and ctn by position. Those collections
+                        // and needle loaders index into rows and columns by position. Those collections
                         // must already hold width and height entries.
                         this.ZA(width, height);
 
                         // Regions are rebuilt from the file, so old regions must go. If the file
                         // has none, a default region is created after loading.
-                        cua.Clear();
+                        lstRegionData.Clear();
 
                         // Rows, needles, the extension, premium colors and regions load in
                         // parallel. The color table and comments load one after another on this
@@ -125,7 +125,7 @@ namespace A
                                     case XKD.n4:
                                         {
                                             //Rows lesen
-                                            Func<XElement, bool> loadRow = ctm[rowIndex++].Load;
+                                            Func<XElement, bool> loadRow = rows[rowIndex++].Load;
                                             // The row is picked by the counter before the task
                                             // starts, so each task gets its own row object. More
                                             // row elements than the size set up would fail on the
@@ -136,14 +136,14 @@ namespace A
                                     case XKD.n5:
                                         {
                                             //Needles lesen
-                                            Func<XElement, bool> loadNeedle = ctn[needleIndex++].Load;
+                                            Func<XElement, bool> loadNeedle = columns[needleIndex++].Load;
                                             loadTasks.Add(Task.Factory.StartNew(() => { return loadNeedle(subnode); }));
                                             break;
                                         }
                                     case XKD.n2:
                                         {
                                             //NcExtension lesen
-                                            Func<XElement, bool> loadExtension = ctw.Load;
+                                            Func<XElement, bool> loadExtension = defaultControlData.Load;
                                             // The extension and the premium colors are single
                                             // objects. A repeated element would start a second
                                             // task loading into the same object at the same time.
@@ -153,7 +153,7 @@ namespace A
                                     case XKD.n3:
                                         {
                                             //ColorTable lesen
-                                            if (!ctv.Load(subnode))
+                                            if (!defaultNeedleData.Load(subnode))
                                             {
                                                 return false;
                                             }
@@ -167,13 +167,13 @@ namespace A
                                             {
                                                 return false;
                                             }
-                                            ctq.Add(comment);
+                                            this.comment.Add(comment);
                                             break;
                                         }
                                     case XKD.n0:
                                         {
                                             //PremiumColorList lesen
-                                            Func<XElement, bool> loadColors = ctr.Load;
+                                            Func<XElement, bool> loadColors = metaData.Load;
                                             loadTasks.Add(Task.Factory.StartNew(() => { return loadColors(subnode); }));
                                             break;
                                         }
@@ -181,13 +181,13 @@ namespace A
                                         {
                                             // Design state data gets design regions (WMD); every
                                             // other kind gets element regions (SMD). The region is
-                                            // added to cua on this thread, before its task fills
+                                            // added to lstRegionData on this thread, before its task fills
                                             // it.
                                             if (this is IDesignStateData)
                                             {
                                                 //NeedleChanged lesen
                                                 var designRegion = new WMD((TMD)this);
-                                                cua.Add(designRegion);
+                                                lstRegionData.Add(designRegion);
 
                                                 Func<XElement, bool> loadRegion = designRegion.Load;
                                                 loadTasks.Add(Task.Factory.StartNew(() => { return loadRegion(subnode); }));
@@ -196,7 +196,7 @@ namespace A
                                             {
                                                 //NeedleChanged lesen
                                                 var elementRegion = new SMD(this);
-                                                cua.Add(elementRegion);
+                                                lstRegionData.Add(elementRegion);
 
                                                 Func<XElement, bool> loadRegion = elementRegion.Load;
                                                 loadTasks.Add(Task.Factory.StartNew(() => { return loadRegion(subnode); }));
@@ -221,23 +221,23 @@ namespace A
 
                         // The key lookup is built only after all rows are loaded. ToDictionary
                         // throws on two rows with the same key.
-                        cto = ctm.ToDictionary
+                        mapControlValue2Row = rows.ToDictionary
                         (row => row.CH());
 
                         {
                             // A file without regions gets one default region covering the first
                             // row to the last row. Only design and knitting-element state data get
                             // one; other kinds stay without regions.
-                            if (cua.Count == 0)
+                            if (lstRegionData.Count == 0)
                             {
                                 if (this is IDesignStateData)
                                 {
                                     var designRegion = new WMD((TMD)this);
                                     {
                                         designRegion.ZA(WOT.ZA(this.HH(0)));
-                                        designRegion.WH(WOT.ZA(this.HH(this.ctm.Count - 1)));
+                                        designRegion.WH(WOT.ZA(this.HH(this.rows.Count - 1)));
                                     }
-                                    cua.Add(designRegion);
+                                    lstRegionData.Add(designRegion);
                                 }
                                 else
                                     if (this is IKnittingElementStateData)
@@ -245,9 +245,9 @@ namespace A
                                         var elementRegion = new SMD(this);
                                         {
                                             elementRegion.ZA(WOT.ZA(this.HH(0)));
-                                            elementRegion.WH(WOT.ZA(this.HH(this.ctm.Count - 1)));
+                                            elementRegion.WH(WOT.ZA(this.HH(this.rows.Count - 1)));
                                         }
-                                        cua.Add(elementRegion);
+                                        lstRegionData.Add(elementRegion);
                                     }
                             }
                         }
@@ -255,22 +255,22 @@ namespace A
                         // The next free row key is one past the highest loaded key. For example,
                         // rows keyed 3, 7 and 5 give 8. Max throws if there are no rows, but
                         // height was checked to be nonzero.
-                        ctp =
+                        nextRowUid =
                         (
                           from row
-                          in ctm
+                          in rows
                           select row.CH()
                         )
                         .Max();
 
-                        ctp =
-                          new Key32(ctp.Key + 1);
+                        nextRowUid =
+                          new Key32(nextRowUid.Key + 1);
 
                         acxh();
 
                         this.QP();
                         {
-                            cub = false;
+                            isLoading = false;
                         }
                         return true;
                     }
@@ -285,7 +285,7 @@ namespace A
                 ErrorType.IncompatibleFileFormatVersions
               );
 
-            cub = false;
+            isLoading = false;
             return false;
         }
 
@@ -295,7 +295,7 @@ namespace A
         /// </summary>
         public virtual void UpdateVisualRowNumbers(int fromRowIndex)
         {
-            var rowNumber = ctm[fromRowIndex].GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.q).RowNumber;
+            var rowNumber = rows[fromRowIndex].GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.q).RowNumber;
 
             var startIndex = fromRowIndex;
             // ToList takes a snapshot because the loop writes control data back into rows. Writing
@@ -305,7 +305,7 @@ namespace A
                 // Every row at or after the start of this range is renumbered. Later ranges
                 // overwrite the rows they cover with higher numbers, so each row ends with the
                 // number of the last range that starts at or before it.
-                foreach (var row in ctm.Where(candidate => candidate.XJj >= cdRange.cjR))
+                foreach (var row in rows.Where(candidate => candidate.XJj >= cdRange.cjR))
                 {
                     // A copy is written back instead of the shared instance being edited. Visuals
                     // inherited from other rows are left unchanged.
@@ -359,7 +359,7 @@ namespace A
                     data.AddObject(this);
                     // For undo, the record holds the operation tag and count in this order. Only
                     // tasks with management rights record anything.
-                    data.MiscData.Add(YGD.NKD.NC);
+                    data.MiscData.Add(StateDataBase.NKD.NC);
                     data.MiscData.Add(count);
 
                     task.ItemDataObjects.Add(data);
@@ -368,9 +368,9 @@ namespace A
 
             // The color table is told the new width, WH + count, while WH still holds the old
             // width.
-            ctv.ZA(WH + count);
+            defaultNeedleData.ZA(WH + count);
 
-            foreach (var row in ctm)
+            foreach (var row in rows)
             {
                 row.ZA(WH, count, true, false, false);
             }
@@ -381,7 +381,7 @@ namespace A
         }
 
         /// <summary>
-        /// Appends a row at the end with a fresh key and row number ctm.Count + 1, one-based. For
+        /// Appends a row at the end with a fresh key and row number rows.Count + 1, one-based. For
         /// example, with 4 rows it gets number 5.
         /// </summary>
         public virtual IRowData AddRow()
@@ -404,7 +404,7 @@ namespace A
                       TransactionModification.Properties;
 
                     data.AddObject(this);
-                    data.MiscData.Add(YGD.NKD.wW);
+                    data.MiscData.Add(StateDataBase.NKD.wW);
                     data.MiscData.Add(nameof(ITransactionalData.Edited));
                 }
             }
@@ -420,14 +420,14 @@ namespace A
               .ZA(ControlDataKind.u, new JOD(rowKey));
             
             row
-              .ZA(ControlDataKind.v, new HOD(ctm.Count + 1));
+              .ZA(ControlDataKind.v, new HOD(rows.Count + 1));
             
-            ctm
+            rows
               .Add(row);
             
-            // ctm and cto must stay in step. Every row in the list must also be reachable by its
+            // rows and mapControlValue2Row must stay in step. Every row in the list must also be reachable by its
             // key.
-            cto
+            mapControlValue2Row
               .Add(rowKey, row);
 
             if (task != null)
@@ -478,7 +478,7 @@ namespace A
                       TransactionModification.Properties;
 
                     data.AddObject(this);
-                    data.MiscData.Add(YGD.NKD.ND);
+                    data.MiscData.Add(StateDataBase.NKD.ND);
                     data.MiscData.Add(startneedle);
                     data.MiscData.Add(count);
                     data.MiscData.Add(insertAfter);
@@ -491,7 +491,7 @@ namespace A
             // gets the new width.
             WH += count;
 
-            ctv.ZA(WH);
+            defaultNeedleData.ZA(WH);
 
             // Performance Pak.
             var newNeedles = new ColumnData[count];
@@ -509,22 +509,22 @@ namespace A
                   .ZA(ControlDataKind.u, new HOD(needleIndex + 1));
 
                 // startneedle is read after earlier inserts. With insertAfter off, later
-                // iterations insert before it and push it right, so ctn[startneedle] is then a new
+                // iterations insert before it and push it right, so columns[startneedle] is then a new
                 // needle, not the original.
                 needle
-                  .IA(ctn[startneedle].CH());
+                  .IA(columns[startneedle].CH());
 
                 // Nadel an der Stelle "startneedle" einfügen
                 // Die bestehenden Nadeln werden verschoben
 
-                ctn[startneedle].ZA(needle);
+                columns[startneedle].ZA(needle);
 
-                ctn.Insert(needleIndex, needle);
+                columns.Insert(needleIndex, needle);
 
                 newNeedles[i] = needle;
             }
 
-            foreach (var row in ctm)
+            foreach (var row in rows)
             {
                 row.ZA(startneedle, count, insertAfter, copyNeedleData, considerRacking);
             }
@@ -573,7 +573,7 @@ namespace A
                           TransactionModification.Properties;
 
                         data.AddObject(this);
-                        data.MiscData.Add(YGD.NKD.NX);
+                        data.MiscData.Add(StateDataBase.NKD.NX);
                         data.MiscData.Add(rowIndex);
                         data.MiscData.Add(count);
                         data.MiscData.Add(insertAbove);
@@ -616,21 +616,21 @@ namespace A
                     row
                       .ZA(ControlDataKind.u, new JOD(rowKey), false);
                     
-                    // The source row is found through the key dictionary, so cto must already hold
+                    // The source row is found through the key dictionary, so mapControlValue2Row must already hold
                     // it.
                     row
-                      .IA(this.cto[ctm[rowIndex].CH()]);
+                      .IA(this.mapControlValue2Row[rows[rowIndex].CH()]);
 
                     // Without copyControlData, only the row-number visual (kind q) is passed to
                     // the new row.
                     if (copyControlData)
                     {
-                        ctm[rowIndex]
+                        rows[rowIndex]
                           .ZA(row);
                     }
                     else
                     {
-                        ctm[rowIndex]
+                        rows[rowIndex]
                           .ZA(row, ControlDataKind.q);
                     }
 
@@ -662,7 +662,7 @@ namespace A
                     // SA takes from the source row.
                     if (copyNeedleData)
                     {
-                        ctm[rowIndex]
+                        rows[rowIndex]
                           .FA(row);
                     }
                     else
@@ -670,7 +670,7 @@ namespace A
                         row
                           .FA();
 
-                        ctm[rowIndex]
+                        rows[rowIndex]
                           .SA(row);
                     }
 
@@ -679,11 +679,11 @@ namespace A
 
                     newRows[i] = row;
                 }
-                // The row is inserted after it is fully set up, so readers of ctm never see a
+                // The row is inserted after it is fully set up, so readers of rows never see a
                 // half-built row.
-                ctm.Insert(position, row);
+                rows.Insert(position, row);
 
-                cto.Add(rowKey, row);
+                mapControlValue2Row.Add(rowKey, row);
             }
 
             // Rows from rowIndex on are renumbered, because every row after the insert point
@@ -759,7 +759,7 @@ namespace A
                       TransactionModification.Properties;
 
                     data.AddObject(this);
-                    data.MiscData.Add(YGD.NKD.Z4);
+                    data.MiscData.Add(StateDataBase.NKD.Z4);
                     data.MiscData.Add(direction);
                     data.MiscData.Add(range);
                 }
@@ -828,7 +828,7 @@ namespace A
                                 ? c
                                 : XMS.YH(this) - c - 1;
 
-                            if (!ctm[rowIndex].ZA(needleIndex))
+                            if (!rows[rowIndex].ZA(needleIndex))
                             {
                                 break;
                             }
@@ -913,7 +913,7 @@ namespace A
                                 extent = (XMS.YH(this) - boundary);
                             }
 
-                            ctm[row].VA(offset, boundary, extent);
+                            rows[row].VA(offset, boundary, extent);
 
                             if ((ushort)direction == 1)
                             {
@@ -925,7 +925,7 @@ namespace A
                                 var source = offset - boundary;
                                 var target = boundary + extent;
 
-                                this.EA(source, target, source, false, emptyRow, ctm[row], false);
+                                this.EA(source, target, source, false, emptyRow, rows[row], false);
                             }
                             else
                             {
@@ -937,7 +937,7 @@ namespace A
                                 var position = offset;
                                 var shiftCount = boundary - offset;
 
-                                this.EA(position, position, shiftCount, false, emptyRow, ctm[row], false);
+                                this.EA(position, position, shiftCount, false, emptyRow, rows[row], false);
                             }
                         }
                     }
@@ -976,7 +976,7 @@ namespace A
                                 ? y
                                 : XMS.ZH(this) - y - 1;
 
-                            if (!ctm[rowIndex].ZA(column))
+                            if (!rows[rowIndex].ZA(column))
                             {
                                 break;
                             }
@@ -1047,16 +1047,16 @@ namespace A
                                         // starting from the far end, so no source is overwritten
                                         // before it is copied.
                                         for (var p =
-                                              ctm.Count - length - 1;
+                                              rows.Count - length - 1;
                                           p > end;
                                           p -=
                                             2)
                                         {
                                             var target =
-                                              ctm[p + length];
+                                              rows[p + length];
 
                                             var source =
-                                              ctm[p];
+                                              rows[p];
 
                                             this.EA(col, col, 1, false, source, target, false);
                                         }
@@ -1068,7 +1068,7 @@ namespace A
                                             2)
                                         {
                                             var target =
-                                              ctm[r];
+                                              rows[r];
 
                                             this
                                               .EA
@@ -1104,10 +1104,10 @@ namespace A
                                             2)
                                         {
                                             var target =
-                                              ctm[r];
+                                              rows[r];
 
                                             var source =
-                                              ctm[r + length];
+                                              rows[r + length];
 
                                             this.EA(col, col, 1, false, source, target, false);
                                         }
@@ -1126,7 +1126,7 @@ namespace A
                                             if (r >= 0)
                                             {
                                                 var target =
-                                                  ctm[r];
+                                                  rows[r];
 
                                                 this.EA(col, col, 0, false, emptyRow, target, false);
 

@@ -12,7 +12,7 @@ using Lanvemex.Components.Data.PatternData.State.ParserArgsInOut;
 
 namespace A
 {
-    internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+    internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
     {
         /// <summary>
         /// 行データへ針データを書き込む
@@ -40,7 +40,7 @@ namespace A
                 // 10 and racking 3 give 13. Otherwise it moves left, 10 gives 7, but only if the
                 // result stays at zero or above. Insert position 2 with racking 3 stays at 2, with
                 // no clamping.
-                if (cts == RackingMode.PairLeft)
+                if (rackingMode == RackingMode.PairLeft)
                 {  // 右寄せ
                     pos = pos + re.Value;
                 }
@@ -499,7 +499,7 @@ namespace A
             targetRow.SetControlData(ControlDataKind.Key, new ControlDataKey(cKey32), false);
             // The row number is 1-based and taken before the Add below: with 5 rows the new row
             // gets 6. Moving the Add above this line would make it 7.
-            targetRow.SetControlData(ControlDataKind.RowNumber, new ControlDataRowNumber(ctm.Count + 1), false);
+            targetRow.SetControlData(ControlDataKind.RowNumber, new ControlDataRowNumber(rows.Count + 1), false);
 
             var th = ApplicationComponent.Instance.GetTransactionTask();
             // An undo step is recorded only inside a transaction in write mode. Outside one, the
@@ -519,10 +519,10 @@ namespace A
                     th.AddTaskItem(ixm);
                 }
             }
-            ctm.Add(targetRow);
-            // The indexer replaces any existing row under the same key without error, while ctm
+            rows.Add(targetRow);
+            // The indexer replaces any existing row under the same key without error, while rows
             // still gains a new entry.
-            cto[cKey32] = targetRow;
+            mapControlValue2Row[cKey32] = targetRow;
             this.ZCH();
             OnCollectionChanged();
             return targetRow;
@@ -649,13 +649,13 @@ namespace A
             // Row numbers are 1-based: index i gets number i+1, e.g. from position 3 the rows get
             // 4, 5, 6 and so on. A position at or past the end changes nothing.
             int i = rowNoPosition;
-            while (i < ctn.Count)
+            while (i < columns.Count)
             {
                 // The copy returned by XLib is edited and written back through ODB rather than
                 // being changed in place.
-                var rowNoData = ctn[i].Get<IControlDataRowNumber>(ControlDataKind.RowNumber).XLib();
+                var rowNoData = columns[i].Get<IControlDataRowNumber>(ControlDataKind.RowNumber).XLib();
                 rowNoData.Missing(i + 1);
-                ctn[i].ODB(ControlDataKind.RowNumber, rowNoData);
+                columns[i].ODB(ControlDataKind.RowNumber, rowNoData);
 
                 i = i + 1;
             }
@@ -683,7 +683,7 @@ namespace A
             // This runs IA for each index from rowId to Count-1 on several threads in no set
             // order. IA must not depend on other rows being done or share mutable state without
             // locking. When rowId is at or past Count, nothing runs.
-            Parallel.For(rowId, ctm.Count, new Action<int>(IA));
+            Parallel.For(rowId, rows.Count, new Action<int>(IA));
         }
 
         #endregion

@@ -14,17 +14,17 @@ using Lanvemex.Components.Infrastructure;
 
 namespace A
 {
-	internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+	internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
 	{
 		/// <summary>
-		/// Builds, for each row in ctm, the runs of consecutive Selected needles as (start, length)
+		/// Builds, for each row in rows, the runs of consecutive Selected needles as (start, length)
 		/// spans, keyed by the row key from YA. Rows without any selected needle get no entry, so
 		/// an empty result means nothing is selected.
 		/// </summary>
 		private Dictionary<int, List<Span<int>>> CollectSelectedSpans()
 		{
 			Dictionary<int, List<Span<int>>> result = new Dictionary<int, List<Span<int>>>();
-			using (List<RowData>.Enumerator enumerator = this.ctm.GetEnumerator())
+			using (List<RowData>.Enumerator enumerator = this.rows.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
@@ -280,68 +280,68 @@ namespace A
 		/// </summary>
 		public virtual void UpdateTransactionClient()
 		{
-			if (this.cuc.jp() != StateDataChangedMessage.ChangeKind.None)
+			if (this.stateDataChangedMessage.jp() != StateDataChangedMessage.ChangeKind.None)
 			{
 				this.FP();
 				if (ExtentionMethods.ARK())
 				{
-					EventAggregator.Publish<StateDataChangedMessage>(this.cuc, false, LogicKind.Three);
+					EventAggregator.Publish<StateDataChangedMessage>(this.stateDataChangedMessage, false, LogicKind.Three);
 				}
-				this.cuc = new StateDataChangedMessage(this);
+				this.stateDataChangedMessage = new StateDataChangedMessage(this);
 			}
 		}
 
 		public void ResetChanges()
 		{
-			this.cuc = new StateDataChangedMessage(this);
+			this.stateDataChangedMessage = new StateDataChangedMessage(this);
 		}
 
 		public StateDataChangedMessage PendingChanges
 		{
 			get
 			{
-				return this.cuc;
+				return this.stateDataChangedMessage;
 			}
 		}
 
 		/// <summary>
 		/// Reverses one recorded task item. The payload layout read through NI depends on the kind
 		/// and on whether the source is the state, a row, a column or a control object. The row
-		/// lookup cto is rebuilt at the end in every case.
+		/// lookup mapControlValue2Row is rebuilt at the end in every case.
 		/// </summary>
 		public virtual void HandleUndoOperation(ITaskItemDataBase taskItemBase)
 		{
 			ITaskItemDataObject taskItemDataObject = taskItemBase as ITaskItemDataObject;
 			if (taskItemDataObject != null)
 			{
-				YGD stateData = taskItemDataObject.Source as YGD;
+				StateDataBase stateData = taskItemDataObject.Source as StateDataBase;
 				if (stateData != null)
 				{
 					switch (taskItemDataObject.Kind)
 					{
 					case TransactionModification.Added:
-						switch (taskItemDataObject.NI<YGD.NKD>(0))
+						switch (taskItemDataObject.NI<StateDataBase.NKD>(0))
 						{
-						case YGD.NKD.Regions:
+						case StateDataBase.NKD.Regions:
 							stateData.ZA(stateData.Regions.Count<IRegionDataBase>() - 1);
 							break;
-						case YGD.NKD.Rows:
+						case StateDataBase.NKD.Rows:
 							// Undoing an append removes the last row, which relies on undo running
 							// in reverse order of the edits.
-							this.ctm.RemoveAt(this.ctm.Count - 1);
+							this.rows.RemoveAt(this.rows.Count - 1);
 							break;
 						}
 						break;
 					case TransactionModification.Inserted:
-						switch (taskItemDataObject.NI<YGD.NKD>(0))
+						switch (taskItemDataObject.NI<StateDataBase.NKD>(0))
 						{
-						case YGD.NKD.Regions:
+						case StateDataBase.NKD.Regions:
 						{
 							int idx = taskItemDataObject.NI<int>(1);
 							stateData.ZA(idx);
 							break;
 						}
-						case YGD.NKD.Rows:
+						case StateDataBase.NKD.Rows:
 						{
 							int rowIndex = taskItemDataObject.NI<int>(1);
 							int rowCount = taskItemDataObject.NI<int>(2);
@@ -351,12 +351,12 @@ namespace A
 							rowIndex += (afterRow ? 1 : 0);
 							for (int i = rowCount; i > 0; i--)
 							{
-								this.ctm.RemoveAt(rowIndex);
+								this.rows.RemoveAt(rowIndex);
 							}
 							this.SA(rowIndex);
 							break;
 						}
-						case YGD.NKD.Columns:
+						case StateDataBase.NKD.Columns:
 						{
 							int columnIndex = taskItemDataObject.NI<int>(1);
 							int columnCount = taskItemDataObject.NI<int>(2);
@@ -368,13 +368,13 @@ namespace A
 							}
 							for (int j = columnCount; j > 0; j--)
 							{
-								this.ctn.RemoveAt(columnIndex);
+								this.columns.RemoveAt(columnIndex);
 							}
 							// Width is reduced before rows drop their cells so dependants see the
 							// new column count.
 							this.WH -= columnCount;
-							this.ctv.ZA(this.WH);
-							using (List<RowData>.Enumerator enumerator = this.ctm.GetEnumerator())
+							this.defaultNeedleData.ZA(this.WH);
+							using (List<RowData>.Enumerator enumerator = this.rows.GetEnumerator())
 							{
 								while (enumerator.MoveNext())
 								{
@@ -385,7 +385,7 @@ namespace A
 							this.FA(columnIndex);
 							break;
 						}
-						case YGD.NKD.Range:
+						case StateDataBase.NKD.Range:
 						{
 							StateDirection stateDirection = (StateDirection)taskItemDataObject.NI<object>(1);
 							Dictionary<int, List<Span<int>>> dictionary = (Dictionary<int, List<Span<int>>>)taskItemDataObject.NI<object>(2);
@@ -428,18 +428,18 @@ namespace A
 											resetCount = count;
 											remainingCount = offset;
 										}
-										this.ctm[k].rLE(resetStart, resetCount, remainingCount);
+										this.rows[k].rLE(resetStart, resetCount, remainingCount);
 										if (resetStart > resetCount)
 										{
 											int count2 = resetStart - resetCount;
 											int vouchStart = resetCount + remainingCount;
-											this.EA(vouchStart, vouchStart, count2, dirty, limit, this.ctm[k], (stateDirection == StateDirection.Right) ? true : false);
+											this.EA(vouchStart, vouchStart, count2, dirty, limit, this.rows[k], (stateDirection == StateDirection.Right) ? true : false);
 										}
 										else
 										{
 											int vouchStart2 = resetStart;
 											int vouchCount = resetCount - resetStart;
-											this.EA(vouchStart2, vouchStart2, vouchCount, dirty, limit, this.ctm[k], (stateDirection == StateDirection.Left) ? true : false);
+											this.EA(vouchStart2, vouchStart2, vouchCount, dirty, limit, this.rows[k], (stateDirection == StateDirection.Left) ? true : false);
 										}
 									}
 								}
@@ -449,9 +449,9 @@ namespace A
 						}
 						break;
 					case TransactionModification.Removed:
-						switch (taskItemDataObject.NI<YGD.NKD>(0))
+						switch (taskItemDataObject.NI<StateDataBase.NKD>(0))
 						{
-						case YGD.NKD.Rows:
+						case StateDataBase.NKD.Rows:
 						{
 							List<int> rowIndexes = (List<int>)taskItemDataObject.NI<object>(1);
 							List<IRowData> rData = (List<IRowData>)taskItemDataObject.NI<object>(2);
@@ -460,7 +460,7 @@ namespace A
 							{
 								// Rows are reinserted at their recorded indexes in stored order,
 								// so those indexes must be ascending to land in place.
-								this.ctm.Insert(rowIndexes[l], (RowData)rData[l]);
+								this.rows.Insert(rowIndexes[l], (RowData)rData[l]);
 							}
 							if (list.Any<IRegionDataBase>())
 							{
@@ -470,9 +470,9 @@ namespace A
 								list.Reverse();
 								foreach (IRegionDataBase removedRegion in list)
 								{
-									int regionIdx = this.cua.Count - removedRegion.aTA();
+									int regionIdx = this.lstRegionData.Count - removedRegion.aTA();
 									regionIdx = regionIdx.Max(1);
-									this.cua.Insert(regionIdx, removedRegion);
+									this.lstRegionData.Insert(regionIdx, removedRegion);
 								}
 								this.acxh();
 								this.DA();
@@ -482,7 +482,7 @@ namespace A
 							this.SA(rowIndexes[0]);
 							break;
 						}
-						case YGD.NKD.Columns:
+						case StateDataBase.NKD.Columns:
 						{
 							List<int> columnIndexes = (List<int>)taskItemDataObject.NI<object>(1);
 							List<IColumnData> columns = (List<IColumnData>)taskItemDataObject.NI<object>(2);
@@ -491,13 +491,13 @@ namespace A
 							// Width grows before the columns and row cells are reinserted, the
 							// reverse of the removal path.
 							this.WH += columns.Count;
-							this.ctv.ZA(this.WH);
+							this.defaultNeedleData.ZA(this.WH);
 							for (int i2 = 0; i2 < columnIndexes.Count; i2++)
 							{
-								this.ctn.Insert(columnIndexes[i2], (ColumnData)columns[i2]);
+								this.columns.Insert(columnIndexes[i2], (ColumnData)columns[i2]);
 							}
 							int columnId = columnIndexes[0];
-							using (List<RowData>.Enumerator enumerator = this.ctm.GetEnumerator())
+							using (List<RowData>.Enumerator enumerator = this.rows.GetEnumerator())
 							{
 								while (enumerator.MoveNext())
 								{
@@ -505,7 +505,7 @@ namespace A
 									row.EA(columnIndexes, afterColumnId);
 								}
 							}
-							bool isFfhEditor = this.cts == RackingMode.ffheditor;
+							bool isFfhEditor = this.rackingMode == RackingMode.ffheditor;
 							// The front/back choice flips in the ffheditor racking mode.
 							bool revertFront = afterColumnId == isFfhEditor;
 							this.ZA(pEData, columnId, revertFront);
@@ -516,19 +516,19 @@ namespace A
 						break;
 					case TransactionModification.Modified:
 					{
-						YGD.AGD regionFilter = new YGD.AGD();
+						StateDataBase.AGD regionFilter = new StateDataBase.AGD();
 						regionFilter.regionId = (Guid)taskItemDataObject.NI<object>(1);
 						// The region is looked up by its Guid; if it is gone, only the RegionData
 						// change flag is still raised.
-						IRegionDataBase regionDataBase = this.cua.FirstOrDefault(new Func<IRegionDataBase, bool>(regionFilter.J));
-						YGD.NKD changedKind = taskItemDataObject.NI<YGD.NKD>(0);
+						IRegionDataBase regionDataBase = this.lstRegionData.FirstOrDefault(new Func<IRegionDataBase, bool>(regionFilter.J));
+						StateDataBase.NKD changedKind = taskItemDataObject.NI<StateDataBase.NKD>(0);
 						if (regionDataBase != null)
 						{
-							if (changedKind != YGD.NKD.Regions)
+							if (changedKind != StateDataBase.NKD.Regions)
 							{
-								if (changedKind != YGD.NKD.Rows)
+								if (changedKind != StateDataBase.NKD.Rows)
 								{
-									if (changedKind == YGD.NKD.Columns)
+									if (changedKind == StateDataBase.NKD.Columns)
 									{
 										regionDataBase.SA((Key32)taskItemDataObject.NI<object>(2));
 									}
@@ -551,10 +551,10 @@ namespace A
 					}
 					case TransactionModification.Replaced:
 					{
-						YGD.VGD regionIdFilter = new YGD.VGD();
+						StateDataBase.VGD regionIdFilter = new StateDataBase.VGD();
 						Guid previousRegionId = (Guid)taskItemDataObject.NI<object>(0);
 						regionIdFilter.newRegionId = (Guid)taskItemDataObject.NI<object>(1);
-						IRegionDataBase regionDataBase2 = this.cua.FirstOrDefault(new Func<IRegionDataBase, bool>(regionIdFilter.J));
+						IRegionDataBase regionDataBase2 = this.lstRegionData.FirstOrDefault(new Func<IRegionDataBase, bool>(regionIdFilter.J));
 						if (regionDataBase2 != null)
 						{
 							((IDesignRegionData)regionDataBase2).el(previousRegionId);
@@ -567,7 +567,7 @@ namespace A
 					this.QP();
 				}
 				RowData rowSource = taskItemDataObject.Source as RowData;
-				if (rowSource != null && this.ctm.Contains(rowSource))
+				if (rowSource != null && this.rows.Contains(rowSource))
 				{
 					switch (taskItemDataObject.Kind)
 					{
@@ -604,7 +604,7 @@ namespace A
 					}
 				}
 				ColumnData columnSource = taskItemDataObject.Source as ColumnData;
-				if (columnSource != null && this.ctn.Contains(columnSource))
+				if (columnSource != null && this.columns.Contains(columnSource))
 				{
 					TransactionModification columnModification = taskItemDataObject.Kind;
 					if (columnModification == TransactionModification.Changed)
@@ -629,7 +629,7 @@ namespace A
 					}
 				}
 			}
-			this.cto = this.ctm.ToDictionary((RowData rd) => rd.PH());
+			this.mapControlValue2Row = this.rows.ToDictionary((RowData rd) => rd.PH());
 		}
 	}
 }

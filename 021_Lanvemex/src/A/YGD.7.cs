@@ -12,7 +12,7 @@ namespace A
     using System.Threading.Tasks;
     using System.Windows;
 
-    internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+    internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
     {
         public virtual void HandleRedoOperation(ITaskItemDataBase taskItemBase)
         {
@@ -24,9 +24,9 @@ namespace A
             {
                 TransactionModification kind;
                 // The recorded target decides which section below runs. One item is tested as a
-                // YGD, a RowData row, a ColumnData column and a BBD cell change in turn, so each "as" cast is
+                // StateDataBase, a RowData row, a ColumnData column and a BBD cell change in turn, so each "as" cast is
                 // independent and more than one section could match.
-                YGD otherState = DXI.J(taskItemObject) as YGD;
+                StateDataBase otherState = DXI.J(taskItemObject) as StateDataBase;
                 if (otherState != null)
                 {
                     kind = VXI.J(taskItemObject);
@@ -57,12 +57,12 @@ namespace A
                                     if ((YVY.J(redooperation, HUJ.J(187486))))
                                     {
                                         RowData row = (RowData)PXI.J(AXI.J(taskItemObject), CUJ.J(412800));
-                                        QRB.J(ctm, (RowData)(object)QLB.J(row));
+                                        QRB.J(rows, (RowData)(object)QLB.J(row));
                                     }
                                     else if ((YVY.J(redooperation, HUJ.J(218509))))
                                     {
                                         RowData row = (RowData)PXI.J(AXI.J(taskItemObject), CUJ.J(412804));
-                                        QRB.J(ctm, row);
+                                        QRB.J(rows, row);
                                     }
                                 }
                             }
@@ -84,7 +84,7 @@ namespace A
                                             // list at the recorded index.
                                             MZB.J(region_2, WOT.J(HVB.J(this, sourceIndex)));
                                             KZB.J(region_2, WOT.J(HVB.J(this, count)));
-                                            FXB.J(otherState.cua, kind_3, region_2);
+                                            FXB.J(otherState.lstRegionData, kind_3, region_2);
                                             Pattern.StateDataChangedMessage radio = this.ZA;
                                             // The change kind is OR-ed into the pending message so
                                             // flags from earlier steps in the same redo are kept
@@ -107,7 +107,7 @@ namespace A
                                             for (int i = CUJ.J(412848); i < count_2; i = i + CUJ.J(412856))
                                             {
                                                 int column = i + (insertBeforeTarget ? index_4 + CUJ.J(412852) : index_4);
-                                                GZB.J(this.ctm, (int)column, (RowData)(object)rows[i]);
+                                                GZB.J(this.rows, (int)column, (RowData)(object)rows[i]);
                                             }
                                             // Row positions from index_4 onward have shifted, so
                                             // the rows are refreshed from there, not from zero.
@@ -129,14 +129,14 @@ namespace A
                                                 // at index_5, offset when inserting before the
                                                 // target.
                                                 int column_2 = ix + (insertBeforeTarget_2 ? index_5 + CUJ.J(412888) : index_5);
-                                                QZB.J(this.ctn, (int)column_2, columns[ix]);
+                                                QZB.J(this.columns, (int)column_2, columns[ix]);
                                             }
                                             // The column count is raised before the rows are told
-                                            // about the insert, so ctv and every row see the new
+                                            // about the insert, so defaultNeedleData and every row see the new
                                             // width when they adjust their cells.
                                             this.WH += count_3;
-                                            this.ctv.ZA(this.WH);
-                                            foreach (RowData rowData in ctm)
+                                            this.defaultNeedleData.ZA(this.WH);
+                                            foreach (RowData rowData in rows)
                                             {
                                                 // Every row must widen by the same count at the same
                                                 // index, or row cells and column definitions fall
@@ -210,7 +210,7 @@ namespace A
                                                                 // block, taken from the current column count.
                                                                 rightstart = AHM.WH(this) - leftEnd;
                                                             }
-                                                            AEB.J(VAB.J(ctm, i), (Int32)leftStart, (Int32)leftEnd, (Int32)rightstart);
+                                                            AEB.J(VAB.J(rows, i), (Int32)leftStart, (Int32)leftEnd, (Int32)rightstart);
                                                             // The order of leftStart and leftEnd tells the two
                                                             // directions apart: a growing pair copies forward
                                                             // from leftStart, otherwise the copy starts at
@@ -219,13 +219,13 @@ namespace A
                                                             {
                                                                 Int32 lcBtl = leftStart;
                                                                 Int32 lcBtr = leftEnd - leftStart;
-                                                                EA((Int32)lcBtl, (Int32)lcBtl, (Int32)lcBtr, (Boolean)(CUJ.J(412932) != 0), kHJ, VAB.J(ctm, i), (Boolean)(CUJ.J(412936) != 0));
+                                                                EA((Int32)lcBtl, (Int32)lcBtl, (Int32)lcBtr, (Boolean)(CUJ.J(412932) != 0), kHJ, VAB.J(rows, i), (Boolean)(CUJ.J(412936) != 0));
                                                             }
                                                             else
                                                             {
                                                                 Int32 BtlLeft = leftStart - leftEnd;
                                                                 Int32 lcLeft = leftEnd + rightstart;
-                                                                EA((Int32)lcLeft, (Int32)lcLeft, (Int32)BtlLeft, (Boolean)(CUJ.J(412940) != 0), kHJ, VAB.J(ctm, i), (Boolean)(CUJ.J(412944) != 0));
+                                                                EA((Int32)lcLeft, (Int32)lcLeft, (Int32)BtlLeft, (Boolean)(CUJ.J(412940) != 0), kHJ, VAB.J(rows, i), (Boolean)(CUJ.J(412944) != 0));
                                                             }
                                                         }
                                                     }
@@ -246,10 +246,10 @@ namespace A
                                     List<IRegionDataBase> regions_2 = (List<IRegionDataBase>)PXI.J(AXI.J(taskItemObject), CUJ.J(412972));
                                     foreach (var enumerator_7 in rows_14)
                                     {
-                                        // Each recorded row is removed from ctm by reference; the
+                                        // Each recorded row is removed from rows by reference; the
                                         // result is not used, so a row that is already absent is
                                         // ignored.
-                                        Boolean releasedRow = WFB.J(this.ctm, (RowData)(object)enumerator_7);
+                                        Boolean releasedRow = WFB.J(this.rows, (RowData)(object)enumerator_7);
                                     }
                                     // Regions are removed, re-indexed and reported only when the
                                     // item actually recorded some, so an empty list leaves the
@@ -258,7 +258,7 @@ namespace A
                                     {
                                         foreach (var enumerator_8 in regions_2)
                                         {
-                                            Boolean releasedRow = LXB.J(cua, (IRegionDataBase)enumerator_8);
+                                            Boolean releasedRow = LXB.J(lstRegionData, (IRegionDataBase)enumerator_8);
                                         }
                                         this.acxh();
                                         RDB.J(this);
@@ -274,15 +274,15 @@ namespace A
                                     List<int> colIndices = (List<int>)PXI.J(AXI.J(taskItemObject), CUJ.J(412984));
                                     List<IColumnData> columns_2 = (List<IColumnData>)PXI.J(AXI.J(taskItemObject), CUJ.J(412988));
                                     Boolean clearMetadata = (Boolean)PXI.J(AXI.J(taskItemObject), CUJ.J(412992));
-                                    // The width drops by the number of removed columns before ctv
+                                    // The width drops by the number of removed columns before defaultNeedleData
                                     // is updated, so the two always agree on the column count.
                                     WH -= ELB.J(columns_2);
-                                    ctv.ZA(WH);
+                                    defaultNeedleData.ZA(WH);
                                     foreach (var enumerator_9 in columns_2)
                                     {
-                                        Boolean releasedColumn = KEB.J(ctn, (ColumnData)(object)enumerator_9);
+                                        Boolean releasedColumn = KEB.J(columns, (ColumnData)(object)enumerator_9);
                                     }
-                                    foreach (RowData rowData in ctm)
+                                    foreach (RowData rowData in rows)
                                     {
                                         // Each row drops the same column indices; clearMetadata is
                                         // passed through unchanged.
@@ -298,7 +298,7 @@ namespace A
                                 regionid.regionId = (Guid)PXI.J(AXI.J(taskItemObject), CUJ.J(413000));
                                 // The region is matched by its Guid; if none matches, nothing is
                                 // changed but the change message is still flagged below.
-                                IRegionDataBase region_3 = System.Linq.Enumerable.FirstOrDefault((IEnumerable<IRegionDataBase>)cua, regionid.J);
+                                IRegionDataBase region_3 = System.Linq.Enumerable.FirstOrDefault((IEnumerable<IRegionDataBase>)lstRegionData, regionid.J);
                                 NKD typeid = (NKD)PXI.J(AXI.J(taskItemObject), CUJ.J(413004));
                                 if (region_3 != null)
                                 {
@@ -331,7 +331,7 @@ namespace A
                                 Guid newId = (Guid)PXI.J(AXI.J(taskItemObject), CUJ.J(413040));
                                 // The region is found by its old Guid and takes the new one; if
                                 // the old id is gone, only the change flag is set.
-                                IRegionDataBase region_4 = System.Linq.Enumerable.FirstOrDefault((IEnumerable<IRegionDataBase>)cua, oldId.J);
+                                IRegionDataBase region_4 = System.Linq.Enumerable.FirstOrDefault((IEnumerable<IRegionDataBase>)lstRegionData, oldId.J);
                                 if (region_4 != null)
                                 {
                                     PAM.J(region_4, (Guid)newId);
@@ -348,9 +348,9 @@ namespace A
                 RowData row_10 = DXI.J(taskItemObject) as RowData;
                 if (row_10 != null)
                 {
-                    // Row changes apply only while the row is still in ctm, so redo on a row that
+                    // Row changes apply only while the row is still in rows, so redo on a row that
                     // has since been removed does nothing.
-                    if ((NLB.J(ctm, row_10)))
+                    if ((NLB.J(rows, row_10)))
                     {
                         kind = VXI.J(taskItemObject);
                         switch (kind)
@@ -399,8 +399,8 @@ namespace A
                 ColumnData column_3 = DXI.J(taskItemObject) as ColumnData;
                 if (column_3 != null)
                 {
-                    // As with rows, column changes apply only while the column is still in ctn.
-                    if ((RLB.J(ctn, column_3)))
+                    // As with rows, column changes apply only while the column is still in columns.
+                    if ((RLB.J(columns, column_3)))
                     {
                         kind = VXI.J(taskItemObject);
                         if (kind == default(TransactionModification))
@@ -437,8 +437,8 @@ namespace A
             // The row lookup is rebuilt after every redo, whatever the item held, so it is keyed
             // on the rows as they stand once all changes above are applied. It runs even when the
             // item is not an ITaskItemDataObject. ToDictionary throws if two rows yield the same
-            // Key32, so row keys must stay unique across ctm.
-            cto = System.Linq.Enumerable.ToDictionary<RowData, Key32>(ctm, im.hik.AH);
+            // Key32, so row keys must stay unique across rows.
+            mapControlValue2Row = System.Linq.Enumerable.ToDictionary<RowData, Key32>(rows, im.hik.AH);
         }
 
         protected virtual void FP()
@@ -446,29 +446,29 @@ namespace A
         }
 
         /// <summary>
-        /// Regions are kept ordered by the position of their row in ctm. The list is copied before
+        /// Regions are kept ordered by the position of their row in rows. The list is copied before
         /// clearing, so the sort reads a snapshot. OrderBy is stable, so regions on the same row
         /// keep their previous relative order.
         /// </summary>
         private void SortRegions()
         {
-            var regions = System.Linq.Enumerable.ToList(cua);
-            LYB.J(cua);
+            var regions = System.Linq.Enumerable.ToList(lstRegionData);
+            LYB.J(lstRegionData);
             foreach (var region in System.Linq.Enumerable.OrderBy(regions, item => this.GetRegionRowIndex(item)))
             {
-                DVB.J(cua, (IRegionDataBase)region);
+                DVB.J(lstRegionData, (IRegionDataBase)region);
             }
             acxh();
         }
 
         /// <summary>
-        /// Compares the row's key with the current key ctp; the result depends on what the constant
+        /// Compares the row's key with the current key nextRowUid; the result depends on what the constant
         /// comparison value is, so callers should not assume a plain less-than.
         /// </summary>
         private bool IsBeforeCurrentKey(RowData a)
         {
             Key32 key = JYB.J(a);
-            return (key.Key < ctp.Key ? 1 : 0) == CUJ.J(413140);
+            return (key.Key < nextRowUid.Key ? 1 : 0) == CUJ.J(413140);
         }
 
         /// <summary>
@@ -478,20 +478,20 @@ namespace A
         /// </summary>
         private void RefreshRowNumber(int a)
         {
-            INeedleDataBaseRw needle = YYN.J(VAB.J(ctm, (int)a).GetOrDefault<INeedleDataBase>((NeedleDataKind)(long)CUJ.J(413144)));
-            IControlDataRowNumberRw rowNumber = WJB.J(VAB.J(ctm, (int)a).GetOrDefault<IControlDataRowNumber>((ControlDataKind)CUJ.J(413148)));
+            INeedleDataBaseRw needle = YYN.J(VAB.J(rows, (int)a).GetOrDefault<INeedleDataBase>((NeedleDataKind)(long)CUJ.J(413144)));
+            IControlDataRowNumberRw rowNumber = WJB.J(VAB.J(rows, (int)a).GetOrDefault<IControlDataRowNumber>((ControlDataKind)CUJ.J(413148)));
             UFB.J(rowNumber, (Int32)(a + CUJ.J(413152)));
-            VAB.J(ctm, (int)a).ZA((ControlDataKind)CUJ.J(413156), (IControlDataBaseRw)rowNumber, (Boolean)(CUJ.J(413160) != 0));
-            LTB.J(VAB.J(ctm, (int)a), (NeedleDataKind)(long)CUJ.J(413164), (INeedleDataBase)needle);
+            VAB.J(rows, (int)a).ZA((ControlDataKind)CUJ.J(413156), (IControlDataBaseRw)rowNumber, (Boolean)(CUJ.J(413160) != 0));
+            LTB.J(VAB.J(rows, (int)a), (NeedleDataKind)(long)CUJ.J(413164), (INeedleDataBase)needle);
         }
 
         /// <summary>
-        /// Resolves the region's row key to a row and returns that row's position in ctm; this is
+        /// Resolves the region's row key to a row and returns that row's position in rows; this is
         /// the sort key used by SortRegions.
         /// </summary>
         private int GetRegionRowIndex(IRegionDataBase a)
         {
-            return AYB.J(ctm, (RowData)(object)OPB.J(this, THT.J(a)));
+            return AYB.J(rows, (RowData)(object)OPB.J(this, THT.J(a)));
         }
 
         private sealed class EKD
@@ -516,7 +516,7 @@ namespace A
         [Serializable]
         internal sealed partial class im
         {
-            public static readonly YGD.im hik = GFHH.J();
+            public static readonly StateDataBase.im hik = GFHH.J();
 
             public static Func<IRowData, VIA<IRowData, IControlDataRowNumberVisual>> hil;
             public static Func<VIA<IRowData, IControlDataRowNumberVisual>, IRowData> him;
@@ -604,8 +604,8 @@ namespace A
         }
 
         /// <summary>
-        /// Lazy enumerator over the rows of ctm from hig to hii inclusive. Rows are read from ctm
-        /// as they are visited, so changes to ctm during enumeration are seen.
+        /// Lazy enumerator over the rows of rows from hig to hii inclusive. Rows are read from rows
+        /// as they are visited, so changes to rows during enumeration are seen.
         /// </summary>
         private sealed class ZKD : IEnumerable<IRowData>, IEnumerable, IEnumerator<IRowData>, IDisposable, IEnumerator
         {
@@ -614,7 +614,7 @@ namespace A
             private int initialThreadId;
             private int start;
             public int hig;
-            public YGD hih;
+            public StateDataBase hih;
             private int end;
             public int hii;
             private int index;
@@ -636,7 +636,7 @@ namespace A
             bool System.Collections.IEnumerator.MoveNext()
             {
                 int currentState = this.state;
-                YGD owner = this.hih;
+                StateDataBase owner = this.hih;
                 if (currentState == 0)
                 {
                     this.state = CUJ.J(451240);
@@ -655,7 +655,7 @@ namespace A
                 // greater than end, nothing is yielded.
                 if (this.index <= this.end)
                 {
-                    this.current = VAB.J(owner.ctm, this.index);
+                    this.current = VAB.J(owner.rows, this.index);
                     this.state = CUJ.J(451244);
                     return CUJ.J(451248) != 0;
                 }
@@ -690,7 +690,7 @@ namespace A
             [DebuggerHidden]
             IEnumerator<IRowData> System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.State.IRowData>.GetEnumerator()
             {
-                YGD.ZKD zKD;
+                StateDataBase.ZKD zKD;
                 // The first call on the creating thread reuses this object; any other call gets a
                 // fresh instance so concurrent or repeated enumerations do not share an index.
                 if (this.state == CUJ.J(451264) && this.initialThreadId == SGWH.J())
@@ -700,7 +700,7 @@ namespace A
                 }
                 else
                 {
-                    zKD = new YGD.ZKD(CUJ.J(451272));
+                    zKD = new StateDataBase.ZKD(CUJ.J(451272));
                     zKD.hih = this.hih;
                 }
                 // Bounds are copied from the public fields at this point, so later changes to hig

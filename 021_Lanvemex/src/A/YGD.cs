@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 
 namespace A
 {
-    internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+    internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
     {
         /// <summary>
         /// Returns true when the region list is empty, since no check runs; methodName is filled by
@@ -20,11 +20,11 @@ namespace A
         {
             bool result = true;
 
-            if (cua.Any())
+            if (lstRegionData.Any())
             {
                 //There is data, we need to check regions integrity
                 List<Tuple<int, int>> firstLastRowIndexRegion = new List<Tuple<int, int>>();
-                foreach (var reg in cua.ToList())
+                foreach (var reg in lstRegionData.ToList())
                 {
                     // Each region becomes a pair of row positions, start then end, kept in the
                     // list's order.

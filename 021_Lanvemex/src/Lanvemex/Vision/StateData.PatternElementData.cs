@@ -17,6 +17,7 @@ using Lanvemex.Components.Infrastructure;
 using MachineData = Lanvemex.Components.Data.PatternData.Machine.IMachineData;
 using ConfigData = Lanvemex.Components.Data.PatternData.Config.IConfigurationData;
 using ElementData = Lanvemex.Components.Data.PatternData.KnittingElement.IKnittingElementData;
+using StateDataBase = A.StateDataBase;
 	using Lanvemex.Components.Data.PatternData.Shape;
 
 namespace Lanvemex.Vision

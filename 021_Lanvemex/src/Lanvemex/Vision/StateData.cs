@@ -26,6 +26,7 @@ using IRowData = Lanvemex.Components.Data.PatternData.State.IRowData;
 using ISimpleRowData = Lanvemex.Components.Data.PatternData.State.ISimpleRowData;
 
 using Key32 = Lanvemex.Components.Data.Key32;
+using StateDataBase = A.StateDataBase;
 
 namespace Lanvemex.Vision
 {

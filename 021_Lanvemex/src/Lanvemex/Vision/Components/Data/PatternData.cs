@@ -17,9 +17,9 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.Serialization;
 using Lanvemex.DependencyInjection;
 
-namespace Lanvemex.Vision.Components.Data
+namespace A
 {
-    internal abstract partial class PatternData : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+    internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
     {
         #region fields
 
@@ -29,9 +29,9 @@ namespace Lanvemex.Vision.Components.Data
 
         #region rows
 
-        protected readonly List<StateDataRow> rows;
-        private readonly List<Column> columns;
-        private Dictionary<Key32, StateDataRow> mapControlValue2Row;
+        protected readonly List<RowData> rows;
+        private readonly List<ColumnData> columns;
+        private Dictionary<Key32, RowData> mapControlValue2Row;
         private Key32 nextRowUid;
         private List<ICommentData> comment;
         private int nrOfNeedles;
@@ -72,7 +72,7 @@ namespace Lanvemex.Vision.Components.Data
 
         #region constructor
 
-        protected PatternData()
+        protected StateDataBase()
         {
             undoAble = true;
             hashRowDataOfControlDataAndNeedleData = new HashRowDataOfControlDataAndNeedleData();
@@ -84,9 +84,9 @@ namespace Lanvemex.Vision.Components.Data
 
             this.historyOfNeedleData.HostData = this;
 
-            rows = new List<StateDataRow>();
-            mapControlValue2Row = new Dictionary<Key32, StateDataRow>();
-            columns = new List<Column>();
+            rows = new List<RowData>();
+            mapControlValue2Row = new Dictionary<Key32, RowData>();
+            columns = new List<ColumnData>();
             comment = new List<ICommentData>();
             this.InitDataContracts();
         }
@@ -195,12 +195,12 @@ namespace Lanvemex.Vision.Components.Data
 
         public IRowData GetNextRow(IRowData row)
         {
-            return this.GetRowByIndex(((StateDataRow)row).Index + 1);
+            return this.GetRowByIndex(((RowData)row).Index + 1);
         }
 
         public IRowData GetNextRow(IRowData row, Func<IRowData, bool> predicate)
         {
-            int rowIndex = ((StateDataRow)row).Index + 1;
+            int rowIndex = ((RowData)row).Index + 1;
             while (rowIndex < rows.Count)
             {
                 var stateDataRow = rows[rowIndex];
@@ -217,12 +217,12 @@ namespace Lanvemex.Vision.Components.Data
 
         public IRowData GetPreviousRow(IRowData row)
         {
-            return this.GetRowByIndex(((StateDataRow)row).Index - 1);
+            return this.GetRowByIndex(((RowData)row).Index - 1);
         }
 
         public IRowData GetPreviousRow(IRowData row, Func<IRowData, bool> predicate)
         {
-            int rowIndex = ((StateDataRow)row).Index - 1;
+            int rowIndex = ((RowData)row).Index - 1;
             // The lower bound ends the walk at the first row; an index beyond the list stops the
             // walk at once and returns null.
             while (rowIndex >= 0 && rowIndex < rows.Count)
@@ -241,7 +241,7 @@ namespace Lanvemex.Vision.Components.Data
 
         public int FindIndexOfRow(IRowData row)
         {
-            return rows?.IndexOf((StateDataRow)row) ?? -1;
+            return rows?.IndexOf((RowData)row) ?? -1;
         }
 
         public void GroupRows(int startIndex, int endIndex)
@@ -313,7 +313,7 @@ namespace Lanvemex.Vision.Components.Data
 
             for (int idx = 0; idx < this.NrOfRows; idx++)
             {
-                StateDataRow rowData = (StateDataRow)this.GetRowByIndex(idx);
+                RowData rowData = (RowData)this.GetRowByIndex(idx);
                 Key32 uid = rowData.GetOrDefault<IControlDataRowUid>(ControlDataKind.rowUid).value;
                 uint key = uid.Key;
                 // The first row holding a uid keeps it; every later row with the same uid gets a
@@ -347,11 +347,11 @@ namespace Lanvemex.Vision.Components.Data
             {
                 // The row is stored as a clone bound to this instance, so later edits to the
                 // source row don't reach this state.
-                rows[idx] = (StateDataRow)newState.Clone();
+                rows[idx] = (RowData)newState.Clone();
                 rows[idx].ContextData = this;
                 // The map is keyed by the source row's key, which the clone is expected to carry
                 // as well.
-                mapControlValue2Row[((StateDataRow)newState).UnderlyingKey] = this.rows[idx];
+                mapControlValue2Row[((RowData)newState).UnderlyingKey] = this.rows[idx];
             }
         }
 
@@ -376,7 +376,7 @@ namespace Lanvemex.Vision.Components.Data
         /// </summary>
         public virtual void CopyContent(IStateDataBase targetState, bool withRows)
         {
-            var targetPatternData = (PatternData)targetState;
+            var targetPatternData = (StateDataBase)targetState;
             targetPatternData.copyingState = true;
             // The uid counter is copied so keys made later in the target continue from the same
             // value.
@@ -440,7 +440,7 @@ namespace Lanvemex.Vision.Components.Data
             this.nrOfNeedles = needleCount;
             for (int idxRow = 0; idxRow < rowCount; idxRow++)
             {
-                StateDataRow row = new StateDataRow(this);
+                RowData row = new RowData(this);
                 row.RegisterControlData(ControlDataKind.rowUid, new Key32ControlData(this.GetNextKey32Value()), true);
                 // Internal and visual row numbers are 1-based, taken from the list count before
                 // the row is added.
@@ -460,7 +460,7 @@ namespace Lanvemex.Vision.Components.Data
             this.columns.Clear();
             for (int idxCol = 0; idxCol < needleCount; idxCol++)
             {
-                Column column = new Column(this);
+                ColumnData column = new ColumnData(this);
                 column.RegisterControlData(ControlDataKind.columnIndexInternal, new Uint16ControlData((ushort)(this.columns.Count + 1)), true);
                 this.columns.Add(column);
             }
@@ -508,7 +508,7 @@ namespace Lanvemex.Vision.Components.Data
             set
             {
                 undoAble = value;
-                foreach (StateDataRow stateDataRow in this.rows)
+                foreach (RowData stateDataRow in this.rows)
                 {
                     foreach (NeedleDataKind kind in stateDataRow.SupportedNeedleDataKinds)
                     {
@@ -567,7 +567,7 @@ namespace Lanvemex.Vision.Components.Data
         }
         public int IndexOfColumn(IColumnData column)
         {
-            return this.columns?.IndexOf((Column)column) ?? -1;
+            return this.columns?.IndexOf((ColumnData)column) ?? -1;
         }
         /// <summary>
         /// Kinds with content in any row or in the needle history, each listed once; null when
@@ -583,7 +583,7 @@ namespace Lanvemex.Vision.Components.Data
                 }
 
                 List<ControlDataKind> kinds = new List<ControlDataKind>();
-                foreach (StateDataRow stateDataRow in this.rows)
+                foreach (RowData stateDataRow in this.rows)
                 {
                     foreach (ControlDataKind kind in stateDataRow.SupportedControlDataKinds)
                     {

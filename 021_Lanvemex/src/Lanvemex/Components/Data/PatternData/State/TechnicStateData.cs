@@ -14,6 +14,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     using System;
     using System.Linq;
     using System.Xml.Linq;
+    using StateDataBase = A.StateDataBase;
 
     /// <summary>
     /// Technic state of a pattern. Flags live in plain fields, and only undo/redo of a recorded

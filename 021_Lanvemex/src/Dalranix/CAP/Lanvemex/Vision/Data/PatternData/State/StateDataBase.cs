@@ -13,14 +13,19 @@ using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Infrastructure;
 
-namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
+namespace A
 {
     /// <summary>
     /// check https://docs.microsoft.com/de-de/dotnet/standard/threading/synchronizing-data-for-multithreading
     /// </summary>
     abstract internal partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
     {
-        
+        private IStateDataBaseMetaData metaData;
+        private global::LanvemexVisions.PatternData.State.DefaultNeedleData defaultNeedleData;
+        private IDefaultControlDataOfState defaultControlData;
+        private bool isIgnoreRenumberCdRowNumberVisuals;
+        private bool isLoading;
+
         /// <summary>
         /// Gets the max racking value. Used to recalculate the value from the data.
         /// (may take more time than to get the cached one)
@@ -30,15 +35,15 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             byte value = 0;
 
-            if (null != this.ctm)
+            if (null != this.rows)
             {
                 // The running maximum starts at 0, so with no rows or no set racking values the
                 // result is 0. Each of the four racking kinds is folded into the same running
                 // maximum, so the result is the largest value over all of them.
-                value = this.ctm.Select(r => r.RackingRearValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
-                value = this.ctm.Select(r => r.RackingAdditionalLeftValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
-                value = this.ctm.Select(r => r.RackingAdditionalFrontValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
-                value = this.ctm.Select(r => r.RackingAdditionalRearValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
+                value = this.rows.Select(r => r.RackingRearValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
+                value = this.rows.Select(r => r.RackingAdditionalLeftValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
+                value = this.rows.Select(r => r.RackingAdditionalFrontValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
+                value = this.rows.Select(r => r.RackingAdditionalRearValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
             }
 
             return value;
@@ -52,9 +57,9 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
             {
                 // This returns null when there are no rows. Only kinds whose default value is set
                 // are listed.
-                if (null != this.ctm)
+                if (null != this.rows)
                 {
-                    return this.ctw.ControlDataCollection.Where(c => c.Value != null).Select(d => d.Kind).ToArray();
+                    return this.defaultControlData.ControlDataCollection.Where(c => c.Value != null).Select(d => d.Kind).ToArray();
                 }
 
                 return null;
@@ -69,13 +74,13 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             get
             {
-                return (IStateDataBaseMetaData)this.ctr;
+                return (IStateDataBaseMetaData)this.metaData;
             }
         }
 
         protected void SetMetaData(IStateDataBaseMetaData metaData)
         {
-            this.ctr = (StateDataBaseMetaData)metaData;
+            this.metaData = metaData;
         }
         /// <summary>
         /// Ignores the renumberation of CD row numbers on import. Will be set true by loading variants.
@@ -85,11 +90,11 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             get
             {
-                return ctz;
+                return isIgnoreRenumberCdRowNumberVisuals;
             }
             set
             {
-                ctz = value;
+                isIgnoreRenumberCdRowNumberVisuals = value;
             }
         }
 
@@ -100,13 +105,13 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             get
             {
-                if (null != this.ctq)
+                if (null != this.comment)
                 {
                     // An empty comment list returns null, not an empty array, so callers must
                     // check for null.
-                    if (this.ctq.Count > 0)
+                    if (this.comment.Count > 0)
                     {
-                        return this.ctq.ToArray();
+                        return this.comment.ToArray();
                     }
                 }
 
@@ -116,13 +121,13 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
         public void AddComment(ICommentData comment)
         {
-            this.ctq.Add(comment);
+            this.comment.Add(comment);
         }
 
         public void RemoveComment(ICommentData comment)
         {
             // Removing a comment that is not in the list is ignored.
-            bool succ = this.ctq.Remove(comment);
+            bool succ = this.comment.Remove(comment);
         }
 
 
@@ -133,7 +138,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             get
             {
-                return this.ctv;
+                return this.defaultNeedleData;
             }
         }
 
@@ -144,7 +149,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             get
             {
-                return this.ctw;
+                return this.defaultControlData;
             }
         }
         #endregion
@@ -155,7 +160,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
         public void ClearChangedFlags()
         {
-            foreach (StateDataRowDataBase row in this.ctm)
+            foreach (RowData row in this.rows)
             {
                 // Passing NeedleDataKind.All resets the change flag of every needle data kind in
                 // each row.
@@ -177,13 +182,13 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
                 tm.AddTransactionData(null);
             }
 
-            foreach (StateDataRowDataBase row in this.ctm)
+            foreach (RowData row in this.rows)
             {
                 row.IsSelected = false;
                 row.SelectionKind = SelectionKind.None;
             }
 
-            foreach (StateDataColumnDataBase column in this.ctn)
+            foreach (ColumnData column in this.columns)
             {
                 column.IsSelected = false;
             }
@@ -199,7 +204,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
             bool m_tmResult = tm.StartTransaction(TransactionId.StateData_SelectAll);
             tm.AddTransactionData(null);
 
-            foreach (StateDataRowDataBase row in this.ctm)
+            foreach (RowData row in this.rows)
             {
                 row.IsSelected = true;
             }
@@ -213,7 +218,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
             bool m_tmResult = tm.StartTransaction(TransactionId.StateData_InvertSelection);
             tm.AddTransactionData(null);
 
-            foreach (StateDataRowDataBase row in this.ctm)
+            foreach (RowData row in this.rows)
             {
                 INeedleDataSelectionRw sel = (INeedleDataSelectionRw)row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
                 for (int i = 0; i < sel.Length; i++)
@@ -246,11 +251,11 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
             get
             {
                 // A selected column makes this true without checking the rows.
-                if (this.ctn == null || !this.ctn.Any(c => c.IsSelected))
+                if (this.columns == null || !this.columns.Any(c => c.IsSelected))
                 {
-                    if (this.ctm != null)
+                    if (this.rows != null)
                     {
-                        return this.ctm.Any(r => r.IsSelected);
+                        return this.rows.Any(r => r.IsSelected);
                     }
                     else
                     {
@@ -269,9 +274,9 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             get
             {
-                if (this.ctn != null)
+                if (this.columns != null)
                 {
-                    return this.ctn.Any(c => c.TechnicalNeedleColumnFromRight == 0);
+                    return this.columns.Any(c => c.TechnicalNeedleColumnFromRight == 0);
                 }
                 else
                 {
@@ -284,9 +289,9 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             get
             {
-                if (null != this.ctm)
+                if (null != this.rows)
                 {
-                    return this.ctm.Any(r => r.SelectionKind == SelectionKind.Row);
+                    return this.rows.Any(r => r.SelectionKind == SelectionKind.Row);
                 }
                 return false;
             }
@@ -408,7 +413,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
         global::Lanvemex.Components.Data.PatternData.IMetaData IMetaDataPresenter.MetaData
         {
-            get { return this.ctr; }
+            get { return this.metaData; }
         }
 
         #endregion
@@ -421,14 +426,14 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             // A null column list, a negative index or an index past the end is ignored without
             // error. The new column is bound to this state.
-            if (this.ctn != null)
+            if (this.columns != null)
             {
                 if (index >= 0)
                 {
-                    if (index < this.ctn.Count)
+                    if (index < this.columns.Count)
                     {
-                        this.ctn[index] = (StateDataColumnDataBase)metaData;
-                        this.ctn[index].SetStateData(this);
+                        this.columns[index] = (ColumnData)metaData;
+                        this.columns[index].SetStateData(this);
                     }
                 }
             }
@@ -458,15 +463,15 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
             // Example: with three regions, the first gets 2, the second 1 and the third 0. This
             // must run after every add or insert so the numbers match the current order.
             var index = 0;
-            foreach (var region in this.Regions.OfType<StateDataRegionDataBase>().Reverse())
+            foreach (var region in this.Regions.OfType<RegionDataBase>().Reverse())
             {
-                (region as StateDataRegionDataBase).RowIndex = index++;
+                (region as RegionDataBase).RowIndex = index++;
             }
         }
 
-        public virtual StateDataRegionDataBase CreateRegion()
+        public virtual RegionDataBase CreateRegion()
         {
-            return new StateDataRegionData(this);
+            return new SimpleRegionData(this);
         }
 
         //(used by Undo/Redo)
@@ -506,7 +511,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
                 // After the add, the region row indexes are renumbered, listeners are notified and
                 // the change kind is flagged. Callers rely on that order.
-                this.cua.Add(region);
+                this.lstRegionData.Add(region);
                 this.UpdateRegionRowIndexesAndRowRegionIndexes();
                 this.SignalRegionChanged();
                 var state = this.MetaData as StateDataBaseMetaData;
@@ -526,7 +531,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             if (region != null)
             {
-                this.cua.Add(region);
+                this.lstRegionData.Add(region);
                 this.UpdateRegionRowIndexesAndRowRegionIndexes();
                 this.SignalRegionChanged();
                 var state = this.MetaData as StateDataBaseMetaData;
@@ -540,7 +545,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         //(used by Undo/Redo & Pattern Creation)
         public void RemoveRegionAt(int index)
         {
-            this.cua.RemoveAt(index);
+            this.lstRegionData.RemoveAt(index);
             this.SignalRegionChanged();
             var state = this.MetaData as StateDataBaseMetaData;
             if (state != null)
@@ -552,7 +557,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         //(used by Undo/Redo & Pattern Creation)
         public void ClearRegions()
         {
-            this.cua.Clear();
+            this.lstRegionData.Clear();
             this.SignalRegionChanged();
         }
 
@@ -561,19 +566,19 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
             // A null region or a null start or end id stands for the whole pattern, from row 0 to
             // the last row.
             var start = (region == null || region.StartRowId == null) ? 0 : RowDataManager.GetRowIndex(region.StartRowId, this);
-            var end = (region == null || region.EndRowId == null) ? this.ctm.Count - 1 : RowDataManager.GetRowIndex(region.EndRowId, this);
+            var end = (region == null || region.EndRowId == null) ? this.rows.Count - 1 : RowDataManager.GetRowIndex(region.EndRowId, this);
 
             for (int i = start; i <= end; i++)
             {
                 // Indexes outside the row list yield null instead of throwing, so callers must
                 // expect null entries.
-                yield return (i < this.ctm.Count && i >= 0) ? GetRow(i) : null;
+                yield return (i < this.rows.Count && i >= 0) ? GetRow(i) : null;
             }
         }
 
         public IRegionDataBase CopyRegion(Guid regionId)
         {
-            IRegionDataBase region = this.cua.FirstOrDefault(r => r.RegionId == regionId);
+            IRegionDataBase region = this.lstRegionData.FirstOrDefault(r => r.RegionId == regionId);
             if (region != null)
             {
                 return this.CopyRegion(region);
@@ -642,22 +647,22 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
                     }
                 }
 
-                StateDataRegionDataBase newRegion = region as StateDataRegionDataBase;
+                RegionDataBase newRegion = region as RegionDataBase;
                 if (newRegion != null)
                 {
                     // The visual properties are copied only when the source has them. The comment,
                     // design program key and name are copied as references.
-                    if (((sourceRegion as StateDataRegionDataBase).VisualPropertiesValue) != null)
+                    if (((sourceRegion as RegionDataBase).VisualPropertiesValue) != null)
                     {
-                        (newRegion.VisualPropertiesValue).CopyFrom((sourceRegion as StateDataRegionDataBase).VisualPropertiesValue, null);
+                        (newRegion.VisualPropertiesValue).CopyFrom((sourceRegion as RegionDataBase).VisualPropertiesValue, null);
                     }
 
-                    newRegion.CommentValue = (sourceRegion as StateDataRegionDataBase).CommentValue;
-                    newRegion.DesignProgramKeyValue = (sourceRegion as StateDataRegionDataBase).DesignProgramKeyValue;
-                    newRegion.NameValue = (sourceRegion as StateDataRegionDataBase).NameValue;
+                    newRegion.CommentValue = (sourceRegion as RegionDataBase).CommentValue;
+                    newRegion.DesignProgramKeyValue = (sourceRegion as RegionDataBase).DesignProgramKeyValue;
+                    newRegion.NameValue = (sourceRegion as RegionDataBase).NameValue;
                 }
 
-                this.cua.Add(region);
+                this.lstRegionData.Add(region);
                 this.UpdateRegionRowIndexesAndRowRegionIndexes();
                 // The current row moves to the first row of the new copy.
                 this.CurrentRowIndex = this.IndexOfRow(this.GetRow((Key32)region.StartRowId));
@@ -677,7 +682,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
         public virtual bool RemoveRegion(Guid regionId)
         {
-            IRegionDataBase region = this.cua.FirstOrDefault(r => r.RegionId == regionId);
+            IRegionDataBase region = this.lstRegionData.FirstOrDefault(r => r.RegionId == regionId);
             if (region == null)
             {
                 return false;
@@ -702,7 +707,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
         public IRegionDataBase GetRegionByRowIndex(int rowIndex)
         {
-            foreach (IRegionDataBase region in this.cua)
+            foreach (IRegionDataBase region in this.lstRegionData)
             {
                 IRowData startRow = GetRow(region.StartRowId);
                 IRowData endRow = this.GetRow(region.EndRowId);
@@ -721,7 +726,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
         public int IndexOfRegion(IRegionDataBase region)
         {
-            return this.cua.IndexOf(region);
+            return this.lstRegionData.IndexOf(region);
         }
 
         //(used for Undo/Redo & Design Archive)
@@ -729,7 +734,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             // An index equal to Count is allowed and appends the region at the end. Any other
             // index out of range returns null without recording anything.
-            if (index >= 0 && index <= this.cua.Count)
+            if (index >= 0 && index <= this.lstRegionData.Count)
             {
                 var region = this.CreateRegion();
                 if (region != null)
@@ -761,7 +766,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
                         }
                     }
 
-                    this.cua.Insert(index, region);
+                    this.lstRegionData.Insert(index, region);
                     this.UpdateRegionRowIndexesAndRowRegionIndexes();
                     this.SignalRegionChanged();
                     var state = this.MetaData as StateDataBaseMetaData;
@@ -781,7 +786,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         /// </summary>
         public IEnumerable<IRegionDataBase> Regions
         {
-            get { return this.cua; }
+            get { return this.lstRegionData; }
         }
 
         /// <summary>
