@@ -28,6 +28,16 @@ namespace A
             v = 2,
         }
 
+        /// <summary>
+        /// The first parameter of a region's undo record: whether the region was created at the
+        /// end of the list or inserted at an index (which the record holds next).
+        /// </summary>
+        private enum AddRegionTaskArgs
+        {
+            Create = 0,
+            Insert = 1,
+        }
+
         private enum NodeLevel
         {
             Level0 = 0,

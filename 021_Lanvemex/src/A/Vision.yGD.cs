@@ -346,7 +346,7 @@ namespace A
 					{
 						removedRegions.Add(r);
 						this.lstRegionData.Remove(r);
-						this.ChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.Regions;
+						this.stateDataChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 					}
 					else if (startRow == row)
 					{
@@ -364,7 +364,7 @@ namespace A
 								{
 									removedRegions.Add(r);
 									this.lstRegionData.Remove(r);
-									this.ChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.Regions;
+									this.stateDataChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 									break;
 								}
 								else
@@ -376,7 +376,7 @@ namespace A
 							else
 							{
 								r.SetStart(this.RowToIndex(nextRowIndex).Key);
-								this.ChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.Regions;
+								this.stateDataChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 								break;
 							}
 						}
@@ -396,7 +396,7 @@ namespace A
 							else
 							{
 								r.SetEnd(this.RowToIndex(prevRowIndex).Key);
-								this.ChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.Regions;
+								this.stateDataChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 								break;
 							}
 						}

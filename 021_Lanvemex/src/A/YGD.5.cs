@@ -535,10 +535,10 @@ namespace A
         {
             // This does nothing when no message is pending. Otherwise it adds the Rows flag with
             // OR, so change kinds already set are kept.
-            if (ZRM != null)
+            if (stateDataChangedMessage != null)
             {
-                StateDataChangedMessage message = ZRM;
-                message.Kind |= StateDataChangedMessage.ChangeKind.Rows;
+                StateDataChangedMessage message = stateDataChangedMessage;
+                message.Kind |= StateDataChangedMessage.ChangeKind.SizeChanged;
             }
         }
 

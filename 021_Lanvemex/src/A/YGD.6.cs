@@ -280,7 +280,7 @@ namespace A
 		/// </summary>
 		public virtual void UpdateTransactionClient()
 		{
-			if (this.stateDataChangedMessage.jp() != StateDataChangedMessage.ChangeKind.None)
+			if (this.stateDataChangedMessage.Kind != StateDataChangedMessage.ChangeKind.None)
 			{
 				this.FP();
 				if (ExtentionMethods.ARK())
@@ -477,7 +477,7 @@ namespace A
 								this.acxh();
 								this.DA();
 								StateDataChangedMessage changes = this.PendingChanges;
-								changes.Ns(changes.jp() | StateDataChangedMessage.ChangeKind.Regions);
+								changes.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 							}
 							this.SA(rowIndexes[0]);
 							break;
@@ -546,7 +546,7 @@ namespace A
 							}
 						}
 						StateDataChangedMessage regionChanges = this.PendingChanges;
-						regionChanges.Ns(regionChanges.jp() | StateDataChangedMessage.ChangeKind.RegionData);
+						regionChanges.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 						break;
 					}
 					case TransactionModification.Replaced:
@@ -560,7 +560,7 @@ namespace A
 							((IDesignRegionData)regionDataBase2).el(previousRegionId);
 						}
 						StateDataChangedMessage idChanges = this.PendingChanges;
-						idChanges.Ns(idChanges.jp() | StateDataChangedMessage.ChangeKind.RegionId);
+						idChanges.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 						break;
 					}
 					}

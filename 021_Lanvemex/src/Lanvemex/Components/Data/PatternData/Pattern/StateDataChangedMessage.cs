@@ -96,7 +96,9 @@ namespace Lanvemex.Components.Data.PatternData.Pattern
             IsStartOfCnC = 2048,
             ParameterChanged = 4096,
             /// <summary>The whole state data is to be read again (the jacquard dialog rereads its working area's colours).</summary>
-            Refresh = 8192
+            Refresh = 8192,
+            /// <summary>Nothing changed yet (a fresh message).</summary>
+            None = 0
         }
     }
 }

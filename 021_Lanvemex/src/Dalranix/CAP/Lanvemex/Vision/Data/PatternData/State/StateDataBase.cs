@@ -5,7 +5,6 @@ using System.Linq;
 using System.Security;
 using System.Windows;
 
-using ExtendedJacquardSystem.Common.RoutedFatalErrorDispatching;
 using Lanvemex;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
@@ -194,7 +193,7 @@ namespace A
             }
             if (withTransactionHandling)
             {
-                tm.EndTransaction();
+                tm.CloseTransaction();
             }
         }
 
@@ -209,7 +208,7 @@ namespace A
                 row.IsSelected = true;
             }
 
-            tm.EndTransaction();
+            tm.CloseTransaction();
         }
 
         public void InvertSelection()
@@ -231,7 +230,7 @@ namespace A
                     }
                     else
                     {
-                        sel[i] = SelectionKind.Needle;
+                        sel[i] = SelectionKind.Selection;
                     }
                 }
                 // The inverted selection is written back explicitly, so the row records the
@@ -239,7 +238,7 @@ namespace A
                 row.Set(NeedleDataKind.Selection, sel);
             }
 
-            tm.EndTransaction();
+            tm.CloseTransaction();
         }
 
         /// <summary>
@@ -321,15 +320,15 @@ namespace A
 
             // Row range marks and cycles can hold several keyed values per row, so each key gets
             // its own ranges instead of one value per row.
-            if ((kind == ControlDataKind.CdRowRangeMarks) || (kind == ControlDataKind.CdCycles))
+            if ((kind == ControlDataKind.RowRangeMarks) || (kind == ControlDataKind.Cycles))
             {
                 // handle special cycle control data
-                foreach (var r in this.GetRowsOfRegion().Where(r => r.RowIndex.Between(fromRow, toRow)))
+                foreach (var r in this.Rows.Where(r => r.RowIndex >= fromRow && r.RowIndex <= toRow))
                 {
                     var sd = r.GetOrDefault<IControlDataBase>(kind);
-                    if (!sd.IsNoSetOrEmpty())
+                    if (!(sd == null || sd.IsEmpty))
                     {
-                        var values = (kind == ControlDataKind.CdRowRangeMarks) ? ((IControlDataRowRangeMarks)r.GetOrDefault<IControlDataRowRangeMarks>(ControlDataKind.CdRowRangeMarks)).ToArray() : ((IControlDataCycles)r.GetOrDefault<IControlDataCycles>(ControlDataKind.CdCycles)).ToArray();
+                        var values = (kind == ControlDataKind.RowRangeMarks) ? ((IControlDataRowRangeMarks)r.GetOrDefault<IControlDataRowRangeMarks>(ControlDataKind.RowRangeMarks)).ToArray() : ((IControlDataCycles)r.GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles)).ToArray();
 
                         for (int i = 0; i < values.Length; ++i)
                         {
@@ -342,7 +341,7 @@ namespace A
                             // 6–6.
                             foreach (ControlDataRange range in result)
                             {
-                                Key16 rval = range.ControlDataValue;
+                                Key16 rval = range.Key;
                                 if (rval.Key == val.Key)
                                 {
                                     if (range.ToRow + 1 == t_currentRow)
@@ -356,7 +355,7 @@ namespace A
 
                             if (!found)
                             {
-                                result.Add(new ControlDataRange { ControlData = null, ControlDataValue = val, FromRow = t_currentRow, ToRow = t_currentRow });
+                                result.Add(new ControlDataRange { Obj = null, Key = val, FromRow = t_currentRow, ToRow = t_currentRow });
                             }
                         }
                     }
@@ -367,38 +366,38 @@ namespace A
             {
                 int t_currentStartRow = fromRow;
 
-                IRowData t_fristRowData = this.GetRow(fromRow);
+                IRowData t_fristRowData = this.GetRowByIndex(fromRow);
                 // If the first row has no control data of this kind, nothing is scanned and the
                 // result is empty.
-                IControlDataBase t_lastControlData = t_fristRowData != null ? t_fristRowData.GetControlData(kind) : null;
+                IControlDataBase t_lastControlData = t_fristRowData != null ? t_fristRowData.GetOrDefault(kind) : null;
 
                 if (t_lastControlData != null)
                 {
-                    foreach (IRowData r in this.GetRowsOfRegion().Where(r => r.RowIndex >= fromRow))
+                    foreach (IRowData r in this.Rows.Where(r => r.RowIndex >= fromRow))
                     {
-                        IControlDataBase currentControlData = r.GetControlData(kind);
+                        IControlDataBase currentControlData = r.GetOrDefault(kind);
 
                         // A new run starts whenever the value differs from the previous row. The
                         // run that just ended is kept only if it carried content.
                         if (!currentControlData.Equals(t_lastControlData))
                         {
-                            if (!t_lastControlData.IsNoSetOrEmpty())
+                            if (!(t_lastControlData == null || t_lastControlData.IsEmpty))
                             {
                                 // The range holds the control data itself. The key value stays
                                 // default, because only the cycle kinds are keyed.
-                                result.Add(new ControlDataRange { ControlData = t_lastControlData, ControlDataValue = new Key16(), FromRow = t_currentStartRow, ToRow = r.RowIndex - 1 });
+                                result.Add(new ControlDataRange { Obj = t_lastControlData, Key = new Key16(), FromRow = t_currentStartRow, ToRow = r.RowIndex - 1 });
                             }
 
                             t_currentStartRow = r.RowIndex;
                             
-                            t_lastControlData = r.GetControlData(kind);
+                            t_lastControlData = r.GetOrDefault(kind);
                         }
                     }
                     // The last open run is closed at toRow, not at the index of the last row
                     // enumerated.
-                    if (!t_lastControlData.IsNoSetOrEmpty())
+                    if (!(t_lastControlData == null || t_lastControlData.IsEmpty))
                     {
-                        result.Add(new ControlDataRange { ControlData = t_lastControlData, ControlDataValue = new Key16(), FromRow = t_currentStartRow, ToRow = toRow });
+                        result.Add(new ControlDataRange { Obj = t_lastControlData, Key = new Key16(), FromRow = t_currentStartRow, ToRow = toRow });
                     }
                 }
             }
@@ -443,18 +442,36 @@ namespace A
 
         public bool IsDesignRow(IRowData row)
         {
-            return row.RowKind == global::Lanvemex.Components.Data.Internal.RowKind.Design;
+            return row.IsDesignRow;
         }
 
         public bool IsTechnicalRow(IRowData row)
         {
-            return row.RowKind == global::Lanvemex.Components.Data.Internal.RowKind.Technical;
+            return row.IsTechnicalRow;
         }
 
         public IRowData[] GetFilteredData(global::Lanvemex.Components.Data.PatternData.State.FilterCollection<IRowData> filtercollection)
         {
             
-                return filtercollection.ApplyFilters(this.GetRowsOfRegion().ToArray());
+                return filtercollection.FilteredItems(this.Rows.ToArray());
+        }
+
+        /// <summary>
+        /// The row index that a region operation last made current (the start row of a copied
+        /// region).
+        /// </summary>
+        public int CurrentRowIndex { get; set; }
+
+        /// <summary>
+        /// Flags a change of the region list on the pending change message, which goes out with
+        /// the transaction (UpdateTransactionClient), as OnCollectionChanged does for the rows.
+        /// </summary>
+        private void SignalRegionChanged()
+        {
+            if (this.stateDataChangedMessage != null)
+            {
+                this.stateDataChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
+            }
         }
 
         private void UpdateRegionRowIndexesAndRowRegionIndexes()
@@ -465,7 +482,7 @@ namespace A
             var index = 0;
             foreach (var region in this.Regions.OfType<RegionDataBase>().Reverse())
             {
-                (region as RegionDataBase).RowIndex = index++;
+                (region as RegionDataBase).Index = index++;
             }
         }
 
@@ -481,31 +498,31 @@ namespace A
 
             if (region != null)
             {
-                region.StartRowId = startRowId;
-                region.EndRowId = endRowId;
+                region.SetStartRowId(startRowId);
+                region.SetEndRowId(endRowId);
 
-                ITransactionTask task = TransactionManager.Instance.ActiveChangeState;
+                ITransactionTask task = TransactionManager.Instance.Current;
                 if (task != null)
                 {
-                    if (task.IsActive)
+                    if (task.IsOpened)
                     {
-                        IRowData t_startRow = this.GetRow(startRowId);
-                        IRowData t_endRow = this.GetRow(endRowId);
+                        IRowData t_startRow = this.GetRowByUid(startRowId);
+                        IRowData t_endRow = this.GetRowByUid(endRowId);
                         // Undo records store row indexes, not row ids. A row id that is not found
                         // is recorded as index 0.
                         int startRowIndex = t_startRow != null ? t_startRow.RowIndex : 0;
                         int endRowIndex = t_endRow != null ? t_endRow.RowIndex : 0;
 
-                        ITaskItemDataObject taskData = task.AddTransactionData(this);
-                        taskData.TransactionModification = TransactionModification.AddingRegion;
-                        taskData.PatternData = this;
-                        taskData.TaskData.Add(AddRegionTaskArgs.Create);
-                        taskData.TaskData.Add(startRowIndex); // used for undo
-                        taskData.TaskData.Add(endRowIndex);   // used for undo
-                        taskData.TaskData.Add(region);
+                        ITaskItemDataObject taskData = task.CreateDataObjectElement(this);
+                        taskData.Type = TransactionModification.Added;
+                        taskData.Reference = this;
+                        taskData.Parameters.Add(AddRegionTaskArgs.Create);
+                        taskData.Parameters.Add(startRowIndex); // used for undo
+                        taskData.Parameters.Add(endRowIndex);   // used for undo
+                        taskData.Parameters.Add(region);
                         // The undo record is closed before the region is added, so it stores the
                         // state before the change.
-                        task.EndTransaction(taskData);
+                        task.Add(taskData);
                     }
                 }
 
@@ -514,10 +531,10 @@ namespace A
                 this.lstRegionData.Add(region);
                 this.UpdateRegionRowIndexesAndRowRegionIndexes();
                 this.SignalRegionChanged();
-                var state = this.MetaData as StateDataBaseMetaData;
+                var state = this.stateDataChangedMessage;
                 if (state != null)
                 {
-                    state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+                    state.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
                 }
                 return region;
             }
@@ -534,10 +551,10 @@ namespace A
                 this.lstRegionData.Add(region);
                 this.UpdateRegionRowIndexesAndRowRegionIndexes();
                 this.SignalRegionChanged();
-                var state = this.MetaData as StateDataBaseMetaData;
+                var state = this.stateDataChangedMessage;
                 if (state != null)
                 {
-                    state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+                    state.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
                 }
             }
         }
@@ -547,10 +564,10 @@ namespace A
         {
             this.lstRegionData.RemoveAt(index);
             this.SignalRegionChanged();
-            var state = this.MetaData as StateDataBaseMetaData;
+            var state = this.stateDataChangedMessage;
             if (state != null)
             {
-                state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+                state.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
             }
         }
 
@@ -565,20 +582,20 @@ namespace A
         {
             // A null region or a null start or end id stands for the whole pattern, from row 0 to
             // the last row.
-            var start = (region == null || region.StartRowId == null) ? 0 : RowDataManager.GetRowIndex(region.StartRowId, this);
-            var end = (region == null || region.EndRowId == null) ? this.rows.Count - 1 : RowDataManager.GetRowIndex(region.EndRowId, this);
+            var start = region == null ? 0 : this.FindIndexOfRow(this.GetRowByUid(region.AssociatedStartRowId));
+            var end = region == null ? this.rows.Count - 1 : this.FindIndexOfRow(this.GetRowByUid(region.AssociatedEndRowId));
 
             for (int i = start; i <= end; i++)
             {
                 // Indexes outside the row list yield null instead of throwing, so callers must
                 // expect null entries.
-                yield return (i < this.rows.Count && i >= 0) ? GetRow(i) : null;
+                yield return (i < this.rows.Count && i >= 0) ? GetRowByIndex(i) : null;
             }
         }
 
         public IRegionDataBase CopyRegion(Guid regionId)
         {
-            IRegionDataBase region = this.lstRegionData.FirstOrDefault(r => r.RegionId == regionId);
+            IRegionDataBase region = this.lstRegionData.FirstOrDefault(r => r.Id == regionId);
             if (region != null)
             {
                 return this.CopyRegion(region);
@@ -590,8 +607,8 @@ namespace A
         {
             // A start or end id that is null falls back to a default key. If no row is found for
             // it, nothing is copied and null is returned.
-            IRowData startRow = this.GetRow((sourceRegion.StartRowId as Key32?) ?? new Key32());
-            IRowData endRow = this.GetRow((sourceRegion.EndRowId as Key32?) ?? new Key32());
+            IRowData startRow = this.GetRowByUid(sourceRegion.AssociatedStartRowId);
+            IRowData endRow = this.GetRowByUid(sourceRegion.AssociatedEndRowId);
 
             if (startRow != null && endRow != null)
             {
@@ -599,18 +616,18 @@ namespace A
                 var startRowIndex = startRow.RowIndex;
                 var endRowIndex = endRow.RowIndex;
 
-                ITransactionTask task = TransactionManager.Instance.ActiveChangeState;
+                ITransactionTask task = TransactionManager.Instance.Current;
                 ITaskItemDataObject taskData = null;
                 if (task != null)
                 {
-                    if (task.IsActive)
+                    if (task.IsOpened)
                     {
-                        taskData = task.AddTransactionData(this);
-                        taskData.TransactionModification = TransactionModification.CopyingRegion;
-                        taskData.PatternData = this;
-                        taskData.TaskData.Add(AddRegionTaskArgs.Create);
-                        taskData.TaskData.Add(startRowIndex);
-                        taskData.TaskData.Add(endRowIndex);
+                        taskData = task.CreateDataObjectElement(this);
+                        taskData.Type = TransactionModification.Added;
+                        taskData.Reference = this;
+                        taskData.Parameters.Add(AddRegionTaskArgs.Create);
+                        taskData.Parameters.Add(startRowIndex);
+                        taskData.Parameters.Add(endRowIndex);
                     }
                 }
 
@@ -620,30 +637,30 @@ namespace A
                 // CdRowUid data, so the first and last rows in the span must carry that data.
                 for (int i = startRowIndex; i <= endRowIndex; i++)
                 {
-                    Key32 rowid = this.GetRow(i).GetOrDefault<IControlDataRowUid>(ControlDataKind.CdRowUid).RowId;
+                    Key32 rowid = this.GetRowByIndex(i).RowId;
 
                     if (i == startRowIndex)
                     {
-                        region.StartRowId = rowid;
+                        region.SetStartRowId(rowid);
                     }
                     if (i == endRowIndex)
                     {
-                        region.EndRowId = rowid;
+                        region.SetEndRowId(rowid);
                     }
                 }
 
                 if (task != null)
                 {
-                    if (task.IsActive && taskData != null)
+                    if (task.IsOpened && taskData != null)
                     {
                         // The undo record holds the row indexes both before and after the copy,
                         // then the new region.
-                        int startRowIndex2 = this.IndexOfRow(this.GetRow((Key32)region.StartRowId));
-                        int endRowIndex2 = this.IndexOfRow(this.GetRow((Key32)region.EndRowId));
-                        taskData.TaskData.Add(startRowIndex2);
-                        taskData.TaskData.Add(endRowIndex2);
-                        taskData.TaskData.Add(region);
-                        task.EndTransaction(taskData);
+                        int startRowIndex2 = this.FindIndexOfRow(this.GetRowByUid(region.AssociatedStartRowId));
+                        int endRowIndex2 = this.FindIndexOfRow(this.GetRowByUid(region.AssociatedEndRowId));
+                        taskData.Parameters.Add(startRowIndex2);
+                        taskData.Parameters.Add(endRowIndex2);
+                        taskData.Parameters.Add(region);
+                        task.Add(taskData);
                     }
                 }
 
@@ -665,13 +682,13 @@ namespace A
                 this.lstRegionData.Add(region);
                 this.UpdateRegionRowIndexesAndRowRegionIndexes();
                 // The current row moves to the first row of the new copy.
-                this.CurrentRowIndex = this.IndexOfRow(this.GetRow((Key32)region.StartRowId));
+                this.CurrentRowIndex = this.FindIndexOfRow(this.GetRowByUid(region.AssociatedStartRowId));
                 this.SignalRegionChanged();
 
-                var state = this.MetaData as StateDataBaseMetaData;
+                var state = this.stateDataChangedMessage;
                 if (state != null)
                 {
-                    state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+                    state.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
                 }
 
                 return region;
@@ -682,14 +699,14 @@ namespace A
 
         public virtual bool RemoveRegion(Guid regionId)
         {
-            IRegionDataBase region = this.lstRegionData.FirstOrDefault(r => r.RegionId == regionId);
+            IRegionDataBase region = this.lstRegionData.FirstOrDefault(r => r.Id == regionId);
             if (region == null)
             {
                 return false;
             }
 
-            IRowData startRow = this.GetRow(region.StartRowId);
-            IRowData endRow = this.GetRow(region.EndRowId);
+            IRowData startRow = this.GetRowByUid(region.AssociatedStartRowId);
+            IRowData endRow = this.GetRowByUid(region.AssociatedEndRowId);
 
             if (startRow != null && endRow != null)
             {
@@ -709,8 +726,8 @@ namespace A
         {
             foreach (IRegionDataBase region in this.lstRegionData)
             {
-                IRowData startRow = GetRow(region.StartRowId);
-                IRowData endRow = this.GetRow(region.EndRowId);
+                IRowData startRow = GetRowByUid(region.AssociatedStartRowId);
+                IRowData endRow = this.GetRowByUid(region.AssociatedEndRowId);
                 // A start or end row that cannot be found counts as index 0. The first region
                 // whose span contains the index is returned.
                 var startRowIndex = startRow != null ? startRow.RowIndex : 0;
@@ -739,40 +756,40 @@ namespace A
                 var region = this.CreateRegion();
                 if (region != null)
                 {
-                    region.StartRowId = startRowId;
-                    region.EndRowId = endRowId;
+                    region.SetStartRowId(startRowId);
+                    region.SetEndRowId(endRowId);
 
-                    ITransactionTask task = TransactionManager.Instance.ActiveChangeState;
+                    ITransactionTask task = TransactionManager.Instance.Current;
                     if (task != null)
                     {
-                        if (task.IsActive)
+                        if (task.IsOpened)
                         {
-                            IRowData t_startRow = this.GetRow(startRowId);
-                            IRowData t_endRow = this.GetRow(endRowId);
+                            IRowData t_startRow = this.GetRowByUid(startRowId);
+                            IRowData t_endRow = this.GetRowByUid(endRowId);
                             int startRowIndex = t_startRow != null ? t_startRow.RowIndex : 0;
                             int endRowIndex = t_endRow != null ? t_endRow.RowIndex : 0;
 
-                            ITaskItemDataObject taskData = task.AddTransactionData(this);
-                            taskData.TransactionModification = TransactionModification.AddingRegion;
-                            taskData.PatternData = this;
-                            taskData.TaskData.Add(AddRegionTaskArgs.Insert);
+                            ITaskItemDataObject taskData = task.CreateDataObjectElement(this);
+                            taskData.Type = TransactionModification.Added;
+                            taskData.Reference = this;
+                            taskData.Parameters.Add(AddRegionTaskArgs.Insert);
                             // The undo record for an insert also stores the position in the region
                             // list, so undo can remove the region at that index.
-                            taskData.TaskData.Add(index); // used for undo
-                            taskData.TaskData.Add(startRowIndex); // used for undo
-                            taskData.TaskData.Add(endRowIndex);   // used for undo
-                            taskData.TaskData.Add(region);
-                            task.EndTransaction(taskData);
+                            taskData.Parameters.Add(index); // used for undo
+                            taskData.Parameters.Add(startRowIndex); // used for undo
+                            taskData.Parameters.Add(endRowIndex);   // used for undo
+                            taskData.Parameters.Add(region);
+                            task.Add(taskData);
                         }
                     }
 
                     this.lstRegionData.Insert(index, region);
                     this.UpdateRegionRowIndexesAndRowRegionIndexes();
                     this.SignalRegionChanged();
-                    var state = this.MetaData as StateDataBaseMetaData;
+                    var state = this.stateDataChangedMessage;
                     if (state != null)
                     {
-                        state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+                        state.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
                     }
                     return region;
                 }
