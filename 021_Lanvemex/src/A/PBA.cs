@@ -7,8 +7,6 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.IO;
 using Lanvemex.Components.Data.IO.KnittingElements;
-using Lanvemex.Components.Data.Presentation;
-using Lanvemex.Components.Data.Presentation.Ribbon;
 
 namespace A
 {
@@ -35,7 +33,7 @@ namespace A
                 if (doc?.Root != null && doc.Root.Name == Constants.DeviceRootElementType)
                 {
                     fatSubstitute = Lanvemex.DependencyInjectionFactory.GetInstance<IFatSubstitute>();
-                    fatSubstitute.SetFatSubstituteType(FatSubstituteType.KosOrganizer);
+                    fatSubstitute.InitializeType(FatSubstituteType.KnittingElement);
 
                     var rootElements = doc.Root.Elements();
                     foreach (var element in rootElements)
@@ -52,29 +50,29 @@ namespace A
                                 var cat = Guid.Parse(element.Value.Trim(Constants.GuidTrimCharacters.ToCharArray()));
                                 if (cat != Guid.Empty)
                                 {
-                                    fatSubstitute.KosOrganizer.CategoryUid = cat;
+                                    fatSubstitute.KnittingElementInfo.ReferenceId = cat;
                                 }
                                 break;
 
                             case Constants.DescriptionProperty:
                                 var description = element.Value;
-                                fatSubstitute.KosOrganizer.Description = description;
+                                fatSubstitute.KnittingElementInfo.Name = description;
                                 break;
 
                             case Constants.LaceRowsProperty:
                                 // Throws if the text is not a valid Int32, and an empty value
                                 // gives a FormatException.
                                 var rows = Convert.ToInt32(element.Value);
-                                fatSubstitute.KosOrganizer.RowsMax = rows;
+                                fatSubstitute.KnittingElementInfo.TechnicRowHeight = rows;
                                 break;
 
                             case Constants.LaceStitchesProperty:
                                 var stitches = Convert.ToInt32(element.Value);
-                                fatSubstitute.KosOrganizer.StitchesMax = stitches;
+                                fatSubstitute.KnittingElementInfo.Width = stitches;
                                 break;
 
                             case Constants.ArgyleScalingProperty:
-                                fatSubstitute.KosOrganizer.ArgyleScaling = GetByteArray(element.Value);
+                                fatSubstitute.KnittingElementInfo.ThumbnailStream = GetByteArray(element.Value);
                                 break;
                         }
                     }
@@ -88,7 +86,7 @@ namespace A
                 if (doc?.Root != null && doc.Root.Name == Constants.KHSDeviceRootElementType)
                 {
                     fatSubstitute = Lanvemex.DependencyInjectionFactory.GetInstance<IFatSubstitute>();
-                    fatSubstitute.SetFatSubstituteType(FatSubstituteType.KHSOrganizer);
+                    fatSubstitute.InitializeType(FatSubstituteType.Folder);
 
                     var rootElements = doc.Root.Elements();
                     foreach (var element in rootElements)
@@ -100,17 +98,17 @@ namespace A
                                 var cat = Guid.Parse(element.Value.Trim(Constants.GuidTrimCharacters.ToCharArray()));
                                 if (cat != Guid.Empty)
                                 {
-                                    fatSubstitute.KHSOrganizer.CategoryUid = cat;
+                                    fatSubstitute.FolderInfo.ReferenceId = cat;
                                 }
                                 break;
 
                             case Constants.DescriptionProperty:
                                 var description = element.Value;
-                                fatSubstitute.KHSOrganizer.Description = description;
+                                fatSubstitute.FolderInfo.Name = description;
                                 break;
 
                             case Constants.ArgyleScalingProperty:
-                                fatSubstitute.KHSOrganizer.ArgyleScaling = GetByteArray(element.Value);
+                                fatSubstitute.FolderInfo.ThumbnailStream = GetByteArray(element.Value);
                                 break;
                         }
                     }
@@ -167,7 +165,7 @@ namespace A
         static byte[] GetByteArray(string base64)
         {
             // Decodes the base64 text into an image and re-encodes it as interlaced PNG bytes.
-            using (var stream = new MemoryStream(ArrayBase64.FromBase64<byte>(base64)))
+            using (var stream = new MemoryStream(ArrayBase64.FromBase64<byte>(base64, false)))
             {
                 // Four zero bytes are written over the start of the decoded data before the stream
                 // is rewound for decoding.

@@ -37,5 +37,41 @@ namespace Lanvemex.Components.Data
         /// Hash code of a control data that holds no value (empty).
         /// </summary>
         public const int UnknownControlDataGetHashCodeValue = 0;
+
+        /// <summary>
+        /// The clipboard formats and XML names of the element definitions that a device tool puts
+        /// on the clipboard for the knitting element import (A.PBA): this tree's own plain form,
+        /// one format and root element for an element (KOS) and one for a folder (KHS), the
+        /// setting elements named by their upper-cased names (the import upper-cases the element
+        /// names before it compares them).
+        /// </summary>
+        public const string KOSClipboardFormat = "KOS";
+
+        public const string KHSClipboardFormat = "KHS";
+
+        public const string DeviceRootElementType = "KOS";
+
+        public const string KHSDeviceRootElementType = "KHS";
+
+        public const string CategoryProperty = "CATEGORY";
+
+        public const string DescriptionProperty = "DESCRIPTION";
+
+        public const string LaceRowsProperty = "LACEROWS";
+
+        public const string LaceStitchesProperty = "LACESTITCHES";
+
+        public const string ArgyleScalingProperty = "ARGYLESCALING";
+
+        /// <summary>
+        /// The braces around a category GUID, trimmed before it is parsed.
+        /// </summary>
+        public const string GuidTrimCharacters = "{}";
+
+        /// <summary>
+        /// The byte order mark that leads the UTF-16 clipboard text, removed before the XML is
+        /// parsed.
+        /// </summary>
+        public const string SuperfluousCharactersHeader = "\uFEFF";
     }
 }
