@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Windows.Media.Imaging;
 using System.Xml.Linq;
@@ -288,9 +289,9 @@ namespace A
 					bitmapImage.EndInit();
 					return bitmapImage;
 				}
-				// With no stored thumbnail, an image is built from the first entry of the
-				// presenter's shape sizes. This path needs Presenter to be set.
-				return (BitmapSource)global::B.ZA(Q.BUe.ZA(Q.QUe.ZA(Presenter.ShapeSizes.ZA()).First()).First());
+				// With no stored thumbnail, the thumbnail of the first single shape of the first of
+				// the presenter's shape sizes is taken. This path needs Presenter to be set.
+				return (BitmapSource)Presenter.ShapeSizes.First().SingleShapes.First().MetaData.ThumbnailImage;
 			}
 			set
 			{
@@ -390,6 +391,55 @@ namespace A
 		{
 			modificationHistory.Clear();
 		}
+
+		/// <summary>
+		/// Empties the metadata: every stored value and the modification history (ShapeData's reset
+		/// before it sets the values of a new shape).
+		/// </summary>
+		public void ResetMetaData()
+		{
+			foreach (ShapeMetaDataValuesProperties key in Enum.GetValues(typeof(ShapeMetaDataValuesProperties)))
+			{
+				RemoveMetaData(key);
+			}
+			ClearModificationHistory();
+		}
+
+		/// <summary>
+		/// Takes the creation, last modification and history values of a new or imported shape.
+		/// </summary>
+		public void SetValues(ShapeMetaDataValues values)
+		{
+			Creation = values.Creation;
+			LastModification = values.LastModification;
+			LastModificationHistroyType = values.LastModificationHistroyType;
+			ModificationHistroy = values.ModificationHistroy;
+		}
+
+		/// <summary>
+		/// The shape's creation and last modification times, the classification and note of its last
+		/// modification, the name and the version of the file it was loaded from and the product
+		/// version it was saved with (members ShapeData reads and no piece of the metadata holds):
+		/// kept as set.
+		/// </summary>
+		public DateTime Creation { get; set; }
+
+		public DateTime LastModification { get; set; }
+
+		public HistoryClassification LastModificationHistroyType { get; set; }
+
+		public string ModificationHistroy { get; set; }
+
+		public string FileName { get; set; }
+
+		public string FileVersion { get; set; }
+
+		public string ProductVersion { get; set; }
+
+		/// <summary>
+		/// Whether the presenter's working folder holds a preview picture (ShapeData's preview file).
+		/// </summary>
+		public bool HasPreviewFile => Presenter != null && File.Exists(Presenter.PreviewFilePath);
 
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{

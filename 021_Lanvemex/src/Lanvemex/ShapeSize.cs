@@ -433,6 +433,10 @@ namespace Lanvemex
         /// </summary>
         public bool IsOfficialSize { get; set; }
 
+        public bool FlagVisible { get; set; }
+
+        public bool MeasureInCm { get; set; }
+
         /// <summary>
         /// Gets or sets the size description.
         /// </summary>

@@ -99,6 +99,12 @@ namespace Lanvemex.Vision
 			}
 		}
 
+		/// <summary>
+		/// The element's key in the shape that holds it (ShapeData's host key; 0 while it has none):
+		/// kept as set.
+		/// </summary>
+		public FKey16 Index { get; set; }
+
 		public bool IsFormModule
 		{
 			get

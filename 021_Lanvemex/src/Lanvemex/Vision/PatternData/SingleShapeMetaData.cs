@@ -195,6 +195,12 @@ namespace Lanvemex.Vision.PatternData
       }
     }
 
+    /// <summary>
+    /// The kind definition an older file names (read by the single shape's load, saved nowhere):
+    /// kept as set.
+    /// </summary>
+    public Lanvemex.Components.Data.PatternData.PatternElement.PatternElementKindDefinition KindDefinition { get; set; }
+
     public void SetThumbnail(byte[] newThumbnail, bool isFixed)
     {
       // Thumbnail is set before the fixed flag, so listeners of the Thumbnail change still see the

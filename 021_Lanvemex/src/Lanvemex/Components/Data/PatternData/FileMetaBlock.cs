@@ -603,6 +603,12 @@ namespace Lanvemex.Components.Data.PatternData
         /// </summary>
         public sealed class ShapeMetaBlock : MetaBlockBase
         {
+            /// <summary>
+            /// Where the block's data begin in its saved stream: ShapeData writes the stream from
+            /// there on into the file, and the reader loads the block from the whole of it, so 0.
+            /// </summary>
+            public const int DecompressedMetaDataStartIndex = 0;
+
             public ShapeMetaBlock()
             {
 

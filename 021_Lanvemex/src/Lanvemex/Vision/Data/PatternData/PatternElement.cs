@@ -440,6 +440,17 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
     public IPatternElementsDataPresenter Presenter { get; set; }
 
+    /// <summary>
+    /// The element's key in the shape that holds it (ShapeData's; empty while it has none): kept as
+    /// set.
+    /// </summary>
+    public Key16 Index { get; set; }
+
+    /// <summary>
+    /// The element's identity, its metadata's id.
+    /// </summary>
+    public Guid Id => _metaData.Id;
+
     public ITableData Tables => _tableData;
 
     public IPatternElementStateData StateData => _stateData;

@@ -897,7 +897,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 // The two legacy labels mean the coordinates were stored in
                                 // inches. The unit is forced to Stitches and a conversion is
                                 // flagged, which runs once after the whole node is read.
-                                if (attribute.Value.IsEqual(Labels.ShapeInputUnitInsideShape) || attribute.Value.IsEqual(Labels.ShapeInputUnit))
+                                if (attribute.Value.Eq(Labels.ShapeInputUnitInsideShape) || attribute.Value.Eq(Labels.ShapeInputUnit))
                                 {
                                     shapeInputUnit = ShapeInputUnit.Stitch;
                                     convertFromInches = true;
@@ -1229,7 +1229,7 @@ namespace Lanvemex.Vision.PatternData.Shape
                                 break;
 
                             case StorageKey.s8:
-                                if (attribute.Value.IsEqual(Labels.ShapeInputUnitInsideShape) || attribute.Value.IsEqual(Labels.ShapeInputUnit))
+                                if (attribute.Value.Eq(Labels.ShapeInputUnitInsideShape) || attribute.Value.Eq(Labels.ShapeInputUnit))
                                 {
                                     shapeInputUnit = ShapeInputUnit.Stitch;
                                     convertFromInches = true;
@@ -1441,6 +1441,24 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// For each base element, points each shape line's Bottom at the line on the opposite side.
         /// It is written only when it differs, so unchanged lines record no task.
         /// </summary>
+        /// <summary>
+        /// Readies a loaded single shape before its size takes it: the bottoms of its base
+        /// elements' shape lines are pointed at the lines opposite.
+        /// </summary>
+        public void Initialize()
+        {
+            CorrectBottom();
+        }
+
+        /// <summary>
+        /// Sets the values of a new single shape that follow from its shape's properties: it is
+        /// placed where the shape's grading view stands.
+        /// </summary>
+        public void SetValuesInDependencyOfShapeProperties(IShapeMetaData shapeProperties)
+        {
+            metaData.GradingViewPosition = shapeProperties.GradingViewScrollPosition;
+        }
+
         public void CorrectBottom()
         {
             var shapeLineTable = Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);

@@ -30,6 +30,8 @@ using Lanvemex.Vision.Stores.PatternStore;
 using Lanvemex.Vision;
 using A;
 using Lanvemex.Vision.PatternData.Shape;
+using PatternElementData = Lanvemex.Vision.Data.PatternData.PatternElement;
+using System.Reflection;
 
 namespace Lanvemex.Components.Data.PatternData.Shape
 {
@@ -237,7 +239,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         {
             if (((IEnumerable<IShapeSize>)_shapeSizes).Contains(shapeSize))
             {
-                if (!shapeSize.SingleShapes.Any(singleShape => singleShape.OnMachine))
+                if (!shapeSize.SingleShapes.Any(singleShape => singleShape.IsUsed))
                 {
                     ExecuteDataTaskElement(shapeSize, null, ShapeSizesChangeType.Removed);
                     _ = _shapeSizes.Remove((ShapeSize)shapeSize);
@@ -817,6 +819,41 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             FileSystemHelper.CreateDirectory(WorkingDirectory);
         }
 
+        /// <summary>
+        /// Creates the grading data where the shape has none yet.
+        /// </summary>
+        public void EnsureGradingData()
+        {
+            if (_gradingData == null) { _gradingData = new GradingData(this); }
+        }
+
+        /// <summary>
+        /// Gives each single shape whose id is empty or repeats that of another a new one, so the
+        /// template's single shapes can be told apart.
+        /// </summary>
+        public void GuaranteeUniqueIds(String templateId)
+        {
+            var ids = new HashSet<Guid>();
+            foreach (var singleShape in _shapeSizes.SelectMany(size => size.SingleShapes))
+            {
+                if (singleShape.MetaData.Id == Guid.Empty || !ids.Add(singleShape.MetaData.Id))
+                {
+                    singleShape.MetaData.Id = Guid.NewGuid();
+                    _ = ids.Add(singleShape.MetaData.Id);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The shape's identity in its image pool's file names: made once for the shape.
+        /// </summary>
+        public Guid Id { get; } = Guid.NewGuid();
+
+        /// <summary>
+        /// The preview picture's path in the working folder (the metadata's HasPreviewFile).
+        /// </summary>
+        internal String PreviewFilePath => String.Concat(WorkingDirectory, PreviewFileName);
+
         public void ResetMetaData()
         {
             _metaData.ResetMetaData();
@@ -848,9 +885,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             // the single shapes of the first size are drawn.
             foreach (var shape in _shapeSizes.First().SingleShapes)
             {
-                if (((SingleShape)shape).Preview != null)
+                if (shape.MetaData.ThumbnailImage != null)
                 {
-                    allSingles.Add((BitmapSource)((SingleShape)shape).Preview);
+                    allSingles.Add((BitmapSource)shape.MetaData.ThumbnailImage);
                 }
                 // The loop stops at 12 previews so that _imageRatios[allSingles.Count] remains a
                 // valid index.
@@ -916,24 +953,23 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         {
             var metaBlock = new ShapeMetaBlock
             {
-                Creation = _metaData.Creation,
-                LastModification = _metaData.LastModification,
+                CreationTime = _metaData.Creation,
+                LastTimestamp = _metaData.LastModification,
                 IsTELROZO = IsTELROZO
             };
 
             var lastModHis = _metaData.ModificationHistory.LastOrDefault();
             if (lastModHis is not null)
             {
-                metaBlock.LastModificationNoteHistory = lastModHis.ActionDone;
-                metaBlock.LastModUserHistory = lastModHis.User;
-                metaBlock.LastModificationHistroyTypeHistory = lastModHis.Classification;
+                metaBlock.LastVersion = lastModHis.Version;
+                metaBlock.LastProcessor = lastModHis.Processor;
             }
 
             foreach (var shapeSize in _shapeSizes)
             {
                 foreach (var singleShape in shapeSize.SingleShapes)
                 {
-                    metaBlock.AddSingleShapeMetaNode(((SingleShape)singleShape).Name, shapeSize.Name, singleShape.Width, singleShape.Height);
+                    metaBlock.AddSingleShapeMetaNode(singleShape.MetaData.Name, shapeSize.Name, singleShape.Width, singleShape.Height);
                 }
             }
 
@@ -941,13 +977,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             {
                 // For TELROZO shapes, the front grading image is preferred and the back image is used
                 // only when the front one is missing.
-                if (_gradingData.Preview.FrontImage != null)
+                if (_gradingData.GradingDefinition.ImageSource1 != null)
                 {
-                    metaBlock.Thumbnail = ImageTools.ToPngBytes(_gradingData.Preview.FrontImage);
+                    metaBlock.Thumbnail = ImageTools.ToPngBytes(_gradingData.GradingDefinition.ImageSource1);
                 }
-                else if (_gradingData.Preview.BackImage != null)
+                else if (_gradingData.GradingDefinition.ImageSource2 != null)
                 {
-                    metaBlock.Thumbnail = ImageTools.ToPngBytes(_gradingData.Preview.BackImage);
+                    metaBlock.Thumbnail = ImageTools.ToPngBytes(_gradingData.GradingDefinition.ImageSource2);
                 }
             }
             else if (_metaData.HasPreviewFile)
@@ -1064,7 +1100,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             root.SetAttributeValue(GradientVersionAttribute, "1.0");
             foreach (var substitute in result)
             {
-                root.Add(substitute.ToXElement());
+                root.Add(substitute.SaveForExternalUsage());
             }
             root.Save(String.Concat(workingDir, GradientFileName));
         }
@@ -1077,17 +1113,17 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             foreach (var node in XDocument.Load(path).Root.Elements())
             {
                 var x = DependencyInjectionFactory.GetInstance<IFatSubstitute>();
-                if (x.TryLoad(node, out Guid parentId))
+                if (x.LoadExternalItem(node, out Guid parentId))
                 {
                     // A substitute is inserted only when its asset is not already known and its
                     // parent Id names an existing folder. Otherwise it is dropped.
-                    if (allocationTable.GetFatElement(x.AssetId) == null)
+                    if (allocationTable.GetFatElement(x.Id) == null)
                     {
                         if (!parentId.Equals(Guid.Empty))
                         {
                             if (allocationTable.GetFatElement(parentId) is IFatFolder parent)
                             {
-                                _ = parent.InsertChild(x);
+                                _ = parent.AddSubstitute(x);
                             }
                         }
                     }
@@ -1165,12 +1201,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             {
                 // Every file matching the pattern-element name pattern in the folder is loaded as
                 // a pattern element. A single failure aborts the whole load.
-                var files = Directory.GetFiles(workingDirectory, MainWindow.TemporaryPatternElementFileName);
+                var files = Directory.GetFiles(workingDirectory, "*.data");
                 for (var i = 0; i < files.Length; ++i)
                 {
                     var file = files[i];
-                    var elementBase = new PatternElementBase { Owner = this };
-                    if (!elementBase.Load(file))
+                    var elementBase = new PatternElementData { Presenter = this };
+                    if (!elementBase.LoadTemporaryFile(file))
                     {
                         _isLoading = false;
                         return false;
@@ -1204,7 +1240,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             _ = schema.LoadLatestSchema();
             // The product version is stored in the metadata before saving, so it ends up in the
             // written XML.
-            MetaData.ProductVersion = schema.ProductVersion;
+            _metaData.ProductVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
             SaveTemporary(schema, WorkingDirectory);
 
             var metaBlock = GenerateMetaBlock();
@@ -1349,14 +1385,14 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                     ModificationHistroy = String.Empty
                 });
                 targetNode.SetAttribute(AttributeNames.v, version);
-                targetNode.SetAttribute(AttributeNames.mssv, schema.Version);
-                targetNode.SetAttribute(AttributeNames.schema, schema.Name);
+                targetNode.SetAttribute(AttributeNames.mssv, schema.MinimalSupportedSoftwareVersion);
+                targetNode.SetAttribute(AttributeNames.schema, schema.SchemaVersion);
                 if (version == 1)
                 {
                     targetNode.Add(_metaData.Save(schema, new XElement(TagNames.ShapeData.ToString())));
                     if (_gradingData != null) { targetNode.Add(_gradingData.Save(schema, new XElement(TagNames.s0.ToString()))); }
                     // Sizes are written in SortIndex order, whatever order the list is in.
-                    foreach (var shapeSize in _shapeSizes.OrderBy(shape => shape.SortIndex)) { targetNode.Add(shapeSize.Save(schema, new XElement(TagNames.s1.ToString()))); }
+                    foreach (var shapeSize in _shapeSizes.OrderBy(shape => shape.Index)) { targetNode.Add(shapeSize.Save(schema, new XElement(TagNames.s1.ToString()))); }
                     if (!_currentAppImages.IsEmpty) { targetNode.Add(_currentAppImages.Save(schema, new XElement(TagNames.s3.ToString()))); }
                     if (_measurementFreeText.Items.Any()) { targetNode.Add(_measurementFreeText.Save(schema, new XElement(TagNames.s4.ToString()))); }
                     foreach (var printLayout in _printLayouts) { targetNode.Add(printLayout.Save(schema, new XElement(TagNames.s5.ToString()))); }
@@ -1386,14 +1422,14 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             if (node.Attribute(AttributeNames.schema.ToString()) is not null)
             {
                 var schemaName = node.Attribute(AttributeNames.schema.ToString())?.Value;
-                if (!StorageSchema.IsValid(schemaName))
+                if (!StorageSchema.IsSchemaCompatible(schemaName))
                 {
                     FileReport.AddError(node.Name.LocalName, AttributeNames.schema.ToString(), ErrorType.InvalidSchema, schemaName, true);
                     return false;
                 }
                 var currentSchema = new StorageSchema();
                 // A file written with a newer schema version than the current one is refused.
-                if (String.Compare(_metaData.FileVersion, currentSchema.Version, StringComparison.Ordinal) > 0)
+                if (String.Compare(_metaData.FileVersion, currentSchema.MinimalSupportedSoftwareVersion, StringComparison.Ordinal) > 0)
                 {
                     FileReport.AddError(node.Name.LocalName, AttributeNames.schema.ToString(), ErrorType.NewerVersion, schemaName, true);
                     return false;
@@ -1402,7 +1438,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
             _singleShapeIndexes.Clear();
 
-            var version = node.GetAttributeInt32(AttributeNames.v);
+            var version = FatXmlExtensions.GetIntAttribute(node, AttributeNames.v);
             if (!version.HasValue)
             {
                 _isLoading = wasLoading;
@@ -1458,11 +1494,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                             {
                                 // A new size with SortIndex 0 moves behind the existing sizes when
                                 // another size already holds 0, so two sizes never share 0.
-                                if (loadingSize.SortIndex == 0)
+                                if (loadingSize.Index == 0)
                                 {
-                                    if (_shapeSizes.Any(size => size.SortIndex == 0))
+                                    if (_shapeSizes.Any(size => size.Index == 0))
                                     {
-                                        loadingSize.SortIndex = _shapeSizes.Count;
+                                        loadingSize.Index = _shapeSizes.Count;
                                     }
                                 }
                                 _shapeSizes.Add(loadingSize);
@@ -1486,13 +1522,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                                     foreach (var loadingLine in loadingLines)
                                     {
                                         ITableItemRefShapeLine targetLine;
-                                        if (originalLines.Contains(loadingLine.Key))
+                                        if (originalLines.ContainsKey(loadingLine.Key))
                                         {
                                             targetLine = originalLines[loadingLine.Key];
                                         }
                                         else
                                         {
-                                            targetLine = originalLines.CreateItemRef();
+                                            targetLine = originalLines.CreateItem();
                                             targetLine.Key = loadingLine.Key;
                                             _ = originalLines.Add(targetLine);
                                         }
@@ -1505,7 +1541,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                                     var replacementKey = Key16.Empty;
                                     foreach (var key in loadedSingleShape.ShapeLineKeys.ToArray())
                                     {
-                                        if (originalLines.Contains(key) && originalLines[key].LineType == ShapeLineType.Reference)
+                                        if (originalLines.ContainsKey(key) && originalLines[key].LineType == ShapeLineType.Reference)
                                         {
                                             replacementKey.Key = key.Key;
                                             break;
@@ -1514,7 +1550,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
                                     foreach (var key in singleShape.ShapeLineKeys.ToArray())
                                     {
-                                        if (!originalLines.Contains(key)) { continue; }
+                                        if (!originalLines.ContainsKey(key)) { continue; }
                                         if (originalLines[key].LineType == ShapeLineType.None)
                                         {
                                             loadedSingleShape.ShapeLineKeys.Replace(key, replacementKey, true);
@@ -1527,7 +1563,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
                                     foreach (var loadingMark in loadingMarks)
                                     {
-                                        if (originalMarks.Contains(loadingMark.Key))
+                                        if (originalMarks.ContainsKey(loadingMark.Key))
                                         {
                                             loadingMark.CopyTo(originalMarks[loadingMark.Key], true);
                                         }
