@@ -34,10 +34,10 @@ namespace A
 				{
 					if (knittingElement != null)
 					{
-						knittingElement.MetaDataInternal.PropertyChanged -= keMetadata_PropertyChanged;
+						((IRegionizedKnittingElementData)knittingElement).MetaData.Changed -= keMetadata_PropertyChanged;
 					}
 					knittingElement = (Lanvemex.Vision.KnittingElementData)value;
-					knittingElement.MetaDataInternal.PropertyChanged += keMetadata_PropertyChanged;
+					((IRegionizedKnittingElementData)knittingElement).MetaData.Changed += keMetadata_PropertyChanged;
 					// Cached copies were built from the previous element and must not be handed
 					// out for the new one.
 					regionIdToRegionizedKnittingElements.RemoveControlDataDependentCacheData();
@@ -60,7 +60,7 @@ namespace A
 
 		public QHD()
 		{
-			this.Subscribe();
+			EventAggregator.Subscribe(this);
 		}
 
 		/// <summary>
@@ -69,7 +69,7 @@ namespace A
 		/// </summary>
 		public void Cleanup()
 		{
-			this.Unsubscribe();
+			EventAggregator.Unsubscribe(this);
 			if (knittingElement != null)
 			{
 				((IReferenceCounted)knittingElement).RemoveReference();
@@ -82,6 +82,15 @@ namespace A
 		{
 			regionIdToRegionizedKnittingElements.RemoveControlDataDependentCacheData();
 			regionIdToRegionizedDesignKnittingElements.RemoveControlDataDependentCacheData();
+		}
+
+		/// <summary>
+		/// A drawing attribute changed the element of a region: the cached region copies are
+		/// dropped, so they are made again from the changed element.
+		/// </summary>
+		public void RegionizedKnittingElementChanged(Guid? regionId, Lanvemex.Components.Business.IDrawingAttributeKnittingElement drawingAttribute)
+		{
+			Update();
 		}
 
 		/// <summary>
@@ -127,7 +136,7 @@ namespace A
 					{
 						return pRegionizedKnittingElement;
 					}
-					IRegionDataBase region = this.knittingElement.MetaDataInternal.Regions.FirstOrDefault(r => r.RegionId == id);
+					IRegionDataBase region = ((IRegionizedKnittingElementData)this.knittingElement).StateData.Regions.OfType<IKnittingElementRegionData>().FirstOrDefault(r => KnittingElementRegions.ResolveRegion(r.RegionName) == id);
 					if (region == null)
 					{
 						return null;
@@ -140,25 +149,25 @@ namespace A
 					}
 					pRegionizedKnittingElement = this.knittingElement.GetRegion(region, updateThumbnail);
 					IKnittingElementStateData stateData = pRegionizedKnittingElement.StateData;
-					if (!stateData.Rows.Any(row => row.NeedleKinds.Contains(NeedleDataKind.KeOffsetX) || row.NeedleKinds.Contains(NeedleDataKind.KeOffsetY)))
+					if (!stateData.Rows.Any(row => row.UsedNeedleData.Contains(NeedleDataKind.KeOffsetsX) || row.UsedNeedleData.Contains(NeedleDataKind.KeOffsetsY)))
 					{
-						for (ushort rowIndex = 0; rowIndex < stateData.NumberOfRows; rowIndex++)
+						for (ushort rowIndex = 0; rowIndex < stateData.NrOfRows; rowIndex++)
 						{
-							IRowData rowData = stateData.GetRow(rowIndex);
-							INeedleDataKeOffsetXRw offsetX = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX).ToWritable();
-							INeedleDataKeOffsetYRw offsetY = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetY).ToWritable();
-							for (ushort needle = 0; needle < stateData.NumberOfNeedles; needle++)
+							IRowData rowData = stateData.GetRowByIndex(rowIndex);
+							INeedleDataKeOffsetXRw offsetX = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).GetWriteable();
+							INeedleDataKeOffsetYRw offsetY = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).GetWriteable();
+							for (ushort needle = 0; needle < stateData.NrOfNeedles; needle++)
 							{
 								// X offset equals the needle's own index, so each needle records
 								// its position before guides are removed and later columns shift.
-								offsetX.SetValue(needle, needle);
+								offsetX.SetAt(needle, needle);
 								// Offsets are written only when no row already has them. Y takes
 								// the visual row number minus one when the row has one, else the
 								// row index; a visual number of 5 gives offset 4.
-								offsetY.SetValue(needle, (ushort)(rowData.HasVisualRowNumber ? ((ISimpleRowData)rowData).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Value - 1 : rowIndex));
+								offsetY.SetAt(needle, (ushort)(rowData.UsedControlData.Contains(ControlDataKind.RowNumberVisual) ? ((ISimpleRowData)rowData).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number - 1 : rowIndex));
 							}
-							rowData.Set(NeedleDataKind.KeOffsetX, offsetX);
-							rowData.Set(NeedleDataKind.KeOffsetY, offsetY);
+							rowData.Set(NeedleDataKind.KeOffsetsX, offsetX);
+							rowData.Set(NeedleDataKind.KeOffsetsY, offsetY);
 						}
 					}
 					// Rows are re-ordered into instruction order before guides are scanned, so
@@ -172,14 +181,14 @@ namespace A
 						.Where(row =>
 						{
 							INeedleDataSymbolId symbols = ((ISimpleRowData)row).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
-							return symbols != null && symbols.Values.Contains(SymbolId.Guide);
+							return symbols != null && symbols.Contains(SymbolId.Guide);
 						})
 						.Select(row => ((ISimpleRowData)row).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId));
 					foreach (INeedleDataSymbolId item in rowsWithGuides)
 					{
 						for (int i = 0; i < item.Length; i++)
 						{
-							if (item[i] == SymbolId.Guide)
+							if (item.GetAtIndex(i) == SymbolId.Guide)
 							{
 								hashSet.Add(i);
 							}
@@ -232,7 +241,7 @@ namespace A
 					{
 						return pRegionizedKnittingElement;
 					}
-					IRegionDataBase region = this.knittingElement.MetaDataInternal.Regions.FirstOrDefault(r => r.RegionId == id);
+					IRegionDataBase region = ((IRegionizedKnittingElementData)this.knittingElement).StateData.Regions.OfType<IKnittingElementRegionData>().FirstOrDefault(r => KnittingElementRegions.ResolveRegion(r.RegionName) == id);
 					if (region == null)
 					{
 						return null;
@@ -257,7 +266,7 @@ namespace A
 		/// </summary>
 		private void keMetadata_PropertyChanged(object sender, MetaDataChangedEvent e)
 		{
-			YHD keMetaData = (object)e.MetaData as YHD;
+			Lanvemex.Vision.Data.PatternData.MetaData keMetaData = (object)e.MetaData as Lanvemex.Vision.Data.PatternData.MetaData;
 			if (keMetaData != null && regionIdToRegionizedKnittingElements.Any())
 			{
 				// Entries with a null value are skipped.
@@ -265,9 +274,9 @@ namespace A
 				{
 					if (item.Value != null)
 					{
-						FKey16 key = item.Value.MetaDataInternal.Id;
-						keMetaData.ApplyTo((object)item.Value.MetaDataInternal as Lanvemex.Vision.Data.PatternData.MetaData);
-						item.Value.MetaDataInternal.Id = key;
+						FKey16 key = item.Value.MetaData.Key;
+						keMetaData.CopyMetaDataTo((object)item.Value.MetaData as Lanvemex.Vision.Data.PatternData.MetaData);
+						item.Value.MetaData.Key = key;
 					}
 				}
 			}
@@ -277,9 +286,9 @@ namespace A
 				{
 					if (item2.Value != null)
 					{
-						FKey16 key2 = item2.Value.MetaDataInternal.Id;
-						keMetaData.ApplyTo((object)item2.Value.MetaDataInternal as Lanvemex.Vision.Data.PatternData.MetaData);
-						item2.Value.MetaDataInternal.Id = key2;
+						FKey16 key2 = item2.Value.MetaData.Key;
+						keMetaData.CopyMetaDataTo((object)item2.Value.MetaData as Lanvemex.Vision.Data.PatternData.MetaData);
+						item2.Value.MetaData.Key = key2;
 					}
 				}
 			}
@@ -299,9 +308,9 @@ namespace A
 			}
 			if (region == KnittingElementRegions.RegionIdStandardRight)
 			{
-				IKnittingElementMetaData metadata = data.MetaDataInternal;
-				FKey16 key = data.MetaDataInternal.Id;
-				metadata.Id = new FKey16((ushort)(key.Key | 0x1000));
+				IKnittingElementMetaData metadata = data.MetaData;
+				FKey16 key = data.MetaData.Key;
+				metadata.Key = new FKey16((ushort)(key.Key | 0x1000));
 				IKnittingElementStateData stateData = data.StateData;
 				// Sorted rows are invalidated first so that the range lookup sees the current row
 				// order.
@@ -311,12 +320,12 @@ namespace A
 				// ranges.
 				ushort num = 1;
 				// The ranges are copied with ToList because rows are changed while iterating.
-				foreach (ControlDataRange range in stateData.GetControlsInRange(ControlDataKind.RangeStandardRight, 0, stateData.NumberOfRows - 1).ToList())
+				foreach (ControlDataRange range in stateData.GetControlDataRanges(ControlDataKind.RangeStandardRight, 0, stateData.NrOfRows - 1).ToList())
 				{
-					foreach (IRowData row in stateData.Rows.Where(r => r.Index >= range.Minimum && r.Index <= range.Maximum))
+					foreach (IRowData row in stateData.Rows.Where(r => r.RowIndex >= range.FromRow && r.RowIndex <= range.ToRow))
 					{
-						IControlDataRowNumberVisualRw rowNumber = (IControlDataRowNumberVisualRw)row.GetControlData(ControlDataKind.RowNumberVisualStandardRight).ToWritable();
-						rowNumber.Value = num;
+						IControlDataRowNumberVisualRw rowNumber = ((ISimpleRowData)row).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisualStandardRight).GetWriteable();
+						rowNumber.Number = num;
 						row.Set(ControlDataKind.RowNumberVisualStandardRight, rowNumber);
 					}
 					num = (ushort)(num + 1);
@@ -325,18 +334,18 @@ namespace A
 			}
 			if (region == KnittingElementRegions.RegionId1x1L1Left)
 			{
-				IKnittingElementMetaData metadata2 = data.MetaDataInternal;
-				FKey16 key2 = data.MetaDataInternal.Id;
-				metadata2.Id = new FKey16((ushort)(key2.Key | 0x2000));
+				IKnittingElementMetaData metadata2 = data.MetaData;
+				FKey16 key2 = data.MetaData.Key;
+				metadata2.Key = new FKey16((ushort)(key2.Key | 0x2000));
 				IKnittingElementStateData stateData2 = data.StateData;
 				stateData2.InvalidateSortedRows();
 				ushort num2 = 1;
-				foreach (ControlDataRange range2 in stateData2.GetControlsInRange(ControlDataKind.Range1x1L1Left, 0, stateData2.NumberOfRows - 1).ToList())
+				foreach (ControlDataRange range2 in stateData2.GetControlDataRanges(ControlDataKind.Range1x1L1Left, 0, stateData2.NrOfRows - 1).ToList())
 				{
-					foreach (IRowData row2 in stateData2.Rows.Where(r => r.Index >= range2.Minimum && r.Index <= range2.Maximum))
+					foreach (IRowData row2 in stateData2.Rows.Where(r => r.RowIndex >= range2.FromRow && r.RowIndex <= range2.ToRow))
 					{
-						IControlDataRowNumberVisualRw rowNumber2 = (IControlDataRowNumberVisualRw)row2.GetControlData(ControlDataKind.RowNumberVisual1x1L1Left).ToWritable();
-						rowNumber2.Value = num2;
+						IControlDataRowNumberVisualRw rowNumber2 = ((ISimpleRowData)row2).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual1x1L1Left).GetWriteable();
+						rowNumber2.Number = num2;
 						row2.Set(ControlDataKind.RowNumberVisual1x1L1Left, rowNumber2);
 					}
 					num2 = (ushort)(num2 + 1);
@@ -345,18 +354,18 @@ namespace A
 			}
 			if (region == KnittingElementRegions.RegionId1x1L1Right)
 			{
-				IKnittingElementMetaData metadata3 = data.MetaDataInternal;
-				FKey16 key3 = data.MetaDataInternal.Id;
-				metadata3.Id = new FKey16((ushort)(key3.Key | 0x4000));
+				IKnittingElementMetaData metadata3 = data.MetaData;
+				FKey16 key3 = data.MetaData.Key;
+				metadata3.Key = new FKey16((ushort)(key3.Key | 0x4000));
 				IKnittingElementStateData stateData3 = data.StateData;
 				stateData3.InvalidateSortedRows();
 				ushort num3 = 1;
-				foreach (ControlDataRange range3 in stateData3.GetControlsInRange(ControlDataKind.Range1x1L1Right, 0, stateData3.NumberOfRows - 1).ToList())
+				foreach (ControlDataRange range3 in stateData3.GetControlDataRanges(ControlDataKind.Range1x1L1Right, 0, stateData3.NrOfRows - 1).ToList())
 				{
-					foreach (IRowData row3 in stateData3.Rows.Where(r => r.Index >= range3.Minimum && r.Index <= range3.Maximum))
+					foreach (IRowData row3 in stateData3.Rows.Where(r => r.RowIndex >= range3.FromRow && r.RowIndex <= range3.ToRow))
 					{
-						IControlDataRowNumberVisualRw rowNumber3 = (IControlDataRowNumberVisualRw)row3.GetControlData(ControlDataKind.RowNumberVisual1x1L1Right).ToWritable();
-						rowNumber3.Value = num3;
+						IControlDataRowNumberVisualRw rowNumber3 = ((ISimpleRowData)row3).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual1x1L1Right).GetWriteable();
+						rowNumber3.Number = num3;
 						row3.Set(ControlDataKind.RowNumberVisual1x1L1Right, rowNumber3);
 					}
 					num3 = (ushort)(num3 + 1);
@@ -372,7 +381,7 @@ namespace A
 		/// </summary>
 		public void Handle(InfoModifiedMessage<IKnittingElementData> message)
 		{
-			if ((object)message.Sender == knittingElement)
+			if ((object)message.DataObject == knittingElement)
 			{
 				regionIdToRegionizedKnittingElements.RemoveControlDataDependentCacheData();
 				regionIdToRegionizedDesignKnittingElements.RemoveControlDataDependentCacheData();
@@ -380,14 +389,14 @@ namespace A
 		}
 
 		/// <summary>
-		/// Matches by metadata reference identity, so a state change on an equal but distinct
-		/// metadata object does not clear the caches.
+		/// Matches by state data reference identity, so a change of an equal but distinct state
+		/// does not clear the caches.
 		/// </summary>
 		public void Handle(StateDataChangedMessage message)
 		{
 			if (knittingElement != null)
 			{
-				if ((object)message.KnittingElementMetadata == knittingElement.MetaDataInternal)
+				if ((object)message.StateData == ((IRegionizedKnittingElementData)knittingElement).StateData)
 				{
 					regionIdToRegionizedKnittingElements.RemoveControlDataDependentCacheData();
 					regionIdToRegionizedDesignKnittingElements.RemoveControlDataDependentCacheData();
@@ -399,7 +408,7 @@ namespace A
 		{
 			if (knittingElement != null)
 			{
-				return knittingElement.MetaDataInternal.Regions.Any(r => r.RegionId == id);
+				return ((IRegionizedKnittingElementData)knittingElement).StateData.Regions.OfType<IKnittingElementRegionData>().Any(r => KnittingElementRegions.ResolveRegion(r.RegionName) == id);
 			}
 			return false;
 		}
@@ -411,8 +420,8 @@ namespace A
 		{
 			if (knittingElement != null)
 			{
-				Guid id = region.ToGuid();
-				return knittingElement.MetaDataInternal.Regions.Any(r => r.RegionId == id);
+				Guid id = KnittingElementRegions.ResolveRegion(region);
+				return ((IRegionizedKnittingElementData)knittingElement).StateData.Regions.OfType<IKnittingElementRegionData>().Any(r => KnittingElementRegions.ResolveRegion(r.RegionName) == id);
 			}
 			return false;
 		}

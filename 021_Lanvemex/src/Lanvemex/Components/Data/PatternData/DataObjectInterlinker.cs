@@ -1,6 +1,5 @@
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.PatternElement;
-using Lanvemex.Vision;
 
 namespace Lanvemex.Components.Data.PatternData
 {
@@ -17,7 +16,7 @@ namespace Lanvemex.Components.Data.PatternData
             {
                 patternElement.Presenter = listener as IPatternElementsDataPresenter;
             }
-            else if (element is KnittingElementData knittingElement)
+            else if (element is IRegionizedKnittingElementData knittingElement)
             {
                 knittingElement.Presenter = listener as IKnittingElementsDataPresenter;
             }
