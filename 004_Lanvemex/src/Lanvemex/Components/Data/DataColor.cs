@@ -473,6 +473,16 @@ namespace Lanvemex.Components.Data
         /// Reads a hex string as ToHex writes it, through FromHex.
         /// </summary>
         public static DataColor Parse(string hex) => new DataColor(hex);
+
+        /// <summary>
+        /// A colour of its own for the object of the id (a knitting element without a stored
+        /// colour): red, green and blue are the id's first three bytes.
+        /// </summary>
+        public static DataColor FromGuid(Guid id)
+        {
+            var bytes = id.ToByteArray();
+            return new DataColor(bytes[0], bytes[1], bytes[2]);
+        }
         #endregion
 
         #region Begin version 3.34.4-10004, Modified version 3.34.15-10001

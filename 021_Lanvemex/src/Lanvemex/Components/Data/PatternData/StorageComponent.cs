@@ -27,5 +27,6 @@ namespace Lanvemex.Components.Data.PatternData
 		SingleShape,
 		TableItemRefNodeTakeDownMain,
 		TableItemRefNodeStitchLengthSecond,
+		KnittingElementMetaData,
 	}
 }

@@ -1,5 +1,7 @@
 namespace Lanvemex.Components.Data.PatternData.KnittingElement {
     using System.Linq;
+    using GenericMetaData = Lanvemex.Vision.Data.PatternData.MetaData;
+    using ModificationHistoryItem = Lanvemex.Vision.Data.PatternData.KnittingElement.KnittingElementModificationHistoryItem;
 
     /// Defines the
     /// 
@@ -33,6 +35,10 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
 
         /// Clones this instance.
         /// <returns>The cloned instance.</returns>
+        /// 1 where the element's single bed knitting is adjusted to double bed (an IKnittingElementMetaData
+        /// member the template manager reads that no header holds): kept as set.
+        public byte AdjustSingleToDouble { get; set; }
+
         public IKnittingElementMetaData LanvemexClone() {
             // CopyTo fills the headers on the clone. The modification history lives in a field
             // outside the headers, so it is copied separately below.
@@ -66,7 +72,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                 // for a library element the name is read from the lib.xml schema.
 
                 if (this.IsInVpyPackage()) {
-                    return Lanvemex.Lang.Translator.Translate(KnittingElementHelper.GetVpyPackageName(this));
+                    return Lanvemex.Translation.TranslationManager.GetTextByGID(KnittingElementHelper.GetVpyPackageName(this));
                 }
 
                 // A missing header reads as an empty string, never null.
@@ -127,7 +133,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
         /// Gets or sets the key value.
         public Lanvemex.Components.Data.FKey16 Key {
             get {
-                return HasHeader(XmlHeaders.Key) ? GetHeader<Lanvemex.Components.Data.FKey16>(XmlHeaders.Key) : Lanvemex.Components.Data.FKey16.Empty();
+                return HasHeader(XmlHeaders.Key) ? GetHeader<Lanvemex.Components.Data.FKey16>(XmlHeaders.Key) : Lanvemex.Components.Data.FKey16.Empty;
             }
 
             set {
@@ -191,7 +197,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
             get {
                 return HasHeader(XmlHeaders.FabricType)
                     ? GetHeader<Lanvemex.Components.Data.PatternData.FabricType>(XmlHeaders.FabricType)
-                    : Lanvemex.Components.Data.PatternData.FabricType.Unassigned;
+                    : Lanvemex.Components.Data.PatternData.FabricType.Unknown;
             }
 
             set {
@@ -314,7 +320,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
             get {
                 // The colour is stored as its string form and parsed again on every read, so each
                 // call returns a new DataColor. A missing header yields null.
-                return (HasHeader(XmlHeaders.Color)) ? Lanvemex.Components.Data.DataColor.FromString(GetHeader<string>(XmlHeaders.Color)) : null;
+                return (HasHeader(XmlHeaders.Color)) ? Lanvemex.Components.Data.DataColor.Parse(GetHeader<string>(XmlHeaders.Color)) : null;
             }
 
             set {
@@ -331,7 +337,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                 // instance.
                 if (thumbnail != null) {
                     // Parameters to get the bitmap: 1) none, 2) None
-                    return thumbnail.ToBitmap().ToBitmapSource(System.Windows.Media.Imaging.BitmapCreateOptions.None, System.Windows.Media.Imaging.BitmapCacheOption.None).Clone();
+                    return System.Windows.Media.Imaging.BitmapDecoder.Create(new System.IO.MemoryStream(thumbnail), System.Windows.Media.Imaging.BitmapCreateOptions.None, System.Windows.Media.Imaging.BitmapCacheOption.None).Frames[0].Clone();
                 } else {
                     return null;
                 }
@@ -599,7 +605,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
 
             // A version of 0 from the schema means no header data is written at all, and the
             // method returns null.
-            int version = schema.HeaderSection((System.Enum) StorageMode.Version);
+            int version = schema.GetVersion(StorageComponent.KnittingElementMetaData);
 
             if (version != 0) {
                 // The Version attribute is what Load reads first. A node without it is rejected by
@@ -645,7 +651,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                     }
                     if (HasHeader(XmlHeaders.Thumbnail.ToString())) {
                         var thumbnailElement = new System.Xml.Linq.XElement(XmlHeaders.Thumbnail.ToString());
-                        thumbnailElement.Value = Thumbnail.ToByteString();
+                        thumbnailElement.Value = System.Convert.ToBase64String(Thumbnail);
                         targetNode.Add(thumbnailElement);
                     }
                     if (HasHeader(XmlHeaders.DocWindowsLayout.ToString())) {
@@ -676,14 +682,14 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                     int count = _modificationHistory.Count;
                     if (count < 3) {
                         foreach (ModificationHistoryItem itemToSave in _modificationHistory) {
-                            targetNode.Add(KnittingElementModificationHistoryItem.Save(itemToSave, schema, new System.Xml.Linq.XElement(XmlHeaders.ModifiedItem.ToString())));
+                            targetNode.Add(itemToSave.Save(schema, new System.Xml.Linq.XElement(XmlHeaders.ModifiedItem.ToString())));
                         }
                     } else {
-                        targetNode.Add(KnittingElementModificationHistoryItem.Save(_modificationHistory.First(), schema, new System.Xml.Linq.XElement(XmlHeaders.ModifiedItem.ToString())));
+                        targetNode.Add(_modificationHistory.First().Save(schema, new System.Xml.Linq.XElement(XmlHeaders.ModifiedItem.ToString())));
                         // The loop runs with i equal to 2 and then 1, which writes index count-2
                         // and then count-1, oldest first.
                         for (int i = (2); i > 0; i--) {
-                            targetNode.Add(KnittingElementModificationHistoryItem.Save(_modificationHistory.ElementAt(count - i), schema, new System.Xml.Linq.XElement(XmlHeaders.ModifiedItem.ToString())));
+                            targetNode.Add(_modificationHistory.ElementAt(count - i).Save(schema, new System.Xml.Linq.XElement(XmlHeaders.ModifiedItem.ToString())));
                         }
                     }
                     break;
@@ -692,7 +698,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                 default: {
                     // Only version 3 is supported for writing. Any other non-zero version is
                     // reported by throwing rather than by writing partial data.
-                    throw (new Lanvemex.Components.Data.DataLoadingException(
+                    throw (new Lanvemex.LanvemexInvalidOperationException(
                         GetType().Name
                         + ".Save: unsupported version "
                         + version));
@@ -712,7 +718,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
         /// <returns><see langword="true"/> if success; otherwise <see langword="false"/>.</returns>
         public override bool Load(System.Xml.Linq.XElement node) {
             // Load dependent on version of data stored
-            int? version = node.GetOptionalAttribute(XmlHeaders.Version);
+            int? version = Lanvemex.Components.Data.IO.KnittingElements.FatXmlExtensions.GetIntAttribute(node, XmlHeaders.Version);
             // A node without a Version attribute is treated as not loadable. No header is changed
             // in that case.
             if (!version.HasValue) {
@@ -747,7 +753,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                                 System.Guid id;
                                 // Only the Id value is trimmed before parsing. The other Guid
                                 // fields are parsed as they stand.
-                                if (element.Value.Trim().TryParseToGuid(out id)) {
+                                if (System.Guid.TryParse(element.Value.Trim(), out id)) {
                                     Id = id;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -776,7 +782,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             case XmlHeaders.Parent: {
                                 // Get the element parent id.
                                 System.Guid parent;
-                                if (element.Value.TryParseToGuid(out parent)) {
+                                if (System.Guid.TryParse(element.Value, out parent)) {
                                     Parent = parent;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -787,7 +793,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             case XmlHeaders.IsFirmware: {
                                 // Get the element is firmware marker.
                                 bool isFirmware;
-                                if (Types.TryParseToBool(element.Value, out isFirmware)) {
+                                if (bool.TryParse(element.Value, out isFirmware)) {
                                     IsFirmware = isFirmware;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -798,7 +804,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             case XmlHeaders.IsFromDb: {
                                 // Get the element is in library marker.
                                 bool isFromDb;
-                                if (Types.TryParseToBool(element.Value, out isFromDb)) {
+                                if (bool.TryParse(element.Value, out isFromDb)) {
                                     IsFromDb = isFromDb;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -809,7 +815,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             case XmlHeaders.IsRepetition: {
                                 // Get the element is repetition marker.
                                 bool isRepetition;
-                                if (Types.TryParseToBool(element.Value, out isRepetition)) {
+                                if (bool.TryParse(element.Value, out isRepetition)) {
                                     IsRepetition = isRepetition;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -819,7 +825,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.CanMirrorToRight: {
                                 bool canMirrorToRight;
-                                if (Types.TryParseToBool(element.Value, out canMirrorToRight)) {
+                                if (bool.TryParse(element.Value, out canMirrorToRight)) {
                                     CanMirrorToRight = canMirrorToRight;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -829,7 +835,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.IsUsed: {
                                 bool isUsed;
-                                if (Types.TryParseToBool(element.Value, out isUsed)) {
+                                if (bool.TryParse(element.Value, out isUsed)) {
                                     IsUsed = isUsed;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -839,7 +845,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.HasConnections: {
                                 bool hasConnections;
-                                if (Types.TryParseToBool(element.Value, out hasConnections)) {
+                                if (bool.TryParse(element.Value, out hasConnections)) {
                                     HasConnections = hasConnections;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -850,7 +856,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             case XmlHeaders.Thumbnail: {
                                 try {
                                     // Get the element thumbnail.
-                                    Thumbnail = element.Value.ParseToBytes();
+                                    Thumbnail = System.Convert.FromBase64String(element.Value);
                                 } catch {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
@@ -863,7 +869,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.Color: {
                                 try {
-                                    Color = Lanvemex.Components.Data.DataColor.FromString(element.Value);
+                                    Color = Lanvemex.Components.Data.DataColor.Parse(element.Value);
                                 } catch (System.Exception) {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
                                     continue;
@@ -885,7 +891,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             case XmlHeaders.Key: {
                                 // V4.22.02 Changed FData16 to FKey16 class
                                 Lanvemex.Components.Data.FKey16 fKey;
-                                if (element.Value.TryParse(out fKey)) {
+                                if (Lanvemex.Components.Data.FKey16.TryParse(element.Value, out fKey)) {
                                     Key = fKey;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -895,7 +901,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.ActiveRegionId: {
                                 System.Guid activeRegionId;
-                                if (element.Value.TryParseToGuid(out activeRegionId)) {
+                                if (System.Guid.TryParse(element.Value, out activeRegionId)) {
                                     ActiveRegionId = activeRegionId;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -905,7 +911,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.Variant: {
                                 ushort variant;
-                                if (element.Value.TryParseToUShort(out variant)) {
+                                if (ushort.TryParse(element.Value, out variant)) {
                                     Variant = variant;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -925,7 +931,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.IsValid: {
                                 bool isValid;
-                                if (Types.TryParseToBool(element.Value, out isValid)) {
+                                if (bool.TryParse(element.Value, out isValid)) {
                                     IsValid = isValid;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -939,7 +945,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.IsTransfer1x1: {
                                 bool boolValue;
-                                if (Types.TryParseToBool(element.Value, out boolValue)) {
+                                if (bool.TryParse(element.Value, out boolValue)) {
                                     IsAttribTransfer1x1 = boolValue;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -949,7 +955,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.IsTransferSurrounding: {
                                 bool boolValue;
-                                if (Types.TryParseToBool(element.Value, out boolValue)) {
+                                if (bool.TryParse(element.Value, out boolValue)) {
                                     IsAttribTransferSurrounding = boolValue;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -959,7 +965,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.IsTransferAndCastOffCombined: {
                                 bool boolValue;
-                                if (Types.TryParseToBool(element.Value, out boolValue)) {
+                                if (bool.TryParse(element.Value, out boolValue)) {
                                     IsAttribCombineCastOffAndTransfer = boolValue;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -969,7 +975,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.IsKwTransferLayerSeparation: {
                                 bool boolValue;
-                                if (Types.TryParseToBool(element.Value, out boolValue)) {
+                                if (bool.TryParse(element.Value, out boolValue)) {
                                     IsAttribKwTransferLayerSeparation = boolValue;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -979,7 +985,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.IsKwNoMoveOverLayers: {
                                 bool boolValue;
-                                if (Types.TryParseToBool(element.Value, out boolValue)) {
+                                if (bool.TryParse(element.Value, out boolValue)) {
                                     IsAttribKwNoMoveOverLayers = boolValue;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -989,7 +995,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.Technic1x1: {
                                 System.Guid knittingElementId;
-                                if (element.Value.TryParseToGuid(out knittingElementId)) {
+                                if (System.Guid.TryParse(element.Value, out knittingElementId)) {
                                     KnittingElementTechnic1x1 = knittingElementId;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -1000,7 +1006,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.RackedBeds: {
                                 System.Guid knittingElementId;
-                                if (element.Value.TryParseToGuid(out knittingElementId)) {
+                                if (System.Guid.TryParse(element.Value, out knittingElementId)) {
                                     KnittingElementRackedBeds = knittingElementId;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
@@ -1010,7 +1016,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                             }
                             case XmlHeaders.FixedThumbnail: {
                                 bool boolValue;
-                                if (Types.TryParseToBool(element.Value, out boolValue)) {
+                                if (bool.TryParse(element.Value, out boolValue)) {
                                     IsThumbnailFixed = boolValue;
                                 } else {
                                     FileReport.AddError(node.Name.LocalName, dataHeader.ToString(), Lanvemex.Components.Data.PatternData.FileReport.ErrorType.Critical);
