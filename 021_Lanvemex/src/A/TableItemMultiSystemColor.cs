@@ -19,8 +19,14 @@ namespace A
     internal sealed class TableItemMultiSystemColor
         :
             Lanvemex.Vision.Data.ItemDataBase,
-            ITableItemMultiSystemColor
+            ITableItemMultiSystemColor,
+            ITableItemMultiSystemColorRw
     {
+        /// <summary>
+        /// The item's name, which the multi-system colour table gives its default items.
+        /// </summary>
+        public string Name { get; set; }
+
         /// <summary>
         /// Mode for multi-system knitting; a new item starts at MultiSystem.Even (the default mode) and only the
         /// property setter marks the item dirty.

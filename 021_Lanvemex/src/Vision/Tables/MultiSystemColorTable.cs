@@ -32,13 +32,13 @@ namespace Vision.Tables
 			return new TableItemMultiSystemColor();
 		}
 		/// <summary>
-		/// Adds an empty entry for each colour whose Key2 is kManualColor. Colours already present
+		/// Adds an empty entry for each multi-system colour of the colour table. Colours already present
 		/// are left as they are, so repeated calls add nothing new.
 		/// </summary>
 		public void InitializeMultiSystemTable(ITableColor colorTable)
 		{
 			using (var enumerator = (from c in colorTable
-			where c.Key.Key2 == ColorKeyDefinitions.kManualColor
+			where c.Key.GetTableColorType() == TableColorTypes.MultiSystemColor
 			select c).GetEnumerator())
 			{
 				while (enumerator.MoveNext())
@@ -51,7 +51,7 @@ namespace Vision.Tables
 						// Only the Key part is carried over; the new key is built from that value
 						// alone and does not copy the colour's full Key16.
 						item.Key = new Key16(key.Key);
-						Add(item);
+						Set(item);
 					}
 				}
 			}

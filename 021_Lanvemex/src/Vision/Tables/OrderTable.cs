@@ -3,6 +3,7 @@ using System.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
+using A;
 
 namespace Vision.Tables
 {
@@ -14,7 +15,7 @@ namespace Vision.Tables
 
 		public override ITableItemBase CreateDefaultItem(Key16 key)
 		{
-			return new TableItemOrder
+			return new RegionData
 			{
 				Name = string.Empty,
 				Description = TableTexts.DefaultOrderDescription,
@@ -38,7 +39,7 @@ namespace Vision.Tables
 		}
 		public override ITableItemOrderRw CreateItem()
 		{
-			return new TableItemOrder();
+			return new RegionData();
 		}
 		/// <summary>
 		/// The base applies its own changes first; the order-specific properties below are then
@@ -71,26 +72,26 @@ namespace Vision.Tables
 						{
 						// Every change in the set is for the same item, changes.Key, which must
 						// already be in ItemsByKey or the indexer throws.
-						case TableItemOrderProperties.Properties_Count:
-							((ITableItemOrderRw)ItemsByKey[changes.Key]).Count = (ushort)value;
+						case TableItemOrderProperties.Factor:
+							((ITableItemOrderRw)ItemsByKey[changes.Key]).Factor = (ushort)value;
 							break;
-						case TableItemOrderProperties.Properties_Piece:
-							((ITableItemOrderRw)ItemsByKey[changes.Key]).Piece = (Key16)value;
+						case TableItemOrderProperties.RegionKey:
+							((ITableItemOrderRw)ItemsByKey[changes.Key]).RegionKey = (Key16)value;
 							break;
 						default:
-							// Description and AssociatedItem are handled in default; any other
+							// Name and MasterSetupRegionKey are handled in default; any other
 							// property that reaches here changes nothing.
-							if (property == TableItemOrderProperties.Properties_Description)
+							if (property == TableItemOrderProperties.Name)
 							{
-								((ITableItemOrderRw)ItemsByKey[changes.Key]).Description = (string)value;
+								((ITableItemOrderRw)ItemsByKey[changes.Key]).Name = (string)value;
 							}
-							else if (property == TableItemOrderProperties.Properties_AssociatedItem)
+							else if (property == TableItemOrderProperties.MasterSetupRegionKey)
 							{
-								((ITableItemOrderRw)ItemsByKey[changes.Key]).AssociatedItem = (Key16)value;
+								((ITableItemOrderRw)ItemsByKey[changes.Key]).MasterSetupRegionKey = (Key16)value;
 							}
 							break;
 						// Type changes are ignored here.
-						case TableItemOrderProperties.Properties_Type:
+						case TableItemOrderProperties.Type:
 							break;
 						}
 					}

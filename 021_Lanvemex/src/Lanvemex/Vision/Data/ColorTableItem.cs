@@ -21,6 +21,11 @@ namespace Lanvemex.Vision.Data
         {
         }
 
+        /// <summary>
+        /// The item's name, which the colour table gives its default items.
+        /// </summary>
+        public string Name { get; set; }
+
         /// <summary> вид таблицы </summary>
         public override TableKind Kind
         {

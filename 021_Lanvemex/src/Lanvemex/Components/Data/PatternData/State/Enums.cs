@@ -199,7 +199,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
     /// <summary>
     /// Every key except Empty ends in 0xFF: each is 256 above the previous, e.g. 255, 511, 767, so
-    /// the next free key after LastAvailableColor is 8703.
+    /// the next free key after LastAvailableColor is 22015.
     /// </summary>
     public enum ColorKeyDefinitions : ushort
     {
@@ -251,15 +251,69 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         SymbolViewSelectionSearchHitAlternating = 8447,
         /// <summary>
         /// This alias must be moved whenever a key is appended after
-        /// SymbolViewSelectionSearchHitAlternating.
+        /// k6Background17.
         /// </summary>
-        LastAvailableColor = SymbolViewSelectionSearchHitAlternating,
+        LastAvailableColor = k6Background17,
         /// <summary>
         /// These two keys sit apart at the top of the ushort range (0xFEFF and 0xFFFF), outside the
         /// run that ends at LastAvailableColor.
         /// </summary>
         SymbolViewBackgroundColorForStitchlengthOrKe = 65279,
         SymbolViewDefaultYarnColorForStitchlengthOrKe = 65535,
+        // The keys the colour table files its flat colour presets under (its InitializeFlatColors),
+        // each 256 above the previous from 8703 on.
+        k6Color1Base = 8703,
+        k6Color2Base = 8959,
+        k6Base1Line1 = 9215,
+        k6Base2Line1 = 9471,
+        k6Base1Line2 = 9727,
+        k6Base2Line2 = 9983,
+        k6Line11Line1 = 10239,
+        k6Line12Line1 = 10495,
+        k6Line21Line2 = 10751,
+        k6Line22Line2 = 11007,
+        k6Line31Line3 = 11263,
+        k6Line32Line3 = 11519,
+        k6Line41Line4 = 11775,
+        k6Line42Line4 = 12031,
+        k6Line31Base1 = 12287,
+        k6Line31Base2 = 12543,
+        k6Line32Base2 = 12799,
+        k6Line41Base2 = 13055,
+        k6Line42Base2 = 13311,
+        k6Line41Base1 = 13567,
+        k6Base2Base1 = 13823,
+        k6Base1Base2 = 14079,
+        k6Board1Board2 = 14335,
+        k6Board2Board1 = 14591,
+        k6Board1Line1 = 14847,
+        k6Board1Line2 = 15103,
+        k6Board2Line1 = 15359,
+        k6Board2Line2 = 15615,
+        k6Line41White = 15871,
+        k6Line42White1 = 16127,
+        k6Line31White2 = 16383,
+        k6Line32White1 = 16639,
+        k6Line11White3 = 16895,
+        k6Line12White3 = 17151,
+        k6Line21White4 = 17407,
+        k6Line22White4 = 17663,
+        k6Background1Color1 = 17919,
+        k6Background2Color2 = 18175,
+        k6Background1Base1 = 18431,
+        k6Background2Base2 = 18687,
+        k6Background1Line1 = 18943,
+        k6Background2Line2 = 19199,
+        k6Background10 = 19455,
+        k6Background9 = 19711,
+        k6Background12 = 19967,
+        k6Background11 = 20223,
+        k6Background14 = 20479,
+        k6Background13 = 20735,
+        k6Background16 = 20991,
+        k6Background15 = 21247,
+        k6Background18 = 21503,
+        k6Background17 = 21759,
     }
 
     /// <summary>

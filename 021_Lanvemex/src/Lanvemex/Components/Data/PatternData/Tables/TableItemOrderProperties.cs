@@ -17,5 +17,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         MasterSetupRegionKey = 2,
         Name = 4,
         RegionKey = 8,
+        // The order's type, whose changes the order table's undo replay names and passes over.
+        Type = 16,
     }
 }
