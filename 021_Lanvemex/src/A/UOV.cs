@@ -65,5 +65,9 @@ namespace A
 		ShapeSizeLayout,
 		// The auxiliary take-down (press and roll) table item.
 		TableItemRefTakeDownPressAndRoll,
+		// The table set of a knitting element, shape or pattern (Lanvemex.Vision.TableData).
+		TableData,
+		// The jacquard table item (Translation/Symbols/Tables/TableItemJacquard).
+		TableItemJacquard,
 	}
 }

@@ -10,9 +10,7 @@ namespace Lanvemex.Vision
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.KnittingElement;
     using Lanvemex.Components.Data.PatternData.Tables;
-    using Lanvemex.ErrorReporting;
-    using Lanvemex.Hardware;
-    using Lanvemex.LocalizationC;
+    using Lanvemex.Components.Data;
     using Lanvemex.Vision.Properties;
     using Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal;
 
@@ -231,7 +229,7 @@ namespace Lanvemex.Vision
             if (Presenter != null)
             {
                 // Hint: the Presenter must not exist, e.g at Pattern Assistant
-                if (!Presenter.IsExisting(kind))
+                if (!Presenter.CanCreateTable(kind))
                 {
                     return null;
                 }
@@ -305,7 +303,7 @@ namespace Lanvemex.Vision
             if (Presenter != null)
             {
                 // Hint: the Presenter must not exist, e.g. at Pattern Assistant
-                if (!Presenter.IsExisting(kind))
+                if (!Presenter.CanCreateTable(kind))
                 {
                     return null;
                 }
@@ -416,7 +414,7 @@ namespace Lanvemex.Vision
 
             if (this.Presenter != null)
             {
-                this.Presenter.Invalidate();
+                this.Presenter.SetModified();
             }
         }
 
@@ -428,10 +426,10 @@ namespace Lanvemex.Vision
         public void SaveTemporary(IStorageSchema schema, string workingDirectory)
         {
             XDocument xdoc = new XDocument(new XDeclaration(Strings.xmlVersion, Strings.xmlEncoding, Strings.xmlStandalone));
-            xdoc.lanvemexInit();
+            xdoc.WriteHeader();
 
-            xdoc.lanvemexAddW(this.Save(schema, new XElement(ResourcesXhtm.table_w)));
-            xdoc.lanvemexSave(workingDirectory + this.SP);
+            xdoc.Add(this.Save(schema, new XElement(ResourcesXhtm.table_w)));
+            xdoc.Save(workingDirectory + this.SP);
         }
 
         /// <summary>
@@ -459,13 +457,13 @@ namespace Lanvemex.Vision
         /// <param name="targetNode">the target xml node</param>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            // The schema, MS cycle and yard/meter values are always written first, so Load can
-            // read the schema even when no table follows.
-            int saveType = schema.SchemaToInt(Vsn.Common);
+            // The schema, the minimal supported software version and the schema version are always
+            // written first, so Load can read the schema even when no table follows.
+            int saveType = schema.GetVersion(global::A.UOV.TableData);
             var e_data = targetNode;
-            e_data.lanvemexSetW(DataNode.schema, saveType);
-            e_data.lanvemexSetW(DataNode.mssv, schema.MSCycle);
-            e_data.lanvemexSetW(DataNode.v, schema.YardMeter);
+            e_data.SetAttributeValue(DataNode.schema, saveType);
+            e_data.SetAttributeValue(DataNode.mssv, schema.MinimalSupportedSoftwareVersion);
+            e_data.SetAttributeValue(DataNode.v, schema.SchemaVersion);
 
             var tblData = this.Presenter as IKnittingElementData;
             if (this.nonGradingTables.Values.Count > 0 || this.gradingTables.Values.Count > 0)
@@ -483,12 +481,12 @@ namespace Lanvemex.Vision
                             // save no grading tables while grading is enabled (the KE has its own data contract about this,
                             // must be checked to allow interaction with older versions of the Pattern Assistant, i.e. Easycut Pro)
                             XElement tser = new XElement(DataNode.d0.ToString());
-                            tser.lanvemexSetW(DataNode.d2, tbl.Kind);
+                            tser.SetAttributeValue(DataNode.d2, tbl.Kind);
 
                             var te = tbl.Save(schema, tser);
                             if (te != null)
                             {
-                                e_data.lanvemexAddW(te);
+                                e_data.Add(te);
                             }
                         }
                     }
@@ -501,12 +499,12 @@ namespace Lanvemex.Vision
                         if (tblData == null || (tblData.TableSrc != null || !tblData.DataContractOrThrow.HasPatternFileSaveType() && tblData.TableSrc == null))
                         {
                             XElement tser = new XElement(DataNode.d1.ToString());
-                            tser.lanvemexSetW(DataNode.d2, tblRef.Kind);
+                            tser.SetAttributeValue(DataNode.d2, tblRef.Kind);
 
                             var te = tblRef.Save(schema, tser);
                             if (te != null)
                             {
-                                e_data.lanvemexAddW(te);
+                                e_data.Add(te);
                             }
                         }
                     }
@@ -568,7 +566,7 @@ namespace Lanvemex.Vision
         {
             // A missing schema attribute, or schema 0, means no table data and returns false
             // without reporting an error.
-            var x = node.lanvemexIntW(DataNode.schema);
+            var x = node.GetEnumAttributeValue(DataNode.schema);
             if (!x.HasValue)
             {
                 return false;
@@ -674,7 +672,7 @@ namespace Lanvemex.Vision
                                 // and kinds the Presenter does not offer. A grading kind already
                                 // in gradingTables is not skipped here, because createTableRef
                                 // returns the existing instance.
-                                if (this.nonGradingTables.ContainsKey(tableKind) || (Presenter != null && !Presenter.IsExisting(tableKind)))
+                                if (this.nonGradingTables.ContainsKey(tableKind) || (Presenter != null && !Presenter.CanCreateTable(tableKind)))
                                 {
                                     continue;
                                 }
@@ -691,7 +689,7 @@ namespace Lanvemex.Vision
                             else if (att.Value.Contains("StheTable") == true)
                             {
                                 tableKind = TableKind.KnittingInstructions;
-                                if (this.nonGradingTables.ContainsKey(tableKind) == false && (Presenter == null || Presenter.IsExisting(tableKind)))
+                                if (this.nonGradingTables.ContainsKey(tableKind) == false && (Presenter == null || Presenter.CanCreateTable(tableKind)))
                                 {
                                     if (this.createTableRef(tableKind) == null)
                                     {
@@ -793,7 +791,7 @@ namespace Lanvemex.Vision
                             TableKind tableKind;
                             if (Enum.TryParse(att.Value, out tableKind))
                             {
-                                if (this.nonGradingTables.ContainsKey(tableKind) || (Presenter != null && !Presenter.IsExisting(tableKind)))
+                                if (this.nonGradingTables.ContainsKey(tableKind) || (Presenter != null && !Presenter.CanCreateTable(tableKind)))
                                 {
                                     continue;
                                 }

@@ -24,5 +24,15 @@ namespace Lanvemex.Vision
         /// The message of a store asked for a schema version it doesn't write ({0} the type, {1} the version).
         /// </summary>
         internal static string UnsupportedStorageSchemaVersion => ResourceManager.GetString("UnsupportedStorageSchemaVersion");
+
+        /// <summary>
+        /// The message of the table set asked for a table kind it has no table for.
+        /// </summary>
+        internal static string presenterKindNotImplemented => ResourceManager.GetString("presenterKindNotImplemented");
+
+        /// <summary>
+        /// The message of the table set asked to save in a storage schema it doesn't write ({0} the schema).
+        /// </summary>
+        internal static string saveTypeNotSupported => ResourceManager.GetString("saveTypeNotSupported");
     }
 }

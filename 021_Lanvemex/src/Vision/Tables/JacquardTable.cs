@@ -1,5 +1,6 @@
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables;
 
 namespace Vision.Tables
 {

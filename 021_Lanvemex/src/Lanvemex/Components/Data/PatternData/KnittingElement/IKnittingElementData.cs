@@ -204,5 +204,17 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
     /// The element's parameters: its id, its width and the region it is placed in.
     /// </summary>
     IKnittingElementParameter Parameter { get; }
+
+    /// <summary>
+    /// The table set the element's grading tables are taken from; null where the element keeps its
+    /// own (the table set writes the grading tables of an element that has one).
+    /// </summary>
+    ITableData TableSrc { get; }
+
+    /// <summary>
+    /// The rules the element's data is saved by (the table set asks them before it writes the
+    /// element's tables); throws where the element has none.
+    /// </summary>
+    IKnittingElementDataContract DataContractOrThrow { get; }
   }
 }

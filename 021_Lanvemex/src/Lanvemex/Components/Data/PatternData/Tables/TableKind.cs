@@ -195,6 +195,36 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     MachineConfig,
     YarnTension,
     PreSetting,
-    TranslationMemory
+    TranslationMemory,
+    // The grading tables that the table set (TableData) creates for its presenter and reads
+    // back from a file's table elements, added at the end.
+    KnittingInstructions,
+    Cam,
+    CutAndSew,
+    FabricCurl,
+    FabricTension,
+    FinishEnd,
+    NeedleMovement_MK,
+    NeedleMovement_FF,
+    NeedleMovement_BedShift,
+    NeedleMovement_EasyLace,
+    NeedleMovement_ARSa,
+    NeedleMovement_Multigauge,
+    NeedleMovement_Memory,
+    NeedleMovement_Memotech,
+    NeedleMovement_Wales,
+    NeedleMovement_Jacquard,
+    StitchFrequency,
+    StitchLength_FIL,
+    StitchLength_GRA,
+    YarnStorageActivity,
+    GradingDefinition_Art,
+    GradingDefinition_Tension,
+    GradingDefinition_FabricCurl,
+    NeedleMovement_new,
+    GradingDefinition_Marker,
+    StichFrequenzGeschwindigkeit,
+    GradingDefinition_Stichlaenge_FIL,
+    GradingDefinition_Stichlaenge_GRA
   }
 }

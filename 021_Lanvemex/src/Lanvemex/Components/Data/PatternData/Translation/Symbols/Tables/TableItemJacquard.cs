@@ -15,7 +15,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
   /// <summary>
   /// Represents a jacquard in an A section. 
   /// </summary>
-  internal sealed class TableItemJacquard : TableItemJacquardRw
+  internal sealed class TableItemJacquard : TableItemJacquardRw, ITableItemJacquard, ITableItemJacquardRw
   {
     #region C.t.o.r.
 
@@ -26,8 +26,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
     {
       // Both sequences start empty and are never null, which GetColorSequence, Save and the copy
       // methods rely on.
-      this.nFrontSequence = new List<TableItemJacquardColorSequence16>();
-      this.nRearSequence = new List<TableItemJacquardColorSequence16>();
+      this.nFrontSequence = new List<global::A.JacquardColorSequenceData>();
+      this.nRearSequence = new List<global::A.JacquardColorSequenceData>();
     }
 
     #endregion C.t.o.r.
@@ -301,16 +301,16 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       JacquardColorSequenceNumber sequence)
     {
       // Any sequence number other than Sequence1 or Sequence2 yields an empty result.
-      if (sequence == JacquardColorSequenceNumber.Sequence1)
+      if (sequence == JacquardColorSequenceNumber.First)
       {
-        foreach (TableItemJacquardColorSequence16 seq in this.nFrontSequence)
+        foreach (global::A.JacquardColorSequenceData seq in this.nFrontSequence)
         {
           yield return seq;
         }
       }
-      else if (sequence == JacquardColorSequenceNumber.Sequence2)
+      else if (sequence == JacquardColorSequenceNumber.Second)
       {
-        foreach (TableItemJacquardColorSequence16 seq in this.nRearSequence)
+        foreach (global::A.JacquardColorSequenceData seq in this.nRearSequence)
         {
           yield return seq;
         }
@@ -349,13 +349,13 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
         jacquard.StitchLengthUsage = this.StitchLengthUsage;
         // Fresh lists are created so that adding to or clearing a sequence on the target does not
         // change this instance's lists.
-        jacquard.nFrontSequence = new List<TableItemJacquardColorSequence16>();
-        jacquard.nRearSequence = new List<TableItemJacquardColorSequence16>();
-        foreach (TableItemJacquardColorSequence16 i in this.nFrontSequence)
+        jacquard.nFrontSequence = new List<global::A.JacquardColorSequenceData>();
+        jacquard.nRearSequence = new List<global::A.JacquardColorSequenceData>();
+        foreach (global::A.JacquardColorSequenceData i in this.nFrontSequence)
         {
           jacquard.nFrontSequence.Add(i);
         }
-        foreach (TableItemJacquardColorSequence16 i in this.nRearSequence)
+        foreach (global::A.JacquardColorSequenceData i in this.nRearSequence)
         {
           jacquard.nRearSequence.Add(i);
         }
@@ -387,8 +387,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
     {
       // The schema decides the written format version. If it does not support this item, nothing
       // is written and null is returned.
-      int targetVersion = schema.GetSupportedVersion(Version.TableItemJacquard_File_Format);
-      if (targetVersion != VersionComponent.NotSoped)
+      int targetVersion = schema.GetVersion(global::A.UOV.TableItemJacquard);
+      if (targetVersion != 0)
       {
         // The version is written first, because Load reads it before it looks at anything else.
         targetNode.Add(new XAttribute(Jacquard_File_Format.b.ToString(), targetVersion));
@@ -430,14 +430,14 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
           // The index steps by 4 to match the reader, giving attribute names like "k30", "k34" for
           // the first and second entries.
           int i = 0;
-          foreach (TableItemJacquardColorSequence16 seq in this.nFrontSequence)
+          foreach (global::A.JacquardColorSequenceData seq in this.nFrontSequence)
           {
             targetNode.SetAttributeValue(
-              Jacquard_File_Format.k3.ToString() + i, seq.ColorIndex.Value);
+              Jacquard_File_Format.k3.ToString() + i, seq.ColorIndex.Key);
             targetNode.SetAttributeValue(
-              Jacquard_File_Format.k4.ToString() + i, seq.StitchLengthFront.Value);
+              Jacquard_File_Format.k4.ToString() + i, seq.StitchLengthFront.Key);
             targetNode.SetAttributeValue(
-              Jacquard_File_Format.k5.ToString() + i, seq.StitchLengthRear.Value);
+              Jacquard_File_Format.k5.ToString() + i, seq.StitchLengthRear.Key);
             // The user-added flag exists only for the front sequence. The rear loop below writes
             // no k6 counterpart.
             targetNode.SetAttributeValue(
@@ -446,14 +446,14 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
           }
 
           i = 0;
-          foreach (TableItemJacquardColorSequence16 seq in this.nRearSequence)
+          foreach (global::A.JacquardColorSequenceData seq in this.nRearSequence)
           {
             targetNode.SetAttributeValue(
-              Jacquard_File_Format.k7.ToString() + i, seq.ColorIndex.Value);
+              Jacquard_File_Format.k7.ToString() + i, seq.ColorIndex.Key);
             targetNode.SetAttributeValue(
-              Jacquard_File_Format.k8.ToString() + i, seq.StitchLengthFront.Value);
+              Jacquard_File_Format.k8.ToString() + i, seq.StitchLengthFront.Key);
             targetNode.SetAttributeValue(
-              Jacquard_File_Format.k9.ToString() + i, seq.StitchLengthRear.Value);
+              Jacquard_File_Format.k9.ToString() + i, seq.StitchLengthRear.Key);
             i += 4;
           }
         }
@@ -476,7 +476,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
     /// <returns>Whether the XNode loading succeeded.</returns>
     public override bool Load(XElement node)
     {
-      int? version = node.GetIntAttribute(Jacquard_File_Format.b);
+      int? version = node.GetEnumAttributeValue(Jacquard_File_Format.b);
       // Without a version attribute, nothing can be interpreted, so the load fails.
       if (version == null)
       {
@@ -490,7 +490,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       if (version != 0x11)
       {
         FileReport.AddError(
-          node.Name.LocalName, HelperHackText.KeyFileFormat, ErrorType.L108, true);
+          node.Name.LocalName, Jacquard_File_Format.b.ToString(), ErrorType.L108, true);
         return true;
       }
 
@@ -620,7 +620,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
                 }
                 else
                 {
-                  this.nKnittingElementSubType = type.ConvertToEnumSubType();
+                  this.nKnittingElementSubType = type.ConvertToKnittingElementSubTypes();
                 }
               }
               break;
@@ -642,14 +642,14 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
           // Indexed keys are the enum name followed by a number that steps by 4, e.g. "k30",
           // "k34", "k38" for the first three front entries. Parsing stops at the first index whose
           // colour attribute is missing, so the indices must be contiguous from 0.
-          while (this.ParseListOfColorSequence(node, id, JacquardColorSequenceNumber.Sequence1))
+          while (this.ParseListOfColorSequence(node, id, JacquardColorSequenceNumber.First))
           {
             id += 4;
           }
 
           // Rearsequence
           id = 0;
-          while (this.ParseListOfColorSequence(node, id, JacquardColorSequenceNumber.Sequence2))
+          while (this.ParseListOfColorSequence(node, id, JacquardColorSequenceNumber.Second))
           {
             id += 4;
           }
@@ -704,7 +704,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
     public IJacquardColorSequenceRw CreateColorSequenceItem(
       Key16 colorIndex, Key16 stitchLengthFront, Key16 stitchLengthRear, bool isUserAddedColor)
     {
-      return new TableItemJacquardColorSequence16(colorIndex, stitchLengthFront, stitchLengthRear, isUserAddedColor);
+      return new global::A.JacquardColorSequenceData(colorIndex, stitchLengthFront, stitchLengthRear, isUserAddedColor);
     }
 
     /// <summary>
@@ -715,15 +715,15 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
     public void AddColorSequenceItem(
       JacquardColorSequenceNumber sequenceNumber, IJacquardColorSequenceRw item)
     {
-      if (sequenceNumber == JacquardColorSequenceNumber.Sequence1)
+      if (sequenceNumber == JacquardColorSequenceNumber.First)
       {
-        // The cast throws if the item is not a TableItemJacquardColorSequence16, e.g. one created
+        // The cast throws if the item is not a global::A.JacquardColorSequenceData, e.g. one created
         // by CreateColorSequenceItem. Unknown sequence numbers are ignored.
-        this.nFrontSequence.Add((TableItemJacquardColorSequence16)item);
+        this.nFrontSequence.Add((global::A.JacquardColorSequenceData)item);
       }
-      else if (sequenceNumber == JacquardColorSequenceNumber.Sequence2)
+      else if (sequenceNumber == JacquardColorSequenceNumber.Second)
       {
-        this.nRearSequence.Add((TableItemJacquardColorSequence16)item);
+        this.nRearSequence.Add((global::A.JacquardColorSequenceData)item);
       }
     }
 
@@ -734,11 +734,11 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
     public void ClearColorSequence(JacquardColorSequenceNumber sequenceNumber)
     {
       // Unknown sequence numbers leave both lists unchanged.
-      if (sequenceNumber == JacquardColorSequenceNumber.Sequence1)
+      if (sequenceNumber == JacquardColorSequenceNumber.First)
       {
         this.nFrontSequence.Clear();
       }
-      else if (sequenceNumber == JacquardColorSequenceNumber.Sequence2)
+      else if (sequenceNumber == JacquardColorSequenceNumber.Second)
       {
         this.nRearSequence.Clear();
       }
@@ -753,13 +753,13 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       // MemberwiseClone would leave both instances sharing the same list objects, so new lists are
       // built below.
       TableItemJacquard jacquard = (TableItemJacquard)base.MemberwiseClone();
-      jacquard.nFrontSequence = new List<TableItemJacquardColorSequence16>();
-      jacquard.nRearSequence = new List<TableItemJacquardColorSequence16>();
-      foreach (TableItemJacquardColorSequence16 i in this.nFrontSequence)
+      jacquard.nFrontSequence = new List<global::A.JacquardColorSequenceData>();
+      jacquard.nRearSequence = new List<global::A.JacquardColorSequenceData>();
+      foreach (global::A.JacquardColorSequenceData i in this.nFrontSequence)
       {
         jacquard.nFrontSequence.Add(i);
       }
-      foreach (TableItemJacquardColorSequence16 i in this.nRearSequence)
+      foreach (global::A.JacquardColorSequenceData i in this.nRearSequence)
       {
         jacquard.nRearSequence.Add(i);
       }
@@ -781,13 +781,13 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
     {
       // The key names must match those written by Save: k3/k4/k5 for the front sequence and
       // k7/k8/k9 for the rear sequence, each followed by the same index.
-      string keyColorIndex = (sequenceNumber == JacquardColorSequenceNumber.Sequence1)
+      string keyColorIndex = (sequenceNumber == JacquardColorSequenceNumber.First)
           ? Jacquard_File_Format.k3 + index.ToString()
           : Jacquard_File_Format.k7 + index.ToString();
-      string keyStitchLengthFront = (sequenceNumber == JacquardColorSequenceNumber.Sequence1)
+      string keyStitchLengthFront = (sequenceNumber == JacquardColorSequenceNumber.First)
           ? Jacquard_File_Format.k4 + index.ToString()
           : Jacquard_File_Format.k8 + index.ToString();
-      string keyStitchLengthRear = (sequenceNumber == JacquardColorSequenceNumber.Sequence1)
+      string keyStitchLengthRear = (sequenceNumber == JacquardColorSequenceNumber.First)
           ? Jacquard_File_Format.k5 + index.ToString()
           : Jacquard_File_Format.k9 + index.ToString();
       Key16 colorIndex;
@@ -848,7 +848,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
 
           // Only the front sequence stores the user-added flag. Rear entries, and front entries
           // without a k6 attribute, load with false.
-          if (sequenceNumber == JacquardColorSequenceNumber.Sequence1)
+          if (sequenceNumber == JacquardColorSequenceNumber.First)
           {
             id = currentElement.Attribute(Jacquard_File_Format.k6.ToString() + index);
 
@@ -865,13 +865,13 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
 
           // An entry is added only after all of its required attributes have parsed, so a failing
           // index adds nothing for that index.
-          TableItemJacquardColorSequence16 item = new TableItemJacquardColorSequence16(colorIndex, stitchLengthFront, stitchLengthRear, isUserAddedColor);
+          global::A.JacquardColorSequenceData item = new global::A.JacquardColorSequenceData(colorIndex, stitchLengthFront, stitchLengthRear, isUserAddedColor);
 
-          if (sequenceNumber == JacquardColorSequenceNumber.Sequence1)
+          if (sequenceNumber == JacquardColorSequenceNumber.First)
           {
             this.nFrontSequence.Add(item);
           }
-          else if (sequenceNumber == JacquardColorSequenceNumber.Sequence2)
+          else if (sequenceNumber == JacquardColorSequenceNumber.Second)
           {
             this.nRearSequence.Add(item);
           }
@@ -885,8 +885,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
 
 
     #region Fields
-    private List<TableItemJacquardColorSequence16> nFrontSequence;
-    private List<TableItemJacquardColorSequence16> nRearSequence;
+    private List<global::A.JacquardColorSequenceData> nFrontSequence;
+    private List<global::A.JacquardColorSequenceData> nRearSequence;
     private JacquardUseColors nColorUsage;
     private UnionKeyOrId nIdJacquardKey;
     private UnionKeyOrId nIdNetBackNarrowerKey;
