@@ -67,5 +67,9 @@ namespace A
 		TableItemRefTakeDownPressAndRoll,
 		// The schema's own version, which a cam function set (CamFunction) chooses its format by.
 		Schema,
+		// The table set of a knitting element, shape or pattern (Lanvemex.Vision.TableData).
+		TableData,
+		// The jacquard table item (Translation/Symbols/Tables/TableItemJacquard).
+		TableItemJacquard,
 	}
 }
