@@ -53,6 +53,12 @@ namespace A
 			}
 		}
 
+		/// <summary>
+		/// The kind of pattern the table belongs to; the global function call items count as sub
+		/// items in pattern kinds after P2301.
+		/// </summary>
+		public Lanvemex.Components.Data.PatternData.PatternKind PatternKind { get; set; }
+
 		public abstract Lanvemex.Components.Data.PatternData.Tables.ITableRefBase LanvemexClone();
 
 		public abstract Lanvemex.Components.Data.PatternData.Tables.TableKind Kind { get; }

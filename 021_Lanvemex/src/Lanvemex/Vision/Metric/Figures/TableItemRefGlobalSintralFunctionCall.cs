@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Xml.Linq;
-using Lanvemex.Vision.Extensions;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Extensions;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
@@ -20,7 +18,7 @@ namespace Lanvemex.Vision.Metric.Figures
     /// Table entry for one global function call; each setter logs undo data, marks the parent table
     /// dirty and raises TableItemChanged, in that order.
     /// </summary>
-    internal sealed class TableItemRefGlobalSintralFunctionCall : TableItemRefBaseImplementation, ITableItemRefGlobalSintralFunctionCall
+    internal sealed class TableItemRefGlobalSintralFunctionCall : FJD, ITableItemRefGlobalSintralFunctionCall
     {
         private readonly SintralUsedTableKeysData _sintralUsedTableKeysData;
         private SintralInstructionPosition? _position;
@@ -29,7 +27,7 @@ namespace Lanvemex.Vision.Metric.Figures
         private string _name = string.Empty;
         private string _instructionCode = string.Empty;
 
-        public TableItemRefGlobalSintralFunctionCall(TableRefBaseImplementation parent)
+        public TableItemRefGlobalSintralFunctionCall(global::A.TableRefCollectionBase parent)
             : base(parent)
         {
             // The used-keys data gets the same parent as this item, so TransferParentData must
@@ -41,7 +39,7 @@ namespace Lanvemex.Vision.Metric.Figures
         /// The clone starts with no parent, so copying into it logs nothing through the parent and
         /// marks no table dirty.
         /// </summary>
-        public override ITableItemRefBase  CreateClone()
+        public override ITableItemRefBase  QC()
         {
             var copy = new TableItemRefGlobalSintralFunctionCall(null);
             // Passing false leaves the clone's key as the constructor set it, so clone and source
@@ -55,7 +53,7 @@ namespace Lanvemex.Vision.Metric.Figures
         /// </summary>
         public ITableItemRefGlobalSintralFunctionCall LanvemexClone()
         {
-            return (ITableItemRefGlobalSintralFunctionCall)CreateClone();
+            return (ITableItemRefGlobalSintralFunctionCall)QC();
         }
 
         /// <summary>
@@ -73,7 +71,7 @@ namespace Lanvemex.Vision.Metric.Figures
         /// <summary>
         /// Null when the item has no parent or the parent is another table kind.
         /// </summary>
-        public ITableRefGlobalSintralFunctionCall Table => _parent as ITableRefGlobalSintralFunctionCall;
+        public ITableRefGlobalSintralFunctionCall Table => _table as ITableRefGlobalSintralFunctionCall;
 
         public ISintralUsedTableKeysData SintralUsedTableKeysData => _sintralUsedTableKeysData;
 	
@@ -85,7 +83,7 @@ namespace Lanvemex.Vision.Metric.Figures
             get
             {
                 ushort subIndex;
-                 TableItemIndicesHelper.GetMainAndSubIndex(Key , out var mainIndex, out subIndex);
+                 var mainIndex = Key.GetTableMainNumber(); subIndex = Key.GetTableSubNumber();
                 return mainIndex;
             }
         
@@ -121,7 +119,7 @@ namespace Lanvemex.Vision.Metric.Figures
             get
             {
                 ushort subIndex;
-                 TableItemIndicesHelper.GetMainAndSubIndex(Key , out var mainIndex, out subIndex);
+                 var mainIndex = Key.GetTableMainNumber(); subIndex = Key.GetTableSubNumber();
                 return subIndex;
             }
         }
@@ -130,7 +128,7 @@ namespace Lanvemex.Vision.Metric.Figures
         /// Cast assumes the parent is a TableRefBaseImplementation; with no parent this throws.
         /// Pattern kinds after P2301 count as sub items.
         /// </summary>
-        public bool IsSubItem => ((TableRefBaseImplementation)Parent).PatternKind >PatternKind.P2301;
+        public bool IsSubItem => ((global::A.TableRefCollectionBase)_table).PatternKind >PatternKind.P2301;
 
 	    public string Description
         {
@@ -147,11 +145,11 @@ namespace Lanvemex.Vision.Metric.Figures
                 {
                     // Logged before the field changes so the undo entry holds the value being
                     // replaced.
-                    ActionLog(_description, value, TableItemRefGlobalSintralFunctionCallProperties.Description);
+                    RecordTaskIfTransactionIsOpen(_description, value, TableItemRefGlobalSintralFunctionCallProperties.Description);
 
                     _description = value;
 
-                    _parent?.SetDirty();
+                    _table?.SetModified();
                 OnTableItemChanged(TableItemRefGlobalSintralFunctionCallProperties.Description);
                 }
             }
@@ -168,11 +166,11 @@ namespace Lanvemex.Vision.Metric.Figures
             {
                 if(_name != value)
                 {
-                    ActionLog(_name, value , TableItemRefGlobalSintralFunctionCallProperties.Name);
+                    RecordTaskIfTransactionIsOpen(_name, value , TableItemRefGlobalSintralFunctionCallProperties.Name);
 
                     _name = value;
 
-                    _parent?.SetDirty();
+                    _table?.SetModified();
                 OnTableItemChanged(TableItemRefGlobalSintralFunctionCallProperties.Name);
                 }
             }
@@ -189,11 +187,11 @@ namespace Lanvemex.Vision.Metric.Figures
             {
                 if(_instructionCode != value)
                 {
-                    ActionLog(_instructionCode, value , TableItemRefGlobalSintralFunctionCallProperties.InstructionCode);
+                    RecordTaskIfTransactionIsOpen(_instructionCode, value , TableItemRefGlobalSintralFunctionCallProperties.InstructionCode);
 
                     _instructionCode = value;
 
-                    _parent?.SetDirty();
+                    _table?.SetModified();
                 OnTableItemChanged(TableItemRefGlobalSintralFunctionCallProperties.InstructionCode);
                 }
             }
@@ -210,11 +208,11 @@ namespace Lanvemex.Vision.Metric.Figures
             {
                 if(_position != value)
                 {
-                    ActionLog(_position, value , TableItemRefGlobalSintralFunctionCallProperties.Position);
+                    RecordTaskIfTransactionIsOpen(_position, value , TableItemRefGlobalSintralFunctionCallProperties.Position);
 
                     _position = value;
 
-                    _parent?.SetDirty();
+                    _table?.SetModified();
                 OnTableItemChanged(TableItemRefGlobalSintralFunctionCallProperties.Position);
                 }
             }
@@ -234,7 +232,7 @@ namespace Lanvemex.Vision.Metric.Figures
         /// </summary>
         public void CopyTo(TableItemRefGlobalSintralFunctionCall item, bool withKey = false)
         {
-            base.CopyTo(item, withKey);
+            base.CopyBaseTo(item, withKey);
 
             item.Description = this._description;
             item.Name = this._name;
@@ -243,26 +241,26 @@ namespace Lanvemex.Vision.Metric.Figures
             item.Position = this._position;
         }
 
-        internal override void TransferParentData(TableRefBaseImplementation parent)
+        internal override void SetTable(global::A.TableRefCollectionBase parent)
         {
             // The used-keys data keeps its own parent reference and must be moved along with the
             // item's.
-            base.TransferParentData((TableRefBaseImplementation)parent);
-            _sintralUsedTableKeysData.TransferParentData((TableRefBaseImplementation)parent);
+            base.SetTable(parent);
+            _sintralUsedTableKeysData.SetOwner(parent);
         }
     
         /// <summary>
         /// Maps a base-property change to the value of the same name in this item's property enum;
         /// a base value with no matching name makes Enum.Parse throw.
         /// </summary>
-        protected override void OnTableItemChanged(TableItemRefBaseProperties changeProperty)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty changeProperty)
         {
             this.OnTableItemChanged((TableItemRefGlobalSintralFunctionCallProperties)Enum.Parse(typeof(TableItemRefGlobalSintralFunctionCallProperties), changeProperty.ToString()));
         }
 
         private void OnTableItemChanged(TableItemRefGlobalSintralFunctionCallProperties changeProperty)
         {
-            _tableItemChanged.Raise(this, new EventArgs<TableItemRefGlobalSintralFunctionCallProperties>(changeProperty));
+            _tableItemChanged.FireEvent(this, new EventArgs<TableItemRefGlobalSintralFunctionCallProperties>(changeProperty));
         }
 
         /// <summary>
@@ -274,7 +272,7 @@ namespace Lanvemex.Vision.Metric.Figures
             base.Process(dataTaskRef, processType);
 
             // Tasks for other property enums give null here and are left to the base class.
-            var taskElementProperty = dataTaskRef.ElementProperty as TableItemRefGlobalSintralFunctionCallProperties?;
+            var taskElementProperty = dataTaskRef.Property as TableItemRefGlobalSintralFunctionCallProperties?;
 
             // The cast of dataTaskRef must match the property's type: string for the text fields,
             // nullable position for Position.
@@ -284,23 +282,23 @@ namespace Lanvemex.Vision.Metric.Figures
                 {
                     case TableItemRefGlobalSintralFunctionCallProperties.Description:
                         Description = (processType == ProcessType.Undo)
-                                    ? ((IDataTaskRef<string>)dataTaskRef).ValueOld
-                                    : ((IDataTaskRef<string>)dataTaskRef).ValueNew;
+                                    ? ((IDataTaskRef<string>)dataTaskRef).OldValue
+                                    : ((IDataTaskRef<string>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefGlobalSintralFunctionCallProperties.Name:
                         Name = (processType == ProcessType.Undo)
-                                    ? ((IDataTaskRef<string>)dataTaskRef).ValueOld
-                                    : ((IDataTaskRef<string>)dataTaskRef).ValueNew;
+                                    ? ((IDataTaskRef<string>)dataTaskRef).OldValue
+                                    : ((IDataTaskRef<string>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefGlobalSintralFunctionCallProperties.InstructionCode:
                         InstructionCode = (processType == ProcessType.Undo)
-                                    ? ((IDataTaskRef<string>)dataTaskRef).ValueOld
-                                    : ((IDataTaskRef<string>)dataTaskRef).ValueNew;
+                                    ? ((IDataTaskRef<string>)dataTaskRef).OldValue
+                                    : ((IDataTaskRef<string>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefGlobalSintralFunctionCallProperties.Position:
                         Position = (processType == ProcessType.Undo)
-                                    ? ((IDataTaskRef<SintralInstructionPosition?>)dataTaskRef).ValueOld
-                                    : ((IDataTaskRef<SintralInstructionPosition?>)dataTaskRef).ValueNew;
+                                    ? ((IDataTaskRef<SintralInstructionPosition?>)dataTaskRef).OldValue
+                                    : ((IDataTaskRef<SintralInstructionPosition?>)dataTaskRef).NewValue;
                         break;
                     default:
                         throw new NotSupportedException();
@@ -315,7 +313,7 @@ namespace Lanvemex.Vision.Metric.Figures
         /// </summary>
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            switch(schema.VersionNumber)
+            switch((long)schema.GetVersion(Kind))
             {
                 case (long)StoreVersion.Uninitialized:
                 {
@@ -353,14 +351,14 @@ namespace Lanvemex.Vision.Metric.Figures
                     break;
                 }
                 default:
-                    throw new NotSupportedException(GetType().Name + ": Storage version is not defined: " + schema.VersionNumber);
+                    throw new NotSupportedException(GetType().Name + ": Storage version is not defined: " + schema.GetVersion(Kind));
             }
             
             // The Version attribute is added only when something else was written, so an
             // all-default item produces no element.
             if(targetNode.HasAttributes || targetNode.HasElements)
             {
-                targetNode.SetAttributeValue("Version", schema.VersionNumber);
+                targetNode.SetAttributeValue("Version", schema.GetVersion(Kind));
                 return targetNode;
             }
             return null;
@@ -378,7 +376,7 @@ namespace Lanvemex.Vision.Metric.Figures
             {
                 // Errors and warnings are recorded on the owning document; an element not attached
                 // to a document throws here.
-                node.Document.AddError(node.Name.LocalName,((LanvemexGeneralError)LanvemexGeneralError.StorageVersionUnknown).ToErrorType());
+                node.Document.AddError(node.Name.LocalName,ErrorType.VersionUnsupported);
                 return false;
             }
             else
@@ -415,7 +413,7 @@ namespace Lanvemex.Vision.Metric.Figures
                                     }
                                     else
                                     {
-                                        node.Document.AddError(node.Name.LocalName, attribute.Name.LocalName, ((LanvemexGeneralError)LanvemexGeneralError.PropertyLoadFaild).ToErrorType());
+                                        node.Document.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.LoadAttributeFailed);
                                     }
                                     break;
                                 }
@@ -430,7 +428,7 @@ namespace Lanvemex.Vision.Metric.Figures
                                 {
                                     // Unknown attributes and child elements produce warnings only,
                                     // so loading goes on.
-                                    node.Document.AddWarning(node.Name.LocalName , attribute.Name.LocalName , ((LanvemexGeneralWarning)LanvemexGeneralWarning.PropertyLoadUnknown).ToWarningType());
+                                    node.Document.AddWarning(node.Name.LocalName , attribute.Name.LocalName , WarningType.UnknownAttribute);
                                     break;
                                 }
                             }
@@ -451,7 +449,7 @@ namespace Lanvemex.Vision.Metric.Figures
                                     }
                                 default:
                                 {
-                                    node.Document.AddWarning(node.Name.LocalName , childnode.Name.LocalName , ((LanvemexGeneralWarning)LanvemexGeneralWarning.ChildNodeLoadUnknown).ToWarningType());
+                                    node.Document.AddWarning(node.Name.LocalName , childnode.Name.LocalName , WarningType.UnknownElement);
                                     break;
                                 }
                             }
@@ -460,7 +458,7 @@ namespace Lanvemex.Vision.Metric.Figures
                     }
                     default:
                     {
-                        node.Document.AddError(node.Name.LocalName,((LanvemexGeneralError)LanvemexGeneralError.StorageVersionUnknown).ToErrorType());
+                        node.Document.AddError(node.Name.LocalName,ErrorType.VersionUnsupported);
                         return false;
                     }
                 }

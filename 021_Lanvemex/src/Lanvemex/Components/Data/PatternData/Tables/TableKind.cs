@@ -195,6 +195,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     MachineConfig,
     YarnTension,
     PreSetting,
-    TranslationMemory
+    TranslationMemory,
+    // The first of the global Sintral group kinds of another build, from which the global function
+    // call item counts its group; no table of this tree has it.
+    GlobalSintralGroupOutputCommandsCr4
   }
 }

@@ -4,6 +4,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     using System.Linq;
     using Lanvemex.Components.Data.PatternData;
     using A;
+    using Lanvemex.Vision.Metric.Figures;
 
     /// <summary>
     /// The item ref global sintral function call table definition.
@@ -35,7 +36,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>An instance of a new item</returns>
         public override ITableItemRefGlobalSintralFunctionCall CreateItem()
         {
-            return new TableItemRefGlobalSintralFunctionCall();
+            return new TableItemRefGlobalSintralFunctionCall(null);
         }
 
         /// <summary>
