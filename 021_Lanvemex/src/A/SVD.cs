@@ -64,6 +64,18 @@ namespace A
 
         public abstract bool IsDirectValue { get; }
 
+        /// <summary>
+        /// The flags of the parameter rows of old (version 0) files, kept as loaded; no later
+        /// version writes them.
+        /// </summary>
+        public bool IsLocked { get; set; }
+
+        public bool IsVisible { get; set; }
+
+        public bool IsActive { get; set; }
+
+        public bool IsDefault { get; set; }
+
         /// <summary>Sets the owning table (the items hand it on to their nodes).</summary>
         internal virtual void MC(TableRefCollectionBase table)
         {

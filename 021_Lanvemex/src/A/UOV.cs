@@ -65,5 +65,7 @@ namespace A
 		ShapeSizeLayout,
 		// The auxiliary take-down (press and roll) table item.
 		TableItemRefTakeDownPressAndRoll,
+		// The reclaiming table item's region node.
+		TableItemRefNodeReclaiming,
 	}
 }

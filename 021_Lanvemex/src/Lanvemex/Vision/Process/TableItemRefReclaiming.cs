@@ -10,35 +10,36 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision.Pattern.Tables;
 
 /// <summary>
 /// Доборы
 /// </summary>
 namespace Lanvemex.Vision.Process
 {
-    internal sealed class TableItemRefReclaiming : TableItemRefParameter, ITableItemRefReclaiming
+    internal sealed class TableItemRefReclaiming : global::A.SVD, ITableItemRefReclaiming
     {
         readonly WeakEvent _tableItemChanged = new WeakEvent();
         readonly WeakEvent _designregionsChanged = new WeakEvent();
 
-        readonly NodeReclaiming _nodeMain;
-        readonly Dictionary<Key16, NodeReclaiming> _nodes = new Dictionary<Key16, NodeReclaiming>();
+        readonly TableItemRefNodeReclaiming _nodeMain;
+        readonly Dictionary<Key16, TableItemRefNodeReclaiming> _nodes = new Dictionary<Key16, TableItemRefNodeReclaiming>();
 
 
         TableItemReclaimingType _type;
         ushort? _pnpIndex;
 
-        public TableItemRefReclaiming(TableReclaiming owner) : base(owner)
+        public TableItemRefReclaiming(global::A.TableRefCollectionBase owner) : base(owner)
         {
             // The main node uses the global region key and stays outside _nodes. Nodes always
             // yields it first.
-            var  nodeMain = new NodeReclaiming(this, DesignRegionData.GlobalKey);
-            nodeMain.DesignIndex = 127;
+            var  nodeMain = new TableItemRefNodeReclaiming(this, Key16.Empty);
+            nodeMain.Value = 127;
             nodeMain.Description = String.Empty;
             _nodeMain = nodeMain;
         }
 
-        public override ITableItemRefBase CreateClone()
+        public override ITableItemRefBase QC()
         {
             // The clone has no owner, so SetModified on it does nothing. The key is copied as
             // well.
@@ -51,7 +52,7 @@ namespace Lanvemex.Vision.Process
 
         public ITableItemRefReclaiming LanvemexClone()
         {
-            return (ITableItemRefReclaiming)CreateClone();
+            return (ITableItemRefReclaiming)QC();
         }
 
         #endregion
@@ -60,14 +61,14 @@ namespace Lanvemex.Vision.Process
 
         public event EventHandler<EventArgs<TableItemRefReclaimingProperties>> TableItemChanged
         {
-            add { _tableItemChanged.Subscribe(value); }
-            remove { _tableItemChanged.Unsubscribe(value); }
+            add { _tableItemChanged.Add(value); }
+            remove { _tableItemChanged.Remove(value); }
         }
 
         public event EventHandler<EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeReclaiming>> NodesCollectionChanged
         {
-            add { _designregionsChanged.Subscribe(value); }
-            remove { _designregionsChanged.Unsubscribe(value); }
+            add { _designregionsChanged.Add(value); }
+            remove { _designregionsChanged.Remove(value); }
         }
 
         public override TableKind Kind
@@ -82,9 +83,9 @@ namespace Lanvemex.Vision.Process
         /// Nodes point back to this item only while the item itself has an owner. Detaching the
         /// item detaches every region node too.
         /// </summary>
-        internal override void SetOwner(TableReclaiming owner)
+        internal override void MC(global::A.TableRefCollectionBase owner)
         {
-            base.SetOwner(owner);
+            base.MC(owner);
             // The main node is not in _nodes, so it is not re-parented here.
             foreach (var node in _nodes.Values)
             {
@@ -94,10 +95,10 @@ namespace Lanvemex.Vision.Process
 
         public void SetModified()
         {
-            var owner = _owner;
+            var owner = cap;
             if (owner != null)
             {
-                owner.DataSetModified();
+                owner.SetModified();
             }
         }
         #endregion
@@ -122,7 +123,7 @@ namespace Lanvemex.Vision.Process
                     }
                     // The change is queued before the field is written. The undo step then
                     // captures the old value.
-                    EnqueueChange(_type, value, TableItemRefReclaimingProperties.ItemType);
+                    ZA(_type, value, TableItemRefReclaimingProperties.ItemType);
                     _type = value;
                     SetModified();
                     OnPropertyChanged(TableItemRefReclaimingProperties.ItemType);
@@ -140,7 +141,7 @@ namespace Lanvemex.Vision.Process
             {
                 if (_pnpIndex != value)
                 {
-                    EnqueueChange(_pnpIndex, value, TableItemRefReclaimingProperties.PnpIndex);
+                    ZA(_pnpIndex, value, TableItemRefReclaimingProperties.PnpIndex);
                     _pnpIndex = value;
                     SetModified();
                     OnPropertyChanged(TableItemRefReclaimingProperties.PnpIndex);
@@ -174,25 +175,25 @@ namespace Lanvemex.Vision.Process
         /// </summary>
         public ITableItemRefNodeReclaiming CreateNode(Key16 designRegionKey)
         {
-            return new NodeReclaiming(null, designRegionKey);
+            return new TableItemRefNodeReclaiming(null, designRegionKey);
         }
 
         public ITableItemRefNodeReclaiming CreateNode(IDesignRegionData designRegionData)
         {
-            return new NodeReclaiming(null, designRegionData.Key);
+            return new TableItemRefNodeReclaiming(null, designRegionData.Key);
         }
 
         /// <summary>
         /// The node is keyed by its region key, and a second node for the same region throws. A
-        /// node that is not a NodeReclaiming is ignored without any error.
+        /// node that is not a TableItemRefNodeReclaiming is ignored without any error.
         /// </summary>
         public void AddNode(ITableItemRefNodeReclaiming node)
         {
-            if (_nodes.ContainsKey(node.Key))
+            if (_nodes.ContainsKey(node.RegionKey))
             {
                 throw new ArgumentException("", "node");
             }
-            var itemTyped = node as NodeReclaiming;
+            var itemTyped = node as TableItemRefNodeReclaiming;
             if (itemTyped != null)
             {
                 // The owner is set before the node is stored, so that the node's own changes can
@@ -202,17 +203,17 @@ namespace Lanvemex.Vision.Process
                 {
                     // The change is queued inside the lock, next to the insert it records. The
                     // event is raised after the lock is released.
-                    EnqueueChange(null, itemTyped, TableItemRefNodesChangeType.Add);
-                    _nodes.Add(itemTyped.Key, itemTyped);
+                    ZA(null, itemTyped, TableItemRefNodesChangeType.Added);
+                    _nodes.Add(itemTyped.RegionKey, itemTyped);
                     SetModified();
                 }
-                OnNodesCollectionChanged(TableItemRefNodesChangeType.Add, itemTyped);
+                OnNodesCollectionChanged(TableItemRefNodesChangeType.Added, itemTyped);
             }
         }
 
         public void RemoveNode(ITableItemRefNodeReclaiming node)
         {
-            var itemTyped = node as NodeReclaiming;
+            var itemTyped = node as TableItemRefNodeReclaiming;
             if (itemTyped != null)
             {
                 bool isRemoved;
@@ -220,21 +221,21 @@ namespace Lanvemex.Vision.Process
                 {
                     // Only the removal happens under the lock. Queuing, detaching and the event
                     // happen only when a node was really removed, so a second call does nothing.
-                    isRemoved = _nodes.Remove(itemTyped.Key);
+                    isRemoved = _nodes.Remove(itemTyped.RegionKey);
                 }
                 if (isRemoved)
                 {
-                    EnqueueChange(itemTyped, null, TableItemRefNodesChangeType.Remove);
+                    ZA(itemTyped, null, TableItemRefNodesChangeType.Removed);
                     itemTyped.SetOwner(null);
                     SetModified();
-                    OnNodesCollectionChanged(TableItemRefNodesChangeType.Remove, itemTyped);
+                    OnNodesCollectionChanged(TableItemRefNodesChangeType.Removed, itemTyped);
                 }
             }
         }
 
         public void RemoveNode(IDesignRegionData region)
         {
-            NodeReclaiming node;
+            TableItemRefNodeReclaiming node;
             // The lookup runs outside the lock. The Remove result is checked again under the lock,
             // so a concurrent removal is not reported twice.
             if (_nodes.TryGetValue(region.Key, out node))
@@ -246,17 +247,17 @@ namespace Lanvemex.Vision.Process
                 }
                 if (isRemoved)
                 {
-                    EnqueueChange(node, null, TableItemRefNodesChangeType.Remove);
+                    ZA(node, null, TableItemRefNodesChangeType.Removed);
                     node.SetOwner(null);
                     SetModified();
-                    OnNodesCollectionChanged(TableItemRefNodesChangeType.Remove, node);
+                    OnNodesCollectionChanged(TableItemRefNodesChangeType.Removed, node);
                 }
             }
         }
 
         public void RemoveNode(Key16 designRegionKey)
         {
-            NodeReclaiming node;
+            TableItemRefNodeReclaiming node;
             if (_nodes.TryGetValue(designRegionKey, out node))
             {
                 bool isRemoved;
@@ -266,10 +267,10 @@ namespace Lanvemex.Vision.Process
                 }
                 if (isRemoved)
                 {
-                    EnqueueChange(node, null, TableItemRefNodesChangeType.Remove);
+                    ZA(node, null, TableItemRefNodesChangeType.Removed);
                     node.SetOwner(null);
                     SetModified();
-                    OnNodesCollectionChanged(TableItemRefNodesChangeType.Remove, node);
+                    OnNodesCollectionChanged(TableItemRefNodesChangeType.Removed, node);
                 }
             }
         }
@@ -283,7 +284,7 @@ namespace Lanvemex.Vision.Process
         /// </summary>
         public string GetDescription(IDesignRegionData region)
         {
-            NodeReclaiming node;
+            TableItemRefNodeReclaiming node;
             if (_nodes.TryGetValue(region.Key, out node))
             {
                 if (node.Description != null) return node.Description;
@@ -297,21 +298,21 @@ namespace Lanvemex.Vision.Process
         /// </summary>
         public short GetValue(IDesignRegionData region)
         {
-            NodeReclaiming node;
+            TableItemRefNodeReclaiming node;
             short? nodeIndex;
             if (_nodes.TryGetValue(region.Key, out node))
             {
-                nodeIndex = node.Index;
+                nodeIndex = node.Value;
                 if (nodeIndex.HasValue)
                 {
-                    nodeIndex = node.Index;
+                    nodeIndex = node.Value;
                     return nodeIndex.Value;
                 }
             }
-            nodeIndex = _nodeMain.Index;
+            nodeIndex = _nodeMain.Value;
             if (nodeIndex.HasValue)
             {
-                nodeIndex = _nodeMain.Index;
+                nodeIndex = _nodeMain.Value;
                 return nodeIndex.Value;
             }
             throw new Exception(GetType().ToString() + ": value is not set");
@@ -347,7 +348,7 @@ namespace Lanvemex.Vision.Process
         /// </summary>
         public void CopyValuesTo(TableItemRefReclaiming clone, bool withKey = false)
         {
-            base.CopyValuesTo(clone, withKey);
+            UC(clone, withKey);
             clone._type = _type;
             clone._pnpIndex = _pnpIndex;
             _nodeMain.CopyTo(clone._nodeMain);
@@ -370,7 +371,7 @@ namespace Lanvemex.Vision.Process
             if (otherTyped == null) { return false; }
             if (((ITableItemRefReclaiming)otherTyped).ItemType == ItemType)
             {
-                if (otherTyped._nodeMain.Index == _nodeMain.Index)
+                if (otherTyped._nodeMain.Value == _nodeMain.Value)
                 {
                     return otherTyped._nodeMain.Description == _nodeMain.Description;
                 }
@@ -384,24 +385,24 @@ namespace Lanvemex.Vision.Process
         /// The base enum is mapped by member name. A name that has no member in
         /// TableItemRefReclaimingProperties makes Enum.Parse throw.
         /// </summary>
-        protected override void OnPropertyChanged(TableItemRefProperties item)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty item)
         {
             OnPropertyChanged((TableItemRefReclaimingProperties)Enum.Parse(typeof(TableItemRefReclaimingProperties), item.ToString()));
         }
 
-        protected override void OnPropertyChanged(TableItemProperties item)
+        protected override void KC(global::A.DAD item)
         {
             OnPropertyChanged((TableItemRefReclaimingProperties)Enum.Parse(typeof(TableItemRefReclaimingProperties), item.ToString()));
         }
 
         void OnPropertyChanged(TableItemRefReclaimingProperties prop)
         {
-            _tableItemChanged.Invoke(this, new EventArgs<TableItemRefReclaimingProperties>(prop));
+            _tableItemChanged.FireEvent(this, new EventArgs<TableItemRefReclaimingProperties>(prop));
         }
 
-        void OnNodesCollectionChanged(TableItemRefNodesChangeType change, NodeReclaiming node)
+        void OnNodesCollectionChanged(TableItemRefNodesChangeType change, TableItemRefNodeReclaiming node)
         {
-            _designregionsChanged.Invoke(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeReclaiming>(change, node));
+            _designregionsChanged.FireEvent(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeReclaiming>(change, node));
         }
 
         #endregion
@@ -409,8 +410,8 @@ namespace Lanvemex.Vision.Process
         #region TableItemHandling
 
         /// <summary>
-        /// Applies an undo or redo step. ProcessType.Set restores StateNew, and the other type
-        /// restores StateOld. Property steps write the fields directly, without queuing another
+        /// Applies an undo or redo step. ProcessType.Redo restores NewValue, and the other type
+        /// restores OldValue. Property steps write the fields directly, without queuing another
         /// change or raising events.
         /// </summary>
         public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
@@ -418,40 +419,40 @@ namespace Lanvemex.Vision.Process
             base.Process(dataTaskRef, processType);
             // The tag decides the kind of step: a property enum or a node change. A property value
             // with no case here throws.
-            var itemProperties = dataTaskRef.Tag as TableItemRefReclaimingProperties?;
+            var itemProperties = dataTaskRef.Property as TableItemRefReclaimingProperties?;
             if (itemProperties.HasValue)
             {
                 switch (itemProperties.Value)
                 {
                     case TableItemRefReclaimingProperties.ItemType:
-                        _type = processType == ProcessType.Set ? ((IDataTaskRef<TableItemReclaimingType>)(dataTaskRef)).StateNew : ((IDataTaskRef<TableItemReclaimingType>)(dataTaskRef)).StateOld;
+                        _type = processType == ProcessType.Redo ? ((IDataTaskRef<TableItemReclaimingType>)(dataTaskRef)).NewValue : ((IDataTaskRef<TableItemReclaimingType>)(dataTaskRef)).OldValue;
                         return;
                     case TableItemRefReclaimingProperties.PnpIndex:
-                        _pnpIndex = processType == ProcessType.Set ? ((IDataTaskRef<ushort?>)(dataTaskRef)).StateNew : ((IDataTaskRef<ushort?>)(dataTaskRef)).StateOld;
+                        _pnpIndex = processType == ProcessType.Redo ? ((IDataTaskRef<ushort?>)(dataTaskRef)).NewValue : ((IDataTaskRef<ushort?>)(dataTaskRef)).OldValue;
                         return;
                 }
                 throw new InvalidOperationException();
             }
-            var nodeChange = dataTaskRef.Tag as TableItemRefNodesChangeType?;
+            var nodeChange = dataTaskRef.Property as TableItemRefNodesChangeType?;
             if (nodeChange.HasValue)
             {
                 switch (nodeChange.Value)
                 {
-                    case TableItemRefNodesChangeType.Add:
+                    case TableItemRefNodesChangeType.Added:
                         // Undoing an Add removes the node, and undoing a Remove adds it again.
                         // These go through AddNode and RemoveNode, so they raise collection events
                         // and queue changes of their own.
-                        if (((IDataTaskRef<NodeReclaiming>)(dataTaskRef)).StateNew != null)
+                        if (((IDataTaskRef<TableItemRefNodeReclaiming>)(dataTaskRef)).NewValue != null)
                         {
-                            if (processType == ProcessType.Set) { AddNode(((IDataTaskRef<NodeReclaiming>)(dataTaskRef)).StateNew); }
-                            else { RemoveNode(((IDataTaskRef<NodeReclaiming>)(dataTaskRef)).StateNew); }
+                            if (processType == ProcessType.Redo) { AddNode(((IDataTaskRef<TableItemRefNodeReclaiming>)(dataTaskRef)).NewValue); }
+                            else { RemoveNode(((IDataTaskRef<TableItemRefNodeReclaiming>)(dataTaskRef)).NewValue); }
                         }
                         break;
-                    case TableItemRefNodesChangeType.Remove:
-                        if (((IDataTaskRef<NodeReclaiming>)(dataTaskRef)).StateOld != null)
+                    case TableItemRefNodesChangeType.Removed:
+                        if (((IDataTaskRef<TableItemRefNodeReclaiming>)(dataTaskRef)).OldValue != null)
                         {
-                            if (processType == ProcessType.Set) { RemoveNode(((IDataTaskRef<NodeReclaiming>)(dataTaskRef)).StateOld); }
-                            else { AddNode(((IDataTaskRef<NodeReclaiming>)(dataTaskRef)).StateOld); }
+                            if (processType == ProcessType.Redo) { RemoveNode(((IDataTaskRef<TableItemRefNodeReclaiming>)(dataTaskRef)).OldValue); }
+                            else { AddNode(((IDataTaskRef<TableItemRefNodeReclaiming>)(dataTaskRef)).OldValue); }
                         }
                         break;
                     default:
@@ -486,11 +487,11 @@ namespace Lanvemex.Vision.Process
                 case 1:
                     {
                         // ver
-                        targetNode.SetAttribute(StorageName.v, version);
+                        targetNode.SetAttributeValue(StorageName.v, version);
 
                         // 1 level
-                        if (_type != TableItemReclaimingType.Direct) { targetNode.SetAttribute(StorageName.t0, _type); }
-                        if (_pnpIndex != null) { targetNode.SetAttribute(StorageName.n0, _pnpIndex); }
+                        if (_type != TableItemReclaimingType.Direct) { targetNode.SetAttributeValue(StorageName.t0, _type); }
+                        if (_pnpIndex != null) { targetNode.SetAttributeValue(StorageName.n0, _pnpIndex); }
                         targetNode.Add(_nodeMain.Save(schema, new XElement(StorageName.n0.ToString())));
 
                         // 2 level
@@ -504,13 +505,13 @@ namespace Lanvemex.Vision.Process
                     throw new NotSupportedException(GetType().Name + " version " + version);
             }
             // link
-            targetNode.Add(SaveLink(schema, new XElement(StorageName.pb.ToString())));
+            targetNode.Add(base.Save(schema, new XElement(StorageName.pb.ToString())));
             return targetNode;
         }
 
         public override Boolean Load(XElement node)
         {
-            var version = node.GetAttributeInt(StorageName.v);
+            var version = node.GetEnumAttributeValue(StorageName.v);
             if (!version.HasValue)
             {
                 FileReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.InvalidLoad, true);
@@ -534,7 +535,7 @@ namespace Lanvemex.Vision.Process
                             case StorageName.t0: // Main node
                                 short nodeIndex;
                                 if (!short.TryParse(i1.Value, out nodeIndex)) { FileReport.AddError(node.Name.LocalName, t, ErrorType.InvalidLoad, true); continue; }
-                                _nodeMain.DesignIndex = nodeIndex;
+                                _nodeMain.Value = nodeIndex;
                                 continue;
                             case StorageName.v:
                                 continue;
@@ -575,12 +576,12 @@ namespace Lanvemex.Vision.Process
                                     ushort middleBitIndex, subIndex;
                                     SplitKey(Key, out middleBitIndex, out subIndex);
                                     _pnpIndex = middleBitIndex;
-                                    _type = TableItemReclaimingType.Pnp;
+                                    _type = TableItemReclaimingType.Index;
                                     continue;
                                 case "color":
                                     try
                                     {
-                                        Color = DataColor.Parse(i2.Value);
+                                        ItemColor = DataColor.Parse(i2.Value);
                                     }
                                     catch (Exception ex)
                                     {
@@ -678,15 +679,15 @@ namespace Lanvemex.Vision.Process
                                 // Attribute(...).Value is read directly. A key that fails to parse
                                 // aborts the load without a report.
                                 if (!Key16.TryParse(node1.Attribute(StorageName.t1.ToString()).Value, out designRegionKey)) { return false; }
-                                var nodeItem = (NodeReclaiming)CreateNode(designRegionKey);
+                                var nodeItem = (TableItemRefNodeReclaiming)CreateNode(designRegionKey);
                                 if (!nodeItem.Load(node1)) { return false; }
                                 // Uses the indexer instead of AddNode, so a duplicate region key
                                 // replaces the earlier node. Loading also records no undo step,
                                 // raises no events and does not mark the table modified.
-                                _nodes[nodeItem.Key] = nodeItem;
+                                _nodes[nodeItem.RegionKey] = nodeItem;
                                 continue;
                             case StorageName.pb:
-                                if (!LoadLink(node1)) { return false; }
+                                if (!base.Load(node1)) { return false; }
                                 continue;
                         }
                         FileReport.AddWarning(node.Name.LocalName, t.ToString(), WarningType.ReadOnlyLoad);

@@ -14,5 +14,9 @@ namespace Lanvemex.Components.Data.PatternData
         // The schema entry whose version the measurement and formula items are written in (added
         // at the end).
         LanvemexStorageSchemaBaseVersion = 4,
+
+        // The schema's Tables entry, whose version the reclaiming table item is written in (added
+        // at the end).
+        Tables = 5,
     }
 }

@@ -3,6 +3,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     using System;
     using System.Linq;
     using Lanvemex.Vision.Data.PatternData.Tables;
+    using Lanvemex.Vision.Process;
 
     /// <summary>
     /// The item reference reclaiming table class
@@ -23,7 +24,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>An instance of a new item</returns>
         public override ITableItemRefReclaiming CreateItem()
         {
-            return new TableItemRefReclaiming();
+            return new TableItemRefReclaiming(null);
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace Lanvemex.Vision.Pattern.Tables
 		/// The owner may be null. In that case edits are neither recorded nor mark anything
 		/// modified, but NodeChanged is still raised.
 		/// </summary>
-		public TableItemRefNodeReclaiming(TableRefReclaimingDataPresenter owner, Key16 regionKey)
+		public TableItemRefNodeReclaiming(Lanvemex.Vision.Process.TableItemRefReclaiming owner, Key16 regionKey)
 		{
 			this.m_owner = owner;
 			this.m_regionKey = regionKey;
@@ -42,11 +42,11 @@ namespace Lanvemex.Vision.Pattern.Tables
 		{
 			add
 			{
-				WeakEvent.Add(_nodeChanged, value);
+				_nodeChanged.Add(value);
 			}
 			remove
 			{
-				WeakEvent.Remove(_nodeChanged, value);
+				_nodeChanged.Remove(value);
 			}
 		}
 
@@ -73,7 +73,7 @@ namespace Lanvemex.Vision.Pattern.Tables
 					{
 						// The owner is read into a local once, so a concurrent SetOwner cannot
 						// change it between the null check and the call.
-						dataOwner.SetIsModified();
+						dataOwner.SetModified();
 					}
 					OnChanged(TableItemRefNodeReclaimingProperties.Description);
 				}
@@ -98,7 +98,7 @@ public short? Value
 					var dataOwner = m_owner;
 					if (dataOwner != null)
 					{
-						dataOwner.SetIsModified();
+						dataOwner.SetModified();
 					}
 					OnChanged(TableItemRefNodeReclaimingProperties.Value);
 				}
@@ -127,14 +127,14 @@ public Key16 RegionKey
 		{
 			{
 				var dataOwner = m_owner;
-				var tableRef = dataOwner != null ? dataOwner.TableRef : null;
-				var tableOwner = tableRef != null ? tableRef.GetDataPresenter() : null;
+				var tableRef = dataOwner != null ? dataOwner.Table : null;
+				var tableOwner = tableRef != null ? tableRef.Presenter : null;
 				var pattern = (tableOwner as IPatternData);
 				if (null == pattern)
 				{
 					return null;
 				}
-				return pattern.State.Regions.FirstOrDefault(ItemRefFindDesignRegionData);
+				return pattern.DesignStateData.Regions.FirstOrDefault(ItemRefFindDesignRegionData);
 			}
 		}
 
@@ -160,7 +160,7 @@ public Key16 RegionKey
 		/// Changes where later edits are recorded and marked modified. It does not itself record
 		/// anything.
 		/// </summary>
-		internal void SetOwner(TableRefReclaimingDataPresenter owner)
+		internal void SetOwner(Lanvemex.Vision.Process.TableItemRefReclaiming owner)
 		{
 			m_owner = owner;
 		}
@@ -170,7 +170,7 @@ public Key16 RegionKey
 		/// </summary>
 		private bool ItemRefFindDesignRegionData(IDesignRegionData item)
 		{
-			return item.RegionKey.Key == m_regionKey.Key;
+			return item.Key.Key == m_regionKey.Key;
 		}
 
 		#region Load/Save
@@ -182,7 +182,7 @@ public Key16 RegionKey
 		public XElement Save(IStorageSchema schema, XElement targetNode)
 {
 			{
-				var generationNumber = schema[StorageSchemaItem.TableItemRefNodeReclaiming];
+				var generationNumber = schema[global::A.UOV.TableItemRefNodeReclaiming];
 				switch (generationNumber)
 				{
 					case 0:
@@ -224,7 +224,7 @@ public Key16 RegionKey
 		{
 			// A missing or non-integer "v" is reported the same way as an unknown generation. The
 			// node is then not loaded.
-			int? generationNumber = node.GetAttributeIntValue(TableItemRefNodeReclaimingXmlAttribute.v);
+			int? generationNumber = node.GetEnumAttributeValue(TableItemRefNodeReclaimingXmlAttribute.v);
 			if (generationNumber.HasValue)
 			{
 				switch (generationNumber.GetValueOrDefault())
@@ -270,7 +270,7 @@ public Key16 RegionKey
 							{
 								// If parsing fails, the out parameter still overwrites
 								// m_regionKey.
-								if (!attribute.Value.TryGetKey(out m_regionKey))
+								if (!Key16.TryParse(attribute.Value, out m_regionKey))
 								{
 									FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidKey, true);
 								}
@@ -280,7 +280,7 @@ public Key16 RegionKey
 						#region Load Value
 						case TableItemRefNodeReclaimingXmlAttribute.t1:
 							{
-								if (attribute.Value.TryConvert(ref tempValue1))
+								if (short.TryParse(attribute.Value, out tempValue1))
 								{
 									m_value = new short?(tempValue1);
 								}
@@ -322,34 +322,34 @@ public Key16 RegionKey
 			var owner = m_owner;
 			if (owner != null)
 			{
-				PatternDataManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, originalProperty, newProperty, propName);
+				TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, originalProperty, newProperty, propName);
 			}
 		}
 		private void OnChanged(TableItemRefNodeReclaimingProperties property)
 		{
-			WeakEvent.Raise(_nodeChanged, this, new EventArgs<TableItemRefNodeReclaimingProperties>(property));
+			_nodeChanged.FireEvent(this, new EventArgs<TableItemRefNodeReclaimingProperties>(property));
 		}
 
 /// <summary>
-/// Replays a recorded change. ProcessType.Process applies the old value, and any other type applies
+/// Replays a recorded change. ProcessType.Undo applies the old value, and any other type applies
 /// the new one. Assigning through the setters records a further correction if a transaction is
 /// open. A property name of another enum type is ignored.
 /// </summary>
 public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			var propertyName = dataTaskRef.PropertyName as TableItemRefNodeReclaimingProperties?;
+			var propertyName = dataTaskRef.Property as TableItemRefNodeReclaimingProperties?;
 			if (propertyName.HasValue)
 			{
 				switch (propertyName.GetValueOrDefault())
 				{
 					case TableItemRefNodeReclaimingProperties.Description:
 						{
-							Description = ((processType == ProcessType.Process) ? ((IDataTaskRef<string>)dataTaskRef).OldValue : ((IDataTaskRef<string>)dataTaskRef).NewValue);
+							Description = ((processType == ProcessType.Undo) ? ((IDataTaskRef<string>)dataTaskRef).OldValue : ((IDataTaskRef<string>)dataTaskRef).NewValue);
 							break;
 						}
 					case TableItemRefNodeReclaimingProperties.Value:
 						{
-							Value = ((processType == ProcessType.Process) ? ((IDataTaskRef<short?>)dataTaskRef).OldValue : ((IDataTaskRef<short?>)dataTaskRef).NewValue);
+							Value = ((processType == ProcessType.Undo) ? ((IDataTaskRef<short?>)dataTaskRef).OldValue : ((IDataTaskRef<short?>)dataTaskRef).NewValue);
 							break;
 						}
 					default:
@@ -360,7 +360,7 @@ public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 			}
 		}
 
-		private TableRefReclaimingDataPresenter m_owner ;
+		private Lanvemex.Vision.Process.TableItemRefReclaiming m_owner ;
 
 		private string m_description;
 
