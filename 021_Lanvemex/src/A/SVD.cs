@@ -76,6 +76,8 @@ namespace A
 
         public bool IsDefault { get; set; }
 
+        public bool IsHidden { get; set; }
+
         /// <summary>Sets the owning table (the items hand it on to their nodes).</summary>
         internal virtual void MC(TableRefCollectionBase table)
         {

@@ -67,5 +67,8 @@ namespace A
 		TableItemRefTakeDownPressAndRoll,
 		// The reclaiming table item's region node.
 		TableItemRefNodeReclaiming,
+		// The cycle table item and its region node.
+		TableItemRefCycle,
+		TableItemRefNodeCycle,
 	}
 }

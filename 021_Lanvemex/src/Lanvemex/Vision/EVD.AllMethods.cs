@@ -5,10 +5,11 @@ using System.Xml.Serialization;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Vision.Pattern.Tables;
 
 namespace Lanvemex.Vision
 {
-	internal sealed partial class TableItemRefCycle : TableItemRefParameter, ITableItemRefCycle
+	internal sealed partial class TableItemRefCycle : global::A.SVD, ITableItemRefCycle
 	{
 		#region Constructors
 
@@ -16,12 +17,12 @@ namespace Lanvemex.Vision
 		/// Creates an entry with no table attached; the main node always exists, starts at RSIndex
 		/// 0 with an empty counter name, and is never stored in dynamicNodes.
 		/// </summary>
-		public TableItemRefCycle(TableRef tableRef)
+		public TableItemRefCycle(global::A.TableRefCollectionBase tableRef)
 			: base(tableRef)
 		{
 			mainNode = new TableItemRefNodeCycle(this, Key16.Empty);
-			mainNode.RSIndex = 0;
-			mainNode.CounterName = string.Empty;
+			mainNode.Value = 0;
+			mainNode.Description = string.Empty;
 		}
 
 		#endregion
@@ -77,7 +78,7 @@ namespace Lanvemex.Vision
 		/// The clone starts with no table, so building it raises no modify registration, and
 		/// withKey is true, so the key is copied as well.
 		/// </summary>
-		public override ITableItemRefBase CreateClone()
+		public override ITableItemRefBase QC()
 		{
 			TableItemRefCycle newRef = new TableItemRefCycle(null);
 			CopyValuesTo(newRef, true);
@@ -86,7 +87,7 @@ namespace Lanvemex.Vision
 
 		public ITableItemRefCycle LanvemexClone()
 		{
-			return (ITableItemRefCycle) CreateClone();
+			return (ITableItemRefCycle) QC();
 		}
 
 		#endregion
@@ -109,15 +110,15 @@ namespace Lanvemex.Vision
 
 		public override TableKind Kind => TableKind.Cycle;
 
-		internal ITableRefCycle TableRefCycle => tableRef as ITableRefCycle;
+		internal ITableRefCycle TableRefCycle => cap as ITableRefCycle;
 
 		/// <summary>
 		/// Dynamic nodes point back to this entry only while it belongs to a table; detaching
 		/// clears their owner too.
 		/// </summary>
-		internal override void SetTableRef(TableRef newRef)
+		internal override void MC(global::A.TableRefCollectionBase newRef)
 		{
-			base.SetTableRef(newRef);
+			base.MC(newRef);
 
 			foreach (var no in dynamicNodes)
 			{
@@ -130,11 +131,11 @@ namespace Lanvemex.Vision
 		/// </summary>
 		public void SetModified()
 		{
-			TableRef tableRef = this.tableRef;
+			var tableRef = cap;
 			if (tableRef == null)
 				return;
 
-			tableRef.TReference_RegistrateModify();
+			tableRef.SetModified();
 		}
 
 		public override bool IsDirectValue => itemType == TableItemCycleType.Direct;
@@ -152,17 +153,17 @@ namespace Lanvemex.Vision
 				// change, or a reset to None, throws.
 				if (itemType != value)
 				{
-					if (itemType != TableItemCycleType.None || value == TableItemCycleType.None)
+					if (itemType != TableItemCycleType.Undefined || value == TableItemCycleType.Undefined)
 					{
-						throw Core.CorruptedOperation(ItemRefType);
+						throw Core.CorruptedOperation(Kind);
 					}
 
 					// The change is recorded for undo before the field is written, so the record
 					// still holds the old value.
-					TryNotifyTableItemReferenceChanging(itemType, value, TableItemRefCycleProperties.ItemType);
+					ZA(itemType, value, TableItemRefCycleProperties.ItemType);
 					itemType = value;
 
-					TableRef tableRef = this.tableRef; tableRef?.TReference_RegistrateModify();
+					var tableRef = cap; tableRef?.SetModified();
 					RaiseTableItemChanged(TableItemRefCycleProperties.ItemType);
 				}
 			}
@@ -182,9 +183,9 @@ namespace Lanvemex.Vision
 
 				if (old != newValue)
 				{
-					TryNotifyTableItemReferenceChanging(rsIndex, value, TableItemRefCycleProperties.RSIndex);
+					ZA(rsIndex, value, TableItemRefCycleProperties.RSIndex);
 					rsIndex = value;
-					TableRef tableRef = this.tableRef; tableRef?.TReference_RegistrateModify();
+					var tableRef = cap; tableRef?.SetModified();
 					RaiseTableItemChanged(TableItemRefCycleProperties.RSIndex);
 				}
 			}
@@ -211,9 +212,9 @@ namespace Lanvemex.Vision
 
 				if (counterName != value)
 				{
-					TryNotifyTableItemReferenceChanging(counterName, value, TableItemRefCycleProperties.CounterName);
+					ZA(counterName, value, TableItemRefCycleProperties.CounterName);
 					counterName = value;
-					TableRef tableRef = this.tableRef; tableRef?.TReference_RegistrateModify();
+					var tableRef = cap; tableRef?.SetModified();
 					RaiseTableItemChanged(TableItemRefCycleProperties.CounterName);
 				}
 			}
@@ -228,9 +229,9 @@ namespace Lanvemex.Vision
 			{
 				if (minValue != value)
 				{
-					TryNotifyTableItemReferenceChanging(minValue, value, TableItemRefCycleProperties.MinValue);
+					ZA(minValue, value, TableItemRefCycleProperties.MinValue);
 					minValue = value;
-					TableRef tableRef = this.tableRef; tableRef?.TReference_RegistrateModify();
+					var tableRef = cap; tableRef?.SetModified();
 					RaiseTableItemChanged(TableItemRefCycleProperties.MinValue);
 				}
 			}
@@ -242,9 +243,9 @@ namespace Lanvemex.Vision
 			{
 				if (maxValue != value)
 				{
-					TryNotifyTableItemReferenceChanging(maxValue, value, TableItemRefCycleProperties.MaxValue);
+					ZA(maxValue, value, TableItemRefCycleProperties.MaxValue);
 					maxValue = value;
-					TableRef tableRef = this.tableRef; tableRef?.TReference_RegistrateModify();
+					var tableRef = cap; tableRef?.SetModified();
 					RaiseTableItemChanged(TableItemRefCycleProperties.MaxValue);
 				}
 			}
@@ -257,9 +258,9 @@ namespace Lanvemex.Vision
 			{
 				if (cycleBehavior != value)
 				{
-					TryNotifyTableItemReferenceChanging(cycleBehavior, value, TableItemRefCycleProperties.CycleBehavior);
+					ZA(cycleBehavior, value, TableItemRefCycleProperties.CycleBehavior);
 					cycleBehavior = value;
-					TableRef tableRef = this.tableRef; tableRef?.TReference_RegistrateModify();
+					var tableRef = cap; tableRef?.SetModified();
 					RaiseTableItemChanged(TableItemRefCycleProperties.CycleBehavior);
 				}
 			}
@@ -295,7 +296,7 @@ namespace Lanvemex.Vision
 
 		public ITableItemRefNodeCycle CreateNode(IDesignRegionData designRegionData)
 		{
-			return new TableItemRefNodeCycle(null, designRegionData.GetDataKey16());
+			return new TableItemRefNodeCycle(null, designRegionData.Key);
 		}
 
 		/// <summary>
@@ -304,7 +305,7 @@ namespace Lanvemex.Vision
 		/// </summary>
 		public void AddNode(ITableItemRefNodeCycle node)
 		{
-			if (dynamicNodes.ContainsKey(node.GetDataKey16()))
+			if (dynamicNodes.ContainsKey(node.RegionKey))
 				throw new ArgumentException(Properties.Resources.ALREADY_CONTAINS_NODE_WITH_THIS_KEY, Properties.Resources.NODE);
 
 			if (node is TableItemRefNodeCycle nodeCycle)
@@ -314,16 +315,16 @@ namespace Lanvemex.Vision
 				{
 					// The undo record is kept inside the lock, so it is written in step with the
 					// dictionary change.
-					TryNotifyTableItemReferenceChanging<TableItemRefNodeCycle>(null, nodeCycle, TableItemRefNodesChangeType.Add);
-					dynamicNodes[nodeCycle.GetDataKey16()] = nodeCycle;
+					ZA<TableItemRefNodeCycle>(null, nodeCycle, TableItemRefNodesChangeType.Added);
+					dynamicNodes[nodeCycle.RegionKey] = nodeCycle;
 
-					TableRef tableRef = this.tableRef;
-					if (tableRef != null) tableRef.TReference_RegistrateModify();
+					var tableRef = cap;
+					if (tableRef != null) tableRef.SetModified();
 				}
 
 				// Listeners are raised outside the lock, so a handler can call back into this
 				// entry.
-				RaiseNodesCollection(TableItemRefNodesChangeType.Add,nodeCycle);
+				RaiseNodesCollection(TableItemRefNodesChangeType.Added,nodeCycle);
 			}
 		}
 
@@ -337,18 +338,18 @@ namespace Lanvemex.Vision
 			{
 				bool wasRemoved;
 				lock (dynamicNodes)
-					wasRemoved = dynamicNodes.Remove(nodeCycle.GetDataKey16());
+					wasRemoved = dynamicNodes.Remove(nodeCycle.RegionKey);
 
 				if (wasRemoved)
 				{
-					this.TryNotifyTableItemReferenceChanging(nodeCycle, null, TableItemRefNodesChangeType.Remove);
+					this.ZA(nodeCycle, null, TableItemRefNodesChangeType.Removed);
 					nodeCycle.SetOwner(null);
 
-					TableRef tableRef = this.tableRef;
+					var tableRef = cap;
 					if (tableRef != null)
-						tableRef.TReference_RegistrateModify();
+						tableRef.SetModified();
 
-					RaiseNodesCollection(TableItemRefNodesChangeType.Remove,nodeCycle);
+					RaiseNodesCollection(TableItemRefNodesChangeType.Removed,nodeCycle);
 				}
 			}
 		}
@@ -356,22 +357,22 @@ namespace Lanvemex.Vision
 		public void RemoveNode(IDesignRegionData region)
 		{
 			TableItemRefNodeCycle nodo;
-			if (dynamicNodes.TryGetValue(region.GetDataKey16(), out nodo))
+			if (dynamicNodes.TryGetValue(region.Key, out nodo))
 			{
 				bool wasRemoved;
 				lock (dynamicNodes)
-					wasRemoved = dynamicNodes.Remove(region.GetDataKey16());
+					wasRemoved = dynamicNodes.Remove(region.Key);
 
 				if (wasRemoved)
 				{
-					this.TryNotifyTableItemReferenceChanging(nodo, null, TableItemRefNodesChangeType.Remove);
+					this.ZA(nodo, null, TableItemRefNodesChangeType.Removed);
 					nodo.SetOwner(null);
 
-					TableRef tableRef = this.tableRef;
+					var tableRef = cap;
 					if (tableRef != null)
-						tableRef.TReference_RegistrateModify();
+						tableRef.SetModified();
 
-					RaiseNodesCollection(TableItemRefNodesChangeType.Remove,nodo);
+					RaiseNodesCollection(TableItemRefNodesChangeType.Removed,nodo);
 				}
 			}
 		}
@@ -387,14 +388,14 @@ namespace Lanvemex.Vision
 
 				if (wasRemoved)
 				{
-					this.TryNotifyTableItemReferenceChanging(nodo, null, TableItemRefNodesChangeType.Remove);
+					this.ZA(nodo, null, TableItemRefNodesChangeType.Removed);
 					nodo.SetOwner(null);
 
-					TableRef tableRef = this.tableRef;
+					var tableRef = cap;
 					if (tableRef != null)
-						tableRef.TReference_RegistrateModify();
+						tableRef.SetModified();
 
-					RaiseNodesCollection(TableItemRefNodesChangeType.Remove,nodo);
+					RaiseNodesCollection(TableItemRefNodesChangeType.Removed,nodo);
 				}
 			}
 		}
@@ -407,24 +408,24 @@ namespace Lanvemex.Vision
 		{
 			TableItemRefNodeCycle nodo;
 			ushort? externalValue;
-			if (dynamicNodes.TryGetValue(region.GetDataKey16(), out nodo))
+			if (dynamicNodes.TryGetValue(region.Key, out nodo))
 			{
-				externalValue = nodo.RSIndex;
+				externalValue = nodo.Value;
 				if (externalValue != null)
 				{
-					externalValue = nodo.RSIndex;
+					externalValue = nodo.Value;
 					return externalValue.Value;
 				}
 			}
 
-			externalValue = mainNode.RSIndex;
+			externalValue = mainNode.Value;
 			if (externalValue != null)
 			{
-				externalValue = mainNode.RSIndex;
+				externalValue = mainNode.Value;
 				return externalValue.Value;
 			}
 
-			throw Core.InvalidReference(ItemRefType, "INVALID CYCLE REFERENCE");
+			throw Core.InvalidReference(Kind, "INVALID CYCLE REFERENCE");
 		}
 
 		/// <summary>
@@ -433,15 +434,15 @@ namespace Lanvemex.Vision
 		/// </summary>
 		public string GetDescription(IDesignRegionData region)
 		{
-			if (dynamicNodes.TryGetValue(region.GetDataKey16(), out var nodo))
+			if (dynamicNodes.TryGetValue(region.Key, out var nodo))
 			{
-				if (nodo.CounterName != null)
+				if (nodo.Description != null)
 				{
-					return nodo.CounterName;
+					return nodo.Description;
 				}
 			}
 
-			return mainNode.CounterName;
+			return mainNode.Description;
 		}
 
 		#endregion
@@ -455,7 +456,7 @@ namespace Lanvemex.Vision
 
 		public override bool CanCopyTo(ITableItemRefBase item)
 		{
-			return this.IsSameKind(item) && ((TableItemRefCycle)item).ItemType == itemType;
+			return base.CanCopyTo(item) && ((TableItemRefCycle)item).ItemType == itemType;
 		}
 
 		/// <summary>
@@ -464,7 +465,7 @@ namespace Lanvemex.Vision
 		/// </summary>
 		public void CopyValuesTo(TableItemRefCycle compare, bool withKey = false)
 		{
-			base.CopyValuesTo(compare, withKey);
+			UC(compare, withKey);
 
 			compare.RSIndex = rsIndex;
 			compare.CounterName = counterName;
@@ -501,7 +502,7 @@ namespace Lanvemex.Vision
 
 			if (cycleRef.ItemType == ItemType)
 			{
-				ushort? rs = cycleRef.MainNode.RSIndex;
+				ushort? rs = cycleRef.MainNode.Value;
 
 			    int? i;
 				if (rs.HasValue)
@@ -512,7 +513,7 @@ namespace Lanvemex.Vision
 
 				int? nullable = i;
 
-			    rs = MainNode.RSIndex;
+			    rs = MainNode.Value;
 				int? j;
 				if (rs.HasValue)
 				{
@@ -529,7 +530,7 @@ namespace Lanvemex.Vision
 						{
 							if (cycleRef.CycleBehavior == cycleBehavior)
 							{
-								return cycleRef.MainNode.CounterName == MainNode.CounterName;
+								return cycleRef.MainNode.Description == MainNode.Description;
 							}
 						}
 					}
@@ -545,24 +546,24 @@ namespace Lanvemex.Vision
 		/// Base and parameter property names are mapped by name onto the cycle enum; Enum.Parse
 		/// throws if the cycle enum lacks a member with the same name.
 		/// </summary>
-		protected override void RaiseTableItemChanged(TableItemRefBaseProperties propertyType)
+		protected override void OnPropertyChanged(TableItemRefBaseProperty propertyType)
 		{
 			RaiseTableItemChanged((TableItemRefCycleProperties)Enum.Parse(typeof(TableItemRefCycleProperties), propertyType.ToString()));
 		}
 
-		protected override void RaiseTableItemChanged(TableItemRefParameterProperties propertyType)
+		protected override void KC(global::A.DAD propertyType)
 		{
 			RaiseTableItemChanged((TableItemRefCycleProperties)Enum.Parse(typeof(TableItemRefCycleProperties), propertyType.ToString()));
 		}
 
 		private void RaiseTableItemChanged(TableItemRefCycleProperties propertyType)
 		{
-			_tableItemChanged.Raise(this, new EventArgs<TableItemRefCycleProperties>(propertyType));
+			_tableItemChanged.FireEvent(this, new EventArgs<TableItemRefCycleProperties>(propertyType));
 		}
 
 		private void RaiseNodesCollection(TableItemRefNodesChangeType changeType, TableItemRefNodeCycle node)
 		{
-			_nodesCollectionChanged.Raise(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeCycle>(changeType, node));
+			_nodesCollectionChanged.FireEvent(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeCycle>(changeType, node));
 		}
 	}
 }

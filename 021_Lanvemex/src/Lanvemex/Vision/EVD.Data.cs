@@ -7,6 +7,7 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision.Pattern.Tables;
 
 namespace Lanvemex.Vision
 {
@@ -45,34 +46,34 @@ namespace Lanvemex.Vision
 		#endregion
 
 		/// <summary>
-		/// Replays an undo or redo record: Set applies the new data and any other process type
+		/// Replays an undo or redo record: Redo applies the new data and any other process type
 		/// applies the old data. Setters are used, so each replay is recorded and raised again.
 		/// </summary>
 		public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			BaseReferenceData.Process(this, dataTaskRef, processType);
+			base.Process(dataTaskRef, processType);
 			var propertysetted = dataTaskRef.Property as TableItemRefCycleProperties?;
 
 			if (propertysetted.HasValue)
 				switch (propertysetted.Value)
 				{
 					case TableItemRefCycleProperties.ItemType:
-						ItemType = processType == ProcessType.Set ? ((IDataTaskRef<TableItemCycleType>)dataTaskRef).NewData : ((IDataTaskRef<TableItemCycleType>) dataTaskRef).OldData;
+						ItemType = processType == ProcessType.Redo ? ((IDataTaskRef<TableItemCycleType>)dataTaskRef).NewValue : ((IDataTaskRef<TableItemCycleType>) dataTaskRef).OldValue;
 						break;
 					case TableItemRefCycleProperties.RSIndex:
-						RSIndex = processType == ProcessType.Set ? ((IDataTaskRef<ushort?>) dataTaskRef).NewData : ((IDataTaskRef<ushort?>) dataTaskRef).OldData;
+						RSIndex = processType == ProcessType.Redo ? ((IDataTaskRef<ushort?>) dataTaskRef).NewValue : ((IDataTaskRef<ushort?>) dataTaskRef).OldValue;
 						break;
 					case TableItemRefCycleProperties.CounterName:
-						CounterName = processType == ProcessType.Set ? ((IDataTaskRef<string>)dataTaskRef).NewData : ((IDataTaskRef<string>)dataTaskRef).OldData;
+						CounterName = processType == ProcessType.Redo ? ((IDataTaskRef<string>)dataTaskRef).NewValue : ((IDataTaskRef<string>)dataTaskRef).OldValue;
 						break;
 					case TableItemRefCycleProperties.MinValue:
-						MinValue = processType == ProcessType.Set ? ((IDataTaskRef<ushort>)dataTaskRef).NewData : ((IDataTaskRef<ushort>)dataTaskRef).OldData;
+						MinValue = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).NewValue : ((IDataTaskRef<ushort>)dataTaskRef).OldValue;
 						break;
 					case TableItemRefCycleProperties.MaxValue:
-						MaxValue = processType == ProcessType.Set ? ((IDataTaskRef<ushort>)dataTaskRef).NewData : ((IDataTaskRef<ushort>)dataTaskRef).OldData;
+						MaxValue = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).NewValue : ((IDataTaskRef<ushort>)dataTaskRef).OldValue;
 						break;
 					case TableItemRefCycleProperties.CycleBehavior:
-						CycleBehavior = processType == ProcessType.Set ? ((IDataTaskRef<CycleBehaviorType>)dataTaskRef).NewData : ((IDataTaskRef<CycleBehaviorType>)dataTaskRef).OldData;
+						CycleBehavior = processType == ProcessType.Redo ? ((IDataTaskRef<CycleBehaviorType>)dataTaskRef).NewValue : ((IDataTaskRef<CycleBehaviorType>)dataTaskRef).OldValue;
 						break;
 					default:
 						throw new ArgumentOutOfRangeException();
@@ -84,27 +85,27 @@ namespace Lanvemex.Vision
 
 			switch (nodesChanged.Value)
 			{
-				case TableItemRefNodesChangeType.Add:
+				case TableItemRefNodesChangeType.Added:
 				{
 					// Undoing an Add removes the node, and undoing a Remove adds it back.
-					if (((IDataTaskRef<TableItemRefNodeCycle>) dataTaskRef).NewData != null)
+					if (((IDataTaskRef<TableItemRefNodeCycle>) dataTaskRef).NewValue != null)
 					{
-						if (processType == ProcessType.Set)
-							AddNode(((IDataTaskRef<TableItemRefNodeCycle>) dataTaskRef).NewData);
+						if (processType == ProcessType.Redo)
+							AddNode(((IDataTaskRef<TableItemRefNodeCycle>) dataTaskRef).NewValue);
 						else
-							RemoveNode(((IDataTaskRef<TableItemRefNodeCycle>) dataTaskRef).NewData);
+							RemoveNode(((IDataTaskRef<TableItemRefNodeCycle>) dataTaskRef).NewValue);
 					}
 				}
 					break;
 
-				case TableItemRefNodesChangeType.Remove:
+				case TableItemRefNodesChangeType.Removed:
 				{
-					if (((IDataTaskRef<TableItemRefNodeCycle>) dataTaskRef).OldData != null)
+					if (((IDataTaskRef<TableItemRefNodeCycle>) dataTaskRef).OldValue != null)
 					{
-						if (processType == ProcessType.Set)
-							RemoveNode(((IDataTaskRef<TableItemRefNodeCycle>) dataTaskRef).OldData);
+						if (processType == ProcessType.Redo)
+							RemoveNode(((IDataTaskRef<TableItemRefNodeCycle>) dataTaskRef).OldValue);
 						else
-							AddNode(((IDataTaskRef<TableItemRefNodeCycle>) dataTaskRef).OldData);
+							AddNode(((IDataTaskRef<TableItemRefNodeCycle>) dataTaskRef).OldValue);
 					}
 				}
 					break;
@@ -119,7 +120,7 @@ namespace Lanvemex.Vision
 		/// </summary>
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int version = schema.GetVersion(SchemaComponent.TableItemRefCycle);
+			int version = schema.GetVersion(global::A.UOV.TableItemRefCycle);
 
             switch (version)
 			{
@@ -130,7 +131,7 @@ namespace Lanvemex.Vision
 
 					{
 						//TableItemRefCycle attributes
-						if (itemType != TableItemCycleType.None)
+						if (itemType != TableItemCycleType.Undefined)
 						{
 							targetNode.SetAttributeValue(nameof(DataXmlAttribute.ItemType), itemType.ToString());
 						}
@@ -192,7 +193,7 @@ namespace Lanvemex.Vision
 			bool isCommon, isSubsystemCommon, flag;
 
 			// A node without a version is logged and rejected before any field is changed.
-			var version = node.GetVersion();
+			var version = node.ReadVersion(nameof(ComponentTypeXmlAttribute.Version));
 			if (!version.HasValue)
 			{
 				FileReport.AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.InvalidData, false);
@@ -218,7 +219,7 @@ namespace Lanvemex.Vision
 										FileReport.AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.InvalidData, false);
 										break;
 									}
-									mainNode.RSIndex = tempValue;
+									mainNode.Value = tempValue;
 									break;
 
 								case nameof(DataXmlAttribute.RsIndex):
@@ -278,8 +279,8 @@ namespace Lanvemex.Vision
 											return false;
 										}
 
-										this.SetDataKey16(cycle);
-										TryGetIndices(this.GetDataKey16(), out designRegionIndex, out subsystemIndex, out isCommon, out isSubsystemCommon);
+										Key = cycle;
+										TryGetIndices(Key, out designRegionIndex, out subsystemIndex, out isCommon, out isSubsystemCommon);
 
 										if (isSubsystemCommon)
 										{
@@ -304,7 +305,7 @@ namespace Lanvemex.Vision
 									case nameof(DataXmlAttribute.RsIndex):
 										try
 										{
-											ColorValue = attr.Value.ToDataColor();
+											ItemColor = attr.Value.ToDataColor();
 										}
 										catch (Exception exception)
 										{
@@ -315,7 +316,7 @@ namespace Lanvemex.Vision
 										break;
 
 									case nameof(DataXmlAttribute.Counter):
-										mainNode.CounterName = attr.Value;
+										mainNode.Description = attr.Value;
 										break;
 
 									case nameof(DataXmlAttribute.MinValue):
@@ -364,12 +365,12 @@ namespace Lanvemex.Vision
 
 						// Normalises the main node so later reads never meet a null counter name
 						// or a null RSIndex.
-						if (mainNode.CounterName == null)
-							mainNode.CounterName = string.Empty;
+						if (mainNode.Description == null)
+							mainNode.Description = string.Empty;
 
-					    var temp = mainNode.RSIndex;
+					    var temp = mainNode.Value;
 						if (!temp.HasValue)
-							mainNode.RSIndex = 0;
+							mainNode.Value = 0;
 
 						break;
 					}
@@ -439,7 +440,7 @@ namespace Lanvemex.Vision
 							else if (elementName == nameof(DataXmlElement.Node))
 							{
 								//DynamicNode element
-								if (!element.Attribute(nameof(DataXmlAttribute.Counter)).Value.ToKey16(out var cycle))
+								if (!element.Attribute(NodeKeyAttribute).Value.ToKey16(out var cycle))
 									return false;
 
 								var nodeCycle = (TableItemRefNodeCycle)CreateNode(cycle);
@@ -448,7 +449,7 @@ namespace Lanvemex.Vision
 
 								// Stored directly, with no owner set and no event raised; a later
 								// node with the same key overwrites the earlier one.
-								dynamicNodes[nodeCycle.GetDataKey16()] = nodeCycle;
+								dynamicNodes[nodeCycle.RegionKey] = nodeCycle;
 							}
 							else if (elementName == nameof(DataXmlElement.DynamicNodes))
 							{

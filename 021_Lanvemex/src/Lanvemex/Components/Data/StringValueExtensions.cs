@@ -21,6 +21,27 @@ namespace Lanvemex.Components.Data
         }
 
         /// <summary>
+        /// The number a stored text holds (invariant culture); false where it holds none.
+        /// </summary>
+        public static bool TryToUShort(this string text, out ushort value)
+        {
+            return ushort.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+        }
+
+        public static bool TryToBool(this string text, out bool value)
+        {
+            return bool.TryParse(text, out value);
+        }
+
+        /// <summary>
+        /// The key a stored text holds (<see cref="Key16.TryParse"/>).
+        /// </summary>
+        public static bool ToKey16(this string text, out Key16 key)
+        {
+            return Key16.TryParse(text, out key);
+        }
+
+        /// <summary>
         /// The text as Base64 of its UTF-8 bytes, as the global function call items store their
         /// name and instruction code.
         /// </summary>

@@ -13,5 +13,55 @@ namespace Lanvemex.Vision.Properties
         {
             get { return ": saving mode not supported: "; }
         }
+
+        /// <summary>
+        /// The cycle item's messages and names (Vision TableItemRefCycle), written with the text each
+        /// name gives. A counter's name is the prefix and its number: the format builds it, Counter
+        /// reads the number back after the prefix.
+        /// </summary>
+        public static string COUNTER_PREFIX
+        {
+            get { return "Counter"; }
+        }
+
+        public static string COUNTER_NAME_FORMAT
+        {
+            get { return COUNTER_PREFIX + "{0}"; }
+        }
+
+        public static string COUNTER_NAME_CANT_EXIST_IN_INDIRECT_CYCLEITEM
+        {
+            get { return "An indirect cycle item can't exist without a counter name."; }
+        }
+
+        public static string ALREADY_CONTAINS_NODE_WITH_THIS_KEY
+        {
+            get { return "Already contains a node with this key."; }
+        }
+
+        public static string KEY_MORE_64K
+        {
+            get { return "The key is more than 64K."; }
+        }
+
+        public static string KEY_MUST_BE_LESS_64K
+        {
+            get { return "The key must be less than 64K."; }
+        }
+
+        public static string VERSION_NOT_SUPPORTED
+        {
+            get { return ": version not supported: "; }
+        }
+
+        public static string VALUE
+        {
+            get { return "value"; }
+        }
+
+        public static string NODE
+        {
+            get { return "node"; }
+        }
     }
 }

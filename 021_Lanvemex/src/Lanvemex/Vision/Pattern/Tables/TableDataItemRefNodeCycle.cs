@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Xml.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
@@ -16,10 +17,10 @@ namespace Lanvemex.Vision.Pattern.Tables
    /// linked design region. The value and the description may each be null only while a region key
    /// is set.
    /// </summary>
-   internal sealed class TableDataItemRefNodeCycle : ITableItemRefNodeCycle, ITableItemRefNodeBase, IDataContractRef, IDataContract
+   internal sealed class TableItemRefNodeCycle : ITableItemRefNodeCycle, ITableItemRefNodeBase, IDataContractRef, IDataContract
    {
       private Key16 m_RegionKey;
-      private TableDataSheetCycle m_TableData;
+      private TableItemRefCycle m_TableData;
       private ushort? m_Value;
       private string m_Description;
       private readonly WeakEvent m_NodeChanged = new WeakEvent();
@@ -36,7 +37,7 @@ namespace Lanvemex.Vision.Pattern.Tables
          }
       }
     
-      public TableDataItemRefNodeCycle(TableDataSheetCycle tableData, Key16 regionKey)
+      public TableItemRefNodeCycle(TableItemRefCycle tableData, Key16 regionKey)
       {
          m_TableData = tableData;
          m_RegionKey = regionKey;
@@ -50,7 +51,7 @@ namespace Lanvemex.Vision.Pattern.Tables
       /// </summary>
       public XElement Save(IStorageSchema schema, XElement targetNode)
       {
-         int nodeType = schema.GetNodeType(StorageNode.TableItemRefNodeCycle);
+         int nodeType = schema.GetVersion(global::A.UOV.TableItemRefNodeCycle);
 
          if (nodeType == 0)
             return (XElement)null;
@@ -89,7 +90,7 @@ namespace Lanvemex.Vision.Pattern.Tables
       public bool Load(XElement node)
       {
          ushort argument;
-         int? nodeType = node.GetNodeType(null);
+         int? nodeType = node.ReadVersion("nodeType");
 
          if (nodeType.HasValue && nodeType.Value == 1)
          {
@@ -123,13 +124,13 @@ namespace Lanvemex.Vision.Pattern.Tables
 
 
       /// <summary>
-      /// Replays an undo record. Do applies the recorded new value and any other process type
+      /// Replays an undo record. Redo applies the recorded new value and any other process type
       /// applies the old one. Records for other property enums are ignored, but an unknown member
       /// of this enum throws.
       /// </summary>
       public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
       {
-         TableItemRefNodeCycleProperties? nodeType = dataTaskRef.NodeType as TableItemRefNodeCycleProperties?;
+         TableItemRefNodeCycleProperties? nodeType = dataTaskRef.Property as TableItemRefNodeCycleProperties?;
          
          if (nodeType != null)
          {
@@ -138,14 +139,14 @@ namespace Lanvemex.Vision.Pattern.Tables
             switch (nodeTypeValue)
             {
                   case TableItemRefNodeCycleProperties.Description:
-                     Description = processType == ProcessType.Do
-                                       ? ((IDataTaskRef<string>)dataTaskRef).ReadTask
-                                       : ((IDataTaskRef<string>)dataTaskRef).UndoTask;
+                     Description = processType == ProcessType.Redo
+                                       ? ((IDataTaskRef<string>)dataTaskRef).NewValue
+                                       : ((IDataTaskRef<string>)dataTaskRef).OldValue;
                      break;
                   case TableItemRefNodeCycleProperties.Value:
-                     Value = processType == ProcessType.Do
-                                 ? ((IDataTaskRef<ushort?>)dataTaskRef).ReadTask
-                                 : ((IDataTaskRef<ushort?>)dataTaskRef).UndoTask;
+                     Value = processType == ProcessType.Redo
+                                 ? ((IDataTaskRef<ushort?>)dataTaskRef).NewValue
+                                 : ((IDataTaskRef<ushort?>)dataTaskRef).OldValue;
                      break;
                default:
                   throw new ArgumentException();
@@ -172,9 +173,9 @@ namespace Lanvemex.Vision.Pattern.Tables
                // The undo step is recorded before the field changes, so it holds the old value.
                this.OnPropertyChange<ushort?>(this.m_Value, value, TableItemRefNodeCycleProperties.Value);
                this.m_Value = value;
-               TableDataSheetCycle tableData = this.m_TableData;
+               TableItemRefCycle tableData = this.m_TableData;
                if (tableData != null)
-                  tableData.AddIdleElement();
+                  tableData.SetModified();
                this.OnNodeChanged(TableItemRefNodeCycleProperties.Value);
             }
          }
@@ -197,9 +198,9 @@ namespace Lanvemex.Vision.Pattern.Tables
                   throw new InvalidOperationException("Condition for Value '' Description can not be null at the same time.");
                this.OnPropertyChange<string>(this.m_Description, value, TableItemRefNodeCycleProperties.Description);
                this.m_Description = value;
-               TableDataSheetCycle tableData = this.m_TableData;
+               TableItemRefCycle tableData = this.m_TableData;
                if (tableData != null)
-                  tableData.AddIdleElement();
+                  tableData.SetModified();
                this.OnNodeChanged(TableItemRefNodeCycleProperties.Description);
             }
          }
@@ -221,13 +222,13 @@ namespace Lanvemex.Vision.Pattern.Tables
       /// </summary>
       public IDesignRegionData FindDesignRegionData()
       {
-         TableDataSheetCycle tableData = this.m_TableData;
-         ITableRefCycle table = tableData == null ? null : tableData.Table;
+         TableItemRefCycle tableData = this.m_TableData;
+         ITableRefCycle table = tableData == null ? null : tableData.TableRefCycle;
          ITableDataPresenter presenter = table == null ? null : table.Presenter;
          IPatternData patternData = presenter as IPatternData;
          if (patternData == null)
             return (IDesignRegionData)null;
-         return patternData.DesignData.DesignRegions.FirstOrDefault(new Func<IDesignRegionData, bool>(this.FindDesignRegionData));
+         return patternData.DesignStateData.Regions.FirstOrDefault(new Func<IDesignRegionData, bool>(this.FindDesignRegionData));
       }
 
 
@@ -247,13 +248,13 @@ namespace Lanvemex.Vision.Pattern.Tables
 
       private bool FindDesignRegionData(IDesignRegionData designRegionData)
       {
-        return designRegionData.RegionKey.Key == this.m_RegionKey.Key;
+        return designRegionData.Key.Key == this.m_RegionKey.Key;
       }
       
       /// <summary>
       /// Changes only the back link. Nothing is recorded for undo and no event is raised.
       /// </summary>
-      internal void SetTableData(TableDataSheetCycle parent)
+      internal void SetOwner(TableItemRefCycle parent)
       {
         this.m_TableData = parent;
       }
@@ -265,14 +266,14 @@ namespace Lanvemex.Vision.Pattern.Tables
        void OnPropertyChange<TTaskDataType>(TTaskDataType oldValue, TTaskDataType newValue, Enum property)
        {
           if (m_TableData != null)
-            InternalDataLogger.Instance?.AddDataTaskElementIfTransactionIsOpen<TTaskDataType>(this, oldValue, newValue, property);
+            TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<TTaskDataType>(this, oldValue, newValue, property);
 
        }
       
 
        void OnNodeChanged(TableItemRefNodeCycleProperties nodeType)
        {
-         this.m_NodeChanged.Raise(this, new EventArgs<TableItemRefNodeCycleProperties>(nodeType));
+         this.m_NodeChanged.FireEvent(this, new EventArgs<TableItemRefNodeCycleProperties>(nodeType));
       }
 
 

@@ -14,6 +14,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Counter = 3,
         LineElement = 6,
         PointElement = 7,
-        Comment = 8
+        Comment = 8,
+        // The kinds of the old (version 2.0.1) cycle rows that the cycle item reads from their key:
+        // a subsystem-common key gives Indirect, a common key Common (added at free values).
+        Indirect = 4,
+        Common = 5,
     }
 }

@@ -40,7 +40,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         /// </summary>
         public ushort? GetNextFreeRSIndex()
         {
-            if (base.Length == 0)
+            if (base.Count == 0)
             {
                 return 1;
             }
@@ -58,7 +58,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         /// </summary>
         public ushort GetNextSortIndexByType(TableItemCycleType itemType)
         {
-            if (base.Length > 0)
+            if (base.Count > 0)
             {
                 List<ITableItemRefCycle> source = this.Where<ITableItemRefCycle>(item => item.ItemType == itemType).ToList<ITableItemRefCycle>();
                 if (source.Count > 0)
@@ -77,7 +77,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         {
             if (item.SortIndex == 0)
             {
-                item.SetSortIndex(this.GetNextSortIndexByType(item.ItemType));
+                item.SortIndex = this.GetNextSortIndexByType(item.ItemType);
             }
             return base.Add(item);
         }

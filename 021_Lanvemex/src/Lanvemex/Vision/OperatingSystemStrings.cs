@@ -1,0 +1,11 @@
+namespace Lanvemex.Vision
+{
+    /// <summary>
+    /// The separator the cycle item's colour message puts before the exception text (declared
+    /// nowhere).
+    /// </summary>
+    internal static class OperatingSystemStrings
+    {
+        public const string SPACE = " ";
+    }
+}
