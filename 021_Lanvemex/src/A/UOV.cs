@@ -70,5 +70,7 @@ namespace A
 		// The cycle table item and its region node.
 		TableItemRefCycle,
 		TableItemRefNodeCycle,
+		// The position info of marks (the shape marks' base).
+		TableItemRefPositionInfoMarkBase,
 	}
 }

@@ -2,7 +2,7 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using System;
 using System.ComponentModel;
 using System.Xml.Linq;
-using Lanvemex.IO.PatternData.Tables;
+using Lanvemex.Vision;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
@@ -59,6 +59,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         private bool isPatternElementJacquardForYarnCalculation;
 
+        /// <summary>The stored versions: none written, and the first (the schema's entry).</summary>
+        private const int VersionInitial = 0;
+        private const int VersionPattern1_0_0_0 = 1;
+
         /// <summary>Wenn vorhanden Ereignis aufrufen</summary>
         /// <param name="changedProperty">Veränderte Eigenschaft</param>
         protected abstract void defaultEventInvokeChanged(TableItemRefPositionInfoMarkBaseProperties changedProperty);
@@ -66,7 +70,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <summary>
         ///     Variable für <see cref="ITableItemRefPositionInfoMarkBase.AbsolutePositionInStitches" />
         /// </summary>
-        private Position<int> absolutePositionInStitches = PositionExt.EmptyHolder;
+        private Position<int> absolutePositionInStitches = Position<int>.Empty;
 
 
         /// <summary>Legt fest, das die Patrone musterbreitübergreifend ist, d.h. die Patrone für alle Breiten identische Positionsangaben hat</summary>
@@ -83,11 +87,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     // The undo entry is taken before the assignment, since it must hold the old
                     // value.
-                    addDataTaskElementIfTransactionIsOpen(isOriginPointAllSizes, value, TableItemRefPositionInfoMarkBaseProperties.IsOriginPointAllSizes);
+                    RecordTaskIfTransactionIsOpen(isOriginPointAllSizes, value, TableItemRefPositionInfoMarkBaseProperties.IsOriginPointAllSizes);
                     isOriginPointAllSizes = value;
-                    // The enqueue goes to OwnerDataTagItemRef, and Changed is raised through the
+                    // The enqueue goes to the owning table, and Changed is raised through the
                     // subclass's defaultEventInvokeChanged.
-                    OwnerDataTagItemRef?.Enqueue();
+                    _table?.SetModified();
                     defaultEventInvokeChanged(TableItemRefPositionInfoMarkBaseProperties.IsOriginPointAllSizes);
                 }
             }
@@ -103,9 +107,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 if (isPatternElementJacquardForYarnCalculation != value)
                 {
-                    addDataTaskElementIfTransactionIsOpen(isPatternElementJacquardForYarnCalculation, value, TableItemRefPositionInfoMarkBaseProperties.IsPatternElementJacquardForYarnCalculation);
+                    RecordTaskIfTransactionIsOpen(isPatternElementJacquardForYarnCalculation, value, TableItemRefPositionInfoMarkBaseProperties.IsPatternElementJacquardForYarnCalculation);
                     isPatternElementJacquardForYarnCalculation = value;
-                    OwnerDataTagItemRef?.Enqueue();
+                    _table?.SetModified();
                     defaultEventInvokeChanged(TableItemRefPositionInfoMarkBaseProperties.IsPatternElementJacquardForYarnCalculation);
                 }
             }
@@ -121,11 +125,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 // HasChangedTo decides whether two positions differ. Only a change it reports
                 // records an undo entry, enqueues and raises the event.
-                if (absolutePositionInStitches.HasChangedTo(value))
+                if (absolutePositionInStitches != value)
                 {
-                    addDataTaskElementIfTransactionIsOpen(absolutePositionInStitches, value, TableItemRefPositionInfoMarkBaseProperties.AbsolutePositionInStitches);
+                    RecordTaskIfTransactionIsOpen(absolutePositionInStitches, value, TableItemRefPositionInfoMarkBaseProperties.AbsolutePositionInStitches);
                     absolutePositionInStitches = value;
-                    OwnerDataTagItemRef?.Enqueue();
+                    _table?.SetModified();
                     defaultEventInvokeChanged(TableItemRefPositionInfoMarkBaseProperties.AbsolutePositionInStitches);
                 }
             }
@@ -134,7 +138,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// <summary>Konstruktor</summary>
         /// <param name="owner">Besitzer der Instanz</param>
-        protected TableItemRefPositionInfoMarkBase(TableItemRefPositionInfoOwner owner) : base(owner) { }
+        protected TableItemRefPositionInfoMarkBase(global::A.TableRefCollectionBase owner) : base(owner) { }
 
 
         /// <summary>Kopiert alle Eigenschaften in die Zielinstanz</summary>
@@ -143,11 +147,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ///     <see langword="false" />, falls die Kopie aus einer Bearbeitungsaktion stammt, die die
         ///     Sperr-Eigenschaft nicht verändern darf.
         /// </param>
-        public override void CopyTo(TableItemRefBase target, bool copyUnlockable)
+        public override void CopyBaseTo(FJD target, bool copyUnlockable)
         {
             // Base properties are copied first. The fields below are copied only when target is
             // also a TableItemRefPositionInfoMarkBase; other targets get only the base part.
-            base.CopyTo(target, copyUnlockable);
+            base.CopyBaseTo(target, copyUnlockable);
 
             var target2 = target as TableItemRefPositionInfoMarkBase;
 
@@ -193,7 +197,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             // With VersionInitial null is returned, and neither attributes nor the pi child are
             // written.
-            var version = schema.SaveAndLoadContract(StorageContract.TableItemRefPositionInfoMarkBase);
+            var version = schema.GetVersion(global::A.UOV.TableItemRefPositionInfoMarkBase);
 
             if (version != VersionInitial)
             {
@@ -214,9 +218,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                         targetNode.SetAttributeValue(CommonDataPatternElementPersistenz.m1, isPatternElementJacquardForYarnCalculation);
                     }
 
-                    // m2 is written only when the position differs from PositionExt.EmptyHolder,
+                    // m2 is written only when the position differs from Position<int>.Empty,
                     // the field's initial value.
-                    if (absolutePositionInStitches.HasChangedTo(PositionExt.EmptyHolder))
+                    if (absolutePositionInStitches != Position<int>.Empty)
                     {
                         targetNode.SetAttributeValue(CommonDataPatternElementPersistenz.m2, absolutePositionInStitches);
                     }
@@ -227,8 +231,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 }
 
                 // The pi child is added after the attributes. Its content comes from
-                // saveAnonymousPatternElement.
-                targetNode.AddElementIfNotNull(saveAnonymousPatternElement(schema, new XElement(XName.Get(CommonDataPatternElementPersistenz.pi.ToString()))));
+                // the base's Save.
+                targetNode.Add(base.Save(schema, new XElement(XName.Get(CommonDataPatternElementPersistenz.pi.ToString()))));
 
                 // The node is returned even when only the version attribute was written.
                 return targetNode;
@@ -244,7 +248,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns><see langword="true" /> bei gutem Erfolg, andernfalls <see langword="false" /></returns>
         public override bool Load(XElement node)
         {
-            var intError = node.GetIntAttributeSafe(CommonDataPatternElementPersistenz.v);
+            var intError = node.GetEnumAttributeValue(CommonDataPatternElementPersistenz.v);
 
             // A missing or non-numeric version attribute ends the load with false before any value
             // is read.
@@ -258,7 +262,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             if (intError.Value == (int)VersionPattern1_0_0_0)
             {
                 // Werte auslesen
-                foreach (var attribute in node.AttributesSafe())
+                foreach (var attribute in node.Attributes())
                 {
                     CommonDataPatternElementPersistenz commonDataPatternElementPersistenz;
 
@@ -276,21 +280,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                 // The parse writes straight into the field, bypassing the setter.
                                 // Loading therefore records no undo entry, enqueues nothing and
                                 // raises no Changed event.
-                                if (!attribute.Value.TryParseToBoolean(out isOriginPointAllSizes))
+                                if (!bool.TryParse(attribute.Value, out isOriginPointAllSizes))
                                 {
                                     node.Name.LocalName.CheckFileInsertMessageBox(commonDataPatternElementPersistenz, ErrorType.StorageSchemaValueError, false);
                                 }
                                 break;
 
                             case CommonDataPatternElementPersistenz.m1:
-                                if (!attribute.Value.TryParseToBoolean(out isPatternElementJacquardForYarnCalculation))
+                                if (!bool.TryParse(attribute.Value, out isPatternElementJacquardForYarnCalculation))
                                 {
                                     node.Name.LocalName.CheckFileInsertMessageBox(commonDataPatternElementPersistenz, ErrorType.StorageSchemaValueError, false);
                                 }
                                 break;
 
                             case CommonDataPatternElementPersistenz.m2:
-                                if (!attribute.Value.TryParsePositionInt(out absolutePositionInStitches))
+                                if (!Position<int>.TryParse(attribute.Value, out absolutePositionInStitches))
                                 {
                                     node.Name.LocalName.CheckFileInsertMessageBox(commonDataPatternElementPersistenz, ErrorType.StorageSchemaValueError, false);
                                 }
@@ -309,7 +313,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     }
                 }
 
-                foreach (var element in node.ElementsSafe())
+                foreach (var element in node.Elements())
                 {
                     CommonDataPatternElementPersistenz commonDataPatternElementPersistenz;
 
@@ -320,7 +324,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                         switch (commonDataPatternElementPersistenz)
                         {
                             case CommonDataPatternElementPersistenz.pi:
-                                if (!loadAnonymousPatternElement(element))
+                                if (!base.Load(element))
                                 {
                                     // A failed pi child ends the load at once, and attributes
                                     // already read stay applied.
@@ -360,16 +364,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 {
                     case TableItemRefPositionInfoMarkBaseProperties.IsOriginPointAllSizes:
                         // Replaying goes through the setters, so it enqueues and raises Changed
-                        // like an edit. Forward takes NewValue, any other process type OldValue.
-                        IsOriginPointAllSizes = processType == ProcessType.Forward ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+                        // like an edit. Redo takes NewValue, any other process type OldValue.
+                        IsOriginPointAllSizes = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         break;
 
                     case TableItemRefPositionInfoMarkBaseProperties.IsPatternElementJacquardForYarnCalculation:
-                        IsPatternElementJacquardForYarnCalculation = processType == ProcessType.Forward ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
+                        IsPatternElementJacquardForYarnCalculation = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         break;
 
                     case TableItemRefPositionInfoMarkBaseProperties.AbsolutePositionInStitches:
-                        AbsolutePositionInStitches = processType == ProcessType.Forward ? ((IDataTaskRef<Position<int>>)dataTaskRef).NewValue : ((IDataTaskRef<Position<int>>)dataTaskRef).OldValue;
+                        AbsolutePositionInStitches = processType == ProcessType.Redo ? ((IDataTaskRef<Position<int>>)dataTaskRef).NewValue : ((IDataTaskRef<Position<int>>)dataTaskRef).OldValue;
                         break;
 
                     default:
