@@ -71,5 +71,12 @@ namespace A
 		TableData,
 		// The jacquard table item (Translation/Symbols/Tables/TableItemJacquard).
 		TableItemJacquard,
+		// The reclaiming table item's region node.
+		TableItemRefNodeReclaiming,
+		// The cycle table item and its region node.
+		TableItemRefCycle,
+		TableItemRefNodeCycle,
+		// The position info of marks (the shape marks' base).
+		TableItemRefPositionInfoMarkBase,
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Text;
 
 namespace Lanvemex.Components.Data
 {
@@ -17,6 +18,44 @@ namespace Lanvemex.Components.Data
         public static double ToDouble(this string text, NumberStyles styles, IFormatProvider provider)
         {
             return double.Parse(text, styles, provider);
+        }
+
+        /// <summary>
+        /// The number a stored text holds (invariant culture); false where it holds none.
+        /// </summary>
+        public static bool TryToUShort(this string text, out ushort value)
+        {
+            return ushort.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+        }
+
+        public static bool TryToBool(this string text, out bool value)
+        {
+            return bool.TryParse(text, out value);
+        }
+
+        /// <summary>
+        /// The key a stored text holds (<see cref="Key16.TryParse"/>).
+        /// </summary>
+        public static bool ToKey16(this string text, out Key16 key)
+        {
+            return Key16.TryParse(text, out key);
+        }
+
+        /// <summary>
+        /// The text as Base64 of its UTF-8 bytes, as the global function call items store their
+        /// name and instruction code.
+        /// </summary>
+        public static string ToBase64Encode(this string text)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
+        }
+
+        /// <summary>
+        /// The text that <see cref="ToBase64Encode"/> stored: Base64 read back as UTF-8.
+        /// </summary>
+        public static string ToUTF8Decode(this string text)
+        {
+            return Encoding.UTF8.GetString(Convert.FromBase64String(text));
         }
     }
 }
