@@ -12,5 +12,21 @@ namespace Lanvemex.Vision.Properties
         {
             get { return "No schema version"; }
         }
+
+        /// <summary>
+        /// The report text of data stored under a version its reader does not know.
+        /// </summary>
+        public static string PDE0007
+        {
+            get { return "Invalid version"; }
+        }
+
+        /// <summary>
+        /// The report text of a mandatory attribute that is absent.
+        /// </summary>
+        public static string S0010
+        {
+            get { return "missing"; }
+        }
     }
 }

@@ -6,13 +6,14 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Vision.Properties;
 
 namespace Lanvemex.Vision.XmlData
 {
     #region TYcTrack
 
     /// <summary>Table item of kind <see cref="TableKind.YcTrack"/>.</summary>
-    internal sealed class TYcTrack : CommonTableBaseData, ITableItemYcTrack
+    internal sealed partial class TYcTrack : CommonTableBaseData, ITableItemYcTrack
     {
         #region Construction
 
@@ -928,7 +929,7 @@ namespace Lanvemex.Vision.XmlData
     /// <summary>
     /// Table item of kind <see cref="TableKind.YDi"/>.
     /// </summary>
-    internal sealed class TYdi : CommonTableBaseData, ITableItemYdi
+    internal sealed partial class TYdi : CommonTableBaseData, ITableItemYdi
     {
         #region Construction
 
@@ -941,13 +942,13 @@ namespace Lanvemex.Vision.XmlData
         #region TableItem
 
         /// <summary>The table name.</summary>
-        public override TableKind Kind => TableKind.YDi;
+        public override TableKind Kind => TableKind.Ydi;
 
         /// <see cref="ITableItemYdi.IsYD"/>
         public bool IsYD => this.Entries.Count > 0;
 
         /// <see cref="ITableItemYdi.YDI"/>
-        public ushort YDI => (ushort)this.TableIndex;
+        public ushort YDI => (ushort)this.MainIndex;
 
         #region Name
 

@@ -294,6 +294,14 @@ namespace Lanvemex.Components.Data.PatternData
       FileReport.AddError(node.Name.LocalName, tag, type, isFatal);
     }
 
+    /// <summary>
+    /// A version of the node that its reader does not know (the track data items' "invalid version").
+    /// </summary>
+    public static void ReportError(this XElement node, string tag, bool isFatal)
+    {
+      FileReport.AddError(node.Name.LocalName, tag, FileReport.ErrorType.VersionUnsupported, isFatal);
+    }
+
     public static void ReportError(this XElement node, string tag, FileReport.ErrorType type, string text)
     {
       FileReport.AddError(node.Name.LocalName, tag, type, text);

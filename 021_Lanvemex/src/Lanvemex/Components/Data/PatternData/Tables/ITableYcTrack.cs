@@ -1,4 +1,5 @@
 using Vision.Tables;
+using TableItemYcTrack = Lanvemex.Vision.XmlData.TYcTrack;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
@@ -27,7 +28,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         public override TableKind Kind
         {
-            get { return TableKind.YarnControlTrack; }
+            get { return TableKind.YcTrack; }
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using Vision.Tables;
+using TableItemYdi = Lanvemex.Vision.XmlData.TYdi;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
@@ -18,12 +19,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public override ITableItemBase CreateDefaultItem(Key16 key)
         {
-            return new TableItemYdi { Name = string.Empty, Color = System.Drawing.Color.Transparent, Key = key };
+            return new TableItemYdi { Name = string.Empty, ItemColor = DataColor.Empty, Key = key };
         }
 
         public override TableKind Kind
         {
-            get { return TableKind.YarnDataItem; }
+            get { return TableKind.Ydi; }
         }
 
         /// <summary>
@@ -32,6 +33,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public override ITableItemYdiRw CreateItem()
         {
             return new TableItemYdi();
+        }
+
+        public ITableItemYdiRw CreateItem(Key16 yarnCarrierKey)
+        {
+            var key = Key16.Empty;
+            GenerateKey(ref key);
+            return new TableItemYdi { Name = string.Empty, ItemColor = DataColor.Empty, Key = key, YarnCarrierKey = yarnCarrierKey };
         }
     }
 }
