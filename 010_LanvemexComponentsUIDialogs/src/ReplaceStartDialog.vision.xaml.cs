@@ -54,6 +54,21 @@ namespace Lanvemex.Components.UI.Dialogs
     /// Reads and writes go through the view model, so this is only usable after Init has returned
     /// true.
     /// </summary>
+    /// <summary>
+    /// The replace starts found, as set; unset where none was.
+    /// </summary>
+    private NoReplaceStartFound found;
+
+    public bool NoReplaceStart
+    {
+      get { return this.found == 0; }
+    }
+
+    public void SetFound(NoReplaceStartFound found)
+    {
+      this.found = found;
+    }
+
     public IDesignRegionViewModel CurrentRegion 
     {
       get

@@ -629,6 +629,16 @@ namespace Lanvemex.Components.ViewModelFactory
         /// </summary>
         public bool IsSintralOutOfDate => HasSintralData && (RegionData.IsSintralOutOfDate(SintralScope.TechnicOrDesign));
 
+        public void SetSintralPosition(bool raiseChanged)
+        {
+            ParentViewModel.PatternData.SetSintralPosition(Id);
+            if (raiseChanged)
+            {
+                OnPropertyChanged(() => HasSintralData);
+                OnPropertyChanged(() => IsSintralOutOfDate);
+            }
+        }
+
         public void HandleSintralDataChangeMessage(SintralDataChangedMessage message)
         {
             switch (message.ChangeKind)

@@ -458,6 +458,16 @@ namespace Lanvemex.Cms.Cofa
             }
         }
 
+        /// <summary>
+        /// This start data holds no YD and YG data: none is invalid, and no room is kept for a
+        /// pattern rapport or a repeat.
+        /// </summary>
+        public bool IsYdAndYgInvalid() => false;
+
+        public int YPatternRapport => 0;
+
+        public int YRepeat => 0;
+
         public ushort Rs1 
         { 
             get { return rs1; }

@@ -1163,7 +1163,10 @@ namespace Lanvemex.Components.Business
 		ForYarnCalculation,
 
 		// The anchor points dialog renders its shape for the collection
-		Collection
+		Collection,
+
+		// A shape's form built to be placed in a region's array of pattern elements
+		ChangingToArrayPatternElement
 
 		#endregion
 

@@ -523,6 +523,14 @@ namespace Lanvemex.Components.ViewModelFactory
 		}
 
         /// <summary>
+        /// Does nothing, because this plain data holder belongs to no pattern whose Sintral
+        /// position it could move.
+        /// </summary>
+        public void SetSintralPosition(bool raiseChanged)
+        {
+        }
+
+        /// <summary>
         /// Does nothing, because this class holds no text built from translations.
         /// </summary>
         public void OnLanguageChanged()

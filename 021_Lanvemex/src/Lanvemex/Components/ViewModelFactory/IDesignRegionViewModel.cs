@@ -96,5 +96,11 @@ namespace Lanvemex.Components.ViewModelFactory
         IYarnConsumption[] YarnConsumption { get; set; }
 
         IConfigurationViewModel ConfigurationViewModel { get; }
+
+        /// <summary>
+        /// Moves the pattern's Sintral position to this region; with raiseChanged, its Sintral
+        /// values are announced as changed.
+        /// </summary>
+        void SetSintralPosition(bool raiseChanged);
     }
 }

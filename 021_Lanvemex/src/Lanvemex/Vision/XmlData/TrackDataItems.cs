@@ -15,6 +15,13 @@ namespace Lanvemex.Vision.XmlData
         /// <summary>The text its table gives a placeholder row; kept as set.</summary>
         public string Constructions { get; set; }
 
+        /// <summary>The kind of the track and, for a wide one, the keys of its left and right tracks; kept as set.</summary>
+        public ItemYcTrackAttribute Attributes { get; set; }
+
+        public Key16 KeyOfLeftTrack { get; set; }
+
+        public Key16 KeyOfRightTrack { get; set; }
+
         /// <summary>The columns of the item, as the change mask's flag indexes.</summary>
         private enum Column
         {

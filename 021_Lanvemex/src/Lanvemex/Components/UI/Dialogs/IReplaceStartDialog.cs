@@ -19,6 +19,16 @@ namespace Lanvemex.Components.UI.Dialogs
 		/// </summary>
 		bool Init();
 
+		/// <summary>
+		/// Whether no replace start was found (nothing given to <see cref="SetFound"/>).
+		/// </summary>
+		bool NoReplaceStart { get; }
+
+		/// <summary>
+		/// Which replace starts the dialog tells of as found.
+		/// </summary>
+		void SetFound(NoReplaceStartFound found);
+
 		IDesignRegionViewModel CurrentRegion
 		{
 			get;
@@ -26,4 +36,12 @@ namespace Lanvemex.Components.UI.Dialogs
 		}
 	}
     #endregion Interface IReplaceStartDialog
+
+    /// <summary>
+    /// The replace starts found for a region's knitting techniques (unset: none).
+    /// </summary>
+    public enum NoReplaceStartFound
+    {
+        BothFound = 1,
+    }
 }

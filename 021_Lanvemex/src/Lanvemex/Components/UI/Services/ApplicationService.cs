@@ -14,6 +14,7 @@ namespace Lanvemex.Components.UI.Services
         private readonly IRegionService regionService;
         private readonly IShapeService shapeService;
         private readonly ITechnicService technicService;
+        private readonly IThumbnailWindow thumbnailWindow = new ThumbnailWindow();
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ApplicationService"/> class.
@@ -102,6 +103,14 @@ namespace Lanvemex.Components.UI.Services
             // Goes to the controller captured in the constructor, not the current one after
             // ApplicationMainWindowChanged.
             this.executeConsoleCommand(cmd);
+        }
+
+        /// <summary>
+        /// Gets the thumbnail window's previews.
+        /// </summary>
+        public IThumbnailWindow ThumbnailWindow()
+        {
+            return this.thumbnailWindow;
         }
     }
 }

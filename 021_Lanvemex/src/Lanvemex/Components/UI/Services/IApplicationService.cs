@@ -59,6 +59,22 @@ namespace Lanvemex.Components.UI.Services
         void ApplicationMainWindowChanged();
 
         void ConsoleExecute(string cmd);
+
+        /// <summary>
+        /// The thumbnail window, which shows the previews of design regions and technic states.
+        /// </summary>
+        IThumbnailWindow ThumbnailWindow();
+    }
+
+    /// <summary>
+    /// The previews of design regions and technic states, looked up by the state they show.
+    /// </summary>
+    public interface IThumbnailWindow
+    {
+        /// <summary>
+        /// Drops the preview of that region or state.
+        /// </summary>
+        void ClearPreview(object source);
     }
 
     /// <summary>

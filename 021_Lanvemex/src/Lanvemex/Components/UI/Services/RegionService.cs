@@ -221,10 +221,10 @@ namespace Lanvemex.Components.UI.Services {
             var lastRow = patternData.DesignStateData.GetRowByUid(regionData.AssociatedEndRowId);
             var jacKeys = new HashSet<Key16>();
             for (var dcRow = patternData.DesignStateData.FindIndexOfRow(firstRow); dcRow <= patternData.DesignStateData.FindIndexOfRow(lastRow); dcRow++) {
-               ((ISimpleRowData)patternData.DesignStateData.GetRowByIndex(dcRow)).GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).GetKeyUsed().ForEach(a => jacKeys.Add(new Key16(a.Key)));
+               ((ISimpleRowData)patternData.DesignStateData.GetRowByIndex(dcRow)).GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).Occurrences.ForEach(a => jacKeys.Add(new Key16(a.Key)));
                // Removing the empty key after each row keeps it out of the set handed to
-               // RemoveCompleteReferencesToKeysBut, so only real jacquard keys found in the
-               // region's rows are treated as still in use.
+               // CheckAndUpdateJacquards, so only real jacquard keys found in the region's rows
+               // are checked.
                jacKeys.Remove(Key16.Empty);
             }
 
@@ -233,7 +233,7 @@ namespace Lanvemex.Components.UI.Services {
             // model is updated through it, otherwise the pattern data is set directly.
             if (patternData.SintralPositionRegionId() == regionData.Id) {
                var alternativRegionId = patternData.DesignStateData.Regions.FirstOrDefault(pos => pos.Id != patternData.SintralPositionRegionId())?.Id ?? Guid.Empty;
-               var alternativRegion = ViewModelProvider.Instance.PatternViewModel(patternData).DesignRegions.FirstOrDefault(a => a.DesignRegionData.Id == alternativRegionId);
+               var alternativRegion = ViewModel.Factory.GetPatternDataViewModel(patternData).DesignRegionViewModelCollection.FirstOrDefault(a => a.RegionData.Id == alternativRegionId);
                if (alternativRegion != null) {
                   alternativRegion.SetSintralPosition(false);
                } else {
@@ -241,11 +241,10 @@ namespace Lanvemex.Components.UI.Services {
                }
             }
             var isRemoved = patternData.DesignStateData.RemoveRegion(regionData.Id);
-            var jacquardsTable = patternData.Parent().TableOf<ITableJacquard>(TableKind.Jacquards);
+            var jacquardsTable = patternData.Tables.TableOf<ITableJacquard>(TableKind.Jacquard);
             // Runs after the region is removed and is given only the jacquard keys collected from
-            // the region's rows before removal; the jacquard table sits on the pattern's parent,
-            // not on the pattern itself.
-            ViewModelProvider.Instance.JacquardTable(jacquardsTable, patternData).RemoveCompleteReferencesToKeysBut(jacKeys);
+            // the region's rows before removal.
+            ViewModel.Factory.GetJacquardViewModel(jacquardsTable, patternData.DesignStateData).CheckAndUpdateJacquards(jacKeys);
 
             DependencyInjectionFactory.GetInstance<IUsedFlagChecker>().CheckState(patternData);
          }

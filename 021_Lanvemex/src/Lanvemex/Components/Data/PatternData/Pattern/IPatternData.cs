@@ -129,4 +129,14 @@ public interface IPatternData : IDataContract, IConfigurationDataPresenter, IMod
     ITableRefGlobalSintralFunctionCall TableGlobalSintralFunctionCall { get; }
 
     #endregion
+
+    /// <summary>
+    /// The id of the design region that holds the pattern's Sintral position; the empty id where none does.
+    /// </summary>
+    System.Guid SintralPositionRegionId();
+
+    /// <summary>
+    /// Moves the pattern's Sintral position to the design region of that id (the empty id: to none).
+    /// </summary>
+    void SetSintralPosition(System.Guid regionId);
 }

@@ -294,5 +294,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The kind of the shape's grading base line, as the segment template 115 sets it.
 		/// </summary>
 		ShapeGradingBaseLineType GradingBaseLineType { get; set; }
+
+		/// <summary>
+		/// Marks the shape as placed in a region (its form added there) or not.
+		/// </summary>
+		void SetInPlace(bool inPlace);
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

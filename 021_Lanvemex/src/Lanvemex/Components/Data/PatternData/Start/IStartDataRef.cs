@@ -109,5 +109,15 @@ namespace Lanvemex.Components.Data.PatternData.Start {
 		event EventHandler<EventArgs<StartDataRefProperties>> Changed;
 		event EventHandler<EventArgs<MultiStepNarrowingItemsChangeType, IMultiStepNarrowingItemRef>> MultiStepNarrowingItemsCollectionChanged;
 		event EventHandler<EventArgs<MultiStepWideningItemsChangeType, IMultiStepWideningItemRef>> MultiStepWideningItemsCollectionChanged;
+
+		/// <summary>
+		/// Whether the start's YD and YG data are invalid; a form placed in its region then keeps
+		/// room for the pattern rapport and the repeat (<see cref="YPatternRapport"/>, <see cref="YRepeat"/>).
+		/// </summary>
+		bool IsYdAndYgInvalid();
+
+		int YPatternRapport { get; }
+
+		int YRepeat { get; }
 	} //interface IStartDataRef
 } //namespace Lanvemex.Components.Data.PatternData.Start

@@ -273,6 +273,12 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         [CanBeNull]
         IDesignStateData LinkedDesignState { get; }
+
+        /// <summary>
+        /// The id of the region this one is the alternative (the duplicate) of; a duplicated region is
+        /// found by it.
+        /// </summary>
+        Guid AlternativRegionId { get; }
         event EventHandler<EventArgs<DesignRegionDataProperties>> Changed;
     }
 }

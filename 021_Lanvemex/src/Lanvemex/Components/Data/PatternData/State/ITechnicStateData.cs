@@ -31,5 +31,21 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// Both arguments are row indexes into this state, as used by GetRowByIndex.
     /// </summary>
     void ExchangeRows( int firstRowIndex, int secondRowIndex );
+
+    /// <summary>
+    /// Whether the state's YD and YG data no longer fit its region (the region services skip such
+    /// states when yarn carriers or YDIs change).
+    /// </summary>
+    bool IsYdAndYgInvalid();
+
+    /// <summary>
+    /// Set where a yarn carrier, track or YDI that the state uses changed, kept as set.
+    /// </summary>
+    bool ShapeAdaptationDone { get; set; }
+
+    /// <summary>
+    /// Whether the state is knitted radially; a form placed in its region is then not checked for a resize.
+    /// </summary>
+    bool ForceRadialKnitting();
   }
 }

@@ -19,6 +19,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Boolean IsValidForCurrentMachine { get; }
 
         /// <summary>
+        /// The key of the track the carrier runs on (a wide track's left or right track).
+        /// </summary>
+        Key16 KeyOfTrack { get; }
+
+        /// <summary>
         /// Gets the id of the carrier's default type setting, and the id of the actual one.
         /// </summary>
         short DefaultId { get; }

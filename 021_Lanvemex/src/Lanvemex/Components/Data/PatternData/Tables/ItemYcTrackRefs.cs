@@ -39,6 +39,22 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         Boolean? LeftSideForAllocationLocked { get; }
         Boolean? RightSideForAllocationLocked { get; }
+
+        /// <summary>
+        /// The kind of the track: a wide track runs over a left and a right track, whose keys it holds.
+        /// </summary>
+        ItemYcTrackAttribute Attributes { get; }
+        Key16 KeyOfLeftTrack { get; }
+        Key16 KeyOfRightTrack { get; }
+    }
+
+    /// <summary>
+    /// The kind of a yarn carrier track entry.
+    /// </summary>
+    public enum ItemYcTrackAttribute
+    {
+        None,
+        Wide,
     }
 
     /// <summary>

@@ -69,5 +69,13 @@ namespace Lanvemex.Components.UI.Services.UnitTestStubs
         public void ConsoleExecute(string cmd)
         {
         }
+
+        /// <summary>
+        /// Gets the thumbnail window; null, as the services.
+        /// </summary>
+        public IThumbnailWindow ThumbnailWindow()
+        {
+            return null;
+        }
     }
 }
