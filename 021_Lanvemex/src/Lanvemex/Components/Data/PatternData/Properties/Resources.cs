@@ -20,5 +20,12 @@ namespace Lanvemex.Components.Data.PatternData.Properties
         internal static string YarnCarrierType_Reverse => ResourceManager.GetString("YarnCarrierType_Reverse");
         internal static string YarnCarrierType_PileLevel => ResourceManager.GetString("YarnCarrierType_PileLevel");
         internal static string TableRefFull => ResourceManager.GetString("TableRefFull");
+        internal static string YarnToColorAssignmentTableShouldNotBeNullHere => ResourceManager.GetString("YarnToColorAssignmentTableShouldNotBeNullHere");
+
+        /// <summary>The message of an item saved under a version its class can't write.</summary>
+        internal static string InvalidVersionInTable(string item, Tables.Table.Version version)
+        {
+            return string.Format(global::System.Globalization.CultureInfo.InvariantCulture, ResourceManager.GetString("InvalidVersionInTable"), item, (int)version);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Vision.Tables;
+using TableItemYarnToColorAssignment = Lanvemex.Components.Data.PatternData.Tables.YarnToColorAssignmentTable;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {

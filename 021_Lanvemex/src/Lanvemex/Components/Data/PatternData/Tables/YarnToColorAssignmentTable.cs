@@ -4,7 +4,10 @@ using System.Xml.Linq;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
-    sealed class YarnToColorAssignmentTable : Table, ITableItemYarnToColorAssignmentRw
+    using Lanvemex.Components.Data.PatternData.Properties;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
+
+    sealed partial class YarnToColorAssignmentTable : Table, ITableItemYarnToColorAssignmentRw
     {
         enum Vx
         {
@@ -29,7 +32,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         public override TableKind Kind
         {
-            get { return TableKind.YarnColor; }
+            get { return TableKind.YarnToColorAssignment; }
         }
 
         /// <summary>
@@ -80,7 +83,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 throw new InvalidOperationException(Resources.YarnToColorAssignmentTableShouldNotBeNullHere);
 
             // Copies the base table state first; the fields of this class follow.
-            CopyTo(i);
+            base.CopyTo(i);
             i.yarnKey = yarnKey;
             i.shadeSteps = shadeSteps;
 
