@@ -11,6 +11,8 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.PrintData;
+using Lanvemex.Components.UI;
+using Melnoro.Localization.Application;
 using A;
 
 namespace PrintingTool.Printing
@@ -48,7 +50,7 @@ namespace PrintingTool.Printing
 
 		private IDefaultLayout printingLayoutData;
 		private IShapeDataViewModel shapeDataViewModel;
-		private CustomerLayoutPrintManager printingInfoPage;
+		private CustomerLayoutPage printingInfoPage;
 		private IShapeSizeItemViewModel printingShapeSize;
 		private IEnumerable<ITableItemFabricPieceViewModel> printingFabricPieces;
 		private bool isPrintMeasurement;
@@ -100,7 +102,7 @@ namespace PrintingTool.Printing
 					{
 						if (item.IsUsed && item.IsPrintOut)
 						{
-							if (item.HasDescription)
+							if (!string.IsNullOrEmpty(item.Description))
 							{
 								PrintableMeasurementItem printeVM = new PrintableMeasurementItem
 								{
@@ -129,7 +131,7 @@ namespace PrintingTool.Printing
 					{
 						foreach (ITableItemDimensioningViewModel dimesioning in dimensioningTable.Items)
 						{
-							if (dimesioning.IsEnabled)
+							if (dimesioning.IsUsed)
 							{
 								Key16? refMeasurement = dimesioning.MeasurementKey;
 								if (refMeasurement.HasValue)
@@ -147,12 +149,12 @@ namespace PrintingTool.Printing
 										// In centimeters the correction is used as is. Otherwise
 										// it and the end value are divided by 10 and rounded to
 										// one decimal.
-										double beginValueInCm = this.ShapeDataViewModel.GradingDataViewModel.ActualShapeSize.ShapeInputUnit == Lanvemex.Components.Data.PatternData.Shape.ShapeInputUnit.cm ? dimesioning.Parameters.Correction : Math.Round(dimesioning.Parameters.Correction / 10, 1);
-										double endValueInCm = this.ShapeDataViewModel.GradingDataViewModel.ActualShapeSize.ShapeInputUnit == Lanvemex.Components.Data.PatternData.Shape.ShapeInputUnit.cm ? (dimesioning.Parameters.Correction + dimesioning.Parameters.NumberOfSpaces) : Math.Round((dimesioning.Parameters.Correction + dimesioning.Parameters.NumberOfSpaces) / 10, 1);
+										double beginValueInCm = this.ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.UserInputUnit == Lanvemex.Components.Data.PatternData.Shape.ShapeInputUnit.cm ? dimesioning.CurrentSizeSpecificDimensioningViewModel.CorrectionInCm : Math.Round(dimesioning.CurrentSizeSpecificDimensioningViewModel.CorrectionInCm / 10, 1);
+										double endValueInCm = this.ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.UserInputUnit == Lanvemex.Components.Data.PatternData.Shape.ShapeInputUnit.cm ? (dimesioning.CurrentSizeSpecificDimensioningViewModel.CorrectionInCm + dimesioning.CurrentSizeSpecificDimensioningViewModel.LengthInCm) : Math.Round((dimesioning.CurrentSizeSpecificDimensioningViewModel.CorrectionInCm + dimesioning.CurrentSizeSpecificDimensioningViewModel.LengthInCm) / 10, 1);
 										// The copy row stores the end value as Item2, which Value
 										// prints, and the begin value as Item3, which
 										// CorrectionInCm returns.
-										newItem.Dimensioning = new Tuple<string, double, double, short>(String.Format("{0}{1}", Lanvemex.Localization.Instance.Strings["ModelNumberCopy"], dimesioning.FurtherProcessingLevel), endValueInCm, beginValueInCm, dimesioning.Parameters.CorrectionInUnit);
+										newItem.Dimensioning = new Tuple<string, double, double, short>(String.Format("{0}{1}", TranslationsPrinting.ModelNumberCopy, dimesioning.Description), endValueInCm, beginValueInCm, dimesioning.CurrentSizeSpecificDimensioningViewModel.CorrectionInStitches);
 										int indexToRefItem = dimensioningMeasurements.IndexOf(refItem);
 										// The copy row is placed directly after its reference row,
 										// so a measurement and its copies stay together after
@@ -185,7 +187,7 @@ namespace PrintingTool.Printing
 					// current model.
 					shaping.YarnManager.UpdateYarnAssignments(this.ShapeDataViewModel);
 					ITableYarnViewModel yarnTable = this.ShapeDataViewModel.TableYarnViewModel;
-					foreach (ITableItemYarnToColorAssignment yarnToColorAssignment in this.ShapeDataViewModel.ModelDataViewModel.ActualKindOfShaping.TableOf<Lanvemex.Components.Data.PatternData.Tables.ITableYarnToColorAssignment>(Lanvemex.Components.Data.PatternData.Tables.TableKind.YarnToColorAssignment))
+					foreach (ITableItemYarnToColorAssignment yarnToColorAssignment in this.ShapeDataViewModel.ShapeData.Tables.TableOf<Lanvemex.Components.Data.PatternData.Tables.ITableYarnToColorAssignment>(Lanvemex.Components.Data.PatternData.Tables.TableKind.YarnToColorAssignment))
 					{
 						if (yarnToColorAssignment.PrintOn)
 						{
@@ -197,7 +199,7 @@ namespace PrintingTool.Printing
 					}
 				}
 				// Yarn rows print in order of yarn color, not assignment order.
-				return tableItems.OrderBy(item => item.YarnColor);
+				return tableItems.OrderBy(item => item.ItemColor.Color.ToString());
 			}
 		}
 
@@ -210,7 +212,7 @@ namespace PrintingTool.Printing
 					ITableStitchDensityViewModel stitchDensityViewModel = this.ShapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel;
 					foreach (ITableItemStitchDensityViewModel stitchDensityItem in stitchDensityViewModel.Items)
 					{
-						if (stitchDensityItem.IsVisibleForPrint)
+						if (stitchDensityItem.IsUsed)
 							yield return stitchDensityItem;
 					}
 				}
@@ -227,14 +229,14 @@ namespace PrintingTool.Printing
 					// Rows are taken in TableItemOrderPosition order, so children follow the
 					// parent order.
 					foreach (ITableItemKnittingRangeViewModel knittingRangeItem in (from tmp in knittingRangeViewModel.Items
-																					orderby tmp.TableItemOrderPosition
+																					orderby tmp.Index
 																					select tmp))
 					{
 						// A child row is printed when its parent is printable, even if the child
 						// itself is hidden.
-						if (knittingRangeItem.IsVisibleForPrint)
+						if (knittingRangeItem.IsUsed)
 							yield return knittingRangeItem;
-						else if (knittingRangeItem.HasParent && knittingRangeItem.Parent.IsVisibleForPrint)
+						else if (knittingRangeItem.IsSubItem && knittingRangeItem.GetMainItem().IsUsed)
 							yield return knittingRangeItem;
 					}
 				}
@@ -412,7 +414,7 @@ namespace PrintingTool.Printing
 			get
 			{
 				if (this.printingInfoPage != null)
-					return this.printingInfoPage.IsAutoFitTablesChanged;
+					return this.printingInfoPage.IsModified;
 				return false;
 			}
 		}
@@ -423,9 +425,9 @@ namespace PrintingTool.Printing
 		/// </summary>
 		internal void ResetIsAutoFitTablesChanged()
 		{
-			CustomerLayoutPrintManager infoPage = this.printingInfoPage;
+			CustomerLayoutPage infoPage = this.printingInfoPage;
 			if (infoPage != null)
-				infoPage.ResetIsAutoFitTablesChanged();
+				infoPage.ResetModified();
 		}
 
 		#endregion
@@ -532,22 +534,22 @@ namespace PrintingTool.Printing
 
 		private string GetPageInfo(int page)
 		{
-			return string.Format(Lanvemex.Localization.Instance.Strings["PageNumberFormat"].ToString(), page, this.currentPageCount);
+			return string.Format(TranslationsPrinting.Page_Of, page, this.currentPageCount);
 		}
 
 		private void CreatePrintDocument(string paperId)
 		{
 			// The layout is chosen by paper id. If there is none, a customer layout for this paper
 			// is registered if needed, and default layouts are initialized from it.
-			this.printingLayoutData = this.ShapeDataViewModel.ModelDataViewModel.DefaultPrintLayouts.FirstOrDefault(tmp => tmp.PrintingSize == paperId);
+			this.printingLayoutData = this.ShapeDataViewModel.ShapeData.PrintLayouts.FirstOrDefault(tmp => tmp.PaperId == paperId);
 
 			if (this.printingLayoutData == null)
 			{
 				ICustomerLayout layout = Lanvemex.DependencyInjectionFactory.GetInstance<ICustomerLayout>();
-				if (!layout.ContainsCustomerLayout(PrintLayoutDefaults.CustomerLayoutPrefix + paperId))
-					layout.AddCustomerLayout(paperId);
-				this.printingLayoutData = this.ShapeDataViewModel.ModelDataViewModel.InitializeDefaultLayouts();
-				this.printingLayoutData.AcceptForAll(layout);
+				if (layout.PaperId != paperId)
+					layout.Create(paperId);
+				this.printingLayoutData = this.ShapeDataViewModel.ShapeData.CreatePrintLayout();
+				this.printingLayoutData.Create(layout);
 			}
 
 			//Multipurpose Tables measurement or formula tables
@@ -654,19 +656,19 @@ namespace PrintingTool.Printing
 
 			Size body = new Size(customerPrintableAreaSize.Width, customerPrintableAreaSize.Height);
 
-			var printManager = new CustomerLayoutPrintManager(body, customerLayout);
-			printManager.ShapeData = this.ShapeDataViewModel;
+			var printManager = new CustomerLayoutPage(body, customerLayout);
+			printManager.ShapeDataViewModel = this.ShapeDataViewModel;
 			// In edit mode the knit specifications are left off the layout page. The shape page
 			// instead drops its measurement and stitch density tables.
 			printManager.IsPrintMeasurementKnitSpecifications = this.IsPrintMeasurementKnitSpecifications && (!this.IsPrintEditMode);
 			printManager.IsPrintMeasurement_WithMeasurementTable = this.IsPrintMeasurementWithMeasurementTable;
 			printManager.IsPrintMeasurement_WithStitchDensity = this.IsPrintMeasurementWithStitchDensityTable;
 			// The layout page is always numbered 1 of 1.
-			printManager.ModelBrandInfo = this.GetPageInfo(1);
+			printManager.PagerInfo = this.GetPageInfo(1);
 
 			// Kept so that IsAutoFitTablesChanged can be read after printing.
 			this.printingInfoPage = printManager;
-			defaultSubPage.AcceptForAll(this.printingInfoPage);
+			defaultSubPage.Show(this.printingInfoPage);
 			int index = firstPage.Children.Add(defaultSubPage);
 			return firstPage;
 		}
@@ -686,27 +688,27 @@ namespace PrintingTool.Printing
 
 			// Uses the stored layout of this shape size for the paper. If there is none, one is
 			// converted from the shape size and filled from the chosen default layout.
-			IShapeSizeLayout printShape = shapeSizeVM.PrintLayouts.FirstOrDefault(l => l.PrintingSize == paperId);
+			IShapeSizeLayout printShape = shapeSizeVM.PrintLayouts.FirstOrDefault(l => l.PaperId == paperId);
 			if (printShape == null)
 			{
-				printShape = shapeSizeVM.ShapeSize.ConvertToPtintLayout(true);
-				printShape.AcceptForAll(this.printingLayoutData);
+				printShape = shapeSizeVM.ShapeSize.CreatePrintLayout(true);
+				printShape.Create(this.printingLayoutData);
 			}
 			else
 			{
-				printShape.ApplyLayout(this.printingLayoutData);
+				printShape.Update(this.printingLayoutData);
 			}
 			ShapePagePrintManager printManager = new ShapePagePrintManager(body, this.ShapeDataViewModel, shapeSizeVM, this.IsPrintMeasurement, printShape, this.IsPrintTrueScaling);
 			printManager.IsPrintMeasurementKnitSpecifications = this.IsPrintMeasurementKnitSpecifications;
 			printManager.IsPrintMeasurement_WithMeasurementTable = this.IsPrintMeasurementWithMeasurementTable && !this.IsPrintEditMode;
 			printManager.IsPrintMeasurement_WithStitchDensity = this.IsPrintMeasurementWithStitchDensityTable && !this.IsPrintEditMode;
 			printManager.IsPrintTables = this.IsAnyPrintTableSelected;
-			printManager.ModelBrandInfo = this.GetPageInfo(page);
+			printManager.PagerInfo = this.GetPageInfo(page);
 			// This is a static setting, shared across shape page managers, so it is set on every
 			// page build.
 			ShapePagePrintManager.IsEditMode = this.IsPrintEditMode;
 
-			defaultSubPage.AcceptForAll(printManager);
+			defaultSubPage.Show(printManager);
 			int index = pageOne.Children.Add(defaultSubPage);
 			return pageOne;
 		}
@@ -721,38 +723,38 @@ namespace PrintingTool.Printing
 			defaultSubPage.PrintingHeight = this.customerPrintableAreaOrigin.Height;
 			defaultSubPage.Width = this.customerPrintableAreaSize.Width;
 			defaultSubPage.Height = this.customerPrintableAreaSize.Height;
-			TablesPagePrintManager printManager = new TablesPagePrintManager(this.IsAnyPrintTableSelected, this.printingLayoutData);
+			DefaultLayoutPage printManager = new DefaultLayoutPage(this.customerPrintableAreaSize, this.printingLayoutData);
 			defaultSubPage.DataContext = printManager;
-			printManager.ShapeData = this.ShapeDataViewModel;
-			printManager.ModelBrandInfo = this.GetPageInfo(page);
-			printManager.SetSelectedTableStyleNames();
+			printManager.ShapeDataViewModel = this.ShapeDataViewModel;
+			printManager.PagerInfo = this.GetPageInfo(page);
+			printManager.Build();
 			if (measurementPage != null)
 			{
 				MeasurementTableView measurementView = new MeasurementTableView();
 				MeasurementTablePrintViewModel measurementPrint = new MeasurementTablePrintViewModel(measurementPage);
-				measurementView.AcceptForAll(measurementPrint);
-				printManager.LeftContent = measurementView;
+				measurementView.DataContext = measurementPrint;
+				printManager.MeasurementView = measurementView;
 			}
 			if (stitchDensityPage != null)
 			{
 				StitchDensityTableView stitchDensityView = new StitchDensityTableView();
 				StitchDensityTablePrintViewModel stitchDensityPrint = new StitchDensityTablePrintViewModel(stitchDensityPage);
-				stitchDensityPrint.ShapeData = printManager.ShapeData;
-				stitchDensityView.AcceptForAll(stitchDensityPrint);
-				printManager.RightContent = stitchDensityView;
+				stitchDensityPrint.ShapeData = printManager.ShapeDataViewModel;
+				stitchDensityView.DataContext = stitchDensityPrint;
+				printManager.StitchDensityView = stitchDensityView;
 			}
 			if (knittingRangePage != null)
 			{
 				KnittingRangeTableView knittingRangeView = new KnittingRangeTableView();
 				KnittingRangeTablePrintViewModel knittingRangePrint = new KnittingRangeTablePrintViewModel(knittingRangePage);
-				knittingRangeView.AcceptForAll(knittingRangePrint);
-				printManager.BottomContent = knittingRangeView;
+				knittingRangeView.DataContext = knittingRangePrint;
+				printManager.KnittingRangeView = knittingRangeView;
 				// When side tables are present, a top margin of 20 separates the bottom knitting
 				// range table from them. Alone, it starts at the top.
-				if (printManager.LeftContent != null || printManager.RightContent != null)
-					printManager.PrintablePageMargin = new Thickness(0, 20, 0, 0);
+				if (printManager.MeasurementView != null || printManager.StitchDensityView != null)
+					printManager.KnittingRangeViewSeparator = new Thickness(0, 20, 0, 0);
 				else
-					printManager.PrintablePageMargin = new Thickness();
+					printManager.KnittingRangeViewSeparator = new Thickness();
 			}
 
 			int index = pageOne.Children.Add(defaultSubPage);
@@ -764,20 +766,20 @@ namespace PrintingTool.Printing
 			FixedPage pageOne = new FixedPage();
 			pageOne.Width = this.printingPageSize.Width;
 			pageOne.Height = this.printingPageSize.Height;
-			YarnTablePageView defaultSubPage = new YarnTablePageView();
+			TablesPageView defaultSubPage = new TablesPageView();
 			defaultSubPage.PrintingWidth = this.customerPrintableAreaOrigin.Width;
 			defaultSubPage.PrintingHeight = this.customerPrintableAreaOrigin.Height;
 			defaultSubPage.Width = this.customerPrintableAreaSize.Width;
 			defaultSubPage.Height = this.customerPrintableAreaSize.Height;
-			TablesPagePrintManager printManager = new TablesPagePrintManager(this.IsAnyPrintTableSelected, this.printingLayoutData);
+			DefaultLayoutPage printManager = new DefaultLayoutPage(this.customerPrintableAreaSize, this.printingLayoutData);
 			defaultSubPage.DataContext = printManager;
-			printManager.ShapeData = this.ShapeDataViewModel;
-			printManager.ModelBrandInfo = this.GetPageInfo(page);
-			printManager.SetSelectedTableStyleNames();
+			printManager.ShapeDataViewModel = this.ShapeDataViewModel;
+			printManager.PagerInfo = this.GetPageInfo(page);
+			printManager.Build();
 			YarnTableView firstPage = new YarnTableView();
 			YarnTablePrintViewModel yarnPrint = new YarnTablePrintViewModel(tablePage);
-			firstPage.AcceptForAll(yarnPrint);
-			printManager.LeftContent = firstPage;
+			firstPage.DataContext = yarnPrint;
+			printManager.MeasurementView = firstPage;
 			int index = pageOne.Children.Add(defaultSubPage);
 			return pageOne;
 		}
@@ -807,7 +809,7 @@ namespace PrintingTool.Printing
 					// value or the unit value, depending on the shape input unit.
 					double val = this.Dimensioning != null
 									 ? this.Dimensioning.Item2
-									 : ((this.MeasurementItem.ParentShapeDataViewModel.GradingDataViewModel.ActualShapeSize.ShapeInputUnit == Lanvemex.Components.Data.PatternData.Shape.ShapeInputUnit.cm) ? this.MeasurementItem.MeasurementValue.ValueInCm : this.MeasurementItem.MeasurementValue.ValueInUnit);
+									 : ((this.MeasurementItem.ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.UserInputUnit == Lanvemex.Components.Data.PatternData.Shape.ShapeInputUnit.cm) ? this.MeasurementItem.CurrentSizeSpecificMeasurementOrFormula.LengthInCm : this.MeasurementItem.CurrentSizeSpecificMeasurementOrFormula.LengthInInch);
 					// Whole numbers print without decimals, and others with one decimal, for
 					// example 12.46 prints as "12.5". A comma decimal separator from the current
 					// culture is replaced by a dot.

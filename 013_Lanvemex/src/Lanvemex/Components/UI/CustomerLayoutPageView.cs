@@ -6,7 +6,7 @@ namespace Lanvemex.Components.UI
     /// <summary>
     /// Shows a customer layout page whose header and footer heights can be dragged.
     /// </summary>
-    internal sealed class CustomerLayoutPageView : UserControl, System.Windows.Markup.IComponentConnector
+    internal sealed class CustomerLayoutPageView : PrintingTool.Printing.PrintPageViewBase, System.Windows.Markup.IComponentConnector
     {
         private bool _contentLoaded;
 

@@ -29,6 +29,16 @@ namespace Lanvemex.Components.UI
 
         public Size PageSize { get; set; }
 
+        /// <summary>
+        /// Whether the page prints the knit specifications, the measurement table and the stitch
+        /// density table (the print job's choices, which PrintingManager hands each page).
+        /// </summary>
+        public bool IsPrintMeasurementKnitSpecifications { get; set; }
+
+        public bool IsPrintMeasurement_WithMeasurementTable { get; set; }
+
+        public bool IsPrintMeasurement_WithStitchDensity { get; set; }
+
         public bool CanEdit
         {
             get { return _canEdit; }

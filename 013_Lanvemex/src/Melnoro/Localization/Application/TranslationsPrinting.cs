@@ -4,7 +4,7 @@ namespace Melnoro.Localization.Application
 
     /// <summary>
     /// The printing texts (TranslationsPrinting.resx, this tree's own): the rich text box commands'
-    /// labels, read by key, and the knitting range page's titles and column headers.
+    /// labels, read by key, the knitting range page's titles and column headers, and the print job's copy rows.
     /// </summary>
     internal static class TranslationsPrinting
     {
@@ -19,5 +19,6 @@ namespace Melnoro.Localization.Application
         internal static string Common_Vendor => ResourceManager.GetString("Common_Vendor");
         internal static string Common_Weight => ResourceManager.GetString("Common_Weight");
         internal static string Common_WeightPercent => ResourceManager.GetString("Common_WeightPercent");
+        internal static string ModelNumberCopy => ResourceManager.GetString("ModelNumberCopy");
     }
 }

@@ -107,6 +107,15 @@ namespace Lanvemex.Components.Business
         }
 
         /// <summary>
+        /// Gets the yarn manager, which refreshes the yarn to colour assignments of a shape
+        /// (the print job does so before it prints the yarn table).
+        /// </summary>
+        IYarnManager YarnManager
+        {
+            get;
+        }
+
+        /// <summary>
         /// Gets the shape size business
         /// </summary>
         IShapeSizeBusiness ShapeSizeBusiness

@@ -39,6 +39,11 @@ namespace Lanvemex.Components.Business
 
         public IFabricPieceBusiness FabricPieceBusiness { get; }
 
+        /// <summary>
+        /// Null: no class of the tree is the yarn manager (see IYarnManager).
+        /// </summary>
+        public IYarnManager YarnManager { get; }
+
         public IShapeSizeBusiness ShapeSizeBusiness { get; }
 
         public IControlDimensioningBusiness ControlDimensioningBusiness { get; }

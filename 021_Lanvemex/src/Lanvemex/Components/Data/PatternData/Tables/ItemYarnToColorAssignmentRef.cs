@@ -28,6 +28,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         UInt16 ThreadCount { get; }
 
         /// <summary>
+        /// Whether the assignment's yarn is printed in the yarn table (read by the print job,
+        /// PrintingManager.PrintableTableYarnItems).
+        /// </summary>
+        bool PrintOn { get; }
+
+        /// <summary>
         /// Returns the editable form of this assignment.
         /// </summary>
         ITableItemYarnToColorAssignmentRw GetWriteable();

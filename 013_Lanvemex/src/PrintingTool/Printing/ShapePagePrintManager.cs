@@ -1,0 +1,97 @@
+using System.Windows;
+using Lanvemex.Components.Data.PatternData.PrintData;
+using Lanvemex.Components.UI;
+using Lanvemex.Components.UI.UserControls;
+using Lanvemex.Components.ViewModelFactory;
+
+namespace PrintingTool.Printing
+{
+	/// <summary>
+	/// The shape page of a print job (PrintingManager.CreateShapePage): the print layout of one
+	/// shape size for the paper, its header, body and footer items drawn for the shape, as the
+	/// customer layout page draws its layout's items. Declared nowhere; written from
+	/// PrintingManager's calls, which make it with the printable size, the shape, the shape size,
+	/// the measurement and true scaling choices and the size's layout, set its print flags and
+	/// page text and hand it to ShapePageView.
+	/// </summary>
+	internal sealed class ShapePagePrintManager : LayoutPageBase
+	{
+		private const double BodySpacing = 10d;
+		private readonly PrintPanel body;
+		private readonly IShapeSizeItemViewModel shapeSize;
+		private readonly IShapeSizeLayout layout;
+		private readonly bool isPrintMeasurement;
+		private readonly bool isTrueScaling;
+
+		public ShapePagePrintManager(Size pageSize, IShapeDataViewModel shapeData, IShapeSizeItemViewModel shapeSize, bool isPrintMeasurement, IShapeSizeLayout layout, bool isTrueScaling)
+		{
+			PageSize = pageSize;
+			ShapeDataViewModel = shapeData;
+			this.shapeSize = shapeSize;
+			this.isPrintMeasurement = isPrintMeasurement;
+			this.layout = layout;
+			this.isTrueScaling = isTrueScaling;
+			var header = new PrintPanel(layout.PrintItemsHeader, _printContext, PrintMode.Header);
+			header.Size = new Size(pageSize.Width, layout.HeaderHeight);
+			header.Name = "Header";
+			_header = header;
+			// The body takes what the header and footer leave of the page, as on the customer
+			// layout page.
+			var body = new PrintPanel(layout.PrintItems, _printContext, PrintMode.Body);
+			body.Size = new Size(pageSize.Width, pageSize.Height - layout.HeaderHeight - layout.FooterHeight - BodySpacing);
+			body.Name = "Body";
+			this.body = body;
+			var footer = new PrintPanel(layout.PrintItemsFooter, _printContext, PrintMode.Footer);
+			footer.Size = new Size(pageSize.Width, layout.FooterHeight);
+			footer.Name = "Footer";
+			_footer = footer;
+		}
+
+		/// <summary>
+		/// Shared by every shape page: whether the page is printed for editing (PrintingManager
+		/// then leaves the measurement and stitch density tables off the page).
+		/// </summary>
+		public static bool IsEditMode { get; set; }
+
+		public bool IsPrintTables { get; set; }
+
+		public IShapeSizeItemViewModel ShapeSize
+		{
+			get { return this.shapeSize; }
+		}
+
+		public IShapeSizeLayout Layout
+		{
+			get { return this.layout; }
+		}
+
+		public bool IsPrintMeasurement
+		{
+			get { return this.isPrintMeasurement; }
+		}
+
+		public bool IsTrueScaling
+		{
+			get { return this.isTrueScaling; }
+		}
+
+		public PrintPanel PanelBody
+		{
+			get { return this.body; }
+		}
+
+		/// <summary>
+		/// Draws the header, body and footer items with the shape as their data.
+		/// </summary>
+		public void Build()
+		{
+			_pageNumber = 1;
+			_header.DataSource = ShapeDataViewModel;
+			this.body.DataSource = ShapeDataViewModel;
+			_footer.DataSource = ShapeDataViewModel;
+			_header.Refresh();
+			this.body.Refresh();
+			_footer.Refresh();
+		}
+	}
+}

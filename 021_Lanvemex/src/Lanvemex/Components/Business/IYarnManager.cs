@@ -1,0 +1,15 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace Lanvemex.Components.Business
+{
+    /// <summary>
+    /// The yarn manager of the shaping hub (IShaping.YarnManager), declared nowhere and written from
+    /// its one caller, the print job's yarn table (PrintingManager.PrintableTableYarnItems): "Yarn
+    /// assignments are refreshed before reading, so the table reflects the current model." No class
+    /// of the tree implements it.
+    /// </summary>
+    public interface IYarnManager
+    {
+        void UpdateYarnAssignments(IShapeDataViewModel shapeDataViewModel);
+    }
+}
