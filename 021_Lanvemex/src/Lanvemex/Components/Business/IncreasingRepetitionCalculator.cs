@@ -54,7 +54,7 @@ internal sealed class IncreasingRepetitionCalculator : RepetitionCalculatorBase
         calcRowCount = Math.Max(1, calcRowCount);
 
         var baseWidth =
-            sourceState.Width;
+            sourceState.NrOfNeedles;
 
         // Each extra copy widens the result by the absolute step. For example, width 10, step -4
         // and three copies give 10 + 2 * 4 = 18.
@@ -63,7 +63,7 @@ internal sealed class IncreasingRepetitionCalculator : RepetitionCalculatorBase
             ((calcRowCount - 1) * Math.Abs(this.InternalIncreasingStepSize.Width));
 
         var baseHeight =
-            sourceState.Height;
+            sourceState.NrOfRows;
 
         // Height grows the same way, using the internal step in marked rows rather than the visual
         // row-number step.
@@ -72,12 +72,12 @@ internal sealed class IncreasingRepetitionCalculator : RepetitionCalculatorBase
             ((calcRowCount - 1) * Math.Abs(this.InternalIncreasingStepSize.Height));
 
         var knittingTechnology =
-            this.SourceKnittingElementHost.KnittingElementData.Properties.MachineSetup.Technology;
+            KnittingElementRegions.GetKnittingTechnologyInfo(this.SourceKnittingElementHost.KnittingElement.StateData.Regions.First().Id);
 
         var knittingElementType =
             this.SourceRegionizedKnittingElementData.KnittingElementType;
 
-        this.TargetKnittingElement.Initialize(
+        this.TargetKnittingElement.Create(
             targetWidth,
             targetHeight,
             knittingElementType,
@@ -111,20 +111,20 @@ internal sealed class IncreasingRepetitionCalculator : RepetitionCalculatorBase
         calcRowCount = Math.Max(1, calcRowCount);
 
         var baseWidth =
-            sourceState.Width;
+            sourceState.NrOfNeedles;
 
         var targetWidth =
             baseWidth +
             ((calcRowCount - 1) * Math.Abs(this.InternalIncreasingStepSize.Width));
 
         var baseHeight =
-            sourceState.Height;
+            sourceState.NrOfRows;
 
         var targetHeight =
             baseHeight +
             ((calcRowCount - 1) * Math.Abs(this.InternalIncreasingStepSize.Height));
 
-        targetPatternElement.Initialize(
+        targetPatternElement.CreatePatternElement(
             targetWidth,
             targetHeight);
 
@@ -237,8 +237,8 @@ internal sealed class IncreasingRepetitionCalculator : RepetitionCalculatorBase
         // can differ from marked row indices when rows are not calculated.
         if (this.SourceKnittingElementData is not null)
         {
-            var sourceFirstRowNumber = ((ISimpleRowData)stateData.GetRowData(this.sourceNeedleRange.Top)).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).RowNumber;
-            height = ((ISimpleRowData)stateData.GetRowData(this.targetNeedleRange.Top)).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).RowNumber - sourceFirstRowNumber;
+            var sourceFirstRowNumber = ((ISimpleRowData)stateData.GetRowByIndex(this.sourceNeedleRange.Bottom)).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number;
+            height = ((ISimpleRowData)stateData.GetRowByIndex(this.targetNeedleRange.Bottom)).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number - sourceFirstRowNumber;
         }
 
         this.IncreasingStepSize = new Dimension<int>(width, height);
@@ -294,7 +294,7 @@ internal sealed class IncreasingRepetitionCalculator : RepetitionCalculatorBase
         Position<int> targetPosition = calcRowCount is 0 ? Position<int>.Empty : this.repetitionHelper.TargetPosition;
 
         // The first copy takes only needles marked A, and later copies take only needles marked B.
-        CartesianRectangle sourceNeedleRange = new CartesianRectangle(this.sourceNeedleRange.Left, this.sourceNeedleRange.Top, this.sourceNeedleRange.Width, this.sourceNeedleRange.Height);
+        CartesianRectangle sourceNeedleRange = new CartesianRectangle(this.sourceNeedleRange.Left, this.sourceNeedleRange.Bottom, this.sourceNeedleRange.Width, this.sourceNeedleRange.Height);
         CopyStateDataRangeTo(targetState, targetPosition, sourceState, sourceNeedleRange, NeedleRangeMark.A);
 
         //dann der Rest
@@ -302,7 +302,7 @@ internal sealed class IncreasingRepetitionCalculator : RepetitionCalculatorBase
         {
             targetPosition = this.repetitionHelper.Positions[v];
 
-            CartesianRectangle targetNeedleRange = new CartesianRectangle(this.targetNeedleRange.Left, this.targetNeedleRange.Top, this.targetNeedleRange.Width, this.targetNeedleRange.Height);
+            CartesianRectangle targetNeedleRange = new CartesianRectangle(this.targetNeedleRange.Left, this.targetNeedleRange.Bottom, this.targetNeedleRange.Width, this.targetNeedleRange.Height);
             CopyStateDataRangeTo(targetState, targetPosition, sourceState, targetNeedleRange, NeedleRangeMark.B);
         }
     }

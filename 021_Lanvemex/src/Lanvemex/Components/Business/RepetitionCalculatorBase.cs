@@ -207,7 +207,7 @@ public abstract class RepetitionCalculatorBase
 
         for (var sourceRow = 0; sourceRow < sourceRect.Height; sourceRow++)
         {
-            var srcRow = sourceRect.Top + sourceRow;
+            var srcRow = sourceRect.Bottom + sourceRow;
 
             var sourceRowData = sourceState.GetRowByIndex(srcRow);
 

@@ -57,7 +57,7 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
         /// <summary>
         ///     Returns true if repetitions exists
         /// </summary>
-        public bool HasValidRepetitions => RepetitionType != RepetitionType.None;
+        public bool HasValidRepetitions => RepetitionType != RepetitionType.Invalid;
 
         /// <summary>
         ///     Returns the designs stroke bias of the repeats.
@@ -128,7 +128,7 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
 
             #region Debug Data
 
-            mTimerTraces.Add( new Tuple<string, long>($"Init:{data.Name}", 0 ));
+            mTimerTraces.Add( new Tuple<string, long>($"Init:{data.MetaData.Name}", 0 ));
             long preTicks = mTimer.ElapsedTicks;
 
             #endregion Debug Data
@@ -141,9 +141,9 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
             // getters below return null.
             if ( !UpdateSourceKnittingElement())
             {
-                RepetitionType = RepetitionType.None;
+                RepetitionType = RepetitionType.Invalid;
             }
-            if ( RepetitionType != RepetitionType.None)
+            if ( RepetitionType != RepetitionType.Invalid)
             {
                 // The cache is filled with the (0, 0) expansion, and LastRepetitionFactor is set,
                 // so GetLastPatternElementWithRepetitions has a result right after Init.
@@ -185,7 +185,7 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
 
             #region Debug Data
 
-            mTimerTraces.Add( new Tuple<string, long>($"Init:{data.Name}", 0 ));
+            mTimerTraces.Add( new Tuple<string, long>($"Init:{data.MetaData.Name}", 0 ));
             long ticks = mTimer.ElapsedTicks;
 
             #endregion Debug Data
@@ -197,7 +197,7 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
             IsDesign = isDesign;
             if ( !UpdateSourceKnittingElement())
             {
-                RepetitionType = RepetitionType.None;
+                RepetitionType = RepetitionType.Invalid;
             }
 
             #region Debug Data
@@ -225,7 +225,7 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
 
             // The cache is keyed by the calculated repetition factor, not by the requested
             // expansion, so different expansions that give the same factor share one entry.
-            var dims = RepetitionCalculator.GetRepetitionFactor( expansion);
+            var dims = RepetitionCalculator.GetRepetitionFromExpansion( expansion);
 
             // The cache is checked before the type check. This is consistent because Reset clears
             // the cache whenever the type is reset.
@@ -237,7 +237,7 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
                 return mDictPatternElementRepetitions[dims] as IPatternElementData;
             }
 
-            if ( RepetitionType == RepetitionType.None || SourcePatternElement == null)
+            if ( RepetitionType == RepetitionType.Invalid || SourcePatternElement == null)
             {
                 return null;
             }
@@ -249,7 +249,7 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
 
             // Note: this is where machines are reconfigured.
             LastRepetitionFactor = dims;
-            IPatternElementData innerElem = RepetitionCalculator.GeneratePatternElement( dims);
+            IPatternElementData innerElem = RepetitionCalculator.CreatePatternElement( dims);
             // The entry is stored even when it is null, so a later request with the same factor
             // returns the same result without generating it again.
             mDictPatternElementRepetitions[dims] = innerElem;
@@ -280,9 +280,9 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
 
             // The factor is calculated before the type check, but nothing is changed unless a
             // knitting element is generated.
-            var dims = RepetitionCalculator.GetRepetitionFactor( expansion);
+            var dims = RepetitionCalculator.GetRepetitionFromExpansion( expansion);
 
-            if ( RepetitionType == RepetitionType.None || SourceKnittingElement == null)
+            if ( RepetitionType == RepetitionType.Invalid || SourceKnittingElement == null)
             {
                 return null;
             }
@@ -297,7 +297,7 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
             // The generated knitting element is not stored in the cache, so each call builds it
             // again.
             LastRepetitionFactor = dims;
-            IKnittingElementData innerElem = RepetitionCalculator.GenerateKnittingElement( dims);
+            IKnittingElementData innerElem = RepetitionCalculator.CreateKnittingElement( dims);
 
             #region Debug
 
@@ -317,7 +317,7 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
         public void Reset()
         {
             SourcePatternElement = null;
-            RepetitionType = RepetitionType.None;
+            RepetitionType = RepetitionType.Invalid;
             SourceKnittingElement = null;
             // Clearing the cache here is what lets the cache checks elsewhere rely on entries
             // belonging to the current source element.

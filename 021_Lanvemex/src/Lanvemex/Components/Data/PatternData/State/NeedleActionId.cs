@@ -247,7 +247,11 @@ namespace Lanvemex.Components.Data.PatternData.State
     Mark6                     = 0x0E,
     Mark7                     = 0x0F,
     Mark8                     = 0x10,
-    Mark9                     = 0x11
+    Mark9                     = 0x11,
+    /// <summary>source range of an increasing repetition</summary>
+    A                         = 0x12,
+    /// <summary>target range of an increasing repetition: the first repeat of range A</summary>
+    B                         = 0x13
   }
 
   /// <summary>needle parts of the shape are transparent. (Can optionally be shown with an X.)</summary>
