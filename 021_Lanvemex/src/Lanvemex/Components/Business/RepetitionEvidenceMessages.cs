@@ -1,4 +1,5 @@
 using System;
+using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Infrastructure;
 
 namespace Lanvemex.Components.Business
@@ -58,6 +59,21 @@ namespace Lanvemex.Components.Business
         public StartRowIsNotEqualEvidenceMessage()
             : base(ErrorId, ErrorType.E, null)
         {
+            this.Body = kText;
+        }
+    }
+
+    /// <summary>
+    /// No needle of the state carries the mark of a mirror repetition's area.
+    /// </summary>
+    public sealed class MissingRepetitionAreaMessage : EvidenceMessage
+    {
+        private const string kText = "Repetition: no repetition area is marked ({0})";
+
+        public MissingRepetitionAreaMessage(NeedleRangeMark mark)
+            : base(ErrorId, ErrorType.E, null)
+        {
+            this.SetArguments(mark);
             this.Body = kText;
         }
     }

@@ -5,7 +5,7 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
     internal sealed partial class RepetitionAreaRepaint
     {
         /// <summary>
-        ///     Makes the repetition calculator for the source element (the knitting element, else
+        ///     Makes a repetition calculator for the source element (the knitting element, else
         ///     the pattern element) and takes over its messages; false when the source's marks
         ///     give no valid repetition.
         /// </summary>
@@ -18,8 +18,17 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
                 return false;
             }
 
-            // Ranges A and B (an increasing repetition) are the marks a calculator of the tree reads.
-            var calculator = new IncreasingRepetitionCalculator( SourceKnittingElement, SourcePatternElement, IsDesign);
+            // Ranges A and B give an increasing repetition; without them, the marked repetition
+            // area (deselected or selected needles) gives a mirror repetition.
+            RepetitionCalculatorBase calculator = new IncreasingRepetitionCalculator( SourceKnittingElement, SourcePatternElement, IsDesign);
+            if ( !calculator.IsValid)
+            {
+                var mirrorCalculator = new MirrorRepetitionCalculator( SourceKnittingElement, SourcePatternElement, IsDesign);
+                if ( mirrorCalculator.IsValid)
+                {
+                    calculator = mirrorCalculator;
+                }
+            }
             mMessages.AddRange( calculator.Messages);
             if ( !calculator.IsValid)
             {

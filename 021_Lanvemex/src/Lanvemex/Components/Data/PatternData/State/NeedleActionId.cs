@@ -251,7 +251,15 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>source range of an increasing repetition</summary>
     A                         = 0x12,
     /// <summary>target range of an increasing repetition: the first repeat of range A</summary>
-    B                         = 0x13
+    B                         = 0x13,
+    /// <summary>repetition area of a mirror repetition, marked on deselected needles</summary>
+    DeselectedNeedle          = 0x14,
+    /// <summary>repetition area of a mirror repetition, marked on selected needles</summary>
+    SelectedNeedle            = 0x15,
+    /// <summary>the centre of a mirror repetition, copied with both marks</summary>
+    SelectedAndDeselectedNeedle = 0x16,
+    /// <summary>either mark of a mirror repetition area (as named in a message)</summary>
+    DeselectedAndSelectedNeedle = 0x17
   }
 
   /// <summary>needle parts of the shape are transparent. (Can optionally be shown with an X.)</summary>
