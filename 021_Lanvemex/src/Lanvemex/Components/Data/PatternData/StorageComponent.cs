@@ -31,5 +31,6 @@ namespace Lanvemex.Components.Data.PatternData
 		TableItemRefStitchLengthSecond,
 		// The Ypi node (A's TableItemRefNodeYpi), written in its format 0x3d (61), the one its Load reads.
 		TableItemRefNodeYpi,
+		KnittingElementMetaData,
 	}
 }
